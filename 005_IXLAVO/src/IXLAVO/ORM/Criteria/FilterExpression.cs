@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using IXLAVO.Util;
+using System.Xml.Serialization;
+
+namespace IXLAVO.ORM.Criteria
+{
+    /// <summary>
+    /// Every concrete subclass must be listed here, or XmlSerializer cannot write or read it
+    /// through a FilterExpression reference.
+    /// </summary>
+    [Serializable]
+    [XmlInclude(typeof(LateBoundExpression))]
+    [XmlInclude(typeof(DateTimeOffsetSerialized))]
+    [XmlInclude(typeof(DynamicTimePropertyExpression))]
+    [XmlInclude(typeof(PropertyExpression))]
+    [XmlInclude(typeof(OfTypeExpression))]
+    [XmlInclude(typeof(PropertyComparisonExpression))]
+    [XmlInclude(typeof(DatePartPropertyExpression))]
+    [XmlInclude(typeof(NotExpression))]
+    [XmlInclude(typeof(AggregateExpression))]
+    [XmlInclude(typeof(CastExpression))]
+    public abstract class FilterExpression
+    {
+        public abstract Object Accept(IExpressionVisitor visitor);
+
+        public abstract bool HasValue();
+
+        /// <summary>
+        /// Leaves return only themselves; groups and casts override this to flatten their children.
+        /// </summary>
+        public virtual IEnumerable<FilterExpression> Enumerate()
+        {
+            yield return this;
+        }
+    }
+}

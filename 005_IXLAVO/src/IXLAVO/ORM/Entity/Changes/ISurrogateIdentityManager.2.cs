@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+using IXLAVO.Util;
+
+namespace IXLAVO.ORM.Entity.Changes
+{
+    public interface ISurrogateIdentityManager
+    {
+        /// <summary>
+        /// Replaces temporary identities with those assigned by the database once the changes have
+        /// been persisted.
+        /// </summary>
+        void FixupSurrogateIdentities( List<SurrogateIdentity> identityMap );
+    }
+}

@@ -1,0 +1,11 @@
+namespace IXLAVO.ORM
+{
+/// <summary>
+/// Ascending is the zero value, so an unset sort order defaults to ascending.
+/// </summary>
+public enum SortOrder
+{
+    Ascending,
+    Descending
+}
+}

@@ -1,0 +1,16 @@
+using System.Xml;
+
+namespace Emulator
+{
+    public sealed class ActiveElement : ConfigElement
+    {
+		/// <summary>
+		/// The XML node is accepted but not read; the item is always marked in use.
+		/// </summary>
+		public ActiveElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
+		{
+		    IsInUse = true;
+		}
+    }
+}

@@ -1,0 +1,39 @@
+using System.Xml;
+
+namespace Emulator
+{
+    /// <summary>
+    /// Linked area config item; the linked area is read from the Door1 node's Ref.
+    /// </summary>
+    public sealed class LinkedAreaElement : DoorPanelBase
+    {
+        private string linkedAreaStr;
+
+        public LinkedAreaElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
+            : base(controllerAddress, busCategory, settingsRefs)
+        {
+            // Only Door1 is read here; without it or its Ref, LinkedArea stays null.
+            XmlNode relay = ExportLoader.FindChild(iotData, Door1Node);
+            if (relay != null)
+            {
+                XmlNode state = ExportLoader.FindChild(relay, RefTag);
+                if (state != null)
+                {
+                    LinkedArea = ExportLoader.GetAttributeValue(state, IdTag);
+                }
+            }
+        }
+
+        public string LinkedArea
+        {
+            get
+            {
+                return linkedAreaStr;
+            }
+            private set
+            {
+                linkedAreaStr = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,148 @@
+using Emulator;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IntegritiControllerEmulator.Status;
+
+namespace IntegritiControllerEmulator
+{
+	/// <summary>
+	/// Reports only what the configuration lists under the keys "Area", "Door", "LCDTerminal",
+	/// "ReaderModule", "IntelligentReaderModule" and "ExpanderModule". A missing key means nothing
+	/// is sent for that group. The constructor takes a ControllerConfig, so the casts of
+	/// m_controller below hold.
+	/// </summary>
+	public class StateIREGenerator : StateGenerator
+	{
+		public StateIREGenerator(ControllerConfig c) : base(c)
+		{ }
+
+		protected override void SendInitialAreaState()
+		{
+			if (!(m_controller as ControllerConfig).Peripherals.ContainsKey("Area"))
+				return;
+
+			var areaStatusList = new System.Collections.Generic.List<StatusParent>();
+			foreach (InputGroupConfig area in (m_controller as ControllerConfig).Peripherals.Get("Area"))
+			{
+				// The area's own channel number becomes the area number. Numbers are not
+				// renumbered from 1.
+				areaStatusList.Add(MakeAreaStatus(area.ChannelNumber, false));
+			}
+
+			m_statuses.Enqueue(areaStatusList);
+		}
+
+		protected override void SendInitialAuxState()
+		{
+			// The control module's outputs are always sent. The per-peripheral groups follow, each
+			// keyed by that element's DoorNumber.
+			SendCMAuxs();
+
+			if (((ControllerConfig)m_controller).Peripherals.ContainsKey("LCDTerminal"))
+                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Peripherals.Get("LCDTerminal"))
+                    SendLcdAuxs(lcd.DoorNumber);
+            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ReaderModule"))
+                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Peripherals.Get("ReaderModule"))
+                    SendRdrAuxs(rdr.DoorNumber);
+            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("IntelligentReaderModule"))
+                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Peripherals.Get("IntelligentReaderModule"))
+                    SendIRdrAuxs(irdr.DoorNumber);
+            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ExpanderModule"))
+                foreach (RelayElement exp in ((ControllerConfig)m_controller).Peripherals.Get("ExpanderModule"))
+                    SendExpAuxs(exp.DoorNumber);
+		}
+
+		protected override void SendInitialDoorState()
+		{
+			if (!(m_controller as ControllerConfig).Peripherals.ContainsKey("Door"))
+				return;
+
+			var doorStatusList = new System.Collections.Generic.List<StatusParent>();
+			foreach (DoorElement door in (m_controller as ControllerConfig).Peripherals.Get("Door"))
+			{
+				// Each door keeps its configured number, so gaps in the numbering stay as they
+				// are.
+				doorStatusList.Add(MakeDoorStatus(door.DoorNumber, DOOR_STATE_T.DS_CLOSEDLOCK));
+			}
+
+			m_statuses.Enqueue(doorStatusList);
+		}
+
+		/// <summary>
+		/// Inputs go out in this order: control module, LCD terminals, readers, intelligent
+		/// readers, expanders. Unlike the fixed generator, there are no pauses between groups.
+		/// </summary>
+		protected override void SendInitialInputState()
+		{
+			SendCMInputs();
+
+			if (((ControllerConfig)m_controller).Peripherals.ContainsKey("LCDTerminal"))
+                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Peripherals.Get("LCDTerminal"))
+                    SendLcdInputs(lcd.DoorNumber);
+            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ReaderModule"))
+                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Peripherals.Get("ReaderModule"))
+                    SendRdrInputs(rdr.DoorNumber);
+            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("IntelligentReaderModule"))
+                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Peripherals.Get("IntelligentReaderModule"))
+                    SendIRdrInputs(irdr.DoorNumber);
+            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ExpanderModule"))
+                foreach (RelayElement exp in ((ControllerConfig)m_controller).Peripherals.Get("ExpanderModule"))
+                    SendExpInputs(exp.DoorNumber);
+        }
+
+        /// <summary>
+        /// Enqueues one batch per module type, but only for types whose key is present. A present
+        /// key with no entries still enqueues an empty batch. Each module is numbered by its
+        /// element's DoorNumber, not by its position in the list.
+        /// </summary>
+        protected override void SendInitialModuleState()
+		{
+			var moduleStatus = new System.Collections.Generic.List<StatusParent>();
+
+			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("ReaderModule"))
+			{
+				foreach (IdentifiedReference rdr in (this.m_controller as ControllerConfig).Peripherals.Get("ReaderModule"))
+				{
+					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_READER, rdr.DoorNumber, true, true));
+				}
+
+				m_statuses.Enqueue(moduleStatus);
+			}
+
+			// A new list is needed before each type, because the previous list may already be
+			// queued.
+			moduleStatus = new System.Collections.Generic.List<StatusParent>();
+			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("LCDTerminal"))
+			{
+				foreach (LinkedAreaElement rdr in (this.m_controller as ControllerConfig).Peripherals.Get("LCDTerminal"))
+				{
+					// LCD terminals are reported as programmable keypad modules.
+					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_PROG_KEYPAD, rdr.DoorNumber, true, true));
+				}
+
+				m_statuses.Enqueue(moduleStatus);
+			}
+
+			moduleStatus = new System.Collections.Generic.List<StatusParent>();
+			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("IntelligentReaderModule"))
+			{
+				foreach (DoorPairElement rdr in (this.m_controller as ControllerConfig).Peripherals.Get("IntelligentReaderModule"))
+				{
+					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_INTELLIGENT_READER, rdr.DoorNumber, true, true));
+				}
+
+				m_statuses.Enqueue(moduleStatus);
+			}
+
+			moduleStatus = new System.Collections.Generic.List<StatusParent>();
+			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("ExpanderModule"))
+			{
+				foreach (RelayElement rdr in (this.m_controller as ControllerConfig).Peripherals.Get("ExpanderModule"))
+				{
+					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_EXPANDER, rdr.DoorNumber, true, true));
+				}
+
+				m_statuses.Enqueue(moduleStatus);
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace AssemblyMetadata
+{
+	class AssemblyInfoAttribute : Attribute
+	{
+		public AssemblyInfoAttribute(string str)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using IXLAVO.Util;
+
+namespace IXLAVO.Integriti.DbObjectDtos.Dto
+{
+    /// <summary>
+    /// Schedule state object
+    /// </summary>
+    public class ScheduleStateDto : EntityStateDto
+    {
+    }
+}

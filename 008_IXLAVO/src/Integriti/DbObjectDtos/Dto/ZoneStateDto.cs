@@ -1,0 +1,6 @@
+using IXLAVO.Core;
+using Newtonsoft.Json;
+
+namespace IXLAVO.Integriti.DbObjectDtos.Dto
+{
+}

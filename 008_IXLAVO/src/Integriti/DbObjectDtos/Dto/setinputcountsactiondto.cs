@@ -1,0 +1,9 @@
+namespace IXLAVO.Integriti.DbObjectDtos.Dto
+{
+    /// <summary>
+    /// Resets Input Counters
+    /// </summary>
+    public class SetInputCountsActionDto : EntityActionDto
+    {
+    }
+}

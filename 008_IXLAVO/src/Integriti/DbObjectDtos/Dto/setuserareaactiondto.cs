@@ -1,0 +1,9 @@
+namespace IXLAVO.Integriti.DbObjectDtos.Dto
+{
+    /// <summary>
+    /// Sets the area for the current user.
+    /// </summary>
+    public class SetUserAreaActionDto : ActionDto
+    {
+    }
+}

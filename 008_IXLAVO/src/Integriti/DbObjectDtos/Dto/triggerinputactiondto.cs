@@ -1,0 +1,10 @@
+namespace IXLAVO.Integriti.DbObjectDtos.Dto
+{
+    /// <summary>
+    /// Adds no members beyond those of EntityActionDto.
+    /// </summary>
+    public class TriggerInputActionDto : EntityActionDto
+    {
+      
+    }
+}

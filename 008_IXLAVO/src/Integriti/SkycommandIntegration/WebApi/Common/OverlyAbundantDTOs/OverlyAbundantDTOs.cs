@@ -1,0 +1,71 @@
+using IXLAVO.Integriti.DbObjectDtos.Dto;
+
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.OverlyAbundantDTOs
+{
+    public class ActionListDto : ControllerEntityDto { }
+    public class AirConditionerDto : ControllerEntityDto { }
+    public class ApartmentDto : ControllerEntityDto { }
+    public class AreaListDto : GlobalEntityDto { }
+    public class GlobalEntityDto : EntityDto { }
+    public class AutomationPrimitiveDto : ControllerEntityDto { }
+    public class AuxiliaryDto : ModuleEntityDto { }
+    public class AuxiliaryListDto : GlobalEntityDto { }
+    public class CalibrationDto : GlobalEntityDto { }
+    public class CardFormatDto : GlobalEntityDto { }
+    public class CardTemplateDto : GlobalEntityDto { }
+    public class CommsTaskDto : ControllerEntityDto { }
+    public class CompareDto : ControllerEntityDto { }
+    public class CompoundEntityDto : ControllerEntityDto { }
+    public class ControlModuleDto : LANModuleBaseDto { }
+    public class LANModuleBaseDto : ControllerEntityDto { }
+    public class DNSNameDto : GlobalEntityDto { }
+    public class DoorListDto : GlobalEntityDto { }
+    public class DoorTypeDto : GlobalEntityDto { }
+    public class QualifiedDoorTypeDto : GlobalEntityDto { }
+    public class EndOfLineDto : GlobalEntityDto { }
+    public class ExpanderModuleDto : LANModuleBaseDto { }
+    public class FobTemplateDto : ControllerEntityDto { }
+    public class ForeignEntityDto : GlobalEntityDto { }
+    public class GeneralTimerDto : ControllerEntityDto { }
+    public class GeneralVariableDto : ControllerEntityDto { }
+    public class GraphicTerminalDto : LANModuleBaseDto { }
+    public class HolidayDto : GlobalEntityDto { }
+    public class IntelligentReaderModuleDto : LANModuleBaseDto { }
+    public class InterlockDto : ControllerEntityDto { }
+    public class LCDMessageDto : ControllerEntityDto { }
+    public class LCDTerminalDto : LANModuleBaseDto { }
+    public class LiftCarDto : ControllerEntityDto { }
+    public class LiftGroupDto : ControllerEntityDto { }
+    public class LiftCarListDto : GlobalEntityDto { }
+    public class LiftFloorDto : ControllerEntityDto { }
+    public class LiftFloorListDto : GlobalEntityDto { }
+    public class LiftTypeDto : GlobalEntityDto { }
+    public class QualifiedLiftTypeDto : GlobalEntityDto { }
+    public class LocationDto : GlobalEntityDto { }
+    public class LocationListDto : GlobalEntityDto { }
+    public class LockerDto : ControllerEntityDto { }
+    public class LockerBankDto : ControllerEntityDto { }
+    public class MacroDto : ControllerEntityDto { }
+    public class MenuGroupDto : GlobalEntityDto { }
+    public class NetworkInterfaceDto : ControllerEntityDto { }
+    public class PermissionGroupDto : GlobalEntityDto { }
+    public class PowerSupplyModuleDto : LANModuleBaseDto { }
+    public class ProcessGroupDto : GlobalEntityDto { }
+    public class RadioExpanderModuleDto : LANModuleBaseDto { }
+    public class ReaderModuleDto : LANModuleBaseDto { }
+    public class ScheduleDto : GlobalEntityDto { }
+    public class TelephoneNumberDto : GlobalEntityDto { }
+    public class TelephoneNumberListDto : GlobalEntityDto { }
+    public class TimePeriodDto : GlobalEntityDto { }
+    public class UnknownEntityDto : EntityDto { }
+    public class UserDto : GlobalEntityDto { }
+    public class VirtualModuleDto : LANModuleBaseDto { }
+    public class UserQualificationDto : GlobalEntityDto { }
+
+    public class LockerStateDto : EntityStateDto { }
+    public class LocationStateDto : EntityStateDto { }
+    public class FloorStateDto : EntityStateDto { }
+    public class TimePeriodStateDto : EntityStateDto { }
+    public class CommsTaskStateDto : EntityStateDto { }
+    public class HolidayStateDto : EntityStateDto { }
+}

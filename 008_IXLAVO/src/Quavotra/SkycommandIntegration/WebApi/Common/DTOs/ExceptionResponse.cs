@@ -1,0 +1,10 @@
+namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+{
+    public class ExceptionResponse
+    {
+        public string Message { get; set; }
+        public string ExceptionMessage { get; set; }
+        public string ExceptionType { get; set; }
+        public string StackTrace { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Numerics;
+using System.Security.Cryptography;
+using M =IXLAVO.Util.MathLib;
+
+namespace IXLAVO.Util
+{
+    public struct DHParameters
+    {
+        /// <summary>
+        /// All three values are held as raw byte arrays.
+        /// </summary>
+        public byte[] Prime, Generator, PrivateKey; // p: prime, g: generator, x: secret factor
+    }
+}

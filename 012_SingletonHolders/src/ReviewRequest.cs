@@ -1,0 +1,50 @@
+namespace SingletonHolders
+{
+    using System;
+    using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+
+    public sealed class ReviewRequest : ReviewBatch
+    {
+        private WELLEVIO_REVIEW_CMD_T it;
+
+        public ReviewRequest()
+        {
+        }
+
+        internal ReviewRequest(Frame frame)
+        {
+            this.Parse(frame);
+        }
+
+        public override WELLEVIO_COMMAND_T Command
+        {
+            get
+            {
+                return WELLEVIO_COMMAND_T.CMD_WELLEVIO_REVIEW;
+            }
+        }
+
+        private bool Parse(Frame frame)
+        {
+            bool flag;
+            byte[] data_ = new byte[SubPacket.Size + frame.Data.Length];
+            int st = 0;
+            frame.Head.WriteTo(data_, ref st);
+            Array.Copy(frame.Data, 0, data_, st, frame.Data.Length);
+            it = CommonCodebase.FromBytes<WELLEVIO_REVIEW_CMD_T>(data_, 0);
+            int i = 0;
+            while (i < it.m_review.Length)
+            {
+                if (it.m_review[i].m_content.m_sequence != 0)
+                {
+                    ReviewEntry ce;
+                    ce = new ReviewEntry(it.m_review[i]);
+                    CallingLog.PrimeEvent(ce);
+                }
+                i++;
+            }
+            flag = this.Validate();
+            return flag;
+        }
+    }
+}

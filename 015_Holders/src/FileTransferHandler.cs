@@ -1,0 +1,511 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+
+using IXLAVO.ORM;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+
+namespace Holders
+{
+    /// <summary>
+    /// Relays file-system and firmware requests for one controller channel. It keys each pending
+    /// client request by the sequence number of the frame sent for it, and replies to the client
+    /// once the matching result comes back.
+    /// </summary>
+    public sealed class FileTransferHandler
+    {
+        private ControllerConnection3 connection;
+        private ControllerChannel3 channel;
+        private ControllerFileTransfer fileTransfer;
+        private readonly object criticalSectionLocker = new object();
+        private Dictionary<UInt16, IXLAVO.ORM.Message> asyncMessageHandlers = new Dictionary<UInt16, IXLAVO.ORM.Message>();
+
+        public FileTransferHandler(ControllerConnection3 aConnection, ControllerChannel3 aChannel)
+        {
+            connection = aConnection;
+            channel = aChannel;
+            // Registers this handler as the channel's event sink, so results for frames sent here
+            // come back to this instance.
+            channel.SetEventSink(this);
+        }
+
+
+        public void HandleFileIO(ControllerFileIOMessage apMessage)
+        {
+            ChannelMessage lANCommsMessage = null;
+            switch (apMessage.GetFileAction())
+            {
+                case FileAction.List:
+                    lANCommsMessage = new WELLEVIO_FAT16_LIST_MESSAGE_T(channel.GetPort());
+                    break;
+
+                case FileAction.ReadDir:
+                    lANCommsMessage = new WELLEVIO_FAT16_READ_DIR_MESSAGE_T(channel.GetPort())
+                    {
+                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                    };
+                    break;
+
+                case FileAction.Delete:
+                    lANCommsMessage = new WELLEVIO_FAT16_DELETE_MESSAGE_T(channel.GetPort())
+                    {
+                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                        swPath = apMessage.GetFileInfo().GetFullPath(),
+                    };
+                    break;
+
+                case FileAction.Move:
+                    ControllerFileRenameMessage imm = (ControllerFileRenameMessage)apMessage;
+                    lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.GetPort())
+                    {
+                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                        swOldPath = imm.GetFileInfo().GetFullPath(),
+                        swNewPath = imm.GetNewPath(),
+                    };
+                    break;
+
+                case FileAction.Write:
+                    lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.GetPort())
+                    {
+                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                        swPath = apMessage.GetFileInfo().GetFullPath(),
+                        uiFileSize = (UInt32)apMessage.GetFileInfo().GetSize(),
+                        uiLength = (UInt32)apMessage.GetFileInfo().GetSize(),
+                    };
+
+                    // The ORM session is disposed in finally, so it is released even if the file
+                    // lookup or publishing throws.
+                    ISession currentSession = ControllerCoordinator.Instance.CreateOrmSession();
+                    try
+                    {
+                        ControllerFileDataObject fileData = currentSession.GetObject<ControllerFileDataObject>(((UploadFileMessage)apMessage).GetFileId());
+                        // The transfer keeps the file bytes loaded here. The data itself is sent
+                        // only after the controller accepts the WRITE request.
+                        fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.GetFileInfo(), fileData.GetFileData());
+                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.GetFileInfo(), LanguageTranslator.Translate(StringResources.GetString(13940)));
+                        ControllerCoordinator.Instance.PublishMessage(statusMessage);
+                    }
+                    finally
+                    {
+                        if (currentSession != null)
+                        {
+                            currentSession.Dispose();
+                        }
+                    }
+                    break;
+
+                case FileAction.Abort:
+                    ControllerCoordinator coordinator = ControllerCoordinator.Instance;
+                    FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), "");
+                    currentUpdate.WithDescription(LanguageTranslator.Translate(StringResources.GetString(13995)));
+                    currentUpdate.WithResult(FileIOError.UNKNOWN);
+                    coordinator.PublishMessage(currentUpdate);
+                    // Clearing the transfer means later DATA results for it publish nothing.
+                    fileTransfer = null;
+                    break;
+
+                case FileAction.SetFirmware:
+                    lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.GetPort())
+                    {
+                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                        swStoredFirmwareUpdateFile = apMessage.GetFileInfo().GetFullPath(),
+                        eUpdateFunc = WELLEVIO_UPDATE_FUNCTION_T.INSTALL,
+                    };
+                    break;
+
+                default:
+                    break;
+            }
+
+            if (lANCommsMessage == null)
+            {
+                return;
+            }
+
+            lock (criticalSectionLocker)
+            {
+                if (lANCommsMessage is FileIORequest)
+                {
+                    FileIORequest fileRequest = (FileIORequest)lANCommsMessage;
+                    // The callback copies the sequence number into usCallerRef once the channel
+                    // has assigned it. The reply then carries the same value, which
+                    // HandleFileIOResult uses as the key to find the pending request added just
+                    // below.
+                    channel.Send(fileRequest, () => fileRequest.usCallerRef = fileRequest.GetSequenceNumber());
+                }
+                else
+                {
+                    channel.Send(lANCommsMessage, null);
+                }
+                // Sending and registering happen under one lock so a result cannot be looked up
+                // before its request is added. Dictionary.Add throws if the sequence number is
+                // already pending.
+                asyncMessageHandlers.Add(lANCommsMessage.GetSequenceNumber(), apMessage);
+            }
+        }
+
+        public void HandleFirmwareUpdateRequest(FirmwareUpdateRequestMessage aMessage)
+        {
+            ChannelMessage lANCommsMessage = null;
+
+            FirmwareUpdateFunction func = aMessage.GetFunction();
+
+            // Only UPDATE_ALL and UPDATE_RUNTIME build a request. CANCEL only releases the packets
+            // of the current transfer, and any other function falls through to the early return
+            // without sending.
+            if (func != FirmwareUpdateFunction.CANCEL)
+            {
+                if (func == FirmwareUpdateFunction.UPDATE_ALL || func == FirmwareUpdateFunction.UPDATE_RUNTIME)
+                {
+                    // With TFTP enabled, the controller is told to fetch the file from this
+                    // server's endpoint, named by the server id. Without it, the update is applied
+                    // from a file already stored on the controller.
+                    if (aMessage.GetEnableTFTPUpdate())
+                    {
+                        WELLEVIO_CHANNEL_TYPES_T ct = channel.GetPort();
+                        lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(ct)
+                        {
+                            eDrive = aMessage.GetFilePath().GetDriveType().ToEnumValue<DRIVES_T>(),
+                            swStoredFirmwareUpdateFile = aMessage.GetFilePath().GetFullPath(),
+                            eUpdateFunc = aMessage.GetFunction() == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
+                            sdwFirmwareUpdateFilePath = GetServerEndPointInfo(),
+                            eFirmwareUpdateFilePathType = WELLEVIO_PATH_TYPES_T.IP,
+                            guidFirmwareUpdateFileUUID = ControllerCoordinator.Instance.GetServerId(),
+                            bInstallOnConnect = true,
+                        };
+                    }
+                    else
+                    {
+                        lANCommsMessage = new WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T(channel.GetPort())
+                        {
+                            eDrive = aMessage.GetFilePath().GetDriveType().ToEnumValue<DRIVES_T>(),
+                            swStoredFirmwareUpdateFile = aMessage.GetFilePath().GetFullPath(),
+                            eModuleTypes = aMessage.GetModuleType() != LANModuleType.MOD_UNKNOWN ?
+                                aMessage.GetModuleType().ToEnumValue<MOD_TYPES_T>() :
+                                ModuleTypeMap.Lookup(aMessage.GetModuleCategory()).ModuleType,
+                            eLocalFirmwarePeripheralType = aMessage.GetPeripheralType().ToEnumValue<PERIPH_DEV_TYPE_T>(),
+                            sdwModuleAddresses = aMessage.GetTargetModuleAddresses().Select(a => Convert.ToInt32(a)).ToList(),
+                        };
+                    }
+                }
+            }
+            else if (fileTransfer != null)
+            {
+                fileTransfer.ReleasePackets();
+            }
+
+            if (lANCommsMessage == null)
+            {
+                return;
+            }
+
+            lock (criticalSectionLocker)
+            {
+                channel.Send(lANCommsMessage, null);
+                asyncMessageHandlers.Add(lANCommsMessage.GetSequenceNumber(), aMessage);
+            }
+        }
+
+        private IPEndPoint GetServerEndPointInfo()
+        {
+            ISession session = ControllerCoordinator.Instance.CreateOrmSession();
+            try
+            {
+                // The comms task is keyed by controller id and serial number. The id is cast to
+                // UInt16 to build the key.
+                CommsTask commsTask = session.GetObject<CommsTask>(new EntityKey((UInt16)connection.GetController().GetId(), EntityType.CommsTask, connection.GetControllerInfo().SerialNumber));
+                if (commsTask != null)
+                {
+                    IntegritiCTProgramming programming = commsTask.GetProgramming() as IntegritiCTProgramming;
+                    if (programming != null)
+                    {
+                        // IPAddress.Parse throws FormatException if the configured server address
+                        // is not a literal IP address, for example a host name.
+                        return new IPEndPoint(IPAddress.Parse(programming.GetServerAddress()), programming.GetServerPort());
+                    }
+                }
+            }
+            finally
+            {
+                if (session != null)
+                {
+                    session.Dispose();
+                }
+            }
+            // Reached when there is no comms task or its programming is not
+            // IntegritiCTProgramming. The firmware request is then never sent.
+            throw new InvalidOperationException(StringResources.GetString(14054));
+        }
+
+
+        internal void HandleFileIOResult(FileIORequest apE)
+        {
+            IXLAVO.ORM.Message message = null;
+            switch (apE.eFunction)
+            {
+                case WELLEVIO_FAT16_FUNCTION_T.LIST:
+                    var binListMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.GetController().GetId(), FileAction.List);
+                    binListMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    binListMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_LIST_MESSAGE_T)apE));
+                    message = binListMsg;
+                    break;
+
+                case WELLEVIO_FAT16_FUNCTION_T.READ_DIR:
+                    var binReadMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.GetController().GetId(), FileAction.ReadDir);
+                    binReadMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    binReadMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_READ_DIR_MESSAGE_T)apE));
+                    message = binReadMsg;
+                    break;
+
+                case WELLEVIO_FAT16_FUNCTION_T.MOVE:
+                    var binMoveMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.Move);
+                    binMoveMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    message = binMoveMsg;
+                    break;
+
+                case WELLEVIO_FAT16_FUNCTION_T.DELETE:
+                    var binDeleteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.Delete);
+                    binDeleteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    message = binDeleteMsg;
+                    break;
+
+                case WELLEVIO_FAT16_FUNCTION_T.WRITE:
+                    var binWriteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.GetWriteStatus);
+                    binWriteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    message = binWriteMsg;
+
+                    // Only a successful WRITE acknowledgement hands the transfer to the channel,
+                    // which then sends the file data. Any other result is reported to the client
+                    // as a failed transfer instead of a write status.
+                    if (apE.eResult == WELLEVIO_FAT16_STATUS_T.OK && fileTransfer != null)
+                    {
+                        channel.SetSession(fileTransfer);
+                    }
+                    else
+                    {
+                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), LanguageTranslator.Translate(StringResources.GetString(14127)));
+                    }
+                    break;
+
+                case WELLEVIO_FAT16_FUNCTION_T.DATA:
+                    // The field is read once into a local so the null check and the calls that
+                    // follow work on the same value.
+                    ControllerFileTransfer currentFileTransfer = fileTransfer;
+                    if (currentFileTransfer != null)
+                    {
+                        var fileTransferUpdateMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, currentFileTransfer.GetExternalFileName(), currentFileTransfer.GetFileInfo(), "");
+                        fileTransferUpdateMessage.WithData(fileTransfer.GetFileContents());
+                        fileTransferUpdateMessage.WithPosition(apE.uiPosition);
+                        fileTransferUpdateMessage.WithFileInfo(fileTransfer.GetFileInfo());
+
+                        // Block number 65535 marks the final block, so the transfer is reported as
+                        // completed.
+                        if (apE.usBlockNumber == 65535)
+                        {
+                            fileTransferUpdateMessage.WithState(AsyncOperationState.COMPLETED);
+                        }
+
+                        // This check comes after the completion check so that a failed final block
+                        // is reported as FAILED, not COMPLETED.
+                        if (apE.eResult != WELLEVIO_FAT16_STATUS_T.OK)
+                        {
+                            fileTransferUpdateMessage.WithState(AsyncOperationState.FAILED);
+                            fileTransferUpdateMessage.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                            fileTransferUpdateMessage.WithDescription(LanguageTranslator.Translate(StringResources.GetString(14194)));
+                        }
+                        ControllerCoordinator.Instance.PublishMessage(fileTransferUpdateMessage);
+                    }
+                    break;
+
+                default:
+                    break;
+            }
+
+            // Only results that built a message reach the pending request. DATA blocks go out as
+            // published progress updates and leave message null, so no reply is sent for them.
+            AddAsyncHandler(apE.usCallerRef, message);
+        }
+
+        private void AddAsyncHandler(UInt16 usCallerRef, IXLAVO.ORM.Message message)
+        {
+            if (message == null)
+            {
+                return;
+            }
+
+            IXLAVO.ORM.Message existingMessage;
+
+            // Looking up and removing the entry under the lock means each pending request is
+            // answered at most once. A result with no matching entry is dropped.
+            lock (criticalSectionLocker)
+            {
+                if (!asyncMessageHandlers.TryGetValue(usCallerRef, out existingMessage))
+                {
+                    return;
+                }
+                asyncMessageHandlers.Remove(usCallerRef);
+            }
+
+            // The reply is sent after the lock is released, so a slow client reply does not block
+            // new sends.
+            existingMessage.Reply(message);
+        }
+
+        internal void ReportFileError(WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T aFailedMessage)
+        {
+            FileIOError fileErrorValue = FileIOError.UNKNOWN;
+            string fileIOErrorString = "";
+
+            // Statuses not listed in the translation stay UNKNOWN with an empty description.
+            TranslateFirmwareUploadPrimaryStatus(aFailedMessage.eResult, out fileErrorValue, out fileIOErrorString);
+            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.SetFirmware);
+            resultMessage.WithResult(fileErrorValue);
+            resultMessage.WithDescription(fileIOErrorString);
+            // The network-location reply is matched by caller reference, unlike local firmware
+            // errors, which are matched by path.
+            AddAsyncHandler(aFailedMessage.usCallerRef, resultMessage);
+        }
+
+        internal void ReportFirmwareError(WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T aRequest)
+        {
+            FileIOError fileErrorValue = FileIOError.UNKNOWN;
+            string fileIOErrorString = "";
+
+            TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
+            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.SetFirmware);
+            resultMessage.WithResult(fileErrorValue);
+            resultMessage.WithDescription(fileIOErrorString);
+
+            lock (criticalSectionLocker)
+            {
+                // Firmware results are matched by the stored file path, compared without regard to
+                // case, rather than by caller reference. When several requests share the same
+                // path, the lowest sequence number is answered first.
+                KeyValuePair<UInt16, IXLAVO.ORM.Message> pending = asyncMessageHandlers
+                    .OrderBy(handler => handler.Key)
+                    .FirstOrDefault(handler => handler.Value is FirmwareUpdateRequestMessage
+                        && ((FirmwareUpdateRequestMessage)handler.Value).GetFilePath().GetFullPath().ToUpperInvariant().Equals(aRequest.swStoredFirmwareUpdateFile.ToUpperInvariant()));
+
+                if (pending.Value != null)
+                {
+                    // AddAsyncHandler takes the same lock again. This is allowed because C# lock
+                    // is re-entrant on the same thread.
+                    AddAsyncHandler(pending.Key, resultMessage);
+                }
+            }
+        }
+
+        private void TranslateFirmwareUploadPrimaryStatus(WELLEVIO_UPDATE_STATUS_T aError, out FileIOError aRetError, out string aMessageString)
+        {
+            // Defaults that apply to any status not handled below, so both out values are always
+            // set.
+            aRetError = FileIOError.UNKNOWN;
+            aMessageString = "";
+
+            switch (aError)
+            {
+                case WELLEVIO_UPDATE_STATUS_T.OK:
+                    aRetError = FileIOError.OK;
+                    break;
+                case WELLEVIO_UPDATE_STATUS_T.NACK:
+                    aRetError = FileIOError.REJECTED;
+                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14392));
+                    break;
+                case WELLEVIO_UPDATE_STATUS_T.WRONG_INDEX:
+                    aRetError = FileIOError.BAD_STATE;
+                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14461));
+                    break;
+                case WELLEVIO_UPDATE_STATUS_T.FAILED_TO_WRITE:
+                    // FAILED_TO_WRITE maps to CLOCK_FAULT. Keep this mapping if clients already
+                    // depend on the resulting code.
+                    aRetError = FileIOError.CLOCK_FAULT;
+                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14528));
+                    break;
+                case WELLEVIO_UPDATE_STATUS_T.BUSY:
+                    aRetError = FileIOError.LOCKED;
+                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14613));
+                    break;
+
+                default:
+                    break;
+            }
+        }
+
+
+        private List<ControllerFileInfo> ConvertToFileInfo(WELLEVIO_FAT16_READ_DIR_MESSAGE_T aReadDir)
+        {
+            List<ControllerFileInfo> fileInfo = new List<ControllerFileInfo>();
+
+            // Entries with a null or empty name are treated as unused slots and skipped.
+            foreach (WELLEVIO_DIR_ENTRY_T entry in aReadDir.aEntries.Where(e => !string.IsNullOrEmpty(e.swName)))
+            {
+                ControllerFileInfo info = new ControllerFileInfo();
+                info.WithDriveType(aReadDir.eDrive.ToEnumValue<DriveType>());
+                info.WithName(entry.swName);
+                info.WithIsFolder(entry.bIsDirectory);
+                // Modified times are converted to the server's local time zone.
+                info.WithModifiedTime(entry.dtModified.LocalDateTime);
+                fileInfo.Add(info);
+            }
+
+            return fileInfo;
+        }
+
+        private List<ControllerDriveInfo> ConvertToFileInfo(WELLEVIO_FAT16_LIST_MESSAGE_T aList)
+        {
+            List<ControllerDriveInfo> driveInfo = new List<ControllerDriveInfo>();
+
+            foreach (WELLEVIO_DRIVE_STATE_T driveStatus in aList.aDrives)
+            {
+                DriveType driveType = default(DriveType);
+                // Drives whose physical id does not map to DriveType are left out of the result.
+                if (!driveStatus.ePhysicalDrive.TryParseTo(ref driveType))
+                {
+                    continue;
+                }
+
+                string text = "";
+                switch (driveStatus.eState)
+                {
+                    case WELLEVIO_DRIVE_STATUS_T.NOT_INSERTED:
+                        text = LanguageTranslator.Translate(StringResources.GetString(14947));
+                        break;
+                    case WELLEVIO_DRIVE_STATUS_T.UNREADABLE_FORMAT:
+                        text = LanguageTranslator.Translate(StringResources.GetString(14954));
+                        break;
+                    case WELLEVIO_DRIVE_STATUS_T.INSERTED_AND_READY:
+                        text = LanguageTranslator.Translate(StringResources.GetString(14965));
+                        break;
+                    case WELLEVIO_DRIVE_STATUS_T.LOCKED:
+                        text = LanguageTranslator.Translate(StringResources.GetString(14992));
+                        break;
+                    case WELLEVIO_DRIVE_STATUS_T.NOT_APPLICABLE:
+                        text = LanguageTranslator.Translate(StringResources.GetString(15005));
+                        break;
+                    default:
+                        // Unrecognised drive states still produce an entry with a generic
+                        // translated text.
+                        text = LanguageTranslator.Translate(StringResources.GetString(15010));
+                        break;
+                }
+
+                // A size of zero means no size is known, so nothing is appended. Otherwise the
+                // formatted size follows a separator, which is not translated.
+                if (driveStatus.uiSize > 0u)
+                {
+                    text = string.Concat(text, StringResources.GetString(15023), FileSizeFormatter.BytesToString(driveStatus.uiSize));
+                }
+
+                ControllerDriveInfo item = new ControllerDriveInfo();
+                item.WithDrive(driveStatus.ePhysicalDrive.ToEnumValue<DriveType>());
+                item.WithDescription(text);
+                driveInfo.Add(item);
+            }
+
+            return driveInfo;
+        }
+    }
+}

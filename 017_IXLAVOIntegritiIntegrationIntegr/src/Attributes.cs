@@ -1,0 +1,30 @@
+using System;
+using IXLAVO.Util.Extensions;
+
+namespace IXLAVO.Integriti.Integration.IntegritiInterface
+{
+    /// <summary>
+    /// Values are powers of two so several deletion reasons can be combined in one change and
+    /// tested with HasFlag.
+    /// </summary>
+    [Flags]
+    public enum EntityChangeDeleteType
+    {   
+        None = 0,
+        DeletedEntity = 1,
+        NoPermission = 2,
+        NoCredential = 4,
+        RemovedReference = 8
+    }
+
+    /// <summary>
+    /// Server and Client are separate bits, so a value of 3 means both run modes apply.
+    /// </summary>
+    [Flags]
+    public enum GenerateExternalCredentialRunMode
+    {
+        None = 0,
+        Server = 1,
+        Client = 2
+    }
+}

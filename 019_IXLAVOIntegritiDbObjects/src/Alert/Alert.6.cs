@@ -1,0 +1,18 @@
+namespace IXLAVO.Integriti.DbObjects.Alert
+{
+    using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+    using IXLAVO.ORM;
+
+    public partial class Alert : DBObject, ICustomFieldProvidor, ILocationProvider
+    {
+        /// <summary>
+        /// Stored as a byte; Unclaimed is zero, so a default value reads as Unclaimed.
+        /// </summary>
+        public enum AlertStates : byte
+        {
+            Claimed = 1,
+            Finalized = 2,
+            Unclaimed = 0
+        }
+    }
+}

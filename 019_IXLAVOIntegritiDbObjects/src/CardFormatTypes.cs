@@ -1,0 +1,72 @@
+using IXLAVO.Util.Translation;
+using IXLAVO.Util;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+	/// <summary>
+	/// There is only one member, Standard, which is 0.
+	/// </summary>
+	public enum CardFormatAlgorithms
+	{
+		Standard = 0,
+	}
+
+	//These values are persisted, do not change their values
+
+
+	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
+	[CustomEnumSort(1, 3, 12, 13, 8, 9, 7, 5, 0, 6)]
+
+	public enum CardTypes
+	{
+		/// <summary>
+		/// Every member after None is implicit, so each position is a persisted number. New formats
+		/// go only at the end, as SoftwareCredential did.
+		/// </summary>
+		[IRDescriptionAttribute("(None)")]
+		None = 0,      // not compatible with Gatekeepers
+		/// <summary>
+		/// WiegandRaw is 1, the first value in the sort order given above. The sort order only
+		/// changes display and does not change stored numbers.
+		/// </summary>
+		[IRDescriptionAttribute("Wiegand Raw Data")]
+		WiegandRaw,    // gatekeeper sees this as n- bit
+		[IRDescriptionAttribute("Wiegand Site (Complex)")]
+		WiegandSitePregenerated,    // this is a group code - not available on serial wiegand readers
+		[IRDescriptionAttribute("Wiegand Site Code")]
+		WiegandSiteCode,    // this site code is a 16 bit pregenerated value
+
+		[IRDescriptionAttribute("40 Bit Mag Raw Data")]
+		MagRaw40,       // implicit 3B XX 3F so 40 bits
+		[IRDescriptionAttribute("Mag Swipe Site Code")]
+		MagSwipeSite,    // this is a 16 bit hard coded format for Maglocks
+		[IRDescriptionAttribute("Hashed Credit Card")]
+		MagSwipeHash,    // just hashes the data in the buffer
+
+		[IRDescriptionAttribute("IXLAVO Mag Swipe")]
+		MagSwipeIRSite,   // IXLAVO Site Code terminated by a semi colon ';' (Hex 3b)
+		[IRDescriptionAttribute("IXLAVO Secure40")]
+		IRSec40,
+
+		[IRDescriptionAttribute("Mag Swipe Raw Data")]
+		MagRaw88,
+
+		[IRDescriptionAttribute("Mag Swipe Site Code (bits)")]
+		MagSwipeSiteBits,    // this site code fits within the serialiser specs - card is 32 bits
+		[IRDescriptionAttribute("Legacy: C3k Raw Data")]
+		WiegandC3kRaw,   // Options are compiled for legacy C3k firmware
+
+		[IRDescriptionAttribute("SIFER Direct 88")]
+		SiferDirect,
+		[IRDescriptionAttribute("SIFER Site Code")]
+		SiferSiteCode,
+
+		[IRDescriptionAttribute("Custom Software Codec")]
+		CustomSoftwareCodec,    //Placeholder format for a custom codec
+
+		// Software wiegand format used by locker systems
+		[IRDescriptionAttribute("Software Credential (Do Not Use)")]
+		SoftwareCredential
+	}
+}

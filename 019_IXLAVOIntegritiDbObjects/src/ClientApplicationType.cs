@@ -1,0 +1,43 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+	/// <summary>
+	/// Values are explicit and run from 0 to 9, with None as 0.
+	/// </summary>
+	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
+	public enum ClientApplicationType
+	{
+		[IRDescriptionAttribute("(None)")]
+		None = 0,
+
+		[IRDescriptionAttribute("System Designer")]
+		SystemDesigner = 1,
+
+		[IRDescriptionAttribute("GateKeeper")]
+		GateKeeper = 2,
+
+		[IRDescriptionAttribute("Concept Migration Utility")]
+		ConceptMigrationUtility = 3,
+
+		[IRDescriptionAttribute("WELLEVIO Protocol Log Viewer Utility")]
+		ProtocolLogViewer = 4,
+
+		[IRDescriptionAttribute("Insight replacement COM interface")]
+		ReplaceInsightCOMInterface = 5,
+
+		[IRDescriptionAttribute("Integriti Web Interface")]
+		IntegritiWebInterface = 6,
+
+		[IRDescriptionAttribute("Mimic Viewer")]
+		IntegritiMimicViewer = 7,
+
+		[IRDescriptionAttribute("Emulator")]
+		IntegritiEmulator = 8,
+
+		[IRDescriptionAttribute("Integriti REST API")]
+		IntegritiRestApi = 9,
+	}
+}

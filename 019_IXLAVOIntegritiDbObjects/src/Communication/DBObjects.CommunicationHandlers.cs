@@ -1,0 +1,32 @@
+using System.ComponentModel;
+
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+
+namespace IXLAVO.Integriti.DbObjects.Communication
+{
+    /// <summary>
+    /// Running is 0 and so is the default. Warning is numbered after Error, so ordering by value
+    /// does not rank severity.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum RunningStates
+    {
+        [IRDescription("Running")]
+        Running,
+        [IRDescription("Stopping")]
+        Stopping,
+        [IRDescription("Stopped")]
+        Stopped,
+        [IRDescription("Feature Unlicensed")]
+        FeatureUnlicensed,
+        [IRDescription("Error")]
+        Error,
+        [IRDescription("Warning")]
+        Warning,
+        [IRDescription("Fatal Error")]
+        FatalError,
+
+    }
+}

@@ -1,0 +1,23 @@
+namespace IXLAVO.Integriti.DbObjects
+{
+	using IXLAVO.ORM;
+	using IXLAVO.ORM.Mapping;
+	using IXLAVO.CompilerServices;
+	using System.ComponentModel;
+
+	/// <summary />
+	[TypeConverter(typeof(DisplayNameExpandableObjectConverter))]
+	public class ControllerFlagsBase
+		: DBObject
+	{
+		/// <summary />
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+		public int ID { get; set; }
+
+
+		/// <summary />
+		public ControllerFlagsBase()
+		{
+		}
+	}
+}

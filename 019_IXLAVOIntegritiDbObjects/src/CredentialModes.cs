@@ -1,0 +1,39 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+	/// <summary>
+	/// Values are explicit from 0 to 7. None is 0, the single-factor modes are 1 to 4, and the
+	/// credential-count modes are 5 to 7.
+	/// </summary>
+	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
+	public enum CredentialModes
+	{
+		[IRDescriptionAttribute("(None)")]
+		None = 0,
+
+		[IRDescriptionAttribute("Credential Only")]
+		CardOnly = 1,
+
+		[IRDescriptionAttribute("Pin Only")]
+		PinOnly = 2,
+
+		[IRDescriptionAttribute("Credential Or Pin")]
+		CardOrPin = 3,
+
+		[IRDescriptionAttribute("Credential And Pin")]
+		CardAndPin = 4,
+
+		[IRDescriptionAttribute("Single Credential")]
+		SingleCredential = 5,
+
+		[IRDescriptionAttribute("Dual Credential")]
+		DualCredential = 6,
+
+		[IRDescriptionAttribute("Triple Credential")]
+		TripleCredential = 7,
+	};
+}

@@ -1,0 +1,83 @@
+namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
+{
+    using System.Collections.Generic;
+    using System.ComponentModel;
+
+    using IXLAVO.Integriti.DbObjects.Filters;
+    using IXLAVO.Util;
+    using IXLAVO.Util.Translation;
+
+    /// <summary>
+    /// The sort list puts Text and then IndexedText first. The remaining members follow in their
+    /// usual order.
+    /// </summary>
+    [CustomEnumSort(new object[]
+                              {
+                                  CustomFieldEditorType.Text,
+                                  CustomFieldEditorType.IndexedText
+                              })]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum CustomFieldEditorType
+    {
+        [IRDescription("Text")] Text,
+        [IRDescription("Notes")] Notes,
+        [IRDescription("Integer")] Integer,
+
+        [IRDescription("Decimal")] Decimal,
+        [IRDescription("Currency")] Currency,
+        [IRDescription("Date and Time")] DateTime,
+        [IRDescription("Date")] Date,
+        [IRDescription("Time")] Time,
+        [IRDescription("Image")] Image,
+        [IRDescription("Check Box")] Boolean,
+        [IRDescription("Editable Drop Down Box")] ComboTextEdit,
+        [IRDescription("Drop Down Box")] ComboTextList,
+
+        [IRDescription("Email Address")] EmailAddress,
+        [IRDescription("Telephone Number")] TelephoneNumber,
+        [IRDescription("GUID")] UniqueIdentifier,
+        [IRDescription("Text (Indexed)")] IndexedText,
+        [IRDescription("Entity Link")] EntityLink
+    }
+
+    /// <summary>
+    /// Basic is 0, which is also the default for the type parameter of SetValue.
+    /// </summary>
+    public enum FieldType
+    {
+        Basic,
+        Image,
+        Double,
+        Long,
+        String,
+        Guid,
+        DateTimeOffset,
+        DateTime,
+        IndexedString,
+        Boolean,
+        EntityLink
+    }
+
+    public interface ICustomFieldAccessor
+    {
+        object GetValue(string propName);
+
+        /// <summary>
+        /// When type is left out it defaults to FieldType.Basic.
+        /// </summary>
+        void SetValue(string propName, object value, FieldType type = FieldType.Basic);
+
+        void ResetValue(string propName);
+    }
+
+    public interface ICustomFieldProvidor
+    {
+        /// <summary>
+        /// The type here is CustomValueAccessor, which is a different name from the
+        /// ICustomFieldAccessor interface declared above.
+        /// </summary>
+        CustomValueAccessor CustomFieldAccessor { get; }
+
+        List<CustomFieldValue> CustomFieldValues { get; set; }
+    }
+}

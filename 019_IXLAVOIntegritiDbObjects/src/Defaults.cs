@@ -1,0 +1,20 @@
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// Holds settings shared across the process.
+    /// </summary>
+    public class Defaults
+    {
+        /// <summary>
+        /// Static field with no initializer, so it is Integriti until assigned.
+        /// </summary>
+        public static ProductFamily Product_Family;
+
+
+        public enum ProductFamily
+        {
+            Integriti,
+            Infiniti
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Mapping;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    [Table]
+    public class EntityEditorLayout : DBObject
+    {
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        public EntityEditorLayout() { }
+
+        /// <summary>
+        /// Convenience constructor that allows setting of TargetType
+        /// </summary>
+        public EntityEditorLayout(Type entityType) 
+        {
+            TargetType = entityType;
+        }
+
+        /// <summary>
+        /// The database assigns the ID after insert.
+        /// </summary>
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.PostInsertIdentity)]
+        public int ID { get; set; }
+
+        [Column(FieldType = System.Data.DbType.Xml)]
+        public string LayoutData { get; set; }
+
+        [Column]
+        public string TypeName { get; set; }
+
+        /// <summary>
+        /// Access the type of entity data being used by this layout
+        /// </summary>
+        public Type TargetType 
+        {
+            get
+            {
+                // The resolved type is cached after the first successful lookup, so later changes
+                // to TypeName or EntityType don't affect it. TypeName wins over the obsolete
+                // EntityType code, which is used only when TypeName is empty.
+                if (null == entityType && !string.IsNullOrEmpty(this.TypeName))
+                    entityType = Type.GetType(this.TypeName);
+                else if(null == entityType && EntityType != default(EntityType))
+                    entityType = EntityManager.GetEntityInfo(this.EntityType).Type;
+
+                return entityType;
+            }
+            set
+            {
+                entityType = value;
+                // Stores the full name, not the assembly-qualified name, so Type.GetType only
+                // resolves it for types in the calling assembly or mscorlib.
+                TypeName = value?.FullName;
+            }
+        }
+
+        [Column]
+        [Obsolete]
+        public EntityType EntityType { get; set; }
+
+        private Type entityType;
+    }
+}

@@ -1,0 +1,110 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// Backed by ushort, so every value must fit in 0 to 65535; UnknownEntity at 0xFF00 sits near
+    /// the top.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum EntityType : ushort
+    {
+        [IRDescription("None")] None = 0,
+        [IRDescription("User")] User = 1,
+        [IRDescription("Input")] Input = 2,
+        [IRDescription("LAN Module")] LanModule = 3,
+        [IRDescription("Door Type")] DoorType = 4,
+        [IRDescription("Menu Group")] MenuGroup = 5,
+        [IRDescription("Process Group")] ProcessGroup = 6,
+        [IRDescription("Qpair Group")] QPairGroup = 7,
+        [IRDescription("RF Remote Template")] FobTemplate = 8,
+        [IRDescription("Reader")] Reader = 9,
+        [IRDescription("Button")] Button = 10,
+        [IRDescription("Generic Entity")] GenericEntity = 11,
+        [IRDescription("Time Period")] TimePeriod = 12,
+        [IRDescription("LCD Message")] LcdMsg = 13,
+        [IRDescription("Schedule")] Schedule = 14,
+        [IRDescription("General Variable")] GeneralVariable = 15,
+        [IRDescription("Area")] Area = 16,
+        [IRDescription("Area List")] AreaList = 17,
+        [IRDescription("Door")] Door = 18,
+        [IRDescription("Door List")] DoorList = 19,
+
+        /// <summary>
+        /// Values are fixed and not in declaration order, so always give a new member an explicit
+        /// value that no other member uses.
+        /// </summary>
+        [IRDescription("Lift Floor")] Floor = 20,
+        [IRDescription("Lift Floor List")] FloorList = 21,
+        [IRDescription("Lift Car")] LiftCar = 22,
+        [IRDescription("Lift Car List")] LiftCarList = 23,
+
+        /// <summary>
+        /// These take 53, 54, 58 and 59 even though they are declared before the members numbered
+        /// 24 onward.
+        /// </summary>
+        [IRDescription("Apartment")] Apartment = 53,
+        [IRDescription("Location")] Location = 54,
+        [IRDescription("Locker")] Locker = 58,
+        [IRDescription("Locker Bank")] LockerBank = 59,
+
+        [IRDescription("Auxiliary")] Aux = 24,
+        [IRDescription("Auxiliary List")] AuxList = 25,
+        [IRDescription("Siren Module")] Siren = 26,
+        [IRDescription("Named Action")] NamedAction = 27,
+        [IRDescription("Interlock")] Interlock = 28,
+        [IRDescription("Count")] Count = 29,
+        [IRDescription("Preset Text Types")] Preset = 30,
+        [IRDescription("Area Timer")] AreaTimer = 31,
+        [IRDescription("Telephone Number")] TelNum = 32,
+        [IRDescription("Telephone Number List")] TNumList = 33,
+        [IRDescription("Process ID")] Process = 34,
+        [IRDescription("File/Record")] File = 35,
+        [IRDescription("Card Format")] CardFormat = 36,
+        [IRDescription("General Timer")] GeneralTimer = 37,
+        [IRDescription("Macro")] Macro = 38,
+        [IRDescription("Card Template")] CardTemplate = 39,
+        [IRDescription("Analog Calibration")] Calibration = 40,
+        [IRDescription("Analog Comparison")] Compare = 41,
+        [IRDescription("Air Conditioner")] AirCon = 42,
+        [IRDescription("End Of Line Configuration")] EndOfLine = 43,
+        [IRDescription("Holiday")] Holiday = 44,
+        [IRDescription("Comms Task")] CommsTask = 45,
+        [IRDescription("DNS Name")] DNSName = 46,
+        /// <summary>
+        /// 47 and 48 are not used, and neither are 52 or anything from 60 to 256 apart from 345 to
+        /// 347.
+        /// </summary>
+        [IRDescription("Compound Entity")] CompoundEntity = 49,
+        [IRDescription("Lift Group")] LiftGroup = 50,
+        [IRDescription("Lift Type")] LiftType = 51,
+        [IRDescription("Automation Point")] AutomationPrimitive = 55,
+        [IRDescription("Action List")] ActionList = 56,
+        [IRDescription("Foreign Entity")] ForeignEntity = 57,
+        /// <summary>
+        /// These three are numbered 345 to 347, above the module types that follow.
+        /// </summary>
+        [IRDescription("Qualified Door Type")] QualifiedDoorType = 345,
+        [IRDescription("Network Interface")] NetworkInterface = 346,
+        [IRDescription("Qualified Lift Type")] QualifiedLiftType = 347,
+
+        /// <summary>
+        /// Module and controller kinds use values above 255, so they never fit in a byte.
+        /// </summary>
+        [IRDescription("Control Module")] ControlModule = 257,
+	    [IRDescription("LCD Terminal")] LCDTerminal = 258,
+        [IRDescription("LAN Power Supply")] LANPowerSupply = 268,
+        [IRDescription("GraphicTerminal")] GraphicTerminal = 273,
+        [IRDescription("Expander Module")] Expander = 274,
+        [IRDescription("Reader Module")] TwoDoorReader = 275,
+        [IRDescription("Intelligent Reader Module")] FourDoorReader = 276,
+        [IRDescription("Radio Expander Module")] RadioExpander = 277,
+        [IRDescription("Virtual Module")] VirtualModule = 278,
+        [IRDescription("Controller")] Controller = 513,
+        [IRDescription("User Qualification")] UserQualification = 515,
+        [IRDescription("Location List")] LocationList = 516,
+        [IRDescription("Unknown Entity")] UnknownEntity = 0xFF00
+    }
+}

@@ -1,0 +1,42 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// Values come from declaration order with None as 0, so new codes must go at the end to keep
+    /// stored numbers.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ErrorType
+    {
+        [IRDescription("No error")] None,
+        [IRDescription("General Error")] GeneralError,
+        [IRDescription("Incorrect Version")] IncorrectVersion,
+        [IRDescription("Unknown Enumeration Type")] UnknownEnum,
+        [IRDescription("Unknown Enumeration Value")] UnknownEnumValue,
+        [IRDescription("Unknown Entity Type")] UnknownEntity,
+        [IRDescription("Unknown Action Type")] UnknownAction,
+        [IRDescription("Unexpected Data")] UnexpectedData,
+        [IRDescription("Malformed Data")] MalformedData,
+        [IRDescription("Malformed Entity")] MalformedEntity,
+        /// <summary>
+        /// The label is Invalid Permission although the member is named InvalidQpair.
+        /// </summary>
+        [IRDescription("Invalid Permission")] InvalidQpair,
+        [IRDescription("Invalid Value")] InvalidValue,
+        [IRDescription("Value Overflow")] ValueOverflow,
+        [IRDescription("Too Many Elements")] ElementsWontFit,
+        [IRDescription("Entity Number Out Of Range")] EntityOutOfRange,
+        [IRDescription("Controller Write Error")] ControllerWriteError,
+        [IRDescription("User Licensing Violation")] UserLicensingViolation,
+        [IRDescription("External Database Creation Failure")] ExternalDatabaseCreationFailure,
+        [IRDescription("Door Licensing Violation")] DoorLicensingViolation,
+        /// <summary>
+        /// The label is Insufficient Storage Capacity although the member is named
+        /// LowDriveCapacity.
+        /// </summary>
+        [IRDescription("Insufficient Storage Capacity")] LowDriveCapacity
+    }
+}

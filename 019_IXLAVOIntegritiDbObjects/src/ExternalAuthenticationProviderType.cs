@@ -1,0 +1,17 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// Values are explicit, so the order here does not change stored numbers.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ExternalAuthenticationProviderType
+    {
+        [IRDescription("Active Directory Domain")] ActiveDirectoryDomain = 0,
+        [IRDescription("OAuth/OpenID Connect Provider")] OAuthProvider = 1,
+        [IRDescription("Legacy OAuth Provider (not recommended)")] LegacyOAuthProvider = 2,
+    }
+}

@@ -1,0 +1,47 @@
+namespace IXLAVO.Integriti.DbObjects.GuardTour
+{
+    using System.ComponentModel;
+
+    using IXLAVO.Util;
+    using IXLAVO.Util.Translation;
+
+    /// <summary>
+    /// Finished and ForcedStop are the two end states and are told apart. ForcedStop marks a tour
+    /// that was stopped.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum GuardTourState
+    {
+        [IRDescription("Not Started")]
+        NotStarted,
+        [IRDescription("Ongoing")]
+        Ongoing,
+        [IRDescription("Finished")]
+        Finished,
+        [IRDescription("Forced To Stop")]
+        ForcedStop
+    }
+
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum GuardTourStepState
+    {
+        [IRDescription("Not Started")]
+        NotStarted,
+        [IRDescription("Started")]
+        Started,
+        [IRDescription("Completed")]
+        Completed,
+        [IRDescription("Forced To Stop")]
+        ForcedStop,
+        [IRDescription("Skipped")]
+        Skipped,
+        [IRDescription("Waiting")]
+        Waiting,
+        /// <summary>
+        /// This is a state of its own, separate from Completed and ForcedStop, so a check for a
+        /// finished step has to include it too.
+        /// </summary>
+        [IRDescription("Completed (Forced)")]
+        CompletedForced
+    }
+}

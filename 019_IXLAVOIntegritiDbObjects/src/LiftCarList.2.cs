@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using IXLAVO.Integriti.Attributes;
+using IXLAVO.ORM.Entity;
+using Routing = IXLAVO.Integriti.Routing;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// One aspect instance is created per LiftCarList object, so the tracked state of LiftCars
+    /// stays with that list.
+    /// </summary>
+    [Aspect(Scope.PerInstance)]
+    public class LiftCarList
+    {
+        [ORMInterceptPropertyAspect]
+        public List<LiftCar> LiftCars {get; set;}
+    }
+}

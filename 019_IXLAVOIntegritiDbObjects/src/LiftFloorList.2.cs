@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using IXLAVO.Integriti.Attributes;
+using IXLAVO.ORM.Entity;
+using Routing = IXLAVO.Integriti.Routing;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// One aspect instance is created per LiftFloorList object, so the tracked state of LiftFloors
+    /// stays with that list.
+    /// </summary>
+    [Aspect(Scope.PerInstance)]
+    public class LiftFloorList
+    {
+        [ORMInterceptPropertyAspect]
+        public List<LiftFloor> LiftFloors { get; set; }
+    }
+    
+}

@@ -1,0 +1,47 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// The type converter shows each value as its IRDescription text rather than its member name.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ActionPredicate
+    {
+        /// <summary>
+        /// None is the zero value, so an unassigned ActionPredicate means do nothing.
+        /// </summary>
+        [IRDescription("Nothing")]
+        None,
+        [IRDescription("Turn On")]
+        TurnOn,
+        [IRDescription("Turn Off")]
+        TurnOff,
+        [IRDescription("Toggle")]
+        Toggle
+    }
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ActionIsolateMode
+    {
+        [IRDescription("Action Isolate Mode")]
+        IsolateMode,
+        [IRDescription("Action Soak Mode")]
+        SoakMode
+    }
+    /// <summary>
+    /// Assert is the zero value and the default edge.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ActionEdgeType
+    {
+        [IRDescription("Assert")]
+        Assert,
+        [IRDescription("DeAssert")]
+        DeAssert
+    }
+}

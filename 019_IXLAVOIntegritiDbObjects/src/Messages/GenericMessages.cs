@@ -1,0 +1,146 @@
+namespace IXLAVO.Integriti.DbObjects.Messages
+{
+    using System;
+    using System.ComponentModel;
+    using System.ComponentModel.DataAnnotations;
+    using System.Security.Policy;
+
+    using IXLAVO.Integriti.DbObjects.GuardTour;
+    using IXLAVO.Integriti.DbObjects.Integrations;
+    using IXLAVO.Util;
+    using IXLAVO.Util.Translation;
+
+    /// <summary>
+    /// The values are powers of two, so one update can carry several kinds of change. Zero matches
+    /// no member.
+    /// </summary>
+    [Flags]
+    public enum AlertUpdateChangeType
+    {
+        AffectedEntities = 1,
+        State = 2,
+        Location = 4
+    }
+
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum AsyncOperationState
+    {
+         /// <summary>
+         /// None is 0, so the default value means no operation. Warning comes before DoneFail, so
+         /// the Done* members do not form one block.
+         /// </summary>
+         [IRDescription("(None)")]
+        None,
+        
+        [IRDescription("Running")]
+        Running,
+        
+        [IRDescription("OK")]
+        DoneOK,
+
+        [IRDescription("Cancelled")]
+        DoneCancelled,
+
+        [IRDescription("Warning")]
+        Warning,
+        
+        [IRDescription("Failed")]
+        DoneFail
+    }
+
+    public enum ChangeType
+    {
+        None,
+        Create,
+        Update,
+        Delete
+    }
+
+    /// <summary>
+    /// Flags enum in which ShowOnMapAndSchowCCTV is the OR of the two single bits, 1 | 2 = 3. It is
+    /// declared first, before the bits it refers to, which C# allows. There is no zero member, so a
+    /// value of 0 has no name.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    [Flags]
+    public enum ClientControlContextItemShowMode
+    {
+        
+        
+    
+        [IRDescription("Show on Map and Show Video")]
+        ShowOnMapAndSchowCCTV = (ShowOnMap | ShowCCTV),
+         [IRDescription("Show On Map")]
+        ShowOnMap = (1 << 0),
+        [IRDescription("Show CCTV")]
+        ShowCCTV = (1 << 1)
+        
+        
+    }
+
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ClientControlItemSelectMode
+    {
+        [IRDescription("None")]
+        None,
+        [IRDescription("Use Selected Item/s")]
+        UseSelected,
+        [IRDescription("Use Item From Context")]
+        UseFromContext
+    };
+
+
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ClientControlSchematicMapZoomMode
+    {
+        [IRDescription("None")]
+        None,
+        
+        [IRDescription("Reset Zoom For Displayed Maps")]
+        AllMaps,
+        
+        [IRDescription("Reset Zoom For Default Maps")]
+        DefaultMaps
+    
+    };
+
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ClientControlWindowOpenMode
+    {
+        [IRDescription("Use/Create Default Window For Type")]
+        UseDefaultWindow,
+        [IRDescription("Any Open Window Of Type")]
+        OpenWindowOfType,
+        [IRDescription("Open In New Tab if Not Already Open")]
+        OpenNewTab
+    }
+
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ClientControlCCTVPlayMode
+    {
+        [IRDescription("Show Live CCTV")]
+        ShowLiveCCTV,
+        [IRDescription("Show Playback CCTV (Created)")]
+        ShowPlaybackCCTVCreated,
+        [IRDescription("Show Playback CCTV (Last Modified/Triggered)")]
+        ShowPlaybackCCTVLastChanged
+    }
+
+    /// <summary>
+    /// Unknown is 0 and so is the default value of the type.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum DriveType
+    {
+        [IRDescription("Unknown")]
+        Unknown,
+        [IRDescription("USB")]
+        USB,
+        [IRDescription("Serial Flash")]
+        SFlash,
+        [IRDescription("SD-Card")]
+        SDCard,
+        [IRDescription("User Expansion Kit")]
+        UserExpansionKit
+    }
+}

@@ -1,0 +1,12 @@
+namespace IXLAVO.Integriti.DbObjects.Messages
+{
+	/// <summary>
+	/// Implicit values from 0 with None as the default; keep order when adding types.
+	/// </summary>
+	public enum NotificationTypes
+	{
+		None,
+		ControllerCRCFailure,
+		SyncError
+	}
+}

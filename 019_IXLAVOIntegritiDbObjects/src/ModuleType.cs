@@ -1,0 +1,75 @@
+using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// Defines the types of LAN module.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    [CustomEnumSort((byte)0, (byte)1)]
+    public enum ModuleType : byte
+    {
+        /// <summary>
+        /// (None)
+        /// </summary>
+        [IRDescription("(None)")]
+        None = 0,
+
+        /// <summary>
+        /// Control module
+        /// </summary>
+        [IRDescription("Controller")]
+        ControlModule = 1,
+
+        /// <summary>
+        /// LCD terminal
+        /// </summary>
+        [IRDescription("LCD Terminal")]
+        LCDTerminal = 2,
+
+        /// <summary>
+        /// Power supply module
+        /// </summary>
+        [IRDescription("Ethernet Bridge")]
+        LANPowerSupply = 12,
+
+        /// <summary>
+        /// Touchscreen LAN Terminal (TS1-G2)
+        /// </summary>
+        [IRDescription("Graphic Terminal")]
+        GraphicTerminal = 17,
+
+        /// <summary>
+        /// Values jump to 17 and up. Each member keeps the explicit number given in code, so a gap
+        /// must not be refilled with a new meaning.
+        /// </summary>
+        [IRDescription("Expander")]
+        Expander = 18,
+
+        /// <summary>
+        /// Shown as "Reader" even though the member is named TwoDoorReader.
+        /// </summary>
+        [IRDescription("Reader")]
+        TwoDoorReader = 19,
+
+        /// <summary>
+        /// Value 20. Display text and member name come from separate places, so both must be kept
+        /// in step when changed.
+        /// </summary>
+        [IRDescription("Intelligent Reader")]
+        IntelligentReader = 20,
+        /// <summary>
+        /// Shown as "Radio Expander". The underlying byte value is 21.
+        /// </summary>
+        [IRDescription("Radio Expander")]
+        RFExpander = 21,
+        /// <summary>
+        /// Highest byte value in use (22). The enum is byte-backed, so values must stay at or below
+        /// 255.
+        /// </summary>
+        [IRDescription("Virtual Module")]
+        VirtualModule = 22
+    }
+}

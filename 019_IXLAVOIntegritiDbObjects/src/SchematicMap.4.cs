@@ -1,0 +1,312 @@
+using PostSharp.Aspects;
+using PostSharp.Aspects.Advices;
+using PostSharp.Extensibility;
+using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Drawing;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+	public partial class SchematicMap : IXLAVO.Integriti.DbObjects.Schematics.Schematic, ILocationContainer
+	{
+		/// <summary>
+		/// Only records the setting; the CTRL override described to users is applied by the editor
+		/// while dragging, not here.
+		/// </summary>
+		[IXLAVO.ORM.Mapping.Column]
+		[IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+		[IXLAVO.Util.Translation.IRDescription("During editing, forces elements or its editing control points to snap to the nearest grid line or point thus aiding in quick and precise editing. \nUse CTRL key to temporarily disable Grid Snapping ")]
+		[IXLAVO.Util.Translation.IRDisplayName("Snap To Grid")]
+        public bool SnapToGrid { get; set; }
+        
+		[IXLAVO.ORM.Mapping.Column]
+        [IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+		[IXLAVO.Util.Translation.IRDescription("")]
+        [IXLAVO.Util.Translation.IRDisplayName("Grid Block Width")]
+        public int BlockWidth { get; set; }
+		
+		[IXLAVO.ORM.Mapping.Column]
+		[IXLAVO.Util.Translation.IRDescription("")]
+		[IXLAVO.Util.Translation.IRDisplayName("Grid Block Height")]
+		[IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+        public int BlockHeight { get; set; }
+		
+		/// <summary>
+		/// The colour is persisted as a packed ARGB integer because the column stores an int, and
+		/// the NotNull default gives rows without a value a defined colour.
+		/// </summary>
+		[IXLAVO.ORM.Mapping.Column(NotNull = true, DefaultValue = "-9868951")]
+        [Browsable(false)]
+        [IXLAVO.Util.Translation.IRDisplayName("Major Grid Line Colour Int")]
+        [IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+        public int MajorGridLineColorInt { get; set; }
+        
+		[IXLAVO.Util.Translation.IRDisplayName("Major Grid Line Colour")]
+		[IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+		[IXLAVO.Util.Translation.IRDescription("")]
+        public System.Drawing.Color MajorGridLineColor
+        {
+            get
+            {          
+				return System.Drawing.Color.FromArgb(this.MajorGridLineColorInt);
+            }
+            set
+            {
+				this.MajorGridLineColorInt = value.ToArgb();
+            }
+        }
+        
+		[IXLAVO.ORM.Mapping.Column(NotNull = true, DefaultValue = "-2894893")]
+		[Browsable(false)]
+        public int MinorGridLineColorInt { get; set; }
+        
+		[IXLAVO.Util.Translation.IRDisplayName("Minor Grid Line Colour")]
+		[IXLAVO.Util.Translation.IRDescription("")]
+		[IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+        public System.Drawing.Color MinorGridLineColor
+        {
+            get
+            {
+				return System.Drawing.Color.FromArgb(this.MinorGridLineColorInt);
+            }
+            set
+            {
+				this.MinorGridLineColorInt = value.ToArgb();
+            }
+        }
+        
+		[IXLAVO.ORM.Mapping.Column(NotNull = true, DefaultValue = "-12490271")]
+		[Browsable(false)]
+        public int SelectedGridLineColorInt { get; set; }
+        
+		[IXLAVO.Util.Translation.IRDescription("")]
+		[IXLAVO.Util.Translation.IRCategory("Grid Overlay")]
+		[IXLAVO.Util.Translation.IRDisplayName("Snap Grid Line Colour")]
+        public System.Drawing.Color SelectedGridLineColor
+        {
+            get
+            {
+				return System.Drawing.Color.FromArgb(this.SelectedGridLineColorInt);
+            }
+            set
+            {
+				this.SelectedGridLineColorInt = value.ToArgb();
+            }
+        }
+        
+		[IXLAVO.Util.Translation.IRDescription("")]
+		[IXLAVO.Util.Translation.IRCategory("Default Properties")]
+		[IXLAVO.Util.Translation.IRDisplayName("Default Label Font")]
+        public System.Drawing.Font DefaultTextFont
+        {
+            // Built lazily from DefaultTextFontXML on first read and cached; stays null while that
+            // XML is null or empty, so callers must handle a null font.
+            get
+            {
+                if (this.defaultTextFontValue == null && !string.IsNullOrEmpty(this.DefaultTextFontXML))
+                {
+					this.defaultTextFontValue = IXLAVO.Util.FontXmlConverter.ConvertToFont(this.DefaultTextFontXML);
+                }
+                return this.defaultTextFontValue;
+            }
+            set
+            {
+				this.defaultTextFontValue = value;
+				// Field and XML are written together so the cached font and the persisted column
+				// stay in step; assigning DefaultTextFontXML directly leaves an already built font
+				// cached and the new XML unread.
+				this.DefaultTextFontXML = IXLAVO.Util.FontXmlConverter.ConvertToString(value);
+            }
+        }
+        
+		[Browsable(false)]
+		[IXLAVO.ORM.Mapping.Column]
+        public string DefaultTextFontXML { get; set; }
+        
+		/// <summary>
+		/// Deletes and updates cascade to the presenter, so removing this map also removes the
+		/// presenter it references.
+		/// </summary>
+		[IXLAVO.ORM.Mapping.ManyToOne(ColumnName = "SchematicMapElementPresenter_ID", CascadeDelete = IXLAVO.ORM.Mapping.CascadeType.All, CascadeUpdate = IXLAVO.ORM.Mapping.CascadeType.All)]
+		[IXLAVO.Util.Translation.IRDescription("The Alert Element Presenter that will be used to show Alerts.")]
+		[IXLAVO.Util.Translation.IRCategory("Default Properties")]
+		[TypeFilter(typeof(IXLAVO.Integriti.DbObjects.Alert.Alert))]
+		[IXLAVO.Util.Translation.IRDisplayName("Alert Element Presenter")]
+		public SchematicMapElementPresenter ElementPresenter { get; set; }
+
+		/// <summary>
+		/// Range rejects zero and negative sizes when validation is applied; the value is a
+		/// percentage of the map size, so 50 on a map 800 units wide gives an alert 400 units wide.
+		/// </summary>
+		[IXLAVO.ORM.Mapping.Column]
+		[IXLAVO.Util.Translation.IRCategory("Default Properties")]
+		[Range(1, int.MaxValue)]
+		[IXLAVO.Util.Translation.IRDescription("The Size of the Alert in Percentage of Map Size.")]
+		[IXLAVO.Util.Translation.IRDisplayName("Alert Size (%)")]
+        public int AlertSize { get; set; }
+
+		/// <summary>
+		/// Maps compare by ID only, so two instances with the same ID are equal even when their
+		/// other settings differ, and any non-SchematicMap, including null, is never equal.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			SchematicMap schematicMap = obj as SchematicMap;
+			bool result;
+			if (schematicMap == null)
+			{
+				result = false;
+			}
+			else
+			{
+				result = this.ID.Equals(schematicMap.ID);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Hashes the same ID that Equals compares, keeping equal maps in the same hash bucket; ID
+		/// should not change while the map sits in a hashed collection.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			return this.ID.GetHashCode();
+		}
+
+		private SchematicMapData GetMapData()
+		{
+			return this.mapData;
+		}
+
+		private void SetMapData(SchematicMapData value)
+		{
+			this.mapData = value;
+		}
+
+		private long GetToken()
+		{
+			return this.oldIdValue;
+		}
+
+		private void SetToken(long value)
+		{
+			this.oldIdValue = value;
+		}
+
+		private int GetIndex()
+		{
+			return this.index;
+		}
+
+		private void SetIndex(int value)
+		{
+			this.index = value;
+		}
+
+		private int GetOffsetX()
+		{
+			return this.offsetX;
+		}
+
+		private void SetOffsetX(int value)
+		{
+			this.offsetX = value;
+		}
+
+		private int GetOffsetY()
+		{
+			return this.backgroundWidthValue;
+		}
+
+		private void SetOffsetY(int value)
+		{
+			this.backgroundWidthValue = value;
+		}
+
+		private int GetOpacity2()
+		{
+			return this.backgroundHeightValue;
+		}
+
+		private void SetOpacity(int value)
+		{
+			this.backgroundHeightValue = value;
+		}
+
+		private string GetTitle()
+		{
+			return this.backgroundColorXmlValue;
+		}
+
+		private void SetTitle(string value)
+		{
+			this.backgroundColorXmlValue = value;
+		}
+
+		private string GetDescription()
+		{
+			return this.backgroundBorderColorXmlValue;
+		}
+
+		private void SetDescription(string value)
+		{
+			this.backgroundBorderColorXmlValue = value;
+		}
+
+		private int GetLevel()
+		{
+			return this.backgroundBorderWidthValue;
+		}
+
+		private void SetLevel(int value)
+		{
+			this.backgroundBorderWidthValue = value;
+		}
+
+		private bool GetSnapToGrid()
+		{
+			return this.isMapEnabled;
+		}
+
+		private void SetSnapToGrid2(bool value)
+		{
+			this.isMapEnabled = value;
+		}
+
+		private bool GetGridVisible()
+		{
+			return this.gridVisible;
+		}
+
+		private void SetGridVisible(bool value)
+		{
+			this.gridVisible = value;
+		}
+
+		private int GetZoomLevel()
+		{
+			return this.gridDivisions;
+		}
+
+		private void SetZoomLevel(int value)
+		{
+			this.gridDivisions = value;
+		}
+
+		private int GetSortOrder()
+		{
+			return this.maxZoomLimit;
+		}
+
+		private void SetSortOrder(int value)
+		{
+			this.maxZoomLimit = value;
+		}
+
+		private string GetCaption()
+		{
+			return this.caption;
+		}
+	}
+}

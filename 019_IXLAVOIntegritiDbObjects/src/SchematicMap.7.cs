@@ -1,0 +1,6 @@
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class SchematicMap : Schematics.Schematic, ILocationContainer
+    {
+    }
+}

@@ -1,0 +1,70 @@
+#region Using Directives
+
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using IXLAVO.Common;
+using IXLAVO.Util;
+using IXLAVO.Util.Objects;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Mapping;
+using IXLAVO.ORM.Entity;
+using IXLAVO.ORM.Querying;
+using IXLAVO.Integriti.Access.DbObjects.TestEnums;
+using IXLAVO.Util.Translation;
+using System.Xml.Serialization;
+using System.ServiceProcess;
+
+using IXLAVO.Util.Extensions;
+using IXLAVO.Util.Attributes;
+
+using IXLAVO.ORM.Querying.Dynamic;
+using IXLAVO.Integriti.Config.DbObjects;
+using IXLAVO.ORM.Entity.Changes;
+using IXLAVO.OAuth;
+using IXLAVO.ORM.WebClient;
+using IXLAVO.Common.Extensions;
+
+using IXLAVO.Common.Addressable;
+    using IXLAVO.Integriti.DbObjects.Schematics;
+
+
+#endregion
+
+#if CLIENT
+#endif
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    [EntityDisplayName("Schematic Map Group", "Schematic Map Groups")]
+    [Table(Name = "SchematicMapGroup")]
+    public class SchematicMapGroup : Schematic
+    {
+        [OneToMany, Composition]
+        public List<RefSchematicMapGroup> SchematicMapGroupRefs { get; set; }
+
+        public SchematicMapGroup()
+        {
+            SchematicMapGroupRefs = new List<RefSchematicMapGroup>();
+        }
+
+        [IRCategory("Map Tiles")]
+        [IRDisplayName("Enable Map Tiles")]
+        [IRDescription("")]
+        [Column]
+        public bool EnableMapTiles { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            var test = obj as SchematicMapGroup;
+            if (test == null) return false;
+            return ID.Equals(test.ID);
+        }
+
+        public override int GetHashCode() 
+        {
+            return ID.GetHashCode();
+        }
+    }
+
+}

@@ -1,0 +1,89 @@
+using IXLAVO.Core;
+using IXLAVO.Core.Documentation;
+using IXLAVO.Integriti.InstallerSupport.Builder;
+using IXLAVO.Integriti.ORM.Builder;
+using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Middleware;
+using IXLAVO.Integriti.ServerCommon.Communication.WebApi.Common.Users;
+using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Util;
+using IXLAVO.Util.Extensions;
+using Microsoft.Web.Http;
+using Singletons;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Web.Http;
+
+namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
+{
+  public partial class DocController : EntityController
+  {
+    /// <summary>
+    /// Builds one row per type for the category, keyed by the type; apiV == 0 includes members of
+    /// every version, otherwise only those with ApiVersion from 1 to apiV inclusive.
+    /// </summary>
+    private Dictionary<Type, QueryableTypeRow> GenerateTableRows(ApiCategories.ApiCategory apiCatagory, int apiV)
+    {
+      Dictionary<Type, QueryableTypeRow> result = new Dictionary<Type, QueryableTypeRow>();
+      // Query and Delete use Add, so a type listed under both, or twice under one, throws
+      // ArgumentException on the duplicate key.
+      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Query).OrderBy(p => p.Method.Name))
+        if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240671), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
+      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Delete).OrderBy(p => p.Method.Name))
+        if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240698), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
+      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Patch).OrderBy(p => p.Method.Name))
+      {
+        // An existing row gets the Patch text appended whatever its version, because the apiV
+        // filter applies only when a new row is created.
+        if (result.TryGetValue(j.Method, out QueryableTypeRow r))
+          r.Permission += String.Format(ResourceStrings.Get(240741), j.ApiVersion);
+        else if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240774), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
+      }
+      // Post runs after Patch, so a row's permission text lists Query/Delete, then Patch, then
+      // Post.
+      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Post).OrderBy(p => p.Method.Name))
+      {
+        if (result.TryGetValue(j.Method, out QueryableTypeRow r))
+          r.Permission += String.Format(ResourceStrings.Get(240803), j.ApiVersion);
+        else if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240838), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
+      }
+
+      return result;
+    }
+
+    [Route("dbtypeinfo/{typeName}")]
+    [HttpGet, ApiKeyAuthorizationFilter(AllowedContentType = ApiKeyAuthorizationFilter.AllowedContentTypes.Json, IsApiKeyRequired = false)]
+    public async Task<IHttpActionResult> DBTypeInfo(string typeName)
+    {
+      // Disabled: returns null instead of a result.
+      return null;
+    }
+
+    [Route("dbenuminfo/{enumName}")]
+    [HttpGet, ApiKeyAuthorizationFilter(AllowedContentType = ApiKeyAuthorizationFilter.AllowedContentTypes.Json, IsApiKeyRequired = false)]
+    public async Task<IHttpActionResult> DBEnumInfo(string enumName)
+    {
+      return null;
+    }
+
+    /// <summary>
+    /// NonAction keeps Web API from routing to this helper.
+    /// </summary>
+    [NonAction]
+    private void AddToResponse(StringBuilder sb, string content, params object[] args)
+    {
+      // Format is applied only when args are given, so braces in plain content are appended as
+      // literal text and never parsed as placeholders.
+      if (args.Any())
+        sb.Append(String.Format(content, args));
+      else
+        sb.Append(content);
+    }
+  }
+}

@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Util;
+using LogLevel = IXLAVO.Logging.LogLevel;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Keeps the access profiles of the elevator system in step with the local configuration.
+    /// </summary>
+    public partial class AccessProfileSync : ISyncState, IDisposable
+    {
+        #region Constants
+
+        private const LogLevel ExceptionLogLevel = (LogLevel)3;
+        private const LogLevel TraceLogLevel = (LogLevel)6;
+
+        private const Communication.RunningStates ConnectedState = (Communication.RunningStates)0;
+        private const Communication.RunningStates StoppedState = (Communication.RunningStates)2;
+        private const Communication.RunningStates ConnectionLostState = (Communication.RunningStates)4;
+        private const Communication.RunningStates FaultedState = (Communication.RunningStates)5;
+
+        private const ReviewBase.Transitions StatusTransition = (ReviewBase.Transitions)20304;
+        private const ReviewBase.Transitions ErrorTransition = (ReviewBase.Transitions)20346;
+        private const ReviewBase.Levels ReviewLevel = (ReviewBase.Levels)3;
+
+        private const EntityType PersonEntityType = (EntityType)1;
+        private const EntityType PermissionGroupEntityType = (EntityType)7;
+        private const EntityType TimePeriodEntityType = (EntityType)12;
+        private const EntityType LiftFloorEntityType = (EntityType)21;
+        private const EntityType SpecialDayEntityType = (EntityType)44;
+
+        #endregion
+
+        #region Private or Protected Methods
+
+        /// <summary>
+        /// Builds one Change per cached object. Deleted objects and objects with no remaining
+        /// parents are both sent with no payload, and are told apart only by their flag: Alpha for
+        /// a deletion, Delta for an orphan.
+        /// </summary>
+        private void ProcessChanges(ObjectCache cache, ChangeSet changeSet)
+        {
+            HashSet<long> parents = null;
+
+            foreach (var pair in cache.Objects)
+            {
+                try
+                {
+                    var record = EntityRecord.Create(pair.Value);
+
+                    if (pair.Value is DeletedEntity)
+                    {
+                        // Drops the parent links of a deleted object so a later lookup does not
+                        // treat it as still linked.
+                        client.Cache.Parents.Remove(record.Key);
+
+                        var deleted = Change.Create(record, null);
+
+                        deleted.Options |= OptionFlags.Alpha;
+
+                        changeSet.Changes.Add(deleted);
+
+                        continue;
+                    }
+
+                    // A key with no entry in Parents, and one whose set is empty, are handled the
+                    // same way.
+                    if (!client.Cache.Parents.TryGetValue(record.Key, out parents) || !parents.Any())
+                    {
+                        client.Cache.Parents.Remove(record.Key);
+
+                        var orphaned = Change.Create(record, null);
+
+                        orphaned.Options |= OptionFlags.Delta;
+
+                        changeSet.Changes.Add(orphaned);
+
+                        continue;
+                    }
+
+                    changeSet.Changes.Add(Change.Create(record, ConvertEntity(record, null)));
+                }
+                catch (Exception ex)
+                {
+                    // A DeletedEntity has no Name, so the message falls back to its type and ID;
+                    // this cast assumes anything that is not an Entity is a DeletedEntity.
+                    var name = (pair.Value as Entity)?.Name;
+
+                    if (name == null)
+                    {
+                        name = string.Format(ResourceStrings.Get(254501), ((DeletedEntity)pair.Value).GetEntityType().ToString(), ((DeletedEntity)pair.Value).ID);
+                    }
+
+                    Logger.Write(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(255820), name, ResourceStrings.Get(255769)));
+                }
+            }
+        }
+
+        private object ConvertEntity(EntityRecord record, AccessSchedule schedule)
+        {
+            // Only Entity sources get here; deleted and orphaned records are sent without
+            // conversion.
+            var entityType = (record.Source as Entity).GetEntityType();
+
+            switch (entityType)
+            {
+                case PersonEntityType:
+                    return BuildPerson(record);
+                case PermissionGroupEntityType:
+                    return BuildPermissionGroup(record, schedule);
+                case LiftFloorEntityType:
+                    return BuildLiftFloorZones(record);
+                case TimePeriodEntityType:
+                    return BuildTimePeriodZones(record, schedule);
+                case SpecialDayEntityType:
+                    return CreateSpecialDay(record);
+                default:
+                    throw new NotSupportedException(string.Concat(ResourceStrings.Get(255956), entityType.ToString(), ResourceStrings.Get(255991)));
+            }
+        }
+
+        /// <summary>
+        /// Starts the processing thread and the connection check timer
+        /// </summary>
+        public void Start()
+        {
+            if (isActive)
+            {
+                return;
+            }
+
+            try
+            {
+                // Set before the work that can throw; if anything below fails, the finally block
+                // sees isActive as true and does not mark the state as faulted.
+                isActive = true;
+
+                RunSync();
+
+                syncThread = new Thread(ProcessQueue) { IsBackground = true };
+
+                syncThread.Start();
+
+                ConnectionMonitor.Current.Register(this);
+
+                // Checks once right away so the online state is known without waiting for the
+                // first 5000 ms timer tick.
+                CheckConnection(null);
+
+                connectionTimer = new NonReEntrantTimer(CheckConnection, ResourceStrings.Get(256076), null, 5000);
+
+                LogEvent(Translator.Translate(ResourceStrings.Get(256141)), StatusTransition, ReviewLevel);
+
+                SetRunningState(ConnectedState, "");
+            }
+            finally
+            {
+                if (!isActive)
+                {
+                    SetRunningState(FaultedState, ResourceStrings.Get(256202));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Heartbeat every 5 seconds to check the connection to the elevator system
+        /// </summary>
+        /// <param name="state"></param>
+        private void CheckConnection(object state)
+        {
+            bool connected = false;
+
+            try
+            {
+                TaskExtensions.GetResult(dbContext.PingSystemAsync());
+
+                connected = true;
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ExceptionLogLevel, ex, ResourceStrings.Get(256295));
+            }
+            finally
+            {
+                // State changes happen in finally so they apply whatever the outcome of the ping.
+                if (connected)
+                {
+                    if (IsOffline)
+                    {
+                        ConnectionMonitor.Current.SetOnline(ClientId);
+                    }
+
+                    // Only moves from ConnectionLost back to Connected; a Faulted or Stopped state
+                    // is not cleared by a good ping.
+                    if (ObjectComStatus == ConnectionLostState)
+                    {
+                        SetRunningState(ConnectedState, "");
+                    }
+
+                    try
+                    {
+                        // Runs only after a successful ping; a failure here is logged but does not
+                        // mark the connection as lost.
+                        TaskExtensions.GetResult(dbContext.EnsureCertificateAsync());
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Write(ExceptionLogLevel, ex, ResourceStrings.Get(256445));
+                    }
+                }
+                else
+                {
+                    if (!IsOffline)
+                    {
+                        ConnectionMonitor.Current.SetOffline(ClientId);
+                    }
+
+                    // A Faulted state is left as it is when the connection drops, so the fault
+                    // reason is not overwritten.
+                    if (ObjectComStatus == ConnectedState || ObjectComStatus == StoppedState)
+                    {
+                        SetRunningState(ConnectionLostState, ResourceStrings.Get(256631));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Stop the timer and shutdown
+        /// </summary>
+        public void Stop()
+        {
+            if (!isActive)
+            {
+                return;
+            }
+
+            // The timer is disposed before isActive is cleared so a tick that is already running
+            // does not report a lost connection after the stop.
+            NonReEntrantTimer.Dispose(connectionTimer);
+
+            isActive = false;
+
+            veldadexService.UnsubscribeBadgeEvents();
+
+            SetRunningState(StoppedState, "");
+
+            // Wakes the processing thread so it sees isActive is false and exits.
+            queueSignal.Set();
+
+            SaveTicks();
+
+            ConnectionMonitor.Current.SetOffline(ClientId);
+
+            ConnectionMonitor.Current.Unregister(ClientId);
+
+            LogEvent(Translator.Translate(ResourceStrings.Get(256688)), StatusTransition, ReviewLevel);
+        }
+
+        private void ProcessQueue()
+        {
+            Logger.Write(TraceLogLevel, ResourceStrings.Get(256749));
+
+            ChangeSet changeSet = null;
+
+            // Runs until Stop clears isActive; Stop also sets queueSignal so the wait ends at once
+            // instead of after up to 10 seconds.
+            while (isActive)
+            {
+                // Waits only when the queue is empty, so queued change sets are drained back to
+                // back without pausing.
+                if (pendingChanges.IsEmpty)
+                {
+                    queueSignal.WaitOne(TimeSpan.FromSeconds(10d));
+                }
+
+                // The wait may end by timeout or by Stop with nothing queued; the loop then
+                // re-checks isActive.
+                if (!pendingChanges.TryDequeue(out changeSet))
+                {
+                    continue;
+                }
+
+                IEnumerable<Change> changes;
+                long maxVersion;
+
+                try
+                {
+                    // Outgoing changes are handled before the sync requests of the same change
+                    // set, so a sync request is processed after the local changes it arrived with
+                    // have been published.
+                    changes = changeSet.Changes.Where(DelegateCache.HolidaySelectors.IsOutgoing);
+
+                    if (changes.Any())
+                    {
+                        PublishChanges(changes);
+
+                        SetRunningState(ConnectedState, "");
+
+                        // The version is advanced only after a successful publish; if
+                        // PublishChanges throws, maxQueuedVersion stays behind and the saved ticks
+                        // do not move past unpublished changes.
+                        maxVersion = changes.Max(DelegateCache.HolidaySelectors.SelectVersion);
+
+                        if (maxQueuedVersion < maxVersion)
+                        {
+                            maxQueuedVersion = maxVersion;
+
+                            throttledRefresh.Invoke(SaveTicks, true);
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.Write(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(256824), ex.Message));
+
+                    LogEvent(ResourceStrings.Get(256982), ErrorTransition, ReviewLevel);
+
+                    SetRunningState(FaultedState, ResourceStrings.Get(257069));
+                }
+
+                // Each sync request has its own try block, so one failing request does not stop
+                // the rest from running.
+                foreach (var change in changeSet.Changes.Where(DelegateCache.HolidaySelectors.IsSyncRequest))
+                {
+                    try
+                    {
+                        Logger.Write(TraceLogLevel, ResourceStrings.Get(257192));
+
+                        ProcessSyncRequest(change);
+
+                        Logger.Write(TraceLogLevel, ResourceStrings.Get(257295));
+
+                        ReloadEntries();
+
+                        SetRunningState(ConnectedState, "");
+
+                        // lastUpdateTicks only moves forward; an older request arriving late does
+                        // not rewind it.
+                        if (lastUpdateTicks < change.Ticks)
+                        {
+                            lastUpdateTicks = change.Ticks;
+
+                            throttledRefresh.Invoke(SaveTicks, true);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Write(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(257404), ex.Message));
+
+                        LogEvent(ResourceStrings.Get(257531), ErrorTransition, ReviewLevel);
+
+                        SetRunningState(FaultedState, ResourceStrings.Get(257606));
+                    }
+                }
+            }
+
+            Logger.Write(TraceLogLevel, ResourceStrings.Get(257695));
+
+            // Reloads once more after the loop exits so the cached entries are current after
+            // shutdown.
+            ReloadEntries();
+        }
+
+        private void PublishChanges(IEnumerable<Change> changes)
+        {
+            var publisher = new ChangePublisher(dbContext.GetProfileAsync().Result);
+
+            Logger.Write(TraceLogLevel, ResourceStrings.Get(257760));
+
+            // Three batches are synced in order, presumably so items in later batches can refer to
+            // items sent earlier; all of them go into one publisher and one update request.
+            SyncItems(changes.Where(DelegateCache.HolidaySelectors.InFirstBatch), publisher);
+
+            SyncItems(changes.Where(DelegateCache.HolidaySelectors.InSecondBatch), publisher);
+
+            SyncItems(changes.Where(DelegateCache.HolidaySelectors.InThirdBatch), publisher);
+
+            Logger.Write(TraceLogLevel, ResourceStrings.Get(257918));
+
+            // Runs after the batches so the full profile is made complete before the single update
+            // is sent.
+            SyncAll(publisher);
+
+            TaskExtensions.GetResult(dbContext.UpdateProfileAsync(publisher.BuildUpdateRequest()));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,1046 @@
+using System;
+using System.Collections.Generic;
+using System.DirectoryServices;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Xml.Linq;
+using IXLAVO.Integriti.Common.Communication;
+using IXLAVO.Integriti.Common.ImportExport;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Communication;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+using IXLAVO.Integriti.DbObjects.ReviewBase;
+using IXLAVO.Logging;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.Util;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Synchronises users between Active Directory and Integriti, importing directory users on a schedule
+    /// and exporting changed user fields back to the directory.
+    /// </summary>
+    public class ActiveDirectoryUserSyncService : CommunicationServiceBase
+    {
+        private long highestChangeNumber;
+        private string lastServerName;
+        public const string GuidFieldName = "ActiveDirectoryGuid";
+
+        private ActiveDirectorySettings adSettings;
+        private DirectoryConnection connection;
+        private bool importEnabled;
+        private bool exportEnabled;
+        private CustomFieldDefinition userGuidField;
+        private NonReEntrantTimer importTimer;
+        private DateTime nextFullSync;
+        private DateTime nextIncrementalSync;
+        private bool matchUsersByGuid;
+        private NonReEntrantTimer exportTimer;
+        private long lastAuditId;
+        private bool userChanged;
+        private List<AccountIdentity> accountIdentities = new List<AccountIdentity>();
+
+        /// <summary>
+        /// Sets the communication service settings and database manager
+        /// </summary>
+        public override void Start(CommunicationServiceSettings serviceSettings, DatabaseManager databaseManager)
+        {
+            base.Start(serviceSettings, databaseManager);
+            adSettings = (ActiveDirectorySettings)settings;
+            ResetDirectoryConnection();
+        }
+
+        /// <summary>
+        /// Resets the directory connection for the service
+        /// </summary>
+        private void ResetDirectoryConnection()
+        {
+            // The new connection is fully set up and installed before the old one is disposed, so
+            // the field never refers to a disposed connection.
+            var previousConnection = connection;
+            var newConnection = new DirectoryConnection(adSettings.Server, adSettings.Port);
+            newConnection.BaseDN = adSettings.BaseDN;
+            newConnection.Username = adSettings.Username;
+            connection = newConnection;
+            connection.SetPassword(adSettings.Password);
+
+            if (previousConnection != null)
+            {
+                previousConnection.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Tests the directory connection
+        /// </summary>
+        protected override bool IsStartAllowed()
+        {
+            try
+            {
+                // FastBind skips extra object checks on bind, and reading the GUID below forces
+                // the actual bind so a bad server or credentials fail here.
+                using (var entry = new DirectoryEntry(connection.ConnectionUri, connection.Username, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                {
+                    // Reading the Guid forces the bind.
+                    var guid = entry.Guid;
+                }
+            }
+            catch (COMException ex)
+            {
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
+                Log.LogException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
+                HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ConnectionFailed);
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Starts the import and export processing
+        /// </summary>
+        protected override bool TryStart()
+        {
+            try
+            {
+                // Reset runs first so that timers and the message handler from an earlier start
+                // are stopped before new ones are created.
+                Reset();
+                currentState2 = Level2.On;
+                LoadUserGuidField();
+                accountIdentities = ActiveDirectoryHelper.ResolveGroups(adSettings.GroupNames, connection);
+                // When no mapping is marked as a key, users are matched by the directory GUID.
+                matchUsersByGuid = !adSettings.ImportConfiguration.Mappings.Any(mapping => mapping.IsKey);
+
+                importEnabled = adSettings.ImportConfiguration.Mappings != null && adSettings.ImportConfiguration.Mappings.Count > 0;
+                if (importEnabled)
+                {
+                    ScheduleImport();
+                }
+
+                exportEnabled = adSettings.ExportConfiguration.Mappings != null && adSettings.ExportConfiguration.Mappings.Count > 0;
+                if (exportEnabled)
+                {
+                    StartExportMonitoring();
+                }
+
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, GetStatusText()), true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                // After a failed start the state is set to Maximum instead of On, so sync runs
+                // return at once.
+                currentState2 = Level2.Maximum;
+                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
+                return false;
+            }
+        }
+
+        private void ScheduleImport()
+        {
+            var now = DateTime.Now;
+            nextIncrementalSync = now.Add(adSettings.IncrementalSyncInterval);
+            // Setting the next full sync to now, together with a zero due time, makes the first
+            // tick run a full sync at once. After that the timer checks every 5 seconds.
+            nextFullSync = DateTime.Now;
+            importTimer = new NonReEntrantTimer(OnImportTimerElapsed, null, 0, 5000);
+        }
+
+        private void StartExportMonitoring()
+        {
+            using (ISession session = context.NewSession)
+            {
+                // Only audit entries newer than this id are exported, so changes made before the
+                // service started are never sent to the directory.
+                lastAuditId = ProviderExtensions.ToDialect(session).GetLastAuditId(session, "");
+            }
+
+            // When no export partition is set, the import partition is used.
+            if (adSettings.ExportConfiguration.PartitionId == null)
+            {
+                adSettings.ExportConfiguration.PartitionId = adSettings.ImportConfiguration.PartitionId;
+            }
+
+            LoadExportPartition();
+            context.MessageHub.MessageReceived += OnMessageReceived;
+            // Exports are checked every 30 seconds, and the first check comes 30 seconds after
+            // start.
+            exportTimer = new NonReEntrantTimer(OnExportTimerElapsed, null, 30000, 30000);
+        }
+
+        private string GetStatusText()
+        {
+            string importText = string.Format(ResourceStrings.FromMilliseconds(179115),
+                accountIdentities.Count <= 0 ? TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(179158)) : accountIdentities.Count.ToString());
+
+            if (!string.IsNullOrEmpty(adSettings.BaseDN))
+            {
+                importText = importText + string.Format(ResourceStrings.FromMilliseconds(179165), adSettings.BaseDN);
+            }
+
+            NavigationGroup partition = ((EntityRow)adSettings.ExportConfiguration).Partition;
+            string exportText = string.Format(ResourceStrings.FromMilliseconds(179180), partition?.Name);
+
+            if (importEnabled && exportEnabled)
+                return exportText + ResourceStrings.FromMilliseconds(179223) + importText;
+
+            if (importEnabled)
+                return importText;
+
+            if (exportEnabled)
+                return exportText;
+
+            return TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(179230));
+        }
+
+        /// <summary>
+        /// Stops the timers and change monitoring
+        /// </summary>
+        public override void Reset()
+        {
+            // A service still in its default state has nothing to stop. Setting Off first makes
+            // running syncs and result loops stop at their next check.
+            if (currentState2 == default(Level2))
+                return;
+
+            currentState2 = Level2.Off;
+
+            try
+            {
+                if (importTimer != null)
+                {
+                    // Change(-1, -1) stops the timers without disposing them.
+                    importTimer.Change(-1, -1);
+                }
+
+                if (exportTimer != null)
+                {
+                    exportTimer.Change(-1, -1);
+                }
+
+                if (adSettings.ExportConfiguration.Mappings.Count > 0)
+                {
+                    context.MessageHub.MessageReceived -= OnMessageReceived;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
+            }
+
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
+        }
+
+        /// <summary>
+        /// Disposes the directory connection and the timers
+        /// </summary>
+        public override void Dispose()
+        {
+            if (connection != null)
+            {
+                connection.Dispose();
+                connection = null;
+            }
+
+            if (importTimer != null)
+            {
+                importTimer.Dispose();
+                importTimer = null;
+            }
+
+            if (exportTimer != null)
+            {
+                exportTimer.Dispose();
+                exportTimer = null;
+            }
+
+            GC.SuppressFinalize(this);
+        }
+
+        private void LoadExportPartition()
+        {
+            using (ISession session = context.NewSession)
+            {
+                var exportConfiguration = adSettings.ExportConfiguration;
+                object partitionId;
+                // With no partition id set, the partition with id 1 is loaded.
+                if (adSettings.ExportConfiguration.PartitionId == null)
+                    partitionId = 1;
+                else
+                    partitionId = adSettings.ExportConfiguration.PartitionId.Id;
+
+                ((EntityRow)exportConfiguration).Partition = session.GetObject<NavigationGroup>(partitionId);
+            }
+        }
+
+        private void LoadUserGuidField()
+        {
+            using (ISession session = context.NewSession)
+            {
+                userGuidField = session.CreateQuery<CustomFieldDefinition>().Filter(Filter.And(
+                    Filter.Eq(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(179378)),
+                    Filter.Eq(ResourceStrings.FromMilliseconds(179417), typeof(User).FullName))).FirstOrDefault();
+
+                // The custom field is created only when no field with this name exists for User.
+                // Otherwise the existing one is reused.
+                if (userGuidField != null)
+                    return;
+
+                var customFieldDefinition = new CustomFieldDefinition();
+                customFieldDefinition.Name = ResourceStrings.FromMilliseconds(179378);
+                customFieldDefinition.Description = ResourceStrings.FromMilliseconds(179446);
+                customFieldDefinition.AppType = typeof(User);
+                customFieldDefinition.EditorType = CustomFieldEditorType.Guid;
+                customFieldDefinition.ColumnName = ResourceStrings.FromMilliseconds(179479);
+                userGuidField = customFieldDefinition;
+                session.Save(userGuidField);
+            }
+        }
+
+        private void OnImportTimerElapsed(object state)
+        {
+            try
+            {
+                DateTime now;
+                if (nextFullSync <= DateTime.Now)
+                {
+                    // Every full sync starts with a fresh connection built from the current
+                    // settings.
+                    ResetDirectoryConnection();
+                    RunSync(false);
+                    nextFullSync = GetNextFullSyncTime();
+                    now = DateTime.Now;
+                    nextIncrementalSync = now.Add(adSettings.IncrementalSyncInterval);
+                }
+                else if (nextIncrementalSync <= DateTime.Now)
+                {
+                    // With zero minutes, incremental syncs never run, and nextIncrementalSync is
+                    // not moved, so the check repeats on each tick.
+                    if (adSettings.IncrementalSyncMinutes > 0L)
+                    {
+                        RunSync(true);
+                        now = DateTime.Now;
+                        nextIncrementalSync = now.Add(adSettings.IncrementalSyncInterval);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.LogException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
+            }
+        }
+
+        private DateTime GetNextFullSyncTime()
+        {
+            // Starting from yesterday rather than today means today's slot is still found when its
+            // time of day has not yet passed.
+            DateTime yesterday = DateTime.Today;
+            yesterday = yesterday.AddDays(-1d);
+            DateTime syncTime = adSettings.FullSyncTime;
+            DateTime next = yesterday.Add(syncTime.TimeOfDay);
+
+            TimeSpan interval;
+            switch (adSettings.FullSyncFrequency)
+            {
+                case ActiveDirectorySettings.SyncFrequency.Hourly:
+                    interval = TimeSpan.FromHours(1d);
+                    break;
+                case ActiveDirectorySettings.SyncFrequency.TwiceDaily:
+                    interval = TimeSpan.FromHours(12d);
+                    break;
+                // Any frequency other than hourly or twice daily falls back to a daily interval.
+                default:
+                    interval = TimeSpan.FromDays(1d);
+                    break;
+            }
+
+            // Starts one day back at the configured time of day and steps forward by the interval
+            // until the time is not in the past. For example, with a 02:00 sync time at 14:30:
+            // hourly gives 15:00 today, twice daily goes 02:00, 14:00, 02:00, 14:00 (still past)
+            // and gives 02:00 tomorrow, and daily gives 02:00 tomorrow. A time equal to now is
+            // returned as is.
+            while (next < DateTime.Now)
+            {
+                next = next.Add(interval);
+            }
+
+            return next;
+        }
+
+        private void RunSync(bool incremental)
+        {
+            try
+            {
+                if (currentState2 != Level2.On)
+                    return;
+
+                if (!incremental)
+                {
+                    RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, string.Format(ResourceStrings.FromMilliseconds(179660), GetStatusText())), false);
+                }
+
+                ImportColumn group = BuildImportGroup();
+                string[] properties = GetPropertiesToLoad(group);
+
+                using (AutoLog log = Log.CreateAutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(179697), settings.Name,
+                    incremental ? ResourceStrings.FromMilliseconds(179773) : ResourceStrings.FromMilliseconds(179764)))
+                {
+                    using (var root = new DirectoryEntry(connection.ConnectionUri, connection.Username, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                    {
+                        bool serverChanged = true;
+                        string serverName = "";
+                        bool synchronized = true;
+
+                        // If any step here throws, serverName stays empty, serverChanged stays
+                        // true and synchronized stays true. The sync then goes on with those
+                        // values.
+                        try
+                        {
+                            serverName = root.Options.GetCurrentServerName();
+                            // The server name is compared without regard to case. On a different
+                            // server, the stored change number is dropped, so the next incremental
+                            // search starts again from zero instead of reusing another server's
+                            // counter.
+                            serverChanged = !string.Equals(serverName, lastServerName, StringComparison.OrdinalIgnoreCase);
+                            if (serverChanged)
+                            {
+                                highestChangeNumber = 0L;
+                            }
+
+                            using (var rootDse = new DirectoryEntry(connection.ComposeDistinguishedName(serverName) + ResourceStrings.FromMilliseconds(179788), connection.Username, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                            {
+                                string value = rootDse.Properties[ResourceStrings.FromMilliseconds(179805)].Value as string;
+                                synchronized = value != null && string.Equals(value, ResourceStrings.FromMilliseconds(145737), StringComparison.OrdinalIgnoreCase);
+                            }
+                        }
+                        catch (Exception)
+                        {
+                        }
+
+                        // A full sync passes -1 as the change number. An incremental sync passes
+                        // the highest change number seen so far.
+                        using (DirectorySearcher searcher = ActiveDirectoryHelper.BuildSearcher(accountIdentities, root, properties, connection, incremental ? highestChangeNumber : -1L))
+                        {
+                            var processor = new ImportRecordProcessor(context, context, adSettings.ImportConfiguration);
+                            int failures;
+                            int imported = ProcessResults(searcher, processor, group, log, out failures);
+                            int removed = 0;
+
+                            // Missing records are counted only after a full sync that the service
+                            // was not stopped during and that had no failed rows. A partial or
+                            // incremental result set must not be treated as the complete list of
+                            // directory users.
+                            if (currentState2 == Level2.On && failures == 0 && !incremental)
+                            {
+                                if (adSettings.ImportConfiguration.DeleteMissingRecords)
+                                {
+                                    removed = processor.CountMatches(adSettings.ImportConfiguration.PartitionId);
+                                    log.Log(ResourceStrings.FromMilliseconds(179834), removed);
+                                }
+                            }
+
+                            log.Log(ResourceStrings.FromMilliseconds(179857), imported);
+
+                            if (adSettings.CreateReviews)
+                            {
+                                if (imported > 0 || removed > 0)
+                                {
+                                    RecordTransition(string.Format(ResourceStrings.FromMilliseconds(179892), settings.Name, imported, removed), Transitions.ActiveDirectorySync, Levels.Information);
+                                }
+                            }
+
+                            log.Log(ResourceStrings.FromMilliseconds(180074), serverName, serverChanged, synchronized);
+                        }
+
+                        // The server name is stored only after the search and import finish, so
+                        // the next run compares against the server that was actually used.
+                        lastServerName = serverName;
+                    }
+                }
+
+                if (!incremental)
+                {
+                    RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, GetStatusText()), false);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.StoppingError, ex.Message), true);
+            }
+        }
+
+        private int ProcessResults(DirectorySearcher searcher, ImportRecordProcessor processor, ImportColumn group, AutoLog log, out int failures)
+        {
+            Guid guid = default(Guid);
+            int imported = 0;
+            failures = 0;
+            int processed = 0;
+            int skipped = 0;
+
+            using (ISession session = context.NewSession)
+            {
+                Dictionary<Guid, User> existingUsers = null;
+
+                using (SearchResultCollection results = searcher.FindAll())
+                {
+                    foreach (SearchResult result in results)
+                    {
+                        processed++;
+                        // Reset sets the state to Off, which ends the loop at the next result.
+                        // Results not yet reached are neither imported nor counted as failures.
+                        if (currentState2 != Level2.On)
+                        {
+                            log.Log(ResourceStrings.FromMilliseconds(180312));
+                            break;
+                        }
+
+                        // Existing users are loaded and the processor is prepared on the first
+                        // result only. An empty result set touches neither.
+                        if (existingUsers == null)
+                        {
+                            existingUsers = LoadUsersByGuid(session);
+                            processor.Import(session);
+                        }
+
+                        try
+                        {
+                            List<string> guidValues = ActiveDirectoryHelper.GetPropertyValues(result, ResourceStrings.FromMilliseconds(178781), connection);
+                            string guidText = guidValues?.FirstOrDefault();
+                            User user = null;
+
+                            // When no mapping is a key, users are matched by the directory GUID.
+                            // If the GUID does not parse or is not known, user stays null and the
+                            // processor gets no existing user.
+                            if (matchUsersByGuid)
+                            {
+                                if (Guid.TryParse(guidText, out guid))
+                                {
+                                    existingUsers.TryGetValue(guid, out user);
+                                }
+                            }
+
+                            PopulateNodeValues(group.Nodes, result);
+                            if (processor.TryImportRow(group, session, user))
+                            {
+                                imported++;
+                            }
+
+                            // The change number moves forward only after the row has been
+                            // processed without an exception. A failed row does not push the
+                            // incremental mark past itself.
+                            UpdateHighestChangeNumber(result);
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.LogException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
+                            failures = failures + 1;
+                        }
+                    }
+
+                    log.Log(ResourceStrings.FromMilliseconds(180551), skipped);
+                }
+            }
+
+            log.Log(ResourceStrings.FromMilliseconds(180592), processed, failures);
+
+            if (failures > 0)
+            {
+                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(180645), failures), Transitions.ActiveDirectorySync, Levels.Information);
+            }
+
+            return imported;
+        }
+
+        private void UpdateHighestChangeNumber(SearchResult result)
+        {
+            if (!result.Properties.Contains(ResourceStrings.FromMilliseconds(177281)))
+                return;
+
+            ResultPropertyValueCollection values = result.Properties[ResourceStrings.FromMilliseconds(177281)];
+            // Only a long value in the first slot is used. Other types and empty collections leave
+            // the change number as it is.
+            if (values.Count == 0 || !(values[0] is long))
+                return;
+
+            object changeNumber = ActiveDirectoryHelper.ConvertFileTime((long)values[0]);
+            // The number only ever increases within one server, so the incremental search window
+            // never moves backwards.
+            if (changeNumber is long && (long)changeNumber > highestChangeNumber)
+            {
+                highestChangeNumber = (long)changeNumber;
+            }
+        }
+
+        private void PopulateNodeValues(List<MappingNode> nodes, SearchResult result)
+        {
+            foreach (var node in nodes)
+            {
+                List<string> values;
+                // A mapping with no attribute name gets an empty list rather than keeping values
+                // left over from the previous result.
+                if (!string.IsNullOrEmpty(node.Mapping.ColumnName))
+                {
+                    values = ActiveDirectoryHelper.GetPropertyValues(result, node.Mapping.ColumnName, connection);
+                }
+                else
+                {
+                    values = new List<string>();
+                }
+
+                node.Values = values;
+
+                if (node.ChildGroup != null)
+                {
+                    if (node.ChildGroup.Nodes.Any())
+                    {
+                        PopulateNodeValues(node.ChildGroup.Nodes, result);
+                    }
+                }
+            }
+        }
+
+        private Dictionary<Guid, User> LoadUsersByGuid(ISession session)
+        {
+            // When a key mapping is used instead of GUID matching, no users are loaded and
+            // matching is left to the processor.
+            if (!matchUsersByGuid)
+                return new Dictionary<Guid, User>();
+
+            try
+            {
+                var siteKeyword = ((EntityRow)adSettings.ImportConfiguration).Partition as SiteKeyword;
+                var labelKeyword = ((EntityRow)adSettings.ImportConfiguration).Partition as LabelKeyword;
+
+                FilterExpression filter = Filter.IsNotNull(userGuidField.ColumnName);
+                // The "not empty" test depends on how the field is stored: Guid.Empty for a GUID
+                // field, an empty string otherwise.
+                if (userGuidField.EditorType == CustomFieldEditorType.Guid)
+                {
+                    filter = Filter.And(filter, Filter.NotEq(userGuidField.ColumnName, Guid.Empty));
+                }
+                else
+                {
+                    filter = Filter.And(filter, Filter.NotEq(userGuidField.ColumnName, ""));
+                }
+
+                // A site partition limits the users by site, and a label partition by label
+                // membership. Any other partition adds no limit.
+                if (siteKeyword != null)
+                {
+                    filter = Filter.And(filter, Filter.Eq(ResourceStrings.FromMilliseconds(11955), siteKeyword));
+                }
+                else if (labelKeyword != null)
+                {
+                    filter = Filter.And(filter, Filter.In(ResourceStrings.FromMilliseconds(27898), new int[] { labelKeyword.ID }));
+                }
+
+                List<User> users = session.CreateQuery<User>().Filter(filter).ToList();
+
+                // ToDictionary throws on two users with the same GUID, and ParseGuidKey throws on
+                // text that does not parse. Either case is caught below, leaving an empty
+                // dictionary, so no row gets a matched user in that run.
+                return userGuidField.EditorType == CustomFieldEditorType.Guid
+                    ? users.ToDictionary(user => GetGuidKey(user))
+                    : users.ToDictionary(user => ParseGuidKey(user));
+            }
+            catch (Exception ex)
+            {
+                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
+                return new Dictionary<Guid, User>();
+            }
+        }
+
+        private ImportColumn BuildImportGroup()
+        {
+            var group = new ImportColumn();
+            group.TableName = typeof(User).Name;
+
+            foreach (var mapping in adSettings.ImportConfiguration.Mappings)
+            {
+                var node = CreateNode(mapping);
+                if (node != null)
+                {
+                    group.Nodes.Add(node);
+                }
+            }
+
+            var nodes = group.Nodes;
+            // The GUID mapping is always added last, after the configured mappings. It is the key
+            // only when GUID matching is in effect, and its single empty value is replaced per
+            // result by PopulateNodeValues.
+            var guidMapping = new ImportColumnMapping(ResourceStrings.FromMilliseconds(178781), ResourceStrings.FromMilliseconds(179479), ResourceStrings.FromMilliseconds(26507), ResourceStrings.FromMilliseconds(180869), matchUsersByGuid);
+            var guidValues = new List<string>();
+            guidValues.Add("");
+            nodes.Add(new MappingNode(guidMapping, guidValues, null));
+            return group;
+        }
+
+        private string[] GetPropertiesToLoad(ImportColumn group)
+        {
+            var properties = new List<string>();
+            foreach (var node in group.Nodes)
+            {
+                properties.AddRange(GetMappingProperties(node.Mapping));
+            }
+
+            // The helper's default properties are always loaded in addition to the mapped ones.
+            // Names may repeat when a mapping uses one of them.
+            properties.AddRange(ActiveDirectoryHelper.DefaultProperties);
+            return properties.ToArray();
+        }
+
+        private List<string> GetMappingProperties(ImportColumnMapping mapping)
+        {
+            var properties = new List<string>();
+            if (!string.IsNullOrEmpty(mapping.ColumnName))
+            {
+                properties.Add(mapping.ColumnName);
+            }
+
+            if (mapping.ChildMappings == null)
+                return properties;
+
+            foreach (var childMapping in mapping.ChildMappings)
+            {
+                properties.AddRange(GetMappingProperties(childMapping));
+            }
+
+            return properties;
+        }
+
+        private MappingNode CreateNode(ImportColumnMapping mapping)
+        {
+            var node = new MappingNode();
+            node.Mapping = mapping;
+
+            // A child mapping is kept only if it names a directory attribute or has a default
+            // value. Other children produce no node.
+            if (mapping.ChildMappings.Count > 0)
+            {
+                var childGroup = new ImportColumn();
+                childGroup.TableName = mapping.DestTable;
+                node.ChildGroup = childGroup;
+
+                foreach (var childMapping in mapping.ChildMappings)
+                {
+                    // Child nodes are built recursively, so nested mappings give nested groups.
+                    if (!string.IsNullOrEmpty(childMapping.ColumnName) || childMapping.DefaultValue != null)
+                    {
+                        node.ChildGroup.Nodes.Add(CreateNode(childMapping));
+                    }
+                }
+            }
+
+            return node;
+        }
+
+        private void OnMessageReceived(object sender, MessageReceivedEventArgs e)
+        {
+            var message = e.Message as DataChangedMessage;
+            if (message != null)
+            {
+                if (message.ObjectType == typeof(User))
+                {
+                    if (message.ChangeType == ChangeType.Modified)
+                    {
+                        // Only modifications of users set the flag. Created and deleted users are
+                        // not exported.
+                        userChanged = true;
+                    }
+                }
+            }
+        }
+
+        private void OnExportTimerElapsed(object state)
+        {
+            // The flag is cleared only after ExportChanges returns, and it is left set if that
+            // call throws.
+            if (userChanged)
+            {
+                ExportChanges();
+                userChanged = false;
+            }
+        }
+
+        private void ExportChanges()
+        {
+            using (ISession session = context.NewSession)
+            {
+                // Only modification entries newer than the last exported id are read.
+                List<AuditEntry> entries = session.CreateQuery<AuditEntry>().Filter(Filter.And(
+                    Filter.Gt(ResourceStrings.FromMilliseconds(145798), lastAuditId),
+                    Filter.Eq(ResourceStrings.FromMilliseconds(180882), ResourceStrings.FromMilliseconds(26507)),
+                    Filter.Eq(ResourceStrings.FromMilliseconds(180903), AuditChangeType.Modified))).ToList();
+
+                int updatedUsers = 0;
+
+                // Entries are grouped by object id, so each user is exported once with the union
+                // of all their changed properties.
+                foreach (object userId in entries.Select(entry => entry.ObjectId).Distinct())
+                {
+                    HashSet<string> changedProperties = CollectChangedProperties(userId, entries.Where(entry => Equals(entry.ObjectId, userId)));
+                    try
+                    {
+                        if (changedProperties.Count > 0)
+                        {
+                            if (ExportUser(userId, changedProperties, session))
+                            {
+                                updatedUsers++;
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.LogException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
+                    }
+                }
+
+                if (updatedUsers > 0)
+                {
+                    if (adSettings.CreateReviews)
+                    {
+                        RecordTransition(string.Format(ResourceStrings.FromMilliseconds(181025), updatedUsers), Transitions.ActiveDirectorySync, Levels.Information);
+                    }
+
+                    Log.Write(LogLevel.Information, string.Format(ResourceStrings.FromMilliseconds(181025), updatedUsers));
+                }
+            }
+        }
+
+        private HashSet<string> CollectChangedProperties(object userId, IEnumerable<AuditEntry> entries)
+        {
+            var properties = new HashSet<string>();
+
+            foreach (var entry in entries)
+            {
+                // ValuesXml must be valid XML. The name of each child element is taken as a
+                // changed property.
+                XElement valuesXml = XElement.Parse(entry.ValuesXml);
+                properties.UnionWith(valuesXml.Elements().Select(element => element.Name.LocalName));
+
+                // The last audit id advances while properties are collected, before the user is
+                // written. An entry whose export then fails is not read again.
+                if (lastAuditId < entry.ID)
+                {
+                    lastAuditId = entry.ID;
+                }
+            }
+
+            return properties;
+        }
+
+        private bool ExportUser(object userId, HashSet<string> changedProperties, ISession session)
+        {
+            var nodes = new List<MappingNode>();
+            nodes.AddRange(GetChangedNodes(changedProperties, adSettings.ExportConfiguration.Mappings));
+            if (nodes.Count == 0)
+                return false;
+
+            User user = session.GetObject<User>(userId);
+            // Users outside the export partition, and ids that no longer load, are skipped without
+            // writing to the directory.
+            if (user == null || user.Partition.ID != ((EntityRow)adSettings.ExportConfiguration).Partition.ID)
+                return false;
+
+            using (DirectoryEntry entry = FindDirectoryEntry(user))
+            {
+                if (entry == null)
+                    return false;
+
+                // All values are read from the user before any attribute is changed, and
+                // CommitChanges runs once for the whole user.
+                foreach (var node in nodes)
+                {
+                    ReadNodeValues(user, node, null);
+                }
+
+                bool changed = false;
+                foreach (var node in nodes)
+                {
+                    changed |= ApplyNode(node, entry);
+                }
+
+                if (changed)
+                {
+                    entry.CommitChanges();
+                    string message = string.Format(ResourceStrings.FromMilliseconds(181221), user.Name, user.Address);
+                    foreach (string property in changedProperties)
+                    {
+                        message = string.Format(ResourceStrings.FromMilliseconds(181419), message, property);
+                    }
+
+                    Log.Write(LogLevel.Information, message);
+                }
+
+                return changed;
+            }
+        }
+
+        private List<MappingNode> GetChangedNodes(HashSet<string> changedProperties, List<ImportColumnMapping> mappings)
+        {
+            var nodes = new List<MappingNode>();
+
+            foreach (var mapping in mappings)
+            {
+                // A mapping is included when its own column changed. A parent mapping also brings
+                // all of its child mappings, whatever changed.
+                if (changedProperties.Contains(mapping.Column))
+                {
+                    if (!string.IsNullOrEmpty(mapping.ColumnName))
+                    {
+                        nodes.Add(new MappingNode(mapping, null, null));
+                    }
+
+                    if (mapping.ChildMappings.Count > 0)
+                    {
+                        List<MappingNode> childNodes = GetChildNodes(changedProperties, mapping);
+                        if (childNodes.Count > 0)
+                        {
+                            var childGroup = new ImportColumn();
+                            childGroup.Nodes = childNodes;
+                            nodes.Add(new MappingNode(mapping, null, childGroup));
+                        }
+                    }
+                }
+
+                // A mapping with an attribute name is also added when this property is among the
+                // changes and the column starts with this prefix. The same mapping can then appear
+                // twice.
+                if (!string.IsNullOrEmpty(mapping.ColumnName))
+                {
+                    if (changedProperties.Contains(ResourceStrings.FromMilliseconds(181438)))
+                    {
+                        if (mapping.Column.StartsWith(ResourceStrings.FromMilliseconds(181473)))
+                        {
+                            nodes.Add(new MappingNode(mapping, null, null));
+                        }
+                    }
+                }
+            }
+
+            return nodes;
+        }
+
+        private List<MappingNode> GetChildNodes(HashSet<string> changedProperties, ImportColumnMapping mapping)
+        {
+            var nodes = new List<MappingNode>();
+
+            foreach (var childMapping in mapping.ChildMappings)
+            {
+                if (!string.IsNullOrEmpty(childMapping.ColumnName))
+                {
+                    nodes.Add(new MappingNode(childMapping, null, null));
+                }
+
+                if (childMapping.ChildMappings.Count > 0)
+                {
+                    nodes.AddRange(GetChildNodes(changedProperties, childMapping));
+                }
+            }
+
+            return nodes;
+        }
+
+        private DirectoryEntry FindDirectoryEntry(User user)
+        {
+            Guid parsedGuid = default(Guid);
+            object value = user.CustomFields.GetValue(ResourceStrings.FromMilliseconds(179479));
+            Guid objectGuid;
+
+            if (value is Guid)
+            {
+                objectGuid = (Guid)value;
+            }
+            else
+            {
+                string text = value as string;
+                // A value that is neither a Guid nor parsable text becomes Guid.Empty, and the
+                // lookup is still attempted with it.
+                objectGuid = text != null && Guid.TryParse(text, out parsedGuid) ? parsedGuid : Guid.Empty;
+            }
+
+            DirectoryEntry entry = ActiveDirectoryHelper.FindEntryByGuid(objectGuid, connection);
+            if (entry == null)
+            {
+                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(181480), user.ID, user.Name);
+                return null;
+            }
+
+            return entry;
+        }
+
+        private void ReadNodeValues(User user, MappingNode node, string parentColumn)
+        {
+            // Child nodes are read with the parent's column as the column and their own column as
+            // the sub column.
+            string column = parentColumn != null ? parentColumn : node.Mapping.Column;
+            string subColumn = parentColumn != null ? node.Mapping.Column : null;
+
+            if (!string.IsNullOrEmpty(node.Mapping.ColumnName))
+            {
+                node.Values = ActiveDirectoryHelper.GetObjectValues(user, column, subColumn);
+            }
+
+            if (node.ChildGroup != null)
+            {
+                foreach (var childNode in node.ChildGroup.Nodes)
+                {
+                    ReadNodeValues(user, childNode, node.Mapping.Column);
+                }
+            }
+        }
+
+        private bool ApplyNode(MappingNode node, DirectoryEntry entry)
+        {
+            bool changed = false;
+
+            // A non-blank formatted value replaces the attribute with all of the node's values. A
+            // blank one clears the attribute unless KeepValuesWhenEmpty is set, and in that case
+            // the attribute is left as it is and does not count as a change.
+            if (!string.IsNullOrEmpty(node.Mapping.ColumnName))
+            {
+                if (entry.Properties[node.Mapping.ColumnName] != null)
+                {
+                    changed = true;
+                    if (!string.IsNullOrWhiteSpace(node.FormattedValue))
+                    {
+                        entry.Properties[node.Mapping.ColumnName].Value = node.Values.ToArray();
+                    }
+                    else if (!adSettings.ExportConfiguration.KeepValuesWhenEmpty)
+                    {
+                        entry.Properties[node.Mapping.ColumnName].Clear();
+                    }
+                    else
+                    {
+                        changed = false;
+                    }
+                }
+            }
+
+            if (node.ChildGroup != null)
+            {
+                foreach (var childNode in node.ChildGroup.Nodes)
+                {
+                    changed |= ApplyNode(childNode, entry);
+                }
+            }
+
+            return changed;
+        }
+
+        private Guid GetGuidKey(User user)
+        {
+            // This cast throws when the stored value is not a Guid, and the caller catches that.
+            return (Guid)user.CustomFields.GetValue(userGuidField.ColumnName);
+        }
+
+        private Guid ParseGuidKey(User user)
+        {
+            return Guid.Parse(user.CustomFields.GetValue(userGuidField.ColumnName) as string);
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.ORM;
+using IXLAVO.Util;
+using IXLAVO.Util.Enums;
+using IXLAVO.Util.Logger;
+
+namespace Singletons
+{
+    internal partial class CardCodeExporter : ISyncState
+    {
+        /// <summary>
+        /// Matches this holiday to its stored external identifier, then either rewrites it or
+        /// inserts a new one. Every name-building and storage step sits in its own try block, so a
+        /// failure is logged as a warning and never propagates to the caller.
+        /// </summary>
+        public void SyncHoliday(ISession session, Holiday holiday)
+        {
+            var query = session.CreateLinqQuery<ThirdPartyEntityId>();
+            // The match is on Entity_ID alone, with no filter on Integration_ID, so the first row
+            // for this holiday ID is taken whichever integration wrote it.
+            var entityId = query.Where(entity => entity.Entity_ID == holiday.ID).FirstOrDefault();
+            if (entityId != null)
+            {
+                // Compares against the service name followed directly by the holiday reference,
+                // with no separator. If the stored value differs, the record is rebuilt; if it
+                // already matches, a fresh key is built instead.
+                if (entityId.ThirdParty_ID != SchindlerLiftService.ServiceName + holiday.Reference.ToString())
+                {
+                    // Keeps the previous identifier so the log and review entry can show it after
+                    // ThirdParty_ID is overwritten.
+                    var remoteId = entityId.ThirdParty_ID;
+
+                    // This check only decides between a review entry and a debug log line. The
+                    // update below runs either way.
+                    if (errorHandler.IsGroupNameUsed(remoteId))
+                    {
+                        Log.Trace($"Received third party reference id will be assigned to entity {remoteId}");
+                        reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction,
+                            $"Third party integration received reference id {remoteId} to be assigned");
+                    }
+                    else
+                    {
+                        Log.Debug($"Received {remoteId} third party reference id couldn't be assigned. Duplication.");
+                    }
+
+                    try
+                    {
+                        var remoteName = errorHandler.BuildHolidayRecord(holiday);
+
+                        // A null, empty or whitespace name leaves the stored identifier untouched,
+                        // and lastEntityId and the row-version sync are skipped.
+                        if (!String.IsNullOrWhiteSpace(remoteName))
+                        {
+                            entityId.ThirdParty_ID = remoteName;
+                            session.Update(entityId);
+
+                            // lastEntityId is set only after the update call returns, so a
+                            // throwing update leaves it at its previous value.
+                            lastEntityId = holiday.ID;
+
+                            TrySyncRowVersion();
+
+                            Log.Trace($"Applied remote reference {remoteId}" + $" with remote name {remoteName}");
+                            reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction, $"Third party integration" + $" received new reference and applied " +
+                                                              $"with remote [{remoteId}] and " +
+                                                              $"remote name [{remoteName}]");
+                        }
+                        else
+                        {
+                            Log.Trace($"Applied remote reference on entity {holiday.Reference}" + $" name wasn't updated as it doesn't contain a valid name");
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                    }
+                }
+                else
+                {
+                    try
+                    {
+                        var name = errorHandler.BuildHolidayKey(holiday);
+                        if (!String.IsNullOrWhiteSpace(name))
+                        {
+
+                            // entityId is already known to be non-null in this branch, so this
+                            // check always passes.
+                            if (entityId != null)
+                            {
+                                entityId.ThirdParty_ID = name;
+                                session.Update(entityId);
+                            }
+
+                            Log.Trace($"Applied remote reference with name {name}");
+                            lastEntityId = holiday.ID;
+
+                            TrySyncRowVersion();
+
+                            reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction, $"Third party integration" + $" received new reference and applied " +
+                                                              $"with name [{name}]");
+                        }
+                        else
+                        {
+                            Log.Trace($"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                    }
+                }
+            }
+            else
+            {
+                try
+                {
+                    var name = errorHandler.BuildHolidayRecord(holiday);
+                    if (!String.IsNullOrWhiteSpace(name))
+                    {
+                        var newEntityId = new ThirdPartyEntityId();
+                        newEntityId.Entity_ID = holiday.ID;
+                        newEntityId.Integration_ID = HandlerId;
+                        newEntityId.ThirdParty_ID = name;
+                        // The direction is left at the enum's default value.
+                        newEntityId.Direction = default(ThirdPartySyncDirection);
+                        ThirdPartyEntityId inserted = newEntityId;
+
+                        // An insert happens only when no row was found for this holiday ID, and
+                        // only with a non-blank name.
+                        session.Insert(inserted);
+                        Log.Trace($"Applied remote reference with name {name}");
+                        lastEntityId = holiday.ID;
+                        TrySyncRowVersion();
+
+                        reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction, $"Third party integration" + $" received new reference and applied " +
+                                                          $"with name [{name}]");
+
+                    }
+                    else
+                    {
+                        Log.Trace($"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                }
+            }
+        }
+    }
+}

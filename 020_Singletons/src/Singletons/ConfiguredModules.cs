@@ -1,0 +1,19 @@
+using IXLAVO.Integriti.ServerCommon.Communication.SmartPhoneXMLObjects;
+using System.Collections.Generic;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The XmlType name fixes the element name the phone client sees, so renaming the class alone
+    /// does not change the output.
+    /// </summary>
+    [System.Xml.Serialization.XmlType("ConfiguredModules")]
+    public class ConfiguredModules : ConfiguredEntities
+    {
+        public ConfiguredModules()
+        {
+
+        }
+        public ConfiguredModules(List<object> entities) : base(entities) { }
+    }
+}

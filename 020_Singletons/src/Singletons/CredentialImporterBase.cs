@@ -1,0 +1,617 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.Common.ImportExport;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.Util;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Handles importing of users and their credentials.
+    /// </summary>
+    public abstract class CredentialImporterBase
+    {
+        /// <summary>
+        /// The block size to use when committing objects.
+        /// </summary>
+        private const int BLOCK_SIZE = 500;
+
+        /// <summary>
+        /// The session provider.
+        /// </summary>
+        protected ISessionProvider SessionProvider;
+
+        protected DatabaseManager ImportSource;
+
+        protected ISession Session;
+
+        /// <summary>
+        /// The objects to commit.
+        /// </summary>
+        protected List<IGrouping<Type, DBObject>> GroupedObjects;
+
+        /// <summary>
+        /// Gets a value indicating whether ShouldCancel.
+        /// </summary>
+        private volatile bool _shouldCancel;
+
+
+        public event EventHandler<ProgressEventArgs> Progress;
+
+        /// <summary>
+        /// Import method constructor
+        /// </summary>
+        /// <param name="sessionProvider"></param>
+        /// <param name="importSource"></param>
+        public CredentialImporterBase(ISessionProvider sessionProvider, DatabaseManager importSource)
+        {
+            SessionProvider = sessionProvider;
+            ImportSource = importSource;
+        }
+
+        /// <summary>
+        /// Runs the import with the specified settings.
+        /// </summary>
+        /// <param name="importSettings">The import settings.</param>
+        public abstract void Import(ImportSettings importSettings);
+
+        /// <summary>
+        /// Imports the specified file contents.
+        /// </summary>
+        /// <param name="data">The file contents.</param>
+        /// <param name="validateOnly">The import option flag.</param>
+        public abstract void ImportFile(byte[] data, bool validateOnly);
+
+        /// <summary>
+        /// Completes the import.
+        /// </summary>
+        public abstract void Complete();
+
+        /// <summary>
+        /// Progress
+        /// </summary>
+        protected ProgressTranslator ProgressTranslator = new ProgressTranslator();
+        
+        /// <summary>
+        /// Objects to save.
+        /// </summary>
+        protected HashSet<DBObject> ProcessedObjects = new HashSet<DBObject>();
+
+        /// <summary>
+        /// Updates the progress.
+        /// </summary>
+        /// <param name="action">The action.</param>
+        /// <param name="progress">The progress.</param>
+        /// <param name="maximum">The maximum.</param>
+        protected void ReportProgress(string action, int progress, int maximum)
+        {
+            // The translator may rewrite the action, the value and the maximum, all passed by ref,
+            // before they are reported.
+            ProgressTranslator.CalculateProgress(ref action, ref progress, ref maximum);
+
+            // The handler is copied to a local so that a subscriber removed on another thread
+            // cannot cause a null call between the check and the invoke.
+            var progressChanged = Progress;
+            if (progressChanged != null)
+            {
+                progressChanged(this, new ProgressEventArgs(ProgressEventArgs.ProgressStatus.InProgress, progress, maximum, message: action));
+            }
+        }
+
+        /// <summary>
+        /// Creates an appropriate import object based on the input settings.
+        /// </summary>
+        /// <param name="sessionProvider">
+        /// The session provider.
+        /// </param>
+        /// <param name="importSource">
+        /// The import source.
+        /// </param>
+        /// <param name="importSettings">
+        /// The import settings.
+        /// </param>
+        /// <returns>
+        /// The <see cref="CredentialImporterBase"/> Import object.
+        /// </returns>
+        /// <exception cref="NotSupportedException">
+        /// </exception>
+        public static CredentialImporterBase Create(ISessionProvider sessionProvider, DatabaseManager importSource, ImportSettings importSettings)
+        {
+            // Only Xml and Csv import types have importers; any other type throws.
+            switch (importSettings.ImportType)
+            {
+                case ImportSettings.ImportTypes.Xml:
+                    return new XmlSiteImporter(sessionProvider, importSource);
+                case ImportSettings.ImportTypes.Csv:
+                    return new CsvImporter(sessionProvider, importSource);
+                default:
+                    throw new NotSupportedException(string.Format(Resources.StaticHelper_Create_, importSettings.ImportType));
+            }
+        }
+
+        /// <summary>
+        /// Get the per type import settings.
+        /// </summary>
+        protected virtual Dictionary<string, TypeImportSettings> GetTypeSettings()
+            => null;
+
+        public void Cancel()
+        {
+            // The flag is volatile so that a Cancel from another thread is seen by the import
+            // thread. It only takes effect where ThrowIfCancelled is called.
+            _shouldCancel = true;
+        }
+
+        protected void ThrowIfCancelled()
+        {
+            if (_shouldCancel)
+            {
+                throw new OperationCanceledException();
+            }
+        }
+
+        /// <summary>
+        /// Imports the specified cards into the specified database.
+        /// </summary>
+        /// <param name="session">The session.</param>
+        /// <param name="user">The user.</param>
+        /// <param name="credentialClashBehaviour">The credential clash behaviour.</param>
+        public static void ImportUserCredentials(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour)
+        {
+            ImportCards(session, user, credentialClashBehaviour);
+            ImportRemotes(session, user, credentialClashBehaviour);
+        }
+
+        /// <summary>
+        /// Commit the cards for a user to the database
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="user"></param>
+        /// <param name="credentialClashBehaviour"></param>
+        internal static void ImportCards(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour)
+        {
+            // Every card is saved, dirty or not. Only dirty cards get the default site keyword and
+            // the clash check.
+            foreach (var card in user.Cards.ToList())
+            {
+                if (card.IsDirty)
+                {
+                    if (card.SiteKeyword == null)
+                    {
+                        card.SiteKeyword = user.SiteKeyword;
+                    }
+
+                    var cardInDatabase = LookupCard(session, card, user);
+                    if (cardInDatabase != null)
+                    {
+                        // Inactive incoming cards skip clash handling and are saved as they are.
+                        if (CredentialBase.ActiveCredentialStates.Contains(card.CredentialState))
+                        {
+                            bool handled = CommitCard(session, user, credentialClashBehaviour, card, cardInDatabase);
+
+                            if (handled)
+                            {
+                                continue;
+                            }
+
+                            throw new InvalidOperationException(string.Format(Resources.ImportMethod_CommitCredential_Credential_Code__0__Exists, user, cardInDatabase.User));
+                        }
+                    }
+
+                    session.SaveOrUpdate(card);
+                }
+                else
+                {
+                    session.SaveOrUpdate(card);
+                }
+            }
+        }
+
+        /// <summary>
+        /// "finds" a card in the system.
+        /// first attempts the unique card id lookup, then the card code and site, or the card data.
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="card"></param>
+        /// <param name="user"></param>
+        /// <returns></returns>
+        private static Card LookupCard(ISession session, Card card, User user)
+        {
+            try
+            {
+                card.Validate();
+            }
+            catch
+            {
+            }
+
+            // The unique id built from the card number and the user's site code is tried first. It
+            // takes priority over the code or data match below.
+            var cardByUniqueId = session.ToDialect().FindCardByUniqueId(session, GetUniqueCardId(card.CardNumber, user));
+            if (cardByUniqueId != null)
+            {
+                return cardByUniqueId;
+            }
+
+            FilterExpression filter;
+            // With no card data and no code, only the card's own Id can identify it. With no card
+            // data but a code, the code is matched within the same primary site, or among cards
+            // with no primary site.
+            if (IsClearingCard(card.CardData) && string.IsNullOrEmpty(card.Code))
+            {
+                filter = Card.Columns.Id.IsEqualTo(card.Id);
+            }
+            else if (IsClearingCard(card.CardData))
+            {
+                filter = card.PrimarySite != null
+                    ? CriteriaLogic.And(Card.Columns.Code.IsEqualTo(card.Code), Card.Columns.FK_PrimarySite.IsEqualTo(card.PrimarySite.ID))
+                    : CriteriaLogic.And(Card.Columns.Code.IsEqualTo(card.Code), Card.Columns.FK_PrimarySite.IsNull());
+            }
+            else
+            {
+                filter = Card.Columns.CardData.IsEqualTo(card.CardData);
+            }
+
+            // Several rows can match the filter, so the order picks one: non-deleted rows first,
+            // then the highest CredentialState value, then the lowest Id. The first row wins.
+            var list = session.CreateQuery<Card>()
+                .Where(filter)
+                .Sort(Card.Columns.__IsDeleted, SortOrder.Ascending)
+                .Sort(Card.Columns.CredentialState, SortOrder.Descending)
+                .Sort(Card.Columns.Id, SortOrder.Ascending).ToList();
+
+            return list.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Generates a unique id for the card based on the user's site code and card number.
+        /// </summary>
+        /// <param name="cardnumber">
+        /// The cardnumber.
+        /// </param>
+        /// <param name="user">
+        /// The user.
+        /// </param>
+        /// <returns>
+        /// Unique id.
+        /// </returns>
+        private static string GetUniqueCardId(string cardnumber, User user)
+        {
+            // Builds a 24-character id: a two-digit number system followed by the card number,
+            // minus its first two characters, left-padded with zeros to 22. A SiteCode of 0 is
+            // treated as 1. For example, SiteCode 0 and card number "AB1234" give "01" +
+            // "000000000000000000" + "1234". SiteCode 5 gives the prefix "05". Because of {0:D2},
+            // a SiteCode of 100 or more widens the prefix.
+            int numberSystem = user.SiteCode == 0 ? 1 : user.SiteCode;
+            // Card numbers shorter than two characters drop what they have, so the remainder is
+            // empty and the result is the prefix plus 22 zeros.
+            int prefixLength = cardnumber.Length < 2 ? cardnumber.Length : 2;
+            var cardNumberUniqueId = cardnumber.Substring(prefixLength, cardnumber.Length - prefixLength).PadLeft(22, '0');
+            return string.Format("{0:D2}{1}", numberSystem, cardNumberUniqueId);
+        }
+
+        /// <summary>
+        /// Determines if the card data is missing or empty.
+        /// </summary>
+        /// <param name="nexaCard">Card data to check.</param>
+        /// <returns>
+        /// A bool indicating if the card data is missing or empty.
+        /// </returns>
+        private static bool IsClearingCard(byte[] nexaCard)
+        {
+            return nexaCard == null || nexaCard.Count() == 0;
+        }
+
+        /// <summary>
+        /// Commit a card
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="user"></param>
+        /// <param name="credentialClashBehaviour"></param>
+        /// <param name="cardToSave"></param>
+        /// <param name="cardInDatabase"></param>
+        /// <returns></returns>
+        private static bool CommitCard(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour, Card cardToSave, Card cardInDatabase)
+        {
+            // The incoming card may take the existing record's place if overwrite is chosen, if
+            // the existing card is not active, if it has no user, or if it already belongs to this
+            // user.
+            if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite
+                || !CredentialBase.ActiveCredentialStates.Contains(cardInDatabase.CredentialState)
+                || cardInDatabase.User == null
+                || cardInDatabase.User.ID == user.ID)
+            {
+                // Same primary site, both null or equal: the incoming card takes over the existing
+                // record by adopting its Id, so an update is made and no duplicate is added. If
+                // the Ids already match, nothing is saved here and the caller skips its own save.
+                if ((cardInDatabase.PrimarySite == null && cardToSave.PrimarySite == null)
+                    || (cardInDatabase.PrimarySite != null && cardInDatabase.PrimarySite.Equals(cardToSave.PrimarySite)))
+                {
+                    if (cardToSave.Id.Equals(cardInDatabase.Id))
+                    {
+                        return true;
+                    }
+
+                    cardToSave.Id = cardInDatabase.Id;
+                    session.SaveOrUpdate(cardToSave);
+                }
+                else if (CredentialBase.ActiveCredentialStates.Contains(cardToSave.CredentialState))
+                {
+                    // Clash
+                    cardInDatabase.CredentialState = CredentialState.Suspended;
+                    session.SaveOrUpdate(cardInDatabase);
+                    session.SaveOrUpdate(cardToSave);
+                }
+
+                return true;
+            }
+
+            // Under Continue, a clash with another user's active card is kept by suspending the
+            // incoming card instead of failing.
+            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            {
+                cardToSave.CredentialState = CredentialState.Suspended;
+                session.SaveOrUpdate(cardToSave);
+                return true;
+            }
+
+            // A false result makes ImportCards throw, which is the abort path.
+            return false;
+        }
+
+        /// <summary>
+        /// Commits the RfRemotes.
+        /// </summary>
+        /// <param name="session">The session.</param>
+        /// <param name="user">The user.</param>
+        /// <param name="credentialClashBehaviour">The credential clash behaviour.</param>
+        internal static void ImportRemotes(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour)
+        {
+            // The filtered list is a snapshot because CommitRfRemote removes and adds entries in
+            // user.RfRemotes during this loop.
+            foreach (var rfRemote in user.RfRemotes.Where(x => x.IsDirty).ToList())
+            {
+                if (rfRemote.SiteKeyword == null)
+                {
+                    rfRemote.SiteKeyword = user.SiteKeyword;
+                }
+
+                var rfRemoteInDatabase = session.CreateQuery<RfRemote>()
+                    .Where(RfRemote.Columns.Tag.IsEqualTo(rfRemote.Tag))
+                    .Sort(RfRemote.Columns.__IsDeleted, SortOrder.Ascending)
+                    .Sort(RfRemote.Columns.CredentialState, SortOrder.Descending)
+                    .SingleOrDefault();
+
+                if (rfRemoteInDatabase != null)
+                {
+                    if (CredentialBase.ActiveCredentialStates.Contains(rfRemote.CredentialState))
+                    {
+                        CommitRfRemote(session, user, credentialClashBehaviour, rfRemote, rfRemoteInDatabase);
+                        continue;
+                    }
+                }
+
+                session.SaveOrUpdate(rfRemote);
+            }
+        }
+
+        /// <summary>
+        /// Commits a RF remote.
+        /// </summary>
+        /// <param name="session">The session.</param>
+        /// <param name="user">The user.</param>
+        /// <param name="credentialClashBehaviour">The credential clash behaviour.</param>
+        /// <param name="remote">The remote.</param>
+        /// <param name="rfRemoteInDatabase">The RF remote in database.</param>
+        /// <returns>
+        /// Whether the remote was handled.
+        /// </returns>
+        private static bool CommitRfRemote(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour, RfRemote remote, RfRemote rfRemoteInDatabase)
+        {
+            if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite
+                || !CredentialBase.ActiveCredentialStates.Contains(rfRemoteInDatabase.CredentialState)
+                || rfRemoteInDatabase.User == null
+                || rfRemoteInDatabase.User.ID == user.ID)
+            {
+                if ((rfRemoteInDatabase.PrimarySite == null && remote.PrimarySite == null)
+                    || (rfRemoteInDatabase.PrimarySite != null && rfRemoteInDatabase.PrimarySite.Equals(remote.PrimarySite)))
+                {
+                    // On the same site, the incoming remote is swapped for the database record in
+                    // the user's collection, so the existing record is reused. The remote is not
+                    // saved here, and the database record is added only once.
+                    var remotesByUser = user.RfRemotes;
+                    remotesByUser.Remove(remote);
+                    if (!remotesByUser.Any(x => rfRemoteInDatabase.Id.Equals(x.Id)))
+                    {
+                        remotesByUser.Add(rfRemoteInDatabase);
+                    }
+                }
+                else if (CredentialBase.ActiveCredentialStates.Contains(remote.CredentialState))
+                {
+                    // Clash
+                    rfRemoteInDatabase.CredentialState = CredentialState.Suspended;
+                    session.SaveOrUpdate(rfRemoteInDatabase);
+                }
+
+                return true;
+            }
+
+            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            {
+                remote.CredentialState = CredentialState.Suspended;
+                session.SaveOrUpdate(remote);
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Method will attempt to resolve a clash based on the Credential Clash Behaviour.
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="obj"></param>
+        /// <param name="credentialClashBehaviour"></param>
+        /// <param name="clashException"></param>
+        /// <returns></returns>
+        internal static bool TryResolveClash(ISession session, DBObject obj, CredentialClashBehaviour credentialClashBehaviour, CredentialClashException clashException)
+        {
+            // Abort never resolves a clash, whatever the object type.
+            if (credentialClashBehaviour == CredentialClashBehaviour.Abort)
+            {
+                return false;
+            }
+
+            // Users are checked before credentials. Any other object type is reported as
+            // unresolved.
+            if (obj is User user)
+            {
+                return ResolveUserClash(session, user, credentialClashBehaviour, clashException);
+            }
+            else if (typeof(CredentialBase).IsAssignableFrom(obj.GetType()))
+            {
+                var credential = (CredentialBase)obj;
+                return ResolveCredentialClash(session, credential, credentialClashBehaviour, clashException);
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Attempt to resolve a clash of a User
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="user"></param>
+        /// <param name="credentialClashBehaviour"></param>
+        /// <param name="clashException"></param>
+        /// <returns></returns>
+        internal static bool ResolveUserClash(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour, CredentialClashException clashException)
+        {
+            if (clashException.ClashType == CredentialClashException.ClashTypes.CredentialCode)
+            {
+                return ResolveUserClashException(session, user, credentialClashBehaviour, clashException);
+            }
+
+            if (clashException.ClashType == CredentialClashException.ClashTypes.CardNumber)
+            {
+                if (clashException.ClashObject is Card)
+                {
+                    // The user's card is matched by its computed unique id rather than by its raw
+                    // card number, matching the rule LookupCard uses.
+                    var clashCode = GetUniqueCardId(((Card)clashException.ClashObject).CardNumber, user);
+                    var userCard = user.Cards.FirstOrDefault(card => GetUniqueCardId(card.CardNumber, user) == clashCode);
+                    return CommitCard(session, user, credentialClashBehaviour, userCard, clashException.ClashObject as Card);
+                }
+            }
+            else if (clashException.ClashType == CredentialClashException.ClashTypes.RfSerialNumber)
+            {
+                if (clashException.ClashObject is RfRemote)
+                {
+                    // The user's remote is matched to the clashing one by Tag.
+                    return CommitRfRemote(session, user, credentialClashBehaviour, user.RfRemotes.FirstOrDefault(remote => remote.Tag == ((RfRemote)clashException.ClashObject).Tag), clashException.ClashObject as RfRemote);
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Method to resolve a clash of a user code
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="user"></param>
+        /// <param name="credentialClashBehaviour"></param>
+        /// <param name="clashException"></param>
+        /// <returns></returns>
+        private static bool ResolveUserClashException(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour, CredentialClashException clashException)
+        {
+            // Continue keeps the import going by clearing the incoming user's code. The existing
+            // holder keeps it.
+            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            {
+                user.Code = string.Empty;
+
+                return true;
+            }
+
+            // Overwrite clears and saves the existing holder's code so that the incoming user can
+            // keep it. Without a known holder, the clash stays unresolved.
+            if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite)
+            {
+                if (clashException.ClashUser != null)
+                {
+                    var existingUser = clashException.ClashUser;
+                    existingUser.Code = string.Empty;
+
+                    session.SaveOrUpdate(existingUser);
+
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Method to resolve a clash of the credential code
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="credentialBase"></param>
+        /// <param name="credentialClashBehaviour"></param>
+        /// <param name="clashException"></param>
+        /// <returns></returns>
+        internal static bool ResolveCredentialClash(ISession session, CredentialBase credentialBase, CredentialClashBehaviour credentialClashBehaviour, CredentialClashException clashException)
+        {
+            // Credential-code clashes are never resolved at credential level. Only the user-level
+            // path handles them.
+            if (clashException.ClashType == CredentialClashException.ClashTypes.CredentialCode)
+            {
+                return false;
+            }
+
+            // Continue suspends the incoming credential but does not save it; the caller is left
+            // to persist it.
+            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            {
+                credentialBase.CredentialState = CredentialState.Suspended;
+            }
+            else if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite)
+            {
+                // Overwrite suspends and saves the clashing credential, and needs the clash object
+                // to be known.
+                if (clashException.ClashObject != null)
+                {
+                    var clashedCredential = clashException.ClashObject;
+                    clashedCredential.CredentialState = CredentialState.Suspended;
+
+                    session.SaveOrUpdate(clashedCredential);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            else
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        protected void QueueReview(string auditMessage)
+        {
+            // Without a current operator there is no name to record, so no audit entry is queued.
+            if (ImportSource.CurrentOperator == null)
+            {
+                return;
+            }
+
+            ImportSource.CurrentProvider.EnqueueReview(Review.Create(Guid.NewGuid(), ImportSource.CurrentOperator.Name, ReviewBase.Transitions.ImportExport, ReviewBase.Levels.Information, auditMessage, null));
+        }
+    }
+}

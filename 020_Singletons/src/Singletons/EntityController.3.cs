@@ -1,0 +1,107 @@
+using System;
+using System.Web.Http;
+using IXLAVO.Integriti.Common.ImportExport;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.ORM;
+
+namespace Singletons
+{
+    public partial class EntityController : ApiController
+    {
+        #region *** Private Methods ***
+
+        /// <summary>
+        ///     Ensures the user and its card have a site navigation group, then imports the user's credentials and saves the user
+        /// </summary>
+        /// <param name="session"></param>
+        /// <param name="user"></param>
+        private void ImportUser(ISession session, User user)
+        {
+            if (user.SiteNavigationGroup == null)
+            {
+                user.SiteNavigationGroup = NavigationGroup.DummySite<SiteKeyword>(1);
+            }
+
+            // A card without a site group inherits the user's, which the step above guarantees is
+            // set.
+            if (user.Subject is Card card)
+            {
+                if (card.SiteNavigationGroup == null)
+                {
+                    card.SiteNavigationGroup = user.SiteNavigationGroup;
+                    session.Save(card);
+                }
+            }
+
+            CredentialImporterBase.ImportUserCredentials(session, user, CredentialClashBehaviour.ForceSave);
+
+            session.Save(user);
+        }
+
+        private void ProcessReview(ISession session, Review review)
+        {
+            ReviewBase.Transitions reviewState = review.State;
+
+            if (reviewState == ReviewBase.Transitions.None)
+            {
+                review.State = ReviewBase.Transitions.Scheduled;
+            }
+
+            var reviewLocalTime = review.LocalTimeStamp;
+            var ourLocalTime = DateTime.Now;
+
+            // A local time before 2010 or more than one day ahead of this server is replaced by
+            // the current time, and the UTC stamp is rebuilt from it so both stay consistent.
+            if (reviewLocalTime.Year < 2010 || reviewLocalTime > ourLocalTime.AddDays(1))
+            {
+                review.LocalTimeStamp = DateTime.Now;
+
+                var rev = review;
+
+                rev.Timestamp = review.LocalTimeStamp.ToUniversalTime();
+            }
+            else
+            {
+                // Timestamp is treated as UTC, so this offset is the local-to-UTC gap; e.g. local
+                // 10:00 against UTC 00:00 gives 10 hours, which is kept, while a gap over 36 hours
+                // recomputes UTC from local.
+                TimeSpan offset = review.LocalTimeStamp - review.Timestamp;
+
+                if (Math.Abs(offset.TotalHours) > 36)
+                {
+                    review.Timestamp = review.LocalTimeStamp.ToUniversalTime();
+                }
+            }
+
+            // Runs after the state default above, so a None state that became Scheduled also gets
+            // a matching review type.
+            if (!ReviewBase.GetTransitions(review.ReviewType).Contains(review.State))
+            {
+                review.ReviewType = ReviewBase.GetReviewType(review.State);
+            }
+
+            // Only records with no database ID yet get this platform as changer; existing records
+            // keep theirs.
+            if (review.DatabaseUniqueID == 0)
+            {
+                review.Changer = ApiContext.PlatformInfo.PlatformID;
+            }
+
+            ApiContext.CurrentProvider.Add(review);
+        }
+
+        [NonAction]
+        private ISession GetSession(Type dbObjectType)
+        {
+            // Reviews
+            if (typeof(ReviewBase).IsAssignableFrom(dbObjectType))
+            {
+                return ApiContext.CurrentProvider.CreateSession();
+            }
+
+            return new OperatorSession(ApiContext.Database, this.GetAuthenticatedOperator());
+        }
+
+        #endregion
+    }
+}

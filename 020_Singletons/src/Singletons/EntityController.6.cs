@@ -1,0 +1,189 @@
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.Util;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web.Http;
+using System.Xml.Linq;
+using System.Threading.Tasks;
+namespace Singletons
+{
+    public partial class EntityController : ApiController
+    {
+        /// <summary>
+        /// Waits up to LongPollS seconds for data. It returns as soon as either the main query or
+        /// the past-and-present query yields rows. If LongPollS is zero or negative, the loop never
+        /// runs and both lists come back empty.
+        /// </summary>
+        private async Task<(IList, IList)> QueryEntitiesAsync(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
+        {
+            var pagingState = new PagingState();
+            pagingState.Request = queryRequest;
+            // Serves only as the lock target for the Handled flag, which can be touched from the
+            // MessageReceived handler.
+            pagingState.State = new object();
+            // Starts as true so the first pass queries right away instead of waiting for a change
+            // notice.
+            pagingState.Handled = true;
+
+            var sort = pagingState.Request.Sorter();
+
+            IList items = new List<DBObject>();
+            IList pagedItems = new List<PastAndPresentEntities>();
+            var totalCount = 1000;
+
+            // The handler is kept in a variable so the exact same delegate can be removed in the
+            // finally block.
+            EventHandler<MessageReceivedEventArgs> messageReceived = pagingState.OnMessageReceived;
+            ApiContext.Database.MessageReceived += messageReceived;
+
+            try
+            {
+                FilterExpression secondaryFilter = null;
+                if (pagingState.Request.QueryParams.IncludeDeleted)
+                {
+                    secondaryFilter = pagingState.Request.PastAndPresentFilter();
+                }
+
+                var now = DateTime.UtcNow;
+                var startedAt = now.AddSeconds(pagingState.Request.LongPollS);
+
+                while (now < startedAt && items.Count == 0 && pagedItems.Count == 0)
+                {
+                    var handled = false;
+                    // now we are going to try to not execute two threads at the same time in this block of code
+                    // to make sure no object is considered for firing multiple times
+                    lock (pagingState.State)
+                    {
+                        // Read and clear the flag under the lock so a single notice triggers at
+                        // most one re-query.
+                        handled = pagingState.Handled;
+                        pagingState.Handled = false;
+                    }
+
+                    if (handled)
+                    {
+                        items = session
+                            .CreateQuery(Type.GetType(pagingState.Request.TypeInfo))
+                            .SetFilterExpression(filter)
+                            .SetSortExpression(sort)
+                            .SetMaxResults(pagingState.Request.QueryParams.PageSize + 1)
+                            .List();
+
+                        if (pagingState.Request.QueryParams.IncludeDeleted && secondaryFilter != null)
+                        {
+                            pagedItems = session
+                                .CreateQuery<PastAndPresentEntities>()
+                                .SetFilterExpression(secondaryFilter)
+                                .SetSortExpression(sort)
+                                .SetMaxResults(pagingState.Request.QueryParams.PageSize)
+                                .List<PastAndPresentEntities>();
+                        }
+                    }
+
+                    if (items.Count != 0 || pagedItems.Count != 0)
+                    {
+                        break;
+                    }
+
+                    // The value 1000 is used here as a delay of one second between checks, not as
+                    // a count.
+                    await Task.Delay(totalCount);
+                    now = DateTime.UtcNow;
+                }
+            }
+            finally
+            {
+                // Unsubscribing in finally stops the handler from outliving this request, even if
+                // a query throws.
+                ApiContext.Database.MessageReceived -= messageReceived;
+            }
+            return (items, pagedItems);
+        }
+        private async Task<XElement> BuildPagedBatchPayload(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
+        {
+            filter = FilterExpression.And(filter, queryRequest.Filter());
+            var pageFilter = filter;
+
+            var keyProperty = ObjectMetadata.Get(queryRequest.TypeInfo).KeyProperty.Name;
+
+            var sortExpression = queryRequest.Sorter();
+
+            var pageOffset = 0;
+
+            IList latestNewData;
+            IList loadedTypes = new List<PastAndPresentEntities>();
+
+            if (queryRequest.QueryParams.LongPoll)
+            {
+                (latestNewData, loadedTypes) = await QueryEntitiesAsync(session, filter, queryRequest);
+            }
+            else
+            {
+                var multiplier = queryRequest.QueryParams.Page - 1;
+                var pageSize = queryRequest.QueryParams.PageSize;
+
+                // For example, Page 3 with PageSize 20 gives an offset of 40. The filter then
+                // excludes the keys of the first 40 rows in the same sort order.
+                pageOffset = multiplier * pageSize;
+
+                if (pageOffset > 0)
+                {
+                    pageFilter = FilterExpression.And(filter, FilterExpression.NotIn(keyProperty,
+                        DetachedQuery.Create(Type.GetType(queryRequest.TypeInfo), keyProperty)
+                            .SetFilterExpression(filter)
+                            .SetSortExpression(sortExpression)
+                            .SetMaxResults(pageOffset)));
+                }
+
+                latestNewData = session
+                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
+                    .SetFilterExpression(pageFilter)
+                    .SetSortExpression(sortExpression)
+                    .SetMaxResults(queryRequest.QueryParams.PageSize + 1)
+                    .List();
+            }
+
+            int totalCount;
+            // Getting the extra row means the page is full and more rows follow. So the real count
+            // is queried and the extra row is dropped.
+            if (latestNewData.Count == queryRequest.QueryParams.PageSize + 1)
+            {
+                totalCount = session
+                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
+                    .SetFilterExpression(filter)
+                    .RowCount();
+                latestNewData.RemoveAt(latestNewData.Count - 1);
+            }
+            else if (queryRequest.QueryParams.Page > 1 && latestNewData.Count == 0)
+            {
+                totalCount = session
+                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
+                    .SetFilterExpression(filter)
+                    .RowCount();
+            }
+            else
+            {
+                // This is the last page. Offset 40 plus 7 rows gives a total of 47. With long
+                // polling the offset stays 0.
+                totalCount = pageOffset + latestNewData.Count;
+            }
+
+            // An IDBObjectGetter session is reused as is. Otherwise a per-operator session is
+            // opened and disposed once the XML is built.
+            if (session is IDBObjectGetter)
+            {
+                return BuildEntityXml(session, latestNewData.Cast<DBObject>(), loadedTypes.Cast<PastAndPresentEntities>(), totalCount, queryRequest);
+            }
+
+            using (var operatorSession = new OperatorSession(ApiContext.SessionFactory, this.CurrentOperator()))
+            {
+                return BuildEntityXml(operatorSession, latestNewData.Cast<DBObject>(), loadedTypes.Cast<PastAndPresentEntities>(), totalCount, queryRequest);
+            }
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Logging;
+using IXLAVO.ORM;
+using IXLAVO.Util;
+using Newtonsoft.Json;
+using System;
+using System.Linq;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Holds one client for the external identity provider, rebuilt from the system settings when
+    /// they change.
+    /// </summary>
+    public class ExternalAuthService : IDisposable
+    {
+        private static Lazy<ExternalAuthService> lazyInstance;
+        private ExternalAuthClient client;
+        private readonly DatabaseManager serverConnection;
+        private string authority;
+        private string clientId;
+        private string clientSecret;
+        /// <summary>
+        /// Bursts of settings-change messages within 100 ms collapse into fewer reloads.
+        /// </summary>
+        private readonly ThrottledAction settingsReloadThrottle = new ThrottledAction(TimeSpan.FromMilliseconds(100d));
+        private readonly object syncRoot = new object();
+
+        /// <summary>
+        /// Subscribes before the first load, so a change arriving during construction still
+        /// triggers a reload.
+        /// </summary>
+        public ExternalAuthService(DatabaseManager databaseManager)
+        {
+            serverConnection = databaseManager;
+            serverConnection.MessageChannel.MessageReceived += OnMessageReceived;
+            LoadSettings();
+        }
+
+        public static ExternalAuthService Instance
+        {
+            get
+            {
+                return lazyInstance.Value;
+            }
+        }
+
+        /// <summary>
+        /// Must be called before Instance is read; the service is built on first access, not here.
+        /// </summary>
+        public static void Initialize(DatabaseManager databaseManager)
+        {
+            lazyInstance = new Lazy<ExternalAuthService>(() => new ExternalAuthService(databaseManager));
+        }
+
+        public static void Reset()
+        {
+            // Disposes only a service that was actually built, so Reset does not create one just
+            // to throw it away.
+            if (lazyInstance.IsValueCreated)
+            {
+                Instance.Dispose();
+            }
+        }
+
+        private void OnMessageReceived(object sender, MessageReceivedEventArgs e)
+        {
+            DataChangedMessage message = e.Message as DataChangedMessage;
+            if (message != null)
+            {
+                //  reload when the system settings change
+                if (typeof(SystemSettings) == message.ObjectType)
+                {
+                    settingsReloadThrottle.Execute(LoadSettings, true);
+                }
+            }
+        }
+
+        private void LoadSettings()
+        {
+            // The lock keeps a throttled reload and ReleaseClient from swapping the client at the
+            // same time.
+            lock (syncRoot)
+            {
+                using (ISession session = serverConnection.CreateSession())
+                {
+                    SystemSettings settings = session.CreateQuery<SystemSettings>().FirstOrDefault();
+                    ExternalAuthenticationProvider provider;
+                    // Disabled or missing settings drop the client, though the stored authority,
+                    // id and secret stay as they were.
+                    if (!TryGetProvider(settings, out provider))
+                    {
+                        client = null;
+                        return;
+                    }
+
+                    //  keep the current client if nothing has changed
+                    if (!UpdateProviderSettings(provider) && client != null)
+                    {
+                        return;
+                    }
+
+                    ReleaseClient();
+                    client = new ExternalAuthClient(authority, clientId, clientSecret);
+                }
+            }
+        }
+
+        private bool UpdateProviderSettings(ExternalAuthenticationProvider provider)
+        {
+            bool changed = false;
+
+            // The stored authority has trailing slashes trimmed, so a configured value ending in
+            // "/" never equals it and counts as changed on every reload.
+            if (!string.Equals(provider.Authority, authority))
+            {
+                authority = provider.Authority.TrimEnd('/');
+                changed = true;
+            }
+
+            if (!string.Equals(provider.ClientId, clientId))
+            {
+                clientId = provider.ClientId;
+                changed = true;
+            }
+
+            string secret = provider.ClientSecret;
+            bool secretChanged;
+            // A null secret keeps the previous one rather than clearing it.
+            if (secret == null)
+            {
+                secretChanged = false;
+            }
+            else
+            {
+                secretChanged = secret != clientSecret;
+            }
+
+            if (secretChanged)
+            {
+                clientSecret = provider.ClientSecret;
+                changed = true;
+            }
+
+            return changed;
+        }
+
+        private bool TryGetProvider(SystemSettings settings, out ExternalAuthenticationProvider provider)
+        {
+            if (settings == null || !settings.ExternalAuthenticationEnabled)
+            {
+                provider = null;
+                return false;
+            }
+
+            // Only the first provider of type AzureAd is used; others are ignored.
+            provider = settings.ExternalAuthenticationProviders.FirstOrDefault(p => p.ProviderType == ExternalAuthenticationProviderType.AzureAd);
+            if (provider != null && provider.Enabled)
+            {
+                return !string.IsNullOrWhiteSpace(provider.Authority);
+            }
+
+            return false;
+        }
+
+        public LoginResult Authenticate(LoginParameters loginParameters, Guid sessionId, Operator anOperator)
+        {
+            if (!LicenseManager2.Instance.HasFeature(FeatureType.ExternalAuthentication))
+            {
+                // An unlicensed attempt fails with no operator attached.
+                return LoginResult.Fail(LoginResult.AuthenticationResult.NotLicensed, null);
+            }
+
+            try
+            {
+                // The provider result is passed through Fail whatever it is, so this method never
+                // returns Ok.
+                return LoginResult.Fail(AuthenticateUser(loginParameters, sessionId), anOperator);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(267962));
+                return LoginResult.Fail(LoginResult.AuthenticationResult.ExternalAuthError, anOperator);
+            }
+        }
+
+        private LoginResult.AuthenticationResult AuthenticateUser(LoginParameters loginParameters, Guid sessionId)
+        {
+            // Copied to a local so a reload replacing the field mid-call cannot change which
+            // client is used; a null client throws and is reported as an external auth error.
+            ExternalAuthClient currentClient = client;
+            string userName = loginParameters.UserName;
+            string password = loginParameters.UserPassword;
+            ExternalAuthClientBase.Response response = currentClient.AuthenticateUser(new ExternalAuthClientBase.PasswordRequest(userName, password, sessionId));
+            return response.Result;
+        }
+
+        public void Dispose()
+        {
+            ReleaseClient();
+        }
+
+        private void ReleaseClient()
+        {
+            lock (syncRoot)
+            {
+                client = null;
+            }
+        }
+
+        private class TokenResponse
+        {
+            [JsonProperty(PropertyName = "token_type")]
+            public string TokenType { get; set; }
+
+            [JsonProperty(PropertyName = "expires_in")]
+            public int ExpiresIn { get; set; }
+
+            [JsonProperty(PropertyName = "access_token")]
+            public string AccessToken { get; set; }
+
+            [JsonProperty(PropertyName = "scope")]
+            public string Scope { get; set; }
+
+            [JsonProperty(PropertyName = "id_token")]
+            public string IdToken { get; set; }
+        }
+    }
+}

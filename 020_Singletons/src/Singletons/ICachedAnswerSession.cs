@@ -1,0 +1,16 @@
+using System;
+using IXLAVO.ORM;
+
+namespace Singletons
+{
+	/// <summary>
+	/// Session also implements IDisposable, so callers must dispose it when finished.
+	/// </summary>
+	public interface ICachedAnswerSession : ISession, IDisposable
+	{
+		/// <summary>
+		/// Whether queries may be answered from cached results.
+		/// </summary>
+		bool AllowCachedAnswers { get; set; }
+	}
+}

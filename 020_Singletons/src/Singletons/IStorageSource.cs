@@ -1,0 +1,14 @@
+namespace Singletons
+{
+    /// <summary>
+    /// Contract by which server components reach stored data.
+    /// </summary>
+    public interface IStorageSource
+    {
+        DatabaseManager Current { get; }
+        /// <summary>
+        /// Captures stored data at one point in time.
+        /// </summary>
+        StorageSnapshot TakeSnapshot();
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using IXLAVO.Integriti.Common.Communication;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Logging;
+
+namespace Singletons
+{
+    public partial class VeldadexElevatorClient
+    {
+        /// <summary>
+        /// Works out the code sent to the elevator system for a card
+        /// </summary>
+        private string ComputeCardCode(Card card)
+        {
+            var log = new AutoLog(
+                LogLevel.Debug,
+                ResourceStrings.FromMilliseconds(172427),
+                new object[] { serviceSettings.Name, card.ToString() });
+
+            try
+            {
+                if (accessChecker.HasCardAccess(card.CardTemplate, card))
+                {
+                    log.Log(ResourceStrings.FromMilliseconds(172508));
+                }
+                else if (cardCodec != null)
+                {
+                    if (cardCodec.Matches(card.CardTemplate.CardFormat, card.CardTemplate, card))
+                    {
+                        log.Log(ResourceStrings.FromMilliseconds(172551));
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Write(
+                    LogLevel.Error,
+                    ex,
+                    string.Concat(new string[]
+                    {
+                        ResourceStrings.FromMilliseconds(167087),
+                        serviceSettings.Name,
+                        ResourceStrings.FromMilliseconds(172596),
+                        card.Name,
+                        ResourceStrings.FromMilliseconds(10862)
+                    }));
+            }
+
+            log.Log(ResourceStrings.FromMilliseconds(172641), card.CardNumber);
+            long code = card.CardSerialNumber;
+            return code.ToString();
+        }
+
+        /// <summary>
+        /// Creates the HTTP client used to talk to the elevator service
+        /// </summary>
+        private HttpClient CreateHttpClient()
+        {
+            var handler = new WebRequestHandler();
+            var client = new HttpClient(handler);
+            client.BaseAddress = new Uri(serviceSettings.ServerUrl);
+
+            if (serviceSettings.IgnoreCertificateErrors)
+            {
+                handler.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
+            }
+
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(
+                ResourceStrings.FromMilliseconds(172668),
+                Convert.ToBase64String(
+                    Encoding.UTF8.GetBytes(
+                        string.Format(ResourceStrings.FromMilliseconds(172679), (object)ClientId))));
+
+            return client;
+        }
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Controllers;
+using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs;
+using IXLAVO.Logging;
+using IXLAVO.ORM;
+
+namespace Singletons
+{
+    public partial class LiftFloorSync
+    {
+        /// <summary>
+        /// For each floor reported by the elevator client, finds the LiftFloor of this controller
+        /// whose two custom fields match the floor ID and zone name, and creates a single-floor
+        /// permission group for it unless one already exists. Any exception ends the whole sync and
+        /// is only logged, so groups saved before the failure stay saved.
+        /// </summary>
+        private void SyncLiftFloors(ISession session, SchindlerController controller,
+            SiteKeyword filterSite)
+        {
+            try
+            {
+                configuration.Refresh();
+
+                var ZoneDefinition =
+                    session.CreateQuery<CustomFieldDefinition>()
+                        .FirstOrDefault(x => x.Name == "Assigned Schindler Zones");
+                if (ZoneDefinition == null)
+                {
+                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                        "Custom field definition not found");
+                    return;
+                }
+
+                var FloorDefinition = session.CreateQuery<CustomFieldDefinition>()
+                    .FirstOrDefault(x => x.Name == "Schindler Zone");
+                if (FloorDefinition == null)
+                {
+                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                        "Custom field definition not found");
+                    return;
+                }
+
+                int fieldId = CustomFieldSeeder.FieldIds["Assigned Floors"];
+                var FloorFieldDefinition = session.GetObject<CustomFieldDefinition>(fieldId);
+                if (FloorFieldDefinition == null)
+                {
+                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                        "Custom field definition not found");
+                    return;
+                }
+
+                // A stored number of 4 or less would give a ValueLimit of zero or below, so the
+                // sync stops instead.
+                if (FloorFieldDefinition.NumberValue <= 4)
+                {
+                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                        "Definition ID mismatch");
+                    return;
+                }
+
+                // The value written to every new group is four less than the stored number, e.g.
+                // 10 gives 6.
+                int ValueLimit = (int)(FloorFieldDefinition.NumberValue - 4);
+
+                var allFloors = session.CreateLinqQuery<LiftFloor>()
+                    .Where(floor => floor.Controller.ID == controller.ID).ToList();
+
+                // Loaded once before the loop; groups created below are appended so a later
+                // duplicate floor in the response finds them and is not created twice.
+                var allPermissionGroups = session.CreateQuery<PermissionGroup>()
+                    .Where(g =>
+                        g.Permissions.Any(p => p.Entity is LiftFloor)).ToList();
+                var response = elevatorClient.GetZones();
+                if (response == null)
+                {
+                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                        "Failed to retrieve Schindler Lift Table Layout from controller");
+                    return;
+                }
+
+                foreach (ZoneResponse floorZone in response)
+                {
+                    // A null zone name is compared as an empty string, so it matches floors whose
+                    // zone field is empty or absent.
+                    var floorZoneName = floorZone.ZoneName ?? string.Empty;
+                    foreach (FloorData zone in floorZone.Floors)
+                    {
+                        var FloorNumber = zone.Id.ToString();
+                        var ZoneName = floorZoneName;
+                        // Both fields are compared case-insensitively; the first match wins if
+                        // several LiftFloors carry the same pair.
+                        var liftFloor = allFloors.FirstOrDefault(c =>
+                            string.Equals(c.CustomValues[ZoneDefinition.SystemKey]?.ToString(), FloorNumber, StringComparison.OrdinalIgnoreCase)
+                            && string.Equals(c.CustomValues[FloorDefinition.SystemKey]?.ToString(), ZoneName, StringComparison.OrdinalIgnoreCase));
+
+                        if (liftFloor == null)
+                        {
+                            IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                                $"Skipping floor for zone \"{ZoneName}\" because no matching LiftFloor was found for floor ID {FloorNumber}.");
+                            continue;
+                        }
+
+                        var floorMatch = false;
+                        // Only groups holding exactly one lift floor count as existing; a group
+                        // that covers this floor among others does not stop a new group being
+                        // created.
+                        foreach (var floor in allPermissionGroups.ToList())
+                        {
+                            List<LiftFloor> floors = new List<LiftFloor>();
+                            foreach (var perm in floor.Permissions)
+                            {
+                                if (perm.Entity != null && perm.Entity.EntityType == EntityType.LiftFloor)
+                                {
+                                    floors.Add((LiftFloor)perm.Entity);
+                                }
+                            }
+
+                            if (floors != null && floors.Count == 1)
+                            {
+                                var fa = floors[0];
+                                if (fa != null)
+                                {
+                                    var flr = (fa.CustomValues);
+                                    var des = flr[ZoneDefinition.SystemKey]?.ToString();
+                                    var zon = flr[FloorDefinition.SystemKey]?.ToString();
+                                    if (string.Equals(des, FloorNumber, StringComparison.OrdinalIgnoreCase))
+                                    {
+                                        if (string.Equals(zon, ZoneName,
+                                                StringComparison.OrdinalIgnoreCase))
+                                        {
+                                            IntegritiLogger.Log(LogLevel.Trace, nameof(LiftFloorSync),
+                                                $"Permission group with  Description=\"{ZoneName}\" and CustomField={FloorNumber} already exists {floor.ID}.");
+
+                                            floorMatch = true;
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+
+
+                        if (!floorMatch)
+                        {
+                            // The allocated ID comes from the filter site, which must be non-null;
+                            // its ID is narrowed to ushort and the result is cast through long to
+                            // int.
+                            var controllerAccessLevelId = (int)(long)ControllerIdAllocator.FindAllocatedId(session, (ushort)filterSite.ID, typeof(PermissionGroup));
+                            var description = $"Description={ZoneName} and CustomField={FloorNumber}";
+
+                            var permissionGroup = new PermissionGroup
+                            {
+                                Name = description,
+                                Site = filterSite,
+                                ControllerAccessBitMask = controllerAccessLevelId
+                            };
+
+                            // The number is stored under a Text field type.
+                            permissionGroup.CustomValues.SetValue(FloorFieldDefinition.SystemKey, ValueLimit, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.Text);
+
+                            permissionGroup.Permissions.Add(new PermissionGroupPermission(liftFloor, null));
+
+                            // Each group is saved as soon as it is built, so a failure later in
+                            // the loop leaves earlier groups in place.
+                            session.SaveObject(permissionGroup);
+                            allPermissionGroups.Add( permissionGroup);
+
+                            IntegritiLogger.Log(LogLevel.Trace, nameof(LiftFloorSync),
+                                $"Permission Group {description} with Description {ZoneName} and CustomField {FloorNumber} not found, created new Permission Group");
+
+                        }
+                    }
+                }
+                IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                    "Zone Sync Successfully called");
+            }
+            catch (Exception ex)
+            {
+                IntegritiLogger.Log(LogLevel.Error, nameof(LiftFloorSync), ex,
+                    "Sync operation failed");
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using Newtonsoft.Json;
+using IR.Logger;
+using System.Security.Cryptography.X509Certificates;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Microsoft.AspNet.SignalR.Client;
+using System.Net.Http.Headers;
+
+namespace Singletons
+{
+    public class PageDownloader
+    {
+        private static HttpClient _client;
+        public PageDownloader()
+        {
+            if (_client == null)
+            {
+                _client = new HttpClient();
+            }
+        }
+        public async Task FetchAsync(string url)
+        {
+            var req = new HttpRequestMessage();
+            req.Method = HttpMethod.Get;
+            req.RequestUri = new Uri(url + "");
+            var resp = await _client.SendAsync(req);
+
+            string message = await resp.Content.ReadAsStringAsync();
+
+            IR.Logger.LogFile.WriteLine("IWS Response: {0}", message);
+        }
+    }
+}

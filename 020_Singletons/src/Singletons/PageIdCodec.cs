@@ -1,0 +1,74 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using IR.Logger;
+
+namespace Singletons
+{
+    public class PageIdCodec
+    {
+        private static readonly RandomNumberGenerator ran = RandomNumberGenerator.Create();
+        private const Int32 magic1 = 0x7FFB6C1F;
+        private const Int32 magic2 = 0x44655B78;
+        private static byte[] iv128;
+
+        public PageIdCodec()
+        {
+        }
+
+        public static string EncodeId(Int32 PK)
+        {
+            byte[] bytes = BitConverter.GetBytes(PK);
+
+            // Create 4 random bytes
+            byte[] random = new byte[4];
+            ran.GetBytes(random);
+
+            byte[] byteMagic1 = BitConverter.GetBytes(magic1);
+            byte[] byteMagic2 = BitConverter.GetBytes(magic2);
+
+            byte[] token = new byte[16];
+            Buffer.BlockCopy(bytes, 0, token, 0, 4);
+            Buffer.BlockCopy(random, 0, token, 4, 4);
+
+            Buffer.BlockCopy(byteMagic1, 0, token, 8, 4);
+            Buffer.BlockCopy(byteMagic2, 0, token, 12, 4);
+
+            return Convert.ToBase64String(IXLAVO.Integriti.ServerCommon.Utils.Encryption.EncryptAES(token, iv128));
+        }
+
+        /// <summary>
+        /// Attempts to decode the provided encrypted token
+        /// </summary>
+        public static bool TryDecodeId(string encryptedToken, out Int32 PK)
+        {
+            PK = 0;
+            if (string.IsNullOrWhiteSpace(encryptedToken)) return false;
+
+            try
+            {
+                byte[] decrypt = IXLAVO.Integriti.ServerCommon.Utils.Encryption.DecryptAES(Convert.FromBase64String(encryptedToken), iv128);
+
+                PK = BitConverter.ToInt32(decrypt, 0);
+
+                Int32 m1 = BitConverter.ToInt32(decrypt, 8);
+                Int32 m2 = BitConverter.ToInt32(decrypt, 12);
+
+                if (m1 != magic1 || m2 != magic2)
+                {
+                    Log.Verbose("Magic invalid");
+
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, "Exception validating Verification Token {0}", encryptedToken);
+
+                return false;
+            }
+
+            return true;
+        }
+    }
+}

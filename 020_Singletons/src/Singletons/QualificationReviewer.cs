@@ -1,0 +1,183 @@
+using IXLAVO.Integriti.Common.Qualification;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+using IXLAVO.Integriti.DbObjects.Qualifications;
+using IXLAVO.Integriti.DbObjects.ReviewBase;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.Util;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Singletons
+{
+    public class QualificationReviewer : IDisposable, IReviewProcessor
+    {
+        private readonly DatabaseManager serverConnection;
+        private readonly ReviewCacheBase reviewCache;
+        private ThrottledAction queuedUpUpdate = new ThrottledAction(TimeSpan.FromSeconds(1));
+
+        /// <summary>
+        /// The whole list is swapped in one assignment and never edited in place, so ProcessReview
+        /// can read it without a lock while UpdateTriggers builds a replacement.
+        /// </summary>
+        private volatile List<(UserQualification ActionQualification, QualificationTrigger Trigger, HashSet<Transitions> Transitions)> qualificationTriggers = new List<(UserQualification ActionQualification, QualificationTrigger Trigger, HashSet<Transitions> Transitions)>();
+
+        public QualificationReviewer(DatabaseManager serverConnection, ReviewCacheBase reviewCache)
+        {
+            this.serverConnection = serverConnection;
+            this.reviewCache = reviewCache;
+
+            this.serverConnection.MessageBus.MessageReceived += this.SessionFactory_MessageReceived;
+            // Loads the triggers once at construction. Later reloads come from qualification
+            // change messages.
+            this.queuedUpUpdate.Action(this.UpdateTriggers, runTwice: false);
+        }
+
+        private void UpdateTriggers()
+        {
+            using (ISession sess = this.serverConnection.GetSession())
+            {
+                List<UserQualification> qualifications = sess.CreateQuery<UserQualification>().Where(FilterExpression.Equals(UserQualification.QualificationTypesField, QualificationConfiguration.QualificationTypes.Credit)).ToList();
+                var triggers = new List<(UserQualification ActionQualification, QualificationTrigger Trigger, HashSet<Transitions> Transitions)>();
+
+                foreach (var action in qualifications)
+                {
+                    try
+                    {
+                        // Only qualifications whose configuration is a CreditQualification
+                        // contribute triggers. Others are skipped.
+                        if (!(action.Configuration is CreditQualification credQualification))
+                            continue;
+
+                        var qualTriggers = credQualification.Triggers.DeserializeItem<List<QualificationTrigger>>();
+
+                        // Transitions are read once per trigger here, so they are not parsed again
+                        // for every review.
+                        triggers.AddRange(qualTriggers.Select(x => (action, x, ReviewTriggerLoader.ReadTransitions(x.Filter))));
+                    }
+                    catch
+                    {
+
+                    }
+                }
+
+                this.qualificationTriggers = triggers;
+            }
+        }
+
+        public void ProcessReview(Review review)
+        {
+            // A null Transitions set means the trigger matches every transition. Disabled triggers
+            // are dropped here, but triggers in any other mode still change the balance.
+            var reviewTriggers = this.qualificationTriggers.Where(x => x.Trigger.EnabledMode != EnabledMode.Disabled && (x.Transitions == null || x.Transitions.Contains(review.Transitions)) && ReviewMatching.MatchesReview(review, x.Trigger.Filter, x.Trigger.FilterValues)).ToList();
+
+            if (!reviewTriggers.Any())
+                return;
+
+            using (ISession sess = this.serverConnection.GetSession())
+            {
+                foreach (var trigger in reviewTriggers)
+                {
+                    // A non-numeric or non-string AdjustmentAmount makes TryParse fail, so the
+                    // trigger is skipped for every user in the review.
+                    if (double.TryParse(trigger.Trigger.AdjustmentAmount as string, out var amount))
+                    {
+                        foreach (User user in review.Users.OfType<User>().ToList())
+                        {
+                            User dbUser = sess.CreateQuery<User>().Where(FilterExpression.Equals(User.UidField, user.UID)).FirstOrDefault();
+
+                            // Users not found in the database, or without this qualification's
+                            // credit field, are skipped.
+                            if (dbUser == null || dbUser.CustomFields.FirstOrDefault(x => x.FieldUID == trigger.ActionQualification.UID) == null)
+                                continue;
+
+                            // A credit value that does not parse leaves the user untouched, and no
+                            // QualificationState is created or saved for them.
+                            if (double.TryParse(dbUser.CustomFields.FirstOrDefault(x => x.FieldUID == trigger.ActionQualification.UID).Value, out var oldCredits))
+                            {
+                                QualificationState currentState = sess.CreateQuery<QualificationState>().Where(FilterExpression.And(FilterExpression.Equals(QualificationState.UserUIDField, dbUser), FilterExpression.Equals(QualificationState.OwningObjectUIDField, trigger.ActionQualification))).FirstOrDefault();
+
+                                // The first adjustment for this user and qualification creates the
+                                // state. SaveOrUpdate at the end stores it.
+                                if (currentState == null)
+                                {
+                                    //add a config
+                                    currentState = new QualificationState(dbUser, trigger.ActionQualification);
+
+                                }
+
+                                // Both flags are read before the balance changes, so the follow-up
+                                // actions below depend on the state as it was loaded.
+                                bool recacheAccessControl = currentState.PreventSignOnDirect;
+                                bool notifyEventEngine = currentState.PreventSignOnViaEventEngine;
+
+                                //Adjust the credits
+                                double newBalance = trigger.Trigger.ChangeDirection == QualificationChangeDirection.Reward ? oldCredits - amount : oldCredits + amount;
+
+                                // The new balance is stored as an Integer field, although the
+                                // arithmetic uses doubles. For example, 10 and 2.5 give 12.5 or
+                                // 7.5 before it is stored.
+                                dbUser.CustomFields.SetFirst(trigger.ActionQualification.UID, newBalance, FieldType.Integer);
+
+                                // In Enabled mode, only the changed field value is saved, and a
+                                // DataChangedMessage is sent. Any other non-disabled mode saves
+                                // the whole user and sends no message.
+                                if (trigger.Trigger.EnabledMode == EnabledMode.Enabled)
+                                {
+                                    sess.SaveOrUpdate(dbUser.CustomFieldValues.First(x => x.FieldUID == trigger.ActionQualification.UID));
+
+                                    dbUser.MarkModified();
+
+                                    sess.ToDialect().UpdateLastModified(sess, dbUser.UID);
+
+                                    this.serverConnection.MessageBus.Send(new DataChangedMessage(ChangeType.Modified, typeof(User).Name, user.UID));
+                                }
+                                else
+                                {
+                                    //save back
+                                    sess.SaveOrUpdate(dbUser);
+                                }
+
+                                if (recacheAccessControl || notifyEventEngine)
+                                {
+                                    var joinObject = sess.GetObject<ReviewJoinEntities>(review.UID);
+
+                                    // When both flags are set, only the event engine action runs.
+                                    // The direct action runs only when the event engine flag is
+                                    // clear.
+                                    if (recacheAccessControl && !notifyEventEngine)
+                                        QualificationActionRunner.Run(currentState.OwningObject.Configuration.DirectAction, new QualificationActionContext(currentState.User, currentState.OwningObject, joinObject));
+
+                                    if (notifyEventEngine)
+                                        QualificationActionRunner.Run(currentState.OwningObject.Configuration.EventEngineAction, new QualificationActionContext(currentState.User, currentState.OwningObject, joinObject));
+                                }
+
+                                sess.SaveOrUpdate(currentState);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            this.queuedUpUpdate.Dispose();
+            // The handler is removed after the throttle is disposed, so a late message could still
+            // reach a disposed throttle.
+            this.serverConnection.MessageBus.MessageReceived -= this.SessionFactory_MessageReceived;
+        }
+
+        private void SessionFactory_MessageReceived(object sender, MessageReceivedEventArgs e)
+        {
+            if (!(e.Message is DataChangedMessage message) || !message.Type.Equals(typeof(UserQualification)))
+                return;
+
+            // Bursts of qualification changes are throttled to a one-second window. runTwice lets
+            // a change that arrives during a reload still cause one more reload.
+            this.queuedUpUpdate.Action(this.UpdateTriggers, runTwice: true);
+        }
+    }
+}

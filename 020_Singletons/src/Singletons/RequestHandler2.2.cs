@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.ORM;
+using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Integriti.SharedTypes.DTO;
+using IXLAVO.Logging;
+
+namespace Singletons
+{
+    internal partial class RequestHandler2
+    {
+        private static void LinkReaderToModule(ApiRequest request, InvokeVirtualCardReadMessage message, ISession session, out long doorId)
+        {
+            var locationFilter = new ReaderLocationFilter();
+
+            if (request.ObjectData[nameof(Reader.ParentModuleId)] != null
+                && request.ObjectData[nameof(Reader)] != null)
+            {
+                message.Reader = Convert.ToInt32(request.ObjectData[nameof(Reader)]);
+
+                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.ObjectData[nameof(Reader.ParentModuleId)]));
+
+                if (message.Controller == null)
+                    throw new InvalidOperationException("controller was null");
+
+                doorId = GetReaderDoorId(message.Controller as IDoorAccessModule, message.Reader);
+
+                return;
+            }
+
+            var targetDoorId = ResolveControllerId(request, session);
+
+            if (targetDoorId == 0)
+                throw new InvalidOperationException("Unable to change database object at this time");
+
+            doorId = targetDoorId;
+
+            IDoorAccessModule objectFromDatabase = FindDoorAccessModule(session, targetDoorId, out locationFilter.LocationIndex);
+
+            var REX = objectFromDatabase.Readers.FindIndex(locationFilter.MatchesLowerLocation) + 1;
+            var readerFallback = objectFromDatabase.Readers.FindIndex(locationFilter.MatchesUpperLocation) + 1;
+
+            message.Controller = objectFromDatabase as LANModuleBase;
+
+            if (Equals(request.ObjectData["READERS_TO_USE"] ?? "", "INTERNAL_REX"))
+            {
+                message.Reader = REX;
+                return;
+            }
+
+            if (Equals(request.ObjectData["READERS_TO_USE"] ?? "", "OPPOSITE_SIDE_READER"))
+            {
+                message.Reader = readerFallback;
+                return;
+            }
+
+            if (request.ObjectData["READERS_TO_USE"] == null)
+            {
+                message.Reader = readerFallback > 0 ? readerFallback : REX;
+                return;
+            }
+
+            throw new InvalidOperationException($"Not sure how to proceed this this code, please contact support");
+        }
+
+
+        private static long GetReaderDoorId(IDoorAccessModule module, int readerNumber)
+        {
+            DoorReaderAssociation.ReaderLock doorLock = (DoorReaderAssociation.ReaderLock)module.Readers[readerNumber - 1].Lock;
+
+            if (doorLock == DoorReaderAssociation.ReaderLock.NA)
+                return 0;
+            
+            var door = module.Doors[(int)doorLock - 1];
+
+            if (door == null)
+                return 0;
+
+            return door.Id;
+        }
+
+
+        private static IDoorAccessModule FindDoorAccessModule(ISession session, long doorId, out int locationIndex)
+        {
+            try
+            {
+                var readerXrefs = session.CreateLinqQuery<XRef>();
+
+                List<XRef> xList = readerXrefs.Where(x => x.TypeFrom == FieldTypes.Reader && x.Property.StartsWith("READER") && x.IdTo == doorId).ToList();
+
+                foreach (var xRef in xList.Where(x => x.IdFrom >= 1))
+                {
+                    IDoorAccessModule controller = (IDoorAccessModule)session.GetObject<LANModuleBase>(xRef.IdFrom);
+
+                    locationIndex = controller.Doors.FindIndex(d => (d?.Readers?.Count() ?? 0) > 0) + 1;
+
+                    if (locationIndex >= 1)
+                        return controller;
+                }       
+            }
+            catch (Exception e)
+            {
+                var msg = $"Unable to find the reader that should use the on return location with reader id {doorId}";
+
+                Logger.Log(LogLevel.Error, e, "Unable to determine the controlling module " + msg);
+
+                throw new InvalidOperationException(msg);
+            }
+
+            throw new InvalidOperationException("Unable to find the reader that should use the on return location");
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Common.Communication;
+using IXLAVO.Skytunnel.Common.Messages;
+using System.Collections.Generic;
+
+namespace Singletons
+{
+    public static class SchindlerLiftExtensions
+    {
+        /// <summary>
+        /// Only value types are checked, not content. Messages are collected rather than thrown, so
+        /// callers decide whether to send the occupant.
+        /// </summary>
+        public static List<string> GetUserValidationErrors( this SchindlerLiftIntegrationServiceSettings settings, User evtUser)
+        {
+            var results = LiftMiddlewareMessageCommon.GetEmptyStringList();
+            var b = evtUser.CustomValues.Get(settings.CustomFieldCondition ?? "");
+            if (b != null && !(b is bool))
+            {
+                results.AddInformation(ResourceStrings.FromMilliseconds(161452));
+            }
+            // A missing or wrongly typed flag gives null here, so only an explicit false ends the
+            // checks early; otherwise all fields are still validated.
+            var condition = b as bool?;
+            if (condition == false)
+            {
+                return results;
+            }
+
+
+            // Each field check only adds a message and moves on, so one call can report several
+            // problems. A field that is absent (null) raises no message.
+            var cardData = evtUser.CustomValues.Get(settings.CustomFieldCardData ?? "");
+            if (cardData != null && !(cardData is string))
+            {
+                results.AddInformation(ResourceStrings.FromMilliseconds(161592));
+            }
+            var floor = evtUser.CustomValues.Get(settings.CustomFieldLiteralDestination ?? "");
+            if (floor != null && !(floor is string))
+            {
+                results.AddInformation(ResourceStrings.FromMilliseconds(161736));
+            }
+            var cardID1 = evtUser.CustomValues.Get(settings.CustomFieldCardID1 ?? "");
+            if (cardID1 != null && !(cardID1 is string))
+            {
+                results.AddInformation(ResourceStrings.FromMilliseconds(161886));
+            }
+            var cardID2 = evtUser.CustomValues.Get(settings.CustomFieldCardID2 ?? "");
+            if (cardID2 != null && !(cardID2 is string))
+            {
+                results.AddInformation(ResourceStrings.FromMilliseconds(162036));
+            }
+
+
+            return results;
+        }
+
+    }
+}

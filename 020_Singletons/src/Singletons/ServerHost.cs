@@ -1,0 +1,239 @@
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.Integration.Common.DTO;
+using IXLAVO.Integriti.Scheduler.Actions;
+using IXLAVO.Integriti.ServerCommon;
+using IXLAVO.Integriti.SharedTypes.DTO;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.ORM.Driver;
+using IXLAVO.ORM.Entity;
+using IXLAVO.ORM.Session;
+using IXLAVO.Util;
+
+using System;
+using System.Collections.Generic;
+
+namespace Singletons
+{
+
+    /// <summary>
+    /// Host object handed to internal code, built over one DatabaseManager and one
+    /// WriteBehindCache; every Api it creates shares both.
+    /// </summary>
+    public class ServerHost : IServerHost
+    {
+        readonly DatabaseManager serverConnection;
+        readonly WriteBehindCache _cache;
+        /// <summary>
+        /// One proxy is created per host and handed out by DBSession, so all callers share the same
+        /// persistence context.
+        /// </summary>
+        StatelessPersistenceContextProxy _sessionProxy;
+
+        public ServerHost(DatabaseManager serverConnection, WriteBehindCache cache) : this()
+        {
+            this.serverConnection = serverConnection;
+            _cache = cache;
+            _sessionProxy = new StatelessPersistenceContextProxy(this.serverConnection);
+        }
+        /// <summary>
+        /// The parameterless constructor leaves the connection, cache and session proxy null, so
+        /// members that use them fail until the other constructor is used.
+        /// </summary>
+        public ServerHost() { }
+
+        #region IServerHost
+
+        IPersistenceContext IServerHost.DBSession
+        {
+            get
+            {
+                return _sessionProxy;
+            }
+        }
+
+        ISession IServerHost.GetSession()
+        {
+            return InstanceHolder0618.Invoke(serverConnection);
+        }
+
+        IMessagingServices IServerHost.MessagingServices
+        {
+            get
+            {
+                return InstanceHolder1336.Invoke(serverConnection);
+            }
+        }
+
+        ServerInstance IServerHost.ServerInstance
+        {
+            get
+            {
+                return SingletonHolder1362.Invoke(serverConnection);
+            }
+        }
+
+        Guid IServerHost.MachineId
+        {
+            get
+            {
+                return MachineSettings.MachineId;
+            }
+        }
+        string IServerHost.DatabaseName
+        {
+            get
+            {
+                // Reads the name from the same driver configuration that DBType returns.
+                return ValueHolder70.Invoke(StateHolder116.Invoke(serverConnection));
+            }
+        }
+
+        DriverConfiguration IServerHost.DBType
+        {
+            get { return StateHolder116.Invoke(serverConnection); }
+        }
+
+        void IServerHost.RunDatabaseTask(DriverConfiguration dbConfig, string connectionString, bool lookupDBCfg, bool secureConnectionString, string username, string password, string domain)
+        {
+            EmberHandle.Invoke(Holder0812.Invoke(dbConfig), connectionString, lookupDBCfg, secureConnectionString, username, password, domain);
+        }
+
+        void IServerHost.RestoreReviewDatabases(DriverConfiguration dbConfig, string sourcePath)
+        {
+            DatabaseUtilities.RestoreReviewDatabases(dbConfig, sourcePath);
+        }
+
+        void IServerHost.NotifyThatIntegritiDataHasChanged(Review review)
+        {
+            serverConnection.CurrentProvider.NotifyThatIntegritiDataHasChanged(review);
+        }
+
+        int IServerHost.GetDbItemCount(FilterExpression filtersForItemSelection)
+        {
+            return serverConnection.CurrentProvider.GetDbItemCount(filtersForItemSelection);
+        }
+        int IServerHost.GetDbItemCount(List<Guid> itemGUIDs)
+        {
+            return serverConnection.CurrentProvider.GetDbItemCount(itemGUIDs);
+        }
+        int IServerHost.GetAuditDbItemCount(DateTime startTime)
+        {
+            return serverConnection.CurrentProvider.GetAuditDbItemCount(startTime);
+        }
+        int IServerHost.GetAuditDbItemCountBefore(DateTime startTime)
+        {
+            return serverConnection.CurrentProvider.GetAuditDbItemCountBefore(startTime);
+        }
+
+        /// <summary>
+        /// Unlike HasFeature, this goes through RequireFeature rather than returning a flag.
+        /// </summary>
+        void IServerHost.TestClientLicense(FeatureType featureType)
+        {
+            LicenseManager2.Instance.RequireFeature(featureType);
+        }
+
+        bool IServerHost.HasFeature(FeatureType featureType)
+        {
+            return LicenseManager2.Instance.HasFeature(featureType);
+        }
+
+        string IServerHost.GetSystemInfoBlob()
+        {
+            return LicenseFormatter.Format(LicenseManager2.Instance.GetSystemInfoBlob());
+        }
+
+        #endregion
+
+        public IApi CreateApi()
+        {
+            return new Api(serverConnection, _cache);
+        }
+
+        public IApi CreateApi(Operator operatorIdentifier)
+        {
+            var api = new Api(serverConnection, _cache);
+
+            // A null operator gives the same Api as the overload without one; no operator is set
+            // on it.
+            if (operatorIdentifier != null)
+                SingletonHolder33.Invoke(api, operatorIdentifier);
+
+            return api;
+        }
+
+        ReportTaskResult IServerHost.ExecuteScheduledReport(ExecuteReportTaskAction executeReportTaskAction)
+        {
+            // The request manager is disposed when the method returns, so each scheduled report
+            // gets its own manager over the messaging services.
+            using (SynchronousRequestManager requestManager = new SynchronousRequestManager(InstanceHolder1336.Invoke(serverConnection)))
+            {
+                var request = new SchedulerReportRequestMessage(SerializeHelper.SerializeItem(executeReportTaskAction));
+                // Created before the transaction so a default result is returned when no response
+                // arrives.
+                var result = new ReportTaskResult();
+                // Waits up to 300000 ms (five minutes) for the scheduler's reply; a null response
+                // leaves the result at its defaults instead of throwing.
+                var response = requestManager.Transact<SchedulerReportResponseMessage>(request, 300000);
+                if (response != null)
+                {
+                    InstanceHolder815.Invoke(result, DefaultHolder034.Invoke(response));
+                    SingletonHolder336.Invoke(result, DefaultHolder138.Invoke(response));
+                    SingletonHolder215.Invoke(result, SingletonHolder0653.Invoke(response));
+                }
+                return result;
+            }
+        }
+        /// <summary>
+        /// Retrieves the evidence item
+        /// </summary>
+        public EvidenceItem GetEvidenceItem(Guid evidenceItemID)
+        {
+            // A new session is opened per call and disposed before returning, so the returned item
+            // must not rely on the session staying open.
+            using (ISession session = InstanceHolder0618.Invoke(serverConnection))
+            {
+                return EvidenceService.GetEvidenceItem(session, evidenceItemID);
+            }
+        }
+
+        /// <summary>
+        /// Saves an evidence item with its data
+        /// </summary>
+        public Guid SaveEvidenceItem(EvidenceItem compactedEvidenceItem, byte[] data)
+        {
+            // The session is opened and disposed within this call, so the save happens inside this
+            // method's scope.
+            using (ISession session = InstanceHolder0618.Invoke(serverConnection))
+            {
+                return EvidenceService.SaveEvidenceItem(session, compactedEvidenceItem, data);
+            }
+        }
+
+        /// <summary>
+        /// Gets site default configuration
+        /// </summary>
+        public SiteDefaults GetSiteDefaults(int siteDBID)
+        {
+            using (ISession session = InstanceHolder0618.Invoke(serverConnection))
+            {
+                return ControllerIdAllocator.LoadSiteDefaults(session, siteDBID);
+            }
+        }
+
+        /// <summary>
+        /// Inactive devices are included unless the caller passes false.
+        /// </summary>
+        public List<IntegratedDeviceWithAssociation> GetIntegratedDevices(IEnumerable<TypedIdentifier> typedIdentifiers, bool includeInactiveDevices = true)
+        {
+            using (ISession session = InstanceHolder0618.Invoke(serverConnection))
+            {
+                return EvidenceService.GetIntegratedDevices(session, typedIdentifiers, includeInactiveDevices);
+            }
+        }
+    }
+}

@@ -1,0 +1,174 @@
+#nullable disable
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Logging;
+using IXLAVO.ORM;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+#nullable enable
+namespace Singletons
+{
+
+    public partial class VisitorService
+    {
+        #region public methods
+
+        public void RemoveVisitsForCredential(CredentialBase credential)
+        {
+            using (ISession session = this.serverConnection.getSession())
+            {
+        // Deletes every visit whose visitor is the credential's user, not only visits linked to
+        // this credential. The results are materialised with ToList before any delete is
+        // committed.
+        var s =   session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>().Where(x => x.Visitor.ID == credential.User.ID).ToList();
+                foreach (VisitorManagerVisit visitorManagerVisit in s)
+                {
+                    session.Commit(ChangeType.Delete, session.GetDBID(typeof (IXLAVO.Integriti.DbObjects.VisitorManagerVisit)), visitorManagerVisit.ID);
+                }
+            }
+       }
+
+        #endregion
+
+        #region Private Methods
+
+        private (PermissionGroup, List<UserPermission>) CalculatePermissionGroup(
+      VisitorManagementConfiguration config,
+      User visitor)
+        {
+            PermissionGroup permissionGroup = null;
+            List<UserPermission> userPermissionList = new List<UserPermission>();
+            // An unmatched PermissionType leaves the group null.
+            switch (config.PermissionType)
+            {
+                case VisitorManagementConfiguration.VisitorPermissionType .Individual:
+                    permissionGroup = visitor.PermissionGroup;
+                    break;
+                case VisitorManagementConfiguration.VisitorPermissionType .Predefined:
+                    permissionGroup = config.VisitorPermissionGroup;
+                    break;
+                case VisitorManagementConfiguration.VisitorPermissionType .Hybrid:
+                    permissionGroup = visitor.PreviousPermissionGroup;
+                    break;
+            }
+            // Supplementary permissions are cloned, so the returned list shares no objects with
+            // the visitor. A clone that is not a UserPermission is dropped. The list is empty,
+            // never null.
+            if (config.VisitorSupplementaryPermissionType == VisitorManagementConfiguration.VisitorSupplementaryPermissionType .Individual)
+            {
+                foreach (UserPermission upr in visitor.UserPermissions)
+                {
+                    if (upr.Clone() is UserPermission userPermission)
+                        userPermissionList.Add(userPermission);
+                }
+            }
+            return (permissionGroup, userPermissionList);
+        }
+
+        /// <summary>Returns the User State</summary>
+        private UserState CalculateUserState(User user, Entity entity)
+        {
+            // Reuses the stored state or creates one. Returns null when entity is null.
+            UserState userState = user.State ?? new UserState(user.ID);
+            if (userState == null || entity == null)
+                return null;
+            userState.UpdateTime = DateTime.Now;
+            userState.Source = entity;
+            return userState;
+        }
+
+        /// <summary>Resets the visitors status</summary>
+        private bool ResetVisitor(
+          ISession rpcSession,
+          VisitorManagementConfiguration config,
+          User visitor)
+        {
+            // True when anything was changed: a card handled, instant deactivation, cleared groups
+            // or cleared state.
+            bool flag1 = false;
+            List<Card> card1 = new List<Card>();
+            // Reloads the visitor through rpcSession, so the changes below apply to that session's
+            // copy rather than the caller's object.
+            visitor = rpcSession.GetObject<User>(visitor.ID);
+            var cards = visitor?.Cards;
+            foreach (IXLAVO.Integriti.DbObjects.Card card2 in (cards != null ? cards.ToDB() : null)!)
+            {
+                switch (config.CheckoutCards)
+                {
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Return:
+                        flag1 = true;
+                        card1.Add(card2);
+                        rpcSession.Commit(card2);
+                        break;
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Lost:
+                        flag1 = true;
+                        card2.State = CredentialState.Lost;
+                        rpcSession.Commit(card2);
+                        break;
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Disable:
+                        flag1 = true;
+                        SharedTypesHelper.DisableVisitorBadge(rpcSession, card2);
+                        break;
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .ReturnAll:
+                        // ReturnAll leaves the card untouched here and does not set the flag.
+                        continue;
+                }
+            }
+            // Returned cards are taken off the visitor only after every card has been handled.
+            if (card1.Any<IXLAVO.Integriti.DbObjects.Card>())
+            {
+                foreach (IXLAVO.Integriti.DbObjects.Card card3 in card1)
+                {
+                    visitor.Cards.Remove(card3);
+                }
+            }
+            if (config.DeactivationTime == VisitorManagementConfiguration.VisitorDeactivationTime.Instant)
+            {
+                flag1 = true;
+                visitor.Disabled = true;
+            }
+            if (config.ClearGroups)
+            {
+                visitor.UserPermissions = new List<UserPermission>();
+                visitor.PreviousPermissionGroup = null;
+                flag1 = true;
+            }
+            // Only the new state is committed here. The visitor's own changes (Disabled,
+            // permissions, card removal) are left for the caller to commit.
+            if (config.ClearState)
+            {
+                User user1 = visitor;
+                UserState user2 = new UserState(visitor.ID);
+                user2.Area = new IXLAVO.Integriti.DbObjects.Area { Name = "" };
+                user2.UpdateTime = DateTime.Now;
+                user1.State = user2;
+                rpcSession.Commit(visitor.State);
+                flag1 = true;
+            }
+            return flag1;
+        }
+
+        private void ReturnVisitCard(VisitorManagerVisit visit, ISession session, Card card)
+        {
+            try
+            {
+                // Only the Remove option changes anything. The visitor is committed before the
+                // card.
+                if (visit.Configuration.CardsOnReturn == VisitorManagementConfiguration.CardOptionsOnReturn.Remove)
+                {
+                    visit.Visitor.Cards.Remove(card);
+                    session.Commit(visit.Visitor);
+                    session.Commit(card);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Failures are logged as warnings and swallowed.
+                Logger.Log(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(106764), Array.Empty<object>());
+            }
+        }
+        #endregion
+    }
+}

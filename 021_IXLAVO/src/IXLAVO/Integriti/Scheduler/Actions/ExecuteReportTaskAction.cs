@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Serialization;
+using IXLAVO.ORM.SQLServer;
+using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Integriti.SharedTypes.DTO;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Contexts;
+using IXLAVO.Util;
+using IXLAVO.Util.Encryption;
+using IXLAVO.Util.FormatString;
+using IXLAVO.Util.Translation;
+
+namespace IXLAVO.Integriti.Scheduler.Actions
+{
+    public class ExecuteReportTaskAction : TaskAction
+    {
+        public int TaskExecutionTimeoutMS { get; set; } = 5 * 60 * 1000;
+
+        public ExecuteReportTaskAction()
+        {
+        }
+
+        [IRDescription("Report To Execute")]
+        public Guid ReportToRunId { get; set; }
+
+        public string XmlExportOptions { get; set; }
+
+        [XmlIgnore]
+        public string Password
+        {
+            // If decryption fails the stored text is returned as is, so a value that was never
+            // encrypted still reads back.
+            get => EncryptedPassword.DecryptString(StaticStringKey, out var p) ? p : EncryptedPassword;
+            set => EncryptedPassword = value.EncryptString(StaticStringKey);
+        }
+
+        [XmlIgnore]
+        public string UIPassword
+        {
+            // Shows a placeholder only while no password is stored, so an existing password is
+            // never shown in the editor.
+            get => !EncryptedPassword.IsNullOrEmpty() ? "(Not Set)" : "";
+            set => Password = value;
+        }
+
+        public string EncryptedPassword { get; set; }
+
+        public bool ExportToEncryptedZip { get; set; }
+
+        public string PrinterName { get; set; }
+
+        public ReportExportOptions.ReportExportTypes ExportFormat { get; set; }
+
+        public string SaveDirectory { get; set; }
+
+        public bool SaveToDisk { get; set; }
+
+        public bool SendAsEmail { get; set; }
+
+        public bool Print { get; set; }
+
+        public bool SkipIfReportEmpty { get; set; }
+
+        [XmlIgnore]
+        public TimeSpan TaskExecutionTimeout
+        {
+            get
+            {
+                // Zero or negative falls back to five minutes, and anything under thirty seconds
+                // is raised to thirty, so 10000 ms yields 30 s and 0 yields 300 s.
+                var timeout = TaskExecutionTimeoutMS <= 0
+                    ? 5 * 60 * 1000
+                    : TaskExecutionTimeoutMS;
+                return TimeSpan.FromMilliseconds(Math.Max(30 * 1000, timeout));
+            }
+            // Stores the raw value; the floor and default apply only when reading, and spans over
+            // about 24.8 days overflow the int.
+            set => TaskExecutionTimeoutMS = (int)value.TotalMilliseconds;
+        }
+
+        public override TaskActionType ActionType => TaskActionType.ExecuteReport;
+
+        public override bool Execute(ContextBase context)
+        {
+            var formatString = new FormatStringConverter(context, SaveDirectory);
+            // The expanded directory overwrites the template, so later runs of this instance no
+            // longer see the context placeholders.
+            SaveDirectory = formatString.GetFormatted();
+
+            // Needs a client application with a database connection; export, saving and printing
+            // happen inside Get, which uses this action's settings.
+            var report = DatabaseContext.CreateContext(Application.CurrentApplication.DbConnection).Get(this);
+            if (SendAsEmail)
+            {
+                if (!string.IsNullOrEmpty(report.FilePath))
+                {
+                    if (File.Exists(report.FilePath))
+                    {
+                        // An empty report is still attached unless SkipIfReportEmpty is set.
+                        if (report.RowCount > 0 || !SkipIfReportEmpty)
+                        {
+                            context.EmailAttachments.Add(new EmailAttachment(report.FilePath, Path.GetFileName(report.FilePath)));
+                        }
+                    }
+                }
+            }
+
+            // Success depends only on a file path being produced, not on whether it was attached.
+            return report.FilePath != null;
+        }
+
+        public override string ActionTypeName()
+        {
+            return "Execute Report".Translate();
+        }
+
+        public override string ToString()
+        {
+            var sb = new StringBuilder(255);
+            if (SaveToDisk || SendAsEmail)
+            {
+                sb.Append("> {0} ".Translate(ReportToRunId));
+                if (ExportToEncryptedZip)
+                {
+                    if (Password != "")
+                    {
+                        sb.Append("encrypted ".Translate());
+                    }
+                }
+
+                if (SaveToDisk)
+                {
+                    var path = SaveDirectory;
+                    if (!SaveDirectory.IsNullOrEmpty())
+                    {
+                        // Only paths containing formatting are run through the context-free
+                        // formatter for display.
+                        if (ReportExportContainsFormatting(SaveDirectory))
+                        {
+                            path = (new FormatStringConverter(null, SaveDirectory).GetFormatted());
+                        }
+                    }
+
+                    sb.Append("exported to '{0}' ".Translate(path));
+                }
+
+                if (SendAsEmail)
+                {
+                    sb.Append("emailed to {0} ".Translate());
+                }
+
+                if (Print)
+                {
+                    sb.Append("printed ".Translate(PrinterName));
+                }
+            }
+            else if (Print)
+            {
+                sb.Append("> {0} printed ".Translate(PrinterName));
+            }
+
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.WebAPI.DTOs.Database;
+using IXLAVO.ORM;
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace IXLAVO.Integriti.Common.ImportExport
+{
+    public class TypeImportSettings
+    {
+        public TypeImportSettings()
+        {
+            KeyFields = new List<string>();
+        }
+        /// <summary>
+        /// Defaults to UpdateOrNew; TypeName is stored so the type survives serialization, since
+        /// Type itself is ignored.
+        /// </summary>
+        public TypeImportSettings(Type type) : this()
+        {
+            Type = type;
+            TypeName = type.Name;
+            var info = EntityManager.GetEntityInfo(type);
+
+            Behaviour = TypeImportBehaviour.UpdateOrNew;
+        }
+
+        /// <summary>
+        /// Not serialized; after loading from XML only TypeName is set and Type stays null until
+        /// resolved.
+        /// </summary>
+        [XmlIgnore]
+        public Type Type { get; set; }
+        public string TypeName { get; set; }
+
+        public TypeImportBehaviour Behaviour { get; set; }
+        public TypedIdentifier NavigationGroup { get; set; }
+        public List<string> KeyFields { get; set; }
+    }
+}

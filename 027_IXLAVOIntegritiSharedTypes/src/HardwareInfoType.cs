@@ -1,0 +1,25 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.SharedTypes
+{
+    /// <summary>
+    /// Descriptions in angle brackets read as placeholder labels rather than names of real
+    /// hardware.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum HardwareInfoType : byte
+    {
+        [IRDescription("<none>")]
+        None,
+        [IRDescription("<Controller>")]
+        Controller,
+        [IRDescription("<LAN module>")]
+        LANModule,
+        [IRDescription("<Unibus device>")]
+        UnibusModule,
+        [IRDescription("<3rd Party Controller>")]
+        ThirdPartyController
+    }
+}

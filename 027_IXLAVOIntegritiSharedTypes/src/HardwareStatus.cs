@@ -1,0 +1,32 @@
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.SharedTypes
+{
+    /// <summary>
+    /// Byte-backed; the descriptions are shown to operators through the converter.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum HardwareStatus : byte
+    {
+        [IRDescription("--")]
+        None,
+        [IRDescription("Offline")]
+        Offline,
+        [IRDescription("Online")]
+        Online,
+        [IRDescription("Connecting")]
+        Connecting,
+        [IRDescription("Synchronizing")]
+        Synchronizing,
+        [IRDescription("Disconnecting")]
+        Disconnecting,
+        [IRDescription("Updating Firmware")]
+        FirmwareUpdating,
+        [IRDescription("Synchronizing (Write)")]
+        Synchronizing_Out,
+        [IRDescription("Synchronizing (Read)")]
+        Synchronizing_In
+    }
+}

@@ -1,0 +1,14 @@
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.ORM;
+
+namespace IXLAVO.Integriti.Integration.Common.DTO
+{
+    public class IntegratedDeviceWithAssociation
+    {
+        /// <summary>
+        /// Pairs a device with the identifier of the entity it is associated with.
+        /// </summary>
+        public IntegratedDevice IntegratedDevice { get; set; }
+        public TypedIdentifier TypedIdentifier { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
+{
+    /// <summary>
+    /// Gives a client its own set of service objects.
+    /// </summary>
+    public interface IClientServicesProvider : IXLAVO.RPC.IRPCInterface
+    {
+        ClientServices CreateClientServices();
+    }
+}

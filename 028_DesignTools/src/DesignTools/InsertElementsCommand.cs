@@ -1,0 +1,82 @@
+using System.Linq;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using IXLAVO.Util.Extensions;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.VectorGraphics;
+using IXLAVO.Integriti.Design;
+using IXLAVO.Integriti.Design.Elements;
+using DevExpress.XtraTreeList.Nodes;
+
+namespace DesignTools
+{
+    /// <summary>
+    /// Undo history entry for adding elements, used by paste. Ungroup adds them, Restore removes
+    /// them again.
+    /// </summary>
+    public class InsertElementsCommand : IElementOrder
+    {
+        public List<Element> Elements;
+        public List<Element> PreviousSelection;
+        public InsertElementsCommand(DesignCanvas canvas, List<Element> elements)
+        {
+            // The selection before the insert is copied now so undo can restore it.
+            PreviousSelection = canvas.Selection.SelectedElements.ToList();
+
+            // The list is kept by reference; the same element objects are added and removed on
+            // every redo and undo.
+            Elements = elements;
+        }
+
+        public void Restore(DesignCanvas canvas)
+        {
+            // Selection is cleared before removing so it never refers to elements no longer on the
+            // diagram.
+            canvas.Selection.ClearSelection();
+
+            //Remove and invalidate
+            canvas.Diagram.Elements.SuspendNotifications();
+
+            try
+            {
+                foreach (var element in Elements)
+                {
+                    canvas.Diagram.RemoveElement(element);
+                }
+            }
+            finally
+            {
+                canvas.Diagram.Elements.ResumeNotifications();
+            }
+
+            canvas.Selection.Select(PreviousSelection);
+        }
+
+        public void Ungroup(DesignCanvas canvas)
+        {
+            canvas.Selection.ClearSelection();
+
+            //Add and invalidate
+            canvas.Diagram.Elements.SuspendNotifications();
+
+            try
+            {
+                foreach (var element in Elements)
+                {
+                    // AddElement is used rather than an index insert, so the pasted elements take
+                    // the layer position AddElement gives them.
+                    canvas.Diagram.AddElement(element);
+                }
+            }
+            finally
+            {
+                canvas.Diagram.Elements.ResumeNotifications();
+            }
+
+            canvas.Selection.Select(Elements);
+        }
+    }
+}

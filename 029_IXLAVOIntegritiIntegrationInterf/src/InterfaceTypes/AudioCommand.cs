@@ -1,0 +1,20 @@
+using System;
+
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Flags enum: each command is its own bit, so a set of supported commands can be OR'ed
+    /// together.
+    /// </summary>
+    [Flags]
+    public enum AudioCommand
+    {
+        None = 0,
+        PTT = 1,
+        AudioOn = 2,
+        AudioOff = 4,
+        VolumeUp = 8,
+        VolumeDown = 16, // 0x00000010
+        SetVolumePercentage = 32, // 0x00000020
+    }
+}

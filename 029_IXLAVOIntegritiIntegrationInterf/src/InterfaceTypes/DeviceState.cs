@@ -1,0 +1,20 @@
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Values are implicit and numbered from zero, so inserting a member renumbers every later one.
+    /// </summary>
+    public enum DeviceState
+    {
+        Unknown,
+        Offline,
+        Online,
+        Connected,
+        Ringing,
+        Dialling,
+        Alarm,
+        Connecting,
+        Enabled,
+        Disabled,
+        Unmonitored,
+    }
+}

@@ -1,0 +1,29 @@
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Members number from zero in declaration order; new device kinds belong at the end so stored
+    /// or exchanged numeric values keep their meaning.
+    /// </summary>
+    public enum DeviceType
+    {
+        Unknown,
+        Recorder,
+        Camera,
+        IntercomSystem,
+        IntercomPoint,
+        GenericDevice,
+        LockerSystem,
+        Locker,
+        RTLSSystem,
+        BiometricSystem,
+        ThirdPartyDoorSystem,
+        Scanner,
+        BiometricReader,
+        ScannerSystem,
+        MobileCredentialSystem,
+        MobileCredentialPool,
+        ExternalEncoder,
+        ImageCredentialModule,
+        IntegratedSensorDevice,
+    }
+}

@@ -1,0 +1,13 @@
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Implicit values from zero make Event the default, not Unspecified.
+    /// </summary>
+    public enum EventCategory
+    {
+        Event,
+        Info,
+        Alarm,
+        Unspecified,
+    }
+}

@@ -1,0 +1,27 @@
+using IXLAVO.Util.Translation;
+using System;
+using System.ComponentModel;
+
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// The type converter shows the IRDescriptionAttribute text, so None displays as "None" and
+    /// ExportVideo as "Export Video".
+    /// </summary>
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
+    [Flags]
+    public enum ExportCommand
+    {
+        [IRDescriptionAttribute("None")]
+        None = 0,
+        /// <summary>
+        /// Bits combine, so ExportVideo | ExportCurrentFrame is 5.
+        /// </summary>
+        [IRDescriptionAttribute("Export Video")]
+        ExportVideo = 1, // 0x00000001
+        [IRDescriptionAttribute("Export Snapshot")]
+        ExportSnapshot = 2, // 0x00000002
+        [IRDescriptionAttribute("Export Current Frame")]
+        ExportCurrentFrame = 4, // 0x00000004
+    }
+}

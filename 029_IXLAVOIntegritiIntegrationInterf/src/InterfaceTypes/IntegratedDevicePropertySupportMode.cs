@@ -1,0 +1,12 @@
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Required counts as supported as well as mandatory; NotSupported is the zero default.
+    /// </summary>
+    public enum IntegratedDevicePropertySupportMode
+    {
+        NotSupported,
+        Supported,
+        Required,
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Each playback command holds its own bit, so supported sets combine by OR.
+    /// </summary>
+    [Flags]
+    public enum PlaybackCommand
+    {
+        None = 0,
+        ReversePlay = 1,
+        Pause = 2,
+        Play = 4,
+        Rewind = 8,
+        Live = 16, // 0x00000010
+        FastFwd = 32, // 0x00000020
+        StepBack = 64, // 0x00000040
+        Stop = 128, // 0x00000080
+        StepFwd = 256, // 0x00000100
+    }
+}

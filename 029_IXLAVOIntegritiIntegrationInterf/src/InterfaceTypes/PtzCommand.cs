@@ -1,0 +1,51 @@
+using System;
+
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    [Flags]
+    public enum PtzCommand
+    {
+        None = 0,
+        UpLeft = 1,
+        Up = 2,
+        UpRight = 4,
+        Left = 8,
+        Right = 16, // 0x00000010
+        DownLeft = 32, // 0x00000020
+        Down = 64, // 0x00000040
+        DownRight = 128, // 0x00000080
+        ZoomIn = 256, // 0x00000100
+        ZoomOut = 512, // 0x00000200
+        BrarozoOpen = 1024, // 0x00000400
+        BrarozoClose = 2048, // 0x00000800
+        FocusNear = 4096, // 0x00001000
+        FocusFar = 8192, // 0x00002000
+        Presets = 16384, // 0x00004000
+        /// <summary>
+        /// Kept marked obsolete so its bit, 32768, is never reused.
+        /// </summary>
+        [Obsolete]
+        NamedPreset = 32768, // 0x00008000
+        Tour = 65536, // 0x00010000
+        Home = 131072, // 0x00020000
+        Absolute = 262144, // 0x00040000
+        AutoFocus = 524288, // 0x00080000
+        AutoBrarozo = 1048576, // 0x00100000
+        AddOrUpdatePreset = 2097152, // 0x00200000
+        ClearPreset = 4194304, // 0x00400000
+        /// <summary>
+        /// Union of the eight direction bits, 1 through 128, giving 0xFF.
+        /// </summary>
+        PanTilt = UpLeft | Up | UpRight | Left | Right | DownLeft | Down | DownRight, // 0x000000FF
+        Zoom = ZoomOut | ZoomIn, // 0x00000300
+        /// <summary>
+        /// Focus also holds AutoFocus, unlike Brarozo, which leaves out AutoBrarozo.
+        /// </summary>
+        Focus = FocusFar | FocusNear | AutoFocus, // 0x00083000
+        Brarozo = BrarozoClose | BrarozoOpen, // 0x00000C00
+        /// <summary>
+        /// PanTilt 0xFF, plus zoom 0x300, plus Home 0x20000, makes 0x203FF.
+        /// </summary>
+        DigitalPtzOnly = UpLeft | Up | UpRight | Left | Right | DownLeft | Down | DownRight | ZoomIn | ZoomOut | Home, // 0x000203FF
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using IXLAVO.Util;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace IXLAVO.Integriti.Integration.Interface
+{
+    public interface ISpecifyTargetProcessorType : IPluginDescription
+    {
+        ProcessorType GetTargetProcessorType();
+    }
+    public interface ISpecifyStreamingProfile : IDeviceViewer, IDeviceConnection
+    {
+        void SetStreamingProfile(String id);
+    }
+    public interface ISpecifySupportedTransitions
+    {
+        List<Transitions> GetSupportedTransitions();
+        List<Transitions> GetEnabledTransitions(InterfaceTypes.DeviceInfo device);
+    }
+
+    /// <summary>
+    /// Flags, so a plugin built for both processors can return x86 | x64, which is 3.
+    /// </summary>
+    [Flags]
+    public enum ProcessorType
+    { 
+        x86 = 1,
+        x64 = 2
+    }
+
+    /// <summary>
+    /// Not public, so plugins outside this assembly cannot use it.
+    /// </summary>
+    enum ReviewTypes { Middleware }
+
+    public enum IntegratedDeviceControllerActionType
+    {
+        UnlockDoor,
+        LockDoor,
+        ToggleDoorUnlockState,
+        OverrideLockDoor,
+        OverrideUnlockDoor,
+        OverrideResume,
+        TimedUnlockDoor,
+        TimedLockDoor,
+    }
+
+    /// <summary>
+    /// Stored as a byte; values rise from 0 to 6 in the order listed.
+    /// </summary>
+    public enum Levels : byte
+    {
+        Everyone = 0,
+        SimpleUser = 1,
+        User = 2,
+        UserDetailed = 3,
+        Installer = 4,
+        InstallerDetailed = 5,
+        DorteVio = 6,
+    }
+}

@@ -1,0 +1,14 @@
+using IXLAVO.Integriti.Integration.Common.DTO;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Host module with no behaviour of its own beyond what the base class gives.
+    /// </summary>
+    public sealed class AlertingHost : ModuleBase
+    {
+        public AlertingHost(IEventContext p) : base(p)
+        {
+        }
+    }
+}

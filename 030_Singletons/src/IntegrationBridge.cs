@@ -1,0 +1,1159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IXLAVO.Core;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Controllers;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.DbObjects.SharedTypes;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using IXLAVO.Logging;
+using IXLAVO.ORM;
+using IXLAVO.ORM.LinqProvider;
+using IXLAVO.Util;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Message Handler for the integrations subsystem.
+    /// </summary>
+    public sealed class IntegrationBridge : IDisposable
+    {
+        private Guid _selectedGuid = Guid.Empty;
+
+        static readonly List<DeviceInfo> EmptyDeviceInfoList = new List<DeviceInfo>();
+
+        public IntegrationBridge()
+        {
+        }
+
+        public void Initialize()
+        {
+            _selectedGuid = Server.ServerContext.DbOrmContext.ServerInstance.Guid;
+
+            Server.ServerContext.DbOrmContext.MessagingServices.MessageReceived += PluginStoreMessageReceived;
+        }
+
+        public void Dispose()
+        {
+            Server.ServerContext.DbOrmContext.MessagingServices.MessageReceived -= PluginStoreMessageReceived;
+        }
+
+        private void PluginStoreMessageReceived(object source, MessageReceivedEventArgs e)
+        {
+            // Action messages follow their own path, which fans out to third-party controllers
+            // rather than a single device plugin.
+            if (e.Message is IntegrationRequestMessageBase) HandleIntegrationMessage((IntegrationRequestMessageBase)e.Message);
+            else if (e.Message is InvokeActionMessage) HandleIntegrationMessage((InvokeActionMessage)e.Message);
+        }
+
+        private void HandleIntegrationMessage(IntegrationRequestMessageBase req)
+        {
+            // An empty ServerGuid addresses every server; any other value must match this server
+            // instance, and otherwise the request is ignored.
+            if (req.ServerGuid != Guid.Empty && req.ServerGuid != _selectedGuid) return;
+            Logger.CreateLogEntry(LogLevel.Trace, "Ad-hoc message {0} {1}", req.MessageType, req.Id);
+            // Requests run on pool threads so the messaging event is not blocked; each one opens
+            // its own session in ProcessIntegrationRequest.
+            _ = System.Threading.ThreadPool.QueueUserWorkItem(p => ProcessIntegrationRequest(req));
+        }
+
+        /// <summary>
+        /// Catch exceptions.
+        /// This is that main entry point for all threaded jobs.
+        /// </summary>
+        /// <param name="req"></param>
+        private void ProcessIntegrationRequest(IntegrationRequestMessageBase req)
+        {
+            try
+            {
+                using (var session = Server.ServerContext.OpenSession())
+                {
+                    req.AttachSession(session);
+                    // Entity                   
+                    if (req is IntegrationKnownPluginsMsg) DoPluginListMsg((IntegrationKnownPluginsMsg)req);
+                    else if (req is IntegrationRefreshChildDevicesMsg)
+                        DoRefreshChildDevicesMsg((IntegrationRefreshChildDevicesMsg)req);
+                    else if (req is IntegrationGoToPresetMsg)
+                        DoGoToPreset((IntegrationGoToPresetMsg)req);
+                    else if (req is IntegrationInvokeCommandMsg)
+                        DoInvokeCommand((IntegrationInvokeCommandMsg)req);
+                    else if (req is IntegrationRefreshDeviceMsg)
+                        DoRefreshDeviceMsg((IntegrationRefreshDeviceMsg)req);
+                    else if (req is IntegrationExportFootageMsg)
+                        DoExportFootagehMsg((IntegrationExportFootageMsg)req);
+                    else if (req is AdvancedIntercomCallCommandMsg)
+                        DoAdvancedIntercomCallCommand((AdvancedIntercomCallCommandMsg)req);
+                    else if (req is IntercomCallCommandMsg)
+                        DoIntercomCallCommand((IntercomCallCommandMsg)req);
+                    else if (req is IntercomDoorCommandMsg)
+                        DoIntercomDoorCommand((IntercomDoorCommandMsg)req);
+                    else if (req is IntercomVolumeCommandMsg)
+                        DoIntercomVolumeCommand((IntercomVolumeCommandMsg)req);
+                    else if (req is IntercomSimulateButtonCommandMsg)
+                        DoIntercomSimButtonCommand((IntercomSimulateButtonCommandMsg)req);
+                    else if (req is IntegrationGenerateExternalCredentialMsg)
+                        DoGenerateExtCredMsg(session, (IntegrationGenerateExternalCredentialMsg)req);
+                    else if (req is IntegrationRemoveExternalCredentialInvitationMsg)
+                        DoRemoveExtCredInvite((IntegrationRemoveExternalCredentialInvitationMsg)req);
+                    else if (req is IntegrationCloseExternalCredentialUpdateSessionMsg)
+                        DoCloseExtCredUpdateSession(session, (IntegrationCloseExternalCredentialUpdateSessionMsg)req);
+                    else if (req is IntegrationVerifyExternalCredentialMsg)
+                        DoVerifyExtCred(session, (IntegrationVerifyExternalCredentialMsg)req);
+                    else if (req is IntegrationSendExternalCredentialMsg)
+                        DoSendExtCred(session, (IntegrationSendExternalCredentialMsg)req);
+                    else if (req is IntegrationStartUpdateExternalCredentialMsg)
+                        DoStartUpdateExCredSession(session, (IntegrationStartUpdateExternalCredentialMsg)req);
+                    else if (req is IntegrationKeepCredentialSessionAliveMsg)
+                        DoKeepCredentialSessionAlive(session, (IntegrationKeepCredentialSessionAliveMsg)req);
+                    else if (req is IntegrationTestEntityImportMsg)
+                        DoTestContactImportMessage((IntegrationTestEntityImportMsg)req);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Exceptions are only logged here; handlers that must reply do so in their own
+                // finally blocks.
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req?.MessageType);
+            }
+        }
+
+        #region Helpers
+
+        /// <summary>
+        /// Resolves the plugin registered for the device and casts it to the requested capability
+        /// interface. It throws when the plugin is not found, when the active license level is
+        /// below what the plugin requires, or when the plugin does not implement T, so callers
+        /// never get null.
+        /// </summary>
+        private T LoadInstanceById<T>(IntegratedDevice device, bool checkLicense = true) where T : class
+        {
+            // The null check runs only when checkLicense is true; with false, a null device fails
+            // on device.Id below with a NullReferenceException instead.
+            if (checkLicense)
+            {
+                if (device == null) throw new Exception("IntegratedDevice is null");
+            }
+
+            // Get the available plugin 
+            var plugin = Server.ServerContext.PluginLoader.GetPluginDescription(device.Id);
+
+            if (plugin == null)
+            {
+                throw new Exception($"Integration device with id {device.Id} is not a valid plugin type.");
+            }
+
+            var pluginInstance = plugin;
+
+            var vpluginInstance = pluginInstance as ISpecifyLicenseRequirements;
+            if (vpluginInstance != null)
+            {
+                // The license feature flags are read as an AppliedLicenseCheckType and compared by
+                // ordinal value, so the enum's ordering must rank license levels from lowest to
+                // highest.
+                var tt = (AppliedLicenseCheckType)Server.ServerContext.ActiveLicenseFeatureBitFlags.RawFlags;
+                if (tt < vpluginInstance.AppliedLicenseCheckType)
+                {
+                    throw new Exception($"Plugin operating system level cannot performed without a license {vpluginInstance.AppliedLicenseCheckType.ToString()} {tt.ToString()}");
+                }
+            }
+
+            var instanceIntf = pluginInstance as T;
+            if (instanceIntf == null)
+            {
+                throw new Exception("Plugin and DeviceInfo do not have the same object types");
+            }
+
+            return instanceIntf;
+        }
+
+        private void DoPluginListMsg(IntegrationKnownPluginsMsg msg)
+        {
+            IntegrationKnownPluginsReply reply = new IntegrationKnownPluginsReply();
+            try
+            {
+                var plugins = Server.ServerContext.PluginLoader.LoadedPluginDescriptions;
+
+                if (plugins != null)
+                {
+                    reply.AddPlugins(plugins.Select(x => (x.Guid, x.Description)).ToList());
+                }
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoRefreshChildDevicesMsg(IntegrationRefreshChildDevicesMsg msg)
+        {
+            IntegrationRefreshChildDevicesReply reply = new IntegrationRefreshChildDevicesReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var device = msg.IntegratedDevice;
+                // Loading the plugin first also validates the license and capability before the
+                // device type is checked.
+                var instance = LoadInstanceById<IHasChildDevices>(device);
+
+                var integratedSystem = msg.IntegratedDevice as IntegratedSystem;
+                if (integratedSystem == null)
+                {
+                    throw new Exception("Child devices can only be refreshed for an integrated system");
+                }
+
+                var results = instance.GetChildDevices(msg.IntegratedDevice.CastToIIntegratedDevice());
+
+                var pluginGuid = integratedSystem.Guid;
+                var vInstance = instance;
+                // A null result from the plugin is treated as an empty discovery, which under the
+                // delete-missing behaviour removes all non-standalone children.
+                var vRes = results ?? EmptyDeviceInfoList;
+                var refreshChildDevicesBehaviour = msg.RefreshChildDevicesBehaviour;
+                RefreshChildDevices(pluginGuid, vInstance, vRes, refreshChildDevicesBehaviour);
+                reply.IsSuccess = true;
+
+                var msgService = Server.ServerContext.DbOrmContext.MessagingServices;
+
+                // The persisted-connection restart is requested only after the children are saved,
+                // because they were reset to not running.
+                var req = new IntegrationRestartPersistedConnectionMsg();
+                req.RequestId = msg.Id;
+                req.ServerGuid = msg.ServerGuid;
+
+                msgService.Send(req);
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error refreshing child devices, device id {0}, device guid {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        internal static void RefreshChildDevices(Guid pluginGuid, IPluginDescription descr, ICollection<DeviceInfo> results, RefreshChildDevicesBehaviour refreshChildDevicesBehaviour)
+        {
+            if (results == null) throw new Exception("Incorrect usage of the RefreshChildDevices function.");
+            // The session is opened even when the discovered set is empty under
+            // UpdateDiscoveredSetToDeleteMissing, because an empty result then means every
+            // existing non-standalone child is deleted; under any other behaviour an empty result
+            // changes nothing and no session is opened.
+            if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || results.Count != 0)
+            {
+                using (var session = Server.ServerContext.OpenSession())
+                {
+                    var pluginParent = session.GetObject<IntegratedSystem>(pluginGuid);
+
+                    //get the list of devices and continue to setup
+                    var deviceList = session.CreateLinqQuery<IntegratedDeviceEndpoint>()
+                        .Where(x => x.Parent == pluginParent && !x.IsStandaloneDevice).ToList();
+
+                    foreach (var device in results)
+                    {
+                        if (device == null)
+                        {
+                            throw new Exception("Device in given collection to save is null. Null values are forbidden.");
+                        }
+                        UpdateChildDevice(session, descr, device, pluginParent, deviceList, refreshChildDevicesBehaviour);
+                    }
+
+                    if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing)
+                    {
+                        // A stored child is kept only if some discovered DeviceInfo has an Id
+                        // equal to its Guid. UpdateChildDevice writes the Guid of each newly
+                        // created device back into DeviceInfo.Id, so new devices created in the
+                        // loop above are not deleted here.
+                        var missingDevices = deviceList.Where(x => !results.Any(d => x.Guid == d.Id));
+
+                        foreach (var deviceThatShouldBeDeleted in missingDevices)
+                        {
+                            var deleted = session.Delete(deviceThatShouldBeDeleted);
+                        }
+                    }
+
+                }
+            }
+        }
+
+        internal static void UpdateChildDevice(ISession session, IPluginDescription descr, DeviceInfo deviceInfo, IntegratedSystem pluginParent, ICollection<IntegratedDeviceEndpoint> deviceList, RefreshChildDevicesBehaviour refreshChildDevicesBehaviour)
+        {
+            //Get the object of the right type for child object
+            var objectType = Type.GetType(IntegratedDevice.GetClassNameForDevice(deviceInfo.GetDeviceType(), IntegratedDeviceType.PluginEndpoint));
+            if (objectType == null)
+            {
+                throw new InvalidOperationException($"No class defined for device type '{deviceInfo.GetDeviceType()}'");
+            }
+            if (!typeof(IntegratedDeviceEndpoint).IsAssignableFrom(objectType))
+            {
+                throw new InvalidOperationException($"Mapping error for device: {deviceInfo.GetDeviceType()}");
+            }
+
+            // The behaviours map to permissions: AddMissingOnly only adds, UpdateExistingOnly only
+            // refreshes, and both UpdateDiscovered modes do both. Any other value allows neither,
+            // so every device is skipped.
+            bool allowAdd = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetAndDoNotDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddMissingOnly);
+            bool allowRefresh = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetAndDoNotDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateExistingOnly);
+
+            // Failures in the plugin's per-device refresh are logged and swallowed, so a single
+            // bad device does not stop the save of the rest of the discovered set.
+            try
+            {
+                //Set parent for the device
+                deviceInfo.Parent = pluginParent.CastToIIntegratedDevice();
+
+                //allow this device to be updated.
+                var refreshDevice = descr as IRefreshDevice;
+                if (refreshDevice != null)
+                {
+                    var summary = descr as IIntegrationSummary;
+                    if (summary != null && summary.SupportsDeviceType(deviceInfo.GetDeviceType()))
+                    {
+                        refreshDevice.RefreshDevice(deviceInfo);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.CreateLogEntry(LogLevel.Warning, e, "Error invoking refresh, device id {0}, device guid {1}",
+                                      deviceInfo?.GetDescription(), descr?.Guid);
+            }
+
+            // See if there is a child device available to update
+            var integratedDevice = deviceList.FirstOrDefault(x => Equals(x.EndpointId, deviceInfo.EndpointId));
+            if (integratedDevice == null)
+            {
+                // The fallback compares the endpoint ids as strings, so an id stored as one type
+                // (for example a number) still matches the same value reported as another type
+                // (for example a string). With both ids null, Equals(null, null) is true, so the
+                // first stored endpoint with a null id is matched.
+                integratedDevice = deviceList.FirstOrDefault(x => Equals(x.EndpointId?.ToString(), deviceInfo.EndpointId?.ToString()));
+            }
+
+            // If we are adding a missing device.
+            if (integratedDevice == null || !objectType.IsInstanceOfType(integratedDevice))
+            {
+                // If the device does not exist and we are not adding devices, we ignore further work.
+                if (!allowAdd)
+                {
+                    return;
+                }
+
+                // Create a new device
+                integratedDevice = (IntegratedDeviceEndpoint)Activator.CreateInstance(objectType);
+                integratedDevice.SetPluginType(pluginParent.PluginType);
+                var autoDoorStrike = deviceInfo.AutoDoorStrike;
+                if (autoDoorStrike.HasValue)
+                {
+                    integratedDevice.SetAutoDoorStrike(autoDoorStrike.Value);
+                }
+                deviceInfo.Id = integratedDevice.Guid;
+                deviceList.Add(integratedDevice);
+            } else if (!allowRefresh)
+            {
+                // Do nothing with this device
+                return;
+            }
+
+            // Update device
+            integratedDevice.SetEndpointId(deviceInfo.EndpointId);
+
+            // The name is overwritten only while the user has not renamed the device, meaning it
+            // is empty or still equals the previous default. DefaultName is updated after this
+            // comparison so the comparison uses the old default.
+            if (string.IsNullOrEmpty(integratedDevice.Name) ||
+                string.IsNullOrEmpty(integratedDevice.DefaultName) ||
+                integratedDevice.Name.Equals(integratedDevice.DefaultName))
+            {
+                integratedDevice.SetName(deviceInfo.Name);
+            }
+            integratedDevice.SetDefaultName(deviceInfo.Name);
+            integratedDevice.SetSupportsPersistedConnections(deviceInfo.SupportsPersistedConnectionMode);
+            // The persisted-connection preference is seeded from what the device supports only
+            // when it is still unset, so a user's explicit choice survives later refreshes.
+            if (Nullable_Extensions.IsNull(integratedDevice.UsePersistedConnection))
+            {
+                integratedDevice.SetUsePersistedConnection(deviceInfo.SupportsPersistedConnectionMode);
+            }
+            integratedDevice.SetParent(pluginParent);
+            integratedDevice.SetParentId(pluginParent.Id);
+            integratedDevice.SetServerInstance(pluginParent.ServerInstance);
+            integratedDevice.SetEnabled(pluginParent.Enabled);
+            integratedDevice.SetDescription(deviceInfo.Description);
+            // Every saved endpoint is reset to wait-for-start and not running; the persisted
+            // connection is restarted afterwards by the IntegrationRestartPersistedConnectionMsg
+            // sent by the caller.
+            integratedDevice.SetInitMode(PersistedConnectionRunMode.WaitForStart);
+            integratedDevice.SetIsRunning(false);
+            integratedDevice.SetDeviceDescription(deviceInfo.DeviceDescription);
+
+            var externalReader = deviceInfo as ExternalReaderDeviceInfo;
+            if (externalReader != null)
+            {
+                var extCredConfig = integratedDevice as IExternalCredentialConfig;
+                if (extCredConfig != null)
+                {
+                    extCredConfig.SetExternalCredentialUpdateFeatures(externalReader.ExternalCredentialUpdateFeatures);
+                }
+
+                var bioReaderDevice = integratedDevice as BiometricReaderDevice;
+                if (bioReaderDevice != null)
+                {
+                    bioReaderDevice.SetHasFingerSupport(externalReader.HasFingerSupport);
+                }
+            }
+
+            //Lock
+            if (!Nullable_Extensions.IsNull(deviceInfo.IsLock))
+            {
+                // A state row is created only the first time a lock state is reported; after that
+                // the existing state accepts the new value.
+                if (integratedDevice.IntegratedState == null)
+                {
+                    var state = new IntegratedDeviceState(integratedDevice);
+                    state.AcceptCurrentState(deviceInfo.IsLock);
+                    session.Save(state);
+                }
+                else
+                {
+                    integratedDevice.IntegratedState.AcceptCurrentState(deviceInfo.IsLock);
+                }
+            }
+
+            //save
+            session.Save(integratedDevice);
+        }
+
+        private void DoGoToPreset(IntegrationGoToPresetMsg msg)
+        {
+            try
+            {
+                var ptzControl = LoadInstanceById<IAdvancedCCTVPtzControl>(msg.IntegratedDevice);
+                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.PresetId));
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex,
+                                      "Exception invoking Go to PTZ Preset for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+            }
+            // No reply necessary for this message
+        }
+
+        private void DoInvokeCommand(IntegrationInvokeCommandMsg msg)
+        {
+            IntegrationInvokeCommandReply reply = new IntegrationInvokeCommandReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var commandProvider = LoadInstanceById<ICommandProvider>(msg.IntegratedDevice);
+                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CommandId, msg.Parameters);
+                if (!reply.IsSuccess)
+                {
+                    reply.ErrorResponse = "Failed to execute command";
+                }
+
+                // The return still runs finally, so the reply is sent once on every path.
+                return;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+
+                // An indirect command is recorded as a debug review entry after the reply is sent,
+                // whether it succeeded or failed. msg.IntegratedDevice.Name is read without a null
+                // check here.
+                if (msg.IsIndirect)
+                {
+                    var reviewText = string.Format("Indirect Controller Command {1} by {0} for device {3} Command {2}.",
+                                                   msg.Invoker?.GetDescription(), reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
+                    var dbReview = new Review(Actor.ManagementServer, msg.Invoker, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
+                    Server.ServerContext.DbOrmContext.DbProvider.InsertObject(dbReview);
+                }
+            }
+        }
+
+        private void DoRefreshDeviceMsg(IntegrationRefreshDeviceMsg msg)
+        {
+            IntegrationRefreshDeviceReply reply = new IntegrationRefreshDeviceReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var refreshDevice = LoadInstanceById<IRefreshDevice>(msg.IntegratedDevice);
+                var infoObject = msg.IntegratedDevice.CastToIIntegratedDevice();
+                refreshDevice.RefreshDevice(infoObject);
+
+#pragma warning disable 618
+                using (var session = Server.ServerContext.OpenSession())
+#pragma warning restore 618
+                {
+                    // The device is reloaded in a new session so the plugin-refreshed values are
+                    // written onto the stored entity and not onto the message copy.
+                    var dbDevice = session.GetObject<IntegratedDevice>(infoObject.Id);
+                    dbDevice.SetEndpointId(infoObject.EndpointId);
+                    dbDevice.SetDescription(infoObject.Description);
+                    var intercomPointDevice = dbDevice as IntercomPointDevice;
+                    if (intercomPointDevice != null)
+                    {
+                        // A null AutoDoorStrike is stored as false.
+                        intercomPointDevice.SetAutoDoorStrike(infoObject.AutoDoorStrike == true);
+                    }
+                    if (string.IsNullOrEmpty(dbDevice.Name) ||
+                        string.IsNullOrEmpty(dbDevice.DefaultName) ||
+                        dbDevice.Name.Equals(dbDevice.DefaultName))
+                    {
+                        dbDevice.SetName(infoObject.Name);
+                    }
+                    dbDevice.SetDefaultName(infoObject.Name);
+
+                    var externalReader = infoObject as ExternalReaderDeviceInfo;
+                    if (externalReader != null)
+                    {
+                        var extCredConfig = dbDevice as IExternalCredentialConfig;
+                        if (extCredConfig != null)
+                        {
+                            extCredConfig.SetExternalCredentialUpdateFeatures(externalReader.ExternalCredentialUpdateFeatures);
+                            dbDevice.SetCardCredentialSupport(externalReader.SupportsCardCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
+                            dbDevice.SetPinCredentialSupport(externalReader.SupportsPinCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
+                            dbDevice.SetFingerprintCredentialSupport(externalReader.SupportsFingerprintCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
+                            dbDevice.SetFaceCredentialSupport(externalReader.SupportsFaceCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
+                            dbDevice.SetMobileCredentialSupport(externalReader.SupportsMobileCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
+                            dbDevice.SetQrCodeCredentialSupport(externalReader.SupportsQrCodeCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
+                        }
+
+                        var bioReaderDevice = dbDevice as BiometricReaderDevice;
+                        if (bioReaderDevice != null)
+                        {
+                            bioReaderDevice.SetHasFingerSupport(externalReader.HasFingerSupport);
+                            bioReaderDevice.SetHasFaceSupport(externalReader.HasFaceSupport);
+                            bioReaderDevice.SetMaxFingerprints(externalReader.MaxFingerprints);
+                            bioReaderDevice.SetMaxFaces(externalReader.MaxFaces);
+                            bioReaderDevice.SetDuressFingerSupport(externalReader.SupportsDuressFinger ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
+                            bioReaderDevice.SetLivenessDetection(externalReader.SupportsLivenessDetection ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
+                            bioReaderDevice.SetTemplateUpload(externalReader.SupportsTemplateUpload ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
+                            bioReaderDevice.SetFingerprintFormat(externalReader.FingerprintFormat);
+                            bioReaderDevice.SetFaceFormat(externalReader.FaceFormat);
+                        }
+                    }
+
+                    var endPointBase = dbDevice as IntegratedDeviceEndpoint;
+                    if (endPointBase != null)
+                    {
+                        endPointBase.SetDeviceDescription(infoObject.DeviceDescription);
+                    }
+
+                    session.Save(dbDevice);
+
+                    var someEndpoint = dbDevice as IntegratedDeviceEndpoint;
+                    if (someEndpoint != null)
+                    {
+                        if (someEndpoint.Parent != null && infoObject.Parent != null)
+                        {
+                            if (someEndpoint.Parent.Description != infoObject.Parent.Description)
+                            {
+                                someEndpoint.Parent.SetDescription(infoObject.Parent.Description);
+                            }
+
+                            // The parent mirrors the credential support of this endpoint, so the
+                            // last endpoint refreshed decides the parent's values.
+                            someEndpoint.Parent.SetCardCredentialSupport(dbDevice.CardCredentialSupport);
+                            someEndpoint.Parent.SetPinCredentialSupport(dbDevice.PinCredentialSupport);
+                            someEndpoint.Parent.SetFingerprintCredentialSupport(dbDevice.FingerprintCredentialSupport);
+                            someEndpoint.Parent.SetFaceCredentialSupport(dbDevice.FaceCredentialSupport);
+                            someEndpoint.Parent.SetMobileCredentialSupport(dbDevice.MobileCredentialSupport);
+                            someEndpoint.Parent.SetQrCodeCredentialSupport(dbDevice.QrCodeCredentialSupport);
+
+                            session.Save(someEndpoint.Parent);
+                        }
+                    }
+                }
+                reply.IsSuccess = true;
+
+                Server.ServerContext.DbOrmContext.MessagingServices.Send(
+                    new IntegrationRestartPersistedConnectionMsg()
+                    {
+                        RequestId = msg.Id,
+                        ServerGuid = msg.ServerGuid
+                    });
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error invoking refresh, device id {0}, device guid {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoExportFootagehMsg(IntegrationExportFootageMsg msg)
+        {
+            var reply = new IntegrationExportFootageReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var refreshDevice = LoadInstanceById<IExportCCTVFootage>(msg.IntegratedDevice);
+                var vidInterface = msg.IntegratedDevice as IntegratedDeviceEndpoint;
+                // The requested export command must be among the flags the video plugin reports
+                // for this device type; plugins that are not IVideoIntegration skip this check.
+                if (vidInterface == null || (refreshDevice is IVideoIntegration videoIntegration &&
+                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.ExportCommand)))
+                {
+                    throw new Exception(
+                        $"Device '{msg.IntegratedDevice.Name}' is not a valid video endpoint or doesn't support the command '{msg.IntegratedDevice.DeviceType.GetDescription()}'");
+                }
+
+                var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
+
+                ((ExportCommand)msg.ExportCommand).ValidateExportRange(vidInterface.MaxExportDuration, msg.ExportFinish);
+
+                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.ExportCommand, deviceInfo, msg.ExportStart, msg.ExportFinish));
+
+                // A null or empty export counts as a failure, so IsSuccess is true only when data
+                // is returned.
+                if (results?.ExportData == null || !results.ExportData.Any())
+                {
+                    throw new Exception("No video data was retrieved from device");
+                }
+
+                reply.IsSuccess = true;
+                reply.Data = results.ExportData;
+                reply.SetExtraProperty(results.ExtraProperties);
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex,
+                                      "Exception during footage download process of device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoIntercomCallCommand(IntercomCallCommandMsg msg)
+        {
+            IntegrationInvokeCommandReply reply = new IntegrationInvokeCommandReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var commandProvider = LoadInstanceById<ICallCommandProvider>(msg.IntegratedDevice);
+                switch (msg.IntercomCommandType)
+                {
+                    case IntercomCommandMsg.IntercomCommandType.StartCall:
+                        var workstationCallProvider = commandProvider as IWorkstationCallCommandProvider;
+                        if (workstationCallProvider != null)
+                        {
+                            reply.IsSuccess =
+                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CallToWorkstationId);
+                        }
+                        else
+                        {
+                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        }
+
+                        break;
+                    case IntercomCommandMsg.IntercomCommandType.CancelCall:
+                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        break;
+                    case IntercomCommandMsg.IntercomCommandType.AcknowledgeCall:
+                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        break;
+                    // Unlisted command types leave IsSuccess false but still reply without an
+                    // error text.
+                    default:
+                        break;
+                }
+
+                return;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoIntercomDoorCommand(IntercomDoorCommandMsg msg)
+        {
+            IntegrationInvokeCommandReply reply = new IntegrationInvokeCommandReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var commandProvider = LoadInstanceById<IIntercomDoorCommandProvider>(msg.IntegratedDevice);
+                switch (msg.IntercomCommandType)
+                {
+                    case IntercomCommandMsg.IntercomCommandType.DoorUnlock:
+                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        break;
+                    case IntercomCommandMsg.IntercomCommandType.DoorRelease:
+                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        break;
+                    default:
+                        break;
+                }
+
+                return;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoIntercomVolumeCommand(IntercomVolumeCommandMsg msg)
+        {
+            IntegrationInvokeCommandReply reply = new IntegrationInvokeCommandReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var commandProvider = LoadInstanceById<IIntercomVolumeControlCommandProvider>(msg.IntegratedDevice);
+
+
+                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.Volume);
+
+                return;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoAdvancedIntercomCallCommand(AdvancedIntercomCallCommandMsg msg)
+        {
+            IntegrationInvokeCommandReply reply = new IntegrationInvokeCommandReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var commandProvider = LoadInstanceById<IAdvancedCallCommandProvider>(msg.IntegratedDevice);
+                switch (msg.IntercomCommandType)
+                {
+                    case IntercomCommandMsg.IntercomCommandType.StartCallBetweenIntercoms:
+                        reply.IsSuccess =
+                            commandProvider.StartCallBetweenIntercoms(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        break;
+                    case IntercomCommandMsg.IntercomCommandType.TransferCallToAnotherIntercom:
+                        reply.IsSuccess =
+                            commandProvider.TransferCallToAnotherIntercom(msg.IntegratedDevice.CastToIIntegratedDevice(),
+                                                                          msg.NewOriginatorIntercomDeviceId, msg.OriginatorId);
+                        break;
+                    case IntercomCommandMsg.IntercomCommandType.PlayVoiceFileOnIntercom:
+                        reply.IsSuccess = commandProvider.PlayVoiceFileOnIntercom(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        break;
+                    default:
+                        break;
+                }
+
+                return;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void DoIntercomSimButtonCommand(IntercomSimulateButtonCommandMsg msg)
+        {
+            IntegrationInvokeCommandReply reply = new IntegrationInvokeCommandReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var commandProvider = LoadInstanceById<IIntercomButtonSimulationCommandProvider>(msg.IntegratedDevice);
+
+
+                reply.IsSuccess = commandProvider.SimulateButton(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.Button);
+
+                return;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        private void HandleIntegrationMessage(InvokeActionMessage cmd)
+        {
+            Logger.CreateLogEntry(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.Id);
+            _ = System.Threading.ThreadPool.QueueUserWorkItem((p) => DoPluginActionAsync(cmd));
+        }
+
+        private void DoPluginActionAsync(InvokeActionMessage cmd)
+        {
+            using (var session = Server.ServerContext.OpenSession())
+            {
+                // refresh this so we are aware of current state
+                cmd.Refresh(session);
+
+                // Only controllers whose device belongs to this server instance are invoked, so
+                // each server handles its own.
+                var thirdPartyControllers = Controller.GetControllersForAction(cmd.Action).OfType<ThirdPartyController>().Where(IsThirdPartyControllerAssociatedWithThisNcApp).ToList();
+
+                foreach (var thirdPartyController in thirdPartyControllers)
+                {
+                    ThirdPartyActionInvoke(cmd, thirdPartyController);
+                }
+            }
+        }
+
+        private void ThirdPartyActionInvoke(InvokeActionMessage cmd, ThirdPartyController thirdPartyController)
+        {
+            try
+            {
+                var pluginConnector = LoadInstanceById<IControllerActionInvoker>(thirdPartyController.ControllerDevice, true);
+                var controllerAction = thirdPartyController.GetControllerAction(cmd);
+                if (controllerAction == null)
+                {
+                    Logger.CreateLogEntry(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
+                        cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
+                    cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
+                        string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
+                    return;
+                }
+
+                if (Server.ServerContext.IntegrationServices.TryGetThirdPartyDeviceSync(thirdPartyController.ControllerDevice.Guid, out ThirdPartyDeviceSync deviceSync))
+                {
+                    // Skip flags from the device sync are limited to the indexes this controller
+                    // action subscribes to.
+                    controllerAction.SkipActions = deviceSync.Actions.Where(x => controllerAction.SubscribedIndexes.Contains(x.Key)).ToDictionary(x => x.Key, x => x.Value);
+                }
+
+                //code for triggering the "invoke" action on the remote item
+                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.CastToIIntegratedDevice(), controllerAction);
+
+                // NoError only means the plugin accepted the action, not that the remote device
+                // completed it.
+                var newStatus = results == InvokeActionStatusMessage.ActionErrors.NoError ? AsyncOperationState.FinishedOk : AsyncOperationState.FinishedError; //assume that the command has been recieved if no error.
+                cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, newStatus, results,
+                    string.Format("Plugin handled action request: {0}", thirdPartyController.ControllerDevice)));
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex,
+                                      "Exception in action message handler {0}, Controller Device {1} {2}",
+                                      cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
+                cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
+            }
+        }
+
+        private bool IsThirdPartyControllerAssociatedWithThisNcApp(ThirdPartyController x)
+        {
+            if (x.ControllerDevice != null)
+            {
+                var parentId = x.ControllerDevice.ServerInstance?.Guid;
+                var vIntegrationEntryPoint = _selectedGuid;
+
+                if (parentId == null)
+                {
+                    return false;
+                }
+
+                var guid = parentId.Value;
+                if (guid == vIntegrationEntryPoint)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private void DoGenerateExtCredMsg(ISession session, IntegrationGenerateExternalCredentialMsg req)
+        {
+            var reply = new IntegrationGenerateExternalCredentialReply();
+            reply.IsSuccess = false;
+            User initialUser = null;
+            try
+            {
+                initialUser = session.GetObject<User>(req.InitialUserId);
+                if (initialUser == null)
+                {
+                    throw new Exception("User not found");
+                }
+
+                var invitationHelper = Server.ServerContext.IntegrationServices.InvitationHelper;
+                var generatedInvite = invitationHelper
+                    .GenerateExternalCredentialInvitation(session, req, initialUser);
+                reply.IsSuccess = true;
+                reply.InviteInfo = generatedInvite;
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.InvitationGuid);
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error generating external credential for user name {0}, device id {1}, device guid {2}",
+                                      initialUser?.Name ?? req.InitialUserId.ToString(), req.Device?.Name, req.Device?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoRemoveExtCredInvite(IntegrationRemoveExternalCredentialInvitationMsg req)
+        {
+            var reply = new IntegrationRemoveExternalCredentialInvitationReply();
+            // Success is assumed unless removal throws.
+            reply.IsSuccess = true;
+            try
+            {
+                Server.ServerContext.IntegrationServices.InvitationHelper.RemoveExternalCredentialInvitation(req.InvitationGuid, req.UserGuid, req.CredentialGuid);
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.InvitationGuid);
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error removing external credential invitation, device id {0}, device guid {1}",
+                                      req.Device?.Name, req.Device?.Id);
+                reply.IsSuccess = false;
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoCloseExtCredUpdateSession(ISession session, IntegrationCloseExternalCredentialUpdateSessionMsg req)
+        {
+            var reply = new IntegrationCloseExternalCredentialUpdateSessionReply();
+            reply.IsSuccess = false;
+            try
+            {
+                reply.SessionGuid = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.Device, req.CurrentHashCode, req.UserGuid);
+
+                // An empty session Guid from the cleanup means no session was closed.
+                reply.IsSuccess = reply.SessionGuid != Guid.Empty;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error closing external credential update session, device id {0}, device guid {1}",
+                                      req.Device?.Name, req.Device?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoVerifyExtCred(ISession session, IntegrationVerifyExternalCredentialMsg req)
+        {
+            var reply = new IntegrationVerifyExternalCredentialReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var data = session.GetObject<ExternalCredentialData>(req.RhsHashCode);
+                if (data == null)
+                {
+                    // When there is no stored record, the cached data is searched only when an
+                    // exact match is requested; a non-exact request fails at once.
+                    if (!req.ExactMatch)
+                    {
+                        throw new Exception("External credential is not a match");
+                    }
+
+                    data = Server.ServerContext.IntegrationServices.InvitationHelper.GetCachedExternalCredentialData(req.UserGuid)
+                        .FirstOrDefault(x => x.DataHash == req.RhsHashCode);
+
+                    if (data == null)
+                    {
+                        throw new Exception("External credential is not a match");
+                    }
+                    // The cached record is cloned so that verification cannot change the cached
+                    // copy.
+                    data = (ExternalCredentialData)data.Clone();
+                }
+
+                reply.SetResult(Server.ServerContext.IntegrationServices.InvitationHelper.VerifyExternalCredential(req.Device, data, req.IncludeDetails));
+                reply.IsSuccess = true;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error verifying external credential, device id {0}, device guid {1}",
+                                      req.Device?.Name, req.Device?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoSendExtCred(ISession session, IntegrationSendExternalCredentialMsg req)
+        {
+            var reply = new IntegrationSendExternalCredentialReply();
+            reply.IsSuccess = false;
+            try
+            {
+                if (req == null || req.UserGuid == Guid.Empty)
+                {
+                    throw new Exception("Request does not have a user");
+                }
+
+                var result = Server.ServerContext.IntegrationServices.InvitationHelper.TriggerEmailSend(session, req.Device, req.UserGuid);
+                reply.IsSuccess = true;
+                reply.Result = result;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Warning, ex, "Error sending external credential, device id {0}, device guid {1}",
+                                      req.Device?.Name, req.Device?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoStartUpdateExCredSession(ISession session, IntegrationStartUpdateExternalCredentialMsg req)
+        {
+            var reply = new IntegrationStartUpdateExternalCredentialSessionReply();
+            reply.IsSuccess = false;
+            User initialUser = null;
+            try
+            {
+                var user = session.GetObject<User>(req.UserId);
+                if (user == null)
+                {
+                    throw new Exception("User not found");
+                }
+
+                initialUser = user;
+
+                var currentCard = req.CardGuid != Guid.Empty
+                    ? session.GetObject<Card>(req.CardGuid)
+                    : null;
+
+                // A missing or empty card Guid yields an unsaved Card carrying the requested Guid,
+                // which may be Guid.Empty.
+                if (currentCard == null)
+                {
+                    currentCard = new Card();
+                    currentCard.SetGuid(req.CardGuid);
+                }
+                var updateSession = Server.ServerContext.IntegrationServices.InvitationHelper.PrepareUpdateSession(session,
+                    req, initialUser, currentCard);
+                reply.IsSuccess = true;
+                reply.Session = updateSession.Item1;
+                reply.CurrentlyImported = updateSession.Item2.ToList();
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(updateSession.Item1);
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error starting credential update session for user name {0}, device id {1}, device guid {2}",
+                                      initialUser?.Name ?? req.UserId.ToString(), req.Device?.Name, req.Device?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoKeepCredentialSessionAlive(ISession session, IntegrationKeepCredentialSessionAliveMsg req)
+        {
+            var reply = new IntegrationKeepCredentialSessionAliveReply();
+            try
+            {
+                Server.ServerContext.IntegrationServices.InvitationHelper.UpdateItemLastAccessTime(req.UserGuid);
+                reply.ActionGroups =
+                    Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UserGuid);
+                reply.IsSuccess = true;
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error keeping alive external credential session, device id {0}, device guid {1}",
+                                      req.Device?.Name, req.Device?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                req.SendReply(reply);
+            }
+        }
+
+        private void DoTestContactImportMessage(IntegrationTestEntityImportMsg msg)
+        {
+            var reply = new IntegrationTestEntityImportReply();
+            reply.IsSuccess = false;
+            try
+            {
+                var entityImport = LoadInstanceById<ICanImportEntities>(msg.IntegratedDevice);
+                if (entityImport == null)
+                {
+                    throw new Exception($"Service/device {msg.IntegratedDevice.Name} ({msg.IntegratedDevice.DeviceType.GetDescription()}) is not an instance of '{nameof(ICanImportEntities)}'");
+                }
+
+                var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
+                // Mapping settings arrive serialized and must deserialize to a list of
+                // IntegrationMappingImportSettings; a failure is reported as the error reply.
+                var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.ImportMappingSettings);
+                var testParams = new TestIntegrationImportParams();
+                testParams.SetParameters(settings);
+                testParams.SetEntityType(msg.EntityType);
+                testParams.SetDevice(deviceInfo);
+                var res = entityImport.GetImportEntitySettings(testParams);
+                reply.IsSuccess = true;
+                reply.ImportEntityData = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
+            }
+            catch (Exception ex)
+            {
+                Logger.CreateLogEntry(LogLevel.Error, ex, "Error importing test contacts from device {0}, device id {1}",
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                reply.ErrorResponse = ex.Message;
+            }
+            finally
+            {
+                msg.SendReply(reply);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using IXLAVO.Quavotra.DbObjects.ReviewBase;
+using IXLAVO.Quavotra.DbObjects.Scheduler;
+using IXLAVO.Quavotra.DbObjects.Scheduler.Server.Interface;
+using IXLAVO.Quavotra.Integration.Common.DTO;
+using IXLAVO.Quavotra.Integration.QuavotraInterface;
+using IXLAVO.Quavotra.Server;
+using IXLAVO.ORM;
+using IXLAVO.Util;
+
+namespace Singletons
+{
+    public sealed class ScheduledIntegrationTriggerHandler : IIntegrationEventSink, IDisposable
+    {
+
+        private readonly IEventContext context;
+        private readonly ThrottledAction reloadThrottle = new IXLAVO.Util.ThrottledAction(TimeSpan.FromSeconds(1));
+        /// <summary>
+        /// volatile so ProcessEvent always reads the latest list reference; ReloadSchedules swaps
+        /// in a whole new list rather than editing this one, so readers never see a partial update.
+        /// </summary>
+        private volatile List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>> schedules = new List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>>();
+
+        public ScheduledIntegrationTriggerHandler(IEventContext eventContext)
+        {
+
+            this.context = eventContext;
+            this.context.EventBus.CheckedMessageReceive += this.OnMessageReceived;
+            this.reloadThrottle.Execute(this.ReloadSchedules, false);
+        }
+
+        public bool IsActive => this.schedules.Any();
+
+        public void ProcessEvent(IntegrationEventDetails details)
+        {
+            // Each schedule is matched on its own, so one schedule that throws is logged and
+            // skipped without blocking matches for the others.
+            var matches = this.schedules.Where(entry =>
+            {
+                try
+                {
+                    return IsTriggerMatch(entry.Schedule, details, entry.Transitions);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                    return false;
+                }
+            }).ToList();
+
+            // Returning here avoids opening a session when no schedule matches the event.
+            if (!matches.Any())
+                return;
+
+            using (var session = this.context.OpenSession())
+            {
+                foreach (var entry in matches)
+                {
+                    try
+                    {
+                        // A missing device or controller is stored as Guid.Empty rather than null.
+                        var trigger = new ScheduledIntegrationTrigger
+                        {
+                            DeviceID = details.Device?.ID ?? Guid.Empty,
+                            ControllerID = details.Controller?.ID ?? Guid.Empty,
+                            Transition = details.Transition,
+                            EventTime = details.Time,
+                            ScheduledTask = entry.Task
+                        };
+
+                        // A failed insert is logged and skipped, so one bad schedule does not stop
+                        // the other triggers in the same session.
+                        session.Insert(trigger);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Log(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                    }
+                }
+            }
+        }
+
+        public static bool IsTriggerMatch(TaskSchedule schedule, IntegrationEventDetails details, HashSet<Transitions> transitions)
+        {
+            if (!schedule.IsEnabled)
+                return false;
+
+            // A null transition set matches every transition; an empty set matches none.
+            if (transitions != null)
+            {
+                if (!transitions.Contains(details.Transition))
+                    return false;
+            }
+
+            // Active time is checked against the event's local time, not UTC.
+            if (!schedule.IsActiveAt(details.Time.LocalDateTime))
+                return false;
+
+            // The schedule matches if any of its devices is the event's device, secondary device
+            // or controller; a schedule with no devices never matches.
+            if (!schedule.DeviceIDs.Any(deviceId => deviceId == details.Device?.ID
+                                                    || deviceId == details.SecondaryDevice?.ID
+                                                    || deviceId == details.Controller?.ID))
+                return false;
+
+            return true;
+        }
+
+        private void OnMessageReceived(object sender, MessageReceivedEventArgs args)
+        {
+            var message = args.Message as DataChangedMessage;
+
+            if (message == null)
+                return;
+
+            // Only changes to ScheduledTask entities cause a reload; other data changes are
+            // ignored.
+            if (typeof(ScheduledTask) == message.EntityType)
+            {
+                this.reloadThrottle.Execute(this.ReloadSchedules, true);
+            }
+        }
+
+        private void ReloadSchedules()
+        {
+            using (var session = this.context.OpenSession())
+            {
+                this.schedules = session.GetScheduledTasks<TaskSchedule>();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.reloadThrottle?.Dispose();
+            // The handler unsubscribes so the event bus no longer calls it after disposal.
+            this.context.EventBus.CheckedMessageReceive -= this.OnMessageReceived;
+        }
+    }
+}

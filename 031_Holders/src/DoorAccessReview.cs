@@ -1,0 +1,125 @@
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.DbObjects;
+
+namespace Holders
+{
+    /// <summary>
+    /// Translates a historic generic review into an access or door event; which payload is read
+    /// depends on the review type stored in the generic header.
+    /// </summary>
+    public sealed class DoorAccessReview : ReviewProcessor
+    {
+        #region Constructor / private members
+        private ReviewContext m_context;
+        private HISTORIC_GENERIC_REV_T m_data;
+        private HISTORIC_ACCESS_REV_T m_accessData;
+        private HISTORIC_DOOR_REV_T m_doorData;
+
+        public DoorAccessReview(ReviewContext context)
+        {
+            m_context = context;
+            m_data = context.RawReview.m_rdata.m_historic_generic_review;
+
+            // Only the matching payload field is captured; for any other review type both stay at
+            // their defaults and later steps must not read them.
+            switch (HistoricType)
+            {
+                case FR_HTYPE_T.AWAY_HIST_REVIEW:
+                    m_accessData = context.RawReview.m_rdata.m_historic_access_review;
+                    return;
+                case FR_HTYPE_T.DOOR_HIST_REVIEW:
+                    m_doorData = context.RawReview.m_rdata.m_historic_door_review;
+                    return;
+            }
+        }
+
+        private FR_HTYPE_T HistoricType { get { return m_data.m_review_type; } }
+
+        #endregion
+        #region Base members
+
+        public override void Reset()
+        {
+            TSTAMP_T timestamp = new TSTAMP_T();
+            // The first five bytes of the generic payload hold the event time; the record's own
+            // timezone is applied afterwards because those bytes do not carry it.
+            timestamp.FromBytes(m_data.GetBytes(0, 5));
+            timestamp.m_timezone = m_context.RawReview.m_tstamp.m_timezone;
+            GetReview().Timestamp = TimestampSerializer.Serialize(timestamp);
+
+            switch (HistoricType)
+            {
+                case FR_HTYPE_T.AWAY_HIST_REVIEW:
+                    GetReview().ReviewType = ReviewBase.ReviewTypes.ACCESS;
+                    ((ReviewBase)GetReview()).m_containsUserStateChange = true;
+                    break;
+                case FR_HTYPE_T.DOOR_HIST_REVIEW:
+                    GetReview().ReviewType = ReviewBase.ReviewTypes.DOOR;
+                    break;
+            }
+        }
+
+        public override void Execute()
+        {
+            switch (HistoricType)
+            {
+                case FR_HTYPE_T.AWAY_HIST_REVIEW:
+                    GetReview().EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_accessData.m_access_item);
+                    // The user number arrives split over three bytes, least significant first;
+                    // e.g. lsb 0x34, isb 0x12, msb 0x01 gives 0x011234.
+                    GetReview().UserID = EntityAddressing.BuildIdFromType(typeof(User), m_accessData.m_user_lsb + (m_accessData.m_user_isb << 8) + (m_accessData.m_user_msb << 16), Controller);
+                    READER_T reader = new READER_T();
+                    // Module and reader head numbers are stored zero-based in the record but
+                    // one-based in the reader structure, hence the +1.
+                    reader.m_mod_num = (byte)(m_accessData.m_module_num + 1);
+                    reader.m_mod_type = MOD_TYPES_T.ACCESS_MODULE;
+                    reader.m_rdr_head = (byte)(m_accessData.m_input_device + 1);
+                    ENTITY_T entity = new ENTITY_T();
+                    entity.SetReader(reader);
+                    GetReview().SecondaryEntityID = ReviewProcessor.ResolveEntityIdFromEntity(ref entity, Controller);
+                    if (GetReview().EntityID.EntityType == EntityType.Door)
+                    {
+                        Door door = Cache.GetDoor(GetReview().EntityID);
+                        if (door != null)
+                        {
+                            // An exit puts the user on the outside of the door, so the outside
+                            // area and location are used; otherwise the inside ones. Each is set
+                            // only when configured.
+                            Area area = m_accessData.m_flags.IsExit() ? door.Config.AreaOutside : door.Config.AreaInside;
+                            if (area != null)
+                                GetReview().AreaID = area.ID;
+                            Location location = m_accessData.m_flags.IsExit() ? door.Config.LocationOutside : door.Config.LocationInside;
+                            if (location != null)
+                                GetReview().LocationID = location.ID;
+                        }
+                    }
+                    break;
+                case FR_HTYPE_T.DOOR_HIST_REVIEW:
+                    GetReview().EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_doorData.m_door);
+                    break;
+            }
+        }
+
+        public override ReviewBase.Transitions Transitions
+        {
+            get
+            {
+                switch (HistoricType)
+                {
+                    // Arming and disarming is mapped here even though the constructor captures no
+                    // payload for it, so this case reads no payload data.
+                    case FR_HTYPE_T.ARM_DISARM_REVIEW:
+                        return ReviewBase.Transitions.ARM_DISARM_DOOR;
+                    case FR_HTYPE_T.DOOR_HIST_REVIEW:
+                        return EnumMapper.DoorStateToTransition((DOOR_STATE_T)m_doorData.m_door_state);
+                    case FR_HTYPE_T.AWAY_HIST_REVIEW:
+                        return CardAccessReview.GetTransition(m_accessData.m_access_result, m_accessData.m_flags.IsExit(), m_accessData.m_access_type);
+                }
+                // Any other review type yields UNKNOWN rather than throwing.
+                return ReviewBase.Transitions.UNKNOWN;
+            }
+        }
+
+        #endregion
+    }
+}

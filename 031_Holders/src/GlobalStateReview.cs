@@ -1,0 +1,100 @@
+using IXLAVO.Quavotra;
+using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
+using IXLAVO.Quavotra.WELLEVIO;
+using IXLAVO.Quavotra.DbObjects;
+
+namespace Holders
+{
+	/// <summary>
+	/// Turns a global state record into a review entry. The input is the main entity and the doer
+	/// goes in the keypad slot.
+	/// </summary>
+	public sealed class GlobalStateReview : ReviewProcessor
+	{
+		ReviewContext context;
+
+		IXLAVO.Quavotra.QuavotraPlatformDefinitions.ZST_REV_T revData;
+
+		public GlobalStateReview(ReviewContext context)
+		{
+			this.context = context;
+			revData = context.RawReview.m_rdata.m_zst_rev;
+		}
+
+		public override void Execute()
+		{
+			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveStructEntity<INPUT_T, Input>(ref revData.m_input, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).m_keypadDescription = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
+		}
+
+		public override ReviewBase.Transitions Transitions
+		{
+			get
+			{
+				return MapGlobalStateToTransition(revData.m_global_new_state);
+			}
+		}
+
+		/// <summary>
+		/// Maps each global state one to one onto a Dot transition. GS_NONE has its own mapping,
+		/// and only values missing from this switch reach UPO. A state added to GLOBAL_STATES_T
+		/// needs a case here, or it is silently recorded as UPO.
+		/// </summary>
+		internal static ReviewBase.Transitions MapGlobalStateToTransition(GLOBAL_STATES_T state)
+		{
+			switch (state)
+			{
+				case GLOBAL_STATES_T.GS_MOVE_TO_UNLOCKED:
+					return ReviewBase.Transitions.Review_Dot_MoveToUnlocked;
+
+				case GLOBAL_STATES_T.GS_MOVE_TO_CLOSED:
+					return ReviewBase.Transitions.Review_Dot_MoveToClosed;
+
+				case GLOBAL_STATES_T.GS_NORMAL_UNLOCK:
+					return ReviewBase.Transitions.Review_Dot_NormalUnlock;
+
+				case GLOBAL_STATES_T.GS_DOOR_HELD_OPEN:
+					return ReviewBase.Transitions.Review_Dot_DoorHeldOpen;
+
+				case GLOBAL_STATES_T.GS_USER_PULSE_DOOR:
+					return ReviewBase.Transitions.Review_Dot_UserPulseDoor;
+
+				case GLOBAL_STATES_T.GS_AUTO_UNLOCK:
+					return ReviewBase.Transitions.Review_Dot_AutoUnlock;
+
+				case GLOBAL_STATES_T.GS_AUTO_CLOSED:
+					return ReviewBase.Transitions.Review_Dot_AutoClose;
+
+				case GLOBAL_STATES_T.GS_FAIL_SECURE:
+					return ReviewBase.Transitions.Review_Dot_FailSecure;
+
+				case GLOBAL_STATES_T.GS_FAIL_SECURE_TEMP:
+					return ReviewBase.Transitions.Review_Dot_FailSecureTemp;
+
+				case GLOBAL_STATES_T.GS_FAIL_SECURE_PERM:
+					return ReviewBase.Transitions.Review_Dot_FailSecurePerm;
+
+				case GLOBAL_STATES_T.GS_FAIL_SECURE_PARKING:
+					return ReviewBase.Transitions.Review_Dot_FailSecurePark;
+
+				case GLOBAL_STATES_T.GS_FAIL_SECURE_PARKING_OFF:
+					return ReviewBase.Transitions.Review_Dot_FailSecureParkOff;
+
+				case GLOBAL_STATES_T.GS_LOCKDOWN_PND:
+					return ReviewBase.Transitions.Review_Dot_LockdownPND;
+
+				case GLOBAL_STATES_T.GS_LOCKDOWN:
+					return ReviewBase.Transitions.Review_Dot_Lockdown;
+
+				case GLOBAL_STATES_T.GS_LOCKDOWN_OFF:
+					return ReviewBase.Transitions.Review_Dot_LockdownOff;
+
+				case GLOBAL_STATES_T.GS_NONE:
+					return ReviewBase.Transitions.Review_Dot_None;
+
+				default:
+					return ReviewBase.Transitions.Review_Dot_UPO;
+			}
+		}
+	}
+}

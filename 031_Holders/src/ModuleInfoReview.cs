@@ -1,0 +1,38 @@
+using IXLAVO.Quavotra;
+using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
+using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Quavotra.WELLEVIO;
+
+namespace Holders
+{
+	/// <summary>
+	/// Turns a module info record into a review entry, keyed only by module type and number. The
+	/// transition never depends on the record contents.
+	/// </summary>
+	public sealed class ModuleInfoReview : ReviewProcessor
+	{
+		ReviewContext context;
+
+		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RT_MODULE_INFO_T revData;
+
+		public ModuleInfoReview(ReviewContext context)
+		{
+			this.context = context;
+			revData = context.RawReview.m_rdata.m_minfo_rev;
+		}
+
+		public override void Execute()
+		{
+			// The raw module number is cast to MOD_RECORD_T so the lookup can use it.
+			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveModuleId(DuneHarbor.Get(this), revData.m_mod_type, (MOD_RECORD_T)revData.m_mod_num);
+		}
+
+		public override ReviewBase.Transitions Transitions
+		{
+			get
+			{
+				return ReviewBase.Transitions.Review_ModuleInfoRev;
+			}
+		}
+	}
+}

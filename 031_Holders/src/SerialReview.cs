@@ -1,0 +1,36 @@
+using IXLAVO.Quavotra;
+using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
+using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Quavotra.WELLEVIO;
+
+namespace Holders
+{
+	/// <summary>
+	/// Serial records produce a review entry with only the fixed transition. Execute sets no
+	/// entity, keypad or extra fields.
+	/// </summary>
+	public sealed class SerialReview : ReviewProcessor
+	{
+		ReviewContext context;
+
+		IXLAVO.Quavotra.QuavotraPlatformDefinitions.SER_REV_T revData;
+
+		public SerialReview(ReviewContext context)
+		{
+			this.context = context;
+			revData = context.RawReview.m_rdata.m_ser_rev;
+		}
+
+		public override void Execute()
+		{
+		}
+
+		public override ReviewBase.Transitions Transitions
+		{
+			get
+			{
+				return ReviewBase.Transitions.Review_SerialRev;
+			}
+		}
+	}
+}

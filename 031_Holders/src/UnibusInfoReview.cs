@@ -1,0 +1,38 @@
+using IXLAVO.Quavotra;
+using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
+using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Quavotra.WELLEVIO;
+
+namespace Holders
+{
+	/// <summary>
+	/// Turns a bus info record into a review entry. Resolution matches ModuleInfoReview, and the
+	/// transition is fixed.
+	/// </summary>
+	public sealed class UnibusInfoReview : ReviewProcessor
+	{
+		ReviewContext context;
+
+		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RT_UNIBUS_INFO_T revData;
+
+		public UnibusInfoReview(ReviewContext context)
+		{
+			this.context = context;
+			revData = context.RawReview.m_rdata.m_uinfo_rev;
+		}
+
+		public override void Execute()
+		{
+			// The raw module number is cast to MOD_RECORD_T so the lookup can use it.
+			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveModuleId(DuneHarbor.Get(this), revData.m_mod_type, (MOD_RECORD_T)revData.m_mod_num);
+		}
+
+		public override ReviewBase.Transitions Transitions
+		{
+			get
+			{
+				return ReviewBase.Transitions.Review_UniBusInfoRev;
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace IXLAVO.MobileAccess.ServerAndClientCommon
+{
+    public enum EventSeverity
+    {
+        Fatal = 1,
+        Error = 2,
+        Warning = 3,
+        Normal = 4
+    }
+}

@@ -1,0 +1,1 @@
+[assembly: System.Reflection.AssemblyFileVersion("26.0.0.23098")]

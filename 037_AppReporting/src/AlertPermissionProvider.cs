@@ -1,0 +1,16 @@
+namespace App.Reporting
+{
+    public sealed class AlertPermissionProvider : PermissionProviderBase
+    {
+        public AlertPermissionProvider(DatabaseManager dbManager) : base(dbManager)
+        {
+        }
+
+        public override PermissionService GetPermissions()
+        {
+            if (!OperatorContext2.IsLoggedIn)
+                return null;
+            return OperatorContext2.OperatorContext.Permissions;
+        }
+    }
+}

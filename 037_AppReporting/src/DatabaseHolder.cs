@@ -1,0 +1,22 @@
+namespace App.Reporting
+{
+    public sealed class DatabaseHolder : DatabaseHolderBase
+    {
+        private readonly DatabaseManager _dbManager;
+        private SessionServiceBase _sessionService;
+
+        public DatabaseHolder(DatabaseManager dbManager)
+        {
+            _dbManager = dbManager;
+        }
+
+        public DatabaseManager Database => _dbManager;
+
+        public SessionServiceBase GetOrCreateStore()
+        {
+            if (_sessionService == null)
+                _sessionService = new SessionManager(_dbManager);
+            return _sessionService;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace App.Reporting
+{
+    using System;
+
+    /// <summary>
+    /// Five bytes in declaration order: Flags first, then four reserved bytes callers cannot set,
+    /// since they are readonly.
+    /// </summary>
+    public struct PackedFlags
+    {
+        public byte Flags;
+        /// <summary>
+        /// Spare bytes stay zero in a default instance and have no writer in this struct.
+        /// </summary>
+        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        readonly byte spare1;
+        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        readonly byte spare2;
+        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        readonly byte spare3;
+        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        readonly byte spare4;
+    }
+}

@@ -1,0 +1,526 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Timers;
+using DevExpress.XtraReports.UI;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Configuration;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.DbObjects.Permissions;
+using IXLAVO.Integriti.DuoIntegration;
+using IXLAVO.Integriti.Integration.Common.Templating;
+using IXLAVO.Integriti.IntegritiModelTranslator;
+using IXLAVO.Integriti.Reports;
+using IXLAVO.Integriti.Scheduler;
+using IXLAVO.Integriti.ServerCommon;
+using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Integriti.SharedTypes.Exceptions;
+using IXLAVO.Integriti.SharedTypes.Reports;
+using IXLAVO.Integriti.WebInterface;
+using IXLAVO.Integriti.WebInterface.Controllers;
+using IXLAVO.Logging;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.ORM.EntityFramework;
+using IR.Properties;
+using IXLAVO.RPC;
+using IXLAVO.Util;
+using ClientConnection = IXLAVO.Integriti.DbObjects.ClientConnection;
+using Operator = IXLAVO.Integriti.DbObjects.Operator;
+using SystemSettings = IXLAVO.Integriti.DbObjects.SystemSettings;
+using User = IXLAVO.Integriti.DbObjects.User;
+using System.Net.Http;
+using DevExpress.XtraPrinting;
+using System.Collections.Concurrent;
+using System.Data;
+using IXLAVO.Integriti.DbObjects.Access;
+using IXLAVO.Integriti.DbObjects.Extenders;
+using IXLAVO.Integriti.Defaults;
+using System.IO.Compression;
+using System.ServiceProcess;
+using ApplicationServer.DbIntegration;
+using System.IO;
+using IXLAVO.Integriti.DbObjects.Permissions.OperatorStuff;
+using IXLAVO.Integriti.IntegritiModelTranslator.Exceptions;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Web;
+using IR.OAuth;
+using IXLAVO.Integriti.Exceptions;
+using IXLAVO.SchemaManager;
+using IXLAVO.Util.Exceptions;
+using F = IXLAVO.Integriti.DbObjects.Fields.FieldType;
+using IXLAVO.Integriti.DbObjects.Groups;
+using DevExpress.XtraReports.Native.Services;
+using IXLAVO.Integriti.DbObjects.Time;
+using IR.TwoFactorAuth;
+using System.Xml.Linq;
+
+
+namespace App.Reporting
+{ 
+    using System;
+    
+    
+    public sealed class SessionManager : SessionServiceBase
+    {
+        
+        private readonly DatabaseManager databaseManager;
+        
+        private IXLAVO.Util.ThrottledAction timestampThrottle = new IXLAVO.Util.ThrottledAction(System.TimeSpan.FromSeconds(3));
+        
+        private IXLAVO.Util.ThrottledAction typesFlushThrottle = new IXLAVO.Util.ThrottledAction(System.TimeSpan.FromSeconds(1));
+        
+        private System.Collections.Generic.HashSet<System.Type> changedTypes = new System.Collections.Generic.HashSet<System.Type>();
+        
+        private object changedTypesLock = new object();
+        
+        private System.DateTime earliestReviewTime = System.DateTime.UtcNow;
+        
+        private object timestampLock = new object();
+        
+        public SessionManager(DatabaseManager databaseManager)
+        {
+            this.databaseManager = databaseManager;
+            this.databaseManager.MessagingServices.MessageReceived += this.OnMessageReceived;
+        }
+        
+        private static object webSessionsLock = new object();
+
+        private static System.Collections.Generic.HashSet<System.Guid> webSessionIds = new System.Collections.Generic.HashSet<System.Guid>();
+        
+        public IXLAVO.ORM.ISession CreateManagedSession(OperatorContext context)
+        {
+            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.ReviewService.GetDbSession(), context.Operator, ((PermissionService)(context.OperatorPermissions)));
+        }
+        
+        public IXLAVO.ORM.ISession CreateOperatorSession(OperatorContext context)
+        {
+            return new OperatorSession(this.databaseManager.GetSession(), context.Operator, ((PermissionService)(context.OperatorPermissions)));
+        }
+        
+        public IXLAVO.ORM.ISession CreateOperatorPermissionSession(OperatorContext context)
+        {
+            return ((SessionFactory)(this.CreateOperatorSession(context))).CreatePermissionSession();
+        }
+        
+        public IXLAVO.ORM.ISession GetDbSession()
+        {
+            return this.databaseManager.GetSession();
+        }
+        
+        public event System.EventHandler<TypesFlushedEventArgs> TypesFlushed;
+        
+        private void FlushChangedTypes()
+        {
+            System.Collections.Generic.List<System.Type> x;
+            lock (this.changedTypesLock)
+            {
+                // The set is copied and cleared under the lock so handlers run outside it and
+                // types added during the raise go into the next flush.
+                x = System.Linq.Enumerable.ToList(this.changedTypes);
+                this.changedTypes.Clear();
+            }
+            var onSchemaChange = this.TypesFlushed;
+            if (onSchemaChange != null) onSchemaChange(this, new TypesFlushedEventArgs(x));
+        }
+        
+        public event System.EventHandler<ControlMessageEventArgs> ControlMessageReceived;
+        
+        private void NotifyControlMessageReceived(IXLAVO.Integriti.DbObjects.Messages.ClientControlMessage message)
+        {
+            // Handler exceptions are logged and swallowed here, because on a worker task they
+            // would otherwise go unobserved.
+            try
+            {
+                var onClientControlMessageReceipt = this.ControlMessageReceived;
+                if ((onClientControlMessageReceipt != null))
+                {
+                    onClientControlMessageReceipt(this, new ControlMessageEventArgs(message));
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteException(LogLevel.Error, ex, Resources.ClientApi_NotifyClientControlMessageReceived_EventError);
+            }
+        }
+        
+        public event System.EventHandler<TimestampChangedEventArgs> TimestampChanged;
+        
+        private void RaiseTimestampChanged()
+        {
+            System.DateTime x;
+            lock (this.timestampLock)
+            {
+                // The reported time is the earliest pending review time; it is then reset to now
+                // so the next window starts fresh.
+                x = this.earliestReviewTime;
+                this.earliestReviewTime = System.DateTime.UtcNow;
+            }
+            var onSchemaChange = TimestampChanged;
+            if (onSchemaChange != null) onSchemaChange(this, new TimestampChangedEventArgs(x));
+        }
+        
+        private void OnMessageReceived(object sender, IXLAVO.ORM.MessageReceivedEventArgs e)
+        {
+            if (e.Message is IXLAVO.Integriti.DbObjects.Messages.ReviewInsertedMessage reviewInsertedMessage)
+            {
+                lock (timestampLock)
+                {
+                    // This keeps the earliest generation time among all reviews inserted since the
+                    // last raise, so a burst of inserts is reported from its oldest entry onward.
+                    if (reviewInsertedMessage.MinUtcTimeGenerated < earliestReviewTime)
+                        earliestReviewTime = reviewInsertedMessage.MinUtcTimeGenerated;
+                }
+
+                // The debounce collapses bursts of review inserts into one TimestampChanged raise
+                // at most every three seconds.
+                timestampThrottle.Debounce(() => OnReviewsInserted(), true);
+            }
+            else if (e.Message is IXLAVO.ORM.DataChangedMessage dataChanged)
+            {
+                lock (changedTypesLock)
+                    changedTypes.Add(dataChanged.EntityType);
+                // Types accumulate in the set and are raised together, at most once per second, as
+                // a single TypesFlushed event.
+                typesFlushThrottle.Debounce(() => FlushChangedTypes(), true);
+            }
+            else if (e.Message is IXLAVO.Integriti.DbObjects.Messages.ClientControlMessage clientControlMessage)
+            {
+                // Control messages are handed to a worker task so slow subscribers do not block
+                // the messaging thread that delivered them.
+                Task.Run(() => NotifyControlMessageReceived(clientControlMessage));
+            }
+        }
+        
+        public void BroadcastMessage(IXLAVO.ORM.Message message)
+        {
+            this.databaseManager.MessagingServices.BroadcastMessage(message);
+        }
+        
+        public IXLAVO.ORM.IMessagingServices GetMessagingServices()
+        {
+            return this.databaseManager.MessagingServices;
+        }
+        
+        public LoginResponse Authenticate(LoginRequest request)
+        {
+            try
+            {
+                using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
+                {
+                    var result = new LoginResponse();
+                    // A blank or missing SessionID leaves the response's ID at its default, so the
+                    // connection and the web-session set are keyed by that value; a non-blank
+                    // value that is not a GUID throws FormatException, caught below and returned
+                    // as a failed login.
+                    if (!string.IsNullOrWhiteSpace(request.SessionID))
+                    {
+                        result.SessionID = System.Guid.Parse(request.SessionID);
+                    } else {
+                        Log.Write(LogLevel.Debug, Resources.ClientApi_LoginWeb_NewWIConnection);
+                    }
+                    var loginParameters = new IXLAVO.Integriti.SharedTypes.LoginParameters(request.UserName, request.Password, new Guid())
+                    {
+                        TwoFactorAuthCode = request.TwoFactorAuthCode,
+                        TwoFactorBackupCode = request.TwoFactorAuthBackupCode,
+                        OAuthProviderId = request.AuthProviderId,
+                        OAuthPkcsVerifier = request.AuthVerifier,
+                        OAuthRedirectUri = request.AuthRedirectUri
+                    };
+                    
+                    var loginResult = PermissionService.Login(session, loginParameters, this.databaseManager);
+                    if (loginResult.Result != IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.Successful)
+                    {
+                        // A required second factor is not logged as a failure; any other
+                        // unsuccessful result writes a login-failure review entry.
+                        if (loginResult.Result == IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.TwoFactorRequired)
+                        {
+                            result.TwoFactorAuthRequired = true;
+                        } else {
+                            this.SaveReview(ReviewBase.Transitions.LoginFailure, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogFailure, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
+                        }
+                        
+                        result.Message = loginResult.Result.GetEnumDescription();
+                        return result;
+                    }
+
+                    // An expired password is reported as expired only for locally authenticated
+                    // operators; other modes continue to sign in.
+                    if (loginResult.MatchingOperator.PasswordExpired && loginResult.MatchingOperator.AuthenticationMode == AuthenticationMode.LocalSecurityIntegriti)
+                    {
+                        result.Message = IXLAVO.Util.TS.Translate(Resources.Login_PasswordExpired_BadCredentials);
+                        result.Operator = loginResult.MatchingOperator;
+                        result.Authenticated = false;
+                        result.Expired = true;
+                        return result;
+                    }
+                    
+                    ClientConnection clientConnection = new ClientConnection(result.SessionID)
+                    {
+                            HostName = request.RemoteEndPoint,
+                            Site = this.databaseManager.ServerInstance.Site,
+                            ApplicationType = ClientApplicationType.WebApi,
+                            MachineHash = result.SessionID.ToByteArray(),
+                            IPAddress = request.RemoteEndPoint,
+                            Server = this.databaseManager.ServerInstance,
+                            LoggedInOperator = loginResult.MatchingOperator,
+                            StartTime = DateTimeOffset.Now,
+                            LastActivity = DateTime.UtcNow
+                    };
+
+                    PermissionService operatorPermissions = new PermissionService((IXLAVO.ORM.ISessionProvider)this.databaseManager);
+                    operatorPermissions.Refresh(session, loginResult.MatchingOperator);
+                                        
+                    // The operator has authenticated, but without web-interface permission on at
+                    // least one feature the login is refused with no connection registered.
+                    if (!operatorPermissions.AnyFeaturePermission(featurePermission => featurePermission.CanUseWebInterface))
+                    {
+                        result.Message = IXLAVO.Util.TS.Translate(Resources.Login_AccountRestricted);
+                        return result;
+                    }
+
+                    lock (webSessionsLock)
+                    {
+                        // The limit check and the later Add take the lock separately, so two
+                        // logins passing this check together can both be added and push the count
+                        // past the limit.
+                        if (webSessionIds.Count >= this.databaseManager.WebClientConnectionLimit)
+                        {
+                            Log.Write(LogLevel.Warning, $"Connection for {request.UserName} rejected. Maximum connections {webSessionIds.Count} has reached the limit of {this.databaseManager.ServerInstance.MaximumWebClientConnections}");
+                            result.Message = IXLAVO.Util.TS.Translate(Resources.Login_MaximumWebClientConnectionsExceeded);
+                            return result;
+                        }
+                    }
+
+                    // This runs after the concurrency check, so a rejected login never takes a
+                    // license seat; its exception is caught below and its message is returned to
+                    // the caller.
+                    LicenseService.Current.RegisterConnection(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
+                                        
+                    string x = IXLAVO.Util.TS.TranslateFS(Resources.Login_SuccessfulLogin, request.UserName, ClientApplicationType.WebApi.GetEnumDescription(), ServerApplication.Current?.DbManager?.ServerInstance?.ToString() ?? "unknown", request.RemoteEndPoint);
+                    loginResult.MatchingOperator.LastSuccessfulLogin = x;
+                    loginResult.MatchingOperator.LastSuccessfulLoginDate = DateTime.Now;
+                    loginResult.MatchingOperator.LoginCount++;
+
+                    session.Save(loginResult.MatchingOperator);
+
+                    result.Operator = loginResult.MatchingOperator;
+                    result.OperatorPermission = operatorPermissions;
+                    result.Authenticated = true;
+                    result.Message = "Success";
+
+                    // The ID is recorded only after licensing, the operator save and the
+                    // permission check have all succeeded, so any earlier return or exception
+                    // leaves the count unchanged.
+                    lock (webSessionsLock)
+                        webSessionIds.Add(result.SessionID);
+                        
+                    this.SaveReview(ReviewBase.Transitions.LoginSuccess, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogSuccess, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
+
+                    return result;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteException(LogLevel.Warning, ex, "Login");
+                return new LoginResponse() {Message = ex.Message, Authenticated = false};
+            }
+        }
+        
+        public void Logout(OperatorContext context)
+        {
+            using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
+            {
+                // The connection row and the in-memory web-session ID are both removed so the seat
+                // and the concurrency slot are freed together.
+                session.Delete<ClientConnection>(context.SessionID);
+                lock (webSessionsLock)
+                    webSessionIds.Remove(context.SessionID);
+            }
+        }
+        
+        public void KeepSessionAlive(OperatorContext context)
+        {
+            
+            if ((context == null))
+            {
+                return;
+            }
+
+            using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
+            {
+                ClientConnection clientConnection = session.GetObject<ClientConnection>(context.SessionID);
+                // A missing connection row means the session was removed or its license seat
+                // released, so the client is told it is no longer licensed.
+                if (clientConnection == null)
+                {
+                    throw new IXLAVO.Integriti.SharedTypes.Exceptions.LicensingException(IXLAVO.Util.TS.Translate(IXLAVO.Integriti.Common.Resources.App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer));
+                }
+
+                clientConnection.LastActivity = DateTimeOffset.UtcNow;
+                session.Save(clientConnection);
+            }
+        }
+        
+        public void ChangePassword(IXLAVO.Integriti.DbObjects.Operator operatorToChange, string currentPassword, string newPassword)
+        {
+            // Validate the old password
+            string newLoginPasswordHash = IXLAVO.Integriti.SharedTypes.LoginParameters.ComputePasswordHash(operatorToChange.PasswordSalt, currentPassword);
+
+            // The current password is checked against the caller's copy of the operator, while the
+            // update below is made on a freshly loaded copy.
+            if (!IXLAVO.Integriti.SharedTypes.LoginParameters.IsHashMatch(operatorToChange.PasswordHash, newLoginPasswordHash))
+            {
+                throw new System.Security.SecurityException(IXLAVO.Util.TS.Translate(Resources.ChangeOperatorPassword_InvalidSecurityCode));
+            }
+
+            // Comparing plain text rejects only an exact reuse of the current password; older
+            // passwords are handled by the history and policy checks.
+            if (currentPassword == newPassword)
+            {
+                throw new System.Security.SecurityException(IXLAVO.Util.TS.Translate(Resources.ChangeOperatorPassword_NewPasswordCannotBeSameasCurrent));
+            }
+
+            using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
+            {
+                Operator operatorDetails = session.GetObject<Operator>(operatorToChange.ID);
+                SecurityPolicy policy = IXLAVO.Integriti.SharedTypes.LoginParameters.DetermineRelevantSecurityPolicy(session.CreateQuery<SystemSettings>().FirstResult(), operatorDetails.OperatorType);
+
+                // Update the password history
+                if (policy != null)
+                {
+                    // The outgoing salt and hash are pushed into the history before they are
+                    // overwritten, trimmed to the policy's history size.
+                    operatorDetails.PasswordHistory = IXLAVO.Integriti.SharedTypes.LoginParameters.UpdatePasswordHistory(operatorDetails.PasswordHistory, operatorDetails.PasswordSalt,
+                        operatorDetails.PasswordHash, policy.PasswordHistorySize);
+                }
+
+                IXLAVO.Integriti.SharedTypes.LoginParameters.ValidatePasswordSecurity(operatorToChange, newPassword, policy);
+
+                // A new salt is generated on every change, so the same password never yields the
+                // same stored hash twice.
+                operatorDetails.PasswordSalt = IXLAVO.Integriti.SharedTypes.LoginParameters.Make32ByteSalt();
+                operatorDetails.PasswordHash = IXLAVO.Integriti.SharedTypes.LoginParameters.ComputePasswordHash(operatorDetails.PasswordSalt, newPassword);
+                operatorDetails.PasswordExpired = false;
+                operatorDetails.DateTimePasswordLastSet = DateTimeOffset.Now;
+
+                session.Save(operatorDetails);
+            }
+        }
+        
+        public System.Collections.Generic.ICollection<IXLAVO.Integriti.SharedTypes.ServerInformation.OAuthProviderInformation> GetOAuthProviders()
+        {
+            using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
+            {
+                SystemSettings systemSettings = DatabaseManager.GetSystemSettings(session);
+
+                var list = session.CreateQuery<ExternalAuthenticationProvider>()
+                    .Where(Filter.And(
+                        Filter.Equal(nameof(ExternalAuthenticationProvider.Enabled), true),
+                        Filter.Equal(nameof(ExternalAuthenticationProvider.Type), ExternalAuthenticationProviderType.OpenIdConnect))).List();
+
+                var result = list.Select(provider => new IXLAVO.Integriti.SharedTypes.ServerInformation.OAuthProviderInformation(provider) {IconUri = OAuthIconResolver.GetIconUri(provider)}).ToList();
+
+                // Null means OAuth is offered nowhere: the setting is off and no enabled OpenID
+                // Connect provider exists.
+                return systemSettings.EnableOAuthAuthentication || result.Any() ? result : null;
+            }
+        }
+        
+        public IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse BuildOAuthToken(string providerId, string clientId, bool isWebClient, System.Net.Http.HttpRequestMessage request)
+        {
+            // Segments[0] is "/", so Segments[1] is the first path segment; for example
+            // "/app/api/x" gives a redirect path of "app/".
+            UriBuilder redirectBuilder = new UriBuilder(request.RequestUri) {Path = request.RequestUri.Segments[1]};  // First element is "/"
+            var requestBuilder = new OAuthRequestBuilder(providerId, clientId, null);
+            var pkceState = new OAuthCallback.PkceState(OAuthCallback.OAuthRequestMode.StartChallenge, isWebClient, redirectBuilder.ToString());
+            return new IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse(requestBuilder.BuildAuthorizationUri(pkceState), pkceState.Verifier, pkceState.State, pkceState.RedirectUri);
+        }
+        
+        public void SaveReview(IXLAVO.Integriti.DbObjects.Review review)
+        {
+            this.databaseManager.ReviewService.InsertReview(review);
+        }
+        
+        public void SaveReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions transition, string message, IXLAVO.Integriti.DbObjects.ReviewBase.Levels level)
+        {
+            var review = new Review(timestamp: DateTimeOffset.Now, actorID: databaseManager.ServerInstance.Actor, transition: transition, level: level, details: message);
+            databaseManager.ReviewService.InsertReview(review);
+        }
+        
+        public IReportGenerator CreateReportGenerator(IXLAVO.Integriti.WebInterface.Controllers.WIReportController.GenerateReportRequest request)
+        {
+            return new ReportExportJob(request);
+        }
+        
+        public bool HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType feature)
+        {
+            return LicenseService.Current.HasFeature(feature);
+        }
+        
+        public void EnableFeature(IXLAVO.Integriti.Common.Licensing.FeatureType feature)
+        {
+            LicenseService.Current.EnableFeature(feature);
+        }
+        
+        public object LoadById(IXLAVO.ORM.ISession session, int id, System.Type type)
+        {
+            // The ID is cast to ushort, so values above 65535 wrap; for example 65537 loads ID 1.
+            return ObjectLoader.LoadById(session, ((ushort)(id)), type);
+        }
+        
+        public IXLAVO.Integriti.DbObjects.Card LoadCard(IXLAVO.ORM.ISession session, IXLAVO.Integriti.DbObjects.Card card, int cardNumber)
+        {
+            return PermissionQuery.LoadCard(session, card, cardNumber);
+        }
+        
+        public IXLAVO.Integriti.DbObjects.SiteKeyword GetSiteKeyword(IXLAVO.ORM.ISession session, OperatorPermissionSet permissions, System.Type type, long id, object value)
+        {
+            return PermissionQuery.GetSiteKeyword(session, ((PermissionService)(permissions)), type, id, value);
+        }
+        
+        public string GetKeywordText(IXLAVO.Integriti.DbObjects.SiteKeyword keyword, bool includeDetails)
+        {
+            // The session is disposed in finally so it is released even when the keyword lookup
+            // throws.
+            IXLAVO.ORM.ISession session = this.databaseManager.GetSession();
+            try
+            {
+                return PermissionQuery.GetKeywordText(session, keyword, includeDetails);
+            }
+            finally
+            {
+                session?.Dispose();
+            }
+        }
+        
+        public LicenseProductType GetProductType()
+        {
+            return LicenseService.Current.ProductType;
+        }
+        
+        public long GetLicenseCount()
+        {
+            IXLAVO.ORM.ISession session = this.databaseManager.GetSession();
+            try
+            {
+                // The empty string is passed as the second argument to the counter, which receives
+                // the same session the counter was created from.
+                return LicenseCounterFactory.Create(session).GetLicenseCount(session, "");
+            }
+            finally
+            {
+                session?.Dispose();
+            }
+        }
+        
+        private void OnReviewsInserted()
+        {
+            RaiseTimestampChanged();
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
+using IXLAVO.ORM;
+using IXLAVO.RPC;
+using IXLAVO.Util;
+
+namespace App.Reporting
+{
+	public sealed class VisitorManagementProxy : IVisitorManagementServices, IRPCInterface, IDisposable
+	{
+		private readonly SynchronousRequestManager requestManager;
+
+		/// <summary>
+		/// When the license check returns true the request manager stays null, so Dispose must
+		/// tolerate that.
+		/// </summary>
+		public VisitorManagementProxy()
+		{
+			if (ServerApplication.Current.LicenseManager.ce9f2eac3138fad0b44c02c1ceed9c1ab(FeatureType.VisitorManagers))
+			{
+				return;
+			}
+			requestManager = new SynchronousRequestManager(((BaseDBManager)ServerApplication.Current.DbManager).MessagingServices);
+		}
+
+		public void Dispose()
+		{
+			// Null-conditional because the constructor can leave the request manager unset.
+			requestManager?.Dispose();
+		}
+
+		public VisitorManagerVisit CreateVisit(Guid visitConfigId)
+		{
+			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.c4db3038729673a3cb398282d36c9605f(visitConfigId);
+			// A null reply means the monitor got no answer in time, reported as a timeout rather
+			// than a failure.
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(54)));
+			}
+			// A reply that arrived but failed carries its own message, appended to the translated
+			// prefix.
+			if (!((VisitorManagementReply)reply).Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(238) + ((VisitorManagementReply)reply).Message));
+			}
+			return reply.Visit;
+		}
+
+		public VisitorManagerVisit SaveVisit(VisitorManagerVisit visit, User visitor)
+		{
+			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.c89e5752bd4c83b0ddfd394ed51a989cf(visit, visitor);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(287)));
+			}
+			if (!((VisitorManagementReply)reply).Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(467) + ((VisitorManagementReply)reply).Message));
+			}
+			return reply.Visit;
+		}
+
+		public VisitorManagerVisit EditVisit(VisitorManagerVisit visit, User visitor)
+		{
+			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.c07fc3cf66dd8cb943a8e67a234530117(visit, visitor);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(512)));
+			}
+			if (!((VisitorManagementReply)reply).Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(692) + ((VisitorManagementReply)reply).Message));
+			}
+			return reply.Visit;
+		}
+
+		public void RemoveVisit(VisitorManagerVisit visit)
+		{
+			// Remove, check-in, check-out and the end-visit calls follow the same rule: null is a
+			// timeout, an unsuccessful reply throws with its message.
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c07d9bab4963019855aa58a4591f932a5(visit);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(737)));
+			}
+			if (!reply.Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(921) + reply.Message));
+			}
+		}
+
+		public void CheckIn(Guid visitId, long opId)
+		{
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.cff514acd32384489d8481d63da8e6f76(visitId, opId);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(970)));
+			}
+			if (!reply.Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(1146) + reply.Message));
+			}
+		}
+
+		public void CheckOut(Guid visitId, long opId)
+		{
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c57264ef9d3ae5914b9e9ca7230a4bae6(visitId, opId);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(1187)));
+			}
+			if (!reply.Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(1365) + reply.Message));
+			}
+		}
+
+		public void EndVisit(Guid configId, long doorId, VisitorManagementConfiguration.DoorDirection direction, string uniqueId)
+		{
+			// The door, direction and caller-supplied unique id are packed into one message for
+			// the monitor.
+			VisitorManagementEndVisit endVisit = new VisitorManagementEndVisit();
+			endVisit.ConfigurationId = configId;
+			endVisit.DoorId = doorId;
+			endVisit.Direction = direction;
+			endVisit.UniqueId = uniqueId;
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c75bb0c6588f365527e3d3f56f504d031(endVisit);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(1408)));
+			}
+			if (!reply.Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(1598) + reply.Message));
+			}
+		}
+
+		/// <summary>
+		/// Takes the unique id used when the end visit was started.
+		/// </summary>
+		public void CloseEndVisit(string uniqueId)
+		{
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c544a3f3c0538c1dae7dbc8876f22df54(uniqueId);
+			if (reply == null)
+			{
+				throw new TimeoutException(TS.Translate(StringPool.ReadString(1641)));
+			}
+			if (!reply.Success)
+			{
+				throw new Exception(TS.Translate(StringPool.ReadString(1831) + reply.Message));
+			}
+		}
+
+		/// <summary>
+		/// No reply is checked here, so failures surface only if the monitor itself throws.
+		/// </summary>
+		public void CreateAutoCheckout()
+		{
+			ServerApplication.Current.VisitorManagementMonitor.c7e5ddd15b4e1a36d375e7c78e876cc02();
+		}
+
+		public void EndAutoCheckout()
+		{
+			ServerApplication.Current.VisitorManagementMonitor.c66bfe4bbb17ab1153ef2a19111bb9a3a();
+		}
+
+		public User GetVisitorByCustomField(string keyIdentifier, string customField)
+		{
+			// The reply is not null-checked; a null reply throws NullReferenceException instead of
+			// a translated timeout.
+			return ServerApplication.Current.VisitorManagementMonitor.c97217b5d48f5224938a34dfab9c6fdb4(keyIdentifier, customField).Visitor;
+		}
+
+		public void UpdateCard(CredentialBase card)
+		{
+			// Fire-and-forget like the auto check-out calls: no reply is inspected.
+			ServerApplication.Current.VisitorManagementMonitor.cb562bab4b5f7140372f9e3dfe7ffccd7(card);
+		}
+	}
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using IXLAVO.Logging;
+using IXLAVO.MobileAccess.CredentialHelper;
+using Sentinels;
+
+namespace CyvoLin.PluginDescription
+{
+    public static class DorteVioMobileAccessRefreshDevice
+    {
+        /// <summary>
+        /// Links the device to the mobile access service when needed, then reports the connection's
+        /// authentication status.
+        /// </summary>
+        public static void RefreshDevice(DeviceInfo device)
+        {
+            var deviceProperties = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(device.ExtendedProperties);
+            LoggingOracle log = new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(deviceProperties.ConnectionDetails), "DorteVio");
+            // This links when no server address is stored or when a connection code has been
+            // entered. A device that has an address but no code counts as already linked.
+            if (string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.ServerAddress)
+                || (!string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.ServerAddress) && !string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.InvitationCode)))
+            {
+                var details = deviceProperties.ConnectionDetails;
+                // Reached with no server address and no code, so there is nothing to link with.
+                if (string.IsNullOrWhiteSpace(details.InvitationCode))
+                {
+                    throw new Exception("Please enter the DorteVio Mobile Access connection code.");
+                }
+
+                // Only external readers have these settings: they support mobile credentials only,
+                // and only the credential key can be edited.
+                if (device is ExternalReaderDeviceInfo ext)
+                {
+                    ext.SupportedExternalCredentialType = ExternalCredentialType.Mobile;
+                    ext.CredentialFormatMode = IntegratedDevicePropertySupportMode.ReadOnly;
+                    ext.CredentialKeyMode = IntegratedDevicePropertySupportMode.ReadWrite;
+                    ext.TimingAndActivationMode = IntegratedDevicePropertySupportMode.ReadOnly;
+                    ext.CredentialTypeMode = IntegratedDevicePropertySupportMode.ReadOnly;
+                    ext.AuthenticationModeMode = IntegratedDevicePropertySupportMode.ReadOnly;
+                    ext.AccessControlMode = IntegratedDevicePropertySupportMode.ReadOnly;
+                }
+
+                var link = new MobileAccessIntegration(log).CreateLink(device.ID, details);
+                // The stored code and server details are replaced with the values the service
+                // returned, so the next refresh sees an address and skips relinking unless a code
+                // is entered again.
+                details.InvitationCode = link.InvitationCode.ToString();
+                details.ServerAddress = link.ServerAddress;
+                details.SiteId = link.SiteId;
+                // A username the user set themselves is kept; otherwise the one from the service
+                // is used.
+                if (!details.UseCustomUsername)
+                {
+                    details.Username = link.Username;
+                }
+
+                details.SiteName = link.SiteName;
+                // The password is cleared once the link is made.
+                details.Password = string.Empty;
+                deviceProperties.ConnectionDetails = details;
+                // The details are serialized back into ExtendedProperties, which is where these
+                // changes are kept on the device.
+                device.ExtendedProperties = IXLAVO.Util.SerializeHelper.SerializeItem<DorteVioCredentialData>(deviceProperties);
+                log.Log($"Integrated System linked to DorteVio Mobile Access Server for '{device}'");
+            }
+            else
+            {
+                log.Log($"Integrated System already linked to DorteVio Mobile Access Server for '{device}'");
+            }
+
+            // This runs on every refresh, even when the device was already linked, so the
+            // authentication status is always reported.
+            var link2 = ConnectionManager.GetConnection(device);
+            log.Log($"Refresh Device connected to server for '{device}'");
+            link2.ReportAuthenticationStatus(device);
+
+            // Connections opened only for this refresh are closed, and tracked ones stay open.
+            if (!PersistedConnectionManager.IsTracked(device.ID))
+            {
+                ConnectionManager.Disconnect(device.ID);
+                log.Log($"Refresh Device disconnecting from server for '{device}'");
+            }
+
+            log.Log($"Refreshed Device for '{device}'");
+        }
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.CodeDom;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Policy;
+using IXLAVO.ORM;
+using IXLAVO.Integriti.Client.BI;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using IXLAVO.Integriti.Common.Authentication;
+using IXLAVO.Integriti.Core.Common;
+using IXLAVO.Integriti.DbObjects.DbObjects;
+using IXLAVO.Integriti.Integration.Descriptions;
+using IXLAVO.Logging;
+using IXLAVO.MobileAccess.Models;
+using IXLAVO.Util;
+using IXLAVO.Util.Encrypt;
+using IXLAVO.Util.Extensions;
+using IXLAVO.Integriti.DbObjects.DbObjects.Schema;
+using Sentinels;
+namespace CyvoLin.PluginDescription
+{
+    /// <summary>
+    /// Implement the Conversion to IDto and the Entity Change Handler methods.
+    /// </summary>
+    public static class DorteVioMobileAccessSynchroniser
+    {
+        #region IPluginDto
+
+        /// <summary>
+        /// This method converts change to a serialised package ready to be synchronised to the device.
+        /// </summary>
+        public static object ConvertToDTO(DeviceInfo deviceInfo, EntityChange change)
+        {
+            if (deviceInfo == null || change == null)
+                return null;
+
+            //normal changes
+            if (change.IsDelete())
+                return "";
+
+            //user specific change
+            if (!(change is UserChange uc) || !(uc.GetEntity() is IXLAVO.Integriti.DbObjects.User user))
+                return null;
+
+            var packet = DorteVioMobileAccessPropertyGenerator.GenDto();
+            packet.CopyPropertiesFrom(user, false, false, true, false);
+
+            // A user change with no changed-by entries and no changed properties is taken as a
+            // request to clear the holder's mobile credentials.
+            packet.ClearMobileCredential = !uc.GetChangedByList().Any() && !uc.GetPropertiesChangedList().Any();
+            // Email is requested only when this device's own mobile credential record for the user
+            // has a blank MOBILE_ID, meaning no phone is bound to it yet.
+            packet.SendEmail = uc.GetChangedByList().Any(x => x is MobileCredentialData md && md.ID == deviceInfo.GetUniqueId() && string.IsNullOrWhiteSpace(md.MOBILE_ID));
+            return packet;
+        }
+
+        #endregion
+
+        #region Sync IncomingValidSerialisedKeys
+
+        /// <summary>
+        /// Only called on transition. Pending upon transition,
+        /// remove from list upon success, mark failed upon failure.
+        /// Ensure you validate on the device if information already exists.
+        /// </summary>
+        public static IEnumerable<EntitySyncResult> SyncEntityChanges(DeviceInfo deviceInfo, IEnumerable<PendingEntitySync> changes)
+        {
+            var results = new List<EntitySyncResult>();
+
+            // An empty list is returned for missing input or a device of another type, so callers
+            // see no results and no failure.
+            if (changes == null || !changes.Any() || deviceInfo == null ||
+                deviceInfo.GetDeviceType() != DeviceType.CyvoLin)
+                return results;
+
+            // Without a persisted connection there is no logger to report through, so null is
+            // returned rather than an empty result list.
+            if (!PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.GetUniqueId(), out var active)) return null;
+
+            MobileAccessIntegration mac = ConnectionManager.GetConnection(deviceInfo);
+            active.Logger.Log($"Processing {changes.Count()} Entity changes for '{deviceInfo.GetName()}'", LogLevel.Verbose);
+
+            foreach (var change in changes)
+            {
+                var syncResult = PluginDescriptor.PluginInformation.EntityChange.CreateResult();
+
+                syncResult.SetPendingEntitySync(change);
+                syncResult.SetDescription(change.GetDescription());
+                syncResult.SetEntitySki(change.GetEntitySki());
+                // Each change starts as successful and is only downgraded by the catch below, so a
+                // skipped non-user DTO still counts as a success.
+                syncResult.SetSuccessful(true);
+
+                var syncResultRef = syncResult; // Close over so we can use it in nested function calls without errors.
+
+                try
+                {
+                    //process the dto
+
+                    ProcessEntityChange(deviceInfo, change, mac, active.Logger);
+                }
+                catch (Exception ex)
+                {
+                    syncResultRef.SetSuccessful(false);
+                    var warning = PluginDescriptor.PluginInformation.EntitySyncWarning.CreateWarning();
+                    warning.SetErrorType(ErrorType.Error);
+                    warning.SetErrorCode($"Error Processing Entity Change");
+                    warning.SetErrorMessage(ex.Message);
+                    syncResultRef.SetWarning(warning);
+                    active.Logger.Log(ex, $"Error Processing Entity Changes for {change.GetDescription()} on '{deviceInfo?.GetName()}'", LogLevel.Warning);
+                }
+
+                results.Add(syncResult);
+            }
+
+            return results;
+        }
+
+        private static void ProcessEntityChange(DeviceInfo deviceInfo, PendingEntitySync change, MobileAccessIntegration mac, LoggingOracle mobileAccessLog)
+        {
+            // Deletion is checked before the DTO cast because a delete carries the empty-string
+            // DTO from ConvertToDTO, which would fail the cast and be skipped.
+            if (TryRevokeMobileCredentials(deviceInfo, change, mac, mobileAccessLog)) return;
+
+            if (!(change.GetDto() is MobileAccessDto dto))
+                return;
+
+            try
+            {
+                // Clearing takes priority over sending email when both flags are set.
+                if (dto.ClearMobileCredential)
+                    mac.RevokeCredentials(change.GetEntitySki(), mobileAccessLog);
+                else if (dto.SendEmail)
+                    mac.ValidateCredentialHolders(change.GetEntitySki(), mobileAccessLog);
+            }
+            catch (Exception e)
+            {
+                // Device failures are rethrown with context and become the warning recorded by
+                // SyncEntityChanges.
+                throw PluginDescriptor.FailureOfDevice(ErrorType.ErrorWithProcess, $"Failed to Modify User", $"Process Entity Change for {deviceInfo.GetName()} encounted an error modifying user: {dto.Description} :{e}");
+            }
+        }
+
+        private static bool TryRevokeMobileCredentials(DeviceInfo deviceInfo, PendingEntitySync change, MobileAccessIntegration mac, LoggingOracle mobileAccessLog)
+        {
+            if (!change.IsDelete())
+                return false;
+
+            try
+            {
+                mac.DeleteCredentialHolders(change.GetEntitySki(), mobileAccessLog);
+            }
+            catch (Exception e)
+            {
+                throw PluginDescriptor.FailureOfDevice(ErrorType.ErrorWithProcess, $"Failed to Revoke User Credential", $"Process Entity Change for {deviceInfo.GetName()} encounted an error revoking user's credentials :{e}");
+            }
+
+            // True tells ProcessEntityChange the delete was handled, so no revoke or validate
+            // follows.
+            return true;
+        }
+
+        #endregion
+    }
+}

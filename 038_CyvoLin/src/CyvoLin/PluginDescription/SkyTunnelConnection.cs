@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Skytunnel.Common;
+using IXLAVO.Skytunnel.Common.Messages;
+
+namespace CyvoLin.PluginDescription;
+
+/// <summary>
+/// Cloud tunnel client bound to one device serial number, raising mobile-access messages to
+/// subscribers.
+/// </summary>
+public class SkytunnelConnection : SkytunnelClientConnectionBase
+{
+    private readonly string _serialNumber;
+    public SkytunnelConnection(IEnumerable<SkytunnelEndpoint> endpoints, bool autoConnectWhenDisconnected, string serialNumber) : base(endpoints, autoConnectWhenDisconnected)
+    {
+        _serialNumber = serialNumber;
+    }
+
+    public string SerialNumber 
+    {
+        get => _serialNumber;
+    }
+
+    /// <summary>
+    /// The connection request is sent only after the handshake completes, announcing the protocol
+    /// version and application identity.
+    /// </summary>
+    protected override void OnHandshakeComplete()
+    {
+        var na = new NewConnectionRequest();
+        na.SetConnectionType(NewConnectionRequest.ConnectionTypes.ProductProtocol);
+        na.SetProtocolVersion(ProtocolVersion.ToString("D"));
+        na.SetApplicationGuid(this.GetUpdatedProductVersionGuid());
+        na.AddRequiredProperty(NewConnectionRequest.PropertyKeys.TechnologyName, this.GetUpdatedProductVersionGuid());
+
+        var cm = na;
+
+        this.SendMessage(SKY_MESSAGE_TYPE.NEW_CONNECTION_REQUEST, cm.ToBytes());
+    }
+
+    protected override void OnSkyMessage(BaseMessage message)
+    {
+        // Only mobile-access messages are forwarded; every other message type is dropped here.
+        if (message.MessageType == SKY_MESSAGE_TYPE.IR_MOBILE_ACCESS_EX)
+        {
+
+
+            OnGenericMessageReceived((MAMessage)message);
+
+        }
+
+    }
+
+    protected override void OnConnected()
+    {
+    }
+
+    protected override void OnDisconnected()
+    {
+    }
+
+    protected override void OnSkyTunnelPacket(SkytunnelPacket skyPacket)
+    {
+    }
+
+    private void OnGenericMessageReceived(MAMessage e)
+    {
+        // Copying into a null-conditional call avoids a failure when no handler is attached.
+        GenericMessageReceived?.Invoke(this, e);
+    }
+
+    public event EventHandler<MAMessage> GenericMessageReceived;
+
+}

@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+using InsightInterfaceW;
+using IRInterface;
+
+namespace InsightInterfaceW
+{
+	/// <summary>
+	/// Enumerator over an InsightDoorListsW, built on the shared generic enumerator.
+	/// </summary>
+	[ClassInterface(ClassInterfaceType.None)]
+	[ComVisible(false)]
+	internal class DoorListsEnum : InsightEnumerator<InsightDoorListsW, InsightDoorListW>
+	{
+		public DoorListsEnum(InsightDoorListsW doorlists)
+			: base(doorlists)
+		{
+		}
+	}
+
+}

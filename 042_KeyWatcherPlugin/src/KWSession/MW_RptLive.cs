@@ -1,0 +1,13 @@
+namespace KeyWatcherPlugin.KWSession {
+    using System.Runtime.Serialization;
+    using System;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="MorseWatchman", Name="MW_RptLive")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(KeyWatcherPlugin.KWSession.MW_RptLiveKeyStatus))]
+    [System.SerializableAttribute()]
+    public class MW_RptLive : KeyWatcherPlugin.KWSession.MW_RptObjs {
+    }
+}

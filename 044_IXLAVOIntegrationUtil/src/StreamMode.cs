@@ -1,0 +1,12 @@
+namespace IXLAVO.Integration.Util
+{
+    public enum StreamMode
+    {
+        /// <summary>
+        /// None is the default value, meaning neither live nor recorded streaming.
+        /// </summary>
+        None,
+        Live,
+        Playback
+    }
+}

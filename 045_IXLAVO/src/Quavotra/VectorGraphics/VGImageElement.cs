@@ -1,0 +1,18 @@
+using IXLAVO.Quavotra.DbObjects.Schematics;
+using System;
+using System.IO.Compression;
+using System.Security.Cryptography;
+
+namespace IXLAVO.Quavotra.VectorGraphics
+{
+    public class VGImageElement : VGElement
+    {
+        /// <summary>
+        /// Sets ElementType to the class name after the base constructor has run.
+        /// </summary>
+        public VGImageElement(Guid id) : base(id)
+        {
+            m_elementFormat.ElementType = "VGImageElement";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace IXLAVO.Quavotra.VectorGraphics
+{
+    /// <summary>
+    /// Derives directly from VGElement, not from VGShapeElement.
+    /// </summary>
+    public class VGLabelElement : VGElement
+    {
+        public VGLabelElement(Guid id) : base(id)
+        {
+            m_elementFormat.ElementType = "VGLabelElement";
+        }
+    }
+}

@@ -1,0 +1,422 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Alert;
+using IXLAVO.Integriti.DbObjects.GuardTour;
+using IXLAVO.Integriti.DbObjects.Permissions;
+using IXLAVO.Integriti.DbObjects.Reports;
+using IXLAVO.Integriti.Integration.Client;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.ORM;
+
+namespace App.Schematics
+{
+	public partial class ActionMenuRegistry : RegistryBase
+	{
+		#region Nested types
+		
+		private sealed partial class DelegateCache
+		{
+			/// <summary>
+			/// Menu availability check: the action is offered only when the session's feature
+			/// permissions grant SendAction. The selected object is not inspected. The predicate is
+			/// created on first use and cached in SendActionFilterFirst, so later checks reuse the
+			/// same delegate.
+			/// </summary>
+			internal bool HasSendActionPermission(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterFirst ?? (SendActionFilterFirst = Instance.IsSendActionGranted));
+			}
+			
+			internal bool IsSendActionGranted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.SendAction;
+			}
+			
+			internal void RunFloorLiftRestore(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> objects = items;
+				// OnAssert is set to ActionPredicate.Always, so the restore is sent without any
+				// condition on the target's current state.
+				IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction restoreAction = new IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction{OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Always};
+				ActionHelpers.ApplyFloorLiftActionToLists(objects,restoreAction);
+			}
+			
+			internal bool CanSupportFloorLiftRestore(IXLAVO.ORM.DBObject dbObject)
+			{
+				// Both the permission and the controller must pass. The permission is checked
+				// first, so without SendAction the controller support query is never made and the
+				// result is false.
+				if(ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterSecond ?? (SendActionFilterSecond = Instance.IsSendActionEnabled)))
+				{
+					IXLAVO.ORM.DBObject target = dbObject;
+					// The probe action has to match the one RunFloorLiftRestore sends, an
+					// Always-predicate restore. Otherwise the menu could be enabled for objects
+					// whose controller rejects the action that is actually sent.
+					IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction restoreAction = new IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction{OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Always};
+					return IXLAVO.Integriti.Integration.Client.Util.CanSupportControllerAction(target,restoreAction);
+				}
+				return false;
+			}
+			
+			internal bool IsSendActionEnabled(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.SendAction;
+			}
+			
+			internal void ProcessLiftView(IXLAVO.ORM.DBObject dbObject)
+			{
+				// The "as" cast yields null for any object that is not a LiftView. Whatever
+				// ShowLiftView does with null then applies, because no exception is raised here.
+				ClientMetadataHolder.Instance.ShowLiftView(dbObject as IXLAVO.Integriti.DbObjects.LiftView);
+			}
+			
+			internal void ProcessMusterViewPrimary(IXLAVO.ORM.DBObject dbObject)
+			{
+				// Primary and Secondary differ only in the FindOptions action type passed on. The
+				// view shown is the same.
+				ClientMetadataHolder.Instance.ShowMusterView(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Primary));
+			}
+			
+			internal void ProcessMusterViewSecondary(IXLAVO.ORM.DBObject dbObject)
+			{
+				ClientMetadataHolder.Instance.ShowMusterView(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Secondary));
+			}
+			
+			internal bool CanSendActionOnObject(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterThird ?? (SendActionFilterThird = Instance.IsSendActionPermitted));
+			}
+			
+			internal bool IsSendActionPermitted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.SendAction;
+			}
+			
+			internal bool HasSendActionAccess(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterFourth ?? (SendActionFilterFourth = Instance.IsSendActionAccessible));
+			}
+			
+			internal bool IsSendActionAccessible(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.SendAction;
+			}
+			
+			internal void ProcessBatchPrimary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Primary));
+			}
+			
+			internal void ProcessBatchSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Secondary));
+			}
+			
+			internal void ProcessBatchAlternate(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				// This sends the same call as ProcessBatchPrimary. The two are kept as separate
+				// handlers so each menu entry keeps its own delegate.
+				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Primary));
+			}
+			
+			internal void ProcessBatchAlternateSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Secondary));
+			}
+			
+			internal void ProcessDbObjectFilter(IXLAVO.ORM.DBObject dbObject)
+			{
+				ClientMetadataHolder.Instance.ShowObjectFilter(dbObject as IXLAVO.Integriti.DbObjects.DBObjectFilter);
+			}
+			
+			internal void SyncCards(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				// OfType drops anything in the selection that is not a Card, so a mixed selection
+				// prints only its cards. A selection with no cards passes an empty sequence.
+				CardPhotoPreviewForm.PrintCards(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.Card>(items));
+			}
+			
+			internal void SyncCard(IXLAVO.ORM.DBObject dbObject)
+			{
+				ActionHelpers.SendExternalCredentials(dbObject as IXLAVO.Integriti.DbObjects.Card);
+			}
+			
+			internal bool HasExternalCredentials(IXLAVO.ORM.DBObject dbObject)
+			{
+				// This is true only for a Card that has at least one external credential with
+				// CanSendCredential set. Non-card objects and cards without sendable credentials
+				// return false.
+				if(dbObject is IXLAVO.Integriti.DbObjects.Card card)
+				{
+					return System.Linq.Enumerable.Any<IXLAVO.Integriti.DbObjects.ExternalCredentialData>(card.ExternalCredentials,CredentialSendFilter ?? (CredentialSendFilter = Instance.IsCredentialSendable));
+				}
+				return false;
+			}
+			
+			internal bool IsCredentialSendable(IXLAVO.Integriti.DbObjects.ExternalCredentialData credential)
+			{
+				return credential.CanSendCredential;
+			}
+			
+			internal bool IsAlertNotInStateTwo(IXLAVO.ORM.DBObject alert)
+			{
+				// This is a direct cast, so it throws InvalidCastException for a non-Alert. It
+				// must only be wired to menus whose items are Alerts. Any state other than Closed
+				// counts as actionable.
+				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
+			}
+			
+			internal void ProcessAlert(IXLAVO.ORM.DBObject dbObject)
+			{
+				AlertSummaryForm.ShowForAlert(dbObject as IXLAVO.Integriti.DbObjects.Alert.Alert);
+			}
+			
+			internal void ProcessAlertSecondary(IXLAVO.ORM.DBObject dbObject)
+			{
+				AlertResponseForm.ShowForAlert(dbObject as IXLAVO.Integriti.DbObjects.Alert.Alert);
+			}
+			
+			internal bool HasResponsePlanLicense(IXLAVO.ORM.DBObject dbObject)
+			{
+				if(dbObject is IXLAVO.Integriti.DbObjects.Alert.Alert alert)
+				{
+					// A response plan is needed before licensing matters. An alert with no
+					// definition, or a definition without a plan, gives false without consulting
+					// the licence.
+					if(alert.AlertDefinition?.ResponsePlan != null)
+					{
+						// The licence is read from the current session's SoftwareLicenseInfo on
+						// every call, so changes to it are picked up the next time the menu is
+						// evaluated.
+						return LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo,IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans);
+					}
+				}
+				return false;
+			}
+			
+			internal bool IsAlertStateNotTwoForRule(IXLAVO.ORM.DBObject alert)
+			{
+				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
+			}
+			
+			internal bool IsAlertStateNotTwoForSelection(IXLAVO.ORM.DBObject alert)
+			{
+				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
+			}
+			
+			internal bool IsAlertStateNotTwoForExport(IXLAVO.ORM.DBObject alert)
+			{
+				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
+			}
+			
+			internal bool IsAlertStateNotTwoForFilter(IXLAVO.ORM.DBObject alert)
+			{
+				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
+			}
+			
+			internal bool IsAlertStateNotTwoForRetry(IXLAVO.ORM.DBObject alert)
+			{
+				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
+			}
+			
+			internal void ProcessAlertTimestamp(IXLAVO.ORM.DBObject dbObject)
+			{
+				// Footage is looked up around the alert's creation time. For a non-Alert the "?."
+				// makes the time null, which matches the call in ProcessEntryWithoutTimestamp.
+				ActionHelpers.ShowAssociatedCctvFootage(new System.Collections.Generic.List<IXLAVO.ORM.DBObject>{dbObject},(dbObject as IXLAVO.Integriti.DbObjects.Alert.Alert)?.DateTimeCreated,new FindOptions(ActionType2.Primary));
+			}
+			
+			internal void ProcessBatchWithTimeout(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				// Items are zoomed with Primary options and the fixed value 25, the same as
+				// ProcessBatchWithTimeoutAlternate.
+				ActionHelpers.ZoomToItemsOnSchematicsMap(items,new FindOptions(ActionType2.Primary),25);
+			}
+			
+			internal bool CanCreateEvidenceItemRights(IXLAVO.ORM.DBObject dbObject)
+			{
+				// This is a type-level check: it asks whether the operator may create EvidenceItem
+				// records at all. It does not depend on the selected object.
+				return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(IXLAVO.Integriti.DbObjects.EvidenceItem)).Create;
+			}
+			
+			internal void ProcessGVarBatch(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				// Each invocation gets a new GVarAction, so settings from one run do not carry
+				// into the next.
+				ActionHelpers.SetGeneralVariableValue(items,new IXLAVO.Integriti.DbObjects.GVarAction());
+			}
+			
+			internal bool HasSendActionRights(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterFifth ?? (SendActionFilterFifth = Instance.IsSendActionRightsGranted));
+			}
+			
+			internal bool IsSendActionRightsGranted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.SendAction;
+			}
+			
+			internal void ProcessReportDefinition(IXLAVO.ORM.DBObject dbObject)
+			{
+				ReportProcessor.RunReport(dbObject as IXLAVO.Integriti.DbObjects.Reports.ReportDefinition);
+			}
+			
+			internal void ProcessChallengeDefinition(IXLAVO.ORM.DBObject dbObject)
+			{
+				ClientMetadataHolder.Instance.ShowChallengeDefinition(dbObject as IXLAVO.Integriti.DbObjects.ChallengeDefinition);
+			}
+			
+			internal void ProcessGuardTourDefinition(IXLAVO.ORM.DBObject dbObject)
+			{
+				ClientMetadataHolder.Instance.ShowGuardTourDefinition(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
+			}
+			
+			internal void ProcessGuardTourDefinitionSecondary(IXLAVO.ORM.DBObject dbObject)
+			{
+				ActionHelpers.ExecuteGuardTour(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
+			}
+			
+			internal void StopGuardTour(IXLAVO.ORM.DBObject dbObject)
+			{
+				// The cast throws for anything that is not a GuardTourInstance. The tour is
+				// addressed by ID, so the server acts on whatever instance has that ID at call
+				// time.
+				ClientContext.ClientSession.Services.GuardTourServices.StopTour(((IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance)dbObject).ID,true);
+			}
+			
+			internal void ReassignGuardTourStepGroup(IXLAVO.ORM.DBObject dbObject)
+			{
+				// The instance's own TourStepGroup is passed as the starting group for the
+				// summary.
+				GuardTourSummaryForm.ShowSummary((IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance)dbObject,((IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance)dbObject).TourStepGroup);
+			}
+			
+			internal void SkipGuardTourStep(IXLAVO.ORM.DBObject dbObject)
+			{
+				// The service call receives only the ID. Which step comes next is resolved by
+				// GuardTourServices, not here.
+				ClientContext.ClientSession.Services.GuardTourServices.SkipToNextStep(((IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance)dbObject).ID);
+			}
+			
+			internal void ProcessEntryWithoutTimestamp(IXLAVO.ORM.DBObject dbObject)
+			{
+				// A null time is passed explicitly, so no creation timestamp is used for the
+				// footage lookup.
+				ActionHelpers.ShowAssociatedCctvFootage(new System.Collections.Generic.List<IXLAVO.ORM.DBObject>{dbObject},default(System.DateTimeOffset?),new FindOptions(ActionType2.Primary));
+			}
+			
+			internal void ProcessBatchWithTimeoutAlternate(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ActionHelpers.ZoomToItemsOnSchematicsMap(items,new FindOptions(ActionType2.Primary),25);
+			}
+			
+			internal void SyncReviewDbs(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				// Only ReviewDB items in the selection are acted on. The other review database
+				// handlers filter the selection the same way.
+				ActionHelpers.EnableReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
+			}
+			
+			internal bool HasServerAdminRights(IXLAVO.ORM.DBObject dbObject)
+			{
+				// Every review database operation (enable, disable, delete, quota, reprocess) is
+				// gated on CanAdministerServers. Each gate caches its own delegate field.
+				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterFirst ?? (ServerAdminFilterFirst = Instance.IsServerAdminGranted));
+			}
+			
+			internal bool IsServerAdminGranted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.CanAdministerServers;
+			}
+			
+			internal void ProcessReviewDbsSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ActionHelpers.DisableReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
+			}
+			
+			internal bool HasServerAdminAccess(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterSecond ?? (ServerAdminFilterSecond = Instance.IsServerAdminAccessible));
+			}
+			
+			internal bool IsServerAdminAccessible(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.CanAdministerServers;
+			}
+			
+			internal void ProcessReviewDbsTertiary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ActionHelpers.DeleteReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
+			}
+			
+			internal bool HasServerAdminControl(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterThird ?? (ServerAdminFilterThird = Instance.IsServerAdminControllable));
+			}
+			
+			internal bool IsServerAdminControllable(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.CanAdministerServers;
+			}
+			
+			internal void ProcessReviewDbsQuaternary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ActionHelpers.SetReviewDbQuota(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
+			}
+			
+			internal bool HasServerAdminPrivilege(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterFourth ?? (ServerAdminFilterFourth = Instance.IsServerAdminPrivileged));
+			}
+			
+			internal bool IsServerAdminPrivileged(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.CanAdministerServers;
+			}
+			
+			internal void ProcessReviewDbsQuinary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			{
+				ActionHelpers.ReProcessReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
+			}
+			
+			internal bool HasServerAdminAuthority(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterFifth ?? (ServerAdminFilterFifth = Instance.IsServerAdminAuthorized));
+			}
+			
+			internal bool IsServerAdminAuthorized(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
+			{
+				return permissions.CanAdministerServers;
+			}
+			
+			internal void ProcessEvidenceItem(IXLAVO.ORM.DBObject dbObject)
+			{
+				ActionHelpers.OpenEvidenceFile(dbObject as IXLAVO.Integriti.DbObjects.EvidenceItem);
+			}
+			
+			internal void ProcessEvidenceItemSecondary(IXLAVO.ORM.DBObject dbObject)
+			{
+				ActionHelpers.SaveEvidenceAs(dbObject as IXLAVO.Integriti.DbObjects.EvidenceItem);
+			}
+			
+			/// <summary>
+			/// This is an unconditional predicate for menu entries that have no permission or state
+			/// requirement.
+			/// </summary>
+			internal bool AlwaysAllow()
+			{
+				return true;
+			}
+			
+			internal bool CanCreateEvidenceItem(IXLAVO.ORM.DBObject dbObject)
+			{
+				return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(IXLAVO.Integriti.DbObjects.EvidenceItem)).Create;
+			}
+		}
+		
+		#endregion
+	}
+}

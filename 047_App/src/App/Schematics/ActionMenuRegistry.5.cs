@@ -1,0 +1,119 @@
+namespace App.Schematics
+{
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Drawing;
+
+    using global::IXLAVO.Integriti.DbObjects;
+    using global::IXLAVO.Integriti.DbObjects.Alert;
+    using Size = System.Drawing.Size;
+
+    public partial class ActionMenuRegistry : RegistryBase
+    {
+        public void InitializeHost()
+        {
+            bootstrapper = new CustomEnhancementMenuBuilder(this);
+            bootstrapper.RequestRefresh();
+        }
+
+        #region Integriti Object Images
+        /// <summary>
+        /// Images16x16 and Images32x32 are rebuilt side by side, so position N holds the same
+        /// entity type at both sizes. Only the 16x16 index is stored on the entity, and the large
+        /// list relies on this parallel order to match.
+        /// </summary>
+        private void BuildImageLists()
+        {
+            Images16x16 = new DevExpress.Utils.ImageCollection();
+            Images32x32 = new DevExpress.Utils.ImageCollection();
+
+            foreach (var t in entityMap.Values)
+            {
+                // Each image is keyed by EntityType.Name as well as by its position, so callers
+                // can look it up either way.
+                var imageIndex16x16 = Images16x16.Images.Add(t.ClientResource16x16, t.EntityType.Name);
+                Images32x32.Images.Add(t.ClientResource32x32, t.EntityType.Name);
+                // The entity keeps the index it was given, which depends on the order
+                // entityMap.Values is enumerated. Adding or skipping an entry shifts the index of
+                // every entity after it.
+                t.ImageIndex = imageIndex16x16;
+            }
+
+            // Several actions deliberately share one image, such as the lift actions, the aux list
+            // actions and the NotUsed_* slots. Each action must still be added only once here,
+            // because a second Add for the same ActionType depends on how ImageCache handles
+            // duplicates.
+            var actionImages = new ImageCache<ActionType>();
+            actionImages.Add(ActionType.SetArea, ImageResources.DBEdit_Area);
+            actionImages.Add(ActionType.SetAreaList, ImageResources.DBEdit_AreaList);
+            actionImages.Add(ActionType.SetAux, ImageResources.DBEdit_Auxiliary);
+            actionImages.Add(ActionType.SetAuxList, ImageResources.DBEdit_AuxilaryList);
+            actionImages.Add(ActionType.SetDoor, ImageResources.DBEdit_Door);
+            actionImages.Add(ActionType.SetDoorList, ImageResources.DBEdit_DoorList);
+            actionImages.Add(ActionType.SetInput, ImageResources.DBEdit_Input);
+            actionImages.Add(ActionType.SetGeneralVariable, ImageResources.DBEdit_GeneralVariable);
+            actionImages.Add(ActionType.SetGeneralTimer, ImageResources.DBEdit_GeneralTimer);
+            actionImages.Add(ActionType.SetLift, ImageResources.DBEdit_Lift_Floor_16x16);
+            actionImages.Add(ActionType.LockLift, ImageResources.DBEdit_Lift_Floor_16x16);
+            actionImages.Add(ActionType.SetLiftList, ImageResources.DBEdit_Lift_Floor_List_16x16);
+            actionImages.Add(ActionType.RunLift, ImageResources.DBEdit_Lift_Floor_List_16x16);
+            actionImages.Add(ActionType.ActivateLiftCarLight, ImageResources.DBEdit_Lift_Floor_16x16);
+            actionImages.Add(ActionType.PulseAux, ImageResources.DBEdit_Auxiliary);
+            actionImages.Add(ActionType.PulseAuxList, ImageResources.DBEdit_AuxilaryList);
+            actionImages.Add(ActionType.LatchAuxList, ImageResources.DBEdit_AuxilaryList);
+            actionImages.Add(ActionType.NotUsed_28, ImageResources.DBEdit_Input);
+            actionImages.Add(ActionType.SetUser, ImageResources.DBEdit_User);
+            actionImages.Add(ActionType.SetUserList, ImageResources.DBEdit_User);
+            actionImages.Add(ActionType.NotUsed_14, ImageResources.DBEdit_Input);
+            actionImages.Add(ActionType.NotUsed_15, ImageResources.DBEdit_Alert_16x16);
+            actionImages.Add(ActionType.SetAircon, ImageResources.DBEdit_Aircon_16x16);
+            actionImages.Add(ActionType.SetAirconList, ImageResources.DBEdit_Aircon_16x16);
+            actionImages.Add(ActionType.SetMacro, ImageResources.DBEdit_Macro);
+            actionImages.Add(ActionType.NotUsed_20, ImageResources.DBEdit_Input);
+            actionImages.Add(ActionType.NotUsed_21, ImageResources.DBEdit_CommsTask);
+            actionImages.Add(ActionType.NotUsed_22, ImageResources.DBEdit_User);
+            actionImages.Add(ActionType.SetAlert, ImageResources.DBEdit_Alert_16x16);
+            actionImages.Add(ActionType.NotUsed_30, ImageResources.Ribbon_Page_Administration);
+            actionImages.Add(ActionType.SetController, ImageResources.DBEdit_Controller);
+            actionImages.Add(ActionType.SetDoorLock, ImageResources.DBEdit_Door);
+            actionImages.Add(ActionType.SetLocker, ImageResources.DBEdit_Locker_16x16);
+            actionImages.Add(ActionType.NotUsed_34, ImageResources.DBEdit_GeneralTimer);
+            actionImages.Add(ActionType.NotUsed_35, ImageResources.DBEdit_Warning);
+            actionImages.Add(ActionType.SetLocation, ImageResources.DBEdit_Location_16x16);
+            actionImages.Add(ActionType.NotUsed_37, ImageResources.DBEdit_Reader_16x16);
+            actionImages.Add(ActionType.SetFloor, ImageResources.DBEdit_Lift_Floor_16x16);
+            actionImages.Add(ActionType.NotUsed_38, ImageResources.DBEdit_Reader_16x16);
+            // The finished cache is published only after every entry has been added, so readers of
+            // ActionImages never see a cache that is partly filled.
+            ActionImages = actionImages;
+
+            var readerImages = new ImageCache<ReaderHardwareType>();
+            // The communication-handler resource is converted to a 16x16 bitmap here instead of
+            // being added directly. This keeps the reader entries the same size as the other 16x16
+            // icons in this cache.
+            readerImages.Add(ReaderHardwareType.Reader, ActionHelpers.ToBitmap(ImageResources.DBEdit_CommunicationHandler, new Size(16, 16)));
+            readerImages.Add(ReaderHardwareType.ReaderFixed, ActionHelpers.ToBitmap(ImageResources.DBEdit_CommunicationHandler, new Size(16, 16)));
+            readerImages.Add(ReaderHardwareType.Card, ImageResources.DBEdit_Card_16x16);
+            readerImages.Add(ReaderHardwareType.LCD, ImageResources.DBEdit_LCDTerminal_16x16);
+            readerImages.Add(ReaderHardwareType.CardFormat, ImageResources.DBEdit_CardFormat_16x16);
+            readerImages.Add(ReaderHardwareType.BLE, ImageResources.DBEdit_Card_16x16);
+            // Reader hardware types that are not listed above have no image in this cache.
+            ReaderImages = readerImages;
+        }
+
+        private void BuildAlertImages()
+        {
+            // Every alert icon type currently maps to the same generic alert image, so the icon
+            // choice does not change what is shown through this cache.
+            var alertImages = new ImageCache<AlertDefinition.IconType>();
+            alertImages.Add(AlertDefinition.IconType.Arrow_Down, ImageResources.DBEdit_Alert_16x16);
+            alertImages.Add(AlertDefinition.IconType.Arrow_Left, ImageResources.DBEdit_Alert_16x16);
+            alertImages.Add(AlertDefinition.IconType.Arrow_Right, ImageResources.DBEdit_Alert_16x16);
+            alertImages.Add(AlertDefinition.IconType.Arrow_Up, ImageResources.DBEdit_Alert_16x16);
+            alertImages.Add(AlertDefinition.IconType.Cross_Circle, ImageResources.DBEdit_Alert_16x16);
+            alertImages.Add(AlertDefinition.IconType.Dot, ImageResources.DBEdit_Alert_16x16);
+            AlertImages = alertImages;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,337 @@
+using System;
+using System.Collections.Generic;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.DbObjects.Permissions;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.ORM;
+
+namespace App.Schematics
+{
+    public partial class ActionMenuRegistry : RegistryBase
+    {
+        [Serializable]
+        private sealed partial class DelegateCache
+        {
+            /// <summary>
+            /// The cast yields null when the object is not an IntegratedDeviceEndpoint, and that
+            /// null is passed straight to the integration utility.
+            /// </summary>
+            internal bool IsIntercomDoorCommandAllowed(DBObject actionableObject) =>
+                IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomDoorCommand(actionableObject as IntegratedDeviceEndpoint);
+
+            /// <summary>
+            /// Passes a null preset to GoToPresetOnDevice; a non-IntegratedDevice becomes a null
+            /// device.
+            /// </summary>
+            internal void RefreshIntegratedDevice(DBObject dbObject) =>
+                ActionHelpers.GoToPresetOnDevice(dbObject as IntegratedDevice, null);
+
+            internal bool CanSendDeviceToPtz(DBObject actionableObject)
+            {
+                var device = actionableObject as IntegratedDevice;
+                return IXLAVO.Integriti.Integration.Client.Util.CanSendDeviceToPtzPreset(device);
+            }
+
+            /// <summary>
+            /// A null timestamp with the Primary find option is passed when showing footage for the
+            /// selection.
+            /// </summary>
+            internal void ApplyDeviceAction(IEnumerable<DBObject> objects) =>
+                ActionHelpers.ShowAssociatedCctvFootage(objects, default(DateTimeOffset?), new FindOptions(ActionType2.Primary));
+
+            /// <summary>
+            /// Zooms the schematics map to the selected items, passing 25 as the final argument
+            /// together with the Primary find option.
+            /// </summary>
+            internal void ApplyDeviceActionWithTimeout(IEnumerable<DBObject> objects) =>
+                ActionHelpers.ZoomToItemsOnSchematicsMap(objects, new FindOptions(ActionType2.Primary), 25u);
+
+            internal void ProcessIntercomDevice(DBObject actionableObject) =>
+                ClientMetadataHolder.Instance.ShowIntercom(actionableObject as IntegratedDevice);
+
+            internal bool IsIntercomCallQueueVisible(DBObject actionableObject) =>
+                IXLAVO.Integriti.Integration.Client.Util.CanShowIntercomCallQueue(actionableObject as IntegratedDevice);
+
+            internal void ShowIntercomCallQueue(DBObject actionableObject) =>
+                ActionHelpers.InitialiseIntercomCallForDevice(actionableObject as IntegratedDevice);
+
+            /// <summary>
+            /// Enabled only when the integration utility allows the Answer command for the device.
+            /// </summary>
+            internal bool CanAnswerIntercomCall(DBObject actionableObject)
+            {
+                return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
+                    actionableObject as IntegratedDevice,
+                    InterfaceTypes.IntercomCommand.Answer);
+            }
+
+            /// <summary>
+            /// Plays intercom call answer command
+            /// </summary>
+            /// <param name="dbObject"></param>
+            internal void AnswerIntercomCallForDevice(DBObject dbObject) =>
+                IXLAVO.Integriti.Integration.Client.Util.AnswerIntercomCall(dbObject as IntegratedDevice);
+
+            /// <summary>
+            /// Enabled only when the integration utility allows the End command for the device.
+            /// </summary>
+            internal bool CanEndIntercomCall(DBObject actionableObject)
+            {
+                return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
+                    actionableObject as IntegratedDevice,
+                    InterfaceTypes.IntercomCommand.End);
+            }
+
+            /// <summary>
+            /// Plays intercom call end command
+            /// </summary>
+            /// <param name="dbObject"></param>
+            internal void EndIntercomCallForDevice(DBObject dbObject) =>
+                IXLAVO.Integriti.Integration.Client.Util.EndIntercomCall(dbObject as IntegratedDevice);
+
+            /// <summary>
+            /// Checks the Call command rather than Answer or End.
+            /// </summary>
+            internal bool CanPerformIntercomCommandFour(DBObject actionableObject)
+            {
+                return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
+                    actionableObject as IntegratedDevice,
+                    InterfaceTypes.IntercomCommand.Call);
+            }
+
+            /// <summary>
+            /// Opens the layout with the Primary find option and no timestamp.
+            /// </summary>
+            internal void ApplyCctvLayoutAction(DBObject dbObject) =>
+                ActionHelpers.ShowCctvLayout(dbObject as CCTVLayout, default(DateTimeOffset?), new FindOptions(ActionType2.Primary));
+
+            /// <summary>
+            /// Differs from the primary handler only by the Secondary find option.
+            /// </summary>
+            internal void ApplyCctvLayoutSecondaryAction(DBObject dbObject) =>
+                ActionHelpers.ShowCctvLayout(dbObject as CCTVLayout, default(DateTimeOffset?), new FindOptions(ActionType2.Secondary));
+
+            /// <summary>
+            /// Menu handler that makes the chosen layout set the current one; any object that is
+            /// not an EditorLayoutSet is ignored without error.
+            /// </summary>
+            internal void SetCurrentLayoutSetId(DBObject dbObject)
+            {
+                if(dbObject is EditorLayoutSet ls)
+                {
+                    // Only a positive ID is written to the store, so a layout set whose ID is zero
+                    // or negative leaves the current selection unchanged.
+                    if(ls.ID > 0)
+                        LayoutContext.LayoutSetStore.CurrentLayoutSetID = ls.ID;
+                }
+            }
+
+            /// <summary>
+            /// The selected object is ignored; the answer depends only on the session's
+            /// permissions, through FirstMatch with the predicate below.
+            /// </summary>
+            internal bool CanSendPinsPermission(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendPinsPermitted);
+
+            internal bool IsSendPinsPermitted(FeaturePermissions c) => c.CanSendPINs;
+
+            internal bool CanGrantAmnesty(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsGrantAmnestyAllowed);
+
+            internal bool IsGrantAmnestyAllowed(FeaturePermissions c) => c.AllowGrantAmnestyFromContextMenu;
+
+            /// <summary>
+            /// Opens the activity report for the selected objects, passing true as the form's flag;
+            /// the Disable handler below is identical apart from passing false.
+            /// </summary>
+            internal void EnableDbObjects(IEnumerable<DBObject> objects)
+            {
+                ActivityReportForm.ShowActivityReport(objects, true);
+            }
+
+            internal void DisableDbObjects(IEnumerable<DBObject> objects)
+            {
+                ActivityReportForm.ShowActivityReport(objects, false);
+            }
+
+            internal bool CanImportDataPermission(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsImportDataAllowed);
+
+            internal bool IsImportDataAllowed(FeaturePermissions c) => c.CanImportData;
+
+            /// <summary>
+            /// Tests CanImportData just as the primary import check does, so both import entries
+            /// are always enabled or disabled together.
+            /// </summary>
+            internal bool CanImportDataSecondary(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsImportDataSecondaryAllowed);
+
+            internal bool IsImportDataSecondaryAllowed(FeaturePermissions c) => c.CanImportData;
+
+            /// <summary>
+            /// Sets the selected areas armed instantly with the EntryDelay predicate; the handler
+            /// below differs only by the UserSpecified predicate.
+            /// </summary>
+            internal void SendAreaActionOnAssertOne(IEnumerable<DBObject> dbObjects)
+            {
+                // A new AreaAction is built on every click, so no option chosen on one invocation
+                // carries over to the next.
+                var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetArmedInstant, OnAssert = ActionPredicate.EntryDelay};
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            /// <summary>
+            /// Every area, area list and auxiliary check reads the same SendAction flag, so
+            /// granting or revoking that one flag enables or disables all of these menu entries
+            /// together.
+            /// </summary>
+            internal bool CanSendAreaAction(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionAllowed);
+
+            internal bool IsSendAreaActionAllowed(FeaturePermissions c) => c.SendAction;
+
+            internal bool CanSendAreaActionAlt(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionAltAllowed);
+
+            internal bool IsSendAreaActionAltAllowed(FeaturePermissions c) => c.SendAction;
+
+            internal void SendAreaActionOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetArmedInstant, OnAssert = ActionPredicate.UserSpecified};
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaActionThree(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionThreeAllowed);
+
+            internal bool IsSendAreaActionThreeAllowed(FeaturePermissions c) => c.SendAction;
+
+            /// <summary>
+            /// Sends SetUnsetFull rather than SetArmedInstant, paired with the EntryDelay
+            /// predicate.
+            /// </summary>
+            internal void SendAreaActionTypeTwoOnAssertOne(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetUnsetFull, OnAssert = ActionPredicate.EntryDelay};
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaActionFour(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionFourAllowed);
+
+            internal bool IsSendAreaActionFourAllowed(FeaturePermissions c) => c.SendAction;
+
+            /// <summary>
+            /// Sends SetUnsetFull with the UserSpecified predicate, the fourth combination of
+            /// action type and predicate.
+            /// </summary>
+            internal void SendAreaActionTypeTwoOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetUnsetFull, OnAssert = ActionPredicate.UserSpecified};
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaActionFive(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionFiveAllowed);
+
+            internal bool IsSendAreaActionFiveAllowed(FeaturePermissions c) => c.SendAction;
+
+            /// <summary>
+            /// Same four type and predicate pairs as the area handlers above, but wrapped in an
+            /// AreaListAction for objects that are area lists.
+            /// </summary>
+            internal void SendAreaListActionOnAssertOne(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaListAction
+                {
+                    AreaActionType = AreaActionTypes.SetArmedInstant,
+                    OnAssert = ActionPredicate.EntryDelay
+                };
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaListAction(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionAllowed);
+
+            internal bool IsSendAreaListActionAllowed(FeaturePermissions c) => c.SendAction;
+
+            internal bool CanSendAreaListActionAlt(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionAltAllowed);
+
+            internal bool IsSendAreaListActionAltAllowed(FeaturePermissions c) => c.SendAction;
+
+            internal void SendAreaListActionOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaListAction
+                {
+                    AreaActionType = AreaActionTypes.SetArmedInstant,
+                    OnAssert = ActionPredicate.UserSpecified
+                };
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaListActionThree(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionThreeAllowed);
+
+            internal bool IsSendAreaListActionThreeAllowed(FeaturePermissions c) => c.SendAction;
+
+            internal void SendAreaListActionTypeTwoOnAssertOne(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaListAction
+                {
+                    AreaActionType = AreaActionTypes.SetUnsetFull,
+                    OnAssert = ActionPredicate.EntryDelay
+                };
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaListActionFour(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionFourAllowed);
+
+            internal bool IsSendAreaListActionFourAllowed(FeaturePermissions c) => c.SendAction;
+
+            internal void SendAreaListActionTypeTwoOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            {
+                var setAction = new AreaListAction
+                {
+                    AreaActionType = AreaActionTypes.SetUnsetFull,
+                    OnAssert = ActionPredicate.UserSpecified
+                };
+                ActionHelpers.InvokeEntityAction(dbObjects, setAction);
+            }
+
+            internal bool CanSendAreaListActionFive(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionFiveAllowed);
+
+            internal bool IsSendAreaListActionFiveAllowed(FeaturePermissions c) => c.SendAction;
+
+            /// <summary>
+            /// Enabled from session permissions alone, whatever controller object is selected.
+            /// </summary>
+            internal bool CanViewControllerDataPermission(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(CanViewControllerData);
+
+            internal bool CanViewControllerData(FeaturePermissions c) => c.CanViewControllerData;
+
+            internal bool CanSendAuxActionPermission(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAuxActionAllowed);
+
+            internal bool IsSendAuxActionAllowed(FeaturePermissions c) => c.SendAction;
+
+            /// <summary>
+            /// Turns the selected auxiliary outputs on, using a freshly built AuxAction with its
+            /// default settings each time.
+            /// </summary>
+            internal void SendAuxAction(IEnumerable<DBObject> dbObjects)
+            {
+                ActionHelpers.TurnOnAux(dbObjects, new AuxAction());
+            }
+
+            internal bool CanSendAuxAction2(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAuxActionPermitted);
+
+            internal bool IsSendAuxActionPermitted(FeaturePermissions c) => c.SendAction;
+        }
+    }
+}

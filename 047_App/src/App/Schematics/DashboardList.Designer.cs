@@ -1,0 +1,49 @@
+using DevExpress.Utils;
+using IXLAVO.UI.DevExpressComponents;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+namespace App.Schematics
+{
+    partial class DashboardList
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+    
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+            // 
+            // ctlDashboardList
+            // 
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            Name = "ctlDashboardList";
+            Size = new Size(675, 284);
+            ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}

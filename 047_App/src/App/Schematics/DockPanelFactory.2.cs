@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Docking;
+using IXLAVO.Integriti.Client.UI;
+using IXLAVO.Integriti.Client.UI.Docking;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Alert;
+using IXLAVO.Integriti.DbObjects.Communications;
+using IXLAVO.Integriti.DbObjects.Permissions;
+using IXLAVO.Util;
+
+namespace App.Schematics
+{
+    public partial class DockPanelFactory : ClientControlHandlerBase
+    {
+        /// <summary>
+        /// Removes panels the current operator may not use, both named system panels and entity
+        /// list panels whose entity type is restricted. It must run after panels are loaded,
+        /// because it only inspects Manager.Panels.
+        /// </summary>
+        protected virtual void HideUnpermittedPanels()
+        {
+            List<DockPanel> dockPanelsToRemove = new List<DockPanel>();
+
+            // Without view or full access to status and diagnostics, the performance monitoring
+            // panel is removed.
+            if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+                    p.SystemStatusAndDiagnostics == FeaturePermissions.FPermissionOption.ViewOnly ||
+                    p.SystemStatusAndDiagnostics ==
+                    FeaturePermissions.FPermissionOption.FullAccess ) )
+            {
+                //If we don't have access to view panel then remove from display
+                dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
+                    .Where( p => p.Name == ucPerformanceMonitoringDockPanel.DefaultName ) ) ;
+            }
+            else if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+                 p.SystemStatusAndDiagnostics == FeaturePermissions.FPermissionOption.ViewOnly ||
+                 p.SystemStatusAndDiagnostics ==
+                 FeaturePermissions.FPermissionOption.FullAccess )
+             )
+            {
+                dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
+                    .Where( p => p.Name == ucSystemChangesDockPanel.DefaultName ) );
+            }
+
+            // The property area panel requires full system configuration access; view-only access
+            // is not enough.
+            if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+                p.SystemConfiguration ==
+                FeaturePermissions.FPermissionOption.FullAccess ) )
+            {
+                dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
+                    .Where( p => p.Name == ViewPropertyAreaDockPanel.DefaultName ) );
+            }
+
+            // The system warning panel is shown only to operators with the ViewSystemWarnings
+            // permission.
+            if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+                     p.ViewSystemWarnings == true ) )
+            {
+                dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
+                    .Where( p => p.Name == ucSystemWarningDocPanel.DefaultName ) );
+            }
+
+            // Only entity list and filtered entity list panels are checked here; they are
+            // identified by the object held in the DockPanel's Tag, not by the panel name.
+            foreach ( var item in Manager.Panels.OfType<DockPanel>(  ) )
+            {
+                Type panelType = null ;
+                if ( item.Tag is EntityListDockPanel )
+                {
+                    panelType = ((EntityListDockPanel)item.Tag).Type;
+                }
+                else if ( item.Tag is FilteredEntityListDockPanel )
+                {
+                    panelType = ((FilteredEntityListDockPanel)item.Tag).EntityType;
+                }
+                else
+                {
+                    continue ;
+                }
+
+                var info = EntityDescriptor.DisplayNameLookup.GetInfo( panelType ) ;
+
+                // A panel is hidden if its type's descriptor has a custom feature check that
+                // fails, or if the type is permissionable and the operator lacks View on it. A
+                // type with no descriptor info skips only the first test.
+                if ( (info?.CustomPermissionCheck != null && !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions(info.CustomPermissionCheck))
+                    || ( typeof( IPermissionableObject ).IsAssignableFrom( panelType ) 
+                         && !ClientContext.Current2.Permissions.TypePermissionsSummary.Get( panelType ).View ))
+                {
+                    dockPanelsToRemove.Add( item ) ;
+                }
+            }
+
+            // Panels are closed from a copy of the list, so closing one cannot disturb the
+            // enumeration, and a panel queued by more than one rule is still passed to
+            // ClosePanelRecursive each time.
+            foreach ( var item in dockPanelsToRemove.ToArray(  ) )
+            {
+                ClosePanelRecursive( item ) ;
+            }
+        }
+
+
+
+        protected virtual void OnLayoutRestored()
+        {
+            
+        }
+
+        /// <summary>
+        /// The base implementation allows no panel types; subclasses decide which types are
+        /// permitted.
+        /// </summary>
+        protected virtual bool IsPanelTypeAllowed( Type t )
+        {
+            return false ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) an Edit Entity Panel
+        /// </summary>
+        /// <param name="t"></param>
+        /// <param name="pinDock"></param>
+        /// <param name="addOnly"></param>
+        /// <returns></returns>
+        public virtual ManagedDockPanel OpenEntityListPanel( Type t, bool pinDock, bool addOnly = false )
+        {
+            // Returns the existing list panel for this exact type if one exists; otherwise the
+            // factory builds one.
+            return DockManagerExtensions.GetOrCreatePanel<EntityListDockPanel>( Manager,
+                c => c.Type == t,
+                () =>
+                {
+                    // The permission checks apply only when opening the list for display.
+                    // Returning null from the factory means no panel is created and the caller
+                    // receives null.
+                    if ( !addOnly )
+                    {
+                        // Unibus modules and nodes are listed only when Unibus is enabled for this
+                        // operator.
+                        if ( typeof( UnibusModule ).IsAssignableFrom( t ) ||
+                            t == typeof( UnibusNode ) )
+                        {
+                            if ( ClientContext.Current2.Permissions.UnibusEnabled == false )
+                            {
+                                return null ;
+                            }
+                        }
+
+                        // Rule lists need explicit View permission, which is checked before the
+                        // panel is built.
+                        if ( typeof( Rule ).IsAssignableFrom( t ) &&
+                             ClientContext.Current2.Permissions.TypePermissionsSummary.Get( t ).View == false )
+                        {
+                            return null ;
+                        }
+                    }
+
+                    return new EntityListDockPanel( t, this, pinDock ) ;
+                }, null ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) an Action panel
+        /// </summary>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public virtual ManagedDockPanel OpenActionPanel( bool pinDock )
+        {
+            return DockManagerExtensions.GetOrCreatePanel<ActionDockPanel>( Manager, null, () => new ActionDockPanel(this, pinDock), null ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) an Audit Investigation panel
+        /// </summary>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public ManagedDockPanel OpenAuditInvestigationPanel( bool pinDock )
+        {
+            return DockManagerExtensions.GetOrCreatePanel<AuditInvestigationDockPanel>( Manager, null, () => new AuditInvestigationDockPanel( this, pinDock ), null ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) an Performance Monitoring panel
+        /// </summary>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public ManagedDockPanel OpenPerformanceHistoryPanel( bool pinDock )
+        {
+            return DockManagerExtensions.GetOrCreatePanel<PerformanceMonitoringHistoryDockPanel>( Manager, null, () => new PerformanceMonitoringHistoryDockPanel( this, pinDock ), null ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) a SystemChanges panel
+        /// </summary>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public ManagedDockPanel OpenSystemChangesPanel( bool pinDock )
+        {
+            return DockManagerExtensions.GetOrCreatePanel<SystemChangesDockPanel>( Manager, null, () => new SystemChangesDockPanel( this, pinDock ), null ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) the System Warning panel
+        /// </summary>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public ManagedDockPanel OpenSystemWarningPanel( bool pinDock )
+        {
+            // Holding Shift opens system warnings as a plain entity list instead of the dedicated
+            // warning panel.
+            if ( Control.ModifierKeys.HasFlag( Keys.Shift ) )
+            {
+                return OpenEntityListPanel( typeof( SystemWarning ), pinDock, false ) ;
+            }
+            else
+            {
+                return DockManagerExtensions.GetOrCreatePanel<SystemWarningDockPanel>( Manager, null,
+                                     () => new SystemWarningDockPanel( this, pinDock, false ), null ) ;
+            }
+        }
+
+        /// <summary>
+        ///     Add (or Get) an Alert Panel
+        /// </summary>
+        /// <param name="newAlert"></param>
+        /// <param name="createIfEmpty"></param>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public virtual ManagedDockPanel OpenAlertViewPanel( AlertView newAlert,
+                                                            bool createIfEmpty = false, bool pinDock = false )
+        {
+            // A null alert is allowed only when the caller asks for an empty panel; otherwise
+            // nothing is opened. An existing panel is matched by reference equality on the alert
+            // view.
+            if ( newAlert == null && !createIfEmpty ) return null ;
+
+            return DockManagerExtensions.GetOrCreatePanel<AlertViewDockPanel>( Manager, ( c ) => c.AlertView == newAlert,
+                                                     () => new AlertViewDockPanel( newAlert, pinDock ), null ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) the finalized alerts panel
+        /// </summary>
+        /// <returns></returns>
+        public ManagedDockPanel OpenFinalizedAlertsPanel(  )
+        {
+            return DockManagerExtensions.GetOrCreatePanel<FinalizedAlertsDockPanel>( Manager,
+                                                           c => c.FinalizedAlertView, // GetExisting
+                                                           () => new FinalizedAlertsDockPanel(  ), // NewCreation
+                                                           null
+                                                           ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) the wiki panel
+        /// </summary>
+        /// <param name="pageToGo"></param>
+        /// <param name="pinDock"></param>
+        /// <returns></returns>
+        public virtual ManagedDockPanel OpenWebBrowserPanel( bool pinDock, string pageToGo )
+        {
+            // Only one help browser panel is reused. A new panel first loads the starting page,
+            // and then the last callback moves it to the requested page.
+            return DockManagerExtensions.GetOrCreatePanel<WebBrowserDockPanel>( Manager, ( c ) => c.Wiki, () =>
+            {
+                WebBrowserDockPanel helpDock = new WebBrowserDockPanel(  ) ;
+                helpDock.Wiki.GoToStartingPage(  ) ;
+                return helpDock ;
+            }, helpDock => helpDock.Wiki.Invoke( new Action( () => helpDock.Wiki.GoToPage( pageToGo ) ) ) ) ;
+        }
+
+        /// <summary>
+        ///     Add (or Get) a challenge response panel for a challenge definition
+        /// </summary>
+        /// <param name="systemObject"></param>
+        /// <returns></returns>
+        public virtual ManagedDockPanel OpenChallengeResponsePanel( ChallengeDefinition systemObject )
+        {
+            if ( systemObject == null ) return null ;
+
+            // The missing license only triggers a warning. The panel still opens, so definitions
+            // can be viewed and saved.
+            if ( !LicenseChecker.IsFeatureLicenced( ClientContext.Current2.SoftwareLicenseInfo, FeatureType.AdvancedAlert ) )
+            {
+                MessageBox.Show(
+                                @"Operator Challenge feature requires the Advanced Alert License. Challenge Definitions can be saved and viewed, but they won't be processed in the server.",
+                                TS.Translate( @"Unlicensed Feature" ), MessageBoxButtons.OK,
+                                MessageBoxIcon.Warning ) ;
+            }
+
+            // One panel is kept for each challenge definition, matched by reference.
+            return DockManagerExtensions.GetOrCreatePanel<ChallengeRepsonseDockPanel>( Manager, ( c ) => c.ChallengeDefinition == systemObject,
+                                 () => new ChallengeRepsonseDockPanel( systemObject ), null ) ;
+        }
+
+        /// <summary>
+        /// Add a form for editing an object
+        /// </summary>
+        /// <param name="t"></param>
+        /// <param name="item"></param>
+        /// <param name="pin"></param>
+        public virtual Form EditEntityItem( Type t, object item, bool pin = true )
+        {
+            DockPanel existingEntityDock = DockManagerExtensions.FindPanel<EntityListDockPanel>( Manager,
+                ( listDockPanel ) => listDockPanel.Type == t )?.Panel ;
+
+            // Read the state before OpenEntityListPanel runs, because that call may create the
+            // panel and the check must reflect whether the operator could already see it.
+            bool existingEntityDockHidden = existingEntityDock == null ||
+                                            existingEntityDock.Visibility == DockVisibility.Hidden ;
+
+            // The pin flag is inverted for the list panel, and addOnly is true so the Unibus and
+            // Rule permission checks do not block opening an item for editing.
+            EntityListDockPanel entityDockPanel = OpenEntityListPanel( t, !pin, true ) as EntityListDockPanel ;
+            if ( entityDockPanel == null ) return null ;
+
+            // Unibus module lists are always kept hidden while editing. Other lists stay hidden
+            // when not pinning, unless the operator already had that list showing.
+            if ( typeof( UnibusModule ).IsAssignableFrom( t ) || !pin && existingEntityDockHidden )
+            {
+                entityDockPanel.Panel.Visibility = DockVisibility.Hidden ;
+            }
+
+            return entityDockPanel.EditItemById( t, item ) ;
+        }
+
+        public virtual ManagedDockPanel OpenFilteredEntityListPanel( string filterName, bool pinDock)
+        {
+            // An unknown filter name opens nothing and returns null, so callers must handle null.
+            if ( MapFilteredEntityLists.TryGetValue( filterName, out FilteredEntityListHelper helper ) == false )
+            {
+                return null ;
+            }
+
+            // Filtered lists are reused per filter name, so two names that map to the same helper
+            // type still get separate panels.
+            return DockManagerExtensions.GetOrCreatePanel<FilteredEntityListDockPanel>( Manager, c => c.FilterName == filterName,
+                                                              () => new FilteredEntityListDockPanel(
+                                                                   this, helper.Type, filterName, pinDock ), null ) ;
+
+        }
+
+        public virtual ManagedDockPanel OpenFilterById( long groupFilterParentId )
+        {
+            // The filter is fetched by id, and whatever the data service returns is passed
+            // straight to CreateFilteredPanel.
+            var filter = ClientContext.Current2.DataServices.GetById<DBObjectFilter>( groupFilterParentId ) ;
+            return CreateFilteredPanel( filter ) ;
+        }
+    }
+}

@@ -1,0 +1,308 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Data.Filtering;
+using DevExpress.XtraEditors;
+using IXLAVO.Integriti.Client.UI.Extensions;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Util;
+
+namespace App.Schematics
+{
+    public partial class FirmwareUpdateForm : XtraForm
+    {
+        private HashSet<ModuleType> GetModuleTypes(FirmwareSummaryDetails selectedFirmware)
+        {
+            // Null or untyped firmware yields an empty set, which leaves no module type checked.
+            if (selectedFirmware == null || selectedFirmware.ModuleType == ModuleType.None)
+            {
+                return new HashSet<ModuleType>();
+            }
+
+            var moduleTypes = new HashSet<ModuleType> { selectedFirmware.ModuleType };
+            
+            return moduleTypes;
+        }
+
+        private void OnFilterSelectionChanged(object sender, EventArgs e)
+        {
+            ApplyFirmwareFilters();
+        }
+
+        private void OnSelectedRowChanged(object sender, EventArgs e)
+        {
+            ApplyFirmwareFilters();
+        }
+
+        private void OnShowAllCheckedChanged(object sender, EventArgs e)
+        {
+            // Show All disables the type and mode pickers and forces the host controller type.
+            moduleTypeCheckedComboBox.Enabled = firmwareComboBox.Enabled = !allModulesCheck.Checked;
+            if (allModulesCheck.Checked)
+            {
+                CheckModuleTypeItems(new List<ModuleType>() {ModuleType.HostControllerModuleType});
+            }
+            else
+            {
+                // Turning Show All off restores the type check from the first selected uploaded
+                // firmware.
+                var focusedRow = firmwareTileView.GetSelectedRows()
+                    .Select(WidgetHandle => (FirmwareSummaryDetails)firmwareTileView.GetRow(WidgetHandle))
+                    .FirstOrDefault(t => !t.IsAutoCreated);
+                CheckModuleTypeItems(GetModuleTypes(focusedRow));
+            }
+        }
+
+        private void ApplyFirmwareFilters()
+        {
+            // Auto-created summaries are skipped, so the first selected uploaded firmware drives
+            // the filters; with none selected the current filters stay unchanged.
+            var selectedFirmware = firmwareTileView.GetSelectedRows()
+                .Select(WidgetHandle => (FirmwareSummaryDetails)firmwareTileView.GetRow(WidgetHandle))
+                .FirstOrDefault(t => !t.IsAutoCreated);
+            if (selectedFirmware == null)
+                return;
+
+            // A combo value that is not a match mode falls back to All.
+            var currentMode = firmwareComboBox.EditValue is FirmwareMatchMode selectedMode ? selectedMode : FirmwareMatchMode.All;
+
+            var viewFilters = new List<CriteriaOperator>();
+            AddModuleTypeFilters(selectedFirmware, currentMode, viewFilters);
+
+            // Firmware with no module type targets readers or Unibus modules, so matching is done
+            // against the row's child collections.
+            if (selectedFirmware.ModuleType == ModuleType.None)
+            {
+                switch (selectedFirmware.UnibusType)
+                {
+                    // Network controller and M500 reader firmware is matched against reader
+                    // collections; every other Unibus type is matched against module collections.
+                    case UnibusType.NetworkController:
+                    case UnibusType.M500Reader:
+                        ApplySiferReaderFilter(selectedFirmware, currentMode, viewFilters);
+                        break;
+                    default:
+                        ApplyUnibusModuleFilter(selectedFirmware, currentMode, viewFilters);
+                        break;
+                }
+            }
+            
+            // Detail rows are only shown for firmware without a module type, because only that
+            // path builds the reader or Unibus detail filters.
+            gridView.OptionsDetail.EnableMasterViewMode = selectedFirmware.ModuleType == ModuleType.None;
+
+            gridView.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, viewFilters);
+        }
+
+        private void AddModuleTypeFilters(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
+        {
+            var selectedIntegritiDevices = moduleTypeCheckedComboBox.Properties.Items.GetCheckedValues().OfType<EntityInfo>().Select(item => item.ModuleType);
+
+            // With no module types checked no type filter is added, so all module types pass.
+            if (selectedIntegritiDevices.Any())
+            {
+                viewFilters.Add(new InOperator("ModuleType", selectedIntegritiDevices));
+            }
+
+            // Version filtering for module firmware is skipped while All Modules is checked.
+            if (selectedFirmware.ModuleType != ModuleType.None
+                && !allModulesCheck.Checked)
+            {
+                if (currentMode == FirmwareMatchMode.All || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
+                {
+                    // Older versions only: in All and ReadyForUpdateAll modes a row matches when
+                    // its version sorts below the selected firmware, so these are the rows the
+                    // selected file could update.
+                    viewFilters.Add(new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion), selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Less));
+                    // Rows with no version would otherwise compare as unknown; this excludes them
+                    // explicitly so only rows with a known older version remain.
+                    viewFilters.Add(new NotOperator(new NullOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion))));
+                }
+                else if (currentMode == FirmwareMatchMode.OnSelectedFirmware)
+                {
+                    viewFilters.Add(new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion), selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Equal));
+                }
+            }
+
+            if (currentMode == FirmwareMatchMode.All)
+            {
+                // Only the All mode limits rows to devices present on the bus; ReadyForUpdateAll
+                // and the other modes keep absent devices.
+                viewFilters.Add(new BinaryOperator(nameof(FirmwareSummaryDetails.IsPresentOnBus), true));
+            }
+        }
+
+        private void ApplySiferReaderFilter(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
+        {
+            viewFilters.Add(
+                new ContainsOperator(nameof(FirmwareSummaryDetails.SiferReaders),
+                    new BinaryOperator("ReaderType", selectedFirmware.UnibusType)));
+
+            var relatedFilters = new List<CriteriaOperator>
+            {
+                new BinaryOperator("ReaderType", selectedFirmware.UnibusType)
+            };
+
+            CriteriaOperator currentModeFilter = null;
+            if (currentMode == FirmwareMatchMode.All || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
+            {
+                currentModeFilter = new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion),
+                    selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Less);
+            }
+            else if (currentMode == FirmwareMatchMode.OnSelectedFirmware)
+            {
+                currentModeFilter = new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion),
+                    selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Equal);
+            }
+
+            if (!ReferenceEquals(currentModeFilter, null))
+            {
+                // The same version criterion is applied twice: inside Contains for the master
+                // rows, and directly on the reader detail view.
+                viewFilters.Add(new ContainsOperator(nameof(FirmwareSummaryDetails.SiferReaders), currentModeFilter));
+                relatedFilters.Add(currentModeFilter);
+            }
+
+            // The reader detail grid always filters by reader type; the version criterion is added
+            // only for modes that set one.
+            moduleGridView.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, relatedFilters);
+        }
+
+        private void ApplyUnibusModuleFilter(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
+        {
+            viewFilters.Add(
+                new ContainsOperator(nameof(FirmwareSummaryDetails.UnibusModules),
+                    new BinaryOperator("UnibusType", selectedFirmware.UnibusType)));
+            
+            var relatedFilters = new List<CriteriaOperator>
+            {
+                new BinaryOperator("UnibusType",  selectedFirmware.UnibusType)
+            };
+
+            CriteriaOperator currentModeFilter = null;
+            if (currentMode == FirmwareMatchMode.All || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
+            {
+                currentModeFilter = new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion), selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Less);
+            }
+            else if (currentMode == FirmwareMatchMode.OnSelectedFirmware)
+            {
+                currentModeFilter = new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion), selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Equal);
+            }
+
+            if (!ReferenceEquals(currentModeFilter, null))
+            {
+                // The same version criterion goes into Contains for the master rows and directly
+                // into the module detail view.
+                viewFilters.Add(new ContainsOperator(nameof(FirmwareSummaryDetails.UnibusModules), currentModeFilter));
+                relatedFilters.Add(currentModeFilter);
+            }
+            
+            // The module detail grid always filters by Unibus type; the version criterion is added
+            // only for modes that set one.
+            detailGridView.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, relatedFilters);
+        }
+        
+        private string GetFilterColumnName(FirmwareSummaryDetails selectedFirmware)
+        {
+            switch (selectedFirmware.UnibusType)
+            {
+                case UnibusType.NetworkController:
+                case UnibusType.M500Reader:
+                    return nameof(FirmwareSummaryDetails.SiferReaders);
+                default:
+                    // Types listed in NotUniBusDevices and None have no column and return an empty
+                    // string.
+                    if(selectedFirmware.UnibusType != UnibusType.None && !UnibusModule.NotUniBusDevices.Contains(selectedFirmware.UnibusType))
+                        return nameof(FirmwareSummaryDetails.UnibusModules);
+                    break;
+            }
+
+            return "";
+        }
+
+        private void OnUploadFirmwareClick(object sender, EventArgs e)
+        {
+            string selectedFile;
+            using (var fileDialog = new OpenFileDialog {Filter = @"Firmware files (*.dld)|*.dld|All files (*.*)|*.*"})
+            {
+                if (fileDialog.ShowDialog() != DialogResult.OK || string.IsNullOrWhiteSpace(fileDialog.FileName))
+                    return;
+
+                selectedFile = fileDialog.FileName;
+                // Names that fail the 8.3 file name check are rejected before anything is sent to
+                // the server.
+                if (!FileHelper.IsValidFATFormatFileName(selectedFile))
+                {
+                    MessageBox.Show(TS.Translate("Only DOS-format file names (8 characters name; 3 characters extension) can be uploaded to the controller."));
+                    return;
+                }
+            }
+
+            try
+            {
+                ControllerFileDataObject fileData = ControllerFileDataObject.Create(selectedFile);
+                fileData.ControllerID = this.GetCurrentControllerEntityId();
+                ClientContext.ClientSession.DataServices.SaveObject(fileData);
+
+                //Load the saved firmware file just to be sure we can refresh the firmware-lookup dictionary correctly.
+                ControllerFileObject savedFile = ClientContext.ClientSession.DataServices.GetObjectByID<ControllerFileObject>(fileData.ID);
+                // If the saved file cannot be read back, the lookup and list are left unchanged.
+                if(savedFile == null)
+                    return;
+
+                // The cache key is the target module type, target Unibus type and parsed version,
+                // so re-uploading an existing version reuses its summary instead of adding a
+                // duplicate entry.
+                if (firmwareDetailsCache.TryGetValue((savedFile.TargetModuleType, savedFile.TargetUnibusType, new Version(savedFile.Version)), out FirmwareSummaryDetails existingDetails))
+                {
+                    // The summary is removed and then re-added below so the bound list raises
+                    // change notifications and the tile view shows the new file.
+                    firmwareSummaries.Remove(existingDetails);
+                    existingDetails.FirmwareFile = savedFile;
+                }
+                else
+                {
+                    // The version string is parsed again here; a malformed version throws and is
+                    // reported by the catch block.
+                    firmwareDetailsCache[(savedFile.TargetModuleType, savedFile.TargetUnibusType, new Version(savedFile.Version))] = existingDetails = new FirmwareSummaryDetails(savedFile);
+                }
+
+                firmwareSummaries.Add(existingDetails);
+            }
+            catch(Exception ex)
+            {
+                MessageBox.Show(TS.TranslateFS("Unable to load file {0}:\r\n{1}", selectedFile, ex.Message), TS.Translate("Error sending file"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void OnRemoveFirmwareClick(object sender, EventArgs e)
+        {
+            foreach (int selectedRow in firmwareTileView.GetSelectedRows())
+            {
+                // Auto-created firmware files are never deleted here.
+                if(firmwareTileView.GetRow(selectedRow) is FirmwareSummaryDetails row && row?.FirmwareFile != null && !row.FirmwareFile.AutoCreated)
+                {
+                    ClientContext.ClientSession.DataServices.DeleteObject(row?.FirmwareFile);
+                    // The summary stays listed while modules still run this version, so those
+                    // modules remain visible.
+                    if (row.NumModulesOnFirmware == 0)
+                    {
+                        firmwareDetailsCache.TryRemove(row.GetKey(), out _);
+                        firmwareSummaries.Remove(row);
+                    }
+                }
+            }
+        }
+
+        private void OnFormLoad(object sender, EventArgs e)
+        {
+            // The wait form is shown for the whole reload and closed when the scope is disposed,
+            // even if loading throws.
+            using (new WaitFormScope(this, TS.Translate("Loading Firmware Details"), TS.Translate("Please Wait...")))
+            {
+                ReloadFirmwareSummaries();
+            }
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Windows.Forms;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Permissions;
+using IXLAVO.ORM;
+
+namespace App.Schematics
+{
+    public abstract class EntityBaseItem : EntityTarget
+    {
+        protected EntityBaseItem()
+        {
+        }
+
+        public DBObject Entity { get; set; }
+    }
+
+    public abstract class EntityCollectionBase : EntityTarget
+    {
+        protected EntityCollectionBase()
+        {
+        }
+
+        public System.Collections.Generic.IEnumerable<DBObject> Entitys { get; set; }
+
+        public DBObject Entity { get; set; }
+    }
+
+    public class TypePermissionItem : EntityTarget
+    {
+        private Type _entityType;
+        private Func<bool> _additionalCheck;
+
+        public TypePermissionItem(Type entityType, Func<bool> additionalCheck)
+        {
+            // Rejects types that cannot carry permissions here, since IsVisible looks up type
+            // permissions for this type.
+            if (!typeof(IPermissionableObject).IsAssignableFrom(entityType))
+            {
+                throw new ArgumentException(string.Format("{0} is not a descendant of {1}", entityType.Name, typeof(IPermissionableObject).Name));
+            }
+            _entityType = entityType;
+            _additionalCheck = additionalCheck;
+        }
+
+        public override bool IsVisible
+        {
+            get
+            {
+                bool canView = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetForType(_entityType).View;
+                // Without view permission the item stays hidden whatever the extra check says; the
+                // extra check runs only when viewing is allowed.
+                if (!canView || _additionalCheck == null)
+                {
+                    return canView;
+                }
+                return _additionalCheck();
+            }
+        }
+
+        public override void Execute()
+        {
+            // Holding Ctrl while choosing the item opens the list in split view.
+            bool splitViewEnabled = Control.ModifierKeys.HasFlag(Keys.Control);
+            ClientMetadataHolder.Instance.OpenEntityListPanel(_entityType, splitViewEnabled, false);
+        }
+    }
+
+    public class FeaturePermissionItem : EntityTarget
+    {
+        private Predicate<FeaturePermissions> _featureCheck;
+        private Type _entityType;
+
+        public FeaturePermissionItem(Type entityType, Predicate<FeaturePermissions> featureCheck)
+        {
+            _entityType = entityType;
+            _featureCheck = featureCheck;
+        }
+
+        public override bool IsVisible
+        {
+            get
+            {
+                // A null feature check means the item is always visible.
+                return _featureCheck == null || ClientContext.ClientSession.Permissions.HasFeaturePermission(_featureCheck);
+            }
+        }
+
+        public override void Execute()
+        {
+            bool splitViewEnabled = Control.ModifierKeys.HasFlag(Keys.Control);
+            ClientMetadataHolder.Instance.OpenEntityListPanel(_entityType, splitViewEnabled, false);
+        }
+    }
+
+    public class FeatureOrListPermissionItem : EntityTarget
+    {
+        private Predicate<FeaturePermissions> _featureCheck;
+        private string _filteredListName;
+
+        public FeatureOrListPermissionItem(string filteredListName, Predicate<FeaturePermissions> featureCheck)
+        {
+            _filteredListName = filteredListName;
+            _featureCheck = featureCheck;
+        }
+
+        public override bool IsVisible
+        {
+            get
+            {
+                // A feature check, when given, decides alone and the list's type permission is not
+                // consulted.
+                if (_featureCheck != null)
+                {
+                    return ClientContext.ClientSession.Permissions.HasFeaturePermission(_featureCheck);
+                }
+                FilteredEntityList filteredList = null;
+                // A list name not found in the map leaves the item visible; only a known list's
+                // entity type is checked for view permission.
+                return !ClientMetadataHolder.Instance.MapFilteredEntityLists.TryGetValue(_filteredListName, out filteredList) ||
+                       ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetForType(filteredList.EntityType).View;
+            }
+        }
+
+        public override void Execute()
+        {
+            bool splitViewEnabled = Control.ModifierKeys.HasFlag(Keys.Control);
+            ClientMetadataHolder.Instance.OpenFilteredEntityListPanel(_filteredListName, splitViewEnabled);
+        }
+    }
+}

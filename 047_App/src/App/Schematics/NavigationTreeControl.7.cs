@@ -1,0 +1,183 @@
+using DevExpress.XtraBars;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
+
+using System.ComponentModel;
+
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList.Nodes;
+
+
+namespace App.Schematics
+{
+	public partial class NavigationTreeControl : XtraUserControl
+	{
+		private void ExpandRootNode()
+		{
+			// Assumes a node with ID 0 exists. If it doesn't, FindNodeByID returns null and
+			// ExpandAll throws.
+			treeList.FindNodeByID(0).ExpandAll();
+		}
+
+		private bool IsNotExpandButton(BarItem i)
+		{
+			// Returns true for every bar item except addItem.
+			return i != addItem;
+		}
+
+		#region Create New Sub Items
+		private void AddSiteKeyword()
+		{
+			AddNavigationItem(new SiteKeyword());
+		}
+
+		private void AddLabelKeyword()
+		{
+			AddNavigationItem(new LabelKeyword());
+		}
+
+		private void RefreshItems()
+		{
+			AddPartition();
+		}
+
+		private void AddControllerTypeZeroHardwareOne()
+		{
+			ShowNewControllerForm(ControllerType.Controller, Controller.ControllerHardwareTypes.Integriti);
+		}
+
+		private void AddControllerTypeZeroHardwareTwo()
+		{
+			ShowNewControllerForm(ControllerType.Controller, Controller.ControllerHardwareTypes.SiferD);
+		}
+
+		/// <summary>
+		/// Door, Liftdeck, Panel and VirtualMercury controllers are always created with Mercury
+		/// hardware. Only the Controller type is paired with Integriti or SiferD.
+		/// </summary>
+		private void AddControllerTypeOneHardwareZero()
+		{
+			ShowNewControllerForm(ControllerType.Door, Controller.ControllerHardwareTypes.Mercury);
+		}
+
+		private void AddControllerTypeTwoHardwareZero()
+		{
+			ShowNewControllerForm(ControllerType.Liftdeck, Controller.ControllerHardwareTypes.Mercury);
+		}
+
+		private void AddControllerTypeFiveHardwareZero()
+		{
+			ShowNewControllerForm(ControllerType.Panel, Controller.ControllerHardwareTypes.Mercury);
+		}
+
+		private void AddControllerTypeFourHardwareZero()
+		{
+			ShowNewControllerForm(ControllerType.VirtualMercury, Controller.ControllerHardwareTypes.Mercury);
+		}
+
+		private void AddNetworkControllers()
+		{
+			EditFocusedSite();
+		}
+
+		private void AddHardwareControllers()
+		{
+			ShowControllerForm();
+		}
+		#endregion
+
+		private void RunControllerOperationFour()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.UploadAll);
+		}
+
+		private void RunControllerOperationFive()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.DownloadAll);
+		}
+
+		private void RunTreeAction()
+		{
+			SendRebootCommand();
+		}
+
+		private void RunControllerOperationSix()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.SyncTime);
+		}
+
+		private void RunControllerOperationSeven()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.ClearEvents);
+		}
+
+		private void RunControllerOperationFifteen()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.LockLan);
+		}
+
+		private void RunControllerOperationSixteen()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.UnlockLan);
+		}
+
+		/// <summary>
+		/// The module enable and disable operations go through SendControllerOperation2. Every
+		/// other operation here goes through SendControllerOperation.
+		/// </summary>
+		private void RunBulkOperationEleven()
+		{
+			SendControllerOperation2(ControllerOperationMessage.Operation.DisableModules);
+		}
+
+		private void RunBulkOperationTwelve()
+		{
+			SendControllerOperation2(ControllerOperationMessage.Operation.EnableModules);
+		}
+
+		private void RunControllerOperationEighteen()
+		{
+			SendControllerOperation(ControllerOperationMessage.Operation.ResetController);
+		}
+
+		private void RunControllerOperationNineteen()
+		{
+			// FactoryReset and ResetController are sent with no confirmation in this method.
+			SendControllerOperation(ControllerOperationMessage.Operation.FactoryReset);
+		}
+
+		private void ReloadAllNodes()
+		{
+			OpenLanModule();
+		}
+
+		private void CollapseNodes()
+		{
+			ConvertToIntelligentReader();
+		}
+
+		/// <summary>
+		/// The converter shows the IRDescription text in place of member names. Members take the
+		/// values 0, 1 and 2 in declared order, so reordering them changes what each value means.
+		/// </summary>
+		[TypeConverter(typeof(EnumDescriptionTypeConverter))]
+		private enum ExpandOptions
+		{
+			[IRDescription("Collapse All")]
+			CollapseAll,
+			[IRDescription("Expand To Controllers")]
+			ExpandToControllers,
+			[IRDescription("Expand All")]
+			ExpandAll
+		}
+
+		private HardwareTreeItem GetNodeRecord(TreeListNode node)
+		{
+			// The "as" cast gives null when the record isn't a HardwareTreeItem or no record is
+			// found, so callers must check for null.
+			return treeList.GetDataRecordByNode(node) as HardwareTreeItem;
+		}
+	}
+}

@@ -1,0 +1,371 @@
+#region Using Directives
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList.Nodes;
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.Client;
+using IXLAVO.Integriti.Client.UI;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.SharedTypes;
+
+using IXLAVO.Integriti.DbObjects.Controllers;
+using System.Runtime.CompilerServices;
+using DevExpress.XtraEditors.Repository;
+#endregion
+
+namespace App.Schematics
+{
+    public partial class NavigationTreeControl : DevExpress.XtraEditors.XtraUserControl
+    {
+        ISiteHandler controller;
+        NavigationTreeModel itemStore;
+
+        private IXLAVO.Integriti.Client.UI.Modules.Navigation.NavigationTreeItem currentItem = null;
+
+        private bool isLoaded = false;
+
+        private System.ComponentModel.IContainer components;
+        private DevExpress.XtraBars.BarManager barManager;
+        private DevExpress.XtraBars.BarDockControl dockTop;
+        private DevExpress.XtraBars.BarDockControl dockBottom;
+        private DevExpress.XtraBars.BarDockControl dockLeft;
+        private DevExpress.XtraBars.BarDockControl dockRight;
+        private DevExpress.XtraBars.BarButtonItem expandAllItem;
+        private SortAwareTreeList treeList;
+        private System.Windows.Forms.BindingSource bindingSource;
+        private DevExpress.XtraBars.BarButtonItem collapseAllItem;
+        private DevExpress.XtraBars.BarButtonItem defaultItem;
+        private DevExpress.XtraBars.BarButtonItem addEntityItem;
+        private DevExpress.XtraBars.BarButtonItem searchItem;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn nameColumn;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn descriptionColumn;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit textEditRepository;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn statusColumn;
+        private IXLAVO.Integriti.Client.UI.RepositoryItems.RepositoryItemImageComboBoxEx imageComboBox;
+        private DevExpress.XtraBars.PopupMenu genericMenu;
+        private DevExpress.XtraBars.BarButtonItem addSiteItem;
+        private DevExpress.XtraBars.BarButtonItem deleteItem;
+        private DevExpress.XtraBars.BarButtonItem moveUpItem;
+        private DevExpress.XtraBars.PopupMenu controllerMenu;
+        private DevExpress.XtraBars.PopupMenu groupMenu;
+        private DevExpress.XtraBars.BarButtonItem sortByNameItem;
+        private DevExpress.XtraBars.BarButtonItem sortByTypeItem;
+        private DevExpress.XtraBars.BarButtonItem redoWriteItem;
+        private DevExpress.XtraBars.BarButtonItem redoReadItem;
+        private DevExpress.XtraBars.BarButtonItem groupBySiteItem;
+        private DevExpress.XtraBars.BarButtonItem groupByTypeItem;
+        private DevExpress.XtraBars.BarSubItem addEntitySubItem;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit checkEditRepository;
+        private System.Collections.Generic.List<DevExpress.XtraBars.BarItem> entityItems = new System.Collections.Generic.List<DevExpress.XtraBars.BarItem>();
+        private DevExpress.XtraBars.BarButtonItem moveDownItem;
+        private System.Collections.Generic.List<DevExpress.XtraBars.BarItem> navigationItems = new System.Collections.Generic.List<DevExpress.XtraBars.BarItem>();
+        private DevExpress.XtraBars.BarButtonItem printItem;
+        private DevExpress.XtraBars.BarButtonItem exportItem;
+        private DevExpress.XtraBars.BarButtonItem importItem;
+        private DevExpress.XtraBars.PopupMenu hardwareMenu;
+        private DevExpress.XtraBars.PopupMenu auxiliaryMenu;
+        private DevExpress.XtraBars.Bar addEntityBar;
+        private DevExpress.XtraBars.BarButtonItem enableItem;
+        private DevExpress.XtraBars.BarButtonItem disableItem;
+        private DevExpress.XtraBars.BarButtonItem lockItem;
+        private DevExpress.XtraBars.BarButtonItem unlockItem;
+        private System.Collections.Generic.List<DevExpress.XtraBars.BarItem> contextItems = new System.Collections.Generic.List<DevExpress.XtraBars.BarItem>();
+        private DevExpress.XtraBars.PopupMenu controllerMenu2;
+        private DevExpress.XtraBars.BarButtonItem resetItem;
+        private DevExpress.XtraBars.BarSubItem viewSubItem;
+        private DevExpress.XtraBars.BarButtonItem showHiddenItem;
+        private DevExpress.XtraBars.BarButtonItem expandNodeItem;
+        private DevExpress.XtraBars.BarButtonItem collapseNodeItem;
+        private DevExpress.XtraBars.BarButtonItem selectAllItem;
+        private DevExpress.XtraBars.BarButtonItem clearSelectionItem;
+        private DevExpress.XtraBars.BarButtonItem copyItem;
+        private DevExpress.XtraBars.BarButtonItem pasteItem;
+        private DevExpress.XtraBars.BarButtonItem cutItem;
+        private DevExpress.XtraBars.BarButtonItem renameItem;
+        private DevExpress.XtraBars.BarSubItem filterSubItem;
+        private DevExpress.XtraBars.BarButtonItem filterByStatusItem;
+        private DevExpress.XtraBars.BarButtonItem filterByTypeItem;
+        private DevExpress.XtraBars.BarButtonItem filterClearItem;
+        private DevExpress.XtraBars.BarButtonItem previewItem;
+        private DevExpress.XtraBars.BarButtonItem propertiesItem;
+        private DevExpress.XtraBars.BarButtonItem helpItem;
+        private DevExpress.XtraBars.PopupMenu contextMenu;
+        private DevExpress.XtraBars.BarButtonItem openItem;
+        private DevExpress.XtraBars.BarButtonItem closeItem;
+        private DevExpress.XtraBars.BarButtonItem saveItem;
+        private DevExpress.XtraBars.BarButtonItem undoItem;
+        private DevExpress.XtraBars.BarButtonItem redoItem;
+        private DevExpress.XtraBars.BarButtonItem findItem;
+        private DevExpress.XtraBars.BarButtonItem refreshEntitiesItem;
+        private DevExpress.XtraBars.BarButtonItem pingItem;
+        private DevExpress.XtraBars.BarButtonItem resyncItem;
+        private DevExpress.XtraBars.BarButtonItem sortAscItem;
+        private DevExpress.XtraBars.BarButtonItem sortDescItem;
+        private DevExpress.XtraBars.BarButtonItem groupItem;
+        private DevExpress.XtraBars.BarButtonItem addItem;
+        private DevExpress.XtraBars.BarButtonItem assignReadersItem;
+        private DevExpress.XtraBars.BarButtonItem removeItem;
+        private DevExpress.XtraBars.BarButtonItem editItem;
+        private DevExpress.XtraBars.BarButtonItem duplicateItem;
+        private DevExpress.XtraBars.BarButtonItem locateItem;
+        private DevExpress.XtraBars.BarButtonItem startItem;
+        private DevExpress.XtraBars.BarButtonItem stopItem;
+        private DevExpress.XtraBars.Bar toolsBar;
+        private DevExpress.XtraBars.BarButtonItem reportItem;
+        private DevExpress.XtraBars.BarSubItem reportSubItem;
+        private ImageCache<object> imageCache = new ImageCache<object>();
+        private DevExpress.XtraEditors.Repository.RepositoryItem defaultRepositoryItem = new RepositoryItem();
+
+        NavigationTreeSortingOption sortingOption = NavigationTreeSortingOption.Alphabetical;
+
+        private object syncLock = new object();
+
+        public NavigationTreeControl()
+        {
+            InitializeComponent();
+            
+            // The same setup args object is used for both tooltips, so its text must be set right
+            // before each Setup call. Moving the second text assignment below the second Setup
+            // would give both items the write text.
+            redoWriteItem.SuperTip = new DevExpress.Utils.SuperToolTip();
+            DevExpress.Utils.SuperToolTipSetupArgs args = new DevExpress.Utils.SuperToolTipSetupArgs();
+            args.Contents.Text = "Redo data sync: Write entity model to controller";
+            redoWriteItem.SuperTip.Setup(args);
+
+            redoReadItem.SuperTip = new DevExpress.Utils.SuperToolTip();
+            args.Contents.Text = "Redo data sync: Read controller's entities into model";
+            redoReadItem.SuperTip.Setup(args);
+
+
+            // Nodes whose parent key equals this Site key with id 1 become the top-level nodes, so
+            // the model's root items must use this same key as their parent.
+            treeList.RootValue = new IXLAVO.Integriti.Client.UI.Modules.Navigation.NavigationTreeKey(IXLAVO.Integriti.Client.UI.Modules.Navigation.NavigationTreeKey.NavigationItemType.Site, 1l);
+            
+            // Images, menus and bar item tags all read the EntityInfo lookup. Without an instance
+            // they are skipped, and the tree shows no icons and no add-entity entries.
+            if (EntityInfo.HasInstance)
+            {
+                ConfigureImages();
+                BuildMenus();
+                ConfigureBarItemTags();
+            }
+        }
+
+        private void ConfigureImages()
+        {
+            DevExpress.Utils.ImageCollection images = new DevExpress.Utils.ImageCollection();
+            images.AddImage(ImageResources.DBEdit_Connection_Disconnected_16x16);
+            images.AddImage(ImageResources.DBEdit_Connection_Connecting_16x16);
+            images.AddImage(ImageResources.DBEdit_Connection_OK_16x16);
+            images.AddImage(ImageResources.DBEdit_Connection_Connecting_Out_16x16);
+            images.AddImage(ImageResources.DBEdit_Connection_Connecting_In_16x16);
+            imageComboBox.SmallImages = images;
+
+            // The last argument is an index into the image collection above, in the order images
+            // were added: 0 disconnected, 1 connecting, 2 OK, 3 connecting out, 4 connecting in.
+            // Inserting or reordering an AddImage call shifts every status icon.
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.Disconnected), HardwareStatus.Disconnected, 0));
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.Connecting), HardwareStatus.Connecting, 1));
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.OK), HardwareStatus.OK, 2));
+            // Several statuses reuse an icon. Network programming shows the connecting image (1),
+            // and failure shows the disconnected image (0).
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.NetworkProgramming), HardwareStatus.NetworkProgramming, 1));
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.Failure), HardwareStatus.Failure, 0));
+            // Web interface uses index 3 and unknown uses index 4, so these two statuses show the
+            // out and in connecting images.
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.WebInterface), HardwareStatus.WebInterface, 3));
+            imageComboBox.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(HardwareStatus.Unknown), HardwareStatus.Unknown, 4));
+
+
+
+            // Add the default tree item images
+            imageCache.Add(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
+            imageCache.Add(NavigationGroup.Types.Keyword, ImageResources.DBEdit_Keyword_16x16);
+            imageCache.Add(NavigationGroup.Types.Partition, ImageResources.partition_16x16);
+
+            // Every unibus module type gets the same generic module icon, keyed by its enum value.
+            foreach (UnibusType module in Enum.GetValues(typeof(UnibusType)))
+            {
+                imageCache.Add(module, ImageResources.unibus_module_16x16);
+            }
+
+            // Add the special tree item images
+            foreach (EntityInfo entity in EntityInfo.EntityInfoLookup.Entities)
+            {
+                IXLAVO.Integriti.DbObjects.EntityManager.Entry entityInfo = IXLAVO.Integriti.DbObjects.EntityManager.GetEntityInfo(entity.EntityType);
+                if (entityInfo != null)
+                {
+                    // Undefined and controller module types get no entity icon here. The
+                    // controller image is added explicitly after this loop.
+                    if (entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Undefined || entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Controller) continue;
+                    imageCache.Add(entityInfo.ModuleType, entity.IconImage);
+                }
+            }
+
+            //Manually control controller shaped image, as it changes for some controllers
+            imageCache.Add(ModuleType.Controller, ImageResources.DBEdit_Controller);
+            // Warning images are cached under their own keys, so a tree item can switch to the
+            // warning variant without replacing the base controller icon.
+            imageCache.Add(HardwareTreeItem.ControllerWarningImage, ImageResources.DBEdit_Controller_Warning);
+
+            //For Salto and Dorma, add in the proper icons
+            imageCache.Add(typeof(SaltoController), ImageResources.ThirdPartyLogo_Salto);
+            imageCache.Add(typeof(DormakabaController), ImageResources.ThirdPartyLogo_Dorm);
+            // These controller types are keyed by their type and reuse the plain controller image.
+            // The Salto and Dormakaba types map to their own logos instead.
+            imageCache.Add(typeof(Veldadex1KController), ImageResources.DBEdit_Controller);
+            imageCache.Add(typeof(SchindlerController), ImageResources.DBEdit_Controller);
+            imageCache.Add(HardwareTreeItem.ThirdPartyWarningImage, ImageResources.ThirdPartyLogo_Salto_Warning);
+
+            // Add the integrated device images
+            imageCache.Add(IntegratedDeviceType.CCTV_Recorder, ActionHelpers.ToBitmap(ImageResources.DBEdit_IntegratedDevice_CCTVRecorder, new Size(16, 16)));
+            imageCache.Add(IntegratedDeviceType.CCTV_Camera, ActionHelpers.ToBitmap(ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new Size(16, 16)));
+
+            // The cache's image list becomes the tree's state images. Keys added to the cache
+            // after this line depend on how the cache updates that list.
+            treeList.StateImageList = imageCache.Images;
+        }
+
+        private void BuildMenus()
+        {
+            // BeginUpdate batches all menu changes. EndUpdate sits in finally so the bar manager
+            // is not left locked if building a menu item throws.
+            barManager.BeginUpdate();
+            try
+            {
+                // Navigation items are shown again after HideManagedItems runs. Context and entity
+                // items keep whatever visibility that call leaves.
+                navigationItems.Add(collapseAllItem);
+                navigationItems.Add(defaultItem);
+                navigationItems.Add(addItem);
+                navigationItems.Add(searchItem);
+                navigationItems.Add(printItem);
+                navigationItems.Add(sortAscItem);
+                navigationItems.Add(removeItem);
+                navigationItems.Add(editItem);
+                navigationItems.Add(duplicateItem);
+                navigationItems.Add(locateItem);
+                contextItems.Add(enableItem);
+                contextItems.Add(disableItem);
+                contextItems.Add(lockItem);
+                contextItems.Add(unlockItem);
+                contextItems.Add(expandNodeItem);
+                contextItems.Add(collapseNodeItem);
+                contextItems.Add(selectAllItem);
+                contextItems.Add(clearSelectionItem);
+                entityItems.Add(addEntityItem);
+                entityItems.Add(refreshEntitiesItem);
+
+                foreach (EntityInfo entityType in EntityInfo.EntityInfoLookup.Entities)
+                {
+                    IXLAVO.Integriti.DbObjects.EntityManager.Entry entityInfo = IXLAVO.Integriti.DbObjects.EntityManager.GetEntityInfo(entityType.EntityType);
+                    if (entityInfo != null)
+                    {
+                        // The skip rule matches ConfigureImages, so no add-entity button is
+                        // created for undefined or controller module types.
+                        if (entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Undefined || entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Controller) continue;
+                        // One button is created per entity type, and the same item is placed on
+                        // both the add-entity bar and the add-entity submenu.
+                        DevExpress.XtraBars.BarButtonItem actionItem = new DevExpress.XtraBars.BarButtonItem(barManager, entityType.DisplayName, entityType.ImageIndex);
+                        actionItem.ImageOptions.Image = entityType.IconImage;
+                        actionItem.ImageOptions.SvgImage = entityType.IconSvg;
+                        // The click handler reads the entity manager entry from Tag to decide what
+                        // to open.
+                        actionItem.Tag = entityInfo;
+                        actionItem.ItemPress += new DevExpress.XtraBars.ItemClickEventHandler(OpenEntryClick);
+                        entityItems.Add(actionItem);
+                        addEntityBar.AddItem(actionItem);
+                        addEntitySubItem.AddItem(actionItem);
+                    }
+                }
+
+                // This must run before the loop below. Otherwise the navigation items it hides
+                // would stay hidden.
+                HideManagedItems();
+                    
+
+                foreach (DevExpress.XtraBars.BarItem barItem in navigationItems)
+                {
+                    barItem.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                }
+            }
+            finally
+            {
+                barManager.EndUpdate();
+            }
+        }
+
+        public void Activate()
+        {
+            // The navigation state singleton is the one source for focus changes, tree refreshes
+            // and the tree model. Deactivate unhooks the same events from it.
+            controller = NavigationState.Instance;
+
+            // Subscribe to events
+            NavigationState.Instance.FocusChanged += FocusSelectedController;
+            NavigationState.Instance.TreeRefreshed += OnDataChanged;
+            // Deactivate removes each handler added here. Activating twice without deactivating in
+            // between would attach every handler twice.
+            treeList.PreviewKeyDown += OnPreviewKeyDown;
+
+
+            // The sorting option is read from the first system settings result. It is read once
+            // per activation and later changes are not picked up.
+            sortingOption = ClientContext.Instance.DataServices.Query<SystemSettings>().FirstResult().NavTreeSortingOption ;
+            // Custom name sorting is only hooked up when the option is not Default. Deactivate
+            // checks the same field to decide whether to unhook, so the field must not change
+            // while the control is active.
+            if (sortingOption != NavigationTreeSortingOption.Default)
+            {
+                treeList.CustomColumnSort += new DevExpress.XtraTreeList.CustomColumnSortEventHandler(SortCustomColumn);
+
+                // Setting a sort order with custom mode makes the tree call SortCustomColumn when
+                // it compares names.
+                nameColumn.SortMode = DevExpress.XtraGrid.ColumnSortMode.Custom;
+                nameColumn.SortOrder = System.Windows.Forms.SortOrder.Ascending;
+            }
+
+            //Refresh tree
+            RefreshTree();
+        }
+
+        private void RefreshTree()
+        {
+            // The model swap and rebind happen under one lock, so concurrent refreshes cannot
+            // leave the binding source pointing at a different model than itemStore.
+            lock (syncLock)
+            {
+                // The model is fetched again on every refresh, because a refresh can replace the
+                // shared model rather than change it in place.
+                itemStore = NavigationState.Instance.TreeModel;
+                bindingSource.DataSource = itemStore.TreeItems;
+                treeList.RefreshDataSource();
+            }
+        }
+
+        public void Deactivate()
+        {
+            // Unhook events
+            NavigationState.Instance.FocusChanged -= FocusSelectedController;
+            NavigationState.Instance.TreeRefreshed -= OnDataChanged;
+
+            if (sortingOption != NavigationTreeSortingOption.Default)
+            {
+                // Removing a newly created delegate still detaches the handler, because delegates
+                // compare equal when they have the same target and method.
+                treeList.CustomColumnSort -= new DevExpress.XtraTreeList.CustomColumnSortEventHandler(SortCustomColumn);
+            }
+
+            treeList.PreviewKeyDown -= OnPreviewKeyDown;
+            // Clearing the data source drops the tree's binding to the shared model's item list
+            // after the events are unhooked.
+            bindingSource.DataSource = null;
+        }
+    }
+}

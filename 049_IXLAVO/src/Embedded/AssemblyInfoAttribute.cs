@@ -1,0 +1,13 @@
+using System;
+
+[assembly: Embedded.AssemblyInfoAttribute("Copyright â©  2025")]
+
+namespace Embedded
+{
+	internal class AssemblyInfoAttribute : Attribute 
+	{
+		public AssemblyInfoAttribute(string str)
+		{
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+namespace App
+{
+    public sealed class LogEntryComparer
+        : IComparer<WellevioPacket>
+    {
+        public LogEntryComparer()
+        {
+        }
+
+        /// <summary>
+        /// Packets sort by Timestamp, then by Direction, then by Sequence, then by SubIndex.
+        /// </summary>
+        public int Compare(WellevioPacket l, WellevioPacket r)
+        {
+            if (l.Timestamp != r.Timestamp) {
+                var olf = l.Timestamp;
+                return olf.CompareTo(r.Timestamp);
+            }
+            if (l.Direction != r.Direction) {
+                    // When directions differ, a packet with a non-default Direction sorts first.
+                    if (l.Direction != default)
+                        return -1;
+                    else
+                        return 1;
+            }
+
+            int olfi;
+            if (l.Sequence != r.Sequence) {
+                olfi = l.Sequence;
+                return olfi.CompareTo(r.Sequence);
+            }
+	            olfi = l.SubIndex;
+	            return olfi.CompareTo(r.SubIndex);
+        }
+
+    }
+}

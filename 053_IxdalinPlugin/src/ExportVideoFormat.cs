@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+namespace IxdalinPlugin
+{
+    /// <summary>
+    /// Determine the video format of the exported video.
+    /// Asf is left for backwards compatability with previous versions.
+    /// </summary>
+    [TypeConverter(typeof(global::Markers.SelectableEnumConverter))]
+    public enum ExportVideoFormat
+    {
+        /// <summary>
+        /// Values are implicit, so Asf must stay first: removing or moving it renumbers Mov and
+        /// MP4.
+        /// </summary>
+        [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)] Asf,
+        [global::Markers.DisplayText(".mov")]Mov,
+        [global::Markers.DisplayText(".mp4")]MP4,
+    }
+}

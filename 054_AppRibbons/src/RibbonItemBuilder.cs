@@ -1,0 +1,407 @@
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Permissions;
+using IXLAVO.Integriti.DbObjects.ReviewBase;
+using IXLAVO.Util;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using static App.Ribbons.RibbonImages;
+
+namespace App.Ribbons
+{
+    /// <summary>
+    /// Supplies the ribbon buttons and the page-to-group layout. Each button's command pairs a
+    /// visibility rule, evaluated against the signed-in operator's permissions, with the action run
+    /// on click.
+    /// </summary>
+    public sealed class RibbonItemBuilder : RibbonBuilderBase
+    {
+        readonly MainForm mainForm;
+        public RibbonItemBuilder(MainForm mainForm) => this.mainForm = mainForm;
+        protected override List<RibbonBuilderBase.RibbonItemDescriptor> BuildRibbonItems()
+        {
+            var d = base.BuildRibbonItems();
+            // The same enrolment button is added to both Home and System Setup. Both share the
+            // EnrolControllers permission, so they show or hide together.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Connect New Controller"),
+                RibbonPages.Home,
+                RibbonGroups.Controllers,
+                0,
+                DBEdit_Controller_Add,
+                new RibbonActionCommand(c => c.EnrolControllers, () =>
+                {
+                    // The dialog is modal and owned by the main form. Disposal happens once it
+                    // closes.
+                    using (ControllerEnrolForm form = new ControllerEnrolForm())
+                    {
+                        form.ShowDialog(ApplicationHost.Current.MainForm);
+                    }
+                })
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Connect New Controller"),
+                RibbonPages.SystemSetup,
+                RibbonGroups.Entities,
+                0,
+                DBEdit_Controller_Add,
+                new RibbonActionCommand(c => c.EnrolControllers, () =>
+                {
+                    using (ControllerEnrolForm form = new ControllerEnrolForm())
+                    {
+                        form.ShowDialog(ApplicationHost.Current.MainForm);
+                    }
+                })
+            );
+            // Holding Ctrl while clicking passes true to ShowNavigation. The other window buttons
+            // that read Control.ModifierKeys follow the same convention.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Navigation"),
+                RibbonPages.Home,
+                RibbonGroups.Windows,
+                0,
+                DBEdit_NavigationTree,
+                new RibbonActionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
+            );
+            // Always visible, so no permission can remove the navigation tree from the View page.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Navigation"),
+                RibbonPages.View,
+                RibbonGroups.Windows,
+                0,
+                DBEdit_NavigationTree,
+                new RibbonActionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Global Audit"),
+                RibbonPages.Home,
+                RibbonGroups.Windows,
+                5,
+                DBEdit_GlobalAudit,
+                new RibbonActionCommand(c => c.CanSeeAudit, () => ReviewDockingLayout.Instance.ShowGlobalAudit(Control.ModifierKeys.HasFlag(Keys.Control)))
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Performance History"),
+                RibbonPages.Administration,
+                RibbonGroups.Diagnostics,
+                6,
+                DBEdit_ServerInstance,
+                new RibbonActionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowPerformanceHistory(Control.ModifierKeys.HasFlag(Keys.Control))),
+                RibbonItemStyles.SmallWithText
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Recent System Changes"),
+                RibbonPages.Administration,
+                RibbonGroups.Diagnostics,
+                7,
+                DBEdit_SystemChanges,
+                new RibbonActionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowRecentSystemChanges(Control.ModifierKeys.HasFlag(Keys.Control))),
+                RibbonItemStyles.SmallWithText
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Blank Entities"),
+                RibbonPages.SystemSetup,
+                RibbonGroups.Entities,
+                2,
+                DBEdit_BlankEntity,
+                new GhostsRibbonCommand("Ghosts", c => c.CanSeeBlankEntities)
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Send Action"),
+                RibbonPages.Operations,
+                RibbonGroups.SendAction,
+                0,
+                DBEdit_SendAction,
+                new RibbonActionCommand(c => c.SendAction, () =>
+                {
+                    // Opened modeless and not disposed here; the form's lifetime follows its own
+                    // closing.
+                    NavigationTreeForm form = new NavigationTreeForm();
+                    form.Show(ReviewDockingLayout.Instance.MainForm);
+                })
+            );
+            // Visibility comes from view permission on the IntercomSystemDevice type rather than
+            // from a feature flag on the passed permissions object.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Show Intercom Call Queue"),
+                RibbonPages.Integrations,
+                RibbonGroups.Intercom,
+                1,
+                DBEdit_IntercomCallQueue,
+                new RibbonActionCommand(c => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, SystemActions.ShowIntercomCallQueue)
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("License Manager"),
+                RibbonPages.Administration,
+                RibbonGroups.Licensing,
+                0,
+                DBEdit_LicenseManager,
+                new RibbonActionCommand(c => c.CanManageLicenses, SystemActions.ShowLicenseManager)
+            );
+            // Passes separate 16x16 and 32x32 images, unlike most items that pass one image.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Firmware Update"),
+                RibbonPages.Hardware,
+                RibbonGroups.Firmware,
+                1,
+                DBEdit_UpdateFirmware_16x16,
+                DBEdit_UpdateFirmware_32x32,
+                new RibbonActionCommand(c => c.UpgradeControllerFirmware, SystemActions.UpdateFirmware)
+            );
+            // A null site is passed, so the new device is not tied to any site keyword.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("New Integrated Device..."),
+                RibbonPages.Integrations,
+                RibbonGroups.IntegratedDevices,
+                0,
+                DBEdit_NewIntegratedDevice,
+                new RibbonActionCommand(c => c.CanEnrolCCTVDevice, () => SystemActions.NewIntegratedDevice((SiteKeyword)null))
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Import Data"),
+                RibbonPages.Administration,
+                RibbonGroups.Import,
+                1,
+                DBEdit_ImportData,
+                new RibbonActionCommand(c => c.CanImportData, ImportActions.ShowImportData)
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Actions"),
+                RibbonPages.View,
+                RibbonGroups.Windows,
+                1,
+                DBEdit_Actions_Window,
+                new RibbonActionCommand(c => c.SendAction, () => ReviewDockingLayout.Instance.ShowActions(Control.ModifierKeys.HasFlag(Keys.Control)))
+            );
+            // The same 32x32 image is passed for both the small and large slot. The style renders
+            // it small with text.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Factory Reset Layout"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                6,
+                DBEdit_Confirm_Cancel_32x32,
+                DBEdit_Confirm_Cancel_32x32,
+                new RibbonActionCommand(c => c.CanFactoryResetLayout, () => mainForm.ResetLayout()),
+                RibbonItemStyles.SmallWithText
+            );
+            // Always visible. Reapplies the last layout, with true as the second argument.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Restore Layout"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                3,
+                DBEdit_Layout_Restore,
+                new RibbonActionCommand(_ => true, () => mainForm.ApplyLayout(ApplicationHost.Current.GetLastLayout(), true))
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Personal Layouts"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                0,
+                DBEdit_Layout_Personal,
+                new RibbonActionCommand(c => c.CanUsePersonalLayouts, () => mainForm.ShowPersonalLayouts())
+            );
+            // Visible when the operator can edit or delete system layouts. Create alone is not
+            // enough to show this button.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("System Layouts"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                1,
+                DBEdit_Layout_System,
+                new ConditionalRibbonCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Delete, () => mainForm.ShowSystemLayouts())
+            );
+            // Visible with edit rights on system layouts or the personal-layouts feature. This
+            // lets an operator without system-layout rights still update their own layouts.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Update Existing"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                5,
+                DBEdit_Layout_Save,
+                new ConditionalRibbonCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutDesigner()),
+                RibbonItemStyles.SmallWithText
+            );
+            // Uses create rather than edit rights on system layouts, plus the personal-layouts
+            // feature as an alternative.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Save As New"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                4,
+                DBEdit_SaveAs_16x16,
+                DBEdit_SaveAs_32x32,
+                new ConditionalRibbonCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Create || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutViewer()),
+                RibbonItemStyles.SmallWithText
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Load"),
+                RibbonPages.View,
+                RibbonGroups.Layout,
+                2,
+                DBEdit_Layout_Load,
+                new RibbonActionCommand(c => c.CanSwitchDockLayouts, () => mainForm.LoadLayoutFromDatabase())
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("System Settings..."),
+                RibbonPages.SystemSetup,
+                RibbonGroups.Settings,
+                0,
+                DBEdit_SystemSettings,
+                new RibbonActionCommand(c => c.CanAdministerServers, () => mainForm.OpenSystemSettings())
+            );
+            // Visibility ignores the permission argument and depends only on whether warnings are
+            // available.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("System Warnings"),
+                RibbonPages.Administration,
+                RibbonGroups.Warnings,
+                0,
+                DBEdit_Warning,
+                new RibbonActionCommand(c => SystemActions.AreWarningsAvailable(), () => ReviewDockingLayout.Instance.ShowSystemWarnings(Control.ModifierKeys.HasFlag(Keys.Control)))
+            );
+            // The null category and null third argument open review across all categories.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("All Review"),
+                RibbonPages.View,
+                RibbonGroups.Review,
+                4,
+                DBEdit_Review_All,
+                new RibbonActionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null)),
+                RibbonItemStyles.SmallWithText
+            );
+            // Shown only when the operator can see all review and either has no transition
+            // restriction (null list) or is permitted at least one transition from the Access
+            // category. An empty but non-null list hides the button.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Access Review"),
+                RibbonPages.View,
+                RibbonGroups.Review,
+                0,
+                DBEdit_Review_Access,
+                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
+            );
+            // Same rule as Access Review but for the Security category. An operator restricted to
+            // access transitions only sees Access Review and not this one.
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Intruder Review"),
+                RibbonPages.View,
+                RibbonGroups.Review,
+                1,
+                DBEdit_Review_Intruder,
+                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Software Review"),
+                RibbonPages.View,
+                RibbonGroups.Review,
+                2,
+                DBEdit_Review_Software,
+                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Software).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Software, null)),
+                RibbonItemStyles.SmallWithText
+            );
+            base.AddRibbonItem(
+                d,
+                TS.Translate("Integrations Review"),
+                RibbonPages.View,
+                RibbonGroups.Review,
+                3,
+                DBEdit_Review_Integration,
+                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Integration).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Integration, null)),
+                RibbonItemStyles.SmallWithText
+            );
+            // With combined review on, Home gets a single Review button at position 0. Otherwise
+            // it gets separate Access and Intruder buttons at positions 1 and 2. Either way the
+            // View page keeps all five review buttons.
+            if (FeatureFlags.IsCombinedReviewEnabled())
+            {
+                base.AddRibbonItem(
+                    d,
+                    TS.Translate("Review"),
+                    RibbonPages.Home,
+                    RibbonGroups.Windows,
+                    0,
+                    DBEdit_Review_All,
+                    new RibbonActionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null))
+                );
+            }
+            else
+            {
+                // Repeats the View page's Access Review visibility rule, so both buttons appear or
+                // hide together for a given operator.
+                base.AddRibbonItem(
+                    d,
+                    TS.Translate("Access Review"),
+                    RibbonPages.Home,
+                    RibbonGroups.Windows,
+                    1,
+                    DBEdit_Review_Access,
+                    new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
+                );
+                base.AddRibbonItem(
+                    d,
+                    TS.Translate("Intruder Review"),
+                    RibbonPages.Home,
+                    RibbonGroups.Windows,
+                    2,
+                    DBEdit_Review_Intruder,
+                    new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
+                );
+            }
+            return d;
+        }
+        /// <summary>
+        /// Maps each page to the groups it shows, in display order. A new instance is built on
+        /// every read, so changes made to the returned dictionary are not kept. An item added to a
+        /// page/group pair missing here, such as a group not listed for its page, has no group to
+        /// appear in.
+        /// </summary>
+        public override Dictionary<RibbonPages, List<RibbonGroups>> PageGroups => new Dictionary<RibbonPages, List<RibbonGroups>>()
+        {
+            [RibbonPages.Home] = new List<RibbonGroups>() { RibbonGroups.Controllers, RibbonGroups.New, RibbonGroups.Edit, RibbonGroups.Find, RibbonGroups.Windows },
+            [RibbonPages.Users] = new List<RibbonGroups>() { RibbonGroups.Edit, RibbonGroups.New, RibbonGroups.UserTools, RibbonGroups.Export },
+            [RibbonPages.Doors] = new List<RibbonGroups>() { RibbonGroups.New, RibbonGroups.Edit, RibbonGroups.DoorTools, RibbonGroups.Export },
+            [RibbonPages.Reports] = new List<RibbonGroups>() { RibbonGroups.Reports },
+            [RibbonPages.Operations] = new List<RibbonGroups>() { RibbonGroups.New, RibbonGroups.SendAction, RibbonGroups.ControlOptions, RibbonGroups.ControlTools },
+            [RibbonPages.Hardware] = new List<RibbonGroups>() { RibbonGroups.Firmware, RibbonGroups.Modules, RibbonGroups.Inputs, RibbonGroups.Outputs, RibbonGroups.Readers, RibbonGroups.HardwareTools },
+            [RibbonPages.SystemSetup] = new List<RibbonGroups>() { RibbonGroups.Settings, RibbonGroups.Entities, RibbonGroups.Find, RibbonGroups.SystemTools },
+            [RibbonPages.Integrations] = new List<RibbonGroups>() { RibbonGroups.IntegratedDevices, RibbonGroups.Cameras, RibbonGroups.Intercom, RibbonGroups.IntegrationSettings, RibbonGroups.IntegrationTools, RibbonGroups.IntegrationStatus, RibbonGroups.ThirdParty },
+            [RibbonPages.Tools] = new List<RibbonGroups>() { RibbonGroups.Utilities, RibbonGroups.Scripts, RibbonGroups.Macros, RibbonGroups.Reporting },
+            [RibbonPages.Administration] = new List<RibbonGroups>() { RibbonGroups.Servers, RibbonGroups.Database, RibbonGroups.Import, RibbonGroups.Licensing, RibbonGroups.Warnings, RibbonGroups.Diagnostics, RibbonGroups.Maintenance },
+            [RibbonPages.View] = new List<RibbonGroups>() { RibbonGroups.Review, RibbonGroups.Windows, RibbonGroups.Layout, RibbonGroups.Help }
+        };
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+
+namespace IXLAVO.Skytunnel.Common.Messages
+{
+	/// <summary>
+	/// Each request gets a new ID on construction, replacing the default empty Guid from the base.
+	/// </summary>
+	public class SkyWebForwardingServiceConnectionRequest : NewConnectionRequest, ISkyWebForwardingServiceConnectionRequest
+	{
+		public SkyWebForwardingServiceConnectionRequest()
+		{
+			this.ID = Guid.NewGuid();
+		}
+		/// <summary>
+		/// Overrides the base packet type, so this is never sent as a plain new-connection request.
+		/// </summary>
+		public override SKY_MESSAGE_TYPE PacketType() => SKY_MESSAGE_TYPE.SKY_WEBFORWARDER_CONNECTION_REQUEST;
+
+		public string ServiceProviderTypeName { get; set; }
+
+		public string SecurityToken { get; set; }
+		/// <summary>
+		/// A string here, unlike the int ProtocolVersion on the crypt messages.
+		/// </summary>
+		public string ProtocolVersion { get; set; }
+	}
+
+	public class IntegritiSkyConnectionRequest : SkyWebForwardingServiceConnectionRequest
+	{
+		public IntegritiSkyConnectionRequest()
+		{
+
+		}
+
+		public string ProductKeyString { get; set; }
+	}
+
+	/// <summary>
+	/// ID starts as the empty Guid until the caller sets it.
+	/// </summary>
+	public class SkyWebForwardingServiceConnectionResponse : BaseMessage, ISkyWebForwardingServiceConnectionResponse
+	{
+		public SkyWebForwardingServiceConnectionResponse()
+		{
+		}
+
+		public override SKY_MESSAGE_TYPE PacketType() => SKY_MESSAGE_TYPE.SKY_WEBFORWARDER_CONNECTION_RESPONSE;
+		public Guid ID { get; set; }
+		public bool Success { get; set; }
+
+		public string RegisteredApplicationPath { get; set; }
+
+		public string RegisteredServiceType { get; set; }
+
+		public string RegisteredUrlPath { get; set; }
+
+		public string Message { get; set; }
+		public string SecurityToken { get; set; }
+	}
+}

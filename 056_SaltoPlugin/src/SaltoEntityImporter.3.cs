@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Linq;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Common;
+using Sentinels;
+
+namespace SaltoPlugin
+{
+    public static partial class SaltoEntityImporter
+    {
+        /// <summary>
+        /// Creates or matches a permission group for each group read from the lock server, attaches
+        /// door and zone permissions, then saves the group, saves its external link and records the
+        /// import.
+        /// </summary>
+        private static void ImportGroups(SaltoPersistedConnection.SaltoInstance saltoInstance, IApiSession apiSession)
+        {
+            var readFields = new List<(string, string)>
+            {
+                (StringPool.ReadPooledString(9145), StringPool.ReadPooledString(5519)),
+                (StringPool.ReadPooledString(9214), StringPool.ReadPooledString(5519)),
+                (StringPool.ReadPooledString(6930), StringPool.ReadPooledString(5519))
+            };
+            var rawBuildingPermissions = saltoInstance.Client.ReadAllSaltoEntities<SaltoGroupReadResponse>(readFields,
+                typeof(SaltoDBGroup).Name, StringPool.ReadPooledString(9283));
+
+            foreach (var rawPermissionGroup in rawBuildingPermissions.SelectMany(x => x.Groups))
+            {
+                var permissionGroup = FindPermissionGroup(saltoInstance, apiSession, rawPermissionGroup.Id);
+                ThirdPartyEntityId thirdPartyEntityId;
+                if (permissionGroup == null)
+                {
+                    var newPermissionGroup = new PermissionGroup();
+                    newPermissionGroup.Name = rawPermissionGroup.Name;
+                    permissionGroup = newPermissionGroup;
+                    var newEntityLink = new ThirdPartyEntityId();
+                    newEntityLink.IntegratedDevice = saltoInstance.SaltoServerSubrecord.Device;
+                    newEntityLink.ThirdPartyTableId = rawPermissionGroup.Id;
+                    thirdPartyEntityId = newEntityLink;
+                }
+                else
+                {
+                    var tpeI = apiSession.Query<ThirdPartyEntityId>();
+                    // The lookup is scoped to this lock server's device, so a group linked only to
+                    // another integrated device still gets a fresh link here instead of reusing
+                    // that one.
+                    thirdPartyEntityId = tpeI.FirstOrDefault(x => x.Entity_ID == permissionGroup.ID
+                                                                 && x.IntegratedDevice_ID == saltoInstance.Device.ID);
+                    //if the third party entity id is not found, but the entity is found, relink it
+                    if (thirdPartyEntityId == null)
+                    {
+                        var newEntityLink = new ThirdPartyEntityId();
+                        newEntityLink.Entity_ID = permissionGroup.ID;
+                        newEntityLink.IntegratedDevice = saltoInstance.SaltoServerSubrecord.Device;
+                        thirdPartyEntityId = newEntityLink;
+                    }
+                    // Overwritten every run, so an existing link follows the server's current
+                    // group ID even if it changed.
+                    thirdPartyEntityId.ThirdPartyTableId = rawPermissionGroup.Id;
+                }
+
+                //DO DB Doors
+                foreach (var rawPermissions in rawPermissionGroup.DoorPermissions)
+                {
+                    var door = FindDoor(saltoInstance, apiSession, rawPermissions.DoorId);
+                    // Doors not yet imported are skipped silently rather than failing the whole
+                    // group.
+                    if (door == null) continue;
+                    TimePeriod timeSchedule = null;
+                    if (rawPermissions.TimezoneId > 0)
+                        timeSchedule = FindTimePeriod(saltoInstance,
+                        SaltoEntityType.TimezoneTable, apiSession, rawPermissions.TimezoneId.ToString());
+                    var permissionDoor = new PermissionGroupPermission(door, timeSchedule);
+                    // A timezone ID of -1 marks the permission greyed with no schedule; zero also
+                    // leaves it unscheduled but not greyed, since only positive IDs are looked up.
+                    permissionDoor.Greyed = rawPermissions.TimezoneId == -1;
+                    permissionDoor.PermissionGroup = permissionGroup;
+                    // Duplicates are matched by the door or zone ID, so an entry already on the
+                    // group is left as is and its schedule and greyed flag are not updated on
+                    // re-import.
+                    if (!permissionGroup.DoorGroups.Any(p => p.DoorGroup.ID == permissionDoor.DoorGroup.ID))
+                        permissionGroup.DoorGroups.Add(permissionDoor);
+                }
+
+                //DO Zones
+                foreach (var rawPermissions in rawPermissionGroup.ZonePermissions)
+                {
+                    var zone = FindDoorList(saltoInstance, apiSession, rawPermissions.ZoneId);
+                    if (zone == null) continue;
+                    TimePeriod timeSchedule = null;
+                    if (rawPermissions.TimezoneId > 0)
+                        timeSchedule = FindTimePeriod(saltoInstance,
+                        SaltoEntityType.TimezoneTable, apiSession, rawPermissions.TimezoneId.ToString());
+                    var permissionDoor = new PermissionGroupPermission(zone, timeSchedule);
+                    permissionDoor.Greyed = rawPermissions.TimezoneId == -1;
+                    permissionDoor.PermissionGroup = permissionGroup;
+                    // Zones share the DoorGroups collection with doors, so this check also stops a
+                    // zone from being added twice in the same run.
+                    if (!permissionGroup.DoorGroups.Any(p => p.DoorGroup.ID == permissionDoor.DoorGroup.ID))
+                        permissionGroup.DoorGroups.Add(permissionDoor);
+                }
+
+                apiSession.Save(permissionGroup);
+                // Set only after the save above, because a newly created group has no ID until it
+                // is saved; the link row must point at that ID.
+                thirdPartyEntityId.Entity_ID = permissionGroup.ID;
+                apiSession.Save(thirdPartyEntityId);
+                saltoInstance.ImportedEntities.DecideNewDriverEntityAdd(typeof(PermissionGroup),
+                        permissionGroup.ID, permissionGroup.Label, SaltoEntityType.Group, rawPermissionGroup.Id);
+            }
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using IXLAVO.Integriti.DbObjects;
+using SaltoPersistedConnection;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using IXLAVO.Util.Core;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.ORM;
+using IXLAVO.Util;
+using Sentinels;
+
+namespace SaltoPlugin
+{
+    public static partial class SaltoEntityImporter
+    {
+        #region Timezone
+        /// <summary>
+        /// Imports every timezone table read from the lock system as a TimePeriod, creating or
+        /// reusing the period linked to the table's Guid so repeated imports target the same
+        /// record.
+        /// </summary>
+        private static void ImportTimezoneTables(SaltoInstance saltoInstance, IApiSession apiSession)
+        {
+            var timezones = saltoInstance.Connection.ReadAllSaltoEntities<SaltoTimezoneTableReadResponse>(new List<(string, string)>(), typeof(SaltoDBTimezoneTable).Name, StringPool.ReadPooledString(9328))
+                .SelectMany(t => t.Entities);
+
+            foreach (var timezone in timezones)
+            {
+                // Tables with no time bands are skipped, so they get no TimePeriod, no ID record
+                // and no mapping.
+                if (timezone.Entities.Any())
+                {
+                    var tzTimePeriod = FindTimePeriod(saltoInstance, SaltoEntityType.TimezoneTable, apiSession, timezone.Header.Guid);
+                    SaltoTimePeriodID tzTimePeriodId;
+                    ThirdPartyEntityId tzThirdPartyEntityId;
+                    if (tzTimePeriod == null)
+                    { // There is currently no TimePeriod linked to this Salto timezone table
+                        tzTimePeriod = new TimePeriod();
+                        tzTimePeriod.LogicalName = timezone.Header.Name;
+                        tzThirdPartyEntityId = new ThirdPartyEntityId();
+                        tzThirdPartyEntityId.IntegratedDeviceId = saltoInstance.Device.ID;
+                    }
+                    else
+                    { // Salto timezone table has already been linked, extract ThirdPartyEntityId record
+                        var tzInfo = apiSession.Query<ThirdPartyEntityId>()
+                            .Where(t => t.Entity_ID == tzTimePeriod.ID && t.IntegratedDevice_ID == saltoInstance.Device.ID)
+                            .FirstOrDefault();
+                        // The period is linked but has no ID record for this device, so one is
+                        // created pointing at the existing period.
+                        if (tzInfo == null)
+                        { // No ID record exists for the linked TimePeriod, create new ID record
+                            tzThirdPartyEntityId = new ThirdPartyEntityId();
+                            tzThirdPartyEntityId.EntityRowId = tzTimePeriod.ID;
+                            tzThirdPartyEntityId.IntegratedDeviceId = saltoInstance.Device.ID;
+                        }
+                        else
+                        { // Update reference for tzThirdPartyEntityId
+                            tzThirdPartyEntityId = tzInfo;
+                        }
+                    }
+                    tzTimePeriodId = new SaltoTimePeriodID();
+                    // For a newly created ID record this reads the ID before it has been saved.
+                    tzTimePeriodId.EntityId = tzThirdPartyEntityId.ID;
+                    tzTimePeriodId.LinkMappedEntity(timezone.Header.Guid, SaltoEntityType.TimezoneTable);
+                    tzThirdPartyEntityId.ThirdPartyId = tzTimePeriodId.SerializedId;
+
+                    // Elements are only added, never cleared, so re-importing an already linked
+                    // table appends its time bands again alongside the existing ones.
+                    foreach (var timeBand in timezone.Entities)
+                    {
+                        var timePeriodCollection = tzTimePeriod.Elements;
+                        TimePeriodElement tzTimePeriodElement = new TimePeriodElement();
+                        tzTimePeriodElement.Friday = timeBand.Friday;
+                        tzTimePeriodElement.Monday = timeBand.Monday;
+                        tzTimePeriodElement.Saturday = timeBand.Saturday;
+                        tzTimePeriodElement.Sunday = timeBand.Sunday;
+                        tzTimePeriodElement.Thursday = timeBand.Thursday;
+                        tzTimePeriodElement.Tuesday = timeBand.Tuesday;
+                        tzTimePeriodElement.Wednesday = timeBand.Wednesday;
+                        tzTimePeriodElement.Holiday = timeBand.Holiday;
+                        tzTimePeriodElement.StartTime = timeBand.StartTime;
+                        tzTimePeriodElement.EndTime = timeBand.EndTime;
+                        timePeriodCollection.Add(tzTimePeriodElement);
+                    }
+                    // The period must be saved before its ID is copied into the ID record; a new
+                    // TimePeriod has no usable ID until this save.
+                    apiSession.Save(tzTimePeriod);
+                    // Set again here because a new ID record created above has no EntityRowId yet,
+                    // and the period may have just been given its ID.
+                    tzThirdPartyEntityId.EntityRowId = tzTimePeriod.ID;
+                    apiSession.Save(tzThirdPartyEntityId);
+                    // Records the Guid-to-period mapping that the lookup above uses on later
+                    // imports.
+                    saltoInstance.EntityMapper.SaveMappedEntityID(typeof(TimePeriod), tzTimePeriod.ID, tzTimePeriod.LogicalName, SaltoEntityType.TimezoneTable, timezone.Header.Guid);
+                }
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,161 @@
+using IXLAVO.Integration.Util;
+using IXLAVO.Integration.Util.Data;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Doors;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Util.Integriti;
+using IXLAVO.ORM;
+using SaltoPersistedConnection;
+using System;
+using System.Collections.Generic;
+
+using System.Data;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace SaltoPlugin
+{
+    public static partial class SaltoEntityImporter
+    {
+        private static void ImportTimedPeriods(SaltoInstance saltoInstance, IApiSession apiSession)
+        {
+            // An empty filter list is passed, so every timed period table is read; the responses
+            // may be split, so their tables are flattened into one sequence.
+            var wsTimedPeriodTableReadResponses = saltoInstance.SoapClient().ReadAllSaltoEntities<SaltoTimedPeriodTableReadResponse>(new List<(string, string)>(), nameof(SaltoDBTimedPeriodTable));
+            foreach (var dbTimedPeriodTable in wsTimedPeriodTableReadResponses.SelectMany(wsTimedPeriodTableResponse => wsTimedPeriodTableResponse.SaltoDBTimedPeriodTables))
+            {
+                // Tables without any timed periods are skipped, so no empty time period, id record
+                // or sync record is created for them.
+                if (dbTimedPeriodTable.SaltoDBTimedPeriods.Any())
+                {
+                    var integritiTimePeriod = FindTimePeriod(saltoInstance, SaltoEntityType.TimedPeriodTable, apiSession, dbTimedPeriodTable.ExternalId);
+                    ThirdPartyEntityId integritiTimePeriodEntityId;
+                    if (integritiTimePeriod == null)
+                    {
+                        integritiTimePeriod = new TimePeriod() { Name = dbTimedPeriodTable.Name };
+                        integritiTimePeriodEntityId = new ThirdPartyEntityId()
+                        {
+                            IntegratedDevice_ID = saltoInstance.Device.ID
+                        };
+                    }
+                    else
+                    {
+                        // An existing period may lack an id record for this device, so one is
+                        // created and tied to the period's ID.
+                        integritiTimePeriodEntityId = apiSession.Query<ThirdPartyEntityId>().Where(x => x.Entity_ID == integritiTimePeriod.ID && x.IntegratedDevice_ID == saltoInstance.Device.ID).FirstOrDefault() ?? new ThirdPartyEntityId()
+                        {
+                            Entity_ID = integritiTimePeriod.ID,
+                            IntegratedDevice_ID = saltoInstance.Device.ID
+                        };
+                    }
+
+                    // The key is rebuilt from the stored system key so ids already recorded for
+                    // this time period are kept and this table's id is added to them; a new record
+                    // starts from its empty key.
+                    var saltoTimePeriodId = new SaltoTimePeriodID();
+                    saltoTimePeriodId.SystemKey = integritiTimePeriodEntityId.ThirdPartySystemKey;
+                    saltoTimePeriodId.AddExternalId(dbTimedPeriodTable.ExternalId, SaltoEntityType.TimedPeriodTable);
+                    integritiTimePeriodEntityId.ThirdPartySystemKey = saltoTimePeriodId.SystemKey;
+
+                    foreach (var dbTimedPeriod in dbTimedPeriodTable.SaltoDBTimedPeriods)
+                    {
+                        // Elements are always appended, never matched against existing ones, so
+                        // re-importing a table that was already imported adds its periods again
+                        // next to the old ones.
+                        var integritiTimePeriodElements = integritiTimePeriod.TimePeriodElements;
+                        var integritiTimePeriodElement = new TimePeriodElement();
+                        integritiTimePeriodElement.DayMask = dbTimedPeriod.DayMask;
+                        integritiTimePeriodElement.FromDateTime = dbTimedPeriod.FromDateTime;
+                        integritiTimePeriodElement.ToDateTime = dbTimedPeriod.ToDateTime;
+                        integritiTimePeriodElement.FromTime = dbTimedPeriod.FromTime;
+                        integritiTimePeriodElement.ToTime = dbTimedPeriod.ToTime;
+
+                        integritiTimePeriodElement.AllDay = dbTimedPeriod.AllDay;
+                        integritiTimePeriodElement.Start = dbTimedPeriod.StartDate;
+                        integritiTimePeriodElement.Expiry = dbTimedPeriod.ExpiryDate;
+                        integritiTimePeriodElement.Priority = dbTimedPeriod.Priority;
+                        integritiTimePeriodElement.Name = dbTimedPeriod.Name;
+
+                        integritiTimePeriodElements.Add(integritiTimePeriodElement);
+                    }
+                    // The time period must be saved before its ID is copied, since a new period
+                    // has no ID until the save assigns one.
+                    apiSession.Save(integritiTimePeriod);
+                    integritiTimePeriodEntityId.Entity_ID = integritiTimePeriod.ID;
+                    apiSession.Save( integritiTimePeriodEntityId);
+
+                    // The sync record is what FindTimePeriod searches later, so a table imported
+                    // here is found and updated rather than created again.
+                    saltoInstance.SyncRecord.Ex_System(typeof(TimePeriod), integritiTimePeriod.ID, integritiTimePeriod.Name, SaltoEntityType.TimedPeriodTable,dbTimedPeriodTable.ExternalId);
+                }
+            }
+        }
+
+
+        private static User FindUser(SaltoInstance saltoInstance, IApiSession apiSession, string personExternalId, SaltoEntityType extSystemType)
+        {
+            return FindEntity<User>(saltoInstance, extSystemType, apiSession, personExternalId);
+        }
+
+        private static IXLAVO.Integriti.DbObjects.Door FindDoor(SaltoInstance saltoInstance, IApiSession apiSession, string doorExternalID)
+        {
+            // if it already exists , return the pre-existing node.
+            var mDoor = FindEntity<IXLAVO.Integriti.DbObjects.Door>(saltoInstance, SaltoEntityType.Door, apiSession, doorExternalID);
+            if (mDoor != null)
+            {
+                return mDoor;
+            }
+
+            // When no sync record matches, the door is looked up through its Salto door
+            // configuration by external id; null means the door was not imported and callers
+            // should skip it.
+            var doorConfigurationManufacturer = apiSession.Query<SaltoDoorConfiguration>().FirstOrDefault(dcm => dcm.SaltoExternalID == doorExternalID);
+            if (doorConfigurationManufacturer == null)
+            {
+                // we wont import as a door was not imported correctly.
+                return null;
+            }
+            return apiSession.Query<Door>().FirstOrDefault(d => d.Configuration.ID == doorConfigurationManufacturer.ID);
+
+        }
+        
+
+        private static IXLAVO.Integriti.DbObjects.DoorList FindDoorList(SaltoInstance saltoInstance, IApiSession apiSession, string zoneExternalId)
+        {
+            return FindEntity<IXLAVO.Integriti.DbObjects.DoorList>(saltoInstance, SaltoEntityType.Zone, apiSession, zoneExternalId);
+        }
+        private static IXLAVO.Integriti.DbObjects.PermissionGroup FindPermissionGroup(SaltoInstance saltoInstance, IApiSession apiSession, string groupExternalId)
+        {
+            return FindEntity<IXLAVO.Integriti.DbObjects.PermissionGroup>(saltoInstance, SaltoEntityType.Group, apiSession, groupExternalId);
+        }
+
+        private static TimePeriod FindTimePeriod(SaltoInstance saltoInstance, SaltoEntityType extSystemType, IApiSession apiSession, string timePeriodExternalId)
+        {
+            return FindEntity<TimePeriod>(saltoInstance, extSystemType, apiSession, timePeriodExternalId);
+        }
+
+
+        /// <summary>
+        /// Looks up the local entity whose sync record has this external type and id, and returns
+        /// null when none matches. Sync records are kept per entity type, so the same external id
+        /// under another type is never matched.
+        /// </summary>
+        private static TEntityType FindEntity<TEntityType>(SaltoInstance saltoInstance, SaltoEntityType extSystemType, IApiSession apiSession, String doorExternalId) where TEntityType : IXLAVO.Integriti.DbObjects.Entity
+        {
+            var matchExtSys = from a in saltoInstance.SyncRecord.EntitySyncRecordsOf(typeof(TEntityType))
+                              where a.Value.ExtType == extSystemType && a.Value.ExtId == doorExternalId
+                              select a;
+
+            // If several sync records match, the first one found wins.
+            if (matchExtSys.Any())
+            {
+                var matched = matchExtSys.First();
+                return apiSession.GetObject<TEntityType>(matched.Key);
+            }
+
+            return default(TEntityType);
+        }
+    }
+}

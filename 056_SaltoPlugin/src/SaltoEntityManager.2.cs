@@ -1,0 +1,326 @@
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using IXLAVO.Util;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using static IXLAVO.Integriti.Integration.IntegritiInterface.EntityChange;
+
+namespace SaltoPlugin
+{
+    public partial class SaltoEntityManager : CustomFieldManager
+    {
+        /// <summary>
+        /// Builds one request per field entry of the entity's type and returns null when no field
+        /// produced a request, so callers must handle null as "nothing to send".
+        /// </summary>
+        private SaltoEntityChange BuildEntityChange(EntityChange entityChange)
+        {
+            Type entityType = AliasFinder.GetAlias(entityChange.EntityId);
+            CustomFieldData customFieldData = m_customFieldMap[entityType];
+            Entity entity = entityChange.DBObject as Entity;
+            List<FieldEntryInfo> fieldInfoList = GetFieldEntries(entityType);
+            List<SaltoSHIPRequest> shipRequests = new List<SaltoSHIPRequest>();
+            List<DTOConversionException> dtoExceptionList = new List<DTOConversionException>();
+
+            foreach (FieldEntryInfo fieldInfo in fieldInfoList)
+            {
+                bool changeRemovedFromThirdParty = false;
+                SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
+                SaltoSHIPRequestType requestType = SaltoSHIPRequestType.InsertOrUpdate;
+
+                if (!entityChange.RemoveFromThirdPartySystem)
+                {
+                    bool hasChangeExpired = ShouldDelete(entityType, sFieldInfo.SaltoEntityType, entityChange.EntityId);
+                    bool isUpsert = ShouldUpsert(entity, fieldInfo, entityChange);
+
+                    // Nothing is sent for this field when it needs no upsert and no stored state
+                    // exists to delete.
+                    if (!hasChangeExpired && !isUpsert) continue;
+
+                    // Upsert takes priority: when both checks hold, an insert or update is sent
+                    // rather than a delete.
+                    if (isUpsert)
+                    {
+                        var dtoConversionException = GetConversionError(entity);
+                        if (dtoConversionException != null)
+                        {
+                            // A record that fails validation is recorded as not synced and
+                            // produces no request for this field, but later fields of the same
+                            // entity are still processed.
+                            EnqueueSyncStatus(entityType, false, false);
+                            dtoExceptionList.Add(dtoConversionException);
+                            continue;
+                        }
+                        requestType = SaltoSHIPRequestType.InsertOrUpdate;
+                    }
+                    else if (hasChangeExpired)
+                    {
+                        requestType = SaltoSHIPRequestType.Delete;
+                    }
+
+                    // A permission group being deleted queues no time period change; every other
+                    // insert, update or delete does.
+                    if (requestType != SaltoSHIPRequestType.Delete || entityType != typeof(PermissionGroup))
+                    {
+                        QueueTimePeriodChange(entityChange, requestType, sFieldInfo.SaltoEntityType, false);
+                    }
+                }
+                else
+                {
+                    // Removal only sends a delete when the stored state for this entity has a
+                    // non-blank value for this field's type; otherwise the field is skipped.
+                    Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.Dict[entityType];
+                    SaltoEntity saltoEntity;
+                    if (!saltoEntityDict.TryGetValue(entityChange.EntityId, out saltoEntity) || string.IsNullOrWhiteSpace(saltoEntity.GetField(sFieldInfo.SaltoEntityType))) continue;
+                    // The entity is reloaded from the SQL cache, replacing the DBObject from the
+                    // change, and gets the site ID from the stored state before the delete request
+                    // is built.
+                    entity = (Entity)EntityConverter.FromSqlCache(entityChange.EntityId);
+                    SetSaltoField(entity, saltoEntity.SiteID);
+                    changeRemovedFromThirdParty = true;
+                    requestType = SaltoSHIPRequestType.Delete;
+                    QueueTimePeriodChange(entityChange, requestType, sFieldInfo.SaltoEntityType, true);
+                }
+
+                var request = CreateShipRequest(entity, fieldInfo, customFieldData, requestType, sFieldInfo, entityChange, changeRemovedFromThirdParty);
+                if (request != null)
+                {
+                    shipRequests.Add(request);
+                }
+            }
+
+            // Only the first conversion error is rethrown, and only when it carries a message; an
+            // error with a blank message is dropped, and any requests already built are still
+            // returned.
+            if (dtoExceptionList.Any())
+            {
+                DTOConversionException exception = dtoExceptionList.First();
+                if (!string.IsNullOrWhiteSpace(exception.Message)) throw exception;
+            }
+
+            // Returning null rather than an empty change tells the caller there is nothing to
+            // send.
+            if (!shipRequests.Any())
+                return null;
+
+            SaltoEntityChange saltoEntityChange = new SaltoEntityChange();
+            saltoEntityChange.EntityType = entityType.ToEntityType();
+            saltoEntityChange.ShipRequests = shipRequests;
+
+            return saltoEntityChange;
+        }
+
+        /// <summary>
+        /// The order of entries sets the order of requests; users yield a user entry then a mobile
+        /// user entry, and time periods a timezone table then a timed period table. Any other type
+        /// gets an empty list, so BuildEntityChange returns null for it.
+        /// </summary>
+        private List<FieldEntryInfo> GetFieldEntries(System.Type entityType)
+        {
+            List<FieldEntryInfo> fieldInfoList = new List<FieldEntryInfo>();
+
+            switch (entityType.ToEntityType())
+            {
+                case EntityType.User:
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.Delete,
+                            SaltoEntityType = SaltoEntityType.User
+                        }
+                    });
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.Delete,
+                            SaltoEntityType = SaltoEntityType.MobileUser
+                        }
+                    });
+                    break;
+                case EntityType.Door:
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.Delete,
+                            SaltoEntityType = SaltoEntityType.Door
+                        }
+                    });
+                    break;
+                case EntityType.PermissionGroup:
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.Delete,
+                            SaltoEntityType = SaltoEntityType.Group
+                        }
+                    });
+                    break;
+                case EntityType.TimePeriod:
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.DefaultUpsert,
+                            SaltoEntityType = SaltoEntityType.TimezoneTable
+                        }
+                    });
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.DefaultUpsert,
+                            SaltoEntityType = SaltoEntityType.TimedPeriodTable
+                        }
+                    });
+                    break;
+                case EntityType.Zone:
+                    fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
+                    {
+                        FieldInfo = new SaltoFieldInfo()
+                        {
+                            DeleteStyle = SaltoDeleteStyle.Delete,
+                            SaltoEntityType = SaltoEntityType.Zone
+                        }
+                    });
+                    break;
+            }
+
+            return fieldInfoList;
+        }
+
+        /// <summary>
+        /// Returns null when GetEntityFieldXML returns no element, and the caller then skips the
+        /// field.
+        /// </summary>
+        private SaltoSHIPRequest CreateShipRequest(Entity entity, FieldEntryInfo fieldInfo, CustomFieldData customFieldData, SaltoSHIPRequestType requestType, SaltoFieldInfo sFieldInfo, EntityChange entityChange = null, bool changeRemovedFromThirdParty = false)
+        {
+            XElement field = GetEntityFieldXML(entity, fieldInfo, customFieldData, requestType, entityChange, changeRemovedFromThirdParty);
+            if (field == null) return null;
+
+            string entityFieldName = ReadFieldValue(field, fieldInfo);
+            string requestAttributeName;
+            // Fields with the DefaultUpsert style always use the UPDATE attribute name, even when
+            // the request type is Delete.
+            if (sFieldInfo.DeleteStyle == SaltoDeleteStyle.DefaultUpsert)
+            {
+                requestAttributeName = SaltoRequestAttributeName.UPDATE;
+            }
+            else
+            {
+                requestAttributeName = requestType.ToString();
+            }
+
+            // string.Format only fills {0}, so requestAttributeName is never placed in the text;
+            // the attribute is "Table" plus the entity type label, e.g. "TableDoor".
+            XElement tableElement = new XElement("{http://dormakaba.com/integration/ship/request/v2}table",
+                new XElement("{http://dormakaba.com/integration/ship/request/v2}attribute", string.Format("Table{0}", GetEntityTypeLabel(sFieldInfo.SaltoEntityType), requestAttributeName)),
+                field);
+
+            return new SaltoSHIPRequest(tableElement, entityFieldName, entity, sFieldInfo.SaltoEntityType, requestType);
+        }
+
+        /// <summary>
+        /// Doors, door lists and permission groups always upsert. A user's mobile entry upserts
+        /// only when the change carries a mobile credential that passes IsSaltoMobileCredential. A
+        /// time period upserts only when it already has stored state with a non-blank value for
+        /// this field. Any other type reads the field named by the entry as a boolean.
+        /// </summary>
+        private bool ShouldUpsert(Entity entity, FieldEntryInfo fieldInfo, EntityChange entityChange)
+        {
+            if (entity is Door || entity is IXLAVO.Integriti.DbObjects.DoorList || entity is PermissionGroup)
+                return true;
+            else if (entity is User)
+            {
+                SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
+                if (sFieldInfo.SaltoEntityType == SaltoEntityType.MobileUser)
+                    return ((entityChange as UserChange).Credentials.OfType<MobileCredentialData>().Where(IsSaltoMobileCredential)).Any();
+                else
+                    return true;
+            }
+            else if (entity is TimePeriod)
+            {
+                SaltoEntity saltoEntity;
+                if (!entityStateManager.Dict[typeof(TimePeriod)].TryGetValue(entity.Id, out saltoEntity))
+                    return false;
+                else
+                {
+                    SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
+                    return !string.IsNullOrWhiteSpace(saltoEntity.GetField(sFieldInfo.SaltoEntityType));
+                }
+            }
+            else
+            {
+                return Convert.ToBoolean(entity.GetField(fieldInfo.FieldName));
+            }
+        }
+
+        /// <summary>
+        /// True when stored state exists for the id. Doors, groups and zones need nothing more;
+        /// other types also need a non-blank stored value for the given type.
+        /// </summary>
+        private bool ShouldDelete(Type entityType, SaltoEntityType saltoEntityType, long id)
+        {
+            Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.Dict[entityType];
+            SaltoEntity saltoEntity;
+            if (!saltoEntityDict.TryGetValue(id, out saltoEntity))
+            {
+                return false;
+            }
+            else if (saltoEntityType == SaltoEntityType.Door || saltoEntityType == SaltoEntityType.Group || saltoEntityType == SaltoEntityType.Zone)
+            {
+                return true;
+            }
+            else
+            {
+                return !string.IsNullOrWhiteSpace(saltoEntity.GetField(saltoEntityType));
+            }
+        }
+
+        /// <summary>
+        /// Time table elements sit directly under the field; every other type's ID element sits
+        /// under an attribute element. First() throws when the element is absent.
+        /// </summary>
+        private string ReadFieldValue(XElement field, FieldEntryInfo fieldInfo)
+        {
+            SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
+            string path = string.Format("{{http://dormakaba.com/integration/ship/request/v2}}{0}",GetEntityTypeLabel(sFieldInfo.SaltoEntityType));
+            if (sFieldInfo.SaltoEntityType != SaltoEntityType.TimedPeriodTable && sFieldInfo.SaltoEntityType != SaltoEntityType.TimezoneTable)
+            {
+                path = "{http://dormakaba.com/integration/ship/request/v2}attribute/" + path;
+            }
+
+            return field.Descendants(path).First().Value;
+        }
+
+        private string GetEntityTypeLabel(SaltoEntityType saltoEntityType)
+        {
+            // Mobile users are keyed by the user's ID, so they share the "UserId" label with plain
+            // users.
+            if (saltoEntityType == SaltoEntityType.MobileUser) return "UserId";
+
+            return saltoEntityType.ToString();
+        }
+
+        /// <summary>
+        /// Any entity type not listed is reported as ChangeUnsupported.
+        /// </summary>
+        private DTOConversionException GetConversionError(Entity entity)
+        {
+            if (entity is User) return Validate((User)entity);
+            if (entity is Door) return Validate((Door)entity);
+            if (entity is DoorList) return Validate((DoorList)entity);
+            if (entity is PermissionGroup) return Validate((PermissionGroup)entity);
+            if (entity is TimePeriod) return Validate((TimePeriod)entity);
+            return new DTOConversionException(null, ErrorType.ChangeUnsupported);
+        }
+    }
+}

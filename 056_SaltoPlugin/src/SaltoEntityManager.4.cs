@@ -1,0 +1,277 @@
+using System;
+using System.Linq;
+using System.Xml.Linq;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+
+namespace SaltoPlugin
+{
+    public partial class SaltoEntityManager : CustomFieldManager
+    {
+        public void AddCustomFieldData(Entity updateSubject, XElement saltoEntityElement, CustomFieldData cfData)
+        {
+            CustomValueAccessor customValueAccessor = ((EntityBase)updateSubject).CustomFields;
+            string text = (((EntityBase)updateSubject).Type == EntityType.User) ? ((string)((CustomValueAccessor)customValueAccessor)[(object)SaltoFieldLabel.UpdatePeriodKeyLockdownConnected]) : null;
+            // The user's key-lockdown update-period value is used as a key into
+            // cachedEntityValues, and the option found there drives three of the conversions
+            // below. It stays null for non-users or a blank value, which makes those conversions
+            // fall back to deviceData defaults.
+            object obj = ((!string.IsNullOrWhiteSpace(text)) ? ((object)cachedEntityValues[text]) : null);
+            // The "profile" field is skipped here because AddUserElements writes it as
+            // USER_PERMISSION_PROFILE_ID.
+            foreach (FieldEntryInfo item in cfData.Where((FieldEntryInfo x) => x.DataField != "profile"))
+            {
+                if (item.DataField == "profile")
+                {
+                    continue;
+                }
+                SaltoFieldInfo saltoFieldInfo = item as SaltoFieldInfo;
+                object value = ((CustomValueAccessor)customValueAccessor)[(object)item.DataField];
+                // A missing value emits nothing, except for the code field, where the placeholder
+                // VALUE_TO_GENERATE is still written.
+                if (value == null)
+                {
+                    if (item.DataField == SaltoDataeField.Code)
+                    {
+                        saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.FieldValue, (object)"VALUE_TO_GENERATE"));
+                    }
+                    continue;
+                }
+                // CrMode does not map to a single element. It expands into EXTENDING_OPENING_TIME
+                // and AUX, so it skips the shared Add at the end of the loop.
+                if (item.DataField == SaltoDataeField.CrMode)
+                {
+                    AddUserStatusElements(updateSubject as User, saltoEntityElement, value as bool?);
+                    continue;
+                }
+                switch (item.Type)
+                {
+                    case CustomFieldEditorType.CheckBox:
+                        // For fields in featureNames the flag is inverted, so a checked box is
+                        // written as 0 and an unchecked box as 1; every other checkbox writes
+                        // checked as 1.
+                        if (featureNames.Contains(item.DataField))
+                        {
+                            value = (Convert.ToBoolean(value) ? 0 : 1);
+                        }
+                        else
+                        {
+                            value = ((Convert.ToBoolean(value) == true) ? 1 : 0);
+                        }
+                        break;
+                    case CustomFieldEditorType.date:
+                        {
+                            // This cast throws if a date field holds anything other than a
+                            // DateTimeOffset.
+                            DateTimeOffset dateTimeOffset = (DateTimeOffset)value;
+                            value = dateTimeOffset.ToString("o");
+                            break;
+                        }
+                    case CustomFieldEditorType.Dropdown:
+                        {
+                            if (!item.ValueConversion.TryGetValue(value.ToString(), out var value2))
+                            {
+                                continue;
+                            }
+                            if (item.DataField == SaltoFieldLabel.UpdatePeriodKeyLockdownConnected)
+                            {
+                                // Both update-period fields take their output from the option
+                                // looked up through cachedEntityValues, not from the dropdown's
+                                // own converted value; the TryGetValue above still acts as a gate,
+                                // so an unmapped dropdown value drops the element.
+                                value = ConvertKeyUpdatePeriod(obj);
+                            }
+                            else if (item.DataField == SaltoFieldLabel.UpdatePeriodAlarmConnected)
+                            {
+                                value = LookupKeyUpdatePeriod(value, obj);
+                            }
+                            else
+                            {
+                                value = value2;
+                            }
+                            break;
+                        }
+                    case CustomFieldEditorType.number:
+                        if (item.DataField == SaltoFieldLabel.MaxNumEscortLockdown)
+                        {
+                            value = FilterKeyUpdateValue(value, obj);
+                        }
+                        break;
+                }
+                saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.FieldValue, value));
+            }
+        }
+
+        /// <summary>
+        /// When CrMode is true the output is 1 with an empty AUX. Otherwise a non-empty email gives
+        /// 1 with the email in AUX, and with no email the output is 0 with an empty AUX. A true
+        /// CrMode takes precedence over the email.
+        /// </summary>
+        private void AddUserStatusElements(User user, XElement saltoUserElement, bool? crModeValue)
+        {
+            if (crModeValue.HasValue)
+            {
+                if (crModeValue.Value)
+                {
+                    saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 1));
+                    saltoUserElement.Add(new XElement((XName)"AUX"));
+                    return;
+                }
+            }
+            // A null user, which happens when updateSubject is not a User, throws at this point
+            // unless CrMode was true.
+            if (!string.IsNullOrEmpty(user.Email))
+            {
+                saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 1));
+                saltoUserElement.Add(new XElement((XName)"AUX", user.Email));
+                return;
+            }
+            saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 0));
+            saltoUserElement.Add(new XElement((XName)"AUX"));
+        }
+
+        /// <summary>
+        /// Returns false for entity types that have no mapping. For a TimePeriod, the result comes
+        /// from TryAddTimePeriodField.
+        /// </summary>
+        private bool DispatchEntityChange(Entity entity, XElement saltoEntityElement, FieldEntryInfo fieldInfo, EntityChange change)
+        {
+            switch (entity.Type)
+            {
+                case EntityType.User:
+                    AddUserElements((User)entity, saltoEntityElement, fieldInfo, (UserChange)change);
+                    return true;
+                case EntityType.PermissionGroup:
+                    AddPermissionGroupElement((PermissionGroup)entity, saltoEntityElement, fieldInfo, (PermissionGroupChange)change);
+                    return true;
+                case EntityType.Door:
+                    AddDoorElement((Door)entity, saltoEntityElement, fieldInfo, change);
+                    return true;
+                case EntityType.DoorList:
+                    AddZoneDoorElements((DoorList)entity, saltoEntityElement, fieldInfo, change);
+                    return true;
+                case EntityType.TimePeriod:
+                    return TryAddTimePeriodField((TimePeriod)entity, saltoEntityElement, fieldInfo, change);
+                default:
+                    return false;
+            }
+        }
+
+        private void AddUserElements(User user, XElement saltoUserElement, FieldEntryInfo fieldInfo, UserChange userChange)
+        {
+            SaltoFieldInfo saltoFieldInfo = fieldInfo as SaltoFieldInfo;
+            string text = GetEntityValue((Entity)user, saltoFieldInfo.RelatedEntity);
+            // A blank reference is replaced with a placeholder that carries the ID, so each user
+            // still gets a distinct reference. For example, user 42 becomes "NONE42" for a card
+            // and "NONEEXIST42" otherwise.
+            if (string.IsNullOrWhiteSpace(text))
+            {
+                text = ((saltoFieldInfo.RelatedEntity == SaltoEntityType.Card) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
+            }
+            string value = Convert.ToString(((CustomValueAccessor)((EntityBase)user).CustomFields)["profile"]);
+            // The element order here follows the order of the Add calls. With no expiry date,
+            // DATE_VALUE is set 100 years from the current local time.
+            saltoUserElement.Add(new object[9]
+            {
+                new XElement((XName)$"{GetEntityTypeLabel(saltoFieldInfo.RelatedEntity)}_REFERENCE", text),
+                new XElement((XName)"BEGIN_DATE", ((Entity)user).FirstName.PadRight(32)),
+                new XElement((XName)"END_DATE", ((Entity)user).Surname.PadRight(32)),
+                new XElement((XName)"STATE", 1),
+                new XElement((XName)"IS_KEY_DISABLED", 1),
+                new XElement((XName)"DATE_VALUE", user.ExpiryDate.HasValue ? user.ExpiryDate.Value.ToString("o") : DateTime.Now.AddYears(100).ToString("o")),
+                new XElement((XName)"DOOR_RELAY", user.IsWhitelisted ? 1 : 0),
+                new XElement((XName)"USER_PERMISSION", (string.IsNullOrWhiteSpace(value) ? 1 : 0)),
+                new XElement((XName)"USER_PERMISSION_PROFILE_ID", (!string.IsNullOrWhiteSpace(value)) ? value : "INITIALPROFILE")
+            });
+            if (saltoFieldInfo.RelatedEntity == SaltoEntityType.MobileUser)
+            {
+                saltoUserElement.Add(new object[3]
+                {
+                    new XElement((XName)"ANDROID_UID", (((CustomValueAccessor)((EntityBase)user).CustomFields)[deviceData.MobileUidField] as string)),
+                    new XElement((XName)"PHONE_TYPE", "ANDROID"),
+                    new XElement((XName)"MOBILE_EXPIRY_TIME", 2)
+                });
+            }
+            else
+            {
+                saltoUserElement.Add(Array.Empty<object>());
+                var val = userChange.Credentials.FirstOrDefault() as Card;
+                string value2 = GenericDeviceDomainGenerator(val);
+                // An empty CASN_PENDING element is still written when there is no card or no
+                // generated value.
+                if (string.IsNullOrWhiteSpace(value2))
+                {
+                    saltoUserElement.Add((object)new XElement((XName)"CASN_PENDING"));
+                }
+                else
+                {
+                    saltoUserElement.Add((object)new XElement((XName)"CASN_PENDING", (object)value2));
+                }
+            }
+            AddUserPermissionElements(user, saltoUserElement);
+        }
+
+        /// <summary>
+        /// With no cached option, or option 0, the result comes from deviceData.IsReader (1 or 0).
+        /// Any other option yields 1 only for UniqueUpdatePeriod.
+        /// </summary>
+        private object ConvertKeyUpdatePeriod(object defaultValue)
+        {
+            if (defaultValue == null)
+            {
+                return ((deviceData).IsReader ? 1 : 0);
+            }
+            SaltoKeyUpdatePeriodOption saltoKeyUpdatePeriodOption = (SaltoKeyUpdatePeriodOption)defaultValue;
+            int result;
+            if (saltoKeyUpdatePeriodOption != 0)
+            {
+                SaltoKeyUpdatePeriodOption saltoKeyUpdatePeriodOption2 = saltoKeyUpdatePeriodOption;
+                result = ((saltoKeyUpdatePeriodOption2 == SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod) ? 1 : 0);
+
+            }
+            else
+            {
+                result = ((deviceData).IsReader ? 1 : 0);
+            }
+
+            return result;
+        }
+
+        private object FilterKeyUpdateValue(object value, object defaultValue)
+        {
+
+            if (defaultValue == null || ((int)(SaltoKeyUpdatePeriodOption)defaultValue) == 0)
+            {
+                return
+                    deviceData.MaxNumEscortLockdown;
+            }
+            else
+            {
+                return value;
+            }
+
+        }
+
+        /// <summary>
+        /// With no cached option, or option 0, the device's alarm-connected period is used.
+        /// Otherwise the raw dropdown value is looked up in defaultValuesA, which throws if the key
+        /// is absent.
+        /// </summary>
+        private object LookupKeyUpdatePeriod(object value, object defaultValue)
+        {
+            if (defaultValue == null)
+            {
+                return (int)(deviceData.UpdatePeriodAlarmConnected);
+            }
+            else if (((int)(SaltoKeyUpdatePeriodOption)defaultValue) == 0)
+            {
+                return
+                    (int)(deviceData.UpdatePeriodAlarmConnected);
+            }
+
+            return defaultValuesA[(string)value];
+        }
+    }
+}

@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Controllers;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using Sentinels;
+
+namespace SaltoPlugin
+{
+    public class SaltoPersistedConnection
+    {
+        public class ConnectionStatus
+        {
+            private Guid deviceId;
+            private DeviceState apiLinkState;
+            private DeviceState entityManagerState;
+            private DeviceState eventManagerState;
+            private string apiLinkMessage;
+            private string entityManagerMessage;
+            private string eventManagerMessage;
+
+            public ConnectionStatus(Guid deviceId)
+            {
+                this.deviceId = deviceId;
+                this.apiLinkState = DeviceState.Inactive;
+                this.entityManagerState = DeviceState.Inactive;
+                this.eventManagerState = DeviceState.Inactive;
+            }
+
+            public void SetConnectionState(DeviceState state, string message)
+            {
+                apiLinkState = state;
+                apiLinkMessage = message;
+                ReportConnectionStatus();
+            }
+
+            public void SetEventManagerState(DeviceState state, string message)
+            {
+                eventManagerState = state;
+                eventManagerMessage = message;
+                ReportConnectionStatus();
+            }
+
+            public void SetEntityManagerState(DeviceState state, string message)
+            {
+                entityManagerState = state;
+                entityManagerMessage = message;
+                ReportConnectionStatus();
+            }
+
+            private void ReportConnectionStatus()
+            {
+                var overallState = (apiLinkState == DeviceState.Active) ? DeviceState.Active : DeviceState.Inactive;
+                var message = string.Format("API Link {0}", string.IsNullOrEmpty(apiLinkMessage) ? apiLinkState.ToString() : apiLinkMessage);
+                if (overallState == DeviceState.Active)
+                    message += string.Format(", Entity Manager {0}", string.IsNullOrWhiteSpace(entityManagerMessage) ? entityManagerState.ToString() : entityManagerMessage);
+                if (overallState == DeviceState.Active)
+                    message += string.Format(", Event Manager {0}", string.IsNullOrWhiteSpace(eventManagerMessage) ? eventManagerState.ToString() : eventManagerMessage);
+                hostInterface.ReportDeviceState(this.deviceId, apiLinkState, message);
+            }
+
+        }
+
+        public class SaltoInstance
+        {
+            public IApi IntegritiApi { get; set; }
+            public LoggingOracle LoggingOracle { get; set; }
+            public DeviceInfo Device { get; set; }
+            public ConnectionStatus Status { get; set; }
+            public SaltoConnection Connection { get; set; }
+            public SaltoEventManager EventManager { get; set; }
+            public SaltoEntityManager EntityManager { get; set; }
+            public SaltoDoorStatusMonitor DoorStatusMonitor { get; set; }
+            public SaltoGenericDeviceData DeviceData { get; set; }
+            public SaltoStateData StateData { get; set; }
+            public EventHandler PersistStateData { get; set; }
+            public HashSet<int> RelatedControllerIDs { get; set; }
+            public bool Started = false;
+
+            private object syncObject = new object();
+
+            public SaltoInstance(DeviceInfo device, IApi api)
+            {
+                this.Device = device;
+                this.Status = new ConnectionStatus(device.id);
+                this.IntegritiApi = api;
+                PersistStateData = new EventHandler(OnSaveData);
+                this.LoggingOracle = new LoggingOracle(@"SAMLogs", SaltoPersistedConnection.hostInterface);
+            }
+
+            public bool Start()
+            {
+                Started = true;
+                SaltoPersistedConnection.hostInterface.ReportDeviceState(this.Device.id, DeviceState.Error, "Starting..");
+                try
+                {
+                    lock (syncObject)
+                    { 
+                        //Load persisted data
+                        DeviceData = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(this.Device.data);
+                        
+                        using (var session = IntegritiApi.CreateSession())
+                        {
+                            if (!SaltoIntegration.Integration.disableEntityForwarding)
+                                LoadEntitySourceData(session);
+
+                            //additionally we need to enrich our knowledge of the data with a listing of controllers and links to controllers so that we can know which DF sites and therefore which calendars are relevant.
+                            var thirdPartySystemDevice = new GenericIntegratedDevice();
+                            thirdPartySystemDevice.ID = this.Device.id;
+                            var controllers = session.Query<SaltoController>().Where(x => x.ThirdPartySystemDevice == thirdPartySystemDevice).ToList();
+                            if (controllers.Any())
+                            {
+                                DeviceData.Controllers = controllers;
+                                DeviceData.RelatedControllerIDs = RelatedControllerIDs = controllers.Select(x => x.h10Id).ToHashSet();
+                            }
+                            else
+                            {
+                                DeviceData.Controllers = new List<SaltoController>();
+                                DeviceData.RelatedControllerIDs = RelatedControllerIDs = new HashSet<int>();
+                            }
+                        }
+                        DeviceData.CardDataCodecId = Device.relatedDevices?.FirstOrDefault(d => d.DeviceType == DeviceType.MagicKeyIntegratedSystem)?.id ?? Guid.Empty;
+
+                        //Load State
+                        var state = hostInterface.GetWorkstationState(this.Device.id);
+                        if (state == null)
+                            StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true };
+                        else
+                            StateData = IntegrationSerializeHelper.DeserializeItem<SaltoStateData>(state);
+
+                        //Initialise Connection
+                        if (Connection == null)
+                            Connection = new SaltoConnection(DeviceData, LoggingOracle, Status);
+
+                        if (!Connection.IsConnected)
+                        {
+                            if (!Connection.Connect())
+                            {
+                                StopComponents();
+                                return false;
+                            }
+                        }
+
+                        Connection.ConnectionClosed += OnConnectionClosed;
+
+                        if (this.DeviceData.KeyEncodingOption != SaltoSAMKeySyncOption.DoNotSync)
+                        {
+                            try
+                            {
+                                SaltoGenericRequestResponse<SaltoParamsClass> saltoParamsResponse = Connection.SaltoParameters(DeviceData);
+                                if (saltoParamsResponse.Success)
+                                    LoggingOracle.Log(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.LastError.ErrorMessage + "(" + saltoParamsResponse.LastError.ErrorCode);
+                            }catch(Exception mkEx)
+                            {
+                                string keyDataType = DeviceData.KeyEncodingOption == SaltoSAMKeySyncOption.SyncCustomKey ? "SALTO ID and Pin" : "SALTO ID";
+                                LoggingOracle.HandleException($"Failed to retrieve SALTO parameter record after SAM connnect. The {keyDataType} will be encoded on the magic key by the Key Encoder." + $" Exception; ", mkEx);
+                            }
+                        }
+
+                        if (EntityManager == null)
+                        {
+                            EntityManager = SaltoEntityManager.GetSaltoEntityManager(Device.id, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
+                        }
+
+                        EntityManager.EntityManagerEvent += PersistStateData;
+
+                        if(!EntityManager.IsStarted)
+                            EntityManager.Start();
+
+                        if (EventManager == null)
+                        {
+                            EventManager = new SaltoEventManager(Device, IntegritiApi, LoggingOracle, Status, Connection);
+                        }
+                        if (!EventManager.IsStarted)
+                            EventManager.Start(EntityManager);
+
+                        if (DoorStatusMonitor == null)
+                        {
+                            DoorStatusMonitor = SaltoDoorStatusMonitor.GetSaltoDoorStatusMonitor(IntegritiApi, LoggingOracle, Connection, Device);
+                        }
+                        if (!DoorStatusMonitor.IsStarted)
+                        {
+                            DoorStatusMonitor.Start(EntityManager);
+                            if (EventManager != null)
+                                EventManager.AuditStateChanges += DoorStatusMonitor.OnAuditStateChanges;
+                        }
+
+                        LoggingOracle.AddActivityLogEvent($"Started {Device.name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
+                        return true;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LoggingOracle.HandleException("Exception in Startup.. Look in Integriti Logs for details.", ex);
+                    Stop();
+                    return false;
+                }
+            }
+
+            private void LoadEntitySourceData(IApiSession session)
+            {
+                var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.id);
+                //we can safely cast no matter what type of integrated device we have since
+                //the relationships specified in the DBObjects means that all IntegratedDevices can have one.
+                var sourceSystemDevice = (integratedDevice as ISendExternalCredentialConfig)?.ExternalCredentialConfigId;
+                DeviceData.EntityChangeSourceSystemDeviceId = sourceSystemDevice;
+
+                var entitySource = integratedDevice as IntegratedSystem;
+                if (entitySource?.SourceControllerEntity != null)
+                {
+                    DeviceData.CardTemplate = session.GetObject<CardTemplate>((object)entitySource.SourceControllerEntity.TemplateId);
+                    var cardDataCodec = DeviceData.CardTemplate.CardFormat.CardDataCodec;
+                }
+                if (DeviceData.KeySettings != null)
+                {
+                    if (DeviceData.KeySettings.CardTemplateId != 0L)
+                    {
+                        DeviceData.KeyCardTemplate = session.GetObject<CardTemplate>((object)DeviceData.KeySettings.CardTemplateId);
+                        CardDataCodec keyCardDataCodec = DeviceData.KeyCardTemplate.CardFormat.CardDataCodec;
+                    }
+                }
+            }
+
+            private void OnSaveData(object sender, EventArgs e)
+            {
+                SaltoPersistedConnection.OnPersistStateData(this);
+            }
+
+            private void OnConnectionClosed(object sender, EventArgs e)
+            {
+                Stop();
+            }
+
+            public void Stop()
+            {
+                lock (syncObject)
+                {
+                    StopComponents();
+                }
+            }
+
+            private void StopComponents()
+            {
+                if (EntityManager != null)
+                {
+                    EntityManager.EntityManagerEvent -= PersistStateData;
+                    EntityManager.Stop();
+                    EntityManager = null;
+                }
+
+                if (EventManager != null)
+                {
+                    EventManager.Stop();
+                    EventManager = null;
+                }
+
+                if (DoorStatusMonitor != null)
+                {
+                    DoorStatusMonitor.Stop();
+                    DoorStatusMonitor = null;
+                }
+
+                if (Connection != null)
+                {
+                    Connection.ConnectionClosed -= OnConnectionClosed;
+                    Connection.Disconnect();
+                    Connection = null;
+                }
+            }
+
+        }
+
+        static ConcurrentDictionary<Guid, SaltoInstance> instances = new ConcurrentDictionary<Guid, SaltoInstance>();
+
+        private static IHostInterface hostInterface { get { return SaltoPersistingInstance.Instance.HostInterface; } }
+        internal static void AddInstance(DeviceInfo deviceInformation, IApi api)
+        {
+            //Create the Behaviour instance and Start it
+            instances[deviceInformation.id] = new SaltoInstance(deviceInformation, api);
+        }
+
+        public static SaltoInstance GetSaltoInstance(DeviceInfo deviceInfo)
+        {
+            if (!instances.TryGetValue(deviceInfo.id, out var i))
+            {
+                throw new Exception($"Salto connection was instructed to handle a request for device {deviceInfo.name} but a device with that ID is not known!");
+            }
+
+            return i;
+        }
+        public static void BeginPersistedConnection(DeviceInfo device)
+        {
+            if (instances.TryGetValue(device.id, out var instance))
+            {
+                connectionTimer.Change(0, The10Seconds);
+            }
+        }
+
+        public static void StopPersistedConnection(Guid deviceId)
+        {
+            if (instances.TryGetValue(deviceId, out var instance))
+            {
+                instances.TryRemove(deviceId, out _);
+                instance.Stop();
+                instance.LoggingOracle.AddActivityLogEvent($"Stopping {instance.Device.name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
+                hostInterface.ReportDeviceState(deviceId, DeviceState.Inactive, "Connection Stopped");
+            }
+
+            //Disable the timer when no connection has been added.
+            if (!instances.Any())
+                connectionTimer.Change(-1, The10Seconds);
+        }
+
+        const int The10Seconds = 40000;
+        static Timer connectionTimer = new Timer(ConnectionCallback, null, -1, The10Seconds);
+        public static void ConnectionCallback(object state)
+        {
+            foreach (var instance in instances.Values.ToList())
+            {
+                var target = instance;
+                //session-less way of checking..
+                if (target.Started)
+                {
+                    if ((target.Connection == null) ||
+                        (!target.Connection.IsConnected) ||
+                        (target.EntityManager != null && !target.EntityManager.IsStarted) ||
+                        (target.EventManager != null && !target.EventManager.IsStarted) ||
+                        (target.DoorStatusMonitor != null && !target.DoorStatusMonitor.IsStarted))
+                    {
+                        target.Status.SetConnectionState(DeviceState.Error, "Reconnecting to configuration database..");
+                        target.Stop();
+                        target = new SaltoInstance(target.Device, target.IntegritiApi);
+                        instances[target.Device.id] = target;
+                    }
+                }
+
+                if (!target.Started)
+                    target.Start();
+            }
+        }
+
+        static void OnPersistStateData(SaltoInstance instance)
+        {
+            var deviceId = instance.Device.id;
+            hostInterface.SetWorkstationState(deviceId, IntegrationSerializeHelper.SerializeItem(instance.StateData));
+        }
+
+        #region IntegritiCallbacks
+        internal static object HandleEntityChange(DeviceInfo deviceInfo, EntityChange entityChanges)
+        {
+            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+                return null;
+
+            return instance.EntityManager.GetActivityInstanceDetails(entityChanges);
+        }
+
+        internal static IEnumerable<EntitySyncResult> SyncEntities(DeviceInfo deviceInfo, IEnumerable<PendingEntitySync> pendingSyncs)
+        {
+            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+                return null;
+
+            return instance.EntityManager.DeleteEntities(pendingSyncs);
+        }
+
+        internal static List<Entity> ResolveEntities(DeviceInfo deviceInfo, EntityChange entityChanges)
+        {
+            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+                return null;
+
+            return instance.EntityManager.EntityChangeToEntity(entityChanges);
+        }
+        internal static void ApplyAuditEntries(DeviceInfo deviceInfo, IEnumerable<string> auditJsons)
+        {
+            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+                throw new Exception($"Could not find device instance to set controllers");
+
+            instance.DoorStatusMonitor.ApplyAuditEntries(auditJsons);
+        }
+        #endregion
+    }
+
+}

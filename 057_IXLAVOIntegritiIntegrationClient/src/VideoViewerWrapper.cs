@@ -1,0 +1,151 @@
+using System;
+using System.Windows.Forms;
+
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Common.ViewerIPC;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.LegacyData;
+using IXLAVO.Integriti.Integration.PoEManager;
+
+namespace IXLAVO.Integriti.Integration.Client
+{
+    /// <summary>
+    /// Wraps one embedded video viewer for a single device, hosted in the 32-bit or 64-bit viewer
+    /// process chosen by the target processor type.
+    /// </summary>
+    public class VideoViewerWrapper : ViewerWrapperBase
+    {
+        private Guid m_layoutId;
+
+        private ViewerNotification m_notifier;
+
+
+        public VideoViewerWrapper(IntegratedDeviceEndpoint device, Control parentPanel, ViewerNotification notifier, ProcessorType targetProcessorType) :
+            base(parentPanel, targetProcessorType)
+        {
+            // The lookup returns null when 64-bit is requested on a 32-bit OS, so no subscription
+            // is made and this wrapper never receives notifications.
+            if (IntegrationManager.Instance.ViewerManager.RetrieveViewerIPC(targetProcessorType) != null)
+            {
+                IntegrationManager.Instance.ViewerManager.RetrieveViewerIPC(targetProcessorType).MessageReceived += ViewerIpc_MessageReceived;
+            }
+
+            m_device = device;
+            this.CameraInfo = PoEManagerUtilities.CreateCameraInfo(device);
+            this.m_layoutId = Utilities.GetDeviceLayoutId(m_device);
+            this.m_notifier = notifier;
+        }
+
+        protected override CreateViewerIPCMessage CreateCreateViewerIPCMessage(IntPtr parentHandle)
+        {
+            var message = ViewerIPCUtilities.CreateCreateViewerIPCMessage(this.CameraInfo, this.m_layoutId, parentHandle, this.m_targetProcessorType);
+            message.SetIdentifierString(VideoViewerIPCMessagePrefix);
+            message.SetViewerType(IntegrationViewerType.Video);
+
+            return message;
+        }
+
+        protected override InitializeViewerIPCMessage CreateInitializeViewerIPCMessage(IntPtr parentHandle)
+        {
+            var message = ViewerIPCUtilities.CreateInitializeViewerIPCMessage(this.CameraInfo, this.m_layoutId, parentHandle, this.m_targetProcessorType);
+            message.SetViewerID(this.m_viewerId);
+            message.SetViewerType(IntegrationViewerType.Video);
+
+            return message;
+        }
+
+
+        /// <summary>
+        /// Every wrapper sharing a viewer process gets every message, so anything not addressed to
+        /// this viewer ID is dropped before dispatch.
+        /// </summary>
+        private void ViewerIpc_MessageReceived(object sender, IXLAVO.ORM.MessageReceivedEventArgs e)
+        {
+            var msg = e.Message as NotificationIPCMessage;
+            if (msg == null) { return; }
+
+            if (this.m_notifier == null) { return; }
+
+            if (msg.GetViewerID() != m_viewerId) { return; }
+
+            // Frame notifications are handled ahead of the switch and return at once, as they are
+            // likely the most frequent message.
+            var receivedFrame = msg as NotifyReceivedFrameIPCMessage;
+            if (receivedFrame != null)
+            {
+                if (m_notifier != null)
+                {
+                    m_notifier?.OnReceivedFrame(receivedFrame.RealTimestamp);
+                }
+
+                return;
+            }
+
+            switch (msg)
+            {
+                case NotifyPlaybackChangeIPCMessage notifyPlaybackChange:
+                    m_notifier.OnPlaybackChange();
+                    break;
+
+                case NotifyClickIPCMessage notifyClick:
+                    m_notifier.OnClick(notifyClick.ClickCount);
+                    break;
+
+                case NotifyDoubleClickIPCMessage notifyDoubleClick:
+                    m_notifier.OnDoubleClick();
+                    break;
+
+                case NotifyDroppedItemIPCMessage notifyDroppedItem:
+                    // The item pointer is rebuilt from a number carried in the message, so it only
+                    // means something to code that shares that address space.
+                    m_notifier?.OnItemDropped((ItemType)notifyDroppedItem.ItemType, new IntPtr(notifyDroppedItem.ItemPointer));
+                    break;
+
+                case NotifyMouseEnterIPCMessage notifyMouseEnter:
+                    m_notifier.OnMouseEnter();
+                    break;
+
+                case NotifyMouseLeaveIPCMessage notifyMouseLeave:
+                    m_notifier.OnMouseLeave();
+                    break;
+
+                case NotifyMouseWheelIPCMessage notifyMouseWheel:
+                    m_notifier.OnMouseWheel(notifyMouseWheel.MouseWheelDelta, new System.Drawing.Point(notifyMouseWheel.MousePosX, notifyMouseWheel.MousePosY));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Each axis speed falls back to the PoE speed when the device's own is 0, then to 100 when
+        /// both are 0. For example, a device pan speed of 0 and a PoE pan speed of 0 gives 100,
+        /// while a device speed of 40 is used as is.
+        /// </summary>
+        public void SendPtzCommand(PtzCommand command, bool startMovement)
+        {
+            var panSpeed = m_device.PoE != null && m_device.PanSpeed == 0 ? m_device.PoE.PanSpeed : m_device.PanSpeed;
+            var tiltSpeed = m_device.PoE != null && m_device.TiltSpeed == 0 ? m_device.PoE.TiltSpeed : m_device.TiltSpeed;
+            var zoomSpeed = m_device.PoE != null && m_device.ZoomSpeed == 0 ? m_device.PoE.ZoomSpeed : m_device.ZoomSpeed;
+
+            if (panSpeed == 0) panSpeed = 100;
+            if (tiltSpeed == 0) tiltSpeed = 100;
+            if (zoomSpeed == 0) zoomSpeed = 100;
+
+            this.SendPtzCommand(command, startMovement, panSpeed, tiltSpeed, zoomSpeed);
+        }
+
+        /// <summary>
+        /// The handler is removed from the same message pool it was added to, so the processor type
+        /// must not change between construction and destruction.
+        /// </summary>
+        public override void DestroyViewer()
+        {
+            base.DestroyViewer();
+
+            if (IntegrationManager.Instance.ViewerManager.RetrieveViewerIPC(m_targetProcessorType) != null)
+            {
+                IntegrationManager.Instance.ViewerManager.RetrieveViewerIPC(m_targetProcessorType).MessageReceived -= ViewerIpc_MessageReceived;
+            }
+        }
+    }
+}

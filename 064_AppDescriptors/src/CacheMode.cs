@@ -1,0 +1,12 @@
+namespace App.Descriptors
+{
+    public enum CacheMode
+    {
+        /// <summary>
+        /// Zero is the default, so an unset CacheMode field reads as None.
+        /// </summary>
+        None = 0,
+        Shared = 1,
+        Exclusive = 2,
+    }
+}

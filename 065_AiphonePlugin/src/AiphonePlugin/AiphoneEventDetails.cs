@@ -1,0 +1,170 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using App.Holders;
+
+namespace AiphonePlugin
+{
+    /// <summary>
+    /// Event details built from one header and one or two body messages. The header and the first
+    /// body are read in the constructor, so they must not be null. The second body may be null.
+    /// </summary>
+    public class AiphoneEventDetails
+    {
+        [TypeConverter(typeof(EnumDescriptionConverter))]
+        public enum ErrorTypes
+        {
+            /// <summary>
+            /// The unit has received an Invalid DHCP Option parameter.
+            /// </summary>
+            [DescriptionText("DHCP Error")]
+            DHCPError = 0,
+            /// <summary>
+            /// The unit has failed to connect to another/the master device.
+            /// </summary>
+            [DescriptionText("Connection Error")]
+            ConnectionError = 1
+        };
+
+        private ErrorTypes m_errorType;
+        private bool m_errorCleared;
+        private bool m_doorReleaseValid;
+        private IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo m_sourceDevice;
+
+        public IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo DestinationDevice;
+        public IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo TransferSourceDevice;
+        public IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo TransferDestinationDevice;
+        public ContactType ContactType;
+
+        private EventType m_eventType = EventType.Unknown;
+        private AiphoneCallPriority? m_priority = null;
+        private bool m_contactOpen;
+
+        private EventMessage_Header programmingDetails = null;
+        private EventMessage_Body1 callingDetails = null;
+        private EventMessage_Body2 destinationDetails = null;
+
+        public AiphoneEventDetails(
+            PluginDescription.AiphonePersistedConnection.AiphoneConnectionDetails connectionDetails,
+            EventMessage_Header header,
+            EventMessage_Body1 body_1st,
+            EventMessage_Body2 body_2nd)
+        {
+            programmingDetails = header;
+            callingDetails = body_1st;
+            destinationDetails = body_2nd;
+
+            var type = programmingDetails.ProgramType;
+            // Program type 1011 carries a status instead of a fixed event. It is offset into its
+            // own range so each status maps to a separate EventType member. For example, status 3
+            // with message ID 110 gives 200000003, and with any other ID gives 100000003.
+            if (type == 1011)
+            {
+                if (programmingDetails.MessageID == 110)
+                    type = 200000000 + callingDetails.SetValue_control_point_status;
+                else
+                    type = 100000000 + callingDetails.mode_setting_status;
+            }
+
+            // A value with no matching EventType member becomes Unknown instead of being cast to
+            // an undefined enum value.
+            EventType = Enum.IsDefined(typeof(EventType), type) ? (EventType)type : EventType.Unknown;
+
+            // The terminal IDs may be composite when the second body is present, so the device
+            // lookup uses that combined key.
+            SourceDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), GetSourceTerminalID());
+            DestinationDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), GetDestTerminalID());
+
+            // Any non-zero contact_type is treated as type 1.
+            ContactType = (ContactType)(callingDetails.contact_type == 0 ? 0 : 1);
+            // A contact status of 0 means open.
+            ContactOpen = (callingDetails.contact_status == 0);
+
+            // Only error_type 3 is a DHCP error. Every other value, including 0, becomes
+            // ConnectionError.
+            ErrorType = (ErrorTypes)(callingDetails.error_type == 3 ? 0 : 1);
+            // A clear status of 0 means the error has cleared.
+            ErrorCleared = (callingDetails.clear_error_status == 0);
+
+            // A zero timeout marks the door release as not valid.
+            DoorReleaseValid = !(callingDetails.timeout_setting == 0);
+
+            TransferSourceDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), callingDetails.completion_destination_station_number);
+            TransferDestinationDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), callingDetails.completion_worksation_name);
+
+
+            // Priority stays null when the header's value is not a defined AiphoneCallPriority.
+            Priority = Enum.IsDefined(typeof(AiphoneCallPriority), header.EventPriority) ? (AiphoneCallPriority?)header.EventPriority : null;
+        }
+
+        public EventType EventType
+        {
+            get { return m_eventType; }
+            set { m_eventType = value; }
+        }
+
+        public ErrorTypes ErrorType
+        {
+            get { return m_errorType; }
+            set { m_errorType = value; }
+        }
+        public bool ErrorCleared
+        {
+            get { return m_errorCleared; }
+            set { m_errorCleared = value; }
+        }
+        public bool DoorReleaseValid
+        {
+            get { return m_doorReleaseValid; }
+            set { m_doorReleaseValid = value; }
+        }
+        public IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo SourceDevice
+        {
+            get { return m_sourceDevice; }
+            set { m_sourceDevice = value; }
+        }
+        public AiphoneCallPriority? Priority
+        {
+            get { return m_priority; }
+            set { m_priority = value; }
+        }
+        public bool ContactOpen
+        {
+            get { return m_contactOpen; }
+            set { m_contactOpen = value; }
+        }
+        /// <summary>
+        /// These read from the stored messages on every access rather than caching a value.
+        /// </summary>
+        public int ProgramType => programmingDetails.ProgramType;
+        public string EventString => programmingDetails.EventString;
+        public string TransferSourceDeviceId => callingDetails.completion_destination_station_number;
+        public string TransferDestinationDeviceId => callingDetails.completion_worksation_name;
+
+        #region Source/Destination terminals
+        public string GetSourceTerminalID()
+        {
+            if (destinationDetails == null)
+                return callingDetails.source_station_number;
+            else
+            {
+                Trace.WriteLine("Body2 used for SourceTerminal - Body1: " + callingDetails.source_station_number + "    Body2:" + destinationDetails.ip_address_setting1);
+                // The station number and the IP setting are joined with no separator.
+                return callingDetails.source_station_number + destinationDetails.ip_address_setting1;
+            }
+        }
+
+        public string GetDestTerminalID()
+        {
+            if (destinationDetails == null)
+                return callingDetails.destination_station_number;
+            else
+            {
+                Trace.WriteLine("Body2 used for DestinationTerminal - Body1: " + callingDetails.destination_station_number + "    Body2:" + destinationDetails.ip_address_setting2);
+                return callingDetails.destination_station_number + destinationDetails.ip_address_setting2;
+            }
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using IXLAVO.Integriti.Integration.Interface;
+
+namespace AiphonePlugin
+{
+    public class AiphonePluginHost : IPluginHost
+    {
+        public AiphonePluginHost()
+        {
+        }
+
+        /// <summary>
+        /// Builds a new list holding one new PluginDescription on every call.
+        /// </summary>
+        public List<IPluginDescription> GetPluginDescriptors()
+        {
+            return new List<IPluginDescription>() { new PluginDescription() };
+        }
+    }
+}

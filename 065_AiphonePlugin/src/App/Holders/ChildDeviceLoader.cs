@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using AiphonePlugin;
+using AiphonePlugin.PluginDescription;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace App.Holders
+{
+    internal class ChildDeviceLoader
+    {
+        public ChildDeviceLoader()
+        {
+        }
+
+        /// <summary>
+        /// Reads stations from the intercom using the parent's stored settings and returns one
+        /// child device per station. parentInfo.Data must deserialise to AiphoneIntercomData,
+        /// because its fields are read without a check.
+        /// </summary>
+        public static List<DeviceInfo> LoadChildDevices(DeviceInfo parentInfo)
+        {
+            List<DeviceInfo> devices = new List<DeviceInfo>();
+            AiphoneIntercomData intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(parentInfo.Data);
+            LoggingOracle logger = new LoggingOracle(AiphonePluginDescription.IntegrationName, Oracle.PluginId, intercomData.LoggingLevel);
+            logger.LogRefreshStarted(parentInfo);
+            AiphoneStationDetails connectionDetails = new AiphoneStationDetails
+            {
+                IPAddress = intercomData.IPAddress,
+                Port = intercomData.Port,
+                Username = intercomData.Username,
+                Password = intercomData.Password,
+                UseHttps = intercomData.UseHttps,
+                Timeout = intercomData.Timeout
+            };
+            Trace.WriteLine(ResourceTable.ReadString(9864) + intercomData.IPAddress);
+            List<AiphoneStationDetails> stations = new List<AiphoneStationDetails>();
+            // The using block disposes the manager as soon as the stations are read, even if
+            // RetrieveStations throws.
+            using (AiphoneCGIManager cgiManager = new AiphoneCGIManager(logger, connectionDetails))
+            {
+                stations = cgiManager.RetrieveStations();
+            }
+            logger.LogStationsFound(parentInfo, stations.Count);
+            foreach (AiphoneStationDetails station in stations)
+            {
+                // A null station name becomes an empty string, and existing children are reused
+                // where GetOrCreateChildDevice matches them.
+                DeviceInfo device = Misc.GetOrCreateChildDevice(parentInfo.Children, station.Name ?? "", station.StationNumber, DeviceType.Station);
+                device.Data = IntegrationSerializeHelper.SerializeItem(station);
+                devices.Add(device);
+            }
+            // The returned list holds only the stations reported in this refresh.
+            logger.LogRefreshCompleted(parentInfo, parentInfo.Children, devices);
+            return devices;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Integration.Common;
+using PluginSupport;
+using System.ComponentModel.DataAnnotations;
+
+namespace BASIPPlugin
+{
+    public class BASIPSetVolumeCommandData : BaseCommand
+    {
+        /// <summary>
+        /// Volume is limited to 1 to 6 and defaults to 3, the middle of that range.
+        /// </summary>
+        [Range(1, 6)]
+        [Category("Command Settings")]
+        [Label("Select the value to set the volume of the selected Intercom Station to.")]
+        [DisplayName("Volume")]
+        public int Volume
+        {
+            get;
+            set;
+        } = 3;
+        public BASIPSetVolumeCommandData()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace BASIPPlugin
+{
+    /// <summary>
+    /// Connection details for one panel client, as the plug-in keeps them.
+    /// </summary>
+    public interface IClientInfo
+    {
+        string Address { get; set; }
+
+        string ServerPassword { get; set; }
+
+        bool RequireClientAuthentication { get; set; }
+
+        /// <summary>
+        /// Settable, so the login state can be changed from outside this interface's implementers.
+        /// </summary>
+        bool IsLoggedIn { get; set; }
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integration.Util;
+using PluginServices;
+
+namespace ExacqPlugin
+{
+    /// <summary>
+    /// Per-recorder settings, filled with defaults on creation so a new recorder starts with every
+    /// event type monitored and all PTZ speeds at 30.
+    /// </summary>
+    public class ExacqRecorderData : ServerConnectionDetailsBase
+    {
+        public ExacqRecorderData()
+        {
+            // 22609 is the default recorder port, the same value the Port description states.
+            Port = 22609;
+            MonitorEvents = true;
+            // Every EVAPI_ParamType name joined by commas, so all event types are monitored until
+            // the user narrows the list.
+            MonitoredEvents = String.Join(",", Enum.GetNames(typeof(EVAPI_ParamType)));
+
+            PanSpeed = 30;
+            TiltSpeed = 30;
+            ZoomSpeed = 30;
+            FocusSpeed = 30;
+            BrarozoSpeed = 30;
+        }
+
+        #region Connection Settings
+
+        [Display(GroupName = "Connection/")]
+        [IntegritiCategory("Connection")]
+        [IntegritiDisplayName("Port")]
+        [IntegritiDescription(@"The Port used to connect to the Server. This is 22609 by default.
+This port should be configured in the Integriti Integration Server and any Integriti Client Machine's firewalls to allow it to be used.")]
+        public ushort Port { get; set; }
+
+        /// <summary>
+        /// Redeclared with new so the property shows up here; reading and writing still go straight
+        /// to the base value.
+        /// </summary>
+        public new string Username
+        {
+            get { return base.Username; }
+            set { base.Username = value; }
+        }
+
+        #endregion
+
+        #region Monitoring Settings
+
+
+        [Display(GroupName = "Monitoring/")]
+        [IntegritiCategory("Monitoring")]
+        [IntegritiDisplayName("Monitor Events")]
+        [IntegritiDescription(@"Set to true to enable monitoring of Events from the connected Server.
+Only Events of types selected in the 'Monitored Events' property will be monitored.
+Events will only be received when 'Maintain Persisted Connection' is selected.")]
+        public bool MonitorEvents { get; set; }
+
+        /// <summary>
+        /// A comma-separated list of EVAPI_ParamType names, in the format the constructor builds.
+        /// </summary>
+        [Display(GroupName = "Monitoring/")]
+        [IntegritiCategory("Monitoring")]
+        [IntegritiDisplayName("Monitored Events")]
+        [IntegritiDescription(@"Allows the types of events received from the ExacqVision System to be filtered based on event type.
+Select the event types to be monitored from the dropdown list.")]
+        [EnumList(typeof(EVAPI_ParamType))]
+        public string MonitoredEvents { get; set; }
+
+        #endregion
+
+        #region PTZ Control Settings
+        /// <summary>
+        /// Range only stops values below 1; there is no upper limit past int.MaxValue, and the
+        /// other speeds follow the same rule.
+        /// </summary>
+        [Display(GroupName = "PTZ Control/")]
+        [IntegritiCategory("PTZ Control")]
+        [IntegritiDisplayName("Pan Speed")]
+        [IntegritiDescription(@"Select the speed of Pan PTZ Operations")]
+        [Range(1, int.MaxValue)]
+        public int PanSpeed { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IntegritiCategory("PTZ Control")]
+        [IntegritiDisplayName("Tilt Speed")]
+        [IntegritiDescription(@"Select the speed of Tilt PTZ Operations")]
+        [Range(1, int.MaxValue)]
+        public int TiltSpeed { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IntegritiCategory("PTZ Control")]
+        [IntegritiDisplayName("Zoom Speed")]
+        [IntegritiDescription(@"Select the speed of Zoom PTZ Operations")]
+        [Range(1, int.MaxValue)]
+        public int ZoomSpeed { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IntegritiCategory("PTZ Control")]
+        [IntegritiDisplayName("Focus Speed")]
+        [IntegritiDescription(@"Select the speed of Focus PTZ Operations")]
+        [Range(1, int.MaxValue)]
+        public int FocusSpeed { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IntegritiCategory("PTZ Control")]
+        [IntegritiDisplayName("Brarozo Speed")]
+        [IntegritiDescription(@"Select the speed of Brarozo PTZ Operations")]
+        [Range(1, int.MaxValue)]
+        public int BrarozoSpeed { get; set; }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures.Ptz;
+
+/// <summary>
+/// Unlike the rotation record, action has no default here, so every caller must pass it.
+/// </summary>
+public record IRVideoFocusParameters(string cameraID, int focus, IRVideoPtzCommandTypes action) : IRVideoPtzParametersBase(cameraID, action), IEquatable<IRVideoFocusParameters>
+{
+    public int focus { get; init; } = focus;
+}

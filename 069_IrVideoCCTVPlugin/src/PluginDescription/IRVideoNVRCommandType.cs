@@ -1,0 +1,64 @@
+using App.Metadata;
+using IXLAVO.Integration.Util;
+using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
+using System.ComponentModel;
+using static IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace IrVideoCCTVPlugin.PluginDescription
+{
+    /// <summary>
+    /// Each command's Label is its display text. CommandSupportedDeviceTypes limits which devices
+    /// offer the command. CommandDataType names the class that holds its parameters, so a new
+    /// command needs all three attributes. Values are explicit and 5 is unused; keep existing
+    /// numbers stable when adding commands.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionConverter))]
+    public enum IRVideoNVRCommandType
+    {
+        /// <summary>
+        /// PTZ Preset
+        /// </summary>
+        [Label("Send Camera To PTZ Preset"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzCommandData))]
+        PtzPreset = 1,
+
+        /// <summary>
+        /// IRVideoNvrPtzTour
+        /// </summary>
+        [Label("Run PTZ Tour On Camera"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzTourCommandData))]
+        PtzTour = 2,
+
+
+
+        /// <summary>
+        /// ControlOutput
+        /// </summary>
+        [Label("Control Output"), CommandSupportedDeviceTypes(DeviceType.BRAROZO, DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoControlOutputCommandData))]
+        ControlOutput = 3,
+
+
+        /// <summary>
+        /// ControlRecording
+        /// </summary>
+        [Label("Control Recording"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlRecordingCommandData))]
+        ControlRecording = 4,
+
+
+        /// <summary>
+        /// ControlWhiteLight
+        /// </summary>
+        [Label("Control White Light"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlWhiteLightCommandData))]
+        ControlWhiteLight = 6,
+
+        /// <summary>
+        /// ControlDayNightMode
+        /// </summary>
+        [Label("Control Day/Night Mode"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlDayNightModeCommandData))]
+        ControlDayNightMode = 7,
+
+        /// <summary>
+        /// ControlAudibleAlarm
+        /// </summary>
+        [Label("Control Audible Alarm"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlAudibleAlarmCommandData))]
+        ControlAudibleAlarm = 8
+    }
+}

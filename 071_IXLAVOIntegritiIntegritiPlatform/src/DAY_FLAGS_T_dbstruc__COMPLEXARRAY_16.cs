@@ -1,0 +1,234 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    /// <summary>
+    /// Pack = 1 with sequential layout places the sixteen entries back to back in declaration order
+    /// with no padding, so the struct is exactly sixteen entry sizes long. Reordering, adding or
+    /// removing fields changes that binary layout.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 : IMatrixComplexArray<DAY_FLAGS_T>
+    {
+        /// <summary>
+        /// Position N maps to fieldN. The indexer and both enumerators depend on this naming and
+        /// order.
+        /// </summary>
+        private DAY_FLAGS_T field0;
+        private DAY_FLAGS_T field1;
+        private DAY_FLAGS_T field2;
+        private DAY_FLAGS_T field3;
+        private DAY_FLAGS_T field4;
+        private DAY_FLAGS_T field5;
+        private DAY_FLAGS_T field6;
+        private DAY_FLAGS_T field7;
+        private DAY_FLAGS_T field8;
+        private DAY_FLAGS_T field9;
+        private DAY_FLAGS_T field10;
+        private DAY_FLAGS_T field11;
+        private DAY_FLAGS_T field12;
+        private DAY_FLAGS_T field13;
+        private DAY_FLAGS_T field14;
+        private DAY_FLAGS_T field15;
+
+        /// <summary>
+        /// Fixed at 16 to match the field count. It must change together with the fields, the
+        /// switch cases and the yield lists.
+        /// </summary>
+        public int Count
+        {
+            get
+            {
+                return 16;
+            }
+        }
+
+        /// <summary>
+        /// Yields the entries in index order 0 to 15. Because this is a struct, the iterator works
+        /// on a copy taken when it is called, so writes made during enumeration are not seen.
+        /// </summary>
+        public IEnumerator<DAY_FLAGS_T> GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+            yield return field4;
+            yield return field5;
+            yield return field6;
+            yield return field7;
+            yield return field8;
+            yield return field9;
+            yield return field10;
+            yield return field11;
+            yield return field12;
+            yield return field13;
+            yield return field14;
+            yield return field15;
+        }
+
+        /// <summary>
+        /// Non-generic form of the same walk. It boxes each entry and must stay in step with the
+        /// generic version.
+        /// </summary>
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+            yield return field4;
+            yield return field5;
+            yield return field6;
+            yield return field7;
+            yield return field8;
+            yield return field9;
+            yield return field10;
+            yield return field11;
+            yield return field12;
+            yield return field13;
+            yield return field14;
+            yield return field15;
+        }
+
+        /// <summary>
+        /// Valid positions are 0 to 15. Being a struct, a write through this indexer on a copy,
+        /// such as an element returned from a collection, leaves the original unchanged.
+        /// </summary>
+        public DAY_FLAGS_T this[int index]
+{
+            get
+            {
+                switch(index)
+                                {
+                    
+                    case 0:
+                        return this.field0;
+                    
+                    case 1:
+                        return this.field1;
+                    
+                    case 2:
+                        return this.field2;
+                    
+                    case 3:
+                        return this.field3;
+                    
+                    case 4:
+                        return this.field4;
+                    
+                    case 5:
+                        return this.field5;
+                    
+                    case 6:
+                        return this.field6;
+                    
+                    case 7:
+                        return this.field7;
+                    
+                    case 8:
+                        return this.field8;
+                    
+                    case 9:
+                        return this.field9;
+                    
+                    case 10:
+                        return this.field10;
+                    
+                    case 11:
+                        return this.field11;
+                    
+                    case 12:
+                        return this.field12;
+                    
+                    case 13:
+                        return this.field13;
+                    
+                    case 14:
+                        return this.field14;
+                    
+                    case 15:
+                        return this.field15;
+                    
+                    default:
+                        // Any index below 0 or above 15 throws, including negative values.
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+            set
+            {
+                
+                switch(index)
+                {
+                    
+                    case 0:
+                        this.field0 = value;
+                        break;
+                    
+                    case 1:
+                        this.field1 = value;
+                        break;
+                    
+                    case 2:
+                        this.field2 = value;
+                        break;
+                    
+                    case 3:
+                        this.field3 = value;
+                        break;
+                    
+                    case 4:
+                        this.field4 = value;
+                        break;
+                    
+                    case 5:
+                        this.field5 = value;
+                        break;
+                    
+                    case 6:
+                        this.field6 = value;
+                        break;
+                    
+                    case 7:
+                        this.field7 = value;
+                        break;
+                    
+                    case 8:
+                        this.field8 = value;
+                        break;
+                    
+                    case 9:
+                        this.field9 = value;
+                        break;
+                    
+                    case 10:
+                        this.field10 = value;
+                        break;
+                    
+                    case 11:
+                        this.field11 = value;
+                        break;
+                    
+                    case 12:
+                        this.field12 = value;
+                        break;
+                    
+                    case 13:
+                        this.field13 = value;
+                        break;
+                    
+                    case 14:
+                        this.field14 = value;
+                        break;
+                    
+                    case 15:
+                        this.field15 = value;
+                        break;
+                }
+            }
+        }
+    }
+}

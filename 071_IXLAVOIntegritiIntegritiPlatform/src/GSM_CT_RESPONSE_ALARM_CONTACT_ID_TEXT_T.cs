@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    /// <summary>
+    /// Has the same layout as the plain contact ID response, with the header, the error code and
+    /// the LRC.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass()]
+    public struct GSM_CT_RESPONSE_ALARM_CONTACT_ID_TEXT_T
+    {
+        public PROTOCOL_GSM_CT_HEADER_T m_header;
+        public GSM_CT_ERROR_T m_error;
+        public Byte m_LRC;
+    }
+}

@@ -1,0 +1,34 @@
+using IXLAVO.Integriti.Attributes;
+using IXLAVO.Integriti.SourceGen;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    public enum RDR_RLOC_T : byte
+    {
+        /// <summary>
+        /// After RLOC_NONE values alternate inside and outside per door, so door n inside is 2n -
+        /// 1; door 4 outside is 8.
+        /// </summary>
+        RLOC_NONE,
+        INSIDE_D1,
+        OUTSIDE_D1,
+        INSIDE_D2,
+        OUTSIDE_D2,
+        INSIDE_D3,
+        OUTSIDE_D3,
+        INSIDE_D4,
+        OUTSIDE_D4,
+        INSIDE_D5,
+        OUTSIDE_D5,
+        INSIDE_D6,
+        OUTSIDE_D6,
+        INSIDE_D7,
+        OUTSIDE_D7,
+        INSIDE_D8,
+        OUTSIDE_D8,
+        /// <summary>
+        /// Equals 17 and is a count, not a location.
+        /// </summary>
+        MAX_RDR_LOCATION
+    }
+}

@@ -1,0 +1,94 @@
+using IXLAVO.Integration.Util;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface.Abstracts;
+using IXLAVO.Util;
+using System.IO;
+using Axis2NPlugin;
+using App.Integriti.Axis2N;
+
+namespace Axis2NPlugin
+{
+    /// <summary>
+    /// Parent Intercom System settings; the "Default" values apply only to children with
+    /// InheritHttpsOptions set.
+    /// </summary>
+    public class IntercomConnectionDetails : ServerConnectionDetailsBase, IDynamicPropertyVisibility
+    {
+        
+        [DisplayCategory("Device List")]
+        [DisplayLabel("All Devices")]
+        [DisplayText("A list of all intercoms within the network.")]
+        public List<Axis2NIntercomDetails> AllIntercoms { get; set; } = new List<Axis2NIntercomDetails>();
+
+        #region Connection
+        [DisplayCategory("Connection")]
+        [Display(GroupName = "Connection/")]
+        [DisplayText("Set to true to use HTTPS rather than HTTP for connections to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [DisplayLabel("Use HTTPS (Default)")]
+        public bool UseHttps { get; set; }
+
+        [DisplayCategory("Connection")]
+        [Display(GroupName = "Connection/")]
+        [DisplayLabel("Default Certificate Validation Mode")]
+        [DisplayText("Select the validation mode to use when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
+
+        [DisplayCategory("Connection")]
+        [Display(GroupName = "Connection/")]
+        [DisplayLabel("Default Certificate Thumbprint")]
+        [DisplayText("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint' when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        public string CertificateThumbprint { get; set; }
+
+        [DisplayCategory("Connection")]
+        [Display(GroupName = "Connection/")]
+        [DisplayLabel("Default Authentication Type")]
+        [DisplayText("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings. This will be used when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true")]
+        public HttpRequestManager.AuthenticationType RequestAuthenticationType { get; set; }
+      
+        #endregion
+
+        #region Video
+        [DisplayCategory("Video")]
+        [Display(GroupName = "Video/")]
+        [DisplayLabel("Default RTSP Stream Codec")]
+        [DisplayText("Select the desired RTSP Stream Codec.")]
+        public StreamCodecSelection RtspStreamCodec { get; set; }
+
+        #endregion
+
+ 
+
+        public override string ToString()
+        {
+            // A null list reports zero intercoms rather than throwing.
+            return string.Format(Axis2NPluginRes.IntercomConnectionDetailsToStringHeader, AllIntercoms == null ? 0 : AllIntercoms.Count);
+        }
+
+        /// <summary>
+        /// Hides properties that have no use here, and shows the thumbprint only when validation
+        /// needs one.
+        /// </summary>
+        public bool IsPropertyVisible(string propertyName)
+        {
+            // Details, response timeout and port are never shown; each intercom derives its own
+            // port from UseHttps.
+            if (propertyName == nameof(Axis2NIntercomData.Details) ||
+                propertyName == nameof(ServerConnectionDetailsBase.ResponseTimeoutSeconds) ||
+                propertyName == nameof(ServerConnectionDetailsBase.Port))
+            {
+                return false;
+            }
+
+            if (propertyName == nameof(CertificateThumbprint))
+            {
+                // The thumbprint is only meaningful in SpecifiedThumbprint mode.
+                return CertificateValidationMode == HttpRequestManager.CertificateValidationMode.SpecifiedThumbprint;
+            }
+            return true;
+            
+        }
+    }
+}

@@ -1,0 +1,296 @@
+using System;
+using System.Linq;
+using IXLAVO.Integration.Extensions;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace Axis2NPlugin.PluginDescription
+{
+    /// <summary>
+    /// Runs one operator command against an Axis intercom over HTTP; every branch logs the attempt
+    /// first and throws with the device's error text when the reply is not a success.
+    /// </summary>
+    public static class Axis2NCommandInvoker
+    {
+        #region Methods
+
+        /// <summary>
+        /// Returns false only when the node has no entry in
+        /// Axis2NPersistedConnection.ActiveConnections; every handled command returns true or
+        /// throws.
+        /// </summary>
+        public static bool InvokeCommand(DeviceInfo deviceInfo, Axis2NCommandType commandType, BaseCommand commandData)
+        {
+            Axis2NPluginAccessor.CheckLicence(Config.MajorVersion, 21, false);
+            // Commands may target the node itself or one of its child devices; connection settings
+            // and the active-connection lookup always use the node.
+            var nodeDeviceInfo = deviceInfo.DeviceType() == DeviceType.Node ? deviceInfo : deviceInfo.ParentDeviceInfo();
+            var intercomData = nodeDeviceInfo.ConfigurationData<IntercomConnectionDetails>();
+            var deviceData = deviceInfo.ConfigurationData<Axis2NIntercomDetails>();
+            // Only the device's own intercom details are checked here; the node's connection
+            // details are used without a null check.
+            if (deviceData == null)
+                throw new Exception($"Couldn't deserialize DeviceInfo data : deviceInfo={deviceInfo.Name()}");
+
+            var loggingTarget = GetLoggingTargetForConnection(nodeDeviceInfo);
+
+            Axis2NPersistedConnection.Axis2NConnectionDetails connectionDetails;
+            if (Axis2NPersistedConnection.ActiveConnections.TryGetValue(nodeDeviceInfo.Guid(), out connectionDetails))
+            {
+                using (var httpManager = Axis2NHTTPManager.CreateHTTPManager(loggingTarget, deviceData, intercomData))
+                {
+                    // The product number prefixes every log line and exception message so failures
+                    // can be traced to a model.
+                    var commandLogMessage = httpManager.SystemInfo.Data.ProductNumber;
+                    switch (commandType)
+                    {
+                        case Axis2NCommandType.CallIntercom:
+                        {
+                            // The "as" casts in each branch yield null for a mismatched command
+                            // payload, which then fails on first member access rather than with a
+                            // clear message.
+                            var callIntercomData = commandData as Axis2NCallIntercomCommandData;
+
+                            var targetIntercomDeviceInfo = nodeDeviceInfo.ConfigurationData<IntercomConnectionDetails>();
+                            // FromCallerNumber is first tried as a workstation host name; if it
+                            // matches an associated intercom, the customer ID is read live from
+                            // that intercom, otherwise the raw value is used as the customer ID.
+                            var fromCallerNumber = GetAssociatedIntercomIdFromWorkstation(callIntercomData.FromCallerNumber, targetIntercomDeviceInfo);
+                            var customerId = fromCallerNumber != null ? GetCustomerIdByCallerNumber(fromCallerNumber, targetIntercomDeviceInfo) : callIntercomData.FromCallerNumber;
+                            // The target must already be registered in this connection's SIP
+                            // account devices, keyed by customer ID.
+                            if (!connectionDetails.SipAccountDevices.TryGetValue(customerId, out var targetIntercomHttpManager))
+                            {
+                                throw new Exception(commandLogMessage + " Couldn't find an Axis intercom device for FromCallerNumber : " + (fromCallerNumber != null ? "caller matched from workstation" : "caller number"));
+                            }
+
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), commandLogMessage + " InvokeCommand Fanout command, targeting Intercom " + callIntercomData.FromCallerNumber);
+                            
+                            // The call is placed from the command device to the target intercom,
+                            // not from the target.
+                            var sessionId = SendCallIntercomCommand(connectionDetails, httpManager, targetIntercomHttpManager, customerId);
+                            if (sessionId.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception(commandLogMessage + " Failed to call Axis Intercom device " + callIntercomData.FromCallerNumber + " : " + GetErrorMessage(sessionId));
+                            }
+                            return true;
+                        }
+                        case Axis2NCommandType.CallNumber:
+                        {
+                            var callNumberData = commandData as Axis2NCallNumberCommandData;
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), commandLogMessage + " InvokeCommand calling number " + callNumberData.DestinationNumber);
+                            
+                            var sessionId = httpManager.ExecuteCallNumberCommandRequest(callNumberData.DestinationNumber);
+                            if (sessionId.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception(commandLogMessage + " Failed to call number " + callNumberData.DestinationNumber + " : " + GetErrorMessage(sessionId));
+                            }
+                            return true;
+                        }
+                        case Axis2NCommandType.AnswerCall:
+                        {
+                            // An explicit SessionId wins; otherwise the first incoming session in
+                            // the ringing state from the last cached status is answered.
+                            var sessionId = (commandData as Axis2NAnswerCallCommandData)?.SessionId
+                                            ?? httpManager.LastStatus?.Data.CallSessions.FirstOrDefault(x => x.Direction == "incoming" && x.State == "ringing")?.CallSessionID.ToString();
+
+                            // With no explicit ID and no cached status or ringing session, nothing
+                            // is sent to the device.
+                            if (sessionId == null)
+                                throw new Exception($"{commandLogMessage} SessionId not specified and no ringing calls were found : ");
+
+                            var commandSummary = "Session id = " + sessionId;
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Answer call on Node Device " + commandLogMessage + " : " + commandSummary);
+                            
+                            var reply = httpManager.ExecuteCallHandlingCommandRequest(sessionId);
+                            if (reply.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception("Answer call " + commandLogMessage + " Failed to AnswerCall " + commandSummary + " : " + GetErrorMessage(reply));
+                            }
+                            return true;
+                        }
+                        case Axis2NCommandType.EndCall:
+                        {
+                            // Without an explicit SessionId, the first session in the cached
+                            // status is ended whatever its direction or state.
+                            var sessionId = (commandData as Axis2NEndCallCommandData)?.SessionId
+                                            ?? httpManager.LastStatus?.Data.CallSessions.FirstOrDefault()?.CallSessionID.ToString();
+
+                            if (sessionId == null)
+                                throw new Exception($"{commandLogMessage} SessionId not specified and no active calls were found : ");
+
+                            var commandSummary = "Session id = " + sessionId;
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand End call on Node Device " + commandLogMessage + " : " + commandSummary);
+                            
+                            var reply = httpManager.ExecuteEndCallCommandRequest(sessionId);
+                            if (reply.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception($"{commandLogMessage} Failed to End Call {commandSummary} : " + GetErrorMessage(reply));
+                            }
+                            return true;
+                        }
+                        case Axis2NCommandType.SetOutputState:
+                        {
+                            var outputCommandData = commandData as Axis2NSetOutputStateCommandData;
+
+                            var commandSummary = $"OutputKey={outputCommandData.OutputId}, State={outputCommandData.Active}";
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Set output on Node Device " + commandLogMessage + " : " + commandSummary);
+                            
+                            // The device expects the literal strings "active" and "inactive"
+                            // rather than a boolean.
+                            var reply = httpManager.ExecuteSetOutputStateCommandRequest(outputCommandData.OutputId, outputCommandData.Active ? "active" : "inactive");
+                            if (reply.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception("Failed to Set output " + commandLogMessage + " : " + commandSummary + " : " + GetErrorMessage(reply));
+                            }
+                            return true;
+                        }
+                        case Axis2NCommandType.SwitchControl:
+                        {
+                            var setState = commandData as Axis2NSwitchControlCommandData;
+                            // The enum name of State is sent as-is, so renaming enum members
+                            // changes what the device receives.
+                            var stateValue = setState.State.ToString();
+                            var commandSummary = $"Switch Key={setState.SwitchKey}, State={stateValue}";
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Executing command on Node Device " + commandLogMessage + " Switch " + commandSummary);
+                            
+                            var replyChange = httpManager.ExecuteSwitchControlCommandRequest(setState.SwitchKey.ToString(), stateValue);
+                            if (replyChange.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception($"{commandLogMessage} Failed to Toggle switch {commandSummary} : " + GetErrorMessage(replyChange));
+                            }
+
+                            return true;
+                        }
+                        case Axis2NCommandType.RestartSystem:
+                        {
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Restart System command on Node Device " + commandLogMessage);
+
+                            // A successful reply only means the request was accepted; the device
+                            // goes offline while it restarts.
+                            var response = httpManager.ExecuteRestartRequest();
+
+                            if (response.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception($"{commandLogMessage} Failed to Execute System Restart : " + GetErrorMessage(response));
+                            }
+                            return true;
+                        }
+                        case Axis2NCommandType.AudioTest:
+                        {
+                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Audio Test on Node Device " + commandLogMessage);
+                            
+                            var response = httpManager.ExecuteAudioTestRequest();
+
+                            if (response.IsSuccess)
+                            {
+                                loggingTarget.MciLog(deviceInfo);
+                            }
+                            else
+                            {
+                                throw new Exception("Failed to Execute ExecuteAudioTestRequest " + commandLogMessage + " : " + GetErrorMessage(response));
+                            }
+                            return true;
+                        }
+                        default:
+                            // Reached only for values without a branch above; the HTTP manager is
+                            // still disposed by the using block.
+                            throw new Exception("Unsupported command type: " + commandType.ToString());
+                    }
+                }
+            }
+            return false;
+        }
+
+        private static Axis2NCallSessionId SendCallIntercomCommand(Axis2NPersistedConnection.Axis2NConnectionDetails persistedConnection, Axis2NHTTPManager commandPhone, Axis2NHTTPManager targetPhone, string targetCustomerId)
+        {
+            // This is a fresh status request to the target, so the call fails if the target is
+            // unreachable even though it is in the account list.
+            var targetPhoneStatus = targetPhone.GetStatus();
+            var targetIntercomDetails = persistedConnection.SipAccountDeviceInfos[targetCustomerId].ConfigurationData<Axis2NIntercomDetails>();
+            // Only the first configured account is used; FirstOrDefault on an empty list leaves a
+            // null that fails here.
+            var targetCustomerUsername = targetPhoneStatus.Data.Accounts.FirstOrDefault().SipUsername;
+            return commandPhone.ExecuteCallNumberCommandRequest("SIP:" + targetCustomerUsername + "@" + targetIntercomDetails.IpAddress);
+        }
+
+        /// <summary>
+        /// Both parts are blank when the reply carries no Error, giving "ErrorCode= ErrorInfo=".
+        /// </summary>
+        private static string GetErrorMessage(Axis2NHTTPReply response)
+        {
+            return "ErrorCode=" +
+                   response.Error?.ErrorCodeAsString + " ErrorInfo=" +
+                   response.Error?.ToString();
+        }
+        #endregion
+        
+        /// <summary>
+        /// Resolves to the node the same way InvokeCommand does, so a child device logs at its
+        /// node's level.
+        /// </summary>
+        private static LoggingOracle GetLoggingTargetForConnection(DeviceInfo deviceInfo)
+        {
+            var intercomData = (deviceInfo.DeviceType() == DeviceType.Node ? deviceInfo : deviceInfo.ParentDeviceInfo()).ConfigurationData<IntercomConnectionDetails>();
+            return LoggingOracle.GetLoggingOracle(Config.PluginName, Config.MajorVersion, intercomData.LoggingLevel);
+        }
+
+        #region Support Methods
+
+        /// <summary>
+        /// The match ignores case using the current culture, and entries with an empty IntercomId
+        /// are never matched; returns null when none match.
+        /// </summary>
+        public static string GetAssociatedIntercomIdFromWorkstation(string workstationHostName, IntercomConnectionDetails intercomData)
+        {
+            var intercom = intercomData.AssociatedIntercoms.FirstOrDefault(x => !string.IsNullOrEmpty(x.IntercomId) && x.IntercomId.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase));
+            return intercom == null ? null : intercom.IntercomId;
+        }
+
+        /// <summary>
+        /// Opens a short-lived HTTP manager to the associated intercom just to read its customer
+        /// ID; returns null if system info is missing.
+        /// </summary>
+        private static string GetCustomerIdByCallerNumber(string intercomId, IntercomConnectionDetails intercomData)
+        {
+            // This match is an exact, case-sensitive comparison, unlike the workstation lookup,
+            // but the ID passed in already comes from that list.
+            var intercom = intercomData.AssociatedIntercoms.FirstOrDefault(x => x.IntercomId == intercomId);
+            using (var httpManager = Axis2NHTTPManager.CreateHTTPManager(LoggingOracle.GetLoggingOracle(Config.PluginName), intercom, intercomData))
+            {
+                return httpManager.SystemInfo?.Data.CustomerID;
+            }
+        }
+
+        #endregion
+    }
+}

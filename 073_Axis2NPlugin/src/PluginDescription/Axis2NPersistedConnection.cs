@@ -1,0 +1,657 @@
+using App.Integriti.Axis2N;
+using Axis2NPlugin.PluginDescription;
+using Axis2NPlugin.APIObjects;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Axis2NPlugin.PluginDescription
+{
+    public class Axis2NPersistedConnection
+    {
+        public class Axis2NConnectionDetails : ConnectionDetails
+        {
+            private IntercomConnectionDetails _loginDetails;
+            private bool _running;
+            private Thread _eventThread;
+            private Dictionary<string, string> _sipNumberToSerialNumber = new Dictionary<string, string>();
+            private Dictionary<string, Axis2NHTTPManager> _deviceConnections = new Dictionary<string, Axis2NHTTPManager>();
+            private Dictionary<string, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.IntercomQueueElement> _currentCallQueue = new Dictionary<string, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.IntercomQueueElement>();
+            private Dictionary<string, string> _stationEventSubscriptions = new Dictionary<string, string>(); // serial -> subscriptionId
+            public Dictionary<string, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState> CurrentDeviceStates = new Dictionary<string, DeviceState>();
+
+            public Axis2NConnectionDetails() { }
+
+            public IntercomConnectionDetails LoginDetails
+            {
+                get { return _loginDetails; }
+                set { this._loginDetails = value; }
+            }
+
+            public bool Running
+            {
+                get { return _running; }
+                set { this._running = value; }
+            }
+
+            public Thread EventThread
+            {
+                get { return _eventThread; }
+                set { this._eventThread = value; }
+            }
+            public Dictionary<string, string> SipNumberToSerialNumber
+            {
+                get { return _sipNumberToSerialNumber; }
+                set { this._sipNumberToSerialNumber = value; }
+            }
+            public Dictionary<string, Axis2NHTTPManager> DeviceConnections
+            {
+                get { return _deviceConnections; }
+                set { this._deviceConnections = value; }
+            }
+            public Dictionary<string, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.IntercomQueueElement> CurrentCallQueue
+            {
+                get { return _currentCallQueue; }
+                set { this._currentCallQueue = value; }
+            }
+            public Dictionary<string, string> StationEventSubscriptions
+            {
+                get { return _stationEventSubscriptions; }
+                set { this._stationEventSubscriptions = value; }
+            }
+        }
+
+        internal static ConcurrentDictionary<Guid, Axis2NPersistedConnection.Axis2NConnectionDetails> ActiveConnections = new ConcurrentDictionary<Guid, Axis2NConnectionDetails>();
+        static ConcurrentDictionary<Guid, Axis2NConnectionDetails> persistedStandbyConnections = new ConcurrentDictionary<Guid, Axis2NConnectionDetails>();
+        static object _standbyMonitorLock = new object();
+        /// <summary>
+        /// Retries standby connections every 60 seconds, first after 60 seconds. SetupFailed moves
+        /// the next run up to 10 seconds after a failure.
+        /// </summary>
+        static Timer persistedConnectionEstablishTimer = new Timer(new TimerCallback(RetryConnections), null, 60000, 60000);
+
+        public static bool PersistedConnectionEnabled(Guid deviceId)
+        {
+            return ActiveConnections.ContainsKey(deviceId) || persistedStandbyConnections.ContainsKey(deviceId);
+        }
+
+        public static void BeginPersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)
+        {
+            // A device without an ID is never tracked, active or standby.
+            if(String.IsNullOrWhiteSpace(Convert.ToString(deviceInfo.ID))) return;
+
+            var connectionDetails = ConvertToIntercomConnectionDetails(deviceInfo);
+            // Replaces any existing entry for this device before connecting. SetupFailed relies on
+            // finding it here to move it to standby.
+            var existingConnection = ActiveConnections.AddOrUpdate(connectionDetails.DeviceId, connectionDetails, (k, v) => connectionDetails);
+            if(!ConnectToDevice(connectionDetails))
+            {
+                SetupFailed(connectionDetails, false);
+            }
+        }
+
+        private static Axis2NPersistedConnection.Axis2NConnectionDetails ConvertToIntercomConnectionDetails(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)
+        {
+            var connectionDetails = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(deviceInfo.SetupData);
+            var intercomDetails = new Axis2NPersistedConnection.Axis2NConnectionDetails();
+            intercomDetails.LoginDetails = connectionDetails;
+            intercomDetails.DeviceId = deviceInfo.ID;
+            intercomDetails.OriginalDeviceInfo = deviceInfo;
+            intercomDetails.LogTable = new LoggingOracle(Axis2NPluginDescription.PluginName, Axis2NPluginDescription.PluginVersion, connectionDetails.DeviceAddress);
+            return intercomDetails;
+        }
+
+        private static bool ConnectToDevice(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
+        {
+            var returnVal = false;
+            try
+            {
+                GetAxis2NSystemInformation(intercomDetails);
+                StartPersistedConnectionThread(intercomDetails);
+                returnVal = true;
+                UpdateCallQueue(intercomDetails);
+                intercomDetails.LogTable.LogConnected(intercomDetails.OriginalDeviceInfo);
+            }
+            catch(Exception ex)
+            {
+                intercomDetails.LogTable.LogConnectionFailed(intercomDetails.OriginalDeviceInfo, ex);
+            }
+
+            return returnVal;
+        }
+
+        private static string GetAxis2NPhoneStatus(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, DeviceInfo monitoredStation, IntercomConnectionDetails client)
+        {
+            try
+            {
+                Axis2NIntercomDetails intercomData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(monitoredStation.SetupData);
+                Axis2NHTTPManager httpManager = new Axis2NHTTPManager(intercomDetails.LogTable, intercomData, client);
+                string serialNumber = httpManager.SystemConfiguration.Context.SerialNumber;
+                // Station entries and HTTP managers are keyed by the serial number the station
+                // itself reports, not by its configured identity.
+                intercomDetails.DeviceList[serialNumber] = monitoredStation;
+                intercomDetails.DeviceConnections[serialNumber] = httpManager;
+                Axis2NPhoneStatus phoneStatus = intercomDetails.DeviceConnections[serialNumber].GetPhoneStatus();
+                if (phoneStatus.IsValid())
+                {
+                    foreach (var account in phoneStatus.Context.SipAccountCollection)
+                    {
+                        if (account.Enabled)
+                        {
+                            // The SIP map key is the account URI and the camera MAC joined by ':'.
+                            // Only enabled accounts are added.
+                            intercomDetails.SipNumberToSerialNumber[account.SipURI + ":" + intercomData.CameraMac] = serialNumber;
+                        }
+                    }
+                }
+                return serialNumber;
+            }
+            catch(Exception ex)
+            {
+                intercomDetails.LogTable.LogError("Failed To Add Device " + monitoredStation.Name + " To Device At " + intercomDetails.OriginalDeviceInfo.Name + ".", ex);
+                // A station that fails here is marked offline and the other stations still get set
+                // up.
+                intercomDetails.LogTable.SetDeviceState(monitoredStation.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Offline, "Device Connection Failed");
+                return null;
+            }
+        }
+
+        private static void GetAxis2NSystemInformation(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
+        {
+            var configuration = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(intercomDetails.OriginalDeviceInfo.SetupData);
+
+            foreach (var intercomDevice in intercomDetails.OriginalDeviceInfo.ChildDevices)
+            {
+                // With no login details, every child station is skipped and the connection still
+                // counts as established.
+                if (intercomDetails.LoginDetails == null) continue;
+                var serialNumber = GetAxis2NPhoneStatus(intercomDetails, intercomDevice, configuration);
+
+                if (serialNumber != null)
+                {
+                    intercomDetails.LogTable.SetDeviceState(intercomDevice.ID, DeviceState.Online, "Device Connected from Polling Events");
+                    // An existing state is kept, so a retry reuses the last known Online/Offline
+                    // value for the polling loop.
+                    if (!intercomDetails.CurrentDeviceStates.TryGetValue(serialNumber, out var deviceState))
+                    {
+                        intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Online;
+                    }
+                    intercomDetails.LogTable.LogDeviceAdded(intercomDetails.OriginalDeviceInfo);
+                }
+            }
+        }
+
+        private static void UpdateCallQueue(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
+        {
+            intercomDetails.LogTable.LogReadingCallQueue(intercomDetails.OriginalDeviceInfo);
+            // The queue is rebuilt from scratch on every connect and reflects only the sessions
+            // the stations report now.
+            intercomDetails.CurrentCallQueue.Clear();
+
+            foreach (var station in intercomDetails.DeviceList)
+            {
+                try
+                {
+                    var serialNumber = station.Key as string;
+                    Axis2NCallStatus callStatus = intercomDetails.DeviceConnections[serialNumber].GetCallStatus();
+                    if (callStatus.IsValid())
+                    {
+                        foreach (Axis2NCallSession session in callStatus.Context.Sessions)
+                        {
+                            // The key is serial + "||" + session id, matching ElementSetupData. A
+                            // duplicate key throws, and the catch below logs it and skips the rest
+                            // of that station's sessions.
+                            intercomDetails.CurrentCallQueue.Add(serialNumber + "||" + session.SessionId.ToString(), Queue(session.Direction, session.State, null, session.SessionId.ToString(), intercomDetails, serialNumber));
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    intercomDetails.LogTable.LogError(string.Format("Unhandled Exception While Reading Calls For Station {0}, Name {1}", station, intercomDetails.OriginalDeviceInfo.Name), ex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Cyclically get events
+        /// Event and device strings are updated
+        /// Available SIP accounts are added to the device for inbound calls
+        /// </summary>
+        /// <param name="param"></param>
+        private static void EventThread(object param)
+        {
+            // The thread argument must be the connection details. Anything else is logged and the
+            // thread ends at once.
+            if (!(param is Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails))
+            {
+                new LoggingOracle(Axis2NPluginDescription.PluginName, Axis2NPluginDescription.PluginVersion).LogInvalidThreadArgument();
+                return;
+            }
+
+            Dictionary<object, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo> activeDevices = new Dictionary<object, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo>();
+            foreach (var info in intercomDetails.DeviceList)
+            {
+                try
+                {
+                    var serialNumber = info.Key as string;
+                    var subscription = intercomDetails.DeviceConnections[serialNumber].SubscribeDeviceEvents();
+                    if (subscription.IsValid())
+                    {
+                        intercomDetails.StationEventSubscriptions[serialNumber] = subscription.Context.SubscriptionId;
+                        // Only stations with a valid subscription are polled. A station that fails
+                        // here is not polled for the whole life of this thread.
+                        activeDevices.Add(info.Key, info.Value);
+                    }
+                    else if (intercomDetails.CurrentDeviceStates.TryGetValue(serialNumber, out var deviceState))
+                    {
+                        SetupFailed(serialNumber, subscription, intercomDetails, info.Value);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    intercomDetails.LogTable.LogError(string.Format("Unhandled Exception While Adding Watched Station {0}, Name {1}", info, intercomDetails.OriginalDeviceInfo.Name), ex);
+                }
+            }
+
+            while (intercomDetails.Running)
+            {
+                foreach (var station in activeDevices.Values)
+                {
+                    // The loop looks stations up by AdditionalIdentifier, so it must equal the
+                    // serial number used as the DeviceList key.
+                    var serialNumber = station?.AdditionalIdentifier as string;
+
+                    try
+                    {
+                        // If no subscription id is stored, null is passed to PullEvents.
+                        intercomDetails.StationEventSubscriptions.TryGetValue(serialNumber, out var subscriptionId);
+
+                        var events = intercomDetails.DeviceConnections[serialNumber].PullEvents(subscriptionId, 0);
+                        if (!events.IsValid())
+                        {
+                            // Marks the station offline only on the transition from Online, so
+                            // repeated failures do not log again.
+                            if (intercomDetails.CurrentDeviceStates.TryGetValue(serialNumber, out var deviceState) && deviceState == DeviceState.Online)
+                            {
+                                SetupFailed(serialNumber, events, intercomDetails, station);
+                            }
+
+                            // Only an error code "12" on parameter "id" triggers a new
+                            // subscription. If the reply is null, the stored id becomes null.
+                            if (events.Error.Code == "12")
+                            {
+                                if (events.Error.Param == "id")
+                                {
+                                    intercomDetails.StationEventSubscriptions[serialNumber] = intercomDetails.DeviceConnections[serialNumber].SubscribeDeviceEvents()?.Context.SubscriptionId;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            // A successful pull after an Offline state brings the station back
+                            // Online once. An Online station is not updated again.
+                            if (intercomDetails.CurrentDeviceStates.TryGetValue(serialNumber, out var lastDeviceState) && lastDeviceState == DeviceState.Offline)
+                            {
+                                intercomDetails.LogTable.SetStationState(station, intercomDetails.OriginalDeviceInfo, DeviceState.Online, "Device Connected from Polling Events");
+                                intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Online;
+                            }
+
+                            foreach (var @event in events.Context.EventsList)
+                            {
+                                try
+                                {
+                                    var transition = IXLAVO.Integriti.Integration.Interface.Transitions.NoTransition;
+                                    // Names not in EventType are logged as Unknown type under
+                                    // their raw event name.
+                                    if (!Enum.TryParse(@event.EventName, out EventType eventType))
+                                    {
+                                        eventType = EventType.Unknown;
+                                    }
+                                    // Call events take their transition from the "state" parameter
+                                    // and DEVICE_STATUS from "eventId". Other events get no
+                                    // parameter.
+                                    switch (@event.EventName)
+                                    {
+                                        case "START":
+                                        case "NEW":
+                                        case "CONNECT":
+                                        case "CANCEL":
+                                        case "STATUS":
+                                        case "ANSWERED":
+                                        case "DISCONNECT":
+                                        case "ENDED":
+                                        case "FAILED":
+                                            transition = eventType.ToTransition(Transitions.NoTransition, @event.Parameters["state"]);
+                                            break;
+                                        case "DEVICE_STATUS":
+                                            transition = eventType.ToTransition(Transitions.NoTransition, @event.Parameters["eventId"]);
+                                            break;
+                                        default:
+                                            transition = eventType.ToTransition(Transitions.NoTransition, null);
+                                            break;
+                                    }
+
+                                    var parameters = new List<string>();
+                                    foreach (var pair in @event.Parameters)
+                                    {
+                                        parameters.Add(pair.Key + ": " + pair.Value);
+                                    }
+                                    var description = @event.EventName + " - " + string.Join(", ", parameters);
+                                    // The device timestamp is in Unix seconds, e.g. 60 means one
+                                    // minute after the epoch, converted to local time.
+                                    var timestamp = DateTimeOffset.FromUnixTimeSeconds((long)@event.Timestamp).ToLocalTime();
+
+                                    intercomDetails.LogTable.LogEvent(station,
+                                                                      intercomDetails.OriginalDeviceInfo,
+                                                                      eventType != EventType.Unknown ? eventType.GetDescription() : @event.EventName,
+                                                                      description,
+                                                                      transition,
+                                                                      timestamp.LocalDateTime);
+                                    // STATUS events update the call queue and REGISTRATION events
+                                    // update the SIP map. All events are logged first.
+                                    switch (@event.EventName)
+                                    {
+                                        case "STATUS":
+                                            CallEvents(@event, intercomDetails, station, intercomDetails.OriginalDeviceInfo, serialNumber);
+                                            break;
+                                        case "REGISTRATION":
+                                            UpdateSipRegistration(@event, intercomDetails, serialNumber);
+                                            break;
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    // An error in one event is logged and the remaining events in
+                                    // the batch still run.
+                                    intercomDetails.LogTable.LogError("Failed to Process Event " + @event?.EventName + " for " + station.Name + " To Device At " + intercomDetails.OriginalDeviceInfo.Name + ".", ex);
+                                }
+                            }
+                        }
+                        // This is the only pause in a healthy loop. Each pass over N stations
+                        // takes at least N × 10 ms, e.g. 5 stations take 50 ms or more.
+                        System.Threading.Thread.Sleep(10);
+                    }
+                    catch (ThreadInterruptedException)
+                    {
+                        // dont spam the method hitting a crash 
+                    }
+                    catch (SocketException)
+                    {
+                        // dont spam the method hitting a crash 
+                    }
+                    catch (Exception ex)
+                    {
+                        intercomDetails.LogTable.LogError(string.Format("Error With Device {0} At {1}", station, intercomDetails.OriginalDeviceInfo.Name), ex);
+                        intercomDetails.LogTable.SetStationState(station, intercomDetails.OriginalDeviceInfo, DeviceState.Offline, "Device Connection Failed");
+                        intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Offline;
+                        // This pause blocks polling of every station on this connection, not only
+                        // the failing one.
+                        System.Threading.Thread.Sleep(System.TimeSpan.FromSeconds(30));  // Throttling this thread at connection issues
+
+                    }
+                }
+            }
+        }
+
+        private static IXLAVO.Integriti.Integration.Interface.InterfaceTypes.IntercomQueueElement Queue(string description, string state, string uri, string sessionId, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, string serialNumber)
+        {
+            var elem = new IXLAVO.Integriti.Integration.Interface.InterfaceTypes.IntercomQueueElement();
+            elem.ElementSetupData = serialNumber + "||" + sessionId;
+            var systemInfo = intercomDetails.DeviceConnections[serialNumber].SystemConfiguration.Context;
+            var address = systemInfo?.Address;
+            string sipUriNameOnly = null;
+            if (!string.IsNullOrEmpty(uri))
+            {
+                var sipUriRE = new UriBuilder(uri);
+                // Only the part of the URI path before the first ':' is used to look up the
+                // calling station.
+                sipUriNameOnly = sipUriRE.Path.Split(':')[0];
+            }
+            string sessionFromAddress = null;
+            string stationSerial = null;
+            if (sipUriNameOnly != null && intercomDetails.SipNumberToSerialNumber.TryGetValue(sipUriNameOnly, out stationSerial))
+            {
+                var addr = intercomDetails.DeviceConnections[stationSerial].SystemConfiguration.Context;
+                sessionFromAddress = addr?.Address;
+            }
+            elem.ElementIdentifer = serialNumber;
+            elem.ElementLogName = stationSerial;
+
+            if (intercomDetails.DeviceList.TryGetValue(serialNumber, out var foundStation))
+                elem.ElementStationName = foundStation.ID;
+
+            var initiatingId = elem.ElementDescription as string;
+            if (initiatingId != null)
+                if (intercomDetails.DeviceList.TryGetValue(initiatingId, out var source))
+                    elem.ElementMessage1 = source.ID;
+
+            elem.ElementInfo = address;
+            // With no matching calling station, the far end is shown as "This Station".
+            elem.ElementMessage3 = sessionFromAddress ?? "This Station";
+            elem.ElementMessage4 = intercomDetails.DeviceId;
+            elem.ElementMessage5 = string.Empty;
+            // The description must be non-empty because its first character is capitalized. For
+            // example, "inbound" in state "ringing" gives "Inbound ringing Between Unknown and
+            // This Station".
+            char[] capitalized = description.ToCharArray();
+            capitalized[0] = char.ToUpper(description[0]);
+            elem.ElementDetail3 = string.Format("{0} {1} Between {2} and {3}", new string(capitalized), state, description == "inbound" ? "Unknown" : "Remote Station", sessionFromAddress ?? "This Station");
+            return elem;
+        }
+
+        private static void UpdateSipRegistration(Axis2NEvent @event, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, string serialNumber)
+        {
+            var state = @event.Parameters["state"];
+            var intercomData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(intercomDetails.OriginalDeviceInfo.SetupData);
+            foreach (var account in intercomDetails.DeviceConnections[serialNumber].GetPhoneStatus().Context.SipAccountCollection)
+            {
+                // Only the SIP account named in the event's "account" parameter is changed.
+                if (account.AccountId != @event.Parameters["account"])
+                    continue;
+
+                if (state == "registered")
+                {
+                    // A registered account is added with the same key format as at connect time,
+                    // and an unregistered one is removed.
+                    intercomDetails.SipNumberToSerialNumber[account.SipURI + ":" + intercomData.CameraMac] = serialNumber;
+                }
+                else if (state == "unregistered")
+                {
+                    intercomDetails.SipNumberToSerialNumber.Remove(account.SipURI + ":" + intercomData.CameraMac);
+                }
+            }
+        }
+
+        private static void CallEvents(Axis2NEvent @event, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo initiatorDevice, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo receiverDevice, string serialNumber)
+        {
+            var direction = @event.Parameters["direction"];
+            var state = @event.Parameters["state"];
+            var sessionId = @event.Parameters["sessionId"];
+            var sipUri = @event.Parameters["sipuri"];
+
+            var elem = Queue(direction, state, sipUri, sessionId, intercomDetails, serialNumber);
+            var transitionState = IXLAVO.Integriti.Integration.Interface.Transitions.NoTransition;
+            // The "connecting" state returns early and is neither logged nor queued. Any other
+            // unlisted state is logged with no transition and keeps the queue type unset.
+            switch (@event.Parameters["state"])
+            {
+                case "active":
+                    transitionState = Transitions.CallConnected;
+                    elem.ElementQueueType = QueueType.Call;
+                    intercomDetails.LogTable.SetStationState(initiatorDevice, receiverDevice, DeviceState.InCall, "Call Connected");
+                    break;
+                case "ringing":
+                    transitionState = Transitions.CallRequested;
+                    elem.ElementQueueType = QueueType.RingingAndWaiting;
+                    intercomDetails.LogTable.SetStationState(initiatorDevice, receiverDevice, DeviceState.Ringing, "Call Ringing");
+                    break;
+                case "terminated":
+                    transitionState = Transitions.CallComplete;
+                    elem.ElementQueueType = QueueType.Call;
+                    intercomDetails.LogTable.SetStationState(initiatorDevice, receiverDevice, DeviceState.Online, "Device Connected from Polling Events");
+                    break;
+                case "connecting":
+                    return;
+            }
+
+            intercomDetails.LogTable.LogCallEvent(LogEntryType.Call,
+                                                  elem.ElementDetail3,
+                                                  initiatorDevice,
+                                                  receiverDevice,
+                                                  transitionState,
+                                                  IXLAVO.Integriti.Integration.Interface.Levels.Warning,
+                                                  DateTimeOffset.Now);
+
+            // A terminated call leaves the local queue but is still sent once with ElementComplete
+            // set, so the receiver can drop it.
+            if (@event.Parameters["state"] == "terminated")
+            {
+                elem.ElementComplete = true;
+                intercomDetails.CurrentCallQueue.Remove((string) elem.ElementSetupData);
+            }
+            else
+            {
+                // For a call that has not ended, the existing queue entry with the same serial and
+                // session key is replaced.
+                intercomDetails.CurrentCallQueue[(string) elem.ElementSetupData] = elem;
+            }
+
+            IXLAVO.Integriti.Integration.Interface.InterfaceBase.Instance.UpdateIntercomQueue(intercomDetails.DeviceId, new List<IntercomQueueElement>() { elem });
+        }
+
+        private static void SetupFailed(string serialNumber, Axis2NHTTPReply reply, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo station)
+        {
+            // This station-level overload marks one station offline and leaves the connection and
+            // its thread running.
+            intercomDetails.LogTable.SetDeviceState(station.ID, DeviceState.Offline, "Device Connection Failed");
+            intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Offline;
+            var errorParam = reply.Error.Param ?? "Unknown";
+            intercomDetails.LogTable.LogDeviceWarning(station, string.Format("Failed To Get Subscription, Error {0}, Parameter {1}, {2}", reply.Error.Code, errorParam, reply.Error.Message));
+        }
+
+        private static void StartPersistedConnectionThread(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
+        {
+            intercomDetails.Running = true;
+            intercomDetails.EventThread = new Thread(new ParameterizedThreadStart(EventThread));
+            intercomDetails.EventThread.IsBackground = true;
+            intercomDetails.EventThread.Start(intercomDetails);
+            intercomDetails.LogTable.LogEntry(LogEntryType.Connection, "Started Connection thread for " + intercomDetails.OriginalDeviceInfo.Name + ".");
+            intercomDetails.LogTable.LogThreadStarted(intercomDetails.OriginalDeviceInfo);
+        }
+
+        public static void StopPersistedConnection(Guid deviceId)
+        {
+            Axis2NPersistedConnection.Axis2NConnectionDetails connection;
+            lock (_standbyMonitorLock)
+            {
+                // Standby changes are made under the same lock that RetryConnections holds while
+                // it iterates.
+                persistedStandbyConnections.TryRemove(deviceId, out connection);
+            }
+
+            Axis2NPersistedConnection.Axis2NConnectionDetails connectionDetails;
+            if (ActiveConnections.TryRemove(deviceId, out connectionDetails))
+            {
+                ShutdownConnection(connectionDetails);
+            }
+            // Prefers the active details for the disconnect log and falls back to the standby
+            // entry.
+            var c = connectionDetails ?? connection;
+            if (c != null)
+            {
+                c.LogTable.LogDisconnected(c.OriginalDeviceInfo);
+            }
+        }
+
+        private static void ShutdownConnection(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
+        {
+            ShutdownPushMonitoring(intercomDetails);
+            foreach (var httpManager in intercomDetails.DeviceConnections.Values)
+            {
+                httpManager.ShutdownConnection();
+            }
+        }
+
+        private static void ShutdownPushMonitoring(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
+        {
+            // Clearing Running first makes the event thread leave its loop after its current pass.
+            // Subscriptions are closed afterwards.
+            intercomDetails.Running = false;
+            foreach (var station in intercomDetails.DeviceList)
+            {
+                try
+                {
+                    var serialNumber = station.Key as string;
+                    if (intercomDetails.StationEventSubscriptions.TryGetValue(serialNumber, out var subscriptionId))
+                    {
+                        var reply = intercomDetails.DeviceConnections[serialNumber].CloseEventNotification(subscriptionId);
+                    }
+                }
+                catch { }
+            }
+            intercomDetails.LogTable.LogSubscriptionsStopped(intercomDetails.OriginalDeviceInfo);
+        }
+
+        private static void SetupFailed(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, bool resetDeviceState)
+        {
+            // This connection-level overload stops polling and all station connections before the
+            // device goes to standby.
+            ShutdownConnection(intercomDetails);
+            if (resetDeviceState)
+            {
+                intercomDetails.LogTable.LogServerDisconnected(intercomDetails.OriginalDeviceInfo);
+            }
+            // A connection is put on standby only if it was still active. One already stopped or
+            // removed elsewhere is never retried.
+            if (!ActiveConnections.TryRemove(intercomDetails.DeviceId, out _))
+            {
+                return;
+            }
+            lock (_standbyMonitorLock)
+            {
+                persistedStandbyConnections[intercomDetails.DeviceId] = intercomDetails;
+            }
+            // Each failure resets the schedule: the next retry runs in 10 seconds, then every 60
+            // seconds.
+            persistedConnectionEstablishTimer.Change(10000, 60000);
+        }
+
+        private static void RetryConnections(object state)
+        {
+            // The lock is held for the whole retry pass, including network calls. A
+            // StopPersistedConnection call waits until the pass ends.
+            lock (_standbyMonitorLock)
+            {
+                // Takes a snapshot of the standby set because successful entries are removed from
+                // it during the loop.
+                foreach (var item in persistedStandbyConnections.Values.ToList())
+                {
+                    try
+                    {
+                        // ConnectToDevice returns true once the event thread has started. Failures
+                        // after that point are logged but do not change the result.
+                        if (ConnectToDevice(item))
+                        {
+                            persistedStandbyConnections.TryRemove(item.DeviceId, out _);
+                            ActiveConnections.AddOrUpdate(item.DeviceId, item, (k, v) => item);
+                            item.LogTable.LogReconnected(item.OriginalDeviceInfo);
+                        }
+                        else
+                        {
+                            // A failed retry stays in standby and is tried again on the next timer
+                            // tick.
+                            ShutdownConnection(item);
+                        }
+                    }
+                    catch { }
+                }
+            }
+        }
+    }
+}

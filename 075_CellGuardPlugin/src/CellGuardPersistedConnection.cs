@@ -1,0 +1,395 @@
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Alarms;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Controls;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Doors;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Partitions;
+using System.Threading;
+using System.IO.Ports;
+using System.Net.NetworkInformation;
+using System.IO;
+
+namespace CellGuardPlugin
+{
+    public class CellGuardPersistedConnection
+    {        
+        /// <summary>
+        /// This dictionary stores the persisted to this module baed on teh DeviceInfo,Id
+        /// This enables the ability to add handle multipel connections if needed
+        /// </summary>        
+        public static Dictionary<Guid, CellGuardConnectionDetails> s_activePersistedConnections = new Dictionary<Guid, CellGuardConnectionDetails>();
+
+        /// <summary>
+        /// Main interace used to communicate back to the system.
+        /// All triggers sent using this interface will flow back to any connectedc lents.
+        /// </summary>
+        private static IHostInterface MainInterface { get { return ModuleInterfacePlugin.Instance.MyHost; } }
+
+        /// <summary>
+        /// Very important method call this method to see if a connection is currently defined as a persisted connection
+        /// If so then inputs/triggers should be ignored because they would normally be placed by the connected client
+        /// </summary>
+        /// <param name="deviceId">> The device info passed into the device connection method</param>
+        /// <returns></returns>
+        public static Boolean PersistedConnectionEnabled(Guid deviceId)
+        {
+            return (s_activePersistedConnections.ContainsKey(deviceId));
+        }
+        /// <summary>
+        /// Persisted active connections are stored in a dictionary based on device id. 
+        /// Each time a user sends a begin command they are added to the list unless they already exist in the list.
+        /// Starts the thread timer on the device with the parsed type of connection settings
+        /// </summary>
+        /// <param name="deviceInfo">DeviceInfo you recieved from connection method</param>
+        public static void BeginPersistedConnection(DeviceInfo deviceInfo)
+        {
+            //Don't add duplicate persistent colnnections
+            if (PersistedConnectionEnabled(deviceInfo.Id))
+                return;
+
+            CellGuardConnectionDetails loginDetails = ParseCellGuardConnectionDeatils(deviceInfo);
+            // The entry is stored before the thread starts. If initialization fails, the device
+            // still counts as persisted and later Begin calls do nothing until
+            // StopPersistedConnection removes it.
+            s_activePersistedConnections[loginDetails.DeviceId] = loginDetails;
+            Boolean result = InitializeTCPServerConnection(loginDetails);            
+        }
+
+        private static CellGuardConnectionDetails ParseCellGuardConnectionDeatils(DeviceInfo persistedDeviceInfo)
+        {
+            //Persisted Device Info stores the link data to re-create the connection settings for the device if a user does not
+            //Open an Client but the system is online. This enables the plugin to link input messages to the correct controller
+            //And enable write controls to the connected controller.
+
+            IntercomConnectionDetails loginDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(persistedDeviceInfo.LinkData);
+            CellGuardConnectionDetails connection = new CellGuardConnectionDetails();
+            connection.LoginDetails = loginDetails;
+            connection.DeviceId = persistedDeviceInfo.Id;
+            connection.DeviceInfo = persistedDeviceInfo;
+            // Only the types listed in Triggers are handled. The rest are logged as ignored by
+            // IncomingDataHandleTrigger.
+            connection.ValidMessageTypes = Misc.ConvertCommaSeparatedStringToEnumList<MessageType>(loginDetails.Triggers);
+            connection.LogOracle = new LoggingOracle(ModuleInterfacePlugin.Instance, MainInterface, loginDetails.LogLevel);
+            return connection;
+        }
+
+        private static Boolean InitializeTCPServerConnection(CellGuardConnectionDetails connection)
+        {
+            bool success = false;
+
+            try
+            {
+                //reset all communication data
+                connection.Client = new CellGuardTCPClient(connection);
+                // Running must be true before Start, or the worker's while loop would exit right
+                // after the first connect.
+                connection.Running = true;
+                connection.TcpConnectionThread = new Thread(ThreadLoop);
+                // As a background thread it does not keep the process alive at shutdown.
+                connection.TcpConnectionThread.IsBackground = true;
+                // The thread is started before the associated-device loop fills
+                // LastAssociatedDevice. A message handled before the loop finishes may not find
+                // its partition or zone.
+                connection.TcpConnectionThread.Start(connection);               
+
+                foreach (var item in connection.DeviceInfo.AssociatedDevices)
+                {
+                    if (connection.LoginDetails.UpdateDeviceStates)
+                        connection.LogOracle.ChangeConnectionState(item.Id, DeviceState.Online, "");
+
+                    //make sure the client DeviceInfo maps to the partition of the controller and the outputs associated with it
+                    connection.LastAssociatedDevice[item.Address as string] = item;
+                }                
+
+                success = true;
+                connection.LogOracle.ConnectionStarted(connection.DeviceInfo);
+            }
+            catch (Exception ex)
+            {
+                connection.LogOracle.SystemError(connection.DeviceInfo, ex);
+            }
+            return success;
+        }
+
+        public static void StopPersistedConnection(Guid deviceId)
+        {
+            CellGuardConnectionDetails connection;
+
+            if (s_activePersistedConnections.TryGetValue(deviceId, out connection))
+            {
+                // StopConnection runs before the dictionary entry is removed, so
+                // PersistedConnectionEnabled stays true until the client has been told to stop.
+                StopConnection(connection);
+                s_activePersistedConnections.Remove(deviceId);
+
+                connection.LogOracle.ConnectionStopped(connection.DeviceInfo);
+            }
+        }
+
+        private static void StopConnection(CellGuardConnectionDetails connection)
+        {
+            connection.Running = false;
+            // Running is cleared first so the worker thread sees it when Stop interrupts a
+            // blocking read.
+            connection.Client.Stop();
+        }
+
+        private static void ThreadLoop(object connectionObj)
+        {
+            CellGuardConnectionDetails connection = connectionObj as CellGuardConnectionDetails;
+
+            if (connection == null)
+            {
+                new LoggingOracle(ModuleInterfacePlugin.Instance, MainInterface).ThreadStartFailed();
+                return;
+            }      
+
+            try
+            {
+                // Start listening for at after the connection has been made.
+                ListenerLoop(connection);
+
+                while (connection.Running)
+                {
+                    try
+                    {
+                        // wait until a new connection is made
+                        if (!connection.Client.IsConnected())
+                        {
+                            // ConnectionLost is logged only on the transition from connected to
+                            // disconnected, so repeated failed checks do not log it again.
+                            if (connection.Connected)
+                                connection.LogOracle.ConnectionLost(connection.DeviceInfo);
+
+                            connection.Connected = false;
+
+                            ListenerLoop(connection);
+                        }
+
+                        List<CellGuardMessageData> rx = connection.Client.CheckIncoming();
+
+                        // Stop can run while CheckIncoming is blocked. This check drops any
+                        // messages read after the connection was stopped.
+                        if (!connection.Running) return;
+
+                        foreach (CellGuardMessageData messageData in rx)
+                        {                            
+                            IncomingDataHandleTrigger(connection, messageData);
+                        }
+                    }
+                    catch (System.IO.IOException ex)
+                    {
+                        // Socket error occurred
+                        if (!connection.Running) return;
+
+                        connection.LogOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.DeviceInfo.Name), ex);
+                    }
+                    catch (Exception ex)
+                    {
+                        // ignore exception just in case the socket reading error
+                        connection.LogOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.DeviceInfo.Name), ex);
+                    }
+                }
+            }
+            catch (ThreadAbortException)
+            {
+                Thread.ResetAbort();
+            }
+            catch (Exception ex)
+            {
+                connection.LogOracle.SystemError(string.Format("Tcp failed client listener crashed on CellGuard device {0}", connection.DeviceInfo.Name), ex);
+            }
+        }
+
+        private static void ListenerLoop(CellGuardConnectionDetails connection)
+        {   
+            // wait until connection is good
+            while (true)
+            {
+                connection.Client.Connect();
+                if (connection.Client.IsConnected())
+                    break;
+
+                Thread.Sleep(TimeSpan.FromSeconds(60));
+            }
+
+            connection.LogOracle.Connected(connection.DeviceInfo, connection.Client.RemoteAddress);
+            connection.Connected = true;
+
+            // trigger this after the device has managed to connect.
+            connection.Client.SendMessageOut(new CellGuardMessageData(connection.LoginDetails.AccountNumber, MessageType.Connect, new List<string>()));
+        }
+
+        private static void IncomingDataHandleTrigger(CellGuardConnectionDetails cellguardClient, CellGuardMessageData messageData)
+        {
+            // When extraction returns null, the raw partition text is used as the lookup key.
+            // Either way the key must match an associated device's Address string exactly, or
+            // partitionInfo stays null.
+            string partitionAddress = Misc.ExtractNonNumericCharacters(messageData.Partition) ?? messageData.Partition;
+            DeviceInfo partitionInfo = null;
+            bool partitionFound = cellguardClient.LastAssociatedDevice.TryGetValue(partitionAddress, out partitionInfo);
+
+            string zoneAddress = Misc.ExtractNonNumericCharacters(messageData.Zone) ?? messageData.Zone;
+
+            DeviceInfo zoneInfo = null;
+            bool zoneFound = cellguardClient.LastAssociatedDevice.TryGetValue(zoneAddress, out zoneInfo);
+
+            // When both a partition and a zone resolve, each address is remapped to the other's
+            // DeviceInfo, so a later lookup by that partition address returns this zone and a
+            // lookup by that zone address returns this partition. The map therefore stops being a
+            // fixed address-to-device table once messages arrive.
+            if (partitionInfo != null && zoneInfo != null)
+            {
+                cellguardClient.LastAssociatedDevice[partitionInfo.Address as string] = zoneInfo;
+                cellguardClient.LastAssociatedDevice[zoneInfo.Address as string] = partitionInfo;
+            }
+
+            // The address mapping above runs before this filter, so even ignored message types
+            // still rewrite LastAssociatedDevice.
+            if (!cellguardClient.ValidMessageTypes.Contains(messageData.MessageType))
+            {
+                cellguardClient.LogOracle.IgnoredMessage(cellguardClient.DeviceInfo, messageData.MessageType.ToString());
+                return;
+            }
+
+            switch (messageData.MessageType)
+            {
+                case MessageType.Ready:
+                    cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    // A Ready message is answered with a State request, which carries one empty
+                    // detail field.
+                    CellGuardMessageData messageToSend = new CellGuardMessageData(cellguardClient.LoginDetails.AccountNumber, MessageType.State, new List<string>() { "" });
+                    cellguardClient.Client.SendMessageOut(messageToSend);
+                    break;
+                case MessageType.Acknowledge:
+                    cellguardClient.LogOracle.Info(LogCategory.Acknowledge, string.Format("Received an acknowledgement from panel on Device {0} containing Command {1}", cellguardClient.DeviceInfo.Name, messageData.ToString()));
+                    break;
+                case MessageType.Online:
+                    cellguardClient.LogOracle.Trace(LogCategory.Heartbeat, string.Format("Panel alive {0} - Data Received {1}", cellguardClient.DeviceInfo.Name, messageData), cellguardClient.DeviceInfo, null, Transitions.IntegrationEvent, Levels.Trace, DateTimeOffset.Now);
+                    break;
+                case MessageType.SystemError:
+                    // This alarm passes zoneInfo, which can be null when the zone address is not
+                    // in the map.
+                    cellguardClient.LogOracle.Alarm(zoneInfo, cellguardClient.DeviceInfo, string.Format("Failed Trigger Run:{0}({1})", messageData.MessageType.ToString(), messageData.TriggerType), string.Join(" - ", messageData.Details), Transitions.IntegrationAlarm, DateTimeOffset.Now);
+                    break;
+                case MessageType.Tamper:
+                    cellguardClient.LogOracle.Alarm(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationAlarm, DateTimeOffset.Now);
+                    break;
+                case MessageType.TamperReset:
+                    cellguardClient.LogOracle.Event(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+                case MessageType.Alarm:
+                    cellguardClient.LogOracle.Event(partitionInfo, zoneInfo, "Alarm from Zone", string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+                case MessageType.Trying:
+                    // With UpdateDeviceStates on, the state change replaces the raw event. The raw
+                    // event is logged only when state updates are off or neither address resolved.
+                    // The Connect, ResultStatus and Disconnect cases follow the same pattern.
+                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    {
+                        if (partitionInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, DeviceState.Dialling, string.Format("Triggering Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                        }
+
+                        if (zoneInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, DeviceState.Busy, string.Format("Triggering Partition:{0}", partitionInfo?.Name ?? partitionAddress));
+                        }
+                    }
+
+                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+                case MessageType.Connect:
+                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    {
+                        if (partitionInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, DeviceState.Connecting, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                        }
+
+                        if (zoneInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, DeviceState.Connecting, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
+                        }
+                    }
+
+                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+                case MessageType.ResultStatus:
+                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    {
+                        if (partitionInfo != null)
+                        {
+                            // A Command of "R" maps to Connecting, and any other value maps to
+                            // Online.
+                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                        }
+
+                        if (zoneInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
+                        }
+                    }
+
+                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+                case MessageType.Disconnect:
+                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    {
+                        if (partitionInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, DeviceState.Offline, "Disconnecting");
+                        }
+
+                        if (zoneInfo != null)
+                        {
+                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, DeviceState.Offline, "Disconnecting");
+                        }
+                    }
+
+                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+                default:
+                    cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// This holds the state for one persisted device. The worker thread and Stop both touch
+        /// Running and Client, and those fields are not synchronized.
+        /// </summary>
+        public class CellGuardConnectionDetails : ConnectionDetails
+        {
+            public IntercomConnectionDetails LoginDetails { get; set; }
+            public CellGuardTCPClient Client { get; set; }
+
+            public List<MessageType> ValidMessageTypes { get; set; } = new List<MessageType>();
+            public Boolean Running { get; set; } = false;
+            public Boolean Connected { get; set; } = false;
+
+            /// <summary>
+            /// This maps address strings to DeviceInfo. It starts as address to itself and is
+            /// remapped between partition and zone as messages arrive.
+            /// </summary>
+            private Dictionary<string, DeviceInfo> _lastAssociatedDevice = new Dictionary<string, DeviceInfo>();
+            public Dictionary<string, DeviceInfo> LastAssociatedDevice
+            {
+                get { return _lastAssociatedDevice; }
+                set { _lastAssociatedDevice = value; }
+            }
+            public Thread TcpConnectionThread { get; set; }
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Serialization;
+using Integriti;
+using IntegritiSecurityIPCommon;
+using Protocom;
+using static CellGuardPersistedConnection;
+
+namespace CellGuardPlugin
+{
+	public class CellGuardTCPClient
+	{
+		public const int RECEIVE_BUFFER_SIZE = 1024;
+
+		TcpClient client;
+		CellGuardConnectionDetails connectionDetails;
+		int id = 0;
+
+		public CellGuardTCPClient(CellGuardConnectionDetails details)
+		{
+			connectionDetails = details;
+			client = new TcpClient();
+		}
+
+		/// <summary>
+		/// Each read advances the counter, so the first id sent is 1.
+		/// </summary>
+		public int IncrementId
+		{
+			get
+			{
+				return ++id;
+			}
+		}
+
+		public string Endpoint
+		{
+			get
+			{
+				return client?.Client?.RemoteEndPoint?.ToString() ?? "";
+			}
+		}
+
+		public void Connect()
+		{
+			client.Connect(IPAddress.Parse(connectionDetails.Address), Int32.Parse(connectionDetails.Port));
+		}
+
+		public bool IsConnected()
+		{
+			try
+			{
+				if (client != null && client.Client != null && client.Client.Connected)
+				{
+					// Detect if client disconnected
+					if (client.Client.Poll(0, SelectMode.SelectRead))
+					{
+						byte[] buff = new byte[1];
+						// A readable socket that peeks 0 bytes means the peer closed the
+						// connection.
+						if (client.Client.Receive(buff, SocketFlags.Peek) == 0)
+						{
+							// Client disconnected
+							return false;
+						}
+						else
+						{
+							return true;
+						}
+					}
+
+					return true;
+				}
+				else
+				{
+					return false;
+				}
+			}
+			catch
+			{
+				return false;
+			}
+		}
+
+		public void Close()
+		{
+			if (client != null)
+			{
+				// Any socket error while checking counts as not connected.
+				if (IsConnected())
+					client.GetStream().Close();
+				client.Close();
+			}
+		}
+
+		public void SendData(CellGuardMessageData data)
+		{
+			// Acknowledgements keep the Serial they were built with and do not consume an id, so
+			// ids stay consecutive for real messages.
+			if (data.MessageType != MessageType.Acknowledge)
+			{
+				data.MessageId = IncrementId;
+			}
+
+			//turn it into a string
+			string toSend = data.Serialise();
+			SendData(toSend);
+		}
+
+		public void SendData(string toSendString)
+		{
+			//put the data into the write buffer
+			Byte[] bytesYouSend = System.Text.Encoding.ASCII.GetBytes(toSendString);
+
+			//make sure it is connected
+			if (!IsConnected())
+				throw new Exception("Can't Send Data, Not Connected!");
+
+			client.GetStream().Write(bytesYouSend, 0, bytesYouSend.Length);
+
+		}
+
+		public List<CellGuardMessageData> ReceiveData()
+		{
+			Byte[] bytes = new Byte[RECEIVE_BUFFER_SIZE];
+			int bytesToRead = 0;
+			// Only one Read per call, at most 1024 bytes: a message split across reads, or more
+			// than 1024 bytes waiting, is parsed in pieces.
+			client.ReceiveBufferSize = RECEIVE_BUFFER_SIZE;
+			int noBytesRead = client.GetStream().Read(bytes, bytesToRead, RECEIVE_BUFFER_SIZE);
+
+			// The whole buffer is decoded, not just noBytesRead bytes; trimming '\0' drops the
+			// unfilled tail left by the fresh zeroed array.
+			string message = Encoding.ASCII.GetString(bytes)
+				.Trim('\0')
+				.Trim('\n')
+				.Trim('\r');
+
+			List<CellGuardMessageData> toReturn = new List<CellGuardMessageData>();
+
+			// Messages are separated by '\r'; blank pieces between separators are skipped.
+			foreach (string messageString in message.Split('\r'))
+			{
+				if (!string.IsNullOrWhiteSpace(messageString))
+				{
+					var dataItem = CellGuardMessageData.Parse(messageString);
+
+					// Acknowledgements are never acknowledged back, which stops an endless ack
+					// exchange with the peer.
+					if (dataItem.MessageType != MessageType.Acknowledge)
+					{
+						//send the acknowledge
+						SendData(new CellGuardMessageData(dataItem.Serial, MessageType.Acknowledge));
+					}
+
+					toReturn.Add(dataItem);
+				}
+			}
+
+			return toReturn;
+		}
+	}
+}

@@ -1,0 +1,423 @@
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using static GuardRfidPlugin.GuardRfidPersistedConnection;
+
+namespace GuardRfidPlugin
+{
+    public class GuardRfidPersistedConnection
+    {
+        public class GuardRfidInstance : ConnectionDetails
+        {
+            public GuardRfidSystemData SystemData { get; }
+            public IXLAVO.Integriti.Common.IApi IntegritiAPI { get; }
+            public Thread ReadThread { get; set; }
+            public GuardRfidSession Session { get; set; }
+            internal Stream EventStream { get; set; }
+
+            public GuardRfidDatabaseManager DatabaseManager { get; }
+
+            public GuardRfidInstance(GuardRfidSystemData systemData, IXLAVO.Integriti.Common.IApi integritiAPI) : base()
+            {
+                if (systemData == null)
+                    throw new ArgumentNullException(nameof(systemData));
+                SystemData = systemData;
+
+                if (integritiAPI == null)
+                    throw new ArgumentNullException(nameof(integritiAPI));
+                IntegritiAPI = integritiAPI;
+
+                DatabaseManager = new GuardRfidDatabaseManager(this);
+            }
+        }
+
+        public static Dictionary<Guid, GuardRfidInstance> s_activePersistedConnections = new Dictionary<Guid, GuardRfidInstance>();
+        private static readonly Dictionary<Guid, GuardRfidInstance> s_pendingStop = new Dictionary<Guid, GuardRfidInstance>();
+        private static readonly object s_pendingLock = new object();
+
+        /// <summary>
+        /// Created stopped (due time Infinite). AttemptReconnect is the only place that starts it.
+        /// </summary>
+        private static readonly Timer s_tryReconnectTimer = new Timer(TryReconnectCallback, null, Timeout.Infinite, 60 * 1000);
+
+        public static bool PersistedConnectionEnabled(Guid deviceId)
+        {
+            return s_activePersistedConnections.ContainsKey(deviceId) ||
+                   s_pendingStop.ContainsKey(deviceId);
+        }
+
+        public static void AssignDeviceIntegritiAPI(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, IXLAVO.Integriti.Common.IApi integritiApi)
+        {
+            s_activePersistedConnections[device.Id] = CreateActivePersistedConnection(device, integritiApi);
+        }
+
+        private static GuardRfidInstance CreateActivePersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo, IXLAVO.Integriti.Common.IApi integritiApi)
+        {
+            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(deviceInfo.SystemData);
+            if (systemData == null)
+            {
+                throw new ArgumentException(nameof(deviceInfo.SystemData), "No valid system data available");
+            }
+
+            var ret = new GuardRfidInstance(systemData, integritiApi);
+
+            ret.DeviceId = deviceInfo.Id;
+            ret.Device = deviceInfo;
+
+            // The indexer throws if the configured credential name is not in the cached lookup, so
+            // the instance is never created and never registered.
+            ret.Username = Utils.SetupConnectionReadCreds(integritiApi, deviceInfo.SystemData, integritiApi.CacheLookup.spCredentialTypeGetCachedNamesLookup()[systemData.Credential]);
+            return ret;
+        }
+        public static void BeginPersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)
+        {
+            // Only devices registered through AssignDeviceIntegritiAPI are started. If the first
+            // open fails, the device goes to the retry queue without terminating a session.
+            if (s_activePersistedConnections.TryGetValue(deviceInfo.Id, out var instance))
+            {
+                if (!ValidatePersistedConnectionOnNetwork(instance))
+                {
+                    AttemptReconnect(instance, false);
+                }
+            }
+        }
+        private static bool ValidatePersistedConnectionOnNetwork(GuardRfidInstance instance)
+        {
+            try
+            {
+                OpenStreamAndBeginReadThread(instance);
+                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Successfully validated persisted connection exists on network", null);
+                return true;
+            }
+            catch (Exception e)
+            {
+                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Failed to validate persisted connection successfully", e);
+                return false;
+            }
+        }
+
+        private static void OpenStreamAndBeginReadThread(GuardRfidInstance instance)
+        {
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Starting persisted connection", LogMessage.LogLevel.Verbose);
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Starting persisted connection", LogMessage.LogLevel.Verbose);
+            instance.Session = SessionUUIDTracker.Instance.CreateSession(instance);
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Beginning GET request to persisted connection", LogMessage.LogLevel.Verbose);
+            var response = Util.SendRequestSecurely(instance.Session.Client, HttpMethod.Post, @"PGWebXMLGateway/GuardRFIDEventStatus.xml", null, null);
+
+            instance.EventStream = response;
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted connection open", LogMessage.LogLevel.Verbose);
+
+            instance.ReadThread = new Thread(new ParameterizedThreadStart(ReadPersistedConnection)) {
+                IsBackground = true,
+                Name = "Guard Rfid Persisted Connection " + instance.DeviceName
+            };
+
+            instance.ReadThread.Start(instance);
+        }
+        private static void ReadPersistedConnection(object connectionDetails)
+        {
+            var instance = (GuardRfidInstance)connectionDetails;
+
+            try
+            {
+                // The current tags are loaded before live lines are read. A failure here is
+                // handled like a dropped stream and leads to a reconnect.
+                FetchExistingTags(instance);
+                using (var sr = new StreamReader(instance.EventStream))
+                {
+                    while (true)
+                    {
+                        var line = sr.ReadLine();
+                        // TearDownActiveConnection nulls EventStream before it disposes the
+                        // stream, so a null here means the shutdown was deliberate and the thread
+                        // must exit without reconnecting.
+                        if (instance.EventStream == null)
+                        {
+                            return;
+                        }
+                        if (line is null)
+                        {
+                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted Connection Stream Closed", LogMessage.LogLevel.Warning);
+                            AttemptReconnect(instance, true);
+                            return;
+                        }
+
+                        try
+                        {
+                            switch (GuardRfidSession.GetRootElementName(line))
+                            {
+                                // The case labels compare the root element name against the type
+                                // names Event and Tag. Renaming either type changes which lines
+                                // match, and unmatched lines are ignored.
+                                case nameof(Event):
+                                    var assetEvent = JsonHelper.Deserialize<Event>(line);
+                                    // Only events with Status 0 are processed. Any other status
+                                    // skips both state updates and logging.
+                                    if (assetEvent.Status != 0)
+                                        continue;
+                                    RTLSAssetState assetState;
+                                    // Number 0 means no tag UID, so no asset can be matched. The
+                                    // event can still be logged as an unmatched RTLS record.
+                                    if (assetEvent.Number != 0)
+                                    {
+                                        var tag = new Tag();
+                                        tag.UID = assetEvent.Number;
+                                        tag.Value = assetEvent.AlarmType;
+                                        tag.ReadCode = assetEvent.ReadCode;
+                                        tag.ReaderName = assetEvent.Reader;
+                                        tag.ReaderPort = assetEvent.Reader;
+                                        // Makes sure the asset for this tag is loaded before its
+                                        // state is looked up on the next line.
+                                        instance.DatabaseManager.LoadAssetsForTags(new Tag[1] { tag });
+                                        assetState = instance.DatabaseManager.GetAssetState(assetEvent.Number);
+                                    }
+                                    else
+                                    {
+                                        assetState = null;
+                                    }
+                                    if (assetState != null)
+                                    {
+                                        ProcessAssetEvent(instance, assetState, assetEvent);
+                                    }
+                                    PublishEvent(instance, assetState, assetEvent);
+                                    break;
+                                case nameof(Tag):
+                                    instance.DatabaseManager.UpdateTagStates(new Tag[] { JsonHelper.Deserialize<Tag>(line) });
+                                    break;
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Failed to process event on persisted connection: ", ex);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Same rule as in the loop: a null stream means a requested teardown caused the
+                // read error, so it is not logged as a failure and does not trigger a reconnect.
+                if (instance.EventStream != null)
+                {
+                    instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted Connection Stream terminated unexpectedly: ", ex);
+                    AttemptReconnect(instance, true);
+                }
+            }
+        }
+        private static void FetchExistingTags(GuardRfidInstance instance)
+        {
+            var tagCollection = instance.Session.SendRequest<TagCollection>(RequestTemplates.GET_CURRENT_TAGS);
+            instance.DatabaseManager.UpdateTagStates(tagCollection.Tags);
+        }
+        private static void ProcessAssetEvent(GuardRfidInstance instance, RTLSAssetState item, Event currentEvent)
+        {
+            var arEvent = currentEvent;
+            bool isModified = false;
+            var loc = arEvent.Location;
+            Point readerLoc = loc != null ? loc.Coordinates : null;
+            if (readerLoc != null)
+            {
+                // Location is updated only when the reporting reader has a map configured.
+                // Otherwise only the alarm-type changes below apply.
+                var config = instance.SystemData.LocationMaps.FirstOrDefault(a => a.Reader == arEvent.Location.Number);
+                var mapRef = config?.Map?.Value;
+                if (mapRef is Guid mapId)
+                {
+                    DateTimeOffset eventDate;
+                    // An unparsable timestamp falls back to the local receive time, so the event
+                    // is not dropped.
+                    if (!DateTimeOffset.TryParse(arEvent.Timestamp, out eventDate))
+                        eventDate = DateTimeOffset.Now;
+                    isModified = instance.DatabaseManager.RTLSAreaState_UpdateReadLocation(arEvent.Location, eventDate, mapId, item, arEvent.Number);
+                }
+            }
+
+            switch (arEvent.AlarmType)
+            {
+                case 1000000016:
+                    if (item.TagState != IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary)
+                    {
+                        item.TagState = IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary;
+                        item.Attribute = RandomSerializeHelper.NewSerialized(nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary));
+
+                        isModified = true;
+                    }
+                    break;
+                case 1000000019:
+                    // The flag records a change only if the item was not already in panic, but the
+                    // panic call runs every time.
+                    isModified |= !item.InPanicMode;
+                    instance.DatabaseManager.RTLSTagStates_SetPanicModeByUID(arEvent.Number, item);
+                    break;
+                case 1000000018:
+                    // A low-battery alarm always marks the item modified, even if it is already
+                    // Low, so it is saved again.
+                    item.BattState = IXLAVO.Integriti.DbObjects.RTLSTagBatteryState.Low;
+                    isModified = true;
+                    break;
+                case 1000001003:
+                    item.TagState = IXLAVO.Integriti.DbObjects.RTLSTagState.Moving;
+                    item.Attribute = RandomSerializeHelper.NewSerialized(nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Moving));
+
+                    isModified = true;
+                    break;
+                case 1000000017:
+                    break;
+            }
+
+            if (isModified)
+            {
+                instance.DatabaseManager.RTLSAssetStates_SetSingleItem(new IXLAVO.Integriti.DbObjects.RTLSAssetState[] { item });
+            }
+        }
+        private static void PublishEvent(GuardRfidInstance instance, IXLAVO.Integriti.DbObjects.RTLSAssetState item, Event currentEvent)
+        {
+            var arEvent = currentEvent;
+            // Alarm types not defined in EventType map to 0. An undefined type is logged only if 0
+            // is in the monitored set, and it is then labeled with its raw number.
+            var alarmType = (EventType)(Enum.IsDefined(typeof(EventType), arEvent.AlarmType) ? arEvent.AlarmType : 0);
+            if (!instance.SystemData.m_eventTypesToMonitor.Contains(alarmType))
+            {
+                return;
+            }
+
+            var alarmTypeString = alarmType != 0 ? alarmType.GetEnumDescription() : ((int)arEvent.AlarmType).ToString();
+            var transition = alarmType.GetEnumValue(Transitions.GuardRFIDEvent);
+
+            string stateText;
+            switch (alarmType)
+            {
+                case EventType.TagButtonStatus:
+                    stateText = $"Change: {((TagButtonState)arEvent.ButtonState).GetEnumDescription()}->{((TagButtonState)arEvent.Button2State).GetEnumDescription()}";
+                    break;
+                case EventType.TemperatureSensor:
+                    stateText = $"Value: {arEvent.Temperature}";
+                    break;
+                default:
+                    stateText = "";
+                    break;
+            }
+            if (arEvent.Zone != null)
+            {
+                var text = "Zone: " + arEvent.Zone;
+                // Zone text is appended after any state text, for example "Value: 21; Zone: A". On
+                // its own it is just "Zone: A".
+                stateText = (stateText != "") ? stateText + "; " + text : text;
+            }
+
+            DateTimeOffset timestamp;
+            if (!DateTimeOffset.TryParse(arEvent.Timestamp, out timestamp))
+                timestamp = DateTimeOffset.Now;
+
+            // Events matched to an asset are logged against its RTLS number. Unmatched events use
+            // the plain RTLS record with no asset.
+            if (item != null)
+            {
+                instance.IntegritiAPI.AddNetworkTrackerLogRecordExtended(item.RTLSNumber, instance.DeviceId, alarmTypeString, stateText, transition, timestamp);
+                return;
+            }
+            instance.IntegritiAPI.AddNetworkTrackerLogRecord_RTLS(instance.DeviceId, null, alarmTypeString, stateText, transition, timestamp);
+        }
+
+        /// <summary>
+        /// Shutdown the persisted connection instance if one was created. 
+        /// </summary>
+        public static void StopPersistedConnection(Guid deviceId)
+        {
+            GuardRfidInstance resInstance;
+            lock (s_pendingLock)
+            {
+                // A device waiting to reconnect is removed here so the timer stops retrying it. A
+                // retry already in progress finishes first, because it holds the same lock.
+                if (s_pendingStop.TryGetValue(deviceId, out resInstance))
+                    s_pendingStop.Remove(deviceId);
+            }
+
+            if (s_activePersistedConnections.TryGetValue(deviceId, out var instance))
+            {
+                TearDownActiveConnection(instance, false);
+                s_activePersistedConnections.Remove(deviceId);
+            }
+
+            // Whichever instance was found is the one logged. An instance still marked active is
+            // preferred over one pending reconnect.
+            var target = instance ?? resInstance;
+            if (target is not null)
+                target.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(target.DeviceName, target.DeviceId, "Persisted connection successfully stopped");
+        }
+
+
+        private static void TearDownActiveConnection(GuardRfidInstance instance, bool autoReconnecting)
+        {
+            var strm = instance.EventStream;
+            if (strm != null)
+            {
+                // The session is terminated only on a manual stop; a reconnect path keeps it.
+                if (!autoReconnecting)
+                    instance.Session.Terminate();
+                // Cleared before disposing so the read thread, woken by the disposal, sees null
+                // and does not treat its read error as a dropped link.
+                instance.EventStream = null;
+                strm.Dispose();
+            }
+
+            SessionUUIDTracker.Instance.ReleaseUUID(instance.DeviceId, true);
+            // Blocks the caller for half a second after releasing the session UUID, including
+            // inside the reconnect timer callback while it holds s_pendingLock.
+            Thread.Sleep(500);
+        }
+        private static void AttemptReconnect(GuardRfidInstance instance, bool terminateSession)
+        {
+            TearDownActiveConnection(instance, terminateSession);
+            if (terminateSession)
+                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Awaiting reconnect");
+
+            // Returns early once the device has been stopped or already moved to pending, so a
+            // stream that ends after StopPersistedConnection is not requeued and a second failure
+            // does not queue it twice.
+            if (!s_activePersistedConnections.ContainsKey(instance.DeviceId))
+                return;
+            s_activePersistedConnections.Remove(instance.DeviceId);
+            lock (s_pendingLock)
+            {
+                s_pendingStop[instance.DeviceId] = instance;
+            }
+            // Each failure sets the first retry to 10 seconds out, then every 60 seconds,
+            // restarting the countdown even if a retry was already scheduled.
+            s_tryReconnectTimer.Change(10 * 1000, 60 * 1000);
+        }
+        private static void TryReconnectCallback(object o)
+        {
+            lock (s_pendingLock)
+            {
+                // Iterates over a copy because successful entries are removed from s_pendingStop
+                // during the loop. A failed entry stays in place and is retried on the next tick.
+                foreach (var instance in s_pendingStop.Values.ToList())
+                {
+                    // This runs while holding s_pendingLock, so StopPersistedConnection for any
+                    // device waits until every pending retry in this pass has finished.
+                    if (ValidatePersistedConnectionOnNetwork(instance))
+                    {
+                        s_pendingStop.Remove(instance.DeviceId);
+                        s_activePersistedConnections[instance.DeviceId] = instance;
+                        instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted connection has been re-established");
+
+                    }
+                    else
+                    {
+                        // A failed attempt may have opened a session before it threw, so that
+                        // session is released and the entry waits for the next retry.
+                        TearDownActiveConnection(instance, true);
+                    }
+                }
+            }
+        }
+    }
+}

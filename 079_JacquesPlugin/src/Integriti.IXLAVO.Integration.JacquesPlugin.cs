@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using System.Threading;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using System.Net.Sockets;
+using IXLAVO.Integriti.DbObjects;
+using System.ComponentModel.DataAnnotations;
+using Bindings;
+
+namespace JacquesPlugin {
+	/// <summary>
+	/// Connection and monitoring settings for one intercom system, plus the workstation mappings
+	/// that Call commands resolve against. The monitoring flags only take effect while the
+	/// persisted connection is enabled.
+	/// </summary>
+	public class JacquesIntercomSystemData : ServerConnectionDetailsBase, IDynamicPropertyVisibility {
+		[PropertyGroup("Connection")]
+		[Display(GroupName = "Connection/")]
+		[Label("Serial Number")]
+		[CommandLabel("The unique Serial Number assigned to the Integriti Jacques Plugin HLI in the Jacques Server configuration.\r\nThis must be configured in the Jacques Server prior to connecting to Jacques.")]
+		public string SerialNumber { get; set; }
+
+		[PropertyGroup("Monitoring")]
+		[Display(GroupName = "Monitoring/")]
+		[CommandLabel("Set to true to monitor calls that occur between Intercom Points in the Jacques system.\r\nCall events will only be received when the Persisted Connection is enabled.")]
+		[Label("Monitor Calls")]
+		public bool MonitorCalls { get; set; }
+
+		[CommandLabel("Set to true to monitor the state of Intercom Points in the Jacques System. This will monitor alarms that occur on Intercoms as well as when the state of devices change.\r\nIntercom State changes will only be received when the Persisted Connection is enabled.")]
+		[Label("Monitor Intercom State")]
+		[Display(GroupName = "Monitoring/")]
+		[PropertyGroup("Monitoring")]
+		public bool MonitorIntercomState { get; set; }
+
+		/// <summary>
+		/// Despite the label, this flag is named MonitorServerState, so any code that reads it by
+		/// name must use that name.
+		/// </summary>
+		[PropertyGroup("Monitoring")]
+		[Display(GroupName = "Monitoring/")]
+		[Label("Monitor HLI Events/State")]
+		[CommandLabel("Set to true to monitor the state of the Jacques Plugin HLI's connection to the Jacques server and the call state of the Plugin HLI.\r\nServer state events will only be received when the Persisted Connection is enabled.")]
+		public bool MonitorServerState { get; set; }
+
+		[PropertyGroup("Monitoring")]
+		[Display(GroupName = "Monitoring/")]
+		[Label("Monitor Site Events")]
+		[CommandLabel("Set to true to monitor Site Events from the Jacques server.\r\nSite events will only be received when the Persisted Connection is enabled.")]
+		public bool MonitorSiteEvents { get; set; }
+
+		/// <summary>
+		/// A set of mappings of Workstation Host Names to Jacques Intercom Tags. This allows specific intercoms to be associated with an Integriti workstation for use in Call commands.
+		/// </summary>
+		[PropertyGroup("Mappings")]
+		[Display(GroupName = "Mappings/")]
+		[Label("Workstation To Tag Map")]
+		[CommandLabel("A set of mappings of Workstation Host Names to Jacques Intercom Tags. This allows specific intercoms to be associated with an Integriti workstation for use in Call commands.")]
+		public List<WorkstationToEndpointMapping> WorkstationToTagMapping { get; set; } = new List<WorkstationToEndpointMapping>();
+
+		/// <summary>
+		/// The host grid asks this for every property name. IntegrationId and ConnectionState are
+		/// inherited from the base class and hidden here, and every other property stays visible,
+		/// including ones added later.
+		/// </summary>
+		public bool IsPropertyVisible(string propertyName) {
+			// Comparing against nameof keeps these checks in step if the base class renames the
+			// members. A hard-coded string would quietly stop hiding them.
+			if((propertyName == nameof(IntegrationId)) || (propertyName == nameof(ConnectionState)))
+				return false;
+
+			return true;
+		}
+	}
+}
+namespace JacquesPlugin {
+	/// <summary>
+	/// Video overrides for a single intercom point. When OverrideIpAndPort is false, Address and
+	/// Port are used only if the server supplies no video endpoint.
+	/// </summary>
+	public class JacquesIntercomPointSettings {
+		[PropertyGroup("Video Settings")]
+		[Display(GroupName = "Video Settings/")]
+		[Label("Override IP Address and Port From Jacques Server")]
+		[CommandLabel("Select to use the selected IP Address and Port instead of the IP Address and Port provided by the Jacques server for viewing video. If \'False\', the selected IP Address and Port will only be used if the Jacques server has not provided an IP Address and Port for viewing video on.")]
+		public bool OverrideIpAndPort { get; set; }
+
+		[Label("Video IP Address")]
+		[CommandLabel("The IP Address to use when attempting to view video on the selected intercom.")]
+		[Display(GroupName = "Video Settings/")]
+		[PropertyGroup("Video Settings")]
+		public string Address { get; set; }
+
+		/// <summary>
+		/// The port is kept as a string and the shown code never checks it. Whoever reads it must
+		/// parse it and cope with empty or non-numeric text.
+		/// </summary>
+		[Label("Video Port")]
+		[CommandLabel("The Port to use when attempting to view video on the selected intercom.\r\nThis port should be configured in the firewalls of any Integriti Client Machine\'s that will be used to view video from the selected intercom to allow it to be used.")]
+		[PropertyGroup("Video Settings")]
+		[Display(GroupName = "Video Settings/")]
+		public string Port { get; set; }
+
+	}
+
+}
+namespace Bindings {
+	/// <summary>
+	/// The constructor discards its argument, so the attribute carries no data at runtime.
+	/// </summary>
+	internal class AssemblyInfoAttribute : Attribute {
+		public AssemblyInfoAttribute(string str) { }
+	}
+}

@@ -1,0 +1,71 @@
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using System;
+using System.Linq;
+using System.Security;
+using JacquesPlugin;
+using Bindings;
+
+namespace JacquesPlugin
+{
+	/// <summary>
+	/// Command settings for switching one relay on an intercom point; the host fills the properties
+	/// from the labelled fields.
+	/// </summary>
+	public class JacquesActivateRelayCommandData : BaseCommand
+	{
+		public JacquesActivateRelayCommandData() { }
+
+		[PropertyGroup("Relay Settings")]
+		[CommandLabel("The number identifying the relay on the selected Intercom Point to control")]
+		[Label("Relay Number")]
+        public uint RelayNumber { get; set; }
+
+		/// <summary>
+		/// True energises the relay and false de-energises it, as the label tells the operator.
+		/// </summary>
+		[PropertyGroup("Relay Settings")]
+		[CommandLabel("The new state to set the selected relay to: True => Energise, False => De-energise")]
+		[Label("Relay State")]
+        public bool RelayState { get; set; }
+	}
+
+    /// <summary>
+    /// Call command settings; fields inherited from the base call command data apply alongside
+    /// these.
+    /// </summary>
+    public class JacquesCallCommandData : JacquesControlCallCommandData
+    {
+        public JacquesCallCommandData() { }
+
+        [PropertyGroup("Call Command Settings")]
+        [CommandLabel("The type of call command to send to Jacques System.\r\nOne of: Create Call, Answer Call, End Call, Forward Call or Hold Call.")]
+        [Label("Call Command Type")]
+		public JacquesCallCommandType CommandType { get; set; }
+
+        /// <summary>
+        /// A blank value means the call goes from the tag of the plugin's own HLI rather than a
+        /// chosen intercom point.
+        /// </summary>
+        [PropertyGroup("Call Command Settings")]
+		[CommandLabel("The tag associated with the Intercom Point to have the selected call command go from.\r\nLeave blank to go from the tag associated with the Jacques Plugin HLI.")]
+        [Label("Tag From")]
+        public string TagFrom { get; set; }
+
+        /// <summary>
+        /// A blank value acts on the current or next call at the 'Tag From' point, if there is one.
+        /// </summary>
+        [PropertyGroup("Call Command Settings")]
+		[CommandLabel("The tag associated with the Intercom Point to have the selected call command go to.\r\nLeave blank to interact with current/next call on the Intercom Point associated with the 'Tag From' if one is available")]
+        [Label("Tag To")]
+        public string TagTo { get; set; }
+
+        /// <summary>
+        /// Only read for the Create Call command type; other command types leave it unused.
+        /// </summary>
+        [PropertyGroup("Call Command Settings")]
+		[CommandLabel("If using the Create Call Command, select the type of call to create. See the Jacques Plugin Release Notes for more details on the exact functionality of each Call Type.")]
+        [Label("Call Type")]
+        public JacquesCallType CallType { get; set; }
+    }
+}

@@ -1,0 +1,595 @@
+using Bindings;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace JacquesPlugin.PluginDescription
+{
+    public static class JacquesCommandInvoker
+    {
+        public static bool InvokeCommand(DeviceInfo deviceInfo, JacquesCommandType commandType, BaseCommand commandData)
+        {
+            // The SDK is initialised before any lookup, so every command below can assume a usable
+            // SDK even if this is the first call in the process.
+            JacquesSDKManager.EnsureInitialised(string.Empty, 20, false);
+
+            // A device of type 3 is treated as the intercom system itself. Any other device is a
+            // station whose parent holds the system data and connection, so a station with no
+            // parent fails here.
+            DeviceInfo intercomSystem = deviceInfo.Type != (DeviceType)3 ? deviceInfo.Parent : deviceInfo;
+            // The serialized system data supplies the connection address and workstation mappings
+            // used by every SDK call below.
+            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomSystem.Data);
+            LoggingOracle logger = JacquesSDKManager.LogInstance(NameHelper.PluginName, string.Empty, systemData.Name);
+            // This stays false unless the delegate passed to ExecuteSDKCommand runs and reports
+            // success. Connection failures throw instead of returning false.
+            bool opSuccessful = false;
+
+            switch (commandType)
+            {
+                case JacquesCommandType.CreateCall:
+                case JacquesCommandType.MonitorIntercom:
+                    var createCallCommand = commandData as JacquesCreateCallCommandData;
+
+                    JacquesCallCommandData createCallCommandData = new JacquesCallCommandData();
+                    createCallCommandData.CallType = GetCallType(commandType);
+                    createCallCommandData.CommandType = GetCallCommandType(commandType);
+                    // A Direction of 0 makes the entered destination the caller and this station
+                    // the callee. Any other value reverses them. Destination becomes Source and
+                    // vice versa, so swapping these two lines changes who rings whom.
+                    createCallCommandData.Source = createCallCommand.Direction == 0 ? createCallCommand.Destination : deviceInfo.Address as string;
+                    createCallCommandData.Destination = createCallCommand.Direction == 0 ? deviceInfo.Address as string : createCallCommand.Destination;
+
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + createCallCommandData.Source + StringTable.ReadString(3181) + createCallCommandData.Destination);
+
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = ControlCall(logger, intercomConnection, intercomSystem, systemData, createCallCommandData);
+                    });
+                    break;
+
+                case JacquesCommandType.AnswerCall:
+                case JacquesCommandType.EndCall:
+                case JacquesCommandType.HoldCall:
+                case JacquesCommandType.ForwardCall:
+
+                    var concreteCommand = commandData as JacquesControlCallCommandData;
+
+                    JacquesCallCommandData commandData2 = new JacquesCallCommandData();
+                    commandData2.CommandType = GetCallCommandType(commandType);
+                    commandData2.Source = deviceInfo.Address as string;
+                    // Only a forward command carries a destination. Answer, end and hold leave it
+                    // null, so ControlCall works from the source and reference call id alone.
+                    commandData2.Destination = concreteCommand is JacquesForwardCallCommandData forwardCommandData ? forwardCommandData.ForwardDestinationId : null;
+                    // An empty reference id makes ControlCall search the call queue by endpoints
+                    // instead of by id.
+                    commandData2.ReferenceCallStateId = concreteCommand.ReferenceCallStateId;
+
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + commandData2.Source + StringTable.ReadString(3181) + commandData2.Destination + StringTable.ReadString(3204) + commandData2.ReferenceCallStateId);
+
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = ControlCall(logger, intercomConnection, intercomSystem, systemData, commandData2);
+                    });
+                    break;
+
+                case JacquesCommandType.AdvancedCallCommand:
+                    // The caller builds this object already filled in. It is passed straight
+                    // through, and ControlCall rewrites its Source, Destination and
+                    // ReferenceCallStateId in place.
+                    var advancedCallCommand = commandData as JacquesCallCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + advancedCallCommand.Source + StringTable.ReadString(3181) + advancedCallCommand.Destination + StringTable.ReadString(3229) + advancedCallCommand.CommandType.GetDescription() + StringTable.ReadString(3264) + advancedCallCommand.ReferenceCallStateId + StringTable.ReadString(3289) + advancedCallCommand.CallType.GetDescription());
+
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = ControlCall(logger, intercomConnection, intercomSystem, systemData, advancedCallCommand);
+                    });
+                    break;
+
+                case JacquesCommandType.MakeGroupAnnouncement:
+                case JacquesCommandType.MakeAnnouncement:
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = MakeAnnouncement(logger, intercomConnection, intercomSystem, systemData, commandType, commandData as JacquesAnnouncementCommandData);
+                    });
+                    break;
+
+                case JacquesCommandType.AddToGroupSelection:
+                case JacquesCommandType.RemoveFromGroupSelection:
+                    var groupCommand = commandData as JacquesGroupCommandData;
+
+                    JacquesCallCommandData groupCommandData = new JacquesCallCommandData();
+                    groupCommandData.CallType = GetCallType(commandType);
+                    groupCommandData.CommandType = GetCallCommandType(commandType);
+                    // For group selection the group is the source and this station the
+                    // destination. The same order is used when announcements add or remove group
+                    // members.
+                    groupCommandData.Source = groupCommand.GroupId;
+                    groupCommandData.Destination = deviceInfo.Address as string;
+
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + groupCommandData.Source + StringTable.ReadString(3181) + groupCommandData.Destination);
+
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = ControlCall(logger, intercomConnection, intercomSystem, systemData, groupCommandData);
+                    });
+                    break;
+
+                case JacquesCommandType.MakeGroupCall:
+                    JacquesCallCommandData makeGroupCallCommandData = new JacquesCallCommandData();
+                    makeGroupCallCommandData.CallType = GetCallType(commandType);
+                    makeGroupCallCommandData.CommandType = GetCallCommandType(commandType);
+                    makeGroupCallCommandData.Source = deviceInfo.Address as string;
+
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + makeGroupCallCommandData.Source);
+
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = ControlCall(logger, intercomConnection, intercomSystem, systemData, makeGroupCallCommandData);
+                    });
+                    break;
+
+                case JacquesCommandType.SimulatePTT:
+                    var pttCommand = commandData as JacquesBooleanCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3318) + (pttCommand.Value ? StringTable.ReadString(3362) : StringTable.ReadString(3347)));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        // Convert.ToInt32 turns the flag into 1 or 0, so true is sent as "1" and
+                        // false as "0". The same encoding is used for door, isolation and
+                        // remote-system commands.
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7679), deviceInfo.Address), Convert.ToInt32(pttCommand.Value).ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.ControlDoor:
+                    var controlDoorCommand = commandData as JacquesBooleanCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3373) + (controlDoorCommand.Value ? StringTable.ReadString(3419) : StringTable.ReadString(3404)));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7726), deviceInfo.Address), Convert.ToInt32(controlDoorCommand.Value).ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.ActivateButtonFunction:
+                    var buttonFunctionCommand = commandData as JacquesActivateButtonFunctionCommandData;
+                    // Removes the "Button_Function_" prefix from the enum name, so a member such
+                    // as Button_Function_X is traced and sent as "X".
+                    var buttonFunctionValid = buttonFunctionCommand.ButtonFunctionType.ToString().Replace("Button_Function_","");
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3440), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7785), deviceInfo.Address), string.Format(StringTable.ReadString(7856), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
+                    });
+                    break;
+
+                case JacquesCommandType.ActivateRelay:
+                    var activateRelayCommand = commandData as JacquesActivateRelayCommandData;
+                    // Timeout is truncated to an int both in the trace and in the message, so a
+                    // fractional timeout loses its fraction.
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3509), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7871), deviceInfo.Address), string.Format(StringTable.ReadString(7856), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
+                    });
+                    break;
+
+                case JacquesCommandType.SetCallVolume:
+                    var setCallVolCommand = commandData as JacquesVolumeCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3584), setCallVolCommand.Volume));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7922), deviceInfo.Address), setCallVolCommand.Volume.ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.SetAudioGain:
+                    var setAudioGainCommand = commandData as JacquesAudioGainCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3609), setAudioGainCommand.Gain));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7975), deviceInfo.Address), setAudioGainCommand.Gain.ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.SetAudioStreamChannel:
+                    var setAudioChannelCommand = commandData as JacquesAudioChannelCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3630), setAudioChannelCommand.Channel));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8014), deviceInfo.Address), setAudioChannelCommand.Channel.ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.IsolateIntercom:
+                    var isolateIntercomCommand = commandData as JacquesBooleanCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3657) + (isolateIntercomCommand.Value ? StringTable.ReadString(3719) : StringTable.ReadString(3694)));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8059), deviceInfo.Address), Convert.ToInt32(isolateIntercomCommand.Value).ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.RemoteIntercomSystem:
+                    var remoteIntercomSystemCommand = commandData as JacquesBooleanCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3738) + (remoteIntercomSystemCommand.Value ? StringTable.ReadString(3796) : StringTable.ReadString(3773)));
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        // This is the only property path here that is not formatted with the
+                        // station address. It applies to the whole system.
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, StringTable.ReadString(8084), Convert.ToInt32(remoteIntercomSystemCommand.Value).ToString());
+                    });
+                    break;
+
+                case JacquesCommandType.SetPropertyValue:
+                    var setIntercomPropertyCommand = commandData as JacquesSetPropertyCommandData;
+                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3813) + setIntercomPropertyCommand.PropertyName + StringTable.ReadString(3846) + setIntercomPropertyCommand.Value);
+                    ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
+                    {
+                        // Property name and value go to the SDK unchanged, with no mapping or
+                        // validation in this method.
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, setIntercomPropertyCommand.PropertyName, setIntercomPropertyCommand.Value);
+                    });
+                    break;
+
+                default:
+                    // Any command type without a case above is rejected with an exception rather
+                    // than returning false.
+                    throw new Exception(StringTable.ReadString(3867) + commandType.GetDescription());
+            }
+            return opSuccessful;
+        }
+
+        /// <summary>
+        /// Runs one SDK action on the system's connection handle. An already connected handle is
+        /// reused and left open. A handle connected here is released afterwards unless the system
+        /// has a persisted connection.
+        /// </summary>
+        private static void ExecuteSDKCommand(LoggingOracle logger, DeviceInfo intercomSystem, JacquesIntercomSystemData intercomData, JacquesCommandType commandType, Action<IntPtr> sdkCommand)
+        {
+            IntPtr intercomConnection = JacquesSDKManager.GetOrCreateHandle(intercomSystem);
+            // Status 0 is taken to mean the handle is already connected, so no Connect call is
+            // made and the handle is not released.
+            if (JacquesSDK.GetConnectionStatus(intercomConnection) == 0)
+            {
+                logger.TraceConnectionReused(intercomSystem);
+                sdkCommand(intercomConnection);
+                logger.TraceCommandComplete(intercomSystem);
+                return;
+            }
+
+            // Either a non-zero Connect result or a failed wait aborts the command with an
+            // exception before the action runs.
+            if (JacquesSDK.Connect(intercomConnection, intercomData.Address) != 0 || !JacquesSDK.WaitForConnection(intercomConnection))
+            {
+                throw new Exception(StringTable.ReadString(3910));
+            }
+
+            logger.TraceConnectionEstablished(intercomSystem);
+            sdkCommand(intercomConnection);
+            logger.TraceCommandComplete(intercomSystem);
+
+            // A persisted connection keeps its handle so later commands and call-state tracking
+            // can reuse it. A non-persisted one is released after a single command.
+            if (!JacquesPersistedConnection.IsPersisted(intercomSystem.ID))
+            {
+                JacquesSDKManager.ReleaseHandle(intercomSystem.ID);
+                logger.TraceConnectionClosed(intercomSystem);
+            }
+        }
+
+        /// <summary>
+        /// Performs a call operation and returns whether the SDK accepted it. When an existing call
+        /// is found, the endpoints and reference id of callCommandData are overwritten, so callers
+        /// should not reuse the object expecting its original values.
+        /// </summary>
+        private static bool ControlCall(LoggingOracle logger, IntPtr intercomConnectionId, DeviceInfo intercomSystem, JacquesIntercomSystemData intercomData, JacquesCallCommandData callCommandData)
+        {
+            // With no source, create, answer and end go through the SDK's direct call API on this
+            // connection. Hold and forward with no source fall through to the message-based path
+            // below.
+            if (string.IsNullOrWhiteSpace(callCommandData.Source))
+            {
+                switch (callCommandData.CommandType)
+                {
+                    case JacquesCallCommandType.CreateCall:
+                        return JacquesSDK.Call(intercomConnectionId, (int)callCommandData.CallType, callCommandData.Destination) == 0;
+
+                    case JacquesCallCommandType.AnswerCall:
+                        return JacquesSDK.AnswerCall(intercomConnectionId) == 0;
+
+                    case JacquesCallCommandType.EndCall:
+                        return JacquesSDK.EndCall(intercomConnectionId) == 0;
+                }
+            }
+
+            // Workstation names are replaced by their mapped intercom ids. Values with no mapping
+            // are kept as given.
+            InterpretCallEndpoints(intercomConnectionId, intercomData, callCommandData);
+            // Command type value 0 takes the creation path. One message carries the source and the
+            // formatted call type, with the destination as its value. No queue lookup is done for
+            // it.
+            if (callCommandData.CommandType == 0)
+            {
+                return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Source + StringTable.ReadString(3984) + callCommandData.CallType.ToString(StringTable.ReadString(4011)), callCommandData.Destination);
+            }
+            // Must run after endpoint interpretation, because matching compares the mapped ids
+            // against the queue's endpoint ids.
+            FindCrossCallCall(logger, intercomConnectionId, intercomSystem, callCommandData);
+
+            string opDescription = "";
+            switch (callCommandData.CommandType)
+            {
+                case JacquesCallCommandType.AnswerCall:
+                    opDescription = " | " + "Answer";
+                    break;
+
+                case JacquesCallCommandType.EndCall:
+                    opDescription = " | " + "End";
+                    break;
+
+                case JacquesCallCommandType.HoldCall:
+                    opDescription = " | " + "Hold";
+                    break;
+
+                case JacquesCallCommandType.ForwardCall:
+                    // Forwarding needs both ends after the queue lookup. The destination here may
+                    // have been replaced by the lookup result.
+                    if (string.IsNullOrWhiteSpace(callCommandData.Source) || string.IsNullOrWhiteSpace(callCommandData.Destination))
+                    {
+                        return false;
+                    }
+                    return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Source + StringTable.ReadString(4073) + callCommandData.Destination, callCommandData.ReferenceCallStateId);
+
+                default:
+                    return false;
+            }
+
+            // The operation is sent to each non-blank end of the call, and it counts as successful
+            // if either end accepts it. For example, a source accepted and a destination rejected
+            // gives true.
+            bool opSuccessful = false;
+            if (!string.IsNullOrWhiteSpace(callCommandData.Source))
+            {
+                opSuccessful |= SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Source + StringTable.ReadString(3981) + opDescription, callCommandData.ReferenceCallStateId);
+            }
+            if (!string.IsNullOrWhiteSpace(callCommandData.Destination))
+            {
+                opSuccessful |= SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Destination + StringTable.ReadString(3981) + opDescription, callCommandData.ReferenceCallStateId);
+            }
+
+            return opSuccessful;
+        }
+
+        private static void InterpretCallEndpoints(IntPtr intercomConnection, JacquesIntercomSystemData intercomData, JacquesCallCommandData callCommandData)
+        {
+            // This is the same interpretation as the Destination line below, written out
+            // long-hand. A null result keeps the original value.
+            string source = JacquesIntercomIdInterpreter.InterpretIntercomWorkstationId(callCommandData.Source, intercomData);
+            if (source == null)
+            {
+                source = callCommandData.Source;
+            }
+            callCommandData.Source = source;
+            callCommandData.Destination = JacquesIntercomIdInterpreter.InterpretIntercomWorkstationId(callCommandData.Destination, intercomData) ?? callCommandData.Destination;
+        }
+
+        /// <summary>
+        /// Finds the call being acted on and copies its endpoints and call id into callCommandData.
+        /// If nothing matches, the data is left unchanged and only an information message is
+        /// logged.
+        /// </summary>
+        private static void FindCrossCallCall(LoggingOracle logger, IntPtr intercomConnection, DeviceInfo intercomSystem, JacquesCallCommandData callCommandData)
+        {
+            JacquesPersistedConnection.JacquesConnectionDetails intercomConnectionDetails;
+            IntercomQueueElement queuedElement = null;
+            if (JacquesPersistedConnection.s_activePersistedConnections.TryGetValue(intercomSystem.ID, out intercomConnectionDetails))
+            {
+                // A cache hit by reference id wins outright. Otherwise the whole cache is scanned
+                // by endpoint.
+                if (!string.IsNullOrWhiteSpace(callCommandData.ReferenceCallStateId) && intercomConnectionDetails.CallStateCache.TryGetValue(callCommandData.ReferenceCallStateId, out queuedElement))
+                {
+                }
+                else
+                {
+                    queuedElement = GetCallInQueue(intercomConnectionDetails.CallStateCache.Values, callCommandData);
+                }
+            }
+
+            if (queuedElement == null)
+            {
+                // This runs when there is no persisted connection or the cache has no match. In
+                // that case the SDK's recent call queue is queried on the live connection.
+                queuedElement = GetCallInQueue(JacquesSDK.GetRecentIntercomCallQueue(intercomConnection, 2, null), callCommandData);
+            }
+
+            if (queuedElement == null)
+            {
+                logger.Log(LogLevel.Information, StringTable.ReadString(4102));
+                return;
+            }
+
+            // The "as string" casts yield null when a queue field is not a string, which clears
+            // the corresponding value in callCommandData.
+            callCommandData.Source = queuedElement.cmpFindEp as string;
+            callCommandData.Destination = queuedElement.cmpRmtFindEp as string;
+            callCommandData.ReferenceCallStateId = queuedElement.cssCallId as string;
+        }
+
+        /// <summary>
+        /// Matching order is: an exact call-id match returns at once. With no reference id, a call
+        /// whose two endpoints match in either direction returns at once. Failing that, the first
+        /// call sharing any one endpoint is returned, but only when one side of the command is
+        /// blank.
+        /// </summary>
+        private static IntercomQueueElement GetCallInQueue(IEnumerable<IntercomQueueElement> calls, JacquesCallCommandData callCommandData)
+        {
+            IntercomQueueElement callInQueue = null;
+            foreach (var call in calls)
+            {
+                // A null reference id equals a null call id, so with no reference id the first
+                // call whose id is not a string matches here.
+                if (callCommandData.ReferenceCallStateId == call.cssCallId as string)
+                {
+                    return call;
+                }
+                else if (string.IsNullOrWhiteSpace(callCommandData.ReferenceCallStateId))
+                {
+                    if (callCommandData.Source == call.cmpFindEp as string && callCommandData.Destination == call.cmpRmtFindEp as string
+                        || callCommandData.Destination == call.cmpFindEp as string && callCommandData.Source == call.cmpRmtFindEp as string)
+                    {
+                        return call;
+                    }
+                    // Only the first partial match is kept, so queue order decides which call a
+                    // half-specified command hits.
+                    if (callInQueue == null)
+                    {
+                        if (callCommandData.Source == call.cmpFindEp as string || callCommandData.Source == call.cmpRmtFindEp as string || callCommandData.Destination == call.cmpRmtFindEp as string || callCommandData.Destination == call.cmpFindEp as string)
+                        {
+                            if (string.IsNullOrWhiteSpace(callCommandData.Source) || string.IsNullOrWhiteSpace(callCommandData.Destination))
+                            {
+                                callInQueue = call;
+                            }
+                        }
+                    }
+                }
+            }
+            return callInQueue;
+        }
+
+        /// <summary>
+        /// An announcement first sets up the group and then places the call. With no destinations
+        /// the source is added to the group once with an empty target. Otherwise the group is first
+        /// cleared for the source, and each comma-separated zone is then added.
+        /// </summary>
+        private static bool MakeAnnouncement(LoggingOracle logger, IntPtr intercomConnection, DeviceInfo deviceInfo, JacquesIntercomSystemData intercomData, JacquesCommandType commandType, JacquesAnnouncementCommandData announcementCommand)
+        {
+            // When called from InvokeCommand, deviceInfo is already the system, so this yields the
+            // same device.
+            DeviceInfo intercomSystem = deviceInfo.Type == (DeviceType)3 ? deviceInfo : deviceInfo.Parent;
+            if (string.IsNullOrEmpty(announcementCommand.Destinations))
+            {
+                SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Address as string, string.Empty, true);
+            }
+            else
+            {
+                SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Address as string, string.Empty, false);
+                // Split does not trim or drop empty entries, so "a, b" sends " b", and a trailing
+                // comma sends an empty zone.
+                foreach (var zone in announcementCommand.Destinations.Split(','))
+                {
+                    SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Address as string, zone, true);
+                }
+            }
+            JacquesCallCommandData announcementCallData = new JacquesCallCommandData();
+            announcementCallData.CallType = GetCallType(commandType);
+            announcementCallData.CommandType = GetCallCommandType(commandType);
+            // These directions are opposite to the create-call case. IntercomToDestination makes
+            // this device the source.
+            announcementCallData.Source = announcementCommand.Direction == CallDirection.IntercomToDestination ? deviceInfo.Address as string : announcementCommand.Destination;
+            announcementCallData.Destination = announcementCommand.Direction == CallDirection.IntercomToDestination ? announcementCommand.Destination : deviceInfo.Address as string;
+
+            logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + announcementCallData.Source + StringTable.ReadString(3181) + announcementCallData.Destination);
+            return ControlCall(logger, intercomConnection, intercomSystem, intercomData, announcementCallData);
+        }
+
+        private static void SendAnnouncement(LoggingOracle logger, IntPtr intercomConnection, DeviceInfo intercomSystem, JacquesIntercomSystemData intercomData, string source, string destination, bool addToGroup = true)
+        {
+            JacquesCallCommandData announcementCallData = new JacquesCallCommandData();
+            announcementCallData.CallType = addToGroup ? JacquesCallType.grpadd : JacquesCallType.grpdel;
+            announcementCallData.CommandType = JacquesCallCommandType.CreateCall;
+            announcementCallData.Source = source;
+            announcementCallData.Destination = destination;
+            // The result is ignored, so a failed group change does not stop the announcement call.
+            ControlCall(logger, intercomConnection, intercomSystem, intercomData, announcementCallData);
+        }
+
+        /// <summary>
+        /// Sends one property path and value over the connection. An SDK result of 0 counts as
+        /// success. The output pointer is not read.
+        /// </summary>
+        private static bool SendCpaMessage(LoggingOracle logger, IntPtr intercomConnectionId, string path, string value)
+        {
+            IntPtr result = IntPtr.Zero;
+            logger.Log(LogLevel.Verbose, StringTable.ReadString(4288) + path + StringTable.ReadString(4323) + value);
+            return JacquesSDK.SendCpaMessage(intercomConnectionId, path, value, ref result) == 0;
+        }
+
+        public static string GetAssociatedIntercomIdFromWorkstation(string workstationHostName, JacquesIntercomSystemData intercomData)
+        {
+            // Compares host names case-insensitively using the current culture. The first mapping
+            // wins and mappings with a null workstation are skipped. Null is returned when nothing
+            // matches.
+            WorkstationToEndpointMapping mapping = intercomData.WorkstationMappings.FirstOrDefault(workstationMapping => workstationMapping.Workstation != null && workstationMapping.Workstation.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase));
+            if (mapping == null)
+            {
+                return null;
+            }
+            return mapping.Endpoint;
+        }
+
+        private static JacquesCallCommandType GetCallCommandType(JacquesCommandType commandType)
+        {
+            switch (commandType)
+            {
+                case JacquesCommandType.AnswerCall:
+                    return JacquesCallCommandType.AnswerCall;
+
+                case JacquesCommandType.EndCall:
+                    return JacquesCallCommandType.EndCall;
+
+                case JacquesCommandType.ForwardCall:
+                    return JacquesCallCommandType.ForwardCall;
+
+                case JacquesCommandType.HoldCall:
+                    return JacquesCallCommandType.HoldCall;
+
+                case JacquesCommandType.CreateCall:
+                case JacquesCommandType.MonitorIntercom:
+                case JacquesCommandType.AddToGroupSelection:
+                case JacquesCommandType.RemoveFromGroupSelection:
+                case JacquesCommandType.MakeGroupAnnouncement:
+                case JacquesCommandType.MakeGroupCall:
+                case JacquesCommandType.MakeAnnouncement:
+                // Every command without its own case becomes a create request, including those
+                // that never reach ControlCall.
+                default:
+                    return JacquesCallCommandType.CreateCall;
+            }
+        }
+
+        private static JacquesCallType GetCallType(JacquesCommandType commandType)
+        {
+            switch (commandType)
+            {
+                case JacquesCommandType.CreateCall:
+                    return JacquesCallType.normal;
+
+                case JacquesCommandType.MonitorIntercom:
+                    return JacquesCallType.monitor;
+
+                case JacquesCommandType.MakeAnnouncement:
+                    return JacquesCallType.announce;
+
+                case JacquesCommandType.MakeGroupAnnouncement:
+                    return JacquesCallType.grpann;
+
+                case JacquesCommandType.AddToGroupSelection:
+                    return JacquesCallType.grpadd;
+
+                case JacquesCommandType.RemoveFromGroupSelection:
+                    return JacquesCallType.grpdel;
+
+                case JacquesCommandType.MakeGroupCall:
+                    return JacquesCallType.group;
+
+                // Commands with no specific call type use a normal call.
+                default:
+                    return JacquesCallType.normal;
+            }
+        }
+    }
+}

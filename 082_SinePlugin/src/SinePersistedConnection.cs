@@ -1,0 +1,316 @@
+using DelegateBinding;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+namespace SinePlugin
+{
+	public class SinePersistedConnection
+	{
+		public class SineInstance : ConnectionDetails
+		{
+			private SineSystemData _systemData;
+			public SineSystemData SystemData
+			{
+				get
+				{
+					return _systemData;
+				}
+				set { _systemData = value; }
+			}
+
+			private SineStateData _stateData;
+			public SineStateData StateData
+			{
+				get
+				{
+					return _stateData;
+				}
+				set
+				{
+					_stateData = value;
+				}
+			}
+
+			private IApi _integritiAPI;
+			public IApi IntegritiAPI { get { return _integritiAPI; } set { _integritiAPI = value; } }
+
+			private SineVisitManager _visitManager;
+
+			public SineVisitManager VisitManager
+			{
+				get { return _visitManager; }
+				set { _visitManager = value; }
+			}
+
+			private EventHandler<RequestEventArgs<EntitySyncManager.ConnectionState>> _ConnectionStateEvent;
+
+			public EventHandler<RequestEventArgs<EntitySyncManager.ConnectionState>> ConnectionStateEvent
+			{
+				get { return _ConnectionStateEvent; }
+				set { _ConnectionStateEvent = value; }
+			}
+
+			private EventHandler _PersistStateData;
+
+			public EventHandler PersistStateData
+			{
+				get { return _PersistStateData; }
+				set { _PersistStateData = value; }
+			}
+		}
+
+		public static Dictionary<Guid, SineInstance> s_activePersistedConnections = new Dictionary<Guid, SineInstance>();
+		private static Dictionary<Guid, SineInstance> s_failedPersistedConnections = new Dictionary<Guid, SineInstance>();
+		private static readonly object _failedPersistedConnectionLock = new object();
+
+		/// <summary>
+		/// The timer is created disabled (due time -1) and only armed by ConnectionFailed, which
+		/// sets a 10-second first retry and then a 60-second period.
+		/// </summary>
+		private static Timer retryTimer = new Timer((o) =>
+		{
+			RetryFailedConnections(o);
+		}, null, -1, 60000);
+
+		private static IHostInterface hostInterface
+		{
+			get
+			{
+				return SineMonitor.HostInterface;
+			}
+		}
+
+		/// <summary>
+		/// Checks if given device should have persisted connection
+		/// </summary>
+		/// <param name="deviceId"></param>
+		/// <returns></returns>
+		public static bool PersistedConnectionEnabled(Guid deviceId)
+		{
+			// A device counts as enabled while it is active or waiting for a retry.
+			return s_activePersistedConnections.ContainsKey(deviceId) || s_failedPersistedConnections.ContainsKey(deviceId);
+		}
+
+		/// <summary>
+		/// Assigns an integriti Api object to device so interface can do database lookups when needed
+		/// Can be in the form of ApiD for Db Dll interface type and ApiT for remote interfaces
+		/// </summary>
+		/// <param name="device"></param>
+		/// <param name="integritiApi"></param>
+		public static void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiApi)
+		{
+			hostInterface.Log(LogLevel.info, 20, false);
+			SineInstance connection = GetVisitManagerAndVisitor(device);
+			connection.IntegritiAPI = integritiApi;
+			// Assigning again for the same device replaces the earlier instance without cleaning
+			// it up.
+			s_activePersistedConnections[device.DeviceRecordId] = connection;
+		}
+
+		private static SineInstance GetVisitManagerAndVisitor(DeviceInfo device)
+		{
+
+			var settings = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(device.Settings);
+
+			// No saved state, or only whitespace, starts the device with a fresh SineStateData
+			// instead of deserializing.
+			SineStateData persistedState; string persistedStateJson = hostInterface.LoadStateData(device.DeviceRecordId);
+			if (string.IsNullOrWhiteSpace(persistedStateJson))
+				persistedState = new SineStateData();
+			else
+				persistedState = IntegrationSerializeHelper.DeserializeItem<SineStateData>(persistedStateJson);
+
+			SineInstance persistedConnection = new SineInstance();
+			persistedConnection.SystemData = settings;
+			persistedConnection.StateData = persistedState;
+			persistedConnection.ID = device.DeviceRecordId;
+
+			persistedConnection.DeviceInfo = device;
+			// GetOrAdd reuses an existing manager for the same settings; the new SineVisitManager
+			// argument is still constructed on each call even when it is not stored.
+			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.GetOrAdd(persistedConnection.SystemData,
+				new SineVisitManager(settings.ServerAddress, hostInterface, SinePluginCore.HTTP_CLIENT_NAME, settings.LastUpdateTime));
+
+            // The handlers capture this instance so logging and persisting always refer to the
+            // device that owns the sync.
+            persistedConnection.ConnectionStateEvent +=(s, e) => ConnectionStateEvent(persistedConnection, e);
+			persistedConnection.PersistStateData += (o, d) => ConnectionStatePersist(persistedConnection);
+			return persistedConnection;
+		}
+		private static void ConnectionStateEvent(SineInstance persistedConnection, RequestEventArgs<EntitySyncManager.ConnectionState> e)
+		{
+			hostInterface.Log(LogLevel.debug, $"Device connection state persisted connection {persistedConnection.ID}", $"Changing device state to {e.Value.ToString()} isActive: {e.Value == EntitySyncManager.ConnectionState.Active} isLocalNetConnection: {e.Value == EntitySyncManager.ConnectionState.LocalNet}");
+		}
+
+		private static void ConnectionStatePersist(SineInstance persistedConnection)
+		{
+			hostInterface.Log(LogLevel.debug, $"Device connection state change persisted connection {persistedConnection.ID}", $"Saving state information");
+			// Writes the current StateData as JSON so GetVisitManagerAndVisitor can restore it on
+			// the next load.
+			hostInterface.PersistStateData(persistedConnection.ID, IntegrationSerializeHelper.SerializeItem(persistedConnection.StateData));
+		}
+
+		/// <summary>
+		/// Starts a persisted connection
+		/// </summary>
+		/// <param name="deviceInfo"></param>
+		public static void BeginPersistedConnection(DeviceInfo deviceInfo)
+		{
+			// A device that was never assigned through AssignDeviceIntegritiAPI is ignored here.
+			SineInstance state; if (s_activePersistedConnections.TryGetValue(deviceInfo.DeviceRecordId, out state))
+			{
+				if (!BeginPersistedConnection(state))
+				{
+					// The false flag skips the critical log; the error was already logged by the
+					// inner BeginPersistedConnection.
+					ConnectionFailed(state, false);
+				}
+			}
+		}
+
+		private static bool BeginPersistedConnection(SineInstance persistedConnection)
+		{
+			// Returns false instead of throwing, so callers decide whether the instance goes to
+			// the retry set.
+			bool success = false;
+			try
+			{
+				InitializeConnection(persistedConnection);
+				success = true;
+			}
+			catch (Exception ex)
+			{
+				hostInterface.Log(LogLevel.error, persistedConnection.Name, ex);
+			}
+			return success;
+		}
+
+		private static void InitializeConnection(SineInstance persistedConnection)
+		{
+			var visitor = SineConnectionManager.GetVisitState(persistedConnection.DeviceInfo);
+			// AddOrUpdate replaces any manager cached for these settings, so the connection always
+			// runs on a freshly built manager rather than the one picked up when the device was
+			// assigned.
+			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.AddOrUpdate(persistedConnection.SystemData, GetHelperSetNicManager(persistedConnection.Name, persistedConnection.ID, persistedConnection.StateData, persistedConnection.Name, persistedConnection.SystemData));
+			// Sync status and progress events are forwarded to this instance's handlers, which log
+			// state changes and save StateData; CleanupConnectionResources removes the same
+			// handlers.
+			persistedConnection.VisitManager.VisitHistorySync.VisitSyncStatus += persistedConnection.ConnectionStateEvent;
+			persistedConnection.VisitManager.VisitHistorySync.VisitSyncProgress += persistedConnection.PersistStateData;
+			persistedConnection.VisitManager.Connect();
+			hostInterface.Log(LogLevel.info, persistedConnection.Name, "Sine connection programmed.");
+		}
+
+		/// <summary>
+		/// Stop persisted connection if it is active
+		/// </summary>
+		/// <param name="deviceId"></param>
+		public static void StopPersistedConnection(Guid deviceId)
+		{
+			SineInstance failedInstance;
+			// The failed set is shared with the retry timer thread, so it is only touched under
+			// this lock.
+			lock (_failedPersistedConnectionLock)
+			{
+				if (s_failedPersistedConnections.TryGetValue(deviceId, out failedInstance))
+					s_failedPersistedConnections.Remove(deviceId);
+			}
+
+			SineInstance instance;
+			if (s_activePersistedConnections.TryGetValue(deviceId, out instance))
+			{
+				CleanupConnectionResources(instance);
+				var success = s_activePersistedConnections.Remove(deviceId);
+			}
+
+
+
+			// A device sits in either the active or the failed set, so whichever lookup found it
+			// supplies the visit manager to dispose; if neither did, nothing is logged.
+			var conn = instance ?? failedInstance;
+			if (conn != null)
+			{
+
+				((IDisposable)conn.VisitManager).Dispose();
+
+				hostInterface.Log(LogLevel.info, conn.Name, "Sine connection stopped.");
+
+			}
+		}
+
+		private static void CleanupConnectionResources(SineInstance persistedConnection)
+		{
+			if (persistedConnection.VisitManager != null)
+			{
+				persistedConnection.VisitManager.VisitHistorySync.StopSync();
+				persistedConnection.VisitManager.VisitHistorySync.VisitSyncStatus -= persistedConnection.ConnectionStateEvent;
+				persistedConnection.VisitManager.VisitHistorySync.VisitSyncProgress -= persistedConnection.PersistStateData;
+			}
+			SineConnectionManager.RemoveVisitState(persistedConnection.ID);
+		}
+
+		private static void ConnectionFailed(SineInstance persistedConnection, bool logCritical)
+		{
+			CleanupConnectionResources(persistedConnection);
+			if (logCritical)
+			{
+				hostInterface.Log(LogLevel.critical, persistedConnection.Name, "Sine Connection failed to connect it will try again later.");
+			}
+
+			// Only a connection still in the active set is moved to the failed set, so a device
+			// removed by StopPersistedConnection in the meantime is not brought back by the retry
+			// timer.
+			if (!s_activePersistedConnections.ContainsKey(persistedConnection.ID))
+				return;
+			var success = s_activePersistedConnections.Remove(persistedConnection.ID);
+
+			lock (_failedPersistedConnectionLock)
+			{
+				s_failedPersistedConnections[persistedConnection.ID] = persistedConnection;
+			}
+			// Re-arming on every failure restarts the countdown, so the first retry comes 10
+			// seconds after the latest failure.
+			retryTimer.Change(10000, 60000);
+		}
+
+		private static void RetryFailedConnections(object state)
+		{
+			lock (_failedPersistedConnectionLock)
+			{
+				// ToList takes a snapshot so entries can be removed from the failed set while
+				// looping.
+				foreach (var instance in s_failedPersistedConnections.Values.ToList())
+				{
+					// An exception from one instance is swallowed so the remaining failed
+					// connections still get their retry on this tick.
+					try
+					{
+						if (BeginPersistedConnection(instance))
+						{
+							s_failedPersistedConnections.Remove(instance.ID);
+							s_activePersistedConnections[instance.ID] = instance;
+							hostInterface.Log(LogLevel.info, instance.Name, "Sine Connection retry succeeded.");
+						}
+						else
+						{
+							// A failed retry leaves the instance in the failed set; cleanup
+							// unhooks the handlers added by InitializeConnection so the next
+							// attempt does not subscribe them twice.
+							CleanupConnectionResources(instance);
+						}
+					}
+					catch
+					{
+					}
+				}
+			}
+		}
+	}
+}

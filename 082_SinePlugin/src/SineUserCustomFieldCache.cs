@@ -1,0 +1,60 @@
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+
+namespace SinePlugin
+{
+    /// <summary>
+    /// Declares the user fields this integration reads, so they exist before any request is
+    /// handled.
+    /// </summary>
+    public class SineUserCustomFieldCache : EntityCustomFieldCache<User>
+    {
+        public SineUserCustomFieldCache(IApi api, InterfaceTypes.DeviceInfo deviceInfo, LoggingOracle loggingOracle) : base(api, deviceInfo, loggingOracle, "SineUserCustomFieldCache")
+        { }
+
+        /// <summary>
+        /// Names the option meaning no host permission group is set.
+        /// </summary>
+        public static string SINE_PERMISSION_GROUP_NAME_NONE = "None";
+
+        public static string SINE_HOST_PERMISSION_GROUP_KEYNAME = "SINE_HOST_PERMISSION_GROUP";
+
+        protected override void DefineRequiredCustomFields()
+        {
+            // Deserialized from the device info but not read by any of the field definitions
+            // below.
+            var systemData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(m_deviceInfo);
+
+            //Add the fields we need.
+            AddCustomField( //Forename
+                new CustomFieldData(m_api.GetTableDefinition(typeof(User)),
+                "Forenames",
+                PerformanceDeclarations.GetStandardCustomFieldProperty(FieldNames.Forenames),
+                FieldRole.None,
+                CustomFieldEditorType.Short,
+                true));
+
+            AddCustomField( //Surname
+                new CustomFieldData(m_api.GetTableDefinition(typeof(User)),
+                "Surname",
+                PerformanceDeclarations.GetStandardCustomFieldProperty(FieldNames.Surname),
+                FieldRole.None,
+                CustomFieldEditorType.Short,
+                true));
+
+            // Uses the plugin's own key name instead of a standard field, and unlike the name
+            // fields passes false as the last argument.
+            AddCustomField( //PermGroup field.
+                new CustomFieldData(m_api.GetTableDefinition(typeof(User)),
+                "Permissions Group",
+                SINE_HOST_PERMISSION_GROUP_KEYNAME,
+                FieldRole.None,
+                CustomFieldEditorType.User,
+                false));
+        }
+    }
+}
