@@ -2,7 +2,7 @@ using System.Data;
 using System.Data.SqlTypes;
 using NpgsqlTypes;
 using IXLAVO.ORM.Engine;
-using IXLAVO.ORM.Driver.PostgreSQL.ParameterManager;
+using static IXLAVO.ORM.Driver.PostgreSQL.ParameterManager;
 
 namespace App.Persistence
 {

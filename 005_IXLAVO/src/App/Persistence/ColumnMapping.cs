@@ -83,7 +83,7 @@ namespace App.Persistence
                 return;
             }
             // Unlike ApplyValueToUpdate, this path passes the value with UseRawSQL set.
-            _sqlInsertStatement.AddColumnValue( this.Column , this.GetPropertyValue(value), UseRawSQL: true );
+            _sqlInsertStatement.AddColumnValue( this.Column , this.GetPropertyValue(value), isDefault: true );
         }
     }
 }

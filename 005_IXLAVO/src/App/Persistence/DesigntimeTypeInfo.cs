@@ -17,7 +17,7 @@ namespace App.Persistence {
 			// Every property is mapped here, with its index equal to its position in the list; the
 			// name dictionary stays empty, so HasProperty is false and GetPropertyInfo returns
 			// null for this type.
-			foreach (PropertyInfo property in MappingReflector.GetProperties(Type, p => true))
+			foreach (PropertyInfo property in MappingReflector.GetFilteredProperties(Type, p => true))
 			{
 				ORMPropertyInfo propertyInfo = new ORMPropertyInfo(this, m_properties.Count, property);
 				m_properties.Add(propertyInfo);

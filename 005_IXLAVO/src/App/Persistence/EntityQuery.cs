@@ -3,7 +3,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Driver;
 using IXLAVO.ORM.Engine;
-using IXLAVO.ORM.MetaData;
 using IXLAVO.ORM.Session;
 
 

@@ -81,6 +81,11 @@ namespace App.Persistence
             }
         }
 
+        internal bool IsNew()
+        {
+            return _state == EntityState.New;
+        }
+
         internal bool HasSnapshot()
         {
             return _memento.HasMemento();
@@ -184,7 +189,7 @@ namespace App.Persistence
                 return;
             }
 
-            if (prop.RelationType == PropertyMappingValueAttribute.RelationTypeEnum.NoRelation)
+            if (prop.RelationType == RelationType.None)
             {
                 return;
             }
@@ -247,7 +252,7 @@ namespace App.Persistence
                 // change-of-state later.  In this way, the premature child reference marks the child as
                 // and existing db object, while the back reference created by the assignment completes
                 // the parent-child association
-                if (!_changed[prop.Index] && prop.RelationType != PropertyMappingValueAttribute.RelationTypeEnum.NoRelation && _refs != null && _refs[prop.AssociationIndex] != null)
+                if (!_changed[prop.Index] && prop.RelationType != RelationType.None && _refs != null && _refs[prop.AssociationIndex] != null)
                 {
                     using (new SetEntityLoading(this)) // load the association, ignoring premature value
                     {

@@ -1,24 +1,10 @@
 using IXLAVO;
-using IXLAVO.ORM.Connection;
 using IXLAVO.ORM.DDL;
 using IXLAVO.ORM.Engine;
 using IXLAVO.ORM.Entity;
-using IXLAVO.ORM.EntityCache;
 using IXLAVO.ORM.Query;
-using IXLAVO.ORM.Query.Delete;
-using IXLAVO.ORM.Query.In;
-using IXLAVO.ORM.Query.Insert;
-using IXLAVO.ORM.Query.Select;
-using IXLAVO.ORM.Query.StoredProcGen;
-using IXLAVO.ORM.Query.Update;
 using IXLAVO.Util;
-using IXLAVO.ORM.Query.PropertySerializer;
-using PostSharp.Patterns.Caching;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Collections;
-using IXLAVO.ORM.DDL.Table;
-using IXLAVO.ORM.Log;
-using IXLAVO.ORM.Query.Predicate;
 using System.Linq.Expressions;
 using System.Collections.Concurrent;
 

@@ -5,8 +5,6 @@ using IXLAVO.ORM.Query;
 using IXLAVO.Util;
 using IXLAVO.ORM.Engine;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Entity.Lazy;
-using IXLAVO.ORM.Validation;
 
 namespace App.Persistence {
     /// <summary>
@@ -24,7 +22,7 @@ namespace App.Persistence {
             NotEnforced = refInfo.NotEnforced;
 
             // A many-to-one property must not be a collection type.
-            if (CollectionType != OrmCollectionType.None) {
+            if (CollectionType != CollectionType.None) {
                 throw new MappingException(string.Format("Property with a relation type of {0} cannot be collection types", RelationType));
             }
         }
@@ -82,7 +80,7 @@ namespace App.Persistence {
             if (MiscHelpers.IsNullOrEmpty(refInfo.RefTableName)) {
                 throw new MappingException(string.Format("No RefTableName was supplied for the for the {0} relationship with Type '{1}'", RelationType, TargetType));
             }
-            if (CollectionType == OrmCollectionType.None) {
+            if (CollectionType == CollectionType.None) {
                 throw new MappingException(string.Format("Property with a relation type of {0} must be a collection", RelationType));
             }
         }

@@ -16,7 +16,7 @@ namespace App.Persistence
             var h = IXLAVO.Util.AttributeHelper.GetFirstCustomAttribute<IXLAVO.ORM.Mapping.OneToManyAttribute>(propertyInfo.PropertyInfo, true);
             ForeignColumn = new IXLAVO.ORM.Query.Column(null, h.ForeignColumnName);
             // A one-to-many must be a collection; a plain reference property is rejected.
-            if (CollectionType == CollectionType.None)
+            if (CollectionType == IXLAVO.ORM.Mapping.CollectionType.None)
             {
                 throw new IXLAVO.ORM.Mapping.MappingException(string.Format("Property with a relation type of {0} must be a collection", RelationType));
             }

@@ -144,7 +144,7 @@ namespace App.Persistence
 			entity.AcceptChanges();
 			// We need to swicth back to our persistence context if it
 			// was swyapped durign the batch operation, like adding a collection
-			entity.GetChanges2().Context = m_persistenceContext;
+			entity.GetChanges2().PersistenceContext = m_persistenceContext;
 		}
 
 		IQuery<T> ISession.CreateQuery<T>(string query, params object[] parameters)
@@ -334,7 +334,7 @@ namespace App.Persistence
 			else
 			{
 				// The current operation will roll back this transaction
-				m_dbSession.Transaction.SetRollbackOnly(true);
+				m_dbSession.Transaction.SetWriteFlag(true);
 			}
 			// Order matters: listeners see the token before any SQL, statements are built then
 			// ordered, and the after-event fires before commit so a listener failure still rolls
@@ -390,7 +390,7 @@ namespace App.Persistence
 		
 		Type ISession.GetEntityType(string entityName)
 		{
-			var entityMap = m_connectionManager.Mapping.GetMapForEntityNamed(entityName);
+			var entityMap = m_connectionManager.Mapping.GetEntityMapping(entityName);
 			return entityMap.EntityType;
 		}
 		public IPersistenceContext GetPersistenceContext()

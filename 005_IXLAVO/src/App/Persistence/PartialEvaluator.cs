@@ -8,7 +8,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.Logging;
-using IXLAVO.ORM.Context.CustomCache.Intenal;
 
 namespace App.Persistence
 {

@@ -7,7 +7,7 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Query;
 using IXLAVO.ORM.Session;
 using IXLAVO.Util;
-using IXLAVO.Util.ProgressEventArgs;
+using static IXLAVO.Util.ProgressEventArgs;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,7 +36,7 @@ namespace App.Persistence {
             cache.Clear();
         }
         internal void AddToCache(Type entitytype, object entityID) {
-            cache.Add(entitytype, entityID);
+            cache.RemoveEntry(entitytype, entityID);
         }
         public IEntity LoadEntity(string entityname, object id) {
             using(AutoLog log = new AutoLog(LogLevel.Trace, "LoadEntity {0}:{1}", new object[] {
@@ -342,7 +342,7 @@ namespace App.Persistence {
                                         // nothing.
                                         if (association.RelationType == RelationType.ManyToOne && association.IsComposition && association.GetPropertyValue(parent) != null)
                                             continue;
-                                        parent.GetChanges2().SetAssociationLoaded(association.PropertyInfo);
+                                        parent.GetChanges2().MarkPropertyLoaded(association.PropertyInfo);
                                     }
                                 }
                                 // Rows whose parent id is not among the requested parents are
@@ -352,7 +352,7 @@ namespace App.Persistence {
                                     if (parents.TryGetValue(pair.Key, out parent)) {
                                         using (new SetEntityLoading(parent)) {
                                             if (association.NeedsLazyLoad(qparams)) {
-                                                parent.GetChanges2().AddToAssociation(association.PropertyInfo, ToListStub(association, pair.Value));
+                                                parent.GetChanges2().SetAssociation(association.PropertyInfo, ToListStub(association, pair.Value));
                                             }
                                             else {
                                                 association.SetPropertyValue(parent, ToSingleOrTyped(ToList(association, pair.Value)));
@@ -483,7 +483,7 @@ namespace App.Persistence {
             if (result != null)
                 return result;
             result = entityMapping.LoadEntity(reader, null);
-            result.GetChanges2().session = this;
+            result.GetChanges2().PersistenceContext = this;
             // Stored under the identity the entity reports after loading, which may differ from
             // the raw column value read above.
             SetEntityCache(entityMapping.EntityType, result.GetIdentity(), result);
@@ -731,7 +731,7 @@ namespace App.Persistence {
             if (qparams.Filter != null) {
                 filter = (FilterExpression) qparams.Filter.Accept(transformer);
             }
-            transformer.AddJoins(qparams.Joins);
+            transformer.HandleJoinCriteria(qparams.Joins);
             SortExpression sort = transformer.ConvertSortExpression(qparams.SortExpression);
             // The existing filter is combined with the criteria filter. The criteria are converted
             // first, so any joins they add are collected by ConsumeJoins.

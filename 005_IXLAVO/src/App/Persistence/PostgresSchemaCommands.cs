@@ -4,7 +4,6 @@ namespace App.Persistence
     using System.Data;
     using System.Linq;
     using IXLAVO.ORM.DDL;
-    using Microsoft.SqlServer.Management.Smo.Agent;
     using System.Text;
 
 	/// <summary>

@@ -275,7 +275,7 @@ namespace App.Persistence
                     {
                         while (reader.Read())
                         {
-                            string sFile = DBHelperBase.GetProperty<string>(reader, "pg_ls_dir");
+                            string sFile = DBHelperBase.GetColumnValueOrDefault<string>(reader, "pg_ls_dir");
                             if (!String.IsNullOrEmpty(sFile))
                                 files.Add(sFile);
                         }
@@ -302,14 +302,14 @@ namespace App.Persistence
                                 // A failure to read isdir leaves the entry treated as a file.
                                 try
                                 {
-                                    Dir = DBHelperBase.GetProperty<bool>(reader, "isdir");
+                                    Dir = DBHelperBase.GetColumnValueOrDefault<bool>(reader, "isdir");
                                 }
                                 catch (Exception ex)
                                 {
                                     object Details = ex.Data;
                                 }
 
-                                DateTime BackupDate = DBHelperBase.GetProperty<DateTime>(reader, "modification");
+                                DateTime BackupDate = DBHelperBase.GetColumnValueOrDefault<DateTime>(reader, "modification");
                                 // Only non-directory entries whose names contain ".bak" are kept.
                                 // Index counts the kept files from 1 in listing order.
                                 if (Dir || !sFile.Contains(".bak"))

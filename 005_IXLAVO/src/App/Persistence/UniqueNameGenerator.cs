@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using IXLAVO.ORM.DDL;
-using IXLAVO.ORM.Log;
 using IXLAVO.ORM.Query;
 using System.Data.Common;
 

@@ -170,7 +170,7 @@ namespace IXLAVO.ORM
                 else
                 {
                     ID = changedEntity.Identity;
-                    changeType = changeType = change.Create ? AuditChangeType.Create : AuditChangeType.Modify;
+                    changeType = changeType = change.Create ? AuditChangeType.Create : AuditChangeType.Update;
                 }
 
                 // The object is read back from the same session so its XML shows the state after

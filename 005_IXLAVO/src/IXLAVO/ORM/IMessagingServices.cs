@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IXLAVO.ORM.Messaging;
 
 namespace IXLAVO.ORM
 {

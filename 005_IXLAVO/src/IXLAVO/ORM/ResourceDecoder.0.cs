@@ -79,7 +79,7 @@ namespace IXLAVO.ORM
 					// the attribute's own column names are not consulted.
 					if (customAttribute is OneToOneAttribute)
 					{
-						var pk = App.Persistence.MappingReflector.FindProperties(typeof(T), p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0).FirstOrDefault();
+						var pk = App.Persistence.MappingReflector.GetFilteredProperties(typeof(T), p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0).FirstOrDefault();
 						if (pk != null)
 						{
 							var c = pk.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).FirstOrDefault() as PrimaryKeyAttribute;

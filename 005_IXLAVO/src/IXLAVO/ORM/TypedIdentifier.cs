@@ -3,7 +3,6 @@ namespace IXLAVO.ORM
 	using System;
 	using System.Xml;
 	using IXLAVO.ORM.Engine;
-	using IXLAVO.ORM.Collections;
 	using IXLAVO.ORM.Entity;
 	using System.Xml.Serialization;
 	using System.ComponentModel;

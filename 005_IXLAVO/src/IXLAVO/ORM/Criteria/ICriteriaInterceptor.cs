@@ -1,7 +1,7 @@
 using IXLAVO.Util;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Engine;
-using IXLAVO.ORM.Engine.CriteriaTransformer;
+using static IXLAVO.ORM.Engine.CriteriaTransformer;
 
 namespace IXLAVO.ORM.Criteria
 {

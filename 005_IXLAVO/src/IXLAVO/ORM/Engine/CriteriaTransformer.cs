@@ -465,7 +465,7 @@ namespace IXLAVO.ORM.Engine
             selectQuery.Joins.AddRange(ConsumeJoins());
 
             PopContext();
-            return new ParameterCollection(selectQuery);
+            return new ParameterCollection(new[] { selectQuery });
         }
 
         private object BuildCollectionQuery(AssociationPropertyMapping prop, PropertyExpression expr)
@@ -490,7 +490,7 @@ namespace IXLAVO.ORM.Engine
 
             // The result tests the owner's primary key against the keys selected by the subquery.
             // CollectionDoesNotContain becomes NotAnyOf.
-            var operatorType = expr.OperatorType == OperatorType.CollectionContains ? OperatorType.AnyOf : OperatorType.NotAnyOf;
+            var operatorType = expr.OperatorType == OperatorType.CollectionContains ? OperatorType.AnyOf : OperatorType.NoneOf;
             var query = new SelectQuery();
             query.Tables.Add(foreignColumn.TableName);
             query.AddColumn(localColumn, localColumn.Alias);
@@ -501,7 +501,7 @@ namespace IXLAVO.ORM.Engine
             {
                 var subquery = Filter.Subquery(prop.TargetType, prop.TargetEntityMapping.PrimaryKey.Column.ColumnName)
                     .Where(filterExpression);
-                query.FilterExpression = new PropertyExpression(foreignColumn, OperatorType.AnyOf, BuildSubqueryFilter(subquery));
+                query.FilterExpression = new PropertyExpression(foreignColumn, OperatorType.AnyOf, BuildSubqueryFilter((SubqueryParameters)subquery));
             }
             else
             {

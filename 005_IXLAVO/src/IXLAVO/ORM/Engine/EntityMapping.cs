@@ -200,7 +200,7 @@ public class EntityMapping
 
    private void InitializePrimaryKeyMapping()
    {
-      List<PropertyInfo> props = MappingReflector.GetEntityPrimaryKeys(EntityType, p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0);
+      List<PropertyInfo> props = MappingReflector.GetFilteredProperties(EntityType, p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0);
       MappingValidator.ValidatePrimaryKey(EntityType, props.ToArray());
       PrimaryKeyMapping parentKey = _parent?.PrimaryKey;
        
@@ -212,7 +212,7 @@ public class EntityMapping
 
    private void MapDataProperties()
    {
-      foreach (PropertyInfo propertyInfo in MappingReflector.GetProperties(EntityType))
+      foreach (PropertyInfo propertyInfo in MappingReflector.GetMappedProperties(EntityType))
       {
          try
          {
@@ -667,7 +667,7 @@ public class EntityMapping
 
       if (!IsRoot)
       {
-         if (updateType == UpdateType.Insert ||
+         if (updateType == UpdateType.InsertNew ||
              UpdateType.Update == updateType ||
              UpdateType.InsertOrUpdate == updateType)
          {
@@ -694,7 +694,7 @@ public class EntityMapping
       // All statements key on the root table's primary key column.
       var coreStatement = new UpdateStatement(updateType, inheritedTables, InheritedEntities[0].PrimaryKey.Column);
       coreStatement.SurrogateIdentity = identity as SurrogateIdentity;
-      if (updateType == UpdateType.Insert ||
+      if (updateType == UpdateType.InsertNew ||
           UpdateType.InsertOrUpdate == updateType)
       {
          IEntity updateEntity = (IEntity) CreateInstance();
@@ -712,7 +712,7 @@ public class EntityMapping
             }
          }
       }
-      if (updateType == UpdateType.Insert ||
+      if (updateType == UpdateType.InsertNew ||
           UpdateType.InsertOrUpdate == updateType)
       {
          // Each table in the chain gets the same identity, so the rows of one entity join on equal

@@ -92,8 +92,8 @@ namespace IXLAVO.ORM.Engine {
 		private ORMTypeInfo(Type type) {
 			Type = type;
 
-			var propertys = MappingReflector.GetProperties(Type, p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0);
-			var ts = MappingReflector.GetHierarchicTypes(type);
+			var propertys = MappingReflector.GetFilteredProperties(Type, p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0);
+			var ts = MappingReflector.GetTableTypes(type);
 			KeyRootType = ts.Count > 0 ? ts[0] : type;
 
 			// Validation runs before propertys[0] is read; a type without a primary key would
@@ -108,7 +108,7 @@ namespace IXLAVO.ORM.Engine {
 			m_properties.Add(primayInfo);
 			properties.Add(primayInfo.PropertyName, primayInfo);
 
-			foreach (var property in MappingReflector.GetProperties(
+			foreach (var property in MappingReflector.GetFilteredProperties(
 				Type,
 				p => p.GetCustomAttributes(typeof(PropertyMappingAttribute), true).Length > 0
 					&& p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length == 0

@@ -123,7 +123,7 @@ namespace IXLAVO.ORM.Engine
             // After writing, the change tracker is told the property changed from outside its own
             // tracking.
             m_propertyAccessor.SetValue(instance, value);
-            ((IEntity)instance).GetChanges2().ExternalPropertyChanged(m_propertyAccessor.PropertyInfo);
+            ((IEntity)instance).GetChanges2().MarkPropertyLoaded(m_propertyAccessor.PropertyInfo);
         }
 
         public object CreateDefaultValue()

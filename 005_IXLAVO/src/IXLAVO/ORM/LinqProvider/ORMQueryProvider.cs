@@ -8,7 +8,6 @@ using System.Reflection;
 using IXLAVO.Logging;
 using App.Persistence;
 
-using IXLAVO.Isolation;
 
 
 namespace IXLAVO.ORM.LinqProvider

@@ -193,7 +193,7 @@ namespace IXLAVO.ORM.Query
         {
             // Insert, delete and upsert write to every mapped table, while an Update only touches
             // the tables that have a changed column.
-            if (this.Type == UpdateType.Insert || this.Type == UpdateType.Delete || this.Type == UpdateType.InsertOrUpdate)
+            if (this.Type == UpdateType.InsertNew || this.Type == UpdateType.Delete || this.Type == UpdateType.InsertOrUpdate)
                 return this.Tables;
 
             return this.GetUpdatedTables();

@@ -5,11 +5,7 @@ using System.Data;
 using System.Linq.Expressions;
 using App.Persistence;
 using IXLAVO.ORM.Engine;
-using IXLAVO.ORM.MetaData;
-using IXLAVO.ORM.Generator;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Attributes;
-using PostSharp.Aspects.Constructs;
 
 namespace IXLAVO.ORM.Session
 {

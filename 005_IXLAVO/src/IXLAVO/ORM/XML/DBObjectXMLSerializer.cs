@@ -310,7 +310,7 @@ namespace IXLAVO.ORM.XML
                             // Under any setting other than FailOnFirstError the property is
                             // recorded as failed and reading continues with the next sibling
                             // element.
-                            if (this.FailedPropertyDeserializeBehaviour == FailedPropertiesBehaviour.FailOnFirstError)
+                            if (this.FailedPropertyDeserializeBehaviour == FailedPropertiesBehaviour.ThrowException)
                                 throw;
                         }
                         this.LastErrorDeserializedProperties.Add(ormPropInfo.PropertyInfo);

@@ -3,7 +3,6 @@ using System.Text;
 using IXLAVO.ORM.Query;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.DDL;
-using IXLAVO.ORM.Schema;
 
 namespace IXLAVO.ORM.Driver.MSSQL
 {

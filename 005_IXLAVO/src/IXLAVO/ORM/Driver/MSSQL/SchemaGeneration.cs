@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using App.Persistence;
 using IXLAVO.ORM.DDL;
-using IXLAVO.ORM.ExpressionSupport;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Logging;
 
@@ -685,25 +684,25 @@ namespace IXLAVO.ORM.Driver.MSSQL
                 {
                     while (reader.Read())
                     {
-                        string tableName = DBHelperBase.GetValue<string>(reader, "TABLE_NAME");
-                        string columnName = DBHelperBase.GetValue<string>(reader, "COLUMN_NAME");
-                        string columnType = DBHelperBase.GetValue<string>(reader, "DATA_TYPE");
+                        string tableName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_NAME");
+                        string columnName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "COLUMN_NAME");
+                        string columnType = DBHelperBase.GetColumnValueOrDefault<string>(reader, "DATA_TYPE");
 
                         // The nullable flag is set only when IS_NULLABLE is YES, compared without
                         // regard to case.
-                        bool nullable = "YES".Equals(DBHelperBase.GetValue<string>(reader, "IS_NULLABLE"), StringComparison.CurrentCultureIgnoreCase);
-                        string defaultValue = DBHelperBase.GetValue<string>(reader, "COLUMN_DEFAULT");
-                        string schemaName = DBHelperBase.GetValue<string>(reader, "TABLE_SCHEMA");
+                        bool nullable = "YES".Equals(DBHelperBase.GetColumnValueOrDefault<string>(reader, "IS_NULLABLE"), StringComparison.CurrentCultureIgnoreCase);
+                        string defaultValue = DBHelperBase.GetColumnValueOrDefault<string>(reader, "COLUMN_DEFAULT");
+                        string schemaName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_SCHEMA");
 
-                        int characterMaximumLength = DBHelperBase.GetConvertedValue<int>(reader, "CHARACTER_MAXIMUM_LENGTH");
-                        int columnNumericPrecision = DBHelperBase.GetConvertedValue<int>(reader, "numeric_precision");
-                        int columnNumericScale = DBHelperBase.GetConvertedValue<int>(reader, "NUMERIC_SCALE");
-                        string tableType = DBHelperBase.GetValue<string>(reader, "TABLE_TYPE");
-                        bool isIdentity = DBHelperBase.GetValue<bool>(reader, "IsIdentity");
+                        int characterMaximumLength = DBHelperBase.GetColumnValueConverted<int>(reader, "CHARACTER_MAXIMUM_LENGTH");
+                        int columnNumericPrecision = DBHelperBase.GetColumnValueConverted<int>(reader, "numeric_precision");
+                        int columnNumericScale = DBHelperBase.GetColumnValueConverted<int>(reader, "NUMERIC_SCALE");
+                        string tableType = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_TYPE");
+                        bool isIdentity = DBHelperBase.GetColumnValueOrDefault<bool>(reader, "IsIdentity");
                         // The column's DefaultValue is taken from the DefaultValue column, not
                         // from COLUMN_DEFAULT. The comparison in WriteDiffForColum relies on the
                         // form this query returns.
-                        string defaultValueFromDb = DBHelperBase.GetValue<string>(reader, "DefaultValue");
+                        string defaultValueFromDb = DBHelperBase.GetColumnValueOrDefault<string>(reader, "DefaultValue");
 
                         DDLSchema schema = rval.GetSchema(schemaName);
                         DDLTable table;
@@ -741,10 +740,10 @@ namespace IXLAVO.ORM.Driver.MSSQL
                 {
                     while (reader.Read())
                     {
-                        string constraintName = DBHelperBase.GetValue<string>(reader, "CONSTRAINT_NAME");
-                        string tableName = DBHelperBase.GetValue<string>(reader, "TABLE_NAME");
-                        string columnName = DBHelperBase.GetValue<string>(reader, "COLUMN_NAME");
-                        string constraintSchema = DBHelperBase.GetValue<string>(reader, "CONSTRAINT_SCHEMA");
+                        string constraintName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "CONSTRAINT_NAME");
+                        string tableName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_NAME");
+                        string columnName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "COLUMN_NAME");
+                        string constraintSchema = DBHelperBase.GetColumnValueOrDefault<string>(reader, "CONSTRAINT_SCHEMA");
 
                         // GetTable and GetColumn are used here with no try, so any PK row for a
                         // table or column not loaded by the column query stops the whole load. A

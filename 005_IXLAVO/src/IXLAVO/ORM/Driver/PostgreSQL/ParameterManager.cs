@@ -249,6 +249,19 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
 			return param;
 		}
 		/// <summary>
+		/// Values of ParameterObject.t, in the order TableValuedParametersManager numbers them.
+		/// </summary>
+		public static class ParameterType
+		{
+			public const int Binary = 1;
+			public const int Boolean = 2;
+			public const int Date = 3;
+			public const int Int16 = 4;
+			public const int Int32 = 5;
+			public const int Int64 = 6;
+			public const int Single = 7;
+		}
+		/// <summary>
 		/// Field t tags which single value field holds the data; the others keep their defaults.
 		/// </summary>
 		public class ParameterObject

@@ -156,7 +156,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                         {
                             // A model rule of ReplaceReferenced is accepted against NoAction in
                             // the database, so that pair never triggers a replacement.
-                            if (!(existingFK.DeleteRule == DDLForeignKey.CascadeType.ReplaceReferenced && key.DeleteRule == DDLForeignKey.CascadeType.NoAction))
+                            if (!(existingFK.DeleteRule == DDLForeignKey.CascadeType.ReplaceReferenced && key.DeleteRule == DDLForeignKey.CascadeType.None))
                             {
                                 Logging.Log.Write(Logging.LogLevel.Debug, "FK difference:  {0}      {1} != {2}  ||  {3} != {4}",
                                         existingFK.ForeignKeyName, existingFK.DeleteRule, key.DeleteRule, existingFK.UpdateRule, key.UpdateRule);
@@ -857,21 +857,21 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
             {
                 while (reader.Read())
                 {
-                    string tableName = DBHelperBase.GetValue<string>(reader, "TABLE_NAME");
-                    string columnName = DBHelperBase.GetValue<string>(reader, "COLUMN_NAME");
-                    string dataType = DBHelperBase.GetValue<string>(reader, "DATA_TYPE");
+                    string tableName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_NAME");
+                    string columnName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "COLUMN_NAME");
+                    string dataType = DBHelperBase.GetColumnValueOrDefault<string>(reader, "DATA_TYPE");
                     // This flag is true when the column is nullable, and NotNull is set to its
                     // inverse below.
-                    bool notNull = "YES".Equals((DBHelperBase.GetValue<string>(reader, "IS_NULLABLE")), StringComparison.CurrentCultureIgnoreCase);
-                    string defaultText = DBHelperBase.GetValue<string>(reader, "COLUMN_DEFAULT");
-                    string schemaName = DBHelperBase.GetValue<string>(reader, "TABLE_SCHEMA");
-                    int maxLength = DBHelperBase.GetValueOrDefault<int>(reader, "CHARACTER_MAXIMUM_LENGTH");
-                    int numericPrecision = DBHelperBase.GetValueOrDefault<int>(reader, "numeric_precision");
-                    int numericScale = DBHelperBase.GetValueOrDefault<int>(reader, "NUMERIC_SCALE");
-                    string tableType = DBHelperBase.GetValue<string>(reader, "TABLE_TYPE");
-                    bool isIdentity = DBHelperBase.GetValue<bool>(reader, "IsIdentity");
-                    bool isPartition = DBHelperBase.GetValue<bool>(reader, "IsPartition");
-                    string udt_name = DBHelperBase.GetValue<string>(reader, "udt_name");
+                    bool notNull = "YES".Equals((DBHelperBase.GetColumnValueOrDefault<string>(reader, "IS_NULLABLE")), StringComparison.CurrentCultureIgnoreCase);
+                    string defaultText = DBHelperBase.GetColumnValueOrDefault<string>(reader, "COLUMN_DEFAULT");
+                    string schemaName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_SCHEMA");
+                    int maxLength = DBHelperBase.GetColumnValueOrDefault<int>(reader, "CHARACTER_MAXIMUM_LENGTH");
+                    int numericPrecision = DBHelperBase.GetColumnValueOrDefault<int>(reader, "numeric_precision");
+                    int numericScale = DBHelperBase.GetColumnValueOrDefault<int>(reader, "NUMERIC_SCALE");
+                    string tableType = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_TYPE");
+                    bool isIdentity = DBHelperBase.GetColumnValueOrDefault<bool>(reader, "IsIdentity");
+                    bool isPartition = DBHelperBase.GetColumnValueOrDefault<bool>(reader, "IsPartition");
+                    string udt_name = DBHelperBase.GetColumnValueOrDefault<string>(reader, "udt_name");
 
                     if (isPartition)
                     {
@@ -919,9 +919,9 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
             {
                 while (reader.Read())
                 {
-                    string pkName = DBHelperBase.GetValue<string>(reader, "CONSTRAINT_NAME");
-                    string tableName = DBHelperBase.GetValue<string>(reader, "TABLE_NAME");
-                    string columnName = DBHelperBase.GetValue<string>(reader, "COLUMN_NAME");
+                    string pkName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "CONSTRAINT_NAME");
+                    string tableName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "TABLE_NAME");
+                    string columnName = DBHelperBase.GetColumnValueOrDefault<string>(reader, "COLUMN_NAME");
 
                     // Every primary key row is read with the same default generator type. The
                     // model's generator type is not read back from the database.

@@ -4,7 +4,7 @@ using IXLAVO.Util;
 
 namespace IXLAVO.ORM.Entity.Changes
 {
-    public interface ISurrogateIdentityManager
+    public partial interface ISurrogateIdentityManager
     {
         /// <summary>
         /// Replaces temporary identities with those assigned by the database once the changes have

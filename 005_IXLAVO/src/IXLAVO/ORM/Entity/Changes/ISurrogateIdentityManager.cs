@@ -5,10 +5,8 @@ namespace IXLAVO.ORM.Entity.Changes
     /// <summary>
     /// Maps temporary identities of new records to real database keys after a save.
     /// </summary>
-    public interface ISurrogateIdentityManager
+    public partial interface ISurrogateIdentityManager
     {
         bool IgnoreMementoValue { get; set; }
-
-        void FixupSurrogateIdentities(List<SurrogateIdentity> identityMap);
     }
 }
