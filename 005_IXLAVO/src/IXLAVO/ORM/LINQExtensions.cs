@@ -27,7 +27,7 @@ namespace IXLAVO.ORM
 			string propertyPath;
 			if (TryParsePathFromExpression(path.Body, out propertyPath) && propertyPath != null)
 			{
-				((ORMQueryProvider)source.Provider).QueryDescription.AddTypeSegments(propertyPath);
+				((ORMQueryProvider)source.Provider).QueryDescription.AddProjectedColumn(propertyPath);
 				return source;
 			}
 			// Thrown when the path is not a member chain, for example a method call other than

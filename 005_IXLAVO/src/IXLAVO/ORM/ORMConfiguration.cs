@@ -101,7 +101,7 @@ namespace IXLAVO.ORM
 		{
 			// The property must be mapped as a ProjectedColumnMapping2; any other mapping kind
 			// gives null from the cast and the next line throws.
-			ProjectedColumnMapping2 oppi = this.mapping.GetEntityMapping(type).GetMappedProperty(sPropertyName) as ProjectedColumnMapping2;
+			ProjectedColumnMapping2 oppi = this.mapping.GetEntityMapping(type).GetProperty(sPropertyName) as ProjectedColumnMapping2;
 			oppi.ExcludeFromSelectResultSet = true;
 		}
 	}

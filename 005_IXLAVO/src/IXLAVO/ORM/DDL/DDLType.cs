@@ -13,7 +13,7 @@ namespace IXLAVO.ORM.DDL
     {
         #region Constructors
 
-        public DDLType(DbType dbType, int length, int precission)
+        public DDLType(DbType dbType, int length = 0, int precission = 0)
         {
             DbType = dbType;
             FieldLength = length;

@@ -27,7 +27,7 @@ namespace IXLAVO.ORM.Engine
 
         #region Members
 
-        static readonly ConcurrentDictionary<(Type, string), (EntityMapping, PropertyMapping)> _propCache = new ConcurrentDictionary<(Type, string), (EntityMapping, PropertyMapping)>();
+        static readonly ConcurrentDictionary<(Type, string), (EntityMapping Entity, PropertyMapping Prop)> _propCache = new ConcurrentDictionary<(Type, string), (EntityMapping, PropertyMapping)>();
 
         private readonly MappingManager _mappingManager;
         private int _aliasCounter;

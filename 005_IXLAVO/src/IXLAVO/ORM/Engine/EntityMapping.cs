@@ -206,7 +206,7 @@ public class EntityMapping
        
       // Only the first primary key property found is mapped; the parent's key is passed so derived
       // keys can line up with it.
-      PrimaryKey = _mappingManager.DriverConfig.Helper.GetEntityMappingFactory().CreatePrimaryKeyMapping(this, _ormTypeInfo.GetPropertyInfo(props[0].Name), parentKey);
+      PrimaryKey = _mappingManager.DriverConfig.Helper.GetEntityMapper().CreatePrimaryKeyMapping(this, _ormTypeInfo.GetPropertyInfo(props[0].Name), parentKey);
       _propertyMappings.Add(PrimaryKey.PropertyName, PrimaryKey);
    }
 
@@ -780,7 +780,7 @@ public class EntityMapping
 
    internal PropertyMapping CreatePropertyMapping(EntityMapping entityMapping, ORMPropertyInfo propertyInfo)
    {
-      var factory = _mappingManager.DriverConfig.Helper.GetEntityMappingFactory();
+      var factory = _mappingManager.DriverConfig.Helper.GetEntityMapper();
 
       IXLAVO.ORM.Mapping.PropertyMappingAttribute[] propertyMappingAttributes = (IXLAVO.ORM.Mapping.PropertyMappingAttribute[])Attribute.GetCustomAttributes(propertyInfo.PropertyInfo, typeof(IXLAVO.ORM.Mapping.PropertyMappingAttribute), true);
 

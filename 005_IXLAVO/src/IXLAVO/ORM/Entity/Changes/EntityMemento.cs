@@ -48,7 +48,7 @@ namespace IXLAVO.ORM.Entity.Changes
 
         internal void StoreTrackedProperties(IChangeTrackable entity)
         {
-            PropertyInfo[] properties
+            var properties
                 = ReflectionHelper.GetNonHiddenPropertyInfos(entity.GetType(), BindingFlags.Instance | BindingFlags.Public);
             foreach (PropertyInfo p in properties)
             {

@@ -43,7 +43,7 @@ namespace IXLAVO.ORM.Entity.Changes
             // property values.
             m_changeTracker.CreateMemento(this);
             m_changeTracker.UpdateMemento(this);
-            PropertyInfo[] properties = IXLAVO.Util.ReflectionHelper.GetNonHiddenPropertyInfos(
+            var properties = IXLAVO.Util.ReflectionHelper.GetNonHiddenPropertyInfos(
                 GetType(),
                 BindingFlags.Instance | BindingFlags.Public );
             foreach (PropertyInfo p in properties)
