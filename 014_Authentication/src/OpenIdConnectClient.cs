@@ -498,6 +498,11 @@ namespace Authentication
 			Register
 		}
 
+		/// <summary>What a login flow starts from: credentials or an authorization request.</summary>
+		public abstract class ValidationContext
+		{
+		}
+
 		public interface ILoginResponse
 		{
 			string Username { get; set; }
