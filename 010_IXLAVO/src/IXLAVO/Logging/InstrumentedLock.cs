@@ -1,4 +1,3 @@
-using IXLAVO.Log;
 using IXLAVO.Util;
 using Microsoft.Extensions.Logging;
 using System;

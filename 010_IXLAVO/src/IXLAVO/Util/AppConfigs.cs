@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using JetBrains.Annotations;
 
 namespace IXLAVO.Util;
 

@@ -1,6 +1,5 @@
 using System.Numerics;
 using System.Security.Cryptography;
-using M =IXLAVO.Util.MathLib;
 
 namespace IXLAVO.Util
 {

@@ -71,6 +71,12 @@ namespace IXLAVO.Util
             return baseList.Remove(item);
         }
 
+        public void CopyTo(T2[] array, int arrayIndex)
+        {
+            foreach (T2 item in this)
+                array[arrayIndex++] = item;
+        }
+
         public IEnumerator<T2> GetEnumerator()
         {
             // The enumerator casts lazily, so a wrong-typed element fails only when reached.

@@ -63,5 +63,10 @@ namespace IXLAVO.Util
         {
             return this.queue.Count();
         }
+
+        public void Dispose()
+        {
+            ((IDisposable)this.queue).Dispose();
+        }
     }
 }

@@ -1,52 +1,6 @@
 using System;
 namespace IXLAVO.Util.CompactSerializer
 {
-    /// <summary>
-    /// Each token fits in one byte. Scalar tokens run from 1 to 18. Each typed array token is 128
-    /// plus its element token, so INT32 (5) gives ARRAY_INT32 (133). 255 marks an array of
-    /// arbitrary objects.
-    /// </summary>
-    public enum PayloadType
-    {
-        OBJECT_SUBCLASS = 1,
-        BOOLEAN = 2,
-        SBYTE = 3,
-        INT16 = 4,
-        INT32 = 5,
-        INT64 = 6,
-        BYTE = 7,
-        UINT16 = 8,
-        UINT32 = 9,
-        UINT64 = 10,
-        SINGLE = 11,
-        DOUBLE = 12,
-        DECIMAL = 13,
-        CHAR = 14,
-        STRING = 15,
-        DATETIME = 16,
-        GUID = 17,
-        DICTIONARY = 18,
-        ARRAY = 128,
-        ARRAY_BOOLEAN = 130,
-        ARRAY_SBYTE = 131,
-        ARRAY_INT16 = 132,
-        ARRAY_INT32 = 133,
-        ARRAY_INT64 = 134,
-        ARRAY_BYTE = 135,
-        ARRAY_UINT16 = 136,
-        ARRAY_UINT32 = 137,
-        ARRAY_UINT64 = 138,
-        ARRAY_SINGLE = 139,
-        ARRAY_DOUBLE = 140,
-        ARRAY_DECIMAL = 141,
-        ARRAY_CHAR = 142,
-        ARRAY_STRING = 143,
-        ARRAY_DATETIME = 144,
-        ARRAY_GUID = 145,
-        ARRAY_OBJECTS = 255
-    }
-
-
     public static class PayloadTypeConverter
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System;
-using IXLAVO.Util.Linq;
 using IXLAVO.Logging;
 using System.Globalization;
 using System.IO;
