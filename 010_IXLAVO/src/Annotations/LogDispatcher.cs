@@ -74,7 +74,7 @@ namespace Annotations
 			}
 			// Unknown levels report disabled instead of throwing, unlike Write and
 			// SetLevelEnabled.
-			return _writers[level].IsEnabled;
+			return _writers[level].Enabled;
 		}
 
 		private void ProcessQueue()

@@ -36,6 +36,16 @@ namespace Utilities
     }
 }
 
+namespace IXLAVO.Util.CompactSerializer
+{
+    /// <summary>
+    /// Hidden-string reader of the serializer files: the assembly's one reader, Annotations.Strings.
+    /// </summary>
+    internal class StringTable : Annotations.Strings
+    {
+    }
+}
+
 namespace IXLAVO.Util
 {
     /// <summary>

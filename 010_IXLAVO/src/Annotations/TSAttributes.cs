@@ -22,7 +22,7 @@ namespace Annotations
     {
     } // TranslatedCategoryAttribute
 
-    public TranslatedCategoryAttribute(string category) : base(TranslationService.Translate(category))
+    public TranslatedCategoryAttribute(string category) : base(TS.Translate(category))
     {
     } // TranslatedCategoryAttribute
 
@@ -39,7 +39,7 @@ namespace Annotations
     {
     } // TranslatedDescriptionAttribute
 
-    public TranslatedDescriptionAttribute(string description) : base(TranslationService.Translate(description))
+    public TranslatedDescriptionAttribute(string description) : base(TS.Translate(description))
     {
     } // TranslatedDescriptionAttribute
 
@@ -59,7 +59,7 @@ namespace Annotations
     {
     } // TranslatedHtmlDescriptionAttribute
 
-    public TranslatedHtmlDescriptionAttribute(string description) : base(TranslationService.TranslateHtml(description))
+    public TranslatedHtmlDescriptionAttribute(string description) : base(TS.TranslateHtml(description))
     {
     } // TranslatedHtmlDescriptionAttribute
 
@@ -74,7 +74,7 @@ namespace Annotations
     {
     } // TranslatedDisplayNameAttribute
 
-    public TranslatedDisplayNameAttribute(string displayName) : base(TranslationService.Translate(displayName))
+    public TranslatedDisplayNameAttribute(string displayName) : base(TS.Translate(displayName))
     {
     } // TranslatedDisplayNameAttribute
 

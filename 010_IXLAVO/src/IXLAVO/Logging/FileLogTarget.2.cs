@@ -22,7 +22,7 @@ namespace IXLAVO.Logging
 
 		internal List<string> LogDirectories
 		{
-			get { return m_logThread.Directory; }
+			get { return m_logThread.FilePaths; }
 		}
 
 		/// <summary>

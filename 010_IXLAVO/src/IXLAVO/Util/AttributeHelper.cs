@@ -81,6 +81,6 @@ public static class AttributeHelper
 
         // The null check comes after the attribute lookups, and those call into entityType first,
         // so a null entityType does not reach this fallback.
-        return null == entityType ? TranslationService.Translate("(unknown)") : entityType.Name;
+        return null == entityType ? TS.Translate("(unknown)") : entityType.Name;
     }
 }

@@ -72,7 +72,7 @@ namespace IXLAVO.Util
                     return legalName;
             }
             //should have found a proper 8.3 by now.
-            throw new ArgumentException(TranslationService.TranslateFS("IXLAVO.Util.FileHelper.InvalidFileNameArgumentException", longFileName));
+            throw new ArgumentException(TS.TranslateFS("IXLAVO.Util.FileHelper.InvalidFileNameArgumentException", longFileName));
                 
            
         }

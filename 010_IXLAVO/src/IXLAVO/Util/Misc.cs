@@ -223,11 +223,11 @@ namespace IXLAVO.Util
 
 				if( Environment.Is64BitOperatingSystem )
 				{
-					sb.Append( TranslationService.Translate( " (x64)" ) );
+					sb.Append( TS.Translate( " (x64)" ) );
 				}
 				else
 				{
-					sb.Append( TranslationService.Translate( " (x86)" ) );
+					sb.Append( TS.Translate( " (x86)" ) );
 				}
 
 				return sb.ToString();
@@ -544,31 +544,31 @@ namespace IXLAVO.Util
 			{
 				if( secDiff < 60 )
 				{
-					return TranslationService.TranslateFS( "just now" );
+					return TS.TranslateFS( "just now" );
 				}
 				if( secDiff < 120 )
 				{
-					return TranslationService.TranslateFS( "a minute ago" );
+					return TS.TranslateFS( "a minute ago" );
 				}
 				if( secDiff < 3600 )
 				{
-					return TranslationService.TranslateFS( "{0} minutes ago", Math.Floor( secDiff / 60d ) );
+					return TS.TranslateFS( "{0} minutes ago", Math.Floor( secDiff / 60d ) );
 				}
 				if( secDiff < 7200 )
 				{
-					return TranslationService.TranslateFS( "an hour ago" );
+					return TS.TranslateFS( "an hour ago" );
 				}
-				return TranslationService.TranslateFS( "{0} hours ago", Math.Floor( secDiff / 3600d ) );
+				return TS.TranslateFS( "{0} hours ago", Math.Floor( secDiff / 3600d ) );
 			}
 
-			if( dayDiff == 1 ) return TranslationService.TranslateFS( "yesterday" );
-			if( dayDiff < 7 ) return TranslationService.TranslateFS( "{0} days ago", dayDiff );
+			if( dayDiff == 1 ) return TS.TranslateFS( "yesterday" );
+			if( dayDiff < 7 ) return TS.TranslateFS( "{0} days ago", dayDiff );
 			// From 7 to 59 days the count is rounded up to whole weeks. Example: 8 days gives "2
 			// weeks ago".
-			if( dayDiff < 60 ) return TranslationService.TranslateFS( "{0} weeks ago", Math.Ceiling( dayDiff / 7d ) );
+			if( dayDiff < 60 ) return TS.TranslateFS( "{0} weeks ago", Math.Ceiling( dayDiff / 7d ) );
 			// A month is approximated as 30.4 days and rounded up. Example: 61 days gives "3
 			// months ago".
-			return TranslationService.TranslateFS( "{0} months ago", Math.Ceiling( dayDiff / 30.4 ) );
+			return TS.TranslateFS( "{0} months ago", Math.Ceiling( dayDiff / 30.4 ) );
 		}
 
 		public static string GetPrettyDate( DateTime utcDt, DateTime dt, int? timeZone )
@@ -597,27 +597,27 @@ namespace IXLAVO.Util
 			{
 				if( secDiff < 60 )
 				{
-					return TranslationService.TranslateFS( "just now" );
+					return TS.TranslateFS( "just now" );
 				}
 				if( secDiff < 120 )
 				{
-					return TranslationService.TranslateFS( "a minute ago" );
+					return TS.TranslateFS( "a minute ago" );
 				}
 				if( secDiff < 3600 )
 				{
-					return TranslationService.TranslateFS( "{0} minutes ago", Math.Floor( secDiff / 60d ) );
+					return TS.TranslateFS( "{0} minutes ago", Math.Floor( secDiff / 60d ) );
 				}
 				if( secDiff < 7200 )
 				{
-					return TranslationService.TranslateFS( "an hour ago" );
+					return TS.TranslateFS( "an hour ago" );
 				}
-				return TranslationService.TranslateFS( "{0} hours ago", Math.Floor( secDiff / 3600d ) );
+				return TS.TranslateFS( "{0} hours ago", Math.Floor( secDiff / 3600d ) );
 			}
 
-			if( dayDiff == 1 ) return TranslationService.TranslateFS( "yesterday" );
-			if( dayDiff < 7 ) return TranslationService.TranslateFS( "{0} days ago", dayDiff );
-			if( dayDiff < 60 ) return TranslationService.TranslateFS( "{0} weeks ago", Math.Ceiling( dayDiff / 7d ) );
-			return TranslationService.TranslateFS( "{0} months ago", Math.Ceiling( dayDiff / 30.4 ) );
+			if( dayDiff == 1 ) return TS.TranslateFS( "yesterday" );
+			if( dayDiff < 7 ) return TS.TranslateFS( "{0} days ago", dayDiff );
+			if( dayDiff < 60 ) return TS.TranslateFS( "{0} weeks ago", Math.Ceiling( dayDiff / 7d ) );
+			return TS.TranslateFS( "{0} months ago", Math.Ceiling( dayDiff / 30.4 ) );
 		}
 
 		/// <summary>
@@ -647,34 +647,34 @@ namespace IXLAVO.Util
 			var sb = new StringBuilder();
 			if( timeSpan.Days > 0 )
 			{
-				sb.AppendFormat( TranslationService.Translate( "{0} day(s) and " ), timeSpan.Days );
+				sb.AppendFormat( TS.Translate( "{0} day(s) and " ), timeSpan.Days );
 			}
 			// TotalHours is used instead of Hours, so a span of exactly one day still prints
 			// "00:".
 			if( timeSpan.TotalHours >= 1 )
 			{
-				sb.AppendFormat( TranslationService.Translate( "{0:00}:" ), timeSpan.Hours );
+				sb.AppendFormat( TS.Translate( "{0:00}:" ), timeSpan.Hours );
 			}
 			if( timeSpan.TotalMinutes >= 1 )
 			{
-				sb.AppendFormat( TranslationService.Translate( "{0:00}" ), timeSpan.Minutes );
+				sb.AppendFormat( TS.Translate( "{0:00}" ), timeSpan.Minutes );
 				if( timeSpan.Seconds > 0 )
 				{
-					sb.AppendFormat( TranslationService.Translate( ":{0:00}" ), timeSpan.Seconds );
+					sb.AppendFormat( TS.Translate( ":{0:00}" ), timeSpan.Seconds );
 				}
 			}
 			else if( timeSpan.Milliseconds == 0 )
 			{
-				sb.AppendFormat( TranslationService.Translate( ":{0:00}" ), timeSpan.Seconds );
+				sb.AppendFormat( TS.Translate( ":{0:00}" ), timeSpan.Seconds );
 			}
 			else if( timeSpan.Duration() != timeSpan )
 			{
 				timeSpan = timeSpan.Negate();
-				sb.AppendFormat( "-" + TranslationService.Translate( "{0:00}.{1} seconds" ), timeSpan.Seconds, timeSpan.Milliseconds );
+				sb.AppendFormat( "-" + TS.Translate( "{0:00}.{1} seconds" ), timeSpan.Seconds, timeSpan.Milliseconds );
 			}
 			else
 			{
-				sb.AppendFormat( TranslationService.Translate( "{0:00}.{1} seconds" ), timeSpan.Seconds, timeSpan.Milliseconds );
+				sb.AppendFormat( TS.Translate( "{0:00}.{1} seconds" ), timeSpan.Seconds, timeSpan.Milliseconds );
 			}
 			return sb.ToString();
 		}

@@ -7,6 +7,10 @@ namespace IXLAVO.Util
     /// </summary>
     public class ReadLock : DisposableLock
     {
+        public ReadLock(ReaderWriterLockSlim rwLock) : base(rwLock.ExitReadLock)
+        {
+            rwLock.EnterReadLock();
+        }
     }
 
     /// <summary>
@@ -14,5 +18,9 @@ namespace IXLAVO.Util
     /// </summary>
     public class WriteLock : DisposableLock
     {
+        public WriteLock(ReaderWriterLockSlim rwLock) : base(rwLock.ExitWriteLock)
+        {
+            rwLock.EnterWriteLock();
+        }
     }
 }

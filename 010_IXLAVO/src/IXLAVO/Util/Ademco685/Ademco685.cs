@@ -162,11 +162,11 @@ namespace IXLAVO.Util.Ademco685 {
                 // decides the result.
                 bool success = Monitor.Wait(m_lkASConnection, m_txMessageTimeoutSec * 1000);
                 // check result
-                ESendResult result = (m_xmitState == EMsgXmitState.AckOK) ? ESendResult.OK : (m_xmitState == EMsgXmitState.MsgNak) ? ESendResult.NAK : ESendResult.Timeout;
+                ESendResult result = (m_xmitState == EMsgXmitState.AckOK) ? ESendResult.Ack : (m_xmitState == EMsgXmitState.MsgNak) ? ESendResult.Nak : ESendResult.Timeout;
                 // A NAK or timeout marks the link as Timeout, and the state is reset so that late
                 // ACKs are reported as unsolicited.
                 m_xmitState = EMsgXmitState.Idle;
-                if (result != ESendResult.OK)
+                if (result != ESendResult.Ack)
                     ASAgentStatus = EASConnectionState.Timeout;
 
                 return result;

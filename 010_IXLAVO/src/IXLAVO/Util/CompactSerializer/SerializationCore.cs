@@ -29,7 +29,7 @@ namespace IXLAVO.Util.CompactSerializer {
             }
 
             if (graph == null) {
-                writer.Write((byte)PayloadType.NULL_POINTER);
+                writer.Write((byte)PayloadType.NULL);
                 return;
             }
 

@@ -35,7 +35,7 @@ namespace IXLAVO.Util.ExpressionParser
         /// and tokenise into StringValueToken and OperatorToken tokens.
         /// </summary>
         public Lexer()
-            : this(new OperatorDefinitionCollection(),
+            : this(OperatorDefinitionCollection.Default,
                 new Func<string, ValueToken>(x => new StringValueToken(x)),
                 new Func<OperatorDefinition, OperatorToken>(x => new OperatorToken(x)))
         {

@@ -18,7 +18,7 @@ namespace IXLAVO.Util.FormatString
         private List<FormatToken> _tokens;
 
         public FormatStringConverter(object toFormat, string formatString)
-            : this(toFormat, formatString, TranslationService.GetCurrentTranslationLanguage().Name) { }
+            : this(toFormat, formatString, TS.GetCurrentTranslationLanguage().Name) { }
 
         private Dictionary<string, string> _tokenValues = new Dictionary<string, string>();
 

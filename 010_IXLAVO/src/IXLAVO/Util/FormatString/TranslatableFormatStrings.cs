@@ -105,7 +105,7 @@ namespace IXLAVO.Util.FormatString
             if (!str.TrimStart().StartsWith(@"<TranslatableStrings"))
             {
                 // This is an old format where you only entered a string.
-                m_fsObjects.Add(TranslationService.GetCurrentTranslationLanguage().Name, str);
+                m_fsObjects.Add(TS.GetCurrentTranslationLanguage().Name, str);
                 return;
             }
 
@@ -122,14 +122,14 @@ namespace IXLAVO.Util.FormatString
                 // We should not reach here. A previous check should take care of checking if the
                 // supplied string is serialised or not, but if we reach here treat it as an old
                 // format string.
-                m_fsObjects.Add(TranslationService.GetCurrentTranslationLanguage().Name, str);
+                m_fsObjects.Add(TS.GetCurrentTranslationLanguage().Name, str);
             }
         }
 
         public List<CultureInfo> GetLanguages()
         {
             var languages = new List<CultureInfo>();
-            var currentTranslationCulture = TranslationService.GetCurrentTranslationLanguage();
+            var currentTranslationCulture = TS.GetCurrentTranslationLanguage();
             var invariantCulture = new CultureInfo(IRCultureInfo.InvariantLanguageTwoLetterCode, false);
 
             // Add the string languages
@@ -157,7 +157,7 @@ namespace IXLAVO.Util.FormatString
             }
 
             // Add the languages supported by the translator
-            foreach (var cityLanguage in TranslationService.SupportedTranslations)
+            foreach (var cityLanguage in TS.SupportedTranslations)
             {
                 // Contains uses CultureInfo.Equals, which compares cultures by name, so a language
                 // is not listed twice.

@@ -13,7 +13,7 @@ namespace IXLAVO.Util.Translation
         {
         }
 
-        public IRDisplayNameAttribute(string displayName) : base(TranslationService.Translate(displayName))
+        public IRDisplayNameAttribute(string displayName) : base(TS.Translate(displayName))
         {
         }
     }
@@ -24,7 +24,7 @@ namespace IXLAVO.Util.Translation
         {
         }
 
-        public IRCategoryAttribute(string category) : base(TranslationService.Translate(category))
+        public IRCategoryAttribute(string category) : base(TS.Translate(category))
         {
         }
     }
@@ -35,7 +35,7 @@ namespace IXLAVO.Util.Translation
         {
         }
 
-        public IRDescriptionAttribute(string description) : base(TranslationService.Translate(description))
+        public IRDescriptionAttribute(string description) : base(TS.Translate(description))
         {
         }
     }
@@ -49,7 +49,7 @@ namespace IXLAVO.Util.Translation
         {
         }
 
-        public IRDescriptionHtmlAttribute(string description) : base(TranslationService.TranslateHtml(description))
+        public IRDescriptionHtmlAttribute(string description) : base(TS.TranslateHtml(description))
         {
         }
     }
@@ -66,8 +66,8 @@ namespace IXLAVO.Util.Translation
 
         public EntityDisplayNameAttribute(string displayName, string pluralName)
         {
-            this.DisplayName = TranslationService.Translate(displayName);
-            this.PluralName = TranslationService.Translate(pluralName);
+            this.DisplayName = TS.Translate(displayName);
+            this.PluralName = TS.Translate(pluralName);
         }
 
         public string PluralName
