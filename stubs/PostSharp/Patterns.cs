@@ -1,0 +1,29 @@
+// Stand-in for PostSharp (PostSharp.Patterns): attributes that the code places on its classes. They stay
+// plain markers here; the build step weaves only LocationInterceptionAspect.
+using System;
+using PostSharp.Extensibility;
+
+namespace PostSharp.Patterns.Diagnostics
+{
+    /// <summary>Asks for the tracing of the methods of the element it is applied to.</summary>
+    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Method | AttributeTargets.Property, AllowMultiple = true)]
+    public sealed class LogAttribute : MulticastAttribute
+    {
+    }
+
+    /// <summary>Asks for PropertyChanged notification of the property it is applied to.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
+    public sealed class NotifyPropertyChangedAttribute : Attribute
+    {
+        public bool OverrideTypePropertyHandling { get; set; }
+        public bool NotifyDescendants { get; set; }
+    }
+}
+
+namespace PostSharp.Patterns.Threading
+{
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
+    public sealed class DeclarativeSynchronizationAttribute : Attribute
+    {
+    }
+}
