@@ -11,5 +11,3 @@ namespace PostSharp.Serialization { internal static class NamespaceMarker { } }
 namespace PostSharp.Patterns.Caching { internal static class NamespaceMarker { } }
 namespace PostSharp.Patterns.Collections { internal static class NamespaceMarker { } }
 namespace PostSharp.Patterns.Contracts { internal static class NamespaceMarker { } }
-namespace PostSharp.Patterns.Model { internal static class NamespaceMarker { } }
-namespace PostSharp.Patterns.Recording { internal static class NamespaceMarker { } }

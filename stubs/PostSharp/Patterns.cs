@@ -10,13 +10,25 @@ namespace PostSharp.Patterns.Diagnostics
     public sealed class LogAttribute : MulticastAttribute
     {
     }
+}
 
-    /// <summary>Asks for PropertyChanged notification of the property it is applied to.</summary>
+namespace PostSharp.Patterns.Model
+{
+    /// <summary>Asks for PropertyChanged notification of the class or property it is applied to.</summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
     public sealed class NotifyPropertyChangedAttribute : Attribute
     {
         public bool OverrideTypePropertyHandling { get; set; }
         public bool NotifyDescendants { get; set; }
+    }
+}
+
+namespace PostSharp.Patterns.Recording
+{
+    /// <summary>Asks for undo/redo recording of the changes of the class it is applied to.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class RecordableAttribute : Attribute
+    {
     }
 }
 
