@@ -157,6 +157,7 @@ namespace PostSharp.Weaver
             loaded[compiled.GetName().Name] = compiled;
 
             var result = new List<(PropertyDefinition, TypeReference)>();
+            var warned = new HashSet<string>();
             foreach (var (property, aspectRef) in candidates)
             {
                 try
@@ -178,7 +179,10 @@ namespace PostSharp.Weaver
                 catch (Exception ex)
                 {
                     Exception inner = (ex as TargetInvocationException)?.InnerException ?? ex;
-                    Console.WriteLine("PostSharp.Weaver : warning PS0001: {0}.{1} not woven: {2}", property.DeclaringType.FullName, property.Name, inner.Message);
+                    if (warned.Add(property.DeclaringType.FullName + inner.Message))
+                    {
+                        Console.WriteLine("PostSharp.Weaver : warning PS0001: {0}.{1} not woven: {2}", property.DeclaringType.FullName, property.Name, inner.Message);
+                    }
                 }
             }
             return result;
