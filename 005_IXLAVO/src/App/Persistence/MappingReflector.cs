@@ -26,7 +26,7 @@ namespace App.Persistence
 			{
 				types.Add(ot);
 				ot = ot.BaseType;
-			} while (!ot.Equals(typeof(object)) && !ot.HasCustomAttribute<ClassMappingAttribute>(false, false));
+			} while (!ot.Equals(typeof(object)) && !AttributeHelper.HasCustomAttribute<ClassMappingAttribute>(ot, false, false));
 			types.Reverse();
 
 			//////////////////////////////////////////////////////////////////////////
@@ -101,7 +101,7 @@ namespace App.Persistence
 
 			for (Type persistByType = ormType; !persistByType.Equals(typeof(object)); persistByType = persistByType.BaseType)
 			{
-				if (persistByType.HasCustomAttribute<TableAttribute>(false, false))
+				if (AttributeHelper.HasCustomAttribute<TableAttribute>(persistByType, false, false))
 					persistBys.Add(persistByType);
 			}
 

@@ -15,7 +15,7 @@ namespace App.Persistence
 		internal OneToOneMapping(EntityMapping parent, ORMPropertyInfo propertyInfo)
 			: base(parent, propertyInfo)
 		{
-			var attribute = propertyInfo.PropertyInfo.GetFirstCustomAttribute<OneToOneAttribute>(true);
+			var attribute = AttributeHelper.GetFirstCustomAttribute<OneToOneAttribute>(propertyInfo.PropertyInfo, true);
 
 			if (attribute.CascadeDelete == CascadeType.None)
 				CascadeDelete = CascadeType.Cascade;

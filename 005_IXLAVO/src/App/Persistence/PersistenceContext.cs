@@ -82,7 +82,7 @@ namespace App.Persistence {
                     result.AcceptChanges();
                 }
                 // Progress always reports 1, even when no row was found.
-                session.RaiseQueryProgress(ProgressStatus.Finish, 1);
+                session.RaiseQueryProgress(ProgressStatus.CompletedOK, 1);
                 return result;
             }
         }
@@ -137,7 +137,7 @@ namespace App.Persistence {
                             while (reader.Read()) {
                                 IEntity entity = LoadEntityFromReader(em, reader);
                                 results.Add(entity);
-                                session.RaiseQueryProgress(ProgressStatus.Report, results.Count);
+                                session.RaiseQueryProgress(ProgressStatus.Running, results.Count);
                             }
                         }
                     } catch (Exception err) {
@@ -160,9 +160,9 @@ namespace App.Persistence {
             // row-limit warning is raised instead of Finish. A result that has exactly MaxRecords
             // rows also gets the warning.
             if (results.Count == qparams.MaxRecords) {
-                session.RaiseQueryProgress(ProgressStatus.ReportRowLimit, results.Count, TS.Translate("Result set may be incomplete"));
+                session.RaiseQueryProgress(ProgressStatus.CompletedWarning, results.Count, TS.Translate("Result set may be incomplete"));
             } else {
-                session.RaiseQueryProgress(ProgressStatus.Finish, results.Count);
+                session.RaiseQueryProgress(ProgressStatus.CompletedOK, results.Count);
             }
         }
         internal int GetCount(QParams qparams) {
@@ -175,7 +175,7 @@ namespace App.Persistence {
                                 // COUNT(*) is read through its alias. With no row at all the
                                 // method falls through and returns 0.
                                 int count = reader.GetInt32(reader.GetOrdinal(EntityCountColumn));
-                                session.RaiseQueryProgress(ProgressStatus.Finish, count);
+                                session.RaiseQueryProgress(ProgressStatus.CompletedOK, count);
                                 return count;
                             }
                         }
@@ -195,7 +195,7 @@ namespace App.Persistence {
                         using(IDataReader reader = cmd.ExecuteReader()) {
                             while (reader.Read()) {
                                 results.Add(reader.GetValue(reader.GetOrdinal(EntityIDColumn)));
-                                session.RaiseQueryProgress(ProgressStatus.Report, results.Count);
+                                session.RaiseQueryProgress(ProgressStatus.Running, results.Count);
                             }
                         }
                     } catch (Exception err) {
@@ -205,9 +205,9 @@ namespace App.Persistence {
                 }
             }
             if (results.Count == qparams.MaxRecords) {
-                session.RaiseQueryProgress(ProgressStatus.ReportRowLimit, results.Count, TS.Translate("Result set may be incomplete"));
+                session.RaiseQueryProgress(ProgressStatus.CompletedWarning, results.Count, TS.Translate("Result set may be incomplete"));
             } else {
-                session.RaiseQueryProgress(ProgressStatus.Finish, results.Count);
+                session.RaiseQueryProgress(ProgressStatus.CompletedOK, results.Count);
             }
         }
         internal void GetProjection(string[] projection, QParams qparams, IList results) {
@@ -221,7 +221,7 @@ namespace App.Persistence {
                                     // A single-column projection adds bare values. Several columns
                                     // add an object[] per row, in projection order.
                                     results.Add(reader.GetValue(reader.GetOrdinal(ProjectionAlias + "_1")));
-                                    session.RaiseQueryProgress(ProgressStatus.Report, results.Count);
+                                    session.RaiseQueryProgress(ProgressStatus.Running, results.Count);
                                 } else {
                                     object[] result = new object[projection.Length];
                                     int i = 0;
@@ -233,7 +233,7 @@ namespace App.Persistence {
                                         result[i++] = reader.GetValue(reader.GetOrdinal(ProjectionAlias + "_" + (i)));
                                     }
                                     results.Add(result);
-                                    session.RaiseQueryProgress(ProgressStatus.Report, results.Count);
+                                    session.RaiseQueryProgress(ProgressStatus.Running, results.Count);
                                 }
                             }
                         }
@@ -244,9 +244,9 @@ namespace App.Persistence {
                 }
             }
             if (results.Count == qparams.MaxRecords) {
-                session.RaiseQueryProgress(ProgressStatus.ReportRowLimit, results.Count, TS.Translate("Result set may be incomplete"));
+                session.RaiseQueryProgress(ProgressStatus.CompletedWarning, results.Count, TS.Translate("Result set may be incomplete"));
             } else {
-                session.RaiseQueryProgress(ProgressStatus.Finish, results.Count);
+                session.RaiseQueryProgress(ProgressStatus.CompletedOK, results.Count);
             }
         }
         internal void GetGrouping(QueryColumn[] projection, QParams qparams, IList results) {
@@ -267,7 +267,7 @@ namespace App.Persistence {
                                     rowResult[prop.Alias] = reader.GetValue(reader.GetOrdinal(prop.Alias));
                                 }
                                 results.Add(rowResult);
-                                session.RaiseQueryProgress(ProgressStatus.Report, results.Count);
+                                session.RaiseQueryProgress(ProgressStatus.Running, results.Count);
                             }
                         }
                     } catch (Exception err) {
@@ -277,9 +277,9 @@ namespace App.Persistence {
                 }
             }
             if (results.Count == qparams.MaxRecords) {
-                session.RaiseQueryProgress(ProgressStatus.ReportRowLimit, results.Count, TS.Translate("Result set may be incomplete"));
+                session.RaiseQueryProgress(ProgressStatus.CompletedWarning, results.Count, TS.Translate("Result set may be incomplete"));
             } else {
-                session.RaiseQueryProgress(ProgressStatus.Finish, results.Count);
+                session.RaiseQueryProgress(ProgressStatus.CompletedOK, results.Count);
             }
         }
         /// <summary>

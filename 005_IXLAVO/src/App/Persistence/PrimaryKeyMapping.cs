@@ -26,7 +26,7 @@ namespace App.Persistence
 		public PrimaryKeyMapping(EntityMapping parent, ORMPropertyInfo propertyInfo)
 			: base(parent, propertyInfo)
 		{
-			var pkAttribute = propertyInfo.PropertyInfo.GetFirstCustomAttribute<PrimaryKeyAttribute>(true);
+			var pkAttribute = AttributeHelper.GetFirstCustomAttribute<PrimaryKeyAttribute>(propertyInfo.PropertyInfo, true);
 
 			string columnName = pkAttribute.ColumnName;
 

@@ -19,7 +19,7 @@ namespace App.Persistence
 		public ProjectedColumnMapping2(EntityMapping parent, ORMPropertyInfo propertyInfo)
 			: base(parent, propertyInfo)
 		{
-			var pcAttribute = propertyInfo.PropertyInfo.GetFirstCustomAttribute<ProjectedColumnAttribute>(true);
+			var pcAttribute = AttributeHelper.GetFirstCustomAttribute<ProjectedColumnAttribute>(propertyInfo.PropertyInfo, true);
 
 			rawSql = pcAttribute.RawSQL;
 			ExcludeFromSelectResultSet = pcAttribute.NotInSelect;
@@ -32,8 +32,8 @@ namespace App.Persistence
 			projectedColumn.m_AliasToUse = TableName + "_" + pcAttribute.Alias;
 
 			ColumnType = new TypeMapping(base.PropertyType, true);
-			ColumnType.IsRowVersion = propertyInfo.PropertyInfo.HasCustomAttribute<RowVersionAttribute>(true);
-			LoadWithStub = propertyInfo.PropertyInfo.HasCustomAttribute<LoadWithStubAttribute>(true);
+			ColumnType.IsRowVersion = AttributeHelper.HasCustomAttribute<RowVersionAttribute>(propertyInfo.PropertyInfo, true);
+			LoadWithStub = AttributeHelper.HasCustomAttribute<LoadWithStubAttribute>(propertyInfo.PropertyInfo, true);
 		}
 
 		public override Column Column

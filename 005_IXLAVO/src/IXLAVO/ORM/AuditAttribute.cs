@@ -27,7 +27,7 @@ namespace IXLAVO.ORM
 		// Returns true if the type can be audited.
 		public static bool IsAudited(Type type)
 		{
-			AuditAttribute auditAttribute = s_mapIsAudited.GetOrAdd(type, t => t.GetFirstCustomAttribute<AuditAttribute>(true));
+			AuditAttribute auditAttribute = s_mapIsAudited.GetOrAdd(type, t => AttributeHelper.GetFirstCustomAttribute<AuditAttribute>(t, true));
 			
 			// A type with no attribute counts as not audited.
 			return auditAttribute != null && auditAttribute.Enabled;
@@ -36,7 +36,7 @@ namespace IXLAVO.ORM
 		// Returns true if the type carries an audit attribute.
 		public static bool HasAuditAttribute(Type type)
 		{
-			AuditAttribute auditAttribute = s_mapIsAudited.GetOrAdd(type, t => t.GetFirstCustomAttribute<AuditAttribute>(true));
+			AuditAttribute auditAttribute = s_mapIsAudited.GetOrAdd(type, t => AttributeHelper.GetFirstCustomAttribute<AuditAttribute>(t, true));
 			
 			return auditAttribute != null;
 		}

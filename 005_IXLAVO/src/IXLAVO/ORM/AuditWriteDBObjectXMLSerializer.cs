@@ -19,7 +19,7 @@ namespace IXLAVO.ORM
 
 		protected override bool ShouldSerializeProperty(DBObject dbObject, PropertyInfo property, ref bool isReference)
 		{
-			AuditAttribute auditAttribute = property.GetFirstCustomAttribute<AuditAttribute>(false);
+			AuditAttribute auditAttribute = AttributeHelper.GetFirstCustomAttribute<AuditAttribute>(property, false);
 
 			// Only an explicit Enabled = false excludes the property, and without the attribute
 			// the base class decides.
@@ -43,12 +43,12 @@ namespace IXLAVO.ORM
 		protected override bool ShouldSerializePropertyChange(EntityChange entityChange, IXLAVO.ORM.Entity.PropertyValue propertyValue)
 		{
 			ORMPropertyInfo propertyInfo = ORMTypeInfo.Get(entityChange.EntityTypeName).GetPropertyInfo(propertyValue.PropertyName);
-			AuditAttribute auditAttribute = propertyInfo.PropertyInfo.GetFirstCustomAttribute<AuditAttribute>(false);
+			AuditAttribute auditAttribute = AttributeHelper.GetFirstCustomAttribute<AuditAttribute>(propertyInfo.PropertyInfo, false);
 
 			// When the property carries no attribute, a marking on its declared type applies
 			// instead.
 			if(auditAttribute == null)
-				auditAttribute = propertyInfo.PropertyInfo.PropertyType.GetFirstCustomAttribute<AuditAttribute>(false);
+				auditAttribute = AttributeHelper.GetFirstCustomAttribute<AuditAttribute>(propertyInfo.PropertyInfo.PropertyType, false);
 
 			if(auditAttribute != null && !auditAttribute.Enabled)
 				return false;

@@ -41,7 +41,7 @@ namespace IXLAVO.ORM.Driver
 
 		protected void RunUpdateStatmentBatch(IDbCommand dbCommand, UpdateStatement lastStatment, List<Entity.Changes.SurrogateIdentity> retVal)
 		{
-			using (var wath = new Util.SqDebuglWatcher(dbCommand, "Update"))
+			using (var wath = new IXLAVO.Util.SqDebuglWatcher(dbCommand, "Update"))
 			{
 
  				try

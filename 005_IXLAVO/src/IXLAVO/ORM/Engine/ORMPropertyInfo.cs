@@ -39,7 +39,7 @@ namespace IXLAVO.ORM.Engine
 
 			// Properties without an association attribute keep the defaults: not keyed, not
 			// cascade-delete, relation type None.
-			var associationAttribute = propertyInfo.GetFirstCustomAttribute<AssociationAttribute>(true);
+			var associationAttribute = AttributeHelper.GetFirstCustomAttribute<AssociationAttribute>(propertyInfo, true);
 			if (associationAttribute != null)
 			{
 				RelationType = associationAttribute.RelationType;
@@ -54,10 +54,10 @@ namespace IXLAVO.ORM.Engine
 			CollectionType = GetCollectionTypeFromPropertyType(propertyInfo.PropertyType);
 			TargetType = GetTargetTypeFromPropertyType(propertyInfo.PropertyType);
 
-			IsComposition = propertyInfo.HasCustomAttribute<CompositionAttribute>(false);
-			IsPrimaryKey  = propertyInfo.HasCustomAttribute<PrimaryKeyAttribute>(false);
-			IsLoadOnly    = propertyInfo.HasCustomAttribute<LoadOnlyAttribute>(false);
-			IsSaveOnly    = propertyInfo.HasCustomAttribute<SaveOnlyAttribute>(false);
+			IsComposition = AttributeHelper.HasCustomAttribute<CompositionAttribute>(propertyInfo, false);
+			IsPrimaryKey  = AttributeHelper.HasCustomAttribute<PrimaryKeyAttribute>(propertyInfo, false);
+			IsLoadOnly    = AttributeHelper.HasCustomAttribute<LoadOnlyAttribute>(propertyInfo, false);
+			IsSaveOnly    = AttributeHelper.HasCustomAttribute<SaveOnlyAttribute>(propertyInfo, false);
 		}
 
 		/// <summary>

@@ -10,7 +10,7 @@ namespace IXLAVO.ORM.Engine {
 
 	using IXLAVO.ORM.Mapping;
 
-	using Util;
+	using IXLAVO.Util;
 
 	// ------------------------------
 	public class ORMTypeInfo {

@@ -89,9 +89,9 @@ namespace IXLAVO.ORM.Entity
                 return false;
             }
 
-            return Util.AttributeHelper.HasCustomAttribute<PropertyMappingAttribute>(locationInfo.PropertyInfo, true) &&
-                !Util.AttributeHelper.HasCustomAttribute<PrimaryKeyAttribute>(locationInfo.PropertyInfo, true) &&
-                !Util.AttributeHelper.HasCustomAttribute<SaveOnlyAttribute>(locationInfo.PropertyInfo, true);
+            return IXLAVO.Util.AttributeHelper.HasCustomAttribute<PropertyMappingAttribute>(locationInfo.PropertyInfo, true) &&
+                !IXLAVO.Util.AttributeHelper.HasCustomAttribute<PrimaryKeyAttribute>(locationInfo.PropertyInfo, true) &&
+                !IXLAVO.Util.AttributeHelper.HasCustomAttribute<SaveOnlyAttribute>(locationInfo.PropertyInfo, true);
         }
 
     }

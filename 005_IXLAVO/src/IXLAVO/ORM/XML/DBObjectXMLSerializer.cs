@@ -158,7 +158,7 @@ namespace IXLAVO.ORM.XML
         {
             // XmlIgnore is honoured here and again in ShouldDeserializeProperty, so ignored
             // properties are neither written nor read.
-            if (property.HasCustomAttribute<XmlIgnoreAttribute>(false))
+            if (AttributeHelper.HasCustomAttribute<XmlIgnoreAttribute>(property, false))
                 return false;
 
             try
@@ -487,7 +487,7 @@ namespace IXLAVO.ORM.XML
             if (propInfo.IsPrimaryKey || !propInfo.PropertyInfo.CanWrite)
                 return false;
 
-            if (propInfo.PropertyInfo.HasCustomAttribute<XmlIgnoreAttribute>(false))
+            if (AttributeHelper.HasCustomAttribute<XmlIgnoreAttribute>(propInfo.PropertyInfo, false))
                 return false;
 
             return true;
