@@ -623,7 +623,7 @@ namespace IXLAVO.ORM.Engine
 
             var entity = _mappingManager.GetEntityMapping(rootType);
             if (entity.TryGetProperty(propertyName, out var prop))
-                return (_propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
+                return (result = _propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
 
             // For an abstract root, the first derived type that declares the property is used, in
             // the order that GetDerivedTypes returns.
@@ -637,7 +637,7 @@ namespace IXLAVO.ORM.Engine
                         break;
                 }
             }
-            return (_propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
+            return (result = _propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
         }
 
         /// <summary>

@@ -319,10 +319,10 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
 
             script.Add(sb.ToString());
 
-            // A separate primary key constraint is emitted only for DBSequentialIdentifier keys.
-            // The key column itself is always NOT NULL, via GetDDLColumnDefinition.
-            if (table.PrimaryKey != null
-                && table.PrimaryKey.IdentityGenerator == IdentityGeneratorType.DBSequentialIdentifier)
+            // The key constraint follows as its own statement, as the update script and the
+            // SQL Server script do; the upsert's ON CONFLICT needs it. The key column itself is
+            // always NOT NULL, via GetDDLColumnDefinition.
+            if (table.PrimaryKey != null)
             {
                 script.Add(GenerateCreatePrimaryKeyText(table.SchemaName, table.TableName, table.PrimaryKeyColumn.ColumnName));
             }

@@ -1,0 +1,142 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Driver;
+using IXLAVO.ORM.Mapping;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// Starts the throw-away PostgreSQL server of tests/ORM/start-postgres.sh (127.0.0.1, port
+    /// ORM_PG_PORT or 55432) unless it answers already, creates a fresh database through the ORM's
+    /// driver helper and the tables of OrmWidget through its connection manager.
+    /// </summary>
+    public sealed class OrmPostgreSqlFixture : IDisposable
+    {
+        public ConnectionManager Manager { get; }
+        public DriverConfiguration Driver { get; }
+
+        public OrmPostgreSqlFixture()
+        {
+            string port = Environment.GetEnvironmentVariable("ORM_PG_PORT") ?? "55432";
+            string script = Path.Combine(SourceDir(), "start-postgres.sh");
+            using (var p = Process.Start(new ProcessStartInfo("sh", "\"" + script + "\"") { UseShellExecute = false }))
+            {
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, "start-postgres.sh failed");
+            }
+
+            string database = "ormtest_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Driver = new DriverConfiguration(DriverConfiguration.POSTGRESQL_str,
+                "Host=127.0.0.1;Port=" + port + ";Username=postgres;Password=postgres;Database=" + database);
+            Driver.Helper.EnsureDBExists();
+
+            var orm = new ORMConfiguration(Driver);
+            orm.AddTypeMapping(typeof(OrmWidget));
+            Manager = orm.CreateConnectionManager();
+            Manager.CreateSchema();
+        }
+
+        private static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string path = null)
+        {
+            return Path.GetDirectoryName(path);
+        }
+
+        public void Dispose()
+        {
+            Manager.Dispose();
+            Driver.ReleaseDriver();
+            Driver.Helper.DropDatabase(Driver.GetInitialCatalog().ToLower());
+        }
+    }
+
+    [Table]
+    public class OrmWidget : DBObject
+    {
+        [PrimaryKey]
+        public Guid ID { get; set; }
+
+        [Column]
+        public string Name { get; set; }
+
+        [Column]
+        public int Quantity { get; set; }
+    }
+
+    public class OrmPostgreSqlTests : IClassFixture<OrmPostgreSqlFixture>
+    {
+        private readonly OrmPostgreSqlFixture _db;
+
+        public OrmPostgreSqlTests(OrmPostgreSqlFixture db)
+        {
+            _db = db;
+        }
+
+        private OrmWidget SaveNew(string name, int quantity)
+        {
+            var widget = new OrmWidget { ID = Guid.NewGuid(), Name = name, Quantity = quantity };
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(widget);
+            }
+            return widget;
+        }
+
+        [Fact]
+        public void CreatedSchemaHoldsTheMappedTable()
+        {
+            Assert.True(_db.Driver.Helper.DoesTableExist("OrmWidget"));
+            Assert.Empty(_db.Manager.GetUpdateDDL());
+        }
+
+        [Fact]
+        public void SavedObjectLoadsBack()
+        {
+            var saved = SaveNew("bolt", 3);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var loaded = session.GetObject<OrmWidget>(saved.ID);
+                Assert.Equal("bolt", loaded.Name);
+                Assert.Equal(3, loaded.Quantity);
+            }
+        }
+
+        [Fact]
+        public void ChangedPropertyIsSaved()
+        {
+            var saved = SaveNew("nut", 1);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var loaded = session.GetObject<OrmWidget>(saved.ID);
+                loaded.Quantity = 7;
+                session.Save(loaded);
+            }
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                Assert.Equal(7, session.GetObject<OrmWidget>(saved.ID).Quantity);
+            }
+        }
+
+        [Fact]
+        public void QueryByCriterionFindsOnlyMatches()
+        {
+            string tag = "q" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SaveNew(tag + "-small", 2);
+            var big = SaveNew(tag + "-big", 20);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var found = session.CreateQuery<OrmWidget>()
+                    .Where(Filter.And(Filter.Like("Name", tag + "%"), Filter.Greater("Quantity", 10)))
+                    .List();
+                Assert.Equal(new[] { big.ID }, found.Select(w => w.ID).ToArray());
+            }
+        }
+    }
+}
