@@ -138,5 +138,27 @@ namespace Security.Tests
                 Assert.Equal(new[] { big.ID }, found.Select(w => w.ID).ToArray());
             }
         }
+        [Fact]
+        public void BroadcastMessageReachesAStartedReceiver()
+        {
+            IMessagingServices messaging = _db.Manager.MessagingServices;
+            var received = new System.Collections.Concurrent.BlockingCollection<Message>();
+            messaging.MessageReceived += (sender, e) => received.Add(e.Message);
+            messaging.Start();
+            try
+            {
+                messaging.BroadcastMessage(new DataChangedMessage(ChangeType.Update, typeof(OrmWidget).FullName, 42));
+
+                Assert.True(received.TryTake(out Message first, TimeSpan.FromSeconds(20)));
+                var message = Assert.IsType<DataChangedMessage>(first);
+                Assert.Equal(ChangeType.Update, message.ChangeType);
+                Assert.Equal(typeof(OrmWidget).FullName, message.TypeName);
+            }
+            finally
+            {
+                messaging.Stop();
+            }
+        }
+
     }
 }

@@ -247,7 +247,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL.Messaging
             //load the database schema
             string sql = null;
             using (StreamReader sr = new StreamReader(
-                     this.GetType().Assembly.GetManifestResourceStream("IXLAVO.ORM.Driver.MSSQL.Messaging.ServiceBrokerSetup.sql")))
+                     this.GetType().Assembly.GetManifestResourceStream("IXLAVO.ORM.Driver.PostgreSQL.Messaging.ServiceBrokerSetup.sql")))
             {
                 sql = sr.ReadToEnd();
             }
