@@ -1,6 +1,8 @@
 -- Setup of the PostgreSQL message transport used by ServiceBrokerMessaging: each running instance holds one
 -- conversation; a broadcast copies the message to every live conversation; a receive waits for messages of its
--- conversation and keeps it alive; conversations that nobody receives on expire and are cleaned up.
+-- conversation and keeps it alive; stopped conversations and those that nobody receives on expire and are
+-- cleaned up. A receive on a conversation that was cleaned up raises the error after which the instance starts a
+-- new one.
 CREATE SCHEMA IF NOT EXISTS mlg
 GO
 CREATE TABLE IF NOT EXISTS mlg.conversation
@@ -26,7 +28,7 @@ END
 $$ LANGUAGE plpgsql
 GO
 CREATE OR REPLACE FUNCTION mlg.StopConversation("conversationID" UUID) RETURNS VOID AS $$
-    DELETE FROM mlg.conversation c WHERE c.conversation_id = $1;
+    UPDATE mlg.conversation c SET expires_at = '-infinity' WHERE c.conversation_id = $1;
 $$ LANGUAGE sql
 GO
 CREATE OR REPLACE FUNCTION mlg.BroadcastMessage(message BYTEA) RETURNS VOID AS $$
@@ -35,15 +37,20 @@ CREATE OR REPLACE FUNCTION mlg.BroadcastMessage(message BYTEA) RETURNS VOID AS $
 $$ LANGUAGE sql
 GO
 -- Waits up to "timeOut" milliseconds for messages of the conversation and returns (and removes) them, then keeps
--- the conversation alive for its time to live; returns at once, empty, when the conversation no longer exists.
+-- the conversation alive for its time to live; returns at once, empty, when the conversation has been stopped.
 CREATE OR REPLACE FUNCTION mlg.ReceiveMessages("conversationID" UUID, "timeOut" INTEGER)
     RETURNS TABLE (message_sequence_number BIGINT, conversation_id UUID, message_body BYTEA) AS $$
 #variable_conflict use_column
 DECLARE
     give_up TIMESTAMPTZ := clock_timestamp() + make_interval(secs => "timeOut" / 1000.0);
+    expires TIMESTAMPTZ;
 BEGIN
     LOOP
-        IF NOT EXISTS (SELECT 1 FROM mlg.conversation c WHERE c.conversation_id = "conversationID") THEN
+        SELECT c.expires_at INTO expires FROM mlg.conversation c WHERE c.conversation_id = "conversationID";
+        IF NOT FOUND THEN
+            RAISE EXCEPTION 'The conversation handle used by your connection has been closed or disposed. Create a new conversation';
+        END IF;
+        IF expires = '-infinity' THEN
             RETURN;
         END IF;
         RETURN QUERY
@@ -54,7 +61,7 @@ BEGIN
         PERFORM pg_sleep(0.1);
     END LOOP;
     UPDATE mlg.conversation c SET expires_at = clock_timestamp() + make_interval(secs => c.time_to_live_sec)
-        WHERE c.conversation_id = "conversationID";
+        WHERE c.conversation_id = "conversationID" AND c.expires_at <> '-infinity';
 END
 $$ LANGUAGE plpgsql
 GO
