@@ -1,4 +1,3 @@
-using DebuggerDetection;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.ORM;
 
@@ -10,7 +9,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server
     public interface IRootServiceProvider
     {
         SkycommandshipServiceSettings ServiceSettings { get; }
-        ServiceData GetServiceData();
+        SkycommandshipServiceData GetServiceData();
         ISessionProvider GetDBManager();
 
         /// <summary>

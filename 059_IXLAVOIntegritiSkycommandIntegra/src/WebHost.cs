@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server
         }
 
 
-        public void Initialize(IRootServiceProvider serviceProvider)
+        public void SettingsConfiguration(IRootServiceProvider serviceProvider)
         {
             this.serviceProvider = serviceProvider;
         }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Controllers;
@@ -90,17 +91,19 @@ namespace Microsoft.Web.Http
         const string ActionsKey = "actions";
         const string SubRoutesKey = "MS_SubRoutes";
 
-        internal static bool Accepts(HttpActionDescriptor action, ApiVersion version, ApiVersioningOptions options)
+        /// <summary>0: the action does not serve the version; 1: it serves it through its controller; 2: it is mapped to it.</summary>
+        internal static int Serves(HttpActionDescriptor action, ApiVersion version, ApiVersioningOptions options)
         {
             var controller = action.ControllerDescriptor;
             if (version == null || controller.GetCustomAttributes<ApiVersionNeutralAttribute>().Any())
-                return true;
-            var declared = action.GetCustomAttributes<MapToApiVersionAttribute>().Select(a => a.Version).ToList();
-            if (declared.Count == 0)
-                declared = controller.ControllerType.GetCustomAttributes(typeof(ApiVersionAttribute), false).Cast<ApiVersionAttribute>().Select(a => a.Version).ToList();
+                return 1;
+            var mapped = action.GetCustomAttributes<MapToApiVersionAttribute>().Select(a => a.Version).ToList();
+            if (mapped.Count > 0)
+                return mapped.Contains(version) ? 2 : 0;
+            var declared = controller.ControllerType.GetCustomAttributes(typeof(ApiVersionAttribute), false).Cast<ApiVersionAttribute>().Select(a => a.Version).ToList();
             if (declared.Count == 0)
                 declared.Add(options.DefaultApiVersion);
-            return declared.Contains(version);
+            return declared.Contains(version) ? 1 : 0;
         }
 
         /// <summary>The request's route data with only the attribute routes whose actions serve the requested version.</summary>
@@ -110,13 +113,20 @@ namespace Microsoft.Web.Http
             if (subRoutes == null)
                 return routeData;
             var version = request.GetRequestedApiVersion();
+            var candidates = subRoutes.Select(r => r.Route.DataTokens != null && r.Route.DataTokens.TryGetValue(ActionsKey, out var tokens)
+                                                   ? ((IEnumerable<HttpActionDescriptor>)tokens).ToArray() : null).ToList();
+            var served = candidates.Where(a => a != null).SelectMany(a => a).Distinct().ToDictionary(a => a, a => Serves(a, version, options));
+            if (served.Count > 0 && served.Values.All(v => v == 0))
+                throw new HttpResponseException(request.CreateErrorResponse(HttpStatusCode.BadRequest, "The API version " + version + " is not supported here."));
+            // An action mapped to the version wins over those that serve it only through their controller.
+            int best = served.Count > 0 ? served.Values.Max() : 0;
             var kept = new List<IHttpRouteData>();
             bool changed = false;
-            foreach (var subRoute in subRoutes)
+            for (int i = 0; i < subRoutes.Count; i++)
             {
-                object tokens = null;
-                var actions = subRoute.Route.DataTokens != null && subRoute.Route.DataTokens.TryGetValue(ActionsKey, out tokens) ? ((IEnumerable<HttpActionDescriptor>)tokens).ToArray() : null;
-                var matching = actions?.Where(a => Accepts(a, version, options)).ToArray();
+                var subRoute = subRoutes[i];
+                var actions = candidates[i];
+                var matching = actions?.Where(a => served[a] == best).ToArray();
                 if (actions == null || matching.Length == actions.Length)
                 {
                     kept.Add(subRoute);

@@ -4,17 +4,26 @@ using System.Net.Http.Formatting;
 using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Http.Controllers;
-using DebuggerDetection;
+using System.Web.Http.Dispatcher;
+using System.Web.Http.Routing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
+using Microsoft.IdentityModel.Tokens;
 using Microsoft.Owin;
+using Microsoft.Owin.Security.Jwt;
 using Microsoft.Owin.Security.OAuth;
 using Microsoft.Web.Http;
+using Microsoft.Web.Http.Routing;
 using Microsoft.Web.Http.Versioning;
+using Owin;
 using Newtonsoft.Json;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Controllers;
+using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.DI;
+using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Middlewares;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services;
+using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils;
 
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.App_Start
 {
@@ -83,6 +92,46 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.App_Start
         public Startup(IRootServiceProvider rootServiceProvider)
         {
             this.rootServiceProvider = rootServiceProvider;
+        }
+
+        /// <summary>
+        /// Builds the pipeline that WebHost.Start serves: traffic log, client lock, the root text,
+        /// bearer tokens, then Web API with this assembly's controllers.
+        /// </summary>
+        public void Configuration(IAppBuilder app)
+        {
+            var config = new HttpConfiguration();
+            var serviceProvider = ConfigureServices(new ServiceCollection());
+            config.DependencyResolver = new SimpleDependencyResolver(serviceProvider);
+
+            ConfigureDefaultJsonSerializer(config);
+            ConfigureDefaultApiVersioning(config);
+            config.AddApiVersioning(ApplyDefaultApiVersion);
+            config.Services.Replace(typeof(IHttpControllerSelector), new CustomControllerSelector(config));
+            config.Services.Replace(typeof(IHttpActionSelector), new CustomActionSelector());
+            config.MapHttpAttributeRoutes(new DefaultInlineConstraintResolver { ConstraintMap = { ["apiVersion"] = typeof(ApiVersionRouteConstraint) } });
+            config.EnsureInitialized();
+
+            var settings = rootServiceProvider.ServiceSettings;
+            var jwtConfig = serviceProvider.GetRequiredService<IOptions<SimpleJwtServiceConfig>>().Value;
+
+            app.Use<TrafficLogger>();
+            app.Use<IncomingClientAgentLock>(settings.AllowRequestsFromNonLoopbackAddress, settings.EnableXClientAgentKeyCheck, rootServiceProvider.GetServiceData()?.ClientAgentSecret);
+            app.Use(WriteApiVersionResponse);
+            app.UseOAuthBearerAuthentication(new OAuthBearerAuthenticationOptions
+            {
+                AccessTokenFormat = new JwtFormat(new TokenValidationParameters
+                {
+                    ValidIssuer = jwtConfig.TokenIssuer,
+                    ValidAudience = jwtConfig.TokenAudience,
+                    IssuerSigningKey = new SymmetricSecurityKey(jwtConfig.SigningKey),
+                })
+                {
+                    TokenHandler = new CustomJwtTokenHandler(serviceProvider.GetRequiredService<IJwtBlacklistService>()),
+                },
+                Provider = new OAuthBearerAuthenticationProvider { OnValidateIdentity = ValidateIdentityAsync },
+            });
+            app.UseWebApi(config);
         }
 
         private IServiceProvider ConfigureServices(IServiceCollection services)

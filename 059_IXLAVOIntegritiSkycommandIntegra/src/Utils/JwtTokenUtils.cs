@@ -8,10 +8,7 @@ using IXLAVO.ORM;
 using IXLAVO.Util;
 using Microsoft.IdentityModel.Tokens;
 using Microsoft.Owin;
-using Microsoft.Owin.Helpers;
 using Microsoft.Owin.Security;
-using Microsoft.Owin.Security.DataHandler.Encoder;
-using Microsoft.Owin.Security.Infrastructure;
 
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
 {
