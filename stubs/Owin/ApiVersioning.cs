@@ -18,7 +18,7 @@ using Microsoft.Web.Http.Versioning;
 
 namespace Microsoft.Web.Http
 {
-    public sealed class ApiVersion : IEquatable<ApiVersion>, IComparable<ApiVersion>
+    public sealed class ApiVersion : IEquatable<ApiVersion>
     {
         public ApiVersion(int majorVersion, int minorVersion)
         {
@@ -49,7 +49,6 @@ namespace Microsoft.Web.Http
         public bool Equals(ApiVersion other) => other is object && MajorVersion == other.MajorVersion && MinorVersion == other.MinorVersion;
         public override bool Equals(object obj) => Equals(obj as ApiVersion);
         public override int GetHashCode() => MajorVersion * 397 ^ MinorVersion;
-        public int CompareTo(ApiVersion other) => other is null ? 1 : MajorVersion != other.MajorVersion ? MajorVersion.CompareTo(other.MajorVersion) : MinorVersion.CompareTo(other.MinorVersion);
         public override string ToString() => MajorVersion + "." + MinorVersion;
         public static bool operator ==(ApiVersion a, ApiVersion b) => a is null ? b is null : a.Equals(b);
         public static bool operator !=(ApiVersion a, ApiVersion b) => !(a == b);

@@ -8,18 +8,13 @@ namespace Owin
 {
     public interface IAppBuilder
     {
-        IDictionary<string, object> Properties { get; }
         IAppBuilder Use(object middleware, params object[] args);
-        object Build(Type returnType);
-        IAppBuilder New();
     }
 
     /// <summary>Builds the pipeline as a chain of OwinMiddleware; the last one answers 404.</summary>
     public class AppBuilder : IAppBuilder
     {
         readonly List<Func<OwinMiddleware, OwinMiddleware>> _components = new List<Func<OwinMiddleware, OwinMiddleware>>();
-
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
 
         public IAppBuilder Use(object middleware, params object[] args)
         {
@@ -39,10 +34,6 @@ namespace Owin
                 throw new NotSupportedException(middleware?.GetType().FullName);
             return this;
         }
-
-        public object Build(Type returnType) => Build();
-
-        public IAppBuilder New() => new AppBuilder();
 
         public OwinMiddleware Build()
         {

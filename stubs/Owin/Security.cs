@@ -13,7 +13,6 @@ namespace Microsoft.Owin.Security
 {
     public class AuthenticationProperties
     {
-        public DateTimeOffset? IssuedUtc { get; set; }
         public DateTimeOffset? ExpiresUtc { get; set; }
     }
 
@@ -31,7 +30,6 @@ namespace Microsoft.Owin.Security
 
     public interface ISecureDataFormat<TData>
     {
-        string Protect(TData data);
         TData Unprotect(string protectedText);
     }
 }
@@ -50,8 +48,6 @@ namespace Microsoft.Owin.Security.Jwt
 
         public JwtSecurityTokenHandler TokenHandler { get; set; } = new JwtSecurityTokenHandler();
 
-        public string Protect(AuthenticationTicket data) => throw new NotSupportedException();
-
         public AuthenticationTicket Unprotect(string protectedText)
         {
             ClaimsPrincipal principal;
@@ -68,7 +64,6 @@ namespace Microsoft.Owin.Security.Jwt
                 return null;
             return new AuthenticationTicket(identity, new AuthenticationProperties
             {
-                IssuedUtc = token.ValidFrom == DateTime.MinValue ? (DateTimeOffset?)null : token.ValidFrom,
                 ExpiresUtc = token.ValidTo == DateTime.MinValue ? (DateTimeOffset?)null : token.ValidTo,
             });
         }
@@ -79,29 +74,15 @@ namespace Microsoft.Owin.Security.OAuth
 {
     public class OAuthValidateIdentityContext
     {
-        public OAuthValidateIdentityContext(IOwinContext context, OAuthBearerAuthenticationOptions options, AuthenticationTicket ticket)
+        public OAuthValidateIdentityContext(AuthenticationTicket ticket)
         {
-            OwinContext = context;
-            Options = options;
             Ticket = ticket;
         }
 
-        public IOwinContext OwinContext { get; }
-        public OAuthBearerAuthenticationOptions Options { get; }
-        public AuthenticationTicket Ticket { get; private set; }
+        public AuthenticationTicket Ticket { get; }
         public bool IsValidated { get; private set; }
 
-        public bool Validated()
-        {
-            IsValidated = true;
-            return true;
-        }
-
-        public void Rejected()
-        {
-            IsValidated = false;
-            Ticket = null;
-        }
+        public void Validated() => IsValidated = true;
     }
 
     public interface IOAuthBearerAuthenticationProvider
@@ -140,10 +121,10 @@ namespace Microsoft.Owin.Security.OAuth
                 if (ticket?.Identity != null && ticket.Identity.IsAuthenticated
                     && (ticket.Properties.ExpiresUtc == null || ticket.Properties.ExpiresUtc > DateTimeOffset.UtcNow))
                 {
-                    var validation = new OAuthValidateIdentityContext(context, _options, ticket);
+                    var validation = new OAuthValidateIdentityContext(ticket);
                     validation.Validated();
                     await _options.Provider.ValidateIdentity(validation);
-                    if (validation.IsValidated && validation.Ticket != null)
+                    if (validation.IsValidated)
                         context.Request.User = new ClaimsPrincipal(validation.Ticket.Identity);
                 }
             }

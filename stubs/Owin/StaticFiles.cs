@@ -15,8 +15,6 @@ namespace Microsoft.Owin.FileSystems
 {
     public interface IFileInfo
     {
-        long Length { get; }
-        string PhysicalPath { get; }
         string Name { get; }
         DateTime LastModified { get; }
         bool IsDirectory { get; }
@@ -67,8 +65,6 @@ namespace Microsoft.Owin.FileSystems
         {
             readonly FileInfo _info;
             public PhysicalFileInfo(FileInfo info) { _info = info; }
-            public long Length => _info.Length;
-            public string PhysicalPath => _info.FullName;
             public string Name => _info.Name;
             public DateTime LastModified => _info.LastWriteTime;
             public bool IsDirectory => false;
@@ -79,8 +75,6 @@ namespace Microsoft.Owin.FileSystems
         {
             readonly DirectoryInfo _info;
             public PhysicalDirectoryInfo(DirectoryInfo info) { _info = info; }
-            public long Length => -1;
-            public string PhysicalPath => _info.FullName;
             public string Name => _info.Name;
             public DateTime LastModified => _info.LastWriteTime;
             public bool IsDirectory => true;

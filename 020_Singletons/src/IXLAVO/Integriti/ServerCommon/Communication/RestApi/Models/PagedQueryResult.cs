@@ -1,5 +1,4 @@
 using Microsoft.Owin;
-using Microsoft.Owin.BuilderProperties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
