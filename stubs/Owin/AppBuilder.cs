@@ -30,6 +30,8 @@ namespace Owin
             }
             else if (middleware is Func<OwinMiddleware, OwinMiddleware> factory)
                 _components.Add(factory);
+            else if (middleware is Func<IOwinContext, Func<Task>, Task> handler)
+                _components.Add(next => new LambdaMiddleware(next, handler));
             else
                 throw new NotSupportedException(middleware?.GetType().FullName);
             return this;
@@ -59,24 +61,24 @@ namespace Owin
     {
         public static IAppBuilder Use(this IAppBuilder app, Func<IOwinContext, Func<Task>, Task> handler)
         {
-            return app.Use(new Func<OwinMiddleware, OwinMiddleware>(next => new LambdaMiddleware(next, handler)));
+            return app.Use((object)handler);
         }
 
         public static IAppBuilder Use<T>(this IAppBuilder app, params object[] args) where T : OwinMiddleware
         {
             return app.Use(typeof(T), args);
         }
+    }
 
-        class LambdaMiddleware : OwinMiddleware
+    class LambdaMiddleware : OwinMiddleware
+    {
+        readonly Func<IOwinContext, Func<Task>, Task> _handler;
+
+        public LambdaMiddleware(OwinMiddleware next, Func<IOwinContext, Func<Task>, Task> handler) : base(next)
         {
-            readonly Func<IOwinContext, Func<Task>, Task> _handler;
-
-            public LambdaMiddleware(OwinMiddleware next, Func<IOwinContext, Func<Task>, Task> handler) : base(next)
-            {
-                _handler = handler;
-            }
-
-            public override Task Invoke(IOwinContext context) => _handler(context, () => Next.Invoke(context));
+            _handler = handler;
         }
+
+        public override Task Invoke(IOwinContext context) => _handler(context, () => Next.Invoke(context));
     }
 }

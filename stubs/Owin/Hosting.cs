@@ -145,11 +145,18 @@ namespace Microsoft.Owin.Host.HttpListener
                 response.ContentLength64 = body.Length;
                 if (body.Length > 0)
                     await response.OutputStream.WriteAsync(body.GetBuffer(), 0, (int)body.Length).ConfigureAwait(false);
-                response.Close();
             }
             catch (HttpListenerException)
             {
                 // The client went away before the answer could be sent.
+            }
+            catch (Exception)
+            {
+                response.StatusCode = 500;
+            }
+            finally
+            {
+                response.Close();
             }
         }
 
