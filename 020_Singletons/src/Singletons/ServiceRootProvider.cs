@@ -19,7 +19,7 @@ namespace Singletons
         /// <summary>
         /// Access to the service data object
         /// </summary>
-        private ServiceData serviceData;
+        private IXLAVO.Integriti.Common.Communication.SkycommandshipServiceData serviceData;
 
         /// <summary>
         /// Review manager object
@@ -62,7 +62,7 @@ namespace Singletons
         /// All dependencies are stored as given and handed back unchanged by the getters, so every
         /// caller shares the same instances for the life of this provider.
         /// </summary>
-        public ServiceRootProvider(IXLAVO.Integriti.Common.Communication.SkycommandshipServiceSettings settings, ServiceData data, DatabaseManager databaseManager, PermissionCache permissionCache, IServiceStatusReflector reflector)
+        public ServiceRootProvider(IXLAVO.Integriti.Common.Communication.SkycommandshipServiceSettings settings, IXLAVO.Integriti.Common.Communication.SkycommandshipServiceData data, DatabaseManager databaseManager, PermissionCache permissionCache, IServiceStatusReflector reflector)
         {
             this.ServiceSettings = settings;
             serviceData = data;
@@ -118,7 +118,7 @@ namespace Singletons
         /// <summary>
         /// Centralized access to the web accessible service data generator.
         /// </summary>
-        public ServiceData GetServiceData()
+        public IXLAVO.Integriti.Common.Communication.SkycommandshipServiceData GetServiceData()
         {
             return serviceData;
         }

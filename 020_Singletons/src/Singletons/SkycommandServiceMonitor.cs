@@ -74,7 +74,7 @@ namespace Singletons
 		/// Must run before Refresh, because the failure path calls mReviewSender, which stays null
 		/// until this sets it.
 		/// </summary>
-		public void Configure(SkycommandshipServiceSettings pSrvSettings, ServiceData pServiceData, DatabaseManager pDatabaseManager, IServiceStatusReflector pServiceStatusReflector)
+		public void Configure(SkycommandshipServiceSettings pSrvSettings, SkycommandshipServiceData pServiceData, DatabaseManager pDatabaseManager, IServiceStatusReflector pServiceStatusReflector)
 		{
 			var serviceRootProvider = new ServiceRootProvider(pSrvSettings, pServiceData, pDatabaseManager, PermissionCache.Instance, pServiceStatusReflector);
             mWebServerService.SettingsConfiguration(serviceRootProvider);
