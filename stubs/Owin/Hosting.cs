@@ -105,59 +105,111 @@ namespace Microsoft.Owin.Host.HttpListener
             owinRequest.LocalPort = request.LocalEndPoint?.Port;
 
             var owinResponse = (OwinResponse)context.Response;
-            var body = new MemoryStream();
+            var body = new ResponseBodyStream(owinResponse, response);
             owinResponse.Body = body;
 
             try
             {
-                await _app.Invoke(context).ConfigureAwait(false);
+                try
+                {
+                    await _app.Invoke(context).ConfigureAwait(false);
+                }
+                catch (Exception) when (!body.Started)
+                {
+                    owinResponse.StatusCode = 500;
+                    owinResponse.Headers.Clear();
+                }
+                if (!body.Started)
+                {
+                    if (owinResponse.Headers.Get("Content-Length") == null)
+                        owinResponse.Headers.Set("Content-Length", "0");
+                    body.Start();
+                }
             }
             catch (Exception)
             {
-                owinResponse.StatusCode = 500;
-                body.SetLength(0);
+                // The client went away, or the answer had begun when the pipeline failed.
+            }
+            finally
+            {
+                try { response.Close(); } catch (Exception) { }
+            }
+        }
+
+        /// <summary>
+        /// The response body: the first write or flush sends the status line and headers (after the
+        /// OnSendingHeaders callbacks), and later writes go straight to the client.
+        /// </summary>
+        sealed class ResponseBodyStream : Stream
+        {
+            readonly OwinResponse _owinResponse;
+            readonly HttpListenerResponse _response;
+
+            public ResponseBodyStream(OwinResponse owinResponse, HttpListenerResponse response)
+            {
+                _owinResponse = owinResponse;
+                _response = response;
             }
 
-            try
+            public bool Started { get; private set; }
+
+            public void Start()
             {
-                owinResponse.FireOnSendingHeaders();
-                response.StatusCode = owinResponse.StatusCode;
-                if (owinResponse.ReasonPhrase != null)
-                    response.StatusDescription = owinResponse.ReasonPhrase;
-                foreach (var header in owinResponse.Headers)
+                if (Started)
+                    return;
+                Started = true;
+                _owinResponse.FireOnSendingHeaders();
+                _response.StatusCode = _owinResponse.StatusCode;
+                if (_owinResponse.ReasonPhrase != null)
+                    _response.StatusDescription = _owinResponse.ReasonPhrase;
+                foreach (var header in _owinResponse.Headers)
                 {
                     switch (header.Key.ToLowerInvariant())
                     {
                         case "content-length":
+                            _response.ContentLength64 = long.Parse(header.Value[0]);
+                            break;
                         case "transfer-encoding":
                         case "connection":
                         case "keep-alive":
                             break;
                         case "content-type":
-                            response.ContentType = string.Join(",", header.Value);
+                            _response.ContentType = string.Join(",", header.Value);
                             break;
                         default:
                             foreach (var value in header.Value)
-                                response.Headers.Add(header.Key, value);
+                                _response.Headers.Add(header.Key, value);
                             break;
                     }
                 }
-                response.ContentLength64 = body.Length;
-                if (body.Length > 0)
-                    await response.OutputStream.WriteAsync(body.GetBuffer(), 0, (int)body.Length).ConfigureAwait(false);
             }
-            catch (HttpListenerException)
+
+            public override void Write(byte[] buffer, int offset, int count)
             {
-                // The client went away before the answer could be sent.
+                Start();
+                _response.OutputStream.Write(buffer, offset, count);
             }
-            catch (Exception)
+
+            public override Task WriteAsync(byte[] buffer, int offset, int count, System.Threading.CancellationToken cancellationToken)
             {
-                response.StatusCode = 500;
+                Start();
+                return _response.OutputStream.WriteAsync(buffer, offset, count, cancellationToken);
             }
-            finally
+
+            public override void Flush()
             {
-                response.Close();
+                Start();
+                _response.OutputStream.Flush();
             }
+
+            public override bool CanRead => false;
+            public override bool CanSeek => false;
+            public override bool CanWrite => true;
+            public override long Length => throw new NotSupportedException();
+            public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+            public override int Read(byte[] buffer, int offset, int count) => throw new NotSupportedException();
+            public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
+            public override void SetLength(long value) => throw new NotSupportedException();
         }
 
         public void Dispose()

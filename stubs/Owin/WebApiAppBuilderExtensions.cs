@@ -1,5 +1,6 @@
 // Stand-in for OWIN's Web API bridge (Microsoft.AspNet.WebApi.Owin): hands each request of the OWIN pipeline
 // to System.Web.Http.HttpServer and writes its answer back; requests that no route matches go on to the next middleware.
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading;
@@ -70,12 +71,13 @@ namespace Owin
                     var owinResponse = context.Response;
                     owinResponse.StatusCode = (int)response.StatusCode;
                     owinResponse.ReasonPhrase = response.ReasonPhrase;
+                    var headers = (IDictionary<string, string[]>)owinResponse.Headers;
                     foreach (var header in response.Headers)
-                        owinResponse.Headers.Add(header.Key, header.Value.ToArray());
+                        headers[header.Key] = header.Value.ToArray();
                     if (response.Content != null)
                     {
                         foreach (var header in response.Content.Headers)
-                            owinResponse.Headers.Add(header.Key, header.Value.ToArray());
+                            headers[header.Key] = header.Value.ToArray();
                         await response.Content.CopyToAsync(owinResponse.Body).ConfigureAwait(false);
                     }
                 }
