@@ -102,7 +102,6 @@ namespace Microsoft.Owin.Host.HttpListener
             owinRequest.RemoteIpAddress = request.RemoteEndPoint?.Address.ToString();
             owinRequest.RemotePort = request.RemoteEndPoint?.Port;
             owinRequest.LocalIpAddress = request.LocalEndPoint?.Address.ToString();
-            owinRequest.LocalPort = request.LocalEndPoint?.Port;
 
             var owinResponse = (OwinResponse)context.Response;
             var body = new ResponseBodyStream(owinResponse, response);

@@ -42,7 +42,6 @@ namespace Microsoft.Owin
         string RemoteIpAddress { get; set; }
         int? RemotePort { get; set; }
         string LocalIpAddress { get; set; }
-        int? LocalPort { get; set; }
         IPrincipal User { get; set; }
     }
 
@@ -78,7 +77,6 @@ namespace Microsoft.Owin
         public string RemoteIpAddress { get; set; }
         public int? RemotePort { get; set; }
         public string LocalIpAddress { get; set; }
-        public int? LocalPort { get; set; }
         public IPrincipal User { get; set; }
 
         public Uri Uri
