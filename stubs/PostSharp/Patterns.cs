@@ -21,6 +21,12 @@ namespace PostSharp.Patterns.Model
         public bool OverrideTypePropertyHandling { get; set; }
         public bool NotifyDescendants { get; set; }
     }
+
+    /// <summary>Marks a property as a reference back to an owner, not a child of the object's aggregate.</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class BackReferenceAttribute : Attribute
+    {
+    }
 }
 
 namespace PostSharp.Patterns.Recording
