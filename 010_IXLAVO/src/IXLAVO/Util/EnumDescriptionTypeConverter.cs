@@ -67,7 +67,7 @@ namespace IXLAVO.Util
         {
             // A value with no named field, such as a combined flags value, gives no FieldInfo and
             // is shown as "".
-            var fi = EnumType.GetField(c.ToString());
+            var fi = Array.Find(EnumType.GetFields(BindingFlags.Public | BindingFlags.Static), f => f.GetValue(null).Equals(c));
             if (fi == null)
                 return "";
             var descriptionAttribute = AttributeHelper.GetFirstCustomAttribute<DescriptionAttribute>(fi, false);
@@ -75,7 +75,7 @@ namespace IXLAVO.Util
             {
                 return descriptionAttribute.Description;
             }
-            return Enum.GetName(EnumType, c);
+            return fi.Name;
         }
 
         public static string GetEnumDescription(Enum eValue)

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.ComponentModel;
+using System.Linq;
+using IXLAVO.Logging;
+using IXLAVO.Util;
+using IXLAVO.Util.CompactSerializer;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class UtilTests
+    {
+        [Fact]
+        public void CsvFileIsReadIntoFields()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "ixlavo-csv-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(file, new[]
+            {
+                "Name,Card,Area",
+                CSVEncoding.EncodeCSV(new[] { "Smith, Anna", "1234", "Lobby" }),
+                "Jones,5678,\"Car park, level 2\"",
+            });
+            try
+            {
+                var rows = File.ReadAllLines(file).Select(CSVEncoding.ParseCSV).ToList();
+
+                Assert.Equal(new[] { "Name", "Card", "Area" }, rows[0]);
+                Assert.Equal(new[] { "Smith, Anna", "1234", "Lobby" }, rows[1]);
+                Assert.Equal(new[] { "Jones", "5678", "Car park, level 2" }, rows[2]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void FileLogTargetWritesWhatLogWriteIsGiven()
+        {
+            // The log folder comes from the program's config (SystemLogFolder), so the logging
+            // runs in a domain that reads a config file made here.
+            var folder = Path.Combine(Path.GetTempPath(), "ixlavo-log-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var config = Path.Combine(folder, "app.config");
+            File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"SystemLogFolder\" value=\"" + folder + "\"/></appSettings></configuration>");
+            var marker = Guid.NewGuid().ToString("N");
+            var started = DateTime.Now.AddSeconds(-1);
+
+            var domain = AppDomain.CreateDomain("log", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            string appFolder;
+            try
+            {
+                domain.SetData("marker", marker);
+                domain.DoCallBack(WriteThroughLog);
+                appFolder = (string)domain.GetData("appFolder");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+
+            var files = Directory.GetFiles(appFolder, "Logs_*.log").Concat(Directory.GetFiles(folder, "*.log"))
+                .Where(f => File.GetLastWriteTime(f) >= started).ToList();
+            var written = files.SelectMany(f => File.ReadAllText(f).Split('\uFEFF')).Where(l => l.Contains("door " + marker + " forced")).ToList();
+            files.ForEach(File.Delete);
+            Directory.Delete(folder, true);
+            Assert.Single(written);
+            Assert.StartsWith("2|", written[0]);
+        }
+
+        static void WriteThroughLog()
+        {
+            AppDomain.CurrentDomain.SetData("appFolder", Misc.GetAssemblyDirectory());
+            Log.Write(LogLevel.Error, "door {0} forced", (string)AppDomain.CurrentDomain.GetData("marker"));
+            Log.Shutdown();
+        }
+
+        [Fact]
+        public void LogLevelNamesByValueAndShowsItsDescription()
+        {
+            // The callers' other names (ERROR, Info, ...) are the same values, and the level still
+            // shows and parses by its own description.
+            var converter = TypeDescriptor.GetConverter(typeof(LogLevel));
+            Assert.Equal(LogLevel.Error, LogLevel.ERROR);
+            Assert.Equal(LogLevel.Message, LogLevel.Info);
+            Assert.Equal("Error", converter.ConvertToString(LogLevel.ERROR));
+            Assert.Equal(LogLevel.Warning, converter.ConvertFromString("Warning"));
+        }
+
+        [Serializable]
+        public class Badge
+        {
+            public string Holder;
+            public int Number;
+            public string[] Areas;
+        }
+
+        [Fact]
+        public void CompactFormatterRoundTripsRepeatedTypes()
+        {
+            var formatter = new Formatter();
+            var stream = new MemoryStream();
+            formatter.Serialize(stream, new[] { new Badge { Holder = "Anna", Number = 7, Areas = new[] { "Lobby" } }, new Badge { Holder = "Ben", Number = 8 } });
+            stream.Position = 0;
+
+            var badges = (Badge[])new Formatter().Deserialize(stream);
+
+            Assert.Equal(new[] { "Anna", "Ben" }, badges.Select(b => b.Holder));
+            Assert.Equal(8, badges[1].Number);
+            Assert.Equal("Lobby", badges[0].Areas[0]);
+        }
+    }
+}
