@@ -62,11 +62,11 @@ namespace Security.Tests
 
             var files = Directory.GetFiles(appFolder, "Logs_*.log").Concat(Directory.GetFiles(folder, "*.log"))
                 .Where(f => File.GetLastWriteTime(f) >= started).ToList();
-            var written = files.SelectMany(f => File.ReadAllText(f).Split('\uFEFF')).Where(l => l.Contains("door " + marker + " forced")).ToList();
+            var text = string.Concat(files.Select(File.ReadAllText));
             files.ForEach(File.Delete);
             Directory.Delete(folder, true);
-            Assert.Single(written);
-            Assert.StartsWith("2|", written[0]);
+            // Level|date|time|app|category|filter|message, the level as its number.
+            Assert.Matches(@"2\|\d{4}/\d\d/\d\d\|[^|]*\|[^|]*\|\|\d+\|door " + marker + " forced", text);
         }
 
         static void WriteThroughLog()
