@@ -1,4 +1,3 @@
-using Genie.SmartCardLicensing.Business;
 using System.Collections.Generic;
 using System.Web;
 
