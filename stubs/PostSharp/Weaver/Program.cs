@@ -132,6 +132,7 @@ namespace PostSharp.Weaver
         {
             MethodDefinition getter = property.GetMethod;
             return getter != null && getter.HasBody && !getter.IsStatic && !property.HasParameters
+                && !property.PropertyType.IsByReference && !property.PropertyType.IsPointer
                 && (property.SetMethod == null || property.SetMethod.HasBody)
                 && type.Methods.All(m => m.Name != "<get_" + property.Name + ">o")
                 // accessors that already hold woven code (decompiled from a PostSharp build) stay as they are
