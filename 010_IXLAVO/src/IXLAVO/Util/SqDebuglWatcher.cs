@@ -80,6 +80,10 @@ namespace IXLAVO.Util
                 QuietMessage = true;
             }
 
+            // Nothing is logged below in this case, so no message text is read for it.
+            if (logLevel == LogLevel.Test && string.IsNullOrEmpty(this.OperationFailedWhy))
+                return;
+
             string message = QuietMessage ? StringLookup.Strings.Get(14531) :
                 StringLookup.Strings.Get(14524);
             // stringList is never filled here, so this branch does not run as written.
