@@ -25,13 +25,9 @@ namespace NModbus
         IPointSource<ushort> InputRegisters { get; }
     }
 
-    /// <summary>A function the slave answers besides the standard ones.</summary>
+    /// <summary>A function the slave answers besides the standard ones (Security adds none, so none is handled).</summary>
     public interface IModbusFunctionService
     {
-        byte FunctionCode { get; }
-
-        /// <summary>Answers one request PDU (function code first) with a response PDU.</summary>
-        byte[] HandleSlaveRequest(byte[] requestPdu, ISlaveDataStore dataStore);
     }
 
     public interface IModbusSlave
@@ -48,14 +44,11 @@ namespace NModbus
 
     public class ModbusFactory
     {
-        private readonly Dictionary<byte, IModbusFunctionService> _functions;
-
         public ModbusFactory(IEnumerable<IModbusFunctionService> functions = null)
         {
-            _functions = (functions ?? Enumerable.Empty<IModbusFunctionService>()).ToDictionary(f => f.FunctionCode);
         }
 
-        public IModbusSlaveNetwork CreateSlaveNetwork(TcpListener tcpListener) => new ModbusTcpSlaveNetwork(tcpListener, _functions);
+        public IModbusSlaveNetwork CreateSlaveNetwork(TcpListener tcpListener) => new ModbusTcpSlaveNetwork(tcpListener);
 
         public IModbusSlave CreateSlave(byte unitId, ISlaveDataStore dataStore = null) => new ModbusSlave(unitId, dataStore);
 
@@ -76,14 +69,12 @@ namespace NModbus
     {
         private const byte IllegalFunction = 1, IllegalDataAddress = 2, IllegalDataValue = 3, SlaveDeviceFailure = 4;
         private readonly TcpListener _listener;
-        private readonly Dictionary<byte, IModbusFunctionService> _functions;
         private readonly ConcurrentDictionary<byte, IModbusSlave> _slaves = new ConcurrentDictionary<byte, IModbusSlave>();
         private readonly ConcurrentDictionary<TcpClient, bool> _clients = new ConcurrentDictionary<TcpClient, bool>();
 
-        public ModbusTcpSlaveNetwork(TcpListener listener, Dictionary<byte, IModbusFunctionService> functions)
+        public ModbusTcpSlaveNetwork(TcpListener listener)
         {
             _listener = listener ?? throw new ArgumentNullException(nameof(listener));
-            _functions = functions;
         }
 
         public void AddSlave(IModbusSlave slave) => _slaves[slave.UnitId] = slave;
@@ -162,7 +153,6 @@ namespace NModbus
             byte function = pdu[0];
             try
             {
-                if (_functions.TryGetValue(function, out var service)) return service.HandleSlaveRequest(pdu, store);
                 switch (function)
                 {
                     case 1:
