@@ -37,7 +37,7 @@ namespace Duo
         public string SecretKey { get; }
         public string Host { get; }
 
-        public T JSONApiCall<T>(string method, string path, Dictionary<string, string> parameters) where T : class
+        public T JSONApiCall<T>(string method, string path, Dictionary<string, string> parameters)
         {
             throw new DuoException($"No Duo service is reachable in this build ({method} {Host}{path}).");
         }
