@@ -88,7 +88,7 @@ namespace CameraControl.Devices.Canon
 {
     public abstract class CanonSDKBase
     {
-        public Canon.Eos.Framework.EosCamera Camera { get; protected set; }
+        public global::Canon.Eos.Framework.EosCamera Camera { get; protected set; }
     }
 }
 
@@ -104,9 +104,8 @@ namespace Canon.Eos.Framework
 {
     public class EosCamera
     {
-        private readonly Dictionary<uint, long> _properties = new Dictionary<uint, long>();
-
-        public long GetProperty(uint propertyId) => _properties.TryGetValue(propertyId, out var value) ? value : 0L;
+        /// <summary>No camera answers here, so every property reads 0.</summary>
+        public long GetProperty(uint propertyId) => 0L;
 
         public void SendCommand(uint commandId, int parameter = 0)
         {
