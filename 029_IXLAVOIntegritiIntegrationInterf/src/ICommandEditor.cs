@@ -16,7 +16,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         /// <summary>
         /// Provides a CheckedComboBox as command editor
         /// </summary>
-        CheckedComboBox
+        CheckedComboBox,
+        // Names the client uses for the same values.
+        NotSpecified = ComboBox,
+        CheckedCombo = CheckedComboBox,
     }
     /// <summary>
     /// A reference to an object that can edit a command used by the plugin

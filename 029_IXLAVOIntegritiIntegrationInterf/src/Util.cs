@@ -27,7 +27,21 @@ namespace IXLAVO.Integriti.Integration.Interface
     public enum ProcessorType
     { 
         x86 = 1,
-        x64 = 2
+        x64 = 2,
+        Server = 4,
+        Viewer = 8,
+        GUIThreadOnly = 16,
+        DSLRCamera = 32,
+
+        // Names that the loader, the hosts and the plugins use for the same values.
+        Processor32Bit = x86,
+        Processor64Bit = x64,
+        X64 = x64,
+        Client = Viewer,
+        LocalViewer = Viewer,
+        RemoteViewer = Server,
+        Remote = Server,
+        Mixed = Server | Viewer,
     }
 
     /// <summary>
@@ -59,5 +73,6 @@ namespace IXLAVO.Integriti.Integration.Interface
         Installer = 4,
         InstallerDetailed = 5,
         DorteVio = 6,
+        Debug = DorteVio,
     }
 }

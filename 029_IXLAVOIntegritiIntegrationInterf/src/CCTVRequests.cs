@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace IXLAVO.Integriti.Integration.Interface
+{
+    /// <summary>
+    /// A playback command for a viewer (IAdvancedCCTVPlaybackControl), with the time to go to.
+    /// </summary>
+    public class AdvancedCCTVPlaybackControlRequest
+    {
+        public AdvancedCCTVPlaybackControlRequest()
+        {
+        }
+
+        public PlaybackCommand PlaybackCommand { get; set; }
+
+        public DateTime SpecificTime { get; set; }
+
+        /// <summary>
+        /// The playback speed, 1 for normal speed.
+        /// </summary>
+        public double Speed { get; set; } = 1;
+
+        // Name that plugins use for the same value.
+        public DateTime SetTime { get => SpecificTime; set => SpecificTime = value; }
+    }
+
+    /// <summary>
+    /// A PTZ command for a camera (IAdvancedCCTVPtzControl): a movement that starts or stops, or a
+    /// preset or tour to go to.
+    /// </summary>
+    public class AdvancedCCTVPtzControlRequest
+    {
+        public AdvancedCCTVPtzControlRequest()
+        {
+        }
+
+        public AdvancedCCTVPtzControlRequest(DeviceInfo deviceInfo, PtzCommand command, bool startMovement)
+        {
+            DeviceInfo = deviceInfo;
+            PtzCommand = command;
+            StartMovement = startMovement;
+        }
+
+        /// <summary>
+        /// Goes to the preset, or with isTour true, starts the tour, named by presetIdentifier.
+        /// </summary>
+        public AdvancedCCTVPtzControlRequest(DeviceInfo deviceInfo, string presetIdentifier, bool isTour = false)
+        {
+            DeviceInfo = deviceInfo;
+            PtzCommand = isTour ? PtzCommand.Tour : PtzCommand.Presets;
+            PresetIdentifier = presetIdentifier;
+            StartMovement = true;
+        }
+
+        public DeviceInfo DeviceInfo { get; set; }
+        public PtzCommand PtzCommand { get; set; }
+        public bool StartMovement { get; set; }
+        public string PresetIdentifier { get; set; }
+        public int Speed { get; set; }
+
+        // Names that plugins and hosts use for the same values.
+        public DeviceInfo Device { get => DeviceInfo; set => DeviceInfo = value; }
+        public PtzCommand Command { get => PtzCommand; set => PtzCommand = value; }
+        public bool Start { get => StartMovement; set => StartMovement = value; }
+        public bool PtzActive { get => StartMovement; set => StartMovement = value; }
+    }
+
+    /// <summary>
+    /// Asks a plugin (IExportCCTVFootage) for the footage of a camera between two times.
+    /// </summary>
+    public class ExportCCTVFootageRequest
+    {
+        public ExportCCTVFootageRequest()
+        {
+        }
+
+        public ExportCCTVFootageRequest(ExportCommand exportCommand, DeviceInfo cameraDeviceInfo, DateTimeOffset startTime, DateTimeOffset endTime)
+        {
+            ExportCommand = exportCommand;
+            CameraDeviceInfo = cameraDeviceInfo;
+            StartTime = startTime;
+            EndTime = endTime;
+        }
+
+        public ExportCommand ExportCommand { get; set; }
+        public DeviceInfo CameraDeviceInfo { get; set; }
+        public DateTimeOffset StartTime { get; set; }
+        public DateTimeOffset EndTime { get; set; }
+
+        // Names that plugins use for the same values.
+        public ExportCommand Command { get => ExportCommand; set => ExportCommand = value; }
+        public DeviceInfo DeviceInfo { get => CameraDeviceInfo; set => CameraDeviceInfo = value; }
+    }
+
+    public class ExportCCTVFootageResult
+    {
+        public ExportCCTVFootageResult()
+        {
+        }
+
+        public byte[] ExportData { get; set; }
+
+        /// <summary>
+        /// The format of ExportData as a file extension, e.g. ".mp4".
+        /// </summary>
+        public string FileExtension { get; set; }
+
+        // Names that plugins use for the same values.
+        public byte[] VideoData { get => ExportData; set => ExportData = value; }
+        public string VideoFormat { get => FileExtension; set => FileExtension = value; }
+    }
+
+    /// <summary>
+    /// Asks a plugin (ISpecifyRecordingAvailability) which recordings a camera holds between two times.
+    /// </summary>
+    public class GetAvailableRecordingsRequest
+    {
+        public GetAvailableRecordingsRequest()
+        {
+        }
+
+        public DeviceInfo DeviceInfo { get; set; }
+        public DateTimeOffset StartTime { get; set; }
+        public DateTimeOffset EndTime { get; set; }
+        public RecordingType RecordingType { get; set; }
+    }
+
+    public class PtzPresetDetails
+    {
+        public PtzPresetDetails()
+        {
+        }
+
+        public string Identifier { get; set; }
+        public string Name { get; set; }
+    }
+
+    /// <summary>
+    /// What a viewer of one device can do; the client enables its controls from this.
+    /// </summary>
+    public class DeviceCapabilities
+    {
+        public DeviceCapabilities()
+        {
+        }
+
+        public AudioCommand SupportedAudioCommands { get; set; }
+        public ExportCommand SupportedExportCommands { get; set; }
+        public PlaybackCommand SupportedPlaybackCommands { get; set; }
+        public PtzCommand SupportedPtzCommands { get; set; }
+        public List<double> SupportedPlaySpeeds { get; set; } = new List<double>();
+        public List<PtzPresetDetails> PtzPresets { get; set; } = new List<PtzPresetDetails>();
+        public List<PtzPresetDetails> PtzTours { get; set; } = new List<PtzPresetDetails>();
+        public List<StreamingProfileDetails> StreamingProfiles { get; set; } = new List<StreamingProfileDetails>();
+        public bool SupportsPhysicalPtz { get; set; }
+        public bool DigitalPtzSupported { get; set; }
+
+        // Names that plugins use for the same values.
+        public AudioCommand AudioCommands { get => SupportedAudioCommands; set => SupportedAudioCommands = value; }
+        public AudioCommand AudioCommandsSupported { get => SupportedAudioCommands; set => SupportedAudioCommands = value; }
+        public ExportCommand ExportCommands { get => SupportedExportCommands; set => SupportedExportCommands = value; }
+        public ExportCommand ExportCommandsSupported { get => SupportedExportCommands; set => SupportedExportCommands = value; }
+        public PlaybackCommand PlaybackCommands { get => SupportedPlaybackCommands; set => SupportedPlaybackCommands = value; }
+        public PlaybackCommand PlaybackCommandsSupported { get => SupportedPlaybackCommands; set => SupportedPlaybackCommands = value; }
+        public PtzCommand PtzCommands { get => SupportedPtzCommands; set => SupportedPtzCommands = value; }
+        public PtzCommand PtzCommandsSupported { get => SupportedPtzCommands; set => SupportedPtzCommands = value; }
+        public List<double> PlaybackSpeedOptions { get => SupportedPlaySpeeds; set => SupportedPlaySpeeds = value; }
+        public List<PtzPresetDetails> PtzPresetDetails_Read { get => PtzPresets; set => PtzPresets = value; }
+        public List<PtzPresetDetails> AvailableTours { get => PtzTours; set => PtzTours = value; }
+        public bool PtzControlEnabled { get => SupportsPhysicalPtz; set => SupportsPhysicalPtz = value; }
+
+        /// <summary>
+        /// The capabilities a viewer of the given connection type has before its plugin says more:
+        /// physical PTZ if the connection takes PTZ commands, nothing else.
+        /// </summary>
+        public static DeviceCapabilities GetDefaultDeviceCapabilities(Type deviceConnectionType)
+        {
+            return new DeviceCapabilities
+            {
+                SupportsPhysicalPtz = deviceConnectionType != null &&
+                    (typeof(ICCTVPtzControl).IsAssignableFrom(deviceConnectionType) || typeof(IAdvancedCCTVPtzControl).IsAssignableFrom(deviceConnectionType)),
+            };
+        }
+    }
+
+    /// <summary>
+    /// An action the controller asks an integrated device to carry out (IControllerActionInvoker).
+    /// </summary>
+    public class IntegratedDeviceControllerAction
+    {
+        public IntegratedDeviceControllerAction()
+        {
+        }
+
+        public IntegratedDeviceControllerActionType ActionType { get; set; }
+
+        /// <summary>
+        /// The Integriti id of the device the action is for.
+        /// </summary>
+        public Guid DeviceID { get; set; }
+
+        /// <summary>
+        /// How long a timed action lasts, in seconds.
+        /// </summary>
+        public int Duration { get; set; }
+
+        public string ToDescriptionString()
+        {
+            return Duration > 0 ? $"{ActionType} ({Duration}s)" : ActionType.ToString();
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+
+namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
+{
+    /// <summary>
+    /// Describes one integrated device as the host hands it to a plugin: its Integriti id, the id
+    /// the third-party system knows it by, its name, type, serialised attributes and parent.
+    /// </summary>
+    public class DeviceInfo
+    {
+        public DeviceInfo()
+        {
+        }
+
+        /// <summary>
+        /// The id of the device inside Integriti.
+        /// </summary>
+        public Guid ID { get; set; }
+
+        /// <summary>
+        /// The id the third-party system gives the device (a number or a string).
+        /// </summary>
+        public object DeviceId { get; set; }
+
+        public string Name { get; set; }
+
+        public DeviceType DeviceType { get; set; }
+
+        /// <summary>
+        /// The device's settings, serialised by the plugin (see IPluginDescription.SerializePluginObject).
+        /// </summary>
+        public string Attributes { get; set; }
+
+        public DeviceInfo ParentDevice { get; set; }
+
+        // Names that plugins use for the same values.
+        public DeviceType Type { get => DeviceType; set => DeviceType = value; }
+        public Guid Guid { get => ID; set => ID = value; }
+        public DeviceInfo Parent { get => ParentDevice; set => ParentDevice = value; }
+
+        public DeviceType RetrieveDeviceType()
+        {
+            return DeviceType;
+        }
+
+        public string RetrieveName()
+        {
+            return Name;
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}
