@@ -1,5 +1,5 @@
 using System;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 
 namespace IXLAVO.Integriti.Integration.IntegritiInterface
 {

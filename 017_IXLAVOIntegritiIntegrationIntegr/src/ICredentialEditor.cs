@@ -1,6 +1,6 @@
 using System;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 
 namespace IXLAVO.Integriti.Integration.IntegritiInterface
 {

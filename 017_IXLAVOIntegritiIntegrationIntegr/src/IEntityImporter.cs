@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 
 namespace IXLAVO.Integriti.Integration.IntegritiInterface
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 
 namespace IXLAVO.Integriti.Integration.IntegritiInterface
 {

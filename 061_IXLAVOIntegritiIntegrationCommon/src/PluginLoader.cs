@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.Integration.Common
 							continue;
 						}
 
-						foreach (var pluginDesc in pluginInfo.GetPluginDescriptions())
+						foreach (var pluginDesc in pluginInfo.GetPluginDescriptors())
 						{
 							if (!DoesPluginDescriptionFitCurrentProcessor(pluginDesc, processorType))
 								continue;
@@ -176,7 +176,7 @@ namespace IXLAVO.Integriti.Integration.Common
 			if (pluginDesc is not ISpecifyTargetProcessorType spType)
 				return ct.HasFlag(ProcessorType.Viewer);
 
-			var pluginType = spType.TargetProcessorType;
+			var pluginType = spType.GetTargetProcessorType();
 			return (ct.HasFlag(ProcessorType.Viewer) && pluginType.HasFlag(ProcessorType.Viewer)) ||
 				(ct.HasFlag(ProcessorType.Server) && pluginType.HasFlag(ProcessorType.Server));
 		}
