@@ -2,7 +2,6 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects.Integrations;
-using IXLAVO.Integriti.Common.Library;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integriti.Integration.IntegritiInterface

@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Common.ImportExport;
-using AssemblyAttributes;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -29,7 +29,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         public string PropertyTypeName { get; set; }
         public string PropertyName { get; set; }
         public string ColumnName { get; set; }
-        public Common.ImportExport.CSVImportTransform Transformation { get; set; }
+        public Integriti.Common.ImportExport.CSVImportTransform Transformation { get; set; }
         public List<IntegrationImportColumnMapping> NestedColumns { get; set; }
         /// <summary>
         /// When true, this column's PropertyName is used as a key for finding an existing entity.

@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         [Translation.IRDisplayNameAttribute("Credential Clash Behaviour")]
         [Translation.IRDescriptionAttribute("Select the intended behaviour for when a Credential to be saved already exists and results in a Credential Clash.")]
         [Translation.IRCategoryAttribute("Configuration")]
-        public Common.ImportExport.CredentialClashBehaviour CredentialClashBehaviour { get; set; }
+        public Integriti.Common.ImportExport.CredentialClashBehaviour CredentialClashBehaviour { get; set; }
         #endregion Configuration
 
 
