@@ -16,5 +16,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         VolumeUp = 8,
         VolumeDown = 16, // 0x00000010
         SetVolumePercentage = 32, // 0x00000020
+
+        // Names that plugins use for the same values.
+        On = AudioOn,
+        Off = AudioOff,
     }
 }

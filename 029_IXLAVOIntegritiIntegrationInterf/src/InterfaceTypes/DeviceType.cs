@@ -25,5 +25,15 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ExternalEncoder,
         ImageCredentialModule,
         IntegratedSensorDevice,
+
+        // Names that plugins use for the same values.
+        Intercom = IntercomPoint,
+        IntercomController = IntercomSystem,
+        IntercomGateway = IntercomSystem,
+        NVR = Recorder,
+        CctvCamera = Camera,
+        CCTVCamera = Camera,
+        EXTERNAL_ENCODER = ExternalEncoder,
+        MobileAccessPlugin = MobileCredentialSystem,
     }
 }

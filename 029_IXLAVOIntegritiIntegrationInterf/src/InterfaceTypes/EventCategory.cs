@@ -9,5 +9,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Info,
         Alarm,
         Unspecified,
+
+        // Names that plugins use for the same values.
+        Information = Info,
     }
 }

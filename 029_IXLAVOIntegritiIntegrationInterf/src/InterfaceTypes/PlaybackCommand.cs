@@ -18,5 +18,13 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         StepBack = 64, // 0x00000040
         Stop = 128, // 0x00000080
         StepFwd = 256, // 0x00000100
+
+        // Names that plugins use for the same values.
+        FastForward = FastFwd,
+        StepForward = StepFwd,
+        StepBackward = StepBack,
+        StepBackwards = StepBack,
+        Reverse = ReversePlay,
+        GoLive = Live,
     }
 }
