@@ -5,9 +5,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
     /// </summary>
     public static class Converter
     {
-        public static object DeviceInfo_GetDeviceId(DeviceInfo deviceInfo) => deviceInfo.DeviceId;
+        public static object DeviceInfo_GetDeviceId(DeviceInfo deviceInfo) => deviceInfo.Id;
 
-        public static void DeviceInfo_SetDeviceId(DeviceInfo deviceInfo, object deviceId) => deviceInfo.DeviceId = deviceId;
+        public static void DeviceInfo_SetDeviceId(DeviceInfo deviceInfo, object deviceId) => deviceInfo.Id = deviceId;
 
         public static string DeviceInfo_GetName(DeviceInfo deviceInfo) => deviceInfo.Name;
 

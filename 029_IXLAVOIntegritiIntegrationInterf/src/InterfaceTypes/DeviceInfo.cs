@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         /// <summary>
         /// The id the third-party system gives the device (a number or a string).
         /// </summary>
-        public object DeviceId { get; set; }
+        public object Id { get; set; }
 
         public string Name { get; set; }
 
@@ -35,7 +35,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 
         // Names that plugins use for the same values.
         public DeviceType Type { get => DeviceType; set => DeviceType = value; }
+        public Guid DeviceId { get => ID; set => ID = value; }
         public Guid Guid { get => ID; set => ID = value; }
+        public Guid UID { get => ID; set => ID = value; }
         public DeviceInfo Parent { get => ParentDevice; set => ParentDevice = value; }
 
         public DeviceType RetrieveDeviceType()
