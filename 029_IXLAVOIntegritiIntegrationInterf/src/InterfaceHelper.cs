@@ -84,6 +84,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         public static void InsertLogMessage(this IHostInterface host, LoggingLevel level, string message) => host.LogMessage(level, message);
         public static void SetMonitoredObjectState(this IHostInterface host, Guid deviceId, DeviceState state, string status) => host.NotifyState(deviceId, state, status);
         public static void UpdateDeviceState(this IHostInterface host, Guid deviceId, DeviceState state, string status) => host.NotifyState(deviceId, state, status);
+        public static void SetDeviceState(this IHostInterface host, Guid deviceId, DeviceState state, string status) => host.NotifyState(deviceId, state, status);
+        public static string FetchPluginSetting(this IHostInterface host, int keyNumber) => host.RequestLicenseInfo(keyNumber);
         public static void PersistStateData(this IHostInterface host, Guid deviceId, string data) => host.SetStateCache(deviceId, data);
     }
 }

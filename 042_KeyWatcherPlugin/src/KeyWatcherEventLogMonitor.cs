@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Threading;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integration.Util;
 using Timer = System.Threading.Timer;

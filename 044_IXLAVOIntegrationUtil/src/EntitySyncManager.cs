@@ -2,6 +2,7 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Util;
 using System;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ using System.Security.Permissions;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Util.Interfaces;
 using IXLAVO.Util.Logging;

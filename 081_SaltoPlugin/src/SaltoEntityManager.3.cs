@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.ORM;
 using System;
 using System.Collections.Generic;

@@ -11,6 +11,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.ORM;
 using String = System.String;
 

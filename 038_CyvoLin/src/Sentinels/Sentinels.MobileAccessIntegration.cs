@@ -10,6 +10,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Logging;
 using IXLAVO.MobileAccess.ServerAndClientCommon;
 using IXLAVO.MobileAccess.WebApiClientToolkits;
