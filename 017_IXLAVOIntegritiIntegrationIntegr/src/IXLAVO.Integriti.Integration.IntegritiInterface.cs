@@ -28,6 +28,10 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         /// </summary>
         public ControllerBase Controller { get; set; }
         public Actor Actor { get; set; }
+        /// <summary>
+        /// The index of the controller the event's area belongs to.
+        /// </summary>
+        public int AreaControllerIndex { get; set; }
     }
 
     public class ExternalReaderDeviceInfo : InterfaceTypes.DeviceInfo
