@@ -1,5 +1,4 @@
 using System;
-using IXLAVO.RPC.Marshalling;
 
 namespace Support
 {

@@ -310,7 +310,7 @@ namespace Support
             {
                 // Generic methods are found by the custom binder and then closed over the generic
                 // arguments sent with the request.
-                mi = type.GetMethod(msg.MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, new IXLAVO.RPC.Server.RPCMethodBinder(), msg.ArgumentTypes, null);
+                mi = type.GetMethod(msg.MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, new App.Networking.OverloadBinder(), msg.ArgumentTypes, null);
                 if (null != mi)
                 {
                     mi = mi.MakeGenericMethod(msg.GenericParameters);
@@ -320,7 +320,7 @@ namespace Support
             { 
                 // An exact signature match is tried first; the binder is the fallback, for example
                 // when argument types differ from the declared ones.
-                mi = type.GetMethod(msg.MethodName, types) ?? type.GetMethod(msg.MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, new IXLAVO.RPC.Server.RPCMethodBinder(), msg.ArgumentTypes, null);
+                mi = type.GetMethod(msg.MethodName, types) ?? type.GetMethod(msg.MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, new App.Networking.OverloadBinder(), msg.ArgumentTypes, null);
             }
             // Public methods that no interface maps to are reported as missing, so the remote
             // surface is limited to interface members.

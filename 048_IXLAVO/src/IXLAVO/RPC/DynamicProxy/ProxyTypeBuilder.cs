@@ -269,7 +269,7 @@ namespace IXLAVO.RPC.DynamicProxy
 			ilgen.Emit(OpCodes.Ldarg_0);
 			ilgen.Emit(OpCodes.Ldstr, strEventName);
 			MethodInfo meth;
-			meth = typeof(BaseProxyType).GetMethod("RegisterEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+			meth = typeof(BaseProxyType).GetMethod("OnFirstSubscribeEvent", BindingFlags.Instance | BindingFlags.NonPublic);
 			ilgen.Emit(OpCodes.Call, meth);
 			// Registration happens before the handler is combined in. The field is still null at
 			// the check, and the first subscriber triggers registration.
@@ -327,7 +327,7 @@ namespace IXLAVO.RPC.DynamicProxy
 			ilgen.Emit(OpCodes.Brfalse, iOne);
 			ilgen.Emit(OpCodes.Ldarg_0);
 			ilgen.Emit(OpCodes.Ldstr, strEventName);
-			meth = typeof(BaseProxyType).GetMethod("UnRegisterEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+			meth = typeof(BaseProxyType).GetMethod("OnLastUnsubscribeEvent", BindingFlags.Instance | BindingFlags.NonPublic);
 			ilgen.Emit(OpCodes.Call, meth);
 			ilgen.MarkLabel(iOne);
 
@@ -435,7 +435,7 @@ namespace IXLAVO.RPC.DynamicProxy
 			ilgen.Emit(OpCodes.Ldloc, locParamTypes);   // Type[] paramTypes
 			ilgen.Emit(OpCodes.Ldloc, locGenericTypes); // Type[] genericTypes
 
-			MethodInfo mInvokeMethod = typeof(BaseProxyType).GetMethod("InvokeServerMethod",
+			MethodInfo mInvokeMethod = typeof(BaseProxyType).GetMethod("OnMethodCall",
 				BindingFlags.Instance | BindingFlags.NonPublic);
 
 			// InvokeServerMethod is generic in its result and is closed here over the interface
@@ -538,7 +538,7 @@ namespace IXLAVO.RPC.DynamicProxy
 
 			// note: this method does NOT return _anything_, even though it's compatible with the other one that does.
 			MethodInfo miInvokeMethod = typeof(BaseProxyType).GetMethod(
-				bIsAsynchronous ? "SendToServer" : "InvokeServerMethodNoReturn",
+				bIsAsynchronous ? "OnAsyncVoidMethodCall" : "OnVoidMethodCall",
 				BindingFlags.Instance | BindingFlags.NonPublic);
 
 			ilgen.Emit(OpCodes.Callvirt, miInvokeMethod);

@@ -1,8 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using IXLAVO.RPC.Reflection;
-using IXLAVO.RPC.Network;
-using IXLAVO.RPC.Marshalling;
 
 namespace IXLAVO.RPC.Server
 {

@@ -73,7 +73,7 @@ namespace IXLAVO.RPC.Sockets
             }
             catch (ObjectDisposedException ex)
             {
-                Log.WriteException(LogLevel.ERROR, ex);
+                Log.WriteException(LogLevel.ERROR, ex, "");
             }
         }
 
@@ -107,7 +107,7 @@ namespace IXLAVO.RPC.Sockets
                 }
                 catch (Exception ex)
                 {
-                    Log.WriteException(LogLevel.ERROR, ex);
+                    Log.WriteException(LogLevel.ERROR, ex, "");
 
                     try
                     {

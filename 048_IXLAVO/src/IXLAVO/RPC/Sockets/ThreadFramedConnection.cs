@@ -2,8 +2,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using IXLAVO.RPC.Marshalling;
-using IXLAVO.RPC.Network;
 using IXLAVO.Logging;
 using System.Diagnostics;
 
@@ -150,7 +148,7 @@ namespace IXLAVO.RPC.Sockets
             }
             catch (Exception ex)
             {
-                Log.WriteException(LogLevel.DEBUG, ex);
+                Log.WriteException(LogLevel.DEBUG, ex, "");
             }
 
             // If we are here then this comm thread is dead, we should raise the Disconnected event
@@ -166,7 +164,7 @@ namespace IXLAVO.RPC.Sockets
             }
             catch (Exception ex)
             {
-                Log.WriteException(LogLevel.DEBUG, ex);
+                Log.WriteException(LogLevel.DEBUG, ex, "");
             }
         }
 
