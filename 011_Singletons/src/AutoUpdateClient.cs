@@ -622,7 +622,7 @@ namespace Singletons
                 var rs = new UpdateRequestResponseV3();
                 try
                 {
-                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV4>().CheckForUpdates(RemoteApplication
+                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV4>().GetUpdateInfoV3(RemoteApplication
                         .GetArchitecture());
                     return rs;
                 }

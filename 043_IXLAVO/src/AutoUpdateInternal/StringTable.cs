@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using App.Networking;
 
 namespace AutoUpdateInternal
 {

@@ -1,6 +1,7 @@
 using IXLAVO.Util;
 using System;
 using System.Linq;
+using AutoUpdateInternal;
 
 namespace IXLAVO.AutoUpdate
 {

@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 
 namespace App.Networking;
 
-internal class PayloadDecoder
+public class PayloadDecoder
 {
     private static readonly object syncRoot = new object();
 
@@ -54,7 +54,7 @@ internal class PayloadDecoder
         }
     }
 
-    internal static byte[] DecodeWithFallback(long code, Stream stream)
+    public static byte[] DecodeWithFallback(long code, Stream stream)
     {
         try
         {
