@@ -284,9 +284,9 @@ namespace IXLAVO.RPC.Sockets {
                             //This method is only re-called only when the op completed asynchronously
                             endLoop = !m_socket.SendAsync(args); //start async again
                         }
-                        if (args.BytesTransferred <= 0 //completed 0 bytes, remote disconnect
+                        if (endLoop && (args.BytesTransferred <= 0 //completed 0 bytes, remote disconnect (endLoop false: the next operation is pending, its callback checks it)
                             || SocketError.Success != args.SocketError //Something else
-                            ) {
+                            )) {
                             //most of this class is asynchronous, so even though the caller does "Send..." errors from this path wont propagate up back to the caller
                             EndWithError(args.SocketError);
                         }
@@ -359,9 +359,9 @@ namespace IXLAVO.RPC.Sockets {
                         //This method is only re-called only when the op completed asynchronously
                         endLoop = !m_socket.ReceiveAsync(args); //start async again
                     }
-                    if (args.BytesTransferred <= 0 //completed 0 bytes, remote disconnect
+                    if (endLoop && (args.BytesTransferred <= 0 //completed 0 bytes, remote disconnect (endLoop false: the next operation is pending, its callback checks it)
                         || SocketError.Success != args.SocketError //Something else
-                        ) {
+                        )) {
                         //most of this class is asynchronous, so even though the caller does "Send..." errors from this path wont propagate up back to the caller
                         EndWithError(args.SocketError);
                     }

@@ -1,0 +1,102 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using IXLAVO.RPC;
+using IXLAVO.RPC.Server;
+using IXLAVO.RPC.Sockets;
+using Xunit;
+
+namespace Security.Tests
+{
+    public interface ICalculatorService : IRPCInterface
+    {
+        int Add(int a, int b);
+
+        void Announce(string text);
+
+        event EventHandler<AnnouncedEventArgs> Announced;
+    }
+
+    public interface INotRemotable
+    {
+        int Add(int a, int b);
+    }
+
+    [Serializable]
+    public class AnnouncedEventArgs : EventArgs
+    {
+        public string Text;
+    }
+
+    public class CalculatorService : ICalculatorService
+    {
+        public event EventHandler<AnnouncedEventArgs> Announced;
+
+        public int Add(int a, int b) => a + b;
+
+        public void Announce(string text) => Announced?.Invoke(this, new AnnouncedEventArgs { Text = text });
+    }
+
+    public class RpcTests
+    {
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void ClientCallsServerMethodAndReceivesServerEvent()
+        {
+            var server = new RPCServer();
+            server.AddInterfaceInstanceProvider<ICalculatorService>(new ServiceInstantiator((session, args) => new CalculatorService()));
+            int port = FreePort();
+            server.Start(new IPEndPoint(IPAddress.Loopback, port));
+            var client = new ClientRPCConnection { SynchronousRequestTimeoutMS = 10000 };
+            try
+            {
+                client.Connect("127.0.0.1", port);
+                var calculator = client.GetDefaultHandler<ICalculatorService>();
+
+                Assert.Equal(5, calculator.Add(2, 3));
+
+                string received = null;
+                using (var arrived = new ManualResetEventSlim())
+                {
+                    calculator.Announced += (sender, e) => { received = e.Text; arrived.Set(); };
+                    calculator.Announce("door open");
+                    Assert.True(arrived.Wait(10000));
+                }
+                Assert.Equal("door open", received);
+            }
+            finally
+            {
+                client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ServerRefusesProviderForInterfaceThatIsNotRemotable()
+        {
+            var server = new RPCServer();
+            Assert.Throws<ArgumentException>(() => server.AddInterfaceInstanceProvider<INotRemotable>(new ServiceInstantiator((session, args) => null)));
+        }
+
+        [Fact]
+        public void FrameHeaderWithBrokenCheckIsRejected()
+        {
+            var header = new byte[FramedConnection.LENGTH_PREFIX_BYTES];
+            FramedConnection.PackMessageSize(header, 1468);
+            Assert.True(FramedConnection.UnpackMessageSize(header, out int size));
+            Assert.Equal(1468, size);
+
+            header[7] ^= 0x01;
+            Assert.False(FramedConnection.UnpackMessageSize(header, out _));
+        }
+    }
+}
