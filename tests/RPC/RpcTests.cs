@@ -18,6 +18,16 @@ namespace Security.Tests
         event EventHandler<AnnouncedEventArgs> Announced;
     }
 
+    public interface ISessionService : IRPCInterface
+    {
+        string CurrentUser();
+    }
+
+    public class SessionService : ISessionService
+    {
+        public string CurrentUser() => (string)IXLAVO.RPC.Util.GetCurrentHostSession().UserSession;
+    }
+
     public interface INotRemotable
     {
         int Add(int a, int b);
@@ -72,6 +82,29 @@ namespace Security.Tests
                     Assert.True(arrived.Wait(10000));
                 }
                 Assert.Equal("door open", received);
+            }
+            finally
+            {
+                client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ServiceSeesTheSessionOfTheCallingClient()
+        {
+            var server = new RPCServer();
+            server.ConnectionAccepted += (sender, e) => e.Session.UserSession = "operator at " + e.RemoteEndpoint;
+            server.AddInterfaceInstanceProvider<ISessionService>(new ServiceInstantiator((session, args) => new SessionService()));
+            int port = FreePort();
+            server.Start(new IPEndPoint(IPAddress.Loopback, port));
+            var client = new ClientRPCConnection { SynchronousRequestTimeoutMS = 10000 };
+            try
+            {
+                client.Connect("127.0.0.1", port);
+                var service = client.GetDefaultHandler<ISessionService>();
+
+                Assert.StartsWith("operator at 127.0.0.1:", service.CurrentUser());
             }
             finally
             {
