@@ -200,19 +200,19 @@ public class EntityMapping
 
    private void InitializePrimaryKeyMapping()
    {
-      List<PropertyInfo> props = MappingReflector.GetEntityPrimaryKeys(EntityType, p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0);
+      List<PropertyInfo> props = MappingReflector.GetFilteredProperties(EntityType, p => p.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).Length > 0);
       MappingValidator.ValidatePrimaryKey(EntityType, props.ToArray());
       PrimaryKeyMapping parentKey = _parent?.PrimaryKey;
        
       // Only the first primary key property found is mapped; the parent's key is passed so derived
       // keys can line up with it.
-      PrimaryKey = _mappingManager.DriverConfig.Helper.GetEntityMappingFactory().CreatePrimaryKeyMapping(this, _ormTypeInfo.GetPropertyInfo(props[0].Name), parentKey);
+      PrimaryKey = _mappingManager.DriverConfig.Helper.GetEntityMapper().CreatePrimaryKeyMapping(this, _ormTypeInfo.GetPropertyInfo(props[0].Name), parentKey);
       _propertyMappings.Add(PrimaryKey.PropertyName, PrimaryKey);
    }
 
    private void MapDataProperties()
    {
-      foreach (PropertyInfo propertyInfo in MappingReflector.GetProperties(EntityType))
+      foreach (PropertyInfo propertyInfo in MappingReflector.GetMappedProperties(EntityType))
       {
          try
          {
@@ -667,7 +667,7 @@ public class EntityMapping
 
       if (!IsRoot)
       {
-         if (updateType == UpdateType.Insert ||
+         if (updateType == UpdateType.InsertNew ||
              UpdateType.Update == updateType ||
              UpdateType.InsertOrUpdate == updateType)
          {
@@ -694,7 +694,7 @@ public class EntityMapping
       // All statements key on the root table's primary key column.
       var coreStatement = new UpdateStatement(updateType, inheritedTables, InheritedEntities[0].PrimaryKey.Column);
       coreStatement.SurrogateIdentity = identity as SurrogateIdentity;
-      if (updateType == UpdateType.Insert ||
+      if (updateType == UpdateType.InsertNew ||
           UpdateType.InsertOrUpdate == updateType)
       {
          IEntity updateEntity = (IEntity) CreateInstance();
@@ -712,7 +712,7 @@ public class EntityMapping
             }
          }
       }
-      if (updateType == UpdateType.Insert ||
+      if (updateType == UpdateType.InsertNew ||
           UpdateType.InsertOrUpdate == updateType)
       {
          // Each table in the chain gets the same identity, so the rows of one entity join on equal
@@ -780,7 +780,7 @@ public class EntityMapping
 
    internal PropertyMapping CreatePropertyMapping(EntityMapping entityMapping, ORMPropertyInfo propertyInfo)
    {
-      var factory = _mappingManager.DriverConfig.Helper.GetEntityMappingFactory();
+      var factory = _mappingManager.DriverConfig.Helper.GetEntityMapper();
 
       IXLAVO.ORM.Mapping.PropertyMappingAttribute[] propertyMappingAttributes = (IXLAVO.ORM.Mapping.PropertyMappingAttribute[])Attribute.GetCustomAttributes(propertyInfo.PropertyInfo, typeof(IXLAVO.ORM.Mapping.PropertyMappingAttribute), true);
 
