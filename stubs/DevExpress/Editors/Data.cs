@@ -107,6 +107,13 @@ namespace DevExpress.Data.Filtering
         public static CriteriaOperator Or(params CriteriaOperator[] operands) => GroupOperator.Or(operands);
         public static string ToString(CriteriaOperator op) => ReferenceEquals(op, null) ? "" : op.ToString();
         public static implicit operator CriteriaOperator(bool value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(string value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(int value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(long value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(decimal value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(double value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(DateTime value) => new OperandValue(value);
+        public static implicit operator CriteriaOperator(Guid value) => new OperandValue(value);
         public static CriteriaOperator Clone(CriteriaOperator op) => op;
     }
 
@@ -177,6 +184,7 @@ namespace DevExpress.Data.Filtering
         public GroupOperator(GroupOperatorType type, IEnumerable<CriteriaOperator> operands) { OperatorType = type; Operands.AddRange((operands ?? Enumerable.Empty<CriteriaOperator>()).Where(o => !ReferenceEquals(o, null))); }
         public GroupOperatorType OperatorType { get; set; }
         public CriteriaOperatorCollection Operands { get; } = new CriteriaOperatorCollection();
+        public CriteriaOperatorCollection Operators => Operands;
         public override T Accept<T>(ICriteriaVisitor<T> visitor) => visitor.Visit(this);
         /// <summary>Joins the non-null operands; one operand is returned as is, none gives null.</summary>
         public static CriteriaOperator Combine(GroupOperatorType type, IEnumerable<CriteriaOperator> operands)

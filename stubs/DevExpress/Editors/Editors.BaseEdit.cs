@@ -35,6 +35,8 @@ namespace DevExpress.XtraEditors
         public RepositoryItem Properties => properties;
         public virtual string EditorTypeName => "BaseEdit";
         public virtual bool IsModified { get; set; }
+        /// <summary>The menu manager that shows the editor's context menus.</summary>
+        public object MenuManager { get; set; }
         public virtual bool IsEditorActive => ContainsFocus;
         public bool InplaceType => false;
 

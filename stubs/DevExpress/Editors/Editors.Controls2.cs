@@ -65,6 +65,7 @@ namespace DevExpress.XtraEditors
         public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public bool ShowToolTips { get; set; } = true;
         public object StyleController { get; set; }
+        public bool AutoSizeInLayoutControl { get; set; }
         public virtual Size CalcBestSize() => PreferredSize;
         public virtual void LayoutChanged() => PerformLayout();
         protected override void OnMouseHover(EventArgs e)
@@ -168,10 +169,12 @@ namespace DevExpress.XtraEditors
         public object MenuManager { get; set; }
         public bool ActAsDropDown { get; set; }
         public event EventHandler ArrowButtonClick;
-        public event EventHandler ShowDropDownControl;
+        public event ShowDropDownControlEventHandler ShowDropDownControl;
         public void ShowDropDown()
         {
-            ShowDropDownControl?.Invoke(this, EventArgs.Empty);
+            var args = new ShowDropDownControlEventArgs { DropDownControl = DropDownControl };
+            ShowDropDownControl?.Invoke(this, args);
+            if (args.DropDownControl != null) DropDownControl = args.DropDownControl;
             var p = new Point(0, Height);
             switch (DropDownControl)
             {
@@ -199,6 +202,7 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public int GroupIndex { get; set; }
         public bool AllowAllUnchecked { get; set; }
+        public void Toggle() => Checked = !Checked;
         public BaseButtonPaintStyle PaintStyle { get; set; }
         public BorderStyles ButtonStyle { get; set; }
         public string ToolTip { get; set; }
@@ -234,6 +238,12 @@ namespace DevExpress.XtraEditors
             set { autoSizeMode = value; base.AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; }
         }
         public bool AllowHtmlString { get; set; }
+        BorderStyles borderStyle;
+        public new BorderStyles BorderStyle
+        {
+            get => borderStyle;
+            set { borderStyle = value; base.BorderStyle = value == BorderStyles.Default || value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
         public bool LineVisible { get; set; }
         public LineLocation LineLocation { get; set; }
         public LineOrientation LineOrientation { get; set; }
@@ -291,8 +301,11 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit() { SuspendLayout(); }
+        public void EndInit() { ResumeLayout(); }
+        public bool AllowHtmlText { get; set; }
         public PanelControl() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         BorderStyles borderStyle;
@@ -317,8 +330,7 @@ namespace DevExpress.XtraEditors
         public Locations CaptionLocation { get; set; }
         public GroupStyle GroupStyle { get; set; }
         public ImageOptions CaptionImageOptions { get; } = new ImageOptions();
-        public ButtonsPanelControl.ButtonCollection CustomHeaderButtons { get; } = new ButtonsPanelControl.ButtonCollection();
-        public event ButtonsPanelControl.BaseButtonEventHandler CustomButtonClick;
+        public List<ButtonPanel.IBaseButton> CustomHeaderButtons { get; } = new List<ButtonPanel.IBaseButton>();
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -400,22 +412,5 @@ namespace DevExpress.XtraEditors
     public static class ButtonsPanelControl
     {
         public class ButtonImageOptions : ImageOptions { }
-        public interface IButton { string Caption { get; } object Tag { get; } }
-        public class BaseButton : IButton
-        {
-            public string Caption { get; set; }
-            public object Tag { get; set; }
-            public bool Visible { get; set; } = true;
-            public bool Enabled { get; set; } = true;
-            public ButtonImageOptions ImageOptions { get; } = new ButtonImageOptions();
-            public string ToolTip { get; set; }
-        }
-        public class ButtonCollection : List<IButton> { }
-        public class BaseButtonEventArgs : EventArgs
-        {
-            public BaseButtonEventArgs(IButton button) { Button = button; }
-            public IButton Button { get; }
-        }
-        public delegate void BaseButtonEventHandler(object sender, BaseButtonEventArgs e);
     }
 }

@@ -232,7 +232,8 @@ namespace DevExpress.XtraWaitForm
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
         public bool AutoHeight { get; set; }
         public bool AutoWidth { get; set; }
-        public Utils.HorzAlignment ContentAlignment { get; set; }
+        public System.Drawing.ContentAlignment ContentAlignment { get; set; }
+        public object StyleController { get; set; }
         protected override void OnVisibleChanged(EventArgs e) { base.OnVisibleChanged(e); timer.Enabled = Visible; }
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); timer.Enabled = Visible; }
         protected override void OnPaint(PaintEventArgs e)

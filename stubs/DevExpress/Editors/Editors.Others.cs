@@ -31,7 +31,8 @@ namespace DevExpress.XtraEditors.Repository
         public HorzAlignment GlyphVAlignment { get; set; }
         public bool FullFocusRect { get; set; }
         public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
-        public ImageOptions ImageOptions { get; } = new ImageOptions();
+        public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
+        public bool AutoWidth { get; set; }
         public Image PictureChecked { get; set; }
         public Image PictureUnchecked { get; set; }
         public Image PictureGrayed { get; set; }
@@ -70,6 +71,15 @@ namespace DevExpress.XtraEditors.Repository
                 CheckedChanged = c.CheckedChanged; CheckStateChanged = c.CheckStateChanged; QueryCheckStateByValue = c.QueryCheckStateByValue; QueryValueByCheckState = c.QueryValueByCheckState;
             }
         }
+    }
+    public class CheckEditImageOptions : ImageOptions
+    {
+        public Image ImageChecked { get; set; }
+        public Image ImageUnchecked { get; set; }
+        public Image ImageGrayed { get; set; }
+        public DevExpress.Utils.Svg.SvgImage SvgImageChecked { get; set; }
+        public DevExpress.Utils.Svg.SvgImage SvgImageUnchecked { get; set; }
+        public DevExpress.Utils.Svg.SvgImage SvgImageGrayed { get; set; }
     }
     public class CheckBoxOptions { public CheckBoxStyle Style { get; set; } }
     public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgToggle1, SvgStar1, SvgHeart1 }
@@ -120,7 +130,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowMenu { get; set; } = true;
         public bool ShowZoomSubMenu { get; set; }
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
-        public bool ShowEditMenuItem { get; set; }
+        public DefaultBoolean ShowEditMenuItem { get; set; }
         public bool EditMenuItemAlwaysEnabled { get; set; }
         public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
         public int ZoomPercent { get; set; } = 100;
@@ -188,6 +198,7 @@ namespace DevExpress.XtraEditors.Repository
         public TickStyle TickStyle { get => tickStyle; set { tickStyle = value; OnPropertiesChanged(); } }
         public Orientation Orientation { get => orientation; set { orientation = value; OnPropertiesChanged(); } }
         public bool ShowValueToolTip { get; set; }
+        public VertAlignment Alignment { get; set; }
         public bool ShowLabels { get; set; }
         public bool HighlightSelectedRange { get; set; }
         public TrackBarLabelCollection Labels { get; } = new TrackBarLabelCollection();
@@ -373,6 +384,13 @@ namespace DevExpress.XtraEditors
         }
         public override string EditorTypeName => "PictureEdit";
         public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
+        /// <summary>An SVG image shown in place of the bitmap (rendered as a placeholder of the editor's size).</summary>
+        public DevExpress.Utils.Svg.SvgImage SvgImage
+        {
+            get => svgImage;
+            set { svgImage = value; if (box != null) box.Image = value == null ? Image : value.Render(new Size(Math.Max(1, Width), Math.Max(1, Height)), null); }
+        }
+        DevExpress.Utils.Svg.SvgImage svgImage;
         public Image Image
         {
             get => EditValue as Image ?? (EditValue is byte[] b && b.Length > 0 ? ByteImage(b) : null);

@@ -21,11 +21,11 @@ namespace DevExpress.XtraEditors.Repository
         public override void CreateDefaultButton() { Buttons.Add(new EditorButton(ButtonPredefines.Combo)); }
         public Size PopupFormSize { get; set; }
         public Size PopupFormMinSize { get; set; }
-        public bool ShowPopupCloseButton { get; set; }
+        public virtual bool ShowPopupCloseButton { get; set; }
         public ShowDropDown ShowDropDown { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public PopupBorderStyles PopupBorderStyle { get; set; }
-        public ResizeMode PopupSizeable { get; set; }
+        public bool PopupSizeable { get; set; }
         public bool ImmediatePopup { get; set; }
         public event CancelEventHandler QueryPopUp;
         public event EventHandler Popup;
@@ -60,6 +60,14 @@ namespace DevExpress.XtraEditors.Repository
         public HighlightStyle HighlightedItemStyle { get; set; }
         public event EventHandler SelectedIndexChanged, SelectedValueChanged;
         public event ListBoxDrawItemEventHandler DrawItem;
+        public event CustomItemDisplayTextEventHandler CustomItemDisplayText;
+        /// <summary>The text an item shows in the list (CustomItemDisplayText may change it).</summary>
+        public string GetItemDisplayText(object item)
+        {
+            var e = new CustomItemDisplayTextEventArgs(ItemValue(item), item?.ToString() ?? "");
+            CustomItemDisplayText?.Invoke(OwnerEdit ?? (object)this, e);
+            return e.DisplayText;
+        }
         protected internal virtual void RaiseSelectedIndexChanged(EventArgs e) => SelectedIndexChanged?.Invoke(OwnerEdit ?? (object)this, e);
         protected internal virtual void RaiseSelectedValueChanged(EventArgs e) => SelectedValueChanged?.Invoke(OwnerEdit ?? (object)this, e);
         /// <summary>The list position of <paramref name="value"/>.</summary>
@@ -190,7 +198,7 @@ namespace DevExpress.XtraEditors.Repository
             DisplayFormat.FormatType = FormatType.DateTime; DisplayFormat.FormatString = "d";
             EditFormat.FormatType = FormatType.DateTime; EditFormat.FormatString = "d";
         }
-        public DateTime NullDate { get; set; } = DateTime.MinValue;
+        public object NullDate { get; set; } = DateTime.MinValue;
         public DateTime MinValue { get; set; } = DateTime.MinValue;
         public DateTime MaxValue { get; set; } = DateTime.MinValue;
         public RepositoryItemTimeEdit CalendarTimeProperties { get; } = new RepositoryItemTimeEdit();
@@ -206,14 +214,15 @@ namespace DevExpress.XtraEditors.Repository
         public DayOfWeek FirstDayOfWeek { get; set; }
         public CalendarView CalendarView { get; set; }
         public bool DateOnError { get; set; }
-        public override bool IsNullValue(object editValue) => base.IsNullValue(editValue) || editValue is DateTime d && d == NullDate;
+        public override bool IsNullValue(object editValue) => base.IsNullValue(editValue) || editValue is DateTime d && Equals(d, NullDate);
+        internal DateTime NullDateTime => NullDate is DateTime n ? n : DateTime.MinValue;
         /// <summary>The value as a date (NullDate when it is none).</summary>
         protected internal virtual DateTime ConvertToDateTime(object val)
         {
             if (val is DateTime d) return d;
             if (val is DateTimeOffset o) return o.DateTime;
             if (val is string s && DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out var p)) return p;
-            return NullDate;
+            return NullDateTime;
         }
         public override void Assign(RepositoryItem item)
         {
@@ -245,6 +254,10 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "TimeSpanEdit";
         public RepositoryItemTimeSpanEdit() { DisplayFormat.FormatType = FormatType.None; EditFormat.FormatType = FormatType.None; }
+        public string EditMask { get => Mask.EditMask; set => Mask.EditMask = value; }
+        public new TimeSpan MinValue { get; set; }
+        public new TimeSpan MaxValue { get; set; }
+        public bool BeepOnError { get => Mask.BeepOnError; set => Mask.BeepOnError = value; }
         public bool AllowEditDays { get; set; } = true;
         public bool AllowEditHours { get; set; } = true;
         public bool AllowEditMinutes { get; set; } = true;
@@ -290,6 +303,14 @@ namespace DevExpress.XtraEditors.Repository
         public bool AllowMultiSelect { get; set; }
         public bool ShowButtons { get; set; } = true;
         public EditValueTypeCollection EditValueType { get; set; }
+        /// <summary>Fills the items with the named values of the flags enum <paramref name="enumType"/> (zero excluded).</summary>
+        public void SetFlags(Type enumType)
+        {
+            Items.BeginUpdate();
+            Items.Clear();
+            foreach (var v in Enum.GetValues(enumType)) if (Convert.ToInt64(v) != 0) Items.Add(v, Enum.GetName(enumType, v));
+            Items.EndUpdate();
+        }
         public event ItemCheckEventHandler ItemCheck;
         protected internal void RaiseItemCheck(ItemCheckEventArgs e) => ItemCheck?.Invoke(OwnerEdit ?? (object)this, e);
         /// <summary>The separator-joined text of the checked items' values.</summary>
@@ -306,13 +327,16 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
     {
         public override string EditorTypeName => "PopupContainerEdit";
-        public PopupContainerControl PopupControl { get; set; }
+        public virtual PopupContainerControl PopupControl { get; set; }
         public bool CloseOnLostFocus { get; set; } = true;
         public bool ShowPopupShadow { get; set; }
         public event QueryResultValueEventHandler QueryResultValue;
         public event QueryDisplayTextEventHandler QueryDisplayText;
-        protected internal virtual void RaiseQueryResultValue(QueryResultValueEventArgs e) => QueryResultValue?.Invoke(OwnerEdit ?? (object)this, e);
-        protected internal virtual void RaiseQueryDisplayText(QueryDisplayTextEventArgs e) => QueryDisplayText?.Invoke(OwnerEdit ?? (object)this, e);
+        protected internal virtual void RaiseQueryResultValue(QueryResultValueEventArgs e) { PreQueryResultValue(e); QueryResultValue?.Invoke(OwnerEdit ?? (object)this, e); }
+        protected internal virtual void RaiseQueryDisplayText(QueryDisplayTextEventArgs e) { PreQueryDisplayText(e); QueryDisplayText?.Invoke(OwnerEdit ?? (object)this, e); }
+        /// <summary>Runs before the QueryResultValue / QueryDisplayText handlers.</summary>
+        protected virtual void PreQueryResultValue(QueryResultValueEventArgs e) { }
+        protected virtual void PreQueryDisplayText(QueryDisplayTextEventArgs e) { }
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
             var text = base.GetDisplayText(format, editValue);
@@ -491,12 +515,12 @@ namespace DevExpress.XtraEditors
         {
             list.Items.Clear();
             var items = Properties.Sorted ? Properties.Items.OrderBy(i => i?.ToString()).ToArray() : Properties.Items.ToArray();
-            list.Items.AddRange(items.Select(i => i ?? "").ToArray());
+            list.Items.AddRange(items.Select(i => (object)Properties.GetItemDisplayText(i)).ToArray());
             list.SelectedIndex = Array.FindIndex(items, i => Equals(Properties.ItemValue(i), EditValue));
             list.Height = Math.Max(1, Math.Min(items.Length, Properties.DropDownRows)) * list.ItemHeight + 4;
             list.Width = Width;
         }
-        protected override object GetPopupValue() => list.SelectedIndex < 0 ? EditValue : Properties.ItemValue(list.SelectedItem);
+        protected override object GetPopupValue() => list.SelectedIndex < 0 ? EditValue : Properties.ItemValue((Properties.Sorted ? Properties.Items.OrderBy(i => i?.ToString()).ToArray() : Properties.Items.ToArray())[list.SelectedIndex]);
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -577,6 +601,7 @@ namespace DevExpress.XtraEditors
             get => Properties.ConvertToDateTime(EditValue);
             set => EditValue = value;
         }
+        public event EventHandler DateTimeChanged { add => EditValueChanged += value; remove => EditValueChanged -= value; }
         protected override object ConvertText(string text)
         {
             if (string.IsNullOrWhiteSpace(text)) return null;
@@ -593,13 +618,13 @@ namespace DevExpress.XtraEditors
         protected override void PreparePopup(Control popup)
         {
             var d = DateTime;
-            if (d != Properties.NullDate && d >= calendar.MinDate && d <= calendar.MaxDate) calendar.SetDate(d);
+            if (d != Properties.NullDateTime && d >= calendar.MinDate && d <= calendar.MaxDate) calendar.SetDate(d);
         }
         protected override object GetPopupValue()
         {
             var old = DateTime;
             var day = calendar.SelectionStart.Date;
-            return old == Properties.NullDate ? day : day + old.TimeOfDay;
+            return old == Properties.NullDateTime ? day : day + old.TimeOfDay;
         }
     }
 
@@ -711,7 +736,9 @@ namespace DevExpress.XtraEditors
             foreach (var i in Properties.Items) i.CheckState = parts.Contains(Convert.ToString(i.Value)) ? CheckState.Checked : CheckState.Unchecked;
             base.OnEditValueChanged();
         }
-        protected override Control CreatePopupControl()
+        protected override Control CreatePopupControl() => CreatePopupCheckListControl();
+        /// <summary>The check list shown in the drop-down.</summary>
+        protected virtual CheckedListBox CreatePopupCheckListControl()
         {
             list = new CheckedListBox { CheckOnClick = true, IntegralHeight = false };
             list.ItemCheck += (s, e) => Properties.RaiseItemCheck(e);

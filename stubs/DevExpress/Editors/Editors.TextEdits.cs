@@ -14,6 +14,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Mask
 {
+    using DevExpress.XtraEditors;
+
     public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, TimeSpan, DateOnly, TimeOnly }
     public enum AutoCompleteType { Default, None, Strong, Optimistic }
 
@@ -75,7 +77,14 @@ namespace DevExpress.XtraEditors.Mask
     public class TextBoxMaskBox : TextBox
     {
         public TextBoxMaskBox() { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; }
+        public TextBoxMaskBox(TextEdit owner) : this() { OwnerEdit = owner; }
+        public TextEdit OwnerEdit { get; }
         public string MaskBoxText { get => Text; set => Text = value; }
+        public int MaskBoxSelectionStart { get => SelectionStart; set => SelectionStart = value; }
+        public int MaskBoxSelectionLength { get => SelectionLength; set => SelectionLength = value; }
+        public object EditValue { get; private set; }
+        /// <summary>Shows <paramref name="displayText"/> for <paramref name="editValue"/>.</summary>
+        public virtual void SetEditValue(object editValue, string displayText, bool ignoreMask) { EditValue = editValue; Text = displayText ?? ""; }
     }
 }
 
@@ -96,7 +105,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool NullValuePromptShowForEmptyValue { get; set; }
         public bool ValidateOnEnterKey { get; set; }
         public bool HideSelection { get; set; } = true;
-        public bool AllowNullInput { get; set; } = true;
+        public DefaultBoolean AllowNullInput { get; set; }
         public ContextImageOptions ContextImageOptions { get; } = new ContextImageOptions();
         public AutoCompleteMode AutoCompleteMode { get; set; }
         public AutoCompleteSource AutoCompleteSource { get; set; }
@@ -147,6 +156,7 @@ namespace DevExpress.XtraEditors.Repository
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public virtual TextEditStyles TextEditStyle { get => textEditStyle; set { textEditStyle = value; OnPropertiesChanged(); } }
         public BorderStyles ButtonsStyle { get; set; }
+        public bool UseReadOnlyAppearance { get; set; } = true;
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
         public virtual void CreateDefaultButton() { Buttons.Add(new EditorButton()); autoDefaultButton = true; }
@@ -197,7 +207,7 @@ namespace DevExpress.XtraEditors
         bool syncing;
         public TextEdit()
         {
-            MaskBox = CreateMaskBoxInstance();
+            MaskBox = CreateMaskBoxInstance() ?? new TextBoxMaskBox(this);
             MaskBox.TextChanged += (s, e) => OnMaskBoxTextChanged();
             MaskBox.Enter += (s, e) => UpdateDisplay();
             MaskBox.Leave += (s, e) => UpdateDisplay();
@@ -207,7 +217,9 @@ namespace DevExpress.XtraEditors
         public override string EditorTypeName => "TextEdit";
         public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
         public TextBoxMaskBox MaskBox { get; }
-        protected virtual TextBoxMaskBox CreateMaskBoxInstance() => new TextBoxMaskBox();
+        protected virtual TextBoxMaskBox CreateMaskBoxInstance() => new TextBoxMaskBox(this);
+        /// <summary>The value that the text box now holds.</summary>
+        protected virtual object MaskBoxGetEditValue(EventArgs e) => ParseText(MaskBox.Text);
 
         public override string Text { get => MaskBox.Text; set { if (!ChangeValueByUser(ParseText(value))) return; } }
         public int SelectionStart { get => MaskBox.SelectionStart; set => MaskBox.SelectionStart = value; }
@@ -248,7 +260,7 @@ namespace DevExpress.XtraEditors
             OnTextChanged(EventArgs.Empty);
             if (!Properties.Mask.IsValid(MaskBox.Text)) return;
             object value;
-            try { value = ParseText(MaskBox.Text); }
+            try { value = MaskBoxGetEditValue(EventArgs.Empty); }
             catch (FormatException) { return; }
             catch (OverflowException) { return; }
             syncing = true;

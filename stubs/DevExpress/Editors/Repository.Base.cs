@@ -53,6 +53,7 @@ namespace DevExpress.XtraEditors.Repository
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public int EditValueChangedDelay { get; set; }
         public ContextMenuStrip ContextMenuStrip { get; set; }
+        public Padding Padding { get; set; }
         public virtual bool IsFilterLookUp => false;
 
         public event EventHandler EditValueChanged;

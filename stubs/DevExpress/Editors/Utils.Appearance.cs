@@ -83,6 +83,13 @@ namespace DevExpress.Utils
         public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = !value.IsEmpty; OnChanged(); } }
         public Image Image { get => image; set { image = value; Options.UseImage = value != null; OnChanged(); } }
         public LinearGradientMode GradientMode { get; set; }
+        int fontSizeDelta;
+        /// <summary>Points added to the parent (or default) font size.</summary>
+        public int FontSizeDelta
+        {
+            get => fontSizeDelta;
+            set { fontSizeDelta = value; var f = ParentAppearance?.Font ?? Control.DefaultFont; Font = new Font(f.FontFamily, Math.Max(1, f.Size + value), f.Style); }
+        }
         public string Name { get; set; }
 
         public virtual void Assign(AppearanceObject source)

@@ -11,12 +11,25 @@ using DevExpress.Utils.Svg;
 
 namespace DevExpress.Utils.Svg
 {
+    /// <summary>An SVG picture: its element tree (read from the SVG text) and its size.</summary>
     [Serializable]
-    public class SvgImage
+    public class SvgImage : ICloneable
     {
-        public SvgImage() { }
-        public SvgImage(Stream stream) { using (var ms = new MemoryStream()) { stream.CopyTo(ms); Data = ms.ToArray(); } }
-        public byte[] Data { get; private set; } = new byte[0];
+        public SvgImage() { Root = new SvgRoot(); }
+        public SvgImage(Stream stream) : this()
+        {
+            try
+            {
+                var doc = System.Xml.Linq.XDocument.Load(stream);
+                Root = (SvgRoot)SvgElement.FromXml(doc.Root, true);
+                Width = ParseLength(doc.Root.Attribute("width")?.Value, 16);
+                Height = ParseLength(doc.Root.Attribute("height")?.Value, 16);
+            }
+            catch (System.Xml.XmlException) { }
+        }
+        static double ParseLength(string text, double fallback)
+            => double.TryParse(new string((text ?? "").TakeWhile(c => char.IsDigit(c) || c == '.').ToArray()), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var v) ? v : fallback;
+        public SvgRoot Root { get; private set; }
         public double Width { get; set; } = 16;
         public double Height { get; set; } = 16;
         public static SvgImage FromStream(Stream stream) => new SvgImage(stream);
@@ -25,10 +38,63 @@ namespace DevExpress.Utils.Svg
         {
             using (var s = assembly.GetManifestResourceStream(name)) return s == null ? new SvgImage() : new SvgImage(s);
         }
+        public object Clone() => new SvgImage { Root = (SvgRoot)Root.DeepCopy(null), Width = Width, Height = Height };
+        /// <summary>The SVG text of the tree.</summary>
+        public string ToXml() => Root.ToXml().ToString();
         public Image Render(Size size, ISvgPaletteProvider palette, DefaultBoolean a = DefaultBoolean.Default, DefaultBoolean b = DefaultBoolean.Default)
             => SvgBitmap.Create(this).Render(size, palette, a, b);
         public static implicit operator SvgImage(byte[] data) => data == null ? null : new SvgImage(new MemoryStream(data));
     }
+
+    /// <summary>An element of an SVG tree: its name, attributes and child elements.</summary>
+    public class SvgElement
+    {
+        static readonly System.Xml.Linq.XNamespace ns = "http://www.w3.org/2000/svg";
+        public SvgElement() : this("g") { }
+        protected SvgElement(string name) { Name = name; }
+        public string Name { get; }
+        public Dictionary<string, string> Attributes { get; } = new Dictionary<string, string>();
+        public List<SvgElement> Elements { get; } = new List<SvgElement>();
+        public List<SvgTransformation> Transformations { get; } = new List<SvgTransformation>();
+        public SvgElement Parent { get; private set; }
+        internal static SvgElement FromXml(System.Xml.Linq.XElement x, bool root)
+        {
+            var e = root ? new SvgRoot() : x.Name.LocalName == "g" ? new SvgGroup() : new SvgElement(x.Name.LocalName);
+            foreach (var a in x.Attributes()) e.Attributes[a.Name.LocalName] = a.Value;
+            foreach (var c in x.Elements()) { var child = FromXml(c, false); child.Parent = e; e.Elements.Add(child); }
+            return e;
+        }
+        /// <summary>A copy of this element and all below it, placed under <paramref name="parent"/>.</summary>
+        public virtual SvgElement DeepCopy(SvgElement parent)
+        {
+            var copy = this is SvgRoot ? new SvgRoot() : this is SvgGroup ? new SvgGroup() : new SvgElement(Name);
+            copy.Parent = parent;
+            foreach (var a in Attributes) copy.Attributes[a.Key] = a.Value;
+            copy.Transformations.AddRange(Transformations);
+            foreach (var c in Elements) copy.Elements.Add(c.DeepCopy(copy));
+            return copy;
+        }
+        internal System.Xml.Linq.XElement ToXml()
+        {
+            var x = new System.Xml.Linq.XElement(ns + Name);
+            foreach (var a in Attributes) if (a.Key != "xmlns") x.SetAttributeValue(a.Key, a.Value);
+            if (Transformations.Count > 0) x.SetAttributeValue("transform", string.Join(" ", Transformations));
+            foreach (var c in Elements) x.Add(c.ToXml());
+            return x;
+        }
+    }
+    public class SvgRoot : SvgElement { public SvgRoot() : base("svg") { } }
+    public class SvgGroup : SvgElement { public SvgGroup() : base("g") { } }
+
+    public abstract class SvgTransformation
+    {
+        protected SvgTransformation(string name, double[] values) { Name = name; Values = values ?? new double[0]; }
+        public string Name { get; }
+        public double[] Values { get; }
+        public override string ToString() => Name + "(" + string.Join(" ", Values.Select(v => v.ToString(System.Globalization.CultureInfo.InvariantCulture))) + ")";
+    }
+    public class SvgTranslate : SvgTransformation { public SvgTranslate(double[] values) : base("translate", values) { } }
+    public class SvgScale : SvgTransformation { public SvgScale(double[] values) : base("scale", values) { } }
 
     /// <summary>The collection read from one embedded SVG resource.</summary>
     public class SvgImageCollection : DevExpress.Utils.SvgImageCollection
@@ -77,6 +143,8 @@ namespace DevExpress.Utils
         public ImageCollection(IContainer container) : this() { container?.Add(this); }
         public Images Images { get; }
         public Size ImageSize { get; set; } = new Size(16, 16);
+        /// <summary>Puts <paramref name="image"/> at <paramref name="index"/> under the name <paramref name="key"/>.</summary>
+        public void InsertImage(Image image, string key, Type resourceType, int index) => Images.Insert(index, image, key);
         public Color TransparentColor { get; set; }
         public ImageCollectionStreamer ImageStream { get; set; }
         public void AddImage(Image image) => Images.Add(image);
@@ -120,6 +188,7 @@ namespace DevExpress.Utils
         public void Add(Image image, string key) { base.Add(image); keys.Add(key ?? ""); }
         public void AddRange(Image[] images) { foreach (var i in images) Add(i); }
         public new void Clear() { base.Clear(); keys.Clear(); }
+        public void Insert(int index, Image image, string key) { base.Insert(Math.Min(index, Count), image); keys.Insert(Math.Min(index, keys.Count), key ?? ""); }
         public void SetKeyName(int index, string name) { while (keys.Count <= index) keys.Add(""); keys[index] = name; }
         public Image this[string key] { get { int i = keys.IndexOf(key); return i < 0 || i >= Count ? null : this[i]; } }
         public IList<string> Keys => keys;
