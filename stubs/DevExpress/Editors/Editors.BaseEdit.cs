@@ -107,6 +107,14 @@ namespace DevExpress.XtraEditors
         protected virtual bool GetValidationCanceled() => false;
         protected void RaiseInvalidValue(InvalidValueExceptionEventArgs e) => InvalidValue?.Invoke(this, e);
         public virtual void Reset() => EditValue = null;
+        /// <summary>The layout of the editor's parts for its current bounds and value.</summary>
+        public virtual ViewInfo.BaseEditViewInfo GetViewInfo()
+        {
+            var vi = properties.CreateViewInfo();
+            vi.EditValue = EditValue;
+            using (var g = CreateGraphics()) vi.CalcViewInfo(g, MouseButtons.None, Point.Empty, ClientRectangle);
+            return vi;
+        }
         public virtual void SelectAll() { }
         public virtual void SendKey(object message, KeyEventArgs e) => OnKeyDown(e);
         public virtual void RefreshEditValue() => UpdateDisplay();
@@ -183,7 +191,17 @@ namespace DevExpress.XtraEditors
     {
         internal static void Register(EditorRegistrationInfo info)
         {
-            void Add(string name, Type edit, Type item) => info.Editors.Add(new EditorClassInfo(name, edit, item, null, null, true));
+            void Add(string name, Type edit, Type item)
+            {
+                // View info and painter by kind: button editors, progress bars and link editors have their own.
+                Type vi = typeof(ViewInfo.TextEditViewInfo); object painter = new Drawing.TextEditPainter();
+                if (typeof(ButtonEdit).IsAssignableFrom(edit)) { vi = typeof(ViewInfo.PopupBaseEditViewInfo); painter = new Drawing.ButtonEditPainter(); }
+                if (edit == typeof(ImageComboBoxEdit)) { vi = typeof(ViewInfo.ImageComboBoxEditViewInfo); painter = new Drawing.ImageComboBoxEditPainter(); }
+                if (edit == typeof(HyperLinkEdit)) { vi = typeof(ViewInfo.HyperLinkEditViewInfo); painter = new Drawing.HyperLinkEditPainter(); }
+                if (edit == typeof(ProgressBarControl)) { vi = typeof(ViewInfo.ProgressBarViewInfo); painter = new Drawing.ProgressBarPainter(); }
+                if (edit == typeof(MemoEdit)) vi = typeof(ViewInfo.MemoEditViewInfo);
+                info.Editors.Add(new EditorClassInfo(name, edit, item, vi, painter, true));
+            }
             Add("BaseEdit", typeof(BaseEdit), typeof(RepositoryItem));
             Add("TextEdit", typeof(TextEdit), typeof(RepositoryItemTextEdit));
             Add("ButtonEdit", typeof(ButtonEdit), typeof(RepositoryItemButtonEdit));

@@ -286,6 +286,7 @@ namespace DevExpress.XtraSplashScreen
         { BackColor = backColor ?? Color.White; Opacity = opacity ?? 0.5; }
         public Color BackColor { get; set; } = Color.White;
         public double Opacity { get; set; } = 0.5;
+        public object CustomPainter { get; set; }
         public static OverlayWindowOptions Default => new OverlayWindowOptions();
     }
     public class FluentSplashScreenOptions

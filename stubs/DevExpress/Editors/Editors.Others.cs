@@ -128,7 +128,7 @@ namespace DevExpress.XtraEditors.Repository
         public PictureSizeMode SizeMode { get => sizeMode; set { sizeMode = value; OnPropertiesChanged(); } }
         public PictureStoreMode PictureStoreMode { get; set; }
         public bool ShowMenu { get; set; } = true;
-        public bool ShowZoomSubMenu { get; set; }
+        public DefaultBoolean ShowZoomSubMenu { get; set; }
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
         public DefaultBoolean ShowEditMenuItem { get; set; }
         public bool EditMenuItemAlwaysEnabled { get; set; }
@@ -150,7 +150,9 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "HyperLinkEdit";
         public override void CreateDefaultButton() { }
         public string Caption { get; set; } = "";
-        public bool SingleClick { get; set; }
+        bool? singleClick;
+        public bool SingleClick { get => singleClick ?? DefaultSingleClick; set => singleClick = value; }
+        protected virtual bool DefaultSingleClick => false;
         public string Prefix { get; set; } = "";
         public bool StartLinkOnClickingEmptySpace { get; set; } = true;
         public Color LinkColor { get; set; } = Color.Blue;

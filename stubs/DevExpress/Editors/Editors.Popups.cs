@@ -716,7 +716,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A drop-down of check boxes; EditValue is the separator-joined list of checked values.</summary>
     public class CheckedComboBoxEdit : PopupBaseEdit
     {
-        CheckedListBox list;
+        CheckedListBoxControl listBox;
         public CheckedComboBoxEdit() { Properties.TextEditStyle = TextEditStyles.DisableTextEditor; }
         public override string EditorTypeName => "CheckedComboBoxEdit";
         public new RepositoryItemCheckedComboBoxEdit Properties => (RepositoryItemCheckedComboBoxEdit)base.Properties;
@@ -737,23 +737,25 @@ namespace DevExpress.XtraEditors
             base.OnEditValueChanged();
         }
         protected override Control CreatePopupControl() => CreatePopupCheckListControl();
-        /// <summary>The check list shown in the drop-down.</summary>
-        protected virtual CheckedListBox CreatePopupCheckListControl()
+        /// <summary>The drop-down: a panel holding the check list.</summary>
+        protected virtual PopupContainerControl CreatePopupCheckListControl()
         {
-            list = new CheckedListBox { CheckOnClick = true, IntegralHeight = false };
-            list.ItemCheck += (s, e) => Properties.RaiseItemCheck(e);
-            return list;
+            listBox = new CheckedListBoxControl { CheckOnClick = true, IntegralHeight = false, Dock = DockStyle.Fill };
+            listBox.ItemCheck += (s, e) => Properties.RaiseItemCheck(e);
+            var panel = new PopupContainerControl();
+            panel.Controls.Add(listBox);
+            return panel;
         }
         protected override void PreparePopup(Control popup)
         {
-            list.Items.Clear();
-            foreach (var i in Properties.Items) list.Items.Add(i, i.CheckState == CheckState.Checked);
-            list.Height = Math.Max(1, Math.Min(Properties.Items.Count, Properties.DropDownRows)) * list.ItemHeight + 6;
-            list.Width = Width;
+            listBox.Items.Clear();
+            foreach (var i in Properties.Items) listBox.Items.Add(i, i.CheckState == CheckState.Checked);
+            popup.Height = Math.Max(1, Math.Min(Properties.Items.Count, Properties.DropDownRows)) * listBox.ItemHeight + 8;
+            popup.Width = Width;
         }
         protected override object GetPopupValue()
         {
-            for (int i = 0; i < list.Items.Count; i++) ((CheckedListBoxItem)list.Items[i]).CheckState = list.GetItemCheckState(i);
+            for (int i = 0; i < listBox.Items.Count; i++) ((CheckedListBoxItem)listBox.Items[i]).CheckState = listBox.GetItemCheckState(i);
             return Properties.GetCheckedItems();
         }
     }

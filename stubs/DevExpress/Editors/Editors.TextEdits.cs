@@ -150,11 +150,11 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
-        TextEditStyles textEditStyle; bool autoDefaultButton = true;
+        protected TextEditStyles fTextEditStyle; bool autoDefaultButton = true;
         public RepositoryItemButtonEdit() { Buttons.CollectionChanged += (s, e) => OnPropertiesChanged(); CreateDefaultButton(); }
         public override string EditorTypeName => "ButtonEdit";
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-        public virtual TextEditStyles TextEditStyle { get => textEditStyle; set { textEditStyle = value; OnPropertiesChanged(); } }
+        public virtual TextEditStyles TextEditStyle { get => fTextEditStyle; set { fTextEditStyle = value; OnPropertiesChanged(); } }
         public BorderStyles ButtonsStyle { get; set; }
         public bool UseReadOnlyAppearance { get; set; } = true;
         public event ButtonPressedEventHandler ButtonClick;
@@ -174,7 +174,7 @@ namespace DevExpress.XtraEditors.Repository
             base.Assign(item);
             if (item is RepositoryItemButtonEdit b)
             {
-                Buttons.Assign(b.Buttons); textEditStyle = b.textEditStyle; autoDefaultButton = false;
+                Buttons.Assign(b.Buttons); fTextEditStyle = b.fTextEditStyle; autoDefaultButton = false;
                 ButtonClick = b.ButtonClick; ButtonPressed = b.ButtonPressed;
             }
         }

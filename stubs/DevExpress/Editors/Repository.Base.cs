@@ -70,7 +70,16 @@ namespace DevExpress.XtraEditors.Repository
         public event EventHandler QueryAccessibilityHelp;
 
         // Each Raise* method fires the event with the editor as sender (the grid passes its active editor).
-        protected internal virtual void RaiseEditValueChanged(EventArgs e) => EditValueChanged?.Invoke(OwnerEdit ?? (object)this, e);
+        protected internal virtual void RaiseEditValueChanged(EventArgs e) => RaiseEditValueChangedCore(e);
+        protected virtual void RaiseEditValueChangedCore(EventArgs e) => EditValueChanged?.Invoke(OwnerEdit ?? (object)this, e);
+        /// <summary>Keys the editor handles itself (not passed on to its container).</summary>
+        protected virtual bool NeededKeysContains(Keys key) => false;
+        /// <summary>Keys that open an in-place editor.</summary>
+        protected virtual bool ActivationKeysContains(Keys key) => false;
+        /// <summary>An appearance that overrides the item's own (none by default).</summary>
+        protected virtual AppearanceObject GetOverrideAppearance() => null;
+        public bool IsNeededKey(Keys key) => NeededKeysContains(key);
+        public bool IsActivateKey(Keys key) => ActivationKeysContains(key);
         protected internal virtual void RaiseEditValueChanging(ChangingEventArgs e) => EditValueChanging?.Invoke(OwnerEdit ?? (object)this, e);
         protected internal virtual void RaiseCustomDisplayText(CustomDisplayTextEventArgs e) => CustomDisplayText?.Invoke(OwnerEdit ?? (object)this, e);
         protected internal virtual void RaiseParseEditValue(ConvertEditValueEventArgs e) => ParseEditValue?.Invoke(OwnerEdit ?? (object)this, e);
@@ -143,6 +152,13 @@ namespace DevExpress.XtraEditors.Repository
             edit.Properties.Assign(this);
             return edit;
         }
+        /// <summary>The view info type registered for this item's editor, created for this item.</summary>
+        public virtual ViewInfo.BaseEditViewInfo CreateViewInfo()
+        {
+            var t = EditorRegistrationInfo.Default.Editors[EditorTypeName]?.ViewInfoType;
+            return t != null ? (ViewInfo.BaseEditViewInfo)Activator.CreateInstance(t, this) : new ViewInfo.TextEditViewInfo(this);
+        }
+        public virtual Drawing.BaseEditPainter CreatePainter() => EditorRegistrationInfo.Default.Editors[EditorTypeName]?.Painter as Drawing.BaseEditPainter ?? new Drawing.TextEditPainter();
         public virtual RepositoryItem Clone()
         {
             var copy = (RepositoryItem)Activator.CreateInstance(GetType());

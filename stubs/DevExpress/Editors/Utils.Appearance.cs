@@ -66,6 +66,7 @@ namespace DevExpress.Utils
         Font font; Color foreColor, backColor, backColor2, borderColor; Image image;
         public AppearanceObject() { }
         public AppearanceObject(AppearanceObject parent) { ParentAppearance = parent; }
+        public AppearanceObject(AppearanceDefault defaults) { if (defaults == null) return; foreColor = defaults.ForeColor; backColor = defaults.BackColor; font = defaults.Font; }
         public AppearanceObject ParentAppearance { get; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
@@ -123,6 +124,11 @@ namespace DevExpress.Utils
         {
             using (var brush = new SolidBrush(GetForeColor())) cache.Graphics.DrawString(text ?? "", Font, brush, bounds, GetStringFormat());
         }
+        public void DrawString(Drawing.GraphicsCache cache, string text, Rectangle bounds, Font font, Brush brush, StringFormat format)
+            => cache.Graphics.DrawString(text ?? "", font, brush, bounds, format);
+        public StringFormat GetStringFormat(TextOptions defaultOptions) => Options.UseTextOptions || defaultOptions == null ? GetStringFormat() : defaultOptions.GetStringFormat();
+        public TextOptions GetTextOptions() => TextOptions;
+        public Brush GetBackBrush(Drawing.GraphicsCache cache) => cache.GetSolidBrush(BackColor.IsEmpty ? SystemColors.Window : BackColor);
         public void DrawBackground(Drawing.GraphicsCache cache, Rectangle bounds)
         {
             if (BackColor.IsEmpty) return;

@@ -166,6 +166,7 @@ namespace DevExpress.Utils.Drawing
         public GraphicsCache(PaintEventArgs e) { Graphics = e.Graphics; }
         public GraphicsCache(DXPaintEventArgs e) { Graphics = e.Graphics; }
         public Graphics Graphics { get; }
+        public DevExpress.XtraEditors.Drawing.XPaint Paint => DevExpress.XtraEditors.Drawing.XPaint.Graphics;
         public Brush GetSolidBrush(Color color) => new SolidBrush(color);
         public Pen GetPen(Color color) => new Pen(color);
         public Pen GetPen(Color color, int width) => new Pen(color, width);
