@@ -150,6 +150,14 @@ namespace DevExpress.Data.Filtering
         public override T Accept<T>(ICriteriaVisitor<T> visitor) => visitor is IClientCriteriaVisitor<T> v ? v.Visit(this) : throw new NotSupportedException();
     }
 
+    /// <summary>True when the collection property has an element that meets the condition.</summary>
+    public class ContainsOperator : AggregateOperand
+    {
+        public ContainsOperator() { AggregateType = Aggregate.Exists; }
+        public ContainsOperator(string collectionProperty, CriteriaOperator condition) : this(new OperandProperty(collectionProperty), condition) { }
+        public ContainsOperator(OperandProperty collectionProperty, CriteriaOperator condition) : this() { CollectionProperty = collectionProperty; Condition = condition; }
+    }
+
     public class BinaryOperator : CriteriaOperator
     {
         public BinaryOperator() { }
@@ -319,7 +327,19 @@ namespace DevExpress.Data.Filtering.Helpers
                 default: throw new NotSupportedException(op.OperatorType.ToString());
             }
         }
-        public object Visit(AggregateOperand op) => throw new NotSupportedException();
+        /// <summary>Exists / Count over a collection property, the condition evaluated on each element.</summary>
+        public object Visit(AggregateOperand op)
+        {
+            var items = (op.CollectionProperty?.Accept(this) as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>();
+            var condition = new ExpressionEvaluator(null, op.Condition);
+            var matching = items.Count(condition.Fit);
+            switch (op.AggregateType)
+            {
+                case Aggregate.Exists: return matching > 0;
+                case Aggregate.Count: return matching;
+                default: throw new NotSupportedException(op.AggregateType.ToString());
+            }
+        }
         public object Visit(JoinOperand op) => throw new NotSupportedException();
     }
 }

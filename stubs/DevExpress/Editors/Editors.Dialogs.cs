@@ -275,6 +275,13 @@ namespace DevExpress.XtraWaitForm
 
 namespace DevExpress.XtraSplashScreen
 {
+    /// <summary>A splash form; SplashScreenManager sends it commands.</summary>
+    public class SplashScreen : XtraEditors.XtraForm
+    {
+        public SplashScreen() { FormBorderStyle = FormBorderStyle.None; StartPosition = FormStartPosition.CenterScreen; ShowInTaskbar = false; }
+        public virtual void ProcessCommand(Enum cmd, object arg) { }
+    }
+
     public enum SplashFormStartPosition { Default, Manual, CenterScreen }
     public enum ParentFormState { Unlocked, Locked }
 
@@ -321,7 +328,11 @@ namespace DevExpress.XtraSplashScreen
         public void CloseWaitForm() => CloseForm(false);
         public void SetWaitFormCaption(string caption) { (activeForm as XtraWaitForm.WaitForm)?.SetCaption(caption); Application.DoEvents(); }
         public void SetWaitFormDescription(string description) { (activeForm as XtraWaitForm.WaitForm)?.SetDescription(description); Application.DoEvents(); }
-        public void SendCommand(Enum cmd, object arg) => (activeForm as XtraWaitForm.WaitForm)?.ProcessCommand(cmd, arg);
+        public void SendCommand(Enum cmd, object arg)
+        {
+            if (activeForm is XtraWaitForm.WaitForm w) w.ProcessCommand(cmd, arg);
+            else (activeForm as SplashScreen)?.ProcessCommand(cmd, arg);
+        }
 
         public static void ShowForm(Type splashFormType) => ShowForm(null, splashFormType, false, false);
         public static void ShowForm(Type splashFormType, bool useFadeIn, bool useFadeOut) => ShowForm(null, splashFormType, useFadeIn, useFadeOut);

@@ -16,7 +16,14 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItemCheckEdit : RepositoryItem
+    /// <summary>Base of the check editors' settings.</summary>
+    public class BaseRepositoryItemCheckEdit : RepositoryItem
+    {
+        public HorzAlignment GlyphAlignment { get; set; }
+        public HorzAlignment GlyphVAlignment { get; set; }
+    }
+
+    public class RepositoryItemCheckEdit : BaseRepositoryItemCheckEdit
     {
         string caption = ""; CheckStyles checkStyle; int radioGroupIndex = -1;
         public override string EditorTypeName => "CheckEdit";
@@ -27,8 +34,6 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
         public object ValueGrayed { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
-        public HorzAlignment GlyphVAlignment { get; set; }
         public bool FullFocusRect { get; set; }
         public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
         public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();

@@ -68,6 +68,16 @@ namespace DevExpress.Utils
         public bool CloseOnOuterClick { get; set; } = true;
     }
 
+    /// <summary>A point with float coordinates (report layout units).</summary>
+    public struct PointFloat
+    {
+        public PointFloat(float x, float y) { X = x; Y = y; }
+        public float X { get; set; }
+        public float Y { get; set; }
+        public static implicit operator PointF(PointFloat p) => new PointF(p.X, p.Y);
+        public override string ToString() => $"{X}, {Y}";
+    }
+
     public class FlyoutPanelEventArgs : EventArgs { }
     public delegate void FlyoutPanelEventHandler(object sender, FlyoutPanelEventArgs e);
     public class FlyoutPanelButtonClickEventArgs : EventArgs
@@ -146,24 +156,6 @@ namespace DevExpress.Utils
         public FlyoutPanel FlyoutPanel { get; set; }
     }
 
-    /// <summary>Marks a member with a localized display name (the name given is used as is).</summary>
-    [AttributeUsage(AttributeTargets.All)]
-    public class DXDisplayNameAttribute : DisplayNameAttribute
-    {
-        public DXDisplayNameAttribute(Type resourceFinder, string resourceName) : base(resourceName) { }
-        public DXDisplayNameAttribute(Type resourceFinder, string resourceName, string defaultDisplayName) : base(defaultDisplayName) { }
-    }
-    [AttributeUsage(AttributeTargets.All)]
-    public class DXLocalizedDescriptionAttribute : DescriptionAttribute
-    {
-        public DXLocalizedDescriptionAttribute(Type resourceFinder, string resourceName) : base(resourceName) { }
-    }
-    [AttributeUsage(AttributeTargets.All)]
-    public class DXHelpExcludeAttribute : Attribute
-    {
-        public DXHelpExcludeAttribute(bool exclude) { Exclude = exclude; }
-        public bool Exclude { get; }
-    }
 }
 
 namespace DevExpress.Utils.Win
@@ -194,6 +186,25 @@ namespace DevExpress.Utils.Serializing
 
 namespace DevExpress.Utils.Design
 {
+    /// <summary>Marks a member with a localized display name (the name given is used as is).</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public class DXDisplayNameAttribute : DisplayNameAttribute
+    {
+        public DXDisplayNameAttribute(Type resourceFinder, string resourceName) : base(resourceName) { }
+        public DXDisplayNameAttribute(Type resourceFinder, string resourceName, string defaultDisplayName) : base(defaultDisplayName) { }
+    }
+    [AttributeUsage(AttributeTargets.All)]
+    public class DXLocalizedDescriptionAttribute : DescriptionAttribute
+    {
+        public DXLocalizedDescriptionAttribute(Type resourceFinder, string resourceName) : base(resourceName) { }
+    }
+    [AttributeUsage(AttributeTargets.All)]
+    public class DXHelpExcludeAttribute : Attribute
+    {
+        public DXHelpExcludeAttribute(bool exclude) { Exclude = exclude; }
+        public bool Exclude { get; }
+    }
+
     /// <summary>Shows an image-index property as a plain number list in property grids.</summary>
     public class ImageCollectionImagesConverter : Int32Converter { }
     public class BooleanTypeConverter : BooleanConverter { }
