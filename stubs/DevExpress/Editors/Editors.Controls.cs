@@ -126,13 +126,35 @@ namespace DevExpress.XtraEditors.Controls
         protected override void SetItem(int index, T item) { base.SetItem(index, item); RaiseChanged(); }
     }
 
-    /// <summary>Items of a ComboBoxEdit: any objects, shown by ToString().</summary>
-    public class ComboBoxItemCollection : CollectionBase<object>
+    /// <summary>Items of a ComboBoxEdit: any objects, shown by ToString(). A non-generic list, like the original.</summary>
+    public class ComboBoxItemCollection : IList
     {
+        readonly List<object> items = new List<object>();
+        int lockCount;
         public ComboBoxItemCollection() { }
         public ComboBoxItemCollection(object owner) { }
-        public void AddRange(object[] items) => AddRange((IEnumerable)items);
+        public event CollectionChangeEventHandler CollectionChanged;
+        void Changed() { if (lockCount == 0) CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, null)); }
+        public void BeginUpdate() => lockCount++;
+        public void EndUpdate() { if (--lockCount <= 0) { lockCount = 0; Changed(); } }
+        public object this[int index] { get => items[index]; set { items[index] = value; Changed(); } }
+        public int Count => items.Count;
+        public int Add(object item) { items.Add(item); Changed(); return items.Count - 1; }
+        public void AddRange(object[] values) => AddRange((ICollection)values);
+        public void AddRange(ICollection values) { BeginUpdate(); foreach (var v in values) Add(v); EndUpdate(); }
+        public void Insert(int index, object item) { items.Insert(index, item); Changed(); }
+        public void Remove(object item) { if (items.Remove(item)) Changed(); }
+        public void RemoveAt(int index) { items.RemoveAt(index); Changed(); }
+        public void Clear() { items.Clear(); Changed(); }
+        public bool Contains(object item) => items.Contains(item);
+        public int IndexOf(object item) => items.IndexOf(item);
         public void Assign(ComboBoxItemCollection source) { BeginUpdate(); Clear(); foreach (var i in source) Add(i); EndUpdate(); }
+        public bool IsReadOnly => false;
+        public bool IsFixedSize => false;
+        public object SyncRoot => this;
+        public bool IsSynchronized => false;
+        public void CopyTo(Array array, int index) => ((ICollection)items).CopyTo(array, index);
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 
     public class ComboBoxItem
@@ -158,14 +180,15 @@ namespace DevExpress.XtraEditors.Controls
         public override string ToString() => Description ?? base.ToString();
     }
 
-    public class ImageComboBoxItemCollection : ComboBoxItemCollection
+    public class ImageComboBoxItemCollection : ComboBoxItemCollection, IEnumerable<ImageComboBoxItem>
     {
+        IEnumerator<ImageComboBoxItem> IEnumerable<ImageComboBoxItem>.GetEnumerator() => this.Cast<object>().OfType<ImageComboBoxItem>().GetEnumerator();
         public ImageComboBoxItemCollection() { }
         public ImageComboBoxItemCollection(object owner) { }
         public new ImageComboBoxItem this[int index] { get => (ImageComboBoxItem)base[index]; set => base[index] = value; }
         public void Add(ImageComboBoxItem item) => base.Add(item);
-        public void AddRange(ImageComboBoxItem[] items) => AddRange((IEnumerable)items);
-        public ImageComboBoxItem GetItem(object value) => this.OfType<ImageComboBoxItem>().FirstOrDefault(i => Equals(i.Value, value) || i.Value != null && value != null && i.Value.ToString() == value.ToString() && i.Value.GetType() == value.GetType());
+        public void AddRange(ImageComboBoxItem[] items) => AddRange((ICollection)items);
+        public ImageComboBoxItem GetItem(object value) => this.Cast<object>().OfType<ImageComboBoxItem>().FirstOrDefault(i => Equals(i.Value, value) || i.Value != null && value != null && i.Value.ToString() == value.ToString() && i.Value.GetType() == value.GetType());
         /// <summary>Adds one item per value of the enum <typeparamref name="TEnum"/>.</summary>
         public void AddEnum<TEnum>() => AddEnum(typeof(TEnum));
         public void AddEnum(Type enumType) => AddEnum(enumType, false);

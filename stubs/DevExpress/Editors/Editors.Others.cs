@@ -19,15 +19,16 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>Base of the check editors' settings.</summary>
     public class BaseRepositoryItemCheckEdit : RepositoryItem
     {
+        string caption = "";
+        public string Caption { get => caption; set { caption = value ?? ""; OnPropertiesChanged(); } }
         public HorzAlignment GlyphAlignment { get; set; }
         public HorzAlignment GlyphVAlignment { get; set; }
     }
 
     public class RepositoryItemCheckEdit : BaseRepositoryItemCheckEdit
     {
-        string caption = ""; CheckStyles checkStyle; int radioGroupIndex = -1;
+        CheckStyles checkStyle; int radioGroupIndex = -1;
         public override string EditorTypeName => "CheckEdit";
-        public string Caption { get => caption; set { caption = value ?? ""; OnPropertiesChanged(); } }
         public CheckStyles CheckStyle { get => checkStyle; set { checkStyle = value; OnPropertiesChanged(); } }
         public int RadioGroupIndex { get => radioGroupIndex; set { radioGroupIndex = value; OnPropertiesChanged(); } }
         public bool AllowGrayed { get; set; }
@@ -71,7 +72,7 @@ namespace DevExpress.XtraEditors.Repository
             base.Assign(item);
             if (item is RepositoryItemCheckEdit c)
             {
-                caption = c.caption; checkStyle = c.checkStyle; radioGroupIndex = c.radioGroupIndex; AllowGrayed = c.AllowGrayed;
+                Caption = c.Caption; checkStyle = c.checkStyle; radioGroupIndex = c.radioGroupIndex; AllowGrayed = c.AllowGrayed;
                 ValueChecked = c.ValueChecked; ValueUnchecked = c.ValueUnchecked; ValueGrayed = c.ValueGrayed; GlyphAlignment = c.GlyphAlignment;
                 CheckedChanged = c.CheckedChanged; CheckStateChanged = c.CheckStateChanged; QueryCheckStateByValue = c.QueryCheckStateByValue; QueryValueByCheckState = c.QueryValueByCheckState;
             }

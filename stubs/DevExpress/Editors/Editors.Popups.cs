@@ -514,13 +514,13 @@ namespace DevExpress.XtraEditors
         protected override void PreparePopup(Control popup)
         {
             list.Items.Clear();
-            var items = Properties.Sorted ? Properties.Items.OrderBy(i => i?.ToString()).ToArray() : Properties.Items.ToArray();
+            var items = Properties.Sorted ? Properties.Items.Cast<object>().OrderBy(i => i?.ToString()).ToArray() : Properties.Items.Cast<object>().ToArray();
             list.Items.AddRange(items.Select(i => (object)Properties.GetItemDisplayText(i)).ToArray());
             list.SelectedIndex = Array.FindIndex(items, i => Equals(Properties.ItemValue(i), EditValue));
             list.Height = Math.Max(1, Math.Min(items.Length, Properties.DropDownRows)) * list.ItemHeight + 4;
             list.Width = Width;
         }
-        protected override object GetPopupValue() => list.SelectedIndex < 0 ? EditValue : Properties.ItemValue((Properties.Sorted ? Properties.Items.OrderBy(i => i?.ToString()).ToArray() : Properties.Items.ToArray())[list.SelectedIndex]);
+        protected override object GetPopupValue() => list.SelectedIndex < 0 ? EditValue : Properties.ItemValue((Properties.Sorted ? Properties.Items.Cast<object>().OrderBy(i => i?.ToString()).ToArray() : Properties.Items.Cast<object>().ToArray())[list.SelectedIndex]);
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -538,7 +538,7 @@ namespace DevExpress.XtraEditors
         public new ImageComboBoxItem SelectedItem { get => (ImageComboBoxItem)base.SelectedItem; set => base.SelectedItem = value; }
         protected override object ConvertText(string text)
         {
-            var item = Properties.Items.OfType<ImageComboBoxItem>().FirstOrDefault(i => i.Description == text);
+            var item = Properties.Items.Cast<object>().OfType<ImageComboBoxItem>().FirstOrDefault(i => i.Description == text);
             return item != null ? item.Value : EditValue;
         }
     }
