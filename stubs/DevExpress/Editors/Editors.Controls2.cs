@@ -51,8 +51,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Base of the DX controls that are not plain WinForms controls (editors, composite controls).</summary>
-    public class BaseControl : Control
+    public class BaseControl : Control, ISupportInitialize
     {
+        public virtual void BeginInit() => SuspendLayout();
+        public virtual void EndInit() => ResumeLayout();
         public BaseControl() { SetStyle(ControlStyles.Selectable, true); }
         public virtual BorderStyles BorderStyle { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -224,8 +226,10 @@ namespace DevExpress.XtraEditors
         protected override void OnCreateControl() { base.OnCreateControl(); Appearance.ApplyTo(this); if (Image == null) Image = ImageOptions.GetImage(); }
     }
 
-    public class LabelControl : Label
+    public class LabelControl : Label, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public LabelControl() { base.AutoSize = true; Appearance.Changed += (s, e) => ApplyAppearance(); }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
@@ -345,8 +349,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Two panels with a splitter between them.</summary>
-    public class SplitContainerControl : SplitContainer
+    public class SplitContainerControl : SplitContainer, ISupportInitialize
     {
+        public new void BeginInit() => SuspendLayout();
+        public new void EndInit() => ResumeLayout();
         public SplitContainerControl() { Orientation = Orientation.Vertical; SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, e); }
         public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         public int SplitterPosition
@@ -387,8 +393,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A thin line that separates controls.</summary>
-    public class SeparatorControl : Control
+    public class SeparatorControl : Control, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public SeparatorControl() { Height = 20; }
         public Color LineColor { get; set; } = SystemColors.ControlDark;
         public int LineThickness { get; set; } = 1;

@@ -560,8 +560,10 @@ namespace DevExpress.XtraEditors
     }
     public class MarqueeProgressBarControl : ProgressBarControl { }
 
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
+        public void BeginInit() => BeginUpdate();
+        public void EndInit() => EndUpdate();
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool HotTrackItems { get; set; }

@@ -247,7 +247,8 @@ namespace DevExpress.XtraEditors
         }
         protected override void UpdateDisplay()
         {
-            if (MaskBox == null) return;
+            // While the user types, the text box already shows what was typed.
+            if (MaskBox == null || syncing) return;
             var text = GetEditText() ?? "";
             if (MaskBox.Text == text) return;
             syncing = true;

@@ -228,8 +228,10 @@ namespace DevExpress.Utils.Controls
 namespace DevExpress.Utils.Behaviors
 {
     /// <summary>Holds behaviours attached to controls (none are attached here).</summary>
-    public class BehaviorManager : Component
+    public class BehaviorManager : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public BehaviorManager() { }
         public BehaviorManager(IContainer container) : this() { container?.Add(this); }
     }
