@@ -226,6 +226,7 @@ namespace DevExpress.XtraEditors
             Add("PopupContainerEdit", typeof(PopupContainerEdit), typeof(RepositoryItemPopupContainerEdit));
             Add("PopupBaseEdit", typeof(PopupBaseEdit), typeof(RepositoryItemPopupBase));
             Add("PopupGalleryEdit", typeof(PopupGalleryEdit), typeof(RepositoryItemPopupGalleryEdit));
+            Add("SearchControl", typeof(SearchControl), typeof(RepositoryItemSearchControl));
         }
     }
 }

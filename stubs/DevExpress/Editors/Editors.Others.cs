@@ -623,3 +623,37 @@ namespace DevExpress.XtraEditors.Controls
         public IEnumerator GetEnumerator() => inner.GetEnumerator();
     }
 }
+
+namespace DevExpress.XtraEditors.Repository
+{
+    /// <summary>Settings of a search box: a text editor with clear/search buttons.</summary>
+    public class RepositoryItemSearchControl : RepositoryItemButtonEdit
+    {
+        public override string EditorTypeName => "SearchControl";
+        public override void CreateDefaultButton() { }
+        public bool ShowClearButton { get; set; } = true;
+        public bool ShowSearchButton { get; set; } = true;
+        public int FindDelay { get; set; } = 1000;
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    using DevExpress.XtraEditors.Repository;
+
+    public class ClearButton : EditorButton { public ClearButton() : base(ButtonPredefines.Clear) { } }
+    public class SearchButton : EditorButton { public SearchButton() : base(ButtonPredefines.Search) { } }
+
+    /// <summary>A search box; its clear button empties the text.</summary>
+    public class SearchControl : ButtonEdit
+    {
+        public override string EditorTypeName => "SearchControl";
+        public new RepositoryItemSearchControl Properties => (RepositoryItemSearchControl)base.Properties;
+        public object Client { get; set; }
+        protected override void OnClickButton(EditorButton button)
+        {
+            base.OnClickButton(button);
+            if (button is ClearButton || button.Kind == ButtonPredefines.Clear) ChangeValueByUser(null);
+        }
+    }
+}

@@ -22,7 +22,7 @@ namespace DevExpress.Utils
     public enum ToolTipType { Default, Standard, SuperTip, Flyout }
     public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
     public enum ToolTipIconSize { Small, Large }
-    public enum SvgImageColorizationMode { Default, None, Full, CommonPalette }
+    public enum SvgImageColorizationMode { Default, None, Full, CommonPalette, CommandBar }
     public enum GroupStyle { Default, Light, Standard, Title, Card }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
     public enum BeakPanelBeakLocation { Default, Left, Top, Right, Bottom }
