@@ -397,6 +397,9 @@ namespace DevExpress.XtraEditors
         public event CloseUpEventHandler CloseUp { add => Properties.CloseUp += value; remove => Properties.CloseUp -= value; }
         public event ClosedEventHandler Closed { add => Properties.Closed += value; remove => Properties.Closed -= value; }
 
+        /// <summary>While typing, a drop-down editor shows the value's display text (item caption, look-up text), or its edit format if one is set.</summary>
+        protected override string EditTextFor(object value)
+            => Properties.EditFormat.FormatType != FormatType.None ? base.EditTextFor(value) : Properties.GetDisplayText(value);
         /// <summary>The control shown in the drop-down; null shows none.</summary>
         protected virtual Control CreatePopupControl() => null;
         /// <summary>The value that the drop-down holds when it closes with acceptance.</summary>
