@@ -25,8 +25,6 @@ namespace DevExpress.Data
     public class ListSourceGroupInfo
     {
         public int Level { get; set; }
-        public object GroupValue { get; set; }
-        public int ChildDataRowCount { get; set; }
         public List<object> Summary { get; set; } = new List<object>();
     }
     public class ServerModeExceptionThrownEventArgs : EventArgs
@@ -65,7 +63,6 @@ namespace DevExpress.Data.Helpers
     public class ListServerGetOrFreeEventArgs : EventArgs
     {
         public object ListServerSource { get; set; }
-        public object Extender { get; set; }
         public object Tag { get; set; }
     }
 

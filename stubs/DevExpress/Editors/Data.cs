@@ -12,11 +12,7 @@ namespace DevExpress.Data
     public enum ColumnSortOrder { None, Ascending, Descending }
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
-    public enum CustomSummaryProcess { Start, Calculate, Finalize }
-    public enum SummaryMode { AllRows, Selection, Mixed }
-    public enum ColumnGroupInterval { Default, Value, Date, DateMonth, DateYear, Alphabetical, DisplayText, DateRange }
     public enum ColumnSortMode { Default, Value, DisplayText, Custom }
-    public enum UnboundExpressionMode { Default, UseTextCaseSensitivity }
 
     public class SelectionChangedEventArgs : EventArgs
     {
@@ -40,7 +36,6 @@ namespace DevExpress.Data
         public int RowHandle { get; }
         public object Row { get; }
     }
-    public delegate void RowDeletingEventHandler(object sender, RowDeletingEventArgs e);
 
     /// <summary>A column of a data controller: a property of the rows.</summary>
     public class DataColumnInfo
@@ -102,7 +97,6 @@ namespace DevExpress.Data.Filtering
     public abstract class CriteriaOperator
     {
         public abstract T Accept<T>(ICriteriaVisitor<T> visitor);
-        public static bool ReferenceEqualsNull(CriteriaOperator op) => ReferenceEquals(op, null);
         public static CriteriaOperator And(params CriteriaOperator[] operands) => GroupOperator.And(operands);
         public static CriteriaOperator Or(params CriteriaOperator[] operands) => GroupOperator.Or(operands);
         public static string ToString(CriteriaOperator op) => ReferenceEquals(op, null) ? "" : op.ToString();
@@ -145,7 +139,6 @@ namespace DevExpress.Data.Filtering
     }
     public class JoinOperand : CriteriaOperator
     {
-        public string JoinTypeName { get; set; }
         public CriteriaOperator Condition { get; set; }
         public override T Accept<T>(ICriteriaVisitor<T> visitor) => visitor is IClientCriteriaVisitor<T> v ? v.Visit(this) : throw new NotSupportedException();
     }

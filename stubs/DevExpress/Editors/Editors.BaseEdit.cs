@@ -93,7 +93,6 @@ namespace DevExpress.XtraEditors
         }
         public Image ErrorImage { get; set; }
         public DXErrorProvider.ErrorType ErrorIconAlignment { get; set; }
-        public bool HasValidationErrors => errorText.Length > 0;
 
         /// <summary>Runs validation (Validating handlers) and says whether the value is valid.</summary>
         public virtual bool DoValidate()
@@ -116,9 +115,7 @@ namespace DevExpress.XtraEditors
             return vi;
         }
         public virtual void SelectAll() { }
-        public virtual void SendKey(object message, KeyEventArgs e) => OnKeyDown(e);
         public virtual void RefreshEditValue() => UpdateDisplay();
-        public void ResetText() => EditValue = null;
         public virtual void ShowPopup() { }
         public virtual void ClosePopup() { }
         public virtual void CancelPopup() { }

@@ -27,8 +27,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum ResizeMode { Default, FrameResize, LiveResize }
     public enum PopupBorderStyles { Default, NoBorder, Simple, Flat, Style3D }
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
-    public enum ItemHorzAlignment { Default, Near, Center, Far }
-    public enum VistaCalendarViewStyle { Default }
 
     public class EditorButtonImageOptions : ImageOptions
     {
@@ -252,7 +250,6 @@ namespace DevExpress.XtraEditors.Controls
         public CheckedListBoxItem Add(object value, string description, CheckState state, bool enabled) { var i = new CheckedListBoxItem(value, description, state, enabled); base.Add(i); return i; }
         public CheckedListBoxItem this[object value] => this.FirstOrDefault(i => Equals(i.Value, value));
         public List<object> GetCheckedValues() => this.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value).ToList();
-        public void SetCheckState(object value, CheckState state) { var i = this[value]; if (i != null) i.CheckState = state; RaiseChanged(); }
         public void CheckAll() { foreach (var i in this) i.CheckState = CheckState.Checked; RaiseChanged(); }
         public void UncheckAll() { foreach (var i in this) i.CheckState = CheckState.Unchecked; RaiseChanged(); }
         public void AddRange(object[] values) { BeginUpdate(); foreach (var v in values) Add(v); EndUpdate(); }
@@ -366,7 +363,6 @@ namespace DevExpress.XtraEditors.Controls
         public string ErrorText { get; set; }
         public Exception Exception { get; }
         public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
-        public string WindowCaption { get; set; }
     }
     public class InvalidValueExceptionEventArgs : ExceptionEventArgs
     {

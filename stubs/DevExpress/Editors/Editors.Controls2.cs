@@ -25,7 +25,6 @@ namespace DevExpress.XtraEditors
     public enum LineLocation { Default, Top, Bottom, Left, Right, Center }
     public enum LineOrientation { Default, Horizontal, Vertical }
     public enum BaseButtonPaintStyle { Default, Light }
-    public enum PaintStyles { Default, Light }
 
     public class SimpleButtonImageOptions : ImageOptions
     {
@@ -43,7 +42,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDropDown { get; } = new AppearanceObject();
         public BorderStyles BorderStyle { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public void BeginInit() { }
@@ -58,17 +56,17 @@ namespace DevExpress.XtraEditors
         public BaseControl() { SetStyle(ControlStyles.Selectable, true); }
         public virtual BorderStyles BorderStyle { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public ToolTipController ToolTipController { get; set; }
+        ToolTipController toolTipController;
+        /// <summary>The controller asked for this control's tool tips (GetActiveObjectInfo).</summary>
+        public ToolTipController ToolTipController { get => toolTipController; set { toolTipController = value; value?.AddClientControl(this); } }
         public virtual string ToolTip { get; set; } = "";
         public string ToolTipTitle { get; set; } = "";
         public ToolTipIconType ToolTipIconType { get; set; }
         public DefaultBoolean ToolTipAnchor { get; set; }
         public virtual SuperToolTip SuperTip { get; set; }
-        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
         public bool ShowToolTips { get; set; } = true;
         public object StyleController { get; set; }
         public bool AutoSizeInLayoutControl { get; set; }
-        public virtual Size CalcBestSize() => PreferredSize;
         public virtual void LayoutChanged() => PerformLayout();
         protected override void OnMouseHover(EventArgs e)
         {
@@ -84,12 +82,6 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public SvgImageIcon IconOptions { get; } = new SvgImageIcon();
-        public bool AllowFormSkin { get; set; } = true;
-        public bool ShowMdiChildCaptionInParentTitle { get; set; }
-        public DefaultBoolean FormBorderEffect { get; set; }
-        public Color ActiveGlowColor { get; set; }
-        public Color InactiveGlowColor { get; set; }
-        public Rectangle NormalBounds => WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
     }
 
     /// <summary>The icon of an XtraForm: an image, an SVG image or a plain icon.</summary>
@@ -97,7 +89,6 @@ namespace DevExpress.XtraEditors
     {
         public Icon Icon { get; set; }
         public bool ShowIcon { get; set; } = true;
-        public Color SvgImageColorizationColor { get; set; }
     }
 
     public class XtraUserControl : UserControl
@@ -145,7 +136,6 @@ namespace DevExpress.XtraEditors
         public BorderStyles ButtonStyle { get; set; }
         public BaseButtonPaintStyle PaintStyle { get; set; }
         public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set => SetStyle(ControlStyles.Selectable, value); }
-        public DefaultBoolean AllowGlyphSkinning { get; set; }
         public bool AllowHtmlDraw { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
         public object StyleController { get; set; }
@@ -248,10 +238,8 @@ namespace DevExpress.XtraEditors
             get => borderStyle;
             set { borderStyle = value; base.BorderStyle = value == BorderStyles.Default || value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
-        public bool LineVisible { get; set; }
         public LineLocation LineLocation { get; set; }
         public LineOrientation LineOrientation { get; set; }
-        public bool ShowLineShadow { get; set; }
         public ImageAlignToText ImageAlignToText { get; set; }
         public SimpleButtonImageOptions ImageOptions { get; } = new SimpleButtonImageOptions();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -319,9 +307,6 @@ namespace DevExpress.XtraEditors
             set { borderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
         }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public ContentAlignment ContentImageAlignment { get; set; }
-        public Image ContentImage { get => BackgroundImage; set => BackgroundImage = value; }
-        public bool AllowTouchScroll { get; set; }
         public bool FireScrollEventOnMouseWheel { get; set; }
     }
 
@@ -383,7 +368,6 @@ namespace DevExpress.XtraEditors
         public bool AlwaysScrollActiveControlIntoView { get; set; }
         public event EventHandler SplitterPositionChanged;
         public event EventHandler SplitGroupPanelCollapsed;
-        public void SetPanelCollapsed(bool collapsed) { Collapsed = collapsed; SplitGroupPanelCollapsed?.Invoke(this, EventArgs.Empty); }
     }
 
     public class SplitterControl : Splitter

@@ -15,7 +15,6 @@ namespace DevExpress.XtraEditors
     public static class XtraMessageBox
     {
         public static bool AllowHtmlText { get; set; }
-        public static DefaultBoolean AllowCustomLookAndFeel { get; set; }
         public static DialogResult Show(string text) => MessageBox.Show(text ?? "");
         public static DialogResult Show(string text, string caption) => MessageBox.Show(text ?? "", caption ?? "");
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => MessageBox.Show(text ?? "", caption ?? "", buttons);
@@ -198,10 +197,8 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             provider.SetError(control, errorText);
         }
         public string GetError(Control control) => provider.GetError(control);
-        public ErrorType GetErrorType(Control control) => types.TryGetValue(control, out var t) ? t : ErrorType.None;
         public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => provider.SetIconAlignment(control, alignment);
         public void SetIconPadding(Control control, int padding) => provider.SetIconPadding(control, padding);
-        public void ClearErrors() { foreach (var c in types.Keys.ToList()) provider.SetError(c, ""); types.Clear(); }
         public Control[] GetControlsWithError() => types.Keys.ToArray();
         public Control[] GetControlsWithError(ErrorType errorType) => types.Where(p => p.Value == errorType).Select(p => p.Key).ToArray();
         public void UpdateBinding() => provider.UpdateBinding();
@@ -225,9 +222,7 @@ namespace DevExpress.XtraWaitForm
         public Utils.AppearanceObject Appearance { get; } = new Utils.AppearanceObject();
         public Utils.AppearanceObject AppearanceCaption { get; } = new Utils.AppearanceObject();
         public Utils.AppearanceObject AppearanceDescription { get; } = new Utils.AppearanceObject();
-        public int AnimationToTextDistance { get; set; }
         public XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
-        public WaitingAnimatorType WaitAnimationType { get; set; }
         public int BarAnimationElementThickness { get; set; }
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
         public bool AutoHeight { get; set; }
@@ -283,7 +278,6 @@ namespace DevExpress.XtraSplashScreen
     }
 
     public enum SplashFormStartPosition { Default, Manual, CenterScreen }
-    public enum ParentFormState { Unlocked, Locked }
 
     public interface IOverlaySplashScreenHandle : IDisposable { void Close(); }
     public class OverlayWindowOptions
@@ -300,11 +294,8 @@ namespace DevExpress.XtraSplashScreen
     {
         public string Title { get; set; }
         public string Subtitle { get; set; }
-        public string RightFooter { get; set; }
-        public string LeftFooter { get; set; }
         public Utils.ImageOptions LogoImageOptions { get; } = new Utils.ImageOptions();
         public double Opacity { get; set; }
-        public Color OpacityColor { get; set; }
     }
 
     /// <summary>Shows and closes wait forms and splash screens. Runs them on the calling (UI) thread as modeless windows.</summary>
@@ -321,7 +312,6 @@ namespace DevExpress.XtraSplashScreen
         public static SplashScreenManager Default => defaultManager;
         public bool IsSplashFormVisible => activeForm != null && !activeForm.IsDisposed && activeForm.Visible;
         public SplashFormStartPosition SplashFormStartPosition { get; set; }
-        public Point SplashFormLocation { get; set; }
         public int ClosingDelay { get; set; }
 
         public void ShowWaitForm() { defaultManager = this; Show(parent, formType ?? typeof(XtraWaitForm.DemoWaitForm)); }

@@ -22,7 +22,6 @@ namespace DevExpress.XtraEditors.Repository
         string caption = "";
         public string Caption { get => caption; set { caption = value ?? ""; OnPropertiesChanged(); } }
         public HorzAlignment GlyphAlignment { get; set; }
-        public HorzAlignment GlyphVAlignment { get; set; }
     }
 
     public class RepositoryItemCheckEdit : BaseRepositoryItemCheckEdit
@@ -35,17 +34,10 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
         public object ValueGrayed { get; set; }
-        public bool FullFocusRect { get; set; }
         public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
         public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
         public bool AutoWidth { get; set; }
-        public Image PictureChecked { get; set; }
-        public Image PictureUnchecked { get; set; }
-        public Image PictureGrayed { get; set; }
         public object Images { get; set; }
-        public int ImageIndexChecked { get; set; } = -1;
-        public int ImageIndexUnchecked { get; set; } = -1;
-        public DefaultBoolean NullStyle { get; set; }
         public event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
         public event QueryCheckStateByValueEventHandler QueryCheckStateByValue;
@@ -84,8 +76,6 @@ namespace DevExpress.XtraEditors.Repository
         public Image ImageUnchecked { get; set; }
         public Image ImageGrayed { get; set; }
         public DevExpress.Utils.Svg.SvgImage SvgImageChecked { get; set; }
-        public DevExpress.Utils.Svg.SvgImage SvgImageUnchecked { get; set; }
-        public DevExpress.Utils.Svg.SvgImage SvgImageGrayed { get; set; }
     }
     public class CheckBoxOptions { public CheckBoxStyle Style { get; set; } }
     public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgToggle1, SvgStar1, SvgHeart1 }
@@ -113,8 +103,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "RadioGroup";
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
         public int Columns { get; set; }
-        public bool EnableFocusRect { get; set; }
-        public RadioGroupItemsLayout ItemsLayout { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
         public event EventHandler SelectedIndexChanged;
         protected internal void RaiseSelectedIndexChanged(EventArgs e) => SelectedIndexChanged?.Invoke(OwnerEdit ?? (object)this, e);
@@ -138,15 +126,7 @@ namespace DevExpress.XtraEditors.Repository
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
         public DefaultBoolean ShowEditMenuItem { get; set; }
         public bool EditMenuItemAlwaysEnabled { get; set; }
-        public ContentAlignment PictureAlignment { get; set; } = ContentAlignment.MiddleCenter;
-        public int ZoomPercent { get; set; } = 100;
-        public bool AllowScrollViaMouseDrag { get; set; }
-        public bool ShowScrollBars { get; set; }
-        public System.Drawing.Drawing2D.InterpolationMode PictureInterpolationMode { get; set; }
-        public Image InitialImage { get; set; }
         public Image ErrorImage { get; set; }
-        public ImageOptions ErrorImageOptions { get; } = new ImageOptions();
-        public ImageOptions InitialImageOptions { get; } = new ImageOptions();
         public override string GetDisplayText(FormatInfo format, object editValue) => "";
     }
 
@@ -178,7 +158,6 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public enum TrackBarLabelsKind { Default }
     public class TrackBarLabel
     {
         public TrackBarLabel() { }
@@ -207,7 +186,6 @@ namespace DevExpress.XtraEditors.Repository
         public Orientation Orientation { get => orientation; set { orientation = value; OnPropertiesChanged(); } }
         public bool ShowValueToolTip { get; set; }
         public VertAlignment Alignment { get; set; }
-        public bool ShowLabels { get; set; }
         public bool HighlightSelectedRange { get; set; }
         public TrackBarLabelCollection Labels { get; } = new TrackBarLabelCollection();
         public AppearanceObject LabelAppearance { get; } = new AppearanceObject();
@@ -228,8 +206,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "ZoomTrackBarControl";
         public int Middle { get; set; }
-        public bool AllowUseMiddleValue { get; set; }
-        public bool SnapToMiddle { get; set; }
     }
 
     public class RepositoryItemProgressBar : RepositoryItem
@@ -245,8 +221,6 @@ namespace DevExpress.XtraEditors.Repository
         public ProgressKind ProgressKind { get; set; }
         public Color StartColor { get; set; }
         public Color EndColor { get; set; }
-        public bool FlowAnimationEnabled { get; set; }
-        public bool TextOrientation { get; set; }
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
             if (!ShowTitle) return "";
@@ -404,7 +378,6 @@ namespace DevExpress.XtraEditors
             get => EditValue as Image ?? (EditValue is byte[] b && b.Length > 0 ? ByteImage(b) : null);
             set => EditValue = Properties.PictureStoreMode == PictureStoreMode.ByteArray && value != null ? (object)ImageBytes(value) : value;
         }
-        public event EventHandler ImageChanged { add => EditValueChanged += value; remove => EditValueChanged -= value; }
         static Image ByteImage(byte[] b) { try { return Image.FromStream(new MemoryStream(b)); } catch (ArgumentException) { return null; } }
         static byte[] ImageBytes(Image image) { using (var ms = new MemoryStream()) { image.Save(ms, ImageFormat.Png); return ms.ToArray(); } }
         public void LoadImage()
@@ -549,7 +522,6 @@ namespace DevExpress.XtraEditors
         public int Position { get => EditValue == null || EditValue is DBNull ? 0 : Convert.ToInt32(EditValue); set => EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
         public event EventHandler PositionChanged { add => EditValueChanged += value; remove => EditValueChanged -= value; }
         public void Increment(int value) => Position += value;
-        public void PerformStep() => Position += Properties.Step;
         public void Decrement(int value) => Position -= value;
         protected override void UpdateDisplay() { if (bar != null) bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum, Position)); }
         protected internal override void OnPropertiesChanged()
@@ -566,14 +538,12 @@ namespace DevExpress.XtraEditors
         public void EndInit() => EndUpdate();
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public bool HotTrackItems { get; set; }
         public bool HighlightedItemStyle { get; set; }
         public new event ListBoxDrawItemEventHandler DrawItem;
         public event CustomItemDisplayTextEventHandler CustomItemDisplayText;
         public new DevExpress.XtraEditors.Controls.ListBoxItemCollection Items => items ?? (items = new DevExpress.XtraEditors.Controls.ListBoxItemCollection(base.Items));
         DevExpress.XtraEditors.Controls.ListBoxItemCollection items;
         public object GetItem(int index) => base.Items[index];
-        public object GetItemValue(int index) => string.IsNullOrEmpty(ValueMember) ? base.Items[index] : FilterItemOnProperty(base.Items[index], ValueMember);
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             if (DrawItem != null && e.Index >= 0)
@@ -631,9 +601,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "SearchControl";
         public override void CreateDefaultButton() { }
-        public bool ShowClearButton { get; set; } = true;
-        public bool ShowSearchButton { get; set; } = true;
-        public int FindDelay { get; set; } = 1000;
     }
 }
 

@@ -23,10 +23,7 @@ namespace DevExpress.XtraEditors.Repository
         public Size PopupFormMinSize { get; set; }
         public virtual bool ShowPopupCloseButton { get; set; }
         public ShowDropDown ShowDropDown { get; set; }
-        public bool CloseOnOuterMouseClick { get; set; } = true;
-        public PopupBorderStyles PopupBorderStyle { get; set; }
         public bool PopupSizeable { get; set; }
-        public bool ImmediatePopup { get; set; }
         public event CancelEventHandler QueryPopUp;
         public event EventHandler Popup;
         public event CancelEventHandler QueryCloseUp;
@@ -54,9 +51,6 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get; set; } = 7;
         public bool Sorted { get; set; }
         public bool AutoComplete { get; set; } = true;
-        public bool CaseSensitiveSearch { get; set; }
-        public bool UseCtrlScroll { get; set; }
-        public bool CycleOnDblClick { get; set; } = true;
         public HighlightStyle HighlightedItemStyle { get; set; }
         public event EventHandler SelectedIndexChanged, SelectedValueChanged;
         public event ListBoxDrawItemEventHandler DrawItem;
@@ -93,7 +87,6 @@ namespace DevExpress.XtraEditors.Repository
         public object SmallImages { get; set; }
         public object LargeImages { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
-        public bool ShowDropDownIcons { get; set; } = true;
         public override object ItemValue(object item) => item is ImageComboBoxItem i ? i.Value : item;
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
@@ -112,7 +105,6 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayMember { get => displayMember; set { displayMember = value ?? ""; OnPropertiesChanged(); } }
         public string ValueMember { get => valueMember; set { valueMember = value ?? ""; OnPropertiesChanged(); } }
         public object KeyMember { get; set; }
-        public TextEditStyles TextEditStyleDefault => TextEditStyles.Standard;
         public event ProcessNewValueEventHandler ProcessNewValue;
         protected internal virtual void RaiseProcessNewValue(ProcessNewValueEventArgs e) => ProcessNewValue?.Invoke(OwnerEdit ?? (object)this, e);
 
@@ -137,7 +129,6 @@ namespace DevExpress.XtraEditors.Repository
         public object GetKeyValue(int rowIndex) => GetDataSourceValue(valueMember, rowIndex);
         public int GetDataSourceRowIndex(string fieldName, object value) { var rows = GetRows(); for (int i = 0; i < rows.Count; i++) if (KeyEquals(GetMemberValue(rows[i], fieldName), value)) return i; return -1; }
         public object GetKeyValueByDisplayText(string displayText) => GetMemberValue(GetRows().Cast<object>().FirstOrDefault(r => Convert.ToString(GetMemberValue(r, displayMember)) == displayText), valueMember);
-        public object GetDisplayValueByKeyValue(object keyValue) { var row = GetDataSourceRowByKeyValue(keyValue); return row == null ? null : GetMemberValue(row, displayMember); }
         internal static bool KeyEquals(object a, object b)
         {
             if (Equals(a, b)) return true;
@@ -163,14 +154,10 @@ namespace DevExpress.XtraEditors.Repository
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
-        public bool ShowLines { get; set; } = true;
         public int DropDownRows { get; set; } = 7;
-        public int DropDownItemHeight { get; set; }
         public int PopupWidth { get; set; }
         public BestFitMode BestFitMode { get; set; }
         public SearchMode SearchMode { get; set; }
-        public bool AutoSearchColumnIndex { get; set; }
-        public Data.ColumnSortOrder SortColumnIndex { get; set; }
         public void PopulateColumns()
         {
             Columns.Clear();
@@ -206,14 +193,9 @@ namespace DevExpress.XtraEditors.Repository
         public DefaultBoolean CalendarTimeEditing { get; set; }
         public DefaultBoolean VistaEditTime { get; set; }
         public DefaultBoolean VistaDisplayMode { get; set; }
-        public DefaultBoolean HighlightHolidays { get; set; }
         public bool HighlightSelectedRange { get; set; }
-        public bool ShowClear { get; set; } = true;
-        public bool ShowToday { get; set; } = true;
-        public bool ShowWeekNumbers { get; set; }
         public DayOfWeek FirstDayOfWeek { get; set; }
         public CalendarView CalendarView { get; set; }
-        public bool DateOnError { get; set; }
         public override bool IsNullValue(object editValue) => base.IsNullValue(editValue) || editValue is DateTime d && Equals(d, NullDate);
         internal DateTime NullDateTime => NullDate is DateTime n ? n : DateTime.MinValue;
         /// <summary>The value as a date (NullDate when it is none).</summary>
@@ -258,10 +240,6 @@ namespace DevExpress.XtraEditors.Repository
         public new TimeSpan MinValue { get; set; }
         public new TimeSpan MaxValue { get; set; }
         public bool BeepOnError { get => Mask.BeepOnError; set => Mask.BeepOnError = value; }
-        public bool AllowEditDays { get; set; } = true;
-        public bool AllowEditHours { get; set; } = true;
-        public bool AllowEditMinutes { get; set; } = true;
-        public bool AllowEditSeconds { get; set; } = true;
     }
 
     public class RepositoryItemColorEdit : RepositoryItemPopupBase
@@ -269,9 +247,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "ColorEdit";
         public bool StoreColorAsInteger { get; set; }
         public Color AutomaticColor { get; set; } = Color.Black;
-        public bool ShowSystemColors { get; set; } = true;
-        public bool ShowWebColors { get; set; } = true;
-        public bool ShowCustomColors { get; set; } = true;
         public ColorText ColorText { get; set; }
         public override string GetDisplayText(FormatInfo format, object editValue)
         {
@@ -283,9 +258,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemColorPickEdit : RepositoryItemColorEdit
     {
         public override string EditorTypeName => "ColorPickEdit";
-        public bool ShowMoreColorsButton { get; set; } = true;
-        public bool ShowWebSafeColors { get; set; }
-        public bool ShowColorDialog { get; set; } = true;
     }
 
     public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
@@ -295,14 +267,11 @@ namespace DevExpress.XtraEditors.Repository
         public CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
         public char SeparatorChar { get; set; } = ',';
         public bool SelectAllItemVisible { get; set; } = true;
-        public string SelectAllItemCaption { get; set; } = "(Select All)";
         public int DropDownRows { get; set; } = 7;
         public object DataSource { get; set; }
         public string DisplayMember { get; set; }
         public string ValueMember { get; set; }
-        public bool AllowMultiSelect { get; set; }
         public bool ShowButtons { get; set; } = true;
-        public EditValueTypeCollection EditValueType { get; set; }
         /// <summary>Fills the items with the named values of the flags enum <paramref name="enumType"/> (zero excluded).</summary>
         public void SetFlags(Type enumType)
         {
@@ -328,8 +297,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "PopupContainerEdit";
         public virtual PopupContainerControl PopupControl { get; set; }
-        public bool CloseOnLostFocus { get; set; } = true;
-        public bool ShowPopupShadow { get; set; }
         public event QueryResultValueEventHandler QueryResultValue;
         public event QueryDisplayTextEventHandler QueryDisplayText;
         protected internal virtual void RaiseQueryResultValue(QueryResultValueEventArgs e) { PreQueryResultValue(e); QueryResultValue?.Invoke(OwnerEdit ?? (object)this, e); }
@@ -689,7 +656,6 @@ namespace DevExpress.XtraEditors
             get => ToColor(EditValue);
             set => EditValue = Properties.StoreColorAsInteger ? (object)value.ToArgb() : value;
         }
-        public event EventHandler ColorChanged { add => EditValueChanged += value; remove => EditValueChanged -= value; }
         internal static Color ToColor(object value) => value is Color c ? c : value is int i ? Color.FromArgb(i) : value is string s && s.Length > 0 ? ColorTranslator.FromHtml(s) : Color.Empty;
         public override void ShowPopup()
         {

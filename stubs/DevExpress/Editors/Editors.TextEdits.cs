@@ -26,9 +26,7 @@ namespace DevExpress.XtraEditors.Mask
         public string EditMask { get; set; } = "";
         public bool UseMaskAsDisplayFormat { get; set; }
         public bool IgnoreMaskBlank { get; set; } = true;
-        public bool SaveLiteral { get; set; } = true;
         public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
         public bool BeepOnError { get; set; }
         public AutoCompleteType AutoComplete { get; set; }
         public CultureInfo Culture { get; set; }
@@ -54,7 +52,6 @@ namespace DevExpress.XtraEditors.Mask
         readonly MaskProperties mask;
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public MaskSettings(MaskProperties mask) { this.mask = mask; }
-        public string MaskExpression { get => mask.EditMask; set => mask.EditMask = value; }
         public bool UseMaskAsDisplayFormat { get => mask.UseMaskAsDisplayFormat; set => mask.UseMaskAsDisplayFormat = value; }
         public void Set(string name, object value)
         {
@@ -79,9 +76,7 @@ namespace DevExpress.XtraEditors.Mask
         public TextBoxMaskBox() { BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; }
         public TextBoxMaskBox(TextEdit owner) : this() { OwnerEdit = owner; }
         public TextEdit OwnerEdit { get; }
-        public string MaskBoxText { get => Text; set => Text = value; }
         public int MaskBoxSelectionStart { get => SelectionStart; set => SelectionStart = value; }
-        public int MaskBoxSelectionLength { get => SelectionLength; set => SelectionLength = value; }
         public object EditValue { get; private set; }
         /// <summary>Shows <paramref name="displayText"/> for <paramref name="editValue"/>.</summary>
         public virtual void SetEditValue(object editValue, string displayText, bool ignoreMask) { EditValue = editValue; Text = displayText ?? ""; }
@@ -102,14 +97,11 @@ namespace DevExpress.XtraEditors.Repository
         public bool UseSystemPasswordChar { get => useSystemPasswordChar; set { useSystemPasswordChar = value; OnPropertiesChanged(); } }
         public CharacterCasing CharacterCasing { get => casing; set { casing = value; OnPropertiesChanged(); } }
         public string NullValuePrompt { get; set; }
-        public bool NullValuePromptShowForEmptyValue { get; set; }
         public bool ValidateOnEnterKey { get; set; }
-        public bool HideSelection { get; set; } = true;
         public DefaultBoolean AllowNullInput { get; set; }
         public ContextImageOptions ContextImageOptions { get; } = new ContextImageOptions();
         public AutoCompleteMode AutoCompleteMode { get; set; }
         public AutoCompleteSource AutoCompleteSource { get; set; }
-        public AutoCompleteStringCollection AutoCompleteCustomSource { get; set; }
         public HorzAlignment TextAlignment { get; set; }
         public bool UseMaskAsDisplayFormat { get => Mask.UseMaskAsDisplayFormat; set => Mask.UseMaskAsDisplayFormat = value; }
         public override void Assign(RepositoryItem item)
@@ -188,7 +180,6 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MaxValue { get; set; }
         public decimal Increment { get; set; } = 1;
         public bool IsFloatValue { get; set; } = true;
-        public SpinStyles SpinStyle { get; set; }
         public decimal Clamp(decimal v) => MinValue == 0 && MaxValue == 0 ? v : Math.Min(MaxValue, Math.Max(MinValue, v));
         public override void Assign(RepositoryItem item)
         {

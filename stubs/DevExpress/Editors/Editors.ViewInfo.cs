@@ -66,7 +66,6 @@ namespace DevExpress.XtraEditors.ViewInfo
             var size = TextRenderer.MeasureText(g, "Wg", PaintAppearance.Font);
             return new Size(size.Width, size.Height + 2);
         }
-        public Size CalcBestFit(Graphics g) => CalcContentSize(g) + new Size(4, 4);
     }
 
     public class BaseEditViewInfo : BaseStyleControlViewInfo

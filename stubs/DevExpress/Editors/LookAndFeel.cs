@@ -35,7 +35,6 @@ namespace DevExpress.LookAndFeel
         {
             this.skinName = skinName; this.paletteName = paletteName ?? ""; Style = LookAndFeelStyle.Skin; UseDefaultLookAndFeel = false; OnStyleChanged();
         }
-        public void SetDefaultStyle() { UseDefaultLookAndFeel = true; OnStyleChanged(); }
         public void Reset() { skinName = "DevExpress Style"; paletteName = ""; UseDefaultLookAndFeel = true; OnStyleChanged(); }
         public void Assign(UserLookAndFeel source) { skinName = source.skinName; paletteName = source.paletteName; UseDefaultLookAndFeel = source.UseDefaultLookAndFeel; Style = source.Style; OnStyleChanged(); }
     }
@@ -104,7 +103,6 @@ namespace DevExpress.Skins
         public SkinColors Colors { get; } = new SkinColors();
         public SkinColors Properties { get; } = new SkinColors();
         public SkinElement this[string elementName] { get { if (!elements.TryGetValue(elementName, out var e)) elements[elementName] = e = new SkinElement(elementName); return e; } }
-        public SkinElement GetElement(string elementName) => this[elementName];
     }
 
     /// <summary>Skins of one product area; one skin object per skin name.</summary>
@@ -139,11 +137,6 @@ namespace DevExpress.Skins
         }
     }
 
-    public static class SkinManager
-    {
-        public static void EnableFormSkins() { }
-        public static void EnableMdiFormSkins() { }
-    }
 }
 
 namespace DevExpress.UserSkins

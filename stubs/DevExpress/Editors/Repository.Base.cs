@@ -28,7 +28,6 @@ namespace DevExpress.XtraEditors.Repository
         public virtual string EditorTypeName => "";
         public BaseEdit OwnerEdit { get; private set; }
         internal void SetOwnerEdit(BaseEdit edit) => OwnerEdit = edit;
-        public bool IsDesignMode => DesignMode;
         public bool IsLoading => updateCount > 0;
         public string Name { get; set; } = "";
         public object Tag { get; set; }
@@ -47,14 +46,11 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public string NullText { get; set; } = "";
-        public string AccessibleName { get; set; }
-        public string AccessibleDescription { get; set; }
         public ExportMode ExportMode { get; set; }
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
         public int EditValueChangedDelay { get; set; }
         public ContextMenuStrip ContextMenuStrip { get; set; }
         public Padding Padding { get; set; }
-        public virtual bool IsFilterLookUp => false;
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
@@ -67,7 +63,6 @@ namespace DevExpress.XtraEditors.Repository
         public event MouseEventHandler MouseDown, MouseUp, MouseMove, MouseWheel;
         public event EventHandler MouseEnter, MouseLeave;
         public event CancelEventHandler Validating;
-        public event EventHandler QueryAccessibilityHelp;
 
         // Each Raise* method fires the event with the editor as sender (the grid passes its active editor).
         protected internal virtual void RaiseEditValueChanged(EventArgs e) => RaiseEditValueChangedCore(e);
@@ -78,8 +73,6 @@ namespace DevExpress.XtraEditors.Repository
         protected virtual bool ActivationKeysContains(Keys key) => false;
         /// <summary>An appearance that overrides the item's own (none by default).</summary>
         protected virtual AppearanceObject GetOverrideAppearance() => null;
-        public bool IsNeededKey(Keys key) => NeededKeysContains(key);
-        public bool IsActivateKey(Keys key) => ActivationKeysContains(key);
         protected internal virtual void RaiseEditValueChanging(ChangingEventArgs e) => EditValueChanging?.Invoke(OwnerEdit ?? (object)this, e);
         protected internal virtual void RaiseCustomDisplayText(CustomDisplayTextEventArgs e) => CustomDisplayText?.Invoke(OwnerEdit ?? (object)this, e);
         protected internal virtual void RaiseParseEditValue(ConvertEditValueEventArgs e) => ParseEditValue?.Invoke(OwnerEdit ?? (object)this, e);

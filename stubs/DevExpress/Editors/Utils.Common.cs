@@ -21,14 +21,11 @@ namespace DevExpress.Utils
     public enum ToolTipLocation { Default, BottomLeft, BottomCenter, BottomRight, TopLeft, TopCenter, TopRight, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom }
     public enum ToolTipType { Default, Standard, SuperTip, Flyout }
     public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
-    public enum ToolTipIconSize { Small, Large }
     public enum SvgImageColorizationMode { Default, None, Full, CommonPalette, CommandBar }
     public enum GroupStyle { Default, Light, Standard, Title, Card }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
     public enum BeakPanelBeakLocation { Default, Left, Top, Right, Bottom }
     public enum FlyoutPanelButtonPanelLocation { Default, Top, Bottom }
-    public enum DXDashStyle { Solid, Dash, Dot }
-    public enum ImageAlignmentEx { Default }
 
     /// <summary>Formats values for display (FormatType + FormatString).</summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
@@ -74,7 +71,6 @@ namespace DevExpress.Utils
     {
         public DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta) { }
         public bool Handled { get; set; }
-        public bool IsHMouseWheel { get; set; }
         public static DXMouseEventArgs GetMouseArgs(MouseEventArgs e)
             => e as DXMouseEventArgs ?? new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
         public static DXMouseEventArgs GetMouseArgs(Control control, EventArgs e)
@@ -90,6 +86,5 @@ namespace DevExpress.Utils
         static readonly List<string> trusted = new List<string>();
         public static void RegisterTrustedAssembly(string assemblyName) { lock (trusted) trusted.Add(assemblyName); }
         public static void RegisterTrustedAssembly(System.Reflection.Assembly assembly) => RegisterTrustedAssembly(assembly.FullName);
-        public static void RegisterTrustedClass(Type type) { }
     }
 }

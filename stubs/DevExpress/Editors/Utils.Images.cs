@@ -145,7 +145,6 @@ namespace DevExpress.Utils
         public Size ImageSize { get; set; } = new Size(16, 16);
         /// <summary>Puts <paramref name="image"/> at <paramref name="index"/> under the name <paramref name="key"/>.</summary>
         public void InsertImage(Image image, string key, Type resourceType, int index) => Images.Insert(index, image, key);
-        public Color TransparentColor { get; set; }
         public ImageCollectionStreamer ImageStream { get; set; }
         public void AddImage(Image image) => Images.Add(image);
         public void AddImage(Image image, string key) => Images.Add(image, key);
@@ -192,7 +191,6 @@ namespace DevExpress.Utils
         public void SetKeyName(int index, string name) { while (keys.Count <= index) keys.Add(""); keys[index] = name; }
         public Image this[string key] { get { int i = keys.IndexOf(key); return i < 0 || i >= Count ? null : this[i]; } }
         public IList<string> Keys => keys;
-        public int IndexOfKey(string key) => keys.IndexOf(key);
     }
 
     /// <summary>An indexed, named list of SVG images.</summary>

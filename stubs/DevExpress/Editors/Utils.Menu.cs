@@ -24,7 +24,6 @@ namespace DevExpress.Utils
         public SvgImageColorizationMode SvgImageColorizationMode { get; set; }
         public event EventHandler Changed;
         protected void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
-        public bool HasImage => image != null || SvgImage != null || ImageIndex >= 0 && Images != null;
         /// <summary>The bitmap to draw: the image, else the image list's entry, else the rendered SVG image.</summary>
         public Image GetImage()
         {
@@ -69,7 +68,6 @@ namespace DevExpress.Utils.Menu
         public Keys Shortcut { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public event EventHandler Click;
-        public void GenerateClickEvent() => OnClick();
         protected virtual void OnClick() => Click?.Invoke(this, EventArgs.Empty);
 
         internal virtual ToolStripItem CreateToolStripItem()
@@ -217,9 +215,7 @@ namespace DevExpress.Utils.Drawing
 
     public class ObjectPainter
     {
-        public virtual Rectangle GetObjectClientRectangle(ObjectInfoArgs e) => e.Bounds;
         public virtual Rectangle CalcBoundsByClientRectangle(ObjectInfoArgs e) => e.Bounds;
-        public virtual void DrawObject(ObjectInfoArgs e) { }
     }
     public class BorderPainter : ObjectPainter { }
 }

@@ -250,8 +250,8 @@ namespace DevExpress.XtraEditors.TableLayout
         public TableDefinitionLength Length { get; } = new TableDefinitionLength();
         public bool Visible { get; set; } = true;
     }
-    public class TableRowDefinition : TableDefinitionBase { public int PaddingTop { get; set; } public int PaddingBottom { get; set; } }
-    public class TableColumnDefinition : TableDefinitionBase { public int PaddingLeft { get; set; } public int PaddingRight { get; set; } }
+    public class TableRowDefinition : TableDefinitionBase { }
+    public class TableColumnDefinition : TableDefinitionBase { }
 }
 
 namespace DevExpress.Data.Camera
@@ -277,7 +277,6 @@ namespace DevExpress.XtraEditors.Camera
         public CameraDeviceInfo Info { get; }
         public Size Resolution { get; set; }
         public Size GetMaxResolution() => Resolution;
-        public IList<Size> GetAvailableResolutions() => new List<Size> { Resolution };
     }
 
     /// <summary>Shows a camera's picture. No camera drivers exist here: the device list is empty and a
@@ -287,7 +286,6 @@ namespace DevExpress.XtraEditors.Camera
         public static List<CameraDeviceInfo> GetDevices() => new List<CameraDeviceInfo>();
         public static CameraDevice GetDevice(CameraDeviceInfo info) => info == null ? null : new CameraDevice(info);
         public CameraDevice Device { get; private set; }
-        public bool ShowSettingsButton { get; set; }
         public void Start() { }
         public void Start(CameraDevice device) { Device = device; Invalidate(); }
         public void Stop() { Device = null; Invalidate(); }

@@ -25,7 +25,6 @@ namespace DevExpress.Utils.Taskbar
         public int ProgressCurrentValue { get; set; }
         public int ProgressMaximumValue { get; set; }
         public Image OverlayIcon { get; set; }
-        public string IconsAssembly { get; set; }
         public FlashFlags LastFlash { get; private set; }
         /// <summary>Draws attention to the window: it is activated if it is not.</summary>
         public void FlashWindow(FlashFlags flags, int count, int timeout)

@@ -32,7 +32,6 @@ namespace DevExpress.Utils
     {
         public ToolTipItem Add(string text) { var i = new ToolTipItem { Text = text }; Add(i); return i; }
         public ToolTipTitleItem AddTitle(string text) { var i = new ToolTipTitleItem { Text = text }; Add(i); return i; }
-        public ToolTipSeparatorItem AddSeparator() { var i = new ToolTipSeparatorItem(); Add(i); return i; }
     }
 
     /// <summary>A tool tip made of title, text and separator items.</summary>
@@ -76,7 +75,6 @@ namespace DevExpress.Utils
         public ToolTipType ToolTipType { get; set; }
         public ToolTipLocation ToolTipLocation { get; set; }
         public ToolTipIconType IconType { get; set; }
-        public bool ImmediateToolTip { get; set; }
         public Point ToolTipPosition { get; set; }
         public bool AllowHtmlText { get; set; }
     }
@@ -125,13 +123,9 @@ namespace DevExpress.Utils
         public bool AllowHtmlText { get; set; }
         public ToolTipType ToolTipType { get; set; }
         public ToolTipLocation ToolTipLocation { get; set; }
-        public bool KeepWhileHovered { get; set; }
-        public bool CloseOnClick { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceTitle { get; } = new AppearanceObject();
 
         public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
-        public event EventHandler<ToolTipControllerShowEventArgs> BeforeShow;
 
         /// <summary>Makes the controller ask GetActiveObjectInfo when the mouse rests over <paramref name="control"/>.</summary>
         public void AddClientControl(Control control)
@@ -140,7 +134,6 @@ namespace DevExpress.Utils
             control.MouseMove += (s, e) => QueryTip(control, e.Location);
             control.MouseLeave += (s, e) => { lastObject = null; tip.Hide(control); };
         }
-        public void RemoveClientControl(Control control) { if (control != null && hooked.Remove(control)) tip.SetToolTip(control, null); }
 
         void QueryTip(Control control, Point p)
         {
@@ -158,10 +151,7 @@ namespace DevExpress.Utils
 
         /// <summary>Sets the plain tool tip of a control.</summary>
         public void SetToolTip(Control control, string text) => tip.SetToolTip(control, text);
-        public void SetSuperTip(Control control, SuperToolTip superTip) => tip.SetToolTip(control, superTip?.ToString());
         public void SetTitle(Control control, string title) => tip.ToolTipTitle = title;
-        public void SetAllowHtmlText(Control control, DefaultBoolean value) { }
-        public void SetToolTipIconType(Control control, ToolTipIconType type) { }
 
         public void ShowHint(string text, string title, ToolTipLocation location, Point screenPoint)
         {
@@ -176,7 +166,6 @@ namespace DevExpress.Utils
         public void ShowHint(ToolTipControlInfo info)
             => ShowHint(info.SuperTip?.ToString() ?? info.Text, info.Title, info.ToolTipLocation, info.ToolTipPosition.IsEmpty ? Control.MousePosition : info.ToolTipPosition);
         public void HideHint() { var f = Form.ActiveForm; if (f != null) tip.Hide(f); }
-        public ToolTipControllerShowEventArgs CreateShowArgs() => new ToolTipControllerShowEventArgs();
 
         protected override void Dispose(bool disposing) { if (disposing) tip.Dispose(); base.Dispose(disposing); }
     }
