@@ -26,9 +26,20 @@ namespace DevExpress.XtraEditors
 
         public BaseEdit()
         {
-            properties = EditorRegistrationInfo.Default.CreateRepositoryItem(EditorTypeName) ?? new RepositoryItem();
+            properties = EditorRegistrationInfo.Default.CreateRepositoryItem(EditorTypeName) ?? CreateBaseRepositoryItem();
             properties.SetOwnerEdit(this);
             Size = new Size(100, 20);
+        }
+
+        /// <summary>For an editor name nobody registered: the settings of the nearest registered editor class.</summary>
+        RepositoryItem CreateBaseRepositoryItem()
+        {
+            for (var t = GetType(); t != null; t = t.BaseType)
+            {
+                var info = EditorRegistrationInfo.Default.Editors.FirstOrDefault(i => i.EditorType == t);
+                if (info != null) return info.CreateRepositoryItem();
+            }
+            return new RepositoryItem();
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
