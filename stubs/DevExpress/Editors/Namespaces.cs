@@ -12,7 +12,6 @@ namespace DevExpress.Data.Async { internal static class NamespaceMarker { } }
 namespace DevExpress.Data.Async.Helpers { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraEditors.Internal { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraEditors.Popup { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraEditors.Filtering { internal static class NamespaceMarker { } }
 
 namespace DevExpress.Accessibility
 {
