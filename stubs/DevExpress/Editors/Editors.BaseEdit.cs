@@ -117,6 +117,8 @@ namespace DevExpress.XtraEditors
         protected virtual bool GetValidationCanceled() => false;
         protected void RaiseInvalidValue(InvalidValueExceptionEventArgs e) => InvalidValue?.Invoke(this, e);
         public virtual void Reset() => EditValue = null;
+        /// <summary>Applies edits not yet in EditValue. Input is applied as it is typed, so none are pending.</summary>
+        protected void FlushPendingEditActions() { }
         /// <summary>The layout of the editor's parts for its current bounds and value.</summary>
         public virtual ViewInfo.BaseEditViewInfo GetViewInfo()
         {

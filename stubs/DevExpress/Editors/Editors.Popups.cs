@@ -563,7 +563,7 @@ namespace DevExpress.XtraEditors
     /// <summary>A date editor with a calendar drop-down; EditValue is a DateTime (or null).</summary>
     public class DateEdit : PopupBaseEdit
     {
-        MonthCalendar calendar;
+        Popup.PopupBaseForm popupForm;
         public override string EditorTypeName => "DateEdit";
         public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)base.Properties;
         public DateTime DateTime
@@ -579,23 +579,11 @@ namespace DevExpress.XtraEditors
             if (!string.IsNullOrEmpty(Properties.EditFormat.FormatString) && DateTime.TryParseExact(text, Properties.EditFormat.FormatString, CultureInfo.CurrentCulture, DateTimeStyles.None, out d)) return d;
             throw new FormatException();
         }
-        protected override Control CreatePopupControl()
-        {
-            calendar = new MonthCalendar { MaxSelectionCount = 1 };
-            calendar.DateSelected += (s, e) => ClosePopup();
-            return calendar;
-        }
-        protected override void PreparePopup(Control popup)
-        {
-            var d = DateTime;
-            if (d != Properties.NullDateTime && d >= calendar.MinDate && d <= calendar.MaxDate) calendar.SetDate(d);
-        }
-        protected override object GetPopupValue()
-        {
-            var old = DateTime;
-            var day = calendar.SelectionStart.Date;
-            return old == Properties.NullDateTime ? day : day + old.TimeOfDay;
-        }
+        /// <summary>The drop-down: a calendar (with a time editor when CalendarTimeEditing is on).</summary>
+        protected virtual Popup.PopupBaseForm CreatePopupForm() => new Popup.VistaPopupDateEditForm(this);
+        protected override Control CreatePopupControl() => popupForm = CreatePopupForm();
+        protected override void PreparePopup(Control popup) => popupForm.ShowPopupForm();
+        protected override object GetPopupValue() => popupForm.ResultValue;
     }
 
     /// <summary>A time editor (EditValue is a DateTime whose time part is edited).</summary>

@@ -99,6 +99,8 @@ namespace DevExpress.XtraEditors.Repository
         public string NullValuePrompt { get; set; }
         public bool ValidateOnEnterKey { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
+        /// <summary>Whether an empty input stands for no value.</summary>
+        protected bool IsNullInputAllowed => AllowNullInput != DefaultBoolean.False;
         public ContextImageOptions ContextImageOptions { get; } = new ContextImageOptions();
         public AutoCompleteMode AutoCompleteMode { get; set; }
         public AutoCompleteSource AutoCompleteSource { get; set; }
@@ -265,9 +267,10 @@ namespace DevExpress.XtraEditors
         {
             var e = new ConvertEditValueEventArgs(text);
             Properties.RaiseParseEditValue(e);
-            if (e.Handled) return e.Value;
-            return ConvertText(text);
+            return ExtractParsedValue(e);
         }
+        /// <summary>The value from the parse step: a handler's value, else the text converted.</summary>
+        protected virtual object ExtractParsedValue(ConvertEditValueEventArgs e) => e.Handled ? e.Value : ConvertText(Convert.ToString(e.Value));
         protected virtual object ConvertText(string text)
         {
             if (string.IsNullOrEmpty(text) && EditValue != null && !(EditValue is string)) return null;
