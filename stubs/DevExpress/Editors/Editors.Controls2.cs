@@ -333,12 +333,33 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>A panel of a SplitContainerControl, with an optional caption.</summary>
+    public class SplitGroupPanel : GroupControl
+    {
+        public SplitGroupPanel() { ShowCaption = false; }
+        public new bool ShowCaption
+        {
+            get => base.ShowCaption;
+            set { base.ShowCaption = value; Padding = value ? new Padding(2, 22, 2, 2) : Padding.Empty; Invalidate(); }
+        }
+        protected override void OnPaint(PaintEventArgs e) { if (ShowCaption) base.OnPaint(e); }
+    }
+
     /// <summary>Two panels with a splitter between them.</summary>
     public class SplitContainerControl : SplitContainer, ISupportInitialize
     {
         public new void BeginInit() => SuspendLayout();
         public new void EndInit() => ResumeLayout();
-        public SplitContainerControl() { Orientation = Orientation.Vertical; SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, e); }
+        public SplitContainerControl()
+        {
+            Orientation = Orientation.Vertical;
+            SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, e);
+            base.Panel1.Controls.Add(Panel1);
+            base.Panel2.Controls.Add(Panel2);
+        }
+        /// <summary>The panels; each fills its WinForms splitter panel and can show a caption.</summary>
+        public new SplitGroupPanel Panel1 { get; } = new SplitGroupPanel { Dock = DockStyle.Fill };
+        public new SplitGroupPanel Panel2 { get; } = new SplitGroupPanel { Dock = DockStyle.Fill };
         public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         public int SplitterPosition
         {
