@@ -104,3 +104,8 @@ namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form { }
 }
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+}

@@ -109,6 +109,10 @@ namespace DevExpress.XtraBars.Docking
         public Size OriginalSize { get; set; }
         public DockingStyle SavedDock { get; set; }
         public int Index { get; set; }
+        public double SavedSizeFactor { get; set; }
+        public bool FloatVertical { get; set; }
+        public Form FloatForm => Parent as Form;
+        public DockManager DockManager => Manager;
         public int SavedIndex { get; set; }
         public DockPanel SavedParent { get; set; }
         public DockPanelOptions Options { get; } = new DockPanelOptions();
@@ -244,6 +248,8 @@ namespace DevExpress.XtraBars.Docking
         public DockLayoutManager LayoutManager { get; }
         public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
         public bool IsInitializing => updates > 0;
+        public bool IsInitialized => updates == 0;
+        public List<AutoHideContainer> AutoHideContainers { get; } = new List<AutoHideContainer>();
         public DockPanel ActivePanel
         {
             get => active;
@@ -378,6 +384,7 @@ namespace DevExpress.XtraBars.Docking2010
         public ContainerControl ContainerControl { get; set; }
         public Control ClientControl { get; set; }
         public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
+        public object Images { get; set; }
         public List<Views.BaseView> ViewCollection { get; } = new List<Views.BaseView>();
         public Views.BaseView View { get => view; set { view = value; if (value != null) { value.Manager = this; if (!ViewCollection.Contains(value)) ViewCollection.Add(value); } } }
         public void BeginInit() { }
@@ -451,6 +458,10 @@ namespace DevExpress.XtraBars.Docking2010.Views
             if (doc.tab != null) { tabs.TabPages.Remove(doc.tab); doc.tab.Dispose(); }
             DocumentClosed?.Invoke(this, new DocumentEventArgs(doc));
         }
+        public BaseView Controller => this;
+        /// <summary>Saves the open documents' captions in their order.</summary>
+        public void SaveLayoutToStream(Stream stream) => new XElement("Documents", Documents.Select(d => new XElement("Document", d.Caption ?? ""))).Save(stream);
+        public void RestoreLayoutFromStream(Stream stream) { XElement.Load(stream); }
         public void ActivateDocument(Control control) { var d = Documents.FirstOrDefault(x => x.Control == control); if (d?.tab != null) tabs.SelectedTab = d.tab; }
     }
 
@@ -469,6 +480,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public bool AllowPin { get; set; }
         public bool ShowPinButton { get; set; }
         public bool AllowTabReordering { get; set; } = true;
+        public int MaxTabWidth { get; set; }
     }
 
     public class TabbedView : BaseView

@@ -145,7 +145,8 @@ namespace DevExpress.XtraBars.Ribbon
         public bool ShowQatLocationSelector { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
         public bool ShowExpandCollapseButton { get; set; } = true;
-        public bool ShowApplicationButton { get; set; }
+        public DefaultBoolean ShowApplicationButton { get; set; }
+        public bool TransparentEditors { get; set; }
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
         public BarShortcut SearchItemShortcut { get; set; }
         public BarEditItem SearchEditItem { get; } = new BarEditItem();

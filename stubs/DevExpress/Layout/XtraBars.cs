@@ -46,6 +46,15 @@ namespace DevExpress.XtraBars
         public Guid Guid { get; set; }
     }
 
+    public enum BarItemImageToTextAlignment { Default, BeforeText, AfterText, AboveText, BelowText }
+    public delegate void ShortcutItemClickEventHandler(object sender, ShortcutItemClickEventArgs e);
+    public class ShortcutItemClickEventArgs : CancelEventArgs
+    {
+        public ShortcutItemClickEventArgs(BarItem item, BarShortcut shortcut) { Item = item; Shortcut = shortcut; }
+        public BarItem Item { get; }
+        public BarShortcut Shortcut { get; }
+    }
+
     public class BarItemImageOptions
     {
         public Image Image { get; set; }
@@ -55,6 +64,10 @@ namespace DevExpress.XtraBars
         public int ImageIndex { get; set; } = -1;
         public int LargeImageIndex { get; set; } = -1;
         public bool AllowGlyphSkinning { get; set; }
+        public SvgImageColorizationMode SvgImageColorizationMode { get; set; }
+        public BarItemImageToTextAlignment ImageToTextAlignment { get; set; }
+        public int ImageToTextIndent { get; set; }
+        public int ImageToGlyphDistance { get; set; }
     }
 
     /// <summary>One place where an item is shown (a bar, a menu, a ribbon group).</summary>
@@ -70,6 +83,13 @@ namespace DevExpress.XtraBars
         public string Caption { get => Item.Caption; set => Item.Caption = value; }
         public object Data { get; set; }
         public BarItemLinkCollection Links { get; internal set; }
+        public BarItem OwnerItem { get; internal set; }
+        public int ClickCount { get; set; }
+        public BarItemLinkAlignment Alignment { get; set; }
+        public Font Font => Item.ItemAppearance.Normal.Font;
+        /// <summary>Screen bounds of the first tool strip item showing this link.</summary>
+        public Rectangle ScreenBounds { get { var v = Item.views.FirstOrDefault(x => x.Tag == this && x.Owner != null); return v == null ? Rectangle.Empty : v.Owner.RectangleToScreen(v.Bounds); } }
+        public void PostEditor() { }
         public void Focus() { }
     }
 
@@ -81,7 +101,9 @@ namespace DevExpress.XtraBars
         public int Count => links.Count;
         public BarItemLink this[int index] => links[index];
         public BarItemLink Add(BarItem item) => Add(item, false);
-        public BarItemLink Add(BarItem item, bool beginGroup) { var l = new BarItemLink(item) { BeginGroup = beginGroup, Links = this }; links.Add(l); item.links.Add(l); OnChanged(); return l; }
+        internal BarItem owner;
+        public BarItemLink Add(BarItem item, bool beginGroup) { var l = new BarItemLink(item) { BeginGroup = beginGroup, Links = this, OwnerItem = owner }; links.Add(l); item.links.Add(l); OnChanged(); return l; }
+        public BarItemLink Insert(BarItemLink before, BarItem item) => Insert(Math.Max(0, links.IndexOf(before)), item);
         public BarItemLink Insert(int index, BarItem item) { var l = new BarItemLink(item) { Links = this }; links.Insert(index, l); item.links.Add(l); OnChanged(); return l; }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
         public void Remove(BarItemLink link) { links.Remove(link); link.Item.links.Remove(link); OnChanged(); }
@@ -102,6 +124,7 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, bool beginGroup) : this(item, beginGroup) { UserDefine = userDefine; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, BarItemPaintStyle paintStyle) : this(item, false) { UserDefine = userDefine; PaintStyle = paintStyle; }
+        public LinkPersistInfo(BarLinkUserDefines userDefine, bool b, BarItem item, bool beginGroup) : this(item, beginGroup) { UserDefine = userDefine; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup) : this(item, beginGroup) { UserDefine = userDefine; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, bool beginGroup, BarItemPaintStyle paintStyle) : this(item, beginGroup) { UserDefine = userDefine; PaintStyle = paintStyle; }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool b, bool visible, int width, Image glyph, BarItemPaintStyle paintStyle) : this(item, beginGroup) { UserDefine = userDefine; PaintStyle = paintStyle; Width = width; Visible = visible; }
@@ -169,6 +192,10 @@ namespace DevExpress.XtraBars
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; }
         public bool AllowRightClickInMenu { get; set; } = true;
         public bool CausesValidation { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
+        public string ShortcutKeyDisplayString { get; set; }
+        public bool VisibleInSearchMenu { get; set; } = true;
+        public Image GlyphDisabled { get; set; }
         public string AccessibleName { get; set; }
         public AppearanceObject Appearance => ItemAppearance.Normal;
         public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
@@ -335,6 +362,7 @@ namespace DevExpress.XtraBars
             }
         }
         public bool BindableChecked { get => Checked; set => Checked = value; }
+        public event ItemClickEventHandler DownChanged { add => CheckedChanged += value; remove => CheckedChanged -= value; }
         public event ItemClickEventHandler CheckedChanged;
         internal override void OnClick(BarItemLink link)
         {
@@ -383,7 +411,7 @@ namespace DevExpress.XtraBars
     /// <summary>A sub-menu: its links are shown in a drop-down.</summary>
     public class BarSubItem : BarItem
     {
-        public BarSubItem() { LinksPersistInfo = new LinksInfo(ItemLinks); }
+        public BarSubItem() { LinksPersistInfo = new LinksInfo(ItemLinks); ItemLinks.owner = this; }
         public BarSubItem(BarManager manager, string caption) : this() { Caption = caption; Manager = manager; }
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public LinksInfo LinksPersistInfo { get; }
@@ -434,6 +462,9 @@ namespace DevExpress.XtraBars
         public int EditWidth { get; set; } = 100;
         public int EditHeight { get; set; }
         public bool AutoFillWidth { get; set; }
+        public bool AutoFillWidthInMenu { get; set; }
+        public int CaptionToEditorIndent { get; set; }
+        public Size Size { get; set; }
         public bool CanOpenEdit { get; set; } = true;
         public object EditValue
         {
@@ -500,6 +531,11 @@ namespace DevExpress.XtraBars
         public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
         public void AddItems(BarItem[] items) => ItemLinks.AddRange(items);
         public void ClearLinks() => ItemLinks.Clear();
+        public bool AutoFillEditorWidth { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+        public PopupMenu GetPopup() => this;
+        public bool IsPopupOpened => Opened;
         internal bool OnBeforePopup() { var e = new CancelEventArgs(); BeforePopup?.Invoke(this, e); return !e.Cancel; }
 
         /// <summary>Shows the menu at a point on the screen.</summary>
@@ -532,6 +568,8 @@ namespace DevExpress.XtraBars
         public bool Hidden { get; set; }
         public bool AllowCollapse { get; set; }
         public bool RotateWhenVertical { get; set; } = true;
+        public int MinHeight { get; set; }
+        public bool AllowDelete { get; set; }
     }
 
     /// <summary>A tool bar (or the main menu / status bar) of a bar manager.</summary>
@@ -555,6 +593,7 @@ namespace DevExpress.XtraBars
         public BarOptions OptionsBar { get; } = new BarOptions();
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public LinksInfo LinksPersistInfo { get; }
+        public List<BarItemLink> VisibleLinks => ItemLinks.Where(l => l.Visible && l.Item.ShownAtRuntime).ToList();
         public BarManager Manager { get; internal set; }
         public StandaloneBarDockControl StandaloneBarDockControl { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -642,6 +681,9 @@ namespace DevExpress.XtraBars
         public bool IsLoading => updates > 0;
         public event ItemClickEventHandler ItemClick;
         public event ItemClickEventHandler ItemPress;
+        public event ShortcutItemClickEventHandler ShortcutItemClick;
+        public DevExpress.XtraBars.Docking.DockManager DockManager { get; set; }
+        public BarItemLink ActiveEditItemLink => null;
 
         internal void RaiseItemClick(ItemClickEventArgs e) { ItemPress?.Invoke(this, e); ItemClick?.Invoke(this, e); }
 

@@ -114,7 +114,8 @@ namespace DevExpress.XtraLayout
     public class OptionsItemText
     {
         public int TextToControlDistance { get; set; } = 5;
-        public TextAlignModeGroup TextAlignMode { get; set; }
+        public TextAlignModeGroup TextAlignModeGroup { get; set; }
+        public TextAlignMode TextAlignMode { get; set; }
     }
     public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize, CustomSize }
 
@@ -392,6 +393,7 @@ namespace DevExpress.XtraLayout
         public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
         public Size SvgImageSize { get; set; }
         public bool Visible { get; set; } = true;
+        public SvgImageColorizationMode SvgImageColorizationMode { get; set; }
     }
 
     public class LayoutControlGroup : LayoutGroup
@@ -470,6 +472,7 @@ namespace DevExpress.XtraLayout
     {
         public bool ShareLookAndFeelWithChildren { get; set; } = true;
         public bool RightToLeftMirroringApplied { get; set; }
+        public bool UseParentAutoScaleFactor { get; set; }
         public bool UseDefaultDragAndDropRendering { get; set; } = true;
         public bool DrawItemBorders { get; set; }
         public bool AllowItemSkinning { get; set; } = true;
@@ -498,6 +501,7 @@ namespace DevExpress.XtraLayout
 
         public LayoutControl()
         {
+            HiddenItems = new HiddenItemsCollection(this);
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
             Root = new LayoutControlGroup { Name = "Root", TextVisible = false, GroupBordersVisible = false };
         }

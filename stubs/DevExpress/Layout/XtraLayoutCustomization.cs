@@ -25,6 +25,16 @@ namespace DevExpress.XtraLayout
         public bool Allow { get; set; } = true;
     }
 
+    public delegate void LayoutAllowEventHandler(object sender, LayoutAllowEventArgs e);
+    public class LayoutAllowEventArgs : EventArgs { public bool Allow { get; set; } = true; public string PreviousVersion { get; set; } }
+
+    public class HiddenItemsCollection : List<BaseLayoutItem>
+    {
+        readonly LayoutControl owner;
+        internal HiddenItemsCollection(LayoutControl owner) { this.owner = owner; }
+        public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Visibility = LayoutVisibility.Never; if (!Contains(i)) Add(i); } owner.Relayout(); }
+    }
+
     partial class LayoutControl
     {
         Type customizationFormType = typeof(UserCustomizationForm);
@@ -39,6 +49,11 @@ namespace DevExpress.XtraLayout
         public event EventHandler ItemSelectionChanged;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event EventHandler LayoutUpdate;
+        public event EventHandler DefaultLayoutLoaded;
+        public event LayoutAllowEventHandler BeforeLoadLayout;
+        public bool IsModified { get; private set; }
+        /// <summary>Items kept out of the layout until the user shows them (Visibility Never).</summary>
+        public HiddenItemsCollection HiddenItems { get; }
 
         public void RegisterUserCustomizationForm(Type formType) => customizationFormType = formType;
 
@@ -85,6 +100,9 @@ namespace DevExpress.XtraLayout
 
         public void RestoreLayoutFromStream(Stream stream)
         {
+            var allow = new LayoutAllowEventArgs();
+            BeforeLoadLayout?.Invoke(this, allow);
+            if (!allow.Allow) return;
             var doc = XElement.Load(stream);
             var byName = Items.Cast<BaseLayoutItem>().Where(i => !string.IsNullOrEmpty(i.Name)).GroupBy(i => i.Name).ToDictionary(g => g.Key, g => g.First());
             BeginUpdate();
@@ -102,6 +120,7 @@ namespace DevExpress.XtraLayout
                 }
             }
             finally { EndUpdate(); }
+            IsModified = true;
             LayoutUpdate?.Invoke(this, EventArgs.Empty);
         }
 
@@ -112,7 +131,7 @@ namespace DevExpress.XtraLayout
 
         /// <summary>Remembers the current layout as the one RestoreDefaultLayout goes back to.</summary>
         public void SetDefaultLayout() => defaultLayout = SaveLayoutToString();
-        public void RestoreDefaultLayout() { if (defaultLayout != null) RestoreLayoutFromString(defaultLayout); }
+        public void RestoreDefaultLayout() { if (defaultLayout != null) { RestoreLayoutFromString(defaultLayout); IsModified = false; DefaultLayoutLoaded?.Invoke(this, EventArgs.Empty); } }
     }
 }
 
@@ -218,6 +237,7 @@ namespace DevExpress.XtraLayout.Customization.Controls
     {
         protected LayoutControl OwnerControl { get; private set; }
         public ButtonsPanel() { Height = 38; }
+        protected virtual void Init() { }
         void ICustomizationChild.Attach(LayoutControl owner) { OwnerControl = owner; OnAttached(); }
         protected virtual void OnAttached() { }
     }
