@@ -225,6 +225,8 @@ namespace DevExpress.XtraBars.Docking
         public bool CloseActiveTabOnly { get; set; }
         public bool ShowCaptionImage { get; set; }
         public bool CursorFloatCanceled { get; set; }
+        public bool ShowCaptionOnMouseHover { get; set; }
+        public Helpers.HidePanelsImmediatelyMode HidePanelsImmediately { get; set; }
     }
 
     /// <summary>Creates dock panels on its form and raises their events.</summary>
@@ -249,6 +251,9 @@ namespace DevExpress.XtraBars.Docking
         public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
         public bool IsInitializing => updates > 0;
         public bool IsInitialized => updates == 0;
+        public bool ValidateFloatFormChildrenOnDeactivate { get; set; }
+        public int AutoHideSpeed { get; set; } = 1;
+        public DockManagerSerializationOptions SerializationOptions { get; } = new DockManagerSerializationOptions();
         public List<AutoHideContainer> AutoHideContainers { get; } = new List<AutoHideContainer>();
         public DockPanel ActivePanel
         {
@@ -267,7 +272,7 @@ namespace DevExpress.XtraBars.Docking
         public event DockPanelEventHandler Collapsed;
         public event DockPanelEventHandler VisibilityChanged;
         public event DockPanelEventHandler RegisterDockPanel;
-        public event EventHandler StartDocking;
+        public event DockPanelCancelEventHandler StartDocking;
         public event EventHandler EndDocking;
         public event EventHandler Load;
 
@@ -323,7 +328,7 @@ namespace DevExpress.XtraBars.Docking
         }
         public void RestoreLayoutFromStream(Stream stream)
         {
-            StartDocking?.Invoke(this, EventArgs.Empty);
+            StartDocking?.Invoke(this, new DockPanelCancelEventArgs(null));
             foreach (var x in XElement.Load(stream).Elements("Panel"))
             {
                 var p = Panels[Guid.Parse((string)x.Attribute("ID"))] ?? Panels[(string)x.Attribute("Name")];
@@ -338,11 +343,15 @@ namespace DevExpress.XtraBars.Docking
         public void RestoreLayoutFromXml(string path) { using (var f = File.OpenRead(path)) RestoreLayoutFromStream(f); }
     }
 
+    public class DockManagerSerializationOptions { public bool RestoreDockPanelsText { get; set; } = true; }
+
     public class StringCollectionEx : StringCollection { }
 }
 
 namespace DevExpress.XtraBars.Docking.Helpers
 {
+    public enum HidePanelsImmediatelyMode { Default, Always, Never }
+
     public class DockLayoutManager
     {
         public DockLayoutManager(DockManager dockManager) { DockManager = dockManager; }

@@ -106,7 +106,9 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>The ribbon: a tab per visible page; each group of a page is a tool strip with its caption below.</summary>
-    public class RibbonControl : TabControl, ISupportInitialize
+    public class RibbonQuickToolbarItemLinkCollection : BarItemLinkCollection { }
+
+    public class RibbonControl : TabControl, ISupportInitialize, DevExpress.Utils.Menu.IDXMenuManager
     {
         int updates;
         bool dirty, pending, minimized;
@@ -127,7 +129,7 @@ namespace DevExpress.XtraBars.Ribbon
         public BarManagerItems Items => manager.Items;
         public BarManager Manager => manager;
         public RibbonQuickAccessToolbar Toolbar { get; }
-        public BarItemLinkCollection QuickToolbarItemLinks { get; } = new BarItemLinkCollection();
+        public RibbonQuickToolbarItemLinkCollection QuickToolbarItemLinks { get; } = new RibbonQuickToolbarItemLinkCollection();
         public BarItemLinkCollection PageHeaderItemLinks { get; } = new BarItemLinkCollection();
         public List<RibbonPageCategory> PageCategories { get; } = new List<RibbonPageCategory>();
         public BarManagerCategoryCollection Categories => manager.Categories;
@@ -147,6 +149,9 @@ namespace DevExpress.XtraBars.Ribbon
         public bool ShowExpandCollapseButton { get; set; } = true;
         public DefaultBoolean ShowApplicationButton { get; set; }
         public bool TransparentEditors { get; set; }
+        public bool AutoSizeItems { get; set; }
+        public event RibbonCustomizationMenuEventHandler ShowCustomizationMenu;
+        void DevExpress.Utils.Menu.IDXMenuManager.ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point pos) => ((DevExpress.Utils.Menu.IDXMenuManager)manager).ShowPopupMenu(menu, control, pos);
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
         public BarShortcut SearchItemShortcut { get; set; }
         public BarEditItem SearchEditItem { get; } = new BarEditItem();
@@ -190,6 +195,8 @@ namespace DevExpress.XtraBars.Ribbon
             var selected = SelectedPage;
             SuspendLayout();
             foreach (var p in Pages) p.tab = null;
+            // Items put on the ribbon report their clicks through its ItemClick.
+            foreach (var l in Pages.SelectMany(p => p.Groups).SelectMany(g => g.ItemLinks).Concat(QuickToolbarItemLinks)) if (l.Item.Manager == null) manager.Items.Add(l.Item);
             foreach (TabPage t in TabPages.Cast<TabPage>().ToList()) { TabPages.Remove(t); t.Dispose(); }
             foreach (var page in Pages.Where(p => p.Visible))
             {

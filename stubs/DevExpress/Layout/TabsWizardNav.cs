@@ -145,6 +145,13 @@ namespace DevExpress.XtraWizard
         public bool Handled { get => Cancel; set => Cancel = value; }
     }
 
+    public delegate void WizardCustomizeCommandButtonsEventHandler(object sender, CustomizeCommandButtonsEventArgs e);
+    public class CustomizeCommandButtonsEventArgs : EventArgs
+    {
+        public CustomizeCommandButtonsEventArgs(BaseWizardPage page) { Page = page; }
+        public BaseWizardPage Page { get; }
+    }
+
     /// <summary>One page of a wizard.</summary>
     public class BaseWizardPage : Panel
     {
@@ -156,11 +163,11 @@ namespace DevExpress.XtraWizard
         public bool AllowFinish { get; set; } = true;
         public bool Visible2 { get; set; } = true;
         public WizardControl Owner => Parent?.Parent as WizardControl;
-        public event WizardPageValidatingEventHandler PageValidating;
+        public new event WizardPageValidatingEventHandler Validating;
         public event EventHandler PageInit;
         public event EventHandler PageCommit;
         public event EventHandler PageRollback;
-        internal bool Validate(Direction d) { var e = new WizardPageValidatingEventArgs(d); PageValidating?.Invoke(this, e); if (!e.Valid && !string.IsNullOrEmpty(e.ErrorText)) MessageBox.Show(e.ErrorText); return e.Valid; }
+        internal bool Validate(Direction d) { var e = new WizardPageValidatingEventArgs(d); Validating?.Invoke(this, e); if (!e.Valid && !string.IsNullOrEmpty(e.ErrorText)) MessageBox.Show(e.ErrorText); return e.Valid; }
         internal void Init() => PageInit?.Invoke(this, EventArgs.Empty);
         internal void Commit() => PageCommit?.Invoke(this, EventArgs.Empty);
         internal void Rollback() => PageRollback?.Invoke(this, EventArgs.Empty);
@@ -226,6 +233,7 @@ namespace DevExpress.XtraWizard
                 selected = value;
                 value?.Init();
                 UpdateButtons();
+                if (value != null) CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(value));
                 SelectedPageChanged?.Invoke(this, new WizardPageChangedEventArgs(prev, value, dir));
             }
         }
@@ -235,6 +243,7 @@ namespace DevExpress.XtraWizard
         public event WizardCommandButtonClickEventHandler PrevClick;
         public event CancelEventHandler FinishClick;
         public event CancelEventHandler CancelClick;
+        public event WizardCustomizeCommandButtonsEventHandler CustomizeCommandButtons;
         public event EventHandler HelpClick;
 
         public void BeginInit() { }

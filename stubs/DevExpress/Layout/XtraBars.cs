@@ -68,6 +68,7 @@ namespace DevExpress.XtraBars
         public BarItemImageToTextAlignment ImageToTextAlignment { get; set; }
         public int ImageToTextIndent { get; set; }
         public int ImageToGlyphDistance { get; set; }
+        public System.Windows.Forms.Padding ImagePadding { get; set; }
     }
 
     /// <summary>One place where an item is shown (a bar, a menu, a ribbon group).</summary>
@@ -192,6 +193,7 @@ namespace DevExpress.XtraBars
         public DevExpress.XtraBars.Ribbon.RibbonItemStyles RibbonStyle { get; set; }
         public bool AllowRightClickInMenu { get; set; } = true;
         public bool CausesValidation { get; set; }
+        public DefaultBoolean AllowHtmlText { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
         public string ShortcutKeyDisplayString { get; set; }
         public bool VisibleInSearchMenu { get; set; } = true;
@@ -272,12 +274,17 @@ namespace DevExpress.XtraBars
         public AppearanceObject Disabled { get; } = new AppearanceObject();
     }
 
-    public class BarButtonItem : BarItem
+    public class BarButtonItem : BarBaseButtonItem
     {
-        bool down;
         public BarButtonItem() { }
         public BarButtonItem(BarManager manager, string caption) { Caption = caption; Manager = manager; }
         public BarButtonItem(BarManager manager, string caption, int imageIndex) : this(manager, caption) { ImageIndex = imageIndex; }
+    }
+
+    /// <summary>A button; as a check button (ButtonStyle Check) a click toggles Down.</summary>
+    public class BarBaseButtonItem : BarItem
+    {
+        bool down;
         public BarButtonStyle ButtonStyle { get; set; }
         public bool AllowAllUp { get; set; }
         public int GroupIndex { get; set; }
@@ -293,7 +300,7 @@ namespace DevExpress.XtraBars
                 if (down == value) return;
                 down = value;
                 if (value && GroupIndex != 0 && Manager != null)
-                    foreach (var other in Manager.Items.OfType<BarButtonItem>().Where(b => b != this && b.GroupIndex == GroupIndex)) other.Down = false;
+                    foreach (var other in Manager.Items.OfType<BarBaseButtonItem>().Where(b => b != this && b.GroupIndex == GroupIndex)) other.Down = false;
                 UpdateViews();
                 DownChanged?.Invoke(this, new ItemClickEventArgs(this, Link));
             }
@@ -407,6 +414,10 @@ namespace DevExpress.XtraBars
     public enum BarStaticItemSize { None, Content, Spring }
 
     public class BarHeaderItem : BarStaticItem { }
+
+    /// <summary>A drop-down of the available skins (this stand-in draws with one look only).</summary>
+    public class SkinDropDownButtonItem : BarButtonItem { public SkinDropDownButtonItem() { } public SkinDropDownButtonItem(IContainer container) { } }
+    public class SkinPaletteDropDownButtonItem : BarButtonItem { public SkinPaletteDropDownButtonItem() { } public SkinPaletteDropDownButtonItem(IContainer container) { } }
 
     /// <summary>A sub-menu: its links are shown in a drop-down.</summary>
     public class BarSubItem : BarItem
@@ -532,6 +543,9 @@ namespace DevExpress.XtraBars
         public void AddItems(BarItem[] items) => ItemLinks.AddRange(items);
         public void ClearLinks() => ItemLinks.Clear();
         public bool AutoFillEditorWidth { get; set; }
+        public BarItemLink InsertItem(BarItemLink before, BarItem item) => ItemLinks.Insert(before, item);
+        /// <summary>The control the menu was last shown for.</summary>
+        public object Activator { get; internal set; }
         public void BeginInit() { }
         public void EndInit() { }
         public PopupMenu GetPopup() => this;
@@ -671,6 +685,7 @@ namespace DevExpress.XtraBars
         public bool AllowShowToolbarsPopup { get; set; } = true;
         public bool AllowMoveBarOnToolbar { get; set; } = true;
         public bool ShowScreenTipsInToolbars { get; set; } = true;
+        public bool ShowScreenTipsInMenus { get; set; }
         public bool ShowFullMenus { get; set; }
         public bool ShowFullMenusAfterDelay { get; set; }
         public bool UseAltKeyForMenu { get; set; } = true;
@@ -697,7 +712,7 @@ namespace DevExpress.XtraBars
         public void SetPopupContextMenu(Control control, PopupMenu menu)
         {
             if (control == null) return;
-            control.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right && menu != null) menu.ShowPopup(control.PointToScreen(e.Location)); };
+            control.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right && menu != null) { menu.Activator = control; menu.ShowPopup(control.PointToScreen(e.Location)); } };
         }
 
         void DevExpress.Utils.Menu.IDXMenuManager.ShowPopupMenu(DevExpress.Utils.Menu.DXPopupMenu menu, Control control, Point pos)
