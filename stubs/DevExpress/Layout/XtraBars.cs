@@ -734,7 +734,7 @@ namespace DevExpress.XtraBars
                 bar.strip.Text = bar.Text;
                 bar.strip.Visible = bar.Visible;
                 bar.strip.Stretch = true;
-                FillItems(bar.strip.Items, bar.ItemLinks, false);
+                FillItems(bar.strip.Items, bar.ItemLinks, bar.IsMainMenu);
                 Control host = bar.DockStyle == BarDockStyle.Standalone ? (Control)bar.StandaloneBarDockControl
                     : DockControls.FirstOrDefault(d => d.Dock == ToDock(bar.DockStyle));
                 var dock = ToDock(bar.DockStyle);
