@@ -148,8 +148,23 @@ namespace DevExpress.XtraWizard
     public delegate void WizardCustomizeCommandButtonsEventHandler(object sender, CustomizeCommandButtonsEventArgs e);
     public class CustomizeCommandButtonsEventArgs : EventArgs
     {
-        public CustomizeCommandButtonsEventArgs(BaseWizardPage page) { Page = page; }
+        public CustomizeCommandButtonsEventArgs(BaseWizardPage page, Button back, Button next, Button cancel)
+        { Page = page; PrevButton = new WizardButton(back); NextButton = new WizardButton(next); FinishButton = NextButton; CancelButton = new WizardButton(cancel); }
         public BaseWizardPage Page { get; }
+        public WizardButton PrevButton { get; }
+        public WizardButton NextButton { get; }
+        public WizardButton FinishButton { get; }
+        public WizardButton CancelButton { get; }
+    }
+
+    /// <summary>One command button of the wizard.</summary>
+    public class WizardButton
+    {
+        readonly Button button;
+        internal WizardButton(Button button) { this.button = button; }
+        public string Text { get => button.Text; set => button.Text = value; }
+        public bool Enabled { get => button.Enabled; set => button.Enabled = value; }
+        public bool Visible { get => button.Visible; set => button.Visible = value; }
     }
 
     /// <summary>One page of a wizard.</summary>
@@ -233,7 +248,7 @@ namespace DevExpress.XtraWizard
                 selected = value;
                 value?.Init();
                 UpdateButtons();
-                if (value != null) CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(value));
+                if (value != null) CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(value, back, next, cancel));
                 SelectedPageChanged?.Invoke(this, new WizardPageChangedEventArgs(prev, value, dir));
             }
         }
@@ -301,6 +316,7 @@ namespace DevExpress.XtraNavBar
 {
     public enum NavBarViewKind { Default, ExplorerBar, NavigationPane, SideBar }
     public enum NavBarDragDrop { Default, None, AllowDrag, AllowDrop }
+    public enum NavBarGroupStyle { Default, SmallIconsText, LargeIconsText, SmallIconsList, LargeIconsList, ControlContainer }
 
     public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
     public class NavBarLinkEventArgs : EventArgs
@@ -352,6 +368,8 @@ namespace DevExpress.XtraNavBar
         public object Tag { get; set; }
         public bool Expanded { get; set; } = true;
         public bool Visible { get; set; } = true;
+        public bool NavigationPaneVisible { get; set; } = true;
+        public NavBarGroupStyle GroupStyle { get; set; }
         public NavLinkCollection ItemLinks { get; }
         public NavBarControl NavBar { get; internal set; }
         public BarImageOptions ImageOptions { get; } = new BarImageOptions();
@@ -380,6 +398,7 @@ namespace DevExpress.XtraNavBar
         public NavGroupCollection Groups { get; }
         public NavItemCollection Items { get; } = new NavItemCollection();
         public bool HideGroupCaptions { get; set; }
+        public bool ExplorerBarShowGroupButtons { get; set; } = true;
         public NavBarViewKind PaintStyleKind { get; set; }
         public NavBarDragDrop DragDropFlags { get; set; }
         public object View { get; set; }

@@ -109,6 +109,10 @@ namespace DevExpress.XtraLayout
         public RowDefinitions RowDefinitions { get; } = new RowDefinitions();
         public int ColumnCount => ColumnDefinitions.Count;
         public int RowCount => RowDefinitions.Count;
+        public RowDefinition AddRow() { var r = new RowDefinition(); RowDefinitions.Add(r); return r; }
+        public ColumnDefinition AddColumn() { var c = new ColumnDefinition(); ColumnDefinitions.Add(c); return c; }
+        public void RemoveRowAt(int index) => RowDefinitions.RemoveAt(index);
+        public void RemoveColumnAt(int index) => ColumnDefinitions.RemoveAt(index);
     }
 
     public class OptionsItemText

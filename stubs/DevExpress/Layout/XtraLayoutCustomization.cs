@@ -28,11 +28,11 @@ namespace DevExpress.XtraLayout
     public delegate void LayoutAllowEventHandler(object sender, LayoutAllowEventArgs e);
     public class LayoutAllowEventArgs : EventArgs { public bool Allow { get; set; } = true; public string PreviousVersion { get; set; } }
 
-    public class HiddenItemsCollection : List<BaseLayoutItem>
+    public class HiddenItemsCollection : BaseItemCollection
     {
         readonly LayoutControl owner;
         internal HiddenItemsCollection(LayoutControl owner) { this.owner = owner; }
-        public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Visibility = LayoutVisibility.Never; if (!Contains(i)) Add(i); } owner.Relayout(); }
+        public new void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Visibility = LayoutVisibility.Never; if (!Contains(i)) Add(i); } owner.Relayout(); }
     }
 
     partial class LayoutControl
