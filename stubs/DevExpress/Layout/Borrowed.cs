@@ -109,3 +109,27 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
 }
+
+namespace DevExpress.Data
+{
+    public class DataColumnInfo
+    {
+        public DataColumnInfo(System.ComponentModel.PropertyDescriptor descriptor) : this(descriptor, false) { }
+        public DataColumnInfo(System.ComponentModel.PropertyDescriptor descriptor, bool unbound) { PropertyDescriptor = descriptor; }
+        public System.ComponentModel.PropertyDescriptor PropertyDescriptor { get; }
+        public string Name => PropertyDescriptor?.Name;
+        public string Caption => PropertyDescriptor?.DisplayName;
+        public Type Type => PropertyDescriptor?.PropertyType;
+        public bool ReadOnly => PropertyDescriptor?.IsReadOnly ?? true;
+    }
+}
+
+namespace DevExpress.LookAndFeel
+{
+    public class UserLookAndFeel { public string SkinName { get; set; } }
+}
+
+namespace DevExpress.Utils
+{
+    public class ToolTipController : System.ComponentModel.Component { }
+}

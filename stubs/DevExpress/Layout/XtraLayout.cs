@@ -45,7 +45,7 @@ namespace DevExpress.XtraLayout.Utils
         protected override void OnInsertComplete(int index, object value)
         {
             var item = (BaseLayoutItem)value;
-            if (Owner != null) { item.Parent?.Items.Remove(item); item.parent = Owner; Owner.Changed(); }
+            if (Owner != null) { item.Parent?.Items.Remove(item); item.parent = Owner; Owner.Changed(); Owner.Owner?.RaiseItemAdded(item); }
         }
         protected override void OnRemoveComplete(int index, object value)
         {
@@ -400,6 +400,14 @@ namespace DevExpress.XtraLayout
         public SvgImageColorizationMode SvgImageColorizationMode { get; set; }
     }
 
+    public class BaseLayoutHitInfo
+    {
+        public BaseLayoutHitInfo(BaseLayoutItem item, Point hitPoint) { Item = item; HitPoint = hitPoint; }
+        public BaseLayoutItem Item { get; }
+        public Point HitPoint { get; }
+        public bool IsGroup => Item is LayoutGroup;
+    }
+
     public class LayoutControlGroup : LayoutGroup
     {
         public LayoutControlGroup() { }
@@ -525,6 +533,14 @@ namespace DevExpress.XtraLayout
         public OptionsView OptionsView { get; } = new OptionsView();
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
+        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
+        public string LayoutVersion { get; set; }
+        public event EventHandler ItemAdded;
+        public event EventHandler ItemRemoved;
+        internal void RaiseItemAdded(BaseLayoutItem item) => ItemAdded?.Invoke(item, EventArgs.Empty);
+        /// <summary>The innermost visible item under a point of the control.</summary>
+        public BaseLayoutHitInfo CalcHitInfo(Point pt) => new BaseLayoutHitInfo(Items.Cast<BaseLayoutItem>().Where(i => i.Visible && i.Bounds.Contains(pt)).OrderBy(i => i.Bounds.Width * i.Bounds.Height).FirstOrDefault(), pt);
         public bool IsUpdateLocked => updates > 0;
         /// <summary>Every item of the layout, groups included (a snapshot).</summary>
         public BaseItemCollection Items { get { var c = new BaseItemCollection(); if (root != null) { c.Add(root); foreach (var i in root.FlatItems) c.Add(i); } return c; } }
