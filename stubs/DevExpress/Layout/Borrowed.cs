@@ -45,7 +45,7 @@ namespace DevExpress.XtraEditors
 namespace DevExpress.Utils
 {
     public enum GroupStyle { Default, Light, Standard, Title, Card }
-    public enum SvgImageColorizationMode { Default, None, Full, CommonPalette }
+    public enum SvgImageColorizationMode { Default, None, Full, CommonPalette, CommandBar }
 }
 
 namespace DevExpress.Utils.Svg

@@ -467,11 +467,29 @@ namespace DevExpress.XtraBars.Docking2010.Views
             if (doc.tab != null) { tabs.TabPages.Remove(doc.tab); doc.tab.Dispose(); }
             DocumentClosed?.Invoke(this, new DocumentEventArgs(doc));
         }
-        public BaseView Controller => this;
+        public BaseViewController Controller => controller ?? (controller = new BaseViewController(this));
+        BaseViewController controller;
         /// <summary>Saves the open documents' captions in their order.</summary>
         public void SaveLayoutToStream(Stream stream) => new XElement("Documents", Documents.Select(d => new XElement("Document", d.Caption ?? ""))).Save(stream);
         public void RestoreLayoutFromStream(Stream stream) { XElement.Load(stream); }
         public void ActivateDocument(Control control) { var d = Documents.FirstOrDefault(x => x.Control == control); if (d?.tab != null) tabs.SelectedTab = d.tab; }
+    }
+
+    /// <summary>Docks panels into the view as documents and closes documents.</summary>
+    public class BaseViewController
+    {
+        readonly BaseView view;
+        internal BaseViewController(BaseView view) { this.view = view; }
+        public BaseView View => view;
+        public bool Dock(DevExpress.XtraBars.Docking.DockPanel panel)
+        {
+            panel.DockedAsTabbedDocument = true;
+            panel.Parent?.Controls.Remove(panel);
+            view.AddDocument(panel, panel.TabText);
+            return true;
+        }
+        public bool Close(BaseDocument document) { view.Close(document); return !view.Documents.Contains(document); }
+        public void Activate(BaseDocument document) { if (document?.Control != null) view.ActivateDocument(document.Control); }
     }
 
     public delegate void DocumentEventHandler(object sender, DocumentEventArgs e);

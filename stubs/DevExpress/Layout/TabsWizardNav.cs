@@ -41,7 +41,7 @@ namespace DevExpress.XtraTab
         public XtraTabControl TabControl => owner;
     }
 
-    public class BarImageOptions { public Image Image { get; set; } public int ImageIndex { get; set; } = -1; }
+    public class BarImageOptions { public Image Image { get; set; } public int ImageIndex { get; set; } = -1; public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; } public Size SvgImageSize { get; set; } }
 
     public class XtraTabControl : TabControl, ISupportInitialize
     {
@@ -148,8 +148,8 @@ namespace DevExpress.XtraWizard
     public delegate void WizardCustomizeCommandButtonsEventHandler(object sender, CustomizeCommandButtonsEventArgs e);
     public class CustomizeCommandButtonsEventArgs : EventArgs
     {
-        public CustomizeCommandButtonsEventArgs(BaseWizardPage page, Button back, Button next, Button cancel)
-        { Page = page; PrevButton = new WizardButton(back); NextButton = new WizardButton(next); FinishButton = NextButton; CancelButton = new WizardButton(cancel); }
+        public CustomizeCommandButtonsEventArgs(BaseWizardPage page, WizardButton back, WizardButton next, WizardButton cancel)
+        { Page = page; PrevButton = back; NextButton = next; FinishButton = next; CancelButton = cancel; }
         public BaseWizardPage Page { get; }
         public WizardButton PrevButton { get; }
         public WizardButton NextButton { get; }
@@ -157,14 +157,10 @@ namespace DevExpress.XtraWizard
         public WizardButton CancelButton { get; }
     }
 
-    /// <summary>One command button of the wizard.</summary>
-    public class WizardButton
+    /// <summary>A command button on the wizard's button bar (made for a wizard, it joins that bar).</summary>
+    public class WizardButton : Button
     {
-        readonly Button button;
-        internal WizardButton(Button button) { this.button = button; }
-        public string Text { get => button.Text; set => button.Text = value; }
-        public bool Enabled { get => button.Enabled; set => button.Enabled = value; }
-        public bool Visible { get => button.Visible; set => button.Visible = value; }
+        public WizardButton(WizardControl owner) { AutoSize = true; owner?.AddCommandButton(this); }
     }
 
     /// <summary>One page of a wizard.</summary>
@@ -204,7 +200,7 @@ namespace DevExpress.XtraWizard
     {
         readonly Panel host = new Panel { Dock = DockStyle.Fill };
         readonly FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(4) };
-        readonly Button back = new Button(), next = new Button(), cancel = new Button(), help = new Button { Visible = false };
+        readonly WizardButton back, next, cancel;
         BaseWizardPage selected;
 
         public WizardControl()
@@ -212,7 +208,7 @@ namespace DevExpress.XtraWizard
             Pages = new WizardPageCollection(this);
             Controls.Add(host);
             Controls.Add(bar);
-            bar.Controls.AddRange(new Control[] { cancel, next, back, help });
+            cancel = new WizardButton(this); next = new WizardButton(this); back = new WizardButton(this);
             back.Click += (s, e) => Go(Direction.Backward);
             next.Click += (s, e) => { if (selected != null && IsLast(selected)) Finish(); else Go(Direction.Forward); };
             cancel.Click += (s, e) => { var a = new CancelEventArgs(); CancelClick?.Invoke(this, a); if (!a.Cancel) FindForm()?.Close(); };
@@ -265,6 +261,8 @@ namespace DevExpress.XtraWizard
         public void EndInit() { if (selected == null && Pages.Count > 0) SelectedPage = Pages[0]; }
         public void SetNextPage() => Go(Direction.Forward);
         public void SetPreviousPage() => Go(Direction.Backward);
+
+        internal void AddCommandButton(WizardButton b) => bar.Controls.Add(b);
 
         internal void Attach(BaseWizardPage p)
         {
@@ -341,7 +339,15 @@ namespace DevExpress.XtraNavBar
         public event NavBarLinkEventHandler LinkClicked;
         internal void RaiseClicked(NavBarItemLink l) => LinkClicked?.Invoke(this, new NavBarLinkEventArgs(l));
     }
-    public class BarImageOptions { public Image SmallImage { get; set; } public Image LargeImage { get; set; } public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; } }
+    public class BarImageOptions
+    {
+        public Image SmallImage { get; set; }
+        public Image LargeImage { get; set; }
+        public Image Image { get => SmallImage; set => SmallImage = value; }
+        public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; }
+        public Size SmallImageSize { get; set; }
+        public Size LargeImageSize { get; set; }
+    }
 
     public class NavBarItemLink
     {

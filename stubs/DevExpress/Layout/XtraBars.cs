@@ -473,7 +473,7 @@ namespace DevExpress.XtraBars
         public int EditWidth { get; set; } = 100;
         public int EditHeight { get; set; }
         public bool AutoFillWidth { get; set; }
-        public bool AutoFillWidthInMenu { get; set; }
+        public DefaultBoolean AutoFillWidthInMenu { get; set; }
         public int CaptionToEditorIndent { get; set; }
         public Size Size { get; set; }
         public bool CanOpenEdit { get; set; } = true;

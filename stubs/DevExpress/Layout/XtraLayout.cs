@@ -42,17 +42,21 @@ namespace DevExpress.XtraLayout.Utils
         public bool Contains(BaseLayoutItem item) => List.Contains(item);
         public int IndexOf(BaseLayoutItem item) => List.IndexOf(item);
         public int ItemCount => Count;
+        public event CollectionChangeEventHandler Changed;
+        protected void RaiseChanged(CollectionChangeAction action, object item) => Changed?.Invoke(this, new CollectionChangeEventArgs(action, item));
         protected override void OnInsertComplete(int index, object value)
         {
             var item = (BaseLayoutItem)value;
+            RaiseChanged(CollectionChangeAction.Add, item);
             if (Owner != null) { item.Parent?.Items.Remove(item); item.parent = Owner; Owner.Changed(); Owner.Owner?.RaiseItemAdded(item); }
         }
         protected override void OnRemoveComplete(int index, object value)
         {
             var item = (BaseLayoutItem)value;
+            RaiseChanged(CollectionChangeAction.Remove, item);
             if (Owner != null && item.parent == Owner) { item.parent = null; item.HideControls(); Owner.Changed(); }
         }
-        protected override void OnClearComplete() => Owner?.Changed();
+        protected override void OnClearComplete() { RaiseChanged(CollectionChangeAction.Refresh, null); Owner?.Changed(); }
         IEnumerator<BaseLayoutItem> IEnumerable<BaseLayoutItem>.GetEnumerator() => InnerList.Cast<BaseLayoutItem>().GetEnumerator();
     }
 }
@@ -461,8 +465,8 @@ namespace DevExpress.XtraLayout
             internal TabPageCollection(TabbedGroup tabs) { this.tabs = tabs; }
             public new LayoutGroup this[int index] => (LayoutGroup)List[index];
             public int Add(LayoutGroup page) => base.Add(page);
-            protected override void OnInsertComplete(int index, object value) { ((BaseLayoutItem)value).parent = null; ((LayoutGroup)value).tabOwner = tabs; tabs.Changed(); }
-            protected override void OnRemoveComplete(int index, object value) { var p = (LayoutGroup)value; p.tabOwner = null; p.HideControls(); tabs.Changed(); }
+            protected override void OnInsertComplete(int index, object value) { ((BaseLayoutItem)value).parent = null; ((LayoutGroup)value).tabOwner = tabs; tabs.Changed(); RaiseChanged(CollectionChangeAction.Add, value); }
+            protected override void OnRemoveComplete(int index, object value) { var p = (LayoutGroup)value; p.tabOwner = null; p.HideControls(); tabs.Changed(); RaiseChanged(CollectionChangeAction.Remove, value); }
         }
     }
 
