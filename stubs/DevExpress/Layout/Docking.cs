@@ -29,6 +29,12 @@ namespace DevExpress.XtraBars.Docking
         public DockPanelCancelEventArgs(DockPanel panel) : base(panel) { }
         public bool Cancel { get; set; }
     }
+    public delegate void EndDockingEventHandler(object sender, EndDockingEventArgs e);
+    public class EndDockingEventArgs : DockPanelEventArgs
+    {
+        public EndDockingEventArgs(DockPanel panel, bool canceled) : base(panel) { Canceled = canceled; }
+        public bool Canceled { get; }
+    }
     public delegate void ActivePanelChangedEventHandler(object sender, ActivePanelChangedEventArgs e);
     public class ActivePanelChangedEventArgs : DockPanelEventArgs
     {
@@ -273,7 +279,7 @@ namespace DevExpress.XtraBars.Docking
         public event DockPanelEventHandler VisibilityChanged;
         public event DockPanelEventHandler RegisterDockPanel;
         public event DockPanelCancelEventHandler StartDocking;
-        public event EventHandler EndDocking;
+        public event EndDockingEventHandler EndDocking;
         public event EventHandler Load;
 
         protected virtual DockLayoutManager CreateLayoutManager() => new DockLayoutManager(this);
@@ -337,7 +343,7 @@ namespace DevExpress.XtraBars.Docking
                 p.Size = new Size((int)x.Attribute("Width"), (int)x.Attribute("Height"));
                 p.Visibility = (DockVisibility)Enum.Parse(typeof(DockVisibility), (string)x.Attribute("Visibility"));
             }
-            EndDocking?.Invoke(this, EventArgs.Empty);
+            EndDocking?.Invoke(this, new EndDockingEventArgs(null, false));
         }
         public void SaveLayoutToXml(string path) { using (var f = File.Create(path)) SaveLayoutToStream(f); }
         public void RestoreLayoutFromXml(string path) { using (var f = File.OpenRead(path)) RestoreLayoutFromStream(f); }
@@ -516,5 +522,15 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public TabbedView(IContainer container) : base(container) { }
         public DefaultBoolean EnableFreeLayoutMode { get; set; }
         public DocumentProperties DocumentProperties { get; } = new DocumentProperties();
+    }
+}
+
+namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
+{
+    /// <summary>The touch-style view (its document flyouts are not reproduced: documents show as in the tabbed view).</summary>
+    public class WindowsUIView : BaseView
+    {
+        public WindowsUIView() { }
+        public WindowsUIView(IContainer container) : base(container) { }
     }
 }

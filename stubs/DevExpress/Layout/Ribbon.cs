@@ -229,6 +229,24 @@ namespace DevExpress.XtraBars.Ribbon
         protected override void Dispose(bool disposing) { if (disposing) manager.Dispose(); base.Dispose(disposing); }
     }
 
+    /// <summary>The menu of the ribbon's application button.</summary>
+    public class ApplicationMenu : PopupMenu
+    {
+        public ApplicationMenu() { }
+        public ApplicationMenu(IContainer container) : base(container) { }
+        public bool ShowRightPane { get; set; }
+        public int RightPaneWidth { get; set; }
+        public Control RightPaneControlContainer { get; set; }
+    }
+
+    public delegate void GalleryItemClickEventHandler(object sender, GalleryItemClickEventArgs e);
+    public class GalleryItemClickEventArgs : EventArgs
+    {
+        public GalleryItemClickEventArgs(Gallery.GalleryItem item, object gallery) { Item = item; Gallery = gallery; }
+        public Gallery.GalleryItem Item { get; }
+        public object Gallery { get; }
+    }
+
     /// <summary>The status bar under a ribbon form.</summary>
     public class RibbonStatusBar : StatusStrip
     {
@@ -253,5 +271,31 @@ namespace DevExpress.XtraBars.Ribbon
         public PopupMenu CustomizationMenu { get; }
         public BarItemLink Link { get; }
         public bool ShowCustomizationMenu { get; set; } = true;
+    }
+}
+
+namespace DevExpress.XtraBars.Ribbon.Gallery
+{
+    public enum ItemCheckMode { None, SingleCheck, SingleRadio, Multiple, SingleRadioInGroup, SingleCheckInGroup }
+
+    public class GalleryItem
+    {
+        public GalleryItem() { }
+        public GalleryItem(Image image, string caption, string description) { Image = image; Caption = caption; Description = description; }
+        public string Caption { get; set; }
+        public string Description { get; set; }
+        public string Hint { get; set; }
+        public Image Image { get; set; }
+        public object Value { get; set; }
+        public object Tag { get; set; }
+        public bool Checked { get; set; }
+        public bool Visible { get; set; } = true;
+    }
+
+    public class GalleryItemGroup
+    {
+        public string Caption { get; set; }
+        public bool Visible { get; set; } = true;
+        public List<GalleryItem> Items { get; } = new List<GalleryItem>();
     }
 }

@@ -323,14 +323,19 @@ namespace DevExpress.XtraNavBar
         public NavBarItemLink Link { get; }
     }
 
-    public class NavBarItem : Component
+    /// <summary>Base of nav bar groups and items: caption, image and tag.</summary>
+    public class NavElement : Component
+    {
+        public object Tag { get; set; }
+    }
+
+    public class NavBarItem : NavElement
     {
         public NavBarItem() { }
         public NavBarItem(string caption) { Caption = caption; }
         public string Caption { get; set; }
         public string Name { get; set; }
         public string Hint { get; set; }
-        public object Tag { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
         public Image SmallImage { get; set; }

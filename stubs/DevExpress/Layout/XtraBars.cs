@@ -520,6 +520,34 @@ namespace DevExpress.XtraBars
         public BarManager Manager { get; set; }
     }
 
+    /// <summary>A panel of controls that pops up under a bar item.</summary>
+    public class PopupControlContainer : Panel
+    {
+        ToolStripDropDown drop;
+        public PopupControlContainer() { Visible = false; }
+        public PopupControlContainer(IContainer container) : this() { container?.Add(this); }
+        public BarManager Manager { get; set; }
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public bool ShowCloseButton { get; set; }
+        public bool ShowSizeGrip { get; set; }
+        public event EventHandler Popup;
+        public event EventHandler CloseUp;
+        public void ShowPopup(BarManager manager, Point screenPoint) { Manager = manager; ShowPopup(screenPoint); }
+        public void ShowPopup(Point screenPoint)
+        {
+            HidePopup();
+            var size = AutoSize ? GetPreferredSize(Size.Empty) : Size;
+            Parent?.Controls.Remove(this);
+            Visible = true;
+            drop = new ToolStripDropDown { AutoSize = false, Size = size, Padding = System.Windows.Forms.Padding.Empty };
+            drop.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = size, Margin = System.Windows.Forms.Padding.Empty });
+            drop.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+            Popup?.Invoke(this, EventArgs.Empty);
+            drop.Show(screenPoint);
+        }
+        public void HidePopup() { drop?.Close(); drop = null; }
+    }
+
     /// <summary>A context menu of bar items.</summary>
     public class PopupMenu : PopupControl
     {
@@ -784,4 +812,20 @@ namespace DevExpress.XtraBars
         public bool AutoSize { get; set; }
         public bool IsVertical { get; set; }
     }
+}
+
+namespace DevExpress.XtraBars.Helpers
+{
+    /// <summary>Fills a gallery with the available skins: this stand-in has one look, so the gallery stays empty.</summary>
+    public static class SkinHelper
+    {
+        public static void InitSkinGallery(object gallery, bool useDefaultCustomization, bool allowSkinPopup, bool showSkinTitles) { }
+        public static void InitSkinPopupMenu(object menu) { }
+    }
+}
+
+namespace DevExpress.XtraBars.Forms
+{
+    /// <summary>The form a floating bar is shown in.</summary>
+    public class FloatingBarControlForm : Form { }
 }

@@ -243,6 +243,44 @@ namespace DevExpress.XtraLayout.Customization.Controls
     }
 }
 
+namespace DevExpress.XtraLayout.Customization
+{
+    /// <summary>Moves a layout item (or a new one) to a point in a group.</summary>
+    public class LayoutItemDragController
+    {
+        readonly BaseLayoutItem item;
+        readonly LayoutGroup target;
+        readonly Point point;
+        public LayoutItemDragController(BaseLayoutItem dragItem, LayoutGroup target, Point pt) { item = dragItem; this.target = target; point = pt; }
+        public BaseLayoutItem DragItem => item;
+        public LayoutGroup Target => target;
+
+        /// <summary>Puts the dragged item into the target group at the point (in the group's design coordinates).</summary>
+        public void Drag()
+        {
+            if (item == null || target == null) return;
+            var origin = target.Bounds.Location;
+            target.Owner?.BeginUpdate();
+            try
+            {
+                item.Parent?.Items.Remove(item);
+                item.Location = new Point(Math.Max(0, point.X - origin.X), Math.Max(0, point.Y - origin.Y));
+                if (item.Visibility == LayoutVisibility.Never) item.Visibility = LayoutVisibility.Always;
+                target.Items.Add(item);
+            }
+            finally { target.Owner?.EndUpdate(); }
+        }
+        /// <summary>Drags an item that is not yet in the layout (a hidden one).</summary>
+        public void DragWildItem() => Drag();
+    }
+}
+
+namespace DevExpress.XtraLayout.Resizing
+{
+    /// <summary>Size constraints of an item in its group (used by the resizer).</summary>
+    public enum ResizeDirection { Horizontal, Vertical }
+}
+
 namespace DevExpress.XtraLayout.Dragging
 {
     /// <summary>The frame shown while an item is dragged.</summary>
