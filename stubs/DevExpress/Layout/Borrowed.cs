@@ -133,3 +133,8 @@ namespace DevExpress.Utils
 {
     public class ToolTipController : System.ComponentModel.Component { }
 }
+
+namespace DevExpress.XtraEditors
+{
+    public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+}

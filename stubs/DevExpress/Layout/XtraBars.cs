@@ -46,7 +46,6 @@ namespace DevExpress.XtraBars
         public Guid Guid { get; set; }
     }
 
-    public enum BarItemImageToTextAlignment { Default, BeforeText, AfterText, AboveText, BelowText }
     public delegate void ShortcutItemClickEventHandler(object sender, ShortcutItemClickEventArgs e);
     public class ShortcutItemClickEventArgs : CancelEventArgs
     {
@@ -65,7 +64,7 @@ namespace DevExpress.XtraBars
         public int LargeImageIndex { get; set; } = -1;
         public bool AllowGlyphSkinning { get; set; }
         public SvgImageColorizationMode SvgImageColorizationMode { get; set; }
-        public BarItemImageToTextAlignment ImageToTextAlignment { get; set; }
+        public DevExpress.XtraEditors.ImageAlignToText ImageToTextAlignment { get; set; }
         public int ImageToTextIndent { get; set; }
         public int ImageToGlyphDistance { get; set; }
         public System.Windows.Forms.Padding ImagePadding { get; set; }

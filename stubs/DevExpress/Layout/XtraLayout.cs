@@ -371,6 +371,7 @@ namespace DevExpress.XtraLayout
         }
         public LayoutControlItem AddItem() => AddItem(null, null);
         public BaseLayoutItem AddItem(BaseLayoutItem item) { Items.Add(item); return item; }
+        public LayoutControlItem AddItem(LayoutControlItem item) { Items.Add(item); return item; }
         public LayoutControlItem AddItem(string text) => AddItem(text, null);
         public LayoutControlGroup AddGroup(string text = null) { var g = new LayoutControlGroup { Text = text ?? "" }; Items.Add(g); return g; }
         public TabbedControlGroup AddTabbedGroup() { var t = new TabbedControlGroup(); Items.Add(t); return t; }
