@@ -420,7 +420,10 @@ namespace DevExpress.XtraBars.Docking2010.Views
         internal TabPage tab;
     }
 
-    public class DocumentCollection : List<BaseDocument> { }
+    public class DocumentCollection : List<BaseDocument>
+    {
+        public bool TryGetValue(Control control, out BaseDocument document) { document = this.FirstOrDefault(d => d.Control == control); return document != null; }
+    }
 
     /// <summary>Shows documents as pages of a tab control placed in the manager's host.</summary>
     public abstract class BaseView : Component, ISupportInitialize
@@ -489,9 +492,13 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public BaseView View => view;
         public bool Dock(DevExpress.XtraBars.Docking.DockPanel panel)
         {
+            // As a document the panel lives in a borderless form (its FloatForm), shown as a tab page.
             panel.DockedAsTabbedDocument = true;
             panel.Parent?.Controls.Remove(panel);
-            view.AddDocument(panel, panel.TabText);
+            var host = new Form { Text = panel.TabText, FormBorderStyle = FormBorderStyle.None };
+            panel.Dock = DevExpress.XtraBars.Docking.DockingStyle.Fill;
+            host.Controls.Add(panel);
+            view.AddDocument(host, panel.TabText);
             return true;
         }
         public bool Close(BaseDocument document) { view.Close(document); return !view.Documents.Contains(document); }
