@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress library (DevExpress.XtraTab, XtraWizard, XtraNavBar, XtraDataLayout, XtraTabbedMdi):
-// tab controls, a page-by-page wizard, a navigation bar of link groups and a data-bound layout control.
+// Stand-in for the DevExpress library (DevExpress.XtraTab, XtraWizard, XtraNavBar, XtraTabbedMdi):
+// tab controls, a page-by-page wizard and a navigation bar of link groups.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
