@@ -240,3 +240,9 @@ namespace DevExpress.XtraEditors
         }
     }
 }
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>Gives editors shared look settings (a layout control is one).</summary>
+    public interface IStyleController { }
+}

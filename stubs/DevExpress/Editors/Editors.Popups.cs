@@ -325,11 +325,10 @@ namespace DevExpress.XtraEditors.Repository
     }
     public class GalleryProperties
     {
-        public ItemCheckMode ItemCheckMode { get; set; }
+        public DevExpress.XtraBars.Ribbon.Gallery.ItemCheckMode ItemCheckMode { get; set; }
         public bool ShowItemText { get; set; }
         public List<object> Groups { get; } = new List<object>();
     }
-    public enum ItemCheckMode { None, SingleCheck, SingleRadio, Multiple }
 }
 
 namespace DevExpress.XtraEditors

@@ -69,6 +69,7 @@ namespace DevExpress.Utils.Menu
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public event EventHandler Click;
         protected virtual void OnClick() => Click?.Invoke(this, EventArgs.Empty);
+        public void GenerateClickEvent() => OnClick();
 
         internal virtual ToolStripItem CreateToolStripItem()
         {
