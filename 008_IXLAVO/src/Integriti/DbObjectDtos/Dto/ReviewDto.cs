@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using IXLAVO.Core;
 
 namespace IXLAVO.Integriti.DbObjectDtos.Dto
 {

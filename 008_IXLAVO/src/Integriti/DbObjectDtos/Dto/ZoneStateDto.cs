@@ -1,4 +1,3 @@
-using IXLAVO.Core;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjectDtos.Dto

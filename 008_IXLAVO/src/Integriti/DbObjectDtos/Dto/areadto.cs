@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Dtos;
 
 namespace IXLAVO.Integriti.DbObjectDtos.Dto
 {

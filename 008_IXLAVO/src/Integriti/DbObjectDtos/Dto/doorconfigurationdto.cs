@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Dtos;
 using System;
 
 namespace IXLAVO.Integriti.DbObjectDtos.Dto

@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra.DbObjectDtos.Dto;
+using IXLAVO.Integriti.DbObjectDtos.Dto;
 using System;
 
-namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 {
     public class InvokeActionResposne : ResponseBase
     {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 {
     [HttpRequestInfo("GET", "api/ApiInfo/Routes")]
     public class ApiRoutesRequest : RequestBase<ApiRoutesResponse>

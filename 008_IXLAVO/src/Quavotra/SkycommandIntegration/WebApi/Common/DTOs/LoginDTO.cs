@@ -1,7 +1,7 @@
 using IXLAVO.Util;
 using Newtonsoft.Json;
 
-namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 {
     public class LoginResponse : ResponseBase
     {

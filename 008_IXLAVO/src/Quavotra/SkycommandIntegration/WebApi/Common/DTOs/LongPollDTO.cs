@@ -1,8 +1,8 @@
-using IXLAVO.Quavotra.DbObjectDtos.Dto;
+using IXLAVO.Integriti.DbObjectDtos.Dto;
 using System;
 using System.Collections.Generic;
 
-namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 {
     public class LongPollResponse : ResponseBase
     {

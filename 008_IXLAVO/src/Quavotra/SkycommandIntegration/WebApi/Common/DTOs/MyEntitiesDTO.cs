@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra.DbObjectDtos.Dto;
+using IXLAVO.Integriti.DbObjectDtos.Dto;
 using System.Collections.Generic;
 
-namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 {
     [HttpRequestInfo("GET", "api/My/Entities/{SiteId}")]
     public class MyEntitiesRequest : RequestBase<MyEntitiesResponse>

@@ -1,4 +1,4 @@
-namespace IXLAVO.Quavotra.SkycommandIntegration.WebApi.Common.DTOs
+namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 {
     public abstract class RequestBase<T> where T : ResponseBase
     {
