@@ -72,7 +72,7 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon
         {
             try
             {
-                IXLAVO.Logging.Log.WriteNamed(Severity, "InteractionBetweenSystemsException." + ErrorType, prependToMessage + ToString());
+                IXLAVO.Logging.Log.WriteNamed((LogLevel)Severity, "InteractionBetweenSystemsException." + ErrorType, prependToMessage + ToString());
             }
             catch (Exception ex)
             {
