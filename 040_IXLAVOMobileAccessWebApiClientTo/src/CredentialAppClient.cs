@@ -54,9 +54,9 @@ namespace IXLAVO.MobileAccess.WebApiClientToolkits
                 
                 throw new InteractionBetweenSystemsException(
                     errorType: dtoMessage.ErrorType.Value,
-                    message: message,
-                    eventSeverity: dtoMessage.EventSeverity,
-                    innerException: null
+                    errorMessage: message,
+                    severity: dtoMessage.EventSeverity,
+                    ex: null
                 );
             }
             return dtoMessage;
@@ -83,9 +83,9 @@ namespace IXLAVO.MobileAccess.WebApiClientToolkits
                 
                 throw new InteractionBetweenSystemsException(
                     errorType: dtoMessage.ErrorType.Value,
-                    message: message,
-                    eventSeverity: dtoMessage.EventSeverity,
-                    innerException: null
+                    errorMessage: message,
+                    severity: dtoMessage.EventSeverity,
+                    ex: null
                 );
             }
             // The list can still be null when the service reply omits it, so callers must handle a
@@ -115,9 +115,9 @@ namespace IXLAVO.MobileAccess.WebApiClientToolkits
 
                 throw new InteractionBetweenSystemsException(
                     errorType: dtoMessage.ErrorType.Value,
-                    message: message,
-                    eventSeverity: dtoMessage.EventSeverity,
-                    innerException: null
+                    errorMessage: message,
+                    severity: dtoMessage.EventSeverity,
+                    ex: null
                 );
             }
             return dtoMessage;
