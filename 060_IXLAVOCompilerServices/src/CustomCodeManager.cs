@@ -197,7 +197,7 @@ namespace IXLAVO.CompilerServices
             if (cpr.EncryptionKey != null)
             {
                 var crypto = new IXLAVO.Util.EasyCrypto();
-                if (!crypto.TryDecrypt(cpr.SrcCode, ref srcCode, cpr.EncryptionKey == "" ? "ENCRYPTION_KEY_PLACEHOLDER" : cpr.EncryptionKey, null))
+                if (!crypto.TryDecrypt(cpr.SrcCode, out srcCode, cpr.EncryptionKey == "" ? "ENCRYPTION_KEY_PLACEHOLDER" : cpr.EncryptionKey, null))
                 {
                     Log.Write(LogLevel.DEBUG, "Couldn't decrypt encrypted src code snippet assigned to \"{0}\"", cpr.LogName);
                     return null;
