@@ -1,0 +1,10 @@
+namespace Authentication
+{
+    /// <summary>
+    /// Hidden-string reader of this assembly: the project's one reader, Annotations.Strings (linked
+    /// in from 010).
+    /// </summary>
+    internal class StringResources : Annotations.Strings
+    {
+    }
+}
