@@ -10,6 +10,9 @@ namespace BrivaRia.GeneralTools
     {
         private partial class ReadOnlyCollectionEnumerator : IEnumerator
         {
+            private ReadOnlyCollection<TValue> items;
+            private int position;
+
             /// <summary>
             /// Starts before the first item; Current is valid only after MoveNext returns true.
             /// </summary>

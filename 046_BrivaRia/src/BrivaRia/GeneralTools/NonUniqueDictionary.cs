@@ -10,7 +10,7 @@ namespace BrivaRia.GeneralTools
     // This is a _(hashtable backed)_ List<TValue> implementation (with no constraint on 
     //   sorting mechanism...)
 
-public class NonUniqueDictionary<TKey, TValue> : IEnumerable
+public partial class NonUniqueDictionary<TKey, TValue> : IEnumerable
 {
     /// <summary>
     /// Each key maps either to a single TValue or to a List&lt;TValue&gt; once it has two or more

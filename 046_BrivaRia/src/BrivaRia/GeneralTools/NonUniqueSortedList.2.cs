@@ -9,6 +9,9 @@ namespace BrivaRia.GeneralTools
     {
         private partial class ListEnumerator : IEnumerator
         {
+            private List<TValue> items;
+            private int position;
+
             /// <summary>
             /// Starts before the first item, as IEnumerator requires.
             /// </summary>

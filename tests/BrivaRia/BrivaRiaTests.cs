@@ -1,0 +1,50 @@
+using System;
+using BrivaRia.GeneralTools;
+using IXLAVO.Util.Cloud;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class BrivaRiaTests
+    {
+        private sealed class FixedClock : IDateTimeGetter
+        {
+            public DateTime GetNow() => new DateTime(2026, 1, 1, 12, 0, 0);
+            public DateTime GetUtcNow() => new DateTime(2026, 1, 1, 12, 0, 0, DateTimeKind.Utc);
+        }
+
+        [Fact]
+        public void PasswordHashChecksWithItsClue()
+        {
+            var login = new LoginUtilities();
+            login.HashNewPassword("s3cret!", out string clue, out string hash);
+
+            Assert.Equal("BCrypt.Net,11", clue);
+            Assert.True(login.CheckPassword("s3cret!", hash, clue));
+            Assert.False(login.CheckPassword("s3cret?", hash, clue));
+        }
+
+        [Fact]
+        public void LoginIsThrottledAfterTooManyFailures()
+        {
+            var login = new LoginUtilities(new FixedClock(), 10, 2, 3600);
+            Assert.True(login.HasLoginFailedTooManyTimes("a@example.com").CanLogin);
+
+            login.LoginFailed("a@example.com");
+            login.LoginFailed("a@example.com");
+
+            Assert.False(login.HasLoginFailedTooManyTimes("a@example.com").CanLogin);
+            Assert.True(login.HasLoginFailedTooManyTimes("b@example.com").CanLogin);
+        }
+
+        [Fact]
+        public void CsvBecomesATableWithQuotedCommas()
+        {
+            var table = DataTable_Extensions.CreateTableFromCsvString("t", "Name,City\nAnn,\"Perth, WA\"\nBo,Sydney\n", 1, 0);
+
+            Assert.Equal(2, table.Columns.Count);
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Equal("Perth, WA", table.Rows[0]["City"]);
+        }
+    }
+}
