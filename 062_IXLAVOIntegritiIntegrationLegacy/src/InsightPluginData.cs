@@ -20,32 +20,32 @@ namespace IXLAVO.Integriti.Integration.LegacyData
             // the GUID reverse map. Each call to a Plugin_ method builds a new AttributeDetails.
             // The plugins sharing Plugin_Default therefore each own a separate list, and changing
             // one list does not change another.
-            targetClassData.Add(2000, new PluginData() { PluginName="Remote Control", AttributeMap = Plugin_2000()});
-targetClassData.Add(3000, new PluginData() { PluginName="Reports", AttributeMap = Plugin_3000()});
-targetClassData.Add(3005, new PluginData() { PluginName="User Reports", AttributeMap = Plugin_Default()});
-targetClassData.Add(4000, new PluginData() { PluginName="Muster", AttributeMap = Plugin_Default()});
-targetClassData.Add(4110, new PluginData() { PluginName="Cluster CCTV Control", AttributeMap = Plugin_Default()});
-targetClassData.Add(5000, new PluginData() { PluginName="Labels", AttributeMap = Plugin_5000()});
-targetClassData.Add(5500, new PluginData() { PluginName="Graphics Map", AttributeMap = Plugin_5500()});
-targetClassData.Add(6002, new PluginData() { PluginName="CCTV Thumbnail Viewer", AttributeMap = Plugin_Default()});
-targetClassData.Add(6100, new PluginData() { PluginName="CCTV Multiview", AttributeMap = Plugin_Default()});
-targetClassData.Add(6200, new PluginData() { PluginName="CCTV Dynamic", AttributeMap = Plugin_Default()});
-targetClassData.Add(9000, new PluginData() { PluginName="Macro Manager", AttributeMap = Plugin_9000()});
-targetClassData.Add(9050, new PluginData() { PluginName="Keypad", AttributeMap = Plugin_9050()});
-targetClassData.Add(9100, new PluginData() { PluginName="Device List", AttributeMap = Plugin_9100()});
-targetClassData.Add(9200, new PluginData() { PluginName="Access Levels", AttributeMap = Plugin_Default()});
-targetClassData.Add(9250, new PluginData() { PluginName="Device Summary", AttributeMap = Plugin_Default()});
-targetClassData.Add(9300, new PluginData() { PluginName="Lift List", AttributeMap = Plugin_Default()});
-targetClassData.Add(9350, new PluginData() { PluginName="Image Viewer", AttributeMap = Plugin_9350()});
-targetClassData.Add(9450, new PluginData() { PluginName="Device Viewer", AttributeMap = Plugin_Default()});
-targetClassData.Add(9500, new PluginData() { PluginName="Web Page", AttributeMap = Plugin_Default()});
-targetClassData.Add(9550, new PluginData() { PluginName="PC Control", AttributeMap = Plugin_Default()});
-targetClassData.Add(9600, new PluginData() { PluginName="List Detail", AttributeMap = Plugin_9600()});
-targetClassData.Add(9650, new PluginData() { PluginName="Embedded Plugin", AttributeMap = Plugin_Default()});
-targetClassData.Add(9876, new PluginData() { PluginName="Image List", AttributeMap = Plugin_Default()});
-targetClassData.Add(9877, new PluginData() { PluginName="Alarm Signals Count", AttributeMap = Plugin_Default()});
-targetClassData.Add(9900, new PluginData() { PluginName="Badge Office", AttributeMap = Plugin_Default()});
-targetClassData.Add(9950, new PluginData() { PluginName="Gif Viewer", AttributeMap = Plugin_9950()});
+            targetClassData.Add(2000, new PluginData() { PluginName="Remote Control", Details = Plugin_2000()});
+targetClassData.Add(3000, new PluginData() { PluginName="Reports", Details = Plugin_3000()});
+targetClassData.Add(3005, new PluginData() { PluginName="User Reports", Details = Plugin_Default()});
+targetClassData.Add(4000, new PluginData() { PluginName="Muster", Details = Plugin_Default()});
+targetClassData.Add(4110, new PluginData() { PluginName="Cluster CCTV Control", Details = Plugin_Default()});
+targetClassData.Add(5000, new PluginData() { PluginName="Labels", Details = Plugin_5000()});
+targetClassData.Add(5500, new PluginData() { PluginName="Graphics Map", Details = Plugin_5500()});
+targetClassData.Add(6002, new PluginData() { PluginName="CCTV Thumbnail Viewer", Details = Plugin_Default()});
+targetClassData.Add(6100, new PluginData() { PluginName="CCTV Multiview", Details = Plugin_Default()});
+targetClassData.Add(6200, new PluginData() { PluginName="CCTV Dynamic", Details = Plugin_Default()});
+targetClassData.Add(9000, new PluginData() { PluginName="Macro Manager", Details = Plugin_9000()});
+targetClassData.Add(9050, new PluginData() { PluginName="Keypad", Details = Plugin_9050()});
+targetClassData.Add(9100, new PluginData() { PluginName="Device List", Details = Plugin_9100()});
+targetClassData.Add(9200, new PluginData() { PluginName="Access Levels", Details = Plugin_Default()});
+targetClassData.Add(9250, new PluginData() { PluginName="Device Summary", Details = Plugin_Default()});
+targetClassData.Add(9300, new PluginData() { PluginName="Lift List", Details = Plugin_Default()});
+targetClassData.Add(9350, new PluginData() { PluginName="Image Viewer", Details = Plugin_9350()});
+targetClassData.Add(9450, new PluginData() { PluginName="Device Viewer", Details = Plugin_Default()});
+targetClassData.Add(9500, new PluginData() { PluginName="Web Page", Details = Plugin_Default()});
+targetClassData.Add(9550, new PluginData() { PluginName="PC Control", Details = Plugin_Default()});
+targetClassData.Add(9600, new PluginData() { PluginName="List Detail", Details = Plugin_9600()});
+targetClassData.Add(9650, new PluginData() { PluginName="Embedded Plugin", Details = Plugin_Default()});
+targetClassData.Add(9876, new PluginData() { PluginName="Image List", Details = Plugin_Default()});
+targetClassData.Add(9877, new PluginData() { PluginName="Alarm Signals Count", Details = Plugin_Default()});
+targetClassData.Add(9900, new PluginData() { PluginName="Badge Office", Details = Plugin_Default()});
+targetClassData.Add(9950, new PluginData() { PluginName="Gif Viewer", Details = Plugin_9950()});
 
 
             // This map is filled through the indexer, unlike the other two. A repeated plugin
