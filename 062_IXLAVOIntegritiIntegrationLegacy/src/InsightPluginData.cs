@@ -156,8 +156,8 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
         {
             TextboxAttribute textArea = new TextboxAttribute();
             textArea.DisplayName = displayName;
-            textArea.SavePropertyName = saveProperty;
-            textArea.Value = value;
+            textArea.KeyName = saveProperty;
+            textArea.DefaultValue = value;
 
             return textArea;
         }
@@ -170,10 +170,10 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
         {
             CheckboxAttribute checkBox = new CheckboxAttribute();
             checkBox.DisplayName = displayName;
-            checkBox.SavePropertyName = saveProperty;
-            checkBox.Value = value;
-            checkBox.CheckedString = checkString;
-            checkBox.UncheckedString = uncheckedString;
+            checkBox.KeyName = saveProperty;
+            checkBox.DefaultValue = value;
+            checkBox.TrueString = checkString;
+            checkBox.FalseString = uncheckedString;
 
             return checkBox;
         }
@@ -243,11 +243,11 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
             data.Add(TextBox("Presentation", "v_pres", "1"));
             ComboboxAttribute input = new ComboboxAttribute();
             input.DisplayName = "Type";
-            input.SavePropertyName = "v_type";
+            input.KeyName = "v_type";
             // This is the only option, so Type always starts as "Label", with the same text and
             // code.
-            input.Value = "Label";
-            input.OptionsData.Add(new OptionData("Label", "Label"));
+            input.DefaultValue = "Label";
+            input.Options.Add(new ComboboxOptionData("Label", "Label"));
 
             data.Add(input);
             data.Add(TextBox("Reference", "labelIndex", ""));
@@ -275,14 +275,14 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
             data.Add(HiddenBox("Sort Order", ""));
             ComboboxAttribute imageScaleApply = new ComboboxAttribute();
             imageScaleApply.DisplayName = "Scale";
-            imageScaleApply.SavePropertyName = "ImageScaleApply";
+            imageScaleApply.KeyName = "ImageScaleApply";
             // A combo box's Value holds the first OptionData argument, the shown text, not the
             // stored code. Here "Always" is selected and stands for "0". There is no option for
             // "1", so the codes run 0, 2, 3.
-            imageScaleApply.Value = "Always";
-            imageScaleApply.OptionsData.Add(new OptionData("Always", "0"));
-            imageScaleApply.OptionsData.Add(new OptionData("If Larger", "2"));
-            imageScaleApply.OptionsData.Add(new OptionData("If Smaller", "3"));
+            imageScaleApply.DefaultValue = "Always";
+            imageScaleApply.Options.Add(new ComboboxOptionData("Always", "0"));
+            imageScaleApply.Options.Add(new ComboboxOptionData("If Larger", "2"));
+            imageScaleApply.Options.Add(new ComboboxOptionData("If Smaller", "3"));
 
             data.Add(imageScaleApply);
 
@@ -329,14 +329,14 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
             data.Add(TextBox("Presentation", "v_pres", "1"));
             ComboboxAttribute functionType = new ComboboxAttribute();
             functionType.DisplayName = "Type";
-            functionType.SavePropertyName = "v_type";
-            functionType.Value = "Status";
+            functionType.KeyName = "v_type";
+            functionType.DefaultValue = "Status";
             // The shown text and the code differ for this option: "Trouble" is stored as "Omit".
             // Matching an imported value against the text, rather than the code, picks the wrong
             // entry.
-            functionType.OptionsData.Add(new OptionData("Trouble", "Omit"));
-            functionType.OptionsData.Add(new OptionData("Arm", "Arm"));
-            functionType.OptionsData.Add(new OptionData("Status", "Status"));
+            functionType.Options.Add(new ComboboxOptionData("Trouble", "Omit"));
+            functionType.Options.Add(new ComboboxOptionData("Arm", "Arm"));
+            functionType.Options.Add(new ComboboxOptionData("Status", "Status"));
 
             data.Add(functionType);
             data.Add(TextBox("Reference", "y_reference", ""));
@@ -356,13 +356,13 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
             data.Add(TextBox("Name", "Name", ""));
             ComboboxAttribute picResize = new ComboboxAttribute();
             picResize.DisplayName = "Resize";
-            picResize.SavePropertyName = "picResize";
+            picResize.KeyName = "picResize";
             // The default must equal one option's text exactly, "Crop Center" here, to match an
             // entry in the list.
-            picResize.Value = "Crop Center";
-            picResize.OptionsData.Add(new OptionData("Crop Left", "Crop Left"));
-            picResize.OptionsData.Add(new OptionData("Crop Center", "Crop Center"));
-            picResize.OptionsData.Add(new OptionData("Crop Right", "Crop Right"));
+            picResize.DefaultValue = "Crop Center";
+            picResize.Options.Add(new ComboboxOptionData("Crop Left", "Crop Left"));
+            picResize.Options.Add(new ComboboxOptionData("Crop Center", "Crop Center"));
+            picResize.Options.Add(new ComboboxOptionData("Crop Right", "Crop Right"));
 
             data.Add(picResize);
             data.Add(HiddenBox("Sort Order", ""));
@@ -378,38 +378,38 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
             data.Add(TextBox("Presentation", "v_pres", "1"));
             ComboboxAttribute mode = new ComboboxAttribute();
             mode.DisplayName = "Type";
-            mode.SavePropertyName = "v_type";
+            mode.KeyName = "v_type";
             // The default "High" is the text for code "1". The codes skip "3", so the set runs 1,
             // 2, 4.
-            mode.Value = "High";
-            mode.OptionsData.Add(new OptionData("High", "1"));
-            mode.OptionsData.Add(new OptionData("Normal", "2"));
-            mode.OptionsData.Add(new OptionData("Custom", "4"));
+            mode.DefaultValue = "High";
+            mode.Options.Add(new ComboboxOptionData("High", "1"));
+            mode.Options.Add(new ComboboxOptionData("Normal", "2"));
+            mode.Options.Add(new ComboboxOptionData("Custom", "4"));
 
             data.Add(mode);
             ComboboxAttribute interpolationMode = new ComboboxAttribute();
             interpolationMode.DisplayName = "Interpolation";
-            interpolationMode.SavePropertyName = "InterpolationMode";
-            interpolationMode.Value = "Default";
-            interpolationMode.OptionsData.Add(new OptionData("Default", "1"));
-            interpolationMode.OptionsData.Add(new OptionData("Low", "2"));
-            interpolationMode.OptionsData.Add(new OptionData("High", "3"));
+            interpolationMode.KeyName = "InterpolationMode";
+            interpolationMode.DefaultValue = "Default";
+            interpolationMode.Options.Add(new ComboboxOptionData("Default", "1"));
+            interpolationMode.Options.Add(new ComboboxOptionData("Low", "2"));
+            interpolationMode.Options.Add(new ComboboxOptionData("High", "3"));
             // The options are not in code order. "Nearest Neighbor" is listed last but carries
             // code "0". Code by position will not work; match on the code itself.
-            interpolationMode.OptionsData.Add(new OptionData("Nearest Neighbor", "0"));
+            interpolationMode.Options.Add(new ComboboxOptionData("Nearest Neighbor", "0"));
 
             data.Add(interpolationMode);
             ComboboxAttribute function = new ComboboxAttribute();
             function.DisplayName = "Function";
-            function.SavePropertyName = "v_function";
+            function.KeyName = "v_function";
             // The texts here and the stored codes differ in case and punctuation. For example,
             // "Full-Screen" is stored as "fullscreen".
-            function.Value = "Disarm";
-            function.OptionsData.Add(new OptionData("Disarm", "disarm"));
-            function.OptionsData.Add(new OptionData("Unomit", "unomit"));
-            function.OptionsData.Add(new OptionData("Full-Screen", "fullscreen"));
-            function.OptionsData.Add(new OptionData("Maximised", "maximised"));
-            function.OptionsData.Add(new OptionData("Challenge", "challenge"));
+            function.DefaultValue = "Disarm";
+            function.Options.Add(new ComboboxOptionData("Disarm", "disarm"));
+            function.Options.Add(new ComboboxOptionData("Unomit", "unomit"));
+            function.Options.Add(new ComboboxOptionData("Full-Screen", "fullscreen"));
+            function.Options.Add(new ComboboxOptionData("Maximised", "maximised"));
+            function.Options.Add(new ComboboxOptionData("Challenge", "challenge"));
 
             data.Add(function);
             data.Add(TextBox("Reference", "y_reference", ""));
@@ -429,11 +429,11 @@ PluginIdMap.Add(new System.Guid("eafeff86-1b05-4a6f-a70a-fb4e5dff7df5"), 9950);
             // one method does not change the other plugin.
             ComboboxAttribute functionType = new ComboboxAttribute();
             functionType.DisplayName = "Type";
-            functionType.SavePropertyName = "v_type";
-            functionType.Value = "Status";
-            functionType.OptionsData.Add(new OptionData("Trouble", "Omit"));
-            functionType.OptionsData.Add(new OptionData("Arm", "Arm"));
-            functionType.OptionsData.Add(new OptionData("Status", "Status"));
+            functionType.KeyName = "v_type";
+            functionType.DefaultValue = "Status";
+            functionType.Options.Add(new ComboboxOptionData("Trouble", "Omit"));
+            functionType.Options.Add(new ComboboxOptionData("Arm", "Arm"));
+            functionType.Options.Add(new ComboboxOptionData("Status", "Status"));
 
             data.Add(functionType);
             data.Add(TextBox("Reference", "y_reference", ""));
