@@ -18,5 +18,9 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs
 		None,
 		Running,
 		Warning_SelfRecovering,
+		Initialising,
+		Operational,
+		PollingFailure,
+		HandlingFailure,
 	}
 }
