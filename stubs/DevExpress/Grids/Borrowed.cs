@@ -1,0 +1,63 @@
+// Stand-in for the DevExpress library: the smallest versions of types that other parts of the
+// DevExpress stand-in own (XtraEditors, Utils, Data, Drawing), declared here until those reach main.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItem : Component { }
+    public class RepositoryItemCollection : CollectionBase
+    {
+        public void AddRange(RepositoryItem[] items) { foreach (var i in items) List.Add(i); }
+        public int Add(RepositoryItem item) => List.Add(item);
+    }
+}
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { True, False, Default }
+    public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
+    public enum FormatType { None, Numeric, DateTime, Custom }
+    public class AppearanceObject
+    {
+        public Color BackColor { get; set; }
+        public Color ForeColor { get; set; }
+        public Font Font { get; set; }
+    }
+    public class FormatInfo
+    {
+        public string FormatString { get; set; } = "";
+        public FormatType FormatType { get; set; }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    public class GraphicsCache { public GraphicsCache(Graphics graphics) { Graphics = graphics; } public Graphics Graphics { get; } }
+}
+
+namespace DevExpress.Utils.Menu
+{
+    public class DXMenuItem { public string Caption { get; set; } public event EventHandler Click; }
+}
+
+namespace DevExpress.Data
+{
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+    public enum ColumnSortOrder { None, Ascending, Descending }
+    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow) { Action = action; ControllerRow = controllerRow; }
+        public CollectionChangeAction Action { get; }
+        public int ControllerRow { get; }
+    }
+}
+
+namespace DevExpress.Data.Filtering
+{
+    public enum FindPanelBehavior { Search, Filter }
+}

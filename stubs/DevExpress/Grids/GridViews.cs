@@ -1,0 +1,452 @@
+// Stand-in for the DevExpress library (XtraGrid views): views over the rows that GridControl shows.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
+    public enum ScrollVisibility { Never, Always, Auto }
+
+    public class BaseView : Component, ISupportInitialize
+    {
+        GridControl grid;
+        public virtual GridControl GridControl { get => grid; set { grid = value; } }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public bool IsLoading => false;
+        public virtual int RowCount => GridControl?.Rows.Count ?? 0;
+        public virtual int DataRowCount => RowCount;
+        public bool IsDetailView => false;
+        public BaseView ParentView => null;
+        public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+        public void BeginInit() { }
+        public void EndInit() { }
+        public virtual void BeginUpdate() => GridControl?.BeginUpdate();
+        public virtual void EndUpdate() => GridControl?.EndUpdate();
+        public virtual void BeginDataUpdate() => BeginUpdate();
+        public virtual void EndDataUpdate() => EndUpdate();
+        public virtual void RefreshData() => GridControl?.RefreshDataSource();
+        public void LayoutChanged() => GridControl?.Invalidate();
+        public void Focus() => GridControl?.Focus();
+        public void Invalidate() => GridControl?.Invalidate();
+        public virtual void PopulateColumns() { }
+        public void SaveLayoutToStream(Stream stream) { }
+        public void RestoreLayoutFromStream(Stream stream) { }
+        public void SaveLayoutToXml(string path) { }
+        public void RestoreLayoutFromXml(string path) { }
+        public virtual bool IsEditing => GridControl?.IsCurrentCellInEditMode ?? false;
+        public virtual bool PostEditor() { GridControl?.EndEdit(); return true; }
+        public virtual void CloseEditor() => GridControl?.EndEdit();
+        public virtual void ShowEditor() => GridControl?.BeginEdit(true);
+        public virtual void HideEditor() => GridControl?.CancelEdit();
+        public virtual bool UpdateCurrentRow() { GridControl?.EndEdit(); return true; }
+        public object ActiveEditor => GridControl?.EditingControl;
+        public object EditingValue { get => GridControl?.CurrentCell?.EditedFormattedValue; set { if (GridControl?.CurrentCell != null) GridControl.CurrentCell.Value = value; } }
+        public string ActiveFilterString { get; set; }
+        public object ActiveFilterCriteria { get; set; }
+        public bool ActiveFilterEnabled { get; set; } = true;
+        public string ViewCaption { get; set; }
+        public int ViewCaptionHeight { get; set; }
+        public int DetailHeight { get; set; }
+        public int LevelIndent { get; set; }
+        public int PreviewIndent { get; set; }
+        public BorderStyle BorderStyle { get; set; }
+        public object GetViewInfo() => null;
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event EventHandler Layout;
+        public event EventHandler DataSourceChanged;
+        public event EventHandler GotFocus;
+        public event EventHandler LostFocus;
+        public event KeyEventHandler KeyDown;
+        public event KeyEventHandler KeyUp;
+        public event KeyPressEventHandler KeyPress;
+        public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseUp;
+        public event MouseEventHandler MouseMove;
+        public event MouseEventHandler MouseWheel;
+        public event EventHandler ShownEditor;
+        public event EventHandler HiddenEditor;
+        public event CancelEventHandler ShowingEditor;
+        public event EventHandler ColumnFilterChanged;
+        public event EventHandler RowCountChanged;
+
+        internal void AttachGridEvents(GridControl g)
+        {
+            g.Click += (s, e) => Click?.Invoke(this, e);
+            g.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            g.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
+            g.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
+            g.KeyPress += (s, e) => KeyPress?.Invoke(this, e);
+            g.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
+            g.MouseUp += (s, e) => MouseUp?.Invoke(this, e);
+            g.MouseMove += (s, e) => MouseMove?.Invoke(this, e);
+            g.MouseWheel += (s, e) => MouseWheel?.Invoke(this, e);
+            g.GotFocus += (s, e) => GotFocus?.Invoke(this, e);
+            g.LostFocus += (s, e) => LostFocus?.Invoke(this, e);
+            g.CellBeginEdit += (s, e) => { var a = new CancelEventArgs(); ShowingEditor?.Invoke(this, a); e.Cancel = a.Cancel; };
+            g.EditingControlShowing += (s, e) => ShownEditor?.Invoke(this, EventArgs.Empty);
+            g.CellEndEdit += (s, e) => HiddenEditor?.Invoke(this, EventArgs.Empty);
+            g.Resize += (s, e) => Layout?.Invoke(this, EventArgs.Empty);
+        }
+        protected void RaiseDataSourceChanged() { DataSourceChanged?.Invoke(this, EventArgs.Empty); RowCountChanged?.Invoke(this, EventArgs.Empty); }
+        protected void RaiseColumnFilterChanged() => ColumnFilterChanged?.Invoke(this, EventArgs.Empty);
+    }
+
+    /// <summary>A view with columns: row handles are the grid's row indexes, in data-source order.</summary>
+    public class ColumnView : BaseView
+    {
+        int lastFocused = GridControl.InvalidRowHandle;
+        public ColumnView() { Columns = new GridColumnCollection(this); SortInfo = new GridColumnSortInfoCollection(); }
+        public override GridControl GridControl
+        {
+            get => base.GridControl;
+            set { if (base.GridControl == value) return; base.GridControl = value; if (value != null) { AttachGridEvents(value); if (value.MainView != this) value.ViewCollection.Add(this); } }
+        }
+        public GridColumnCollection Columns { get; }
+        public GridColumnSortInfoCollection SortInfo { get; }
+        public IEnumerable<GridColumn> SortedColumns => SortInfo.Select(s => s.Column);
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
+        public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
+        public DataControllerStandIn DataController => new DataControllerStandIn(this);
+        public string GetRelationName(int rowHandle, int relationIndex) => null;
+
+        internal IList List => GridControl?.DataList;
+        internal void PopulateColumnsIfEmpty() { }
+        public override void PopulateColumns()
+        {
+            Columns.Clear();
+            var props = GridControl?.DataSource == null ? null : ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null);
+            if (props == null) return;
+            foreach (PropertyDescriptor p in props)
+                if (p.IsBrowsable) Columns.AddVisible(p.Name, p.DisplayName);
+        }
+        internal virtual void OnDataRefreshed() => RaiseDataSourceChanged();
+
+        public GridColumn FocusedColumn
+        {
+            get { var c = GridControl?.CurrentCell; return c == null ? null : GridControl.Columns[c.ColumnIndex].Tag as GridColumn; }
+            set
+            {
+                var g = GridControl; if (g == null || value == null || g.CurrentCell == null) return;
+                var dc = g.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == value);
+                if (dc != null) g.CurrentCell = g.Rows[g.CurrentCell.RowIndex].Cells[dc.Index];
+            }
+        }
+        public int FocusedRowHandle
+        {
+            get => GridControl?.CurrentCell?.RowIndex ?? GridControl.InvalidRowHandle;
+            set
+            {
+                var g = GridControl; if (g == null) return;
+                if (value < 0 || value >= g.Rows.Count) { if (value == GridControl.InvalidRowHandle) g.ClearSelection(); return; }
+                int col = g.CurrentCell?.ColumnIndex ?? g.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible)?.Index ?? -1;
+                if (col >= 0) g.CurrentCell = g.Rows[value].Cells[col];
+                if (!OptionsSelectionMulti) { g.ClearSelection(); g.Rows[value].Selected = true; }
+            }
+        }
+        internal virtual bool OptionsSelectionMulti => false;
+        public int TopRowIndex { get => GridControl?.FirstDisplayedScrollingRowIndex ?? 0; set { if (GridControl != null && value >= 0 && value < GridControl.Rows.Count) GridControl.FirstDisplayedScrollingRowIndex = value; } }
+        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < RowCount;
+        public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
+        public bool IsGroupRow(int rowHandle) => false;
+        public bool IsNewItemRow(int rowHandle) => rowHandle == GridControl.NewItemRowHandle;
+        public bool IsFilterRow(int rowHandle) => rowHandle == GridControl.AutoFilterRowHandle;
+        public bool IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Visible;
+        public int GetRowHandle(int dataSourceIndex) => dataSourceIndex >= 0 && dataSourceIndex < RowCount ? dataSourceIndex : GridControl.InvalidRowHandle;
+        public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
+        public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(FocusedRowHandle);
+        public int GetVisibleIndex(int rowHandle) => rowHandle;
+        public int GetVisibleRowHandle(int visibleIndex) => visibleIndex;
+        public object GetRow(int rowHandle) { var l = List; return l != null && rowHandle >= 0 && rowHandle < l.Count ? l[rowHandle] : null; }
+        public object GetFocusedRow() => GetRow(FocusedRowHandle);
+        public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
+        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
+        public void MoveFirst() => FocusedRowHandle = 0;
+        public void MoveLast() => FocusedRowHandle = RowCount - 1;
+        public void MoveNext() => FocusedRowHandle = FocusedRowHandle + 1;
+        public void MovePrev() => FocusedRowHandle = FocusedRowHandle - 1;
+        public void MoveBy(int delta) => FocusedRowHandle = FocusedRowHandle + delta;
+
+        public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
+        public object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null || fieldName == null) return null;
+            var col = Columns.ColumnByFieldName(fieldName);
+            if (col != null && col.UnboundType != DevExpress.Data.UnboundColumnType.Bound)
+            {
+                var a = new CustomColumnDataEventArgs(col, rowHandle, row, null, true);
+                OnCustomUnboundColumnData(a);
+                return a.Value;
+            }
+            return FieldValue(row, fieldName);
+        }
+        public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(FocusedRowHandle, column);
+        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column) => Convert.ToString(GetRowCellValue(rowHandle, column));
+        public string GetRowCellDisplayText(int rowHandle, string fieldName) => Convert.ToString(GetRowCellValue(rowHandle, fieldName));
+        public string GetFocusedRowCellDisplayText(GridColumn column) => GetRowCellDisplayText(FocusedRowHandle, column);
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value) { if (column != null) SetRowCellValue(rowHandle, column.FieldName, value); }
+        public void SetRowCellValue(int rowHandle, string fieldName, object value)
+        {
+            var row = GetRow(rowHandle);
+            if (row == null) return;
+            var col = Columns.ColumnByFieldName(fieldName);
+            if (col != null && col.UnboundType != DevExpress.Data.UnboundColumnType.Bound)
+                OnCustomUnboundColumnData(new CustomColumnDataEventArgs(col, rowHandle, row, value, false));
+            else
+            {
+                var p = TypeDescriptor.GetProperties(row)[fieldName];
+                if (p == null) return;
+                p.SetValue(row, value == null || p.PropertyType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
+            }
+            GridControl.InvalidateRow(rowHandle);
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, value));
+        }
+        public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(FocusedRowHandle, column, value);
+        public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
+
+        internal static object FieldValue(object row, string fieldName)
+        {
+            object cur = row;
+            foreach (var part in fieldName.Split('.'))
+            {
+                if (cur == null) return null;
+                var p = TypeDescriptor.GetProperties(cur)[part];
+                if (p == null) return null;
+                cur = p.GetValue(cur);
+            }
+            return cur;
+        }
+
+        // Selection: the grid's selected rows.
+        public virtual int[] GetSelectedRows()
+        {
+            var g = GridControl; if (g == null) return new int[0];
+            var rows = g.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)
+                .Concat(g.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex)).Distinct().OrderBy(i => i).ToArray();
+            if (rows.Length == 0 && g.CurrentCell != null) rows = new[] { g.CurrentCell.RowIndex };
+            return rows;
+        }
+        public int SelectedRowsCount => GetSelectedRows().Length;
+        public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.Rows[rowHandle].Selected = true; }
+        public void UnselectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.Rows[rowHandle].Selected = false; }
+        public void SelectRange(int start, int end) { for (int i = Math.Min(start, end); i <= Math.Max(start, end); i++) SelectRow(i); }
+        public void SelectAll() => GridControl?.SelectAll();
+        public void ClearSelection() => GridControl?.ClearSelection();
+        public bool IsRowSelected(int rowHandle) => GetSelectedRows().Contains(rowHandle);
+
+        public void DeleteRow(int rowHandle)
+        {
+            var l = List;
+            if (l == null || rowHandle < 0 || rowHandle >= l.Count) return;
+            if (l is DataView dv) dv[rowHandle].Delete(); else l.RemoveAt(rowHandle);
+            RefreshData();
+        }
+        public void DeleteSelectedRows()
+        {
+            var l = List; if (l == null) return;
+            foreach (var h in GetSelectedRows().OrderByDescending(h => h))
+                if (h < l.Count) { if (l is DataView dv) dv[h].Delete(); else l.RemoveAt(h); }
+            RefreshData();
+        }
+        public virtual void AddNewRow()
+        {
+            var l = List; if (l == null) return;
+            if (l is IBindingList bl && bl.AllowNew) bl.AddNew();
+            else { var t = ListBindingHelper.GetListItemType(l); l.Add(Activator.CreateInstance(t)); }
+            RefreshData();
+            FocusedRowHandle = RowCount - 1;
+            InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(FocusedRowHandle));
+        }
+        public void RefreshRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.InvalidateRow(rowHandle); }
+        public void RefreshRowCell(int rowHandle, GridColumn column) => RefreshRow(rowHandle);
+        public void InvalidateRow(int rowHandle) => RefreshRow(rowHandle);
+        public void ClearColumnsFilter() { ActiveFilterString = null; RaiseColumnFilterChanged(); }
+        public void ClearSorting() => SortInfo.Clear();
+        public void BeginSort() { }
+        public void EndSort() { }
+        public void BestFitColumns() => GridControl?.AutoResizeColumns();
+        public void ExpandAllGroups() { }
+        public void CollapseAllGroups() { }
+        public GridColumn GetColumn(int index) => Columns[index];
+
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CellValueChangedEventHandler CellValueChanging;
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event FocusedRowObjectChangedEventHandler FocusedRowObjectChanged;
+        public event CustomColumnDataEventHandler CustomUnboundColumnData;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        public event CustomColumnSortEventHandler CustomColumnSort;
+        public event RowFilterEventHandler CustomRowFilter;
+        public event RowObjectEventHandler RowUpdated;
+        public event RowObjectEventHandler RowDeleted;
+        public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
+        public event DevExpress.XtraGrid.Views.Grid.InitNewRowEventHandler InitNewRow;
+
+        protected virtual void OnCustomUnboundColumnData(CustomColumnDataEventArgs e) => CustomUnboundColumnData?.Invoke(this, e);
+
+        internal void OnGridFocusMoved()
+        {
+            int now = FocusedRowHandle;
+            if (now == lastFocused) return;
+            int prev = lastFocused; lastFocused = now;
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now));
+            FocusedRowObjectChanged?.Invoke(this, new FocusedRowObjectChangedEventArgs(now, GetRow(now)));
+        }
+        internal void OnGridSelectionChanged() => SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs(CollectionChangeAction.Refresh, FocusedRowHandle));
+        internal void OnGridCellChanged(int rowHandle, GridColumn col)
+        {
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, col == null ? null : GetRowCellValue(rowHandle, col)));
+            RowUpdated?.Invoke(this, new RowObjectEventArgs(rowHandle, GetRow(rowHandle)));
+        }
+        internal virtual void OnGridCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (!(GridControl.Columns[e.ColumnIndex].Tag is GridColumn col)) return;
+            object value = e.Value;
+            if (col.UnboundType != DevExpress.Data.UnboundColumnType.Bound || col.FieldName.Contains("."))
+                value = GetRowCellValue(e.RowIndex, col);
+            string text = col.FormatValue(value);
+            if (CustomColumnDisplayText != null)
+            {
+                var a = new CustomColumnDisplayTextEventArgs(col, value, text, e.RowIndex);
+                CustomColumnDisplayText(this, a);
+                text = a.DisplayText;
+            }
+            e.Value = text;
+            e.FormattingApplied = true;
+        }
+    }
+
+    public class DataControllerStandIn
+    {
+        readonly ColumnView view;
+        internal DataControllerStandIn(ColumnView view) { this.view = view; }
+        public PropertyDescriptorCollection Columns => view.GridControl?.DataSource == null ? PropertyDescriptorCollection.Empty : ListBindingHelper.GetListItemProperties(view.GridControl.DataSource, view.GridControl.DataMember, null);
+        public int ListSourceRowCount => view.List?.Count ?? 0;
+        public object GetRow(int rowHandle) => view.GetRow(rowHandle);
+    }
+
+    public class ColumnViewOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AllowAddRows { get; set; } = true;
+        public bool AllowDeleteRows { get; set; } = true;
+        public bool AllowIncrementalSearch { get; set; }
+        public bool AllowGroupExpandAnimation { get; set; }
+        public bool AutoPopulateColumns { get; set; } = true;
+        public bool AutoSelectAllInEditor { get; set; } = true;
+        public bool ImmediateUpdateRowPosition { get; set; } = true;
+        public bool FocusLeaveOnTab { get; set; }
+        public bool KeepFocusedRowOnUpdate { get; set; } = true;
+        public bool SmartVertScrollBar { get; set; } = true;
+        public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
+        public DevExpress.XtraGrid.Views.Grid.EditFormBindingMode EditingMode { get; set; }
+        public bool CopyToClipboardWithColumnHeaders { get; set; }
+    }
+    public class ColumnViewOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public bool AllowFilterIncrementalSearch { get; set; } }
+    public class ColumnViewOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } public DevExpress.Data.Filtering.FindPanelBehavior Behavior { get; set; } public bool ShowFindButton { get; set; } = true; }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+    }
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
+    }
+    public delegate void FocusedRowObjectChangedEventHandler(object sender, FocusedRowObjectChangedEventArgs e);
+    public class FocusedRowObjectChangedEventArgs : EventArgs
+    {
+        public FocusedRowObjectChangedEventArgs(int rowHandle, object row) { FocusedRowHandle = rowHandle; Row = row; }
+        public int FocusedRowHandle { get; }
+        public object Row { get; }
+    }
+    public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
+    public class CustomColumnDataEventArgs : EventArgs
+    {
+        public CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object row, object value, bool isGetData) { Column = column; ListSourceRowIndex = listSourceRowIndex; Row = row; Value = value; IsGetData = isGetData; }
+        public GridColumn Column { get; }
+        public int ListSourceRowIndex { get; }
+        public object Row { get; }
+        public object Value { get; set; }
+        public bool IsGetData { get; }
+        public bool IsSetData => !IsGetData;
+    }
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int rowHandle) { Column = column; Value = value; DisplayText = displayText; ListSourceRowIndex = rowHandle; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+        public string DisplayText { get; set; }
+        public int ListSourceRowIndex { get; }
+        public int GroupRowHandle => 0;
+        public bool IsForGroupRow => false;
+    }
+    public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+    public class CustomColumnSortEventArgs : EventArgs
+    {
+        public GridColumn Column { get; set; }
+        public object Value1 { get; set; }
+        public object Value2 { get; set; }
+        public int ListSourceRowIndex1 { get; set; }
+        public int ListSourceRowIndex2 { get; set; }
+        public int Result { get; set; }
+        public bool Handled { get; set; }
+        public DevExpress.Data.ColumnSortOrder SortOrder { get; set; }
+        public object RowObject1 { get; set; }
+        public object RowObject2 { get; set; }
+    }
+    public delegate void RowFilterEventHandler(object sender, RowFilterEventArgs e);
+    public class RowFilterEventArgs : EventArgs
+    {
+        public RowFilterEventArgs(int listSourceRow, bool visible) { ListSourceRow = listSourceRow; Visible = visible; }
+        public int ListSourceRow { get; }
+        public bool Visible { get; set; }
+        public bool Handled { get; set; }
+    }
+    public delegate void RowObjectEventHandler(object sender, RowObjectEventArgs e);
+    public class RowObjectEventArgs : EventArgs
+    {
+        public RowObjectEventArgs(int rowHandle, object row) { RowHandle = rowHandle; Row = row; }
+        public int RowHandle { get; }
+        public object Row { get; }
+    }
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(Graphics g, Rectangle bounds, int rowHandle, GridColumn column, object cellValue, string displayText) { Graphics = g; Bounds = bounds; RowHandle = rowHandle; Column = column; CellValue = cellValue; DisplayText = displayText; }
+        public Graphics Graphics { get; }
+        public Rectangle Bounds { get; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public object CellValue { get; }
+        public string DisplayText { get; set; }
+        public bool Handled { get; set; }
+        public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.Drawing.GraphicsCache Cache => new DevExpress.Utils.Drawing.GraphicsCache(Graphics);
+        public void DefaultDraw() { }
+    }
+}
