@@ -61,3 +61,8 @@ namespace DevExpress.Data.Filtering
 {
     public enum FindPanelBehavior { Search, Filter }
 }
+
+namespace DevExpress.Utils.Menu
+{
+    public class DXPopupMenu { public System.Collections.Generic.List<DXMenuItem> Items { get; } = new System.Collections.Generic.List<DXMenuItem>(); }
+}

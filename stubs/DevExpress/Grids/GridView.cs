@@ -138,8 +138,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowAutoFilterRow { get; set; }
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowVerticalLines { get; set; } = true;
-        public bool ShowHorizontalLines { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean ShowVerticalLines { get; set; }
+        public DevExpress.Utils.DefaultBoolean ShowHorizontalLines { get; set; }
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowFooter { get; set; }
         public bool ShowPreview { get; set; }
@@ -193,7 +193,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DetailExpandButtonMode SmartDetailExpandButtonMode { get; set; }
     }
     public class GridOptionsMenu { public bool EnableColumnMenu { get; set; } = true; public bool EnableGroupPanelMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool ShowAutoFilterRowItem { get; set; } = true; }
-    public class GridOptionsEditForm { public bool ShowOnF2Key { get; set; } public bool ShowOnEnterKey { get; set; } public bool ShowOnDoubleClick { get; set; } public EditFormBindingMode BindingMode { get; set; } }
+    public class GridOptionsEditForm { public DevExpress.Utils.DefaultBoolean ShowOnF2Key { get; set; } public DevExpress.Utils.DefaultBoolean ShowOnEnterKey { get; set; } public DevExpress.Utils.DefaultBoolean ShowOnDoubleClick { get; set; } public EditFormBindingMode BindingMode { get; set; } }
     public class GridOptionsNavigation { public bool AutoFocusNewRow { get; set; } public bool EnterMoveNextColumn { get; set; } }
     public class GridOptionsClipboard { public DevExpress.Utils.DefaultBoolean AllowCopy { get; set; } }
 
@@ -354,10 +354,10 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowFocus { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean AllowSort { get; set; }
         public bool AllowMove { get; set; } = true;
         public bool AllowSize { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean AllowGroup { get; set; }
         public bool AllowMerge { get; set; } = true;
         public bool AllowShowHide { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
@@ -386,7 +386,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool Contains(GridColumn column) => List.Contains(column);
         public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
-        IEnumerator<GridColumn> IEnumerable<GridColumn>.GetEnumerator() => List.Cast<GridColumn>().GetEnumerator();
+        public new IEnumerator<GridColumn> GetEnumerator() => List.Cast<GridColumn>().GetEnumerator();
         protected override void OnClearComplete() => view?.GridControl?.RefreshDataSource();
     }
 

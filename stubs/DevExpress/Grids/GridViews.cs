@@ -119,6 +119,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
         public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
         public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
+        public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
         public DataControllerStandIn DataController => new DataControllerStandIn(this);
         public string GetRelationName(int rowHandle, int relationIndex) => null;
 
@@ -344,10 +345,10 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowAddRows { get; set; } = true;
-        public bool AllowDeleteRows { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean AllowAddRows { get; set; }
+        public DevExpress.Utils.DefaultBoolean AllowDeleteRows { get; set; }
         public bool AllowIncrementalSearch { get; set; }
-        public bool AllowGroupExpandAnimation { get; set; }
+        public DevExpress.Utils.DefaultBoolean AllowGroupExpandAnimation { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
         public bool AutoSelectAllInEditor { get; set; } = true;
         public bool ImmediateUpdateRowPosition { get; set; } = true;
@@ -358,6 +359,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public DevExpress.XtraGrid.Views.Grid.EditFormBindingMode EditingMode { get; set; }
         public bool CopyToClipboardWithColumnHeaders { get; set; }
     }
+    public class OptionsLayoutGrid { public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout(); public bool StoreDataSettings { get; set; } = true; }
+    public class OptionsColumnLayout { public bool AddNewColumns { get; set; } = true; public bool RemoveOldColumns { get; set; } = true; }
     public class ColumnViewOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public bool AllowFilterIncrementalSearch { get; set; } }
     public class ColumnViewOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } public DevExpress.Data.Filtering.FindPanelBehavior Behavior { get; set; } public bool ShowFindButton { get; set; } = true; }
 
