@@ -66,3 +66,34 @@ namespace DevExpress.Utils.Menu
 {
     public class DXPopupMenu { public System.Collections.Generic.List<DXMenuItem> Items { get; } = new System.Collections.Generic.List<DXMenuItem>(); }
 }
+
+namespace DevExpress.Drawing
+{
+    [Flags] public enum DXFontStyle { Regular = 0, Bold = 1, Italic = 2, Underline = 4, Strikeout = 8 }
+    public class DXFont
+    {
+        public DXFont(string name, float size, DXFontStyle style = DXFontStyle.Regular) { Name = name; Size = size; Style = style; }
+        public string Name { get; }
+        public float Size { get; }
+        public DXFontStyle Style { get; }
+    }
+}
+
+namespace DevExpress.Drawing.Printing
+{
+    public enum DXPaperKind { Custom = 0, Letter = 1, A4 = 9 }
+    public class DXMargins
+    {
+        public DXMargins() { }
+        public DXMargins(float left, float right, float top, float bottom) { Left = left; Right = right; Top = top; Bottom = bottom; }
+        public float Left { get; set; }
+        public float Right { get; set; }
+        public float Top { get; set; }
+        public float Bottom { get; set; }
+    }
+}
+
+namespace DevExpress.LookAndFeel
+{
+    public class UserLookAndFeel { }
+}

@@ -18,7 +18,7 @@ namespace DevExpress.XtraGrid
     public enum ColumnFilterMode { Value, DisplayText }
 
     /// <summary>Shows the rows of DataSource (a list or a DataTable) through MainView's columns.</summary>
-    public class GridControl : DataGridView, ISupportInitialize
+    public class GridControl : DataGridView, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
         public const int InvalidRowHandle = int.MinValue;
         public const int AutoFilterRowHandle = -2147483646;
