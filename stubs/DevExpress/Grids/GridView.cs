@@ -386,7 +386,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool Contains(GridColumn column) => List.Contains(column);
         public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
-        public new IEnumerator<GridColumn> GetEnumerator() => List.Cast<GridColumn>().GetEnumerator();
+        public new IEnumerator<GridColumn> GetEnumerator() => InnerList.Cast<GridColumn>().GetEnumerator();
         protected override void OnClearComplete() => view?.GridControl?.RefreshDataSource();
     }
 

@@ -128,7 +128,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public override void PopulateColumns()
         {
             Columns.Clear();
-            var props = GridControl?.DataSource == null ? null : ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null);
+            var props = GridControl?.DataSource == null ? null : ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember));
             if (props == null) return;
             foreach (PropertyDescriptor p in props)
                 if (p.IsBrowsable) Columns.AddVisible(p.Name, p.DisplayName);
@@ -336,7 +336,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         readonly ColumnView view;
         internal DataControllerStandIn(ColumnView view) { this.view = view; }
-        public PropertyDescriptorCollection Columns => view.GridControl?.DataSource == null ? PropertyDescriptorCollection.Empty : ListBindingHelper.GetListItemProperties(view.GridControl.DataSource, view.GridControl.DataMember, null);
+        public PropertyDescriptorCollection Columns => view.GridControl?.DataSource == null ? PropertyDescriptorCollection.Empty : ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(view.GridControl.DataSource, view.GridControl.DataMember));
         public int ListSourceRowCount => view.List?.Count ?? 0;
         public object GetRow(int rowHandle) => view.GetRow(rowHandle);
     }

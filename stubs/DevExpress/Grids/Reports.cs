@@ -315,7 +315,7 @@ namespace DevExpress.XtraReports.UI
             if (!bands.Any(b => b.Controls.Count > 0))
             {
                 // No layout: one column per field of the data source, one line per row.
-                var props = DataSource == null ? new PropertyDescriptor[0] : ListBindingHelper.GetListItemProperties(DataSource, DataMember, null).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).ToArray();
+                var props = DataSource == null ? new PropertyDescriptor[0] : ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(DataSource, DataMember)).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).ToArray();
                 if (props.Length == 0) yield break;
                 yield return new DocumentLine(props.Select(p => p.DisplayName), true);
                 foreach (var r in rows) yield return new DocumentLine(props.Select(p => ctx.Format(p.GetValue(r), null)));
@@ -480,7 +480,7 @@ namespace DevExpress.XtraReports.Parameters
     public class ParameterCollection : CollectionBase
     {
         public Parameter this[int index] => (Parameter)List[index];
-        public Parameter this[string name] => List.Cast<Parameter>().FirstOrDefault(p => p.Name == name);
+        public Parameter this[string name] => InnerList.Cast<Parameter>().FirstOrDefault(p => p.Name == name);
         public int Add(Parameter p) => List.Add(p);
         public void AddRange(Parameter[] items) { foreach (var p in items) Add(p); }
         public void Remove(Parameter p) => List.Remove(p);

@@ -392,7 +392,7 @@ namespace DevExpress.XtraTreeList.Columns
         public int IndexOf(TreeListColumn c) => List.IndexOf(c);
         public TreeListColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         public TreeListColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
-        public new IEnumerator<TreeListColumn> GetEnumerator() => List.Cast<TreeListColumn>().GetEnumerator();
+        public new IEnumerator<TreeListColumn> GetEnumerator() => InnerList.Cast<TreeListColumn>().GetEnumerator();
     }
 }
 

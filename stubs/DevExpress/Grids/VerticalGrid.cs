@@ -240,9 +240,9 @@ namespace DevExpress.XtraVerticalGrid
         public void Remove(BaseRow row) => List.Remove(row);
         public int IndexOf(BaseRow row) => List.IndexOf(row);
         public BaseRow GetRowByFieldName(string fieldName) => this.SelectMany(r => r.SelfAndDescendants()).FirstOrDefault(r => r.Properties.FieldName == fieldName);
-        public BaseRow[] ToArray() => List.Cast<BaseRow>().ToArray();
+        public BaseRow[] ToArray() => InnerList.Cast<BaseRow>().ToArray();
         public BaseRow ParentRow => owner;
-        public new IEnumerator<BaseRow> GetEnumerator() => List.Cast<BaseRow>().GetEnumerator();
+        public new IEnumerator<BaseRow> GetEnumerator() => InnerList.Cast<BaseRow>().GetEnumerator();
         protected virtual void OnExpandedChanging(bool value) { }
         internal void ExpandedChanging(bool value) => OnExpandedChanging(value);
     }
