@@ -97,3 +97,8 @@ namespace DevExpress.LookAndFeel
 {
     public class UserLookAndFeel { }
 }
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles { Default, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003, NoBorder }
+}
