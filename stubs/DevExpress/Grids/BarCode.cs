@@ -22,10 +22,10 @@ namespace DevExpress.XtraPrinting
 
 namespace DevExpress.XtraPrinting.Localization
 {
-    public enum PreviewStringId { Msg_IncompatibleMicroQRCodeSettings, Msg_InvalidBarcodeText, Msg_InvalidBarcodeData }
+    public enum PreviewStringId { ExportOptionsCaption, Msg_IncompatibleMicroQRCodeSettings, Msg_InvalidBarcodeText, Msg_InvalidBarcodeData }
     public static class PreviewLocalizer
     {
-        public static string GetString(PreviewStringId id) => id == PreviewStringId.Msg_IncompatibleMicroQRCodeSettings ? "The bar code settings are incompatible." : "The bar code text is not valid.";
+        public static string GetString(PreviewStringId id) => id == PreviewStringId.ExportOptionsCaption ? "Export Options" : id == PreviewStringId.Msg_IncompatibleMicroQRCodeSettings ? "The bar code settings are incompatible." : "The bar code text is not valid.";
     }
 }
 

@@ -95,10 +95,22 @@ namespace DevExpress.Drawing.Printing
 
 namespace DevExpress.LookAndFeel
 {
-    public class UserLookAndFeel { }
+    public class UserLookAndFeel { public UserLookAndFeel(object owner) { } public static UserLookAndFeel Default { get; } = new UserLookAndFeel(null); }
 }
 
 namespace DevExpress.XtraEditors.Controls
 {
     public enum BorderStyles { Default, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003, NoBorder }
+}
+
+namespace DevExpress.XtraEditors
+{
+    public enum TileItemContentAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Manual }
+    public enum TileItemImageScaleMode { Default, NoScale, Stretch, StretchHorizontal, StretchVertical, ZoomInside, ZoomOutside, Squeeze }
+}
+
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
 }

@@ -61,7 +61,7 @@ namespace DevExpress.XtraPrinting
     }
 
     // ----- export options -----
-    public class ExportOptionsBase { }
+    public partial class ExportOptionsBase { }
     public class CsvExportOptions : ExportOptionsBase { public string Separator { get; set; } = ","; public Encoding Encoding { get; set; } = Encoding.UTF8; }
     public class TextExportOptions : ExportOptionsBase { public string Separator { get; set; } = "\t"; public Encoding Encoding { get; set; } = Encoding.UTF8; }
     public class HtmlExportOptions : ExportOptionsBase { public bool EmbedImagesInHTML { get; set; } public string Title { get; set; } = "Document"; }
