@@ -22,7 +22,7 @@ namespace DevExpress.XtraPrinting
 
 namespace DevExpress.XtraPrinting.Localization
 {
-    public enum PreviewStringId { ExportOptionsCaption, Msg_IncompatibleMicroQRCodeSettings, Msg_InvalidBarcodeText, Msg_InvalidBarcodeData }
+    public enum PreviewStringId { ExportOptionsCaption, Msg_InvalidFNC1Substitute, Msg_IncompatibleMicroQRCodeSettings, Msg_InvalidBarcodeText, Msg_InvalidBarcodeData }
     public static class PreviewLocalizer
     {
         public static string GetString(PreviewStringId id) => id == PreviewStringId.ExportOptionsCaption ? "Export Options" : id == PreviewStringId.Msg_IncompatibleMicroQRCodeSettings ? "The bar code settings are incompatible." : "The bar code text is not valid.";
@@ -116,7 +116,7 @@ namespace DevExpress.XtraPrinting.BarCode
     public enum QRCodeErrorCorrectionLevel { L, M, Q, H }
     public enum QRCodeVersion { AutoVersion, Version1, Version2, Version3, Version4, Version5, Version6, Version7, Version8, Version9, Version10, Version11, Version12, Version13, Version14, Version15, Version16, Version17, Version18, Version19, Version20, Version21, Version22, Version23, Version24, Version25, Version26, Version27, Version28, Version29, Version30, Version31, Version32, Version33, Version34, Version35, Version36, Version37, Version38, Version39, Version40 }
     public enum MicroQRCodeCompactionMode { Numeric, AlphaNumeric, Byte }
-    public enum MicroQRCodeErrorCorrectionLevel { ErrorDetection, L, M, Q }
+    public enum MicroQRCodeErrorCorrectionLevel { Default = -1, ErrorDetection, L, M, Q }
     public enum MicroQRCodeVersion { AutoVersion, M1, M2, M3, M4 }
     public class QRFrameOptions { }
 

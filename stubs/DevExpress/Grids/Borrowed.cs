@@ -20,8 +20,11 @@ namespace DevExpress.Utils
     public enum DefaultBoolean { True, False, Default }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
     public enum FormatType { None, Numeric, DateTime, Custom }
+    public class AppearanceOptions { public bool UseBackColor { get; set; } public bool UseForeColor { get; set; } public bool UseFont { get; set; } public bool UseTextOptions { get; set; } }
     public class AppearanceObject
     {
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public Color BackColor2 { get; set; }
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }
         public Font Font { get; set; }
@@ -106,6 +109,7 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors
 {
     public enum TileItemContentAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Manual }
+    public enum TileItemBorderVisibility { Auto, Always, Never }
     public enum TileItemImageScaleMode { Default, NoScale, Stretch, StretchHorizontal, StretchVertical, ZoomInside, ZoomOutside, Squeeze }
 }
 
@@ -113,4 +117,14 @@ namespace DevExpress.Utils
 {
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
+}
+
+namespace DevExpress.XtraEditors.Filtering
+{
+    public class FilterColumn { public virtual DevExpress.Data.Filtering.Helpers.FilterColumnClauseClass ClauseClass => DevExpress.Data.Filtering.Helpers.FilterColumnClauseClass.String; }
+}
+
+namespace DevExpress.Data.Filtering.Helpers
+{
+    public enum FilterColumnClauseClass { Generic, String, Lookup, Blob, DateTime }
 }

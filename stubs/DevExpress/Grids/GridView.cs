@@ -67,7 +67,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 value.RowPrePaint += (s, e) =>
                 {
                     if (RowStyle == null) return;
-                    var a = new RowStyleEventArgs(e.RowIndex, DevExpress.XtraGrid.Views.Base.ViewInfo.GridRowCellState.Default);
+                    var a = new RowStyleEventArgs(e.RowIndex, DevExpress.XtraGrid.Views.Base.GridRowCellState.Default);
                     RowStyle(this, a);
                     var st = value.Rows[e.RowIndex].DefaultCellStyle;
                     if (!a.Appearance.BackColor.IsEmpty) st.BackColor = a.Appearance.BackColor;
@@ -119,6 +119,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void HideCustomization() { }
         public GridCell[] GetSelectedCells() => GridControl == null ? new GridCell[0] :
             GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, GridControl.Columns[c.ColumnIndex].Tag as GridColumn)).ToArray();
+        public object OptionsScrollAnnotations { get; } = new GridOptionsScrollAnnotations();
+        public BaseView GetDetailView(int rowHandle, int relationIndex) => null;
         public bool IsCellSelected(int rowHandle, GridColumn column) => GetSelectedCells().Any(c => c.RowHandle == rowHandle && c.Column == column);
 
         public event RowStyleEventHandler RowStyle;
@@ -128,9 +130,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowClickEventHandler RowClick;
         public event RowCellClickEventHandler RowCellClick;
         public event RowCellCustomDrawEventHandler CustomDrawCell;
+        public event RowIndicatorCustomDrawEventHandler CustomDrawRowIndicator;
         public event MasterRowEmptyEventHandler MasterRowEmpty;
     }
 
+    public class GridOptionsScrollAnnotations { public DevExpress.Utils.DefaultBoolean ShowFocusedRow { get; set; } }
+    public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
+    public class RowIndicatorCustomDrawEventArgs : EventArgs { public int RowHandle { get; set; } public bool Handled { get; set; } public Graphics Graphics { get; set; } public Rectangle Bounds { get; set; } }
     public class GridCell { public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; } public int RowHandle { get; } public GridColumn Column { get; } }
 
     public class GridOptionsView
@@ -200,9 +206,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
     public class RowStyleEventArgs : EventArgs
     {
-        public RowStyleEventArgs(int rowHandle, DevExpress.XtraGrid.Views.Base.ViewInfo.GridRowCellState state) { RowHandle = rowHandle; State = state; }
+        public RowStyleEventArgs(int rowHandle, DevExpress.XtraGrid.Views.Base.GridRowCellState state) { RowHandle = rowHandle; State = state; }
         public int RowHandle { get; }
-        public DevExpress.XtraGrid.Views.Base.ViewInfo.GridRowCellState State { get; }
+        public DevExpress.XtraGrid.Views.Base.GridRowCellState State { get; }
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
         public bool HighPriority { get; set; }
     }
@@ -260,11 +266,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Base.ViewInfo
 {
-    public enum GridRowCellState { Default = 0, Focused = 1, Selected = 2, FocusedCell = 4, Dirty = 8, Even = 16, Odd = 32, Hot = 64, Pressed = 128, GridFocused = 256, FocusedAndGridFocused = 512 }
+    internal static class NamespaceAnchor { }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
+    public class GridCellInfo { public DevExpress.XtraGrid.Views.Base.GridRowCellState State { get; set; } public int RowHandle { get; set; } public GridColumn Column { get; set; } }
     public enum GridHitTest { None, Column, ColumnEdge, ColumnPanel, Row, RowCell, RowIndicator, EmptyRow, GroupPanel, Footer, RowDetail, FilterPanel }
     public class GridHitInfo
     {
@@ -301,7 +308,7 @@ namespace DevExpress.XtraGrid.Localization
 
 namespace DevExpress.XtraGrid.Columns
 {
-    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith, EndsWith }
+    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith, EndsWith, DoesNotContain, DoesNotEqual, Greater, GreaterOrEqual, Less, LessOrEqual }
 
     public class GridColumn : Component
     {
@@ -337,6 +344,8 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.Utils.AppearanceObject AppearanceHeader { get; } = new DevExpress.Utils.AppearanceObject();
         public object FilterInfo { get; set; }
         public DevExpress.XtraGrid.Columns.FixedStyle Fixed { get; set; }
+        public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
+        public string FieldNameSortGroup { get; set; }
         public string GetCaption() => string.IsNullOrEmpty(caption) ? FieldName : caption;
         public string GetTextCaption() => GetCaption();
         public void BestFit() { }
@@ -358,7 +367,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowMove { get; set; } = true;
         public bool AllowSize { get; set; } = true;
         public DevExpress.Utils.DefaultBoolean AllowGroup { get; set; }
-        public bool AllowMerge { get; set; } = true;
+        public DevExpress.Utils.DefaultBoolean AllowMerge { get; set; }
         public bool AllowShowHide { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
         public bool FixedWidth { get; set; }
@@ -366,7 +375,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowMoveToCustomizationForm { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
     }
-    public class OptionsColumnFilter { public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public AutoFilterCondition AutoFilterCondition { get; set; } }
+    public class OptionsColumnFilter { public bool AllowFilterModeChanging { get; set; } public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public AutoFilterCondition AutoFilterCondition { get; set; } }
 
     public class GridColumnCollection : CollectionBase, IEnumerable<GridColumn>
     {
@@ -384,6 +393,7 @@ namespace DevExpress.XtraGrid.Columns
         public void Remove(GridColumn column) => List.Remove(column);
         public int IndexOf(GridColumn column) => List.IndexOf(column);
         public bool Contains(GridColumn column) => List.Contains(column);
+        public void ForEach(Action<GridColumn> action) { foreach (GridColumn c in InnerList.Cast<GridColumn>().ToList()) action(c); }
         public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
         public new IEnumerator<GridColumn> GetEnumerator() => InnerList.Cast<GridColumn>().GetEnumerator();

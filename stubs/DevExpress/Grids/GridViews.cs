@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using AutoFilterCondition = DevExpress.XtraGrid.Columns.AutoFilterCondition;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
@@ -26,6 +27,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsLoading => false;
         public virtual int RowCount => GridControl?.Rows.Count ?? 0;
         public virtual int DataRowCount => RowCount;
+        public virtual object GetRow(int rowHandle) => null;
+        /// <summary>Drops the built print document so the next print builds it again (this stand-in builds it on each print).</summary>
+        public void ClearDocument() { }
         public bool IsDetailView => false;
         public BaseView ParentView => null;
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
@@ -124,6 +128,18 @@ namespace DevExpress.XtraGrid.Views.Base
         public string GetRelationName(int rowHandle, int relationIndex) => null;
 
         internal IList List => GridControl?.DataList;
+        public object DataSource => GridControl?.DataSource;
+        public Rectangle CustomizationFormBounds { get; set; }
+        public GridColumn AutoFillColumn { get; set; }
+        public bool IsRowLoaded(int rowHandle) => true;
+        public void EnsureRowLoaded(int rowHandle) { }
+        public void BeginSelection() { }
+        public void EndSelection() { }
+        public void CopyToClipboard() { var g = GridControl; if (g != null && g.GetCellCount(DataGridViewElementStates.Selected) > 0) Clipboard.SetDataObject(g.GetClipboardContent()); }
+        public int FindRow(object row) { var l = List; return l == null ? GridControl.InvalidRowHandle : l.IndexOf(row) is int i && i >= 0 ? i : GridControl.InvalidRowHandle; }
+        protected virtual void VisualClientUpdateLayout() => GridControl?.Invalidate();
+        protected virtual object CreateAutoFilterCriterion(GridColumn column, AutoFilterCondition condition, object value, string strVal) => null;
+        protected virtual bool GuessAutoFilterRowValuesFromFilterAfterRestoreLayout() => true;
         internal void PopulateColumnsIfEmpty() { }
         public override void PopulateColumns()
         {
@@ -170,7 +186,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(FocusedRowHandle);
         public int GetVisibleIndex(int rowHandle) => rowHandle;
         public int GetVisibleRowHandle(int visibleIndex) => visibleIndex;
-        public object GetRow(int rowHandle) { var l = List; return l != null && rowHandle >= 0 && rowHandle < l.Count ? l[rowHandle] : null; }
+        public override object GetRow(int rowHandle) { var l = List; return l != null && rowHandle >= 0 && rowHandle < l.Count ? l[rowHandle] : null; }
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
         public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
@@ -354,9 +370,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ImmediateUpdateRowPosition { get; set; } = true;
         public bool FocusLeaveOnTab { get; set; }
         public bool KeepFocusedRowOnUpdate { get; set; } = true;
+        public bool AutoExpandAllGroups { get; set; }
+        public DevExpress.XtraGrid.Views.Tile.TileViewEditingMode EditingMode { get; set; }
         public bool SmartVertScrollBar { get; set; } = true;
         public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
-        public DevExpress.XtraGrid.Views.Grid.EditFormBindingMode EditingMode { get; set; }
         public bool CopyToClipboardWithColumnHeaders { get; set; }
     }
     public class OptionsLayoutGrid { public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout(); public bool StoreDataSettings { get; set; } = true; }
@@ -437,6 +454,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowHandle { get; }
         public object Row { get; }
     }
+    public enum GridRowCellState { Default = 0, Focused = 1, Selected = 2, FocusedCell = 4, Dirty = 8, Even = 16, Odd = 32, Hot = 64, Pressed = 128, GridFocused = 256, FocusedAndGridFocused = 512 }
     public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
     public class RowCellCustomDrawEventArgs : EventArgs
     {
@@ -448,6 +466,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public object CellValue { get; }
         public string DisplayText { get; set; }
         public bool Handled { get; set; }
+        public object Cell { get; set; }
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
         public DevExpress.Utils.Drawing.GraphicsCache Cache => new DevExpress.Utils.Drawing.GraphicsCache(Graphics);
         public void DefaultDraw() { }

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Services;
+using DevExpress.Services;
 
 namespace DevExpress.XtraRichEdit
 {
@@ -34,8 +35,23 @@ namespace DevExpress.XtraRichEdit
         public DocumentCapability ActiveX { get; set; } public DocumentCapability Charts { get; set; }
     }
     public class CopyPasteOptions { public bool MaintainDocumentSectionSettings { get; set; } = true; public RichEditBaseValueSource InsertOptions { get; set; } }
+    public class BehaviorOptions
+    {
+        public DocumentCapability CreateNew { get; set; } public DocumentCapability Save { get; set; } public DocumentCapability SaveAs { get; set; }
+        public DocumentCapability Zooming { get; set; } public string TabMarker { get; set; } public bool UseFontSubstitution { get; set; } = true;
+        public RichEditBaseValueSource FontSource { get; set; } public RichEditBaseValueSource ForeColorSource { get; set; }
+    }
+    public class ViewLayoutOptions { public bool AllowTablesToExtendIntoMargins { get; set; } }
+    public class LayoutOptions { public ViewLayoutOptions DraftView { get; } = new ViewLayoutOptions(); public ViewLayoutOptions SimpleView { get; } = new ViewLayoutOptions(); public ViewLayoutOptions PrintLayoutView { get; } = new ViewLayoutOptions(); }
+    public class MailMergeOptions { public bool KeepLastParagraph { get; set; } }
+    public class AutoCorrectOptions { public bool ReplaceTextAsYouType { get; set; } = true; }
+    public class RichEditAppearance { public DevExpress.Utils.AppearanceObject Text { get; } = new DevExpress.Utils.AppearanceObject(); }
     public class RichEditControlOptions
     {
+        public BehaviorOptions Behavior { get; } = new BehaviorOptions();
+        public LayoutOptions Layout { get; } = new LayoutOptions();
+        public MailMergeOptions MailMerge { get; } = new MailMergeOptions();
+        public AutoCorrectOptions AutoCorrect { get; } = new AutoCorrectOptions();
         public RulerOptions HorizontalRuler { get; } = new RulerOptions();
         public RulerOptions VerticalRuler { get; } = new RulerOptions();
         public ScrollbarOptions HorizontalScrollbar { get; } = new ScrollbarOptions();
@@ -43,7 +59,15 @@ namespace DevExpress.XtraRichEdit
         public DocumentCapabilitiesOptions DocumentCapabilities { get; } = new DocumentCapabilitiesOptions();
         public CopyPasteOptions CopyPaste { get; } = new CopyPasteOptions();
     }
-    public class RichEditView { internal RichEditControl Control; public Color BackColor => Control.BackColor; public Padding Padding { get; set; } }
+    public class RichEditView
+    {
+        internal RichEditControl Control;
+        public Color BackColor => Control.BackColor;
+        public Padding Padding { get; set; }
+        public bool AdjustColorsToSkins { get; set; }
+        public bool AllowDisplayLineNumbers { get; set; }
+        public bool WordWrap { get => Control.WordWrap; set => Control.WordWrap = value; }
+    }
     public class RichEditViews { public RichEditView SimpleView { get; internal set; } public RichEditView DraftView { get; internal set; } public RichEditView PrintLayoutView { get; internal set; } }
 
     public class RichEditControl : RichTextBox
@@ -62,6 +86,16 @@ namespace DevExpress.XtraRichEdit
         internal void Highlighting(bool on) => highlighting = on;
         public Document Document { get; }
         public RichEditControlOptions Options { get; } = new RichEditControlOptions();
+        /// <summary>The text appearance: its font and colours are applied to the box.</summary>
+        public RichEditAppearance Appearance { get; } = new RichEditAppearance();
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            var t = Appearance.Text;
+            if (t.Font != null) Font = t.Font;
+            if (!t.BackColor.IsEmpty) BackColor = t.BackColor;
+            if (!t.ForeColor.IsEmpty) ForeColor = t.ForeColor;
+        }
         public RichEditViews Views { get; }
         public RichEditView ActiveView => Views.SimpleView;
         public RichEditViewType ActiveViewType { get; set; }
@@ -96,6 +130,10 @@ namespace DevExpress.XtraRichEdit
 namespace DevExpress.XtraRichEdit.Services
 {
     public interface ISyntaxHighlightService { void Execute(); void ForceExecute(); }
+}
+
+namespace DevExpress.Services
+{
     public interface IKeyboardHandlerService
     {
         void OnKeyDown(KeyEventArgs e);
@@ -208,6 +246,14 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string GetText(DocumentRange range) => box.Text.Substring(range.Start.ToInt(), Math.Min(range.Length, box.TextLength - range.Start.ToInt()));
         public DocumentRange Replace(DocumentRange range, string text) { Selection = range; box.SelectedText = text; return new DocumentRange(range.Start.ToInt(), text.Length); }
         public void Delete(DocumentRange range) => Replace(range, "");
+        /// <summary>Replaces each occurrence of the text inside the range; returns how many were replaced.</summary>
+        public int ReplaceAll(string find, string replaceWith, SearchOptions options, DocumentRange range)
+        {
+            var found = FindAll(find, options, range);
+            foreach (var r in found.Reverse()) Replace(r, replaceWith);
+            return found.Length;
+        }
+        public int ReplaceAll(string find, string replaceWith, SearchOptions options) => ReplaceAll(find, replaceWith, options, Range);
         public DocumentRange InsertText(DocumentPosition pos, string text) => Replace(new DocumentRange(pos.ToInt(), 0), text);
         public DocumentRange AppendText(string text) { int s = box.TextLength; box.AppendText(text); return new DocumentRange(s, text.Length); }
         public DocumentRange AppendHtmlText(string html) => AppendText(StripHtml(html));
@@ -259,3 +305,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
     }
 }
+
+namespace DevExpress.XtraRichEdit.Utils { internal static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Commands { internal static class NamespaceAnchor { } }

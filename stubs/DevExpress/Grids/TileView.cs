@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -16,7 +17,7 @@ namespace DevExpress.XtraGrid.Columns
 namespace DevExpress.XtraGrid.Views.Tile
 {
     public enum HighlightFocusedTileStyle { Default, None, Border, Content }
-    public enum TileViewEditingMode { Default, Inplace, EditForm }
+    public enum TileViewEditingMode { Default, None, Inplace, EditForm }
 
     public class TileItemAppearances { public DevExpress.Utils.AppearanceObject Normal { get; } = new DevExpress.Utils.AppearanceObject(); public DevExpress.Utils.AppearanceObject Selected { get; } = new DevExpress.Utils.AppearanceObject(); public DevExpress.Utils.AppearanceObject Hovered { get; } = new DevExpress.Utils.AppearanceObject(); public DevExpress.Utils.AppearanceObject Pressed { get; } = new DevExpress.Utils.AppearanceObject(); }
     public class TileViewAppearances { public DevExpress.Utils.AppearanceObject Group { get; } = new DevExpress.Utils.AppearanceObject(); public DevExpress.Utils.AppearanceObject ItemNormal { get; } = new DevExpress.Utils.AppearanceObject(); public DevExpress.Utils.AppearanceObject EmptySpace { get; } = new DevExpress.Utils.AppearanceObject(); }
@@ -28,6 +29,7 @@ namespace DevExpress.XtraGrid.Views.Tile
     }
     public class TileViewItemElement
     {
+        public string Name { get; set; }
         public TileItemAppearances Appearance { get; } = new TileItemAppearances();
         public GridColumn Column { get; set; }
         public TileItemElementImageOptions ImageOptions { get; } = new TileItemElementImageOptions();
@@ -51,7 +53,8 @@ namespace DevExpress.XtraGrid.Views.Tile
         public Size ItemSize { get; set; }
         public bool StretchItems { get; set; }
     }
-    public class TileViewItem { public TileItemAppearances AppearanceItem { get; } = new TileItemAppearances(); public string Name { get; set; } public object Tag { get; set; } public List<TileViewItemElement> Elements { get; } = new List<TileViewItemElement>(); }
+    public class TileViewItem { public TileViewItemElement GetElementByName(string name) => Elements.FirstOrDefault(e => e.Name == name); public DevExpress.XtraEditors.TileItemBorderVisibility BorderVisibility { get; set; } public TileItemAppearances AppearanceItem { get; } = new TileItemAppearances(); public string Name { get; set; } public object Tag { get; set; } public List<TileViewItemElement> Elements { get; } = new List<TileViewItemElement>(); }
+    public class TileViewColumns { public GridColumn GroupColumn { get; set; } public GridColumn BackgroundImageColumn { get; set; } public GridColumn CheckedColumn { get; set; } public GridColumn EnabledColumn { get; set; } }
     public delegate void TileViewItemCustomizeEventHandler(object sender, TileViewItemCustomizeEventArgs e);
     public class TileViewItemCustomizeEventArgs : EventArgs
     {
@@ -73,6 +76,7 @@ namespace DevExpress.XtraGrid.Views.Tile
         public List<object> TileRows { get; } = new List<object>();
         public List<object> TileSpans { get; } = new List<object>();
         public List<TileViewItemElement> TileTemplate { get; } = new List<TileViewItemElement>();
+        public TileViewColumns ColumnSet { get; } = new TileViewColumns();
         public event TileViewItemCustomizeEventHandler ItemCustomize;
         public override GridControl GridControl
         {
@@ -85,6 +89,7 @@ namespace DevExpress.XtraGrid.Views.Tile
                 {
                     if (ItemCustomize == null || value.MainView != this) return;
                     var item = new TileViewItem();
+                    item.Elements.AddRange(TileTemplate.Select(t => new TileViewItemElement { Name = t.Name, Column = t.Column, RowIndex = t.RowIndex, ColumnIndex = t.ColumnIndex, Text = t.Text, TextAlignment = t.TextAlignment }));
                     ItemCustomize(this, new TileViewItemCustomizeEventArgs(e.RowIndex, item));
                     var st = value.Rows[e.RowIndex].DefaultCellStyle;
                     if (!item.AppearanceItem.Normal.BackColor.IsEmpty) st.BackColor = item.AppearanceItem.Normal.BackColor;
@@ -114,4 +119,21 @@ namespace DevExpress.XtraCharts
 namespace DevExpress.XtraPrintingLinks
 {
     public class CompositeLink : DevExpress.XtraPrinting.Link { }
+}
+namespace DevExpress.XtraGrid.Selection { internal static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Filter { internal static class NamespaceAnchor { } }
+namespace DevExpress.XtraPrinting.Drawing { internal static class NamespaceAnchor { } }
+namespace DevExpress.XtraGrid.Blending
+{
+    /// <summary>Blends the grid's background; this stand-in keeps the grid as drawn.</summary>
+    public class XtraGridBlending : System.ComponentModel.Component { public DevExpress.XtraGrid.GridControl GridControl { get; set; } }
+}
+namespace DevExpress.XtraGrid.FilterEditor
+{
+    public class GridFilterColumn : DevExpress.XtraEditors.Filtering.FilterColumn { public GridFilterColumn(GridColumn column) { GridColumn = column; } public GridColumn GridColumn { get; } }
+    public class ViewFilterColumnCollection : List<DevExpress.XtraEditors.Filtering.FilterColumn>
+    {
+        public ViewFilterColumnCollection(ColumnView view) { foreach (GridColumn c in view.Columns) Add(CreateFilterColumn(c)); }
+        protected virtual DevExpress.XtraEditors.Filtering.FilterColumn CreateFilterColumn(GridColumn column) => new GridFilterColumn(column);
+    }
 }

@@ -18,6 +18,7 @@ namespace DevExpress.XtraTreeList
     public enum FilterMode { Default, Standard, Smart, Extended, ParentBranch, EntireBranch, Matches }
     public enum DefaultNodeCheckBoxStyle { Default, Check, Radio }
     public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
+    public enum TreeListState { Regular, Normal = Regular, Editing, NodePressed, ColumnDragging, ColumnSizing, NodeDragging, OuterDragging, IncrementalSearch }
     public enum HitInfoType { None, Cell, Button, StateImage, SelectImage, Column, Row, Empty, RowIndicator, Check }
 
     /// <summary>Nodes with values per column, children, check state and focus; bound mode builds them from
@@ -32,6 +33,7 @@ namespace DevExpress.XtraTreeList
         public TreeList() : this(null) { }
         public TreeList(object ignore)
         {
+            scrollInfo = new DevExpress.XtraTreeList.Scrolling.ScrollInfo(this);
             HideSelection = false;
             Columns = new TreeListColumnCollection(this);
             Nodes = new TreeListNodes(this, null);
@@ -56,6 +58,20 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsDragAndDrop OptionsDragAndDrop { get; } = new TreeListOptionsDragAndDrop();
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
         public object MenuManager { get; set; }
+        public int MinWidth { get; set; }
+        public TreeListState State => IsEditHidden ? TreeListState.Regular : TreeListState.Editing;
+        public ShowButtonModeEnum ShowButtonMode { get; set; }
+        public Rectangle CustomizationFormBounds { get; set; }
+        DevExpress.XtraTreeList.Scrolling.ScrollInfo scrollInfo;
+        protected virtual void RaiseFocusedNodeChanged(TreeListNode oldNode, TreeListNode newNode) => FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(oldNode, newNode));
+        protected virtual void RaiseFocusedColumnChanged(int newVisibleIndex, int oldVisibleIndex) { }
+        /// <summary>Hides the nodes that CustomRowFilter rejects.</summary>
+        protected void FilterNodes()
+        {
+            if (CustomRowFilter == null) return;
+            NodesIterator.DoOperation(n => { var a = new FilterNodeEventArgs(n); CustomRowFilter(this, a); if (a.Handled) n.Visible = a.Visible; });
+        }
+        public event FilterNodeEventHandler CustomRowFilter;
         public object StateImageList { get; set; }
         public object SelectImageList { get; set; }
         public int TreeLevelWidth { get; set; } = 18;
@@ -72,7 +88,11 @@ namespace DevExpress.XtraTreeList
         public string DataMember { get; set; }
         public TreeListColumn TreeViewColumn { get; set; }
         public string TreeViewFieldName { get; set; }
-        public new BorderStyle BorderStyle { get => base.BorderStyle; set => base.BorderStyle = value; }
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+        {
+            get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Default;
+            set => base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+        }
         public bool IsUnboundMode => dataSource == null;
         public int AllNodesCount { get { int c = 0; NodesIterator.DoOperation(n => c++); return c; } }
 
@@ -209,7 +229,7 @@ namespace DevExpress.XtraTreeList
         void OnFocusChanged(TreeNode tn)
         {
             var node = Lookup(tn);
-            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(lastFocused, node));
+            RaiseFocusedNodeChanged(lastFocused, node);
             lastFocused = node;
             SelectionChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -252,15 +272,17 @@ namespace DevExpress.XtraTreeList
         internal void RaiseCellValueChanged(TreeListNode n, TreeListColumn c, object v) => CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(n, c, v));
     }
 
-    public class TreeListMultiSelection : IEnumerable
+    public class TreeListMultiSelection : IEnumerable<TreeListNode>
     {
+        public void UnselectAll() => nodes.Clear();
         readonly List<TreeListNode> nodes = new List<TreeListNode>();
         internal TreeListMultiSelection(TreeListNode focused) { if (focused != null) nodes.Add(focused); }
         public int Count => nodes.Count;
         public TreeListNode this[int index] => nodes[index];
         public void Clear() => nodes.Clear();
         public void Add(TreeListNode node) => nodes.Add(node);
-        public IEnumerator GetEnumerator() => nodes.GetEnumerator();
+        public IEnumerator<TreeListNode> GetEnumerator() => nodes.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class TreeListOptionsView
@@ -275,6 +297,8 @@ namespace DevExpress.XtraTreeList
         public bool ShowAutoFilterRow { get; set; }
         public bool ShowFilterPanel { get; set; }
         public bool ShowPreview { get; set; }
+        public bool ShowIndentAsRowStyle { get; set; }
+        public object BestFitMode { get; set; }
         public bool AutoWidth { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
@@ -298,7 +322,7 @@ namespace DevExpress.XtraTreeList
         public bool KeepSelectedOnClick { get; set; } = true;
         public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
     }
-    public class TreeListOptionsSelection { public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } = true; public bool EnableAppearanceFocusedRow { get; set; } = true; public bool SelectNodesOnRightClick { get; set; } public bool InvertSelection { get; set; } }
+    public class TreeListOptionsSelection { public bool KeepSelectedOnClick { get; set; } = true; public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } = true; public bool EnableAppearanceFocusedRow { get; set; } = true; public bool SelectNodesOnRightClick { get; set; } public bool InvertSelection { get; set; } }
     public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ExpandNodesOnFiltering { get; set; } public bool AllowAutoFilterConditionChange { get; set; } = true; public bool ShowAllValuesInCheckedFilterPopup { get; set; } public bool AllowFilterModeChanging { get; set; } }
     public class TreeListOptionsFind { public bool AllowFindPanel { get; set; } public bool AlwaysVisible { get; set; } public bool AllowIncrementalSearch { get; set; } public bool ExpandNodesOnIncrementalSearch { get; set; } }
     public class TreeListOptionsMenu { public bool EnableColumnMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool EnableNodeMenu { get; set; } = true; }
@@ -333,13 +357,15 @@ namespace DevExpress.XtraTreeList
     public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
     public class CustomColumnDisplayTextEventArgs : EventArgs { public CustomColumnDisplayTextEventArgs(TreeListNode node, TreeListColumn column, object value, string text) { Node = node; Column = column; Value = value; DisplayText = text; } public TreeListNode Node { get; } public TreeListColumn Column { get; } public object Value { get; } public string DisplayText { get; set; } }
     public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
-    public class CustomColumnSortEventArgs : EventArgs { public TreeListNode Node1 { get; set; } public TreeListNode Node2 { get; set; } public object NodeValue1 { get; set; } public object NodeValue2 { get; set; } public TreeListColumn Column { get; set; } public int Result { get; set; } public System.Windows.Forms.SortOrder SortOrder { get; set; } }
+    public class CustomColumnSortEventArgs : EventArgs { public object RowObject1 { get; set; } public object RowObject2 { get; set; } public TreeListNode Node1 { get; set; } public TreeListNode Node2 { get; set; } public object NodeValue1 { get; set; } public object NodeValue2 { get; set; } public TreeListColumn Column { get; set; } public int Result { get; set; } public System.Windows.Forms.SortOrder SortOrder { get; set; } }
     public delegate void BeforeDragNodeEventHandler(object sender, BeforeDragNodeEventArgs e);
     public class BeforeDragNodeEventArgs : NodeEventArgs { public BeforeDragNodeEventArgs(TreeListNode node) : base(node) { } public bool CanDrag { get; set; } = true; }
     public delegate void BeforeDropNodeEventHandler(object sender, BeforeDropNodeEventArgs e);
     public class BeforeDropNodeEventArgs : EventArgs { public TreeListNode SourceNode { get; set; } public TreeListNode DestinationNode { get; set; } public bool Cancel { get; set; } public bool IsCopy { get; set; } }
     public delegate void AfterDropNodeEventHandler(object sender, AfterDropNodeEventArgs e);
-    public class AfterDropNodeEventArgs : NodeEventArgs { public AfterDropNodeEventArgs(TreeListNode node, TreeListNode destination) : base(node) { DestinationNode = destination; } public TreeListNode DestinationNode { get; } }
+    public class AfterDropNodeEventArgs : NodeEventArgs { public AfterDropNodeEventArgs(TreeListNode node, TreeListNode destination) : base(node) { DestinationNode = destination; } public TreeListNode DestinationNode { get; } public bool IsSuccess { get; set; } = true; }
+    public delegate void FilterNodeEventHandler(object sender, FilterNodeEventArgs e);
+    public class FilterNodeEventArgs : NodeEventArgs { public FilterNodeEventArgs(TreeListNode node) : base(node) { Visible = node.Visible; } public bool Visible { get; set; } public bool Handled { get; set; } }
     public delegate void GetNodeDisplayValueEventHandler(object sender, GetNodeDisplayValueEventArgs e);
     public class GetNodeDisplayValueEventArgs : NodeEventArgs { public GetNodeDisplayValueEventArgs(TreeListNode node, TreeListColumn column) : base(node) { Column = column; } public TreeListColumn Column { get; } public object Value { get; set; } }
 }
@@ -363,6 +389,9 @@ namespace DevExpress.XtraTreeList.Columns
         public int AbsoluteIndex => TreeList?.Columns.IndexOf(this) ?? -1;
         public int Width { get; set; }
         public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
+        public string ToolTip { get; set; }
+        public FilterMode FilterMode { get; set; }
         public int SortIndex { get; set; } = -1;
         public System.Windows.Forms.SortOrder SortOrder { get; set; }
         public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
@@ -376,7 +405,7 @@ namespace DevExpress.XtraTreeList.Columns
         public object Tag { get; set; }
         public string GetCaption() => string.IsNullOrEmpty(Caption) ? FieldName : Caption;
     }
-    public class TreeListOptionsColumn { public bool AllowEdit { get; set; } = true; public bool ReadOnly { get; set; } public bool AllowFocus { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool AllowSize { get; set; } = true; public bool FixedWidth { get; set; } public bool ShowInCustomizationForm { get; set; } = true; }
+    public class TreeListOptionsColumn { public bool AllowMoveToCustomizationForm { get; set; } = true; public bool AllowEdit { get; set; } = true; public bool ReadOnly { get; set; } public bool AllowFocus { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool AllowSize { get; set; } = true; public bool FixedWidth { get; set; } public bool ShowInCustomizationForm { get; set; } = true; }
     public class TreeListOptionsColumnFilter { public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public DevExpress.XtraGrid.Columns.AutoFilterCondition AutoFilterCondition { get; set; } }
     public class TreeListColumnCollection : CollectionBase, IEnumerable<TreeListColumn>
     {
@@ -423,6 +452,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public void Expand() => Expanded = true;
         public void Collapse() => Expanded = false;
         public void ExpandAll() => Inner.ExpandAll();
+        public void CollapseAll() => Inner.Collapse(false);
         public bool Checked { get => Inner.Checked; set => Inner.Checked = value; }
         public CheckState CheckState { get => Checked ? CheckState.Checked : CheckState.Unchecked; set => Checked = value != CheckState.Unchecked; }
         public bool Selected { get => TreeList.SelectedNode == Inner; set { if (value) TreeList.SelectedNode = Inner; } }
@@ -449,6 +479,7 @@ namespace DevExpress.XtraTreeList.Nodes
         }
         public string GetDisplayText(TreeListColumn column) => Convert.ToString(GetValue(column));
         public string GetDisplayText(string fieldName) => Convert.ToString(GetValue(fieldName));
+        public string GetDisplayText(int columnIndex) => Convert.ToString(GetValue(columnIndex));
         public void SetValue(TreeListColumn column, object value)
         {
             if (column == null) return;
@@ -507,6 +538,8 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
         public TreeListNodesIterator(TreeList tree) { this.tree = tree; }
         public void DoOperation(TreeListOperation operation) { DoOperation(tree.Nodes, operation); operation.FinalizeOperation(); }
         public void DoOperation(Action<TreeListNode> operation) => Walk(tree.Nodes, operation);
+        public void Do(Action<TreeListNode> operation) => Walk(tree.Nodes, operation);
+        public IEnumerable<TreeListNode> All { get { var l = new List<TreeListNode>(); Walk(tree.Nodes, l.Add); return l; } }
         public void DoLocalOperation(TreeListOperation operation, TreeListNodes nodes) { DoOperation(nodes, operation); operation.FinalizeOperation(); }
         public void DoLocalOperation(Action<TreeListNode> operation, TreeListNodes nodes) => Walk(nodes, operation);
         static void Walk(TreeListNodes nodes, Action<TreeListNode> op) { foreach (var n in nodes.ToList()) { op(n); Walk(n.Nodes, op); } }
@@ -522,3 +555,15 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
         }
     }
 }
+
+namespace DevExpress.XtraTreeList.Scrolling
+{
+    public class ScrollInfo
+    {
+        readonly TreeList tree;
+        public ScrollInfo(TreeList tree) { this.tree = tree; }
+        public int HScrollPos => tree.LeftCoord;
+    }
+}
+namespace DevExpress.XtraTreeList.ViewInfo { internal static class NamespaceAnchor { } }
+namespace DevExpress.XtraTreeList.StyleFormatConditions { internal static class NamespaceAnchor { } }

@@ -268,6 +268,8 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public string FieldName { get; set; }
         public string Caption { get; set; }
         public bool ReadOnly { get; set; }
+        public bool AllowEdit { get; set; } = true;
+        public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
         public object Value { get => Row?.Grid?.GetCellValue(Row, 0); set => Row?.Grid?.SetCellValue(Row, 0, value); }
         public Type RowType => Row?.Grid?.GetPropertyDescriptor(Row)?.PropertyType ?? typeof(object);
         public RepositoryItem RowEdit { get; set; }
