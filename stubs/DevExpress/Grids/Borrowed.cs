@@ -128,3 +128,19 @@ namespace DevExpress.Data.Filtering.Helpers
 {
     public enum FilterColumnClauseClass { Generic, String, Lookup, Blob, DateTime }
 }
+
+namespace DevExpress.XtraBars
+{
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+    public class ItemClickEventArgs : EventArgs { }
+    public class BarItem : Component { public event ItemClickEventHandler ItemClick; }
+    public class BarButtonItem : BarItem { }
+    public class BarStaticItem : BarItem { }
+    public class BarEditItem : BarItem { }
+}
+
+namespace DevExpress.XtraBars.Ribbon
+{
+    public class RibbonPage : Component { }
+    public class RibbonPageGroup : Component { }
+}

@@ -376,6 +376,37 @@ namespace DevExpress.XtraPrinting.Control
         public bool IsMetric { get; set; }
         public Font TooltipFont { get; set; }
         public int SelectedPageIndex { get => StartPage; set => StartPage = value; }
-        public void ExecCommand(PrintingSystemCommand command) => ps?.ExecCommand(command);
+        /// <summary>Runs a preview command: paging, zoom, print and export of the shown document.</summary>
+        public void ExecCommand(PrintingSystemCommand command)
+        {
+            if (ps == null) return;
+            switch (command)
+            {
+                case PrintingSystemCommand.ShowFirstPage: StartPage = 0; break;
+                case PrintingSystemCommand.ShowPrevPage: StartPage = Math.Max(0, StartPage - 1); break;
+                case PrintingSystemCommand.ShowNextPage: StartPage = Math.Min(Math.Max(0, ps.PageCount - 1), StartPage + 1); break;
+                case PrintingSystemCommand.ShowLastPage: StartPage = Math.Max(0, ps.PageCount - 1); break;
+                case PrintingSystemCommand.ZoomIn: Zoom *= 1.25; break;
+                case PrintingSystemCommand.ZoomOut: Zoom /= 1.25; break;
+                case PrintingSystemCommand.Zoom: AutoZoom = true; break;
+                case PrintingSystemCommand.MultiplePages: Columns = 2; break;
+                case PrintingSystemCommand.ClosePreview: FindForm()?.Close(); break;
+                case PrintingSystemCommand.ExportPdf: Export("PDF|*.pdf", f => ps.ExportToPdf(f)); break;
+                case PrintingSystemCommand.ExportHtm: Export("HTML|*.html", f => ps.ExportToHtml(f)); break;
+                case PrintingSystemCommand.ExportMht: Export("MHT|*.mht", f => ps.ExportToMht(f)); break;
+                case PrintingSystemCommand.ExportRtf: Export("RTF|*.rtf", f => ps.ExportToRtf(f)); break;
+                case PrintingSystemCommand.ExportXls: Export("XLS|*.xls", f => ps.ExportToXls(f)); break;
+                case PrintingSystemCommand.ExportXlsx: Export("XLSX|*.xlsx", f => ps.ExportToXlsx(f)); break;
+                case PrintingSystemCommand.ExportCsv: Export("CSV|*.csv", f => ps.ExportToCsv(f)); break;
+                case PrintingSystemCommand.ExportTxt: Export("Text|*.txt", f => ps.ExportToText(f)); break;
+                case PrintingSystemCommand.ExportGraphic: Export("PNG|*.png", f => ps.ExportToImage(f)); break;
+                default: ps.ExecCommand(command); break;
+            }
+        }
+        static void Export(string filter, Action<string> export)
+        {
+            using (var d = new System.Windows.Forms.SaveFileDialog { Filter = filter })
+                if (d.ShowDialog() == System.Windows.Forms.DialogResult.OK) export(d.FileName);
+        }
     }
 }
