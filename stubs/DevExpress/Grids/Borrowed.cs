@@ -144,3 +144,12 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPage : Component { }
     public class RibbonPageGroup : Component { }
 }
+
+namespace DevExpress.Utils
+{
+    public class DXMouseEventArgs : System.Windows.Forms.MouseEventArgs
+    {
+        public DXMouseEventArgs(System.Windows.Forms.MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta) { }
+        public bool Handled { get; set; }
+    }
+}

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DXMouseEventArgs = DevExpress.Utils.DXMouseEventArgs;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
@@ -136,7 +137,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsScrollAnnotations { public DevExpress.Utils.DefaultBoolean ShowFocusedRow { get; set; } }
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
-    public class RowIndicatorCustomDrawEventArgs : EventArgs { public int RowHandle { get; set; } public bool Handled { get; set; } public Graphics Graphics { get; set; } public Rectangle Bounds { get; set; } }
+    public class IndicatorObjectInfoArgs { public string DisplayText { get; set; } public int ImageIndex { get; set; } = -1; }
+    public class RowIndicatorCustomDrawEventArgs : EventArgs { public IndicatorObjectInfoArgs Info { get; } = new IndicatorObjectInfoArgs(); public int RowHandle { get; set; } public bool Handled { get; set; } public Graphics Graphics { get; set; } public Rectangle Bounds { get; set; } }
     public class GridCell { public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; } public int RowHandle { get; } public GridColumn Column { get; } }
 
     public class GridOptionsView
@@ -240,11 +242,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public Point Point { get; }
         public bool Allow { get; set; } = true;
     }
-    public class DXMouseEventArgs : MouseEventArgs
-    {
-        public DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta) { }
-        public bool Handled { get; set; }
-    }
     public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
     public class RowClickEventArgs : DXMouseEventArgs
     {
@@ -271,7 +268,7 @@ namespace DevExpress.XtraGrid.Views.Base.ViewInfo
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    public class GridCellInfo { public DevExpress.XtraGrid.Views.Base.GridRowCellState State { get; set; } public int RowHandle { get; set; } public GridColumn Column { get; set; } }
+    public class GridCellInfo { public Rectangle CellButtonRect { get; set; } public DevExpress.XtraGrid.Views.Base.GridRowCellState State { get; set; } public int RowHandle { get; set; } public GridColumn Column { get; set; } }
     public enum GridHitTest { None, Column, ColumnEdge, ColumnPanel, Row, RowCell, RowIndicator, EmptyRow, GroupPanel, Footer, RowDetail, FilterPanel }
     public class GridHitInfo
     {

@@ -69,9 +69,9 @@ namespace DevExpress.XtraTreeList
         protected void FilterNodes()
         {
             if (CustomRowFilter == null) return;
-            NodesIterator.DoOperation(n => { var a = new FilterNodeEventArgs(n); CustomRowFilter(this, a); if (a.Handled) n.Visible = a.Visible; });
+            NodesIterator.DoOperation(n => { var a = new CustomRowFilterEventArgs(n); CustomRowFilter(this, a); if (a.Handled) n.Visible = a.Visible; });
         }
-        public event FilterNodeEventHandler CustomRowFilter;
+        public event CustomRowFilterEventHandler CustomRowFilter;
         public object StateImageList { get; set; }
         public object SelectImageList { get; set; }
         public int TreeLevelWidth { get; set; } = 18;
@@ -364,8 +364,9 @@ namespace DevExpress.XtraTreeList
     public class BeforeDropNodeEventArgs : EventArgs { public TreeListNode SourceNode { get; set; } public TreeListNode DestinationNode { get; set; } public bool Cancel { get; set; } public bool IsCopy { get; set; } }
     public delegate void AfterDropNodeEventHandler(object sender, AfterDropNodeEventArgs e);
     public class AfterDropNodeEventArgs : NodeEventArgs { public AfterDropNodeEventArgs(TreeListNode node, TreeListNode destination) : base(node) { DestinationNode = destination; } public TreeListNode DestinationNode { get; } public bool IsSuccess { get; set; } = true; }
-    public delegate void FilterNodeEventHandler(object sender, FilterNodeEventArgs e);
-    public class FilterNodeEventArgs : NodeEventArgs { public FilterNodeEventArgs(TreeListNode node) : base(node) { Visible = node.Visible; } public bool Visible { get; set; } public bool Handled { get; set; } }
+    public delegate void CustomRowFilterEventHandler(object sender, CustomRowFilterEventArgs e);
+    public class CustomRowFilterEventArgs : NodeEventArgs { public CustomRowFilterEventArgs(TreeListNode node) : base(node) { Visible = node.Visible; } public object Row => Node.Record; public bool Visible { get; set; } public bool Handled { get; set; } }
+    public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith, EndsWith }
     public delegate void GetNodeDisplayValueEventHandler(object sender, GetNodeDisplayValueEventArgs e);
     public class GetNodeDisplayValueEventArgs : NodeEventArgs { public GetNodeDisplayValueEventArgs(TreeListNode node, TreeListColumn column) : base(node) { Column = column; } public TreeListColumn Column { get; } public object Value { get; set; } }
 }
@@ -391,7 +392,7 @@ namespace DevExpress.XtraTreeList.Columns
         public int MinWidth { get; set; }
         public int MaxWidth { get; set; }
         public string ToolTip { get; set; }
-        public FilterMode FilterMode { get; set; }
+        public DevExpress.XtraGrid.ColumnFilterMode FilterMode { get; set; }
         public int SortIndex { get; set; } = -1;
         public System.Windows.Forms.SortOrder SortOrder { get; set; }
         public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
@@ -406,7 +407,7 @@ namespace DevExpress.XtraTreeList.Columns
         public string GetCaption() => string.IsNullOrEmpty(Caption) ? FieldName : Caption;
     }
     public class TreeListOptionsColumn { public bool AllowMoveToCustomizationForm { get; set; } = true; public bool AllowEdit { get; set; } = true; public bool ReadOnly { get; set; } public bool AllowFocus { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowMove { get; set; } = true; public bool AllowSize { get; set; } = true; public bool FixedWidth { get; set; } public bool ShowInCustomizationForm { get; set; } = true; }
-    public class TreeListOptionsColumnFilter { public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public DevExpress.XtraGrid.Columns.AutoFilterCondition AutoFilterCondition { get; set; } }
+    public class TreeListOptionsColumnFilter { public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public AutoFilterCondition AutoFilterCondition { get; set; } }
     public class TreeListColumnCollection : CollectionBase, IEnumerable<TreeListColumn>
     {
         readonly TreeList tree;
