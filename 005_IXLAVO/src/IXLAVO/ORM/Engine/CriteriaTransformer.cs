@@ -27,7 +27,7 @@ namespace IXLAVO.ORM.Engine
 
         #region Members
 
-        static readonly ConcurrentDictionary<(Type, string), (EntityMapping, PropertyMapping)> _propCache = new ConcurrentDictionary<(Type, string), (EntityMapping, PropertyMapping)>();
+        static readonly ConcurrentDictionary<(Type, string), (EntityMapping Entity, PropertyMapping Prop)> _propCache = new ConcurrentDictionary<(Type, string), (EntityMapping, PropertyMapping)>();
 
         private readonly MappingManager _mappingManager;
         private int _aliasCounter;
@@ -465,7 +465,7 @@ namespace IXLAVO.ORM.Engine
             selectQuery.Joins.AddRange(ConsumeJoins());
 
             PopContext();
-            return new ParameterCollection(selectQuery);
+            return new ParameterCollection(new[] { selectQuery });
         }
 
         private object BuildCollectionQuery(AssociationPropertyMapping prop, PropertyExpression expr)
@@ -490,7 +490,7 @@ namespace IXLAVO.ORM.Engine
 
             // The result tests the owner's primary key against the keys selected by the subquery.
             // CollectionDoesNotContain becomes NotAnyOf.
-            var operatorType = expr.OperatorType == OperatorType.CollectionContains ? OperatorType.AnyOf : OperatorType.NotAnyOf;
+            var operatorType = expr.OperatorType == OperatorType.CollectionContains ? OperatorType.AnyOf : OperatorType.NoneOf;
             var query = new SelectQuery();
             query.Tables.Add(foreignColumn.TableName);
             query.AddColumn(localColumn, localColumn.Alias);
@@ -501,7 +501,7 @@ namespace IXLAVO.ORM.Engine
             {
                 var subquery = Filter.Subquery(prop.TargetType, prop.TargetEntityMapping.PrimaryKey.Column.ColumnName)
                     .Where(filterExpression);
-                query.FilterExpression = new PropertyExpression(foreignColumn, OperatorType.AnyOf, BuildSubqueryFilter(subquery));
+                query.FilterExpression = new PropertyExpression(foreignColumn, OperatorType.AnyOf, BuildSubqueryFilter((SubqueryParameters)subquery));
             }
             else
             {
@@ -623,7 +623,7 @@ namespace IXLAVO.ORM.Engine
 
             var entity = _mappingManager.GetEntityMapping(rootType);
             if (entity.TryGetProperty(propertyName, out var prop))
-                return (_propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
+                return (result = _propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
 
             // For an abstract root, the first derived type that declares the property is used, in
             // the order that GetDerivedTypes returns.
@@ -637,7 +637,7 @@ namespace IXLAVO.ORM.Engine
                         break;
                 }
             }
-            return (_propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
+            return (result = _propCache[(rootType, propertyName)] = (entity, prop)).Prop != null;
         }
 
         /// <summary>
