@@ -119,6 +119,9 @@ namespace DevExpress.XtraPrinting.BarCode
     public enum MicroQRCodeErrorCorrectionLevel { Default = -1, ErrorDetection, L, M, Q }
     public enum MicroQRCodeVersion { AutoVersion, M1, M2, M3, M4 }
     public class QRFrameOptions { }
+    public class MicroQRCodeVersionConverter : EnumConverter { public MicroQRCodeVersionConverter() : base(typeof(MicroQRCodeVersion)) { } }
+    public class MicroQRCodeErrorCorrectionLevelConverter : EnumConverter { public MicroQRCodeErrorCorrectionLevelConverter() : base(typeof(MicroQRCodeErrorCorrectionLevel)) { } }
+    public class MicroQRCodeCompactionModeConverter : EnumConverter { public MicroQRCodeCompactionModeConverter() : base(typeof(MicroQRCodeCompactionMode)) { } }
 
     class BarCodeData : IBarCodeData
     {

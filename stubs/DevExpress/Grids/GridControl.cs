@@ -143,6 +143,9 @@ namespace DevExpress.XtraGrid
         }
     }
 
+    /// <summary>A split container holding a grid in its first panel.</summary>
+    public class GridSplitContainer : SplitContainer { public GridControl Grid { get; set; } }
+
     public class ControlNavigator : Control
     {
         public ControlNavigator() { Visible = false; }

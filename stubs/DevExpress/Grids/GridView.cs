@@ -122,6 +122,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, GridControl.Columns[c.ColumnIndex].Tag as GridColumn)).ToArray();
         public object OptionsScrollAnnotations { get; } = new GridOptionsScrollAnnotations();
         public BaseView GetDetailView(int rowHandle, int relationIndex) => null;
+        protected GridViewInfo ViewInfo => GridControl == null ? null : new GridViewInfo(GridControl);
+        public new object GetViewInfo() => ViewInfo;
         public bool IsCellSelected(int rowHandle, GridColumn column) => GetSelectedCells().Any(c => c.RowHandle == rowHandle && c.Column == column);
 
         public event RowStyleEventHandler RowStyle;
@@ -268,6 +270,21 @@ namespace DevExpress.XtraGrid.Views.Base.ViewInfo
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
+    public class GridViewRects { public Rectangle Rows { get; set; } public Rectangle Client { get; set; } public int IndicatorWidth { get; set; } }
+    public class GridRowInfo { public int RowHandle { get; set; } public int RowLineHeight { get; set; } public Rectangle RowSeparatorBounds { get; set; } }
+    /// <summary>Where the grid draws its parts, read from the grid control.</summary>
+    public class GridViewInfo
+    {
+        internal GridViewInfo(GridControl g)
+        {
+            var client = g.ClientRectangle;
+            int header = g.ColumnHeadersVisible ? g.ColumnHeadersHeight : 0;
+            ViewRects = new GridViewRects { Client = client, Rows = new Rectangle(client.X, client.Y + header, client.Width, Math.Max(0, client.Height - header)), IndicatorWidth = g.RowHeadersVisible ? g.RowHeadersWidth : 0 };
+            RowsInfo = new List<GridRowInfo> { new GridRowInfo { RowHandle = 0, RowLineHeight = g.RowTemplate.Height } };
+        }
+        public GridViewRects ViewRects { get; }
+        public List<GridRowInfo> RowsInfo { get; }
+    }
     public class GridCellInfo { public Rectangle CellButtonRect { get; set; } public DevExpress.XtraGrid.Views.Base.GridRowCellState State { get; set; } public int RowHandle { get; set; } public GridColumn Column { get; set; } }
     public enum GridHitTest { None, Column, ColumnEdge, ColumnPanel, Row, RowCell, RowIndicator, EmptyRow, GroupPanel, Footer, RowDetail, FilterPanel }
     public class GridHitInfo
@@ -397,6 +414,7 @@ namespace DevExpress.XtraGrid.Columns
         protected override void OnClearComplete() => view?.GridControl?.RefreshDataSource();
     }
 
+    public class ColumnFilterInfo { public ColumnFilterInfo() { } public ColumnFilterInfo(object filterCriteria) { FilterCriteria = filterCriteria; } public object FilterCriteria { get; } }
     public class GridColumnSortInfo
     {
         public GridColumnSortInfo(GridColumn column, DevExpress.Data.ColumnSortOrder sortOrder) { Column = column; SortOrder = sortOrder; }

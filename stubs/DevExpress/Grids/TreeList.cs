@@ -19,6 +19,19 @@ namespace DevExpress.XtraTreeList
     public enum DefaultNodeCheckBoxStyle { Default, Check, Radio }
     public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
     public enum TreeListState { Regular, Normal = Regular, Editing, NodePressed, ColumnDragging, ColumnSizing, NodeDragging, OuterDragging, IncrementalSearch }
+    public enum TreeListBestFitMode { Default, Fast, Smart, Full }
+
+    /// <summary>A data source that hands the tree its nodes' children and cell values itself.</summary>
+    public interface IVirtualTreeListData
+    {
+        void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info);
+        void VirtualTreeGetCellValue(VirtualTreeGetCellValueInfo info);
+        void VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info);
+    }
+    public class VirtualTreeGetChildNodesInfo { public VirtualTreeGetChildNodesInfo(object node) { Node = node; } public object Node { get; } public IList Children { get; set; } }
+    public class VirtualTreeGetCellValueInfo { public VirtualTreeGetCellValueInfo(object node, TreeListColumn column) { Node = node; Column = column; } public object Node { get; } public TreeListColumn Column { get; } public object CellData { get; set; } }
+    public class VirtualTreeSetCellValueInfo { public VirtualTreeSetCellValueInfo(object node, TreeListColumn column, object oldData, object newData) { Node = node; Column = column; OldCellData = oldData; NewCellData = newData; } public object Node { get; } public TreeListColumn Column { get; } public object OldCellData { get; } public object NewCellData { get; } public bool Cancel { get; set; } }
+
     public enum HitInfoType { None, Cell, Button, StateImage, SelectImage, Column, Row, Empty, RowIndicator, Check }
 
     /// <summary>Nodes with values per column, children, check state and focus; bound mode builds them from
@@ -41,7 +54,7 @@ namespace DevExpress.XtraTreeList
             RepositoryItems = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
             AfterSelect += (s, e) => OnFocusChanged(e.Node);
             AfterCheck += (s, e) => { if (Lookup(e.Node) is TreeListNode n) AfterCheckNode?.Invoke(this, new NodeEventArgs(n)); };
-            base.BeforeExpand += (s, e) => { if (Lookup(e.Node) is TreeListNode n) { var a = new BeforeExpandEventArgs(n); BeforeExpandNode?.Invoke(this, a); e.Cancel = !a.CanExpand; } };
+            base.BeforeExpand += (s, e) => { if (Lookup(e.Node) is TreeListNode n) { var a = new BeforeExpandEventArgs(n); BeforeExpandNode?.Invoke(this, a); e.Cancel = !a.CanExpand; if (!e.Cancel) n.LoadVirtualChildren(); } };
             base.BeforeCollapse += (s, e) => { if (Lookup(e.Node) is TreeListNode n) { var a = new BeforeCollapseEventArgs(n); BeforeCollapseNode?.Invoke(this, a); e.Cancel = !a.CanCollapse; } };
         }
 
@@ -117,6 +130,12 @@ namespace DevExpress.XtraTreeList
         public virtual void RefreshDataSource()
         {
             if (updateLock > 0 || dataSource == null) return;
+            if (dataSource is IVirtualTreeListData virtualData)
+            {
+                Nodes.Clear();
+                foreach (var item in (dataSource as IEnumerable) ?? new object[0]) TreeListNode.AddVirtual(this, virtualData, Nodes, item);
+                return;
+            }
             var list = ListBindingHelper.GetList(dataSource, DataMember) as IEnumerable;
             object focused = FocusedNode?.Record;
             var expanded = new HashSet<object>();
@@ -298,7 +317,7 @@ namespace DevExpress.XtraTreeList
         public bool ShowFilterPanel { get; set; }
         public bool ShowPreview { get; set; }
         public bool ShowIndentAsRowStyle { get; set; }
-        public object BestFitMode { get; set; }
+        public TreeListBestFitMode BestFitMode { get; set; }
         public bool AutoWidth { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
@@ -474,6 +493,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public object GetValue(int columnIndex) => GetValue(TreeList.Columns[columnIndex]);
         object GetValue(string fieldName, TreeListColumn column)
         {
+            if (virtualData != null && column != null) { var info = new VirtualTreeGetCellValueInfo(Record, column); virtualData.VirtualTreeGetCellValue(info); return info.CellData; }
             if (column != null && values.TryGetValue(column, out var v)) return v;
             if (fieldName != null && values.TryGetValue(fieldName, out v)) return v;
             return TreeList.Field(Record, fieldName);
@@ -484,6 +504,14 @@ namespace DevExpress.XtraTreeList.Nodes
         public void SetValue(TreeListColumn column, object value)
         {
             if (column == null) return;
+            if (virtualData != null)
+            {
+                var info = new VirtualTreeSetCellValueInfo(Record, column, GetValue(column), value);
+                virtualData.VirtualTreeSetCellValue(info);
+                RefreshText();
+                if (!info.Cancel) TreeList.RaiseCellValueChanged(this, column, value);
+                return;
+            }
             var p = Record == null ? null : TypeDescriptor.GetProperties(Record)[column.FieldName];
             if (p != null && !p.IsReadOnly) p.SetValue(Record, value); else values[column] = value;
             RefreshText();
@@ -494,6 +522,26 @@ namespace DevExpress.XtraTreeList.Nodes
         public void CheckAll() { Checked = true; foreach (TreeListNode n in Nodes) n.CheckAll(); }
         public void UncheckAll() { Checked = false; foreach (TreeListNode n in Nodes) n.UncheckAll(); }
         internal void RefreshText() => Inner.Text = TreeList.DisplayText(this);
+
+        IVirtualTreeListData virtualData;
+        bool childrenLoaded;
+        internal static void AddVirtual(TreeList tree, IVirtualTreeListData data, TreeListNodes into, object item)
+        {
+            var n = new TreeListNode(tree) { Record = item, virtualData = data };
+            into.Add(n);
+            n.Inner.Nodes.Add(new TreeNode());
+            n.RefreshText();
+        }
+        /// <summary>Asks a virtual data source for this node's children the first time it expands.</summary>
+        internal void LoadVirtualChildren()
+        {
+            if (virtualData == null || childrenLoaded) return;
+            childrenLoaded = true;
+            Inner.Nodes.Clear();
+            var info = new VirtualTreeGetChildNodesInfo(Record);
+            virtualData.VirtualTreeGetChildNodes(info);
+            if (info.Children != null) foreach (var child in info.Children) AddVirtual(TreeList, virtualData, Nodes, child);
+        }
     }
 
     public class TreeListNodes : IEnumerable<TreeListNode>
@@ -517,6 +565,11 @@ namespace DevExpress.XtraTreeList.Nodes
         public IEnumerator<TreeListNode> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
+}
+
+namespace DevExpress.XtraTreeList.Nodes
+{
+    public class TreeListAutoFilterNode : TreeListNode { public TreeListAutoFilterNode(TreeList treeList) : base(treeList) { } }
 }
 
 namespace DevExpress.XtraTreeList.Nodes.Operations

@@ -212,7 +212,7 @@ namespace DevExpress.XtraVerticalGrid
 
         public event EventHandler<CellValueChangedEventArgs> CellValueChanged;
         public event EventHandler<CellValueChangedEventArgs> CellValueChanging;
-        public event EventHandler<RowChangedEventArgs> RowChanged;
+        public event RowChangedEventHandler RowChanged;
         public event EventHandler<FocusedRowChangedEventArgs> FocusedRowChanged;
         public event EventHandler<GetCustomRowCellStyleEventArgs> RecordCellStyle;
         public event EventHandler<DevExpress.XtraVerticalGrid.Events.PopupMenuShowingEventArgs> PopupMenuShowing;
@@ -321,6 +321,7 @@ namespace DevExpress.XtraVerticalGrid.Events
         public object Value { get; }
         public int CellIndex => 0;
     }
+    public delegate void RowChangedEventHandler(object sender, RowChangedEventArgs e);
     public class RowChangedEventArgs : EventArgs
     {
         public RowChangedEventArgs(BaseRow row, RowProperties properties, RowChangeTypeEnum changeType) { Row = row; Properties = properties; ChangeType = changeType; }
