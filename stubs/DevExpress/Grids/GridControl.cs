@@ -74,7 +74,6 @@ namespace DevExpress.XtraGrid
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; }
         public ControlNavigator EmbeddedNavigator { get; }
         public bool UseEmbeddedNavigator { get; set; }
-        public bool ShowOnlyPredefinedDetails { get; set; }
         public object MenuManager { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
         public DevExpress.Utils.DefaultBoolean AllowRestoreSelectionAndFocusedRow { get; set; }
@@ -123,24 +122,7 @@ namespace DevExpress.XtraGrid
             view?.OnDataRefreshed();
         }
 
-        public void ShowPrintPreview() { }
-        public void ShowRibbonPrintPreview() { }
-        public void Print() { }
 
-        /// <summary>Writes the shown rows as comma separated text (the export format the file name asks for is not kept).</summary>
-        public void ExportToCsv(string path) => WriteRows(path, ",");
-        public void ExportToXlsx(string path) => WriteRows(path, ",");
-        public void ExportToXls(string path) => WriteRows(path, ",");
-        public void ExportToText(string path) => WriteRows(path, "\t");
-        void WriteRows(string path, string sep)
-        {
-            var view = MainView as ColumnView;
-            var cols = Columns.Cast<DataGridViewColumn>().ToList();
-            var lines = new List<string> { string.Join(sep, cols.Select(c => c.HeaderText)) };
-            for (int r = 0; r < Rows.Count; r++)
-                lines.Add(string.Join(sep, cols.Select(c => Convert.ToString(Rows[r].Cells[c.Index].FormattedValue))));
-            File.WriteAllLines(path, lines);
-        }
     }
 
     /// <summary>A split container holding a grid in its first panel.</summary>

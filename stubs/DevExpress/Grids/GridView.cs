@@ -117,7 +117,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void ClearGrouping() { }
         public void SetAutoFilterValue(GridColumn column, object value, DevExpress.XtraGrid.Columns.AutoFilterCondition condition) { }
         public void ShowCustomization() { }
-        public void HideCustomization() { }
         public GridCell[] GetSelectedCells() => GridControl == null ? new GridCell[0] :
             GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, GridControl.Columns[c.ColumnIndex].Tag as GridColumn)).ToArray();
         public object OptionsScrollAnnotations { get; } = new GridOptionsScrollAnnotations();
@@ -361,7 +360,6 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public string FieldNameSortGroup { get; set; }
         public string GetCaption() => string.IsNullOrEmpty(caption) ? FieldName : caption;
-        public string GetTextCaption() => GetCaption();
         public void BestFit() { }
         internal string FormatValue(object value)
         {
@@ -409,7 +407,6 @@ namespace DevExpress.XtraGrid.Columns
         public bool Contains(GridColumn column) => List.Contains(column);
         public void ForEach(Action<GridColumn> action) { foreach (GridColumn c in InnerList.Cast<GridColumn>().ToList()) action(c); }
         public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
-        public GridColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
         public new IEnumerator<GridColumn> GetEnumerator() => InnerList.Cast<GridColumn>().GetEnumerator();
         protected override void OnClearComplete() => view?.GridControl?.RefreshDataSource();
     }

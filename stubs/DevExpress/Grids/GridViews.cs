@@ -47,12 +47,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SaveLayoutToStream(Stream stream) { }
         public void RestoreLayoutFromStream(Stream stream) { }
         public void SaveLayoutToXml(string path) { }
-        public void RestoreLayoutFromXml(string path) { }
         public virtual bool IsEditing => GridControl?.IsCurrentCellInEditMode ?? false;
         public virtual bool PostEditor() { GridControl?.EndEdit(); return true; }
         public virtual void CloseEditor() => GridControl?.EndEdit();
         public virtual void ShowEditor() => GridControl?.BeginEdit(true);
-        public virtual void HideEditor() => GridControl?.CancelEdit();
         public virtual bool UpdateCurrentRow() { GridControl?.EndEdit(); return true; }
         public object ActiveEditor => GridControl?.EditingControl;
         public object EditingValue { get => GridControl?.CurrentCell?.EditedFormattedValue; set { if (GridControl?.CurrentCell != null) GridControl.CurrentCell.Value = value; } }
@@ -185,16 +183,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
         public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(FocusedRowHandle);
         public int GetVisibleIndex(int rowHandle) => rowHandle;
-        public int GetVisibleRowHandle(int visibleIndex) => visibleIndex;
         public override object GetRow(int rowHandle) { var l = List; return l != null && rowHandle >= 0 && rowHandle < l.Count ? l[rowHandle] : null; }
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
-        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
         public void MoveFirst() => FocusedRowHandle = 0;
         public void MoveLast() => FocusedRowHandle = RowCount - 1;
         public void MoveNext() => FocusedRowHandle = FocusedRowHandle + 1;
-        public void MovePrev() => FocusedRowHandle = FocusedRowHandle - 1;
-        public void MoveBy(int delta) => FocusedRowHandle = FocusedRowHandle + delta;
 
         public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
         public object GetRowCellValue(int rowHandle, string fieldName)
@@ -212,9 +206,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(FocusedRowHandle, column);
         public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
-        public string GetRowCellDisplayText(int rowHandle, GridColumn column) => Convert.ToString(GetRowCellValue(rowHandle, column));
-        public string GetRowCellDisplayText(int rowHandle, string fieldName) => Convert.ToString(GetRowCellValue(rowHandle, fieldName));
-        public string GetFocusedRowCellDisplayText(GridColumn column) => GetRowCellDisplayText(FocusedRowHandle, column);
         public void SetRowCellValue(int rowHandle, GridColumn column, object value) { if (column != null) SetRowCellValue(rowHandle, column.FieldName, value); }
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
         {
@@ -232,8 +223,6 @@ namespace DevExpress.XtraGrid.Views.Base
             GridControl.InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, value));
         }
-        public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(FocusedRowHandle, column, value);
-        public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
 
         internal static object FieldValue(object row, string fieldName)
         {
@@ -259,8 +248,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public int SelectedRowsCount => GetSelectedRows().Length;
         public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.Rows[rowHandle].Selected = true; }
-        public void UnselectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.Rows[rowHandle].Selected = false; }
-        public void SelectRange(int start, int end) { for (int i = Math.Min(start, end); i <= Math.Max(start, end); i++) SelectRow(i); }
         public void SelectAll() => GridControl?.SelectAll();
         public void ClearSelection() => GridControl?.ClearSelection();
         public bool IsRowSelected(int rowHandle) => GetSelectedRows().Contains(rowHandle);
@@ -279,18 +266,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (h < l.Count) { if (l is DataView dv) dv[h].Delete(); else l.RemoveAt(h); }
             RefreshData();
         }
-        public virtual void AddNewRow()
-        {
-            var l = List; if (l == null) return;
-            if (l is IBindingList bl && bl.AllowNew) bl.AddNew();
-            else { var t = ListBindingHelper.GetListItemType(l); l.Add(Activator.CreateInstance(t)); }
-            RefreshData();
-            FocusedRowHandle = RowCount - 1;
-            InitNewRow?.Invoke(this, new DevExpress.XtraGrid.Views.Grid.InitNewRowEventArgs(FocusedRowHandle));
-        }
         public void RefreshRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.InvalidateRow(rowHandle); }
         public void RefreshRowCell(int rowHandle, GridColumn column) => RefreshRow(rowHandle);
-        public void InvalidateRow(int rowHandle) => RefreshRow(rowHandle);
         public void ClearColumnsFilter() { ActiveFilterString = null; RaiseColumnFilterChanged(); }
         public void ClearSorting() => SortInfo.Clear();
         public void BeginSort() { }

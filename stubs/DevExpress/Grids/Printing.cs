@@ -163,7 +163,6 @@ namespace DevExpress.XtraPrinting
             AfterBuildPages?.Invoke(this, EventArgs.Empty);
             DocumentChanged?.Invoke(this, EventArgs.Empty);
         }
-        public void ClearContent() => SetLines(new DocumentLine[0]);
 
         IEnumerable<IEnumerable<string>> Rows => lines.Select(l => l.Cells);
         void Exported(int position) => ProgressReflector.Position = position;
@@ -309,8 +308,6 @@ namespace DevExpress.XtraPrinting
         public void ShowPreview() { using (var d = new System.Windows.Forms.PrintPreviewDialog { Document = CreatePrintDocument() }) d.ShowDialog(); }
         public void ShowPreviewDialog() => ShowPreview();
         public void ExecCommand(PrintingSystemCommand command) { if (command == PrintingSystemCommand.Print || command == PrintingSystemCommand.PrintDirect) Print(); }
-        public void SetCommandVisibility(PrintingSystemCommand command, CommandVisibility visibility) { }
-        public void SetCommandVisibility(PrintingSystemCommand[] commands, CommandVisibility visibility) { }
     }
     public enum CommandVisibility { None, Toolbar, Menu, All }
 
@@ -337,7 +334,6 @@ namespace DevExpress.XtraPrinting
         public void ShowPreview() => PrintingSystem.ShowPreview();
         public void ShowPreviewDialog() => PrintingSystem.ShowPreview();
         public void ShowRibbonPreview(DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel) => PrintingSystem.ShowPreview();
-        public void ShowRibbonPreviewDialog(DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel) => PrintingSystem.ShowPreview();
         public void Print(string printerName) => PrintingSystem.Print(printerName);
     }
     public class Link : LinkBase { public Link() { } public Link(PrintingSystem ps) : base(ps) { } }

@@ -102,7 +102,7 @@ namespace DevExpress.XtraReports.Native
 
 namespace DevExpress.XtraReports.Native.Services
 {
-    public interface IReportServiceStandIn { }
+    internal static class NamespaceAnchor { }
 }
 
 namespace DevExpress.XtraReports.Configuration

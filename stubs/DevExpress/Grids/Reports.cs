@@ -461,7 +461,6 @@ namespace DevExpress.XtraReports.UI
         public void ShowPreview() => Report.ShowPreview();
         public void ShowPreviewDialog() => Report.ShowPreviewDialog();
         public void ShowRibbonPreview() => Report.ShowPreview();
-        public void ShowRibbonPreviewDialog() => Report.ShowPreviewDialog();
         public void Dispose() { }
     }
 }

@@ -106,10 +106,8 @@ namespace DevExpress.XtraRichEdit
         public string HtmlText { get => Text; set { Text = Document.StripHtml(value); DocumentLoaded?.Invoke(this, EventArgs.Empty); } }
         public event EventHandler DocumentLoaded;
         public event EventHandler ContentChanged;
-        public void CreateNewDocument() => Clear();
 
         public void AddService(Type type, object service) => services[type] = service;
-        public void RemoveService(Type type) => services.Remove(type);
         public void ReplaceService<T>(T service) where T : class => services[typeof(T)] = service;
         public T GetService<T>() where T : class => GetService(typeof(T)) as T;
         protected override object GetService(Type service) => services.TryGetValue(service, out var s) ? s : base.GetService(service);
@@ -242,7 +240,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
         public DocumentRange CreateRange(int start, int length) => new DocumentRange(start, length);
         public DocumentRange CreateRange(DocumentPosition start, int length) => new DocumentRange(start.ToInt(), length);
-        public DocumentPosition CreatePosition(int pos) => new DocumentPosition(pos);
         public string GetText(DocumentRange range) => box.Text.Substring(range.Start.ToInt(), Math.Min(range.Length, box.TextLength - range.Start.ToInt()));
         public DocumentRange Replace(DocumentRange range, string text) { Selection = range; box.SelectedText = text; return new DocumentRange(range.Start.ToInt(), text.Length); }
         public void Delete(DocumentRange range) => Replace(range, "");

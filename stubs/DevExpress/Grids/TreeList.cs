@@ -189,7 +189,6 @@ namespace DevExpress.XtraTreeList
         public void SetFocusedNode(TreeListNode node) => FocusedNode = node;
         public void SelectNode(TreeListNode node) => FocusedNode = node;
         public void SelectNodes(TreeListNode start, TreeListNode end) => FocusedNode = end;
-        public void UnselectNode(TreeListNode node) { if (FocusedNode == node) SelectedNode = null; }
         public virtual int MakeNodeVisible(TreeListNode node) { node?.Inner.EnsureVisible(); return node == null ? -1 : GetVisibleIndexByNode(node); }
         public object GetDataRecordByNode(TreeListNode node) => node?.Record;
         public object GetRow(int nodeId) => FindNodeByID(nodeId)?.Record;
@@ -237,13 +236,11 @@ namespace DevExpress.XtraTreeList
         }
         public void CloseEditor() { }
         public void ShowEditor() { }
-        public void HideEditor() { }
         public bool PostEditor() => true;
         public bool IsEditHidden => true;
         public void ResetAutoFilterConditions() { }
         public void BestFitColumns() { }
         public void ClearDocument() { }
-        public void ShowFindPanel() { }
 
         void OnFocusChanged(TreeNode tn)
         {
@@ -440,7 +437,6 @@ namespace DevExpress.XtraTreeList.Columns
         public void AddRange(TreeListColumn[] columns) { foreach (var c in columns) Add(c); }
         public int IndexOf(TreeListColumn c) => List.IndexOf(c);
         public TreeListColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
-        public TreeListColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
         public new IEnumerator<TreeListColumn> GetEnumerator() => InnerList.Cast<TreeListColumn>().GetEnumerator();
     }
 }

@@ -91,11 +91,8 @@ namespace DevExpress.XtraVerticalGrid
         public void ShowEditor() { }
         public bool PostEditor() => true;
         public void ExpandAllRows() { foreach (var r in AllRows()) r.Expanded = true; }
-        public void CollapseAllRows() { foreach (var r in AllRows()) r.Expanded = false; }
         public new void Refresh() { Show(); base.Refresh(); }
         public void RefreshDataSource() => DataChanged();
-        public void InvalidateRecord(int record) => Invalidate();
-        public void InvalidateRow(BaseRow row) => Invalidate();
 
         /// <summary>Builds one category row per property category and an editor row per property of the selected object.</summary>
         public virtual void RetrieveFields()
@@ -145,7 +142,6 @@ namespace DevExpress.XtraVerticalGrid
 
         public IEnumerable<BaseRow> AllRows() { foreach (var r in Rows) foreach (var x in r.SelfAndDescendants()) yield return x; }
         public BaseRow GetRowByFieldName(string fieldName) => fieldName == null ? null : AllRows().FirstOrDefault(r => r.Properties.FieldName == fieldName);
-        public BaseRow GetRowByCaption(string caption) => AllRows().FirstOrDefault(r => r.Properties.Caption == caption);
         public PropertyDescriptor GetPropertyDescriptor(BaseRow row) => GetPropertyDescriptor(row, out _);
         public PropertyDescriptor GetPropertyDescriptor(BaseRow row, out object owner)
         {
