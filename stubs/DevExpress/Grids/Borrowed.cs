@@ -121,7 +121,15 @@ namespace DevExpress.Utils
 
 namespace DevExpress.XtraEditors.Filtering
 {
-    public class FilterColumn { public virtual DevExpress.Data.Filtering.Helpers.FilterColumnClauseClass ClauseClass => DevExpress.Data.Filtering.Helpers.FilterColumnClauseClass.String; }
+    public abstract class FilterColumn
+    {
+        public abstract string FieldName { get; }
+        public abstract string ColumnCaption { get; }
+        public abstract Type ColumnType { get; }
+        public abstract DevExpress.XtraEditors.Repository.RepositoryItem ColumnEditor { get; }
+        public virtual DevExpress.Data.Filtering.Helpers.FilterColumnClauseClass ClauseClass => DevExpress.Data.Filtering.Helpers.FilterColumnClauseClass.Generic;
+    }
+    public class FilterColumnCollection : System.Collections.Generic.List<FilterColumn> { }
 }
 
 namespace DevExpress.Data.Filtering.Helpers

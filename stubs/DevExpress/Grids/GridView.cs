@@ -346,7 +346,17 @@ namespace DevExpress.XtraGrid.Columns
         public ColumnSortMode SortMode { get; set; }
         public ColumnFilterMode FilterMode { get; set; }
         public object Tag { get; set; }
-        public Type ColumnType => typeof(object);
+        /// <summary>The type of the field in the grid's data source.</summary>
+        public Type ColumnType
+        {
+            get
+            {
+                var g = View?.GridControl;
+                var list = g?.DataSource == null ? null : ListBindingHelper.GetList(g.DataSource, g.DataMember);
+                var p = list == null ? null : ListBindingHelper.GetListItemProperties(list).Find(FieldName ?? "", false);
+                return p?.PropertyType ?? typeof(object);
+            }
+        }
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
         public string UnboundExpression { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();

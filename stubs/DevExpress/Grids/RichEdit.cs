@@ -92,9 +92,9 @@ namespace DevExpress.XtraRichEdit
         {
             base.OnHandleCreated(e);
             var t = Appearance.Text;
-            if (t.Font != null) Font = t.Font;
-            if (!t.BackColor.IsEmpty) BackColor = t.BackColor;
-            if (!t.ForeColor.IsEmpty) ForeColor = t.ForeColor;
+            if (t.Options.UseFont && t.Font != null) Font = t.Font;
+            if (t.Options.UseBackColor) BackColor = t.BackColor;
+            if (t.Options.UseForeColor) ForeColor = t.ForeColor;
         }
         public RichEditViews Views { get; }
         public RichEditView ActiveView => Views.SimpleView;

@@ -130,8 +130,16 @@ namespace DevExpress.XtraGrid.Blending
 }
 namespace DevExpress.XtraGrid.FilterEditor
 {
-    public class GridFilterColumn : DevExpress.XtraEditors.Filtering.FilterColumn { public GridFilterColumn(GridColumn column) { GridColumn = column; } public GridColumn GridColumn { get; } }
-    public class ViewFilterColumnCollection : List<DevExpress.XtraEditors.Filtering.FilterColumn>
+    public class GridFilterColumn : DevExpress.XtraEditors.Filtering.FilterColumn
+    {
+        public GridFilterColumn(GridColumn column) { GridColumn = column; }
+        public GridColumn GridColumn { get; }
+        public override string FieldName => GridColumn.FieldName;
+        public override string ColumnCaption => GridColumn.GetCaption();
+        public override Type ColumnType => GridColumn.ColumnType;
+        public override DevExpress.XtraEditors.Repository.RepositoryItem ColumnEditor => GridColumn.ColumnEdit;
+    }
+    public class ViewFilterColumnCollection : DevExpress.XtraEditors.Filtering.FilterColumnCollection
     {
         public ViewFilterColumnCollection(ColumnView view) { foreach (GridColumn c in view.Columns) Add(CreateFilterColumn(c)); }
         protected virtual DevExpress.XtraEditors.Filtering.FilterColumn CreateFilterColumn(GridColumn column) => new GridFilterColumn(column);
