@@ -60,9 +60,9 @@ namespace DevExpress.Data
     }
 }
 
-namespace DevExpress.Data.Filtering
+namespace DevExpress.XtraEditors
 {
-    public enum FindPanelBehavior { Search, Filter }
+    public enum FindPanelBehavior { Default, Filter, Search }
 }
 
 namespace DevExpress.Utils.Menu

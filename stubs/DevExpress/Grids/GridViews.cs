@@ -356,7 +356,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public class OptionsLayoutGrid { public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout(); public bool StoreDataSettings { get; set; } = true; }
     public class OptionsColumnLayout { public bool AddNewColumns { get; set; } = true; public bool RemoveOldColumns { get; set; } = true; }
     public class ColumnViewOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; public bool AllowFilterIncrementalSearch { get; set; } }
-    public class ColumnViewOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } public DevExpress.Data.Filtering.FindPanelBehavior Behavior { get; set; } public bool ShowFindButton { get; set; } = true; }
+    public class ColumnViewOptionsFind { public bool AlwaysVisible { get; set; } public bool AllowFindPanel { get; set; } public DevExpress.XtraEditors.FindPanelBehavior Behavior { get; set; } public bool ShowFindButton { get; set; } = true; }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
     public class CellValueChangedEventArgs : EventArgs
