@@ -48,6 +48,11 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.Data
 {
+    public class RowDeletedEventArgs : EventArgs { public RowDeletedEventArgs(int rowHandle, object row) { RowHandle = rowHandle; Row = row; } public int RowHandle { get; } public object Row { get; } }
+    public delegate void RowDeletedEventHandler(object sender, RowDeletedEventArgs e);
+    public class RowDeletingEventArgs : CancelEventArgs { public RowDeletingEventArgs(int rowHandle, object row) { RowHandle = rowHandle; Row = row; } public int RowHandle { get; } public object Row { get; } }
+    public delegate void RowDeletingEventHandler(object sender, RowDeletingEventArgs e);
+    public class DataColumnInfo { public DataColumnInfo(PropertyDescriptor descriptor) { PropertyDescriptor = descriptor; } public PropertyDescriptor PropertyDescriptor { get; } public string Name => PropertyDescriptor?.Name; }
     public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
     public enum ColumnSortOrder { None, Ascending, Descending }
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
@@ -160,4 +165,9 @@ namespace DevExpress.Utils
         public DXMouseEventArgs(System.Windows.Forms.MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta) { }
         public bool Handled { get; set; }
     }
+}
+
+namespace DevExpress.Utils
+{
+    public struct PointFloat { public PointFloat(float x, float y) { X = x; Y = y; } public float X { get; set; } public float Y { get; set; } }
 }

@@ -254,17 +254,26 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void DeleteRow(int rowHandle)
         {
-            var l = List;
-            if (l == null || rowHandle < 0 || rowHandle >= l.Count) return;
-            if (l is DataView dv) dv[rowHandle].Delete(); else l.RemoveAt(rowHandle);
-            RefreshData();
+            if (DeleteCore(rowHandle)) RefreshData();
         }
         public void DeleteSelectedRows()
         {
-            var l = List; if (l == null) return;
-            foreach (var h in GetSelectedRows().OrderByDescending(h => h))
-                if (h < l.Count) { if (l is DataView dv) dv[h].Delete(); else l.RemoveAt(h); }
-            RefreshData();
+            bool any = false;
+            foreach (var h in GetSelectedRows().OrderByDescending(h => h)) any |= DeleteCore(h);
+            if (any) RefreshData();
+        }
+        /// <summary>Removes one row from the data source unless a RowDeleting handler cancels it.</summary>
+        bool DeleteCore(int rowHandle)
+        {
+            var l = List;
+            if (l == null || rowHandle < 0 || rowHandle >= l.Count) return false;
+            var row = l[rowHandle];
+            var a = new DevExpress.Data.RowDeletingEventArgs(rowHandle, row);
+            RowDeleting?.Invoke(this, a);
+            if (a.Cancel) return false;
+            if (l is DataView dv) dv[rowHandle].Delete(); else l.RemoveAt(rowHandle);
+            RowDeleted?.Invoke(this, new DevExpress.Data.RowDeletedEventArgs(rowHandle, row));
+            return true;
         }
         public void RefreshRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl.InvalidateRow(rowHandle); }
         public void RefreshRowCell(int rowHandle, GridColumn column) => RefreshRow(rowHandle);
@@ -286,7 +295,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CustomColumnSortEventHandler CustomColumnSort;
         public event RowFilterEventHandler CustomRowFilter;
         public event RowObjectEventHandler RowUpdated;
-        public event RowObjectEventHandler RowDeleted;
+        public event DevExpress.Data.RowDeletedEventHandler RowDeleted;
+        public event DevExpress.Data.RowDeletingEventHandler RowDeleting;
         public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
         public event DevExpress.XtraGrid.Views.Grid.InitNewRowEventHandler InitNewRow;
 
@@ -329,11 +339,26 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         readonly ColumnView view;
         internal DataControllerStandIn(ColumnView view) { this.view = view; }
-        public PropertyDescriptorCollection Columns => view.GridControl?.DataSource == null ? PropertyDescriptorCollection.Empty : ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(view.GridControl.DataSource, view.GridControl.DataMember));
+        /// <summary>The fields of the grid's rows.</summary>
+        public DataColumnInfoCollection Columns
+        {
+            get
+            {
+                var c = new DataColumnInfoCollection();
+                if (view.GridControl?.DataSource != null)
+                    foreach (PropertyDescriptor p in ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(view.GridControl.DataSource, view.GridControl.DataMember)))
+                        c.Add(new DevExpress.Data.DataColumnInfo(p));
+                return c;
+            }
+        }
         public int ListSourceRowCount => view.List?.Count ?? 0;
         public object GetRow(int rowHandle) => view.GetRow(rowHandle);
     }
 
+    public class DataColumnInfoCollection : List<DevExpress.Data.DataColumnInfo>
+    {
+        public DevExpress.Data.DataColumnInfo this[string name] => this.FirstOrDefault(c => c.Name == name);
+    }
     public class ColumnViewOptionsBehavior
     {
         public bool Editable { get; set; } = true;

@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.Drawing;
+using DevExpress.Utils;
 using DevExpress.Drawing.Printing;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
@@ -21,8 +22,6 @@ namespace DevExpress.XtraReports.UI
     public enum XRColumnSortOrder { None, Ascending, Descending }
     public enum ImageSizeMode { Normal, StretchImage, ZoomImage, AutoSize, CenterImage, Squeeze, Cover, Tile }
     public enum PageInfo { None, Number, NumberOfTotal, RomNumber, RomLowNumber, DateTime, UserName, Total }
-
-    public struct PointFloat { public PointFloat(float x, float y) { X = x; Y = y; } public float X { get; set; } public float Y { get; set; } }
 
     public class StylePriority
     {

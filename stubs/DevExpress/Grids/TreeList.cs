@@ -36,7 +36,7 @@ namespace DevExpress.XtraTreeList
 
     /// <summary>Nodes with values per column, children, check state and focus; bound mode builds them from
     /// DataSource rows through KeyFieldName and ParentFieldName.</summary>
-    public class TreeList : TreeView, ISupportInitialize
+    public class TreeList : TreeView, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
     {
         int updateLock;
         object dataSource;
