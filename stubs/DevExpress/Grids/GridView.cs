@@ -27,6 +27,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public GridView() { }
         public GridView(GridControl grid) { GridControl = grid; }
+        public new GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
@@ -140,6 +141,15 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
     public class IndicatorObjectInfoArgs { public string DisplayText { get; set; } public int ImageIndex { get; set; } = -1; }
     public class RowIndicatorCustomDrawEventArgs : EventArgs { public IndicatorObjectInfoArgs Info { get; } = new IndicatorObjectInfoArgs(); public int RowHandle { get; set; } public bool Handled { get; set; } public Graphics Graphics { get; set; } public Rectangle Bounds { get; set; } }
+    public class GridViewAppearances
+    {
+        public DevExpress.Utils.AppearanceObject GroupRow { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Row { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject FocusedRow { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject SelectedRow { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject HeaderPanel { get; } = new DevExpress.Utils.AppearanceObject();
+        public DevExpress.Utils.AppearanceObject Empty { get; } = new DevExpress.Utils.AppearanceObject();
+    }
     public class GridCell { public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; } public int RowHandle { get; } public GridColumn Column { get; } }
 
     public class GridOptionsView

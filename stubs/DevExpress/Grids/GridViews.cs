@@ -62,7 +62,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int DetailHeight { get; set; }
         public int LevelIndent { get; set; }
         public int PreviewIndent { get; set; }
-        public BorderStyle BorderStyle { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get => GridControl?.BorderStyle ?? default; set { if (GridControl != null) GridControl.BorderStyle = value; } }
         public object GetViewInfo() => null;
         public event EventHandler Click;
         public event EventHandler DoubleClick;
