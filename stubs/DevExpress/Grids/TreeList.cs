@@ -200,6 +200,9 @@ namespace DevExpress.XtraTreeList
         List<TreeListNode> VisibleNodes() { var l = new List<TreeListNode>(); void Walk(TreeListNodes ns) { foreach (TreeListNode n in ns) { if (!n.Visible) continue; l.Add(n); if (n.Expanded) Walk(n.Nodes); } } Walk(Nodes); return l; }
         public TreeListNode GetNodeByVisibleIndex(int index) { var l = VisibleNodes(); return index >= 0 && index < l.Count ? l[index] : null; }
         public int GetVisibleIndexByNode(TreeListNode node) => VisibleNodes().IndexOf(node);
+        public List<TreeListNode> GetNodeList() { var l = new List<TreeListNode>(); NodesIterator.DoOperation(n => l.Add(n)); return l; }
+        public event EventHandler Load;
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Load?.Invoke(this, EventArgs.Empty); }
         public List<TreeListNode> GetAllCheckedNodes() { var l = new List<TreeListNode>(); NodesIterator.DoOperation(n => { if (n.Checked) l.Add(n); }); return l; }
         public void CheckAll() => NodesIterator.DoOperation(n => n.Checked = true);
         public void UncheckAll() => NodesIterator.DoOperation(n => n.Checked = false);

@@ -226,7 +226,7 @@ namespace DevExpress.XtraVerticalGrid
         readonly BaseRow owner;
         public VGridRows(VGridControlBase grid) : this(grid, null) { }
         internal VGridRows(VGridControlBase grid, BaseRow owner) { this.grid = grid; this.owner = owner; }
-        public VGridControlBase Grid => grid ?? owner?.Grid;
+        public VGridControlBase Grid => grid ?? owner?.Grid ?? (this as PGridVirtualRows)?.ownerRow?.Grid;
         public BaseRow this[int index] => (BaseRow)List[index];
         public BaseRow this[string name] => this.FirstOrDefault(r => r.Name == name);
         public int VisibleRowsCount => this.Count(r => r.Visible);
