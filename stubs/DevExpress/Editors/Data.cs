@@ -30,6 +30,7 @@ namespace DevExpress.Data
         public object Row { get; }
     }
     public delegate void RowDeletedEventHandler(object sender, RowDeletedEventArgs e);
+    public delegate void RowDeletingEventHandler(object sender, RowDeletingEventArgs e);
     public class RowDeletingEventArgs : CancelEventArgs
     {
         public RowDeletingEventArgs(int rowHandle, object row) { RowHandle = rowHandle; Row = row; }

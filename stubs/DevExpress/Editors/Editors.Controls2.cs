@@ -21,6 +21,7 @@ namespace DevExpress.XtraEditors
     public enum DropDownArrowStyle { Default, Show, SplitButton, Hide }
     public enum FindPanelBehavior { Default, Filter, Search }
     public enum TileItemContentAlignment { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight, Manual }
+    public enum TileItemBorderVisibility { Auto, Always, Never }
     public enum TileItemImageScaleMode { Default, NoScale, Stretch, ZoomInside, ZoomOutside, Squeeze }
     public enum LineLocation { Default, Top, Bottom, Left, Right, Center }
     public enum LineOrientation { Default, Horizontal, Vertical }

@@ -328,6 +328,15 @@ namespace DevExpress.Drawing
 namespace DevExpress.Drawing.Printing
 {
     public enum DXPaperKind { Custom = 0, Letter = 1, Legal = 5, A3 = 8, A4 = 9, A5 = 11 }
+    public class DXMargins
+    {
+        public DXMargins() { }
+        public DXMargins(float left, float right, float top, float bottom) { Left = left; Right = right; Top = top; Bottom = bottom; }
+        public float Left { get; set; }
+        public float Right { get; set; }
+        public float Top { get; set; }
+        public float Bottom { get; set; }
+    }
 }
 
 namespace DevExpress.Portable
