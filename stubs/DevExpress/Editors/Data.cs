@@ -29,6 +29,12 @@ namespace DevExpress.Data
         public int RowHandle { get; }
         public object Row { get; }
     }
+    /// <summary>Names a data source and its fields for display (field lists of reports).</summary>
+    public interface IDisplayNameProvider
+    {
+        string GetDataSourceDisplayName();
+        string GetFieldDisplayName(string[] fieldAccessors);
+    }
     public delegate void RowDeletedEventHandler(object sender, RowDeletedEventArgs e);
     public delegate void RowDeletingEventHandler(object sender, RowDeletingEventArgs e);
     public class RowDeletingEventArgs : CancelEventArgs
