@@ -31,6 +31,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         IntercomController = IntercomSystem,
         IntercomGateway = IntercomSystem,
         NVR = Recorder,
+        Server = Recorder,
         CctvCamera = Camera,
         CCTVCamera = Camera,
         EXTERNAL_ENCODER = ExternalEncoder,
