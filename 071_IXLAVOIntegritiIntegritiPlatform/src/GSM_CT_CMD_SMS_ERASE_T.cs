@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using IXLAVO.Integriti.Attributes;
 
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {

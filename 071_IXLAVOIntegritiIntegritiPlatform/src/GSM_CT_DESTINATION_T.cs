@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using IXLAVO.Integriti.Attributes;
 
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using IXLAVO.Integriti.Attributes;
 
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {

@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.InteropServices;
+using IXLAVO.Integriti.Attributes;
 
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
