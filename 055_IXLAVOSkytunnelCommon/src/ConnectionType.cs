@@ -5,7 +5,7 @@ namespace IXLAVO.Skytunnel.Common
     /// <summary>
     /// The Description text is what the type converter shows, not the member name.
     /// </summary>
-    [TypeConverter(typeof(EnumWithDescriptionTypeConverter))]
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
     public enum ENetworkProviders
     {
         [Description("Unknown")]
@@ -23,7 +23,7 @@ namespace IXLAVO.Skytunnel.Common
 	}
 
 
-    [TypeConverter(typeof(EnumWithDescriptionTypeConverter))]
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
     public enum EStuConnectionOptions
     {
         [Description("None")]

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net.Sockets;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using MatrixCommonCodebase;
 
 namespace IXLAVO.Skytunnel.Common
 {

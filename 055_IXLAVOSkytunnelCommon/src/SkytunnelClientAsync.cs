@@ -183,7 +183,7 @@ namespace IXLAVO.Skytunnel.Common
         {
             SKY_CONTROL_HEARTBEAT_T msg_hb = new SKY_CONTROL_HEARTBEAT_T();
             msg_hb.m_type = SKY_CONTROL_TYPE_T.SKY_CONTROL_HEARTBEAT;
-            Send( new SkytunnelPacket( SKY_PACKET_PAYLOAD_T.SKY_CONTROL, SerialiseHelpers.StructToBytes( msg_hb ), true ) );
+            Send( new SkytunnelPacket( SKY_PACKET_PAYLOAD_T.SKY_CONTROL, IXLAVO.Util.StructConverter.ToBytes( msg_hb ), true ) );
         }
 
         public bool IsConnected { get; private set; }

@@ -7,7 +7,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
     /// The ushort values are grouped by number series, so new features should take a number within
     /// their series.
     /// </summary>
-    [TypeConverter(typeof(IXLAVO.Util.StringEnumConverter))]
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
     public enum FeatureType:ushort
     {
         /// <summary>

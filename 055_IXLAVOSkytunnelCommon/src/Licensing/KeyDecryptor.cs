@@ -60,7 +60,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
 
                 // RSA output drops leading zeros, so it is left-padded back to 16 bytes before
                 // mapping to T.
-                T result = StructConverter.ByteArrayToStructure<T>(KeyFormatter.PadArrayToLength(rsa.ProcessBlock(lastBlock, 0, lastBlock.Length), 16), 0);
+                T result = StructConverter.FromBytes<T>(KeyFormatter.PadArrayToLength(rsa.ProcessBlock(lastBlock, 0, lastBlock.Length), 16), 0);
                 // A key for a different system decrypts to data that fails IsValid.
                 if (!result.IsValid(systemId))
                 {
@@ -126,7 +126,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
         /// <returns>The encrypted activation request</returns>
         public static byte[] GenerateActivationRequest(MachineFingerprint fp)
         {
-            var fingerprint = StructConverter.StructureToByteArray<MachineFingerprint>(fp);
+            var fingerprint = StructConverter.ToBytes<MachineFingerprint>(fp);
             var paddedBuffer = new byte[16];
             // The fingerprint structure must be at most 16 bytes or the copy throws; the rest
             // stays zero.

@@ -6,7 +6,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
     /// <summary>
     /// Stored as a byte. The display text comes from izStringValue through the converter.
     /// </summary>
-    [TypeConverter(typeof(IXLAVO.Util.StringEnumConverter))]
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
     public enum ProductTypes : byte
     {
         [izStringValue("Professional Edition")]

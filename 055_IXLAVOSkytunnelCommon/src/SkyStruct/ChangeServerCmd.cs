@@ -69,7 +69,7 @@ namespace IXLAVO.Skytunnel.Common.SkyStruct
             };
             // The command travels as the text of a success status response, not as a binary
             // structure.
-            return new SkytunnelPacket(SKY_PACKET_PAYLOAD_T.STATUS_RESPONSE, StructConverter.StructureToByteArray(response), true);
+            return new SkytunnelPacket(SKY_PACKET_PAYLOAD_T.STATUS_RESPONSE, StructConverter.ToBytes(response), true);
         }
 
         public enum AddressTypes
