@@ -298,7 +298,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 		/// <param name="txCrypto"></param>
 		/// <param name="maximumSegmentSize"></param>
 		/// <returns>returns number of bytes written</returns>
-		public int SendToSocket(Socket s, ISkytunnelCryptoProvider txCrypto, int maximumSegmentSize = 0)
+		public int SendToSocket(Socket s, ISkytunnelCryptoProvider txCrypto = null, int maximumSegmentSize = 0)
 		{
 			var hBytes = Header.ToByteArray();
 			byte[] dataWriteBuffer;

@@ -72,7 +72,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
             {
                 // Every failure, including short input, is reported as the same
                 // InvalidLicenseException.
-                throw new InvalidLicenseException(Translator.Translate("Invalid License Key"));
+                throw new InvalidLicenseException(TS.Translate("Invalid License Key"));
             }
         }
 
@@ -116,7 +116,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
             }
             catch (Exception)
             {
-                throw new InvalidLicenseException(Translator.Translate("Invalid Product Key"));
+                throw new InvalidLicenseException(TS.Translate("Invalid Product Key"));
             }
         }
 

@@ -23,7 +23,7 @@ namespace IXLAVO.Skytunnel.Common.Licensing
                     //look for panel key
                     if (key.All(c => HexConverter.IsHexChar(c)))
                     {
-                        byte[] data = HexConverter.FromHexString(key);
+                        byte[] data = HexConverter.FromHex(key);
                         if (data[16] == Crc8.ComputeChecksum(data.Take(16).ToArray()))
                         {
                             return LicenseKeyFormatType.PanelKey;
@@ -58,12 +58,12 @@ namespace IXLAVO.Skytunnel.Common.Licensing
             {
                 case LicenseKeyFormatType.PanelKey:
                     // The trailing checksum byte is dropped.
-                    return HexConverter.FromHexString(StripInvalid(key)).Take(16).ToArray();
+                    return HexConverter.FromHex(StripInvalid(key)).Take(16).ToArray();
                 case LicenseKeyFormatType.SoftwareKey:
                     // Decoding drops leading zeros, so the result is left-padded to 16 bytes.
                     return PadArrayToLength(Base35.Decode(key), 16);
                 default:
-                    throw new InvalidLicenseException(Translator.Translate("Invalid License Key Format. Check that you have entered the license key correctly"));
+                    throw new InvalidLicenseException(TS.Translate("Invalid License Key Format. Check that you have entered the license key correctly"));
             }
         }
 
@@ -102,9 +102,9 @@ namespace IXLAVO.Skytunnel.Common.Licensing
         public static string FormatPanelKeyData(byte[] data)
         {
             StringBuilder sb = new StringBuilder();
-            string postData = HexConverter.ToHexString(data);
+            string postData = HexConverter.ToHex(data);
             // Data hex plus its CRC-8, grouped in fours, e.g. 17 bytes make 34 chars in 9 groups.
-            postData += HexConverter.ToHexString(new byte[] { Crc8.ComputeChecksum(data) });
+            postData += HexConverter.ToHex(new byte[] { Crc8.ComputeChecksum(data) });
             for (int i = 0; i < postData.Length; ++i)
             {
                 if (i != 0 && (i % 4) == 0)
