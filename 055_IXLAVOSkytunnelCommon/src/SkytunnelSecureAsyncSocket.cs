@@ -27,9 +27,13 @@ namespace IXLAVO.Skytunnel.Common
 
         public int ProtocolVersion;
 
+        // A packet's size is a ushort; a received one is read with 16 spare bytes after it.
+        private const int BufferSize = ushort.MaxValue + 1 + 16;
+
         protected SkytunnelSecureAsyncSocket()
         {
-            m_receiveArgs.SetBuffer(new byte[2048], 0, 2048);
+            m_sendArgs.SetBuffer(new byte[BufferSize], 0, BufferSize);
+            m_receiveArgs.SetBuffer(new byte[BufferSize], 0, BufferSize);
         }
 
         public EndPoint RemoteEndPoint { get; set; }
