@@ -2,7 +2,7 @@ using System;
 
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
-    // Option bytes of reader and report records. No caller names a bit, so none is listed here.
+    // Option bytes of reader, report and GSM records. No caller names a bit, so none is listed here.
 
     [Flags]
     public enum CMF_FLAGS_T : byte { }
@@ -12,6 +12,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     [Flags]
     public enum REPORT_BUFFERING_FLAGS_T : byte { }
+
+    /// <summary>
+    /// Bit view of GSM_CT_DESTINATION_T (one byte).
+    /// </summary>
+    [Flags]
+    public enum GSM_CT_DESTINATION_BITS_T : byte { }
+
+    /// <summary>
+    /// Second byte of the two-byte GSM_CT_MODIFY_PATH_T.
+    /// </summary>
+    [Flags]
+    public enum GSM_CT_MODIFY_FLAGS_T : byte { }
 
     /// <summary>
     /// A reader display preset. No caller names a value.
