@@ -226,8 +226,8 @@ namespace Singletons
                     // The update is fetched from the endpoint this connection actually reached,
                     // which may be one of several candidates resolved from the host string.
                     AutoUpdater.StartUpdate(newVersion,
-                        ((IPEndPoint)rpcConnection.RemoteSourceIPEndPoint).Address.ToString(),
-                        ((IPEndPoint)rpcConnection.RemoteSourceIPEndPoint).Port);
+                        ((IPEndPoint)rpcConnection.RemoteEndPoint).Address.ToString(),
+                        ((IPEndPoint)rpcConnection.RemoteEndPoint).Port);
                 }
             }
 
@@ -382,7 +382,7 @@ namespace Singletons
 
                 using (var tempConnection = RemoteApplication.ConnectTo())
                 {
-                    tempConnection.ConnectToServer(ipCandidates, timeout);
+                    tempConnection.Connect(ipCandidates, timeout);
                     cancellationToken.ThrowIfCancellationRequested();
                     return tempConnection.GetDefaultHandler<ILogin>().GetServerInformation();
                 }
@@ -482,7 +482,7 @@ namespace Singletons
                     try
                     {
                         ReportProgress(2, stepCount, string.Format(ResourceStrings.ReadString(21322), RemoteHost, Port));
-                        rpcConnection.ConnectToServer(addresses, Port);
+                        rpcConnection.Connect(addresses, Port);
                         Cancel();
                         ReportProgress(3, stepCount, ResourceStrings.ReadString(21369).Localize());
                         var updateData = GetAvailableUpdate(rpcConnection);
@@ -540,7 +540,7 @@ namespace Singletons
                         // the outcome, so this connection is closed silently without reporting.
                         if (!_parent.TryConnect(rpcConnection, _settings))
                         {
-                            rpcConnection.Disconnect();
+                            rpcConnection.Close();
                             return;
                         }
 
@@ -596,7 +596,7 @@ namespace Singletons
                     // as the state of the abort report.
                     if (!(ex is NotActivatedException) && rpcConnection != null)
                     {
-                        rpcConnection.Disconnect();
+                        rpcConnection.Close();
                     }
 
                     Logger.Write(LogLevel.Fatal, ex, ResourceStrings.ReadString(22216));
@@ -607,7 +607,7 @@ namespace Singletons
                     // where the exception was the cancel itself.
                     if (_isCanceled && rpcConnection != null)
                     {
-                        rpcConnection.Disconnect();
+                        rpcConnection.Close();
                     }
                 }
             }
@@ -726,10 +726,10 @@ namespace Singletons
                         Cancel();
                         var addresses = _parent.ParseCandidatesFromServerFile(RemoteHost);
                         Cancel();
-                        connection.ConnectToServer(addresses, Port);
+                        connection.Connect(addresses, Port);
                         Cancel();
                         connection.GetDefaultHandler<ILogin>().GetServerInformation();
-                        connection.Disconnect();
+                        connection.Close();
                         break;
                     }
                     catch (DatabaseUnavailableException ex)
@@ -740,7 +740,7 @@ namespace Singletons
                     {
                     }
 
-                    connection.Disconnect();
+                    connection.Close();
                     for (int i = 0; i < 5; i++)
                     {
                         Thread.Sleep(1000);

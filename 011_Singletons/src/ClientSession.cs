@@ -342,7 +342,7 @@ namespace Singletons
         {
             if (CurrentConnection != null)
             {
-                CurrentConnection.Disconnect();
+                CurrentConnection.Close();
             }
         }
 
