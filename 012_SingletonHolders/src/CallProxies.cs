@@ -8,6 +8,7 @@ using System.Resources;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 
@@ -45,6 +46,10 @@ namespace SingletonHolders
     internal static class InstanceHolder088 { internal static bool Invoke(Type enumType, object value) => Enum.IsDefined(enumType, value); }
     internal static class InstanceHolder36 { internal static int Invoke(Type t) => Marshal.SizeOf(t); }
     internal static class SelfHolder140 { internal static int Call(IEnumerable<int> values) => values.Count(); }
+
+    // Entity references.
+    internal static class SelfHolder138 { internal static ENTITY_ENUM_T Invoke(ref ENTITY_T entity) => entity.TYPE; }
+    internal static class EventCounter { internal static void Invoke<T>(ref ENTITY_T entity, T typedEntity) where T : struct => entity.Set(typedEntity); }
 
     // Exceptions.
     internal static class InstanceHolder12 { internal static Exception Invoke() => new ArgumentException(); }
