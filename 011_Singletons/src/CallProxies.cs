@@ -56,7 +56,7 @@ namespace Singletons
     internal static class ProgressMarker042 { internal static void InvokeOn(MemoryStream s, int capacity) => s.Capacity = capacity; }
     internal static class Holder0752 { internal static void InvokeOn(Stream s, byte[] buffer, int offset, int count) => s.Write(buffer, offset, count); }
     internal static class Holder031 { internal static byte[] InvokeOn(MemoryStream s) => s.ToArray(); }
-    internal static class Holder1152 { internal static Stream Invoke(Stream s, CompressionMode mode) => new DeflateStream(s, mode); }
+    internal static class Holder1152 { internal static DeflateStream Invoke(Stream s, CompressionMode mode) => new DeflateStream(s, mode); }
 
     // DES.
     internal static class InstanceHolder082 { internal static DESCryptoServiceProvider Invoke() => new DESCryptoServiceProvider(); }

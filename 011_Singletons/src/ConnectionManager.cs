@@ -74,7 +74,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    LogManager.Instance.Write(LogLevel.Warning, ex, ResourceStrings.ReadString(20703), this.ProviderId);
+                    Log.WriteException(LogLevel.Warning, ex, ResourceStrings.ReadString(20703), this.ProviderId);
                     // Any other failure is not retried and falls through to the error display.
                     break;
                 }
