@@ -56,6 +56,20 @@ namespace Singletons
             private set { _ServiceName = value; }
         }
 
+        /// <summary>
+        /// The service's display name as the host reports it.
+        /// </summary>
+        public string DisplayName
+        {
+            get
+            {
+                using (ServiceController ServiceController = new ServiceController(ServiceName, HostName))
+                {
+                    return ServiceController.DisplayName;
+                }
+            }
+        }
+
 
         /// <summary>
         /// Every read queries the target host again, so two reads can differ. Cache the value if

@@ -3,6 +3,7 @@ using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
+using Properties = IXLAVO.Integriti.Client.Properties;
 
 namespace Singletons
 {
