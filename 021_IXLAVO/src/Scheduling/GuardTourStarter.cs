@@ -83,7 +83,7 @@ namespace Scheduling
                 return;
             }
 
-            Logger.Log(LogLevel.Debug, "in scheduled actions call");
+            Log.Write(LogLevel.Debug, "in scheduled actions call");
 
             // The caller does not wait for this task, and an exception inside it does not reach
             // the caller.

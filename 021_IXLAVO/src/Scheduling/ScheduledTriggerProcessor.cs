@@ -122,7 +122,7 @@ namespace Scheduling
             }
             catch (Exception ex)
             {
-                global::IXLAVO.Logging.Logger.Log(global::IXLAVO.Logging.LogLevel.Important, ex, StringResourceReader.ReadString(894));
+                global::IXLAVO.Logging.Log.WriteException(global::IXLAVO.Logging.LogLevel.Important, ex, StringResourceReader.ReadString(894));
             }
         }
         

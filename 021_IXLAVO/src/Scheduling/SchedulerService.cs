@@ -123,7 +123,7 @@ namespace Scheduling
             }
             catch (Exception ex)
             {
-                global::IXLAVO.Logging.Logger.Log(global::IXLAVO.Logging.LogLevel.Important, ex, StringResourceReader.ReadString(816));
+                global::IXLAVO.Logging.Log.WriteException(global::IXLAVO.Logging.LogLevel.Important, ex, StringResourceReader.ReadString(816));
             }
         }
     }

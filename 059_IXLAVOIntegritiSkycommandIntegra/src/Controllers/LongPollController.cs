@@ -17,7 +17,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.LinqProvider;
 using System.Data.SqlTypes;
 using System.Collections.Concurrent;
-using DebuggerDetection;
 
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Controllers;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Web.Http;
-using DebuggerDetection;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils;

@@ -16,9 +16,6 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
 {
     public static partial class DtoEnumExtensions
     {
-        /// <summary>The conversion functions that are known.</summary>
-        private static readonly ReadOnlyDictionary<Type, Func<object, object>> converterByType;
-
         /// <summary>Attempts to convert a DTO enum to store enum.</summary>
         /// <typeparam name="TFROM">The DTO enum type.</typeparam>
         /// <typeparam name="TTO">The store enum type.</typeparam>

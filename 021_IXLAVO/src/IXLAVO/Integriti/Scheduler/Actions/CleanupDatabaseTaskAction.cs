@@ -445,7 +445,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "Review Databases Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "Review Databases Exceptioned");
                 return false;
             }
         }
@@ -504,7 +504,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "Review Database Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "Review Database Exceptioned");
                 return false;
             }
         }
@@ -788,7 +788,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "Audit Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "Audit Exceptioned");
                 return false;
             }
         }
@@ -847,7 +847,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "Alerts Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "Alerts Exceptioned");
                 return false;
             }
 
@@ -904,7 +904,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "Challenge Responses Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "Challenge Responses Exceptioned");
                 return false;
             }
         }
@@ -960,7 +960,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "Communication Messages Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "Communication Messages Exceptioned");
                 return false;
             }
         }
@@ -1017,7 +1017,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception ex)
             {
-                Util.Logger.Log(LogLevel.Error, ex, "System Changes Exceptioned");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, ex, "System Changes Exceptioned");
                 return false;
             }
         }

@@ -103,7 +103,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
         public CustomCodeManager.GetEntryPointResult GetMethod(ICustomEnhancementCodeProvider codeProvider, string methodName)
         {
-            return CustomCodeManager.GetEntryPoint(codeProvider, methodName, false);
+            return CustomCodeManager.GetEntryPoint(new CallPointRequest(codeProvider.ClassName, CustomCodeManager.ConstructSource(codeProvider.Usings, "\r\nnamespace " + codeProvider.CodeNameSpace + "\r\n{\r\n", codeProvider.SrcCode + NameSpaceFooter), codeProvider.ReferencedAssemblies) { ClassName = codeProvider.CodeNameSpace + "." + codeProvider.ClassName, MethodName = methodName });
         }
 
 
@@ -132,7 +132,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // enhancement; otherwise ExecuteAction is tried, then RunScheduledTask.
                     var entryPointResult = GetMethod(codeProvider, methodName: "RunAction");
                     var entryPointResult2 = GetMethod(codeProvider, methodName: "ExecuteAction");
-                    if (entryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.Success && customEnhancement != null)
+                    if (entryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.OK && customEnhancement != null)
                     {
                         object myVariables = codeProvider.GetInstance(codeProvider.ClassName, "m_myVariables");
                         object editor = codeProvider.GetInstance(ClassName, "m_editor");
@@ -146,7 +146,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                             editor
                         });
                     }
-                    else if (entryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.Success)
+                    else if (entryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                     {
                         object obj = codeProvider.GetInstance(ClassName, "m_myVariables");
                         entryPointResult2.Method.Invoke((object)null, new object[3]
@@ -159,7 +159,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     else
                     {
                         CustomCodeManager.GetEntryPointResult entryPointResult3 = GetMethod(codeProvider, methodName: "RunScheduledTask");
-                        if (entryPointResult3.Result != CustomCodeManager.GetEntryPointResult.Results.Success)
+                        if (entryPointResult3.Result != CustomCodeManager.GetEntryPointResult.Results.OK)
                         {
                             // No usable entry point is reported as a failure, not an exception.
                             return false;
@@ -182,7 +182,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
             catch (Exception t)
             {
-                Log(LogLevel.ERROR, t, "Code Exception");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.ERROR, t, "Code Exception");
                 return false;
             }
         }
@@ -227,28 +227,21 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // other result, such as NotCompiled or Exception, stops the search and decides
                     // the text.
                     CustomCodeManager.GetEntryPointResult getEntryPointResult = GetMethod(codeProvider, methodName: "RunAction");
-                    if (getEntryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.NotAccessible)
+                    if (getEntryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.MethodNotFound)
                     {
                         getEntryPointResult = GetMethod(codeProvider, methodName: "ExecuteAction");
                     }
-                    if (getEntryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.NotAccessible)
+                    if (getEntryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.MethodNotFound)
                     {
                         getEntryPointResult = GetMethod(codeProvider, methodName: "RunScheduledTask");
                     }
 
                     switch (getEntryPointResult.Result)
                     {
-                        // The code has not been compiled yet, so the text says it will run rather
-                        // than loading it here.
-                        case CustomCodeManager.GetEntryPointResult.Results.NotCompiled:
-                            if (codeProvider.EncryptionMode == CustomEnhancementLicenseType.Runtime)
-                            {
-                                return m_cachedTostringVal = text + "Will Execute (Requires Runtime) ";
-                            }
-                            return m_cachedTostringVal = text + "Will Execute ";
-                        case CustomCodeManager.GetEntryPointResult.Results.Exception:
+                        case CustomCodeManager.GetEntryPointResult.Results.FailedCompile:
                             return m_cachedTostringVal = string.Format("{0}Error loading code", text);
-                        case CustomCodeManager.GetEntryPointResult.Results.NotAccessible:
+                        case CustomCodeManager.GetEntryPointResult.Results.ClassNotFound:
+                        case CustomCodeManager.GetEntryPointResult.Results.MethodNotFound:
                             return m_cachedTostringVal = string.Format("{0}No entry point found", text);
                         default:
                             {
@@ -257,7 +250,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                                 // back to the plain prefix.
                                 CustomCodeManager.GetEntryPointResult getEntryPointResult2 = GetMethod(codeProvider, methodName: "ToString");
                                 CustomCodeManager.GetEntryPointResult getEntryPointResult3;
-                                if (getEntryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.Success)
+                                if (getEntryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                                 {
                                     object instance = this.GetInstance(ClassName, "m_myVariables");
                                     string text3 = (string)getEntryPointResult2.Method.Invoke(null, new object[1]
@@ -267,7 +260,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                                     return m_cachedTostringVal = (string.IsNullOrEmpty(text3) ? text : text3);
                                 }
                                 getEntryPointResult3 = GetMethod(codeProvider, methodName: "ToString");
-                                if (getEntryPointResult3.Result == CustomCodeManager.GetEntryPointResult.Results.Success)
+                                if (getEntryPointResult3.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                                 {
                                     string text4 = (string)getEntryPointResult3.Method.Invoke(null, null);
                                     return m_cachedTostringVal = (string.IsNullOrEmpty(text4) ? text : text4);

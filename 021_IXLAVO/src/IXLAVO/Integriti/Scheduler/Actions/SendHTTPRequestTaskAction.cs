@@ -259,13 +259,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 bool request = this.m_requestManager.SendGeneralRequest<string>(fullUrl, requestConfigurationValues, out var body, out var header, formBy: Body);
 
                 // The response header and body are written to the log at Debug level only.
-                Log(LogLevel.Debug, $"{nameof(SendHTTPRequestTaskAction)}.{nameof(this.Execute)} request made to {this.ToString()}. Response Header: {header}. Response Body: {body}");
+                global::IXLAVO.Logging.Log.Write(LogLevel.Debug, $"{nameof(SendHTTPRequestTaskAction)}.{nameof(this.Execute)} request made to {this.ToString()}. Response Header: {header}. Response Body: {body}");
                 this.m_requestManager.Dispose();
                 return request;
             }
             catch (Exception e)
             {
-                Log(LogLevel.Error, e, $"{nameof(SendHTTPRequestTaskAction)}.{nameof(this.Execute)}");
+                global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, e, $"{nameof(SendHTTPRequestTaskAction)}.{nameof(this.Execute)}");
                 return false;
             }
         }      
