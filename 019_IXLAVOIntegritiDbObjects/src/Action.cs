@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;

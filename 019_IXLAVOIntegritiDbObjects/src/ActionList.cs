@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using IXLAVO.Util;
-using IXLAVO.ORM.Adapter;
-using IXLAVO.ORM.Dynamic;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Factory;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.Dynamic;
-using IXLAVO.Integriti.DbObjects.Factory;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -2,7 +2,6 @@ namespace IXLAVO.Integriti.DbObjects
 {
     using IXLAVO.ORM;
     using IXLAVO.ORM.Mapping;
-    using Attribute = IXLAVO.ORM.Mapping.Attribute;
     using System;
     using System.Threading.Tasks;
     using IXLAVO.Util;

@@ -1,14 +1,9 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.Compiler.Shared;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Configuration;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Transactions;
-using IXLAVO.ORM.Tracking;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.CommsTasks;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -4,7 +4,6 @@ namespace IXLAVO.Integriti.DbObjects
 	using IXLAVO.Util.Translation;
 	using IXLAVO.ORM;
 	using IXLAVO.ORM.Mapping;
-	using IXLAVO.Integriti.Schema;
 	using System.ComponentModel.DataAnnotations;
 
 	public partial class AlarmReportingCTProgramming : IXLAVO.Integriti.DbObjects.CommsTaskProgramming, IDynamicPropertyVisibility

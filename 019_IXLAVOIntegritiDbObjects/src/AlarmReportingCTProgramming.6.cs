@@ -3,7 +3,6 @@ namespace IXLAVO.Integriti.DbObjects
     using System;
     using System.ComponentModel.DataAnnotations;
     using IXLAVO.ORM;
-    using IXLAVO.ORM.Callbacks;
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util.Translation;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.ORM.DbObjectBuilding;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Aspects;
-using IXLAVO.Util.BindingAttributes;
 using PostSharp.Aspects;
 using System;
 

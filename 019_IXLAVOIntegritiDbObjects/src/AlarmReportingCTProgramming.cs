@@ -1,12 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.ExtendedTypes;
-using IXLAVO.Integriti.DbObjects.Options;
-using IXLAVO.Util.Enums;
-using IXLAVO.Util.Common;
 using IXLAVO.Util;
-using IXLAVO.Util.Data.Types;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
 

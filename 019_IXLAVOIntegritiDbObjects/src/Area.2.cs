@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
-using IXLAVO.ORM.Collections;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 

@@ -5,10 +5,8 @@ using System.Diagnostics;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.XmlParser.Serialization;
 
 using Newtonsoft.Json;
-using IXLAVO.Util.TypeExtensions;
 
 using Debug = System.Diagnostics.Debug;
 using XmlIgnoreAttribute = System.Xml.Serialization.XmlIgnoreAttribute;
@@ -18,7 +16,6 @@ using ValidatableObject = System.ComponentModel.DataAnnotations.IValidatableObje
 using PostSharp;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Async;
 
 namespace IXLAVO.Integriti.DbObjects
 {

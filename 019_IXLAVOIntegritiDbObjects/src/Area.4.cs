@@ -1,5 +1,3 @@
-using IXLAVO.Integriti.DbObjects.SystemServices;
-using IXLAVO.Integriti.DbObjects.UserServices;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

@@ -1,13 +1,10 @@
 #region
 
 using System.ComponentModel;
-using IXLAVO.Integriti.DbObjects.metaobjects;
-using IXLAVO.Integriti.DbObjects.metaobjects.relational;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.ORM;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
-using IXLAVO.Integriti.DBUpgrader;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Mapping;
 

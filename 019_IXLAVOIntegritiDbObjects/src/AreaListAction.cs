@@ -1,4 +1,3 @@
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System;

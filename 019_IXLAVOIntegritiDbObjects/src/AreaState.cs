@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.DB;
 using IXLAVO.ORM;
-using IXLAVO.Util.Exceptions;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
-using IXLAVO.Util.XML;
 using System.ComponentModel;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -13,7 +13,6 @@ namespace IXLAVO.Integriti.DbObjects
     using IXLAVO.ORM.Engine;
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util;
-    using IXLAVO.Util.Events;
     using IXLAVO.Util.Translation;
 
     [EntityDisplayName("Audit Record", "Audit Records")]

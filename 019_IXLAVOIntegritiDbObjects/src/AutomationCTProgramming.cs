@@ -1,4 +1,3 @@
-using CommsTask;
 using IXLAVO.ORM.Mapping;
 using System;
 using System.ComponentModel.DataAnnotations;

@@ -2,7 +2,6 @@ using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Integrations;
 using IXLAVO.Util.Translation;
 using System;
 

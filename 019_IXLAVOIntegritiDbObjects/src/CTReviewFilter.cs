@@ -5,12 +5,8 @@ namespace IXLAVO.Integriti.DbObjects
 	using IXLAVO.ORM;
 	using IXLAVO.ORM.Mapping;
 	using IXLAVO.ORM.Entity;
-	using IXLAVO.ORM.Request;
 	using IXLAVO.ORM.Entity.Changes;
 	using IXLAVO.Util;
-	using IXLAVO.Util.Assemblies;
-	using IXLAVO.Util.Diagnostic;
-	using IXLAVO.Util.DataConversion;
 	using IXLAVO.Util.Extensions;
 	using IXLAVO.Util.Translation;
 	using IXLAVO.Integriti.DbObjects;

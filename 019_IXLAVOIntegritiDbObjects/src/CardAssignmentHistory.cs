@@ -2,20 +2,13 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.ORM.Util.NaturalPersistence;
 using System.ComponentModel;
-using IXLAVO.ORM.Util.Extensions;
-using IXLAVO.ORM.DataTypes;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Configuration;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM.Mapping;
 namespace IXLAVO.Integriti.DbObjects
 {
     using IXLAVO.ORM;
-    using IXLAVO.ORM.Configuration.Notification;
     using IXLAVO.Util.Translation;
-    using IXLAVO.Util.Validation;
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util.Serialization;
     using System;

@@ -1,6 +1,5 @@
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.OAuth;
 using Newtonsoft.Json;
 using PostSharp.Aspects;
 using System;

@@ -1,5 +1,4 @@
 using System;
-using IXLAVO.Integriti.Helpers;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

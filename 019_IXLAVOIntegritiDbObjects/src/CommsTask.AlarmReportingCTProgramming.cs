@@ -3,7 +3,6 @@ namespace IXLAVO.Integriti.DbObjects {
     using System;
     using IXLAVO.Util.Translation;
     using IXLAVO.ORM.Entity.Changes;
-    using IXLAVO.CompilerServices;
     [Serializable]
     [TypeId(CommsTask.CommsTaskType.AlarmReporting)]
     [Table]

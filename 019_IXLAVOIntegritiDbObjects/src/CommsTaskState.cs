@@ -1,6 +1,5 @@
 using System;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.ORM.Core;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

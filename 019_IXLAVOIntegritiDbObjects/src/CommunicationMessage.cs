@@ -1,7 +1,6 @@
 using System;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.OAuth.Transfers;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using Integriti.Aspects;

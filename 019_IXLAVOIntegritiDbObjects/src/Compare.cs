@@ -4,7 +4,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Query;
-using IXLAVO.ORM.SQLite;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

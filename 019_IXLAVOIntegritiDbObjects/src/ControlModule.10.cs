@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.CompilerServices;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.DbObjects.Doors;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Interfaces;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

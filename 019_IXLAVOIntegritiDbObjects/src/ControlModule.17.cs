@@ -4,7 +4,6 @@ using IXLAVO.Util.Translation;
 using IXLAVO.Util.Extensions;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Integriti.DbObjects.Doors;
-using IXLAVO.Integriti.DbObjects.Sites;
 
 using Newtonsoft.Json;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.CompilerServices;
 
 using IXLAVO.Util.Translation;
 namespace IXLAVO.Integriti.DbObjects

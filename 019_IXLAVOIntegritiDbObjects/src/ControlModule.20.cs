@@ -1,10 +1,7 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Base.Attributes;
 using IXLAVO.Util.Translation;
 using PostSharp.Patterns.Diagnostics;
-using IXLAVO.CompilerServices.Utility;
-using IXLAVO.Util.Logging.Trace;
 
 
 namespace IXLAVO.Integriti.DbObjects

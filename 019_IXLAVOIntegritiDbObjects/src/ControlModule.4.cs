@@ -1,7 +1,6 @@
 using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.Auth;
 using System.Xml.XPath;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;

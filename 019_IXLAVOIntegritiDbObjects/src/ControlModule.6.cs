@@ -2,7 +2,6 @@ using PostSharp.Aspects;
 using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.CompilerServices;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -1,7 +1,5 @@
 using IXLAVO.Integriti.DbObjects.Doors;
-using IXLAVO.ORM.Caching;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.RowValues;
 using IXLAVO.Util.Translation;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Threading;

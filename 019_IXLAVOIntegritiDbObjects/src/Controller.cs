@@ -13,7 +13,6 @@ using System.Linq;
 using System.Xml.Serialization;
 
 // ReSharper disable once RedundantUsingDirective
-using IXLAVO.CompilerServices;
 
 #endregion using
 

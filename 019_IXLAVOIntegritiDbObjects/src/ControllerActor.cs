@@ -6,7 +6,6 @@ namespace IXLAVO.Integriti.DbObjects
    using System;
 using IXLAVO.Util;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.DbObjects.Util;
 
    /// <summary>
    /// Controller kind of actor; it adds no members and is identified by its TypeId.

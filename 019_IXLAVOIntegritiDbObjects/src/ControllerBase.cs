@@ -4,12 +4,10 @@ using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Entity.Collections;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using System.Linq;
-using IXLAVO.Integriti.LicenceFeatures.Compiler;
 using IXLAVO.Integriti.DbObjects.Controllers;
 
 namespace IXLAVO.Integriti.DbObjects

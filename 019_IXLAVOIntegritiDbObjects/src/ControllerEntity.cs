@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using IXLAVO.Integriti.Criteria;
 using IXLAVO.ORM.Mapping;
 using Integriti.Aspects;
 

@@ -2,8 +2,6 @@ namespace IXLAVO.Integriti.DbObjects;
 
 using System;
 using System.Linq;
-using IXLAVO.CompilerServices;
-using IXLAVO.ORM.Migration;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM;
 using IXLAVO.Util;

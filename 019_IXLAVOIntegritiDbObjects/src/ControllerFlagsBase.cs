@@ -2,7 +2,6 @@ namespace IXLAVO.Integriti.DbObjects
 {
 	using IXLAVO.ORM;
 	using IXLAVO.ORM.Mapping;
-	using IXLAVO.CompilerServices;
 	using System.ComponentModel;
 
 	/// <summary />

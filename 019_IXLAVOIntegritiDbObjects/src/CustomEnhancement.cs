@@ -3,7 +3,6 @@ using System.ComponentModel;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Serialization;
-using SS = IXLAVO.Util.StringSerialization;
 using IRTranslate = IXLAVO.Util.Translation.IRDisplayNameAttribute;
 using IRCategory = IXLAVO.Util.Translation.IRCategoryAttribute;
 

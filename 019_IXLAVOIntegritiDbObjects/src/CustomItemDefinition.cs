@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity;
-using IXLAVO.Integriti.Logic;
-using IXLAVO.Integriti.Logic.EntityChanges;
 using Newtonsoft.Json;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Entity.Changes;

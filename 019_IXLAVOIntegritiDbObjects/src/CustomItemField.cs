@@ -6,9 +6,6 @@ using System.Text;
 using System.Xml;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.CompilerServices;
-using IXLAVO.Integriti.Interactions;
-using IXLAVO.Integriti.Lib;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

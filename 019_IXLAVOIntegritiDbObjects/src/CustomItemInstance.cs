@@ -12,7 +12,6 @@ using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Util;
 using IXLAVO.Util;
-using IXLAVO.Util.Reflection;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.PropertyDescriptors;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Engine;

@@ -1,13 +1,11 @@
 using System.ComponentModel.DataAnnotations;
 using System.Collections.Generic;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Connector;
 using IXLAVO.ORM.Query;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.EntityManagers;
 
 namespace IXLAVO.Integriti.DbObjects
 {

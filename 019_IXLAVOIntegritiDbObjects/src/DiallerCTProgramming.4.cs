@@ -2,12 +2,8 @@ using System.Threading.Tasks;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Patterns.Model;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Reflection;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IXLAVO.Util.Conversions;
-using IXLAVO.OAuth.Data.Exchange;
 using System.ComponentModel.DataAnnotations;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,11 +1,9 @@
 using System.ComponentModel;
 using IXLAVO.Util;
-using IXLAVO.Util.Attributes;
 using IXLAVO.Util.Translation;
 
 using IXLAVO.ORM.Mapping;
 using PostSharp.Patterns.Recording;
-using IXLAVO.Integriti.DbObjects.Serialisation;
 
 namespace IXLAVO.Integriti.DbObjects
 {

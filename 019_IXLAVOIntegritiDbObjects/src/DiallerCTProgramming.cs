@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using IXLAVO.Integriti.Logic;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Schema;
 using IXLAVO.Util.Translation;
 using PostSharp.Aspects;
 

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Web.Permissions;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System;

@@ -5,9 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Serialization;
-using IXLAVO.Integriti.NetLinq;
-using IXLAVO.NetLinq;
-using IXLAVO.NetLinq.ClientObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Entity.Changes;
@@ -15,12 +12,7 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using PostSharp.Aspects;
-using IXLAVO.Integriti.DataTypes.TypeHandling;
 using IXLAVO.Integriti.DbObjects.Alert;
-using IXLAVO.Integriti.DbObjects.AuditLogging;
-using IXLAVO.Integriti.DbObjects.Client;
-using IXLAVO.Integriti.DbObjects.Client.Review;
-using IXLAVO.ObjectModel.IO;
 
 namespace IXLAVO.Integriti.DbObjects
 {

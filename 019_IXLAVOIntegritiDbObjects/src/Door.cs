@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.DbObjects.Doors;
-using IXLAVO.ORM.Dependency;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Query;

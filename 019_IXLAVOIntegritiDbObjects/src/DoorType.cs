@@ -1,6 +1,5 @@
 using System;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.CompilerServices;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;
 

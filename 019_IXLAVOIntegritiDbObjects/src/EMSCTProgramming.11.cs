@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;
-using IXLAVO.Integriti.Mapping;
 using System.ComponentModel;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

@@ -3,12 +3,10 @@ using System.Linq;
 
 
 using IXLAVO.ORM;
-using IXLAVO.ORM.Interface;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util.Serialization;
-using IXLAVO.OAuth;
 using Newtonsoft.Json;
 
 

@@ -4,8 +4,6 @@ using IXLAVO.Util.Translation;
 using IXLAVO.Util;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using CommsTask;
-using IXLAVO.CompilerServices;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -1,11 +1,5 @@
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Integriti.Definitions;
 using static IXLAVO.Integriti.DbObjects.CommsTask;
-using static IXLAVO.Integriti.Definitions.CommsTaskDef;
-using CWLNet;
-using ORM.ServerUpdate;
-using Update;
-using IXLAVO.Integriti.Definitions.Networks;
 using IXLAVO.ORM;
 using System.Xml.Serialization;
 using Newtonsoft.Json;

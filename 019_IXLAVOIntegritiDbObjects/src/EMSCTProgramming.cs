@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.ModTypers;
 using IXLAVO.Util.Translation;
-using IXLAVO.ORM.Connect;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util;
-using IXLAVO.Util.Report.Provider;
 
 namespace IXLAVO.Integriti.DbObjects
 {

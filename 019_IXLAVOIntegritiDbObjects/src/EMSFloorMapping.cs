@@ -1,6 +1,3 @@
-using IXLAVO.Integriti.Object;
-using IXLAVO.Integriti.Schema.TriggerAction;
-using IXLAVO.Integriti.Schema.TriggerSource;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

@@ -5,7 +5,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.ORM;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 

@@ -1,7 +1,6 @@
 using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.OAuth;
 using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.DbObjects

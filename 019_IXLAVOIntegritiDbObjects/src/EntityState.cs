@@ -6,7 +6,6 @@ namespace IXLAVO.Integriti.DbObjects
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util;
     using IXLAVO.Util.Translation;
-    using IXLAVO.CompilerServices;
 
     [Table]
     [TypeConverter(typeof(ExpandableReferenceConverter))]

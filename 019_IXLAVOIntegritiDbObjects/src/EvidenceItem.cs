@@ -2,8 +2,6 @@ using System;
 
 using System.Xml.Serialization;
 
-using IXLAVO.Integriti.DbObjects.Documentation;
-using IXLAVO.Integriti.DbObjects.Portal;
 using IXLAVO.ORM.Mapping;
 
 using IXLAVO.Util.Translation;

@@ -1,11 +1,7 @@
 using System;
-using IXLAVO.Integriti.DbObjects.Dto;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Querying;
 using IXLAVO.Util;
 using IXLAVO.Util.Extensions;
-using IXLAVO.Util.Generics;
-using IXLAVO.Util.Hardware;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

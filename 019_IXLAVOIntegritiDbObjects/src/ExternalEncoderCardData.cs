@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM;
-using IXLAVO.CompilerServices;
-using SS = IXLAVO.Util.StringSerialization;
 
 namespace IXLAVO.Integriti.DbObjects
 {

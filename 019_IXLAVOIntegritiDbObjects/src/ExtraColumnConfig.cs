@@ -6,7 +6,6 @@ using IXLAVO.Integriti;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM;
-using IXLAVO.Model;
 using System.Xml.Serialization;
 
 namespace IXLAVO.Integriti.DbObjects

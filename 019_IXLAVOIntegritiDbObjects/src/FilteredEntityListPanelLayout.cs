@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.OAuth;
 using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,6 +1,5 @@
 using System;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Schema;
 using PostSharp.Patterns.Model;
 using PostSharp.Patterns.Collections;
 using IXLAVO.Util.Translation;

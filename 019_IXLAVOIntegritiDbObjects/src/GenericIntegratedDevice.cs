@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Plugins;
 using IXLAVO.Util.Translation;
 using System;
 

@@ -1,6 +1,4 @@
 using System;
-using IXLAVO.ORM.Clauses;
-using IXLAVO.ORM.Finders;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Query;
 using IXLAVO.Util.Translation;

@@ -1,6 +1,3 @@
-using IXLAVO.CompilerServices;
-using IXLAVO.Integriti.TypeHelper;
-using IXLAVO.Integriti.Validation;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

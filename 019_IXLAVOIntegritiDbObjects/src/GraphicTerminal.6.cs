@@ -3,10 +3,8 @@ using System.ComponentModel;
 using IXLAVO.ORM.Mapping;
 using System.Xml.Serialization;
 using IXLAVO.Integriti.DbObjects.Auxiliary;
-using IXLAVO.Integriti.DbObjects.Animation;
 using IXLAVO.Integriti.DbObjects.Doors;
 using IXLAVO.Util;
-using IXLAVO.Integriti.DbObjects.Readers;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

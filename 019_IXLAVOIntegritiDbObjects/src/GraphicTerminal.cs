@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IXLAVO.CompilerServices;
 using IXLAVO.Integriti.DbObjects.Doors;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity;

@@ -8,7 +8,6 @@ namespace IXLAVO.Integriti.DbObjects
     using System.Threading.Tasks;
     using System.ComponentModel.DataAnnotations;
     using PostSharp.Aspects;
-    using IXLAVO.CompilerServices;
 
     public partial class GsmCTProgramming : CommsTaskProgramming, IDynamicPropertyVisibility
     {

@@ -2,7 +2,6 @@ using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Serialization;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Validation;
 using PostSharp.Aspects;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using IXLAVO.CompilerServices;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;

@@ -4,12 +4,9 @@ using IXLAVO.Util.Translation;
 
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Integriti.Personalities;
 
-using IXLAVO.Integriti.CompilerServices;
 
 using IXLAVO.Util;
-using IXLAVO.Util.XmlPatch;
 
 using PostSharp.Patterns.Diagnostics;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using IXLAVO.Util.Translation;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.CompilerServices;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 

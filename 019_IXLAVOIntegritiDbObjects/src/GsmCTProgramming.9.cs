@@ -1,7 +1,3 @@
-using IXLAVO.DbObjects.ViewModels;
-using IXLAVO.Integriti.DbObjects.Presentation;
-using IXLAVO.Integriti.Services.Localhost.ApplicationObjects.Admin.Schedules;
-using IXLAVO.Integriti.Services.Host.Commands;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System;

@@ -1,8 +1,6 @@
-using IXLAVO.Integriti.DbObjects.Codes;
 using System;
 using System.Linq;
 using IXLAVO.Util.Translation;
-using IXLAVO.CompilerServices.Attributes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
 

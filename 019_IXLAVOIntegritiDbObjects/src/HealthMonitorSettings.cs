@@ -1,16 +1,9 @@
 using System.Collections.Generic;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM;
-using IXLAVO.ORM.DynamicColumns;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Sql;
-using IXLAVO.ORM.Sql.Expressions;
-using IXLAVO.Util.Constraints.Attributes;
-using IXLAVO.Util.Displayable;
-using IXLAVO.Util.Reflection;
-using IXLAVO.Integriti.DbObjects.Security.Permissions;
 
 namespace IXLAVO.Integriti.DbObjects
 {

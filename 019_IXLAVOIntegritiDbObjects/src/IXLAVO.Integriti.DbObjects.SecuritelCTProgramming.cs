@@ -1,6 +1,5 @@
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.EditorCommon.ControlHints;
 namespace IXLAVO.Integriti.DbObjects {
     /// <summary>
     /// Persisted settings for a comms task of type Securitel; the TypeId attribute and the Type

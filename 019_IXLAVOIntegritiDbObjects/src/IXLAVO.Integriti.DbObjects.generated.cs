@@ -2,10 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Security.Principal;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Expressions.Evaluation;
-using IXLAVO.ORM.Expressions;
 using IXLAVO.ORM;
-using IXLAVO.CacheEngine;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
 using System.Net.Sockets;
@@ -13,7 +10,6 @@ using IXLAVO.Util;
 using Type = System.Type;
 using Newtonsoft.Json;
 using System.Reflection;
-using IXLAVO.Integriti.DbObjects.Interfaces;
 
 namespace IXLAVO.Integriti.DbObjects { 
 public partial class NemTekCTProgramming:

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM;
-using IXLAVO.CompilerServices;
 
 namespace IXLAVO.Integriti.DbObjects
 {

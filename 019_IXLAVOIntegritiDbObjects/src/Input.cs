@@ -1,16 +1,12 @@
-using IXLAVO.Integriti.DbObjects.Generated;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.PropertyTypes;
 using IXLAVO.Util;
 using PostSharp.Aspects;
 using PostSharp.Extensibility;
 using System;
 using System.ComponentModel;
-using IXLAVO.Util.Linq;
 using IXLAVO.Util.Translation;
 using System.Diagnostics;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM.Entity.Changes;
 using System.Linq;
 

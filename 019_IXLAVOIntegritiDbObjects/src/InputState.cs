@@ -2,7 +2,6 @@ using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Resource;
 using IXLAVO.ORM.Entity.Changes;
 
 namespace IXLAVO.Integriti.DbObjects

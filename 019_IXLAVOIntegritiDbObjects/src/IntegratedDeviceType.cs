@@ -5,7 +5,6 @@ using IXLAVO.Util.Translation;
 using System.Reflection;
 using System.Drawing.Design;
 using IXLAVO.ORM;
-using IXLAVO.Util.Consts;
 using IXLAVO.Integriti.DbObjects.Schematics;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -5,7 +5,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.Extensions;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjects

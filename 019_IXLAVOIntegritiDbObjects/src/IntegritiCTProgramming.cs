@@ -5,10 +5,8 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IR.DBObjects.Validation;
 using IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
-using IR.OAuth;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -1,11 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Types;
 
 namespace IXLAVO.Integriti.DbObjects
 {

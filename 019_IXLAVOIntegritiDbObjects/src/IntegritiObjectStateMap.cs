@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Provider;
 using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -5,7 +5,6 @@ using IXLAVO.Util.Translation;
 using PostSharp.Patterns.Model;
 using WiegandRecordBinding = IXLAVO.ORM.Entity.Changes.IRAuto<int?>;
 using WiegandRecordType = System.Int32?;
-using IXLAVO.Integriti.APIBases;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -2,8 +2,6 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects.Doors;
-using IXLAVO.ORM.Entity.Filters;
-using IXLAVO.Integriti.DbObjects.Utils;
 
 
 namespace IXLAVO.Integriti.DbObjects

@@ -3,8 +3,6 @@ using System.Linq;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Extensibility;
-using IXLAVO.Util.Linq;
-using IXLAVO.Util.Object.Compare;
 using IXLAVO.Util.Translation;
 using PostSharp.Reflection;
 

@@ -1,17 +1,9 @@
 using System;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Entity.Identity;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Conversion;
-using IXLAVO.Util.Resolution;
 using IXLAVO.Util.Translation;
-using static IXLAVO.Integriti.DbObjects.DatabaseObjectHelpers;
 using IXLAVO.Util;
-using IXLAVO.CompilerServices.Attributes;
-using IXLAVO.Integriti.DbObjects.Access;
-using IXLAVO.Integriti.DbObjects.Application;
-using IXLAVO.OAuth.DeviceFlowAuthentication.ObjectModel;
 
 namespace IXLAVO.Integriti.DbObjects
 {

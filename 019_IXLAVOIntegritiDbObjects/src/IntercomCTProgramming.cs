@@ -1,14 +1,11 @@
 namespace IXLAVO.Integriti.DbObjects
 {
-    using IXLAVO.CompilerServices.Annotations;
     using IXLAVO.ORM;
     using IXLAVO.ORM.Entity;
     using IXLAVO.ORM.Entity.Changes;
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util;
-    using IXLAVO.Util.Annotations;
     using IXLAVO.Util.Translation;
-    using IXLAVO.Util.Xml;
     using PostSharp.Aspects;
     using PostSharp.Aspects.Configuration;
     using PostSharp.Reflection;

@@ -1,5 +1,4 @@
 using System;
-using AutomationPrimitive;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 

@@ -5,13 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Security;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Clauses;
-using IXLAVO.ORM.Containers;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.QueryEngine;
-using IXLAVO.ORM.QueryGenerator;
 using IXLAVO.Util;
-using IXLAVO.Util.Serialisation;
 using IXLAVO.Util.Translation;
 using PostSharp.Patterns.Model;
 

@@ -1,5 +1,3 @@
-using IXLAVO.Integriti.DbObjects.Validation;
-using IXLAVO.Integriti.DbObjects.Validation.ValidationOptions;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

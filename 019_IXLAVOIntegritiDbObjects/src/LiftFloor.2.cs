@@ -1,7 +1,5 @@
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.Integriti.Attributes;
 using IXLAVO.ORM.Entity;
-using Routing = IXLAVO.Integriti.Routing;
 
 namespace IXLAVO.Integriti.DbObjects
 {

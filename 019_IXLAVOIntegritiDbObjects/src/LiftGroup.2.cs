@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.Integriti.Attributes;
 using IXLAVO.ORM.Entity;
-using Routing = IXLAVO.Integriti.Routing;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -1,6 +1,3 @@
-using IXLAVO.Integriti.Object;
-using IXLAVO.Integriti.Schema.AccessControlDevice;
-using IXLAVO.Integriti.Schema.RelayFunnel;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Integriti.DbObjects.Interface;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Dependencies;
 using PostSharp.Extensibility;

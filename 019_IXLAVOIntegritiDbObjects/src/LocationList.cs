@@ -1,6 +1,5 @@
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.UIHelpers;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
-using IXLAVO.Integriti.Filters;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.UIHelpers;
 using System;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -3,9 +3,6 @@ using System.ComponentModel;
 
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Communication;
-using IXLAVO.Util.Properties;
-using IXLAVO.Util.Testing;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,7 +1,6 @@
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.UI;
 using System;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,4 +1,3 @@
-using IXLAVO.Util.DataExchange;
 using IXLAVO.Util.ExpressionParser;
 using IXLAVO.Util;
 using System;

@@ -1,7 +1,6 @@
 namespace IXLAVO.Integriti.DbObjects
 {
     using System.Linq;
-    using IXLAVO.Util.Cards;
     using System.Text;
 
     /// <summary>

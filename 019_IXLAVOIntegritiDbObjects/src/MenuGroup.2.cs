@@ -1,5 +1,3 @@
-using AgingColumn = IXLAVO.ORM.Mapping.AgingColumnAttribute;
-using Brief = IXLAVO.ORM.Mapping.BriefAttribute;
 using Category = IXLAVO.Util.Translation.IRCategoryAttribute;
 using Column = IXLAVO.ORM.Mapping.ColumnAttribute;
 using Description = IXLAVO.Util.Translation.IRDescriptionAttribute;

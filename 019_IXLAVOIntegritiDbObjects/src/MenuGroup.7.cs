@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Queries;
 using IXLAVO.Util.Translation;
 using DrawingColor = System.Drawing.Color;
     

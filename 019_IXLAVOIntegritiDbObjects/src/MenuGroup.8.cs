@@ -16,7 +16,6 @@ namespace IXLAVO.Integriti.DbObjects
 using IXLAVO.Util;
     using System.Xml.Serialization;
     
-    using IXLAVO.CompilerServices.Attributes;
     using Translation = IXLAVO.Util.Translation;
 
 

@@ -2,10 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Metrics;
-using IXLAVO.Util.Aspects;
-using IXLAVO.Util.Conversion;
-using IXLAVO.Util.Reflection;
 using IXLAVO.Util.Translation;
 namespace IXLAVO.Integriti.DbObjects {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Integriti.Aspects;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.IRDocs;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -5,7 +5,6 @@ using IXLAVO.ORM.Mapping;
 using System.ComponentModel;
 using System.Drawing.Design;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Json;
 using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,9 +1,7 @@
-using IXLAVO.Integriti.DbObjects.Utils;
 using IXLAVO.Util.Translation;
 using System;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Integriti.DbObjects.Interfaces;
 using PostSharp.Patterns.Diagnostics;
 
 namespace IXLAVO.Integriti.DbObjects

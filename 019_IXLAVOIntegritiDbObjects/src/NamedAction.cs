@@ -5,9 +5,7 @@ using IXLAVO.ORM.Mapping;
 using PostSharp.Patterns.Model;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
-using IXLAVO.Integriti.ApiObjects.Security.Enums;
 
-using IXLAVO.Util.Attributes;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using IXLAVO.ComponentModel;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Conversion;
 using IXLAVO.Util.Extensions;
 using IXLAVO.Util.Serialization;
 using IXLAVO.Util.Translation;

@@ -6,7 +6,6 @@ namespace IXLAVO.Integriti.DbObjects
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel.DataAnnotations.Schema;
     using System.Security.Permissions;
-    using OAuth;
     using IXLAVO.Util;
 
     #region --NemTek Integrated(%22,1)--

@@ -1,6 +1,5 @@
 namespace IXLAVO.Integriti.DbObjects
 {
-  using IXLAVO.CompilerServices;
   using IXLAVO.ORM.Mapping;
   using IXLAVO.Util.Translation;
   using System;

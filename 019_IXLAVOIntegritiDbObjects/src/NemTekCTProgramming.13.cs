@@ -1,17 +1,7 @@
 using PostSharp.Patterns.Contracts;
-using IXLAVO.Integriti.Comms;
-using IXLAVO.Integriti.Comms.Models;
 using IXLAVO.ORM;
-using IXLAVO.ORM.QueryGen;
-using IXLAVO.ORM.QueryGen.Expressions;
-using IXLAVO.ORM.QueryGen.Builders.Sqlite;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.MappingCustomization;
-using IXLAVO.ORM.MappingCustomization.Attributes;
-using IXLAVO.ORM.MappingCustomization.ExpressionHandlers;
 using IXLAVO.Util.Serialization;
-using IXLAVO.Integriti.Comms.InterProcess;
-using IXLAVO.Integriti.Comms.InterProcess.Models;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -1,11 +1,8 @@
-using IXLAVO.ORM.Enums;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Validation;
 using System;
 using System.Reflection;
-using static IXLAVO.CompilerServices.Attributes;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -5,11 +5,7 @@ namespace IXLAVO.Integriti.DbObjects
     using System.Reflection;
     using System.Runtime.Caching;
     using System.Xml.Serialization;
-    using IXLAVO.Util.CachedProperty;
-    using IXLAVO.Util.DynamicProxy;
     using IXLAVO.ORM.Mapping;
-    using IXLAVO.Util.PropertyChange;
-    using IXLAVO.Util.Validation;
     using IXLAVO.Util.Translation;
 
     public partial class NemTekCTProgramming : CommsTaskProgramming

@@ -1,12 +1,6 @@
-using IXLAVO.ORM.Database;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Structure;
 using IXLAVO.Util.Translation;
-using DB = IXLAVO.Integriti.DbObjects.DatabaseCore;
-using IXLAVO.Integriti.CommsTask;
 using System.Drawing.Design;
-using IXLAVO.CompilerServices;
-using IXLAVO.OAuth;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Comparison;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using IXLAVO.Util.DataExchange;
 using IXLAVO.Util.ExpressionParser;
 using IXLAVO.Util;
 using IXLAVO.ORM;
-using IXLAVO.Util.WebAPI;
 // ReSharper disable ComplexConditionExpression
 
 namespace IXLAVO.Integriti.DbObjects

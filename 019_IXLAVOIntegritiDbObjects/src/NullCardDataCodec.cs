@@ -1,7 +1,5 @@
 namespace IXLAVO.Integriti.DbObjects
 {
-    using IXLAVO.Util.Cards;
-    using IXLAVO.CompilerServices;
     using System.Collections.Concurrent;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;
-using IR.DeviceSupport;
 
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

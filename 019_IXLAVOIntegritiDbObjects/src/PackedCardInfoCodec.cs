@@ -2,7 +2,6 @@ namespace IXLAVO.Integriti.DbObjects
 {
     using System;
     using IXLAVO.Util;
-    using IXLAVO.Util.Cards;
 
     /// <summary>
     /// CardDataCodec implementation for PackedCardInfoCodec

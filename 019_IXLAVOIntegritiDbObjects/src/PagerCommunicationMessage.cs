@@ -1,5 +1,4 @@
 using System;
-using IXLAVO.ORM.Entity.Interfaces;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 

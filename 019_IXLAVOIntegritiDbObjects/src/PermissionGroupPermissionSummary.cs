@@ -2,13 +2,8 @@ using System;
 using System.Data;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util;
-using IXLAVO.Util.Serialisation;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Helpers.Comparison;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Integriti.DbObjects.Helpers;
-using IXLAVO.Integriti.DbObjects.Helpers.XML;
-using IXLAVO.ORM.Helpers;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -7,11 +7,7 @@ using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using System.Linq;
 using System.Text;
-using IXLAVO.Util.Licensing;
-using Assert = IXLAVO.Util.Assert;
-using IXLAVO.Util.DbObjects;
 using IXLAVO.Util.Extensions;
-using IXLAVO.CompilerServices;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjects

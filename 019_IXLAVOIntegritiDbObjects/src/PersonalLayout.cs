@@ -1,10 +1,8 @@
 using IXLAVO.ORM;
-using IXLAVO.ORM.Repository;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 
 using IXLAVO.Util.Extensions;
-using IXLAVO.Util.Validation;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;
 

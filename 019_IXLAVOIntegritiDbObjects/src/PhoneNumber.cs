@@ -5,7 +5,6 @@ using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Queries;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -3,14 +3,11 @@ using System.Data;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Queries;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 
 #region Using
-using IXLAVO.ORM.Queries.Validation;
 using Newtonsoft.Json.Linq;
-using IXLAVO.OAuth.Participant;
 #endregion
 
 

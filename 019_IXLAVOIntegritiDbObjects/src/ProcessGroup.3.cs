@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using IXLAVO.Integriti.Log;
-using IXLAVO.Integriti.Managers;
-using IXLAVO.Integriti.Statics;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Mapping;

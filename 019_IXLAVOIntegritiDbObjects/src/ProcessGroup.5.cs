@@ -1,6 +1,5 @@
 using System;
 using IXLAVO.Util;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

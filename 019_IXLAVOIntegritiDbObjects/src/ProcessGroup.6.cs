@@ -1,8 +1,6 @@
 using System;
 
 using PostSharp.Aspects;
-using IXLAVO.ORM.Aspects;
-using IXLAVO.ORM.Change;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

@@ -1,7 +1,6 @@
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Translation.Attributes;
 using System;
 
 namespace IXLAVO.Integriti.DbObjects

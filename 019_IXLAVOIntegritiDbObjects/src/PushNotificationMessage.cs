@@ -1,7 +1,6 @@
 #region Using Directives
 using System;
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.ORM.Entity.Interfaces;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Util;
 using IXLAVO.Util.Translation;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
-using Ui = IXLAVO.Util.Ui;
 using Translation = IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -3,7 +3,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.ORM.Expressions;
 using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.DbObjects

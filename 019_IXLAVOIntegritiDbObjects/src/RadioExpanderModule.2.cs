@@ -1,5 +1,3 @@
-using IXLAVO.Associations;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;

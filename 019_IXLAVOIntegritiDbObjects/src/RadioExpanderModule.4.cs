@@ -4,12 +4,8 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
 using IXLAVO.Util;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.FieldValidators;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Util.Validation;
 using IXLAVO.Util.Translation;
-using IXLAVO.OAuth.Authorization;
-using IXLAVO.OAuth.Common;
 using PostSharp.Patterns.Model;
 using PostSharp.Aspects;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Mapping.MetaDataAttributes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using PostSharp.Aspects;

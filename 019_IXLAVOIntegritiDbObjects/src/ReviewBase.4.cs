@@ -2,7 +2,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using System;
 using System.Linq;
-using IXLAVO.ORM.Linq.Criteria;
 using System.ComponentModel;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;

@@ -1,5 +1,4 @@
 using IXLAVO.Util.Translation;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using System;

@@ -4,12 +4,9 @@ namespace IXLAVO.Integriti.DbObjects
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml.Serialization;
-    using IXLAVO.CompilerServices;
     using IXLAVO.ORM;
-    using IXLAVO.Util.Binds;
     using IXLAVO.Integriti.DbObjects.Schematics;
     using System.ComponentModel;
-    using IXLAVO.OAuth.Interfaces;
     using IXLAVO.Util.Translation;
     public partial class SchematicMap : Schematic, ILocationContainer
     {

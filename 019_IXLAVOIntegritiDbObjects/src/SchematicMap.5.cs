@@ -1,5 +1,4 @@
 using IXLAVO.ORM.Mapping;
-using IXLAVO.CompilerServices;
 using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Util;
 using System.Xml.Serialization;

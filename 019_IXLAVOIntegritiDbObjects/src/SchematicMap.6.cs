@@ -3,8 +3,6 @@ using PostSharp.Patterns.Model;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
-using IXLAVO.ORM.Attributes;
-using IXLAVO.ORM.Common;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

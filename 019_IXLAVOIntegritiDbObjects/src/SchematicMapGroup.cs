@@ -3,29 +3,18 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using IXLAVO.Common;
 using IXLAVO.Util;
-using IXLAVO.Util.Objects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity;
-using IXLAVO.ORM.Querying;
-using IXLAVO.Integriti.Access.DbObjects.TestEnums;
 using IXLAVO.Util.Translation;
 using System.Xml.Serialization;
 using System.ServiceProcess;
 
 using IXLAVO.Util.Extensions;
-using IXLAVO.Util.Attributes;
 
-using IXLAVO.ORM.Querying.Dynamic;
-using IXLAVO.Integriti.Config.DbObjects;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.OAuth;
-using IXLAVO.ORM.WebClient;
-using IXLAVO.Common.Extensions;
 
-using IXLAVO.Common.Addressable;
     using IXLAVO.Integriti.DbObjects.Schematics;
 
 

@@ -1,7 +1,6 @@
 namespace IXLAVO.Integriti.DbObjects
 {
     using IXLAVO.Util;
-    using IXLAVO.Util.Cards;
 
     /// <summary>
     /// CardDataCodec implementation for the Secure40 type

@@ -4,7 +4,6 @@ using System;
 
 using System.Xml.Serialization;
 using System.ComponentModel.DataAnnotations.Schema;
-using PortableBusinessObjects;
 using System.Linq;
 
 
@@ -13,9 +12,7 @@ using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity;
-using IXLAVO.Util.PropertyChanging;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.Util.Reflection;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Exceptions;
-using IXLAVO.ORM.Provider;
 using IXLAVO.Util;
 using Newtonsoft.Json.Linq;
 

@@ -6,7 +6,6 @@ namespace IXLAVO.Integriti.DbObjects
    using System;
 using IXLAVO.Util;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.DbObjects.Util;
 
    /// <summary>
    /// Server kind of actor; it adds no members, so only its TypeId separates its records from the

@@ -2,13 +2,10 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
-using IXLAVO.Cards;
-using IXLAVO.Core;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.CompilerServices;
 
 namespace IXLAVO.Integriti.DbObjects
 {

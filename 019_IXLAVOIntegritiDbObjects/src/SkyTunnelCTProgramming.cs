@@ -2,12 +2,10 @@ using Integriti;
 using System;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util.Translation;
-using CommsTask;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;
-using TCPOptions = IXLAVO.Object.TCPOptions;
 using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.DbObjects

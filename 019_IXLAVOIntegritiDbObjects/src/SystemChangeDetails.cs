@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Concurrent;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM;
-using IXLAVO.OAuth;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;

@@ -1,10 +1,8 @@
-using IXLAVO.Util.Validation;
 using IXLAVO.Util.Extensions;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.ORM.Repository;
 using System.ComponentModel.DataAnnotations;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -5,10 +5,7 @@ using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Validation;
-using IXLAVO.ORM.QueryConstructor;
 using IXLAVO.Util.Translation;
-using IXLAVO.CompilerServices;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations.Schema;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Querying;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;

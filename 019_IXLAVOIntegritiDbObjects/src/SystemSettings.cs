@@ -1,9 +1,7 @@
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Properties.Emitter;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Validation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

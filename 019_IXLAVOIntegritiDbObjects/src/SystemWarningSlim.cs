@@ -2,9 +2,6 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System.ComponentModel;
 using System;
-using IXLAVO.Integriti.Api.Interface.Attributes;
-using IXLAVO.Integriti.Api.Interface.Enums;
-using IXLAVO.Integriti.Api.Interface;
 
 namespace IXLAVO.Integriti.DbObjects {
 	/// <summary>

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.CustomTypeConverters;
 
 namespace IXLAVO.Integriti.DbObjects
 {

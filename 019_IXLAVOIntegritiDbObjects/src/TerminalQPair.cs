@@ -1,8 +1,6 @@
 using System;
-using IXLAVO.Integriti.Language;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.LCD;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using IXLAVO.ORM.Mapping;
 using System.Linq;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.Util.General;
 using Translation = IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

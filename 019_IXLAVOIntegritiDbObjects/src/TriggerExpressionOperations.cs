@@ -1,5 +1,4 @@
 using System;
-using IXLAVO.Util.DataExchange;
 using IXLAVO.Util.ExpressionParser;
 using IXLAVO.Util;
 using IXLAVO.ORM;

@@ -3,20 +3,15 @@ using System;
 
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.WinForms.Attributes;
 
 using IXLAVO.Integriti;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Enums;
 
-using IXLAVO.ORM.Client;
 using IXLAVO.ORM.Mapping;
 
-using IXLAVO.Compiler;
 
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.ORM.Persistence.Annotations;
 
 /* ReSharper disable SuggestUseVarKeywordEvident */
 /* ReSharper disable ExplicitCallerInfoArgument */

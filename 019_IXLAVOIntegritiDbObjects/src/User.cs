@@ -4,17 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.ComponentModel;
-using IXLAVO.DbObjects;
-using IXLAVO.ORM.Filters;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Loaders;
-using IXLAVO.ORM.Filters.OperatorTypes;
-using IXLAVO.ORM.Aspects;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.ORM.EntityManagers;
 using Integriti.Aspects;
 
 

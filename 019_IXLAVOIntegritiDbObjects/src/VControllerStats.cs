@@ -4,7 +4,6 @@
 
 using System;
 using System.ComponentModel;
-using IXLAVO.Util.Reflection;
 using IXLAVO.ORM;
 using System.IO;
 using System.Xml.Serialization;

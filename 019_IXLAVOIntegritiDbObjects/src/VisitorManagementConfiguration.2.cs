@@ -3,7 +3,6 @@ namespace IXLAVO.Integriti.DbObjects
     using IXLAVO.ORM.Entity;
     using System;
     using PostSharp.Patterns.Model;
-    using IXLAVO.ORM.Entity.Lazy;
     using System.ComponentModel.DataAnnotations.Schema;
 
     [ORMTable(TableIdentifiers.VisitorManagementConfiguration, true)]

@@ -6,7 +6,6 @@ using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.CompilerServices;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

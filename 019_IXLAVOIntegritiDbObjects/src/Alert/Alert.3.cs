@@ -4,11 +4,9 @@ namespace IXLAVO.Integriti.DbObjects.Alert
     using IXLAVO.ORM.Entity;
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util;
-    using IXLAVO.Util.Logging;
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using static IXLAVO.Integriti.DbObjects.SystemData.PanelCommand;
 
     /// <summary>
     /// Stores all current and historic alerts processed by the system.

@@ -6,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
-using IXLAVO.CompilerServices;
-using IXLAVO.OAuth;
 using Newtonsoft.Json;
 using Integriti.Aspects;
 

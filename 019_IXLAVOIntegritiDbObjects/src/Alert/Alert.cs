@@ -1,9 +1,7 @@
 using Integriti.Aspects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.Extensions;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
-using LocalizationResources;
 using PostSharp.Patterns.Contracts;
 using System;
 using System.Collections.Generic;

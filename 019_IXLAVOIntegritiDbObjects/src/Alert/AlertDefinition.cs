@@ -8,7 +8,6 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects.Contexts;
-using IXLAVO.Integriti.DbObjects.Base;
 
 namespace IXLAVO.Integriti.DbObjects.Alert
 {

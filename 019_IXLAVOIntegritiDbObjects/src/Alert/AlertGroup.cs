@@ -1,7 +1,6 @@
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Query;
-using IXLAVO.Util.UI;
 using IXLAVO.Util.Translation;
 using System;
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using Database;
 
 namespace IXLAVO.Integriti.DbObjects.Alert
 {

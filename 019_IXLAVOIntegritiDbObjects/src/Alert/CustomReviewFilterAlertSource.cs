@@ -1,11 +1,8 @@
 #region Using Directives
 
 using System.Collections.Generic;
-using IXLAVO.Integriti.DbObjects.Cards;
-using IXLAVO.Integriti.DbObjects.DiagnosticsLogger;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.DataObjects;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using System.Xml.Serialization;

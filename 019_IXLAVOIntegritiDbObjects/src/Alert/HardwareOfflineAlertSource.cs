@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Language.Statements;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects.Alert;
-using IXLAVO.Integriti.DbObjects.Attributes;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

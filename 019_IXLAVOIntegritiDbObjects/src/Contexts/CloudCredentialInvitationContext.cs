@@ -1,4 +1,3 @@
-using IXLAVO.CloudCredential.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
 

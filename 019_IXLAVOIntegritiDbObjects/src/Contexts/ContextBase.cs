@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using IXLAVO.Integriti.DbObjects.Attributes;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity;
 using IXLAVO.Util;

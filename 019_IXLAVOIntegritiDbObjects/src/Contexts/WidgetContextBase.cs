@@ -1,5 +1,4 @@
 using System;
-using IXLAVO.Integriti.DbObjects.Attributes;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Entity;
 using IXLAVO.Util;

@@ -5,9 +5,6 @@ using IXLAVO.Util;
 using IXLAVO.ORM.Mapping;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util.Translation;
-using IXLAVO.CompilerServices;
-using IXLAVO.CompilerServices.Aspects.Async;
-using IXLAVO.OAuth;
 
 namespace IXLAVO.Integriti.DbObjects.Controllers
 {

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.PropertyDescriptors;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using System;

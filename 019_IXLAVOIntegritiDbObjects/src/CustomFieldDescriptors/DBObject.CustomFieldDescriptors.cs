@@ -3,7 +3,6 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
     using System.Collections.Generic;
     using System.ComponentModel;
 
-    using IXLAVO.Integriti.DbObjects.Filters;
     using IXLAVO.Util;
     using IXLAVO.Util.Translation;
 

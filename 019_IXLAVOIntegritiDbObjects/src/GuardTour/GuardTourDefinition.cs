@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using PostSharp.Aspects;
-using IXLAVO.CompilerServices;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Attributes;
 using IXLAVO.Util.Translation;
-using Integriti.Util.AttributeBuilders;
 
 namespace IXLAVO.Integriti.DbObjects.GuardTour
 {

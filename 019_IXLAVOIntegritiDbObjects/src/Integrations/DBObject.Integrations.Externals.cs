@@ -1,6 +1,5 @@
 namespace IXLAVO.Integriti.DbObjects.Integrations
 {
-    using IXLAVO.Integriti.DbObjects.Filters;
 
     /// <summary>
     /// This extends IExternalCredentialConfig, so an implementer must also expose

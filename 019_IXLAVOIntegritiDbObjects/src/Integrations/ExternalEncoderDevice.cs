@@ -1,6 +1,4 @@
-using IXLAVO.Integriti.DbObjects.Integrations.Attributes;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.QueryEngine;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.DbObjects.Users;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.DbObjects.Doors;
-using IXLAVO.Integriti.DbObjects.Setup;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;

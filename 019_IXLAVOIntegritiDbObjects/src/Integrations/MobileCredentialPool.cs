@@ -1,21 +1,10 @@
 #pragma warning disable CS2008
 using System;
-using IXLAVO.ORM.Validation;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Querying;
-using IXLAVO.Validation;
 using System.Linq;
-using IXLAVO.Util.Helpers;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.DbObjects.Io;
-using IXLAVO.Integriti.Services;
-using IXLAVO.Integriti.DbObjects.Types;
-using IXLAVO.ORM.Mapping.RowMap;
-using IXLAVO.Integriti.DbObjects.Outputs.Alerts;
-using IXLAVO.Integriti.DbObjects.Outputs;
 using System.Drawing;
-using IXLAVO.IntegritiOAuth;
 using Newtonsoft.Json;
 
 using Color = System.Drawing.Color;

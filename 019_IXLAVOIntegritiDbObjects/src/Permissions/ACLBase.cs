@@ -3,7 +3,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Patterns.Model;
 
-using static IXLAVO.Util.XmlUtil;
 
 namespace IXLAVO.Integriti.DbObjects.Permissions {
     public class ACLBase : DBObject {

@@ -2,7 +2,6 @@ using PostSharp.Patterns.Contracts;
 using IXLAVO.ORM.Mapping;
 
 using IXLAVO.ORM;
-using IXLAVO.ORM.Queries;
 using System;
 using System.Linq.Expressions;
 using System.Collections.Concurrent;
@@ -10,7 +9,6 @@ using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.ORM.Extensions;
 
 
 

@@ -1,6 +1,5 @@
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Logging;
 using IXLAVO.Util.Translation;
 using System.Collections.Generic;
 using System.Xml.Serialization;

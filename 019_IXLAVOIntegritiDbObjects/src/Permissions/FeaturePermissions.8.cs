@@ -3,7 +3,6 @@
 using System;
 using IXLAVO.Util;
 using IXLAVO.ORM.Entity;
-using IXLAVO.CompilerServices;
 
 namespace IXLAVO.Integriti.DbObjects.Permissions
 {

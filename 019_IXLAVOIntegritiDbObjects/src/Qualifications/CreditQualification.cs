@@ -3,9 +3,7 @@ using PostSharp.Patterns.Contracts;
 using PostSharp.Extensibility;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.Util;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Elements;
 using IXLAVO.Integriti.DbObjects.Reader.Credentials.Qualifications;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Xml.Serialization;
-using IXLAVO.Integriti.Reports.Results;
-using IXLAVO.ORM.Attributes;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;

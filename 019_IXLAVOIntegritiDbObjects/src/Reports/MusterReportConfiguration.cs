@@ -5,14 +5,8 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.Envents;
-using IXLAVO.Integriti.DbObjects.Designer;
-using IXLAVO.OAuth;
 
 using Newtonsoft.Json;
-using IXLAVO.Integriti.DbObjects.Security;
-using IXLAVO.Integriti.Security.Client.Controls;
-using IXLAVO.OAuth.Models;
 
 namespace IXLAVO.Integriti.DbObjects.Reports
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Interfaces;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM;

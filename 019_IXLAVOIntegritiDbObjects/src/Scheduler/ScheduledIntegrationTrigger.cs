@@ -1,15 +1,11 @@
 #pragma warning disable CS8603
 #pragma warning restore CS8604
 using System;
-using IXLAVO.DB;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Integriti;
 using System.Data.SqlTypes;
-using IXLAVO.DB.Sql;
 using System.ComponentModel.DataAnnotations;
-using IXLAVO.CompilerServices;
-using IXLAVO.Util.Date;
 
 
 namespace IXLAVO.Integriti.DbObjects.Scheduler

@@ -1,7 +1,5 @@
 using System;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Changes;
-using IXLAVO.ORM.IRSecurity;
 using IXLAVO.ORM.Mapping;
 using System.Linq;
 using IXLAVO.Util;

@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Engine.CriteriaTransformer;
+using static IXLAVO.ORM.Engine.CriteriaTransformer;
 
 namespace Integriti.Aspects
 {

@@ -15,7 +15,6 @@ namespace Integriti.Aspects
     using IXLAVO.Util;
     using IXLAVO.Util.Translation;
     using IXLAVO.ORM.Entity;
-    using IXLAVO.ORM.Entity.UserCode;
 
     /// <summary>
     /// Implemented by anything that reports the result type of a macro expression; it is internal,

@@ -4,7 +4,7 @@ namespace Integriti.Aspects
     using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
     using IXLAVO.ORM;
     using IXLAVO.ORM.Criteria;
-    using IXLAVO.ORM.Engine.CriteriaTransformer;
+    using static IXLAVO.ORM.Engine.CriteriaTransformer;
     using IXLAVO.ORM.Query;
     using IXLAVO.Util;
     using System;

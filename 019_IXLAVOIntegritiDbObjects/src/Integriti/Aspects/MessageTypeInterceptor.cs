@@ -1,5 +1,5 @@
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Engine.CriteriaTransformer;
+using static IXLAVO.ORM.Engine.CriteriaTransformer;
 
 namespace Integriti.Aspects
 {

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using IXLAVO.Core;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using IXLAVO.CompilerServices;
-using IXLAVO.Core.DataServices;
 using static IXLAVO.Integriti.DbObjects.ReviewBase;
 
 namespace Integriti.Aspects

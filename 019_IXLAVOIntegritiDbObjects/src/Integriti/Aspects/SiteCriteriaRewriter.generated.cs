@@ -1,6 +1,6 @@
 using System;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Engine.CriteriaTransformer;
+using static IXLAVO.ORM.Engine.CriteriaTransformer;
 using System.Collections.Generic;
 
 namespace Integriti.Aspects { 

@@ -4,7 +4,6 @@ using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Validation;
 
 namespace IXLAVO.Quavotra.DbObjects
 {

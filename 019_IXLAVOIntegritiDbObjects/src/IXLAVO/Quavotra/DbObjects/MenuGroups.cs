@@ -2,7 +2,6 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Conversion;
 
 namespace IXLAVO.Quavotra.DbObjects
 {

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// Where a property is shown (grids, property grid, web interface, import/export, filters).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class VisibilityAttribute : Attribute
+    {
+        public VisibilityAttribute()
+        {
+        }
+
+        public VisibilityAttribute(VisLevel level)
+        {
+            Level = level;
+        }
+
+        public VisLevel Level { get; set; }
+    }
+
+    /// <summary>
+    /// The controller firmware version a property needs.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class RequiredFirmwareVersionAttribute : Attribute
+    {
+        public RequiredFirmwareVersionAttribute(string version)
+        {
+            Version = version;
+        }
+
+        public string Version { get; private set; }
+    }
+
+    /// <summary>
+    /// A time span property edited in milliseconds between the bounds, shown with EditMask.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class TimeEditorAttribute : Attribute
+    {
+        public long MinimumValueMS { get; set; }
+        public long MaximumValueMS { get; set; }
+        public string EditMask { get; set; }
+    }
+
+    /// <summary>
+    /// How an entity type is offered in the user interface.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class IREntityUIOptionAttribute : Attribute
+    {
+        public bool MustBeInConfig { get; set; }
+        public bool IsSchedulable { get; set; }
+        public bool IsRealData { get; set; }
+        public bool IsReadOnly { get; set; }
+        public bool IsNamed { get; set; } = true;
+    }
+
+    /// <summary>
+    /// A flags property edited with a checked combo box of EnumType's values (or Items).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class CheckedComboBoxEditorAttribute : Attribute
+    {
+        public Type EnumType { get; set; }
+        public bool AllowSelectAll { get; set; }
+        public object Items { get; set; }
+    }
+
+    /// <summary>
+    /// The input and display formats of a text-edited property.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class DisplayFormatInOutAttribute : Attribute
+    {
+        public string EditInputFormat { get; set; }
+        public string DataFormatString { get; set; }
+        public bool ApplyFormatInEditMode { get; set; }
+    }
+
+    /// <summary>
+    /// Marks a property that holds an IP address.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class IpAddressAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    /// Hides an enum value or member from the user interface.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class IRHideAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    /// The order in which an enum's values are listed; without values, the declared order.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Enum, Inherited = true)]
+    public class CustomEnumSortAttribute : Attribute
+    {
+        public CustomEnumSortAttribute(params object[] valuesInOrder)
+        {
+            ValuesInOrder = valuesInOrder ?? new object[0];
+        }
+
+        public object[] ValuesInOrder { get; private set; }
+
+        /// <summary>
+        /// The values of enumType in this order (given as values or their numbers), then any not named here.
+        /// </summary>
+        public IEnumerable<object> GetValues(Type enumType)
+        {
+            var ordered = ValuesInOrder.Select(v => Enum.ToObject(enumType, v)).ToList();
+            return ordered.Concat(Enum.GetValues(enumType).Cast<object>().Where(v => !ordered.Contains(v)));
+        }
+    }
+
+    /// <summary>
+    /// Marks a property whose text is translated; optionally with its group and order.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class TranslatableAttribute : Attribute
+    {
+        public TranslatableAttribute()
+        {
+        }
+
+        public TranslatableAttribute(string group)
+        {
+            Group = group;
+        }
+
+        public TranslatableAttribute(string group, string name)
+        {
+            Group = group;
+            Name = name;
+        }
+
+        public string Group { get; private set; }
+        public string Name { get; private set; }
+        public int GroupOrder { get; set; }
+    }
+
+    /// <summary>
+    /// Marks a property whose changes are saved.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class SaveChangedAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    /// Marks a property whose changes are written to the audit monitor.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class PersistAuditMonitorAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using IXLAVO.ORM.Mapping;
+using IXLAVO.Util.Translation;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    /// <summary>
+    /// An entity that belongs to no controller; its Number is the Subkey half of its key.
+    /// </summary>
+    [Serializable]
+    [Union]
+    public abstract class GlobalEntity : Entity
+    {
+        public GlobalEntity()
+        {
+        }
+
+        public int Number
+        {
+            get { return Subkey; }
+            set { Subkey = value; }
+        }
+
+        [ManyToOne(ColumnName = "Site_ID")]
+        [DelayLoad(false)]
+        [IRDisplayName("Site")]
+        public override SiteKeyword Site { get; set; }
+    }
+}
