@@ -11,7 +11,6 @@ using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects
 {
-    [Table, TypeId(EntityType.Area), EntityDisplayName("Area", "Areas"), Serializable]
     public partial class Area : ControllerEntity, IControlNeedsConfirmation, ILocationBoundsProvider
     {
         /// <summary>

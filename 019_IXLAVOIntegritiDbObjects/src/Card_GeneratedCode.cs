@@ -235,7 +235,7 @@ namespace IXLAVO.Integriti.DbObjects
 				CardData = HexConverter.FromHex(value ?? "");
 			}
 		}
-		[ManyToOne(ColumnName="PhotoIDDesign_ID", CascadeDelete=CascadeType.All, CascadeUpdate=CascadeType.All)]
+		[ManyToOne(ColumnName="PhotoIDDesign_ID", CascadeDelete=CascadeType.Cascade, CascadeUpdate=CascadeType.Cascade)]
 		public PhotoIDDesign LastPrintedDesign
 		{
 			get
@@ -351,7 +351,7 @@ namespace IXLAVO.Integriti.DbObjects
 				m_cloudCredentialPoolId = value;
 			}
 		}
-		[ManyToOne(ColumnName="CommunicationService_ID", CascadeDelete=CascadeType.All)]
+		[ManyToOne(ColumnName="CommunicationService_ID", CascadeDelete=CascadeType.Cascade)]
 		[ReadOnly(true)]
 		[IRDisplayName("Cloud Credential Communication Handler")]
 		[IRCategory("Cloud Credentials")]

@@ -110,7 +110,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         [IRDisplayName( "Sender Used" )]
         [IRDescription( "The 'Communication Handler' used to send the message" )]
-        [ManyToOne( ColumnName = "CommunicationService_ID", CascadeDelete = CascadeType.Delete )]
+        [ManyToOne( ColumnName = "CommunicationService_ID", CascadeDelete = CascadeType.Cascade )]
         [XmlIgnore]
         public CommunicationService SenderToUse
         {

@@ -29,8 +29,8 @@ namespace IXLAVO.Integriti.DbObjects
 
         [XmlIgnore]
         [IRDisplayName("Server To Run")]
-        [ManyToOne(ColumnName = "ServerInstance_ID", CascadeDelete = CascadeType.Delete | CascadeType.Update,
-            CascadeUpdate = CascadeType.Delete | CascadeType.Update)]
+        [ManyToOne(ColumnName = "ServerInstance_ID", CascadeDelete = CascadeType.Cascade | CascadeType.Update,
+            CascadeUpdate = CascadeType.Cascade | CascadeType.Update)]
         public ServerInstance Server { get; set; }
 
         [IRDisplayName("Connected Server")]

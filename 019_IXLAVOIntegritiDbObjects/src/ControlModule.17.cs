@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Integriti.DbObjects.Doors;
 

@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.DbObjects
 
 
         [DelayLoad(false)]
-        [ManyToOne(ColumnName="Controller_ID", CascadeUpdate=CascadeType.All, CascadeDelete=CascadeType.All)]
+        [ManyToOne(ColumnName="Controller_ID", CascadeUpdate=CascadeType.Cascade, CascadeDelete=CascadeType.Cascade)]
         [IXLAVO.Util.Translation.IRDisplayNameAttribute("Controller")]
         public ControllerBase Controller
         {

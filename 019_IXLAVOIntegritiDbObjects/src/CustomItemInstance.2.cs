@@ -70,7 +70,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Gets or sets the definition of this custom item instance.
         /// </summary>
-        [ManyToOne(ColumnName = "CustomItemDefinition_ID", CascadeDelete = CascadeType.All, CascadeUpdate = CascadeType.All)]
+        [ManyToOne(ColumnName = "CustomItemDefinition_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         [IRDisplayName("Item Type")]
 
         public CustomItemDefinition CustomType { get; set; }

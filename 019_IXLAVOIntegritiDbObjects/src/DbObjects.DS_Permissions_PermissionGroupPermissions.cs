@@ -29,7 +29,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// Permission Group that this permission belongs to.
 		/// </summary>
-		[ManyToOne(CascadeDelete = CascadeType.Delete, CascadeUpdate = CascadeType.Delete)]
+		[ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		public PermissionGroup PermissionGroup { get; set; }
 	}
 }

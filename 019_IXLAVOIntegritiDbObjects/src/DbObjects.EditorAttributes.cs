@@ -162,4 +162,12 @@ namespace IXLAVO.Integriti.DbObjects
     public class PersistAuditMonitorAttribute : Attribute
     {
     }
+
+    /// <summary>
+    /// Marks a property of an entity's own settings.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property, Inherited = true)]
+    public class PropertyAttribute : Attribute
+    {
+    }
 }

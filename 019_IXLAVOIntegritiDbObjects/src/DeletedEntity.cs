@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
         [PrimaryKey]
         public long ID { get; set; }
 
-        [ManyToOne(ColumnName = "Controller_ID", CascadeDelete = CascadeType.All, CascadeUpdate = CascadeType.All)]
+        [ManyToOne(ColumnName = "Controller_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public ControllerBase Controller { get; set; }
 
         [RowVersion]

@@ -202,7 +202,7 @@ namespace IXLAVO.Integriti.DbObjects
     private List<DisplayThemeRule> displayRules;
 
     [Composition]
-    [OneToMany( CascadeDelete = CascadeType.All, CascadeUpdate = CascadeType.All )]
+    [OneToMany( CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade )]
     [DesignerSerializationVisibility( System.ComponentModel.DesignerSerializationVisibility.Hidden )]
     public List<DisplayThemeRule> DisplayRules {
       get { return displayRules; }

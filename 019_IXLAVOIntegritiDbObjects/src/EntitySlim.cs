@@ -45,8 +45,8 @@ namespace IXLAVO.Integriti.DbObjects
         /// delete to this record.
         /// </summary>
         [ManyToOne(ColumnName = "Controller_ID",
-            CascadeDelete = CascadeType.Delete,
-            CascadeUpdate = CascadeType.Delete)]
+            CascadeDelete = CascadeType.Cascade,
+            CascadeUpdate = CascadeType.Cascade)]
         public ControllerBase Controller
         {
             get { return _cntlr; }

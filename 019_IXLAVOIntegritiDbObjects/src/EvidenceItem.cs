@@ -160,7 +160,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Marked for cascade delete on the Entity_ID link, like the alert and device links below.
         /// </summary>
-        [ManyToOne(ColumnName = "Entity_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "Entity_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Associated Entity")]
         [IRDescription("")]
         [IRCategory("Associations")]
@@ -171,7 +171,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         IXLAVO.Integriti.DbObjects.Alert.Alert alert;
-        [ManyToOne(ColumnName = "Alert_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "Alert_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Associated Alert")]
         [IRDescription("")]
         [IRCategory("Associations")]
@@ -186,7 +186,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// The column name stays CCTVDevice_ID even though the property takes any IntegratedDevice.
         /// Renaming it would break the stored mapping.
         /// </summary>
-        [ManyToOne(ColumnName = "CCTVDevice_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "CCTVDevice_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Associated Device")]
         [IRDescription("")]
         [IRCategory("Associations")]

@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDisplayName("Credential Type")]
 		public ExternalCredentialType ExternalCredentialType => Type;
 
-		[ManyToOne(ColumnName = "Credential_ID", CascadeDelete = CascadeType.Delete, CascadeUpdate = CascadeType.Delete)]
+		[ManyToOne(ColumnName = "Credential_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		public Card Card { get; set; }
 
 		[Column]

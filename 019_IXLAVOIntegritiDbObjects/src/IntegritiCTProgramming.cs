@@ -5,7 +5,7 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects

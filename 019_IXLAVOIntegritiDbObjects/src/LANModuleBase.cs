@@ -144,7 +144,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRCategory("LAN Module")]
 		[Audit(Enabled=false)]
 		[DelayLoad(false)]
-		[OneToMany( ColumnName="LANModule_ID", CascadeDelete=CascadeType.All, CascadeUpdate=CascadeType.All )]
+		[OneToMany( ColumnName="LANModule_ID", CascadeDelete=CascadeType.Cascade, CascadeUpdate=CascadeType.Cascade )]
 		public List<UnibusModule> UnibusModules { get; set; }
 
 		#region Device State

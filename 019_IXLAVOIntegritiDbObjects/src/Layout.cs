@@ -127,7 +127,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The last site information which was accessed by a user<br />
 		/// </summary>
-		[ManyToOne(CascadeUpdate = CascadeType.All, CascadeDelete = CascadeType.All, ColumnName = "CurrentSiteID")]
+		[ManyToOne(CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade, ColumnName = "CurrentSiteID")]
 		public SiteKeyword CurrentSite
 		{
 			get { return this._currentSite; }

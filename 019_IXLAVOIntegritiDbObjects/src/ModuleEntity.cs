@@ -35,7 +35,7 @@ namespace IXLAVO.Integriti.DbObjects
             this.PointNumber = pointNumber;
         }
 
-        [ManyToOne(ColumnName = "Controller_ID", CascadeDelete = CascadeType.NonCascading, CascadeUpdate = CascadeType.NonCascading)]
+        [ManyToOne(ColumnName = "Controller_ID", CascadeDelete = CascadeType.None, CascadeUpdate = CascadeType.None)]
         [DelayLoad(false)]
         [IRDisplayName("Controller")]
         public ControllerBase Controller

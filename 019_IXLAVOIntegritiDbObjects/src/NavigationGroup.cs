@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Serialization;
 using IXLAVO.Util.Translation;
 using Extensions = IXLAVO.Util.Extensions;

@@ -1,5 +1,5 @@
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
 using System;
 using System.Reflection;

@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.DbObjects
         [PrimaryKey]
         public Guid ID { get; set; }
 
-        [ManyToOne(ColumnName = "Entity_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "Entity_ID", CascadeDelete = CascadeType.Cascade)]
         public Entity Entity { get; set; }
 
         [Column]

@@ -7,7 +7,7 @@ using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using System.Linq;
 using System.Text;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjects

@@ -2,7 +2,7 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;
 
@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Deleting the operator also deletes this layout.
         /// </summary>
-        [ManyToOne(CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade)]
         public Operator Operator { get; set; }
 
         [Column]

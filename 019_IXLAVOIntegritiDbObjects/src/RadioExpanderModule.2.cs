@@ -1,7 +1,7 @@
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 using PostSharp.Extensibility;

@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// Deletes and updates cascade to the presenter, so removing this map also removes the
 		/// presenter it references.
 		/// </summary>
-		[IXLAVO.ORM.Mapping.ManyToOne(ColumnName = "SchematicMapElementPresenter_ID", CascadeDelete = IXLAVO.ORM.Mapping.CascadeType.All, CascadeUpdate = IXLAVO.ORM.Mapping.CascadeType.All)]
+		[IXLAVO.ORM.Mapping.ManyToOne(ColumnName = "SchematicMapElementPresenter_ID", CascadeDelete = IXLAVO.ORM.Mapping.CascadeType.Cascade, CascadeUpdate = IXLAVO.ORM.Mapping.CascadeType.Cascade)]
 		[IXLAVO.Util.Translation.IRDescription("The Alert Element Presenter that will be used to show Alerts.")]
 		[IXLAVO.Util.Translation.IRCategory("Default Properties")]
 		[TypeFilter(typeof(IXLAVO.Integriti.DbObjects.Alert.Alert))]

@@ -11,7 +11,7 @@ using IXLAVO.Util.Translation;
 using System.Xml.Serialization;
 using System.ServiceProcess;
 
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 
 using IXLAVO.ORM.Entity.Changes;
 

@@ -9,7 +9,7 @@ using IXLAVO.ORM.Entity;
 using IXLAVO.Util.Translation;
 using System.ServiceProcess;
 
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 
 using IXLAVO.ORM.Entity.Changes;
 

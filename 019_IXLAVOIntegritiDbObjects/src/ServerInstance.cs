@@ -622,7 +622,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// IP address rows are inserted, updated and deleted together with this server.
         /// </summary>
-        [IRDisplayName("IP Addresses"), OneToMany(CascadeDelete = CascadeType.All, CascadeUpdate = CascadeType.All)]
+        [IRDisplayName("IP Addresses"), OneToMany(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public List<ServerIPAddress> IPAddresses
         {
             get

@@ -49,11 +49,11 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Both references cascade updates and deletes, unlike the hardware warning's references.
         /// </summary>
-        [ManyToOne(CascadeUpdate = CascadeType.All, CascadeDelete = CascadeType.All)]
+        [ManyToOne(CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Affected Server")]
         public ServerInstance AffectedServer { get; set; }
 
-        [ManyToOne(CascadeUpdate = CascadeType.All, CascadeDelete = CascadeType.All)]
+        [ManyToOne(CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Affected Workstation")]
         public Workstation AffectedWorkstation { get; set; }
     }

@@ -1,4 +1,4 @@
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;

@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// Cascade is All, so saving or deleting this Alert also saves or deletes its definition,
         /// and other alerts sharing that definition are affected.
         /// </summary>
-        [ManyToOne(CascadeUpdate=IXLAVO.ORM.Mapping.CascadeType.All, CascadeDelete=IXLAVO.ORM.Mapping.CascadeType.All)]
+        [ManyToOne(CascadeUpdate=IXLAVO.ORM.Mapping.CascadeType.Cascade, CascadeDelete=IXLAVO.ORM.Mapping.CascadeType.Cascade)]
         [IRDisplayName("Alert Definition")]
         public AlertDefinition AlertDefinition { get; set; }
         [Column]

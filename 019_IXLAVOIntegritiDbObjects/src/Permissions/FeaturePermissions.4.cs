@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using System.Linq;
 using IXLAVO.Util.Translation;
 

@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects.Scheduler
         [PrimaryKey]
         public Guid ID { get; set; }
 
-        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.All)]
+        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.Cascade)]
         public ScheduledTask Task { get; set; }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace IXLAVO.Integriti.DbObjects.Scheduler
         /// Deleting the linked ScheduledTask deletes this trigger too, because CascadeDelete is
         /// All, so a trigger never outlives its schedule.
         /// </summary>
-        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.All)]
+        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.Cascade)]
         /// <summary>
         /// Schedule to update
         /// </summary>

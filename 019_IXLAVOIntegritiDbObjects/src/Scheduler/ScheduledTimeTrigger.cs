@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.DbObjects.Scheduler
         /// <summary>
         /// Stored as the ScheduledTask_ID column, with cascading delete on this link.
         /// </summary>
-        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.All)]
+        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.Cascade)]
         public ScheduledTask Task { get; set; }
 
         [Column]

@@ -31,7 +31,7 @@ namespace IXLAVO.Integriti.DbObjects.Schematics
         /// <summary>
         /// The parent Schematic Map that this group belongs to.
         /// </summary>
-        [ManyToOne(CascadeDelete = CascadeType.All, CascadeUpdate = CascadeType.All)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public SchematicMap SchematicMap { get; set; }
 
         /// <summary>
