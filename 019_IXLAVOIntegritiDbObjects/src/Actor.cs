@@ -32,7 +32,7 @@ using System.ComponentModel;
       /// The identifier for the <see cref="ID"/> property.
       /// </summary>
       [IRDescription("The ID of this object in the database.")]
-      [PrimaryKey(GeneratorType = IdentityGeneratorType.IdentityID)]
+      [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
       [IXLAVO.Util.Translation.IRDisplayName("Database ID")]
       [System.ComponentModel.ReadOnly(true)]
       [Visibility(VisLevel.InPropertyGrid_Hidden)]

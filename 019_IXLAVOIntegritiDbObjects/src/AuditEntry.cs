@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.DbObjects
 
 
         }
-        [PrimaryKey(GeneratorType = IXLAVO.ORM.Mapping.IdentityGeneratorType.IDENTITY)]
+        [PrimaryKey(GeneratorType = IXLAVO.ORM.Mapping.IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         /// <summary>

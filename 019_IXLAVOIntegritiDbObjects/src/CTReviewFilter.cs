@@ -44,7 +44,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The Primary Key of this class.
 		/// </summary>
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Native)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public  int ID
 		{
 		  // Set by the database's own identity generator, so new records should not assign it

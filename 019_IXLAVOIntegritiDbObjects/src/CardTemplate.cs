@@ -87,7 +87,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Saving or updating the template cascades to this design.
         /// </summary>
         [IRDisplayName("Photo ID Design")]
-        [ManyToOne(ColumnName = "PhotoIDDesign_ID", CascadeDelete = CascadeType.SaveOrUpdateCascade, CascadeUpdate = CascadeType.SaveOrUpdateCascade)]
+        [ManyToOne(ColumnName = "PhotoIDDesign_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         [IRCategory("Configuration")]
         [IRDescription("When printing a card with this Card Template, this Photo ID Design will be used by default.")]
         public PhotoIDDesign AssociatedDesign { get; set; }

@@ -289,7 +289,7 @@ namespace IXLAVO.Integriti.DbObjects
 				m_replacementFor = value;
 			}
 		}
-		[OneToMany(ColumnName="Credential_ID", CascadeDelete=CascadeType.SaveUpdate, CascadeUpdate=CascadeType.SaveUpdate)]
+		[OneToMany(ColumnName="Credential_ID", CascadeDelete=CascadeType.Cascade, CascadeUpdate=CascadeType.Cascade)]
 		[Composition()]
 		public List<ExternalCredentialData> ExternalCredentials
 		{

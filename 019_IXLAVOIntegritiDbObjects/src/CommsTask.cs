@@ -51,7 +51,7 @@ namespace IXLAVO.Integriti.DbObjects
         private CommsTaskProgramming m_programming;
 
         [Composition]
-        [ManyToOne(CascadeDelete = CascadeType.Persist, CascadeUpdate = CascadeType.Persist, ColumnName = "CommsTaskProgramming_ID")]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade, ColumnName = "CommsTaskProgramming_ID")]
         [IRDisplayName("Programming"), IRCategory("Details")]
         public CommsTaskProgramming Programming
         {

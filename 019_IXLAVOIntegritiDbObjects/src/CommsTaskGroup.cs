@@ -24,7 +24,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The database generates the key.
 		/// </summary>
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Native)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public Int32 ID { get; set; }
 
 		[IXLAVO.Util.Translation.IRCategory("Comms Task Groups")]

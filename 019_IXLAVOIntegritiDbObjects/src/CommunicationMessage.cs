@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.DbObjects
             RetryTime = DateTime.UtcNow;
         }
         
-        [PrimaryKey( GeneratorType = IdentityGeneratorType.Identity )]
+        [PrimaryKey( GeneratorType = IdentityGeneratorType.DBAutoNumber )]
         [XmlIgnore]
         public long ID
         {

@@ -29,8 +29,8 @@ namespace IXLAVO.Integriti.DbObjects
 
         [XmlIgnore]
         [IRDisplayName("Server To Run")]
-        [ManyToOne(ColumnName = "ServerInstance_ID", CascadeDelete = CascadeType.Cascade | CascadeType.Update,
-            CascadeUpdate = CascadeType.Cascade | CascadeType.Update)]
+        [ManyToOne(ColumnName = "ServerInstance_ID", CascadeDelete = CascadeType.Cascade | CascadeType.Cascade,
+            CascadeUpdate = CascadeType.Cascade | CascadeType.Cascade)]
         public ServerInstance Server { get; set; }
 
         [IRDisplayName("Connected Server")]

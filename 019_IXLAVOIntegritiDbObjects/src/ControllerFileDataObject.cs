@@ -16,7 +16,7 @@ namespace IXLAVO.Integriti.DbObjects
     [IXLAVO.ORM.Mapping.Table(Name = "ControllerFileObject")]
     public class ControllerFileDataObject : DBObject
     {
-        [IXLAVO.ORM.Mapping.PrimaryKeyAttribute(GeneratorType = IdentityGeneratorType.Identity)]
+        [IXLAVO.ORM.Mapping.PrimaryKeyAttribute(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         [IXLAVO.ORM.Mapping.ColumnAttribute()]

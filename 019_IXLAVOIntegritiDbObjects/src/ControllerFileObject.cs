@@ -15,7 +15,7 @@ public class ControllerFileObject : DBObject
 	{
 	}
 
-	[PrimaryKey(GeneratorType = IdentityGeneratorType.SqlServer)]
+	[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 	public long ID { get; set; }
 
 	[Column()]

@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects
 		: DBObject
 	{
 		/// <summary />
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public int ID { get; set; }
 
 

@@ -22,13 +22,13 @@ namespace IXLAVO.Integriti.DbObjects
         /// The database assigns the ID when the row is inserted.
         /// </summary>
         [Import]
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAssigned)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
         /// <summary>
         /// Deleting the owning Controller also deletes this record through the cascade.
         /// </summary>
         [Import]
-        [ManyToOne(CascadeDelete = CascadeType.OnCascade)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade)]
         public Controller Controller { get; set; }
         [Import]
         [Column]

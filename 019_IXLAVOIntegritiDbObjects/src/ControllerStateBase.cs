@@ -66,7 +66,7 @@ namespace IXLAVO.Integriti.DbObjects
 			: ConnectionStatus;
 
 		[IRDisplayName("Last Server connected to")]
-		[ManyToOne(ColumnName = "Server_ID", CascadeDelete = CascadeType.SaveUpdate, CascadeUpdate = CascadeType.SaveUpdate)]
+		[ManyToOne(ColumnName = "Server_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		[ReadOnly(true)]
 		[IRCategory("Connection")]
 		[LoadWithStub]

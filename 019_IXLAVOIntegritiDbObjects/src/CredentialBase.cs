@@ -67,7 +67,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// credential.
         /// </summary>
         [IRCategory("Association")]
-        [ManyToOne(ColumnName = "TUser_ID", NotEnforced = true, CascadeDelete = CascadeType.SetToNull, CascadeUpdate = CascadeType.SetToNull)]
+        [ManyToOne(ColumnName = "TUser_ID", NotEnforced = true, CascadeDelete = CascadeType.SetNull, CascadeUpdate = CascadeType.SetNull)]
         [IRDisplayName("Associated User")]
         [Audit(Enabled = true)]
         [IRDescription("Select the User to whom this Credential will be issued.")]

@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <value>
         /// The identifier.
         /// </value>
-        [IXLAVO.ORM.Mapping.PrimaryKey(GeneratorType = IdentityGeneratorType.IdentityColumn)]
+        [IXLAVO.ORM.Mapping.PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         [IRDescription("The ID of this object in the database.")]
         [Visibility(VisLevel.InPropertyGrid_Hidden)]
         [IRDisplayName("Database ID")]

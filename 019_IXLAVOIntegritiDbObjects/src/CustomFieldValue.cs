@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Index("Ix_CustomFieldValueUnique", true, "^Entity_ID", "FieldDefinitionID", "^Alert_ID")]
     public abstract class CustomFieldValue : DBObject
     {
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Increment)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         [Column]

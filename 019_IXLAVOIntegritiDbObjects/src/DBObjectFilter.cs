@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Unique identifier for this object.
         /// </summary>
         [ReadOnly(true)]
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         [IRDescription("The ID of this object in the database.")]
         [IRDisplayName("Database ID")]
         public long ID { get; set; }
@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         [IRDisplayName("Display Theme")]
         [IRDescription("Select a Display Theme to customize the colour scheme of the resulting Filter.")]
-        [ManyToOne(ColumnName = "DisplayTheme_ID", CascadeDelete = CascadeType.Save | CascadeType.Update, CascadeUpdate = CascadeType.Save | CascadeType.Update)]
+        [ManyToOne(ColumnName = "DisplayTheme_ID", CascadeDelete = CascadeType.Cascade | CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade | CascadeType.Cascade)]
         public DisplayTheme Theme { get; set; }
 
         /// <summary>

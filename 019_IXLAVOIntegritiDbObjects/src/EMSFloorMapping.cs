@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
         {
         }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Auto)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [Column]

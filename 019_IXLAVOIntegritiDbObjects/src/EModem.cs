@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Table(Name = "ExternalModem")]
     public class EModem : DBObject
     {
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// Gets or sets the ID.
 		/// </summary>
-		[Mapping.PrimaryKey(GeneratorType = IdentityGeneratorType.IDENTITY)]
+		[Mapping.PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public int ID { get; set; }
 
 		/// <summary>

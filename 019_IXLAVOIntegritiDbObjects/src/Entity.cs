@@ -379,7 +379,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Column]
         public bool IsUnlicensed { get { return this.m_isUnlicensed; } set { this.m_isUnlicensed = value; } }
 
-        [OneToMany(CascadeUpdate = CascadeType.Full, CascadeDelete = CascadeType.Full, ColumnName = "AffectedEntity_ID")]
+        [OneToMany(CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade, ColumnName = "AffectedEntity_ID")]
         [XmlIgnore]
         public List<SystemWarning> Warnings { get { return this.m_warnings; } set { this.m_warnings = value; } }
 

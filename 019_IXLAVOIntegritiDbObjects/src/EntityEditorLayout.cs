@@ -23,7 +23,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The database assigns the ID after insert.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.PostInsertIdentity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [Column(FieldType = System.Data.DbType.Xml)]

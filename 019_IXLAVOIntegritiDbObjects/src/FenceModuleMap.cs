@@ -71,7 +71,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// ID
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.TableIdentity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName("Editor Layout Set", "Editor Layout Sets")]
     public class EditorLayoutSet : IntegritiObject
     {
-        [ORM.Mapping.PrimaryKey(GeneratorType = ORM.Mapping.IdentityGeneratorType.IdentityColumn)]
+        [ORM.Mapping.PrimaryKey(GeneratorType = ORM.Mapping.IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [ORM.Entity.Changes.Composition()]

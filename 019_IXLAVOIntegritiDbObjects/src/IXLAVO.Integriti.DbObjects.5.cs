@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.DbObjects {
         /// NotEnforced with NoAction cascades means deleting a user neither removes nor blocks its
         /// permission rows; any cleanup has to happen elsewhere.
         /// </summary>
-        [global::IXLAVO.ORM.Mapping.ManyToOneAttribute(ColumnName="TUser_ID", NotEnforced=true, CascadeDelete=global::IXLAVO.ORM.Mapping.CascadeType.NoAction, CascadeUpdate=global::IXLAVO.ORM.Mapping.CascadeType.NoAction)]
+        [global::IXLAVO.ORM.Mapping.ManyToOneAttribute(ColumnName="TUser_ID", NotEnforced=true, CascadeDelete=global::IXLAVO.ORM.Mapping.CascadeType.None, CascadeUpdate=global::IXLAVO.ORM.Mapping.CascadeType.None)]
         public User User {
             get {
                 // Every access runs through the aspect first, so reads and writes can be

@@ -19,13 +19,13 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The database generates the identity value when the row is inserted.
 		/// </summary>
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Native)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public long ID { get; set; }
 
 		/// <summary>
 		/// Deleting or orphaning a panel from its parent layout also removes it from the database.
 		/// </summary>
-		[ManyToOne(ColumnName = "Layout_ID", CascadeDelete = CascadeType.AllDeleteOrphan)]
+		[ManyToOne(ColumnName = "Layout_ID", CascadeDelete = CascadeType.Cascade)]
 		public Layout ParentLayout { get; set; }
 
 		//Then some panel properties

@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Id is assigned by the database identity on insert.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.IdentityInsert)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long Id { get; set; }
         [Column]
         public string SystemName { get; set; }

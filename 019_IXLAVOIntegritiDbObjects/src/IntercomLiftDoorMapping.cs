@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects
         public IntercomLiftDoorMapping() { }
 
         [Browsable(false)]
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Increment)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [IRDisplayName("Call Location")]

@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
             ID = Guid.NewGuid();
         }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.GuidComb)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBSequentialIdentifier)]
         public Guid ID { get; set; }
 
         [Column(ColumnName = "NavigationGroup_ID")]

@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Deleting this module also deletes its UnibusModules, since orphaned rows are removed.
         /// </summary>
-        [OneToMany(ColumnName = "LANModule_ID", CascadeDelete = CascadeType.DeleteOrphan, CascadeUpdate = CascadeType.UpdateCascade)]
+        [OneToMany(ColumnName = "LANModule_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public List<UnibusModule> UnibusModules { get; set; }
 
         /// <summary>

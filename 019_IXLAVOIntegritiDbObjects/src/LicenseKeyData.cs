@@ -11,7 +11,7 @@ public class LicenseKeyData : DBObject
     /// <summary>
     /// The ID is an integer identity generated on insert.
     /// </summary>
-    [PrimaryKey(GeneratorType = IdentityGeneratorType.Integer)]
+    [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
     public int ID { get; set; }
 
     [Column]

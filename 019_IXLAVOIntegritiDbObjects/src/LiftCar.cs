@@ -277,7 +277,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Gets or sets the software HLI handler.
         /// </summary>
         /// <value>The software hli handler.</value>
-        [ManyToOne(ColumnName = "LiftHandler_ID", CascadeDelete = CascadeType.SetReferenceToNull,
+        [ManyToOne(ColumnName = "LiftHandler_ID", CascadeDelete = CascadeType.SetNull,
             CascadeUpdate = CascadeType.Cascade)]
         [IRDisplayName("Software HLI Handler")]
         [IRCategory("High Level")]

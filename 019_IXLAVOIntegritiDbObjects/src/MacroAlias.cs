@@ -16,7 +16,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The key is generated natively by the database, so new aliases should leave it unset.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Native)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID
         {
             get { return _ID; }

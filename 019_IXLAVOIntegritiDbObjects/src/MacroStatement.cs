@@ -23,7 +23,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Native)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         protected override void Preconstructor()

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
 	{
         public const int ROOT_SITE_ID = 1;
 
-		[ReadOnly(true), PrimaryKey(GeneratorType = IdentityGeneratorType.DBIdentity)]
+		[ReadOnly(true), PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		[IRDescription("The ID of this object in the database.")]
         [IRDisplayName("Database ID"), Visibility(VisLevel.InPropertyGrid_Hidden)]
 		public int ID { get; set; }

@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.DbObjects
 
     public IEnumerable<PermissionQPair> PermissionRows => this.Permissions;
 
-    [ManyToOne( CascadeDelete = CascadeType.Update | CascadeType.Save, CascadeUpdate = CascadeType.Update | CascadeType.Save )]
+    [ManyToOne( CascadeDelete = CascadeType.Cascade | CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade | CascadeType.Cascade )]
     [Visibility( VisLevel.Hidden )]
     [XmlIgnore]
     [IRDisplayName( "Server Managing Permission Summary" )]

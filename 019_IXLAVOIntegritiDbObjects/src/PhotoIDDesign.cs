@@ -29,7 +29,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The ID is produced by the database on insert, so it is not meaningful before saving.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.DB)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         /// <summary>

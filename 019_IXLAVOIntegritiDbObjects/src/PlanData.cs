@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Key is set by the database identity column on insert.
         /// </summary>
-        [PrimaryKey(GeneratorType = IXLAVO.ORM.Mapping.IdentityGeneratorType.IDENTITY)]
+        [PrimaryKey(GeneratorType = IXLAVO.ORM.Mapping.IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         [Column]

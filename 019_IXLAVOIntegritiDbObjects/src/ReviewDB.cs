@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[EntityDisplayName("Review DB", "Review DBs")]
 	public class ReviewDB : IXLAVO.ORM.DBObject, IProvideDisplayHint
 	{
-		[PrimaryKey(GeneratorType =IdentityGeneratorType.Native)]
+		[PrimaryKey(GeneratorType =IdentityGeneratorType.DBAutoNumber)]
 		public Int64 ID { get; set; }
 
 		

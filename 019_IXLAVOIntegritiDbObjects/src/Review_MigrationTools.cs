@@ -255,7 +255,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Auto)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         [IRDisplayName("Name")]

@@ -33,7 +33,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         #region Properties
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Integer)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [Column]

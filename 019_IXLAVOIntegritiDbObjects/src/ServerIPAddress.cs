@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         [IRCategory("Server")]
         [IRDisplayName("Server Instance")]
-        [ManyToOne(CascadeUpdate = CascadeType.SaveOrUpdate , CascadeDelete = CascadeType.SaveOrUpdate)]       
+        [ManyToOne(CascadeUpdate = CascadeType.Cascade , CascadeDelete = CascadeType.Cascade)]       
         public ServerInstance ServerInstance { get; set; } 
 
         [Column]

@@ -115,7 +115,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Saving the warning also saves or updates the affected entity. Delete cascades only as
         /// save-or-update, so removing a warning leaves the entity in place.
         /// </summary>
-        [ManyToOne(ColumnName = "AffectedEntity_ID", CascadeUpdate = CascadeType.SaveOrUpdate, CascadeDelete = CascadeType.SaveOrUpdate)]
+        [ManyToOne(ColumnName = "AffectedEntity_ID", CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade)]
         [IRDescription("The Entity this System Warning is affecting. Where specified, this warning will be shown in the Entity's editor in the attached warning list.")]
         [IRDisplayName("Affected Entity")]
         [IRCategory("Warning Details")]
@@ -147,7 +147,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Unlike AffectedEntity, delete cascades with SaveOrUpdateOrDelete on the suppressing
         /// actor.
         /// </summary>
-        [ManyToOne(ColumnName = "SuppressedBy_ID", CascadeUpdate = CascadeType.SaveOrUpdate, CascadeDelete = CascadeType.SaveOrUpdateOrDelete)]
+        [ManyToOne(ColumnName = "SuppressedBy_ID", CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade)]
         [IRDescription("The operator who suppressed this warning.")]
         [IRDisplayName("Suppressed By")]
         [IRCategory("Warning Details")]

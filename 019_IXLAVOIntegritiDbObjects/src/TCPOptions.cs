@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     public class TCPOptions : IXLAVO.ORM.DBObject
     {
         int id;
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.IDENTITY)]        
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]        
         public int ID { get { return id; } set { id = value; } }
 
         string ipAddress;

@@ -24,7 +24,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects {
 
         #region Properties
 
-        [IXLAVO.ORM.Mapping.PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [IXLAVO.ORM.Mapping.PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [IXLAVO.Util.Translation.IRDisplayName( "Sunday")]

@@ -49,7 +49,7 @@ namespace IXLAVO.Integriti.DbObjects
 
 		LANModuleBase btm;
 #if !WCF_CLIENT && !JAVASCRIPT_CLIENT && !NOORM
-		[ManyToOne(ColumnName = "LANModule_ID", CascadeDelete = CascadeType.DeleteCascade, CascadeUpdate = CascadeType.DeleteCascade)]
+		[ManyToOne(ColumnName = "LANModule_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 #endif
 		public LANModuleBase LANModule
 		{

@@ -452,7 +452,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Visibility(Level = VisLevel.InWebInterface | VisLevel.ImportExport | VisLevel.Filter | VisLevel.ImportKey)]
         [IRDisplayName("Cards")]
         [IRCategory("Credentials")]
-        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Child, CascadeUpdate = ORM.Mapping.CascadeType.Child)]
+        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Cascade, CascadeUpdate = ORM.Mapping.CascadeType.Cascade)]
         [DelayLoad(false)]
         public List<Card> Cards { get { return m_cards; } set { m_cards = value; } }
 
@@ -476,7 +476,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Visibility(Level = VisLevel.InWebInterface | VisLevel.ImportExport | VisLevel.Filter | VisLevel.ImportKey)]
         [IRDisplayName("RF Remotes")]
         [IRCategory("Credentials")]
-        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Child, CascadeUpdate = ORM.Mapping.CascadeType.Child)]
+        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Cascade, CascadeUpdate = ORM.Mapping.CascadeType.Cascade)]
         [DelayLoad(false)]
         public List<RfRemote> RfRemotes { get { return m_rfRemotes; } set { m_rfRemotes = value; } }
 

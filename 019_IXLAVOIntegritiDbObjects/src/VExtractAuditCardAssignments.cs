@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     {
         #region Properties
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.AutoIdent)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         #endregion

@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The database fills this identity column on insert.
 		/// </summary>
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.IdentityColumn)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public int ID { get; set; }
 
 		[Column]

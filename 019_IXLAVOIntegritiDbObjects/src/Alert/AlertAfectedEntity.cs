@@ -24,12 +24,12 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         // Parameterless constructor used when loading records.
         public AlertAfectedEntity() { }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.ServerSideIdentity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         // Deleting or updating the alert cascades to this link, so links never outlive their
         // alert.
-        [ManyToOne(CascadeDelete = CascadeType.CascadeAll, CascadeUpdate = CascadeType.CascadeAll)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public Alert Alert { get; set; }
 
         // Not enforced, so the database keeps no constraint here: an item can be deleted while

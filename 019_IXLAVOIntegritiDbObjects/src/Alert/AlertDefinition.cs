@@ -133,7 +133,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 		[IRDisplayName("Alert Groups")]
 		[IRCategory("Options")]
 		[Visibility(VisLevel.Default_WithAutoExpand)]
-		[ManyToMany("RefAlertDefinitionToAlertGroups", LocalColumnName = "AlertDefinition_ID", CascadeDelete = CascadeType.SaveUpdate, CascadeUpdate = CascadeType.SaveUpdate)]
+		[ManyToMany("RefAlertDefinitionToAlertGroups", LocalColumnName = "AlertDefinition_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		public List<AlertGroup> AlertGroups { get; set; }
 
 		[IRDescription("If set, an Alert will contain only Affected Entities from the latest trigger.")]

@@ -24,7 +24,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         }
         [Visibility(IXLAVO.Util.Translation.VisLevel.InPropertyGrid_Hidden)]
         [ReadOnly(true)]
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         [IXLAVO.Util.Translation.IRDescription("The ID of this object in the database.")]
         [IXLAVO.Util.Translation.IRDisplayName("Database ID")]
         public long ID { get; set; }

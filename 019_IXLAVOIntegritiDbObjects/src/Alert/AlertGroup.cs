@@ -16,7 +16,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// <summary>
         /// The database assigns this key on insert, so new instances need no ID set.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public Int64 ID { get; set; }
     }
 }

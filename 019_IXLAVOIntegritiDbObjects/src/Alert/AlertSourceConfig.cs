@@ -32,7 +32,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 
 		#region columns
 
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Guid)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBUniqueIdentifier)]
 		private long ID { get; set; }
 
 		[Column]

@@ -24,15 +24,15 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// <summary>
         /// Removing this source also deletes its link rows in the join table.
         /// </summary>
-        [ManyToMany("RefSiteEventSource", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Children)]
+        [ManyToMany("RefSiteEventSource", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Site Filter")]
         public List<NavigationGroup> SiteFilter { get; set; }
 
-        [ManyToMany("RefIntruderEventAreas", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Children)]
+        [ManyToMany("RefIntruderEventAreas", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Area Filter")]
         public List<Area> Areas { get; set; }
 
-        [ManyToMany("RefIntruderEventInputs", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Children)]
+        [ManyToMany("RefIntruderEventInputs", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Input Filter")]
         public List<Input> Inputs { get; set; }
 

@@ -63,7 +63,7 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
         /// </summary>
         [IRDescription("The Integrated Device defining the configuration for the connection to the third party system."),
         IRDisplayName("Third Party System Device"),
-        ManyToOne(CascadeDelete = CascadeType.Save | CascadeType.Cascade, CascadeUpdate = CascadeType.Save | CascadeType.Cascade),
+        ManyToOne(CascadeDelete = CascadeType.Cascade | CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade | CascadeType.Cascade),
         Visibility(Level = VisLevel.Default_WithAutoExpand)]
         public GenericIntegratedDevice ThirdPartySystemDevice { get; set; }
 

@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
     public class ACLEntityType : DBObject
     {
         private int _ID;
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.AutoIncrement)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get { return _ID; } set { _ID = value; } }
         private string _TypeName;
         // TypeName is stored in a column of at most 128 characters.

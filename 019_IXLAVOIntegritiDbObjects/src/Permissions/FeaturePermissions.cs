@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
         /// </summary>
         private long defaultTimeoutTicks = TimeSpan.FromHours(2).Ticks;
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.IDENTITY)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public System.Int32 ID { get; set; }
 
         /// <summary>

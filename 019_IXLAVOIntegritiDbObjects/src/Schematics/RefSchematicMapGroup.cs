@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.DbObjects.Schematics
         /// <summary>
         /// The Unique ID of this Schematic Map Group.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }        
     
         /// <summary>
