@@ -6,7 +6,6 @@ namespace IXLAVO.Integriti.DbObjects
    using System;
 using IXLAVO.Util;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.DbObjects.Util;
 using System.ComponentModel;
 
    /// <summary>
@@ -33,7 +32,7 @@ using System.ComponentModel;
       /// The identifier for the <see cref="ID"/> property.
       /// </summary>
       [IRDescription("The ID of this object in the database.")]
-      [PrimaryKey(GeneratorType = IdentityGeneratorType.IdentityID)]
+      [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
       [IXLAVO.Util.Translation.IRDisplayName("Database ID")]
       [System.ComponentModel.ReadOnly(true)]
       [Visibility(VisLevel.InPropertyGrid_Hidden)]

@@ -2,8 +2,6 @@ namespace IXLAVO.Integriti.DbObjects;
 
 using System;
 using System.Linq;
-using IXLAVO.CompilerServices;
-using IXLAVO.ORM.Migration;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM;
 using IXLAVO.Util;
@@ -17,7 +15,7 @@ public class ControllerFileObject : DBObject
 	{
 	}
 
-	[PrimaryKey(GeneratorType = IdentityGeneratorType.SqlServer)]
+	[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 	public long ID { get; set; }
 
 	[Column()]

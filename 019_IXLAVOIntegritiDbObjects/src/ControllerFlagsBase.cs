@@ -2,7 +2,6 @@ namespace IXLAVO.Integriti.DbObjects
 {
 	using IXLAVO.ORM;
 	using IXLAVO.ORM.Mapping;
-	using IXLAVO.CompilerServices;
 	using System.ComponentModel;
 
 	/// <summary />
@@ -11,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects
 		: DBObject
 	{
 		/// <summary />
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public int ID { get; set; }
 
 

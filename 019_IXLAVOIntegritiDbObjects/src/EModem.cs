@@ -5,7 +5,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Util.ORM;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 
@@ -15,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Table(Name = "ExternalModem")]
     public class EModem : DBObject
     {
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         /// <summary>

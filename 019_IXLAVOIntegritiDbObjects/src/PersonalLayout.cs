@@ -1,10 +1,8 @@
 using IXLAVO.ORM;
-using IXLAVO.ORM.Repository;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 
-using IXLAVO.Util.Extensions;
-using IXLAVO.Util.Validation;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;
 
@@ -22,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Deleting the operator also deletes this layout.
         /// </summary>
-        [ManyToOne(CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade)]
         public Operator Operator { get; set; }
 
         [Column]

@@ -3,14 +3,11 @@ using System.IO.Compression;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Queries;
 using IXLAVO.Util.Translation;
 using Newtonsoft.Json;
 
 #region Using
-using IXLAVO.ORM.Queries.Validation;
 using Newtonsoft.Json.Linq;
-using IXLAVO.OAuth.Participant;
 #endregion
 
 
@@ -32,7 +29,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The ID is produced by the database on insert, so it is not meaningful before saving.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.DB)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }
 
         /// <summary>

@@ -4,17 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.ComponentModel;
-using IXLAVO.DbObjects;
-using IXLAVO.ORM.Filters;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Loaders;
-using IXLAVO.ORM.Filters.OperatorTypes;
-using IXLAVO.ORM.Aspects;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.ORM.EntityManagers;
 using Integriti.Aspects;
 
 
@@ -458,7 +452,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Visibility(Level = VisLevel.InWebInterface | VisLevel.ImportExport | VisLevel.Filter | VisLevel.ImportKey)]
         [IRDisplayName("Cards")]
         [IRCategory("Credentials")]
-        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Child, CascadeUpdate = ORM.Mapping.CascadeType.Child)]
+        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Cascade, CascadeUpdate = ORM.Mapping.CascadeType.Cascade)]
         [DelayLoad(false)]
         public List<Card> Cards { get { return m_cards; } set { m_cards = value; } }
 
@@ -482,7 +476,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Visibility(Level = VisLevel.InWebInterface | VisLevel.ImportExport | VisLevel.Filter | VisLevel.ImportKey)]
         [IRDisplayName("RF Remotes")]
         [IRCategory("Credentials")]
-        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Child, CascadeUpdate = ORM.Mapping.CascadeType.Child)]
+        [ORM.Mapping.OneToMany(CascadeDelete = ORM.Mapping.CascadeType.Cascade, CascadeUpdate = ORM.Mapping.CascadeType.Cascade)]
         [DelayLoad(false)]
         public List<RfRemote> RfRemotes { get { return m_rfRemotes; } set { m_rfRemotes = value; } }
 

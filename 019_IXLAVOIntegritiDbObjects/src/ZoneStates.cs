@@ -6,7 +6,6 @@ using System.ComponentModel.DataAnnotations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.CompilerServices;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
@@ -103,7 +102,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The database fills this identity column on insert.
 		/// </summary>
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.IdentityColumn)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		public int ID { get; set; }
 
 		[Column]

@@ -1,7 +1,6 @@
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Query;
-using IXLAVO.Util.UI;
 using IXLAVO.Util.Translation;
 using System;
 
@@ -17,7 +16,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// <summary>
         /// The database assigns this key on insert, so new instances need no ID set.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public Int64 ID { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using Database;
 
 namespace IXLAVO.Integriti.DbObjects.Alert
 {
@@ -33,7 +32,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 
 		#region columns
 
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.Guid)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBUniqueIdentifier)]
 		private long ID { get; set; }
 
 		[Column]

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Language.Statements;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;
 using System.Collections.Generic;
@@ -27,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         private HashSet<int> _SiteFilterIDs;
         private List<NavigationGroup> _sites;
 
-        [ManyToMany(nameof(RefSiteEventSource), LocalColumnName = nameof(AlertSourceConfig_ID), CascadeDelete = CascadeType.CascadeDelete)]
+        [ManyToMany(nameof(RefSiteEventSource), LocalColumnName = nameof(AlertSourceConfig_ID), CascadeDelete = CascadeType.Cascade)]
         public List<NavigationGroup> SiteFilter
         {
             get
@@ -50,7 +49,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         private HashSet<long> _LANModuleFilterIDs;
         private List<LANModuleBase> _LANModuleItems;
 
-        [ManyToMany(nameof(RefLanModuleEventSource), LocalColumnName = nameof(AlertSourceConfig_ID), CascadeDelete = CascadeType.CascadeDelete)]
+        [ManyToMany(nameof(RefLanModuleEventSource), LocalColumnName = nameof(AlertSourceConfig_ID), CascadeDelete = CascadeType.Cascade)]
         public List<LANModuleBase> LANModuleFilter
         {
             get
