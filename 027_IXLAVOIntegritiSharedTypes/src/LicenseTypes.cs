@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IXLAVO.Util;
-using IXLAVO.Util.ObjectMatching;
 
 namespace IXLAVO.Integriti.SharedTypes
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Entity.Validation;
 
 namespace IXLAVO.Integriti.SharedTypes
 {

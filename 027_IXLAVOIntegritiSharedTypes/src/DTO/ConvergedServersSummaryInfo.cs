@@ -1,4 +1,3 @@
-using IXLAVO.Util.ObjectMatching;
 using System;
 using System.Collections.Generic;
 using IXLAVO.Util;

@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Util.ObjectMatching;
 using System.Collections.Generic;
 
 namespace IXLAVO.Integriti.SharedTypes.DTO

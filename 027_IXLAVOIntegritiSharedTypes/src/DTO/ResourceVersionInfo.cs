@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IXLAVO.Util.ObjectMatching;
 using System;
 
 namespace IXLAVO.Integriti.SharedTypes.DTO

@@ -10,7 +10,6 @@ using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.RPC;
 using IXLAVO.Util;
-using IXLAVO.Util.Interface;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,8 +18,6 @@ using System.Data;
 using System.Net;
 using IXLAVO.Integriti.Integration;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Audit;
-using IXLAVO.Util.Network;
 using IXLAVO.Integriti.SharedTypes.Helpers.IdessaSmsApi;
 using static IXLAVO.Integriti.DbObjects.CredentialBase;
 

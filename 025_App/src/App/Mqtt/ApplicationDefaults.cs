@@ -86,7 +86,7 @@ namespace App.Mqtt
                 {
                     case IXLAVO.Integriti.DbObjects.Defaults.ProductFamily.Integriti:
                         return ResourceStrings.GetString(1319);
-                    case IXLAVO.Integriti.DbObjects.Defaults.ProductFamily.BrarozoMobile:
+                    case IXLAVO.Integriti.DbObjects.Defaults.ProductFamily.Infiniti:
                         return ResourceStrings.GetString(1300);
                     default:
                         throw new Exception();
@@ -157,7 +157,7 @@ namespace App.Mqtt
                 {
                     case IXLAVO.Integriti.DbObjects.Defaults.ProductFamily.Integriti:
                         return ResourceStrings.GetString(1615);
-                    case IXLAVO.Integriti.DbObjects.Defaults.ProductFamily.BrarozoMobile:
+                    case IXLAVO.Integriti.DbObjects.Defaults.ProductFamily.Infiniti:
                         return ResourceStrings.GetString(1652);
                 }
                 // Any family other than Integriti falls back to the BrarozoMobile folder name rather

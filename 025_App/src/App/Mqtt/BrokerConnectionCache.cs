@@ -27,6 +27,10 @@ namespace App.Mqtt
         {
         }
 
+        public MqttApplicationMessage2(string topic, string payload) : this(topic, System.Text.Encoding.UTF8.GetBytes(payload))
+        {
+        }
+
         public string Topic { get; set; }
 
         public ArraySegment<byte> Payload { get; set; }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IXLAVO.Integriti.ConnectedServices;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Attributes;
 using IXLAVO.Integriti.DbObjects.Contexts;

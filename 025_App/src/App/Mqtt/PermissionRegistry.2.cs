@@ -3,7 +3,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Qualifications;
 using IXLAVO.Integriti.SharedTypes.WebApiClient;
-using IXLAVO.Util.FuzzyMatch;
 using IXLAVO.Util.Misc;
 using IXLAVO.Util.Translation;
 using System.Collections.Generic;

@@ -8,11 +8,8 @@ using IXLAVO.ORM.Engine;
 using IXLAVO.ORM.XML;
 using ORM = IXLAVO.ORM ;
 using IXLAVO.ORM;
-using IXLAVO.ORM.SQL;
 using IXLAVO.Util;
 using IXLAVO.Quavotra.DbObjects;
-using IXLAVO.Quavotra.SharedTypes;
-using IXLAVO.Quavotra.Common.ImportExport;
 
 namespace App.Mqtt
 {

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using App.Mqtt;
-using IXLAVO.Integriti.ConnectedServices;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Logging.Attributes;
-using IXLAVO.IntegritiComLib;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
 

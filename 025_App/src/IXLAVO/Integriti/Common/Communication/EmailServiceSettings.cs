@@ -4,7 +4,6 @@ using System.Web;
 using App.Mqtt;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Attributes;
-using IXLAVO.IntegritiComLib;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.Common.Communication

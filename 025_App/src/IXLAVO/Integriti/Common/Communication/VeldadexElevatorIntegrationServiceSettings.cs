@@ -2,7 +2,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.SystemConfig;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IXLAVO.Util.SharedTypes.Interfaces.ORM;
 using IXLAVO.Util.Translation;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using App.Mqtt;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.WebAPI.DTOs.Database;
 using System.Xml.Serialization;
 
 namespace IXLAVO.Integriti.Common.ImportExport

@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.WebAPI.DTOs.Database;
 using IXLAVO.ORM;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using App.Mqtt;
-using IXLAVO.Integriti.WebAPI.DTOs.Database;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
