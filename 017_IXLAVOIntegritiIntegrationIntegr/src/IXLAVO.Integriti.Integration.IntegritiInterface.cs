@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.Integration.Interface;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.DbObjects;
 using System.Reflection;
@@ -27,6 +28,10 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         /// </summary>
         public ControllerBase Controller { get; set; }
         public Actor Actor { get; set; }
+        /// <summary>
+        /// The index of the controller the event's area belongs to.
+        /// </summary>
+        public int AreaControllerIndex { get; set; }
     }
 
     public class ExternalReaderDeviceInfo : InterfaceTypes.DeviceInfo

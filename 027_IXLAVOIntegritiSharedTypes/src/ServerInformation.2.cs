@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.SharedTypes
 
     #region Class ServerInformation
 
-    public class ServerInformation
+    public partial class ServerInformation
     {
         #region Construction
 
