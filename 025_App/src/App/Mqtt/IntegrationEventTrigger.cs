@@ -8,7 +8,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.Common.Sequences;
 
 namespace App.Mqtt
 {

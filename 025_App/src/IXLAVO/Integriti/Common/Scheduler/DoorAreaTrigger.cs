@@ -7,7 +7,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.Common.Sequences;
 
 namespace IXLAVO.Integriti.Common.Scheduler
 {
