@@ -7,7 +7,6 @@ using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.Integriti.DbObjectDtos;
-using IXLAVO.ORM.Json;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils;
 using DtosApp = IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs;
 using Action = IXLAVO.Integriti.DbObjects.Action;
