@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Scheduler;
-using IXLAVO.Integriti.SharedTypes.Clients;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using System;

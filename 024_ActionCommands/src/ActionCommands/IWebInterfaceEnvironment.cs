@@ -5,7 +5,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.WebInterface.Controllers;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.SharedTypes.ServerInformation;
+using static IXLAVO.Integriti.SharedTypes.ServerInformation;
 
 namespace ActionCommands
 {

@@ -9,7 +9,6 @@ using System.Web;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Reports;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.Integriti.SharedTypes.APIClasses;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using IXLAVO.ORM;
@@ -20,10 +19,7 @@ using IXLAVO.ORM.Criteria;
 using IXLAVO.Logging;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
-using IXLAVO.Integriti.RemoteUIManagement;
 using IXLAVO.Integriti.WebInterface.Controllers;
-using IXLAVO.Integriti.SharedTypes.Filtering;
-using IXLAVO.Integriti.DbObjects.Events;
 using IXLAVO.Integriti.SharedTypes.DbObjects.Schema;
 
 namespace ActionCommands

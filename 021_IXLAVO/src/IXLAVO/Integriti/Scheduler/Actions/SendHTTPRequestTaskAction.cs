@@ -10,14 +10,15 @@ using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using static Scheduling.HttpRequestManager;
+using static App.Mqtt.RestClient;
+using App.Mqtt;
 
 namespace IXLAVO.Integriti.Scheduler.Actions
 {
     /// <summary>
     /// Represents a task action that sends an HTTP request.
     /// </summary>
-    public class SendHTTPRequestTaskAction : TaskAction, IHttpRequestConfiguration, IDynamicPropertyVisibility
+    public class SendHTTPRequestTaskAction : TaskAction, IRestClientSettings, IDynamicPropertyVisibility
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SendHTTPRequestTaskAction"/> class.
@@ -197,7 +198,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         [IRDescription("")]
         [IRCategory("Configuration")]
         [IRDisplayName("Authentication Type 2")]
-        AuthenticationType IHttpRequestConfiguration.AuthenticationType { get; set; }
+        AuthenticationType IRestClientSettings.AuthenticationType { get; set; }
 
         /// <summary>
         /// The method of Authenticating the User required to connect to the server or device with. This will be used in combination witht the Name and Password values.
@@ -235,9 +236,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         [IRDisplayName("Request Type 2")]
         [IRDescription("")]
         [IRCategory("Configuration")]
-        RequestType IHttpRequestConfiguration.RequestType { get; set; }
+        RequestType IRestClientSettings.RequestType { get; set; }
 
-        private HttpRequestManager m_requestManager;
+        private RestClient m_requestManager;
       
         /// <summary>
         /// Returns the result reported by the request manager. Any exception is logged at Error
@@ -253,10 +254,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // they stand at that moment.
                 this.SetFormatStrings(context);
                 this.m_requestManager = GetRequestManager();
-                (NameValueCollection requestConfigurationValues, string fullUrl) = this.m_requestManager.ParseRequest(Path);
+                (NameValueCollection requestConfigurationValues, string fullUrl) = this.m_requestManager.SplitQueryString(Path);
                 // The resolved Body is passed as formBy. IsPropertyVisible shows it only for Post
                 // and Put, but here it is passed for every request type.
-                bool request = this.m_requestManager.SendGeneralRequest<string>(fullUrl, requestConfigurationValues, out var body, out var header, formBy: Body);
+                bool request = this.m_requestManager.TryRequest<string>(fullUrl, requestConfigurationValues, out var body, out var header, body: Body);
 
                 // The response header and body are written to the log at Debug level only.
                 global::IXLAVO.Logging.Log.Write(LogLevel.Debug, $"{nameof(SendHTTPRequestTaskAction)}.{nameof(this.Execute)} request made to {this.ToString()}. Response Header: {header}. Response Body: {body}");
@@ -274,9 +275,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         /// This builds a new configuration from the current property values each time it is called.
         /// Changes made to the properties after this call do not reach the manager.
         /// </summary>
-        private HttpRequestManager GetRequestManager()
+        private RestClient GetRequestManager()
         {
-            HttpRequestConfiguration configuration = new HttpRequestConfiguration();
+            ConnectionSettings configuration = new ConnectionSettings();
 
             configuration.Address = this.Address;
             configuration.Name = this.Name;
@@ -294,7 +295,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             configuration.ConfigurableHeaderKeys = this.ConfigurableHeaderKeys;
             configuration.ConfigurableHeaderValues = this.ConfigurableHeaderValues;
 
-            return new HttpRequestManager(configuration);
+            return new RestClient(configuration);
         }
 
         /// <summary>

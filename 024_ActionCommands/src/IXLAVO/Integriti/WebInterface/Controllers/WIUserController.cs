@@ -6,7 +6,7 @@ using System.Net.Http.Headers;
 using System.Web.Http;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
-using IXLAVO.Integriti.SharedTypes.ServerInformation;
+using static IXLAVO.Integriti.SharedTypes.ServerInformation;
 using ActionCommands;
 
 namespace IXLAVO.Integriti.WebInterface.Controllers

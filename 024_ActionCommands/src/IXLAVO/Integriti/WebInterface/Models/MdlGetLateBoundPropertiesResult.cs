@@ -8,7 +8,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.PropertyDescriptors;
 using IXLAVO.Integriti.DbObjects.Reports;
-using IXLAVO.Integriti.SharedTypes.Filtering;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Common.DBObjects;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
 using System;
