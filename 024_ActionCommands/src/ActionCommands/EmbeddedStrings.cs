@@ -1,0 +1,17 @@
+using System.Resources;
+
+namespace ActionCommands
+{
+    /// <summary>
+    /// Reader of this assembly's hidden strings, in the scheme of IXLAVO.Util's Annotations.Strings.
+    /// The strings live in the obfuscator's encrypted resource, which is not shipped and is not
+    /// decoded here, so every read stops with MissingManifestResourceException naming the number.
+    /// </summary>
+    internal static class EmbeddedStrings
+    {
+        internal static string ReadInternedString(int n)
+        {
+            throw new MissingManifestResourceException("Hidden string " + n + " of " + typeof(EmbeddedStrings).Assembly.GetName().Name + " is not shipped.");
+        }
+    }
+}
