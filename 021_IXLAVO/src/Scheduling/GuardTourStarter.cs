@@ -4,12 +4,10 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Exceptions;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.DbObjects.Scheduler;
 using IXLAVO.Integriti.DbObjects.GuardTour;
 using System.Diagnostics;
-using IXLAVO.Integriti.DbObjects.Core;
 using IXLAVO.Logging;
 
 namespace Scheduling

@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Logging;
-using IXLAVO.ORM.Interfaces;
 using System;
 using System.Xml.Serialization;
 using System.Collections;

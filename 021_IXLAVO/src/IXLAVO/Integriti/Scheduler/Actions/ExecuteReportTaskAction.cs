@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using IXLAVO.ORM.SQLServer;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Integriti.DbObjects;

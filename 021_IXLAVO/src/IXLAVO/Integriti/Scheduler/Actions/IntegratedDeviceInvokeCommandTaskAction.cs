@@ -4,7 +4,6 @@ using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Common.DTO;
-using IXLAVO.Integriti.Server;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Util.FormatString;
 using IXLAVO.Util.Translation;

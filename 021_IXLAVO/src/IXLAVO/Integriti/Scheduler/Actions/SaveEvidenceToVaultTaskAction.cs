@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Contexts;
-using IXLAVO.Integriti.DbObjects.Interfaces;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Common.DTO;
 using IXLAVO.Logging;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects.Contexts;
-using IXLAVO.Integriti.DbObjects.Queries;
 using IXLAVO.Integriti.DbObjects.GuardTour;
 using IXLAVO.Logging;
 using IXLAVO.ORM;

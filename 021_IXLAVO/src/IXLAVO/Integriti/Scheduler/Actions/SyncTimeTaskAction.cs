@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Common.Hardware;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Integriti.DbObjects.Messages;

@@ -8,19 +8,15 @@ using System.Threading.Tasks;
 using System.Xml.Serialization;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
-using IXLAVO.Integriti.DbObjects.Configuration;
 using IXLAVO.Integriti.DbObjects.Contexts;
-using IXLAVO.Integriti.DbObjects.Enums;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.DbObjects.Reports;
-using IXLAVO.Integriti.DbObjects.Users;
 using IXLAVO.Integriti.Integration.Common.DTO;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Integriti.DbObjects.TimeAndAttendance;
 namespace IXLAVO.Integriti.Scheduler.Actions
 {
     /// <summary>
