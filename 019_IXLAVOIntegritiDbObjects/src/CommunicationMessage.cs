@@ -1,7 +1,6 @@
 using System;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.OAuth.Transfers;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using Integriti.Aspects;
@@ -40,7 +39,7 @@ namespace IXLAVO.Integriti.DbObjects
             RetryTime = DateTime.UtcNow;
         }
         
-        [PrimaryKey( GeneratorType = IdentityGeneratorType.Identity )]
+        [PrimaryKey( GeneratorType = IdentityGeneratorType.DBAutoNumber )]
         [XmlIgnore]
         public long ID
         {
@@ -111,7 +110,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         [IRDisplayName( "Sender Used" )]
         [IRDescription( "The 'Communication Handler' used to send the message" )]
-        [ManyToOne( ColumnName = "CommunicationService_ID", CascadeDelete = CascadeType.Delete )]
+        [ManyToOne( ColumnName = "CommunicationService_ID", CascadeDelete = CascadeType.Cascade )]
         [XmlIgnore]
         public CommunicationService SenderToUse
         {

@@ -1,10 +1,9 @@
 using System.Xml.Serialization;
 
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Integriti.DbObjects.Doors;
-using IXLAVO.Integriti.DbObjects.Sites;
 
 using Newtonsoft.Json;
 

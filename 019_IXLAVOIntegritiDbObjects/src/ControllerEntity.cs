@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using IXLAVO.Integriti.Criteria;
 using IXLAVO.ORM.Mapping;
 using Integriti.Aspects;
 
@@ -63,7 +62,7 @@ namespace IXLAVO.Integriti.DbObjects
 
 
         [DelayLoad(false)]
-        [ManyToOne(ColumnName="Controller_ID", CascadeUpdate=CascadeType.All, CascadeDelete=CascadeType.All)]
+        [ManyToOne(ColumnName="Controller_ID", CascadeUpdate=CascadeType.Cascade, CascadeDelete=CascadeType.Cascade)]
         [IXLAVO.Util.Translation.IRDisplayNameAttribute("Controller")]
         public ControllerBase Controller
         {

@@ -1,6 +1,3 @@
-using IXLAVO.Integriti.Object;
-using IXLAVO.Integriti.Schema.TriggerAction;
-using IXLAVO.Integriti.Schema.TriggerSource;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
@@ -16,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
         {
         }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Auto)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         [Column]

@@ -2,8 +2,6 @@ using System;
 
 using System.Xml.Serialization;
 
-using IXLAVO.Integriti.DbObjects.Documentation;
-using IXLAVO.Integriti.DbObjects.Portal;
 using IXLAVO.ORM.Mapping;
 
 using IXLAVO.Util.Translation;
@@ -162,7 +160,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Marked for cascade delete on the Entity_ID link, like the alert and device links below.
         /// </summary>
-        [ManyToOne(ColumnName = "Entity_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "Entity_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Associated Entity")]
         [IRDescription("")]
         [IRCategory("Associations")]
@@ -173,7 +171,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         IXLAVO.Integriti.DbObjects.Alert.Alert alert;
-        [ManyToOne(ColumnName = "Alert_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "Alert_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Associated Alert")]
         [IRDescription("")]
         [IRCategory("Associations")]
@@ -188,7 +186,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// The column name stays CCTVDevice_ID even though the property takes any IntegratedDevice.
         /// Renaming it would break the stored mapping.
         /// </summary>
-        [ManyToOne(ColumnName = "CCTVDevice_ID", CascadeDelete = CascadeType.Delete)]
+        [ManyToOne(ColumnName = "CCTVDevice_ID", CascadeDelete = CascadeType.Cascade)]
         [IRDisplayName("Associated Device")]
         [IRDescription("")]
         [IRCategory("Associations")]

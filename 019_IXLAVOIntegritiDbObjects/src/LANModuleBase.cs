@@ -5,13 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Security;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Clauses;
-using IXLAVO.ORM.Containers;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.QueryEngine;
-using IXLAVO.ORM.QueryGenerator;
 using IXLAVO.Util;
-using IXLAVO.Util.Serialisation;
 using IXLAVO.Util.Translation;
 using PostSharp.Patterns.Model;
 
@@ -149,7 +144,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRCategory("LAN Module")]
 		[Audit(Enabled=false)]
 		[DelayLoad(false)]
-		[OneToMany( ColumnName="LANModule_ID", CascadeDelete=CascadeType.All, CascadeUpdate=CascadeType.All )]
+		[OneToMany( ColumnName="LANModule_ID", CascadeDelete=CascadeType.Cascade, CascadeUpdate=CascadeType.Cascade )]
 		public List<UnibusModule> UnibusModules { get; set; }
 
 		#region Device State

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using IXLAVO.Integriti.DbObjects.Service;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
@@ -278,7 +277,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Gets or sets the software HLI handler.
         /// </summary>
         /// <value>The software hli handler.</value>
-        [ManyToOne(ColumnName = "LiftHandler_ID", CascadeDelete = CascadeType.SetReferenceToNull,
+        [ManyToOne(ColumnName = "LiftHandler_ID", CascadeDelete = CascadeType.SetNull,
             CascadeUpdate = CascadeType.Cascade)]
         [IRDisplayName("Software HLI Handler")]
         [IRCategory("High Level")]

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Integriti.Aspects;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.IRDocs;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects
@@ -36,7 +35,7 @@ namespace IXLAVO.Integriti.DbObjects
             this.PointNumber = pointNumber;
         }
 
-        [ManyToOne(ColumnName = "Controller_ID", CascadeDelete = CascadeType.NonCascading, CascadeUpdate = CascadeType.NonCascading)]
+        [ManyToOne(ColumnName = "Controller_ID", CascadeDelete = CascadeType.None, CascadeUpdate = CascadeType.None)]
         [DelayLoad(false)]
         [IRDisplayName("Controller")]
         public ControllerBase Controller

@@ -1,11 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using IXLAVO.ComponentModel;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Util.Conversion;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Util.Serialization;
 using IXLAVO.Util.Translation;
 using Extensions = IXLAVO.Util.Extensions;
@@ -22,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
 	{
         public const int ROOT_SITE_ID = 1;
 
-		[ReadOnly(true), PrimaryKey(GeneratorType = IdentityGeneratorType.DBIdentity)]
+		[ReadOnly(true), PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		[IRDescription("The ID of this object in the database.")]
         [IRDisplayName("Database ID"), Visibility(VisLevel.InPropertyGrid_Hidden)]
 		public int ID { get; set; }

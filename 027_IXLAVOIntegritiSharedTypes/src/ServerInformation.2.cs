@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Entity.Validation;
 
 namespace IXLAVO.Integriti.SharedTypes
 {
@@ -40,7 +39,7 @@ namespace IXLAVO.Integriti.SharedTypes
 
     #region Class ServerInformation
 
-    public class ServerInformation
+    public partial class ServerInformation
     {
         #region Construction
 

@@ -11,7 +11,7 @@ using IXLAVO.Util;
 namespace IXLAVO.Integriti.SharedTypes
 {
     [Serializable]
-    public class ServerInformation
+    public partial class ServerInformation
     {
         public ICollection<OAuthProviderInformation> OAuthProviders { get; set; } = new List<OAuthProviderInformation>();
 

@@ -1,23 +1,11 @@
 using System;
 using System.Xml.Serialization;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Compilation;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Mapping.Processing.Converters;
-using IXLAVO.ORM.Mapping.Processing.Filters;
-using IXLAVO.ORM.Queries;
-using IXLAVO.ORM.Querying;
-using IXLAVO.ORM.Querying.Processing;
-using IXLAVO.ORM.Querying.Processing.Extractors;
-using IXLAVO.ORM.Querying.Processing.QueryBuilders;
 using System.Collections.Generic;
 using IXLAVO.ORM.Entity;
 using System.Linq;
-using IXLAVO.Core;
-using IXLAVO.Core.Common;
-using IXLAVO.Core.Exceptions;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.ORM.CommonQueries;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
@@ -38,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// Cascade is All, so saving or deleting this Alert also saves or deletes its definition,
         /// and other alerts sharing that definition are affected.
         /// </summary>
-        [ManyToOne(CascadeUpdate=IXLAVO.ORM.Mapping.CascadeType.All, CascadeDelete=IXLAVO.ORM.Mapping.CascadeType.All)]
+        [ManyToOne(CascadeUpdate=IXLAVO.ORM.Mapping.CascadeType.Cascade, CascadeDelete=IXLAVO.ORM.Mapping.CascadeType.Cascade)]
         [IRDisplayName("Alert Definition")]
         public AlertDefinition AlertDefinition { get; set; }
         [Column]

@@ -8,7 +8,6 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects.Contexts;
-using IXLAVO.Integriti.DbObjects.Base;
 
 namespace IXLAVO.Integriti.DbObjects.Alert
 {
@@ -134,7 +133,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 		[IRDisplayName("Alert Groups")]
 		[IRCategory("Options")]
 		[Visibility(VisLevel.Default_WithAutoExpand)]
-		[ManyToMany("RefAlertDefinitionToAlertGroups", LocalColumnName = "AlertDefinition_ID", CascadeDelete = CascadeType.SaveUpdate, CascadeUpdate = CascadeType.SaveUpdate)]
+		[ManyToMany("RefAlertDefinitionToAlertGroups", LocalColumnName = "AlertDefinition_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		public List<AlertGroup> AlertGroups { get; set; }
 
 		[IRDescription("If set, an Alert will contain only Affected Entities from the latest trigger.")]

@@ -25,13 +25,13 @@ namespace IXLAVO.Integriti.DbObjects.Schematics
         /// <summary>
         /// The Unique ID of this Schematic Map Group.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Identity)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }        
     
         /// <summary>
         /// The parent Schematic Map that this group belongs to.
         /// </summary>
-        [ManyToOne(CascadeDelete = CascadeType.All, CascadeUpdate = CascadeType.All)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public SchematicMap SchematicMap { get; set; }
 
         /// <summary>

@@ -4,12 +4,10 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Exceptions;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.DbObjects.Scheduler;
 using IXLAVO.Integriti.DbObjects.GuardTour;
 using System.Diagnostics;
-using IXLAVO.Integriti.DbObjects.Core;
 using IXLAVO.Logging;
 
 namespace Scheduling
@@ -83,7 +81,7 @@ namespace Scheduling
                 return;
             }
 
-            Logger.Log(LogLevel.Debug, "in scheduled actions call");
+            Log.Write(LogLevel.Debug, "in scheduled actions call");
 
             // The caller does not wait for this task, and an exception inside it does not reach
             // the caller.
