@@ -1,4 +1,3 @@
-using Bootstrap;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

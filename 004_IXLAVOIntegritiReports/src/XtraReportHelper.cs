@@ -68,7 +68,7 @@ namespace IXLAVO.Integriti.Reports
         /// <summary>
         /// updates or adds a new parameter to the reports parameters
         /// </summary>
-        public static void UpdateOrCreateParameter(ParameterCollection parameters, ReportGlobalParameter rgp) 
+        public static void UpdateOrCreateParameter(this ParameterCollection parameters, ReportGlobalParameter rgp) 
         {
             //find the parameter by name
             var param = parameters.OfType<Parameter>().FirstOrDefault(x => x.Name == rgp.Name);

@@ -19,9 +19,10 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraReports.Configuration;
 using DevExpress.XtraReports.Design;
+using App.Schematics;
 namespace IXLAVO.Integriti.Client.ReportDesigner
 {
-    public class EndUserReportDesigner : DesignerHost
+    public class EndUserReportDesigner : IReportDesigner
     {
         private XRDesignForm designForm;
         private ReportDefinition reportDefinition;
@@ -34,6 +35,14 @@ namespace IXLAVO.Integriti.Client.ReportDesigner
             // on, not just to this instance.
             Settings.Default.UserDesignerOptions.ConvertBindingsToExpressions = PromptBoolean.False;
             Settings.Default.UserDesignerOptions.FieldListMaxExpandLevelOnSearch = 1;
+        }
+
+        public EndUserReportDesigner()
+        {
+            designForm = new XRDesignForm();
+            designForm.DesignPanel.DesignerLoaded += designPanel_DesignerLoaded;
+            designForm.DesignPanel.FilterComponentProperties += designPanel_FilterComponentProperties;
+            ToolTipController.DefaultController.GetActiveObjectInfo += FieldListToolTip_GetActiveObjectInfo;
         }
         #endregion
         #region Event Handling
@@ -169,14 +178,14 @@ namespace IXLAVO.Integriti.Client.ReportDesigner
         }
     }
 
-    public class ReportDesignerSource : IDesignerSource
+    public class ReportDesignerSource : IReportDesignerFactory
     {
         public ReportDesignerSource()
         {
         }
 
-        #region IDesignerSource Members
-        public DesignerHost CreateReportDesigner()
+        #region IReportDesignerFactory Members
+        public IReportDesigner CreateReportDesigner()
         {
             return new EndUserReportDesigner();
         }

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+
+// These report types belong with 019 (IXLAVO.Integriti.DbObjects.Reports) and are declared nowhere there yet;
+// they stand here, in 019's namespace, only until 019 declares them (019's reports derive from ReportConfiguration).
+namespace IXLAVO.Integriti.DbObjects.Reports
+{
+    /// <summary>
+    /// A named value handed to a report layout as a report parameter.
+    /// </summary>
+    public class ReportGlobalParameter
+    {
+        public ReportGlobalParameter(string name, object value, string description)
+        {
+            Name = name;
+            Value = value;
+            Description = description;
+        }
+
+        public string Name { get; set; }
+        public object Value { get; set; }
+        public string Description { get; set; }
+        public bool Visible { get; set; } = true;
+    }
+
+    /// <summary>
+    /// What a report collects: the type of its result rows and the parameters it offers.
+    /// </summary>
+    public abstract class ReportConfiguration
+    {
+        public abstract Type ReportResultDataType { get; }
+
+        public virtual List<ReportGlobalParameter> GetGlobalParameters()
+        {
+            return new List<ReportGlobalParameter>();
+        }
+    }
+
+    /// <summary>
+    /// A stored report: its name, its layout XML and the configuration that collects its data.
+    /// </summary>
+    public class ReportDefinition
+    {
+        public string Name { get; set; }
+        public string ReportLayoutXML { get; set; }
+        public ReportConfiguration Configuration { get; set; }
+
+        public List<ReportGlobalParameter> GetGlobalParameters()
+        {
+            return Configuration?.GetGlobalParameters() ?? new List<ReportGlobalParameter>();
+        }
+    }
+}
