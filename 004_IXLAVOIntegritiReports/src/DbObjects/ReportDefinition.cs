@@ -26,8 +26,10 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     /// <summary>
     /// What a report collects: the type of its result rows and the parameters it offers.
     /// </summary>
-    public abstract class ReportConfiguration
+    public abstract class ReportConfiguration : IXLAVO.ORM.DBObject
     {
+        public abstract ReportTypes Type { get; }
+
         public abstract Type ReportResultDataType { get; }
 
         public virtual List<ReportGlobalParameter> GetGlobalParameters()
