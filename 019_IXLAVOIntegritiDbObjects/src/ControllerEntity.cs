@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
     [InterceptCriteria(typeof(SiteCriteriaRewriter), ApplyToSubclasses = true)]
     [IXLAVO.Util.Translation.EntityDisplayName("Controller Entity", "Controller Entities")]
     [IXLAVO.ORM.Mapping.UnionAttribute]
-    public abstract class ControllerEntity : IXLAVO.ORM.Entity, IControllerEntity
+    public abstract class ControllerEntity : Entity, IControllerEntity
     {
         private ControllerBase m_controller;
 

@@ -346,7 +346,7 @@ namespace IXLAVO.Integriti.DbObjects
             set { this.m_panelRestrictions = value; }
         }
 
-        [ManyToMany(nameof(RefKeywordEntity), LocalColumnName = "Entity_ID", ForeignColumnName = "NavigationGroup_ID")]
+        [ManyToMany("RefKeywordEntity", LocalColumnName = "Entity_ID", ForeignColumnName = "NavigationGroup_ID")]
         [IRDisplayName("Keywords")]
         [Visibility(VisLevel.InWebInterface | VisLevel.InMultiSelect | VisLevel.ImportExport | VisLevel.Filter)]
         public List<LabelKeyword> Keywords

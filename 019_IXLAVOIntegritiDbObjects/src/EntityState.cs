@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
 
     [Table]
     [TypeConverter(typeof(ExpandableReferenceConverter))]
-    [Index("SCIX_UserLocation_V1", unique: false, columns: new[] { "^AreaOrLocation_ID" })]
+    [Index("SCIX_UserLocation_V1", unique: false, indexedProperties: new[] { "^AreaOrLocation_ID" })]
     [DelayLoad(false)]
     [Serializable]
     public abstract partial class EntityState : DBObject, IRowVersionedObject

@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
 	}
 
-    [TypeId(NavigationGroup.Types.Site), EntityDisplayName("Site", "Sites"), XmlInclude(typeof(IXLAVO.Integriti.Partitions.Partition))]
+    [TypeId(NavigationGroup.Types.Site), EntityDisplayName("Site", "Sites"), XmlInclude(typeof(Partition))]
     [Table]
 	public class SiteKeyword : NavigationGroup
 	{

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Transactions;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using IXLAVO.CompilerServices;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.DDL;

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
+{
+    /// <summary>
+    /// Reads and writes an entity's custom field values by field definition ID, in the provider's
+    /// CustomFieldValues list.
+    /// </summary>
+    public class CustomValueAccessor
+    {
+        private readonly ICustomFieldProvidor m_provider;
+
+        public CustomValueAccessor(ICustomFieldProvidor provider)
+        {
+            m_provider = provider;
+        }
+
+        private CustomFieldValue Find(int fieldDefinitionId)
+        {
+            return m_provider.CustomFieldValues?.FirstOrDefault(v => v.FieldDefinitionID == fieldDefinitionId);
+        }
+
+        /// <summary>
+        /// The stored value of the field, or null when the entity has none.
+        /// </summary>
+        public object GetValue(int fieldDefinitionId)
+        {
+            return Find(fieldDefinitionId)?.Value;
+        }
+
+        /// <summary>
+        /// Sets the field's value, adding a value of the given kind when the entity has none yet.
+        /// </summary>
+        public void SetValue(int fieldDefinitionId, object value, FieldType type = FieldType.Basic)
+        {
+            CustomFieldValue fieldValue = Find(fieldDefinitionId);
+            if (fieldValue == null)
+            {
+                if (m_provider.CustomFieldValues == null)
+                    m_provider.CustomFieldValues = new List<CustomFieldValue>();
+                fieldValue = CustomFieldValue.CreateForFieldType(type, fieldDefinitionId);
+                m_provider.CustomFieldValues.Add(fieldValue);
+            }
+            fieldValue.Value = value;
+        }
+
+        public void ResetValue(int fieldDefinitionId)
+        {
+            CustomFieldValue fieldValue = Find(fieldDefinitionId);
+            if (fieldValue != null)
+                m_provider.CustomFieldValues.Remove(fieldValue);
+        }
+    }
+}
