@@ -6,6 +6,7 @@ namespace IXLAVO.Integriti.DbObjects
 	using IXLAVO.ORM.Mapping;
 
 	using IXLAVO.Util.Translation;
+	using Translation = IXLAVO.Util.Translation;
 
 	[Serializable]
 	[Table]

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Drawing.Design;
 using System.Linq;
+using Translation = IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects
 {

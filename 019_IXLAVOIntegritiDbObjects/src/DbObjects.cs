@@ -10,6 +10,7 @@ using System.Xml.Serialization;
 using IXLAVO;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Translation = IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -6,6 +6,7 @@ namespace IXLAVO.Integriti.DbObjects
 	using IXLAVO.ORM.Entity.Changes;
 	using IXLAVO.Util.Translation;
 	using System.ComponentModel;
+	using Mapping = IXLAVO.ORM.Mapping;
 
 	/// <summary>
 	/// Defines the <see cref="EN32PinGroup" />.

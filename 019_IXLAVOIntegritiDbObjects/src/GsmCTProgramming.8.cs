@@ -6,6 +6,7 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Integriti.DbObjects;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
+using Mapping = IXLAVO.ORM.Mapping;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -4,6 +4,7 @@ using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
+using Mapping = IXLAVO.ORM.Mapping;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
+using Mapping = IXLAVO.ORM.Mapping;
 
 namespace IXLAVO.Integriti.DbObjects
 {

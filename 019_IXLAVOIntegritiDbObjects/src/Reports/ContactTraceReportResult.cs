@@ -1,6 +1,7 @@
 using IXLAVO.Util;
 using System;
 using System.ComponentModel;
+using Translation = IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects.Reports {
     /// <summary>
