@@ -17,7 +17,7 @@ namespace IXLAVO.Integration.Util
         /// This setting exists for protocol intefaces which have customer sites un-upgraded generation of settings.
         /// i.e., They have many generation of Dahua DVR connection settings.
         /// </summary>
-        bool useLegacyEventProperties = FeatureFlags.UseLegacyEventProperties();
+        bool useLegacyEventProperties = TransitionHelpers.ShouldUseLegacyEventProperties();
 
         private Guid id;
 

@@ -9,6 +9,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using DeviceInfo = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integration.Util {
     public static class DeviceHelper {

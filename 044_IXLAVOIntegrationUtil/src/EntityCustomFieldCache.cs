@@ -5,6 +5,7 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Util;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integration.Util
 {

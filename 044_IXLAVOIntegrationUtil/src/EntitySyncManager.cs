@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integration.Util
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.Integration.Interface;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integration.Util
 {

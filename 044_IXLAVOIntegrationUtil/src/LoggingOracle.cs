@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integration.Util
 {

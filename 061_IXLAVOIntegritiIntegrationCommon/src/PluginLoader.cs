@@ -9,7 +9,6 @@ using IXLAVO.Integriti.Integration.Common.Properties;
 using IXLAVO.Integriti.Integration.COMWrapper;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Logging;
-using IXLAVO.Util.Metrics;
 
 namespace IXLAVO.Integriti.Integration.Common
 {
@@ -30,8 +29,8 @@ namespace IXLAVO.Integriti.Integration.Common
 			try
 			{
 				var rootPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule!.FileName)!;
-				InsightManager.GetInstance().RegisterPluginDlls(Log.Host, Path.Combine(rootPath, Resources.Insight));
-				return InsightManager.GetInstance().GetPlugins();
+				InsightManager.Instance.Initialize(Path.Combine(rootPath, Resources.Insight));
+				return InsightManager.Instance.RetrieveWrappedPlugins();
 			}
 			catch { }
 
@@ -76,10 +75,10 @@ namespace IXLAVO.Integriti.Integration.Common
 					if (file.EndsWith(Resources.OldDLL))
 						continue;
 
-					using var loadTimer = Log.CreateAutoLog(LogLevel.Debug, Resources.Scanning, file);
+					using var loadTimer = new AutoLog(LogLevel.Debug, Resources.Scanning, file);
 					// The timer is disposed with loadTimer at the end of each iteration, so each
 					// file is timed on its own.
-					loadTimer.Host.Metrics.StartTimer(TimeSpan.FromSeconds(5));
+					loadTimer.WarningIfLongerThanMS((long)TimeSpan.FromSeconds(5).TotalMilliseconds);
 					try
 					{
 						var assembly = Assembly.LoadFile(file);
@@ -154,7 +153,7 @@ namespace IXLAVO.Integriti.Integration.Common
 					}
 					catch (Exception iE)
 					{
-						Log.Write(LogLevel.Warning, iE, Resources.FailedToLoadPlugin, file);
+						Log.WriteException(LogLevel.Warning, iE, Resources.FailedToLoadPlugin, file);
 					}
 				}
 			}
@@ -162,7 +161,7 @@ namespace IXLAVO.Integriti.Integration.Common
 			{
 				// Any exception outside a single file's load keeps whatever plugins were collected
 				// up to that point.
-				Log.Write(LogLevel.Warning, collEx, Resources.FailedToCollectPlugins);
+				Log.WriteException(LogLevel.Warning, collEx, Resources.FailedToCollectPlugins);
 			}
 
 			return result.Select(x => x.pluginDescription).ToList();
@@ -205,13 +204,13 @@ namespace IXLAVO.Integriti.Integration.Common
 			if (Environment.Is64BitProcess)
 				return;
 
-			var insightManager = InsightManager.GetInstance();
+			var insightManager = InsightManager.Instance;
 			if (insightManager is null)
 				return;
 
 			// The wait time is converted to seconds from
 			// IntegritiPlugin.TimeToWaitForDevicesToStop.
-			insightManager.ShutDown(Log.Host, Environment.TickCount, TimeSpan.FromSeconds(IntegritiPlugin.TimeToWaitForDevicesToStop));
+			insightManager.Shutdown();
 		}
 
 		public static void RemovePluginAssembliesFromRootDirectory(string rootDirectory, ProcessorType processorType)
@@ -241,7 +240,7 @@ namespace IXLAVO.Integriti.Integration.Common
 				}
 				catch (Exception fileDeletingException)
 				{
-					Log.Write(LogLevel.Info, fileDeletingException, Resources.FileDeletingFailed, file);
+					Log.WriteException(LogLevel.Info, fileDeletingException, Resources.FileDeletingFailed, file);
 				}
 			}
 		}

@@ -7,6 +7,7 @@ using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integriti.Integration.COMWrapper
 {

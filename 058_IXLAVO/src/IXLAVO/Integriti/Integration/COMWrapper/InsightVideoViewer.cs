@@ -7,8 +7,9 @@ using IXLAVO.Integriti.LegacyData;
 using InsightCCTVWrapperLib;
 using IXLAVO.Integriti.Integration.Interface.Exceptions;
 using IXLAVO.Logging;
-using IXLAVO.Util.Extensions;
+using IXLAVO.Util;
 using Microsoft.Win32;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integriti.Integration.COMWrapper
 {
