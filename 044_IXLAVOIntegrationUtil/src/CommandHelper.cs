@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
+using Annotations;
 
 namespace IXLAVO.Integration.Util
 {

@@ -61,17 +61,17 @@ namespace IXLAVO.Integration.Util
         {
             switch (command)
             {
-                case InterfaceTypes.PtzCommand.UP:
-                case InterfaceTypes.PtzCommand.DOWN:
-                case InterfaceTypes.PtzCommand.LEFT:
-                case InterfaceTypes.PtzCommand.RIGHT:
-                case InterfaceTypes.PtzCommand.UP_RIGHT:
-                case InterfaceTypes.PtzCommand.UP_LEFT:
-                case InterfaceTypes.PtzCommand.DOWN_RIGHT:
-                case InterfaceTypes.PtzCommand.DOWN_LEFT:
-                case InterfaceTypes.PtzCommand.ZOOM_IN:
-                case InterfaceTypes.PtzCommand.ZOOM_OUT:
-                case InterfaceTypes.PtzCommand.ZOOM_ABSOLUTE:
+                case InterfaceTypes.PtzCommand.Up:
+                case InterfaceTypes.PtzCommand.Down:
+                case InterfaceTypes.PtzCommand.Left:
+                case InterfaceTypes.PtzCommand.Right:
+                case InterfaceTypes.PtzCommand.UpRight:
+                case InterfaceTypes.PtzCommand.UpLeft:
+                case InterfaceTypes.PtzCommand.DownRight:
+                case InterfaceTypes.PtzCommand.DownLeft:
+                case InterfaceTypes.PtzCommand.ZoomIn:
+                case InterfaceTypes.PtzCommand.ZoomOut:
+                case InterfaceTypes.PtzCommand.Home:
                     return true;
             }
             return false;
@@ -113,37 +113,37 @@ namespace IXLAVO.Integration.Util
                         // handle commands that last until the end of the task
                         switch (cmd)
                         {
-                            case InterfaceTypes.PtzCommand.RIGHT:
+                            case InterfaceTypes.PtzCommand.Right:
                                 Update_Position(0, speed, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.LEFT:
+                            case InterfaceTypes.PtzCommand.Left:
                                 Update_Position(0, -speed, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.UP:
+                            case InterfaceTypes.PtzCommand.Up:
                                 Update_Position(speed, 0, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.DOWN:
+                            case InterfaceTypes.PtzCommand.Down:
                                 Update_Position(-speed, 0, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.UP_RIGHT:
+                            case InterfaceTypes.PtzCommand.UpRight:
                                 Update_Position(speed, speed, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.UP_LEFT:
+                            case InterfaceTypes.PtzCommand.UpLeft:
                                 Update_Position(speed, -speed, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.DOWN_RIGHT:
+                            case InterfaceTypes.PtzCommand.DownRight:
                                 Update_Position(-speed, speed, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.DOWN_LEFT:
+                            case InterfaceTypes.PtzCommand.DownLeft:
                                 Update_Position(-speed, -speed, 0);
                                 break;
-                            case InterfaceTypes.PtzCommand.ZOOM_IN:
+                            case InterfaceTypes.PtzCommand.ZoomIn:
                                 Update_Position(0, 0, pan_rate);
                                 break;
-                            case InterfaceTypes.PtzCommand.ZOOM_OUT:
+                            case InterfaceTypes.PtzCommand.ZoomOut:
                                 Update_Position(0, 0, -pan_rate);
                                 break;
-                            case InterfaceTypes.PtzCommand.ZOOM_ABSOLUTE:
+                            case InterfaceTypes.PtzCommand.Home:
                                 Update_Position(0, 0, min_zoom - zoom);
                                 break;
                         }

@@ -13,7 +13,7 @@ namespace IXLAVO.Integration.Util
         /// <returns>Returns an encrypted string.</returns>
         public static string EncryptString(string toEncrypt, Guid secret)
         {
-            return Crypto.Encrypt(secret.ToEasyCrypto(), toEncrypt, "11020");
+            return new EasyCrypto(secret).Encrypt(toEncrypt, "11020");
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace IXLAVO.Integration.Util
         /// <returns>Returns a decrypted string.</returns>
         public static string DecryptString(string toDecrypt, Guid secret)
         {
-            return Crypto.Decrypt(secret.ToEasyCrypto(), toDecrypt, "11020");
+            return new EasyCrypto(secret).Decrypt(toDecrypt, "11020");
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace IXLAVO.Integration.Util
         /// <returns>Returns an encrypted string.</returns>
         public static string EncryptIntegrationPassword(string password)
         {
-            return Crypto.Encrypt(new Guid("80BC44F1-2610-4D15-B9CA-14F06D5763E0").ToEasyCrypto(), password, "IntegritiThirdPartyIntegrationPassword");
+            return new EasyCrypto(new Guid("80BC44F1-2610-4D15-B9CA-14F06D5763E0")).Encrypt(password, "IntegritiThirdPartyIntegrationPassword");
         }
 
         /// <summary>
@@ -44,11 +44,11 @@ namespace IXLAVO.Integration.Util
         /// <returns>Returns a decrypted string.</returns>
         public static string DecryptIntegrationPassword(string encryptedPassword)
         {
-            var password = new Guid("80BC44F1-2610-4D15-B9CA-14F06D5763E0").ToEasyCrypto();
+            var password = new EasyCrypto(new Guid("80BC44F1-2610-4D15-B9CA-14F06D5763E0"));
             var plainPassword = string.Empty;
             if (!string.IsNullOrEmpty(encryptedPassword))
             {
-                if (password.Decrypt(encryptedPassword, out plainPassword, "IntegritiThirdPartyIntegrationPassword"))
+                if (password.TryDecrypt(encryptedPassword, out plainPassword, "IntegritiThirdPartyIntegrationPassword"))
                     return plainPassword;
             }
 

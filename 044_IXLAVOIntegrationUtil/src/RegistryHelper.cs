@@ -20,19 +20,19 @@ namespace IXLAVO.Integration.Util
         {
             // Joins the base and the name with no extra separator, because the base already ends
             // in a backslash.
-            return Registry.CurrentUser.GetValueSetDefault(string.Format(@"{0}{1}", REG_INTEGRATIONS_SUBKEY_BASE, integrationName), valueName, defaultValue);
+            return IXLAVO.Util.RegistryHelper.GetValueSetDefault(Registry.CurrentUser, string.Format(@"{0}{1}", REG_INTEGRATIONS_SUBKEY_BASE, integrationName), valueName, defaultValue);
         }
 
         public static bool SetValue(RegistryKey rootKey, string valueName, string integrationName, object value)
         {
             // This path gets an extra backslash on top of the base's trailing one, so it differs
             // from the one GetValueSetDefault builds.
-            return rootKey.SetValue(REG_INTEGRATIONS_SUBKEY_BASE + @"\" + integrationName, valueName, value);
+            return IXLAVO.Util.RegistryHelper.SetValue(rootKey, REG_INTEGRATIONS_SUBKEY_BASE + @"\" + integrationName, valueName, value);
         }
 
         public static bool TryGetValue(RegistryKey rootKey, string valueName, string integrationName, out object value)
         {
-            return rootKey.TryGetValue(REG_INTEGRATIONS_SUBKEY_BASE + @"\" + integrationName, valueName, out value);
+            return IXLAVO.Util.RegistryHelper.TryGetValue(rootKey, REG_INTEGRATIONS_SUBKEY_BASE + @"\" + integrationName, valueName, out value);
         }
     }
 }

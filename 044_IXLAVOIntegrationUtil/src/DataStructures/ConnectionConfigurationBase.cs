@@ -69,7 +69,7 @@ namespace IXLAVO.Integration.Util.DataStructures
         /// </summary>
         protected string EncryptIntegrationPassword(string password)
         {
-            return Util.Security.Crypt.ConvertStringToSecureString(password);
+            return Util.Encryption.EncryptIntegrationPassword(password);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace IXLAVO.Integration.Util.DataStructures
         /// </summary>
         protected string DecryptIntegrationPassword(string encryptedPassword)
         {
-            return Util.Security.Crypt.ConvertSecureStringToString(encryptedPassword);
+            return Util.Encryption.DecryptIntegrationPassword(encryptedPassword);
         }
     }
 }
