@@ -1,3 +1,5 @@
+using IXLAVO.Integriti.Integration.Interface;
+
 namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
 {
     /// <summary>
@@ -9,6 +11,11 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
         /// Only derived messages can be created; each one supplies its own request type.
         /// </summary>
         protected ViewerIPCMessage() { }
+
+        protected ViewerIPCMessage(ProcessorType targetProcessorType)
+        {
+            TargetProcessorType = targetProcessorType;
+        }
 
         /// <summary>
         /// The viewer ID of the camera or device.
