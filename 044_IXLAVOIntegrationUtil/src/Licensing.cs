@@ -25,7 +25,7 @@ namespace IXLAVO.Integration.Util
             // can always read its fields.
             if (setting == null)
             {
-                return IntegrationSerializeHelper.CreateSerialisedFeatureBox();
+                return new FeatureBox();
             }
 
             string xml = null;
@@ -36,20 +36,20 @@ namespace IXLAVO.Integration.Util
 
             if (success == false)
             {
-                return IntegrationSerializeHelper.CreateSerialisedFeatureBox();
+                return new FeatureBox();
             }
 
             var serializedBox = IntegrationSerializeHelper.DeserializeItem<FeatureBox>(xml);
             if (serializedBox == null)
             {
-                return IntegrationSerializeHelper.CreateSerialisedFeatureBox();
+                return new FeatureBox();
             }
             // The host must echo the random token from the request; a box carrying any other
             // token, such as one replayed from an earlier call, is replaced with a freshly created
             // one.
             if (serializedBox.RequestToken != random)
             {
-                return IntegrationSerializeHelper.CreateSerialisedFeatureBox();
+                return new FeatureBox();
             }
             return serializedBox;
         }
@@ -68,7 +68,7 @@ namespace IXLAVO.Integration.Util
                 {
                     // The device is marked NotConnected before throwing so the host shows why the
                     // connection was refused.
-                    hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.NotConnected, "Missing License for Control Points");
+                    hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.Offline, "Missing License for Control Points");
                     throw new Exception("Missing License for Control Points");
                 }
             }
@@ -76,7 +76,7 @@ namespace IXLAVO.Integration.Util
             {
                 if (featureBox.NumberOfLicensedReaders <= 0)
                 {
-                    hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.NotConnected, "Missing License for Doors");
+                    hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.Offline, "Missing License for Doors");
                     throw new Exception("Missing License for Doors");
                 }
             }
@@ -89,7 +89,7 @@ namespace IXLAVO.Integration.Util
             // always fails.
             if (!featureNumbers.Any((i => IsFeatureLicenseAvailable(hostInterface, i))))
             {
-                hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.NotConnected, string.Format("Feature not licensed: {0}", featureName));
+                hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.Offline, string.Format("Feature not licensed: {0}", featureName));
                 throw new Exception(string.Format("Feature not licensed: {0}",featureName));
             }
         }
@@ -99,7 +99,7 @@ namespace IXLAVO.Integration.Util
             var featureBox = RetrieveFeatureBox(hostInterface);
             if (!IsFeatureLicenseAvailable(hostInterface, featureNumber))
             {
-                hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.NotConnected, string.Format("Feature not licensed: {0}", featureName));
+                hostInterface.SetDeviceState(device.DeviceId, InterfaceTypes.DeviceState.Offline, string.Format("Feature not licensed: {0}", featureName));
                 throw new Exception(string.Format("Feature not licensed: {0}", featureName));
             }
         }
