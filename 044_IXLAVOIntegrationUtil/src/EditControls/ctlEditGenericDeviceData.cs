@@ -2,7 +2,6 @@
 
 using System;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.Interface.Tasks;
 
 namespace IXLAVO.Integration.Util.EditControls
 {

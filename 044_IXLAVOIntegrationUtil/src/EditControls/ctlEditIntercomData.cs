@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.Interface.Tasks;
 
 namespace IXLAVO.Integration.Util.EditControls
 {
