@@ -50,7 +50,6 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
 			details.Device = devices.FirstOrDefault();
 			details.SecondaryDevice = devices.ElementAtOrDefault(1);
 			details.System = systems.FirstOrDefault();
-			details.Controller = eventData.Controller;
 			details.Object1 = eventData.Object1;
 			details.Object2 = eventData.Object2;
 			details.Entity1Id = eventData.Associate1;
@@ -58,7 +57,6 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
 			details.Entity3Id = eventData.Associate3;
 			details.Entity4Id = eventData.Associate4;
 			details.Entity5Id = eventData.Associate5;
-			details.Actor = eventData.User;
 			details.ContainsUserStateChange = eventData.ContainsUserStateChange;
 
 			// Extended Field Start
@@ -66,6 +64,8 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
 			if (specEventData != null)
 			{
 				details.Snapshot = specEventData.Snapshot;
+				details.Controller = specEventData.Controller;
+				details.Actor = specEventData.Actor;
                 details.ControllerID =specEventData.AreaControllerIndex;
             }
             // Extended Field End
