@@ -71,7 +71,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             // When the worker is not running this only logs. The action is still handed to the
             // accessor, whose handling of it is decided there.
             if (!_insightAccessor.Running)
-            { Log.Logger.Log(LogLevel.Fatal, Strings.ThreadedOperatorNotRunningOp0); ; }
+            { Log.Write(LogLevel.Fatal, Strings.ThreadedOperatorNotRunningOp0); ; }
             // By default this blocks until the action has run on the worker, so anything the
             // action writes can be read as soon as this call returns.
             _insightAccessor.Execute(method,doNotBlockForCompletion);
@@ -93,7 +93,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             // return below reads it.
             Execute((connection) =>
             {
-                pluginDescs = connection.RetrieveAllPlugins();
+                pluginDescs = connection.RetrieveWrappedPlugins();
             });
             return pluginDescs;
 

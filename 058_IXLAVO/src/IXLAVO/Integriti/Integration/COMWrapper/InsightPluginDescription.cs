@@ -37,7 +37,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             // The COM handle is looked up by PluginId. A plugin with no registered handle is
             // skipped silently and nothing is closed.
             if (InsightConnection.Handles().TryGetValue(this.PluginId, out pluginHandle) == true)
-            { InsightManager.Instance.Execute(connection => { connection.ClosePlugin(pluginHandle); }); }
+            { InsightManager.Instance.Execute(connection => { connection.UnloadPlugin(pluginHandle); }); }
         }
 
         /// <inheritdoc cref="IPluginDescription.Initialize(IHostInterface)" />
@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                 // list.
                 InsightManager.Instance.Execute(connection =>
                 {
-                    var description = connection.GetPlugin(pluginHandle);
+                    var description = connection.RetrievePlugin(pluginHandle);
                     if(description == null)
                     { return; }
                     InsightCCTVWrapperLib.CameraUDTs cameraUdts = null;
@@ -112,9 +112,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             {
                 InsightManager.Instance.Execute(connection =>
                 {
-                    var description = connection.GetPlugin(pluginHandle);
+                    var description = connection.RetrievePlugin(pluginHandle);
                     if (description == null)
-                    { Log.Logger.Log(LogLevel.Warn, Strings.NoPluginForHandleAndId0Handle1, pluginHandle, this.PluginId); return; }
+                    { Log.Write(LogLevel.Warn, Strings.NoPluginForHandleAndId0Handle1, pluginHandle, this.PluginId); return; }
                     var descriptorWrapper = description as InsightCCTVWrapperLib.PluginDescWrapper;
                     var deviceInfo = cameraInfo.ToUDT();
                     // A camera with no parent passes its own UDT as the parent argument.
@@ -150,9 +150,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             {
                 InsightManager.Instance.Execute(connection =>
                 {
-                    var description = connection.GetPlugin(pluginHandle);
+                    var description = connection.RetrievePlugin(pluginHandle);
                     if (description == null)
-                    { Log.Logger.Log(LogLevel.Warn, Strings.NoPluginForHandle0, pluginHandle); return; }
+                    { Log.Write(LogLevel.Warn, Strings.NoPluginForHandle0, pluginHandle); return; }
                     var parentInfoUdt = deviceInfo.ParentDeviceInfo.ToUDT();
                     var deviceInfoUdt = deviceInfo.ToUDT();
                     if (deviceInfo.ParentDeviceInfo == null)

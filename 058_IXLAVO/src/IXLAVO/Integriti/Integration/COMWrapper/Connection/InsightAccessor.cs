@@ -27,6 +27,19 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
         {
         }
 
+        /// <summary>
+        /// True while the worker thread that owns the InsightConnection is alive.
+        /// </summary>
+        public bool Running
+        {
+            get { return mThread != null && mThread.IsAlive; }
+        }
+
+        public void Shutdown()
+        {
+            Dispose();
+        }
+
         public void Initialize(string insightPluginFilter)
         {
             // Plugins count as available only if the folder exists and has at least one file, so
@@ -78,7 +91,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
                 do
                 {
                     //blocking call that wont end until a new event is added
-                    actionerr = mActionQueue.PendingResult(mEventExitFlag);
+                    actionerr = mActionQueue.WaitAndDequeue(mEventExitFlag);
                     if (actionerr != null)
                     {
                         // available result to call
@@ -93,14 +106,14 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
                             }
 
                             LogUtil.Message(LogLevel.DEBUG, "Insight Client Invoked on Thread");
-                            actionerr.Data(insightConnection);
+                            actionerr.Run(insightConnection);
                         }
                         catch (Exception ex)
                         {
                             LogUtil.Error(LogLevel.WARN, ex);
                             // Completion is set here only when the action throws; on success the
                             // action itself is expected to signal ExecutionComplete.
-                            actionerr.ExecutionComplete.Set();
+                            actionerr.CompletionEvent.Set();
                         }                   
                     }
                 }
@@ -123,14 +136,14 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
                 throw new ObjectDisposedException("Server is closed");
             }
  
-            var completion = new ActionResult<InsightConnection>(method);
+            var completion = new ActionResult<InsightConnection> { Action = method };
             LogUtil.Message(LogLevel.DEBUG, "Request Execution:" + (!doNotBlockForCompletion ? "Block" : ""));
             mActionQueue.Enqueue(completion);
             // A blocking call waits with no timeout, so it hangs if no worker thread was started
             // because plugins were unavailable.
             if (!doNotBlockForCompletion)
             {
-                completion.ExecutionComplete.WaitOne();
+                completion.CompletionEvent.WaitOne();
                 LogUtil.Message(LogLevel.DEBUG, "Execution Released");
             }
         }
