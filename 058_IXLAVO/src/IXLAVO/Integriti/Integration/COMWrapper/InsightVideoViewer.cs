@@ -3,12 +3,11 @@ using System.Runtime.ExceptionServices;
 using App.Holders;
 using AxInsightCCTVWrapperLib;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.LegacyData;
 using InsightCCTVWrapperLib;
-using IXLAVO.Integriti.Integration.Interface.Exceptions;
 using IXLAVO.Logging;
-using IXLAVO.Util.Extensions;
+using IXLAVO.Util;
 using Microsoft.Win32;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IXLAVO.Integriti.Integration.COMWrapper
 {
