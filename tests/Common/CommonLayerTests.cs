@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using App.Mqtt;
 using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.SharedTypes.Exceptions;
+using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using Xunit;
 
 namespace Security.Tests
@@ -49,6 +54,40 @@ namespace Security.Tests
             Assert.Equal(2, read.Values.Count);
             Assert.Equal(1883, read.Values["Port"]);
             Assert.Equal(3, read.Values["Retries"]);
+        }
+    
+        [Fact]
+        public void FeatureNeedsALicensedDimensionWithQuantity()
+        {
+            const FeatureType feature = FeatureType.VingCardSlaveIntegration;
+            var license = new SoftwareLicenseInfo
+            {
+                FeatureDimensions = new List<FeatureDimensionSummary> { new FeatureDimensionSummary("Ving", new[] { (ushort)feature }, 0) },
+            };
+
+            Assert.False(license.HasFeature(feature));
+            Assert.Throws<LicensingException>(() => license.RequireFeature(feature));
+
+            license.FeatureDimensions[0].Quantity = 1;
+            Assert.True(license.HasFeature(feature));
+        }
+
+        [Fact]
+        public void LatestExpiryAmongAFeaturesKeysApplies()
+        {
+            const FeatureType feature = FeatureType.VingCardSlaveIntegration;
+            var license = new SoftwareLicenseInfo
+            {
+                LicenseKeys = new List<LicenseKeyInfo>
+                {
+                    new LicenseKeyInfo { FeatureType = (ushort)feature, ExpiryDate = new DateTime(2027, 1, 1) },
+                    new LicenseKeyInfo { FeatureType = (ushort)feature, ExpiryDate = new DateTime(2028, 6, 30) },
+                    new LicenseKeyInfo { FeatureType = (ushort)(feature + 1), ExpiryDate = new DateTime(2030, 1, 1) },
+                },
+            };
+
+            Assert.Equal(new DateTime(2028, 6, 30), license.GetLatestExpiry(feature));
+            Assert.Equal(DateTime.MinValue, license.GetLatestExpiry(feature + 2));
         }
     }
 }
