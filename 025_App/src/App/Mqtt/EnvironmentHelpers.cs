@@ -58,7 +58,7 @@ namespace App.Mqtt
 
 			var currentDir = Directory.GetParent(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName).FullName;
 			object installDir = null;
-			if (IXLAVO.Util.RegistryHelper.TryGetValue(Microsoft.Win32.Registry.LocalMachine, ResourceStrings.GetString(4752), ResourceStrings.GetString(4930), ref installDir))
+			if (IXLAVO.Util.RegistryHelper.TryGetValue(Microsoft.Win32.Registry.LocalMachine, ResourceStrings.GetString(4752), ResourceStrings.GetString(4930), out installDir))
 			{
 				var installPath = Path.GetFullPath(installDir.ToString());
 				// This is an ordinal string comparison, so differences in case or a trailing
