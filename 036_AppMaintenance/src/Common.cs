@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Resources;
 using System.Text;
 
 namespace App.Maintenance
@@ -109,6 +110,10 @@ namespace App.Maintenance
         /// </summary>
         internal static string ReadString(int offset)
         {
+            if (resourceBytes == null)
+            {
+                throw new MissingManifestResourceException("Hidden string " + offset + " of " + typeof(ResourceStrings).Assembly.GetName().Name + " is not shipped.");
+            }
             int length;
             int lead = resourceBytes[offset];
             // High bit clear: one-byte length, 0 to 127.
@@ -140,6 +145,18 @@ namespace App.Maintenance
             }
             // Interned, so repeated reads of the same offset share one string instance.
             return string.Intern(Encoding.Unicode.GetString(resourceBytes, offset, length));
+        }
+    }
+
+    /// <summary>
+    /// Reader of the obfuscator's encrypted string resource. Its decoder is not shipped with this
+    /// assembly, so no payload is returned and ResourceStrings.ReadString stops naming the number.
+    /// </summary>
+    internal sealed class PayloadReader
+    {
+        internal static byte[] ReadPayloadOrFallback(long magic, Stream stream)
+        {
+            return null;
         }
     }
 }
