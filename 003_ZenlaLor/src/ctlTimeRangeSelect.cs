@@ -43,7 +43,7 @@ namespace ZenlaLor
             cboTimeRangeType.EditValue = timeRangeType;
         }
 
-        public (DateTime, DateTime) GetTimeRange()
+        public (DateTime start, DateTime end) GetTimeRange()
         {
             return GetTimeRange((ReviewTimePeriod) cboTimeRangeType.SelectedItem);
         }

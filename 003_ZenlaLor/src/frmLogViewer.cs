@@ -27,8 +27,8 @@ namespace ZenlaLor
         {
             InitializeComponent();
 
-            foreach (LogLevel level in Enum.GetValues<LogLevel>())
-                cboSeverityFilter.Properties.Items.Add(level, level <= LogLevel.WARN);
+            foreach (LogLevel level in Enum.GetValues(typeof(LogLevel)))
+                cboSeverityFilter.Properties.Items.Add(level, level <= LogLevel.Warning);
 
             PopulateCommandLineArgs();
 
@@ -42,7 +42,7 @@ namespace ZenlaLor
             var settingslogFolder = GetLogFolderPath();
             txtLogFolder.Text = settingslogFolder;
 
-            gridView1.SetAutoFilterValue(colLogLevel, LogLevel.WARN, AutoFilterCondition.LessOrEqual);
+            gridView1.SetAutoFilterValue(colLogLevel, LogLevel.Warning, AutoFilterCondition.LessOrEqual);
 
             m_ds = new LogDataSource();
             m_ds.updateNotification += m_ds_updateNotification;
@@ -163,10 +163,10 @@ namespace ZenlaLor
 
                 // Prefer a "logs" subfolder, then "webtegriti-app". Otherwise use the root of the
                 // extracted archive.
-                if (Path.Exists(Path.Combine(_tmpLogDirectory, "logs")))
+                if (Directory.Exists(Path.Combine(_tmpLogDirectory, "logs")))
                     return Path.Combine(_tmpLogDirectory, "logs");
 
-                if (Path.Exists(Path.Combine(_tmpLogDirectory, "webtegriti-app")))
+                if (Directory.Exists(Path.Combine(_tmpLogDirectory, "webtegriti-app")))
                     return Path.Combine(_tmpLogDirectory, "webtegriti-app");
 
                 return _tmpLogDirectory;
@@ -379,11 +379,11 @@ namespace ZenlaLor
 
             switch (rec.LogLevelCode)
             {
-                case (int)LogLevel.ERROR: e.Appearance.ForeColor = Color.Red; break;
-                case (int)LogLevel.ALARM: e.Appearance.ForeColor = Color.OrangeRed; break;
-                case (int)LogLevel.WARN: e.Appearance.ForeColor = Color.DarkOrange; break;
-                case (int)LogLevel.DEBUG: e.Appearance.ForeColor = Color.Gray; break;
-                case (int)LogLevel.TRACE: e.Appearance.ForeColor = Color.DarkBlue; break;
+                case (int)LogLevel.Error: e.Appearance.ForeColor = Color.Red; break;
+                case (int)LogLevel.Critical: e.Appearance.ForeColor = Color.OrangeRed; break;
+                case (int)LogLevel.Warning: e.Appearance.ForeColor = Color.DarkOrange; break;
+                case (int)LogLevel.Debug: e.Appearance.ForeColor = Color.Gray; break;
+                case (int)LogLevel.Trace: e.Appearance.ForeColor = Color.DarkBlue; break;
                 default: break;
             }
         }
@@ -394,6 +394,8 @@ namespace ZenlaLor
             if(rec!=null)
                 ctlTimeRangeSelect1.UpdateSelectedEventTime(rec.Time);
         }
+
+        private void gridView1_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e) => gridView1_FocusedRowChanged(sender, null);
 
         private void txtLogFolder_DragEnter(object sender, DragEventArgs e)
         {
@@ -646,7 +648,7 @@ namespace ZenlaLor
         {
             // Removes the folder extracted from an opened zip. The check skips this when no zip
             // was opened or the folder is already gone.
-            if(!string.IsNullOrWhiteSpace(_tmpLogDirectory) && Path.Exists(_tmpLogDirectory))
+            if(!string.IsNullOrWhiteSpace(_tmpLogDirectory) && Directory.Exists(_tmpLogDirectory))
                 Directory.Delete(_tmpLogDirectory, true);
         }
 
