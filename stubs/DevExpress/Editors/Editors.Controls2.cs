@@ -265,8 +265,8 @@ namespace DevExpress.XtraEditors
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
-            // Vertical auto size: fixed width, height grows with the wrapped text.
-            if (autoSizeMode == LabelAutoSizeMode.Vertical && IsHandleCreated)
+            // Vertical auto size: fixed width, height grows with the wrapped text (a layout control sizes its own items).
+            if (autoSizeMode == LabelAutoSizeMode.Vertical && IsHandleCreated && !(Parent is DevExpress.XtraLayout.LayoutControl))
             {
                 var h = TextRenderer.MeasureText(Text, Font, new Size(Width, int.MaxValue), TextFormatFlags.WordBreak).Height + Padding.Vertical;
                 if (h != Height) Height = h;

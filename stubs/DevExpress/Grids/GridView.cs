@@ -48,7 +48,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int FixedLineWidth { get; set; }
         public int IndicatorWidth { get; set; }
         public string PreviewFieldName { get; set; }
-        public int GroupCount => 0;
+        public int GroupCount { get; set; }
         public string GroupFormat { get; set; }
         internal override bool OptionsSelectionMulti => OptionsSelection.MultiSelect;
 
