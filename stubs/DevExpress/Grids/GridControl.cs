@@ -49,7 +49,19 @@ namespace DevExpress.XtraGrid
         public new object DataSource
         {
             get => dataSource;
-            set { dataSource = value; RefreshDataSource(); }
+            set
+            {
+                if (dataSource is BindingSource old) old.ListChanged -= OnBindingSourceListChanged;
+                dataSource = value;
+                if (value is BindingSource bs) bs.ListChanged += OnBindingSourceListChanged;
+                RefreshDataSource();
+            }
+        }
+        // The grid reads a binding source's list itself, as the real grid does, so that it does not depend on the
+        // binding source's currency manager (which its owner may leave suspended); a reset of the list shows anew.
+        void OnBindingSourceListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.Reset) RefreshDataSource();
         }
 
         public BaseView MainView
@@ -118,7 +130,7 @@ namespace DevExpress.XtraGrid
             // A list without column descriptions still shows its rows through auto-generated columns.
             AutoGenerateColumns = Columns.Count == 0;
             base.DataSource = null;
-            base.DataSource = dataSource;
+            base.DataSource = (dataSource as BindingSource)?.List ?? dataSource;
             view?.OnDataRefreshed();
         }
 
