@@ -28,13 +28,13 @@ public partial class MenuGroup : GlobalEntity
         get
         {
             // The public property names are mapped onto a generic numbered backing flag, so the
-            // property-to-flag pairing (01 to 08) must stay fixed for these columns to round-trip.
-            return this.optionFlag01;
+            // property-to-flag pairing (flag30 to flag37) must stay fixed for these columns to round-trip.
+            return this.flag30;
         }
 
         set
         {
-            this.optionFlag01 = value;
+            this.flag30 = value;
         }
     }
 
@@ -53,12 +53,12 @@ public partial class MenuGroup : GlobalEntity
             // This grants only areas the user has permission for, whereas AllSirensOff ignores
             // permissions. Both are independent columns, and nothing here stops them from being
             // set together.
-            return this.optionFlag02;
+            return this.flag31;
         }
 
         set
         {
-            this.optionFlag02 = value;
+            this.flag31 = value;
         }
     }
 
@@ -74,12 +74,12 @@ public partial class MenuGroup : GlobalEntity
     {
         get
         {
-            return this.optionFlag03;
+            return this.flag32;
         }
 
         set
         {
-            this.optionFlag03 = value;
+            this.flag32 = value;
         }
     }
 
@@ -94,14 +94,14 @@ public partial class MenuGroup : GlobalEntity
     {
         get
         {
-            // ClearEnLog is stored in optionFlag04 even though its label speaks of area lockouts,
+            // ClearEnLog is stored in flag33 even though its label speaks of area lockouts,
             // so go by the flag, not the name.
-            return this.optionFlag04;
+            return this.flag33;
         }
 
         set
         {
-            this.optionFlag04 = value;
+            this.flag33 = value;
         }
     }
 
@@ -116,12 +116,12 @@ public partial class MenuGroup : GlobalEntity
     {
         get
         {
-            return this.optionFlag05;
+            return this.flag34;
         }
 
         set
         {
-            this.optionFlag05 = value;
+            this.flag34 = value;
         }
     }
     #endregion
@@ -142,13 +142,13 @@ public partial class MenuGroup : GlobalEntity
     {
         get
         {
-            // Flags 06 to 08 hold the EN additions. Flag 07 sits between the two EN flags.
-            return this.optionFlag06;
+            // Flags 35 to 37 hold the EN additions. Flag 36 sits between the two EN flags.
+            return this.flag35;
         }
 
         set
         {
-            this.optionFlag06 = value;
+            this.flag35 = value;
         }
     }
 
@@ -161,12 +161,12 @@ public partial class MenuGroup : GlobalEntity
     {
         get
         {
-            return this.optionFlag07;
+            return this.flag36;
         }
 
         set
         {
-            this.optionFlag07 = value;
+            this.flag36 = value;
         }
     }
 
@@ -181,12 +181,12 @@ public partial class MenuGroup : GlobalEntity
     {
         get
         {
-            return this.optionFlag08;
+            return this.flag37;
         }
 
         set
         {
-            this.optionFlag08 = value;
+            this.flag37 = value;
         }
     }
     #endregion

@@ -65,8 +65,8 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Created at construction so code can add providers without a null check.
         /// </summary>
-        private List<Authentication.ExternalAuthticationProviders.ExternalAuthenticationProvider> externalProviderList =
-            new List<Authentication.ExternalAuthticationProviders.ExternalAuthenticationProvider>();
+        private List<ExternalAuthenticationProvider> externalProviderList =
+            new List<ExternalAuthenticationProvider>();
         /// <summary>
         /// Created empty for the same reason, so callers can add columns without a null check.
         /// </summary>
@@ -149,7 +149,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("External Authentication Providers")]
         [ORM.Mapping.OneToMany]
         [ORM.Entity.Changes.Composition]
-        public List<Authentication.ExternalAuthticationProviders.ExternalAuthenticationProvider>
+        public List<ExternalAuthenticationProvider>
             ExternalAuthenticationProviders
         {
             get => externalProviderList;

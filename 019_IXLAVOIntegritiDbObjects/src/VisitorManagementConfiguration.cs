@@ -100,7 +100,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         [IRCategory("Configuration")]
-        [ManyToOne(CascadeDelete = CascadeType.Normal, CascadeUpdate = CascadeType.Normal)]
+        [ManyToOne(CascadeDelete = CascadeType.DefaultBehaviour, CascadeUpdate = CascadeType.DefaultBehaviour)]
         [IRDisplayName("Automatic Check Out Door")]
         [IRDescription("Select a door to automatically Check Out Visitors that badge their credentials at this door.\r\nThis will allow contactless Check Out for any visitors who may be Checking Out, after hours or when a Receptionist is not always available.")]
         public Door AutoCheckoutDoor { get; set; }
@@ -142,7 +142,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// The match field must be set before saving, because ValidateBeforeSave throws when it is
         /// null.
         /// </summary>
-        [ManyToOne(CascadeDelete = CascadeType.Normal, CascadeUpdate = CascadeType.Normal)]
+        [ManyToOne(CascadeDelete = CascadeType.DefaultBehaviour, CascadeUpdate = CascadeType.DefaultBehaviour)]
         [IRDisplayName("Field to Match Repeat Visitors")]
         [IRCategory("Visitor Options")]
         [IRDescription("Select a Custom Field that allows the same Visitor record to be reused.\r\nThis allows all access history to be tied to that visitor who can be already configured from a previous visit.\r\nThis setting works well with making a Visitor Access History Report.\r\nIf requiring additional details to be entered to repeat Visitors this will load the previous data for the Visitor upon saving.\r\nAny Visitor Details that have been entered in a new Visit will override the currently saved Visitor properties for a preexisting Visitor.\r\nThis value should be unique across all Visitors for the system. \r\nExamples include Email, Employee Id, Phone Number, etc.")]
@@ -287,7 +287,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         [IRCategory("Contact Options")]
         [IRDisplayName("Contact Host Communication Service")]
-        [ManyToOne(CascadeDelete = CascadeType.Normal, CascadeUpdate = CascadeType.Normal)]
+        [ManyToOne(CascadeDelete = CascadeType.DefaultBehaviour, CascadeUpdate = CascadeType.DefaultBehaviour)]
         [IRDescription("Select the type of communication in which the Host will be contacted with by selecting the Relevant Communication Service that is required.")]
         public CommunicationService ContactHostCommunicationService { get; set; }
 

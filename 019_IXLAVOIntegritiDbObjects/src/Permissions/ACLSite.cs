@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
         /// <summary>
         /// Gets or sets the navigation group.
         /// </summary>
-        [IXLAVO.ORM.Mapping.ManyToOne(ColumnName = "NavigationGroup_ID", CascadeDelete = CascadeType.Unlink)]
+        [IXLAVO.ORM.Mapping.ManyToOne(ColumnName = "NavigationGroup_ID", CascadeDelete = CascadeType.SetNull)]
         public NavigationGroup Group { get; set; }
 
         /// <summary>

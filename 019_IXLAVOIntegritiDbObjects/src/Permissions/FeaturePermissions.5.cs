@@ -66,52 +66,52 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		/// </summary>
 		private bool GetPermissionFlag01()
 		{
-			return PermissionFlag01;
+			return CanImportData;
 		}
 
 		private void SetPermissionFlag01(bool value)
 		{
-			PermissionFlag01 = value;
+			CanImportData = value;
 		}
 
 		private bool GetPermissionFlag02()
 		{
-			return PermissionFlag02;
+			return CanAdministerServers;
 		}
 
 		private void SetPermissionFlag02(bool value)
 		{
-			PermissionFlag02 = value;
+			CanAdministerServers = value;
 		}
 
 		private bool GetPermissionFlag03()
 		{
-			return PermissionFlag03;
+			return CanSeeAudit;
 		}
 
 		private void SetPermissionFlag03(bool value)
 		{
-			PermissionFlag03 = value;
+			CanSeeAudit = value;
 		}
 
 		private bool GetPermissionFlag04()
 		{
-			return PermissionFlag04;
+			return CanInspectPINs;
 		}
 
 		private void SetPermissionFlag04(bool value)
 		{
-			PermissionFlag04 = value;
+			CanInspectPINs = value;
 		}
 
 		private bool GetPermissionFlag05()
 		{
-			return PermissionFlag05;
+			return CanSendPINs;
 		}
 
 		private void SetPermissionFlag05(bool value)
 		{
-			PermissionFlag05 = value;
+			CanSendPINs = value;
 		}
 
 		/// <summary>
@@ -120,72 +120,72 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		/// </summary>
 		private GeneratePinPermission GetGeneratePinAccess()
 		{
-			return GeneratePinAccess;
+			return CanGeneratePINs;
 		}
 
 		private void SetGeneratePinAccess(GeneratePinPermission value)
 		{
-			GeneratePinAccess = value;
+			CanGeneratePINs = value;
 		}
 
 		private bool GetPermissionFlag07()
 		{
-			return PermissionFlag07;
+			return CanSetAnyPIN;
 		}
 
 		private void SetPermissionFlag07(bool value)
 		{
-			PermissionFlag07 = value;
+			CanSetAnyPIN = value;
 		}
 
 		private bool GetPermissionFlag08()
 		{
-			return PermissionFlag08;
+			return AllowGrantAmnestyFromContextMenu;
 		}
 
 		private void SetPermissionFlag08(bool value)
 		{
-			PermissionFlag08 = value;
+			AllowGrantAmnestyFromContextMenu = value;
 		}
 
 		private bool GetPermissionFlag09()
 		{
-			return PermissionFlag09;
+			return CanForceFinalize;
 		}
 
 		private void SetPermissionFlag09(bool value)
 		{
-			PermissionFlag09 = value;
+			CanForceFinalize = value;
 		}
 
 		private bool GetPermissionFlag10()
 		{
-			return PermissionFlag10;
+			return CanViewFinalizedAlerts;
 		}
 
 		private void SetPermissionFlag10(bool value)
 		{
-			PermissionFlag10 = value;
+			CanViewFinalizedAlerts = value;
 		}
 
 		private bool GetPermissionFlag11()
 		{
-			return PermissionFlag11;
+			return CanForceCloseClientConnections;
 		}
 
 		private void SetPermissionFlag11(bool value)
 		{
-			PermissionFlag11 = value;
+			CanForceCloseClientConnections = value;
 		}
 
 		private bool GetPermissionFlag12()
 		{
-			return PermissionFlag12;
+			return CanSeeReview;
 		}
 
 		private void SetPermissionFlag12(bool value)
 		{
-			PermissionFlag12 = value;
+			CanSeeReview = value;
 		}
 
 		/// <summary>
@@ -194,12 +194,12 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		/// </summary>
 		private ViewReviewPermission GetViewReviewAccess()
 		{
-			return ViewReviewAccess;
+			return SeeReviewPermissions;
 		}
 
 		private void SetViewReviewAccess(ViewReviewPermission value)
 		{
-			ViewReviewAccess = value;
+			SeeReviewPermissions = value;
 		}
 
 		/// <summary>
@@ -208,12 +208,12 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		/// </summary>
 		private ReviewBase.Levels GetReviewLevel()
 		{
-			return ReviewLevel;
+			return MaxReviewLevel;
 		}
 
 		private void SetReviewLevel(ReviewBase.Levels value)
 		{
-			ReviewLevel = value;
+			MaxReviewLevel = value;
 		}
 
 		/// <summary>
@@ -222,12 +222,12 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		/// </summary>
 		private string GetPermissionNote()
 		{
-			return PermissionNote;
+			return PermittedReviewTransitionsSerialised;
 		}
 
 		private void SetPermissionNote(string value)
 		{
-			PermissionNote = value;
+			PermittedReviewTransitionsSerialised = value;
 		}
 
 		/// <summary>
@@ -237,142 +237,142 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		/// </summary>
 		private bool GetPermissionFlag16()
 		{
-			return PermissionFlag16;
+			return SendAction;
 		}
 
 		private void SetPermissionFlag16(bool value)
 		{
-			PermissionFlag16 = value;
+			SendAction = value;
 		}
 
 		private bool GetPermissionFlag17()
 		{
-			return PermissionFlag17;
+			return CanLatchUnlockDoors;
 		}
 
 		private void SetPermissionFlag17(bool value)
 		{
-			PermissionFlag17 = value;
+			CanLatchUnlockDoors = value;
 		}
 
 		private bool GetPermissionFlag18()
 		{
-			return PermissionFlag18;
+			return SendOverrideCommands;
 		}
 
 		private void SetPermissionFlag18(bool value)
 		{
-			PermissionFlag18 = value;
+			SendOverrideCommands = value;
 		}
 
 		private bool GetPermissionFlag19()
 		{
-			return PermissionFlag19;
+			return EnrolControllers;
 		}
 
 		private void SetPermissionFlag19(bool value)
 		{
-			PermissionFlag19 = value;
+			EnrolControllers = value;
 		}
 
 		private bool GetPermissionFlag20()
 		{
-			return PermissionFlag20;
+			return UpgradeControllerFirmware;
 		}
 
 		private void SetPermissionFlag20(bool value)
 		{
-			PermissionFlag20 = value;
+			UpgradeControllerFirmware = value;
 		}
 
 		private bool GetPermissionFlag21()
 		{
-			return PermissionFlag21;
+			return CanViewControllerData;
 		}
 
 		private void SetPermissionFlag21(bool value)
 		{
-			PermissionFlag21 = value;
+			CanViewControllerData = value;
 		}
 
 		private bool GetPermissionFlag22()
 		{
-			return PermissionFlag22;
+			return CanLockLAN;
 		}
 
 		private void SetPermissionFlag22(bool value)
 		{
-			PermissionFlag22 = value;
+			CanLockLAN = value;
 		}
 
 		private bool GetPermissionFlag23()
 		{
-			return PermissionFlag23;
+			return CanResetController;
 		}
 
 		private void SetPermissionFlag23(bool value)
 		{
-			PermissionFlag23 = value;
+			CanResetController = value;
 		}
 
 		private bool GetPermissionFlag24()
 		{
-			return PermissionFlag24;
+			return CanDisableModules;
 		}
 
 		private void SetPermissionFlag24(bool value)
 		{
-			PermissionFlag24 = value;
+			CanDisableModules = value;
 		}
 
 		private bool GetPermissionFlag25()
 		{
-			return PermissionFlag25;
+			return CanAllowKeypadEdit;
 		}
 
 		private void SetPermissionFlag25(bool value)
 		{
-			PermissionFlag25 = value;
+			CanAllowKeypadEdit = value;
 		}
 
 		private bool GetPermissionFlag26()
 		{
-			return PermissionFlag26;
+			return CanSeeBlankEntities;
 		}
 
 		private void SetPermissionFlag26(bool value)
 		{
-			PermissionFlag26 = value;
+			CanSeeBlankEntities = value;
 		}
 
 		private bool GetPermissionFlag27()
 		{
-			return PermissionFlag27;
+			return CanManageLicenses;
 		}
 
 		private void SetPermissionFlag27(bool value)
 		{
-			PermissionFlag27 = value;
+			CanManageLicenses = value;
 		}
 
 		private bool GetPermissionFlag28()
 		{
-			return PermissionFlag28;
+			return CanChangeDockLayouts;
 		}
 
 		private void SetPermissionFlag28(bool value)
 		{
-			PermissionFlag28 = value;
+			CanChangeDockLayouts = value;
 		}
 
 		private bool GetPermissionFlag29()
 		{
-			return PermissionFlag29;
+			return CanSwitchDockLayouts;
 		}
 
 		private void SetPermissionFlag29(bool value)
 		{
-			PermissionFlag29 = value;
+			CanSwitchDockLayouts = value;
 		}
 	}
 }

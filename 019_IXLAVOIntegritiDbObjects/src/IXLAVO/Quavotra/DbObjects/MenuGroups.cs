@@ -3,7 +3,7 @@ using IXLAVO.Util;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util.Translation;
 
-namespace IXLAVO.Quavotra.DbObjects
+namespace IXLAVO.Integriti.DbObjects
 {
 
     /// <summary>
