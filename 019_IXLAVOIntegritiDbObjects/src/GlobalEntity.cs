@@ -15,6 +15,20 @@ namespace IXLAVO.Integriti.DbObjects
         {
         }
 
+        public GlobalEntity(int number)
+        {
+            Number = number;
+        }
+
+        /// <summary>
+        /// Highest Number this type may take; global entity numbers are written to controllers as a
+        /// ushort, so the default is 65535. Types with a smaller range override it.
+        /// </summary>
+        public virtual int MaxAddressSize
+        {
+            get { return 0xFFFF; }
+        }
+
         public int Number
         {
             get { return Subkey; }

@@ -66,6 +66,8 @@ namespace IXLAVO.Integriti.DbObjects
         [Column]
         public string GeoReferencedCoordinatesXML { get; set; }
 
+        private List<GeoReferencedCoordinate> geoReferencePoints;
+
         [Visibility(VisLevel.Hidden)]
         [IRDisplayName("Geo Referenced Coordinates")]
         [IRCategory("Geo Reference")]

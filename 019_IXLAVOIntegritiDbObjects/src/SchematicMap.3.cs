@@ -53,6 +53,8 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
 
+        private bool isFovInteriorVisible;
+
         /// <summary>
         /// This shares its storage with isFovInteriorVisible, so setting either one changes the
         /// other.

@@ -95,6 +95,8 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
         
+        private System.Drawing.Font defaultTextFontValue;
+
 		[IXLAVO.Util.Translation.IRDescription("")]
 		[IXLAVO.Util.Translation.IRCategory("Default Properties")]
 		[IXLAVO.Util.Translation.IRDisplayName("Default Label Font")]
@@ -176,137 +178,137 @@ namespace IXLAVO.Integriti.DbObjects
 
 		private SchematicMapData GetMapData()
 		{
-			return this.mapData;
+			return this.MapData;
 		}
 
 		private void SetMapData(SchematicMapData value)
 		{
-			this.mapData = value;
+			this.MapData = value;
 		}
 
 		private long GetToken()
 		{
-			return this.oldIdValue;
+			return this.OldID;
 		}
 
 		private void SetToken(long value)
 		{
-			this.oldIdValue = value;
+			this.OldID = value;
 		}
 
 		private int GetIndex()
 		{
-			return this.index;
+			return this.MapVersion;
 		}
 
 		private void SetIndex(int value)
 		{
-			this.index = value;
+			this.MapVersion = value;
 		}
 
 		private int GetOffsetX()
 		{
-			return this.offsetX;
+			return this.SearchRank;
 		}
 
 		private void SetOffsetX(int value)
 		{
-			this.offsetX = value;
+			this.SearchRank = value;
 		}
 
 		private int GetOffsetY()
 		{
-			return this.backgroundWidthValue;
+			return this.Width;
 		}
 
 		private void SetOffsetY(int value)
 		{
-			this.backgroundWidthValue = value;
+			this.Width = value;
 		}
 
 		private int GetOpacity2()
 		{
-			return this.backgroundHeightValue;
+			return this.Height;
 		}
 
 		private void SetOpacity(int value)
 		{
-			this.backgroundHeightValue = value;
+			this.Height = value;
 		}
 
 		private string GetTitle()
 		{
-			return this.backgroundColorXmlValue;
+			return this.BackgroundColorXml;
 		}
 
 		private void SetTitle(string value)
 		{
-			this.backgroundColorXmlValue = value;
+			this.BackgroundColorXml = value;
 		}
 
 		private string GetDescription()
 		{
-			return this.backgroundBorderColorXmlValue;
+			return this.BackgroundBorderColorXml;
 		}
 
 		private void SetDescription(string value)
 		{
-			this.backgroundBorderColorXmlValue = value;
+			this.BackgroundBorderColorXml = value;
 		}
 
 		private int GetLevel()
 		{
-			return this.backgroundBorderWidthValue;
+			return this.BackgroundBorderWidth;
 		}
 
 		private void SetLevel(int value)
 		{
-			this.backgroundBorderWidthValue = value;
+			this.BackgroundBorderWidth = value;
 		}
 
 		private bool GetSnapToGrid()
 		{
-			return this.isMapEnabled;
+			return this.AutoUpdateEntityPositions;
 		}
 
 		private void SetSnapToGrid2(bool value)
 		{
-			this.isMapEnabled = value;
+			this.AutoUpdateEntityPositions = value;
 		}
 
 		private bool GetGridVisible()
 		{
-			return this.gridVisible;
+			return this.AutoUpdateIntegratedDeviceAssociations;
 		}
 
 		private void SetGridVisible(bool value)
 		{
-			this.gridVisible = value;
+			this.AutoUpdateIntegratedDeviceAssociations = value;
 		}
 
 		private int GetZoomLevel()
 		{
-			return this.gridDivisions;
+			return this.MinZoom;
 		}
 
 		private void SetZoomLevel(int value)
 		{
-			this.gridDivisions = value;
+			this.MinZoom = value;
 		}
 
 		private int GetSortOrder()
 		{
-			return this.maxZoomLimit;
+			return this.MaxZoom;
 		}
 
 		private void SetSortOrder(int value)
 		{
-			this.maxZoomLimit = value;
+			this.MaxZoom = value;
 		}
 
 		private string GetCaption()
 		{
-			return this.caption;
+			return this.GeoReferencedCoordinatesXML;
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
         [Util.Translation.IRDisplayName("Highest Review Level")]
         [Util.Translation.IRDescription("Select the highest level of Review that this Operator Type has permission to view. (Only applicable if 'View review' selected)")]
         [Util.Translation.IRCategory("Review")]
-        public ReviewBase.Levels MaxReviewLevel { get; set; } = ReviewBase.Levels.L1;
+        public ReviewBase.Levels MaxReviewLevel { get; set; } = ReviewBase.Levels.SimpleUser;
         /// <summary>
         /// Backing XML column for PermittedReviewTransitions; the list property itself has no
         /// column attribute, so only this string is persisted.
