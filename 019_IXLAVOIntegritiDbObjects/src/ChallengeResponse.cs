@@ -100,7 +100,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// The operator who responded to the challenge
 		/// </summary>
 		[IXLAVO.Util.Translation.IRDisplayName("Operator")]
-		[ManyToOne(ColumnName = "Actor_ID", CascadeDelete = CascadeType.ApplyToDatabaseAndAllObjects, CascadeUpdate = CascadeType.ApplyToDatabaseAndAllObjects)]
+		[ManyToOne(ColumnName = "Actor_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		[DelayLoad(false)]
 		public Actor Operator { get; set; }
 
@@ -144,7 +144,7 @@ namespace IXLAVO.Integriti.DbObjects
 		/// <summary>
 		/// The Controller which sees the event and sends the distribution
 		/// </summary>
-		[ManyToOne(CascadeDelete = CascadeType.ApplyToDatabaseAndAllObjects, CascadeUpdate = CascadeType.ApplyToDatabaseAndAllObjects)]
+		[ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		public Controller Controller { get; set; }
 
 		/// <summary>

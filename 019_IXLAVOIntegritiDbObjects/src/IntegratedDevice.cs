@@ -326,8 +326,8 @@ namespace IXLAVO.Integriti.DbObjects
 
         [IRDisplayName("Associated Integration Server")]
         [IRDescription("Select the Integration Server to use to connect to this device.")]
-        [ManyToOne(ColumnName = "ServerId", CascadeDelete = CascadeType.Detach | CascadeType.Reattach,
-            CascadeUpdate = CascadeType.Detach | CascadeType.Reattach)]
+        [ManyToOne(ColumnName = "ServerId", CascadeDelete = CascadeType.Cascade | CascadeType.Cascade,
+            CascadeUpdate = CascadeType.Cascade | CascadeType.Cascade)]
         [XmlIgnore]
         [IRCategory("Device Details")]
         public ServerInstance AssociatedServer { get; set; }

@@ -53,14 +53,14 @@ namespace IXLAVO.Integriti.DbObjects
         /// Gets the affected device
         /// </summary>
         [IRDisplayName("Affected Integrated Device")]
-        [ManyToOne(ColumnName = "AffectedDevice_ID", CascadeDelete = CascadeType.Repair, CascadeUpdate = CascadeType.Repair)]
+        [ManyToOne(ColumnName = "AffectedDevice_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public IntegratedDevice AffectedDevice { get; set; }
 
         /// <summary>
         /// Gets the affected communication handler
         /// </summary>
         [IRDisplayName("Affected Communication Handler")]
-        [ManyToOne(CascadeDelete = CascadeType.Repair, CascadeUpdate = CascadeType.Repair)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public CommunicationService AffectedCommunicationHandler { get; set; }
 
         /// <summary>

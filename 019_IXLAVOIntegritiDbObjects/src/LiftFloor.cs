@@ -35,7 +35,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         [IRDescription("The software HLI system for the lift floor. This is typically the Communication Handler that relates to this lift's server which is either Veldadex or Schindler.")]
         [IRCategory("Configuration")]
-        [ManyToOne(ColumnName = "LiftHandler_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Create)]
+        [ManyToOne(ColumnName = "LiftHandler_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         [IRDisplayName("Software HLI Handler")]
         public CommunicationService SoftwareHLIHandler { get; set; }     
 

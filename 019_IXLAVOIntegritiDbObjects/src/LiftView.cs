@@ -54,11 +54,11 @@ namespace IXLAVO.Integriti.DbObjects
 
     #region Database Stored Fields
 
-    [OneToMany( ColumnName = "LiftView_LiftCars_ID", CascadeDelete = ORM.Mapping.CascadeType.PersistentProperties )]
+    [OneToMany( ColumnName = "LiftView_LiftCars_ID", CascadeDelete = ORM.Mapping.CascadeType.Cascade )]
     [Composition]
     public List<OrderedEntity> OrderedLiftCars { get; set; }
 
-    [OneToMany( ColumnName = "LiftView_LiftFloors_ID", CascadeDelete = ORM.Mapping.CascadeType.PersistentProperties )]
+    [OneToMany( ColumnName = "LiftView_LiftFloors_ID", CascadeDelete = ORM.Mapping.CascadeType.Cascade )]
     [Composition]
     public List<OrderedEntity> OrderedLiftFloors { get; set; }
 

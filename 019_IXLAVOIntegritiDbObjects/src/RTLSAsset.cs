@@ -36,7 +36,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// An optionally associated user
         /// </summary>
-        [ManyToOne(ColumnName = "User_ID", NotEnforced = true, CascadeDelete = CascadeType.Merge | CascadeType.SetNull, CascadeUpdate = CascadeType.SetNull)]
+        [ManyToOne(ColumnName = "User_ID", NotEnforced = true, CascadeDelete = CascadeType.Cascade | CascadeType.SetNull, CascadeUpdate = CascadeType.SetNull)]
         [IRDisplayName("Associated User")]
         [IRCategory("Configuration")]
         [IRDescription("Optionally specify the user this asset is assigned to if any.")]
@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Note: the DeviceId shouldn't be unique because an RTLS server may have gone down
         /// </summary>
         [IRCategory("Configuration")]
-        [ManyToOne(ColumnName = "ParentRTLS_ID", CascadeDelete = CascadeType.Merge | CascadeType.SetNull, CascadeUpdate = CascadeType.SetNull)]
+        [ManyToOne(ColumnName = "ParentRTLS_ID", CascadeDelete = CascadeType.Cascade | CascadeType.SetNull, CascadeUpdate = CascadeType.SetNull)]
         [IRDescription("The parent device for the asset's RTLS tag. This is typically the Integrated Device that relates to this device's server.")]
         [IRDisplayName("Parent Device")]
         public IntegratedDevice AssociatedIntegratedDevice { get; set; }

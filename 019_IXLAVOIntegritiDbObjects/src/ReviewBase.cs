@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// Database object class for representing a ReviewBase
     /// </summary>
     [EntityDisplayName( "Review Record", "Review Records" )]
-    [InterceptCriteria( ApplyToSubclasses = true )]
+    [InterceptCriteria( typeof( global::Integriti.Aspects.ReviewInterceptCriteria ), ApplyToSubclasses = true )]
     public abstract partial class ReviewBase : DBObject, ILocationProvider
     {
         private const string GpsMarker = "#GPS#";

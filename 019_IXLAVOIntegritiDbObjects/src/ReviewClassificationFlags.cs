@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The key uses a custom generator, so the database does not assign the value on insert.
         /// </summary>
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.Custom)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.Default)]
         public int ID
         {
             get { return this._ID; }

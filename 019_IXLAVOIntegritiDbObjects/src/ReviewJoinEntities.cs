@@ -105,7 +105,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         [ReadOnly(true)]
         [XmlIgnore]
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [IRDisplayName("Area")]
         [Visibility(VisLevel.InEditors)]
         public Area Area
@@ -117,7 +117,7 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
 
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [IRDisplayName("Door")]
         [ReadOnly(true)]
 
@@ -131,7 +131,7 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
 
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [IRDisplayName("User")]
 
         [ReadOnly(true)]
@@ -146,7 +146,7 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
 
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [IRDisplayName("Location")]
 
         [ReadOnly(true)]
@@ -164,7 +164,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Intercom Point")]
 
         [ReadOnly(true)]
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [XmlIgnore]
         [Visibility(VisLevel.InPropertyGrid_Hidden)]
         public IntercomPointDevice IntercomPoint
@@ -181,7 +181,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Camera")]
 
         [Visibility(VisLevel.InPropertyGrid_Hidden)]
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [XmlIgnore]
         public CCTVCamera Camera
         {
@@ -197,7 +197,7 @@ namespace IXLAVO.Integriti.DbObjects
         [ReadOnly(true)]
 
         [Visibility(VisLevel.InEditors)]
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [XmlIgnore]
         public Card Card
         {
@@ -215,7 +215,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("RTLS Asset")]
 
         [Visibility(VisLevel.InPropertyGrid_Hidden)]
-        [IRCategory(Categories.Entities)]
+        [IRCategory("Entities")]
         [XmlIgnore]
         public RTLSAsset RTLSAsset
         {

@@ -37,7 +37,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Column]
         public string DBObjectTypeName { get; set; }
 
-        [ManyToOne(ColumnName = "SchematicMapElementPresenter_ID", CascadeDelete = CascadeType.Entities)]
+        [ManyToOne(ColumnName = "SchematicMapElementPresenter_ID", CascadeDelete = CascadeType.Cascade)]
         public SchematicMapElementPresenter Presenter { get; set; }
     }
 }

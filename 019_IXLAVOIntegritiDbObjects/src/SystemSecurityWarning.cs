@@ -37,14 +37,14 @@ namespace IXLAVO.Integriti.DbObjects
         /// Gets the affected operator
         /// </summary>
         [IRDisplayName("Affected Operator")]
-        [ManyToOne(CascadeDelete = CascadeType.Repair, CascadeUpdate = CascadeType.Repair)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public Operator AffectedOperator { get; set; }
 
         /// <summary>
         /// Gets the affected communication handler
         /// </summary>
         [IRDisplayName("Affected Communication Handler")]
-        [ManyToOne(CascadeDelete = CascadeType.Repair, CascadeUpdate = CascadeType.Repair)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public CommunicationService AffectedCommunicationHandler { get; set; }
     }
 }

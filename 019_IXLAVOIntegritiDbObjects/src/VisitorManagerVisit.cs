@@ -86,7 +86,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The User object which represents the Visitor
         /// </summary>
-        [ManyToOne(CascadeDelete = CT.Delete, CascadeUpdate = CT.Update, ColumnName = "VisitorUser_ID")]
+        [ManyToOne(CascadeDelete = CT.Cascade, CascadeUpdate = CT.Cascade, ColumnName = "VisitorUser_ID")]
         [IRCategory("Options"), IRDescription("The Associated Visitor for the current Visit."), IRDisplayName("Visitor")]
         public User Visitor { get; set; }
 
@@ -100,7 +100,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The Visitor Management Schedule the Visit is part of
         /// </summary>
-        [ManyToOne(CascadeDelete = CT.Delete, CascadeUpdate = CT.Update)]
+        [ManyToOne(CascadeDelete = CT.Cascade, CascadeUpdate = CT.Cascade)]
         [IRDescription("The Associated Visitor Management Configuration for this Visit."), IRDisplayName("Associated Visitor Management Configuration")]
 
         public VisitorManagementConfiguration AssociatedVisitConfiguration { get; set; }

@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.DbObjects
     public class XRef : DBObject
     {
         // Nothing generates the key, so callers must assign ID before saving.
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.NONE)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.Default)]
         public long ID { get; set; }
 
         [Column]

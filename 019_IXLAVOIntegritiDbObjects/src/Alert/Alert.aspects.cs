@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// Join rows live in RefAlertGroup keyed by Alert_ID; deletes and updates cascade only to
         /// those sibling links, never to the AlertGroup records themselves.
         /// </summary>
-        [ManyToMany("RefAlertGroup", LocalColumnName="Alert_ID", CascadeDelete=IXLAVO.ORM.Mapping.CascadeType.Siblings, CascadeUpdate=IXLAVO.ORM.Mapping.CascadeType.Siblings)]
+        [ManyToMany("RefAlertGroup", LocalColumnName="Alert_ID", CascadeDelete=IXLAVO.ORM.Mapping.CascadeType.Cascade, CascadeUpdate=IXLAVO.ORM.Mapping.CascadeType.Cascade)]
         public System.Collections.Generic.List<AlertGroup> Groups { get; set; }
         /// <summary>
         /// Cascade is All, so saving or deleting this Alert also saves or deletes its definition,

@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         /// The database generates the key on insert, so ID stays at its default until the record is
         /// saved. It is read-only and hidden in the property grid so users cannot edit it.
         /// </summary>
-        [IXLAVO.ORM.Mapping.PrimaryKey(GeneratorType = ORM.Mapping.IdentityGeneratorType.NativeDatabaseType)]
+        [IXLAVO.ORM.Mapping.PrimaryKey(GeneratorType = ORM.Mapping.IdentityGeneratorType.DBAutoNumber)]
         [IXLAVO.Util.Translation.IRDisplayName("Database ID")]
         [IXLAVO.Util.Translation.IRDescription("The ID of this object in the database.")]
         [ReadOnly(true)]

@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 
         [IRDisplayName("Groups")]
         [IRDescription("Filter this alert view to specific groups. If no groups selected, will see all alerts.")]
-        [ManyToMany("RefAlertViewGroup", LocalColumnName = "AlertView_ID", CascadeUpdate = CascadeType.PersistLink, CascadeDelete = CascadeType.PersistLink)]
+        [ManyToMany("RefAlertViewGroup", LocalColumnName = "AlertView_ID", CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade)]
         [IRCategory("Settings")]
         public List<AlertGroup> AssociatedGroups { get; set; }
 

@@ -32,10 +32,10 @@ namespace IXLAVO.Integriti.DbObjects.Communication
         /// Unlike the server link, this foreign key is not enforced, so a status row can point at a
         /// missing service status.
         /// </summary>
-        [ ManyToOne( ColumnName = "CommunicationServiceStatus_ID", CascadeDelete = CascadeType.Merge, NotEnforced = true, CascadeUpdate = CascadeType.Merge)]
+        [ ManyToOne( ColumnName = "CommunicationServiceStatus_ID", CascadeDelete = CascadeType.Cascade, NotEnforced = true, CascadeUpdate = CascadeType.Cascade)]
         public CommunicationServiceStatus ServiceStatus { get; set; }
 
-        [ ManyToOne( ColumnName = "ServerInstance_ID", CascadeDelete = CascadeType.Merge, CascadeUpdate = CascadeType.Merge)]
+        [ ManyToOne( ColumnName = "ServerInstance_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public ServerInstance Server { get; set; }
 
         [ Column] public RunningStates RunningState { get; set; }

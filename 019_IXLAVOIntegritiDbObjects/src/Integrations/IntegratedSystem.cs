@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations{
 		/// Children are owned by this system, stored through ParentCCTV_ID, deleted and updated
 		/// with it, loaded only when first read, and left out of the audit trail.
 		/// </summary>
-		[Composition, OneToMany(ColumnName="ParentCCTV_ID", CascadeDelete=CascadeType.AllowDelete, CascadeUpdate=CascadeType.AllowDelete), Audit(Enabled=false), DelayLoad(true)]
+		[Composition, OneToMany(ColumnName="ParentCCTV_ID", CascadeDelete=CascadeType.Cascade, CascadeUpdate=CascadeType.Cascade), Audit(Enabled=false), DelayLoad(true)]
 		public List<IntegratedDeviceEndpoint> Children { get; set; }
 		
 		/// <summary>

@@ -45,7 +45,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
         /// Deleting or updating the device cascades to this link row, so a removed device drops out
         /// of every layout.
         /// </summary>
-        [ManyToOne(CascadeDelete = CascadeType.Enable, CascadeUpdate = CascadeType.Enable)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         [IXLAVO.Util.Translation.IRDisplayName("Device")]
         public IntegratedDeviceEndpoint IntegratedDevice { get; set; }
 
@@ -53,7 +53,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
         /// CCTV layout the device is shown in
         /// </summary>
         [IXLAVO.Util.Translation.IRDisplayName("CCTV Layout")]
-        [ManyToOne(CascadeDelete = CascadeType.Enable, CascadeUpdate = CascadeType.Enable)]
+        [ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public CCTVLayout CCTVLayout { get; set; }
 
 

@@ -30,7 +30,7 @@ namespace IXLAVO.Integriti.DbObjects.Qualifications
         [PrimaryKey]
         public Guid ID { get; set; }
 
-        [ManyToOne(ColumnName = "TUser_ID", CascadeDelete = CascadeType.Link, CascadeUpdate = CascadeType.Link)]
+        [ManyToOne(ColumnName = "TUser_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
         public User AssociatedUser { get; set; }
 
         [ManyToOne(ColumnName = "UserQualification_ID", NotEnforced = true)]

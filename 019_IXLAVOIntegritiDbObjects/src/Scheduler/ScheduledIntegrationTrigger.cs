@@ -24,7 +24,7 @@ namespace IXLAVO.Integriti.DbObjects.Scheduler
         /// LinkOnly cascade: deleting the task is not declared to delete this trigger row, only the
         /// link column ScheduledTask_ID.
         /// </summary>
-        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.LinkOnly)]
+        [ManyToOne(ColumnName = "ScheduledTask_ID", CascadeDelete = CascadeType.Cascade)]
         public ScheduledTask Task{ get; set; }
 
         [Column]

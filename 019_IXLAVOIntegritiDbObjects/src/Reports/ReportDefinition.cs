@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// These report types belong with 019 (IXLAVO.Integriti.DbObjects.Reports) and are declared nowhere there yet;
-// they stand here, in 019's namespace, only until 019 declares them (019's reports derive from ReportConfiguration).
+// The report types 019's reports derive from (ReportConfiguration) and the reports part (004) stores and runs.
 namespace IXLAVO.Integriti.DbObjects.Reports
 {
     /// <summary>
