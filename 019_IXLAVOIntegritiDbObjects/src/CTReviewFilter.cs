@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.DbObjects
 	using IXLAVO.ORM.Entity;
 	using IXLAVO.ORM.Entity.Changes;
 	using IXLAVO.Util;
-	using IXLAVO.Util.Extensions;
+	using static IXLAVO.Util.Extensions;
 	using IXLAVO.Util.Translation;
 	using IXLAVO.Integriti.DbObjects;
 	

@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     // Custom Object Definition
     /// <summary>Defines a custom object with both standard and custom fields.</summary>
-    [Integriti.Logic.CreateAuditData]
+    [Audit]
     [Table]
     [EntityDisplayName("Custom Type", "Custom Types")]
     public class CustomItemDefinition : IntegritiObject

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using IXLAVO.Util;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Filter;
+using static IXLAVO.ORM.Filter;
 using IXLAVO.ORM.Query;
 using IXLAVO.Util.Translation;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-[assembly: global::System.Reflection.AssemblyVersionAttribute("25.0.0.0")]
 
 namespace IXLAVO.Integriti.DbObjects
 {

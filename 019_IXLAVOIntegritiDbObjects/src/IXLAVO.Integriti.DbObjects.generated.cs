@@ -721,6 +721,15 @@ namespace IXLAVO.Integriti.DbObjects
                     return locationInfo;
                 }
             }
+
+            public override VirtualModule GetValue(ref object instance, Arguments index, object aspectArgs) {
+                VirtualModule value = ((NemTekCTProgramming)instance).GetModuleSlotC();
+                return value;
+            }
+
+            public override void SetValue(ref object instance, Arguments index, VirtualModule value, object aspectArgs) {
+                ((NemTekCTProgramming)instance).SetModuleSlotC(value);
+            }
         }
 
     }

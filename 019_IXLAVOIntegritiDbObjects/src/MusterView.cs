@@ -5,7 +5,7 @@ using IXLAVO.ORM.Mapping;
 
 namespace IXLAVO.Integriti.DbObjects
 {
-    [EntityDisplayName(singular: "Muster View", plural: "Muster Views")]
+    [EntityDisplayName(displayName: "Muster View", pluralName: "Muster Views")]
     [Table]
     public class MusterView : IntegritiObject
     {

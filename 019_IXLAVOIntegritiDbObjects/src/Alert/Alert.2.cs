@@ -58,7 +58,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         [ManyToOne(NotEnforced = true)]
         [DelayLoad(true)]
         [IRDisplayName("Time Period")]
-        public TimePeriod.TimePeriod TimePeriod { get; set; }
+        public TimePeriod TimePeriod { get; set; }
 
         /// <summary>
         /// Gets or sets Location
@@ -66,7 +66,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         [ManyToOne(NotEnforced = true)]
         [DelayLoad(true)]
         [IRDisplayName("Location")]
-        public Location.Location Location { get; set; }
+        public Location Location { get; set; }
 
         /// <summary>
         /// Gets or sets LiftFloor

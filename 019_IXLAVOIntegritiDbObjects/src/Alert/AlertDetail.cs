@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         {
             AffectedEntities = new List<Entity>();
         }
-        [Visibility(IXLAVO.Util.Translation.VisLevel.InPropertyGrid_Hidden)]
+        [Visibility(VisLevel.InPropertyGrid_Hidden)]
         [ReadOnly(true)]
         [PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         [IXLAVO.Util.Translation.IRDescription("The ID of this object in the database.")]

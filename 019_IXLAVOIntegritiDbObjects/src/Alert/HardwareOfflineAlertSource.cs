@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         private HashSet<int> _SiteFilterIDs;
         private List<NavigationGroup> _sites;
 
-        [ManyToMany(nameof(RefSiteEventSource), LocalColumnName = nameof(AlertSourceConfig_ID), CascadeDelete = CascadeType.Cascade)]
+        [ManyToMany("RefSiteEventSource", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Cascade)]
         public List<NavigationGroup> SiteFilter
         {
             get
@@ -49,7 +49,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         private HashSet<long> _LANModuleFilterIDs;
         private List<LANModuleBase> _LANModuleItems;
 
-        [ManyToMany(nameof(RefLanModuleEventSource), LocalColumnName = nameof(AlertSourceConfig_ID), CascadeDelete = CascadeType.Cascade)]
+        [ManyToMany("RefLanModuleEventSource", LocalColumnName = "AlertSourceConfig_ID", CascadeDelete = CascadeType.Cascade)]
         public List<LANModuleBase> LANModuleFilter
         {
             get

@@ -2,8 +2,6 @@ using System;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM;
 using System.Data;
-using IXLAVO.Integriti.DbObjects.Reader.Credentials.Qualifications;
-using IXLAVO.Integriti.DbObjects.Reader.Credentials;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 
 namespace IXLAVO.Integriti.DbObjects.Qualifications

@@ -4,7 +4,6 @@ using PostSharp.Extensibility;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
 using IXLAVO.ORM.Mapping;
-using IXLAVO.Integriti.DbObjects.Reader.Credentials.Qualifications;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 
 namespace IXLAVO.Integriti.DbObjects.Qualifications

@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects.Scheduler
     /// To run a review at the next schedule, automatically
     /// </summary>
     [Serializable]
-    [Table, Aspects.Log]
+    [Table, Log]
     public class ScheduledReviewTrigger : DBObject, IScheduledTrigger
     {
         public ScheduledReviewTrigger()
