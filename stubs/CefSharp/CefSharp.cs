@@ -69,6 +69,36 @@ namespace CefSharp
         }
 
         public bool IsBound(string name) => _objects.ContainsKey(name);
+
+        /// <summary>Stand-in only: the object bound under a script name, or null.</summary>
+        public object GetBound(string name) => _objects.TryGetValue(name, out object bound) ? bound : null;
+    }
+
+    /// <summary>
+    /// Stand-in only: there is no script engine, so the script functions of a page that the code ships
+    /// can be given as .NET code, registered under the end of the page's address. Scripts sent to a frame
+    /// showing that page go to it on a thread-pool thread (as a browser runs them apart from the UI
+    /// thread), with a lookup of the objects bound in that browser, through which it calls back.
+    /// </summary>
+    public static class PageScripts
+    {
+        private static readonly Dictionary<string, Action<string, Func<string, object>>> _pages = new Dictionary<string, Action<string, Func<string, object>>>(StringComparer.OrdinalIgnoreCase);
+
+        public static void Register(string addressEnd, Action<string, Func<string, object>> run)
+        {
+            lock (_pages) _pages[addressEnd] = run;
+        }
+
+        internal static void Run(string address, string script, Func<string, object> boundObject)
+        {
+            Action<string, Func<string, object>> run = null;
+            lock (_pages)
+            {
+                foreach (var page in _pages)
+                    if (address != null && address.EndsWith(page.Key, StringComparison.OrdinalIgnoreCase)) run = page.Value;
+            }
+            if (run != null) System.Threading.ThreadPool.QueueUserWorkItem(_ => run(script, boundObject));
+        }
     }
 
     public interface IWebBrowser : IDisposable

@@ -1,6 +1,6 @@
 // Stand-in for the CefSharp.WinForms library: ChromiumWebBrowser as a plain panel that shows the address of
 // the page it is given. It reports itself initialised and the page loaded once its window exists; scripts
-// sent to it are not run (there is no browser engine), so bound objects are kept but never called.
+// sent to it are not run (there is no browser engine); a page registered with PageScripts answers them instead.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -72,7 +72,9 @@ namespace CefSharp.WinForms
 
             public void ExecuteJavaScriptAsync(string code)
             {
-                // No script engine in this stand-in: the script is not run.
+                // No script engine in this stand-in: only a page registered with PageScripts answers.
+                var objects = (JavascriptObjectRepository)_owner.JavascriptObjectRepository;
+                PageScripts.Run(_owner.Address, code, objects.GetBound);
             }
         }
     }

@@ -8,7 +8,7 @@ using CefSharp;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using IXLAVO.Util;
-using IXLAVO.Util.Logging;
+using IXLAVO.Logging;
 using Newtonsoft.Json;
 using static IXLAVO.Integriti.VectorGraphics.VectorGraphicsManager;
 using ColorConverter = System.Drawing.ColorConverter;

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     public class ControlPoint
     {

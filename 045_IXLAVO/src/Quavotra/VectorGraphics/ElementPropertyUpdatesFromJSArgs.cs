@@ -1,8 +1,8 @@
-using IXLAVO.Quavotra.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects.Schematics;
 using System;
 using System.Collections.Generic;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Carries the same pair that updateMapProperties hands to the manager as two separate values.

@@ -1,9 +1,9 @@
-using IXLAVO.Quavotra.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects.Schematics;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Filled from selection JSON; the list and mouse position start non-null so an absent field

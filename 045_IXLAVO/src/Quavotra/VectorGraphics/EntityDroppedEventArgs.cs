@@ -1,6 +1,6 @@
 using System;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Both vectors are null if missing from the dropped JSON.

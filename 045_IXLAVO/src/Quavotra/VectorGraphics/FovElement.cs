@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects.Schematics;
 using System;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Both FOV kinds derive directly from VGElement and tag themselves with their class names.

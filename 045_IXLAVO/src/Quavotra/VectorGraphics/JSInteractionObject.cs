@@ -1,7 +1,7 @@
 using CefSharp;
 using CefSharp.WinForms;
-using IXLAVO.Quavotra.DbObjects;
-using Schematics = IXLAVO.Quavotra.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects;
+using Schematics = IXLAVO.Integriti.DbObjects.Schematics;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -10,11 +10,11 @@ using System.IO;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using System.Runtime.CompilerServices;
-using IXLAVO.Quavotra.Common;
+using IXLAVO.Integriti.Common;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Class has been made internal because it is dependent but also is a browser.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     public class KeyEventArgs : EventArgs
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Built from drag JSON; ids absent from it stay Guid.Empty and FovPresetId stays null.

@@ -1,4 +1,4 @@
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
 	using System.Collections.Generic;
 	using System.Drawing;

@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects.Schematics;
 using System;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Base for shape kinds; it sets no ElementType, so each subclass assigns its own.

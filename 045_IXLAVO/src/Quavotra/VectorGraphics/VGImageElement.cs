@@ -1,9 +1,9 @@
-using IXLAVO.Quavotra.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects.Schematics;
 using System;
 using System.IO.Compression;
 using System.Security.Cryptography;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     public class VGImageElement : VGElement
     {

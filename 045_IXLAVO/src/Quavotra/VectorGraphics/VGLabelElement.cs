@@ -1,6 +1,6 @@
 using System;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Derives directly from VGElement, not from VGShapeElement.

@@ -1,6 +1,6 @@
 using System;
 
-namespace IXLAVO.Quavotra.VectorGraphics
+namespace IXLAVO.Integriti.VectorGraphics
 {
     /// <summary>
     /// Counts as a shape through VGShapeElement, unlike label and image.
