@@ -34,6 +34,78 @@ namespace IXLAVO.Integriti.VectorGraphics
         [JsonProperty("isEditLocked", NullValueHandling = NullValueHandling.Ignore)]
         public bool? IsEditLocked { get; set; }
 
+        [JsonProperty("rotateAngle", NullValueHandling = NullValueHandling.Ignore)]
+        public double? RotateAngle { get; set; }
+
+        [JsonProperty("anchorPosition", NullValueHandling = NullValueHandling.Ignore)]
+        public VGVec2D AnchorPosition { get; set; }
+
+        [JsonProperty("staticAnchorPosition", NullValueHandling = NullValueHandling.Ignore)]
+        public VGVec2D StaticAnchorPosition { get; set; }
+
+        [JsonProperty("cornerRadius", NullValueHandling = NullValueHandling.Ignore)]
+        public VGVec2D CornerRadius { get; set; }
+
+        [JsonProperty("zoomVisibleRange", NullValueHandling = NullValueHandling.Ignore)]
+        public VGVec2D ZoomVisibleRange { get; set; }
+
+        [JsonProperty("zoomBehaviourDisableExtent", NullValueHandling = NullValueHandling.Ignore)]
+        public VGVec2D ZoomBehaviourDisableExtent { get; set; }
+
+        [JsonProperty("staticVisibility", NullValueHandling = NullValueHandling.Ignore)]
+        public int? StaticVisibility { get; set; }
+
+        [JsonProperty("staticPositionType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? StaticPositionType { get; set; }
+
+        [JsonProperty("dynamicVisibilityType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? DynamicVisibilityType { get; set; }
+
+        [JsonProperty("dynamicSizeType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? DynamicSizeType { get; set; }
+
+        [JsonProperty("flipDirection", NullValueHandling = NullValueHandling.Ignore)]
+        public int? FlipDirection { get; set; }
+
+        [JsonProperty("isSelectable", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsSelectable { get; set; }
+
+        [JsonProperty("isRenderSelectionEnabled", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsRenderSelectionEnabled { get; set; }
+
+        [JsonProperty("isMouseTagEnabled", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsMouseTagEnabled { get; set; }
+
+        [JsonProperty("mouseTagText", NullValueHandling = NullValueHandling.Ignore)]
+        public string MouseTagText { get; set; }
+
+        [JsonProperty("description", NullValueHandling = NullValueHandling.Ignore)]
+        public string Description { get; set; }
+
+        [JsonProperty("isAspectRatioPreserved", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsAspectRatioPreserved { get; set; }
+
+        [JsonProperty("pathPoints", NullValueHandling = NullValueHandling.Ignore)]
+        public List<float[]> PathPoints { get; set; }
+
+        [JsonProperty("isClosedPath", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsClosedPath { get; set; }
+
+        [JsonProperty("isOfTypeLine", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsOfTypeLine { get; set; }
+
+        [JsonProperty("fovPresetId", NullValueHandling = NullValueHandling.Ignore)]
+        public string FovPresetId { get; set; }
+
+        [JsonProperty("radius", NullValueHandling = NullValueHandling.Ignore)]
+        public double? Radius { get; set; }
+
+        [JsonProperty("startAngle", NullValueHandling = NullValueHandling.Ignore)]
+        public double? StartAngle { get; set; }
+
+        [JsonProperty("endAngle", NullValueHandling = NullValueHandling.Ignore)]
+        public double? EndAngle { get; set; }
+
         [JsonProperty("elementPresenterId", NullValueHandling = NullValueHandling.Ignore)]
         public string ElementPresenterId { get; set; }
 
