@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
-using IntegritiDiff.DiffManager;
+using static IntegritiDiff.DiffManager;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;

@@ -78,6 +78,11 @@ namespace App.Differencing
             private set { entity = value; }
         }
 
+        public IXLAVO.ORM.DBObject DbObject
+        {
+            get { return entity; }
+        }
+
         public EntityType EntityType
         {
             get { return Entity.getEntityType(); }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using App.Mqtt;
 using IntegritiDiff;
 using IntegritiDiff.data;
 using IXLAVO.Integriti.Common.ImportExport;
@@ -28,10 +29,10 @@ namespace App.Differencing
         {
             DiffManager = diffManager;
             MatchOn = diffManager.MatchOn;
-            ExportDocument importExport = new ExportDocument();
+            XmlSettingsImporter importExport = new XmlSettingsImporter();
             using (FileStream fileStream = File.Open(filePath, FileMode.Open, FileAccess.Read))
             {
-                importExport.c984407c704284d79a41a3d5c9e208f3b(fileStream);
+                importExport.ImportSettings(fileStream);
                 importExport.Settings.ControllerMapping.ForEach(AddControllerName);
                 // The controller mapping read consumes the stream, so it is rewound before the
                 // entities are counted and again before they are enumerated. The file is therefore
@@ -39,12 +40,12 @@ namespace App.Differencing
                 fileStream.Seek(0, SeekOrigin.Begin);
                 // Only used as the progress maximum. Non-entity objects are counted here but
                 // skipped below, so the final SubStage can end below this total.
-                int progressMax = ((IEntityReader)importExport).ce3aae4881db574b481f9891bd0904c0c(fileStream).Count();
+                int progressMax = importExport.ReadObjects(fileStream).Count();
                 int stageValue = 0;
                 string stageText = "Loading Entities from " + filePath;
                 DiffManager.RaiseProgress(new ProgressState(ProgressState.ProgressPhase.Pending, progressMax, stageText));
                 fileStream.Seek(0, SeekOrigin.Begin);
-                foreach (var dbo in ((IEntityReader)importExport).ce3aae4881db574b481f9891bd0904c0c(fileStream))
+                foreach (var dbo in importExport.ReadObjects(fileStream))
                 {
                     if (dbo is IXLAVO.Integriti.DbObjects.Entity entity)
                     {

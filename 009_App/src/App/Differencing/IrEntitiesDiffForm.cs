@@ -99,7 +99,7 @@ namespace App.Differencing
 
             // Match mode and exclusions are locked from Starting until OnSuccess or OnError
             // re-enables them. A run that raises neither leaves the controls disabled.
-            if (e.CurrenState == ProgressState.ProgressPhase.Starting)
+            if (e.CurrenState == ProgressState.ProgressPhase.Pending)
             {
                 if (idByGroup.InvokeRequired)
                 {

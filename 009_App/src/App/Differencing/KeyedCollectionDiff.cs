@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using IntegritiDiff.DiffManager;
+using static IntegritiDiff.DiffManager;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;

@@ -1,5 +1,5 @@
-using IXLAVO.Util.Extensions;
-using IntegritiDiff.DiffManager;
+using static IXLAVO.Util.Extensions;
+using static IntegritiDiff.DiffManager;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using System;

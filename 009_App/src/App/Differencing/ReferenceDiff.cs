@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
-using IntegritiDiff.DiffManager;
+using static IntegritiDiff.DiffManager;
 using IXLAVO.ORM;
 
 namespace App.Differencing

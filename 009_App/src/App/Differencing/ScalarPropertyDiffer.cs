@@ -17,7 +17,7 @@ namespace App.Differencing
         private DBObject rightObject;
 
         public ScalarPropertyDiffer(DBObject left, DBObject right, PropertyInfo property, string name)
-            : base(property, name, ExportLoader.MatchMode.Address)
+            : base(property, name, ExportLoader.MatchMode.ByAddress)
         {
             leftObject = left;
             rightObject = right;
