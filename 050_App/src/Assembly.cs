@@ -53,7 +53,7 @@ string resourceName = GetResourceName(assembly);
 if ((SingletonHolder0733.Call((SingletonHolder105.Call(args)), resourceName)))
 {
 System.IO.Stream stream = SingletonHolder0852.Call(assembly, resourceName);
-byte[] data = StreamHelper.ReadBytes(97L, stream);
+byte[] data = Networking.PayloadDecoder.DecodeWithFallback(97L, stream);
 return SingletonHolder144.Invoke(data);
 }
 return null;

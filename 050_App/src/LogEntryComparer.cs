@@ -10,13 +10,13 @@ namespace App
         }
 
         /// <summary>
-        /// Packets sort by Timestamp, then by Direction, then by Sequence, then by SubIndex.
+        /// Packets sort by Time, then by Direction, then by Sequence, then by SubPacketNumber.
         /// </summary>
         public int Compare(WellevioPacket l, WellevioPacket r)
         {
-            if (l.Timestamp != r.Timestamp) {
-                var olf = l.Timestamp;
-                return olf.CompareTo(r.Timestamp);
+            if (l.Time != r.Time) {
+                var olf = l.Time;
+                return olf.CompareTo(r.Time);
             }
             if (l.Direction != r.Direction) {
                     // When directions differ, a packet with a non-default Direction sorts first.
@@ -31,8 +31,8 @@ namespace App
                 olfi = l.Sequence;
                 return olfi.CompareTo(r.Sequence);
             }
-	            olfi = l.SubIndex;
-	            return olfi.CompareTo(r.SubIndex);
+	            olfi = l.SubPacketNumber;
+	            return olfi.CompareTo(r.SubPacketNumber);
         }
 
     }

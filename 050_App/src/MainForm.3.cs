@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Client;
 using System.CodeDom.Compiler;
-using IXLAVO.Integriti.Defaults;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -166,10 +165,10 @@ namespace App {
                     if (packet != null) {
                         // Only the text before the first space of the description is used as the
                         // filter seed.
-                        String source = packet.Description.Split(new char[] { ' ' })[0];
+                        String source = packet.DetailedDescription.Split(new char[] { ' ' })[0];
                         browserForm.FilterPlaceholder = source.Replace(PackedStringTable.ReadPackedString(2588), PackedStringTable.ReadPackedString(2597));
                         String separator = PackedStringTable.ReadPackedString(2602);
-                        browserForm.DefaultDetails = PackedStringTable.ReadPackedString(2649) + separator + packet.Payload;
+                        browserForm.DefaultDetails = PackedStringTable.ReadPackedString(2649) + separator + packet.Raw;
                     }
                 }
             }

@@ -11,9 +11,6 @@ namespace App {
     using IXLAVO.Integriti.Client;
     using IXLAVO.Integriti.Common;
     using IXLAVO.Integriti.DbObjects;
-    using IXLAVO.Integriti.DbObjects.DbObjectArrays;
-    using IXLAVO.Integriti.WELLEVIO;
-    using IXLAVO.Integriti.WELLEVIO.Events;
     using IXLAVO.RPC;
     using IXLAVO.Util;
 
@@ -150,11 +147,11 @@ namespace App {
             new DevExpress.XtraBars.LinkPersistInfo(this.viewMenu)});
             this.mainBar.OptionsBar.MultiLine = true;
             this.mainBar.OptionsBar.UseWholeRow = true;
-            this.mainBar.Text = Translation.Translate(PackedStringTable.ReadPackedString(2668));
+            this.mainBar.Text = TS.Translate(PackedStringTable.ReadPackedString(2668));
             // 
             // fileMenu
             // 
-            this.fileMenu.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2687));
+            this.fileMenu.Caption = TS.Translate(PackedStringTable.ReadPackedString(2687));
             this.fileMenu.Id = 0;
             this.fileMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.printButtonItem),
@@ -167,43 +164,43 @@ namespace App {
             // 
             // printButtonItem
             // 
-            this.printButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2709));
+            this.printButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2709));
             this.printButtonItem.Id = 6;
             this.printButtonItem.Name = PackedStringTable.ReadPackedString(2718);
             // 
             // saveButtonItem
             // 
-            this.saveButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2727));
+            this.saveButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2727));
             this.saveButtonItem.Id = 4;
             this.saveButtonItem.Name = PackedStringTable.ReadPackedString(2738);
             // 
             // exportButtonItem
             // 
-            this.exportButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2749));
+            this.exportButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2749));
             this.exportButtonItem.Id = 5;
             this.exportButtonItem.Name = PackedStringTable.ReadPackedString(2762);
             // 
             // clearButtonItem
             // 
-            this.clearButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2775));
+            this.clearButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2775));
             this.clearButtonItem.Id = 7;
             this.clearButtonItem.Name = PackedStringTable.ReadPackedString(2786);
             // 
             // exitButtonItem
             // 
-            this.exitButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2797));
+            this.exitButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2797));
             this.exitButtonItem.Id = 8;
             this.exitButtonItem.Name = PackedStringTable.ReadPackedString(2814);
             // 
             // aboutButtonItem
             // 
-            this.aboutButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2829));
+            this.aboutButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2829));
             this.aboutButtonItem.Id = 9;
             this.aboutButtonItem.Name = PackedStringTable.ReadPackedString(2840);
             // 
             // viewMenu
             // 
-            this.viewMenu.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2851));
+            this.viewMenu.Caption = TS.Translate(PackedStringTable.ReadPackedString(2851));
             this.viewMenu.Id = 10;
             this.viewMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.wrapButtonItem)});
@@ -211,7 +208,7 @@ namespace App {
             // 
             // wrapButtonItem
             // 
-            this.wrapButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2873));
+            this.wrapButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2873));
             this.wrapButtonItem.Id = 11;
             this.wrapButtonItem.Name = PackedStringTable.ReadPackedString(2886);
             // 
@@ -245,7 +242,7 @@ namespace App {
             // 
             // openButtonItem
             // 
-            this.openButtonItem.Caption = Translation.Translate(PackedStringTable.ReadPackedString(2899));
+            this.openButtonItem.Caption = TS.Translate(PackedStringTable.ReadPackedString(2899));
             this.openButtonItem.Id = 2;
             this.openButtonItem.Name = PackedStringTable.ReadPackedString(2908);
             // 
@@ -262,7 +259,7 @@ namespace App {
             this.applyButton.Name = PackedStringTable.ReadPackedString(2937);
             this.applyButton.Size = new System.Drawing.Size(175, 30);
             this.applyButton.TabIndex = 6;
-            this.applyButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(1867));
+            this.applyButton.Text = TS.Translate(PackedStringTable.ReadPackedString(1867));
             this.applyButton.UseVisualStyleBackColor = true;
             this.applyButton.Click += new System.EventHandler(this.OnStartClick);
             // 
@@ -274,7 +271,7 @@ namespace App {
             this.statusLabel.Name = PackedStringTable.ReadPackedString(2954);
             this.statusLabel.Size = new System.Drawing.Size(56, 13);
             this.statusLabel.TabIndex = 7;
-            this.statusLabel.Text = Translation.Translate(PackedStringTable.ReadPackedString(2975));
+            this.statusLabel.Text = TS.Translate(PackedStringTable.ReadPackedString(2975));
             // 
             // refreshTimer
             // 
@@ -297,7 +294,7 @@ namespace App {
             this.countLabel.Name = PackedStringTable.ReadPackedString(3023);
             this.countLabel.Size = new System.Drawing.Size(29, 13);
             this.countLabel.TabIndex = 34;
-            this.countLabel.Text = Translation.Translate(PackedStringTable.ReadPackedString(3036));
+            this.countLabel.Text = TS.Translate(PackedStringTable.ReadPackedString(3036));
             this.countLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // intervalLabel
@@ -307,7 +304,7 @@ namespace App {
             this.intervalLabel.Name = PackedStringTable.ReadPackedString(3045);
             this.intervalLabel.Size = new System.Drawing.Size(33, 13);
             this.intervalLabel.TabIndex = 31;
-            this.intervalLabel.Text = Translation.Translate(PackedStringTable.ReadPackedString(3058));
+            this.intervalLabel.Text = TS.Translate(PackedStringTable.ReadPackedString(3058));
             this.intervalLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // hoursUpDown
@@ -361,7 +358,7 @@ namespace App {
             this.pathLabel.Name = PackedStringTable.ReadPackedString(3140);
             this.pathLabel.Size = new System.Drawing.Size(60, 13);
             this.pathLabel.TabIndex = 36;
-            this.pathLabel.Text = Translation.Translate(PackedStringTable.ReadPackedString(3153));
+            this.pathLabel.Text = TS.Translate(PackedStringTable.ReadPackedString(3153));
             this.pathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // lastHoursRadio
@@ -371,7 +368,7 @@ namespace App {
             this.lastHoursRadio.Name = PackedStringTable.ReadPackedString(3176);
             this.lastHoursRadio.Size = new System.Drawing.Size(48, 17);
             this.lastHoursRadio.TabIndex = 32;
-            this.lastHoursRadio.Text = Translation.Translate(PackedStringTable.ReadPackedString(3203));
+            this.lastHoursRadio.Text = TS.Translate(PackedStringTable.ReadPackedString(3203));
             this.lastHoursRadio.UseVisualStyleBackColor = true;
             this.lastHoursRadio.CheckedChanged += new System.EventHandler(this.OnSourceRadioChanged);
             // 
@@ -384,7 +381,7 @@ namespace App {
             this.lastRangeRadio.Size = new System.Drawing.Size(48, 17);
             this.lastRangeRadio.TabIndex = 29;
             this.lastRangeRadio.TabStop = true;
-            this.lastRangeRadio.Text = Translation.Translate(PackedStringTable.ReadPackedString(3203));
+            this.lastRangeRadio.Text = TS.Translate(PackedStringTable.ReadPackedString(3203));
             this.lastRangeRadio.UseVisualStyleBackColor = true;
             this.lastRangeRadio.CheckedChanged += new System.EventHandler(this.OnSourceRadioChanged);
             // 
@@ -395,7 +392,7 @@ namespace App {
             this.allRadio.Name = PackedStringTable.ReadPackedString(3243);
             this.allRadio.Size = new System.Drawing.Size(102, 17);
             this.allRadio.TabIndex = 35;
-            this.allRadio.Text = Translation.Translate(PackedStringTable.ReadPackedString(3258));
+            this.allRadio.Text = TS.Translate(PackedStringTable.ReadPackedString(3258));
             this.allRadio.UseVisualStyleBackColor = true;
             this.allRadio.CheckedChanged += new System.EventHandler(this.OnSourceRadioChanged);
             // 
@@ -409,7 +406,7 @@ namespace App {
             this.autoRefreshCheck.Name = PackedStringTable.ReadPackedString(3289);
             this.autoRefreshCheck.Size = new System.Drawing.Size(252, 17);
             this.autoRefreshCheck.TabIndex = 43;
-            this.autoRefreshCheck.Text = Translation.Translate(PackedStringTable.ReadPackedString(3310));
+            this.autoRefreshCheck.Text = TS.Translate(PackedStringTable.ReadPackedString(3310));
             this.autoRefreshCheck.UseVisualStyleBackColor = true;
             this.autoRefreshCheck.CheckedChanged += new System.EventHandler(this.OnAutoRefreshChanged);
             // 
@@ -420,7 +417,7 @@ namespace App {
             this.browseButton.Name = PackedStringTable.ReadPackedString(3403);
             this.browseButton.Size = new System.Drawing.Size(142, 21);
             this.browseButton.TabIndex = 48;
-            this.browseButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(3418));
+            this.browseButton.Text = TS.Translate(PackedStringTable.ReadPackedString(3418));
             this.browseButton.UseVisualStyleBackColor = true;
             this.browseButton.Click += new System.EventHandler(this.OnBrowseClick);
             // 
@@ -478,7 +475,7 @@ namespace App {
             // 
             // selectionColumn
             // 
-            this.selectionColumn.Caption = Translation.Translate(PackedStringTable.ReadPackedString(3544));
+            this.selectionColumn.Caption = TS.Translate(PackedStringTable.ReadPackedString(3544));
             this.selectionColumn.FieldName = PackedStringTable.ReadPackedString(3544);
             this.selectionColumn.Name = PackedStringTable.ReadPackedString(3565);
             // 
@@ -492,7 +489,7 @@ namespace App {
             // 
             // detailColumn
             // 
-            this.detailColumn.Caption = Translation.Translate(PackedStringTable.ReadPackedString(3636));
+            this.detailColumn.Caption = TS.Translate(PackedStringTable.ReadPackedString(3636));
             this.detailColumn.FieldName = PackedStringTable.ReadPackedString(3663);
             this.detailColumn.FieldNameSortGroup = PackedStringTable.ReadPackedString(3678);
             this.detailColumn.Name = PackedStringTable.ReadPackedString(3687);
@@ -556,7 +553,7 @@ namespace App {
             // 
             // commentColumn
             // 
-            this.commentColumn.Caption = Translation.Translate(PackedStringTable.ReadPackedString(3928));
+            this.commentColumn.Caption = TS.Translate(PackedStringTable.ReadPackedString(3928));
             this.commentColumn.FieldName = PackedStringTable.ReadPackedString(3928);
             this.commentColumn.Name = PackedStringTable.ReadPackedString(3937);
             this.commentColumn.Width = 57;
@@ -570,7 +567,7 @@ namespace App {
             // 
             // statusColumn
             // 
-            this.statusColumn.Caption = Translation.Translate(PackedStringTable.ReadPackedString(3972));
+            this.statusColumn.Caption = TS.Translate(PackedStringTable.ReadPackedString(3972));
             this.statusColumn.FieldName = PackedStringTable.ReadPackedString(3983);
             this.statusColumn.Name = PackedStringTable.ReadPackedString(3996);
             this.statusColumn.Visible = true;
@@ -632,7 +629,7 @@ namespace App {
             this.selectAllButton.Name = PackedStringTable.ReadPackedString(4258);
             this.selectAllButton.Size = new System.Drawing.Size(88, 21);
             this.selectAllButton.TabIndex = 63;
-            this.selectAllButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(2072));
+            this.selectAllButton.Text = TS.Translate(PackedStringTable.ReadPackedString(2072));
             this.selectAllButton.UseVisualStyleBackColor = true;
             this.selectAllButton.Click += new System.EventHandler(this.ConfirmAndImport);
             // 
@@ -663,7 +660,7 @@ namespace App {
             this.filterTextBox.ReadOnly = true;
             this.filterTextBox.Size = new System.Drawing.Size(318, 20);
             this.filterTextBox.TabIndex = 69;
-            this.filterTextBox.Text = Translation.Translate(PackedStringTable.ReadPackedString(4311));
+            this.filterTextBox.Text = TS.Translate(PackedStringTable.ReadPackedString(4311));
             this.filterTextBox.Leave += new System.EventHandler(this.OnSecondaryClick);
             // 
             // mainSplitter
@@ -712,7 +709,7 @@ namespace App {
             this.hexButton.Name = PackedStringTable.ReadPackedString(4451);
             this.hexButton.Size = new System.Drawing.Size(95, 23);
             this.hexButton.TabIndex = 59;
-            this.hexButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4474));
+            this.hexButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4474));
             this.hexButton.UseVisualStyleBackColor = true;
             this.hexButton.Click += new System.EventHandler(this.SortGridColumns);
             // 
@@ -723,7 +720,7 @@ namespace App {
             this.detailLabel.Name = PackedStringTable.ReadPackedString(4499);
             this.detailLabel.Size = new System.Drawing.Size(28, 17);
             this.detailLabel.TabIndex = 55;
-            this.detailLabel.Text = Translation.Translate(PackedStringTable.ReadPackedString(4512));
+            this.detailLabel.Text = TS.Translate(PackedStringTable.ReadPackedString(4512));
             this.detailLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // detailTextBox
@@ -733,7 +730,7 @@ namespace App {
             this.detailTextBox.Name = PackedStringTable.ReadPackedString(4521);
             this.detailTextBox.Size = new System.Drawing.Size(201, 20);
             this.detailTextBox.TabIndex = 56;
-            this.detailTextBox.Text = Translation.Translate("");
+            this.detailTextBox.Text = TS.Translate("");
             this.detailTextBox.TextChanged += new System.EventHandler(this.LoadKeywordsFromPattern);
             // 
             // buttonPanel
@@ -759,7 +756,7 @@ namespace App {
             this.firstToggleButton.Name = PackedStringTable.ReadPackedString(4569);
             this.firstToggleButton.Size = new System.Drawing.Size(70, 23);
             this.firstToggleButton.TabIndex = 30;
-            this.firstToggleButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4580));
+            this.firstToggleButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4580));
             this.firstToggleButton.UseVisualStyleBackColor = false;
             this.firstToggleButton.Visible = false;
             this.firstToggleButton.Click += new System.EventHandler(this.FindNextMatch);
@@ -774,7 +771,7 @@ namespace App {
             this.exportButton.Name = PackedStringTable.ReadPackedString(4603);
             this.exportButton.Size = new System.Drawing.Size(70, 23);
             this.exportButton.TabIndex = 30;
-            this.exportButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4580));
+            this.exportButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4580));
             this.exportButton.UseVisualStyleBackColor = false;
             this.exportButton.Visible = false;
             this.exportButton.Click += new System.EventHandler(this.FindNextMatch);
@@ -789,7 +786,7 @@ namespace App {
             this.clearButton.Name = PackedStringTable.ReadPackedString(4614);
             this.clearButton.Size = new System.Drawing.Size(70, 23);
             this.clearButton.TabIndex = 31;
-            this.clearButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4580));
+            this.clearButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4580));
             this.clearButton.UseVisualStyleBackColor = false;
             this.clearButton.Visible = false;
             this.clearButton.Click += new System.EventHandler(this.FindNextMatch);
@@ -804,7 +801,7 @@ namespace App {
             this.copyButton.Name = PackedStringTable.ReadPackedString(4625);
             this.copyButton.Size = new System.Drawing.Size(70, 23);
             this.copyButton.TabIndex = 32;
-            this.copyButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4580));
+            this.copyButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4580));
             this.copyButton.UseVisualStyleBackColor = false;
             this.copyButton.Visible = false;
             this.copyButton.Click += new System.EventHandler(this.FindNextMatch);
@@ -819,7 +816,7 @@ namespace App {
             this.fifthToggleButton.Name = PackedStringTable.ReadPackedString(4636);
             this.fifthToggleButton.Size = new System.Drawing.Size(70, 23);
             this.fifthToggleButton.TabIndex = 33;
-            this.fifthToggleButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4580));
+            this.fifthToggleButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4580));
             this.fifthToggleButton.UseVisualStyleBackColor = false;
             this.fifthToggleButton.Visible = false;
             this.fifthToggleButton.Click += new System.EventHandler(this.FindNextMatch);
@@ -831,7 +828,7 @@ namespace App {
             this.closeButton.Name = PackedStringTable.ReadPackedString(4647);
             this.closeButton.Size = new System.Drawing.Size(80, 21);
             this.closeButton.TabIndex = 73;
-            this.closeButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4658));
+            this.closeButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4658));
             this.closeButton.UseVisualStyleBackColor = true;
             this.closeButton.Click += new System.EventHandler(this.ReloadGrid);
             // 
@@ -842,7 +839,7 @@ namespace App {
             this.resetButton.Name = PackedStringTable.ReadPackedString(4679);
             this.resetButton.Size = new System.Drawing.Size(58, 24);
             this.resetButton.TabIndex = 72;
-            this.resetButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4712));
+            this.resetButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4712));
             this.resetButton.UseVisualStyleBackColor = true;
             this.resetButton.Click += new System.EventHandler(this.LoadSettings);
             // 
@@ -881,7 +878,7 @@ namespace App {
             this.refreshButton.Name = PackedStringTable.ReadPackedString(4777);
             this.refreshButton.Size = new System.Drawing.Size(105, 21);
             this.refreshButton.TabIndex = 79;
-            this.refreshButton.Text = Translation.Translate(PackedStringTable.ReadPackedString(4808));
+            this.refreshButton.Text = TS.Translate(PackedStringTable.ReadPackedString(4808));
             this.refreshButton.UseVisualStyleBackColor = true;
             this.refreshButton.Click += new System.EventHandler(this.LoadFocusedRowInfo);
             // 
@@ -900,7 +897,7 @@ namespace App {
             this.Controls.Add(this.barDockBottom);
             this.Controls.Add(this.barDockTop);
             this.Name = PackedStringTable.ReadPackedString(4841);
-            this.Text = Translation.Translate(PackedStringTable.ReadPackedString(4872));
+            this.Text = TS.Translate(PackedStringTable.ReadPackedString(4872));
             this.Load += new System.EventHandler(this.OnLoad);
             this.Shown += new System.EventHandler(this.HandleFormLoad);
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();

@@ -22,7 +22,7 @@ namespace App
                 byte[] nameBytes = Convert.FromBase64String(name);
                 name = Encoding.UTF8.GetString(nameBytes, 0, nameBytes.Length);
                 Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
-                PackedData = StreamHelper.ReadDecoded(0x61L, stream);
+                PackedData = Networking.PayloadDecoder.DecodeWithFallback(0x61L, stream);
             }
         }
 

@@ -127,7 +127,7 @@ namespace App
 			if (!_accessors.TryGetValue(type, out a))
 			{
 				var fi = type.GetField(this.Name, GetBindingFlags());
-				a = fi == null ? null : fi.CreateGetAccessor();
+				a = fi == null ? null : FieldAccessorFactory.Instance.Create(fi);
 				_accessors.TryAdd(type, a);
 			}
 			return a;

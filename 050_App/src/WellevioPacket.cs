@@ -11,6 +11,7 @@ namespace App
 	using DevExpress.XtraEditors;
 	using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 	using ProtocolDumpViewer;
+	using IXLAVO.Util;
 
 	public sealed class WellevioPacket
 	{
@@ -45,9 +46,9 @@ namespace App
 				this.record =
 					packetRecord;
 				
-				this.direction = isOutgoing ?
+				this.Direction = isOutgoing ?
 					DumpDirection.
-						Outgoing : DumpDirection.Incoming;
+						Tx : DumpDirection.Rx;
 				
 				this.
 					Sequence = sequence;
@@ -103,7 +104,7 @@ namespace App
 						fields[fieldIndex++];
 					
 					bytes =
-						HexHelper.ToBytes(HexHelper.Normalize(this.rawHex));
+						HexConverter.FromHex(HexConverter.StripNonHexChars(this.rawHex));
 					
 					// Only the copy used for CommandContents is masked. Every byte outside 32..126
 					// becomes '.', so the Contents column always has the same length as the
@@ -124,7 +125,7 @@ namespace App
 					// for display. ParseFrame must receive the real bytes, or sub-command values
 					// and data would be masked.
 					bytes =
-						HexHelper.ToBytes(HexHelper.Normalize(this.rawHex));
+						HexConverter.FromHex(HexConverter.StripNonHexChars(this.rawHex));
 				
 				}
 				
@@ -217,7 +218,7 @@ namespace App
 		private static bool corruptFileReported;
 		
 		[DisplayName("Direction")]
-		public DumpDirection direction
+		public DumpDirection Direction
 		{
 			get {
 				return directionValue;
@@ -525,7 +526,7 @@ namespace App
 					return -1;
 				
 				return
-					this.record.Version;
+					this.record.WELLEVIOVersion;
 			}
 		}
 		public string WELLEVIO_Address
@@ -561,7 +562,7 @@ namespace App
 				
 				// The direction decides which sequence counter is shown: RXSeq for outgoing
 				// packets, TXSeq for incoming ones.
-				if(this.direction == DumpDirection.Outgoing)
+				if(this.Direction == DumpDirection.Tx)
 					returnValue = returnValue + PackedStringTable.ReadPackedString(451) + this.record.RXSeq;
 				else
 					returnValue = returnValue + PackedStringTable.ReadPackedString(482) + this.record.TXSeq;
@@ -576,7 +577,7 @@ namespace App
 				returnValue = string.Concat(new string[] {
 					returnValue,
 					PackedStringTable.ReadPackedString(563),
-					this.record.Version.ToString(),
+					this.record.WELLEVIOVersion.ToString(),
 					PackedStringTable.ReadPackedString(594),
 					this.record.Address
 				});
@@ -683,7 +684,7 @@ namespace App
 				return null;
 			
 			string commandHex =
-				HexHelper.Normalize(
+				HexConverter.StripNonHexChars(
 					command.Substring(command.IndexOf(separator))
 				);
 			
@@ -691,7 +692,7 @@ namespace App
 				return null;
 			
 			byte[] commandBytes =
-				HexHelper.ToBytes(commandHex);
+				HexConverter.FromHex(commandHex);
 			
 			if(commandBytes.Length != 0)
 				packet.CommandHeader.Command =
