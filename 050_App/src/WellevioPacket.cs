@@ -12,6 +12,7 @@ namespace App
 	using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 	using ProtocolDumpViewer;
 	using IXLAVO.Util;
+	using SingletonHolders;
 
 	public sealed class WellevioPacket
 	{
@@ -134,7 +135,7 @@ namespace App
 				
 				if(null != bytes) {
 				
-					FrameResult frame = ParseFrame(
+					ProtocolMessage frame = ParseFrame(
 						Command,
 						Channel,
 						Sequence,
@@ -655,7 +656,7 @@ namespace App
 		/// first byte decodes to a non-default value. A null result means the packet is shown
 		/// without a decoded frame.
 		/// </summary>
-		private FrameResult ParseFrame(
+		private ProtocolMessage ParseFrame(
 			string command,
 			string channel,
 			int sequence,
@@ -665,8 +666,8 @@ namespace App
 		)
 		{
 			
-			FramePacket packet =
-				new FramePacket(new FrameHeader {
+			Frame packet =
+				new Frame(new SubPacket {
 					Sequence = (ushort)sequence,
 					Size = (ushort)size
 				},
@@ -676,7 +677,7 @@ namespace App
 			// The command is reset to the default value so that default can mean "nothing
 			// decoded", which the check at the end relies on.
 			packet.
-				CommandHeader.Command = default(WELLEVIO_COMMAND_T);
+				Header.Command = default(WELLEVIO_COMMAND_T);
 			
 			string separator = PackedStringTable.ReadPackedString(888);
 			
@@ -695,7 +696,7 @@ namespace App
 				HexConverter.FromHex(commandHex);
 			
 			if(commandBytes.Length != 0)
-				packet.CommandHeader.Command =
+				packet.Header.Command =
 				(WELLEVIO_COMMAND_T)commandBytes[0];
 			
 			if(channel.IndexOf(separator) < 0)
@@ -725,11 +726,11 @@ namespace App
 				out channelNumber
 				)) {
 				// The byte cast keeps the low 8 bits, so 300 becomes channel 44.
-				packet.CommandHeader.Channel = (WELLEVIO_CHANNEL_TYPES_T)(byte)channelNumber;
+				packet.Header.Channel = (WELLEVIO_CHANNEL_TYPES_T)(byte)channelNumber;
 			}
 			
-			if(packet.CommandHeader.Command != default(WELLEVIO_COMMAND_T)) {
-				return FrameResult.Create(packet, (ParseOptions)null);
+			if(packet.Header.Command != default(WELLEVIO_COMMAND_T)) {
+				return ProtocolMessage.Create(packet, (StructRegistry)null);
 			}
 			
 			return null;
