@@ -67,9 +67,12 @@ namespace IntegritiDiff
             OnProcessing?.Invoke(this, state);
         }
 
+        private readonly object runLock = new object();
+
         /// <summary>
         /// Does nothing until both files are chosen. Then both files are loaded and compared on a
-        /// worker thread, which ends with OnSuccess or OnError.
+        /// worker thread, which ends with OnSuccess or OnError. Runs do not overlap: a second run
+        /// waits for the one before it.
         /// </summary>
         public void Process()
         {
@@ -81,16 +84,19 @@ namespace IntegritiDiff
 
         private void Run(string leftFile, string rightFile)
         {
-            try
+            lock (runLock)
             {
-                ExportLoader left = new ExportLoader(leftFile, this);
-                ExportLoader right = new ExportLoader(rightFile, this);
-                List<DiffItemBase> differences = left.BuildDifferences(right);
-                OnSuccess?.Invoke(this, new ResultsEventArgs(GroupResults(differences, left, right)));
-            }
-            catch (Exception ex)
-            {
-                OnError?.Invoke(this, new ErrorEventArgs(ex.Message));
+                try
+                {
+                    ExportLoader left = new ExportLoader(leftFile, this);
+                    ExportLoader right = new ExportLoader(rightFile, this);
+                    List<DiffItemBase> differences = left.BuildDifferences(right);
+                    OnSuccess?.Invoke(this, new ResultsEventArgs(GroupResults(differences, left, right)));
+                }
+                catch (Exception ex)
+                {
+                    OnError?.Invoke(this, new ErrorEventArgs(ex.Message));
+                }
             }
         }
 
