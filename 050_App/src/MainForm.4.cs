@@ -11,6 +11,7 @@ namespace App {
     using IXLAVO.Integriti.Client;
     using IXLAVO.Integriti.Common;
     using IXLAVO.Integriti.DbObjects;
+    using IXLAVO.Integriti.WELLEVIO;
     using IXLAVO.RPC;
     using IXLAVO.Util;
 

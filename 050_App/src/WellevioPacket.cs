@@ -12,7 +12,7 @@ namespace App
 	using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 	using ProtocolDumpViewer;
 	using IXLAVO.Util;
-	using SingletonHolders;
+	using IXLAVO.Integriti.WELLEVIO;
 
 	public sealed class WellevioPacket
 	{
