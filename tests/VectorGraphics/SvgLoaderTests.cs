@@ -21,6 +21,7 @@ namespace Security.Tests
         {
             if (File.Exists(m_page))
                 return;
+            Directory.CreateDirectory(Path.GetDirectoryName(m_page));
             File.WriteAllText(m_page, "<!DOCTYPE html><html><body></body></html>");
             m_pageWritten = true;
         }

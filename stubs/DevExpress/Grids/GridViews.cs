@@ -179,6 +179,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsNewItemRow(int rowHandle) => rowHandle == GridControl.NewItemRowHandle;
         public bool IsFilterRow(int rowHandle) => rowHandle == GridControl.AutoFilterRowHandle;
         public bool IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Visible;
+        public void MakeRowVisible(int rowHandle, bool invalidate) { if (IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Visible) GridControl.FirstDisplayedScrollingRowIndex = rowHandle; }
         public int GetRowHandle(int dataSourceIndex) => dataSourceIndex >= 0 && dataSourceIndex < RowCount ? dataSourceIndex : GridControl.InvalidRowHandle;
         public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
         public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(FocusedRowHandle);
