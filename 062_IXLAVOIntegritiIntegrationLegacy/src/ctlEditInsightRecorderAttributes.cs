@@ -57,10 +57,10 @@ namespace IXLAVO.Integriti.Integration.LegacyData
          RefreshProperties(RefreshProperties.All), Category("Data")]
         public string DataSource
         {
-            get { return this.DataAttributes.SerializeItem(); }
+            get { return SerializeHelper.SerializeItem(this.DataAttributes); }
             set
             {
-                this.DataAttributes = value.DeserializeItem<CCTVAttributes>();
+                this.DataAttributes = SerializeHelper.DeserializeItem<CCTVAttributes>(value);
             }
         }
 
@@ -118,14 +118,14 @@ namespace IXLAVO.Integriti.Integration.LegacyData
             if (comboboxAttribute == null)
                 return null;
 
-            var row = new EditorRow { Properties = { UnboundType = DevExpress.Data.UnboundColumnType.String, Caption = comboboxAttribute.Name }, Tag = comboboxAttribute };
+            var row = new EditorRow { Properties = { UnboundType = DevExpress.Data.UnboundColumnType.String, Caption = comboboxAttribute.DisplayName }, Tag = comboboxAttribute };
 
             var comboItems = new RepositoryItemComboBox();
             // This blocks free typing, so the value can only be one of the listed
             // ComboboxOptionData objects, which GetString reads by Name.
             comboItems.TextEditStyle = TextEditStyles.DisableTextEditor;
 
-            foreach (var option in comboboxAttribute.GetComboboxItems())
+            foreach (var option in comboboxAttribute.Options)
             {
                 comboItems.Items.Add(option);
             }
@@ -139,7 +139,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
             if (checkboxAttribute == null)
                 return null;
 
-            var row = new EditorRow { Properties = { UnboundType = DevExpress.Data.UnboundColumnType.Boolean, Caption = checkboxAttribute.Name }, Tag = checkboxAttribute };
+            var row = new EditorRow { Properties = { UnboundType = DevExpress.Data.UnboundColumnType.Boolean, Caption = checkboxAttribute.DisplayName }, Tag = checkboxAttribute };
 
             var repository = new RepositoryItemCheckEdit();
 
@@ -152,11 +152,11 @@ namespace IXLAVO.Integriti.Integration.LegacyData
             if (textboxAttribute == null)
                 return null;
 
-            var row = new EditorRow { Properties = { UnboundType = DevExpress.Data.UnboundColumnType.String, Caption = textboxAttribute.Name }, Tag = textboxAttribute };
+            var row = new EditorRow { Properties = { UnboundType = DevExpress.Data.UnboundColumnType.String, Caption = textboxAttribute.DisplayName }, Tag = textboxAttribute };
 
             // Any text option whose name contains "password", in any case, gets a masked editor.
             // Other text rows keep the grid's default editor.
-            if (textboxAttribute.Name.ToUpper().Contains("PASSWORD"))
+            if (textboxAttribute.DisplayName.ToUpper().Contains("PASSWORD"))
             {
                 RepositoryItemTextEdit repository = new RepositoryItemTextEdit();
                 repository.UseSystemPasswordChar = true;
@@ -178,7 +178,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
                     if (info != null)
                     {
                         var d = new KeyValuePairAttribute();
-                        d.Key = info.Key;
+                        d.Key = info.KeyName;
                         d.Value = GetString(info, value);
                         data.Add(d);
                     }
@@ -191,7 +191,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
                     // description. They are written after all visible rows and cannot be changed
                     // by the user.
                     var d = new KeyValuePairAttribute();
-                    d.Key = item.Key;
+                    d.Key = item.KeyName;
                     d.Value = item.Value;
 
                     data.Add(d);
@@ -221,11 +221,11 @@ namespace IXLAVO.Integriti.Integration.LegacyData
                 case CCTVAttributeDetail.AttributeType.CheckBox:
                     // Checkbox state is saved as the attribute's own TrueValue or FalseValue text,
                     // not as a boolean.
-                    data = ((bool)item) ? (details as CheckboxAttribute).TrueValue : (details as CheckboxAttribute).FalseValue;
+                    data = ((bool)item) ? (details as CheckboxAttribute).TrueString : (details as CheckboxAttribute).FalseString;
                     break;
                 case CCTVAttributeDetail.AttributeType.ComboBox:
                     var comboboxItem = item as ComboboxOptionData;
-                    data = (comboboxItem != null) ? comboboxItem.Name : "";
+                    data = (comboboxItem != null) ? comboboxItem.DisplayName : "";
                     break;
             }
             return data;
@@ -243,7 +243,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
                     {
                         // Keys are compared with case-sensitive Equals. If the saved data holds
                         // the same key twice, only the first entry is used.
-                        var posibleValue = attributes.OfType<KeyValuePairAttribute>().Where(p => p.Key.Equals(details.Key)).FirstOrDefault();
+                        var posibleValue = attributes.OfType<KeyValuePairAttribute>().Where(p => p.Key.Equals(details.KeyName)).FirstOrDefault();
                         if (posibleValue != null)
                         {
                             row.Properties.Value = GetDefaultValue(details, posibleValue);
@@ -257,7 +257,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
                     switch (details.Type)
                     {
                         case CCTVAttributeDetail.AttributeType.TextBox:
-                            row.Properties.Value = (details as TextboxAttribute).DefaultText;
+                            row.Properties.Value = (details as TextboxAttribute).DefaultValue;
                             break;
                         case CCTVAttributeDetail.AttributeType.CheckBox:
                             row.Properties.Value = (details as CheckboxAttribute).DefaultValue;
@@ -286,13 +286,13 @@ namespace IXLAVO.Integriti.Integration.LegacyData
             {
                 // On load, only an exact match with TrueValue ticks the box. Any other stored
                 // text, including FalseValue or an unknown value, shows as unchecked.
-                loadedItem = (details as CheckboxAttribute).TrueValue == defaultValue.Value;
+                loadedItem = (details as CheckboxAttribute).TrueString == defaultValue.Value;
             }
             else if (details.Type == CCTVAttributeDetail.AttributeType.ComboBox)
             {
                 // Options are matched by exact Name. If no option matches, the row gets null,
                 // shows no selection and saves back as an empty string.
-                loadedItem = (details as ComboboxAttribute).GetComboboxItems().FirstOrDefault(t => t.Name.Equals(defaultValue.Value));
+                loadedItem = (details as ComboboxAttribute).Options.FirstOrDefault(t => t.DisplayName.Equals(defaultValue.Value));
             }
             else if (details.Type == CCTVAttributeDetail.AttributeType.Hidden)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace IXLAVO.Integriti.Integration.LegacyData.AttributeDetails
@@ -56,6 +57,11 @@ namespace IXLAVO.Integriti.Integration.LegacyData.AttributeDetails
 
 		public string DefaultValue { get; set; }
 		public List<ComboboxOptionData> Options { get; set; }
+
+		/// <summary>
+		/// The option whose shown text is DefaultValue, or null when none matches.
+		/// </summary>
+		public ComboboxOptionData DefaultOption => Options.FirstOrDefault(o => o.DisplayName == DefaultValue);
 
 		/// <summary>
 		/// Setting Options here means a new or loaded combo box never has a null list.

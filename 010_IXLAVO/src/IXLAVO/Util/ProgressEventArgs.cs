@@ -12,6 +12,8 @@ namespace IXLAVO.Util
             CompletedWarning = 3,
             CompletedFail = 4,
             RunningCantCancel = 5,
+            Connect = 6,
+            Close = 7,
         }
 
         public ProgressEventArgs(ProgressStatus status, int current, int total, string text, object userState, Exception exception)

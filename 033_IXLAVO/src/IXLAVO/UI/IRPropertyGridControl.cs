@@ -122,7 +122,7 @@ namespace IXLAVO.UI
 
             set
             {
-                if (!(Misc.NullSafeEquals(base.SelectedObject, value)))
+                if (!(IXLAVO.Util.Misc.NullSafeEquals(base.SelectedObject, value)))
                 {
                     // The flag makes the next data-manager reset regenerate rows. Assigning the
                     // same object again keeps the existing rows.

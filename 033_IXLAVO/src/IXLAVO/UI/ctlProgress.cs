@@ -185,7 +185,7 @@ namespace IXLAVO.UI
             switch (e.Status)
             {
                 case ProgressEventArgs.ProgressStatus.Connect:
-                case ProgressEventArgs.ProgressStatus.Update:
+                case ProgressEventArgs.ProgressStatus.Running:
                     this.Visible = true;
                     break;
 
@@ -193,11 +193,11 @@ namespace IXLAVO.UI
                     this.Visible = false;
                     break;
 
-                case ProgressEventArgs.ProgressStatus.Warning:
+                case ProgressEventArgs.ProgressStatus.CompletedWarning:
                     SetCompletedWarning();
                     break;
 
-                case ProgressEventArgs.ProgressStatus.Error:
+                case ProgressEventArgs.ProgressStatus.CompletedFail:
                     SetCompletedError();
                     break;
             }
