@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress library (XtraVerticalGrid): a property grid over its selected object, built on
-// the WinForms PropertyGrid; the rows model (categories and editor rows) decides which properties it shows.
+// the WinForms PropertyGrid; the rows model (categories and editor rows) decides which properties it shows. Unbound rows keep their own values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -163,10 +163,17 @@ namespace DevExpress.XtraVerticalGrid
         public object GetCellValue(BaseRow row, int recordIndex) { var p = GetPropertyDescriptor(row, out var owner); return p?.GetValue(owner); }
         public void SetCellValue(BaseRow row, int recordIndex, object value) { var p = GetPropertyDescriptor(row, out var owner); p?.SetValue(owner, value); Show(); }
 
-        void Show()
+        internal void Show()
         {
             if (updateLock > 0) return;
-            if (selected == null) { base.SelectedObject = null; return; }
+            if (selected == null)
+            {
+                // Unbound rows hold their own values; they are shown through the grid itself.
+                var unbound = new List<PropertyDescriptor>();
+                foreach (var r in Rows) Collect(r, null, unbound);
+                base.SelectedObject = unbound.Count == 0 ? null : new RowsView(this, unbound);
+                return;
+            }
             if (Rows.Count == 0) { base.SelectedObjects = SelectedObjects; return; }
             var shown = new List<PropertyDescriptor>();
             foreach (var r in Rows) Collect(r, null, shown);
@@ -176,6 +183,7 @@ namespace DevExpress.XtraVerticalGrid
         {
             if (!row.Visible) return;
             if (row is CategoryRow) { foreach (var c in row.ChildRows) Collect(c, row.Properties.Caption, shown); return; }
+            if (row.Properties.IsUnbound) { shown.Add(new UnboundRowDescriptor(row, category)); return; }
             var p = GetPropertyDescriptor(row, out var owner);
             if (p != null && !row.Properties.FieldName.Contains(".")) shown.Add(new RowDescriptor(p, category ?? p.Category, row));
         }
@@ -206,6 +214,37 @@ namespace DevExpress.XtraVerticalGrid
             static object Owner(object c) => c is RowsView v ? v.GetPropertyOwner(null) : c;
         }
 
+        /// <summary>An unbound row as a property: its value is the row's own.</summary>
+        class UnboundRowDescriptor : PropertyDescriptor
+        {
+            readonly BaseRow row; readonly string category;
+            public UnboundRowDescriptor(BaseRow row, string category) : base("Row" + row.GetHashCode(), null) { this.row = row; this.category = category; }
+            public override string Category => category ?? base.Category;
+            public override string DisplayName => row.Properties.Caption;
+            public override Type ComponentType => typeof(object);
+            public override bool IsReadOnly => row.Properties.ReadOnly;
+            public override Type PropertyType
+            {
+                get
+                {
+                    switch (row.Properties.UnboundType)
+                    {
+                        case DevExpress.Data.UnboundColumnType.String: return typeof(string);
+                        case DevExpress.Data.UnboundColumnType.Boolean: return typeof(bool);
+                        case DevExpress.Data.UnboundColumnType.Integer: return typeof(int);
+                        case DevExpress.Data.UnboundColumnType.Decimal: return typeof(decimal);
+                        case DevExpress.Data.UnboundColumnType.DateTime: return typeof(DateTime);
+                        default: return typeof(object);
+                    }
+                }
+            }
+            public override bool CanResetValue(object component) => false;
+            public override object GetValue(object component) => row.Properties.Value;
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) => row.Properties.Value = value;
+            public override bool ShouldSerializeValue(object component) => false;
+        }
+
         public event EventHandler<CellValueChangedEventArgs> CellValueChanged;
         public event EventHandler<CellValueChangedEventArgs> CellValueChanging;
         public event RowChangedEventHandler RowChanged;
@@ -230,7 +269,7 @@ namespace DevExpress.XtraVerticalGrid
         public BaseRow this[int index] => (BaseRow)List[index];
         public BaseRow this[string name] => this.FirstOrDefault(r => r.Name == name);
         public int VisibleRowsCount => this.Count(r => r.Visible);
-        public void Add(BaseRow row) { row.ParentRows = this; List.Add(row); Grid?.RaiseRowChanged(row, RowChangeTypeEnum.Add); }
+        public void Add(BaseRow row) { row.ParentRows = this; List.Add(row); Grid?.RaiseRowChanged(row, RowChangeTypeEnum.Add); if (row.Properties.IsUnbound) Grid?.Show(); }
         public void AddRange(BaseRow[] rows) { foreach (var r in rows) Add(r); }
         public void Insert(int index, BaseRow row) { row.ParentRows = this; List.Insert(index, row); }
         public void Remove(BaseRow row) => List.Remove(row);
@@ -266,7 +305,14 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public bool ReadOnly { get; set; }
         public bool AllowEdit { get; set; } = true;
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
-        public object Value { get => Row?.Grid?.GetCellValue(Row, 0); set => Row?.Grid?.SetCellValue(Row, 0, value); }
+        object unboundValue;
+        internal bool IsUnbound => UnboundType != DevExpress.Data.UnboundColumnType.Bound;
+        /// <summary>A bound row reads and writes the selected object's property; an unbound row keeps its own value.</summary>
+        public object Value
+        {
+            get => IsUnbound ? unboundValue : Row?.Grid?.GetCellValue(Row, 0);
+            set { if (!IsUnbound) { Row?.Grid?.SetCellValue(Row, 0, value); return; } unboundValue = value; Row?.Grid?.Show(); }
+        }
         public Type RowType => Row?.Grid?.GetPropertyDescriptor(Row)?.PropertyType ?? typeof(object);
         public RepositoryItem RowEdit { get; set; }
         public string ToolTip { get; set; }
