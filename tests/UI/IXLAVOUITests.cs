@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using System.Resources;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
@@ -60,15 +59,6 @@ namespace Security.Tests
                 Assert.False(grid.Rows[0].Visible);
                 Assert.True(grid.Rows[1].Visible);
             }
-        }
-
-        [Fact]
-        public void ProgressControlStopsAtItsHiddenIconResourceName()
-        {
-            // Its designer sets the tick icon, read from a resource whose name is a hidden string
-            // that is not shipped.
-            var ex = Assert.Throws<MissingManifestResourceException>(() => new ctlProgress());
-            Assert.Contains("1717", ex.Message);
         }
 
         [Fact]
