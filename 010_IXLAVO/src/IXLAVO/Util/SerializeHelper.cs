@@ -10,7 +10,7 @@ namespace IXLAVO.Util
     public static class SerializeHelper
     {
 
-        public static T DeserializeItem<T>(string xmlString) where T : class
+        public static T DeserializeItem<T>(this string xmlString) where T : class
         {
             return DeserializeItem<T>(xmlString, null);
         }
@@ -18,7 +18,7 @@ namespace IXLAVO.Util
         /// Returns null for empty input, and also when the XML deserializes to something other than
         /// T.
         /// </summary>
-        public static T DeserializeItem<T>(string xmlString, Type[]? extraTypes) where T : class
+        public static T DeserializeItem<T>(this string xmlString, Type[]? extraTypes) where T : class
         {
             if (string.IsNullOrEmpty(xmlString))
             {
@@ -61,11 +61,11 @@ namespace IXLAVO.Util
             return result;
         }
 
-        public static string SerializeItem<T>(T item) where T : class
+        public static string SerializeItem<T>(this T item) where T : class
         {
             return SerializeItem(item, null, false);
         }
-        public static string SerializeItem<T>(T item, Type[]? extraTypes, bool indent = false)  where T : class
+        public static string SerializeItem<T>(this T item, Type[]? extraTypes, bool indent = false)  where T : class
         {
             XmlSerializer xmlSerializer;
             if (extraTypes != null && extraTypes.Any())
@@ -89,7 +89,7 @@ namespace IXLAVO.Util
                 }
             }
         }
-        public static string SerializeItemForHumans<T>(T item) where T : class
+        public static string SerializeItemForHumans<T>(this T item) where T : class
         {
             return SerializeItem(item, null, true);
         }
