@@ -400,5 +400,18 @@ namespace IXLAVO.Integriti.DbObjects
                     return "IXLAVO.Integriti.CustomEnhancements";
             }     
         }
+
+        // Values of the stored properties, by property name; an unset property reads as its type's default.
+        private readonly Dictionary<string, object> _propertyValues = new Dictionary<string, object>();
+
+        private T GetPropertyValue<T>(string propertyName)
+        {
+            return _propertyValues.TryGetValue(propertyName, out object value) && value != null ? (T)value : default(T);
+        }
+
+        private void SetPropertyValue<T>(string propertyName, T value)
+        {
+            _propertyValues[propertyName] = value;
+        }
     }
 }

@@ -76,7 +76,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("The raw data received from the controller (If applicable).")]
         [IRDisplayName("Data")]
         [ReadOnly(true)]
-        public string RawData { get => Data != null ? HexConverter.ToHexEx(Data) : ""; }
+        public string RawData { get => Data != null ? HexConverter.ToHexEx(Data, HexConverter.HexFormat.SpaceSeparatedBlocksof4) : ""; }
 
         /// <summary>
         /// A categorisation/discriminator for different Review events.

@@ -199,7 +199,7 @@ namespace IXLAVO.Integriti.DbObjects
                 {
                     // This is the display form of TransmissionDelaySecs; as that property's
                     // description says, it cannot be filtered or sorted on.
-                    return this.UTCTimeInserted.Subtract(this.UTCTimeGenerated).formatTimeSpan();
+                    return Misc.formatTimeSpan(this.UTCTimeInserted.Subtract(this.UTCTimeGenerated));
                 }
                 catch (Exception)
                 {

@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         public CustomItemChangedAlertSourceConfig() : base()
         {
             // This can reference any Field within the target entity.
-            MessageFormat = "{" + nameof(SdkEntity.Name) + "}" + " changed to " + "{" + nameof(SdkEntity.Description) + "}";
+            MessageFormat = "{" + nameof(CustomItemInstance.Name) + "}" + " changed to " + "{" + nameof(CustomItemInstance.Description) + "}";
             
             // Default to an "And" operation that will always be true.
             FilterExpression = new AggregateExpression

@@ -124,7 +124,7 @@ namespace IXLAVO.Integriti.DbObjects.Reports
             MaximumStayTimeHours = 12;
             // Default review period is the last 14 days on UTCTimeGenerated, matching the 14-day
             // default of StartTime so review and contact ranges line up out of the box.
-            ReviewPeriod = Filter.DynamicTime(OperatorType.And, "UTCTimeGenerated", TimePeriods.Days, 14);
+            ReviewPeriod = Filter.DynamicTime(OperatorType.RecentTime, "UTCTimeGenerated", TimePeriods.Days, 14);
         }
 
         #endregion Contructor

@@ -23,8 +23,8 @@ namespace IXLAVO.Integriti.DbObjects.Reports {
 		public override List<ReportGlobalParameter> GetGlobalParameters()
 		{
 			List<ReportGlobalParameter> li = base.GetGlobalParameters();
-			li.Add(new ReportGlobalParameter(ReportDefinition.rp_StartDate, DateTime.Now, "The start of this reports date range".Translate()));
-			li.Add(new ReportGlobalParameter(ReportDefinition.rp_EndDate, DateTime.Now, "The end of this reports date range".Translate()));
+			li.Add(new ReportGlobalParameter(ReportDefinition.rp_StartDate, DateTime.Now, TS.Translate("The start of this reports date range")));
+			li.Add(new ReportGlobalParameter(ReportDefinition.rp_EndDate, DateTime.Now, TS.Translate("The end of this reports date range")));
 			return li;
 		}
 
@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.DbObjects.Reports {
 				// in the calling assembly or mscorlib, otherwise it returns null and the lookup is
 				// retried on the next read.
 				if (null == this._TargetType && !String.IsNullOrEmpty(this.TargetTypeName)) {
-					this._TargetType = Type.GetType(this.TargetTypeName);
+					this._TargetType = System.Type.GetType(this.TargetTypeName);
 				}
 				return this._TargetType;
 			}

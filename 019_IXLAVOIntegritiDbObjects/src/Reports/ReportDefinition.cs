@@ -42,6 +42,12 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     /// </summary>
     public class ReportDefinition
     {
+        // Names of the report parameters the reports and their runners hand to a layout.
+        public const string rp_StartDate = "StartDate";
+        public const string rp_EndDate = "EndDate";
+        public const string rp_Subject = "Subject";
+        public const string rp_ReportRunner = "ReportRunner";
+
         public string Name { get; set; }
         public string ReportLayoutXML { get; set; }
         public ReportConfiguration Configuration { get; set; }

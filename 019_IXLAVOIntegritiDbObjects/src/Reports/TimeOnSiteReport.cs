@@ -317,7 +317,7 @@ namespace IXLAVO.Integriti.DbObjects.Reports
             // Review period defaults to events whose LocalTimeGenerated falls within one day of
             // the current time, wrapped in an Or group so more conditions can be added alongside
             // it.
-            this.ReviewPeriod = Filter.Or(Filter.DynamicTime(OperatorType.Greater, "LocalTimeGenerated", TimePeriods.Day, 1));
+            this.ReviewPeriod = Filter.Or(Filter.DynamicTime(OperatorType.Greater, "LocalTimeGenerated", TimePeriods.Days, 1));
         }
 		
 	}

@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.DbObjects.Reports
             // the last 1 day, wrapped in an Or group; because it is stored as a relative period,
             // the covered range moves with the time the report runs rather than being fixed when
             // the report is created.
-            ReviewPeriod = Filter.Or(Filter.DynamicTime(OperatorType.In, NameOf<IntegritiEvent>.PropertyName(_ => _.LocalTimeGenerated), TimePeriods.LastXDays, 1));
+            ReviewPeriod = Filter.Or(Filter.DynamicTime(OperatorType.RecentTime, nameof(ReviewBase.LocalTimeGenerated), TimePeriods.Days, 1));
         }
 
         [TranslationMustLocalise]

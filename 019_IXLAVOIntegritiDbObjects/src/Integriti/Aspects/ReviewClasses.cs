@@ -454,27 +454,27 @@ namespace IXLAVO.Integriti.DbObjects
 		/// </summary>
 		public long GetEntityIdOfType(EntityType entityType)
 		{
-			if (IXLAVO.Core.NaturalKey.GetEntityType(this.Entity_1_ID) == entityType)
+			if (NaturalKey.GetEntityType(this.Entity_1_ID) == entityType)
 			{
 				return Entity_1_ID;
 			}
 
-			if (IXLAVO.Core.NaturalKey.GetEntityType(this.Entity_2_ID) == entityType)
+			if (NaturalKey.GetEntityType(this.Entity_2_ID) == entityType)
 			{
 				return Entity_2_ID;
 			}
 
-			if (IXLAVO.Core.NaturalKey.GetEntityType(this.Entity_3_ID) == entityType)
+			if (NaturalKey.GetEntityType(this.Entity_3_ID) == entityType)
 			{
 				return Entity_3_ID;
 			}
 
-			if (IXLAVO.Core.NaturalKey.GetEntityType(this.Entity_4_ID) == entityType)
+			if (NaturalKey.GetEntityType(this.Entity_4_ID) == entityType)
 			{
 				return Entity_4_ID;
 			}
 
-			if (IXLAVO.Core.NaturalKey.GetEntityType(this.Entity_5_ID) == entityType)
+			if (NaturalKey.GetEntityType(this.Entity_5_ID) == entityType)
 			{
 				return Entity_5_ID;
 			}
