@@ -25,8 +25,17 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     /// <summary>
     /// What a report collects: the type of its result rows and the parameters it offers.
     /// </summary>
+    [IXLAVO.ORM.Mapping.Table]
     public abstract class ReportConfiguration : IXLAVO.ORM.DBObject
     {
+        protected ReportConfiguration()
+        {
+            ID = Guid.NewGuid();
+        }
+
+        [IXLAVO.ORM.Mapping.PrimaryKey]
+        public Guid ID { get; set; }
+
         public abstract ReportTypes Type { get; }
 
         public abstract Type ReportResultDataType { get; }
