@@ -60,12 +60,12 @@ namespace IXLAVO.Integriti.DbObjects
 		
 		[IRDisplayName("Temperature Sensors")]
 		[IRDescription("Up to 8 inputs used for temperature sensing.")]
-		[ManyToMany(nameof(RefSensors), LocalColumnName = "AirConditioner_ID", PreserveOrder = true)]
+		[ManyToMany("RefSensors", LocalColumnName = "AirConditioner_ID", PreserveOrder = true)]
 		public List<Input> TempSensors { get; set; }
 
 		[IRDisplayName("Damper Auxiliaries")]
 		[IRDescription("Up to 8 auxiliaries for zone dampers.")]
-		[ManyToMany(nameof(RefDampers), LocalColumnName = "AirConditioner_ID", PreserveOrder = true)]
+		[ManyToMany("RefDampers", LocalColumnName = "AirConditioner_ID", PreserveOrder = true)]
 		public List<Auxiliary> Dampers { get; set; }
 
 		[IRDisplayName("Compressor Auxiliary")]

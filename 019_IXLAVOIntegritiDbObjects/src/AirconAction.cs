@@ -7,7 +7,7 @@ using System.ComponentModel.DataAnnotations;
 namespace IXLAVO.Integriti.DbObjects
 {
     [Serializable]
-    [EntityDisplayName(name: "Air Conditioner Control Action", pluralOverride: "Air Conditioner Control Actions")]
+    [EntityDisplayName(displayName: "Air Conditioner Control Action", pluralName: "Air Conditioner Control Actions")]
     [TypeId(ActionType.AirCon)]
     [Union]
     public class AirconAction : EntityAction
@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Redeclared only to attach the type filter and display attributes; get and set pass
         /// straight through to the base Entity.
         /// </summary>
-        [TypeFilter(types: new Type[] { typeof(AirConditioner) })]
+        [TypeFilter(allowedTypes: new Type[] { typeof(AirConditioner) })]
         [IRDisplayName(displayName: "Air Conditioner")]
         [IRDescription(description: "Select the Air Conditioner to be controlled by this Action.")]
         [IRCategory("Configuration")]

@@ -3,13 +3,8 @@ using System;
 namespace IXLAVO.Integriti.DbObjects
 {
     // Programming class for alarm reporting Comms Tasks
-    [Serializable]
-    [ORM.Mapping.TypeId(CommsTask.CommsTaskType.AlarmReporting)]
-    [ORM.Mapping.Table]
     public partial class AlarmReportingCTProgramming : CommsTaskProgramming, IDynamicPropertyVisibility
     {
-        // Type of the Comms Task
-        public override CommsTask.CommsTaskType Type => CommsTask.CommsTaskType.AlarmReporting;
 
         /// <summary>
         /// Sends the Peripheral Identifier modifier

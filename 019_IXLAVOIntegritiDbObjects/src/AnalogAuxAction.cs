@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// New Entity exists only to carry the Auxiliary TypeFilter and display metadata; the value
         /// lives in the base property.
         /// </summary>
-        [Visibility(IXLAVO.Util.Translation.VisLevel.Default_WithAutoExpand)]
+        [Visibility(VisLevel.Default_WithAutoExpand)]
         [IRDescription("Select the Auxiliary to be controlled by this Action.")]
         [IRCategory("Configuration")]
         [IRDisplayName("Auxiliary")]

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Re-declared so that TypeFilter offers only AuxiliaryList entities; get and set pass
         /// straight through to the base Entity.
         /// </summary>
-        [Visibility(IXLAVO.Util.Translation.VisLevel.Default_WithAutoExpand)]
+        [Visibility(VisLevel.Default_WithAutoExpand)]
         [IRDescription("Select the Auxiliary List to be controlled by this Action.")]
         [IRCategory("Configuration")]
         [IRDisplayName("Auxiliary List")]

@@ -1,3 +1,4 @@
+using IXLAVO.Quavotra.DbObjects;
 namespace IXLAVO.Integriti.DbObjects
 {
     using IXLAVO.ORM.Entity.Changes;

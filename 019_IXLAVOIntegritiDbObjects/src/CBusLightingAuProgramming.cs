@@ -1,6 +1,7 @@
 using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
+using IXLAVO.Quavotra.DbObjects;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -3,9 +3,6 @@ namespace IXLAVO.Integriti.DbObjects {
     using System;
     using IXLAVO.Util.Translation;
     using IXLAVO.ORM.Entity.Changes;
-    [Serializable]
-    [TypeId(CommsTask.CommsTaskType.AlarmReporting)]
-    [Table]
     public partial class AlarmReportingCTProgramming : CommsTaskProgramming, IDynamicPropertyVisibility {
         private string clientCode;
         private CTReviewFilter reviewFilter;

@@ -17,6 +17,11 @@ namespace IXLAVO.Integriti.DbObjects
 		public abstract c.CommsTaskType Type { get; }
 
 		/// <summary>
+		/// Names the members a task type queries its entries by; none unless a task type says so.
+		/// </summary>
+		public virtual string EntryQuery => null;
+
+		/// <summary>
 		/// A new Guid is assigned on construction; loading a stored record must overwrite it via
 		/// the ID setter.
 		/// </summary>

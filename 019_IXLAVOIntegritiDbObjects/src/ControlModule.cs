@@ -8,10 +8,6 @@ using System.Collections.Generic;
 
 namespace IXLAVO.Integriti.DbObjects
 {
-	[Serializable]
-	[Table]
-	[TypeId(EntityType.ControlModule)]
-	[EntityDisplayName("Control Module", "Control Modules")]
 	public partial class ControlModule : LANModuleBase, IDoorAccessModule, IDynamicPropertyVisibility
 	{
 		/// <summary>

@@ -8,10 +8,6 @@ using PostSharp.Aspects;
 
 namespace IXLAVO.Integriti.DbObjects
 {
-    [TableAttribute]
-    [TypeIdAttribute(CommsTask.CommsTaskType.Dialler)]
-    [IRDisplayNameAttribute("Dialler Options")]
-    [Serializable]
     public partial class DiallerCTProgramming : CommsTaskProgramming, IDynamicPropertyVisibility
     {
         static Dictionary<string, CommsTask.DiallerFormat> formatsByPropertyName;

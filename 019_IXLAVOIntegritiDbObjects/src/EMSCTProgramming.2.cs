@@ -12,8 +12,6 @@ using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.DbObjects
 {
-    [TypeId(CommsTask.CommsTaskType.EMS)]
-    [Table]
     public partial class EMSCTProgramming : CommsTaskProgramming
     {
         /// <summary>

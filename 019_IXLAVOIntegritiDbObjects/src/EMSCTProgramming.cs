@@ -91,13 +91,6 @@ namespace IXLAVO.Integriti.DbObjects
             
         }
 
-        /// <summary>
-        /// These two lists carry no Column or mapping attribute in this file.
-        /// </summary>
-        public List<LiftFloor> OfflineCarPanels { get; set; }
-
-        public List<LiftFloor> OfflineDestinationPanels { get; set; }
-
         #endregion
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Allow Logged off panic")]
         [IRCategory("Logged Off Keys")]
         [IRDescription("The Terminal “Panic” System Input can be triggered by pressing the <HELP> key 3 times in succession.  \r\nNote that since this is a “logged off” operation, the Terminal rather than the User will be identified in Review and Reporting messages.")]
-        [Column(null)]
+        [Column]
         public bool LoggedOffPanic
         {
             get;
@@ -45,7 +45,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Set this option to only allow access control at this terminal.  \r\nCAUTION:  Once set, you will not be able to access other operations or Menus from this Terminal.")]
         [IRDisplayName("Access Only")]
         [IRCategory("Access Control")]
-        [Column(null)]
+        [Column]
         public bool Door1AccessOnly
         {
             get;
@@ -66,7 +66,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Only the tick count is stored in the database column; DualCodeWait is the editable view
         /// of it and keeps no value of its own.
         /// </summary>
-        [Column(null)]
+        [Column]
         public long DualCodeWaitTicks
         {
             get;
@@ -110,7 +110,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// stored.
         /// </summary>
         [IRDisplayName("Lockout Attempts")]
-        [Column(null)]
+        [Column]
         [IRCategory("Security")]
         [IRDescription("The number of incorrect PIN entries before the LCD terminal is Locked Out. \r\nThe number of tries must occur within the Attempts Time.")]
         public byte MaxFailedPins
@@ -123,7 +123,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// This is the stored form of Lockout, and it follows the same tick convention as
         /// DualCodeWaitTicks.
         /// </summary>
-        [Column(null)]
+        [Column]
         public long LockoutTicks
         {
             get;
@@ -152,7 +152,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// This is the stored form of PinAttemptTimeout. Its column is still written even though
         /// the description says newer firmware ignores the timer.
         /// </summary>
-        [Column(null)]
+        [Column]
         public long PinAttemptTimeoutTicks
         {
             get;

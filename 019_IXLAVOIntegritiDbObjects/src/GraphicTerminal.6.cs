@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using IXLAVO.ORM.Mapping;
 using System.Xml.Serialization;
-using IXLAVO.Integriti.DbObjects.Auxiliary;
+using static IXLAVO.Integriti.DbObjects.Auxiliary;
 using IXLAVO.Integriti.DbObjects.Doors;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

@@ -214,7 +214,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// Restrictions are owned by the terminal. Deleting or updating the terminal cascades to
         /// them, and their list order is persisted.
         /// </summary>
-        [OneToMany(CascadeDelete = CascadeType.Enabled, CascadeUpdate = CascadeType.Enabled, PreserveOrder = true)]
+        [OneToMany(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade, PreserveOrder = true)]
         [Composition]
         [IRDisplayName("Extra Restrictions")]
         public List<TerminalQPair> QPairs

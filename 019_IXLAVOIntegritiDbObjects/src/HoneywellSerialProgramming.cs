@@ -1,6 +1,7 @@
 using System;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
+using static IXLAVO.Quavotra.DbObjects.AutomationPrimitive;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Table(Name = "InternalModem")] 
     public class IModem  : DBObject
     {
-        [PrimaryKey(GeneratorType= IdentityGeneratorType.Query)]
+        [PrimaryKey(GeneratorType= IdentityGeneratorType.DBAutoNumber)]
         public int ID { get; set; }
 
         protected override void Preconstructor()

@@ -46,7 +46,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDisplayName("Count Value")]
 		public uint CountValue { get; set; }
 
-		public override StatusDisplayHint SummaryDisplayHint(IXLAVO.ORM.Entity.Changes.Entity obj) // can override this method if required
+		public override StatusDisplayHint SummaryDisplayHint(Entity obj) // can override this method if required
 		{
 
 			// A non-blank DisplayValue outranks every state bit, so an interpreted value always

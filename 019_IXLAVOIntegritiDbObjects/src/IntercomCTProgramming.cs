@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects
     public partial class IntercomCTProgramming : CommsTaskProgramming
     {
         #region Properties
-        [IRCategory("Connectivity"), IRDisplayName("RS-232 Serial Interface"), IRDescription("Select the Port that the Modem is connected to."), ManyToOne(ColumnName = "SerialInterface_ID"), Changes.Composition, VisibilityAttribute(VisLevel.Default_WithAutoExpand)]
+        [IRCategory("Connectivity"), IRDisplayName("RS-232 Serial Interface"), IRDescription("Select the Port that the Modem is connected to."), ManyToOne(ColumnName = "SerialInterface_ID"), Composition, VisibilityAttribute(VisLevel.Default_WithAutoExpand)]
         public Rs232 Rs232
         {
             get;
@@ -33,7 +33,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Deleting the task also deletes these mappings, and saving the task also saves them.
         /// </summary>
-        [IRCategory("Door / Lift Options"), IRDisplayName("Door / Lift Mappings"), IRDescription("Each Intercom Call Location can be mapped to a Door and/or up to 4 Lifts to allow the nominated Door to be temporarily unlocked and/or the nominated Lift/s to be temporarily De-secured.  The Unlock and Desecure times are programmable."), VisibilityAttribute(VisLevel.Default_WithAutoExpand), TypeConverter(typeof(ListConverter)), OneToMany(ColumnName = "IntercomMappings_ID", CascadeDelete = CascadeType.Cascade), Changes.Composition]
+        [IRCategory("Door / Lift Options"), IRDisplayName("Door / Lift Mappings"), IRDescription("Each Intercom Call Location can be mapped to a Door and/or up to 4 Lifts to allow the nominated Door to be temporarily unlocked and/or the nominated Lift/s to be temporarily De-secured.  The Unlock and Desecure times are programmable."), VisibilityAttribute(VisLevel.Default_WithAutoExpand), TypeConverter(typeof(ListConverter)), OneToMany(ColumnName = "IntercomMappings_ID", CascadeDelete = CascadeType.Cascade), Composition]
         public List<IntercomLiftDoorMapping> Mappings
         {
             get;

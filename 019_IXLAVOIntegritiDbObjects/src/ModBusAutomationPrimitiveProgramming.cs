@@ -3,6 +3,7 @@ using System.ComponentModel;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
+using IXLAVO.Quavotra.DbObjects;
 
 namespace IXLAVO.Integriti.DbObjects
 {

@@ -3,6 +3,7 @@ using System;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Patterns.Model;
 
 namespace IXLAVO.Integriti.DbObjects
 {

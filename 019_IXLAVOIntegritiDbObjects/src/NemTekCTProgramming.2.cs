@@ -10,15 +10,8 @@ namespace IXLAVO.Integriti.DbObjects
 	/// Persisted settings for a NemTek comms task; the TypeId ties this class to the NemTek task
 	/// type so the matching programming record is chosen for it.
 	/// </summary>
-	[Table]
-	[TypeId(CommsTask.CommsTaskType.NemTek)]
-	public class NemTekCTProgramming : CommsTaskProgramming
+	public partial class NemTekCTProgramming : CommsTaskProgramming
 	{
-		/// <summary>
-		/// Must agree with the TypeId attribute above, or the task type and the stored programming
-		/// type would disagree.
-		/// </summary>
-		public override CommsTask.CommsTaskType Type => CommsTask.CommsTaskType.NemTek;
 
 		#region Configuration
 		[Column]
@@ -28,7 +21,6 @@ namespace IXLAVO.Integriti.DbObjects
 		[Visibility(VisLevel.Default_WithAutoExpand)]
 		[IpAddress]
 		public string IPAddress { get; set; }
-
 
 		/// <summary>
 		/// A UInt16 keeps the port within 0 to 65535; new records start at 7890.

@@ -3,6 +3,7 @@ using System;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
+using static IXLAVO.Integriti.DbObjects.CommsTask;
 
 namespace IXLAVO.Integriti.DbObjects
 {

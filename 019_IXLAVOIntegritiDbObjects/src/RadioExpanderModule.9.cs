@@ -16,6 +16,8 @@ namespace IXLAVO.Integriti.DbObjects
     /// <inheritdoc />
     public partial class RadioExpanderModule: LANModuleBase
     {
+        private const string CATEGORY_DISPLAY_STR_SENSOR_REGISTRY = "Sensor Registry";
+
         #region RF Devices
 
         /// <summary>

@@ -128,11 +128,6 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
 
-        /// <summary>
-        /// Device send RF remote details to controller, when supervise message event occurs.
-        /// </summary>
-        public bool SendRfRemoteDetails { get; set; }
-
         #endregion
 
         #region Protected Functions

@@ -27,7 +27,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Number")]
         [IRDescription("The 'Logical Number' of this reader on it's host device")]
         [IRCategory("Reader Setup")]
-        [Visibility(Common.VisLevel.Default_WithAutoExpand)]
+        [Visibility(VisLevel.Default_WithAutoExpand)]
         public new int ReaderNumber
         {
             // Forwards to the mapped base property, so the editor attributes apply here while the

@@ -3,7 +3,6 @@ using System;
 
 
 using System.Xml.Serialization;
-using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 
 

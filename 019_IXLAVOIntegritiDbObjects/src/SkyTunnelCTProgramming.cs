@@ -7,6 +7,7 @@ using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using PostSharp.Aspects;
 using IXLAVO.Util;
+using static IXLAVO.Integriti.DbObjects.CommsTask;
 
 namespace IXLAVO.Integriti.DbObjects
 {

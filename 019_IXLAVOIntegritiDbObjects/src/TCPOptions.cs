@@ -39,11 +39,11 @@ namespace IXLAVO.Integriti.DbObjects
         [TypeFilter(typeof(DNSName))]
         public DNSName DnsName { get { return dnsName; } set { dnsName = value; } }
 
-        Core.TcpMode tcpMode;
+        TcpMode tcpMode;
         [Column]
         [IRDescription("Determines whether to run as a Server, a Client, or Neither.")]
         [IRDisplayName("TCP Mode")]
-        public Core.TcpMode TcpMode { get { return tcpMode; } set { tcpMode = value; } }
+        public TcpMode TcpMode { get { return tcpMode; } set { tcpMode = value; } }
 
         byte retries;
         [Column]

@@ -4,6 +4,7 @@ using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
+using IXLAVO.Integriti.DbObjects;
 
 namespace IXLAVO.Quavotra.DbObjects
 {
