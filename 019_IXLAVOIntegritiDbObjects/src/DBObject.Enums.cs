@@ -43,7 +43,10 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("ELM")]
         ELM,
         [IRDescription("SIFER Mobile Access Reader")]
-        Siferpass
+        Siferpass,
+
+        // The firmware helper's name for "no Unibus type" (a LAN module's own slot).
+        PadSlot = None
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most
@@ -92,7 +95,13 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// InEditors is 0x06, the two editor bits without InGrid.
         /// </summary>
-        InEditors = InPropertyGrid | InWebInterface
+        InEditors = InPropertyGrid | InWebInterface,
+
+        // Operator-level names the service settings use: levels above the standard operator are
+        // still shown like Default; developer, support and "not for the user" levels are Hidden.
+        Standard = Default, Advanced = Default, Escalated = Default, Expert = Default, ExpertLevel = Default, Installer = Default,
+        Developer = Hidden, Support = Hidden, InvisibleReadOnly = Hidden, invisible = Hidden,
+        NoEdit = Hidden, NoDelete = Hidden, NoCreate = Hidden, HiddenFromUser = Hidden, ReadOnlyFromUser = Hidden
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

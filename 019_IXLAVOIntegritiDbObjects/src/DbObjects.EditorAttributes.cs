@@ -19,6 +19,12 @@ namespace IXLAVO.Integriti.DbObjects
             Level = level;
         }
 
+        /// <summary>Comma-separated VisLevel names, as Enum.Parse reads them.</summary>
+        public VisibilityAttribute(string levels)
+        {
+            Level = (VisLevel)Enum.Parse(typeof(VisLevel), levels);
+        }
+
         public VisLevel Level { get; set; }
     }
 
@@ -69,6 +75,25 @@ namespace IXLAVO.Integriti.DbObjects
         public Type EnumType { get; set; }
         public bool AllowSelectAll { get; set; }
         public object Items { get; set; }
+    }
+
+    /// <summary>
+    /// A property edited with a combo box of EnumType's values; AllowCustomValue lets other text be typed.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class ComboBoxEditorAttribute : Attribute
+    {
+        public Type EnumType { get; set; }
+        public bool AllowCustomValue { get; set; }
+    }
+
+    /// <summary>
+    /// A string property shown as a clickable link (with an optional Caption in place of the address).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class HyperLinkAttribute : Attribute
+    {
+        public string Caption { get; set; }
     }
 
     /// <summary>

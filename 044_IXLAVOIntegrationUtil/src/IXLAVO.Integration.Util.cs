@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.Integration.Data;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Util;

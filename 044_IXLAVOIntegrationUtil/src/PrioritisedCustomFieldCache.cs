@@ -3,7 +3,6 @@ using System.Linq;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.Methods;
 
 namespace IXLAVO.Integration.Util
 {

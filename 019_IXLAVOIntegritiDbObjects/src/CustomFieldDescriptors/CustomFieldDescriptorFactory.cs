@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.PropertyDescriptors;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using System;

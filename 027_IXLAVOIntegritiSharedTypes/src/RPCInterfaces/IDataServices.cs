@@ -107,7 +107,7 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         /// </summary>
         /// <returns>the next available controller id that can be assigned to a controller
         /// of the specified type</returns>
-        int GetAvailableControllerID(ControllerType controllerType = ControllerType.NativeInception);
+        int GetAvailableControllerID(ControllerType controllerType = ControllerType.InceptionController);
 
         /// <summary>
         /// Gets the next id within a partition; it returns object because id types differ between

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Common.DTO;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.ORM;

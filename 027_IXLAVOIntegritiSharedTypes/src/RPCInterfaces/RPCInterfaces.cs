@@ -18,8 +18,11 @@ using System.Data;
 using System.Net;
 using IXLAVO.Integriti.Integration;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.SharedTypes.Helpers.IdessaSmsApi;
 using static IXLAVO.Integriti.DbObjects.CredentialBase;
+
+using DiscoveredSiferReader = IXLAVO.Integriti.SharedTypes.DTO.DiscoveredSiferReader;
+using OperatorType = IXLAVO.Integriti.DbObjects.Permissions.OperatorType;
+using Veldadex1KObjectControllerAssociations = IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations;
 
 namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
 {

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
+using DiscoveredSiferReader = IXLAVO.Integriti.SharedTypes.DTO.DiscoveredSiferReader;
 
 namespace IXLAVO.Integriti.SharedTypes.SupportData
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using IXLAVO.Util.CompactSerializer;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Integration.Interface.Entities;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Util.Translation;

@@ -9,7 +9,6 @@ using IXLAVO.Logging;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.Integration.Interface.Entities;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Util.CompactSerializer;
 

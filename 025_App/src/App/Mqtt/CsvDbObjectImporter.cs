@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Query;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Engine;

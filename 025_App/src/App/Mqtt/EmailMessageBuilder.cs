@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Attributes;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Util;
 using IXLAVO.Util.FormatString;

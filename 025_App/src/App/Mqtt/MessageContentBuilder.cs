@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.DbObjects.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Util.FormatString;

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
-using IXLAVO.Integriti.DbObjects.Base;
 
 
 namespace App.Mqtt

@@ -102,22 +102,22 @@ namespace IXLAVO.Integriti.Common.Communication
     public class SkytunnelWebRequestForwarderSettings : CommunicationServiceSettings, App.Mqtt.ISkySerialized, IDynamicPropertyVisibility
     {
         [IRCategory(category: "Basic Configuration")]
-        [IRDescription(desc: "Forward using secure Https protocol. uncheck for HTTP only.")]
-        [IRDisplayName(name: "Use HTTPS")]
+        [IRDescription("Forward using secure Https protocol. uncheck for HTTP only.")]
+        [IRDisplayName("Use HTTPS")]
         public bool UseHttps { get; set; } = true;
 
-        [IRDisplayName(name: "Target HTTPS Port")]
-        [IRDescription(desc: "Port Number for HTTPS")]
+        [IRDisplayName("Target HTTPS Port")]
+        [IRDescription("Port Number for HTTPS")]
         [IRCategory(category: "Basic Configuration")]
         public int TargetHttpsPort { get; set; } = 443;
 
-        [IRDescription(desc: "Port Number for HTTP")]
-        [IRDisplayName(name: "Target HTTP Port")]
+        [IRDescription("Port Number for HTTP")]
+        [IRDisplayName("Target HTTP Port")]
         [IRCategory(category: "Basic Configuration")]
         public int TargetHttpPort { get; set; } = 80;
 
-        [IRDisplayName(name: "Target Service Path")]
-        [IRDescription(desc: "Relevant URL path of target web service.")]
+        [IRDisplayName("Target Service Path")]
+        [IRDescription("Relevant URL path of target web service.")]
         [IRCategory(category: "Basic Configuration")]
         public string TargetServicePath { get; set; } = "/";
 
@@ -129,33 +129,33 @@ namespace IXLAVO.Integriti.Common.Communication
 
         private uint _skyPacketSizeLimit = 65516u;
 
-        [IRDisplayName(name: "Service Type Name")]
-        [IRDescription(desc: "This is readonly")]
+        [IRDisplayName("Service Type Name")]
+        [IRDescription("This is readonly")]
         [IRCategory(category: "Basic Configuration")]
         public virtual string SkyServiceTypeName { get; } = "IR_Integriti_SkytunnelWebRequestForwarderSettings";
        
-        [IRDisplayName(name: "Extra Default Http Headers")]
+        [IRDisplayName("Extra Default Http Headers")]
         [IRCategory(category: "Advanced Configuration")]
         [XmlIgnore]
-        [IRDescription(desc:"Extra HTTP headers injected by this web forwarder, this will overwrite any originally existing headers")]
+        [IRDescription("Extra HTTP headers injected by this web forwarder, this will overwrite any originally existing headers")]
         public virtual List<App.Mqtt.HttpHeaderEntry> ExtraHttpHeaders { get; set; } = new List<App.Mqtt.HttpHeaderEntry>();
 
         public SkytunnelWebRequestForwarderSettings() { }
 
         [IRCategory(category: "Basic Configuration")]
-        [IRDisplayName(name: "IXLAVO Connect Device Serial Number")]
-        [IRDescription(desc: "This is the Device Serial Number used by IXLAVO Connect. Cannot be changed")]
+        [IRDisplayName("IXLAVO Connect Device Serial Number")]
+        [IRDescription("This is the Device Serial Number used by IXLAVO Connect. Cannot be changed")]
         [DoNotDuplicate]
         [ReadOnly(true)]
         public string SkySerial { get; set; }
 
-        [IRDescription(desc: "Forward to this domain name or address")]
+        [IRDescription("Forward to this domain name or address")]
         [IRCategory(category: "Basic Configuration")]
-        [IRDisplayName(name: "Target Domain Name")]
+        [IRDisplayName("Target Domain Name")]
         public string TargetDomainName { get; set; }
 
-        [IRDescription(desc: "Set limit on max packet payload length. (technical maximum = 65516)")]
-        [IRDisplayName(name: "Skytunnel Packet Length Limit")]
+        [IRDescription("Set limit on max packet payload length. (technical maximum = 65516)")]
+        [IRDisplayName("Skytunnel Packet Length Limit")]
         [IRCategory(category: "Advanced Configuration")]
         public uint SkyPacketSizeLimit
         {
@@ -165,9 +165,9 @@ namespace IXLAVO.Integriti.Common.Communication
             set { _skyPacketSizeLimit = Math.Min(value, c_maxTheoreticalPacketSizeLimit); }
         }
 
-        [IRDisplayName(name: "Skip Certificate Validation")]
+        [IRDisplayName("Skip Certificate Validation")]
         [IRCategory(category: "Basic Configuration")]
-        [IRDescription(desc: "Skip Http Certificate validation. This option is only used when HTTPS is enabled")]
+        [IRDescription("Skip Http Certificate validation. This option is only used when HTTPS is enabled")]
         public bool SkipCertificateCheck { get; set; }
 
         public bool IsPropertyVisible(string propertyName)
@@ -211,9 +211,9 @@ namespace IXLAVO.Integriti.Common.Communication
         public SkytunnelWebForwarderServiceData() { }
 
         [IRCategory(category: "Service Data")]
-        [IRDisplayName(name: "Skytunnel Service URL")]
+        [IRDisplayName("Skytunnel Service URL")]
         [ReadOnly(true)]
-        [IRDescription(desc: "The Web Api's url path exposed by skytunnel.")]
+        [IRDescription("The Web Api's url path exposed by skytunnel.")]
         public string SkyConnectionServicePath { get; set; }
 
         /// <summary>

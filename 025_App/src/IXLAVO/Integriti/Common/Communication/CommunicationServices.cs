@@ -1,4 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Web;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

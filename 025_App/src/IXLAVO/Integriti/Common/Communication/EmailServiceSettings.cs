@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using App.Mqtt;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Attributes;
 using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.Common.Communication

@@ -12,8 +12,8 @@ namespace IXLAVO.Integriti.Common.Communication
 			ListeningPort = 162;
 		}
 
-		[IRDescription(desc: "The UDP Port to listen for SNMP Traps")]
-		[IRDisplayName(name: "Listening Port")]
+		[IRDescription("The UDP Port to listen for SNMP Traps")]
+		[IRDisplayName("Listening Port")]
 		[IRCategory(category: "Basic Configuration")]
 		public int ListeningPort { get; set; }
 
@@ -21,8 +21,8 @@ namespace IXLAVO.Integriti.Common.Communication
 		/// Review fields are placeholders of the form %Field% inside literal text, and they are
 		/// resolved against the SNMPTrapMessage properties.
 		/// </summary>
-		[IRDescription(desc: "A format string depicting how the review data will be formatted. This can be a mixture of literal text and review fields. \r\n- Review fields are surrounded by % characters. \r\n- Review fields can include any field that is shown in the Review window on Integriti System designer")]
-		[IRDisplayName(name: "Format String")]
+		[IRDescription("A format string depicting how the review data will be formatted. This can be a mixture of literal text and review fields. \r\n- Review fields are surrounded by % characters. \r\n- Review fields can include any field that is shown in the Review window on Integriti System designer")]
+		[IRDisplayName("Format String")]
 		[FormatString(FormatType = typeof(SNMPTrapMessage))]
         [IRCategory(category: "Basic Configuration")]
         public string FormatString { get; set; }
@@ -38,40 +38,40 @@ namespace IXLAVO.Integriti.Common.Communication
 		{
 		}
 
-		[IRDisplayName(name: "Agent address")]
+		[IRDisplayName("Agent address")]
 		public string AgentAddress { get; set; }
 
-		[IRDisplayName(name: "Community")]
+		[IRDisplayName("Community")]
 		public string Community { get; set; }
 
-		[IRDisplayName(name: "Enterprise")]
+		[IRDisplayName("Enterprise")]
 		public string Enterprise { get; set; }
 
-		[IRDisplayName(name: "Generic")]
+		[IRDisplayName("Generic")]
 		public int Generic { get; set; }
 
-		[IRDisplayName(name: "Specific")]
+		[IRDisplayName("Specific")]
 		public int Specific { get; set; }
 
 		/// <summary>
 		/// An unsigned value as carried in the trap; this type applies no unit conversion to it.
 		/// </summary>
-		[IRDisplayName(name: "TimeStamp")]
+		[IRDisplayName("TimeStamp")]
 		public uint TimeStamp { get; set; }
 
-		[IRDisplayName(name: "PDU Type")]
+		[IRDisplayName("PDU Type")]
 		public string PDUType { get; set; }
 
-		[IRDisplayName(name: "ASN Type")]
+		[IRDisplayName("ASN Type")]
 		public string ASNType { get; set; }
 
-		[IRDisplayName(name: "Trap OID")]
+		[IRDisplayName("Trap OID")]
 		public string TrapOid { get; set; }
 
-		[IRDisplayName(name: "Value OID")]
+		[IRDisplayName("Value OID")]
 		public string ValueOid { get; set; }
 
-		[IRDisplayName(name: "Value")]
+		[IRDisplayName("Value")]
 		public string Value { get; set; }
 	}
 }

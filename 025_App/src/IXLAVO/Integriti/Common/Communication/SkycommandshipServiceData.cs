@@ -17,21 +17,21 @@ namespace IXLAVO.Integriti.Common.Communication
         /// Starts at DateTime.MinValue so that, with UserLinkAuditID at 0, user linking begins from
         /// the earliest audit record.
         /// </summary>
-        [IRDisplayName(name: "UserLink TimeStamp (UTC)")]
-        [IRDescription(desc: "The UTC timestamp of where the user linking program is up to")]
+        [IRDisplayName("UserLink TimeStamp (UTC)")]
+        [IRDescription("The UTC timestamp of where the user linking program is up to")]
         [IRCategory(category: "Service Data")]
         public DateTime UserLinkAuditTimeStamp { get; set; } = DateTime.MinValue;
 
         public SkycommandshipServiceData() { }
 
-        [IRDisplayName(name: "UserLink Audit ID")]
-        [IRDescription(desc: "The sequential ID of where the user linking program is up to")]
+        [IRDisplayName("UserLink Audit ID")]
+        [IRDescription("The sequential ID of where the user linking program is up to")]
         [IRCategory(category: "Service Data")]
         public long UserLinkAuditID { get; set; }
 
         [IRCategory(category: "Service Data")]
-        [IRDescription(desc: "The Web Api's url path exposed by skytunnel.")]
-        [IRDisplayName(name: "Skytunnel Service URL")]
+        [IRDescription("The Web Api's url path exposed by skytunnel.")]
+        [IRDisplayName("Skytunnel Service URL")]
         [ReadOnly(true)]
         public string SkyConnectionServicePath { get; set; }
 
@@ -39,16 +39,16 @@ namespace IXLAVO.Integriti.Common.Communication
         /// Credentials below are read-only in the editor and shown only at advanced or escalated
         /// visibility.
         /// </summary>
-        [IRDisplayName(name: ".Skytunnel Connection Security Token")]
+        [IRDisplayName(".Skytunnel Connection Security Token")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         [IRCategory(category: "Service Data")]
         [ReadOnly(true)]
         public string SkyConnectionSecurityToken { get; set; }
 
         [ReadOnly(true)]
-        [IRDisplayName(name: ".Client Agent Secret Key")]
+        [IRDisplayName(".Client Agent Secret Key")]
         [IRCategory(category: "Service Data")]
-        [IRDescription(desc: "The web service will use this to identify the agent. (x-client-agent-key)")]
+        [IRDescription("The web service will use this to identify the agent. (x-client-agent-key)")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public string ClientAgentSecret { get; set; }
     }

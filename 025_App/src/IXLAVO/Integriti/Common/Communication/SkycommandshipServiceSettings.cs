@@ -1,5 +1,6 @@
 using App.Mqtt;
 using IXLAVO.Integriti.DbObjects;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.ORM;
 using IXLAVO.Util.Encoders;
 using IXLAVO.Util.Translation;
@@ -17,13 +18,13 @@ namespace IXLAVO.Integriti.Common.Communication
     [MessageHandler(DestinationFieldRetrieverType = typeof(SkytunnelDestinationProvider))]
     public class SkycommandshipServiceSettings : CommunicationServiceSettings, ISkySerialized, IDynamicPropertyVisibility
     {
-        [IRDisplayName(name: "Enable Push Notification")]
+        [IRDisplayName("Enable Push Notification")]
         [IRCategory(category: "Push Notification Sender Configuration")]
-        [IRDescription(desc: "Enable Push Notification sending service")]
+        [IRDescription("Enable Push Notification sending service")]
         public bool EnablePushNotificationSender { get; set; } = true;
 
         [IRCategory(category: "Push Notification Sender Configuration")]
-        [IRDisplayName(name: "Push Notification Settings")]
+        [IRDisplayName("Push Notification Settings")]
         public CommonMessageServiceSettings PushNotificationSenderSettings { get; set; } = new CommonMessageServiceSettings();
 
         /// <summary>
@@ -32,17 +33,17 @@ namespace IXLAVO.Integriti.Common.Communication
         /// </summary>
         [IRCategory(category: "Web Api Security Settings")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDisplayName(name: ".Session Expiry (Minutes)")]
-        [IRDescription(desc: "The lifetime of an authenticated session. Expired sessions can be renewed by a Refresh Token automatically. the lifetime of authenticated sessions is recommended to be less than 60 minutes.")]
+        [IRDisplayName(".Session Expiry (Minutes)")]
+        [IRDescription("The lifetime of an authenticated session. Expired sessions can be renewed by a Refresh Token automatically. the lifetime of authenticated sessions is recommended to be less than 60 minutes.")]
         public int AccessTokenLifetimeMinutes { get; set; } = 60;       
 
-        [IRDescription(desc: "The issuer's name of the authenticated session token.")]
-        [IRDisplayName(name: ".Authenticaion Token Issuer")]
+        [IRDescription("The issuer's name of the authenticated session token.")]
+        [IRDisplayName(".Authenticaion Token Issuer")]
         [IRCategory(category: "Web Api Security Settings")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public string TokenIssuer { get; set; } = Dns.GetHostName();
-        [IRDisplayName(name: ".Refresh Token Lifetime (Days)")]
-        [IRDescription(desc: "A refresh token is used for renewing the authenticated session for the bounded device. This usually has a moderately life span.")]
+        [IRDisplayName(".Refresh Token Lifetime (Days)")]
+        [IRDescription("A refresh token is used for renewing the authenticated session for the bounded device. This usually has a moderately life span.")]
         [IRCategory(category: "Web Api Security Settings")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public int RefreshTokenLifetimeDays { get; set; } = 14;
@@ -52,35 +53,35 @@ namespace IXLAVO.Integriti.Common.Communication
         /// With the defaults, a 14 day refresh token is extended when a session refresh happens
         /// within 7 days of its expiry.
         /// </summary>
-        [IRDescription(desc: "On refreshing an authenticated session, the Refresh Token's life time can be extended when it is near expiry.")]
+        [IRDescription("On refreshing an authenticated session, the Refresh Token's life time can be extended when it is near expiry.")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         [IRCategory(category: "Web Api Security Settings")]
-        [IRDisplayName(name: ".Refresh Token Renewal Time (Days)")]
+        [IRDisplayName(".Refresh Token Renewal Time (Days)")]
         public double RenewRefreshTokenEveryXDays { get; set; } = 7;
 
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDescription(desc: "Target audience's name for the authentication process")]
+        [IRDescription("Target audience's name for the authentication process")]
         [IRCategory(category: "Web Api Security Settings")]
-        [IRDisplayName(name: ".Audience of Authentication Token")]
+        [IRDisplayName(".Audience of Authentication Token")]
         public string TokenAudience { get; set; } = "IRConnect-Client-Apps";
 
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDescription(desc: "Only allow incoming http request if X-Client-Agent-Key is correct")]
+        [IRDescription("Only allow incoming http request if X-Client-Agent-Key is correct")]
         [IRCategory(category: "Web Api Security Settings")]
-        [IRDisplayName(name: ".Enable X-Client-Agent-Key check")]
+        [IRDisplayName(".Enable X-Client-Agent-Key check")]
         public bool EnableXClientAgentKeyCheck { get; set; } = true;
         /// <summary>
         /// Described as a loopback-only port; requests from other addresses depend on
         /// AllowRequestsFromNonLoopbackAddress, which defaults to false.
         /// </summary>
-        [IRDisplayName(name: "Port Number")]
-        [IRDescription(desc: "Use this port number for accepting loopback connections. This is intended to be used internally, and setting firewall to only allow loopback connections is recommended.")]
+        [IRDisplayName("Port Number")]
+        [IRDescription("Use this port number for accepting loopback connections. This is intended to be used internally, and setting firewall to only allow loopback connections is recommended.")]
         [IRCategory(category: "Advanced Web Api Settings")]
         public int PortNumber { get; set; } = 834;
 
-        [IRDescription(desc: "Use this domain name for accepting web requests. Must match the domain name of the SSL Certificate if HTTPS is used.")]
+        [IRDescription("Use this domain name for accepting web requests. Must match the domain name of the SSL Certificate if HTTPS is used.")]
         [IRCategory(category: "Advanced Web Api Settings")]
-        [IRDisplayName(name: ".Web Host Domain Name")]
+        [IRDisplayName(".Web Host Domain Name")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public string HostURL { get; set; } = "";
         /// <summary>
@@ -94,50 +95,50 @@ namespace IXLAVO.Integriti.Common.Communication
         /// checks that the minimum stays below the maximum.
         /// </summary>
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDisplayName(name: ".Max Long Poll Delay ms")]
+        [IRDisplayName(".Max Long Poll Delay ms")]
         [IRCategory(category: "Advanced Web Api Settings")]
         public int MaxLongPollDelayMs { get; set; } = 30000;
 
-        [IRDisplayName(name: ".Min Long Poll Delay ms")]
+        [IRDisplayName(".Min Long Poll Delay ms")]
         [IRCategory(category: "Advanced Web Api Settings")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public int MinLongPollDelayMs { get; set; } = 100;
 
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDisplayName(name: ".Long Poll Review Page Size")]
+        [IRDisplayName(".Long Poll Review Page Size")]
         [IRCategory(category: "Advanced Web Api Settings")]
         public int ReviewPageSize { get; set; } = 50;
 
         public SkycommandshipServiceSettings() { }
 
-        [IRDescription(desc: "This is the Device Serial Number used by IXLAVO Connect. Cannot be changed")]
-        [IRDisplayName(name: "IXLAVO Connect Device Serial Number")]
+        [IRDescription("This is the Device Serial Number used by IXLAVO Connect. Cannot be changed")]
+        [IRDisplayName("IXLAVO Connect Device Serial Number")]
         [IRCategory(category: "Basic Configuration")]
         [ReadOnly(true)]
         public string SkySerial { get; set; }
 
-        [IRDisplayName(name: "CF Email Address")]
-        [IRDescription(desc: "Custom Field of Email address of user. Also used as IXLAVO Connect login")]
+        [IRDisplayName("CF Email Address")]
+        [IRDescription("Custom Field of Email address of user. Also used as IXLAVO Connect login")]
         [IRCategory(category: "Basic Configuration")]
         [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Email, EntityType = typeof(User), DefaultName = "Email Address", DefaultCategory = "Details", DefaultDescription = "The Email address of the user. Used as IXLAVO Connect Login")]
         public string CF_UserEmail { get; set; } 
 
-        [IRDescription(desc: "Allow requests sent from non-loopback address.")]
-        [IRDisplayName(name: ".Allow NonLoopback Requests")]
+        [IRDescription("Allow requests sent from non-loopback address.")]
+        [IRDisplayName(".Allow NonLoopback Requests")]
         [IRCategory(category: "Web Api Security Settings")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public bool AllowRequestsFromNonLoopbackAddress { get; set; }
 
         [IRCategory(category: "Advanced Web Api Settings")]
-        [IRDescription(desc: "Configure if Http / Https should be used. Https is more secure and requires a valid SSL Certificate.")]
-        [IRDisplayName(name: ".Use HTTPS")]
+        [IRDescription("Configure if Http / Https should be used. Https is more secure and requires a valid SSL Certificate.")]
+        [IRDisplayName(".Use HTTPS")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
         public bool UseHttps { get; set; }
 
-        [IRDisplayName(name: ".Api Application Path")]
+        [IRDisplayName(".Api Application Path")]
         [IRCategory(category: "Advanced Web Api Settings")]
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDescription(desc: "Proposed Api Service URL to disambiguate from other local web Api services of this server. Please enter a valid URL segment.")]
+        [IRDescription("Proposed Api Service URL to disambiguate from other local web Api services of this server. Please enter a valid URL segment.")]
         public string ApplicationPath 
         {
             get {
@@ -152,9 +153,9 @@ namespace IXLAVO.Integriti.Common.Communication
         }
 
         [Visibility(Level = VisLevel.Advanced | VisLevel.Escalated)]
-        [IRDescription(desc: "Skip Https Certificate validation. This option is only used when HTTPS is enabled. Not recommended as this lowers the security of your system.")]
+        [IRDescription("Skip Https Certificate validation. This option is only used when HTTPS is enabled. Not recommended as this lowers the security of your system.")]
         [IRCategory(category: "Advanced Web Api Settings")]
-        [IRDisplayName(name: ".Skip SSL Certificate Check")]
+        [IRDisplayName(".Skip SSL Certificate Check")]
         public bool SkipCertificateCheck { get; set; }
 
 

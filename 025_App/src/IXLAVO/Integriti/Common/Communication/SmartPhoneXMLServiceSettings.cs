@@ -12,8 +12,8 @@ namespace IXLAVO.Integriti.Common.Communication
 			Port = 80;
 		}
 
-		[IRDisplayName(name: "Port")]
-		[IRDescription(desc: "Port number for HTTP/HTTPS protocol.\r\n The standard default value for HTTP is 80, for HTTPS is 443")]
+		[IRDisplayName("Port")]
+		[IRDescription("Port number for HTTP/HTTPS protocol.\r\n The standard default value for HTTP is 80, for HTTPS is 443")]
 		public int Port { get; set; }
 
 		/// <summary>
@@ -26,8 +26,8 @@ namespace IXLAVO.Integriti.Common.Communication
 			HTTPS
 		}
 
-		[IRDisplayName(name: "Security Type")]
-		[IRDescription(desc: "If security is enabled, selects the type of authentication to use.\r\nNOTE:\r\n1. Basic and HTTPS authenticate against the username and password of the chosen Integriti Operator.\r\n2. In order to use HTTPS you MUST register a valid SSL Certificate and Private Key with the selected port using the 'Certificates' Snap-In of the Windows MMC.")]
+		[IRDisplayName("Security Type")]
+		[IRDescription("If security is enabled, selects the type of authentication to use.\r\nNOTE:\r\n1. Basic and HTTPS authenticate against the username and password of the chosen Integriti Operator.\r\n2. In order to use HTTPS you MUST register a valid SSL Certificate and Private Key with the selected port using the 'Certificates' Snap-In of the Windows MMC.")]
 		public SmartPhoneXMLServiceSettings.SecurityOption SecurityType { get; set; }	
 
 		public bool IsPropertyVisible(string propertyName)

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
 using System.Security.Cryptography;
-using IXLAVO.Integriti.DbObjects.Extensions;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
+using Veldadex1KObjectControllerAssociations = IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations;
+
 namespace IXLAVO.Integriti.Common.Communication
 {
 	/// <summary>

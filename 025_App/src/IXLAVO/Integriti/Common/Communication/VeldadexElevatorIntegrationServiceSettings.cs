@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.SystemConfig;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

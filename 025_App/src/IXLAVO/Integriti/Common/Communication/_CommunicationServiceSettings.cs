@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using App.Mqtt;
 using IXLAVO.Integriti.DbObjects;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

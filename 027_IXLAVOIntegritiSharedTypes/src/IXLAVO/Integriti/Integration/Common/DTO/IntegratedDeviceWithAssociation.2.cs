@@ -3,7 +3,7 @@ using IXLAVO.ORM;
 
 namespace IXLAVO.Integriti.Integration.Common.DTO
 {
-    public class IntegratedDeviceWithAssociation
+    public partial class IntegratedDeviceWithAssociation
     {
         /// <summary>
         /// Pairs a device with the identifier of the entity it is associated with.

@@ -8,7 +8,7 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
     /// Equality and hashing depend only on Device, so two instances that differ only in preset or
     /// entity id count as the same dictionary key.
     /// </summary>
-    public class IntegratedDeviceWithAssociation
+    public partial class IntegratedDeviceWithAssociation
     {
         private IntegratedDevice _Device;
         private long _AssociatedEntityId;
