@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
             IntegritiImportSettings result = new IntegritiImportSettings()
             {
                 CredentialClashBehaviour = (Common.ImportExport.CredentialClashBehaviour)importSettings.CredentialClashBehaviour,
-                ExistingEntityLookupMode = (IXLAVO.Integriti.Common.ImportExport.IntegritiExistingEntityLookupMode)importSettings.ExistingEntityLookupMode,
+                ExistingEntityLookupMode = (IXLAVO.Integriti.Common.ImportExport.ExistingEntityLookupMode)importSettings.ExistingEntityLookupMode,
                 ResynchroniseNavigationGroup = importSettings.ResynchroniseNavigationGroup,
                 SkipBlankColumns = importSettings.SkipBlankColumns,
             };

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Text;
+using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
 
 namespace App.Mqtt
@@ -26,7 +27,7 @@ namespace App.Mqtt
     }
 
     [TypeConverter(typeof(DisplayNameExpandableObjectConverter))]
-    public class ColumnMappingResyncSummary : ImportSettings2
+    public class ColumnMappingResyncSummary : IntegritiImportSettings
     {
         public override string TypeName
         {

@@ -2,14 +2,15 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using IXLAVO.Integriti.Common.ImportExport;
 
 namespace App.Mqtt
 {
     public class CsvRowImporter
     {
-        private ImportSettings2 settings;
+        private IntegritiImportSettings settings;
 
-        public CsvRowImporter(ImportSettings2 settings)
+        public CsvRowImporter(IntegritiImportSettings settings)
         {
             this.settings = settings;
         }

@@ -9,6 +9,7 @@ using IXLAVO.ORM.XML;
 using ORM = IXLAVO.ORM ;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Quavotra.DbObjects;
 
 namespace App.Mqtt
