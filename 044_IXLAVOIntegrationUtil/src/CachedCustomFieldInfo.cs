@@ -36,5 +36,8 @@ namespace IXLAVO.Integration.Util
             }
             return value;
         }
+
+        /// <summary>The value of keyname, as GetValue.</summary>
+        public object this[string keyname] => GetValue(keyname);
     }
 }

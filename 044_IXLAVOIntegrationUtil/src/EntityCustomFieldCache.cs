@@ -98,6 +98,22 @@ namespace IXLAVO.Integration.Util
             FireCacheUpdated(new EventArgs<List<IRowVersionedObject>>(versionedObjects));
         }
 
+        /// <summary>
+        /// Re-reads the cached custom field values of every changed T in the batch, one entry per
+        /// entity ID holding the value of each custom field this integration defines for T.
+        /// </summary>
+        protected virtual void UpdateCachedInfo(List<IRowVersionedObject> e)
+        {
+            var typeInfo = DBObjectTypeInfo.Get(typeof(T));
+            foreach (T entity in e.OfType<T>())
+            {
+                var info = new CachedCustomFieldInfo();
+                foreach (FieldEntryInfo field in GetCustomFieldData(typeof(T)).FieldEntries)
+                    info.UpdateValue(field.CustomFieldKeyname, typeInfo.GetPropertyDescriptor(field.CustomFieldKeyname)?.GetValue(entity));
+                m_cachedInfo[entity.ID] = info;
+            }
+        }
+
         void FireCacheUpdated(EventArgs<List<IRowVersionedObject>> e)
         {
             // Copying the delegate first keeps a concurrent unsubscribe from nulling it between
