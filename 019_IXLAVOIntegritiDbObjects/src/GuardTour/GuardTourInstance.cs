@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Linq;
 using System.Xml.Serialization;
+using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
@@ -96,6 +98,57 @@ namespace IXLAVO.Integriti.DbObjects.GuardTour
             };
             TourStepGroup.BuildStepInstances();
             return global::App.Mqtt.GuardTourOperations.StartTour(this, time);
+        }
+
+        /// <summary>
+        /// Completes a step (forced or not) at the given time and returns its end actions, preceded by its too soon
+        /// actions when it took less than its minimum time. Without a review date the step counts as completed by
+        /// review at the same time.
+        /// </summary>
+        public static List<TourAction> CompleteStep(AbstractGuardTourStepInstance step, GuardTourInstance tour, DateTimeOffset now, DateTimeOffset reviewDate, bool isForced)
+        {
+            var actions = new List<TourAction>();
+            AbstractGuardTourStep definition = step.StepDefinition;
+
+            TimeSpan taken = now - step.Started;
+            if (taken < definition.MinimumTime)
+            {
+                TimeSpan tooSoon = definition.MinimumTime - taken;
+                actions.Add(new TourAction(definition.TooSoonAction, new GuardTourTooSoonContext(tour, step, now, tooSoon)));
+                if (!definition.SupressGlobalTooSoonAction)
+                    actions.Add(new TourAction(tour.Definition.GlobalTooSoonAction, new GuardTourTooSoonContext(tour, step, now, tooSoon)));
+            }
+
+            step.State = isForced ? GuardTourStepState.CompletedForced : GuardTourStepState.Completed;
+            step.Completed = now;
+            step.CompletedByReview = reviewDate == DateTimeOffset.MinValue ? now : reviewDate;
+            tour.LastStepCompleteDate = now;
+
+            actions.Add(new TourAction(definition.EndAction, new GuardTourContext(tour, step, now)));
+            if (!definition.SupressGlobalEndAction)
+                actions.Add(new TourAction(tour.Definition.GlobalEndAction, new GuardTourContext(tour, step, now)));
+            return actions;
+        }
+
+        /// <summary>
+        /// Marks the still open steps among the given ones (in tour order, the current step first) Skipped, because
+        /// performedStep (may be null) was done out of sequence, and returns the out of sequence actions: those of every
+        /// skipped step when the definition executes all skipped steps' actions, otherwise those of the current step.
+        /// </summary>
+        public static List<TourAction> SkipGuardTourSteps(IEnumerable<AbstractGuardTourStepInstance> steps, AbstractGuardTourStepInstance performedStep, GuardTourInstance tour, DateTimeOffset now)
+        {
+            var skipped = steps.Where(s => AbstractGuardTourStepInstance.SkippableStepStates.Contains(s.State)).ToList();
+            foreach (var step in skipped)
+                step.State = GuardTourStepState.Skipped;
+
+            var actions = new List<TourAction>();
+            foreach (var step in tour.Definition.ExecuteSkippedStepsActions ? skipped : skipped.Take(1).ToList())
+            {
+                actions.Add(new TourAction(step.StepDefinition.OutOfSequenceAction, new GuardTourOutOfSequenceContext(tour, step, now, performedStep)));
+                if (!step.StepDefinition.SupressGlobalOutOfSequenceAction)
+                    actions.Add(new TourAction(tour.Definition.GlobalOutOfSequenceAction, new GuardTourOutOfSequenceContext(tour, step, now, performedStep)));
+            }
+            return actions;
         }
     }
 }
