@@ -22,5 +22,6 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("External Encoder")] ExternalEncoder = 1 << 3, // 8
         [IRDescription("Hand")] Hand = 1 << 4, // 16
         [IRDescription("Image Credential")] ImageCredential = 1 << 5, // 32
+        [IRDescription("All")] All = Fingerprint | Face | Mobile | ExternalEncoder | Hand | ImageCredential,
     }
 }

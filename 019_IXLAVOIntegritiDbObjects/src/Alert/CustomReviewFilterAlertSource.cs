@@ -36,10 +36,10 @@ namespace IXLAVO.Integriti.DbObjects.Alert
             // The parsed tree is cached and rebuilt from the XML column only on first read after a
             // set; the setter stores XML and clears the cache so reads never return a stale
             // instance.
-            get => filterExpression ?? (filterExpression = this.XmlFilterExpression.DeserializeItem<FilterExpression>());
+            get => filterExpression ?? (filterExpression = SerializeHelper.DeserializeItem<FilterExpression>(this.XmlFilterExpression));
             set
             {
-                XmlFilterExpression = value.SerializeItem();
+                XmlFilterExpression = SerializeHelper.SerializeItem(value);
                 // Clearing rather than keeping value means later reads get a fresh deserialized
                 // copy, so changes made to the passed object after assignment are not reflected.
                 this.filterExpression = null;
@@ -50,8 +50,8 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         {
             // A new list is deserialized on every read, so adding to the returned list changes
             // nothing; assign the whole list back to persist it.
-            get => this.TriggerDBFiltersString.DeserializeItem<List<long>>() ?? new List<long>();
-            set => this.TriggerDBFiltersString = value.SerializeItem();
+            get => SerializeHelper.DeserializeItem<List<long>>(this.TriggerDBFiltersString) ?? new List<long>();
+            set => this.TriggerDBFiltersString = SerializeHelper.SerializeItem(value);
         }
 
         [Column]
@@ -67,10 +67,10 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         {
             // Same cache rule as FilterExpression: set writes the XML column and resets this
             // cache.
-            get => this.restoreFilterExpression ?? (this.restoreFilterExpression = this.XmlRestoreFilterExpression.DeserializeItem<FilterExpression>());
+            get => this.restoreFilterExpression ?? (this.restoreFilterExpression = SerializeHelper.DeserializeItem<FilterExpression>(this.XmlRestoreFilterExpression));
             set
             {
-                this.XmlRestoreFilterExpression = value.SerializeItem();
+                this.XmlRestoreFilterExpression = SerializeHelper.SerializeItem(value);
                 this.restoreFilterExpression = null;
             }
         }
@@ -79,8 +79,8 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         public List<long> RestoreDBFilterIDs
         {
             // Each read returns a fresh list; assign the whole list back for edits to be stored.
-            get => this.RestoreDBFiltersString.DeserializeItem<List<long>>() ?? new List<long>();
-            set => this.RestoreDBFiltersString = value.SerializeItem();
+            get => SerializeHelper.DeserializeItem<List<long>>(this.RestoreDBFiltersString) ?? new List<long>();
+            set => this.RestoreDBFiltersString = SerializeHelper.SerializeItem(value);
         }
 
         [Column]

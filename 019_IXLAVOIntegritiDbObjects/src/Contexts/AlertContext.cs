@@ -30,6 +30,15 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         }
 
         /// <summary>
+        /// The context's user is the alert's user.
+        /// </summary>
+        public AlertContext(Alert.Alert alert, Operator op) : base(alert?.User)
+        {
+            Alert = alert;
+            Operator = op;
+        }
+
+        /// <summary>
         /// Static, so it hides the base list rather than extending it. Message is not offered here,
         /// and Alert and Operator come first.
         /// </summary>

@@ -15,6 +15,15 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         public Operator Operator { get; set; }
 
         /// <summary>
+        /// The context's user is the alert's user.
+        /// </summary>
+        public AlertWidgetContext(string hostName, Guid clientId, Alert.Alert alert, Operator op) : base(hostName, clientId, alert?.User)
+        {
+            Alert = alert;
+            Operator = op;
+        }
+
+        /// <summary>
         /// Unlike AlertContext, this list includes Host Name from the widget base.
         /// </summary>
         public static List<PropertyDescriptor> GetPropertyDescriptors()

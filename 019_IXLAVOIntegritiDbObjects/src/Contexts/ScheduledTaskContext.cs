@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
 			l = l.Union(CustomItemChangedContext.GetPropertyDescriptors()).ToList();
 
 			l.Add(
-				new DynamicPropertyDescriptor(nameof(ScheduledTask.Operator), typeof(Operator),
+				new DynamicPropertyDescriptor(nameof(Operator), typeof(Operator),
 					new Attribute[] {new IRDisplayNameAttribute("Operator")}));
 
 			return l;

@@ -88,7 +88,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // Inherit reads the parent's flag. It falls back to false, meaning the quality
                 // check stays enabled, when the parent is not a BiometricSystemDevice.
-                if (QualityCheckDisabled_Fingerprint == BoolWithInheritFromParent.InheritedFromParent)
+                if (QualityCheckDisabled_Fingerprint == BoolWithInheritFromParent.InheritFromParent)
                 {
                     return (Parent as BiometricSystemDevice)?.QualityCheckDisabled_Fingerprint ?? false;
                 }
@@ -129,7 +129,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // Inherit reads the parent's flag, or false when there is no biometric system
                 // parent.
-                if (QualityCheckDisabled_Face == BoolWithInheritFromParent.InheritedFromParent)
+                if (QualityCheckDisabled_Face == BoolWithInheritFromParent.InheritFromParent)
                 {
                     return (Parent as BiometricSystemDevice)?.QualityCheckDisabled_Face ?? false;
                 }
@@ -169,7 +169,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // Inherit reads the parent's flag, or false when there is no biometric system
                 // parent.
-                if (QualityCheckDisabled_Hand == BoolWithInheritFromParent.InheritedFromParent)
+                if (QualityCheckDisabled_Hand == BoolWithInheritFromParent.InheritFromParent)
                 {
                     return (Parent as BiometricSystemDevice)?.QualityCheckDisabled_Hand ?? false;
                 }
@@ -328,7 +328,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // Any mode other than Inherit decides here. Only VerificationRequired counts as
                 // true.
-                if (VerificationRequired_Fingerprint != VerifyBiometricCredentialMode.Inherit)
+                if (VerificationRequired_Fingerprint != VerifyBiometricCredentialMode.InheritFromParent)
                     return VerificationRequired_Fingerprint == VerifyBiometricCredentialMode.VerificationRequired;
                 return (Parent as BiometricSystemDevice)?.VerificationRequired_Fingerprint ?? false;
             }
@@ -343,7 +343,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // Any mode other than Inherit decides here. Only VerificationRequired counts as
                 // true.
-                if (VerificationRequired_Face != VerifyBiometricCredentialMode.Inherit)
+                if (VerificationRequired_Face != VerifyBiometricCredentialMode.InheritFromParent)
                     return VerificationRequired_Face == VerifyBiometricCredentialMode.VerificationRequired;
                 return (Parent as BiometricSystemDevice)?.VerificationRequired_Face ?? false;
             }
@@ -358,7 +358,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // Any mode other than Inherit decides here. Only VerificationRequired counts as
                 // true.
-                if (VerificationRequired_Hand != VerifyBiometricCredentialMode.Inherit)
+                if (VerificationRequired_Hand != VerifyBiometricCredentialMode.InheritFromParent)
                     return VerificationRequired_Hand == VerifyBiometricCredentialMode.VerificationRequired;
                 return (Parent as BiometricSystemDevice)?.VerificationRequired_Hand ?? false;
             }

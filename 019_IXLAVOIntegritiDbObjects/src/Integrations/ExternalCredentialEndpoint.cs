@@ -239,7 +239,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // An explicit True or False wins. Inherit defers to the parent, and with no parent
                 // the result is false.
-                if (UseRandomCardNumbers != BoolWithInheritFromParent.Inherit)
+                if (UseRandomCardNumbers != BoolWithInheritFromParent.InheritFromParent)
                     return UseRandomCardNumbers == BoolWithInheritFromParent.True;
                 return ((IGenerateCardNumberConfig)Parent)?.RandomCardNumbers ?? false;
             }
@@ -254,7 +254,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             {
                 // The parent's SyncCard resolves its own inheritance the same way, so the chain
                 // walks up until a concrete value is found. With no parent the result is Sync.
-                if (m_syncCard == SyncCardCredentialsWithInherit.InheritFromParent)
+                if (m_syncCard == SyncCardCredentialsWithInherit.Inherit)
                     return (SyncCardCredentialsWithInherit?)Parent?.SyncCard ?? SyncCardCredentialsWithInherit.Sync;
                 return m_syncCard;
             }

@@ -79,11 +79,11 @@ namespace IXLAVO.Integriti.DbObjects.Qualifications
             // the missing configuration.
             if (Configuration == null)
             {
-                throw new DataValidationException("No Configuration found".Translate());
+                throw new DataValidationException(TS.Translate("No Configuration found"));
             }
             else if (AssociatedField == null)
             {
-                throw new DataValidationException("No associated Custom Field found".Translate());
+                throw new DataValidationException(TS.Translate("No associated Custom Field found"));
             }
         }
 
