@@ -25,8 +25,17 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     /// <summary>
     /// What a report collects: the type of its result rows and the parameters it offers.
     /// </summary>
+    [IXLAVO.ORM.Mapping.Table]
     public abstract class ReportConfiguration : IXLAVO.ORM.DBObject
     {
+        protected ReportConfiguration()
+        {
+            ID = Guid.NewGuid();
+        }
+
+        [IXLAVO.ORM.Mapping.PrimaryKey]
+        public Guid ID { get; set; }
+
         public abstract ReportTypes Type { get; }
 
         public abstract Type ReportResultDataType { get; }
@@ -42,6 +51,12 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     /// </summary>
     public class ReportDefinition
     {
+        // Names of the report parameters the reports and their runners hand to a layout.
+        public const string rp_StartDate = "StartDate";
+        public const string rp_EndDate = "EndDate";
+        public const string rp_Subject = "Subject";
+        public const string rp_ReportRunner = "ReportRunner";
+
         public string Name { get; set; }
         public string ReportLayoutXML { get; set; }
         public ReportConfiguration Configuration { get; set; }
