@@ -43,10 +43,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("ELM")]
         ELM,
         [IRDescription("SIFER Mobile Access Reader")]
-        Siferpass,
-
-        // The firmware helper's name for "no Unibus type" (a LAN module's own slot).
-        PadSlot = None
+        Siferpass
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most

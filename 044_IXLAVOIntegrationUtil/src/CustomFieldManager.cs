@@ -138,7 +138,7 @@ namespace IXLAVO.Integration.Util
             newCustomField.EditorType(field.CustomFieldType);
             // Only an editable Combo takes the declared default here; Single and ComboReadOnly get
             // theirs in InitializeNewCustomField.
-            if (field.CustomFieldType == CustomFieldEditorType.Combo)
+            if (field.CustomFieldType == CustomFieldEditorType.ComboTextEdit)
             {
                 if (field.DefaultValue != null)
                 {
@@ -165,10 +165,10 @@ namespace IXLAVO.Integration.Util
         {
             switch (field.CustomFieldType)
             {
-                case CustomFieldEditorType.Single:
+                case CustomFieldEditorType.Boolean:
                     customField.DefaultFieldValue(false);
                     break;
-                case CustomFieldEditorType.ComboReadOnly:
+                case CustomFieldEditorType.ComboTextList:
                     foreach (var key in field.ComboOptions.Keys)
                     {
                         var presets = customField.CustomFieldTextPresets();
@@ -195,7 +195,7 @@ namespace IXLAVO.Integration.Util
             bool dirtyCF = false;
             // Combo fields are always saved: presets are made to match the declared options and
             // the default is reset to the first key, even when nothing differs.
-            if (field.CustomFieldType == CustomFieldEditorType.ComboReadOnly || field.CustomFieldType == CustomFieldEditorType.Combo)
+            if (field.CustomFieldType == CustomFieldEditorType.ComboTextList || field.CustomFieldType == CustomFieldEditorType.ComboTextEdit)
             {
                 // ToList copies the stale presets first so removing them does not change the
                 // collection being enumerated.
@@ -263,7 +263,7 @@ namespace IXLAVO.Integration.Util
                 throw new Exception("GetComboBoxValue no field found based on fieldKeyname '" + cfKeyName + "' for entityType: " + entityType.Name + ".");
             }
 
-            if (field.CustomFieldType != CustomFieldEditorType.Combo && field.CustomFieldType != CustomFieldEditorType.ComboReadOnly)
+            if (field.CustomFieldType != CustomFieldEditorType.ComboTextEdit && field.CustomFieldType != CustomFieldEditorType.ComboTextList)
             {
                 throw new Exception("GetComboBoxValue field is not combobox '" + cfKeyName + "' for entityType: " + entityType.Name + ".");
             }

@@ -36,13 +36,7 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         [IRDescription("Telephone Number")] TelephoneNumber,
         [IRDescription("GUID")] UniqueIdentifier,
         [IRDescription("Text (Indexed)")] IndexedText,
-        [IRDescription("Entity Link")] EntityLink,
-
-        // Other names the settings attributes use for the types above.
-        DropDown = ComboTextList, Dropdown = ComboTextList, ComboReadOnly = ComboTextList, AutoReferenceDropdown = ComboTextList, ValueTypeProfile = ComboTextList,
-        ComboBox = ComboTextEdit, Combo = ComboTextEdit,
-        Email = EmailAddress, EntityLink1 = EntityLink, ValueTypeFloorLink = EntityLink,
-        ValueTypeText = Text, ValueTypeCheckBox = Boolean, Single = Boolean, NonNegativeIntegerTextBox = Integer
+        [IRDescription("Entity Link")] EntityLink
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ namespace App.Mqtt
 
 			try
 			{
-				if(Settings.CollectionUpdateMode == CollectionUpdateMode.UpdateAllCollections)
+				if(Settings.CollectionUpdateMode == CollectionUpdateMode.Replace)
 				{
 					// Runs after every row so each parent's preview list holds all nested entries
 					// from every row before anything is removed; the same descriptor can be

@@ -167,7 +167,7 @@ namespace App.Mqtt
                 return false;
             }
 
-            if (addr.UnibusType != UnibusType.PadSlot)
+            if (addr.UnibusType != UnibusType.None)
             {
                 if (info._Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.UnibusModule)
                     return info.UnibusType == addr.UnibusType && info.UnibusID == addr.UnibusModuleNumber;
@@ -314,7 +314,7 @@ namespace App.Mqtt
                 Register(new ModuleCode('r', (UnibusType)7, ""));
                 Register(new ModuleCode('t', (ModuleType)2, ""));
                 Register(new ModuleCode('A', (UnibusType)8, ""));
-                Register(new ModuleCode('C', UnibusType.PadSlot, ""));
+                Register(new ModuleCode('C', UnibusType.None, ""));
                 Register(new ModuleCode('D', (UnibusType)6, ""));
                 Register(new ModuleCode('E', (ModuleType)18, ""));
                 Register(new ModuleCode('F', (ModuleType)21, ""));
@@ -358,14 +358,14 @@ namespace App.Mqtt
             {
                 this.Letter = letter;
                 this.ModType = ModuleType.NULL;
-                this.UnibusType = UnibusType.PadSlot;
+                this.UnibusType = UnibusType.None;
             }
 
             private ModuleCode(char letter, ModuleType moduleType, string description = "")
             {
                 this.Letter = letter;
                 this.ModType = moduleType;
-                this.UnibusType = UnibusType.PadSlot;
+                this.UnibusType = UnibusType.None;
                 this.DescriptionOverride = description;
             }
 
@@ -373,7 +373,7 @@ namespace App.Mqtt
             /// PadSlot doubles as "no Unibus type", so a code built with it and no module type is
             /// undefined.
             /// </summary>
-            private ModuleCode(char letter, UnibusType unibusType = UnibusType.PadSlot, string description = "")
+            private ModuleCode(char letter, UnibusType unibusType = UnibusType.None, string description = "")
             {
                 this.Letter = letter;
                 this.ModType = ModuleType.NULL;
@@ -386,7 +386,7 @@ namespace App.Mqtt
                 get
                 {
                     // PadSlot together with NULL means the letter carries no hardware identity.
-                    return this.ModType == ModuleType.NULL && this.UnibusType == UnibusType.PadSlot;
+                    return this.ModType == ModuleType.NULL && this.UnibusType == UnibusType.None;
                 }
             }
 
@@ -419,7 +419,7 @@ namespace App.Mqtt
                     {
                         return EnumDescriptionTypeConverter.GetEnumDescription(this.ModType);
                     }
-                    else if (this.UnibusType != UnibusType.PadSlot)
+                    else if (this.UnibusType != UnibusType.None)
                     {
                         // Types listed as not Unibus devices use their plain enum description; the
                         // rest are wrapped in a Unibus-specific format.

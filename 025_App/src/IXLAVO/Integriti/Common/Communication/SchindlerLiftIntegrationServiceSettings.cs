@@ -162,72 +162,72 @@ namespace IXLAVO.Integriti.Common.Communication
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Schindler User Field")]
 		[IRDescription("Select a user check box custom field or create a new one.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeCheckBox, EntityType = typeof(User), DefaultName = "Is Schindler User", DefaultCategory = "Schindler HLI", DefaultValue = false)]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Boolean, EntityType = typeof(User), DefaultName = "Is Schindler User", DefaultCategory = "Schindler HLI", DefaultValue = false)]
 		public string SDLdb_IsSchindlerUser { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Company Field")]
 		[IRDescription("(Not required) Select a user text custom field or create a new one.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Company", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Company", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_Company { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Enterprise Field")]
 		[IRDescription("(Not required) Select a user text custom field or create a new one.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Enterprise", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Enterprise", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_Enterprise { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Department Field")]
 		[IRDescription("(Not required) Select a user text custom field or create a new one.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Department", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Department", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_Department { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Profile Name Field")]
 		[IRDescription("Select a user text custom field or create a new one. This field is CASE SENSITIVE and must match the profile name on the Schindler lift interface exactly. The Profile name is the lift 'permissions'.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeProfile, EntityType = typeof(User), DefaultName = "Schindler Profile", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ComboTextList, EntityType = typeof(User), DefaultName = "Schindler Profile", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_ProfileName { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Schindler User Destination Floor")]
 		[IRDescription("Select a user floor link custom field or create a new one. When a matching floor is found in this field, Schindler Logger will use the name of Integriti Lift Floor instead of Schindler's floor number; This field is also used by the auto destination feature.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeFloorLink, EntityType = typeof(User), DefaultName = "Schindler User Destination Floor", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.EntityLink, EntityType = typeof(User), DefaultName = "Schindler User Destination Floor", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_DefaultFloor { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Schindler Floor ID Field")]
 		[IRDescription("Select a user text custom field or create a new one. When a matching floor ID is found in this field, Schindler Logger will use the name of Integriti Lift Floor instead of Schindler's floor number; This field is also used by the auto destination feature.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(LiftFloor), DefaultName = "Schindler Floor ID", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(LiftFloor), DefaultName = "Schindler Floor ID", DefaultCategory = "Schindler HLI")]
 		public string SDLPort_FloorID { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Schindler Zone ID Field")]
 		[IRDescription("Select a Lift Floor text custom field or create a new one. This field is used by the auto destination feature. ")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(LiftFloor), DefaultName = "Schindler Zone ID", DefaultDescription = "Enter the correlated Schindler Zone ID", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(LiftFloor), DefaultName = "Schindler Zone ID", DefaultDescription = "Enter the correlated Schindler Zone ID", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_ZoneID { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("User Default Destination Zone")]
 		[IRDescription("(Optional) Select a user text custom field or create a new one. This is used by the auto destination feature. ")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Zone ID", DefaultDescription = "Automatic Destination Zone ID", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Zone ID", DefaultDescription = "Automatic Destination Zone ID", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_AutoDestinationZoneID { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("User Default Destination Floor")]
 		[IRDescription("(Optional) Select a user text custom field or create a new one. This is used by the auto destination feature. ")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Floor ID", DefaultDescription = "Automatic Destination Floor ID", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Floor ID", DefaultDescription = "Automatic Destination Floor ID", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_AutoDestinationFloorID { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("User Default Boarding Zone")]
 		[IRDescription("(Optional) Select a user text custom field or create a new one. This is used by the auto destination feature. ")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Boarding Zone ID", DefaultDescription = "Automatic Destination Boarding Zone ID", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Boarding Zone ID", DefaultDescription = "Automatic Destination Boarding Zone ID", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_AutoDestinationBoardingZoneID { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("User Default Boarding Floor")]
 		[IRDescription("(Optional) Select a user text custom field or create a new one. This is used by the auto destination feature. ")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Boarding Floor ID", DefaultDescription = "Automatic Destination Boarding Floor ID", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Auto-Destination Boarding Floor ID", DefaultDescription = "Automatic Destination Boarding Floor ID", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_AutoDestinationBoardingFloorID { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("User Email Address")]
 		[IRDescription("(Optional) Select a user text custom field or create a new one.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeText, EntityType = typeof(User), DefaultName = "Schindler Email/Phone Number", DefaultDescription = "Phone Number or Email Address", DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Text, EntityType = typeof(User), DefaultName = "Schindler Email/Phone Number", DefaultDescription = "Phone Number or Email Address", DefaultCategory = "Schindler HLI")]
 		public string SDLdb_EmailPhone { get; set; }
 
 		[IRCategory("Schindler Custom Fields"), IRDisplayName("Hide User Names")]
 		[IRDescription("(Optional) Select a user custom field or create a new one. This is used for hiding user's names from Schindler DB.")]
-		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.ValueTypeCheckBox, EntityType = typeof(User), DefaultName = "Schindler Hide Names", DefaultDescription = "When this is checked, the name of user is hidden from Schindler DB", DefaultValue = false, DefaultCategory = "Schindler HLI")]
+		[CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Boolean, EntityType = typeof(User), DefaultName = "Schindler Hide Names", DefaultDescription = "When this is checked, the name of user is hidden from Schindler DB", DefaultValue = false, DefaultCategory = "Schindler HLI")]
 		public string SDLdb_bHideUserNames { get; set; }
 
 		/// <summary>

@@ -120,7 +120,7 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDisplayName("CF Email Address")]
         [IRDescription("Custom Field of Email address of user. Also used as IXLAVO Connect login")]
         [IRCategory(category: "Basic Configuration")]
-        [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.Email, EntityType = typeof(User), DefaultName = "Email Address", DefaultCategory = "Details", DefaultDescription = "The Email address of the user. Used as IXLAVO Connect Login")]
+        [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.EmailAddress, EntityType = typeof(User), DefaultName = "Email Address", DefaultCategory = "Details", DefaultDescription = "The Email address of the user. Used as IXLAVO Connect Login")]
         public string CF_UserEmail { get; set; } 
 
         [IRDescription("Allow requests sent from non-loopback address.")]

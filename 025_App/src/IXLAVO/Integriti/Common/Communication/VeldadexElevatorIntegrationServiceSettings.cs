@@ -264,69 +264,69 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Category ID")]
         [IRDescription("Custom field name for the VELDADEX Person category number. Select a user drop down box custom field or create a new one. The value of the customfield should look like '1 : Contoso Users'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.DropDown, EntityType = typeof(User), DefaultName = "VELDADEX Person Category", DefaultCategory = "VELDADEX", DefaultDescription = "Category for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextList, EntityType = typeof(User), DefaultName = "VELDADEX Person Category", DefaultCategory = "VELDADEX", DefaultDescription = "Category for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserCategoryId { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Call Type ID")]
         [IRDescription("Custom field name for the VELDADEX Person Call Type ID. Select a user drop down box custom field or create a new one. The value of the customfield should look like '0 : Normal'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.DropDown, EntityType = typeof(User), DefaultName = "VELDADEX Call Type", DefaultCategory = "VELDADEX", DefaultDescription = "Call Type for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextList, EntityType = typeof(User), DefaultName = "VELDADEX Call Type", DefaultCategory = "VELDADEX", DefaultDescription = "Call Type for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserCallTypeId { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Home Floor ID")]
         [IRDescription("Custom field name for the VELDADEX Person Home Floor number. Select a user drop down box custom field or create a new one. The value of the customfield should look like '1 : -2;Front;KCEGC_Group1'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.DropDown, EntityType = typeof(User), DefaultName = "VELDADEX Home Floor", DefaultCategory = "VELDADEX", DefaultDescription = "Home Floor for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextList, EntityType = typeof(User), DefaultName = "VELDADEX Home Floor", DefaultCategory = "VELDADEX", DefaultDescription = "Home Floor for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserHomeFloorId { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Home Floor")]
         [IRDescription("Custom field name for the VELDADEX Person Home Floor. Select a User Entity Link custom field or create a new one.")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.EntityLink1, EntityType = typeof(User), DefaultName = "VELDADEX Person Home Floor", DefaultCategory = "VELDADEX", DefaultDescription = "Home Floor for VELDADEX Person. Select a Lift Floor.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.EntityLink, EntityType = typeof(User), DefaultName = "VELDADEX Person Home Floor", DefaultCategory = "VELDADEX", DefaultDescription = "Home Floor for VELDADEX Person. Select a Lift Floor.")]
         public string VeldadexCF_VeldadexUserHomeFloor { get; set; }
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Floor Name")]
         [IRDescription("Custom field name for the VELDADEX Home Floor Name. Select a Lift Floor drop down box custom field or create a new one. The value of the customfield should look like 'G0;Front;KCEGC_Group1'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.DropDown, EntityType = typeof(LiftFloor), DefaultName = "VELDADEX Floor Name", DefaultCategory = "VELDADEX", DefaultDescription = "Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextList, EntityType = typeof(LiftFloor), DefaultName = "VELDADEX Floor Name", DefaultCategory = "VELDADEX", DefaultDescription = "Select a value from dropdown.")]
         public string VeldadexCF_VeldadexFloorName { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Profile")]
         [IRDescription("Custom field name for the VELDADEX Person Profile. Select a user drop down box custom field or create a new one. The value of the customfield should look like '[\"09EE668F-3D94-454F-81FD-58A8079E7FE7\"] : Master profile'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboBox, EntityType = typeof(User), DefaultName = "VELDADEX Profile", DefaultCategory = "VELDADEX", DefaultDescription = "Profile for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextEdit, EntityType = typeof(User), DefaultName = "VELDADEX Profile", DefaultCategory = "VELDADEX", DefaultDescription = "Profile for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserProfile { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Profile 2")]
         [IRDescription("Custom field name for the VELDADEX Person Profile 2. Select a different user drop down box custom field or create a new one. The value of the customfield should look like '[\"09EE668F-3D94-454F-81FD-58A8079E7FE7\"] : Master profile'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboBox, EntityType = typeof(User), DefaultName = "VELDADEX Profile 2", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextEdit, EntityType = typeof(User), DefaultName = "VELDADEX Profile 2", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserProfile2 { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Profile 3")]
         [IRDescription("Custom field name for the VELDADEX Person Profile 3. Select a different user drop down box custom field or create a new one. The value of the customfield should look like '[\"09EE668F-3D94-454F-81FD-58A8079E7FE7\"] : Master profile'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboBox, EntityType = typeof(User), DefaultName = "VELDADEX Profile 3", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextEdit, EntityType = typeof(User), DefaultName = "VELDADEX Profile 3", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserProfile3 { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Profile 4")]
         [IRDescription("Custom field name for the VELDADEX Person Profile 4. Select a different user drop down box custom field or create a new one. The value of the customfield should look like '[\"09EE668F-3D94-454F-81FD-58A8079E7FE7\"] : Master profile'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboBox, EntityType = typeof(User), DefaultName = "VELDADEX Profile 4", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextEdit, EntityType = typeof(User), DefaultName = "VELDADEX Profile 4", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserProfile4 { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Person Profile 5")]
         [IRDescription("Custom field name for the VELDADEX Person Profile 5. Select a different user drop down box custom field or create a new one. The value of the customfield should look like '[\"09EE668F-3D94-454F-81FD-58A8079E7FE7\"] : Master profile'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboBox, EntityType = typeof(User), DefaultName = "VELDADEX Profile 5", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextEdit, EntityType = typeof(User), DefaultName = "VELDADEX Profile 5", DefaultCategory = "VELDADEX", DefaultDescription = "Extra Profile for VELDADEX Person. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexUserProfile5 { get; set; }
         #endregion
 
@@ -337,14 +337,14 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Media Definition ID")]
         [IRDescription("Custom field name for the VELDADEX Media Definiiton ID. Select a card template drop down box custom field or create a new one. The value of the customfield should look like '2 : Medium Wiegand'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.DropDown, EntityType = typeof(CardFormat), DefaultName = "VELDADEX Media Definition", DefaultCategory = "VELDADEX", DefaultDescription = "Media Definition for VELDADEX Cards. Select a value from dropdown.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextList, EntityType = typeof(CardFormat), DefaultName = "VELDADEX Media Definition", DefaultCategory = "VELDADEX", DefaultDescription = "Media Definition for VELDADEX Cards. Select a value from dropdown.")]
         public string VeldadexCF_VeldadexMediaDefinitionId { get; set; }
 
 
         [IRCategory("VELDADEX Custom Fields")]
         [IRDisplayName("VELDADEX Media Application ID")]
         [IRDescription("Custom field name for the VELDADEX Media Application ID. Select a card template drop down box custom field or create a new one. The value of the customfield should look like '[2] : Medium Wiegand'")]
-        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboBox, EntityType = typeof(CardFormat), DefaultName = "VELDADEX Media Application", DefaultCategory = "VELDADEX", DefaultDescription = "Media Application for VELDADEX Cards. Select a value from dropdown, or enter a list of VELDADEX Media Applicaiton IDs, in format like '[1,2]'. The values must be valid to the VELDADEX Media Definition field.")]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.ComboTextEdit, EntityType = typeof(CardFormat), DefaultName = "VELDADEX Media Application", DefaultCategory = "VELDADEX", DefaultDescription = "Media Application for VELDADEX Cards. Select a value from dropdown, or enter a list of VELDADEX Media Applicaiton IDs, in format like '[1,2]'. The values must be valid to the VELDADEX Media Definition field.")]
         public string VeldadexCF_VeldadexMediaApplicationIds { get; set; }
 
 

@@ -10,10 +10,7 @@ namespace IXLAVO.Integriti.Common.ImportExport
         [IRDescription("Replace Existing Items")]
         Replace,
         [IRDescription("Keep Existing Items")]
-        Keep,
-
-        // The CSV importer's name for Replace: items not in the import are removed from every collection.
-        UpdateAllCollections = Replace
+        Keep
     }
 
     /// <summary>
