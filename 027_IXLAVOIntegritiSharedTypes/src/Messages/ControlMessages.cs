@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
+using IXLAVO.ORM;
 
 namespace IXLAVO.Integriti.DbObjects.Messages
 {
     /// <summary>The outcome of an action sent to a controller, reported back to its originator.</summary>
-    public class InvokeActionStatusMessage
+    public class InvokeActionStatusMessage : Message
     {
         public enum ActionErrors
         {
@@ -31,7 +32,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     }
 
     /// <summary>An operation the server asks one controller (or all, ControllerID 0) to perform.</summary>
-    public class ControllerOperationMessage
+    public class ControllerOperationMessage : Message
     {
         public enum Operation
         {
@@ -50,7 +51,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     }
 
     /// <summary>Moves a controller's review (event upload) pointer.</summary>
-    public class ReviewPointerManipulationMessage
+    public class ReviewPointerManipulationMessage : Message
     {
         public bool IsManual { get; set; }
         public int ControllerID { get; set; }
@@ -60,7 +61,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     }
 
     /// <summary>A control-workstation action pushed to the client workstations it names.</summary>
-    public class PuppetMasterMessage
+    public class PuppetMasterMessage : Message
     {
         public PuppetMasterMessage() { }
 
@@ -83,7 +84,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     }
 
     /// <summary>An action with no programmable form, such as a virtual card read.</summary>
-    public class InvokeNonProgrammableActionMessage
+    public class InvokeNonProgrammableActionMessage : Message
     {
         public enum NonProgrammableActionTypes
         {
