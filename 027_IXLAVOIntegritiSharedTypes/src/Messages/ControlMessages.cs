@@ -75,7 +75,28 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public List<string> ActionWorkstationsToShowOn { get; set; }
         public List<long> ActionOperatorsToShowOn { get; set; }
         public List<Guid> ActionClientUidsToShowOn { get; set; }
+        public List<Guid> ActionOperatorRolesToShowOn { get; set; }
         public bool EnterLockDownMode { get; set; }
+
+        // What to show and how (ControlWorkstationTaskAction.Execute); the modes are the task
+        // action's enums as bytes.
+        public ushort ActionWhereToShow { get; set; }
+        public List<TypedIdentifier> ActionItemsToShow { get; set; }
+        public byte ActionItemsSelectMode { get; set; }
+        public byte ActionItemShowMode { get; set; }
+        public byte ActionCCTVPlayMode { get; set; }
+        public DateTimeOffset? ActionCCTVPlayforDurationStopAt { get; set; }
+        public byte ActionWindowOpenMode { get; set; }
+        public byte ActionSchematicMapZoomMode { get; set; }
+        public string ActionUrlToShow { get; set; }
+        public uint ControlSchematicCenterPointPercent { get; set; }
+        public bool ControlSlideshowStart { get; set; }
+        public bool ControlSlideshowStop { get; set; }
+        public bool ControlWorkstationNoMaximize { get; set; }
+        public Guid ControlWorkstationPlaySound { get; set; }
+        public byte ControlWorkstationPlaySoundRepetition { get; set; }
+        public bool ControlWorkstationStopPlayingSound { get; set; }
+        public Guid ControlWorkstationSystemLayoutID { get; set; }
     }
 
     /// <summary>A command sent to client sessions (for example a logout).</summary>
