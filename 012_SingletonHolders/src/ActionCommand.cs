@@ -5,7 +5,7 @@ using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Command to perform an Integriti action (ACTION_T)

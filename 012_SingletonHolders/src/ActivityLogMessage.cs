@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.ServerCommon;
-using IXLAVO.Integriti.Common.ErrorReporting;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.Integriti.ServerCommon.ResponseMsg;
-using IXLAVO.Integriti.Definitions_ext;
-using IXLAVO.Integriti.Definitions;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Common.Attributes;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.Common.Logging;
 using System.Collections.Concurrent;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	public sealed class ActivityLogMessage : ProtocolMessage
 	{

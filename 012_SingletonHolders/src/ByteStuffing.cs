@@ -1,6 +1,6 @@
 using System;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public static class ByteStuffing
     {

@@ -14,7 +14,7 @@ using IXLAVO.Util;
 
 // Call proxies of this assembly that need only the framework and IXLAVO.Util: each stands for
 // the one call its callers make.
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     // Texts.
     internal static class InstanceHolderSeven { internal static string Invoke(string text) => TS.Translate(text); }

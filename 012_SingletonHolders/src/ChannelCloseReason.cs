@@ -1,4 +1,4 @@
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     using System.ComponentModel;
     using IXLAVO.Integriti.IntegritiPlatformDefinitions;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class ChannelEntityList : ProtocolMessage
     {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class ChannelRecord : ProtocolMessage
     {

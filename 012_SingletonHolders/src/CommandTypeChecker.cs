@@ -1,4 +1,4 @@
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Recognises the command types this protocol layer handles; anything outside the fixed set

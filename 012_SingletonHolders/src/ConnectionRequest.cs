@@ -7,7 +7,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Util;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class ConnectionRequest : ProtocolMessage
     {

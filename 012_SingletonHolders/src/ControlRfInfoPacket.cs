@@ -1,7 +1,7 @@
 using System.Text;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Radio module information message: the module and its on/off state.

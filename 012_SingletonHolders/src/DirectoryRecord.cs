@@ -1,20 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 using IXLAVO.Integriti.ServerCommon;
-using IXLAVO.Integriti.Common.ErrorReporting;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Response;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.Integriti.ServerCommon.ResponseMsg;
-using IXLAVO.Integriti.Definitions_ext;
-using IXLAVO.Integriti.Definitions;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Common.Attributes;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.Common.Logging;
 using System.Collections.Concurrent;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Holds one directory record header as its fixed wire struct; every property reads or writes a

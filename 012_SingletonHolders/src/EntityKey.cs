@@ -12,7 +12,7 @@ using IXLAVO.Integriti.ServerCommon;
 using IntegritiDefs = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	public sealed partial class EntityKey : IEquatable<EntityKey>, IComparable, IComparable<EntityKey>
 	{

@@ -6,7 +6,7 @@ using System.Data;
 using IXLAVO.Logging;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class EntityRecordCommand : ProtocolMessage
     {

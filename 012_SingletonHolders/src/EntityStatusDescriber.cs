@@ -1,6 +1,6 @@
 using System;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Static helper that turns a status record into operator text; every case reads only the union

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	#region FAT16 Objects 
 	#region REQUEST Objects

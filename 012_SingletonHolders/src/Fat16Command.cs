@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Base for every FAT16 file-management message; equality and ordering use only identifier and

@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Command that names one file by path; built for reading, with the function set to DATA_READ.

@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Command that renames a file; both paths must be non-empty and must differ.

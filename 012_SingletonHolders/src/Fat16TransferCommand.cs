@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Moves file data in chunks of at most 976 bytes, located by offset within a file of the given

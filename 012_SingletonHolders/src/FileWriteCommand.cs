@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Write request whose body struct also carries the FAT16 header, the file name and the sizes.

@@ -1,5 +1,5 @@
 using System;
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 /// <summary>
 /// Message asking the panel to update its own firmware; holds the wire structure and exposes its

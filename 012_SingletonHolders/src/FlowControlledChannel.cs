@@ -2,7 +2,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;
 using Microsoft.Win32;
 using System;
-namespace SingletonHolders {
+namespace IXLAVO.Integriti.WELLEVIO {
 	public sealed class FlowControlledChannel {
 		public const int MaxThresholdPercent = 85;
 		private WaitableQueue<ProtocolMessage> queue;

@@ -2,7 +2,7 @@ using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using System.Text;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// A protocol frame made of a SubPacket header and a payload; the header Length counts the

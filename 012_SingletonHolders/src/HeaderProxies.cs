@@ -2,7 +2,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 // Call proxies on this assembly's packet, session and message classes: each stands for the one
 // call its callers make.
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     // PacketHeader.
     internal static class InstanceHolder63 { internal static TCPIR_PKT_TYPE_T Invoke(PacketHeader h) => h.PacketType; }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class IrStreamStatusMessage : ProtocolMessage
     {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 /// <summary>
 /// Message asking the panel to update firmware on attached modules, either all of them or up to 16

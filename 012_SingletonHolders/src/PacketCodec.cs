@@ -2,7 +2,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using System;
 using System.IO;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed partial class PacketCodec
     {

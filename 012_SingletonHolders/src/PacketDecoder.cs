@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Logging;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// The data store that stores decrypted information

@@ -1,6 +1,6 @@
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Outer packet header, 8 bytes on the wire, read and written through the shared WELLEVIO_PKT_HDR_T

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	[SuppressMessage("ReSharper", "InconsistentNaming")]
 	public sealed class PacketValidator

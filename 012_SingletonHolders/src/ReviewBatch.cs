@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using IntegritiPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Class used to handle review records present with a controller response to a review request

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Class used to handle review control with the controller

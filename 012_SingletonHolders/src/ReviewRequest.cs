@@ -1,4 +1,4 @@
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     using System;
     using IXLAVO.Integriti.IntegritiPlatformDefinitions;

@@ -1,6 +1,6 @@
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Session header, the 8 bytes that follow the outer header in the same WELLEVIO_PKT_HDR_T struct.

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using IntegritiPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// This class handles the broadcast time set.

@@ -1,6 +1,6 @@
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Editable wrapper around one SIM licence record; setters change the copy held here.

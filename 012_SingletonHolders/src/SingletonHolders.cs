@@ -1,6 +1,6 @@
 using System;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     [MarkerAttribute]
     internal sealed class MarkerAttribute : Attribute
@@ -113,7 +113,7 @@ namespace SingletonHolders
         }
     }
 }
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public static class SafeFireAndForget
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed partial class StreamBigStatusMessage : ProtocolMessage
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Streamed event counters message: a timestamp plus up to m_number count entries.

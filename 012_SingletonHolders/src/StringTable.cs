@@ -1,6 +1,6 @@
 using System.Resources;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Reader of this assembly's hidden strings. The strings live in the obfuscator's encrypted

@@ -3,7 +3,7 @@ using System.Text;
 
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     #region Test specific Overridden SEND & RECEIVE Commands [WELLEVIO]
 

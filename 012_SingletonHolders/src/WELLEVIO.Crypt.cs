@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class PanelCipher : IPanelCrypto, IDisposable
     {

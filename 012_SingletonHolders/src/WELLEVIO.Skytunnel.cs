@@ -2,7 +2,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using System;
 using System.Linq;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed class SkytunnelEnvelope
     {

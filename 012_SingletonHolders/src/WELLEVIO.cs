@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /*
      * PAYLOADS

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Request writing a batch of sensor records. Blank placeholder records may only form a tail

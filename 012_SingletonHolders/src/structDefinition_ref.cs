@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Class <c>StructRegistry</c> maps each STRUCT_TYPE_T to its descriptor and records whether any of them is incompatible.
