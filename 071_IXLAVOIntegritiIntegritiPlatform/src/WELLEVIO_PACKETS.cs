@@ -183,4 +183,318 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_MISC_CONTROL_TYPE m_type;
         public WELLEVIO_MISC_RESULT m_result;
     }
+
+    // Layouts below: names and types from the 012 properties that read and write each field; each
+    // command starts with the sub-packet header, as 012 strips HeaderSize bytes to get the payload.
+    // Field order and widths beyond that are not pinned down by any caller.
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_ASTATUS_CMD_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public ushort m_action_seq;
+        public ACTION_PRESULT_T m_status;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_CONTROL_STATUS_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_STATUS_MODE_T m_mode;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_CONTROL_RFINFO_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public MODULE_T m_module;
+        public byte m_state;
+    }
+
+    /// <summary>
+    /// One directory record (read at an offset from a directory listing, without a header).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_DIRECTORY_T
+    {
+        public STRUCT_TYPE_T m_file;
+        public byte m_type;
+        public byte m_dirty;
+        public ushort m_version;
+        public ushort m_length;
+        public uint m_nrecords;
+    }
+
+    /// <summary>
+    /// Address and port of a server.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_LB_TARGET_T
+    {
+        public uint m_target_address;
+        public ushort m_target_port;
+    }
+
+    /// <summary>
+    /// Load-balancer connection status.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_LB_CS_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_LB_CS_STATUS_T m_cs_status;
+        public WELLEVIO_LB_CS_FLAGS_T m_lbcsf;
+        public byte m_remaining_cooldown_min;
+        public WELLEVIO_LB_TARGET_T m_target_server;
+    }
+
+    /// <summary>
+    /// Bits of WELLEVIO_RCHANNEL_T.m_flags_to_clear.
+    /// </summary>
+    [Flags]
+    public enum WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T : byte
+    {
+        WELLEVIO_RC_CLEAR_MONITORED_POINTS = 0x01,
+        WELLEVIO_RC_CLEAR_CONTROLLER = 0x02,
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_RCHANNEL_FLAGS_T
+    {
+        private WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T m_bits;
+
+        public bool GetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T bit)
+        {
+            return (m_bits & bit) != 0;
+        }
+
+        public void SetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T bit, bool value)
+        {
+            m_bits = value ? m_bits | bit : m_bits & ~bit;
+        }
+    }
+
+    /// <summary>
+    /// Read-channel request.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_RCHANNEL_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_RCHANNEL_TYPE_T m_type;
+        public WELLEVIO_RCHANNEL_FLAGS_T m_flags_to_clear;
+        public uint m_low_version;
+        public uint m_db_version;
+    }
+
+    /// <summary>
+    /// Review-control flags: enable, and the three review kinds.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_IRC_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool enable { get { return (m_byte & 0x01) != 0; } set { Set(0x01, value); } }
+        public bool irc { get { return (m_byte & 0x02) != 0; } set { Set(0x02, value); } }
+        public bool ird { get { return (m_byte & 0x04) != 0; } set { Set(0x04, value); } }
+        public bool ira { get { return (m_byte & 0x08) != 0; } set { Set(0x08, value); } }
+
+        private void Set(byte bit, bool value)
+        {
+            m_byte = (byte)(value ? m_byte | bit : m_byte & ~bit);
+        }
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_REVIEW_CONTROL_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_REVIEW_FUNCTION_T m_function;
+        public WELLEVIO_IRC_FLAGS_T m_irc;
+        public uint m_sequence;
+        public TSTAMP_T m_tstamp;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_SIM_WRITE_STATUS_CMD_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public SIM_WRITE_STATUS_T m_status;
+        public SIM_WRITE_ERR_CODE_T m_error;
+    }
+
+    /// <summary>
+    /// SIM licence write: a 16-byte licence after the header.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct WELLEVIO_WRITE_SIM_LICENSE_CMD_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public fixed byte m_license[16];
+
+        public byte[] SubArray(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_license)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Copies value to the start of the licence and clears the rest.
+        /// </summary>
+        public void Populate(byte[] value)
+        {
+            fixed (byte* p = m_license)
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Write-channel status reply.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_WCHANNEL_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public GEN_RET_T m_error;
+        public byte m_error_item_index;
+        public uint m_ack_sequence;
+        public uint m_fail_sequence;
+        public uint m_flash_db_version;
+        public uint m_last_ok_db_version;
+    }
+
+    /// <summary>
+    /// Header of every FAT16 command, after the sub-packet header.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_FAT16_HDR_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_FAT16_FUNCTION_T m_function;
+        public DRIVES_T m_drive;
+        public byte m_identifier;
+        public WELLEVIO_FAT16_STATUS_T m_return_status;
+        public ushort m_return_seq;
+        public ushort m_written_blocks;
+    }
+
+    /// <summary>
+    /// One drive of a drive-status reply.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_DRIVE_INFO_T
+    {
+        public WELLEVIO_DRIVE_STATUS_T m_drive_status;
+        public uint m_drive_size;
+    }
+
+    /// <summary>
+    /// Drive-status reply: one entry per drive (MAX.DRIVES = 9).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_FAT16_DRIVES_CMD_T
+    {
+        public WELLEVIO_FAT16_HDR_T m_header;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 9)]
+        public WELLEVIO_DRIVE_INFO_T[] m_drive_info;
+    }
+
+    /// <summary>
+    /// Firmware update command; m_connect_info says where the controller reconnects afterwards.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_UPDATE_CONNECT_T
+    {
+        public WELLEVIO_PATH_TYPES_T m_path;
+        public ICRF_FLAGS_T m_icrf;
+        public uint m_insight_server_address;
+        public ushort m_insight_server_port;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_UPDATE_FWARE_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_UPDATE_FUNCTION_T m_function;
+        public DRIVES_T m_drive;
+        public WELLEVIO_UPDATE_STATUS_T m_update_status;
+        public WELLEVIO_FAT16_STATUS_T m_fat_status;
+        public ushort m_reply_sequence;
+        public WELLEVIO_UPDATE_CONNECT_T m_connect_info;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_UPDATE_MOD_FWARE_CMD_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public DRIVES_T m_drive;
+        public MOD_TYPES_T m_mod_type;
+        public PERIPH_DEV_TYPE_T m_unibus_type;
+        public WELLEVIO_MOD_FWARE_RESULT_T m_result;
+    }
+
+    /// <summary>
+    /// Connection flags of a connection request: TCP, IPv6, panel-initiated, automatic.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ICRF_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool tcp { get { return (m_byte & 0x01) != 0; } set { Set(0x01, value); } }
+        public bool ipv6 { get { return (m_byte & 0x02) != 0; } set { Set(0x02, value); } }
+        public bool panel { get { return (m_byte & 0x04) != 0; } set { Set(0x04, value); } }
+        public bool auto { get { return (m_byte & 0x08) != 0; } set { Set(0x08, value); } }
+
+        private void Set(byte bit, bool value)
+        {
+            m_byte = (byte)(value ? m_byte | bit : m_byte & ~bit);
+        }
+    }
+
+    /// <summary>
+    /// Big-status entry of one SIM licence.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_SIM_BIG_STATUS_T
+    {
+        public byte m_type;
+        public byte m_license_index;
+        public uint m_license_num;
+        public ushort m_time_remaining;
+    }
 }
