@@ -46,7 +46,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			// Rebuilds the full wire image: header bytes first, then the payload, because the
 			// stream struct begins with the sub-packet header.
-			byte[] array = new byte[SubPacket.Size + frame.Payload.Length];
+			byte[] array = new byte[SubPacket.HeaderSize + frame.Payload.Length];
 			int num = 0;
 			// WriteTo advances num past the header, so the payload is copied to start right after
 			// it.
@@ -73,8 +73,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 			byte[] array = CommonCodebase.ToBytes<WELLEVIO_STREAM_ALOG_T>(this.stream);
 			// Strips the leading sub-packet header so only the payload is returned, mirroring
 			// Load. For a 100-byte struct with a 12-byte header the payload is 88 bytes.
-			byte[] array2 = new byte[array.Length - SubPacket.Size];
-			Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+			byte[] array2 = new byte[array.Length - SubPacket.HeaderSize];
+			Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
 			return array2;
 		}
 

@@ -152,7 +152,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The header is written first so the buffer matches the full struct layout, header
             // included, that FromBytes expects at offset 0.
-            byte[] array = new byte[SubPacket.StandardLength + c.Data.Length];
+            byte[] array = new byte[SubPacket.HeaderSize + c.Data.Length];
             int num = 0;
             c.WELLEVIO_CommandHeader.WriteTo(array, ref num);
             Array.Copy(c.Data, 0, array, num, c.Data.Length);
@@ -173,8 +173,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             byte[] array = CommonCodebase.ToBytes<WELLEVIO_RCHANNEL_T>(this.m_data);
             // ToPayload drops the leading StandardLength header bytes, which mirrors FromMessage
             // prepending them, so a round trip keeps only the data part.
-            byte[] array2 = new byte[array.Length - SubPacket.StandardLength];
-            Array.Copy(array, SubPacket.StandardLength, array2, 0, array2.Length);
+            byte[] array2 = new byte[array.Length - SubPacket.HeaderSize];
+            Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
             return array2;
         }
 

@@ -187,7 +187,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool ReadFrame(Frame c)
         {
             // prepare to pull the buffer put this in a class format
-            byte[] bytes = new byte[SubPacket.HDR_SIZE + c.Body.Length];
+            byte[] bytes = new byte[SubPacket.HeaderSize + c.Body.Length];
 
             // stick data into this
             int destpos = 0;
@@ -215,10 +215,10 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // skip the header for now we need to store off the bytes only to really process
             // the command start at the body
-            byte[] d_bytes = new byte[s_bytes.Length - SubPacket.HDR_SIZE];
+            byte[] d_bytes = new byte[s_bytes.Length - SubPacket.HeaderSize];
             // The leading HDR_SIZE bytes are dropped because the frame header is written
             // separately. This mirrors ReadFrame, which puts the header back before reading.
-            Array.Copy(s_bytes, SubPacket.HDR_SIZE, d_bytes, 0, d_bytes.Length);
+            Array.Copy(s_bytes, SubPacket.HeaderSize, d_bytes, 0, d_bytes.Length);
 
             return d_bytes;
         }

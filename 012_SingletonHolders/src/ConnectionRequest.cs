@@ -246,7 +246,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The struct layout includes the sub-packet header, so the frame header is written
             // back in front of the payload to rebuild the full byte image before decoding.
-            byte[] buffer = new byte[SubPacket.Size + frame.Payload.Length];
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
             Array.Copy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
@@ -266,8 +266,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             byte[] b = CommonCodebase.ToBytes<WELLEVIO_CONN_REQ_T>(Request);
             // The serialised struct begins with the sub-packet header; the payload is everything
             // after it, mirroring how Parse prepends the frame header before decoding.
-            byte[] c = new byte[b.Length - SubPacket.Size];
-            Array.Copy(b, SubPacket.Size, c, 0, c.Length);
+            byte[] c = new byte[b.Length - SubPacket.HeaderSize];
+            Array.Copy(b, SubPacket.HeaderSize, c, 0, c.Length);
             return c;
         }
 

@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 		private bool Parse(Frame c)
 		{
 			byte[] array;
-			array = new byte[SubPacket.Size + c.Payload.Length];
+			array = new byte[SubPacket.HeaderSize + c.Payload.Length];
 			int num;
 			num = 0;
 			c.Header.WriteTo(array, ref num);
@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			return base.Validate();
 		}
 		/// <summary>
-		/// Serialises the struct and drops the SubPacket.Size header bytes so only the payload is
+		/// Serialises the struct and drops the SubPacket.HeaderSize header bytes so only the payload is
 		/// sent.
 		/// </summary>
 		public override byte[] ToPayload()
@@ -69,8 +69,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 			byte[] array;
 			byte[] array2;
 			array = CommonCodebase.ToBytes<WELLEVIO_CONTROL_STATUS_T>(status);
-			array2 = new byte[array.Length - SubPacket.Size];
-			Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+			array2 = new byte[array.Length - SubPacket.HeaderSize];
+			Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
 			return array2;
 		}
 		public override string ToString()

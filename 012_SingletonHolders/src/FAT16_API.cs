@@ -75,9 +75,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			byte[] b = CommonCodebase.ToBytes(m_data);
 			// The serialised structure begins with the SubPacket bytes. These are left out, so the
-			// payload is the structure size minus SubPacket.Size.
-			byte[] buffer = new byte[b.Length - SubPacket.Size];
-			Array.Copy(b, SubPacket.Size, buffer, 0, buffer.Length);
+			// payload is the structure size minus SubPacket.HeaderSize.
+			byte[] buffer = new byte[b.Length - SubPacket.HeaderSize];
+			Array.Copy(b, SubPacket.HeaderSize, buffer, 0, buffer.Length);
 			return buffer;
 		}
 		public override string Description
@@ -150,8 +150,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			byte[] b = CommonCodebase.ToBytes(m_data);
 			// The SubPacket prefix is stripped here in the same way as for the drives command.
-			byte[] buffer = new byte[b.Length - SubPacket.Size];
-			Array.Copy(b, SubPacket.Size, buffer, 0, buffer.Length);
+			byte[] buffer = new byte[b.Length - SubPacket.HeaderSize];
+			Array.Copy(b, SubPacket.HeaderSize, buffer, 0, buffer.Length);
 			return buffer;
 		}
 		public override string Description

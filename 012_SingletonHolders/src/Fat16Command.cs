@@ -124,7 +124,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         public static Fat16Command ParseCommand(Frame packet)
         {
             //Extract the command data pointed to in the packet into a byte array
-            int headerSize = CommonCodebase.Marshal_SizeOf<WELLEVIO_HEADER>();
+            int headerSize = CommonCodebase.Marshal_SizeOf<WELLEVIO_SUBPKT_HDR_T>();
             int dataSize =
                 packet.command_data == null
                     ? 0

@@ -61,8 +61,8 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             var byteStream = CommonCodebase.ToBytes(WriteFileInformation);
             // Drops the leading WELLEVIO header bytes; what remains is the payload.
-            var payload = new byte[byteStream.Length - CommonCodebase.Marshal_SizeOf<WELLEVIO_HEADER>()];
-            Buffer.BlockCopy(byteStream, CommonCodebase.Marshal_SizeOf<WELLEVIO_HEADER>(), payload, 0, payload.Length);
+            var payload = new byte[byteStream.Length - CommonCodebase.Marshal_SizeOf<WELLEVIO_SUBPKT_HDR_T>()];
+            Buffer.BlockCopy(byteStream, CommonCodebase.Marshal_SizeOf<WELLEVIO_SUBPKT_HDR_T>(), payload, 0, payload.Length);
             return payload;
         }
 

@@ -74,8 +74,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             var byteStream = CommonCodebase.ToBytes(WriteFileInformation);
             // The serialised body begins with the WELLEVIO header, which is sent separately, so only
             // the bytes after it form the payload.
-            var payload = new byte[byteStream.Length - CommonCodebase.Marshal_SizeOf<WELLEVIO_HEADER>()];
-            Buffer.BlockCopy(byteStream, CommonCodebase.Marshal_SizeOf<WELLEVIO_HEADER>(), payload, 0, payload.Length);
+            var payload = new byte[byteStream.Length - CommonCodebase.Marshal_SizeOf<WELLEVIO_SUBPKT_HDR_T>()];
+            Buffer.BlockCopy(byteStream, CommonCodebase.Marshal_SizeOf<WELLEVIO_SUBPKT_HDR_T>(), payload, 0, payload.Length);
             return payload;
         }
 

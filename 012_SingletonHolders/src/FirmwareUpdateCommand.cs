@@ -89,7 +89,7 @@ data;
               // The structure's serialized form starts with the sub-packet header, so the frame
               // header is written back in front of the payload before the whole buffer is read
               // into the structure.
-              Byte[] buffer=new Byte[SubPacket.Size+c.Payload.Length];
+              Byte[] buffer=new Byte[SubPacket.HeaderSize+c.Payload.Length];
               Int32 offset=0;
               c.Header.WriteTo(buffer,ref offset);
               InstanceHolder072.Invoke(c.Payload,0,buffer,offset,c.Payload.Length);
@@ -107,8 +107,8 @@ data;
  Byte[] bytes=IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_UPDATE_FWARE_T>(data);
  // The leading sub-packet header bytes are dropped, since the payload excludes them; the header is
  // written separately by the frame.
- Byte[] payload=new Byte[bytes.Length-SubPacket.Size];
- InstanceHolder072.Invoke(bytes,SubPacket.Size,payload,0,payload.Length);
+ Byte[] payload=new Byte[bytes.Length-SubPacket.HeaderSize];
+ InstanceHolder072.Invoke(bytes,SubPacket.HeaderSize,payload,0,payload.Length);
  return payload;
  }
  public override System.String ToString()

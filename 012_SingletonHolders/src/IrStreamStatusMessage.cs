@@ -41,8 +41,8 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The header is written back in front of the payload so the buffer has the full
             // structure layout that FromBytes expects; without it every field would be read
-            // SubPacket.Size bytes too early.
-            var buffer = new byte[SubPacket.Size + frame.Payload.Length];
+            // SubPacket.HeaderSize bytes too early.
+            var buffer = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             var offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
             Array.Copy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
@@ -76,10 +76,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         public override byte[] ToPayload()
         {
             byte[] data = CommonCodebase.ToBytes<WELLEVIO_STREAM_STATUS_T>(streamStatus);
-            // Strips the leading SubPacket.Size bytes, the mirror of Deserialize, so the payload
+            // Strips the leading SubPacket.HeaderSize bytes, the mirror of Deserialize, so the payload
             // excludes the header the frame carries separately.
-            var payload = new byte[data.Length - SubPacket.Size];
-            Array.Copy(data, SubPacket.Size, payload, 0, payload.Length);
+            var payload = new byte[data.Length - SubPacket.HeaderSize];
+            Array.Copy(data, SubPacket.HeaderSize, payload, 0, payload.Length);
             return payload;
         }
 

@@ -141,7 +141,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			// Header and payload are joined into one buffer because the status struct includes the
 			// sub-packet header at its start.
-			byte[] array = new byte[SubPacket.Size + frame.Payload.Length];
+			byte[] array = new byte[SubPacket.HeaderSize + frame.Payload.Length];
 			int num = 0;
 			// num is advanced by WriteTo to the end of the header and marks where the payload
 			// begins.
@@ -156,8 +156,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 			byte[] array = CommonCodebase.ToBytes<WELLEVIO_LB_CS_T>(this.status);
 			// Drops the header bytes so the result holds payload only, the inverse of the join in
 			// Load.
-			byte[] array2 = new byte[array.Length - SubPacket.Size];
-			Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+			byte[] array2 = new byte[array.Length - SubPacket.HeaderSize];
+			Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
 			return array2;
 		}
 

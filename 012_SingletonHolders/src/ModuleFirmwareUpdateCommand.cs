@@ -72,7 +72,7 @@ data;
  {
  // Despite the name, this is the total size of header plus payload, compared below against the
  // structure's size.
- var header_size=SubPacket.Size+c.Payload.Length;
+ var header_size=SubPacket.HeaderSize+c.Payload.Length;
               Byte[] buffer=new Byte[header_size];
               Int32 offset=0;
               c.Header.WriteTo(buffer,ref offset);
@@ -91,8 +91,8 @@ data;
  public override System.Byte[] ToPayload()
  {
  Byte[] bytes=IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_UPDATE_MOD_FWARE_CMD_T>(data);
- Byte[] payload=new Byte[bytes.Length-SubPacket.Size];
- InstanceHolder072.Invoke(bytes,SubPacket.Size,payload,0,payload.Length);
+ Byte[] payload=new Byte[bytes.Length-SubPacket.HeaderSize];
+ InstanceHolder072.Invoke(bytes,SubPacket.HeaderSize,payload,0,payload.Length);
  return payload;
  }
  public override System.String Description

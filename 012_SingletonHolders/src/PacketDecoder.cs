@@ -116,7 +116,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 if(!TryReadRecord(bytes, ref position, out SubPacket subPacket, out ErrorMessage)) break;
                 // ObjectSize counts the sub-packet header. For example, an ObjectSize of 40 with a
                 // 10-byte header leaves 30 payload bytes.
-                int objectSizeInBytes = subPacket.ObjectSize - SubPacket.HeaderLength;
+                int objectSizeInBytes = subPacket.ObjectSize - SubPacket.HeaderSize;
                 if(bytes.Length - position < objectSizeInBytes)
                 {
                     ErrorMessage = string.Format(StringTable.GetString(20189), bytes.Length - position,
@@ -289,7 +289,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             subPacket = new SubPacket();
             msg = "";
             // Refuses to read a sub-packet header that would run past the end of the buffer.
-            if(manyBytes.Length - position < SubPacket.HeaderLength)
+            if(manyBytes.Length - position < SubPacket.HeaderSize)
             {
                 msg = StringTable.GetString(21301);
                 return false;
@@ -305,7 +305,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             }
 
             // Only the header is consumed here; the caller copies the payload that follows.
-            position = position + SubPacket.HeaderLength;
+            position = position + SubPacket.HeaderSize;
             return true;
         }
     }

@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             }
             // The frame header is written in front of the payload so the buffer has the full
             // struct layout, header included, before it is unpacked.
-            byte[] pieces = new byte[SubPacket.Size + c.Data.Length];
+            byte[] pieces = new byte[SubPacket.HeaderSize + c.Data.Length];
             int i = 0;
             c.header.WriteTo(pieces, ref i);
             Array.Copy(c.Data, 0, pieces, i, c.Data.Length);
@@ -60,9 +60,9 @@ namespace IXLAVO.Integriti.WELLEVIO
                 return new byte[0];
             byte[] answer_buffer = CommonCodebase.ToBytes<WELLEVIO_PANEL_INFO_T>(m_info);
             // Mirrors SetData: the struct is serialised with its leading header, and the first
-            // SubPacket.Size bytes are dropped so only the payload is returned.
-            byte[] data = new byte[answer_buffer.Length - SubPacket.Size];
-            Array.Copy(answer_buffer, SubPacket.Size, data, 0, data.Length);
+            // SubPacket.HeaderSize bytes are dropped so only the payload is returned.
+            byte[] data = new byte[answer_buffer.Length - SubPacket.HeaderSize];
+            Array.Copy(answer_buffer, SubPacket.HeaderSize, data, 0, data.Length);
             return data;
         }
         public override WELLEVIO_COMMAND_T Command { get { return WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_PANEL_INFO; } }

@@ -109,8 +109,8 @@ namespace IXLAVO.Integriti.WELLEVIO
         bool Decode(Frame c)
         {
             // The frame's command header is written back in front of the payload so the buffer
-            // matches the full structure layout, which begins with a SubPacket.BaseLength header.
-            Byte[] buffer = new Byte[SubPacket.BaseLength + c.Data.Length];
+            // matches the full structure layout, which begins with a SubPacket.HeaderSize header.
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Data.Length];
             int ofs = 0;
 
             c.Command.WriteTo(buffer, ref ofs);
@@ -160,12 +160,12 @@ namespace IXLAVO.Integriti.WELLEVIO
         public override byte[] ToPayload()
         {
             // The serialised structure includes the header, which is stripped here because the
-            // payload holds only the bytes after SubPacket.BaseLength.
+            // payload holds only the bytes after SubPacket.HeaderSize.
             Byte[] buffer = CommonCodebase.ToBytes<WELLEVIO_REVIEW_CONTROL_T>(Data);
             // For example, a 40 byte structure with an 8 byte header gives a 32 byte payload.
-            Byte[] cmd = new Byte[buffer.Length - SubPacket.BaseLength];
+            Byte[] cmd = new Byte[buffer.Length - SubPacket.HeaderSize];
 
-            Array.Copy(buffer, SubPacket.BaseLength, cmd, 0, cmd.Length);
+            Array.Copy(buffer, SubPacket.HeaderSize, cmd, 0, cmd.Length);
 
             return cmd;
         }

@@ -50,7 +50,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool Parse(Frame frame)
         {
             bool flag;
-            int totalSize = SubPacket.Size + frame.payload.Length;
+            int totalSize = SubPacket.HeaderSize + frame.payload.Length;
             byte[] data_ = new byte[totalSize];
             int st = 0;
             frame.Head.WriteTo(data_, ref st);
@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             if (this.IsRLE)
             {
                 st = 0;
-                data__ = new byte[SubPacket.Size];
+                data__ = new byte[SubPacket.HeaderSize];
                 frame.Head.WriteTo(data__, ref st);
 
                 WELLEVIO_REVIEW_RLE_CMD_T rdat = CommonCodebase.FromBytes<WELLEVIO_REVIEW_RLE_CMD_T>(data_, 0);

@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             // A frame may arrive with no data, since this command has no payload, so a null Data
             // is read as zero length.
             int dataLength = c.Data == null ? 0 : c.Data.Length;
-            Byte[] buffer = new Byte[SubPacket.BaseLength + dataLength];
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + dataLength];
 
             int ofs = 0;
             c.Command.WriteTo(buffer, ref ofs);

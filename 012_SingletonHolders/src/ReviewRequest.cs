@@ -27,7 +27,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool Parse(Frame frame)
         {
             bool flag;
-            byte[] data_ = new byte[SubPacket.Size + frame.Data.Length];
+            byte[] data_ = new byte[SubPacket.HeaderSize + frame.Data.Length];
             int st = 0;
             frame.Head.WriteTo(data_, ref st);
             Array.Copy(frame.Data, 0, data_, st, frame.Data.Length);

@@ -50,7 +50,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool Parse(Frame frame)
         {
             bool flag;
-            byte[] data_ = new byte[SubPacket.Size + frame.Data.Length];
+            byte[] data_ = new byte[SubPacket.HeaderSize + frame.Data.Length];
             int st = 0;
             frame.Head.WriteTo(data_, ref st);
             Array.Copy(frame.Data, 0, data_, st, frame.Data.Length);
@@ -74,9 +74,9 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             byte[] data = CommonCodebase.ToBytes<WELLEVIO_REVIEW_STAT_CMD_T>(rv_status);
 
-            byte[] dataToSend = new byte[data.Length - SubPacket.Size];
+            byte[] dataToSend = new byte[data.Length - SubPacket.HeaderSize];
 
-            Array.Copy(data, SubPacket.Size, dataToSend, 0, dataToSend.Length);
+            Array.Copy(data, SubPacket.HeaderSize, dataToSend, 0, dataToSend.Length);
 
             return dataToSend;
         }

@@ -108,8 +108,8 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool Decode(Frame c)
         {
             // The header is rebuilt ahead of the payload so the buffer lines up with the full
-            // structure, which starts with a SubPacket.BaseLength header.
-            Byte[] buffer = new Byte[SubPacket.BaseLength + c.Data.Length];
+            // structure, which starts with a SubPacket.HeaderSize header.
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Data.Length];
 
             int ofs = 0;
             c.Command.WriteTo(buffer, ref ofs);
@@ -140,9 +140,9 @@ namespace IXLAVO.Integriti.WELLEVIO
             Byte[] buffer = IntegritiPlatformDefinitions.CommonCodebase.ToBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_SET_TIME_T>(Data);
             // Only the bytes after the header form the payload; the header is added when the frame
             // is built.
-            Byte[] ret = new Byte[buffer.Length - SubPacket.BaseLength];
+            Byte[] ret = new Byte[buffer.Length - SubPacket.HeaderSize];
 
-            Array.Copy(buffer, SubPacket.BaseLength, ret, 0, ret.Length);
+            Array.Copy(buffer, SubPacket.HeaderSize, ret, 0, ret.Length);
 
             return ret;
         }

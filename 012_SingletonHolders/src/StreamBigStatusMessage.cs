@@ -64,7 +64,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool Parse(Frame c)
         {
             byte[] array;
-            array = new byte[SubPacket.Size + c.Payload.Length];
+            array = new byte[SubPacket.HeaderSize + c.Payload.Length];
             int num;
             num = 0;
             c.Header.WriteTo(array, ref num);
@@ -77,7 +77,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             return base.Validate();
         }
         /// <summary>
-        /// Serialises the whole struct and strips the leading SubPacket.Size header bytes to leave
+        /// Serialises the whole struct and strips the leading SubPacket.HeaderSize header bytes to leave
         /// only the payload.
         /// </summary>
         public override byte[] ToPayload()
@@ -85,8 +85,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             byte[] array;
             byte[] array2;
             array = CommonCodebase.ToBytes<WELLEVIO_STREAM_BIG_STATUS_T>(Status);
-            array2 = new byte[array.Length - SubPacket.Size];
-            Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+            array2 = new byte[array.Length - SubPacket.HeaderSize];
+            Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
             return array2;
         }
         public override string ToString()

@@ -50,7 +50,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.Size + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Data.Length];
 
             // The header is written back in front of the data so the byte layout matches the full
             // struct, header first, before FromBytes reads it from offset 0.
@@ -77,11 +77,11 @@ namespace IXLAVO.Integriti.WELLEVIO
             byte[] tempData = CommonCodebase.ToBytes<WELLEVIO_MISC_CONTROL_CMD_T>(controlCommand);
 
             // The struct's serialized form starts with a SubPacket header; the payload is
-            // everything after it, so this length is the struct size minus SubPacket.Size and
+            // everything after it, so this length is the struct size minus SubPacket.HeaderSize and
             // would be negative if the struct were smaller than the header.
-            byte[] commandData = new byte[tempData.Length - SubPacket.Size];
+            byte[] commandData = new byte[tempData.Length - SubPacket.HeaderSize];
 
-            Array.Copy(tempData, SubPacket.Size, commandData, 0, commandData.Length);
+            Array.Copy(tempData, SubPacket.HeaderSize, commandData, 0, commandData.Length);
 
             //// Optional Data - No Encoding Needed
             // No Optional Data
@@ -149,7 +149,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.Size + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Data.Length];
 
             // The header is placed first so the licence bytes land at the offsets the struct
             // expects.
@@ -175,9 +175,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // Strips the SubPacket header bytes from the serialized struct; the header is sent
             // separately, so only the command body goes into the payload.
-            byte[] commandData = new byte[tempData.Length - SubPacket.Size];
+            byte[] commandData = new byte[tempData.Length - SubPacket.HeaderSize];
 
-            Array.Copy(tempData, SubPacket.Size, commandData, 0, commandData.Length);
+            Array.Copy(tempData, SubPacket.HeaderSize, commandData, 0, commandData.Length);
 
             //// Optional Data - No Encoding Needed
             // No Optional Data
@@ -246,7 +246,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.Size + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Data.Length];
 
             // Header goes first so status and error decode from their struct offsets; a short
             // response leaves the missing bytes zero, which reads as no error.
@@ -271,10 +271,10 @@ namespace IXLAVO.Integriti.WELLEVIO
             byte[] tempData = CommonCodebase.ToBytes<WELLEVIO_SIM_WRITE_STATUS_CMD_T>(m_data);
 
             // Same header stripping as the other commands: payload length equals the struct size
-            // minus SubPacket.Size.
-            byte[] commandData = new byte[tempData.Length - SubPacket.Size];
+            // minus SubPacket.HeaderSize.
+            byte[] commandData = new byte[tempData.Length - SubPacket.HeaderSize];
 
-            Array.Copy(tempData, SubPacket.Size, commandData, 0, commandData.Length);
+            Array.Copy(tempData, SubPacket.HeaderSize, commandData, 0, commandData.Length);
 
             //// Optional Data - No Encoding Needed
             // No Optional Data

@@ -46,8 +46,8 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The struct layout starts with the sub-packet header, so the header is written back
             // in front of the data to give FromBytes the full struct image; the buffer is exactly
-            // SubPacket.Size bytes longer than the received data.
-            byte[] buffer = new byte[SubPacket.Size + frame.Data.Length];
+            // SubPacket.HeaderSize bytes longer than the received data.
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Data.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
             System.Array.Copy(frame.Data, 0, buffer, offset, frame.Data.Length);
@@ -68,10 +68,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             byte[] data = CommonCodebase.ToBytes(statusCommand);
             // The serialised struct begins with the sub-packet header, which the frame supplies
-            // separately, so only the bytes after SubPacket.Size form the payload. A struct of 20
+            // separately, so only the bytes after SubPacket.HeaderSize form the payload. A struct of 20
             // bytes with an 8-byte header gives a 12-byte payload.
-            byte[] outputData = new byte[data.Length - SubPacket.Size];
-            Array.Copy(data, SubPacket.Size, outputData, 0, outputData.Length);
+            byte[] outputData = new byte[data.Length - SubPacket.HeaderSize];
+            Array.Copy(data, SubPacket.HeaderSize, outputData, 0, outputData.Length);
             return outputData;
         }
 
@@ -452,10 +452,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             byte[] data = CommonCodebase.ToBytes(Payload);
             // The struct T must begin with the sub-packet header for this slice to give the
-            // payload; a struct smaller than SubPacket.Size makes the array length negative and
+            // payload; a struct smaller than SubPacket.HeaderSize makes the array length negative and
             // throws.
-            byte[] outputData = new byte[data.Length - SubPacket.Size];
-            Array.Copy(data, SubPacket.Size, outputData, 0, outputData.Length);
+            byte[] outputData = new byte[data.Length - SubPacket.HeaderSize];
+            Array.Copy(data, SubPacket.HeaderSize, outputData, 0, outputData.Length);
             return outputData;
         }
 
@@ -463,7 +463,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // Same header-then-data reconstruction as in ActionStatusMessage; T's layout must
             // match that full image.
-            byte[] buffer = new byte[SubPacket.Size + frame.Data.Length];
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Data.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
             System.Array.Copy(frame.Data, 0, buffer, offset, frame.Data.Length);

@@ -60,14 +60,14 @@ namespace IXLAVO.Integriti.WELLEVIO
         /// <summary>
         /// The struct layout starts with the sub-packet header, so the header is written back in
         /// front of the payload before decoding; without it every field would be read
-        /// SubPacket.Size bytes early.
+        /// SubPacket.HeaderSize bytes early.
         /// </summary>
         private bool Parse(Frame c)
         {
             byte[] array;
-            // Buffer length is header plus payload, e.g. a 16-byte payload gives SubPacket.Size +
+            // Buffer length is header plus payload, e.g. a 16-byte payload gives SubPacket.HeaderSize +
             // 16 bytes.
-            array = new byte[SubPacket.Size + c.Payload.Length];
+            array = new byte[SubPacket.HeaderSize + c.Payload.Length];
             int num;
             num = 0;
             c.Header.WriteTo(array, ref num);
@@ -82,7 +82,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             return base.Validate();
         }
         /// <summary>
-        /// Inverse of Parse: the struct is serialised whole, then the leading SubPacket.Size header
+        /// Inverse of Parse: the struct is serialised whole, then the leading SubPacket.HeaderSize header
         /// bytes are dropped so only the payload remains.
         /// </summary>
         public override byte[] ToPayload()
@@ -90,8 +90,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             byte[] array;
             byte[] array2;
             array = CommonCodebase.ToBytes<WELLEVIO_WCHANNEL_T>(ChannelData);
-            array2 = new byte[array.Length - SubPacket.Size];
-            Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+            array2 = new byte[array.Length - SubPacket.HeaderSize];
+            Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
             return array2;
         }
         public override string Description
