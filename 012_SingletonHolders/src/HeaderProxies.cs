@@ -26,9 +26,23 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class InstanceHolder1132 { internal static void Invoke(SessionHeader h, byte value) => h.SubPacketCount = value; }
     internal static class InstanceHolder115 { internal static bool Invoke(SessionHeader h) => h.UseNewMac; }
     internal static class InstanceHolder26 { internal static void Invoke(SessionHeader h, bool value) => h.UseNewMac = value; }
+    internal static class StrikeOutput { internal static void Invoke(ref IHF_FLAGS_T flags, bool value) => flags.UseNewMac = value; }
+    internal static class InstanceHolderEight { internal static bool Invoke(ref IHF_FLAGS_T flags) => flags.UseNewMac; }
 
-    // ProtocolMessage.
-    internal static class ZoneBypass { internal static ushort Call(ProtocolMessage m) => m.Sequence; }
-    internal static class InstanceHolder1332 { internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(ProtocolMessage m, ushort sequence) => m.Sequence = sequence; }
-    internal static class MessageFormatter { internal static void Invoke(ProtocolMessage m, WELLEVIO_CHANNEL_TYPES_T channel) => m.Channel = channel; }
+    // SubPacket flags (Frame).
+    internal static class InstanceHolder101 { internal static bool Invoke(ref IC_FLAGS_T flags) => flags.Req_get; }
+    internal static class SelfHolder2 { internal static void Invoke(ref IC_FLAGS_T flags, bool value) => flags.Req_get = value; }
+    internal static class InstanceHolder023 { internal static bool Invoke(ref IC_FLAGS_T flags) => flags.Req_put; }
+    internal static class SelfHolder54 { internal static void Invoke(ref IC_FLAGS_T flags, bool value) => flags.Req_put = value; }
+
+    // Directory records.
+    internal static class InstanceHolder037 { internal static System.Type Invoke(STRUCT_TYPE_T type) => CommonCodebase.StructTypeT2StructT(type); }
+    internal static class InstanceHolder1082 { internal static uint Invoke(STRUCT_TYPE_T type) => CommonCodebase.GenericStructVersion(type); }
+    internal static class InstanceHolder64 { internal static int Invoke(STRUCT_TYPE_T type) => CommonCodebase.GenericStructSize(type); }
+
+    // SIM status items.
+    internal static class InstanceHolder49 { internal static byte[] Invoke(ref WELLEVIO_SIM_BIG_STATUS_T raw, int start, int length) => raw.Clone_m_key(start, length); }
+    internal static class KeyBytesWriter { internal static void Invoke(ref WELLEVIO_SIM_BIG_STATUS_T raw, byte[] value) => raw.Update_m_key(value); }
+    internal static class InstanceHolder30 { internal static byte[] Invoke(ref WELLEVIO_SIM_BIG_STATUS_T raw, int start, int length) => raw.Clone_m_tag(start, length); }
+    internal static class InstanceHolder051 { internal static void Invoke(ref WELLEVIO_SIM_BIG_STATUS_T raw, byte[] value) => raw.Update_m_tag(value); }
 }

@@ -26,6 +26,17 @@ namespace IXLAVO.Integriti.WELLEVIO
                 Bits.ReverseByteArrayInPlace(c);
             }
         }
+
+        /// <summary>
+        /// Reverses the bytes c[d..d+e) if necessary to process them in the remote machine format.
+        /// </summary>
+        static public void ReverseIfBigEndian(Byte[] c, int d, int e)
+        {
+            if (!BitConverter.IsLittleEndian)
+            {
+                Array.Reverse(c, d, e);
+            }
+        }
     #endregion Endian
     #region ConvertAny (All)
         /// <summary>

@@ -35,7 +35,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             PacketHeader wellevio = PacketDecoder.Parse(headerBytes, 0);
             String r_info = "";
             if (!wellevio.ValidateWithCryptType(ref r_info)) throw new Exception();
-            byte[] wellevioData = new byte[wellevio.Length - PacketHeader.HeaderLength];
+            byte[] wellevioData = new byte[wellevio.PacketSize - PacketHeader.HeaderSize];
             Buffer.BlockCopy(sp.PayloadData, fieldPosition, wellevioData, 0, wellevioData.Length);
             Init(wellevio, wellevioData);
             TimeReceived = DateTimeOffset.Now;
@@ -72,7 +72,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 return false;
             }
 
-            if (wellevio.Length != this.Length)
+            if (wellevio.PacketSize != this.Length)
             {
                 sError = "The data length is incorrect";
                 return false;
@@ -109,7 +109,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             get
             {
-                return PacketHeader.HeaderLength + encrypted_wellevio_data.Length;
+                return PacketHeader.HeaderSize + encrypted_wellevio_data.Length;
             }
         }
 
@@ -126,11 +126,11 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             if (!this.TimeReceived.Equals(default(DateTimeOffset)))
             {
-                return $"{Header.Command} Arrived at {this.TimeReceived.ToString("ss.ffff")}: len:{Header.Length}";
+                return $"{Header.PacketType} Arrived at {this.TimeReceived.ToString("ss.ffff")}: len:{Header.PacketSize}";
             }
             else
             {
-                return $"{Header.Command} Arrived at ???: {this.creationTime} len:{Header.Length}";
+                return $"{Header.PacketType} Arrived at ???: {this.creationTime} len:{Header.PacketSize}";
             }
         }
     }

@@ -29,10 +29,23 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_version;
         public WELLEVIO_PATH_TYPES_T m_path;
         public byte m_num_subpkts;
-        /// <summary>
-        /// Session flags; bit 0: the new MAC is used.
-        /// </summary>
-        public byte m_ihf;
+        public IHF_FLAGS_T m_ihf;
+    }
+
+    /// <summary>
+    /// Flags byte of the session header.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct IHF_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool UseNewMac
+        {
+            get { return (m_byte & 0x01) != 0; }
+            set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); }
+        }
     }
 
     /// <summary>
@@ -490,11 +503,61 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct WELLEVIO_SIM_BIG_STATUS_T
+    public unsafe struct WELLEVIO_SIM_BIG_STATUS_T
     {
         public byte m_type;
         public byte m_license_index;
         public uint m_license_num;
         public ushort m_time_remaining;
+        public fixed byte m_key[16];
+        public fixed byte m_tag[5];
+
+        public byte[] Clone_m_key(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_key)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public void Update_m_key(byte[] value)
+        {
+            fixed (byte* p = m_key)
+            {
+                for (int i = 0; i < 16 && i < value.Length; i++)
+                {
+                    p[i] = value[i];
+                }
+            }
+        }
+
+        public byte[] Clone_m_tag(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_tag)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public void Update_m_tag(byte[] value)
+        {
+            fixed (byte* p = m_tag)
+            {
+                for (int i = 0; i < 5 && i < value.Length; i++)
+                {
+                    p[i] = value[i];
+                }
+            }
+        }
     }
 }
