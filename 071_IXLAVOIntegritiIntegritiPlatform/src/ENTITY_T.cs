@@ -51,6 +51,110 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(2)]
         public ushort m_num;
 
+        // The typed views of the same bytes.
+        [FieldOffset(0)]
+        public AREA_T m_area;
+        [FieldOffset(0)]
+        public DOOR_T m_door;
+        [FieldOffset(0)]
+        public SCHEDULE_T m_schedule;
+        [FieldOffset(0)]
+        public FPLATE_T m_fplate;
+        [FieldOffset(0)]
+        public PGRP_T m_pgrp;
+        [FieldOffset(0)]
+        public MGRP_T m_mgrp;
+        [FieldOffset(0)]
+        public DTYPE_T m_dtype;
+        [FieldOffset(0)]
+        public LCDMSG_T m_lcdmsg;
+        [FieldOffset(0)]
+        public GVAR_T m_gvar;
+        [FieldOffset(0)]
+        public FLIST_T m_flist;
+        [FieldOffset(0)]
+        public LLIST_T m_llist;
+        [FieldOffset(0)]
+        public LIFT_T m_lift;
+        [FieldOffset(0)]
+        public LGROUP_T m_lgroup;
+        [FieldOffset(0)]
+        public GTIMER_T m_gtimer;
+        [FieldOffset(0)]
+        public ILOCK_T m_ilock;
+        [FieldOffset(0)]
+        public PACTION_T m_paction;
+        [FieldOffset(0)]
+        public PROCEDURE_T m_procedure;
+        [FieldOffset(0)]
+        public COMPARE_T m_compare;
+        [FieldOffset(0)]
+        public CTASK_T m_ctask;
+        [FieldOffset(0)]
+        public CENTITY_T m_centity;
+        [FieldOffset(0)]
+        public CARDFORMAT_T m_cformat;
+        [FieldOffset(0)]
+        public CARDTEMPLATE_T m_ctemplate;
+        [FieldOffset(0)]
+        public LTYPE_T m_ltype;
+        [FieldOffset(0)]
+        public APARTMENT_T m_apartment;
+        [FieldOffset(0)]
+        public DNS_T m_dns;
+        [FieldOffset(0)]
+        public TELNUM_T m_telnum;
+        [FieldOffset(0)]
+        public LOCATION_T m_location;
+        [FieldOffset(0)]
+        public AIRCON_T m_aircon;
+        [FieldOffset(0)]
+        public FLOOR_T m_floor;
+        [FieldOffset(0)]
+        public FOREIGN_T m_foreign;
+        [FieldOffset(0)]
+        public ACTIONLIST_T m_actionlist;
+        [FieldOffset(0)]
+        public LOCKER_T m_locker;
+        [FieldOffset(0)]
+        public LOCKER_BANK_T m_lbank;
+        [FieldOffset(0)]
+        public AUX_T m_aux;
+        [FieldOffset(0)]
+        public ALOG_T m_alog;
+        [FieldOffset(0)]
+        public COUNT_T m_count;
+        [FieldOffset(0)]
+        public ALOGAUX_T m_alogaux;
+        [FieldOffset(0)]
+        public BUTTON_T m_button;
+        [FieldOffset(0)]
+        public SIREN_T m_siren;
+        [FieldOffset(0)]
+        public CONSTANT_T m_constant;
+        [FieldOffset(0)]
+        public ATIMER_T m_atimer;
+        [FieldOffset(0)]
+        public PRESET_T m_preset;
+        [FieldOffset(0)]
+        public PROCESSID_T m_processid;
+        [FieldOffset(0)]
+        public FATFILE_T m_fatfile;
+        [FieldOffset(0)]
+        public INPUT_T m_input;
+        [FieldOffset(0)]
+        public MODULE_T m_module;
+        [FieldOffset(0)]
+        public READER_T m_reader;
+        [FieldOffset(0)]
+        public QGRP_T m_qgrp;
+        [FieldOffset(0)]
+        public QDTYPE_T m_qdtype;
+        [FieldOffset(0)]
+        public QLTYPE_T m_qltype;
+        [FieldOffset(0)]
+        public QUALIFICATION_T m_user_qual;
+
         public ENTITY_ENUM_T TYPE
         {
             get { return m_etf.Type; }

@@ -4,6 +4,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
     // Record numbers: one byte each in the controller records; callers cast numbers to them.
 
+    public enum AUX_RECORD_T : byte { }
+
+    public enum DOOR_RECORD_T : byte { }
+
+    public enum FPLATE_RECORD_T : byte { }
+
+    public enum HOLIDAY_RECORD_T : byte { }
+
+    public enum LOCATION_RECORD_T : byte { }
+
+    public enum SCHEDULE_RECORD_T : byte { }
+
+    public enum TELEPHONE_RECORD_T : byte { }
+
+    public enum TPERIOD_RECORD_T : byte { }
+
     public enum AREA_RECORD_T : byte { }
 
     public enum CARDFORMAT_ITEM_NO_T : byte { }

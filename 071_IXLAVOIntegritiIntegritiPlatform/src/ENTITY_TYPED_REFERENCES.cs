@@ -1,0 +1,453 @@
+using System.Runtime.InteropServices;
+using IXLAVO.Integriti.Attributes;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    // Typed entity references (ENTITY_T overlays), after the pattern of QGRP_T, ALIST_T and READER_T:
+    // the entity type byte, then the record number (one spare byte before a single number), or the
+    // module type and number and the item on the module. Field names from their callers (012 EntityKey,
+    // 006, 015, 031).
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AREA_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public AREA_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public DOOR_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SCHEDULE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public SCHEDULE_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FPLATE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public FPLATE_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PGRP_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public PGRP_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MGRP_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DTYPE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LCDMSG_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GVAR_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FLIST_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public LIST_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LLIST_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public LIST_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LGROUP_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GTIMER_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ILOCK_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PACTION_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PROCEDURE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COMPARE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CENTITY_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CARDFORMAT_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public CARDFORMAT_ITEM_NO_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CARDTEMPLATE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LTYPE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct APARTMENT_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DNS_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_number;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct TELNUM_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public TELEPHONE_RECORD_T m_number;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LOCATION_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public LOCATION_RECORD_T m_number;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AIRCON_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_unit;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FLOOR_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_floor;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FOREIGN_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_reference;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ACTIONLIST_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_item;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LOCKER_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public LOCKER_RECORD_T m_item;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LOCKER_BANK_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public LBANK_RECORD_T m_item;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AUX_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        public AUX_RECORD_T m_aux_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ALOG_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        public INPUT_RECORD_T m_input_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COUNT_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        public INPUT_RECORD_T m_input_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ALOGAUX_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        public AUX_RECORD_T m_aux_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct BUTTON_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        public byte m_button;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SIREN_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        [SpareBit]
+        private byte m_spare;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CONSTANT_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public byte m_msb;
+        public byte m_isb;
+        public byte m_lsb;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ATIMER_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_type;
+        public byte m_number;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PRESET_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_msg;
+        public byte m_index;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PROCESSID_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public byte m_type;
+        public byte m_subtype;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FATFILE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public DRIVES_T m_drive;
+        public ushort m_num;
+    }
+
+}
