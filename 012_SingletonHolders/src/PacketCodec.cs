@@ -398,6 +398,19 @@ namespace IXLAVO.Integriti.WELLEVIO
             return true;
         }
 
+
+        /// <summary>
+        /// Reads a Timestamp_t struct: its five tick bytes and timezone byte, as ReadTimestamp reads
+        /// them from an array.
+        /// </summary>
+        static public DateTimeOffset ReadTimestamp(TSTAMP_T c)
+        {
+            Byte[] b = new Byte[6];
+            Array.Copy(c.Clone_m_tick(0, 5), b, 5);
+            b[5] = c.m_timezone;
+            return ReadTimestamp(b, 0);
+        }
+
     #endregion Pod Value Convert
     #region utilities
         /// <summary>

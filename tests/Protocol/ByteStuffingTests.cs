@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using SingletonHolders;
+using IXLAVO.Integriti.WELLEVIO;
 using Xunit;
 
 namespace Security.Tests
