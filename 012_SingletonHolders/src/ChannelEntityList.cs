@@ -44,10 +44,10 @@ namespace IXLAVO.Integriti.WELLEVIO
             int num = 0;
             // Only whole 4-byte keys are read. With 10 data bytes, keys start at 0 and 4, and the
             // last 2 bytes are ignored. Data shorter than 4 bytes yields an empty list.
-            while (num < c.Data.Length - 3)
+            while (num < c.Payload.Length - 3)
             {
                 EntityKey entityKey = new EntityKey();
-                entityKey.Deserialize(c.Data, num);
+                entityKey.Deserialize(c.Payload, num);
                 this.Entities.Add(entityKey);
                 // Each key takes exactly 4 bytes, the same stride ToPayload uses when writing.
                 num = num + 1 * 4;

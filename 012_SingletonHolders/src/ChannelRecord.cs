@@ -152,10 +152,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The header is written first so the buffer matches the full struct layout, header
             // included, that FromBytes expects at offset 0.
-            byte[] array = new byte[SubPacket.HeaderSize + c.Data.Length];
+            byte[] array = new byte[SubPacket.HeaderSize + c.Payload.Length];
             int num = 0;
             c.WELLEVIO_CommandHeader.WriteTo(array, ref num);
-            Array.Copy(c.Data, 0, array, num, c.Data.Length);
+            Array.Copy(c.Payload, 0, array, num, c.Payload.Length);
             // The struct is rebuilt from header plus data, so a short Data array leaves the struct
             // without a full set of bytes to read.
             this.m_data = CommonCodebase.FromBytes<WELLEVIO_RCHANNEL_T>(array, 0);

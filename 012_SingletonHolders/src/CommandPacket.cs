@@ -104,21 +104,21 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			ActualCommand = c.Header.Command;
 			SubType = c.SubType;
-			TimeSent = PacketCodec.ReadTimestamp(c.Data, 0);
-			DataLength = PacketCodec.ReadInt32BigEndian(c.Data, 6);
+			TimeSent = PacketCodec.ReadTimestamp(c.Payload, 0);
+			DataLength = PacketCodec.ReadInt32BigEndian(c.Payload, 6);
 			// The frame holds a timestamp at offset 0, a big-endian length at offset 6, and echo
 			// bytes from offset 10. A negative length, or one larger than the bytes left after
 			// that 10-byte prefix, is rejected before anything is copied.
-			if (DataLength < 0 || c.Data.Length - 10 < DataLength)
+			if (DataLength < 0 || c.Payload.Length - 10 < DataLength)
 			{
-				ErrorMessage = string.Format(StringTable.GetString(7229), c.Data.Length, DataLength);
+				ErrorMessage = string.Format(StringTable.GetString(7229), c.Payload.Length, DataLength);
 				IsValid = false;
 				return false;
 			}
 
 			// DataLength has been checked against the frame size, so the copy stays inside c.Data.
 			EchoData = new byte[DataLength];
-			System.Buffer.BlockCopy(c.Data, 10, EchoData, 0, DataLength);
+			System.Buffer.BlockCopy(c.Payload, 10, EchoData, 0, DataLength);
 			// The command check happens after the copy, so a non-echo command still fills EchoData
 			// but returns false.
 			return Validate();

@@ -169,7 +169,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             set
             {
                 // Only the command part of the given header is kept in the status record.
-                m_channel_status.m_rx_hdr = value.GetWELLEVIO_COMMAND();
+                m_channel_status.m_rx_hdr = value.Header;
             }
         }
 
@@ -187,14 +187,14 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool ReadFrame(Frame c)
         {
             // prepare to pull the buffer put this in a class format
-            byte[] bytes = new byte[SubPacket.HeaderSize + c.Body.Length];
+            byte[] bytes = new byte[SubPacket.HeaderSize + c.Payload.Length];
 
             // stick data into this
             int destpos = 0;
             c.Header.WriteTo(bytes, ref destpos);
 
             // add the output as the bytes
-            Array.Copy(c.Body, 0, bytes, destpos, c.Body.Length);
+            Array.Copy(c.Payload, 0, bytes, destpos, c.Payload.Length);
 
             // The record is read from offset 0 of the rebuilt buffer, so the header and body line
             // up with the record fields.
@@ -234,7 +234,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             if (Size == 0)
             {
                 // this is a real problem for us we need to make sure that the correct buffer can be used
-                Trace.WriteLine(this, string.Format("{0}: invalid free_size {1}", CommandToString(), Size));
+                Trace.WriteLine(this, string.Format("{0}: invalid free_size {1}", ToString(), Size));
                 return false;
             }
 
@@ -243,7 +243,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             if (this.Remaining > this.Size)
             {
                 // there is a possible problem with the client/agent they cannot communicate
-                Trace.WriteLine(this, string.Format("{0}: invalid remainingsize {1} exceeds {2}", CommandToString(), this.Remaining, this.Size));
+                Trace.WriteLine(this, string.Format("{0}: invalid remainingsize {1} exceeds {2}", ToString(), this.Remaining, this.Size));
                 return false;
             }
 
@@ -254,7 +254,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         internal void Init()
         {
             // we use this to process some of this stuff on the fly
-            SetChannel(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_BUFFERED);
+            Channel = WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_BUFFERED;
             // After Init, Size is zero, so the message fails Validate until Size is set again.
             Size = Remaining = 0;
             Status = 0;
@@ -281,7 +281,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     "|process_seq={8:8X}" +
                     "|error={9:8X}" +
                     "|rxhdr={10}",
-                    CommandToString(),
+                    ToString(),
                     Status,
                     Size / 1024.0,
                     Remaining / 1024.0,
@@ -302,7 +302,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         public override string ToString()
         {
             // The short form shows only the command and the Status value.
-            return string.Format("{0}|status={1}", CommandToString(), Status);
+            return string.Format("{0}|status={1}", ToString(), Status);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			// the log before the base checks run.
 			if (!Enum.IsDefined(typeof(WELLEVIO_STATUS_MODE_T), Mode))
 			{
-				SetValidationError(string.Format(StringTable.GetString(10800), (object)Mode));
+				InconsistencyError = (string.Format(StringTable.GetString(10800), (object)Mode));
 				return false;
 			}
 			return base.Validate();

@@ -45,7 +45,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             // Parse replaces any existing list contents rather than appending to them.
             Entities.Clear();
 
-            CommonCodebase.ExtractVariableSizedList<WELLEVIO_DELETE_FDATA_WRITE_T>(r.PayloadData, 0,
+            CommonCodebase.ExtractVariableSizedList<WELLEVIO_DELETE_FDATA_WRITE_T>(r.Payload, 0,
              delegate(WELLEVIO_DELETE_FDATA_WRITE_T w)
     {
         Entities.Add(new EntityKey(w.m_entity));

@@ -94,6 +94,15 @@ namespace IXLAVO.Integriti.WELLEVIO
 			}
 		}
 
+		/// <summary>
+		/// Size and version of this record type as this side defines it (StructRegistry).
+		/// </summary>
+		public ushort LocalSize { get; set; }
+
+		public ushort LocalVersion { get; set; }
+
+		public uint DefinedSize { get; set; }
+
 		public bool TryValidate(out string error)
 		{
 			error = "";

@@ -126,18 +126,18 @@ namespace IXLAVO.Integriti.WELLEVIO
             //Extract the command data pointed to in the packet into a byte array
             int headerSize = CommonCodebase.Marshal_SizeOf<WELLEVIO_SUBPKT_HDR_T>();
             int dataSize =
-                packet.command_data == null
+                packet.Payload == null
                     ? 0
-                    : packet.command_data.Length; //Take null into account
+                    : packet.Payload.Length; //Take null into account
             // The subclasses parse from the start of the WELLEVIO header, so the header is written in
             // front of the command data before the body is read.
             var tempArray = new byte[headerSize + dataSize]; //Need to copy the header and the packet data into this array
             int offset = 0;
 
             packet.header.WriteTo(tempArray, ref offset);
-            if (packet.command_data != null)
+            if (packet.Payload != null)
             {
-                Buffer.BlockCopy(packet.command_data, 0, tempArray, offset, packet.command_data.Length);
+                Buffer.BlockCopy(packet.Payload, 0, tempArray, offset, packet.Payload.Length);
             }
 
             // Only the leading FAT16 header is decoded here, to choose which message type to build

@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             payload = data;
             if (payload == null)
             {
-                header.Length = (ushort)SubPacket.HeaderSize;
+                header.Size = (ushort)SubPacket.HeaderSize;
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             header = new SubPacket();
             message.WriteTo(this);
-            header.Length = (ushort)(((null != payload) ? payload.Length : 0) + SubPacket.HeaderSize);
+            header.Size = (ushort)(((null != payload) ? payload.Length : 0) + SubPacket.HeaderSize);
             header.Sequence = ZoneBypass.Call(message);
             // PadPayload recomputes Length, so the assignment above is overwritten whenever
             // padding is added.
@@ -48,12 +48,12 @@ namespace IXLAVO.Integriti.WELLEVIO
         public Frame(IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T channelType, IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T command, ushort sequence, byte[] data)
         {
             header = new SubPacket();
-            header.ChannelType = channelType;
+            header.Channel = channelType;
             header.Command = command;
             header.Sequence = sequence;
             payload = data;
             int payloadLength =  (null == payload) ? 0 : payload.Length;
-            header.Length = (ushort)(payloadLength + SubPacket.HeaderSize);
+            header.Size = (ushort)(payloadLength + SubPacket.HeaderSize);
             PadPayload();
         }
         public DateTimeOffset TimeReceived
@@ -89,7 +89,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 this.header.Flags = flags;
             }
         }
-        public int Length { get { return header.Length; } }
+        public int Length { get { return header.Size; } }
         public byte[] Payload { get { return payload; } }
         public SubPacket Header { get { return header; } }
         /// <summary>
@@ -119,16 +119,16 @@ namespace IXLAVO.Integriti.WELLEVIO
         /// </summary>
         public void PadPayload()
         {
-            header.Length = (ushort)((null != payload ? payload.Length : 0) + SubPacket.HeaderSize);
+            header.Size = (ushort)((null != payload ? payload.Length : 0) + SubPacket.HeaderSize);
             // A null payload only reaches the padding branch if HeaderSize itself is not a
             // multiple of four, and then payload.Length throws.
-            if (((header.Length % 4) != 0))
+            if (((header.Size % 4) != 0))
             {
-                int padding = (4 - (header.Length % 4));
+                int padding = (4 - (header.Size % 4));
                 byte[] padded = new byte[payload.Length + padding];
                 InstanceHolder1112.Invoke(payload, padded, payload.Length);
                 payload = padded;
-                header.Length = (ushort)(payload.Length + SubPacket.HeaderSize);
+                header.Size = (ushort)(payload.Length + SubPacket.HeaderSize);
             }
         }
         public void ClearPayload()
@@ -151,7 +151,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // Requires a consistent, four-byte-aligned length and defined enum values, and rejects
             // the state-and-counts channel type outright.
-            return ((Length == TotalLength) && ((Length % 4) == 0) && InstanceHolder088.Invoke(typeof(IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T), header.ChannelType) && (IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T.IR_IP_CHANNEL_TYPES_STATE_AND_COUNTS != header.ChannelType) && InstanceHolder088.Invoke(typeof(IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T), header.Command));
+            return ((Length == TotalLength) && ((Length % 4) == 0) && InstanceHolder088.Invoke(typeof(IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T), header.Channel) && (IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T.IR_IP_CHANNEL_TYPES_STATE_AND_COUNTS != header.Channel) && InstanceHolder088.Invoke(typeof(IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T), header.Command));
         }
         public override string ToString()
         {

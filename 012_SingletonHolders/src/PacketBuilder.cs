@@ -184,10 +184,10 @@ namespace IXLAVO.Integriti.WELLEVIO
             foreach (Frame frame in this.Blocks)
             {
                 frame.Header.WriteTo(buffer, ref offset);
-                if (frame.Data != null)
+                if (frame.Payload != null)
                 {
-                    Buffer.BlockCopy(frame.Data, 0, buffer, offset, frame.Data.Length);
-                    offset += frame.Data.Length;
+                    Buffer.BlockCopy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
+                    offset += frame.Payload.Length;
                 }
             }
             buffer[offset] = 128; //here will be the beginning of the padding start

@@ -32,17 +32,17 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // An empty payload marks an empty reply: SendEmpty is set and m_info stays unassigned,
             // so the field getters should not be used on such an instance.
-            if (c.Data.Length == 0)
+            if (c.Payload.Length == 0)
             {
                 SendEmpty = true;
                 return true;
             }
             // The frame header is written in front of the payload so the buffer has the full
             // struct layout, header included, before it is unpacked.
-            byte[] pieces = new byte[SubPacket.HeaderSize + c.Data.Length];
+            byte[] pieces = new byte[SubPacket.HeaderSize + c.Payload.Length];
             int i = 0;
             c.header.WriteTo(pieces, ref i);
-            Array.Copy(c.Data, 0, pieces, i, c.Data.Length);
+            Array.Copy(c.Payload, 0, pieces, i, c.Payload.Length);
             m_info = CommonCodebase.FromBytes<WELLEVIO_PANEL_INFO_T>(pieces, 0);
 
             return Validate();

@@ -110,11 +110,11 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The frame's command header is written back in front of the payload so the buffer
             // matches the full structure layout, which begins with a SubPacket.HeaderSize header.
-            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Data.Length];
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Payload.Length];
             int ofs = 0;
 
-            c.Command.WriteTo(buffer, ref ofs);
-            Array.Copy(c.Data, 0, buffer, ofs, c.Data.Length);
+            c.Header.Command.WriteTo(buffer, ref ofs);
+            Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
 
             // Decodes from offset zero, so the header bytes must already sit at the start of the
             // buffer.

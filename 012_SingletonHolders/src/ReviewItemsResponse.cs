@@ -16,7 +16,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         internal ReviewItemsResponse(Frame frame)
         {
-            if (frame.Head.Command == WELLEVIO_COMMAND_T.CMD_WELLEVIO_REVIEW2_RLE)
+            if (frame.Header.Command == WELLEVIO_COMMAND_T.CMD_WELLEVIO_REVIEW2_RLE)
             {
                 this.IsRLE = true;
             }
@@ -53,7 +53,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             int totalSize = SubPacket.HeaderSize + frame.payload.Length;
             byte[] data_ = new byte[totalSize];
             int st = 0;
-            frame.Head.WriteTo(data_, ref st);
+            frame.Header.WriteTo(data_, ref st);
             Array.Copy(frame.payload, 0, data_, st, frame.payload.Length);
             byte[] data__;
             ushort uncompressed_size;
@@ -63,7 +63,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 st = 0;
                 data__ = new byte[SubPacket.HeaderSize];
-                frame.Head.WriteTo(data__, ref st);
+                frame.Header.WriteTo(data__, ref st);
 
                 WELLEVIO_REVIEW_RLE_CMD_T rdat = CommonCodebase.FromBytes<WELLEVIO_REVIEW_RLE_CMD_T>(data_, 0);
 
@@ -94,7 +94,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     Array.Copy(data__, 0, decomber, 0, data__.Length);
                     Array.Copy(frame.payload, 0, decomber, st, rleHead);
                     byte[] tempArray;
-                    ByteStuffing.UnstuffBytes(frame.payload, ref rleHead, frame.Data.Length - 8, decomber, st + 8, true);
+                    ByteStuffing.UnstuffBytes(frame.payload, ref rleHead, frame.Payload.Length - 8, decomber, st + 8, true);
                     if (rSize > uncompressed_size)
                     {
                         if (!ByteStuffing.IsPaddingValid(decomber, uncompressed_size))

@@ -41,14 +41,14 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // A frame may arrive with no data, since this command has no payload, so a null Data
             // is read as zero length.
-            int dataLength = c.Data == null ? 0 : c.Data.Length;
+            int dataLength = c.Payload == null ? 0 : c.Payload.Length;
             Byte[] buffer = new Byte[SubPacket.HeaderSize + dataLength];
 
             int ofs = 0;
-            c.Command.WriteTo(buffer, ref ofs);
-            if (c.Data != null)
+            c.Header.Command.WriteTo(buffer, ref ofs);
+            if (c.Payload != null)
             {
-                Array.Copy(c.Data, 0, buffer, ofs, c.Data.Length);
+                Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
             }
 
             // The rebuilt buffer is never turned into a structure because there are no fields to

@@ -27,10 +27,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool Parse(Frame frame)
         {
             bool flag;
-            byte[] data_ = new byte[SubPacket.HeaderSize + frame.Data.Length];
+            byte[] data_ = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int st = 0;
-            frame.Head.WriteTo(data_, ref st);
-            Array.Copy(frame.Data, 0, data_, st, frame.Data.Length);
+            frame.Header.WriteTo(data_, ref st);
+            Array.Copy(frame.Payload, 0, data_, st, frame.Payload.Length);
             it = CommonCodebase.FromBytes<WELLEVIO_REVIEW_CMD_T>(data_, 0);
             int i = 0;
             while (i < it.m_review.Length)

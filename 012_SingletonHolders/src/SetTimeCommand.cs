@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The caller chooses the channel, unlike review control, which is fixed to the system
             // channel.
-            this.channel = channel;
+            this.Channel = channel;
             Data = new IntegritiPlatformDefinitions.WELLEVIO_SET_TIME_T();
         }
 
@@ -109,11 +109,11 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The header is rebuilt ahead of the payload so the buffer lines up with the full
             // structure, which starts with a SubPacket.HeaderSize header.
-            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Data.Length];
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Payload.Length];
 
             int ofs = 0;
-            c.Command.WriteTo(buffer, ref ofs);
-            Array.Copy(c.Data, 0, buffer, ofs, c.Data.Length);
+            c.Header.WriteTo(buffer, ref ofs);
+            Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
 
             Data = IntegritiPlatformDefinitions.CommonCodebase.FromBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_SET_TIME_T>(buffer, 0);
 

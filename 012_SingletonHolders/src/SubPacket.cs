@@ -80,6 +80,11 @@ namespace IXLAVO.Integriti.WELLEVIO
 			}
 		}
 
+		/// <summary>
+		/// Tag of the request this sub-packet belongs to; not sent on the wire.
+		/// </summary>
+		public Guid CancelID { get; set; }
+
 		public WELLEVIO_SUBPKT_HDR_T Header
 		{
 			get

@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public MiscControlCommand(WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            Init(channel);
+            Channel = channel;
         }
 
         ///// <summary>
@@ -50,7 +50,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.HeaderSize + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Payload.Length];
 
             // The header is written back in front of the data so the byte layout matches the full
             // struct, header first, before FromBytes reads it from offset 0.
@@ -58,7 +58,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             encodedPacket.WriteTo(responseData, ref offset);
             // Only response.Data.Length bytes are copied, so a response shorter than the struct
             // leaves the remaining bytes zero in the buffer passed to FromBytes.
-            Array.Copy(response.Data, 0, responseData, offset, response.Data.Length);
+            Array.Copy(response.Payload, 0, responseData, offset, response.Payload.Length);
 
             // set the command data
             controlCommand = CommonCodebase.FromBytes<WELLEVIO_MISC_CONTROL_CMD_T>(responseData, 0);
@@ -125,7 +125,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public WriteSimLicenseCommand(WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            Init(channel);
+            Channel = channel;
         }
 
         ///// <summary>
@@ -149,13 +149,13 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.HeaderSize + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Payload.Length];
 
             // The header is placed first so the licence bytes land at the offsets the struct
             // expects.
             int offset = 0;
             encodedPacket.WriteTo(responseData, ref offset);
-            Array.Copy(response.Data, 0, responseData, offset, response.Data.Length);
+            Array.Copy(response.Payload, 0, responseData, offset, response.Payload.Length);
 
             // set the command data
             m_data = CommonCodebase.FromBytes<WELLEVIO_WRITE_SIM_LICENSE_CMD_T>(responseData, 0);
@@ -215,7 +215,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public SimWriteStatusCommand(WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            Init(channel);
+            Channel = channel;
         }
 
         ///// <summary>
@@ -246,13 +246,13 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.HeaderSize + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Payload.Length];
 
             // Header goes first so status and error decode from their struct offsets; a short
             // response leaves the missing bytes zero, which reads as no error.
             int offset = 0;
             encodedPacket.WriteTo(responseData, ref offset);
-            Array.Copy(response.Data, 0, responseData, offset, response.Data.Length);
+            Array.Copy(response.Payload, 0, responseData, offset, response.Payload.Length);
 
             // set the command data
             m_data = CommonCodebase.FromBytes<WELLEVIO_SIM_WRITE_STATUS_CMD_T>(responseData, 0);

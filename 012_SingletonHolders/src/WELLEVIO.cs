@@ -47,10 +47,10 @@ namespace IXLAVO.Integriti.WELLEVIO
             // The struct layout starts with the sub-packet header, so the header is written back
             // in front of the data to give FromBytes the full struct image; the buffer is exactly
             // SubPacket.HeaderSize bytes longer than the received data.
-            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Data.Length];
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
-            System.Array.Copy(frame.Data, 0, buffer, offset, frame.Data.Length);
+            System.Array.Copy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
 
             // The struct is read from offset 0, covering both the rebuilt header and the payload
             // bytes that follow it.
@@ -103,6 +103,20 @@ namespace IXLAVO.Integriti.WELLEVIO
             wasParsedCorrectly = true;
             LastParseError = "";
             InconsistencyError = "";
+        }
+
+        protected ProtocolMessage(WELLEVIO_CHANNEL_TYPES_T channel)
+            : this()
+        {
+            Channel = channel;
+        }
+
+        /// <summary>
+        /// For a received frame; Create sets the channel after construction.
+        /// </summary>
+        protected ProtocolMessage(Frame frame)
+            : this()
+        {
         }
 
         //generally used to create a concrete command when you receive bytes and need to create the appropriate class, based on type
@@ -463,10 +477,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // Same header-then-data reconstruction as in ActionStatusMessage; T's layout must
             // match that full image.
-            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Data.Length];
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
-            System.Array.Copy(frame.Data, 0, buffer, offset, frame.Data.Length);
+            System.Array.Copy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
 
             Payload = CommonCodebase.FromBytes<T>(buffer, 0);
 

@@ -141,9 +141,9 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // Records are fixed-size, so any remainder means a truncated or corrupt frame. For
             // example, with a record size of 8, a 20-byte payload is rejected.
-            if ((r.PayloadData.Length % DirectoryRecord.SizeOfPackedStruct) != 0)
+            if ((r.Payload.Length % DirectoryRecord.SizeOfPackedStruct) != 0)
             {
-                LastParsingErrorText = string.Format("This seems like a corrupt packet because it's payload length {0} is not a multiple of {1}", r.PayloadData.Length, DirectoryRecord.SizeOfPackedStruct);
+                LastParsingErrorText = string.Format("This seems like a corrupt packet because it's payload length {0} is not a multiple of {1}", r.Payload.Length, DirectoryRecord.SizeOfPackedStruct);
                 m_validPacket = false;
                 // Null marks the parse failure; ToPayload would throw on this instance.
                 Entries = null;
@@ -152,10 +152,10 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             var pos = 0;
             // The length check above guarantees each step reads a whole record.
-            while (pos < r.PayloadData.Length)
+            while (pos < r.Payload.Length)
             {
                 var i = new DirectoryRecord();
-                i.Deserialize(r.PayloadData, pos);
+                i.Deserialize(r.Payload, pos);
                 Entries.Add(i);
                 pos += DirectoryRecord.SizeOfPackedStruct;
             }

@@ -24,9 +24,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 			foreach (STRUCT_TYPE_T t in Enum.GetValues(typeof(STRUCT_TYPE_T)))
 			{
 				DirectoryRecord record = new DirectoryRecord();
-				record.StructType = t;
-				record.LocalSize = (ushort)CommonCodebase.GetDefinedSize(t);
-				record.LocalVersion = (ushort)CommonCodebase.GetStructVersion(t);
+				record.FileType = t;
+				record.LocalSize = (ushort)CommonCodebase.GenericStructSize(t);
+				record.LocalVersion = (ushort)CommonCodebase.GenericStructVersion(t);
 				registry.Add(record);
 			}
 			registry.Version = 264u;
@@ -49,8 +49,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 			// matching one leaves it true.
 			if (!record.LengthMatches() || !record.VersionMatches())
 				AnyIncompatibilities = true;
-			// Adding a duplicate StructType overwrites the earlier record.
-			structMap[record.StructType] = record;
+			// Adding a duplicate FileType overwrites the earlier record.
+			structMap[record.FileType] = record;
 		}
 
 		public DirectoryRecord GetDescriptor(STRUCT_TYPE_T type)
@@ -65,9 +65,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 					LocalVersion = 0,
 					LocalSize = 0,
 					DefinedSize = 0u,
-					RemoteSize = 0,
-					RemoteVersion = 0,
-					StructType = type
+					Length = 0,
+					Version = 0,
+					FileType = type
 				};
 			}
 			return record;

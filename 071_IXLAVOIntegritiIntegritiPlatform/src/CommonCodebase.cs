@@ -132,6 +132,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 		}
 		
         
+        /// <summary>
+        /// Marshalled size of a structure type.
+        /// </summary>
+        public static int Marshal_SizeOf<s_type>() where s_type : struct
+        {
+            return Marshal.SizeOf(typeof(s_type));
+        }
+
         public static bool IsModuleType( STRUCT_TYPE_T type )
         {
             return StructInfo.Get(type).ModuleType != MOD_TYPES_T.UNKNOWN_MOD_TYPE;
