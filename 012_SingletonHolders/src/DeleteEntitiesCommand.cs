@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Request asking the panel to delete stored entities; the payload is one fixed-size delete
@@ -45,7 +45,7 @@ namespace SingletonHolders
             // Parse replaces any existing list contents rather than appending to them.
             Entities.Clear();
 
-            CommonCodebase.ExtractVariableSizedList<WELLEVIO_DELETE_FDATA_WRITE_T>(r.PayloadData, 0,
+            CommonCodebase.ExtractVariableSizedList<WELLEVIO_DELETE_FDATA_WRITE_T>(r.Payload, 0,
              delegate(WELLEVIO_DELETE_FDATA_WRITE_T w)
     {
         Entities.Add(new EntityKey(w.m_entity));

@@ -1,19 +1,13 @@
 using System;
 using System.Net;
 using IXLAVO.Integriti.ServerCommon;
-using IXLAVO.Integriti.Common.ErrorReporting;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.Integriti.ServerCommon.ResponseMsg;
-using IXLAVO.Integriti.Definitions_ext;
-using IXLAVO.Integriti.Definitions;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Common.Attributes;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.Common.Logging;
 using System.Collections.Concurrent;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	public sealed class LoadBalancerStatusMessage : ProtocolMessage
 	{
@@ -147,7 +141,7 @@ namespace SingletonHolders
 		{
 			// Header and payload are joined into one buffer because the status struct includes the
 			// sub-packet header at its start.
-			byte[] array = new byte[SubPacket.Size + frame.Payload.Length];
+			byte[] array = new byte[SubPacket.HeaderSize + frame.Payload.Length];
 			int num = 0;
 			// num is advanced by WriteTo to the end of the header and marks where the payload
 			// begins.
@@ -162,8 +156,8 @@ namespace SingletonHolders
 			byte[] array = CommonCodebase.ToBytes<WELLEVIO_LB_CS_T>(this.status);
 			// Drops the header bytes so the result holds payload only, the inverse of the join in
 			// Load.
-			byte[] array2 = new byte[array.Length - SubPacket.Size];
-			Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+			byte[] array2 = new byte[array.Length - SubPacket.HeaderSize];
+			Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
 			return array2;
 		}
 

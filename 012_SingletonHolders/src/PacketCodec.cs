@@ -2,7 +2,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using System;
 using System.IO;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     public sealed partial class PacketCodec
     {
@@ -24,6 +24,17 @@ namespace SingletonHolders
             if (!BitConverter.IsLittleEndian)
             {
                 Bits.ReverseByteArrayInPlace(c);
+            }
+        }
+
+        /// <summary>
+        /// Reverses the bytes c[d..d+e) if necessary to process them in the remote machine format.
+        /// </summary>
+        static public void ReverseIfBigEndian(Byte[] c, int d, int e)
+        {
+            if (!BitConverter.IsLittleEndian)
+            {
+                Array.Reverse(c, d, e);
             }
         }
     #endregion Endian
@@ -385,6 +396,19 @@ namespace SingletonHolders
 
             testTimestamp.m_timezone = addOne;
             return true;
+        }
+
+
+        /// <summary>
+        /// Reads a Timestamp_t struct: its five tick bytes and timezone byte, as ReadTimestamp reads
+        /// them from an array.
+        /// </summary>
+        static public DateTimeOffset ReadTimestamp(TSTAMP_T c)
+        {
+            Byte[] b = new Byte[6];
+            Array.Copy(c.Clone_m_tick(0, 5), b, 5);
+            b[5] = c.m_timezone;
+            return ReadTimestamp(b, 0);
         }
 
     #endregion Pod Value Convert

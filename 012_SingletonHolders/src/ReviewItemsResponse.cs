@@ -1,4 +1,4 @@
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     using System;
     using System.Text;
@@ -16,7 +16,7 @@ namespace SingletonHolders
 
         internal ReviewItemsResponse(Frame frame)
         {
-            if (frame.Head.Command == WELLEVIO_COMMAND_T.CMD_WELLEVIO_REVIEW2_RLE)
+            if (frame.Header.Command == WELLEVIO_COMMAND_T.CMD_WELLEVIO_REVIEW2_RLE)
             {
                 this.IsRLE = true;
             }
@@ -50,10 +50,10 @@ namespace SingletonHolders
         private bool Parse(Frame frame)
         {
             bool flag;
-            int totalSize = SubPacket.Size + frame.payload.Length;
+            int totalSize = SubPacket.HeaderSize + frame.payload.Length;
             byte[] data_ = new byte[totalSize];
             int st = 0;
-            frame.Head.WriteTo(data_, ref st);
+            frame.Header.WriteTo(data_, ref st);
             Array.Copy(frame.payload, 0, data_, st, frame.payload.Length);
             byte[] data__;
             ushort uncompressed_size;
@@ -62,8 +62,8 @@ namespace SingletonHolders
             if (this.IsRLE)
             {
                 st = 0;
-                data__ = new byte[SubPacket.Size];
-                frame.Head.WriteTo(data__, ref st);
+                data__ = new byte[SubPacket.HeaderSize];
+                frame.Header.WriteTo(data__, ref st);
 
                 WELLEVIO_REVIEW_RLE_CMD_T rdat = CommonCodebase.FromBytes<WELLEVIO_REVIEW_RLE_CMD_T>(data_, 0);
 
@@ -94,7 +94,7 @@ namespace SingletonHolders
                     Array.Copy(data__, 0, decomber, 0, data__.Length);
                     Array.Copy(frame.payload, 0, decomber, st, rleHead);
                     byte[] tempArray;
-                    ByteStuffing.UnstuffBytes(frame.payload, ref rleHead, frame.Data.Length - 8, decomber, st + 8, true);
+                    ByteStuffing.UnstuffBytes(frame.payload, ref rleHead, frame.Payload.Length - 8, decomber, st + 8, true);
                     if (rSize > uncompressed_size)
                     {
                         if (!ByteStuffing.IsPaddingValid(decomber, uncompressed_size))

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using IntegritiPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// This class handles the broadcast time set.
@@ -19,7 +19,7 @@ namespace SingletonHolders
         {
             // The caller chooses the channel, unlike review control, which is fixed to the system
             // channel.
-            this.channel = channel;
+            this.Channel = channel;
             Data = new IntegritiPlatformDefinitions.WELLEVIO_SET_TIME_T();
         }
 
@@ -108,12 +108,12 @@ namespace SingletonHolders
         private bool Decode(Frame c)
         {
             // The header is rebuilt ahead of the payload so the buffer lines up with the full
-            // structure, which starts with a SubPacket.BaseLength header.
-            Byte[] buffer = new Byte[SubPacket.BaseLength + c.Data.Length];
+            // structure, which starts with a SubPacket.HeaderSize header.
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Payload.Length];
 
             int ofs = 0;
-            c.Command.WriteTo(buffer, ref ofs);
-            Array.Copy(c.Data, 0, buffer, ofs, c.Data.Length);
+            c.Header.WriteTo(buffer, ref ofs);
+            Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
 
             Data = IntegritiPlatformDefinitions.CommonCodebase.FromBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_SET_TIME_T>(buffer, 0);
 
@@ -140,9 +140,9 @@ namespace SingletonHolders
             Byte[] buffer = IntegritiPlatformDefinitions.CommonCodebase.ToBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_SET_TIME_T>(Data);
             // Only the bytes after the header form the payload; the header is added when the frame
             // is built.
-            Byte[] ret = new Byte[buffer.Length - SubPacket.BaseLength];
+            Byte[] ret = new Byte[buffer.Length - SubPacket.HeaderSize];
 
-            Array.Copy(buffer, SubPacket.BaseLength, ret, 0, ret.Length);
+            Array.Copy(buffer, SubPacket.HeaderSize, ret, 0, ret.Length);
 
             return ret;
         }

@@ -3,7 +3,7 @@ using System.Text;
 
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     #region Test specific Overridden SEND & RECEIVE Commands [WELLEVIO]
 
@@ -17,7 +17,7 @@ namespace SingletonHolders
 
         public MiscControlCommand(WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            Init(channel);
+            Channel = channel;
         }
 
         ///// <summary>
@@ -50,7 +50,7 @@ namespace SingletonHolders
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.Size + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Payload.Length];
 
             // The header is written back in front of the data so the byte layout matches the full
             // struct, header first, before FromBytes reads it from offset 0.
@@ -58,7 +58,7 @@ namespace SingletonHolders
             encodedPacket.WriteTo(responseData, ref offset);
             // Only response.Data.Length bytes are copied, so a response shorter than the struct
             // leaves the remaining bytes zero in the buffer passed to FromBytes.
-            Array.Copy(response.Data, 0, responseData, offset, response.Data.Length);
+            Array.Copy(response.Payload, 0, responseData, offset, response.Payload.Length);
 
             // set the command data
             controlCommand = CommonCodebase.FromBytes<WELLEVIO_MISC_CONTROL_CMD_T>(responseData, 0);
@@ -77,11 +77,11 @@ namespace SingletonHolders
             byte[] tempData = CommonCodebase.ToBytes<WELLEVIO_MISC_CONTROL_CMD_T>(controlCommand);
 
             // The struct's serialized form starts with a SubPacket header; the payload is
-            // everything after it, so this length is the struct size minus SubPacket.Size and
+            // everything after it, so this length is the struct size minus SubPacket.HeaderSize and
             // would be negative if the struct were smaller than the header.
-            byte[] commandData = new byte[tempData.Length - SubPacket.Size];
+            byte[] commandData = new byte[tempData.Length - SubPacket.HeaderSize];
 
-            Array.Copy(tempData, SubPacket.Size, commandData, 0, commandData.Length);
+            Array.Copy(tempData, SubPacket.HeaderSize, commandData, 0, commandData.Length);
 
             //// Optional Data - No Encoding Needed
             // No Optional Data
@@ -125,7 +125,7 @@ namespace SingletonHolders
 
         public WriteSimLicenseCommand(WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            Init(channel);
+            Channel = channel;
         }
 
         ///// <summary>
@@ -149,13 +149,13 @@ namespace SingletonHolders
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.Size + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Payload.Length];
 
             // The header is placed first so the licence bytes land at the offsets the struct
             // expects.
             int offset = 0;
             encodedPacket.WriteTo(responseData, ref offset);
-            Array.Copy(response.Data, 0, responseData, offset, response.Data.Length);
+            Array.Copy(response.Payload, 0, responseData, offset, response.Payload.Length);
 
             // set the command data
             m_data = CommonCodebase.FromBytes<WELLEVIO_WRITE_SIM_LICENSE_CMD_T>(responseData, 0);
@@ -175,9 +175,9 @@ namespace SingletonHolders
 
             // Strips the SubPacket header bytes from the serialized struct; the header is sent
             // separately, so only the command body goes into the payload.
-            byte[] commandData = new byte[tempData.Length - SubPacket.Size];
+            byte[] commandData = new byte[tempData.Length - SubPacket.HeaderSize];
 
-            Array.Copy(tempData, SubPacket.Size, commandData, 0, commandData.Length);
+            Array.Copy(tempData, SubPacket.HeaderSize, commandData, 0, commandData.Length);
 
             //// Optional Data - No Encoding Needed
             // No Optional Data
@@ -215,7 +215,7 @@ namespace SingletonHolders
 
         public SimWriteStatusCommand(WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            Init(channel);
+            Channel = channel;
         }
 
         ///// <summary>
@@ -246,13 +246,13 @@ namespace SingletonHolders
 
             // resize the pdu command to the expected command size
             // not all responses will be the exact size as the command.
-            byte[] responseData = new byte[SubPacket.Size + response.Data.Length];
+            byte[] responseData = new byte[SubPacket.HeaderSize + response.Payload.Length];
 
             // Header goes first so status and error decode from their struct offsets; a short
             // response leaves the missing bytes zero, which reads as no error.
             int offset = 0;
             encodedPacket.WriteTo(responseData, ref offset);
-            Array.Copy(response.Data, 0, responseData, offset, response.Data.Length);
+            Array.Copy(response.Payload, 0, responseData, offset, response.Payload.Length);
 
             // set the command data
             m_data = CommonCodebase.FromBytes<WELLEVIO_SIM_WRITE_STATUS_CMD_T>(responseData, 0);
@@ -271,10 +271,10 @@ namespace SingletonHolders
             byte[] tempData = CommonCodebase.ToBytes<WELLEVIO_SIM_WRITE_STATUS_CMD_T>(m_data);
 
             // Same header stripping as the other commands: payload length equals the struct size
-            // minus SubPacket.Size.
-            byte[] commandData = new byte[tempData.Length - SubPacket.Size];
+            // minus SubPacket.HeaderSize.
+            byte[] commandData = new byte[tempData.Length - SubPacket.HeaderSize];
 
-            Array.Copy(tempData, SubPacket.Size, commandData, 0, commandData.Length);
+            Array.Copy(tempData, SubPacket.HeaderSize, commandData, 0, commandData.Length);
 
             //// Optional Data - No Encoding Needed
             // No Optional Data

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /*
      * PAYLOADS
@@ -46,11 +46,11 @@ namespace SingletonHolders
         {
             // The struct layout starts with the sub-packet header, so the header is written back
             // in front of the data to give FromBytes the full struct image; the buffer is exactly
-            // SubPacket.Size bytes longer than the received data.
-            byte[] buffer = new byte[SubPacket.Size + frame.Data.Length];
+            // SubPacket.HeaderSize bytes longer than the received data.
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
-            System.Array.Copy(frame.Data, 0, buffer, offset, frame.Data.Length);
+            System.Array.Copy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
 
             // The struct is read from offset 0, covering both the rebuilt header and the payload
             // bytes that follow it.
@@ -68,10 +68,10 @@ namespace SingletonHolders
         {
             byte[] data = CommonCodebase.ToBytes(statusCommand);
             // The serialised struct begins with the sub-packet header, which the frame supplies
-            // separately, so only the bytes after SubPacket.Size form the payload. A struct of 20
+            // separately, so only the bytes after SubPacket.HeaderSize form the payload. A struct of 20
             // bytes with an 8-byte header gives a 12-byte payload.
-            byte[] outputData = new byte[data.Length - SubPacket.Size];
-            Array.Copy(data, SubPacket.Size, outputData, 0, outputData.Length);
+            byte[] outputData = new byte[data.Length - SubPacket.HeaderSize];
+            Array.Copy(data, SubPacket.HeaderSize, outputData, 0, outputData.Length);
             return outputData;
         }
 
@@ -103,6 +103,20 @@ namespace SingletonHolders
             wasParsedCorrectly = true;
             LastParseError = "";
             InconsistencyError = "";
+        }
+
+        protected ProtocolMessage(WELLEVIO_CHANNEL_TYPES_T channel)
+            : this()
+        {
+            Channel = channel;
+        }
+
+        /// <summary>
+        /// For a received frame; Create sets the channel after construction.
+        /// </summary>
+        protected ProtocolMessage(Frame frame)
+            : this()
+        {
         }
 
         //generally used to create a concrete command when you receive bytes and need to create the appropriate class, based on type
@@ -452,10 +466,10 @@ namespace SingletonHolders
         {
             byte[] data = CommonCodebase.ToBytes(Payload);
             // The struct T must begin with the sub-packet header for this slice to give the
-            // payload; a struct smaller than SubPacket.Size makes the array length negative and
+            // payload; a struct smaller than SubPacket.HeaderSize makes the array length negative and
             // throws.
-            byte[] outputData = new byte[data.Length - SubPacket.Size];
-            Array.Copy(data, SubPacket.Size, outputData, 0, outputData.Length);
+            byte[] outputData = new byte[data.Length - SubPacket.HeaderSize];
+            Array.Copy(data, SubPacket.HeaderSize, outputData, 0, outputData.Length);
             return outputData;
         }
 
@@ -463,10 +477,10 @@ namespace SingletonHolders
         {
             // Same header-then-data reconstruction as in ActionStatusMessage; T's layout must
             // match that full image.
-            byte[] buffer = new byte[SubPacket.Size + frame.Data.Length];
+            byte[] buffer = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int offset = 0;
             frame.Header.WriteTo(buffer, ref offset);
-            System.Array.Copy(frame.Data, 0, buffer, offset, frame.Data.Length);
+            System.Array.Copy(frame.Payload, 0, buffer, offset, frame.Payload.Length);
 
             Payload = CommonCodebase.FromBytes<T>(buffer, 0);
 
