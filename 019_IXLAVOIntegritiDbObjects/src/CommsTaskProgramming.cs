@@ -11,6 +11,34 @@ namespace IXLAVO.Integriti.DbObjects
 	[Table]
 	public abstract class CommsTaskProgramming : DBObject
 	{
+		// Values of the properties whose accessors keep them through GetValue/SetValue, by property
+		// (or given) name.
+		private System.Collections.Generic.Dictionary<string, object> storedValues;
+
+		protected object GetValue([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			object value;
+			return storedValues != null && storedValues.TryGetValue(name, out value) ? value : null;
+		}
+
+		protected T GetValue<T>([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			object value = GetValue(name);
+			return value is T ? (T)value : default(T);
+		}
+
+		protected void SetValue(object value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			if (storedValues == null)
+				storedValues = new System.Collections.Generic.Dictionary<string, object>();
+			storedValues[name] = value;
+		}
+
+		protected void SetProperty<T>(ref T field, T value)
+		{
+			field = value;
+		}
+
 		/// <summary>
 		/// Each subclass states which communication task kind it configures.
 		/// </summary>

@@ -17,6 +17,49 @@ namespace IXLAVO.Integriti.DbObjects
 	[EntityDisplayName("LAN Module", "LAN Modules")]
 	public abstract class LANModuleBase : ControllerEntity, ILANModuleBaseCommon
 	{
+		// Values of the properties whose accessors keep them through GetValue/SetValue, by property
+		// (or given) name.
+		private System.Collections.Generic.Dictionary<string, object> storedValues;
+
+		protected object GetValue([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			object value;
+			return storedValues != null && storedValues.TryGetValue(name, out value) ? value : null;
+		}
+
+		protected T GetValue<T>([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			object value = GetValue(name);
+			return value is T ? (T)value : default(T);
+		}
+
+		protected void SetValue(object value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			if (storedValues == null)
+				storedValues = new System.Collections.Generic.Dictionary<string, object>();
+			storedValues[name] = value;
+		}
+
+		protected void SetValue<T>(string name, T value)
+		{
+			SetValue((object)value, name);
+		}
+
+		protected dynamic Get([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			return GetValue(name);
+		}
+
+		protected T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			return GetValue<T>(name);
+		}
+
+		protected void Set(object value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+		{
+			SetValue(value, name);
+		}
+
 		public abstract ModuleType ModuleType { get; }
 
 		public LANModuleBase(Controller controller, int number) : base(controller, number)
