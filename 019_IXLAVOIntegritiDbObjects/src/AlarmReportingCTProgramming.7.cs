@@ -149,10 +149,10 @@ namespace IXLAVO.Integriti.DbObjects
                 // protocols it depends on that protocol's own format selection.
                 case nameof(CidMap):
                     return (AlarmProtocol == CommsTask.AlarmReportingProtocol.WebWayOne &&
-                            WebWayOneFormat == CommsTask.AlarmReportingWebWayOneFormat.ContactID) ||
+                            WebWayOneFormat == CommsTask.AlarmReportingWebWayOneFormat.ContactId) ||
                            (AlarmProtocol == CommsTask.AlarmReportingProtocol.Trikdis) ||
                            (AlarmProtocol == CommsTask.AlarmReportingProtocol.Brarozo &&
-                            BrarozoFormat == CommsTask.AlarmReportingBrarozoFormat.ContactID) ||
+                            BrarozoFormat == CommsTask.AlarmReportingBrarozoFormat.ContactId) ||
                            (AlarmProtocol == CommsTask.AlarmReportingProtocol.SiaIp &&
                             SIAIPReportingFormat == CommsTask.SiaIpReportingFormat.ContactId);
 

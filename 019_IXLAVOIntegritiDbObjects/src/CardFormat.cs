@@ -104,7 +104,7 @@ namespace IXLAVO.Integriti.DbObjects
                 {
 
                     case CardTypes.WiegandSitePregenerated:
-                        return new StandardCardDataCodec();
+                        return new PackedCardInfoCodec();
 
                     case CardTypes.IRSec40:
                         return new Secure40CardDataCodec();

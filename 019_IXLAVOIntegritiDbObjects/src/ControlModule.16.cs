@@ -18,6 +18,74 @@ namespace IXLAVO.Integriti.DbObjects
                                  IDoorAccessModule,
                                  IDynamicPropertyVisibility
     {
+        // Backing fields of the accessor pairs below.
+        private bool isConfigured;
+        private EndOfLine eolSettingOne;
+        private EndOfLine eolSettingTwo;
+        private EndOfLine eolSettingThree;
+        private EndOfLine eolSettingFour;
+        private CountryType countrySetting;
+        private byte localeByteOne;
+        private byte localeByteTwo;
+        private long timingTicksOne;
+        private long timingTicksTwo;
+        private Rs232 rs232PortOne;
+        private Rs232 rs232PortTwo;
+        private bool flagZc;
+        private bool flagZd;
+        private bool flagZe;
+        private bool flagZf;
+        private bool flagZg;
+        private bool flagZh;
+        private bool flagZi;
+        private Input inputSetting;
+        private long timingTicksThree;
+        private long timingTicksFour;
+        private MonthOfYear startMonth;
+        private SundayOfMonth startSundayOfMonth;
+        private MonthOfYear endMonth;
+        private SundayOfMonth endSundayOfMonth;
+        private BatTestDayOfWeek batTestDay;
+        private byte byteSettingOne;
+        private byte byteSettingTwo;
+        private byte byteSettingThree;
+        private byte byteSettingFour;
+        private bool flagZv;
+        private ushort ushortSettingOne;
+        private byte byteSettingFive;
+        private bool flagZy;
+        private bool flagZz;
+        private bool flagAaa;
+        private bool flagAab;
+        private bool flagAac;
+        private bool flagAad;
+        private bool flagAae;
+        private bool flagAaf;
+        private LANModuleBase baseModule;
+        private RadioExpanderModule radioExpander;
+        private bool flagAai;
+        private bool flagAaj;
+        private bool flagAak;
+        private bool flagAal;
+        private bool flagAam;
+        private bool flagAan;
+        private bool flagAao;
+        private bool flagAap;
+        private bool flagAaq;
+        private bool flagAar;
+        private uint uintSetting;
+        private long timingTicksFive;
+        private long timingTicksSix;
+        private long timingTicksSeven;
+        private long timingTicksEight;
+        private long timingTicksNine;
+        private long timingTicksTen;
+        private ReviewBase.Levels reviewLevel;
+        private EndOfLine eolSettingFive;
+        private byte byteSettingSix;
+        private byte byteSettingSeven;
+        private byte byteSettingEight;
+
         #region Depricated Properties
 
         [Column(ColumnName = "Door8Tongue")]

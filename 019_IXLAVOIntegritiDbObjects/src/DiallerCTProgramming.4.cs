@@ -12,6 +12,9 @@ namespace IXLAVO.Integriti.DbObjects
     /// The Comms Task Programming definition for the Dialler CT
     ///</summary>
     public partial class DiallerCTProgramming : CommsTaskProgramming, IDynamicPropertyVisibility {
+        private ushort tertiaryTimeout;
+        private TelephoneNumber primaryTelephoneNumber;
+        private TelephoneNumber secondaryTelephoneNumber;
 
         /// <summary>
         /// Stored under the column for this property, but the value lives in the shared field

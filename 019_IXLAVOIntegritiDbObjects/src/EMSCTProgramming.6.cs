@@ -4,6 +4,26 @@ namespace IXLAVO.Integriti.DbObjects
 {
     public partial class EMSCTProgramming : CommsTaskProgramming
     {
+        // Backing fields of the accessor pairs below.
+        private CommsTask.CtEmsProtocol emsProtocol;
+        private Input input;
+        private Rs232 rs232;
+        private LiftCar liftCar;
+        private long thyssenKruppPaceTimeTicks;
+        private bool isEnabled;
+        private PermissionGroup primaryPermissionGroup;
+        private PermissionGroup secondaryPermissionGroup;
+        private PermissionGroup otherPermissionGroup;
+        private byte byteSetting1;
+        private byte byteSetting2;
+        private byte byteSetting3;
+        private byte byteSetting4;
+        private bool flagA;
+        private bool flagB;
+        private OTIS_Version otisVersion;
+        private bool flagC;
+        private VELDADEX_Version veldadexVersion;
+
         #region "VELDADEX Specific"
         /// <summary>
         /// Timeout for the quaternary connection after which it will be closed down. (timespan)

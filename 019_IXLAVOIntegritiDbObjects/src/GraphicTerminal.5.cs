@@ -20,12 +20,12 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         private GraphicTerminalIdleDisplay GetIdleDisplay()
         {
-            return any;
+            return _IdleTopLine;
         }
 
         private void SetIdleDisplay(GraphicTerminalIdleDisplay value)
         {
-            any = value;
+            _IdleTopLine = value;
         }
 
         private GraphicTerminalIdleDisplay GetSecondaryIdleDisplay()

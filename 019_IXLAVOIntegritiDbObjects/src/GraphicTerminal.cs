@@ -23,26 +23,26 @@ namespace IXLAVO.Integriti.DbObjects
 
         /// <summary>
         /// Maps the pre-Union 22 "Door1EnableReed" column onto
-        /// Door1HardwareOptions.DoorSensorRequired, so old rows load into the hardware options
+        /// Door1HardwareOptions.EnableReed, so old rows load into the hardware options
         /// object and saves write it back. Setting this before Door1HardwareOptions exists would
         /// throw, which is why Preconstructor creates that object.
         /// </summary>
         [Column(ColumnName = "Door1EnableReed")]
         public bool depricated_Door1EnableReed
         {
-            get => Door1HardwareOptions.DoorSensorRequired;
-            set => Door1HardwareOptions.DoorSensorRequired = value;
+            get => Door1HardwareOptions.EnableReed;
+            set => Door1HardwareOptions.EnableReed = value;
         }
 
         /// <summary>
-        /// Legacy "Door1Tongue" column, forwarded to Door1HardwareOptions.TongueDetection in the
+        /// Legacy "Door1Tongue" column, forwarded to Door1HardwareOptions.EnableTongue in the
         /// same way as the reed column above.
         /// </summary>
         [Column(ColumnName = "Door1Tongue")]
         public bool depricated_Door1Tongue
         {
-            get => Door1HardwareOptions.TongueDetection;
-            set => Door1HardwareOptions.TongueDetection = value;
+            get => Door1HardwareOptions.EnableTongue;
+            set => Door1HardwareOptions.EnableTongue = value;
         }
 
         #endregion

@@ -25,7 +25,9 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Alarm 3")]
             Alarm3 = 4,
             [IRDescription("Alarm 4")]
-            Alarm4 = 8
+            Alarm4 = 8,
+            None = 0,
+            All = Alarm1 | Alarm2 | Alarm3 | Alarm4
         }
     }
 }

@@ -12,6 +12,16 @@ namespace IXLAVO.Integriti.DbObjects
 {
 	public partial class RadioExpanderModule : IXLAVO.Integriti.DbObjects.LANModuleBase
 	{
+		// Stored values behind the sensor 12 to 15 properties below.
+		private System.UInt32 RfSensorID12__Outer { get; set; }
+		private AlarmInputSelection Sensor12AlarmSelectionEnum__Outer { get; set; }
+		private System.UInt32 RfSensorID13__Outer { get; set; }
+		private AlarmInputSelection Sensor13AlarmSelectionEnum__Outer { get; set; }
+		private System.UInt32 RfSensorID14__Outer { get; set; }
+		private AlarmInputSelection Sensor14AlarmSelectionEnum__Outer { get; set; }
+		private System.UInt32 RfSensorID15__Outer { get; set; }
+		private AlarmInputSelection Sensor15AlarmSelectionEnum__Outer { get; set; }
+
 		/// <summary>
 		/// The ID is held as an unsigned 32-bit number. Hex applies only to entry and display,
 		/// through UInt32HexTypeConverter and the "Numeric X" format. For example, a stored value
@@ -82,7 +92,7 @@ namespace IXLAVO.Integriti.DbObjects
 				// HasFlag is always true for a zero-valued member, so such a member, if present,
 				// appears in every result. A combined member also appears whenever all of its bits
 				// are set, next to its single-bit parts.
-				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor12AlarmSelectionEnum.HasFlag(val)).Select(val => val.GetFriendlyName()));
+				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor12AlarmSelectionEnum.HasFlag(val)).Select(val => val.Description()));
 			}
 			set
 			{
@@ -148,7 +158,7 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				// Same flag-to-text rule as sensor 12: a zero-valued member is always listed, and
 				// the order follows the enum values.
-				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor13AlarmSelectionEnum.HasFlag(val)).Select(val => val.GetFriendlyName()));
+				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor13AlarmSelectionEnum.HasFlag(val)).Select(val => val.Description()));
 			}
 			set
 			{
@@ -211,7 +221,7 @@ namespace IXLAVO.Integriti.DbObjects
 			get
 			{
 				// Same flag-to-text rule as sensor 12, applied to sensor 14's stored flags.
-				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor14AlarmSelectionEnum.HasFlag(val)).Select(val => val.GetFriendlyName()));
+				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor14AlarmSelectionEnum.HasFlag(val)).Select(val => val.Description()));
 			}
 			set
 			{
@@ -274,7 +284,7 @@ namespace IXLAVO.Integriti.DbObjects
 			get
 			{
 				// Same flag-to-text rule as sensor 12, applied to sensor 15's stored flags.
-				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor15AlarmSelectionEnum.HasFlag(val)).Select(val => val.GetFriendlyName()));
+				return string.Join(",", Enum.GetValues(typeof(AlarmInputSelection)).OfType<AlarmInputSelection>().Where(val => Sensor15AlarmSelectionEnum.HasFlag(val)).Select(val => val.Description()));
 			}
 			set
 			{
