@@ -7,6 +7,7 @@ using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects.Qualifications;
+using IXLAVO.Quavotra.DbObjects;
 
 namespace IXLAVO.Integriti.DbObjects
 {
