@@ -100,7 +100,7 @@ namespace IXLAVO.Integration.Util
             // Device is checked before Id is read from it. This keeps Id equal to the device's Id,
             // so connection equality follows the device's identity.
             this.Device = device ?? throw new ArgumentNullException("device");
-            this.Id = device.Id;
+            this.Id = device.ID;
             this.LoggingOracle = loggingOracle ?? throw new ArgumentNullException("loggingOracle");
         }
     }

@@ -108,7 +108,7 @@ namespace IXLAVO.Integration.Util
 			}
 			catch (Exception ex)
 			{
-				this.m_loggingOracle.logError("Error Starting HTTP Listener", ex);
+				this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, "Error Starting HTTP Listener", ex);
 			}
 			return false;
 		}
@@ -128,7 +128,7 @@ namespace IXLAVO.Integration.Util
 			}
 			catch (Exception ex)
 			{
-				this.m_loggingOracle.logError("Error Stopping HTTP Listener", ex);
+				this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, "Error Stopping HTTP Listener", ex);
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace IXLAVO.Integration.Util
 				}
 				catch (Exception ex)
 				{
-					this.m_loggingOracle.logError("HttpListenerManager.ListenerCallback.HttpListenerCore.EndGetContext", ex);
+					this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, "HttpListenerManager.ListenerCallback.HttpListenerCore.EndGetContext", ex);
 				}
 				finally
 				{
@@ -167,7 +167,7 @@ namespace IXLAVO.Integration.Util
 				{
 					Request = request,
 					Response = response,
-					ListenerURLInfo = listenerURLInfo
+					URLInfo = listenerURLInfo
 				};
 				ListenerRequestContainer requestContainer = listenerRequestContainer;
 				try
@@ -180,23 +180,23 @@ namespace IXLAVO.Integration.Util
 				}
 				catch (Exception ex2)
 				{
-                    this.m_loggingOracle.logError(string.Format("Error Processing Request for url = {0}", requestContainer.ListenerURLInfo.Url), ex2);
+                    this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Error Processing Request for url = {0}", requestContainer.URLInfo.Url), ex2);
 				}
 				finally
 				{
                     // Runs after a return from CheckSecurity too, but rejection paths have already
                     // set IsResponseSent, so only an unanswered request or an exception gets the
                     // fallback.
-                    if (!requestContainer.IsResponseSent)
+                    if (!requestContainer.SendResponseAttempted)
                     {
                         this.SendFallbackResponse(requestContainer);
-                        this.m_loggingOracle.log(LogLevel.Warning, string.Format("Sending Fallback Response for url = {0}", requestContainer.ListenerURLInfo.Url));
+                        this.m_loggingOracle.WriteToLog(LogLevel.Warning, string.Format("Sending Fallback Response for url = {0}", requestContainer.URLInfo.Url));
                     }
 				}
 			}
 			catch (Exception ex3)
 			{
-				this.m_loggingOracle.logError("Error in Listner UnPack Callback", ex3);
+				this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, "Error in Listner UnPack Callback", ex3);
 			}
 		}
 		
@@ -238,9 +238,9 @@ namespace IXLAVO.Integration.Util
 				if (name != this.m_username || password != this.m_password)
 				{
 					// Only the user names are logged; both password slots are filled with "****".
-					this.m_loggingOracle.log(LogLevel.Warning, string.Format("Security Check Failed for Client : {0}  {5} Received = {1} : {2} {5} Expected = {3} : {4}", new object[]
+					this.m_loggingOracle.WriteToLog(LogLevel.Warning, string.Format("Security Check Failed for Client : {0}  {5} Received = {1} : {2} {5} Expected = {3} : {4}", new object[]
 					{
-						requestContainer.ListenerURLInfo.Url,
+						requestContainer.URLInfo.Url,
 						requestContainer.Request.HttpMethod,
 						name,
 						this.m_username,
@@ -282,12 +282,12 @@ namespace IXLAVO.Integration.Util
 				}
 				// A single shared token is kept, so expiry is checked against it before the value
 				// is compared.
-				if (DateTimeOffset.Now > this.m_bearerAuthenticationData.TokenExpiry)
+				if (DateTimeOffset.Now > this.m_bearerAuthenticationData.TokenExpiryTime)
 				{
 					this.SendResponse(requestContainer, flag ? "" : "Auth Token has Expired.", HttpStatusCode.Unauthorized);
 					return false;
 				}
-				if (this.m_bearerAuthenticationData.AccessToken != array[1])
+				if (this.m_bearerAuthenticationData.Token != array[1])
 				{
 					this.SendResponse(requestContainer, flag ? "" : "Bearer Authentication Failed.", HttpStatusCode.Unauthorized);
 					return false;
@@ -321,7 +321,7 @@ namespace IXLAVO.Integration.Util
 			HttpListenerResponse response = requestContainer.Response;
 			response.StatusCode = (int)responseStatusCode;
 			response.ContentType = contentType + "; charset=utf-8";
-			requestContainer.IsResponseSent = true;
+			requestContainer.SendResponseAttempted = true;
 			// Close with false blocks until the body is written.
 			response.Close(Encoding.UTF8.GetBytes(responseMessage), false);
 		}

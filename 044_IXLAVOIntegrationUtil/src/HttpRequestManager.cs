@@ -401,7 +401,7 @@ namespace IXLAVO.Integration.Util
             {
                 if (logExceptions)
                 {
-                     _loggingOracle.LogException("HTTP GET request failed: " + path + ". Server: " + _connectionOptions.Address,
+                     _loggingOracle.WriteExceptionToLog("HTTP GET request failed: " + path + ". Server: " + _connectionOptions.Address,
                         e);
                 }
 
@@ -498,7 +498,7 @@ namespace IXLAVO.Integration.Util
             {
                 if (logExceptions)
                 {
-                    _loggingOracle.LogException(
+                    _loggingOracle.WriteExceptionToLog(
                         "HTTP POST request failed: " + path + ". Server: " + _connectionOptions.Address,e);
                 }
 
@@ -606,7 +606,7 @@ namespace IXLAVO.Integration.Util
             {
                 if (logExceptions)
                 {
-                    _loggingOracle.LogException("HTTP PUT request failed: " + path + ". Server: " + _connectionOptions.Address,e);
+                    _loggingOracle.WriteExceptionToLog("HTTP PUT request failed: " + path + ". Server: " + _connectionOptions.Address,e);
                 }
 
                 return false;
@@ -703,7 +703,7 @@ namespace IXLAVO.Integration.Util
             {
                 if (logExceptions)
                 {
-                    _loggingOracle.LogException("HTTP HEAD request failed: " + path + ". Server: " + _connectionOptions.Address,e);
+                    _loggingOracle.WriteExceptionToLog("HTTP HEAD request failed: " + path + ". Server: " + _connectionOptions.Address,e);
                 }
 
                 return false;

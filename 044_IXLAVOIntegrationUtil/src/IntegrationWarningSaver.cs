@@ -55,7 +55,7 @@ namespace IXLAVO.Integration.Util
                 }
                 catch (Exception ex)
                 {
-                    this.loggingOracle.HandleDebugMessage("Unable to process message", ex);
+                    this.loggingOracle.WriteExceptionToLog(LogLevel.Debug, "Unable to process message", ex);
                     Thread.Sleep(1000);
                 }
             }

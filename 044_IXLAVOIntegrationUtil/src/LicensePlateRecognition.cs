@@ -38,7 +38,7 @@ namespace IXLAVO.Integration.Util
         public static void LicensePlateRecognised(LoggingOracle loggingOracle, ILicencePlateRecognitionInterface lprInterface, LPRMonitoringType monitoringType, DeviceInfo camera, string plate, DateTimeOffset detectedDateTime)
         {
             var details = new LicensePlateDetectedDetails();
-            details.Input = camera;
+            details.Camera = camera;
             details.DetectedDateTime = detectedDateTime;
             details.Plate = plate;
 
@@ -48,7 +48,7 @@ namespace IXLAVO.Integration.Util
         public static void LicensePlateRecognised(LoggingOracle loggingOracle, ILicencePlateRecognitionInterface lprInterface, LPRMonitoringType monitoringType, DeviceInfo camera, string plate, DateTimeOffset detectedDateTime, EventSnapshot snapshot)
         {
             var details = new LicensePlateDetectedDetails();
-            details.Input = camera;
+            details.Camera = camera;
             details.DetectedDateTime = detectedDateTime;
             details.Plate = plate;
             details.Snapshot = snapshot;
@@ -79,7 +79,7 @@ namespace IXLAVO.Integration.Util
                 {
                     // The interface checks are exclusive: a rejected send here is logged, not
                     // retried through the snapshot or plain calls.
-                    if (interfaceDetails.SendLicensePlateDetails(details))
+                    if (interfaceDetails.LicencePlateRecognised(details))
                     {
                         return;
                     }
@@ -88,18 +88,18 @@ namespace IXLAVO.Integration.Util
                 else if (lprInterface is ILicencePlateRecognitionWithSnapshotInterface interfaceWithSnapshot)
                 {
                     // Only camera, plate and snapshot are passed on; the detection time is not.
-                    if (interfaceWithSnapshot.SendLicensePlateDetails(details.Input, details.Plate, details.Snapshot))
+                    if (interfaceWithSnapshot.LicencePlateRecognised(details.Camera, details.Plate, details.Snapshot))
                     {
                         return;
                     }
                 }
-                else if (lprInterface.SendLicensePlateDetected(details.Input, details.Plate) == true)
+                else if (lprInterface.LicencePlateRecognised(details.Camera, details.Plate) == true)
                 {
                     return;
                 }
             }
 
-            loggingOracle.LogLicensePlateDetected(details);
+            loggingOracle.LogLicensePlateRecognised(details);
         }
     }
 }

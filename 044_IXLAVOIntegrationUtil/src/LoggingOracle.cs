@@ -93,19 +93,19 @@ namespace IXLAVO.Integration.Util
                                             string ipAddress,
                                             string username)
         {
-            WriteToLog(LogLevel.Info, "AJConnectDevice NAME=" + device.Name() + " IPADDRESS=" + ipAddress +
+            WriteToLog(LogLevel.Info, "AJConnectDevice NAME=" + device.Name + " IPADDRESS=" + ipAddress +
                                       " USERNAME=" + username);
         }
 
         public void LogSdkManagerConnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                            string ipAddress)
         {
-            WriteToLog(LogLevel.Info, "AJConnectedDevice NAME=" + device.Name() + " IPADDRESS=" + ipAddress);
+            WriteToLog(LogLevel.Info, "AJConnectedDevice NAME=" + device.Name + " IPADDRESS=" + ipAddress);
         }
 
         public void LogSdkManagerAttributesChanged(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "AJConnectionAttributesChanged NAME=" + device.Name() + " - new connection |"
+            WriteToLog(LogLevel.Info, "AJConnectionAttributesChanged NAME=" + device.Name + " - new connection |"
                                       + " needs reconnecting?");
         }
 
@@ -113,14 +113,14 @@ namespace IXLAVO.Integration.Util
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Info, "AKExistingOnlineConnection NAME=" + device.Name() + " - no need to connect");
+            WriteToLog(LogLevel.Info, "AKExistingOnlineConnection NAME=" + device.Name + " - no need to connect");
         }
 
         public void LogSdkManagerExistingOfflineConnection(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Info, "AJExistingOfflineConnection NAME=" + device.Name() +
+            WriteToLog(LogLevel.Info, "AJExistingOfflineConnection NAME=" + device.Name +
                                       " - need to attempt reconnection");
         }
 
@@ -130,12 +130,12 @@ namespace IXLAVO.Integration.Util
 
         public void LogPersistedConnectionStarting(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Debug, string.Format("{0} persisted connection begin initiated.", device.Name()));
-            WriteReview(String.Format("{0} persisted connection begin initiated.", device.Name()),
+            WriteToLog(LogLevel.Debug, string.Format("{0} persisted connection begin initiated.", device.Name));
+            WriteReview(String.Format("{0} persisted connection begin initiated.", device.Name),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Initialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
-            UpdateDeviceState(device.Id(), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
+            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
                               string.Format("Initialising"));
         }
 
@@ -150,13 +150,13 @@ namespace IXLAVO.Integration.Util
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
             string statusText)
         {
-            WriteToLog(LogLevel.Debug, String.Format("{0} persisted connection begin succesful.", device.Name()));
-            WriteReview(String.Format("{0} persisted connection begin succesful.", device.Name()),
+            WriteToLog(LogLevel.Debug, String.Format("{0} persisted connection begin succesful.", device.Name));
+            WriteReview(String.Format("{0} persisted connection begin succesful.", device.Name),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Initialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             UpdateDeviceState(
-                device.Id(),
+                device.Id,
                 IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
                 statusText
             );
@@ -170,27 +170,27 @@ namespace IXLAVO.Integration.Util
             // Uninitialized, but the device is left in the Connecting state with the exception
             // message as its status.
             WriteExceptionToLog(
-                String.Format("{0} persisted connection begin failed.", device.Name()),
+                String.Format("{0} persisted connection begin failed.", device.Name),
                 ex
             );
-            WriteReview(String.Format("{0} persisted connection begin failed, exception is {1}", device.Name(), ex.Message),
+            WriteReview(String.Format("{0} persisted connection begin failed, exception is {1}", device.Name, ex.Message),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Uninitialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             // The state stays Connecting rather than Error, so the host shows the device as still
             // trying to connect, with the exception text as its status.
-            UpdateDeviceState(device.Id(), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting, ex.Message);
+            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting, ex.Message);
         }
 
         public void LogPersistedConnectionStopped(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Debug, String.Format("{0} persisted connection shut down.", device.Name()));
-            WriteReview(String.Format("{0} persisted connection shut down.", device.Name()),
+            WriteToLog(LogLevel.Debug, String.Format("{0} persisted connection shut down.", device.Name));
+            WriteReview(String.Format("{0} persisted connection shut down.", device.Name),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.UninitializedFromInitialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             // A clean shutdown also reports Connecting, with the status text "Shutdown".
-            UpdateDeviceState(device.Id(), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
+            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
                               string.Format("Shutdown"));
         }
 
@@ -199,91 +199,91 @@ namespace IXLAVO.Integration.Util
             Exception ex)
         {
             WriteExceptionToLog(
-                String.Format("{0} persisted connection shut down failed.", device.Name()),
+                String.Format("{0} persisted connection shut down failed.", device.Name),
                 ex
             );
             WriteReview(String.Format("{0} persisted connection shut down failed, exception is {1}",
-                                      device.Name(), ex.Message),
+                                      device.Name, ex.Message),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Uninitialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
         }
 
         public void LogPersistedConnectionConnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection established for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection established for " + device.Name);
         }
 
         public void LogPersistedConnectionSubscribedAlarms(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection subscribed to alarms for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection subscribed to alarms for " + device.Name);
         }
 
         public void LogPersistedConnectionSubscribedEvents(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection subscribed to events for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection subscribed to events for " + device.Name);
         }
 
         public void LogPersistedConnectionUnsubscribedAlarms(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection unsubscribed from alarms for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection unsubscribed from alarms for " + device.Name);
         }
 
         public void LogPersistedConnectionUnsubscribedEvents(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection unsubscribed from events for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection unsubscribed from events for " + device.Name);
         }
 
         public void LogPersistedConnectionStartedStatusMonitoring(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection stated status monitoring for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection stated status monitoring for " + device.Name);
         }
 
         public void LogPersistedConnectionStartedMonitoringThread(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection started monitoring thread for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection started monitoring thread for " + device.Name);
         }
 
         public void LogPersistedConnectionStoppedMonitoringThread(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Verbose, "Persisted connection stopped monitoring thread for " + device.Name());
+            WriteToLog(LogLevel.Verbose, "Persisted connection stopped monitoring thread for " + device.Name);
         }
 
         public void LogPersistedConnectionLost(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Debug, string.Format("{0} persisted connection lost.", device.Name()));
-            WriteReview(string.Format("{0} persisted connection lost.", device.Name()),
+            WriteToLog(LogLevel.Debug, string.Format("{0} persisted connection lost.", device.Name));
+            WriteReview(string.Format("{0} persisted connection lost.", device.Name),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.AttemptReconnect,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             // A lost connection is reported as Connecting with the status "Lost", and the review
             // uses the AttemptReconnect transition.
-            UpdateDeviceState(device.Id(), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
+            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
                               string.Format("Lost"));
         }
 
         public void LogPersistedConnectionRestored(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Debug, string.Format("{0} persisted connection restored.", device.Name()));
-            WriteReview(string.Format("{0} persisted connection restored.", device.Name()),
+            WriteToLog(LogLevel.Debug, string.Format("{0} persisted connection restored.", device.Name));
+            WriteReview(string.Format("{0} persisted connection restored.", device.Name),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Reconnected,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             UpdateDeviceState(
-                device.Id(),
+                device.Id,
                 IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
                 string.Format("Connected")
             );
@@ -305,14 +305,14 @@ namespace IXLAVO.Integration.Util
         )
         {
             WriteToLog(LogLevel.Verbose,
-                       string.Format("{1} persisted connection accepted connection from '{0}'", endpoint, device.Name()));
-            WriteReview(String.Format("{1} persisted connection accepted connection from '{0}'", endpoint, device.Name()),
+                       string.Format("{1} persisted connection accepted connection from '{0}'", endpoint, device.Name));
+            WriteReview(String.Format("{1} persisted connection accepted connection from '{0}'", endpoint, device.Name),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Initialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Debug, DateTimeOffset.Now);
 
             // Accepting an inbound connection marks the device Connected, with the remote endpoint
             // in its status text.
-            UpdateDeviceState(device.Id(), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
+            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
                               String.Format("Accepted connection from '{0}'", endpoint));
         }
 
@@ -338,14 +338,14 @@ namespace IXLAVO.Integration.Util
             // separator is added only when the details are not blank, for example "Alarm Motion
             // for Cam1 - zone 2".
             WriteToLog(LogLevel.Debug, string.Format("Alarm {0} for {1}{2}{3}", alarmType,
-                                                     device?.Name() ?? parentDevice?.Name(),
+                                                     device?.Name ?? parentDevice?.Name,
                                                      !string.IsNullOrWhiteSpace(alarmDetails) ? " - " : string.Empty
                                                      , alarmDetails
             )
                 );
             // The review repeats the log text but is not held back by verbosity, and it carries
             // the caller's time rather than the current time.
-            WriteReview(string.Format("Alarm {0} for {1}{2}{3}", alarmType, device?.Name() ?? parentDevice?.Name(),
+            WriteReview(string.Format("Alarm {0} for {1}{2}{3}", alarmType, device?.Name ?? parentDevice?.Name,
                                       !string.IsNullOrWhiteSpace(alarmDetails) ? " - " : string.Empty, alarmDetails),
                         device, parentDevice, transition, IXLAVO.Integriti.Integration.Interface.Levels.Debug,
                         dateTimeGenerated, snapshot);
@@ -370,12 +370,12 @@ namespace IXLAVO.Integration.Util
             // The name and separator follow the same rules as alarms, giving for example "Event
             // Door for Reader1" when there are no details.
             WriteToLog(LogLevel.Debug, string.Format("Event {0} for {1}{2}{3}", eventType,
-                                                     device?.Name() ?? parentDevice?.Name(),
+                                                     device?.Name ?? parentDevice?.Name,
                                                      !string.IsNullOrWhiteSpace(eventDetails) ? " - " : string.Empty
                                                      , eventDetails
                 )
                 );
-            WriteReview(string.Format("Event {0} for {1}{2}{3}", eventType, device?.Name() ?? parentDevice?.Name(),
+            WriteReview(string.Format("Event {0} for {1}{2}{3}", eventType, device?.Name ?? parentDevice?.Name,
                                       !string.IsNullOrWhiteSpace(eventDetails) ? " - " : string.Empty, eventDetails),
                         device, parentDevice, transition, IXLAVO.Integriti.Integration.Interface.Levels.Debug,
                         dateTimeGenerated, snapshot);
@@ -384,12 +384,12 @@ namespace IXLAVO.Integration.Util
 
         public void LogUnmonitoredAlarm(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string alarmType)
         {
-            WriteToLog(LogLevel.Debug, "Alarm " + alarmType + " received on " + device?.Name() + ", but no logging required.");
+            WriteToLog(LogLevel.Debug, "Alarm " + alarmType + " received on " + device?.Name + ", but no logging required.");
         }
 
         public void LogUnmonitoredEvent(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string eventType)
         {
-            WriteToLog(LogLevel.Debug, "Event " + eventType + " received on " + device?.Name() + ", but no logging required.");
+            WriteToLog(LogLevel.Debug, "Event " + eventType + " received on " + device?.Name + ", but no logging required.");
         }
 
         public void LogAlarmUnmonitoredDevice(
@@ -400,7 +400,7 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(
                 LogLevel.Debug,
-                "Alarm " + alarmType + " received on Camera Channel '" + cameraIdentifier + "' on " + parentDevice?.Name() +
+                "Alarm " + alarmType + " received on Camera Channel '" + cameraIdentifier + "' on " + parentDevice?.Name +
                 ", but no logging required."
             );
         }
@@ -413,13 +413,13 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(
                 LogLevel.Verbose,
-                "Alarm " + eventType + " received on Camera Channel '" + cameraIdentifier + "' on " + parentDevice?.Name() +
+                "Alarm " + eventType + " received on Camera Channel '" + cameraIdentifier + "' on " + parentDevice?.Name +
                 ", but no logging required.");
         }
 
         public void LogUnsupportedAlarm(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string alarmType)
         {
-            WriteToLog(LogLevel.Debug, "Alarm " + alarmType + " received on " + device?.Name() +
+            WriteToLog(LogLevel.Debug, "Alarm " + alarmType + " received on " + device?.Name +
                                        ", but no logging required.");
         }
 
@@ -428,13 +428,13 @@ namespace IXLAVO.Integration.Util
                                         string ipAddress)
         {
             WriteToLog(LogLevel.Debug, "Alarm " + ipAddress +
-                                       "' received on " + device?.Name() +
+                                       "' received on " + device?.Name +
                                        ", but no logging required - " + alarmDetails);
         }
 
         public void LogUnsupportedEvent(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string eventType)
         {
-            WriteToLog(LogLevel.Debug, "Event " + eventType + " received on " + device?.Name() +
+            WriteToLog(LogLevel.Debug, "Event " + eventType + " received on " + device?.Name +
                                        ", but no logging required.");
         }
 
@@ -443,7 +443,7 @@ namespace IXLAVO.Integration.Util
                                         string ipAddress)
         {
             WriteToLog(LogLevel.Debug, "Event from '" + ipAddress +
-                                       "' received on " + device?.Name() +
+                                       "' received on " + device?.Name +
                                        ", but no logging required - " + eventDetails);
         }
 
@@ -451,7 +451,7 @@ namespace IXLAVO.Integration.Util
                                             Exception ex)
         {
             WriteExceptionToLog(
-                "Error processing alarm " + alarmType + " received from " + device?.Name() +
+                "Error processing alarm " + alarmType + " received from " + device?.Name +
                 ", ignored. Ex=",
                 ex
             );
@@ -461,7 +461,7 @@ namespace IXLAVO.Integration.Util
                                             Exception ex)
         {
             WriteExceptionToLog(
-                "Error processing event " + eventType + " received from " + device?.Name() +
+                "Error processing event " + eventType + " received from " + device?.Name +
                 ", ignored. Ex=",
                 ex
             );
@@ -475,16 +475,16 @@ namespace IXLAVO.Integration.Util
                                           IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo parentDevice,
                                           IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState state, string summary)
         {
-            WriteToLog(LogLevel.Debug, string.Format("{0} state changed to {1}: {2}", device.Name(), state, summary));
+            WriteToLog(LogLevel.Debug, string.Format("{0} state changed to {1}: {2}", device.Name, state, summary));
             // The review transition comes from the state and the device type, while the log line
             // is built from the state alone.
-            WriteReview(string.Format("{0} state changed to {1}: {2}", device.Name(), state, summary),
-                        device, parentDevice, MakeTransitionsFromDeviceState(state, device.Type()),
+            WriteReview(string.Format("{0} state changed to {1}: {2}", device.Name, state, summary),
+                        device, parentDevice, MakeTransitionsFromDeviceState(state, device.Type),
                         IXLAVO.Integriti.Integration.Interface.Levels.Debug, DateTimeOffset.Now);
 
             // The host state is updated after the log and review, using the caller's summary as
             // the status text.
-            UpdateDeviceState(device.Id(), state, summary);
+            UpdateDeviceState(device.Id, state, summary);
         }
 
         public void LogCardStateChanged(Card credential,
@@ -497,11 +497,11 @@ namespace IXLAVO.Integration.Util
             var summaryStr = string.IsNullOrWhiteSpace(summary) ? string.Empty : " - " + summary;
             WriteToLog(LogLevel.Debug,
                        string.Format("Credential changed '{0}' for user {1} {2} {3}", 
-                                     credential.Name(), credential.UserId, credentialState,summaryStr ));
+                                     credential.Name, credential.UserId, credentialState,summaryStr ));
             // The review is filed against the credential pool and parent, not the card itself,
             // using the CredentialState transition.
             WriteReview(
-                string.Format("Credential changed '{0}' for user {1} {2} {3}", credential.Name(), credential.UserId, credentialState,
+                string.Format("Credential changed '{0}' for user {1} {2} {3}", credential.Name, credential.UserId, credentialState,
                               summaryStr),
                 credentialPool, parentInfo, IXLAVO.Integriti.Integration.Interface.Transitions.CredentialState,
                 IXLAVO.Integriti.Integration.Interface.Levels.Debug, DateTimeOffset.Now);
@@ -587,17 +587,17 @@ namespace IXLAVO.Integration.Util
         {
             // The plugin name is shown in angle brackets only when the device has a parent plugin;
             // a null device gives an empty name and no plugin part.
-            WriteToLog(LogLevel.Debug, "License plate " + plate + " recognised on " + device?.Name() + " on "
-                                       + (device?.ParentPlugin() == null
+            WriteToLog(LogLevel.Debug, "License plate " + plate + " recognised on " + device?.Name + " on "
+                                       + (device?.Parent == null
                                               ? string.Empty
-                                              : "<" + device?.ParentPlugin()?.Name() + ">"));
+                                              : "<" + device?.Parent?.Name + ">"));
             // The parent plugin is passed as the review's parent device, whatever parent device
             // the caller gave.
-            WriteReview(String.Format("License plate '{0}' recognised on '{1}'{2}", plate, device?.Name(),
-                                      device?.ParentPlugin() == null
+            WriteReview(String.Format("License plate '{0}' recognised on '{1}'{2}", plate, device?.Name,
+                                      device?.Parent == null
                                           ? string.Empty
-                                          : String.Format(" on '{0}'", device?.ParentPlugin()?.Name())),
-                        device, device?.ParentPlugin(),
+                                          : String.Format(" on '{0}'", device?.Parent?.Name)),
+                        device, device?.Parent,
                         IXLAVO.Integriti.Integration.Interface.Transitions.LicensePlateRecognised,
                         IXLAVO.Integriti.Integration.Interface.Levels.Debug, detectedDateTime, snapshot);
         }
@@ -607,24 +607,24 @@ namespace IXLAVO.Integration.Util
         )
         {
             WriteToLog(LogLevel.Debug,
-                       "License plate " + details.LicensePlate() +
-                       " recognised on " + details.DeviceInfo()?.Name() + " on "
-                       + (details.DeviceInfo()?.ParentPlugin() == null
+                       "License plate " + details.Plate +
+                       " recognised on " + details.Camera?.Name() + " on "
+                       + (details.Camera?.Parent == null
                               ? string.Empty
-                              : "<" + details.DeviceInfo()?.ParentPlugin()?.Name() + ">") +
-                       "\nDetails=" + details.Details());
+                              : "<" + details.Camera?.Parent?.Name + ">") +
+                       "\nDetails=" + details.ExtraDetails);
             // Every field is read from the details object, including the time and the snapshot, so
             // the review keeps the time the plate was detected.
             WriteReview(String.Format("License plate '{0}' recognised on '{1}'{2} {3}",
-                                      details.LicensePlate(), details.DeviceInfo()?.Name(),
-                                      details.DeviceInfo()?.ParentPlugin() == null
+                                      details.Plate, details.Camera?.Name(),
+                                      details.Camera?.Parent == null
                                           ? string.Empty
-                                          : String.Format(" on '{0}'", details.DeviceInfo()?.ParentPlugin()?.Name()),
-                                      details.Details()),
-                        details.DeviceInfo(), details.DeviceInfo()?.ParentPlugin(),
+                                          : String.Format(" on '{0}'", details.Camera?.Parent?.Name),
+                                      details.ExtraDetails),
+                        details.Camera, details.Camera?.Parent,
                         IXLAVO.Integriti.Integration.Interface.Transitions.LicensePlateRecognised,
-                        IXLAVO.Integriti.Integration.Interface.Levels.Debug, details.DateTimeOccurred(),
-                        details.Snapshot());
+                        IXLAVO.Integriti.Integration.Interface.Levels.Debug, details.DetectedDateTime,
+                        details.Snapshot);
         }
 
         #endregion Device Refresh
@@ -635,7 +635,7 @@ namespace IXLAVO.Integration.Util
                                      string commandParameters)
         {
             WriteToLog(LogLevel.Info, string.Format("Command '{0}' requested on {1} with params {2}",
-                                                    command, device.Name(), commandParameters));
+                                                    command, device.Name, commandParameters));
         }
 
         [Obsolete("Throw exception instead - This will get passed back to the software and handled there")]
@@ -643,31 +643,31 @@ namespace IXLAVO.Integration.Util
                                                  long commandId)
         {
             WriteToLog(LogLevel.Warning, string.Format("AJInvokeCommandTargetNotSupported '{0}' {1}",
-                                                       device.Name(), commandId));
+                                                       device.Name, commandId));
         }
 
         public void LogInvokeCommandExistingConnection(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device
         )
         {
-            WriteToLog(LogLevel.Info, string.Format("{0} existing connection, don't need to connect", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("{0} existing connection, don't need to connect", device.Name));
         }
 
         public void LogInvokeCommandExecuted(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("{0} reserved sesssion idle - reused", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("{0} reserved sesssion idle - reused", device.Name));
         }
 
         public void LogInvokeCommandConnected(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("{0} connected", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("{0} connected", device.Name));
         }
 
         public void LogInvokeCommandDisconnected(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("{0} disconnected", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("{0} disconnected", device.Name));
         }
 
         [Obsolete("Throw exception instead - This will get passed back to the software and handled there")]
@@ -676,7 +676,7 @@ namespace IXLAVO.Integration.Util
             string command, string errorDetails)
         {
             WriteToLog(LogLevel.Warning, string.Format("AJUnableToInvokeCommand '{0}' on '{1}' Ex={2}", command,
-                                                       device.Name(), errorDetails));
+                                                       device.Name, errorDetails));
         }
 
         #endregion Invoke Command
@@ -685,31 +685,31 @@ namespace IXLAVO.Integration.Util
 
         public void LogRefreshingChildDevices(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Refreshing Child Devices for {0}", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Refreshing Child Devices for {0}", device.Name));
         }
 
         public void LogRefreshChildDevicesConnected(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Connected to {0} to refresh child devices", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Connected to {0} to refresh child devices", device.Name));
         }
 
         public void LogRefreshChildDevicesUnableToConnect(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Unable to connect to {0} to refresh child devices", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Unable to connect to {0} to refresh child devices", device.Name));
         }
 
         public void LogRefreshChildDevicesNumRetrieved(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, int numDevices)
         {
-            WriteToLog(LogLevel.Info, string.Format("Retrieved {0} devices for {1}", numDevices, device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Retrieved {0} devices for {1}", numDevices, device.Name));
         }
 
         public void LogRefreshChildDevicesDisconnecting(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Disconnecting from {0} after getting child devices", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Disconnecting from {0} after getting child devices", device.Name));
         }
 
         public void LogRefreshChildDevicesChanges(Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
@@ -724,12 +724,12 @@ namespace IXLAVO.Integration.Util
             // Each list is scanned once for every entry of the other, so the work grows with the
             // product of the two sizes; these are lazy queries and each Count call below runs the
             // scan again.
-            var newlyAdded = newChildren.Where(child => oldChildren.Any(oldChild => child.Id() == oldChild.Id()));
-            var existing = newChildren.Where(child => oldChildren.Any(oldChild => child.Id() == oldChild.Id()) == false);
-            var removedDevices = oldChildren.Where(child => newChildren.Any(newChild => child.Id() == newChild.Id()) == false);
+            var newlyAdded = newChildren.Where(child => oldChildren.Any(oldChild => child.Id == oldChild.Id));
+            var existing = newChildren.Where(child => oldChildren.Any(oldChild => child.Id == oldChild.Id) == false);
+            var removedDevices = oldChildren.Where(child => newChildren.Any(newChild => child.Id == newChild.Id) == false);
 
             var msg = string.Format("RefreshDevice Added {0} Exist {1} Removed {2} from {3}", newlyAdded.Count(), existing.Count(),
-                                    removedDevices.Count(), device.Name());
+                                    removedDevices.Count(), device.Name);
 
             // The ids and names of removed devices are listed only when some were removed, so a
             // refresh with none keeps to the one-line summary.
@@ -752,25 +752,25 @@ namespace IXLAVO.Integration.Util
 
         public void LogRefreshDevice(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Refreshing device {0}", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Refreshing device {0}", device.Name));
         }
 
         public void LogRefreshDeviceConnected(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Connected to {0} to refresh device", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Connected to {0} to refresh device", device.Name));
         }
 
         public void LogRefreshDeviceUnableToConnect(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Unable to connect to {0} to refresh device", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Unable to connect to {0} to refresh device", device.Name));
         }
 
         public void LogRefreshDeviceDisconnecting(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, string.Format("Disconnecting from {0} after refresh", device.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Disconnecting from {0} after refresh", device.Name));
         }
 
         public void LogRefreshDeviceChanges(
@@ -779,7 +779,7 @@ namespace IXLAVO.Integration.Util
         )
         {
             WriteToLog(
-                LogLevel.Info, string.Format("AJrefreshDevice Added {0} on {1}", string.Join(",", numAdded.Select(count => string.Format("{0}:{1}", count.Value, count.Key))), device.Name())
+                LogLevel.Info, string.Format("AJrefreshDevice Added {0} on {1}", string.Join(",", numAdded.Select(count => string.Format("{0}:{1}", count.Value, count.Key))), device.Name)
             );
         }
 
@@ -840,54 +840,54 @@ namespace IXLAVO.Integration.Util
         public void LogVideoViewerInitialised(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Video Viewer Initialised (PreviewFileSupported=true) for " + device.Name()
+                       "Video Viewer Initialised (PreviewFileSupported=true) for " + device.Name
                 );
         }
 
         public void LogVideoViewerOverlaysConfigured(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Video overlays configured for " + device.Name());
+            WriteToLog(LogLevel.Info, "Video overlays configured for " + device.Name);
         }
 
         public void LogVideoViewerConnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Video Viewer connected for " + device.Name());
+            WriteToLog(LogLevel.Info, "Video Viewer connected for " + device.Name);
         }
 
         public void LogVideoViewerCameraRetrieved(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Video Viewer camera configuration retrieved for " + device.Name());
+                       "Video Viewer camera configuration retrieved for " + device.Name);
         }
 
         public void LogVideoViewerCameraConnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Video Viewer camera connected to stream for " + device.Name());
+                       "Video Viewer camera connected to stream for " + device.Name);
         }
 
         public void LogVideoViewerDisconnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Video Viewer disconnected for " + device.Name());
+            WriteToLog(LogLevel.Info, "Video Viewer disconnected for " + device.Name);
         }
 
         public void LogVideoViewerSwitchToLive(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Video Viewer explicit request to switch to live (Re)Play destop stream for " + device.Name());
+                       "Video Viewer explicit request to switch to live (Re)Play destop stream for " + device.Name);
         }
 
         public void LogVideoViewerPlaybackCommand(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                                   IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PlaybackCommand command)
         {
-            WriteToLog(LogLevel.Info, String.Format("AJVideoViewerPlaybackCommand CMD={0} on {1}", command, device.Name()));
+            WriteToLog(LogLevel.Info, String.Format("AJVideoViewerPlaybackCommand CMD={0} on {1}", command, device.Name));
         }
 
         public void LogVideoViewerPlaybackTime(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                                DateTime playbackTime)
         {
             WriteToLog(LogLevel.Info,
-                       String.Format("AJVideoViewerPlaybackTime Time={0} on {1}", playbackTime, device.Name()));
+                       String.Format("AJVideoViewerPlaybackTime Time={0} on {1}", playbackTime, device.Name));
         }
 
         public void LogVideoViewerPlaybackTime(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
@@ -927,7 +927,7 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Info,
                        string.Format("Video viewer PTZ Control '{0}' {1} on {2}", command,
-                                     argument == 0 ? "stop" : "start", device.Name())
+                                     argument == 0 ? "stop" : "start", device.Name)
                 );
         }
 
@@ -936,30 +936,30 @@ namespace IXLAVO.Integration.Util
         {
             // Only the focus, stop and move commands get their own lines; all other commands go to
             // the generic default line.
-            switch ((command.PtzCommand()))
+            switch ((command.PtzCommand))
             {
                 case IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PtzCommand.FocusNear:
-                    WriteToLog(LogLevel.Info, "PTZ on " + device.Name() + " focus near: " + command.FocusSpeed() + "%");
+                    WriteToLog(LogLevel.Info, "PTZ on " + device.Name + " focus near: " + command.FocusSpeed() + "%");
                     break;
 
                 case IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PtzCommand.FocusFar:
-                    WriteToLog(LogLevel.Info, "PTZ on " + device.Name() + " focus far: " + command.FocusSpeed());
+                    WriteToLog(LogLevel.Info, "PTZ on " + device.Name + " focus far: " + command.FocusSpeed());
                     break;
 
                 case IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PtzCommand.Stop:
-                    WriteToLog(LogLevel.Info, "PTZ on " + device.Name() + " stopped");
+                    WriteToLog(LogLevel.Info, "PTZ on " + device.Name + " stopped");
                     break;
 
                 case IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PtzCommand.Move:
-                    WriteToLog(LogLevel.Info, string.Format("PTZ move on {0}: {1}/{2}/{3}", device.Name(),
+                    WriteToLog(LogLevel.Info, string.Format("PTZ move on {0}: {1}/{2}/{3}", device.Name,
                                                             command.PanSpeed(), command.TiltSpeed(),
                                                             command.ZoomSpeed()));
                     break;
 
                 default:
                     // The default line shows the motion as START or STOP, taken from IsMove.
-                    WriteToLog(LogLevel.Info, "AJVideoViewerUnmonitoredPtzCommand CMD=" + command.PtzCommand() + " MOTION=" + (command.IsMove() ? "START" : "STOP") +
-                                              " on " + device.Name());
+                    WriteToLog(LogLevel.Info, "AJVideoViewerUnmonitoredPtzCommand CMD=" + command.PtzCommand + " MOTION=" + (command.IsMove() ? "START" : "STOP") +
+                                              " on " + device.Name);
                     break;
             }
         }
@@ -969,7 +969,7 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Info,
                        string.Format("Video viewer PTZ Control '{0}' {1} - not supported on {2}", command,
-                                     argument == 0 ? "stop" : "start", device.Name())
+                                     argument == 0 ? "stop" : "start", device.Name)
                 );
         }
 
@@ -977,7 +977,7 @@ namespace IXLAVO.Integration.Util
         {
             // The format arguments are swapped on purpose, so the preset comes before the device
             // name in the text.
-            WriteToLog(LogLevel.Info, string.Format("Video viewer PTZ Preset {1} on {0}", device.Name(), preset));
+            WriteToLog(LogLevel.Info, string.Format("Video viewer PTZ Preset {1} on {0}", device.Name, preset));
         }
 
         public void LogVideoViewerPtzPresetNotExist(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, int preset)
@@ -988,18 +988,18 @@ namespace IXLAVO.Integration.Util
 
         public void LogVideoViewerPtzPresetNotExist(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string preset)
         {
-            WriteToLog(LogLevel.Info, "AJVideoViewerPtzPresetDoesntExist PRESET=" + preset + " on " + device.Name());
+            WriteToLog(LogLevel.Info, "AJVideoViewerPtzPresetDoesntExist PRESET=" + preset + " on " + device.Name);
         }
 
         public void LogVideoViewerPtzTourNotExist(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string tour)
         {
-            WriteToLog(LogLevel.Info, "AJVideoViewerPtzTourDoesntExist TOUR=" + tour + " on " + device.Name());
+            WriteToLog(LogLevel.Info, "AJVideoViewerPtzTourDoesntExist TOUR=" + tour + " on " + device.Name);
         }
 
         public void LogVideoViewerPtzPresetNotSupported(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, int preset)
         {
             WriteToLog(LogLevel.Info,
-                       string.Format("Video viewer PTZ Preset {1} - not supported on {0}", device.Name(), preset)
+                       string.Format("Video viewer PTZ Preset {1} - not supported on {0}", device.Name, preset)
                 );
         }
 
@@ -1012,26 +1012,26 @@ namespace IXLAVO.Integration.Util
             {
                 WriteToLog(LogLevel.Info,
                            string.Format("Video viewer audio command '{0}' {1} on {2}", command, (argument != 0 ? "on" : "off"),
-                                         device.Name())
+                                         device.Name)
                     );
             }
             else
             {
                 WriteToLog(LogLevel.Info,
-                           string.Format("Video viewer audio command '{0}' on {1}", command, device.Name())
+                           string.Format("Video viewer audio command '{0}' on {1}", command, device.Name)
                     );
             }
         }
 
         public void LogVideoViewerAudioControlInitialising(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Video viewer audio control initialising on " + device.Name());
+            WriteToLog(LogLevel.Info, "Video viewer audio control initialising on " + device.Name);
         }
 
         public void LogVideoViewerAudioVolumeUpdated(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                                      double newVolume)
         {
-            WriteToLog(LogLevel.Info, string.Format("Video viewer audio volume updated to {0}% on {1}", newVolume, device.Name())
+            WriteToLog(LogLevel.Info, string.Format("Video viewer audio volume updated to {0}% on {1}", newVolume, device.Name)
                 );
         }
 
@@ -1041,32 +1041,32 @@ namespace IXLAVO.Integration.Util
 
         public void LogEntitiesUpdated(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, int noOfUpdates)
         {
-            WriteToLog(LogLevel.Info, string.Format("Updated {0} entities on {1}", noOfUpdates, device?.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Updated {0} entities on {1}", noOfUpdates, device?.Name));
         }
 
         public void LogEntitiesDeleted(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, int noOfDeletes)
         {
-            WriteToLog(LogLevel.Info, string.Format("Deleted {0} entities on {1}", noOfDeletes, device?.Name()));
+            WriteToLog(LogLevel.Info, string.Format("Deleted {0} entities on {1}", noOfDeletes, device?.Name));
         }
 
         public void LogErrorInitialisingCustomFields(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
             Exception ex)
         {
-            WriteExceptionToLog("Error initialising custom fields on " + device?.Name(), ex);
-            WriteReview(string.Format("Error initialising custom fields on '{0}' (ex {1})", device?.Name(), ex.Message),
+            WriteExceptionToLog("Error initialising custom fields on " + device?.Name, ex);
+            WriteReview(string.Format("Error initialising custom fields on '{0}' (ex {1})", device?.Name, ex.Message),
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.EntitySyncFailed,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
         }
 
         public void LogEntityMonitorStarted(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Debug, string.Format("Entity monitoring created for {0}", device.Name()));
+            WriteToLog(LogLevel.Debug, string.Format("Entity monitoring created for {0}", device.Name));
         }
 
         public void LogExceptionSyncingEntities(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, Exception ex)
         {
-            WriteExceptionToLog("Error syncing entities on " + device?.Name(), ex);
+            WriteExceptionToLog("Error syncing entities on " + device?.Name, ex);
         }
 
         public void LogEntityFailedValidation(
@@ -1075,7 +1075,7 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Error,
                        String.Format("Failed to validate {0} for {1} {2}. Error: {3}", fieldName, entityName,
-                                     device?.Name(), errorMessage));
+                                     device?.Name, errorMessage));
         }
 
         public void LogErrorSyncingEntity(
@@ -1083,12 +1083,12 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Error,
                        String.Format("Failed to sync {0} for {1}. Error: {2}", entityName,
-                                     device?.Name(), errorMessage));
+                                     device?.Name, errorMessage));
         }
 
         public void LogErrorHTTPRequest(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string errorMessage)
         {
-            WriteToLog(LogLevel.Error, String.Format("Failed on HTTP {0}: {1}", device?.Name(), errorMessage));
+            WriteToLog(LogLevel.Error, String.Format("Failed on HTTP {0}: {1}", device?.Name, errorMessage));
         }
 
         #endregion Syncing
@@ -1097,12 +1097,12 @@ namespace IXLAVO.Integration.Util
 
         public void LogInitialisingCallqueue(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Initialising callqueue on " + device?.Name());
+            WriteToLog(LogLevel.Info, "Initialising callqueue on " + device?.Name);
         }
 
         public void LogCallQueueRequest(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Request to get entities from " + device.Name());
+            WriteToLog(LogLevel.Info, "Request to get entities from " + device.Name);
         }
 
 
@@ -1118,9 +1118,9 @@ namespace IXLAVO.Integration.Util
         {
             // The user's name and email are added only when the asset has a user with a name that
             // is not blank.
-            WriteToLog(LogLevel.Debug, "Position update for " + (asset?.Name() ?? parentDevice?.Name())
-                                       + " asset= " + (!string.IsNullOrWhiteSpace(asset?.User()?.Name())
-                                                           ? asset.User().Name() + "-" + asset.User().Email()
+            WriteToLog(LogLevel.Debug, "Position update for " + (asset?.Name ?? parentDevice?.Name)
+                                       + " asset= " + (!string.IsNullOrWhiteSpace(asset?.User?.Name())
+                                                           ? asset.User.Name() + "-" + asset.User.Email()
                                                            : "")
                                        + (!string.IsNullOrWhiteSpace(eventDetails) ? " - " + eventDetails : "")
                 );
@@ -1129,9 +1129,9 @@ namespace IXLAVO.Integration.Util
             LogRTLSGenericEvent(asset,
                                 parentDevice,
                                 string.Format("RTLS Position update for {0} asset= {1}{2}",
-                                              asset?.Name() ?? parentDevice?.Name(),
-                                              !string.IsNullOrWhiteSpace(asset?.User()?.Name())
-                                                  ? asset.User().Name() + "-" + asset.User().Email()
+                                              asset?.Name ?? parentDevice?.Name,
+                                              !string.IsNullOrWhiteSpace(asset?.User?.Name())
+                                                  ? asset.User.Name() + "-" + asset.User.Email()
                                                   : "",
                                               !string.IsNullOrWhiteSpace(eventDetails) ? " - " + eventDetails : ""),
                                 IXLAVO.Integriti.Integration.Interface.Transitions.RTLSPositionUpdate,
@@ -1147,13 +1147,13 @@ namespace IXLAVO.Integration.Util
                                  DateTimeOffset timeGenerated
         )
         {
-            WriteToLog(LogLevel.Debug, eventType + " event for " + (asset?.Name() ?? parentDevice?.Name())
+            WriteToLog(LogLevel.Debug, eventType + " event for " + (asset?.Name ?? parentDevice?.Name)
                                        + (!string.IsNullOrWhiteSpace(eventDetails) ? " - " + eventDetails : "")
                 );
             LogRTLSGenericEvent(asset,
                                 parentDevice,
                                 string.Format("RTLS {0} event for {1}{2}", eventType,
-                                              asset?.Name() ?? parentDevice?.Name(),
+                                              asset?.Name ?? parentDevice?.Name,
                                               !string.IsNullOrWhiteSpace(eventDetails) ? " - " + eventDetails : ""),
                                 transition,
                                 timeGenerated
@@ -1175,7 +1175,7 @@ namespace IXLAVO.Integration.Util
             // to 0, which also covers an asset with no user.
             eventData.DeviceId((asset != null ? asset.Id : Guid.Empty));
             // The cast gives a typed zero for the fallback when there is no asset or no user.
-            eventData.UserId((asset != null ? asset.User()?.Id() : null) ?? (long) 0);
+            eventData.UserId((asset != null ? asset.User?.Id() : null) ?? (long) 0);
             WriteReview(eventData);
         }
 
@@ -1188,21 +1188,21 @@ namespace IXLAVO.Integration.Util
             IEnumerable<IXLAVO.Integriti.Integration.IntegritiInterface.PendingEntitySync> changes)
         {
             WriteToLog(LogLevel.Info,
-                       string.Format("Processing {0} pending changes for {1}", changes.Count(), device.Name()));
+                       string.Format("Processing {0} pending changes for {1}", changes.Count(), device.Name));
         }
 
         public void LogEntitySyncDisconnecting(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       string.Format("Entity sync disconnecting from {0} after get pending changes", device.Name()));
+                       string.Format("Entity sync disconnecting from {0} after get pending changes", device.Name));
         }
 
         public void LogEntitySyncErrorProcessingChange(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, long entityId,
             Exception ex)
         {
-            WriteExceptionToLog(string.Format("Error syncing change for entity {0} on {1}", entityId, device?.Name()), ex);
+            WriteExceptionToLog(string.Format("Error syncing change for entity {0} on {1}", entityId, device?.Name), ex);
         }
 
 
@@ -1211,7 +1211,7 @@ namespace IXLAVO.Integration.Util
                                             User user)
         {
             WriteToLog(LogLevel.Info,
-                       "AJLastCredentialNumberForUser U=" + user.Name() + " on " + device.Name());
+                       "AJLastCredentialNumberForUser U=" + user.Name + " on " + device.Name);
         }
 
         public void LogGeneratedCredential(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
@@ -1219,13 +1219,13 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Info,
                        "AJLastCredentialNumberForUser Credential=" + credentialNumber +
-                       " generated for user U=" + user.Name() + " on " + device.Name());
+                       " generated for user U=" + user.Name + " on " + device.Name);
         }
 
         public void LogGenerateCredentialDisconnecting(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Generate credential disconnecting from " + device.Name());
+                       "Generate credential disconnecting from " + device.Name);
         }
 
         public void LogRetrievingCurrentCredentialForUser(
@@ -1233,7 +1233,7 @@ namespace IXLAVO.Integration.Util
             User user)
         {
             WriteToLog(LogLevel.Info,
-                       "Retrieving current credential for user U=" + user.Name() + " on " + device.Name());
+                       "Retrieving current credential for user U=" + user.Name + " on " + device.Name);
         }
 
         public void LogRetrievedCurrentCredentialForUser(
@@ -1241,34 +1241,34 @@ namespace IXLAVO.Integration.Util
             User user, string credentialNumber)
         {
             WriteToLog(LogLevel.Info,
-                       "Credential=" + credentialNumber + " retrieved for user U=" + user.Name() +
-                       " on " + device.Name());
+                       "Credential=" + credentialNumber + " retrieved for user U=" + user.Name +
+                       " on " + device.Name);
         }
 
         public void LogRetrieveCurrentCredentialDisconnecting(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Retrieve current credential disconnecting from " + device.Name());
+                       "Retrieve current credential disconnecting from " + device.Name);
         }
 
         public void LogVerifyingCredential(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                            string credentialNumber)
         {
             WriteToLog(LogLevel.Info,
-                       "Verifying credential=" + credentialNumber + " on " + device.Name());
+                       "Verifying credential=" + credentialNumber + " on " + device.Name);
         }
 
         public void LogVerifiedCredential(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                           string credentialNumber)
         {
             WriteToLog(LogLevel.Info,
-                       "Credential=" + credentialNumber + " verified on " + device.Name());
+                       "Credential=" + credentialNumber + " verified on " + device.Name);
         }
 
         public void LogVerifyCredentialDisconnecting(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
             WriteToLog(LogLevel.Info,
-                       "Verify credential disconnecting from " + device.Name());
+                       "Verify credential disconnecting from " + device.Name);
         }
 
         public void LogSendingInvitation(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
@@ -1277,7 +1277,7 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Info,
                        string.Format("Sending invitation code {0} with name={1} address={2} on {3}", invitationCode,
-                                     name, address, device.Name()));
+                                     name, address, device.Name));
         }
 
         [Obsolete]
@@ -1285,7 +1285,7 @@ namespace IXLAVO.Integration.Util
                                          string invitationCode)
         {
             WriteToLog(LogLevel.Info,
-                       "Sending invitation code " + invitationCode + " on " + device.Name());
+                       "Sending invitation code " + invitationCode + " on " + device.Name);
         }
 
         public void LogInvitationSent(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
@@ -1294,41 +1294,41 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Info,
                        string.Format("Invitation code {0} sent with name={1} address={2} on {3}", invitationCode,
-                                     name, address, device.Name()));
+                                     name, address, device.Name));
         }
 
         [Obsolete]
         public void LogInvitationSent(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, string invitationCode)
         {
             WriteToLog(LogLevel.Info,
-                       "IInvitationCode=" + invitationCode + " sent on " + device.Name());
+                       "IInvitationCode=" + invitationCode + " sent on " + device.Name);
         }
 
         public void LogSendInvitationDisconnecting(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Send IInvitation disconnecting from " + device.Name());
+            WriteToLog(LogLevel.Info, "Send IInvitation disconnecting from " + device.Name);
         }
 
         public void LogInvitationStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
                                               string invitationCode, string name, string address, string statusTxt)
         {
-            WriteToLog(LogLevel.Info, "Invitation status change on " + device.Name() + " with code " + invitationCode
+            WriteToLog(LogLevel.Info, "Invitation status change on " + device.Name + " with code " + invitationCode
                                       + " with name" + name + " address " + address + " status " + statusTxt);
         }
 
         public void LogScannerDeviceConnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Scanner device '" + device.Name() + "' connected");
+            WriteToLog(LogLevel.Info, "Scanner device '" + device.Name + "' connected");
         }
 
         public void LogScannerDeviceDisconnected(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Scanner device '" + device.Name() + "' disconnected");
+            WriteToLog(LogLevel.Info, "Scanner device '" + device.Name + "' disconnected");
         }
 
         public void LogScanInitiated(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
         {
-            WriteToLog(LogLevel.Info, "Scan initiated on '" + device.Name() + "' ");
+            WriteToLog(LogLevel.Info, "Scan initiated on '" + device.Name + "' ");
         }
 
         #endregion Open door credentials
@@ -1430,7 +1430,7 @@ namespace IXLAVO.Integration.Util
         {
             // The review message is rewritten in place with the integration prefix, so an
             // EventData passed here twice is prefixed twice, for example "[Cam] [Cam] text".
-            eventData.Message(PrependPrefixToMessage(eventData.Message()));
+            eventData.Message = PrependPrefixToMessage(eventData.Message);
             // Reviews go to the host with no verbosity check and need the host interface; an
             // instance built with the name-only constructor has none, so every review and
             // device-state call here depends on the second or third constructor.
@@ -1458,7 +1458,7 @@ namespace IXLAVO.Integration.Util
             // copied across by their number; any other value leaves the review's transition as the
             // factory set it.
             if (Enum.IsDefined(typeof(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions), transitionLogging))
-                review.Transition((IXLAVO.Integriti.DbObjects.ReviewBase.Transitions) transitionLogging);
+                review.Transition = (IXLAVO.Integriti.DbObjects.ReviewBase.Transitions) transitionLogging;
             api.SaveReview(review);
         }
 
