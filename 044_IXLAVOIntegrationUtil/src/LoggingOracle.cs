@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Logging;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
@@ -51,7 +52,7 @@ namespace IXLAVO.Integration.Util
             : this(integrationName, hostInterface)
         {
             // Replaces the Verbose default, so lines above this level are dropped from now on.
-            _logVerbosity = logVerbosity;
+            _logVerbosity = (LogLevel) logVerbosity;
         }
 
         #endregion Constructors
@@ -135,7 +136,7 @@ namespace IXLAVO.Integration.Util
                         device, null, IXLAVO.Integriti.Integration.Interface.Transitions.Initialized,
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
-            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
+            UpdateDeviceState(device.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
                               string.Format("Initialising"));
         }
 
@@ -156,7 +157,7 @@ namespace IXLAVO.Integration.Util
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             UpdateDeviceState(
-                device.Id,
+                device.ID,
                 IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
                 statusText
             );
@@ -179,7 +180,7 @@ namespace IXLAVO.Integration.Util
 
             // The state stays Connecting rather than Error, so the host shows the device as still
             // trying to connect, with the exception text as its status.
-            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting, ex.Message);
+            UpdateDeviceState(device.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting, ex.Message);
         }
 
         public void LogPersistedConnectionStopped(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device)
@@ -190,7 +191,7 @@ namespace IXLAVO.Integration.Util
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             // A clean shutdown also reports Connecting, with the status text "Shutdown".
-            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
+            UpdateDeviceState(device.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
                               string.Format("Shutdown"));
         }
 
@@ -271,7 +272,7 @@ namespace IXLAVO.Integration.Util
 
             // A lost connection is reported as Connecting with the status "Lost", and the review
             // uses the AttemptReconnect transition.
-            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
+            UpdateDeviceState(device.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connecting,
                               string.Format("Lost"));
         }
 
@@ -283,7 +284,7 @@ namespace IXLAVO.Integration.Util
                         IXLAVO.Integriti.Integration.Interface.Levels.Verbose, DateTimeOffset.Now);
 
             UpdateDeviceState(
-                device.Id,
+                device.ID,
                 IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
                 string.Format("Connected")
             );
@@ -312,7 +313,7 @@ namespace IXLAVO.Integration.Util
 
             // Accepting an inbound connection marks the device Connected, with the remote endpoint
             // in its status text.
-            UpdateDeviceState(device.Id, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
+            UpdateDeviceState(device.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Connected,
                               String.Format("Accepted connection from '{0}'", endpoint));
         }
 
@@ -484,7 +485,7 @@ namespace IXLAVO.Integration.Util
 
             // The host state is updated after the log and review, using the caller's summary as
             // the status text.
-            UpdateDeviceState(device.Id, state, summary);
+            UpdateDeviceState(device.ID, state, summary);
         }
 
         public void LogCardStateChanged(Card credential,
@@ -608,7 +609,7 @@ namespace IXLAVO.Integration.Util
         {
             WriteToLog(LogLevel.Debug,
                        "License plate " + details.Plate +
-                       " recognised on " + details.Camera?.Name() + " on "
+                       " recognised on " + details.Camera?.Name + " on "
                        + (details.Camera?.Parent == null
                               ? string.Empty
                               : "<" + details.Camera?.Parent?.Name + ">") +
@@ -616,7 +617,7 @@ namespace IXLAVO.Integration.Util
             // Every field is read from the details object, including the time and the snapshot, so
             // the review keeps the time the plate was detected.
             WriteReview(String.Format("License plate '{0}' recognised on '{1}'{2} {3}",
-                                      details.Plate, details.Camera?.Name(),
+                                      details.Plate, details.Camera?.Name,
                                       details.Camera?.Parent == null
                                           ? string.Empty
                                           : String.Format(" on '{0}'", details.Camera?.Parent?.Name),
@@ -739,7 +740,7 @@ namespace IXLAVO.Integration.Util
                     " Removed devices= " + string.Join(",",
                                                        removedDevices.Select(
                                                            removed => string.Format("{0}-{1}",
-                                                                                    removed.Name(), removed.Id()))
+                                                                                    removed.Name, removed.Id))
                                 );
             }
 
@@ -903,14 +904,14 @@ namespace IXLAVO.Integration.Util
             // A ToDateTime equal to DateTimeOffset.MinValue is read as not set, and FromDateTime
             // is logged as the end time instead.
             WriteToLog(LogLevel.Info, string.Format("AJExportCCTVFootageStart {0} REQUEST={1} FROM={2} TO={3}",
-                                                    request.ExportType(), request.Host().Name(),
-                                                    request.FromDateTime(), request.ToDateTime() != DateTimeOffset.MinValue
-                                                    ? request.ToDateTime() : request.FromDateTime()));
+                                                    request.ExportCommand, request.DeviceInfo.Name,
+                                                    request.StartTime, request.EndTime != DateTimeOffset.MinValue
+                                                    ? request.EndTime : request.StartTime));
         }
 
         public void LogExportCompleted(IXLAVO.Integriti.Integration.Interface.ExportCCTVFootageRequest request)
         {
-            WriteToLog(LogLevel.Info, request.ExportType() + " completed on " + request.Host().Name());
+            WriteToLog(LogLevel.Info, request.ExportCommand + " completed on " + request.DeviceInfo.Name);
         }
 
         public void LogVideoViewerExportCommandNotSupported(
@@ -918,8 +919,8 @@ namespace IXLAVO.Integration.Util
         {
             // Reads the host's parent plugin with no null check, so the host must have a parent
             // plugin.
-            WriteToLog(LogLevel.Verbose, request.ExportType() + " exports not supported on " +
-                                         request.Host().Name() + " for " + request.Host().ParentPlugin().Name());
+            WriteToLog(LogLevel.Verbose, request.ExportCommand + " exports not supported on " +
+                                         request.DeviceInfo.Name + " for " + request.DeviceInfo.Parent.Name);
         }
 
         public void LogVideoViewerPtzCommand(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
@@ -958,7 +959,7 @@ namespace IXLAVO.Integration.Util
 
                 default:
                     // The default line shows the motion as START or STOP, taken from IsMove.
-                    WriteToLog(LogLevel.Info, "AJVideoViewerUnmonitoredPtzCommand CMD=" + command.PtzCommand + " MOTION=" + (command.IsMove() ? "START" : "STOP") +
+                    WriteToLog(LogLevel.Info, "AJVideoViewerUnmonitoredPtzCommand CMD=" + command.PtzCommand + " MOTION=" + (command.StartMovement ? "START" : "STOP") +
                                               " on " + device.Name);
                     break;
             }
@@ -1119,8 +1120,8 @@ namespace IXLAVO.Integration.Util
             // The user's name and email are added only when the asset has a user with a name that
             // is not blank.
             WriteToLog(LogLevel.Debug, "Position update for " + (asset?.Name ?? parentDevice?.Name)
-                                       + " asset= " + (!string.IsNullOrWhiteSpace(asset?.User?.Name())
-                                                           ? asset.User.Name() + "-" + asset.User.Email()
+                                       + " asset= " + (!string.IsNullOrWhiteSpace(asset?.User?.Name)
+                                                           ? asset.User.Name + "-" + asset.User.Email()
                                                            : "")
                                        + (!string.IsNullOrWhiteSpace(eventDetails) ? " - " + eventDetails : "")
                 );
@@ -1130,8 +1131,8 @@ namespace IXLAVO.Integration.Util
                                 parentDevice,
                                 string.Format("RTLS Position update for {0} asset= {1}{2}",
                                               asset?.Name ?? parentDevice?.Name,
-                                              !string.IsNullOrWhiteSpace(asset?.User?.Name())
-                                                  ? asset.User.Name() + "-" + asset.User.Email()
+                                              !string.IsNullOrWhiteSpace(asset?.User?.Name)
+                                                  ? asset.User.Name + "-" + asset.User.Email()
                                                   : "",
                                               !string.IsNullOrWhiteSpace(eventDetails) ? " - " + eventDetails : ""),
                                 IXLAVO.Integriti.Integration.Interface.Transitions.RTLSPositionUpdate,
@@ -1363,7 +1364,7 @@ namespace IXLAVO.Integration.Util
             if (_logVerbosity < logLevel)
                 return;
 
-            CfgUtility.WriteLine(logLevel,
+            Log.WriteNamed(logLevel,
                                  /* source = */ _integrationName,
                                  /* message = */ PrependPrefixToMessage(message));
         }
@@ -1389,7 +1390,7 @@ namespace IXLAVO.Integration.Util
             if (_logVerbosity < logLevel)
                 return;
 
-            CfgUtility.WriteLine(logLevel,
+            Log.WriteExceptionNamed(logLevel,
                                  /* source = */ _integrationName,
                                  ex,
                                  /* message = */ PrependPrefixToMessage(message));
