@@ -793,9 +793,9 @@ namespace IXLAVO.Integration.Util
                 return;
 
             // changes
-            var addedChildren = newAssets.Where(asset => presentAssets.Any(presentAsset => asset.Id == presentAsset.Id));
-            var existingAssets = newAssets.Where(asset => presentAssets.Any(presentAsset => asset.Id == presentAsset.Id) == false);
-            var removedChildren = presentAssets.Where(asset => newAssets.Any(newAsset => asset.Id == newAsset.Id) == false);
+            var addedChildren = newAssets.Where(asset => presentAssets.Any(presentAsset => asset.ID == presentAsset.ID));
+            var existingAssets = newAssets.Where(asset => presentAssets.Any(presentAsset => asset.ID == presentAsset.ID) == false);
+            var removedChildren = presentAssets.Where(asset => newAssets.Any(newAsset => asset.ID == newAsset.ID) == false);
 
             var sb = new StringBuilder();
 
@@ -1174,7 +1174,7 @@ namespace IXLAVO.Integration.Util
                                                                              timeGenerated);
             // When there is no asset, the device id is the empty Guid and the user id falls back
             // to 0, which also covers an asset with no user.
-            eventData.DeviceId((asset != null ? asset.Id : Guid.Empty));
+            eventData.DeviceId((asset != null ? asset.ID : Guid.Empty));
             // The cast gives a typed zero for the fallback when there is no asset or no user.
             eventData.UserId((asset != null ? asset.User?.Id() : null) ?? (long) 0);
             WriteReview(eventData);
