@@ -240,7 +240,7 @@ namespace IXLAVO.Integriti.Integration.Common
             try
             {
                 Log.LogDebug("Before loading Plugins");
-                var pluginDescriptions = LoadPluginHelper.LoadPlugins(editingOnly, processorType);
+                var pluginDescriptions = PluginLoader.LoadPlugins(editingOnly, processorType);
 
                 if (pluginDescriptions == null) return;
 
@@ -293,7 +293,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 {
                     // Dictionary.Add throws on a plugin id that is already present. That aborts
                     // the rest of the injection, and plugins added before it stay in place.
-                    m_IntegrationInterface.Add(plugin.PluginId(), plugin);
+                    m_IntegrationInterface.Add(plugin.PluginId, plugin);
                     //Make sure that there is the representitive IDT for the Integration so that Cardholders work for things like Genetec and Stonera
 
                     if (plugin is IIntegrationSummary summary)
@@ -311,7 +311,7 @@ namespace IXLAVO.Integriti.Integration.Common
                         continue;
                     }
 
-                    var idt = plugin.PluginId().ToIDT();
+                    var idt = plugin.PluginId.ToIDT();
                     m_DeviceTypes.Add(idt);
                     // Adds the paired type from s_InverseIntegratedDeviceMap, for example
                     // StoneraDriver also enables StoneraCardholderDriver.
@@ -369,7 +369,7 @@ namespace IXLAVO.Integriti.Integration.Common
 
         private void CleanupWithTimeout(IPluginDescription plugin)
         {
-            using (var logger = Log.LogFunction(plugin.PluginId() + " Plugin Cleanup", LogLevel.Debug))
+            using (var logger = Log.LogFunction(plugin.PluginId + " Plugin Cleanup", LogLevel.Debug))
             {
                 // The logger limits are set in milliseconds, 60000 for details and 120000 for
                 // auto-cancel, matching the two-minute timeout passed by Reset.
@@ -381,8 +381,8 @@ namespace IXLAVO.Integriti.Integration.Common
                 }
                 catch (Exception ex)
                 {
-                    Log.LogWarning(ex, "Plugin '{0}': Cleanup", plugin.PluginId());
-                    logger.LogError("Cleanup failed for plugin '{0}'", plugin.PluginId());
+                    Log.LogWarning(ex, "Plugin '{0}': Cleanup", plugin.PluginId);
+                    logger.LogError("Cleanup failed for plugin '{0}'", plugin.PluginId);
                 }
             }
         }
@@ -408,7 +408,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 }
                 catch (OperationCanceledException)
                 {
-                    Log.LogError("Plugin {0} action exceded timeout", plugin.PluginId());
+                    Log.LogError("Plugin {0} action exceded timeout", plugin.PluginId);
                 }
                 catch (Exception)
                 {

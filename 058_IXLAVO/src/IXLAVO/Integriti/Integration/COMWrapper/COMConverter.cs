@@ -93,8 +93,8 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 			result.deviceName = device.Name;
 			// deviceNo is set only when DeviceID holds a boxed long. Convert.ToInt32 throws
 			// OverflowException outside the int range, for example for 3000000000.
-			if (device.DeviceID is long)
-				result.deviceNo = Convert.ToInt32(device.DeviceID);
+			if (device.Id is long)
+				result.deviceNo = Convert.ToInt32(device.Id);
             // -1 marks a device without a parent.
             result.parentId = device.Parent != null ? device.Parent.ID.GetHashCode() : -1;
             result.attributes = ConvertAttributes(Util.SerializeHelper.DeserializeItem<CCTVAttributes>(device.Attributes));
@@ -138,8 +138,8 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 			DeviceInfo result = new DeviceInfo();
 			// ordinalNumber is a uint, so DeviceID holds a boxed uint here. The "is long" test in
 			// the reverse conversion is false for it, and the ordinal is not copied back.
-			result.DeviceID = camera.ordinalNumber;
-			result.Type = DeviceType.CAMERA;
+			result.Id = camera.ordinalNumber;
+			result.Type = DeviceType.Camera;
 			result.Name = camera.cameraName;
 			result.Attributes = Util.SerializeHelper.SerializeItem(ConvertAttributes(camera.attributes));
 			return result;
@@ -150,16 +150,16 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             InsightCCTVWrapperLib.CCameraUDT result = new InsightCCTVWrapperLib.CCameraUDT();
 			result.cameraName = camera.Name;
 			result.attributes = ConvertAttributes(Util.SerializeHelper.DeserializeItem<CCTVAttributes>(camera.Attributes));
-			if (camera.DeviceID is long)
+			if (camera.Id is long)
 			{
 				// In an unchecked context the value wraps: -1 becomes 4294967295 and 4294967296
 				// becomes 0.
-				result.ordinalNumber = (uint)(long)camera.DeviceID;
+				result.ordinalNumber = (uint)(long)camera.Id;
 			}
-			// The default is IP, and only DeviceType.CAMERA switches it to analog, so every other
+			// The default is IP, and only DeviceType.Camera switches it to analog, so every other
 			// device type is sent as an IP camera.
 			result.cameraType = InsightCCTVWrapperLib.ECameraTypeWrap.E_CAMERA_IP;
-			if (camera.Type == DeviceType.CAMERA)
+			if (camera.Type == DeviceType.Camera)
 				result.cameraType = InsightCCTVWrapperLib.ECameraTypeWrap.E_CAMERA_ANALOG;
 			return result;
 		}
@@ -168,22 +168,22 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 		{
 			switch (command)
 			{
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_PLAY: return PlaybackCommand.PLAY;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_PLAY: return PlaybackCommand.Play;
 				// Several legacy commands map to the same value, such as both fast-forward and
 				// play to PLAY. Converting a result back therefore does not always give the
 				// original command.
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FAST_FORVARD: return PlaybackCommand.PLAY;
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_PAUSE: return PlaybackCommand.PAUSE;
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_STOP: return PlaybackCommand.STOP;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FAST_FORVARD: return PlaybackCommand.Play;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_PAUSE: return PlaybackCommand.Pause;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_STOP: return PlaybackCommand.Stop;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD: return PlaybackCommand.REVERSESINGLEFRAME;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD: return PlaybackCommand.STARTVIDEO;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD: return PlaybackCommand.ENDVIDEO;
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD_DELTA: return PlaybackCommand.REVERSE;
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD_DELTA: return PlaybackCommand.REVERSE;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD_DELTA: return PlaybackCommand.Reverse;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD_DELTA: return PlaybackCommand.Reverse;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_BACKWARD: return PlaybackCommand.SINGLEFRAME;
 				// Any legacy command not listed, including E_FORVARD-style values without a case,
 				// becomes NONE.
-				default: return PlaybackCommand.NONE;
+				default: return PlaybackCommand.None;
 			}
 		}
 
@@ -191,18 +191,18 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 		{
 			switch (command)
 			{
-				case PlaybackCommand.PLAY: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_PLAY;
-				case PlaybackCommand.PAUSE: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_PAUSE;
-				case PlaybackCommand.STOP: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_STOP;
+				case PlaybackCommand.Play: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_PLAY;
+				case PlaybackCommand.Pause: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_PAUSE;
+				case PlaybackCommand.Stop: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_STOP;
 				case PlaybackCommand.REVERSESINGLEFRAME: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD;
 				case PlaybackCommand.STARTVIDEO: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD;
 				case PlaybackCommand.ENDVIDEO: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD;
-				case PlaybackCommand.REVERSE: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD_DELTA;
+				case PlaybackCommand.Reverse: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD_DELTA;
 				case PlaybackCommand.SINGLEFRAME: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_BACKWARD;
 				// PREVIUOS shares its legacy command with STARTVIDEO.
 				case PlaybackCommand.PREVIUOS: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD;
 				// NONE and any unlisted value are both sent as E_SINGLE_BACKWARD.
-				case PlaybackCommand.NONE: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD;
+				case PlaybackCommand.None: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD;
 				default: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD;
 			}
 		}
@@ -211,16 +211,16 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 		{
 			switch (command)
 			{
-				case PtzCommand.UP: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_UP;
-				case PtzCommand.DOWN: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_DOWN;
-				case PtzCommand.LEFT: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_LEFT;
-				case PtzCommand.RIGHT: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_RIGHT;
-				case PtzCommand.ZOOMOUT: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_ZOOM_OUT;
-				case PtzCommand.ZOOMIN: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_ZOOM_IN;
+				case PtzCommand.Up: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_UP;
+				case PtzCommand.Down: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_DOWN;
+				case PtzCommand.Left: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_LEFT;
+				case PtzCommand.Right: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_RIGHT;
+				case PtzCommand.ZoomOut: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_ZOOM_OUT;
+				case PtzCommand.ZoomIn: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_ZOOM_IN;
 				case PtzCommand.FOCUSIN: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_FOCUS_IN;
 				case PtzCommand.FOCUSOUT: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_FOCUS_OUT;
-				case PtzCommand.IRISIN: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_BRAROZO_OPEN;
-				case PtzCommand.IRISOUT: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_BRAROZO_CLOSE;
+				case PtzCommand.BrarozoOpen: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_BRAROZO_OPEN;
+				case PtzCommand.BrarozoClose: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_BRAROZO_CLOSE;
 				// Commands without a legacy counterpart map to E_PTZ_UNKNOWN rather than throwing.
 				default: return InsightCCTVWrapperLib.PtzControlWrap.E_PTZ_UNKNOWN;
 			}

@@ -76,14 +76,14 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                             var iCamera = (InsightCCTVWrapperLib.CCameraUDT)System.Runtime.InteropServices.Marshal.PtrToStructure(cameraUdts[i], typeof(InsightCCTVWrapperLib.CCameraUDT));
                             
                             var deviceChildInfo = new Interface.InterfaceTypes.DeviceInfo();
-                            deviceChildInfo.SetName(iCamera.cameraName);
-                            deviceChildInfo.SetOrdinalNumber((long)iCamera.ordinalNumber);
+                            deviceChildInfo.Name = iCamera.cameraName;
+                            deviceChildInfo.Id = (long)iCamera.ordinalNumber;
                             // Every child is reported as WebCam, which is the only type
                             // CreateDeviceConnection and RetrieveDeviceConnectionType accept.
-                            deviceChildInfo.SetDeviceType(DeviceType.WebCam);
+                            deviceChildInfo.DeviceType = DeviceType.WebCam;
                             // The camera's attributes are kept as serialised custom data on the
                             // device.
-                            deviceChildInfo.SetCustomData(SerializeHelper.SerializeItem(iCamera.attributes.ToUdt()));
+                            deviceChildInfo.Attributes = SerializeHelper.SerializeItem(iCamera.attributes.ToUdt());
                             deviceInfos.Add(deviceChildInfo);
                         }
                         catch (Exception ex) { }
@@ -99,7 +99,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         {
 
             // Only WebCam devices get a connection; every other type gets null.
-            if (cameraInfo.DeviceType() != DeviceType.WebCam)
+            if (cameraInfo.DeviceType != DeviceType.WebCam)
             {
                 return null;
             }
@@ -118,7 +118,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     var descriptorWrapper = description as InsightCCTVWrapperLib.PluginDescWrapper;
                     var deviceInfo = cameraInfo.ToUDT();
                     // A camera with no parent passes its own UDT as the parent argument.
-                    var parentInfo = cameraInfo.ParentDeviceInfo == null ? deviceInfo : cameraInfo.ParentDeviceInfo.ToUDT();
+                    var parentInfo = cameraInfo.ParentDevice == null ? deviceInfo : cameraInfo.ParentDevice.ToUDT();
                     descriptorWrapper.createVideoViewer(ref parentInfo, ref deviceInfo, viewer);
                 });
             }
@@ -153,9 +153,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     var description = connection.RetrievePlugin(pluginHandle);
                     if (description == null)
                     { Log.Write(LogLevel.Warn, Strings.NoPluginForHandle0, pluginHandle); return; }
-                    var parentInfoUdt = deviceInfo.ParentDeviceInfo.ToUDT();
+                    var parentInfoUdt = deviceInfo.ParentDevice.ToUDT();
                     var deviceInfoUdt = deviceInfo.ToUDT();
-                    if (deviceInfo.ParentDeviceInfo == null)
+                    if (deviceInfo.ParentDevice == null)
                     { parentInfoUdt = deviceInfoUdt; }
 
                     // Filled by getCommand through ref, using the id narrowed to int.
@@ -215,7 +215,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         /// <inheritdoc cref="IPluginDescription.RetrieveDeviceConnectionType(DeviceInfo)" />
         public Type RetrieveDeviceConnectionType(Interface.InterfaceTypes.DeviceInfo deviceInfo)
         {
-            if (deviceInfo.DeviceType() == DeviceType.WebCam)
+            if (deviceInfo.DeviceType == DeviceType.WebCam)
             {
                 // WebCam devices map to the editing viewer type; every other type gets null.
                 return typeof(IXLAVO.Integriti.Integration.LegacyData.InsightEditingVideoViewer);

@@ -174,7 +174,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             {
                 try
                 {
-                    vvwWrapper.SendPlaybackCommand(command.ToInsightCommand());
+                    vvwWrapper.SendPlaybackCommand(COMConverter.ConvertPlaybackCommand(command));
                 }
                 catch { }
             });
@@ -183,17 +183,17 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         public InterfaceTypes.PlaybackCommand GetPlaybackMode()
         {
             if (vvwWrapper == null)
-                return InterfaceTypes.PlaybackCommand.PLAYBACKCOMMAND_PLAY;
+                return InterfaceTypes.PlaybackCommand.Play;
 
             // If the viewer is missing or the query throws, play is reported as the mode.
-            InterfaceTypes.PlaybackCommand active = InterfaceTypes.PlaybackCommand.PLAYBACKCOMMAND_PLAY;
+            InterfaceTypes.PlaybackCommand active = InterfaceTypes.PlaybackCommand.Play;
             // Invoke blocks until the delegate finishes, so active holds the delegate's result
             // when it is returned.
             this.cntrParentControl.Invoke((System.Windows.Forms.MethodInvoker)delegate
             {
                 try
                 {
-                    active = vvwWrapper.GetActivePlaybackMode().FromInsightCommand();
+                    active = COMConverter.ConvertPlaybackCommand(vvwWrapper.GetActivePlaybackMode());
                 }
                 catch { }
             });
@@ -311,7 +311,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             {
                 // Unlike the playback calls, exceptions from PTZ commands reach the caller through
                 // Invoke.
-                ccwCamera.SendPtzCommand(command.ToInsightCommand(), argument);
+                ccwCamera.SendPtzCommand(COMConverter.ConvertPtzCommand(command), argument);
             });
         }
 
