@@ -180,7 +180,7 @@ namespace IXLAVO.Integration.Util
 				}
 				catch (Exception ex2)
 				{
-                    this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Error Processing Request for url = {0}", requestContainer.URLInfo.Url), ex2);
+                    this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Error Processing Request for url = {0}", requestContainer.URLInfo.URL), ex2);
 				}
 				finally
 				{
@@ -190,7 +190,7 @@ namespace IXLAVO.Integration.Util
                     if (!requestContainer.SendResponseAttempted)
                     {
                         this.SendFallbackResponse(requestContainer);
-                        this.m_loggingOracle.WriteToLog(LogLevel.Warning, string.Format("Sending Fallback Response for url = {0}", requestContainer.URLInfo.Url));
+                        this.m_loggingOracle.WriteToLog(LogLevel.Warning, string.Format("Sending Fallback Response for url = {0}", requestContainer.URLInfo.URL));
                     }
 				}
 			}
@@ -240,7 +240,7 @@ namespace IXLAVO.Integration.Util
 					// Only the user names are logged; both password slots are filled with "****".
 					this.m_loggingOracle.WriteToLog(LogLevel.Warning, string.Format("Security Check Failed for Client : {0}  {5} Received = {1} : {2} {5} Expected = {3} : {4}", new object[]
 					{
-						requestContainer.URLInfo.Url,
+						requestContainer.URLInfo.URL,
 						requestContainer.Request.HttpMethod,
 						name,
 						this.m_username,

@@ -498,11 +498,11 @@ namespace IXLAVO.Integration.Util
             var summaryStr = string.IsNullOrWhiteSpace(summary) ? string.Empty : " - " + summary;
             WriteToLog(LogLevel.Debug,
                        string.Format("Credential changed '{0}' for user {1} {2} {3}", 
-                                     credential.Name, credential.UserId, credentialState,summaryStr ));
+                                     credential.Name, credential.User?.ID, credentialState,summaryStr ));
             // The review is filed against the credential pool and parent, not the card itself,
             // using the CredentialState transition.
             WriteReview(
-                string.Format("Credential changed '{0}' for user {1} {2} {3}", credential.Name, credential.UserId, credentialState,
+                string.Format("Credential changed '{0}' for user {1} {2} {3}", credential.Name, credential.User?.ID, credentialState,
                               summaryStr),
                 credentialPool, parentInfo, IXLAVO.Integriti.Integration.Interface.Transitions.CredentialState,
                 IXLAVO.Integriti.Integration.Interface.Levels.Debug, DateTimeOffset.Now);
@@ -826,7 +826,7 @@ namespace IXLAVO.Integration.Util
                                 string.Join(",",
                                             removedChildren.Select(
                                                 removed =>
-                                                string.Format("{0}-{1}", removed.Name(),
+                                                string.Format("{0}-{1}", removed.Name,
                                                               removed.DeviceId)))
                     );
             }
@@ -1174,9 +1174,9 @@ namespace IXLAVO.Integration.Util
                                                                              timeGenerated);
             // When there is no asset, the device id is the empty Guid and the user id falls back
             // to 0, which also covers an asset with no user.
-            eventData.DeviceId((asset != null ? asset.ID : Guid.Empty));
+            eventData.DeviceId = (asset != null ? asset.ID : Guid.Empty);
             // The cast gives a typed zero for the fallback when there is no asset or no user.
-            eventData.UserId((asset != null ? asset.User?.Id() : null) ?? (long) 0);
+            eventData.UserId = (asset != null ? asset.User?.ID : null) ?? (long) 0;
             WriteReview(eventData);
         }
 
@@ -1460,7 +1460,7 @@ namespace IXLAVO.Integration.Util
             // factory set it.
             if (Enum.IsDefined(typeof(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions), transitionLogging))
                 review.Transition = (IXLAVO.Integriti.DbObjects.ReviewBase.Transitions) transitionLogging;
-            api.SaveReview(review);
+            api.Save(review);
         }
 
         #endregion Testing Methods
