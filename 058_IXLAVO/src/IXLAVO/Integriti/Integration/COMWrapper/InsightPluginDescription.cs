@@ -30,6 +30,17 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             this.PluginId = pluginId;
         }
 
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Guid, InsightPluginDescription> sPlugins =
+            new System.Collections.Concurrent.ConcurrentDictionary<Guid, InsightPluginDescription>();
+
+        /// <summary>
+        /// The one description of the plugin with this id, made on first request.
+        /// </summary>
+        public static InsightPluginDescription RetrievePluginByGuid(Guid pluginId)
+        {
+            return sPlugins.GetOrAdd(pluginId, id => new InsightPluginDescription(id));
+        }
+
         /// <inheritdoc cref="IPluginDescription.Unload()" />
         public void Unload()
        {
@@ -63,7 +74,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     InsightCCTVWrapperLib.CameraUDTs cameraUdts = null;
                     // The parent is converted to its UDT form because queryCameras takes it, and
                     // the camera collection, by ref.
-                    var deviceInfo = parentInfo.ToUDT();
+                    var deviceInfo = COMConverter.CreateDeviceInfo(parentInfo);
                     if(!description.queryCameras(ref deviceInfo, ref cameraUdts))
                     { return; }
                     for (int i = 0; i < cameraUdts.Count; i++)
@@ -83,7 +94,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                             deviceChildInfo.DeviceType = DeviceType.WebCam;
                             // The camera's attributes are kept as serialised custom data on the
                             // device.
-                            deviceChildInfo.Attributes = SerializeHelper.SerializeItem(iCamera.attributes.ToUdt());
+                            deviceChildInfo.Attributes = SerializeHelper.SerializeItem(COMConverter.ConvertAttributes(iCamera.attributes));
                             deviceInfos.Add(deviceChildInfo);
                         }
                         catch (Exception ex) { }
@@ -116,9 +127,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     if (description == null)
                     { Log.Write(LogLevel.Warn, Strings.NoPluginForHandleAndId0Handle1, pluginHandle, this.PluginId); return; }
                     var descriptorWrapper = description as InsightCCTVWrapperLib.PluginDescWrapper;
-                    var deviceInfo = cameraInfo.ToUDT();
+                    var deviceInfo = COMConverter.CreateDeviceInfo(cameraInfo);
                     // A camera with no parent passes its own UDT as the parent argument.
-                    var parentInfo = cameraInfo.ParentDevice == null ? deviceInfo : cameraInfo.ParentDevice.ToUDT();
+                    var parentInfo = cameraInfo.ParentDevice == null ? deviceInfo : COMConverter.CreateDeviceInfo(cameraInfo.ParentDevice);
                     descriptorWrapper.createVideoViewer(ref parentInfo, ref deviceInfo, viewer);
                 });
             }
@@ -153,8 +164,8 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     var description = connection.RetrievePlugin(pluginHandle);
                     if (description == null)
                     { Log.Write(LogLevel.Warn, Strings.NoPluginForHandle0, pluginHandle); return; }
-                    var parentInfoUdt = deviceInfo.ParentDevice.ToUDT();
-                    var deviceInfoUdt = deviceInfo.ToUDT();
+                    var parentInfoUdt = COMConverter.CreateDeviceInfo(deviceInfo.ParentDevice);
+                    var deviceInfoUdt = COMConverter.CreateDeviceInfo(deviceInfo);
                     if (deviceInfo.ParentDevice == null)
                     { parentInfoUdt = deviceInfoUdt; }
 
@@ -168,7 +179,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     {
                         return;
                     }
-                    var commandData = commandDatas.FirstOrDefault(c => c.UDT().CommandId == commandId);
+                    var commandData = commandDatas.FirstOrDefault(c => c.Command.Id == commandId);
                     if (commandData == null)
                     {
                         return;

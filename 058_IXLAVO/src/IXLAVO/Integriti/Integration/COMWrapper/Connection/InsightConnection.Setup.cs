@@ -11,6 +11,26 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
         /// </summary>
         private Dictionary<long, Guid> mInsightPluginGuids;
 
+        private static readonly Dictionary<Guid, long> sHandles = new Dictionary<Guid, long>();
+        private static readonly Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>> sCommands =
+            new Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>>();
+
+        /// <summary>
+        /// The COM plugin handle of each wrapped plugin, by its Integriti plugin id.
+        /// </summary>
+        public static Dictionary<Guid, long> Handles()
+        {
+            return sHandles;
+        }
+
+        /// <summary>
+        /// The command data of each wrapped plugin, by its Integriti plugin id.
+        /// </summary>
+        public static Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>> Commands()
+        {
+            return sCommands;
+        }
+
         public InsightConnection()
         {
             mInsightPluginManager = new PluginManager();
