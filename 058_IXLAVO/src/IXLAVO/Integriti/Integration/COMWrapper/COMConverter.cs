@@ -32,7 +32,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 			var result = new TextboxAttribute();
 			// KeyName and DisplayName are read through the interface because the concrete wrapper
 			// types expose them only there.
-			result.Key = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
+			result.KeyName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
 			result.DisplayName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).DisplayName;
 			result.DefaultValue = attribute.DefaultValue;
 			return result;
@@ -43,14 +43,14 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 			if (attribute == null)
 				return null;
 			var result = new ComboboxAttribute();
-			result.Key = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
+			result.KeyName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
 			result.DisplayName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).DisplayName;
 			result.DefaultValue = attribute.DefaultValue;
 			// Display and value options are paired by index. ValueOptions must therefore hold at
 			// least as many entries as DisplayOptions, or GetValue throws.
 			for (int i = 0; i < attribute.DisplayOptions.Length; i++)
 			{
-				result.Options.Add(new AttributeOption((string)attribute.DisplayOptions.GetValue(i), (string)attribute.ValueOptions.GetValue(i)));
+				result.Options.Add(new ComboboxOptionData((string)attribute.DisplayOptions.GetValue(i), (string)attribute.ValueOptions.GetValue(i)));
 			}
 			return result;
 		}
@@ -60,11 +60,11 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 			if (attribute == null)
 				return null;
 			var result = new CheckboxAttribute();
-			result.Key = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
+			result.KeyName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
 			result.DisplayName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).DisplayName;
-			result.DefaultValue = attribute.DefaultValue;
-			result.TrueValue = attribute.TrueString;
-			result.FalseValue = attribute.FalseString;
+			result.DefaultValue = attribute.DefaultValue == attribute.TrueString;
+			result.TrueString = attribute.TrueString;
+			result.FalseString = attribute.FalseString;
 			return result;
 		}
 
@@ -73,9 +73,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 			if (attribute == null)
 				return null;
 			var result = new HiddenAttribute();
-			result.Key = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
+			result.KeyName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).KeyName;
 			result.DisplayName = ((InsightCCTVWrapperLib.IDvrAttribute)attribute).DisplayName;
-			result.value = attribute.value;
+			result.Value = attribute.value;
 			return result;
 		}
 

@@ -98,7 +98,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             }            
             catch (Exception ex)
             {
-                LogLevel.Warning.Log(ex, "Caught an exception initializing Insight Media Viewer");
+                Log.WriteException(LogLevel.Warning, ex, "Caught an exception initializing Insight Media Viewer");
                 return false;
             }
 
@@ -115,25 +115,25 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         private void OnPlaybackModeChange(object o, EventArgs e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyPlaybackModesChanged();
+                this.vnNotification.NotifyPlaybackModeChange();
         }
 
         private void OnReceivedFrame(object o, _IViewerHostWrapperEvents_NotifyReceivedFrameEvent e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyPlaybackFrameUpdate(e.frameTime);
+                this.vnNotification.NotifyReceivedFrame(e.frameTime);
         }
 
         private void OnViewerClick(object o, EventArgs e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyFocusReceived();
+                this.vnNotification.NotifyClick();
         }
 
         private void OnViewerDoubleClick(object o, EventArgs e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyFocusReceived();
+                this.vnNotification.NotifyDoubleClick();
         }
 
         public void Resize()
