@@ -161,13 +161,13 @@ namespace IXLAVO.Integriti.Integration.Common
                 {
                     errorLocation = "(no path information)";
                 }
-                Log.LogWarning(occuredException, $"resolveIRReferences: IXLAVO Release (for {reqXStr} version) assembly '{assemblyName}' requested by Premise Editor but is the wrong X and the last file encountered was '{errorLocation}'");
+                Log.WriteException(LogLevel.Warning, occuredException, $"resolveIRReferences: IXLAVO Release (for {reqXStr} version) assembly '{assemblyName}' requested by Premise Editor but is the wrong X and the last file encountered was '{errorLocation}'");
 
             }
             else
             {
 
-                Log.LogWarning($"resolveIRReferences: IXLAVO Release (for {reqXStr} version) assembly '{assemblyName}' requested by Premise Editor but is the wrong X (for {nameXStr} version)");
+                Log.Write(LogLevel.Warning, $"resolveIRReferences: IXLAVO Release (for {reqXStr} version) assembly '{assemblyName}' requested by Premise Editor but is the wrong X (for {nameXStr} version)");
             }
             
 
@@ -239,7 +239,7 @@ namespace IXLAVO.Integriti.Integration.Common
         {
             try
             {
-                Log.LogDebug("Before loading Plugins");
+                Log.Write(LogLevel.Debug, "Before loading Plugins");
                 var pluginDescriptions = PluginLoader.LoadPlugins(editingOnly, processorType);
 
                 if (pluginDescriptions == null) return;
@@ -250,18 +250,18 @@ namespace IXLAVO.Integriti.Integration.Common
                     {
                         // A duplicate plugin id keeps the first description, but its device type
                         // is still added below.
-                        if (!m_IntegrationInterface.ContainsKey(description.PluginId()))
+                        if (!m_IntegrationInterface.ContainsKey(description.PluginId))
                         {
-                            m_IntegrationInterface.Add(description.PluginId(), description);
+                            m_IntegrationInterface.Add(description.PluginId, description);
                         }
                         else
                         {
-                            Log.LogWarning("Plugin '{0}' already exists adding a new one fails", description.PluginId());
+                            Log.Write(LogLevel.Warning, "Plugin '{0}' already exists adding a new one fails", description.PluginId);
                         }
 
 
                         //Make sure that there is the representitive IDT for the Integration so that Cardholders work for things like Genetec and Stonera
-                        m_DeviceTypes.Add(description.PluginId().ToIDT());                      
+                        m_DeviceTypes.Add(description.PluginId.ToIDT());                      
 
                     }
                     
@@ -270,7 +270,7 @@ namespace IXLAVO.Integriti.Integration.Common
             }
             catch (Exception ex)
             {
-                Log.LogError(ex, "Load Plugins");
+                Log.WriteException(LogLevel.Error, ex, "Load Plugins");
             }
             finally
             {
@@ -350,7 +350,7 @@ namespace IXLAVO.Integriti.Integration.Common
         //Wait for all the plugins to load that are going to load
         public bool WaitUntilPluginsLoaded(int timeout)
         {
-            Log.LogDebug("Loading Plugins");
+            Log.Write(LogLevel.Debug, "Loading Plugins");
             return m_PluginsLoaded.WaitOne(timeout);
         }
 
@@ -381,7 +381,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 }
                 catch (Exception ex)
                 {
-                    Log.LogWarning(ex, "Plugin '{0}': Cleanup", plugin.PluginId);
+                    Log.WriteException(LogLevel.Warning, ex, "Plugin '{0}': Cleanup", plugin.PluginId);
                     logger.LogError("Cleanup failed for plugin '{0}'", plugin.PluginId);
                 }
             }
@@ -408,7 +408,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 }
                 catch (OperationCanceledException)
                 {
-                    Log.LogError("Plugin {0} action exceded timeout", plugin.PluginId);
+                    Log.Write(LogLevel.Error, "Plugin {0} action exceded timeout", plugin.PluginId);
                 }
                 catch (Exception)
                 {
@@ -424,9 +424,9 @@ namespace IXLAVO.Integriti.Integration.Common
             {
                 //Make sure that all threads are stopped before shutting down the plugins
                 m_PluginsLoaded.Set();
-                Log.LogDebug("Cleaning up Plugins");
+                Log.Write(LogLevel.Debug, "Cleaning up Plugins");
                 Reset();
-                Log.LogDebug("All Plugins cleaned up");
+                Log.Write(LogLevel.Debug, "All Plugins cleaned up");
 
                 //Clear out the injected integration
                 PluginInjector.EndPluginInjections();
@@ -434,7 +434,7 @@ namespace IXLAVO.Integriti.Integration.Common
             }
             catch (Exception ex)
             {
-                Log.LogError(ex, string.Empty);
+                Log.WriteException(LogLevel.Error, ex, string.Empty);
             }
         }
     }
