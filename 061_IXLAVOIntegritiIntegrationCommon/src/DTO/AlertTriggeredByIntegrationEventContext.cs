@@ -49,13 +49,13 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
         public static List<PropertyDescriptor> GetPropertyDescriptors()
         {
             List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
-            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "EventDetails", typeof(IntegrationEventDetails), new System.Attribute[] { new IRDisplayName("Event Details") }));
-            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "Alert", typeof(Alert), new System.Attribute[] { new IRDisplayName("Alert") }));
-            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "Operator", typeof(Operator), new System.Attribute[] { new IRDisplayName("Operator") }));
-            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "User", typeof(User), new System.Attribute[] { new IRDisplayName("User") }));
-            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "LastUpdateDate", typeof(DateTimeOffset), new System.Attribute[] { new IRDisplayName("Alert Activation Time") }));
+            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "EventDetails", typeof(IntegrationEventDetails), new System.Attribute[] { new IRDisplayNameAttribute("Event Details") }));
+            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "Alert", typeof(Alert), new System.Attribute[] { new IRDisplayNameAttribute("Alert") }));
+            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "Operator", typeof(Operator), new System.Attribute[] { new IRDisplayNameAttribute("Operator") }));
+            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "User", typeof(User), new System.Attribute[] { new IRDisplayNameAttribute("User") }));
+            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "LastUpdateDate", typeof(DateTimeOffset), new System.Attribute[] { new IRDisplayNameAttribute("Alert Activation Time") }));
             // TimeSinceActivation is declared as DateTimeOffset, the same type as LastUpdateDate.
-            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "TimeSinceActivation", typeof(DateTimeOffset), new System.Attribute[] { new IRDisplayName("Time Since Alert Activation") }));
+            properties.Add(TypeDescriptor.CreateProperty(typeof(AlertTriggeredByIntegrationEventContext), "TimeSinceActivation", typeof(DateTimeOffset), new System.Attribute[] { new IRDisplayNameAttribute("Time Since Alert Activation") }));
             return properties;
         }
     }

@@ -23,7 +23,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         public SendPlaybackIPCMessage(ProcessorType targetProcessorType)
         {
-            TargetProcessor = targetProcessorType;
+            TargetProcessorType = targetProcessorType;
         }
 
         public override RequestType Type
@@ -70,7 +70,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         public GetPlaybackModeIPCMessage(ProcessorType targetProcessorType)
         {
-            TargetProcessor = targetProcessorType;
+            TargetProcessorType = targetProcessorType;
         }
 
         public override RequestType Type
@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         public GetStreamingProfilesCommandIPCMessage(ProcessorType targetProcessorType)
         {
-            TargetProcessor = targetProcessorType;
+            TargetProcessorType = targetProcessorType;
         }
 
         public override RequestType Type
@@ -150,7 +150,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         public SetStreamingProfileCommandIPCMessage(ProcessorType targetProcessorType)
         {
-            TargetProcessor = targetProcessorType;
+            TargetProcessorType = targetProcessorType;
         }
 
         public override RequestType Type
@@ -176,7 +176,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         public GetIdScannerDataIPCMessage(ProcessorType targetProcessorType)
         {
-            TargetProcessor = targetProcessorType;
+            TargetProcessorType = targetProcessorType;
         }
 
         public override RequestType Type
@@ -222,7 +222,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         public GetChildDevicesIPCMessage(ProcessorType targetProcessorType)
         {
-            TargetProcessor = targetProcessorType;
+            TargetProcessorType = targetProcessorType;
         }
 
         public override RequestType Type
@@ -423,7 +423,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
             }
             catch (Exception ex)
             {
-                Logger.Warning(ex, "Sender Pipe did not receive a connection.");
+                Log.WriteException(LogLevel.Warning, ex, "Sender Pipe did not receive a connection.");
             }
             finally
             {
@@ -502,7 +502,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
 						{
 							if (!m_senderPipe.IsConnected)
 							{
-								Logger.Fatal("Shutting Down Viewer, IPC Connection Timed Out");
+								Log.Write(LogLevel.Fatal, "Shutting Down Viewer, IPC Connection Timed Out");
 								return;
 							}
 						}
@@ -528,7 +528,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
                 catch (Exception ex)
                 {
                     if (m_bListening)
-                        Logger.Error(ex, "Failed to IPC send message");
+                        Log.WriteException(LogLevel.Error, ex, "Failed to IPC send message");
                 }
             }
         }
@@ -597,12 +597,12 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
                 {
                     // Ждем подключения.
                     if (m_bListening)
-                        Logger.Error(ex, "Connection to PC Service upgrade Timed-Out!");
+                        Log.WriteException(LogLevel.Error, ex, "Connection to PC Service upgrade Timed-Out!");
                 }
                 catch (Exception ex)
                 {
                     if (m_bListening)
-                        Logger.Error(ex, "Failed PC Services.");
+                        Log.WriteException(LogLevel.Error, ex, "Failed PC Services.");
                 }
             }
         }
@@ -633,7 +633,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
         /// </summary>
         public void AnswerRequest(RequestFilterMessage request, Message answer)
         {
-            answer.AnswerRequestFilter(request);
+            answer.RequestID = request.ID;
         }
     }
 }
