@@ -72,7 +72,7 @@ namespace IXLAVO.Integration.Util {
             sb.AppendFormat("Current children devices of \"{0}\"", parentDeviceName);
             if (absentFromNew.Count() > 0)
                 sb.AppendFormat(":\n{0}", string.Join("\n", absentFromNew.Select(device => string.Format("DeviceId:{0}, Name:{1}", IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Converter.DeviceInfo_GetDeviceId(device), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Converter.DeviceInfo_GetName(device)))));
-            IXLAVO.Integration.Common.Log.Info(pluginName, sb.ToString());
+            IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Info, pluginName, sb.ToString());
         }
 
         /// <summary>

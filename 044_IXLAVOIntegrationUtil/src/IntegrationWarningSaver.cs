@@ -37,13 +37,13 @@ namespace IXLAVO.Integration.Util
 
         private void ProcessWarnings()
         {
-            while (processingQueue.WaitOne())
+            while (processingQueue.EnqueuedEvent.WaitOne())
             {
                 try
                 {
-                    using (var session = api.GetSession())
+                    using (var session = api.CreateSession())
                     {
-                        while (processingQueue.Count > 0)
+                        while (processingQueue.Count() > 0)
                         {
                             var item = processingQueue.Dequeue();
                             if (item is SystemWarning)
@@ -55,7 +55,7 @@ namespace IXLAVO.Integration.Util
                 }
                 catch (Exception ex)
                 {
-                    this.loggingOracle.WriteExceptionToLog(LogLevel.Debug, "Unable to process message", ex);
+                    this.loggingOracle.WriteExceptionToLog(IXLAVO.Logging.LogLevel.Debug, "Unable to process message", ex);
                     Thread.Sleep(1000);
                 }
             }
