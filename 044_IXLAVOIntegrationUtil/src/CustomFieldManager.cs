@@ -74,7 +74,7 @@ namespace IXLAVO.Integration.Util
             {
                 foreach (var kvp in m_customFieldMap)
                 {
-                    foreach (var field in kvp.Value)
+                    foreach (var field in kvp.Value.FieldEntries)
                     {
                         EnsureCustomFieldCreatedAndValid(field, kvp.Key, session);
                     }
@@ -110,10 +110,10 @@ namespace IXLAVO.Integration.Util
                         + " in the code and restart this integration. ET: " + entityType.ToString() + " EXISTING: " + customField.EntityType);
                     }
 
-                    if (customField.EditorType != field.CustomFieldType)
+                    if (customField.FieldType != field.EditorType)
                     {
                         throw new Exception("OEM Fatal error. Its probably custom field '" + field.CustomFieldKeyname + "' is being used on a different editor already. Change the keyname"
-                        + " in the code and restart this integration. EDITOR: " + field.CustomFieldType.ToString() + " EXISTING: " + customField.EditorType.ToString());
+                        + " in the code and restart this integration. EDITOR: " + field.EditorType.ToString() + " EXISTING: " + customField.FieldType.ToString());
                     }
                 }
 
@@ -130,19 +130,19 @@ namespace IXLAVO.Integration.Util
             }
 
             var newCustomField = new CustomFieldDefinition();
-            newCustomField.KeyIdentifier(field.CustomFieldKeyname);
-            newCustomField.DisplayName(field.Label);
-            newCustomField.Description(field.Description);
-            newCustomField.CategoryName(CustomFieldCategory);
-            newCustomField.EntityType(entityType);
-            newCustomField.EditorType(field.CustomFieldType);
+            newCustomField.KeyIdentifier = field.CustomFieldKeyname;
+            newCustomField.Name = field.Name;
+            newCustomField.Notes = field.Description;
+            newCustomField.Category = CustomFieldCategory;
+            newCustomField.EntityType = entityType;
+            newCustomField.FieldType = field.EditorType;
             // Only an editable Combo takes the declared default here; Single and ComboReadOnly get
             // theirs in InitializeNewCustomField.
-            if (field.CustomFieldType == CustomFieldEditorType.ComboTextEdit)
+            if (field.EditorType == CustomFieldEditorType.ComboTextEdit)
             {
                 if (field.DefaultValue != null)
                 {
-                    newCustomField.DefaultFieldValue(field.DefaultValue);
+                    newCustomField.DefaultValue = field.DefaultValue;
                 }
             }
             InitializeNewCustomField(field, newCustomField);
@@ -150,7 +150,7 @@ namespace IXLAVO.Integration.Util
 
             // The id is read before the definition is saved, so it holds whatever the new object
             // carries at this point.
-            field.CustomFieldId = customField.Id;
+            field.CustomFieldId = customField.ID;
             // Only newly created fields are recorded in this id-to-keyname map; fields that
             // already existed are not added.
             m_deviceInfo.CustomFieldIdToKeyname[field.CustomFieldId] = field.CustomFieldKeyname;
@@ -163,21 +163,21 @@ namespace IXLAVO.Integration.Util
         /// </summary>
         protected virtual void InitializeNewCustomField(FieldEntryInfo field, CustomFieldDefinition customField)
         {
-            switch (field.CustomFieldType)
+            switch (field.EditorType)
             {
                 case CustomFieldEditorType.Boolean:
-                    customField.DefaultFieldValue(false);
+                    customField.DefaultValue = false;
                     break;
                 case CustomFieldEditorType.ComboTextList:
-                    foreach (var key in field.ComboOptions.Keys)
+                    foreach (var key in field.ComboBoxPresetList.Keys)
                     {
-                        var presets = customField.CustomFieldTextPresets();
+                        var presets = customField.Presets;
                         var preset = new CustomFieldTextPreset();
-                        preset.PresetValue(key);
+                        preset.Value = key;
                         presets.Add(preset);
                     }
                     // The default is the first option key, or null when there are no options.
-                    customField.DefaultFieldValue(field.ComboOptions.Keys.FirstOrDefault());
+                    customField.DefaultValue = field.ComboBoxPresetList.Keys.FirstOrDefault();
                     break;
             }
         }
@@ -195,43 +195,43 @@ namespace IXLAVO.Integration.Util
             bool dirtyCF = false;
             // Combo fields are always saved: presets are made to match the declared options and
             // the default is reset to the first key, even when nothing differs.
-            if (field.CustomFieldType == CustomFieldEditorType.ComboTextList || field.CustomFieldType == CustomFieldEditorType.ComboTextEdit)
+            if (field.EditorType == CustomFieldEditorType.ComboTextList || field.EditorType == CustomFieldEditorType.ComboTextEdit)
             {
                 // ToList copies the stale presets first so removing them does not change the
                 // collection being enumerated.
-                foreach (var preset in customField.CustomFieldTextPresets().Where(c => !field.ComboOptions.Keys.Contains(c.PresetValue()))
+                foreach (var preset in customField.Presets.Where(c => !field.ComboBoxPresetList.Keys.Contains(c.Value))
                                .ToList())
                 {
-                    customField.CustomFieldTextPresets().Remove(preset);
+                    customField.Presets.Remove(preset);
                 }
 
-                foreach (var kvp in field.ComboOptions)
+                foreach (var kvp in field.ComboBoxPresetList)
                 {
                     // Adds only keys that are missing, so running this again creates no duplicate
                     // presets.
-                    if (!customField.CustomFieldTextPresets().Select(c => c.PresetValue()).Contains(kvp.Key))
+                    if (!customField.Presets.Select(c => c.Value).Contains(kvp.Key))
                     {
                         var preset = new CustomFieldTextPreset();
-                        preset.PresetValue(kvp.Key);
-                        customField.CustomFieldTextPresets().Add(preset);
+                        preset.Value = kvp.Key;
+                        customField.Presets.Add(preset);
                     }
                 }
 
                 // This also replaces a Combo default set at creation from field.DefaultValue with
                 // the first option key.
-                customField.DefaultFieldValue(field.ComboOptions.Keys.FirstOrDefault());
+                customField.DefaultValue = field.ComboBoxPresetList.Keys.FirstOrDefault();
                 dirtyCF = true;
             }
 
-            if (customField.CustomFieldTitle() != field.Label)
+            if (customField.Name != field.Name)
             {
-                customField.DisplayName(field.Label);
+                customField.Name = field.Name;
                 dirtyCF = true;
             }
 
-            if (customField.DescriptionText() != field.Description)
+            if (customField.Notes != field.Description)
             {
-                customField.Description(field.Description);
+                customField.Notes = field.Description;
                 dirtyCF = true;
             }
 
@@ -257,13 +257,13 @@ namespace IXLAVO.Integration.Util
                 throw new Exception("GetComboBoxValue no custom field data found for entityType: " + entityType.Name + ".");
             }
 
-            var field = customFieldData.Where(c => c.CustomFieldKeyname.Equals(cfKeyName)).FirstOrDefault();
+            var field = customFieldData.FieldEntries.Where(c => c.CustomFieldKeyname.Equals(cfKeyName)).FirstOrDefault();
             if (field == null)
             {
                 throw new Exception("GetComboBoxValue no field found based on fieldKeyname '" + cfKeyName + "' for entityType: " + entityType.Name + ".");
             }
 
-            if (field.CustomFieldType != CustomFieldEditorType.ComboTextEdit && field.CustomFieldType != CustomFieldEditorType.ComboTextList)
+            if (field.EditorType != CustomFieldEditorType.ComboTextEdit && field.EditorType != CustomFieldEditorType.ComboTextList)
             {
                 throw new Exception("GetComboBoxValue field is not combobox '" + cfKeyName + "' for entityType: " + entityType.Name + ".");
             }
@@ -271,7 +271,7 @@ namespace IXLAVO.Integration.Util
             object result;
             // Option keys are the preset text shown to users; the returned value is the object
             // stored against that key in ComboOptions.
-            if (!field.ComboOptions.TryGetValue(cfValue, out result))
+            if (!field.ComboBoxPresetList.TryGetValue(cfValue, out result))
             {
                 throw new Exception("GetComboBoxValue field is not combobox '" + cfKeyName + "' for entityType: " + entityType.Name + " does not have the field value " + cfValue + ".");
             }

@@ -177,7 +177,7 @@ namespace IXLAVO.Integration.Util
             if (entry == null)
                 return null;
 
-            return item.GetPropValue(entry.PropertyName);
+            return item.GetPropValue(entry.CustomFieldKeyname);
         }
 
         public void ResyncFromStart()

@@ -165,5 +165,10 @@ namespace IXLAVO.Integration.Util
             get { return _comboPresetList; }
             set { _comboPresetList = value; }
         }
+
+        /// <summary>
+        /// The database id of the custom field definition made for this entry.
+        /// </summary>
+        public int CustomFieldId { get; set; }
     }
 }
