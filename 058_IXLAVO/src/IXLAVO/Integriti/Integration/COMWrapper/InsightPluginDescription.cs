@@ -229,7 +229,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             if (deviceInfo.DeviceType == DeviceType.WebCam)
             {
                 // WebCam devices map to the editing viewer type; every other type gets null.
-                return typeof(IXLAVO.Integriti.Integration.LegacyData.InsightEditingVideoViewer);
+                return typeof(InsightVideoViewer);
             }
             return null;
         }

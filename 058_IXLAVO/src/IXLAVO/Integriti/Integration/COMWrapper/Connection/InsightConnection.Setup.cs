@@ -12,8 +12,6 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
         private Dictionary<long, Guid> mInsightPluginGuids;
 
         private static readonly Dictionary<Guid, long> sHandles = new Dictionary<Guid, long>();
-        private static readonly Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>> sCommands =
-            new Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>>();
 
         /// <summary>
         /// The COM plugin handle of each wrapped plugin, by its Integriti plugin id.
@@ -24,11 +22,11 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
         }
 
         /// <summary>
-        /// The command data of each wrapped plugin, by its Integriti plugin id.
+        /// The command data of each wrapped plugin, by its Integriti plugin id (LegacyData's command map).
         /// </summary>
         public static Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>> Commands()
         {
-            return sCommands;
+            return IXLAVO.Integriti.Integration.LegacyData.InsightCommandData.CommandMap;
         }
 
         public InsightConnection()
