@@ -20,7 +20,7 @@ namespace IXLAVO.Integration.Util
                 return false;
 
             //Check whether the data field properties are equal.
-            return x.ScanApID == y.ScanApID && x.Name == y.Name;
+            return x.ScanApID == y.ScanApID && x.PropertyName == y.PropertyName;
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace IXLAVO.Integration.Util
             if (ReferenceEquals(obj, null)) return 0;
 
             //Get hash code for the data field if it is not null.
-            int hashPropertyName = obj.Name == null ? 0 : obj.Name.GetHashCode();
+            int hashPropertyName = obj.PropertyName == null ? 0 : obj.PropertyName.GetHashCode();
 
             //Get hash code for the scan ap id if it is not null.
             int hashScanApID = obj.ScanApID == null ? 0 : obj.ScanApID.GetHashCode();
