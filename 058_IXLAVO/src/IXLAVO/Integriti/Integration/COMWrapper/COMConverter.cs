@@ -175,12 +175,12 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FAST_FORVARD: return PlaybackCommand.Play;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_PAUSE: return PlaybackCommand.Pause;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_STOP: return PlaybackCommand.Stop;
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD: return PlaybackCommand.REVERSESINGLEFRAME;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD: return PlaybackCommand.StepBack;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD: return PlaybackCommand.STARTVIDEO;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD: return PlaybackCommand.ENDVIDEO;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD_DELTA: return PlaybackCommand.Reverse;
 				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD_DELTA: return PlaybackCommand.Reverse;
-				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_BACKWARD: return PlaybackCommand.SINGLEFRAME;
+				case InsightCCTVWrapperLib.PlaybackCommandWrap.E_BACKWARD: return PlaybackCommand.StepFwd;
 				// Any legacy command not listed, including E_FORVARD-style values without a case,
 				// becomes NONE.
 				default: return PlaybackCommand.None;
@@ -194,11 +194,11 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
 				case PlaybackCommand.Play: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_PLAY;
 				case PlaybackCommand.Pause: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_PAUSE;
 				case PlaybackCommand.Stop: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_STOP;
-				case PlaybackCommand.REVERSESINGLEFRAME: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD;
+				case PlaybackCommand.StepBack: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_SINGLE_BACKWARD;
 				case PlaybackCommand.STARTVIDEO: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD;
 				case PlaybackCommand.ENDVIDEO: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_FORVARD;
 				case PlaybackCommand.Reverse: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD_DELTA;
-				case PlaybackCommand.SINGLEFRAME: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_BACKWARD;
+				case PlaybackCommand.StepFwd: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_BACKWARD;
 				// PREVIUOS shares its legacy command with STARTVIDEO.
 				case PlaybackCommand.PREVIUOS: return InsightCCTVWrapperLib.PlaybackCommandWrap.E_FRAME_BACKWARD;
 				// NONE and any unlisted value are both sent as E_SINGLE_BACKWARD.
