@@ -87,7 +87,7 @@ namespace IXLAVO.Integration.Util
             }
             catch (Exception ex)
             {
-                m_logOracle.LogWarning(m_deviceInfo, ex);
+                m_logOracle.LogErrorInitialisingCustomFields(m_deviceInfo, ex);
                 OnConnectionStateUpdate(DeviceState.Failed, "Failed to Communicate With Api");
                 return;
             }
@@ -105,7 +105,7 @@ namespace IXLAVO.Integration.Util
             m_loggingMonitor.RowVersionChanged += LoggingMonitor_RowVersionChanged;
             m_loggingMonitor.Start();
             OnConnectionStateUpdate(DeviceState.Connected, "");
-            m_logOracle.LogInformation(m_deviceInfo, "Logger Started");
+            m_logOracle.LogEntityMonitorStarted(m_deviceInfo);
 
             Started = true;
         }
@@ -145,7 +145,7 @@ namespace IXLAVO.Integration.Util
                 // The state stays Connected on a processing failure; only the message carries the
                 // error, since the link to the Api itself is still working.
                 OnConnectionStateUpdate(DeviceState.Connected, $"EntitySyncManager Failure - {ex.Message}");
-                m_logOracle.LogError(m_deviceInfo, ex);
+                m_logOracle.LogExceptionSyncingEntities(m_deviceInfo, ex);
                 // After a failed batch, block for SyncFailRetryTime milliseconds before returning,
                 // so the monitor does not retry at once; Stop sets the event and ends the wait
                 // early. With the default of 0 there is no pause.
