@@ -1,3 +1,7 @@
+using IXLAVO.DbObjects.ViewModels;
+using IXLAVO.Integriti.DbObjects.Presentation;
+using IXLAVO.Integriti.Services.Localhost.ApplicationObjects.Admin.Schedules;
+using IXLAVO.Integriti.Services.Host.Commands;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util.Translation;
 using System;
@@ -7,6 +11,10 @@ using System.Xml.Serialization;
 
 namespace IXLAVO.Integriti.DbObjects
 {
+    [Serializable]
+    [TypeId(CommsTask.CommsTaskType.GSM)]
+    [Table]
+    [IRDisplayName("Comms Task Programming")]
 	public partial class GsmCTProgramming : CommsTaskProgramming, IDynamicPropertyVisibility
 	{
         /// <summary>
@@ -15,11 +23,30 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         [Aggregated(typeof(CommsTaskCommentRef))]
 	    public List<CommsTaskCommentRef> CommentReferences { get; set; } = new List<CommsTaskCommentRef>();
+
+        public CommsTask.DiallerFormat Format { get; set; }
+        /// <summary>
+        /// Byte limits the retry count to 0 through 255.
+        /// </summary>
+        public Byte Max_Reporting_Attempts { get; set; }
+        public Boolean Enable_sms_control { get; set; }
+        public Boolean Allow_help_cmnd { get; set; }
+        public Boolean Allow_area_cmnd { get; set; }
+        public Boolean Allow_isolate_cmnd { get; set; }
+        public Boolean Allow_reset_sms_cmnd { get; set; }
+        public Boolean Allow_paction_cmnd { get; set; }
+        public Boolean Allow_aux_cmnd { get; set; }
+        public Boolean Allow_status_query { get; set; }
+        public Boolean Allow_on_control { get; set; }
         public Boolean IRFastKissDead300baud { get; set; }
         public Boolean IRFastKissDead { get; set; }
         public Boolean IRFastKissDead128 { get; set; }
         public Boolean IRFastCheckKiss { get; set; }
         public Boolean IRFast2300baud { get; set; }
+        public Boolean IRFast300baud { get; set; }
+        public Boolean IRFastC3Kmap { get; set; }
+        public Boolean IRFastxmit_info { get; set; }
+        public Boolean IRFastsave_time { get; set; }
 
         /// <summary>
         /// Excluded from XML serialization, so this value is lost on an XML round trip and keeps
@@ -27,6 +54,11 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         [XmlIgnore]
         public Boolean _V32_StartUpPass { get; set; }
+
+        public GsmCTProgramming()
+        {
+            
+        }
 
         #region IDynamicPropertyVisibility Members
 

@@ -6,8 +6,109 @@ using PostSharp.Patterns.Model;
 
 namespace IXLAVO.Integriti.DbObjects
 {
+    [Table]
+    [TypeId(CommsTask.CommsTaskType.NemTek)]
     public partial class NemTekCTProgramming : CommsTaskProgramming
     {
+        /// <summary>
+        /// Slots run from IoCard2 to IoCard16, so each property name matches its card number. A
+        /// null value leaves that slot with no module assigned.
+        /// </summary>
+        [PersistAuditMonitor]
+        public VirtualModule IoCard2
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard3
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard4
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// IoCard5 to IoCard16 follow the same pattern as IoCard2 to IoCard4. Any new slot needs
+        /// the same attribute so its assignment is persisted and watched for audit.
+        /// </summary>
+        [PersistAuditMonitor]
+        public VirtualModule IoCard5
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard6
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard7
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard8
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard9
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard10
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard11
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard12
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard13
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard14
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard15
+        {
+            get;
+            set;
+        }
+        [PersistAuditMonitor]
+        public VirtualModule IoCard16
+        {
+            get;
+            set;
+        }
 
         /// <summary>
         /// These backup lists start as null, not empty. A programming with no backed-up relay or
