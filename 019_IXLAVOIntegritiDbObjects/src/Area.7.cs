@@ -54,8 +54,8 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         public List<Vec2D> Bounds
         {
-            get { return BoundsSerialized.DeserializeItem<List<Vec2D>>(); }
-            set { BoundsSerialized = value.SerializeItem(); }
+            get { return SerializeHelper.DeserializeItem<List<Vec2D>>(BoundsSerialized); }
+            set { BoundsSerialized = SerializeHelper.SerializeItem(value); }
         }
 
         /// <summary>

@@ -108,7 +108,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         private string GetInputsCsv()
         {
-            return Inputs.Select(I => string.Format("{0} ({1})", I.Input == null ? Entity.GetDeletedDisplayName() : I.Input.Name, I.ProcessGroup == null ? Entity.GetDeletedDisplayName() : I.ProcessGroup.Name)).EncodeCSVDispalyString();
+            return CSVEncoding.EncodeCSVDispalyString(Inputs.Select(I => string.Format("{0} ({1})", I.Input == null ? Entity.GetDeletedDisplayName() : I.Input.Name, I.ProcessGroup == null ? Entity.GetDeletedDisplayName() : I.ProcessGroup.Name)));
         }
 
         private void SetRemarks(string value)

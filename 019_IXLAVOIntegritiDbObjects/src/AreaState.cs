@@ -115,9 +115,9 @@ namespace IXLAVO.Integriti.DbObjects
             // With no flags set, the status is just the state description; otherwise flags follow
             // in brackets, e.g. "Armed (Entry, Siren)".
             if (flags.Count == 0)
-                return State.GetEnumDescription();
+                return EnumDescriptionTypeConverter.GetEnumDescription(State);
 
-            return $"{State.GetEnumDescription()} ({CSVEncoding.EncodeCSVDispalyString(flags)})";
+            return $"{EnumDescriptionTypeConverter.GetEnumDescription(State)} ({CSVEncoding.EncodeCSVDispalyString(flags)})";
         }
         protected override string FormatExtendedStatus()
         {

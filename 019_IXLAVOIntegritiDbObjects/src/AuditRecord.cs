@@ -115,16 +115,16 @@ namespace IXLAVO.Integriti.DbObjects
 
         private string GetDescription()
         {
-            if (this.ChangeType == AuditChangeType.NoChange)
+            if (this.ChangeType == AuditChangeType.None)
             {
                 return TS.Translate("No change");
             }
 
-            if (this.ChangeType == AuditChangeType.Deleted)
+            if (this.ChangeType == AuditChangeType.Delete)
             {
                 return TS.TranslateFS("Deleted {0}{1}", this.ObjectName, !string.IsNullOrWhiteSpace(this.ObjectAddress) ? " ("+this.ObjectAddress+")" : "");
             }
-            if (this.ChangeType == AuditChangeType.Created)
+            if (this.ChangeType == AuditChangeType.Create)
             {
                 return TS.TranslateFS("Created {0}{1}", this.ObjectName, !string.IsNullOrWhiteSpace(this.ObjectAddress) ? " (" + this.ObjectAddress + ")" : "");
             }

@@ -116,7 +116,7 @@ namespace IXLAVO.Integriti.DbObjects
             var method = CustomCodeManager.GetEntryPoint(src);
             // If the configured class is not found, the lookup is retried once with the fixed test
             // class name. The returned method may still be null.
-            if (method.Result == CustomCodeManager.GetEntryPointResult.Results.InvalidClass)
+            if (method.Result == CustomCodeManager.GetEntryPointResult.Results.ClassNotFound)
             {
                 src.ClassName = "IXLAVO.Integriti.CustomCardCodec.TestCodec";
                 method = CustomCodeManager.GetEntryPoint(src);

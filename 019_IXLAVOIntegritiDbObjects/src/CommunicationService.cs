@@ -41,15 +41,15 @@ namespace IXLAVO.Integriti.DbObjects
                 switch (RunMode)
                 {
                     case CommsServiceRunMode.Disabled:
-                        return "Disabled".Translate();
+                        return TS.Translate("Disabled");
                     case CommsServiceRunMode.AllServers:
-                        return "All Servers".Translate();
+                        return TS.Translate("All Servers");
                     case CommsServiceRunMode.AnySingleServer:
                     case CommsServiceRunMode.SpecifiedServer:
                         // A server is shown only for these two modes; with no server set the label
                         // falls back to "All Servers", and the address part is empty when the
                         // server lists no IP addresses.
-                        return Server != null ? $"{Server.HostName}:{Server.IPAddresses?.FirstOrDefault()?.IPAddress}" : "All Servers".Translate();
+                        return Server != null ? $"{Server.HostName}:{Server.IPAddresses?.FirstOrDefault()?.IPAddress}" : TS.Translate("All Servers");
                     default:
                         // Run modes not listed above show an empty label rather than throwing.
                         return "";

@@ -11,5 +11,6 @@ namespace IXLAVO.Integriti.DbObjects
 		Always = 0,
 		Never = 1,
 		Variable = 2,
+		Unknown = 3,
 	};
 }

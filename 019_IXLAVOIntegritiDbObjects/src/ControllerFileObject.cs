@@ -58,7 +58,7 @@ public class ControllerFileObject : DBObject
 	public static string GetTargetType(ModuleType mt, UnibusType ut)
 	{
 		var l = "";
-        if (mt != ModuleType.Undefined)
+        if (mt != ModuleType.None)
         {
             l += EnumDescriptionTypeConverter.GetEnumDescription(mt);
         }

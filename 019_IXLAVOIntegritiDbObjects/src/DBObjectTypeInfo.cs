@@ -38,7 +38,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         static DBObjectTypeInfo()
         {
-            var typesToCache = typeof(AssemblyIdentifier).Assembly.GetTypes()
+            var typesToCache = typeof(DomainAssemblyIdentifier).Assembly.GetTypes()
                 .Where(t => typeof(DBObject).IsAssignableFrom(t) && Attribute.IsDefined(t, typeof(IXLAVO.ORM.Mapping.TableAttribute)));
 
             foreach (var t in typesToCache)
@@ -346,7 +346,7 @@ namespace IXLAVO.Integriti.DbObjects
             var newDescriptors = new Dictionary<string, DBObjectPropertyDescriptor>(_orignialPropertyDescriptors);
 
             //the DBObject has a custom field accessor property.
-            if (_orignialPropertyDescriptors.TryGetValue(nameof(DBObject.CustomFieldAccessor), out var customFieldAccessorDescriptor))
+            if (_orignialPropertyDescriptors.TryGetValue(nameof(ICustomFieldProvidor.CustomFieldAccessor), out var customFieldAccessorDescriptor))
             {
                
                 // Only fields with an entity type this type can be assigned to and a non-blank key

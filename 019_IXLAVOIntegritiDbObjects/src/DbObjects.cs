@@ -119,12 +119,12 @@ namespace IXLAVO.Integriti.DbObjects
 
         protected override string FormatStatus()
         {
-            string r = MacroExecutionState.GetEnumDescription();
+            string r = EnumDescriptionTypeConverter.GetEnumDescription(MacroExecutionState);
 
             // Adds the error suffix only when the error is not None, so a clean macro shows just
             // its run state. Example: Error, DivideByZero, line 12 gives "Error (Divide By Zero
             // Line: 12)". The line number is printed even if it is zero.
-            r += (MacroErrorState == Errors.None ? "" : " (" + MacroErrorState.GetEnumDescription() + " Line: " + ErrorLineNumber.ToString() + ")");
+            r += (MacroErrorState == Errors.None ? "" : " (" + EnumDescriptionTypeConverter.GetEnumDescription(MacroErrorState) + " Line: " + ErrorLineNumber.ToString() + ")");
 
             // The restart notice wraps the whole text built so far, so it keeps the run state and
             // any error. Example: "Changed - Restart Required (Running)". Only this outer phrase

@@ -48,8 +48,8 @@ namespace IXLAVO.Integriti.DbObjects
             // ID alone.
             switch (e.IdentityType)
             {
-                case EntityManager.EntityIdentityType.Partition:
-                case EntityManager.EntityIdentityType.Controller:
+                case EntityManager.EntityIdentityType.ControllerEntity:
+                case EntityManager.EntityIdentityType.ModulePoint:
                     if (isIntegritiEntity)
                         Controller = new Controller((int)NaturalKey.GetPartition(id));
                     else

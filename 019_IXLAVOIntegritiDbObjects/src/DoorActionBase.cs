@@ -92,7 +92,7 @@ namespace IXLAVO.Integriti.DbObjects
             string retVal = base.GetActionDescription(edgeType);
 
             TimeSpan unlockTime = TimeSpan.Zero;
-            if (edgeType == ActionEdgeType.OnUp) unlockTime = UnlockTime;
+            if (edgeType == ActionEdgeType.Assert) unlockTime = UnlockTime;
 
             // A zero or negative unlock time adds no duration text.
             if (unlockTime > TimeSpan.Zero) retVal = TS.TranslateFS("{0} for {1}", retVal, unlockTime.ToString());
@@ -100,12 +100,12 @@ namespace IXLAVO.Integriti.DbObjects
 
             // Standard adds no suffix and only turns a null base text into an empty string; other
             // modes besides Override show their enum description in brackets.
-            if (Genre == DoorActionGenre.Standard)
+            if (Genre == DoorActionGenre.Normal)
                 retVal = retVal ?? "";
             else if (Genre == DoorActionGenre.Override)
                 retVal += TS.Translate(" [with Override]");
             else
-                retVal = retVal + " [" + Genre.GetEnumDescription() + "]";
+                retVal = retVal + " [" + EnumDescriptionTypeConverter.GetEnumDescription(Genre) + "]";
 
             return retVal;
 

@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			// Gives text such as "Lock Front Door": the edge-specific verb for this action type
 			// followed by the entity name.
-			return string.Format("{0} {1}", ActionInfo.GetStateName(base.ActionType, this.GetActionToTake(edgeType)), this.GetEntityName());
+			return string.Format("{0} {1}", ActionInfo.GetStateName(this.ActionType, this.GetActionToTake(edgeType)), this.GetEntityName());
 		}
 	}
 }

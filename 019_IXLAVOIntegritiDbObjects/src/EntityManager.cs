@@ -126,7 +126,7 @@ namespace IXLAVO.Integriti.DbObjects
             { EntityType.AreaList, EntityType.Area },
             { EntityType.DoorList, EntityType.Door },
             { EntityType.AuxList, EntityType.Aux },
-            { EntityType.Module, EntityType.LANModuleBase },
+            { EntityType.Module, EntityType.LanModule },
             { EntityType.LocationList, EntityType.Location }
         };
 
@@ -382,7 +382,7 @@ namespace IXLAVO.Integriti.DbObjects
             int number = NaturalKey.GetNumber(id);
             if (typeof(ModuleEntity).IsAssignableFrom(type))
                 return GetAddress(id, "");
-            EntityDisplayNameAttribute nameAtt = type.GetFirstCustomAttribute<EntityDisplayNameAttribute>(true);
+            EntityDisplayNameAttribute nameAtt = AttributeHelper.GetFirstCustomAttribute<EntityDisplayNameAttribute>(type, true);
             // Number 0 is treated as not yet numbered and gets a translated "New ..." name.
             // Otherwise the name is, for example, "Door 4".
             if (number == 0)
@@ -736,7 +736,7 @@ namespace IXLAVO.Integriti.DbObjects
                 default:
                     // A controller type added to the enum must also get a case here, or creating
                     // its items throws.
-                    throw new Exception("The Controller Type '" + cType.GetEnumDescription() + "' has not been implemented in 'CreateControllerInstance'");
+                    throw new Exception("The Controller Type '" + EnumDescriptionTypeConverter.GetEnumDescription(cType) + "' has not been implemented in 'CreateControllerInstance'");
             }
         }
 

@@ -102,7 +102,9 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Intelligent Reader Module")] FourDoorReader = 276,
         [IRDescription("Radio Expander Module")] RadioExpander = 277,
         [IRDescription("Virtual Module")] VirtualModule = 278,
+        [IRDescription("Module")] Module = 256,
         [IRDescription("Controller")] Controller = 513,
+        [IRDescription("User List")] UserList = 514,
         [IRDescription("User Qualification")] UserQualification = 515,
         [IRDescription("Location List")] LocationList = 516,
         [IRDescription("Unknown Entity")] UnknownEntity = 0xFF00

@@ -613,6 +613,15 @@ namespace IXLAVO.Integriti.DbObjects
 		Red,
 		Green,
 		Yellow,
+		None,
+		Off,
+		On,
+		DimmedOn,
+		Low,
+		Notice,
+		High,
+		Warning,
+		Alarm,
 	}
 
 

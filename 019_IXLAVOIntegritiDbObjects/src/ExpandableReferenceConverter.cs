@@ -60,7 +60,7 @@ namespace IXLAVO.Integriti.DbObjects
             // sets AutoGenerateField to false are dropped. A DisplayAttribute that leaves
             // AutoGenerateField unset returns null, not false, so it does not hide the property.
             return new PropertyDescriptorCollection(
-                value.GetType().GetPropertiesInOrder(z => z.Attributes.OfType<DisplayNameAttribute>().Any()
+                ReflectionHelper.GetPropertiesInOrder(value.GetType(), z => z.Attributes.OfType<DisplayNameAttribute>().Any()
                     && !z.Attributes.OfType<DisplayAttribute>().Any(d => d.GetAutoGenerateField() == false), reverse, true).ToArray());
         }
 

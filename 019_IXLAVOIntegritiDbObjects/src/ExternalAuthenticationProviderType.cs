@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     public enum ExternalAuthenticationProviderType
     {
         [IRDescription("Active Directory Domain")] ActiveDirectoryDomain = 0,
-        [IRDescription("OAuth/OpenID Connect Provider")] OAuthProvider = 1,
-        [IRDescription("Legacy OAuth Provider (not recommended)")] LegacyOAuthProvider = 2,
+        [IRDescription("OAuth/OpenID Connect Provider")] OAuth_Authorization_Code_flow_with_Proof_Key_for_Code_Exchange = 1,
+        [IRDescription("Legacy OAuth Provider (not recommended)")] OAuth_Resource_Owner_Password = 2,
     }
 }

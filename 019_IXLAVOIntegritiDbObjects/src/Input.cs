@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// system zones. This needs Controller to be set, so a default-constructed Input has to be
         /// attached before it is read.
         /// </summary>
-        public bool IsSystemZone => PointNumber > Controller.NumZones(ModuleType);
+        public bool IsSystemZone => PointNumber > IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType);
 
         [Column]
         [IRCategory("Input Type")]

@@ -156,7 +156,7 @@ namespace IXLAVO.Integriti.DbObjects
         {
             StatusDisplayHint hint = new StatusDisplayHint() { Intensity = StatusIntensity.Normal };
 
-            if (State == RTLSTagState.Currently)
+            if (State == RTLSTagState.Online)
             {
                 hint.Intensity = StatusIntensity.Green;
             }

@@ -73,8 +73,8 @@ namespace IXLAVO.Integriti.DbObjects
             // Fields are joined in a fixed order: channel, baud rate, data bits, parity, stop
             // bits. With the defaults this is the channel's description followed by the 9600, 8,
             // none and 1 descriptions.
-            return TS.TranslateFS("{0}/{1}/{2}/{3}/{4}",Channel.GetEnumDescription(),BaudRate.GetEnumDescription(), SerialDataBits.GetEnumDescription(),
-                    SerialParity.GetEnumDescription(), SerialStopBits.GetEnumDescription());
+            return TS.TranslateFS("{0}/{1}/{2}/{3}/{4}",EnumDescriptionTypeConverter.GetEnumDescription(Channel),EnumDescriptionTypeConverter.GetEnumDescription(BaudRate), EnumDescriptionTypeConverter.GetEnumDescription(SerialDataBits),
+                    EnumDescriptionTypeConverter.GetEnumDescription(SerialParity), EnumDescriptionTypeConverter.GetEnumDescription(SerialStopBits));
         }
 
     }

@@ -56,11 +56,11 @@ namespace IXLAVO.Integriti.DbObjects
                 // never yellow.
                 if (LocationFull)
                 {
-                    displayHint.Intensity = StatusDisplayHint.StatusIntensity.Red;
+                    displayHint.Intensity = StatusIntensity.Red;
                 }
                 else if (HighUserCount)
                 {
-                    displayHint.Intensity = StatusDisplayHint.StatusIntensity.Yellow;
+                    displayHint.Intensity = StatusIntensity.Yellow;
                 }
             }
 
@@ -149,13 +149,13 @@ namespace IXLAVO.Integriti.DbObjects
                 case FloorAccessState.Free:
                     // Free access is normally blue, but an Unexpected forced state escalates it to
                     // red, the strongest warning for a floor.
-                    return new StatusDisplayHint() { Intensity = ForcedState == FloorForcedState.Unexpected ? StatusDisplayHint.StatusIntensity.Red : StatusDisplayHint.StatusIntensity.Blue };
+                    return new StatusDisplayHint() { Intensity = ForcedState == FloorForcedState.Unexpected ? StatusIntensity.Red : StatusIntensity.Blue };
 
 
                 case FloorAccessState.Secure:
                     // Secure access is normally green and only drops to yellow when the forced
                     // state is Unexpected; Timed and Forced both stay green.
-                    return new StatusDisplayHint() { Intensity = ForcedState == FloorForcedState.Unexpected ? StatusDisplayHint.StatusIntensity.Yellow : StatusDisplayHint.StatusIntensity.Green };
+                    return new StatusDisplayHint() { Intensity = ForcedState == FloorForcedState.Unexpected ? StatusIntensity.Yellow : StatusIntensity.Green };
             }
 
             // Reached only when AccessState holds a value outside Free and Secure, such as an

@@ -27,7 +27,7 @@ namespace IXLAVO.Integriti.DbObjects
 
             // The prefix character is stripped before the key lookup, e.g. "@Z1" is looked up as
             // "Z1".
-            if (ValueAccessType != EntityValueAccessType.Boolean)
+            if (ValueAccessType != EntityValueAccessType.Default)
                 address = address.Substring(1);
 
             EntityID = EntityManager.GetNaturalKey(partitionId, ctrlId, address);
@@ -52,7 +52,7 @@ namespace IXLAVO.Integriti.DbObjects
             {
                 // Only Boolean state access yields a Boolean result; analog and count access are
                 // both numeric.
-                return ValueAccessType == EntityValueAccessType.Boolean ? MacroExpressionResultType.Boolean : MacroExpressionResultType.Numeric;
+                return ValueAccessType == EntityValueAccessType.Default ? MacroExpressionResultType.Boolean : MacroExpressionResultType.Numeric;
             }
         }
     }

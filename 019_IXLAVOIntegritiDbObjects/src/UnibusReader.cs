@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.DbObjects {
 
         public override string UIIdentifier() {
             // For example, dip switch 3 and reader 2 give "DIP 3 #2".
-            return "DIP {0} #{1}".F(DipSwitchNumber,ReaderNumber);
+            return string.Format("DIP {0} #{1}", DipSwitchNumber, ReaderNumber);
         }
     }
 }

@@ -55,14 +55,14 @@ namespace IXLAVO.Integriti.DbObjects.Doors
                 // unused for Onboard Wiegand.
                 case DoorHardwareType.None:
                 case DoorHardwareType.OnboardWiegand:
-                    return DoorHardwareType.GetEnumDescription();
+                    return EnumDescriptionTypeConverter.GetEnumDescription(DoorHardwareType);
                 // Only the Unibus module shows the DIP number, e.g. DIP 3 and lock 2 read "...:
                 // DIP 3 #2".
                 case DoorHardwareType.UnibusDoorModule:
-                    return $"{DoorHardwareType.GetEnumDescription()}: DIP {DipNumber} #{LockNumber}";
+                    return $"{EnumDescriptionTypeConverter.GetEnumDescription(DoorHardwareType)}: DIP {DipNumber} #{LockNumber}";
                 // Any other hardware type shows its description and lock number only.
                 default:
-                    return $"{DoorHardwareType.GetEnumDescription()} #{LockNumber}";
+                    return $"{EnumDescriptionTypeConverter.GetEnumDescription(DoorHardwareType)} #{LockNumber}";
             }
         }
     }

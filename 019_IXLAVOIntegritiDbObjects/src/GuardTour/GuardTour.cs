@@ -350,11 +350,11 @@ namespace IXLAVO.Integriti.DbObjects.GuardTour
             }
         }
 
-        public string Description() => "Group Step containing {0} step/s in {1}"
-                                              .TranslateFS(StepList.Count,
+        public string Description() => TS.TranslateFS("Group Step containing {0} step/s in {1}",
+                                                           StepList.Count,
                                                            IsOrdered
-                                                                   ? "order".Translate()
-                                                                   : "any order".Translate());
+                                                                   ? TS.Translate("order")
+                                                                   : TS.Translate("any order"));
     }
 
     [Serializable]

@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public override string ToString()
         {
             // A null Description shows as empty parentheses rather than the text "null".
-            return $"{Drive.GetEnumDescription()} ({Description ?? ""})";
+            return $"{EnumDescriptionTypeConverter.GetEnumDescription(Drive)} ({Description ?? ""})";
         }
     }
 
@@ -111,7 +111,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             get
             {
                 return DownloadError != ModuleState.FirmwareUpdateError.None ?
-                    DownloadError.GetEnumDescription() : DownloadState.GetEnumDescription();
+                    EnumDescriptionTypeConverter.GetEnumDescription(DownloadError) : EnumDescriptionTypeConverter.GetEnumDescription(DownloadState);
             }
         }
 

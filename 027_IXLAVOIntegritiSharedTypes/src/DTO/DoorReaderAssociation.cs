@@ -282,7 +282,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
 
                 ReaderLock readerLock = GetLockFromReaderLocation(reader.Location);
 
-                if (reader.ReaderPurpose == Purpose.Normal)
+                if (reader.ReaderPurpose == Purpose.Door)
                 {
                     // A reader with no lock location is not tied to a door yet, so it is always
                     // offered.
@@ -318,7 +318,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
             // to pick another mode.
             if (bOutsideReader)
             {
-                if (readerArmMode == Reader.ArmingMode.ThreeBadgeArm || readerArmMode == Reader.ArmingMode.ButtonArm)
+                if (readerArmMode == Reader.ArmingMode.Exit3S || readerArmMode == Reader.ArmingMode.ExitZ8)
                 {
                     doorArmMode = ArmingMode.None;
                     return false;
@@ -328,7 +328,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
             // Inside readers may only arm, so disarm modes fail here.
             if (!bOutsideReader)
             {
-                if (readerArmMode == Reader.ArmingMode.ThreeBadgeUnArm || readerArmMode == Reader.ArmingMode.ButtonUnArm)
+                if (readerArmMode == Reader.ArmingMode.Entry3S || readerArmMode == Reader.ArmingMode.EntryZ8)
                 {
                     doorArmMode = ArmingMode.None;
                     return false;
@@ -342,37 +342,37 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
                 case Reader.ArmingMode.None:
                     doorArmMode = ArmingMode.None;
                     break;
-                case Reader.ArmingMode.ButtonArm:
+                case Reader.ArmingMode.ExitZ8:
                     doorArmMode = ArmingMode.Button;
                     break;
-                case Reader.ArmingMode.ButtonUnArm:
+                case Reader.ArmingMode.EntryZ8:
                     doorArmMode = ArmingMode.Button;
                     break;
-                case Reader.ArmingMode.ThreeBadgeArm:
+                case Reader.ArmingMode.Exit3S:
                     doorArmMode = ArmingMode.ThreeBadge;
                     break;
-                case Reader.ArmingMode.ThreeBadgeUnArm:
+                case Reader.ArmingMode.Entry3S:
                     doorArmMode = ArmingMode.ThreeBadge;
                     break;
-                case Reader.ArmingMode.AreaEmpty:
+                case Reader.ArmingMode.ExitCount0:
                     doorArmMode = ArmingMode.AreaEmpty;
                     break;
-                case Reader.ArmingMode.ThreeBadgeUserArea:
+                case Reader.ArmingMode.User3S:
                     doorArmMode = ArmingMode.ThreeBadgeUserArea;
                     break;
-                case Reader.ArmingMode.ButtonUserArea:
+                case Reader.ArmingMode.UserZ8:
                     doorArmMode = ArmingMode.ButtonUserArea;
                     break;
-                case Reader.ArmingMode.TwoBadgeDoorAction:
+                case Reader.ArmingMode.Action2S:
                     doorArmMode = ArmingMode.TwoBadgeDoorAction;
                     break;
-                case Reader.ArmingMode.TwoBadgeToggleFreeAccess:
+                case Reader.ArmingMode.Unlock2S:
                     doorArmMode = ArmingMode.TwoBadgeToggleFreeAccess;
                     break;
-                case Reader.ArmingMode.TwoBadgeLockThreeBadgeFreeAccess:
+                case Reader.ArmingMode.Lock2SUnlock3S:
                     doorArmMode = ArmingMode.TwoBadgeLockThreeBadgeFreeAccess;
                     break;
-                case Reader.ArmingMode.ThreeBadgeLockTwoBadgeFreeAccess:
+                case Reader.ArmingMode.Lock3sUnlock2s:
                     doorArmMode = ArmingMode.ThreeBadgeLockTwoBadgeFreeAccess;
                     break;
                 // Unknown reader modes report failure with None rather than throwing.
@@ -395,23 +395,23 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
                 case ArmingMode.None:
                     return Reader.ArmingMode.None;
                 case ArmingMode.Button:
-                    return bOutsideReader ? Reader.ArmingMode.ButtonUnArm : Reader.ArmingMode.ButtonArm;
+                    return bOutsideReader ? Reader.ArmingMode.EntryZ8 : Reader.ArmingMode.ExitZ8;
                 case ArmingMode.ThreeBadge:
-                    return bOutsideReader ? Reader.ArmingMode.ThreeBadgeUnArm : Reader.ArmingMode.ThreeBadgeArm;
+                    return bOutsideReader ? Reader.ArmingMode.Entry3S : Reader.ArmingMode.Exit3S;
                 case ArmingMode.AreaEmpty:
-                    return Reader.ArmingMode.AreaEmpty;
+                    return Reader.ArmingMode.ExitCount0;
                 case ArmingMode.ThreeBadgeUserArea:
-                    return Reader.ArmingMode.ThreeBadgeUserArea;
+                    return Reader.ArmingMode.User3S;
                 case ArmingMode.ButtonUserArea:
-                    return Reader.ArmingMode.ButtonUserArea;
+                    return Reader.ArmingMode.UserZ8;
                 case ArmingMode.TwoBadgeDoorAction:
-                    return Reader.ArmingMode.TwoBadgeDoorAction;
+                    return Reader.ArmingMode.Action2S;
                 case ArmingMode.TwoBadgeToggleFreeAccess:
-                    return Reader.ArmingMode.TwoBadgeToggleFreeAccess;
+                    return Reader.ArmingMode.Unlock2S;
                 case ArmingMode.TwoBadgeLockThreeBadgeFreeAccess:
-                    return Reader.ArmingMode.TwoBadgeLockThreeBadgeFreeAccess;
+                    return Reader.ArmingMode.Lock2SUnlock3S;
                 case ArmingMode.ThreeBadgeLockTwoBadgeFreeAccess:
-                    return Reader.ArmingMode.ThreeBadgeLockTwoBadgeFreeAccess;
+                    return Reader.ArmingMode.Lock3sUnlock2s;
             }
 
             return Reader.ArmingMode.None;

@@ -20,36 +20,36 @@ namespace Integriti.Aspects
             // matched whole, since Split then yields the name itself.
             switch (propertyExpression.PropertyName.Split('.')[0])
             {
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DoorType):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.LeafDoor):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DOTLTime):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.WarnTime):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.InsideArea):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ReLockMode):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DoorAction):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.OutsideArea):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.WhenOffline):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.InsideLocation):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.SaveOpenReview):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.TwoBadgeAction):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.OutsideLocation):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.LockAux):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.UnlockTimeStandard):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.UnlockTimeHandicapped):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ChallengeTimeout):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.NoPassbackOnExit):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.Interlock):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.EntryAreaTimedBypass):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DoorStateFollowsArea):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.FreeAccessTimePeriod):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ExitAreaTimedBypass):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.TenancyAreaCounting):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.GenerateDoorNotOpenedReview):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.SuppressAuxReview):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.NoPassbackOnEntry):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ForceDebounce):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.PhysicalType):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.InhibitInput):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DoorType):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.LeafDoor):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DOTLTime):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.WarnTime):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.InsideArea):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ReLockMode):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DoorAction):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.OutsideArea):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.WhenOffline):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.InsideLocation):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.SaveOpenReview):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.TwoBadgeAction):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.OutsideLocation):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.LockAux):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.UnlockTimeStandard):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.UnlockTimeHandicapped):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ChallengeTimeout):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.NoPassbackOnExit):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.Interlock):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.EntryAreaTimedBypass):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DoorStateFollowsArea):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.FreeAccessTimePeriod):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ExitAreaTimedBypass):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.TenancyAreaCounting):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.GenerateDoorNotOpenedReview):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.SuppressAuxReview):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.NoPassbackOnEntry):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ForceDebounce):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.PhysicalType):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.InhibitInput):
                     // The operator and arguments pass through unchanged; only the path gains the
                     // "Configuration." prefix. For example, "DoorType" with Equals becomes
                     // "Configuration.DoorType" with Equals and the same args. These cases must
@@ -79,36 +79,36 @@ namespace Integriti.Aspects
             // matches on "OutsideArea".
             switch (sort.PropertyName.Split('.')[0])
             {
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DoorType):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.LeafDoor):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DOTLTime):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.WarnTime):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.InsideArea):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ReLockMode):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DoorAction):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.OutsideArea):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.WhenOffline):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.InsideLocation):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.SaveOpenReview):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.TwoBadgeAction):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.OutsideLocation):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.LockAux):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.UnlockTimeStandard):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.UnlockTimeHandicapped):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ChallengeTimeout):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.NoPassbackOnExit):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.Interlock):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.EntryAreaTimedBypass):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.DoorStateFollowsArea):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.FreeAccessTimePeriod):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ExitAreaTimedBypass):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.TenancyAreaCounting):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.GenerateDoorNotOpenedReview):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.SuppressAuxReview):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.NoPassbackOnEntry):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.ForceDebounce):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.PhysicalType):
-                case nameof(IXLAVO.Integriti.DbObjects.ContextDoorConfiguration.InhibitInput):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DoorType):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.LeafDoor):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DOTLTime):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.WarnTime):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.InsideArea):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ReLockMode):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DoorAction):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.OutsideArea):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.WhenOffline):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.InsideLocation):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.SaveOpenReview):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.TwoBadgeAction):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.OutsideLocation):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.LockAux):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.UnlockTimeStandard):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.UnlockTimeHandicapped):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ChallengeTimeout):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.NoPassbackOnExit):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.Interlock):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.EntryAreaTimedBypass):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.DoorStateFollowsArea):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.FreeAccessTimePeriod):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ExitAreaTimedBypass):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.TenancyAreaCounting):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.GenerateDoorNotOpenedReview):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.SuppressAuxReview):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.NoPassbackOnEntry):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.ForceDebounce):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.PhysicalType):
+                case nameof(IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration.InhibitInput):
                     // The sort order is carried over unchanged. Any field added to this list must
                     // also be added to the filter switch so that both stay in step.
                     return new PropertySort("Configuration." + sort.PropertyName, sort.SortOrder);

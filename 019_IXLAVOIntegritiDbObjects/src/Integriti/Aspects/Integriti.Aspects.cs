@@ -41,7 +41,7 @@ namespace Integriti.Aspects
                 // GetJoinAlias returns true when a join for this field already exists and fills
                 // uniqueJoinAlias from it. Several filters on one field then share a single join
                 // rather than each adding a duplicate.
-                if (!context.GetJoinAlias(joinAlias, propertyExpression.PropertyName, ref uniqueJoinAlias))
+                if (!context.GetJoinAlias(joinAlias, propertyExpression.PropertyName, out uniqueJoinAlias))
                 {
                     var qualifiedPrimaryKey = context.QualifiedPrimaryKey;
 
@@ -53,10 +53,10 @@ namespace Integriti.Aspects
 
                     // The join condition pins both the field definition and the owning record, so
                     // each joined row holds this field's value for this record only.
-                    context.Joins.Add(new JoinParameters(JoinType.FullJoin, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.Full, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty}={qualifiedPrimaryKey}")),
-                        FJoinAlias: uniqueJoinAlias));
+                        alias: uniqueJoinAlias));
                 }
 
                 // The copy is rewritten, so the caller's original expression keeps its property
@@ -131,7 +131,7 @@ namespace Integriti.Aspects
                 // Returned join alias for this CF ID (may have been previously set up)
                 var uniqueJoinAlias = "";
 
-                if (!context.GetJoinAlias(joinAlias, propSort.PropertyName, ref uniqueJoinAlias))
+                if (!context.GetJoinAlias(joinAlias, propSort.PropertyName, out uniqueJoinAlias))
                 {
                     var qualifiedPrimaryKey = context.QualifiedPrimaryKey;
 
@@ -139,10 +139,10 @@ namespace Integriti.Aspects
                     if (context.PrimaryKeyType == typeof(Guid))
                         primaryKeyProperty = string.Format("{0}.Alert_ID", uniqueJoinAlias);
 
-                    context.Joins.Add(new JoinParameters(JoinType.FullJoin, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.Full, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty}={qualifiedPrimaryKey}")),
-                        FJoinAlias: uniqueJoinAlias));
+                        alias: uniqueJoinAlias));
                 }
 
                 // The join above is shared with filters through the same alias key, so sorting and
@@ -177,7 +177,7 @@ namespace Integriti.Aspects
                 // Returned join alias for this CF ID (may have been previously set up)
                 var uniqueJoinAlias = "";
 
-                if (!context.GetJoinAlias(joinAlias, propertyExpression.PropertyName, ref uniqueJoinAlias))
+                if (!context.GetJoinAlias(joinAlias, propertyExpression.PropertyName, out uniqueJoinAlias))
                 {
                     var qualifiedPrimaryKey = context.QualifiedPrimaryKey;
 
@@ -187,10 +187,10 @@ namespace Integriti.Aspects
 
                     // The filter join is a left join here, while the SQL Server filter and both
                     // sort joins use a full join.
-                    context.Joins.Add(new JoinParameters(JoinType.LeftJoin, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.LeftOuter, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty}={qualifiedPrimaryKey}")),
-                        FJoinAlias: uniqueJoinAlias));
+                        alias: uniqueJoinAlias));
                 }
 
                 var result = DeepCopy.Copy<PropertyExpression>(propertyExpression);
@@ -252,7 +252,7 @@ namespace Integriti.Aspects
                 // Returned join alias for this CF ID (may have been previously set up)
                 var uniqueJoinAlias = "";
 
-                if (!context.GetJoinAlias(joinAlias, propSort.PropertyName, ref uniqueJoinAlias))
+                if (!context.GetJoinAlias(joinAlias, propSort.PropertyName, out uniqueJoinAlias))
                 {
                     var qualifiedPrimaryKey = context.QualifiedPrimaryKey;
 
@@ -262,10 +262,10 @@ namespace Integriti.Aspects
 
                     // Spaces around the equals sign differ from the other join conditions, but the
                     // SQL condition is the same.
-                    context.Joins.Add(new JoinParameters(JoinType.FullJoin, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.Full, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty} = {qualifiedPrimaryKey}")),
-                        FJoinAlias: uniqueJoinAlias));
+                        alias: uniqueJoinAlias));
                 }
 
                 // This value is overwritten on both branches below, so the string member is only

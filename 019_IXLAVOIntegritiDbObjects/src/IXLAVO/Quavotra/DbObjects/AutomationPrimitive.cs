@@ -5,7 +5,7 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
-namespace IXLAVO.Quavotra.DbObjects
+namespace IXLAVO.Integriti.DbObjects
 {
     [Serializable]
     [Table]
