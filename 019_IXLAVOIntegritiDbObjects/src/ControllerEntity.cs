@@ -51,7 +51,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // A site-type controller, or no controller yet, can address numbers up to 255
                 // only; any other controller type allows up to 65535, so the limit shifts when
                 // Controller changes.
-                if (m_controller == null || m_controller.ControllerType == ControllerTypeEnum.Site)
+                if (m_controller == null || m_controller.ControllerType == ControllerType.IntegritiController)
                     return 0xFF;
                 else
                     return 0xFFFF;

@@ -213,4 +213,70 @@ namespace IXLAVO.Integriti.DbObjects
             get; set;
         }
     }
+
+    [Union]
+    [TypeId(CustomValueType.DateTime)]
+    public class DateTimeCustomFieldValue : CustomFieldValue
+    {
+        public override CustomValueType ValueType
+        {
+            get { return CustomValueType.DateTime; }
+        }
+
+        public override object Value
+        {
+            get { return DateTimeValue; }
+            set { DateTimeValue = value as DateTime?; }
+        }
+
+        [Column]
+        public DateTime? DateTimeValue
+        {
+            get; set;
+        }
+    }
+
+    [Union]
+    [TypeId(CustomValueType.DateTimeOffset)]
+    public class DateTimeOffsetCustomFieldValue : CustomFieldValue
+    {
+        public override CustomValueType ValueType
+        {
+            get { return CustomValueType.DateTimeOffset; }
+        }
+
+        public override object Value
+        {
+            get { return DateTimeOffsetValue; }
+            set { DateTimeOffsetValue = value as DateTimeOffset?; }
+        }
+
+        [Column]
+        public DateTimeOffset? DateTimeOffsetValue
+        {
+            get; set;
+        }
+    }
+
+    [Union]
+    [TypeId(CustomValueType.EntityLink)]
+    public class EntityLinkCustomFieldValue : CustomFieldValue
+    {
+        public override CustomValueType ValueType
+        {
+            get { return CustomValueType.EntityLink; }
+        }
+
+        public override object Value
+        {
+            get { return LinkedEntity; }
+            set { LinkedEntity = value as Entity; }
+        }
+
+        [DelayLoad(true), ManyToOne(ColumnName = "LinkedEntity_ID")]
+        public Entity LinkedEntity
+        {
+            get; set;
+        }
+    }
 }

@@ -65,7 +65,7 @@ namespace IXLAVO.Integriti.SharedTypes
 							// Unibus modules whose module type is not dc hang off a LAN module
 							// rebuilt from the controller ID, module type and number. Those on the
 							// dc bus hang directly off the controller.
-							if (UnibusKey.GetModuleType(this._ID) != ModuleType.dc)
+							if (UnibusKey.GetModuleType(this._ID) != ModuleType.ControlModule)
 							{
 								this._ParentID = new HardwareInfoID(IXLAVO.Integriti.SharedTypes.HardwareInfoType.LANModule, IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)UnibusKey.GetControllerID(this._ID), UnibusKey.GetModuleType(this._ID), UnibusKey.GetModuleNumber(this._ID)));
 								break;
@@ -307,7 +307,7 @@ namespace IXLAVO.Integriti.SharedTypes
 					{
 						// A controller reports the dc module type, the same value that marks a
 						// Unibus module as sitting directly on the controller.
-						return ModuleType.dc;
+						return ModuleType.ControlModule;
 					}
 					case IXLAVO.Integriti.SharedTypes.HardwareInfoType.LANModule:
 					{
@@ -355,7 +355,7 @@ namespace IXLAVO.Integriti.SharedTypes
 				{
 					// Non-Unibus items report Inputs only as a default. Check the type before
 					// trusting this value.
-					return UnibusType.Inputs;
+					return UnibusType.Input;
 				}
 				return UnibusKey.GetUnibusType(this._ID);
 			}

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.SharedTypes
 			// A Unibus type takes priority. Otherwise, module type 0 or IMT2000 is treated as the
 			// controller itself, keyed by ControllerId, and any other module type is a LAN module
 			// keyed by its natural key.
-			return (!unibusType ? (address.ModuleType != 0 && address.ModuleType != ModuleType.IMT2000 ? new HardwareInfoID(HardwareInfoType.LANModule, address.GetNaturalKey()) : new HardwareInfoID(HardwareInfoType.Controller, address.ControllerId)) : new HardwareInfoID(HardwareInfoType.UnibusModule, address.GetUnibusKey()));
+			return (!unibusType ? (address.ModuleType != 0 && address.ModuleType != ModuleType.ControlModule ? new HardwareInfoID(HardwareInfoType.LANModule, address.GetNaturalKey()) : new HardwareInfoID(HardwareInfoType.Controller, address.ControllerId)) : new HardwareInfoID(HardwareInfoType.UnibusModule, address.GetUnibusKey()));
 		}
 
 		public HardwareInfoType Type

@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.SharedTypes
             UserName = userName;
             EasyCrypto cryptoSig = new EasyCrypto(encryptionKey);
             EncryptedPassword = cryptoSig.Encrypt(password, "<password-encryption-key>", null);
-            ApplicationType = ClientApplicationType.Unknown;
+            ApplicationType = ClientApplicationType.None;
             ClientFingerprint = null;
             ClientHostName = null;
             ClientOSVersion = null;

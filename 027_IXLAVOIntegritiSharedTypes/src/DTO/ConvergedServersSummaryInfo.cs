@@ -14,6 +14,9 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
             MasterServer = null;
             SubordinateServers = new List<ConvergedSubordinateServerSummaryInfo>();
         }
+
+        public ConvergedSubordinateServerSummaryInfo MasterServer { get; set; }
+        public List<ConvergedSubordinateServerSummaryInfo> SubordinateServers { get; set; }
     }
 
     /// <summary>

@@ -67,22 +67,22 @@ namespace App.Mqtt
             Type settingsType;
             switch (service.HandlerType)
             {
-                case CommunicationHandlerType.Email:
+                case CommunicationHandlerType.EmailServiceSettings:
                     settingsType = typeof(EmailServiceSettings);
                     break;
-                case CommunicationHandlerType.TextMessage:
+                case CommunicationHandlerType.TextMessageServiceSettings:
                     settingsType = typeof(TextMessageServiceSettings);
                     break;
-                case CommunicationHandlerType.MessageMediaTextMessage:
+                case CommunicationHandlerType.MessageMediaTextMessageServiceSettings:
                     settingsType = typeof(MessageMediaTextMessageServiceSettings);
                     break;
-                case CommunicationHandlerType.Pager:
+                case CommunicationHandlerType.PagerMessageService:
                     settingsType = typeof(PagerServiceSettings);
                     break;
-                case CommunicationHandlerType.Skycommandship:
+                case CommunicationHandlerType.SkyCommandshipApiService:
                     settingsType = typeof(SkycommandshipServiceSettings);
                     break;
-                case CommunicationHandlerType.SchindlerPORTIntegration:
+                case CommunicationHandlerType.SchindlerPORTIntegrationServiceSettings:
                     settingsType = typeof(SchindlerPORTIntegrationServiceSettings);
                     break;
                 default:

@@ -13,7 +13,7 @@ namespace App.Mqtt
     {
         public static CustomCodeManager.GetEntryPointResult BuildEntryPoint(ICustomEnhancementCodeProvider codeProvider, string entryMethod, bool allowHttpServicesSettingsMethod = false)
         {
-            var source = string.IsNullOrWhiteSpace(codeProvider.Usings) || codeProvider.EncryptionMode != CustomEnhancementLicenseType.NotEncrypted ? codeProvider.SrcCode : CustomCodeManager.ConstructSource(codeProvider.Usings, codeProvider.CodeNameSpace, codeProvider.SrcCode);
+            var source = string.IsNullOrWhiteSpace(codeProvider.Usings) || codeProvider.EncryptionMode != CustomEnhancementLicenseType.None ? codeProvider.SrcCode : CustomCodeManager.ConstructSource(codeProvider.Usings, codeProvider.CodeNameSpace, codeProvider.SrcCode);
             var request = new CallPointRequest(entryMethod, source, codeProvider.ReferencedAssemblies)
             {
                 ClassName = string.Format(ResourceStrings.GetString(1037), codeProvider.CodeNameSpace, codeProvider.ClassName), MethodName = entryMethod
@@ -36,11 +36,11 @@ namespace App.Mqtt
 
                     break;
 
-                case CustomEnhancementLicenseType.IntegritiLicenseEncrypted:
+                case CustomEnhancementLicenseType.Default:
                     request.EncryptionKey = ResourceStrings.GetString(1052);
                     break;
 
-                case CustomEnhancementLicenseType.EncryptedWithClientId:
+                case CustomEnhancementLicenseType.WithProductKey:
                     request.EncryptionKey = Licensing2.ProductKey;
                     break;
             }

@@ -126,33 +126,33 @@ namespace App.Mqtt
                 //Set any unset flags where we have a value in the ACL.
                 if (!bComputedAllStages[0])
                 {
-                    if (entityType.View != PermissionType.Unspecified)
+                    if (entityType.View != PermissionType.Inherit)
                     {
-                        permissions.View = entityType.View == PermissionType.Allow;
+                        permissions.View = entityType.View == PermissionType.Grant;
                         bComputedAllStages[0] = true;
                     }
                 }
                 if (!bComputedAllStages[1])
                 {
-                    if (entityType.Edit != PermissionType.Unspecified)
+                    if (entityType.Edit != PermissionType.Inherit)
                     {
-                         permissions.Edit = entityType.Edit == PermissionType.Allow;
+                         permissions.Edit = entityType.Edit == PermissionType.Grant;
                         bComputedAllStages[1] = true;
                     }
                 }
                 if (!bComputedAllStages[2])
                 {
-                    if (entityType.Create != PermissionType.Unspecified)
+                    if (entityType.Create != PermissionType.Inherit)
                     {
-                         permissions.Create = entityType.Create == PermissionType.Allow;
+                         permissions.Create = entityType.Create == PermissionType.Grant;
                         bComputedAllStages[2] = true;
                     }
                 }
                 if (!bComputedAllStages[3])
                 {
-                    if (entityType.Delete != PermissionType.Unspecified)
+                    if (entityType.Delete != PermissionType.Inherit)
                     {
-                         permissions.Delete = entityType.Delete == PermissionType.Allow;
+                         permissions.Delete = entityType.Delete == PermissionType.Grant;
                         bComputedAllStages[3] = true;
                     }
                 }

@@ -49,9 +49,9 @@ namespace IXLAVO.Integriti.Common
 				Card card = obj as Card;
 				// A card is also foreign when its user sits in a different non-zero partition,
 				// even if the card's site matched.
-				if (card.User != null && card.User.Partition != 0)
+				if (card.User != null && card.User.PartitionOrControllerID != 0)
 				{
-					if (card.User.Partition != partitionID)
+					if (card.User.PartitionOrControllerID != partitionID)
 					{
 						return true;
 					}
@@ -138,6 +138,12 @@ namespace IXLAVO.Integriti.Common
 				Util.ValidateAnalogInputAction(analogInputAction);
 				return;
 			}
+		}
+
+		private static void ValidateAnalogAuxAction(AnalogAuxActionBase analogAuxAction)
+		{
+			if (analogAuxAction.Entity is Auxiliary entity)
+				Util.ValidateCalibration(entity.Calibration, analogAuxAction.Value, entity.Name);
 		}
 
 		private static void ValidateAnalogInputAction(AnalogInputAction analogInputAction)

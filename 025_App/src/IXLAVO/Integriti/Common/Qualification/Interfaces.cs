@@ -46,7 +46,7 @@ namespace IXLAVO.Integriti.Common.Qualification
             if (e.State == null)
                 return true;
 
-            if (e.State.EntityStateType == EntityStateType.Undefined)
+            if (e.State.EntityStateType == EntityStateType.None)
                 return true;
 
             var hint = e.State.SummaryDisplayHint(e);

@@ -60,7 +60,7 @@ namespace IXLAVO.Integriti.Common.Scheduler
             var timePeriod = WhenQualifier.Value;
             // An empty period only logs a warning; evaluation still goes ahead.
             if (timePeriod.Periods == null || timePeriod.Periods.Count == 0)
-                Log.Write(LogLevel.WARNING, $"WhenQualifier Time Period Selected, but Time Period {timePeriod.Name} (Key: {timePeriod.Key}) contains no time periods ");
+                Log.Write(LogLevel.WARNING, $"WhenQualifier Time Period Selected, but Time Period {timePeriod.Name} (Key: {timePeriod.ID}) contains no time periods ");
 
             // The result is whatever IsInactiveAt returns for the time, with Invert passed
             // through.
