@@ -3,9 +3,8 @@ using System;
 namespace IXLAVO.Integriti.DbObjects
 {
     /// <summary>
-    /// Thrown when a record's values fail validation before saving (TimePeriodOverride, UserQualification).
+    /// Raised when an object's data fails its validation, for example before it is saved.
     /// </summary>
-    [Serializable]
     public class DataValidationException : Exception
     {
         public DataValidationException(string message) : base(message)

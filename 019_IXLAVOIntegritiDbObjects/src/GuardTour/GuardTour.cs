@@ -351,10 +351,10 @@ namespace IXLAVO.Integriti.DbObjects.GuardTour
         }
 
         public string Description() => TS.TranslateFS("Group Step containing {0} step/s in {1}",
-                                                           StepList.Count,
-                                                           IsOrdered
-                                                                   ? TS.Translate("order")
-                                                                   : TS.Translate("any order"));
+                                                      StepList.Count,
+                                                      IsOrdered
+                                                              ? TS.Translate("order")
+                                                              : TS.Translate("any order"));
     }
 
     [Serializable]

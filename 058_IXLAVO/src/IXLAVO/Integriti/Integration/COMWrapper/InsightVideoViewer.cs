@@ -98,7 +98,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             }            
             catch (Exception ex)
             {
-                LogLevel.Warning.Log(ex, "Caught an exception initializing Insight Media Viewer");
+                Log.WriteException(LogLevel.Warning, ex, "Caught an exception initializing Insight Media Viewer");
                 return false;
             }
 
@@ -115,25 +115,25 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         private void OnPlaybackModeChange(object o, EventArgs e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyPlaybackModesChanged();
+                this.vnNotification.NotifyPlaybackModeChange();
         }
 
         private void OnReceivedFrame(object o, _IViewerHostWrapperEvents_NotifyReceivedFrameEvent e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyPlaybackFrameUpdate(e.frameTime);
+                this.vnNotification.NotifyReceivedFrame(e.frameTime);
         }
 
         private void OnViewerClick(object o, EventArgs e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyFocusReceived();
+                this.vnNotification.NotifyClick();
         }
 
         private void OnViewerDoubleClick(object o, EventArgs e)
         {
             if (this.vnNotification != null)
-                this.vnNotification.NotifyFocusReceived();
+                this.vnNotification.NotifyDoubleClick();
         }
 
         public void Resize()
@@ -174,7 +174,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             {
                 try
                 {
-                    vvwWrapper.SendPlaybackCommand(command.ToInsightCommand());
+                    vvwWrapper.SendPlaybackCommand(COMConverter.ConvertPlaybackCommand(command));
                 }
                 catch { }
             });
@@ -183,17 +183,17 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         public InterfaceTypes.PlaybackCommand GetPlaybackMode()
         {
             if (vvwWrapper == null)
-                return InterfaceTypes.PlaybackCommand.PLAYBACKCOMMAND_PLAY;
+                return InterfaceTypes.PlaybackCommand.Play;
 
             // If the viewer is missing or the query throws, play is reported as the mode.
-            InterfaceTypes.PlaybackCommand active = InterfaceTypes.PlaybackCommand.PLAYBACKCOMMAND_PLAY;
+            InterfaceTypes.PlaybackCommand active = InterfaceTypes.PlaybackCommand.Play;
             // Invoke blocks until the delegate finishes, so active holds the delegate's result
             // when it is returned.
             this.cntrParentControl.Invoke((System.Windows.Forms.MethodInvoker)delegate
             {
                 try
                 {
-                    active = vvwWrapper.GetActivePlaybackMode().FromInsightCommand();
+                    active = COMConverter.ConvertPlaybackCommand(vvwWrapper.GetActivePlaybackMode());
                 }
                 catch { }
             });
@@ -311,7 +311,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             {
                 // Unlike the playback calls, exceptions from PTZ commands reach the caller through
                 // Invoke.
-                ccwCamera.SendPtzCommand(command.ToInsightCommand(), argument);
+                ccwCamera.SendPtzCommand(COMConverter.ConvertPtzCommand(command), argument);
             });
         }
 
