@@ -221,7 +221,7 @@ namespace Integriti.Aspects {
             // not among users referenced by any card". The Args count check keeps an EqualTo with
             // no arguments out of this branch and stops it from throwing on index 0.
             if (((propertyExpression.OperatorType == global::IXLAVO.ORM.Criteria.OperatorType.IsNull)
-                        || ((propertyExpression.OperatorType == global::IXLAVO.ORM.Criteria.OperatorType.EqualTo)
+                        || ((propertyExpression.OperatorType == global::IXLAVO.ORM.Criteria.OperatorType.Equals)
                         && ((System.Collections.ArrayList)(propertyExpression.Args)).Count > 0 && (string.Empty.Equals(((System.Collections.ArrayList)(propertyExpression.Args))[0]) == true)))) {
                 return IXLAVO.ORM.Filter.NoneOf("ID", IXLAVO.ORM.Filter.Subquery(typeof(IXLAVO.Integriti.DbObjects.Card), "User").Where(IXLAVO.ORM.Filter.IsNotNull("User")));
             }
