@@ -6,7 +6,7 @@ using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects;
 
-namespace IXLAVO.Integriti.DbObjects
+namespace IXLAVO.Quavotra.DbObjects
 {
     [Serializable]
     [Table]
