@@ -24,7 +24,7 @@ namespace DesignTools
 
             // Uses the single-click icon placement mode, the same one the icon, label and image
             // tools use.
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Icon);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.PositionMode);
 
         }
     }

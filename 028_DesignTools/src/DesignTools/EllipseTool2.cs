@@ -28,7 +28,7 @@ namespace DesignTools
         {
             base.OnActivate();
 
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Ellipse);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.EllipseMode);
         }
 
         protected override Element CreateElement()

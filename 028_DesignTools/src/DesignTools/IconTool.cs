@@ -26,7 +26,7 @@ namespace DesignTools
         {
             base.OnActivate();
 
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Icon);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.PositionMode);
 
         }
 

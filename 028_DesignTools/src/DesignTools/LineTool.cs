@@ -24,7 +24,7 @@ namespace DesignTools
         {
             base.OnActivate();
 
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Line);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.LineMode);
 
         }
 

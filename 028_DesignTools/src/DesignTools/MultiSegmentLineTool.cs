@@ -24,7 +24,7 @@ namespace DesignTools
         {
             base.OnActivate();
 
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Multisegment_Line);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.PathOpenMode);
 
         }
 

@@ -22,7 +22,7 @@ namespace DesignTools
             base.OnActivate();
 
             // The pan itself is handled by the graphics manager in this mode, not by this class.
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Pan);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.PanMode);
         }
 
 

@@ -29,7 +29,7 @@ namespace DesignTools
         {
             base.OnActivate();
 
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Rectangle);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.RectangleMode);
 
         }
 

@@ -25,7 +25,7 @@ namespace DesignTools
             base.OnActivate();
 
             // Mouse handling for selection belongs to the manager once this mode is set.
-            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.Select);
+            DocumentView.VectorGraphicsManager.SetEditMode(IXLAVO.Integriti.VectorGraphics.VGEditMode.SelectionMode);
 
         }
     }

@@ -5,16 +5,16 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using IXLAVO.Quavotra.DbObjects;
-using IXLAVO.Quavotra.Design.Details;
-using IXLAVO.Quavotra.Design.Elements;
-using IXLAVO.Quavotra.VectorGraphics;
-using IXLAVO.Quavotra.VectorGraphics.Formats;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Design.Details;
+using IXLAVO.Integriti.Design.Elements;
+using IXLAVO.Integriti.VectorGraphics;
+using IXLAVO.Integriti.VectorGraphics.Formats;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using Microsoft.Win32;
-using KeyEventArgs = IXLAVO.Quavotra.VectorGraphics.KeyEventArgs;
-using Schematic = IXLAVO.Quavotra.DbObjects.Schematics.Schematic;
+using KeyEventArgs = IXLAVO.Integriti.VectorGraphics.KeyEventArgs;
+using Schematic = IXLAVO.Integriti.DbObjects.Schematics.Schematic;
 
 namespace DesignTools
 {
@@ -275,7 +275,7 @@ namespace DesignTools
       // This is reached only if the document update did not throw. SelectionCleared fires before
       // ElementsChosen or the context menu, so listeners reset before they get the new selection.
       this.RaiseSelectionCleared();
-      if (e.SelectionMethod == SelectionMethods.Selection)
+      if (e.SelectionMethod == SelectionMethods.Click)
       {
         EventHandler<ElementsSelectedFromJSArgs> elementsChosen = this.ElementsChosen;
         if (elementsChosen == null)
@@ -284,7 +284,7 @@ namespace DesignTools
       }
       else
       {
-        if (e.SelectionMethod != SelectionMethods.RightClick)
+        if (e.SelectionMethod != SelectionMethods.ContextMenu)
           return;
         EventHandler<ToolStripItemCollection> contextMenuOpening = this.ContextMenuOpening;
         if (contextMenuOpening != null)

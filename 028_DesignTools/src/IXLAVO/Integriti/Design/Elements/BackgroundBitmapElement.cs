@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.Design.Elements
 
                 Rectangle imageRoi = Rectangle.Intersect(roi, elementbounds);
                 Rectangle surfaceROI = new Rectangle((int)((imageRoi.X - elementbounds.X) * scalingX), (int)((imageRoi.Y - elementbounds.Y) * scalingY), (int)(imageRoi.Width * scalingX), (int)(imageRoi.Height * scalingY));
-                Rectangle renderROI = Rectangle.Intersect(scaledRoi, args.Surface.Scaling.ApplyScalingToRectangle(elementbounds));
+                Rectangle renderROI = Rectangle.Intersect(scaledRoi, args.Surface.Scaling.ScaleRectangle(elementbounds));
 
                 CompileBlendOp();
                 // Equal sizes mean one surface pixel per output pixel, so a straight composite is

@@ -389,7 +389,7 @@ namespace IXLAVO.Integriti.Design.Elements
 
                 Rectangle imageRoi = Rectangle.Intersect(roi, elementbounds);
                 Rectangle surfaceROI = new Rectangle((int)((imageRoi.X - elementbounds.X) * scalingX), (int)((imageRoi.Y - elementbounds.Y) * scalingY), (int)(imageRoi.Width * scalingX), (int)(imageRoi.Height * scalingY));
-                Rectangle renderROI = Rectangle.Intersect(scaledRoi, args.Surface.Scaling.ApplyScalingToRectangle(elementbounds));
+                Rectangle renderROI = Rectangle.Intersect(scaledRoi, args.Surface.Scaling.ScaleRectangle(elementbounds));
 
                 CompileBlendOp();
                 if (renderROI.Height == surfaceROI.Height && renderROI.Width == surfaceROI.Width)
