@@ -15,3 +15,22 @@ namespace DesignTools
         Range,
     }
 }
+
+namespace DesignTools
+{
+    /// <summary>The kind of a vector document tool.</summary>
+    public enum DesignTool
+    {
+        SelectAndEdit,
+        PanMode,
+        PositioningMode,
+        AddLine,
+        AddMultiSegmentLine,
+        AddRectangle,
+        AddEllipse,
+        AddFreeformShape,
+        AddLabel,
+        AddIcon,
+        AddBitmap,
+    }
+}

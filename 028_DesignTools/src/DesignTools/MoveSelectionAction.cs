@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;

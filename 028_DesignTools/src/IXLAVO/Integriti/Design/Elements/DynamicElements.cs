@@ -2,18 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Arb;
 using Newtonsoft.Json;
-using IXLAVO.Integriti.VectorGraphics.Attributes;
-using IXLAVO.Integriti.VectorGraphics.Dom;
-using IXLAVO.Integriti.VectorGraphics.Styles;
-using IXLAVO.Integriti.VectorGraphics.Painting;
-using IXLAVO.Integriti.VectorGraphics.Utility;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using DevExpress.Utils;
 using System.Resources;
-using IXLAVO.Integriti.DbObjects.Properties;
 
 namespace IXLAVO.Integriti.Design.Elements
 {    

@@ -6,9 +6,7 @@ using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Helpers;
 using IXLAVO.Integriti;
-using IXLAVO.Integriti.Design.Elements.Path;
 using IXLAVO.Integriti.DbObjects;
 
 namespace IXLAVO.Integriti.Design.Elements.Shapes

@@ -8,7 +8,6 @@ using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Helpers;
 using IXLAVO.Integriti.Design.PDNStructures;
 using IXLAVO.Integriti;
 using IXLAVO.Integriti.DbObjects;

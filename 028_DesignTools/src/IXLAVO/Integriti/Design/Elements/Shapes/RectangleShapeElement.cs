@@ -8,11 +8,9 @@ using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Helpers;
 using IXLAVO.Integriti;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Design.PDNStructures;
-using IXLAVO.Integriti.Design.Elements.Path;
 using DesignTools;
 
 namespace IXLAVO.Integriti.Design.Elements.Shapes

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.General;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Design.PDNStructures;
 using System.Threading;
