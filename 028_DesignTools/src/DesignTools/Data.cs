@@ -439,6 +439,8 @@ namespace DesignTools
             }
         }
 
+        public bool IsKnownGenuine { get; set; }
+
         public Font TextFont
         {
             get { return textFont; }

@@ -660,7 +660,7 @@ namespace IXLAVO.Integriti.Design
                         // without rounding gaps between them.
                         GeometryHelper.SplitRectangle(
                             Rectangle.Ceiling(
-                                dst.Surface.Scaling.ScaleRectangleF(new RectangleF(cleanedUpRegionScans[0]))),
+                                dst.Surface.Scaling.ScaleRectangleF((RectangleF)cleanedUpRegionScans[0])),
                             scaledRoiChunks);
                         threadedScaledROIs = scaledRoiChunks;
                     }
@@ -674,7 +674,7 @@ namespace IXLAVO.Integriti.Design
                         // Ceiling rounds the scaled rectangle outward so partially covered
                         // destination pixels are still redrawn.
                         threadedScaledROIs[i] = Rectangle.Ceiling(
-                            dst.Surface.Scaling.ScaleRectangleF(new RectangleF(threadedROIs[i])));
+                            dst.Surface.Scaling.ScaleRectangleF((RectangleF)threadedROIs[i]));
                     }
                 }
 

@@ -66,7 +66,7 @@ namespace IXLAVO.Integriti.Design.Elements
 
                     // Outside design mode the source bitmap is released once copied, so the getter
                     // returns null at run time even after a non-null assignment.
-                    if (m_bitmap != null && Settings != null && !Settings.DesignMode)
+                    if (m_bitmap != null && Settings != null && !Settings.IsEnabled)
                     {
                         m_bitmap.Dispose();
                         m_bitmap = null;
@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.Design.Elements
                 }
                 else
                 {
-                    args.Surface.TileSurface((Quadrant)((Settings != null) ? (int)Settings.BackgroundRenderingStyle : 0), m_surface, renderROI, surfaceROI, m_compiledBlendOp);
+                    args.Surface.TileSurface((Quadrant)((Settings != null) ? (int)Settings.StyleMode : 0), m_surface, renderROI, surfaceROI, m_compiledBlendOp);
                 }
             }
         }

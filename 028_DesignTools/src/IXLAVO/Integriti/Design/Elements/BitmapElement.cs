@@ -112,13 +112,13 @@ namespace IXLAVO.Integriti.Design.Elements
                     {
                         // Animation only runs outside design mode, or when no settings are
                         // attached yet.
-                        if (Settings == null || (Settings != null && !Settings.DesignMode))
+                        if (Settings == null || (Settings != null && !Settings.IsEnabled))
                             AnimatedImageCache.Instance.AddImage(m_bitmap, OnFrameChanged, AnimateOnce);
                     }
 
                     // Outside design mode a still image is only needed as the copied surface, so
                     // the bitmap is released; animated bitmaps are kept to supply later frames.
-                    if (m_bitmap != null && Settings != null && !Settings.DesignMode && !AnimatedImageCache.Instance.IsAnimated(m_bitmap))
+                    if (m_bitmap != null && Settings != null && !Settings.IsEnabled && !AnimatedImageCache.Instance.IsAnimated(m_bitmap))
                     {
                         m_bitmap.Dispose();
                         m_bitmap = null;
@@ -191,7 +191,7 @@ namespace IXLAVO.Integriti.Design.Elements
                 {
                     // Re-adding the bitmap applies the new play-once setting to the running
                     // animation.
-                    if (Settings == null || (Settings != null && !Settings.DesignMode))
+                    if (Settings == null || (Settings != null && !Settings.IsEnabled))
                         AnimatedImageCache.Instance.AddImage(m_bitmap, OnFrameChanged, m_animateOnce);
                 }
             }
@@ -295,7 +295,7 @@ namespace IXLAVO.Integriti.Design.Elements
         {
             if (m_bitmap != null)
             {
-                if (Settings == null || (Settings != null && !Settings.DesignMode))
+                if (Settings == null || (Settings != null && !Settings.IsEnabled))
                     AnimatedImageCache.Instance.AddImage(m_bitmap, OnFrameChanged, AnimateOnce);
             }
         }
@@ -324,7 +324,7 @@ namespace IXLAVO.Integriti.Design.Elements
             if (this.Settings == null)
                 return;
 
-            if (Settings.DesignMode)
+            if (Settings.IsEnabled)
                 AnimatedImageCache.Instance.RemoveImage(m_bitmap, OnFrameChanged);
             else
             {
@@ -398,7 +398,7 @@ namespace IXLAVO.Integriti.Design.Elements
                 }
                 else
                 {
-                    args.Surface.TileSurface((Quadrant)((Settings != null) ? (int)Settings.BackgroundRenderingStyle : 0), m_surface, renderROI, surfaceROI, m_compiledBlendOp);
+                    args.Surface.TileSurface((Quadrant)((Settings != null) ? (int)Settings.StyleMode : 0), m_surface, renderROI, surfaceROI, m_compiledBlendOp);
                 }
             }
         }
@@ -483,7 +483,7 @@ namespace IXLAVO.Integriti.Design.Elements
             base.EnvironmentSettingsUpdating();
             if (this.Settings != null)
             {
-                this.Settings.DesignModeChanged -= Instance_DesignModeChanged;
+                this.Settings.IsEnabledChanged -= Instance_DesignModeChanged;
             }
         }
 
@@ -492,7 +492,7 @@ namespace IXLAVO.Integriti.Design.Elements
             base.EnvironmentSettingsUpdated();
             if (this.Settings != null)
             {
-                this.Settings.DesignModeChanged += Instance_DesignModeChanged;
+                this.Settings.IsEnabledChanged += Instance_DesignModeChanged;
                 // Called right away so the animation and bitmap state match the design mode of the
                 // newly attached settings.
                 Instance_DesignModeChanged(null, null);

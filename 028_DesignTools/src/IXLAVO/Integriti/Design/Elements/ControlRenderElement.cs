@@ -79,7 +79,7 @@ namespace IXLAVO.Integriti.Design.Elements
         {
             // Invalidations are debounced to at most one refresh per 100 ms window, and
             // forceExecute ensures the last change is still drawn.
-            m_throttleRefresh.Debounce(() => UpdateControlRender(), forceExecute: true);
+            m_throttleRefresh.Debounce(() => UpdateControlRender(), true);
         }
 
         private void UpdateControlRender()

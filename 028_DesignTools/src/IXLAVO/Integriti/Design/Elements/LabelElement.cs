@@ -113,9 +113,9 @@ namespace IXLAVO.Integriti.Design.Elements
                     return m_textFont;
                 }
 
-                if (Settings != null && Settings.DefaultTextFont != null)
+                if (Settings != null && Settings.TextFont != null)
                 {
-                    return Settings.DefaultTextFont;
+                    return Settings.TextFont;
                 }
 
                 // Fallback when neither the element nor Settings supplies a font; a new instance

@@ -1,9 +1,11 @@
+using System.Drawing;
+using DesignTools;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
 
 namespace IXLAVO.Integriti.Design.Elements
 {
-    public class SectorElement : Element
+    public class SectorElement : BoundedElement
     {
         public double Radius { get; set; } = 1;
 
@@ -25,6 +27,14 @@ namespace IXLAVO.Integriti.Design.Elements
             get { return ElementTypes.SectorElement; }
         }
 
+
+        /// <summary>
+        /// Sectors are drawn by the vector view (SchematicDocument sends them as VGFovSectorElement),
+        /// so nothing is drawn onto the bitmap surface.
+        /// </summary>
+        protected override void RenderImpl(SurfaceRenderer args, Rectangle roi, Rectangle scaledRoi)
+        {
+        }
 
         #endregion
 

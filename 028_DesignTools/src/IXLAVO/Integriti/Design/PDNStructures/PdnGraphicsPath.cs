@@ -38,7 +38,7 @@ namespace IXLAVO.Integriti.Design.PDNStructures
         public void Flatten() { path.Flatten(); }
         public void Widen(Pen pen) { path.Widen(pen); }
         public void Transform(Matrix matrix) { path.Transform(matrix); }
-        public bool IsVisible(Point pt) { return path.IsVisible(pt); }
+        public bool IsVisible(PointF pt) { return path.IsVisible(pt); }
 
         /// <summary>Fills by winding so overlapping figures count as one outlined area.</summary>
         public void Outline()

@@ -22,6 +22,17 @@ namespace IXLAVO.Integriti.Design.PDNStructures
 
         public void Exclude(Rectangle rect) { region.Exclude(rect); }
         public void Union(Rectangle rect) { region.Union(rect); }
+        public void Transform(Matrix matrix) { region.Transform(matrix); }
+
+        public Rectangle GetBounds()
+        {
+            using (var bitmap = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                return Rectangle.Round(region.GetBounds(g));
+            }
+        }
+
         public bool IsVisible(Point pt) { return region.IsVisible(pt); }
         public bool IsVisible(Rectangle rect) { return region.IsVisible(rect); }
 

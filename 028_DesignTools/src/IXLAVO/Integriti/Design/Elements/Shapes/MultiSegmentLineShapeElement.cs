@@ -58,7 +58,7 @@ namespace IXLAVO.Integriti.Design.Elements.Shapes
             shapePoints.CopyTo(pathArray, 0);
             // The reversed copy starts at n-1, overwriting the last point with itself so the
             // turnaround point is not repeated.
-            shapePoints.Reverse().ToArray().CopyTo(pathArray, shapePoints.Length - 1);
+            Enumerable.Reverse(shapePoints).ToArray().CopyTo(pathArray, shapePoints.Length - 1);
             PdnGraphicsPath path = new PdnGraphicsPath();
             path.InitializeAsFreeForm(pathArray);
 

@@ -368,7 +368,7 @@ namespace IXLAVO.Integriti.Design.Elements.Shapes
 
                     //scale to display:
                     PdnGraphicsPath scalePath = m_path.Clone();
-                    if (ZoomFactor.Inequality(args.Surface.Scaling, ZoomFactor.One))
+                    if (args.Surface.Scaling != ZoomFactor.One)
                     {
                         using (Matrix mtx = new Matrix())
                         {

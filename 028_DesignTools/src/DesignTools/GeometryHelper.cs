@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using IXLAVO.Integriti.Design.PDNStructures;
+
+namespace DesignTools
+{
+    /// <summary>Rectangle and region arithmetic used by the document and its elements.</summary>
+    public static class GeometryHelper
+    {
+        /// <summary>The smallest whole-pixel rectangle containing rect.</summary>
+        public static Rectangle ToRectangle(RectangleF rect)
+        {
+            return Rectangle.Ceiling(rect);
+        }
+
+        public static Rectangle Round(RectangleF rect)
+        {
+            return Rectangle.Round(rect);
+        }
+
+        /// <summary>The rectangle spanned by two corner points, in either order.</summary>
+        public static RectangleF CreatePointToPointRectangleF(PointF a, PointF b)
+        {
+            return RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+        }
+
+        public static RectangleF CreatePointToPointRectangle(PointF a, PointF b)
+        {
+            return CreatePointToPointRectangleF(a, b);
+        }
+
+        public static RectangleF RectangleBetween(PointF a, PointF b)
+        {
+            return CreatePointToPointRectangleF(a, b);
+        }
+
+        public static RectangleF BetweenAsRect(this PointF a, PointF b)
+        {
+            return CreatePointToPointRectangleF(a, b);
+        }
+
+        public static Rectangle ToClosestRectangle(this RectangleF rect)
+        {
+            return Rectangle.Round(rect);
+        }
+
+        /// <summary>The union of length rectangles starting at startIndex.</summary>
+        public static PdnRegion CreateRegion(Rectangle[] rects, int startIndex, int length)
+        {
+            var region = new PdnRegion(Rectangle.Empty);
+            for (int i = startIndex; i < startIndex + length; i++)
+                region.Union(rects[i]);
+            return region;
+        }
+
+        /// <summary>Cuts rect into horizontal bands, one per slot of chunks, covering it without gaps.</summary>
+        public static void SplitRectangle(Rectangle rect, Rectangle[] chunks)
+        {
+            for (int i = 0; i < chunks.Length; i++)
+            {
+                int top = rect.Top + rect.Height * i / chunks.Length;
+                int bottom = rect.Top + rect.Height * (i + 1) / chunks.Length;
+                chunks[i] = Rectangle.FromLTRB(rect.Left, top, rect.Right, bottom);
+            }
+        }
+    }
+}
