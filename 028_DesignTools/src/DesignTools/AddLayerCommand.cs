@@ -17,7 +17,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            canvas.History.Perform(new LayerMembershipAction(_layer));
+            canvas.History.Do(new LayerMembershipAction(_layer));
         }
 
     }

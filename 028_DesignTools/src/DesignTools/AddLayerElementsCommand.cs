@@ -22,7 +22,7 @@ namespace DesignTools
             {
                 return;
             }
-            canvas.History.Perform(new LayerElementAction(canvas, _layer));
+            canvas.History.Do(new LayerElementAction(canvas, _layer));
         }
 
     }

@@ -16,7 +16,7 @@ namespace DesignTools
 
         public void Execute(VectorDocumentViewBase schemeControl)
         {
-            schemeControl.History.AddAction(new AddElementToLayerCommand(Layer));
+            schemeControl.History.Do(new AddElementToLayerCommand(Layer));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace DesignTools
                 return;
 
             //Order to front
-            view.History.AddHistory(new BringToFrontAction(schema, view));
+            view.History.Do(new BringToFrontAction(schema, view));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace DesignTools
                 return;
 
             //store in the history
-            view.History.AddHistory(new LayerTransferCommand(schema, view));
+            view.History.Do(new LayerTransferCommand(schema, view));
         }
     }
 }

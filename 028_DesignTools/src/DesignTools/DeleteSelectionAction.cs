@@ -27,7 +27,7 @@ namespace DesignTools
 
             // AddAction is handed the command; the removal itself happens in the command's
             // Ungroup.
-            canvas.History.AddAction(new DeleteElementsCommand(canvas));
+            canvas.History.Do(new DeleteElementsCommand(canvas));
         }
     }
 }

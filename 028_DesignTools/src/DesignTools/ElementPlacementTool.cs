@@ -59,7 +59,7 @@ namespace DesignTools
                 // repaint their bounds and are dropped.
                 if (Workspace.CanSelectElement(newItem))
                 {
-                    Workspace.History.Execute(new ElementInclusionAction(Workspace, new List<Element> { newItem }));
+                    Workspace.History.Do(new ElementInclusionAction(Workspace, new List<Element> { newItem }));
                 }
                 else
                 {

@@ -63,7 +63,7 @@ namespace DesignTools
 			element.ElementDetails = details;
 			// The element joins the document through a history action, so the creation can be
 			// undone; the details are set before the action is recorded.
-			this.DocumentView.History.AddAction(new ElementMembershipAction(document, DocumentView, new List<IXLAVO.Integriti.Design.Elements.Element>() { element }));
+			this.DocumentView.History.Do(new ElementMembershipAction(document, DocumentView, new List<IXLAVO.Integriti.Design.Elements.Element>() { element }));
 			this.DocumentView.ShowElementsTab(new List<IXLAVO.Integriti.Design.Elements.Element>() { element }, VectorDocumentViewBase.TabbedElementsArgs.ElementTabKind.FirstTab);
 			this.OnElementCreated();
 			this.DocumentView.RefreshElementDetails(element);

@@ -27,7 +27,7 @@ namespace DesignTools
             if (canvas.Selection.SelectedElements.Count < 2)
                 return;
 
-            canvas.History.AddAction(new GroupSelectionCommand(canvas));
+            canvas.History.Do(new GroupSelectionCommand(canvas));
         }
     }
 }

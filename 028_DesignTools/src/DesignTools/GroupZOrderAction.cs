@@ -20,7 +20,7 @@ namespace DesignTools
                 return;
             }
 
-            view.History.ExecuteCommand(new GroupZOrderCommand(document, view));
+            view.History.Do(new GroupZOrderCommand(document, view));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace DesignTools
             if (doc == null) return;
             if (!doc.Selection.CanDoInsertAction) return;
 
-            schemeControl.History.AddAction(new RemoveFromLayerAction2(schemeControl, Layer));
+            schemeControl.History.Do(new RemoveFromLayerAction2(schemeControl, Layer));
         }
     }
 }

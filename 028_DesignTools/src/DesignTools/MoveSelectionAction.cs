@@ -37,7 +37,7 @@ namespace DesignTools
             if (forward && canvas.Selection.IsSelected(canvas.Diagram.Elements.Last()))
                 return;
 
-            canvas.History.AddAction(new MoveSelectionCommand(canvas, forward));
+            canvas.History.Do(new MoveSelectionCommand(canvas, forward));
         }
     }
 }

@@ -100,7 +100,7 @@ namespace DesignTools
                 }
             }
 
-            canvas.History.AddAction(new InsertElementsCommand(canvas, beingPasted));
+            canvas.History.Do(new InsertElementsCommand(canvas, beingPasted));
         }
 
         /// <summary>

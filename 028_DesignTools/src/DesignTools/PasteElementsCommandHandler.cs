@@ -47,7 +47,7 @@ namespace DesignTools
             }
 
             //Send to the history
-            view.History.AddHistory(new ElementSelectionCommand(schema, view, clipBoardElements));
+            view.History.Do(new ElementSelectionCommand(schema, view, clipBoardElements));
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace DesignTools
 
         public void Execute(VectorDocumentViewBase schemeControl)
         {
-            schemeControl.History.AddAction(new RemoveElementFromLayerCommand(Layer));
+            schemeControl.History.Do(new RemoveElementFromLayerCommand(Layer));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace DesignTools
             {
                 return;
             }
-            canvas.History.Perform(new ElementReorderAction(canvas));
+            canvas.History.Do(new ElementReorderAction(canvas));
         }
     }
 }

@@ -57,7 +57,7 @@ namespace DesignTools
             }
 
             // Running through History makes the reset undoable.
-            view.History.ExecuteCommand(new RotationRestoreCommand(document, elements));
+            view.History.Do(new RotationRestoreCommand(document, elements));
         }
     }
 }

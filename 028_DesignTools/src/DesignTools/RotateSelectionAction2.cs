@@ -42,7 +42,7 @@ namespace DesignTools
             if (!result.All(x => x is RectangleShapeElement || x is IconElement || x is BitmapElement || x is LabelElement || x is EllipseShapeElement))
                 return;
             IGroupingCommand command = new RotateElementsCommand2(doc, result, _Angle);
-            schemeControl.History.AddAction(command);
+            schemeControl.History.Do(command);
         }
     }
 }

@@ -121,7 +121,7 @@ namespace DesignTools
                 // A click without movement leaves netTranslation at zero and adds no history
                 // entry.
                 if (netTranslation.X != 0 || netTranslation.Y != 0)
-                    designSurface.History.Commit(new TranslateElementsAction(Elements, netTranslation));
+                    designSurface.History.RecordCommand(new TranslateElementsAction(Elements, netTranslation));
             }
         }
 
@@ -315,7 +315,7 @@ namespace DesignTools
                 {
                     // The edge direction goes into the action along with the net change, so it
                     // knows which edges moved.
-                    design.History.Commit(new MoveElementsAction2(Elements, netTranslation, 
+                    design.History.RecordCommand(new MoveElementsAction2(Elements, netTranslation, 
                         GetEdgeDirection(NubEdge)));
                 }
             }
@@ -378,7 +378,7 @@ namespace DesignTools
 
                 if (netTranslation.X != 0 || netTranslation.Y != 0)
                 {
-                    designSurface.History.Commit(new PointMoveAction(element, PointIndex, netTranslation));
+                    designSurface.History.RecordCommand(new PointMoveAction(element, PointIndex, netTranslation));
                 }
             }
         }
@@ -528,7 +528,7 @@ namespace DesignTools
                         // The action is committed only if removal succeeded.
                         if (element.TryRemovePoint(resizeShape.PointIndex))
                         {
-                            Workspace.History.Commit(removePointFromShape);
+                            Workspace.History.RecordCommand(removePointFromShape);
                         }
 
                         // Update now so change is reflected immediately.
@@ -565,7 +565,7 @@ namespace DesignTools
                     {
                         int indexInserted = element.AddPointToShape(e.Location);
 
-                        Workspace.History.Commit(new ShapePointAction(element, indexInserted, e.Location));
+                        Workspace.History.RecordCommand(new ShapePointAction(element, indexInserted, e.Location));
 
                         if (indexInserted >= 0)
                         {

@@ -25,7 +25,7 @@ namespace DesignTools
             {
                 return;
             }
-            view.History.Perform(new SendToBackAction(document, view));
+            view.History.Do(new SendToBackAction(document, view));
         }
 
     }

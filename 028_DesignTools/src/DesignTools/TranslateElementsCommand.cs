@@ -16,7 +16,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            canvas.History.Perform(new ElementTranslateAction(canvas, _edge));
+            canvas.History.Do(new ElementTranslateAction(canvas, _edge));
         }
     }
 }

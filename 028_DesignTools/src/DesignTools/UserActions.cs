@@ -113,7 +113,7 @@ namespace DesignTools
             {
                 return;
             }
-            proxy.History.Add(new ZOrderAction(proxy));
+            proxy.History.Do(new ZOrderAction(proxy));
         }
     }
 
@@ -164,7 +164,7 @@ namespace DesignTools
             {
                 return;
             }
-            proxy.History.Add(new LayerElementsAction(proxy, _layer));
+            proxy.History.Do(new LayerElementsAction(proxy, _layer));
         }
     }
 
@@ -241,7 +241,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas proxy)
         {
-            proxy.History.Add(new LayerAction(_layerInfo));
+            proxy.History.Do(new LayerAction(_layerInfo));
         }
     }
 
@@ -389,7 +389,7 @@ namespace DesignTools
             {
                 return;
             }
-            proxy.History.Add(new RotateElementsAction(proxy, _totalDegrees));
+            proxy.History.Do(new RotateElementsAction(proxy, _totalDegrees));
         }
     }
 }

@@ -364,7 +364,7 @@ namespace DesignTools
         parentNode.IsEditHidden = false;
         var undoFormat = new ElementFormat { IsEditHidden = true };
         var redoFormat = new ElementFormat { IsEditHidden = false };
-        m_editControl.History.AddHistoryEntry(new ElementFormatCommand(m_schematicCanvas, parentNode, undoFormat, redoFormat));
+        m_editControl.History.Do(new ElementFormatCommand(m_schematicCanvas, parentNode, undoFormat, redoFormat));
       }
 
       // Move to the selected element
@@ -462,7 +462,7 @@ namespace DesignTools
       // Adding the entry can raise ElementFormatChanged. The flag keeps that handler from
       // rewriting the row the user is editing.
       m_updatingFromElementChange = true;
-      m_editControl.History.AddHistoryEntry(elementDetails);
+      m_editControl.History.Do(elementDetails);
       m_updatingFromElementChange = false;
     }
 

@@ -26,7 +26,7 @@ namespace DesignTools
             // With 5 elements, a selected element at ZIndex 4 blocks a forward move.
             if (_Forward && doc.Selection.SelectedElements.FirstOrDefault(x => x.ZIndex == doc.Elements.Count() - 1) != null) return;
 
-            schemeControl.History.AddAction(new ElementZOrderCommand(doc, schemeControl, _Forward));
+            schemeControl.History.Do(new ElementZOrderCommand(doc, schemeControl, _Forward));
         }
 
     }

@@ -1,1 +1,0 @@
-namespace DesignTools { public class ScrollHost : System.Windows.Forms.UserControl { protected virtual void OnLeave(){} protected virtual void OnDocumentLoaded(IXLAVO.Integriti.Design.Document d){} } public class SchematicDocument { } public class VectorDocumentViewBase : System.Windows.Forms.UserControl { } }
