@@ -13,7 +13,6 @@ using IXLAVO.Integriti.Design.Utilities;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Integriti.VectorGraphics;
-using IXLAVO.Integriti.VectorGraphics.Shapes;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using Newtonsoft.Json;
