@@ -18,7 +18,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (!canvas.Selection.HasSelection)
+            if (!canvas.Selection.HasElements)
             {
                 return;
             }

@@ -13,7 +13,7 @@ namespace DesignTools
                 return;
             
             //We don't have a selection
-            if (!schema.Selection.HasSelection)
+            if (!schema.Selection.HasElements)
                 return;
 
             //Order to front

@@ -13,7 +13,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (!canvas.Selection.HasSelection)
+            if (!canvas.Selection.HasElements)
             {
                 return;
             }

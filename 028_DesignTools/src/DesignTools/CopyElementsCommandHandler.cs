@@ -16,7 +16,7 @@ namespace DesignTools
                 return;
 
             //We don't have a selection to copy
-            if (!schema.Selection.HasSelection)
+            if (!schema.Selection.HasElements)
                 return;
 
             var selectedElements = schema.Selection.Elements;

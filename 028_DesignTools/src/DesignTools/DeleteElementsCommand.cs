@@ -29,7 +29,7 @@ namespace DesignTools
         {
             elementIndexes = new Dictionary<Element, int>();
 
-            foreach (Element element in canvas.Selection.SelectedElements)
+            foreach (Element element in canvas.Selection.Elements)
             {
                 elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
             }
@@ -60,7 +60,7 @@ namespace DesignTools
 
 
             // Reselecting the restored elements leaves the selection as it was before the delete.
-            canvas.Selection.Select(elementIndexes.Keys.ToList());
+            canvas.Selection.SelectElements(elementIndexes.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
@@ -80,7 +80,7 @@ namespace DesignTools
                 canvas.Diagram.Elements.ResumeNotifications();
             }
 
-            canvas.Selection.ClearSelection();
+            canvas.Selection.Clear();
         }
     }
 }

@@ -22,7 +22,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (canvas.Selection.HasSelection == false)
+            if (canvas.Selection.HasElements == false)
                 return;
 
             // AddAction is handed the command; the removal itself happens in the command's

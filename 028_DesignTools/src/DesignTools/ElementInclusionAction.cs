@@ -18,7 +18,7 @@ namespace DesignTools
         {
             // Copied at construction so later selection changes do not alter what Restore brings
             // back.
-            _previousSelection = canvas.Selection.SelectedElements.ToList();
+            _previousSelection = canvas.Selection.Elements.ToList();
             _elements = elements;
         }
 
@@ -41,7 +41,7 @@ namespace DesignTools
                 canvas.Document.Elements.EndUpdate();
             }
             // Reselected only after EndUpdate, once the document holds its final contents.
-            canvas.Selection.Select(_previousSelection);
+            canvas.Selection.SelectElements(_previousSelection);
         }
 
         public void Ungroup(DesignCanvas canvas)
@@ -60,7 +60,7 @@ namespace DesignTools
             {
                 canvas.Document.Elements.EndUpdate();
             }
-            canvas.Selection.Select(_elements);
+            canvas.Selection.SelectElements(_elements);
         }
     }
 }

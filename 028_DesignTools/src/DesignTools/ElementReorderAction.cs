@@ -16,7 +16,7 @@ namespace DesignTools
         public ElementReorderAction(DesignCanvas canvas)
         {
             _originalIndices = new System.Collections.Generic.Dictionary<IXLAVO.Integriti.Design.Elements.Element, int>();
-            foreach (Element item in canvas.Selection.SelectedElements)
+            foreach (Element item in canvas.Selection.Elements)
             {
                 // Indices are taken before anything is removed, as positions in the full element
                 // list.
@@ -58,7 +58,7 @@ namespace DesignTools
                 canvas.Document.Elements.EndUpdate();
             }
 
-            canvas.Selection.Select(_originalIndices.Keys.ToList());
+            canvas.Selection.SelectElements(_originalIndices.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
@@ -89,7 +89,7 @@ namespace DesignTools
             {
                 canvas.Document.Elements.EndUpdate();
             }
-            canvas.Selection.Select(_originalIndices.Keys.ToList());
+            canvas.Selection.SelectElements(_originalIndices.Keys.ToList());
         }
     }
 }

@@ -17,7 +17,7 @@ namespace DesignTools
         public ElementSelectionCommand(SchematicDocument doc, VectorDocumentViewBase scheme, List<Element> elements)
         {
             _Doc = doc;
-            _PreviousSelection = doc.Selection.SelectedElements.ToList();
+            _PreviousSelection = doc.Selection.Elements.ToList();
             _Elements = elements;
         }
 

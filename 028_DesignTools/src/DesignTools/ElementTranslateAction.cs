@@ -18,7 +18,7 @@ namespace DesignTools
         public ElementTranslateAction(DesignCanvas canvas, ElementLayout.AlignmentEdge edge)
         {
             _originalLocations = new System.Collections.Generic.Dictionary<IXLAVO.Integriti.Design.Elements.Element, System.Drawing.Point>();
-            foreach (Element item in canvas.Selection.SelectedElements)
+            foreach (Element item in canvas.Selection.Elements)
             {
                 // Locations are taken before alignment; Add throws if the same element appears
                 // twice in the selection.
@@ -39,13 +39,13 @@ namespace DesignTools
                     point.Y - element.Bounds.Y);
                 element.Translate(offset);
             }
-            canvas.Selection.Select(_originalLocations.Keys.ToList());
+            canvas.Selection.SelectElements(_originalLocations.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
         {
             // Alignment works on the current selection, so the saved elements are selected first.
-            canvas.Selection.Select(_originalLocations.Keys.ToList());
+            canvas.Selection.SelectElements(_originalLocations.Keys.ToList());
             canvas.AlignSelection(_edge);
         }
     }

@@ -21,7 +21,7 @@ namespace DesignTools
         {
             _Doc = doc;
 
-            ReadOnlyCollection<Element> selection = _Doc.Selection.SelectedElements;
+            ReadOnlyCollection<Element> selection = _Doc.Selection.Elements;
             _Graphics = new Dictionary<Element, int>();
             foreach (Element ele in selection)
             {

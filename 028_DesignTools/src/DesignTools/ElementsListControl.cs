@@ -79,7 +79,7 @@ namespace DesignTools
             if (Document != null && Document.VisualDesigner != null)
             {
                 Document.DesignWasLoaded -= GroupTargetDesignerDesignWasLoaded;
-                Document.Selection.SelectionChanged -= GroupTargetDesignerSelectionChanged;
+                Document.Selection.Changed -= GroupTargetDesignerSelectionChanged;
                 Document.VisualDesigner.Elements.CollectionChanged -= VisualDesignerElementCollectionChanged;
             }
         }
@@ -89,7 +89,7 @@ namespace DesignTools
             if (Document == null)
                 return;
 
-            Document.Selection.SelectionChanged += GroupTargetDesignerSelectionChanged;
+            Document.Selection.Changed += GroupTargetDesignerSelectionChanged;
             Document.DesignWasLoaded += GroupTargetDesignerDesignWasLoaded;
             // Runs the load handler once by hand so a document that is already loaded gets its
             // collection hook and an initial tree.

@@ -24,7 +24,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (canvas.Selection.SelectedElements.Count < 2)
+            if (canvas.Selection.Elements.Count < 2)
                 return;
 
             canvas.History.Do(new GroupSelectionCommand(canvas));

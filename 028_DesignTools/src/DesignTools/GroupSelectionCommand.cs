@@ -31,7 +31,7 @@ namespace DesignTools
             // captured here.
             group = new GroupElement();
 
-            foreach (Element element in canvas.Selection.SelectedElements)
+            foreach (Element element in canvas.Selection.Elements)
             {
                 elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
                 group.AddElement(element);
@@ -61,7 +61,7 @@ namespace DesignTools
             }
 
 
-            canvas.Selection.Select(elementIndexes.Keys.ToList());
+            canvas.Selection.SelectElements(elementIndexes.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
@@ -85,7 +85,7 @@ namespace DesignTools
             // the diagram once.
             canvas.Diagram.AddElement(group);
 
-            canvas.Selection.Select(group);
+            canvas.Selection.SelectElement(group);
         }
     }
 }

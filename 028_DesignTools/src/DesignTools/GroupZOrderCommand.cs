@@ -23,7 +23,7 @@ namespace DesignTools
 
             // Only groups selected at construction are recorded, with their ZIndex at that moment.
             // With no groups selected, undo and redo only raise Changed and set the selection.
-            foreach (var group in document.Selection.SelectedElements.OfType<GroupElement>())
+            foreach (var group in document.Selection.Elements.OfType<GroupElement>())
             {
                 this.groupIndexes.Add(group, group.ZIndex);
             }

@@ -24,7 +24,7 @@ namespace DesignTools
         public InsertElementsCommand(DesignCanvas canvas, List<Element> elements)
         {
             // The selection before the insert is copied now so undo can restore it.
-            PreviousSelection = canvas.Selection.SelectedElements.ToList();
+            PreviousSelection = canvas.Selection.Elements.ToList();
 
             // The list is kept by reference; the same element objects are added and removed on
             // every redo and undo.
@@ -35,7 +35,7 @@ namespace DesignTools
         {
             // Selection is cleared before removing so it never refers to elements no longer on the
             // diagram.
-            canvas.Selection.ClearSelection();
+            canvas.Selection.Clear();
 
             //Remove and invalidate
             canvas.Diagram.Elements.SuspendNotifications();
@@ -52,12 +52,12 @@ namespace DesignTools
                 canvas.Diagram.Elements.ResumeNotifications();
             }
 
-            canvas.Selection.Select(PreviousSelection);
+            canvas.Selection.SelectElements(PreviousSelection);
         }
 
         public void Ungroup(DesignCanvas canvas)
         {
-            canvas.Selection.ClearSelection();
+            canvas.Selection.Clear();
 
             //Add and invalidate
             canvas.Diagram.Elements.SuspendNotifications();
@@ -76,7 +76,7 @@ namespace DesignTools
                 canvas.Diagram.Elements.ResumeNotifications();
             }
 
-            canvas.Selection.Select(Elements);
+            canvas.Selection.SelectElements(Elements);
         }
     }
 }

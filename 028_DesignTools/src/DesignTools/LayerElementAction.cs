@@ -18,7 +18,7 @@ namespace DesignTools
         {
             // Snapshot of the selection, so undo and redo act on the same elements whatever is
             // selected later.
-            _elements = canvas.Selection.SelectedElements.ToList();
+            _elements = canvas.Selection.Elements.ToList();
             _layer = layer;
         }
 

@@ -25,7 +25,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (canvas.Selection.HasSelection == false)
+            if (canvas.Selection.HasElements == false)
                 return;
 
             // Nothing can go below the first element, so a selection that includes it is not moved

@@ -29,7 +29,7 @@ namespace DesignTools
 
         public MoveSelectionCommand(DesignCanvas canvas, bool forward)
         {
-            ReadOnlyCollection<Element> elements = canvas.Selection.SelectedElements;
+            ReadOnlyCollection<Element> elements = canvas.Selection.Elements;
 
             elementIndexes = new Dictionary<Element, int>();
             foreach (Element element in elements)
@@ -76,7 +76,7 @@ namespace DesignTools
             }
 
 
-            canvas.Selection.Select(elementIndexes.Keys.ToList());
+            canvas.Selection.SelectElements(elementIndexes.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
@@ -95,7 +95,7 @@ namespace DesignTools
                 canvas.Diagram.MoveElement(element, forward);
             }
 
-            canvas.Selection.Select(orderedElements);
+            canvas.Selection.SelectElements(orderedElements);
         }
     }
 }

@@ -23,14 +23,14 @@ namespace DesignTools
                 return;
             }
 
-            if (!document.Selection.HasSelection)
+            if (!document.Selection.HasElements)
             {
                 return;
             }
 
             var elements = new List<Element>();
 
-            foreach (var element in document.Selection.SelectedElements)
+            foreach (var element in document.Selection.Elements)
             {
                 if (element is GroupElement)
                 {

@@ -26,7 +26,7 @@ namespace DesignTools
             
             List<Element> result = new List<Element>();
 
-            foreach (Element item in doc.Selection.SelectedElements)
+            foreach (Element item in doc.Selection.Elements)
             {
                 if (item is GroupElement)
                 {

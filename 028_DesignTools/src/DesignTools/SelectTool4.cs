@@ -41,13 +41,13 @@ namespace DesignTools
             // Handles are built only when the list is empty; otherwise the existing handles are
             // just repositioned, so a changed selection must first go through ClearItems or the
             // old set is kept.
-            if (selectionItems.Count == 0 && Workspace.Selection.HasSelection)
+            if (selectionItems.Count == 0 && Workspace.Selection.HasElements)
             {
-                foreach (Element element in Workspace.Selection.SelectedElements)
+                foreach (Element element in Workspace.Selection.Elements)
                 {
                     // The flag is true only when exactly one element is selected, which is what
                     // allows per-vertex handles for lines and freeform shapes.
-                    SelectedElement nubEditor = new SelectedElement(element, Workspace.Selection.SelectedElements.Count == 1, Workspace.RenderList);
+                    SelectedElement nubEditor = new SelectedElement(element, Workspace.Selection.Elements.Count == 1, Workspace.RenderList);
 
                     nubEditor.RefreshNubs();
                     selectionItems.Add(nubEditor);

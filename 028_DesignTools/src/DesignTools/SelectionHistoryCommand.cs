@@ -21,7 +21,7 @@ namespace DesignTools
             {
                 return;
             }
-            if (!document.Selection.HasSelection)
+            if (!document.Selection.HasElements)
             {
                 return;
             }

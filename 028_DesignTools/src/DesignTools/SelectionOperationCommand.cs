@@ -16,12 +16,12 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (!canvas.Selection.HasSelection)
+            if (!canvas.Selection.HasElements)
             {
                 return;
             }
 
-            ReadOnlyCollection<Element> selectedElements = canvas.Selection.SelectedElements;
+            ReadOnlyCollection<Element> selectedElements = canvas.Selection.Elements;
             // The canvas's element types go with the elements so the clipboard can handle them.
             CacheHost.Editing.Clipboard.CopyElements(selectedElements, canvas.ElementTypes);
         }

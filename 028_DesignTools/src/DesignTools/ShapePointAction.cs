@@ -26,14 +26,14 @@ namespace DesignTools
             // Removes the index AddPointToShape returned last, not necessarily the index passed
             // in.
             _shape.TryRemovePoint(_pointIndex);
-            canvas.Selection.Select((Element)_shape);
+            canvas.Selection.SelectElement((Element)_shape);
         }
 
         public void Ungroup(DesignCanvas canvas)
         {
             // The shape picks where the point goes; the returned index is kept for Restore.
             _pointIndex = _shape.AddPointToShape(_point);
-            canvas.Selection.Select((Element)_shape);
+            canvas.Selection.SelectElement((Element)_shape);
         }
     }
 }

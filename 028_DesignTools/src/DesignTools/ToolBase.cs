@@ -225,8 +225,8 @@ namespace DesignTools
             isPanning = false;
             panMoved = false;
 
-            Workspace.Selection.SelectionChanged += new EventHandler(_sel_Changed);
-            Workspace.Selection.SelectionCleared += new EventHandler(_sel_Cleared);
+            Workspace.Selection.Changed += new EventHandler(_sel_Changed);
+            Workspace.Selection.Cleared += new EventHandler(_sel_Cleared);
 
             // The selection events are hooked before OnActivate, so subclasses can rely on
             // receiving them from then on.
@@ -246,8 +246,8 @@ namespace DesignTools
 
             // A new delegate for the same instance method compares equal to the one added, so this
             // removal works.
-            Workspace.Selection.SelectionChanged -= new EventHandler(_sel_Changed);
-            Workspace.Selection.SelectionCleared -= new EventHandler(_sel_Cleared);
+            Workspace.Selection.Changed -= new EventHandler(_sel_Changed);
+            Workspace.Selection.Cleared -= new EventHandler(_sel_Cleared);
 
             OnDeactivate();
         }

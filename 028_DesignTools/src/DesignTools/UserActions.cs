@@ -18,7 +18,7 @@ namespace DesignTools
         public ZOrderAction(DesignCanvas proxy)
         {
             _elementz = new Dictionary<Element, int>();
-            foreach (var e in proxy.Selection.SelectedElements)
+            foreach (var e in proxy.Selection.Elements)
             {
                 // Add throws if the same element is selected twice. The saved index is its
                 // position before any reordering.
@@ -109,7 +109,7 @@ namespace DesignTools
         public void Execute(DesignCanvas proxy)
         {
             // With nothing selected, nothing is recorded in history.
-            if (!proxy.Selection.HasSelection)
+            if (!proxy.Selection.HasElements)
             {
                 return;
             }
@@ -124,7 +124,7 @@ namespace DesignTools
 
         public LayerElementsAction(DesignCanvas proxy, LayerInfo layerInfo)
         {
-            _elements = proxy.Selection.SelectedElements.ToList();
+            _elements = proxy.Selection.Elements.ToList();
             _layer = layerInfo;
         }
 
@@ -160,7 +160,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas proxy)
         {
-            if (!proxy.Selection.HasSelection)
+            if (!proxy.Selection.HasElements)
             {
                 return;
             }
@@ -339,7 +339,7 @@ namespace DesignTools
         public RotateElementsAction(DesignCanvas proxy, int totalDegrees)
         {
             _totalDegrees = totalDegrees;
-            _elements = proxy.Selection.SelectedElements.ToList();
+            _elements = proxy.Selection.Elements.ToList();
         }
 
         public void Restore(DesignCanvas proxy)
@@ -385,7 +385,7 @@ namespace DesignTools
         {
             // A selection with any non-icon element records nothing. An empty selection passes
             // this check, so an action with no elements is recorded.
-            if (!proxy.Selection.SelectedElements.All(a => a is IconElement))
+            if (!proxy.Selection.Elements.All(a => a is IconElement))
             {
                 return;
             }

@@ -45,7 +45,7 @@ namespace DesignTools
     private Button btnCrashGpuProcess;
     private Button btnCrashRendererProcess;
     public ApplicationFormat.ShowTooltips TooltipMode = ApplicationFormat.ShowTooltips.All;
-    public ApplicationFormat.ShowFovs FovMode = ApplicationFormat.ShowFovs.AllElements;
+    public ApplicationFormat.ShowFovs FovMode = ApplicationFormat.ShowFovs.All;
     public ObservableCollection<SchematicDocument> Documents = new ObservableCollection<SchematicDocument>();
 
     public UndoHistory History
@@ -435,7 +435,7 @@ namespace DesignTools
       // Handled starts true and is reset for any key that is not listed. Unlisted keys, and all
       // keys while CanHandleKeys is false or no document is open, reach the browser untouched.
       e.Handled = true;
-      if (e.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.Control))
+      if (e.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.ControlDown))
       {
         switch (e.Key)
         {
@@ -444,7 +444,7 @@ namespace DesignTools
             break;
           case Keys.G:
             // Control+Shift+G takes the first branch, and Control+G alone takes the second.
-            if (e.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.Shift))
+            if (e.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.ShiftDown))
             {
               this.Ungroup();
               break;
@@ -484,13 +484,13 @@ namespace DesignTools
       if (!this.CanHandleKeys)
         return;
       SchematicDocument currentDocument = this.CurrentDocument;
-      if (currentDocument == null || !currentDocument.Selection.HasSelection)
+      if (currentDocument == null || !currentDocument.Selection.HasElements)
         return;
       // The event is marked handled up front. The default case resets it, so only arrow keys are
       // swallowed and every other key passes on to the browser.
       keyPressEvent.Handled = true;
-      bool flag1 = keyPressEvent.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.Control);
-      bool flag2 = keyPressEvent.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.Alt);
+      bool flag1 = keyPressEvent.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.ControlDown);
+      bool flag2 = keyPressEvent.Modifiers.HasFlag(KeyEventArgs.KeyEventFlags.AltDown);
       // The && binds tighter than |, so the step is the grid block width when Control is held with
       // snapping on, or whenever Alt is held, even with snapping off. Otherwise the step is 0 and
       // the plain 1 or 10 unit move below applies.
@@ -518,7 +518,7 @@ namespace DesignTools
           keyPressEvent.Handled = false;
           return;
       }
-      foreach (Element element in this.CurrentDocument.Selection.SelectedItems)
+      foreach (Element element in this.CurrentDocument.Selection.Elements)
       {
         if (num3 != 0.0)
         {

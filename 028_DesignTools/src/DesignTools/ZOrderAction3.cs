@@ -20,11 +20,11 @@ namespace DesignTools
             if (!doc.Selection.CanDoInsertAction) return;
 
             if (!_Forward) {
-                if (doc.Selection.SelectedElements.FirstOrDefault(x => x.ZIndex == 0) != null) return;
+                if (doc.Selection.Elements.FirstOrDefault(x => x.ZIndex == 0) != null) return;
             }
 
             // With 5 elements, a selected element at ZIndex 4 blocks a forward move.
-            if (_Forward && doc.Selection.SelectedElements.FirstOrDefault(x => x.ZIndex == doc.Elements.Count() - 1) != null) return;
+            if (_Forward && doc.Selection.Elements.FirstOrDefault(x => x.ZIndex == doc.Elements.Count() - 1) != null) return;
 
             schemeControl.History.Do(new ElementZOrderCommand(doc, schemeControl, _Forward));
         }
