@@ -23,7 +23,7 @@ namespace DesignTools
 
             // The known types are passed so the clipboard can later rebuild these element types
             // when pasting.
-            CacheHost.Editing.Clipboard.CopyElements(selectedElements, schema.KnownTypes);
+            CacheHost.Instance.Settings.CopyElements(selectedElements, schema.KnownTypes);
         }
     }
 }

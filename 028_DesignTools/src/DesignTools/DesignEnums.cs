@@ -6,7 +6,10 @@ namespace DesignTools
         First,
         Second,
     }
+}
 
+namespace IXLAVO.Integriti.Design.Elements
+{
     /// <summary>How an element's size follows its content.</summary>
     public enum DynamicSizes
     {

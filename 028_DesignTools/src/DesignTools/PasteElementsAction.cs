@@ -27,7 +27,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (CacheHost.Editing.Clipboard.IsEnabled == false)
+            if (CacheHost.Instance.Settings.IsEnabled == false)
                 return;
 
             List<Element> beingPasted = null;
@@ -36,12 +36,12 @@ namespace DesignTools
                 // A deserialize failure is logged and the clipboard cleared, so the same bad data
                 // does not fail again on the next paste; beingPasted stays null and the method
                 // returns.
-                beingPasted = CacheHost.Editing.Clipboard.GetElements(canvas.ElementTypes);
+                beingPasted = CacheHost.Instance.Settings.GetElements(canvas.ElementTypes);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.ERROR, ex, "Unable to deserialize Schematic element clipboard data");
-                CacheHost.Editing.Clipboard.Clear();
+                CacheHost.Instance.Settings.Clear();
             }
 
             if (beingPasted == null || beingPasted.Count == 0)
@@ -51,7 +51,7 @@ namespace DesignTools
 
             // Each paste steps 20,20 from the previous one, e.g. 100,100 then 120,120, so repeated
             // pastes do not stack exactly on top of one another.
-            Point newLocationPoint = CacheHost.Editing.Clipboard.LastClipboardActionLocation;
+            Point newLocationPoint = CacheHost.Instance.Settings.LastClipboardActionLocation;
 
             newLocationPoint.Offset(20, 20);
 
@@ -69,7 +69,7 @@ namespace DesignTools
 
             // The stored location is updated before the history entry is added, so the next paste
             // offsets from this one.
-            CacheHost.Editing.Clipboard.LastClipboardActionLocation = newLocationPoint;
+            CacheHost.Instance.Settings.LastClipboardActionLocation = newLocationPoint;
 
             //Calculate the difference between them and push them onto the diagram
 

@@ -20,7 +20,7 @@ namespace DesignTools
 
             // The action captures the selection and z-indices when it is built, so it must be
             // created before anything else changes the selection.
-            context.History.StampAndPostAction(new ZOrderAction2(schematic, context));
+            context.History.Do(new ZOrderAction2(schematic, context));
         }
     }
 
@@ -42,7 +42,7 @@ namespace DesignTools
             // nothing to the history.
             if (!schematic.Selection.HasElements) { return; }
 
-            context.History.StampAndPostAction(new MoveElementsAction(schematic, context, mEdge));
+            context.History.Do(new MoveElementsAction(schematic, context, mEdge));
         }
     }
 
@@ -62,7 +62,7 @@ namespace DesignTools
 
             if (!schematic.Selection.HasElements) { return; }
 
-            context.History.StampAndPostAction(new AddToLayerAction(context, mLayerInfo));
+            context.History.Do(new AddToLayerAction(context, mLayerInfo));
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DesignTools
 
             ReadOnlyCollection<Element> selectedElements = canvas.Selection.Elements;
             // The canvas's element types go with the elements so the clipboard can handle them.
-            CacheHost.Editing.Clipboard.CopyElements(selectedElements, canvas.ElementTypes);
+            CacheHost.Instance.Settings.CopyElements(selectedElements, canvas.ElementTypes);
         }
     }
 }
