@@ -31,14 +31,14 @@ namespace DesignTools
 
             foreach (Element element in canvas.Selection.Elements)
             {
-                elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
+                elementIndexes.Add(element, canvas.Document.Elements.IndexOf(element));
             }
         }
 
         public void Restore(DesignCanvas canvas)
         {
             //Reorder and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
@@ -47,15 +47,15 @@ namespace DesignTools
                 // both land correctly.
                 foreach (var kvp in elementIndexes.OrderBy((x) => x.Value))
                 {
-                    canvas.Diagram.Elements.Insert(kvp.Value, kvp.Key);
+                    canvas.Document.Elements.Insert(kvp.Value, kvp.Key);
                     kvp.Key.Invalidate(kvp.Key.Bounds);
                 }
 
-                canvas.Diagram.Invalidate(ElementLayout.GetBounds(elementIndexes.Keys.ToList()));
+                canvas.Document.Invalidate(ElementLayout.GetBounds(elementIndexes.Keys.ToList()));
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
 
@@ -66,18 +66,18 @@ namespace DesignTools
         public void Ungroup(DesignCanvas canvas)
         {
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 foreach (var element in elementIndexes.Keys)
                 {
-                    canvas.Diagram.RemoveElement(element);
+                    canvas.Document.RemoveElement(element);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
             canvas.Selection.Clear();

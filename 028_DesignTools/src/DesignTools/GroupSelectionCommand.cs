@@ -33,7 +33,7 @@ namespace DesignTools
 
             foreach (Element element in canvas.Selection.Elements)
             {
-                elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
+                elementIndexes.Add(element, canvas.Document.Elements.IndexOf(element));
                 group.AddElement(element);
             }
         }
@@ -42,22 +42,22 @@ namespace DesignTools
         {
             // The group is taken out before its members go back, so the diagram never holds both
             // at once.
-            canvas.Diagram.RemoveElement(group);
+            canvas.Document.RemoveElement(group);
 
             //Reorder and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 // Lowest index first, so every element returns to its original layer position.
                 foreach (var kvp in elementIndexes.OrderBy(z => z.Value))
                 {
-                    canvas.Diagram.Elements.Insert(kvp.Value, kvp.Key);
+                    canvas.Document.Elements.Insert(kvp.Value, kvp.Key);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
 
@@ -67,23 +67,23 @@ namespace DesignTools
         public void Ungroup(DesignCanvas canvas)
         {
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 foreach (var element in elementIndexes)
                 {
-                    canvas.Diagram.RemoveElement(element.Key);
+                    canvas.Document.RemoveElement(element.Key);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
             // The group is added only after all members are removed, so each element appears on
             // the diagram once.
-            canvas.Diagram.AddElement(group);
+            canvas.Document.AddElement(group);
 
             canvas.Selection.SelectElement(group);
         }

@@ -38,18 +38,18 @@ namespace DesignTools
             canvas.Selection.Clear();
 
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 foreach (var element in Elements)
                 {
-                    canvas.Diagram.RemoveElement(element);
+                    canvas.Document.RemoveElement(element);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
             canvas.Selection.SelectElements(PreviousSelection);
@@ -60,7 +60,7 @@ namespace DesignTools
             canvas.Selection.Clear();
 
             //Add and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
@@ -68,12 +68,12 @@ namespace DesignTools
                 {
                     // AddElement is used rather than an index insert, so the pasted elements take
                     // the layer position AddElement gives them.
-                    canvas.Diagram.AddElement(element);
+                    canvas.Document.AddElement(element);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
             canvas.Selection.SelectElements(Elements);

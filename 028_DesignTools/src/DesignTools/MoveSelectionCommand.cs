@@ -34,7 +34,7 @@ namespace DesignTools
             elementIndexes = new Dictionary<Element, int>();
             foreach (Element element in elements)
             {
-                elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
+                elementIndexes.Add(element, canvas.Document.Elements.IndexOf(element));
             }
 
             this.forward = forward;
@@ -43,7 +43,7 @@ namespace DesignTools
         public void Restore(DesignCanvas canvas)
         {
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
@@ -51,28 +51,28 @@ namespace DesignTools
                 // thrown off by another still sitting in its moved position.
                 foreach (var element in elementIndexes)
                 {
-                    canvas.Diagram.RemoveElement(element.Key);
+                    canvas.Document.RemoveElement(element.Key);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
             //Reorder and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 // Ascending order, so earlier inserts do not shift the slots of later ones.
                 foreach (var kvp in elementIndexes.OrderBy(z => z.Value))
                 {
-                    canvas.Diagram.InsertElement(kvp.Key, kvp.Value);
+                    canvas.Document.InsertElement(kvp.Key, kvp.Value);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
 
@@ -92,7 +92,7 @@ namespace DesignTools
 
             foreach (var element in orderedElements)
             {
-                canvas.Diagram.MoveElement(element, forward);
+                canvas.Document.MoveElement(element, forward);
             }
 
             canvas.Selection.SelectElements(orderedElements);

@@ -62,7 +62,7 @@ namespace DesignTools
 
             // Only the target rectangle is tested; if it misses the diagram entirely, the elements
             // go to 0,0.
-            if (!canvas.Diagram.Bounds.IntersectsWith(newLocation))
+            if (!canvas.Document.Bounds.IntersectsWith(newLocation))
             {
                 newLocationPoint = new Point(0, 0);
             }
