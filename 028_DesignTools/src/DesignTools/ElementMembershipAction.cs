@@ -9,7 +9,7 @@ namespace DesignTools
     /// <summary>
     /// Records elements added to a document; Ungroup adds them and Restore takes them out again.
     /// </summary>
-    public class ElementMembershipAction : IGroupingCommand
+    public partial class ElementMembershipAction : IGroupingCommand
     {
         private SchematicDocument _document;
         private List<Element> _elements;

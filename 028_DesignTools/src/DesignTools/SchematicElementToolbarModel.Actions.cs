@@ -11,7 +11,7 @@ using Element = IXLAVO.Integriti.Design.Elements.Element;
 
 namespace DesignTools
 {
-    public class ZOrderAction2 : IGroupingCommand
+    public partial class ZOrderAction2 : IGroupingCommand
     {
         private SchematicDocument mSchematic;
         private Dictionary<Element, int> mChildElements;
@@ -91,7 +91,7 @@ namespace DesignTools
         }
     }
 
-    public class MoveElementsAction : IGroupingCommand
+    public partial class MoveElementsAction : IGroupingCommand
     {
         private SchematicDocument mSchematic;
         private ElementLayout.AlignmentEdge mEdge;
@@ -160,7 +160,7 @@ namespace DesignTools
     /// Restore adds the flattened selection to the layer and Ungroup takes it out again;
     /// RemoveFromLayerAction2 does the same in reverse.
     /// </summary>
-    public class AddToLayerAction : IGroupingCommand
+    public partial class AddToLayerAction : IGroupingCommand
     {
         private List<Element> mChildElements;
         private LayerInfo mLayerInfo;
@@ -224,7 +224,7 @@ namespace DesignTools
     /// Mirror of AddToLayerAction: Restore removes the elements from the layer and Ungroup adds
     /// them back.
     /// </summary>
-    public class RemoveFromLayerAction2 : IGroupingCommand
+    public partial class RemoveFromLayerAction2 : IGroupingCommand
     {
         private List<Element> mChildElements;
         private LayerInfo mLayerInfo;

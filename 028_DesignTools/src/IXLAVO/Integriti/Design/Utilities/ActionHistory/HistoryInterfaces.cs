@@ -26,22 +26,9 @@ namespace DesignTools
     /// <summary>An undo step on a vector document view, kept by UndoHistory.</summary>
     public interface IGroupingCommand
     {
+        void Group(VectorDocumentViewBase view);
         void Restore(VectorDocumentViewBase view);
         void Ungroup(VectorDocumentViewBase view);
-    }
-
-    /// <summary>
-    /// Group and Apply, used by UndoHistory.DoAlternate and DoMerge. Every recorded command does
-    /// nothing on them (see UndoRedoCommand and ElementMembershipAction).
-    /// </summary>
-    public static class GroupingCommandExtensions
-    {
-        public static void Group(this IGroupingCommand command, VectorDocumentViewBase view)
-        {
-        }
-
-        public static void Apply(this IGroupingCommand command, VectorDocumentViewBase view)
-        {
-        }
+        void Apply(VectorDocumentViewBase view);
     }
 }
