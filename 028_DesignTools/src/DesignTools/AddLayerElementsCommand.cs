@@ -18,11 +18,11 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (!canvas.Selection.HasSelection)
+            if (!canvas.Selection.HasElements)
             {
                 return;
             }
-            canvas.History.Perform(new LayerElementAction(canvas, _layer));
+            canvas.History.Do(new LayerElementAction(canvas, _layer));
         }
 
     }

@@ -13,11 +13,11 @@ namespace DesignTools
                 return;
             
             //We don't have a selection
-            if (!schema.Selection.HasSelection)
+            if (!schema.Selection.HasElements)
                 return;
 
             //Order to front
-            view.History.AddHistory(new BringToFrontAction(schema, view));
+            view.History.Do(new BringToFrontAction(schema, view));
         }
     }
 }

@@ -16,14 +16,14 @@ namespace DesignTools
                 return;
 
             //We don't have a selection to copy
-            if (!schema.Selection.HasSelection)
+            if (!schema.Selection.HasElements)
                 return;
 
             var selectedElements = schema.Selection.Elements;
 
             // The known types are passed so the clipboard can later rebuild these element types
             // when pasting.
-            CacheHost.Editing.Clipboard.CopyElements(selectedElements, schema.KnownTypes);
+            CacheHost.Instance.Settings.CopyElements(selectedElements, schema.KnownTypes);
         }
     }
 }

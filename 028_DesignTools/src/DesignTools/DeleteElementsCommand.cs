@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;
@@ -29,16 +29,16 @@ namespace DesignTools
         {
             elementIndexes = new Dictionary<Element, int>();
 
-            foreach (Element element in canvas.Selection.SelectedElements)
+            foreach (Element element in canvas.Selection.Elements)
             {
-                elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
+                elementIndexes.Add(element, canvas.Document.Elements.IndexOf(element));
             }
         }
 
         public void Restore(DesignCanvas canvas)
         {
             //Reorder and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
@@ -47,40 +47,40 @@ namespace DesignTools
                 // both land correctly.
                 foreach (var kvp in elementIndexes.OrderBy((x) => x.Value))
                 {
-                    canvas.Diagram.Elements.Insert(kvp.Value, kvp.Key);
+                    canvas.Document.Elements.Insert(kvp.Value, kvp.Key);
                     kvp.Key.Invalidate(kvp.Key.Bounds);
                 }
 
-                canvas.Diagram.Invalidate(ElementLayout.GetBounds(elementIndexes.Keys.ToList()));
+                canvas.Document.Invalidate(ElementLayout.GetBounds(elementIndexes.Keys.ToList()));
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
 
             // Reselecting the restored elements leaves the selection as it was before the delete.
-            canvas.Selection.Select(elementIndexes.Keys.ToList());
+            canvas.Selection.SelectElements(elementIndexes.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
         {
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 foreach (var element in elementIndexes.Keys)
                 {
-                    canvas.Diagram.RemoveElement(element);
+                    canvas.Document.RemoveElement(element);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
-            canvas.Selection.ClearSelection();
+            canvas.Selection.Clear();
         }
     }
 }

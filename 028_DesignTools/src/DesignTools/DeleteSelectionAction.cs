@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;
@@ -22,12 +22,12 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (canvas.Selection.HasSelection == false)
+            if (canvas.Selection.HasElements == false)
                 return;
 
             // AddAction is handed the command; the removal itself happens in the command's
             // Ungroup.
-            canvas.History.AddAction(new DeleteElementsCommand(canvas));
+            canvas.History.Do(new DeleteElementsCommand(canvas));
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;
@@ -24,10 +24,10 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (canvas.Selection.SelectedElements.Count < 2)
+            if (canvas.Selection.Elements.Count < 2)
                 return;
 
-            canvas.History.AddAction(new GroupSelectionCommand(canvas));
+            canvas.History.Do(new GroupSelectionCommand(canvas));
         }
     }
 }

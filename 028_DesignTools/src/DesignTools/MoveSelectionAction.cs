@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;
@@ -25,19 +25,19 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (canvas.Selection.HasSelection == false)
+            if (canvas.Selection.HasElements == false)
                 return;
 
             // Nothing can go below the first element, so a selection that includes it is not moved
             // back at all.
-            if (forward == false && canvas.Selection.IsSelected(canvas.Diagram.Elements.First()))
+            if (forward == false && canvas.Selection.IsSelected(canvas.Document.Elements.First()))
                 return;
 
             // Likewise, a selection that includes the last element is not moved forward.
-            if (forward && canvas.Selection.IsSelected(canvas.Diagram.Elements.Last()))
+            if (forward && canvas.Selection.IsSelected(canvas.Document.Elements.Last()))
                 return;
 
-            canvas.History.AddAction(new MoveSelectionCommand(canvas, forward));
+            canvas.History.Do(new MoveSelectionCommand(canvas, forward));
         }
     }
 }

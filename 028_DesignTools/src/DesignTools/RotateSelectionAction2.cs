@@ -26,7 +26,7 @@ namespace DesignTools
             
             List<Element> result = new List<Element>();
 
-            foreach (Element item in doc.Selection.SelectedElements)
+            foreach (Element item in doc.Selection.Elements)
             {
                 if (item is GroupElement)
                 {
@@ -42,7 +42,7 @@ namespace DesignTools
             if (!result.All(x => x is RectangleShapeElement || x is IconElement || x is BitmapElement || x is LabelElement || x is EllipseShapeElement))
                 return;
             IGroupingCommand command = new RotateElementsCommand2(doc, result, _Angle);
-            schemeControl.History.AddAction(command);
+            schemeControl.History.Do(command);
         }
     }
 }

@@ -21,11 +21,11 @@ namespace DesignTools
             {
                 return;
             }
-            if (!document.Selection.HasSelection)
+            if (!document.Selection.HasElements)
             {
                 return;
             }
-            view.History.Perform(new SendToBackAction(document, view));
+            view.History.Do(new SendToBackAction(document, view));
         }
 
     }

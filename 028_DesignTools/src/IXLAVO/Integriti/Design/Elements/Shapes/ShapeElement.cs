@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.General;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Design.PDNStructures;
 using System.Threading;
@@ -369,7 +368,7 @@ namespace IXLAVO.Integriti.Design.Elements.Shapes
 
                     //scale to display:
                     PdnGraphicsPath scalePath = m_path.Clone();
-                    if (ZoomFactor.Inequality(args.Surface.Scaling, ZoomFactor.One))
+                    if (args.Surface.Scaling != ZoomFactor.One)
                     {
                         using (Matrix mtx = new Matrix())
                         {
