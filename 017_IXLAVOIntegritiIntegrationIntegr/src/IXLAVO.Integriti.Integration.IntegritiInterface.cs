@@ -333,6 +333,11 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         {
         }
 
+        protected EntityChange(DBObject dbObject) : this(GetDbObjectIdentity(dbObject), false, (dbObject as IRowVersionedObject)?.RowVersion ?? 0)
+        {
+            DBObject = dbObject;
+        }
+
         /// <summary>
         /// The actual Integriti entity that was changed. NOTE: If <see cref="EntityChange.IsDelete"/> is <see langword="true"/>, then this entity will most likely be null.
         /// </summary>
@@ -419,7 +424,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
                 _useLegacyGetIdentity = typeof(DBObject).GetMethod("GetIdentity") == null;
             }
 
-            return (_useLegacyGetIdentity.Value ? (long?)dbObject.GetIdentity2() : (long?)dbObject.GetIdentity()).GetValueOrDefault();
+            return (_useLegacyGetIdentity.Value ? (long?)dbObject.GetIdentityObsolete() : (long?)dbObject.GetIdentity()).GetValueOrDefault();
         }
     }
 

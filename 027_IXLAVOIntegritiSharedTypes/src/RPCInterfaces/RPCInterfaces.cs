@@ -301,7 +301,7 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         void SaveReview(Review reviewMessage);
 
         //Logm message to the main review
-        void LogReview(string sMessage, ReviewBase.Transitions transition, ReviewBase.Levels level = ReviewBase.Levels.Information);
+        void LogReview(string sMessage, ReviewBase.Transitions transition, ReviewBase.Levels level = ReviewBase.Levels.User);
 
         bool SendMessageToUser(User user, string message, string subject);
 

@@ -27,7 +27,7 @@ namespace App.Mqtt
 
 		//These are unlikely to be used to search for objects in a different table.
 		private List<string> _universalProperties = new List<string>() {
-			DBObject.IdentityProperty, EntityFields.NameField
+			nameof(Entity.ID), nameof(Entity.Name)
 		};
 
 		private IDBObjectGetter ObjectGetter { get; set; }
@@ -88,7 +88,7 @@ namespace App.Mqtt
 
 							if(Settings.RecordImportFailureBehaviour == RecordImportFailureBehaviour.AbortImport)
 							{
-							   throw new Exception("There was an error reading record {0}, aborting.".TranslateFS(i), e);
+							   throw new Exception(TS.TranslateFS("There was an error reading record {0}, aborting.", i), e);
 							}
 						}
 					}
@@ -205,7 +205,7 @@ namespace App.Mqtt
 				{
 					propertyDescriptor.SetValue(record2, transformedValue);
 				}
-				else if (propertyDescriptor.ORMPropertyInfo.CollectionType == CollectionType.Set)
+				else if (propertyDescriptor.ORMPropertyInfo.CollectionType == CollectionType.List)
 				{
 
 					var val = ((IList)propertyDescriptor.GetValue(record2)).Add(transformedValue);
@@ -419,7 +419,7 @@ namespace App.Mqtt
 
 			// Falls back to matching by identity text; with no identity column a fresh instance is
 			// returned so the row adds a new entry.
-			var value = GetValue<string>(reader, fields, DBObject.IdentityProperty);
+			var value = GetValue<string>(reader, fields, nameof(Entity.ID));
 			if (value != null)
 			{
 				var records = nestedList as IEnumerable<DBObject>;
@@ -500,7 +500,7 @@ namespace App.Mqtt
 			}
 
 			//NOTE - The object is not found and there are no properties other than the identity either.
-			if (nestedRecord is Entity entity && entity.ID.GetNumber() == 0)
+			if (nestedRecord is Entity entity && NaturalKey.GetNumber(entity.ID) == 0)
 			{
 				return (false, false);
 			}

@@ -73,7 +73,7 @@ namespace App.Mqtt
             } else if (entity is GlobalEntity)
             {
                 var globalEntity = (entity as GlobalEntity);   
-                retVal.Add(new XAttribute(ResourceStrings.GetString(11532), globalEntity.Partition));
+                retVal.Add(new XAttribute(ResourceStrings.GetString(11532), NaturalKey.GetPartition(globalEntity.ID)));
             }
             retVal.Add(new XAttribute(ResourceStrings.GetString(10972), entity.Address));
             AppendCustomFieldValues(retVal, dbObject as ICustomFieldProvidor);
@@ -174,7 +174,7 @@ namespace App.Mqtt
             } else if (entity is GlobalEntity)
             {
                 var globalEntity = entity as GlobalEntity;
-                retVal.Add(new XAttribute(ResourceStrings.GetString(11532), globalEntity.Partition));
+                retVal.Add(new XAttribute(ResourceStrings.GetString(11532), NaturalKey.GetPartition(globalEntity.ID)));
             }
             retVal.Add(new XAttribute(ResourceStrings.GetString(10972), entity.Address));
             return retVal;

@@ -77,34 +77,34 @@ namespace App.Mqtt
                 switch ((FirmwareTypeCode)header.FileTypeCode)
                 {
                     case FirmwareTypeCode.Category1:
-                        firmwareFile.FileType = FirmwareFileType.UserConfig;
+                        firmwareFile.FileType = FirmwareFileType.Firmware;
                         break;
                     case FirmwareTypeCode.Category2:
-                        firmwareFile.FileType = FirmwareFileType.HardwareConfig;
+                        firmwareFile.FileType = FirmwareFileType.Sound;
                         break;
                     case FirmwareTypeCode.Category3:
-                        firmwareFile.FileType = FirmwareFileType.InstallerProfile;
+                        firmwareFile.FileType = FirmwareFileType.Images;
                         break;
                     case FirmwareTypeCode.Category4:
                         firmwareFile.FileType = FirmwareFileType.Firmware;
                         break;
                     case FirmwareTypeCode.Category5:
-                        firmwareFile.FileType = FirmwareFileType.AlarmPanels;
+                        firmwareFile.FileType = FirmwareFileType.Strings;
                         break;
                     case FirmwareTypeCode.Category6:
-                        firmwareFile.FileType = FirmwareFileType.NmvSettings;
+                        firmwareFile.FileType = FirmwareFileType.Capsense;
                         break;
                     case FirmwareTypeCode.Category7:
-                        firmwareFile.FileType = FirmwareFileType.Backup;
+                        firmwareFile.FileType = FirmwareFileType.Logos;
                         break;
                     case FirmwareTypeCode.Category50:
-                        firmwareFile.FileType = FirmwareFileType.AppUpgrade;
+                        firmwareFile.FileType = FirmwareFileType.FontsEn;
                         break;
                     case FirmwareTypeCode.Category100:
-                        firmwareFile.FileType = FirmwareFileType.LanDevice;
+                        firmwareFile.FileType = FirmwareFileType.StringsEn;
                         break;
                     default:
-                        firmwareFile.FileType = FirmwareFileType.Unknown;
+                        firmwareFile.FileType = FirmwareFileType.None;
                         break;
                 }
 
@@ -112,7 +112,7 @@ namespace App.Mqtt
                 firmwareFile.Description = TS.TranslateFS(ResourceStrings.GetString(2310), 
                     info.Description, 
                     firmwareFile.Version);
-                if (firmwareFile.FileType != FirmwareFileType.Unknown)
+                if (firmwareFile.FileType != FirmwareFileType.None)
                     firmwareFile.Description += TS.TranslateFS(ResourceStrings.GetString(2369), 
                         EnumDescriptionTypeConverter.GetEnumDescription(firmwareFile.FileType));
             }
@@ -160,7 +160,7 @@ namespace App.Mqtt
         {
             // Panels match on controller ID alone, modules with a real Unibus type match on type
             // and module number, and PadSlot addresses are treated as LAN modules.
-            if (addr.ModuleType == ModuleType.IntegritiPanel)
+            if (addr.ModuleType == ModuleType.ControlModule)
             {
                 if (info._Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.Controller)
                     return (int)info._ID == addr.ControllerId;
@@ -321,7 +321,7 @@ namespace App.Mqtt
                 Register(new ModuleCode('G', (ModuleType)17, ""));
                 Register(new ModuleCode('I', (ModuleType)20, ""));
                 Register(new ModuleCode('L', (UnibusType)5, ""));
-                Register(new ModuleCode('M', ModuleType.IntegritiPanel, ""));
+                Register(new ModuleCode('M', ModuleType.ControlModule, ""));
                 Register(new ModuleCode('N', (UnibusType)9, ""));
                 Register(new ModuleCode('R', (ModuleType)19, ""));
                 Register(new ModuleCode('S', (UnibusType)10, ""));
@@ -357,7 +357,7 @@ namespace App.Mqtt
             private ModuleCode(char letter)
             {
                 this.Letter = letter;
-                this.ModType = ModuleType.NULL;
+                this.ModType = ModuleType.None;
                 this.UnibusType = UnibusType.None;
             }
 
@@ -376,7 +376,7 @@ namespace App.Mqtt
             private ModuleCode(char letter, UnibusType unibusType = UnibusType.None, string description = "")
             {
                 this.Letter = letter;
-                this.ModType = ModuleType.NULL;
+                this.ModType = ModuleType.None;
                 this.UnibusType = unibusType;
                 this.DescriptionOverride = description;
             }
@@ -386,7 +386,7 @@ namespace App.Mqtt
                 get
                 {
                     // PadSlot together with NULL means the letter carries no hardware identity.
-                    return this.ModType == ModuleType.NULL && this.UnibusType == UnibusType.None;
+                    return this.ModType == ModuleType.None && this.UnibusType == UnibusType.None;
                 }
             }
 
@@ -415,7 +415,7 @@ namespace App.Mqtt
                     {
                         return this.DescriptionOverride;
                     }
-                    else if (this.ModType != ModuleType.NULL)
+                    else if (this.ModType != ModuleType.None)
                     {
                         return EnumDescriptionTypeConverter.GetEnumDescription(this.ModType);
                     }

@@ -117,7 +117,7 @@ namespace App.Mqtt
             // and all the steps in the groups are considered,
             // also in depth first sequence.
 
-            var progressSearchList = updatedStep != null ? dict.TakeWhile(p => p.Id != updatedStep.Id).OfType<GuardTourStepGroupInstance>() : dict.OrderedSteps;
+            var progressSearchList = updatedStep != null ? dict.TakeWhile(p => p.Id != updatedStep.Id).OfType<GuardTourStepGroupInstance>() : dict.StepGroups;
 
             foreach (var group in progressSearchList.Reverse())
             {
@@ -127,7 +127,7 @@ namespace App.Mqtt
                 // recomputed from startDate, while Started keeps the first value it was given.
                 if (groupSearch.Any(p => p.IsStarted))
                 {
-                    group.State = GuardTourStepState.InProgress;
+                    group.State = GuardTourStepState.Started;
                     if (group.Started == DateTimeOffset.MinValue)
                         group.Started = startDate;
 
@@ -149,9 +149,9 @@ namespace App.Mqtt
                 // Only direct children decide the final state: any partial or missed step makes
                 // the group Partial, otherwise any reviewed step makes it Reviewed, and otherwise
                 // it is Complete.
-                var partial = group.Steps.Any(p => p.State == GuardTourStepState.Partial || p.State == GuardTourStepState.Missed);
-                var review = group.Steps.Any(p => p.State == GuardTourStepState.Reviewed);
-                group.State = partial ? GuardTourStepState.Partial : review ? GuardTourStepState.Reviewed : GuardTourStepState.Complete;
+                var partial = group.Steps.Any(p => p.State == GuardTourStepState.ForcedStop || p.State == GuardTourStepState.Skipped);
+                var review = group.Steps.Any(p => p.State == GuardTourStepState.CompletedForced);
+                group.State = partial ? GuardTourStepState.ForcedStop : review ? GuardTourStepState.CompletedForced : GuardTourStepState.Completed;
                 group.Completed = startDate;
                 group.CompletedByReview = reviewDate;
             }
@@ -183,7 +183,7 @@ namespace App.Mqtt
             // can produce one or two actions.
             if (!step.SupressGlobalStartAction) // if the commands always run, then we execute them on every step
                 tourActions.Add(new TourAction(tourInstance.Definition.GlobalStartAction, new GuardTourContext(tourInstance, instance, startTime)));
-            instance.State = GuardTourStepState.InProgress;
+            instance.State = GuardTourStepState.Started;
             return tourActions;
         }
 

@@ -9,7 +9,7 @@ namespace App.Mqtt
     {
         public static List<TourAction> StartTour(GuardTourInstance tour, DateTimeOffset now)
         {
-            tour.State = GuardTourState.Active;
+            tour.State = GuardTourState.Ongoing;
             tour.TourStartDate = now;
             tour.LastStepCompleteDate = now;
             return RunTourSteps(tour, now);
@@ -96,9 +96,9 @@ namespace App.Mqtt
             if (!steps.Any(s => s is GuardTourStepInstance && !s.IsCompleted))
             {
                 tour.TourEndDate = now;
-                tour.State = GuardTourState.Completed;
+                tour.State = GuardTourState.Finished;
             }
-            else if (wasStarted || !steps.StepInstances.Any(s => s.IsStarted))
+            else if (wasStarted || !steps.Steps.Any(s => s.IsStarted))
             {
                 actions.AddRange(RunTourSteps(tour, now));
             }
@@ -107,10 +107,10 @@ namespace App.Mqtt
         private static List<TourAction> StartFromStep(GuardTourInstance tour, AbstractGuardTourStepInstance currentStep, DateTimeOffset now)
         {
             var steps = GuardTourExtensions.BuildStepList(tour);
-            AbstractGuardTourStepInstance foundStep = steps.StepInstances.FirstOrDefault(s => s.State == GuardTourStepState.Started);
+            AbstractGuardTourStepInstance foundStep = steps.Steps.FirstOrDefault(s => s.State == GuardTourStepState.Started);
             if (foundStep == null)
             {
-                foundStep = steps.StepGroupInstances.FirstOrDefault(s => s.State == GuardTourStepState.Started);
+                foundStep = steps.StepGroups.FirstOrDefault(s => s.State == GuardTourStepState.Started);
             }
             var actions = new List<TourAction>();
             var foundIsAfterCurrent = foundStep != null && steps.SkipWhile(s => s.Id != currentStep.Id).Contains(foundStep);
@@ -145,7 +145,7 @@ namespace App.Mqtt
                     step.WarningTimeout = DateTimeOffset.MaxValue;
                     step.OverdueTimeout = DateTimeOffset.MaxValue;
                     step.Started = DateTimeOffset.MinValue;
-                    step.State = GuardTourStepState.Unknown;
+                    step.State = GuardTourStepState.NotStarted;
                 }
             }
         }

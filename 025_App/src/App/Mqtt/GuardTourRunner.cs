@@ -37,7 +37,7 @@ namespace App.Mqtt
                 _FlatList = GuardTourExtensions.BuildStepList(_GuardTour);
                 // Only leaf steps (not groups) are considered for both the pending and target
                 // lookups.
-                var firstPendingStepWithoutSubSteps = _FlatList.Steps.FirstOrDefault(q => q.State == GuardTourStepState.Pending);
+                var firstPendingStepWithoutSubSteps = _FlatList.Steps.FirstOrDefault(q => q.State == GuardTourStepState.Waiting);
                 var firstInProgressStepWithoutSubSteps = getFirstInProccess(_FlatList.Steps);
                 // No incomplete step matches the target definition, so there is nothing to
                 // complete.
@@ -70,7 +70,7 @@ namespace App.Mqtt
         /// </summary>
         private static List<GuardTourStepInstance> GetSkippedSteps(IEnumerable<GuardTourStepInstance> enumerable1, GuardTourStepInstance firstInProccess, GuardTourStepInstance firstTarget)
         {
-            if (firstInProccess.State == GuardTourStepState.InProgress) return new List<GuardTourStepInstance>();
+            if (firstInProccess.State == GuardTourStepState.Started) return new List<GuardTourStepInstance>();
             if (firstTarget == null) return enumerable1.TakeWhile(q => q.Id != firstInProccess.Id).Concat(new GuardTourStepInstance[] { firstInProccess }).ToList();
             if (firstInProccess == firstTarget) return new List<GuardTourStepInstance> { firstInProccess };
             List<Guid> boundaryIds = new List<Guid> { firstInProccess.Id, firstTarget.Id };
@@ -94,7 +94,7 @@ namespace App.Mqtt
         {
             GuardTour.TourEndDate = EndDate;
             GuardTour.TourEndDateByReview = EndDateByReview;
-            GuardTour.State = GuardTourState.Completed;
+            GuardTour.State = GuardTourState.Finished;
         }
 
         private GuardTourStepInstance getFirstInProccess(IEnumerable<GuardTourStepInstance> steps)

@@ -72,7 +72,7 @@ namespace App.Mqtt
     }
 
     [IRDescription("Select the types of integration events that should trigger this alert.")]
-    [TransitionTreeFilter(IncludedCategories = new[] { ReviewBase.Categories.Connection })]
+    [TransitionTreeFilter(IncludedCategories = new[] { ReviewBase.Categories.Integrations })]
     [IRDisplayName("Trigger Events")]
     public List<ReviewBase.Transitions> TriggerEvents
     {
@@ -83,7 +83,7 @@ namespace App.Mqtt
         return m_validReviewCategories
                ?? (m_validReviewCategories = string.IsNullOrEmpty(ValidReviewCategoriesSerialised)
                                                ? null
-                                               : ValidReviewCategoriesSerialised.ConvertCommaSeparatedStringToEnumList<ReviewBase.Transitions>());
+                                               : Misc.ConvertCommaSeparatedStringToEnumList<ReviewBase.Transitions>(ValidReviewCategoriesSerialised));
       }
 
       set

@@ -67,7 +67,7 @@ namespace App.Mqtt
                     switch (expr.OperatorType)
                     {
                         case GroupOperator.And:
-                        case GroupOperator.NoneOf:
+                        case GroupOperator.NotAnd:
                             {
                                 // A null on either side adds no restriction to an intersection, so
                                 // the other side is kept as it is.
@@ -86,7 +86,7 @@ namespace App.Mqtt
                                 break;
                             }
                         case GroupOperator.Or:
-                        case GroupOperator.AnyOf:
+                        case GroupOperator.NotOr:
                             {
                                 // A union with something unrestricted is itself unrestricted. Once
                                 // any branch is null, the whole group stays null.
@@ -107,8 +107,8 @@ namespace App.Mqtt
             // unrestricted (null) fold inverts to an empty list, meaning no transition matches.
             switch (expr.OperatorType)
             {
-                case GroupOperator.NoneOf:
-                case GroupOperator.AnyOf:
+                case GroupOperator.NotAnd:
+                case GroupOperator.NotOr:
                     {
                         // With no subexpressions, result is still null at this point, so it
                         // becomes an empty list.
@@ -195,21 +195,21 @@ namespace App.Mqtt
             }
             switch (expr.OperatorType)
             {
-                case OperatorType.LessThan:
+                case OperatorType.Less:
                     // Ordering comparisons use the underlying numeric values of the enum members,
                     // not any business order.
                     return allTransitions.Where(a => a < candidates.First());
-                case OperatorType.LessThanEqual:
+                case OperatorType.LessOrEqual:
                     return allTransitions.Where(a => a <= candidates.First());
-                case OperatorType.GreaterThan:
+                case OperatorType.Greater:
                     return allTransitions.Where(a => a > candidates.First());
-                case OperatorType.GreaterThanEqual:
+                case OperatorType.GreaterOrEqual:
                     return allTransitions.Where(a => a >= candidates.First());
-                case OperatorType.Equality:
+                case OperatorType.Equals:
                     // Extra arguments are ignored for single-value operators. Only the first
                     // defined argument counts.
                     return new List<Transitions> { candidates.First() };
-                case OperatorType.NotEquals:
+                case OperatorType.DoesNotEqual:
                     return allTransitions.Where(a => a != candidates.First());
                 case OperatorType.Between:
                     {
@@ -233,11 +233,11 @@ namespace App.Mqtt
                         // below 2 or above 5 match.
                         return allTransitions.Where(a => a < candidates.First() || a > candidates.ElementAt(1));
                     }
-                case OperatorType.In:
+                case OperatorType.AnyOf:
                     // Only defined values are returned, and duplicates among the arguments pass
                     // through unchanged.
                     return candidates;
-                case OperatorType.NotIn:
+                case OperatorType.NoneOf:
                     return allTransitions.Where(a => !candidates.Contains(a));
             }
             return null;
@@ -257,17 +257,17 @@ namespace App.Mqtt
             }
             switch (expr.OperatorType)
             {
-                case OperatorType.LessThan:
+                case OperatorType.Less:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => a < candidates.First()));
-                case OperatorType.LessThanEqual:
+                case OperatorType.LessOrEqual:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => a <= candidates.First()));
-                case OperatorType.GreaterThan:
+                case OperatorType.Greater:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => a > candidates.First()));
-                case OperatorType.GreaterThanEqual:
+                case OperatorType.GreaterOrEqual:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => a >= candidates.First()));
-                case OperatorType.Equality:
+                case OperatorType.Equals:
                     return TransitionMetadataOracle.GetTransitionsFromType(candidates.First());
-                case OperatorType.NotEquals:
+                case OperatorType.DoesNotEqual:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => a != candidates.First()));
                 case OperatorType.Between:
                     {
@@ -287,9 +287,9 @@ namespace App.Mqtt
                         }
                         return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => a < candidates.ElementAt(0) || a > candidates.ElementAt(1)));
                     }
-                case OperatorType.In:
+                case OperatorType.AnyOf:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(candidates);
-                case OperatorType.NotIn:
+                case OperatorType.NoneOf:
                     return TransitionMetadataOracle.GetTransitionsFromTypes(allReviewTypes.Where(a => !candidates.Contains(a)));
             }
             return null;
@@ -308,17 +308,17 @@ namespace App.Mqtt
             }
             switch (expr.OperatorType)
             {
-                case OperatorType.LessThan:
+                case OperatorType.Less:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => a < candidates.First()));
-                case OperatorType.LessThanEqual:
+                case OperatorType.LessOrEqual:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => a <= candidates.First()));
-                case OperatorType.GreaterThan:
+                case OperatorType.Greater:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => a > candidates.First()));
-                case OperatorType.GreaterThanEqual:
+                case OperatorType.GreaterOrEqual:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => a >= candidates.First()));
-                case OperatorType.Equality:
+                case OperatorType.Equals:
                     return TransitionMetadataOracle.GetTransitionsFromCategory(candidates.First());
-                case OperatorType.NotEquals:
+                case OperatorType.DoesNotEqual:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => a != candidates.First()));
                 case OperatorType.Between:
                     {
@@ -340,9 +340,9 @@ namespace App.Mqtt
 
                         return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => a < candidates.ElementAt(0) || a > candidates.ElementAt(1)));
                     }
-                case OperatorType.In:
+                case OperatorType.AnyOf:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(candidates);
-                case OperatorType.NotIn:
+                case OperatorType.NoneOf:
                     return TransitionMetadataOracle.GetTransitionsFromCategories(allCategories.Where(a => !candidates.Contains(a)));
             }
             return null;

@@ -10,7 +10,7 @@ using ORM = IXLAVO.ORM ;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Common.ImportExport;
-using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti.DbObjects;
 
 namespace App.Mqtt
 {
@@ -244,7 +244,7 @@ namespace App.Mqtt
                             // it.
                             if (!Settings.ControllerMapping.Any(n => n.SourceControllerId == controllerTypeInt))
                             {
-                                ControllerType ct = ControllerBase.IsControllerQuavotraController(controllerTypeInt) ? ControllerType.Quavotra : ControllerType.Virtual;
+                                ControllerType ct = ControllerBase.IsControllerIntegritiController(controllerTypeInt) ? ControllerType.IntegritiController : ControllerType.UnknownThirdPartyController;
                                 Settings.ControllerMapping.Add(new ControllerMapping(ControllerBase.GetNewController(ct, controllerTypeInt), null));
                             }
                         }

@@ -317,11 +317,11 @@ If 'Use Security' is disabled this operator will be used for all web services, a
                 // only by assigning it back.
                 if (string.IsNullOrEmpty(FilterSerialized))
                     return null;
-                return Util.SerializeHelper.DeserializeItem<IXLAVO.ORM.Criteria.FilterExpression>(FilterSerialized);
+                return IXLAVO.Util.SerializeHelper.DeserializeItem<IXLAVO.ORM.Criteria.FilterExpression>(FilterSerialized);
             }
             // Every assignment rewrites the serialized text, so FilterSerialized is the single
             // stored copy.
-            set { FilterSerialized = Util.SerializeHelper.SerializeItem(value); }
+            set { FilterSerialized = IXLAVO.Util.SerializeHelper.SerializeItem(value); }
         }
 
         [IRDescription(@"If selected will enable synchronization. 

@@ -14,6 +14,8 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public virtual string TypeName { get; set; }
         public List<ImportColumnMapping> ColumnMappings { get; set; }
         public bool SkipBlankColumns { get; set; }
+        /// <summary>Value exported for an enabled account (Active Directory export).</summary>
+        public string EnabledAccountOutputValue { get; set; }
     }
 
     /// <summary>How an integration's records are mapped onto Integriti entities.</summary>

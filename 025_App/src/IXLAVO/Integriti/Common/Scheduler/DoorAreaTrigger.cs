@@ -193,10 +193,10 @@ namespace IXLAVO.Integriti.Common.Scheduler
                 return TS.TranslateFS("An item is reviewed");
 
             if (objSubject is Door)
-                return TS.TranslateFS("{0} on {1}", AccessDirection.GetEnumDescription(), objSubject);
+                return TS.TranslateFS("{0} on {1}", EnumDescriptionTypeConverter.GetEnumDescription(AccessDirection), objSubject);
 
             if (objSubject is DoorList)
-                return TS.TranslateFS("{0} on any of {1} ({2} doors)", AccessDirection.GetEnumDescription(), objSubject, m_numDoorsInList);
+                return TS.TranslateFS("{0} on any of {1} ({2} doors)", EnumDescriptionTypeConverter.GetEnumDescription(AccessDirection), objSubject, m_numDoorsInList);
 
             // An Area set to UserEntered uses the same movement wording as a Location, matching
             // the shared LocationEnter filter below.
@@ -204,7 +204,7 @@ namespace IXLAVO.Integriti.Common.Scheduler
                 return TS.TranslateFS("User Moves to a new position in {0}", objSubject);
 
             if(objSubject is Area)
-                return TS.TranslateFS("Area is {0}: {1}", StateChange.GetEnumDescription(), objSubject);
+                return TS.TranslateFS("Area is {0}: {1}", EnumDescriptionTypeConverter.GetEnumDescription(StateChange), objSubject);
 
             // Reached only for a subject type not handled above.
             return TS.TranslateFS("Pin corrected required on card Reader: {0}", AttributeHelper.GetTypeName(objSubject.GetType(), false));
@@ -253,14 +253,14 @@ namespace IXLAVO.Integriti.Common.Scheduler
       if (sourceEntity is Door)
       {
         if (CategoryFilterType == CategoryType.Custom)
-          return Filter.And(Filter.Contains(nameof(ReviewBase.AssociatedEntities), Subject.ID), Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), CustomCategories));
+          return Filter.And(Filter.Contains(nameof(IXLAVO.Integriti.DbObjects.Review.Entities), Subject.ID), Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), CustomCategories));
 
-        return Filter.And(Filter.Equal(nameof(ReviewBase.AssociatedEntity), Subject.ID), Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), GetDoorTransitions()));
+        return Filter.And(Filter.Equal(nameof(ReviewBase.Entity_1_ID), Subject.ID), Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), GetDoorTransitions()));
       }
       if(sourceEntity is Location)
       {
         // We don't offer 20201 ("Location Enter") in the SubEntryTypeSelector - we want events that "Move to a new Location".
-        return Filter.And(Filter.Equal(nameof(ReviewBase.AssociatedEntity), Subject.ID), Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), ReviewBase.Transitions.LocationEnter));
+        return Filter.And(Filter.Equal(nameof(ReviewBase.Entity_1_ID), Subject.ID), Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), ReviewBase.Transitions.LocationChange));
       }
 
       if (sourceEntity is DoorList doorListEntity)
@@ -277,12 +277,12 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
         if (CategoryFilterType == CategoryType.Custom)
           return Filter.And(
-            Filter.CollectionContains(nameof(ReviewBase.AssociatedEntities), doorIds),
-            Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), CustomCategories));
+            Filter.CollectionContains(nameof(IXLAVO.Integriti.DbObjects.Review.Entities), doorIds),
+            Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), CustomCategories));
 
         return Filter.And(
-          Filter.AnyOf(nameof(ReviewBase.AssociatedEntity), doorIds),
-          Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), GetDoorTransitions()));
+          Filter.AnyOf(nameof(ReviewBase.Entity_1_ID), doorIds),
+          Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), GetDoorTransitions()));
       }
 
       if (sourceEntity is Area)
@@ -291,13 +291,13 @@ namespace IXLAVO.Integriti.Common.Scheduler
         {
           // We don't offer 20201 ("Area Enter") in the SubEntryTypeSelector - we want events that "Move to a new Area".
           return Filter.And(
-           Filter.Equal(nameof(ReviewBase.AssociatedEntity), Subject.ID),
-           Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), ReviewBase.Transitions.LocationEnter));
+           Filter.Equal(nameof(ReviewBase.Entity_1_ID), Subject.ID),
+           Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), ReviewBase.Transitions.LocationChange));
         }
 
         return Filter.And(
-          Filter.Equal(nameof(ReviewBase.AssociatedEntity), Subject.ID),
-          Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.SubEntryType), GetAreaTransitions()));
+          Filter.Equal(nameof(ReviewBase.Entity_1_ID), Subject.ID),
+          Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.Review.Transition), GetAreaTransitions()));
       }
 
       // A subject that is missing or of an unsupported type never matches any event.
@@ -332,12 +332,12 @@ namespace IXLAVO.Integriti.Common.Scheduler
       // method.
       if (StateChange == AreaStateChange.Armed)
       {
-        transitions.Add(ReviewBase.Transitions.AccessGranted);
-        transitions.Add(ReviewBase.Transitions.ZoneChange);
+        transitions.Add(ReviewBase.Transitions.AreaArmed);
+        transitions.Add(ReviewBase.Transitions.AreaArmed_24Hr);
       }
       if (StateChange == AreaStateChange.Disarmed)
       {
-        transitions.Add(ReviewBase.Transitions.AccessDenied);
+        transitions.Add(ReviewBase.Transitions.AreaDisArmed);
       }
       return transitions;
     }
