@@ -65,6 +65,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         public PtzCommand Command { get => PtzCommand; set => PtzCommand = value; }
         public bool Start { get => StartMovement; set => StartMovement = value; }
         public bool PtzActive { get => StartMovement; set => StartMovement = value; }
+        public int FocusSpeed() => Speed;
+        public int PanSpeed() => Speed;
+        public int TiltSpeed() => Speed;
+        public int ZoomSpeed() => Speed;
     }
 
     /// <summary>

@@ -57,6 +57,11 @@ namespace IXLAVO.Integriti.Integration.Interface
         /// </summary>
         public long UserID { get; set; }
 
+        /// <summary>
+        /// The Integriti id of the device the event concerns when no device is given, Guid.Empty if none.
+        /// </summary>
+        public Guid DeviceId { get; set; }
+
         public object Object1 { get; set; }
         public object Object2 { get; set; }
         public long Associate1 { get; set; }
@@ -68,6 +73,7 @@ namespace IXLAVO.Integriti.Integration.Interface
 
         // Name that plugins use for the same value.
         public Transitions EventTransition { get => Transition; set => Transition = value; }
+        public long UserId { get => UserID; set => UserID = value; }
     }
 
     /// <summary>

@@ -74,5 +74,6 @@ namespace IXLAVO.Integriti.Integration.Interface
         InstallerDetailed = 5,
         DorteVio = 6,
         Debug = DorteVio,
+        Verbose = InstallerDetailed,
     }
 }

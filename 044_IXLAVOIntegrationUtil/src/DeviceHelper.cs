@@ -119,7 +119,7 @@ namespace IXLAVO.Integration.Util {
             Converter.DeviceInfo_SetName(deviceInfo, name);
             Converter.DeviceInfo_SetDeviceId(deviceInfo, deviceId);
             Converter.DeviceInfo_SetDeviceType(deviceInfo, type);
-            Converter.ExternalReaderInfo_SetCredentialType(deviceInfo, credentialType);
+            deviceInfo.SupportedExternalCredentialTypes = credentialType;
             return deviceInfo;
         }
 

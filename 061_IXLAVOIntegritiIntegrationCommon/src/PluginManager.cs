@@ -298,11 +298,11 @@ namespace IXLAVO.Integriti.Integration.Common
 
                     if (plugin is IIntegrationSummary summary)
                     {
-                        foreach (var deviceType in summary.GetValidDeviceTypes())
+                        foreach (var deviceType in summary.GetCreatableDeviceTypes())
                         {
                             m_DeviceTypes.Add(deviceType.ToIDT());
 
-                            foreach (var child in summary.GetValidChildConversions(deviceType))
+                            foreach (var child in summary.GetPossibleChildTypes(deviceType))
                             {
                                 m_DeviceTypes.Add(child.ToIDT());
                             }
@@ -377,7 +377,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 logger.SetAutoCancel((long)TimeSpan.FromMinutes(2).TotalMilliseconds);
                 try
                 {
-                    plugin.Cleanup();
+                    plugin.Unload();
                 }
                 catch (Exception ex)
                 {

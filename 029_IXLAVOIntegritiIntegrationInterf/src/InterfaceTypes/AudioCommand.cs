@@ -20,5 +20,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // Names that plugins use for the same values.
         On = AudioOn,
         Off = AudioOff,
+        Volume = SetVolumePercentage,
     }
 }

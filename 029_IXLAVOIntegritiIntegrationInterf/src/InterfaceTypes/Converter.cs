@@ -14,5 +14,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public static void DeviceInfo_SetName(DeviceInfo deviceInfo, string name) => deviceInfo.Name = name;
 
         public static void DeviceInfo_SetDeviceType(DeviceInfo deviceInfo, DeviceType deviceType) => deviceInfo.DeviceType = deviceType;
+
+        public static void ReaderDeviceInfo_SetRelayIndex(ScannerDeviceInfo deviceInfo, uint[] relayIndex) => deviceInfo.RelayIndex = relayIndex;
     }
 }

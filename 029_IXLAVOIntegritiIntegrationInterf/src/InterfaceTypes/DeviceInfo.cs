@@ -40,6 +40,12 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public Guid UID { get => ID; set => ID = value; }
         public DeviceInfo Parent { get => ParentDevice; set => ParentDevice = value; }
 
+        /// <summary>
+        /// The keyname of each Integriti custom field the device uses, by custom field id.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.Dictionary<int, string> CustomFieldIdToKeyname { get; } = new System.Collections.Generic.Dictionary<int, string>();
+
         public DeviceType RetrieveDeviceType()
         {
             return DeviceType;

@@ -16,5 +16,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Enabled,
         Disabled,
         Unmonitored,
+        Error,
+
+        // Names that plugins and hosts use for the same values.
+        Failed = Error,
     }
 }

@@ -25,6 +25,25 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ExternalEncoder,
         ImageCredentialModule,
         IntegratedSensorDevice,
+        Alarm,
+        Controller,
+        ControlPoint,
+        AccessReader,
+        Door,
+        Video,
+        WebCam,
+        ScanOutput,
+        ScanDualDigitalOutput,
+        ScanInput,
+        ScanDualInput,
+        ScanGSS,
+        ScanGenericIntegration2Port,
+        ScanAPRedIntercom,
+        ScanAPGreenIntercom,
+        ScanAperio,
+        ScanKeylocker,
+        ScanMobileLocator,
+        ScanTabletSmartServices,
 
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,
@@ -36,5 +55,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         CCTVCamera = Camera,
         EXTERNAL_ENCODER = ExternalEncoder,
         MobileAccessPlugin = MobileCredentialSystem,
+        None = Unknown,
+        VideoServer = Recorder,
     }
 }

@@ -18,6 +18,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         StepBack = 64, // 0x00000040
         Stop = 128, // 0x00000080
         StepFwd = 256, // 0x00000100
+        STARTVIDEO = 512, // 0x00000200
+        ENDVIDEO = 1024, // 0x00000400
+        PREVIUOS = 2048, // 0x00000800
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,

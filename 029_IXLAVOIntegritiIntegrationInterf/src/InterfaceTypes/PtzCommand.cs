@@ -47,5 +47,11 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         /// PanTilt 0xFF, plus zoom 0x300, plus Home 0x20000, makes 0x203FF.
         /// </summary>
         DigitalPtzOnly = UpLeft | Up | UpRight | Left | Right | DownLeft | Down | DownRight | ZoomIn | ZoomOut | Home, // 0x000203FF
+
+        // Names that plugins and hosts use for the same values.
+        Stop = None,
+        Move = PanTilt,
+        FOCUSIN = FocusNear,
+        FOCUSOUT = FocusFar,
     }
 }

@@ -16,5 +16,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         /// The host name.
         /// </value>
         public string HostName { get; set; }
+
+        /// <summary>
+        /// The indexes of the relays the scanner switches.
+        /// </summary>
+        public uint[] RelayIndex { get; set; }
     }
 }

@@ -44,8 +44,8 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
 
 			var details = new IntegrationEventDetails();
 			details.DateTimeGenerated = eventData.DateTimeGenerated == DateTimeOffset.MinValue ? DateTimeOffset.Now : eventData.DateTimeGenerated;
-			details.EventType = (Transitions) (Enum.IsDefined(typeof(Transitions), eventData.EventCode) ? eventData.EventCode : (int) Transitions.UnhandledReviewEvent);
-			details.ReviewLevel = (Levels) (Enum.IsDefined(typeof(Levels), (byte) eventData.Level) ? (int) eventData.Level : (int) Levels.Normal);
+			details.EventType = (Transitions) (Enum.IsDefined(typeof(Transitions), eventData.EventCode) ? eventData.EventCode : (int) Transitions.Integration_UnknownEvent);
+			details.ReviewLevel = (Levels) (Enum.IsDefined(typeof(Levels), (byte) eventData.Level) ? (int) eventData.Level : (int) Levels.User);
 			details.Message = eventData.Message.Length > 1024 ? eventData.Message.Substring(0, 1024) + "..." : eventData.Message;
 			details.Device = devices.FirstOrDefault();
 			details.SecondaryDevice = devices.ElementAtOrDefault(1);

@@ -1108,8 +1108,8 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
         
         /// <summary>
         /// The numbers are grouped by block: 0–81 for core transitions, 1000–1029 for Unknown_
-        /// values, 2000–2013 for general integration, 4000–4073 for camera and video, 6000–6029 for
-        /// intercom, 8000–8072 for other integrations, and 20000 upward for the remaining
+        /// values, 2000–2027 for general integration, 4000–4074 for camera and video, 6000–6040 for
+        /// intercom, 8000–8085 for other integrations, and 20000 upward for the remaining
         /// transitions. Add new members to the block that matches them, at that block's next free
         /// number. Existing numbers must stay fixed, because a stored number maps back to its
         /// member only through these assignments.
@@ -1348,8 +1348,8 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Unknown_LockerAccess = 1029,
             
             /// <summary>
-            /// The first value of the general integration block, which runs contiguously to 2013.
-            /// Values 2014 to 3999 are unassigned.
+            /// The first value of the general integration block, which runs contiguously to 2027.
+            /// Values 2028 to 3999 are unassigned.
             /// </summary>
             Integration_Unknown = 2000,
             
@@ -1378,9 +1378,37 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Integration_UnknownInfo = 2012,
             
             Integration_Heartbeat = 2013,
+
+            Integration_Normal = 2014,
+
+            Integration_AlarmNoResponse = 2015,
+
+            Integration_Fault = 2016,
+
+            Integration_Activated = 2017,
+
+            Integration_NormalFromTamper = 2018,
+
+            Integration_Tamper = 2019,
+
+            Integration_Active = 2020,
+
+            Integration_Inactive = 2021,
+
+            Integration_OutputActive = 2022,
+
+            Integration_OutputInactive = 2023,
+
+            Integration_HeartbeatV2 = 2024,
+
+            Integration_DeviceOnline = 2025,
+
+            Integration_DeviceOffline = 2026,
+
+            Integration_DeviceDiscovered = 2027,
             
             /// <summary>
-            /// The first value of the camera and video block, which runs contiguously to 4073.
+            /// The first value of the camera and video block, which runs contiguously to 4074.
             /// </summary>
             Integration_CameraOnline = 4000,
             
@@ -1529,9 +1557,11 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Integration_CrowdDetected = 4072,
             
             Integration_UserDefinedCctvEvent = 4073,
+
+            Integration_CctvDeviceRefresh = 4074,
             
             /// <summary>
-            /// The first value of the intercom block, which runs contiguously to 6029.
+            /// The first value of the intercom block, which runs contiguously to 6040.
             /// </summary>
             Integration_IntercomOnline = 6000,
             
@@ -1592,9 +1622,31 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Integration_ZoneRestore = 6028,
             
             Integration_DoorLockRequest = 6029,
+
+            Integration_ScanAPRedIntercomOutputInactive = 6030,
+
+            Integration_ScanAPRedIntercomOutputActive = 6031,
+
+            Integration_ScanAPRedIntercomCallInProgress = 6032,
+
+            Integration_ScanAPRedIntercomTalk = 6033,
+
+            Integration_ScanAPGreenIntercomOutputInactive = 6034,
+
+            Integration_ScanAPGreenIntercomOutputActive = 6035,
+
+            Integration_ScanAPGreenIntercomCallInProgress = 6036,
+
+            Integration_ScanAPGreenIntercomTalk = 6037,
+
+            Integration_ScanAPGreenIntercomFault = 6038,
+
+            Integration_ScanAPIntercomFault = 6039,
+
+            Integration_ScanAPIntercomEnablePartition = 6040,
             
             /// <summary>
-            /// The first value of the 8000 block. It runs contiguously to 8072 and includes the
+            /// The first value of the 8000 block. It runs contiguously to 8085 and includes the
             /// Radar members at 8058 to 8060, which have no Integration_ prefix.
             /// </summary>
             Integration_IntegrationAlarm = 8000,
@@ -1742,6 +1794,32 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Integration_MobileCredentialInvitationAccepted = 8071,
             
             Integration_MobileCredentialEvent = 8072,
+
+            Integration_EntityCustomFieldChanged = 8073,
+
+            Integration_CacheRebuilt = 8074,
+
+            Integration_DeviceAdded = 8075,
+
+            Integration_DeviceNormal = 8076,
+
+            Integration_DeviceMovedToTargetLocation = 8077,
+
+            Integration_TriggerInput = 8078,
+
+            Integration_SetFenceZone = 8079,
+
+            Integration_SetAlarmZone = 8080,
+
+            Integration_DisableFenceZone = 8081,
+
+            Integration_ResetFenceZone = 8082,
+
+            Integration_DoorConnected = 8083,
+
+            Integration_AlarmConnected = 8084,
+
+            Integration_AlarmDisconnected = 8085,
             
             /// <summary>
             /// The first value of the 20000 block, which runs contiguously to 20408. The next new
