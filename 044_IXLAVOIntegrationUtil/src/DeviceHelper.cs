@@ -80,22 +80,22 @@ namespace IXLAVO.Integration.Util {
         /// </summary>
         public static RTLSAsset CreateOrUpdateRTLSAsset(List<RTLSAsset> existingAssets, Guid associatedIntegratedDeviceId, string deviceId, string name) {
             // Serial numbers are matched exactly, with case counted. An asset whose
-            // AssetSerialNumber is null throws here.
-            var deviceInfo = existingAssets.FirstOrDefault(asset => asset.AssetSerialNumber.Equals(deviceId));
+            // DeviceId is null throws here.
+            var deviceInfo = existingAssets.FirstOrDefault(asset => asset.DeviceId.Equals(deviceId));
             if (deviceInfo == null) {
                 deviceInfo = new RTLSAsset();
             }
-            deviceInfo.AssetName = name;
-            deviceInfo.AssetSerialNumber = deviceId;
+            deviceInfo.Name = name;
+            deviceInfo.DeviceId = deviceId;
             var rtlsAsset = deviceInfo;
             // A new RTLSSystemDevice holding only the system id is attached on each call, and it
             // replaces any system device the asset held before.
             var referenceRtlsSystemDevice = new RTLSSystemDevice();
-            referenceRtlsSystemDevice.SystemId = associatedIntegratedDeviceId;
-            rtlsAsset.SystemDevice = referenceRtlsSystemDevice;
+            referenceRtlsSystemDevice.ID = associatedIntegratedDeviceId;
+            rtlsAsset.AssociatedIntegratedDevice = referenceRtlsSystemDevice;
             // The location state is rebuilt from the asset on every call, so an existing asset's
             // earlier location state is replaced.
-            deviceInfo.LocationState = new RTLSAssetLocationState(deviceInfo);
+            deviceInfo.State = new RTLSAssetState(deviceInfo);
             return deviceInfo;
         }
 

@@ -127,6 +127,15 @@ namespace InsightCCTVWrapperLib
         void AddArgument(string name, int dataType, object value);
     }
 
+    public class CmdArgumentInfosClass : CmdArgumentInfos
+    {
+        private readonly List<CmdArgumentInfoUDT> _items = new List<CmdArgumentInfoUDT>();
+
+        public int Count => _items.Count;
+
+        public void AddArgument(string name, int dataType, object value) => _items.Add(new CmdArgumentInfoUDT { name = name, dataType = dataType, value = value });
+    }
+
     public interface PluginCommandWrapper
     {
         IntPtr[] ArgumentList { get; }

@@ -201,6 +201,21 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         }
 
         /// <summary>
+        /// The COM argument list for the command: one argument for each entry of the command's argument list,
+        /// valued from the command data's properties in declaration order.
+        /// </summary>
+        private InsightCCTVWrapperLib.CmdArgumentInfos PluginCommandBytes(InsightCCTVWrapperLib.PluginCommandWrapper command, IXLAVO.Integriti.Integration.LegacyData.BaseCommand data)
+        {
+            var arguments = new InsightCCTVWrapperLib.CmdArgumentInfosClass();
+            var properties = data.GetType().GetProperties();
+            for (int index = 0; index < command.ArgumentList.Length && index < properties.Length; index++)
+            {
+                AddCmdArgs(command, index, properties[index].GetValue(data), arguments);
+            }
+            return arguments;
+        }
+
+        /// <summary>
         /// A generic support so you can create and pass argument information to your COM object via arguments.
         /// </summary>
         /// <param name="command">The command whose argument list supplies the argument description.</param>
