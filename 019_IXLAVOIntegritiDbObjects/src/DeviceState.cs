@@ -21,5 +21,6 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Enabled")] Enabled,
         [IRDescription("Disabled")] Disabled,
         [IRDescription("Unmonitored")] Unmonitored,
+        [IRDescription("Error")] Error,
     }
 }
