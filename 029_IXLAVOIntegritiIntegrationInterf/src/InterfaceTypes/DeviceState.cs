@@ -20,5 +20,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 
         // Names that plugins and hosts use for the same values.
         Failed = Error,
+        ConnectionStatus_Failed_Message = Error,
+        ConnectionStatus_Ok = Connected,
     }
 }

@@ -56,6 +56,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         EXTERNAL_ENCODER = ExternalEncoder,
         MobileAccessPlugin = MobileCredentialSystem,
         None = Unknown,
+        NotSet = Unknown,
+        Undefined = Unknown,
         VideoServer = Recorder,
     }
 }

@@ -21,6 +21,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         STARTVIDEO = 512, // 0x00000200
         ENDVIDEO = 1024, // 0x00000400
         PREVIUOS = 2048, // 0x00000800
+        SetTime = 4096, // 0x00001000
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,
@@ -29,5 +30,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         StepBackwards = StepBack,
         Reverse = ReversePlay,
         GoLive = Live,
+        StartPlaying = Live,
     }
 }
