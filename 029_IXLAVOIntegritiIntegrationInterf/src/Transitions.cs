@@ -305,5 +305,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         KeyRemoved = KeylockerKeyRemovedEvent,
         KeyReturned = KeylockerKeyReturnedEvent,
         IntegrationDefaultTransition = IntegrationEvent,
+        CameraSdCard = StorageEvent,
+        CameraDefocusDetection = FocusEvent,
+        CameraLowFPS = VideoDegradation,
+        CameraAudioStreamChange = CCTVAudioEvent,
     }
 }
