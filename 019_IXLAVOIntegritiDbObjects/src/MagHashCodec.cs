@@ -1,5 +1,6 @@
 namespace IXLAVO.Integriti.DbObjects
 {
+    using CardData = IXLAVO.Integriti.CustomCardCodec.SoftwareCodec.CardData;
     using System.Linq;
     using System.Text;
 

@@ -116,6 +116,10 @@ namespace IXLAVO.Integriti.CustomCardCodec
                 SetData(data, length, false);
             }
 
+            public CardData(int data, int length) : this(new[] { (byte)(data >> 24), (byte)(data >> 16), (byte)(data >> 8), (byte)data }, length)
+            {
+            }
+
             private StringBuilder stringBuilder = new StringBuilder();
 
             public int Length
