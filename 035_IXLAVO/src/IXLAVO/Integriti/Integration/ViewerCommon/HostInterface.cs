@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
 	    // The key number is written into the shared licence object itself, so it persists on the
 	    // server instance.
-	    fb.KeyNumber = keyNumber;
+	    fb.RequestToken = keyNumber;
 	    var hostCrypt = new EasyCrypto(new Guid("00000000-0000-0000-0000-000000000000"));
 	    // The randomizing header is off, so the same licence data and key number always encrypt to
 	    // the same string.

@@ -149,7 +149,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                 return;
             }
 
-            if (cctvMessage.Type == CCTVIPCMessage.RequestType.GetLicenseInfoReply)
+            if (cctvMessage.Type == CCTVIPCMessage.RequestType.LicenseInfo)
             {
                 LicenseInfo = SerializeHelper.DeserializeItem<FeatureBox>(((LicenseInfoIPCMessage)cctvMessage).LicenseInfoXml);
             }
@@ -171,7 +171,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             {
                 switch (cctvMessage.Type)
                 {
-                    case CCTVIPCMessage.RequestType.CreateViewer:
+                    case CCTVIPCMessage.RequestType.CreateNewViewer:
                         {
                             CreateNewViewer(cctvMessage as CreateViewerIPCMessage);
                         }
@@ -207,7 +207,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                         }
 
                         break;
-                    case CCTVIPCMessage.RequestType.SendPTZCommand:
+                    case CCTVIPCMessage.RequestType.SendPtzCommand:
                         {
                             SendPtzCommand(cctvMessage as SendPtzCommandIPCMessage);
                         }
@@ -249,7 +249,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                         }
 
                         break;
-                    case CCTVIPCMessage.RequestType.GetScannerDeviceCapabilities:
+                    case CCTVIPCMessage.RequestType.GetScannerCapabilities:
                         {
                             GetScannerCapabilities(cctvMessage as GetScannerDeviceCapabilitiesIPCMessage);
                         }
@@ -384,7 +384,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                     return new CCTVViewerForm(viewerId, new IntPtr(msg.ParentWindowHandle));
                 case IntegrationViewerType.DSLRCamera:
                     return new DSLRCameraViewerForm(viewerId, new IntPtr(msg.ParentWindowHandle));
-                case IntegrationViewerType.IDScanner:
+                case IntegrationViewerType.IdScanner:
                     return new IdScannerViewerForm(viewerId, new IntPtr(msg.ParentWindowHandle));
                 default:
                     throw new Exception(string.Format("Unable to create Viewer of type {0}", msg.ViewerType));
@@ -404,7 +404,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             {
                 case IntegrationViewerType.CCTV:
                     return plugin.RetrieveDeviceConnectionType(msg.CameraInfo);
-                case IntegrationViewerType.IDScanner:
+                case IntegrationViewerType.IdScanner:
                     return plugin.RetrieveDeviceConnectionType(msg.CameraInfo);
                 default:
                     return null;

@@ -1,0 +1,57 @@
+using System;
+using System.Threading;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace IXLAVO.Integriti.Integration.Common
+{
+    /// <summary>
+    /// Helpers shared by the hosts of integration plugins.
+    /// </summary>
+    public static class IntegrationHelper
+    {
+        /// <summary>
+        /// Maps a plugin device type to the Integriti device type of the same name, or returns
+        /// defaultType when there is none.
+        /// </summary>
+        public static IntegratedDeviceType ConvertDeviceType(DeviceType deviceType, IntegratedDeviceType defaultType)
+        {
+            return Enum.TryParse(deviceType.ToString(), out IntegratedDeviceType result) && Enum.IsDefined(typeof(IntegratedDeviceType), result) ? result : defaultType;
+        }
+
+        /// <summary>
+        /// Finds the loaded plugin and the interface T it implements. With throwOnFailure a missing
+        /// plugin or interface throws; otherwise default values come back.
+        /// </summary>
+        public static (T, IPluginDescription) ValidateDeviceAndRetrieveInterface<T>(PluginManager pluginManager, Guid pluginId, bool throwOnFailure) where T : class
+        {
+            var plugin = pluginManager.GetInterface(pluginId);
+            if (plugin == null && throwOnFailure)
+            {
+                throw new Exception(string.Format("Unable to locate the plugin {0}", pluginId));
+            }
+
+            var result = plugin as T;
+            if (result == null && plugin != null && throwOnFailure)
+            {
+                throw new Exception(string.Format("The plugin {0} does not support {1}", plugin.PluginName, typeof(T).Name));
+            }
+
+            return (result, plugin);
+        }
+
+        /// <summary>
+        /// Gives the recorder time to prepare footage that ends close to now: waits until
+        /// endTime + waitTime has passed, at most waitTime.
+        /// </summary>
+        public static void ExecuteExportDelay(ExportCommand command, TimeSpan waitTime, DateTimeOffset endTime)
+        {
+            var wait = endTime + waitTime - DateTimeOffset.Now;
+            if (wait > TimeSpan.Zero)
+            {
+                Thread.Sleep(wait > waitTime ? waitTime : wait);
+            }
+        }
+    }
+}
