@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using InsightInterfaceW;
-using IRInterface;
 
 namespace InsightInterfaceW
 {

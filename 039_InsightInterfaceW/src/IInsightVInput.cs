@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using IRSecurityDesigner;
 using System.Collections;
 
 namespace InsightInterfaceW

@@ -2,10 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 
 using InsightInterfaceW;
-using IRInterface;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Timers;
 
 #pragma warning disable CS1591 // Missing XML comment for publicly visible type or member
 

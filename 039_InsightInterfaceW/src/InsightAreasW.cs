@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using InsightInterfaceW;
-using IRInterface;
 
 namespace InsightInterfaceW
 {

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using InsightInterfaceW;
-using IRInterface;
 
 #pragma warning disable CS1591 // Missing XML comment for publicly visible type or member
 

@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using IXLAVO.RPC;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Persistence;
 using IXLAVO.Integriti;
 
 using IXLAVO.Integriti.SharedTypes;
@@ -223,7 +222,7 @@ namespace InsightInterfaceW {
 
 	[ComVisible(false)]
 	[ClassInterface(ClassInterfaceType.None)]
-	class QualificationsEnum : InsightEnumerator<InsightQualificationsW, IXLAVO.Integriti.DbObjects.IRQualificationW>
+	class QualificationsEnum : InsightEnumerator<InsightQualificationsW, IRQualificationW>
     {
         public QualificationsEnum(InsightQualificationsW quals) : base(quals) { }
     }
@@ -231,10 +230,10 @@ namespace InsightInterfaceW {
 
 	[Guid("202CDAFA-556E-4A22-A35B-D97A88E51785")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class InsightQualificationsW : IInsightQualificationsW, InsightContainer<IXLAVO.Integriti.DbObjects.IRQualificationW>
+	public class InsightQualificationsW : IInsightQualificationsW, InsightContainer<IRQualificationW>
     {
 
-        protected List<IXLAVO.Integriti.DbObjects.IRQualificationW> _IMPQuals;
+        protected List<IRQualificationW> _IMPQuals;
         protected event EventHandler<EventArgs> ListChanged;
         protected virtual void OnListChanged(EventArgs e)
         {
@@ -271,7 +270,7 @@ namespace InsightInterfaceW {
             }
         }
 
-        public IXLAVO.Integriti.DbObjects.IRQualificationW this[object index]
+        public IRQualificationW this[object index]
         {
             get
             {
@@ -314,7 +313,7 @@ namespace InsightInterfaceW {
             // clear it, so this collection never holds any qualifications.
             if (_IMPQuals == null)
             {
-                _IMPQuals = new List<IXLAVO.Integriti.DbObjects.IRQualificationW>();
+                _IMPQuals = new List<IRQualificationW>();
                 return;
             }
             _IMPQuals.Clear();
@@ -705,15 +704,15 @@ namespace InsightInterfaceW {
 
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComVisible(false)]
-	class TimeZoneEnum : InsightEnumerator<InsightTimeZonesW, IXLAVO.Integriti.DbObjects.IRTimeZoneW>
+	class TimeZoneEnum : InsightEnumerator<InsightTimeZonesW, IRTimeZoneW>
     {
         public TimeZoneEnum(InsightTimeZonesW timezones) : base(timezones) { }
     }
 
 	[Guid("416944E8-911B-49A1-8FF2-4B028EFFFF97")]
-	public class InsightTimeZonesW : IInsightTimeZonesW, InsightContainer<IXLAVO.Integriti.DbObjects.IRTimeZoneW>
+	public class InsightTimeZonesW : IInsightTimeZonesW, InsightContainer<IRTimeZoneW>
     {
-        protected List<IXLAVO.Integriti.DbObjects.IRTimeZoneW> _IMPTimezones;
+        protected List<IRTimeZoneW> _IMPTimezones;
         public InsightTimeZonesW()
         {
         }
@@ -740,7 +739,7 @@ namespace InsightInterfaceW {
             }
         }
 
-        public IXLAVO.Integriti.DbObjects.IRTimeZoneW this[object index]
+        public IRTimeZoneW this[object index]
         {
             get
             {
@@ -814,7 +813,7 @@ namespace InsightInterfaceW {
             {
                 _IMPTimezones.Clear();
             }
-            IXLAVO.Integriti.DbObjects.IRTimeZoneW timezone = new IXLAVO.Integriti.DbObjects.IRTimeZoneW();
+            IRTimeZoneW timezone = new IRTimeZoneW();
             timezone.setPanel(parent);
             _IMPTimezones.Add(timezone);
         }

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 
 using InsightInterfaceW;
 
-using IRInterface;
 
 using IXLAVO.Util;
 
@@ -18,7 +17,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Client;
 
 using IXLAVO.Logging;
-using IXLAVO.Integriti.Client.Sdk;
 
 #pragma warning disable CS1591 // Missing XML comment for publicly visible type or member
 
@@ -113,6 +111,12 @@ namespace InsightInterfaceW
 		{
 			InsightNotifyMessage = (_IInsightEventsW_InsightNotifyMessageEventHandler)Delegate.Remove(InsightNotifyMessage, h);
 		}
+
+		event _IInsightEventsW_ReviewMessageEventHandler _IInsightEventsW_Event.ReviewMessage { add => add_ReviewMessage(value); remove => remove_ReviewMessage(value); }
+
+		event _IInsightEventsW_ConnectionStateChangeEventHandler _IInsightEventsW_Event.ConnectionStateChange { add => add_ConnectionStateChange(value); remove => remove_ConnectionStateChange(value); }
+
+		event _IInsightEventsW_InsightNotifyMessageEventHandler _IInsightEventsW_Event.InsightNotifyMessage { add => add_InsightNotifyMessage(value); remove => remove_InsightNotifyMessage(value); }
 
 		public Array AuthenticationToken(string sAppName)
 		{

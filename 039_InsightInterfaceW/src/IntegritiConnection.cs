@@ -4,14 +4,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Origo.Helpers.LoginManager;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.RPC;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Util;
-using IR.Import.Shared.DTO;
 
 namespace InsightInterfaceW
 {

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
-using IR.Validation;
 
 namespace InsightInterfaceW
 {

@@ -5,7 +5,6 @@ using System.EnterpriseServices;
 using System.Runtime.InteropServices;
 
 using IXLAVO.Util;
-using IR.Validation;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.DbObjects;
