@@ -55,10 +55,10 @@ namespace IXLAVO.Integriti.Integration.Client
         {
             if (m_ShuttingDown) return;
 
-            this.m_viewerIPC.StartProcess();
+            this.m_viewerIPC.CreateProcess();
 
             var ipc64 = this.m_viewerIPC64Bit;
-            ipc64?.StartProcess();
+            ipc64?.CreateProcess();
         }
 
         /// <summary>
@@ -66,10 +66,10 @@ namespace IXLAVO.Integriti.Integration.Client
         /// </summary>
         private void ShutdownViewerProcesses()
         {
-            this.m_viewerIPC.ShutdownProcess();
+            this.m_viewerIPC.CleanupProcess();
 
             var ipc64 = this.m_viewerIPC64Bit;
-            ipc64?.ShutdownProcess();
+            ipc64?.CleanupProcess();
         }
 
         public void BroadcastMessage(CCTVIPCMessage message)
@@ -79,12 +79,12 @@ namespace IXLAVO.Integriti.Integration.Client
             if (message.TargetProcessorType.HasFlag(ProcessorType.Processor64Bit))
             {
                 var ipc64 = this.m_viewerIPC64Bit;
-                ipc64?.SendMessage(message);
+                ipc64?.BroadcastMessage(message);
             }
 
             if (message.TargetProcessorType.HasFlag(ProcessorType.Processor32Bit))
             {
-                this.m_viewerIPC.SendMessage(message);
+                this.m_viewerIPC.BroadcastMessage(message);
             }
         }
 
@@ -97,10 +97,10 @@ namespace IXLAVO.Integriti.Integration.Client
                 var ipc64 = this.m_viewerIPC64Bit;
                 if (ipc64 == null) return null;
 
-                return ipc64.MessagePool;
+                return ipc64.ViewerIPC;
             }
 
-            return this.m_viewerIPC.MessagePool;
+            return this.m_viewerIPC.ViewerIPC;
         }
 
         public SynchronousRequestManager RetrieveMessageSync(ProcessorType targetProcessorType)

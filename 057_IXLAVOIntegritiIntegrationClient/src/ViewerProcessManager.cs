@@ -77,13 +77,13 @@ namespace IXLAVO.Integriti.Integration.Client
         private string StartIPCC()
         {
             var newName = Guid.NewGuid().ToString();
-            ViewerIPC = new StreamIPC(newName, true);
+            ViewerIPC = new ViewerIPCServices(newName, true);
 
             // Called before the child process is started, so this relies on WaitForClient not
             // blocking until a client connects.
-            ViewerIPC.WaitForClient();
+            ViewerIPC.Initialize();
             ViewerIPC.MessageReceived += ProcessIPCMessages;
-            ViewerIPC.StartSync();
+            ViewerIPC.Start();
             MessageSync = new SynchronousRequestManager(ViewerIPC);
             return newName;
         }
@@ -129,7 +129,7 @@ namespace IXLAVO.Integriti.Integration.Client
             {
                 if (MessageSync != null)
                 {
-                    MessageSync.StopSync();
+                    MessageSync.Dispose();
                     MessageSync = null;
                 }
 
@@ -137,9 +137,9 @@ namespace IXLAVO.Integriti.Integration.Client
                 {
                     // Asks the viewers to close first and allows three seconds before killing the
                     // process.
-                    ViewerIPC.Send(new CloseAllViewersIPCMessage());
+                    ViewerIPC.BroadcastMessage(new ExitIPCMessage());
                     ViewerIPC.MessageReceived -= ProcessIPCMessages;
-                    ViewerIPC.Disconnect();
+                    ViewerIPC.Stop();
                     ViewerIPC = null;
 
                     if (!mViewerProcessProxy.WaitForExit(3000))
@@ -154,12 +154,12 @@ namespace IXLAVO.Integriti.Integration.Client
             if (ViewerIPC != null)
             {
                 ViewerIPC.MessageReceived -= ProcessIPCMessages;
-                ViewerIPC.Disconnect();
+                ViewerIPC.Stop();
                 ViewerIPC = null;
             }
             if (MessageSync != null)
             {
-                MessageSync.StopSync();
+                MessageSync.Dispose();
                 MessageSync = null;
             }
         }
@@ -211,9 +211,9 @@ namespace IXLAVO.Integriti.Integration.Client
                 var licenseMsg = e.Message as RequestLicenseInfoIPCMessage;
                 var fb = Engine.Instance.IneoSystem.GetFeatureBox();
                 var response = new LicenseInfoIPCMessage();
-                response.SerialisedFeatureBox = SerializeHelper.SerializeItem(fb);
+                response.LicenseInfoXml = SerializeHelper.SerializeItem(fb);
                 // The reply goes back on the request that asked for it.
-                licenseMsg.SendReply(response);
+                licenseMsg.Reply(response);
             }          
         }
 
@@ -223,7 +223,7 @@ namespace IXLAVO.Integriti.Integration.Client
         public void BroadcastMessage(CCTVIPCMessage message)
         {
             if (ViewerIPC != null)
-                ViewerIPC.Send(message);
+                ViewerIPC.BroadcastMessage(message);
         }
     }
 }

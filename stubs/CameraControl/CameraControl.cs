@@ -54,6 +54,14 @@ namespace CameraControl.Devices
         {
             return ConnectedDevices.Count > 0;
         }
+
+        public void DisconnectCamera(ICameraDevice cameraDevice)
+        {
+            if (ConnectedDevices.Remove(cameraDevice))
+            {
+                CameraDisconnected?.Invoke(cameraDevice);
+            }
+        }
     }
 }
 
@@ -102,12 +110,16 @@ namespace CameraControl.Devices.Nikon
 
 namespace Canon.Eos.Framework
 {
-    public class EosCamera
+    public class EosCamera : IDisposable
     {
         /// <summary>No camera answers here, so every property reads 0.</summary>
         public long GetProperty(uint propertyId) => 0L;
 
         public void SendCommand(uint commandId, int parameter = 0)
+        {
+        }
+
+        public void Dispose()
         {
         }
     }

@@ -408,7 +408,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
                 // With a camera selected, image export and focus are always offered; zoom is added
                 // only for PTZ capability.
-                caps.SupportedExportCommands = ExportCommand.Image;
+                caps.SupportedExportCommands = ExportCommand.ExportCurrentFrame;
                 caps.SupportedPtzCommands = PtzCommand.FocusNear;
 
                 if (this.m_selectedCamera.GetCapability(CapabilityEnum.PTZ))

@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
     public void LogMessage(LoggingLevel level, string message)
     {
-      Log.Write(level, message);
+      Log.Write((LogLevel)level, message);
     }
 
     public void RaiseEvent(EventData data)

@@ -13,6 +13,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
     using ORM;
     using Util;
     using Message = ORM.Message;
+    using InterfaceTypes = Integration.Interface.InterfaceTypes;
 
     public class ViewerServer : ApplicationContext
     {
@@ -25,7 +26,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
         public ViewerServer(string pipeName)
         {
-            Log.Write(LogLevel.V3, "Integration Viewer process started");
+            Log.Write(LogLevel.Verbose, "Integration Viewer process started");
             m_viewerIPC = new Common.ViewerIPC.ViewerIPCServices(pipeName, false);
             m_viewerIPC.MessageReceived += m_viewerIPC_MessageReceived;
             MessageSync = new SynchronousRequestManager(m_viewerIPC);
@@ -72,7 +73,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             // m_viewerIPC_MessageReceived and stored in LicenseInfo.
             BroadcastMessage(new RequestLicenseInfoIPCMessage());
 
-            Log.Write(LogLevel.V3, "Integration Viewer process initialized");
+            Log.Write(LogLevel.Verbose, "Integration Viewer process initialized");
         }
 
         public void BroadcastMessage(CCTVIPCMessage msg)
@@ -82,7 +83,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
         internal void Stop()
         {
-            Log.Write(LogLevel.V3, "Integration Viewer process stop requested");
+            Log.Write(LogLevel.Verbose, "Integration Viewer process stop requested");
 
             try
             {
@@ -284,7 +285,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
             Parallel.ForEach(PluginManager.GetPlugins(), plugin =>
             {
-                using (var autoLog = new AutoLog(LogLevel.V3, "Initialized Plugin {0}", plugin.PluginName))
+                using (var autoLog = new AutoLog(LogLevel.Verbose, "Initialized Plugin {0}", plugin.PluginName))
                 {
                     // Besides the four-minute limit, AutoLog flags any plugin whose initialization
                     // takes longer than 10 seconds.
@@ -612,13 +613,13 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
             if (!typeof(ICCTVVideoViewer).IsAssignableFrom(m_viewerMap[msg.ViewerId].DeviceType))
             {
-                Log.Write(LogLevel.DEBG, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
+                Log.Write(LogLevel.Debug, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.PlaybackCommand, msg.ViewerId);
                 return;
             }
 
             // GoLive is checked first, so it always goes through SendLiveCommand, even for
             // advanced playback devices.
-            if (msg.CommandParams.Command == InterfaceTypes.PlaybackCommand.GoLive)
+            if (msg.CommandParams.PlaybackCommand == InterfaceTypes.PlaybackCommand.GoLive)
             {
                 m_viewerMap[msg.ViewerId].ViewForm.Execute(vf =>
                 {
@@ -638,31 +639,31 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
             if (!typeof(ICCTVPlaybackControl).IsAssignableFrom(m_viewerMap[msg.ViewerId].DeviceType))
             {
-                Log.Write(LogLevel.DEBG, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
+                Log.Write(LogLevel.Debug, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.PlaybackCommand, msg.ViewerId);
                 return;
             }
                 
             // A GoToTime above MinValue (the default for DateTimeOffset) means a seek was asked
             // for. The time is converted to local time before it is passed on.
-            if (msg.CommandParams.GoToTime > DateTimeOffset.MinValue)
+            if (msg.CommandParams.SpecificTime > DateTime.MinValue)
             {
                 // The seek starts playing only for Play. With Pause, the seek leaves playback
                 // stopped. For any other command, the command is sent after the seek. For example,
                 // FastForward with a time first seeks without playing, then sends FastForward.
                 m_viewerMap[msg.ViewerId].ViewForm.Execute(
-                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).GotoPlaybackTime(msg.CommandParams.GoToTime.LocalDateTime, msg.CommandParams.Command == InterfaceTypes.PlaybackCommand.Play));
-                    if (msg.CommandParams.Command != InterfaceTypes.PlaybackCommand.Play &&
-                        msg.CommandParams.Command != InterfaceTypes.PlaybackCommand.Pause)
+                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).GotoPlaybackTime(msg.CommandParams.SpecificTime.ToLocalTime(), msg.CommandParams.PlaybackCommand == InterfaceTypes.PlaybackCommand.Play));
+                    if (msg.CommandParams.PlaybackCommand != InterfaceTypes.PlaybackCommand.Play &&
+                        msg.CommandParams.PlaybackCommand != InterfaceTypes.PlaybackCommand.Pause)
                     {
                         m_viewerMap[msg.ViewerId].ViewForm.Execute(
-                            vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.Command));
+                            vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.PlaybackCommand));
                     }
 
             }
             else
             {
                 m_viewerMap[msg.ViewerId].ViewForm.Execute(
-                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.Command));
+                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.PlaybackCommand));
             }
         }
 
@@ -733,7 +734,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             }
             if (!typeof(ICCTVPtzControl).IsAssignableFrom(m_viewerMap[msg.ViewerId].DeviceType))
             {
-                Log.Write(LogLevel.DEBG, "Could not execute SendPtzCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
+                Log.Write(LogLevel.Debug, "Could not execute SendPtzCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
                 return;
             }
 
