@@ -124,8 +124,9 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             finally
             {
                 // ExitThread ends the ApplicationContext message loop even when a shutdown step
-                // threw outside the inner catches.
-                ExitThread();
+                // threw outside the inner catches. It runs on the loop's own thread, because Mono
+                // ends a message loop only from that thread.
+                m_messageForm.BeginInvoke(new MethodInvoker(ExitThread));
             }
         }
 
