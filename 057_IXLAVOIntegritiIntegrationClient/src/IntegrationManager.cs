@@ -36,11 +36,11 @@ namespace IXLAVO.Integriti.Integration.Client
 
             try
             {
-                PluginsManager.LoadPlugin(InterfaceUtilities.GetPluginDescription());
+                PluginsManager.InjectPluginDescriptions(new[] { InterfaceUtilities.GetPluginDescription() });
             }
             catch (Exception ex)
             {
-                Logger.g_Logger.LogMessage(LogLevel.ERROR, ex, "Failed to load interface plugin.");
+                Log.WriteException(LogLevel.ERROR, ex, "Failed to load interface plugin.");
             }
         }
 
@@ -68,13 +68,13 @@ namespace IXLAVO.Integriti.Integration.Client
 
         public IEnumerable<IPluginDescription> GetPlugins(bool includeLegacyPlugins = true)
         {
-            var plugins = this.m_pluginsManager.GetPluginDescs();
+            var plugins = this.m_pluginsManager.GetPlugins();
 
             if (!includeLegacyPlugins)
             {
                 // Legacy plugins are those whose ID appears among the registry values. This
                 // comparison runs each time the sequence is enumerated.
-                return plugins.Where(c => (PluginManager.PluginRegistry.Values).Contains(c.GetId()) == false);
+                return plugins.Where(c => (PluginManager.PluginRegistry.Values).Contains(c.PluginId) == false);
             }
 
             return plugins;

@@ -36,7 +36,7 @@ namespace IXLAVO.Integriti.Integration.Client
             }
             catch (Exception ex)
             {
-                Logger.g_Logger.LogMessage(LogLevel.WARNING, ex, "Failed to start viewer processes.");
+                Log.WriteException(LogLevel.WARNING, ex, "Failed to start viewer processes.");
             }
         }
 

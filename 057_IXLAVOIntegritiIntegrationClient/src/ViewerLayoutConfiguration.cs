@@ -86,7 +86,7 @@ namespace IXLAVO.Integriti.Integration.Client
                 // both see the same list.
                 var config = Configurations;
                 if (config == null) return false;
-                return config.Any(x => x.IsMain);
+                return config.Any(x => x.IsMainViewer);
             }
         }
 
@@ -98,7 +98,7 @@ namespace IXLAVO.Integriti.Integration.Client
         /// </summary>
         public int GetMaxCameras()
         {
-            return Configurations.Count(x => !x.IsMain);
+            return Configurations.Count(x => !x.IsMainViewer);
         }
 
         public override bool Equals(object obj)
@@ -199,66 +199,66 @@ namespace IXLAVO.Integriti.Integration.Client
             // After that, every later use of this type fails, instance constructors included.
             supportedLayoutConfigurations = new List<ViewerLayoutConfiguration>()
             {
-                new ViewerLayoutConfiguration(new Guid("{D2343E1C-CA44-477F-8D9F-30A3457C4B1C}"), "Single", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.1x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{D2343E1C-CA44-477F-8D9F-30A3457C4B1C}"), "Single", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.1x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){ new ViewerLayoutLocation(0, 0, 1, 1) }),
-                new ViewerLayoutConfiguration(new Guid("{DF41AFBA-6350-46E6-B41A-710E08FE18B1}"), "Two", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.2x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{DF41AFBA-6350-46E6-B41A-710E08FE18B1}"), "Two", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.2x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){ new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(1, 0, 1, 1) }),
-                new ViewerLayoutConfiguration(new Guid("{09CCDFE2-4DB5-4933-B4A2-F4A8E799F681}"), "Two Vert", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.12x_vertical_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{09CCDFE2-4DB5-4933-B4A2-F4A8E799F681}"), "Two Vert", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.12x_vertical_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){ new ViewerLayoutLocation(0, 0, 1, 1),  new ViewerLayoutLocation(0, 1, 1, 1) }),
-                new ViewerLayoutConfiguration(new Guid("{919EFC88-BD9F-4FD4-B6F8-AD8F8C122441}"), "Three Left", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_left_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{919EFC88-BD9F-4FD4-B6F8-AD8F8C122441}"), "Three Left", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_left_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){ new ViewerLayoutLocation(0, 0, 2, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(1, 1, 1, 1) }),
-                new ViewerLayoutConfiguration(new Guid("{2D4F7A2B-A7E1-43FD-AF42-1AC61FCAD5A2}"), "Three Bottom", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_bottom_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{2D4F7A2B-A7E1-43FD-AF42-1AC61FCAD5A2}"), "Three Bottom", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_bottom_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(1, 0, 1, 1), new ViewerLayoutLocation(0, 1, 2, 1) }),
-                new ViewerLayoutConfiguration(new Guid("{F48ECD08-5C93-45FE-A522-568090FD25C2}"), "Three Right", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_right_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{F48ECD08-5C93-45FE-A522-568090FD25C2}"), "Three Right", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_right_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){ new ViewerLayoutLocation(0, 0, 1, 2), new ViewerLayoutLocation(1, 0, 1, 1), new ViewerLayoutLocation(1, 1, 1, 1) }),
-                new ViewerLayoutConfiguration(new Guid("{98453E9E-F6DC-4DBF-8C24-7F580C698DE8}"), "Three Top", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_top_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{98453E9E-F6DC-4DBF-8C24-7F580C698DE8}"), "Three Top", DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_top_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(1, 0, 1, 2) }),
-                new ViewerLayoutConfiguration(new Guid("{76F5EABF-C73C-4429-9732-C692A6E70ADF}"), "Six Top",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_top_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{76F5EABF-C73C-4429-9732-C692A6E70ADF}"), "Six Top",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_top_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 2, 2, true),
                             new ViewerLayoutLocation(0, 2, 2, 1),  new ViewerLayoutLocation(2, 2, 1, 1), new ViewerLayoutLocation(2, 0, 1, 2)}),
-                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000009}"), "Three Horizontal",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000009}"), "Three Horizontal",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(1, 0, 1, 1), new ViewerLayoutLocation(2, 0, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000010}"), "Three Vertical",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_vertical_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000010}"), "Three Vertical",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.3x_vertical_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(0, 2, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000011}"), "Four",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.4x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000011}"), "Four",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.4x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1),
                             new ViewerLayoutLocation(1, 0, 1, 1), new ViewerLayoutLocation(1, 1, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{27F2ECF7-CE79-4BC3-87D6-CA45EF19A537}"), "Six",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{27F2ECF7-CE79-4BC3-87D6-CA45EF19A537}"), "Six",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1),  new ViewerLayoutLocation(1, 0, 1, 1),
                             new ViewerLayoutLocation(2, 0, 1, 1),  new ViewerLayoutLocation(3, 0, 1, 1), }),
-                new ViewerLayoutConfiguration(new Guid("{E23E3200-B16C-4EAB-97A9-8FFFAC2E26EB}"), "Five Bottom",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.5x_bottom_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{E23E3200-B16C-4EAB-97A9-8FFFAC2E26EB}"), "Five Bottom",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.5x_bottom_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(0, 2, 1, 1), new ViewerLayoutLocation(0, 3, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000014}"), "Six Corner",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_corner_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000014}"), "Six Corner",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_corner_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 2, 2, true),
                             new ViewerLayoutLocation(0, 2, 1, 1), new ViewerLayoutLocation(1, 2, 1, 1), new ViewerLayoutLocation(2, 2, 1, 1),
                             new ViewerLayoutLocation(2, 1, 1, 1), new ViewerLayoutLocation(2, 0, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{B59FEE4A-7EFB-4898-A9F2-C5F599E5BCE6}"), "Six Left",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_left_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{B59FEE4A-7EFB-4898-A9F2-C5F599E5BCE6}"), "Six Left",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_left_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(1, 0, 2, 2, true),
                              new ViewerLayoutLocation(0, 0, 1, 2), new ViewerLayoutLocation(0, 2, 1, 1), new ViewerLayoutLocation(1, 2, 2, 1),
                              new ViewerLayoutLocation(3, 2, 1, 1), new ViewerLayoutLocation(3, 0, 1, 2),}),
-                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000016}"), "Eight",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.8x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000016}"), "Eight",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.8x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 3, 3, true),
                             new ViewerLayoutLocation(0, 3, 1, 1), new ViewerLayoutLocation(1, 3, 1, 1), new ViewerLayoutLocation(2, 3, 1, 1), new ViewerLayoutLocation(3, 3, 1, 1),
                             new ViewerLayoutLocation(3, 2, 1, 1), new ViewerLayoutLocation(3, 1, 1, 1), new ViewerLayoutLocation(3, 0, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{C7706F54-9296-49C3-87BA-D21C0FA54B06}"), "Six Right",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_right_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{C7706F54-9296-49C3-87BA-D21C0FA54B06}"), "Six Right",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.6x_right_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){ new ViewerLayoutLocation(1, 0, 2, 2, true),
                             new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(0, 2, 1, 1),
                              new ViewerLayoutLocation(1, 2, 1, 1),
                             new ViewerLayoutLocation(2, 2, 1, 1), new ViewerLayoutLocation(3, 2, 1, 1), new ViewerLayoutLocation(3, 1, 1, 1), new ViewerLayoutLocation(3, 0, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{06B95CC5-68ED-4346-942C-7F5D63D81BB8}"), "Five Right",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.5x_right_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{06B95CC5-68ED-4346-942C-7F5D63D81BB8}"), "Five Right",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.5x_right_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 4, 4, true),
                             new ViewerLayoutLocation(0, 4, 1, 1), new ViewerLayoutLocation(1, 4, 1, 1), new ViewerLayoutLocation(2, 4, 1, 1), new ViewerLayoutLocation(3, 4, 1, 1), new ViewerLayoutLocation(4, 4, 1, 1),
                             new ViewerLayoutLocation(4, 3, 1, 1), new ViewerLayoutLocation(4, 2, 1, 1), new ViewerLayoutLocation(4, 1, 1, 1),new ViewerLayoutLocation(4, 0, 1, 1),}),
-                new ViewerLayoutConfiguration(new Guid("{A3842FDD-1121-4032-BF22-D797916707E0}"), "Nine",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.9x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{A3842FDD-1121-4032-BF22-D797916707E0}"), "Nine",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.9x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(0, 2, 1, 1),
                             new ViewerLayoutLocation(1, 0, 1, 1),  new ViewerLayoutLocation(1, 1, 1, 1),  new ViewerLayoutLocation(1, 2, 1, 1),
                             new ViewerLayoutLocation(2, 0, 1, 1),  new ViewerLayoutLocation(2, 1, 1, 1),  new ViewerLayoutLocation(2, 2, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{B5289FBA-6903-4EEE-9899-F4B8B82CA0D4}"), "Sixteen",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.16x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{B5289FBA-6903-4EEE-9899-F4B8B82CA0D4}"), "Sixteen",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.16x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(0, 2, 1, 1), new ViewerLayoutLocation(0, 3, 1, 1),
                             new ViewerLayoutLocation(1, 0, 1, 1), new ViewerLayoutLocation(1, 1, 1, 1), new ViewerLayoutLocation(1, 2, 1, 1), new ViewerLayoutLocation(1, 3, 1, 1),
                             new ViewerLayoutLocation(2, 0, 1, 1), new ViewerLayoutLocation(2, 1, 1, 1), new ViewerLayoutLocation(2, 2, 1, 1), new ViewerLayoutLocation(2, 3, 1, 1),
                             new ViewerLayoutLocation(3, 0, 1, 1), new ViewerLayoutLocation(3, 1, 1, 1), new ViewerLayoutLocation(3, 2, 1, 1), new ViewerLayoutLocation(3, 3, 1, 1)}),
-                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000021}"), "Twenty Five",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.25x_popout.svg",typeof(LayoutConfigurationControl).Assembly)[0],
+                new ViewerLayoutConfiguration(new Guid("{00000000-0000-0000-0000-000000000021}"), "Twenty Five",  DevExpress.Utils.Svg.SvgImageCollection.FromResources("Integriti.Integration.Client.Resources.Viewers.25x_popout.svg",typeof(ViewerLayoutConfiguration).Assembly)[0],
                     new List<ViewerLayoutLocation>(){new ViewerLayoutLocation(0, 0, 1, 1), new ViewerLayoutLocation(0, 1, 1, 1), new ViewerLayoutLocation(0, 2, 1, 1), new ViewerLayoutLocation(0, 3, 1, 1), new ViewerLayoutLocation(0, 4, 1, 1),
                             new ViewerLayoutLocation(1, 0, 1, 1), new ViewerLayoutLocation(1, 1, 1, 1), new ViewerLayoutLocation(1, 2, 1, 1), new ViewerLayoutLocation(1, 3, 1, 1), new ViewerLayoutLocation(1, 4, 1, 1),
                             new ViewerLayoutLocation(2, 0, 1, 1), new ViewerLayoutLocation(2, 1, 1, 1), new ViewerLayoutLocation(2, 2, 1, 1), new ViewerLayoutLocation(2, 3, 1, 1), new ViewerLayoutLocation(2, 4, 1, 1),

@@ -39,6 +39,7 @@ namespace IXLAVO.Integriti.Integration.Client
         public int Height { get; set; }
         public object Tag { get; set; }
         public bool IsMainViewer { get; set; }
+        public SurroundingCamerasPosition Position { get; set; }
 
         public override string ToString()
         {
@@ -181,7 +182,7 @@ namespace IXLAVO.Integriti.Integration.Client
             }
             catch (Exception ex)
             {
-                IXLAVO.Integriti.Integration.Common.Logging.Log.Message(Logging.LogLevel.Critical, ex, "Could not restart CCTV Viewer On Demand Process");
+                IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Critical, ex, "Could not restart CCTV Viewer On Demand Process");
                 CleanupProcess();
             }
 
@@ -195,15 +196,15 @@ namespace IXLAVO.Integriti.Integration.Client
                 var statusUpdate = e.Message as NotifyStateUpdateIPCMessage;
                 // When the state record is missing it is created from its device. Reports for
                 // unknown devices are dropped.
-                var deviceState = Instance.Context.GetSingle<IntegratedDeviceState>(statusUpdate.IntegratedDeviceStateId);
+                var deviceState = Instance.Context.GetSingle<IntegratedDeviceState>(statusUpdate.DeviceId);
                 if (deviceState == null)
                 {
-                    var device = Instance.Context.GetSingle<IntegratedDevice>(statusUpdate.IntegratedDeviceId);
+                    var device = Instance.Context.GetSingle<IntegratedDevice>(statusUpdate.DeviceId);
                     if (device == null) return;
-                    deviceState = device.CreateState();
+                    deviceState = new IntegratedDeviceState(device);
                 }
-                deviceState.IsOnline = statusUpdate.IsOnline;
-                deviceState.StatusString = statusUpdate.StatusString;
+                deviceState.State = statusUpdate.State;
+                deviceState.Status = statusUpdate.Status;
                 Instance.Context.Save(deviceState);
             }
             else if (e.Message is RequestLicenseInfoIPCMessage)
