@@ -126,9 +126,6 @@ namespace IXLAVO.Integriti.DbObjects
         /// Any unknown entity type not yet defined in the software (a new CCTV recorder that hasn't been supported yet, for instance)
         /// </summary>
         [IRDescription("Unknown")]
-        Unknown = 1000,
-
-        // Name the viewer uses for a camera of a type it cannot convert.
-        UnknownCCTVCamera = Camera,
+        Unknown = 1000
     }
 }

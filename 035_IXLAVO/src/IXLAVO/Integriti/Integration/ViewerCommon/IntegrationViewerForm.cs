@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                     {
                         // Device types that cannot be converted fall back to UnknownCCTVCamera, so
                         // the drag data always carries a type.
-                        var type = IXLAVO.Integriti.DbObjects.IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(this.DeviceInfo.DeviceType, IntegratedDeviceType.UnknownCCTVCamera));
+                        var type = IXLAVO.Integriti.DbObjects.IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(this.DeviceInfo.DeviceType, IntegratedDeviceType.Camera));
                         var data = new CCTVViewerDragDropData(Handle, new IXLAVO.ORM.TypedIdentifier(type, this.DeviceInfo.ID));
                         DoDragDrop(data, DragDropEffects.Move);
                     }
