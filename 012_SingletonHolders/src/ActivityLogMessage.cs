@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.ServerCommon;
-using IXLAVO.Integriti.Common.ErrorReporting;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.Integriti.ServerCommon.ResponseMsg;
-using IXLAVO.Integriti.Definitions_ext;
-using IXLAVO.Integriti.Definitions;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Common.Attributes;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.Common.Logging;
 using System.Collections.Concurrent;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	public sealed class ActivityLogMessage : ProtocolMessage
 	{
@@ -52,7 +46,7 @@ namespace SingletonHolders
 		{
 			// Rebuilds the full wire image: header bytes first, then the payload, because the
 			// stream struct begins with the sub-packet header.
-			byte[] array = new byte[SubPacket.Size + frame.Payload.Length];
+			byte[] array = new byte[SubPacket.HeaderSize + frame.Payload.Length];
 			int num = 0;
 			// WriteTo advances num past the header, so the payload is copied to start right after
 			// it.
@@ -79,8 +73,8 @@ namespace SingletonHolders
 			byte[] array = CommonCodebase.ToBytes<WELLEVIO_STREAM_ALOG_T>(this.stream);
 			// Strips the leading sub-packet header so only the payload is returned, mirroring
 			// Load. For a 100-byte struct with a 12-byte header the payload is 88 bytes.
-			byte[] array2 = new byte[array.Length - SubPacket.Size];
-			Array.Copy(array, SubPacket.Size, array2, 0, array2.Length);
+			byte[] array2 = new byte[array.Length - SubPacket.HeaderSize];
+			Array.Copy(array, SubPacket.HeaderSize, array2, 0, array2.Length);
 			return array2;
 		}
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using IntegritiPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Class used to handle review records present with a controller response to a review request
@@ -39,7 +39,7 @@ namespace SingletonHolders
         {
             // Picks the concrete batch type from the command code. Any other code gives null, so
             // callers must check for it.
-            switch (c.Command.Command)
+            switch (c.Header.Command.Command)
             {
                 case IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMDT_REVIEW_CHANGE:
                     return new ReviewRequest(c);

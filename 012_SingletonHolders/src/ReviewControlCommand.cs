@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     /// <summary>
     /// Class used to handle review control with the controller
@@ -109,12 +109,12 @@ namespace SingletonHolders
         bool Decode(Frame c)
         {
             // The frame's command header is written back in front of the payload so the buffer
-            // matches the full structure layout, which begins with a SubPacket.BaseLength header.
-            Byte[] buffer = new Byte[SubPacket.BaseLength + c.Data.Length];
+            // matches the full structure layout, which begins with a SubPacket.HeaderSize header.
+            Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Payload.Length];
             int ofs = 0;
 
-            c.Command.WriteTo(buffer, ref ofs);
-            Array.Copy(c.Data, 0, buffer, ofs, c.Data.Length);
+            c.Header.Command.WriteTo(buffer, ref ofs);
+            Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
 
             // Decodes from offset zero, so the header bytes must already sit at the start of the
             // buffer.
@@ -160,12 +160,12 @@ namespace SingletonHolders
         public override byte[] ToPayload()
         {
             // The serialised structure includes the header, which is stripped here because the
-            // payload holds only the bytes after SubPacket.BaseLength.
+            // payload holds only the bytes after SubPacket.HeaderSize.
             Byte[] buffer = CommonCodebase.ToBytes<WELLEVIO_REVIEW_CONTROL_T>(Data);
             // For example, a 40 byte structure with an 8 byte header gives a 32 byte payload.
-            Byte[] cmd = new Byte[buffer.Length - SubPacket.BaseLength];
+            Byte[] cmd = new Byte[buffer.Length - SubPacket.HeaderSize];
 
-            Array.Copy(buffer, SubPacket.BaseLength, cmd, 0, cmd.Length);
+            Array.Copy(buffer, SubPacket.HeaderSize, cmd, 0, cmd.Length);
 
             return cmd;
         }

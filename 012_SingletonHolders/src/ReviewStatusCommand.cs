@@ -1,4 +1,4 @@
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
     using System;
     using System.Text;
@@ -50,10 +50,10 @@ namespace SingletonHolders
         private bool Parse(Frame frame)
         {
             bool flag;
-            byte[] data_ = new byte[SubPacket.Size + frame.Data.Length];
+            byte[] data_ = new byte[SubPacket.HeaderSize + frame.Payload.Length];
             int st = 0;
-            frame.Head.WriteTo(data_, ref st);
-            Array.Copy(frame.Data, 0, data_, st, frame.Data.Length);
+            frame.Header.WriteTo(data_, ref st);
+            Array.Copy(frame.Payload, 0, data_, st, frame.Payload.Length);
             rv_status = CommonCodebase.FromBytes<WELLEVIO_REVIEW_STAT_CMD_T>(data_, 0);
             flag = this.Validate();
             return flag;
@@ -74,9 +74,9 @@ namespace SingletonHolders
         {
             byte[] data = CommonCodebase.ToBytes<WELLEVIO_REVIEW_STAT_CMD_T>(rv_status);
 
-            byte[] dataToSend = new byte[data.Length - SubPacket.Size];
+            byte[] dataToSend = new byte[data.Length - SubPacket.HeaderSize];
 
-            Array.Copy(data, SubPacket.Size, dataToSend, 0, dataToSend.Length);
+            Array.Copy(data, SubPacket.HeaderSize, dataToSend, 0, dataToSend.Length);
 
             return dataToSend;
         }

@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace SingletonHolders
+namespace IXLAVO.Integriti.WELLEVIO
 {
 	/// <summary>
 	/// Sub-packet header wrapping an WELLEVIO_SUBPKT_HDR_T struct; every property reads or writes that
@@ -79,6 +79,11 @@ namespace SingletonHolders
 				return InstanceHolder36.Invoke(PartitionTable.Invoke(typeof(WELLEVIO_SUBPKT_HDR_T).TypeHandle));
 			}
 		}
+
+		/// <summary>
+		/// Tag of the request this sub-packet belongs to; not sent on the wire.
+		/// </summary>
+		public Guid CancelID { get; set; }
 
 		public WELLEVIO_SUBPKT_HDR_T Header
 		{

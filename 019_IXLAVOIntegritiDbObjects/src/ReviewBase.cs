@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// Database object class for representing a ReviewBase
     /// </summary>
     [EntityDisplayName( "Review Record", "Review Records" )]
-    [InterceptCriteria( ApplyToSubclasses = true )]
+    [InterceptCriteria( typeof( global::Integriti.Aspects.ReviewInterceptCriteria ), ApplyToSubclasses = true )]
     public abstract partial class ReviewBase : DBObject, ILocationProvider
     {
         private const string GpsMarker = "#GPS#";
@@ -199,7 +199,7 @@ namespace IXLAVO.Integriti.DbObjects
                 {
                     // This is the display form of TransmissionDelaySecs; as that property's
                     // description says, it cannot be filtered or sorted on.
-                    return this.UTCTimeInserted.Subtract(this.UTCTimeGenerated).formatTimeSpan();
+                    return Misc.formatTimeSpan(this.UTCTimeInserted.Subtract(this.UTCTimeGenerated));
                 }
                 catch (Exception)
                 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.Integration.Data;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Util;
@@ -166,5 +165,10 @@ namespace IXLAVO.Integration.Util
             get { return _comboPresetList; }
             set { _comboPresetList = value; }
         }
+
+        /// <summary>
+        /// The database id of the custom field definition made for this entry.
+        /// </summary>
+        public int CustomFieldId { get; set; }
     }
 }

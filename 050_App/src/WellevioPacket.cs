@@ -11,6 +11,8 @@ namespace App
 	using DevExpress.XtraEditors;
 	using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 	using ProtocolDumpViewer;
+	using IXLAVO.Util;
+	using IXLAVO.Integriti.WELLEVIO;
 
 	public sealed class WellevioPacket
 	{
@@ -45,9 +47,9 @@ namespace App
 				this.record =
 					packetRecord;
 				
-				this.direction = isOutgoing ?
+				this.Direction = isOutgoing ?
 					DumpDirection.
-						Outgoing : DumpDirection.Incoming;
+						Tx : DumpDirection.Rx;
 				
 				this.
 					Sequence = sequence;
@@ -103,7 +105,7 @@ namespace App
 						fields[fieldIndex++];
 					
 					bytes =
-						HexHelper.ToBytes(HexHelper.Normalize(this.rawHex));
+						HexConverter.FromHex(HexConverter.StripNonHexChars(this.rawHex));
 					
 					// Only the copy used for CommandContents is masked. Every byte outside 32..126
 					// becomes '.', so the Contents column always has the same length as the
@@ -124,7 +126,7 @@ namespace App
 					// for display. ParseFrame must receive the real bytes, or sub-command values
 					// and data would be masked.
 					bytes =
-						HexHelper.ToBytes(HexHelper.Normalize(this.rawHex));
+						HexConverter.FromHex(HexConverter.StripNonHexChars(this.rawHex));
 				
 				}
 				
@@ -133,7 +135,7 @@ namespace App
 				
 				if(null != bytes) {
 				
-					FrameResult frame = ParseFrame(
+					ProtocolMessage frame = ParseFrame(
 						Command,
 						Channel,
 						Sequence,
@@ -217,7 +219,7 @@ namespace App
 		private static bool corruptFileReported;
 		
 		[DisplayName("Direction")]
-		public DumpDirection direction
+		public DumpDirection Direction
 		{
 			get {
 				return directionValue;
@@ -525,7 +527,7 @@ namespace App
 					return -1;
 				
 				return
-					this.record.Version;
+					this.record.WELLEVIOVersion;
 			}
 		}
 		public string WELLEVIO_Address
@@ -561,7 +563,7 @@ namespace App
 				
 				// The direction decides which sequence counter is shown: RXSeq for outgoing
 				// packets, TXSeq for incoming ones.
-				if(this.direction == DumpDirection.Outgoing)
+				if(this.Direction == DumpDirection.Tx)
 					returnValue = returnValue + PackedStringTable.ReadPackedString(451) + this.record.RXSeq;
 				else
 					returnValue = returnValue + PackedStringTable.ReadPackedString(482) + this.record.TXSeq;
@@ -576,7 +578,7 @@ namespace App
 				returnValue = string.Concat(new string[] {
 					returnValue,
 					PackedStringTable.ReadPackedString(563),
-					this.record.Version.ToString(),
+					this.record.WELLEVIOVersion.ToString(),
 					PackedStringTable.ReadPackedString(594),
 					this.record.Address
 				});
@@ -654,7 +656,7 @@ namespace App
 		/// first byte decodes to a non-default value. A null result means the packet is shown
 		/// without a decoded frame.
 		/// </summary>
-		private FrameResult ParseFrame(
+		private ProtocolMessage ParseFrame(
 			string command,
 			string channel,
 			int sequence,
@@ -664,8 +666,8 @@ namespace App
 		)
 		{
 			
-			FramePacket packet =
-				new FramePacket(new FrameHeader {
+			Frame packet =
+				new Frame(new SubPacket {
 					Sequence = (ushort)sequence,
 					Size = (ushort)size
 				},
@@ -675,7 +677,7 @@ namespace App
 			// The command is reset to the default value so that default can mean "nothing
 			// decoded", which the check at the end relies on.
 			packet.
-				CommandHeader.Command = default(WELLEVIO_COMMAND_T);
+				Header.Command = default(WELLEVIO_COMMAND_T);
 			
 			string separator = PackedStringTable.ReadPackedString(888);
 			
@@ -683,7 +685,7 @@ namespace App
 				return null;
 			
 			string commandHex =
-				HexHelper.Normalize(
+				HexConverter.StripNonHexChars(
 					command.Substring(command.IndexOf(separator))
 				);
 			
@@ -691,10 +693,10 @@ namespace App
 				return null;
 			
 			byte[] commandBytes =
-				HexHelper.ToBytes(commandHex);
+				HexConverter.FromHex(commandHex);
 			
 			if(commandBytes.Length != 0)
-				packet.CommandHeader.Command =
+				packet.Header.Command =
 				(WELLEVIO_COMMAND_T)commandBytes[0];
 			
 			if(channel.IndexOf(separator) < 0)
@@ -724,11 +726,11 @@ namespace App
 				out channelNumber
 				)) {
 				// The byte cast keeps the low 8 bits, so 300 becomes channel 44.
-				packet.CommandHeader.Channel = (WELLEVIO_CHANNEL_TYPES_T)(byte)channelNumber;
+				packet.Header.Channel = (WELLEVIO_CHANNEL_TYPES_T)(byte)channelNumber;
 			}
 			
-			if(packet.CommandHeader.Command != default(WELLEVIO_COMMAND_T)) {
-				return FrameResult.Create(packet, (ParseOptions)null);
+			if(packet.Header.Command != default(WELLEVIO_COMMAND_T)) {
+				return ProtocolMessage.Create(packet, (StructRegistry)null);
 			}
 			
 			return null;

@@ -13,11 +13,11 @@ namespace DesignTools
                 return;
 
             //We don't have a selection
-            if (!schema.Selection.HasSelection)
+            if (!schema.Selection.HasElements)
                 return;
 
             //store in the history
-            view.History.AddHistory(new LayerTransferCommand(schema, view));
+            view.History.Do(new LayerTransferCommand(schema, view));
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;
@@ -31,9 +31,9 @@ namespace DesignTools
             // captured here.
             group = new GroupElement();
 
-            foreach (Element element in canvas.Selection.SelectedElements)
+            foreach (Element element in canvas.Selection.Elements)
             {
-                elementIndexes.Add(element, canvas.Diagram.Elements.IndexOf(element));
+                elementIndexes.Add(element, canvas.Document.Elements.IndexOf(element));
                 group.AddElement(element);
             }
         }
@@ -42,50 +42,50 @@ namespace DesignTools
         {
             // The group is taken out before its members go back, so the diagram never holds both
             // at once.
-            canvas.Diagram.RemoveElement(group);
+            canvas.Document.RemoveElement(group);
 
             //Reorder and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 // Lowest index first, so every element returns to its original layer position.
                 foreach (var kvp in elementIndexes.OrderBy(z => z.Value))
                 {
-                    canvas.Diagram.Elements.Insert(kvp.Value, kvp.Key);
+                    canvas.Document.Elements.Insert(kvp.Value, kvp.Key);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
 
-            canvas.Selection.Select(elementIndexes.Keys.ToList());
+            canvas.Selection.SelectElements(elementIndexes.Keys.ToList());
         }
 
         public void Ungroup(DesignCanvas canvas)
         {
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 foreach (var element in elementIndexes)
                 {
-                    canvas.Diagram.RemoveElement(element.Key);
+                    canvas.Document.RemoveElement(element.Key);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
             // The group is added only after all members are removed, so each element appears on
             // the diagram once.
-            canvas.Diagram.AddElement(group);
+            canvas.Document.AddElement(group);
 
-            canvas.Selection.Select(group);
+            canvas.Selection.SelectElement(group);
         }
     }
 }

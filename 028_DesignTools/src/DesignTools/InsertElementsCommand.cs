@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.VectorGraphics;
@@ -24,7 +24,7 @@ namespace DesignTools
         public InsertElementsCommand(DesignCanvas canvas, List<Element> elements)
         {
             // The selection before the insert is copied now so undo can restore it.
-            PreviousSelection = canvas.Selection.SelectedElements.ToList();
+            PreviousSelection = canvas.Selection.Elements.ToList();
 
             // The list is kept by reference; the same element objects are added and removed on
             // every redo and undo.
@@ -35,32 +35,32 @@ namespace DesignTools
         {
             // Selection is cleared before removing so it never refers to elements no longer on the
             // diagram.
-            canvas.Selection.ClearSelection();
+            canvas.Selection.Clear();
 
             //Remove and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
                 foreach (var element in Elements)
                 {
-                    canvas.Diagram.RemoveElement(element);
+                    canvas.Document.RemoveElement(element);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
-            canvas.Selection.Select(PreviousSelection);
+            canvas.Selection.SelectElements(PreviousSelection);
         }
 
         public void Ungroup(DesignCanvas canvas)
         {
-            canvas.Selection.ClearSelection();
+            canvas.Selection.Clear();
 
             //Add and invalidate
-            canvas.Diagram.Elements.SuspendNotifications();
+            canvas.Document.Elements.BeginUpdate();
 
             try
             {
@@ -68,15 +68,15 @@ namespace DesignTools
                 {
                     // AddElement is used rather than an index insert, so the pasted elements take
                     // the layer position AddElement gives them.
-                    canvas.Diagram.AddElement(element);
+                    canvas.Document.AddElement(element);
                 }
             }
             finally
             {
-                canvas.Diagram.Elements.ResumeNotifications();
+                canvas.Document.Elements.EndUpdate();
             }
 
-            canvas.Selection.Select(Elements);
+            canvas.Selection.SelectElements(Elements);
         }
     }
 }

@@ -14,11 +14,11 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (!canvas.Selection.HasSelection)
+            if (!canvas.Selection.HasElements)
             {
                 return;
             }
-            canvas.History.Perform(new ElementReorderAction(canvas));
+            canvas.History.Do(new ElementReorderAction(canvas));
         }
     }
 }

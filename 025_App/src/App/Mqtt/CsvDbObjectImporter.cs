@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Query;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Engine;
@@ -98,7 +97,7 @@ namespace App.Mqtt
 
 			try
 			{
-				if(Settings.CollectionUpdateMode == CollectionUpdateMode.UpdateAllCollections)
+				if(Settings.CollectionUpdateMode == CollectionUpdateMode.Replace)
 				{
 					// Runs after every row so each parent's preview list holds all nested entries
 					// from every row before anything is removed; the same descriptor can be

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
+using Veldadex1KObjectControllerAssociations = IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations;
+
 namespace IXLAVO.Integriti.Common.Communication
 {
 	/// <summary>
@@ -160,7 +162,7 @@ namespace IXLAVO.Integriti.Common.Communication
 		[IRDisplayName("VELDADEX Media Type"),
 		IRDescription("Custom field name for the VELDADEX Media Type. Select a Media Type for the Card Template to ensure all credentials using this Card Template will be of selected Media Type in VELDADEX."),
 		IRCategory("VELDADEX Custom Fields"),
-		CustomFieldIdentifier(CustomFieldEditorType.Dropdown,
+		CustomFieldIdentifier(CustomFieldEditorType.ComboTextList,
 			EntityType = typeof(CardTemplate),
 			DefaultName = "VELDADEX Media Type",
 			DefaultCategory = "VELDADEX 1000",
@@ -197,7 +199,7 @@ namespace IXLAVO.Integriti.Common.Communication
 		[IRDisplayName("VELDADEX Company Code"),
 		IRDescription("Custom Field containing VELDADEX Company Code for the Integration to use with any requests."),
 		IRCategory("VELDADEX Custom Fields"),
-		CustomFieldIdentifier(CustomFieldEditorType.Dropdown,
+		CustomFieldIdentifier(CustomFieldEditorType.ComboTextList,
 			EntityType = typeof(CardTemplate),
 			DefaultName = "VELDADEX Company Code",
 			DefaultCategory = "VELDADEX 1000",
@@ -224,7 +226,7 @@ namespace IXLAVO.Integriti.Common.Communication
 		[IRDisplayName("VELDADEX 1000 Permission Type"),
 		IRDescription("Custom Field used to indicate what kind of VELDADEX Permission container the Permission Group will be: 'Profile', 'Access Right' or 'Public Access Right'"),
 		IRCategory("VELDADEX Custom Fields"),
-		CustomFieldIdentifier(CustomFieldEditorType.AutoReferenceDropdown,
+		CustomFieldIdentifier(CustomFieldEditorType.ComboTextList,
 			EntityType = typeof(PermissionGroup),
 			DefaultName = "VELDADEX Access Right: Permission Type",
 			DefaultCategory = "VELDADEX 1000",
@@ -265,7 +267,7 @@ namespace IXLAVO.Integriti.Common.Communication
 		[IRDisplayName("VELDADEX 1000 Access Right 'Actions'"),
 		IRDescription("Custom Field used to set the Actions that can be called on permitted objects in the Access Right."),
 		IRCategory("VELDADEX Custom Fields"),
-		CustomFieldIdentifier(CustomFieldEditorType.Dropdown,
+		CustomFieldIdentifier(CustomFieldEditorType.ComboTextList,
 			EntityType = typeof(PermissionGroup),
 			DefaultName = "VELDADEX Access Right Actions",
 			DefaultCategory = "VELDADEX 1000",
@@ -279,7 +281,7 @@ namespace IXLAVO.Integriti.Common.Communication
 		[IRDisplayName("VELDADEX Language"),
 		IRCategory("VELDADEX Custom Fields"),
 		IRDescription("Custom Field used to assign a preferred language to the User in VELDADEX's System."),
-		CustomFieldIdentifier(CustomFieldEditorType.AutoReferenceDropdown,
+		CustomFieldIdentifier(CustomFieldEditorType.ComboTextList,
 			EntityType = typeof(User),
 			DefaultName = "VELDADEX Preferred Language",
 			DefaultCategory = "VELDADEX 1000",

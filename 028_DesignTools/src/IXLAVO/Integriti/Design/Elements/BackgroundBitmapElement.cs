@@ -66,7 +66,7 @@ namespace IXLAVO.Integriti.Design.Elements
 
                     // Outside design mode the source bitmap is released once copied, so the getter
                     // returns null at run time even after a non-null assignment.
-                    if (m_bitmap != null && Settings != null && !Settings.DesignMode)
+                    if (m_bitmap != null && Settings != null && !Settings.IsEnabled)
                     {
                         m_bitmap.Dispose();
                         m_bitmap = null;
@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.Design.Elements
 
                 Rectangle imageRoi = Rectangle.Intersect(roi, elementbounds);
                 Rectangle surfaceROI = new Rectangle((int)((imageRoi.X - elementbounds.X) * scalingX), (int)((imageRoi.Y - elementbounds.Y) * scalingY), (int)(imageRoi.Width * scalingX), (int)(imageRoi.Height * scalingY));
-                Rectangle renderROI = Rectangle.Intersect(scaledRoi, args.Surface.Scaling.ApplyScalingToRectangle(elementbounds));
+                Rectangle renderROI = Rectangle.Intersect(scaledRoi, args.Surface.Scaling.ScaleRectangle(elementbounds));
 
                 CompileBlendOp();
                 // Equal sizes mean one surface pixel per output pixel, so a straight composite is
@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.Design.Elements
                 }
                 else
                 {
-                    args.Surface.TileSurface((Quadrant)((Settings != null) ? (int)Settings.BackgroundRenderingStyle : 0), m_surface, renderROI, surfaceROI, m_compiledBlendOp);
+                    args.Surface.TileSurface((Quadrant)((Settings != null) ? (int)Settings.StyleMode : 0), m_surface, renderROI, surfaceROI, m_compiledBlendOp);
                 }
             }
         }

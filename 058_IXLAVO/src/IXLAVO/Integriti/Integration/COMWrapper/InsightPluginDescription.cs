@@ -30,6 +30,17 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
             this.PluginId = pluginId;
         }
 
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Guid, InsightPluginDescription> sPlugins =
+            new System.Collections.Concurrent.ConcurrentDictionary<Guid, InsightPluginDescription>();
+
+        /// <summary>
+        /// The one description of the plugin with this id, made on first request.
+        /// </summary>
+        public static InsightPluginDescription RetrievePluginByGuid(Guid pluginId)
+        {
+            return sPlugins.GetOrAdd(pluginId, id => new InsightPluginDescription(id));
+        }
+
         /// <inheritdoc cref="IPluginDescription.Unload()" />
         public void Unload()
        {
@@ -63,7 +74,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     InsightCCTVWrapperLib.CameraUDTs cameraUdts = null;
                     // The parent is converted to its UDT form because queryCameras takes it, and
                     // the camera collection, by ref.
-                    var deviceInfo = parentInfo.ToUDT();
+                    var deviceInfo = COMConverter.CreateDeviceInfo(parentInfo);
                     if(!description.queryCameras(ref deviceInfo, ref cameraUdts))
                     { return; }
                     for (int i = 0; i < cameraUdts.Count; i++)
@@ -76,14 +87,14 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                             var iCamera = (InsightCCTVWrapperLib.CCameraUDT)System.Runtime.InteropServices.Marshal.PtrToStructure(cameraUdts[i], typeof(InsightCCTVWrapperLib.CCameraUDT));
                             
                             var deviceChildInfo = new Interface.InterfaceTypes.DeviceInfo();
-                            deviceChildInfo.SetName(iCamera.cameraName);
-                            deviceChildInfo.SetOrdinalNumber((long)iCamera.ordinalNumber);
+                            deviceChildInfo.Name = iCamera.cameraName;
+                            deviceChildInfo.Id = (long)iCamera.ordinalNumber;
                             // Every child is reported as WebCam, which is the only type
                             // CreateDeviceConnection and RetrieveDeviceConnectionType accept.
-                            deviceChildInfo.SetDeviceType(DeviceType.WebCam);
+                            deviceChildInfo.DeviceType = DeviceType.WebCam;
                             // The camera's attributes are kept as serialised custom data on the
                             // device.
-                            deviceChildInfo.SetCustomData(SerializeHelper.SerializeItem(iCamera.attributes.ToUdt()));
+                            deviceChildInfo.Attributes = SerializeHelper.SerializeItem(COMConverter.ConvertAttributes(iCamera.attributes));
                             deviceInfos.Add(deviceChildInfo);
                         }
                         catch (Exception ex) { }
@@ -99,7 +110,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         {
 
             // Only WebCam devices get a connection; every other type gets null.
-            if (cameraInfo.DeviceType() != DeviceType.WebCam)
+            if (cameraInfo.DeviceType != DeviceType.WebCam)
             {
                 return null;
             }
@@ -116,9 +127,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     if (description == null)
                     { Log.Write(LogLevel.Warn, Strings.NoPluginForHandleAndId0Handle1, pluginHandle, this.PluginId); return; }
                     var descriptorWrapper = description as InsightCCTVWrapperLib.PluginDescWrapper;
-                    var deviceInfo = cameraInfo.ToUDT();
+                    var deviceInfo = COMConverter.CreateDeviceInfo(cameraInfo);
                     // A camera with no parent passes its own UDT as the parent argument.
-                    var parentInfo = cameraInfo.ParentDeviceInfo == null ? deviceInfo : cameraInfo.ParentDeviceInfo.ToUDT();
+                    var parentInfo = cameraInfo.ParentDevice == null ? deviceInfo : COMConverter.CreateDeviceInfo(cameraInfo.ParentDevice);
                     descriptorWrapper.createVideoViewer(ref parentInfo, ref deviceInfo, viewer);
                 });
             }
@@ -153,9 +164,9 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     var description = connection.RetrievePlugin(pluginHandle);
                     if (description == null)
                     { Log.Write(LogLevel.Warn, Strings.NoPluginForHandle0, pluginHandle); return; }
-                    var parentInfoUdt = deviceInfo.ParentDeviceInfo.ToUDT();
-                    var deviceInfoUdt = deviceInfo.ToUDT();
-                    if (deviceInfo.ParentDeviceInfo == null)
+                    var parentInfoUdt = COMConverter.CreateDeviceInfo(deviceInfo.ParentDevice);
+                    var deviceInfoUdt = COMConverter.CreateDeviceInfo(deviceInfo);
+                    if (deviceInfo.ParentDevice == null)
                     { parentInfoUdt = deviceInfoUdt; }
 
                     // Filled by getCommand through ref, using the id narrowed to int.
@@ -168,7 +179,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
                     {
                         return;
                     }
-                    var commandData = commandDatas.FirstOrDefault(c => c.UDT().CommandId == commandId);
+                    var commandData = commandDatas.FirstOrDefault(c => c.Command.Id == commandId);
                     if (commandData == null)
                     {
                         return;
@@ -215,10 +226,10 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         /// <inheritdoc cref="IPluginDescription.RetrieveDeviceConnectionType(DeviceInfo)" />
         public Type RetrieveDeviceConnectionType(Interface.InterfaceTypes.DeviceInfo deviceInfo)
         {
-            if (deviceInfo.DeviceType() == DeviceType.WebCam)
+            if (deviceInfo.DeviceType == DeviceType.WebCam)
             {
                 // WebCam devices map to the editing viewer type; every other type gets null.
-                return typeof(IXLAVO.Integriti.Integration.LegacyData.InsightEditingVideoViewer);
+                return typeof(InsightVideoViewer);
             }
             return null;
         }

@@ -11,6 +11,24 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
         /// </summary>
         private Dictionary<long, Guid> mInsightPluginGuids;
 
+        private static readonly Dictionary<Guid, long> sHandles = new Dictionary<Guid, long>();
+
+        /// <summary>
+        /// The COM plugin handle of each wrapped plugin, by its Integriti plugin id.
+        /// </summary>
+        public static Dictionary<Guid, long> Handles()
+        {
+            return sHandles;
+        }
+
+        /// <summary>
+        /// The command data of each wrapped plugin, by its Integriti plugin id (LegacyData's command map).
+        /// </summary>
+        public static Dictionary<Guid, List<IXLAVO.Integriti.Integration.LegacyData.CommandData>> Commands()
+        {
+            return IXLAVO.Integriti.Integration.LegacyData.InsightCommandData.CommandMap;
+        }
+
         public InsightConnection()
         {
             mInsightPluginManager = new PluginManager();

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using IXLAVO.ORM;
+
+namespace IXLAVO.Integriti.DbObjects.Messages
+{
+    /// <summary>The outcome of an action sent to a controller, reported back to its originator.</summary>
+    public class InvokeActionStatusMessage : Message
+    {
+        public enum ActionErrors
+        {
+            None, NoError, OK, Success, Error, InvalidAction, AuthenticationError, NoPermission,
+            ControllerReject, ServerError, Timedout, Unsupported, UnsealedInputs
+        }
+
+        public InvokeActionStatusMessage() { }
+
+        public InvokeActionStatusMessage(Guid originatorId, int controllerId, AsyncOperationState state, ActionErrors error, string description)
+        {
+            OriginatorID = originatorId;
+            ControllerId = controllerId;
+            State = state;
+            Error = error;
+            Description = description;
+        }
+
+        public Guid OriginatorID { get; set; }
+        public int ControllerId { get; set; }
+        public AsyncOperationState State { get; set; }
+        public ActionErrors Error { get; set; }
+        public string Description { get; set; }
+    }
+
+    /// <summary>An operation the server asks one controller (or all, ControllerID 0) to perform.</summary>
+    public class ControllerOperationMessage : Message
+    {
+        public enum Operation
+        {
+            BulkModuleLock, BulkModuleUnlock, ClearAlarms, ClearEvents, ControllerReset, DigestGlobalCounter, DigestGlobalFlag,
+            DigestLocalAreas, DigestReloadDatabase, DigestTagVerification, DigestUpdateUserCodes, Disable, DisableModules, Disconnect,
+            DoorLocks, DownloadAll, Enable, EnableModules, FactoryReset, ForceSync, InvokeAction, LANUPDATE, Lock, LockLan, ModuleLock,
+            ModuleUnlock, QueryDateTimeWithRetry, Reboot, ReceiptAddCardResponse, ReceiptDualSwipeResponse, ReceiptResponse,
+            ReceiptSwipeAndSmartResponse, ReceiptSwipeResponse, ReceiptUnlockCredentials, RecoverUserDatabase, RemoveUser,
+            RequestPanelInfo, Reset, ResetController, ResetState, Resync, ResynchroniseControllerToServer, ResynchroniseServerToController,
+            SendTimeTemplates, SendUser, SetOSDPAddress, SyncTime, Unlock, UnlockLan, Update, UploadAll, VirtualCardRead, VirtualDoorLock,
+            VirtualDoorUnlock, VirtualStateOff, VirtualStateOn
+        }
+
+        public Operation Action { get; set; }
+        public int ControllerID { get; set; }
+    }
+
+    /// <summary>Moves a controller's review (event upload) pointer.</summary>
+    public class ReviewPointerManipulationMessage : Message
+    {
+        public bool IsManual { get; set; }
+        public int ControllerID { get; set; }
+        public DateTime StartTimeUTC { get; set; }
+        public int NumberOfEvents { get; set; }
+        public Controller.ReviewSyncModes ReviewMode { get; set; }
+    }
+
+    /// <summary>A control-workstation action pushed to the client workstations it names.</summary>
+    public class PuppetMasterMessage : Message
+    {
+        public PuppetMasterMessage() { }
+
+        public PuppetMasterMessage(List<string> workstationsToShowOn, List<long> operatorsToShowOn, List<Guid> clientUidsToShowOn)
+        {
+            ActionWorkstationsToShowOn = workstationsToShowOn;
+            ActionOperatorsToShowOn = operatorsToShowOn;
+            ActionClientUidsToShowOn = clientUidsToShowOn;
+        }
+
+        public List<string> ActionWorkstationsToShowOn { get; set; }
+        public List<long> ActionOperatorsToShowOn { get; set; }
+        public List<Guid> ActionClientUidsToShowOn { get; set; }
+        public List<Guid> ActionOperatorRolesToShowOn { get; set; }
+        public bool EnterLockDownMode { get; set; }
+
+        // What to show and how (ControlWorkstationTaskAction.Execute); the modes are the task
+        // action's enums as bytes.
+        public ushort ActionWhereToShow { get; set; }
+        public List<TypedIdentifier> ActionItemsToShow { get; set; }
+        public byte ActionItemsSelectMode { get; set; }
+        public byte ActionItemShowMode { get; set; }
+        public byte ActionCCTVPlayMode { get; set; }
+        public DateTimeOffset? ActionCCTVPlayforDurationStopAt { get; set; }
+        public byte ActionWindowOpenMode { get; set; }
+        public byte ActionSchematicMapZoomMode { get; set; }
+        public string ActionUrlToShow { get; set; }
+        public uint ControlSchematicCenterPointPercent { get; set; }
+        public bool ControlSlideshowStart { get; set; }
+        public bool ControlSlideshowStop { get; set; }
+        public bool ControlWorkstationNoMaximize { get; set; }
+        public Guid ControlWorkstationPlaySound { get; set; }
+        public byte ControlWorkstationPlaySoundRepetition { get; set; }
+        public bool ControlWorkstationStopPlayingSound { get; set; }
+        public Guid ControlWorkstationSystemLayoutID { get; set; }
+    }
+
+    /// <summary>A command sent to client sessions (for example a logout).</summary>
+    public class ClientControlCommand
+    {
+    }
+
+    /// <summary>An action with no programmable form, such as a virtual card read.</summary>
+    public class InvokeNonProgrammableActionMessage : Message
+    {
+        public enum NonProgrammableActionTypes
+        {
+            VirtualCardRead
+        }
+
+        public NonProgrammableActionTypes ActionType { get; set; }
+    }
+}
