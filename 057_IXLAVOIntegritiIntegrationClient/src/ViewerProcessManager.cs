@@ -39,6 +39,7 @@ namespace IXLAVO.Integriti.Integration.Client
         public int Height { get; set; }
         public object Tag { get; set; }
         public bool IsMainViewer { get; set; }
+        public SurroundingCamerasPosition Position { get; set; }
 
         public override string ToString()
         {
@@ -77,13 +78,13 @@ namespace IXLAVO.Integriti.Integration.Client
         private string StartIPCC()
         {
             var newName = Guid.NewGuid().ToString();
-            ViewerIPC = new StreamIPC(newName, true);
+            ViewerIPC = new ViewerIPCServices(newName, true);
 
             // Called before the child process is started, so this relies on WaitForClient not
             // blocking until a client connects.
-            ViewerIPC.WaitForClient();
+            ViewerIPC.Initialize();
             ViewerIPC.MessageReceived += ProcessIPCMessages;
-            ViewerIPC.StartSync();
+            ViewerIPC.Start();
             MessageSync = new SynchronousRequestManager(ViewerIPC);
             return newName;
         }
@@ -129,7 +130,7 @@ namespace IXLAVO.Integriti.Integration.Client
             {
                 if (MessageSync != null)
                 {
-                    MessageSync.StopSync();
+                    MessageSync.Dispose();
                     MessageSync = null;
                 }
 
@@ -137,9 +138,9 @@ namespace IXLAVO.Integriti.Integration.Client
                 {
                     // Asks the viewers to close first and allows three seconds before killing the
                     // process.
-                    ViewerIPC.Send(new CloseAllViewersIPCMessage());
+                    ViewerIPC.BroadcastMessage(new ExitIPCMessage());
                     ViewerIPC.MessageReceived -= ProcessIPCMessages;
-                    ViewerIPC.Disconnect();
+                    ViewerIPC.Stop();
                     ViewerIPC = null;
 
                     if (!mViewerProcessProxy.WaitForExit(3000))
@@ -154,12 +155,12 @@ namespace IXLAVO.Integriti.Integration.Client
             if (ViewerIPC != null)
             {
                 ViewerIPC.MessageReceived -= ProcessIPCMessages;
-                ViewerIPC.Disconnect();
+                ViewerIPC.Stop();
                 ViewerIPC = null;
             }
             if (MessageSync != null)
             {
-                MessageSync.StopSync();
+                MessageSync.Dispose();
                 MessageSync = null;
             }
         }
@@ -181,7 +182,7 @@ namespace IXLAVO.Integriti.Integration.Client
             }
             catch (Exception ex)
             {
-                IXLAVO.Integriti.Integration.Common.Logging.Log.Message(Logging.LogLevel.Critical, ex, "Could not restart CCTV Viewer On Demand Process");
+                IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Critical, ex, "Could not restart CCTV Viewer On Demand Process");
                 CleanupProcess();
             }
 
@@ -195,15 +196,15 @@ namespace IXLAVO.Integriti.Integration.Client
                 var statusUpdate = e.Message as NotifyStateUpdateIPCMessage;
                 // When the state record is missing it is created from its device. Reports for
                 // unknown devices are dropped.
-                var deviceState = Instance.Context.GetSingle<IntegratedDeviceState>(statusUpdate.IntegratedDeviceStateId);
+                var deviceState = Instance.Context.GetSingle<IntegratedDeviceState>(statusUpdate.DeviceId);
                 if (deviceState == null)
                 {
-                    var device = Instance.Context.GetSingle<IntegratedDevice>(statusUpdate.IntegratedDeviceId);
+                    var device = Instance.Context.GetSingle<IntegratedDevice>(statusUpdate.DeviceId);
                     if (device == null) return;
-                    deviceState = device.CreateState();
+                    deviceState = new IntegratedDeviceState(device);
                 }
-                deviceState.IsOnline = statusUpdate.IsOnline;
-                deviceState.StatusString = statusUpdate.StatusString;
+                deviceState.State = statusUpdate.State;
+                deviceState.Status = statusUpdate.Status;
                 Instance.Context.Save(deviceState);
             }
             else if (e.Message is RequestLicenseInfoIPCMessage)
@@ -211,9 +212,9 @@ namespace IXLAVO.Integriti.Integration.Client
                 var licenseMsg = e.Message as RequestLicenseInfoIPCMessage;
                 var fb = Engine.Instance.IneoSystem.GetFeatureBox();
                 var response = new LicenseInfoIPCMessage();
-                response.SerialisedFeatureBox = SerializeHelper.SerializeItem(fb);
+                response.LicenseInfoXml = SerializeHelper.SerializeItem(fb);
                 // The reply goes back on the request that asked for it.
-                licenseMsg.SendReply(response);
+                licenseMsg.Reply(response);
             }          
         }
 
@@ -223,7 +224,7 @@ namespace IXLAVO.Integriti.Integration.Client
         public void BroadcastMessage(CCTVIPCMessage message)
         {
             if (ViewerIPC != null)
-                ViewerIPC.Send(message);
+                ViewerIPC.BroadcastMessage(message);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
     using ORM;
     using Util;
     using Message = ORM.Message;
+    using InterfaceTypes = Integration.Interface.InterfaceTypes;
 
     public class ViewerServer : ApplicationContext
     {
@@ -25,7 +26,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
         public ViewerServer(string pipeName)
         {
-            Log.Write(LogLevel.V3, "Integration Viewer process started");
+            Log.Write(LogLevel.Verbose, "Integration Viewer process started");
             m_viewerIPC = new Common.ViewerIPC.ViewerIPCServices(pipeName, false);
             m_viewerIPC.MessageReceived += m_viewerIPC_MessageReceived;
             MessageSync = new SynchronousRequestManager(m_viewerIPC);
@@ -72,7 +73,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             // m_viewerIPC_MessageReceived and stored in LicenseInfo.
             BroadcastMessage(new RequestLicenseInfoIPCMessage());
 
-            Log.Write(LogLevel.V3, "Integration Viewer process initialized");
+            Log.Write(LogLevel.Verbose, "Integration Viewer process initialized");
         }
 
         public void BroadcastMessage(CCTVIPCMessage msg)
@@ -82,7 +83,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
         internal void Stop()
         {
-            Log.Write(LogLevel.V3, "Integration Viewer process stop requested");
+            Log.Write(LogLevel.Verbose, "Integration Viewer process stop requested");
 
             try
             {
@@ -123,8 +124,9 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             finally
             {
                 // ExitThread ends the ApplicationContext message loop even when a shutdown step
-                // threw outside the inner catches.
-                ExitThread();
+                // threw outside the inner catches. It runs on the loop's own thread, because Mono
+                // ends a message loop only from that thread.
+                m_messageForm.BeginInvoke(new MethodInvoker(ExitThread));
             }
         }
 
@@ -149,7 +151,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                 return;
             }
 
-            if (cctvMessage.Type == CCTVIPCMessage.RequestType.GetLicenseInfoReply)
+            if (cctvMessage.Type == CCTVIPCMessage.RequestType.LicenseInfo)
             {
                 LicenseInfo = SerializeHelper.DeserializeItem<FeatureBox>(((LicenseInfoIPCMessage)cctvMessage).LicenseInfoXml);
             }
@@ -171,7 +173,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             {
                 switch (cctvMessage.Type)
                 {
-                    case CCTVIPCMessage.RequestType.CreateViewer:
+                    case CCTVIPCMessage.RequestType.CreateNewViewer:
                         {
                             CreateNewViewer(cctvMessage as CreateViewerIPCMessage);
                         }
@@ -207,7 +209,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                         }
 
                         break;
-                    case CCTVIPCMessage.RequestType.SendPTZCommand:
+                    case CCTVIPCMessage.RequestType.SendPtzCommand:
                         {
                             SendPtzCommand(cctvMessage as SendPtzCommandIPCMessage);
                         }
@@ -249,7 +251,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                         }
 
                         break;
-                    case CCTVIPCMessage.RequestType.GetScannerDeviceCapabilities:
+                    case CCTVIPCMessage.RequestType.GetScannerCapabilities:
                         {
                             GetScannerCapabilities(cctvMessage as GetScannerDeviceCapabilitiesIPCMessage);
                         }
@@ -284,7 +286,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
             Parallel.ForEach(PluginManager.GetPlugins(), plugin =>
             {
-                using (var autoLog = new AutoLog(LogLevel.V3, "Initialized Plugin {0}", plugin.PluginName))
+                using (var autoLog = new AutoLog(LogLevel.Verbose, "Initialized Plugin {0}", plugin.PluginName))
                 {
                     // Besides the four-minute limit, AutoLog flags any plugin whose initialization
                     // takes longer than 10 seconds.
@@ -384,7 +386,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                     return new CCTVViewerForm(viewerId, new IntPtr(msg.ParentWindowHandle));
                 case IntegrationViewerType.DSLRCamera:
                     return new DSLRCameraViewerForm(viewerId, new IntPtr(msg.ParentWindowHandle));
-                case IntegrationViewerType.IDScanner:
+                case IntegrationViewerType.IdScanner:
                     return new IdScannerViewerForm(viewerId, new IntPtr(msg.ParentWindowHandle));
                 default:
                     throw new Exception(string.Format("Unable to create Viewer of type {0}", msg.ViewerType));
@@ -404,7 +406,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             {
                 case IntegrationViewerType.CCTV:
                     return plugin.RetrieveDeviceConnectionType(msg.CameraInfo);
-                case IntegrationViewerType.IDScanner:
+                case IntegrationViewerType.IdScanner:
                     return plugin.RetrieveDeviceConnectionType(msg.CameraInfo);
                 default:
                     return null;
@@ -612,13 +614,13 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
             if (!typeof(ICCTVVideoViewer).IsAssignableFrom(m_viewerMap[msg.ViewerId].DeviceType))
             {
-                Log.Write(LogLevel.DEBG, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
+                Log.Write(LogLevel.Debug, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.PlaybackCommand, msg.ViewerId);
                 return;
             }
 
             // GoLive is checked first, so it always goes through SendLiveCommand, even for
             // advanced playback devices.
-            if (msg.CommandParams.Command == InterfaceTypes.PlaybackCommand.GoLive)
+            if (msg.CommandParams.PlaybackCommand == InterfaceTypes.PlaybackCommand.GoLive)
             {
                 m_viewerMap[msg.ViewerId].ViewForm.Execute(vf =>
                 {
@@ -638,31 +640,31 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
             if (!typeof(ICCTVPlaybackControl).IsAssignableFrom(m_viewerMap[msg.ViewerId].DeviceType))
             {
-                Log.Write(LogLevel.DEBG, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
+                Log.Write(LogLevel.Debug, "Could not execute SendPlaybackCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.PlaybackCommand, msg.ViewerId);
                 return;
             }
                 
             // A GoToTime above MinValue (the default for DateTimeOffset) means a seek was asked
             // for. The time is converted to local time before it is passed on.
-            if (msg.CommandParams.GoToTime > DateTimeOffset.MinValue)
+            if (msg.CommandParams.SpecificTime > DateTime.MinValue)
             {
                 // The seek starts playing only for Play. With Pause, the seek leaves playback
                 // stopped. For any other command, the command is sent after the seek. For example,
                 // FastForward with a time first seeks without playing, then sends FastForward.
                 m_viewerMap[msg.ViewerId].ViewForm.Execute(
-                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).GotoPlaybackTime(msg.CommandParams.GoToTime.LocalDateTime, msg.CommandParams.Command == InterfaceTypes.PlaybackCommand.Play));
-                    if (msg.CommandParams.Command != InterfaceTypes.PlaybackCommand.Play &&
-                        msg.CommandParams.Command != InterfaceTypes.PlaybackCommand.Pause)
+                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).GotoPlaybackTime(msg.CommandParams.SpecificTime.ToLocalTime(), msg.CommandParams.PlaybackCommand == InterfaceTypes.PlaybackCommand.Play));
+                    if (msg.CommandParams.PlaybackCommand != InterfaceTypes.PlaybackCommand.Play &&
+                        msg.CommandParams.PlaybackCommand != InterfaceTypes.PlaybackCommand.Pause)
                     {
                         m_viewerMap[msg.ViewerId].ViewForm.Execute(
-                            vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.Command));
+                            vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.PlaybackCommand));
                     }
 
             }
             else
             {
                 m_viewerMap[msg.ViewerId].ViewForm.Execute(
-                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.Command));
+                    vf => ((ICCTVPlaybackControl) vf.ViewerInterface).SendPlaybackCommand(msg.CommandParams.PlaybackCommand));
             }
         }
 
@@ -733,7 +735,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             }
             if (!typeof(ICCTVPtzControl).IsAssignableFrom(m_viewerMap[msg.ViewerId].DeviceType))
             {
-                Log.Write(LogLevel.DEBG, "Could not execute SendPtzCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
+                Log.Write(LogLevel.Debug, "Could not execute SendPtzCommand command {0}, viewer ID {1} does not support it", msg.CommandParams.Command, msg.ViewerId);
                 return;
             }
 
