@@ -65,7 +65,7 @@ namespace App.Differencing
 
                 System.ComponentModel.ReadOnlyAttribute readOnlyAtt = (System.ComponentModel.ReadOnlyAttribute)(ci.GetCustomAttributes(typeof(System.ComponentModel.ReadOnlyAttribute), true).FirstOrDefault());
 
-                return (maper != null && pk == null && (readOnlyAtt == null || !readOnlyAtt.IsReadOnly) && (vatt == null || ((vatt.Level & (VisLevel.ReportViewer)) == VisLevel.ReportViewer)));
+                return (maper != null && pk == null && (readOnlyAtt == null || !readOnlyAtt.IsReadOnly) && (vatt == null || ((vatt.Level & (VisLevel.ImportExport)) == VisLevel.ImportExport)));
             }
 
             return false;
