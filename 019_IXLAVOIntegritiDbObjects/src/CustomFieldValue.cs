@@ -229,7 +229,7 @@ namespace IXLAVO.Integriti.DbObjects
             set { DateTimeValue = value as DateTime?; }
         }
 
-        [Column]
+        [Column(FieldType = System.Data.DbType.DateTime)]
         public DateTime? DateTimeValue
         {
             get; set;
@@ -251,7 +251,7 @@ namespace IXLAVO.Integriti.DbObjects
             set { DateTimeOffsetValue = value as DateTimeOffset?; }
         }
 
-        [Column]
+        [Column(FieldType = System.Data.DbType.DateTimeOffset)]
         public DateTimeOffset? DateTimeOffsetValue
         {
             get; set;

@@ -146,7 +146,7 @@ public class EntityMapping
    {
       // The attribute's interceptor is swapped for a subclass matching the configured database; if
       // none is found, or the database is neither, the original instance stays.
-      List<Type> types = ReflectionHelper.GetDerivedTypes(interceptCriteriaAttribute.Interceptor.GetType());
+      List<Type> types = ReflectionHelper.GetDerivedTypes(interceptCriteriaAttribute.InterceptorType);
 
       Type interceptorType = null;
       switch (_mappingManager.DriverConfig.DBType)

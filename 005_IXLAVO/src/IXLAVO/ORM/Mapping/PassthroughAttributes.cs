@@ -16,10 +16,14 @@ namespace IXLAVO.ORM.Mapping
         public InterceptCriteriaAttribute(Type interceptorType)
         {
             // The instance is built when the attribute is read by reflection. The type needs a
-            // public parameterless constructor and must implement ICriteriaInterceptor, or this
-            // line throws.
-            this.Interceptor = (ICriteriaInterceptor)Activator.CreateInstance(interceptorType);
+            // public parameterless constructor and must implement ICriteriaInterceptor. An abstract
+            // type names the family whose database-specific subclass the mapping picks.
+            this.InterceptorType = interceptorType;
+            if (!interceptorType.IsAbstract)
+                this.Interceptor = (ICriteriaInterceptor)Activator.CreateInstance(interceptorType);
         }
+
+        public Type InterceptorType { get; }
 
         /// <summary>
         /// Gets a value indicating the interceptor that should be invokved when a query is executed against a type
