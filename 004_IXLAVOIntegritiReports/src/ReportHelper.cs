@@ -42,9 +42,9 @@ namespace IXLAVO.Integriti.Reports
 
         public static MethodInfo FindCustomReportFunction(AdvancedCustomReport cr, string methodName)
         {
-            var result = Bootstrap.CustomCodeBridge.GetEntryPoint(cr, methodName, false);
+            var result = App.Mqtt.CustomCodeService.BuildEntryPoint(cr, methodName, false);
 
-            if (result.Result == CustomCodeManager.GetEntryPointResult.Results.SUCCESS)
+            if (result.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                 return result.Method;
 
             return null;
@@ -52,14 +52,14 @@ namespace IXLAVO.Integriti.Reports
 
         public static void UpdateCustomReportSettings(AdvancedCustomReport cr, object newSettings)
         {
-            var newXML = Bootstrap.CustomCodeBridge.SerializeCustomSettings(cr, newSettings, "GetCustomSettingsType");
+            var newXML = App.Mqtt.CustomCodeService.SerializeToXml(cr, newSettings, "GetCustomSettingsType");
             if (!string.IsNullOrWhiteSpace(newXML))
                 cr.CustomReportSettingsXML = newXML;
         }
 
         public static object GetCustomReportSettings(AdvancedCustomReport cr)
         {
-            return Bootstrap.CustomCodeBridge.DeserializeCustomSettings(cr, cr.CustomReportSettingsXML, "GetCustomSettingsType");
+            return App.Mqtt.CustomCodeService.DeserializeFromXml(cr, cr.CustomReportSettingsXML, "GetCustomSettingsType");
         }
 
         public static void RegisterDevExpressTrustedTypes()

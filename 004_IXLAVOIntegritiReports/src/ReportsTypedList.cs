@@ -147,13 +147,13 @@ namespace IXLAVO.Integriti.Reports
             if (prop == null)
                 return path.Last();
 
-            if (prop.Attributes.GetFirstCustomAttribute<VisibilityAttribute>() is VisibilityAttribute visAttr && visAttr.Level == VisLevel.Hidden)
+            if (AttributeHelper.GetFirstCustomAttribute<VisibilityAttribute>(prop.Attributes) is VisibilityAttribute visAttr && visAttr.Level == VisLevel.Hidden)
                 return "";
 
             if (typeof(DBObject).IsAssignableFrom(prop.ComponentType))
             {
                 //disable showing all the internal properties of a DBObject like RowVersionId... only show the display name of the object
-                if (string.IsNullOrWhiteSpace(prop.Attributes.GetFirstCustomAttribute<DisplayNameAttribute>()?.DisplayName))
+                if (string.IsNullOrWhiteSpace(AttributeHelper.GetFirstCustomAttribute<DisplayNameAttribute>(prop.Attributes)?.DisplayName))
                     return "";
             }
 

@@ -292,21 +292,21 @@ namespace IXLAVO.Integriti.Reports
 
             switch (moduleType)
             {
-                case ModuleType.Controller:
+                case ModuleType.ControlModule:
                     return input.Controller;
                 case ModuleType.LCDTerminal:
                     return input.LCDTerminal;
-                case ModuleType.IRDR:
+                case ModuleType.IntelligentReader:
                     return input.IRDR;
-                case ModuleType.PowerSupply:
+                case ModuleType.LANPowerSupply:
                     return input.PowerSupply;
-                case ModuleType.FradioExpander:
+                case ModuleType.RFExpander:
                     return input.FradioExp;
                 case ModuleType.GraphicTerminal:
                     return input.GraphicTerm;
                 case ModuleType.Expander:
                     return input.Expander;
-                case ModuleType.TwoDoorController:
+                case ModuleType.TwoDoorReader:
                     return input.TwoDoor;
                 // No per-row value is read for VirtualModule, so it always gives 0, like the
                 // default case.
@@ -375,15 +375,15 @@ namespace IXLAVO.Integriti.Reports
                     // keyed at point 20. The byte cast wraps any sum of 256 or more, so the input
                     // number plus the zone count must stay below 256.
                     if (item.Controller != 0)
-                        modmap[Tuple.Create(ModuleType.Controller, (byte)(item.Controller + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.Controller)))] = item;
+                        modmap[Tuple.Create(ModuleType.ControlModule, (byte)(item.Controller + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.ControlModule)))] = item;
 
                     // Only module types with a non-zero input number get a key, so a zone point on
                     // a module never matches a system input.
                     if (item.TwoDoor != 0)
-                        modmap[Tuple.Create(ModuleType.TwoDoorController, (byte)(item.TwoDoor + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.TwoDoorController)))] = item;
+                        modmap[Tuple.Create(ModuleType.TwoDoorReader, (byte)(item.TwoDoor + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.TwoDoorReader)))] = item;
 
                     if (item.IRDR != 0)
-                        modmap[Tuple.Create(ModuleType.IRDR, (byte)(item.IRDR + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.IRDR)))] = item;
+                        modmap[Tuple.Create(ModuleType.IntelligentReader, (byte)(item.IRDR + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.IntelligentReader)))] = item;
 
                     if (item.LCDTerminal != 0)
                         modmap[Tuple.Create(ModuleType.LCDTerminal, (byte)(item.LCDTerminal + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.LCDTerminal)))] = item;
@@ -392,10 +392,10 @@ namespace IXLAVO.Integriti.Reports
                         modmap[Tuple.Create(ModuleType.Expander, (byte)(item.Expander + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.Expander)))] = item;
 
                     if (item.PowerSupply != 0)
-                        modmap[Tuple.Create(ModuleType.PowerSupply, (byte)(item.PowerSupply + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.PowerSupply)))] = item;
+                        modmap[Tuple.Create(ModuleType.LANPowerSupply, (byte)(item.PowerSupply + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.LANPowerSupply)))] = item;
 
                     if (item.FradioExp != 0)
-                        modmap[Tuple.Create(ModuleType.FradioExpander, (byte)(item.FradioExp + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.FradioExpander)))] = item;
+                        modmap[Tuple.Create(ModuleType.RFExpander, (byte)(item.FradioExp + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.RFExpander)))] = item;
 
                     if (item.GraphicTerm != 0)
                         modmap[Tuple.Create(ModuleType.GraphicTerminal, (byte)(item.GraphicTerm + IXLAVO.Integriti.DbObjects.Controller.NumZones(ModuleType.GraphicTerminal)))] = item;
