@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
-using Bootstrap;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.Common;
@@ -19,6 +18,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraReports.UserDesigner;
 using DevExpress.XtraReports.Configuration;
 using DevExpress.XtraReports.Design;
+using Settings = DevExpress.XtraReports.Configuration.Settings;
 using App.Schematics;
 namespace IXLAVO.Integriti.Client.ReportDesigner
 {
