@@ -450,8 +450,8 @@ namespace Singletons
                                     ProgressEventArgs.ProgressStatus.Running, null, false);
                                 // The handle is kept in a field so that Abort can dispose it and
                                 // break off a pending provider authorisation.
-                                _keepAliveHandle = new KeepAliveHandle(_settings.OAuth.Authority,
-                                    _settings.OAuth.ClientId, null);
+                                _keepAliveHandle = new KeepAliveHandle(_settings.OAuth.IssuerURI,
+                                    _settings.OAuth.ClientID, null);
                                 tokenRequest = new OAuthClient.TokenRequest(OAuthClient.GrantType.AuthorizationCode,
                                     _settings.OAuth.Scope);
                                 tokenRequest.Code = _keepAliveHandle.Authorize(tokenRequest);
@@ -460,7 +460,7 @@ namespace Singletons
                             catch (Exception ex)
                             {
                                 throw new AppException(
-                                    string.Format(ResourceStrings.ReadString(21103), _settings.OAuth.ProviderName,
+                                    string.Format(ResourceStrings.ReadString(21103), _settings.OAuth.Label,
                                         ex.Message), ex);
                             }
                         }

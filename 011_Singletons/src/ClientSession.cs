@@ -221,7 +221,7 @@ namespace Singletons
                     cmdLineType = ClientSettings.ConnectionMode.Secondary;
                     // Secondary mode reads the fixed key file name; the saved-key option below
                     // overrides it when both flags are present, because it is checked second.
-                    simpleKeyFile = ConnectionParameters.Filename;
+                    simpleKeyFile = ClientSettings.Filename;
                 }
 
                 if (p.Get("connectWithCommandLineSavedKeyFile", false))
@@ -230,7 +230,7 @@ namespace Singletons
                     // Primary mode reads the value name passed on the command line, falling back
                     // to the saved file name. RestartApplication writes such a value before
                     // relaunching.
-                    simpleKeyFile = p.Get("connectWithCommandLineSavedKeyFileValue", ConnectionParameters.SavedFilename);
+                    simpleKeyFile = p.Get("connectWithCommandLineSavedKeyFileValue", ClientSettings.SavedFilename);
                 }
 
                 // No command-line connection option was given, so the dialog starts with no
@@ -238,7 +238,7 @@ namespace Singletons
                 if (cmdLineType == ClientSettings.ConnectionMode.Default)
                     return null;
 
-                if (!Microsoft.Win32.Registry.CurrentUser.ValueExists(ConnectionParameters.RootRegistryHive, simpleKeyFile, out object encryptedEndpoints))
+                if (!Microsoft.Win32.Registry.CurrentUser.ValueExists(ClientSettings.RootRegistryHive, simpleKeyFile, out object encryptedEndpoints))
                     return null;
 
                 EasyCrypto crypto = EasyCrypto.Create();
@@ -251,12 +251,12 @@ namespace Singletons
                     crypto.MaximumAge = TimeSpan.FromMinutes(5);
                     // The value is deleted before decryption, so a saved connection can be used at
                     // most once even if decryption or deserialising fails.
-                    Microsoft.Win32.Registry.CurrentUser.DeleteValue(ConnectionParameters.RootRegistryHive, simpleKeyFile);
+                    Microsoft.Win32.Registry.CurrentUser.DeleteValue(ClientSettings.RootRegistryHive, simpleKeyFile);
                 }
 
                 byte[] endpointsBytes = crypto.Decrypt(encryptedEndpoints.ToString(), "integriti", null);
                 ClientSettings item = SerializeHelper.DeserializeItem<ClientSettings>(endpointsBytes);
-                item.ParameterType = cmdLineType;
+                item.Mode = cmdLineType;
                 return item;
             }
             catch (Exception) { }
@@ -438,9 +438,9 @@ namespace Singletons
             string settings = ClientSession.Current.SerializeSettings();
             // The value name includes the current process id, so several clients that restart at
             // the same time do not overwrite each other's saved settings.
-            string valueName = string.Format(ResourceStrings.ReadString(7094), ConnectionParameters.SavedFilename, process.Id);
+            string valueName = string.Format(ResourceStrings.ReadString(7094), ClientSettings.SavedFilename, process.Id);
 
-            Microsoft.Win32.Registry.CurrentUser.WriteValue(ConnectionParameters.RootRegistryHive, valueName, settings);
+            Microsoft.Win32.Registry.CurrentUser.WriteValue(ClientSettings.RootRegistryHive, valueName, settings);
             // A System Designer whose operator lacks the remote-session feature is relaunched with
             // the extra restricted argument.
             bool restrictedSession = !ClientSession.Current.Permissions.IsFeaturePermitted(feature => feature.AllowRemoteSession) && ClientSession.Current.ApplicationType == ClientApplicationType.SystemDesigner;

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
-using IXLAVO.Integriti.SharedTypes.ServerInformation;
+using static IXLAVO.Integriti.SharedTypes.ServerInformation;
 using IXLAVO.Util;
 using Microsoft.Win32;
 
@@ -149,11 +149,11 @@ namespace Singletons
             // Primary.
             if (settings.Mode != ClientSettings.ConnectionMode.Primary)
             {
-                this.clientIdEdit.Text = settings.ClientId;
-                this.clientSecretEdit.Text = settings.ClientSecret;
-                if (!string.IsNullOrWhiteSpace(settings.Name))
+                this.clientIdEdit.Text = settings.UserName;
+                this.clientSecretEdit.Text = settings.Password;
+                if (!string.IsNullOrWhiteSpace(settings.Host))
                 {
-                    ProviderId = settings.Name;
+                    ProviderId = settings.Host;
                 }
 
                 // A negative port keeps the value already shown.

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.SharedTypes.ServerInformation;
+using static IXLAVO.Integriti.SharedTypes.ServerInformation;
 
 namespace Singletons
 {
@@ -152,11 +152,11 @@ namespace Singletons
             {
                 UserName = userName,
                 Password = password,
-                ServerAddress = serverAddress,
-                ServerPort = serverPort,
-                UseSso = useSSO,
-                OAuthProvider = oauthInfo,
-                OAuthProviderId = oauthInfo != null ? oauthInfo.Id : Guid.Empty
+                Host = serverAddress,
+                Port = serverPort,
+                UseOAuth = useSSO,
+                OAuth = oauthInfo,
+                OAuthProviderId = oauthInfo != null ? oauthInfo.ID : Guid.Empty
             };
         }
 

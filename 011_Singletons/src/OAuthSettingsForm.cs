@@ -9,7 +9,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout.Utils;
 using IXLAVO.Integriti.Client.Properties;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.SharedTypes.ServerInformation;
+using static IXLAVO.Integriti.SharedTypes.ServerInformation;
 using IXLAVO.UI;
 using IXLAVO.Util;
 

@@ -9,7 +9,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using IXLAVO.Integriti.SharedTypes.Exceptions;
-using IXLAVO.Integriti.SharedTypes.LoginParameters;
+using static IXLAVO.Integriti.SharedTypes.LoginParameters;
 namespace Singletons {
     public class SeatSelectionForm : XtraForm {
         #region FIELDS
