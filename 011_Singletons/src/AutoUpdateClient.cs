@@ -453,7 +453,7 @@ namespace Singletons
                                 _keepAliveHandle = new KeepAliveHandle(_settings.OAuth.IssuerURI,
                                     _settings.OAuth.ClientID, null);
                                 tokenRequest = new OAuthClient.TokenRequest(OAuthClient.GrantType.AuthorizationCode,
-                                    _settings.OAuth.Scope);
+                                    OAuthClient.OpenIdScope);
                                 tokenRequest.Code = _keepAliveHandle.Authorize(tokenRequest);
                                 OAuthAuthorisationCode = tokenRequest.Code;
                             }

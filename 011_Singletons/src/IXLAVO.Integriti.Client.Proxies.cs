@@ -11,4 +11,5 @@ namespace Singletons
     internal static class ProgressMarker133 { internal static object Call(IRemotePersistenceContextProxy proxy, Type entityType, object id) => proxy.LoadStub(entityType, id); }
     internal static class WillowDepot { internal static OperatorType Call(Operator op) => op.OperatorType; }
     internal static class SingletonHolder077 { internal static FeaturePermissions Call(OperatorType type) => type.FeaturePermissions; }
+    internal static class InstanceHolder005 { internal static void Invoke(OperatorPermissions permissions, PermissionsSummary summary) => permissions.TypePermissionsSummary = summary; }
 }

@@ -49,7 +49,7 @@ namespace Singletons
           if (handler != null)
           {	ProgressMarker137.Call( handler, this, Holder037.Invoke() ); }	}
 
-        public PermissionsSummary TypePermissionsSummary { get { return typePermissionsSummary; } private set { typePermissionsSummary = value; } } PermissionsSummary typePermissionsSummary; public bool IsFeaturePermitted(System.Predicate<IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions> predicate)
+        public PermissionsSummary TypePermissionsSummary { get { return typePermissionsSummary; } internal set { typePermissionsSummary = value; } } PermissionsSummary typePermissionsSummary; public bool IsFeaturePermitted(System.Predicate<IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions> predicate)
         {	if (operatorType == null)
             return true;
           return predicate != null && Holder110.Call(predicate, SingletonHolder077.Call( operatorType ));	}
