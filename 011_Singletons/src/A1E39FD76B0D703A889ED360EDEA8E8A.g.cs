@@ -262,7 +262,6 @@ namespace Singletons
         }
 
         internal List<T> FetchTypedList<T>(QParams queryParams)
-            where T : DBObject
         {
             return ((List<T>)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), this.DataServices.GenericQuery<T>(queryParams), false)));
         }

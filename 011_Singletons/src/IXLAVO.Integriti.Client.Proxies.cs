@@ -12,4 +12,5 @@ namespace Singletons
     internal static class WillowDepot { internal static OperatorType Call(Operator op) => op.OperatorType; }
     internal static class SingletonHolder077 { internal static FeaturePermissions Call(OperatorType type) => type.FeaturePermissions; }
     internal static class InstanceHolder005 { internal static void Invoke(OperatorPermissions permissions, PermissionsSummary summary) => permissions.TypePermissionsSummary = summary; }
+    internal static class SingletonHolder392 { internal static void Invoke(object stub, object loaded) => IXLAVO.Util.DeepCopy.AssignState(stub, loaded); }
 }

@@ -407,7 +407,7 @@ namespace Singletons
 		protected override IQuery FabricateORMQueryInterface(Type queryType, QParams parameters)
 		{
 			// FabricateORMQueryInterface
-			return ProgressMarker106.InvokeOn(SingletonHolder652.InvokeOn(InstanceHolder0202.InvokeOn(ClientSession.Current).GetQuery(queryType), InstanceHolder1072.InvokeOn(parameters)), Holder119.InvokeOn(parameters));
+			return ProgressMarker106.InvokeOn(SingletonHolder652.InvokeOn(InstanceHolder0202.InvokeOn(ClientSession.Current).CreateQuery(queryType), InstanceHolder1072.InvokeOn(parameters)), Holder119.InvokeOn(parameters));
 		}
 	}
 }

@@ -155,7 +155,7 @@ namespace Singletons {
 			switch (intensity) {
 				case IXLAVO.Integriti.DbObjects.StatusIntensity.Off:
 					return new System.Drawing.Color?(SingletonHolder1102.Invoke());
-				case IXLAVO.Integriti.DbObjects.StatusIntensity.NormalOff:
+				case IXLAVO.Integriti.DbObjects.StatusIntensity.Normal:
 					return new System.Drawing.Color?(SingletonHolder025.Invoke());
 				case IXLAVO.Integriti.DbObjects.StatusIntensity.DimmedOn:
 					return new System.Drawing.Color?(InstanceHolder098.Invoke());
@@ -170,7 +170,7 @@ namespace Singletons {
 			switch (intensity) {
 				case IXLAVO.Integriti.DbObjects.StatusIntensity.Off:
 					return new System.Drawing.Color?(ProgressMarker076.Invoke());
-				case IXLAVO.Integriti.DbObjects.StatusIntensity.NormalOff:
+				case IXLAVO.Integriti.DbObjects.StatusIntensity.Normal:
 					return new System.Drawing.Color?(SingletonHolder145.Invoke());
 				case IXLAVO.Integriti.DbObjects.StatusIntensity.DimmedOn:
 					return new System.Drawing.Color?(SingletonHolder46.Invoke());
