@@ -691,7 +691,7 @@ namespace Singletons
                 };
                 loginParameters.Culture = CultureInfo.CurrentUICulture.Name;
                 // Reject is the default. Only the seat-selection retry changes it.
-                loginParameters.ReservedSeatBehaviour = LoginParameters.ReservedSeatBehaviours.Reject;
+                loginParameters.ReservedSeatBehaviour = LoginParameters.ReservedSeatBehaviours.Ask;
                 loginParameters.UseWindowsAuthentication = _settings.UseWindowsAuthentication;
                 if (loginParameters.UseWindowsAuthentication)
                 {

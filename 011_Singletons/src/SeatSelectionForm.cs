@@ -36,17 +36,17 @@ namespace Singletons {
 
             // The take-reserved button's layout item is hidden only when the exception type is
             // SeatsInUse. Other types leave it visible.
-            mLayout_SeatsInUseMessage.HideToCustomization = icse.Type == InsufficientClientSeatsException.ClientSeatInfo.SeatsInUse;
+            if (icse.ReservedSeatInfo == InsufficientClientSeatsException.ClientSeatInfo.NoSeatAvailable) mLayout_SeatsInUseMessage.HideToCustomization();
 
             // With no connected clients the kick-and-take group is disabled, so its button can't
             // run with an empty list.
-            mGroup_KickAndTake.Enabled = icse.ConnectedClients != null && icse.ConnectedClients.Any();
+            mGroup_KickAndTake.Enabled = icse.ExistingConnections != null && icse.ExistingConnections.Any();
 
-            if (icse.ConnectedClients == null || !icse.ConnectedClients.Any()) {
+            if (icse.ExistingConnections == null || !icse.ExistingConnections.Any()) {
                 return;
             }
 
-            foreach (var connectedSeat in icse.ConnectedClients) {
+            foreach (var connectedSeat in icse.ExistingConnections) {
                 mBox_Clients.Properties.Items.Add(connectedSeat);
             }
 
@@ -59,13 +59,13 @@ namespace Singletons {
         private void optBtn_KickAndTake_Click(object sender, EventArgs e) {
             // A selected item that isn't an ExistingSeat becomes null here.
             SeatToTake = mBox_Clients.SelectedItem as ExistingSeat;
-            ReservedSeatBehaviour = ReservedSeatBehaviours.KickAndTake;
+            ReservedSeatBehaviour = ReservedSeatBehaviours.CloseExistingConnections;
             Close();
         }
 
         private void optBtn_TakeReserved_Click(object sender, EventArgs e) {
             // SeatToTake is left unset and is returned as null with this choice.
-            ReservedSeatBehaviour = ReservedSeatBehaviours.TakeReserved;
+            ReservedSeatBehaviour = ReservedSeatBehaviours.KeepExistingConnections;
             Close();
         }
 
