@@ -43,8 +43,8 @@ namespace Singletons
 
                     foreach (var provider in serverInformation.OAuthProviders)
                     {
-                        var providerId = provider.Id;
-                        var currentProviderId = this.currentProvider?.Id;
+                        var providerId = provider.ID;
+                        var currentProviderId = this.currentProvider?.ID;
                         // The current provider is kept by RemoveUnmatchedProviders, so adding it
                         // again would list it twice.
                         if (!currentProviderId.HasValue || providerId != currentProviderId.Value)
