@@ -450,17 +450,17 @@ namespace Singletons
                                     ProgressEventArgs.ProgressStatus.Running, null, false);
                                 // The handle is kept in a field so that Abort can dispose it and
                                 // break off a pending provider authorisation.
-                                _keepAliveHandle = new KeepAliveHandle(_settings.OAuth.Authority,
-                                    _settings.OAuth.ClientId, null);
+                                _keepAliveHandle = new KeepAliveHandle(_settings.OAuth.IssuerURI,
+                                    _settings.OAuth.ClientID, null);
                                 tokenRequest = new OAuthClient.TokenRequest(OAuthClient.GrantType.AuthorizationCode,
-                                    _settings.OAuth.Scope);
+                                    OAuthClient.OpenIdScope);
                                 tokenRequest.Code = _keepAliveHandle.Authorize(tokenRequest);
                                 OAuthAuthorisationCode = tokenRequest.Code;
                             }
                             catch (Exception ex)
                             {
                                 throw new AppException(
-                                    string.Format(ResourceStrings.ReadString(21103), _settings.OAuth.ProviderName,
+                                    string.Format(ResourceStrings.ReadString(21103), _settings.OAuth.Label,
                                         ex.Message), ex);
                             }
                         }
@@ -691,7 +691,7 @@ namespace Singletons
                 };
                 loginParameters.Culture = CultureInfo.CurrentUICulture.Name;
                 // Reject is the default. Only the seat-selection retry changes it.
-                loginParameters.ReservedSeatBehaviour = LoginParameters.ReservedSeatBehaviours.Reject;
+                loginParameters.ReservedSeatBehaviour = LoginParameters.ReservedSeatBehaviours.Ask;
                 loginParameters.UseWindowsAuthentication = _settings.UseWindowsAuthentication;
                 if (loginParameters.UseWindowsAuthentication)
                 {
