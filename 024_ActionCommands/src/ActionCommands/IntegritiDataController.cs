@@ -15,7 +15,7 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using Filter = IXLAVO.Integriti.DbObjects.Filter;
+using Filter = IXLAVO.ORM.Filter;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.PropertyDescriptors;
 using System.Threading;
 using System.Web.Http.Cors;

@@ -20,7 +20,6 @@ using IXLAVO.Logging;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
 using IXLAVO.Integriti.WebInterface.Controllers;
-using IXLAVO.Integriti.SharedTypes.DbObjects.Schema;
 
 namespace ActionCommands
 {

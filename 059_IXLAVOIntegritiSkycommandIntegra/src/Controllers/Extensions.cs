@@ -1,6 +1,10 @@
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Controllers
 {
+    using System.Security.Claims;
+    using System.Web.Http;
+    using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Messages;
+    using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils;
 
     public static class Extensions
     {
@@ -13,6 +17,14 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Controllers
             return state == AsyncOperationState.Error
                    || state == AsyncOperationState.UnavailableAllDevices
                    || state == AsyncOperationState.Complete;
+        }
+
+        /// <summary>The user the bearer token was issued to (its Version claim holds "id/rowversion"), or null.</summary>
+        public static User GetDbUser(this ApiController controller, IXLAVO.ORM.ISession session)
+        {
+            var claim = (controller.User as ClaimsPrincipal)?.FindFirst(ClaimTypes.Version);
+            return claim != null && JwtTokenUtils.TryParseUniqueNameAsUserIdAndRowversion(claim.Value, out long userId, out _)
+                ? session.GetObject<User>(userId) : null;
         }
     }
 }

@@ -17,6 +17,8 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.LinqProvider;
 using System.Data.SqlTypes;
 using System.Collections.Concurrent;
+using EntityType = IXLAVO.Integriti.DbObjects.EntityType;
+using ChangeType = IXLAVO.ORM.ChangeType;
 
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Controllers;
 
@@ -321,7 +323,7 @@ public class LongPollController : ApiInfoController
 
         changes.AddRange(entityList
           .Select(x => new EntityChange()
-            { Id = x.ID, ChangeType = ChangeType.Updated.ToDto(), Item = x.ToDto() })
+            { Id = x.ID, ChangeType = ChangeType.Update.ToDto(), Item = x.ToDto() })
           .ToList());
       }
 

@@ -57,6 +57,16 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
         {
         }
 
+        /// <summary>Audit entry for one invocation, tied to the integration transition like api/Reviews/Write.</summary>
+        protected Review GetActionInvocationReview(User user, Action action, ActionEdgeType edge)
+        {
+            var review = new Review(DateTimeOffset.Now, (Actor)null, ReviewBase.Transitions.SkycommandIntegration, ReviewBase.Levels.User,
+                                    $"{user?.Name}: {action.GetActionDescription(edge)}", (ControllerBase)null);
+            review.Entity_1_ID = (action as EntityAction)?.Entity?.ID ?? 0;
+            review.Entity_2_ID = action.Qualifier?.ID ?? 0;
+            return review;
+        }
+
         /// <summary>
         /// The review is saved before the broadcast, so an audit entry exists even if broadcasting
         /// throws.

@@ -24,4 +24,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
         /// </summary>
         public ChangeType ChangeType { get; set; }
     }
+
+    /// <summary>What changed about a synchronised user (SkycommandUserChangedMessage.ChangeType).</summary>
+    public enum ChangeType { PasswordChanged, PermissionsChanged, update_type, delete_type }
 }

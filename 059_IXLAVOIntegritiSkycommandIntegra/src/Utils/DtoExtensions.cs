@@ -9,6 +9,7 @@ using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using ActionEdgeType = IXLAVO.Integriti.DbObjects.ActionEdgeType;
 
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
 {
@@ -64,7 +65,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
             // one for the deassert edge.
             var predicates = ActionInfo.GetActionPredicates(namedAction.Action.ActionType);
             retVal.AssertDisplayText = predicates.GetStateName(namedAction.Action.GetActionToTake(ActionEdgeType.Assert));
-            retVal.DeassertDisplayText = predicates.GetStateName(namedAction.Action.GetActionToTake(ActionEdgeType.Deassert));
+            retVal.DeassertDisplayText = predicates.GetStateName(namedAction.Action.GetActionToTake(ActionEdgeType.DeAssert));
             
             // Copy the entity state
             var es = namedAction.SenseEntity1?.State;
