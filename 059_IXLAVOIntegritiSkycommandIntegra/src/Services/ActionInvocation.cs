@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
         protected Review GetActionInvocationReview(User user, Action action, ActionEdgeType edge)
         {
             var review = new Review(DateTimeOffset.Now, (Actor)null, ReviewBase.Transitions.SkycommandIntegration, ReviewBase.Levels.User,
-                                    $"{user?.Name}: {action.GetActionDescription(edge)}", (ControllerBase)null);
+                                    $"{user.Name}: {action.GetActionDescription(edge)}", (ControllerBase)null);
             review.Entity_1_ID = (action as EntityAction)?.Entity?.ID ?? 0;
             review.Entity_2_ID = action.Qualifier?.ID ?? 0;
             return review;
