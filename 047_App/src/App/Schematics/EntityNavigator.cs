@@ -3,7 +3,6 @@ namespace App.Schematics
     using System;
     using System.Windows.Forms;
     using System.ComponentModel;
-    using IXLAVO.Integriti.DbObjects.Reports.ReportingServices;
 
     /// <summary>
     /// Navigates items of registered types by index. Closing uses CancelEventHandler, so a handler

@@ -2,7 +2,6 @@ namespace App.Schematics
 {
     using IXLAVO.Integriti.Client;
     using IXLAVO.Integriti.Common;
-    using IXLAVO.Integriti.DbObjects.Reports.ReportingServices;
     using IXLAVO.Integriti.Reports;
     using DevExpress.XtraReports.UI;
     using DevExpress.XtraRichEdit;
