@@ -40,7 +40,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
             // IntegritiMappingSettings base type.
             IntegritiImportSettings result = new IntegritiImportSettings()
             {
-                CredentialClashBehaviour = (Common.ImportExport.CredentialClashBehaviour)importSettings.CredentialClashBehaviour,
+                CredentialClashBehaviour = (IXLAVO.Integriti.Common.ImportExport.CredentialClashBehaviour)importSettings.CredentialClashBehaviour,
                 ExistingEntityLookupMode = (IXLAVO.Integriti.Common.ImportExport.ExistingEntityLookupMode)importSettings.ExistingEntityLookupMode,
                 ResynchroniseNavigationGroup = importSettings.ResynchroniseNavigationGroup,
                 SkipBlankColumns = importSettings.SkipBlankColumns,

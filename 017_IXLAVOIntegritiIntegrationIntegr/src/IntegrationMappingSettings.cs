@@ -70,7 +70,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
                 _navigationGroup = value;
                 // The type and identifier are stored so the group can be found again after
                 // deserialization; null clears both.
-                NavigationGroupSerialized = _navigationGroup == null ? null : new TypedIdentifier(_navigationGroup.GetType(), _navigationGroup.GetIdentifier());
+                NavigationGroupSerialized = _navigationGroup == null ? null : new TypedIdentifier(_navigationGroup.GetType(), _navigationGroup.GetIdentity());
             }
         }
         #endregion Configuration

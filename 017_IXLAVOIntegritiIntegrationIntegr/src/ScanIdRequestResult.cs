@@ -29,6 +29,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
 
         public string PropertyName { get; set; }
         public string PropertyValue { get; set; }
+        public string ScanApID { get; set; }
 
     }
 }

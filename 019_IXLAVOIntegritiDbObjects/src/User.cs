@@ -553,6 +553,13 @@ namespace IXLAVO.Integriti.DbObjects
         public PermissionGroup VisitorPermissionGroup { get { return m_visitorPermissionGroup; } set { m_visitorPermissionGroup = value; } }
         #endregion
 
+        /// <summary>
+        /// The value of the user's first custom field of the e-mail editor type, or null.
+        /// </summary>
+        public string Email() => TypeDescriptor.GetProperties(this).OfType<CustomFieldDescriptors.PropertyDescriptors.CustomFieldPropertyDescriptor>()
+            .FirstOrDefault(p => (p.Attributes[typeof(System.ComponentModel.DataAnnotations.DataTypeAttribute)] as System.ComponentModel.DataAnnotations.DataTypeAttribute)?.DataType == System.ComponentModel.DataAnnotations.DataType.EmailAddress)
+            ?.GetValue(this)?.ToString();
+
         #region Enable Skycommand
         [ORM.Mapping.Column(ColumnName = "SkycommandSecretData"), Browsable(false)]
         public string SkycommandSecretPhraseEncrypted { get => m_skycommandSecretPhraseEncrypted; set => m_skycommandSecretPhraseEncrypted = value; }

@@ -54,6 +54,7 @@ namespace IXLAVO.Integration.Util
             m_logOracle = oracle;
             LoadConfiguration(30000);
         }
+        private void LoadConfiguration(int syncFailRetryTime) => SyncFailRetryTime = syncFailRetryTime;
         public event EventHandler<EventArgs<ConnectionState>> ConnectionStateUpdate;
         public event EventHandler<EventArgs<long>> RowVersionUpdate;
         public event EventHandler PersistStateData;
@@ -83,7 +84,7 @@ namespace IXLAVO.Integration.Util
                 // Custom field ids must load before the monitor starts, because GetSyncableTypes
                 // reads the custom field map. On failure the state is Failed and nothing is
                 // started.
-                GetCustomFieldIdsFromApi();
+                EnsureCustomFieldsSetup();
             }
             catch (Exception ex)
             {

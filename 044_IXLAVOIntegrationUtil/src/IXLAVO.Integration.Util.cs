@@ -82,6 +82,14 @@ namespace IXLAVO.Integration.Util
     }
 
     /// <summary>
+    /// Keynames of fields every integration defines; the value is not pinned by any caller.
+    /// </summary>
+    public static class FieldEntryKeys
+    {
+        public const string CustomFieldName = "CustomFieldName";
+    }
+
+    /// <summary>
     /// Plain mutable holder describing one custom field; every property has a public setter and
     /// none is validated.
     /// </summary>
