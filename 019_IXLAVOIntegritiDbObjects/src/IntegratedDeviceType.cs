@@ -126,6 +126,12 @@ namespace IXLAVO.Integriti.DbObjects
         /// Any unknown entity type not yet defined in the software (a new CCTV recorder that hasn't been supported yet, for instance)
         /// </summary>
         [IRDescription("Unknown")]
-        Unknown = 1000
+        Unknown = 1000,
+
+        /// <summary>
+        /// The type a plug-in device stands for when its own type has no stored counterpart; no
+        /// entity class is mapped to it.
+        /// </summary>
+        Subsystem = Unknown
     }
 }
