@@ -375,7 +375,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// a convenience accessor for obtaining encapsulated entity field values
         /// </summary>
         public CustomValueAccessor CustomFieldAccessor { get; private set; }
-        public object GetPropValue(string name) => TypeDescriptor.GetProperties(this)[name]?.GetValue(this);
+        public object GetPropValue(string name) => DBObjectTypeInfo.Get(GetType()).GetPropertyDescriptor(name)?.GetValue(this);
 
         [Column]
         public bool IsUnlicensed { get { return this.m_isUnlicensed; } set { this.m_isUnlicensed = value; } }

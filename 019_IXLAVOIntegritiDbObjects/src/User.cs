@@ -556,9 +556,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The value of the user's first custom field of the e-mail editor type, or null.
         /// </summary>
-        public string Email() => TypeDescriptor.GetProperties(this).OfType<CustomFieldDescriptors.PropertyDescriptors.CustomFieldPropertyDescriptor>()
-            .FirstOrDefault(p => (p.Attributes[typeof(System.ComponentModel.DataAnnotations.DataTypeAttribute)] as System.ComponentModel.DataAnnotations.DataTypeAttribute)?.DataType == System.ComponentModel.DataAnnotations.DataType.EmailAddress)
-            ?.GetValue(this)?.ToString();
+        public string Email() => CustomFieldValues?.FirstOrDefault(v => DBObjectTypeInfo.GetCachedCustomFieldDefinition(v.FieldDefinitionID)?.FieldType == CustomFieldDescriptors.CustomFieldEditorType.EmailAddress)?.Value?.ToString();
 
         #region Enable Skycommand
         [ORM.Mapping.Column(ColumnName = "SkycommandSecretData"), Browsable(false)]
