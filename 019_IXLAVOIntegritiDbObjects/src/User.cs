@@ -553,6 +553,11 @@ namespace IXLAVO.Integriti.DbObjects
         public PermissionGroup VisitorPermissionGroup { get { return m_visitorPermissionGroup; } set { m_visitorPermissionGroup = value; } }
         #endregion
 
+        /// <summary>
+        /// The value of the user's first custom field of the e-mail editor type, or null.
+        /// </summary>
+        public string Email() => CustomFieldValues?.FirstOrDefault(v => DBObjectTypeInfo.GetCachedCustomFieldDefinition(v.FieldDefinitionID)?.FieldType == CustomFieldDescriptors.CustomFieldEditorType.EmailAddress)?.Value?.ToString();
+
         #region Enable Skycommand
         [ORM.Mapping.Column(ColumnName = "SkycommandSecretData"), Browsable(false)]
         public string SkycommandSecretPhraseEncrypted { get => m_skycommandSecretPhraseEncrypted; set => m_skycommandSecretPhraseEncrypted = value; }
