@@ -30,6 +30,12 @@ namespace IXLAVO.Integriti.DbObjects
 		Arm2ndStage = 5,
 
 		[IRDescriptionAttribute("Arm if Secure")]
-		ArmIfSecure = 6
+		ArmIfSecure = 6,
+
+		[IRDescriptionAttribute("Fail Arm if Unsealed")]
+		FailArmUnsealed = 7,
+
+		[IRDescriptionAttribute("Isolate and Arm")]
+		IsolateAndArm = 8
 	}
 }

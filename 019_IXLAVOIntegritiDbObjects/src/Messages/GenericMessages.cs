@@ -45,7 +45,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         Warning,
         
         [IRDescription("Failed")]
-        DoneFail
+        DoneFail,
+
+        [IRDescription("Unavailable")]
+        UnavailableAllDevices
     }
 
     public enum ChangeType

@@ -13,6 +13,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             ControllerReject, ServerError, Timedout, Unsupported, UnsealedInputs
         }
 
+        /// <summary>The first four follow InvokeActionStatusMessageDto.ResponseDetail by number.</summary>
+        public enum ResponseDetail
+        {
+            None, Access, AccessFail, Request, Unknown
+        }
+
         public InvokeActionStatusMessage() { }
 
         public InvokeActionStatusMessage(Guid originatorId, int controllerId, AsyncOperationState state, ActionErrors error, string description)
@@ -29,6 +35,25 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public AsyncOperationState State { get; set; }
         public ActionErrors Error { get; set; }
         public string Description { get; set; }
+    }
+
+    /// <summary>Asks the controllers to perform an action (sent as XML) on behalf of a user, on the given edge.</summary>
+    public class InvokeActionMessage : Message
+    {
+        public InvokeActionMessage() { }
+
+        public InvokeActionMessage(Guid actionId, string actionXml, string userXml, ActionEdgeType edgeType)
+        {
+            ActionId = actionId;
+            ActionXml = actionXml;
+            UserXml = userXml;
+            EdgeType = edgeType;
+        }
+
+        public Guid ActionId { get; set; }
+        public string ActionXml { get; set; }
+        public string UserXml { get; set; }
+        public ActionEdgeType EdgeType { get; set; }
     }
 
     /// <summary>An operation the server asks one controller (or all, ControllerID 0) to perform.</summary>

@@ -14,9 +14,9 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Controllers
         /// </summary>
         public static bool IsCompleteState(this AsyncOperationState state)
         {
-            return state == AsyncOperationState.Error
+            return state == AsyncOperationState.DoneFail
                    || state == AsyncOperationState.UnavailableAllDevices
-                   || state == AsyncOperationState.Complete;
+                   || state == AsyncOperationState.DoneOK;
         }
 
         /// <summary>The user the bearer token was issued to (its Version claim holds "id/rowversion"), or null.</summary>

@@ -132,7 +132,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
                 Error = InvokeActionStatusMessage.ActionErrors.UnsealedInputs,
                 Detail = InvokeActionStatusMessage.ResponseDetail.Request,
                 OriginatorID = OriginatorID,
-                State = AsyncOperationState.Faulted,
+                State = AsyncOperationState.DoneFail,
                 Description = "Unsealed Input",
                 Details = Details,
                 RequestID=ID
@@ -179,10 +179,10 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
                 IsolateAction isolateAction = new IsolateAction()
                 {
                     Entity = input,
-                    OnAssert = ActionPredicate.Yes
+                    OnAssert = ActionPredicate.TurnOn
                 };
 
-                ActionEdgeType edge = ActionEdgeType.Green;
+                ActionEdgeType edge = ActionEdgeType.Assert;
                 Review review = GetActionInvocationReview(user, isolateAction, edge);
                 reviewManager.SaveReview(review);
                 // Isolate messages keep their own generated ids; only the arm message carries this
@@ -191,7 +191,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
             }
 
             // ArmAction is not audited here, unlike each isolation.
-            InvokeActionMessage invokeActionMessage = GetActionInvocationMessage(session, user, ArmAction, ActionEdgeType.Green);
+            InvokeActionMessage invokeActionMessage = GetActionInvocationMessage(session, user, ArmAction, ActionEdgeType.Assert);
             invokeActionMessage.ID = ID;
             messagingServices.BroadcastMessage(invokeActionMessage);
             return invokeActionMessage.ID;

@@ -95,8 +95,8 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
                     // The unsealed check runs only when the active predicate is on the edge being
                     // invoked, either Assert with OnAssert Active or DeAssert with OnDeAssert
                     // Active.
-                    if (webRequest.ActionEdgeType == ActionEdgeType.Assert && webRequest.OnAssert == ActionPredicate.Active
-                        || webRequest.ActionEdgeType == ActionEdgeType.DeAssert && webRequest.OnDeAssert == ActionPredicate.Active)
+                    if (webRequest.ActionEdgeType == ActionEdgeType.Assert && webRequest.OnAssert == ActionPredicate.TurnOn
+                        || webRequest.ActionEdgeType == ActionEdgeType.DeAssert && webRequest.OnDeAssert == ActionPredicate.TurnOn)
                     {
 
                         // This assumes an area action is only ever requested against an Area
