@@ -148,6 +148,7 @@ namespace IXLAVO.Integriti.DbObjects
 			Integration_DeviceOnline = 2025,
 			Integration_DeviceOffline = 2026,
 			Integration_DeviceDiscovered = 2027,
+			SkycommandIntegration = 2028,
 			Integration_CameraOnline = 4000,
 			Integration_CameraOffline = 4001,
 			Integration_CCTVAlarm = 4002,

@@ -39,6 +39,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         DeviceOnline = 2025,
         DeviceOffline = 2026,
         DeviceDiscovered = 2027,
+        SkycommandIntegration = 2028,
         CameraOnline = 4000,
         CameraOffline = 4001,
         CCTVAlarm = 4002,

@@ -1108,7 +1108,7 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
         
         /// <summary>
         /// The numbers are grouped by block: 0–81 for core transitions, 1000–1029 for Unknown_
-        /// values, 2000–2027 for general integration, 4000–4074 for camera and video, 6000–6040 for
+        /// values, 2000–2028 for general integration, 4000–4074 for camera and video, 6000–6040 for
         /// intercom, 8000–8085 for other integrations, and 20000 upward for the remaining
         /// transitions. Add new members to the block that matches them, at that block's next free
         /// number. Existing numbers must stay fixed, because a stored number maps back to its
@@ -1406,6 +1406,8 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Integration_DeviceOffline = 2026,
 
             Integration_DeviceDiscovered = 2027,
+            
+            SkycommandIntegration = 2028,
             
             /// <summary>
             /// The first value of the camera and video block, which runs contiguously to 4074.
