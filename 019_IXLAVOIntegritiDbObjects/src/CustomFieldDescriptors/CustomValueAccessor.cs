@@ -29,6 +29,12 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
             return Find(fieldDefinitionId)?.Value;
         }
 
+        /// <summary>The field named by its definition ID in text form (as settings hold it).</summary>
+        public object GetValue(string fieldDefinitionId)
+        {
+            return GetValue(int.Parse(fieldDefinitionId));
+        }
+
         /// <summary>
         /// Sets the field's value, adding a value of the given kind when the entity has none yet.
         /// </summary>

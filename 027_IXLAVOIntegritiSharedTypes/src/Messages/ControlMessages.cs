@@ -56,6 +56,14 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public ActionEdgeType EdgeType { get; set; }
     }
 
+    /// <summary>A batch of reviews was inserted; senders widen the time range as reviews are added.</summary>
+    public class ReviewInsertedMessage : Message
+    {
+        public int Count { get; set; }
+        public DateTimeOffset OldestReviewTime { get; set; } = DateTimeOffset.MaxValue;
+        public DateTimeOffset NewestReviewTime { get; set; } = DateTimeOffset.MinValue;
+    }
+
     /// <summary>An operation the server asks one controller (or all, ControllerID 0) to perform.</summary>
     public class ControllerOperationMessage : Message
     {

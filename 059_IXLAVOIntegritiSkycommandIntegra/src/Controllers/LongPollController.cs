@@ -296,7 +296,7 @@ public class LongPollController : ApiInfoController
 
     using (var session = _sessionProvider.GetSession())
     {
-      if (evp.WatchFor == EntityQueryParameters.Scope.Specified)
+      if (evp.WatchFor == EntityQueryParameters.Scope.ListedOnly)
       {
         entityIds = evp.EntityIds?.ToHashSet() ?? new HashSet<long>();
       }

@@ -37,7 +37,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
             // whichever branch returns it.
             var actionInvocation = new GeneralActionInvocation()
             {
-                Edge = webRequest.ActionEdgeType,
+                Edge = webRequest.ActionEdgeType.FromDto(),
                 OriginatorID = webRequest.OriginatorId
             };
             if (entity is null)
@@ -65,7 +65,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
             else
             {
 
-                var actionType = webRequest.ActionType;
+                var actionType = webRequest.ActionType.FromDto();
 
                 var action = Action.CreateAction(actionType);
                 if (action == null)
@@ -80,18 +80,18 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
                 // When no entity has the requested qualifier GID, the qualifier is left null.
                 action.Qualifier = session.CreateLinqQuery<Entity>().Where(x => x.GID == webRequest.QualifierGID).FirstOrDefault();
                 action.InvertQualifier = webRequest.InvertQualifier;
-                action.OnAssert = webRequest.OnAssert;
-                action.OnDeAssert = webRequest.OnDeAssert;
+                action.OnAssert = webRequest.OnAssert.FromDto();
+                action.OnDeAssert = webRequest.OnDeAssert.FromDto();
 
                 if (action is DoorActionBase doorActionBase)
                 {
-                    doorActionBase.Genre = webRequest.Genre;
+                    doorActionBase.Genre = webRequest.Genre.FromDto();
                     doorActionBase.SetPrimaryTimeParameter(TimeSpan.FromMilliseconds(webRequest.TimerMs));
                 }
 
                 if (action is AreaActionBase areaActionBase)
                 {
-                    areaActionBase.AreaActionType = webRequest.AreaActionType;
+                    areaActionBase.AreaActionType = webRequest.AreaActionType.FromDto();
                     // The unsealed check runs only when the active predicate is on the edge being
                     // invoked, either Assert with OnAssert Active or DeAssert with OnDeAssert
                     // Active.
@@ -103,27 +103,27 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services
                         // entity. Any other entity makes this cast null.
                         var stickys = (entity as Area).Inputs.Where(x =>
                         {
-                            if(x.Input.State.StateMask.State1) return true;
-                            if(x.Input.State.StateMask.State2) return true;
-                            if(x.Input.State.StateMask.State3) return true;
-                            if(x.Input.State.StateMask.State4) return true;
-                            if(x.Input.State.StateMask.State5) return true;
-                            if(x.Input.State.StateMask.State6) return true;
-                            if(x.Input.State.StateMask.State7) return true;
-                            if(x.Input.State.StateMask.State8) return true;
-                            if(x.Input.State.StateMask.State9) return true;
-                            if(x.Input.State.StateMask.State10) return true;
-                            if(x.Input.State.StateMask.State11) return true;
-                            if(x.Input.State.StateMask.State12) return true;
-                            if(x.Input.State.StateMask.Spare) return true;
-                            if(x.Input.State.StateMask.State14) return true;
-                            if(x.Input.State.StateMask.State15) return true;
-                            if(x.Input.State.StateMask.State16) return true;
-                            return x.Input.State.StickyIsolate;
+                            if(((InputState)x.Input.State).StateMask.State1) return true;
+                            if(((InputState)x.Input.State).StateMask.State2) return true;
+                            if(((InputState)x.Input.State).StateMask.State3) return true;
+                            if(((InputState)x.Input.State).StateMask.State4) return true;
+                            if(((InputState)x.Input.State).StateMask.State5) return true;
+                            if(((InputState)x.Input.State).StateMask.State6) return true;
+                            if(((InputState)x.Input.State).StateMask.State7) return true;
+                            if(((InputState)x.Input.State).StateMask.State8) return true;
+                            if(((InputState)x.Input.State).StateMask.State9) return true;
+                            if(((InputState)x.Input.State).StateMask.State10) return true;
+                            if(((InputState)x.Input.State).StateMask.State11) return true;
+                            if(((InputState)x.Input.State).StateMask.State12) return true;
+                            if(((InputState)x.Input.State).StateMask.Spare) return true;
+                            if(((InputState)x.Input.State).StateMask.State14) return true;
+                            if(((InputState)x.Input.State).StateMask.State15) return true;
+                            if(((InputState)x.Input.State).StateMask.State16) return true;
+                            return ((InputState)x.Input.State).StickyIsolate;
                         });
                         // Only selected inputs without State16 count as unsealed. The fail details
                         // still list every selected input.
-                        var unsealedStickys = stickys.Where(x => !x.Input.State.StateMask.State16);
+                        var unsealedStickys = stickys.Where(x => !((InputState)x.Input.State).StateMask.State16);
                         // When the arm type is neither FailArmUnsealed nor IsolateAndArm, the
                         // method falls through and returns the plain invocation even though inputs
                         // are unsealed.

@@ -11,11 +11,54 @@ using AsyncOperationState = IXLAVO.Integriti.DbObjects.Messages.AsyncOperationSt
 using AsyncOperationStateDto = IXLAVO.Integriti.DbObjectDtos.Messages.Dto.AsyncOperationState;
 using ChangeType = IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs.ChangeType;
 using ContractChangeType = IXLAVO.ORM.ChangeType;
+using Dto = IXLAVO.Integriti.DbObjectDtos.Dto;
+using Db = IXLAVO.Integriti.DbObjects;
 
 namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
 {
     public static partial class DtoEnumExtensions
     {
+        static DtoEnumExtensions()
+        {
+            var converters = new Dictionary<Type, Func<object, object>>();
+            converters.RegisterEnums<AsyncOperationState, AsyncOperationStateDto>();
+            converters.RegisterEnums<InvokeActionStatusMessage.ActionErrors, InvokeActionStatusMessageDto.ActionErrors>();
+            converters.RegisterEnums<InvokeActionStatusMessage.ResponseDetail, InvokeActionStatusMessageDto.ResponseDetail>();
+            RegisterEnumPair(InvokeActionStatusMessage.ResponseDetail.Access, InvokeActionStatusMessageDto.ResponseDetail.UserAccessGranted, converters);
+            RegisterEnumPair(InvokeActionStatusMessage.ResponseDetail.AccessFail, InvokeActionStatusMessageDto.ResponseDetail.UserAccessDenied, converters);
+            RegisterEnumPair(InvokeActionStatusMessage.ResponseDetail.Request, InvokeActionStatusMessageDto.ResponseDetail.UserAccessProcessing, converters);
+            converters.RegisterEnums<Services.SkycommandActionStatusMessage.Results, SkycommandActionStatusMessageDto.Results>();
+            converters.RegisterEnums<ReviewBase.ClassificationFlags, ReviewBaseDto.ClassificationFlags>();
+            converters.RegisterEnums<ReviewBase.Levels, ReviewBaseDto.Levels>();
+            converters.RegisterEnums<ReviewBase.Priorities, ReviewBaseDto.Priorities>();
+            converters.RegisterEnums<ReviewBase.ReviewTypes, ReviewBaseDto.ReviewTypes>();
+            converters.RegisterEnums<ReviewBase.Transitions, ReviewBaseDto.Transitions>();
+            converters.RegisterEnums<ContractChangeType, ChangeType>();
+            converters.RegisterEnums<Db.ActionType, Dto.ActionType>();
+            converters.RegisterEnums<Db.ActionEdgeType, Dto.ActionEdgeType>();
+            converters.RegisterEnums<Db.ActionPredicate, Dto.ActionPredicate>();
+            converters.RegisterEnums<Db.DoorActionGenre, Dto.DoorActionGenre>();
+            converters.RegisterEnums<Db.AreaActionTypes, Dto.AreaActionTypes>();
+            converterByType = new ReadOnlyDictionary<Type, Func<object, object>>(converters);
+        }
+
+        /// <summary>Mirrors (same underlying type and values) convert by cast; other pairs by member name.</summary>
+        private static void RegisterEnums<T1, T2>(this Dictionary<Type, Func<object, object>> converters)
+            where T1 : Enum
+            where T2 : Enum
+        {
+            var values1 = Enum.GetValues(typeof(T1)).Cast<T1>().Select(val => Convert.ToUInt64(val));
+            var values2 = Enum.GetValues(typeof(T2)).Cast<T2>().Select(val => Convert.ToUInt64(val));
+            if (Enum.GetUnderlyingType(typeof(T1)) == Enum.GetUnderlyingType(typeof(T2)) && values1.SequenceEqual(values2))
+            {
+                converters.RegisterEnumConverters<T1, T2>();
+                return;
+            }
+
+            foreach (var name in Enum.GetNames(typeof(T1)).Intersect(Enum.GetNames(typeof(T2))))
+                RegisterEnumPair((T1)Enum.Parse(typeof(T1), name), (T2)Enum.Parse(typeof(T2), name), converters);
+        }
+
         /// <summary>Attempts to convert a DTO enum to store enum.</summary>
         /// <typeparam name="TFROM">The DTO enum type.</typeparam>
         /// <typeparam name="TTO">The store enum type.</typeparam>
@@ -215,6 +258,36 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
 
         /// <summary>Converts this object to a data transfer object.</summary>
         /// <param name="val">The val to act on.</param>
+        public static Db.ActionType FromDto(this Dto.ActionType val)
+        {
+            TryConvert(val, out Db.ActionType ret);
+            return ret;
+        }
+
+        public static Db.ActionEdgeType FromDto(this Dto.ActionEdgeType val)
+        {
+            TryConvert(val, out Db.ActionEdgeType ret);
+            return ret;
+        }
+
+        public static Db.ActionPredicate FromDto(this Dto.ActionPredicate val)
+        {
+            TryConvert(val, out Db.ActionPredicate ret);
+            return ret;
+        }
+
+        public static Db.DoorActionGenre FromDto(this Dto.DoorActionGenre val)
+        {
+            TryConvert(val, out Db.DoorActionGenre ret);
+            return ret;
+        }
+
+        public static Db.AreaActionTypes FromDto(this Dto.AreaActionTypes val)
+        {
+            TryConvert(val, out Db.AreaActionTypes ret);
+            return ret;
+        }
+
         public static ChangeType ToDto(this ContractChangeType val)
         {
             TryConvert(val, out ChangeType ret);

@@ -81,7 +81,9 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
 		CancelExitDelay,
 		Arm1stStage,
 		Arm2ndStage,
-		ArmIfSecure
+		ArmIfSecure,
+		FailArmUnsealed,
+		IsolateAndArm
 	}
 
 	/// <summary>

@@ -11,5 +11,6 @@ namespace IXLAVO.Integriti.DbObjectDtos.Messages.Dto
 		DoneCancelled,
 		Warning,
 		DoneFail,
+		UnavailableAllDevices,
 	}
 }
