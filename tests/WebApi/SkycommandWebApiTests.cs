@@ -10,11 +10,13 @@ using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.App_Start;
+using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Middlewares;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services;
 using IXLAVO.ORM;
 using Microsoft.IdentityModel.Tokens;
 using Microsoft.Owin.Hosting;
 using Newtonsoft.Json;
+using Owin;
 using Xunit;
 
 namespace Security.Tests
@@ -46,6 +48,20 @@ namespace Security.Tests
             public IServiceStatusReflector GetServiceStatusReflector() => Status;
         }
 
+        /// <summary>
+        /// Passes 059's pipeline on to the OWIN stand-in, less the traffic log: its every line is a
+        /// hidden string, and those are not shipped.
+        /// </summary>
+        class WithoutTrafficLog : IAppBuilder
+        {
+            readonly IAppBuilder _app;
+            public WithoutTrafficLog(IAppBuilder app) { _app = app; }
+            public IAppBuilder Use(object middleware, params object[] args)
+            {
+                return Equals(middleware, typeof(TrafficLogger)) ? this : _app.Use(middleware, args);
+            }
+        }
+
         [Fact]
         public void SkycommandStatus_OnlyBearerTokenCallersReachTheStatusReflector()
         {
@@ -57,7 +73,7 @@ namespace Security.Tests
             var host = new Host();
             var options = new StartOptions();
             options.Urls.Add(url);
-            using (WebApp.Start(options, new Startup(host).Configuration))
+            using (WebApp.Start(options, app => new Startup(host).Configuration(new WithoutTrafficLog(app))))
             using (var client = new HttpClient())
             {
                 HttpResponseMessage Post(string token)
