@@ -25,11 +25,11 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
         public List<string> GenerateCreateScript()
         {
             List<string> ddl = new List<string>();
-            foreach (DDLTable table in wantedSchema.Tables)
+            foreach (DDLTable table in wantedSchema.Tables.Where(c => !c.NoDDLChecking))
             {
                 AddCreateTable(ddl, table);
             }
-            foreach (DDLTable table in wantedSchema.Tables)
+            foreach (DDLTable table in wantedSchema.Tables.Where(c => !c.NoDDLChecking))
             {
                 AddForeignKeys(ddl, table.ForeignKeys);
                 AddTriggers(ddl, table.Triggers);
