@@ -72,6 +72,7 @@ namespace Security.Tests
             using (ISession session = _db.Manager.GetSession())
             {
                 var loaded = session.GetObject<User>(user.ID);
+                Assert.NotSame(user, loaded);
                 Assert.Equal("Ann", loaded.FirstName);
                 Assert.Equal("Mary Lee", loaded.SecondName);
                 Assert.Equal("Ann Mary Lee", loaded.Name);
