@@ -21,8 +21,8 @@ namespace ActionCommands
             {
                 // Request state is initialised before validation, so ValidateRequest sees this
                 // request's data.
-                controller.InitializeRequest();
-                if (controller.ValidateRequest())
+                controller.KeepSessionAlive();
+                if (controller.UserAuthenticatedOrError())
                     base.OnAuthorization(actionContext);
                 else if (actionContext.Response == null)
                     actionContext.Response = actionContext.Request.CreateResponse(LoginResult.CreateUnauthenticated());

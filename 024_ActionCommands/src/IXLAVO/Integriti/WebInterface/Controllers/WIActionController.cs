@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         [ControllerAuthorizationFilter]
         public IHttpActionResult Perform([FromBody] ActionModel action)
         {
-            var user = GetWebSession();
+            var user = GetSession();
 
             if (!user.OperatorPermissions
                      .CheckFeaturePermissions(fp => fp.SendAction))

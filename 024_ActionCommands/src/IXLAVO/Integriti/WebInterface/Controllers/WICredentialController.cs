@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             var token = GetAndValidateToken();
             GetOrInsertCardResult result = new GetOrInsertCardResult();
             IXLAVO.Integriti.DbObjects.Card card = null;
-            using (var session = CredentialService.OpenSession(token))
+            using (var session = WebEnvironment.OpenSession(token))
             {
 
                 // This card is only a probe holding the type and number used to look up an
@@ -74,7 +74,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                 {
                     // The site is validated against the operator's permissions only for a new
                     // card, so a caller can't place a card on a site it has no rights to.
-                    newCard.Site = CredentialService.ValidateSite(session, token.OperatorPermissions, typeof(Integriti.DbObjects.Card), cardModel.SiteId, newCard.ID);
+                    newCard.Site = WebEnvironment.FindSiteKeyword(session, token.OperatorPermissions, typeof(Integriti.DbObjects.Card), cardModel.SiteId, newCard.ID);
                     session.Save(newCard);
                     card = newCard;
                     result.AlreadyRegistered = false;
@@ -128,9 +128,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             // Each endpoint below opens its own session and builds a fresh scanner. Nothing in the
             // scanner carries over between calls except the external credential session id that
             // the client sends back.
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {
@@ -425,7 +425,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
 
 
             // This only writes an informational note. No card or credential state changes.
-            CredentialService.CreateiExamineNote(iExamine, comment, ReviewBase.Levels.Information);
+            WebEnvironment.SubmitReview(iExamine, comment, ReviewBase.Levels.Information);
             return Ok();
         }
 
@@ -449,9 +449,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult OnCardChange([FromBody] OnCardChangeRequest request)
         {
             OnCardChangeResult result = new OnCardChangeResult();
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {
@@ -602,9 +602,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult Scan([FromBody] ScanRequest request)
         {
             ScanResult scanResult = new ScanResult();
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {
@@ -705,9 +705,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult VerifyScan([FromBody] VerifyScanRequest request)
         {
             ScanResult scanResult = new ScanResult();
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {
@@ -787,9 +787,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult RemoveCredentails([FromBody] RemoveCredentialsRequest request)
         {
             RemoveCredentialsResult result = new RemoveCredentialsResult();
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {
@@ -863,9 +863,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult SaveCredentails([FromBody] SaveCredentailsRequest request)
         {
             SaveCredentialsResult result = new SaveCredentialsResult();
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {
@@ -981,9 +981,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult GetNewCardConfig([FromBody] NewCardConfigRequest request)
         {
             NewCardConfigResult result = new NewCardConfigResult();
-            using (var session = OpenSession())
+            using (var session = CreateSession())
             {
-                var helper = new ExternalCredentialScanner(session, CredentialService);
+                var helper = new ExternalCredentialScanner(session, WebEnvironment);
 
                 try
                 {

@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult Photograph(string strId)
         {
             HttpResponseMessage response = Request.CreateResponse();
-            using (ISession session = DbConnection())
+            using (ISession session = CreateSession())
             {
                 Guid photoGuid;
                 if (!Guid.TryParse(strId, out photoGuid))
@@ -117,7 +117,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             else
             {
 
-                using (ISession session = DbConnection())
+                using (ISession session = CreateSession())
                 {
                     var actualId =
                         TypeDescriptor
@@ -148,7 +148,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         { 
 
             DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Get(typedId.Type);
-            using (ISession session = DbConnection())
+            using (ISession session = CreateSession())
             {
                 var entityId =
                     TypeDescriptor
@@ -171,7 +171,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         [ControllerAuthorizationFilter]
         public async Task<IHttpActionResult> PersistsEntity(string entityType, string entityId = null)
         {
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
 
             string payload = await Request.Content.ReadAsStringAsync();
 
@@ -180,7 +180,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                     ? Guid.Empty
                     : Guid.Parse(entityId);
 
-            using (ISession session = DbConnection())
+            using (ISession session = CreateSession())
             {
                 session.Begin();
                 DBObjectPersister.PersistDBObject(
@@ -207,7 +207,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             var response = Request.CreateResponse();
             GridQuery gh = new GridQuery(filter);
 
-            using (ISession session = DbConnection())
+            using (ISession session = CreateSession())
             {
                 gh.LoadIds(session);
                 GridRequestResult data = gh.GetPage(session);

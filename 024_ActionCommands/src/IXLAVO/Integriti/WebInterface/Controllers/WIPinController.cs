@@ -31,11 +31,11 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                 // Any field name other than this one is treated as the secondary PIN.
                 bool isPrimary = EmbeddedStrings.ReadInternedString(281) == pinModel.FieldName;
 
-                using (ISession session = OpenSession())
+                using (ISession session = CreateSession())
                 {
                     var site = (SiteKeyword)session.GetObject(stype.Type, siteId);
 
-                    result.Pin = CredentialService.PinString(site, isPrimary);
+                    result.Pin = WebEnvironment.GetSiteKeywordPath(site, isPrimary);
 
                     return Ok(result);
                 }

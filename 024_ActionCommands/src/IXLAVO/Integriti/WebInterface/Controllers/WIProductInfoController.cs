@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             // Reports the server's local address for this request, which can differ per network
             // interface.
             productInfo.HostIpAddress = Request.GetOwinContext().Request.LocalIpAddress;
-            ProductType systemType = CredentialService.GetSystemType();
+            ProductType systemType = WebEnvironment.GetServerStatus();
             productInfo.Type = IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(systemType);
             // The default logo is used unless the system type is in the Infiniti list below.
             productInfo.LogoPath = m_integritiLogoPath;

@@ -129,9 +129,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult GenerateReport(
             [FromBody] GenerateReportRequestDTO request)
         {
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
 
-            using (ISession session = CredentialService.DbConnection(identity))
+            using (ISession session = WebEnvironment.OpenSession(identity))
             {
                 ReportDefinition reportDef =
                     session.GetObject<ReportDefinition>(request.ReportDefinitionId);
@@ -183,9 +183,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult GetLateBoundProperties(
             [FromBody] GenerateReportRequestDTO reportRequestDto)
         {
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
             MdlGetLateBoundPropertiesResult result = new MdlGetLateBoundPropertiesResult();
-            using (ISession session = CredentialService.DbConnection(identity))
+            using (ISession session = WebEnvironment.OpenSession(identity))
             {
                 ReportDefinition reportDef = session.GetObject<ReportDefinition>
                     (reportRequestDto.ReportDefinitionId);
@@ -208,9 +208,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult CancelReportGeneration(
             [FromBody] CancelReportRequest cancelRequest)
         {
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
 
-            using (ISession session = CredentialService.DbConnection(identity))
+            using (ISession session = WebEnvironment.OpenSession(identity))
             {
                 identity.ProcessDisconnect(cancelRequest.SSEID);
                 return Ok("Cancelled");

@@ -24,10 +24,10 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult GetGridData([FromBody] ReviewRequestParams requestParams)
         {
 
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
             ReviewDataResult result = new ReviewDataResult();
 
-            using (ISession session = CredentialService.ReviewDbConnection(identity))
+            using (ISession session = WebEnvironment.OpenReadSession(identity))
             {
                 result = identity.GetOrCreateReviewRequest().GetReviewData(session, requestParams.FilterParams, requestParams.FetchParams);
             }

@@ -73,7 +73,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         private void OnStreamAvailabe(Stream stream, HttpContent content, TransportContext context)
         {
             // Try to get the session and attach the stream to it.
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
 
             if (identity == null)
             {
@@ -112,7 +112,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             if (eventType == null)
                 return NotFound();
             
-            var identity = GetWebSession();
+            var identity = GetSession();
             if (identity == null)
                 return NotFound();
 
@@ -136,7 +136,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         public IHttpActionResult UnRegister(
             [FromBody]RegisterEventParam param)
         {
-            WebSession identity = GetWebSession();
+            WebSession identity = GetSession();
             if (identity == null)
                 return NotFound();
 
@@ -153,7 +153,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
         [ControllerAuthorizationFilter]
         public IHttpActionResult KeepAlive()
         {
-            return Ok(new ExpiredValue<bool>(false));
+            return Ok(new ExpiryValue<bool>(false));
         }
     }
 }
