@@ -144,7 +144,7 @@ namespace IXLAVO.Integriti.WebInterface.Models
         }
         public TypedId(DBObject dbObject)
         {
-            Id = dbObject.GetEntityIdentity().ToString();
+            Id = ORMUtilities.GetEntityIdentity(dbObject).ToString();
             Type = dbObject.GetType().Name;
             if(dbObject is Entity entity)
             {

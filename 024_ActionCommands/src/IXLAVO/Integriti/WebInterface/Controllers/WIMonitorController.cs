@@ -139,7 +139,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
       HttpResponseMessage response = this.Request.CreateResponse();
 
       GridQuery context = new GridQuery(filter);
-      using (ISession session = this.GetManagementSession())
+      using (ISession session = this.CreateSession())
       {
         context.LoadIds(session);
         GridRequestResult res = context.GetPage(session);

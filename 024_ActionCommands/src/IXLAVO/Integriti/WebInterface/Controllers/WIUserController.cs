@@ -40,7 +40,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             }
 
             Sessions.UpdateSession(result);
-            var cookie = new CookieHeaderValue(LoginResult.c_SessionIDKey, result.SessionID.ToString());
+            var cookie = new CookieHeaderValue(SessionRegistry.SessionIdKey, result.SessionID.ToString());
             cookie.Domain = Request.RequestUri.Host;
             cookie.Path = "/";
             response.Headers.AddCookies(new CookieHeaderValue[] { cookie });

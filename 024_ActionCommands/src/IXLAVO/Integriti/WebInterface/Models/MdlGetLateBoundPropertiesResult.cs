@@ -114,11 +114,11 @@ namespace IXLAVO.Integriti.WebInterface.Models
 
             // A Schedule filter is offered as a list of objects of the filtered type itself, not
             // of the property's type.
-            if (dotpd.Name == nameof(DBObject.Schedule))
+            if (dotpd.Name == nameof(Schedule))
             {
                 var s = new RefListSchema(typeInfo.Type.Name, promptText);
                 s.FilterTypes.Add(new FilterType(typeInfo.Type.Name, typeInfo.DisplayName, typeInfo.PluralDisplayName));
-                m.PropertyName = nameof(DBObject.Schedule);
+                m.PropertyName = nameof(Schedule);
                 m.Schema = s;
                 foreach (DBObject o in session.CreateQuery(typeInfo.Type).Where(Filter.AnyOf(typeInfo.ORMTypeInfo.PrimaryKey.PropertyName, pe.Args)).List())
                 {
@@ -134,8 +134,8 @@ namespace IXLAVO.Integriti.WebInterface.Models
             {
                 switch (pe.OperatorType)
                 {
-                    case OperatorType.Equal:
-                    case OperatorType.NotEqual:
+                    case OperatorType.Equals:
+                    case OperatorType.DoesNotEqual:
                         {
                             m.Schema = new RefSchema(dotpd.Name, promptText)
                             { FilterTypes = SchemaBuilder.GetFilterTypes(dotpd) };
@@ -144,8 +144,8 @@ namespace IXLAVO.Integriti.WebInterface.Models
                             m.Schema.IsRequired = true;
                         }
                         break;
-                    case OperatorType.InList:
-                    case OperatorType.NotInList:
+                    case OperatorType.AnyOf:
+                    case OperatorType.NoneOf:
                         {
                             m.Schema = new RefListSchema(dotpd.Name, promptText)
                             { FilterTypes = SchemaBuilder.GetFilterTypes(dotpd) };
@@ -166,13 +166,10 @@ namespace IXLAVO.Integriti.WebInterface.Models
             {
                 switch (pe.OperatorType)
                 {
-                    case OperatorType.Equal:
-                    case OperatorType.NotEqual:
-                    case OperatorType.Contains:
-                    case OperatorType.StartsWith:
-                    case OperatorType.EndsWith:
-                    case OperatorType.NotContains:
-                    case OperatorType.NotStartsWith:
+                    case OperatorType.Equals:
+                    case OperatorType.DoesNotEqual:
+                    case OperatorType.Like:
+                    case OperatorType.NotLike:
                         {
                             m.Schema = new TextSchema(dotpd.Name, promptText);
                             // Custom fields refine the plain text box: Text becomes multi-line,
@@ -183,14 +180,14 @@ namespace IXLAVO.Integriti.WebInterface.Models
                                     case CustomFieldEditorType.Text:
                                         ((TextSchema)m.Schema).InputType = TextSchema.InputTypes.MultiLine;
                                         break;
-                                    case CustomFieldEditorType.Dropdown:
-                                    case CustomFieldEditorType.Combobox:
+                                    case CustomFieldEditorType.ComboTextList:
+                                    case CustomFieldEditorType.ComboTextEdit:
                                         var ss = new SelectSchema(dotpd.Name, promptText);
                                         foreach (var preset in cf.CachedCustomFieldDefinition.Presets)
                                             ss.Options.Add(new SelectSchema.Option(!string.IsNullOrEmpty(preset.DisplayText) ? preset.DisplayText : preset.Value, preset.Value));
                                         // Only a Combobox allows entering a value outside the
                                         // presets.
-                                        ss.CanAddNew = cf.CachedCustomFieldDefinition.FieldType == CustomFieldEditorType.Combobox;
+                                        ss.CanAddNew = cf.CachedCustomFieldDefinition.FieldType == CustomFieldEditorType.ComboTextEdit;
                                         m.Schema = ss;
                                         break;
                                 }
@@ -211,7 +208,7 @@ namespace IXLAVO.Integriti.WebInterface.Models
             else if (typeof(bool).IsAssignableFrom(dotpd.PropertyType))
             {
                 // Booleans accept only Equal; NotEqual is rejected despite the log wording.
-                if (pe.OperatorType == OperatorType.Equal)
+                if (pe.OperatorType == OperatorType.Equals)
                 {
                     m.Schema = new CheckBoxSchema(dotpd.Name, promptText);
                 }
@@ -228,12 +225,12 @@ namespace IXLAVO.Integriti.WebInterface.Models
             {
                 switch (pe.OperatorType)
                 {
-                    case OperatorType.Equal:
-                    case OperatorType.NotEqual:
-                    case OperatorType.GreaterThan:
-                    case OperatorType.GreaterThanOrEqual:
-                    case OperatorType.LessThan:
-                    case OperatorType.LessThanOrEqual:
+                    case OperatorType.Equals:
+                    case OperatorType.DoesNotEqual:
+                    case OperatorType.Greater:
+                    case OperatorType.GreaterOrEqual:
+                    case OperatorType.Less:
+                    case OperatorType.LessOrEqual:
                         {
                             m.Schema = new DateTimeSchema(dotpd.Name, promptText, DateTimeSchema.InputTypes.DateTime);
                             // DateTimeOffset properties switch the default DateTime input; a
@@ -253,9 +250,8 @@ namespace IXLAVO.Integriti.WebInterface.Models
 
                         }
                         break;
-                    case OperatorType.WithinLast:
-                    case OperatorType.WithinNext:
-                    case OperatorType.OlderThan:
+                    case OperatorType.RecentTime:
+                    case OperatorType.PreviousTime:
                         // Relative-time operators are only supported on a
                         // DynamicTimePropertyExpression, where the value is a decimal count of its
                         // Period units.
@@ -280,12 +276,12 @@ namespace IXLAVO.Integriti.WebInterface.Models
             {
                 switch (pe.OperatorType)
                 {
-                    case OperatorType.Equal:
-                    case OperatorType.NotEqual:
-                    case OperatorType.GreaterThan:
-                    case OperatorType.GreaterThanOrEqual:
-                    case OperatorType.LessThan:
-                    case OperatorType.LessThanOrEqual:
+                    case OperatorType.Equals:
+                    case OperatorType.DoesNotEqual:
+                    case OperatorType.Greater:
+                    case OperatorType.GreaterOrEqual:
+                    case OperatorType.Less:
+                    case OperatorType.LessOrEqual:
                         {
                             m.Schema = new TextSchema(dotpd.Name, promptText) { InputType = TextSchema.InputTypes.Number };
 
@@ -304,12 +300,12 @@ namespace IXLAVO.Integriti.WebInterface.Models
             {
                 switch (pe.OperatorType)
                 {
-                    case OperatorType.Equal:
-                    case OperatorType.NotEqual:
-                    case OperatorType.GreaterThan:
-                    case OperatorType.GreaterThanOrEqual:
-                    case OperatorType.LessThan:
-                    case OperatorType.LessThanOrEqual:
+                    case OperatorType.Equals:
+                    case OperatorType.DoesNotEqual:
+                    case OperatorType.Greater:
+                    case OperatorType.GreaterOrEqual:
+                    case OperatorType.Less:
+                    case OperatorType.LessOrEqual:
                         {
                             m.Schema = new TextSchema(dotpd.Name, promptText) { InputType = TextSchema.InputTypes.Decimal };
 
