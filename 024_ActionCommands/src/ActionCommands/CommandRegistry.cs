@@ -155,7 +155,7 @@ namespace ActionCommands
                 // call unlockdown on the target door
                 var doorAction = new DoorAction();
                 doorAction.SetAffectedObject(LoadEntity(type, id));
-                doorAction.OnAssert = ActionPredicate.Set;
+                doorAction.OnAssert = ActionPredicate.TurnOn;
                 return doorAction;
             });
 
@@ -168,7 +168,7 @@ namespace ActionCommands
                 // call unlock on the target door
                 var doorAction = new DoorAction();
                 doorAction.SetAffectedObject(LoadEntity(type, id));
-                doorAction.OnAssert = ActionPredicate.Set;
+                doorAction.OnAssert = ActionPredicate.TurnOn;
                 doorAction.UnlockTime = dur;
                 return doorAction;
             });
@@ -182,7 +182,7 @@ namespace ActionCommands
                 // call reset on the target door
                 var doorAction = new DoorAction();
                 var resultOfSet = doorAction.SetAffectedObject(LoadEntity(type, id));
-                doorAction.OnAssert = ActionPredicate.Reset;
+                doorAction.OnAssert = ActionPredicate.TurnOff;
                 return doorAction;
             });
 
@@ -195,7 +195,7 @@ namespace ActionCommands
                 //call unlockdown on the target door
                 var doorlistAction = new DoorListAction();
                 doorlistAction.SetAffectedObject(LoadEntity(type, id));
-                doorlistAction.OnAssert = ActionPredicate.Set;
+                doorlistAction.OnAssert = ActionPredicate.TurnOn;
                 return doorlistAction;
             });
 
@@ -208,7 +208,7 @@ namespace ActionCommands
                 // call unlock on the target door
                 var doorlistAction = new DoorListAction();
                 doorlistAction.SetAffectedObject(LoadEntity(type, id));
-                doorlistAction.OnAssert = ActionPredicate.Set;
+                doorlistAction.OnAssert = ActionPredicate.TurnOn;
                 doorlistAction.UnlockTime = dur;
                 return doorlistAction;
             });
@@ -222,7 +222,7 @@ namespace ActionCommands
                 // call reset on the target door
                 var doorlistAction = new DoorListAction();
                 doorlistAction.SetAffectedObject(LoadEntity(type, id));
-                doorlistAction.OnAssert = ActionPredicate.Reset;
+                doorlistAction.OnAssert = ActionPredicate.TurnOff;
                 return doorlistAction;
             });
 
@@ -235,7 +235,7 @@ namespace ActionCommands
                 //force the area to reset (secure)
                 var AreaActoin = new AreaAction();
                 AreaActoin.SetAffectedObject(LoadEntity(type, id));
-                AreaActoin.OnAssert = ActionPredicate.Reset;
+                AreaActoin.OnAssert = ActionPredicate.TurnOff;
                 return AreaActoin;
             });
 
@@ -248,7 +248,7 @@ namespace ActionCommands
                 // call set on the target Area
                 var AreaActoin = new AreaAction();
                 AreaActoin.SetAffectedObject(LoadEntity(type, id));
-                AreaActoin.OnAssert = ActionPredicate.Set;
+                AreaActoin.OnAssert = ActionPredicate.TurnOn;
                 return AreaActoin;
             });
 
@@ -261,8 +261,8 @@ namespace ActionCommands
                 // call reset on the target Input
                 var isolateAct = new IsolateAction();
                 isolateAct.SetAffectedObject(LoadEntity(type, id));
-                isolateAct.OnAssert = ActionPredicate.Reset;
-                isolateAct.IsolateMode = ActionIsolateMode.Indefinatly;
+                isolateAct.OnAssert = ActionPredicate.TurnOff;
+                isolateAct.IsolateMode = ActionIsolateMode.IsolateMode;
                 isolateAct.Sticky = false;
                 return isolateAct;
             });
@@ -276,8 +276,8 @@ namespace ActionCommands
                 // call isolate to the target Input, isolate-sticky
                 var isolateAct = new IsolateAction();
                 isolateAct.SetAffectedObject(LoadEntity(type, id));
-                isolateAct.OnAssert = ActionPredicate.Reset;
-                isolateAct.IsolateMode = ActionIsolateMode.Indefinatly;
+                isolateAct.OnAssert = ActionPredicate.TurnOff;
+                isolateAct.IsolateMode = ActionIsolateMode.IsolateMode;
                 isolateAct.Sticky = true;
                 return isolateAct;
             });
@@ -291,8 +291,8 @@ namespace ActionCommands
                 // call isolate to the target Input
                 var isolateAct = new IsolateAction();
                 isolateAct.SetAffectedObject(LoadEntity(type, id));
-                isolateAct.OnAssert = ActionPredicate.Set;
-                isolateAct.IsolateMode = ActionIsolateMode.Indefinatly;
+                isolateAct.OnAssert = ActionPredicate.TurnOn;
+                isolateAct.IsolateMode = ActionIsolateMode.IsolateMode;
                 return isolateAct;
             });
 
@@ -305,7 +305,7 @@ namespace ActionCommands
                 //force the area to reset (secure)
                 var AreaActoin = new AreaListAction();
                 AreaActoin.SetAffectedObject(LoadEntity(type, id));
-                AreaActoin.OnAssert = ActionPredicate.Reset;
+                AreaActoin.OnAssert = ActionPredicate.TurnOff;
                 return AreaActoin;
             });
 
@@ -318,7 +318,7 @@ namespace ActionCommands
                 // call set on the target Area
                 var AreaActoin = new AreaListAction();
                 AreaActoin.SetAffectedObject(LoadEntity(type, id));
-                AreaActoin.OnAssert = ActionPredicate.Set;
+                AreaActoin.OnAssert = ActionPredicate.TurnOn;
                 return AreaActoin;
             });
 
@@ -330,7 +330,7 @@ namespace ActionCommands
             {
                 var action = new AuxAction();
                 action.SetAffectedObject(LoadEntity(type, id));
-                action.OnAssert = ActionPredicate.Reset;
+                action.OnAssert = ActionPredicate.TurnOff;
                 return action;
             });
 
@@ -342,7 +342,7 @@ namespace ActionCommands
             {
                 var action = new AuxAction();
                 action.SetAffectedObject(LoadEntity(type, id));
-                action.OnAssert = ActionPredicate.Set;
+                action.OnAssert = ActionPredicate.TurnOn;
                 return action;
             });
 
@@ -354,7 +354,7 @@ namespace ActionCommands
             {
                 var action = new AuxListAction();
                 action.SetAffectedObject(LoadEntity(type, id));
-                action.OnAssert = ActionPredicate.Reset;
+                action.OnAssert = ActionPredicate.TurnOff;
                 return action;
             });
 
@@ -366,7 +366,7 @@ namespace ActionCommands
             {
                 var action = new AuxListAction();
                 action.SetAffectedObject(LoadEntity(type, id));
-                action.OnAssert = ActionPredicate.Set;
+                action.OnAssert = ActionPredicate.TurnOn;
                 return action;
             });
 

@@ -95,7 +95,7 @@ namespace ActionCommands
                     }
                     else if (propType.IsPrimitive || propType == typeof(string))
                     {
-                        if (column.OperatorType == OperatorType.In)
+                        if (column.OperatorType == OperatorType.AnyOf)
                         {
                             filters.Add(Filter.AnyOf(propName, column.Values));
                         }

@@ -345,11 +345,11 @@ namespace ActionCommands
             // date from the client is stored as no value.
             if (value == null || (Misc.IsDateTimeOffsetType(value.GetType()) && ((DateTimeOffset)value).Equals(DateTimeOffset.MinValue)) || (Misc.IsDateTimeType(value.GetType()) && ((DateTime)value).Equals(DateTime.MinValue)))
             {
-                e.CustomFieldAccessor.SetValue(_memberInfo.Name, null, FieldType.Unknown);
+                e.CustomFieldAccessor.SetValue(_memberInfo.Name, null, FieldType.Basic);
             }
             else
             {
-                e.CustomFieldAccessor.SetValue(_memberInfo.Name, value, FieldType.Unknown);
+                e.CustomFieldAccessor.SetValue(_memberInfo.Name, value, FieldType.Basic);
             }
         }
     }

@@ -41,7 +41,7 @@ namespace ActionCommands
                 // When the operator has no user, the message carries a null operator reference.
                 string operatorXML = currentOperator.User != null ? serializer.SerializeRef(currentOperator.User) : null;
                 // This command always sends Activated and has no deactivate path.
-                var message = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(guid, actionXML, operatorXML, ActionEdgeType.Activated);
+                var message = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(guid, actionXML, operatorXML, ActionEdgeType.Assert);
 
                 environment.GetMessagingServices().BroadcastMessage(message);
             }

@@ -51,7 +51,7 @@ namespace ActionCommands
                 var actionXML = serializer.Serialize(namedAction.Action);
                 string operatorXML = currentOperator.User != null ? serializer.SerializeRef(currentOperator.User) : null;
                 // With activate false, the message sends Deactivated for the same action.
-                var message = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(guid, actionXML, operatorXML, this.activate ? ActionEdgeType.Activated : ActionEdgeType.Deactivated);
+                var message = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(guid, actionXML, operatorXML, this.activate ? ActionEdgeType.Assert : ActionEdgeType.DeAssert);
 
                 environment.GetMessagingServices().BroadcastMessage(message);
             }
