@@ -8,6 +8,7 @@ using IXLAVO.Util;
 using System;
 using System.Data.SqlClient;
 using System.Threading;
+using ActionCommands;
 
 namespace App.Reporting
 {
@@ -298,9 +299,9 @@ namespace App.Reporting
                 throw new DatabaseUnavailableException(string.Format(StringPool.ReadString(5750), Misc.Description(compatibility)));
 
             LicenseManager.LoadKey();
-            // LicenseProductType.None skips the edition check, so a server with no licence type
+            // ProductType.None skips the edition check, so a server with no licence type
             // can still start.
-            if (LicenseManager.ProductType != LicenseProductType.None)
+            if (LicenseManager.ProductType != ProductType.None)
             {
                 if (!IsProductTypeAllowed(LicenseManager.ProductType))
                     throw new DatabaseUnavailableException(string.Format(StringPool.ReadString(5803), Misc.Description(compatibility)));
@@ -435,18 +436,18 @@ namespace App.Reporting
         /// Evaluation licences are only accepted on an evaluation build, and paid licences only on
         /// a non-evaluation build. Any type outside the family of the current product is rejected.
         /// </summary>
-        public bool IsProductTypeAllowed(LicenseProductType productType)
+        public bool IsProductTypeAllowed(ProductType productType)
         {
             if (Defaults.Product_Family == Defaults.ProductFamily.Integriti_Pro_Standard)
             {
                 switch (productType)
                 {
-                    case LicenseProductType.ProfessionalStandardEvaluation: return LayoutGuard.IsEvaluationBuild();
-                    case LicenseProductType.ProfessionalStandard:
-                    case LicenseProductType.ProfessionalStandardPlus:
-                    case LicenseProductType.ProfessionalStandardLite:
-                    case LicenseProductType.ProfessionalStandardSite:
-                    case LicenseProductType.ProfessionalStandardUnlimited:
+                    case ProductType.ProfessionalStandardEvaluation: return LayoutGuard.IsEvaluationBuild();
+                    case ProductType.ProfessionalStandard:
+                    case ProductType.ProfessionalStandardPlus:
+                    case ProductType.ProfessionalStandardLite:
+                    case ProductType.ProfessionalStandardSite:
+                    case ProductType.ProfessionalStandardUnlimited:
                         return !LayoutGuard.IsEvaluationBuild();
                     default: return false;
                 }
@@ -455,12 +456,12 @@ namespace App.Reporting
             {
                 switch (productType)
                 {
-                    case LicenseProductType.ProfessionalEvaluation: return LayoutGuard.IsEvaluationBuild();
-                    case LicenseProductType.Professional:
-                    case LicenseProductType.ProfessionalPlus:
-                    case LicenseProductType.Enterprise:
-                    case LicenseProductType.EnterpriseSite:
-                    case LicenseProductType.EnterpriseUnlimited:
+                    case ProductType.ProfessionalEvaluation: return LayoutGuard.IsEvaluationBuild();
+                    case ProductType.Professional:
+                    case ProductType.ProfessionalPlus:
+                    case ProductType.Enterprise:
+                    case ProductType.EnterpriseSite:
+                    case ProductType.EnterpriseUnlimited:
                         return !LayoutGuard.IsEvaluationBuild();
                     default: return false;
                 }

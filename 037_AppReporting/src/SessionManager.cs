@@ -58,6 +58,7 @@ using DevExpress.XtraReports.Native.Services;
 using IXLAVO.Integriti.DbObjects.Time;
 using IR.TwoFactorAuth;
 using System.Xml.Linq;
+using ActionCommands;
 
 
 namespace App.Reporting
@@ -65,7 +66,7 @@ namespace App.Reporting
     using System;
     
     
-    public sealed class SessionManager : SessionServiceBase
+    public sealed class SessionManager : SessionServiceBase, IWebInterfaceEnvironment
     {
         
         private readonly DatabaseManager databaseManager;
@@ -92,27 +93,27 @@ namespace App.Reporting
 
         private static System.Collections.Generic.HashSet<System.Guid> webSessionIds = new System.Collections.Generic.HashSet<System.Guid>();
         
-        public IXLAVO.ORM.ISession CreateManagedSession(OperatorContext context)
+        public IXLAVO.ORM.ISession OpenReadSession(WebSession context)
         {
             return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.ReviewService.GetDbSession(), context.Operator, ((PermissionService)(context.OperatorPermissions)));
         }
         
-        public IXLAVO.ORM.ISession CreateOperatorSession(OperatorContext context)
+        public IXLAVO.ORM.ISession OpenSession(WebSession context)
         {
             return new OperatorSession(this.databaseManager.GetSession(), context.Operator, ((PermissionService)(context.OperatorPermissions)));
         }
         
-        public IXLAVO.ORM.ISession CreateOperatorPermissionSession(OperatorContext context)
+        public IXLAVO.ORM.ISession OpenWriteSession(WebSession context)
         {
-            return ((SessionFactory)(this.CreateOperatorSession(context))).CreatePermissionSession();
+            return ((SessionFactory)(this.OpenSession(context))).CreatePermissionSession();
         }
         
-        public IXLAVO.ORM.ISession GetDbSession()
+        public IXLAVO.ORM.ISession CreateSession()
         {
             return this.databaseManager.GetSession();
         }
         
-        public event System.EventHandler<TypesFlushedEventArgs> TypesFlushed;
+        public event System.EventHandler<TypesChangedEventArgs> MessageReceived;
         
         private void FlushChangedTypes()
         {
@@ -124,11 +125,11 @@ namespace App.Reporting
                 x = System.Linq.Enumerable.ToList(this.changedTypes);
                 this.changedTypes.Clear();
             }
-            var onSchemaChange = this.TypesFlushed;
-            if (onSchemaChange != null) onSchemaChange(this, new TypesFlushedEventArgs(x));
+            var onSchemaChange = this.MessageReceived;
+            if (onSchemaChange != null) onSchemaChange(this, new TypesChangedEventArgs(x));
         }
         
-        public event System.EventHandler<ControlMessageEventArgs> ControlMessageReceived;
+        public event System.EventHandler<ControlMessageEventArgs> OperatorChanged;
         
         private void NotifyControlMessageReceived(IXLAVO.Integriti.DbObjects.Messages.ClientControlMessage message)
         {
@@ -136,7 +137,7 @@ namespace App.Reporting
             // would otherwise go unobserved.
             try
             {
-                var onClientControlMessageReceipt = this.ControlMessageReceived;
+                var onClientControlMessageReceipt = this.OperatorChanged;
                 if ((onClientControlMessageReceipt != null))
                 {
                     onClientControlMessageReceipt(this, new ControlMessageEventArgs(message));
@@ -148,7 +149,7 @@ namespace App.Reporting
             }
         }
         
-        public event System.EventHandler<TimestampChangedEventArgs> TimestampChanged;
+        public event System.EventHandler<GeneratedTimeEventArgs> StatusChanged;
         
         private void RaiseTimestampChanged()
         {
@@ -160,8 +161,8 @@ namespace App.Reporting
                 x = this.earliestReviewTime;
                 this.earliestReviewTime = System.DateTime.UtcNow;
             }
-            var onSchemaChange = TimestampChanged;
-            if (onSchemaChange != null) onSchemaChange(this, new TimestampChangedEventArgs(x));
+            var onSchemaChange = StatusChanged;
+            if (onSchemaChange != null) onSchemaChange(this, new GeneratedTimeEventArgs(x));
         }
         
         private void OnMessageReceived(object sender, IXLAVO.ORM.MessageReceivedEventArgs e)
@@ -196,7 +197,7 @@ namespace App.Reporting
             }
         }
         
-        public void BroadcastMessage(IXLAVO.ORM.Message message)
+        public void PostMessage(IXLAVO.ORM.Message message)
         {
             this.databaseManager.MessagingServices.BroadcastMessage(message);
         }
@@ -206,13 +207,13 @@ namespace App.Reporting
             return this.databaseManager.MessagingServices;
         }
         
-        public LoginResponse Authenticate(LoginRequest request)
+        public AuthSession2 Authenticate(AuthSession request)
         {
             try
             {
                 using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
                 {
-                    var result = new LoginResponse();
+                    var result = new AuthSession2();
                     // A blank or missing SessionID leaves the response's ID at its default, so the
                     // connection and the web-session set are keyed by that value; a non-blank
                     // value that is not a GUID throws FormatException, caught below and returned
@@ -241,7 +242,7 @@ namespace App.Reporting
                         {
                             result.TwoFactorAuthRequired = true;
                         } else {
-                            this.SaveReview(ReviewBase.Transitions.LoginFailure, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogFailure, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
+                            this.SubmitReview(ReviewBase.Transitions.LoginFailure, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogFailure, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
                         }
                         
                         result.Message = loginResult.Result.GetEnumDescription();
@@ -319,7 +320,7 @@ namespace App.Reporting
                     lock (webSessionsLock)
                         webSessionIds.Add(result.SessionID);
                         
-                    this.SaveReview(ReviewBase.Transitions.LoginSuccess, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogSuccess, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
+                    this.SubmitReview(ReviewBase.Transitions.LoginSuccess, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogSuccess, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
 
                     return result;
                 }
@@ -327,11 +328,11 @@ namespace App.Reporting
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Warning, ex, "Login");
-                return new LoginResponse() {Message = ex.Message, Authenticated = false};
+                return new AuthSession2() {Message = ex.Message, Authenticated = false};
             }
         }
         
-        public void Logout(OperatorContext context)
+        public void Logout(WebSession context)
         {
             using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
             {
@@ -343,7 +344,7 @@ namespace App.Reporting
             }
         }
         
-        public void KeepSessionAlive(OperatorContext context)
+        public void EndSession(WebSession context)
         {
             
             if ((context == null))
@@ -431,7 +432,7 @@ namespace App.Reporting
             }
         }
         
-        public IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse BuildOAuthToken(string providerId, string clientId, bool isWebClient, System.Net.Http.HttpRequestMessage request)
+        public IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse RequestOAuthToken(string providerId, string clientId, bool isWebClient, System.Net.Http.HttpRequestMessage request)
         {
             // Segments[0] is "/", so Segments[1] is the first path segment; for example
             // "/app/api/x" gives a redirect path of "app/".
@@ -441,12 +442,12 @@ namespace App.Reporting
             return new IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse(requestBuilder.BuildAuthorizationUri(pkceState), pkceState.Verifier, pkceState.State, pkceState.RedirectUri);
         }
         
-        public void SaveReview(IXLAVO.Integriti.DbObjects.Review review)
+        public void SubmitReview(IXLAVO.Integriti.DbObjects.Review review)
         {
             this.databaseManager.ReviewService.InsertReview(review);
         }
         
-        public void SaveReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions transition, string message, IXLAVO.Integriti.DbObjects.ReviewBase.Levels level)
+        public void SubmitReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions transition, string message, IXLAVO.Integriti.DbObjects.ReviewBase.Levels level)
         {
             var review = new Review(timestamp: DateTimeOffset.Now, actorID: databaseManager.ServerInstance.Actor, transition: transition, level: level, details: message);
             databaseManager.ReviewService.InsertReview(review);
@@ -467,23 +468,23 @@ namespace App.Reporting
             LicenseService.Current.EnableFeature(feature);
         }
         
-        public object LoadById(IXLAVO.ORM.ISession session, int id, System.Type type)
+        public object LoadEntity(IXLAVO.ORM.ISession session, int id, System.Type type)
         {
             // The ID is cast to ushort, so values above 65535 wrap; for example 65537 loads ID 1.
             return ObjectLoader.LoadById(session, ((ushort)(id)), type);
         }
         
-        public IXLAVO.Integriti.DbObjects.Card LoadCard(IXLAVO.ORM.ISession session, IXLAVO.Integriti.DbObjects.Card card, int cardNumber)
+        public IXLAVO.Integriti.DbObjects.Card FindCard(IXLAVO.ORM.ISession session, IXLAVO.Integriti.DbObjects.Card card, int cardNumber)
         {
             return PermissionQuery.LoadCard(session, card, cardNumber);
         }
         
-        public IXLAVO.Integriti.DbObjects.SiteKeyword GetSiteKeyword(IXLAVO.ORM.ISession session, OperatorPermissionSet permissions, System.Type type, long id, object value)
+        public IXLAVO.Integriti.DbObjects.SiteKeyword FindSiteKeyword(IXLAVO.ORM.ISession session, OperatorPermissionSet permissions, System.Type type, long id, object value)
         {
             return PermissionQuery.GetSiteKeyword(session, ((PermissionService)(permissions)), type, id, value);
         }
         
-        public string GetKeywordText(IXLAVO.Integriti.DbObjects.SiteKeyword keyword, bool includeDetails)
+        public string GetSiteKeywordPath(IXLAVO.Integriti.DbObjects.SiteKeyword keyword, bool includeDetails)
         {
             // The session is disposed in finally so it is released even when the keyword lookup
             // throws.
@@ -498,12 +499,12 @@ namespace App.Reporting
             }
         }
         
-        public LicenseProductType GetProductType()
+        public ProductType GetServerStatus()
         {
             return LicenseService.Current.ProductType;
         }
         
-        public long GetLicenseCount()
+        public long GetUtcTicks()
         {
             IXLAVO.ORM.ISession session = this.databaseManager.GetSession();
             try
