@@ -56,7 +56,7 @@ namespace ActionCommands
 
                 // A Visibility level of exactly None hides the property. A missing attribute gives
                 // null, which does not equal None, so the property goes on to ShowProp.
-                if (visibility?.Level == VisLevel.None)
+                if (visibility?.Level == VisLevel.Hidden)
                     continue;
 
                 // Properties are added in the order the type info lists them, so the form order
@@ -233,7 +233,7 @@ namespace ActionCommands
 
             bool readOnly = prop.IsReadOnly;
 
-            bool InEditor = prop.Visibility.HasFlag(VisLevel.Editor);
+            bool InEditor = prop.Visibility.HasFlag(VisLevel.InWebInterface);
 
             //Pull what we can from the property Info attributes first.
             if (prop.PropertyInfo != null)
@@ -268,30 +268,30 @@ namespace ActionCommands
                 }
                 
                 CustomFieldEditorType type = cfProp.CachedCustomFieldDefinition.FieldType;
-                string defaultValue = cfProp.CachedCustomFieldDefinition.DefaultValue;
+                string defaultValue = cfProp.CachedCustomFieldDefinition.DefaultValue?.ToString();
 
                 switch(type)
                 {
                     case CustomFieldEditorType.Text:
-                    case CustomFieldEditorType.RegularExpression:
-                    case CustomFieldEditorType.ForcedCase:
-                    case CustomFieldEditorType.IP4Address:
-                    case CustomFieldEditorType.MAC48Address:
+                    case CustomFieldEditorType.EmailAddress:
+                    case CustomFieldEditorType.TelephoneNumber:
+                    case CustomFieldEditorType.UniqueIdentifier:
+                    case CustomFieldEditorType.IndexedText:
                         fieldSchema = new TextSchema(name, displayNm)
                         {
                             InputType = TextSchema.InputTypes.SingleLine
                         };
                         break;
 
-                    case CustomFieldEditorType.LongText:
+                    case CustomFieldEditorType.Notes:
                         fieldSchema = new TextSchema(name, displayNm)
                         {
                             InputType = TextSchema.InputTypes.MultiLine
                         };
                         break;
 
-                    case CustomFieldEditorType.List:
-                    case CustomFieldEditorType.ConstrainedList:
+                    case CustomFieldEditorType.ComboTextEdit:
+                    case CustomFieldEditorType.ComboTextList:
                         var selectSchema = new SelectSchema(name, displayNm);
                         foreach (CustomFieldTextPreset preset in cfProp.CachedCustomFieldDefinition.Presets)
                         {
@@ -303,18 +303,18 @@ namespace ActionCommands
                         }
                         // Only the plain List type lets the user type a value that is not in the
                         // presets. ConstrainedList limits input to the preset options.
-                        selectSchema.CanAddNew = type == CustomFieldEditorType.List;
+                        selectSchema.CanAddNew = type == CustomFieldEditorType.ComboTextEdit;
                         fieldSchema = selectSchema;
                         break;
 
-                    case CustomFieldEditorType.NumericRange:
+                    case CustomFieldEditorType.Integer:
                         fieldSchema = new TextSchema(name, displayNm)
                         {
                             InputType = TextSchema.InputTypes.Number
                         };
                         break;
 
-                    case CustomFieldEditorType.NumericDecimalRange:
+                    case CustomFieldEditorType.Decimal:
                         fieldSchema = new TextSchema(name, displayNm)
                         {
                             InputType = TextSchema.InputTypes.Decimal
@@ -322,28 +322,28 @@ namespace ActionCommands
 
                         break;
 
-                    case CustomFieldEditorType.CurrencyRange:
+                    case CustomFieldEditorType.Currency:
                         fieldSchema = new TextSchema(name, displayNm)
                         {
                             InputType = TextSchema.InputTypes.Currency
                         };
                         break;
 
-                    case CustomFieldEditorType.CheckBox:
+                    case CustomFieldEditorType.Boolean:
                         fieldSchema = new CheckBoxSchema(name, displayNm);
                         break;
 
-                    case CustomFieldEditorType.DateRange:
+                    case CustomFieldEditorType.DateTime:
                         fieldSchema = new DateTimeSchema(name, displayNm, DateTimeSchema.InputTypes.DateTime);
                         break;
-                    case CustomFieldEditorType.DateOnly:
+                    case CustomFieldEditorType.Date:
                         fieldSchema = new DateTimeSchema(name, displayNm, DateTimeSchema.InputTypes.Date);
                         break;
-                    case CustomFieldEditorType.TimeOnly:
+                    case CustomFieldEditorType.Time:
                         fieldSchema = new DateTimeSchema(name, displayNm, DateTimeSchema.InputTypes.Time);
                         break;
 
-                    case CustomFieldEditorType.DBObjectReferenceRange:
+                    case CustomFieldEditorType.EntityLink:
                         fieldSchema = new RefSchema(name, displayNm);
                         break;
                 }
