@@ -1,6 +1,6 @@
 using IXLAVO.Integriti.DbObjects.Reports;
 using IXLAVO.Integriti.Reports;
-using IXLAVO.Integriti.SharedTypes.DTO.ReportExportOptions;
+using static IXLAVO.Integriti.SharedTypes.DTO.ReportExportOptions;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.Integriti.WebInterface.Controllers;
 using IXLAVO.Util;
@@ -25,7 +25,7 @@ namespace App.Reporting
         private ArrayList _reportData = new ArrayList();
         private List<ReportGlobalParameter> _globalParameters = new List<ReportGlobalParameter>();
 
-        public event EventHandler<GenerateReportResult> ResultUpdated;
+        public event EventHandler<GenerateReportResult> ReportGenerated;
         private CancellationTokenSource _cancellationTokenSource;
 
         public ReportExportJob(GenerateReportRequest request)
@@ -36,7 +36,7 @@ namespace App.Reporting
             _cancellationTokenSource = new CancellationTokenSource();
             ReportHelper.RegisterDevExpressTrustedTypes();
         }
-        public void StartReport()
+        public void Start()
         {
             // A fresh source is made on each start so a token cancelled by an earlier run does not
             // cancel this one.
@@ -50,7 +50,7 @@ namespace App.Reporting
             _reportRunner.RunReport();
         }
 
-        public void Cancel2()
+        public void Cancel()
         {
             _reportRunner?.CancelReport();
             _cancellationTokenSource?.Cancel();
@@ -103,7 +103,7 @@ namespace App.Reporting
                     break;
             }
 
-            ResultUpdated?.Invoke(this, _result);
+            ReportGenerated?.Invoke(this, _result);
 
             // The export only starts from the event that marks completion, and only for a
             // Completed status, so failed or cancelled runs never build a document.
@@ -115,14 +115,14 @@ namespace App.Reporting
 
         private void RunReportCompleted(ProgressEventArgs.ProgressStatus status)
         {
-            // The token is read before the task starts, so a later StartReport that swaps in a new
-            // source does not affect this export; Cancel2 on the same run cancels both the runner
+            // The token is read before the task starts, so a later Start that swaps in a new
+            // source does not affect this export; Cancel on the same run cancels both the runner
             // and this export.
             var reportCancelToken = _cancellationTokenSource.Token;
             if (status == ProgressEventArgs.ProgressStatus.Completed)
             {
                 // Export runs on a thread-pool task so the progress handler returns at once; the
-                // task is not awaited, so errors reach listeners only through ResultUpdated.
+                // task is not awaited, so errors reach listeners only through ReportGenerated.
                 var task = Task.Run(async () => {
                     try
                     {
@@ -135,7 +135,7 @@ namespace App.Reporting
                     {
                         _result.HasError = true;
                         _result.Message = e.Message;
-                        ResultUpdated?.Invoke(this, _result);
+                        ReportGenerated?.Invoke(this, _result);
                     }
                 }, reportCancelToken);
             }
@@ -146,7 +146,7 @@ namespace App.Reporting
             _result.Message = "Building Report";
             _result.CurrentProgress = 0;
             _result.CurrentStep = 2;
-            ResultUpdated?.Invoke(this, _result);
+            ReportGenerated?.Invoke(this, _result);
 
             _xtraReport = XtraReportHelper.CreateReport(_definition);
             // Definition parameters come first, followed by those collected while the runner
@@ -224,7 +224,7 @@ namespace App.Reporting
 
             _result.Message = "Report Successfully Completed";
             _result.Completed = true;
-            ResultUpdated?.Invoke(this, _result);
+            ReportGenerated?.Invoke(this, _result);
         }
 
         private void ProgressReflector_PositionChanged(object sender, EventArgs e)
@@ -246,7 +246,7 @@ namespace App.Reporting
             }
 
             _result.CurrentProgress = reporter.Position;
-            ResultUpdated?.Invoke(this, _result);
+            ReportGenerated?.Invoke(this, _result);
         }
     }
 }
