@@ -45,7 +45,7 @@ namespace App.Reporting
         public override string GetStatusText()
         {
             var notReadyReasons = new List<string>();
-            if (ServerApplication.Current.DatabaseState != ServerApplication.DatabaseStatus.DataBaseOK)
+            if (ServerApplication.Current.DatabaseState != ServerApplication.DatabaseStatus.CONNECTED)
             {
                 notReadyReasons.Add(TS.TranslateFS("Database is in invalid state {0}", (int)ServerApplication.Current.DatabaseState));
             }

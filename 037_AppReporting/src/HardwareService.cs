@@ -687,7 +687,7 @@ namespace App.Reporting
         {
             try
             {
-                if (ServerApplication.Current.DatabaseState != ServerApplication.DatabaseStatus.Connected)
+                if (ServerApplication.Current.DatabaseState != ServerApplication.DatabaseStatus.CONNECTED)
                 {
                     return;
                 }

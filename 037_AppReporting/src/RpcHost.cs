@@ -98,7 +98,7 @@ namespace App.Reporting
             {
                 // No database means there is nothing to save. Skipping here keeps the timer quiet
                 // until the database reconnects.
-                if (ServerApplication.Current.DatabaseState != ServerApplication.DatabaseStatus.Connected)
+                if (ServerApplication.Current.DatabaseState != ServerApplication.DatabaseStatus.CONNECTED)
                 {
                     return;
                 }
