@@ -182,11 +182,11 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
 
             using (ISession session = CreateSession())
             {
-                session.Begin();
+                session.BeginTransaction();
                 DBObjectPersister.PersistDBObject(
                     identity.Operator, entityType, entityGuid, payload, session);
                 
-                session.Commit(true);
+                session.Transaction.Commit();
                 //standard response stuff
                 return Ok();
 
