@@ -1,9 +1,11 @@
+using ActionCommands;
+
 namespace App.Reporting
 {
     public sealed class DatabaseHolder : DatabaseHolderBase
     {
         private readonly DatabaseManager _dbManager;
-        private SessionServiceBase _sessionService;
+        private IWebInterfaceEnvironment _sessionService;
 
         public DatabaseHolder(DatabaseManager dbManager)
         {
@@ -12,7 +14,7 @@ namespace App.Reporting
 
         public DatabaseManager Database => _dbManager;
 
-        public SessionServiceBase GetOrCreateStore()
+        public IWebInterfaceEnvironment GetOrCreateStore()
         {
             if (_sessionService == null)
                 _sessionService = new SessionManager(_dbManager);

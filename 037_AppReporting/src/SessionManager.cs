@@ -66,7 +66,7 @@ namespace App.Reporting
     using System;
     
     
-    public sealed class SessionManager : SessionServiceBase, IWebInterfaceEnvironment
+    public sealed class SessionManager : IWebInterfaceEnvironment
     {
         
         private readonly DatabaseManager databaseManager;
