@@ -54,7 +54,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
 
             var type = DBObjectTypeInfo.Get(action.EntityType);
             
-            var doorUnlockDuration = ConfigApp.ServiceSettings.DefaultDoorUnlockTime;
+            var doorUnlockDuration = InterfaceConfig.ServiceSettings.DefaultDoorUnlockTime;
 
             var entityAction = CommandRegistry.ExecuteCommand(user,
                         type.Type,
@@ -63,7 +63,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                         doorUnlockDuration);
 
 
-            entityAction.Execute(user, DbUtil);
+            entityAction.Execute(user, WebEnvironment);
 
             return Ok();
         }
