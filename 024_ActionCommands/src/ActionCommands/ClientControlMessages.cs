@@ -14,7 +14,6 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     /// <summary>Logs the named clients out once the deadline has passed.</summary>
     public class ClientControlLogoutCommand : ClientControlCommand
     {
-        public List<Guid> ToClientIds { get; set; }
         public DateTimeOffset LogoutActionDeadline { get; set; }
     }
 }
