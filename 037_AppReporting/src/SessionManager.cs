@@ -234,15 +234,15 @@ namespace App.Reporting
                     };
                     
                     var loginResult = PermissionService.Login(session, loginParameters, this.databaseManager);
-                    if (loginResult.Result != IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.Successful)
+                    if (loginResult.Result != IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.Success)
                     {
                         // A required second factor is not logged as a failure; any other
                         // unsuccessful result writes a login-failure review entry.
-                        if (loginResult.Result == IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.TwoFactorRequired)
+                        if (loginResult.Result == IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.TwoFactorAuthCodeRequired)
                         {
                             result.TwoFactorAuthRequired = true;
                         } else {
-                            this.SubmitReview(ReviewBase.Transitions.LoginFailure, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogFailure, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
+                            this.SubmitReview(ReviewBase.Transitions.ClientLoginDenied, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogFailure, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
                         }
                         
                         result.Message = loginResult.Result.GetEnumDescription();
@@ -251,7 +251,7 @@ namespace App.Reporting
 
                     // An expired password is reported as expired only for locally authenticated
                     // operators; other modes continue to sign in.
-                    if (loginResult.MatchingOperator.PasswordExpired && loginResult.MatchingOperator.AuthenticationMode == AuthenticationMode.LocalSecurityIntegriti)
+                    if (loginResult.MatchingOperator.PasswordExpired && loginResult.MatchingOperator.AuthenticationMode == AuthenticationMode.BuiltIn)
                     {
                         result.Message = IXLAVO.Util.TS.Translate(Resources.Login_PasswordExpired_BadCredentials);
                         result.Operator = loginResult.MatchingOperator;
@@ -264,7 +264,7 @@ namespace App.Reporting
                     {
                             HostName = request.RemoteEndPoint,
                             Site = this.databaseManager.ServerInstance.Site,
-                            ApplicationType = ClientApplicationType.WebApi,
+                            ApplicationType = ClientApplicationType.IntegritiWebInterface,
                             MachineHash = result.SessionID.ToByteArray(),
                             IPAddress = request.RemoteEndPoint,
                             Server = this.databaseManager.ServerInstance,
@@ -302,7 +302,7 @@ namespace App.Reporting
                     // the caller.
                     LicenseService.Current.RegisterConnection(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
                                         
-                    string x = IXLAVO.Util.TS.TranslateFS(Resources.Login_SuccessfulLogin, request.UserName, ClientApplicationType.WebApi.GetEnumDescription(), ServerApplication.Current?.DbManager?.ServerInstance?.ToString() ?? "unknown", request.RemoteEndPoint);
+                    string x = IXLAVO.Util.TS.TranslateFS(Resources.Login_SuccessfulLogin, request.UserName, ClientApplicationType.IntegritiWebInterface.GetEnumDescription(), ServerApplication.Current?.DbManager?.ServerInstance?.ToString() ?? "unknown", request.RemoteEndPoint);
                     loginResult.MatchingOperator.LastSuccessfulLogin = x;
                     loginResult.MatchingOperator.LastSuccessfulLoginDate = DateTime.Now;
                     loginResult.MatchingOperator.LoginCount++;
@@ -320,7 +320,7 @@ namespace App.Reporting
                     lock (webSessionsLock)
                         webSessionIds.Add(result.SessionID);
                         
-                    this.SubmitReview(ReviewBase.Transitions.LoginSuccess, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogSuccess, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
+                    this.SubmitReview(ReviewBase.Transitions.ClientLoginAllowed, IXLAVO.Util.TS.TranslateFS(Resources.Login_LogSuccess, request.UserName, request.RemoteEndPoint), Review.Levels.Low);
 
                     return result;
                 }
@@ -422,7 +422,7 @@ namespace App.Reporting
                 var list = session.CreateQuery<ExternalAuthenticationProvider>()
                     .Where(Filter.And(
                         Filter.Equal(nameof(ExternalAuthenticationProvider.Enabled), true),
-                        Filter.Equal(nameof(ExternalAuthenticationProvider.Type), ExternalAuthenticationProviderType.OpenIdConnect))).List();
+                        Filter.Equal(nameof(ExternalAuthenticationProvider.Type), ExternalAuthenticationProviderType.OAuth_Authorization_Code_flow_with_Proof_Key_for_Code_Exchange))).List();
 
                 var result = list.Select(provider => new IXLAVO.Integriti.SharedTypes.ServerInformation.OAuthProviderInformation(provider) {IconUri = OAuthIconResolver.GetIconUri(provider)}).ToList();
 
