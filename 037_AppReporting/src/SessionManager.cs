@@ -173,8 +173,8 @@ namespace App.Reporting
                 {
                     // This keeps the earliest generation time among all reviews inserted since the
                     // last raise, so a burst of inserts is reported from its oldest entry onward.
-                    if (reviewInsertedMessage.MinUtcTimeGenerated < earliestReviewTime)
-                        earliestReviewTime = reviewInsertedMessage.MinUtcTimeGenerated;
+                    if (reviewInsertedMessage.OldestReviewTime.UtcDateTime < earliestReviewTime)
+                        earliestReviewTime = reviewInsertedMessage.OldestReviewTime.UtcDateTime;
                 }
 
                 // The debounce collapses bursts of review inserts into one TimestampChanged raise
@@ -449,7 +449,7 @@ namespace App.Reporting
         
         public void SubmitReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions transition, string message, IXLAVO.Integriti.DbObjects.ReviewBase.Levels level)
         {
-            var review = new Review(timestamp: DateTimeOffset.Now, actorID: databaseManager.ServerInstance.Actor, transition: transition, level: level, details: message);
+            var review = new Review(timeGenerated: DateTimeOffset.Now, actor: databaseManager.ServerInstance.Actor, transition: transition, level: level, reviewMessage: message);
             databaseManager.ReviewService.InsertReview(review);
         }
         
