@@ -36,7 +36,7 @@ namespace Singletons
         {
             get
             {
-                return this.session.Connection.DataServices;
+                return this.session.Services.DataServices;
             }
         }
 
@@ -175,32 +175,32 @@ namespace Singletons
 
         public object GetObject(Type entityType, object id)
         {
-            return RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), this.DataServices.GetObject(entityType, id), false);
+            return RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Services.DefaultPersistenceContext), this.DataServices.GetObject(entityType, id), false);
         }
 
         public T GetObjectById<T>(object id)
             where T : DBObject
         {
-            return ((T)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), this.DataServices.GetObject<T>(id), false)));
+            return ((T)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Services.DefaultPersistenceContext), this.DataServices.GetObject<T>(id), false)));
         }
 
         public T GetObjectBypassingPermissions<T>(object id)
             where T : DBObject
         {
-            return ((T)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), this.DataServices.GetObject_BypassPermissions<T>(id), false)));
+            return ((T)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Services.DefaultPersistenceContext), this.DataServices.GetObject_BypassPermissions<T>(id), false)));
         }
 
         public GetObjectResult FetchObjectResult(Type entityType, object id)
         {
-            GetObjectResult result = this.DataServices.GetObjectResult(entityType, id);
+            GetObjectResult result = this.DataServices.SafeGetObject(entityType, id);
             if ((result.Object == null))
             {
-                if ((typeof(IGlobalEntity).IsAssignableFrom(entityType) == true))
+                if ((typeof(GlobalEntity).IsAssignableFrom(entityType) == true))
                 {
                     return result;
                 }
                 DBObject obj = (Activator.CreateInstance(entityType) as DBObject);
-                obj.SetID(id);
+                IXLAVO.ORM.ORMUtilities.SetEntityIdentity(obj, id);
                 AbstractIntegritiObject integirtiObject = obj as AbstractIntegritiObject;
                 if ((integirtiObject != null))
                 {
@@ -212,7 +212,7 @@ namespace Singletons
             switch (result.ResultType)
             {
                 case GetObjectResult.ResultTypes.Found:
-                    result.Object = RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), result.Object, false);
+                    result.Object = RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Services.DefaultPersistenceContext), result.Object, false);
                     break;
                 case GetObjectResult.ResultTypes.NotFound:
                     if ((fullObject != null))
@@ -243,27 +243,27 @@ namespace Singletons
 
         internal IList FetchList(QParams queryParams)
         {
-            return ((IList)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), this.DataServices.ExecuteQuery(queryParams), false)));
+            return ((IList)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Services.DefaultPersistenceContext), this.DataServices.Query(queryParams), false)));
         }
 
         internal IList FetchListByFields(QParams queryParams, params string[] fields)
         {
-            return this.DataServices.ExecuteQuery(queryParams, fields);
+            return this.DataServices.Project(queryParams, fields);
         }
 
         internal IList FetchListByColumns(QParams queryParams, params QueryColumn[] columns)
         {
-            return this.DataServices.ExecuteQuery(queryParams, columns);
+            return this.DataServices.GroupBy(queryParams, columns);
         }
 
         internal int CountMatching(QParams queryParams)
         {
-            return this.DataServices.ExecuteDeleteQuery(queryParams);
+            return this.DataServices.Count(queryParams);
         }
 
         internal List<T> FetchTypedList<T>(QParams queryParams)
         {
-            return ((List<T>)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Connection.ObjectCache), this.DataServices.GenericQuery<T>(queryParams), false)));
+            return ((List<T>)(RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(this.session.Services.DefaultPersistenceContext), this.DataServices.GenericQuery<T>(queryParams), false)));
         }
         public System.Collections.Generic.List<T> ListAll<T>()
         {
@@ -281,17 +281,17 @@ namespace Singletons
                 wasModified = global.Name.Equals(Convert.ToString(global.ID));
                 if ((global.Timestamp == null))
                 {
-                    throw new System.ArgumentException("Timestamp must be set".Translate());
+                    throw new System.ArgumentException(Utilities.Translator.Translate("Timestamp must be set"));
                 }
                 ushort original;
                 original = ((ushort)(global.Timestamp.Value));
                 if ((global.Address == 0))
                 {
-                    entity.SetID(ClientSession.Current.ObjectGetter.GetObjectByKey(original, entity.GetType()));
+                    IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity, ClientSession.Current.DataServices.GetObjectByKey(original, entity.GetType()));
                 }
                 else
                 {
-                    entity.SetID(GlobalEntity.ComposeID(original, Convert.ToInt64(global.ID), ((uint)(global.Address))));
+                    IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity, GlobalEntity.ComposeID(original, Convert.ToInt64(global.ID), ((uint)(global.Address))));
                 }
                 if (wasModified)
                 {
@@ -300,15 +300,15 @@ namespace Singletons
             }
             ISurrogateIdentityManager changeTrackable;
             ChangeToken token;
-            token = entity.GetChangeToken(out changeTrackable);
+            token = IXLAVO.ORM.ORMUtilities.GetEntityChanges(entity, out changeTrackable);
             if ((token.HasChanges == false))
             {
                 return;
             }
             System.Collections.Generic.List<SurrogateIdentity> identities;
-            identities = this.DataServices.QueryPreviousRecordIdentities(token);
-            changeTrackable.UpdateIdentities(identities);
-            entity.AcceptChanges();
+            identities = this.DataServices.Save(token);
+            changeTrackable.FixupSurrogateIdentities(identities);
+            IXLAVO.ORM.ORMUtilities.AcceptEntityChanges(entity);
         }
 
         public void UpdateEntities(System.Collections.Generic.IEnumerable<object> entities)
@@ -316,14 +316,14 @@ namespace Singletons
             foreach (IEnumerable<object> batch in Misc.SplitEnumerable(entities, 500).ToList())
             {
                 System.Collections.Generic.List<TypedIdentifier> list;
-                list = batch.Select(row => new TypedIdentifier(row.GetType(), row.GetID())).ToList();
+                list = batch.Select(row => new TypedIdentifier(row.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(row))).ToList();
                 this.DataServices.ExpireObject(list);
             }
         }
 
         public void UpdateEntity(object entity)
         {
-            object id = entity.GetID();
+            object id = IXLAVO.ORM.ORMUtilities.GetEntityIdentity(entity);
             this.DataServices.ExpireObject(entity.GetType(), id);
         }
 
@@ -334,12 +334,12 @@ namespace Singletons
 
         public object GetObjectByKey(ushort key, Type entityType)
         {
-            return this.DataServices.GetObjectType(key, entityType);
+            return this.DataServices.GetNextID(key, entityType);
         }
 
         public ControllerBase GetController(ControllerType controllerType)
         {
-            int partitionID = this.DataServices.GetPartitionIDForActiveController(controllerType);
+            int partitionID = this.DataServices.GetAvailableControllerID(controllerType);
             return ControllerBase.Create(controllerType, partitionID);
         }
 
@@ -350,7 +350,7 @@ namespace Singletons
 
         public IDataQuery CreateRefreshQuery(EntityRefreshTypes refreshType)
         {
-            return this.DataServices.GetRefreshData(refreshType);
+            return this.DataServices.CreateServerList(refreshType);
         }
 
         public IList CollectEntities(List<Type> types, int count)
@@ -369,23 +369,23 @@ namespace Singletons
 
         public CrossReferenceDetail GetCrossReferences(Type entityType, object id)
         {
-            return this.DataServices.GetCrossReferenceDetail(entityType, id);
+            return this.DataServices.GetCrossReferences(entityType, id);
         }
 
         public bool HasPendingChanges(object entity)
         {
             ISurrogateIdentityManager tst;
-            return entity.GetChangeToken(out tst).HasChanges;
+            return IXLAVO.ORM.ORMUtilities.GetEntityChanges(entity, out tst).HasChanges;
         }
 
         public System.DateTime GetServerTime()
         {
-            return this.DataServices.GetServerTime();
+            return this.DataServices.GetDatabaseUTCNow();
         }
 
         public List<EntityReferenceObject> GetEntityReferences(List<TypedIdentifier> identifiers, List<Type> types, List<string> fields, bool includeAll)
         {
-            return this.DataServices.GetEntityReferenceObjects(identifiers, types, fields, includeAll);
+            return this.DataServices.GetRelatedEntities(identifiers, types, fields, includeAll);
         }
     }
 }

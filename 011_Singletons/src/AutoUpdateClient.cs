@@ -158,16 +158,16 @@ namespace Singletons
         private void OnUpdateCheckCompleted(UpdateRequestResponseV3 newUpdate,
             ClientRPCConnection rpcConnection)
         {
-            var newUpdateVersion = newUpdate.ClientVersion;
+            var newUpdateVersion = newUpdate.ProductVersion;
             // If no update is flagged, or there is no prompt to ask the user, nothing is offered
             // and the login goes on.
-            if (!newUpdate.ForceUpdate && !newUpdate.RequireUpdate || _messageBoxFunc == null)
+            if (!newUpdate.RequiresUpdate && !newUpdate.RequiresDotNetUpdate || _messageBoxFunc == null)
             {
-                Logger.Write(LogLevel.Error, ResourceStrings.ReadString(7201), Application.ProductName, newUpdateVersion);
+                Log.Write(LogLevel.Error, ResourceStrings.ReadString(7201), Application.ProductName, newUpdateVersion);
                 return;
             }
 
-            if (newUpdate.ForceUpdate)
+            if (newUpdate.RequiresUpdate)
             {
                 switch (UpdateAvailableDismiss(newUpdate, newUpdateVersion, rpcConnection))
                 {
@@ -178,7 +178,7 @@ namespace Singletons
                         // A refused forced update aborts the login. Cancel then makes the running
                         // task throw at its next check.
                         _connectTaskRunner.ReportProgress(1, 1,
-                            ResourceStrings.ReadString(7244).Localize(), ProgressEventArgs.ProgressStatus.Abort);
+                            Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), ProgressEventArgs.ProgressStatus.CompletedFail);
                         Cancel();
                         break;
                 }
@@ -186,11 +186,11 @@ namespace Singletons
 
             // After a forced update has been accepted, a required update is still checked. Cancel
             // at OK from the version prompt lets the login continue.
-            if (newUpdate.RequireUpdate && DialogResult.Cancel == CheckClientVersion(newUpdate))
+            if (newUpdate.RequiresDotNetUpdate && DialogResult.Cancel == CheckClientVersion(newUpdate))
             {
                 _connectTaskRunner.ReportProgress(1, 1,
-                    ResourceStrings.ReadString(7299).Localize(),
-                    ProgressEventArgs.ProgressStatus.Abort);
+                    Utilities.Translator.Translate(ResourceStrings.ReadString(7299)),
+                    ProgressEventArgs.ProgressStatus.CompletedFail);
                 Cancel();
                 return;
             }
@@ -204,10 +204,10 @@ namespace Singletons
             if (string.IsNullOrWhiteSpace(newVersion))
             {
                 r = _messageBoxFunc(string.Format(ResourceStrings.ReadString(7356), Application.ProductName, newVersion),
-                    ResourceStrings.ReadString(7244).Localize(), MessageBoxButtons.YesNo);
+                    Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.YesNo);
                 if (r == DialogResult.Yes)
                 {
-                    AutoUpdater.StartUpdate(newVersion, "");
+                    UpdateUtil.InitiateClientUpdate(newVersion, "", UpdateUtil.DEFAULT_LISTEN_PORT);
                 }
             }
             else
@@ -216,16 +216,16 @@ namespace Singletons
                 // against the configured host and port, before the user is asked.
                 if (Configuration.Load(Configuration.LocalPath).Get<bool>(ResourceStrings.ReadString(6655), false))
                 {
-                    AutoUpdater.StartUpdate(newVersion, _connectTaskRunner.RemoteHost, _connectTaskRunner.Port);
+                    UpdateUtil.InitiateClientUpdate(newVersion, _connectTaskRunner.RemoteHost, _connectTaskRunner.Port);
                 }
 
                 r = _messageBoxFunc(string.Format(ResourceStrings.ReadString(7676), Application.ProductName, newVersion),
-                    ResourceStrings.ReadString(7244).Localize(), MessageBoxButtons.YesNo);
+                    Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.YesNo);
                 if (r == DialogResult.Yes)
                 {
                     // The update is fetched from the endpoint this connection actually reached,
                     // which may be one of several candidates resolved from the host string.
-                    AutoUpdater.StartUpdate(newVersion,
+                    UpdateUtil.InitiateClientUpdate(newVersion,
                         ((IPEndPoint)rpcConnection.RemoteEndPoint).Address.ToString(),
                         ((IPEndPoint)rpcConnection.RemoteEndPoint).Port);
                 }
@@ -236,11 +236,11 @@ namespace Singletons
 
         private DialogResult CheckClientVersion(UpdateRequestResponseV3 newUpdate)
         {
-            Version serverVersion = Version.Parse(newUpdate.MinimumClientVersion);
+            Version serverVersion = Version.Parse(newUpdate.ProductVersion);
             Version localVersion = Version.Parse(Application.ProductVersion);
-            var autoUpdateClientVersion = Registry.CurrentUser.Read(AutoUpdateConstants.AUTO_UPDATE_CLIENT_VERSION,
+            var autoUpdateClientVersion = Utilities.RegistryHelper2.GetOrSetValue(Registry.CurrentUser, RegistryKeys.ClientSettingsPath,
                 ResourceStrings.ReadString(8026), string.Empty).ToString();
-            var prevClientVersion = Registry.CurrentUser.Read(AutoUpdateConstants.AUTO_UPDATE_CLIENT_VERSION,
+            var prevClientVersion = Utilities.RegistryHelper2.GetOrSetValue(Registry.CurrentUser, RegistryKeys.ClientSettingsPath,
                 ResourceStrings.ReadString(8065), string.Empty).ToString();
             // A missing registry value becomes Version 0.0, so the first run never matches and the
             // prompt is shown. Version.Parse throws on text that is present but malformed.
@@ -260,7 +260,7 @@ namespace Singletons
                     {
                         return _messageBoxFunc(
                             string.Format(ResourceStrings.ReadString(8104), localVersion, serverVersion),
-                            ResourceStrings.ReadString(7244).Localize(), MessageBoxButtons.OKCancel);
+                            Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.OKCancel);
                     }
 
                     // Equal versions fall through both checks and return OK.
@@ -268,15 +268,15 @@ namespace Singletons
                     {
                         return _messageBoxFunc(
                             string.Format(ResourceStrings.ReadString(8622), localVersion, serverVersion),
-                            ResourceStrings.ReadString(7244).Localize(), MessageBoxButtons.OKCancel);
+                            Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.OKCancel);
                     }
                 }
             }
             finally
             {
-                Registry.CurrentUser.Write(AutoUpdateConstants.AUTO_UPDATE_CLIENT_VERSION,
+                Utilities.RegistryHelper2.TrySetValue(Registry.CurrentUser, RegistryKeys.ClientSettingsPath,
                     ResourceStrings.ReadString(8026), serverVersion);
-                Registry.CurrentUser.Write(AutoUpdateConstants.AUTO_UPDATE_CLIENT_VERSION,
+                Utilities.RegistryHelper2.TrySetValue(Registry.CurrentUser, RegistryKeys.ClientSettingsPath,
                     ResourceStrings.ReadString(8065), localVersion);
             }
 
@@ -353,14 +353,14 @@ namespace Singletons
                 // caught and rewrapped by the catch below.
                 if (!candidates.Any())
                 {
-                    throw new AppException(string.Format(ResourceStrings.ReadString(9250), serverIP));
+                    throw new Utilities.AppException(string.Format(ResourceStrings.ReadString(9250), serverIP));
                 }
 
                 return candidates.ToArray();
             }
             catch (Exception ex)
             {
-                throw new AppException(string.Format(ResourceStrings.ReadString(9478), serverStr, ex.Message));
+                throw new Utilities.AppException(string.Format(ResourceStrings.ReadString(9478), serverStr, ex.Message));
             }
         }
 
@@ -384,7 +384,7 @@ namespace Singletons
                 {
                     tempConnection.Connect(ipCandidates, timeout);
                     cancellationToken.ThrowIfCancellationRequested();
-                    return tempConnection.GetDefaultHandler<ILogin>().GetServerInformation();
+                    return tempConnection.GetDefaultHandler<ILogin>().GetServerInfo();
                 }
             });
         }
@@ -428,7 +428,7 @@ namespace Singletons
                 // the real login starts.
                 if (_settings.Mode == ClientSettings.ConnectionMode.Primary)
                 {
-                    ReportProgress(ResourceStrings.ReadString(20916).Localize(), 0, 10);
+                    ReportProgress(Utilities.Translator.Translate(ResourceStrings.ReadString(20916)), 0, 10);
                     WaitForServer();
                 }
 
@@ -445,7 +445,7 @@ namespace Singletons
                         {
                             try
                             {
-                                ReportProgress(ResourceStrings.ReadString(20967).Localize(), 0, 5);
+                                ReportProgress(Utilities.Translator.Translate(ResourceStrings.ReadString(20967)), 0, 5);
                                 ReportProgress(1, 1, string.Format(ResourceStrings.ReadString(21016)),
                                     ProgressEventArgs.ProgressStatus.Running, null, false);
                                 // The handle is kept in a field so that Abort can dispose it and
@@ -459,7 +459,7 @@ namespace Singletons
                             }
                             catch (Exception ex)
                             {
-                                throw new AppException(
+                                throw new Utilities.AppException(
                                     string.Format(ResourceStrings.ReadString(21103), _settings.OAuth.Label,
                                         ex.Message), ex);
                             }
@@ -471,7 +471,7 @@ namespace Singletons
                         }
                     }
 
-                    ReportProgress(ResourceStrings.ReadString(21226).Localize(), 0, 25);
+                    ReportProgress(Utilities.Translator.Translate(ResourceStrings.ReadString(21226)), 0, 25);
                     rpcConnection = RemoteApplication.ConnectTo();
                     ReportProgress(1, stepCount, string.Format(ResourceStrings.ReadString(21267), RemoteHost));
                     addresses = _parent.ParseCandidatesFromServerFile(RemoteHost);
@@ -484,7 +484,7 @@ namespace Singletons
                         ReportProgress(2, stepCount, string.Format(ResourceStrings.ReadString(21322), RemoteHost, Port));
                         rpcConnection.Connect(addresses, Port);
                         Cancel();
-                        ReportProgress(3, stepCount, ResourceStrings.ReadString(21369).Localize());
+                        ReportProgress(3, stepCount, Utilities.Translator.Translate(ResourceStrings.ReadString(21369)));
                         var updateData = GetAvailableUpdate(rpcConnection);
                         _parent.OnUpdateCheckCompleted(updateData, rpcConnection);
                         Cancel();
@@ -494,19 +494,19 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        throw new AppException(
+                        throw new Utilities.AppException(
                             string.Format(ResourceStrings.ReadString(21467), RemoteHost, Port, ex.Message), ex);
                     }
 
                     try
                     {
-                        var serverInformation = loginManager.GetServerInformation();
+                        var serverInformation = loginManager.GetServerInfo();
                         Cancel();
                         var loginParameters = BuildLoginParameters(serverInformation, tokenRequest);
                         LoginResult loginResult;
                         try
                         {
-                            loginResult = loginManager.Login(loginParameters);
+                            loginResult = loginManager.Authenticate(loginParameters);
                         }
                         catch (InsufficientClientSeatsException ex)
                         {
@@ -520,8 +520,8 @@ namespace Singletons
                             }
 
                             loginParameters.ReservedSeatBehaviour = seatChoice.Value.Item1;
-                            loginParameters.ExistingSeatId = seatChoice.Value.Item2?.Id;
-                            loginResult = loginManager.Login(loginParameters);
+                            loginParameters.SessionToCloseHostName = seatChoice.Value.Item2?.HostName;
+                            loginResult = loginManager.Authenticate(loginParameters);
                         }
 
                         Cancel();
@@ -533,7 +533,7 @@ namespace Singletons
                                 throw new SecurityException(string.Format(ResourceStrings.ReadString(21605)));
                             }
 
-                            throw new AuthenticationException(loginResult.Message);
+                            throw new AuthenticationException(loginResult.Description);
                         }
 
                         // If this session was superseded during the login, the new session owns
@@ -548,8 +548,8 @@ namespace Singletons
                         BeginLicensingCheck(rpcConnection);
                         if (_parent._startupNotifier != null)
                         {
-                            ReportProgress(stepCount, stepCount, ResourceStrings.ReadString(21686).Localize(),
-                                ProgressEventArgs.ProgressStatus.Finishing);
+                            ReportProgress(stepCount, stepCount, Utilities.Translator.Translate(ResourceStrings.ReadString(21686)),
+                                ProgressEventArgs.ProgressStatus.RunningCantCancel);
                             Cancel();
                             Exception error = null;
                             // The notifier runs on its own STA thread because Windows Forms UI
@@ -559,7 +559,7 @@ namespace Singletons
                             {
                                 try
                                 {
-                                    _parent._startupNotifier.Notify(this);
+                                    _parent._startupNotifier.Invoke(this);
                                 }
                                 catch (Exception ex)
                                 {
@@ -571,7 +571,7 @@ namespace Singletons
                             thread.Join();
                             if (error != null)
                             {
-                                throw new AppException(
+                                throw new Utilities.AppException(
                                     string.Format(ResourceStrings.ReadString(21727), RemoteHost, error.Message));
                             }
                         }
@@ -580,17 +580,17 @@ namespace Singletons
                         // step numbers.
                         ReportProgress(null, 0, 0);
                         ReportProgress(stepCount, stepCount, string.Format(ResourceStrings.ReadString(21999), RemoteHost),
-                            ProgressEventArgs.ProgressStatus.Complete);
+                            ProgressEventArgs.ProgressStatus.CompletedOK);
                     }
                     catch (SecurityException ex)
                     {
-                        throw new AppException(string.Format(ResourceStrings.ReadString(22034), RemoteHost, ex.Message));
+                        throw new Utilities.AppException(string.Format(ResourceStrings.ReadString(22034), RemoteHost, ex.Message));
                     }
                 }
                 catch (Exception ex)
                 {
                     ReportProgress(null, 0, 0);
-                    ReportProgress(stepCount, stepCount, ex.Message, ProgressEventArgs.ProgressStatus.Abort, ex,
+                    ReportProgress(stepCount, stepCount, ex.Message, ProgressEventArgs.ProgressStatus.CompletedFail, ex,
                         rpcConnection);
                     // After a NotActivatedException the connection is left open, and it is passed
                     // as the state of the abort report.
@@ -599,7 +599,7 @@ namespace Singletons
                         rpcConnection.Close();
                     }
 
-                    Logger.Write(LogLevel.Fatal, ex, ResourceStrings.ReadString(22216));
+                    Log.WriteException(LogLevel.Fatal, ex, ResourceStrings.ReadString(22216));
                 }
                 finally
                 {
@@ -622,33 +622,30 @@ namespace Singletons
                 var rs = new UpdateRequestResponseV3();
                 try
                 {
-                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV4>().GetUpdateInfoV3(RemoteApplication
-                        .GetArchitecture());
+                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV4>().GetUpdateInfoV3(UpdateUtil.GetProductInfo());
                     return rs;
                 }
                 catch (Exception e)
                 {
-                    Logger.Write(LogLevel.Warning, e, ResourceStrings.ReadString(22247));
+                    Log.WriteException(LogLevel.Warning, e, ResourceStrings.ReadString(22247));
                 }
 
                 try
                 {
-                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV3>().CheckForUpdates(RemoteApplication
-                        .GetArchitecture());
+                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV3>().GetUpdateInfoV3(UpdateUtil.GetProductInfo());
                 }
                 catch (Exception e)
                 {
-                    Logger.Write(LogLevel.Debug, e, ResourceStrings.ReadString(22366));
+                    Log.WriteException(LogLevel.Debug, e, ResourceStrings.ReadString(22366));
                 }
 
                 try
                 {
-                    rs = rpcConnection.GetDefaultHandler<IClientAutoUpdateV2>().CheckForUpdates(RemoteApplication
-                        .GetArchitecture());
+                    rs = new UpdateRequestResponseV3(rpcConnection.GetDefaultHandler<IClientAutoUpdateV2>().GetUpdateInfo(new ProductInfo(UpdateUtil.GetProductInfo())));
                 }
                 catch (Exception e)
                 {
-                    Logger.Write(LogLevel.Debug, e, ResourceStrings.ReadString(22449));
+                    Log.WriteException(LogLevel.Debug, e, ResourceStrings.ReadString(22449));
                 }
 
                 return rs;
@@ -658,7 +655,7 @@ namespace Singletons
             {
                 // Licensing is checked in the background so that it does not delay the login.
                 // Failures are only logged, and the handler is always released.
-                Processes.RunTask(() =>
+                Task.Run(() =>
                 {
                     var remoteClient = rpcConnection.GetDefaultHandler<ILicensingServices>();
                     try
@@ -667,7 +664,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Write(LogLevel.Warning, ex, ResourceStrings.ReadString(22868));
+                        Log.WriteException(LogLevel.Warning, ex, ResourceStrings.ReadString(22868));
                     }
                     finally
                     {
@@ -681,33 +678,32 @@ namespace Singletons
             {
                 // For single sign-on, the authorisation code is sent in place of the user name.
                 string userName = tokenRequest != null ? tokenRequest.Code : _settings.UserName;
-                LoginParameters loginParameters = new LoginParameters(ClientSession.Current.ClientId,
-                    ClientSession.Current.StructureBytes, _settings.Domain, userName, Environment.MachineName,
-                    Environment.UserName, Environment.UserDomainName, Application.ProductVersion,
-                    serverInformation.PublicKey)
+                LoginParameters loginParameters = new LoginParameters(ClientSession.Current.ApplicationType,
+                    ClientSession.Current.StructureBytes, userName, _settings.Password, Environment.MachineName,
+                    Environment.OSVersion.VersionString, Environment.OSVersion.Version.Build, Environment.Version.ToString(),
+                    serverInformation.RPCNonce)
                 {
-                    Password = _settings.Password,
-                    OAuthState = tokenRequest != null ? tokenRequest.State : null
+                    OAuthPkcsVerifier = tokenRequest != null ? tokenRequest.State : null
                 };
-                loginParameters.Culture = CultureInfo.CurrentUICulture.Name;
+                loginParameters.ClientLanguageName = CultureInfo.CurrentUICulture.Name;
                 // Reject is the default. Only the seat-selection retry changes it.
                 loginParameters.ReservedSeatBehaviour = LoginParameters.ReservedSeatBehaviours.Ask;
-                loginParameters.UseWindowsAuthentication = _settings.UseWindowsAuthentication;
-                if (loginParameters.UseWindowsAuthentication)
+                loginParameters.UseCurrentWindowsUser = _settings.UseWindowsAuthentication;
+                if (loginParameters.UseCurrentWindowsUser)
                 {
                     using (var identity = WindowsIdentity.GetCurrent())
                     {
-                        loginParameters.WindowsUserName = identity.Name;
-                        var crypto = new EasyCrypto(serverInformation.PublicKey);
+                        loginParameters.WindowsAccount = identity.Name;
+                        var crypto = new EasyCrypto(serverInformation.RPCNonce);
                         // The SID is encrypted with the server's public key, so only that server
                         // can read the token.
-                        loginParameters.WindowsUserToken = crypto.Encrypt(identity.User.ToString(),
+                        loginParameters.EncryptedPassword = crypto.Encrypt(identity.User.ToString(),
                             ResourceStrings.ReadString(2943), null);
                     }
                 }
 
-                loginParameters.TwoFactorAuthenticationCode = TwoFactorAuthCode;
-                loginParameters.TwoFactorAuthenticationBackupCode = TwoFactorAuthBackupCode;
+                loginParameters.TwoFactorAuthCode = TwoFactorAuthCode;
+                loginParameters.TwoFactorBackupCode = TwoFactorAuthBackupCode;
                 return loginParameters;
             }
 
@@ -728,7 +724,7 @@ namespace Singletons
                         Cancel();
                         connection.Connect(addresses, Port);
                         Cancel();
-                        connection.GetDefaultHandler<ILogin>().GetServerInformation();
+                        connection.GetDefaultHandler<ILogin>().GetServerInfo();
                         connection.Close();
                         break;
                     }
@@ -790,7 +786,7 @@ namespace Singletons
 
             public void ReportProgress(string message, int step, int stepCount)
             {
-                _translator.BeginStage(message, step, stepCount);
+                _translator.SetProgressScope(message, step, stepCount);
             }
 
             internal void ReportProgress(int step, int stepCount, string message,
@@ -798,14 +794,14 @@ namespace Singletons
                 Exception exception = null, object state = null)
             {
                 // The translator maps step numbers within the current stage onto overall progress.
-                _translator.Update(ref message, ref step, ref stepCount);
+                _translator.TranslateProgress(ref message, ref step, ref stepCount);
                 _parent.ReportProgress(status, step, stepCount, message, true, state, exception);
             }
 
             void IProgressReporter.ReportStatus(ProgressEventArgs.ProgressStatus status, int step, int stepCount,
                 string message, Exception exception)
             {
-                _translator.Update(ref message, ref step, ref stepCount);
+                _translator.TranslateProgress(ref message, ref step, ref stepCount);
                 // Reports from the reporter interface bypass the running-thread check, so they
                 // come through even from threads outside the task.
                 _parent.ReportProgress(status, step, stepCount, message, false, null, exception);

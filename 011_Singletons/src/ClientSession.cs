@@ -41,7 +41,7 @@ namespace Singletons
         /// <summary>
         /// Built fresh on every read from ClientApplicationInfo.Create.
         /// </summary>
-        public byte[] StructureBytes { get { return StructConverter.ToBytes(ClientApplicationInfo.Create()); } }
+        public byte[] StructureBytes { get { return StructConverter.ToBytes(App.Mqtt.MachineFingerprint.BuildFingerprint()); } }
 
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace Singletons
                     // Cache hit only while the stored expiry is still in the future; an expired
                     // entry falls through and is fetched again. Example: stored at 10:00:00 UTC,
                     // served until 10:05:00, refetched after.
-                    if (defaults.Item1 > HighResolutionClock.UTCNow)
+                    if (defaults.Item1 > DateTime.UtcNow)
                     {
                         return defaults.Item2;
                     }
@@ -105,13 +105,13 @@ namespace Singletons
             // The server call runs outside the lock so a slow request does not block other sites'
             // cache lookups. Two threads missing the same site at once may both fetch; the later
             // write simply wins.
-            var info = ClientSession.Current.Services.MiscServices.GetSiteDefaults(siteId);
+            var info = ClientSession.Current.Services.UtilityServices.DefaultsForSite(siteId);
 
             lock (siteDefaultCache)
             {
                 // Expiry is stored as an absolute UTC time five minutes ahead, so the check above
                 // needs no separate timestamp arithmetic.
-                siteDefaultCache[siteId] = new Tuple<DateTime, IXLAVO.Integriti.SharedTypes.DTO.SiteDefaults>(HighResolutionClock.UTCNow + TimeSpan.FromMinutes(5), info);
+                siteDefaultCache[siteId] = new Tuple<DateTime, IXLAVO.Integriti.SharedTypes.DTO.SiteDefaults>(DateTime.UtcNow + TimeSpan.FromMinutes(5), info);
             }
 
             return info;
@@ -143,7 +143,7 @@ namespace Singletons
         public GenericContext CreateContext()
         {
             GenericContext context = new GenericContext();
-            context.OperatorName = CurrentOperator != null ? CurrentOperator.Name : null;
+            context.Operator = CurrentOperator;
             return context;
         }
 
@@ -159,7 +159,7 @@ namespace Singletons
         /// </summary>
         public IXLAVO.Integriti.SharedTypes.RPCInterfaces.SoftwareLicenseInfo RefreshLicenseInfo()
         {
-            SoftwareLicenseInfo = Services.LicenseServices.GetSoftwareLicenseInfo();
+            SoftwareLicenseInfo = Services.LicensingServices.GetSoftwareLicenseInfo();
             return SoftwareLicenseInfo;
         }
 
@@ -191,7 +191,7 @@ namespace Singletons
         {
             AutoUpdateClient connectingForm = new AutoUpdateClient(this, progress);
 
-            CommandLineArgsParser clargs = new CommandLineArgsParser(Environment.CommandLine);
+            CommandLineArgsParser clargs = new CommandLineArgsParser(Environment.GetCommandLineArgs());
             ClientSettings parameters = FromCommandLineArgs(clargs);
             bool verboseLogging = clargs.Get("verboselog", false);
 
@@ -238,23 +238,23 @@ namespace Singletons
                 if (cmdLineType == ClientSettings.ConnectionMode.Default)
                     return null;
 
-                if (!Microsoft.Win32.Registry.CurrentUser.ValueExists(ClientSettings.RootRegistryHive, simpleKeyFile, out object encryptedEndpoints))
+                if (!Utilities.RegistryHelper2.TryGetValue(Microsoft.Win32.Registry.CurrentUser, ClientSettings.RootRegistryHive, simpleKeyFile, out object encryptedEndpoints))
                     return null;
 
-                EasyCrypto crypto = EasyCrypto.Create();
+                EasyCrypto crypto = new EasyCrypto();
 
                 if (cmdLineType == ClientSettings.ConnectionMode.Primary)
                 {
                     // Primary settings must carry a timestamp no older than five minutes, which
                     // limits how long a value written at restart stays usable.
-                    crypto.UseTimestamp = true;
+                    crypto.UseTimecodedHeader = true;
                     crypto.MaximumAge = TimeSpan.FromMinutes(5);
                     // The value is deleted before decryption, so a saved connection can be used at
                     // most once even if decryption or deserialising fails.
-                    Microsoft.Win32.Registry.CurrentUser.DeleteValue(ClientSettings.RootRegistryHive, simpleKeyFile);
+                    Utilities.RegistryHelper2.TryDeleteValue(Microsoft.Win32.Registry.CurrentUser, ClientSettings.RootRegistryHive, simpleKeyFile);
                 }
 
-                byte[] endpointsBytes = crypto.Decrypt(encryptedEndpoints.ToString(), "integriti", null);
+                string endpointsBytes = crypto.Decrypt(encryptedEndpoints.ToString(), "integriti", null);
                 ClientSettings item = SerializeHelper.DeserializeItem<ClientSettings>(endpointsBytes);
                 item.Mode = cmdLineType;
                 return item;
@@ -276,26 +276,26 @@ namespace Singletons
             CurrentConnection.Disconnected += Connection_Disconnected;
 
             IXLAVO.Integriti.SharedTypes.RPCInterfaces.IClientServicesProvider clientservices = CurrentConnection.GetDefaultHandler<IXLAVO.Integriti.SharedTypes.RPCInterfaces.IClientServicesProvider>();
-            Services = clientservices.GetClientServices();
+            Services = clientservices.CreateClientServices();
 
             Services.EventsAndAlarmsServices.OperatorMessageAcknowledgedHandler += EventsAndAlarmsServices_OperatorMessageAcknowledgedHandler;
 
             DataServices.RegisterServiceHandlers();
 
-            CurrentOperator = Services.OperatorServices.GetCurrentOperator();
-            RemotePersistenceContext persistenceContext = new RemotePersistenceContext(Services.PersistenceServices);
+            CurrentOperator = Services.OperatorAdmin.GetCurrentOperator();
+            RemotePersistenceContext persistenceContext = new RemotePersistenceContext(Services.DefaultPersistenceContext);
             // The operator gets a persistence context backed by the server before Permissions
             // reads it.
-            CurrentOperator.SetPersistenceContext(persistenceContext);
+            IXLAVO.ORM.ORMUtilities.SetPersistenceContext(CurrentOperator, persistenceContext);
             Permissions.SetOperator(CurrentOperator);
 
             RefreshLicenseInfo();
 
-            ClientConnectionId = Services.MiscServices.GetClientConnectionId();
+            ClientConnectionId = Services.UtilityServices.GetClientConnectionId();
 
             // This reads through the static Current rather than this instance, so it assumes
             // SetCurrent has already been called with this session.
-            ZoneStates.ZoneStateVisibility = ClientSession.Current.Services.MiscServices.GetClientOptions().ZoneStateVisibility;
+            ZoneStates.ZoneStateVisibility = ClientSession.Current.Services.UtilityServices.GetSystemSettings().ZoneStateVisibilityMode;
 
             clientservices.Rpc_LoadSQLScriptsFolder();
 
@@ -311,7 +311,7 @@ namespace Singletons
 
         void ConnectProgress(object sender, ProgressEventArgs e)
         {
-            if (e.Status == ProgressEventArgs.ProgressStatus.Complete || e.Status == ProgressEventArgs.ProgressStatus.Error || e.Status == ProgressEventArgs.ProgressStatus.Cancelled)
+            if (e.Status == ProgressEventArgs.ProgressStatus.CompletedOK || e.Status == ProgressEventArgs.ProgressStatus.CompletedFail || e.Status == ProgressEventArgs.ProgressStatus.CompletedWarning)
             {
                 waitForConnection.Set();
             }
@@ -330,8 +330,8 @@ namespace Singletons
         /// <returns></returns>
         public string SerializeSettings()
         {
-            EasyCrypto crypto = EasyCrypto.Create();
-            crypto.UseTimestamp = true;
+            EasyCrypto crypto = new EasyCrypto();
+            crypto.UseTimecodedHeader = true;
             return crypto.Encrypt(SerializeHelper.SerializeItem(this._ConnectionParameters), "integriti", null);
         }
 
@@ -382,10 +382,10 @@ namespace Singletons
 
             OnConnectionChanged();
 
-            Logger.Log(LogLevel.Error, "Disconnected from node: {0}", e.IsClientDisconnect);
+            Log.Write(LogLevel.Error, "Disconnected from node: {0}", e.RemoteDisconnect);
 
             //let the operator know what just happened
-            if (e.IsClientDisconnect)
+            if (e.RemoteDisconnect)
             {
                 ShowConnectionLostScreen();
             }
@@ -411,7 +411,7 @@ namespace Singletons
             }));
 
             FluentSplashScreenOptions options = new FluentSplashScreenOptions();
-            options.Title = Translations.Translate("Connection Lost");
+            options.Title = Utilities.Translator.Translate("Connection Lost");
             options.Subtitle = String.Format("Your {0} has lost tcp connection to the server.", ClientSession.Current.ApplicationType.GetDescription());
             options.Opacity = 150;
             options.LoadingIndicatorType = FluentLoadingIndicatorType.Line;
@@ -440,7 +440,7 @@ namespace Singletons
             // the same time do not overwrite each other's saved settings.
             string valueName = string.Format(ResourceStrings.ReadString(7094), ClientSettings.SavedFilename, process.Id);
 
-            Microsoft.Win32.Registry.CurrentUser.WriteValue(ClientSettings.RootRegistryHive, valueName, settings);
+            Utilities.RegistryHelper2.TrySetValue(Microsoft.Win32.Registry.CurrentUser, ClientSettings.RootRegistryHive, valueName, settings);
             // A System Designer whose operator lacks the remote-session feature is relaunched with
             // the extra restricted argument.
             bool restrictedSession = !ClientSession.Current.Permissions.IsFeaturePermitted(feature => feature.AllowRemoteSession) && ClientSession.Current.ApplicationType == ClientApplicationType.SystemDesigner;
