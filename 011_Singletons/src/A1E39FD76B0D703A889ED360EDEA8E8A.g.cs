@@ -275,13 +275,13 @@ namespace Singletons
             GlobalEntity global;
             global = (entity as GlobalEntity);
             if (((global != null) 
-                        && global.IsNew))
+                        && global.IsNew()))
             {
                 bool wasModified;
                 wasModified = global.Name.Equals(Convert.ToString(global.ID));
                 if ((global.Timestamp == null))
                 {
-                    throw new System.ArgumentException(Utilities.Translator.Translate("Timestamp must be set"));
+                    throw new System.ArgumentException(TS.Translate("Timestamp must be set"));
                 }
                 ushort original;
                 original = ((ushort)(global.Timestamp.Value));

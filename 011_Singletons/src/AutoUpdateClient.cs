@@ -178,7 +178,7 @@ namespace Singletons
                         // A refused forced update aborts the login. Cancel then makes the running
                         // task throw at its next check.
                         _connectTaskRunner.ReportProgress(1, 1,
-                            Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), ProgressEventArgs.ProgressStatus.CompletedFail);
+                            TS.Translate(ResourceStrings.ReadString(7244)), ProgressEventArgs.ProgressStatus.CompletedFail);
                         Cancel();
                         break;
                 }
@@ -189,7 +189,7 @@ namespace Singletons
             if (newUpdate.RequiresDotNetUpdate && DialogResult.Cancel == CheckClientVersion(newUpdate))
             {
                 _connectTaskRunner.ReportProgress(1, 1,
-                    Utilities.Translator.Translate(ResourceStrings.ReadString(7299)),
+                    TS.Translate(ResourceStrings.ReadString(7299)),
                     ProgressEventArgs.ProgressStatus.CompletedFail);
                 Cancel();
                 return;
@@ -204,7 +204,7 @@ namespace Singletons
             if (string.IsNullOrWhiteSpace(newVersion))
             {
                 r = _messageBoxFunc(string.Format(ResourceStrings.ReadString(7356), Application.ProductName, newVersion),
-                    Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.YesNo);
+                    TS.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.YesNo);
                 if (r == DialogResult.Yes)
                 {
                     UpdateUtil.InitiateClientUpdate(newVersion, "", UpdateUtil.DEFAULT_LISTEN_PORT);
@@ -220,7 +220,7 @@ namespace Singletons
                 }
 
                 r = _messageBoxFunc(string.Format(ResourceStrings.ReadString(7676), Application.ProductName, newVersion),
-                    Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.YesNo);
+                    TS.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.YesNo);
                 if (r == DialogResult.Yes)
                 {
                     // The update is fetched from the endpoint this connection actually reached,
@@ -260,7 +260,7 @@ namespace Singletons
                     {
                         return _messageBoxFunc(
                             string.Format(ResourceStrings.ReadString(8104), localVersion, serverVersion),
-                            Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.OKCancel);
+                            TS.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.OKCancel);
                     }
 
                     // Equal versions fall through both checks and return OK.
@@ -268,7 +268,7 @@ namespace Singletons
                     {
                         return _messageBoxFunc(
                             string.Format(ResourceStrings.ReadString(8622), localVersion, serverVersion),
-                            Utilities.Translator.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.OKCancel);
+                            TS.Translate(ResourceStrings.ReadString(7244)), MessageBoxButtons.OKCancel);
                     }
                 }
             }
@@ -428,7 +428,7 @@ namespace Singletons
                 // the real login starts.
                 if (_settings.Mode == ClientSettings.ConnectionMode.Primary)
                 {
-                    ReportProgress(Utilities.Translator.Translate(ResourceStrings.ReadString(20916)), 0, 10);
+                    ReportProgress(TS.Translate(ResourceStrings.ReadString(20916)), 0, 10);
                     WaitForServer();
                 }
 
@@ -445,7 +445,7 @@ namespace Singletons
                         {
                             try
                             {
-                                ReportProgress(Utilities.Translator.Translate(ResourceStrings.ReadString(20967)), 0, 5);
+                                ReportProgress(TS.Translate(ResourceStrings.ReadString(20967)), 0, 5);
                                 ReportProgress(1, 1, string.Format(ResourceStrings.ReadString(21016)),
                                     ProgressEventArgs.ProgressStatus.Running, null, false);
                                 // The handle is kept in a field so that Abort can dispose it and
@@ -471,7 +471,7 @@ namespace Singletons
                         }
                     }
 
-                    ReportProgress(Utilities.Translator.Translate(ResourceStrings.ReadString(21226)), 0, 25);
+                    ReportProgress(TS.Translate(ResourceStrings.ReadString(21226)), 0, 25);
                     rpcConnection = RemoteApplication.ConnectTo();
                     ReportProgress(1, stepCount, string.Format(ResourceStrings.ReadString(21267), RemoteHost));
                     addresses = _parent.ParseCandidatesFromServerFile(RemoteHost);
@@ -484,7 +484,7 @@ namespace Singletons
                         ReportProgress(2, stepCount, string.Format(ResourceStrings.ReadString(21322), RemoteHost, Port));
                         rpcConnection.Connect(addresses, Port);
                         Cancel();
-                        ReportProgress(3, stepCount, Utilities.Translator.Translate(ResourceStrings.ReadString(21369)));
+                        ReportProgress(3, stepCount, TS.Translate(ResourceStrings.ReadString(21369)));
                         var updateData = GetAvailableUpdate(rpcConnection);
                         _parent.OnUpdateCheckCompleted(updateData, rpcConnection);
                         Cancel();
@@ -548,7 +548,7 @@ namespace Singletons
                         BeginLicensingCheck(rpcConnection);
                         if (_parent._startupNotifier != null)
                         {
-                            ReportProgress(stepCount, stepCount, Utilities.Translator.Translate(ResourceStrings.ReadString(21686)),
+                            ReportProgress(stepCount, stepCount, TS.Translate(ResourceStrings.ReadString(21686)),
                                 ProgressEventArgs.ProgressStatus.RunningCantCancel);
                             Cancel();
                             Exception error = null;

@@ -295,7 +295,7 @@ namespace Singletons
 
             // This reads through the static Current rather than this instance, so it assumes
             // SetCurrent has already been called with this session.
-            ZoneStates.ZoneStateVisibility = ClientSession.Current.Services.UtilityServices.GetSystemSettings().ZoneStateVisibilityMode;
+            ZoneStates.ZoneStateVisibility = ClientSession.Current.Services.UtilityServices.GetSystemSettings().InputStates;
 
             clientservices.Rpc_LoadSQLScriptsFolder();
 
@@ -411,8 +411,8 @@ namespace Singletons
             }));
 
             FluentSplashScreenOptions options = new FluentSplashScreenOptions();
-            options.Title = Utilities.Translator.Translate("Connection Lost");
-            options.Subtitle = String.Format("Your {0} has lost tcp connection to the server.", ClientSession.Current.ApplicationType.GetDescription());
+            options.Title = TS.Translate("Connection Lost");
+            options.Subtitle = String.Format("Your {0} has lost tcp connection to the server.", EnumDescriptionTypeConverter.GetEnumDescription(ClientSession.Current.ApplicationType));
             options.Opacity = 150;
             options.LoadingIndicatorType = FluentLoadingIndicatorType.Line;
             options.LogoImageOptions.Image = IXLAVO.Integriti.Client.Properties.Resources.Logo;
