@@ -28,7 +28,7 @@ namespace Singletons
             {
                 try
                 {
-                    var serverInformation = await this.providerList.GetServerInformationAsync(this.ProviderId, this.emailEdit.Text.Trim(), cancellationToken);
+                    var serverInformation = await this.providerList.GetServerInformationAsync(this.ProviderId, Convert.ToInt32(this.emailEdit.Text.Trim()), cancellationToken);
 
                     // The window may have been closed or the address changed during the await, so
                     // the result is dropped rather than applied.
@@ -49,7 +49,7 @@ namespace Singletons
                         // again would list it twice.
                         if (!currentProviderId.HasValue || providerId != currentProviderId.Value)
                         {
-                            this.providerComboBox.Properties.Items.Add(new ImageComboBoxItem(provider.Name, provider));
+                            this.providerComboBox.Properties.Items.Add(new ImageComboBoxItem(provider.Label, provider));
                         }
                     }
 
@@ -88,7 +88,7 @@ namespace Singletons
             this.RemoveUnmatchedProviders();
             // The "none" entry carries a null value, so choosing it selects no provider.
             this.providerComboBox.Properties.Items.Add(new ImageComboBoxItem(InstanceHolder014.Invoke(ResourceStrings.ReadString(20794)), null));
-            this.errorLabel.Text = string.Format(ResourceStrings.ReadString(20843), this.ProviderId);
+            this.reloadTextItem.Text = string.Format(ResourceStrings.ReadString(20843), this.ProviderId);
             this.settingsGroup.Visibility = LayoutVisibility.Always;
             this.providerItem.Visibility = LayoutVisibility.Never;
         }

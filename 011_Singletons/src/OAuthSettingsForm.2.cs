@@ -32,7 +32,7 @@ namespace Singletons
                 {
                     currentProvider = new OAuthProviderInformation(id, strings[1], strings[2], strings[3],
                         strings[4] == bool.TrueString);
-                    this.providerComboBox.Properties.Items.Add(new ImageComboBoxItem(currentProvider.Name, currentProvider));
+                    this.providerComboBox.Properties.Items.Add(new ImageComboBoxItem(currentProvider.Label, currentProvider));
                     this.providerComboBox.EditValue = currentProvider;
                 }
             }
@@ -122,7 +122,7 @@ namespace Singletons
             this.settingsGroup.Visibility = LayoutVisibility.Never;
 
             RemoveUnmatchedProviders();
-            var itemUseFederatedLogin = new ImageComboBoxItem(Localization.Translate("Use Federated Login Provider?"), null);
+            var itemUseFederatedLogin = new ImageComboBoxItem(IXLAVO.Util.TS.Translate("Use Federated Login Provider?"), null);
             this.providerComboBox.Properties.Items.Add(itemUseFederatedLogin);
             if(this.providerComboBox.SelectedItem == null)
                 this.providerComboBox.SelectedItem = itemUseFederatedLogin;
@@ -236,21 +236,21 @@ namespace Singletons
 
             try
             {
-                if ((e.Item is LayoutControlItem item)  && item.Control is SimpleButton clearSsoButton)
+                if ((e.Tag is LayoutControlItem item)  && item.Control is SimpleButton clearSsoButton)
                 {
                     // The regex removes the whitespace before a parenthesised part and everything
                     // from the first "(" to the last ")". The status description is put in its
                     // place, so the description is joined directly to the preceding text.
-                    clearSsoButton.Text = Regex.Replace(e.Text, @"\s*\(.*\)", e.Status.GetDescription());
+                    clearSsoButton.Text = Regex.Replace(e.ServiceName, @"\s*\(.*\)", EnumDescriptionTypeConverter.GetEnumDescription(e.ServiceStatus));
                     // The default status hides the row, and its image and caption are left
                     // unchanged.
-                    if(e.Status == default)
+                    if(e.ServiceStatus == default)
                         item.Visibility = LayoutVisibility.Never;
                     else
                     {
-                        clearSsoButton.Text = Regex.Replace(e.Text, @"\s*\(.*\)", e.Status.GetDescription());
+                        clearSsoButton.Text = Regex.Replace(e.ServiceName, @"\s*\(.*\)", EnumDescriptionTypeConverter.GetEnumDescription(e.ServiceStatus));
                         item.Text = clearSsoButton.Text;
-                        clearSsoButton.ImageOptions.Image = e.Image;
+                        clearSsoButton.ImageOptions.SvgImage = e.StatusImage;
                         item.Visibility = LayoutVisibility.Always;
                     }
                 }

@@ -146,7 +146,7 @@ namespace Singletons
             var useSSO = providerComboBox.SelectedIndex == 1;
             // SelectedItem is null with no selection or a non-OAuthProviderInformation item;
             // OAuthProviderId then falls back to Guid.Empty.
-            var oauthInfo = providerComboBox.SelectedItem as OAuthProviderInformation;
+            var oauthInfo = providerComboBox.EditValue as OAuthProviderInformation;
 
             return new ClientSettings
             {

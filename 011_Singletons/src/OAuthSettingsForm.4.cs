@@ -4,20 +4,12 @@ namespace Singletons {
 		/// Holds the bar manager and the four popup menus, so disposing this container disposes
 		/// them as well.
 		/// </summary>
-		private System.ComponentModel.IContainer components = null;
-
-		private DevExpress.XtraLayout.LayoutControl layoutControl;
+		private DevExpress.XtraWaitForm.ProgressPanel progressControl;
 		private DevExpress.XtraEditors.HyperlinkLabelControl reloadLabel;
-		private DevExpress.XtraEditors.ComboBoxEdit providerComboBox;
 		/// <summary>
 		/// The eight show and hide items use Ids 0 to 7 and MaxItemId is 8. A new item needs the
 		/// next free Id, and MaxItemId must be raised with it.
 		/// </summary>
-		private DevExpress.XtraBars.BarManager barManager;
-		private DevExpress.XtraBars.BarDockControl barDockControlTop;
-		private DevExpress.XtraBars.BarDockControl barDockControlBottom;
-		private DevExpress.XtraBars.BarDockControl barDockControlLeft;
-		private DevExpress.XtraBars.BarDockControl barDockControlRight;
 		private DevExpress.XtraBars.BarButtonItem showClientIdBarItem;
 		private DevExpress.XtraBars.BarButtonItem hideClientIdBarItem;
 		private DevExpress.XtraBars.BarButtonItem showClientSecretBarItem;
@@ -26,11 +18,6 @@ namespace Singletons {
 		private DevExpress.XtraBars.BarButtonItem hideRedirectUriBarItem;
 		private DevExpress.XtraBars.BarButtonItem showScopeBarItem;
 		private DevExpress.XtraBars.BarButtonItem hideScopeBarItem;
-		private DevExpress.XtraEditors.PanelControl progressPanel;
-		private DevExpress.XtraWaitForm.ProgressPanel progressControl;
-		private DevExpress.XtraEditors.ComboBoxEdit languageComboBox;
-		private DevExpress.XtraEditors.TextEdit emailEdit;
-		private DevExpress.XtraEditors.ImageComboBoxEdit presetComboBox;
 		private DevExpress.XtraEditors.DropDownButton scopeButton;
 		private DevExpress.XtraBars.PopupMenu scopePopupMenu;
 		private DevExpress.XtraEditors.DropDownButton redirectUriButton;
@@ -41,27 +28,17 @@ namespace Singletons {
 		private DevExpress.XtraEditors.DropDownButton clientIdButton;
 		private DevExpress.XtraBars.PopupMenu clientIdPopupMenu;
 		private DevExpress.XtraEditors.PictureEdit logoPictureEdit;
-		private DevExpress.XtraEditors.SimpleButton connectButton;
-		private DevExpress.XtraEditors.TextEdit clientIdEdit;
-		private DevExpress.XtraEditors.TextEdit clientSecretEdit;
-		private DevExpress.XtraEditors.SimpleButton saveButton;
 		/// <summary>
 		/// This panel sits in providerItem, and reloadLabel sits in settingsGroup. Both start with
 		/// Visibility set to Never, so neither appears until code changes that visibility.
 		/// </summary>
 		private DevExpress.XtraWaitForm.ProgressPanel loadingPanel;
-		private DevExpress.XtraLayout.LayoutControlGroup rootGroup;
 		private DevExpress.XtraLayout.LayoutControlItem saveButtonItem;
 		private DevExpress.XtraLayout.LayoutControlItem connectButtonItem;
 		private DevExpress.XtraLayout.LayoutControlItem logoItem;
 		private DevExpress.XtraLayout.EmptySpaceItem bottomSpaceItem;
-		private DevExpress.XtraLayout.LayoutControlItem clientIdItem;
 		private DevExpress.XtraLayout.LayoutControlItem infoButtonItem;
-		private DevExpress.XtraLayout.LayoutControlItem clientSecretItem;
-		private DevExpress.XtraLayout.LayoutControlItem redirectUriItem;
-		private DevExpress.XtraLayout.LayoutControlItem scopeItem;
 		private DevExpress.XtraLayout.EmptySpaceItem topSpaceItem;
-		private DevExpress.XtraLayout.LayoutControlGroup settingsGroup2;
 		private DevExpress.XtraLayout.LayoutControlItem presetItem;
 		private DevExpress.XtraLayout.LayoutControlItem emailItem;
 		private DevExpress.XtraLayout.LayoutControlGroup credentialsGroup;
@@ -69,15 +46,11 @@ namespace Singletons {
 		private DevExpress.XtraLayout.LayoutControlItem clientSecretEditItem;
 		private DevExpress.XtraLayout.LayoutControlItem providerComboItem;
 		private DevExpress.XtraLayout.SimpleLabelItem headerLabelItem;
-		private DevExpress.XtraLayout.LayoutControlItem providerItem;
-		private DevExpress.XtraLayout.LayoutControlGroup settingsGroup;
 		private DevExpress.XtraLayout.SimpleLabelItem reloadTextItem;
 		private DevExpress.XtraLayout.LayoutControlItem reloadLinkItem;
 		private DevExpress.XtraLayout.EmptySpaceItem upperSpaceItem;
 		private DevExpress.XtraLayout.EmptySpaceItem lowerSpaceItem;
 		private DevExpress.XtraLayout.LayoutControlItem languageItem;
-		private DevExpress.XtraLayout.LayoutControlItem formItem;
-		private DevExpress.XtraLayout.LayoutControlItem busyItem;
 
 		/// <summary>
 		/// Every component is created first, then wrapped in BeginInit/EndInit and
@@ -90,7 +63,7 @@ namespace Singletons {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OAuthSettingsForm));
 			layoutControl = new DevExpress.XtraLayout.LayoutControl();
 			reloadLabel = new DevExpress.XtraEditors.HyperlinkLabelControl();
-			providerComboBox = new DevExpress.XtraEditors.ComboBoxEdit();
+			providerComboBox = new DevExpress.XtraEditors.ImageComboBoxEdit();
 			barManager = new DevExpress.XtraBars.BarManager(components);
 			barDockControlTop = new DevExpress.XtraBars.BarDockControl();
 			barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
@@ -106,7 +79,7 @@ namespace Singletons {
 			hideScopeBarItem = new DevExpress.XtraBars.BarButtonItem();
 			progressPanel = new DevExpress.XtraEditors.PanelControl();
 			progressControl = new DevExpress.XtraWaitForm.ProgressPanel();
-			languageComboBox = new DevExpress.XtraEditors.ComboBoxEdit();
+			languageComboBox = new DevExpress.XtraEditors.ImageComboBoxEdit();
 			emailEdit = new DevExpress.XtraEditors.TextEdit();
 			presetComboBox = new DevExpress.XtraEditors.ImageComboBoxEdit();
 			scopeButton = new DevExpress.XtraEditors.DropDownButton();
@@ -226,7 +199,7 @@ namespace Singletons {
 			layoutControl.Root = rootGroup;
 			layoutControl.Size = new System.Drawing.Size(489, 240);
 			layoutControl.TabIndex = 0;
-			layoutControl.Text = Translator.Translate(ResourceStrings.ReadString(971));
+			layoutControl.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(971));
 			// 
 			// reloadLabel
 			// 
@@ -235,7 +208,7 @@ namespace Singletons {
 			reloadLabel.Size = new System.Drawing.Size(27, 13);
 			reloadLabel.StyleController = layoutControl;
 			reloadLabel.TabIndex = 24;
-			reloadLabel.Text = Translator.Translate(ResourceStrings.ReadString(3182));
+			reloadLabel.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3182));
 			reloadLabel.Click += new System.EventHandler(OnReloadRequested);
 			// 
 			// providerComboBox
@@ -306,56 +279,56 @@ namespace Singletons {
 			// 
 			// showClientIdBarItem
 			// 
-			showClientIdBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3222));
+			showClientIdBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3222));
 			showClientIdBarItem.Id = 0;
 			showClientIdBarItem.Name = ResourceStrings.ReadString(3233);
 			showClientIdBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ShowClientIdItem);
 			// 
 			// hideClientIdBarItem
 			// 
-			hideClientIdBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3286));
+			hideClientIdBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3286));
 			hideClientIdBarItem.Id = 1;
 			hideClientIdBarItem.Name = ResourceStrings.ReadString(3295);
 			hideClientIdBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(HideClientIdItem);
 			// 
 			// showClientSecretBarItem
 			// 
-			showClientSecretBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3222));
+			showClientSecretBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3222));
 			showClientSecretBarItem.Id = 2;
 			showClientSecretBarItem.Name = ResourceStrings.ReadString(3346);
 			showClientSecretBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ShowClientSecretItem);
 			// 
 			// hideClientSecretBarItem
 			// 
-			hideClientSecretBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3286));
+			hideClientSecretBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3286));
 			hideClientSecretBarItem.Id = 3;
 			hideClientSecretBarItem.Name = ResourceStrings.ReadString(3395);
 			hideClientSecretBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(HideClientSecretItem);
 			// 
 			// showRedirectUriBarItem
 			// 
-			showRedirectUriBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3222));
+			showRedirectUriBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3222));
 			showRedirectUriBarItem.Id = 4;
 			showRedirectUriBarItem.Name = ResourceStrings.ReadString(3442);
 			showRedirectUriBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ShowRedirectUriItem);
 			// 
 			// hideRedirectUriBarItem
 			// 
-			hideRedirectUriBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3286));
+			hideRedirectUriBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3286));
 			hideRedirectUriBarItem.Id = 5;
 			hideRedirectUriBarItem.Name = ResourceStrings.ReadString(3497);
 			hideRedirectUriBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(HideRedirectUriItem);
 			// 
 			// showScopeBarItem
 			// 
-			showScopeBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3222));
+			showScopeBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3222));
 			showScopeBarItem.Id = 6;
 			showScopeBarItem.Name = ResourceStrings.ReadString(3550);
 			showScopeBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ShowScopeItem);
 			// 
 			// hideScopeBarItem
 			// 
-			hideScopeBarItem.Caption = Translator.Translate(ResourceStrings.ReadString(3286));
+			hideScopeBarItem.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(3286));
 			hideScopeBarItem.Id = 7;
 			hideScopeBarItem.Name = ResourceStrings.ReadString(3605);
 			hideScopeBarItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(HideScopeItem);
@@ -378,7 +351,7 @@ namespace Singletons {
 			progressControl.ShowCaption = false;
 			progressControl.ShowDescription = false;
 			progressControl.Caption = null;
-			progressControl.Description = Translator.Translate("");
+			progressControl.Description = IXLAVO.Util.TS.Translate("");
 			progressControl.Location = new System.Drawing.Point(180, 36);
 			progressControl.Name = ResourceStrings.ReadString(3675);
 			progressControl.Padding = new System.Windows.Forms.Padding(4);
@@ -568,7 +541,7 @@ namespace Singletons {
 			connectButton.Size = new System.Drawing.Size(95, 22);
 			connectButton.StyleController = layoutControl;
 			connectButton.TabIndex = 8;
-			connectButton.Text = Translator.Translate(ResourceStrings.ReadString(770));
+			connectButton.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(770));
 			connectButton.Click += new System.EventHandler(OnCancelClick);
 			// 
 			// clientIdEdit
@@ -603,14 +576,14 @@ namespace Singletons {
 			saveButton.Size = new System.Drawing.Size(100, 22);
 			saveButton.StyleController = layoutControl;
 			saveButton.TabIndex = 7;
-			saveButton.Text = Translator.Translate(ResourceStrings.ReadString(4629));
+			saveButton.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(4629));
 			saveButton.Click += new System.EventHandler(OnSaveClick);
 			// 
 			// loadingPanel
 			// 
 			loadingPanel.Appearance.BackColor = System.Drawing.Color.Transparent;
 			loadingPanel.Appearance.Options.UseBackColor = true;
-			loadingPanel.Caption = Translator.Translate(ResourceStrings.ReadString(4640));
+			loadingPanel.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(4640));
 			loadingPanel.Location = new System.Drawing.Point(201, 166);
 			loadingPanel.Name = ResourceStrings.ReadString(4699);
 			loadingPanel.ShowDescription = false;
@@ -649,7 +622,7 @@ namespace Singletons {
 			saveButtonItem.AppearanceItemCaption.Options.UseFont = true;
 			saveButtonItem.Control = saveButton;
 			saveButtonItem.ControlAlignment = System.Drawing.ContentAlignment.TopLeft;
-			saveButtonItem.CustomizationFormText = Translator.Translate(ResourceStrings.ReadString(4730));
+			saveButtonItem.CustomizationFormText = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(4730));
 			saveButtonItem.Location = new System.Drawing.Point(262, 217);
 			saveButtonItem.MaxSize = new System.Drawing.Size(102, 27);
 			saveButtonItem.MinSize = new System.Drawing.Size(102, 27);
@@ -781,7 +754,7 @@ namespace Singletons {
 			presetItem.Name = ResourceStrings.ReadString(5226);
 			presetItem.Padding = new DevExpress.XtraLayout.Utils.Padding(23, 3, 4, 4);
 			presetItem.Size = new System.Drawing.Size(182, 28);
-			presetItem.Text = Translator.Translate(ResourceStrings.ReadString(5259));
+			presetItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5259));
 			presetItem.TextSize = new System.Drawing.Size(94, 13);
 			// 
 			// emailItem
@@ -791,7 +764,7 @@ namespace Singletons {
 			emailItem.Name = ResourceStrings.ReadString(5272);
 			emailItem.Padding = new DevExpress.XtraLayout.Utils.Padding(1, 3, 4, 4);
 			emailItem.Size = new System.Drawing.Size(84, 28);
-			emailItem.Text = Translator.Translate(ResourceStrings.ReadString(5301));
+			emailItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5301));
 			emailItem.TextAlignMode = DevExpress.XtraLayout.TextAlignModeItem.CustomSize;
 			emailItem.TextSize = new System.Drawing.Size(20, 13);
 			emailItem.TextToControlDistance = 10;
@@ -813,12 +786,12 @@ namespace Singletons {
 			// 
 			clientIdEditItem.Control = clientIdEdit;
 			clientIdEditItem.ControlAlignment = System.Drawing.ContentAlignment.TopLeft;
-			clientIdEditItem.CustomizationFormText = Translator.Translate(ResourceStrings.ReadString(5355));
+			clientIdEditItem.CustomizationFormText = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5355));
 			clientIdEditItem.Location = new System.Drawing.Point(0, 28);
 			clientIdEditItem.Name = ResourceStrings.ReadString(5392);
 			clientIdEditItem.Padding = new DevExpress.XtraLayout.Utils.Padding(23, 3, 4, 4);
 			clientIdEditItem.Size = new System.Drawing.Size(266, 28);
-			clientIdEditItem.Text = Translator.Translate(ResourceStrings.ReadString(5429));
+			clientIdEditItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5429));
 			clientIdEditItem.TextLocation = DevExpress.Utils.Locations.Left;
 			clientIdEditItem.TextSize = new System.Drawing.Size(94, 13);
 			// 
@@ -826,12 +799,12 @@ namespace Singletons {
 			// 
 			clientSecretEditItem.Control = clientSecretEdit;
 			clientSecretEditItem.ControlAlignment = System.Drawing.ContentAlignment.TopLeft;
-			clientSecretEditItem.CustomizationFormText = Translator.Translate(ResourceStrings.ReadString(5448));
+			clientSecretEditItem.CustomizationFormText = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5448));
 			clientSecretEditItem.Location = new System.Drawing.Point(0, 56);
 			clientSecretEditItem.Name = ResourceStrings.ReadString(5485);
 			clientSecretEditItem.Padding = new DevExpress.XtraLayout.Utils.Padding(23, 3, 4, 4);
 			clientSecretEditItem.Size = new System.Drawing.Size(266, 28);
-			clientSecretEditItem.Text = Translator.Translate(ResourceStrings.ReadString(5522));
+			clientSecretEditItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5522));
 			clientSecretEditItem.TextLocation = DevExpress.Utils.Locations.Left;
 			clientSecretEditItem.TextSize = new System.Drawing.Size(94, 13);
 			// 
@@ -842,7 +815,7 @@ namespace Singletons {
 			providerComboItem.Name = ResourceStrings.ReadString(5355);
 			providerComboItem.Padding = new DevExpress.XtraLayout.Utils.Padding(23, 3, 4, 4);
 			providerComboItem.Size = new System.Drawing.Size(266, 28);
-			providerComboItem.Text = Translator.Translate(ResourceStrings.ReadString(5539));
+			providerComboItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5539));
 			providerComboItem.TextSize = new System.Drawing.Size(94, 13);
 			// 
 			// headerLabelItem
@@ -853,7 +826,7 @@ namespace Singletons {
 			headerLabelItem.Location = new System.Drawing.Point(0, 84);
 			headerLabelItem.Name = ResourceStrings.ReadString(5575);
 			headerLabelItem.Size = new System.Drawing.Size(266, 18);
-			headerLabelItem.Text = Translator.Translate(Translator.Current, ResourceStrings.ReadString(5612));
+			headerLabelItem.Text = IXLAVO.Util.TS.Translate(IXLAVO.Util.TS.GetCurrentTranslationLanguage(), ResourceStrings.ReadString(5612));
 			headerLabelItem.TextSize = new System.Drawing.Size(94, 14);
 			// 
 			// providerItem
@@ -865,7 +838,7 @@ namespace Singletons {
 			providerItem.Name = ResourceStrings.ReadString(5627);
 			providerItem.Size = new System.Drawing.Size(266, 24);
 			providerItem.SizeConstraintsType = DevExpress.XtraLayout.SizeConstraintsType.Custom;
-			providerItem.Text = Translator.Translate(ResourceStrings.ReadString(5662));
+			providerItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5662));
 			providerItem.TextSize = new System.Drawing.Size(0, 0);
 			providerItem.TextVisible = false;
 			providerItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
@@ -928,7 +901,7 @@ namespace Singletons {
 			languageItem.Name = ResourceStrings.ReadString(5865);
 			languageItem.Padding = new DevExpress.XtraLayout.Utils.Padding(1, 3, 1, 1);
 			languageItem.Size = new System.Drawing.Size(248, 22);
-			languageItem.Text = Translator.Translate(ResourceStrings.ReadString(5902));
+			languageItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5902));
 			languageItem.TextSize = new System.Drawing.Size(0, 0);
 			languageItem.TextVisible = false;
 			// 
@@ -949,7 +922,7 @@ namespace Singletons {
 			busyItem.Location = new System.Drawing.Point(133, 32);
 			busyItem.Name = ResourceStrings.ReadString(5956);
 			busyItem.Size = new System.Drawing.Size(43, 175);
-			busyItem.Text = Translator.Translate(ResourceStrings.ReadString(5987));
+			busyItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(5987));
 			busyItem.TextSize = new System.Drawing.Size(0, 0);
 			busyItem.TextVisible = false;
 			// 
@@ -972,7 +945,7 @@ namespace Singletons {
 			Name = ResourceStrings.ReadString(6030);
 			Opacity = 0.99D;
 			StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			Text = Translator.Translate(ResourceStrings.ReadString(6059));
+			Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(6059));
 			TopMost = true;
 			FormClosing += new System.Windows.Forms.FormClosingEventHandler(OnFormClosing);
 			Load += new System.EventHandler(OnClientIdEditChanged);

@@ -80,7 +80,6 @@ namespace Singletons
         private DevExpress.XtraBars.BarButtonItem barButtonItem6;
         private DevExpress.XtraBars.BarButtonItem barButtonItem7;
         private DevExpress.XtraBars.BarButtonItem barButtonItem8;
-        private IXLAVO.UI.ctlProgress progressControl;
         private DevExpress.XtraLayout.LayoutControlItem formItem;
         private DevExpress.XtraEditors.PanelControl progressPanel;
         private DevExpress.XtraLayout.LayoutControlItem busyItem;
@@ -103,19 +102,19 @@ namespace Singletons
             IconOptions.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             ShowEditor();
             // The order matters: None is entry 0 and Default is entry 1.
-            providerComboBox.Properties.Items.Add(new ImageComboBoxItem(LangUtil.Translate(ResourceStrings.ReadString(6098)), ProviderImageItem.None));
-            providerComboBox.Properties.Items.Add(new ImageComboBoxItem(LangUtil.Translate(ResourceStrings.ReadString(6141)), ProviderImageItem.Default));
+            providerComboBox.Properties.Items.Add(new ImageComboBoxItem(IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(6098)), ProviderImageItem.None));
+            providerComboBox.Properties.Items.Add(new ImageComboBoxItem(IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(6141)), ProviderImageItem.Default));
             // One chained assignment gives the plain button and all four drop-down buttons the
             // same border style.
             simpleButton1.ButtonStyle = dropDownButton1.ButtonStyle = dropDownButton4.ButtonStyle = dropDownButton3.ButtonStyle = dropDownButton2.ButtonStyle = BorderStyles.Default;
             LoadLanguages();
             LoadSettings();
             // The title is the translated caption followed by the formatted file version.
-            Text = LangUtil.Translate(ResourceStrings.ReadString(6059)) + string.Format(ResourceStrings.ReadString(6182), new object[] { FileOperation.GetFileVersion() });
+            Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(6059)) + string.Format(ResourceStrings.ReadString(6182), new object[] { IXLAVO.Util.Misc.GetApplicationVersionString() });
             closingGuard = new SvgImageCache();
             // In the designer, these four items are hidden and nothing is registered or started.
             // This keeps the guard's work out of design time.
-            if (SystemUtility.IsInDesignMode())
+            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
             {
                 clientIdItem.Visibility = clientSecretItem.Visibility = redirectUriItem.Visibility = scopeItem.Visibility = LayoutVisibility.Never;
             }
@@ -187,19 +186,19 @@ namespace Singletons
                 fallbackCulture = CultureInfo.GetCultureInfo(ResourceStrings.ReadString(1798));
             }
             // An image index of -1 adds the entry without an image.
-            languageComboBox.Properties.Items.Add(CultureInfo.CurrentUICulture.DisplayName, CultureInfo.CurrentUICulture, -1);
+            languageComboBox.Properties.Items.Add(new ImageComboBoxItem(CultureInfo.CurrentUICulture.DisplayName, CultureInfo.CurrentUICulture, -1));
             // This skips a duplicate when the current UI culture already is the fallback culture.
             if (!fallbackCulture.Equals(CultureInfo.CurrentUICulture))
             {
-                languageComboBox.Properties.Items.Add(fallbackCulture.DisplayName, fallbackCulture, -1);
+                languageComboBox.Properties.Items.Add(new ImageComboBoxItem(fallbackCulture.DisplayName, fallbackCulture, -1));
             }
-            foreach (CultureInfo cultureInfo in LangUtil.GetSupportedCultures())
+            foreach (CultureInfo cultureInfo in IXLAVO.Util.TS.SupportedTranslations)
             {
                 // Both cultures added above are excluded here. For example, if the list has 5
                 // supported cultures and includes both, 3 entries are added in this loop.
                 if (!cultureInfo.Equals(fallbackCulture) && !cultureInfo.Equals(CultureInfo.CurrentUICulture))
                 {
-                    languageComboBox.Properties.Items.Add(cultureInfo.DisplayName, cultureInfo, -1);
+                    languageComboBox.Properties.Items.Add(new ImageComboBoxItem(cultureInfo.DisplayName, cultureInfo, -1));
                 }
             }
             // Index 0 is always the current UI culture, so the form opens on the language already
