@@ -62,7 +62,7 @@ namespace Singletons
         {
             // Progress goes back to zero before the form item is shown again, and Save stays
             // disabled until the editor view.
-            progressControl.SetProgress(0, 0);
+            progressControl.UpdateProgress(0, 0);
             busyItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             settingsGroup2.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             formItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;

@@ -4,7 +4,6 @@ namespace Singletons {
 		/// Holds the bar manager and the four popup menus, so disposing this container disposes
 		/// them as well.
 		/// </summary>
-		private DevExpress.XtraWaitForm.ProgressPanel progressControl;
 		private DevExpress.XtraEditors.HyperlinkLabelControl reloadLabel;
 		/// <summary>
 		/// The eight show and hide items use Ids 0 to 7 and MaxItemId is 8. A new item needs the
@@ -78,7 +77,7 @@ namespace Singletons {
 			showScopeBarItem = new DevExpress.XtraBars.BarButtonItem();
 			hideScopeBarItem = new DevExpress.XtraBars.BarButtonItem();
 			progressPanel = new DevExpress.XtraEditors.PanelControl();
-			progressControl = new DevExpress.XtraWaitForm.ProgressPanel();
+			progressControl = new IXLAVO.UI.ctlProgress();
 			languageComboBox = new DevExpress.XtraEditors.ImageComboBoxEdit();
 			emailEdit = new DevExpress.XtraEditors.TextEdit();
 			presetComboBox = new DevExpress.XtraEditors.ImageComboBoxEdit();
@@ -348,8 +347,6 @@ namespace Singletons {
 			progressControl.Appearance.BackColor = System.Drawing.Color.Transparent;
 			progressControl.Appearance.Options.UseBackColor = true;
 			progressControl.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-			progressControl.ShowCaption = false;
-			progressControl.ShowDescription = false;
 			progressControl.Caption = null;
 			progressControl.Description = IXLAVO.Util.TS.Translate("");
 			progressControl.Location = new System.Drawing.Point(180, 36);

@@ -80,6 +80,7 @@ namespace Singletons
         private DevExpress.XtraBars.BarButtonItem barButtonItem6;
         private DevExpress.XtraBars.BarButtonItem barButtonItem7;
         private DevExpress.XtraBars.BarButtonItem barButtonItem8;
+        private IXLAVO.UI.ctlProgress progressControl;
         private DevExpress.XtraLayout.LayoutControlItem formItem;
         private DevExpress.XtraEditors.PanelControl progressPanel;
         private DevExpress.XtraLayout.LayoutControlItem busyItem;
