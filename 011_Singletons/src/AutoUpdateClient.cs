@@ -668,7 +668,7 @@ namespace Singletons
                     }
                     finally
                     {
-                        remoteClient.ReleaseHandler();
+                        IXLAVO.RPC.Util.ReleaseRemoteObject(remoteClient);
                     }
                 });
             }

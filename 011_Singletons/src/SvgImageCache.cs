@@ -123,7 +123,7 @@ namespace Singletons
         public SvgImageCache()
         {
             // Created with an infinite due time, so no polling happens until StartAll.
-            mTimer = new NonReEntrantTimer(TimerFunc, Properties.Resources.DefaultServiceStatusRefreshMsecs, null, System.Threading.Timeout.Infinite);
+            mTimer = new NonReEntrantTimer(TimerFunc, nameof(SvgImageCache), null, System.Threading.Timeout.Infinite);
         }
 
         private void OnStateChanged(ServiceStatusEventArgs _tArgs)
@@ -168,11 +168,11 @@ namespace Singletons
                 _tIR.Refresh(this, true);
             }
             // Polling begins one second after every service has sent its first forced notice.
-            mTimer.Change(1000);
+            mTimer.Change(1000, Properties.Resources.DefaultServiceStatusRefreshMsecs);
         }
         public void StopAll()
         {
-            mTimer.Change(System.Threading.Timeout.Infinite);
+            mTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
         }
 
         private void TimerFunc(Object _tState)
@@ -188,7 +188,7 @@ namespace Singletons
 
         public void Dispose()
         {
-            Util.DisposeObject(mTimer);
+            mTimer?.Dispose();
         }
     }
 }
