@@ -204,7 +204,7 @@ namespace Singletons
                 AbstractIntegritiObject integirtiObject = obj as AbstractIntegritiObject;
                 if ((integirtiObject != null))
                 {
-                    integirtiObject.Name = obj.GetDefaultName();
+                    integirtiObject.Name = EntityManager.GetDefaultName(Convert.ToInt64(id));
                 }
                 result.Object = obj;
             }
@@ -218,14 +218,14 @@ namespace Singletons
                     if ((fullObject != null))
                     {
                         fullObject.Name = string.Format("The object of type '{0}' was not found. It may have been deleted, or the unit may be offline.", new object[] {
-                                DBObject.GetTypeDisplayName(entityType, false)});
+                                AttributeHelper.GetTypeName(entityType, false)});
                     }
                     break;
                 case GetObjectResult.ResultTypes.NoPermission:
                     if ((fullObject != null))
                     {
                         fullObject.Name = string.Format("The object of type '{0}' exists, but you do not have permissions to view it.", new object[] {
-                                DBObject.GetTypeDisplayName(entityType, false)});
+                                AttributeHelper.GetTypeName(entityType, false)});
                     }
                     break;
             }
@@ -340,7 +340,7 @@ namespace Singletons
         public ControllerBase GetController(ControllerType controllerType)
         {
             int partitionID = this.DataServices.GetAvailableControllerID(controllerType);
-            return ControllerBase.Create(controllerType, partitionID);
+            return ControllerBase.GetNewController(controllerType, partitionID);
         }
 
         public DBObjectXMLSerializer CreateXmlSerializer()
