@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.UI;
-using IXLAVO.UI.DevExpressComponents;
 using System;
 using System.Windows.Forms;
 
@@ -22,7 +21,7 @@ namespace Singletons
         {
             // The designer runs Load without a client session, so data loading is skipped there.
             if (this.DesignMode) return;
-            controllersBindingSource.DataSource = new BindingList<Controller>(ClientSession.Current.Database.GetAll<Controller>().ToList());
+            controllersBindingSource.DataSource = new BindingList<Controller>(ClientSession.Current.DataServices.ListAll<Controller>().ToList());
         }
 
         private void treeListControllers_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)

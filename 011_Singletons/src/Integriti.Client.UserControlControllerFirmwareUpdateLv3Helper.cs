@@ -73,7 +73,7 @@ namespace Singletons {
                 }
                 RefreshData();
             } catch (System.Exception ex) {
-                System.Windows.Forms.MessageBox.Show(ex.Message, Translator.Translate(ResourceStrings.ReadString(12629)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(ex.Message, IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(12629)), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
         private void OnEntriesChanged(object sender, System.EventArgs e) {
@@ -182,7 +182,7 @@ namespace Singletons {
             gridColumn2.Visible = true;
             gridColumn2.VisibleIndex = 1;
             gridColumn2.Width = 493;
-            gridColumn3.Caption = Translator.Translate(ResourceStrings.ReadString(12986));
+            gridColumn3.Caption = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(12986));
             gridColumn3.FieldName = ResourceStrings.ReadString(12999);
             gridColumn3.MinWidth = 30;
             gridColumn3.Name = ResourceStrings.ReadString(13020);
@@ -195,7 +195,7 @@ namespace Singletons {
             addButton.Name = ResourceStrings.ReadString(13039);
             addButton.Size = new System.Drawing.Size(192, 34);
             addButton.TabIndex = 7;
-            addButton.Text = Translator.Translate(ResourceStrings.ReadString(13072));
+            addButton.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(13072));
             addButton.Click += new System.EventHandler(addButton_Click);
             buttonPanel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             buttonPanel.Controls.Add(addButton);
@@ -215,7 +215,7 @@ namespace Singletons {
             layoutControl.Root = rootGroup;
             layoutControl.Size = new System.Drawing.Size(1008, 736);
             layoutControl.TabIndex = 9;
-            layoutControl.Text = Translator.Translate(ResourceStrings.ReadString(971));
+            layoutControl.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(971));
             rootGroup.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
             rootGroup.GroupBordersVisible = false;
             rootGroup.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[]{detailsGroup, listGroup});
@@ -227,13 +227,13 @@ namespace Singletons {
             nameItem.Location = new System.Drawing.Point(0, 0);
             nameItem.Name = ResourceStrings.ReadString(13130);
             nameItem.Size = new System.Drawing.Size(974, 30);
-            nameItem.Text = Translator.Translate(ResourceStrings.ReadString(13195));
+            nameItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(13195));
             nameItem.TextSize = new System.Drawing.Size(186, 19);
             serialItem.Control = serialTextEdit;
             serialItem.Location = new System.Drawing.Point(0, 30);
             serialItem.Name = ResourceStrings.ReadString(13244);
             serialItem.Size = new System.Drawing.Size(974, 30);
-            serialItem.Text = Translator.Translate(ResourceStrings.ReadString(13307));
+            serialItem.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(13307));
             serialItem.TextSize = new System.Drawing.Size(186, 19);
             gridItem.Control = gridControl;
             gridItem.Location = new System.Drawing.Point(0, 0);
@@ -245,12 +245,12 @@ namespace Singletons {
             detailsGroup.Location = new System.Drawing.Point(0, 0);
             detailsGroup.Name = ResourceStrings.ReadString(13393);
             detailsGroup.Size = new System.Drawing.Size(998, 116);
-            detailsGroup.Text = Translator.Translate(ResourceStrings.ReadString(13450));
+            detailsGroup.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(13450));
             listGroup.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[]{gridItem});
             listGroup.Location = new System.Drawing.Point(0, 116);
             listGroup.Name = ResourceStrings.ReadString(13487);
             listGroup.Size = new System.Drawing.Size(998, 610);
-            listGroup.Text = Translator.Translate(ResourceStrings.ReadString(13532));
+            listGroup.Text = IXLAVO.Util.TS.Translate(ResourceStrings.ReadString(13532));
             AutoScaleDimensions = new System.Drawing.SizeF(9f, 19f);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(layoutControl);
