@@ -53,7 +53,7 @@ namespace Singletons
         /// is current then, not on one captured at construction.
         /// </summary>
         public T GetObject<T>(object id) {
-            return ClientSession.Current.Database.GetObject<T>(id);
+            return (T)ClientSession.Current.DataServices.GetObject(typeof(T), id);
         }
 
         public T GetObject<T>(object id, object session) {
@@ -96,11 +96,11 @@ namespace Singletons
         /// Returns the session database's query as is, with no filtering or ordering added here.
         /// </summary>
         public IOrderedQueryable<T> Query<T>() {
-            return ClientSession.Current.Database.Query<T>();
+            return ClientSession.Current.DataServices.Query<T>();
         }
 
         public void Remove(object obj) {
-            ClientSession.Current.Database.Remove(obj);
+            ClientSession.Current.Services.DataServices.Delete(obj.GetType(), ORMUtilities.GetEntityIdentity(obj));
         }
 
         public void Remove(object obj, object session) {
@@ -108,7 +108,7 @@ namespace Singletons
         }
 
         public void Save(object obj) {
-            ClientSession.Current.Database.Save(obj);
+            ClientSession.Current.DataServices.SaveEntity(obj);
         }
 
         public void Save(object obj, object session) {
