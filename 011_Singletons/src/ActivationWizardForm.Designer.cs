@@ -110,7 +110,7 @@ namespace Singletons
             this.keyEntryPage,
             this.completionPage});
             this.wizardControl.Size = new System.Drawing.Size(578, 383);
-            this.wizardControl.Text = global::Singletons.ResourceStrings.ReadString(15524).Translate();
+            this.wizardControl.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(15524));
             this.wizardControl.NextText = global::Singletons.ResourceStrings.ReadString(15563);
             this.wizardControl.PreviousText = global::Singletons.ResourceStrings.ReadString(15574);
             this.wizardControl.WizardStyle = DevExpress.XtraWizard.WizardStyle.WizardAero;
@@ -126,7 +126,7 @@ namespace Singletons
             this.welcomePage.Controls.Add(this.welcomeIntroLabel);
             this.welcomePage.Name = global::Singletons.ResourceStrings.ReadString(15585);
             this.welcomePage.Size = new System.Drawing.Size(518, 221);
-            this.welcomePage.Text = global::Singletons.ResourceStrings.ReadString(15608).Translate();
+            this.welcomePage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(15608));
             this.welcomePage.Validating += new DevExpress.XtraWizard.WizardPageValidatingEventHandler(this.welcomePage_Validating);
             // 
             // serialNumberEdit
@@ -147,7 +147,7 @@ namespace Singletons
             this.serialNumberLabel.Name = global::Singletons.ResourceStrings.ReadString(15765);
             this.serialNumberLabel.Size = new System.Drawing.Size(68, 13);
             this.serialNumberLabel.TabIndex = 1;
-            this.serialNumberLabel.Text = global::Singletons.ResourceStrings.ReadString(15802).Translate();
+            this.serialNumberLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(15802));
             // 
             // welcomeIntroLabel
             // 
@@ -164,7 +164,7 @@ namespace Singletons
             this.contactPage.Controls.Add(this.contactEditor);
             this.contactPage.Name = global::Singletons.ResourceStrings.ReadString(15913);
             this.contactPage.Size = new System.Drawing.Size(518, 221);
-            this.contactPage.Text = global::Singletons.ResourceStrings.ReadString(15952).Translate();
+            this.contactPage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(15952));
             this.contactPage.Validating += new DevExpress.XtraWizard.WizardPageValidatingEventHandler(this.contactPage_Validating);
             // 
             // contactEditor
@@ -183,7 +183,7 @@ namespace Singletons
             this.completionPage.Controls.Add(this.completionLabel);
             this.completionPage.Name = global::Singletons.ResourceStrings.ReadString(16018);
             this.completionPage.Size = new System.Drawing.Size(518, 221);
-            this.completionPage.Text = global::Singletons.ResourceStrings.ReadString(16043).Translate();
+            this.completionPage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(16043));
             // 
             // completionLabel
             // 
@@ -193,7 +193,7 @@ namespace Singletons
             this.completionLabel.Name = global::Singletons.ResourceStrings.ReadString(16088);
             this.completionLabel.Size = new System.Drawing.Size(509, 52);
             this.completionLabel.TabIndex = 4;
-            this.completionLabel.Text = global::Singletons.ResourceStrings.ReadString(16157).Translate();
+            this.completionLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(16157));
             // 
             // activationMethodPage
             // 
@@ -205,14 +205,14 @@ namespace Singletons
             this.activationMethodPage.Controls.Add(this.activationMethodIntroLabel);
             this.activationMethodPage.Name = global::Singletons.ResourceStrings.ReadString(16499);
             this.activationMethodPage.Size = new System.Drawing.Size(518, 221);
-            this.activationMethodPage.Text = global::Singletons.ResourceStrings.ReadString(16556).Translate();
+            this.activationMethodPage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(16556));
             this.activationMethodPage.Validating += new DevExpress.XtraWizard.WizardPageValidatingEventHandler(this.activationMethodPage_Validating);
             // 
             // manualOption
             // 
             this.manualOption.Location = new System.Drawing.Point(115, 123);
             this.manualOption.Name = global::Singletons.ResourceStrings.ReadString(16609);
-            this.manualOption.Properties.Caption = global::Singletons.ResourceStrings.ReadString(16646).Translate();
+            this.manualOption.Properties.Caption = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(16646));
             this.manualOption.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(-1));
             this.manualOption.Properties.RadioGroupIndex = 1;
             this.manualOption.Size = new System.Drawing.Size(350, 19);
@@ -225,7 +225,7 @@ namespace Singletons
             this.enterKeysOption.Name = global::Singletons.ResourceStrings.ReadString(16778);
             this.enterKeysOption.Properties.Appearance.Font = new System.Drawing.Font(global::Singletons.ResourceStrings.ReadString(5562), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.enterKeysOption.Properties.Appearance.Options.UseFont = true;
-            this.enterKeysOption.Properties.Caption = global::Singletons.ResourceStrings.ReadString(16829).Translate();
+            this.enterKeysOption.Properties.Caption = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(16829));
             this.enterKeysOption.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(-1));
             this.enterKeysOption.Properties.RadioGroupIndex = 1;
             this.enterKeysOption.Size = new System.Drawing.Size(325, 19);
@@ -239,13 +239,13 @@ namespace Singletons
             this.activationMethodLabel.Name = global::Singletons.ResourceStrings.ReadString(16896);
             this.activationMethodLabel.Size = new System.Drawing.Size(311, 13);
             this.activationMethodLabel.TabIndex = 5;
-            this.activationMethodLabel.Text = global::Singletons.ResourceStrings.ReadString(16967).Translate();
+            this.activationMethodLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(16967));
             // 
             // offlineOption
             // 
             this.offlineOption.Location = new System.Drawing.Point(115, 98);
             this.offlineOption.Name = global::Singletons.ResourceStrings.ReadString(17050);
-            this.offlineOption.Properties.Caption = global::Singletons.ResourceStrings.ReadString(17093).Translate();
+            this.offlineOption.Properties.Caption = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(17093));
             this.offlineOption.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(-1));
             this.offlineOption.Properties.RadioGroupIndex = 1;
             this.offlineOption.Size = new System.Drawing.Size(325, 19);
@@ -259,7 +259,7 @@ namespace Singletons
             this.onlineOption.Name = global::Singletons.ResourceStrings.ReadString(17156);
             this.onlineOption.Properties.Appearance.Font = new System.Drawing.Font(global::Singletons.ResourceStrings.ReadString(5562), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.onlineOption.Properties.Appearance.Options.UseFont = true;
-            this.onlineOption.Properties.Caption = global::Singletons.ResourceStrings.ReadString(17199).Translate();
+            this.onlineOption.Properties.Caption = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(17199));
             this.onlineOption.Properties.CheckStyle = ((DevExpress.XtraEditors.Controls.CheckStyles)(-1));
             this.onlineOption.Properties.RadioGroupIndex = 1;
             this.onlineOption.Size = new System.Drawing.Size(325, 19);
@@ -273,7 +273,7 @@ namespace Singletons
             this.activationMethodIntroLabel.Name = global::Singletons.ResourceStrings.ReadString(17230);
             this.activationMethodIntroLabel.Size = new System.Drawing.Size(518, 26);
             this.activationMethodIntroLabel.TabIndex = 1;
-            this.activationMethodIntroLabel.Text = global::Singletons.ResourceStrings.ReadString(17307).Translate();
+            this.activationMethodIntroLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(17307));
             // 
             // qrCodePage
             // 
@@ -283,7 +283,7 @@ namespace Singletons
             this.qrCodePage.Controls.Add(this.qrCodeTitleLabel);
             this.qrCodePage.Name = global::Singletons.ResourceStrings.ReadString(17579);
             this.qrCodePage.Size = new System.Drawing.Size(518, 221);
-            this.qrCodePage.Text = global::Singletons.ResourceStrings.ReadString(17600).Translate();
+            this.qrCodePage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(17600));
             // 
             // qrCodePlaceholderLabel
             // 
@@ -299,7 +299,7 @@ namespace Singletons
             this.qrCodeInstructionsLabel.Name = global::Singletons.ResourceStrings.ReadString(17686);
             this.qrCodeInstructionsLabel.Size = new System.Drawing.Size(227, 78);
             this.qrCodeInstructionsLabel.TabIndex = 1;
-            this.qrCodeInstructionsLabel.Text = global::Singletons.ResourceStrings.ReadString(17761).Translate();
+            this.qrCodeInstructionsLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(17761));
             // 
             // qrCodeTitleLabel
             // 
@@ -310,7 +310,7 @@ namespace Singletons
             this.qrCodeTitleLabel.Name = global::Singletons.ResourceStrings.ReadString(18157);
             this.qrCodeTitleLabel.Size = new System.Drawing.Size(227, 39);
             this.qrCodeTitleLabel.TabIndex = 0;
-            this.qrCodeTitleLabel.Text = global::Singletons.ResourceStrings.ReadString(18222).Translate();
+            this.qrCodeTitleLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(18222));
             // 
             // keyEntryPage
             // 
@@ -322,7 +322,7 @@ namespace Singletons
             this.keyEntryPage.Controls.Add(this.keyEntryIntroLabel);
             this.keyEntryPage.Name = global::Singletons.ResourceStrings.ReadString(18396);
             this.keyEntryPage.Size = new System.Drawing.Size(518, 221);
-            this.keyEntryPage.Text = global::Singletons.ResourceStrings.ReadString(18441).Translate();
+            this.keyEntryPage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(18441));
             this.keyEntryPage.Validating += new DevExpress.XtraWizard.WizardPageValidatingEventHandler(this.keyEntryPage_Validating);
             // 
             // secondLicenseKeyEdit
@@ -343,7 +343,7 @@ namespace Singletons
             this.secondLicenseKeyLabel.Name = global::Singletons.ResourceStrings.ReadString(18523);
             this.secondLicenseKeyLabel.Size = new System.Drawing.Size(87, 13);
             this.secondLicenseKeyLabel.TabIndex = 6;
-            this.secondLicenseKeyLabel.Text = global::Singletons.ResourceStrings.ReadString(18558).Translate();
+            this.secondLicenseKeyLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(18558));
             // 
             // licenseKeyEdit
             // 
@@ -363,7 +363,7 @@ namespace Singletons
             this.licenseKeyLabel.Name = global::Singletons.ResourceStrings.ReadString(18628);
             this.licenseKeyLabel.Size = new System.Drawing.Size(89, 13);
             this.licenseKeyLabel.TabIndex = 4;
-            this.licenseKeyLabel.Text = global::Singletons.ResourceStrings.ReadString(18663).Translate();
+            this.licenseKeyLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(18663));
             // 
             // keyEntryIntroLabel
             // 
@@ -373,7 +373,7 @@ namespace Singletons
             this.keyEntryIntroLabel.Name = global::Singletons.ResourceStrings.ReadString(18694);
             this.keyEntryIntroLabel.Size = new System.Drawing.Size(518, 39);
             this.keyEntryIntroLabel.TabIndex = 3;
-            this.keyEntryIntroLabel.Text = global::Singletons.ResourceStrings.ReadString(18761).Translate();
+            this.keyEntryIntroLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(18761));
             // 
             // manualActivationPage
             // 
@@ -386,7 +386,7 @@ namespace Singletons
             this.manualActivationPage.Controls.Add(this.manualIntroLabel);
             this.manualActivationPage.Name = global::Singletons.ResourceStrings.ReadString(19061);
             this.manualActivationPage.Size = new System.Drawing.Size(518, 221);
-            this.manualActivationPage.Text = global::Singletons.ResourceStrings.ReadString(19116).Translate();
+            this.manualActivationPage.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(19116));
             // 
             // manualNoteLabel
             // 
@@ -396,7 +396,7 @@ namespace Singletons
             this.manualNoteLabel.Name = global::Singletons.ResourceStrings.ReadString(19179);
             this.manualNoteLabel.Size = new System.Drawing.Size(385, 13);
             this.manualNoteLabel.TabIndex = 8;
-            this.manualNoteLabel.Text = global::Singletons.ResourceStrings.ReadString(19252).Translate();
+            this.manualNoteLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(19252));
             // 
             // registrationCodeEdit
             // 
@@ -416,7 +416,7 @@ namespace Singletons
             this.registrationCodeLabel.Name = global::Singletons.ResourceStrings.ReadString(19406);
             this.registrationCodeLabel.Size = new System.Drawing.Size(119, 13);
             this.registrationCodeLabel.TabIndex = 6;
-            this.registrationCodeLabel.Text = global::Singletons.ResourceStrings.ReadString(19491).Translate();
+            this.registrationCodeLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(19491));
             // 
             // manualSerialNumberEdit
             // 
@@ -436,7 +436,7 @@ namespace Singletons
             this.manualSerialNumberLabel.Name = global::Singletons.ResourceStrings.ReadString(19583);
             this.manualSerialNumberLabel.Size = new System.Drawing.Size(58, 13);
             this.manualSerialNumberLabel.TabIndex = 4;
-            this.manualSerialNumberLabel.Text = global::Singletons.ResourceStrings.ReadString(15802).Translate();
+            this.manualSerialNumberLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(15802));
             // 
             // manualDescriptionLabel
             // 
@@ -446,7 +446,7 @@ namespace Singletons
             this.manualDescriptionLabel.Name = global::Singletons.ResourceStrings.ReadString(19666);
             this.manualDescriptionLabel.Size = new System.Drawing.Size(385, 39);
             this.manualDescriptionLabel.TabIndex = 3;
-            this.manualDescriptionLabel.Text = global::Singletons.ResourceStrings.ReadString(19739).Translate();
+            this.manualDescriptionLabel.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(19739));
             // 
             // manualIntroLabel
             // 
@@ -484,7 +484,7 @@ namespace Singletons
             this.MinimizeBox = false;
             this.Name = global::Singletons.ResourceStrings.ReadString(20152);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = global::Singletons.ResourceStrings.ReadString(20191).Translate();
+            this.Text = global::IXLAVO.Util.TS.Translate(global::Singletons.ResourceStrings.ReadString(20191));
             ((System.ComponentModel.ISupportInitialize)(this.wizardControl)).EndInit();
             this.wizardControl.ResumeLayout(false);
             this.welcomePage.ResumeLayout(false);

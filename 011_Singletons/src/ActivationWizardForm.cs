@@ -1,3 +1,4 @@
+using IXLAVO.Util;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.RPC;
 using System;
@@ -32,11 +33,11 @@ namespace Singletons
 
         void LoadLicenseInfo()
         {
-            licenseInfo = licensingServices.GetLicenseInfo();
+            licenseInfo = licensingServices.GetSoftwareLicenseInfo();
 
-            serialNumberEdit.Text = licenseInfo.SerialNumber;
-            manualSerialNumberEdit.Text = licenseInfo.SerialNumber;
-            registrationCodeEdit.Text = licenseInfo.RegistrationCode;
+            serialNumberEdit.Text = licenseInfo.ProductKey;
+            manualSerialNumberEdit.Text = licenseInfo.ProductKey;
+            registrationCodeEdit.Text = licenseInfo.ActivationRequestCode;
         }
 
         private void wizardControl_SelectedPageChanging(object sender, DevExpress.XtraWizard.WizardPageChangingEventArgs e)
@@ -127,11 +128,11 @@ namespace Singletons
             {
                 try
                 {
-                    licensingServices.RestartService();
+                    licensingServices.EnsureActivated();
                 }
                 catch (IXLAVO.Integriti.SharedTypes.Exceptions.NotActivatedException ex)
                 {
-                    MessageBox.Show(this, ex.Message, ResourceStrings.ReadString(15017).Translate(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, ex.Message, TS.Translate(ResourceStrings.ReadString(15017)), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     e.Page = keyEntryPage;
                 }
             }
@@ -211,13 +212,13 @@ namespace Singletons
         {
             try
             {
-                licensingServices.SetSerialNumber(serialNumberEdit.Text);
+                licensingServices.ApplyProductKey(serialNumberEdit.Text);
                 LoadLicenseInfo();
                 e.Valid = true;
             }
             catch (Exception x)
             {
-                MessageBox.Show(this, x.Message, ResourceStrings.ReadString(15175).Translate(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, x.Message, TS.Translate(ResourceStrings.ReadString(15175)), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Valid = false;
             }
         }
@@ -274,7 +275,7 @@ namespace Singletons
                 // The wait form is closed before the message box so the box is not hidden behind
                 // it. activationResult keeps its previous value on this path.
                 this.splashScreenManager.CloseWaitForm();
-                MessageBox.Show(this, string.Format(ResourceStrings.ReadString(15214), ex.Message), ResourceStrings.ReadString(15317).Translate());
+                MessageBox.Show(this, string.Format(ResourceStrings.ReadString(15214), ex.Message), TS.Translate(ResourceStrings.ReadString(15317)));
                 return;
             }
 
@@ -306,7 +307,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 this.splashScreenManager.CloseWaitForm();
-                MessageBox.Show(this, string.Format(ResourceStrings.ReadString(15214), ex.Message), ResourceStrings.ReadString(15368).Translate());
+                MessageBox.Show(this, string.Format(ResourceStrings.ReadString(15214), ex.Message), TS.Translate(ResourceStrings.ReadString(15368)));
                 return;
             }
 
@@ -364,13 +365,13 @@ namespace Singletons
 
             try
             {
-                licensingServices.ApplyLicenseKey(licenseKey);
+                licensingServices.ApplySoftwareLicenseKey(licenseKey);
 
                 firstKeyApplied = true;
 
                 if (!string.IsNullOrEmpty(secondLicenseKey))
                 {
-                    licensingServices.ApplyLicenseKey(secondLicenseKey);
+                    licensingServices.ApplySoftwareLicenseKey(secondLicenseKey);
                 }
 
                 // Refreshes the serial number and registration code shown on the pages after the
@@ -383,8 +384,8 @@ namespace Singletons
             {
                 MessageBox.Show(this, x.Message,
                                 firstKeyApplied ?
-                                 ResourceStrings.ReadString(15460).Translate() :
-                                 ResourceStrings.ReadString(15415).Translate(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                 TS.Translate(ResourceStrings.ReadString(15460)) :
+                                 TS.Translate(ResourceStrings.ReadString(15415)), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }

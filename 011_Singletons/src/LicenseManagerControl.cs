@@ -1,3 +1,4 @@
+using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,8 +51,8 @@ namespace Singletons
             { return; }
 
             contactReader =
-                new IContactReader(ClientSession.Current.Connection.LicenseService);
-            ClientSession.Current.Connection.LicenseService.LicenseKeysChanged += OnLicenseKeysChanged;
+                new IContactReader(ClientSession.Current.Services.LicensingServices);
+            ClientSession.Current.Services.LicensingServices.LicenseKeysChanged += OnLicenseKeysChanged;
             RefreshLicenseKeys(false);
         }
 
@@ -91,7 +92,7 @@ namespace Singletons
                 {
                     Notifications.Alert(string.Format("License Keys '{0}' was added.", 
                         string.Join("','", newKeys.Select(key => key.LicenseKey)))
-                        , Localization.Translate("Success"));
+                        , TS.Translate("Success"));
                 }
             }
 
@@ -116,13 +117,13 @@ namespace Singletons
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        ClientSession.Current.Connection.LicenseService.AddLicenseKeys(dialog.Items.ToList());
+                        ClientSession.Current.Services.LicensingServices.AddLicenseKeys(dialog.Items.ToList());
                     }
                 }
             }
             catch (Exception Ex)
             {
-                this.ShowUserMessage(Ex.Message, Localization.Translate("License Keys"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.ShowUserMessage(Ex.Message, TS.Translate("License Keys"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -131,8 +132,8 @@ namespace Singletons
             try
             {
                 this.splashScreenManager.ShowWaitForm();
-                this.splashScreenManager.SetWaitFormCaption(Localization.Translate("Please Wait"));
-                this.splashScreenManager.SetWaitFormDescription(Localization.Translate("Updating license keys..."));
+                this.splashScreenManager.SetWaitFormCaption(TS.Translate("Please Wait"));
+                this.splashScreenManager.SetWaitFormDescription(TS.Translate("Updating license keys..."));
 
                 contactReader.UpdateLicenseKeys();
 
@@ -143,7 +144,7 @@ namespace Singletons
             catch (System.Exception Ex)
             {
                 this.splashScreenManager.CloseWaitForm();
-                this.ShowUserMessage(Ex.Message, Localization.Translate("License Key Info"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.ShowUserMessage(Ex.Message, TS.Translate("License Key Info"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         
@@ -156,7 +157,7 @@ namespace Singletons
             // The second argument is true for recyclable keys (the Delete button) and false for
             // non-recyclable keys (the Destroy button), matching the editor chosen in
             // gridView_CustomRowCellEdit.
-            if (ClientSession.Current.Connection.LicenseService.RemoveLicenseKey(licenseKey.Id, !licenseKey.DoNotRecycle))
+            if (ClientSession.Current.Services.LicensingServices.RemoveLicenseKey(licenseKey.Id, !licenseKey.DoNotRecycle))
             {
                 Notifications.Alert(string.Format("License Key '{1}' {0} was removed.", !licenseKey.DoNotRecycle ? "deleted" : "destroyed", licenseKey.LicenseKey), string.Format("Success", !licenseKey.DoNotRecycle ? "deleted" : "destroyed"));
             }
@@ -206,7 +207,7 @@ namespace Singletons
             if (DesignMode)
             { return; }
 
-            ClientSession.Current.Connection.LicenseService.LicenseKeysChanged -= OnLicenseKeysChanged;
+            ClientSession.Current.Services.LicensingServices.LicenseKeysChanged -= OnLicenseKeysChanged;
         }
 
         protected override void Dispose(bool disposing)
@@ -301,7 +302,7 @@ namespace Singletons
             // 
             // idColumn
             // 
-            this.idColumn.Caption = Localization.Translate("Id");
+            this.idColumn.Caption = TS.Translate("Id");
             this.idColumn.FieldName = "Id";
             this.idColumn.MinWidth = 23;
             this.idColumn.Name = "idColumn";
@@ -314,7 +315,7 @@ namespace Singletons
             // 
             // expireOnColumn
             // 
-            this.expireOnColumn.Caption = Localization.Translate("Expires On");
+            this.expireOnColumn.Caption = TS.Translate("Expires On");
             this.expireOnColumn.DisplayFormat.FormatString = "g";
             this.expireOnColumn.DisplayFormat.FormatType = FormatType.DateTime;
             this.expireOnColumn.FieldName = "ExpireOn";
@@ -325,7 +326,7 @@ namespace Singletons
             // 
             // licenseKeyColumn
             // 
-            this.licenseKeyColumn.Caption = Localization.Translate("LicenseKey");
+            this.licenseKeyColumn.Caption = TS.Translate("LicenseKey");
             this.licenseKeyColumn.FieldName = "LicenseKey";
             this.licenseKeyColumn.MinWidth = 23;
             this.licenseKeyColumn.Name = "licenseKeyColumn";
@@ -337,7 +338,7 @@ namespace Singletons
             // 
             // doNotRecycleColumn
             // 
-            this.doNotRecycleColumn.Caption = Localization.Translate("Do Not Recycle");
+            this.doNotRecycleColumn.Caption = TS.Translate("Do Not Recycle");
             this.doNotRecycleColumn.FieldName = "DoNotRecycle";
             this.doNotRecycleColumn.MinWidth = 23;
             this.doNotRecycleColumn.Name = "doNotRecycleColumn";
@@ -396,7 +397,7 @@ namespace Singletons
             this.updateButton.Name = "updateButton";
             this.updateButton.Size = new System.Drawing.Size(132, 29);
             this.updateButton.TabIndex = 2;
-            this.updateButton.Text = Localization.Translate("Update License Keys");
+            this.updateButton.Text = TS.Translate("Update License Keys");
             this.updateButton.Click += new System.EventHandler(this.updateButton_Click);
             // 
             // addButton
@@ -406,7 +407,7 @@ namespace Singletons
             this.addButton.Name = "addButton";
             this.addButton.Size = new System.Drawing.Size(132, 29);
             this.addButton.TabIndex = 1;
-            this.addButton.Text = Localization.Translate("Add License Keys");
+            this.addButton.Text = TS.Translate("Add License Keys");
             this.addButton.Click += new System.EventHandler(this.addButton_Click);
             // 
             // splashScreenManager
