@@ -285,13 +285,13 @@ namespace Singletons
                 }
                 ushort original;
                 original = ((ushort)(global.Timestamp.Value));
-                if ((global.Address == 0))
+                if ((global.Number == 0))
                 {
                     IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity, ClientSession.Current.DataServices.GetObjectByKey(original, entity.GetType()));
                 }
                 else
                 {
-                    IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity, GlobalEntity.ComposeID(original, Convert.ToInt64(global.ID), ((uint)(global.Address))));
+                    IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity, GlobalEntity.ComposeID(original, Convert.ToInt64(global.ID), ((uint)(global.Number))));
                 }
                 if (wasModified)
                 {
