@@ -98,7 +98,7 @@ namespace Singletons
 
             this.bindingSource.DataSource =
                 licenseInfo.LicenseKeys.OrderByDescending(
-                        licenseKey => licenseKey.ExpireOn)
+                        licenseKey => licenseKey.ExpiryDate)
                     .ThenBy(licenseKey => licenseKey.LicenseKey)
                     .ToList();
 
@@ -117,7 +117,7 @@ namespace Singletons
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        ClientSession.Current.Services.LicensingServices.AddLicenseKeys(dialog.Items.ToList());
+                        ClientSession.Current.Services.LicensingServices.ApplySoftwareLicenseKeys(dialog.Items.ToList());
                     }
                 }
             }
@@ -186,7 +186,7 @@ namespace Singletons
             if (!(this.gridView.GetRow(e.RowHandle) is LicenseKeyInfo licenseKey)) return;
             // Expiry is checked first, so an expired key that is also non-recyclable shows red,
             // not orange; a key expiring exactly now counts as expired.
-            if (licenseKey.ExpireOn <= DateTime.Now)
+            if (licenseKey.ExpiryDate <= DateTime.Now)
             {
                 e.Appearance.BackColor = System.Drawing.Color.Red;
                 StatusColors.ApplyGradientAppearance(e.Appearance);
