@@ -123,6 +123,20 @@ namespace IXLAVO.Integriti.DbObjects
         IntegratedSensorDevice,
 
         /// <summary>
+        /// Driver systems of the Stonera and Genetec integrations and the cardholder types that
+        /// come with them (061's PluginManager pairs each driver with its cardholder type).
+        /// </summary>
+        StoneraDriver,
+        StoneraCardholderDriver,
+        GenetecDriver,
+        GenetecCardholderDriver,
+
+        /// <summary>
+        /// No integrated device type: never counted as loaded.
+        /// </summary>
+        NoConfiguration,
+
+        /// <summary>
         /// Any unknown entity type not yet defined in the software (a new CCTV recorder that hasn't been supported yet, for instance)
         /// </summary>
         [IRDescription("Unknown")]

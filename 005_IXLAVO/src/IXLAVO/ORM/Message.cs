@@ -87,6 +87,17 @@ namespace IXLAVO.ORM
         [XmlIgnore]
         public DateTime? ExpiryTime { get; set; }
 
+        [NonSerialized]
+        OperatorContext _operatorContext;
+
+        // Who the message acts for on the receiving side; set by the channel it arrived on.
+        [XmlIgnore]
+        public OperatorContext OperatorContext
+        {
+            get { return _operatorContext; }
+            set { _operatorContext = value; }
+        }
+
         [XmlIgnore]
         public IMessagingServices MessagingServices
         {
