@@ -21,6 +21,15 @@ namespace IXLAVO.Integriti.Integration.Common
         }
 
         /// <summary>
+        /// The Integriti device type that stands for a whole plugin. No plugin id has one of its
+        /// own here, so every plugin gets NoConfiguration (never counted as loaded).
+        /// </summary>
+        public static IntegratedDeviceType ToIDT(this Guid pluginId)
+        {
+            return IntegratedDeviceType.NoConfiguration;
+        }
+
+        /// <summary>
         /// Finds the loaded plugin and the interface T it implements. With throwOnFailure a missing
         /// plugin or interface throws; otherwise default values come back.
         /// </summary>

@@ -300,11 +300,11 @@ namespace IXLAVO.Integriti.Integration.Common
                     {
                         foreach (var deviceType in summary.GetCreatableDeviceTypes())
                         {
-                            m_DeviceTypes.Add(deviceType.ToIDT());
+                            m_DeviceTypes.Add(IntegrationHelper.ConvertDeviceType(deviceType, DbObjects.IntegratedDeviceType.NoConfiguration));
 
                             foreach (var child in summary.GetPossibleChildTypes(deviceType))
                             {
-                                m_DeviceTypes.Add(child.ToIDT());
+                                m_DeviceTypes.Add(IntegrationHelper.ConvertDeviceType(child, DbObjects.IntegratedDeviceType.NoConfiguration));
                             }
                         }
 
@@ -369,12 +369,12 @@ namespace IXLAVO.Integriti.Integration.Common
 
         private void CleanupWithTimeout(IPluginDescription plugin)
         {
-            using (var logger = Log.LogFunction(plugin.PluginId + " Plugin Cleanup", LogLevel.Debug))
+            using (var logger = new AutoLog(LogLevel.Debug, plugin.PluginId + " Plugin Cleanup"))
             {
                 // The logger limits are set in milliseconds, 60000 for details and 120000 for
                 // auto-cancel, matching the two-minute timeout passed by Reset.
-                logger.SetMaxDetails((long)TimeSpan.FromMinutes(1).TotalMilliseconds);
-                logger.SetAutoCancel((long)TimeSpan.FromMinutes(2).TotalMilliseconds);
+                logger.WarningIfLongerThanMS((long)TimeSpan.FromMinutes(1).TotalMilliseconds);
+                logger.ErrorIfLongerThanMS((long)TimeSpan.FromMinutes(2).TotalMilliseconds);
                 try
                 {
                     plugin.Unload();
@@ -382,7 +382,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 catch (Exception ex)
                 {
                     Log.WriteException(LogLevel.Warning, ex, "Plugin '{0}': Cleanup", plugin.PluginId);
-                    logger.LogError("Cleanup failed for plugin '{0}'", plugin.PluginId);
+                    logger.AppendToMessage("Cleanup failed for plugin '{0}'", plugin.PluginId);
                 }
             }
         }
@@ -429,7 +429,7 @@ namespace IXLAVO.Integriti.Integration.Common
                 Log.Write(LogLevel.Debug, "All Plugins cleaned up");
 
                 //Clear out the injected integration
-                PluginInjector.EndPluginInjections();
+                PluginLoader.ShutDown();
 
             }
             catch (Exception ex)
