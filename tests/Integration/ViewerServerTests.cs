@@ -1,0 +1,48 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using IXLAVO.Integriti.Integration.Common.ViewerIPC;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.ViewerCommon;
+using IXLAVO.ORM;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class ViewerServerTests
+    {
+        [Fact]
+        public void ViewerServerAnswersAClientOnItsPipeAndExitsOnRequest()
+        {
+            var pipe = Guid.NewGuid().ToString();
+            var client = new ViewerIPCServices(pipe, true);
+            var sync = new SynchronousRequestManager(client);
+            client.Initialize();
+            client.Start();
+
+            // The viewer process's own start: ViewerServer on the pipe, run as the message loop.
+            var viewer = new Thread(() =>
+            {
+                ViewerServer.Initialize(pipe);
+                Application.Run(ViewerServer.Instance);
+            }) { IsBackground = true };
+            viewer.SetApartmentState(ApartmentState.STA);
+            viewer.Start();
+
+            try
+            {
+                // An unknown viewer id still gets an empty reply.
+                var reply = sync.Transact<DestroyViewerIPCMessageReply>(
+                    new DestroyViewerIPCMessage(ProcessorType.x86 | ProcessorType.x64) { ViewerId = 42 }, 30000);
+                Assert.NotNull(reply);
+
+                client.BroadcastMessage(new ExitIPCMessage { TargetProcessorType = ProcessorType.x86 | ProcessorType.x64 });
+                Assert.True(viewer.Join(20000));
+            }
+            finally
+            {
+                client.Stop();
+            }
+        }
+    }
+}
