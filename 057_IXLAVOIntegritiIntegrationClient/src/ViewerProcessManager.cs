@@ -8,6 +8,7 @@ using IXLAVO.Integriti.Integration.Common.ViewerIPC;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Singletons;
 
 namespace IXLAVO.Integriti.Integration.Client
 {
@@ -196,21 +197,21 @@ namespace IXLAVO.Integriti.Integration.Client
                 var statusUpdate = e.Message as NotifyStateUpdateIPCMessage;
                 // When the state record is missing it is created from its device. Reports for
                 // unknown devices are dropped.
-                var deviceState = Instance.Context.GetSingle<IntegratedDeviceState>(statusUpdate.DeviceId);
+                var deviceState = ClientSession.Current.DataServices.GetObjectById<IntegratedDeviceState>(statusUpdate.DeviceId);
                 if (deviceState == null)
                 {
-                    var device = Instance.Context.GetSingle<IntegratedDevice>(statusUpdate.DeviceId);
+                    var device = ClientSession.Current.DataServices.GetObjectById<IntegratedDevice>(statusUpdate.DeviceId);
                     if (device == null) return;
                     deviceState = new IntegratedDeviceState(device);
                 }
                 deviceState.State = statusUpdate.State;
                 deviceState.Status = statusUpdate.Status;
-                Instance.Context.Save(deviceState);
+                ClientSession.Current.DataServices.SaveEntity(deviceState);
             }
             else if (e.Message is RequestLicenseInfoIPCMessage)
             {
                 var licenseMsg = e.Message as RequestLicenseInfoIPCMessage;
-                var fb = Engine.Instance.IneoSystem.GetFeatureBox();
+                var fb = ClientSession.Current.Services.IntegrationServices.GetLicenseFeatures();
                 var response = new LicenseInfoIPCMessage();
                 response.LicenseInfoXml = SerializeHelper.SerializeItem(fb);
                 // The reply goes back on the request that asked for it.

@@ -28,6 +28,11 @@ namespace IXLAVO.Integriti.Integration.Common
             AppDomain.CurrentDomain.AssemblyResolve += ResolveIRReferences;
         }
 
+        /// <summary>
+        /// The legacy (INSIGHT COM) plugins: the Integriti plugin id of each, by its COM plugin id.
+        /// </summary>
+        public static Dictionary<long, Guid> PluginRegistry => COMWrapper.Connection.InsightConnection.PluginGuids();
+
         public static string IRPluginsDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IntegritiPlugins");
 
 

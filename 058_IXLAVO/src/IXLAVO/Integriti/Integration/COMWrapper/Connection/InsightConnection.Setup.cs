@@ -9,7 +9,15 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
         /// <summary>
         /// The Integriti plugin id of each loaded INSIGHT plugin, by its COM plugin id.
         /// </summary>
-        private Dictionary<long, Guid> mInsightPluginGuids;
+        private static Dictionary<long, Guid> mInsightPluginGuids = new Dictionary<long, Guid>();
+
+        /// <summary>
+        /// The Integriti plugin id of each loaded INSIGHT plugin, by its COM plugin id.
+        /// </summary>
+        public static Dictionary<long, Guid> PluginGuids()
+        {
+            return mInsightPluginGuids;
+        }
 
         private static readonly Dictionary<Guid, long> sHandles = new Dictionary<Guid, long>();
 
