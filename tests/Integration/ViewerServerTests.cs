@@ -20,12 +20,12 @@ namespace Security.Tests
             client.Initialize();
             client.Start();
 
-            // The viewer process's own start: ViewerServer on the pipe, run as the message loop.
-            var viewer = new Thread(() =>
-            {
-                ViewerServer.Initialize(pipe);
-                Application.Run(ViewerServer.Instance);
-            }) { IsBackground = true };
+            // The viewer process's own start: ViewerServer on the pipe, run as the message loop. It
+            // runs in a domain of its own, as in its own process: Mono's WinForms ends a loop only
+            // on the thread that first used WinForms in the domain.
+            var domain = AppDomain.CreateDomain("viewer", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.SetData("pipe", pipe);
+            var viewer = new Thread(() => domain.DoCallBack(RunViewer)) { IsBackground = true };
             viewer.SetApartmentState(ApartmentState.STA);
             viewer.Start();
 
@@ -43,6 +43,12 @@ namespace Security.Tests
             {
                 client.Stop();
             }
+        }
+
+        private static void RunViewer()
+        {
+            ViewerServer.Initialize((string)AppDomain.CurrentDomain.GetData("pipe"));
+            Application.Run(ViewerServer.Instance);
         }
     }
 }
