@@ -448,10 +448,6 @@ namespace Holders
         /// </summary>
         private sealed partial class CardMaskClosure
         {
-            public long MinCode;
-            public short Flags;
-            public long MaxCode;
-            public ushort Mask;
         }
 
         #endregion

@@ -112,7 +112,7 @@ string resourceName = "SVIuSW50ZWdyaXRpLkludGVncml0aU1vZGVsVHJhbnNsYXRvciQ=";
 byte[] nameBytes = System.Convert.FromBase64String(resourceName);
 resourceName = System.Text.Encoding.UTF8.GetString(nameBytes, 0, nameBytes.Length);
 System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-stringData = ResourceDecryptor.Decrypt(97L, stream);
+stringData = Singletons.ResourceDecryptor.DecryptResourceSafe(97L, stream);
 }
    
 }

@@ -84,7 +84,7 @@ public sealed partial class ControllerConfigWriter
         }
     }
 
-    private sealed class CardMaskClosure
+    private sealed partial class CardMaskClosure
     {
         public long MinCode;
         public short Flags;

@@ -33,7 +33,7 @@ public sealed class QualificationCache
     {
         // The whole table is materialised at construction; later changes in the session are not
         // reflected in this list.
-        UserQualifications = PersistenceManager.CreateQuery<UserQualification>().ToList();
+        UserQualifications = PersistenceManager.CreateQuery<UserQualification>().List();
     }
 
     #endregion Constructors
