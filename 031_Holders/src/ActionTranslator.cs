@@ -1,8 +1,8 @@
 using System;
 using IXLAVO.Util;
-using QuavotraPlatformDefinitions = IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.DbObjects;
-using Action = IXLAVO.Quavotra.DbObjects.Action;
+using QuavotraPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.DbObjects;
+using Action = IXLAVO.Integriti.DbObjects.Action;
 
 
 namespace Holders

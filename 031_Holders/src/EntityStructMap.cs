@@ -1,9 +1,9 @@
 namespace Holders {
     using System;
     using System.Collections.Generic;
-    using IXLAVO.Quavotra.DbObjects;
-    using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-    using EntityIdentityType = IXLAVO.Quavotra.DbObjects.EntityManager.EntityIdentityType;
+    using IXLAVO.Integriti.DbObjects;
+    using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+    using EntityIdentityType = IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType;
 
     /// <summary>
     /// Static two-way map between database entity kinds and controller structure kinds, filled once

@@ -1,6 +1,6 @@
-using IXLAVO.Quavotra;
-using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.DbObjects;
 
 namespace Holders
 {

@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra;
-using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.WELLEVIO;
-using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.WELLEVIO;
+using IXLAVO.Integriti.DbObjects;
 
 namespace Holders
 {

@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra;
-using IXLAVO.Quavotra.DbObjects;
-using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.WELLEVIO;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.WELLEVIO;
 
 namespace Holders
 {
