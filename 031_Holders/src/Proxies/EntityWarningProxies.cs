@@ -16,7 +16,7 @@ namespace Holders
     internal static class SelfHolder1393 { internal static string Invoke(EntityWarningBase w) => w.Detail; }
     internal static class SingletonHolder0012 { internal static HardwareWarning Invoke(ControllerBase controller, WarningType warningType, ErrorType type) => new HardwareWarning(controller, warningType, type); }
     internal static class WarningFieldSetter { internal static void Call(HardwareWarning warning, Entity entity) => warning.OtherEntity = entity; }
-    internal static class SelfHolder144 { internal static string Invoke(string a, string b, string c) => string.Concat(a, b, c); }
+    internal static class SelfHolder144 { internal static string Invoke(string a, string b, string c) => string.Concat(a, b, c); internal static string Call(string a, string b, string c) => string.Concat(a, b, c); internal static string Apply(string a, string b, string c) => string.Concat(a, b, c); }
     internal static class InstanceHolder1183 { internal static void Call(HardwareWarning warning, string text) => warning.Text = text; }
     internal static class InstanceHolder0314 { internal static void Call(HardwareWarning warning, string source) => warning.Source = source; }
 }
