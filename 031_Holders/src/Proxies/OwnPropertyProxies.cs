@@ -10,4 +10,6 @@ namespace Holders
     internal static class InstanceHolder0543 { internal static void Invoke(global::Holders.ControllerWriteRequest o, bool value) => o.HasBeenProcessed = value; }
     internal static class SharedSingletonHolder68 { internal static void Invoke(global::Holders.ControllerWriteBase o, global::IXLAVO.Integriti.DbObjects.Controller value) => o.Controller = value; }
     internal static class InstanceHolder1347 { internal static string Invoke(global::Holders.ControllerWriteBase o) => o.Description; }
+    internal static class InstanceHolder0168 { internal static void Invoke(System.Collections.Generic.List<Holders.ControllerWriteRequest> list, global::Holders.ControllerWriteRequest item) => list.Add(item); }
+
 }

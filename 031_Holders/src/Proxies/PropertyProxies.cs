@@ -9,8 +9,10 @@ namespace Holders
     internal static class SelfHolder18 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ReviewBase o, global::IXLAVO.Integriti.DbObjects.ReviewBase.Transitions value) => o.Transition = value; }
     internal static class SingletonHolder0943 { internal static string Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.ClientCode; }
     internal static class ProgrammingKeyProvider { internal static global::IXLAVO.Integriti.DbObjects.CTReviewFilter Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.ReviewFilter; }
+    internal static class InstanceHolder0214 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.AlarmReportingProtocol Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.AlarmProtocol; }
     internal static class StaticHolder0322 { internal static global::IXLAVO.Integriti.DbObjects.Rs232 Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Rs232; }
     internal static class InstanceHolder0317 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.CIDMapType Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.CidMap; }
+    internal static class GarnetOrchard { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.AlarmReportingBrarozoFormat Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.BrarozoFormat; }
     internal static class InstanceHolder04 { internal static string Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.ReceiverIPAddress; }
     internal static class ValueHolder045 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap.IntrepidModType value) => o.FenceModType = value; }
     internal static class Sentinel1413 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, int value) => o.ID = value; }
@@ -23,6 +25,8 @@ namespace Holders
     internal static class LinkStamp { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.ReturnZone; }
     internal static class GarnetLantern { internal static decimal Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.DeadBand; }
     internal static class LinkedEntityGetter { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.LCDMessage o) => o.Qualifier; }
+    internal static class Sentinel061 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, uint value) => o.QualifyPinData = value; }
+    internal static class InstanceHolder0152 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, uint value) => o.SecurityPinData = value; }
     internal static class InstanceHolder03510 { internal static global::IXLAVO.Integriti.DbObjects.CommsTaskGroup Access(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.CommsTaskGroups; internal static global::IXLAVO.Integriti.DbObjects.CommsTaskGroup Get(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.CommsTaskGroups; internal static global::IXLAVO.Integriti.DbObjects.CommsTaskGroup Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.CommsTaskGroups; }
     internal static class InstanceHolder0449 { internal static global::IXLAVO.Integriti.DbObjects.ReviewClassificationFlags Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.ReviewClassifications; }
     internal static class CedarCache { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o, global::IXLAVO.Integriti.DbObjects.ReviewInputChangeXmitFlags value) => o.InputChangeType = value; }
@@ -43,6 +47,10 @@ namespace Holders
     internal static class Marker109 { internal static global::IXLAVO.Integriti.DbObjects.ReviewClassificationFlags Invoke(global::IXLAVO.Integriti.DbObjects.MenuGroup o) => o.ReviewClassification; }
     internal static class Sentinel052 { internal static global::IXLAVO.Integriti.DbObjects.ActionGroups Invoke(global::IXLAVO.Integriti.DbObjects.MenuGroup o) => o.ActionGroup; }
     internal static class StaticHolder0713 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o, global::IXLAVO.Integriti.DbObjects.Schedule.ScheduleRecurrence value) => o.Recurrence = value; }
+    internal static class InstanceHolder0225 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o, System.DateTime value) => o.StartTime = value; }
+    internal static class InstanceHolder0016 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o, System.DateTime value) => o.StopTime = value; }
+    internal static class InstanceHolder0885 { internal static System.DateTime Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o) => o.StartTime; }
+    internal static class StaticSelfHolder025 { internal static System.DateTime Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o) => o.StopTime; }
     internal static class InstanceHolder0676 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, global::IXLAVO.Integriti.DbObjects.WiegandType value) => o.RdrWiegandType = value; }
     internal static class SingletonHolder1144 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, global::IXLAVO.Integriti.DbObjects.CardTypes value) => o.CardType = value; }
     internal static class SingletonHolder532 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, global::IXLAVO.Integriti.DbObjects.CardFormatAlgorithms value) => o.Algorithm = value; }
@@ -52,6 +60,8 @@ namespace Holders
     internal static class SingletonHolder0142 { internal static global::IXLAVO.Integriti.DbObjects.CardFormatAlgorithms Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.Algorithm; }
     internal static class Marker054 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.TotalBits; }
     internal static class FormatSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardTemplate o, global::IXLAVO.Integriti.DbObjects.CardFormat value) => o.Format = value; }
+    internal static class SelfHolder1243 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Holiday o, System.DateTime value) => o.StartDateTime = value; }
+    internal static class StaticHolder012 { internal static global::IXLAVO.Integriti.DbObjects.Input Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EngineerOnSiteInput; }
     internal static class Marker103 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.ControllerEntity o) => o.ControllerID; }
     internal static class StaticSelfHolder133 { internal static ushort Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.ReportingOffset; }
     internal static class StaticHolder0342 { internal static global::IXLAVO.Integriti.DbObjects.CountryType Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.Country; }
@@ -59,6 +69,7 @@ namespace Holders
     internal static class SingletonHolder1073 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.FaxBypassTime; }
     internal static class StaticSelfHolder102 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.RingCadenceTime; }
     internal static class StaticHolder007 { internal static global::IXLAVO.Integriti.DbObjects.Rs232 Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.RfDevice; }
+    internal static class SingletonHolder332 { internal static global::IXLAVO.Integriti.DbObjects.Rs232 Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SerialReader; }
     internal static class Holder028 { internal static global::IXLAVO.Integriti.DbObjects.MonthOfYear Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.StartMonth; }
     internal static class InstanceHolder1379 { internal static global::IXLAVO.Integriti.DbObjects.MonthOfYear Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EndMonth; }
     internal static class SelfHolder0642 { internal static global::IXLAVO.Integriti.DbObjects.SundayOfMonth Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.StartSunday; }
@@ -116,10 +127,12 @@ namespace Holders
     internal static class InstanceHolder0356 { internal static global::IXLAVO.Integriti.DbObjects.MessageCategory Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.InputAlarmMessagesCategories; }
     internal static class Sentinel0323 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalLEDMode value) => o.LEDMode = value; }
     internal static class StaticHolder1082 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalIdleDisplay value) => o.IdleMode = value; }
+    internal static class StaticHolder0372 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalIdleDisplay value) => o.IdleAreaOffMode = value; }
     internal static class DuneSummit { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalAreaArming value) => o.AreaArmingMode = value; }
     internal static class SingletonHolder5 { internal static global::IXLAVO.Integriti.DbObjects.Door Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.Door1; }
     internal static class SingletonHolder0892 { internal static global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalLEDMode Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.LEDMode; }
     internal static class SingletonHolder078 { internal static global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalIdleDisplay Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.IdleMode; }
+    internal static class BirchToken { internal static global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalIdleDisplay Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.IdleAreaOffMode; }
     internal static class Sentinel77 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o, global::IXLAVO.Integriti.DbObjects.AnalogModuleInputMode value) => o.TemperatureSenseMode = value; }
     internal static class InstanceHolder0612 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ReaderModule o, global::IXLAVO.Integriti.DbObjects.OSDPCryptMode value) => o.OSDP_CryptMode = value; }
     internal static class SingletonHolder065 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ReaderModule o, global::IXLAVO.Integriti.DbObjects.Rs232 value) => o.SerialReader = value; }
@@ -132,6 +145,7 @@ namespace Holders
     internal static class SelfHolder135 { internal static global::IXLAVO.Integriti.DbObjects.Reader.CacheTime Invoke(global::IXLAVO.Integriti.DbObjects.ReaderModule o) => o.ButtonCacheTime; }
     internal static class InstanceHolder063 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.PowerSupplyModule o) => o.NumSlaves; }
     internal static class StaticHolder0782 { internal static global::IXLAVO.Integriti.DbObjects.Rs232 Invoke(global::IXLAVO.Integriti.DbObjects.IntelligentReaderModule o) => o.RfDevice; }
+    internal static class Sentinel1172 { internal static global::IXLAVO.Integriti.DbObjects.Rs232 Invoke(global::IXLAVO.Integriti.DbObjects.IntelligentReaderModule o) => o.SerialReader; }
     internal static class GarnetQuarry { internal static global::IXLAVO.Integriti.DbObjects.Reader.CacheTime Invoke(global::IXLAVO.Integriti.DbObjects.IntelligentReaderModule o) => o.CardCacheTime; }
     internal static class StaticHolder0082 { internal static global::IXLAVO.Integriti.DbObjects.Reader.CacheTime Invoke(global::IXLAVO.Integriti.DbObjects.IntelligentReaderModule o) => o.ButtonCacheTime; }
     internal static class StaticHolder1152 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.Rs232 value) => o.Rs232 = value; }
@@ -212,6 +226,9 @@ namespace Holders
     internal static class SingletonHolder0453 { internal static System.Type Call(global::IXLAVO.Integriti.DbObjects.EntityManager.Entry o) => o.Type; }
     internal static class StaticHolder0952 { internal static string Call(global::IXLAVO.Integriti.DbObjects.EntityManager.Entry o) => o.AddressPrefix; }
     internal static class InstanceHolder05010 { internal static global::IXLAVO.Integriti.DbObjects.ModuleType Call(global::IXLAVO.Integriti.DbObjects.EntityManager.Entry o) => o.ModuleType; }
+    internal static class SelfHolder078 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o, global::IXLAVO.Integriti.DbObjects.AntiPassbackMode value) => o.ExitAntiPassbackMode = value; }
+    internal static class InstanceHolder0809 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o, global::IXLAVO.Integriti.DbObjects.ButtonModes value) => o.ExitButtonMode = value; }
+    internal static class ExitCredentialModeAccessor { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o, global::IXLAVO.Integriti.DbObjects.CredentialModes value) => o.ExitCredentialMode = value; }
     internal static class SingletonHolder1342 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LANModuleBase o, System.TimeSpan value) => o.PollTime = value; }
     internal static class CedarIsland { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LANModuleBase o, global::IXLAVO.Integriti.DbObjects.LANModuleType value) => o.LANModuleType = value; }
     internal static class InstanceHolder67 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.IntercomCTProgramming o) => o.DoorTime; }
