@@ -1,0 +1,120 @@
+using System;
+
+// Call proxies that read or write one property, pinned by their callers: the slot index or group number at the call
+// (slot N -> VirtualModule(N+1), group N -> Group(N+1)...), the record field assigned, or the property type.
+namespace Holders
+{
+    internal static class SingletonHolder1122 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group1VerifyGroup; }
+    internal static class ValueHolder140 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group2VerifyGroup; }
+    internal static class Sentinel90 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group3VerifyGroup; }
+    internal static class Sentinel058 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group4VerifyGroup; }
+    internal static class SelfHolder43 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group5VerifyGroup; }
+    internal static class Marker098 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group6VerifyGroup; }
+    internal static class SingletonHolder912 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group7VerifyGroup; }
+    internal static class InstanceHolder0237 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group8VerifyGroup; }
+    internal static class InstanceHolder10110 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group1AllPathFaultInput; }
+    internal static class Sentinel0793 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group2AllPathFaultInput; }
+    internal static class Marker102 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group3AllPathFaultInput; }
+    internal static class GroupAllPathFaultHolder3 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group4AllPathFaultInput; }
+    internal static class Sentinel93 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group5AllPathFaultInput; }
+    internal static class InstanceHolder0808 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group6AllPathFaultInput; }
+    internal static class InstanceHolder27 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group7AllPathFaultInput; }
+    internal static class ProtectedSingleton105 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group8AllPathFaultInput; }
+    internal static class SingletonHolder1462 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group1SinglePathFaultInput; }
+    internal static class Holder012 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group2SinglePathFaultInput; }
+    internal static class SelfHolder1262 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group3SinglePathFaultInput; }
+    internal static class SingletonHolder20 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group4SinglePathFaultInput; }
+    internal static class DunePylon { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group5SinglePathFaultInput; }
+    internal static class InstanceHolder0416 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group6SinglePathFaultInput; }
+    internal static class Sentinel142 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group7SinglePathFaultInput; }
+    internal static class SingletonHolder0742 { internal static global::IXLAVO.Integriti.DbObjects.Input Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.Group8SinglePathFaultInput; }
+    internal static class HollowAnchor { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule1 = value; }
+    internal static class Holder104 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule2 = value; }
+    internal static class MapleLedger { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule3 = value; }
+    internal static class ValueHolder144 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule4 = value; }
+    internal static class SelfHolder0522 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule5 = value; }
+    internal static class StaticHolder1142 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule6 = value; }
+    internal static class InstanceHolder0299 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule7 = value; }
+    internal static class Sentinel056 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule8 = value; }
+    internal static class InstanceHolder005 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule9 = value; }
+    internal static class StaticSelfHolder104 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule10 = value; }
+    internal static class Sentinel1293 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule11 = value; }
+    internal static class InstanceHolder1098 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule12 = value; }
+    internal static class InstanceHolder0585 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule13 = value; }
+    internal static class InstanceHolder0325 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule14 = value; }
+    internal static class Holder047 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule15 = value; }
+    internal static class InstanceHolder0313 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o, global::IXLAVO.Integriti.DbObjects.VirtualModule value) => o.VirtualModule16 = value; }
+    internal static class SingletonHolder1406 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.ReportTimeoutMinutes; }
+    internal static class InstanceHolder1424 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.AlarmReportingWebWayOneFormat Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.WebWayOneFormat; }
+    internal static class InstanceHolder0895 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.SiaIpInternetProtocol Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPReportingProtocol; }
+    internal static class InstanceHolder1182 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.SiaIpReportingFormat Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPReportingFormat; }
+    internal static class ValueHolder046 { internal static string Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPAddress; }
+    internal static class Sentinel89 { internal static ushort Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPPort; }
+    internal static class GarnetHarbor { internal static global::IXLAVO.Integriti.DbObjects.DNSName Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPDnsName; }
+    internal static class Sentinel1402 { internal static global::IXLAVO.Integriti.DbObjects.DNSName Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPDnsName2; }
+    internal static class SingletonHolder43 { internal static long Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPAccountPrefix; }
+    internal static class SiaRrcvrAccessor { internal static long Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPReceiverNumber; }
+    internal static class InstanceHolder1396 { internal static string Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPEncryptionKey; }
+    internal static class StaticHolder021 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule1; }
+    internal static class Sentinel128 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule2; }
+    internal static class InstanceHolder0054 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule3; }
+    internal static class InstanceHolder0235 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule4; }
+    internal static class InstanceHolder1297 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule5; }
+    internal static class VmSlot5Extractor { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Invoke(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule6; }
+    internal static class SelfHolder029 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule7; }
+    internal static class InstanceHolder13110 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule8; }
+    internal static class SingletonHolder1424 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule9; }
+    internal static class InstanceHolder1404 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule10; }
+    internal static class SelfHolder049 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule11; }
+    internal static class SelfHolder0822 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule12; }
+    internal static class SelfHolder104 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule13; }
+    internal static class Marker121 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule14; }
+    internal static class ValueHolder124 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule15; }
+    internal static class NotifierMarker { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule16; }
+    internal static class Sentinel0763 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity1; }
+    internal static class InstanceHolder0569 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity2; }
+    internal static class SelfHolder0772 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity3; }
+    internal static class InstanceHolder1365 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity4; }
+    internal static class Sentinel146 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity5; }
+    internal static class InstanceHolder1096 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity6; }
+    internal static class SingletonHolder933 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity7; }
+    internal static class SingletonHolder1015 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Entity8; }
+    internal static class InstanceHolder0213 { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity1; }
+    internal static class CompoundEntity2Reader { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity2; }
+    internal static class DuneDepot { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity3; }
+    internal static class StaticHolder0212 { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity4; }
+    internal static class Sentinel63 { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity5; }
+    internal static class PebbleRelay { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity6; }
+    internal static class BirchRelay { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity7; }
+    internal static class StaticSelfHolder003 { internal static bool Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.InvertEntity8; }
+    internal static class SingletonHolder108 { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator1; }
+    internal static class CompoundOperator2Reader { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator2; }
+    internal static class CompoundOperator3Reader { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator3; }
+    internal static class CompoundOperator4Reader { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator4; }
+    internal static class StaticHolder022 { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator5; }
+    internal static class InstanceHolder0787 { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator6; }
+    internal static class SelfHolder14 { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator7; }
+    internal static class InstanceHolder09 { internal static global::IXLAVO.Integriti.DbObjects.BinaryLogicalOperator.OperatorType Invoke(global::IXLAVO.Integriti.DbObjects.CompoundEntity o) => o.Operator8; }
+    internal static class SelfHolder0382 { internal static global::IXLAVO.Integriti.DbObjects.Action Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o) => o.Action1; }
+    internal static class StaticHolder082 { internal static global::IXLAVO.Integriti.DbObjects.Action Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o) => o.Action2; }
+    internal static class InstanceHolder0375 { internal static global::IXLAVO.Integriti.DbObjects.Action Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o) => o.Action3; }
+    internal static class Marker095 { internal static global::IXLAVO.Integriti.DbObjects.Action Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o) => o.Action4; }
+    internal static class Marker066 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o) => o.ControlArea1; }
+    internal static class FobEntity2Reader { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o) => o.ControlArea2; }
+    internal static class StaticHolder111 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.Entity1; }
+    internal static class InstanceHolder02810 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.Entity2; }
+    internal static class InstanceHolder1010 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.Entity3; }
+    internal static class Holder052 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.Entity4; }
+    internal static class SingletonHolder962 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.Entity5; }
+    internal static class InstanceHolder0717 { internal static global::IXLAVO.Integriti.DbObjects.Auxiliary Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.ReverseCompressor; }
+    internal static class InstanceHolder0304 { internal static global::IXLAVO.Integriti.DbObjects.Auxiliary Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.Fan; }
+    internal static class InstanceHolder0192 { internal static global::IXLAVO.Integriti.DbObjects.Auxiliary Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.FreshAirDamper; }
+    internal static class InstanceHolder14210 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.MinBypassZones; }
+    internal static class SingletonHolder753 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.User o) => o.TenancyArea; }
+    internal static class SingletonHolder0252 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.TenancyArea = value; }
+    internal static class InstanceHolder0783 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::IXLAVO.Integriti.DbObjects.User o) => o.DefaultFloor; }
+    internal static class Sentinel1224 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.DefaultFloor = value; }
+    internal static class InstanceHolder0987 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, global::IXLAVO.Integriti.DbObjects.PermissionGroup value) => o.PrimaryPermissionGroup = value; }
+    internal static class Sentinel072 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.UserPermission> Invoke(global::IXLAVO.Integriti.DbObjects.User o) => o.Permissions; }
+    internal static class RemoteListSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.RfRemote> value) => o.RfRemotes = value; }
+}
