@@ -117,4 +117,55 @@ namespace Holders
     internal static class InstanceHolder0987 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, global::IXLAVO.Integriti.DbObjects.PermissionGroup value) => o.PrimaryPermissionGroup = value; }
     internal static class Sentinel072 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.UserPermission> Invoke(global::IXLAVO.Integriti.DbObjects.User o) => o.Permissions; }
     internal static class RemoteListSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.User o, System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.RfRemote> value) => o.RfRemotes = value; }
+    internal static class HashSentinel { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Entity1 = value; }
+    internal static class InstanceHolder0516 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Entity2 = value; }
+    internal static class EntityFilterThreeSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Entity3 = value; }
+    internal static class Sentinel047 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Entity4 = value; }
+    internal static class StaticHolder123 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Entity5 = value; }
+    internal static class SingletonHolder0163 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Invoke(global::IXLAVO.Integriti.DbObjects.EModem o) => o.PhoneNumber1; }
+    internal static class StaticHolder0993 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Invoke(global::IXLAVO.Integriti.DbObjects.EModem o) => o.PhoneNumber2; }
+    internal static class InstanceHolder1095 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.EModem o, global::IXLAVO.Integriti.DbObjects.TelephoneQPair value) => o.PhoneNumber1 = value; }
+    internal static class InstanceHolder03410 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.EModem o, global::IXLAVO.Integriti.DbObjects.TelephoneQPair value) => o.PhoneNumber2 = value; }
+    internal static class InstanceHolder0037 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.EModem o) => o.MaxDialAttempts; }
+    internal static class InstanceHolder0974 { internal static global::IXLAVO.Integriti.DbObjects.ExternalModemType Invoke(global::IXLAVO.Integriti.DbObjects.EModem o) => o.EModemType; }
+    internal static class SingletonHolder1432 { internal static global::IXLAVO.Integriti.DbObjects.EModem Apply() => new global::IXLAVO.Integriti.DbObjects.EModem(); }
+    internal static class InstanceHolder04910 { internal static global::IXLAVO.Integriti.DbObjects.CTReviewFilter Apply() => new global::IXLAVO.Integriti.DbObjects.CTReviewFilter(); }
+    internal static class InstanceHolder1149 { internal static global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping Apply() => new global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping(); }
+    internal static class SingletonHolder141 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, byte value) => o.CallLocation = value; }
+    internal static class SingletonHolder120 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, global::IXLAVO.Integriti.DbObjects.Door value) => o.Door = value; }
+    internal static class Sentinel1253 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, global::IXLAVO.Integriti.DbObjects.LiftCar value) => o.LiftCar1 = value; }
+    internal static class SelfHolder1213 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, global::IXLAVO.Integriti.DbObjects.LiftCar value) => o.LiftCar2 = value; }
+    internal static class Sentinel0173 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, global::IXLAVO.Integriti.DbObjects.LiftCar value) => o.LiftCar3 = value; }
+    internal static class ValueHolder109 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, global::IXLAVO.Integriti.DbObjects.LiftCar value) => o.LiftCar4 = value; }
+    internal static class Marker022 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o, ushort value) => o.EntranceStationID = value; }
+    internal static class SelfHolder060 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntercomCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class InstanceHolder21 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping> Invoke(global::IXLAVO.Integriti.DbObjects.IntercomCTProgramming o) => o.Mappings; }
+    internal static class SingletonHolder872 { internal static int Invoke(System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping> mappings, System.Predicate<global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping> match) => mappings.RemoveAll(match); }
+    internal static class KestrelToken { internal static void Invoke(System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping> mappings, global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping mapping) => mappings.Add(mapping); }
+    internal static class InstanceHolder0587 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o, global::IXLAVO.Integriti.DbObjects.MonthOfYear value) => o.StartMonth = value; }
+    internal static class SingletonHolder0203 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o, global::IXLAVO.Integriti.DbObjects.MonthOfYear value) => o.EndMonth = value; }
+    internal static class InstanceHolder09510 { internal static global::IXLAVO.Integriti.DbObjects.BatTestDayOfWeek Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.BatteryTestDayOfWeek; }
+    internal static class ValueHolder108 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.BatteryTestFrequency; }
+    internal static class InstanceHolder0294 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.BatteryTestFailureLimit; }
+    internal static class Sentinel1244 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SaltoCacheDays; }
+    internal static class Holder027 { internal static global::IXLAVO.Integriti.DbObjects.Actor Invoke(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.ModifiedBy; }
+    internal static class InstanceHolder1277 { internal static global::IXLAVO.Integriti.DbObjects.SiteKeyword Call(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.Site; internal static global::IXLAVO.Integriti.DbObjects.SiteKeyword Invoke(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.Site; }
+    internal static class Sentinel0902 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.SiteCodeOffset; }
+    internal static class Marker088 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.SiteCodeLength; }
+    internal static class SingletonHolder643 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.CardNumberOffset; }
+    internal static class UmberGate { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.CardNumberLength; }
+    internal static class SelfHolder101 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.IssueNumberOffset; }
+    internal static class SelfHolder1202 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.IssueNumberLength; }
+    internal static class InstanceHolder0662 { internal static global::IXLAVO.Integriti.DbObjects.WiegandType Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.RdrWiegandType; }
+    internal static class NextFormatGetter { internal static global::IXLAVO.Integriti.DbObjects.CardFormat Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o) => o.AlternateCardFormat; }
+    internal static class InstanceHolder0596 { internal static long Invoke(global::IXLAVO.Integriti.DbObjects.CardTemplate o) => o.SiteCodeNumber; }
+    internal static class FormatAccessor { internal static global::IXLAVO.Integriti.DbObjects.CardFormat Invoke(global::IXLAVO.Integriti.DbObjects.CardTemplate o) => o.Format; }
+    internal static class InstanceHolder1147 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Holiday o, System.DateTime value) => o.EndDateTime = value; }
+    internal static class InstanceHolder0027 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.Holiday> Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriod o) => o.Holidays; }
+    internal static class ValueHolder034 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.TimePeriodElement> Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriod o) => o.Periods; }
+    internal static class SingletonHolder12 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.TimePeriodElement> Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriod o) => o.Periods; }
+    internal static class InstanceHolder1009 { internal static global::IXLAVO.Integriti.DbObjects.TimePeriodElement Call() => new global::IXLAVO.Integriti.DbObjects.TimePeriodElement(); }
+    internal static class CedarEmblem { internal static int Invoke(System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.TimePeriodElement> elements) => elements.Count; }
+    internal static class ElementListAppender { internal static void Invoke(System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.TimePeriodElement> elements, global::IXLAVO.Integriti.DbObjects.TimePeriodElement element) => elements.Add(element); }
+    internal static class InstanceHolder09010 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.IDoorAccessModule o) => o.NumReaders; }
 }
