@@ -168,4 +168,51 @@ namespace Holders
     internal static class CedarEmblem { internal static int Invoke(System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.TimePeriodElement> elements) => elements.Count; }
     internal static class ElementListAppender { internal static void Invoke(System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.TimePeriodElement> elements, global::IXLAVO.Integriti.DbObjects.TimePeriodElement element) => elements.Add(element); }
     internal static class InstanceHolder09010 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.IDoorAccessModule o) => o.NumReaders; }
+    internal static class Holder051 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.BatteryTestHour; }
+    internal static class ValueHolder047 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.BatteryTestMinute; }
+    internal static class InstanceHolder1289 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.TimeReportHour; }
+    internal static class InstanceHolder035 { internal static global::IXLAVO.Integriti.DbObjects.Input Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SkyTunnelOnlineInput; }
+    internal static class CurrentLevelHolder { internal static global::IXLAVO.Integriti.DbObjects.ReviewBase.Levels Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.ReviewLevel; }
+    internal static class InstanceHolder412 { internal static global::IXLAVO.Integriti.DbObjects.RadioExpanderModule Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.DefaultRFModule; }
+    internal static class Marker007 { internal static global::IXLAVO.Integriti.DbObjects.ReviewTextHeaderFormat Access(global::IXLAVO.Integriti.DbObjects.Printer_Automation_CTCommon o) => o.ReviewTextHeaderFormat; }
+    internal static class SingletonHolder1206 { internal static global::IXLAVO.Integriti.DbObjects.ReviewTextBodyFormat Access(global::IXLAVO.Integriti.DbObjects.Printer_Automation_CTCommon o) => o.ReviewTextBodyFormat; }
+    internal static class SingletonHolder1373 { internal static global::IXLAVO.Integriti.DbObjects.TcpMode Access(global::IXLAVO.Integriti.DbObjects.Printer_Automation_CTCommon o) => o.TcpMode; }
+    internal static class SingletonHolder1312 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.TerminalQPair> Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.QPairs; }
+    internal static class InstanceHolder08810 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.GsmRegInput = value; }
+    internal static class Marker105 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.GsmSignalInput = value; }
+    internal static class SingletonHolder0243 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.GsmFailInput = value; }
+    internal static class StaticHolder0772 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.GsmBackupInput = value; }
+    internal static class SingletonHolder1033 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.GsmOnlineInput = value; }
+    internal static class CidNumberSource { internal static global::IXLAVO.Integriti.DbObjects.TelephoneNumber Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.cid_number; }
+    internal static class InstanceHolder013 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneNumber Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.service_number; }
+    internal static class InstanceHolder0159 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneNumber Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.sms_control_number; }
+    internal static class Bank0EolAccessor { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o) => o.EOLRange1; }
+    internal static class SingletonHolder0473 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o) => o.EOLRange2; }
+    internal static class StaticHolder1003 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o) => o.EOLRange3; }
+    internal static class StaticHolder1243 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o) => o.EOLRange4; }
+    internal static class StaticSelfHolder063 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o, global::IXLAVO.Integriti.DbObjects.EndOfLine value) => o.EOLRange1 = value; }
+    internal static class InstanceHolder312 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o, global::IXLAVO.Integriti.DbObjects.EndOfLine value) => o.EOLRange2 = value; }
+    internal static class SingletonHolder0073 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o, global::IXLAVO.Integriti.DbObjects.EndOfLine value) => o.EOLRange3 = value; }
+    internal static class SelfHolder033 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o, global::IXLAVO.Integriti.DbObjects.EndOfLine value) => o.EOLRange4 = value; }
+    internal static class InstanceHolder01510 { internal static global::IXLAVO.Integriti.DbObjects.AnalogModuleInputMode Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o) => o.TemperatureSenseMode; }
+    internal static class Sentinel001 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o) => o.AnalogHysteresis; }
+    internal static class Sentinel0922 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EOLRange1; }
+    internal static class StaticSelfHolder031 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EOLRange2; }
+    internal static class BankEolHolder3 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EOLRange3; }
+    internal static class StaticHolder049 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EOLRange4; }
+    internal static class SingletonHolder392 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.TerminalQPair> Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.QPairs; }
+    internal static class ProtectedSingleton084 { internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.Entity> Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.IdleEntities; }
+    internal static class ProtectedSingleton019 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.Door value) => o.Door1 = value; }
+    internal static class InstanceHolder0197 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.Area value) => o.AssociatedArea = value; }
+    internal static class Sentinel057 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::IXLAVO.Integriti.DbObjects.AirConditioner value) => o.Airconditioner = value; }
+    internal static class SelfHolder1133 { internal static global::IXLAVO.Integriti.DbObjects.Area Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.AssociatedArea; }
+    internal static class Sentinel0292 { internal static global::IXLAVO.Integriti.DbObjects.AirConditioner Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.Airconditioner; }
+    internal static class InstanceHolder14010 { internal static global::IXLAVO.Integriti.DbObjects.GraphicTerminal.GraphicTerminalAreaArming Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.AreaArmingMode; }
+    internal static class SelfHolder1252 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.EOLConfig; }
+    internal static class MapleToken { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.DualCodeWait; }
+    internal static class InstanceHolder35 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.Lockout; }
+    internal static class StaticHolder1353 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o) => o.PinAttemptTimeout; }
+    internal static class SingletonHolder025 { internal static global::IXLAVO.Integriti.DbObjects.Area Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.AssociatedArea; }
+    internal static class SingletonHolder1343 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.EOLRange; }
+    internal static class InstanceHolder048 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.AttemptTimeout; }
 }
