@@ -215,4 +215,68 @@ namespace Holders
     internal static class SingletonHolder025 { internal static global::IXLAVO.Integriti.DbObjects.Area Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.AssociatedArea; }
     internal static class SingletonHolder1343 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.EOLRange; }
     internal static class InstanceHolder048 { internal static System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.LCDTerminal o) => o.AttemptTimeout; }
+    internal static class Marker142 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap1 = value; }
+    internal static class StaticHolder003 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap1; }
+    internal static class InstanceHolder0259 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap2 = value; }
+    internal static class SingletonHolder1222 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap2; }
+    internal static class InstanceHolder0479 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap3 = value; }
+    internal static class SelfHolder123 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap3; }
+    internal static class ModWriter3 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap4 = value; }
+    internal static class Sentinel1194 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap4; }
+    internal static class Holder029 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap5 = value; }
+    internal static class Sentinel0743 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap5; }
+    internal static class StaticHolder054 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap6 = value; }
+    internal static class InstanceHolder0414 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap6; }
+    internal static class ModWriter6 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap7 = value; }
+    internal static class Holder137 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap7; }
+    internal static class InstanceHolder0804 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap8 = value; }
+    internal static class InstanceHolder0184 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap8; }
+    internal static class ModWriter8 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap9 = value; }
+    internal static class Sentinel127 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap9; }
+    internal static class StaticHolder0102 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap10 = value; }
+    internal static class Sentinel1164 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap10; }
+    internal static class SingletonHolder1314 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap11 = value; }
+    internal static class Marker080 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap11; }
+    internal static class InstanceHolder0058 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap12 = value; }
+    internal static class ModuleMap11Holder { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap12; }
+    internal static class InstanceHolder0999 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap13 = value; }
+    internal static class InstanceHolder1438 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap13; }
+    internal static class SelfHolder05 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap14 = value; }
+    internal static class InstanceHolder1039 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap14; }
+    internal static class ValueHolder093 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap15 = value; }
+    internal static class SelfHolder0702 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap15; }
+    internal static class StaticHolder050 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap16 = value; }
+    internal static class BrarozoGate { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap16; }
+    internal static class UmberAnchor { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.FenceModuleMap value) => o.FenceMap17 = value; }
+    internal static class Sentinel0223 { internal static global::IXLAVO.Integriti.DbObjects.FenceModuleMap Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o) => o.FenceMap17; }
+    internal static class InstanceHolder0746 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.TelephoneQPair value) => o.QualifiedPhoneNumber1 = value; }
+    internal static class InstanceHolder0047 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.QualifiedPhoneNumber1; }
+    internal static class Marker078 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.TelephoneQPair value) => o.QualifiedPhoneNumber2 = value; }
+    internal static class InstanceHolder1154 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.QualifiedPhoneNumber2; }
+    internal static class Sentinel1414 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.TelephoneNumber value) => o.CallbackTelnum = value; }
+    internal static class SelfHolder1183 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.TelephoneNumber value) => o.ClientTelnum = value; }
+    internal static class SelfHolder096 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class InstanceHolder97 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.FailInput = value; }
+    internal static class SingletonHolder0913 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.BackupInput = value; }
+    internal static class Marker096 { internal static global::IXLAVO.Integriti.DbObjects.Input Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.OnlineInput; }
+    internal static class ValueHolder053 { internal static global::IXLAVO.Integriti.DbObjects.Input Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.FailInput; }
+    internal static class SingletonHolder372 { internal static global::IXLAVO.Integriti.DbObjects.Input Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.BackupInput; }
+    internal static class InstanceHolder0379 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneNumber Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.CallbackTelnum; }
+    internal static class SingletonHolder342 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneNumber Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.ClientTelnum; }
+    internal static class InstanceHolder1042 { internal static byte Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.MaxDialAttempts; }
+    internal static class StaticHolder017 { internal static ushort Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.HandshakeWaitTimeMS; }
+    internal static class MaxTimeReader { internal static ushort Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.MaxOnlineTimeMS; }
+    internal static class Sentinel0882 { internal static ushort Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.MaxBackupWaitTimeMS; }
+    internal static class SelfHolder40 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, ushort value) => o.MaxBackupWaitTimeMS = value; }
+    internal static class SingletonHolder0832 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, byte value) => o.MaxDialAttempts = value; }
+    internal static class StaticHolder026 { internal static string Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.Client_Code; }
+    internal static class BasaltAnchor { internal static System.TimeSpan Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.ReportBufferTimeout; }
+    internal static class ProtectedSingleton051 { internal static System.TimeSpan Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.DelayReport; }
+    internal static class InstanceHolder0096 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.TelephoneQPair value) => o.QualifiedSMSNumber1 = value; }
+    internal static class ProtectedSingleton123 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.QualifiedSMSNumber1; internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.QualifiedSMSNumber1; }
+    internal static class SelfHolder88 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, global::IXLAVO.Integriti.DbObjects.TelephoneQPair value) => o.QualifiedSMSNumber2 = value; }
+    internal static class Sentinel56 { internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.QualifiedSMSNumber2; internal static global::IXLAVO.Integriti.DbObjects.TelephoneQPair Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.QualifiedSMSNumber2; }
+    internal static class StaticHolder0233 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.MaximumMessages; }
+    internal static class InstanceHolder0145 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.PeerToPeerCTProgramming o) => o.DestinationController; }
+    internal static class CedarAnchor { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
 }
