@@ -279,4 +279,23 @@ namespace Holders
     internal static class StaticHolder0233 { internal static byte Get(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o) => o.MaximumMessages; }
     internal static class InstanceHolder0145 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.PeerToPeerCTProgramming o) => o.DestinationController; }
     internal static class CedarAnchor { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IntrepidCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class Lift1Holder { internal static global::IXLAVO.Integriti.DbObjects.LiftCar Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o) => o.LiftCar1; }
+    internal static class InstanceHolder1394 { internal static global::IXLAVO.Integriti.DbObjects.LiftCar Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o) => o.LiftCar2; }
+    internal static class SingletonHolder0862 { internal static global::IXLAVO.Integriti.DbObjects.LiftCar Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o) => o.LiftCar3; }
+    internal static class AlderRelay { internal static global::IXLAVO.Integriti.DbObjects.LiftCar Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o) => o.LiftCar4; }
+    internal static class InstanceHolder1103 { internal static global::IXLAVO.Integriti.DbObjects.Door Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o) => o.Door; }
+    internal static class InstanceHolder0174 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.SecuritelCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class Sentinel0632 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.SecuritelCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.BackupInput = value; }
+    internal static class SingletonHolder252 { internal static global::IXLAVO.Integriti.DbObjects.Input Invoke(global::IXLAVO.Integriti.DbObjects.SecuritelCTProgramming o) => o.OnlineInput; }
+    internal static class BackupInputHolder { internal static global::IXLAVO.Integriti.DbObjects.Input Invoke(global::IXLAVO.Integriti.DbObjects.SecuritelCTProgramming o) => o.BackupInput; }
+    internal static class Sentinel1364 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o, global::IXLAVO.Integriti.DbObjects.AntiPassbackMode value) => o.EntryAntiPassbackMode = value; }
+    internal static class SelfHolder1402 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o, global::IXLAVO.Integriti.DbObjects.ButtonModes value) => o.EntryButtonMode = value; }
+    internal static class Marker143 { internal static global::IXLAVO.Integriti.DbObjects.AntiPassbackMode Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.EntryAntiPassbackMode; }
+    internal static class Holder121 { internal static global::IXLAVO.Integriti.DbObjects.ButtonModes Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.EntryButtonMode; }
+    internal static class GladeRelay { internal static global::IXLAVO.Integriti.DbObjects.CredentialModes Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.EntryCredentialMode; }
+    internal static class StaticHolder0833 { internal static global::IXLAVO.Integriti.DbObjects.AntiPassbackMode Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.ExitAntiPassbackMode; }
+    internal static class SingletonHolder073 { internal static global::IXLAVO.Integriti.DbObjects.ButtonModes Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.ExitButtonMode; }
+    internal static class SingletonHolder1064 { internal static global::IXLAVO.Integriti.DbObjects.CredentialModes Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.ExitCredentialMode; }
+    internal static class InstanceHolder0045 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.IntercomType Invoke(global::IXLAVO.Integriti.DbObjects.IntercomCTProgramming o) => o.IntercomType; }
+    internal static class InstanceHolder0905 { internal static System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.EntityType> Invoke() => new System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.EntityType>(); }
 }
