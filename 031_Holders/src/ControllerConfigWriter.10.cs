@@ -14,7 +14,7 @@ namespace Holders
 {
     public sealed partial class ControllerConfigWriter
     {
-        void WriteAlarmReporting(ref CT_ALARM_REPORTINGP_T cs, AlarmReportingCTProgramming ap, ConfigRequest context)
+        void WriteAlarmReporting(ref CT_ALARM_REPORTINGP_T cs, AlarmReportingCTProgramming ap, ControllerWriteBase context)
         {
             // The client code is trimmed with the resource string passed as the second argument to
             // Trim.

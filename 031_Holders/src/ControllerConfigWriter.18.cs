@@ -42,7 +42,7 @@ namespace Holders
 			converter.AddPendingItem(message);
 		}
 
-		private SyncResult LoadLocker(ConfigRequest request, List<DBObject> allItems)
+		private SyncResult LoadLocker(ControllerWriteBase request, List<DBObject> allItems)
 		{
 			// Only the lock auxiliary and the bank are read; the name is not, although other loads
 			// set it.
@@ -76,7 +76,7 @@ namespace Holders
 			converter.AddPendingItem(message);
 		}
 
-		private SyncResult LoadLockerBank(ConfigRequest request, List<DBObject> allItems)
+		private SyncResult LoadLockerBank(ControllerWriteBase request, List<DBObject> allItems)
 		{
 			LBANKP_T offlineStruct = CommonCodebase.FromBytes<LBANKP_T>(request.ControllerEntityRaw, 0);
 			LockerBank integritiObj = FindOrCreate<LockerBank>(request);
@@ -115,7 +115,7 @@ namespace Holders
 		/// raw type and the operator at that index; keep the three groups aligned when adding
 		/// slots.
 		/// </summary>
-		private SyncResult LoadCompoundEntity(ConfigRequest request, List<DBObject> allItems)
+		private SyncResult LoadCompoundEntity(ControllerWriteBase request, List<DBObject> allItems)
 		{
 			// The record is always decoded from offset 0, so ControllerEntityRaw must begin at the
 			// record's first byte.

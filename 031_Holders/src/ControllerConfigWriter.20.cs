@@ -8,7 +8,7 @@ namespace Holders
 {
     public sealed partial class ControllerConfigWriter
     {
-        private SyncResult ImportAirConditioner(ConfigRequest request, List<DBObject> results)
+        private SyncResult ImportAirConditioner(ControllerWriteBase request, List<DBObject> results)
         {
             // The lookup resolves raw input and auxiliary references against the requesting
             // controller.
@@ -121,7 +121,7 @@ namespace Holders
             converter.AddPendingItem(job);
         }
 
-        private SyncResult ImportLcdMessage(ConfigRequest request, List<DBObject> results)
+        private SyncResult ImportLcdMessage(ControllerWriteBase request, List<DBObject> results)
         {
             var config = CommonCodebase.FromBytes<LCDMSGP_T>(Sentinel0362.Invoke(request), 0);
             var message = this.FindOrCreate<LCDMessage>(request);

@@ -11,7 +11,7 @@ namespace Holders
 {
     public sealed partial class ControllerConfigWriter
     {
-        private void ProcessUserRecords(int euser_count, ConfigRequest request, CardPermissionBundle permissions)
+        private void ProcessUserRecords(int euser_count, ControllerWriteBase request, CardPermissionBundle permissions)
         {
             // Extended user records start right after one USERP_T in the request data and sit back
             // to back, each EUSERP_T in size.

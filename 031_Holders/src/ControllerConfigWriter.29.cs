@@ -17,7 +17,7 @@ namespace Holders
 		/// Returns the user's remotes brought in line with the panel's fob id and facility code;
 		/// changed remotes go into l_modifiedObjects.
 		/// </summary>
-		private List<RfRemote> SyncUserRemotes(User user, ConfigRequest request, List<DBObject> l_modifiedObjects, ref USERP_T panelLocalUser)
+		private List<RfRemote> SyncUserRemotes(User user, ControllerWriteBase request, List<DBObject> l_modifiedObjects, ref USERP_T panelLocalUser)
 		{
 			List<RfRemote> list = user.GetRFRemotes();
 			var remoteId = panelLocalUser.m_rf_remote_id;

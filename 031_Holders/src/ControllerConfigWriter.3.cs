@@ -31,7 +31,7 @@ namespace Holders
             StateBitMapping.PackReviewClassificationFlags(ref result.m_event_filter, InstanceHolder0449.Invoke(filter));
             return result;
         }
-        private IXLAVO.Integriti.DbObjects.CTReviewFilter ConvertReviewFilter(IXLAVO.Integriti.IntegritiPlatformDefinitions.REVIEW_FILTER_T source, ConfigRequest request, IXLAVO.Integriti.DbObjects.CTReviewFilter existing)
+        private IXLAVO.Integriti.DbObjects.CTReviewFilter ConvertReviewFilter(IXLAVO.Integriti.IntegritiPlatformDefinitions.REVIEW_FILTER_T source, ControllerWriteBase request, IXLAVO.Integriti.DbObjects.CTReviewFilter existing)
         {
             var result = existing;
             // Reuses the caller's filter when given so its identity is kept; only a null existing
@@ -89,7 +89,7 @@ namespace Holders
             InstanceHolder0989.Apply(ref result, InstanceHolder1083.Invoke(modem));
             return result;
         }
-        private IXLAVO.Integriti.DbObjects.EModem ApplyModemSettings(IXLAVO.Integriti.IntegritiPlatformDefinitions.EMODEMP_T modemParameters, ConfigRequest request, string name, IXLAVO.Integriti.DbObjects.EModem existing)
+        private IXLAVO.Integriti.DbObjects.EModem ApplyModemSettings(IXLAVO.Integriti.IntegritiPlatformDefinitions.EMODEMP_T modemParameters, ControllerWriteBase request, string name, IXLAVO.Integriti.DbObjects.EModem existing)
         {
             // Both telephone slots are read unconditionally; BuildQPair receives the modem's
             // current number so an existing record can be reused rather than replaced.
@@ -116,7 +116,7 @@ namespace Holders
         /// object in place; the structure is passed by ref so its fixed-size arrays can be read
         /// without copying the whole structure.
         /// </summary>
-        private void ApplyIntercomSettings(ref IXLAVO.Integriti.IntegritiPlatformDefinitions.CT_ICOMP_T intercom, IXLAVO.Integriti.DbObjects.IntercomCTProgramming programming, ConfigRequest request)
+        private void ApplyIntercomSettings(ref IXLAVO.Integriti.IntegritiPlatformDefinitions.CT_ICOMP_T intercom, IXLAVO.Integriti.DbObjects.IntercomCTProgramming programming, ControllerWriteBase request)
         {
             StaticHolder1442.Invoke(programming, ApplyRs232Settings(intercom.m_rs232, InstanceHolder0872.Invoke(programming)));
             InstanceHolder0104.Invoke(programming, converter.GetEnumValue<IXLAVO.Integriti.DbObjects.CommsTask.IntercomType>((System.Enum)intercom.m_icom_type));

@@ -8,7 +8,7 @@ namespace Holders
 {
     public sealed partial class ControllerConfigWriter
 	{
-		private ControllerConfigWriter.SyncResult BuildMenuGroup(ConfigRequest e, System.Collections.Generic.List<IXLAVO.ORM.DBObject> f)
+		private ControllerConfigWriter.SyncResult BuildMenuGroup(ControllerWriteBase e, System.Collections.Generic.List<IXLAVO.ORM.DBObject> f)
     {
         // Decodes the MGRPP_T record from offset 0 of the request payload. Every field read below
         // comes from this one struct.

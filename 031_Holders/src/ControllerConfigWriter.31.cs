@@ -192,7 +192,7 @@ public sealed partial class ControllerConfigWriter {
   /// WriteAreaLists.
   /// </summary>
   private ControllerConfigWriter.SyncResult BuildAreaListBlock(
-    ConfigRequest request, List<DBObject> entities) {
+    ControllerWriteBase request, List<DBObject> entities) {
     // The record is decoded from the start of the request payload (offset 0).
     var alistP = CommonCodebase.FromBytes<ALISTP_T>(Sentinel0362.Invoke(request),
       0);
@@ -275,7 +275,7 @@ public sealed partial class ControllerConfigWriter {
   /// BuildAreaListBlock but with doors.
   /// </summary>
   private ControllerConfigWriter.SyncResult BuildDoorListBlock(
-    ConfigRequest request, List<DBObject> entities) {
+    ControllerWriteBase request, List<DBObject> entities) {
     var dlistP = CommonCodebase.FromBytes<DLISTP_T>(Sentinel0362.Invoke(request),
       0);
     var doorList = this.ResolveEntity<DoorList>(request);

@@ -60,7 +60,7 @@ namespace Holders
         }
 
         // Read a card format record from controller data.
-        private SyncResult ReadCardFormat(ConfigRequest request, List<DBObject> results)
+        private SyncResult ReadCardFormat(ControllerWriteBase request, List<DBObject> results)
         {
             // Parsing always starts at offset 0, so the request data must begin with the struct.
             CARD_FORMATP_T driverBase = CommonCodebase.FromBytes<CARD_FORMATP_T>(Sentinel0362.Invoke(request), 0);
@@ -169,7 +169,7 @@ namespace Holders
         }
 
         // Read a card template record from controller data.
-        private SyncResult ReadCardTemplate(ConfigRequest request, List<DBObject> results)
+        private SyncResult ReadCardTemplate(ControllerWriteBase request, List<DBObject> results)
         {
             CARD_TEMPLATEP_T driverBase = CommonCodebase.FromBytes<CARD_TEMPLATEP_T>(Sentinel0362.Invoke(request), 0);
             CardTemplate dbObject = CreateEntity<CardTemplate>(request);
@@ -209,7 +209,7 @@ namespace Holders
         }
 
         // Read a holiday record from controller data.
-        private SyncResult ReadHoliday(ConfigRequest request, List<DBObject> results)
+        private SyncResult ReadHoliday(ControllerWriteBase request, List<DBObject> results)
         {
             // The holiday layout is parsed from offset 0 of the request data.
             HOLIDAYP_T driverBase = CommonCodebase.FromBytes<HOLIDAYP_T>(Sentinel0362.Invoke(request), 0);

@@ -12,7 +12,7 @@ namespace Holders
         /// Copies every field of the wire record onto the database object. The record is taken by
         /// ref so each converter reads the struct's fields in place.
         /// </summary>
-        private void WriteAutomationProgram(ref IXLAVO.Integriti.IntegritiPlatformDefinitions.CT_AUTOP_T e, IXLAVO.Integriti.DbObjects.AutomationCTProgramming f, ConfigRequest g)
+        private void WriteAutomationProgram(ref IXLAVO.Integriti.IntegritiPlatformDefinitions.CT_AUTOP_T e, IXLAVO.Integriti.DbObjects.AutomationCTProgramming f, ControllerWriteBase g)
         {
             Sentinel1203.Access(f, ApplyRs232Settings(e.m_rs232, InstanceHolder1375.Access(f)));
             // The request is passed so the filter conversion can resolve against the same request

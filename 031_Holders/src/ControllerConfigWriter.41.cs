@@ -12,7 +12,7 @@ namespace Holders
         /// Copies the controller's general settings onto its module record and queues that record
         /// in the batch being saved.
         /// </summary>
-        private SyncResult MapPlatformSettings(ConfigRequest e, List<DBObject> f)
+        private SyncResult MapPlatformSettings(ControllerWriteBase e, List<DBObject> f)
         {
               // The whole settings structure is read from the start of the request data, so every
               // field below comes from one snapshot of the bytes.

@@ -15,7 +15,7 @@ namespace Holders
         /// Builds an Auxiliary from the controller record, resolving its parent module from the
         /// parent number encoded in its ID.
         /// </summary>
-        SyncResult ReadAuxiliary(ConfigRequest request, List<DBObject> returnObjs)
+        SyncResult ReadAuxiliary(ControllerWriteBase request, List<DBObject> returnObjs)
         {
             var auxOutput = CreateLanModule<Auxiliary>(request);
             var auxp = CommonCodebase.FromBytes<AUXP_T>(request.ConfigData, 0);
@@ -56,7 +56,7 @@ namespace Holders
         /// Builds an Input from the controller record and brings its area links in line with the
         /// record; changed areas are added to returnObjs after the input.
         /// </summary>
-        SyncResult ReadInput(ConfigRequest request, List<DBObject> returnObjs, List<DBObject> relatedObjs)
+        SyncResult ReadInput(ControllerWriteBase request, List<DBObject> returnObjs, List<DBObject> relatedObjs)
         {
             var inputBoard = CreateLanModule<Input>(request);
 

@@ -11,7 +11,7 @@ namespace Holders
         private void WriteGsmSettings(
             ref IXLAVO.Integriti.IntegritiPlatformDefinitions.CT_GSMP_T gsmProgramming,
             IXLAVO.Integriti.DbObjects.GsmCTProgramming task,
-            ConfigRequest request
+            ControllerWriteBase request
             )
         {
             // The serial port settings are built from the controller's rs232 block together with

@@ -16,7 +16,7 @@ namespace Holders {
         /// passed by ref only because the bit accessors need a ref; the values are read, not
         /// changed.
         /// </summary>
-        void WriteDiallerSettings( ref CTDigiP diallerCp, ODiallerCP diallerPlatformDiallerCp, ConfigRequest apiController )
+        void WriteDiallerSettings( ref CTDigiP diallerCp, ODiallerCP diallerPlatformDiallerCp, ControllerWriteBase apiController )
 		{
 			// Map each panel field onto the stored configuration one to one. Bit-packed fields are
 			// unpacked through their own accessors, reading from the same flags word each time.

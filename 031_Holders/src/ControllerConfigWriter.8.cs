@@ -61,7 +61,7 @@ namespace Holders
         /// Writes the stored IP-module record back into the configuration object, the reverse of
         /// LoadIntrepidProgram.
         /// </summary>
-        private void SaveIntrepidProgram(ref CT_INTREPIDP_T intrepid, IXLAVO.Integriti.DbObjects.IntrepidCTProgramming programming, ConfigRequest request)
+        private void SaveIntrepidProgram(ref CT_INTREPIDP_T intrepid, IXLAVO.Integriti.DbObjects.IntrepidCTProgramming programming, ControllerWriteBase request)
         {            
             // The address stored in the record passes through three conversions before it is
             // written back as the configuration's address.
@@ -135,7 +135,7 @@ namespace Holders
         /// Writes the serial alarm-receiver record back to the configuration, one field per setter
         /// call.
         /// </summary>
-        private void SaveSerialInterfaceProgram(ref CT_ARCP_T arc, IXLAVO.Integriti.DbObjects.SerialInterfaceCTProgramming programming, ConfigRequest request)
+        private void SaveSerialInterfaceProgram(ref CT_ARCP_T arc, IXLAVO.Integriti.DbObjects.SerialInterfaceCTProgramming programming, ControllerWriteBase request)
         {
             SelfHolder0362.Invoke(programming, ApplyRs232Settings(arc.m_rs232, SingletonHolder1106.Invoke(programming)));
             InstanceHolder32.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_online_input));

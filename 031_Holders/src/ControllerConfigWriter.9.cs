@@ -59,7 +59,7 @@ namespace Holders
             return program;
         }
 
-        private void WriteNemTekProgram(ref CT_NEMTEKP_T program, NemTekCTProgramming programming, ConfigRequest request)
+        private void WriteNemTekProgram(ref CT_NEMTEKP_T program, NemTekCTProgramming programming, ControllerWriteBase request)
         {
             // The stored address field is turned into text before it goes into the record, and the
             // read path turns it back with GetCrc.
@@ -134,7 +134,7 @@ namespace Holders
         }
 
 
-        private void WriteModBusProgram(ref CT_MODBUSP_T program, ModBusCTProgramming programming, ConfigRequest request)
+        private void WriteModBusProgram(ref CT_MODBUSP_T program, ModBusCTProgramming programming, ControllerWriteBase request)
         {
             SingletonHolder101.Invoke(programming, StringBuilderReader.Invoke(InstanceHolder13411.Call(Singleton022.Call(program.m_ip_address))));
             Sentinel0503.Invoke(programming, program.m_port);
@@ -165,7 +165,7 @@ namespace Holders
             return program;
         }
 
-        private void WriteFirePanelProgram(ref CT_FIREPANELP_T program, FirePanelCTProgramming programming, ConfigRequest request)
+        private void WriteFirePanelProgram(ref CT_FIREPANELP_T program, FirePanelCTProgramming programming, ControllerWriteBase request)
         {
             SingletonHolder0673.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
             SingletonHolder0273.Invoke(programming, ApplyRs232Settings(program.m_rs232, Marker044.Invoke(programming)));

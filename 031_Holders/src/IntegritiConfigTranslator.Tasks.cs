@@ -20,7 +20,7 @@ namespace Holders
         /// </summary>
         private void WriteInsightProgramming(ref CT_INSIGHTP_T c_task,
             /*RETURNED*/ IntegritiCTProgramming db_task,
-             /*IN*/ ConfigRequest loader)
+             /*IN*/ ControllerWriteBase loader)
         {
             // The encryption keys for the internal and external modem come from the fields marked
             // obsolete; the dialler encryption looked up by location in the loader's database is
@@ -75,7 +75,7 @@ namespace Holders
         /// </summary>
         private void WriteSkyTunnelProgramming(ref CT_SKYTUNNELP_T c_task,
             /*RETURNED*/ SkyTunnelCTProgramming db_task,
-             /*IN*/ ConfigRequest loader)
+             /*IN*/ ControllerWriteBase loader)
         {
             // Each TCP block is merged into the options object already held by the record rather
             // than replacing it, so fields the controller record does not carry keep their
@@ -118,7 +118,7 @@ namespace Holders
         /// </summary>
         private void WriteEn32PinProgramming(ref CT_EN32PINP_T c_task,
     /*RETURNED*/ En32PinCTProgramming db_task,
-     /*IN*/ ConfigRequest loader)
+     /*IN*/ ControllerWriteBase loader)
         {
             db_task.SetFieldValue(En32PinCTProgramming.REVIEW_FILTER, ConvertReviewFilter(c_task.m_reviewFilter, loader, db_task.GetFieldValue<CTReviewFilter>(En32PinCTProgramming.REVIEW_FILTER)));
             db_task.SetFieldValue(En32PinCTProgramming.GROUP_1, ApplyEn32PinGroup(c_task.m_group[0], loader.Controller, db_task.GetFieldValue<EN32PinGroup>(En32PinCTProgramming.GROUP_1)));
@@ -158,7 +158,7 @@ namespace Holders
         /// </summary>
         private void WriteBmsProgramming(ref CT_BMSP_T c_task,
             /*RETURNED*/ BmsCTProgramming db_task,
-             /*IN*/ ConfigRequest loader)
+             /*IN*/ ControllerWriteBase loader)
         {
             db_task.SetFieldValue(BmsCTProgramming.IS_BACNET, converter.GetEnumValue<BmsCTProgramming.BmsProtocol>(c_task.m_bms_protocol));
             db_task.SetFieldValue(BmsCTProgramming.ONLINE_INPUT, converter.ConvertEntity<INPUT_T, Input>(loader.Controller, c_task.m_online_input));
@@ -184,7 +184,7 @@ namespace Holders
 
         private void WriteMonitorProgramming(ref CT_MONITORP_T c_task,
             /*RETURNED*/ MonitorCTProgramming db_task,
-             /*IN*/ ConfigRequest loader)
+             /*IN*/ ControllerWriteBase loader)
         {
             db_task.SetFieldValue(MonitorCTProgramming.RS_232, ApplyRs232Settings(c_task.m_rs232, db_task.GetFieldValue<Rs232>(MonitorCTProgramming.RS_232)));
         }
@@ -207,7 +207,7 @@ namespace Holders
         /// </summary>
         private void WritePeerProgramming(ref CT_PEERP_T c_task,
              /*RETURNED*/ PeerToPeerCTProgramming db_task,
-              /*IN*/ ConfigRequest loader)
+              /*IN*/ ControllerWriteBase loader)
         {
             // When the client code is read as text, resource string 6482 is passed as the fallback
             // text for the client ID.

@@ -204,7 +204,7 @@ public sealed partial class ControllerConfigWriter
 
     private sealed class RemoteFobClosure
     {
-        public ConfigRequest Remote;
+        public ControllerWriteBase Remote;
         public long TemplateCode;
         public uint TemplateController;
 
@@ -273,7 +273,7 @@ public sealed partial class ControllerConfigWriter
     private sealed class ConversionContext
     {
         public ControllerConfigWriter Owner;
-        public ConfigRequest Remote;
+        public ControllerWriteBase Remote;
 
         internal Entity GetEntity(ENTITY_T Address)
         {
@@ -335,7 +335,7 @@ public sealed partial class ControllerConfigWriter
     private sealed class ExportContext
     {
         public ControllerConfigWriter Owner;
-        public ConfigRequest Remote;
+        public ControllerWriteBase Remote;
 
         internal LANModuleBase GetSirenModule(SIREN_T Siren)
         {
@@ -350,7 +350,7 @@ public sealed partial class ControllerConfigWriter
     private sealed class InputAuxLookup
     {
         public ControllerConfigWriter Owner;
-        public ConfigRequest Remote;
+        public ControllerWriteBase Remote;
 
         internal Input GetInput(ENTITY_T Address)
         {
