@@ -450,4 +450,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_num;
     }
 
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GENTITY_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
 }

@@ -4,7 +4,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
 	public partial class IntegritiStrings
 	{
-		private static Dictionary<string_ids, StringEntry> strings;
+		private static Dictionary<string_ids, StringEntry> strings = new Dictionary<string_ids, StringEntry>();
 
 		/// <summary>
 		/// Entries from tableStartIndex through tableStartIndex + index must all have text; an

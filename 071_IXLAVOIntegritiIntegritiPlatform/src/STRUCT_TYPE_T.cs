@@ -45,6 +45,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         TELNUM_S = 36,
         GVAR_S = 37,
         NIC_S = 38,
+        COUNT_S = 39,
+        ALOGAUX_S = 40,
         STR044_S = 44,
         GTIMER_S = 45,
         FLOOR_S = 46,

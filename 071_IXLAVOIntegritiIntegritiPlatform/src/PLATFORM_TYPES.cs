@@ -1,0 +1,143 @@
+using System;
+using System.Runtime.InteropServices;
+using IXLAVO.Integriti.Attributes;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    // Types the platform structures (Platform_Definitions, GOTO_STATE_T) name and nothing else declares.
+    // Where no caller pins a layout, the type is one byte (or the width its overlay names) and carries
+    // only the members callers use.
+
+    // Flag bytes overlaid on one byte (or word) in their owner structs.
+    [Flags] public enum VISONIC_SIGNAL_FLAGS_T : byte { }
+    [Flags] public enum VISONIC_FOB_FLAGS_T : byte { }
+    [Flags] public enum VISONIC_ZONE_FLAGS_T : byte { }
+    [Flags] public enum XA_FLAGS_DATA_T : byte { }
+    [Flags] public enum VMANAGE_FLAGS_T : byte { }
+    [Flags] public enum PROG_ALLARM_DATA_T : byte { }
+    [Flags] public enum ALOG_STATE_DATA_T : byte { }
+    [Flags] public enum XALOG_FLAGS_DATA_T : byte { }
+    [Flags] public enum QLTYPE_FLAGS_DATA_T : byte { }
+    [Flags] public enum ALARM_DATA_T : byte { }
+    [Flags] public enum UAREA_FLAGS_T : byte { }
+    [Flags] public enum ZE_MOD_FLAGS_T : byte { }
+    [Flags] public enum ZONE_STATE_FLAGS : ushort { }
+    [Flags] public enum DAY_OF_WEEK_T : byte { }
+    [Flags] public enum SCH_MONTH_T : ushort { }
+
+    // Plain values.
+    public enum RV_INPUT_XMIT_FLAGS_T : byte { }
+    public enum AREA_CONTROL_TYPE_T : byte { }
+    public enum AM_ALOG_MODE_T : byte { }
+    public enum SCH_EXTENDED_PASS_T : byte { }
+    public enum EOLB_T : byte { }
+    public enum EOL_RECORD_T : byte { }
+    public enum NODE_T : byte { }
+    public enum CHK_T : byte { }
+    public enum KEX_VER_T : ushort { }
+    public enum VOLTS10_T : ushort { }
+    public enum AKT_REVS_T : ushort { }
+    public enum TIME_T : ushort { }
+    public enum VOLTAGE_T : uint { }
+    public enum GENERIC_ADDR_T : uint { }
+    public enum TS_STATE_AREA_T : byte { }
+    public enum TS_STATE_DOOR_T : byte { }
+    public enum TS_STATE_INPUT_T : byte { }
+    public enum TS_STATE_OUTPUT_T : byte { }
+    public enum TS_STATE_MODULE_T : byte { }
+
+    /// <summary>
+    /// Expansion kit state in its big status (015 reads these three).
+    /// </summary>
+    public enum EXPANSION_KIT_STATE_T : byte
+    {
+        UEK_OFFLINE,
+        UEK_ONLINE,
+        UEK_FLASHING,
+    }
+
+    /// <summary>
+    /// How an action was done (006 sets these two).
+    /// </summary>
+    public enum DOER_CONTEXT_T : byte
+    {
+        CONTEXT_READ,
+        CONTEXT_FROM_EMULATOR,
+    }
+
+    /// <summary>
+    /// Who did something: the entity and the context.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOER_T
+    {
+        public ENTITY_T m_entity;
+        public DOER_CONTEXT_T m_context;
+    }
+
+    /// <summary>
+    /// Reference to an output: entity type, module type and number, output number (as INPUT_T).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct OUTPUT_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_mod_num;
+        public byte m_output_num;
+    }
+
+    /// <summary>
+    /// A macro label: its 16-byte name (031 writes GoTo targets and labels with the same 16-byte encoding).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct LABEL_T
+    {
+        public fixed byte m_name[16];
+    }
+
+    /// <summary>
+    /// A macro expression; no caller in 071 pins its fields.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EXPRESSION_T
+    {
+    }
+
+    /// <summary>
+    /// Big status of an expansion kit (015 reads the module, version, build and state).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_UEK_BIG_STATUS_T
+    {
+        public ENTITY_T m_entity;
+        public EXPANSION_KIT_STATE_T m_current_state;
+        public uint m_current_version;
+        public uint m_current_build;
+    }
+
+    // Views of reader data and reader information that no caller reads; their layouts are not pinned.
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct OLD_RDR_DATA_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FR_RDR_INFO_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GEN_RDR_INFO_T
+    {
+    }
+}
