@@ -8,7 +8,8 @@ namespace IXLAVO.Skytunnel.Common
 	public enum CIDDataType : byte
 	{
 		Input = (byte)'C',
-		User = (byte)'U'
+		User = (byte)'U',
+		System = (byte)'S'
 	}
 
 	public enum CIDTransitionClass : byte

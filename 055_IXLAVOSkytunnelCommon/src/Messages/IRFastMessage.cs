@@ -1,4 +1,5 @@
 using System;
+using IXLAVO.Util;
 using System.Globalization;
 
 namespace IXLAVO.Skytunnel.Common.Messages
@@ -213,7 +214,7 @@ namespace IXLAVO.Skytunnel.Common.Messages
 
         protected virtual string GetSubpacketData()
         {
-            return Types.MakeHexString(m_irfData);
+            return HexConverter.ToHex(m_irfData);
         }
 
         protected virtual byte GetSubpacketSize()
@@ -246,7 +247,7 @@ namespace IXLAVO.Skytunnel.Common.Messages
         {
             var buf = new byte[4];
             MakeCompressedTime(dt, buf, 0);
-            return Types.MakeHexString(buf);
+            return HexConverter.ToHex(buf);
         }
 
     }

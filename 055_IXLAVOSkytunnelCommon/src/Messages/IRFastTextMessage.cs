@@ -1,3 +1,4 @@
+using IXLAVO.Util;
 namespace IXLAVO.Skytunnel.Common.Messages
 {
     public class IRFastTextMessage : IRFastMessage
@@ -37,7 +38,7 @@ namespace IXLAVO.Skytunnel.Common.Messages
         {
             // Sends only the first 8 frame bytes, the header part up to and including ClientCode2,
             // followed by the raw text.
-            return Types.MakeHexString(m_irfData, 0, 8) + Text;
+            return HexConverter.ToHex(m_irfData, 0, 8) + Text;
         }
 
         protected override byte GetSubpacketSize()
