@@ -40,7 +40,7 @@ namespace Embedded
             if (args.Name.StartsWith(name))
             {
                 Stream manifestResourceStream = executingAssembly.GetManifestResourceStream(name);
-                byte[] numArray = ResourceStreamHelper.c0dd1191f64c04078d4bc417599e092da(97L,
+                byte[] numArray = IXLAVO.Skytunnel.Common.ResourceStreamDecoder.DecodeWithFallback(97L,
                     manifestResourceStream);
                 return Assembly.Load(numArray);
             }
