@@ -41,22 +41,22 @@ namespace IXLAVO.Integriti.WELLEVIO
 		/// </summary>
 		public EntityKey(IntegritiDefs.STRUCT_TYPE_T structType, int number)                                        //special case for contructor if there is an item number that is always 0 in this entity structure (eg module number)
 		{
-			IntegritiDefs.StructInfo.Entry entry = IntegritiDefs.StructInfo.GetEntry(structType);
+			IntegritiDefs.StructInfo.Entry entry = IntegritiDefs.StructInfo.Get(structType);
 			// Must be checked before the non-entity case, because only the module path carries a
 			// real module type; the other paths use MOD_TYPE_INVALID.
-			if (IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE == entry.maEntity_enum)
+			if (IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE == entry.EntityType)
 			{
-				Init(IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE, entry.maMod_type, number, number);
+				Init(IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE, entry.ModuleType, number, number);
 				return;
 			}
-			if (entry.maEntity_enum == IntegritiDefs.ENTITY_ENUM_T.ENTITY_NONENTITY)
+			if (entry.EntityType == IntegritiDefs.ENTITY_ENUM_T.ENTITY_NONENTITY)
 			{
 				// The structure type is passed as the module number so that StructType and
 				// GetModuleNumber can recover it later from the file id.
 				Init(IntegritiDefs.ENTITY_ENUM_T.ENTITY_FILE, IntegritiDefs.MOD_TYPES_T.MOD_TYPE_INVALID, (int)structType, number);
 				return;
 			}
-			Init(entry.maEntity_enum, IntegritiDefs.MOD_TYPES_T.MOD_TYPE_INVALID, 0, number);
+			Init(entry.EntityType, IntegritiDefs.MOD_TYPES_T.MOD_TYPE_INVALID, 0, number);
 		}
 
 
@@ -130,9 +130,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 				}
 				if (IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE == this.EntityData.GetEntityType())
 				{
-					return IntegritiDefs.StructInfo.GetEntry(this.ModuleType).muStruct_enum;
+					return IntegritiDefs.StructInfo.Get(this.ModuleType).StructType;
 				}
-				return IntegritiDefs.StructInfo.GetEntry(this.EntityData.GetEntityType()).muStruct_enum;
+				return IntegritiDefs.StructInfo.Get(this.EntityData.GetEntityType()).StructType;
 			}
 		}
 
@@ -195,7 +195,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 							// module. Otherwise it is MOD_TYPE_INVALID.
 							if (IntegritiDefs.ModuleDimensions.IsModuleStruct(this.EntityData.m_fileid.m_file))
 							{
-								return IntegritiDefs.StructInfo.GetEntry(this.EntityData.m_fileid.m_file).maMod_type;
+								return IntegritiDefs.StructInfo.Get(this.EntityData.m_fileid.m_file).ModuleType;
 							}
 							return IntegritiDefs.MOD_TYPES_T.MOD_TYPE_INVALID;
 						}

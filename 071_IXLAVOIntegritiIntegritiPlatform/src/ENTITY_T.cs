@@ -154,10 +154,32 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public QLTYPE_T m_qltype;
         [FieldOffset(0)]
         public QUALIFICATION_T m_user_qual;
+        [FieldOffset(0)]
+        public USERID_T m_user;
+        [FieldOffset(0)]
+        public ALIST_T m_alist;
+        [FieldOffset(0)]
+        public DLIST_T m_dlist;
+        [FieldOffset(0)]
+        public XLIST_T m_xlist;
+        [FieldOffset(0)]
+        public TPERIOD_T m_tperiod;
+        [FieldOffset(0)]
+        public HOLIDAY_T m_holiday;
+        [FieldOffset(0)]
+        public GENTITY_T m_generic;
 
         public ENTITY_ENUM_T TYPE
         {
             get { return m_etf.Type; }
+        }
+
+        /// <summary>
+        /// The entity type (as TYPE; 012 and 015 call it so).
+        /// </summary>
+        public ENTITY_ENUM_T GetEntityType()
+        {
+            return m_etf.Type;
         }
 
         /// <summary>

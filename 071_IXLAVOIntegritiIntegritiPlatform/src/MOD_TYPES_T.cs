@@ -1,7 +1,7 @@
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
     /// <summary>
-    /// Module types; a module's record type is STRUCT_TYPE_T 64 + this value. UNKNOWN_MOD_TYPE is another name of MOD_NONE.
+    /// Module types; a module's record type is STRUCT_TYPE_T 64 + this value. UNKNOWN_MOD_TYPE and MOD_TYPE_INVALID are other names of MOD_NONE.
     /// </summary>
     public enum MOD_TYPES_T : byte
     {
@@ -37,5 +37,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MOD_VM = 32,
         MOD_NONE = 0xFF,
         UNKNOWN_MOD_TYPE = MOD_NONE,
+        MOD_TYPE_INVALID = MOD_NONE,
     }
 }

@@ -785,15 +785,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public LIST_RECORD_T m_num;
     }
 
-    [SpareStructAccessor("m_spare")]
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct HOLIDAY_T
     {
+        public ENTITY_TYPE_T m_etf;
         [SpareBit]
-        private ushort m_spare;
-        public DATEREP_T m_start_date;
-        public DATEREP_T m_end_date;
+        private byte m_spare;
+        public HOLIDAY_RECORD_T m_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -829,8 +828,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct TPERIOD_T
     {
-        public TIME_T m_start;
-        public TIME_T m_end;
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public TPERIOD_RECORD_T m_num;
     }
 
     [StructLayout(LayoutKind.Explicit)]    /* Explicit alignment IE. I dont know where it is compiler free add when you see this*/
