@@ -183,11 +183,11 @@ namespace IXLAVO.Integriti.WELLEVIO
 						{
 							// For process ids, the process type field is reported as the module
 							// type.
-							return this.EntityData.m_processid.m_type;
+							return (IntegritiDefs.MOD_TYPES_T)this.EntityData.m_processid.m_type;
 						}
 						if (IntegritiDefs.ENTITY_ENUM_T.ENTITY_FATFILE == this.EntityData.GetEntityType())
 						{
-							return this.EntityData.m_fatfile.m_drive;
+							return (IntegritiDefs.MOD_TYPES_T)this.EntityData.m_fatfile.m_drive;
 						}
 						if (IntegritiDefs.ENTITY_ENUM_T.ENTITY_FILE == this.EntityData.GetEntityType())
 						{
@@ -569,23 +569,23 @@ namespace IXLAVO.Integriti.WELLEVIO
 			switch (entityType)
 			{
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_INPUT:
-					return this.EntityData.m_input.m_mod_num;
+					return (int)this.EntityData.m_input.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE:
-					return this.EntityData.m_module.m_mod_num;
+					return (int)this.EntityData.m_module.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_READER:
-					return this.EntityData.m_reader.m_mod_num;
+					return (int)this.EntityData.m_reader.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_AUX:
-					return this.EntityData.m_aux.m_mod_num;
+					return (int)this.EntityData.m_aux.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_BUTTON:
-					return this.EntityData.m_button.m_mod_num;
+					return (int)this.EntityData.m_button.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_SIREN:
-					return this.EntityData.m_siren.m_mod_num;
+					return (int)this.EntityData.m_siren.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_COUNT:
-					return this.EntityData.m_count.m_mod_num;
+					return (int)this.EntityData.m_count.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ALOG:
-					return this.EntityData.m_alog.m_mod_num;
+					return (int)this.EntityData.m_alog.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ALOGAUX:
-					return this.EntityData.m_alogaux.m_mod_num;
+					return (int)this.EntityData.m_alogaux.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_PRESET:
 					return this.EntityData.m_preset.m_msg;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TIMER:
@@ -619,29 +619,29 @@ namespace IXLAVO.Integriti.WELLEVIO
 					// 0x010203 = 66051.
 					return this.EntityData.m_user.m_msb << 16 | this.EntityData.m_user.m_isb << 8 | this.EntityData.m_user.m_lsb;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_INPUT:
-					return this.EntityData.m_input.m_input_num;
+					return (int)this.EntityData.m_input.m_input_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_AUX:
-					return this.EntityData.m_aux.m_aux_num;
+					return (int)this.EntityData.m_aux.m_aux_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODULE:
 					// A module's item number is its module number, so it matches the
 					// structure-type constructor, which puts the same value in both slots.
-					return this.EntityData.m_module.m_mod_num;
+					return (int)this.EntityData.m_module.m_mod_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_FILE:
 					return this.EntityData.m_fileid.m_item;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_DOORTYPE:
 					return this.EntityData.m_dtype.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_QUALDOORTYPE:
-					return this.EntityData.m_qdtype.m_num;
+					return (int)this.EntityData.m_qdtype.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_MODGROUP:
 					return this.EntityData.m_mgrp.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_PARTGROUP:
-					return this.EntityData.m_pgrp.m_num;
+					return (int)this.EntityData.m_pgrp.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_QUALGROUP:
-					return this.EntityData.m_qgrp.m_num;
+					return (int)this.EntityData.m_qgrp.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_FPLATE:
-					return this.EntityData.m_fplate.m_num;
+					return (int)this.EntityData.m_fplate.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_READER:
-					return this.EntityData.m_reader.m_rdr_head;
+					return (int)this.EntityData.m_reader.m_rdr_head;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_BUTTON:
 					return this.EntityData.m_button.m_button;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_GENERIC_MOD:
@@ -652,33 +652,33 @@ namespace IXLAVO.Integriti.WELLEVIO
 					return (int)(array[0] << 16 | array[1] << 8 | array[2]);
 				}
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TPERIOD:
-					return this.EntityData.m_tperiod.m_num;
+					return (int)this.EntityData.m_tperiod.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LCDMSG:
 					return this.EntityData.m_lcdmsg.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_SCHEDULE:
-					return this.EntityData.m_schedule.m_num;
+					return (int)this.EntityData.m_schedule.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_GVAR:
 					return this.EntityData.m_gvar.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_AREA:
-					return this.EntityData.m_area.m_num;
+					return (int)this.EntityData.m_area.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ALIST:
-					return this.EntityData.m_alist.m_num;
+					return (int)this.EntityData.m_alist.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_DOOR:
-					return this.EntityData.m_door.m_num;
+					return (int)this.EntityData.m_door.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_DLIST:
-					return this.EntityData.m_dlist.m_num;
+					return (int)this.EntityData.m_dlist.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_FLOOR:
 					return this.EntityData.m_floor.m_floor;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_FLIST:
-					return this.EntityData.m_flist.m_num;
+					return (int)this.EntityData.m_flist.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LIFT:
 					return this.EntityData.m_lift.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LGROUP:
 					return this.EntityData.m_lgroup.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LLIST:
-					return this.EntityData.m_llist.m_num;
+					return (int)this.EntityData.m_llist.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_XLIST:
-					return this.EntityData.m_xlist.m_num;
+					return (int)this.EntityData.m_xlist.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_SIREN:
 					// A siren carries only a module type and number, so its item number is always
 					// 0. IsWildcard therefore treats every siren key as a wildcard.
@@ -688,13 +688,13 @@ namespace IXLAVO.Integriti.WELLEVIO
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ILOCK:
 					return this.EntityData.m_ilock.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_COUNT:
-					return this.EntityData.m_count.m_input_num;
+					return (int)this.EntityData.m_count.m_input_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_PRESET:
 					return this.EntityData.m_preset.m_index;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TIMER:
 					return this.EntityData.m_atimer.m_number;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TELNO:
-					return this.EntityData.m_telnum.m_number;
+					return (int)this.EntityData.m_telnum.m_number;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TELLIST:
 					return this.EntityData.m_tellist.m_number;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_PROCESSID:
@@ -704,9 +704,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_GTIMER:
 					return this.EntityData.m_gtimer.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ALOG:
-					return this.EntityData.m_alog.m_input_num;
+					return (int)this.EntityData.m_alog.m_input_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ALOGAUX:
-					return this.EntityData.m_alogaux.m_aux_num;
+					return (int)this.EntityData.m_alogaux.m_aux_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_ACON:
 					return this.EntityData.m_aircon.m_unit;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_CONSTANT:
@@ -725,9 +725,9 @@ namespace IXLAVO.Integriti.WELLEVIO
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LTYPE:
 					return this.EntityData.m_ltype.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_QLTYPE:
-					return this.EntityData.m_qltype.m_num;
+					return (int)this.EntityData.m_qltype.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_HOLIDAY:
-					return this.EntityData.m_holiday.m_num;
+					return (int)this.EntityData.m_holiday.m_num;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_DNS:
 					return this.EntityData.m_dns.m_number;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_APARTMENT:
@@ -745,11 +745,11 @@ namespace IXLAVO.Integriti.WELLEVIO
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_USER_QUAL:
 					return this.EntityData.m_user_qual.m_number;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LOCATION:
-					return this.EntityData.m_location.m_number;
+					return (int)this.EntityData.m_location.m_number;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LOCKER:
-					return this.EntityData.m_locker.m_item;
+					return (int)this.EntityData.m_locker.m_item;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_LBANK:
-					return this.EntityData.m_lbank.m_item;
+					return (int)this.EntityData.m_lbank.m_item;
 			}
 			return 0;
 		}

@@ -38,5 +38,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MOD_NONE = 0xFF,
         UNKNOWN_MOD_TYPE = MOD_NONE,
         MOD_TYPE_INVALID = MOD_NONE,
+        // The emulator's (006) names, by the module record each one fills.
+        CONTROLLER = MOD_CM,
+        MT_CONTROLLER = MOD_CM,
+        CONTROLLERTERM = MOD_LT,
+        READER = MOD_TR,
+        TR_READER_MOD = MOD_TR,
+        READERINT = MOD_FR,
+        IR_READER_MOD = MOD_FR,
+        EXPANDER = MOD_ZE,
+        TR_EXPANSION_MOD = MOD_ZE,
     }
 }

@@ -2,7 +2,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
     /// <summary>
     /// Controller record (structure) types. The numbering follows GenericStructVersion in CommonCodebase (STRnnn_S is nnn);
-    /// module records sit at 64 + their MOD_TYPES_T value. The STRUCT_T_*P, ST_*P and NULL_S names are other names of the same values.
+    /// module records sit at 64 + their MOD_TYPES_T value. The STRUCT_T_*P, ST_*P, NULL_S and the emulator's plain names (AREA, CM_MOD, TR_DATA_MOD, ...) are other names of the same values.
     /// </summary>
     public enum STRUCT_TYPE_T : byte
     {
@@ -338,5 +338,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         ST_SCHEDULEP = SCHEDULE_S,
         ST_TPERIODP = TPERIOD_S,
         ST_USERP = USER_S,
+        ST_MODULEP = CM_MOD_S,
+        ST_TR_READER_MODP = TR_MOD_S,
+        ST_FR_READER_MODP = FR_MOD_S,
+        AREA = AREA_S,
+        AUX = AUX_S,
+        DOOR = DOOR_S,
+        HOLIDAY = HOLIDAY_S,
+        INPUT = INPUT_S,
+        SCHEDULE = SCHEDULE_S,
+        TPERIOD = TPERIOD_S,
+        USER = USER_S,
+        CM_MOD = CM_MOD_S,
+        LCDTERM_MOD = LT_MOD_S,
+        TR_DATA_MOD = TR_MOD_S,
+        FR_DATA_MOD = FR_MOD_S,
+        ZE_DATA_MOD = ZE_MOD_S,
+        ST_TR_EXPANSION_MODP = ZE_MOD_S,
     }
 }
