@@ -134,7 +134,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             var tempArray = new byte[headerSize + dataSize]; //Need to copy the header and the packet data into this array
             int offset = 0;
 
-            packet.header.WriteTo(tempArray, ref offset);
+            packet.Header.WriteTo(tempArray, ref offset);
             if (packet.Payload != null)
             {
                 Buffer.BlockCopy(packet.Payload, 0, tempArray, offset, packet.Payload.Length);

@@ -42,8 +42,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public string file_name
         {
-            get => CommonCodebase.FromBytes16(ref WriteFileInformation);
-            set => CommonCodebase.ToBytes16(ref WriteFileInformation, Fat16Command.Identity(value));
+            get => WriteFileInformation.GetPath();
+            set => WriteFileInformation.SetPath(Fat16Command.Identity(value));
         }
 
         public override bool Validate()

@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             // struct layout, header included, before it is unpacked.
             byte[] pieces = new byte[SubPacket.HeaderSize + c.Payload.Length];
             int i = 0;
-            c.header.WriteTo(pieces, ref i);
+            c.Header.WriteTo(pieces, ref i);
             Array.Copy(c.Payload, 0, pieces, i, c.Payload.Length);
             m_info = CommonCodebase.FromBytes<WELLEVIO_PANEL_INFO_T>(pieces, 0);
 

@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // Picks the concrete batch type from the command code. Any other code gives null, so
             // callers must check for it.
-            switch (c.Header.Command.Command)
+            switch (c.Header.Command)
             {
                 case IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMDT_REVIEW_CHANGE:
                     return new ReviewRequest(c);

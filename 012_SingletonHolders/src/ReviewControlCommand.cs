@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             Review_Function = src;
             // Review control requests are always sent on the system channel, whatever the caller
             // intends.
-            channel = WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANT_SYS;
+            Channel = WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANT_SYS;
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             Byte[] buffer = new Byte[SubPacket.HeaderSize + c.Payload.Length];
             int ofs = 0;
 
-            c.Header.Command.WriteTo(buffer, ref ofs);
+            c.Header.WriteTo(buffer, ref ofs);
             Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
 
             // Decodes from offset zero, so the header bytes must already sit at the start of the

@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         /// <param name="channel"></param>
         public ReviewQueryCommand(IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T channel)
         {
-            this.channel = channel;
+            this.Channel = channel;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             Byte[] buffer = new Byte[SubPacket.HeaderSize + dataLength];
 
             int ofs = 0;
-            c.Header.Command.WriteTo(buffer, ref ofs);
+            c.Header.WriteTo(buffer, ref ofs);
             if (c.Payload != null)
             {
                 Array.Copy(c.Payload, 0, buffer, ofs, c.Payload.Length);
