@@ -21,6 +21,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { return 4; }
         }
 
+        public int Length
+        {
+            get { return 4; }
+        }
+
         public IEnumerator<EOL_RECORD_T> GetEnumerator()
         {
             for (int i = 0; i < 4; i++)

@@ -19,6 +19,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { return 2; }
         }
 
+        public int Length
+        {
+            get { return 2; }
+        }
+
         public IEnumerator<GSM_CT_CONTACTID_EVENT_T> GetEnumerator()
         {
             for (int i = 0; i < 2; i++)

@@ -81,8 +81,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct WELLEVIO_REVIEW_RLE_INFO_T
     {
-        public uint m_uncompressed_size;
-        public uint m_compressed_size;
+        public ushort m_uncompressed_size;
+        public ushort m_compressed_size;
     }
 
     /// <summary>
