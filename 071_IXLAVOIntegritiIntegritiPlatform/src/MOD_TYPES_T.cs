@@ -1,7 +1,7 @@
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
     /// <summary>
-    /// Module types; a module's record type is STRUCT_TYPE_T 64 + this value. UNKNOWN_MOD_TYPE is another name of MOD_NONE.
+    /// Module types; a module's record type is STRUCT_TYPE_T 64 + this value. UNKNOWN_MOD_TYPE and MOD_TYPE_INVALID are other names of MOD_NONE.
     /// </summary>
     public enum MOD_TYPES_T : byte
     {
@@ -37,5 +37,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MOD_VM = 32,
         MOD_NONE = 0xFF,
         UNKNOWN_MOD_TYPE = MOD_NONE,
+        MOD_TYPE_INVALID = MOD_NONE,
+        // The emulator's (006) names, by the module record each one fills.
+        CONTROLLER = MOD_CM,
+        MT_CONTROLLER = MOD_CM,
+        CONTROLLERTERM = MOD_LT,
+        READER = MOD_TR,
+        TR_READER_MOD = MOD_TR,
+        READERINT = MOD_FR,
+        IR_READER_MOD = MOD_FR,
+        EXPANDER = MOD_ZE,
+        TR_EXPANSION_MOD = MOD_ZE,
     }
 }
