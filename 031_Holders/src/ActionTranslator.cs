@@ -1076,7 +1076,7 @@ namespace Holders
         /// <summary>
         /// Bank is held in the raw m_flags value of the function record.
         /// </summary>
-        private bool createSetENFunctionAction(IXLAVO.Quavotra.DbObjects.EnFunctionAction a, QuavotraPlatformDefinitions.ACTION_T t, ref string errText)
+        private bool createSetENFunctionAction(IXLAVO.Integriti.DbObjects.EnFunctionAction a, QuavotraPlatformDefinitions.ACTION_T t, ref string errText)
         {
             if(a == null)
             {
@@ -1088,7 +1088,7 @@ namespace Holders
             return true;
         }
 
-        private bool createQuavotraSetENFunctionAction(IXLAVO.Quavotra.DbObjects.EnFunctionAction a, ref QuavotraPlatformDefinitions.ACTION_T t)
+        private bool createQuavotraSetENFunctionAction(IXLAVO.Integriti.DbObjects.EnFunctionAction a, ref QuavotraPlatformDefinitions.ACTION_T t)
         {
             if (a == null)
                 return false;

@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RV_BTEST_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.RV_BTEST_REV_T revData;
 
 		public BatteryTestReview(ReviewContext context)
 		{

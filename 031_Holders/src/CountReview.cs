@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.COUNT_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.COUNT_REV_T revData;
 
 		public CountReview(ReviewContext context)
 		{

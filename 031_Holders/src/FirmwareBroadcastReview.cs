@@ -12,7 +12,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.FWARE_BCAST_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.FWARE_BCAST_T revData;
 
 		public FirmwareBroadcastReview(ReviewContext context)
 		{

@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.ZST_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.ZST_REV_T revData;
 
 		public GlobalStateReview(ReviewContext context)
 		{

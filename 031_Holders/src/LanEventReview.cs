@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RT_LAN_EVENTS_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.RT_LAN_EVENTS_T revData;
 
 		public LanEventReview(ReviewContext context)
 		{

@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.MACRO_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.MACRO_REV_T revData;
 
 		public MacroReview(ReviewContext context)
 		{

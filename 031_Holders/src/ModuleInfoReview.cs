@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RT_MODULE_INFO_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.RT_MODULE_INFO_T revData;
 
 		public ModuleInfoReview(ReviewContext context)
 		{

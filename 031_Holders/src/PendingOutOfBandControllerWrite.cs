@@ -4,7 +4,7 @@ namespace Holders
     /// A pending write to one controller's database made outside the normal sync; equality looks at
     /// controller, entity reference, one further value and whether a superseding record exists.
     /// </summary>
-    public sealed class ControllerWriteRequest : ControllerWriteBase, System.IEquatable<ControllerWriteRequest>
+    public sealed partial class ControllerWriteRequest : ControllerWriteBase, System.IEquatable<ControllerWriteRequest>
     {
         private ControllerWriteRequest.WriteKind _whatFor;
         private long _ormRowVersion;

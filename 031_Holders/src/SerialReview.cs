@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.SER_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.SER_REV_T revData;
 
 		public SerialReview(ReviewContext context)
 		{

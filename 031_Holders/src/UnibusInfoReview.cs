@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RT_UNIBUS_INFO_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.RT_UNIBUS_INFO_T revData;
 
 		public UnibusInfoReview(ReviewContext context)
 		{

@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RV_WALKTEST_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.RV_WALKTEST_REV_T revData;
 
 		public WalkTestReview(ReviewContext context)
 		{
