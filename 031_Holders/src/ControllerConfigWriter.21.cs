@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using IR.Common;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
