@@ -298,4 +298,27 @@ namespace Holders
     internal static class SingletonHolder1064 { internal static global::IXLAVO.Integriti.DbObjects.CredentialModes Invoke(global::IXLAVO.Integriti.DbObjects.LiftType o) => o.ExitCredentialMode; }
     internal static class InstanceHolder0045 { internal static global::IXLAVO.Integriti.DbObjects.CommsTask.IntercomType Invoke(global::IXLAVO.Integriti.DbObjects.IntercomCTProgramming o) => o.IntercomType; }
     internal static class InstanceHolder0905 { internal static System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.EntityType> Invoke() => new System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.EntityType>(); }
+    internal static class InstanceHolder32 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.SerialInterfaceCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class InstanceHolder0142 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.SerialInterfaceCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.FailInput = value; }
+    internal static class SelfHolder21 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.SerialInterfaceCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.BackupInput = value; }
+    internal static class ProtectedSingleton031 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.NemTekCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class SingletonHolder06 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ModBusCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class SingletonHolder303 { internal static global::IXLAVO.Integriti.DbObjects.ModBusCTProgramming.CommsMode Invoke(global::IXLAVO.Integriti.DbObjects.ModBusCTProgramming o) => o.CommMode; }
+    internal static class SingletonHolder0673 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FirePanelCTProgramming o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class SelfHolder048 { internal static global::IXLAVO.Integriti.DbObjects.FirePanelCTProgramming.FirePanelType Invoke(global::IXLAVO.Integriti.DbObjects.FirePanelCTProgramming o) => o.Protocol; }
+    internal static class ProtectedSingleton033 { internal static void Access(global::IXLAVO.Integriti.DbObjects.Printer_Automation_CTCommon o, global::IXLAVO.Integriti.DbObjects.Input value) => o.OnlineInput = value; }
+    internal static class InstanceHolder1079 { internal static global::IXLAVO.Integriti.DbObjects.DNSName Access(global::IXLAVO.Integriti.DbObjects.Printer_Automation_CTCommon o) => o.DnsName; }
+    internal static class InstanceHolder13810 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.ExpanderModule o, byte value) => o.AnalogHysteresis = value; }
+    internal static class StaticSelfHolder006 { internal static global::IXLAVO.Integriti.DbObjects.DNSName Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SkyDnsName2; }
+    internal static class ProtectedSingleton009 { internal static global::IXLAVO.Integriti.DbObjects.DNSName Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SkyDnsName3; }
+    internal static class InstanceHolder0743 { internal static global::IXLAVO.Integriti.DbObjects.DNSName Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SkyDnsName4; }
+    internal static class Tcp1DnsHolder { internal static global::IXLAVO.Integriti.DbObjects.DNSName Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.SkyDnsName1; }
+    internal static class StaticHolder1202 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.Port; }
+    internal static class SelfHolder1333 { internal static ushort Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.PeerToPeerTimeWindowSeconds; }
+    internal static class StaticHolder025 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ReaderModule o) => o.EOLRange; }
+    internal static class BackupModeHolder { internal static global::IXLAVO.Integriti.DbObjects.Reader.BackupMode Invoke(global::IXLAVO.Integriti.DbObjects.ReaderModule o) => o.OfflineMode; }
+    internal static class InstanceHolder02010 { internal static global::IXLAVO.Integriti.DbObjects.OSDPCryptMode Invoke(global::IXLAVO.Integriti.DbObjects.ReaderModule o) => o.OSDP_CryptMode; }
+    internal static class SableGate { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.IntelligentReaderModule o) => o.EOLRange1; }
+    internal static class StaticHolder126 { internal static global::IXLAVO.Integriti.DbObjects.OSDPCryptMode Invoke(global::IXLAVO.Integriti.DbObjects.IntelligentReaderModule o) => o.OSDP_CryptMode; }
+    internal static class InstanceHolder06610 { internal static global::IXLAVO.Integriti.DbObjects.OSDPCryptMode Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.OSDP_CryptMode; }
 }
