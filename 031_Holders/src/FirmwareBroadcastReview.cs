@@ -1,6 +1,6 @@
-using IXLAVO.Quavotra;
-using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.DbObjects;
 
 namespace Holders
 {
@@ -12,7 +12,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.FWARE_BCAST_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.FWARE_BCAST_T revData;
 
 		public FirmwareBroadcastReview(ReviewContext context)
 		{

@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra;
-using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.WELLEVIO;
-using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.WELLEVIO;
+using IXLAVO.Integriti.DbObjects;
 
 namespace Holders
 {
@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.ZST_REV_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.ZST_REV_T revData;
 
 		public GlobalStateReview(ReviewContext context)
 		{

@@ -1,7 +1,7 @@
-using IXLAVO.Quavotra;
-using IXLAVO.Quavotra.QuavotraPlatformDefinitions;
-using IXLAVO.Quavotra.DbObjects;
-using IXLAVO.Quavotra.WELLEVIO;
+using IXLAVO.Integriti;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.WELLEVIO;
 
 namespace Holders
 {
@@ -13,7 +13,7 @@ namespace Holders
 	{
 		ReviewContext context;
 
-		IXLAVO.Quavotra.QuavotraPlatformDefinitions.RT_UNIBUS_INFO_T revData;
+		IXLAVO.Integriti.IntegritiPlatformDefinitions.RT_UNIBUS_INFO_T revData;
 
 		public UnibusInfoReview(ReviewContext context)
 		{
