@@ -45,8 +45,8 @@ namespace App.Grid
         {
             // Property changes and operator collection changes both raise events that are handled
             // below.
-            mDataQuery = ClientContext.Instance.DataServices.CreateIndexedProperty(EntityRefreshTypes.PropertyChanges |  EntityRefreshTypes.OnOperatorCollectionChanged);
-            mLocalEntityCache = new EntityMapper(ClientContext.Instance.Services.DefaultPersistenceContext);
+            mDataQuery = ClientContext.ClientSession.DataServices.CreateIndexedProperty(EntityRefreshTypes.PropertyChanges |  EntityRefreshTypes.OnOperatorCollectionChanged);
+            mLocalEntityCache = new EntityMapper(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             mDataQuery.DataChanged += OnDataChanged;
             mDataQuery.StateChanged += OnDataStateChanged;

@@ -1,4 +1,4 @@
-namespace App.Descriptors
+namespace App.Schematics
 {
     public enum CacheMode
     {

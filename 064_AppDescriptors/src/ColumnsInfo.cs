@@ -11,21 +11,21 @@ using DevExpress.Utils.Svg;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.DbObjects;
 
-using static App.Descriptors.EmbeddedStrings;
+using static App.Schematics.EmbeddedStrings;
 using IXLAVO.Util;
 
-namespace App.Descriptors
+namespace App.Schematics
 {
 	/// <summary>
 	/// Custom button link that overrides the IR.ORM versions to allow custom commands to be sent
 	/// </summary>
 	/// <typeparam name="T"></typeparam>
-	public class DBObjectCommand<T> : CommandDescriptor where T : DBObject
+	public class DBObjectCommand<T> : CommandDefinition where T : DBObject
 	{
 		/// <summary>
 		/// Command that reports pressing the button link with the selected row object
 		/// </summary>
-		private System.Func<T, CommandBase> makeCommandFunc;
+		private System.Func<T, EntityTarget> makeCommandFunc;
 
 		/// <summary>
 		/// When set, this gives a per-row caption in place of the fixed caption passed to the
@@ -37,7 +37,7 @@ namespace App.Descriptors
 		/// null is passed to the base in the command slot. The command for a pressed row is
 		/// produced by MakeCommandFunc from the selected row object instead.
 		/// </summary>
-		public DBObjectCommand(Guid id, string caption, DevExpress.Utils.Svg.SvgImage image, System.Func<T, CommandBase> makeCommand, System.Predicate<IXLAVO.ORM.DBObject> canExecute, bool enabled)
+		public DBObjectCommand(Guid id, string caption, DevExpress.Utils.Svg.SvgImage image, System.Func<T, EntityTarget> makeCommand, System.Predicate<IXLAVO.ORM.DBObject> canExecute, bool enabled)
 			: base(id, caption, image, null, canExecute, enabled)
 		{
 			this.MakeCommandFunc = makeCommand;
@@ -46,7 +46,7 @@ namespace App.Descriptors
 		/// <summary>
 		/// Function that returns the command generated when the button link is pressed
 		/// </summary>
-		public System.Func<T, CommandBase> MakeCommandFunc { get => makeCommandFunc; set => makeCommandFunc = value; }
+		public System.Func<T, EntityTarget> MakeCommandFunc { get => makeCommandFunc; set => makeCommandFunc = value; }
 
 		/// <summary>
 		/// Function that returns the overridden button caption for the specific row
@@ -57,12 +57,12 @@ namespace App.Descriptors
 	/// <summary>
 	/// Column header definition for use in DataView
 	/// </summary>
-	public class GridColumnInfo : ICloneable
+	public class ItemEditor : ICloneable
 	{
 		/// <summary>
-		/// Design entity information object that includes this <see cref="GridColumnInfo"/> object
+		/// Design entity information object that includes this <see cref="ItemEditor"/> object
 		/// </summary>
-		private EntityDescriptor entityDescriptor;
+		private EntityInfo entityDescriptor;
 
 		/// <summary>
 		/// The corresponding <see cref="entityDescriptor"/> property descriptor
@@ -142,7 +142,7 @@ namespace App.Descriptors
 		/// A complete definition of a certain column header in DataView
 		/// </summary>
 		/// <param name="entityDescriptor">the field info object that this and all headers will be computed from</param>
-		private GridColumnInfo(EntityDescriptor entityDescriptor)
+		private ItemEditor(EntityInfo entityDescriptor)
 		{
 			// Defaults shared by every public constructor: SortIndex -1 leaves the column
 			// unsorted, and a ViewIndexWeight of 10 applies unless a caller changes it.
@@ -160,7 +160,7 @@ namespace App.Descriptors
 		/// <param name="boundPropertyDescriptor">PropertyDescriptor on the bound DBObject to use for binding</param>
 		/// <param name="fieldName">Column name in data source. May be in format 'related_table.column'</param>
 		/// <param name="displayName">Column caption to display</param>
-		public GridColumnInfo(EntityDescriptor entityDescriptor, PropertyDescriptor propertyDescriptor, PropertyDescriptor boundPropertyDescriptor, string fieldName, string displayName)
+		public ItemEditor(EntityInfo entityDescriptor, PropertyDescriptor propertyDescriptor, PropertyDescriptor boundPropertyDescriptor, string fieldName, string displayName)
 			: this(entityDescriptor)
 		{
 			// The descriptors are assigned before the width lookup below, which reads them.
@@ -176,10 +176,10 @@ namespace App.Descriptors
 		/// A complete definition of a certain column header in DataView
 		/// </summary>
 		/// <param name="entityDescriptor">the field info object that this and all headers will be computed from</param>
-		/// <param name="propertyDescriptor">The property this column gets its values from <see cref="GridColumnInfo.PropertyDescriptor"/></param>
+		/// <param name="propertyDescriptor">The property this column gets its values from <see cref="ItemEditor.PropertyDescriptor"/></param>
 		/// <param name="fieldName">Name of property to bind this column to on the client</param>
 		/// <param name="displayName">Column caption to display</param>
-		public GridColumnInfo(EntityDescriptor entityDescriptor, PropertyDescriptor propertyDescriptor, string fieldName, string displayName)
+		public ItemEditor(EntityInfo entityDescriptor, PropertyDescriptor propertyDescriptor, string fieldName, string displayName)
 			: this(entityDescriptor, propertyDescriptor, propertyDescriptor, fieldName, displayName)
 		{
 		}
@@ -189,7 +189,7 @@ namespace App.Descriptors
 		/// </summary>
 		/// <param name="entityDescriptor">the field info object that this and all headers will be computed from</param>
 		/// <param name="fieldName">Column name in data source. May be in format &lt;table/class/object&gt;.&lt;column/property/field&gt;</param>
-		public GridColumnInfo(EntityDescriptor entityDescriptor, string fieldName)
+		public ItemEditor(EntityInfo entityDescriptor, string fieldName)
 			: this(entityDescriptor)
 		{
 			// A compound name such as "Tenant.Name" keeps only the first segment as FieldName. The
@@ -285,6 +285,16 @@ namespace App.Descriptors
 		/// </summary>
 		public bool IsAutoFillColumn { get => isAutoFillColumn; set => isAutoFillColumn = value; }
 
+		/// <summary>Shown in the column chooser; set by the entity's column actions.</summary>
+		public bool Browsable { get; set; }
+
+		/// <summary>Place of this column among the entity's members, in the order of its column actions.</summary>
+		public int SortOrder { get; set; }
+
+		public int SecondarySortOrder { get; set; }
+
+		public bool HasPostAction { get; set; }
+
 		/// <summary>
 		/// Gets the options of this column
 		/// </summary>
@@ -304,12 +314,12 @@ namespace App.Descriptors
 		/// Gets the clone of this
 		/// </summary>
 		/// <returns></returns>
-		public GridColumnInfo CloneColumn()
+		public ItemEditor CloneColumn()
 		{
 			// This is a shallow copy. Value settings such as width, sorting and visibility are
-			// copied, but the clone shares the same EntityDescriptor and property descriptor
+			// copied, but the clone shares the same EntityInfo and property descriptor
 			// instances with the original.
-			return (GridColumnInfo)MemberwiseClone();
+			return (ItemEditor)MemberwiseClone();
 		}
 
 		object ICloneable.Clone()
@@ -321,27 +331,27 @@ namespace App.Descriptors
 		{
 			// The separator text comes from the packed string table. This throws if
 			// entityDescriptor is null.
-			return string.Concat(entityDescriptor.Name, ReadPackedString(271), DisplayName);
+			return string.Concat(entityDescriptor.DisplayName, ReadPackedString(271), DisplayName);
 		}
 	}
 
 	/// <summary>
-	/// Holds records about a certain <see cref="GridColumnInfo"/>
+	/// Holds records about a certain <see cref="ItemEditor"/>
 	/// </summary>
 	public class GridColumnOptions
 	{
 		/// <summary>
-		///  Holds the information about AllowCustomColors from a particular <see cref="GridColumnInfo"/>
+		///  Holds the information about AllowCustomColors from a particular <see cref="ItemEditor"/>
 		/// </summary>
 		private bool allowCustomColors;
 
 		/// <summary>
-		///  Holds the information about AutoRefresh from a particular <see cref="GridColumnInfo"/>
+		///  Holds the information about AutoRefresh from a particular <see cref="ItemEditor"/>
 		/// </summary>
 		private bool autoRefresh;
 
 		/// <summary>
-		///  Holds the information about IsAutoFillColumn from a particular <see cref="GridColumnInfo"/>
+		///  Holds the information about IsAutoFillColumn from a particular <see cref="ItemEditor"/>
 		/// </summary>
 		private bool isAutofillColumn;
 
@@ -365,7 +375,7 @@ namespace App.Descriptors
 		public bool IsAutofillColumn { get => isAutofillColumn; set => isAutofillColumn = value; }
 	}
 }
-namespace App.Descriptors { internal class EmbeddedStrings {
+namespace App.Schematics { internal class EmbeddedStrings {
 	internal static readonly byte[] stringData;
 
 	internal readonly int revision;
@@ -380,7 +390,7 @@ namespace App.Descriptors { internal class EmbeddedStrings {
 
 			// The resource name is decoded at runtime rather than written out as a literal.
 			System.IO.Stream ms = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(res);
-			stringData = StreamBytesReader.ReadBytes(97, ms);
+			stringData = Networking.PayloadDecoder.DecodeWithFallback(97, ms);
 		}
 	}
 
@@ -427,7 +437,7 @@ namespace App.Descriptors { internal class EmbeddedStrings {
 	}
 }
 }
-namespace App.Descriptors
+namespace App.Schematics
 {
 	public class ImageCache<TKey>
 	{

@@ -1,12 +1,12 @@
-namespace App.Descriptors {
+namespace App.Schematics {
 	/// <summary>
 	/// Base of every runnable command; it is visible and enabled unless a subclass overrides that.
 	/// </summary>
-	public abstract class CommandBase
+	public abstract class EntityTarget
 	{
 		private bool singleItemOnly;
 		public abstract void Execute();
-		protected CommandBase()
+		protected EntityTarget()
 		{
 		}
 		public virtual bool IsVisible

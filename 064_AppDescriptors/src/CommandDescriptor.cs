@@ -2,15 +2,15 @@ using System;
 using IXLAVO.Integriti.DbObjects;
 using DevExpress.Utils.Svg;
 using System.Drawing;
-namespace App.Descriptors {
+namespace App.Schematics {
 	/// <summary>
 	/// One command entry: id, caption, icon, the command to run and an optional condition on the
 	/// record.
 	/// </summary>
-	public class CommandDescriptor
+	public class CommandDefinition
 	{
 		private System.Guid id;
-		private CommandBase command;
+		private EntityTarget command;
 		private System.Drawing.Image icon;
 		private DevExpress.Utils.Svg.SvgImage iconSvg;
 		private string caption;
@@ -20,12 +20,12 @@ namespace App.Descriptors {
 		private System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate;
 		private bool beginsGroup = false;
 		private bool showInEditor;
-		private CommandKind commandType;
+		private CommandFlags commandType;
 		/// <summary>
 		/// The icon is taken as an object; a bitmap-type image fills Icon and an SVG fills IconSvg.
 		/// Any other type leaves both null.
 		/// </summary>
-		public CommandDescriptor(System.Guid id, string caption, object icon, CommandBase command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup)
+		public CommandDefinition(System.Guid id, string caption, object icon, EntityTarget command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup)
 		{
 			SingletonHolder114.Invoke(this, id);
 			SingletonHolder49.Invoke(this, caption);
@@ -48,14 +48,14 @@ namespace App.Descriptors {
 			}
 
 		}
-		public CommandBase Command
+		public EntityTarget Command
 		{
 			get
 			{
 				return this.command;
 			}
 
-			private set
+			internal set
 			{
 				this.command = value;
 			}
@@ -68,7 +68,7 @@ namespace App.Descriptors {
 				return this.icon;
 			}
 
-			private set
+			internal set
 			{
 				this.icon = value;
 			}
@@ -81,7 +81,7 @@ namespace App.Descriptors {
 				return this.iconSvg;
 			}
 
-			private set
+			internal set
 			{
 				this.iconSvg = value;
 			}
@@ -94,7 +94,7 @@ namespace App.Descriptors {
 				return this.caption;
 			}
 
-			private set
+			internal set
 			{
 				this.caption = value;
 			}
@@ -107,7 +107,7 @@ namespace App.Descriptors {
 				return this.canExecutePredicate;
 			}
 
-			private set
+			internal set
 			{
 				this.canExecutePredicate = value;
 			}
@@ -120,7 +120,7 @@ namespace App.Descriptors {
 				return this.beginsGroup;
 			}
 
-			private set
+			internal set
 			{
 				this.beginsGroup = value;
 			}
@@ -129,7 +129,7 @@ namespace App.Descriptors {
 		/// <summary>
 		/// The base class throws here; only subclasses that bind to a record can be bound.
 		/// </summary>
-		public virtual CommandDescriptor Bind(IXLAVO.ORM.DBObject dbObject)
+		public virtual CommandDefinition Bind(IXLAVO.ORM.DBObject dbObject)
 		{
 			throw NotImplementedFactory.Invoke();
 		}
@@ -149,7 +149,7 @@ namespace App.Descriptors {
 		/// <summary>
 		/// Set after construction; the registry's overloads default it to ClientLocal.
 		/// </summary>
-		public CommandKind CommandType
+		public CommandFlags CommandType
 		{
 			get
 			{

@@ -1,28 +1,28 @@
 using IXLAVO.Integriti.DbObjects;
 using System;
 using System.Collections.Generic;
-namespace App.Descriptors {
+namespace App.Schematics {
 	/// <summary>
 	/// Holds four separate lists: fixed commands, per-record typed commands, factories and add-on
 	/// enhancements. Each add method returns the registry so calls can be chained.
 	/// </summary>
 	public class CommandRegistry
 	{
-		private System.Collections.Generic.List<CommandDescriptor> staticCommands;
-		private System.Collections.Generic.List<CommandDescriptor> commands;
-		private System.Collections.Generic.List<CommandDescriptor> commandFactories;
-		private System.Collections.Generic.List<CommandDescriptor> customEnhancementCommands;
+		private System.Collections.Generic.List<CommandDefinition> staticCommands;
+		private System.Collections.Generic.List<CommandDefinition> commands;
+		private System.Collections.Generic.List<CommandDefinition> commandFactories;
+		private System.Collections.Generic.List<CommandDefinition> customEnhancementCommands;
 		/// <summary>
 		/// All four lists start empty, never null, so adding works at once.
 		/// </summary>
 		public CommandRegistry()
 		{
-			MemberProxy06.Invoke(this, new System.Collections.Generic.List<CommandDescriptor>());
-			SingletonHolder95.Invoke(this, new System.Collections.Generic.List<CommandDescriptor>());
-			SingletonHolder27.Invoke(this, new System.Collections.Generic.List<CommandDescriptor>());
-			MemberProxy07.Invoke(this, new System.Collections.Generic.List<CommandDescriptor>());
+			MemberProxy06.Invoke(this, new System.Collections.Generic.List<CommandDefinition>());
+			SingletonHolder95.Invoke(this, new System.Collections.Generic.List<CommandDefinition>());
+			SingletonHolder27.Invoke(this, new System.Collections.Generic.List<CommandDefinition>());
+			MemberProxy07.Invoke(this, new System.Collections.Generic.List<CommandDefinition>());
 		}
-		public System.Collections.Generic.List<CommandDescriptor> StaticCommands
+		public System.Collections.Generic.List<CommandDefinition> StaticCommands
 		{
 			get
 			{
@@ -35,7 +35,7 @@ namespace App.Descriptors {
 			}
 
 		}
-		public System.Collections.Generic.List<CommandDescriptor> Commands
+		public System.Collections.Generic.List<CommandDefinition> Commands
 		{
 			get
 			{
@@ -48,7 +48,7 @@ namespace App.Descriptors {
 			}
 
 		}
-		public System.Collections.Generic.List<CommandDescriptor> CommandFactories
+		public System.Collections.Generic.List<CommandDefinition> CommandFactories
 		{
 			get
 			{
@@ -61,7 +61,7 @@ namespace App.Descriptors {
 			}
 
 		}
-		public System.Collections.Generic.List<CommandDescriptor> CustomEnhancementCommands
+		public System.Collections.Generic.List<CommandDefinition> CustomEnhancementCommands
 		{
 			get
 			{
@@ -78,31 +78,31 @@ namespace App.Descriptors {
 		/// The shorter overloads end in the full one with no predicate, no group start and the
 		/// ClientLocal kind.
 		/// </summary>
-		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, CommandBase command)
+		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, EntityTarget command)
 		{
 			return this.AddCommand(id, caption, icon, command, null);
 		}
-		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, CommandBase command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate)
+		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, EntityTarget command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate)
 		{
 			return this.AddCommand(id, caption, icon, command, canExecutePredicate, false);
 		}
-		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, CommandBase command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup)
+		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, EntityTarget command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup)
 		{
-			this.AddCommand(id, caption, icon, command, canExecutePredicate, beginsGroup, CommandKind.ClientLocal);
+			this.AddCommand(id, caption, icon, command, canExecutePredicate, beginsGroup, CommandFlags.ClientLocal);
 			return this;
 		}
 		/// <summary>
 		/// Builds the descriptor, sets its kind and then adds it to the fixed-command list.
 		/// </summary>
-		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, CommandBase command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup, CommandKind commandType)
+		public CommandRegistry AddCommand(System.Guid id, string caption, object icon, EntityTarget command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup, CommandFlags commandType)
 		{
 			var system = MemberProxy03.Invoke(this);
-			var descriptor = new CommandDescriptor(id, caption, icon, command, canExecutePredicate, beginsGroup);
+			var descriptor = new CommandDefinition(id, caption, icon, command, canExecutePredicate, beginsGroup);
 			SingletonHolder84.Call(descriptor, commandType);
 			SingletonHolder102.Call(system, descriptor);
 			return this;
 		}
-		public CommandRegistry AddCommandDescriptor(CommandDescriptor descriptor)
+		public CommandRegistry AddCommand(CommandDefinition descriptor)
 		{
 			var system = MemberProxy03.Invoke(this);
 			SingletonHolder102.Call(system, descriptor);
@@ -112,7 +112,7 @@ namespace App.Descriptors {
 		/// Typed commands go to a separate list from fixed ones, and their caption can be worked
 		/// out from the record through getCaptionFunc.
 		/// </summary>
-		public CommandRegistry AddTypedCommand<TObject>(System.Guid id, string caption, System.Func<TObject, string> getCaptionFunc, DevExpress.Utils.Svg.SvgImage iconSvg, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, System.Func<TObject, CommandBase> commandFactory, bool beginsGroup)
+		public CommandRegistry AddTypedCommand<TObject>(System.Guid id, string caption, System.Func<TObject, string> getCaptionFunc, DevExpress.Utils.Svg.SvgImage iconSvg, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, System.Func<TObject, EntityTarget> commandFactory, bool beginsGroup)
 			where TObject : IXLAVO.ORM.DBObject
 		{
 			var typedCommand = new DBObjectCommand<TObject>(id, caption, iconSvg, commandFactory, canExecutePredicate, beginsGroup);
@@ -124,12 +124,12 @@ namespace App.Descriptors {
 		/// Replaces the whole factory list with the given list rather than adding to it, so
 		/// anything added before is lost.
 		/// </summary>
-		public CommandRegistry AddCommandFactories(System.Collections.Generic.List<CommandDescriptor> factories)
+		public CommandRegistry AddCommandFactories(System.Collections.Generic.List<CommandDefinition> factories)
 		{
 			MemberProxy07.Invoke(this, factories);
 			return this;
 		}
-		public CommandRegistry AddCustomEnhancement(CommandDescriptor descriptor)
+		public CommandRegistry AddCustomEnhancement(CommandDefinition descriptor)
 		{
 			SingletonHolder102.Call(SingletonHolder119.Invoke(this), descriptor);
 			return this;

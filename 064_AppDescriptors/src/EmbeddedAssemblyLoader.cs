@@ -3,7 +3,7 @@ using System.CodeDom.Compiler;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
-namespace App.Descriptors
+namespace App.Schematics
 {
 /// <summary>
 /// Registers two assembly-resolve handlers and loads a resource assembly once, when the type is

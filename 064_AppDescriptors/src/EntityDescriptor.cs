@@ -15,26 +15,26 @@ using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using DevExpress.Utils.Svg;
 
-namespace App.Descriptors
+namespace App.Schematics
 {
-    public class EntityDescriptor
+    public class EntityInfo
     {
-        private static ICacheRegistry InfoTypeProvider;
+        private static RegistryBase InfoTypeProvider;
 
         private PropertyDescriptor[] _propertyDescriptorsArray;
-        private EntityDescriptor _parentInfo;
+        private EntityInfo _parentInfo;
         public bool IsDynamicallyCreated { get; set; }
 
         #region -- Static
 
-        public static void SetRegistry(ICacheRegistry instance)
+        public static void SetRegistry(RegistryBase instance)
         {
             InfoTypeProvider = instance;
         }
 
         public static bool HasRegistry => InfoTypeProvider != null;
 
-        public static ICacheRegistry Registry
+        public static RegistryBase Registry
         {
             get
             {
@@ -49,9 +49,9 @@ namespace App.Descriptors
             }
         }
 
-        public static EntityDescriptor ForType(Type type)
+        public static EntityInfo ForType(Type type)
         {
-            return Registry.FindEntity(type);
+            return Registry.GetTypeInfo(type);
         }
 
         #endregion
@@ -66,8 +66,8 @@ namespace App.Descriptors
         public object IconForDisplay => IconSvg ?? (object) LargeIconImage;
         public SvgImage IconSvg { get; set; }
         public IIconSet Iconset { get; set; }
-        public Image SmallIconImage => Iconset?.Image16;
-        public Image LargeIconImage => Iconset?.Image32;
+        public Image SmallIconImage => Iconset?.Small;
+        public Image LargeIconImage => Iconset?.Large;
         public Image Icon128 { get; set; }
         public int ImageIndex { get; set; }
         public string DisplayName { get; private set; }
@@ -78,16 +78,16 @@ namespace App.Descriptors
 
         public ModifyItemEnum CanModifyItem { get; private set; }
 
-        private readonly Dictionary<string, GridColumnInfo> _propertyDescriptorsDictionary =
-            new Dictionary<string, GridColumnInfo>();
+        private readonly Dictionary<string, ItemEditor> _propertyDescriptorsDictionary =
+            new Dictionary<string, ItemEditor>();
 
-        private List<GridColumnInfo> _propertyDescriptorsList = new List<GridColumnInfo>();
+        private List<ItemEditor> _propertyDescriptorsList = new List<ItemEditor>();
 
-        private readonly List<Tuple<string, Action<GridColumnInfo>>> _actions =
-            new List<Tuple<string, Action<GridColumnInfo>>>();
+        private readonly List<Tuple<string, Action<ItemEditor>>> _actions =
+            new List<Tuple<string, Action<ItemEditor>>>();
 
         // Returns all IntegritiPropertyDescriptor info for this base-class and it's sub-classes
-        public IList<GridColumnInfo> Members => _propertyDescriptorsList.AsReadOnly();
+        public IList<ItemEditor> Members => _propertyDescriptorsList.AsReadOnly();
 
         public CommandRegistry CommandInfo { get; private set; }
         public List<RibbonItemDescriptor> RibbonButtons { get; private set; } = new List<RibbonItemDescriptor>();
@@ -112,7 +112,7 @@ namespace App.Descriptors
             return TypeDescriptor.GetProperties(EntityType).Find(orgPropertyName, true);
         }
 
-        public EntityDescriptor(Type entityType, Type editorType, DevExpress.Utils.Svg.SvgImage svgIcon, bool showListWhenEditing)
+        public EntityInfo(Type entityType, Type editorType, DevExpress.Utils.Svg.SvgImage svgIcon, bool showListWhenEditing)
             : this(entityType, editorType, showListWhenEditing)
         {
             // Without an SVG, no icon set is created, so the small and large images are null.
@@ -127,16 +127,16 @@ namespace App.Descriptors
             // bitmap, not a separate render.
             var icon16Svg = new SvgBitmap(IconSvg).Render(new Size(32, 32), null, DefaultBoolean.Default, DefaultBoolean.Default);
 
-            Iconset = new IconSet { Image32 = new Bitmap(icon16Svg), Image16 = new Bitmap(icon16Svg, new Size(16, 16)) };
+            Iconset = new IconSet { Large = new Bitmap(icon16Svg), Small = new Bitmap(icon16Svg, new Size(16, 16)) };
         }
 
-        public EntityDescriptor(Type entityType, Type editorType, Bitmap icon16, Bitmap icon32, bool showListWhenEditing)
+        public EntityInfo(Type entityType, Type editorType, Bitmap icon16, Bitmap icon32, bool showListWhenEditing)
             : this(entityType, editorType, showListWhenEditing)
         {
-            Iconset = new IconSet { Image32 = icon32, Image16 = icon16 };
+            Iconset = new IconSet { Large = icon32, Small = icon16 };
         }
 
-        public EntityDescriptor(Type entityType, Type editorType, bool showListWhenEditing)
+        public EntityInfo(Type entityType, Type editorType, bool showListWhenEditing)
         {
             // Set init values
             EntityType = entityType;
@@ -184,43 +184,43 @@ namespace App.Descriptors
             CommandInfo = new CommandRegistry();
 
 
-            CanModifyItem = ModifyItemEnum.Normal;
+            CanModifyItem = ModifyItemEnum.All;
 
             // all things done!
         }
 
         private static PropertyDescriptorFactory _factory = new EntityPropertyDescriptorFactory();
 
-        private static Action<GridColumnInfo> _defaultInitAction = (propertyDescriptor) => { };
+        private static Action<ItemEditor> _defaultInitAction = (propertyDescriptor) => { };
 
         /// <summary>
         /// Actions are applied in the order they are added, and only when SortMembers runs;
         /// registering one does not change the members immediately.
         /// </summary>
-        public EntityDescriptor WithAction(string name, Action<GridColumnInfo> initAction)
+        public EntityInfo CreateColumn(string name, Action<ItemEditor> initAction)
         {
-            _actions.Add(new Tuple<string, Action<GridColumnInfo>>(name, initAction));
+            _actions.Add(new Tuple<string, Action<ItemEditor>>(name, initAction));
 
             return this;
         }
 
-        public EntityDescriptor WithDefaultAction(string name)
+        public EntityInfo CreateColumn(string name)
         {
             // The action itself only sets Browsable, which InitActions already does; the name is
             // what gives the column its place in the order.
-            _actions.Add(new Tuple<string, Action<GridColumnInfo>>(name, (bd) => bd.Browsable = true));
+            _actions.Add(new Tuple<string, Action<ItemEditor>>(name, (bd) => bd.Browsable = true));
 
             return this;
         }
 
-        public EntityDescriptor WithNoOpAction(string name)
+        public EntityInfo MakeColumnHaveChildColumns(string name)
         {
-            _actions.Add(new Tuple<string, Action<GridColumnInfo>>(name, _defaultInitAction));
+            _actions.Add(new Tuple<string, Action<ItemEditor>>(name, _defaultInitAction));
 
             return this;
         }
         
-        public EntityDescriptor WithModifyMode(ModifyItemEnum modifyItemEnum)
+        public EntityInfo SetRemoteModifyDeleteRight(ModifyItemEnum modifyItemEnum)
         {
             CanModifyItem = modifyItemEnum;
 
@@ -231,30 +231,30 @@ namespace App.Descriptors
         /// Add a ribbon button
         /// </summary>
         /// <returns></returns>
-        public EntityDescriptor AddRibbonButton(ClientApplicationType applicationType, int order, RibbonPages subPage, RibbonGroups group = default(RibbonGroups), string image = null, RibbonItemStyles itemStyle = RibbonItemStyles.Default, Func<bool> customVisibility = null)
+        public EntityInfo DefineRibbonPlacement(ClientApplicationType applicationType, int order, RibbonPages subPage, RibbonGroups group = default(RibbonGroups), string image = null, RibbonItemStyles itemStyle = RibbonItemStyles.Default, Func<bool> customVisibility = null)
         {
             var list = RibbonButtons;
 
             var button = new RibbonItemDescriptor(subPage, group);
-            button.ClientApplicationType = applicationType;
-            button.SortOrder = order;
-            button.ButtonLookAndFeel = image;
+            button.ClientType = applicationType;
+            button.RibbonGroupOrder = order;
+            button.CustomCaption = image;
             button.ButtonStyle = itemStyle;
-            button.Visbility = customVisibility;
+            button.ExtraVisibilityFilter = customVisibility;
 
             list.Add(button);
 
             return this;
         }
 
-        public EntityDescriptor WithMultiSelectEditorType(Type type)
+        public EntityInfo SetMultiSelectEditor(Type type)
         {
             MultiSelectEditorType = type;
 
             return this;
         }
 
-        private IEnumerable<GridColumnInfo> GetTypeProperties(Type entityType)
+        private IEnumerable<ItemEditor> GetTypeProperties(Type entityType)
         {
             // Only public instance properties marked with a display name (inherited attributes
             // included) and not given a non-visible visibility level become columns. A missing
@@ -280,7 +280,7 @@ namespace App.Descriptors
                     // required 4.3.5 hides the property while 4.2.9 keeps it; with firmware 4.1.x
                     // nothing is hidden.
                     if (firmwareVersion.Minor > 1 // Added this line since IEntitySessionProvider.SoftwareVersion gets set to 1.1.0.0 in MesaData.SetConnectedState()
-                        && Version.TryParse(requiredFirmware.RequiredVersion, out var minVersion)
+                        && Version.TryParse(requiredFirmware.Version, out var minVersion)
                         && (minVersion.Minor > firmwareVersion.Minor
                         || (minVersion.Minor == firmwareVersion.Minor && minVersion.Build > firmwareVersion.Build)))
                     {
@@ -292,7 +292,7 @@ namespace App.Descriptors
                 // become name-only columns that carry no property descriptor.
                 if (typeof(DBObject) == property.DeclaringType && property.DeclaringType.GetProperty(EmbeddedStrings.ReadPackedString(276)) != null)
                 {
-                    yield return new GridColumnInfo(this, property.Name + EmbeddedStrings.ReadPackedString(285));
+                    yield return new ItemEditor(this, property.Name + EmbeddedStrings.ReadPackedString(285));
                     continue;
                 }
 
@@ -309,21 +309,21 @@ namespace App.Descriptors
                     descriptor = _factory.Create(property);
                 }
 
-                yield return new GridColumnInfo(this, descriptor, descriptor.Name, descriptor.Name);
+                yield return new ItemEditor(this, descriptor, descriptor.Name, descriptor.Name);
             }
         }
 
-        private void AddToDictionary(GridColumnInfo propertyDescriptor)
+        private void AddToDictionary(ItemEditor propertyDescriptor)
         {
             // A later property with the same name replaces the earlier entry in the dictionary,
             // and the new entry moves to the end of the ordered list, so each name appears only
             // once in the list.
-            if (_propertyDescriptorsDictionary.TryGetValue(propertyDescriptor.Name, out var existingDescriptor))
+            if (_propertyDescriptorsDictionary.TryGetValue(propertyDescriptor.FieldName, out var existingDescriptor))
             {
                 _propertyDescriptorsList.Remove(existingDescriptor);
             }
 
-            _propertyDescriptorsDictionary[propertyDescriptor.Name] = propertyDescriptor;
+            _propertyDescriptorsDictionary[propertyDescriptor.FieldName] = propertyDescriptor;
             _propertyDescriptorsList.Add(propertyDescriptor);
         }
 
@@ -332,7 +332,7 @@ namespace App.Descriptors
             return string.Format("EntityType : {0}", EntityType.FullName);
         }
 
-        public void SetParent(EntityDescriptor parentInfo)
+        public void SetParent(EntityInfo parentInfo)
         {
             _parentInfo = parentInfo;
         }
@@ -373,9 +373,9 @@ namespace App.Descriptors
 
             foreach (var property in _propertyDescriptorsList)
             {
-                if (property.InputMemberPath != null)
+                if (property.PropertyDescriptor != null)
                 {
-                    memberPaths.Add(property.InputMemberPath);
+                    memberPaths.Add(property.PropertyDescriptor);
                 }
             }
 
@@ -421,7 +421,7 @@ namespace App.Descriptors
                     if (!_propertyDescriptorsDictionary.TryGetValue(category, out var entityDescriptor))
                     {
                         newEntry = true;
-                        entityDescriptor = new GridColumnInfo(this, category);
+                        entityDescriptor = new ItemEditor(this, category);
                     }
 
                     // Init Property    
@@ -435,7 +435,7 @@ namespace App.Descriptors
                     // Update Dictionary;
                     if (newEntry)
                     {
-                        if (entityDescriptor.InputMemberPath != null || entityDescriptor.HasPostAction)
+                        if (entityDescriptor.PropertyDescriptor != null || entityDescriptor.HasPostAction)
                         {
                             AddToDictionary(entityDescriptor);
                         }
@@ -444,9 +444,9 @@ namespace App.Descriptors
             }
         }
 
-        private List<Tuple<string, Action<GridColumnInfo>>> GetActionTupples()
+        private List<Tuple<string, Action<ItemEditor>>> GetActionTupples()
         {
-            var infos = new List<EntityDescriptor>();
+            var infos = new List<EntityInfo>();
             // The chain is walked from this descriptor up to the root, and each ancestor is
             // inserted at the front, so the root's actions come first in the result.
             for (var info = this; info != null; info = info._parentInfo)
@@ -454,7 +454,7 @@ namespace App.Descriptors
                 infos.Insert(0, info);
             }
 
-            var tupples = new List<Tuple<string, Action<GridColumnInfo>>>();
+            var tupples = new List<Tuple<string, Action<ItemEditor>>>();
             foreach (var info in infos)
             {
                 tupples.AddRange(info._actions);
@@ -473,13 +473,13 @@ namespace App.Descriptors
             }
         }
 
-        public void KeepCustomFieldMembers()
+        public void ClearCustomFields()
         {
             // The loop works over a copy because items are removed from the list while it is being
             // iterated.
             foreach (var propertyDescriptor in _propertyDescriptorsList.ToArray())
             {
-                if (propertyDescriptor.InputMemberPath is CustomFieldPropertyDescriptor)
+                if (propertyDescriptor.PropertyDescriptor is CustomFieldPropertyDescriptor)
                 {
                     _propertyDescriptorsList.Remove(propertyDescriptor);
                 }
@@ -492,23 +492,23 @@ namespace App.Descriptors
         /// Each new column uses the descriptor's display name as its caption and its Name as the
         /// key, so it replaces any existing column with that name.
         /// </summary>
-        public void AddDescriptors(IEnumerable<PropertyDescriptor> customFieldPropertyDescriptor)
+        public void AddCustomFields(IEnumerable<PropertyDescriptor> customFieldPropertyDescriptor)
         {
             foreach (var descriptor in customFieldPropertyDescriptor)
             {
-                var propertyDescriptor = new GridColumnInfo(this, descriptor, descriptor.DisplayName, descriptor.Name);
+                var propertyDescriptor = new ItemEditor(this, descriptor, descriptor.DisplayName, descriptor.Name);
                 AddToDictionary(propertyDescriptor);
             }
 
             RefreshDescriptors();
         }
 
-        public void AddCustomItemFields()
+        public void ReloadCustomItems()
         {
             // Remove all Dynamic properties first
             foreach (var propertyDescriptor in _propertyDescriptorsList.ToArray())
             {
-                if (propertyDescriptor.InputMemberPath is CustomItemFieldDescriptor)
+                if (propertyDescriptor.PropertyDescriptor is CustomItemFieldDescriptor)
                 {
                     _propertyDescriptorsList.Remove(propertyDescriptor);
                 }
@@ -516,7 +516,7 @@ namespace App.Descriptors
 
             var customItemPropertyDescriptors = typeof(CustomItemInstance).GetAllProperties().OfType<CustomItemFieldDescriptor>();
 
-            AddDescriptors(customItemPropertyDescriptors);
+            AddCustomFields(customItemPropertyDescriptors);
         }
     }
 }

@@ -4,35 +4,35 @@ using System.Collections.Generic;
 using DevExpress.Utils;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Alert.AlertDefinition;
+using static IXLAVO.Integriti.DbObjects.Alert.AlertDefinition;
 using IXLAVO.ORM;
 
-namespace App.Descriptors
+namespace App.Schematics
 {
     /// <summary>
     /// Lookup contract for descriptors, commands and shared icons; implementations back every
     /// member, so callers get descriptors through this rather than building their own.
     /// </summary>
-    public interface ICacheRegistry
+    public interface RegistryBase
     {
         #region Methods
 
-        EntityDescriptor FindEntity(Type type);
+        EntityInfo GetTypeInfo(Type type);
 
         /// <summary>
-        /// Takes a record instance, while ListItems takes only a type.
+        /// Takes a record instance, while GetStaticCommands takes only a type.
         /// </summary>
-        IEnumerable<CommandDescriptor> GetLinks(DBObject dbObject);
+        IEnumerable<CommandDefinition> GetInstanceCommands(DBObject dbObject);
 
-        CommandRegistry GetDefinition(Type type);
+        CommandRegistry GetCommandInfo(Type type);
 
-        IEnumerable<CommandDescriptor> ListItems(Type type);
+        IEnumerable<CommandDefinition> GetStaticCommands(Type type);
 
         #endregion
 
         #region Properties
 
-        List<EntityDescriptor> Entities { get; }
+        List<EntityInfo> Entities { get; }
 
         ImageCollection Images16x16 { get; }
 

@@ -1,6 +1,6 @@
 using System.Drawing;
 using IXLAVO.Util;
-namespace App.Descriptors {
+namespace App.Schematics {
 	/// <summary>
 	/// A large and small bitmap pair; either may be null.
 	/// </summary>

@@ -1,7 +1,7 @@
 using System;
 using IXLAVO.Integriti.DbObjects;
 using DevExpress.XtraBars.Ribbon;
-namespace App.Descriptors {
+namespace App.Schematics {
 	/// <summary>
 	/// Where a command button sits on the ribbon and how it shows.
 	/// </summary>

@@ -166,7 +166,7 @@ namespace App.Schematics
             if (alert.AlertDefinition.ResponsePlan != null)
             {
                 //if there is a respone plan
-                if (LicenseChecker.HasAnyLicensedFeature(ClientContext.ClientSession.SoftwareLicenseInfo, IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans))
+                if (global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans))
                 {
                     AlertResponseForm.ShowForAlert(alert);
                 }

@@ -234,7 +234,7 @@ namespace App.Schematics
                 // Each item shows the raw enum name rather than a description, and the image index
                 // comes from the alert image lookup.
                 icons.Add(new ImageComboBoxItem(item.ToString(), iconType,
-                    EntityInfo.EntityInfoLookup.AlertImages.GetAlertIconImageIndex(item)));
+                    EntityInfo.Registry.AlertImages.GetAlertIconImageIndex(item)));
             }
 
             return icons;
@@ -244,15 +244,15 @@ namespace App.Schematics
         {
             // Returns before touching the combo box when entity metadata is not loaded, so any
             // existing items stay.
-            if (!EntityInfo.IsInitialized)
+            if (!EntityInfo.HasRegistry)
                 return;
 
-            comboBox.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
-            comboBox.LargeImages = EntityInfo.EntityInfoLookup.Images32x32;
+            comboBox.SmallImages = EntityInfo.Registry.Images16x16;
+            comboBox.LargeImages = EntityInfo.Registry.Images32x32;
             comboBox.Items.Clear();
             // Items are ordered by display name before filtering, and each keeps the entity type
             // as its value.
-            foreach (var metadata in EntityInfo.EntityInfoLookup.Entities.OrderBy(x => x.DisplayName))
+            foreach (var metadata in EntityInfo.Registry.Entities.OrderBy(x => x.DisplayName))
             {
                 if (blackList != null && blackList.Contains(metadata.EntityType))
                     continue;
@@ -268,7 +268,7 @@ namespace App.Schematics
 
         public static bool IsEntityEditable(Type entityType)
         {
-            var entityTypePermissions = EntityInfo.EntityInfoLookup.GetInfo(entityType);
+            var entityTypePermissions = EntityInfo.Registry.GetTypeInfo(entityType);
             
             // An unknown type, or one whose flags include Modify, is reported as not editable.
             // Otherwise the result depends on whether the type's integration is loaded.

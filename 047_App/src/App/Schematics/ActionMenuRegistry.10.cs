@@ -190,7 +190,7 @@ namespace App.Schematics
 						// The licence is read from the current session's SoftwareLicenseInfo on
 						// every call, so changes to it are picked up the next time the menu is
 						// evaluated.
-						return LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo,IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans);
+						return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo,IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans);
 					}
 				}
 				return false;

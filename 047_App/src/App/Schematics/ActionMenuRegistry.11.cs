@@ -71,7 +71,7 @@ namespace App.Schematics
 			{
 				// Requires both the VisitorManagement licence feature and View permission on
 				// visits; the item itself is not inspected.
-				return LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(VisitorManagerVisit)).View;
+				return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(VisitorManagerVisit)).View;
 			}
 
 			internal void StartVisit(DBObject dbObject)

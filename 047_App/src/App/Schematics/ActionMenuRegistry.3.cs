@@ -102,7 +102,7 @@ namespace App.Schematics
             return items;
         }
 
-        public IActionItem GetCommandInfo(Type type)
+        public CommandRegistry GetCommandInfo(Type type)
         {
             if (type == null) throw new ArgumentNullException("type");
             return GetTypeInfo(type).CommandInfo;

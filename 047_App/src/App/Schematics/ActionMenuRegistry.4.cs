@@ -41,7 +41,7 @@ namespace App.Schematics
 
             // The chain result is kept in integratedDeviceCommands so that a further command can
             // be added below after the chain ends.
-            IActionItem integratedDeviceCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.IntegratedDevice))
+            CommandRegistry integratedDeviceCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.IntegratedDevice))
                 .AddCommand(new System.Guid("{73DCA2B9-AE56-4108-AB0B-4450E0A9FDAC}"), IXLAVO.Util.TS.Translate("Restart"), ImageResources.DBEdit_GreenArrowRound_16x16, new ActionAdapter(ActionHelpers.RestartDevices), DelegateCache.Instance.IsDeviceConnectionRunnable, true)
                 .AddCommand(new System.Guid("{5C93A5FE-9CD4-48DA-9B4D-4ABD1B6ECDBF}"), IXLAVO.Util.TS.Translate("Show Associated Review"), ImageResources.DBEdit_Review_Integration, new ActionAdapter(ActionHelpers.ProcessIntegratedDevices), null, true)
                 .AddCommand(new System.Guid("{DB10A89A-5B26-4347-B420-BA4E9722E7EE}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ApplyDefaultPageLimit), null, false, CommandFlags.ShowOnMap)
@@ -51,7 +51,7 @@ namespace App.Schematics
                     ShowInEditor = true
                 });
 
-            // Added to the same IActionItem that the chain above returned, so it joins the
+            // Added to the same CommandRegistry that the chain above returned, so it joins the
             // IntegratedDevice commands after Re-synchronise.
             integratedDeviceCommands.AddCommand(new System.Guid("{3CD45963-FD6C-4D51-B0F3-1557AD3947E9}"), IXLAVO.Util.TS.Translate("Show Global Integration Settings"), ImageResources.DBEdit_SystemSettings, new SingleActionHandler(DelegateCache.Instance.OpenDevicePluginGuid), DelegateCache.Instance.CanShowDeviceSettings, true);
             // Endpoint commands each pass a CommandFlags value matching their display kind:
@@ -90,9 +90,9 @@ namespace App.Schematics
                 .AddCommand(new System.Guid("{4FC60A25-63F3-42D4-99F1-10D9E19FF41B}"), IXLAVO.Util.TS.Translate("Load Layout Set"), ImageResources.DBEdit_Layout_Load, new SingleActionHandler(DelegateCache.Instance.SetCurrentLayoutSetId), null, true);
 
             // User commands are built in three stages: userCommands, then userReportCommands, then
-            // the report chain. Each stage continues on the IActionItem that the previous
+            // the report chain. Each stage continues on the CommandRegistry that the previous
             // AddCommand returned.
-            IActionItem userCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.User))
+            CommandRegistry userCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.User))
                 .AddCommand(new System.Guid("{5DFF6E18-4139-4549-9FCE-E2D1E8F5EA3B}"), IXLAVO.Util.TS.Translate("Edit Permissions"), ImageResources.DBEdit_PermissionGroup, new ActionAdapter(MultiSelectPermissionForm.ShowEditor3), null, true)
                 .AddCommand(new System.Guid("{0D409CD3-CA19-40B5-87EA-81B0F1AAB766}"), IXLAVO.Util.TS.Translate("Send Message"), ImageResources.DBEdit_CommunicationMessage, new ActionAdapter(SendMessagesForm.ShowSendMessages))
                 .AddCommand(new CommandDefinition(new System.Guid("{64891E6B-83ED-4B2F-BB41-88C7F7DB6A05}"), IXLAVO.Util.TS.Translate("Send PIN"), ImageResources.DBEdit_CommunicationHandler, new ActionAdapter(ActionHelpers.SendUserPins), DelegateCache.Instance.CanSendPinsPermission, false)
@@ -102,7 +102,7 @@ namespace App.Schematics
 
             // Grant Amnesty sets ShowInEditor = false explicitly, unlike Send PIN and Print Card,
             // which set it to true.
-            IActionItem userReportCommands = userCommands
+            CommandRegistry userReportCommands = userCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{C3EDE9D4-B346-4E41-ADF1-866116DCC416}"), IXLAVO.Util.TS.Translate("Grant Amnesty"), ImageResources.DBEdit_Holiday, new ActionAdapter(ActionHelpers.ApplyAmnestyToUsers), DelegateCache.Instance.CanGrantAmnesty, false)
                 {
                     ShowInEditor = false
@@ -131,14 +131,14 @@ namespace App.Schematics
             // Area arming builds up through areaArmCommands, then areaDisarmCommands, then the
             // 24-hour pair. Only Force Arm passes allowMultiSelect; all the rest pass
             // singleSelect.
-            IActionItem areaArmCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Area))
+            CommandRegistry areaArmCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Area))
                 .AddCommand(new CommandDefinition(new System.Guid("{0C682058-9511-42BA-8DAE-944B04778C00}"), IXLAVO.Util.TS.Translate("Force Arm"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.SendAreaActionOnAssertOne), DelegateCache.Instance.CanSendAreaAction, allowMultiSelect))
                 .AddCommand(new CommandDefinition(new System.Guid("{646F9C14-9E2A-49E2-9D69-D75565511F83}"), IXLAVO.Util.TS.Translate("Arm..."), ImageResources.DBEdit_Area, new ActionAdapter(ActionHelpers.InvokeAreaAction), DelegateCache.Instance.CanSendAreaActionAlt, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
-            IActionItem areaDisarmCommands = areaArmCommands
+            CommandRegistry areaDisarmCommands = areaArmCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{020BC839-82FC-4A58-B0B7-F25239D4763F}"), IXLAVO.Util.TS.Translate("Disarm"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.SendAreaActionOnAssertTwo), DelegateCache.Instance.CanSendAreaActionThree, singleSelect)
                 {
                     ShowInEditor = true
@@ -152,14 +152,14 @@ namespace App.Schematics
 
             // AreaList mirrors the Area block command for command, with the list-specific
             // handlers, checks and icon.
-            IActionItem areaListArmCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.AreaList))
+            CommandRegistry areaListArmCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.AreaList))
                 .AddCommand(new CommandDefinition(new System.Guid("{DC08F5E2-0672-43AE-9D84-6D546EE8D97B}"), IXLAVO.Util.TS.Translate("Force Arm"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.SendAreaListActionOnAssertOne), DelegateCache.Instance.CanSendAreaListAction, allowMultiSelect))
                 .AddCommand(new CommandDefinition(new System.Guid("{5EFAF715-0D09-4F56-8016-2CEBF39D9BE4}"), IXLAVO.Util.TS.Translate("Arm..."), ImageResources.DBEdit_AreaList, new ActionAdapter(ActionHelpers.InvokeAreaListAction), DelegateCache.Instance.CanSendAreaListActionAlt, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
-            IActionItem areaListDisarmCommands = areaListArmCommands
+            CommandRegistry areaListDisarmCommands = areaListArmCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{7CE32075-5204-4BAB-86D4-F47983C673C0}"), IXLAVO.Util.TS.Translate("Disarm"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.SendAreaListActionOnAssertTwo), DelegateCache.Instance.CanSendAreaListActionThree, singleSelect)
                 {
                     ShowInEditor = true
@@ -173,7 +173,7 @@ namespace App.Schematics
             // From here on, state-changing commands are built from action objects rather than
             // delegates. Each command gets its own newly created action instance, and OnAssert
             // chooses the edge: Do, Undo or Toggle.
-            IActionItem auxiliaryCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Auxiliary));
+            CommandRegistry auxiliaryCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Auxiliary));
             // The OnAssert assignment below goes through a cast to the Action base type. That cast
             // makes it set the base-class member even if a derived type declares a member with the
             // same name.
@@ -182,7 +182,7 @@ namespace App.Schematics
             // Each ActionEdgeDescriptor is built with default(ActionEdgeType), which is the enum's
             // zero value. The On and Off commands therefore differ only in their action's
             // OnAssert.
-            IActionItem auxiliaryOnCommands = auxiliaryCommands
+            CommandRegistry auxiliaryOnCommands = auxiliaryCommands
                 .AddCommand(new System.Guid("{1D24182C-4D2C-4AB3-AF5B-0693525E808E}"), IXLAVO.Util.TS.Translate("On"), ImageResources.DBEdit_Auxiliary, new ActionEdgeDescriptor(auxOnAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendAuxActionPermission, true)
                 .AddCommand(new System.Guid("{9D85923A-7801-4CBE-B76D-7803BE51D8CC}"), IXLAVO.Util.TS.Translate("On (Timed)..."), ImageResources.DBEdit_Auxiliary, new ActionAdapter(DelegateCache.Instance.SendAuxAction), DelegateCache.Instance.CanSendAuxAction2);
             // A separate instance is used for Off. Reusing auxOnAction and changing its OnAssert
@@ -193,27 +193,27 @@ namespace App.Schematics
                 .AddCommand(new System.Guid("{22609C3C-1E3B-43B6-B4BE-238277ECF3AB}"), IXLAVO.Util.TS.Translate("Off"), ImageResources.DBEdit_Auxiliary, new ActionEdgeDescriptor(auxOffAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.IsSendActionPermitted)
                 .AddCommand(new System.Guid("{12835D55-CAB8-4894-B1A9-8234BCCFB3CC}"), IXLAVO.Util.TS.Translate("Set Analog Value..."), ImageResources.DBEdit_Auxiliary, new ActionAdapter(DelegateCache.Instance.ApplyAnalogAuxAction), DelegateCache.Instance.CanSendAuxAction);
 
-            IActionItem auxiliaryListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.AuxiliaryList));
+            CommandRegistry auxiliaryListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.AuxiliaryList));
             // AuxiliaryList follows the Auxiliary pattern: Do for On and Undo for Off. Each has
             // its own instance and its own permission check.
             IXLAVO.Integriti.DbObjects.AuxListAction auxListOnAction = new IXLAVO.Integriti.DbObjects.AuxListAction();
             ((IXLAVO.Integriti.DbObjects.Action)auxListOnAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
-            IActionItem auxiliaryListOnCommands = auxiliaryListCommands
+            CommandRegistry auxiliaryListOnCommands = auxiliaryListCommands
                 .AddCommand(new System.Guid("{060D86CA-5585-4084-9373-9E231B51C6F5}"), IXLAVO.Util.TS.Translate("On"), ImageResources.DBEdit_AuxilaryList, new ActionEdgeDescriptor(auxListOnAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorAction, true);
             IXLAVO.Integriti.DbObjects.AuxListAction auxListOffAction = new IXLAVO.Integriti.DbObjects.AuxListAction();
             ((IXLAVO.Integriti.DbObjects.Action)auxListOffAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             auxiliaryListOnCommands
                 .AddCommand(new System.Guid("{EE40C567-EDAE-4712-A5C3-9A80F138028B}"), IXLAVO.Util.TS.Translate("Off"), ImageResources.DBEdit_AuxilaryList, new ActionEdgeDescriptor(auxListOffAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendLatchAction);
 
-            IActionItem commsTaskCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.CommsTask));
+            CommandRegistry commsTaskCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.CommsTask));
             // A CommsTask action with OnAssert = Do starts the task and one with Undo stops it.
             IXLAVO.Integriti.DbObjects.CommsTaskAction commsTaskStartAction = new IXLAVO.Integriti.DbObjects.CommsTaskAction();
             ((IXLAVO.Integriti.DbObjects.Action)commsTaskStartAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
-            IActionItem commsTaskStartCommands = commsTaskCommands
+            CommandRegistry commsTaskStartCommands = commsTaskCommands
                 .AddCommand(new System.Guid("{3B7F4D66-F0BC-4CDC-8C47-3645A78BA2AA}"), IXLAVO.Util.TS.Translate("Start"), ImageResources.DBEdit_CommsTask, new ActionEdgeDescriptor(commsTaskStartAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendUnlockAction, true);
             IXLAVO.Integriti.DbObjects.CommsTaskAction commsTaskStopAction = new IXLAVO.Integriti.DbObjects.CommsTaskAction();
             ((IXLAVO.Integriti.DbObjects.Action)commsTaskStopAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
-            IActionItem commsTaskStopCommands = commsTaskStartCommands
+            CommandRegistry commsTaskStopCommands = commsTaskStartCommands
                 .AddCommand(new System.Guid("{F2D8E016-C68F-47AA-B724-EDE2F1029FC8}"), IXLAVO.Util.TS.Translate("Stop"), ImageResources.DBEdit_Disconnect_16x16, new ActionEdgeDescriptor(commsTaskStopAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendScheduleAction);
             // Restart differs from Start only in CTType = Restart. OnAssert is Do for both, so
             // CTType alone tells the two apart.
@@ -225,19 +225,19 @@ namespace App.Schematics
             // Door commands chain through four stages: unlock, timed unlock, lock, then overrides
             // and reports. Latched unlock, the activity report and schedules pass
             // allowMultiSelect; the rest pass singleSelect.
-            IActionItem doorUnlockCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Door))
+            CommandRegistry doorUnlockCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Door))
                 .AddCommand(new CommandDefinition(new System.Guid("{80198394-7B41-4494-8B13-1390323C5A2F}"), IXLAVO.Util.TS.Translate("Unlock (Latched)"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ApplyDoorActionPulse), DelegateCache.Instance.CanLatchUnlockDoors, allowMultiSelect)
                 {
                     ShowInEditor = true
                 });
 
-            IActionItem doorTimedUnlockCommands = doorUnlockCommands
+            CommandRegistry doorTimedUnlockCommands = doorUnlockCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{DBD159DB-1758-4EC2-8201-0CBE5E6614E2}"), IXLAVO.Util.TS.Translate("Unlock (Timed)..."), ImageResources.DBEdit_Door_Type_Qualified_16x16, new ActionAdapter(DelegateCache.Instance.ApplyDoorAction), DelegateCache.Instance.CanSendDoorOverride, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
-            IActionItem doorLockCommands = doorTimedUnlockCommands
+            CommandRegistry doorLockCommands = doorTimedUnlockCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{A8799606-FA16-4D3B-8F56-A31635C7CE42}"), IXLAVO.Util.TS.Translate("Lock"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ApplyDoorActionAssertOne), DelegateCache.Instance.CanSendHold, singleSelect)
                 {
                     ShowInEditor = true
@@ -257,14 +257,14 @@ namespace App.Schematics
 
             // Each locker command gets its own ControlLockerAction: Toggle for open/close, Do for
             // open, and Undo for lock.
-            IActionItem lockerCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Locker));
+            CommandRegistry lockerCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Locker));
             IXLAVO.Integriti.DbObjects.ControlLockerAction lockerToggleAction = new IXLAVO.Integriti.DbObjects.ControlLockerAction();
             ((IXLAVO.Integriti.DbObjects.Action)lockerToggleAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Toggle;
-            IActionItem lockerToggleCommands = lockerCommands
+            CommandRegistry lockerToggleCommands = lockerCommands
                 .AddCommand(new System.Guid("{C77F7097-BB75-4873-8963-924339B87DA3}"), IXLAVO.Util.TS.Translate("Toggle Open / Close"), ImageResources.DBEdit_Locker_16x16, new ActionEdgeDescriptor(lockerToggleAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorScheduleAction, true);
             IXLAVO.Integriti.DbObjects.ControlLockerAction lockerOpenAction = new IXLAVO.Integriti.DbObjects.ControlLockerAction();
             ((IXLAVO.Integriti.DbObjects.Action)lockerOpenAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
-            IActionItem lockerOpenCommands = lockerToggleCommands
+            CommandRegistry lockerOpenCommands = lockerToggleCommands
                 .AddCommand(new System.Guid("{0C7C2F38-7849-4C9C-BC44-80A99A271494}"), IXLAVO.Util.TS.Translate("Open / Deallocate"), ImageResources.DBEdit_Locker_16x16, new ActionEdgeDescriptor(lockerOpenAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendControlLocker);
             IXLAVO.Integriti.DbObjects.ControlLockerAction lockerLockAction = new IXLAVO.Integriti.DbObjects.ControlLockerAction();
             ((IXLAVO.Integriti.DbObjects.Action)lockerLockAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
@@ -282,19 +282,19 @@ namespace App.Schematics
 
             // DoorList mirrors the Door unlock, timed unlock, lock and override sequence, with
             // list handlers and checks. It has no report or schedule commands.
-            IActionItem doorListUnlockCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.DoorList))
+            CommandRegistry doorListUnlockCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.DoorList))
                 .AddCommand(new CommandDefinition(new System.Guid("{9373D577-2226-4BD6-AD30-84C8BA498F59}"), IXLAVO.Util.TS.Translate("Unlock (Latched)"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.ApplyDoorListAction), DelegateCache.Instance.CanSendDoorList, allowMultiSelect)
                 {
                     ShowInEditor = true
                 });
 
-            IActionItem doorListTimedUnlockCommands = doorListUnlockCommands
+            CommandRegistry doorListTimedUnlockCommands = doorListUnlockCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{BC4232C9-A778-4350-AB50-BBC773ED2B08}"), IXLAVO.Util.TS.Translate("Unlock (Timed)..."), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorList), DelegateCache.Instance.CanSendDoorList2, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
-            IActionItem doorListLockCommands = doorListTimedUnlockCommands
+            CommandRegistry doorListLockCommands = doorListTimedUnlockCommands
                 .AddCommand(new CommandDefinition(new System.Guid("{C16BA919-9B23-4F2D-B62E-CD74ABF73B24}"), IXLAVO.Util.TS.Translate("Lock"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorListAssertOne), DelegateCache.Instance.CanSendDoorListAssertOne, singleSelect)
                 {
                     ShowInEditor = true
@@ -307,16 +307,16 @@ namespace App.Schematics
 
             // The three Input commands use separate IsolateAction instances. Isolate and Sticky
             // Isolate both use Do; Sticky Isolate also sets Sticky = true. De-Isolate uses Undo.
-            IActionItem inputCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Input));
+            CommandRegistry inputCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Input));
             IXLAVO.Integriti.DbObjects.IsolateAction isolateAction = new IXLAVO.Integriti.DbObjects.IsolateAction();
             ((IXLAVO.Integriti.DbObjects.Action)isolateAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
-            IActionItem inputIsolateCommands = inputCommands
+            CommandRegistry inputIsolateCommands = inputCommands
                 .AddCommand(new System.Guid("{CB21EA0B-589E-4C41-AA4B-F3A14AF8DD9D}"), IXLAVO.Util.TS.Translate("Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(isolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListBasic, true);
             IXLAVO.Integriti.DbObjects.IsolateAction stickyIsolateAction = new IXLAVO.Integriti.DbObjects.IsolateAction();
             ((IXLAVO.Integriti.DbObjects.Action)stickyIsolateAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             // Sticky is the only field that separates this from the plain Isolate action above.
             stickyIsolateAction.Sticky = true;
-            IActionItem inputStickyIsolateCommands = inputIsolateCommands
+            CommandRegistry inputStickyIsolateCommands = inputIsolateCommands
                 .AddCommand(new System.Guid("{9B9E2935-8F74-40CD-9DA2-ECC27E16CF79}"), IXLAVO.Util.TS.Translate("Sticky Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(stickyIsolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListMenu);
             IXLAVO.Integriti.DbObjects.IsolateAction deisolateAction = new IXLAVO.Integriti.DbObjects.IsolateAction();
             ((IXLAVO.Integriti.DbObjects.Action)deisolateAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
@@ -325,10 +325,10 @@ namespace App.Schematics
 
             // For lifts, Undo means Free All and Do means Secure All. This is the reverse of the
             // aux and macro pattern, where Do is the "on" edge.
-            IActionItem liftCarCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftCar));
+            CommandRegistry liftCarCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftCar));
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftCarFreeAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
-            IActionItem liftCarFreeCommands = liftCarCommands
+            CommandRegistry liftCarFreeCommands = liftCarCommands
                 .AddCommand(new System.Guid("{1E8C655A-97A0-4FD5-8FA2-E26F20C2AF2F}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Car_16x16, new ActionEdgeDescriptor(liftCarFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListExtra, true);
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftCarSecureAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
@@ -341,20 +341,20 @@ namespace App.Schematics
                 .AddCommand(new System.Guid("{5B79EBB4-45E8-42CB-809B-0640930C2091}"), IXLAVO.Util.TS.Translate("Restore"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftRestore), DelegateCache.Instance.CanSendFloorLiftRestore);
             // LiftCarList offers only Free All and Secure All, using FloorLiftListAction with the
             // same Undo/Do mapping.
-            IActionItem liftCarListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftCarList));
+            CommandRegistry liftCarListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftCarList));
             IXLAVO.Integriti.DbObjects.FloorLiftListAction liftCarListFreeAction = new IXLAVO.Integriti.DbObjects.FloorLiftListAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarListFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
-            IActionItem liftCarListFreeCommands = liftCarListCommands
+            CommandRegistry liftCarListFreeCommands = liftCarListCommands
                 .AddCommand(new System.Guid("{C71DEAAD-93D0-4D0E-9B40-1F716914117B}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Car_List_16x16, new ActionEdgeDescriptor(liftCarListFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreAlt, true);
             IXLAVO.Integriti.DbObjects.FloorLiftListAction liftCarListSecureAction = new IXLAVO.Integriti.DbObjects.FloorLiftListAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarListSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             liftCarListFreeCommands
                 .AddCommand(new System.Guid("{64104645-6BFD-43F4-AAF1-E26A2593F8AA}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Car_List_16x16, new ActionEdgeDescriptor(liftCarListSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreB);
             // LiftFloor repeats the LiftCar set with FloorLiftAction and the "Alt" handlers.
-            IActionItem liftFloorCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftFloor));
+            CommandRegistry liftFloorCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftFloor));
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftFloorFreeAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
-            IActionItem liftFloorFreeCommands = liftFloorCommands
+            CommandRegistry liftFloorFreeCommands = liftFloorCommands
                 .AddCommand(new System.Guid("{14D2F4BA-EEF9-43BE-BE31-E2A8F3A4C504}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionEdgeDescriptor(liftFloorFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreC, true);
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftFloorSecureAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
@@ -365,10 +365,10 @@ namespace App.Schematics
                 .AddCommand(new System.Guid("{A088876D-E889-41BB-BE4E-7AC28BD3556F}"), IXLAVO.Util.TS.Translate("Restore"), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftRestoreAlt), DelegateCache.Instance.CanSendFloorLiftRestoreAltB);
             // LiftFloorList uses FloorListLiftAction, with Undo for Free All and Do for Secure
             // All, plus a Restore handler.
-            IActionItem liftFloorListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftFloorList));
+            CommandRegistry liftFloorListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftFloorList));
             IXLAVO.Integriti.DbObjects.FloorListLiftAction liftFloorListFreeAction = new IXLAVO.Integriti.DbObjects.FloorListLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorListFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
-            IActionItem liftFloorListFreeCommands = liftFloorListCommands
+            CommandRegistry liftFloorListFreeCommands = liftFloorListCommands
                 .AddCommand(new System.Guid("{D4BABA83-94E1-4CCB-8AFB-92101800AD32}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Floor_List_16x16, new ActionEdgeDescriptor(liftFloorListFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreAltC, true);
             IXLAVO.Integriti.DbObjects.FloorListLiftAction liftFloorListSecureAction = new IXLAVO.Integriti.DbObjects.FloorListLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorListSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
@@ -384,10 +384,10 @@ namespace App.Schematics
                 .AddCommand(new System.Guid("{A8E79A08-9CC5-4CFE-A7F7-F3325450C19E}"), IXLAVO.Util.TS.Translate("View/Open Muster View In New Tab"), ImageResources.DBEdit_MusterView, new SingleActionHandler(DelegateCache.Instance.ProcessMusterViewSecondary), null);
 
             // Macro Start uses Do and Stop uses Undo, each on its own MacroAction instance.
-            IActionItem macroCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Macro));
+            CommandRegistry macroCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Macro));
             IXLAVO.Integriti.DbObjects.MacroAction macroStartAction = new IXLAVO.Integriti.DbObjects.MacroAction();
             ((IXLAVO.Integriti.DbObjects.Action)macroStartAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
-            IActionItem macroStartCommands = macroCommands
+            CommandRegistry macroStartCommands = macroCommands
                 .AddCommand(new System.Guid("{0B52C10D-76D2-4F75-B6A6-E66DE03F53C5}"), IXLAVO.Util.TS.Translate("Start"), ImageResources.DBEdit_Macro, new ActionEdgeDescriptor(macroStartAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendActionOnObject, true);
             IXLAVO.Integriti.DbObjects.MacroAction macroStopAction = new IXLAVO.Integriti.DbObjects.MacroAction();
             ((IXLAVO.Integriti.DbObjects.Action)macroStopAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
@@ -396,7 +396,7 @@ namespace App.Schematics
 
             // The map commands set CommandType = ShowOnMap inside the initializer, rather than
             // passing it positionally as the other display commands do.
-            IActionItem mapCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.SchematicMap))
+            CommandRegistry mapCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.SchematicMap))
                 .AddCommand(new CommandDefinition(new System.Guid("{4F126342-ED1B-41AE-A3A5-A6006BA2C7D9}"), IXLAVO.Util.TS.Translate("View/Open Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchPrimary), null, true)
                 {
                     ShowInEditor = true, CommandType = CommandFlags.ShowOnMap
@@ -409,7 +409,7 @@ namespace App.Schematics
 
             // Map groups mirror the map pair: one open command and one new-tab command, both
             // flagged ShowOnMap and shown in the editor.
-            IActionItem mapGroupCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.SchematicMapGroup))
+            CommandRegistry mapGroupCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.SchematicMapGroup))
                 .AddCommand(new CommandDefinition(new System.Guid("{5456AC12-2733-4AB6-888B-06A677B86F58}"), IXLAVO.Util.TS.Translate("View/Open Map Group"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchAlternate), null, true)
                 {
                     ShowInEditor = true, CommandType = CommandFlags.ShowOnMap

@@ -245,7 +245,7 @@ namespace App.Schematics
             {
                 // This is a licence check on the client session's software licence, not a user
                 // permission, so it is the same for every user of an installation.
-                return LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.IntegrationPlugins);
+                return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.IntegrationPlugins);
             }
 
             internal void SortFirstAscendingLast(ItemEditor column)

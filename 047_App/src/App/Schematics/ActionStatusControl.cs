@@ -32,9 +32,9 @@ namespace App.Schematics
 
             // The subscription is skipped in the designer and when no services exist, so the list
             // then stays empty.
-            if (LicenseManager.UsageMode == LicenseUsageMode.Runtime && ClientContext.Current2.Services != null)
+            if (LicenseManager.UsageMode == LicenseUsageMode.Runtime && ClientContext.ClientSession.Services != null)
             {
-                ClientContext.Current2.Services.ControlContext.ActionStatus += new EventHandler<EntityControlStatusEventArgs>(ControlContext_ActionStatus);
+                ClientContext.ClientSession.Services.ControlContext.ActionStatus += new EventHandler<EntityControlStatusEventArgs>(ControlContext_ActionStatus);
             }
 
             m_actionsBindingSource.DataSource = actions;

@@ -101,7 +101,7 @@ namespace App.Schematics
                 LANModule = (LANModuleBase)EntityManager.CreateInstance(SelectedNaturalKey)
             };
 
-            global::ClientContext.Current2.DataServices.SaveEntity(unibusModule);
+            global::ClientContext.ClientSession.DataServices.SaveEntity(unibusModule);
 
             // The summary is read after saving, from the saved entity.
             MessageBox.Show(

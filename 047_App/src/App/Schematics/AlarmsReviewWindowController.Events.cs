@@ -259,7 +259,7 @@ namespace App.Schematics
                 groupControl.Tag = obj;
                 groupControl.Visibility = BarItemVisibility.Always;
 
-                var tpd = EntityInfo.EntityInfoLookup.GetInfo(obj.GetType());
+                var tpd = EntityInfo.Registry.GetTypeInfo(obj.GetType());
                 groupControl.ImageOptions.Image = tpd.IconImage32;
                 groupControl.ImageOptions.SvgImage = tpd.IconSvg;
 
@@ -296,7 +296,7 @@ namespace App.Schematics
 
             var lmnOpen = new BarButtonItem(barManager, TS.TranslateFS("Edit {0}", GetObjectCaption(obj)));
             lmnOpen.Tag = obj;
-            var tpd = EntityInfo.EntityInfoLookup.GetInfo(obj.GetType());
+            var tpd = EntityInfo.Registry.GetTypeInfo(obj.GetType());
             groupControl.ImageOptions.Image = tpd.IconImage32;
             groupControl.ImageOptions.SvgImage = tpd.IconSvg;
 
@@ -310,7 +310,7 @@ namespace App.Schematics
                 return;
             }
 
-            foreach (var com in EntityInfo.EntityInfoLookup.GetActions(obj))
+            foreach (var com in EntityInfo.Registry.GetInstanceCommands(obj))
             {
                 var createOnlyCommandDropDownItem = new BarButtonItem(barManager, com.Caption);
                 createOnlyCommandDropDownItem.ImageOptions.Image = com.Icon;
@@ -402,7 +402,7 @@ namespace App.Schematics
                 return;
 
             bool FirstSubMenu = true;
-            foreach (var command in EntityInfo.EntityInfoLookup.GetActions(selectedReview))
+            foreach (var command in EntityInfo.Registry.GetInstanceCommands(selectedReview))
             {
                 var commandButton = new BarButtonItem(barManager, command.Caption);
                 commandButton.ImageOptions.Image = command.Icon;

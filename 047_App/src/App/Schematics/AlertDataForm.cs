@@ -24,16 +24,16 @@ namespace App.Schematics
         {
             Text = EnumDescriptionTypeConverter.GetEnumDescription(alertDataShowType );
 
-            AuditEntryDataSource filterCard;
+            App.Grid.ListQuery filterCard;
             switch (alertDataShowType)
             {
                 case AlertDataType.AlertInformation:
                     // Responses and escalation details are both filtered on their Alert property
                     // matching the given alert.
-                    filterCard = new AuditEntryDataSource(typeof(AlertResponse), Filter.Equal("Alert", alert));
+                    filterCard = new App.Grid.ListQuery(typeof(AlertResponse), Filter.Equal("Alert", alert));
                     break;
                 case AlertDataType.EscalationInformation:
-                    filterCard = new AuditEntryDataSource(typeof(AlertDetail), Filter.Equal("Alert", alert));
+                    filterCard = new App.Grid.ListQuery(typeof(AlertDetail), Filter.Equal("Alert", alert));
                     break;
                 // Unknown types return before any filter card is added, so the list stays empty
                 // while the title is already set.

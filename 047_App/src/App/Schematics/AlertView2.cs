@@ -60,7 +60,7 @@ namespace App.Schematics
             if (EntityInfo.IsServerAvailable)
             {
                 // Without the ActionAlerts feature, the Action button is relabelled as Finalize.
-                if (!LicenseChecker.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.ActionAlerts))
+                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.ActionAlerts))
                 {
                     this.FeatureNotLicenced();
                 }
@@ -237,7 +237,7 @@ namespace App.Schematics
                 ControlActions.Clear();
 
                 // Update the control actions
-                var actions = EntityInfo.EntityInfoLookup.GetControlActions(o);
+                var actions = EntityInfo.Registry.GetInstanceCommands(o);
                 foreach (var a in actions)
                 {
                     var c = new BarButtonItem(this.barManager1, a.Caption)
@@ -351,7 +351,7 @@ namespace App.Schematics
             // installed. Otherwise only the server filter is replaced on the existing source.
             if (this.AssignedType != typeof(Alert))
             {
-                this.SetDBObjectQuery(new AuditEntryDataSource(typeof(Alert), lvFilter));
+                this.SetDBObjectQuery(new App.Grid.ListQuery(typeof(Alert), lvFilter));
             }
             else
             {

@@ -123,7 +123,7 @@ namespace App.Schematics
             {
                 // The list is limited to the inputs gathered in SetAreaString whose state has any
                 // of the listed flags set, so sealed inputs drop out of the grid.
-                ctlInputList.ApplyItemPermissions(new AuditEntryDataSource(typeof(Input), IXLAVO.ORM.Filter.And(
+                ctlInputList.ApplyItemPermissions(new App.Grid.ListQuery(typeof(Input), IXLAVO.ORM.Filter.And(
                     IXLAVO.ORM.Filter.AnyOf("ID", _inputRefStr.Keys),
                     IXLAVO.ORM.Filter.Or(
                         IXLAVO.ORM.Filter.Equal("^<InputState>State.StateMask.State1", true),

@@ -28,7 +28,7 @@ namespace App.Schematics
                 {
                     try
                     {
-                        ClientContext.Current2.DataServices.Save(user);
+                        ClientContext.ClientSession.DataServices.Save(user);
                     }
                     catch (CredentialClashException ex)
                     {
@@ -75,14 +75,14 @@ namespace App.Schematics
                 // once the user itself has saved.
                 foreach (var card in user.Cards.Where(c => !c.AcceptChanges()))
                 {
-                    ClientContext.Current2.DataServices.Save(card);
+                    ClientContext.ClientSession.DataServices.Save(card);
                 }
 
                 // Cards removed in this editor are saved separately unless they were re-added to
                 // the user, so a card moved back is not saved twice.
                 foreach (var card in cardRegistry.RemovedCards.Values.Where(c => !user.Cards.Contains(c)))
                 {
-                    ClientContext.Current2.DataServices.Save(card);
+                    ClientContext.ClientSession.DataServices.Save(card);
                 }
 
                 // Cards taken over from another person still point at that person; rebinding them
@@ -120,7 +120,7 @@ namespace App.Schematics
             bool isQualify = sender == qualifyPinEdit;
             if ((string)e.Button.Tag == "REVEAL")
             {
-                if (!ClientContext.Current2.Permissions.CheckPermission(p => p.IsUserPermissions))
+                if (!ClientContext.ClientSession.Permissions.CheckPermission(p => p.IsUserPermissions))
                 {
                     return;
                 }
@@ -133,12 +133,12 @@ namespace App.Schematics
 
                 // Fall back to the login name when the operator has no display name, so the audit
                 // entry always names someone.
-                string operatorName = !string.IsNullOrWhiteSpace(ClientContext.Current2.CurrentOperator.Name)
-                    ? ClientContext.Current2.CurrentOperator.Name
-                    : ClientContext.Current2.CurrentOperator.UserName;
+                string operatorName = !string.IsNullOrWhiteSpace(ClientContext.ClientSession.CurrentOperator.Name)
+                    ? ClientContext.ClientSession.CurrentOperator.Name
+                    : ClientContext.ClientSession.CurrentOperator.UserName;
                 // The review entry is written before the PIN is displayed, so every reveal the
                 // operator confirms is recorded.
-                ClientContext.Current2.Services.UtilityServices
+                ClientContext.ClientSession.Services.UtilityServices
                     .LogReview(TS.TranslateFS("Operator {0} Inspected the PIN of {1} ({2})", operatorName,
                         user.Name, user.Address),
                         ReviewBase.Transitions.RevealPIN, ReviewBase.Levels.Info);
@@ -160,7 +160,7 @@ namespace App.Schematics
             {
                 try
                 {
-                    var pin = ClientContext.Current2.Services.UtilityServices.GeneratePinForUser(user.Site, isQualify);
+                    var pin = ClientContext.ClientSession.Services.UtilityServices.GeneratePinForUser(user.Site, isQualify);
                     if (isQualify)
                     {
                         qualifyPinEdit.Text = pin.Item1;
@@ -181,7 +181,7 @@ namespace App.Schematics
             }
             else if ((string)e.Button.Tag == "SEND")
             {
-                if (!ClientContext.Current2.Permissions.CheckPermission(p => p.IsSendDuoPush))
+                if (!ClientContext.ClientSession.Permissions.CheckPermission(p => p.IsSendDuoPush))
                 {
                     return;
                 }
@@ -193,11 +193,11 @@ namespace App.Schematics
         void ApplyPinPermissions(User user)
         {
             // Revealing also requires the operator to have an operator type.
-            bool canReveal = ClientContext.Current2.CurrentOperator.OperatorType != null && ClientContext.Current2.Permissions.CheckPermission(p => p.UserPinsConfigure);
+            bool canReveal = ClientContext.ClientSession.CurrentOperator.OperatorType != null && ClientContext.ClientSession.Permissions.CheckPermission(p => p.UserPinsConfigure);
 
-            bool canGenerate = ClientContext.Current2.Permissions.CheckPermission(p => p.GeneratePins);
+            bool canGenerate = ClientContext.ClientSession.Permissions.CheckPermission(p => p.GeneratePins);
 
-            bool canSend = ClientContext.Current2.Permissions.CheckPermission(p => p.RevealPins);
+            bool canSend = ClientContext.ClientSession.Permissions.CheckPermission(p => p.RevealPins);
 
             ApplyButtonVisibility(securityPinEdit, user.SecurityPin, canReveal, canGenerate, canSend);
             ApplyButtonVisibility(qualifyPinEdit, user.QualifyPin, canReveal, canGenerate, canSend);

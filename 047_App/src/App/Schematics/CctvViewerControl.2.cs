@@ -172,7 +172,7 @@ namespace App.Schematics
 
 			var mainMenuBarItem = new DevExpress.XtraBars.BarSubItem(this.barManager, o.Name);
 
-			var button = EntityInfo.EntityInfoLookup.GetInfo(o.GetType());
+			var button = EntityInfo.Registry.GetTypeInfo(o.GetType());
 			mainMenuBarItem.ImageOptions.Image = button?.SmallIcon;
 			mainMenuBarItem.ImageOptions.SvgImage = button?.IconSvg;
 			// The submenu keeps the entity in its Tag; OnMenuItemClick reads it back from the
@@ -181,7 +181,7 @@ namespace App.Schematics
 
 			this.ptzContextMenu.AddItem(mainMenuBarItem);
 
-			foreach (CommandDefinition ca in EntityInfo.EntityInfoLookup.GetCommands(o))
+			foreach (CommandDefinition ca in EntityInfo.Registry.GetInstanceCommands(o))
 			{
 				DevExpress.XtraBars.BarButtonItem command = new DevExpress.XtraBars.BarButtonItem(this.barManager, ca.Caption);
 				command.ImageOptions.Image = ca.Icon;

@@ -535,7 +535,7 @@ namespace App.Schematics
                 return;
             }
 
-            if ( !LicenseChecker.IsFeatureLicensed( ClientContext.ClientSession.SoftwareLicenseInfo, feature ) )
+            if ( !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, feature ) )
             {
                 throw new LicensingException( TS.TranslateFS( "Unable to add Cloud Credential: No '{0}' license found.", EnumDescriptionTypeConverter.GetEnumDescription( feature ) ) );
             }

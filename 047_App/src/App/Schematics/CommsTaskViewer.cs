@@ -56,7 +56,7 @@ namespace App.Schematics
                 return;
             var filter = IXLAVO.ORM.Filter.Equal("Controller", ModuleCache.Controller);
 
-            ctlDashboardList1.LoadType(new AuditEntryDataSource(typeof(CommsTask), filter));
+            ctlDashboardList1.LoadType(new App.Grid.ListQuery(typeof(CommsTask), filter));
 
             // Controller is fixed by the filter; site, modification and notes columns are hidden
             // to keep the dashboard list short.

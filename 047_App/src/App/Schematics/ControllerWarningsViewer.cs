@@ -71,7 +71,7 @@ namespace App.Schematics
                 return;
             var filter = IXLAVO.ORM.Filter.Equal("Controller", ModuleCache.Controller);
 
-            pagedList1.LoadType(new AuditEntryDataSource(typeof(IXLAVO.Integriti.DbObjects.SystemWarning), filter));
+            pagedList1.LoadType(new App.Grid.ListQuery(typeof(IXLAVO.Integriti.DbObjects.SystemWarning), filter));
 
             // Runs after LoadType so the columns it creates exist to be hidden.
             foreach (DevExpress.XtraGrid.Columns.GridColumn col in pagedList1.xColumnView1.Columns)

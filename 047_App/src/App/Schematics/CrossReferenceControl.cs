@@ -29,9 +29,9 @@ namespace App.Schematics
         /// </summary>
         static CrossReferenceControl() 
         {
-            if (!EntityInfo.IsInitialized) return;
+            if (!EntityInfo.HasRegistry) return;
             
-            foreach (EntityInfo entityInfo in EntityInfo.EntityInfoLookup.Entities)
+            foreach (EntityInfo entityInfo in EntityInfo.Registry.Entities)
                 m_imageList.AddImage(entityInfo.EntityType, entityInfo.SmallImage);
 
             m_imageList.AddImage(RIncommingImage, ImageResources.DBEdit_Ref_Incomming_16x16);

@@ -30,7 +30,7 @@ namespace App.Schematics
             if (!EntityInfo.IsAvailable)
                 return;
 
-            List<Type> entityTypes = EntityInfo.EntityInfoLookup.Entities
+            List<Type> entityTypes = EntityInfo.Registry.Entities
                 .Where(a => a.CanModifyItem.HasFlag(ModifyItemEnum.Add)
                     || a.CanModifyItem.HasFlag(ModifyItemEnum.Import)
                     || a.IsDynamicallyCreated)
@@ -91,7 +91,7 @@ namespace App.Schematics
             // the binding sources are repointed, so its change handler clears the old mapping
             // list, not the new one.
             if (m_settings.TypeName != null)
-                m_cboEntityType.EditValue = EntityInfo.EntityInfoLookup.Entities.First(a => a.EntityType.Name.Equals(m_settings.TypeName)).EntityType;
+                m_cboEntityType.EditValue = EntityInfo.Registry.Entities.First(a => a.EntityType.Name.Equals(m_settings.TypeName)).EntityType;
             m_bsSettings.DataSource = m_settings;
             m_bsFieldMapping.DataSource = m_settings.ColumnMappings;
             if (!string.IsNullOrEmpty(m_settings.TypeName))

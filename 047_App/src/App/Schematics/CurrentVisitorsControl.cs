@@ -259,7 +259,7 @@ namespace App.Schematics
             // control's configuration. `_visitorConfig` must already be set through
             // `SetConfiguration` before Load runs, because both this filter and the Send Message
             // check below read it.
-            ctlEntityListCurrentVisits1.ApplyItemPermissions(new AuditEntryDataSource(typeof(VisitorManagerVisit),
+            ctlEntityListCurrentVisits1.ApplyItemPermissions(new App.Grid.ListQuery(typeof(VisitorManagerVisit),
                 Filter.And(
                     Filter.IsNull("CheckOutTime"),
                     Filter.IsNotNull("CheckInTime"),

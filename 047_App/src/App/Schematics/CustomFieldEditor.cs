@@ -30,20 +30,20 @@ namespace App.Schematics
 
             // Without entity info, both entity combos stay empty, and only the field type list is
             // filled.
-            if (EntityInfo.IsInitialized)
+            if (EntityInfo.HasRegistry)
             {
-                cmbEntityType.Properties.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
-                cboLinkedEntityType.Properties.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
+                cmbEntityType.Properties.SmallImages = EntityInfo.Registry.Images16x16;
+                cboLinkedEntityType.Properties.SmallImages = EntityInfo.Registry.Images16x16;
 
                 var defaultImageForEntities =
-                    EntityInfo.EntityInfoLookup.GetInfo(typeof(Entity));
+                    EntityInfo.Registry.GetTypeInfo(typeof(Entity));
 
                 // "Everything" is listed first with typeof(Entity) as its value, ahead of the
                 // sorted concrete types.
                 cmbEntityType.Properties.Items.Add(new ImageComboBoxItem(TS.Translate("Everything"), typeof(Entity),
                                                                          defaultImageForEntities.ImageIndex));
 
-                foreach (var type in EntityInfo.EntityInfoLookup.Entities.OrderBy(e => e.DisplayName))
+                foreach (var type in EntityInfo.Registry.Entities.OrderBy(e => e.DisplayName))
                 {
                     // Abstract types cannot own records, so they are offered in neither list.
                     if (type.EntityType.IsAbstract)

@@ -27,7 +27,7 @@ namespace App.Schematics
 
             // Without view or full access to status and diagnostics, the performance monitoring
             // panel is removed.
-            if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+            if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
                     p.SystemStatusAndDiagnostics == FeaturePermissions.FPermissionOption.ViewOnly ||
                     p.SystemStatusAndDiagnostics ==
                     FeaturePermissions.FPermissionOption.FullAccess ) )
@@ -36,7 +36,7 @@ namespace App.Schematics
                 dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
                     .Where( p => p.Name == ucPerformanceMonitoringDockPanel.DefaultName ) ) ;
             }
-            else if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+            else if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
                  p.SystemStatusAndDiagnostics == FeaturePermissions.FPermissionOption.ViewOnly ||
                  p.SystemStatusAndDiagnostics ==
                  FeaturePermissions.FPermissionOption.FullAccess )
@@ -48,7 +48,7 @@ namespace App.Schematics
 
             // The property area panel requires full system configuration access; view-only access
             // is not enough.
-            if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+            if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
                 p.SystemConfiguration ==
                 FeaturePermissions.FPermissionOption.FullAccess ) )
             {
@@ -58,7 +58,7 @@ namespace App.Schematics
 
             // The system warning panel is shown only to operators with the ViewSystemWarnings
             // permission.
-            if ( !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions( p =>
+            if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
                      p.ViewSystemWarnings == true ) )
             {
                 dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
@@ -83,14 +83,14 @@ namespace App.Schematics
                     continue ;
                 }
 
-                var info = EntityDescriptor.DisplayNameLookup.GetInfo( panelType ) ;
+                var info = EntityInfo.Registry.GetTypeInfo( panelType ) ;
 
                 // A panel is hidden if its type's descriptor has a custom feature check that
                 // fails, or if the type is permissionable and the operator lacks View on it. A
                 // type with no descriptor info skips only the first test.
-                if ( (info?.CustomPermissionCheck != null && !ClientContext.Current2.Permissions.CheckFeaturePermissionOptions(info.CustomPermissionCheck))
+                if ( (info?.CustomPermissionCheck != null && !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions(info.CustomPermissionCheck))
                     || ( typeof( IPermissionableObject ).IsAssignableFrom( panelType ) 
-                         && !ClientContext.Current2.Permissions.TypePermissionsSummary.Get( panelType ).View ))
+                         && !ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get( panelType ).View ))
                 {
                     dockPanelsToRemove.Add( item ) ;
                 }
@@ -146,7 +146,7 @@ namespace App.Schematics
                         if ( typeof( UnibusModule ).IsAssignableFrom( t ) ||
                             t == typeof( UnibusNode ) )
                         {
-                            if ( ClientContext.Current2.Permissions.UnibusEnabled == false )
+                            if ( ClientContext.ClientSession.Permissions.UnibusEnabled == false )
                             {
                                 return null ;
                             }
@@ -155,7 +155,7 @@ namespace App.Schematics
                         // Rule lists need explicit View permission, which is checked before the
                         // panel is built.
                         if ( typeof( Rule ).IsAssignableFrom( t ) &&
-                             ClientContext.Current2.Permissions.TypePermissionsSummary.Get( t ).View == false )
+                             ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get( t ).View == false )
                         {
                             return null ;
                         }
@@ -286,7 +286,7 @@ namespace App.Schematics
 
             // The missing license only triggers a warning. The panel still opens, so definitions
             // can be viewed and saved.
-            if ( !LicenseChecker.IsFeatureLicenced( ClientContext.Current2.SoftwareLicenseInfo, FeatureType.AdvancedAlert ) )
+            if ( !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedAlert ) )
             {
                 MessageBox.Show(
                                 @"Operator Challenge feature requires the Advanced Alert License. Challenge Definitions can be saved and viewed, but they won't be processed in the server.",
@@ -350,7 +350,7 @@ namespace App.Schematics
         {
             // The filter is fetched by id, and whatever the data service returns is passed
             // straight to CreateFilteredPanel.
-            var filter = ClientContext.Current2.DataServices.GetById<DBObjectFilter>( groupFilterParentId ) ;
+            var filter = ClientContext.ClientSession.DataServices.GetById<DBObjectFilter>( groupFilterParentId ) ;
             return CreateFilteredPanel( filter ) ;
         }
     }

@@ -130,7 +130,7 @@ namespace App.Schematics
                 UpdateVisitorPanel((IXLAVO.Integriti.DbObjects.VisitorManagerVisit)item);
             else if (typeof(IXLAVO.ORM.DBObject).IsAssignableFrom(item.GetType()))
             {
-                EntityInfo info = EntityInfo.EntityInfoLookup.GetInfo(item.GetType());
+                EntityInfo info = EntityInfo.Registry.GetTypeInfo(item.GetType());
                 // Editing is opened only when entity info exists and the session holds Edit
                 // permission for that type. Otherwise the item is ignored.
                 if (info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.CanEdit) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.PermissionsFor(info.EntityType).Edit)
@@ -173,7 +173,7 @@ namespace App.Schematics
             // the licensed feature. In every other case the summary form is shown.
             if (alert.AlertDefinition.ResponsePlan != null &&
                 alert.State != IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Processed &&
-                LicenseChecker.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, IXLAVO.Integriti.Common.Licensing.FeatureType.DB_LightingErrorDescription))
+                global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, IXLAVO.Integriti.Common.Licensing.FeatureType.DB_LightingErrorDescription))
             {
                 AlertResponseForm.ShowForAlert(alert);
                 return;

@@ -54,8 +54,8 @@ namespace App.Schematics
 
             // The dock manager and the view share one image list, so image indexes mean the same
             // in both.
-            Manager.Images = EntityInfo.EntityInfoLookup.Images16x16;
-            ViewPort.Manager.Images = EntityInfo.EntityInfoLookup.Images16x16;
+            Manager.Images = EntityInfo.Registry.Images16x16;
+            ViewPort.Manager.Images = EntityInfo.Registry.Images16x16;
 
             knownTypes = new[]
             {

@@ -436,8 +436,8 @@ namespace App.Schematics
         {
             List<FindEntityForm.EntityCategory> qualifiedTypes = new List<FindEntityForm.EntityCategory>();
 
-            EntityInfo door = EntityInfo.EntityInfoLookup.GetInfo(typeof(DoorType));
-            EntityInfo qualDoor = EntityInfo.EntityInfoLookup.GetInfo(typeof(QualifiedDoorType));
+            EntityInfo door = EntityInfo.Registry.GetTypeInfo(typeof(DoorType));
+            EntityInfo qualDoor = EntityInfo.Registry.GetTypeInfo(typeof(QualifiedDoorType));
 
             qualifiedTypes.Add(new FindEntityForm.EntityCategory(door.PluralName, door.TypeNameProperty, door.EntityType, null, null));
             qualifiedTypes.Add(new FindEntityForm.EntityCategory(qualDoor.PluralName, qualDoor.TypeNameProperty, qualDoor.EntityType, null, null));

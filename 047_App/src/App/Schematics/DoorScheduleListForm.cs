@@ -36,7 +36,7 @@ namespace App.Schematics
 
             // The first listing matches the Future button, which the designer shows pressed: this
             // door's schedules whose EndTime has not yet passed.
-            ctlEntityList1.ApplyItemPermissions(new AuditEntryDataSource(typeof(DoorSchedule),
+            ctlEntityList1.ApplyItemPermissions(new App.Grid.ListQuery(typeof(DoorSchedule),
                 Filter.And(
                         _doorFilter, 
                         Filter.GreaterOrEqual("EndTime", DateTimeOffset.Now))

@@ -26,7 +26,7 @@ namespace App.Schematics
     /// </summary>
     public partial class EditListControl : DevExpress.XtraEditors.XtraUserControl
     {
-        private EntityDescriptor _companionType;
+        private EntityInfo _companionType;
         private IList _allItems;
 
         private BindingList<ListMember> _data = new BindingList<ListMember>();
@@ -64,7 +64,7 @@ namespace App.Schematics
                     {
                         // The descriptor is taken from the first item only, so every item is
                         // expected to share that runtime type.
-                        _companionType = EntityDescriptor.DisplayNameLookup.GetInfo(_allItems[0].GetType());
+                        _companionType = EntityInfo.Registry.GetTypeInfo(_allItems[0].GetType());
                     }
 
                     // Every element must be an Entity, because the foreach cast throws on any

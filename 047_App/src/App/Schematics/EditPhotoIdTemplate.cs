@@ -96,7 +96,7 @@ namespace App.Schematics {
         public SaveResult GetMarginOptions() {
             // The warning does not block saving, since None is returned whether or not the feature
             // is licensed.
-            if (!LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.PhotoId)) {
+            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.PhotoId)) {
                 System.Windows.Forms.MessageBox.Show("Printing of cards requires the Photo ID License. Templates can be saved, but printing is unavailable.", TS.Translate("Unlicensed Feature"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return SaveResult.None;

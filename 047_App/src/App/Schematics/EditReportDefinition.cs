@@ -228,7 +228,7 @@ namespace App.Schematics
         {
             // The warning is only informational: saving still goes on and the result comes from
             // the sub-editor.
-            if (!LicenseChecker.CheckSpecificFeatureEnabled(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedReports))
+            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedReports))
                 MessageBox.Show("Advanced Reports is a separately licensed feature. Report Definitions can be saved and viewed, but you will not be able to execute them.",
                     TS.Translate("Unlicensed Feature"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 

@@ -214,16 +214,16 @@ namespace App.Schematics
 				// Throws before anything is saved when any action at any nesting depth is a
 				// communication task and the licence lacks Communications, so a task with such an
 				// action is never stored without the feature.
-				if (SerializeHelper.DeserializeItem<TaskAction>(dataSource.XmlTaskToPerform).GetFlattenedChildren().Any((TaskAction action) => action.ActionType == TaskActionType.CommunicationTask) && !LicenseChecker.IsFeatureIncluded(ClientContext.Current2.SoftwareLicenseInfo, FeatureType.Communications))
+				if (SerializeHelper.DeserializeItem<TaskAction>(dataSource.XmlTaskToPerform).GetFlattenedChildren().Any((TaskAction action) => action.ActionType == TaskActionType.CommunicationTask) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.Communications))
 				{
 					throw new LicensingException(TS.Translate("The communication task action is not licensed for use."));
 				}
-				ClientContext.Current2.DataServices.SaveAndCreateTimeTriggers(dataSource);
+				ClientContext.ClientSession.DataServices.SaveAndCreateTimeTriggers(dataSource);
 				// Any failure to recalculate is swallowed, so the task still counts as saved even
 				// when its time triggers were not recalculated.
 				try
 				{
-					ClientContext.Current2.Services.UtilityServices.RecalculateScheduledTimeTriggers(dataSource.ID);
+					ClientContext.ClientSession.Services.UtilityServices.RecalculateScheduledTimeTriggers(dataSource.ID);
 				}
 				catch
 				{

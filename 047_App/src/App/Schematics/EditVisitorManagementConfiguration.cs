@@ -397,7 +397,7 @@ namespace App.Schematics
         {
             var hyperlinkEdit = (HyperLinkEdit)sender;
 
-            var selectorType = EntityInfo.EntityInfoLookup.GetInfo(typeof(CustomFieldDefinition));
+            var selectorType = EntityInfo.Registry.GetTypeInfo(typeof(CustomFieldDefinition));
             // Only custom fields whose type is string, file, URI, email, integer or phone number
             // can be picked. Fields with no type are excluded.
             var matchingFields = new FindEntityForm.EntityCategory(TS.Translate("Matching Fields"), selectorType.Key, typeof(CustomFieldDefinition),
@@ -426,7 +426,7 @@ namespace App.Schematics
         {
             var hyperlinkEdit = (HyperLinkEdit)sender;
 
-            var selectorType = EntityInfo.EntityInfoLookup.GetInfo(typeof(CommunicationService));
+            var selectorType = EntityInfo.Registry.GetTypeInfo(typeof(CommunicationService));
             // Only services with an Integriti, SMTP or schedule notification handler can be
             // picked.
             var matchingFields = new FindEntityForm.EntityCategory(TS.Translate("Communication Service"), selectorType.Key, typeof(CommunicationService),

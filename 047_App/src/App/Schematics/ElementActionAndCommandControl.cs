@@ -174,7 +174,7 @@ namespace App.Schematics
 
                     // Generator commands are added for every linked object that has a typed id,
                     // including maps and cameras.
-                    foreach (CommandDefinition gen in EntityInfo.EntityInfoLookup.GetAllGenerators(info.AssociatedObject))
+                    foreach (CommandDefinition gen in EntityInfo.Registry.GetInstanceCommands(info.AssociatedObject))
                     {
                         AddCommandToLists(keyNameString, gen.Caption, gen.ID);
                     }

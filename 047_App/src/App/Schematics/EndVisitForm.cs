@@ -125,7 +125,7 @@ namespace App.Schematics
                     Filter.AnyOf("ID", Filter.Subquery(typeof(VisitorManagerVisit), "Visitor")
                         .Where(Filter.Equal("AssociatedVisitConfiguration", mcVisit.ID))));
 
-            this.ctlEntityListEndVisitors.ApplyItemPermissions(new AuditEntryDataSource(typeof(User), query));
+            this.ctlEntityListEndVisitors.ApplyItemPermissions(new App.Grid.ListQuery(typeof(User), query));
             string[] gridViewColsToShow = { "Name" };
 
             var gridView = this.ctlEntityListEndVisitors.dgvMain;

@@ -40,12 +40,12 @@ namespace App.Schematics
             if (EntityInfo.IsRuntime)
             {
                 //Setup the DropDown buttons and options
-                this.m_entityItemType.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
+                this.m_entityItemType.SmallImages = EntityInfo.Registry.Images16x16;
 
                 // Incremented for every entity, skipped ones included, so the index stays aligned
                 // with the entity's position in Images16x16.
                 int imageIndex = -1;
-                foreach (EntityInfo e in EntityInfo.EntityInfoLookup.Entities)
+                foreach (EntityInfo e in EntityInfo.Registry.Entities)
                 {
                     //increment the imageindex
                     imageIndex++;
@@ -60,7 +60,7 @@ namespace App.Schematics
                 }
 
                 //Create a list of all entity types and pass that to the grid
-                foreach (EntityInfo e in EntityInfo.EntityInfoLookup.Entities)
+                foreach (EntityInfo e in EntityInfo.Registry.Entities)
                 {
                     // Same filter as the combo items above, so every grid row has a matching image
                     // combo entry to display.

@@ -440,7 +440,7 @@ namespace App.Schematics
         /// Applies the permissions of the assigned type to the toolbar and menu items
         /// </summary>
         /// <param name="p_Source"></param>
-        public override void ApplyItemPermissions(AuditEntryDataSource p_Source)
+        public override void ApplyItemPermissions(App.Grid.ListQuery p_Source)
         {
             // Base permissions are applied first; with no type, nothing below runs.
             base.ApplyItemPermissions(p_Source);
@@ -449,7 +449,7 @@ namespace App.Schematics
 
             SetupAddNewMenuItems(p_Source.Type);
 
-            var info = EntityInfo.EntityInfoLookup.GetInfo(p_Source.Type);
+            var info = EntityInfo.Registry.GetTypeInfo(p_Source.Type);
             // Each CanModifyItem flag blocks an action: a set flag hides and disables the matching
             // button. With no entity info, every action is hidden.
             bool canEdit = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Edit);
@@ -580,7 +580,7 @@ namespace App.Schematics
             foreach (var t in GetAddableTypes(p_Type))
             {
                 //Get type name, description and icon
-                var s = EntityInfo.EntityInfoLookup.GetInfo(t);
+                var s = EntityInfo.Registry.GetTypeInfo(t);
                 // Types with no entity info are left out of the menu.
                 if (s != null)
                 {
@@ -619,7 +619,7 @@ namespace App.Schematics
             foreach (var t in types)
             {
                 //Get type name, description and icon
-                var s = EntityInfo.EntityInfoLookup.GetInfo(t);
+                var s = EntityInfo.Registry.GetTypeInfo(t);
                 // Types with no entity info, or whose TypeId attribute is not a device type, are
                 // skipped.
                 if (s == null)
@@ -714,7 +714,7 @@ namespace App.Schematics
                 // Only the first command starts a group, separating the commands from the fixed
                 // buttons.
                 bool beginGroup = true;
-                foreach (var command in EntityInfo.EntityInfoLookup.GetTypeCommands(p_Type))
+                foreach (var command in EntityInfo.Registry.GetStaticCommands(p_Type))
                 {
                     // The predicate is called with null because toolbar commands apply to the
                     // type, not to a selected item.
@@ -1028,7 +1028,7 @@ namespace App.Schematics
                 }
                 m_ContextMenuItems.Clear();
 
-                foreach (var command in EntityInfo.EntityInfoLookup.GetItemCommands(focused as DBObject))
+                foreach (var command in EntityInfo.Registry.GetInstanceCommands(focused as DBObject))
                 {
                     var button = new BarButtonItem(barManager, command.Caption);
                     button.Tag = command.Command;

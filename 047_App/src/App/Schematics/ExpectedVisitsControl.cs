@@ -220,7 +220,7 @@ namespace App.Schematics
             AggregateExpression expression = Filter.And(new FilterExpression[] { filter1, filter2, filter3 });
             // The filter goes into the data source passed to ApplyItemPermissions, so the list
             // shows only matching rows.
-            this.ctlEntityListExpectedVisit.ApplyItemPermissions(new AuditEntryDataSource(typeof(VisitorManagerVisit), expression));
+            this.ctlEntityListExpectedVisit.ApplyItemPermissions(new App.Grid.ListQuery(typeof(VisitorManagerVisit), expression));
 
             string[] desiredColumns = new string[]
             {

@@ -130,7 +130,7 @@ namespace App.Schematics
             // consistent.
             m_report.TargetType = newType;
 
-            this.m_grpFilter.Text = TS.TranslateFS("{0} Filter", EntityInfo.EntityInfoLookup.GetInfo(newType).DisplayName);
+            this.m_grpFilter.Text = TS.TranslateFS("{0} Filter", EntityInfo.Registry.GetTypeInfo(newType).DisplayName);
             ResetTypeControl(newType);
         }
 

@@ -119,7 +119,7 @@ public class FinalizedAlertView : ActionListControl
 	private void ctlOperatorGrid_Load(object sender, EventArgs e)
 	{
 		// Loading is skipped until the control has a parent form and EntityInfo is initialized.
-		if(this.ParentForm == null || !EntityInfo.IsInitialized)
+		if(this.ParentForm == null || !EntityInfo.HasRegistry)
 		{
 			return;
 		}
@@ -176,7 +176,7 @@ public class FinalizedAlertView : ActionListControl
 		// over Alert rather than applied directly.
 		if (this.AssignedType != typeof(Alert))
 		{
-			this.SetFilterOn(new AuditEntryDataSource(typeof(Alert), filterExp));
+			this.SetFilterOn(new App.Grid.ListQuery(typeof(Alert), filterExp));
 		}
 		else
 		{
@@ -204,7 +204,7 @@ public class FinalizedAlertView : ActionListControl
 			}
 			m_contextMenuBarItems.Clear();
 
-			foreach (var cmd in EntityInfo.EntityInfoLookup.GetAlertControlCommands(dbObject))
+			foreach (var cmd in EntityInfo.Registry.GetInstanceCommands(dbObject))
 			{
 				var button = new DevExpress.XtraBars.BarButtonItem(barManager, cmd.Caption);
 				button.Tag = cmd.Command;

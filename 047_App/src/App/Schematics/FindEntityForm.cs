@@ -101,7 +101,7 @@ namespace App.Schematics
             }
             else
             {
-                result = TS.TranslateFS("Search for {0}", EntityInfo.EntityInfoLookup.GetInfo(type)?.PluralName ?? type.Name);
+                result = TS.TranslateFS("Search for {0}", EntityInfo.Registry.GetTypeInfo(type)?.PluralName ?? type.Name);
             }
             // When a filter object is an AbstractIntegritiObject, its name is appended to the
             // title.
@@ -226,7 +226,7 @@ namespace App.Schematics
             }
             foreach (Type type in availableTypes)
             {
-                EntityInfo iconAttr = EntityInfo.EntityInfoLookup.GetInfo(type);
+                EntityInfo iconAttr = EntityInfo.Registry.GetTypeInfo(type);
                 string name = iconAttr != null ? iconAttr.PluralName : type.Name;
                 Image image = iconAttr != null ? iconAttr.Image16x16 : ImageResources.DBEdit_Generic_16x16;
                 categories.Add(new EntityCategory(name, image, type));
@@ -349,7 +349,7 @@ namespace App.Schematics
             }
 
             // Only allow creation of a new item if that is allowed.
-            EntityInfo iconAttr = EntityInfo.EntityInfoLookup.GetInfo(cfg.BaseType);
+            EntityInfo iconAttr = EntityInfo.Registry.GetTypeInfo(cfg.BaseType);
             // Create New is enabled only when entity info exists and its CanModifyItem does not
             // carry the WriteModify flag. The same test is used when the drop-down is filled.
             if (iconAttr is null || iconAttr.CanModifyItem.HasFlag(ModifyItemEnum.WriteModify))
@@ -382,7 +382,7 @@ namespace App.Schematics
                 filter = IXLAVO.ORM.Filter.And(filters);
             }
 
-            m_list.SetDataSource(new AuditEntryDataSource(cfg.BaseType, filter));
+            m_list.SetDataSource(new App.Grid.ListQuery(cfg.BaseType, filter));
             // Sorting is reset on every refresh, so a previous category's sort order never carries
             // over. Only the category's own SortInfo is applied.
             m_list.EntityList.SortInfo.ClearSorting();
@@ -601,7 +601,7 @@ namespace App.Schematics
             }
 
             m_addEntityMenu.Manager.BeginInit();
-            m_addEntityMenu.Manager.Images = EntityInfo.EntityInfoLookup.Images16x16;
+            m_addEntityMenu.Manager.Images = EntityInfo.Registry.Images16x16;
             try
             {
                 m_addEntityMenu.Manager.Items.Clear();
@@ -614,7 +614,7 @@ namespace App.Schematics
                     if (typeof(IntegratedDevice).IsAssignableFrom(type))
                         continue;
 
-                    var entityInfoAtrr = EntityInfo.EntityInfoLookup.GetInfo(type);
+                    var entityInfoAtrr = EntityInfo.Registry.GetTypeInfo(type);
                     // Same rule as the Create New button: entity info is needed, and the
                     // WriteModify flag must be absent.
                     if (entityInfoAtrr is null || entityInfoAtrr.CanModifyItem.HasFlag(ModifyItemEnum.WriteModify))
@@ -816,14 +816,14 @@ namespace App.Schematics
             }
 
             AssociatedEntityTypePropertyAttribute assetPropertyAttr = AttributeHelper.GetFirstCustomAttribute<AssociatedEntityTypePropertyAttribute>(fieldType, true);
-            EntityInfo descAsset = EntityInfo.EntityInfoLookup.GetInfo(fieldType);
+            EntityInfo descAsset = EntityInfo.Registry.GetTypeInfo(fieldType);
             // For each allowed type, one extra folder lists items whose associated type property
             // names that type or one of its derived types.
             if (!String.IsNullOrWhiteSpace(assetPropertyAttr?.AssociatedEntityTypePropertyName))
             {
                 foreach (var type in availableTypes)
                 {
-                    EntityInfo typeAttr = EntityInfo.EntityInfoLookup.GetInfo(type);
+                    EntityInfo typeAttr = EntityInfo.Registry.GetTypeInfo(type);
                     myFolders.Add(new EntityCategory((typeAttr?.DisplayName ?? type.Name) + " " + descAsset?.PluralName, typeAttr?.Image16x16, fieldType, GetAssetFolderList(assetPropertyAttr.AssociatedEntityTypePropertyName, type)));
 
                 }

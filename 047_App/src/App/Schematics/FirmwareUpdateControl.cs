@@ -88,7 +88,7 @@ namespace App.Schematics
             if (!EntityInfo.HasControllerFirmwareUpdate)
                 return;
 
-            m_cboModuleType.Properties.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
+            m_cboModuleType.Properties.SmallImages = EntityInfo.Registry.Images16x16;
             m_cboModuleType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem("(" + TS.Translate("Any Module Type") + ")", ModuleType.eNONE));
             // Sort key maps ePanel to ")" so it sorts ahead of the other descriptions, putting the
             // controller type just after the "(Any Module Type)" entry added above. Every other
@@ -99,7 +99,7 @@ namespace App.Schematics
                 if (entityType == null)
                     continue;
 
-                EntityInfo entityVisuals = EntityInfo.EntityInfoLookup.GetInfo(entityType); //Get the icons for this entity
+                EntityInfo entityVisuals = EntityInfo.Registry.GetTypeInfo(entityType); //Get the icons for this entity
 
                 // Dynamically created entity types are left out of the filter list.
                 if (entityVisuals.IsDynamicallyCreated)

@@ -171,7 +171,7 @@ namespace App.Schematics
                 // Skips module types that have no entity type, since they have nothing to look up.
                 if (null == type)
                     continue;
-                var module = EntityInfo.EntityInfoLookup.GetInfo(type);
+                var module = EntityInfo.Registry.GetTypeInfo(type);
 
                 // Only static entity kinds are offered as filters; dynamically created ones are
                 // skipped.

@@ -192,7 +192,7 @@ namespace App.Schematics
             {
                 throw new LicensingException(TS.Translate("The 'Escalate Alert' task action is not licensed for use."));
             }
-            if (!LicenseChecker.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.GuardTour))
+            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.GuardTour))
             {
                 MessageBox.Show(TS.Translate("Guard Tour is a separately licensed feature. Tour Definitions can be saved and viewed, but you will not be able to start a Tour with them."),TS.Translate("Unlicensed Feature"),MessageBoxButtons.OK,MessageBoxIcon.Warning);
             }
@@ -269,7 +269,7 @@ namespace App.Schematics
 
             // Any Escalate action, at any depth, in any global list or any step list, needs the
             // HandlePatrollerState feature. Other action types never fail this check.
-            if (actionList.Any(a => a.ActionType == TaskActionType.Escalate) && !LicenseChecker.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.HandlePatrollerState))
+            if (actionList.Any(a => a.ActionType == TaskActionType.Escalate) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.HandlePatrollerState))
             {
                 return false;
             }

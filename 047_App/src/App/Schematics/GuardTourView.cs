@@ -129,7 +129,7 @@ namespace App.Schematics
                 }
                 m_currentSourceActions.Clear();
 
-                foreach (CommandDefinition sourceAction in EntityInfo.EntityInfoLookup.GetControlActionsForType(hvr))
+                foreach (CommandDefinition sourceAction in EntityInfo.Registry.GetStaticCommands(hvr))
                 {
                     var theCommand = new BarButtonItem(m_barManager, sourceAction.Caption);
                     theCommand.Tag = sourceAction.Command;
@@ -230,7 +230,7 @@ namespace App.Schematics
             // expression.
             if (AssignedType != typeof(GuardTourInstance))
             {
-                SetSources(new AuditEntryDataSource(typeof(GuardTourInstance), expression));
+                SetSources(new App.Grid.ListQuery(typeof(GuardTourInstance), expression));
                 return;
             }
             base.SourceExpression = expression;

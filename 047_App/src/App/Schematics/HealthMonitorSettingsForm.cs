@@ -21,7 +21,7 @@ namespace App.Schematics {
 
 			// This only shows a warning. Editing, testing and MIB export stay enabled when the
 			// feature is unlicensed.
-			lblUnlicensedWarning.Visible = !LicenseChecker.IsFeaturePresent( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.HealthMonitor );
+			lblUnlicensedWarning.Visible = !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.HealthMonitor );
 		}
 
 		public HealthMonitorSettings Settings {

@@ -215,7 +215,7 @@ namespace App.Schematics
 
         private void m_editEntityType_CustomDisplayText(object sender, CustomDisplayTextEventArgs e)
         {
-            e.DisplayText = EntityInfo.EntityInfoLookup.GetInfo((Type)e.Value).PluralName;
+            e.DisplayText = EntityInfo.Registry.GetTypeInfo((Type)e.Value).PluralName;
         }
 
         private void ImportEntitiesForm_FormClosing(object sender, FormClosingEventArgs e)

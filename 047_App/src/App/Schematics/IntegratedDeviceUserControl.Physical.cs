@@ -295,7 +295,7 @@ namespace App.Schematics
             {
                 // Features that are defined and already licensed are skipped; everything else is
                 // listed as missing.
-                if (Enum.IsDefined(typeof(IXLAVO.Integriti.Common.Licensing.FeatureType), (ushort)featureLicense) && LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo,
+                if (Enum.IsDefined(typeof(IXLAVO.Integriti.Common.Licensing.FeatureType), (ushort)featureLicense) && global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo,
                             (IXLAVO.Integriti.Common.Licensing.FeatureType)(int)(ushort)featureLicense)) continue;
                 featureLicenses.Append(TS.Translate($" {EnumDescriptionTypeConverter.GetEnumDescription((IXLAVO.Integriti.Common.Licensing.FeatureType)(ushort)featureLicense)},"));
             }

@@ -215,7 +215,7 @@ namespace App.Schematics
 
 		private void UpdateItemVisibility(Type itemType)
 		{
-			EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetInfo(itemType);
+			EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(itemType);
 			// The Save, Add and Delete flags are read from the type's CanModifyItem. When there is
 			// no EntityInfo, or the type is abstract, all three are hidden.
 			bool enabled = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Save) && !itemType.IsAbstract;
@@ -365,7 +365,7 @@ namespace App.Schematics
 					Control control = null;
 					Type type = m_editorProvider.GetEditorType(value);
 					Text = m_editorProvider.GetEditorCaption(value);
-					EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetInfo(value.GetType());
+					EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(value.GetType());
 					base.IconOptions.ShowIcon = true;
 					if (entityInfo?.IconSvg != null)
 					{
@@ -425,7 +425,7 @@ namespace App.Schematics
 
 		private void ApplyDefaultCustomFieldValues()
 		{
-			foreach (IXLAVO.Integriti.DbObjects.CustomFieldDefinition item in EntityInfo.EntityInfoLookup.CustomFieldCache.Where(HasDefaultForDataSource))
+			foreach (IXLAVO.Integriti.DbObjects.CustomFieldDefinition item in EntityInfo.Registry.CustomFieldCache.Where(HasDefaultForDataSource))
 			{
 				((ICustomFieldProvidor)DataSource).CustomFieldAccessor.SetValue(item.ID, item.RetrieveDefaultValue(), CustomFieldValue.FieldTypeFromEditorType(item.FieldType));
 			}
@@ -504,7 +504,7 @@ namespace App.Schematics
 				// Only the first command button starts a new group, so the whole set sits behind a
 				// single separator.
 				bool beginGroup = true;
-				foreach (CommandDefinition item2 in EntityInfo.EntityInfoLookup.GetCommands(CurrentObject as DBObject))
+				foreach (CommandDefinition item2 in EntityInfo.Registry.GetInstanceCommands(CurrentObject as DBObject))
 				{
 					if (ShowCommandInEditor(item2))
 					{
@@ -838,7 +838,7 @@ namespace App.Schematics
 			{
 				return true;
 			}
-			IEnumerable<IXLAVO.Integriti.DbObjects.CustomFieldDefinition> source = EntityInfo.EntityInfoLookup.CustomFieldCache.Where(closure.IsMandatoryForEntity);
+			IEnumerable<IXLAVO.Integriti.DbObjects.CustomFieldDefinition> source = EntityInfo.Registry.CustomFieldCache.Where(closure.IsMandatoryForEntity);
 			closure.customFieldValues = customFieldProvidor.CustomFieldValues.Where(ItemDelegateCache.filledValueFilter ?? (ItemDelegateCache.filledValueFilter = ItemDelegateCache.Instance.HasNonEmptyValue)).ToList();
 			List<IXLAVO.Integriti.DbObjects.CustomFieldDefinition> list = source.Where(closure.IsMissingValue).ToList();
 			if (list.Any())

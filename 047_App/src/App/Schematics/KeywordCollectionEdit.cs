@@ -61,7 +61,7 @@ namespace App.Schematics
             }
             // Loads every Entity whose Keywords collection contains this keyword's ID, with item
             // permissions applied.
-            this.m_list.ApplyItemPermissions(new AuditEntryDataSource(typeof(Entity), Filter.CollectionContains("Keywords", new int[] { this.keyword.ID })));
+            this.m_list.ApplyItemPermissions(new App.Grid.ListQuery(typeof(Entity), Filter.CollectionContains("Keywords", new int[] { this.keyword.ID })));
         }
 
         private void m_btnAddEntity_ItemClick(object sender, ItemClickEventArgs e)
@@ -69,7 +69,7 @@ namespace App.Schematics
             System.Collections.Generic.List<FindEntityForm.EntityCategory> items = new System.Collections.Generic.List<FindEntityForm.EntityCategory>();
             // Offers one picker category per concrete Entity type; abstract types are left out
             // because they cannot be instances.
-            foreach (EntityInfo tabledefinition in EntityInfo.EntityInfoLookup.Entities.Where(tabledefinition => typeof(Entity).IsAssignableFrom(tabledefinition.EntityType) && !tabledefinition.EntityType.IsAbstract))
+            foreach (EntityInfo tabledefinition in EntityInfo.Registry.Entities.Where(tabledefinition => typeof(Entity).IsAssignableFrom(tabledefinition.EntityType) && !tabledefinition.EntityType.IsAbstract))
             {
                 items.Add(new FindEntityForm.EntityCategory(tabledefinition.PluralName, (object)tabledefinition.IconSvg ?? tabledefinition.Icon, tabledefinition.EntityType));
             }
@@ -84,7 +84,7 @@ namespace App.Schematics
         private void m_btnAddIntegratedDevice_ItemClick(object sender, ItemClickEventArgs e)
         {
             System.Collections.Generic.List<FindEntityForm.EntityCategory> list = new System.Collections.Generic.List<FindEntityForm.EntityCategory>();
-            foreach (EntityInfo tabledefinition in EntityInfo.EntityInfoLookup.Entities.Where(tabledefinition => typeof(IntegratedDevice).IsAssignableFrom(tabledefinition.EntityType) && !tabledefinition.EntityType.IsAbstract))
+            foreach (EntityInfo tabledefinition in EntityInfo.Registry.Entities.Where(tabledefinition => typeof(IntegratedDevice).IsAssignableFrom(tabledefinition.EntityType) && !tabledefinition.EntityType.IsAbstract))
             {
                 list.Add(new FindEntityForm.EntityCategory(tabledefinition.PluralName, (object)tabledefinition.IconSvg ?? tabledefinition.Icon, tabledefinition.EntityType));
             }

@@ -54,7 +54,7 @@ namespace App.Schematics
 
             // Only macros belonging to this module's controller are listed, so the controller
             // column is redundant and is hidden below.
-            ctlDashboardList1.SetListQuery(new AuditEntryDataSource(typeof(Macro), Filter.Equal("Controller", ModuleCache.Controller)));
+            ctlDashboardList1.SetListQuery(new App.Grid.ListQuery(typeof(Macro), Filter.Equal("Controller", ModuleCache.Controller)));
 
             // Columns are matched by exact field name; a column whose field path changes would
             // reappear.

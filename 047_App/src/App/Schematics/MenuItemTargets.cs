@@ -26,6 +26,61 @@ namespace App.Schematics
         public DBObject Entity { get; set; }
     }
 
+    /// <summary>Runs an action on the selected records.</summary>
+    public class ActionAdapter : EntityCollectionBase
+    {
+        private readonly System.Action<System.Collections.Generic.IEnumerable<DBObject>> _action;
+
+        public ActionAdapter(System.Action<System.Collections.Generic.IEnumerable<DBObject>> action)
+        {
+            _action = action;
+        }
+
+        public override void Execute()
+        {
+            _action(Entitys);
+        }
+    }
+
+    /// <summary>Runs an action on the one record it was chosen for.</summary>
+    public class SingleActionHandler : EntityBaseItem
+    {
+        private readonly System.Action<DBObject> _action;
+
+        public SingleActionHandler(System.Action<DBObject> action)
+        {
+            _action = action;
+        }
+
+        public override void Execute()
+        {
+            _action(Entity);
+        }
+    }
+
+    /// <summary>Runs an action; shown only while its condition holds.</summary>
+    public class ConditionalCommand : EntityTarget
+    {
+        private readonly Func<bool> _condition;
+        private readonly System.Action _action;
+
+        public ConditionalCommand(Func<bool> condition, System.Action action)
+        {
+            _condition = condition;
+            _action = action;
+        }
+
+        public override bool IsVisible
+        {
+            get { return _condition(); }
+        }
+
+        public override void Execute()
+        {
+            _action();
+        }
+    }
+
     public class TypePermissionItem : EntityTarget
     {
         private Type _entityType;

@@ -108,7 +108,7 @@ namespace App.Schematics
             m_editContactField.Items.Clear();
             // Offers only custom fields that apply to User and whose editor type the current
             // message channel allows.
-            foreach (var field in EntityInfo.EntityInfoLookup.CustomFieldCache.Where(x => x.EntityType.IsAssignableFrom(typeof(User)) && m_allowedFieldTypes.Contains(x.FieldType)))
+            foreach (var field in EntityInfo.Registry.CustomFieldCache.Where(x => x.EntityType.IsAssignableFrom(typeof(User)) && m_allowedFieldTypes.Contains(x.FieldType)))
             {
                 m_editContactField.Items.Add(new ImageComboBoxItem(field.Name, field.ID));
                 cmbContextCustomField.Properties.Items.Add(new ImageComboBoxItem(field.Name, field.ID));

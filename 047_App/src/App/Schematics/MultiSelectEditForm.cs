@@ -47,7 +47,7 @@ namespace App.Schematics
 				return;
 			}
 
-			EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetInfo(selected.First().GetType());
+			EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(selected.First().GetType());
 			//Sets up controls
 			IconOptions.ShowIcon = true;
 			//Icon

@@ -327,7 +327,7 @@ namespace App.Schematics
         void update(IEnumerable<DBObject> objects, DefaultWaitForm splash)
         {
             // Save Data
-            global::ClientContext.Current2.DataServices.Update(objects, true);
+            global::ClientContext.ClientSession.DataServices.Update(objects, true);
             // Invoke marshals back to the UI thread. LoadObjects clears m_shown and m_new and
             // rebuilds them from the saved objects, which clears every ChangesMade and NewQPair
             // flag.

@@ -149,7 +149,7 @@ namespace App.Schematics
             
             // Images, menus and bar item tags all read the EntityInfo lookup. Without an instance
             // they are skipped, and the tree shows no icons and no add-entity entries.
-            if (EntityInfo.HasInstance)
+            if (EntityInfo.HasRegistry)
             {
                 ConfigureImages();
                 BuildMenus();
@@ -196,7 +196,7 @@ namespace App.Schematics
             }
 
             // Add the special tree item images
-            foreach (EntityInfo entity in EntityInfo.EntityInfoLookup.Entities)
+            foreach (EntityInfo entity in EntityInfo.Registry.Entities)
             {
                 IXLAVO.Integriti.DbObjects.EntityManager.Entry entityInfo = IXLAVO.Integriti.DbObjects.EntityManager.GetEntityInfo(entity.EntityType);
                 if (entityInfo != null)
@@ -262,7 +262,7 @@ namespace App.Schematics
                 entityItems.Add(addEntityItem);
                 entityItems.Add(refreshEntitiesItem);
 
-                foreach (EntityInfo entityType in EntityInfo.EntityInfoLookup.Entities)
+                foreach (EntityInfo entityType in EntityInfo.Registry.Entities)
                 {
                     IXLAVO.Integriti.DbObjects.EntityManager.Entry entityInfo = IXLAVO.Integriti.DbObjects.EntityManager.GetEntityInfo(entityType.EntityType);
                     if (entityInfo != null)
@@ -317,7 +317,7 @@ namespace App.Schematics
 
             // The sorting option is read from the first system settings result. It is read once
             // per activation and later changes are not picked up.
-            sortingOption = ClientContext.Instance.DataServices.Query<SystemSettings>().FirstResult().NavTreeSortingOption ;
+            sortingOption = ClientContext.ClientSession.DataServices.Query<SystemSettings>().FirstResult().NavTreeSortingOption ;
             // Custom name sorting is only hooked up when the option is not Default. Deactivate
             // checks the same field to decide whether to unhook, so the field must not change
             // while the control is active.

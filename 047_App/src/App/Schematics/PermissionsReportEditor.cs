@@ -60,8 +60,8 @@ namespace App.Schematics
                     // with two presets, so both users and permission groups can be chosen in one
                     // filter.
                     m_tabControl.TabPages.Move(0, m_tabEntities);
-                    var userTypeInfo = EntityInfo.EntityInfoLookup.GetInfo(typeof(User));
-                    var permGrpInfo = EntityInfo.EntityInfoLookup.GetInfo(typeof (PermissionGroup));
+                    var userTypeInfo = EntityInfo.Registry.GetTypeInfo(typeof(User));
+                    var permGrpInfo = EntityInfo.Registry.GetTypeInfo(typeof (PermissionGroup));
                     m_editUserFilter.PresetFilters = new List<FindEntityForm.EntityCategory> {
                         new FindEntityForm.EntityCategory(userTypeInfo.PluralName, userTypeInfo.ImageIndex, typeof(User), null, null),
                         new FindEntityForm.EntityCategory(permGrpInfo.PluralName, permGrpInfo.ImageIndex, typeof(PermissionGroup), null, null),

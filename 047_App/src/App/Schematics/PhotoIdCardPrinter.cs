@@ -111,7 +111,7 @@ namespace App.Schematics
       public PhotoIdCardPrinter()
       {
          // Building the printer requires a UI feature licence for the current session.
-         LicenseChecker.CheckLicense(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UI);
+         global::App.Mqtt.LicenseExtensions.RequireFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UI);
          PrintingStyle = PrintStyle.FrontOnly;
       }
  

@@ -296,7 +296,7 @@ namespace App.Schematics {
 			else {
 				var combo = new RepositoryItemImageComboBox();
 				foreach (System.Type casts in value.CastTypes) {
-					combo.Items.Add(new ImageComboBoxItem(string.Format("as {0}", EntityDescriptor.DisplayNameLookup.GetInfo(casts)?.DisplayName ?? casts.Name), casts));
+					combo.Items.Add(new ImageComboBoxItem(string.Format("as {0}", EntityInfo.Registry.GetTypeInfo(casts)?.DisplayName ?? casts.Name), casts));
 				}
 
 				combo.SelectedValueChanged += this.OnCastTypeChanged;
@@ -542,7 +542,7 @@ namespace App.Schematics {
 			/// </summary>
 			public override string DisplayName {
 				get {
-					return EntityDescriptor.DisplayNameLookup.GetInfo(this.BaseType)?.DisplayName ?? this.BaseType.Name;
+					return EntityInfo.Registry.GetTypeInfo(this.BaseType)?.DisplayName ?? this.BaseType.Name;
 				}
 			}
 

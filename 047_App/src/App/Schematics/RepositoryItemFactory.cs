@@ -266,7 +266,7 @@ namespace App.Schematics
                 // entity collection editor. Other lists fall through to the plain collection
                 // button further down.
                 if ((typeof(DBObject).IsAssignableFrom(containType) && containType.IsAbstract) ||
-                    !EntityInfo.EntityInfoLookup.GetInfo(containType).IsDynamicallyCreated)
+                    !EntityInfo.Registry.GetTypeInfo(containType).IsDynamicallyCreated)
                     return CreateRepositoryItemEntityCollectionEdit();
             }
 
@@ -596,13 +596,13 @@ namespace App.Schematics
             // for that value.
             foreach (Enum eVal in Enum.GetValues(EnumType))
                 repositoryItem.Items.Add(new ImageComboBoxItem(EnumDescriptionTypeConverter.GetEnumDescription(eVal), eVal,
-                    EntityInfo.EntityInfoLookup.ActionImages.GetIndex(eVal)));
+                    EntityInfo.Registry.ActionImages.GetIndex(eVal)));
             return repositoryItem;
         }
 
         private RepositoryItemImageComboBoxEx CreateActionEditor()
         {
-            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.EntityInfoLookup.ActionImages.Images, typeof(ActionType));
+            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.Registry.ActionImages.Images, typeof(ActionType));
 
             // The value held is an Action instance, not an ActionType, so the image and text are
             // mapped from its ActionType.
@@ -611,7 +611,7 @@ namespace App.Schematics
                 var action = args.Value as Action;
                 if (action == null)
                     return;
-                args.ImageIndex = EntityInfo.EntityInfoLookup.ActionImages.GetIndex(action.ActionType);
+                args.ImageIndex = EntityInfo.Registry.ActionImages.GetIndex(action.ActionType);
             };
 
 
@@ -661,7 +661,7 @@ namespace App.Schematics
 
         private RepositoryItemImageComboBoxEx CreateReaderEditor()
         {
-            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.EntityInfoLookup.ReaderImages.Images, typeof(ReaderHardwareType));
+            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.Registry.ReaderImages.Images, typeof(ReaderHardwareType));
 
             editor.CustomImageIndex += (sender, args) =>
             {
@@ -669,7 +669,7 @@ namespace App.Schematics
                 if (reader == null)
                     return;
 
-                args.ImageIndex = EntityInfo.EntityInfoLookup.ReaderImages.GetIndex(reader.ReaderType);
+                args.ImageIndex = EntityInfo.Registry.ReaderImages.GetIndex(reader.ReaderType);
             };
             if (control != null)
             {

@@ -49,7 +49,7 @@ namespace App.Schematics
 
             // The restore tab is expanded only when the DATABASE_ALERTS feature is licensed. The
             // restore filter stays editable either way.
-            this.layoutGroupRestoreFilter.Expanded = LicenseChecker.InformAboutFeatureEanbled(ClientContext.Current2.SoftwareLicenseInfo, FeatureType.DATABASE_ALERTS);
+            this.layoutGroupRestoreFilter.Expanded = global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.DATABASE_ALERTS);
 
             btnEditGroupFormatString.CustomDisplayText += btnEditLoggingString_CustomDisplayText;
         }

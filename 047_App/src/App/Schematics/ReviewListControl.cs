@@ -63,7 +63,7 @@ namespace App.Schematics
             InitializeDateTime();
             // The data source and grid events are attached only when entity metadata is ready.
             // Otherwise the list stays unbound and selection tracking does nothing.
-            if (EntityInfo.IsInitialized == true)
+            if (EntityInfo.HasRegistry == true)
                 ReviewSetup();
         }
 
@@ -127,7 +127,7 @@ namespace App.Schematics
             AllowSelection = false;
 
             //set up the list first
-            m_list.ApplyItemPermissions(new AuditEntryDataSource(typeof(ReviewJoinEntities), Filter.GreaterOrEqual("UTCTimeGenerated", DateTime.UtcNow.AddDays(-days))));
+            m_list.ApplyItemPermissions(new App.Grid.ListQuery(typeof(ReviewJoinEntities), Filter.GreaterOrEqual("UTCTimeGenerated", DateTime.UtcNow.AddDays(-days))));
 
             //set up events
             

@@ -347,7 +347,7 @@ namespace App.Schematics
         {
             base.OnLoadData();
 
-            SetupReviewSummary(new AuditEntryDataSource(typeof(Review)));
+            SetupReviewSummary(new App.Grid.ListQuery(typeof(Review)));
             foreach (GridColumn column in gvDetails.Columns)
             {
                 // Sorting is turned on only for fields that the sort policy accepts; every other

@@ -138,7 +138,7 @@ namespace App.Schematics
             }
         }
 
-        protected RibbonButtonSpec BuildButtonSpec(EntityInfo ei, RibbonButtonInfo definition)
+        protected RibbonButtonSpec BuildButtonSpec(EntityInfo ei, RibbonItemDescriptor definition)
         {
             var button = new RibbonButtonSpec();
             // Caption precedence: a non-empty custom caption, then the plural name, then the
@@ -176,7 +176,7 @@ namespace App.Schematics
         protected List<RibbonButtonSpec> CollectButtonSpecs()
         {
             List<RibbonButtonSpec> buttons = new ();
-            foreach (var entityType in EntityInfo.EntityInfoLookup.Entities)
+            foreach (var entityType in EntityInfo.Registry.Entities)
             {
                 buttons.AddRange(EnumerateButtons(entityType));
             }

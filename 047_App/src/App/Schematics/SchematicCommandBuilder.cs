@@ -88,7 +88,7 @@ namespace App.Schematics
             var baseMenuElements = new List<MenuItemBase>();
             var dbObject = objectInfo.AssociatedObject;
             var presenterCommands =
-                EntityInfo.EntityInfoLookup.GetAvailablePresenterCommands(dbObject);
+                EntityInfo.Registry.GetInstanceCommands(dbObject);
 
             foreach (var presenterCommand in presenterCommands)
             {

@@ -458,7 +458,7 @@ namespace App.Schematics
                     if (info.AssociatedObjectTypedId == null) continue;
 
                     //Add headers.
-                    var type = EntityInfo.EntityInfoLookup.GetInfo(info.AssociatedObjectTypedId.Type);
+                    var type = EntityInfo.Registry.GetTypeInfo(info.AssociatedObjectTypedId.Type);
 
                     if (type != null && addHeadings)
                     {

@@ -256,7 +256,7 @@ namespace App.Schematics
                         return;
                     }
 
-                    var commandAssociation = EntityInfo.EntityInfoLookup.GetCommands(entityAssociation.AssociatedObject).FirstOrDefault(x => x.ID == id);
+                    var commandAssociation = EntityInfo.Registry.GetInstanceCommands(entityAssociation.AssociatedObject).FirstOrDefault(x => x.ID == id);
                     if (commandAssociation != null)
                     {
                         var command = commandAssociation.Command;

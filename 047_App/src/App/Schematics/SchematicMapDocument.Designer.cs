@@ -363,7 +363,7 @@ namespace App.Schematics
                 {
                     foreach (var objInfo in details.ObjectInfos.Where(o => o.AssociatedObjectTypedId != null))
                     {
-                        var cmd = EntityInfo.EntityInfoLookup.GetEntityCommandsForObject(objInfo.AssociatedObject)
+                        var cmd = EntityInfo.Registry.GetInstanceCommands(objInfo.AssociatedObject)
                             .FirstOrDefault(c => details.SingleClickActionName.EndsWith(c.Caption));
 
                         if (cmd != null)

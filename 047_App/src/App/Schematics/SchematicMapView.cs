@@ -513,7 +513,7 @@ namespace App.Schematics
                 if (objectInfo.AssociatedObjectTypedId != null)
                 {
                     // The type line is added only when the type is known to the entity lookup.
-                    EntityInfo typeDescr = EntityInfo.EntityInfoLookup.GetInfo(objectInfo.AssociatedObjectTypedId.Type);
+                    EntityInfo typeDescr = EntityInfo.Registry.GetTypeInfo(objectInfo.AssociatedObjectTypedId.Type);
                     if (typeDescr != null)
                     {
                         statusText.AppendLine(string.Format(TS.Translate("Type: {0}"), typeDescr.DisplayName));

@@ -300,7 +300,7 @@ namespace App.Schematics
             // The feature value is checked against FeatureType before the cast, so an unknown
             // feature number is treated as unlicensed instead of being passed to the license
             // checker.
-            if (!Enum.IsDefined(typeof(FeatureType), (ushort)provider.FeatureType) || !LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo, (FeatureType)(ushort)provider.FeatureType)) return false;
+            if (!Enum.IsDefined(typeof(FeatureType), (ushort)provider.FeatureType) || !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, (FeatureType)(ushort)provider.FeatureType)) return false;
 
             return true;
         }
@@ -575,7 +575,7 @@ namespace App.Schematics
 
             // The company logo is used when the plugin supplies one. Otherwise the icon of the
             // plugin's device type is used, with Other as the fallback type.
-            object icon = ActionHelpers.GetCompanyLogo(plugin as IIntegrationSummary) ?? (object)EntityInfo.EntityInfoLookup.GetInfo(IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(plugin.RetrieveNewDeviceType(), IntegratedDeviceType.Other))).Icon;
+            object icon = ActionHelpers.GetCompanyLogo(plugin as IIntegrationSummary) ?? (object)EntityInfo.Registry.GetTypeInfo(IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(plugin.RetrieveNewDeviceType(), IntegratedDeviceType.Other))).Icon;
             if (icon is DevExpress.Utils.Svg.SvgImage svgIcon)
             {
                 pane.CaptionImageOptions.SvgImage = svgIcon;

@@ -65,15 +65,15 @@ namespace App.Schematics
                 return;
             }
             SiteKeyword selectedSite = NavigationState.Instance.FocussedSite;
-            var siteDefaults = ClientContext.Current2.GetSiteDefaults(selectedSite?.ID ?? 1);
-            var cardFormats = ClientContext.Current2.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SifersiteCode).ToList();
+            var siteDefaults = ClientContext.ClientSession.GetSiteDefaults(selectedSite?.ID ?? 1);
+            var cardFormats = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SifersiteCode).ToList();
 
             // selectedSite is dereferenced here even though the site-defaults call above allows it
             // to be null.
             cardFormats.RemoveAll(format => Util.IsObjectForAnotherPartition(format, selectedSite.PartitionID));
             this.siferSiteCodeFormat = cardFormats.FirstOrDefault();
 
-            this.siferDirect88Format = ClientContext.Current2.DataServices.Query<CardFormat>()
+            this.siferDirect88Format = ClientContext.ClientSession.DataServices.Query<CardFormat>()
                                                                                      .Where(o => o.CardType == CardTypes.SiferDirect88).FirstOrDefault();
             // With no formats siferSiteCodeFormat stays null. With several, the first one stands
             // unless the site default format is among them.
@@ -278,7 +278,7 @@ namespace App.Schematics
             if (this.AssociatedUser != null && selectedSite.PartitionID != this.AssociatedUser.Partition && this.AssociatedUser.Site != null)
                 selectedSite = this.AssociatedUser.Site;
 
-            var result = ClientContext.Current2.Services.UtilityServices.FindOrAddCardByRawData(cardFormat, rawData, selectedSite);
+            var result = ClientContext.ClientSession.Services.UtilityServices.FindOrAddCardByRawData(cardFormat, rawData, selectedSite);
             Card card = result.Item1;
             bool found = false;
 
@@ -324,7 +324,7 @@ namespace App.Schematics
             // card was taken from its user.
             if (found)
             {
-                ClientContext.Current2.DataServices.Save(card);
+                ClientContext.ClientSession.DataServices.Save(card);
             }
         }
 

@@ -94,9 +94,9 @@ namespace App.Schematics
                 if (!cType.IsAbstract)
                     allowedTypes.Add(cType);
                 allowedTypes.AddRange(ReflectionHelper.GetDerivedTypes(cType));
-                var entityTypes = EntityInfo.EntityInfoLookup.Entities.Where(p => allowedTypes.Contains(p.EntityType));
-                cboCastAsType.Properties.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
-                cboCastAsType.Properties.LargeImages = EntityInfo.EntityInfoLookup.Images32x32;
+                var entityTypes = EntityInfo.Registry.Entities.Where(p => allowedTypes.Contains(p.EntityType));
+                cboCastAsType.Properties.SmallImages = EntityInfo.Registry.Images16x16;
+                cboCastAsType.Properties.LargeImages = EntityInfo.Registry.Images32x32;
                 foreach (var codeGenEntity in entityTypes.OrderBy(p => p.DisplayName))
                 {
                     if (codeGenEntity.EntityType.IsAbstract)

@@ -51,7 +51,7 @@ namespace App.Schematics
                 {
                     Type[] targetTypes = ActionHelpers.GetAllowedTypes(BoundProperty, true);
 
-                    foreach (EntityInfo e in EntityInfo.EntityInfoLookup.Entities.OrderBy(e => e.DisplayName))
+                    foreach (EntityInfo e in EntityInfo.Registry.Entities.OrderBy(e => e.DisplayName))
                     {
                         if (targetTypes.FirstOrDefault(t => t == e.EntityType) != null)
                         {
@@ -61,12 +61,12 @@ namespace App.Schematics
                             comboBoxEditEntityFilter.Properties.Items.Add(new ImageComboBoxItem(e.DisplayName, e.EntityType, e.ImageIndex));
                         }
                     }
-                    comboBoxEditEntityFilter.Properties.SmallImages = EntityInfo.EntityInfoLookup.Images16x16;
+                    comboBoxEditEntityFilter.Properties.SmallImages = EntityInfo.Registry.Images16x16;
                     if (comboBoxEditEntityFilter.Properties.Items.Count > 0)
                     {
                         // The default selection is the first allowed type, matched by type name
                         // rather than type identity. First throws if no entity has that name.
-                        comboBoxEditEntityFilter.EditValue = EntityInfo.EntityInfoLookup.Entities.First(e => e.EntityType.Name.Equals(targetTypes[0].Name)).EntityType;
+                        comboBoxEditEntityFilter.EditValue = EntityInfo.Registry.Entities.First(e => e.EntityType.Name.Equals(targetTypes[0].Name)).EntityType;
                     }
                 }
 

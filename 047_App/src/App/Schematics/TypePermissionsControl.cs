@@ -41,9 +41,9 @@ namespace App.Schematics
             // Images are registered only when entity metadata is loaded, which does not happen in
             // the designer. Entities are keyed by type and pages by enum name, matching the
             // ImageKey values used in GetStateImage.
-            if (EntityInfo.HasInstance)
+            if (EntityInfo.HasRegistry)
             {
-                foreach (var item in EntityInfo.EntityInfoLookup.Entities)
+                foreach (var item in EntityInfo.Registry.Entities)
                 {
                     m_imageHelper.RegisterImage(item.EntityType, item.SmallImage);
                 }
@@ -109,7 +109,7 @@ namespace App.Schematics
                 categoryTreeItems[item] = categoryTreeItem;
             }
 
-            foreach (var dbEntity in EntityInfo.EntityInfoLookup.Entities.Where(x => !x.EntityType.IsAbstract && typeof(IPermissionableObject).IsAssignableFrom(x.EntityType)).OrderBy(x => x.DisplayName))
+            foreach (var dbEntity in EntityInfo.Registry.Entities.Where(x => !x.EntityType.IsAbstract && typeof(IPermissionableObject).IsAssignableFrom(x.EntityType)).OrderBy(x => x.DisplayName))
             {
                 // Only types that declare the mapping attribute themselves are listed; the
                 // attribute is not looked up on base classes.
@@ -122,18 +122,18 @@ namespace App.Schematics
                         m_oACLSite.TypePermissions.Add(new ACLEntityType(dbEntity.EntityType));
                     }
 
-                    IEnumerable<RibbonButtonInfo> ribbonButtonInfos = dbEntity.RibbonButtons.Where(x => x.ClientType == 0 || x.ClientType == ClientApplicationType.Communicator);
+                    IEnumerable<RibbonItemDescriptor> ribbonButtonInfos = dbEntity.RibbonButtons.Where(x => x.ClientType == 0 || x.ClientType == ClientApplicationType.Communicator);
                     if (!ribbonButtonInfos.Any())
                     {
                         // Types with no ribbon button for the matching client types are placed
                         // under the Unminimise page so they still appear in the tree.
-                        ribbonButtonInfos = new List<RibbonButtonInfo>()
+                        ribbonButtonInfos = new List<RibbonItemDescriptor>()
                         {
-                            new RibbonButtonInfo(RibbonPages.Unminimise,RibbonGroups.None)
+                            new RibbonItemDescriptor(RibbonPages.Unminimise,RibbonGroups.None)
                         };
                     }
 
-                    foreach (RibbonButtonInfo item in ribbonButtonInfos)
+                    foreach (RibbonItemDescriptor item in ribbonButtonInfos)
                     {
                         // A type listed under several ribbon pages is added as a child of each of
                         // those categories, so the same ACL entry can appear more than once in the

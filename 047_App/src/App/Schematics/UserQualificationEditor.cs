@@ -165,7 +165,7 @@ namespace App.Schematics
         {
             // The licence check only warns: the save still reports Completed, so unlicensed
             // qualifications are stored but, as the message says, not applied to user permissions.
-            if(!LicenseChecker.HasSoftwareLicenseSetting(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UserQualifications))
+            if(!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UserQualifications))
             {
                 MessageBox.Show("User Qualifications is a separately licensed feature. Qualification Definitions can be saved and viewed, however they will not be applied to user permissions.", TS.Translate("Unlicensed Feature"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }

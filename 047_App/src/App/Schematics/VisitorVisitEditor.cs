@@ -255,7 +255,7 @@ namespace App.Schematics
                 throw new Exception(TS.Translate("Unable to Save. Operator missing Visitor Management Configuration Operator Type Permissions."));
             }
 
-            if (!LicenseChecker.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManager))
+            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManager))
             {
                 System.Windows.Forms.MessageBox.Show(TS.Translate("Visitor Management requires the Business license to use"));
             }
@@ -314,7 +314,7 @@ namespace App.Schematics
 
         private void irHyperlinkEditHostUser_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            EntityInfo userObj = EntityInfo.EntityInfoLookup.GetInfo(typeof(User));
+            EntityInfo userObj = EntityInfo.Registry.GetTypeInfo(typeof(User));
 
             var promptObjectSelect = new FindEntityForm.EntityCategory(TS.Translate("Host Users"),
                 userObj.BusinessLogicInterface,

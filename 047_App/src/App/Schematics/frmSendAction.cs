@@ -112,7 +112,7 @@ namespace App.Schematics
             {
                 // Without the XmlRestApiEndpoint licence the XML web service is never offered, so
                 // the popup stays hidden when it is the only running integration.
-                if (!LicenseChecker.IsLicensedFor(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlRestApiEndpoint))
+                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlRestApiEndpoint))
                     return null;
 
                 CommunicationService foundService = _services.FirstOrDefault(service => service.HandlerType == _cht);
@@ -209,7 +209,7 @@ namespace App.Schematics
 
                 // The XML web service can be selected under the endpoint licence yet still lack
                 // the XmlWebService licence; in that case the URL is replaced by a notice.
-                if (!LicenseChecker.IsLicensedFor(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlWebService))
+                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlWebService))
                 {
                     sb.AppendLine(String.Format($"<br><br>Do not have {FeatureType.XmlWebService.Description()} License"));
                 }

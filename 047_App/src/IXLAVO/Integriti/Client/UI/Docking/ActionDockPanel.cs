@@ -23,7 +23,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                var entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.Get(typeof(NamedAction));
+                var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(NamedAction));
                 if (entityInfo == null) return null;
 
                 return (object)entityInfo.IconSvg ?? entityInfo.IconImage;

@@ -31,7 +31,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                var entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.Get(typeof(Alert));
+                var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(Alert));
                 if (entityInfo == null) return null;
 
                 // The SVG icon is preferred, with the bitmap image as fallback.

@@ -36,7 +36,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                var entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(CCTVCamera));
+                var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera));
                 return (object)entityInfo?.IconSvg ?? entityInfo?.Icon16;
             }
         }

@@ -33,7 +33,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
     {
       get
       {
-        EntityInfo iType = EntityInfo.EntityInfoLookup.GetResource(typeof(ChallengeResponse));
+        EntityInfo iType = EntityInfo.Registry.GetTypeInfo(typeof(ChallengeResponse));
         return (object)iType?.IconSvg ?? iType?.IconBytes;
       }
     }

@@ -27,10 +27,10 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             if (m_listControl != null)
             {
-                m_listControl.AddRepositoryItems(new AuditEntryDataSource(Type));
+                m_listControl.AddRepositoryItems(new App.Grid.ListQuery(Type));
             }
 
-            m_entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.GetEntityInfo(Type);
+            m_entityInfo = EntityInfo.Registry.GetTypeInfo(Type);
             if (m_entityInfo != null)
             {
                 UpdatePanelTextAndHeader(TS.TranslateFS("Loading {0}", m_entityInfo.PluralName), m_entityInfo.PluralName);

@@ -68,10 +68,10 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // The entity info is cached here and supplies the Icon, so SetPanelImage must run
             // after it is set.
-            m_entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.Get(Filter.TargetType);
+            m_entityInfo = EntityInfo.Registry.GetTypeInfo(Filter.TargetType);
 
             if (m_listControl != null)
-                ((ActionListControl)m_listControl).SetQuery(new AuditEntryDataSource(Filter.TargetType, Filter.FilterExpression, Filter.Theme));
+                ((ActionListControl)m_listControl).SetQuery(new App.Grid.ListQuery(Filter.TargetType, Filter.FilterExpression, Filter.Theme));
 
             UpdatePanelTextAndHeader(Filter.Name);
             SetPanelImage();

@@ -58,7 +58,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // CreatePanel calls this again so a name set before the panel existed still takes
             // effect.
             if (Panel == null || !ClientMetadataHolder.IsInitialized || FilteredListName == null || !ClientMetadataHolder.Shell.MapFilteredEntityLists.TryGetValue(FilteredListName, out m_filteredListInfo)) { return; }
-            m_listControl?.ApplyItemPermissions(new AuditEntryDataSource(m_filteredListInfo.EntityType, m_filteredListInfo.Expression));
+            m_listControl?.ApplyItemPermissions(new App.Grid.ListQuery(m_filteredListInfo.EntityType, m_filteredListInfo.Expression));
             UpdatePanelTextAndHeader(IXLAVO.Util.TS.TranslateFS("Loading {0}", m_filteredListInfo.PluralName), m_filteredListInfo.PluralName);
             SetPanelImage();
 

@@ -47,7 +47,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             base.CreatePanel();
 
             // Must precede SetPanelImage, which reads Icon.
-            m_entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(Alert));
+            m_entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(Alert));
 
             FinalizedAlertViewControl = new FinalizedAlertView
             {

@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 		{
 			// Looked up before base.CreatePanel, which may read Icon; Icon returns null while this
 			// is unset.
-			m_entityInfo = EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(GuardTourInstance));
+			m_entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(GuardTourInstance));
 			base.CreatePanel();
 			GuardTourViewControl = new GuardTourView();
 			GuardTourViewControl.Dock = System.Windows.Forms.DockStyle.Fill;

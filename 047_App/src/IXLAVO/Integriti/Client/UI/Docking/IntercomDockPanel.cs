@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			get
 			{
 
-                EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(IntercomPointDevice));
+                EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(IntercomPointDevice));
 				if (entityInfo == null)
 				{
 					return null;

@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			get
 			{
 
-                EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(LiftView));
+                EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(LiftView));
 				if (entityInfo == null)
 				{
 					return null;

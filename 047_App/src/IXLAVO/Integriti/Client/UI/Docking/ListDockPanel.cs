@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // Add methods below return the editor this event created.
             m_navigator.CurrentItemChanged += m_navigator_ShowEditor;
         }
-        public void SetQueryParameters(AuditEntryDataSource parameters)
+        public void SetQueryParameters(App.Grid.ListQuery parameters)
         {
             m_listControl.ApplyItemPermissions(parameters);
         }

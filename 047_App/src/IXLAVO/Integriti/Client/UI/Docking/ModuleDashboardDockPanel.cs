@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                     return null;
                 }
 
-                EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetEntityInfo(ModuleToEdit.GetType());
+                EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(ModuleToEdit.GetType());
                 if (entityInfo  == null)
 				{
 					return null;

@@ -31,7 +31,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
     {
       get
       {
-        EntityInfo iType = EntityInfo.EntityInfoLookup.GetResource(typeof(ServerInstance));
+        EntityInfo iType = EntityInfo.Registry.GetTypeInfo(typeof(ServerInstance));
         // Prefers the SVG icon and falls back to bitmap bytes. Returns null when no resource is
         // registered.
         return (object)iType?.IconSvg ?? iType?.IconBytes;

@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                App.Schematics.EntityInfo info = Schematic != null ? App.Schematics.EntityInfo.EntityInfoLookup.GetDesignAttribute(Schematic.GetType()) : null;
+                App.Schematics.EntityInfo info = Schematic != null ? EntityInfo.Registry.GetTypeInfo(Schematic.GetType()) : null;
                 return info?.IconSvg ?? info?.Icon;
             }
         }

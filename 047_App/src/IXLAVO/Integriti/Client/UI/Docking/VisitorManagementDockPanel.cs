@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         }
 
-        protected override object Icon => App.Schematics.EntityInfo.EntityInfoLookup.Get(typeof(VisitorManagerVisit))?.PanelIcon;
+        protected override object Icon => EntityInfo.Registry.GetTypeInfo(typeof(VisitorManagerVisit))?.PanelIcon;
 
         [XmlIgnore]
         public VisitorManagementView VisitorManagementControl { get; private set; }

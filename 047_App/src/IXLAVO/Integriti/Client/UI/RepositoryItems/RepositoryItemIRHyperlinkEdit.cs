@@ -83,9 +83,9 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
             get
             {
                 // Returns null until entity metadata is loaded, so no icon is drawn before then.
-                if (!App.Schematics.EntityInfo.IsInitialized) return null;
+                if (!EntityInfo.HasRegistry) return null;
 
-                return App.Schematics.EntityInfo.Instance.Images16x16;
+                return EntityInfo.Registry.Images16x16;
             }
         }
 
@@ -259,14 +259,14 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
         {
             // -1 means no icon; it covers null, DBNull, an empty stub and metadata that is not
             // loaded yet.
-            if (editValue == null || editValue is DBNull || !App.Schematics.EntityInfo.IsInitialized) return -1;
+            if (editValue == null || editValue is DBNull || !EntityInfo.HasRegistry) return -1;
 
             var value = GetActualEditValue(editValue);
             if(value == null) { return -1; }
 
             // The icon is chosen from the runtime type of the unwrapped value, not the declared
             // property type.
-            var iconInfo = App.Schematics.EntityInfo.Instance.GetIconInfo(value.GetType());
+            var iconInfo = EntityInfo.Registry.GetTypeInfo(value.GetType());
             return iconInfo.ImageIndex;
         }
 

@@ -47,9 +47,9 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
         {
             get
             {
-                if (!App.Schematics.EntityInfo.IsInitialized) return null;
+                if (!EntityInfo.HasRegistry) return null;
 
-                return App.Schematics.EntityInfo.Instance.Images16x16;
+                return EntityInfo.Registry.Images16x16;
             }
         }
 
@@ -64,9 +64,9 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
         {
             // DBNull and stub providers are not unwrapped here, so they are looked up by their own
             // runtime type.
-            if (editValue == null || !App.Schematics.EntityInfo.IsInitialized) return -1;
+            if (editValue == null || !EntityInfo.HasRegistry) return -1;
 
-            var iconInfo = App.Schematics.EntityInfo.Instance.GetIconInfo(editValue.GetType());
+            var iconInfo = EntityInfo.Registry.GetTypeInfo(editValue.GetType());
             return iconInfo.ImageIndex;
         }
 

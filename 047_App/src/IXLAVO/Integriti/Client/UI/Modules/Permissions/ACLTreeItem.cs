@@ -262,7 +262,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Permissions
         /// <summary>
         /// Gives an empty name until entity info has been initialised.
         /// </summary>
-        public override string Name => App.Schematics.EntityInfo.IsInitialized ? App.Schematics.EntityInfo.EntityInfoLookup.GetEntityInfo(ACL.Type).DisplayName : "";
+        public override string Name => EntityInfo.HasRegistry ? EntityInfo.Registry.GetTypeInfo(ACL.Type).DisplayName : "";
 
         public override object ImageKey => ORMTypeInfo.Get(ACL.TypeName).Type;
 

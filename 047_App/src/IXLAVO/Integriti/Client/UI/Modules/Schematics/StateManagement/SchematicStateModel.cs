@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement
         [Util.Translation.IRCategoryAttribute("Type Name")]
         [Util.Translation.IRDisplayName("Type Name")]
         [Util.Translation.IRDescription("The Type of the Object such as 'Input', 'Schematic Map', 'Alert', etc.")]
-        public string TypeName => App.Schematics.EntityInfo.EntityInfoLookup.GetClassTypeNameAttribute(Object?.GetType())?.DisplayName;
+        public string TypeName => EntityInfo.Registry.GetTypeInfo(Object?.GetType())?.DisplayName;
 
 
         public DBObject Object { get; set; }
