@@ -504,7 +504,7 @@ namespace App.Schematics
 	}
 }
 
-namespace IXLAVO.Integriti.Client.EntityInfo
+namespace App.Schematics
 {
 	/// <summary>
 	/// Thrown if the entity wasn't initialized before use

@@ -56,7 +56,7 @@ namespace App.Schematics
 
             // The new group is only opened for editing, not saved here, so cancelling the editor
             // discards it.
-            ClientMetadataHolder.Instance.OpenDBObject(newGroup, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(newGroup, true);
         }
 
         public static void FlattenPermissionGroup(IEnumerable<DBObject> selection)
@@ -75,7 +75,7 @@ namespace App.Schematics
             {
                 PermissionGroup selectedPG = selectedPGList.First();
                 FlattenPermissionGroup(selectedPG);
-                ClientMetadataHolder.Instance.OpenDBObject(selectedPG, true);
+                ClientMetadataHolder.Instance.OpenEntityEditor(selectedPG, true);
             }
             else
             {

@@ -356,7 +356,7 @@ namespace App.Schematics
         /// </summary>
         public static void AssignDoorToController(ControllerBase controller)
         {
-            Door door = ClientMetadataHolder.Instance.Create2(typeof(Door), controller.ID) as Door;
+            Door door = ClientMetadataHolder.Instance.CreateEntity(typeof(Door), controller.ID) as Door;
             // Create2 may return null, for example when creation is cancelled, and then no editor
             // is opened.
             if (door == null)
@@ -366,7 +366,7 @@ namespace App.Schematics
             // The controller is set before the editor opens so the new door starts bound to it.
             door.Controller = controller;
 
-            ClientMetadataHolder.Instance.OpenEditor(door, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(door, true);
         }
 
         /// <summary>
@@ -614,7 +614,7 @@ namespace App.Schematics
         /// </summary>
         public static void ApplyDoorModuleEdit(LANModuleBase module, int lockIndex)
         {
-            Door door = ClientMetadataHolder.Instance.Create2(typeof(Door), module.Controller.ID) as Door;
+            Door door = ClientMetadataHolder.Instance.CreateEntity(typeof(Door), module.Controller.ID) as Door;
             if (door == null)
             {
                 return;
@@ -625,7 +625,7 @@ namespace App.Schematics
 
             // OpenEditor may return a form that is not an ItemEditorForm. In that case the door
             // editor is opened without the module and lock preset.
-            ItemEditorForm editorForm = ClientMetadataHolder.Instance.OpenEditor(door, true) as ItemEditorForm;
+            ItemEditorForm editorForm = ClientMetadataHolder.Instance.OpenEntityEditor(door, true) as ItemEditorForm;
             if (editorForm == null)
             {
                 return;

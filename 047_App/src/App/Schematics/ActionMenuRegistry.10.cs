@@ -106,24 +106,24 @@ namespace App.Schematics
 			
 			internal void ProcessBatchPrimary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Primary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Primary));
 			}
 			
 			internal void ProcessBatchSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Secondary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Secondary));
 			}
 			
 			internal void ProcessBatchAlternate(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				// This sends the same call as ProcessBatchPrimary. The two are kept as separate
 				// handlers so each menu entry keeps its own delegate.
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Primary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Primary));
 			}
 			
 			internal void ProcessBatchAlternateSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Secondary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Secondary));
 			}
 			
 			internal void ProcessDbObjectFilter(IXLAVO.ORM.DBObject dbObject)

@@ -184,7 +184,7 @@ namespace App.Schematics
             if (actionStatus == null || actionStatus.EntityAffected == null)
                 return;
             
-            ClientMetadataHolder.Instance.OpenEntityForEditing(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity(), true);
+            ClientMetadataHolder.Instance.EditEntityItem(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity(), true);
         }
 
         private void btnFindSelected_ItemClick(object sender, ItemClickEventArgs e)
@@ -193,7 +193,7 @@ namespace App.Schematics
             if (actionStatus == null || actionStatus.EntityAffected == null)
                 return;
 
-            ClientMetadataHolder.Instance.FindEntity(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity());
+            ClientMetadataHolder.Instance.FocusEntity(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity());
         }
 
         private void m_contextMenu_BeforePopup(object sender, CancelEventArgs e)

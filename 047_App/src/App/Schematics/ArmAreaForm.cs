@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM.Criteria;

@@ -234,7 +234,7 @@ namespace App.Schematics {
                 ti = new TypedIdentifier(ar.ObjectType, ar.ObjectID);
             }
 
-            ClientMetadataHolder.Instance.GenericEdit(ti.Type, ti.ID, true);
+            ClientMetadataHolder.Instance.EditEntityItem(ti.Type, ti.ID, true);
         }
 
         private void btnEditHistoric_Click(object sender, EventArgs e) {
@@ -251,7 +251,7 @@ namespace App.Schematics {
                 obj = ClientContext.ClientSession.DataServices.GetXmlSerializer().Deserialize(ae.XmlEntity).Clone();
             }
 
-            ClientMetadataHolder.Instance.GenericEdit(obj, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(obj, true);
         }
 
         #endregion PRIVATE METHODS

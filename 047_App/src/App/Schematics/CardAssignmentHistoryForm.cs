@@ -67,7 +67,7 @@ namespace App.Schematics
 			// With one card every row carries the same number, so the column is shown only for two
 			// or more distinct cards.
 			c.m_list.gridView1.Columns["CardNumber"].Visible = cardIDs.Count() > 1;
-			c.Show( ClientMetadataHolder.Shell.MainForm );
+			c.Show( ClientMetadataHolder.Instance.MainForm );
 		}
 
 		public CardHistoryList HistoryList

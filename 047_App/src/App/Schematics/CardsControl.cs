@@ -188,7 +188,7 @@ namespace App.Schematics
                 // never runs.
                 if (!e.Handled)
                 {
-                    ClientMetadataHolder.Instance.EditItem(curCard.GetType(), curCard.GetEntityIdentity(), true);
+                    ClientMetadataHolder.Instance.EditEntityItem(curCard.GetType(), curCard.GetEntityIdentity(), true);
                 }
             }
             e.Handled = true;

@@ -10,7 +10,6 @@ using DevExpress.XtraEditors.Controls;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.FormatString;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;

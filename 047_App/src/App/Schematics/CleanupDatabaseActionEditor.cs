@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Client.EntityInfo.Properties;
 using IXLAVO.Integriti.Client;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.SharedTypes;

@@ -362,7 +362,7 @@ namespace App.Schematics
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     // The reload passes true, and pulls in the 2FA data written during the prompt.
-                    ClientMetadataHolder.Instance.ReloadEntity(m_operator.GetType(), ORMUtilities.GetEntityIdentity(m_operator), true);
+                    ClientMetadataHolder.Instance.EditEntityItem(m_operator.GetType(), ORMUtilities.GetEntityIdentity(m_operator), true);
                 }
             }
         }
@@ -449,7 +449,7 @@ namespace App.Schematics
                 form.ShowDialog(this);
             }
             // Reloads so the operator picks up the new backup code hash stored by the server.
-            ClientMetadataHolder.Instance.ReloadEntity(m_operator.GetType(), ORMUtilities.GetEntityIdentity(m_operator), true);
+            ClientMetadataHolder.Instance.EditEntityItem(m_operator.GetType(), ORMUtilities.GetEntityIdentity(m_operator), true);
         }
 
         private void cboAuthenticationMode_SelectedIndexChanged(object sender, EventArgs e)

@@ -27,7 +27,7 @@ namespace App.Schematics
             {
                 // Fails fast so a missing Initialize call surfaces here rather than as a null
                 // reference further down.
-                if (IsInitialized == false) throw new IXLAVO.Integriti.Client.EntityInfo.NotInitializedException("The Client Metadata Manager Manager has not been not been initialized. You must call ClientViewManager.InitializeManager() before using this property.");
+                if (IsInitialized == false) throw new NotInitializedException("The Client Metadata Manager Manager has not been not been initialized. You must call ClientViewManager.InitializeManager() before using this property.");
                 return _manager;
             }
         }

@@ -101,7 +101,7 @@ namespace App.Schematics
         private void btnEdit_Click(object sender, EventArgs e)
         {
             var selected = ctlDashboardList1.xColumnView1.GetFocusedRow() as IXLAVO.Integriti.DbObjects.Entity;
-            ClientMetadataHolder.Instance.OpenEntity(selected);
+            ClientMetadataHolder.Instance.ShowObject(selected);
         }
 
         private void btnStartCommsTask_Click(object sender, EventArgs e)

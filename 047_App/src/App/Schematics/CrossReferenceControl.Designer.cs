@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;
@@ -167,7 +166,7 @@ namespace App.Schematics
             if (!typeof(DBObject).IsAssignableFrom(detailItem.Type))
                 return;
 
-            ClientMetadataHolder.Instance.OpenInNewWindow(detailItem.Type, detailItem.ID, true);
+            ClientMetadataHolder.Instance.EditEntityItem(detailItem.Type, detailItem.ID, true);
 
 
             this.Focus();

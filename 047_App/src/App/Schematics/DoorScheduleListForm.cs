@@ -50,9 +50,9 @@ namespace App.Schematics
                 // The 'as' cast yields null if Create2 returns another type. The
                 // NullReferenceException from the next line then reaches the catch and its message
                 // box.
-                var item = ClientMetadataHolder.Shell.Create2(typeof(DoorSchedule), 0) as DoorSchedule;
+                var item = ClientMetadataHolder.Instance.CreateEntity(typeof(DoorSchedule), 0) as DoorSchedule;
                 item.SetAssociatedDoor(_door);
-                ClientMetadataHolder.Shell.OpenEditForm(item, false);
+                ClientMetadataHolder.Instance.OpenEntityEditor(item, false);
             }
             catch (Exception ex)
             {
@@ -71,7 +71,7 @@ namespace App.Schematics
 
                 if (item != null)
                 {
-                    ClientMetadataHolder.Shell.OpenEditForm(typeof(DoorSchedule), item, false);
+                    ClientMetadataHolder.Instance.EditEntityItem(typeof(DoorSchedule), item, false);
                 }
             }
             catch (Exception ex)

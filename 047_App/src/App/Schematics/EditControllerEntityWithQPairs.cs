@@ -181,7 +181,7 @@ namespace App.Schematics
             {
                 return;
             }
-            ClientMetadataHolder.Instance.OpenEntity(edit.EditValue.GetType(), ORMUtilities.GetEntityIdentity(edit.EditValue), true);
+            ClientMetadataHolder.Instance.EditEntityItem(edit.EditValue.GetType(), ORMUtilities.GetEntityIdentity(edit.EditValue), true);
             e.Handled = true;
         }
     }

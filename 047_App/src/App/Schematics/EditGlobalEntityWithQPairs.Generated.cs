@@ -19,7 +19,6 @@ using IXLAVO.UI;
 using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.Client.UI;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;

@@ -7,7 +7,6 @@ using DevExpress.XtraLayout;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common.Licensing;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.Editing;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 

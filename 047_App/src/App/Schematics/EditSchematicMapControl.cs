@@ -44,13 +44,13 @@ namespace App.Schematics {
       ctlSchematicsMapEditor1.SaveLayoutState();
       // With no active screen layout there is no record to look up, so the editor keeps its
       // default panel arrangement.
-      if (ClientMetadataHolder.Instance.ActiveLayoutId == Guid.Empty) {
+      if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty) {
         return;
       }
       // Only the first stored panel layout whose parent matches the active screen layout is
       // applied; records with no parent are skipped.
       SchematicsEditorPanelLayout panelLayout = ClientContext.ClientSession.DataServices.Query<SchematicsEditorPanelLayout>()
-        .FirstOrDefault((SchematicsEditorPanelLayout spl) => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.ActiveLayoutId);
+        .FirstOrDefault((SchematicsEditorPanelLayout spl) => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
       if (panelLayout != null) {
         ApplyPanelLayout(panelLayout);
       }
@@ -245,13 +245,13 @@ namespace App.Schematics {
     public void RefreshNested(){
       ctlSchematicsMapEditor1.ReloadView();
       try {
-        Layout activeLayout = ClientMetadataHolder.Instance.GetActiveLayout();
+        Layout activeLayout = ClientMetadataHolder.Instance.GetLayout();
         // With no active screen layout nothing is persisted; the view reload above still happens.
         if (activeLayout == null) {
           return;
         }
         SchematicsEditorPanelLayout panelLayout = ClientContext.ClientSession.DataServices.Query<SchematicsEditorPanelLayout>()
-          .FirstOrDefault((SchematicsEditorPanelLayout spl) => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.ActiveLayoutId);
+          .FirstOrDefault((SchematicsEditorPanelLayout spl) => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
         if (panelLayout == null) {
           panelLayout = new SchematicsEditorPanelLayout {
             ParentLayout = activeLayout

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;

@@ -15,7 +15,6 @@ using IXLAVO.Util;
 using System.Xml.XPath;
 using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Client.EntityInfo;
 
 namespace App.Schematics {
     public partial class EntityImportSettingsEditor : XtraUserControl {

@@ -746,7 +746,7 @@ namespace App.Schematics
             // Delete deletes, Ctrl+N adds and Ctrl+D duplicates.
             if (e.KeyData == Keys.Enter)
             {
-                ClientMetadataHolder.Instance.OpenEntity(Grid.GetFocusedRow());
+                ClientMetadataHolder.Instance.ShowObject(Grid.GetFocusedRow());
                 return;
             }
             if (e.KeyData == Keys.F5)
@@ -777,7 +777,7 @@ namespace App.Schematics
             var point = Grid.GridControl.PointToClient(Control.MousePosition);
             GridHitInfo hitInfo = Grid.CalcHitInfo(point);
             if (hitInfo.RowHandle >= 0)
-                ClientMetadataHolder.Instance.OpenEntity(Grid.GetRow(hitInfo.RowHandle));
+                ClientMetadataHolder.Instance.ShowObject(Grid.GetRow(hitInfo.RowHandle));
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace App.Schematics
                     });
                 }
 
-                ClientMetadataHolder.Instance.ShowEditEntityWindow(dup, true);
+                ClientMetadataHolder.Instance.OpenEntityEditor(dup, true);
             }
             catch (Exception ex)
             {
@@ -959,7 +959,7 @@ namespace App.Schematics
 
         private void btnOpenItem_Clicked(object sender, ItemClickEventArgs e)
         {
-            ClientMetadataHolder.Instance.OpenEntity(Grid.GetFocusedRow());
+            ClientMetadataHolder.Instance.ShowObject(Grid.GetFocusedRow());
         }
 
         private void m_PauseLiveRefreshButton_Click(object sender, ItemClickEventArgs e)
@@ -1102,7 +1102,7 @@ namespace App.Schematics
             filter.TargetType = AssignedType;
             filter.FilterExpression = (FilterExpression)Filter.And(gridFilter, Criteria);
             filter.Name = TS.TranslateFS("{0} Filter", AssignedType.Name);
-            ClientMetadataHolder.Instance.ShowEditEntityWindow(filter, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(filter, true);
         }
 
         #region EntityNavigator
@@ -1347,7 +1347,7 @@ namespace App.Schematics
             if (m_CurrentItem is IntegratedDevice device)
                 item = ActionHelpers.CreateIntegratedDevice(new ActionHelpers.DeviceCreationRequest(p_Type ?? AssignedType, IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid)), null);
             else
-                item = ClientMetadataHolder.Instance.Create2(p_Type ?? AssignedType, 0);
+                item = ClientMetadataHolder.Instance.CreateEntity(p_Type ?? AssignedType, 0);
 
             // A null result means creation failed or was cancelled.
             if (item == null)

@@ -59,7 +59,7 @@ namespace App.Schematics
 
                 var exporter = new EntityExporter(Guid.Empty);
 
-                using (var entitySummaryUi = new WaitFormScope(ClientMetadataHolder.Shell.MainForm, typeof(EntityDialogOwner), true, true, TS.TranslateFS("Exporting Entities from {0}", sitename), TS.Translate("Loading Entities from Server"), false, false))
+                using (var entitySummaryUi = new WaitFormScope(ClientMetadataHolder.Instance.MainForm, typeof(EntityDialogOwner), true, true, TS.TranslateFS("Exporting Entities from {0}", sitename), TS.Translate("Loading Entities from Server"), false, false))
                 {
                     // The entities are read inside the wait form so the "Loading" message shows
                     // while the server query runs, ordered by ID.
@@ -119,7 +119,7 @@ namespace App.Schematics
 
                 var exporter = new EntityExporter(Guid.Empty);
 
-                using (new WaitFormScope(ClientMetadataHolder.Shell.MainForm, typeof(EntityDialogOwner), true, true, TS.TranslateFS("Exporting Entities"), TS.Translate("Saving Entities to File"), false, false))
+                using (new WaitFormScope(ClientMetadataHolder.Instance.MainForm, typeof(EntityDialogOwner), true, true, TS.TranslateFS("Exporting Entities"), TS.Translate("Saving Entities to File"), false, false))
                 {
                     // Global entities in the selection make the exporter load every controller
                     // first; a selection without them skips that server round trip.
@@ -179,7 +179,7 @@ namespace App.Schematics
         {
             var importer = new DataImporter { Settings = { FilePath = fileName } };
 
-            using (new WaitFormScope(ClientMetadataHolder.Shell.MainForm, typeof(EntityDialogOwner), true, true, TS.TranslateFS("Importing Entities"), TS.Translate("Analysing Import File"), false, false))
+            using (new WaitFormScope(ClientMetadataHolder.Instance.MainForm, typeof(EntityDialogOwner), true, true, TS.TranslateFS("Importing Entities"), TS.Translate("Analysing Import File"), false, false))
             {
                 // The file is opened read-only with read sharing, so it can be analysed while
                 // other readers have it open, and it is closed before the import form is shown.
@@ -209,7 +209,7 @@ namespace App.Schematics
         {
             // Shown modeless, owned by the main form, so the caller returns at once and the form
             // disposes itself when closed.
-            new CsvImportForm(fileName).Show(ClientMetadataHolder.Shell.MainForm);
+            new CsvImportForm(fileName).Show(ClientMetadataHolder.Instance.MainForm);
         }
 
         public static void ImportAnyFile()

@@ -653,7 +653,7 @@ namespace App.Schematics
                 if (NavigationState.HasInstance && Controller != null)
                     NavigationState.Instance.SelectControllerById(Controller.ID);
 
-                object entityConfigType = ClientMetadataHolder.Instance.Create2(attr.EntityType, 0);
+                object entityConfigType = ClientMetadataHolder.Instance.CreateEntity(attr.EntityType, 0);
 
                 // If creation returned nothing, no editor is shown.
                 if (entityConfigType == null)

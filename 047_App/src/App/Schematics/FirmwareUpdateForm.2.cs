@@ -13,7 +13,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Tile;
 using DevExpress.XtraSplashScreen;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.EntityInfo.Editors;
 using IXLAVO.Integriti.Client.UI;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Scheduler.Structures;

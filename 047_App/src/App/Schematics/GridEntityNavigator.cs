@@ -224,7 +224,7 @@ type)
         {
             // Creates a new entity with id 0 of the given type; a null type falls back to the
             // collection's entity type.
-            object entity = ClientMetadataHolder.Instance.Create2(type ?? entities.EntityType, 0);
+            object entity = ClientMetadataHolder.Instance.CreateEntity(type ?? entities.EntityType, 0);
             if (entity == null)
             {
                 return false;

@@ -107,7 +107,7 @@ namespace App.Schematics
             var item = this.linkedItemsView.GetFocusedRow() as Input;
             if (item != null && !e.Handled)
             {
-                ClientMetadataHolder.Instance.ShowEditor(typeof(Input), item.ID, true);
+                ClientMetadataHolder.Instance.EditEntityItem(typeof(Input), item.ID, true);
             }
 
             // The event is always marked handled so the hyperlink editor never tries to open the

@@ -17,7 +17,6 @@ using IXLAVO.Integriti.Integration.Interface;
 using IntegrationState = IXLAVO.Integriti.DbObjects.IntegrationState;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraLayout;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.VectorGraphics;

@@ -25,14 +25,14 @@ namespace App.Schematics
 			// rethrown. Callers cannot tell whether the editor opened.
 			try
 			{
-				IXLAVO.Integriti.DbObjects.VisitorManagerVisit visit = ClientMetadataHolder.Instance.Create2( typeof( IXLAVO.Integriti.DbObjects.VisitorManagerVisit ) , 0 ) as IXLAVO.Integriti.DbObjects.VisitorManagerVisit;
+				IXLAVO.Integriti.DbObjects.VisitorManagerVisit visit = ClientMetadataHolder.Instance.CreateEntity( typeof( IXLAVO.Integriti.DbObjects.VisitorManagerVisit ) , 0 ) as IXLAVO.Integriti.DbObjects.VisitorManagerVisit;
 				if( visit == null )
 				{
 					return;
 				}
 				visit = ClientContext.ClientSession.Services.VisitorManagementServices.CreateVisit( visitorConfig.ID );
 				// A null form or an editor of another type returns silently, with no message.
-				ItemEditorForm editorForm = ( ClientMetadataHolder.Instance.EditNewItem( visit , false ) as ItemEditorForm );
+				ItemEditorForm editorForm = ( ClientMetadataHolder.Instance.OpenEntityEditor( visit , false ) as ItemEditorForm );
 				if( editorForm == null )
 				{
 					return;
@@ -67,7 +67,7 @@ namespace App.Schematics
 				{
 					throw new System.Exception( "No Visit Selected" );
 				}
-				ItemEditorForm editorForm = ( ClientMetadataHolder.Instance.EditItem( typeof( IXLAVO.Integriti.DbObjects.VisitorManagerVisit ) , visit , false ) as ItemEditorForm );
+				ItemEditorForm editorForm = ( ClientMetadataHolder.Instance.EditEntityItem( typeof( IXLAVO.Integriti.DbObjects.VisitorManagerVisit ) , visit , false ) as ItemEditorForm );
 				if( editorForm == null )
 				{
 					return;

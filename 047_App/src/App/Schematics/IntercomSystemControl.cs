@@ -2,7 +2,6 @@ using System;
 using IXLAVO.Integriti.VectorGraphics;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.Client;

@@ -13,7 +13,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.UI;
 using IXLAVO.Util;
 using DevExpress.XtraVerticalGrid;

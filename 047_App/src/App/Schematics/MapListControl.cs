@@ -11,7 +11,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
-using IXLAVO.Integriti.Client.EntityInfo;
 
 namespace App.Schematics
 {

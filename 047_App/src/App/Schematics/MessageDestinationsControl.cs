@@ -9,7 +9,6 @@ using IXLAVO.Util;
 using DevExpress.XtraBars;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.Client.EntityInfo;
 using DevExpress.XtraEditors.Controls;
 using IXLAVO.ORM.LinqProvider;
 using System.Linq.Expressions;

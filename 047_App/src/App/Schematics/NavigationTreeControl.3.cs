@@ -181,7 +181,7 @@ namespace App.Schematics
 				// Any other hardware type has no state view, so nothing is opened.
 				return;
 			}
-			ClientMetadataHolder.Instance.OpenEntity(entityType, key, false);
+			ClientMetadataHolder.Instance.EditEntityItem(entityType, key, false);
 		}
 
 		private void OpenHardwareWebPage(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -31,12 +31,12 @@ namespace App.Schematics
                 return;
 
 
-            var item = ClientMetadataHolder.Shell.Create2(entry.Type, (int)NavigationState.Client2.FocussedController._ID);
+            var item = ClientMetadataHolder.Instance.CreateEntity(entry.Type, (int)NavigationState.Client2.FocussedController._ID);
             var form = new ItemEditorForm(new ObjectEditorProvider())
             {
                 DataSource = item
             };
-            form.Show(ClientMetadataHolder.Shell.MainForm);
+            form.Show(ClientMetadataHolder.Instance.MainForm);
         }
 
         private void ShowHardwareDialogClick(object sender, ItemClickEventArgs e)
@@ -47,7 +47,7 @@ namespace App.Schematics
                 return;
             using (var control = new ConnectControllerForm((int)hardware.Value._ID))
             {
-                control.ShowDialog(ClientMetadataHolder.Shell.MainForm);
+                control.ShowDialog(ClientMetadataHolder.Instance.MainForm);
             }
         }
 
@@ -204,7 +204,7 @@ namespace App.Schematics
             if (hardware != null && hardware.Value._Type == HardwareInfoType.CONTROLLER)
             {
                 var id = (int)hardware.Value._ID;
-                var form = new MoveReviewPointerForm(ClientContext.ClientSession.DataServices.Get<Controller>(id)) { Owner = ClientMetadataHolder.Shell.MainForm };
+                var form = new MoveReviewPointerForm(ClientContext.ClientSession.DataServices.Get<Controller>(id)) { Owner = ClientMetadataHolder.Instance.MainForm };
                 form.Show();
             }
         }
@@ -215,7 +215,7 @@ namespace App.Schematics
             if (hardware != null && hardware.Value._Type == HardwareInfoType.CONTROLLER)
             {
                 var form = new ControllerLicensesForm(ClientContext.ClientSession.DataServices.Get<Controller>((int)hardware.Value._ID));
-                form.Show(ClientMetadataHolder.Shell.MainForm);
+                form.Show(ClientMetadataHolder.Instance.MainForm);
                 
             }
         }
@@ -247,13 +247,13 @@ namespace App.Schematics
             var controller = ClientContext.ClientSession.DataServices.Get<Controller>(id);
             if (controller != null)
             {
-                ClientMetadataHolder.Shell.SelectNode(typeof (ControlModule), nk, true);
+                ClientMetadataHolder.Instance.SelectNode(typeof (ControlModule), nk, true);
             }
             else
             {
                 // The module is created under the controller ID and opened in the entity editor.
-                ControlModule module = ClientMetadataHolder.Shell.Create2(typeof (ControlModule), id) as ControlModule;
-                ClientMetadataHolder.Shell.EditEntity(module, true);
+                ControlModule module = ClientMetadataHolder.Instance.CreateEntity(typeof (ControlModule), id) as ControlModule;
+                ClientMetadataHolder.Instance.OpenEntityEditor(module, true);
             }
         }
         #endregion

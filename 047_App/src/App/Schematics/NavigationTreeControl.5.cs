@@ -49,7 +49,7 @@ namespace App.Schematics
 			// The editor opens only when the controller exists and has a linked device.
 			if (thirdPartyController?.ThirdPartySystemDevice != null)
 			{
-				ClientMetadataHolder.Instance.OpenEditor(typeof(GenericIntegratedDevice), ((IntegratedDevice)thirdPartyController.ThirdPartySystemDevice).ID, true);
+				ClientMetadataHolder.Instance.EditEntityItem(typeof(GenericIntegratedDevice), ((IntegratedDevice)thirdPartyController.ThirdPartySystemDevice).ID, true);
 			}
 		}
 
@@ -91,7 +91,7 @@ namespace App.Schematics
 
 			// The new module is created for the selected node's controller, given the DCP LAN
 			// module type, and then saved.
-			IntelligentReaderModule intelligentReaderModule = ClientMetadataHolder.Instance.Create2(typeof(IntelligentReaderModule), selectedNode.Value.ControllerID) as IntelligentReaderModule;
+			IntelligentReaderModule intelligentReaderModule = ClientMetadataHolder.Instance.CreateEntity(typeof(IntelligentReaderModule), selectedNode.Value.ControllerID) as IntelligentReaderModule;
 
 			intelligentReaderModule.LANModuleType = LANModuleType.DCP;
 
@@ -115,7 +115,7 @@ namespace App.Schematics
 
 			if (door != null)
 			{
-				ClientMetadataHolder.Instance.OpenEditor(typeof(Door), door.ID, true);
+				ClientMetadataHolder.Instance.EditEntityItem(typeof(Door), door.ID, true);
 			}
 		}
 
@@ -235,7 +235,7 @@ namespace App.Schematics
 			}
 
 			// If the created dock panel is not a module dashboard, no module is assigned to it.
-			var dashboardDockPanel = ClientMetadataHolder.Instance.CreateDockPanel() as ModuleDashboardDockPanel;
+			var dashboardDockPanel = ClientMetadataHolder.Instance.AddDockPanel() as ModuleDashboardDockPanel;
 
 			if (dashboardDockPanel != null)
 			{

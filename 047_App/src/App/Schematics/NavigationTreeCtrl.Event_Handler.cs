@@ -231,7 +231,7 @@ namespace App.Schematics
                 ((NavigationGroup)newItem).Parent = grouping.Value;
             }
 
-            ClientMetadataHolder.Instance.CreateEntityWindow(newItem, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(newItem, true);
         }
 
         private bool CanEditNavigationItem(NavigationTreeItem node)
@@ -308,7 +308,7 @@ namespace App.Schematics
                     return;
                 }
 
-                ClientMetadataHolder.Instance.CreateCtrlWindow(type, hwItem.Value._ID, true);
+                ClientMetadataHolder.Instance.EditEntityItem(type, hwItem.Value._ID, true);
             }
             else if (currentItem is LabelItem lblItem)
             {
@@ -318,7 +318,7 @@ namespace App.Schematics
             {
                 if (stItem.Value is SiteKeyword siteKeyword)
                 {
-                    ClientMetadataHolder.Instance.CreateCtrlWindow(typeof(SiteKeyword), ((NavigationGroup)siteKeyword).ID, false);
+                    ClientMetadataHolder.Instance.EditEntityItem(typeof(SiteKeyword), ((NavigationGroup)siteKeyword).ID, false);
                 }
             }
         }

@@ -306,7 +306,7 @@ namespace App.Schematics {
             if (request.PluginDescription == null)
                 return null;
 
-            var device = ClientMetadataHolder.Shell.Create2(request.IntegratedDeviceType, 0) as IntegratedDevice;
+            var device = ClientMetadataHolder.Instance.CreateEntity(request.IntegratedDeviceType, 0) as IntegratedDevice;
             if (device == null)
                 return null; //error creating type.
 
@@ -363,7 +363,7 @@ namespace App.Schematics {
             if (device == null)
                 return;
 
-            ClientMetadataHolder.Shell.SelectedTypeCreated(device, openAfterCreate);
+            ClientMetadataHolder.Instance.SelectedTypeCreated(device, openAfterCreate);
         }
 
         /// <summary>

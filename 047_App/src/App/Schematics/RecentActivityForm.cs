@@ -45,7 +45,7 @@ namespace App.Schematics
             frm.LoadActivityForEntities(ids, recentMostRecentDays, recentReviewUnits);
             // Owned by the shell's main form, the window stays above it and closes with it, while
             // Show keeps it modeless.
-            frm.Owner = ClientMetadataHolder.Shell.MainForm;
+            frm.Owner = ClientMetadataHolder.Instance.MainForm;
             frm.Show();
         }
     }

@@ -552,7 +552,7 @@ namespace App.Schematics
                 if (editBox == null || !(editBox.EditValue is DBObject))
                     return;
 
-                ClientMetadataHolder.Shell.ShowDetailsForm(editBox.EditValue.GetType(), ORMUtilities.GetEntityIdentity(editBox.EditValue), true);
+                ClientMetadataHolder.Instance.EditEntityItem(editBox.EditValue.GetType(), ORMUtilities.GetEntityIdentity(editBox.EditValue), true);
                 args.Handled = true;
             };
 
@@ -1282,7 +1282,7 @@ namespace App.Schematics
                 // A new field definition is filled from the property's attribute and then opened
                 // for editing.
                 var newCustomField =
-                    (CustomFieldDefinition)ClientMetadataHolder.Shell.Create2(typeof(CustomFieldDefinition), 0);
+                    (CustomFieldDefinition)ClientMetadataHolder.Instance.CreateEntity(typeof(CustomFieldDefinition), 0);
 
                 var intent = control.GetPropertyDescriptor(control.FocusedRow)
                     .Attributes.OfType<CustomFieldIdentifierAttribute>().FirstOrDefault();
@@ -1385,7 +1385,7 @@ namespace App.Schematics
                 if (definition == null)
                 {
                     // create the field from the fixed definition
-                    definition = (CustomFieldDefinition)ClientMetadataHolder.Shell.Create2(typeof(CustomFieldDefinition), 0);
+                    definition = (CustomFieldDefinition)ClientMetadataHolder.Instance.CreateEntity(typeof(CustomFieldDefinition), 0);
                     definition.FieldType = attrib.FieldType;
                     definition.EntityType = attrib.EntityType;
                     definition.KeyIdentifier = attrib.KeyName;

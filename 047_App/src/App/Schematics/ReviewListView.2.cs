@@ -194,9 +194,9 @@ namespace App.Schematics
 
             // The new user is not saved here. The card is added to the unsaved user, and that user
             // is then opened in the editor.
-            var user = ClientMetadataHolder.Instance.Create2(typeof(User), 0) as User;
+            var user = ClientMetadataHolder.Instance.CreateEntity(typeof(User), 0) as User;
             user.Cards.Add(card);
-            ClientMetadataHolder.Instance.EditEntryGeneric(user, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(user, true);
         }
 
         /// <summary>

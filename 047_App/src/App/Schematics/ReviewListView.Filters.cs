@@ -364,7 +364,7 @@ namespace App.Schematics
 
         void ViewDisplayTheme(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            ClientMetadataHolder.Instance.OpenEditor(ActiveDisplayTheme.GetType(), ActiveDisplayTheme.GetEntityIdentity(), false);
+            ClientMetadataHolder.Instance.EditEntityItem(ActiveDisplayTheme.GetType(), ActiveDisplayTheme.GetEntityIdentity(), false);
         }
 
         void SetLiveRefreshState(bool paused)
@@ -423,7 +423,7 @@ namespace App.Schematics
             if (target == null)
                 return;
 
-            ClientMetadataHolder.Instance.OpenEditor(target.GetType(), target.GetIdentity(), true);
+            ClientMetadataHolder.Instance.EditEntityItem(target.GetType(), target.GetIdentity(), true);
         }
 
         void AssociateDevices(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

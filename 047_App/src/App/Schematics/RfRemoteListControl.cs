@@ -166,7 +166,7 @@ namespace App.Schematics
             // afterwards, so the default link action never runs.
             if (rfRemote != null && !e.Handled)
             {
-                ClientMetadataHolder.Instance.EditObjectViaGUI(rfRemote.GetType(), ORMUtilities.GetEntityIdentity(rfRemote), true);
+                ClientMetadataHolder.Instance.EditEntityItem(rfRemote.GetType(), ORMUtilities.GetEntityIdentity(rfRemote), true);
             }
             e.Handled = true;
         }

@@ -12,7 +12,6 @@ using IXLAVO.Integriti.Scheduler.Triggers;
 using System.IO.Compression;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Integriti.Scheduler.Actions;
-using IXLAVO.Integriti.Client.EntityInfo;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

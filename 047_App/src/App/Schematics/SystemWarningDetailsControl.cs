@@ -379,9 +379,9 @@ namespace App.Schematics
                     // The generic entity editor is tried first, and the Operator editor is used
                     // only when no AffectedEntity is set.
                     if (WarningID.AffectedEntity != null)
-                        ClientMetadataHolder.Instance.ShowEditor(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
                     else if (WarningID is SystemSecurityWarning && ((SystemSecurityWarning)WarningID).AffectedOperator != null)
-                        ClientMetadataHolder.Instance.ShowEditor(typeof(Operator), ((SystemSecurityWarning)WarningID).AffectedOperator.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(typeof(Operator), ((SystemSecurityWarning)WarningID).AffectedOperator.ID, false);
                     break;
                 case WarningType.PasswordPolicy:
                     //no action.
@@ -389,11 +389,11 @@ namespace App.Schematics
                 case WarningType.OperatorTypeRequired:
                 case WarningType.Authentication_ExternalAuthenticationMissing:
                     if (WarningID is SystemSecurityWarning && ((SystemSecurityWarning)WarningID).AffectedOperator != null)
-                        ClientMetadataHolder.Instance.ShowEditor(typeof(Operator), ((SystemSecurityWarning)WarningID).AffectedOperator.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(typeof(Operator), ((SystemSecurityWarning)WarningID).AffectedOperator.ID, false);
                     break;
                 case WarningType.CommHanderConfigWarning:
                     if (WarningID is SystemSecurityWarning && ((SystemSecurityWarning)WarningID).AffectedCommunicationHandler != null)
-                        ClientMetadataHolder.Instance.ShowEditor(typeof(CommunicationService), ((SystemSecurityWarning)WarningID).AffectedCommunicationHandler.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(typeof(CommunicationService), ((SystemSecurityWarning)WarningID).AffectedCommunicationHandler.ID, false);
                     break;
                 case WarningType.ControllerFirmwareNotPackaged:
                     ActionHelpers.ShowCctvMonitorWindow();
@@ -407,7 +407,7 @@ namespace App.Schematics
                 case WarningType.HardwareAbout:
                 case WarningType.HardwareSynchronisation:
                     if (WarningID.AffectedEntity != null)
-                        ClientMetadataHolder.Instance.ShowEditor(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
                     break;
                 case WarningType.HardwareCommunication:
                 case WarningType.HardwarePower:
@@ -422,25 +422,25 @@ namespace App.Schematics
                     break;
                 case WarningType.HardwareComponentError:
                     if (WarningID.AffectedEntity != null)
-                        ClientMetadataHolder.Instance.ShowEditor(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
                     break;
                 case WarningType.License_NotEnoughControllers:
                     ActionHelpers.ShowCctvSettingsDialog();
                     break;
                 case WarningType.Level5UserExpansionNotEnabled:
                     if (WarningID is HardwareWarning && ((HardwareWarning)WarningID).Controller != null)
-                        ClientMetadataHolder.Instance.ShowEditor(typeof(Controller), ((HardwareWarning)WarningID).Controller.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(typeof(Controller), ((HardwareWarning)WarningID).Controller.ID, false);
                     break;
                 case WarningType.PartitionedNotSupported:
                     ActionHelpers.ShowCctvMonitorWindow();
                     break;
                 case WarningType.IntegrationMonitorWarning:
                     if (WarningID is IntegrationWarning && ((IntegrationWarning)WarningID).AffectedDevice != null)
-                        ClientMetadataHolder.Instance.ShowEditor(((IntegrationWarning)WarningID).AffectedDevice.GetType(), ((IntegrationWarning)WarningID).AffectedDevice.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(((IntegrationWarning)WarningID).AffectedDevice.GetType(), ((IntegrationWarning)WarningID).AffectedDevice.ID, false);
                     break;
                 case WarningType.IntegrationSynchronisation:
                     if (WarningID.AffectedEntity != null)
-                        ClientMetadataHolder.Instance.ShowEditor(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
+                        ClientMetadataHolder.Instance.EditEntityItem(WarningID.AffectedEntity.GetType(), WarningID.AffectedEntity.ID, false);
                     break;
                 case WarningType.License_Service:
                     ActionHelpers.ShowCctvSettingsDialog();

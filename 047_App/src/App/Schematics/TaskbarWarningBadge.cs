@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using DevExpress.Utils.Taskbar;
 using IXLAVO.Logging;

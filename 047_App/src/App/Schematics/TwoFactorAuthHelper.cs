@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Client.EntityInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Client.EntityInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 
 using DevExpress.XtraGrid.Views.Grid;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Design.EntityPropertySorting;
 using IXLAVO.ORM;

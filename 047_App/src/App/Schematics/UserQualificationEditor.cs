@@ -12,7 +12,6 @@ using DevExpress.XtraEditors.Repository;
 using IXLAVO.Integriti.Client.UI.Editing;
 using DevExpress.XtraEditors.Controls;
 
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using Entity = IXLAVO.Integriti.DbObjects.Entity;

@@ -10,5 +10,13 @@ namespace App.Schematics
         Pending = 1,
 
         Complete = 2,
+
+        /// <summary>The editor holds no pending edits of its own; the object's own changes decide.</summary>
+        Clean = 3,
+
+        Dirty = 4,
+
+        /// <summary>Nothing changed; leaving needs no question.</summary>
+        NoChanges = 5,
     }
 }

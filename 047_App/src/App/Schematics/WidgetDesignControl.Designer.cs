@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraTab;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.Modules.Widgets.Items;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Scheduler.Actions;

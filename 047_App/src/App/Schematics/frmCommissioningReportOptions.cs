@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;

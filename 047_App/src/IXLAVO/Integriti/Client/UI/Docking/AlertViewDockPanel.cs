@@ -178,13 +178,13 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // Applies any view assigned before the panel was created.
             ProcessView();
 
-            if (ClientMetadataHolder.Instance.ActiveLayoutId == Guid.Empty) return;
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty) return;
 
             // The saved grid layout is looked up by the active screen layout, which is the same
             // key OnPanelClosing uses when saving.
             var filteredPanelLayout = ClientContext.ClientSession.DataServices.Query<AlertViewPanelLayout>()
                 .Where(Filter.And(
-                    Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId)
+                    Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId)
                 )).FirstResult();
 
             if (filteredPanelLayout != null)
@@ -228,7 +228,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             try
             {
-                var currentLayout = ClientMetadataHolder.Instance.GetCurrentLayout();
+                var currentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (currentLayout == null) return;
 
                 var panelLayout = ClientContext.ClientSession.DataServices.Query<AlertViewPanelLayout>()

@@ -39,12 +39,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // With no active layout there is nowhere to read a saved grid layout from, so the
             // default grid is kept.
-            if (ClientMetadataHolder.Shell.ActiveLayoutId == Guid.Empty || m_listControl == null)
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty || m_listControl == null)
                 return;
 
             EntityListPanelLayout entityListLayout =
                     ClientContext.ClientSession.DataServices.List<EntityListPanelLayout>()
-                                    .Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Shell.ActiveLayoutId), Filter.Equal("EntityType", Type.FullName)))
+                                    .Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId), Filter.Equal("EntityType", Type.FullName)))
                                     .FirstResult();
             if (entityListLayout != null)
                 RestoreLayoutFromXML(entityListLayout.PanelLayoutData);
@@ -135,7 +135,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             try
             {
-                Layout item = ClientMetadataHolder.Shell.GetActiveLayout();
+                Layout item = ClientMetadataHolder.Instance.GetLayout();
                 if (item == null || Type == null)
                     return;
 

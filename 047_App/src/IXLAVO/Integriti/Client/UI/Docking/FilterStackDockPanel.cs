@@ -77,14 +77,14 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             SetPanelImage();
 
             // The layout is restored only when there is a list control to apply it to.
-            if (ClientMetadataHolder.Instance.ActiveLayoutId == Guid.Empty || m_listControl == null)
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty || m_listControl == null)
                 return;
 
             // The filter ID is part of the key, so each saved filter keeps its own grid layout
             // within a screen layout.
             var filteredPanelLayout = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
                 .Where(IXLAVO.ORM.Filter.And(
-                    IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId),
+                    IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                     IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)
                 )).FirstResult();
 
@@ -127,7 +127,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             try
             {
-                var currentLayout = ClientMetadataHolder.Instance.GetCurrentLayout();
+                var currentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (currentLayout == null) return;
 
                 // Uses Filter.ID, so this needs a filter to have been assigned.

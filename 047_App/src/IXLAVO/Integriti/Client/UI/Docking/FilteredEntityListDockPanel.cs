@@ -57,18 +57,18 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // Does nothing until the panel exists, metadata is initialized and the name is known;
             // CreatePanel calls this again so a name set before the panel existed still takes
             // effect.
-            if (Panel == null || !ClientMetadataHolder.IsInitialized || FilteredListName == null || !ClientMetadataHolder.Shell.MapFilteredEntityLists.TryGetValue(FilteredListName, out m_filteredListInfo)) { return; }
+            if (Panel == null || !ClientMetadataHolder.IsInitialized || FilteredListName == null || !ClientMetadataHolder.Instance.MapFilteredEntityLists.TryGetValue(FilteredListName, out m_filteredListInfo)) { return; }
             m_listControl?.ApplyItemPermissions(new App.Grid.ListQuery(m_filteredListInfo.EntityType, m_filteredListInfo.Expression));
             UpdatePanelTextAndHeader(IXLAVO.Util.TS.TranslateFS("Loading {0}", m_filteredListInfo.PluralName), m_filteredListInfo.PluralName);
             SetPanelImage();
 
             // With no active layout or no list control there is nothing to restore, but the title,
             // icon and query above are already applied.
-            if (ClientMetadataHolder.Shell.ActiveLayoutId == Guid.Empty || m_listControl == null) { return; }
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty || m_listControl == null) { return; }
 
             // Saved layouts are keyed by active layout id plus list name, the same pair
             // OnPanelClosing writes under.
-            FilteredEntityListPanelLayout entityListPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Shell.ActiveLayoutId), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();
+            FilteredEntityListPanelLayout entityListPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();
 
             if(entityListPanelLayout != null)
             {
@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             try
             {
-                Layout layout = ClientMetadataHolder.Shell.GetActiveLayout();
+                Layout layout = ClientMetadataHolder.Instance.GetLayout();
                 if (layout == null) { return; }
 
                 FilteredEntityListPanelLayout panelLayout = ClientContext.ClientSession.DataServices.GetObjects<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", layout), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();

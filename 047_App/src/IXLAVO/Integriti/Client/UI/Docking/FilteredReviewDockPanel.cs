@@ -66,12 +66,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             UpdatePanelTextAndHeader(Filter.Name);
             
             // Without an active layout there is no saved per-filter layout to look up.
-            if (ClientMetadataHolder.Instance.ActiveLayoutId == System.Guid.Empty) return;
+            if (ClientMetadataHolder.Instance.LayoutId == System.Guid.Empty) return;
 
             // we restore the layout if previously saved
             var filterPanel = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
                  .Where(IXLAVO.ORM.Filter.And(
-                    IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId),
+                    IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                     IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)))
                  .FirstResult();
 
@@ -86,7 +86,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // A lost server connection while closing simply drops the layout save.
             try
             {
-                var parentLayout = ClientMetadataHolder.Instance.GetCurrentLayout();
+                var parentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (parentLayout == null)
                     return; // not logged in...woops
 

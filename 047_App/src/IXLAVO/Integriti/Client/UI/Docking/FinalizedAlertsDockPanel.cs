@@ -65,11 +65,11 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             SetPanelImage();
 
             // Without an active layout there is no saved grid or time window to restore.
-            if (ClientMetadataHolder.Instance.ActiveLayoutId == System.Guid.Empty) return;
+            if (ClientMetadataHolder.Instance.LayoutId == System.Guid.Empty) return;
 
             // we restore the layout if previously saved
             var savedLayout = ClientContext.ClientSession.DataServices.Query<FinalizedAlertPanelLayout>()
-                .Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId)))
+                .Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId)))
                 .FirstResult();
 
             // Only one record per parent layout is read, so all unfiltered finalized panels share
@@ -124,7 +124,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             try
             {
                 // With no current layout there is nothing to attach the saved data to.
-                var parentLayout = ClientMetadataHolder.Instance.GetCurrentLayout();
+                var parentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (parentLayout == null)
                     return; // not logged in...woops
 

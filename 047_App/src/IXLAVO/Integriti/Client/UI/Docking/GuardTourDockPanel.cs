@@ -111,9 +111,9 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			GuardTourViewControl.ExternalFilter = GetExtraCriteria();
 			// Layouts are stored per screen layout, so with no active layout there is nothing to
 			// restore and the grid keeps its defaults.
-			if (ClientMetadataHolder.Instance.ActiveLayoutId != Guid.Empty)
+			if (ClientMetadataHolder.Instance.LayoutId != Guid.Empty)
 			{
-				GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId))).FirstResult();
+				GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId))).FirstResult();
 				if (guardTourPanelLayout != null)
 				{
 					RestoreLayoutFromXML(guardTourPanelLayout.PanelLayoutData);
@@ -169,7 +169,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 		{
 			try
 			{
-				IXLAVO.Integriti.DbObjects.Layout layout = ClientMetadataHolder.Instance.GetCurrentLayout();
+				IXLAVO.Integriti.DbObjects.Layout layout = ClientMetadataHolder.Instance.GetLayout();
 				if (layout != null)
 				{
 					GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", layout))).FirstResult();

@@ -70,12 +70,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			}
 			IntercomSystemControl.SetIntercomSystem(IntegratedDeviceId);
 			UpdatePanelTextAndHeader(IntercomSystemControl.DisplayText, null);
-			if (ClientMetadataHolder.Instance.ActiveLayoutId != Guid.Empty)
+			if (ClientMetadataHolder.Instance.LayoutId != Guid.Empty)
 			{
                 IntegratedDevice integratedDevice =  ClientContext.ClientSession.DataServices.GetObjects<IntegratedDevice>().Where(Filter.Equal("ID",IntegratedDeviceId)).FirstResult();
                 // The layout key is the device's runtime type name, so all intercoms of the same
                 // type share one saved grid layout.
-                IntercomPanelLayout intercomPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<IntercomPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId),
+                IntercomPanelLayout intercomPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<IntercomPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
 																																				Filter.Equal("IntercomType",integratedDevice.GetType().FullName))).FirstResult();
 				if (intercomPanelLayout != null)
 				{
@@ -110,7 +110,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			}
 			try
 			{
-				Layout layout = ClientMetadataHolder.Instance.GetCurrentLayout();
+				Layout layout = ClientMetadataHolder.Instance.GetLayout();
 				// A panel with no device has no intercom type to key the layout by, so it saves
 				// nothing.
 				if (layout != null && !(m_integratedDeviceId == Guid.Empty))

@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 m_editor = new ItemEditorForm(new ObjectEditorProvider());
                 m_editor.FormClosed += m_editor_FormClosed;
                 m_editor.Navigator = m_navigator;
-                m_editor.Owner = ClientMetadataHolder.Shell.MainForm;
+                m_editor.Owner = ClientMetadataHolder.Instance.MainForm;
                 m_editor.Show();
             }
             catch (Exception ex)

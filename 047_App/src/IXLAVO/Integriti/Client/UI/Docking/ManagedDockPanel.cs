@@ -59,7 +59,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         public virtual void CreatePanel()
         {
-            Panel = ClientMetadataHolder.Shell.CreateDockPanel();
+            Panel = ClientMetadataHolder.Instance.AddDockPanel();
 
             if (this.PanelId == Guid.Empty)
             {
@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // becomes default only when none exists.
             if(!IsLayoutPanel && !IsDefaultPanel)
             {
-                if(!DockManagerExtensions.EnumeratePanels(ClientMetadataHolder.Shell.Manager, this.GetType(), dp => dp.IsDefaultPanel).Any())
+                if(!DockManagerExtensions.EnumeratePanels(ClientMetadataHolder.Instance.Manager, this.GetType(), dp => dp.IsDefaultPanel).Any())
                 {
                     // if no default form is set, set the first one of this type as the default
                     IsDefaultPanel = true;
@@ -140,7 +140,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 if (m_isDefaultPanel)
                 {
                     // clear all other panels of the same base type, setting us as the new default
-                    foreach (var otherDefault in DockManagerExtensions.EnumeratePanels(ClientMetadataHolder.Shell.Manager, this.GetType(), dp => dp.IsDefaultPanel && dp.PanelId != this.PanelId))
+                    foreach (var otherDefault in DockManagerExtensions.EnumeratePanels(ClientMetadataHolder.Instance.Manager, this.GetType(), dp => dp.IsDefaultPanel && dp.PanelId != this.PanelId))
                     {
                         otherDefault.IsDefaultPanel = false;
                     }
@@ -153,7 +153,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         public virtual void ConfigureDocument()
         {
             if (this.Panel.FloatForm != null &&
-                ClientMetadataHolder.Shell.ViewPort.Documents.TryGetValue(this.Panel.FloatForm, out var doc))
+                ClientMetadataHolder.Instance.ViewPort.Documents.TryGetValue(this.Panel.FloatForm, out var doc))
             {
                 Document = doc;
             }
@@ -199,7 +199,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // reactivated afterwards so it stays in front.
             if (Panel.FloatForm != null)
             {
-                ClientMetadataHolder.Shell.ViewPort.ActivateDocument(Panel.FloatForm);
+                ClientMetadataHolder.Instance.ViewPort.ActivateDocument(Panel.FloatForm);
                 Panel.BeginInvoke(new MethodInvoker(() =>
                 {
                     var topForm = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.TopMost);
@@ -229,9 +229,9 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // A blank header falls back to the panel text for the tab.
             Panel.TabText = !string.IsNullOrWhiteSpace(headerText) ? headerText : panelText;
             // Only the active panel drives the ribbon caption.
-            if (this.Panel.Equals(ClientMetadataHolder.Shell.Manager.ActivePanel))
+            if (this.Panel.Equals(ClientMetadataHolder.Instance.Manager.ActivePanel))
             {
-                ClientMetadataHolder.Shell.Ribbon.ApplicationDocumentCaption = Panel.TabText;
+                ClientMetadataHolder.Instance.Ribbon.ApplicationDocumentCaption = Panel.TabText;
             }
         }
         protected abstract object Icon { get; }

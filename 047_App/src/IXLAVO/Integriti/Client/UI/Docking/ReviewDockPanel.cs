@@ -1,6 +1,5 @@
 using App.Schematics;
 using DevExpress.Utils.Svg;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
@@ -202,7 +201,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 		{
 			try
 			{
-                Layout mainLayout = ClientMetadataHolder.Shell.GetCurrentLayout();
+                Layout mainLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (mainLayout == null)
                 {
                     return;
@@ -275,13 +274,13 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             // With no active screen layout there is nothing to key the lookup on, so nothing is
             // loaded or saved.
-            if (ClientMetadataHolder.Shell.ActiveLayoutId == Guid.Empty) { return null; }
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty) { return null; }
 
             // At most one stored layout per active screen layout and category; the first match
             // wins.
             return ClientContext.ClientSession.DataServices.RetrieveStream<ReviewPanelLayout>().Where
                     (Filter.And(
-                            Filter.Equal("ParentLayout", ClientMetadataHolder.Shell.ActiveLayoutId),
+                            Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                             Filter.Equal("Category", Category != null ? Category.Value.ToString() : "")
                         )
                     ).FirstResult();

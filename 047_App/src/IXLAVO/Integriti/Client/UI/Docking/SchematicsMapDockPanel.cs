@@ -183,10 +183,10 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         private void MapViewerControl_Load(object sender, EventArgs e)
         {
             // With no active layout there is no saved layout to look up.
-            if (ClientMetadataHolder.Shell.ActiveLayoutId == Guid.Empty)
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty)
                 return;
             SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.AsLinqData<SchematicsPanelLayout>()
-                .FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Shell.ActiveLayoutId);
+                .FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
             if (layout != null)
             {
                 // Restore runs on the viewer's Load, once the control exists to receive the
@@ -203,12 +203,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             try
             {
-                Layout l = ClientMetadataHolder.Shell.GetActiveLayout();
+                Layout l = ClientMetadataHolder.Instance.GetLayout();
                 if (l == null) return;
 
 
                 SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.AsLinqData<SchematicsPanelLayout>()
-                    .FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Shell.ActiveLayoutId);
+                    .FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
                 if (layout == null) layout = new SchematicsPanelLayout() { ParentLayout = l };
                 //store the layout to something and add it to a panel settings object
                 layout.PanelLayoutData = SaveLayoutDataToXML();

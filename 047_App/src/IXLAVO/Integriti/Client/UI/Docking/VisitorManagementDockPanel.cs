@@ -108,11 +108,11 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         private void VisitorManagementControl_Load(object sender, EventArgs e)
         {
             // With no active screen layout there is nothing to restore from.
-            if (ClientMetadataHolder.Instance.ActiveLayoutId == Guid.Empty) return;
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty) return;
 
             // The first stored layout whose parent is the active screen layout is used, so there
             // is one visitor layout per screen layout.
-            var vmLayout = ClientContext.ClientSession.DataServices.GetAll<VisitorManagementPanelLayout>().FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.ActiveLayoutId);
+            var vmLayout = ClientContext.ClientSession.DataServices.GetAll<VisitorManagementPanelLayout>().FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
             if (vmLayout != null)
             {
                 RestoreLayoutFromXML(vmLayout);
@@ -125,12 +125,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // layout is simply not saved.
             try
             {
-                var currentLayout = ClientMetadataHolder.Instance.GetCurrentLayout();
+                var currentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (currentLayout == null) return;
 
                 var panelLayout = ClientContext.ClientSession.DataServices.GetAll<VisitorManagementPanelLayout>()
                         .FirstOrDefault(spl =>
-                            spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.ActiveLayoutId);
+                            spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
 
                 // The first save for this screen layout creates a new record tied to the current
                 // layout.

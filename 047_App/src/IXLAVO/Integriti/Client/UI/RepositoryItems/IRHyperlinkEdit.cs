@@ -14,7 +14,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using IXLAVO.Util.Collections;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Interface;
 using IXLAVO.Integriti.SharedTypes;
@@ -115,7 +114,7 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
             // stops the base editor from treating the value as a URL.
             if (!e.Handled && ORMUtilities.IsORMEntity(value))
             {
-                ClientMetadataHolder.Instance.BrowseORMEntity(value.GetType(), ORMUtilities.GetEntityIdentity(value), true);
+                ClientMetadataHolder.Instance.EditEntityItem(value.GetType(), ORMUtilities.GetEntityIdentity(value), true);
             }
             return false;
         }

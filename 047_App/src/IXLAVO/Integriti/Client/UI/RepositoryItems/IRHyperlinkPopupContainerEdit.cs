@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
                 if (ORMUtilities.IsORMEntity(this.EditValue) && ClientMetadataHolder.IsInitialized)
                 {
                     //  We want to allow people to Browse to different entities from this field using the Hyperlink Editor.
-                    ClientMetadataHolder.Instance.BrowseORMEntity(this.EditValue.GetType(), ORMUtilities.GetEntityIdentity(this.EditValue), true);
+                    ClientMetadataHolder.Instance.EditEntityItem(this.EditValue.GetType(), ORMUtilities.GetEntityIdentity(this.EditValue), true);
                 }
             }
             // Always false, so the base editor never opens the value as a link itself.

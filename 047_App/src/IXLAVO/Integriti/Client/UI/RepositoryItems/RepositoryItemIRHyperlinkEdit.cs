@@ -17,7 +17,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using System.Drawing;
 using IXLAVO.Integriti.SharedTypes.DTO;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using App.Schematics;
 

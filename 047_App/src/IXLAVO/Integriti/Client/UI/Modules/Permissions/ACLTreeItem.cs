@@ -1,6 +1,5 @@
 using App.Schematics;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.ORM.Engine;

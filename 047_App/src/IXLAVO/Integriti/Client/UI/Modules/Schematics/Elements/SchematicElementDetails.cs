@@ -6,7 +6,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement;
 using IXLAVO.Integriti.Common.Collection;
 using IXLAVO.Integriti.DbObjects.Attributes;

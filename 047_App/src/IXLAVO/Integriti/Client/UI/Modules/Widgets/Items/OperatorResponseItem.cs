@@ -150,7 +150,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
         {
             if (e.Button.Kind != ButtonPredefines.Glyph)
                 return;
-            CustomFieldDefinition newField = (CustomFieldDefinition)ClientMetadataHolder.Shell.Create2(typeof(CustomFieldDefinition), 0);
+            CustomFieldDefinition newField = (CustomFieldDefinition)ClientMetadataHolder.Instance.CreateEntity(typeof(CustomFieldDefinition), 0);
             if (typeof(AlertWidgetContext).IsAssignableFrom(ContextType))
                 newField.EntityType = typeof(Alert);
 
