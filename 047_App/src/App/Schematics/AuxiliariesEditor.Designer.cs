@@ -120,7 +120,7 @@ namespace App.Schematics
             var aux = linkedItemsView.GetFocusedRow() as Auxiliary;
             if (aux != null && !e.Handled)
             {
-                ClientMetadataHolder.Instance.OpenEntityEditor(typeof(Auxiliary), aux.ID, true);
+                ClientMetadataHolder.Instance.EditEntityItem(typeof(Auxiliary), aux.ID, true);
             }
             e.Handled = true;
         }
