@@ -189,7 +189,7 @@ namespace App.Schematics
             // all things done!
         }
 
-        private static PropertyDescriptorFactory _factory = new EntityPropertyDescriptorFactory();
+        private static PropertyDescriptorFactory _factory = new PropertyDescriptorFactory();
 
         private static Action<ItemEditor> _defaultInitAction = (propertyDescriptor) => { };
 

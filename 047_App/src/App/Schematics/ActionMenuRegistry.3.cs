@@ -188,7 +188,7 @@ namespace App.Schematics
                 unsplit[1] = pluginCommand.CommandId.ToString("0000");
                 // The SVG icon is preferred. The small 16-pixel icon is used only when no SVG is
                 // set.
-                items.Add(new CommandDefinition(new Guid(string.Join("-", unsplit)), pluginCommand.CommandName, (object)assembly.IconSvg ?? assembly.IconSmall16, new SingleActionHandler(item1 =>
+                items.Add(new CommandDefinition(new Guid(string.Join("-", unsplit)), pluginCommand.CommandName, (object)assembly.IconSvg ?? assembly.SmallIconImage, new SingleActionHandler(item1 =>
                 {
                     Process.Start(pluginCommand.FilePath);
                 }), x => true, first || pluginCommand.BeginsGroup));

@@ -31,8 +31,8 @@ namespace App.Schematics
             {
                 // Each image is keyed by EntityType.Name as well as by its position, so callers
                 // can look it up either way.
-                var imageIndex16x16 = Images16x16.Images.Add(t.ClientResource16x16, t.EntityType.Name);
-                Images32x32.Images.Add(t.ClientResource32x32, t.EntityType.Name);
+                var imageIndex16x16 = Images16x16.Images.Add(t.SmallIconImage, t.EntityType.Name);
+                Images32x32.Images.Add(t.LargeIconImage, t.EntityType.Name);
                 // The entity keeps the index it was given, which depends on the order
                 // entityMap.Values is enumerated. Adding or skipping an entry shifts the index of
                 // every entity after it.

@@ -260,7 +260,7 @@ namespace App.Schematics
                 groupControl.Visibility = BarItemVisibility.Always;
 
                 var tpd = EntityInfo.Registry.GetTypeInfo(obj.GetType());
-                groupControl.ImageOptions.Image = tpd.IconImage32;
+                groupControl.ImageOptions.Image = tpd.LargeIconImage;
                 groupControl.ImageOptions.SvgImage = tpd.IconSvg;
 
                 groupControl.Caption = GetObjectCaption(obj);
@@ -297,7 +297,7 @@ namespace App.Schematics
             var lmnOpen = new BarButtonItem(barManager, TS.TranslateFS("Edit {0}", GetObjectCaption(obj)));
             lmnOpen.Tag = obj;
             var tpd = EntityInfo.Registry.GetTypeInfo(obj.GetType());
-            groupControl.ImageOptions.Image = tpd.IconImage32;
+            groupControl.ImageOptions.Image = tpd.LargeIconImage;
             groupControl.ImageOptions.SvgImage = tpd.IconSvg;
 
             lmnOpen.ItemClick += OpenTaggedObject;

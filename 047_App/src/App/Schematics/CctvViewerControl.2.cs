@@ -173,7 +173,7 @@ namespace App.Schematics
 			var mainMenuBarItem = new DevExpress.XtraBars.BarSubItem(this.barManager, o.Name);
 
 			var button = EntityInfo.Registry.GetTypeInfo(o.GetType());
-			mainMenuBarItem.ImageOptions.Image = button?.SmallIcon;
+			mainMenuBarItem.ImageOptions.Image = button?.SmallIconImage;
 			mainMenuBarItem.ImageOptions.SvgImage = button?.IconSvg;
 			// The submenu keeps the entity in its Tag; OnMenuItemClick reads it back from the
 			// owner item to know which object the command targets.

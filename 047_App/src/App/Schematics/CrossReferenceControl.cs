@@ -31,7 +31,7 @@ namespace App.Schematics
             if (!EntityInfo.HasRegistry) return;
             
             foreach (EntityInfo entityInfo in EntityInfo.Registry.Entities)
-                m_imageList.AddImage(entityInfo.EntityType, entityInfo.SmallImage);
+                m_imageList.AddImage(entityInfo.EntityType, entityInfo.SmallIconImage);
 
             m_imageList.AddImage(RIncommingImage, ImageResources.DBEdit_Ref_Incomming_16x16);
             m_imageList.AddImage(ROutgoingImage, ImageResources.DBEdit_Ref_Outgoing_16x16);

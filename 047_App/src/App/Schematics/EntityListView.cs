@@ -593,7 +593,7 @@ namespace App.Schematics
 
                     //No svg defined, use bitmap
                     if (img == null)
-                        img = s.Icon;
+                        img = s.SmallIconImage;
 
                     result.Add((caption, img, t));
                 }
@@ -651,7 +651,7 @@ namespace App.Schematics
                     {
                         img = s.IconSvg;
                         if (img == null)
-                            img = s.Icon;
+                            img = s.SmallIconImage;
                     }
 
                     if (img is Image caption_img)

@@ -228,7 +228,7 @@ namespace App.Schematics
             {
                 EntityInfo iconAttr = EntityInfo.Registry.GetTypeInfo(type);
                 string name = iconAttr != null ? iconAttr.PluralName : type.Name;
-                Image image = iconAttr != null ? iconAttr.Image16x16 : ImageResources.DBEdit_Generic_16x16;
+                Image image = iconAttr != null ? iconAttr.SmallIconImage : ImageResources.DBEdit_Generic_16x16;
                 categories.Add(new EntityCategory(name, image, type));
             }
             // The Everything category is added only when derived types were found. It uses the
@@ -824,7 +824,7 @@ namespace App.Schematics
                 foreach (var type in availableTypes)
                 {
                     EntityInfo typeAttr = EntityInfo.Registry.GetTypeInfo(type);
-                    myFolders.Add(new EntityCategory((typeAttr?.DisplayName ?? type.Name) + " " + descAsset?.PluralName, typeAttr?.Image16x16, fieldType, GetAssetFolderList(assetPropertyAttr.AssociatedEntityTypePropertyName, type)));
+                    myFolders.Add(new EntityCategory((typeAttr?.DisplayName ?? type.Name) + " " + descAsset?.PluralName, typeAttr?.SmallIconImage, fieldType, GetAssetFolderList(assetPropertyAttr.AssociatedEntityTypePropertyName, type)));
 
                 }
             }

@@ -71,7 +71,7 @@ namespace App.Schematics
             // because they cannot be instances.
             foreach (EntityInfo tabledefinition in EntityInfo.Registry.Entities.Where(tabledefinition => typeof(Entity).IsAssignableFrom(tabledefinition.EntityType) && !tabledefinition.EntityType.IsAbstract))
             {
-                items.Add(new FindEntityForm.EntityCategory(tabledefinition.PluralName, (object)tabledefinition.IconSvg ?? tabledefinition.Icon, tabledefinition.EntityType));
+                items.Add(new FindEntityForm.EntityCategory(tabledefinition.PluralName, (object)tabledefinition.IconSvg ?? tabledefinition.SmallIconImage, tabledefinition.EntityType));
             }
             System.Collections.Generic.IEnumerable<Entity> types = FindEntityForm.SelectObjects<Entity>(items, FindEntityForm.CategoryLoadMode.Combined, null, 0);
             // A null result from the picker means nothing should be added.
@@ -86,7 +86,7 @@ namespace App.Schematics
             System.Collections.Generic.List<FindEntityForm.EntityCategory> list = new System.Collections.Generic.List<FindEntityForm.EntityCategory>();
             foreach (EntityInfo tabledefinition in EntityInfo.Registry.Entities.Where(tabledefinition => typeof(IntegratedDevice).IsAssignableFrom(tabledefinition.EntityType) && !tabledefinition.EntityType.IsAbstract))
             {
-                list.Add(new FindEntityForm.EntityCategory(tabledefinition.PluralName, (object)tabledefinition.IconSvg ?? tabledefinition.Icon, tabledefinition.EntityType));
+                list.Add(new FindEntityForm.EntityCategory(tabledefinition.PluralName, (object)tabledefinition.IconSvg ?? tabledefinition.SmallIconImage, tabledefinition.EntityType));
             }
             System.Collections.Generic.IEnumerable<IntegratedDevice> devices = FindEntityForm.SelectObjects<IntegratedDevice>(list, FindEntityForm.CategoryLoadMode.Combined, null, 0);
             if (devices != null)

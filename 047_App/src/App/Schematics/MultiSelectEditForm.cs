@@ -53,7 +53,7 @@ namespace App.Schematics
 			//Icon
 			if (entityInfo?.IconSvg is null)
 			{
-				if (entityInfo?.IconImage is null)
+				if (entityInfo?.SmallIconImage is null)
 				{
 					//No icon available
 					IconOptions.ShowIcon = false;
@@ -61,7 +61,7 @@ namespace App.Schematics
 				else
 				{
 					//Icon to show on the form
-					IconOptions.Image = entityInfo.IconImage;
+					IconOptions.Image = entityInfo.SmallIconImage;
 				}
 			}
 			else

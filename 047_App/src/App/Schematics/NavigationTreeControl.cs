@@ -204,7 +204,7 @@ namespace App.Schematics
                     // Undefined and controller module types get no entity icon here. The
                     // controller image is added explicitly after this loop.
                     if (entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Undefined || entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Controller) continue;
-                    imageCache.Add(entityInfo.ModuleType, entity.IconImage);
+                    imageCache.Add(entityInfo.ModuleType, entity.SmallIconImage);
                 }
             }
 
@@ -273,7 +273,7 @@ namespace App.Schematics
                         // One button is created per entity type, and the same item is placed on
                         // both the add-entity bar and the add-entity submenu.
                         DevExpress.XtraBars.BarButtonItem actionItem = new DevExpress.XtraBars.BarButtonItem(barManager, entityType.DisplayName, entityType.ImageIndex);
-                        actionItem.ImageOptions.Image = entityType.IconImage;
+                        actionItem.ImageOptions.Image = entityType.SmallIconImage;
                         actionItem.ImageOptions.SvgImage = entityType.IconSvg;
                         // The click handler reads the entity manager entry from Tag to decide what
                         // to open.

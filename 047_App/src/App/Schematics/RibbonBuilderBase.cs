@@ -165,8 +165,8 @@ namespace App.Schematics
             button.Page = definition.RibbonPage;
             button.Group = definition.RibbonGroup;
             button.SvgImage = ei.IconSvg;
-            button.SmallImage = ei.SmallIcon;
-            button.LargeImage = ei.LargeIcon;
+            button.SmallImage = ei.SmallIconImage;
+            button.LargeImage = ei.LargeIconImage;
             button.GroupOrder = definition.RibbonGroupOrder;
             button.ButtonStyle = definition.ButtonStyle;
             return button;

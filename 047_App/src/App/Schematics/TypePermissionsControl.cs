@@ -45,7 +45,7 @@ namespace App.Schematics
             {
                 foreach (var item in EntityInfo.Registry.Entities)
                 {
-                    m_imageHelper.RegisterImage(item.EntityType, item.SmallImage);
+                    m_imageHelper.RegisterImage(item.EntityType, item.SmallIconImage);
                 }
 
                 foreach (RibbonPages item in Enum.GetValues(typeof(RibbonPages)))

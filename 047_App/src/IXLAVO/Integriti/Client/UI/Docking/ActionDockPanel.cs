@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(NamedAction));
                 if (entityInfo == null) return null;
 
-                return (object)entityInfo.IconSvg ?? entityInfo.IconImage;
+                return (object)entityInfo.IconSvg ?? entityInfo.SmallIconImage;
             }
         }
 

@@ -35,7 +35,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 if (entityInfo == null) return null;
 
                 // The SVG icon is preferred, with the bitmap image as fallback.
-                return (object)entityInfo.IconSvg ?? entityInfo.IconImage;
+                return (object)entityInfo.IconSvg ?? entityInfo.SmallIconImage;
             }
         }
 

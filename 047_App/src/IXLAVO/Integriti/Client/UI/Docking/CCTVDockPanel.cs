@@ -37,7 +37,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             get
             {
                 var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera));
-                return (object)entityInfo?.IconSvg ?? entityInfo?.Icon16;
+                return (object)entityInfo?.IconSvg ?? entityInfo?.SmallIconImage;
             }
         }
         [XmlIgnore]

@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
       get
       {
         EntityInfo iType = EntityInfo.Registry.GetTypeInfo(typeof(ChallengeResponse));
-        return (object)iType?.IconSvg ?? iType?.IconBytes;
+        return (object)iType?.IconSvg ?? iType?.SmallIconImage;
       }
     }
 

@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         protected override object Icon
         {
-            get { return m_entityInfo?.IconSvg ?? m_entityInfo?.Icon16; }
+            get { return m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage; }
         }
 
         private Type m_type;

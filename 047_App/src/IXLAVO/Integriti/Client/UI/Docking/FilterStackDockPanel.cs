@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         }
 
-        protected override object Icon => (object)m_entityInfo?.IconSvg ?? m_entityInfo?.IconImage;
+        protected override object Icon => (object)m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage;
 
         [XmlIgnore]
         public DBObjectFilter Filter

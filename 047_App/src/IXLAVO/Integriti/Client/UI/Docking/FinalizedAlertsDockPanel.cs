@@ -32,7 +32,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             {
                 // Prefers the SVG icon and falls back to the bitmap; null until CreatePanel looks
                 // up the entity info.
-                return m_entityInfo?.IconSvg ?? m_entityInfo?.IconImage;
+                return m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage;
             }
         }
 

@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				{
                     return null;
 				}
-				return m_entityInfo.IconSvg ?? m_entityInfo.IconPng;
+				return m_entityInfo.IconSvg ?? m_entityInfo.SmallIconImage;
 			}
 		}
 

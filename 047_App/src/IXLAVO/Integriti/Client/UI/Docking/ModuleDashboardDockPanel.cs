@@ -30,7 +30,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				{
 					return null;
 				}
-				return entityInfo.IconSvg ?? entityInfo.IconPng;
+				return entityInfo.IconSvg ?? entityInfo.SmallIconImage;
 			}
 		}
 

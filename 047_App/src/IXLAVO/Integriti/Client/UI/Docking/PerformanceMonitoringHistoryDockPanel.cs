@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         EntityInfo iType = EntityInfo.Registry.GetTypeInfo(typeof(ServerInstance));
         // Prefers the SVG icon and falls back to bitmap bytes. Returns null when no resource is
         // registered.
-        return (object)iType?.IconSvg ?? iType?.IconBytes;
+        return (object)iType?.IconSvg ?? iType?.SmallIconImage;
       }
     }
 

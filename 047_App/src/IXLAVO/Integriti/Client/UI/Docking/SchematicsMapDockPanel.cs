@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             get
             {
                 App.Schematics.EntityInfo info = Schematic != null ? EntityInfo.Registry.GetTypeInfo(Schematic.GetType()) : null;
-                return info?.IconSvg ?? info?.Icon;
+                return info?.IconSvg ?? info?.SmallIconImage;
             }
         }
 

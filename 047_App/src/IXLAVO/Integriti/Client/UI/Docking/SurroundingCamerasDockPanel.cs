@@ -29,7 +29,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                return EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.IconSvg ?? EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.Icon;
+                return EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.IconSvg ?? EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.SmallIconImage;
             }
         }
 

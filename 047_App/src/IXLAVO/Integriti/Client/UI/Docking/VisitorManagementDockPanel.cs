@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         }
 
-        protected override object Icon => EntityInfo.Registry.GetTypeInfo(typeof(VisitorManagerVisit))?.PanelIcon;
+        protected override object Icon => EntityInfo.Registry.GetTypeInfo(typeof(VisitorManagerVisit))?.IconForDisplay;
 
         [XmlIgnore]
         public VisitorManagementView VisitorManagementControl { get; private set; }
