@@ -133,6 +133,13 @@ namespace App.Schematics {
 		{
 			throw NotImplementedFactory.Invoke();
 		}
+		/// <summary>
+		/// Whether the command is offered for the record: always, when no condition is stored.
+		/// </summary>
+		public bool IsVisibleCallback(IXLAVO.ORM.DBObject dbObject)
+		{
+			return this.canExecutePredicate == null || this.canExecutePredicate(dbObject);
+		}
 		public bool ShowInEditor
 		{
 			get

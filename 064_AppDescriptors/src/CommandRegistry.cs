@@ -129,6 +129,14 @@ namespace App.Schematics {
 			MemberProxy07.Invoke(this, factories);
 			return this;
 		}
+		/// <summary>
+		/// Replaces the add-on enhancement commands with the given list.
+		/// </summary>
+		public CommandRegistry SetCustomCommands(System.Collections.Generic.List<CommandDefinition> commands)
+		{
+			this.CustomEnhancementCommands = commands;
+			return this;
+		}
 		public CommandRegistry AddCustomEnhancement(CommandDefinition descriptor)
 		{
 			SingletonHolder102.Call(SingletonHolder119.Invoke(this), descriptor);

@@ -234,7 +234,7 @@ namespace App.Schematics
                 // Each item shows the raw enum name rather than a description, and the image index
                 // comes from the alert image lookup.
                 icons.Add(new ImageComboBoxItem(item.ToString(), iconType,
-                    EntityInfo.Registry.AlertImages.GetAlertIconImageIndex(item)));
+                    EntityInfo.Registry.AlertImages.IndexOf(item)));
             }
 
             return icons;

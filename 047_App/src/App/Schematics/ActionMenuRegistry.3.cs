@@ -126,9 +126,9 @@ namespace App.Schematics
             {
                 // The factory is called a second time to add the command. A null result means it
                 // offers no command for this item.
-                if (factory.BarItemFactory(ctx.Item) != null)
+                if (factory.Bind(ctx.Item) != null)
                 {
-                    items.Add(factory.BarItemFactory(ctx.Item));
+                    items.Add(factory.Bind(ctx.Item));
                 }
             }
 

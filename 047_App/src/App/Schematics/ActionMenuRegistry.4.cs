@@ -31,9 +31,9 @@ namespace App.Schematics
             // same type. Each uses its own description, check and edge-creation delegates, and
             // both pass false as the last argument.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.NamedAction))
-                .AddNamedCommand<IXLAVO.Integriti.DbObjects.NamedAction>(new System.Guid("{A3AD5E2E-04DB-48F7-885C-335466DAF47D}"), IXLAVO.Util.TS.Translate("Do Assert Action"), DelegateCache.Instance.GetActionDescriptionStart, ImageResources.DBEdit_NamedAction, DelegateCache.Instance.CanSendActionDefault, DelegateCache.Instance.CreateActionEdgeDefault, false);
+                .AddTypedCommand<IXLAVO.Integriti.DbObjects.NamedAction>(new System.Guid("{A3AD5E2E-04DB-48F7-885C-335466DAF47D}"), IXLAVO.Util.TS.Translate("Do Assert Action"), DelegateCache.Instance.GetActionDescriptionStart, ImageResources.DBEdit_NamedAction, DelegateCache.Instance.CanSendActionDefault, DelegateCache.Instance.CreateActionEdgeDefault, false);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.NamedAction))
-                .AddNamedCommand<IXLAVO.Integriti.DbObjects.NamedAction>(new System.Guid("{0F21137E-11EA-445F-BEAB-6806C036AE2A}"), IXLAVO.Util.TS.Translate("Do De-assert Action"), DelegateCache.Instance.GetActionDescriptionEnd, ImageResources.DBEdit_NamedAction, DelegateCache.Instance.CanSendActionEdge, DelegateCache.Instance.CreateActionEdgeAlt, false);
+                .AddTypedCommand<IXLAVO.Integriti.DbObjects.NamedAction>(new System.Guid("{0F21137E-11EA-445F-BEAB-6806C036AE2A}"), IXLAVO.Util.TS.Translate("Do De-assert Action"), DelegateCache.Instance.GetActionDescriptionEnd, ImageResources.DBEdit_NamedAction, DelegateCache.Instance.CanSendActionEdge, DelegateCache.Instance.CreateActionEdgeAlt, false);
             // Run Task Now uses a SingleActionHandler rather than an ActionAdapter, and passes
             // true as its selection argument.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Scheduler.ScheduledTask))
@@ -479,7 +479,7 @@ namespace App.Schematics
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.EvidenceItem))
                 .AddCommand(new System.Guid("{2011BED3-1F94-491E-898C-2E095449671E}"), IXLAVO.Util.TS.Translate("View Evidence..."), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(DelegateCache.Instance.ProcessEvidenceItem), null, true)
                 .AddCommand(new System.Guid("{63CCC387-415D-4526-BF76-54C15F2011E1}"), IXLAVO.Util.TS.Translate("Extract Evidence To..."), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(DelegateCache.Instance.ProcessEvidenceItemSecondary), null)
-                .AppendCommand(new CommandDefinition(new System.Guid("{A633C9A4-3772-4019-9352-C5720C20F359}"), IXLAVO.Util.TS.Translate("Add File To Evidence ..."), ImageResources.Icon_Plus, new ConditionalCommand(DelegateCache.Instance.AlwaysAllow, ActionHelpers.ImportEvidenceFromFile), DelegateCache.Instance.CanCreateEvidenceItem, false));
+                .AddCommand(new CommandDefinition(new System.Guid("{A633C9A4-3772-4019-9352-C5720C20F359}"), IXLAVO.Util.TS.Translate("Add File To Evidence ..."), ImageResources.Icon_Plus, new ConditionalCommand(DelegateCache.Instance.AlwaysAllow, ActionHelpers.ImportEvidenceFromFile), DelegateCache.Instance.CanCreateEvidenceItem, false));
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.ClientConnection))
                 .AddCommand(new CommandDefinition(new System.Guid("{5A110CE9-7DB4-4016-9637-30D99D90AF2D}"), IXLAVO.Util.TS.Translate("Disconnect..."), ImageResources.DBEdit_ActionList, new ActionAdapter(ActionHelpers.SendLogoutToClients), DelegateCache.Instance.HasForceClosePermission, true));
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.CommunicationService))

@@ -62,7 +62,7 @@ namespace App.Schematics
                     // The root has no Tag and gets its children here. BeforeExpand then finds them
                     // and does not fetch again.
                     var name = m_treeList.AppendNode(new object[] { detail.Name }, null);
-                    name.StateImageIndex = m_imageList.GetImageIndex(detail.Type);
+                    name.StateImageIndex = m_imageList.IndexOf(detail.Type);
                     name.HasChildren = true;
 
                     AddCrossReferenceChildNodes(name, detail);
@@ -107,14 +107,14 @@ namespace App.Schematics
         private void AddCrossReferenceChildNodes(TreeListNode node, CrossReferenceDetail detail)
         {
             var refFrom = m_treeList.AppendNode(new object[] { TS.Translate("Referred From") }, node);
-            refFrom.StateImageIndex = m_imageList.GetImageIndex(RIncommingImage);
+            refFrom.StateImageIndex = m_imageList.IndexOf(RIncommingImage);
             var refTo = m_treeList.AppendNode(new object[] { TS.Translate("Referred To") }, node);
-            refTo.StateImageIndex = m_imageList.GetImageIndex(ROutgoingImage);
+            refTo.StateImageIndex = m_imageList.IndexOf(ROutgoingImage);
 
             foreach (var detailItem in detail.ReferencesFrom)
             {
                 var child = m_treeList.AppendNode(new object[] { detailItem.Name, detailItem.Property }, refFrom);
-                child.StateImageIndex = m_imageList.GetImageIndex(detailItem.Type);
+                child.StateImageIndex = m_imageList.IndexOf(detailItem.Type);
                 child.Tag = detailItem;
                 child.HasChildren = true;
             }
@@ -122,7 +122,7 @@ namespace App.Schematics
             foreach (var detailItem in detail.ReferencesTo)
             {
                 var child = m_treeList.AppendNode(new object[] { detailItem.Name, detailItem.Property }, refTo);
-                child.StateImageIndex = m_imageList.GetImageIndex(detailItem.Type);
+                child.StateImageIndex = m_imageList.IndexOf(detailItem.Type);
                 child.Tag = detailItem;
                 child.HasChildren = true;
             }

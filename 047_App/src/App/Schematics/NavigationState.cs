@@ -479,9 +479,9 @@ namespace App.Schematics
             // context image below.
             if (ImageHandler.Images.Images.Count == 0)
             {
-                ImageHandler.AddEnum(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
-                ImageHandler.AddEnum(NavigationGroup.Types.User, ImageResources.DBEdit_Keyword_16x16);
-                ImageHandler.AddEnum(NavigationGroup.Types.Area, ImageResources.partition_16x16);
+                ImageHandler.AddImage(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
+                ImageHandler.AddImage(NavigationGroup.Types.User, ImageResources.DBEdit_Keyword_16x16);
+                ImageHandler.AddImage(NavigationGroup.Types.Area, ImageResources.partition_16x16);
             }
 
             Repository.TreeList.SelectImageList = ImageHandler.Images;
@@ -545,7 +545,7 @@ namespace App.Schematics
 
             SiteItem curr = EditItem.EditValue as SiteItem;
             if (curr != null)
-                Repository.ContextImageOptions.Image = ImageHandler.CreateScaledImageCopy(curr.ImageKey);
+                Repository.ContextImageOptions.Image = ImageHandler.GetImage(curr.ImageKey);
         }
 
         public void UpdateItemVisibility(bool filstate, bool isGroupChildrenIncluded = false)

@@ -328,7 +328,7 @@ namespace App.Schematics
             NavigationTreeItem item = treeList.GetDataRecordByNode(e.Node) as NavigationTreeItem;
             if (item != null)
             {
-                e.NodeImageIndex = imageCache.GetImageIndex(item.ImageKey);
+                e.NodeImageIndex = imageCache.IndexOf(item.ImageKey);
             }
         }
 

@@ -596,7 +596,7 @@ namespace App.Schematics
             // for that value.
             foreach (Enum eVal in Enum.GetValues(EnumType))
                 repositoryItem.Items.Add(new ImageComboBoxItem(EnumDescriptionTypeConverter.GetEnumDescription(eVal), eVal,
-                    EntityInfo.Registry.ActionImages.GetIndex(eVal)));
+                    EntityInfo.Registry.ActionImages.IndexOf(eVal)));
             return repositoryItem;
         }
 

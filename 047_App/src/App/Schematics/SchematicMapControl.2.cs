@@ -264,13 +264,13 @@ namespace App.Schematics
                         {
                             var commmandForEntity = (EntityBaseItem)command;
                             commmandForEntity.Entity = entityAssociation.AssociatedObject;
-                            command.ExecuteCommand();
+                            command.Execute();
                         }
                         else if (command is EntityCollectionBase)
                         {
                             var commmandForEntity = (EntityCollectionBase)command;
                             commmandForEntity.Entitys = new List<DBObject> { entityAssociation.AssociatedObject };
-                            command.ExecuteCommand();
+                            command.Execute();
                         }
                         // The loop stops after the first association that exposes a matching
                         // command, even if that command is neither an item nor a collection

@@ -45,12 +45,12 @@ namespace App.Schematics
             {
                 foreach (var item in EntityInfo.Registry.Entities)
                 {
-                    m_imageHelper.RegisterImage(item.EntityType, item.SmallIconImage);
+                    m_imageHelper.AddImage(item.EntityType, item.SmallIconImage);
                 }
 
                 foreach (RibbonPages item in Enum.GetValues(typeof(RibbonPages)))
                 {
-                    m_imageHelper.RegisterImage(item.ToString(), RibbonBuilderBase.GetPageIcon(item));
+                    m_imageHelper.AddImage(item.ToString(), RibbonBuilderBase.GetPageIcon(item));
                 }
                 m_treePermissions.StateImageList = m_imageHelper.Images;
             }
@@ -158,7 +158,7 @@ namespace App.Schematics
             var permissionsRecord = m_treePermissions.GetDataRecordByNode(e.Node) as BaseACLTypeTreeItem;
             if (permissionsRecord != null)
             {
-                e.NodeImageIndex = m_imageHelper.GetImageIndex(permissionsRecord.ImageKey);
+                e.NodeImageIndex = m_imageHelper.IndexOf(permissionsRecord.ImageKey);
             }
         }
 

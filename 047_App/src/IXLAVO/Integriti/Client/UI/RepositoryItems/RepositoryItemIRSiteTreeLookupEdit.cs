@@ -143,7 +143,7 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 			NavigationTreeItem siteItemViewModel = GetKeyValueByIndex(e.Node.Id) as NavigationTreeItem;
 			if (siteItemViewModel != null)
 			{
-				e.NodeImageIndex = ImageList.GetImageIndex(siteItemViewModel.ImageKey);
+				e.NodeImageIndex = ImageList.IndexOf(siteItemViewModel.ImageKey);
 			}
 		}
 	}
