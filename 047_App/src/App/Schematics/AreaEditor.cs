@@ -107,7 +107,7 @@ namespace App.Schematics {
             // grid has it when the new object is shown.
             if (HighLighting != null) {
                 /// link the highlighting component to the dev express layout control          
-                HighLighting.DevExpressMissingData(
+                HighLighting.ApplyToControls(
                     m_layout.Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }

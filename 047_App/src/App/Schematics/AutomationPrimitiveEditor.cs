@@ -186,7 +186,7 @@ namespace App.Schematics
 		{
 			if (HighLighting != null)
 			{
-				HighLighting.SetupHighlighting(m_layout.Controls.Cast<Control>());
+				HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
 
 				//Connect to the property grid so it can support highlighting
 				m_propertyGrid.HighLighting = HighLighting;

@@ -240,7 +240,7 @@ namespace App.Schematics
         {
             if (HighLighting != null)
             {
-                HighLighting.Load(dataLayoutControl.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(dataLayoutControl.Controls.Cast<Control>());
 
                 dataBinder.HighLighting = this.HighLighting;
                 relationsPanel.HighLighting = this.HighLighting;

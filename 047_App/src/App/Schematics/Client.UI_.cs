@@ -199,7 +199,7 @@ namespace App.Schematics
                 return;
             }
             // Highlighting is applied to the layout's child controls before the operator is bound.
-            HighLighting?.HighlightControls(m_layout.Controls.Cast<Control>());
+            HighLighting?.ApplyToControls(m_layout.Controls.Cast<Control>());
             m_bindingSource.DataSource = m_operator;
             bool isNew = ORMUtilities.IsNew(m_operator);
             // Password entry is offered only when creating an operator; an existing operator gets

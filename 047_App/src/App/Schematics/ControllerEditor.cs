@@ -143,7 +143,7 @@ namespace App.Schematics
             // had.
             if (HighLighting != null)
             {
-                HighLighting.RegisterControls(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 propertyGrid.HighLighting = HighLighting;
             }
             // The binding source and the property grid get the same object, so an edit made in

@@ -94,7 +94,7 @@ namespace App.Schematics
             // editors share the same highlighter.
             if (this.HighLighting != null)
             {
-                this.HighLighting.ClearHighlights(this.m_layout.Controls.Cast<Control>());
+                this.HighLighting.ApplyToControls(this.m_layout.Controls.Cast<Control>());
                 this.m_propertyGrid.HighLighting = HighLighting;
                 this.m_ctlEditController.HighLighting = HighLighting;
             }

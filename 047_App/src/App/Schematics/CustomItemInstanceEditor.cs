@@ -39,7 +39,7 @@ namespace App.Schematics
             // assignment.
             if (HighLighting != null)
             {
-                HighLighting.UpdateDataBindings(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 propertyGrid.HighLighting = HighLighting;
             }
 

@@ -86,7 +86,7 @@ namespace App.Schematics
 
             if (HighLighting != null)
             {
-                HighLighting.DataBindControls(controls);
+                HighLighting.ApplyToControls(controls);
                 propertyGrid.HighLighting = HighLighting;
             }
                 

@@ -146,7 +146,7 @@ namespace App.Schematics
             if (HighLighting != null)
             {
                 var editControls = m_layout.Controls.Cast<Control>();
-                HighLighting.UpdateDataBindings(editControls);
+                HighLighting.ApplyToControls(editControls);
 
                 m_propertyGridAdvancedProperties.HighLighting = HighLighting;
             }

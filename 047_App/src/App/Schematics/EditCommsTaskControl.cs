@@ -171,7 +171,7 @@ namespace App.Schematics
         {
             if (HighLighting != null)
             {
-                HighLighting.MonitorControls(this.m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(this.m_layout.Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }
 

@@ -115,7 +115,7 @@ namespace App.Schematics
                 // highlighter.
                 if (HighLighting != null)
                 {
-                    HighLighting.ClearHighLights(m_layout.Controls.Cast<Control>());
+                    HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                     this.m_propertyGrid.HighLighting = HighLighting;
                 }
 

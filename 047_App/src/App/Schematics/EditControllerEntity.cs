@@ -145,7 +145,7 @@ namespace App.Schematics
             // A highlighter set afterwards takes effect on the next bind.
             if (HighLighting != null)
             {
-                this.HighLighting.InitializeHighlighting(this.m_layout.Controls.Cast<Control>());
+                this.HighLighting.ApplyToControls(this.m_layout.Controls.Cast<Control>());
                 propertyGrid.HighLighting = HighLighting;
             }
 

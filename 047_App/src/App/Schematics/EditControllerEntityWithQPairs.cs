@@ -127,7 +127,7 @@ namespace App.Schematics
         {
             if (this.HighLighting != null)
             {
-                this.HighLighting.HighlightControls(this.m_layout.Controls.Cast<Control>());
+                this.HighLighting.ApplyToControls(this.m_layout.Controls.Cast<Control>());
                 this.m_propertyGrid.HighLighting = this.HighLighting;
             }
             this.m_bindingSource.DataSource = this.m_dataSource;

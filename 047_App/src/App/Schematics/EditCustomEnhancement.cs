@@ -54,7 +54,7 @@ namespace App.Schematics
         {
             if(HighLighting != null)
             {
-                HighLighting.HighLightControls(m_layout.Controls.Cast<System.Windows.Forms.Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<System.Windows.Forms.Control>());
                 this.propertyGrid.HighLighting = HighLighting;
             }
 

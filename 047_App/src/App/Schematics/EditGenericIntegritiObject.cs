@@ -72,7 +72,7 @@ namespace App.Schematics
             {
                 // The highlighter only receives the controls hosted in the layout control; when
                 // HighLighting is null, the grid keeps its previous highlighter.
-                HighLighting.SetControls(this.m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(this.m_layout.Controls.Cast<Control>());
                 propertyGrid.HighLighting = HighLighting;
             }
 

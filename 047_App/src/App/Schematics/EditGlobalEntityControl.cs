@@ -108,7 +108,7 @@ namespace App.Schematics
             {
                 // Highlighting is applied before the data source is set, so the controls are
                 // marked when the new values appear.
-                HighLighting.HighlightControls(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }
             m_BindingSource.DataSource = m_dataSource;

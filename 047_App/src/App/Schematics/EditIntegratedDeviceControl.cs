@@ -108,7 +108,7 @@ namespace App.Schematics
             // check needs a device.
             if (HighLighting != null)
             {
-                HighLighting.ModifyInternalControls(((Control)m_layout).Controls.Cast<Control>());
+                HighLighting.ApplyToControls(((Control)m_layout).Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }
 

@@ -52,7 +52,7 @@ namespace App.Schematics
 
             if (HighLighting != null)
             {
-                HighLighting.UpdateHighlightingControls(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }
 

@@ -142,7 +142,7 @@ namespace App.Schematics
 			// its previous one.
 			if (this.HighLighting != null)
 			{
-                HighLighting.HighlightControls((from Control control in this.m_layout.Controls select control).Cast<Control>());
+                HighLighting.ApplyToControls((from Control control in this.m_layout.Controls select control).Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
 			}
 

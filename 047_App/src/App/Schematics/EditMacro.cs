@@ -132,7 +132,7 @@ namespace App.Schematics
             if (HighLighting != null)
             {
                 // Highlighting is applied before the new source is bound.
-                HighLighting.HighlightControls(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
             }
             
             m_objectBinding.DataSource = m_dataSource;

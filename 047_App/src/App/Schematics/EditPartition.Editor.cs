@@ -45,7 +45,7 @@ namespace App.Schematics
             // set.
             if (this.HighLighting != null)
             {
-                this.HighLighting.HighlightControls(this.m_layout.Controls.Cast<Control>());
+                this.HighLighting.ApplyToControls(this.m_layout.Controls.Cast<Control>());
                 this.m_propertyGrid.HighLighting = this.HighLighting;
             }
 

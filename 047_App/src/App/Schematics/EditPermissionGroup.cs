@@ -118,7 +118,7 @@ namespace App.Schematics
 		protected virtual void ApplyDataSource()
 		{
 			if ( HighLighting != null )
-				HighLighting.DoHighLighting(m_layout.Controls.Cast<System.Windows.Forms.Control>());
+				HighLighting.ApplyToControls(m_layout.Controls.Cast<System.Windows.Forms.Control>());
 
 			m_parentBindingSource.DataSource = _dataSource;
             // A data source that is not a PermissionGroup leaves the permission editor with a null

@@ -91,7 +91,7 @@ namespace App.Schematics
             // Apply Highlighting
             if (HighLighting != null)
             {
-                HighLighting.InitColors(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
 
                 propertyGrid.HighLighting = HighLighting;
             }

@@ -73,7 +73,7 @@ namespace App.Schematics
             // device is loaded.
             if (HighLighting != null)
             {
-                HighLighting.RegisterControls(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }
 

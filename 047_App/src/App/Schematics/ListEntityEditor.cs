@@ -238,7 +238,7 @@ namespace App.Schematics
 			// share the current highlighter.
 			if (HighLighting != null)
 			{
-				HighLighting.SetHighlightingEvents(m_layout.Controls.Cast<Control>());
+				HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
 				m_propertyGridAdvancedProperties.HighLighting = HighLighting;
 			}
 

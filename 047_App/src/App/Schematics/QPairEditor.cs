@@ -503,7 +503,7 @@ namespace App.Schematics
                     {
                         // Any failure while looking up highlight colours leaves the cell with its
                         // default colours rather than interrupting painting.
-                        var newColors = HighLighting.GetColorsForPerm(qpair.What.Name);
+                        var newColors = HighLighting.GetColorPair(qpair.What.Name);
                         if (newColors != null)
                         {
                             e.Appearance.BackColor = newColors.Item1;

@@ -194,7 +194,7 @@ namespace App.Schematics
             // source was assigned.
             if (HighLighting != null)
             {
-                HighLighting.HighlightControls(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 m_propertyGrid.HighLighting = HighLighting;
             }
 

@@ -72,7 +72,7 @@ namespace App.Schematics {
         protected virtual void OnDataSourceChanged() {
             if (HighLighting != null) {
                 // Highlighting is handed over before the new entity is bound.
-                HighLighting.TakeOverHighlighting(m_layout.Controls.Cast<Control>());
+                HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
                 propertyGrid.HighLighting = HighLighting;
             }
             try {

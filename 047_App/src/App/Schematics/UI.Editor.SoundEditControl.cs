@@ -102,7 +102,7 @@ namespace App.Schematics
 		{
 			if (HighLighting != null)
 			{
-				HighLighting.UnregisterAll(m_layout.Controls.Cast<Control>());
+				HighLighting.ApplyToControls(m_layout.Controls.Cast<Control>());
 				propertyGrid.HighLighting = HighLighting;
 			}
 

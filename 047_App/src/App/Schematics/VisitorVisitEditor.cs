@@ -166,7 +166,7 @@ namespace App.Schematics
         {
             if (this.HighLighting != null)
             {
-                this.HighLighting.AddControlHighLighting(
+                this.HighLighting.ApplyToControls(
                     this.m_layout.Controls.Cast<System.Windows.Forms.Control>());
                 this.m_propertyGrid.HighLighting = this.HighLighting;
             }
