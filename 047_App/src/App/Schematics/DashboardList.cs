@@ -13,7 +13,7 @@ namespace App.Schematics
         }
 
         /// <summary>
-        /// Colours only cells whose column Tag is ColumnStyleOptions with AllowCustomColors, on
+        /// Colours only cells whose column Tag is GridColumnOptions with AllowCustomColors, on
         /// rows that supply a status hint.
         /// </summary>
         private void xColumnView1_RowCellStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowCellStyleEventArgs e)
@@ -25,9 +25,9 @@ namespace App.Schematics
             // colours below.
             bool selected = xColumnView1.IsRowSelected(e.RowHandle);
 
-            if (!(e.Column.Tag is ColumnStyleOptions))
+            if (!(e.Column.Tag is GridColumnOptions))
                 return;
-            ColumnStyleOptions options = (ColumnStyleOptions)e.Column.Tag;
+            GridColumnOptions options = (GridColumnOptions)e.Column.Tag;
             if (!options.AllowCustomColors)
                 return;
 

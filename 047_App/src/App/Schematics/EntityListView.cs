@@ -311,7 +311,7 @@ namespace App.Schematics
             if (p_Args.RowHandle < 0)
                 return;
             // Only columns tagged with style options that allow custom colours are drawn over.
-            if (!(p_Args.Column.Tag is ColumnStyleOptions) || !((ColumnStyleOptions)p_Args.Column.Tag).AllowCustomColors)
+            if (!(p_Args.Column.Tag is GridColumnOptions) || !((GridColumnOptions)p_Args.Column.Tag).AllowCustomColors)
                 return;
             var row = Grid.GetRow(p_Args.RowHandle) as IProvideDisplayHint;
             if (row != null)
@@ -346,7 +346,7 @@ namespace App.Schematics
             if (p_Args.RowHandle < 0)
                 return null;
 
-            if (!(p_Args.Column.Tag is ColumnStyleOptions) || !((ColumnStyleOptions)p_Args.Column.Tag).AllowCustomColors)
+            if (!(p_Args.Column.Tag is GridColumnOptions) || !((GridColumnOptions)p_Args.Column.Tag).AllowCustomColors)
                 return null;
             var row = Grid.GetRow(p_Args.RowHandle) as IProvideDisplayHint;
             var hint = row != null ? row.DisplayHint(p_Args.Column.FieldName) : null;
