@@ -32,7 +32,7 @@ namespace App.Schematics
                 EntityInfo assemblyTypeConfig = GetTypeInfo(extraConfigsForEntity.Key);
                 foreach (ExtraColumnConfig extraConfigForEntity in extraConfigsForEntity)
                 {
-                    assemblyTypeConfig.GetOrCreateAttributeConfig(
+                    assemblyTypeConfig.CreateColumn(
                         extraConfigForEntity.PropertyName, (ItemEditor propConfig) =>
                         {
                             propConfig.IntegritiColumn = new IntegritiColumnAttribute { ReadOnlyInClientIfPopulated = false, Name = extraConfigForEntity.FriendlyName, Hidden = extraConfigForEntity.Hidden, FriendlyName = extraConfigForEntity.FriendlyName };
@@ -53,7 +53,7 @@ namespace App.Schematics
                     EntityInfo parentTypeConfig;
                     if (this.entityMap.TryGetValue(type, out parentTypeConfig))
                     {
-                        config.MergeParent(parentTypeConfig);
+                        config.SetParent(parentTypeConfig);
                         break;
                     }
                 }
@@ -63,7 +63,7 @@ namespace App.Schematics
             // subclasses do.
             foreach (EntityInfo config in this.entityMap.Values.OrderBy(x => x.EntityType.GetAncestors().Count()))
             {
-                config.DistributePickerInfo();
+                config.SortMembers();
             }
         }
 
@@ -83,8 +83,8 @@ namespace App.Schematics
                 IsDynamicallyCreated = true
             };
 
-            assemblyTypeConfig.SetAllowedModes((ModifyItemEnum)63);
-            assemblyTypeConfig.DistributePickerInfo();
+            assemblyTypeConfig.SetRemoteModifyDeleteRight((ModifyItemEnum)63);
+            assemblyTypeConfig.SortMembers();
             this.entityMap.Add(type, assemblyTypeConfig);
 
             return assemblyTypeConfig;

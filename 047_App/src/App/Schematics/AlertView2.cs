@@ -57,7 +57,7 @@ namespace App.Schematics
 
             this.View.DoubleClick += this.M_gridViewOperation_DoubleClick;
             this.View.MouseUp += this.M_gridViewOperation_MouseUp;
-            if (EntityInfo.IsServerAvailable)
+            if (EntityInfo.HasRegistry)
             {
                 // Without the ActionAlerts feature, the Action button is relabelled as Finalize.
                 if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.ActionAlerts))
@@ -137,7 +137,7 @@ namespace App.Schematics
                 return;
             }
 
-            if (EntityInfo.IsServerAvailable)
+            if (EntityInfo.HasRegistry)
             {
                 // Definitions are loaded before the query is set up.
                 this.LoadAlertDefinitions();

@@ -27,7 +27,7 @@ namespace App.Schematics
             // default. CustomRowCellEdit swaps in m_chkEditKey only for rows whose property can
             // act as a key.
             colKey.ColumnEdit = new RepositoryItem() { Name = "Blank" };
-            if (!EntityInfo.IsAvailable)
+            if (!EntityInfo.HasRegistry)
                 return;
 
             List<Type> entityTypes = EntityInfo.Registry.Entities

@@ -439,8 +439,8 @@ namespace App.Schematics
             EntityInfo door = EntityInfo.Registry.GetTypeInfo(typeof(DoorType));
             EntityInfo qualDoor = EntityInfo.Registry.GetTypeInfo(typeof(QualifiedDoorType));
 
-            qualifiedTypes.Add(new FindEntityForm.EntityCategory(door.PluralName, door.TypeNameProperty, door.EntityType, null, null));
-            qualifiedTypes.Add(new FindEntityForm.EntityCategory(qualDoor.PluralName, qualDoor.TypeNameProperty, qualDoor.EntityType, null, null));
+            qualifiedTypes.Add(new FindEntityForm.EntityCategory(door.PluralName, door.IconForDisplay, door.EntityType, null, null));
+            qualifiedTypes.Add(new FindEntityForm.EntityCategory(qualDoor.PluralName, qualDoor.IconForDisplay, qualDoor.EntityType, null, null));
 
             FindEntityForm.CategoryLoadMode siteCodeType = FindEntityForm.CategoryLoadMode.Both;
             // The picker is limited to the door's controller partition, with 0 used when no

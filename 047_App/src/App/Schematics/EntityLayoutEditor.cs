@@ -37,7 +37,7 @@ namespace App.Schematics
             InitializeComponent();
 
             //If we're not in design mode
-            if (EntityInfo.IsRuntime)
+            if (EntityInfo.HasRegistry)
             {
                 //Setup the DropDown buttons and options
                 this.m_entityItemType.SmallImages = EntityInfo.Registry.Images16x16;

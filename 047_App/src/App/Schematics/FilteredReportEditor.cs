@@ -34,7 +34,7 @@ namespace App.Schematics
             InitializeComponent();
 
             // At design time there are no entity types to list, so runtime setup is skipped.
-            if (!EntityInfo.IsRuntime)
+            if (!EntityInfo.HasRegistry)
                 return;
 
             // If we have entity types we can use for this report then fill the box with them

@@ -52,7 +52,7 @@ namespace App.Schematics
             gridView.MouseUp += new MouseEventHandler(gridView_MouseUp);
             gridView.DoubleClick += gridView_DoubleClick;
             gridView.CustomColumnDisplayText += gridView_CustomColumnDisplayText;
-            if (!EntityInfo.IsRuntime)
+            if (!EntityInfo.HasRegistry)
                 return;
 
             // Delete is available only in the Status application.
@@ -184,7 +184,7 @@ namespace App.Schematics
 
         private void GuardTourView_Load(object sender, EventArgs e)
         {
-            if (ParentForm == null || !EntityInfo.IsRuntime)
+            if (ParentForm == null || !EntityInfo.HasRegistry)
                 return;
 
             m_throttle.Debounce(() => RecreateFilter(), false);

@@ -588,7 +588,7 @@ namespace App.Schematics
 
             // Outside the desktop client the image list and items are not filled, and the editor
             // is returned empty.
-            if (!EntityInfo.IsDesktop)
+            if (!EntityInfo.HasRegistry)
                 return repositoryItem;
 
             repositoryItem.SmallImages = images;

@@ -238,7 +238,7 @@ namespace App.Schematics
                 RibbonButtonSpec bi = new RibbonButtonSpec();
                 // The target's entity info supplies the icons; if none is found the button is left
                 // without images.
-                var icon = EntityInfo.Get(jump.TargetType);
+                var icon = EntityInfo.ForType(jump.TargetType);
 
                 bi.Caption = jump.Name;
                 // Visibility depends on View permission for DBObjectFilter itself rather than for

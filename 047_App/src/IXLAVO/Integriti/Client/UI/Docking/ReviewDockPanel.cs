@@ -49,7 +49,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 		{
 			base.CreatePanel();
 
-            m_entityInfo = App.Schematics.EntityInfo.GetListInfo(typeof(Review));
+            m_entityInfo = App.Schematics.EntityInfo.ForType(typeof(Review));
 
             Control = new FullReviewGridView();
 
