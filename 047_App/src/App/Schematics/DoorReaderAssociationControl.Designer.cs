@@ -698,7 +698,7 @@ namespace App.Schematics
         private void ApplySiteCardFormat()
         {
             var man = m_association.Module as IXLAVO.Integriti.DbObjects.IDoorAccessModule;
-            var cf = ClientContext.ClientSession.GetSiteSettings(m_door.Site.ID).CardFormat;
+            var cf = ClientContext.ClientSession.GetSiteDefaults(m_door.Site.ID).CardFormat;
             if (cf == null || man == null)
                 return;
             

@@ -111,7 +111,7 @@ namespace App.Schematics
             {
                 ClientContext.ClientSession.Services.UtilityServices.RunTaskActionNow(
                     SerializeHelper.SerializeItem<TaskAction>(m_action),
-                    ClientContext.ClientSession.CreateDefaultContext());
+                    ClientContext.ClientSession.CreateContext());
 
                 MessageBox.Show("Message Sent");
 

@@ -64,12 +64,12 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             // context, in addition to the full action sent to the service below.
             foreach (RunExternalProgramTaskAction action in ActionToExecute.GetFlattenedChildren().OfType<RunExternalProgramTaskAction>().Where(child => child.ExecuteLocally))
             {
-                TaskAction.ExecuteAction(action, ClientContext.ClientSession.GetCurrentContext());
+                TaskAction.ExecuteAction(action, ClientContext.ClientSession.CreateContext());
             }
 
             // The fallback to the session context never applies here because CurrentContext was
             // checked non-null above.
-            ClientContext.ClientSession.Services.UtilityServices.RunTaskActionNow(ActionToExecuteSerialized, ContextCache.CurrentContext ?? ClientContext.ClientSession.GetCurrentContext());
+            ClientContext.ClientSession.Services.UtilityServices.RunTaskActionNow(ActionToExecuteSerialized, ContextCache.CurrentContext ?? ClientContext.ClientSession.CreateContext());
 
             AddResponseMessage(TS.TranslateFS("Operator {0} pressed button {1}", ClientContext.ClientSession.CurrentOperator.Name, this.ButtonLabel));
         }
