@@ -242,7 +242,7 @@ namespace App.Schematics
             }
 
             var containingSchematic = ClientContext.ClientSession.DataServices.GetObject(mapResult.FoundSchematic.Type, mapResult.FoundSchematic.ID) as Schematic;
-            var dockpanel = ClientMetadataHolder.Instance.ShowVectorGraphicsMapForSchematic(containingSchematic, findOptions) as SchematicsMapDockPanel;
+            var dockpanel = ClientMetadataHolder.Instance.CreateSchematicsMapPanel(containingSchematic, findOptions) as SchematicsMapDockPanel;
             
 
             // A zoom level of zero resets the map to its full view instead of zooming to the found
@@ -304,7 +304,7 @@ namespace App.Schematics
         {
             // A null device list is passed on as null. If the panel that comes back is not a CCTV
             // dock panel, playback is not started.
-            var cctvPanel = ClientMetadataHolder.Instance.ShowCctvFootagePanel(associatedDevices?.ToList(), findOptions, cctvLayout) as CCTVDockPanel;
+            var cctvPanel = ClientMetadataHolder.Instance.ShowCctvViewers(associatedDevices?.ToList(), findOptions, cctvLayout) as CCTVDockPanel;
             if (cctvPanel == null)
                 return;
 

@@ -69,19 +69,19 @@ namespace App.Schematics
 			{
 				// The "as" cast yields null for any object that is not a LiftView. Whatever
 				// ShowLiftView does with null then applies, because no exception is raised here.
-				ClientMetadataHolder.Instance.ShowLiftView(dbObject as IXLAVO.Integriti.DbObjects.LiftView);
+				ClientMetadataHolder.Instance.CreateLiftViewPanel(dbObject as IXLAVO.Integriti.DbObjects.LiftView);
 			}
 			
 			internal void ProcessMusterViewPrimary(IXLAVO.ORM.DBObject dbObject)
 			{
 				// Primary and Secondary differ only in the FindOptions action type passed on. The
 				// view shown is the same.
-				ClientMetadataHolder.Instance.ShowMusterView(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Primary));
+				ClientMetadataHolder.Instance.CreateMusterViewPanel(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Primary));
 			}
 			
 			internal void ProcessMusterViewSecondary(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowMusterView(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Secondary));
+				ClientMetadataHolder.Instance.CreateMusterViewPanel(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Secondary));
 			}
 			
 			internal bool CanSendActionOnObject(IXLAVO.ORM.DBObject dbObject)
@@ -128,7 +128,7 @@ namespace App.Schematics
 			
 			internal void ProcessDbObjectFilter(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowObjectFilter(dbObject as IXLAVO.Integriti.DbObjects.DBObjectFilter);
+				ClientMetadataHolder.Instance.CreateFilteredPanel(dbObject as IXLAVO.Integriti.DbObjects.DBObjectFilter);
 			}
 			
 			internal void SyncCards(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
@@ -266,12 +266,12 @@ namespace App.Schematics
 			
 			internal void ProcessChallengeDefinition(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowChallengeDefinition(dbObject as IXLAVO.Integriti.DbObjects.ChallengeDefinition);
+				ClientMetadataHolder.Instance.OpenChallengeResponsePanel(dbObject as IXLAVO.Integriti.DbObjects.ChallengeDefinition);
 			}
 			
 			internal void ProcessGuardTourDefinition(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowGuardTourDefinition(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
+				ClientMetadataHolder.Instance.ShowGuardTour(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
 			}
 			
 			internal void ProcessGuardTourDefinitionSecondary(IXLAVO.ORM.DBObject dbObject)

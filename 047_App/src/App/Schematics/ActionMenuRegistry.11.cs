@@ -64,7 +64,7 @@ namespace App.Schematics
 			{
 				// The cast yields null for any item that is not a VisitorManagementConfiguration,
 				// and that null is passed on unchanged.
-				ClientMetadataHolder.Instance.ShowVisitorManagementConfiguration(dbObject as VisitorManagementConfiguration);
+				ClientMetadataHolder.Instance.CreateVisitorManagementPanel(dbObject as VisitorManagementConfiguration);
 			}
 
 			internal bool CanViewVisitorVisits(DBObject dbObject)

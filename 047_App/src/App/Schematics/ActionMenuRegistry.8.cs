@@ -48,7 +48,7 @@ namespace App.Schematics
                 ActionHelpers.ZoomToItemsOnSchematicsMap(objects, new FindOptions(ActionType2.Primary), 25u);
 
             internal void ProcessIntercomDevice(DBObject actionableObject) =>
-                ClientMetadataHolder.Instance.ShowIntercom(actionableObject as IntegratedDevice);
+                ClientMetadataHolder.Instance.CreateIntercomPanel(actionableObject as IntegratedDevice);
 
             internal bool IsIntercomCallQueueVisible(DBObject actionableObject) =>
                 IXLAVO.Integriti.Integration.Client.Util.CanShowIntercomCallQueue(actionableObject as IntegratedDevice);

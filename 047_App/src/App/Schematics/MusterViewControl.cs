@@ -604,7 +604,7 @@ namespace App.Schematics
 		{
 			UserNode userNode = m_barEditUser.Tag as UserNode;
 
-			ClientMetadataHolder.Instance.Show(typeof(User), userNode.LongID, true);
+			ClientMetadataHolder.Instance.EditEntityItem(typeof(User), userNode.LongID, true);
 		}
 
 		private void ShowUserNodeMenu(UserNode i_selectedUser)

@@ -95,7 +95,7 @@ namespace App.Schematics
 
 			intelligentReaderModule.LANModuleType = LANModuleType.DCP;
 
-			ClientMetadataHolder.Instance.UpdateObject(intelligentReaderModule, true);
+			ClientMetadataHolder.Instance.OpenEntityEditor(intelligentReaderModule, true);
 		}
 
 		/// <summary>

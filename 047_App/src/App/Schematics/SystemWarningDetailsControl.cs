@@ -358,16 +358,16 @@ namespace App.Schematics
             switch (WarningID.WarningType)
             {
                 case WarningType.Discovery:
-                    ClientMetadataHolder.Instance.ShowList(typeof(ServerInstance), true, false);
+                    ClientMetadataHolder.Instance.OpenEntityListPanel(typeof(ServerInstance), true, false);
                     break;
                 case WarningType.ReviewDB:
-                    ClientMetadataHolder.Instance.ShowList(typeof(ReviewDB), true, false);
+                    ClientMetadataHolder.Instance.OpenEntityListPanel(typeof(ReviewDB), true, false);
                     break;
                 case WarningType.Free:
                     //no action.
                     break;
                 case WarningType.Performance:
-                    ClientMetadataHolder.Instance.ShowPerformanceHistory(true);
+                    ClientMetadataHolder.Instance.OpenPerformanceHistoryPanel(true);
                     break;
                 case WarningType.SqlSettings:
                     //no action.
@@ -414,11 +414,11 @@ namespace App.Schematics
                     // Opens the list for the affected entity's type, not an editor for that
                     // entity.
                     if (WarningID.AffectedEntity != null)
-                        ClientMetadataHolder.Instance.ShowList(WarningID.AffectedEntity.GetType(), true, false);
+                        ClientMetadataHolder.Instance.OpenEntityListPanel(WarningID.AffectedEntity.GetType(), true, false);
                     break;
                 case WarningType.HardwareBatteryError:
                     if (WarningID.AffectedEntity != null)
-                        ClientMetadataHolder.Instance.ShowList(WarningID.AffectedEntity.GetType(), true, false);
+                        ClientMetadataHolder.Instance.OpenEntityListPanel(WarningID.AffectedEntity.GetType(), true, false);
                     break;
                 case WarningType.HardwareComponentError:
                     if (WarningID.AffectedEntity != null)
