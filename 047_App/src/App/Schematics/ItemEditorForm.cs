@@ -363,8 +363,8 @@ namespace App.Schematics
 				try
 				{
 					Control control = null;
-					Type type = m_editorProvider.GetEditorType(value);
-					Text = m_editorProvider.GetEditorCaption(value);
+					Type type = m_editorProvider.ResolveType(value);
+					Text = m_editorProvider.ResolveName(value);
 					EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(value.GetType());
 					base.IconOptions.ShowIcon = true;
 					if (entityInfo?.IconSvg != null)

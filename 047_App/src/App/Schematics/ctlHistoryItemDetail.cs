@@ -134,7 +134,7 @@ namespace App.Schematics
         {
             // ViewType must have a public parameterless constructor; a throwaway instance is built
             // only so the provider can pick an editor type for it.
-            Type detailtype = new ObjectEditorProvider().GetEditorType(Activator.CreateInstance(ViewType));
+            Type detailtype = new ObjectEditorProvider().ResolveType(Activator.CreateInstance(ViewType));
 
             if (null == detailtype)
                 return;
