@@ -69,19 +69,19 @@ namespace App.Schematics
 			{
 				// The "as" cast yields null for any object that is not a LiftView. Whatever
 				// ShowLiftView does with null then applies, because no exception is raised here.
-				ClientMetadataHolder.Instance.ShowLiftView(dbObject as IXLAVO.Integriti.DbObjects.LiftView);
+				ClientMetadataHolder.Instance.CreateLiftViewPanel(dbObject as IXLAVO.Integriti.DbObjects.LiftView);
 			}
 			
 			internal void ProcessMusterViewPrimary(IXLAVO.ORM.DBObject dbObject)
 			{
 				// Primary and Secondary differ only in the FindOptions action type passed on. The
 				// view shown is the same.
-				ClientMetadataHolder.Instance.ShowMusterView(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Primary));
+				ClientMetadataHolder.Instance.CreateMusterViewPanel(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Primary));
 			}
 			
 			internal void ProcessMusterViewSecondary(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowMusterView(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Secondary));
+				ClientMetadataHolder.Instance.CreateMusterViewPanel(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Secondary));
 			}
 			
 			internal bool CanSendActionOnObject(IXLAVO.ORM.DBObject dbObject)
@@ -106,29 +106,29 @@ namespace App.Schematics
 			
 			internal void ProcessBatchPrimary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Primary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Primary));
 			}
 			
 			internal void ProcessBatchSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Secondary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Secondary));
 			}
 			
 			internal void ProcessBatchAlternate(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				// This sends the same call as ProcessBatchPrimary. The two are kept as separate
 				// handlers so each menu entry keeps its own delegate.
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Primary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Primary));
 			}
 			
 			internal void ProcessBatchAlternateSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				ClientMetadataHolder.Instance.FindItems(items,new FindOptions(ActionType2.Secondary));
+				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Secondary));
 			}
 			
 			internal void ProcessDbObjectFilter(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowObjectFilter(dbObject as IXLAVO.Integriti.DbObjects.DBObjectFilter);
+				ClientMetadataHolder.Instance.CreateFilteredPanel(dbObject as IXLAVO.Integriti.DbObjects.DBObjectFilter);
 			}
 			
 			internal void SyncCards(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
@@ -190,7 +190,7 @@ namespace App.Schematics
 						// The licence is read from the current session's SoftwareLicenseInfo on
 						// every call, so changes to it are picked up the next time the menu is
 						// evaluated.
-						return LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo,IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans);
+						return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo,IXLAVO.Integriti.Common.Licensing.FeatureType.ResponsePlans);
 					}
 				}
 				return false;
@@ -266,12 +266,12 @@ namespace App.Schematics
 			
 			internal void ProcessChallengeDefinition(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowChallengeDefinition(dbObject as IXLAVO.Integriti.DbObjects.ChallengeDefinition);
+				ClientMetadataHolder.Instance.OpenChallengeResponsePanel(dbObject as IXLAVO.Integriti.DbObjects.ChallengeDefinition);
 			}
 			
 			internal void ProcessGuardTourDefinition(IXLAVO.ORM.DBObject dbObject)
 			{
-				ClientMetadataHolder.Instance.ShowGuardTourDefinition(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
+				ClientMetadataHolder.Instance.ShowGuardTour(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
 			}
 			
 			internal void ProcessGuardTourDefinitionSecondary(IXLAVO.ORM.DBObject dbObject)

@@ -64,14 +64,14 @@ namespace App.Schematics
 			{
 				// The cast yields null for any item that is not a VisitorManagementConfiguration,
 				// and that null is passed on unchanged.
-				ClientMetadataHolder.Instance.ShowVisitorManagementConfiguration(dbObject as VisitorManagementConfiguration);
+				ClientMetadataHolder.Instance.CreateVisitorManagementPanel(dbObject as VisitorManagementConfiguration);
 			}
 
 			internal bool CanViewVisitorVisits(DBObject dbObject)
 			{
 				// Requires both the VisitorManagement licence feature and View permission on
 				// visits; the item itself is not inspected.
-				return LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(VisitorManagerVisit)).View;
+				return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(VisitorManagerVisit)).View;
 			}
 
 			internal void StartVisit(DBObject dbObject)

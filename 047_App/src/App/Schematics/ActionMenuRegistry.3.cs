@@ -32,7 +32,7 @@ namespace App.Schematics
                 EntityInfo assemblyTypeConfig = GetTypeInfo(extraConfigsForEntity.Key);
                 foreach (ExtraColumnConfig extraConfigForEntity in extraConfigsForEntity)
                 {
-                    assemblyTypeConfig.GetOrCreateAttributeConfig(
+                    assemblyTypeConfig.CreateColumn(
                         extraConfigForEntity.PropertyName, (ItemEditor propConfig) =>
                         {
                             propConfig.IntegritiColumn = new IntegritiColumnAttribute { ReadOnlyInClientIfPopulated = false, Name = extraConfigForEntity.FriendlyName, Hidden = extraConfigForEntity.Hidden, FriendlyName = extraConfigForEntity.FriendlyName };
@@ -53,7 +53,7 @@ namespace App.Schematics
                     EntityInfo parentTypeConfig;
                     if (this.entityMap.TryGetValue(type, out parentTypeConfig))
                     {
-                        config.MergeParent(parentTypeConfig);
+                        config.SetParent(parentTypeConfig);
                         break;
                     }
                 }
@@ -63,7 +63,7 @@ namespace App.Schematics
             // subclasses do.
             foreach (EntityInfo config in this.entityMap.Values.OrderBy(x => x.EntityType.GetAncestors().Count()))
             {
-                config.DistributePickerInfo();
+                config.SortMembers();
             }
         }
 
@@ -83,8 +83,8 @@ namespace App.Schematics
                 IsDynamicallyCreated = true
             };
 
-            assemblyTypeConfig.SetAllowedModes((ModifyItemEnum)63);
-            assemblyTypeConfig.DistributePickerInfo();
+            assemblyTypeConfig.SetRemoteModifyDeleteRight((ModifyItemEnum)63);
+            assemblyTypeConfig.SortMembers();
             this.entityMap.Add(type, assemblyTypeConfig);
 
             return assemblyTypeConfig;
@@ -102,7 +102,7 @@ namespace App.Schematics
             return items;
         }
 
-        public IActionItem GetCommandInfo(Type type)
+        public CommandRegistry GetCommandInfo(Type type)
         {
             if (type == null) throw new ArgumentNullException("type");
             return GetTypeInfo(type).CommandInfo;
@@ -126,9 +126,9 @@ namespace App.Schematics
             {
                 // The factory is called a second time to add the command. A null result means it
                 // offers no command for this item.
-                if (factory.BarItemFactory(ctx.Item) != null)
+                if (factory.Bind(ctx.Item) != null)
                 {
-                    items.Add(factory.BarItemFactory(ctx.Item));
+                    items.Add(factory.Bind(ctx.Item));
                 }
             }
 
@@ -188,7 +188,7 @@ namespace App.Schematics
                 unsplit[1] = pluginCommand.CommandId.ToString("0000");
                 // The SVG icon is preferred. The small 16-pixel icon is used only when no SVG is
                 // set.
-                items.Add(new CommandDefinition(new Guid(string.Join("-", unsplit)), pluginCommand.CommandName, (object)assembly.IconSvg ?? assembly.IconSmall16, new SingleActionHandler(item1 =>
+                items.Add(new CommandDefinition(new Guid(string.Join("-", unsplit)), pluginCommand.CommandName, (object)assembly.IconSvg ?? assembly.SmallIconImage, new SingleActionHandler(item1 =>
                 {
                     Process.Start(pluginCommand.FilePath);
                 }), x => true, first || pluginCommand.BeginsGroup));

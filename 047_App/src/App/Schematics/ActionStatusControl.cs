@@ -32,9 +32,9 @@ namespace App.Schematics
 
             // The subscription is skipped in the designer and when no services exist, so the list
             // then stays empty.
-            if (LicenseManager.UsageMode == LicenseUsageMode.Runtime && ClientContext.Current2.Services != null)
+            if (LicenseManager.UsageMode == LicenseUsageMode.Runtime && ClientContext.ClientSession.Services != null)
             {
-                ClientContext.Current2.Services.ControlContext.ActionStatus += new EventHandler<EntityControlStatusEventArgs>(ControlContext_ActionStatus);
+                ClientContext.ClientSession.Services.ControlContext.ActionStatus += new EventHandler<EntityControlStatusEventArgs>(ControlContext_ActionStatus);
             }
 
             m_actionsBindingSource.DataSource = actions;
@@ -184,7 +184,7 @@ namespace App.Schematics
             if (actionStatus == null || actionStatus.EntityAffected == null)
                 return;
             
-            ClientMetadataHolder.Instance.OpenEntityForEditing(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity(), true);
+            ClientMetadataHolder.Instance.EditEntityItem(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity(), true);
         }
 
         private void btnFindSelected_ItemClick(object sender, ItemClickEventArgs e)
@@ -193,7 +193,7 @@ namespace App.Schematics
             if (actionStatus == null || actionStatus.EntityAffected == null)
                 return;
 
-            ClientMetadataHolder.Instance.FindEntity(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity());
+            ClientMetadataHolder.Instance.FocusEntity(actionStatus.EntityAffected.GetType(), actionStatus.EntityAffected.GetIdentity());
         }
 
         private void m_contextMenu_BeforePopup(object sender, CancelEventArgs e)

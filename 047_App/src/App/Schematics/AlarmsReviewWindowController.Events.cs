@@ -259,8 +259,8 @@ namespace App.Schematics
                 groupControl.Tag = obj;
                 groupControl.Visibility = BarItemVisibility.Always;
 
-                var tpd = EntityInfo.EntityInfoLookup.GetInfo(obj.GetType());
-                groupControl.ImageOptions.Image = tpd.IconImage32;
+                var tpd = EntityInfo.Registry.GetTypeInfo(obj.GetType());
+                groupControl.ImageOptions.Image = tpd.LargeIconImage;
                 groupControl.ImageOptions.SvgImage = tpd.IconSvg;
 
                 groupControl.Caption = GetObjectCaption(obj);
@@ -296,8 +296,8 @@ namespace App.Schematics
 
             var lmnOpen = new BarButtonItem(barManager, TS.TranslateFS("Edit {0}", GetObjectCaption(obj)));
             lmnOpen.Tag = obj;
-            var tpd = EntityInfo.EntityInfoLookup.GetInfo(obj.GetType());
-            groupControl.ImageOptions.Image = tpd.IconImage32;
+            var tpd = EntityInfo.Registry.GetTypeInfo(obj.GetType());
+            groupControl.ImageOptions.Image = tpd.LargeIconImage;
             groupControl.ImageOptions.SvgImage = tpd.IconSvg;
 
             lmnOpen.ItemClick += OpenTaggedObject;
@@ -310,7 +310,7 @@ namespace App.Schematics
                 return;
             }
 
-            foreach (var com in EntityInfo.EntityInfoLookup.GetActions(obj))
+            foreach (var com in EntityInfo.Registry.GetInstanceCommands(obj))
             {
                 var createOnlyCommandDropDownItem = new BarButtonItem(barManager, com.Caption);
                 createOnlyCommandDropDownItem.ImageOptions.Image = com.Icon;
@@ -402,7 +402,7 @@ namespace App.Schematics
                 return;
 
             bool FirstSubMenu = true;
-            foreach (var command in EntityInfo.EntityInfoLookup.GetActions(selectedReview))
+            foreach (var command in EntityInfo.Registry.GetInstanceCommands(selectedReview))
             {
                 var commandButton = new BarButtonItem(barManager, command.Caption);
                 commandButton.ImageOptions.Image = command.Icon;

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM.Criteria;
@@ -123,7 +122,7 @@ namespace App.Schematics
             {
                 // The list is limited to the inputs gathered in SetAreaString whose state has any
                 // of the listed flags set, so sealed inputs drop out of the grid.
-                ctlInputList.ApplyItemPermissions(new AuditEntryDataSource(typeof(Input), IXLAVO.ORM.Filter.And(
+                ctlInputList.ApplyItemPermissions(new App.Grid.ListQuery(typeof(Input), IXLAVO.ORM.Filter.And(
                     IXLAVO.ORM.Filter.AnyOf("ID", _inputRefStr.Keys),
                     IXLAVO.ORM.Filter.Or(
                         IXLAVO.ORM.Filter.Equal("^<InputState>State.StateMask.State1", true),

@@ -172,8 +172,8 @@ namespace App.Schematics
 
 			var mainMenuBarItem = new DevExpress.XtraBars.BarSubItem(this.barManager, o.Name);
 
-			var button = EntityInfo.EntityInfoLookup.GetInfo(o.GetType());
-			mainMenuBarItem.ImageOptions.Image = button?.SmallIcon;
+			var button = EntityInfo.Registry.GetTypeInfo(o.GetType());
+			mainMenuBarItem.ImageOptions.Image = button?.SmallIconImage;
 			mainMenuBarItem.ImageOptions.SvgImage = button?.IconSvg;
 			// The submenu keeps the entity in its Tag; OnMenuItemClick reads it back from the
 			// owner item to know which object the command targets.
@@ -181,7 +181,7 @@ namespace App.Schematics
 
 			this.ptzContextMenu.AddItem(mainMenuBarItem);
 
-			foreach (CommandDefinition ca in EntityInfo.EntityInfoLookup.GetCommands(o))
+			foreach (CommandDefinition ca in EntityInfo.Registry.GetInstanceCommands(o))
 			{
 				DevExpress.XtraBars.BarButtonItem command = new DevExpress.XtraBars.BarButtonItem(this.barManager, ca.Caption);
 				command.ImageOptions.Image = ca.Icon;

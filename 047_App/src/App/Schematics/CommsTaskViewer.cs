@@ -56,7 +56,7 @@ namespace App.Schematics
                 return;
             var filter = IXLAVO.ORM.Filter.Equal("Controller", ModuleCache.Controller);
 
-            ctlDashboardList1.LoadType(new AuditEntryDataSource(typeof(CommsTask), filter));
+            ctlDashboardList1.LoadType(new App.Grid.ListQuery(typeof(CommsTask), filter));
 
             // Controller is fixed by the filter; site, modification and notes columns are hidden
             // to keep the dashboard list short.
@@ -101,7 +101,7 @@ namespace App.Schematics
         private void btnEdit_Click(object sender, EventArgs e)
         {
             var selected = ctlDashboardList1.xColumnView1.GetFocusedRow() as IXLAVO.Integriti.DbObjects.Entity;
-            ClientMetadataHolder.Instance.OpenEntity(selected);
+            ClientMetadataHolder.Instance.ShowObject(selected);
         }
 
         private void btnStartCommsTask_Click(object sender, EventArgs e)

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;
@@ -29,10 +28,10 @@ namespace App.Schematics
         /// </summary>
         static CrossReferenceControl() 
         {
-            if (!EntityInfo.IsInitialized) return;
+            if (!EntityInfo.HasRegistry) return;
             
-            foreach (EntityInfo entityInfo in EntityInfo.EntityInfoLookup.Entities)
-                m_imageList.AddImage(entityInfo.EntityType, entityInfo.SmallImage);
+            foreach (EntityInfo entityInfo in EntityInfo.Registry.Entities)
+                m_imageList.AddImage(entityInfo.EntityType, entityInfo.SmallIconImage);
 
             m_imageList.AddImage(RIncommingImage, ImageResources.DBEdit_Ref_Incomming_16x16);
             m_imageList.AddImage(ROutgoingImage, ImageResources.DBEdit_Ref_Outgoing_16x16);
@@ -63,7 +62,7 @@ namespace App.Schematics
                     // The root has no Tag and gets its children here. BeforeExpand then finds them
                     // and does not fetch again.
                     var name = m_treeList.AppendNode(new object[] { detail.Name }, null);
-                    name.StateImageIndex = m_imageList.GetImageIndex(detail.Type);
+                    name.StateImageIndex = m_imageList.IndexOf(detail.Type);
                     name.HasChildren = true;
 
                     AddCrossReferenceChildNodes(name, detail);
@@ -108,14 +107,14 @@ namespace App.Schematics
         private void AddCrossReferenceChildNodes(TreeListNode node, CrossReferenceDetail detail)
         {
             var refFrom = m_treeList.AppendNode(new object[] { TS.Translate("Referred From") }, node);
-            refFrom.StateImageIndex = m_imageList.GetImageIndex(RIncommingImage);
+            refFrom.StateImageIndex = m_imageList.IndexOf(RIncommingImage);
             var refTo = m_treeList.AppendNode(new object[] { TS.Translate("Referred To") }, node);
-            refTo.StateImageIndex = m_imageList.GetImageIndex(ROutgoingImage);
+            refTo.StateImageIndex = m_imageList.IndexOf(ROutgoingImage);
 
             foreach (var detailItem in detail.ReferencesFrom)
             {
                 var child = m_treeList.AppendNode(new object[] { detailItem.Name, detailItem.Property }, refFrom);
-                child.StateImageIndex = m_imageList.GetImageIndex(detailItem.Type);
+                child.StateImageIndex = m_imageList.IndexOf(detailItem.Type);
                 child.Tag = detailItem;
                 child.HasChildren = true;
             }
@@ -123,7 +122,7 @@ namespace App.Schematics
             foreach (var detailItem in detail.ReferencesTo)
             {
                 var child = m_treeList.AppendNode(new object[] { detailItem.Name, detailItem.Property }, refTo);
-                child.StateImageIndex = m_imageList.GetImageIndex(detailItem.Type);
+                child.StateImageIndex = m_imageList.IndexOf(detailItem.Type);
                 child.Tag = detailItem;
                 child.HasChildren = true;
             }
@@ -167,7 +166,7 @@ namespace App.Schematics
             if (!typeof(DBObject).IsAssignableFrom(detailItem.Type))
                 return;
 
-            ClientMetadataHolder.Instance.OpenInNewWindow(detailItem.Type, detailItem.ID, true);
+            ClientMetadataHolder.Instance.EditEntityItem(detailItem.Type, detailItem.ID, true);
 
 
             this.Focus();

@@ -146,7 +146,7 @@ namespace App.Schematics
             if (HighLighting != null)
             {
                 var editControls = m_layout.Controls.Cast<Control>();
-                HighLighting.UpdateDataBindings(editControls);
+                HighLighting.ApplyToControls(editControls);
 
                 m_propertyGridAdvancedProperties.HighLighting = HighLighting;
             }
@@ -436,11 +436,11 @@ namespace App.Schematics
         {
             List<FindEntityForm.EntityCategory> qualifiedTypes = new List<FindEntityForm.EntityCategory>();
 
-            EntityInfo door = EntityInfo.EntityInfoLookup.GetInfo(typeof(DoorType));
-            EntityInfo qualDoor = EntityInfo.EntityInfoLookup.GetInfo(typeof(QualifiedDoorType));
+            EntityInfo door = EntityInfo.Registry.GetTypeInfo(typeof(DoorType));
+            EntityInfo qualDoor = EntityInfo.Registry.GetTypeInfo(typeof(QualifiedDoorType));
 
-            qualifiedTypes.Add(new FindEntityForm.EntityCategory(door.PluralName, door.TypeNameProperty, door.EntityType, null, null));
-            qualifiedTypes.Add(new FindEntityForm.EntityCategory(qualDoor.PluralName, qualDoor.TypeNameProperty, qualDoor.EntityType, null, null));
+            qualifiedTypes.Add(new FindEntityForm.EntityCategory(door.PluralName, door.IconForDisplay, door.EntityType, null, null));
+            qualifiedTypes.Add(new FindEntityForm.EntityCategory(qualDoor.PluralName, qualDoor.IconForDisplay, qualDoor.EntityType, null, null));
 
             FindEntityForm.CategoryLoadMode siteCodeType = FindEntityForm.CategoryLoadMode.Both;
             // The picker is limited to the door's controller partition, with 0 used when no

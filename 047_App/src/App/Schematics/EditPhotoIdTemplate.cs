@@ -7,7 +7,6 @@ using DevExpress.XtraLayout;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common.Licensing;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.Editing;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 
@@ -96,7 +95,7 @@ namespace App.Schematics {
         public SaveResult GetMarginOptions() {
             // The warning does not block saving, since None is returned whether or not the feature
             // is licensed.
-            if (!LicenseChecker.IsFeatureLicensed(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.PhotoId)) {
+            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.PhotoId)) {
                 System.Windows.Forms.MessageBox.Show("Printing of cards requires the Photo ID License. Templates can be saved, but printing is unavailable.", TS.Translate("Unlicensed Feature"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             return SaveResult.None;

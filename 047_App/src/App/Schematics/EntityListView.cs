@@ -311,7 +311,7 @@ namespace App.Schematics
             if (p_Args.RowHandle < 0)
                 return;
             // Only columns tagged with style options that allow custom colours are drawn over.
-            if (!(p_Args.Column.Tag is ColumnStyleOptions) || !((ColumnStyleOptions)p_Args.Column.Tag).AllowCustomColors)
+            if (!(p_Args.Column.Tag is GridColumnOptions) || !((GridColumnOptions)p_Args.Column.Tag).AllowCustomColors)
                 return;
             var row = Grid.GetRow(p_Args.RowHandle) as IProvideDisplayHint;
             if (row != null)
@@ -346,7 +346,7 @@ namespace App.Schematics
             if (p_Args.RowHandle < 0)
                 return null;
 
-            if (!(p_Args.Column.Tag is ColumnStyleOptions) || !((ColumnStyleOptions)p_Args.Column.Tag).AllowCustomColors)
+            if (!(p_Args.Column.Tag is GridColumnOptions) || !((GridColumnOptions)p_Args.Column.Tag).AllowCustomColors)
                 return null;
             var row = Grid.GetRow(p_Args.RowHandle) as IProvideDisplayHint;
             var hint = row != null ? row.DisplayHint(p_Args.Column.FieldName) : null;
@@ -440,7 +440,7 @@ namespace App.Schematics
         /// Applies the permissions of the assigned type to the toolbar and menu items
         /// </summary>
         /// <param name="p_Source"></param>
-        public override void ApplyItemPermissions(AuditEntryDataSource p_Source)
+        public override void ApplyItemPermissions(App.Grid.ListQuery p_Source)
         {
             // Base permissions are applied first; with no type, nothing below runs.
             base.ApplyItemPermissions(p_Source);
@@ -449,7 +449,7 @@ namespace App.Schematics
 
             SetupAddNewMenuItems(p_Source.Type);
 
-            var info = EntityInfo.EntityInfoLookup.GetInfo(p_Source.Type);
+            var info = EntityInfo.Registry.GetTypeInfo(p_Source.Type);
             // Each CanModifyItem flag blocks an action: a set flag hides and disables the matching
             // button. With no entity info, every action is hidden.
             bool canEdit = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Edit);
@@ -580,7 +580,7 @@ namespace App.Schematics
             foreach (var t in GetAddableTypes(p_Type))
             {
                 //Get type name, description and icon
-                var s = EntityInfo.EntityInfoLookup.GetInfo(t);
+                var s = EntityInfo.Registry.GetTypeInfo(t);
                 // Types with no entity info are left out of the menu.
                 if (s != null)
                 {
@@ -593,7 +593,7 @@ namespace App.Schematics
 
                     //No svg defined, use bitmap
                     if (img == null)
-                        img = s.Icon;
+                        img = s.SmallIconImage;
 
                     result.Add((caption, img, t));
                 }
@@ -619,7 +619,7 @@ namespace App.Schematics
             foreach (var t in types)
             {
                 //Get type name, description and icon
-                var s = EntityInfo.EntityInfoLookup.GetInfo(t);
+                var s = EntityInfo.Registry.GetTypeInfo(t);
                 // Types with no entity info, or whose TypeId attribute is not a device type, are
                 // skipped.
                 if (s == null)
@@ -651,7 +651,7 @@ namespace App.Schematics
                     {
                         img = s.IconSvg;
                         if (img == null)
-                            img = s.Icon;
+                            img = s.SmallIconImage;
                     }
 
                     if (img is Image caption_img)
@@ -714,7 +714,7 @@ namespace App.Schematics
                 // Only the first command starts a group, separating the commands from the fixed
                 // buttons.
                 bool beginGroup = true;
-                foreach (var command in EntityInfo.EntityInfoLookup.GetTypeCommands(p_Type))
+                foreach (var command in EntityInfo.Registry.GetStaticCommands(p_Type))
                 {
                     // The predicate is called with null because toolbar commands apply to the
                     // type, not to a selected item.
@@ -746,7 +746,7 @@ namespace App.Schematics
             // Delete deletes, Ctrl+N adds and Ctrl+D duplicates.
             if (e.KeyData == Keys.Enter)
             {
-                ClientMetadataHolder.Instance.OpenEntity(Grid.GetFocusedRow());
+                ClientMetadataHolder.Instance.ShowObject(Grid.GetFocusedRow());
                 return;
             }
             if (e.KeyData == Keys.F5)
@@ -777,7 +777,7 @@ namespace App.Schematics
             var point = Grid.GridControl.PointToClient(Control.MousePosition);
             GridHitInfo hitInfo = Grid.CalcHitInfo(point);
             if (hitInfo.RowHandle >= 0)
-                ClientMetadataHolder.Instance.OpenEntity(Grid.GetRow(hitInfo.RowHandle));
+                ClientMetadataHolder.Instance.ShowObject(Grid.GetRow(hitInfo.RowHandle));
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace App.Schematics
                     });
                 }
 
-                ClientMetadataHolder.Instance.ShowEditEntityWindow(dup, true);
+                ClientMetadataHolder.Instance.OpenEntityEditor(dup, true);
             }
             catch (Exception ex)
             {
@@ -959,7 +959,7 @@ namespace App.Schematics
 
         private void btnOpenItem_Clicked(object sender, ItemClickEventArgs e)
         {
-            ClientMetadataHolder.Instance.OpenEntity(Grid.GetFocusedRow());
+            ClientMetadataHolder.Instance.ShowObject(Grid.GetFocusedRow());
         }
 
         private void m_PauseLiveRefreshButton_Click(object sender, ItemClickEventArgs e)
@@ -1028,7 +1028,7 @@ namespace App.Schematics
                 }
                 m_ContextMenuItems.Clear();
 
-                foreach (var command in EntityInfo.EntityInfoLookup.GetItemCommands(focused as DBObject))
+                foreach (var command in EntityInfo.Registry.GetInstanceCommands(focused as DBObject))
                 {
                     var button = new BarButtonItem(barManager, command.Caption);
                     button.Tag = command.Command;
@@ -1102,7 +1102,7 @@ namespace App.Schematics
             filter.TargetType = AssignedType;
             filter.FilterExpression = (FilterExpression)Filter.And(gridFilter, Criteria);
             filter.Name = TS.TranslateFS("{0} Filter", AssignedType.Name);
-            ClientMetadataHolder.Instance.ShowEditEntityWindow(filter, true);
+            ClientMetadataHolder.Instance.OpenEntityEditor(filter, true);
         }
 
         #region EntityNavigator
@@ -1347,7 +1347,7 @@ namespace App.Schematics
             if (m_CurrentItem is IntegratedDevice device)
                 item = ActionHelpers.CreateIntegratedDevice(new ActionHelpers.DeviceCreationRequest(p_Type ?? AssignedType, IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid)), null);
             else
-                item = ClientMetadataHolder.Instance.Create2(p_Type ?? AssignedType, 0);
+                item = ClientMetadataHolder.Instance.CreateEntity(p_Type ?? AssignedType, 0);
 
             // A null result means creation failed or was cancelled.
             if (item == null)

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Scheduler.Structures;
@@ -171,7 +170,7 @@ namespace App.Schematics
                 // Skips module types that have no entity type, since they have nothing to look up.
                 if (null == type)
                     continue;
-                var module = EntityInfo.EntityInfoLookup.GetInfo(type);
+                var module = EntityInfo.Registry.GetTypeInfo(type);
 
                 // Only static entity kinds are offered as filters; dynamically created ones are
                 // skipped.

@@ -52,7 +52,7 @@ namespace App.Schematics
             gridView.MouseUp += new MouseEventHandler(gridView_MouseUp);
             gridView.DoubleClick += gridView_DoubleClick;
             gridView.CustomColumnDisplayText += gridView_CustomColumnDisplayText;
-            if (!EntityInfo.IsRuntime)
+            if (!EntityInfo.HasRegistry)
                 return;
 
             // Delete is available only in the Status application.
@@ -129,7 +129,7 @@ namespace App.Schematics
                 }
                 m_currentSourceActions.Clear();
 
-                foreach (CommandDefinition sourceAction in EntityInfo.EntityInfoLookup.GetControlActionsForType(hvr))
+                foreach (CommandDefinition sourceAction in EntityInfo.Registry.GetStaticCommands(hvr))
                 {
                     var theCommand = new BarButtonItem(m_barManager, sourceAction.Caption);
                     theCommand.Tag = sourceAction.Command;
@@ -184,7 +184,7 @@ namespace App.Schematics
 
         private void GuardTourView_Load(object sender, EventArgs e)
         {
-            if (ParentForm == null || !EntityInfo.IsRuntime)
+            if (ParentForm == null || !EntityInfo.HasRegistry)
                 return;
 
             m_throttle.Debounce(() => RecreateFilter(), false);
@@ -230,7 +230,7 @@ namespace App.Schematics
             // expression.
             if (AssignedType != typeof(GuardTourInstance))
             {
-                SetSources(new AuditEntryDataSource(typeof(GuardTourInstance), expression));
+                SetSources(new App.Grid.ListQuery(typeof(GuardTourInstance), expression));
                 return;
             }
             base.SourceExpression = expression;

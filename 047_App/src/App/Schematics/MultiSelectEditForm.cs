@@ -47,13 +47,13 @@ namespace App.Schematics
 				return;
 			}
 
-			EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetInfo(selected.First().GetType());
+			EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(selected.First().GetType());
 			//Sets up controls
 			IconOptions.ShowIcon = true;
 			//Icon
 			if (entityInfo?.IconSvg is null)
 			{
-				if (entityInfo?.IconImage is null)
+				if (entityInfo?.SmallIconImage is null)
 				{
 					//No icon available
 					IconOptions.ShowIcon = false;
@@ -61,7 +61,7 @@ namespace App.Schematics
 				else
 				{
 					//Icon to show on the form
-					IconOptions.Image = entityInfo.IconImage;
+					IconOptions.Image = entityInfo.SmallIconImage;
 				}
 			}
 			else

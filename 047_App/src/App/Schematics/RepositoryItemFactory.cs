@@ -266,7 +266,7 @@ namespace App.Schematics
                 // entity collection editor. Other lists fall through to the plain collection
                 // button further down.
                 if ((typeof(DBObject).IsAssignableFrom(containType) && containType.IsAbstract) ||
-                    !EntityInfo.EntityInfoLookup.GetInfo(containType).IsDynamicallyCreated)
+                    !EntityInfo.Registry.GetTypeInfo(containType).IsDynamicallyCreated)
                     return CreateRepositoryItemEntityCollectionEdit();
             }
 
@@ -552,7 +552,7 @@ namespace App.Schematics
                 if (editBox == null || !(editBox.EditValue is DBObject))
                     return;
 
-                ClientMetadataHolder.Shell.ShowDetailsForm(editBox.EditValue.GetType(), ORMUtilities.GetEntityIdentity(editBox.EditValue), true);
+                ClientMetadataHolder.Instance.EditEntityItem(editBox.EditValue.GetType(), ORMUtilities.GetEntityIdentity(editBox.EditValue), true);
                 args.Handled = true;
             };
 
@@ -588,7 +588,7 @@ namespace App.Schematics
 
             // Outside the desktop client the image list and items are not filled, and the editor
             // is returned empty.
-            if (!EntityInfo.IsDesktop)
+            if (!EntityInfo.HasRegistry)
                 return repositoryItem;
 
             repositoryItem.SmallImages = images;
@@ -596,13 +596,13 @@ namespace App.Schematics
             // for that value.
             foreach (Enum eVal in Enum.GetValues(EnumType))
                 repositoryItem.Items.Add(new ImageComboBoxItem(EnumDescriptionTypeConverter.GetEnumDescription(eVal), eVal,
-                    EntityInfo.EntityInfoLookup.ActionImages.GetIndex(eVal)));
+                    EntityInfo.Registry.ActionImages.IndexOf(eVal)));
             return repositoryItem;
         }
 
         private RepositoryItemImageComboBoxEx CreateActionEditor()
         {
-            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.EntityInfoLookup.ActionImages.Images, typeof(ActionType));
+            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.Registry.ActionImages.Images, typeof(ActionType));
 
             // The value held is an Action instance, not an ActionType, so the image and text are
             // mapped from its ActionType.
@@ -611,7 +611,7 @@ namespace App.Schematics
                 var action = args.Value as Action;
                 if (action == null)
                     return;
-                args.ImageIndex = EntityInfo.EntityInfoLookup.ActionImages.GetIndex(action.ActionType);
+                args.ImageIndex = EntityInfo.Registry.ActionImages.GetIndex(action.ActionType);
             };
 
 
@@ -661,7 +661,7 @@ namespace App.Schematics
 
         private RepositoryItemImageComboBoxEx CreateReaderEditor()
         {
-            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.EntityInfoLookup.ReaderImages.Images, typeof(ReaderHardwareType));
+            var editor = CreateEntityModifyImageSelectionButtonEditor(EntityInfo.Registry.ReaderImages.Images, typeof(ReaderHardwareType));
 
             editor.CustomImageIndex += (sender, args) =>
             {
@@ -669,7 +669,7 @@ namespace App.Schematics
                 if (reader == null)
                     return;
 
-                args.ImageIndex = EntityInfo.EntityInfoLookup.ReaderImages.GetIndex(reader.ReaderType);
+                args.ImageIndex = EntityInfo.Registry.ReaderImages.GetIndex(reader.ReaderType);
             };
             if (control != null)
             {
@@ -1282,7 +1282,7 @@ namespace App.Schematics
                 // A new field definition is filled from the property's attribute and then opened
                 // for editing.
                 var newCustomField =
-                    (CustomFieldDefinition)ClientMetadataHolder.Shell.Create2(typeof(CustomFieldDefinition), 0);
+                    (CustomFieldDefinition)ClientMetadataHolder.Instance.CreateEntity(typeof(CustomFieldDefinition), 0);
 
                 var intent = control.GetPropertyDescriptor(control.FocusedRow)
                     .Attributes.OfType<CustomFieldIdentifierAttribute>().FirstOrDefault();
@@ -1385,7 +1385,7 @@ namespace App.Schematics
                 if (definition == null)
                 {
                     // create the field from the fixed definition
-                    definition = (CustomFieldDefinition)ClientMetadataHolder.Shell.Create2(typeof(CustomFieldDefinition), 0);
+                    definition = (CustomFieldDefinition)ClientMetadataHolder.Instance.CreateEntity(typeof(CustomFieldDefinition), 0);
                     definition.FieldType = attrib.FieldType;
                     definition.EntityType = attrib.EntityType;
                     definition.KeyIdentifier = attrib.KeyName;

@@ -3,7 +3,6 @@ using DevExpress.Utils.Svg;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraGrid.Columns;
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Util;
@@ -138,7 +137,7 @@ namespace App.Schematics
             }
         }
 
-        protected RibbonButtonSpec BuildButtonSpec(EntityInfo ei, RibbonButtonInfo definition)
+        protected RibbonButtonSpec BuildButtonSpec(EntityInfo ei, RibbonItemDescriptor definition)
         {
             var button = new RibbonButtonSpec();
             // Caption precedence: a non-empty custom caption, then the plural name, then the
@@ -166,8 +165,8 @@ namespace App.Schematics
             button.Page = definition.RibbonPage;
             button.Group = definition.RibbonGroup;
             button.SvgImage = ei.IconSvg;
-            button.SmallImage = ei.SmallIcon;
-            button.LargeImage = ei.LargeIcon;
+            button.SmallImage = ei.SmallIconImage;
+            button.LargeImage = ei.LargeIconImage;
             button.GroupOrder = definition.RibbonGroupOrder;
             button.ButtonStyle = definition.ButtonStyle;
             return button;
@@ -176,7 +175,7 @@ namespace App.Schematics
         protected List<RibbonButtonSpec> CollectButtonSpecs()
         {
             List<RibbonButtonSpec> buttons = new ();
-            foreach (var entityType in EntityInfo.EntityInfoLookup.Entities)
+            foreach (var entityType in EntityInfo.Registry.Entities)
             {
                 buttons.AddRange(EnumerateButtons(entityType));
             }
@@ -239,7 +238,7 @@ namespace App.Schematics
                 RibbonButtonSpec bi = new RibbonButtonSpec();
                 // The target's entity info supplies the icons; if none is found the button is left
                 // without images.
-                var icon = EntityInfo.Get(jump.TargetType);
+                var icon = EntityInfo.ForType(jump.TargetType);
 
                 bi.Caption = jump.Name;
                 // Visibility depends on View permission for DBObjectFilter itself rather than for

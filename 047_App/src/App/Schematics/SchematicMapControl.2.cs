@@ -256,7 +256,7 @@ namespace App.Schematics
                         return;
                     }
 
-                    var commandAssociation = EntityInfo.EntityInfoLookup.GetCommands(entityAssociation.AssociatedObject).FirstOrDefault(x => x.ID == id);
+                    var commandAssociation = EntityInfo.Registry.GetInstanceCommands(entityAssociation.AssociatedObject).FirstOrDefault(x => x.ID == id);
                     if (commandAssociation != null)
                     {
                         var command = commandAssociation.Command;
@@ -264,13 +264,13 @@ namespace App.Schematics
                         {
                             var commmandForEntity = (EntityBaseItem)command;
                             commmandForEntity.Entity = entityAssociation.AssociatedObject;
-                            command.ExecuteCommand();
+                            command.Execute();
                         }
                         else if (command is EntityCollectionBase)
                         {
                             var commmandForEntity = (EntityCollectionBase)command;
                             commmandForEntity.Entitys = new List<DBObject> { entityAssociation.AssociatedObject };
-                            command.ExecuteCommand();
+                            command.Execute();
                         }
                         // The loop stops after the first association that exposes a matching
                         // command, even if that command is neither an item nor a collection

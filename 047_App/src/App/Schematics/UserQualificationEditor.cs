@@ -12,7 +12,6 @@ using DevExpress.XtraEditors.Repository;
 using IXLAVO.Integriti.Client.UI.Editing;
 using DevExpress.XtraEditors.Controls;
 
-using IXLAVO.Integriti.Client.EntityInfo;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using Entity = IXLAVO.Integriti.DbObjects.Entity;
@@ -165,7 +164,7 @@ namespace App.Schematics
         {
             // The licence check only warns: the save still reports Completed, so unlicensed
             // qualifications are stored but, as the message says, not applied to user permissions.
-            if(!LicenseChecker.HasSoftwareLicenseSetting(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UserQualifications))
+            if(!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UserQualifications))
             {
                 MessageBox.Show("User Qualifications is a separately licensed feature. Qualification Definitions can be saved and viewed, however they will not be applied to user permissions.", TS.Translate("Unlicensed Feature"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }

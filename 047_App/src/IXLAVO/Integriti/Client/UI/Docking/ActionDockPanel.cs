@@ -23,10 +23,10 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                var entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.Get(typeof(NamedAction));
+                var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(NamedAction));
                 if (entityInfo == null) return null;
 
-                return (object)entityInfo.IconSvg ?? entityInfo.IconImage;
+                return (object)entityInfo.IconSvg ?? entityInfo.SmallIconImage;
             }
         }
 

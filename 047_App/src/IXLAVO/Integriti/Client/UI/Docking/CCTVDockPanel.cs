@@ -36,8 +36,8 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                var entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(CCTVCamera));
-                return (object)entityInfo?.IconSvg ?? entityInfo?.Icon16;
+                var entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera));
+                return (object)entityInfo?.IconSvg ?? entityInfo?.SmallIconImage;
             }
         }
         [XmlIgnore]

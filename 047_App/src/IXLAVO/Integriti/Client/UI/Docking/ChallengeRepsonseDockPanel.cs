@@ -33,8 +33,8 @@ namespace IXLAVO.Integriti.Client.UI.Docking
     {
       get
       {
-        EntityInfo iType = EntityInfo.EntityInfoLookup.GetResource(typeof(ChallengeResponse));
-        return (object)iType?.IconSvg ?? iType?.IconBytes;
+        EntityInfo iType = EntityInfo.Registry.GetTypeInfo(typeof(ChallengeResponse));
+        return (object)iType?.IconSvg ?? iType?.SmallIconImage;
       }
     }
 

@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         }
 
-        protected override object Icon => (object)m_entityInfo?.IconSvg ?? m_entityInfo?.IconImage;
+        protected override object Icon => (object)m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage;
 
         [XmlIgnore]
         public DBObjectFilter Filter
@@ -68,23 +68,23 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // The entity info is cached here and supplies the Icon, so SetPanelImage must run
             // after it is set.
-            m_entityInfo = App.Schematics.EntityInfo.EntityInfoLookup.Get(Filter.TargetType);
+            m_entityInfo = EntityInfo.Registry.GetTypeInfo(Filter.TargetType);
 
             if (m_listControl != null)
-                ((ActionListControl)m_listControl).SetQuery(new AuditEntryDataSource(Filter.TargetType, Filter.FilterExpression, Filter.Theme));
+                ((ActionListControl)m_listControl).SetQuery(new App.Grid.ListQuery(Filter.TargetType, Filter.FilterExpression, Filter.Theme));
 
             UpdatePanelTextAndHeader(Filter.Name);
             SetPanelImage();
 
             // The layout is restored only when there is a list control to apply it to.
-            if (ClientMetadataHolder.Instance.ActiveLayoutId == Guid.Empty || m_listControl == null)
+            if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty || m_listControl == null)
                 return;
 
             // The filter ID is part of the key, so each saved filter keeps its own grid layout
             // within a screen layout.
             var filteredPanelLayout = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
                 .Where(IXLAVO.ORM.Filter.And(
-                    IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.ActiveLayoutId),
+                    IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                     IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)
                 )).FirstResult();
 
@@ -127,7 +127,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             try
             {
-                var currentLayout = ClientMetadataHolder.Instance.GetCurrentLayout();
+                var currentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (currentLayout == null) return;
 
                 // Uses Filter.ID, so this needs a filter to have been assigned.

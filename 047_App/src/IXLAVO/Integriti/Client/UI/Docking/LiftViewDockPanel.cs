@@ -42,12 +42,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			get
 			{
 
-                EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetEntityInfo(typeof(LiftView));
+                EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(typeof(LiftView));
 				if (entityInfo == null)
 				{
 					return null;
 				}
-				return entityInfo.IconSvg ?? entityInfo.IconPng;
+				return entityInfo.IconSvg ?? entityInfo.SmallIconImage;
 			}
 		}
 

@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // Add methods below return the editor this event created.
             m_navigator.CurrentItemChanged += m_navigator_ShowEditor;
         }
-        public void SetQueryParameters(AuditEntryDataSource parameters)
+        public void SetQueryParameters(App.Grid.ListQuery parameters)
         {
             m_listControl.ApplyItemPermissions(parameters);
         }
@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 m_editor = new ItemEditorForm(new ObjectEditorProvider());
                 m_editor.FormClosed += m_editor_FormClosed;
                 m_editor.Navigator = m_navigator;
-                m_editor.Owner = ClientMetadataHolder.Shell.MainForm;
+                m_editor.Owner = ClientMetadataHolder.Instance.MainForm;
                 m_editor.Show();
             }
             catch (Exception ex)

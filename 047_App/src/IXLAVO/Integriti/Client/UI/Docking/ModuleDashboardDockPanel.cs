@@ -25,12 +25,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                     return null;
                 }
 
-                EntityInfo entityInfo = EntityInfo.EntityInfoLookup.GetEntityInfo(ModuleToEdit.GetType());
+                EntityInfo entityInfo = EntityInfo.Registry.GetTypeInfo(ModuleToEdit.GetType());
                 if (entityInfo  == null)
 				{
 					return null;
 				}
-				return entityInfo.IconSvg ?? entityInfo.IconPng;
+				return entityInfo.IconSvg ?? entityInfo.SmallIconImage;
 			}
 		}
 
