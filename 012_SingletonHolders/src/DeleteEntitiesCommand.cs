@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public DeleteEntitiesCommand(WELLEVIO_CHANNEL_TYPES_T c)
         {
-            _channelType = c;
+            Channel = c;
             Entities = new List<EntityKey>();
         }
 

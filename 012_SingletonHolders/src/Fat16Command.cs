@@ -15,6 +15,15 @@ namespace IXLAVO.Integriti.WELLEVIO
         }
 
         /// <summary>
+        /// A command to send on the given channel.
+        /// </summary>
+        protected Fat16Command(WELLEVIO_CHANNEL_TYPES_T channel)
+            : base(channel)
+        {
+            ControllerHeader = new WELLEVIO_FAT16_HDR_T();
+        }
+
+        /// <summary>
         /// Subclasses override this to read and write the header embedded in their own body struct,
         /// so the base properties act on the body's copy rather than a separate header.
         /// </summary>
@@ -178,7 +187,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             if (!Enum.IsDefined(typeof(WELLEVIO_FAT16_FUNCTION_T), function))
             {
-                LastError = string.Format(
+                InconsistencyError = string.Format(
                     "Invalid commandType[{0}] parameter value specified for WELLEVIO_FAT16_FUNCTION_T",
                     function);
                 return false;
@@ -186,7 +195,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             if (!Enum.IsDefined(typeof(WELLEVIO_FAT16_STATUS_T), return_status))
             {
-                LastError = string.Format(
+                InconsistencyError = string.Format(
                     "Invalid commandType[{0}] parameter value specified for WELLEVIO_FAT16_STATUS_T",
                     return_status);
                 return false;

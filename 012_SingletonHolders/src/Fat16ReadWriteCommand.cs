@@ -23,7 +23,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			WELLEVIO_FAT16_HDR_T hdr = ControllerHeader;
 			command = default(WELLEVIO_FAT16_RW_CMD_T);
 			ControllerHeader = hdr;
-			Function = WELLEVIO_FAT16_FUNCTION_T.DATA_READ;
+			function = WELLEVIO_FAT16_FUNCTION_T.DATA_READ;
 		}
 
 		protected override WELLEVIO_FAT16_HDR_T ControllerHeader

@@ -24,7 +24,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			WELLEVIO_FAT16_HDR_T hdr = ControllerHeader;
 			command = default(WELLEVIO_FAT16_RENAME_CMD_T);
 			ControllerHeader = hdr;
-			Function = WELLEVIO_FAT16_FUNCTION_T.RENAME;
+			function = WELLEVIO_FAT16_FUNCTION_T.RENAME;
 		}
 
 		protected override WELLEVIO_FAT16_HDR_T ControllerHeader
@@ -67,23 +67,23 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			// Path checks run only when the status is NO_ERROR, so a reply that reports an error
 			// is not rejected for empty paths.
-			if (Status == WELLEVIO_FAT16_STATUS_T.NO_ERROR)
+			if (return_status == WELLEVIO_FAT16_STATUS_T.NO_ERROR)
 			{
 				if (SourcePath == "")
 				{
-					SetError(string.Format(StringTable.GetString(13590)));
+					InconsistencyError = string.Format(StringTable.GetString(13590));
 					return false;
 				}
 				if (DestinationPath == "")
 				{
-					SetError(string.Format(StringTable.GetString(13635)));
+					InconsistencyError = string.Format(StringTable.GetString(13635));
 					return false;
 				}
 				// Renaming a file onto itself is refused; the comparison is ordinal and
 				// case-sensitive.
 				if (DestinationPath == SourcePath)
 				{
-					SetError(string.Format(StringTable.GetString(13688)));
+					InconsistencyError = string.Format(StringTable.GetString(13688));
 					return false;
 				}
 			}

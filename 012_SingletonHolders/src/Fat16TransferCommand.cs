@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			command.m_total_file_size = 0u;
 			command.m_bytes_to_read_write = 0u;
 			command.m_offset = 0u;
-			Function = WELLEVIO_FAT16_FUNCTION_T.DATA_WRITE;
+			function = WELLEVIO_FAT16_FUNCTION_T.DATA_WRITE;
 		}
 
 		protected override WELLEVIO_FAT16_HDR_T ControllerHeader
@@ -122,7 +122,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			// Rejects a length over the 976-byte data area before the base checks run.
 			if (command.m_bytes_to_read_write > 976)
 			{
-				SetError(string.Format(StringTable.GetString(13806), command.m_bytes_to_read_write, 976u));
+				InconsistencyError = string.Format(StringTable.GetString(13806), command.m_bytes_to_read_write, 976u);
 				return false;
 			}
 			return base.Validate();
@@ -148,7 +148,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 		public override int GetHashCode()
 		{
 			// Same identifier and path give the same hash, whatever offset or data the chunk has.
-			return Identifier.GetHashCode() + Path.GetHashCode();
+			return identifier.GetHashCode() + Path.GetHashCode();
 		}
 
 		public override string Description

@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public FileReadCommand(WELLEVIO_CHANNEL_TYPES_T type) : base()
         {
-            channel_type = type;
+            Channel = type;
             // Saves the header before the body reset and restores it, since the header lives
             // inside the body.
             var controllerHeader = ControllerHeader;

@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public FileWriteCommand(WELLEVIO_CHANNEL_TYPES_T type) : base()
         {
-            channel_type = type;
+            Channel = type;
             // The body is reset here, which would also clear the header, so the header is saved
             // first and put back afterwards.
             var controllerHeader = ControllerHeader;
