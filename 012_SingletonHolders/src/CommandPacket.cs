@@ -111,8 +111,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 			// that 10-byte prefix, is rejected before anything is copied.
 			if (DataLength < 0 || c.Payload.Length - 10 < DataLength)
 			{
-				ErrorMessage = string.Format(StringTable.GetString(7229), c.Payload.Length, DataLength);
-				IsValid = false;
+				LastParseError = string.Format(StringTable.GetString(7229), c.Payload.Length, DataLength);
+				wasParsedCorrectly = false;
 				return false;
 			}
 
@@ -129,7 +129,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			if (ActualCommand != IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_ECHO_REQ_T &&
 				ActualCommand != IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_ECHO_RSP_T)
 			{
-				ErrorMessage = string.Format("Format of this packet is invalid. Command expected command: {0} to be either {1} or {2}.", ActualCommand, IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_ECHO_REQ_T, IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_ECHO_RSP_T);
+				LastParseError = string.Format("Format of this packet is invalid. Command expected command: {0} to be either {1} or {2}.", ActualCommand, IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_ECHO_REQ_T, IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_ECHO_RSP_T);
 				return false;
 			}
 

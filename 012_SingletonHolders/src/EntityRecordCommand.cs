@@ -18,14 +18,14 @@ namespace IXLAVO.Integriti.WELLEVIO
             : base(eType)
         {
             DoRLE = false;
-            IsValid = true;
+            wasParsedCorrectly = true;
             Records = new List<EntityRecord>();
             m_registry = theRegistry ?? StructRegistry.Instance;
         }
 
         internal EntityRecordCommand(Frame thePacket, StructRegistry theRegistry)
         {
-            IsValid = true;
+            wasParsedCorrectly = true;
             Records = new List<EntityRecord>();
 
             m_registry = theRegistry ?? StructRegistry.Instance;
@@ -72,7 +72,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         bool DeserialiseDataFromPacket(Frame thePacket)
         {
-            IsValid = true;
+            wasParsedCorrectly = true;
 
             if (thePacket.Header.Command == WELLEVIO_COMMAND_T.WELLEVIO_CMD_ENDENTITY)
                 DoRLE = true;
@@ -119,8 +119,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     // descriptor must fit in the rest of the payload.
                     if (iSpecialLen < 0 || iSpecialLen > thePacket.Payload.Length - iPos)
                     {
-                        LogWarning(string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, iSpecialLen, thePacket.Payload.Length));
-                        IsValid = false;
+                        LastParseError = string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, iSpecialLen, thePacket.Payload.Length);
+                        wasParsedCorrectly = false;
                         return false;
                     }
 
@@ -135,8 +135,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     // bounds-checked against the payload before any decoding.
                     if (iPos+RawLenPad32 > thePacket.Payload.Length)
                     {
-                        LogWarning(string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, RawLenPad32, thePacket.Payload.Length));
-                        IsValid = false;
+                        LastParseError = string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, RawLenPad32, thePacket.Payload.Length);
+                        wasParsedCorrectly = false;
                         return false;
                     }
 
@@ -146,8 +146,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     // is rejected rather than storing an empty record.
                     if (iRLELenOut == 0)
                     {
-                        LogWarning(string.Format("ZL[{0}+{1}]", Records.Count + 1, PacketCodec.ToSpacedHex(thePacket.Payload, iPos, RawLenPad32)));
-                        IsValid = false;
+                        LastParseError = string.Format("ZL[{0}+{1}]", Records.Count + 1, PacketCodec.ToSpacedHex(thePacket.Payload, iPos, RawLenPad32));
+                        wasParsedCorrectly = false;
                         return false;
                     }
 
@@ -162,8 +162,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                         if (!ByteStuffing.IsPaddingValid(tempBuff, iSpecialLen))
                         {
 
-                            LogWarning(string.Format("EDB[{0}+{1}]! Erroring...", Records.Count + 1, ToString()));
-                            IsValid = false;
+                            LastParseError = string.Format("EDB[{0}+{1}]! Erroring...", Records.Count + 1, ToString());
+                            wasParsedCorrectly = false;
                         }
                         byte[] rleFinal = new byte[iSpecialLen];
                         StreamHelper.FastByteArrayCopy(tempBuff, rleFinal, iSpecialLen);
@@ -184,8 +184,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 if (!ByteStuffing.IsPaddingValid(thePacket.Payload, iPos))
                 {
-                    LogWarning(string.Format("Data not all deserialised [{0}] from {1}!", Records.Count, ToString()));
-                    IsValid = false;
+                    LastParseError = string.Format("Data not all deserialised [{0}] from {1}!", Records.Count, ToString());
+                    wasParsedCorrectly = false;
                 }
             }
 
@@ -237,13 +237,13 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public override bool Validate()
         {
-            if (!IsValid)
+            if (!wasParsedCorrectly)
                 return false;
 
             // An empty record list counts as a failure even if every other check passed.
             if (Records.Count <= 0)
             {
-                LogError("No data was attempted to be decoded");
+                LastParseError = "No data was attempted to be decoded";
                 return false;
             }
 
@@ -253,7 +253,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
                 if (!theData.TryValidate(out sError))
                 {
-                    LogError(string.Format("Deserialise error for the {0}! [{1}]", theData.ToString(), sError));
+                    LastParseError = string.Format("Deserialise error for the {0}! [{1}]", theData.ToString(), sError);
                     return false;
                 }
             }

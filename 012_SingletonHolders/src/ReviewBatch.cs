@@ -68,7 +68,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 if (r == null)
                 {
-                    this.Add(String.Format(StringTable.GetString(7944), record_no));
+                    InconsistencyError = String.Format(StringTable.GetString(7944), record_no);
                     return false;
                 }
                 record_no++;

@@ -72,8 +72,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                 rSize = uncompressed_size;
                 if (rSize == 0)
                 {
-                    this.OnNackHandling(string.Format(StringTable.GetString(12614), PacketCodec.ToSpacedHex(frame.payload, 0, rle_data_size)));
-                    this.Success = false;
+                    LastParseError = string.Format(StringTable.GetString(12614), PacketCodec.ToSpacedHex(frame.payload, 0, rle_data_size));
+                    this.wasParsedCorrectly = false;
                     return false;
                 }
                 else if (rSize == totalSize)
@@ -86,8 +86,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     int rleHead = 8;
                     if (rSize < st + rleHead || frame.payload.Length < rleHead)
                     {
-                        this.OnNackHandling(string.Format(StringTable.GetString(12614), PacketCodec.ToSpacedHex(frame.payload, 0, Math.Min((int)rle_data_size, frame.payload.Length))));
-                        this.Success = false;
+                        LastParseError = string.Format(StringTable.GetString(12614), PacketCodec.ToSpacedHex(frame.payload, 0, Math.Min((int)rle_data_size, frame.payload.Length)));
+                        this.wasParsedCorrectly = false;
                         return false;
                     }
                     byte[] decomber = new byte[rSize];
@@ -99,8 +99,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     {
                         if (!ByteStuffing.IsPaddingValid(decomber, uncompressed_size))
                         {
-                            this.OnNackHandling(string.Format(StringTable.GetString(12723), this.GetConnectionTitle()));
-                            this.Success = false;
+                            LastParseError = string.Format(StringTable.GetString(12723), this.GetConnectionTitle());
+                            this.wasParsedCorrectly = false;
                             return false;
                         }
                         tempArray = new byte[uncompressed_size];

@@ -63,7 +63,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             if (Enum.IsDefined(typeof(WELLEVIO_RV_STAT_T), type) == false)
             {
-                OnNackHandling(string.Format(StringTable.GetString(12859), type));
+                LastParseError = string.Format(StringTable.GetString(12859), type);
                 return false;
             }
             base.Validate();
@@ -85,7 +85,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             get
             {
-                string op = DebugString;
+                string op = ToString();
 
                 op += string.Format(StringTable.GetString(12906), type);
 
