@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
                 // Protocol versions below 263 carry no extended count; the byte is still consumed
                 // so that the header stays 4 bytes long.
-                if (m_registry.ProtocolVersion < 263u)
+                if (m_registry.Version < 263u)
                 {
                     theData.NumExtendedrecords = 0;
                 }
@@ -105,7 +105,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     theData.NumExtendedrecords = thePacket.payload[iPos];
                 }
                 iPos++;
-                int iSpecialLen = m_registry.GetDescriptor(theData.TheId.Type).iDataSize;
+                int iSpecialLen = m_registry.GetDescriptor(theData.TheId.StructType).Length;
                 // Each extended record adds one more block of the descriptor size, e.g. a size of
                 // 40 with 2 extended records expects 120 bytes.
                 iSpecialLen = iSpecialLen + ((iSpecialLen * theData.NumExtendedrecords));
@@ -173,7 +173,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
                 // set the data
                 theData.FetchTimestampID = PacketCodec.ReadUInt32BigEndian(tempBuff, 0);
-                theData.FetchData = fetchDataStretch(tempBuff, theData.TheId.Type, theData.NumExtendedrecords);
+                theData.FetchData = fetchDataStretch(tempBuff, theData.TheId.StructType, theData.NumExtendedrecords);
 
                 Records.Add(theData);
             }
@@ -194,7 +194,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         byte[] fetchDataStretch(byte[] theBuffer, STRUCT_TYPE_T eType, int iNumExtended)
         {
-            int iExpectedEntityLength = StructRegistry.Instance.GetDescriptor(eType).iDataSize;
+            int iExpectedEntityLength = StructRegistry.Instance.GetDescriptor(eType).Length;
 
             // Only rtUser grows with extended records, capped at 5, so with size 40 and 7 extended
             // records the expected length is 240. Other types always get the base size.
@@ -223,7 +223,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             if (theData.NumExtendedrecords > 0)
                 return theData.FetchData;
 
-            int iExpectedEntityLength = m_registry.GetDescriptor(theData.TheId.Type).iDataSize;
+            int iExpectedEntityLength = m_registry.GetDescriptor(theData.TheId.StructType).Length;
 
             if (theData.FetchData.Length == iExpectedEntityLength)
                 return theData.FetchData;

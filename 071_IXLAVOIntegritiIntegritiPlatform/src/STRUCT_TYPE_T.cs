@@ -349,6 +349,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         SCHEDULE = SCHEDULE_S,
         TPERIOD = TPERIOD_S,
         USER = USER_S,
+        rtUser = USER_S,
         CM_MOD = CM_MOD_S,
         LCDTERM_MOD = LT_MOD_S,
         TR_DATA_MOD = TR_MOD_S,
