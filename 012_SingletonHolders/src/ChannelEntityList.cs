@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public ChannelEntityList(WELLEVIO_CHANNEL_TYPES_T c)
         {
-            this.SetCommand(c);
+            this.Channel = c;
             this.Entities = new List<EntityKey>();
         }
 

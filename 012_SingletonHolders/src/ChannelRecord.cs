@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public ChannelRecord(WELLEVIO_CHANNEL_TYPES_T c)
         {
-            this.SetCommand(c);
+            base.Channel = c;
         }
 
         internal ChannelRecord(Frame c)
@@ -154,7 +154,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             // included, that FromBytes expects at offset 0.
             byte[] array = new byte[SubPacket.HeaderSize + c.Payload.Length];
             int num = 0;
-            c.WELLEVIO_CommandHeader.WriteTo(array, ref num);
+            c.Header.WriteTo(array, ref num);
             Array.Copy(c.Payload, 0, array, num, c.Payload.Length);
             // The struct is rebuilt from header plus data, so a short Data array leaves the struct
             // without a full set of bytes to read.

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The channel comes from the caller, and both notification flags start false until
             // they are set.
-            SetChannel(channel);
+            Channel = channel;
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         private bool ReadFrame(Frame c)
         {
             // process coming header
-            SetChannel(c.Channel);
+            Channel = c.Header.Channel;
             Address(c.Address);
 
             // return the default
@@ -119,8 +119,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             base.WriteTo(c);
 
             // set the commands for the channel to process notificaitons
-            c.DoRequestQueuePutNotification = DoRequestQueuePutNotification;
-            c.DoRequestQueueGetNotification = DoRequestQueueGetNotification;
+            c.SecondaryFlag = DoRequestQueuePutNotification;
+            c.PrimaryFlag = DoRequestQueueGetNotification;
         }
     }
 }
