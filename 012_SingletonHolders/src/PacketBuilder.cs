@@ -96,9 +96,9 @@ namespace IXLAVO.Integriti.WELLEVIO
         public bool TryAddBlock(Frame frame)
         {
             int maxSize = 1048;
-            if (frame.DataLength > 0)
+            if (frame.ContentLength > 0)
             {
-                if (this.ComputePacketLength(frame.EncodedLength) > maxSize)
+                if (this.ComputePacketLength(frame.TotalLength) > maxSize)
                     return false;
             }
             if (this.blocks.Count >= 126)
@@ -119,14 +119,14 @@ namespace IXLAVO.Integriti.WELLEVIO
         int ComputePacketLength(int extra)
         {
             int n;
-            n = SessionHeader.Size + this.TotalBlockSize + extra;
+            n = SessionHeader.HeaderSize + this.TotalBlockSize + extra;
             n = 16 * (n / 16 + 1);// adding the 16 bytes for mac at the end of the packet;
 
             if (TCPIR_PKT_TYPE_T.TCPIR_PKT_INIT_ENCRYPTED == this.PacketType)
                 n += 16; // for extra padding
             if (TCPIR_PKT_TYPE_T.TCPIR_PKT_INTEGRITY_APP == this.PacketType)
                 n += 16; // for extra padding
-            n += PacketHeader.Size;
+            n += PacketHeader.HeaderSize;
             return n;
 
         }
@@ -150,9 +150,9 @@ namespace IXLAVO.Integriti.WELLEVIO
             SessionHeader header;
             header = new SessionHeader();
             header.SequenceNumber = this.SequenceNumber;
-            header.ProtocolVersion = 16;
-            header.PathType = this.pathType;
-            header.BlockCount = (byte)this.blocks.Count;
+            header.WellevioVersion = 16;
+            header.CommunicationPath = this.pathType;
+            header.SubPacketCount = (byte)this.blocks.Count;
             return header;
         }
         PacketHeader BuildPacketHeader(ushort payloadLength, int paddingLength)
@@ -162,8 +162,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             header.SoftwareModel = this.softwareModel;
             header.KeyIndex = this.crypto.SessionKeyIndex;
             header.PacketType = this.PacketType;
-            header.TotalLength = (ushort)(PacketHeader.Size + payloadLength);
-            header.PaddingLength = (ushort)paddingLength;
+            header.PacketSize = (ushort)(PacketHeader.HeaderSize + payloadLength);
+            header.PaddingByteCount = (ushort)paddingLength;
             return header;
         }
         void Invalidate()
@@ -177,7 +177,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             byte[] buffer;
             int offset;
-            buffer = new byte[((SessionHeader.Size + this.TotalBlockSize + 3) / 16 + 1) * 16];
+            buffer = new byte[((SessionHeader.HeaderSize + this.TotalBlockSize + 3) / 16 + 1) * 16];
             offset = 0;
             this.sessionHeader = this.BuildSessionHeader();
             this.sessionHeader.WriteTo(buffer, ref offset);

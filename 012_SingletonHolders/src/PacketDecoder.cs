@@ -109,18 +109,18 @@ namespace IXLAVO.Integriti.WELLEVIO
             frames = new List<Frame>();
 
             // Stops after FileEntryCount frames or at the first record that cannot be read.
-            while(frames.Count < sessionHeader.FileEntryCount)
+            while(frames.Count < sessionHeader.SubPacketCount)
             {
                 // ErrorMessage is reset to an empty string on each record read, so a failure here
                 // is caught by the empty-string check after the loop.
                 if(!TryReadRecord(bytes, ref position, out SubPacket subPacket, out ErrorMessage)) break;
                 // ObjectSize counts the sub-packet header. For example, an ObjectSize of 40 with a
                 // 10-byte header leaves 30 payload bytes.
-                int objectSizeInBytes = subPacket.ObjectSize - SubPacket.HeaderSize;
+                int objectSizeInBytes = subPacket.Size - SubPacket.HeaderSize;
                 if(bytes.Length - position < objectSizeInBytes)
                 {
                     ErrorMessage = string.Format(StringTable.GetString(20189), bytes.Length - position,
-                        subPacket.Type, subPacket.ObjectSize, fileName);
+                        subPacket.Command, subPacket.Size, fileName);
                     break;
                 }
                 byte[] collectedBytes = new byte[objectSizeInBytes];
@@ -224,7 +224,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 // Any exception thrown by the crypto call is turned into a message in msg instead
                 // of being passed on.
-                if (!panelCrypto.TryEncryptSegment(encryptedBytes, out byte[] decryptedBytes, header.CryptoMode))
+                if (!panelCrypto.TryEncryptSegment(encryptedBytes, out byte[] decryptedBytes, header.CryptType))
                 {
                     msg = StringTable.GetString(21080);
                     return false;
@@ -280,7 +280,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             }
 
 
-            position = position + SessionHeader.HeaderLength;
+            position = position + SessionHeader.HeaderSize;
             return true;
         }
 
