@@ -60,9 +60,9 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 // The serial number is the 8 bytes that sit just before the trailing 16 bytes of a
                 // V4 payload.
-                var length = envelope.Payload.Length - 16;
+                var length = envelope.Data.Length - 16;
                 var toCollect = new byte[8];
-                Array.Copy(envelope.Payload, length, toCollect, 0, toCollect.Length);
+                Array.Copy(envelope.Data, length, toCollect, 0, toCollect.Length);
                 return PanelSerialNumber.GetSerialNumber(toCollect, 0);
             }
             return null; 
@@ -81,7 +81,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 if(!decodingAllowed)
                 {
-                    InstanceHolder135.Log(LogLevel.WARNING, StringTable.GetString(19910));
+                    InstanceHolder135.c6d42727a81d8ac7743b18d76d716f596(LogLevel.Warning, StringTable.GetString(19910));
                     return false;
                 }
             }
@@ -91,7 +91,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     fileName, ErrorMessage);
                 return false;
             }           
-            if(!TryDecrypt(envelope.Header, envelope.Payload,
+            if(!TryDecrypt(envelope.Header, envelope.Data,
                 out byte[] bytes, ref ErrorMessage))
             {
                 ErrorMessage = string.Format(StringTable.GetString(20110),
@@ -224,7 +224,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 // Any exception thrown by the crypto call is turned into a message in msg instead
                 // of being passed on.
-                if (!panelCrypto.TryEncryptSegment(encryptedBytes, out byte[] decryptedBytes, header.CryptType))
+                if (!panelCrypto.TryEncryptSegment(encryptedBytes, out byte[] decryptedBytes, header.PaddingByteCount))
                 {
                     msg = StringTable.GetString(21080);
                     return false;
