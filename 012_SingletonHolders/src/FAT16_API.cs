@@ -19,12 +19,12 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			// The header is captured after the channel is cleared and written back after the fresh
 			// structure replaces m_data. Otherwise the new structure would drop it.
-			ClearChannel(channel);
-			WELLEVIO_FAT16_HDR_T header = GetHeader();
+			Channel = channel;
+			WELLEVIO_FAT16_HDR_T header = ControllerHeader;
 			m_data = new WELLEVIO_FAT16_DRIVES_CMD_T();
-			SetHeader(header);
+			ControllerHeader = header;
 			// This is set after SetHeader, so the function code ends up in the restored header.
-			ControllerFunction = WELLEVIO_FAT16_FUNCTION_T.CH_FAT16_ALL_DRIVE_STATUS_GET;
+			function = WELLEVIO_FAT16_FUNCTION_T.CH_FAT16_ALL_DRIVE_STATUS_GET;
 		}
 		override protected WELLEVIO_FAT16_HDR_T ControllerHeader
 		{
@@ -44,7 +44,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 						{
 							Status = m_data.m_drive_info[t].m_drive_status,
 							Size = m_data.m_drive_info[t].m_drive_size,
-							DriveNumber = (DRIVES_T)(byte)t
+							Type = (DRIVES_T)(byte)t
 						});
 				}
 				return driveList;
@@ -57,8 +57,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 			for (int idx = 0; idx < m_data.m_drive_info.Length; idx++)
 				if (!Enum.IsDefined(typeof(WELLEVIO_DRIVE_STATUS_T), m_data.m_drive_info[idx].m_drive_status))
 				{
-					API_Unhandled_Exception(string.Format("Internal error: logic is incorrect at: '{0}', 'm_drive_status': '{1}', type: 'WELLEVIO_DRIVE_STATUS_T'.",
-							idx, m_data.m_drive_info[idx].m_drive_status));
+					InconsistencyError = string.Format("Internal error: logic is incorrect at: '{0}', 'm_drive_status': '{1}', type: 'WELLEVIO_DRIVE_STATUS_T'.",
+							idx, m_data.m_drive_info[idx].m_drive_status);
 					return false;
 				}
 			return base.Validate();
@@ -90,7 +90,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 				foreach (var drive in DriveList)
 				{
 					description += string.Format("\nDrive number: {0}, Status: {1}, Drive size: {2}",
-							drive.DriveNumber,
+							drive.Type,
 							drive.Status,
 							drive.Size
 							);
@@ -111,11 +111,11 @@ namespace IXLAVO.Integriti.WELLEVIO
 		}
 		public FatFilesCommand(WELLEVIO_CHANNEL_TYPES_T channel)
 		{
-			ClearChannel(channel);
-			WELLEVIO_FAT16_HDR_T header = GetHeader();
+			Channel = channel;
+			WELLEVIO_FAT16_HDR_T header = ControllerHeader;
 			m_data = new WELLEVIO_FAT16_FILES_CMD_T();
-			SetHeader(header);
-			ControllerFunction = WELLEVIO_FAT16_FUNCTION_T.CH_FAT16_FILE_DETAILS_GET;
+			ControllerHeader = header;
+			function = WELLEVIO_FAT16_FUNCTION_T.CH_FAT16_FILE_DETAILS_GET;
 		}
 		override protected WELLEVIO_FAT16_HDR_T ControllerHeader
 		{
@@ -132,8 +132,8 @@ namespace IXLAVO.Integriti.WELLEVIO
 				{
 					if (m_data.m_file_info[f].m_size != 0)
 					{
-						API_Unhandled_Exception(string.Format("Internal error: logic is incorrect at structure: {0} variable name: {1} is not valid with size: {2}.",
-								f, m_data.m_file_info[f].m_filename, m_data.m_file_info[f].m_size));
+						InconsistencyError = string.Format("Internal error: logic is incorrect at structure: {0} variable name: {1} is not valid with size: {2}.",
+								f, m_data.m_file_info[f].m_filename, m_data.m_file_info[f].m_size);
 						return false;
 					}
 				}

@@ -85,7 +85,7 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             if (Entries == null)
             {
-                IrLogger("The list is null");
+                InconsistencyError = "The list is null";
                 return false;
             }
 
@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 if (encounteredZero == true)
                 {
-                    IrLogger("Zero ID (placeholder) with non-zero items behind them, packet is invalid");
+                    InconsistencyError = "Zero ID (placeholder) with non-zero items behind them, packet is invalid";
                     return false;
                 }
 
@@ -109,7 +109,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     }
                     else
                     {
-                        IrLogger(res);
+                        InconsistencyError = res;
                         return false;
                     }
                 }
@@ -141,10 +141,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // Records are fixed-size, so any remainder means a truncated or corrupt frame. For
             // example, with a record size of 8, a 20-byte payload is rejected.
-            if ((r.Payload.Length % DirectoryRecord.SizeOfPackedStruct) != 0)
+            if ((r.Payload.Length % DirectoryRecord.Size) != 0)
             {
-                LastParsingErrorText = string.Format("This seems like a corrupt packet because it's payload length {0} is not a multiple of {1}", r.Payload.Length, DirectoryRecord.SizeOfPackedStruct);
-                m_validPacket = false;
+                LastParseError = string.Format("This seems like a corrupt packet because it's payload length {0} is not a multiple of {1}", r.Payload.Length, DirectoryRecord.Size);
+                wasParsedCorrectly = false;
                 // Null marks the parse failure; ToPayload would throw on this instance.
                 Entries = null;
                 return false;
@@ -157,7 +157,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 var i = new DirectoryRecord();
                 i.Deserialize(r.Payload, pos);
                 Entries.Add(i);
-                pos += DirectoryRecord.SizeOfPackedStruct;
+                pos += DirectoryRecord.Size;
             }
 
             return true;
@@ -167,12 +167,12 @@ namespace IXLAVO.Integriti.WELLEVIO
         {
             // The buffer is sized exactly, so each SerializeTo must write no more than
             // SizeOfPackedStruct bytes.
-            var all = new byte[Entries.Count * DirectoryRecord.SizeOfPackedStruct];
+            var all = new byte[Entries.Count * DirectoryRecord.Size];
             int offset = 0;
             foreach (var i in Entries)
             {
                 i.SerializeTo(all, offset);
-                offset += DirectoryRecord.SizeOfPackedStruct;
+                offset += DirectoryRecord.Size;
             }
 
             return all;
