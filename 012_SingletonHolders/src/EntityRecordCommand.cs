@@ -18,14 +18,14 @@ namespace IXLAVO.Integriti.WELLEVIO
             : base(eType)
         {
             DoRLE = false;
-            IsValid = true;
+            wasParsedCorrectly = true;
             Records = new List<EntityRecord>();
             m_registry = theRegistry ?? StructRegistry.Instance;
         }
 
         internal EntityRecordCommand(Frame thePacket, StructRegistry theRegistry)
         {
-            IsValid = true;
+            wasParsedCorrectly = true;
             Records = new List<EntityRecord>();
 
             m_registry = theRegistry ?? StructRegistry.Instance;
@@ -72,7 +72,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         bool DeserialiseDataFromPacket(Frame thePacket)
         {
-            IsValid = true;
+            wasParsedCorrectly = true;
 
             if (thePacket.Header.Command == WELLEVIO_COMMAND_T.WELLEVIO_CMD_ENDENTITY)
                 DoRLE = true;
@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
                 // Protocol versions below 263 carry no extended count; the byte is still consumed
                 // so that the header stays 4 bytes long.
-                if (m_registry.ProtocolVersion < 263u)
+                if (m_registry.Version < 263u)
                 {
                     theData.NumExtendedrecords = 0;
                 }
@@ -105,7 +105,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     theData.NumExtendedrecords = thePacket.payload[iPos];
                 }
                 iPos++;
-                int iSpecialLen = m_registry.GetDescriptor(theData.TheId.Type).iDataSize;
+                int iSpecialLen = m_registry.GetDescriptor(theData.TheId.StructType).Length;
                 // Each extended record adds one more block of the descriptor size, e.g. a size of
                 // 40 with 2 extended records expects 120 bytes.
                 iSpecialLen = iSpecialLen + ((iSpecialLen * theData.NumExtendedrecords));
@@ -119,8 +119,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     // descriptor must fit in the rest of the payload.
                     if (iSpecialLen < 0 || iSpecialLen > thePacket.Payload.Length - iPos)
                     {
-                        LogWarning(string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, iSpecialLen, thePacket.Payload.Length));
-                        IsValid = false;
+                        LastParseError = string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, iSpecialLen, thePacket.Payload.Length);
+                        wasParsedCorrectly = false;
                         return false;
                     }
 
@@ -135,8 +135,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     // bounds-checked against the payload before any decoding.
                     if (iPos+RawLenPad32 > thePacket.Payload.Length)
                     {
-                        LogWarning(string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, RawLenPad32, thePacket.Payload.Length));
-                        IsValid = false;
+                        LastParseError = string.Format("EOB @ [{0}+{1}] from {2}", Records.Count + 1, RawLenPad32, thePacket.Payload.Length);
+                        wasParsedCorrectly = false;
                         return false;
                     }
 
@@ -146,8 +146,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                     // is rejected rather than storing an empty record.
                     if (iRLELenOut == 0)
                     {
-                        LogWarning(string.Format("ZL[{0}+{1}]", Records.Count + 1, PacketCodec.ToSpacedHex(thePacket.Payload, iPos, RawLenPad32)));
-                        IsValid = false;
+                        LastParseError = string.Format("ZL[{0}+{1}]", Records.Count + 1, PacketCodec.ToSpacedHex(thePacket.Payload, iPos, RawLenPad32));
+                        wasParsedCorrectly = false;
                         return false;
                     }
 
@@ -162,8 +162,8 @@ namespace IXLAVO.Integriti.WELLEVIO
                         if (!ByteStuffing.IsPaddingValid(tempBuff, iSpecialLen))
                         {
 
-                            LogWarning(string.Format("EDB[{0}+{1}]! Erroring...", Records.Count + 1, ToString()));
-                            IsValid = false;
+                            LastParseError = string.Format("EDB[{0}+{1}]! Erroring...", Records.Count + 1, ToString());
+                            wasParsedCorrectly = false;
                         }
                         byte[] rleFinal = new byte[iSpecialLen];
                         StreamHelper.FastByteArrayCopy(tempBuff, rleFinal, iSpecialLen);
@@ -173,7 +173,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
                 // set the data
                 theData.FetchTimestampID = PacketCodec.ReadUInt32BigEndian(tempBuff, 0);
-                theData.FetchData = fetchDataStretch(tempBuff, theData.TheId.Type, theData.NumExtendedrecords);
+                theData.FetchData = fetchDataStretch(tempBuff, theData.TheId.StructType, theData.NumExtendedrecords);
 
                 Records.Add(theData);
             }
@@ -184,8 +184,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 if (!ByteStuffing.IsPaddingValid(thePacket.Payload, iPos))
                 {
-                    LogWarning(string.Format("Data not all deserialised [{0}] from {1}!", Records.Count, ToString()));
-                    IsValid = false;
+                    LastParseError = string.Format("Data not all deserialised [{0}] from {1}!", Records.Count, ToString());
+                    wasParsedCorrectly = false;
                 }
             }
 
@@ -194,7 +194,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         byte[] fetchDataStretch(byte[] theBuffer, STRUCT_TYPE_T eType, int iNumExtended)
         {
-            int iExpectedEntityLength = StructRegistry.Instance.GetDescriptor(eType).iDataSize;
+            int iExpectedEntityLength = StructRegistry.Instance.GetDescriptor(eType).Length;
 
             // Only rtUser grows with extended records, capped at 5, so with size 40 and 7 extended
             // records the expected length is 240. Other types always get the base size.
@@ -223,7 +223,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             if (theData.NumExtendedrecords > 0)
                 return theData.FetchData;
 
-            int iExpectedEntityLength = m_registry.GetDescriptor(theData.TheId.Type).iDataSize;
+            int iExpectedEntityLength = m_registry.GetDescriptor(theData.TheId.StructType).Length;
 
             if (theData.FetchData.Length == iExpectedEntityLength)
                 return theData.FetchData;
@@ -237,13 +237,13 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public override bool Validate()
         {
-            if (!IsValid)
+            if (!wasParsedCorrectly)
                 return false;
 
             // An empty record list counts as a failure even if every other check passed.
             if (Records.Count <= 0)
             {
-                LogError("No data was attempted to be decoded");
+                LastParseError = "No data was attempted to be decoded";
                 return false;
             }
 
@@ -253,7 +253,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
                 if (!theData.TryValidate(out sError))
                 {
-                    LogError(string.Format("Deserialise error for the {0}! [{1}]", theData.ToString(), sError));
+                    LastParseError = string.Format("Deserialise error for the {0}! [{1}]", theData.ToString(), sError);
                     return false;
                 }
             }
