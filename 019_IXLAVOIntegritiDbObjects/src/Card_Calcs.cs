@@ -1,9 +1,23 @@
 using System;
+using System.ComponentModel;
+using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.DbObjects
 {
     public partial class Card : IDynamicPropertyVisibility
     {
+        /// <summary>
+        /// The facility (site) code of this card: its Card Type's Site Code, or null without a Card Type.
+        /// </summary>
+        [ReadOnly(true)]
+        [IRDisplayName("Facility Code")]
+        [IRCategory("Credential")]
+        [IRDescription("The Site Code of this card's Card Type.")]
+        public string FacilityCode
+        {
+            get { return CardType?.SiteCodeNumber.ToString(); }
+        }
+
         /// <summary>
         /// Hides the legacy cloud-credential properties while CloudCredentialType is 0, so they
         /// appear only on cards that still use them.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Mapping;
@@ -46,6 +47,19 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("The Credential that this Credential is replacing")]
         [ManyToOne(ColumnName = "ReplacementFor_ID")]
         public RfRemote ReplacementFor { get; set; }
+
+        /// <summary>
+        /// The facility code of this remote: the number of its Remote Template on the controller
+        /// (the panel's remote plate), or null without a template.
+        /// </summary>
+        [ReadOnly(true)]
+        [IRDisplayName("Facility Code")]
+        [IRCategory("Credential")]
+        [IRDescription("The number of this remote's Remote Template.")]
+        public string FacilityCode
+        {
+            get { return Template?.Number.ToString(); }
+        }
     }
     public class CardComparer : IEqualityComparer<Card>
     {

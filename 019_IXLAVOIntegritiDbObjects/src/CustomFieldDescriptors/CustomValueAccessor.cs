@@ -29,10 +29,10 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
             return Find(fieldDefinitionId)?.Value;
         }
 
-        /// <summary>The field named by its definition ID in text form (as settings hold it).</summary>
+        /// <summary>The field named by its definition ID in text form (as settings hold it) or by its key.</summary>
         public object GetValue(string fieldDefinitionId)
         {
-            return GetValue(int.Parse(fieldDefinitionId));
+            return DBObjectTypeInfo.TryGetCustomFieldId(fieldDefinitionId, out int id) ? GetValue(id) : null;
         }
 
         /// <summary>
@@ -49,6 +49,13 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
                 m_provider.CustomFieldValues.Add(fieldValue);
             }
             fieldValue.Value = value;
+        }
+
+        /// <summary>The field named by its definition ID in text form or by its key; an unknown name sets nothing.</summary>
+        public void SetValue(string fieldDefinitionId, object value, FieldType type = FieldType.Basic)
+        {
+            if (DBObjectTypeInfo.TryGetCustomFieldId(fieldDefinitionId, out int id))
+                SetValue(id, value, type);
         }
 
         public void ResetValue(int fieldDefinitionId)

@@ -204,7 +204,7 @@ namespace ActionCommands
             if (m_filter.UseFilterForAvailableCards)
             {
                 filterList.Add(Filter.AnyOf(nameof(CredentialBase.State), CredentialBase.ActiveCredentialStates));
-                filterList.Add(Filter.IsNull(nameof(CredentialBase.AssignedTo)));
+                filterList.Add(Filter.IsNull(nameof(CredentialBase.User)));
             }
 
             m_idList = session.CreateQuery(TypeInfo.Type).Where(Filter.And(filterList)).OrderBy(new SortExpression(m_sortProperties)).Project("Id");

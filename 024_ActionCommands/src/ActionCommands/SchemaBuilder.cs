@@ -82,9 +82,9 @@ namespace ActionCommands
             {
                 switch (prop.Name)
                 {
-                    case nameof(Card.ActivationTime):
-                    case nameof(Card.DeactivationTime):
-                    case nameof(Card.CardAccessState):
+                    case nameof(Card.StartDateTime):
+                    case nameof(Card.ExpiryDateTime):
+                    case nameof(Card.State):
                     case nameof(Card.FacilityCode):
                         return true;
                     default:
@@ -96,9 +96,9 @@ namespace ActionCommands
                 switch (prop.Name)
                 {
                     case nameof(RfRemote.FacilityCode):
-                    case nameof(RfRemote.ActivationCode):
+                    case nameof(RfRemote.FobDataHex):
                         return true;
-                    case nameof(RfRemote.ActivationTime):
+                    case nameof(RfRemote.StartDateTime):
                         return true;
                     default:
                         return false;
@@ -108,7 +108,7 @@ namespace ActionCommands
             {
                 // For User, Name and Password are always shown even without a DisplayName. Other
                 // User properties still need a DisplayName.
-                if (prop.Name == nameof(User.Name) || prop.Name == nameof(User.Password))
+                if (prop.Name == nameof(User.Name) || prop.Name == nameof(User.SecurityPin))
                     return true;
                 else if (prop.Name == nameof(Card.FacilityCode))
                     return false;
@@ -433,7 +433,7 @@ namespace ActionCommands
                             InEditor = true;
                             category = "Groups";
                         }
-                        else if (name == nameof(User.Password))
+                        else if (name == nameof(User.SecurityPin))
                         {
                             fieldSchema = new PinSchema(name, "Password");
                             InEditor = true;
@@ -491,7 +491,7 @@ namespace ActionCommands
                 //logic for overrides here
                 if (objectType.Type == typeof(User))
                 {
-                    if (prop.Name == nameof(User.FacilityCodes))
+                    if (prop.Name == nameof(User.RfRemotes))
                     {
                         // The facility codes list can only be deleted from, not added to.
                         // Activation columns are read-only and the facility code column must be
@@ -501,11 +501,11 @@ namespace ActionCommands
                             CanDelete = true,
                             ColumnProperties =
                             {
-                                new ColumnProperty(nameof(Card.ActivationTime))
+                                new ColumnProperty(nameof(Card.StartDateTime))
                                 {
                                     IsReadOnly = true
                                 },
-                                new ColumnProperty(nameof(RfRemote.ActivationCode))
+                                new ColumnProperty(nameof(RfRemote.FobDataHex))
                                 {
                                     IsReadOnly = true
                                 },
@@ -523,18 +523,18 @@ namespace ActionCommands
                 if (objectType.Type == typeof(User))
                 {
                     //Custom Fields
-                    if (prop.Name == nameof(User.CustomFields))
+                    if (prop.Name == nameof(User.Cards))
                     {
                         fieldSchema = new RefInlineListSchema(name, displayNm, innerType.Name)
                         {
                             CanDelete = true,
                             ColumnProperties =
                             {
-                                new ColumnProperty(nameof(Card.ActivationTime))
+                                new ColumnProperty(nameof(Card.StartDateTime))
                                 {
                                     IsReadOnly = true
                                 },
-                                new ColumnProperty(nameof(Card.DeactivationTime))
+                                new ColumnProperty(nameof(Card.ExpiryDateTime))
                                 {
                                     IsReadOnly = true
                                 },

@@ -135,6 +135,8 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     /// <summary>A command sent to client sessions (for example a logout).</summary>
     public class ClientControlCommand
     {
+        /// <summary>The client sessions the command is meant for.</summary>
+        public List<Guid> ToClientIds { get; set; }
     }
 
     /// <summary>An action with no programmable form, such as a virtual card read.</summary>
