@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using ActionCommands;
+using IXLAVO.Integriti.Common.Communication;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.WebInterface.Controllers;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Engine;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using static IXLAVO.Integriti.SharedTypes.ServerInformation;
+
+namespace Security.Tests
+{
+    public class WebInterfaceHostTests
+    {
+        /// <summary>
+        /// The server side of the web interface as the application server's session manager offers
+        /// it, less the database: one operator signs in with one password.
+        /// </summary>
+        class Server : IWebInterfaceEnvironment
+        {
+            public readonly Operator Operator = new Operator { ID = 7, Name = "Night Guard", UserName = "guard" };
+            public readonly List<Guid> LoggedOut = new List<Guid>();
+
+            public AuthSession2 Authenticate(AuthSession credential)
+            {
+                if (credential.UserName == "guard" && credential.Password == "s3cret")
+                    return new AuthSession2 { Authenticated = true, Operator = Operator, Message = "Success" };
+                return new AuthSession2 { Message = "Bad credentials" };
+            }
+
+            public void Logout(WebSession session) => LoggedOut.Add(session.SessionID);
+            public long GetUtcTicks() => DateTime.UtcNow.Ticks;
+            public event EventHandler<TypesChangedEventArgs> MessageReceived { add { } remove { } }
+            public event EventHandler<ControlMessageEventArgs> OperatorChanged { add { } remove { } }
+            public event EventHandler<GeneratedTimeEventArgs> StatusChanged { add { } remove { } }
+
+            public ISession CreateSession() => throw new NotSupportedException();
+            public ISession OpenSession(WebSession session) => throw new NotSupportedException();
+            public ISession OpenReadSession(WebSession session) => throw new NotSupportedException();
+            public ISession OpenWriteSession(WebSession session) => throw new NotSupportedException();
+            public IMessagingServices GetMessagingServices() => throw new NotSupportedException();
+            public void PostMessage(Message message) => throw new NotSupportedException();
+            public void EndSession(WebSession session) => throw new NotSupportedException();
+            public void ChangePassword(Operator o, string oldPassword, string newPassword) => throw new NotSupportedException();
+            public ICollection<OAuthProviderInformation> GetOAuthProviders() => throw new NotSupportedException();
+            public WIUserController.GetOAuthTokenResponse RequestOAuthToken(string issuer, string clientId, bool forceLogin, HttpRequestMessage request) => throw new NotSupportedException();
+            public void SubmitReview(Review review) => throw new NotSupportedException();
+            public void SubmitReview(ReviewBase.Transitions transition, string comment, ReviewBase.Levels fromLevel) => throw new NotSupportedException();
+            public IReportGenerator CreateReportGenerator(WIReportController.GenerateReportRequest request) => throw new NotSupportedException();
+            public bool HasFeature(FeatureType feature) => throw new NotSupportedException();
+            public void EnableFeature(FeatureType feature) => throw new NotSupportedException();
+            public object LoadEntity(ISession session, int id, Type type) => throw new NotSupportedException();
+            public Card FindCard(ISession session, Card baseTemplate, int siteId) => throw new NotSupportedException();
+            public SiteKeyword FindSiteKeyword(ISession session, OperatorPermissionSet request, Type type, long id, object o) => throw new NotSupportedException();
+            public string GetSiteKeywordPath(SiteKeyword startingSite, bool plural) => throw new NotSupportedException();
+            public ProductType GetServerStatus() => throw new NotSupportedException();
+        }
+
+        [Fact]
+        public void UserLogin_GivesASessionCookieThatLogoutEnds()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            var server = new Server();
+            var host = new WebInterfaceHost(new WebInterfaceServiceSettings { PortNumber = port, CustomPrefix = "wi" }, server);
+            host.Start();
+            try
+            {
+                var url = "http://127.0.0.1:" + port + "/wi/api/User/";
+                using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
+                {
+                    HttpResponseMessage Post(string action, string body, string cookie = null)
+                    {
+                        var request = new HttpRequestMessage(HttpMethod.Post, url + action) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
+                        if (cookie != null)
+                            request.Headers.Add("Cookie", cookie);
+                        return client.SendAsync(request).Result;
+                    }
+
+                    var refused = Post("login", "{\"userName\":\"guard\",\"password\":\"wrong\"}");
+                    Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
+                    Assert.False((bool)JObject.Parse(refused.Content.ReadAsStringAsync().Result)["authenticated"]);
+                    Assert.False(refused.Headers.Contains("Set-Cookie"));
+
+                    var accepted = Post("login", "{\"userName\":\"guard\",\"password\":\"s3cret\"}");
+                    var result = JObject.Parse(accepted.Content.ReadAsStringAsync().Result);
+                    Assert.True((bool)result["authenticated"]);
+                    Assert.Equal("Night Guard", (string)result["name"]);
+                    Assert.Equal(7L, (long)result["operatorId"]);
+                    var cookie = accepted.Headers.GetValues("Set-Cookie").Single().Split(';')[0];
+                    Assert.StartsWith(SessionRegistry.SessionIdKey + "=", cookie);
+                    var sessionId = Guid.Parse(cookie.Substring(SessionRegistry.SessionIdKey.Length + 1));
+
+                    Assert.Equal(HttpStatusCode.OK, Post("logout", "", SessionRegistry.SessionIdKey + "=" + Guid.NewGuid()).StatusCode);
+                    Assert.Empty(server.LoggedOut);
+                    Assert.Equal(HttpStatusCode.OK, Post("logout", "", cookie).StatusCode);
+                    Assert.Equal(new[] { sessionId }, server.LoggedOut);
+                }
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void EntitySchema_ShowsOnlyTheCredentialFieldsTheWebInterfaceEdits()
+        {
+            ORMTypeInfo.Get(typeof(Card));
+            ORMTypeInfo.Get(typeof(RfRemote));
+            var builder = new SchemaBuilder(null);
+
+            var card = builder.BuildRootSchema(nameof(Card)).Schemas.Select(s => s.FieldName).OrderBy(n => n);
+            Assert.Equal(new[] { "ExpiryDateTime", "FacilityCode", "StartDateTime", "State" }, card);
+
+            var remote = builder.BuildRootSchema(nameof(RfRemote)).Schemas.Select(s => s.FieldName).OrderBy(n => n);
+            Assert.Equal(new[] { "FacilityCode", "FobDataHex", "StartDateTime" }, remote);
+        }
+    }
+}
