@@ -143,7 +143,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
       // licence feature; either failing hides it.
       if (opPerm.GetPermission(typeof(ReportDefinition)).View)
       {
-        if (WebEnvironment.HasFeature(FeatureType.CustomReporting))
+        if (WebEnvironment.HasFeature(FeatureType.AdvancedRepots))
         {
           NavigationNode reportNode = rootNode.AddItemNode("Custom Reporting", "CustomReport.Summary",
             "pack://application:,,,/resources/res/img/components/device.InfoTabComponent.png");

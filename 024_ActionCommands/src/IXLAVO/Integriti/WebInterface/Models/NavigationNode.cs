@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.WebInterface.Models
         /// <summary>
         /// Chains to this() so ChildNodes exists before the given type replaces Root.
         /// </summary>
-        public NavigationNode(NodeTypes type, string label,string icon, string to) : this()
+        public NavigationNode(NodeTypes type, string label, string to, string icon = null) : this()
         {
             NodeType = type;
             Label = label;
@@ -30,9 +30,9 @@ namespace IXLAVO.Integriti.WebInterface.Models
         public string Label { get; set; }
         public string To { get; set; }
         public List<NavigationNode> ChildNodes { get; set; }
-        public NavigationNode AddItemNode(string label,string icon, string to)
+        public NavigationNode AddItemNode(string label, string to, string icon = null)
         {
-            NavigationNode node = new NavigationNode(NodeTypes.Item, label, icon, to);
+            NavigationNode node = new NavigationNode(NodeTypes.Item, label, to, icon);
             ChildNodes.Add(node);
             // Returns the new child rather than this node, so later calls on the result add
             // beneath it.
@@ -47,7 +47,7 @@ namespace IXLAVO.Integriti.WebInterface.Models
         }
         public NavigationNode AddExpansionNode(string label,string icon , List<NavigationNode> childNodes)
         {
-            NavigationNode node = new NavigationNode(NodeTypes.Expansion, label, icon, null);
+            NavigationNode node = new NavigationNode(NodeTypes.Expansion, label, null, icon);
             ChildNodes.Add(node);
             // A supplied list replaces the node's own empty list, which shares it with the caller;
             // null keeps the empty list.
