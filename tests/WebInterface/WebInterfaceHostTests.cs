@@ -5,14 +5,20 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
+using System.Web.Http;
+using System.Web.Http.Controllers;
+using System.Web.Http.Filters;
 using ActionCommands;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Integriti.WebInterface.Controllers;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Engine;
+using Microsoft.Owin.Hosting;
 using Newtonsoft.Json.Linq;
+using Owin;
 using Xunit;
 using static IXLAVO.Integriti.SharedTypes.ServerInformation;
 
@@ -32,7 +38,7 @@ namespace Security.Tests
             public AuthSession2 Authenticate(AuthSession credential)
             {
                 if (credential.UserName == "guard" && credential.Password == "s3cret")
-                    return new AuthSession2 { Authenticated = true, Operator = Operator, Message = "Success" };
+                    return new AuthSession2 { Authenticated = true, Operator = Operator, OperatorPermission = new Permissions(), Message = "Success" };
                 return new AuthSession2 { Message = "Bad credentials" };
             }
 
@@ -64,13 +70,63 @@ namespace Security.Tests
             public ProductType GetServerStatus() => throw new NotSupportedException();
         }
 
-        [Fact]
-        public void UserLogin_GivesASessionCookieThatLogoutEnds()
+        class Permissions : OperatorPermissionSet
+        {
+            public override IEnumerator<FeaturePermissions> GetEnumerator()
+            {
+                yield return new FeaturePermissions();
+            }
+        }
+
+        /// <summary>
+        /// Passes the web interface's pipeline on to the OWIN stand-in, less the action log filter:
+        /// its every line is a hidden string, and those are not shipped.
+        /// </summary>
+        class WithoutActionLog : IAppBuilder, IFilterProvider
+        {
+            readonly IAppBuilder _app;
+            readonly IFilterProvider _filters = new ActionDescriptorFilterProvider();
+            public WithoutActionLog(IAppBuilder app) { _app = app; }
+
+            public IAppBuilder Use(object middleware, params object[] args)
+            {
+                if (args.Length == 1 && args[0] is HttpServer server)
+                {
+                    server.Configuration.Services.RemoveAll(typeof(IFilterProvider), provider => provider is ActionDescriptorFilterProvider);
+                    server.Configuration.Services.Add(typeof(IFilterProvider), this);
+                }
+                return _app.Use(middleware, args);
+            }
+
+            public IEnumerable<FilterInfo> GetFilters(HttpConfiguration configuration, HttpActionDescriptor actionDescriptor)
+            {
+                return _filters.GetFilters(configuration, actionDescriptor).Where(filter => !(filter.Instance is ActionLoggingFilter));
+            }
+        }
+
+        static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            return port;
+        }
+
+        static HttpResponseMessage Send(HttpClient client, HttpMethod method, string url, string body, string cookie = null)
+        {
+            var request = new HttpRequestMessage(method, url);
+            if (body != null)
+                request.Content = new StringContent(body, Encoding.UTF8, "application/json");
+            if (cookie != null)
+                request.Headers.Add("Cookie", cookie);
+            return client.SendAsync(request).Result;
+        }
+
+        [Fact]
+        public void UserLogin_GivesASessionCookieThatLogoutEnds()
+        {
+            int port = FreePort();
 
             var server = new Server();
             var host = new WebInterfaceHost(new WebInterfaceServiceSettings { PortNumber = port, CustomPrefix = "wi" }, server);
@@ -80,13 +136,7 @@ namespace Security.Tests
                 var url = "http://127.0.0.1:" + port + "/wi/api/User/";
                 using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
                 {
-                    HttpResponseMessage Post(string action, string body, string cookie = null)
-                    {
-                        var request = new HttpRequestMessage(HttpMethod.Post, url + action) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-                        if (cookie != null)
-                            request.Headers.Add("Cookie", cookie);
-                        return client.SendAsync(request).Result;
-                    }
+                    HttpResponseMessage Post(string action, string body, string cookie = null) => Send(client, HttpMethod.Post, url + action, body, cookie);
 
                     var refused = Post("login", "{\"userName\":\"guard\",\"password\":\"wrong\"}");
                     Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
@@ -111,6 +161,36 @@ namespace Security.Tests
             finally
             {
                 host.Stop();
+            }
+        }
+
+        [Fact]
+        public void Navigation_ListsOnlyWhatTheOperatorTypeMayView()
+        {
+            ORMTypeInfo.Get(typeof(User));
+            ORMTypeInfo.Get(typeof(Door));
+            var server = new Server();
+            var site = new ACLSite();
+            site.TypePermissions.Add(new ACLEntityType(typeof(User)) { View = PermissionType.Grant });
+            site.TypePermissions.Add(new ACLEntityType(typeof(Door)) { View = PermissionType.Deny });
+            server.Operator.OperatorType = new OperatorType { SiteACL = new List<ACLSite> { site } };
+
+            var url = "http://127.0.0.1:" + FreePort() + "/wi/";
+            var options = new StartOptions();
+            options.Urls.Add(url);
+            var startup = new OwinStartup(new WebInterfaceServiceSettings { CustomPrefix = "wi" }, server);
+            using (WebApp.Start(options, app => startup.Configure(new WithoutActionLog(app))))
+            using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
+            {
+                Assert.False((bool)JObject.Parse(Send(client, HttpMethod.Get, url + "api/navigation", null).Content.ReadAsStringAsync().Result)["authenticated"]);
+
+                var login = Send(client, HttpMethod.Post, url + "api/User/login", "{\"userName\":\"guard\",\"password\":\"s3cret\"}");
+                var cookie = login.Headers.GetValues("Set-Cookie").Single().Split(';')[0];
+                var menu = JObject.Parse(Send(client, HttpMethod.Get, url + "api/navigation", null, cookie).Content.ReadAsStringAsync().Result);
+
+                var items = menu["childNodes"].Select(node => (string)node["nodeType"] + ":" + (string)node["label"] + ":" + (string)node["to"]);
+                Assert.Equal(new[] { "Item:System User Management:User.Summary", "Separator::" }, items);
+                Assert.EndsWith("User.Config.png", (string)menu["childNodes"][0]["icon"]);
             }
         }
 
