@@ -353,6 +353,11 @@ namespace Singletons
             return this.DataServices.CreateServerList(refreshType);
         }
 
+        public IList CollectEntities(Type type, int count)
+        {
+            return this.CreateQuery(type).Top(count).List();
+        }
+
         public IList CollectEntities(List<Type> types, int count)
         {
             System.Collections.IList list;

@@ -35,6 +35,22 @@ namespace IXLAVO.Integriti.DbObjects
             set { Subkey = value; }
         }
 
+        /// <summary>
+        /// The partition the entity is numbered in.
+        /// </summary>
+        public int? Timestamp
+        {
+            get { return PartitionOrControllerID; }
+        }
+
+        /// <summary>
+        /// Key of the given entity number in the partition, with the entity type taken from id.
+        /// </summary>
+        public static long ComposeID(ushort partition, long id, uint number)
+        {
+            return NaturalKey.Create(partition, NaturalKey.GetEntityType(id), number);
+        }
+
         [ManyToOne(ColumnName = "Site_ID")]
         [DelayLoad(false)]
         [IRDisplayName("Site")]

@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.SharedTypes
 		/// Arguments are stored as given, with no null checks, so any service may be null if the
 		/// caller passes null.
 		/// </summary>
-		public ClientServices(IDataServices m_dataServices, IRemotePersistenceContextProxy persistenceContext, IHardwareServices hardwareServices, IOperatorServices operatorAdmin, IEntityControlContext controlContext, IControllerFileServices controllerFileServices, ISpecializedEditorServices editorServices, INavigationServices navigationServices, IReviewServices reviewServices, INotificationServices notificationServices, IUtilityServices utilityServices, IIntegrationServices integrationServices, ILicensingServices licensingServices, ISchematicServices schematicServices, IAlertServices alertServices, IReportingServices reportingServices, ILiftViewServices liftViewServices, IMusterViewServices musterViewServices, IIntercomSystemServices intercomSystemServices, IGuardTourServices guardTourServices, IVisitorManagementServices visitorManagementServices)
+		public ClientServices(IDataServices m_dataServices, IRemotePersistenceContextProxy persistenceContext, IHardwareServices hardwareServices, IOperatorServices operatorAdmin, IEntityControlContext controlContext, IControllerFileServices controllerFileServices, ISpecializedEditorServices editorServices, INavigationServices navigationServices, IReviewServices reviewServices, INotificationServices notificationServices, IUtilityServices utilityServices, IIntegrationServices integrationServices, ILicensingServices licensingServices, ISchematicServices schematicServices, IAlertServices alertServices, IReportingServices reportingServices, ILiftViewServices liftViewServices, IMusterViewServices musterViewServices, IIntercomSystemServices intercomSystemServices, IGuardTourServices guardTourServices, IVisitorManagementServices visitorManagementServices, IEventsAndAlarmsServices eventsAndAlarmsServices = null)
 		{
 			this.DataServices = m_dataServices;
 			// The persistence context is exposed as DefaultPersistenceContext, and operatorAdmin
@@ -36,6 +36,7 @@ namespace IXLAVO.Integriti.SharedTypes
 			this.IntercomSystemServices = intercomSystemServices;
 			this.GuardTourServices = guardTourServices;
 			this.VisitorManagementServices = visitorManagementServices;
+			this.EventsAndAlarmsServices = eventsAndAlarmsServices;
 		}
 
 		/// <summary>
@@ -83,5 +84,7 @@ namespace IXLAVO.Integriti.SharedTypes
 		public IGuardTourServices GuardTourServices { get; private set; }
 
 		public IVisitorManagementServices VisitorManagementServices { get; private set; }
+
+		public IEventsAndAlarmsServices EventsAndAlarmsServices { get; private set; }
 	}
 }

@@ -78,6 +78,8 @@ namespace IXLAVO.Integriti.SharedTypes
             BackupCodeInvalid,
             [IRDescription("Unable to Communicate with Authentication Server")]
             UnableToCommunicateWithAuthenticationServer,
+            [IRDescription("Access Denied")]
+            AccessDenied,
         }
     }
 }

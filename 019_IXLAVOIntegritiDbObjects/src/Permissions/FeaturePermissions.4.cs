@@ -51,6 +51,11 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
             "Attempting to login from an additional client will provide the option to logout from any clients currently logged into.")]
         public bool AllowMultipleLogins { get; set; }
 
+        [Column]
+        [IRCategory("Software Modules")]
+        [IRDisplayName("Allow Remote Session")]
+        public bool AllowRemoteSession { get; set; }
+
         /// <summary>
         /// Chosen together with the two timeout values below; no description attribute is set, so
         /// the designer shows only the display name.

@@ -6,5 +6,7 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
     public interface IClientServicesProvider : IXLAVO.RPC.IRPCInterface
     {
         ClientServices CreateClientServices();
+
+        void Rpc_LoadSQLScriptsFolder();
     }
 }

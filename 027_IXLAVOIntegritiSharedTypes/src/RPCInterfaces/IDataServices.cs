@@ -153,6 +153,14 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
 
         #endregion
 
+        event EventHandler DataChanged;
+        event EventHandler DataDeleted;
+        event EventHandler DataReloaded;
+
+        void ExpireObject(List<TypedIdentifier> typedIdentifiers);
+
+        void ExpireObject(Type entityType, object id);
+
         /// <summary>
         /// Each context watches its own configured type and ids.
         /// </summary>

@@ -155,6 +155,8 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         public List<FeatureDimensionSummary> FeatureDimensions { get; set; }
         public HashSet<int> LicensedFeatures { get; set; } = new HashSet<int>();
 
+        public List<string> Warnings { get; set; } = new List<string>();
+
     }
     public class ControllerLicenseInfo
     {

@@ -284,18 +284,27 @@ namespace DevExpress.XtraSplashScreen
     {
         public OverlayWindowOptions() { }
         public OverlayWindowOptions(bool? fadeIn = null, bool? fadeOut = null, Color? backColor = null, Color? foreColor = null, double? opacity = null, Image image = null, object customPainter = null, string skinName = null, int? startupDelay = null)
-        { BackColor = backColor ?? Color.White; Opacity = opacity ?? 0.5; }
+        { FadeIn = fadeIn ?? false; BackColor = backColor ?? Color.White; Opacity = opacity ?? 0.5; }
+        public bool FadeIn { get; set; }
         public Color BackColor { get; set; } = Color.White;
         public double Opacity { get; set; } = 0.5;
         public object CustomPainter { get; set; }
         public static OverlayWindowOptions Default => new OverlayWindowOptions();
     }
+    /// <summary>Paints an image in the middle of an overlay.</summary>
+    public class OverlayImagePainter
+    {
+        public OverlayImagePainter(Image image, Image hoverImage = null) { Image = image; }
+        public Image Image { get; }
+    }
+    public enum FluentLoadingIndicatorType { Line }
     public class FluentSplashScreenOptions
     {
         public string Title { get; set; }
         public string Subtitle { get; set; }
         public Utils.ImageOptions LogoImageOptions { get; } = new Utils.ImageOptions();
         public double Opacity { get; set; }
+        public FluentLoadingIndicatorType LoadingIndicatorType { get; set; }
     }
 
     /// <summary>Shows and closes wait forms and splash screens. Runs them on the calling (UI) thread as modeless windows.</summary>
@@ -391,6 +400,7 @@ namespace DevExpress.XtraSplashScreen
         {
             var cover = new XtraWaitForm.ProgressPanel { Caption = "", Description = "", Dock = DockStyle.Fill, BackColor = (options ?? OverlayWindowOptions.Default).BackColor };
             var panel = new Panel { Dock = DockStyle.Fill, BackColor = cover.BackColor };
+            if ((options ?? OverlayWindowOptions.Default).CustomPainter is OverlayImagePainter painter) { panel.BackgroundImage = painter.Image; panel.BackgroundImageLayout = ImageLayout.Center; }
             cover.Dock = DockStyle.None; cover.Anchor = AnchorStyles.None;
             cover.Location = new Point(Math.Max(0, (control.Width - cover.Width) / 2), Math.Max(0, (control.Height - cover.Height) / 2));
             panel.Controls.Add(cover);
