@@ -10,6 +10,7 @@ using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.RPC;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Util;
+using Singletons;
 
 namespace InsightInterfaceW
 {
@@ -34,12 +35,12 @@ namespace InsightInterfaceW
         public IntegritiConnection()
         {
             // Default Integriti connection is self at construction
-            InsightIntegritiConnectionManager.Connect(new InsightIntegritiConnectionManager(ClientApplicationType.WPFClient));
+            ClientSession.SetCurrent(new ClientSession(ClientApplicationType.ReplaceInsightCOMInterface));
         }
 
         public bool isLoggedOn()
         {
-            return InsightIntegritiConnectionManager.Current != null && InsightIntegritiConnectionManager.Current.CurrentConnection != null;
+            return ClientSession.Current != null && ClientSession.Current.CurrentConnection != null;
         }
 
         /// <summary>
@@ -53,7 +54,7 @@ namespace InsightInterfaceW
 
         public bool logonWithDlg()
         {
-            ClientRPCConnection c = InsightIntegritiConnectionManager.Current.PromptAndAuthenticateUser(null);
+            ClientRPCConnection c = ClientSession.Current.ConnectFromCommandLine(null);
             if(c != null)
             {
                 return true;
@@ -63,15 +64,15 @@ namespace InsightInterfaceW
 
         public bool logon(String sUser, String sPassword, String IPAddress, int nPort)
         {
-            ClientLoginDto clientLoginDto = new ClientLoginDto();
+            ClientSettings clientLoginDto = new ClientSettings();
             clientLoginDto.Password = sPassword;
-            clientLoginDto.PortNumber = nPort;
+            clientLoginDto.Port = nPort;
             clientLoginDto.UserName = sUser;
-            clientLoginDto.RemoteHost = IPAddress;
-            clientLoginDto.LoginType = ClientLoginDto.ClientLoginTypeEnum.Integriti;
-            clientLoginDto.UseWindowsUser = false;
+            clientLoginDto.Host = IPAddress;
+            clientLoginDto.UseOAuth = false;
+            clientLoginDto.UseWindowsAuthentication = false;
 
-            ClientRPCConnection c = InsightIntegritiConnectionManager.Current.ConnectToSite(clientLoginDto, null);
+            ClientRPCConnection c = ClientSession.Current.Connect(clientLoginDto, null);
             if (c != null)
             {
                 return true;
@@ -83,7 +84,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                InsightIntegritiConnectionManager.Current.DisconnectFromIntegriti();
+                ClientSession.Current.Disconnect();
             }
         }
 
@@ -91,7 +92,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<Controller> p = InsightIntegritiConnectionManager.Current.DataServices.From<Controller>().List();
+                List<Controller> p = ClientSession.Current.DataServices.CreateQuery<Controller>().List();
                 return p;
             }
             return new List<Controller>();
@@ -100,7 +101,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<Area> p = InsightIntegritiConnectionManager.Current.DataServices.From<Area>().List();
+                List<Area> p = ClientSession.Current.DataServices.CreateQuery<Area>().List();
                 return p;
             }
             return new List<Area>();
@@ -118,7 +119,7 @@ namespace InsightInterfaceW
                 
                 try
                 {
-                    u = InsightIntegritiConnectionManager.Current.DataServices.From<User>().Where(Filter.Equal(sField, sVal)).List();
+                    u = ClientSession.Current.DataServices.CreateQuery<User>().Where(Filter.Equal(sField, sVal)).List();
                 }
                 catch (Exception)
                 {
@@ -136,7 +137,7 @@ namespace InsightInterfaceW
                 List<User> u = null;
                 try
                 {
-                    u = InsightIntegritiConnectionManager.Current.DataServices.From<User>().Where(Filter.Equal("ID", nID)).List();
+                    u = ClientSession.Current.DataServices.CreateQuery<User>().Where(Filter.Equal("ID", nID)).List();
                     if (u.Count > 0)
                     {
                         return u[0];
@@ -154,7 +155,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<User> u = InsightIntegritiConnectionManager.Current.DataServices.From<User>().List();
+                List<User> u = ClientSession.Current.DataServices.CreateQuery<User>().List();
                 return u;
             }
             else
@@ -166,7 +167,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<PermissionGroup> p = InsightIntegritiConnectionManager.Current.DataServices.From<PermissionGroup>().List();
+                List<PermissionGroup> p = ClientSession.Current.DataServices.CreateQuery<PermissionGroup>().List();
                 return p;
             }
             return new List<PermissionGroup>();
@@ -177,7 +178,7 @@ namespace InsightInterfaceW
 
             if (isLoggedOn())
             {
-                List<User> list = InsightIntegritiConnectionManager.Current.DataServices.From<User>().Where(Filter.Equal("ID", u.ID.ToString())).List();
+                List<User> list = ClientSession.Current.DataServices.CreateQuery<User>().Where(Filter.Equal("ID", u.ID.ToString())).List();
                 if (list.Count != 0)
                 {
                     return list[0];
@@ -191,7 +192,7 @@ namespace InsightInterfaceW
 
             if (isLoggedOn())
             {
-                List<PermissionGroup> list = InsightIntegritiConnectionManager.Current.DataServices.From<PermissionGroup>().Where(Filter.Equal("ID", pg.ID.ToString())).List();
+                List<PermissionGroup> list = ClientSession.Current.DataServices.CreateQuery<PermissionGroup>().Where(Filter.Equal("ID", pg.ID.ToString())).List();
                 if (list.Count != 0)
                 {
                     return list[0];
@@ -204,7 +205,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<Area> list = InsightIntegritiConnectionManager.Current.DataServices.From<Area>().Where(Filter.Equal("ID", a.ID.ToString())).List();
+                List<Area> list = ClientSession.Current.DataServices.CreateQuery<Area>().Where(Filter.Equal("ID", a.ID.ToString())).List();
                 if (list.Count != 0)
                 {
                     return list[0];
@@ -219,7 +220,7 @@ namespace InsightInterfaceW
         public List<CustomFieldDefinition> customFieldDefinitions()
         {
             // used as part of the import
-            List<CustomFieldDefinition> list = InsightIntegritiConnectionManager.Current.DataServices.From<CustomFieldDefinition>().Where(Filter.Equal("EntityTypeName", typeof(User).FullName)).List();
+            List<CustomFieldDefinition> list = ClientSession.Current.DataServices.CreateQuery<CustomFieldDefinition>().Where(Filter.Equal("EntityTypeName", typeof(User).FullName)).List();
             return list;
         }
 
@@ -227,7 +228,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                InsightIntegritiConnectionManager.Current.DataServices.Save(obj);
+                ClientSession.Current.DataServices.SaveEntity(obj);
             }
         }
 
@@ -235,7 +236,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                InsightIntegritiConnectionManager.Current.DataServices.Delete(obj);
+                ClientSession.Current.Services.DataServices.Delete(obj.GetType(), ORMUtilities.GetEntityIdentity(obj));
             }
         }
 
@@ -244,12 +245,12 @@ namespace InsightInterfaceW
         /// </summary>
         public object GetNextID(Type ty)
         {
-            return InsightIntegritiConnectionManager.Current.DataServices.GetNextID(0, ty);
+            return ClientSession.Current.DataServices.GetObjectByKey(0, ty);
         }
 
         SiteDefaults siteDefaults(int nSiteID)
         {
-            return InsightIntegritiConnectionManager.Current.Services.UtilityServices.DefaultsForSite(nSiteID);
+            return ClientSession.Current.Services.UtilityServices.DefaultsForSite(nSiteID);
         }
 
         /// <summary>
@@ -270,7 +271,7 @@ namespace InsightInterfaceW
             // convert --any-- if necessary
             if (-1 == nSiteID)
             {
-                SiteKeyword p = InsightIntegritiConnectionManager.Current.Services.NavigationServices.RetrieveHighestVisibleSite();
+                SiteKeyword p = ClientSession.Current.Services.NavigationServices.RetrieveHighestVisibleSite();
                 if (p != null)
                 {
                     dNum = p.ID;
@@ -300,7 +301,7 @@ namespace InsightInterfaceW
                 case CardTypes.Card35Wiegand:
                 case CardTypes.Card26Wiegand:
                 case CardTypes.Card37CorpWiegand:
-                case CardTypes.WiegandRAW:
+                case CardTypes.WiegandRaw:
                     c = CardEntryModeW.DirectEntry;
                     break;
 
@@ -342,7 +343,7 @@ namespace InsightInterfaceW
             // convert --any-- if necessary
             if (-1 == nSiteID)
             {
-                site = InsightIntegritiConnectionManager.Current.Services.NavigationServices.RetrieveHighestVisibleSite();
+                site = ClientSession.Current.Services.NavigationServices.RetrieveHighestVisibleSite();
                 if (site != null)
                 {
                     dNum = site.ID;
@@ -350,10 +351,10 @@ namespace InsightInterfaceW
             }
             else
             {
-                List<SiteKeyword> sl = InsightIntegritiConnectionManager.Current.DataServices.From<SiteKeyword>().Where(Filter.Equal("ID", dNum.ToString())).List();
+                List<SiteKeyword> sl = ClientSession.Current.DataServices.CreateQuery<SiteKeyword>().Where(Filter.Equal("ID", dNum.ToString())).List();
                 if (sl.Count == 0)
                 {
-                    site = InsightIntegritiConnectionManager.Current.Services.NavigationServices.RetrieveHighestVisibleSite();
+                    site = ClientSession.Current.Services.NavigationServices.RetrieveHighestVisibleSite();
                 }
                 else
                 {
@@ -381,11 +382,11 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                Card c = InsightIntegritiConnectionManager.Current.DataServices.From<Card>().Where(Filter.And(Filter.Equal("CardData", sampleCard.CardData), Filter.Equal("CardType", sampleCard.CardType))).FirstResult();
+                Card c = ClientSession.Current.DataServices.CreateQuery<Card>().Where(Filter.And(Filter.Equal("CardData", sampleCard.CardData), Filter.Equal("CardType", sampleCard.CardType))).FirstResult();
                 if (c == null)
                 {
                     c = sampleCard;
-                    InsightIntegritiConnectionManager.Current.DataServices.Save(c);
+                    ClientSession.Current.DataServices.SaveEntity(c);
                 }
                 return c;
             }
