@@ -67,6 +67,19 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// Software wiegand format used by locker systems
 		[IRDescriptionAttribute("Software Credential (Do Not Use)")]
-		SoftwareCredential
+		SoftwareCredential,
+		// Card formats of the older system that 039's COM interface maps to its card entry modes
+		Card26Wiegand,
+		Card35Wiegand,
+		Card37CorpWiegand,
+		Card16BitSite,
+		Card32BitSite,
+		FireBarrow1,
+		NonStandardFormat1,
+		HidCorodex,
+		FullCreditCard,
+		Barcode128CreditCard,
+		Barcode128Ltx,
+		Barcode128Ccm
 	}
 }
