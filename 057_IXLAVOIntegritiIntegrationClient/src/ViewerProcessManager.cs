@@ -204,7 +204,7 @@ namespace IXLAVO.Integriti.Integration.Client
                     if (device == null) return;
                     deviceState = new IntegratedDeviceState(device);
                 }
-                deviceState.State = statusUpdate.State;
+                deviceState.State = (DeviceState)statusUpdate.State;
                 deviceState.Status = statusUpdate.Status;
                 ClientSession.Current.DataServices.SaveEntity(deviceState);
             }
