@@ -28,7 +28,7 @@ namespace Scheduling
             lock (_lockObject)
             {
                 // Registering again resets any stored value to null.
-                triggerReferences[(Guid)msg] = null;
+                triggerReferences[msg.ID] = null;
             }
         }
 
@@ -41,7 +41,7 @@ namespace Scheduling
             // The result of the lookup is discarded, so this call reports nothing to the caller.
             lock (_lockObject)
             {
-                triggerReferences.ContainsKey((Guid)msg);
+                triggerReferences.ContainsKey(msg.ID);
             }
         }
 
@@ -52,9 +52,9 @@ namespace Scheduling
         {
             lock (_lockObject)
             {
-                if (triggerReferences.ContainsKey((Guid)msg))
+                if (triggerReferences.ContainsKey(msg.ID))
                 {
-                    triggerReferences[(Guid)msg] = data;
+                    triggerReferences[msg.ID] = data;
                 }
             }
         }
@@ -66,9 +66,9 @@ namespace Scheduling
         {
             lock (_lockObject)
             {
-                if (triggerReferences.ContainsKey((Guid)msg))
+                if (triggerReferences.ContainsKey(msg.ID))
                 {
-                    return triggerReferences[(Guid)msg];
+                    return triggerReferences[msg.ID];
                 }
             }
 

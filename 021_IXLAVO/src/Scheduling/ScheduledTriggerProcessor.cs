@@ -28,7 +28,7 @@ namespace Scheduling
             // interval.
             timerPeriod = -1;
             timer = new global::IXLAVO.Util.NonReEntrantTimer(new TimerCallback(LoadTasks), StringResourceReader.ReadString(995), null, timerPeriod);
-            SchedulerService.Instance.SchedulerEnvironment.MessageBus.MessageReceived += new EventHandler<global::IXLAVO.ORM.MessageReceivedEventArgs>(OnMessageReceived);
+            SchedulerService.Instance.SchedulerEnvironment.Messaging.MessageReceived += new EventHandler<global::IXLAVO.ORM.MessageReceivedEventArgs>(OnMessageReceived);
         }
         
         private int timerPeriod;
@@ -54,7 +54,7 @@ namespace Scheduling
             timer.Change(-1, -1);
             // Removing a new delegate works because delegates to the same method on the same
             // instance compare equal.
-            SchedulerService.Instance.SchedulerEnvironment.MessageBus.MessageReceived -= new EventHandler<global::IXLAVO.ORM.MessageReceivedEventArgs>(OnMessageReceived);
+            SchedulerService.Instance.SchedulerEnvironment.Messaging.MessageReceived -= new EventHandler<global::IXLAVO.ORM.MessageReceivedEventArgs>(OnMessageReceived);
         }
         
         /// <summary>
@@ -70,7 +70,7 @@ namespace Scheduling
             {
                 // Only changes to change-triggered tasks force a reload; every other change
                 // message is ignored.
-                if (typeof(global::IXLAVO.Integriti.DbObjects.Scheduler.ScheduledCustomItemChangedTrigger) == message.ObjectType)
+                if (typeof(global::IXLAVO.Integriti.DbObjects.Scheduler.ScheduledCustomItemChangedTrigger) == message.EntityType)
                 {
                     // A due time of zero runs a load at once and restarts the two-minute period
                     // from now. The timer is non-re-entrant, so this should not start a second
@@ -92,12 +92,12 @@ namespace Scheduling
             {
                 using (global::IXLAVO.ORM.ISession session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
                 {
-                    global::IXLAVO.Integriti.DbObjects.ServerInstance server = SchedulerService.Instance.SchedulerEnvironment.CurrentServer;
+                    global::IXLAVO.Integriti.DbObjects.ServerInstance server = SchedulerService.Instance.SchedulerEnvironment.Server;
                     
                     List<global::IXLAVO.Integriti.DbObjects.Scheduler.ScheduledCustomItemChangedTrigger> triggers;
 
                     // If the system is licensed, only pick up tasks the server should run.
-                    if (SchedulerService.Instance.SchedulerEnvironment.IsFeatureEnabled(global::IXLAVO.Integriti.Common.Licensing.FeatureType.Multiservice))
+                    if (SchedulerService.Instance.SchedulerEnvironment.IsFeatureEnabled(global::IXLAVO.Integriti.Common.Licensing.FeatureType.HighAvailabilityMultiActivation))
                     {
                         IQueryable<global::IXLAVO.Integriti.DbObjects.Scheduler.ScheduledCustomItemChangedTrigger> query = session.CreateLinqQuery<global::IXLAVO.Integriti.DbObjects.Scheduler.ScheduledCustomItemChangedTrigger>();
                         // Both ends of the range are inclusive. For example, with a minimum of 2
@@ -143,7 +143,7 @@ namespace Scheduling
             {
                 TaskScheduledEventArgs args = new TaskScheduledEventArgs();
                 args.Triggers = group;
-                args.Priority = group.Key;
+                args.TaskPriority = group.Key;
                 handler(null, args);
             }
         }

@@ -31,7 +31,7 @@ namespace Scheduling
         private SchedulerService(IServiceContext environment)
         {
             SchedulerEnvironment = environment;
-            MessageSync = new global::IXLAVO.ORM.SynchronousRequestManager(SchedulerEnvironment.MessageBus);
+            MessageSync = new global::IXLAVO.ORM.SynchronousRequestManager(SchedulerEnvironment.Messaging);
         }
         
         public static SchedulerService Instance

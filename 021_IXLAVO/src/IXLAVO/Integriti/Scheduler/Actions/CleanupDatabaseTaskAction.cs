@@ -389,9 +389,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         /// </summary>
         public override bool Execute(ContextBase context)
         {
-            using (var session = SchedulerService.Instance.Context.GetSession())
+            using (var session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
             {
-                var server = session.GetObject<ServerInstance>(SchedulerService.Instance.Context.ServerInstanceID);
+                var server = session.GetObject<ServerInstance>(SchedulerService.Instance.SchedulerEnvironment.Id);
 
                 // The non-short-circuit & is deliberate: every cleanup step still runs after an
                 // earlier one fails, and the overall result is false if any of them failed.
@@ -425,11 +425,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 switch (ReviewDBPurgeType)
                 {
                     case ReviewDatabasePurgeType.Deactivate:
-                        auditsToPurge = SchedulerService.Instance.Context.GetCountBeforeDate(cleanupTime);
+                        auditsToPurge = SchedulerService.Instance.SchedulerEnvironment.GetCountBeforeDate(cleanupTime);
                         break;
 
                     case ReviewDatabasePurgeType.Obliterate:
-                        auditsToPurge = SchedulerService.Instance.Context.GetCountForDate(cleanupTime);
+                        auditsToPurge = SchedulerService.Instance.SchedulerEnvironment.GetCountForDate(cleanupTime);
                         break;
 
                     default:
@@ -439,7 +439,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // Format arguments are swapped on purpose: {1} is the verb and {0} the count,
                 // giving text such as "Deleted 3 reviewDBs".
                 Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupDBsDeactivatedAndRemoved, ReviewBase.Levels.Information, string.Format("{1} {0} reviewDBs", auditsToPurge, ReviewDBPurgeType == ReviewDatabasePurgeType.Deactivate ? "Deactivated" : "Deleted"), null);
-                SchedulerService.Instance.Context.SubmitReview(sc);
+                SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
 
                 return true;
             }
@@ -481,7 +481,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // both go through the export path below.
                 if (ReviewCleanupType == CleanupType.Purge)
                 {
-                    var reviewPurged = SchedulerService.Instance.Context.CountMatching(cleanupFilter);
+                    var reviewPurged = SchedulerService.Instance.SchedulerEnvironment.CountMatching(cleanupFilter);
                     reviewResult = "Purged {0} Review".F(reviewPurged);
                 }
                 else
@@ -498,7 +498,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 }
 
                 Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewRemoved, ReviewBase.Levels.Information, reviewResult, null);
-                SchedulerService.Instance.Context.SubmitReview(sc);
+                SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
 
                 return true;
             }
@@ -597,7 +597,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     // Purges by the IDs of the page just written, so only rows that made it into
                     // the file are removed.
-                    numPurged += SchedulerService.Instance.Context.CountMatching(cleanupReviewSet.Select(r => r.ID).ToList());
+                    numPurged += SchedulerService.Instance.SchedulerEnvironment.CountMatching(cleanupReviewSet.Select(r => r.ID).ToList());
 
                     // Purged rows no longer match the query, so there is nothing to exclude by ID
                     // on the next pass.
@@ -631,7 +631,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             if (numExported > 0)
             {
                 Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewRemoved, ReviewBase.Levels.Information, string.Format("Exported {0} Review to {1}", numExported, fileName), null);
-                SchedulerService.Instance.Context.SubmitReview(sc);
+                SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
             }
         }
 
@@ -781,7 +781,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     }
 
                     var sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupAuditsRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} Audits", numPurged), null);
-                    SchedulerService.Instance.Context.SubmitReview(sc);
+                    SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
                 return true;
@@ -840,7 +840,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     }
 
                     Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupAlertsRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} Alerts", numPurged), null);
-                    SchedulerService.Instance.Context.SubmitReview(sc);
+                    SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
                 return true;
@@ -897,7 +897,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     }
 
                     Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupChallengeResponsesRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} ChallengeResponses", numPurged), null);
-                    SchedulerService.Instance.Context.SubmitReview(sc);
+                    SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
                 return true;
@@ -953,7 +953,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                     Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupCommunicationMessagesRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} Communication Messages", numPurged), null);
 
-                    SchedulerService.Instance.Context.SubmitReview(sc);
+                    SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
                 return true;
@@ -1010,7 +1010,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     if (numPurged > 0)
                     {
                         var sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupCommunicationMessagesRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} System Changes", numPurged), null);
-                        SchedulerService.Instance.Context.SubmitReview(sc);
+                        SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                     }
                 }
                 return true;

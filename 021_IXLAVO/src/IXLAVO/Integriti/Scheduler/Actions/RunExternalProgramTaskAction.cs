@@ -50,7 +50,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             var formatString = new FormatStringConverter(context, CommandLineArguments);
             // The formatted result replaces the stored template, so a second run on this instance
             // formats already-expanded text and loses the context placeholders.
-            CommandLineArguments = formatString.GetFormatted();
+            CommandLineArguments = formatString.GetValue();
 
             // Process.Start returns null when no new process is started, for example when an
             // existing process is reused.
@@ -78,7 +78,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // Formatting without a context gives a readable preview of the arguments for
                 // display only.
                 var formatString = new FormatStringConverter(null, CommandLineArguments);
-                args = formatString.GetFormatted();
+                args = formatString.GetValue();
             }
             return "{0} {1}".Translate(ProgramToRunPath, args);
         }

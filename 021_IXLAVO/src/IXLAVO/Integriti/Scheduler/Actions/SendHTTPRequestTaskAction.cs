@@ -311,23 +311,23 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             if (!string.IsNullOrEmpty(this.Body))
             {
                 fsc = IRContextHelper.GetFSEvaluator(context, Body);
-                this.Body = fsc.Parse();
+                this.Body = fsc.GetValue();
             }
 
             fsc = IRContextHelper.GetFSEvaluator(context, this.ConfigurableHeaderKeys);
-            this.ConfigurableHeaderKeys = fsc.Parse();
+            this.ConfigurableHeaderKeys = fsc.GetValue();
 
             fsc = IRContextHelper.GetFSEvaluator(context, this.ConfigurableHeaderValues);
-            this.ConfigurableHeaderValues = fsc.Parse();
+            this.ConfigurableHeaderValues = fsc.GetValue();
 
             fsc = IRContextHelper.GetFSEvaluator(context, this.Prefix);
-            this.Prefix = fsc.Parse();
+            this.Prefix = fsc.GetValue();
 
             fsc = IRContextHelper.GetFSEvaluator(context, this.Path);
-            this.Path = fsc.Parse();
+            this.Path = fsc.GetValue();
 
             fsc = IRContextHelper.GetFSEvaluator(context, this.Address);
-            this.Address = fsc.Parse();
+            this.Address = fsc.GetValue();
         }
 
         public override string ActionTypeName()
@@ -347,7 +347,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 // The evaluator is given no context here, so any Path placeholder that needs a
                 // context cannot resolve to its run-time value in this text.
-                s = IRContextHelper.GetFSEvaluator(null, Path).Parse();
+                s = IRContextHelper.GetFSEvaluator(null, Path).GetValue();
             }
 
             // Leading and trailing slashes are trimmed so that an empty Prefix or Path does not
@@ -397,7 +397,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 case nameof(CertificateThumbprint):
                     // The thumbprint is relevant only when HTTPS is on and the mode asks for a
                     // specific thumbprint, so both conditions must hold.
-                    return this.UseHttps && this.CertificateValidationMode == CertificateValidationMode.SpecifyThumbprint;
+                    return this.UseHttps && this.CertificateValidationMode == CertificateValidationMode.SpecifiedThumbprint;
 
                 default: return true;
             }

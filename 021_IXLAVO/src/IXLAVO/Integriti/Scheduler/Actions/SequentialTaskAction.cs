@@ -5,37 +5,16 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
     using System.Xml.Serialization;
-    using IXLAVO.Cab2000.Plugins;
-    using IXLAVO.Common.OIMExActionMgt;
-    using IXLAVO.Common.ValidationAttributes;
-    using IXLAVO.Integriti.Addons;
-    using IXLAVO.Integriti.Common.Calculations;
-    using IXLAVO.Integriti.Common.OIMExFieldMgt;
-    using IXLAVO.Integriti.Common.ORMConfigClasses;
     using IXLAVO.Integriti.Common.Qualification;
-    using IXLAVO.Integriti.Constants;
     using IXLAVO.Integriti.DbObjects;
-    using IXLAVO.Integriti.DbObjects.Action;
-    using IXLAVO.Integriti.DbObjects.Base;
     using IXLAVO.Integriti.DbObjects.Contexts;
-    using IXLAVO.Integriti.DbObjects.Custom;
-    using IXLAVO.Integriti.DbObjects.DTO;
-    using IXLAVO.Integriti.DbObjects.Functions;
-    using IXLAVO.Integriti.DbObjects.ORMConfigClasses;
-    using IXLAVO.Integriti.DbObjects.SDKDS;
-    using IXLAVO.Integriti.DbObjects.Types;
-    using IXLAVO.Integriti.DbObjects.Validators;
     using IXLAVO.Integriti.Scheduler;
     using IXLAVO.Integriti.Scheduler.Actions;
     using IXLAVO.Integriti.SharedTypes;
     using IXLAVO.Logging;
     using IXLAVO.ORM;
     using IXLAVO.UI;
-    using IXLAVO.UI.Plugins;
-    using IXLAVO.UI.Theme;
     using IXLAVO.Util;
-    using IXLAVO.Util.Extensions;
-    using IXLAVO.Util.Json;
     using Scheduling;
 
     /// <summary>
@@ -52,7 +31,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     {
         public SequentialTaskAction()
         {
-            this.Tasks = new System.Collections.Generic.List<TaskAction>();
+            this.Actions = new System.Collections.Generic.List<TaskAction>();
         }
 
         public override TaskActionType ActionType
@@ -67,7 +46,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             // An empty task list returns true.
             var result = true;
-            using (System.Collections.Generic.List<TaskAction>.Enumerator enumerator = this.Tasks.GetEnumerator())
+            using (System.Collections.Generic.List<TaskAction>.Enumerator enumerator = this.Actions.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -78,7 +57,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     var result_1 = item.Execute(context);
                     // A stop request ends the sequence at once and reports failure, even if the
                     // task just run succeeded, and no error is logged for it.
-                    if (SchedulerService.Instance.IsStopRequested)
+                    if (SchedulerService.Instance.ShuttingDown)
                     {
                         return false;
                     }
@@ -90,7 +69,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         Log.Write(LogLevel.Error, StringResourceReader.ReadString(10933), new object[] {item});
                         // A failed task stops the remaining tasks unless that task itself allows
                         // continuing after an error.
-                        if (!item.ContinueOnError)
+                        if (!item.IgnoreErrors)
                         {
                             break;
                         }
@@ -108,7 +87,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public override string ToString()
         {
             // The text shows the number of contained tasks, counting only direct children.
-            return string.Format(ActionTypeNameFormatter.Format(StringResourceReader.ReadString(11019)), (object)this.Tasks.Count);
+            return string.Format(ActionTypeNameFormatter.Format(StringResourceReader.ReadString(11019)), (object)this.Actions.Count);
         }
     }
 }

@@ -177,7 +177,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 using (var s = ApplicationDbConnection.Instance.CreateSessionNoCache())
                 {
-                    context.Reload(s);
+                    context.ReloadEntitiesFromDB(s);
                     context.Operator = ApplicationDbConnection.Instance.ClientOperator;
                 }
             }
@@ -211,12 +211,34 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             var response = new AlertResponse()
             {
-                Operator = Operator.EmbeddedApplicationOperator,
-                Text = text,
-                ResponseType = responseType
+                Actor = Operator.EmbeddedApplicationOperator.Actor,
+                Message = text,
+                Type = responseType
             };
             response.Alert = new Alert() { ID = alertID };
             session.Save(response);
+        }
+
+        /// <summary>
+        /// The list action this one runs under; a parallel list hands its own to each child.
+        /// </summary>
+        [XmlIgnore]
+        public TaskAction Master { get; set; }
+
+        /// <summary>
+        /// The context a sequential list hands to each child before running it.
+        /// </summary>
+        [XmlIgnore]
+        public ContextBase Context { get; private set; }
+
+        public void SetContext(ContextBase context)
+        {
+            Context = context;
+        }
+
+        protected static string Trans(string text, params object[] args)
+        {
+            return TS.TranslateFS(text, args);
         }
 
         public virtual string GetActionSummary()
