@@ -87,7 +87,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             var formatString = new FormatStringConverter(context, SaveDirectory);
             // The expanded directory overwrites the template, so later runs of this instance no
             // longer see the context placeholders.
-            SaveDirectory = formatString.GetFormatted();
+            SaveDirectory = formatString.GetValue();
 
             // Needs a client application with a database connection; export, saving and printing
             // happen inside Get, which uses this action's settings.
@@ -101,7 +101,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         // An empty report is still attached unless SkipIfReportEmpty is set.
                         if (report.RowCount > 0 || !SkipIfReportEmpty)
                         {
-                            context.EmailAttachments.Add(new EmailAttachment(report.FilePath, Path.GetFileName(report.FilePath)));
+                            context.Attachments.Add(new EmailAttachment(report.FilePath, Path.GetFileName(report.FilePath)));
                         }
                     }
                 }
@@ -139,7 +139,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         // formatter for display.
                         if (ReportExportContainsFormatting(SaveDirectory))
                         {
-                            path = (new FormatStringConverter(null, SaveDirectory).GetFormatted());
+                            path = (new FormatStringConverter(null, SaveDirectory).GetValue());
                         }
                     }
 
