@@ -49,7 +49,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
         public override bool Execute(ContextBase context)
         {
-            IServiceContext serviceContext = SchedulerService.Instance.ServiceContext;
+            IServiceContext serviceContext = SchedulerService.Instance.SchedulerEnvironment;
             using(ISession session = serviceContext.GetSession())
             {
                 DBObjectXMLSerializer serializer = session.CreateXMLSerializer();
