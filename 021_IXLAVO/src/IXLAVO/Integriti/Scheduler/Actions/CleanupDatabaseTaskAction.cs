@@ -7,6 +7,7 @@ using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using Scheduling;
+using Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
