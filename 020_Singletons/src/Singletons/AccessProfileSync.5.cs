@@ -6,7 +6,7 @@ using System.Linq;
 
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 
 using Person = IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.Person;

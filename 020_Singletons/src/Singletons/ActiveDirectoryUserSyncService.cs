@@ -9,7 +9,7 @@ using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;

@@ -4,7 +4,7 @@ using System.Linq;
 using IXLAVO.ORM;
 using IXLAVO.ORM.XML;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.Common.Qualification;
 
 namespace Singletons

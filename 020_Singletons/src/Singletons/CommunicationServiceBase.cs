@@ -2,7 +2,7 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.Common.Communication.Interfaces;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.Common.Licensing;
 using System;
 using System.Linq;

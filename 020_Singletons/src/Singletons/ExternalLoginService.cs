@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;

@@ -1,5 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
