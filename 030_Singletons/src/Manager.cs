@@ -4,6 +4,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.ORM;
 using System;
 using System.Reflection;
+using System.Resources;
 using System.Text;
 using IXLAVO.Logging;
 
@@ -119,6 +120,10 @@ namespace Singletons
         /// </summary>
         internal static string ReadString(int offset)
         {
+            if (stringData == null)
+            {
+                throw new MissingManifestResourceException("Hidden string " + offset + " of " + typeof(StringTable).Assembly.GetName().Name + " is not shipped.");
+            }
             int length = 0;
             if ((stringData[offset] & 0x80) == 0x0)
             {

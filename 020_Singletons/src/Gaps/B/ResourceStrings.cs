@@ -1,30 +1,15 @@
-using System.Resources;
-
 namespace Singletons
 {
     /// <summary>
-    /// Reader of this assembly's hidden strings, in the scheme of IXLAVO.Util's Annotations.Strings.
-    /// The strings live in the obfuscator's encrypted resource, which is not shipped and is not
-    /// decoded here, so every read stops with MissingManifestResourceException naming the number.
-    /// The callers reach the one table under three names.
+    /// The common layer's (020) names for this assembly's one table of hidden strings, read by
+    /// StringTable (030_Singletons/src/Manager.cs).
     /// </summary>
     internal static class ResourceStrings
     {
-        internal static string FromMilliseconds(int n)
-        {
-            throw new MissingManifestResourceException("Hidden string " + n + " of " + typeof(ResourceStrings).Assembly.GetName().Name + " is not shipped.");
-        }
+        internal static string FromMilliseconds(int n) => StringTable.ReadString(n);
 
-        internal static string Get(int n) => FromMilliseconds(n);
+        internal static string Get(int n) => StringTable.ReadString(n);
 
-        internal static string GetResource(int n) => FromMilliseconds(n);
-    }
-
-    /// <summary>
-    /// The integration engine's (030) name for the same table of hidden strings.
-    /// </summary>
-    internal static class StringTable
-    {
-        internal static string ReadString(int n) => ResourceStrings.FromMilliseconds(n);
+        internal static string GetResource(int n) => StringTable.ReadString(n);
     }
 }
