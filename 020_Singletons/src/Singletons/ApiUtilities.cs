@@ -44,7 +44,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                throw new BadRequestException($"{nameof(ReadResponseAsync)} failed to Deserialize item", ex.Message);
+                throw new BadRequestException($"{nameof(ReadResponseAsync)} failed to Deserialize item", ex);
             }
         }
 

@@ -63,7 +63,7 @@ namespace Singletons
                 // The filter is built from the record type and the base condition as they stand
                 // now. Conditions added after the first fetch are passed through but do not change
                 // the filter.
-                _query.Where(_filterBuilder.BuildFilter(Type, QParams.BaseWhereExpression));
+                _query.Where(_filterBuilder.BuildFilter(Type, QParams.Filter));
                 // The flag stops a second run from stacking the same filter again. It is not
                 // locked, so two threads running their first fetch together could both add it.
                 _filterApplied = true;
@@ -76,7 +76,7 @@ namespace Singletons
         {
             if (!_filterApplied)
             {
-                _query.Where(_filterBuilder.BuildFilter(Type, QParams.BaseWhereExpression));
+                _query.Where(_filterBuilder.BuildFilter(Type, QParams.Filter));
                 _filterApplied = true;
             }
 
@@ -87,7 +87,7 @@ namespace Singletons
         {
             if (!_filterApplied)
             {
-                _query.Where(_filterBuilder.BuildFilter(Type, QParams.BaseWhereExpression));
+                _query.Where(_filterBuilder.BuildFilter(Type, QParams.Filter));
                 _filterApplied = true;
             }
 
@@ -98,7 +98,7 @@ namespace Singletons
         {
             if (!_filterApplied)
             {
-                _query.Where(_filterBuilder.BuildFilter(Type, QParams.BaseWhereExpression));
+                _query.Where(_filterBuilder.BuildFilter(Type, QParams.Filter));
                 _filterApplied = true;
             }
 
@@ -109,7 +109,7 @@ namespace Singletons
         {
             if (!_filterApplied)
             {
-                _query.Where(_filterBuilder.BuildFilter(Type, QParams.BaseWhereExpression));
+                _query.Where(_filterBuilder.BuildFilter(Type, QParams.Filter));
                 _filterApplied = true;
             }
 

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.IntegritiEvents;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

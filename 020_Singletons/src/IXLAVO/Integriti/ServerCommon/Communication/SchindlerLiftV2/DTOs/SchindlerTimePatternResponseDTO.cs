@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.IntegritiEvents;
 using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs

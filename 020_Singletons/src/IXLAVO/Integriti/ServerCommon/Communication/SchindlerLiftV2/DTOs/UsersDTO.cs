@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.IntegritiEvents;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
