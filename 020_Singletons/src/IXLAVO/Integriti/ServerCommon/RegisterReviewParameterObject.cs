@@ -1,4 +1,4 @@
-using IXLAVO.ORM.Driver.PostgreSQL.ParameterManager;
+using static IXLAVO.ORM.Driver.PostgreSQL.ParameterManager;
 using System;
 using Npgsql.TypeMapping;
 using Npgsql;
