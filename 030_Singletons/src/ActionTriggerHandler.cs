@@ -13,8 +13,8 @@ namespace Singletons
 {
 public sealed class ActionTriggerHandler : IIntegrationEventSink, IDisposable
 {
-    private readonly IEventContext context;
-    public ActionTriggerHandler(IEventContext p)
+    private readonly DatabaseManager context;
+    public ActionTriggerHandler(DatabaseManager p)
     {
         this.context = p;
     }

@@ -7,7 +7,7 @@ namespace Singletons
     /// </summary>
     public sealed class AlertingHost : ModuleBase
     {
-        public AlertingHost(IEventContext p) : base(p)
+        public AlertingHost(DatabaseManager p) : base(p)
         {
         }
     }

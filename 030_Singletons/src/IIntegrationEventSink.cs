@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using IXLAVO.Integriti.Integration.Common.DTO;
-using IXLAVO.Integriti.Server.SystemCore;
-using IXLAVO.Integriti.Server.DataTypes;
 using IXLAVO.Integriti.Integration.Interface;
 
 namespace Singletons

@@ -17,13 +17,13 @@ namespace Singletons
         /// </summary>
         public event EventHandler<ImportResult> ImportCompleted;
 
-        protected IEventContext connection;
+        protected DatabaseManager connection;
 
         protected static int workerCount;
 
         protected Dictionary<int, ImportCoordinator> workers = new Dictionary<int, ImportCoordinator>();
 
-        public ImportDispatcher( IEventContext connection )
+        public ImportDispatcher( DatabaseManager connection )
         {
             this.connection = connection;
             // The count is static and used by GetSlot, so a second dispatcher would overwrite it

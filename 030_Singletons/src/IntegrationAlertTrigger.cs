@@ -16,7 +16,7 @@ namespace Singletons
     /// </summary>
     public sealed class IntegrationAlertTrigger : ServiceBase, IIntegrationEventSink, IDisposable
     {
-        public IntegrationAlertTrigger(IEventContext p) : base(p)
+        public IntegrationAlertTrigger(DatabaseManager p) : base(p)
         {
             this.Context.MessageBus.MessageReceived += new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
             // The first load runs without throttling so definitions are in place from startup.

@@ -12,9 +12,9 @@ namespace Singletons
     /// </summary>
     public sealed class IntercomQueueSync
     {
-        readonly IEventContext context;
+        readonly DatabaseManager context;
 
-        public IntercomQueueSync(IEventContext p)
+        public IntercomQueueSync(DatabaseManager p)
         {
             context = p;
         }

@@ -10,8 +10,8 @@ namespace Singletons
 {
 public sealed class ReviewEventHandler : IIntegrationEventSink, IDisposable
 {
-    private readonly IEventContext context;
-    public ReviewEventHandler(IEventContext p)
+    private readonly DatabaseManager context;
+    public ReviewEventHandler(DatabaseManager p)
     {
         this.context = p;
     }

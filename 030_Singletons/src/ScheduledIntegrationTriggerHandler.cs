@@ -16,7 +16,7 @@ namespace Singletons
     public sealed class ScheduledIntegrationTriggerHandler : IIntegrationEventSink, IDisposable
     {
 
-        private readonly IEventContext context;
+        private readonly DatabaseManager context;
         private readonly ThrottledAction reloadThrottle = new IXLAVO.Util.ThrottledAction(TimeSpan.FromSeconds(1));
         /// <summary>
         /// volatile so ProcessEvent always reads the latest list reference; ReloadSchedules swaps
@@ -24,7 +24,7 @@ namespace Singletons
         /// </summary>
         private volatile List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>> schedules = new List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>>();
 
-        public ScheduledIntegrationTriggerHandler(IEventContext eventContext)
+        public ScheduledIntegrationTriggerHandler(DatabaseManager eventContext)
         {
 
             this.context = eventContext;

@@ -8,21 +8,21 @@ namespace Singletons
     /// Plugin context that falls back to the server integration's own actor when the session gives
     /// no actor.
     /// </summary>
-    public sealed class ServerPluginContext : IEventContext
+    public sealed class ServerPluginContext : DatabaseManager
     {
         public ServerPluginContext(ORMConfiguration ORMConfig)
             : base(ORMConfig)
         {
-            c34410b19cfed67b6e29304966b6bd068 = true;
+            IsServerSide = true;
         }
 
         /// <summary>
         /// Each step of the fallback chain may be missing. The first missing link returns null
         /// instead of throwing, so callers must accept a null actor.
         /// </summary>
-        protected override Actor ResolveActor(ISession session)
+        protected override Actor GetServerActor(ISession session)
         {
-            var actor = base.ResolveActor(session);
+            var actor = base.GetServerActor(session);
             if (actor == null)
             {
                 var integrationPackage = SingletonToken038.c6d42727a81d8ac7743b18d76d716f596();
@@ -55,7 +55,7 @@ namespace Singletons
         /// separator-joined list built from its plugins. If that list is empty, Join yields an
         /// empty string.
         /// </summary>
-        public override string BuildDescription()
+        public override string GetStatusText()
         {
             return string.Format(StringTable.ReadString(5887), SharedHolder100.cb0e0a2ef5edde80d05008e5d2bce0aad(SingletonToken038.c6d42727a81d8ac7743b18d76d716f596()).cb4dce65d80264e6d3f9ff17d0643a6ce,
                 string.Join(StringTable.ReadString(5966), SentinelAxolotl.cb0e0a2ef5edde80d05008e5d2bce0aad(SharedHolder1072.cb0e0a2ef5edde80d05008e5d2bce0aad(SingletonToken038.c6d42727a81d8ac7743b18d76d716f596()))
