@@ -56,7 +56,7 @@ namespace Singletons
 						var card = credential.Card ?? user.CardsCreated.FirstOrDefault(c => c.CardType != null && c.CardType.ID == p.GenerationCardTemplateID);
 						EnsureCard(session, user, p.CardTemplateID, result, credential, card, device.UniqueId);
 
-						Logger.Write(LogLevel.Info, StringTable.ReadString(11767), integrationSummary.Name, user, credential.ExternalCardNumber);
+						Log.Write(LogLevel.Info, StringTable.ReadString(11767), integrationSummary.Name, user, credential.ExternalCardNumber);
 
 						var sender = integrationSummary as ISendExternalCredential;
 						var reference = sender != null ? sender.SendExternalCredential(credential.ExternalIdentifier, p.Device, credential) : null;
@@ -66,7 +66,7 @@ namespace Singletons
 			}
 			catch (Exception ex)
 			{
-				Logger.Write(LogLevel.Warning, ex, StringTable.ReadString(11862), integrationSummary.Name, user);
+				Log.WriteException(LogLevel.Warning, ex, StringTable.ReadString(11862), integrationSummary.Name, user);
 			}
 		}
 

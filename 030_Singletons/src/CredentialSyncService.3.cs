@@ -47,7 +47,7 @@ namespace Singletons
                                     card.ExternalCredentials.Remove( credential );
                                     session.Delete( credential );
                                 }
-                                Logger.Log( LogLevel.Info, StringTable.ReadString( 11961 ), summary.Name, user, card.DisplayName );
+                                Log.Write( LogLevel.Info, StringTable.ReadString( 11961 ), summary.Name, user, card.DisplayName );
                             }
                         }
                     }
@@ -55,7 +55,7 @@ namespace Singletons
             }
             catch ( Exception ex )
             {
-                Logger.Log( LogLevel.Warn, ex, StringTable.ReadString( 11862 ), summary.Name, user );
+                Log.WriteException( LogLevel.Warn, ex, StringTable.ReadString( 11862 ), summary.Name, user );
             }
         }
         /// <summary>

@@ -55,7 +55,7 @@ namespace Singletons
             // An empty ServerGuid addresses every server; any other value must match this server
             // instance, and otherwise the request is ignored.
             if (req.ServerGuid != Guid.Empty && req.ServerGuid != _selectedGuid) return;
-            Logger.CreateLogEntry(LogLevel.Trace, "Ad-hoc message {0} {1}", req.MessageType, req.Id);
+            Log.Write(LogLevel.Trace, "Ad-hoc message {0} {1}", req.MessageType, req.Id);
             // Requests run on pool threads so the messaging event is not blocked; each one opens
             // its own session in ProcessIntegrationRequest.
             _ = System.Threading.ThreadPool.QueueUserWorkItem(p => ProcessIntegrationRequest(req));
@@ -117,7 +117,7 @@ namespace Singletons
             {
                 // Exceptions are only logged here; handlers that must reply do so in their own
                 // finally blocks.
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req?.MessageType);
+                Log.WriteException(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req?.MessageType);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error refreshing child devices, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error refreshing child devices, device id {0}, device guid {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -321,7 +321,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.CreateLogEntry(LogLevel.Warning, e, "Error invoking refresh, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Warning, e, "Error invoking refresh, device id {0}, device guid {1}",
                                       deviceInfo?.GetDescription(), descr?.Guid);
             }
 
@@ -439,7 +439,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex,
+                Log.WriteException(LogLevel.Error, ex,
                                       "Exception invoking Go to PTZ Preset for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
             }
@@ -464,7 +464,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -590,7 +590,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error invoking refresh, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error invoking refresh, device id {0}, device guid {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -636,7 +636,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex,
+                Log.WriteException(LogLevel.Error, ex,
                                       "Exception during footage download process of device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
@@ -685,7 +685,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -718,7 +718,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -743,7 +743,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -782,7 +782,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -807,7 +807,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
+                Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -819,7 +819,7 @@ namespace Singletons
 
         private void HandleIntegrationMessage(InvokeActionMessage cmd)
         {
-            Logger.CreateLogEntry(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.Id);
+            Log.Write(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.Id);
             _ = System.Threading.ThreadPool.QueueUserWorkItem((p) => DoPluginActionAsync(cmd));
         }
 
@@ -849,7 +849,7 @@ namespace Singletons
                 var controllerAction = thirdPartyController.GetControllerAction(cmd);
                 if (controllerAction == null)
                 {
-                    Logger.CreateLogEntry(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
+                    Log.Write(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
                         cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
                     cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
                         string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
@@ -874,7 +874,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex,
+                Log.WriteException(LogLevel.Error, ex,
                                       "Exception in action message handler {0}, Controller Device {1} {2}",
                                       cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
                 cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
@@ -925,7 +925,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error generating external credential for user name {0}, device id {1}, device guid {2}",
+                Log.WriteException(LogLevel.Error, ex, "Error generating external credential for user name {0}, device id {1}, device guid {2}",
                                       initialUser?.Name ?? req.InitialUserId.ToString(), req.Device?.Name, req.Device?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -947,7 +947,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error removing external credential invitation, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error removing external credential invitation, device id {0}, device guid {1}",
                                       req.Device?.Name, req.Device?.Id);
                 reply.IsSuccess = false;
                 reply.ErrorResponse = ex.Message;
@@ -971,7 +971,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error closing external credential update session, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error closing external credential update session, device id {0}, device guid {1}",
                                       req.Device?.Name, req.Device?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -1014,7 +1014,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error verifying external credential, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error verifying external credential, device id {0}, device guid {1}",
                                       req.Device?.Name, req.Device?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -1041,7 +1041,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Warning, ex, "Error sending external credential, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Warning, ex, "Error sending external credential, device id {0}, device guid {1}",
                                       req.Device?.Name, req.Device?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -1086,7 +1086,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error starting credential update session for user name {0}, device id {1}, device guid {2}",
+                Log.WriteException(LogLevel.Error, ex, "Error starting credential update session for user name {0}, device id {1}, device guid {2}",
                                       initialUser?.Name ?? req.UserId.ToString(), req.Device?.Name, req.Device?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -1108,7 +1108,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error keeping alive external credential session, device id {0}, device guid {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error keeping alive external credential session, device id {0}, device guid {1}",
                                       req.Device?.Name, req.Device?.Id);
                 reply.ErrorResponse = ex.Message;
             }
@@ -1144,7 +1144,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.CreateLogEntry(LogLevel.Error, ex, "Error importing test contacts from device {0}, device id {1}",
+                Log.WriteException(LogLevel.Error, ex, "Error importing test contacts from device {0}, device id {1}",
                                       msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }

@@ -11,6 +11,7 @@ using IXLAVO.Quavotra.Server;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 
+using IXLAVO.Logging;
 namespace Singletons
 {
     public sealed class ScheduledIntegrationTriggerHandler : IIntegrationEventSink, IDisposable
@@ -46,7 +47,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                    Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
                     return false;
                 }
             }).ToList();
@@ -77,7 +78,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                        Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
                     }
                 }
             }

@@ -41,7 +41,7 @@ namespace Singletons
 					{
 						if (assignments.ContainsKey(assignment.Address))
 						{
-							Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(165582), new object[] { assignment.Address, assignments[assignment.Address].Type.ToString(), assignment.Type.ToString() });
+							Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(165582), new object[] { assignment.Address, assignments[assignment.Address].Type.ToString(), assignment.Type.ToString() });
 						}
 
 						assignments[assignment.Address] = assignment;
@@ -55,7 +55,7 @@ namespace Singletons
 		{
 			if (!assignments.TryGetValue(address, out var assignment))
 			{
-				Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(165820), new object[] { address });
+				Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(165820), new object[] { address });
 				return;
 			}
 
@@ -65,7 +65,7 @@ namespace Singletons
 
                 if (entity == null)
                 {
-                    Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(165986), new object[] { assignment.EntityID, address });
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(165986), new object[] { assignment.EntityID, address });
                     return;
                 }
 
@@ -73,7 +73,7 @@ namespace Singletons
 
                 if (action == null)
                 {
-                    Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(166184), new object[] { assignment.Type.ToString(), entity.GetDisplayName() });
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(166184), new object[] { assignment.Type.ToString(), entity.GetDisplayName() });
                     return;
                 }
 

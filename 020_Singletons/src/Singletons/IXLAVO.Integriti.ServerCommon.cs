@@ -127,7 +127,7 @@ namespace Singletons
       }
       catch (Exception exception)
       {
-        Logger.Log(LogLevel.ERROR, exception, "Failed to check SQL server version.", Array.Empty<object>());
+        Log.WriteException(LogLevel.ERROR, exception, "Failed to check SQL server version.", Array.Empty<object>());
       }
     }
 
@@ -153,7 +153,7 @@ namespace Singletons
       }
       catch (Exception exception)
       {
-        Logger.Log(LogLevel.ERROR, exception, "Failed to check Controller health.", Array.Empty<object>());
+        Log.WriteException(LogLevel.ERROR, exception, "Failed to check Controller health.", Array.Empty<object>());
       }
     }
 
@@ -187,7 +187,7 @@ namespace Singletons
       }
       catch (Exception exception)
       {
-        Logger.Log(LogLevel.ERROR, exception, "Failed to check SQL server edition.", Array.Empty<object>());
+        Log.WriteException(LogLevel.ERROR, exception, "Failed to check SQL server edition.", Array.Empty<object>());
       }
     }
 
@@ -243,7 +243,7 @@ namespace Singletons
       }
       catch (Exception exception)
       {
-        Logger.Log(LogLevel.ERROR, exception, "Failed to check SQL server edition.", Array.Empty<object>());
+        Log.WriteException(LogLevel.ERROR, exception, "Failed to check SQL server edition.", Array.Empty<object>());
       }
     }
 

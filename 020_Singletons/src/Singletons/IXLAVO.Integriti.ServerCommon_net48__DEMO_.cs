@@ -1,3 +1,4 @@
+using IXLAVO.Logging;
 namespace Singletons
 {
     public class IntegritiSchemaManager : IXLAVO.SchemaManager.AbstractSchemaManager
@@ -296,7 +297,7 @@ namespace Singletons
                     offsetText = SingletonHolder0493.Invoke(SentinelHolder047.Invoke(now, SingletonHolder0424.Invoke(ref sentTime)));
                 }
                 logArgs[1] = offsetText;
-                Logger.Invoke(level, format, logArgs);
+                Log.Write(level, format, logArgs);
             }
         }
 

@@ -295,13 +295,13 @@ namespace Singletons
                     }
                     catch (Exception exception)
                     {
-                        Logger.Log(LogLevel.ERR, exception, string.Format(ResourceStrings.FromMilliseconds(116032), pair.Key, id));
+                        Log.WriteException(LogLevel.ERR, exception, string.Format(ResourceStrings.FromMilliseconds(116032), pair.Key, id));
                     }
                 }
             }
             if (reloadedIds.Count != 0)
             {
-                Logger.Log(LogLevel.INF, string.Format(ResourceStrings.FromMilliseconds(116141), string.Join<long>(ResourceStrings.FromMilliseconds(10939), reloadedIds)));
+                Log.Write(LogLevel.INF, string.Format(ResourceStrings.FromMilliseconds(116141), string.Join<long>(ResourceStrings.FromMilliseconds(10939), reloadedIds)));
             }
         }
 
@@ -578,7 +578,7 @@ namespace Singletons
 					if (!this.knownObjects.Contains(typedIdentifier))
 					{
 						if (dbobject != null)
-							Logger.Log(LogLevel.ERR, "Unknown object {0}", new object[] { type.FullName });
+							Log.Write(LogLevel.ERR, "Unknown object {0}", new object[] { type.FullName });
 						return null;
 					}
 				}

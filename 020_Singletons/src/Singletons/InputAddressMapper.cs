@@ -108,7 +108,7 @@ namespace Singletons
             }
 
             var message = SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(269336), InstanceHolder0349.Describe(mapType));
-            Logger.Log(LogLevel.FATAL, message);
+            Log.Write(LogLevel.FATAL, message);
             // Any map type not handled above is logged as fatal and thrown rather than given a
             // default address.
             throw SingletonHolder13411.CreateException(message);

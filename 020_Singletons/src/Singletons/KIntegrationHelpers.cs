@@ -33,7 +33,7 @@ namespace Singletons
             // path without rebuilding.
             if (cachedAssembly.tryCompileResult != CustomCodeManager.GetEntryPointResult.Results.Success)
             {
-                Logger.Add(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_FailedToRunScript, cachedAssembly.entryPointClassName, cachedAssembly.tryCompileResult);
+                Log.Write(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_FailedToRunScript, cachedAssembly.entryPointClassName, cachedAssembly.tryCompileResult);
                 ///failed to Compile or getEntryPointType
                 CustomEnhancementResult failResult = CustomEnhancementResult.Create();
                 // The false status is written before the messages, matching the success path,
@@ -205,7 +205,7 @@ namespace Singletons
                 catch (Exception ex)
                 {
                     // the method failed, but because this isn't an official action of the panel, we want to ignore it.
-                    Logger.Add(LogLevel.DEBUG, ex, LocalizableStrings.STR_LAZY_LOAD_PluginExecutionFailed, step.entryPointClassName);
+                    Log.WriteException(LogLevel.DEBUG, ex, LocalizableStrings.STR_LAZY_LOAD_PluginExecutionFailed, step.entryPointClassName);
                 }
             }
         }

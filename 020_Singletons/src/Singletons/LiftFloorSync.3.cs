@@ -28,7 +28,7 @@ namespace Singletons
                     ).FirstOrDefault();
                 if (driverIdField == null)
                 {
-                    Logger.Log(LogLevel.Debug, 
+                    Log.Write(LogLevel.Debug, 
                         ResourceStrings.FromMilliseconds(1571),
                         ResourceStrings.FromMilliseconds(207558));
                     return;
@@ -39,7 +39,7 @@ namespace Singletons
                     ).FirstOrDefault();
                 if (buildingTypeField == null)
                 {
-                    Logger.Log(LogLevel.Debug, 
+                    Log.Write(LogLevel.Debug, 
                         ResourceStrings.FromMilliseconds(1571),
                         ResourceStrings.FromMilliseconds(205009));
                     return;
@@ -50,7 +50,7 @@ namespace Singletons
                     ).FirstOrDefault();
                 if (elevatorIdField == null)
                 {
-                    Logger.Log(LogLevel.Debug, 
+                    Log.Write(LogLevel.Debug, 
                         ResourceStrings.FromMilliseconds(1571),
                         ResourceStrings.FromMilliseconds(207696));
                     return;
@@ -63,7 +63,7 @@ namespace Singletons
                 // A null reply ends the sync, while an empty list simply creates nothing.
                 if (elevatorInfos == null)
                 {
-                    Logger.Log(LogLevel.Debug, 
+                    Log.Write(LogLevel.Debug, 
                         ResourceStrings.FromMilliseconds(1571),
                         ResourceStrings.FromMilliseconds(207828));
                     return;
@@ -85,7 +85,7 @@ namespace Singletons
                         // lift name. A lift already imported is left untouched and is not updated.
                         if (liftCars.Any(x => x.InternalReference == driveration))
                         {
-                            Logger.Log(LogLevel.Information,
+                            Log.Write(LogLevel.Information,
                                 ResourceStrings.FromMilliseconds(1571),
                                 string.Concat(ResourceStrings.FromMilliseconds(207906), driveration, ResourceStrings.FromMilliseconds(204573)));
                             continue;
@@ -118,7 +118,7 @@ namespace Singletons
                                 }
                                 else
                                 {
-                                    Logger.Log(LogLevel.Debug,
+                                    Log.Write(LogLevel.Debug,
                                         ResourceStrings.FromMilliseconds(1571),
                                         string.Concat(new[]
                                         {
@@ -134,7 +134,7 @@ namespace Singletons
                         // can match, so the lift is retried on the next sync.
                         if (liftFloorsForCar.Count == 0)
                         {
-                            Logger.Log(LogLevel.Information,
+                            Log.Write(LogLevel.Information,
                             ResourceStrings.FromMilliseconds(1571),
                                 string.Concat(ResourceStrings.FromMilliseconds(208005), driveration,
                                     ResourceStrings.FromMilliseconds(208064)));
@@ -171,7 +171,7 @@ namespace Singletons
                         liftCar.CustomFields.SetValue(driverIdField.ID, driveration, FieldType.Text);
                         session.Save(liftCar);
                         
-                        Logger.Log(LogLevel.Information, 
+                        Log.Write(LogLevel.Information, 
                             ResourceStrings.FromMilliseconds(1571),
                             string.Format(ResourceStrings.FromMilliseconds(208126), 
                                 driveration, 
@@ -179,7 +179,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Error, 
+                        Log.Write(LogLevel.Error, 
                             ResourceStrings.FromMilliseconds(1571), ex, 
                             string.Concat(ResourceStrings.FromMilliseconds(208217),
                                 elevatorInfo.Name, 
@@ -192,7 +192,7 @@ namespace Singletons
             {
                 // Errors outside a single lift, such as queries or the elevator call, end the sync
                 // for this controller after logging.
-                Logger.Log(LogLevel.Error, 
+                Log.Write(LogLevel.Error, 
                     ResourceStrings.FromMilliseconds(1571), ex, 
                     ResourceStrings.FromMilliseconds(208270));
             }

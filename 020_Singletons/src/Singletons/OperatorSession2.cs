@@ -123,7 +123,7 @@ namespace Singletons
                 // thread that removed it logs.
                 if (Clients.TryRemove(client.SessionId, out test))
                 {
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(244095), new object[] { test.ShortId, test.RefCount });
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(244095), new object[] { test.ShortId, test.RefCount });
                 }
             }
         }
@@ -187,7 +187,7 @@ namespace Singletons
                 {
                     _SessionExpiry = DateTime.Now + timeout;
                     SetCookie(cookies);
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
                     return this;
                 },
                 (id, existing) =>
@@ -219,7 +219,7 @@ namespace Singletons
                     // at +10:00 gives 00:00 UTC.
                     created.Expires = new DateTimeOffset(_SessionExpiry);
                     header = created;
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
                     return this;
                 },
                 (id, existing) =>
@@ -244,7 +244,7 @@ namespace Singletons
                 {
                     _SessionExpiry = DateTime.Now + timeout;
                     ApplyCookie(value);
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
                     return this;
                 },
                 (id, existing) =>

@@ -136,7 +136,7 @@ namespace Singletons
 			}
 			catch(AggregateException ex)
 			{
-				Logger.Exception(LogLevel.Warning,ex,ResourceStrings.FromMilliseconds(33485));
+				Log.WriteException(LogLevel.Warning,ex,ResourceStrings.FromMilliseconds(33485));
 			}
 			using(var log=new AutoLog(LogLevel.Debug,ResourceStrings.FromMilliseconds(33291),partitions.Select(list => list.Count).Sum()))
 			{

@@ -236,7 +236,7 @@ namespace Singletons
                 }
                 catch (Exception E1)
                 {
-                    Logger.LogEvent(LogLevel.Warn, E1, "Couldn't update Permissions for Permission Group {0}.", PermissionGroup == null ? (Int64?)null : PermissionGroup.ID);
+                    Log.WriteException(LogLevel.Warn, E1, "Couldn't update Permissions for Permission Group {0}.", PermissionGroup == null ? (Int64?)null : PermissionGroup.ID);
                 }
             }
         }
@@ -360,7 +360,7 @@ namespace Singletons
                             // still processed.
                             if (Ancestors.Contains(SubPermissionGroup.ID))
                             {
-                                Logger.LogEvent(LogLevel.Warn, Strings.Permissions_RecursiveGroupFound, SubPermissionGroup.ID, SubPermissionGroup.Name);
+                                Log.Write(LogLevel.Warn, Strings.Permissions_RecursiveGroupFound, SubPermissionGroup.ID, SubPermissionGroup.Name);
                                 continue;
                             }
                             // Ancestors and ConditionsInEffect act as stacks shared by the whole

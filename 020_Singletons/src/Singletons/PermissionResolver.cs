@@ -299,7 +299,7 @@ namespace Singletons
                     // a cycle, so the group is skipped rather than recursed into forever.
                     if (seen.Contains(asPerm.ID))
                     {
-                        Logger.Send(LogLevel.Warning, "Detected permission group loop though {0} ({1}) {2}", asPerm.Name, asPerm.DisplayName, logHeader);
+                        Log.Write(LogLevel.Warning, "Detected permission group loop though {0} ({1}) {2}", asPerm.Name, asPerm.DisplayName, logHeader);
                     }
                     else
                     {
@@ -311,7 +311,7 @@ namespace Singletons
                         // the root plus four. Resolution continues past the warning.
                         if ((seen.Count == 4 && rootContainer is PermissionGroup) || (seen.Count == 5 && !(rootContainer is PermissionGroup)))
                         {
-                            Logger.Send(LogLevel.Warning, "Detected permission group recursion around {0} ({1}) {2}", asPerm.Name, asPerm.DisplayName, logHeader);
+                            Log.Write(LogLevel.Warning, "Detected permission group recursion around {0} ({1}) {2}", asPerm.Name, asPerm.DisplayName, logHeader);
                         }
 
                         ComputeReportFromEntity(rootContainer, asPerm, seen, parentQuals, string.Format("{0} -> {1}", logHeader, asPerm.DisplayName));

@@ -105,7 +105,7 @@ namespace Singletons
             {
                 var msg = $"Unable to find the reader that should use the on return location with reader id {doorId}";
 
-                Logger.Log(LogLevel.Error, e, "Unable to determine the controlling module " + msg);
+                Log.WriteException(LogLevel.Error, e, "Unable to determine the controlling module " + msg);
 
                 throw new InvalidOperationException(msg);
             }

@@ -95,7 +95,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Fatal, ex, ResourceStrings.FromMilliseconds(35284));
+                Log.WriteException(LogLevel.Fatal, ex, ResourceStrings.FromMilliseconds(35284));
             }
         }
 
@@ -149,7 +149,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35453));
+                    Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35453));
                 }
 
                 // The main entry and unregistered entries keep their status. Every other
@@ -208,7 +208,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35940), name);
+                Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35940), name);
                 return false;
             }
         }
@@ -231,7 +231,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Debug, ex, ResourceStrings.FromMilliseconds(36029));
+                Log.WriteException(LogLevel.Debug, ex, ResourceStrings.FromMilliseconds(36029));
             }
         }
 
@@ -456,7 +456,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36497));
+                        Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36497));
                     }
                     try
                     {
@@ -465,7 +465,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36730));
+                        Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36730));
                     }
                     try
                     {
@@ -474,7 +474,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36945));
+                        Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36945));
                     }
                 }
             }
@@ -649,7 +649,7 @@ namespace Singletons
             }
             while (processed != 0);
             // Reached only when a nonempty batch processed nothing.
-            Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
+            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
             return total;
         }
 
@@ -715,7 +715,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37746), database.Name);
+                        Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37746), database.Name);
                     }
                 }
             }
@@ -723,11 +723,11 @@ namespace Singletons
             // found in no archive, or in several.
             if (total != ids.Count)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(37821), ids.Count - total, ids.Count);
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(37821), ids.Count - total, ids.Count);
             }
             if (total == 0)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
             }
             return total;
         }
@@ -756,7 +756,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37908), review.Name);
+                        Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37908), review.Name);
                     }
                 }
                 // Rereads settings so the registry reflects the dropped archives.
@@ -782,7 +782,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37989), review.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37989), review.Name);
             }
         }
 

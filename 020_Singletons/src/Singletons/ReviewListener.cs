@@ -126,14 +126,14 @@ namespace Singletons
                     // throw. That expected error is not logged, but the client is still closed and
                     // the thread still sleeps before the loop exits.
                     if (MRunning)
-                        Logger.Log(LogLevel.Info, ex, "Receive Thread error.", Array.Empty<object>());
+                        Log.WriteException(LogLevel.Info, ex, "Receive Thread error.", Array.Empty<object>());
 
                     OnHostErrorEvent(ex);
                 }
                 catch (Exception ex)
                 {
                     if (MRunning)
-                        Logger.Log(LogLevel.Info, ex, "Receive Thread error.", Array.Empty<object>());
+                        Log.WriteException(LogLevel.Info, ex, "Receive Thread error.", Array.Empty<object>());
 
                     OnHostErrorEvent(ex);
                 }
@@ -207,12 +207,12 @@ namespace Singletons
                 }
                 catch (InvalidDataException ex)
                 {
-                    Logger.Log(LogLevel.Warning, ex, "Issue occurred handling the data message recieved from Schindler Host IP: {0}.", new object[] { Service.Settings.NAME });
+                    Log.WriteException(LogLevel.Warning, ex, "Issue occurred handling the data message recieved from Schindler Host IP: {0}.", new object[] { Service.Settings.NAME });
                     Service.RecordReviewEvent(Levels.Error, Transitions.TransferFailed, "Exception occurred handling the data message recieved from Schindler Host IP: {0}", new object[] { Service.Settings.NAME, Translator.Translate("Invalid data received.") });
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warning, ex, "Issue occurred handling the data message recived from Schindler Host.", Array.Empty<object>());
+                    Log.WriteException(LogLevel.Warning, ex, "Issue occurred handling the data message recived from Schindler Host.", Array.Empty<object>());
                     Service.RecordReviewEvent(Levels.Error, Transitions.AuxStatusChanged, "Exception occurred handling the data message recieved from Schindler Host IP: {0}", new object[] { Service.Settings.NAME, Translator.Translate("Issue occurred handling the data message recived from Schindler Host.") });
                 }
             }

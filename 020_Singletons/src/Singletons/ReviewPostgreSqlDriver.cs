@@ -6,6 +6,7 @@ using System.Text;
 using IXLAVO.Integriti.DbObjects;
 using Npgsql;
 
+using IXLAVO.Logging;
 namespace Singletons
 {
     /// <summary>
@@ -919,7 +920,7 @@ namespace Singletons
             d2 = SingletonHolder802.Invoke(review);
             array2[4] = Sentinel02.Call(ref d2);
             array2[5] = SingletonHolder1109.Invoke(review);
-            Logger.Call(logLevel, message, array2);
+            Log.Write(logLevel, message, array2);
             return false;
         }
 
@@ -1026,7 +1027,7 @@ namespace Singletons
             d = SingletonHolder802.Invoke(review);
             array2[4] = Sentinel02.Call(ref d);
             array2[5] = SingletonHolder1109.Invoke(review);
-            Logger.Call(logLevel, message, array2);
+            Log.Write(logLevel, message, array2);
             return false;
         }
 

@@ -53,7 +53,7 @@ namespace Singletons
                 // Marks the service as failed at the Level2 state so the next Reset does not skip
                 // cleanup.
                 currentState2 = Level2.Maximum;
-                Logger.Write(LogLevel.Error, e, "Failed to create DynamicReceiverService for receiver '{0}'", settings.Name);
+                Log.WriteException(LogLevel.Error, e, "Failed to create DynamicReceiverService for receiver '{0}'", settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Failed, e.Message), true);
                 return false;
             }
@@ -91,7 +91,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Write(LogLevel.Error, e, "Failed to Stop DynamicReceiverService for receiver '{0}'", settings.Name);
+                Log.WriteException(LogLevel.Error, e, "Failed to Stop DynamicReceiverService for receiver '{0}'", settings.Name);
             }
             RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Stopped, null), true);
         }
@@ -109,7 +109,7 @@ namespace Singletons
                     // leaves a handler behind; the exception is rethrown to the listener.
                     r.MessageReceived += ReceiverOnMessageSent;
                     string name = string.Format(ResourceStrings.FromMilliseconds(132934), r.RemoteEndPoint);
-                    Logger.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(151736), r.Settings.Name, name);
+                    Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(151736), r.Settings.Name, name);
                     if (!r.Settings.DisableCheckpoint)
                     {
                         RecordTransition(name, Transitions.ConnectionChanged, Levels.Information);
@@ -117,7 +117,7 @@ namespace Singletons
                 }
                 catch (Exception e)
                 {
-                    Logger.Write(LogLevel.Info, e, "Failed to start review receiver.", r.Settings.Name, r.RemoteEndPoint);
+                    Log.WriteException(LogLevel.Info, e, "Failed to start review receiver.", r.Settings.Name, r.RemoteEndPoint);
                     throw;
                 }
             }
@@ -134,7 +134,7 @@ namespace Singletons
 
         private void ReviewReceiverOnReceiverError(object sender, ErrorEventArgs e)
         {
-            Logger.Write(LogLevel.Error, e.Exception, string.Format("Receiver error detected. Partition:{0}", e.Partition));
+            Log.WriteException(LogLevel.Error, e.Exception, string.Format("Receiver error detected. Partition:{0}", e.Partition));
             RecordTransition(e.Partition, Transitions.ConnectionChanged, Levels.Information);
         }
 
@@ -148,7 +148,7 @@ namespace Singletons
                 receiver.MessageReceived -= ReceiverOnMessageSent;
                 string endPoint = receiver.RemoteEndPoint;
                 string name = string.Format(ResourceStrings.FromMilliseconds(133034), endPoint);
-                Logger.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(151736), receiver.Settings.Name, name);
+                Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(151736), receiver.Settings.Name, name);
                 if (!receiver.Settings.DisableCheckpoint)
                 {
                     RecordTransition(name, Transitions.ConnectionChanged, Levels.Information);

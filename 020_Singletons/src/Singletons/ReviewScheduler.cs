@@ -54,11 +54,11 @@ namespace Singletons
                         // start it is only a warning, because the record is then created.
                         if (runMode)
                         {
-                            Logger.Log(LogLevel.CRITICAL, ResourceStrings.FromMilliseconds(44522), MachineSettings.MachineId, serverType, MachineSettings.ApplicationPath);
+                            Log.Write(LogLevel.CRITICAL, ResourceStrings.FromMilliseconds(44522), MachineSettings.MachineId, serverType, MachineSettings.ApplicationPath);
                         }
                         else
                         {
-                            Logger.Log(LogLevel.WARNING, ResourceStrings.FromMilliseconds(44736), MachineSettings.MachineId, serverType, MachineSettings.ApplicationPath);
+                            Log.Write(LogLevel.WARNING, ResourceStrings.FromMilliseconds(44736), MachineSettings.MachineId, serverType, MachineSettings.ApplicationPath);
                         }
 
                         // new server instance
@@ -84,7 +84,7 @@ namespace Singletons
                             }
                             catch (Exception error)
                             {
-                                Logger.Log(LogLevel.CRITICAL, error, ResourceStrings.FromMilliseconds(44886), server.Culture);
+                                Log.WriteException(LogLevel.CRITICAL, error, ResourceStrings.FromMilliseconds(44886), server.Culture);
                             }
                         }
                     }
@@ -151,7 +151,7 @@ namespace Singletons
             {
                 // The failure is logged and a health event raised, then rethrown. Timer calls
                 // discard it in OnTimer, while a start-up caller receives it.
-                Logger.Log(LogLevel.ERROR, err, ResourceStrings.FromMilliseconds(44959), MachineSettings.MachineId, serverType, MachineSettings.ApplicationPath);
+                Log.WriteException(LogLevel.ERROR, err, ResourceStrings.FromMilliseconds(44959), MachineSettings.MachineId, serverType, MachineSettings.ApplicationPath);
                 HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ServerServerStart);
                 throw;
             }
@@ -206,7 +206,7 @@ namespace Singletons
             }
             catch (Exception error)
             {
-                Logger.Log(LogLevel.CRITICAL, error, ResourceStrings.FromMilliseconds(45221));
+                Log.WriteException(LogLevel.CRITICAL, error, ResourceStrings.FromMilliseconds(45221));
             }
         }
 

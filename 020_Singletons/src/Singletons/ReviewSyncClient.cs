@@ -130,7 +130,7 @@ namespace Singletons
                         continue;
                     }
 
-                    Logger.Log(LogLevel.WRN, String.Format("Unsupported event type for {0}. Id:{1}", this.service.Settings.Name, record.EntityId));
+                    Log.Write(LogLevel.WRN, String.Format("Unsupported event type for {0}. Id:{1}", this.service.Settings.Name, record.EntityId));
 
                     var review = new ReviewBuilder()
                         .ThenApply((r) =>
@@ -149,7 +149,7 @@ namespace Singletons
                 {
                     if (this.running)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when processing incoming authority event.");
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when processing incoming authority event.");
                     }
                     this.HandleFailure(ex);
                 }
@@ -224,7 +224,7 @@ namespace Singletons
 
                             if (this.service.Settings.TraceLogging) //Unimportant, save on the string concat.
                             {
-                                Logger.Log(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Sending event", message));
+                                Log.Write(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Sending event", message));
                             }
                             stream.Write(data, 0, data.Length);
                             stream.Flush();
@@ -294,7 +294,7 @@ namespace Singletons
                 {
                     if (this.running)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending socket message");
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending socket message");
                     }
                     this.HandleFailure(ex);
                 }
@@ -302,7 +302,7 @@ namespace Singletons
                 {
                     if (this.running)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending to operator");
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending to operator");
                     }
                     this.HandleFailure(ex);
                 }
@@ -387,7 +387,7 @@ namespace Singletons
 
             if (this.service.Settings.TraceLogging) //Unimportant, save on the string concat.
             {
-                Logger.Log(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Received response", text));
+                Log.Write(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Received response", text));
             }
             var response = Message2.Parse(text);
             // A reply whose index differs from the message just sent is treated as a failure,

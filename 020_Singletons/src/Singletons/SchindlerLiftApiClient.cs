@@ -42,7 +42,7 @@ namespace Singletons
         {
             if (string.IsNullOrEmpty(baseUrl))
             {
-                Logger.Log(LogLevel.Error, Strings.Plugin_SchindlerLift, $"No API address configured");
+                Log.WriteNamed(LogLevel.Error, Strings.Plugin_SchindlerLift, $"No API address configured");
                 // Storing before closing means a later call with these same failing settings will
                 // not reopen the client even after the problem is fixed elsewhere, since the
                 // comparison below finds nothing changed.
@@ -54,7 +54,7 @@ namespace Singletons
             var result = CertificateLoader.LoadCertificatePair(certificatePath, keyPath, caPath);
             if (!result.Success)
             {
-                Logger.Log(LogLevel.Error, Strings.Plugin_SchindlerLift, "Unable to load certificates: " + result.ErrorMessage);
+                Log.WriteNamed(LogLevel.Error, Strings.Plugin_SchindlerLift, "Unable to load certificates: " + result.ErrorMessage);
                 StoreCredentials(baseUrl, certificatePath, keyPath, caPath);
                 PageDownloader2.Close();
                 // Prefers the loader's own exception so the original stack and type reach the
@@ -115,7 +115,7 @@ namespace Singletons
                     // succeeded, since the status code is never checked.
                     if (returnValue == null)
                     {
-                        Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                        Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                         return null;
                     }
                     else
@@ -150,7 +150,7 @@ namespace Singletons
                     var returnValue = JsonConvert.DeserializeObject<SchindlerPermissionGroupResponseDto>(content);
                     if (returnValue == null)
                     {
-                        Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                        Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                         return null;
                     }
                     else
@@ -178,7 +178,7 @@ namespace Singletons
                     var returnValue = JsonConvert.DeserializeObject<SchindlerPermissionGroupResponseDto>(content);
                     if (returnValue == null)
                     {
-                        Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                        Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                         return null;
                     }
                     else
@@ -210,7 +210,7 @@ namespace Singletons
                 var returnValue = JsonConvert.DeserializeObject<SchindlerUserResponseDto>(content);
                 if (returnValue == null)
                 {
-                    Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                    Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                     return null;
                 }
                 else
@@ -263,7 +263,7 @@ namespace Singletons
                 var returnValue = JsonConvert.DeserializeObject<List<SchindlerTimePatternResponseDto>>(content);
                 if (returnValue == null)
                 {
-                    Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                    Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                     return null;
                 }
                 else
@@ -281,14 +281,14 @@ namespace Singletons
         {
             try
             {
-                Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Posting Time Pattern");
+                Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Posting Time Pattern");
                 using (var response = await PageDownloader2.SendRequestAsync(SchindlerEndpoints.TimePatternsUrl, HttpMethod.Post.Method, request))
                 {
                     var content = await response.Content.ReadAsStringAsync();
                     var returnValue = JsonConvert.DeserializeObject<SchindlerTimePatternResponseDto>(content);
                     if (returnValue == null)
                     {
-                        Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                        Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                         return null;
                     }
                     else
@@ -315,7 +315,7 @@ namespace Singletons
                     var returnValue = JsonConvert.DeserializeObject<SchindlerTimePatternResponseDto>(content);
                     if (returnValue == null)
                     {
-                        Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                        Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                         return null;
                     }
                     else
@@ -345,7 +345,7 @@ namespace Singletons
                 var returnValue = JsonConvert.DeserializeObject<List<ZoneResponse>>(content);
                 if (returnValue == null)
                 {
-                    Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                    Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                     return null;
                 }
                 else
@@ -368,7 +368,7 @@ namespace Singletons
                 var returnValue = JsonConvert.DeserializeObject<List<AccessTemplate>>(content);
                 if (returnValue == null)
                 {
-                    Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                    Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                     return null;
                 }
                 else
@@ -391,7 +391,7 @@ namespace Singletons
                 var returnValue = JsonConvert.DeserializeObject<List<ElevatorInfo>>(content);
                 if (returnValue == null)
                 {
-                    Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                    Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                     return null;
                 }
                 else
@@ -414,7 +414,7 @@ namespace Singletons
                 var returnValue = JsonConvert.DeserializeObject<List<SchindlerTerminal>>(content);
                 if (returnValue == null)
                 {
-                    Logger.Log(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
+                    Log.WriteNamed(LogLevel.Debug, Strings.Plugin_SchindlerLift, $"Error Deserializing API Response");
                     return null;
                 }
                 else

@@ -42,7 +42,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Write(LogLevel.Error, "SchindlerLiftIntegration", string.Concat("Unable to configure the Schindler lift client: ", e.Message));
+                Log.WriteNamed(LogLevel.Error, "SchindlerLiftIntegration", string.Concat("Unable to configure the Schindler lift client: ", e.Message));
             }
         }
 
@@ -324,7 +324,7 @@ namespace Singletons
                 {
                     permissionGroupIdentities.Remove(defaultFloor);
                     permissionGroupIdentities.Add(defaultFloor);
-                    Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Moving user default clearance code '", defaultFloor, "' to the end of the permission group list."));
+                    Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Moving user default clearance code '", defaultFloor, "' to the end of the permission group list."));
                 }
             }
             else if (permissionGroupIdentities.Any(n => string.Equals(n?.Trim(), "Default", StringComparison.OrdinalIgnoreCase)))
@@ -342,13 +342,13 @@ namespace Singletons
                 }
 
                 permissionGroupIdentities.Insert(0, "Default");
-                Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Resetting the permission group list with user default clearance code '", defaultFloor, "'."));
+                Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Resetting the permission group list with user default clearance code '", defaultFloor, "'."));
             }
             else if (!string.IsNullOrWhiteSpace(defaultFloor))
             {
                 permissionGroupIdentities.Remove(defaultFloor);
                 permissionGroupIdentities.Insert(0, defaultFloor);
-                Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Adding user default clearance code '", defaultFloor, "' to the start of the permission group list."));
+                Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Adding user default clearance code '", defaultFloor, "' to the start of the permission group list."));
             }
 
             // The list is never null at this point, so the permission group field is always
@@ -390,7 +390,7 @@ namespace Singletons
                 Formatting = Formatting.Indented
             });
 
-            Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Schindler user request: ", json));
+            Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Schindler user request: ", json));
 
             SchindlerUserResponseDto userResponse = SchindlerLiftApiClient.PostUserAsync(userPostOrPatch).Result;
 
@@ -488,7 +488,7 @@ namespace Singletons
                 return autoDestination;
             }
 
-            Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", "No auto destination was created, a permission group needs one or two lift floors.");
+            Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", "No auto destination was created, a permission group needs one or two lift floors.");
             return null;
         }
 
@@ -498,7 +498,7 @@ namespace Singletons
             // group only lists floors on the controller being synced.
             if (liftFloor?.ControllerAddress != schindlerController?.Address)
             {
-                Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat(new string[]
+                Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat(new string[]
                 {
                     "Lift floor '",
                     liftFloor?.Name ?? "(none)",
@@ -569,7 +569,7 @@ namespace Singletons
 
             if (string.IsNullOrWhiteSpace(text))
             {
-                Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Permission group ", permissionGroup?.Name ?? "(none)", " does not have schindler lift external reference"));
+                Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Permission group ", permissionGroup?.Name ?? "(none)", " does not have schindler lift external reference"));
             }
 
             PermissionGroupPostOrPatch permissionGroupPostOrPatch = new PermissionGroupPostOrPatch();
@@ -720,13 +720,13 @@ namespace Singletons
                     }
                     else
                     {
-                        Logger.Write(LogLevel.Debug, "SchindlerLiftIntegration", string.Format("Lift floor {0} with reference '{1}' identified in Schindler does not match Integriti", floor, name));
+                        Log.WriteNamed(LogLevel.Debug, "SchindlerLiftIntegration", string.Format("Lift floor {0} with reference '{1}' identified in Schindler does not match Integriti", floor, name));
                         flow.Add(floor, SchindlerLiftService.TimedForceStatus.None);
                     }
                 }
                 else
                 {
-                    Logger.Write(LogLevel.Debug, "SchindlerLiftIntegration", string.Format("Lift floor {0} with reference '{1}' identified in Schindler does not match Integriti", floor, name));
+                    Log.WriteNamed(LogLevel.Debug, "SchindlerLiftIntegration", string.Format("Lift floor {0} with reference '{1}' identified in Schindler does not match Integriti", floor, name));
                     flow.Add(floor, SchindlerLiftService.TimedForceStatus.None);
                 }
             }
@@ -877,7 +877,7 @@ namespace Singletons
 
             userPublish.Reason = reason;
 
-            Logger.Write(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Publishing Integriti card ", credentialCode, ". Reason: ", reason));
+            Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat("Publishing Integriti card ", credentialCode, ". Reason: ", reason));
 
             return SchindlerLiftApiClient.PublishUserAsync(userPublish).Result;
         }

@@ -110,7 +110,7 @@ namespace Singletons
             int fieldId;
             if (!CustomFieldSeeder.FieldIds.TryGetValue(fieldName, out fieldId))
             {
-                Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(117844), fieldName, ResourceStrings.FromMilliseconds(117911)));
+                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(117844), fieldName, ResourceStrings.FromMilliseconds(117911)));
                 return null;
             }
             return entity.CustomFieldValues.GetValueOfCustomField(fieldId) as string;
@@ -154,7 +154,7 @@ namespace Singletons
                     return text;
             }
 
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(118111), liftFloor.Name));
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(118111), liftFloor.Name));
             return null;
         }
 
@@ -214,8 +214,8 @@ namespace Singletons
                 StopFloorSyncTimer();
                 liftAccessSynchroniser?.StopTimer();
 
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(118273), string.Join(ResourceStrings.FromMilliseconds(2954), TimedOrForced.Select(entry => string.Format(ResourceStrings.FromMilliseconds(215401), entry.Key.Name, entry.Value))), ResourceStrings.FromMilliseconds(23328)));
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(118362), lastPollTime));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(118273), string.Join(ResourceStrings.FromMilliseconds(2954), TimedOrForced.Select(entry => string.Format(ResourceStrings.FromMilliseconds(215401), entry.Key.Name, entry.Value))), ResourceStrings.FromMilliseconds(23328)));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(118362), lastPollTime));
 
                 base.Start(serviceSettings, databaseManager);
 
@@ -224,7 +224,7 @@ namespace Singletons
                     CommunicationService service = session.GetObject<CommunicationService>(ServiceSettings.CommunicationServiceID);
                     if (service == null)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118403));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118403));
                         return;
                     }
 
@@ -243,7 +243,7 @@ namespace Singletons
                         catch (Exception e)
                         {
                             _schindlerStatusData = new SchindlerServiceData();
-                            Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118533), ServiceSettings.Name, ServiceSettings.CommunicationServiceID);
+                            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118533), ServiceSettings.Name, ServiceSettings.CommunicationServiceID);
                         }
                     }
 
@@ -254,16 +254,16 @@ namespace Singletons
                             ServiceSettings.Enhancement = session.GetObject(ServiceSettings.EnhancementReference.EntityType, ServiceSettings.EnhancementReference.ID) as CustomEnhancement;
                             if (ServiceSettings.Enhancement == null)
                             {
-                                Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118743), ServiceSettings.EnhancementReference.ID, ServiceSettings.Name);
+                                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118743), ServiceSettings.EnhancementReference.ID, ServiceSettings.Name);
                             }
                             else
                             {
-                                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118879), ServiceSettings.Enhancement.Name);
+                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118879), ServiceSettings.Enhancement.Name);
                             }
                         }
                         catch (Exception e)
                         {
-                            Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118934), ServiceSettings.Name);
+                            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118934), ServiceSettings.Name);
                             ServiceSettings.Enhancement = null;
                         }
                     }
@@ -277,7 +277,7 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119128));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119128));
                     }
 
                     try
@@ -286,7 +286,7 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119187));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119187));
                     }
 
                     try
@@ -295,7 +295,7 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119266));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119266));
                     }
 
                     try
@@ -304,13 +304,13 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119335));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119335));
                     }
 
                     try
                     {
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(119412), this == null, ServiceSettings == null, databaseManager == null));
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(119546), new object[]
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(119412), this == null, ServiceSettings == null, databaseManager == null));
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(119546), new object[]
                         {
                             ServiceSettings?.Name,
                             ServiceSettings?.CommunicationServiceID,
@@ -321,15 +321,15 @@ namespace Singletons
                     }
                     catch (ArgumentNullException e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, string.Concat(ResourceStrings.FromMilliseconds(119700), e.ParamName, ResourceStrings.FromMilliseconds(119789)));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, string.Concat(ResourceStrings.FromMilliseconds(119700), e.ParamName, ResourceStrings.FromMilliseconds(119789)));
                     }
                     catch (NullReferenceException e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119810));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119810));
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119978));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(119978));
                     }
 
                     try
@@ -340,13 +340,13 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120037));
+                        Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120037));
                     }
                 }
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120122));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120122));
             }
         }
 
@@ -367,8 +367,8 @@ namespace Singletons
                 cardCodeExporter.Start();
                 StartConnectionTimer();
 
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(120207));
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120316), string.Join(ResourceStrings.FromMilliseconds(2954), TimedOrForced.Select(entry => string.Format(ResourceStrings.FromMilliseconds(215401), entry.Key.Name, entry.Value))), ResourceStrings.FromMilliseconds(23328)));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(120207));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120316), string.Join(ResourceStrings.FromMilliseconds(2954), TimedOrForced.Select(entry => string.Format(ResourceStrings.FromMilliseconds(215401), entry.Key.Name, entry.Value))), ResourceStrings.FromMilliseconds(23328)));
 
                 RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Running, StatusText), true);
                 RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
@@ -377,7 +377,7 @@ namespace Singletons
             catch (Exception e)
             {
                 currentState2 = Level2.Maximum;
-                Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120458), settings.Name);
+                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120458), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Error, e.Message), true);
                 return false;
             }
@@ -414,7 +414,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120563), settings.Name);
+                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120563), settings.Name);
             }
 
             RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Stopped, StatusText), true);
@@ -485,7 +485,7 @@ namespace Singletons
                         // override are stored as Forced, using the negated lift status.
                         if (!liftAccessSynchroniser.IsFloorEnabled(floor) && !floorTimedStates.ContainsKey(floor))
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(120803)));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(120803)));
                             LiftFloorRepository.SetFloorState(session, floor, !isForced, FloorState.FloorForcedState.Forced);
                             continue;
                         }
@@ -494,7 +494,7 @@ namespace Singletons
                         // one of those paths adds it.
                         if (!TimedOrForced.TryGetValue(floor, out isScheduled))
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(120987));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(120987));
                             continue;
                         }
 
@@ -506,7 +506,7 @@ namespace Singletons
                         {
                             if (!floorTimedStates.ContainsKey(floor))
                             {
-                                Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(121135), floor.Name, ResourceStrings.FromMilliseconds(121168)));
+                                Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(121135), floor.Name, ResourceStrings.FromMilliseconds(121168)));
                                 continue;
                             }
                             expected = floorTimedStates[floor].Item1;
@@ -519,7 +519,7 @@ namespace Singletons
                         }
                         else
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(121135), floor.Name, ResourceStrings.FromMilliseconds(121287)));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(121135), floor.Name, ResourceStrings.FromMilliseconds(121287)));
                             continue;
                         }
 
@@ -540,7 +540,7 @@ namespace Singletons
                                     continue;
 
                                 forcedState = FloorState.FloorForcedState.Forced;
-                                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(121404), new object[]
+                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(121404), new object[]
                                 {
                                     floor,
                                     isForced ? ResourceStrings.FromMilliseconds(121627) : ResourceStrings.FromMilliseconds(121614),
@@ -551,7 +551,7 @@ namespace Singletons
                             else
                             {
                                 forcedState = FloorState.FloorForcedState.Forced;
-                                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(121636), floor,
+                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(121636), floor,
                                     isForced ? ResourceStrings.FromMilliseconds(121627) : ResourceStrings.FromMilliseconds(121614),
                                     expected ? ResourceStrings.FromMilliseconds(121627) : ResourceStrings.FromMilliseconds(121614)));
                             }
@@ -565,7 +565,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(121770));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(121770));
             }
         }
 
@@ -585,7 +585,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(121837));
+                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(121837));
                 hasAccess = false;
             }
 
@@ -593,7 +593,7 @@ namespace Singletons
             if (hasAccess)
             {
                 if (consecutiveFailures > 0)
-                    Logger.Log(LogLevel.Information, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(121922), consecutiveFailures));
+                    Log.Write(LogLevel.Information, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(121922), consecutiveFailures));
 
                 consecutiveFailures = 0;
                 if (!isConnected)
@@ -608,7 +608,7 @@ namespace Singletons
                     // OnMessageReceived twice.
                     context.MessagingServices.MessageReceived -= OnMessageReceived;
                     context.MessagingServices.MessageReceived += OnMessageReceived;
-                    Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122033));
+                    Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122033));
 
                     // Decides between a full resync and a restore. With ResyncThresholdSeconds =
                     // 60 and the last good poll at 10:00:00, a reconnect at 10:00:45 (a 45 s gap)
@@ -621,7 +621,7 @@ namespace Singletons
                     lastPollTime = now;
                     if (gap == TimeSpan.MaxValue || gap.TotalSeconds > ServiceSettings.ResyncThresholdSeconds)
                     {
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122102));
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122102));
                         // Full resync: all in-memory override and schedule state is dropped before
                         // the schedules are pushed again. Otherwise a stale manual override would
                         // be replayed onto the lift system after a long outage.
@@ -635,7 +635,7 @@ namespace Singletons
                     }
                     else
                     {
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122215));
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122215));
                         DeleteFloorStates();
                         // True makes ApplyGroupFloorStates resend the recorded enabled flag for
                         // floors still under a manual override, instead of the schedule.
@@ -654,7 +654,7 @@ namespace Singletons
             }
 
             consecutiveFailures++;
-            Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(122363), consecutiveFailures, MaxPollFailures));
+            Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(122363), consecutiveFailures, MaxPollFailures));
 
             // A negative MaxPollFailures would disable the limit. With the value 3, polls 1 to 3
             // only raise a Warning state, and the 4th consecutive failure marks the service
@@ -682,7 +682,7 @@ namespace Singletons
                 AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerServiceOffline, string.Format(ResourceStrings.FromMilliseconds(122561), new object[] { consecutiveFailures, MaxPollFailures }));
                 RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, GetRunningState(), StatusText), true);
                 RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(122705), MaxPollFailures));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(122705), MaxPollFailures));
                 StopFloorSyncTimer();
                 liftAccessSynchroniser?.StopTimer();
                 return;
@@ -694,14 +694,14 @@ namespace Singletons
             if (!connectionLostReported)
             {
                 connectionLostReported = true;
-                Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122857));
+                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122857));
                 DeleteFloorStates();
             }
         }
 
         public void ReportConnection(bool restoreState)
         {
-            Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(
+            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(
                 ResourceStrings.FromMilliseconds(122970),
                 restoreState ? ResourceStrings.FromMilliseconds(123086) : ResourceStrings.FromMilliseconds(123077),
                 ResourceStrings.FromMilliseconds(123097),
@@ -727,7 +727,7 @@ namespace Singletons
             // If the link field was never seeded, nothing is sent for any group.
             if (!CustomFieldSeeder.FieldIds.TryGetValue(ResourceStrings.FromMilliseconds(123262), out linkFieldId))
             {
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(123311));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(123311));
                 return;
             }
 
@@ -743,21 +743,21 @@ namespace Singletons
                 PublishStatus();
             }
 
-            Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123477), group.Name));
+            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123477), group.Name));
 
             List<LiftFloor> floors = LiftFloorRepository.GetGroupFloors(group, session, controller);
 
             EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == linkFieldId);
             if (link == null)
             {
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(123686)));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(123686)));
                 return;
             }
 
             TimePeriod period = session.GetObject<TimePeriod>(link.Value);
             if (period == null)
             {
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(123791)));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(123791)));
                 return;
             }
 
@@ -765,7 +765,7 @@ namespace Singletons
             if (!processedFloorPairs.Contains(pair))
             {
                 processedFloorPairs.Add(pair);
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(123939), period.ID, group.ID));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(123939), period.ID, group.ID));
             }
 
             // Built once per group and reused for every floor in it.
@@ -777,14 +777,14 @@ namespace Singletons
                 // here but then logs floor.Name.
                 if (floor?.ControllerID != controller?.ControllerID)
                 {
-                    Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(124060)));
+                    Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(124060)));
                     continue;
                 }
 
                 string floorText = GetLiftFloorText(floor);
                 if (string.IsNullOrEmpty(floorText))
                 {
-                    Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(floor.Name, ResourceStrings.FromMilliseconds(124173)));
+                    Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(floor.Name, ResourceStrings.FromMilliseconds(124173)));
                     continue;
                 }
 
@@ -801,7 +801,7 @@ namespace Singletons
                             bool enabled = timedState.Item1;
                             DateTime since = timedState.Item2;
                             TimePatternPatch enabledPatch = SchindlerLiftClient.BuildTimePatternEnabledPatch(enabled);
-                            Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124300), floor.Name,
+                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124300), floor.Name,
                                 enabled ? ResourceStrings.FromMilliseconds(121627) : ResourceStrings.FromMilliseconds(121614), since));
                             liftAccessService.UpdateTimePattern(floorText, enabledPatch);
                             // An overridden floor keeps its manual state and is not marked as
@@ -811,7 +811,7 @@ namespace Singletons
                     }
                 }
 
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(new string[]
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(new string[]
                 {
                     ResourceStrings.FromMilliseconds(124375),
                     floor.Name,
@@ -861,7 +861,7 @@ namespace Singletons
             {
                 if (!isConnected)
                 {
-                    Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(124538));
+                    Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(124538));
                     return;
                 }
 
@@ -887,11 +887,11 @@ namespace Singletons
                         int controllerNumber;
                         if (!LiftFloorRepository.TryParseFloorNumber(review.ExtraInfo, out controllerNumber))
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(124680));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(124680));
                             continue;
                         }
 
-                        Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
+                        Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
                             string.Format(ResourceStrings.FromMilliseconds(124743), review.Transition, review.ID),
                             string.Format(ResourceStrings.FromMilliseconds(124814), review.Entity?.ID, review.User?.Name),
                             string.Format(ResourceStrings.FromMilliseconds(124863), review.Card?.CardNumber, controllerNumber)));
@@ -902,14 +902,14 @@ namespace Singletons
                         string floorText;
                         if (!floorReviewMap.TryGetValue(key, out floorText))
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124918), review.EntityID));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124918), review.EntityID));
                             continue;
                         }
 
                         User user = session.GetObject<User>(review.UserID);
                         if (user == null)
                         {
-                            Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(125041), review.UserID));
+                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(125041), review.UserID));
                             continue;
                         }
 
@@ -917,21 +917,21 @@ namespace Singletons
                         bool? liftAccessEnabled = (bool?)user.CustomFields[ResourceStrings.FromMilliseconds(125114)];
                         if (!liftAccessEnabled.GetValueOrDefault())
                         {
-                            Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(125151));
+                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(125151));
                             continue;
                         }
 
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125216), user.Name, ResourceStrings.FromMilliseconds(125295), floorText));
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125216), user.Name, ResourceStrings.FromMilliseconds(125295), floorText));
                         string cardId = CardCodeExporter.FormatPortCardId(ServiceSettings, user.ID);
                         bool allowed = liftAccessService.CanUserAccess(user, floorText, cardId);
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125326), user.Name, ResourceStrings.FromMilliseconds(13032),
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125326), user.Name, ResourceStrings.FromMilliseconds(13032),
                             allowed ? ResourceStrings.FromMilliseconds(125392) : ResourceStrings.FromMilliseconds(125379)));
                     }
                 }
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(125411));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(125411));
             }
         }
 
@@ -963,7 +963,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(125488));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(125488));
             }
         }
 
@@ -979,7 +979,7 @@ namespace Singletons
                 {
                     if (floor.Controller?.ControllerID != _schindlerStatusData?.ControllerID)
                     {
-                        Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(125558)));
+                        Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(125558)));
                         continue;
                     }
 
@@ -1001,7 +1001,7 @@ namespace Singletons
                         }
                         catch (Exception e)
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), e, string.Concat(ResourceStrings.FromMilliseconds(125647), floor.Name));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), e, string.Concat(ResourceStrings.FromMilliseconds(125647), floor.Name));
                         }
                     }
                 }
@@ -1019,7 +1019,7 @@ namespace Singletons
             {
                 if (!isConnected)
                 {
-                    Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(124538));
+                    Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(124538));
                     return;
                 }
 
@@ -1048,7 +1048,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(125714));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(125714));
             }
         }
 
@@ -1063,12 +1063,12 @@ namespace Singletons
 
             if (liftAccessService.IsVariableSet(variable))
             {
-                Logger.Log(LogLevel.Information, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125787), variable.Name, ResourceStrings.FromMilliseconds(125834)));
+                Log.Write(LogLevel.Information, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125787), variable.Name, ResourceStrings.FromMilliseconds(125834)));
                 AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerLiftVariableSet, string.Format(ResourceStrings.FromMilliseconds(125853), new object[] { variable.Name }));
                 return;
             }
 
-            Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125924), variable.Name, ResourceStrings.FromMilliseconds(125969)));
+            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(125924), variable.Name, ResourceStrings.FromMilliseconds(125969)));
         }
 
         /// <summary>
@@ -1108,7 +1108,7 @@ namespace Singletons
 
             if (targets.Count == 0)
             {
-                Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
+                Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
                     ResourceStrings.FromMilliseconds(126010),
                     floorAction.Floor?.GetType().Name,
                     ResourceStrings.FromMilliseconds(126117),
@@ -1122,7 +1122,7 @@ namespace Singletons
                 // applies when the status data has no controller ID yet.
                 if (floor.Controller?.ControllerID != _schindlerStatusData?.ControllerID)
                 {
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor?.Name, ResourceStrings.FromMilliseconds(125558)));
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor?.Name, ResourceStrings.FromMilliseconds(125558)));
                 }
                 else if (floorAction is FloorLiftRestoreAction)
                 {
@@ -1156,14 +1156,14 @@ namespace Singletons
 
             if (floor?.ControllerID != controller?.ControllerID)
             {
-                Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126144)));
+                Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126144)));
                 return;
             }
 
             string floorText = GetLiftFloorText(floor);
             if (string.IsNullOrEmpty(floorText))
             {
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(floor.Name, ResourceStrings.FromMilliseconds(126213)));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(floor.Name, ResourceStrings.FromMilliseconds(126213)));
                 return;
             }
 
@@ -1181,7 +1181,7 @@ namespace Singletons
 
             TimedOrForced.Remove(floor);
             floorTimedStates.Remove(floor);
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126286)));
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126286)));
         }
 
         /// <summary>
@@ -1197,7 +1197,7 @@ namespace Singletons
             string floorText = GetLiftFloorText(floor);
             if (string.IsNullOrEmpty(floorText))
             {
-                Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126347)));
+                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126347)));
                 return;
             }
 
@@ -1209,7 +1209,7 @@ namespace Singletons
             // False marks the floor as under manual override, so SyncFloorStates compares it with
             // floorTimedStates instead of the group rules.
             TimedOrForced[floor] = false;
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126416),
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126416),
                 predicate == ActionPredicate.Lock ? ResourceStrings.FromMilliseconds(126452) : ResourceStrings.FromMilliseconds(126433)));
         }
 
@@ -1272,7 +1272,7 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), e, string.Concat(ResourceStrings.FromMilliseconds(126601), floor.Name, ResourceStrings.FromMilliseconds(126676)));
+                        Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), e, string.Concat(ResourceStrings.FromMilliseconds(126601), floor.Name, ResourceStrings.FromMilliseconds(126676)));
                     }
                 }
             }
@@ -1330,7 +1330,7 @@ namespace Singletons
                     TimePeriod period = link == null ? null : session.GetObject<TimePeriod>(link.Value);
                     if (period == null)
                     {
-                        Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(126679)));
+                        Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(126679)));
                         continue;
                     }
 
@@ -1338,11 +1338,11 @@ namespace Singletons
                     {
                         if (floor?.ControllerID != controller?.ControllerID)
                         {
-                            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126889)));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126889)));
                         }
                         else if (string.IsNullOrEmpty(GetLiftFloorText(floor)))
                         {
-                            Logger.Log(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(floor.Name, ResourceStrings.FromMilliseconds(127079)));
+                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(floor.Name, ResourceStrings.FromMilliseconds(127079)));
                         }
                         else
                         {

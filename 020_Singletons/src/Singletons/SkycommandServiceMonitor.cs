@@ -96,7 +96,7 @@ namespace Singletons
                 }
                 catch (Exception e)
                 {
-                    Logger.Output(LogLevel.Debug, e, ResourceStrings.FromMilliseconds(183214));
+                    Log.WriteException(LogLevel.Debug, e, ResourceStrings.FromMilliseconds(183214));
                     mReviewSender.SendReviewTransition(ResourceStrings.FromMilliseconds(183249), ReviewBase.Transitions.ServiceStatusUpdate, ReviewBase.Levels.ThresholdWarning);
 
                     var cRetryCount = RetryFailureCount;

@@ -66,7 +66,7 @@ namespace Singletons
                 // later Reset still stops the manager.
                 currentState2 = Level2.Maximum;
 
-                Logger.Log(LogLevel.Error, ex, "Failed to start the web request forwarder");
+                Log.WriteException(LogLevel.Error, ex, "Failed to start the web request forwarder");
                 RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
                     RunningStates.FailedToStart,
                     ex.ToString()), true);
@@ -100,7 +100,7 @@ namespace Singletons
                     // Unreadable stored data is replaced with defaults so the service still
                     // starts; the failure is only logged as a warning.
                     _data = new SkytunnelWebForwarderServiceData();
-                    Logger.Log(LogLevel.Warning, ex, string.Format("The {0} '{1}' found invalid service data for service id '{2}' ",
+                    Log.WriteException(LogLevel.Warning, ex, string.Format("The {0} '{1}' found invalid service data for service id '{2}' ",
                         "SkyWebRequestForwarderService",
                         _settings.Name,
                         _settings.CommunicationServiceId));

@@ -64,7 +64,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(
+                    Log.WriteException(
                         LogLevel.Error,
                         ex,
                         ResourceStrings.FromMilliseconds(155583),
@@ -112,7 +112,7 @@ namespace Singletons
             {
                 // Maximum marks the failed state that is reported to listeners as Error.
                 this.currentState2 = Level2.Maximum;
-                Logger.Log(
+                Log.WriteException(
                     LogLevel.Error,
                     ex,
                     ResourceStrings.FromMilliseconds(155480),

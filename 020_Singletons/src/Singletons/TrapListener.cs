@@ -142,7 +142,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(
+                Log.WriteException(
                     LogLevel.Error,
                     ex,
                     ResourceStrings.FromMilliseconds(155354),

@@ -92,7 +92,7 @@ namespace Singletons
                 catch (Exception e)
                 {
                     // Failure of one task is logged and does not stop the remaining tasks.
-                    Logger.Log(LogLevel.Error, e, "Error while trying to trigger task");
+                    Log.WriteException(LogLevel.Error, e, "Error while trying to trigger task");
                 }
             }
         }

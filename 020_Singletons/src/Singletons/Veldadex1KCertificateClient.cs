@@ -59,7 +59,7 @@ namespace Singletons
 
                 if (string.IsNullOrEmpty(signResult))
                 {
-                    Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(244459));
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(244459));
                     return null;
                 }
 
@@ -68,11 +68,11 @@ namespace Singletons
                 // decoding, where a bad body throws instead of returning null.
                 if (signResult.Length < 50)
                 {
-                    Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(244683) + signResult);
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(244683) + signResult);
                     return null;
                 }
 
-                Logger.Log(LogLevel.Information, ResourceStrings.FromMilliseconds(244889));
+                Log.Write(LogLevel.Information, ResourceStrings.FromMilliseconds(244889));
 
                 var args = new CertificateRequest();
                 args.bCaCertIsFresh = true;
@@ -128,14 +128,14 @@ namespace Singletons
                     {
                         // A failed GET returns null, and ExportCertificateIdForDebug treats null
                         // the same as an empty reply.
-                        Logger.Log(LogLevel.Warning, string.Concat(ResourceStrings.FromMilliseconds(245120), veldadex1kHandler.ResourceName, ResourceStrings.FromMilliseconds(245203), response, ResourceStrings.FromMilliseconds(10862)));
+                        Log.Write(LogLevel.Warning, string.Concat(ResourceStrings.FromMilliseconds(245120), veldadex1kHandler.ResourceName, ResourceStrings.FromMilliseconds(245203), response, ResourceStrings.FromMilliseconds(10862)));
                         return null;
                     }
                     return response;
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(245120) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(245306));
+                    Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(245120) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(245306));
                     return null;
                 }
             }
@@ -158,7 +158,7 @@ namespace Singletons
             string caCertificates = GetCACertificates();
             if (string.IsNullOrEmpty(caCertificates))
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(245612));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(245612));
                 return;
             }
 
@@ -172,7 +172,7 @@ namespace Singletons
             while (certs.MoveNext())
             {
                 var cert = certs.Current;
-                Logger.Log(LogLevel.Trace, string.Format(ResourceStrings.FromMilliseconds(245762), cert.Subject, cert.Issuer, cert.NotBefore, cert.NotAfter));
+                Log.Write(LogLevel.Trace, string.Format(ResourceStrings.FromMilliseconds(245762), cert.Subject, cert.Issuer, cert.NotBefore, cert.NotAfter));
             }
         }
 
@@ -194,7 +194,7 @@ namespace Singletons
             // Only the first certificate in the bag supplies the issuer and expiry, so the result
             // depends on the order the service returns.
             var cert = cms.Certificates[0];
-            Logger.Log(LogLevel.Debug, string.Format(ResourceStrings.FromMilliseconds(246097), CreateCa, cert.Subject, cert.Issuer, cert.NotBefore, cert.NotAfter));
+            Log.Write(LogLevel.Debug, string.Format(ResourceStrings.FromMilliseconds(246097), CreateCa, cert.Subject, cert.Issuer, cert.NotBefore, cert.NotAfter));
 
             var result = new IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KCertificateDetails();
             result.CertificateName = ResourceStrings.FromMilliseconds(245051);
@@ -227,14 +227,14 @@ namespace Singletons
                 {
                     if (!request.TryPost<string>(ResourceStrings.FromMilliseconds(246415), new Dictionary<string, string>(), out var response, out var error, new MediaTypeHeaderValue(ResourceStrings.FromMilliseconds(245068)), csr))
                     {
-                        Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(246440) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246590) + response);
+                        Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(246440) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246590) + response);
                         return null;
                     }
                     return response;
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(246440) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246659));
+                    Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(246440) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246659));
                     return null;
                 }
             }
@@ -257,15 +257,15 @@ namespace Singletons
                 {
                     if (!request.TryPost<string>(ResourceStrings.FromMilliseconds(246702), new Dictionary<string, string>(), out var response, out var error, new MediaTypeHeaderValue(ResourceStrings.FromMilliseconds(245068)), csr))
                     {
-                        Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(246731) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246877));
+                        Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(246731) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246877));
                         return null;
                     }
-                    Logger.Log(LogLevel.Information, ResourceStrings.FromMilliseconds(246731) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246934) + response);
+                    Log.Write(LogLevel.Information, ResourceStrings.FromMilliseconds(246731) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246934) + response);
                     return response;
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(246731) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246659));
+                    Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(246731) + veldadex1kHandler.ResourceName + ResourceStrings.FromMilliseconds(246659));
                     return null;
                 }
             }

@@ -85,7 +85,7 @@ namespace Singletons
 			{
 				if (Veldadex1KCertificateService.IsRecentlyIssued(serviceData) || File.Exists(ResourceStrings.FromMilliseconds(249780)))
 				{
-					Logger.Log(LogLevel.INFO, ResourceStrings.FromMilliseconds(249851) + ElevatorSettings.Name + clientCertificate.NotAfter);
+					Log.Write(LogLevel.INFO, ResourceStrings.FromMilliseconds(249851) + ElevatorSettings.Name + clientCertificate.NotAfter);
 					Veldadex1KCertificateService.RetrieveCertificateCore(ElevatorSettings, serviceData, out IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KCertificateDetails certificateDetails);
 					// The marker file is removed after a renewal attempt, so a forced renewal
 					// happens once per marker.
@@ -208,7 +208,7 @@ namespace Singletons
 				}
 				var response = await HttpClientExtensions2.SendJsonAsync<RequestBase<TResponse>>(client, request, path);
 				string json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-				Logger.Log(LogLevel.VERBOSE, ResourceStrings.FromMilliseconds(296927) + response.StatusCode + json);
+				Log.Write(LogLevel.VERBOSE, ResourceStrings.FromMilliseconds(296927) + response.StatusCode + json);
 				autoLog.AppendMessage(ResourceStrings.FromMilliseconds(1800), ResourceStrings.FromMilliseconds(297063) + typeof(TResponse).Name + response.StatusCode + json);
 				var dateConverter = new IsoDateTimeConverter();
 				dateConverter.DateTimeFormat = ResourceStrings.FromMilliseconds(297140);
@@ -235,7 +235,7 @@ namespace Singletons
 				}
 				catch (Exception e)
 				{
-					Logger.Log(LogLevel.WARN, e, ResourceStrings.FromMilliseconds(297329) + json);
+					Log.WriteException(LogLevel.WARN, e, ResourceStrings.FromMilliseconds(297329) + json);
 					throw new Exception(ResourceStrings.FromMilliseconds(297547) + json);
 				}
 				// A null result with any status other than 200 or 204 falls through. The next line
@@ -287,7 +287,7 @@ namespace Singletons
 				}
 				else
 				{
-					Logger.Log(LogLevel.WARN, ResourceStrings.FromMilliseconds(250079) + item + ResourceStrings.FromMilliseconds(250184));
+					Log.Write(LogLevel.WARN, ResourceStrings.FromMilliseconds(250079) + item + ResourceStrings.FromMilliseconds(250184));
 				}
 			}
 			return result;

@@ -71,12 +71,12 @@ namespace Singletons
 
                     if (veldadexFormat == null)
                     {
-                        Logger.Log(LogLevel.Warning, string.Concat(new string[] { "Card format used by ", settings.Name, " settings, card format '", format.ToString(), "' named '", formatNameFilter.FormatName, "' is not assigned to any table entry with type Common > Card Formats > Card Formats > Veldadex Card Format. Have you saved a Veldadex Costa configuration file?" }));
+                        Log.Write(LogLevel.Warning, string.Concat(new string[] { "Card format used by ", settings.Name, " settings, card format '", format.ToString(), "' named '", formatNameFilter.FormatName, "' is not assigned to any table entry with type Common > Card Formats > Card Formats > Veldadex Card Format. Have you saved a Veldadex Costa configuration file?" }));
                     }
                     else if (veldadexFormat.Format != CardTypes.InputMask ||
                              veldadexFormat.InputMask == null)
                     {
-                        Logger.Log(LogLevel.Warning, string.Concat(new string[] { "Card format used by ", settings.Name,
+                        Log.Write(LogLevel.Warning, string.Concat(new string[] { "Card format used by ", settings.Name,
                             " settings, named \'", veldadexFormat.ToString(), "\' is not defined as an input mask card type. Assign this format to a Veldadex Costa configuration file, or change the integration to use a different format." }));
                     }
                     else
@@ -118,7 +118,7 @@ namespace Singletons
             // The new dictionary is built completely before this single reference swap, so readers
             // on other threads see either the old cache or the new one, never a half-filled one.
             cacheEntries = cards;
-            Logger.Log(LogLevel.Information, string.Concat("Load card codecs completed for ", settings.Name, ": ", cacheEntries.Count));
+            Log.Write(LogLevel.Information, string.Concat("Load card codecs completed for ", settings.Name, ": ", cacheEntries.Count));
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Singletons
             if ((string.IsNullOrEmpty(facilityCodeLength7Facility)) ||
                 (string.IsNullOrEmpty(cardCodeLength7Facility)))
             {
-                Logger.Log(LogLevel.Warning,
+                Log.Write(LogLevel.Warning,
                     string.Concat("Card format used by ",
                         settings.Name, " settings: Wiegand length configuration missing."));
                 return false;
@@ -148,7 +148,7 @@ namespace Singletons
             }
             catch (FormatException d)
             {
-                Logger.Log(LogLevel.Warning,
+                Log.Write(LogLevel.Warning,
                     string.Concat(new string[] { "Card format used by ",
                         settings.Name, " settings: invalid regex for Wiegand length configuration in '",
                         cardFormat.ToString(), "'. Update the configuration value in Database Server > Configuration > ",
@@ -192,7 +192,7 @@ namespace Singletons
             if (!cacheEntries.TryGetValue(cardTemplate, out var value))
                 return false;
 
-            Logger.Log(LogLevel.Information, string.Concat(new string[] { "Card format used by ", settings.Name, " settings: card data with card assigned facility code is being overridden with local facility code ", card.ToString(), " when using the supplied card format template format ", value.VeldadexFormat.ToString(), "." }));
+            Log.Write(LogLevel.Information, string.Concat(new string[] { "Card format used by ", settings.Name, " settings: card data with card assigned facility code is being overridden with local facility code ", card.ToString(), " when using the supplied card format template format ", value.VeldadexFormat.ToString(), "." }));
 
             return value.Codec.HasAccess(value.VeldadexFormat, cardTemplate, card);
         }
@@ -202,7 +202,7 @@ namespace Singletons
             if (!cacheEntries.TryGetValue(cardTemplate, out var value))
                 return false;
 
-            Logger.Log(LogLevel.Information, string.Concat(new string[] { "Card format used by ", settings.Name, " settings: card data with cardholder facility code is being overridden with configured facility code ", card.ToString(), " when using the supplied card format template format ", value.VeldadexFormat.ToString(), "." }));
+            Log.Write(LogLevel.Information, string.Concat(new string[] { "Card format used by ", settings.Name, " settings: card data with cardholder facility code is being overridden with configured facility code ", card.ToString(), " when using the supplied card format template format ", value.VeldadexFormat.ToString(), "." }));
 
             return value.Codec.HasFloorAccess(value.VeldadexFormat, cardTemplate, card);
         }
@@ -246,7 +246,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Warning, ex, string.Concat("Card format used by ", settings.Name, " settings: load veldadex format template failed."));
+                Log.WriteException(LogLevel.Warning, ex, string.Concat("Card format used by ", settings.Name, " settings: load veldadex format template failed."));
             }
         }
 

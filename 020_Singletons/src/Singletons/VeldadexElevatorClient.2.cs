@@ -51,7 +51,7 @@ namespace Singletons
                     return;
                 }
 
-                Logger.Log(
+                Log.Write(
                     LogLevel.Warning,
                     string.Concat(new string[]
                     {

@@ -17,12 +17,12 @@ namespace Singletons
         /// </summary>
         private async Task CreateBadge(Card card)
         {
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(283702), serviceSettings.Name, card.CardNumber);
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(283702), serviceSettings.Name, card.CardNumber);
 
             var badgeCode = ComputeCardCode(card);
             var cardFormat = accessChecker.GetCardFormat(card);
 
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(283825), serviceSettings.Name, card.CardNumber);
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(283825), serviceSettings.Name, card.CardNumber);
 
             // Without a format from the access checker, the card site's default format is used, so
             // the number and code lookups below still get a format.
@@ -32,7 +32,7 @@ namespace Singletons
             int cardFormatNumber = VeldadexElevatorSettingsExtensions.GetCardFormatNumber(serviceSettings, cardFormat);
             List<int> cardNumbers = VeldadexElevatorSettingsExtensions.GetCardFormatNumbers(serviceSettings, cardFormat);
 
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(283946), serviceSettings.Name, card.CardNumber);
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(283946), serviceSettings.Name, card.CardNumber);
 
             // Each code becomes an entry with access mode 1 and facility code 0; an empty code
             // list sends a badge with no definitions.

@@ -39,7 +39,7 @@ namespace Singletons
             MessageEnvelope payload = elevatorEvent.Message.Payload;
             string eventKey = elevatorEvent.Message.EventKey;
 
-            Logger.Msg(ReviewLogLevel, string.Concat(ResourceStrings.FromMilliseconds(169722), eventKey));
+            Log.Write(ReviewLogLevel, string.Concat(ResourceStrings.FromMilliseconds(169722), eventKey));
             // Returns null when the settings filter the event out. Callers must expect no review
             // in that case.
             if (!IsReviewReadyToTransfer(elevatorEvent)) { return null; }
@@ -105,7 +105,7 @@ namespace Singletons
                     ?? string.Concat(ResourceStrings.FromMilliseconds(169860), values.UserId, ResourceStrings.FromMilliseconds(169887));
                 string eventTypeName = values.PushEventType.ToString();
 
-                Logger.Msg(ReviewLogLevel, string.Concat(ResourceStrings.FromMilliseconds(169890), userName, ResourceStrings.FromMilliseconds(169951), eventTypeName));
+                Log.Write(ReviewLogLevel, string.Concat(ResourceStrings.FromMilliseconds(169890), userName, ResourceStrings.FromMilliseconds(169951), eventTypeName));
 
                 if (EventValuesExtensions.IsAccessGranted(values))
                 {

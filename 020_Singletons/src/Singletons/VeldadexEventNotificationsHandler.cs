@@ -69,7 +69,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warning, ex, "VELDADEX events GetEventLog failed");
+                    Log.WriteException(LogLevel.Warning, ex, "VELDADEX events GetEventLog failed");
                 }
                 finally
                 {

@@ -166,7 +166,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 // Failures are logged as warnings and swallowed.
-                Logger.Log(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(106764), Array.Empty<object>());
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(106764), Array.Empty<object>());
             }
         }
         #endregion

@@ -152,7 +152,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Error, e, "[{0}]Failed to stop http listener", settings.Name);
+                Log.WriteException(LogLevel.Error, e, "[{0}]Failed to stop http listener", settings.Name);
             }
 
             // Stopped is raised even when stopping the listener failed and was logged.
@@ -224,7 +224,7 @@ namespace Singletons
             catch (Exception e)
             {
                 // Failures are only logged at Debug level.
-                Logger.Log(LogLevel.Debug, e, "Failed to process context request");
+                Log.WriteException(LogLevel.Debug, e, "Failed to process context request");
             }
         }
         #endregion

@@ -125,7 +125,7 @@ namespace Singletons
 				}
 				catch (Exception e)
 				{
-					Logger.Log(LogLevel.Error, e, "Unexpected error in DBObjectCache.WorkerLoop");
+					Log.WriteException(LogLevel.Error, e, "Unexpected error in DBObjectCache.WorkerLoop");
 				}
 
 			}
@@ -147,7 +147,7 @@ namespace Singletons
 			{
 				foreach (IEnumerable<DBObject> localDBObjList in Misc.SplitEnumerable<DBObject>(localCacheDict.Values, BatchSize))
 				{
-					using (var logFinal = Logger.Log(LogLevel.Debug, "DBObjectCache.ForEach(dbObject => session.Save(dbObject);) dbObjCount: {0}", localDBObjList.Count()))
+					using (var logFinal = Log.Write(LogLevel.Debug, "DBObjectCache.ForEach(dbObject => session.Save(dbObject);) dbObjCount: {0}", localDBObjList.Count()))
 					{
 						ForEachWithFinallyRetry(session, localDBObjList);
 					}
@@ -171,7 +171,7 @@ namespace Singletons
 						}
 						catch (Exception e)
 						{
-							Logger.Log(LogLevel.Error, e, "Unable to save DBObject - Type: {0} ID: {1}", dbObject.DBObjectID, dbObject.GetType());
+							Log.WriteException(LogLevel.Error, e, "Unable to save DBObject - Type: {0} ID: {1}", dbObject.DBObjectID, dbObject.GetType());
 						}
 					}
 					transaction.Commit();
@@ -179,7 +179,7 @@ namespace Singletons
 			}
 			catch (Exception e)
 			{
-				Logger.Log(LogLevel.Error, e, "Failed to retry saving list");
+				Log.WriteException(LogLevel.Error, e, "Failed to retry saving list");
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace Singletons
 			}
 			catch (Exception e)
 			{
-				Logger.Log(LogLevel.Debug, e, "Unable to read DBObjectCacheMillisecondsSleep from the registry");
+				Log.WriteException(LogLevel.Debug, e, "Unable to read DBObjectCacheMillisecondsSleep from the registry");
 			}
 		}
 
