@@ -56,7 +56,7 @@ namespace Singletons
             if (!matches.Any())
                 return;
 
-            using (var session = this.context.OpenSession())
+            using (var session = this.context.GetSession())
             {
                 foreach (var entry in matches)
                 {
@@ -127,7 +127,7 @@ namespace Singletons
 
         private void ReloadSchedules()
         {
-            using (var session = this.context.OpenSession())
+            using (var session = this.context.GetSession())
             {
                 this.schedules = session.GetScheduledTasks<TaskSchedule>();
             }

@@ -59,7 +59,7 @@ namespace Singletons
 				return;
 			}
 
-			using (var session = serverConnection.CreateSession())
+			using (var session = serverConnection.GetSession())
             {
                 var entity = session.GetObject<Entity>(assignment.EntityID);
 
@@ -82,7 +82,7 @@ namespace Singletons
                 var serialisedCommand = xmlSerialiser.Serialise(action);
                 var message = new InvokeActionMessage(Guid.NewGuid().ToString(), serialisedCommand, null, ActionEdgeType.Rising);
 
-                serverConnection.GetConnection().SendMessage(message);
+                serverConnection.MessagingServices.SendMessage(message);
             }
         }
 

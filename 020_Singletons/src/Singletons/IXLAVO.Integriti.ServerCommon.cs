@@ -81,7 +81,7 @@ namespace Singletons
       // version failure cannot block the session-based checks.
       ServerInfo serverInfo = this.serverConnection.Driver.ServerInfo;
       this.CheckSqlVersion(serverInfo);
-      ISession session = this.serverConnection.StartSession();
+      ISession session = this.serverConnection.GetSession();
       try
       {
         this.CheckControllers(session);
@@ -329,7 +329,7 @@ namespace Singletons
       // Without force and with no recorded change, no session is opened at all.
       if (force || hashSet.Any<Type>())
       {
-        ISession session = this.serverConnection.StartSession();
+        ISession session = this.serverConnection.GetSession();
         try
         {
           // The change version is read before the checks run and stored only after they finish. If
@@ -461,7 +461,7 @@ namespace Singletons
     {
       // Each tick rechecks only the edition. Version, controllers and row limit are checked once,
       // in Start.
-      ISession session = this.serverConnection.StartSession();
+      ISession session = this.serverConnection.GetSession();
       try
       {
         ServerInfo serverInfo = this.serverConnection.Driver.ServerInfo;

@@ -114,7 +114,7 @@ public readonly IEntityFieldFormatter TargetSite;
         }
         void RefreshFloorStates()
         {
-            var session = databaseManager.OpenSession();
+            var session = databaseManager.GetSession();
             try
             {
                 var floorGroups = new Dictionary<long, long>();

@@ -36,7 +36,7 @@ namespace Singletons
                 review.AppendDescription(ResourceStrings.FromMilliseconds(283037));
                 review.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.Reviews.Submit(startReview.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.Submit(startReview.WithTimeGenerated().Build());
 
             var response = TaskExtensions.GetResult<GetBuildingConfigurationResponse>(_service.ApiClient.GetBuildingConfiguration());
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(250203));
@@ -57,7 +57,7 @@ namespace Singletons
                 review.AppendDescription(ResourceStrings.FromMilliseconds(283114));
                 review.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.Reviews.Submit(endReview.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.Submit(endReview.WithTimeGenerated().Build());
         }
 
         private void FetchPossiblePermissionTypes()
@@ -101,7 +101,7 @@ namespace Singletons
                 throw new Exception(ResourceStrings.FromMilliseconds(250799));
             }
 
-            using (var session = _service.OrmSession.CreateSession())
+            using (var session = _service.OrmSession.GetSession())
             {
                 var communicationService = session.GetObject<CommunicationService>(_service.CommunicationServiceId);
                 var updatedLiftCarIds = new List<long>();
@@ -190,7 +190,7 @@ namespace Singletons
                     r.AppendDescription(message);
                     r.Transition = ReviewBase.Transitions.ModifiedObject;
                 });
-                _service.OrmSession.Reviews.Submit(review.WithTimeGenerated().Build());
+                _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
                 Log.Write(LogLevel.Warning, message);
             }
         }
@@ -202,7 +202,7 @@ namespace Singletons
             _service.TerminalDeckLiftCars.Clear();
             _service.TerminalAreaLiftCars.Clear();
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(251486));
-            var session = _service.OrmSession.CreateSession();
+            var session = _service.OrmSession.GetSession();
             var areaLiftCarIds = new List<long>();
             var deckLiftCarIds = new List<long>();
 
@@ -393,7 +393,7 @@ namespace Singletons
         private void UpdateCustomFieldDefinition(string definitionName, IEnumerable<(string textTag, string textValue)> textPresets, bool includeBlank)
         {
             CustomFieldDefinition customFieldDefinition = null;
-            using (var session = _service.OrmSession.CreateSession())
+            using (var session = _service.OrmSession.GetSession())
             {
                 customFieldDefinition = session.CreateLinqQuery<CustomFieldDefinition>()
                     .Where(t => t.KeyIdentifier == definitionName)
@@ -434,7 +434,7 @@ namespace Singletons
                 r.AppendDescription(message);
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.Reviews.Submit(review.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
             Log.Write(LogLevel.Warning, message);
         }
 
@@ -465,7 +465,7 @@ namespace Singletons
                 r.AppendDescription(message);
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.Reviews.Submit(review.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
             Log.Write(LogLevel.Error, message);
         }
 
@@ -479,7 +479,7 @@ namespace Singletons
                 r.AppendDescription(message);
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.Reviews.Submit(review.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
             Log.Write(LogLevel.Error, ex, message);
         }
 
@@ -645,7 +645,7 @@ namespace Singletons
             }
 
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(253184));
-            using (var session = _service.OrmSession.CreateSession())
+            using (var session = _service.OrmSession.GetSession())
             {
                 var communicationService = session.GetObject<CommunicationService>(_service.CommunicationServiceId);
                 var accessBlockControllerIds = _service.ServiceSettings.AccessBlockControllers.Select(t => (object)t.Controller.ID).ToList();
@@ -706,7 +706,7 @@ namespace Singletons
                     r.AppendDescription(message);
                     r.Transition = ReviewBase.Transitions.ModifiedObject;
                 });
-                _service.OrmSession.Reviews.Submit(review.WithTimeGenerated().Build());
+                _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
                 Log.Write(LogLevel.Warning, message);
             }
         }

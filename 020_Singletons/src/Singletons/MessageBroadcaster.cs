@@ -298,7 +298,7 @@ namespace Singletons
         public void SyncServerAddresses()
         {
 
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 var server = serverConnection.ServerInstance;
 

@@ -67,7 +67,7 @@ namespace Singletons
         {
             // The session stays open until ToList runs, because register lookups happen inside the
             // projection.
-            using (ISession session = database.OpenSession())
+            using (ISession session = database.GetSession())
             {
                 var entityIds = new List<Entity>();
 

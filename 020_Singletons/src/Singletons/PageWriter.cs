@@ -184,7 +184,7 @@ namespace Singletons
         )
         {
             state = 3;
-            using (ISession session = databaseManager.OpenSession())
+            using (ISession session = databaseManager.GetSession())
             {
                 using (ITransaction transaction =
                     session.BeginTransaction(IsolationLevel.ReadCommitted)

@@ -65,7 +65,7 @@ namespace Singletons
             // Process call, so changes that arrive during the initial load still schedule a
             // refresh.
             _task = ThrottlerService.CreateThrottledAction(new TimeSpan(0, 0, 30));
-            serverConnection.Database.MessageReceived += OnMessageReceived;
+            serverConnection.MessagingServices.MessageReceived += OnMessageReceived;
             // Queues the first cache clear immediately; the boolean argument asks for it to run
             // now rather than after the interval.
             _task.Do(this.Process, true);
@@ -77,7 +77,7 @@ namespace Singletons
         /// </summary>
         public void Dispose()
         {
-            serverConnection.Database.MessageReceived -= OnMessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= OnMessageReceived;
 
             if(_task != null)
             {

@@ -148,7 +148,7 @@ namespace Singletons
             if (!this.PermissionSummaryMaintenanceEnabled)
                 return;
 
-            var Session = Context.CreateSession();
+            var Session = Context.GetSession();
             try
             {
                 // Get all groups whose summary is managed by this server
@@ -1094,7 +1094,7 @@ namespace Singletons
                 return true;
 
             PermissionGroupPermissionSummary summary;
-            using (var Session = Context.CreateSession())
+            using (var Session = Context.GetSession())
             {
                 using (var Trans = Session.BeginTransaction(IsolationLevel.ReadUncommitted))
                 {

@@ -29,7 +29,7 @@ namespace Singletons
             this.serverConnection = serverConnection;
             this.reviewCache = reviewCache;
 
-            this.serverConnection.MessageBus.MessageReceived += this.SessionFactory_MessageReceived;
+            this.serverConnection.MessagingServices.MessageReceived += this.SessionFactory_MessageReceived;
             // Loads the triggers once at construction. Later reloads come from qualification
             // change messages.
             this.queuedUpUpdate.Action(this.UpdateTriggers, runTwice: false);
@@ -167,7 +167,7 @@ namespace Singletons
             this.queuedUpUpdate.Dispose();
             // The handler is removed after the throttle is disposed, so a late message could still
             // reach a disposed throttle.
-            this.serverConnection.MessageBus.MessageReceived -= this.SessionFactory_MessageReceived;
+            this.serverConnection.MessagingServices.MessageReceived -= this.SessionFactory_MessageReceived;
         }
 
         private void SessionFactory_MessageReceived(object sender, MessageReceivedEventArgs e)

@@ -171,7 +171,7 @@ namespace Singletons
 					// The first stored object ordered by Id is used as the sample. If none exists,
 					// a new default instance is serialized instead. Any failure is logged and the
 					// example section is left out without failing the page.
-					using (ISession session = serverConnection.CreateSession())
+					using (ISession session = serverConnection.GetSession())
 					{
 						DBObject sample = session.Query(type, new QueryLimit(ResourceStrings.FromMilliseconds(138014)), new QuerySort(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)).GetFirst() as DBObject;
 						if (sample == null)

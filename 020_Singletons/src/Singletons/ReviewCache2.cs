@@ -255,7 +255,7 @@ namespace Singletons
 
       private void RunMaintenance()
       {
-        using (ISession session = this.owner.ReviewManager.Context.OpenSession())
+        using (ISession session = this.owner.ReviewManager.Context.GetSession())
           ProviderExtensions.ToDialect(session).RunMaintenance(session, this.owner.ReviewManager.Context.Server);
       }
 
@@ -265,7 +265,7 @@ namespace Singletons
           return;
         try
         {
-          using (ISession session = this.owner.ReviewManager.Context.OpenSession())
+          using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
             ProviderExtensions.ToDialect(session).ExecuteNonQuery(session, ResourceStrings.FromMilliseconds(17961));
             Regex regex = new Regex(ResourceStrings.FromMilliseconds(280908), RegexOptions.Compiled);
@@ -376,7 +376,7 @@ namespace Singletons
           return;
         using (new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281030), (object) this.shardIndex, (object) source.Count<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>(), (object) source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Key, (object) source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Value.Item2))
         {
-          using (ISession session = this.owner.ReviewManager.Context.OpenSession())
+          using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
             foreach (KeyValuePair<long, (DateTimeOffset, long, DateTime)> keyValuePair in source)
               ControllerStateCache.UpdateController((int) keyValuePair.Key, ResourceStrings.FromMilliseconds(281188), new ControllerStateCache.TimestampJob(keyValuePair.Value.Item1, new ControllerStateCache.ValueJob(keyValuePair.Value.Item2, (string) null)), false, false);

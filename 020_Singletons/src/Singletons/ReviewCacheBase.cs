@@ -525,7 +525,7 @@ namespace Singletons
 
         public virtual SettingsLevel GetSettingsLevel()
         {
-            using (ISession session = serverConnection.GetExclusiveSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 Settings settings = session.CreateQuery<Settings>()
                     .Where(CriteriaOperator.Equal(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
@@ -543,7 +543,7 @@ namespace Singletons
         /// </summary>
         public virtual void SetSettingsLevel(SettingsLevel level)
         {
-            using (ISession session = serverConnection.GetExclusiveSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 Settings settings = session.CreateQuery<Settings>()
                     .Where(CriteriaOperator.Equal(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
@@ -577,7 +577,7 @@ namespace Singletons
 
         private void UpdateCardLastReviewTime(Review review)
         {
-            using (ISession session = serverConnection.GetExclusiveSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 Card card = GetCardDataOutOfData(review, session);
                 if (card == null)
@@ -647,7 +647,7 @@ namespace Singletons
         /// </summary>
         public virtual int CountReviewsSince(DateTime oldestTimeToKeep)
         {
-            using (var session = Context.GetExclusiveSession())
+            using (var session = Context.GetSession())
             {
                 var dumpsterItemsToDelete = QueryDumpsterReviews(session, oldestTimeToKeep);
 

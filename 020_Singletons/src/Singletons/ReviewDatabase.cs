@@ -246,7 +246,7 @@ namespace Singletons
                 InitialTimestamp = DateTime.Now.AddMinutes(10);
             }
             List<ReviewContext> result = new List<ReviewContext>();
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<ReviewDB> reviews = session.CreateLinqQuery<ReviewDB>().Where(x => x.Status == ReviewDB.RegistrationStatus.ACTIVE).ToList();
                 // Keeps the main entry's name in step with the configured database if that was
@@ -322,7 +322,7 @@ namespace Singletons
             {
                 connections = Connections.Values.ToList();
             }
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<string> activeNames = session.CreateLinqQuery<ReviewDB>()
                     .Where(x => !x.IsInMainDatabase && x.Status == ReviewDB.RegistrationStatus.ACTIVE)
@@ -585,7 +585,7 @@ namespace Singletons
 
         public override void Flush()
         {
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<ReviewDB> reviews = new List<ReviewDB>();
                 if (!PermissionChecker.IsRestricted())
@@ -660,7 +660,7 @@ namespace Singletons
             {
                 return 0;
             }
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 return ProcessReviewIds(ids, GetDumpsterDatabases());
             }
@@ -669,7 +669,7 @@ namespace Singletons
         private List<ReviewDB> GetDumpsterDatabases()
         {
             List<ReviewDB> databases = new List<ReviewDB>();
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 if (!PermissionChecker.IsRestricted())
                 {
@@ -734,7 +734,7 @@ namespace Singletons
 
         public override int CountSince(DateTime date)
         {
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<ReviewDB> reviews = QueryDumpsterReviews(session, date);
                 StoreDumpsters(session, reviews);

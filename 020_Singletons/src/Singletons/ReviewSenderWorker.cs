@@ -227,7 +227,7 @@ namespace Singletons
         {
             try
             {
-                using (ISession session = serverConnection.OpenSession())
+                using (ISession session = serverConnection.GetSession())
                 using (ICachedAnswerSession cachedSession = serverConnection.CurrentProvider.OpenCachedAnswerSession())
                 {
                     List<ReviewJoinEntities> reviews = reviewCache.FetchNewReviews(session, cachedSession, Settings.BatchSize, Settings.Filter);

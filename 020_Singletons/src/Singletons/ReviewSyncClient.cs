@@ -143,7 +143,7 @@ namespace Singletons
                         .WithActorUser(record.Entity as User)
                         .Build();
 
-                    this.service.Host.Reviews.Add(review);
+                    this.service.Host.CurrentProvider.Add(review);
                 }
                 catch (Exception ex)
                 {

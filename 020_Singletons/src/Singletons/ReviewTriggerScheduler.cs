@@ -30,7 +30,7 @@ namespace Singletons
         {
             serverConnection = databaseManager;
             reviewCache = reviewCacheBase;
-            serverConnection.Connection.MessageReceived += OnMessageReceived;
+            serverConnection.MessagingServices.MessageReceived += OnMessageReceived;
             // The initial load goes through the throttle rather than running in the constructor.
             triggerReloadAction.QueueAction(LoadTriggers, false);
         }
@@ -65,7 +65,7 @@ namespace Singletons
                 return;
             }
 
-            using (var session = serverConnection.OpenSession())
+            using (var session = serverConnection.GetSession())
             {
                 foreach (var binding in matchingTriggers)
                 {
@@ -153,7 +153,7 @@ namespace Singletons
 
         private void LoadTriggers()
         {
-            using (var session = serverConnection.OpenSession())
+            using (var session = serverConnection.GetSession())
             {
                 triggers = ReviewTriggerLoader.LoadTriggers<ReviewTrigger>(session);
             }
@@ -165,7 +165,7 @@ namespace Singletons
         /// </summary>
         private void LoadUserIds()
         {
-            using (var session = serverConnection.OpenSession())
+            using (var session = serverConnection.GetSession())
             {
                 var groupTriggers = triggers.Where(binding => binding.Trigger.UserMatchMode == ReviewTrigger.UserMatchModes.PermissionGroup && binding.Trigger.UserPermissionGroup != null).ToList();
 
@@ -179,7 +179,7 @@ namespace Singletons
         public void Dispose()
         {
             triggerReloadAction.Dispose();
-            serverConnection.Connection.MessageReceived -= OnMessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= OnMessageReceived;
         }
     }
 }

@@ -52,7 +52,7 @@ namespace Singletons
         /// </summary>
         public void LoadFloors()
         {
-            using (var session = m_sessionProvider.CreateSession())
+            using (var session = m_sessionProvider.GetSession())
             {
                 Dictionary<string, LiftFloor> disabledFloors;
 
@@ -104,7 +104,7 @@ namespace Singletons
                 return;
             }
 
-            using (var session = m_sessionProvider.CreateSession())
+            using (var session = m_sessionProvider.GetSession())
             {
                 var liftFloors = session
                    .CreateQuery<LiftFloor>()?

@@ -219,7 +219,7 @@ namespace Singletons
 
                 base.Start(serviceSettings, databaseManager);
 
-                using (ISession session = context.OpenSession())
+                using (ISession session = context.GetSession())
                 {
                     CommunicationService service = session.GetObject<CommunicationService>(ServiceSettings.CommunicationServiceID);
                     if (service == null)
@@ -473,7 +473,7 @@ namespace Singletons
 
             try
             {
-                using (ISession session = context.OpenSession())
+                using (ISession session = context.GetSession())
                 {
                     foreach (LiftFloor floor in statuses.Keys)
                     {
@@ -707,7 +707,7 @@ namespace Singletons
                 ResourceStrings.FromMilliseconds(123097),
                 restoreState ? ResourceStrings.FromMilliseconds(123203) : ResourceStrings.FromMilliseconds(123128)));
 
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 foreach (PermissionGroup group in LiftFloorRepository.GetPermissionGroups(session, this))
                 {
@@ -865,7 +865,7 @@ namespace Singletons
                     return;
                 }
 
-                using (ISession session = context.OpenSession())
+                using (ISession session = context.GetSession())
                 {
                     // Both bounds are inclusive, so a single review has FirstReviewID equal to
                     // LastReviewID.
@@ -969,7 +969,7 @@ namespace Singletons
 
         private void RefreshFloors(IEnumerable<object> ids)
         {
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 // Throws InvalidCastException if any ID is not a boxed long.
                 List<long> floorIds = ids.Cast<long>().ToList();
@@ -1023,7 +1023,7 @@ namespace Singletons
                     return;
                 }
 
-                using (ISession session = context.OpenSession())
+                using (ISession session = context.GetSession())
                 {
                     // The message is attached to this session before Action is read, so that
                     // related entities load through it.
@@ -1260,7 +1260,7 @@ namespace Singletons
         /// </summary>
         private void DeleteFloorStates()
         {
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 foreach (LiftFloor floor in GetControllerFloors())
                 {
@@ -1280,7 +1280,7 @@ namespace Singletons
 
         private List<LiftFloor> GetControllerFloors()
         {
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
@@ -1304,7 +1304,7 @@ namespace Singletons
         /// </summary>
         private Dictionary<LiftFloor, TimePeriod> GetFloorTimePeriods()
         {
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 var result = new Dictionary<LiftFloor, TimePeriod>(new LiftFloorComparer());
 

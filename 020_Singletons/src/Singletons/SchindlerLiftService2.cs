@@ -127,7 +127,7 @@ namespace Singletons
         public override void Start(CommunicationServiceSettings serviceSettingsBase, DatabaseManager databaseManager)
         {
             base.Start(serviceSettingsBase, databaseManager);
-            using (var session = Host.BeginSession())
+            using (var session = Host.GetSession())
             {
                 var dbCommunicationServices = session.GetObject<CommunicationService>(Settings.CommunicationServiceID);
                 if (dbCommunicationServices == null)

@@ -96,7 +96,7 @@ namespace Singletons
 
 		private bool CheckInternetIsConnected()
 		{
-			using (ISession session = context.OpenSession())
+			using (ISession session = context.GetSession())
 			{
 				CommunicationService communicationService = session.GetObject<CommunicationService>(settings.ID);
 				switch (communicationService.RunMode)
@@ -245,7 +245,7 @@ namespace Singletons
 		{
 			base.Start(communicationServiceSettings, databaseManager);
 
-			using (ISession session = context.OpenSession())
+			using (ISession session = context.GetSession())
 			{
 				CommunicationService communicationService = session.GetObject<CommunicationService>(m_DataSettings().ID);
 				// Empty stored data, or data that fails to deserialize, falls back to a fresh

@@ -79,7 +79,7 @@ namespace Singletons
         {
             base.Start(settings, databaseManager);
 
-            ISession session = context.CreateSession();
+            ISession session = context.GetSession();
             try
             {
                 var communicationService = session.GetObject<CommunicationService>(_settings.CommunicationServiceId);

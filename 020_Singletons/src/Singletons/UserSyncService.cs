@@ -269,7 +269,7 @@ namespace Singletons
                         }
 
                         // Open a connection to integriti
-                        using (var session = serverConnection.OpenIntegritiServerSession())
+                        using (var session = serverConnection.GetSession())
                         {
                             if (auditSyncService.HasPendingIds() == false)
                             {
@@ -372,7 +372,7 @@ namespace Singletons
             if (modified == null) 
             {
                 // Send removal message about the skycommander
-                IXLAVO.ORM.IMessagingServices messaging = serverConnection.OpenMessagingServices();
+                IXLAVO.ORM.IMessagingServices messaging = serverConnection.MessagingServices;
                 var changed = new SkycommandUserChangedMessage
                 {
                     ChangeType = ChangeType.delete_type,
@@ -414,7 +414,7 @@ namespace Singletons
                 modified.State.IntegrationRegistrationResult = Guid.Parse(senderID);
 
                 // Send addition message about the skycommander
-                IXLAVO.ORM.IMessagingServices messaging = serverConnection.OpenMessagingServices();
+                IXLAVO.ORM.IMessagingServices messaging = serverConnection.MessagingServices;
                 var changed = new SkycommandUserChangedMessage
                 {
                     ChangeType = ChangeType.update_type,
@@ -431,7 +431,7 @@ namespace Singletons
                 RemoveAssociation(session, modified).Wait();
 
                 // Send removal message about the skycommander
-                IXLAVO.ORM.IMessagingServices messaging = serverConnection.OpenMessagingServices();
+                IXLAVO.ORM.IMessagingServices messaging = serverConnection.MessagingServices;
                 var changed = new SkycommandUserChangedMessage
                 {
                     ChangeType = ChangeType.delete_type,
@@ -466,7 +466,7 @@ namespace Singletons
                 var client = await skytunnelSession.ConnectAsync();
                 // The session is reopened after the await, so the failure and clear bookkeeping
                 // below run on a new session, not on the caller's.
-                session = serverConnection.OpenIntegritiServerSession();
+                session = serverConnection.GetSession();
 
                 if (string.IsNullOrEmpty(configurationInformation))
                 {
@@ -483,7 +483,7 @@ namespace Singletons
                 };
 
                 var response = await client.SendRequestAsync<AssociateSkyCommandUserResponse>(associate_req);
-                session = serverConnection.OpenIntegritiServerSession();
+                session = serverConnection.GetSession();
                 if (response.Response != SkyDeviceResponse.ResponseCodes.None)
                 {
                     throw new ForwarderException(response.ErrorMessage);
@@ -659,7 +659,7 @@ namespace Singletons
             }
             Running = true;
             RetryFailureCount = 0;
-            serverConnection.OpenMessagingServices().MessageReceived += Session_MessageRecieved;
+            serverConnection.MessagingServices.MessageReceived += Session_MessageRecieved;
             ServiceHandlerThread = new Thread(ProcessService)
             {
                 IsBackground = true,
@@ -677,7 +677,7 @@ namespace Singletons
             // interrupt is caught inside ProcessService.
             Running = false;
             syncLock.Set();
-            serverConnection.OpenMessagingServices().MessageReceived -= Session_MessageRecieved;
+            serverConnection.MessagingServices.MessageReceived -= Session_MessageRecieved;
             if (ServiceHandlerThread != null && !ServiceHandlerThread.Join(100))
             {
                 ServiceHandlerThread.Interrupt();

@@ -30,7 +30,7 @@ namespace Singletons
 
             LoadCardFormats();
 
-            serverConnection.Connection.MessageReceived += OnMessageReceived;
+            serverConnection.MessagingServices.MessageReceived += OnMessageReceived;
         }
 
 
@@ -229,7 +229,7 @@ namespace Singletons
         {
             if (disposing)
             {
-                serverConnection.Connection.MessageReceived -= OnMessageReceived;
+                serverConnection.MessagingServices.MessageReceived -= OnMessageReceived;
                 reloadAction?.Dispose();
             }
         }

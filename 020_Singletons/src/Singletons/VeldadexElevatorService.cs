@@ -188,7 +188,7 @@ namespace Singletons
 			base.Start(serviceSettings, databaseManager);
 			// The session is used only for loading. The finally block disposes it on every path,
 			// including the early return.
-			ISession session = this.context.OpenSession();
+			ISession session = this.context.GetSession();
 			try
 			{
 				CommunicationService value = session.GetObject<CommunicationService>((object)this.ElevatorSettings.Id);

@@ -100,7 +100,7 @@ namespace Singletons
             // Nothing to undo while the level is still 0, which means the service was never
             // switched on.
             if (this.currentState2 == 0) return;
-            this.context.Session.MessageReceived -= this.SessionProvider_MessageReceived;
+            this.context.MessagingServices.MessageReceived -= this.SessionProvider_MessageReceived;
             try
             {
                 this.UserSync?.Stop();
@@ -231,7 +231,7 @@ namespace Singletons
 
                 // Subscribed last, so virtual card reads are passed on only after the workers have
                 // been started.
-                this.context.Session.MessageReceived += this.SessionProvider_MessageReceived;
+                this.context.MessagingServices.MessageReceived += this.SessionProvider_MessageReceived;
                 this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
                 return true;
             }
@@ -251,7 +251,7 @@ namespace Singletons
             // The base start runs first because context and settings are used below. If the
             // service record is missing, the method returns with no client or workers created.
             base.Start(serviceSettings, databaseManager);
-            using (var session = this.context.CreateSession())
+            using (var session = this.context.GetSession())
             {
                 var service = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.ServiceSettings.Id);
                 if (service == null) return;

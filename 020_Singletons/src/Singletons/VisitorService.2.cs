@@ -18,7 +18,7 @@ namespace Singletons {
         /// door ID and the configuration ID. Configurations without a door are skipped.
         /// </summary>
         private void ForEachAutoCheckoutDoor(System.Action<long, System.Guid> doorAction) {
-            using (IXLAVO.ORM.ISession session = Connection.CreateSession()) {
+            using (IXLAVO.ORM.ISession session = Connection.GetSession()) {
                 foreach (var config in session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>().ToList()) {
                     if (config.AutoCheckoutDoor == null) continue;
 
@@ -85,7 +85,7 @@ namespace Singletons {
 
         private void UpdateVisitorCounts(object state) {
             using (var log = new IXLAVO.Logging.AutoLog(IXLAVO.Logging.LogLevel.Performance, "Performing auto checkout")) {
-                using (var session = Connection.CreateSession()) {
+                using (var session = Connection.GetSession()) {
                     try {
                         var checkoutDestinations = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>().Where(vm => vm.KeepVisitor == 1);
                         IXLAVO.ORM.Criteria.AggregateExpression filter = new IXLAVO.ORM.Criteria.AndExpression(new IXLAVO.ORM.Criteria.FilterExpression[] { new IXLAVO.ORM.Criteria.FieldExpression("Visitor_Activity_DateTime"), new IXLAVO.ORM.Criteria.FieldExpression("!Restricted_From_Checkout") });

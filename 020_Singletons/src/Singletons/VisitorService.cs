@@ -55,7 +55,7 @@ namespace Singletons
 
         public void Start()
         {
-            Connection.Notifier.MessageReceived += OnReviewInserted;
+            Connection.MessagingServices.MessageReceived += OnReviewInserted;
             started = true;
             // Runs once at start, before the timer is created. No count update can overlap it.
             CheckOutVisitors();
@@ -73,7 +73,7 @@ namespace Singletons
                 return;
             }
             CheckInVisitors();
-            Connection.Notifier.MessageReceived -= OnReviewInserted;
+            Connection.MessagingServices.MessageReceived -= OnReviewInserted;
             // An infinite period stops further ticks without disposing of the timer.
             timer.Change(Timeout.Infinite);
         }
@@ -86,7 +86,7 @@ namespace Singletons
             var reply = new VisitorManagementVisitReply { Success = false };
             try
             {
-                using (ISession session = Connection.CreateSession())
+                using (ISession session = Connection.GetSession())
                 {
                     VisitorManagementConfiguration configuration = session.GetObject<VisitorManagementConfiguration>((object)configurationId);
                     // The default properties must be loaded from their stored data before
@@ -142,7 +142,7 @@ namespace Singletons
             var reply = new VisitorManagementReply { Success = false };
             try
             {
-                using (ISession session = Connection.CreateSession())
+                using (ISession session = Connection.GetSession())
                 {
                     // Card options are applied before the visit is deleted. The user is saved only
                     // when ApplyCardOptions reports that something changed.
@@ -169,7 +169,7 @@ namespace Singletons
             var reply = new VisitorManagementReply { Success = false };
             try
             {
-                using (ISession session = Connection.CreateSession())
+                using (ISession session = Connection.GetSession())
                 {
                     // Only reloads the operator when a different ID is requested. The value is
                     // static, so it is shared by every VisitorService instance and reused across
@@ -239,7 +239,7 @@ namespace Singletons
             var reply = new VisitorManagementReply { Success = false };
             try
             {
-                using (ISession session = Connection.CreateSession())
+                using (ISession session = Connection.GetSession())
                 {
                     // Same shared operator cache as check-in. A null operatorId leaves the last
                     // loaded operator in place for the check-out action.

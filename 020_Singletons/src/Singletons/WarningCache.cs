@@ -64,7 +64,7 @@ namespace Singletons
       {
         try
         {
-          using (var session = serverConnection.LoadSession())
+          using (var session = serverConnection.GetSession())
           {
             while (toWrite.Count > 0)
             {
@@ -269,7 +269,7 @@ namespace Singletons
 
     private void Cleanup()
     {
-      using (var session = serverConnection.LoadSession())
+      using (var session = serverConnection.GetSession())
       {
         HashSet<Guid> removed;
         int deleted = 0;
@@ -556,7 +556,7 @@ namespace Singletons
     /// <returns>The warning IDs.</returns>
     public ICollection<Guid> FindWarningIds(Guid systemid, WarningType warningType, Dictionary<int, HashSet<long>> affected)
     {
-      using (var session = serverConnection.LoadSession())
+      using (var session = serverConnection.GetSession())
       {
         return FindWarningIds(session, systemid, warningType, affected);
       }

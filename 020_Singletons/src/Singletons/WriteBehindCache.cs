@@ -143,7 +143,7 @@ namespace Singletons
 				cacheDict = new Dictionary<object, DBObject>();
 			}
 
-			using (ISession session = serverConnection.OpenSession())
+			using (ISession session = serverConnection.GetSession())
 			{
 				foreach (IEnumerable<DBObject> localDBObjList in Misc.SplitEnumerable<DBObject>(localCacheDict.Values, BatchSize))
 				{
