@@ -4,13 +4,11 @@ using System.Collections.Concurrent;
 
 using IXLAVO;
 using IXLAVO.Integriti;
-using IXLAVO.Integriti.Scheduler.Interface;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Util;
+using static IXLAVO.Integriti.Common.Util;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.Integriti.Server.EndpointServices;
 using System.Runtime.CompilerServices;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;

@@ -8,7 +8,6 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Enums;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.ORM;

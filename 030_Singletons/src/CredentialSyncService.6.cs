@@ -2,7 +2,6 @@ using System;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Util;
-using IXLAVO.Util.ExtensionMethods;
 
 namespace Singletons
 {

@@ -1,11 +1,8 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Common;
-using IXLAVO.Integriti.Integration.Common.Interfaces;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
-using IXLAVO.Integriti.ServerCommon.Interface;
 using IXLAVO.ORM;
-using IXLAVO.SchemaManager;
 using IXLAVO.Util;
 using System;
 using System.Collections.Concurrent;

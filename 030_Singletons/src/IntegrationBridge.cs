@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IXLAVO.Core;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Controllers;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.DbObjects.SharedTypes;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;

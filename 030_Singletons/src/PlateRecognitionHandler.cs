@@ -5,7 +5,7 @@ using IXLAVO.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.DbObjects.Messages;

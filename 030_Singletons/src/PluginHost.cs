@@ -11,7 +11,6 @@ namespace Singletons
     using IXLAVO.Integriti.ServerCommon;
     using IXLAVO.Logging;
     using IXLAVO.ORM;
-    using IXLAVO.SchemaManager;
     using IXLAVO.Util;
     using System;
     using System.Collections.Generic;

@@ -2,12 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using IXLAVO.Quavotra.DbObjects.ReviewBase;
-using IXLAVO.Quavotra.DbObjects.Scheduler;
-using IXLAVO.Quavotra.DbObjects.Scheduler.Server.Interface;
-using IXLAVO.Quavotra.Integration.Common.DTO;
-using IXLAVO.Quavotra.Integration.QuavotraInterface;
-using IXLAVO.Quavotra.Server;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 

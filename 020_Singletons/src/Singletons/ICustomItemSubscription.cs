@@ -1,7 +1,6 @@
 using System;
 using System.Security;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.SharedTypeExtensions;
 using IXLAVO.ORM;
 
 namespace Singletons

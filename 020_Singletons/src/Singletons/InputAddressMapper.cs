@@ -2,16 +2,9 @@ using IXLAVO.ORM;
 
 using IXLAVO.Logging;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.CommsTask;
+using static IXLAVO.Integriti.DbObjects.CommsTask;
 using System.Security.Principal;
-using IXLAVO.Integriti.DbObjects.ReportOption.ParameterValues;
-using IXLAVO.Integriti.DbObjects.AuditTrail;
-using IR.DuoPushAuthenticationSDK;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Common.Exceptions;
-using IR.OAuth.Server.Query;
-using IXLAVO.Integriti.WebInterface.Projection.Query.WatchItem;
-using IXLAVO.Integriti.WebInterface.Projection.ViewModel;
 
 namespace Singletons
 {

@@ -5,7 +5,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Integriti.SharedTypes.Exceptions;
-using IXLAVO.Integriti.SharedTypes.LoginParameters;
+using static IXLAVO.Integriti.SharedTypes.LoginParameters;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.Util;

@@ -1,7 +1,5 @@
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Platform.Application.BackendApp;
-using IXLAVO.Integriti.Platform.Application.BackendApp.SystemProvider;
 using IXLAVO.ORM;
 using System;
 using System.Linq;

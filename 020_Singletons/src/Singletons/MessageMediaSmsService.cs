@@ -8,8 +8,8 @@ namespace Singletons
 	using IXLAVO.Integriti.Common.Communication;
 	using IXLAVO.Integriti.DbObjects;
 	using IXLAVO.Integriti.DbObjects.Communication;
-	using IXLAVO.Integriti.DbObjects.ReviewBase;
-	using IXLAVO.Util.Extensions;
+	using static IXLAVO.Integriti.DbObjects.ReviewBase;
+	using static IXLAVO.Util.Extensions;
 
 	/// <summary>
 	/// Sends queued messages as SMS through the MessageMedia client and reports each message's

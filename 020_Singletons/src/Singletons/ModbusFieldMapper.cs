@@ -2,7 +2,6 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Enums;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.Util;

@@ -4,10 +4,10 @@ namespace Singletons
     using IXLAVO.Integriti.Common;
     using IXLAVO.Integriti.Common.Communication;
     using IXLAVO.Integriti.DbObjects.Communication;
-    using IXLAVO.Integriti.DbObjects.ReviewBase;
+    using static IXLAVO.Integriti.DbObjects.ReviewBase;
     using IXLAVO.Logging;
     using IXLAVO.Util;
-    using IXLAVO.Util.Extensions;
+    using static IXLAVO.Util.Extensions;
 
     /// <summary>
     /// Listens for IP alarm-transmission connections, hands each accepted ReviewMonitor its stream

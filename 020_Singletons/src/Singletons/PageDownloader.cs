@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using IR.Logger;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
 using System.Threading.Tasks;

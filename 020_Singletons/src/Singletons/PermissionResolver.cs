@@ -2,7 +2,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common.Permissions;
 using System;
 using System.Collections.Generic;
-using IntegritiComponent.Logic;
 using IXLAVO.Integriti.DbObjects.Reports;
 using IXLAVO.Logging;
 using IXLAVO.ORM;

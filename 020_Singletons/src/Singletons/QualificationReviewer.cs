@@ -2,7 +2,7 @@ using IXLAVO.Integriti.Common.Qualification;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.DbObjects.Qualifications;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;

@@ -9,8 +9,6 @@ using IXLAVO.ORM.Mapping;
 using IXLAVO.ORM.Entity.Changes;
 using System.Xml.Linq;
 using IXLAVO.Logging;
-using IXLAVO.Integriti.SharedTypes.Helpers;
-using IXLAVO.Integriti.SharedTypes.ExpressionParser;
 
 namespace Singletons
 {

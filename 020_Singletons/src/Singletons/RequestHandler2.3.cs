@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using System.Diagnostics.CodeAnalysis;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IR.DuoPushAuthenticationSDK;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common;
 using IXLAVO.Integriti;
 using IXLAVO.Integriti.Client;
@@ -13,15 +12,10 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.IntegritiUtils;
-using IXLAVO.Integriti.Interpreter;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.Integriti.WebInterface.IntegritiWeb;
 using IXLAVO.Skytunnel.Client;
 using IXLAVO.Skytunnel.Common;
-using IR.TwoFactorAuth;
-using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.APIObjects;
 
 namespace Singletons
 { 

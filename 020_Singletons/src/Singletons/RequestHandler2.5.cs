@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.ORM;
 using IXLAVO.Integriti.WebInterface;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;

@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Controllers;
-using IXLAVO.Integriti.DbObjects.EntityManager;
-using IXLAVO.Integriti.Helpers;
+using static IXLAVO.Integriti.DbObjects.EntityManager;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;

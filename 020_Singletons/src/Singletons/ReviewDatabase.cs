@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
-using IXLAVO.ORM.ActiveQuery;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.DDL;
 using IXLAVO.ORM.Driver;

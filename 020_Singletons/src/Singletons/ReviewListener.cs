@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 

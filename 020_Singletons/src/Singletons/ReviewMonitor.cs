@@ -10,7 +10,6 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using System.Threading;
-using IXLAVO.Integriti.Common.Entities;
 using IXLAVO.Logging;
 
 namespace Singletons

@@ -1,4 +1,4 @@
-using IXLAVO.ORM.Driver.PostgreSQL.ParameterManager;
+using static IXLAVO.ORM.Driver.PostgreSQL.ParameterManager;
 using System;
 
 namespace Singletons

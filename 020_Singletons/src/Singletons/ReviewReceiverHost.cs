@@ -3,7 +3,7 @@
 using System;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects.Communication;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 

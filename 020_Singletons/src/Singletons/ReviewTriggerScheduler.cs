@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.Common.Scheduler;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.DbObjects.Scheduler;
 using IXLAVO.Logging;
 using IXLAVO.ORM;

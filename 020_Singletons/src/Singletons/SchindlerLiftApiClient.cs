@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs;
-using IXLAVO.IntegritiServerCommon.Communication.SchindlerLiftV2;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using Newtonsoft.Json;

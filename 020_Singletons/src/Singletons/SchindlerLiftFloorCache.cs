@@ -5,7 +5,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Xml;
 
-using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLift;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Skytunnel.Client;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Skytunnel.Common.Messages;
 
 namespace Singletons

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using IXLAVO.Skytunnel.Client;
 using IXLAVO.Skytunnel.Client.ClientFeatures;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.Exceptions;
 using IXLAVO.Logging;
 
 namespace Singletons

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Server;
 using IXLAVO.Logging;
 using IXLAVO.Util.Ademco685;
 using System;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using IXLAVO.Integriti.Common.Scheduler;
 using IXLAVO.Integriti.DbObjects.GuardTour;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 
 namespace Singletons
 {

@@ -3,22 +3,15 @@
 using System;
 
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Exceptions;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.ServerCommon.Helpers;
-using IXLAVO.Integriti.SharedTypes.Messages;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using System.Collections.Generic;
-using IXLAVO.Integriti.Integration.VisitorManagement;
 using static IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration;
 using static IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties;
 using System.Threading;
 using IXLAVO.Logging;
 using IXLAVO.Util;
-using IXLAVO.Integriti.DbObjects.Exceptions.VisitorManagementExceptions;
-using IXLAVO.Integriti.DbObjects.VisitorManagementMessages;
-using IXLAVO.Integriti.ServerCommon.INTEGRITI_META;
 #endregion
 
 namespace Singletons
