@@ -2,21 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using IXLAVO.Quavotra.DbObjects.ReviewBase;
-using IXLAVO.Quavotra.DbObjects.Scheduler;
-using IXLAVO.Quavotra.DbObjects.Scheduler.Server.Interface;
-using IXLAVO.Quavotra.Integration.Common.DTO;
-using IXLAVO.Quavotra.Integration.QuavotraInterface;
-using IXLAVO.Quavotra.Server;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 
+using IXLAVO.Logging;
 namespace Singletons
 {
     public sealed class ScheduledIntegrationTriggerHandler : IIntegrationEventSink, IDisposable
     {
 
-        private readonly IEventContext context;
+        private readonly DatabaseManager context;
         private readonly ThrottledAction reloadThrottle = new IXLAVO.Util.ThrottledAction(TimeSpan.FromSeconds(1));
         /// <summary>
         /// volatile so ProcessEvent always reads the latest list reference; ReloadSchedules swaps
@@ -24,7 +19,7 @@ namespace Singletons
         /// </summary>
         private volatile List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>> schedules = new List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>>();
 
-        public ScheduledIntegrationTriggerHandler(IEventContext eventContext)
+        public ScheduledIntegrationTriggerHandler(DatabaseManager eventContext)
         {
 
             this.context = eventContext;
@@ -46,7 +41,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                    Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
                     return false;
                 }
             }).ToList();
@@ -55,7 +50,7 @@ namespace Singletons
             if (!matches.Any())
                 return;
 
-            using (var session = this.context.OpenSession())
+            using (var session = this.context.GetSession())
             {
                 foreach (var entry in matches)
                 {
@@ -77,7 +72,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                        Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
                     }
                 }
             }
@@ -126,7 +121,7 @@ namespace Singletons
 
         private void ReloadSchedules()
         {
-            using (var session = this.context.OpenSession())
+            using (var session = this.context.GetSession())
             {
                 this.schedules = session.GetScheduledTasks<TaskSchedule>();
             }

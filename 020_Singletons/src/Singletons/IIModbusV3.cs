@@ -5,9 +5,8 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Util;
 using IXLAVO.Logging;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.EntityItems;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.ORM;
 using IXLAVO.ORM.XML;
@@ -41,7 +40,7 @@ namespace Singletons
 					{
 						if (assignments.ContainsKey(assignment.Address))
 						{
-							Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(165582), new object[] { assignment.Address, assignments[assignment.Address].Type.ToString(), assignment.Type.ToString() });
+							Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(165582), new object[] { assignment.Address, assignments[assignment.Address].Type.ToString(), assignment.Type.ToString() });
 						}
 
 						assignments[assignment.Address] = assignment;
@@ -55,17 +54,17 @@ namespace Singletons
 		{
 			if (!assignments.TryGetValue(address, out var assignment))
 			{
-				Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(165820), new object[] { address });
+				Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(165820), new object[] { address });
 				return;
 			}
 
-			using (var session = serverConnection.CreateSession())
+			using (var session = serverConnection.GetSession())
             {
                 var entity = session.GetObject<Entity>(assignment.EntityID);
 
                 if (entity == null)
                 {
-                    Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(165986), new object[] { assignment.EntityID, address });
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(165986), new object[] { assignment.EntityID, address });
                     return;
                 }
 
@@ -73,7 +72,7 @@ namespace Singletons
 
                 if (action == null)
                 {
-                    Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(166184), new object[] { assignment.Type.ToString(), entity.GetDisplayName() });
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(166184), new object[] { assignment.Type.ToString(), entity.GetDisplayName() });
                     return;
                 }
 
@@ -82,7 +81,7 @@ namespace Singletons
                 var serialisedCommand = xmlSerialiser.Serialise(action);
                 var message = new InvokeActionMessage(Guid.NewGuid().ToString(), serialisedCommand, null, ActionEdgeType.Rising);
 
-                serverConnection.GetConnection().SendMessage(message);
+                serverConnection.MessagingServices.SendMessage(message);
             }
         }
 

@@ -5,7 +5,6 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Xml;
 
-using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLift;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 
@@ -52,7 +51,7 @@ namespace Singletons
         /// </summary>
         public void LoadFloors()
         {
-            using (var session = m_sessionProvider.CreateSession())
+            using (var session = m_sessionProvider.GetSession())
             {
                 Dictionary<string, LiftFloor> disabledFloors;
 
@@ -104,7 +103,7 @@ namespace Singletons
                 return;
             }
 
-            using (var session = m_sessionProvider.CreateSession())
+            using (var session = m_sessionProvider.GetSession())
             {
                 var liftFloors = session
                    .CreateQuery<LiftFloor>()?

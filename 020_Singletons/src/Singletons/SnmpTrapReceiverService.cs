@@ -3,7 +3,7 @@ namespace Singletons
     using IXLAVO.Integriti.Common.Communication;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Communication;
-    using IXLAVO.Integriti.DbObjects.ReviewBase;
+    using static IXLAVO.Integriti.DbObjects.ReviewBase;
     using IXLAVO.Logging;
     using IXLAVO.Util.FormatString;
     using System;
@@ -64,7 +64,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(
+                    Log.WriteException(
                         LogLevel.Error,
                         ex,
                         ResourceStrings.FromMilliseconds(155583),
@@ -112,7 +112,7 @@ namespace Singletons
             {
                 // Maximum marks the failed state that is reported to listeners as Error.
                 this.currentState2 = Level2.Maximum;
-                Logger.Log(
+                Log.WriteException(
                     LogLevel.Error,
                     ex,
                     ResourceStrings.FromMilliseconds(155480),
