@@ -32,7 +32,7 @@ namespace Singletons
             // The review entry is written before listeners run, so the log records the state even
             // if a handler throws.
             if (shouldLogEvent)
-                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(10844), e.RunningState.ToString(), string.IsNullOrEmpty(e.Message) ? "" : string.Format(ResourceStrings.FromMilliseconds(127922), e.Message)), getStatusLevel(e.RunningState), Levels.INF);
+                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(10844), e.State.ToString(), string.IsNullOrEmpty(e.ExtraInfo) ? "" : string.Format(ResourceStrings.FromMilliseconds(127922), e.ExtraInfo)), getStatusLevel(e.State), Levels.INF);
             // The delegate is copied to a local first so a handler removed on another thread
             // between the null check and the call cannot cause a null reference.
             var handler = StatusChanged;
@@ -48,17 +48,17 @@ namespace Singletons
                 case RunningStates.Connecting:
                     return Transitions.CommConnecting;
                 case RunningStates.Running:
-                    return Transitions.CommRunning;
+                    return Transitions.CommunicationHandlerRunning;
                 case RunningStates.Error:
-                    return Transitions.CommError;
+                    return Transitions.CommunicationHandlerError;
                 case RunningStates.Idle:
                     return Transitions.CommIdle;
                 case RunningStates.Stopping:
-                    return Transitions.CommStopping;
+                    return Transitions.CommunicationHandlerStopping;
                 case RunningStates.Starting:
                     return Transitions.CommStarting;
                 case RunningStates.Stopped:
-                    return Transitions.CommStopped;
+                    return Transitions.CommunicationHandlerStopped;
                 default:
                     return Transitions.Generic;
             }
@@ -94,11 +94,11 @@ namespace Singletons
         
         public static ConnectionListenerBase<T> CreateConnection<T>(CommunicationServiceConnectionSettings settings) where T : SecureConnectionBase, new()
         {
-            switch (settings.GetConnectionType())
+            switch (settings.ConnectionType)
             {
-                case EConnectionType.Server:
+                case EConnectionType.TcpServer:
                     return new ConnectionServer<T>(settings);
-                case EConnectionType.Client:
+                case EConnectionType.TcpClient:
                     return new ReconnectingClient<T>(settings);
                 case EConnectionType.Serial:
                     return new SerialConnection<T>(settings);
@@ -114,7 +114,7 @@ namespace Singletons
         /// </summary>
         public virtual void Start(CommunicationServiceSettings channelSettings, DatabaseManager databaseManager)
         {
-            Id = channelSettings.Id;
+            Id = channelSettings.ID;
             settings = channelSettings;
             context = databaseManager;
         }
@@ -127,7 +127,7 @@ namespace Singletons
         {
             var communicationService = new CommunicationService
             {
-                Id = settings.Id,
+                ID = settings.ID,
                 ServiceType = settings.ServiceType
             };
             communicationService.Load();
@@ -135,9 +135,9 @@ namespace Singletons
             // required feature is cached, so the cause is visible without reading the log.
             if (!CheckLicense())
             {
-                RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Error, null), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, null), true);
                 var warningCache = WarningCache.Instance;
-                var secWarning = IntegrationWarning.NewFrom(communicationService, WarningType.CommunicationStartupFailed);
+                var secWarning = new IntegrationWarning(communicationService, WarningType.CommunicationStartupFailed);
                 secWarning.Title = string.Format(ResourceStrings.FromMilliseconds(127687), settings.Name);
                 secWarning.Description = string.Format(ResourceStrings.FromMilliseconds(127740), string.Join(ResourceStrings.FromMilliseconds(2954), Features));
                 warningCache.Add(secWarning);
@@ -145,7 +145,7 @@ namespace Singletons
             }
             // Passing the licence check clears a warning cached by an earlier failed attempt; this
             // relies on the cache matching warnings built from the same service and type.
-            WarningCache.Instance.Remove(IntegrationWarning.NewFrom(communicationService, WarningType.CommunicationStartupFailed));
+            WarningCache.Instance.Remove(new IntegrationWarning(communicationService, WarningType.CommunicationStartupFailed));
             if (IsStartAllowed())
                 return TryStart();
             return false;
@@ -176,7 +176,7 @@ namespace Singletons
                     if (Status == Level2.On)
                         Reset();
 
-                    RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Error, null), true);
+                    RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, null), true);
                 }
             }
         }
