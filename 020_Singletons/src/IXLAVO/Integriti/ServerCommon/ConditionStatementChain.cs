@@ -122,17 +122,17 @@ namespace IXLAVO.Integriti.ServerCommon
 
                 switch (itemType)
                 {
-                    case ConditionType.Dynamic:
+                    case ConditionType.Variable:
                         newChain.Add(item);
                         break;
-                    case ConditionType.TrueStatic:
+                    case ConditionType.Always:
                         hasTrueStatement = true;
                         break;
-                    case ConditionType.FalseStatic:
+                    case ConditionType.Never:
                         // A single false statement makes the whole chain false, so there is nothing left to check.
                         this.StatementChain = new List<PermissionCondition>();
                         this.StatementChain.Add(PermissionCondition.Never);
-                        return ConditionType.FalseStatic;
+                        return ConditionType.Never;
                 }
             }
 
@@ -144,13 +144,13 @@ namespace IXLAVO.Integriti.ServerCommon
                 // Dynamic with an empty list, which Evaluate treats as true.
                 if (!newChain.Any())
                 {
-                    return ConditionType.TrueStatic;
+                    return ConditionType.Always;
                 }
             }
 
             // If we have items remaining throw them back into the chain and return.
             this.StatementChain = newChain.ToList();
-            return ConditionType.Dynamic;
+            return ConditionType.Variable;
         }
 
 

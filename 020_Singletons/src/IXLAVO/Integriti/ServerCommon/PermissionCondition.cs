@@ -65,11 +65,11 @@ namespace IXLAVO.Integriti.ServerCommon
             // always compare and hash the same.
             switch (permission.GetConditionStatementType())
             {
-                case ConditionType.Dynamic:
+                case ConditionType.Variable:
                     return new PermissionCondition(permission);
-                case ConditionType.FalseStatic:
+                case ConditionType.Never:
                     return PermissionCondition.Never;
-                case ConditionType.TrueStatic:
+                case ConditionType.Always:
                     return PermissionCondition.Always;
             }
 
@@ -94,14 +94,14 @@ namespace IXLAVO.Integriti.ServerCommon
                 // A non-inverted condition before its start is false, whatever entity it has.
                 if (!this.Invert)
                 {
-                    return ConditionType.FalseStatic;
+                    return ConditionType.Never;
                 }
             }
 
             // Second we must have an entity ID.
             if (this.WhenEntityId != 0)
             {
-                return ConditionType.Dynamic;
+                return ConditionType.Variable;
             }
 
             if (hasTimeLimit)
@@ -110,19 +110,19 @@ namespace IXLAVO.Integriti.ServerCommon
                 // already passed is not reduced here; it stays Dynamic.
                 if (notStarted && this.Invert)
                 {
-                    return ConditionType.TrueStatic;
+                    return ConditionType.Always;
                 }
 
-                return ConditionType.Dynamic;
+                return ConditionType.Variable;
             }
 
             if (this.Invert)
             {
-                return ConditionType.FalseStatic;
+                return ConditionType.Never;
             }
 
             // Lastly, if we get here we know it is statically true.
-            return ConditionType.TrueStatic;
+            return ConditionType.Always;
         }
 
         /// <summary>

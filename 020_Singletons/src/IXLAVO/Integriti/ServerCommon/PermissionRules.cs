@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.ServerCommon
         /// This flag takes precedence over the chains. EvaluateTrue and EvaluateFalse decide
         /// Evaluate without looking at m_conditionChains.
         /// </summary>
-        public ConditionType ConditionType { get; set; } = ConditionType.EvaluateChain;  // 0 = Evaluate true, 1 = Evaluate false, 2 = evaluate chain
+        public ConditionType ConditionType { get; set; } = ConditionType.Variable;  // 0 = Evaluate true, 1 = Evaluate false, 2 = evaluate chain
         // We allow the overall list to be conditionless to reduce serialisation sizes
         private List<ConditionStatementChain> m_conditionChains;
         private HashSet<string> m_paths = new HashSet<string>();
@@ -38,7 +38,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // This must run before ConditionType is set below. That way a prior constant true or
             // false state is first turned into a chain and stays part of the OR.
             EnsureConditionChainsNotNull();
-            ConditionType = ConditionType.EvaluateChain;
+            ConditionType = ConditionType.Variable;
             m_conditionChains.Add(rule);
         }
         internal void AddConditionChains(PermissionRules other)
@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // states.
             if (other.ConditionType != ConditionType)
             {
-                ConditionType = ConditionType.EvaluateChain;
+                ConditionType = ConditionType.Variable;
             }
             this.m_conditionChains.AddRange(other.m_conditionChains);
             foreach (var path in other.m_paths)
@@ -79,7 +79,7 @@ namespace IXLAVO.Integriti.ServerCommon
         {
             // Null chains together with EvaluateFalse is the compact "deny" form.
             m_conditionChains = null;
-            ConditionType = ConditionType.EvaluateFalse;
+            ConditionType = ConditionType.Never;
         }
 
         internal void EnsureConditionChainsNotNull()
@@ -90,16 +90,16 @@ namespace IXLAVO.Integriti.ServerCommon
             }
             switch (ConditionType)
             {
-                case ConditionType.EvaluateTrue:
+                case ConditionType.Always:
                     // A single default condition stands for "always true". Conditions appended
                     // later are ANDed onto it.
                     m_conditionChains = new List<ConditionStatementChain> { new ConditionStatementChain(new List<PermissionCondition> { new PermissionCondition() }, "", null) };
                     break;
-                case ConditionType.EvaluateFalse:
+                case ConditionType.Never:
                     // The same single condition, inverted, stands for "always false".
                     m_conditionChains = new List<ConditionStatementChain> { new ConditionStatementChain(new List<PermissionCondition> { new PermissionCondition() { Invert = true } }, "", null) };
                     break;
-                case ConditionType.EvaluateChain:
+                case ConditionType.Variable:
                 default:
                     m_conditionChains = new List<ConditionStatementChain>();
                     break;
@@ -107,11 +107,11 @@ namespace IXLAVO.Integriti.ServerCommon
         }
         public bool Evaluate(IStateOracle stateOracle)
         {
-            if (ConditionType == ConditionType.EvaluateTrue)
+            if (ConditionType == ConditionType.Always)
             {
                 return true;
             }
-            else if (ConditionType == ConditionType.EvaluateFalse || m_conditionChains == null)
+            else if (ConditionType == ConditionType.Never || m_conditionChains == null)
             {
                 return false;
             }
@@ -130,9 +130,9 @@ namespace IXLAVO.Integriti.ServerCommon
             // set.
             if (m_conditionChains == null || !(m_conditionChains.Any()))
             {
-                if (ConditionType == ConditionType.EvaluateChain)
+                if (ConditionType == ConditionType.Variable)
                 {
-                    ConditionType = ConditionType.EvaluateFalse;
+                    ConditionType = ConditionType.Never;
                 }
                 return;
             }
@@ -144,7 +144,7 @@ namespace IXLAVO.Integriti.ServerCommon
                 var ct = chainRule.ConditionType;
                 // One always-true chain makes the whole OR true, so the other chains are
                 // discarded.
-                if (ct == ConditionType.EvaluateTrue)
+                if (ct == ConditionType.Always)
                 {
                     // An empty chain is kept only to carry its path and EvaluateIDs when there is
                     // more than one ID.
@@ -159,10 +159,10 @@ namespace IXLAVO.Integriti.ServerCommon
                     {
                         m_conditionChains = null;
                     }
-                    ConditionType = ConditionType.EvaluateTrue;
+                    ConditionType = ConditionType.Always;
                     return;
                 }
-                else if (ct == ConditionType.EvaluateFalse)
+                else if (ct == ConditionType.Never)
                 {
                     // Always-false chains add nothing to an OR, so they are collected here and
                     // removed after the loop.
@@ -184,11 +184,11 @@ namespace IXLAVO.Integriti.ServerCommon
             if (!m_conditionChains.Any())
             {
                 m_conditionChains = null;
-                ConditionType = ConditionType.EvaluateFalse;
+                ConditionType = ConditionType.Never;
             }
             else
             {
-                ConditionType = ConditionType.EvaluateChain;
+                ConditionType = ConditionType.Variable;
             }
         }
         public PermissionRules CopyRules()
@@ -257,7 +257,7 @@ namespace IXLAVO.Integriti.ServerCommon
         internal static PermissionRules CreateSerialisationBase()
         {
             // An always-true instance with one default-condition chain and an empty path.
-            PermissionRules test = new PermissionRules { m_conditionChains = new List<ConditionStatementChain>{new ConditionStatementChain(new List<PermissionCondition>{new PermissionCondition()}, "", null)}, ConditionType = ConditionType.EvaluateTrue };
+            PermissionRules test = new PermissionRules { m_conditionChains = new List<ConditionStatementChain>{new ConditionStatementChain(new List<PermissionCondition>{new PermissionCondition()}, "", null)}, ConditionType = ConditionType.Always };
             test.m_paths.Add("");
             return test;
         }

@@ -23,9 +23,9 @@ namespace IXLAVO.Integriti.ServerCommon
         public ActionAllowed IsValid(IStateOracle stateOracle)
         {
             // Deny is checked first, so a met deny rule always wins over a met allow rule.
-            if (DenyWhen.IsValid(stateOracle))
+            if (DenyWhen.Evaluate(stateOracle))
                 return ActionAllowed.ExplicitlyDenied;
-            else if (AllowWhen.IsValid(stateOracle))
+            else if (AllowWhen.Evaluate(stateOracle))
                 return ActionAllowed.Allowed;
             // Reached when neither set is met; a plain denial, as opposed to an explicit one.
             return ActionAllowed.Denied;
@@ -42,8 +42,8 @@ namespace IXLAVO.Integriti.ServerCommon
         internal WhenCondition CopyCondition()
         {
             var newCondition = new WhenCondition();
-            newCondition.AllowWhen = AllowWhen.Copy();
-            newCondition.DenyWhen = DenyWhen.Copy();
+            newCondition.AllowWhen = AllowWhen.CopyRules();
+            newCondition.DenyWhen = DenyWhen.CopyRules();
             return newCondition;
         }
 
