@@ -17,7 +17,7 @@ public class ModuleAddress : IEquatable<ModuleAddress>
             // with null and one built with "" compare equal.
             if (string.IsNullOrEmpty(EntityModuleDesignator))
                 return LANModuleDesignator;
-            return string.Join(global::ResourceStrings.FromMilliseconds(158974), new string[] { LANModuleDesignator, EntityModuleDesignator });
+            return string.Join(ResourceStrings.FromMilliseconds(158974), new string[] { LANModuleDesignator, EntityModuleDesignator });
         }
     }
     public override string ToString() => FullDesignator;

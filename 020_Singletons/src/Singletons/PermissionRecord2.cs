@@ -114,7 +114,7 @@ namespace Singletons
                 StatusLetter,
                 RawNumberHex,
                 RawKindHex,
-                (char)(byte)MessageTable.GetMessage(Convert.ToUInt16(RawNumberHex, 10)).Code,
+                (char)(byte)MessageTable.GetMessage(Convert.ToUInt16(RawNumberHex, 10)).ModuleType,
                 RawCountHex
             };
             return string.Format(query, parms);

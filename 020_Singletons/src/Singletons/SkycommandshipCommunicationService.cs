@@ -51,7 +51,7 @@ namespace Singletons
 		/// <summary>
 		/// Same pattern as above: mutate m_Data, then publish its serialized form.
 		/// </summary>
-		void IMessageSubscriber.RegisterHandler(Action<ClientMessage> settingsFileFunction)
+		void IMessageSubscriber.RegisterHandler(Action<App.Mqtt.ISkyConnectionSettings> settingsFileFunction)
 		{
 			settingsFileFunction(m_Data);
 

@@ -117,7 +117,7 @@ namespace Singletons
         /// The caller fills the current service data, and the result is serialized and raised so it
         /// can be stored for this service id.
         /// </summary>
-        public void RegisterHandler(Action<ClientMessage> saveMethod)
+        public void RegisterHandler(Action<App.Mqtt.ISkyConnectionSettings> saveMethod)
         {
             saveMethod.Invoke(_data);
             RaiseNotification(new ServiceDataEventArgs(_settings.CommunicationServiceId, SerializeHelper.SerializeItem(_data)));

@@ -11,7 +11,7 @@ namespace Singletons
         /// The handler takes each ClientMessage passed to it; when and how often it runs depends on
         /// the implementation.
         /// </summary>
-        void RegisterHandler(Action<ClientMessage> handler);
+        void RegisterHandler(Action<App.Mqtt.ISkyConnectionSettings> handler);
     }
 
     /// <summary>
