@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using IXLAVO.Logging;
 using IXLAVO.ORM.Criteria;
 
 namespace Singletons
@@ -6,5 +9,106 @@ namespace Singletons
     internal static class DefaultHolder009
     {
         internal static FilterExpression Invoke(QParams qParams) => qParams.Filter;
+    }
+
+    /// <summary>Call proxy: Type.GetTypeFromHandle (every caller passes typeof(X).TypeHandle).</summary>
+    internal static class InstanceHolder1017
+    {
+        internal static Type Invoke(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+        internal static Type Call(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+        internal static Type InvokeStatic(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+        internal static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+        internal static Type GetValue(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+        internal static Type FromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+        internal static Type c6d42727a81d8ac7743b18d76d716f596(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
+    }
+
+    /// <summary>Call proxy: Type.IsAssignableFrom (the first type is a base of, or equal to, the second).</summary>
+    internal static class StateHolder071
+    {
+        internal static bool Invoke(Type baseType, Type type) => baseType.IsAssignableFrom(type);
+        internal static bool Call(Type baseType, Type type) => baseType.IsAssignableFrom(type);
+        internal static bool IsAssignable(Type baseType, Type type) => baseType.IsAssignableFrom(type);
+        internal static bool Matches(Type baseType, Type type) => baseType.IsAssignableFrom(type);
+        internal static bool AreEqual(Type baseType, Type type) => baseType.IsAssignableFrom(type);
+        internal static bool cb0e0a2ef5edde80d05008e5d2bce0aad(Type baseType, Type type) => baseType.IsAssignableFrom(type);
+    }
+
+    /// <summary>Call proxy: Log.WriteNamed (level, filter key, message format, arguments).</summary>
+    internal static class SingletonHolder12811
+    {
+        internal static void Invoke(LogLevel level, string filterKey, string message, object[] args) => Log.WriteNamed(level, filterKey, message, args);
+        internal static void Log(LogLevel level, string filterKey, string message, object[] args) => IXLAVO.Logging.Log.WriteNamed(level, filterKey, message, args);
+    }
+
+    /// <summary>Call proxy: string.Format(string, object[]).</summary>
+    internal static class SingletonHolder14010
+    {
+        internal static string Invoke(string format, params object[] args) => string.Format(format, args);
+        internal static string Call(string format, params object[] args) => string.Format(format, args);
+        internal static string Create(string format, params object[] args) => string.Format(format, args);
+        internal static string Execute(string format, params object[] args) => string.Format(format, args);
+        internal static string Format(string format, params object[] args) => string.Format(format, args);
+        internal static string Get(string format, params object[] args) => string.Format(format, args);
+        internal static string c6d42727a81d8ac7743b18d76d716f596(string format, params object[] args) => string.Format(format, args);
+    }
+
+    /// <summary>Call proxy: string.Concat(string[]).</summary>
+    internal static class ValueHolder84
+    {
+        internal static string Invoke(string[] values) => string.Concat(values);
+        internal static string Call(string[] values) => string.Concat(values);
+    }
+
+    /// <summary>Call proxy: string.Concat of two strings.</summary>
+    internal static class SingletonHolder24
+    {
+        internal static string Invoke(string a, string b) => string.Concat(a, b);
+        internal static string Call(string a, string b) => string.Concat(a, b);
+        internal static string Concat(string a, string b) => string.Concat(a, b);
+        internal static string c6d42727a81d8ac7743b18d76d716f596(string a, string b) => string.Concat(a, b);
+    }
+
+    /// <summary>Call proxy: string.Concat of three strings.</summary>
+    internal static class TokenHolder084
+    {
+        internal static string Invoke(string a, string b, string c) => string.Concat(a, b, c);
+        internal static string Call(string a, string b, string c) => string.Concat(a, b, c);
+        internal static string Concat(string a, string b, string c) => string.Concat(a, b, c);
+    }
+
+    /// <summary>Call proxy: string.Concat of four strings.</summary>
+    internal static class InstanceHolder13010
+    {
+        internal static string Invoke(string a, string b, string c, string d) => string.Concat(a, b, c, d);
+        internal static string Concat(string a, string b, string c, string d) => string.Concat(a, b, c, d);
+        internal static string InvokeStatic(string a, string b, string c, string d) => string.Concat(a, b, c, d);
+    }
+
+    /// <summary>Call proxy: string.Join over a sequence of strings.</summary>
+    internal static class SingletonHolder0947
+    {
+        internal static string Invoke(string separator, IEnumerable<string> values) => string.Join(separator, values);
+        internal static string Call(string separator, IEnumerable<string> values) => string.Join(separator, values);
+        internal static string Create(string separator, IEnumerable<string> values) => string.Join(separator, values);
+    }
+
+    /// <summary>Call proxy: an exception made from a message (callers only throw it; the exception type is not pinned down).</summary>
+    internal static class InstanceHolder1339
+    {
+        internal static Exception Invoke(string message) => new Exception(message);
+        internal static Exception Call(string message) => new Exception(message);
+        internal static Exception Create(string message) => new Exception(message);
+        internal static Exception CreateException(string message) => new Exception(message);
+        internal static Exception Execute(string message) => new Exception(message);
+    }
+
+    /// <summary>Call proxy: object.ToString (the text of a user, card, group or schedule in log and review messages).</summary>
+    internal static class InstanceHolder097
+    {
+        internal static string Invoke(object value) => value.ToString();
+        internal static string Call(object value) => value.ToString();
+        internal static string Describe(object value) => value.ToString();
+        internal static string GetName(object value) => value.ToString();
     }
 }
