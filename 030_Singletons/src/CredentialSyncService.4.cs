@@ -147,7 +147,7 @@ namespace Singletons
                     var miscValue = contextualSender.SendExternalCredential(deviceInfo, cred);
                     miscValue.SetMiscValue(cred.GetMiscValue());
                     miscValue.SetCard(cred.GetCard());
-                    session.SaveObject(miscValue);
+                    session.Save(miscValue);
                     cred = miscValue;
 
                 }
@@ -159,7 +159,7 @@ namespace Singletons
             if (display != cred.GetAppearanceNo())
             {
                 cred.SetAppearanceNo(display);
-                session.SaveObject(cred);
+                session.Save(cred);
             }
             // Runs after the appearance number is saved; a mobile credential marks its card as
             // used only when this device issued it.
@@ -265,7 +265,7 @@ namespace Singletons
                         // card is used without a null check here, so a mobile credential issued by
                         // this device must have a card.
                         card.SetCredentialState(CredentialState.USED);
-                        session.SaveObject(card);
+                        session.Save(card);
                     }
 
                     break;

@@ -189,7 +189,7 @@ namespace Singletons
                     Entity entity = Entity.FromID(id, default(ControllerType));
                     if (this.ShouldImport(entity))
                     {
-                        session.SaveObject(entity);
+                        session.Save(entity);
                         entry.DestinationObject = entity;
                     }
                 }

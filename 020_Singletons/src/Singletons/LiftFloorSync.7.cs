@@ -165,7 +165,7 @@ namespace Singletons
 
                             // Each group is saved as soon as it is built, so a failure later in
                             // the loop leaves earlier groups in place.
-                            session.SaveObject(permissionGroup);
+                            session.Save(permissionGroup);
                             allPermissionGroups.Add( permissionGroup);
 
                             IntegritiLogger.Log(LogLevel.Trace, nameof(LiftFloorSync),

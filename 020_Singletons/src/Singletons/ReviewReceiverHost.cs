@@ -45,7 +45,7 @@ namespace Singletons
                 _reviewReceiver.Start();
                 // Reports Starting rather than Running; the listener has only been asked to start
                 // here.
-                RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Starting, _reviewReceiver.ServiceName), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Starting, _reviewReceiver.ServiceName), true);
                 return true;
             }
             catch (Exception e)
@@ -54,7 +54,7 @@ namespace Singletons
                 // cleanup.
                 currentState2 = Level2.Maximum;
                 Log.WriteException(LogLevel.Error, e, "Failed to create DynamicReceiverService for receiver '{0}'", settings.Name);
-                RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Failed, e.Message), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failed, e.Message), true);
                 return false;
             }
         }
@@ -93,7 +93,7 @@ namespace Singletons
             {
                 Log.WriteException(LogLevel.Error, e, "Failed to Stop DynamicReceiverService for receiver '{0}'", settings.Name);
             }
-            RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Stopped, null), true);
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
         }
 
 

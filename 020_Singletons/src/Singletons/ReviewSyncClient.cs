@@ -218,7 +218,7 @@ namespace Singletons
                             // The index is stamped just before sending. ReadResponse requires the
                             // reply to carry the same index, so the counter must not change
                             // between this line and the read.
-                            request.Item1.Index = this.messageIndex;
+                            request.Item1.MsgID = this.messageIndex;
                             var message = request.Item1.ToString();
                             var data = Encoding.ASCII.GetBytes(message);
 
@@ -230,22 +230,22 @@ namespace Singletons
                             stream.Flush();
 
                             var response = this.ReadResponse(stream);
-                            switch (response.Type)
+                            switch (response.FType)
                             {
                                 case Message2.MessageType.Poll:
                                     // The protocol fields of the sent message are read by
                                     // position. Field 0 holds the row version, field 1 the user id
                                     // and field 2 the status.
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Complete, "Sync event sent. Status:{0} UserId:{1} Row version:{2}", request.Item1.Fields[2], request.Item1.Fields[1], request.Item1.Fields[0]);
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Complete, "Sync event sent. Status:{0} UserId:{1} Row version:{2}", request.Item1.Params[2], request.Item1.Params[1], request.Item1.Params[0]);
                                     break;
                                 case Message2.MessageType.Command:
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Failed, "Sync event failed to send. Row version:{0}", request.Item1.Fields[0]);
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Failed, "Sync event failed to send. Row version:{0}", request.Item1.Params[0]);
                                     break;
                                 case Message2.MessageType.Ping:
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Resolved, "Recieved delivery confirmation for sync message. Recipient Status:{0} Recipient UserId:{1} Row version:{2}. Response:[{3}].", request.Item1.Fields[2], request.Item1.Fields[1], request.Item1.Fields[0], String.Join(", ", response.Fields));
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Resolved, "Recieved delivery confirmation for sync message. Recipient Status:{0} Recipient UserId:{1} Row version:{2}. Response:[{3}].", request.Item1.Params[2], request.Item1.Params[1], request.Item1.Params[0], String.Join(", ", response.Params));
                                     break;
                                 case Message2.MessageType.Error:
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Failed, "Recipient failed to process sync event. Row version:{0}. Response:[{1}].", request.Item1.Fields[0], String.Join(", ", response.Fields));
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Failed, "Recipient failed to process sync event. Row version:{0}. Response:[{1}].", request.Item1.Params[0], String.Join(", ", response.Params));
                                     break;
                                 case Message2.MessageType.Login:
                                     break;
@@ -392,7 +392,7 @@ namespace Singletons
             var response = Message2.Parse(text);
             // A reply whose index differs from the message just sent is treated as a failure,
             // which drops the connection through the general exception handler.
-            if (response.Index != this.messageIndex)
+            if (response.MsgID != this.messageIndex)
             {
                 throw new GenericException("Confirmation idx mismatch for sync event delivery");
             }

@@ -89,8 +89,8 @@ namespace Singletons
         private Message2 BuildDeleteUserPacket(long id)
         {
             Message2 packet = new Message2();
-            packet.Type = Message2.MessageType.Pong;
-            packet.Fields.Add(SchindlerLiftService2.FormatUserId(_schindlerLiftSettings, id));
+            packet.FType = Message2.MessageType.Pong;
+            packet.Params.Add(SchindlerLiftService2.FormatUserId(_schindlerLiftSettings, id));
 
             return packet;
         }
@@ -122,8 +122,8 @@ namespace Singletons
             // note, three card fields, start date, end date, then optionally the time profile and
             // floors. Every unset value still adds an empty field so positions stay stable.
             Message2 packet = new Message2();
-            packet.Type = Message2.MessageType.Event;
-            packet.Fields.Add(SchindlerLiftService2.FormatUserId(_schindlerLiftSettings, user.Id));
+            packet.FType = Message2.MessageType.Event;
+            packet.Params.Add(SchindlerLiftService2.FormatUserId(_schindlerLiftSettings, user.Id));
 
             // When the hide-name flag is set, both names are blanked and may then be replaced by
             // "-" below.
@@ -140,53 +140,53 @@ namespace Singletons
             // Last name comes before first name in the message.
             if (string.IsNullOrEmpty(lastName) && _schindlerLiftSettings.UseDefaultNameWhenEmpty)
             {
-                packet.Fields.Add("-");
+                packet.Params.Add("-");
             }
             else
             {
-                packet.Fields.Add(lastName);
+                packet.Params.Add(lastName);
             }
 
             if (string.IsNullOrEmpty(firstName) && _schindlerLiftSettings.UseDefaultNameWhenEmpty)
             {
-                packet.Fields.Add("-");
+                packet.Params.Add("-");
             }
             else
             {
-                packet.Fields.Add(firstName);
+                packet.Params.Add(firstName);
             }
 
             if (!string.IsNullOrEmpty(settings.CompanyValueName))
             {
-                packet.Fields.Add(user.CustomValues[settings.CompanyValueName] as string ?? "");
+                packet.Params.Add(user.CustomValues[settings.CompanyValueName] as string ?? "");
             }
             else
             {
-                packet.Fields.Add(string.Empty);
+                packet.Params.Add(string.Empty);
             }
             if (!string.IsNullOrEmpty(settings.DepartmentValueName))
             {
-                packet.Fields.Add(user.CustomValues[settings.DepartmentValueName] as string ?? "");
+                packet.Params.Add(user.CustomValues[settings.DepartmentValueName] as string ?? "");
             }
             else
             {
-                packet.Fields.Add(string.Empty);
+                packet.Params.Add(string.Empty);
             }
             if (!string.IsNullOrEmpty(settings.PositionValueName))
             {
-                packet.Fields.Add(user.CustomValues[settings.PositionValueName] as string ?? "");
+                packet.Params.Add(user.CustomValues[settings.PositionValueName] as string ?? "");
             }
             else
             {
-                packet.Fields.Add(string.Empty);
+                packet.Params.Add(string.Empty);
             }
             if (!string.IsNullOrEmpty(settings.NoteValueName))
             {
-                packet.Fields.Add(user.CustomValues[settings.NoteValueName] as string ?? "");
+                packet.Params.Add(user.CustomValues[settings.NoteValueName] as string ?? "");
             }
             else
             {
-                packet.Fields.Add(string.Empty);
+                packet.Params.Add(string.Empty);
             }
 
             // AllCards mode takes up to three active cards from the user's card list. Otherwise
@@ -196,62 +196,62 @@ namespace Singletons
                 var cardList = GetCards(user).Take(3);
                 if (cardList == null || !cardList.Any())
                 {
-                    packet.Fields.AddRange(Enumerable.Repeat(string.Empty, 3));
+                    packet.Params.AddRange(Enumerable.Repeat(string.Empty, 3));
                 }
                 else
                 {
-                    packet.Fields.AddRange(cardList);
+                    packet.Params.AddRange(cardList);
                     // Pads the list so exactly three card fields are always written.
-                    packet.Fields.AddRange(Enumerable.Repeat("", 3 - cardList.Count()));
+                    packet.Params.AddRange(Enumerable.Repeat("", 3 - cardList.Count()));
                 }
             }
             else
             {
                 if (!string.IsNullOrEmpty(settings.CardNumberValueName))
                 {
-                    packet.Fields.Add(user.CustomValues[settings.CardNumberValueName] as string ?? "");
+                    packet.Params.Add(user.CustomValues[settings.CardNumberValueName] as string ?? "");
                 }
                 else
                 {
-                    packet.Fields.Add(string.Empty);
+                    packet.Params.Add(string.Empty);
                 }
 
                 if (!string.IsNullOrEmpty(settings.CardNumberValueName2))
                 {
-                    packet.Fields.Add(user.CustomValues[settings.CardNumberValueName2] as string ?? "");
+                    packet.Params.Add(user.CustomValues[settings.CardNumberValueName2] as string ?? "");
                 }
                 else
                 {
-                    packet.Fields.Add(string.Empty);
+                    packet.Params.Add(string.Empty);
                 }
 
                 if (!string.IsNullOrEmpty(settings.CardNumberValueName3))
                 {
-                    packet.Fields.Add(user.CustomValues[settings.CardNumberValueName3] as string ?? "");
+                    packet.Params.Add(user.CustomValues[settings.CardNumberValueName3] as string ?? "");
                 }
                 else
                 {
-                    packet.Fields.Add(string.Empty);
+                    packet.Params.Add(string.Empty);
                 }
             }
 
             if (user.StartDate.HasValue)
             {
-                packet.Fields.Add(user.StartDate.Value.ToString("yyyy-MM-dd"));
+                packet.Params.Add(user.StartDate.Value.ToString("yyyy-MM-dd"));
             }
             else
             {
-                packet.Fields.Add(string.Empty);
+                packet.Params.Add(string.Empty);
             }
 
             if (user.EndDate.HasValue)
             {
-                packet.Fields.Add(user.EndDate.Value.ToString("yyyy-MM-dd"));
+                packet.Params.Add(user.EndDate.Value.ToString("yyyy-MM-dd"));
             }
             else
             {
                 // A user with no end date is sent as valid for 30 years from now.
-                packet.Fields.Add(DateTimeOffset.Now.AddYears(30).ToString("yyyy-MM-dd"));
+                packet.Params.Add(DateTimeOffset.Now.AddYears(30).ToString("yyyy-MM-dd"));
             }
 
             // Time profile and floors share the same DataLevel threshold, so both are included or
@@ -263,11 +263,11 @@ namespace Singletons
 
             if (!string.IsNullOrEmpty(settings.TimeProfileValueName))
             {
-                packet.Fields.Add(user.CustomValues[settings.TimeProfileValueName] as string ?? "");
+                packet.Params.Add(user.CustomValues[settings.TimeProfileValueName] as string ?? "");
             }
             else
             {
-                packet.Fields.Add(string.Empty);
+                packet.Params.Add(string.Empty);
             }
 
             if (!IncludeFloors())
@@ -306,7 +306,7 @@ namespace Singletons
                             floors = string.Concat(floors, ",", allowed);
                         }
                     }
-                    packet.Fields.Add(floors);
+                    packet.Params.Add(floors);
                     return packet;
                 }
             }
@@ -337,7 +337,7 @@ namespace Singletons
             // ends after the time profile.
             if (!string.IsNullOrEmpty(floors))
             {
-                packet.Fields.Add(floors);
+                packet.Params.Add(floors);
             }
 
             return packet;
@@ -474,7 +474,7 @@ namespace Singletons
         internal Message2 CreateInactiveCard()
         {
             var pack = new Message2();
-            pack.Type = Message2.MessageType.Unknown;
+            pack.FType = Message2.MessageType.Unknown;
 
             return pack;
         }

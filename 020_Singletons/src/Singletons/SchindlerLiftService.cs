@@ -370,15 +370,15 @@ namespace Singletons
                 Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(120207));
                 Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120316), string.Join(ResourceStrings.FromMilliseconds(2954), TimedOrForced.Select(entry => string.Format(ResourceStrings.FromMilliseconds(215401), entry.Key.Name, entry.Value))), ResourceStrings.FromMilliseconds(23328)));
 
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Running, StatusText), true);
-                RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, StatusText), true);
+                RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
                 return true;
             }
             catch (Exception e)
             {
                 currentState2 = Level2.Maximum;
                 Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120458), settings.Name);
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Error, e.Message), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, e.Message), true);
                 return false;
             }
         }
@@ -417,8 +417,8 @@ namespace Singletons
                 Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(120563), settings.Name);
             }
 
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Stopped, StatusText), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, StatusText), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
         }
 
         /// <summary>
@@ -648,8 +648,8 @@ namespace Singletons
                 }
 
                 lastPollTime = now;
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, GetRunningState(), StatusText), true);
-                RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, GetRunningState(), StatusText), true);
+                RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
                 return;
             }
 
@@ -668,7 +668,7 @@ namespace Singletons
 
             if (!limitReached)
             {
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Warning, string.Format(ResourceStrings.FromMilliseconds(122462), consecutiveFailures, MaxPollFailures)), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Warning, string.Format(ResourceStrings.FromMilliseconds(122462), consecutiveFailures, MaxPollFailures)), true);
                 return;
             }
 
@@ -680,8 +680,8 @@ namespace Singletons
                 connectionLostReported = true;
                 DeleteFloorStates();
                 AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerServiceOffline, string.Format(ResourceStrings.FromMilliseconds(122561), new object[] { consecutiveFailures, MaxPollFailures }));
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, GetRunningState(), StatusText), true);
-                RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, GetRunningState(), StatusText), true);
+                RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
                 Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(122705), MaxPollFailures));
                 StopFloorSyncTimer();
                 liftAccessSynchroniser?.StopTimer();
@@ -1223,8 +1223,8 @@ namespace Singletons
                 return;
 
             portState = Level2.On;
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, GetRunningState(), StatusText), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, GetRunningState(), StatusText), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
         }
 
         /// <summary>
@@ -1240,13 +1240,13 @@ namespace Singletons
 
             portState = Level2.Maximum;
             AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerPortDisconnected, string.Format(ResourceStrings.FromMilliseconds(126467), new object[] { client.ConsecutiveErrors, client.MaxConsecutiveErrors }));
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, GetRunningState(), StatusText), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, GetRunningState(), StatusText), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
         }
 
         internal void PublishStatus()
         {
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
         }
 
         internal void AddReviewEntry(ReviewBase.Levels level, ReviewBase.Transitions transition, string message)

@@ -197,8 +197,8 @@ namespace Singletons
                     EnhancementState = Level2.On;
                 }
 
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Connecting, CommunicationReportError), true);
-                RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Connecting, CommunicationReportError), true);
+                RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
 
                 return true;
             }
@@ -208,7 +208,7 @@ namespace Singletons
                 // Error. Channels that did start stay running until the next Reset.
                 currentState2 = Level2.Maximum;
                 DebugLog.Log(LogLevel.Error, e, ResourceStrings.FromMilliseconds(120458), settings.Name);
-                RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Error, e.Message), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, e.Message), true);
                 return false;
             }
         }
@@ -244,8 +244,8 @@ namespace Singletons
                 DebugLog.Log(LogLevel.Error, e, ResourceStrings.FromMilliseconds(120563), settings.Name);
             }
 
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Stopped, CommunicationReportError), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, CommunicationReportError), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
 
         /// <summary>
@@ -256,8 +256,8 @@ namespace Singletons
         {
             if (FloorState == Level2.On) return;
             FloorState = Level2.On;
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Connecting, CommunicationReportError), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Connecting, CommunicationReportError), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
 
         /// <summary>
@@ -270,8 +270,8 @@ namespace Singletons
             if (sender == null) return;
             FloorState = Level2.Maximum;
             RecordReviewEvent(ReviewBase.Levels.Error, ReviewBase.Transitions.SchindlerLift_FloorSyncFailed, DB.Translate(ResourceStrings.FromMilliseconds(126467)), listener.LastError, Settings.DisplayName);
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Stopped, CommunicationReportError), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, CommunicationReportError), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
 
         /// <summary>
@@ -281,8 +281,8 @@ namespace Singletons
         {
             if (EnhancementState == Level2.On) return;
             EnhancementState = Level2.On;
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Connecting, CommunicationReportError), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Connecting, CommunicationReportError), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
 
         /// <summary>
@@ -295,13 +295,13 @@ namespace Singletons
             if (sender == null) return;
             EnhancementState = Level2.Maximum;
             RecordReviewEvent(ReviewBase.Levels.Error, ReviewBase.Transitions.SchindlerLift_ReviewSyncFailed, DB.Translate(ResourceStrings.FromMilliseconds(152520)), syncClient.LastError, Settings.DisplayName);
-            RaiseStateChanged(new ServiceStateEventArgs(settings.CommunicationServiceID, RunningStates.Stopped, CommunicationReportError), true);
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, CommunicationReportError), true);
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
 
         internal void PublishServiceData()
         {
-            RaiseNotification(new ServiceDataEventArgs(settings.CommunicationServiceID, SchindlerStatusData.SerializeItem()));
+            RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
 
         #endregion ServiceBase Functions

@@ -1,1 +1,1 @@
-namespace Singletons {public enum StatusKind:byte{Ready=67,Busy=85 };}
+namespace Singletons {public enum StatusKind:byte{Current=67,Unsupported=85 };}

@@ -445,8 +445,8 @@ namespace Singletons
 
             // The state is saved before the user. Both branches reach here with State set, because
             // ClearAssociationFailure creates it when it is missing.
-            session.SaveObject(modified.State);
-            session.SaveObject(modified);
+            session.Save(modified.State);
+            session.Save(modified);
         }
 
         /// <summary>
@@ -589,7 +589,7 @@ namespace Singletons
                 modified.State = new UserState(modified.ID);
             }
             modified.State.FailedSkycommandRegistration = true;
-            session.SaveObject(modified.State);
+            session.Save(modified.State);
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace Singletons
             // Association results good
             modified.State.FailedSkycommandRegistration = false;
             modified.State.IntegrationRegistrationResult = Guid.Empty;
-            session.SaveObject(modified.State);
+            session.Save(modified.State);
         }
         
         private Task RemoveAssociation(ISession session, IXLAVO.Integriti.DbObjects.User modified)

@@ -70,13 +70,13 @@ namespace Singletons
 				}
 				this.currentState2 = Level2.Off;
 				this.UpdateRunningState(RunningStates.Warning, null);
-				this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
+				this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
 			}
 		}
 
 		private void UpdateRunningState(RunningStates runningState, string runningStateInfo = null)
 		{
-			this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.Id, runningState, runningStateInfo), true);
+			this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, runningState, runningStateInfo), true);
 		}
 
 		internal void RefreshRunningState()
@@ -169,7 +169,7 @@ namespace Singletons
 				// Normal is published right away. Later calls to CheckForStatusChange replace it
 				// with the combined health of the parts.
 				this.UpdateRunningState(RunningStates.Normal, null);
-				this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
+				this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
 				result = true;
 			}
 			catch (Exception exception)
@@ -259,7 +259,7 @@ namespace Singletons
 
 		internal void PublishServiceData()
 		{
-			this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
+			this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
 		}
 
 		public ReviewBuilder CreateReview()

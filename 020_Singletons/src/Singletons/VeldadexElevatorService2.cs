@@ -116,12 +116,12 @@ namespace Singletons
             this.currentState2 = Level2.Off;
             this.VeldadexServiceStatusData.IsStopped = true;
             this.ChangeStateAndTransition(RunningStates.Stopped);
-            this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+            this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
         private void ChangeStateAndTransition(RunningStates newState, string runningStateInfo = null)
         {
-            this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.Id, newState, runningStateInfo), true);
+            this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, newState, runningStateInfo), true);
         }
 
         internal void RefreshState()
@@ -232,7 +232,7 @@ namespace Singletons
                 // Subscribed last, so virtual card reads are passed on only after the workers have
                 // been started.
                 this.context.MessagingServices.MessageReceived += this.SessionProvider_MessageReceived;
-                this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+                this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
                 return true;
             }
             catch (Exception e)
@@ -294,7 +294,7 @@ namespace Singletons
         /// </summary>
         internal void SaveServiceStatus()
         {
-            this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+            this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
         private void SessionProvider_MessageReceived(object sender, MessageReceivedEventArgs e)
@@ -380,7 +380,7 @@ namespace Singletons
         {
             Log.Write(LogLevel.Debug, string.Format("Certificate details have been received: {0}", al.Thumbprint));
             this.VeldadexServiceStatusData.UpdateCertificateData(al);
-            this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+            this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
         #endregion Public Methods

@@ -156,7 +156,7 @@ namespace Singletons
             }
 
             // Stopped is raised even when stopping the listener failed and was logged.
-            RaiseStateChanged(new ServiceStateEventArgs(settings.Id, RunningStates.Stopped, null), true);
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
         }
 
         /// <summary>
