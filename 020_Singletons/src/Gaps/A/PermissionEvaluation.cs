@@ -6,14 +6,3 @@ namespace IXLAVO.Integriti.ServerCommon
         bool IsValid(PermissionCondition when);
     }
 }
-
-namespace Singletons
-{
-    /// <summary>Outcome of evaluating a permission (WhenCondition.IsValid, PermissionCache): a plain denial is the default.</summary>
-    public enum ActionAllowed
-    {
-        Denied,
-        Allowed,
-        ExplicitlyDenied
-    }
-}

@@ -111,4 +111,52 @@ namespace Singletons
         internal static string Describe(object value) => value.ToString();
         internal static string GetName(object value) => value.ToString();
     }
+
+    /// <summary>Call proxy: ISession.Save (a new or changed record).</summary>
+    internal static class DefaultHolder059
+    {
+        internal static void Invoke(IXLAVO.ORM.ISession session, object entity) => session.Save(entity);
+        internal static void Call(IXLAVO.ORM.ISession session, object entity) => session.Save(entity);
+        internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IXLAVO.ORM.ISession session, object entity) => session.Save(entity);
+    }
+
+    /// <summary>Call proxy: ISessionProvider.GetSession (a session of the server's database manager).</summary>
+    internal static class InstanceHolder0618
+    {
+        internal static IXLAVO.ORM.ISession Invoke(IXLAVO.ORM.ISessionProvider provider) => provider.GetSession();
+        internal static IXLAVO.ORM.ISession Call(IXLAVO.ORM.ISessionProvider provider) => provider.GetSession();
+        internal static IXLAVO.ORM.ISession OpenSession(IXLAVO.ORM.ISessionProvider provider) => provider.GetSession();
+        internal static IXLAVO.ORM.ISession cb0e0a2ef5edde80d05008e5d2bce0aad(IXLAVO.ORM.ISessionProvider provider) => provider.GetSession();
+    }
+
+    /// <summary>Call proxy: NameValueCollection's indexer (the value of one query key).</summary>
+    internal static class TokenHolder083
+    {
+        internal static string Invoke(System.Collections.Specialized.NameValueCollection values, string key) => values[key];
+    }
+
+    /// <summary>Call proxy: NameValueCollection.AllKeys (the query keys).</summary>
+    internal static class TokenHolder035
+    {
+        internal static string[] Invoke(System.Collections.Specialized.NameValueCollection values) => values.AllKeys;
+    }
+
+    /// <summary>Call proxy: Convert.ToInt32(bool) (AreaSnapshot stores each flag as an int).</summary>
+    internal static class InstanceHolder33
+    {
+        internal static int Invoke(bool value) => Convert.ToInt32(value);
+    }
+
+    /// <summary>Call proxy: Card.CardType, the card's template.</summary>
+    internal static class SingletonHolder1198
+    {
+        internal static IXLAVO.Integriti.DbObjects.CardTemplate GetTemplate(IXLAVO.Integriti.DbObjects.Card card) => card.CardType;
+        internal static IXLAVO.Integriti.DbObjects.CardTemplate GetCardTemplate(IXLAVO.Integriti.DbObjects.Card card) => card.CardType;
+    }
+
+    /// <summary>Call proxy: AreaState.State.</summary>
+    internal static class Holder0922
+    {
+        internal static IXLAVO.Integriti.DbObjects.AreaState.AState Call(IXLAVO.Integriti.DbObjects.AreaState state) => state.State;
+    }
 }
