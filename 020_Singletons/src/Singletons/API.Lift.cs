@@ -30,7 +30,7 @@ namespace Singletons
 
         private void ProcessSyncRequest(Change change)
         {
-            Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(259783));
+            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259783));
 
             // The transition is set before each call so the catch block knows whether a remove or
             // an update was under way when the exception was thrown.
@@ -42,13 +42,13 @@ namespace Singletons
                 // into the remove branch.
                 if (change.Action != ChangeAction.Upsert)
                 {
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(259884));
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259884));
                     transition = ReviewBase.Transitions.VeldadexUserRemoved;
                     this.RemoveUser(change.Id);
                 }
                 else
                 {
-                    Logger.Log(LogLevel.Debug, ResourceStrings.FromMilliseconds(259957));
+                    Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259957));
                     transition = ReviewBase.Transitions.VeldadexUserUpdated;
                     this.UpdateUser(change.Data as Person, change.Id);
                 }
@@ -61,7 +61,7 @@ namespace Singletons
                 // The change id must convert to an Int32 here; a value that does not convert
                 // throws from inside the catch block.
                 this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.Id)));
-                Logger.Log(LogLevel.Warning, ex, ex.Message);
+                Log.WriteException(LogLevel.Warning, ex, ex.Message);
             }
         }
 
@@ -122,7 +122,7 @@ namespace Singletons
                 // skipped rather than failing the whole person.
                 if (!this.client.FloorMappings.TryGetValue(liftFloor.Id, out int veldadexFloorNumber))
                 {
-                    Logger.Log(LogLevel.Warning, string.Concat(new string[] {
+                    Log.Write(LogLevel.Warning, string.Concat(new string[] {
                         ResourceStrings.FromMilliseconds(260640), liftFloor.Name, ResourceStrings.FromMilliseconds(260707), integritiUser.Name, ResourceStrings.FromMilliseconds(260732)
                      }));
                 }

@@ -65,7 +65,7 @@ private set
    System.String previousInfo = SingletonHolder1255.Invoke(this);
    StaticHolder029.Invoke(this, state);
    InstanceHolder12013.Invoke(this, info);
-   Logger.Invoke(IXLAVO.Logging.LogLevel.Info, SingletonHolder1106.Invoke(ResourceStrings.FromMilliseconds(173316), NameResolver.Call(settings), previousState, previousInfo, state, info));
+   Log.Write(IXLAVO.Logging.LogLevel.Info, SingletonHolder1106.Invoke(ResourceStrings.FromMilliseconds(173316), NameResolver.Call(settings), previousState, previousInfo, state, info));
    if (previousState != InstanceHolder0838.Invoke(this) || SingletonHolder0934.Invoke(previousInfo, SingletonHolder1255.Invoke(this)))
    {
       service.RefreshState();
@@ -249,7 +249,7 @@ private set
       // When this settings check holds, an error is logged and null is returned for every entry.
       if (InstanceHolder0484.Invoke(SingletonHolder184.Call(settings)))
       {
-         Logger.Invoke(IXLAVO.Logging.LogLevel.Error, ResourceStrings.FromMilliseconds(253913));
+         Log.Write(IXLAVO.Logging.LogLevel.Error, ResourceStrings.FromMilliseconds(253913));
       }
       else
       {

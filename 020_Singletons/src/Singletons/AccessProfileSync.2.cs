@@ -95,7 +95,7 @@ namespace Singletons
                 }
                 else
                 {
-                    Logger.Call(LogLevel.Warning, ResourceStrings.FromMilliseconds(254895));
+                    Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(254895));
                 }
             }
             else
@@ -138,13 +138,13 @@ namespace Singletons
 
             List<DBObject> result = SentinelHolder006.Call();
 
-            Logger.Call(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255141), name, ResourceStrings.FromMilliseconds(10862)));
+            Log.Write(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255141), name, ResourceStrings.FromMilliseconds(10862)));
 
             // No holidays were linked before, so the current holidays are added as they are; a
             // removed record with no links yields an empty list.
             if (!found)
             {
-                Logger.Call(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255262), name, ResourceStrings.FromMilliseconds(10862)));
+                Log.Write(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255262), name, ResourceStrings.FromMilliseconds(10862)));
 
                 if (record.Flags == 0)
                 {
@@ -161,7 +161,7 @@ namespace Singletons
             // record's own holiday links.
             if (record.Flags != 0)
             {
-                Logger.Call(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255398), name, ResourceStrings.FromMilliseconds(255471)));
+                Log.Write(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255398), name, ResourceStrings.FromMilliseconds(255471)));
 
                 if (found)
                 {
@@ -181,7 +181,7 @@ namespace Singletons
                 return result;
             }
 
-            Logger.Call(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255398), name, ResourceStrings.FromMilliseconds(255532)));
+            Log.Write(LogLevel.Debug, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255398), name, ResourceStrings.FromMilliseconds(255532)));
 
             // Copy so the stored link set is not changed while computing which old holidays are no
             // longer attached.

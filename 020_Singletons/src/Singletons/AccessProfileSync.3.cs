@@ -95,7 +95,7 @@ namespace Singletons
                         name = string.Format(ResourceStrings.Get(254501), ((DeletedEntity)pair.Value).GetEntityType().ToString(), ((DeletedEntity)pair.Value).ID);
                     }
 
-                    Logger.Write(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(255820), name, ResourceStrings.Get(255769)));
+                    IXLAVO.Logging.Log.WriteException(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(255820), name, ResourceStrings.Get(255769)));
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Write(ExceptionLogLevel, ex, ResourceStrings.Get(256295));
+                IXLAVO.Logging.Log.WriteException(ExceptionLogLevel, ex, ResourceStrings.Get(256295));
             }
             finally
             {
@@ -209,7 +209,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Write(ExceptionLogLevel, ex, ResourceStrings.Get(256445));
+                        IXLAVO.Logging.Log.WriteException(ExceptionLogLevel, ex, ResourceStrings.Get(256445));
                     }
                 }
                 else
@@ -263,7 +263,7 @@ namespace Singletons
 
         private void ProcessQueue()
         {
-            Logger.Write(TraceLogLevel, ResourceStrings.Get(256749));
+            IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(256749));
 
             ChangeSet changeSet = null;
 
@@ -316,7 +316,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Write(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(256824), ex.Message));
+                    IXLAVO.Logging.Log.WriteException(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(256824), ex.Message));
 
                     LogEvent(ResourceStrings.Get(256982), ErrorTransition, ReviewLevel);
 
@@ -329,11 +329,11 @@ namespace Singletons
                 {
                     try
                     {
-                        Logger.Write(TraceLogLevel, ResourceStrings.Get(257192));
+                        IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(257192));
 
                         ProcessSyncRequest(change);
 
-                        Logger.Write(TraceLogLevel, ResourceStrings.Get(257295));
+                        IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(257295));
 
                         ReloadEntries();
 
@@ -350,7 +350,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Write(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(257404), ex.Message));
+                        IXLAVO.Logging.Log.WriteException(ExceptionLogLevel, ex, string.Concat(ResourceStrings.Get(257404), ex.Message));
 
                         LogEvent(ResourceStrings.Get(257531), ErrorTransition, ReviewLevel);
 
@@ -359,7 +359,7 @@ namespace Singletons
                 }
             }
 
-            Logger.Write(TraceLogLevel, ResourceStrings.Get(257695));
+            IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(257695));
 
             // Reloads once more after the loop exits so the cached entries are current after
             // shutdown.
@@ -370,7 +370,7 @@ namespace Singletons
         {
             var publisher = new ChangePublisher(dbContext.GetProfileAsync().Result);
 
-            Logger.Write(TraceLogLevel, ResourceStrings.Get(257760));
+            IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(257760));
 
             // Three batches are synced in order, presumably so items in later batches can refer to
             // items sent earlier; all of them go into one publisher and one update request.
@@ -380,7 +380,7 @@ namespace Singletons
 
             SyncItems(changes.Where(DelegateCache.HolidaySelectors.InThirdBatch), publisher);
 
-            Logger.Write(TraceLogLevel, ResourceStrings.Get(257918));
+            IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(257918));
 
             // Runs after the batches so the full profile is made complete before the single update
             // is sent.

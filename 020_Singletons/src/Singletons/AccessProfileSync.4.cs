@@ -49,7 +49,7 @@ namespace Singletons
 
                     // A failing change is logged and skipped; the remaining changes are still
                     // applied, so one bad entry never stops the batch.
-                    Logger.Log(LogLevel.Error, exception, "Error Exporting, " + operationName + ", Entity: " + entityName + " : ");
+                    Log.WriteException(LogLevel.Error, exception, "Error Exporting, " + operationName + ", Entity: " + entityName + " : ");
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Singletons
                 {
                     // This message says "Profiles IDs" although the ids being checked are access
                     // zone ids.
-                    Logger.Log(LogLevel.Trace, "While validating " + accessRight?.ToString() + ", could not find Profiles IDs: " +
+                    Log.Write(LogLevel.Trace, "While validating " + accessRight?.ToString() + ", could not find Profiles IDs: " +
                         string.Join(", ", missingIds));
                 }
 
@@ -132,7 +132,7 @@ namespace Singletons
             {
                 if (missingIds.Any())
                 {
-                    Logger.Log(LogLevel.Trace, "While validating " + accessRight?.ToString() + ", could not find Time Spans IDs: " +
+                    Log.Write(LogLevel.Trace, "While validating " + accessRight?.ToString() + ", could not find Time Spans IDs: " +
                         string.Join(", ", missingIds));
                 }
 
@@ -181,7 +181,7 @@ namespace Singletons
                                     {
                                         if (missingIds.Any())
                                         {
-                                            Logger.Log(LogLevel.Trace, "While validating Entity Validity Time Span " + validityTime?.ToString() + ", could not find Special Days IDs: " +
+                                            Log.Write(LogLevel.Trace, "While validating Entity Validity Time Span " + validityTime?.ToString() + ", could not find Special Days IDs: " +
                                                     string.Join(", ", missingIds?.Select(DelegateCache.HolidaySelectors.Identity)));
                                         }
 
@@ -231,7 +231,7 @@ namespace Singletons
                         {
                             if (missingIds.Any())
                             {
-                                Logger.Log(LogLevel.Trace, "While validating " + profile?.ToString() + ", could not find Access Rights IDs: " +
+                                Log.Write(LogLevel.Trace, "While validating " + profile?.ToString() + ", could not find Access Rights IDs: " +
                                         string.Join(", ", missingIds));
                             }
 

@@ -65,7 +65,7 @@ namespace Singletons
                     {
                         cardName = ValueHolder09.GetFormattedNumber(card);
                     }
-                    Logger.Log(LogLevel.Debug, TokenHolder084.Concat(ResourceStrings.FromMilliseconds(260780), cardName, ResourceStrings.FromMilliseconds(260815)), Array.Empty<object>());
+                    Log.Write(LogLevel.Debug, TokenHolder084.Concat(ResourceStrings.FromMilliseconds(260780), cardName, ResourceStrings.FromMilliseconds(260815)), Array.Empty<object>());
                 }
             }
             // Values longer than 20 characters are taken to carry a leading hex length prefix and

@@ -94,7 +94,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Error, ex, ex.Message);
+                Log.WriteException(LogLevel.Error, ex, ex.Message);
                 LogEvent(ResourceStrings.FromMilliseconds(263604), Transitions.ConfigErrorChecking, Levels.Error);
                 SetRunningState(RunningStates.Stopped, ResourceStrings.FromMilliseconds(263721));
             }

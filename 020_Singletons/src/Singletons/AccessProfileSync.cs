@@ -170,13 +170,13 @@ namespace Singletons {
             ProcessChangedEntities(session, filter, changes);
         }
         public void ProcessChangedEntities(IXLAVO.ORM.ISession session, AclFilterBuilder filter, System.Collections.Generic.List<EntityChangeRecord> changes) {
-            Logger.InvokeStatic(IXLAVO.Logging.LogLevel.Verbose, ResourceStrings.FromMilliseconds(254309));
+            IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, ResourceStrings.FromMilliseconds(254309));
             // Nothing is queued when the change list is null or empty, or while the sync is not
             // active; pendingChanges is left untouched and queueSignal is not set.
             if ((changes != null ? !System.Linq.Enumerable.Any<EntityChangeRecord>((System.Collections.Generic.IEnumerable<EntityChangeRecord>)changes) : true) || !isActive) {
                 return;
             }
-            Logger.InvokeStatic(IXLAVO.Logging.LogLevel.Verbose, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(254414), StateHolder093.Invoke(changes)));
+            IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(254414), StateHolder093.Invoke(changes)));
             ChangeSet changeSet = new ChangeSet();
             ObjectCache liftFloors = new ObjectCache();
             ObjectCache codeSnippets = new ObjectCache();
@@ -263,7 +263,7 @@ namespace Singletons {
                         entity = (object)SingletonHolder322.Invoke(record) as IXLAVO.Integriti.DbObjects.Entity;
                         description = (object)entity == null ? Sentinel1112.InvokeStatic(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.InvokeStatic(entityType), InstanceHolder1337.InvokeStatic(SharedHolder087.Invoke(record))) : InstanceHolder13010.InvokeStatic(InstanceHolder0349.InvokeStatic(entityType), ResourceStrings.FromMilliseconds(10857), InstanceHolder097.Invoke(entity), ResourceStrings.FromMilliseconds(10862));
                         action = (int)record.Flags != 0 ? ResourceStrings.FromMilliseconds(254539) : ResourceStrings.FromMilliseconds(254520);
-                        Logger.InvokeStatic(IXLAVO.Logging.LogLevel.Verbose, InstanceHolder13010.InvokeStatic(ResourceStrings.FromMilliseconds(254556), description, ResourceStrings.FromMilliseconds(254617), action));
+                        IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, InstanceHolder13010.InvokeStatic(ResourceStrings.FromMilliseconds(254556), description, ResourceStrings.FromMilliseconds(254617), action));
                         // IsExcluded and change.Flags both come from the same flags, so a receiver
                         // of the change can tell that it was excluded and also why.
                         record.IsExcluded = (uint)(int)record.Flags != 0u;

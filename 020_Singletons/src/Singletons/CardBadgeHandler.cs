@@ -41,7 +41,7 @@ namespace Singletons
                     IntelligentReaderModule modul = session.CreateLinqQuery<IntelligentReaderModule>().Where(s => s.ID == veldadexIntelligentReader.ID).FirstOrDefault();
                     if (!this.m_veldadexService.ServiceSettings.VeldadexGroupControllerRelationships.Select(s => (object)s.IntegritiLiftCar.Id).Contains((object)modul.ID))
                     {
-                        IXLAVO.Logging.Logger.em_currentLogger.Log(LogLevel.Trace, $"LIFT READER: {modul?.DisplayNameCalculated} has not relationship with any controllers, i am aborting the lift calcs");
+                        IXLAVO.Logging.Log.Write(LogLevel.Trace, $"LIFT READER: {modul?.DisplayNameCalculated} has not relationship with any controllers, i am aborting the lift calcs");
                         return;
                     }
 
@@ -65,7 +65,7 @@ namespace Singletons
                         string construct = targetCar.CustomFieldValues.GetValue(m_veldadexService.ServiceSettings.LiftSortOrderField) as string;
                         if (!Int32.TryParse(construct, out orderingInt))
                         {
-                            IXLAVO.Logging.Logger.em_currentLogger.Log(LogLevel.Error, $"VeldadexLive Service errored whilst trying to parse order for {targetCar.DisplayNameCalculated} parsed string: {construct}.");
+                            IXLAVO.Logging.Log.Write(LogLevel.Error, $"VeldadexLive Service errored whilst trying to parse order for {targetCar.DisplayNameCalculated} parsed string: {construct}.");
                         }
                     }
 
@@ -111,7 +111,7 @@ namespace Singletons
                             if (cardData.Code.CardFormat == null || m_customCardCodec == null)
                             {
                                 pin = AccessProfileSync.NormalisePin(Convert.ToUInt64(cardId));
-                                IXLAVO.Logging.Logger.em_currentLogger.Log(LogLevel.Debug, "Card is not subject to having any customized card codecs.");
+                                IXLAVO.Logging.Log.Write(LogLevel.Debug, "Card is not subject to having any customized card codecs.");
                             }
                             else
                             {
@@ -123,7 +123,7 @@ namespace Singletons
                                         pin = pin.Substring(pinWithoutBadge.Length);
                                     }
                                 }
-                                IXLAVO.Logging.Logger.em_currentLogger.Log(LogLevel.Debug, "Card number decoded using the customized card codec.");
+                                IXLAVO.Logging.Log.Write(LogLevel.Debug, "Card number decoded using the customized card codec.");
                             }
                         }
                     }
@@ -131,7 +131,7 @@ namespace Singletons
                     if (String.IsNullOrWhiteSpace(pin))
                     {
                         pin = AccessProfileSync.NormalisePin(Convert.ToUInt64(cardId));
-                        IXLAVO.Logging.Logger.em_currentLogger.Log(LogLevel.Debug, "[LIFT READER]: Card number could not be decoded, using the raw credential.");
+                        IXLAVO.Logging.Log.Write(LogLevel.Debug, "[LIFT READER]: Card number could not be decoded, using the raw credential.");
                     }
                     else if (pin.Length < 4)
                     {
@@ -145,7 +145,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 LANModuleBase reader = e.Message.VeldadexIntelligentReaderModule;
-                IXLAVO.Logging.Logger.em_currentLogger.Log(LogLevel.Error,
+                IXLAVO.Logging.Log.Write(LogLevel.Error,
                     ex, string.Format("Error while processing virtual card badge swipping from reader {0} (subnetid {1}): {2}", reader?.DisplayNameCalculated, e.Message.VeldadexSubNetID, ex.Message));
             }
         }

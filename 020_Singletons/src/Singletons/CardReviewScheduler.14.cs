@@ -30,7 +30,7 @@ namespace Singletons
                     {
                         // The warning carries the number of ids in the failed group, such as 3 for
                         // ids 7, 8 and 9, followed by the returned error text.
-                        Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(21695), new object[] { ids.Count, error });
+                        Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(21695), new object[] { ids.Count, error });
                     }
                 }
             }

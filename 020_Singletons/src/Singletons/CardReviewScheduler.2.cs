@@ -57,7 +57,7 @@ namespace Singletons
                 // StartTime is local time and is converted so it matches TimestampUtc.
                 performanceSnapshot.ProcessStartTimeUtc = Process.GetCurrentProcess().StartTime.ToUniversalTime();
 
-                Logger.Log(LogLevel.ServerPerformanceLoggingRunning, "{ServerNode}, CPU:{CPUUsage}, Memory:{MemoryPerc}, MemoryMB:{Memory}, MemoryVirtualMB:{MemoryVirtual}, Threads:{Threads}, Handles:{Handles}, RequestsPerSec:{RequestsPerSec}, HourlyRequestsPerSec:{HourlyRequestsPerSec}, RequestCount:{RequestCount}, ResponseCount:{ResponseCount}, ErrorResponseCount:{ErrorResponseCount}, UnhandledExceptionCount:{UnhandledExceptionCount}, AverageResponseTimeMs:{AverageResponseTimeMs}, WebApiReflectionSuccessCount 30Minutes:{WebApiReflectionSuccessCount}, WebApiReflectionFailureCount 30Minutes:{WebApiReflectionFailureCount}, TcpComponentRestartCount 30Minutes:{TcpComponentRestartCount}, SchedulerExecutionCount 30Minutes:{SchedulerExecutionCount}, SchedulerExceptionCount 30Minutes:{SchedulerExceptionCount}, AuthFailureCount 30Minutes:{AuthFailureCount}, AverageResponseTimeMs 30Minutes:{AverageResponseTimeMs30Minutes}, MaximumResponseTimeMs 30Minutes:{MaximumResponseTimeMs30Minutes}, ThreadPoolWorkerThreadAvailable:{ThreadPoolWorkerThreadAvailable}, ThreadPoolWorkerThreadOccupied:{ThreadPoolWorkerThreadOccupied}, ThreadPoolWorkerThreadMinimum:{ThreadPoolWorkerThreadMinimum}, ThreadPoolWorkerThreadMaximum:{ThreadPoolWorkerThreadMaximum}",
+                Log.Write(LogLevel.ServerPerformanceLoggingRunning, "{ServerNode}, CPU:{CPUUsage}, Memory:{MemoryPerc}, MemoryMB:{Memory}, MemoryVirtualMB:{MemoryVirtual}, Threads:{Threads}, Handles:{Handles}, RequestsPerSec:{RequestsPerSec}, HourlyRequestsPerSec:{HourlyRequestsPerSec}, RequestCount:{RequestCount}, ResponseCount:{ResponseCount}, ErrorResponseCount:{ErrorResponseCount}, UnhandledExceptionCount:{UnhandledExceptionCount}, AverageResponseTimeMs:{AverageResponseTimeMs}, WebApiReflectionSuccessCount 30Minutes:{WebApiReflectionSuccessCount}, WebApiReflectionFailureCount 30Minutes:{WebApiReflectionFailureCount}, TcpComponentRestartCount 30Minutes:{TcpComponentRestartCount}, SchedulerExecutionCount 30Minutes:{SchedulerExecutionCount}, SchedulerExceptionCount 30Minutes:{SchedulerExceptionCount}, AuthFailureCount 30Minutes:{AuthFailureCount}, AverageResponseTimeMs 30Minutes:{AverageResponseTimeMs30Minutes}, MaximumResponseTimeMs 30Minutes:{MaximumResponseTimeMs30Minutes}, ThreadPoolWorkerThreadAvailable:{ThreadPoolWorkerThreadAvailable}, ThreadPoolWorkerThreadOccupied:{ThreadPoolWorkerThreadOccupied}, ThreadPoolWorkerThreadMinimum:{ThreadPoolWorkerThreadMinimum}, ThreadPoolWorkerThreadMaximum:{ThreadPoolWorkerThreadMaximum}",
                     performanceSnapshot.PrivateMemoryMb,
                     performanceSnapshot.WorkingSetMb,
                     performanceSnapshot.ElapsedSeconds,
@@ -77,7 +77,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.ServerPerformanceLoggingError, ex);
+                Log.WriteException(LogLevel.ServerPerformanceLoggingError, ex, string.Empty);
             }
         }
 

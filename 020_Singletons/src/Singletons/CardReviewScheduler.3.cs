@@ -80,7 +80,7 @@ namespace Singletons
                                               ReviewCacheBase.GetReviewTimeoutSeconds(), 1d);
 
                                 span = d - quarter.GetStartDate();
-                                Logger.c6d42727a81d8ac7743b18d76d716f596(LogLevel.Debug, ResourceStrings.FromMilliseconds(17379), new object[] { epsBefore, InstanceHolder0638.c6d42727a81d8ac7743b18d76d716f596(ref span), currentEPS });
+                                Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(17379), new object[] { epsBefore, InstanceHolder0638.c6d42727a81d8ac7743b18d76d716f596(ref span), currentEPS });
 
                                 // Both conditions must hold: the averaged busy-review rate above
                                 // 80, and the projected count above the events already deleted.

@@ -111,7 +111,7 @@ namespace Singletons
 			catch(Exception ex)
 			{
 				currentState2 = Level2.Maximum;
-				Logger.Log(LogLevel.Error, ex, LogMessage.LogID("Data", "Startup", nameof(ex)), m_Config.Name);
+				Log.WriteException(LogLevel.Error, ex, LogMessage.LogID("Data", "Startup", nameof(ex)), m_Config.Name);
 				RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Failed, ex.Format()), true);
 			}
 			return false;
@@ -141,7 +141,7 @@ namespace Singletons
 			}
 			catch(Exception ex)
 			{
-				Logger.Log(LogLevel.Error, ex, LogMessage.LogID("Data", "Shutdown", nameof(ex)), m_Config.Name);
+				Log.WriteException(LogLevel.Error, ex, LogMessage.LogID("Data", "Shutdown", nameof(ex)), m_Config.Name);
 				RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Stopped, null), true);
 			}
 		}
@@ -217,7 +217,7 @@ namespace Singletons
 			}
 			catch(Exception ex)
 			{
-				Logger.Log(LogLevel.Warning, ex, LogMessage.LogID("Data", "Import", nameof(ex)));
+				Log.WriteException(LogLevel.Warning, ex, LogMessage.LogID("Data", "Import", nameof(ex)));
 			}
 		}
 		private void ImportFile(string filename)

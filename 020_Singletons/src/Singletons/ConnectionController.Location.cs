@@ -103,7 +103,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Write(LogLevel.ERROR, ex, "Error invoking the {0} within a location tree listener", receiver.GetType().Name);
+                    Log.WriteException(LogLevel.ERROR, ex, "Error invoking the {0} within a location tree listener", receiver.GetType().Name);
                 }
             }
         }

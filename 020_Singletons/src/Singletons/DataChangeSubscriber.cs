@@ -77,7 +77,7 @@ namespace Singletons
                         }
                         catch (Exception e)
                         {
-                            Logger.Log(LogLevel.ERROR, e,
+                            Log.WriteException(LogLevel.ERROR, e,
                                 "DispatchChanges failed for subscription {0} item {1}",
                                 definition.GetType().Name,
                                 item?.Name ?? "?");

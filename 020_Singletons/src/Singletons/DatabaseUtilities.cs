@@ -132,7 +132,7 @@ namespace Singletons
         /// <param name="schemaToCopy">The schema to copy.</param>
         public static void RunDatabaseTask(DriverConfiguration config, string backupFileLocation, bool sharedRoles, bool dataCompressionEnabled, string sqlDataLocation = "", string sqlLogLocation = "", string schemaToCopy = "")
         {
-            Logger.Log(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8400), config.DatabaseName, backupFileLocation);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8400), config.DatabaseName, backupFileLocation);
             config.Driver.RestoreDatabase(backupFileLocation, sharedRoles, dataCompressionEnabled, sqlDataLocation, sqlLogLocation, schemaToCopy);
         }
         private class BackupRecord
@@ -260,7 +260,7 @@ namespace Singletons
                 }
                 // Logs the number of candidates and the number still queued for restore after
                 // matching backups were removed.
-                Logger.Log(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8643), list3.Count, list.Count);
+                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8643), list3.Count, list.Count);
             }
             // Restores run after the session is disposed; each failure is swallowed so one bad
             // database does not stop the rest.
@@ -343,7 +343,7 @@ namespace Singletons
                 }
                 // The second count is review rows without a matching backup file, and the third is
                 // the number of unregistered names.
-                Logger.Log(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8814), list.Count, reviewNames.Count - list.Count, from.Count);
+                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8814), list.Count, reviewNames.Count - list.Count, from.Count);
             }
             foreach (BackupRecord item3 in list)
             {
@@ -359,7 +359,7 @@ namespace Singletons
             }
             foreach (string item4 in from)
             {
-                Logger.Log(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8984), item4);
+                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8984), item4);
                 // Registration is outside any try block, so one failure stops registration of the
                 // remaining names and propagates to the caller.
                 config.WithDatabase(item4).Driver.RegisterDatabase(item4);
@@ -520,7 +520,7 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        Logger.Log(LogLevel.WARNING, e, ResourceStrings.FromMilliseconds(9174));
+                        Log.WriteException(LogLevel.WARNING, e, ResourceStrings.FromMilliseconds(9174));
                     }
                     ExecuteNonQuerySafe(conn, ResourceStrings.FromMilliseconds(9406));
                 }
@@ -558,7 +558,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.WARNING, e, ResourceStrings.FromMilliseconds(9751), exestring);
+                Log.WriteException(LogLevel.WARNING, e, ResourceStrings.FromMilliseconds(9751), exestring);
             }
         }
     }

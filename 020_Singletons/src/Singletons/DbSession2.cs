@@ -116,7 +116,7 @@ namespace Singletons
 			// and the cache reports that range as held. A filter with no date bounds for this type
 			// always returns false.
 			bool isCached = UseCache && !range.IsEmpty && Factory.Cache.IsRangeCached(range.FromTime.DateTime, range.ToTime.DateTime);
-			Logger.Log(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(42216), 1, isCached ? ResourceStrings.FromMilliseconds(33204) : ResourceStrings.FromMilliseconds(36122));
+			Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(42216), 1, isCached ? ResourceStrings.FromMilliseconds(33204) : ResourceStrings.FromMilliseconds(36122));
 			return isCached;
 		}
 

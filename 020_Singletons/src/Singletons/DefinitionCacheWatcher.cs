@@ -76,7 +76,7 @@ namespace Singletons
                 var filtered = customFieldDefs.Where(x => CustomFieldRegister.IsUnregistered(x.ID));
                 foreach (var added in filtered)
                 {
-                    Logger.Add(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_CustomFieldAdded, added.DisplayName);
+                    Log.Write(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_CustomFieldAdded, added.DisplayName);
                 }
                 CustomFieldRegister.CachedCustomFieldDefinitions = customFieldDefs;
 

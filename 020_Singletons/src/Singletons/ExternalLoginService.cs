@@ -251,7 +251,7 @@ namespace Singletons
                 // leaves an audit review.
                 if (operatorRecord != null)
                 {
-                    Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(266214), new object[] { operatorRecord.Name, msg1 });
+                    Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(266214), new object[] { operatorRecord.Name, msg1 });
                 }
                 else
                 {

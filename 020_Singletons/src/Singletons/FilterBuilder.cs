@@ -179,7 +179,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(160099), new object[] { message ?? ResourceStrings.FromMilliseconds(160335) });
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(160099), new object[] { message ?? ResourceStrings.FromMilliseconds(160335) });
             }
         }
     }

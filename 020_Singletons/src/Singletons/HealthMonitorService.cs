@@ -98,7 +98,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.ERROR, e, "Failed sending health event notification");
+                Log.WriteException(LogLevel.ERROR, e, "Failed sending health event notification");
             }
         }
 
@@ -123,14 +123,14 @@ namespace Singletons
 
             if (!IPAddress.TryParse(settings.SnmpServerAddress, out var address))
             {
-                Logger.Log(LogLevel.ERROR, "Could not parse ip \"{0}\"", eventInfo.Description);
+                Log.Write(LogLevel.ERROR, "Could not parse ip \"{0}\"", eventInfo.Description);
                 return;
             }
             // When the address or port fails to parse, the method returns before MarkEventSent, so
             // the next occurrence tries again at once.
             if (!int.TryParse(settings.SnmpServerPort, out var port))
             {
-                Logger.Log(LogLevel.ERROR, "Could not parse port \"{0}\"", eventInfo.Description);
+                Log.Write(LogLevel.ERROR, "Could not parse port \"{0}\"", eventInfo.Description);
                 return;
             }
             // An event type with value 3 gives "1.3.6.1.4.1.46224.1.0.3".
@@ -146,11 +146,11 @@ namespace Singletons
                     Convert.ToUInt32(uptime.TotalSeconds * 10),
                     new Oid(trapOid),
                     variables);
-                Logger.Log(LogLevel.DEBUG, "Trap sent: {0} to address: {1} on port: {2}", eventInfo.Description, address, port);
+                Log.Write(LogLevel.DEBUG, "Trap sent: {0} to address: {1} on port: {2}", eventInfo.Description, address, port);
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.Description);
+                Log.WriteException(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.Description);
             }
 
             // This runs even when sending threw, so a failed trap also starts the repeat interval.
@@ -166,11 +166,11 @@ namespace Singletons
             try
             {
                 eventLog.WriteEntry(string.Format("Scenario triggered: {0}", eventInfo.Description));
-                Logger.Log(LogLevel.DEBUG, "Trap sent: {0}", eventInfo.Description);
+                Log.Write(LogLevel.DEBUG, "Trap sent: {0}", eventInfo.Description);
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.Description);
+                Log.WriteException(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.Description);
             }
 
             // When an event uses both outputs, this overwrites the time already set by SendTrap.

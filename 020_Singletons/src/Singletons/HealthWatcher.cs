@@ -72,7 +72,7 @@ namespace Singletons
                 catch (Exception ex)
                 {
                     // Errors are logged and the loop carries on with the next check.
-                    Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(5431));
+                    Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(5431));
                 }
             }
         }
@@ -84,7 +84,7 @@ namespace Singletons
                 if (!this.serverConnection.CurrentProvider.IsConnectionValid())
                 {
                     this.serverConnection.CurrentProvider.CloseConnection();
-                    Logger.Log(LogLevel.Info, ResourceStrings.FromMilliseconds(5536));
+                    Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(5536));
                     HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.DatabaseConnectionLost);
                     return true;
                 }
@@ -111,7 +111,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(5643));
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(5643));
             }
         }
 
@@ -128,11 +128,11 @@ namespace Singletons
             if ((int)restartSetting != 1)
             {
                 this.stopRequested = true;
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(5842), RegistryPaths.ServerKey, ResourceStrings.FromMilliseconds(5803));
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(5842), RegistryPaths.ServerKey, ResourceStrings.FromMilliseconds(5803));
                 return;
             }
 
-            Logger.Log(LogLevel.Info, ResourceStrings.FromMilliseconds(6108));
+            Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(6108));
             HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ServerRestarting);
             Thread.Sleep(1000);
             Environment.Exit(911);

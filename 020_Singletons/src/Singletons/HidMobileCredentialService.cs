@@ -95,7 +95,7 @@ namespace Singletons
 			}
 			catch (Exception ex)
 			{
-				Logger.AppServer.Write(LogLevel.Error, ex,
+				Log.WriteException(LogLevel.Error, ex,
 					"{0} - Updating Cloud Credentials Details Error", _settings.Name);
 			}
 			_lastResourceUpdate = DateTimeOffset.UtcNow;
@@ -126,7 +126,7 @@ namespace Singletons
 			}
 			catch (Exception ex)
 			{
-				Logger.AppServer.Write(LogLevel.Error, ex,
+				Log.WriteException(LogLevel.Error, ex,
 					"{0} - Updating Cloud Credentials Details Error", _settings.Name);
 			}
 			finally
