@@ -89,7 +89,7 @@ namespace Singletons
             catch (COMException ex)
             {
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
-                Log.LogException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
+                Log.WriteException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
                 HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ConnectionFailed);
                 return false;
             }
@@ -133,7 +133,7 @@ namespace Singletons
                 // After a failed start the state is set to Maximum instead of On, so sync runs
                 // return at once.
                 currentState2 = Level2.Maximum;
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
                 return false;
             }
@@ -228,7 +228,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
             }
 
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
@@ -329,7 +329,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.StoppingError, ex.Message), true);
             }
         }
@@ -536,7 +536,7 @@ namespace Singletons
                         }
                         catch (Exception ex)
                         {
-                            Log.LogException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
+                            Log.WriteException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
                             failures = failures + 1;
                         }
                     }
@@ -649,7 +649,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
                 return new Dictionary<Guid, User>();
             }
         }
@@ -795,7 +795,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
+                        Log.WriteException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
                     }
                 }
 

@@ -225,7 +225,7 @@ namespace Singletons
             }
             catch (LicensingException e)
             {
-                Log.LogFormat(LogLevel.ERROR, e, "API - insufficent Unlock Integration licensing available");
+                Log.WriteException(LogLevel.ERROR, e, "API - insufficent Unlock Integration licensing available");
                 var insufficientLicense = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.InsufficientUnlockIntegrationLicense, null);
                 actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, insufficientLicense);
                 return false;

@@ -35,7 +35,7 @@ namespace Singletons
                     }
                     catch (CredentialClashException credentialClashException)
                     {
-                        Log.Message(LogLevel.WARNING,
+                        Log.WriteException(LogLevel.WARNING,
                             credentialClashException,
                             "SessionMarkExpiredCards MarkExpiredCards reschedule. /card={0}, /state={1}", credential.ToSuccinctString(),
                             credential.State.GetCustomString(), CredentialState.ReviewRescindNextRun.GetCustomString());

@@ -91,7 +91,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogAt(LogLevel.WARNING, ex, "Error creating communication service handler");
+                        Log.WriteException(LogLevel.WARNING, ex, "Error creating communication service handler");
                     }
                 }
             }
@@ -132,7 +132,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogAt(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(282605));
+                        Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(282605));
                     }
                 };
                 Task.Factory.StartNew(stop);
@@ -169,17 +169,17 @@ namespace Singletons
 
         void retryCheckingInstances()
         {
-            Log.LogAt(LogLevel.INFORMATION, ResourceStrings.FromMilliseconds(128161));
+            Log.Write(LogLevel.INFORMATION, ResourceStrings.FromMilliseconds(128161));
 
             ICommunicationService service;
             // Iterate over a snapshot of the keys. This lets entries be removed and re-added to
             // the dictionary during the loop.
             foreach (Guid id in _checkingInstances.Keys.ToList())
             {
-                Log.LogAt(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128210), id.ToString());
+                Log.Write(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128210), id.ToString());
                 try
                 {
-                    Log.LogAt(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128267), id.ToString());
+                    Log.Write(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128267), id.ToString());
                     // Another thread, such as stopService, may already have taken the entry. In
                     // that case there is nothing to retry.
                     if (!_checkingInstances.TryRemove(id, out service))
@@ -208,7 +208,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.LogAt(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(128346));
+                    Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(128346));
                 }
             }
         }
@@ -245,7 +245,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogAt(LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(128465));
+                Log.WriteException(LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(128465));
             }
         }
 
@@ -298,7 +298,7 @@ namespace Singletons
                 return;
             }
 
-            Log.LogAt(LogLevel.DEBUG, string.Format(ResourceStrings.FromMilliseconds(128556), dbItem.Recipient, (byte)handler.Status, dbItem._failedAttempts, dbItem.Created.ToString()));
+            Log.Write(LogLevel.DEBUG, string.Format(ResourceStrings.FromMilliseconds(128556), dbItem.Recipient, (byte)handler.Status, dbItem._failedAttempts, dbItem.Created.ToString()));
         }
 
         #region Handle config changes
@@ -395,12 +395,12 @@ namespace Singletons
         /// </summary>
         void loadCommunicationServicesFromMessageData(IEnumerable<Guid> idCollection)
         {
-            Log.LogAt(LogLevel.TRACE, "Received communication services configuration change information");
+            Log.Write(LogLevel.TRACE, "Received communication services configuration change information");
             bool restart = false;
 
             foreach (Guid serviceId in idCollection)
             {
-                Log.LogAt(LogLevel.TRACE, "Configuration change ID is {0}", serviceId.ToString());
+                Log.Write(LogLevel.TRACE, "Configuration change ID is {0}", serviceId.ToString());
                 stopService(serviceId);
 
                 ICommunicationService newHandler;
@@ -464,13 +464,13 @@ namespace Singletons
         void stopService(Guid id)
         {
             ICommunicationService removed;
-            Log.LogAt(LogLevel.TRACE, "stopService {0}", id.ToString());
+            Log.Write(LogLevel.TRACE, "stopService {0}", id.ToString());
 
             if (_instances.TryRemove(id, out removed))
             {
                 removed.Reset();
                 removed.Dispose();
-                Log.LogAt(LogLevel.TRACE, "Disposed {0}", id.ToString());
+                Log.Write(LogLevel.TRACE, "Disposed {0}", id.ToString());
             }
 
             _checkingInstances.TryRemove(id, out removed);
@@ -498,7 +498,7 @@ namespace Singletons
             {
                 // The second argument in the array is the ID, although the message text calls it
                 // settings data.
-                Log.LogAt(LogLevel.ERROR, ex, "Unable to load service '{0}' from settings data '{1}'", new object[] { dbItem.Name, dbItem.ID, });
+                Log.WriteException(LogLevel.ERROR, ex, "Unable to load service '{0}' from settings data '{1}'", new object[] { dbItem.Name, dbItem.ID, });
             }
 
             if (settings == null)
@@ -745,7 +745,7 @@ namespace Singletons
         {
             if (e.Status == CommunicationMessageStatus.Failed || e.Status == CommunicationMessageStatus.Error)
             {
-                Log.LogAt(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.ErrorMessage);
+                Log.Write(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.ErrorMessage);
             }
 
             using (var session = serverConnection.NewClientSession())

@@ -181,7 +181,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Instance.Write(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(267962));
+                Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(267962));
                 return LoginResult.Fail(LoginResult.AuthenticationResult.ExternalAuthError, anOperator);
             }
         }
