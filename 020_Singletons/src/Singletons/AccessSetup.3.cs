@@ -132,7 +132,7 @@ namespace Singletons
         public static SiteKeyword GetOrCreateSiteKeyword(DatabaseManager connection)
         {
             // The session lives only for this call, so the returned site is detached from it.
-            using (ISession s = connection.CreateSession())
+            using (ISession s = connection.GetSession())
             {
                 return GetOrCreateSiteKeyword(s);
             }
@@ -140,7 +140,7 @@ namespace Singletons
 
         public static Partition GetOrCreatePartition(DatabaseManager connection, SiteKeyword site)
         {
-            ISession session = connection.CreateSession();
+            ISession session = connection.GetSession();
             try
             {
                 // The first partition found is returned whatever site it belongs to. The given

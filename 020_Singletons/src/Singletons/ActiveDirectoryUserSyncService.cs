@@ -151,7 +151,7 @@ namespace Singletons
 
         private void StartExportMonitoring()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 // Only audit entries newer than this id are exported, so changes made before the
                 // service started are never sent to the directory.
@@ -262,7 +262,7 @@ namespace Singletons
 
         private void LoadExportPartition()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 var exportConfiguration = adSettings.ExportConfiguration;
                 object partitionId;
@@ -278,7 +278,7 @@ namespace Singletons
 
         private void LoadUserGuidField()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 userGuidField = session.CreateQuery<CustomFieldDefinition>().Filter(Filter.And(
                     Filter.Eq(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(179378)),
@@ -481,7 +481,7 @@ namespace Singletons
             int processed = 0;
             int skipped = 0;
 
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 Dictionary<Guid, User> existingUsers = null;
 
@@ -768,7 +768,7 @@ namespace Singletons
 
         private void ExportChanges()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 // Only modification entries newer than the last exported id are read.
                 List<AuditEntry> entries = session.CreateQuery<AuditEntry>().Filter(Filter.And(

@@ -151,7 +151,7 @@ namespace Singletons
             serverConnection = databaseManager;
             // Every module is cached before the change handler is attached, so the handler never
             // sees a half-built map.
-            using (ISession session = databaseManager.CreateSession())
+            using (ISession session = databaseManager.GetSession())
             {
                 foreach (LANModuleBase module in session.CreateQuery<LANModuleBase>().ToList())
                 {

@@ -117,7 +117,7 @@ namespace Singletons
             {
                 if (apiConfig.Settings.Operator != null)
                 {
-                    using (var session = apiConfig.HostContext.CreateSession())
+                    using (var session = apiConfig.HostContext.GetSession())
                     {
                         var actualOperator = session.CreateLinqQuery<Operator>().FirstOrDefault(x => x.ID == apiConfig.Settings.Operator.ID);
 
@@ -312,7 +312,7 @@ namespace Singletons
 
                 GetApiKey(authenticationHeaderValue, out string apiKey, out string secretKey);
 
-                using (ISession session = apiConfig.HostContext.CreateSession())
+                using (ISession session = apiConfig.HostContext.GetSession())
                 {
                     var loginparams = LoginParameters.UsingKey(apiKey, secretKey, default(Guid));
                     var authResult = AclFilterBuilder.Login(session, loginparams, apiConfig.HostContext, default(Guid));

@@ -172,7 +172,7 @@ namespace Singletons
 					Directory.GetFiles(dborg.Directory, dborg.FilePattern, SearchOption.TopDirectoryOnly);
 				if(csvImportFiles.Length > 0)
 				{
-					ISession session = context.CreateSession();
+					ISession session = context.GetSession();
 					try
 					{
 						// Settings are reloaded from the database only when there is work, so

@@ -68,7 +68,7 @@ namespace Singletons
             _controller = source;
             serverConnection = source.Current;
 
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 // Only services pinned to this machine are loaded at startup. Rows with RunMode
                 // AllServers or no Server are left out of this query even though
@@ -225,7 +225,7 @@ namespace Singletons
                 // No gateways are running, so skip the database query.
                 if (!itemIds.Any())
                     return;
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     var communicationMessages = session.CreateQuery<CommunicationMessage>()
                         .Where(FilterExpression.And(new FilterExpression[]
@@ -404,7 +404,7 @@ namespace Singletons
                 stopService(serviceId);
 
                 ICommunicationService newHandler;
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     // The continue below leaves the using block, so the session is still disposed.
                     CommunicationService dbItem = session.GetObject<CommunicationService>((object)serviceId);
@@ -611,7 +611,7 @@ namespace Singletons
             DUIMServiceSettings importSettings = settings as DUIMServiceSettings;
             if (importSettings != null && importSettings.ImportSettingsRef != null)
             {
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     importSettings.ImportSettings = session.GetObject<ImportSettingsCSV>(importSettings.ImportSettingsRef.ID);
                 }
@@ -620,7 +620,7 @@ namespace Singletons
             XMLWebServiceServiceSettings webServiceSettings = settings as XMLWebServiceServiceSettings;
             if (webServiceSettings != null && webServiceSettings.OperatorRef != null)
             {
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     webServiceSettings.Operator = session.GetObject<Operator>(webServiceSettings.OperatorRef.ID);
                 }
@@ -629,7 +629,7 @@ namespace Singletons
             RestApiServiceSettings restApiSettings = settings as RestApiServiceSettings;
             if (restApiSettings != null && restApiSettings.OperatorRef != null)
             {
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     restApiSettings.Operator = session.GetObject<Operator>(restApiSettings.OperatorRef.ID);
                 }
@@ -638,7 +638,7 @@ namespace Singletons
 
         private void NewHandler_ExceptionNotice(object sender, ServiceDataEventArgs e)
         {
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 // Finds or creates this server's status row before storing the error data.
                 var serverStatus = GetCommunicationServiceServerStatus(session, e.ServiceId);
@@ -652,7 +652,7 @@ namespace Singletons
 
         void UpdateCommunicationServiceRunningState(Guid servicesId, RunningStates serviceState, string errorMessage = null)
         {
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 var dbItem = session.GetObject<CommunicationService>((object)servicesId);
 
@@ -748,7 +748,7 @@ namespace Singletons
                 Log.Write(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.ErrorMessage);
             }
 
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 // The message row is used without a null check, so a row deleted meanwhile will
                 // throw here.

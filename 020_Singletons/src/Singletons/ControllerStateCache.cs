@@ -245,7 +245,7 @@ namespace Singletons
             }
             try
             {
-                ISession session = m_databaseManager.OpenSession();
+                ISession session = m_databaseManager.GetSession();
                 try
                 {
                     // Read-uncommitted makes the lookup avoid blocking on rows the writers have

@@ -29,7 +29,7 @@ namespace Singletons
         {
             try
             {
-                IXLAVO.ORM.ISession dm = databaseManager.CreateSession();
+                IXLAVO.ORM.ISession dm = databaseManager.GetSession();
                 try
                 {
                     try

@@ -77,7 +77,7 @@ namespace Singletons
 
                 currentState2 = Level2.Running;
 
-                using (var session = context.CreateSession())
+                using (var session = context.GetSession())
                 {
                     LoadKeyIdentifierFromDatabase(session);
                     SendJsonsFromDatabase(session);
@@ -237,7 +237,7 @@ namespace Singletons
                                 .Union(messages.Select(x => x.SecondaryHardware + x.SecondarySerialNo))
                                 .ToList();
 
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {
                 var entities = new List<Entity>();
 
@@ -297,7 +297,7 @@ namespace Singletons
                         return;
                     }
 
-                    using (var session = context.CreateSession())
+                    using (var session = context.GetSession())
                     {
                         LoadKeyIdentifierFromDatabase(session);
                     }
@@ -317,7 +317,7 @@ namespace Singletons
             if (!Settings.AlarmTypes.Contains(alarmState))
                 return;
 
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {
                 var primaryKey = logLine.PrimaryHardware + logLine.PrimarySerialNo;
                 var secondaryKey = logLine.SecondaryHardware + logLine.SecondarySerialNo;
@@ -394,7 +394,7 @@ namespace Singletons
             if (!Settings.Enabled)
                 return;
 
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {
                 AddUnassociatedHardware(logLine.PrimaryHardware, logLine.PrimarySerialNo, logLine.PrimaryName, EkoTekHardwareType.PagerFob);
                 AddUnassociatedHardware(logLine.SecondaryHardware, logLine.SecondarySerialNo, logLine.SecondaryName, EkoTekHardwareType.Repeater);
@@ -449,7 +449,7 @@ namespace Singletons
             if (!Settings.MaintenanceTypes.Contains(state))
                 return;
             
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {            
                 var primaryFob = GetCachedEntity(logLine.PrimaryHardware + logLine.PrimarySerialNo);
                 
@@ -548,7 +548,7 @@ namespace Singletons
                     continue;
                 }
 
-                using (var linqSession = context.CreateSession())
+                using (var linqSession = context.GetSession())
                 {
                     while (ProcessMessageDB.Count > 0)
                     {

@@ -57,7 +57,7 @@ namespace Singletons
 
         private void LoadCache()
         {
-            using (ISession session = serverConnection.CreateSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 var wp1 = session.CreateLinqQuery<IntegratedDeviceEndpoint>();
 
@@ -109,7 +109,7 @@ namespace Singletons
             if (!ids.Any())
                 return;
 
-            using (ISession session = serverConnection.CreateSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 var wp = session.CreateLinqQuery<IntegratedDeviceEndpoint>();
 

@@ -120,7 +120,7 @@ namespace Singletons
         {
             // Opens a new database session for every call; the caller owns the returned object and
             // its session.
-            return new OperatorSession(ApiContext.CreateSession(), Operator);
+            return new OperatorSession(ApiContext.GetSession(), Operator);
         }
 
         [NonAction]

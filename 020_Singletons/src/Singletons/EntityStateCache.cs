@@ -136,7 +136,7 @@ namespace Singletons
                 return;
 
             List<EntityState> states = new List<EntityState>();
-            using (var session = this.serverConnection.CreateSession())
+            using (var session = this.serverConnection.GetSession())
             {
                 var query = session.CreateLinqQuery<EntityState>();
                 states = query.Where(x => ids.Contains(x.ID)).ToList();

@@ -294,7 +294,7 @@ namespace Singletons
       Transitions e = Transitions.None;
       try
       {
-        using (var mSession = mVeldadexService.Context.OpenSession())
+        using (var mSession = mVeldadexService.Context.GetSession())
         {
           // Reloads the user from the database, so a download sends its current state and not the
           // copy that was queued.

@@ -84,7 +84,7 @@ namespace Singletons
             // same time.
             lock (syncRoot)
             {
-                using (ISession session = serverConnection.CreateSession())
+                using (ISession session = serverConnection.GetSession())
                 {
                     SystemSettings settings = session.CreateQuery<SystemSettings>().FirstOrDefault();
                     ExternalAuthenticationProvider provider;

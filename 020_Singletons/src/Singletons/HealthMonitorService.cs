@@ -104,7 +104,7 @@ namespace Singletons
 
         public void LoadSettings()
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 var systemSettings = session.CreateQuery<SystemSettings>().FirstOrDefault();
                 // With no settings row, any settings already loaded stay in use.

@@ -7,7 +7,7 @@ namespace Singletons
     {
         private bool HasActiveVisit(IXLAVO.Integriti.DbObjects.User user, System.DateTimeOffset since)
         {
-            using (var session = Connection.OpenSession())
+            using (var session = Connection.GetSession())
             {
                 // Filtering on StartTime happens in memory after ToList, so every unchecked visit
                 // for the user is loaded first.
@@ -17,7 +17,7 @@ namespace Singletons
 
         private IXLAVO.Integriti.DbObjects.VisitorManagerVisit FindLatestVisit(IXLAVO.Integriti.DbObjects.User user)
         {
-            using (var session = Connection.OpenSession())
+            using (var session = Connection.GetSession())
             {
                 var visits = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>().Where(x => x.Visitor.ID == user.ID && x.CheckOutTime == default(System.DateTimeOffset?) && x.CheckInTime == default(System.DateTimeOffset?)).ToList();
                 // Visits already ended are dropped in memory; the earliest-starting remaining

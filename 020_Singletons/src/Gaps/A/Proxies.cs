@@ -37,7 +37,7 @@ namespace Singletons
     /// <summary>Call proxy: Log.WriteNamed (level, filter key, message format, arguments).</summary>
     internal static class SingletonHolder12811
     {
-        internal static void Invoke(LogLevel level, string filterKey, string message, object[] args) => Log.WriteNamed(level, filterKey, message, args);
+        internal static void Invoke(LogLevel level, string filterKey, string message, object[] args) => IXLAVO.Logging.Log.WriteNamed(level, filterKey, message, args);
         internal static void Log(LogLevel level, string filterKey, string message, object[] args) => IXLAVO.Logging.Log.WriteNamed(level, filterKey, message, args);
     }
 

@@ -320,11 +320,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             // The operator session is bound to the caller's identity, so the user lookup and the
             // final save run under the caller's permissions.
-            using (var owInternalSession = new OperatorSession(ApiContext.CreateSession(), User))
+            using (var owInternalSession = new OperatorSession(ApiContext.GetSession(), User))
             {
                 // A second plain session is opened only for PIN generation, separate from the
                 // operator-scoped session used to read and save the user.
-                using (var integritiSession = ApiContext.CreateSession())
+                using (var integritiSession = ApiContext.GetSession())
                 {
                     var user = FindByAddress<User>(owInternalSession, userId);
                     // The PIN is generated for this user's ID before it is assigned. The flag
@@ -370,7 +370,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // selects the communication service used to issue the credential.
             CloudCredentialRequestDetails param = await ApiUtilities.ReadResponseAsync<CloudCredentialRequestDetails>(Request, true);
 
-            using (var integritiPriviledgedSession = new OperatorSession(ApiContext.CreateSession(), User))
+            using (var integritiPriviledgedSession = new OperatorSession(ApiContext.GetSession(), User))
             {
                 // The service is looked up through the operator session, so a service outside the
                 // caller's view can come back as null, which yields the 404 below.
