@@ -36,7 +36,7 @@ namespace Singletons
             DataChangedMessage dataChangedMessage = (q.Message as DataChangedMessage);
             // Only changes to alert definitions trigger a reload; every other bus message is
             // ignored.
-            if (dataChangedMessage == null || typeof(AlertDefinition) != dataChangedMessage.ORMType)
+            if (dataChangedMessage == null || typeof(AlertDefinition) != dataChangedMessage.EntityType)
             {
                 return;
             }

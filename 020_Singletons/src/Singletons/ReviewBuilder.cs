@@ -196,7 +196,7 @@ namespace Singletons
             // An unset TimeGenerated falls back to the current UTC time, so the record always has
             // a time.
             Review tempReview = new Review((tim.HasValue ? tim.GetValueOrDefault() : DateTimeOffset.UtcNow),
-                Actor, Level, Transition, Description, Controller);
+                Actor, Transition, Level, Description, Controller);
             tempReview.Object_1 = this.Object1;
             tempReview.Object_2 = this.Object2;
             tempReview.Entity_1_ID = this.Entity_1_ID;
