@@ -92,10 +92,10 @@ namespace Singletons
                 // ResponseHeadersRead returns once headers arrive, so the body is still unread
                 // when the response goes back to the caller.
                 var response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
-                log.Append(ResourceStrings.FromMilliseconds(1800), String.Concat("Restful RX:", response.ToString(), ResourceStrings.FromMilliseconds(5261)));
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(1800), String.Concat("Restful RX:", response.ToString(), ResourceStrings.FromMilliseconds(5261)));
                 // The threshold is set after the response arrives, one second past the client
                 // timeout, e.g. a 100 s timeout gives 101.
-                log.SetThreshold((long)client.Timeout.TotalSeconds + 1L);
+                log.IgnoreIfShorterThanMS((long)client.Timeout.TotalSeconds + 1L);
                 return response;
             }
         }

@@ -87,13 +87,13 @@ namespace Singletons
             while (true)
             {
                 AutoLog autoLog =
-                    AutoLogger.Begin(LogLevel.Debug,
+                    new AutoLog(LogLevel.Debug,
                                      ResourceStrings.FromMilliseconds(4249));
                 try
                 {
-                    autoLog.SetWarningThreshold(5000L);
+                    autoLog.WarningIfLongerThanMS(5000L);
 
-                    autoLog.SetLoggingThreshold(250L);
+                    autoLog.IgnoreIfShorterThanMS(250L);
                     Queue<ControllerStateCache.ControllerUpdate> pageQueue = null;
                     var pendingCount = 0;
                     state = 0;
@@ -162,7 +162,7 @@ namespace Singletons
                 {
                     autoLog.SetMessage(
                         ResourceStrings.FromMilliseconds(4423));
-                    AutoLogger.Log(LogLevel.Error, e,
+                    Log.WriteException(LogLevel.Error, e,
                                    ResourceStrings.FromMilliseconds(4436), state, workerId);
                     state = 6;
                     Thread.Sleep(1000);
@@ -209,7 +209,7 @@ namespace Singletons
                     }
                     catch (Exception e)
                     {
-                        AutoLogger.Log(LogLevel.Warning, e,
+                        Log.WriteException(LogLevel.Warning, e,
                                        ResourceStrings.FromMilliseconds(4574) +
                                        update
                                            .controllerName +

@@ -151,14 +151,14 @@ namespace Singletons
 			List<ReviewID> list=new List<ReviewID>();
 			using(var log=new AutoLog(LogLevel.Debug,"System.Threading.ThreadPool.SetMaxThreads(: {maxWorkerThreads}, {maxCompletionPortThreads})",ThreadPoolStatus.Capture().MaxThreads))
 			{
-				log.SetThreshold(250L);
+				log.IgnoreIfShorterThanMS(250L);
 				foreach(IList row in context.Table.CreateQuery(ElementType,Filter).SelectColumns(new string[]{"Identity",ResourceStrings.FromMilliseconds(33258)}))
 					list.Add(new ReviewID((System.Guid)row[0],(System.DateTime)row[1],context.Partition.PartitionID));
 				log.Add(ResourceStrings.FromMilliseconds(33609),list.Count);
 			}
 			using(var log=new AutoLog(LogLevel.Debug,"Adding {count} objects to overall list & {@ThreadPoolMaxThreads}",list.Count,ThreadPoolStatus.Capture().MaxThreads))
 			{
-				log.SetThreshold(200L);
+				log.IgnoreIfShorterThanMS(200L);
 				// Descending by time so that the merge can take the oldest item from the end of
 				// the list with a cheap RemoveAt.
 				list.Sort(delegate (ReviewID first,ReviewID second)
@@ -184,7 +184,7 @@ namespace Singletons
 			{
 				using(var log=new AutoLog(LogLevel.Debug,"System.Threading.ThreadPool.SetMaxThreads(: {maxWorkerThreads}, {maxCompletionPortThreads})",ThreadPoolStatus.Capture().MaxThreads))
 				{
-					log.SetThreshold(500L);
+					log.IgnoreIfShorterThanMS(500L);
 					foreach(IList row in context.Table.CreateQuery(ElementType,Filter).Where(criteria).SelectColumns(new string[]{"Identity",ResourceStrings.FromMilliseconds(33258)}))
 						results.Add(new ReviewID((System.Guid)row[0],(System.DateTime)row[1],context.Partition.PartitionID));
 					// Logs the shared bag's running total, not this partition's count.
@@ -194,7 +194,7 @@ namespace Singletons
 			List<ReviewID> loaded=results.ToList();
 			using(var log=new AutoLog(LogLevel.Debug,ResourceStrings.FromMilliseconds(33361),results.Count,ThreadPoolStatus.Capture().MaxThreads))
 			{
-				log.SetThreshold(250L);
+				log.IgnoreIfShorterThanMS(250L);
 				// Ascending here, unlike the per-partition sort, so new records are appended to
 				// identities in time order after the historical list.
 				loaded.Sort(delegate (ReviewID first,ReviewID second)

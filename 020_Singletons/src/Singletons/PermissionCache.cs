@@ -183,7 +183,7 @@ namespace Singletons
         {
             const int timeoutMs = 60000;
 
-            using (var flow = AutoLogger.Begin(LogLevel.Information, "Refreshing cache.", Array.Empty<object>()))
+            using (var flow = new AutoLog(LogLevel.Information, "Refreshing cache.", Array.Empty<object>()))
             {
                 flow.Mark(timeoutMs);
                 _oracle?.ClearSummaries();
@@ -203,7 +203,7 @@ namespace Singletons
         {
             const int timeoutMs = 1000;
 
-            using (var flow = AutoLogger.Begin(LogLevel.Debug, "Check ({0}) action {1} on {2}.", container.ID, ability, entityId))
+            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) action {1} on {2}.", container.ID, ability, entityId))
             {
                 flow.WarnAfter(200);
                 flow.Mark(timeoutMs);
@@ -216,7 +216,7 @@ namespace Singletons
         {
             const int timeoutMs = 1000;
 
-            using (var flow = AutoLogger.Begin(LogLevel.Debug, "Check ({0}) permission id {1}.", container.ID, permissionId))
+            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) permission id {1}.", container.ID, permissionId))
             {
                 flow.WarnAfter(200);
                 flow.Mark(timeoutMs);
@@ -240,7 +240,7 @@ namespace Singletons
             const int timeoutMs = 1000;
 
 
-            using (var flow = AutoLogger.Begin(LogLevel.Debug, "Check ({0}) permission group {1} on {2}.", container.ID, ability, entityId))
+            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) permission group {1} on {2}.", container.ID, ability, entityId))
             {
                 flow.WarnAfter(200);
                 flow.Mark(timeoutMs);
@@ -256,7 +256,7 @@ namespace Singletons
 
             const int timeoutMs = 1000;
 
-            using (var flow = AutoLogger.Begin(LogLevel.Debug, "What can I do with {0}.", container.ID))
+            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.ID))
             {
                 flow.WarnAfter(200);
                 flow.Mark(timeoutMs);
@@ -270,7 +270,7 @@ namespace Singletons
         {
             const int timeoutMs = 1000;
 
-            using (var flow = AutoLogger.Begin(LogLevel.Debug, "What can I do with {0}.", container.ID))
+            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.ID))
             {
                 flow.WarnAfter(200);
                 flow.Mark(timeoutMs);
@@ -284,7 +284,7 @@ namespace Singletons
 
             const int timeoutMs = 1000;
 
-            using (var flow = AutoLogger.Begin(LogLevel.Debug, "What can I do with {0}.", container.ID))
+            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.ID))
             {
                 flow.WarnAfter(200);
                 flow.Mark(timeoutMs);

@@ -160,12 +160,12 @@ namespace Singletons
                     if (!DateTimeOffset.TryParse(timeText, out startTime))
                     {
                         log.SetResult(0L);
-                        log.Append(ResourceStrings.FromMilliseconds(159560), new object[] { timeText });
+                        log.AppendToMessage(ResourceStrings.FromMilliseconds(159560), new object[] { timeText });
                         return;
                     }
 
                     DateTime localStart = startTime.LocalDateTime;
-                    log.Append(ResourceStrings.FromMilliseconds(159627), new object[] { localStart.ToString() });
+                    log.AppendToMessage(ResourceStrings.FromMilliseconds(159627), new object[] { localStart.ToString() });
                     // This reconfigures the cache from the client's time, converted to local time,
                     // replacing the start time given in Start.
                     reviewCache.Configure(startTime.LocalDateTime, ResourceStrings.FromMilliseconds(33330));

@@ -125,12 +125,12 @@ namespace Singletons {
                             session.Delete(visitor);
                         }
 
-                        log.Append(string.Format("Performed Auto Checkout {0} for {1} visitors.", visits.Count, visitCount));
+                        log.AppendToMessage(string.Format("Performed Auto Checkout {0} for {1} visitors.", visits.Count, visitCount));
                     } catch (System.Exception ex) {
                         // A count of -1 marks the auto checkout run as failed in the performance
                         // log, and the exception message is appended in place of the totals.
                         log.SetCount(-1);
-                        log.Append(string.Format("Performing Auto CheckoutFailed {0}", ex.Message));
+                        log.AppendToMessage(string.Format("Performing Auto CheckoutFailed {0}", ex.Message));
                     }
                 }
             }
