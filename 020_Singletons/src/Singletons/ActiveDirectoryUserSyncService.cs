@@ -89,7 +89,7 @@ namespace Singletons
             catch (COMException ex)
             {
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
-                Log.LogException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
+                Log.WriteException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
                 HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ConnectionFailed);
                 return false;
             }
@@ -133,7 +133,7 @@ namespace Singletons
                 // After a failed start the state is set to Maximum instead of On, so sync runs
                 // return at once.
                 currentState2 = Level2.Maximum;
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
                 return false;
             }
@@ -151,7 +151,7 @@ namespace Singletons
 
         private void StartExportMonitoring()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 // Only audit entries newer than this id are exported, so changes made before the
                 // service started are never sent to the directory.
@@ -228,7 +228,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
             }
 
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
@@ -262,7 +262,7 @@ namespace Singletons
 
         private void LoadExportPartition()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 var exportConfiguration = adSettings.ExportConfiguration;
                 object partitionId;
@@ -278,7 +278,7 @@ namespace Singletons
 
         private void LoadUserGuidField()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 userGuidField = session.CreateQuery<CustomFieldDefinition>().Filter(Filter.And(
                     Filter.Eq(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(179378)),
@@ -329,7 +329,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.StoppingError, ex.Message), true);
             }
         }
@@ -481,7 +481,7 @@ namespace Singletons
             int processed = 0;
             int skipped = 0;
 
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 Dictionary<Guid, User> existingUsers = null;
 
@@ -536,7 +536,7 @@ namespace Singletons
                         }
                         catch (Exception ex)
                         {
-                            Log.LogException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
+                            Log.WriteException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
                             failures = failures + 1;
                         }
                     }
@@ -649,7 +649,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
                 return new Dictionary<Guid, User>();
             }
         }
@@ -768,7 +768,7 @@ namespace Singletons
 
         private void ExportChanges()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 // Only modification entries newer than the last exported id are read.
                 List<AuditEntry> entries = session.CreateQuery<AuditEntry>().Filter(Filter.And(
@@ -795,7 +795,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
+                        Log.WriteException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
                     }
                 }
 

@@ -84,7 +84,7 @@ namespace Singletons
             // same time.
             lock (syncRoot)
             {
-                using (ISession session = serverConnection.CreateSession())
+                using (ISession session = serverConnection.GetSession())
                 {
                     SystemSettings settings = session.CreateQuery<SystemSettings>().FirstOrDefault();
                     ExternalAuthenticationProvider provider;
@@ -181,7 +181,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Instance.Write(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(267962));
+                Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(267962));
                 return LoginResult.Fail(LoginResult.AuthenticationResult.ExternalAuthError, anOperator);
             }
         }
