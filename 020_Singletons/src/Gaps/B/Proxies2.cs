@@ -23,18 +23,6 @@ namespace Singletons
         internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IDisposable value) => value.Dispose();
     }
 
-    /// <summary>Call proxy: Type.GetTypeFromHandle.</summary>
-    internal static class InstanceHolder1017
-    {
-        internal static Type Call(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        internal static Type Invoke(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        internal static Type InvokeStatic(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        internal static Type FromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        internal static Type GetTypeFromHandle(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        internal static Type GetValue(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-        internal static Type c6d42727a81d8ac7743b18d76d716f596(RuntimeTypeHandle handle) => Type.GetTypeFromHandle(handle);
-    }
-
     /// <summary>Call proxy: an entity's ID.</summary>
     internal static class EntityIdProvider
     {
@@ -71,15 +59,6 @@ namespace Singletons
         internal static void c6d42727a81d8ac7743b18d76d716f596(LogLevel level, Exception exc, string message, object[] args) => IXLAVO.Logging.Log.WriteException(level, exc, message, args);
     }
 
-    /// <summary>Call proxy: ISessionProvider.GetSession.</summary>
-    internal static class InstanceHolder0618
-    {
-        internal static ISession Invoke(ISessionProvider provider) => provider.GetSession();
-        internal static ISession Call(ISessionProvider provider) => provider.GetSession();
-        internal static ISession OpenSession(ISessionProvider provider) => provider.GetSession();
-        internal static ISession cb0e0a2ef5edde80d05008e5d2bce0aad(ISessionProvider provider) => provider.GetSession();
-    }
-
     /// <summary>Call proxy: a communication service's settings' Name.</summary>
     internal static class NameResolver
     {
@@ -103,18 +82,6 @@ namespace Singletons
     internal static class SingletonHolder0512
     {
         internal static string CreateConverter(string format, object arg0) => string.Format(format, arg0);
-    }
-
-    /// <summary>Call proxy: string.Format over an argument array.</summary>
-    internal static class SingletonHolder14010
-    {
-        internal static string Call(string format, params object[] args) => string.Format(format, args);
-        internal static string Create(string format, params object[] args) => string.Format(format, args);
-        internal static string Execute(string format, params object[] args) => string.Format(format, args);
-        internal static string Format(string format, params object[] args) => string.Format(format, args);
-        internal static string Get(string format, params object[] args) => string.Format(format, args);
-        internal static string Invoke(string format, params object[] args) => string.Format(format, args);
-        internal static string c6d42727a81d8ac7743b18d76d716f596(string format, params object[] args) => string.Format(format, args);
     }
 
     /// <summary>Call proxy: subscribes a handler to a message bus's MessageReceived.</summary>
@@ -165,41 +132,12 @@ namespace Singletons
         internal static Type cb0e0a2ef5edde80d05008e5d2bce0aad(DataChangedMessage message) => message.EntityType;
     }
 
-    /// <summary>Call proxy: Type.IsAssignableFrom.</summary>
-    internal static class StateHolder071
-    {
-        internal static bool AreEqual(Type type, Type other) => type.IsAssignableFrom(other);
-        internal static bool Call(Type type, Type other) => type.IsAssignableFrom(other);
-        internal static bool Invoke(Type type, Type other) => type.IsAssignableFrom(other);
-        internal static bool IsAssignable(Type type, Type other) => type.IsAssignableFrom(other);
-        internal static bool Matches(Type type, Type other) => type.IsAssignableFrom(other);
-        internal static bool cb0e0a2ef5edde80d05008e5d2bce0aad(Type type, Type other) => type.IsAssignableFrom(other);
-    }
-
     /// <summary>Call proxy: the current local time.</summary>
     internal static class InstanceHolder733
     {
         internal static DateTime Call() => DateTime.Now;
         internal static DateTime Invoke() => DateTime.Now;
         internal static DateTime c6d42727a81d8ac7743b18d76d716f596() => DateTime.Now;
-    }
-
-    /// <summary>Call proxy: ISession.Save.</summary>
-    internal static class DefaultHolder059
-    {
-        internal static void Call(ISession session, object value) => session.Save(value);
-        internal static void Invoke(ISession session, object value) => session.Save(value);
-        internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(ISession session, object value) => session.Save(value);
-    }
-
-    /// <summary>Call proxy: a new Exception with the message given.</summary>
-    internal static class InstanceHolder1339
-    {
-        internal static Exception Call(string message) => new Exception(message);
-        internal static Exception Create(string message) => new Exception(message);
-        internal static Exception CreateException(string message) => new Exception(message);
-        internal static Exception Execute(string message) => new Exception(message);
-        internal static Exception Invoke(string message) => new Exception(message);
     }
 
     /// <summary>Call proxy: string equality.</summary>
