@@ -28,12 +28,6 @@ namespace Singletons
             return response.EventTypes.ToList();
         }
         
-        public async Task<List<HomeFloor>> GetHomeFloors()
-        {
-            var response = await SendRequestAsync<GetHomeFloorsResponse>(new GetHomeFloorsRequest(), "");
-            return response.Floors;
-        }
-        
         public async Task<List<AccesRightDomainService>> GetAccessDoors()
         {
             // Builds the type filter by joining the three profile access-right type names, with

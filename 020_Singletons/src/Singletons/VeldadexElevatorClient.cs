@@ -103,23 +103,6 @@ namespace Singletons
             return result;
         }
 
-        private async Task<List<AccesRightDomainService>> GetAccessRightsFiltered(string filter = "")
-        {
-            var raw = await SendRequestAsync(filter);
-
-            var result = Deserialize<List<AccesRightDomainService>>(raw);
-
-            // A blank or whitespace filter keeps every returned right; otherwise rights are
-            // dropped when the filter is not contained in their name.
-            if (!string.IsNullOrWhiteSpace(filter))
-            {
-                result.RemoveAll(right => filter.IsNotContainedIn(right.name));
-            }
-
-
-            return result;
-        }
-
         public async Task<List<HomeFloor>> GetHomeFloors()
         {
             var raw = await SendRequestAsync("");
@@ -273,19 +256,6 @@ namespace Singletons
             }
 
             return dto;
-        }
-
-        private async Task<System.Guid> SavePerson(Person person)
-        {
-            return Guid.Empty;
-        }
-
-        public async Task RemovePersonById(long personId)
-        {
-        }
-
-        private async Task RemovePersonRecord(Person person)
-        {
         }
 
     }
