@@ -28,12 +28,12 @@ namespace Singletons
 
             // The resolved template comes first and the caller's path is appended last, so path
             // can only extend the URL and cannot replace the template part.
-            var url = string.Concat(route.Resolver.Resolve(route.Template , body) , ResourceStrings.FromMilliseconds(154697) , path);
+            var url = string.Concat(route.RouteEntryResolver.Resolve(route.RouteTemplate , body) , ResourceStrings.FromMilliseconds(154697) , path);
 
             req = new HttpRequestMessage(new HttpMethod(route.Method) , url);
             // The content builder decides whether a body is sent; Content may be null, which the
             // log message below allows for.
-            req.Content = route.ContentBuilder.BuildContent(route.Method , body);
+            req.Content = route.BodyContentProvider.BuildContent(route.Method , body);
 
             // The log entry is created before sending so the timing it records covers the whole
             // call.
@@ -55,13 +55,13 @@ namespace Singletons
                 // the caller owns disposing the response.
                 resp = await client.SendAsync(req , HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
 
-                timestampLog.AppendMessage(ResourceStrings.FromMilliseconds(1800) , new object[]
+                timestampLog.AppendToMessage(ResourceStrings.FromMilliseconds(1800) , new object[]
                 {
                     string.Concat(ResourceStrings.FromMilliseconds(283495) , resp.ToString() , ResourceStrings.FromMilliseconds(5261))
                 });
                 // Set only on success, one millisecond above the client timeout; a response that
                 // took longer than the timeout is not expected to reach here.
-                timestampLog.ThresholdMilliseconds = (long)client.Timeout.TotalMilliseconds + 1L;
+                timestampLog.IgnoreIfShorterThanMS((long)client.Timeout.TotalMilliseconds + 1L);
             }
             finally
             {
