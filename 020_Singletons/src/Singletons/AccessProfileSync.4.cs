@@ -146,11 +146,11 @@ namespace Singletons
             {
                 // Time spans or special-day lists that are null or empty are skipped and left
                 // exactly as they are.
-                if (validityTime.Timespans != null)
+                if (validityTime.TimeSpans != null)
                 {
-                    if (validityTime.Timespans.Any())
+                    if (validityTime.TimeSpans.Any())
                     {
-                        foreach (var timespan in validityTime.Timespans)
+                        foreach (var timespan in validityTime.TimeSpans)
                         {
                             if (timespan.SpecialDayIds != null)
                             {
