@@ -11,8 +11,6 @@ namespace Singletons
 {
     public partial class CardReviewScheduler : IDisposable
     {
-        private DatabaseManager context;
-
         /// <summary>
         /// Opens a scheduled door unless the door is already forced open or its current action
         /// already qualifies; those two cases only record a review and return, queueing nothing.

@@ -1,4 +1,4 @@
-namespace Singletons
+namespace IXLAVO.Integriti.ServerCommon
 {
     /// <summary>Outcome of evaluating a permission (WhenCondition.IsValid, PermissionCache): a plain denial is the default.</summary>
     public enum ActionAllowed
