@@ -21,18 +21,18 @@ namespace Singletons
             {
                 // The query is materialised with ToList before the loop, so saving states inside
                 // the loop does not disturb the result set being iterated.
-                foreach (var group in db.CreateQuery<ExpiringUserQualificationStates>().Where(FilterExpression.Or(
-                             FilterExpression.IsNull(ResourceStrings.FromMilliseconds(18159)),
-                             FilterExpression.And(FilterExpression.IsNull(ResourceStrings.FromMilliseconds(18216)),
-                                                  FilterExpression.Equal(ResourceStrings.FromMilliseconds(18243), false)),
-                             FilterExpression.And(FilterExpression.GreaterThan(ResourceStrings.FromMilliseconds(18258), 0),
-                                                  FilterExpression.Equal(ResourceStrings.FromMilliseconds(18281), false)),
-                             FilterExpression.And(FilterExpression.GreaterThan(ResourceStrings.FromMilliseconds(18216), 0),
-                                                  FilterExpression.Equal(ResourceStrings.FromMilliseconds(18243), false)),
-                             FilterExpression.And(FilterExpression.LessThanOrEqual(ResourceStrings.FromMilliseconds(18258), 0),
-                                                  FilterExpression.Equal(ResourceStrings.FromMilliseconds(18281), true)),
-                             FilterExpression.And(FilterExpression.LessThanOrEqual(ResourceStrings.FromMilliseconds(18216), 0),
-                                                  FilterExpression.Equal(ResourceStrings.FromMilliseconds(18243), true)))).ToList())
+                foreach (var group in db.CreateQuery<ExpiringUserQualificationStates>().Where(IXLAVO.ORM.Filter.Or(
+                             IXLAVO.ORM.Filter.IsNull(ResourceStrings.FromMilliseconds(18159)),
+                             IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.IsNull(ResourceStrings.FromMilliseconds(18216)),
+                                                  IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(18243), false)),
+                             IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Greater(ResourceStrings.FromMilliseconds(18258), 0),
+                                                  IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(18281), false)),
+                             IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Greater(ResourceStrings.FromMilliseconds(18216), 0),
+                                                  IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(18243), false)),
+                             IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.LessOrEqual(ResourceStrings.FromMilliseconds(18258), 0),
+                                                  IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(18281), true)),
+                             IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.LessOrEqual(ResourceStrings.FromMilliseconds(18216), 0),
+                                                  IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(18243), true)))).ToList())
                 {
                     // A group with no stored state still gets one created and saved, so every user
                     // and qualification pair the query returns ends up with a persisted state.

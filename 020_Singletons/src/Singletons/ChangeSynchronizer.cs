@@ -80,7 +80,7 @@ namespace Singletons
 			{
 				log.WriteEntry(350);
 				var codes = session.CreateQuery<XRef>()
-					.Where(FilterExpression.Equal("PID", entityChange.Type) && FilterExpression.Equal("PUID", entityChange.ID))
+					.Where(IXLAVO.ORM.Filter.Equal("PID", entityChange.Type) && IXLAVO.ORM.Filter.Equal("PUID", entityChange.ID))
 					.OrderBy("Sequence").OrderBy(ResourceStrings.FromMilliseconds(6688)).ToList();
 
 				var entitiesCache = new Dictionary<TypedIdentifier, DBObject>();

@@ -228,12 +228,12 @@ namespace Singletons
                 using (var session = serverConnection.GetSession())
                 {
                     var communicationMessages = session.CreateQuery<CommunicationMessage>()
-                        .Where(FilterExpression.And(new FilterExpression[]
+                        .Where(IXLAVO.ORM.Filter.And(new FilterExpression[]
                         {
-                            FilterExpression.In(ResourceStrings.FromMilliseconds(128423), itemIds),
-                            FilterExpression.NotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Sent),
-                            FilterExpression.NotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Failed),
-                            FilterExpression.LessThan(ResourceStrings.FromMilliseconds(128446), DateTime.UtcNow)
+                            IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(128423), itemIds),
+                            IXLAVO.ORM.Filter.DoesNotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Sent),
+                            IXLAVO.ORM.Filter.DoesNotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Failed),
+                            IXLAVO.ORM.Filter.Less(ResourceStrings.FromMilliseconds(128446), DateTime.UtcNow)
                         }))
                         .OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)
                         .ToList();

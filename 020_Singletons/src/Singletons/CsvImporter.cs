@@ -253,7 +253,7 @@ namespace Singletons
                         {
                             var ids = group.Select(m => m.EntityID).Distinct();
                             var entities = session.GetQuery(group.Key)
-                                .Where(FilterExpression.In(ResourceStrings.FromMilliseconds(3385), ids))
+                                .Where(IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(3385), ids))
                                 .GetAllResults()
                                 .OfType<DBObject>()
                                 .ToDictionary(o => o.ObjectID);
@@ -380,12 +380,12 @@ namespace Singletons
                 // A site is matched by equality on its ID. A label is matched by checking that the
                 // record's collection contains that label's ID.
                 var siteFilter = CSVImportSettings.Site is SiteKeyword
-                    ? FilterExpression.Equal(ResourceStrings.FromMilliseconds(11955), CSVImportSettings.Site.ID)
+                    ? IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(11955), CSVImportSettings.Site.ID)
                     : FilterExpression.Contains(ResourceStrings.FromMilliseconds(27898), new int[] { CSVImportSettings.Site.ID });
 
-                var missingFilter = FilterExpression.NotIn(ResourceStrings.FromMilliseconds(3385), imported.Select(o => o.ObjectID).Distinct());
+                var missingFilter = IXLAVO.ORM.Filter.NoneOf(ResourceStrings.FromMilliseconds(3385), imported.Select(o => o.ObjectID).Distinct());
 
-                var query = session.GetQuery(type).Where(FilterExpression.And(siteFilter, missingFilter));
+                var query = session.GetQuery(type).Where(IXLAVO.ORM.Filter.And(siteFilter, missingFilter));
 
                 // The count is taken before deleting, from the same query that the deletions
                 // enumerate.

@@ -46,7 +46,7 @@ namespace Singletons
                 int count = DBSession.CreateQuery(dbObjectType.Type).Where(filterExpression).Count();
                 if (itemsToSkip > 0) // we need to get the name of the itemsToSkip+1 in our SortExpression, to stop us from querying the whole table
                 {
-                    filterExpression = FilterExpression.And(filterExpression, new GreaterThanOrEqualsCriterion(objectType, new SelectQuery(dbObjectType.Type, objectType).Where(filterExpression).OrderBy(sortExpression).Skip(itemsToSkip)));
+                    filterExpression = IXLAVO.ORM.Filter.And(filterExpression, new GreaterThanOrEqualsCriterion(objectType, new SelectQuery(dbObjectType.Type, objectType).Where(filterExpression).OrderBy(sortExpression).Skip(itemsToSkip)));
                 }
                 IList objects = DBSession.CreateQuery(dbObjectType.Type).Where(filterExpression).OrderBy(sortExpression).Take(pageSize).ToList();
                 string name = null;

@@ -278,9 +278,9 @@ namespace Singletons
                 var value = property.GetValue(instance);
                 // Each property is matched on its key property against the value on the instance,
                 // and the conditions are ANDed together, so a match needs all of them to hold.
-                filtersCriteria.Add(new FilterExpression(property.KeyProperty, value));
+                filtersCriteria.Add(IXLAVO.ORM.Filter.Equal(property.KeyProperty, value));
             }
-            return FilterExpression.And(filtersCriteria);
+            return IXLAVO.ORM.Filter.And(filtersCriteria);
         }
 
         private void SaveEntity(ISession session, Entity entity)

@@ -43,7 +43,7 @@ namespace Singletons
                 // IN filter and Contains are unaffected by duplicates.
                 allowedTypes.AddRange(ApiCategories.GetMembers(AccessLevel, ApiCategories.AccessOperation.Basic).Select(m => m.Type).ToList());
 
-                filterExpression = FilterExpression.In("__type", allowedTypes.Select(t => t.Name));
+                filterExpression = IXLAVO.ORM.Filter.AnyOf("__type", allowedTypes.Select(t => t.Name));
             }
 
             if (!CheckAccess(type.Type, operation))

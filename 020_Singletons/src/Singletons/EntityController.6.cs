@@ -106,7 +106,7 @@ namespace Singletons
         }
         private async Task<XElement> BuildPagedBatchPayload(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
         {
-            filter = FilterExpression.And(filter, queryRequest.Filter());
+            filter = IXLAVO.ORM.Filter.And(filter, queryRequest.Filter());
             var pageFilter = filter;
 
             var keyProperty = ObjectMetadata.Get(queryRequest.TypeInfo).KeyProperty.Name;
@@ -133,7 +133,7 @@ namespace Singletons
 
                 if (pageOffset > 0)
                 {
-                    pageFilter = FilterExpression.And(filter, FilterExpression.NotIn(keyProperty,
+                    pageFilter = IXLAVO.ORM.Filter.And(filter, IXLAVO.ORM.Filter.NoneOf(keyProperty,
                         DetachedQuery.Create(Type.GetType(queryRequest.TypeInfo), keyProperty)
                             .SetFilterExpression(filter)
                             .SetSortExpression(sortExpression)

@@ -37,7 +37,7 @@ namespace Singletons
                 // with StartsWith, before any type-specific or property lookup.
                 if (int.TryParse(key, out fieldNumber))
                 {
-                    filters.Add(new FilterExpression(key, OperatorType.StartsWith, parameters[key]));
+                    filters.Add(new PropertyExpression(key, OperatorType.StartsWith, parameters[key]));
                     continue;
                 }
                 // User queries get extra keys that filter through a subquery over Card instead of
@@ -46,24 +46,24 @@ namespace Singletons
                 {
                     if (key == ResourceStrings.FromMilliseconds(159925))
                     {
-                        filters.Add(new FilterExpression(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(new FilterExpression(ResourceStrings.FromMilliseconds(159925), parameters[key]))));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159925), parameters[key]))));
                         continue;
                     }
                     if (key == ResourceStrings.FromMilliseconds(26458))
                     {
-                        filters.Add(new FilterExpression(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(new FilterExpression(ResourceStrings.FromMilliseconds(26458), parameters[key]))));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(26458), parameters[key]))));
                         continue;
                     }
                     if (key == ResourceStrings.FromMilliseconds(26479))
                     {
                         // This card lookup parses its value with int.Parse, so a non-numeric value
                         // throws instead of being skipped.
-                        filters.Add(new FilterExpression(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(new FilterExpression(ResourceStrings.FromMilliseconds(26479), int.Parse(parameters[key])))));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(26479), int.Parse(parameters[key])))));
                         continue;
                     }
                     if (key == ResourceStrings.FromMilliseconds(3385))
                     {
-                        filters.Add(new FilterExpression(ResourceStrings.FromMilliseconds(3385), parameters[key]));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(3385), parameters[key]));
                         continue;
                     }
                 }
@@ -94,7 +94,7 @@ namespace Singletons
                 var value = Convert.ChangeType(parameters[key], valueType);
                 // Strings match by prefix; every other converted type matches by equality.
                 var operatorType = value is string ? OperatorType.StartsWith : OperatorType.Equals;
-                filters.Add(new FilterExpression(descriptor.PropertyName, operatorType, new object[] { value }));
+                filters.Add(new PropertyExpression(descriptor.PropertyName, operatorType, new object[] { value }));
             }
             // Keys are removed only after the loop because removing from a NameValueCollection
             // while enumerating it would invalidate the enumerator.
@@ -110,7 +110,7 @@ namespace Singletons
             else if (filters.Count == 1)
                 return filters[0];
             else
-                return FilterExpression.And(filters);
+                return IXLAVO.ORM.Filter.And(filters);
         }
         public static bool AcceptsCompression(HttpListenerContext context)
         {

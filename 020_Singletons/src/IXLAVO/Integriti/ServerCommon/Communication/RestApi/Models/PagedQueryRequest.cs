@@ -175,7 +175,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {
                 if (UTCTimeGenerated != DateTime.MinValue)
                 {
-                    filter = filter.And(new FilterExpression(nameof(QueryParams.MinDateTimeUTC), OperatorType.GreaterThan, UTCTimeGenerated));
+                    filter = filter.And(new PropertyExpression(nameof(QueryParams.MinDateTimeUTC), OperatorType.GreaterThan, UTCTimeGenerated));
                 }
             }
             else
@@ -183,7 +183,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                 // A negative LastEvent means no lower bound, so every row is returned.
                 if (QueryParams.LastEvent >= 0)
                 {
-                    filter = filter.And(new FilterExpression(nameof(QueryParams.LastEvent), OperatorType.GreaterThan, QueryParams.LastEvent));
+                    filter = filter.And(new PropertyExpression(nameof(QueryParams.LastEvent), OperatorType.GreaterThan, QueryParams.LastEvent));
                 }
             }
 
@@ -199,7 +199,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             }
             // Matches deleted rows of this table type whose LastEvent is exactly the requested
             // value.
-            return new AndFilter(new FilterExpression[] { new FilterExpression(nameof(QueryParams.LastEvent), QueryParams.LastEvent), new FilterExpression(nameof(Entity.IsDeleted), true), new FilterExpression(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
+            return new AndFilter(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.LastEvent), QueryParams.LastEvent), IXLAVO.ORM.Filter.Equal(nameof(Entity.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
         }
     }
 }

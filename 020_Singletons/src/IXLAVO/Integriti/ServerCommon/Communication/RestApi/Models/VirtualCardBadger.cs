@@ -63,10 +63,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                         List<ReviewBase.Transitions> transitions = ReviewBase.GrantedTransitions.Union(ReviewBase.DeniedTransitions).ToList();
                         AggregateExpression reviewExpression =
                             new AggregateExpression(
-                                new FilterExpression($"[{nameof(AccessReview.State)}]", transitions),
+                                IXLAVO.ORM.Filter.Equal($"[{nameof(AccessReview.State)}]", transitions),
                                 new FilterExpression($"[{nameof(AccessReview.InsertedDate)}]", saveDateTime, Microsoft.VisualBasic.CompareMethod.Text, FilterExpression.ExpressionFilterOperator.GreaterThanOrEqual),
-                                new FilterExpression($"[{nameof(AccessReview.CredentialId)}]", m_cardReadMessage.Target.ID),
-                                new FilterExpression($"[{nameof(AccessReview.DoorId)}]", m_doorID)
+                                IXLAVO.ORM.Filter.Equal($"[{nameof(AccessReview.CredentialId)}]", m_cardReadMessage.Target.ID),
+                                IXLAVO.ORM.Filter.Equal($"[{nameof(AccessReview.DoorId)}]", m_doorID)
                            );
                         // The search starts three minutes before the save, while the filter still
                         // requires the review to be inserted at or after the save time.
