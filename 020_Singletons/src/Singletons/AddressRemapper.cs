@@ -5,6 +5,7 @@ using IXLAVO.Integriti;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
+using Action = System.Action;
 
 namespace Singletons
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
+using Action = System.Action;
 
 namespace Singletons
 {

@@ -12,6 +12,7 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
+using Action = System.Action;
 
 namespace Singletons
 {

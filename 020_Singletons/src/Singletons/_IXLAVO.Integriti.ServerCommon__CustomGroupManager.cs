@@ -5,6 +5,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Action = System.Action;
 
 namespace Singletons
 {
