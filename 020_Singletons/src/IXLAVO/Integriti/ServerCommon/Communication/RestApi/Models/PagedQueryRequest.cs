@@ -40,33 +40,33 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
 
             // A list such as "Name, Id" becomes ["Name", "Id"]; when Properties is empty the list
             // stays empty.
-            if (!string.IsNullOrEmpty(QueryParams.Properties))
+            if (!string.IsNullOrEmpty(QueryParams.AdditionalProperties))
             {
-                PropertiesToInclude = QueryParams.Properties.Split(new char[] { ',' }).Select(p => p.Trim()).ToList();
+                PropertiesToInclude = QueryParams.AdditionalProperties.Split(new char[] { ',' }).Select(p => p.Trim()).ToList();
             }
             // The default sort is picked by type, and the primary key is the fallback.
-            if (string.IsNullOrEmpty(QueryParams.SortColumn))
+            if (string.IsNullOrEmpty(QueryParams.SortProperty))
             {
                 if (typeof(ReviewBase).IsAssignableFrom(typeInfo.Type))
                 {
-                    QueryParams.SortColumn = "ReviewSortColumn";
+                    QueryParams.SortProperty = "ReviewSortColumn";
                 }
                 else if (typeof(AuditRecord).IsAssignableFrom(typeInfo.Type))
                 {
-                    QueryParams.SortColumn = "AuditRecordSortColumn";
+                    QueryParams.SortProperty = "AuditRecordSortColumn";
                 }
                 else if (typeof(AuditEntry).IsAssignableFrom(typeInfo.Type))
                 {
-                    QueryParams.SortColumn = "AuditEntrySortColumn";
+                    QueryParams.SortProperty = "AuditEntrySortColumn";
                 }
                 else
                 {
-                    QueryParams.SortColumn = typeInfo.Properties.PrimaryKey.Name;
+                    QueryParams.SortProperty = typeInfo.Properties.PrimaryKey.Name;
                 }
             }
-            UTCTimeGenerated = GetValidUTC(QueryParams.MinDateTimeUTC, nameof(QueryParams.MinDateTimeUTC));
+            UTCTimeGenerated = GetValidUTC(QueryParams.UTCTimeGenerated, nameof(QueryParams.UTCTimeGenerated));
 
-            if (QueryParams.HasLongPoll)
+            if (QueryParams.LongPoll)
             {
                 if (!IsOfTypeReview) //longpolling on lastevent works because we double roundtrip until nothing is returned. For reviews, we just check against the date of the request. Might be a little wasteful.
                 {
@@ -74,17 +74,17 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                     {
                         // Polling on new events sorts by LastEvent so the next round trip can
                         // carry on from the highest value seen.
-                        QueryParams.SortColumn = nameof(Entity.LastEvent);
+                        QueryParams.SortProperty = nameof(Entity.LastEvent);
                         // A negative value would leave out the LastEvent filter in
                         // GetFilterExpression, so it is raised to 0 to keep the filter on.
-                        if (QueryParams.LastEvent < 0)
+                        if (QueryParams.RowVersion < 0)
                         {
-                            QueryParams.LastEvent = 0; //Apparently controllers can be reused per session so we need to make sure that this value is always set.
+                            QueryParams.RowVersion = 0; //Apparently controllers can be reused per session so we need to make sure that this value is always set.
                         }
                     }
                     else
                     {
-                        QueryParams.HasLongPoll = false;
+                        QueryParams.LongPoll = false;
                     }
                 }
                 else
@@ -93,35 +93,35 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                     {
                         // Review polls sort by the request date and only look for rows newer than
                         // it, so the deleted-record query is turned off.
-                        QueryParams.SortColumn = nameof(QueryParams.MinDateTimeUTC);
-                        QueryParams.IsDeleted = false;
+                        QueryParams.SortProperty = nameof(QueryParams.UTCTimeGenerated);
+                        QueryParams.IncludeDeletion = false;
                     }
                     else //We are requesting the first round trip from a longpoll. This is so that we can set a baseline date.
                     {
-                        QueryParams.HasLongPoll = false;
+                        QueryParams.LongPoll = false;
                     }
                 }
             }
 
             // Decided only after the checks above, which may clear HasLongPoll when the type has
             // no LastEvent property or when a review poll has no baseline date yet.
-            if (QueryParams.HasLongPoll)
+            if (QueryParams.LongPoll)
             {//It is assumed that this is done in another thread.
                 // A single row is enough to end the wait, so the query stops at one match.
-                QueryParams.Count = 1; //Short circuit if there is more than one row. Pointless waiting for the others.
+                QueryParams.PageSize = 1; //Short circuit if there is more than one row. Pointless waiting for the others.
                 LongPollS = QueryParams.LongPollS.ToTimeSpan();
             }
             else
             {
                 // Without a long poll, deleted records are never requested.
-                QueryParams.IsDeleted = false;
+                QueryParams.IncludeDeletion = false;
             }
 
             if (!typeof(Entity).IsAssignableFrom(TypeInfo.Type))
             {
                 // Types that don't derive from Entity never get the deleted-record filter,
                 // whatever the request or long poll set.
-                QueryParams.IsDeleted = false; //Filtering by delete state is a request on whether the dbobject is still there.
+                QueryParams.IncludeDeletion = false; //Filtering by delete state is a request on whether the dbobject is still there.
             }
         }
 
@@ -150,12 +150,12 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         {
             var sort = new SortExpression();
             var sortOrder = ORM.SortOrder.ASC;
-            if (QueryParams.Order == PagedQueryParams.SortOrders.Descending)
+            if (QueryParams.SortOrder == PagedQueryParams.SortOrders.Descending)
             {
                 sortOrder = ORM.SortOrder.DESC;
             }
 
-            _ = sort.Add(QueryParams.SortColumn, sortOrder);
+            _ = sort.Add(QueryParams.SortProperty, sortOrder);
 
             return sort;
         }
@@ -164,7 +164,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         {
             // These paging and sort parameters are already handled by their own typed fields, so
             // the generic filter builder leaves them out.
-            var exceptionPropertyNames = new[] { nameof(QueryParams.SortColumn), nameof(QueryParams.TransferStatus), nameof(QueryParams.CountPerPage), nameof(QueryParams.Offset), nameof(QueryParams.Count), nameof(QueryParams.LastEvent), nameof(QueryParams.MinDateTimeUTC), nameof(QueryParams.Order), nameof(QueryParams.TimeoutS) };
+            var exceptionPropertyNames = new[] { nameof(QueryParams.SortProperty), nameof(QueryParams.TransferStatus), nameof(QueryParams.CountPerPage), nameof(QueryParams.Offset), nameof(QueryParams.PageSize), nameof(QueryParams.RowVersion), nameof(QueryParams.UTCTimeGenerated), nameof(QueryParams.SortOrder), nameof(QueryParams.TimeoutS) };
             // Built from the raw query string on every call, so FilterParams always matches the
             // current request.
             FilterParams = new NameValueCollection(Request.RequestUri.ParseQueryString());
@@ -175,15 +175,15 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {
                 if (UTCTimeGenerated != DateTime.MinValue)
                 {
-                    filter = filter.And(new PropertyExpression(nameof(QueryParams.MinDateTimeUTC), OperatorType.GreaterThan, UTCTimeGenerated));
+                    filter = filter.And(new PropertyExpression(nameof(QueryParams.UTCTimeGenerated), OperatorType.GreaterThan, UTCTimeGenerated));
                 }
             }
             else
             {
                 // A negative LastEvent means no lower bound, so every row is returned.
-                if (QueryParams.LastEvent >= 0)
+                if (QueryParams.RowVersion >= 0)
                 {
-                    filter = filter.And(new PropertyExpression(nameof(QueryParams.LastEvent), OperatorType.GreaterThan, QueryParams.LastEvent));
+                    filter = filter.And(new PropertyExpression(nameof(QueryParams.RowVersion), OperatorType.GreaterThan, QueryParams.RowVersion));
                 }
             }
 
@@ -193,13 +193,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         public FilterExpression GetFilterForEntityDeletion()
         {
             // Null means the caller does no separate lookup for deleted records.
-            if (!QueryParams.IsDeleted)
+            if (!QueryParams.IncludeDeletion)
             {
                 return null;
             }
             // Matches deleted rows of this table type whose LastEvent is exactly the requested
             // value.
-            return new AndFilter(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.LastEvent), QueryParams.LastEvent), IXLAVO.ORM.Filter.Equal(nameof(Entity.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
+            return new AndFilter(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.RowVersion), QueryParams.RowVersion), IXLAVO.ORM.Filter.Equal(nameof(Entity.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
         }
     }
 }

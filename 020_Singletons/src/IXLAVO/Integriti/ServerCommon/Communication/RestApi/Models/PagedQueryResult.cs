@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             m_pagedQRequest = pagedQRequest;
             TotalRecords = totalRecords;
             Page = (int)pagedQRequest.QueryParams.Page;
-            PageSize = (int)pagedQRequest.QueryParams.MaxEntitiesToReturn;
+            PageSize = (int)pagedQRequest.QueryParams.PageSize;
             // Rounds up so a partial last page counts. For example, 201 records at 25 per page
             // gives 9 pages. A PageSize of 0 gives a double infinity or NaN before the int cast,
             // so callers must send a positive MaxEntitiesToReturn.
@@ -204,9 +204,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                 pageNum = 1;
             }
             // generate new query header.
-            string anddPagedQH = String.Format("?{0}={1}&{2}={3}&{4}={5}&{6}={7}", PagedQueryParams.queryPagePropertyName, pageNum, PagedQueryParams.queryPageSizePropertyName, queryParams.MaxEntitiesToReturn, PagedQueryParams.querySortPropertyName, queryParams.SortProperty, PagedQueryParams.querySortOrderPropertyName, queryParams.SortOrder);
-            if (queryParams.IncludeFullObject) anddPagedQH += String.Format("&{0}={1}", PagedQueryParams.queryFullObjectPropertyName, queryParams.IncludeFullObject);
-            if (!string.IsNullOrWhiteSpace(queryParams.SortParams)) anddPagedQH = string.Concat(anddPagedQH, "&", PagedQueryParams.queryCustomSortPropertyName, "=", queryParams.SortParams);
+            string anddPagedQH = String.Format("?{0}={1}&{2}={3}&{4}={5}&{6}={7}", PagedQueryParams.queryPagePropertyName, pageNum, PagedQueryParams.queryPageSizePropertyName, queryParams.PageSize, PagedQueryParams.querySortPropertyName, queryParams.SortProperty, PagedQueryParams.querySortOrderPropertyName, queryParams.SortOrder);
+            if (queryParams.FullObject) anddPagedQH += String.Format("&{0}={1}", PagedQueryParams.queryFullObjectPropertyName, queryParams.FullObject);
+            if (!string.IsNullOrWhiteSpace(queryParams.SortProperty)) anddPagedQH = string.Concat(anddPagedQH, "&", PagedQueryParams.queryCustomSortPropertyName, "=", queryParams.SortProperty);
             if (queryParams.LongPoll) anddPagedQH += String.Format("&{0}={1}", PagedQueryParams.queryLongPollPropertyName, queryParams.LongPoll);
             // When the page has no rows and no deleted entities, no row version is sent, so the
             // next long poll has no lower bound from this result.
