@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // through and sets Options.Second only if its type also implements IListEntity.
             foreach (var item in GroupChain)
             {
-                var type = IRTypeMappingHelper.GetType(item);
+                var type = EntityManager.GetType(item);
 
                 if (type == typeof(PermissionGroup))
                 {
@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.ServerCommon
         {
             foreach (var item in StatementChain)
             {
-                if (!stateOracle.Test(item))
+                if (!stateOracle.IsValid(item))
                 {
                     return false;
                 }
