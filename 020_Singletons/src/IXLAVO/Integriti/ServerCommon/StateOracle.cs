@@ -9,20 +9,20 @@ namespace IXLAVO.Integriti.ServerCommon
     {
         public bool IsValid(PermissionCondition when)
         {
-            switch (when.ConditionType)
+            switch (when.GetConditionStatementType())
             {
                 case IXLAVO.Integriti.DbObjects.ConditionType.Always:
                     return true;
                 case IXLAVO.Integriti.DbObjects.ConditionType.Never:
                     return false;
-                case IXLAVO.Integriti.DbObjects.ConditionType.Range:
+                case IXLAVO.Integriti.DbObjects.ConditionType.Variable:
                     {
                         // An absolute range is never met here; otherwise an inverted range is not
                         // met and a plain range is met.
-                        if (when.IsAbsolute)
+                        if (when.IsExpiredOrNotStarted())
                             return false;
 
-                        return !when.IsInverted;
+                        return !when.Invert;
                     }
 
                 // Any condition type not handled above is treated as not met.
