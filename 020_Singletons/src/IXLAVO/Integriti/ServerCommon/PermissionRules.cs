@@ -71,7 +71,7 @@ namespace IXLAVO.Integriti.ServerCommon
             EnsureConditionChainsNotNull();              // New rule means the conditions are merged together with every existing rule
             foreach (var chain in m_conditionChains)
             {
-                chain.Add(permissionCondition);
+                chain.AddStatement(permissionCondition);
             }
         }
 
@@ -93,11 +93,11 @@ namespace IXLAVO.Integriti.ServerCommon
                 case ConditionType.Always:
                     // A single default condition stands for "always true". Conditions appended
                     // later are ANDed onto it.
-                    m_conditionChains = new List<ConditionStatementChain> { new ConditionStatementChain(new List<PermissionCondition> { new PermissionCondition() }, "", null) };
+                    m_conditionChains = new List<ConditionStatementChain> { new ConditionStatementChain(new List<PermissionCondition> { PermissionCondition.Always }, "", null) };
                     break;
                 case ConditionType.Never:
                     // The same single condition, inverted, stands for "always false".
-                    m_conditionChains = new List<ConditionStatementChain> { new ConditionStatementChain(new List<PermissionCondition> { new PermissionCondition() { Invert = true } }, "", null) };
+                    m_conditionChains = new List<ConditionStatementChain> { new ConditionStatementChain(new List<PermissionCondition> { PermissionCondition.Never }, "", null) };
                     break;
                 case ConditionType.Variable:
                 default:
@@ -141,18 +141,18 @@ namespace IXLAVO.Integriti.ServerCommon
             var finalChains = new List<ConditionStatementChain>();
             foreach (var chainRule in m_conditionChains.ToList())
             {
-                var ct = chainRule.ConditionType;
+                var ct = chainRule.DoReduction();
                 // One always-true chain makes the whole OR true, so the other chains are
                 // discarded.
                 if (ct == ConditionType.Always)
                 {
                     // An empty chain is kept only to carry its path and EvaluateIDs when there is
                     // more than one ID.
-                    if (chainRule.EvaluateIDs.Count > 1)
+                    if (chainRule.GroupChain.Count > 1)
                     {
                         m_conditionChains = new List<ConditionStatementChain>
                         {
-                            new ConditionStatementChain(new List<PermissionCondition>(), chainRule.Path, chainRule.EvaluateIDs)
+                            new ConditionStatementChain(new List<PermissionCondition>(), chainRule.Path, chainRule.GroupChain)
                         };
                     }
                     else
@@ -178,7 +178,7 @@ namespace IXLAVO.Integriti.ServerCommon
             {
                 // This relies on the chain's > operator. It only removes chains with strictly more
                 // conditions, so a chain never removes itself or one of equal length.
-                m_conditionChains.RemoveAll(c => c > chain && c.Count > chain.Count);           // remove any longer conditions that are guranteed satisfied by this simple one
+                m_conditionChains.RemoveAll(c => c.ContainsAllOf(chain) && c.Count > chain.Count);           // remove any longer conditions that are guranteed satisfied by this simple one
             }
             // If every chain was removed, the result is false.
             if (!m_conditionChains.Any())
@@ -204,7 +204,7 @@ namespace IXLAVO.Integriti.ServerCommon
                 {
                     // The condition and ID lists are copied, but the condition objects themselves
                     // are shared.
-                    test.AddRule(new ConditionStatementChain(rule.Conditions.ToList(), rule.Path, rule.EvaluateIDs.ToList()));
+                    test.AddRule(new ConditionStatementChain(rule.StatementChain.ToList(), rule.Path, rule.GroupChain.ToList()));
                 }
             }
             return test;
@@ -252,12 +252,12 @@ namespace IXLAVO.Integriti.ServerCommon
         public List<long> RetrieveWhenIDs()
         {
             // Returns null, not an empty list, when there are no chains.
-            return m_conditionChains?.SelectMany(c => c.Conditions)?.Select(c => c.ID)?.ToList();
+            return m_conditionChains?.SelectMany(c => c.StatementChain)?.Select(c => c.WhenEntityId)?.ToList();
         }
         internal static PermissionRules CreateSerialisationBase()
         {
             // An always-true instance with one default-condition chain and an empty path.
-            PermissionRules test = new PermissionRules { m_conditionChains = new List<ConditionStatementChain>{new ConditionStatementChain(new List<PermissionCondition>{new PermissionCondition()}, "", null)}, ConditionType = ConditionType.Always };
+            PermissionRules test = new PermissionRules { m_conditionChains = new List<ConditionStatementChain>{new ConditionStatementChain(new List<PermissionCondition>{PermissionCondition.Always}, "", null)}, ConditionType = ConditionType.Always };
             test.m_paths.Add("");
             return test;
         }
