@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.ServerCommon
         private PermissionCondition(PermissionQPair permission)
         {
             // An entity id of 0 means no schedule entity, which also covers a missing one.
-            this.WhenEntityId = permission.PermissionWhenQueryPairEntity?.Id ?? 0;
+            this.WhenEntityId = permission.When?.ID ?? 0;
             this.Invert = permission.Invert;
 
             if (!(permission is ExpiringPermissionQpair expiration))
