@@ -91,8 +91,7 @@ namespace Singletons
 		/// </summary>
 		public void WritePoints(ushort startAddress, bool[] points)
 		{
-			LogFactory
-				.LogInformational($"Write detected on Discrete Inputs {startAddress}, But only Coil Discretes are Implemented. Nothing has been written. Request was to write inputs {startAddress} to {startAddress+points.Length}");
+			Log.Write(LogLevel.Message, $"Write detected on Discrete Inputs {startAddress}, But only Coil Discretes are Implemented. Nothing has been written. Request was to write inputs {startAddress} to {startAddress+points.Length}");
 		}
 
 	}
@@ -131,8 +130,7 @@ namespace Singletons
 
 		public void WritePoints(ushort startAddress, ushort[] points)
 		{
-			LogFactory
-				.LogInformational($"Write detected on Holding Registers {startAddress}, But only Holding Registers are Implemented. Nothing has been written. Request was to write registers {startAddress} to {startAddress+points.Length}");
+			Log.Write(LogLevel.Message, $"Write detected on Holding Registers {startAddress}, But only Holding Registers are Implemented. Nothing has been written. Request was to write registers {startAddress} to {startAddress+points.Length}");
 		}
 	}
 
@@ -181,7 +179,7 @@ namespace Singletons
 			}
 			catch (Exception ex)
 			{
-				LogFactory.LogError(ex);
+				Log.WriteException(LogLevel.Error, ex, ex.Message);
 				return false;
 			}
 			return true;

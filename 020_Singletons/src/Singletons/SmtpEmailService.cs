@@ -35,18 +35,18 @@ namespace Singletons
                 using (m)
                 {
                     this.m_smtpClient.Send(m);
-                    this.OnStatusChanged(new MessageStatusEventArgs(CurrentMessage.ID, CommunicationMessageStatus.Finished, "Processed by Communication Module."));
+                    this.OnStatusChanged(new MessageStatusEventArgs(CurrentMessage.ID, CommunicationMessageStatus.Sent, "Processed by Communication Module."));
                     // The size total reads ContentStream.Length, so it must run before the using
                     // block ends and disposes the streams.
-                    LogLine(LogLevel.LOGLEVEL_INFO, "Email sent to {0}: {1}, {2} attachment(s), {3}", new object[] { CurrentMessage.Recipient, m.Subject, m.Attachments.Count, SizeFormatter.FormatBytes((ulong)m.Attachments.Sum(a => a.ContentStream.Length)) });
-                    this.RecordTransition(string.Format("Email sent to {0}", new object[] { CurrentMessage.Recipient }), ReviewBase.Transitions.MessagingInformation, ReviewBase.Levels.High);
+                    Log.Write(LogLevel.LOGLEVEL_INFO, "Email sent to {0}: {1}, {2} attachment(s), {3}", new object[] { CurrentMessage.Destination, m.Subject, m.Attachments.Count, SizeFormatter.FormatBytes((ulong)m.Attachments.Sum(a => a.ContentStream.Length)) });
+                    this.RecordTransition(string.Format("Email sent to {0}", new object[] { CurrentMessage.Destination }), ReviewBase.Transitions.MessagingInformation, ReviewBase.Levels.High);
                 }
             }
             catch (Exception ex)
             {
-                LogLine(LogLevel.LOGLEVEL_ERROR, ex, "Exception while sending Email");
-                this.OnStatusChanged(new MessageStatusEventArgs(CurrentMessage.ID, CommunicationMessageStatus.Error, ex.Message));
-                this.RecordTransition(string.Format("Email:{0} Error{1}", new object[] { CurrentMessage.Recipient, ex.Message }), ReviewBase.Transitions.MessagingInformation, ReviewBase.Levels.High);
+                Log.WriteException(LogLevel.LOGLEVEL_ERROR, ex, "Exception while sending Email");
+                this.OnStatusChanged(new MessageStatusEventArgs(CurrentMessage.ID, CommunicationMessageStatus.Failed, ex.Message));
+                this.RecordTransition(string.Format("Email:{0} Error{1}", new object[] { CurrentMessage.Destination, ex.Message }), ReviewBase.Transitions.MessagingInformation, ReviewBase.Levels.High);
             }
         }
         public override CommonMessageServiceSettings GetSettings()
@@ -68,28 +68,28 @@ namespace Singletons
             catch (Exception)
             {
             }
-            m_smtpClient = new SmtpClient(EmailSettings.SmtpAddress, EmailSettings.SmtpPort);
-            if (EmailSettings.RequiresAuthentication)
+            m_smtpClient = new SmtpClient(EmailSettings.Host, EmailSettings.PortNumber);
+            if (EmailSettings.RequireLogin)
             {
                 // Default credentials are turned off so that the configured user name and password
                 // are the ones sent.
                 m_smtpClient.UseDefaultCredentials = false;
-                m_smtpClient.Credentials = new NetworkCredential(EmailSettings.SmtpUserName, EmailSettings.SmtpUserPw);
+                m_smtpClient.Credentials = new NetworkCredential(EmailSettings.Username, EmailSettings.Password);
             }
-            m_smtpClient.EnableSsl = EmailSettings.UseSsl;
+            m_smtpClient.EnableSsl = EmailSettings.UseSSL;
         }
         protected override bool IsStartAllowed()
         {
             // The from address is checked first; each failure reports its own error state and
             // stops the start.
-            if (!Validation.IsValidEmailAddress(EmailSettings.FromAddress))
+            if (!IXLAVO.Util.Misc.IsValidEmail(EmailSettings.From))
             {
-                RaiseStateChanged(new ServiceStateEventArgs(settings.SettingsOwnerID, RunningStates.Error, "Enable the Email service to start sending emails."), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, "Enable the Email service to start sending emails."), true);
                 return false;
             }
-            else if (!Validation.IsValidHostName(EmailSettings.SmtpAddress))
+            else if (!IXLAVO.Util.Misc.IsValidInternetAddress(EmailSettings.Host))
             {
-                RaiseStateChanged(new ServiceStateEventArgs(settings.SettingsOwnerID, RunningStates.Error, "The settings are invalid."), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, "The settings are invalid."), true);
                 return false;
             }
             return true;
@@ -108,7 +108,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    LogLine(LogLevel.LOGLEVEL_ERROR, ex, "Exception while attempting to dispose of backup service.");
+                    Log.WriteException(LogLevel.LOGLEVEL_ERROR, ex, "Exception while attempting to dispose of backup service.");
                 }
             }
         }
@@ -117,8 +117,8 @@ namespace Singletons
         {
             MailMessage m = new MailMessage();
 
-            m.To.Add(new MailAddress(currentMessage.Recipient));
-            m.From = new MailAddress(EmailSettings.FromAddress);
+            m.To.Add(new MailAddress(currentMessage.Destination));
+            m.From = new MailAddress(EmailSettings.From);
 
             if (!string.IsNullOrEmpty(this.EmailSettings.ReplyToAddress))
             {
@@ -128,10 +128,10 @@ namespace Singletons
             m.Subject = currentMessage.Subject;
             // An empty or null body falls back to the configured signature, so a message is never
             // sent with an empty body unless the signature is also empty.
-            m.Body = !string.IsNullOrEmpty(currentMessage.Body) ? currentMessage.Body : EmailSettings.EmailSignature;
+            m.Body = !string.IsNullOrEmpty(currentMessage.Content) ? currentMessage.Content : EmailSettings.EmailSignature;
             m.IsBodyHtml = currentMessage.IsBodyHtml;
 
-            foreach (var item in currentMessage.EmailAttachments)
+            foreach (var item in currentMessage.Attachments)
             {
                 // A file path that no longer exists is not an error: it falls through and uses the
                 // in-memory data instead, if there is any.

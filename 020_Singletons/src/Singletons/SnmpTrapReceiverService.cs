@@ -72,14 +72,14 @@ namespace Singletons
                 }
 
                 //Trigger the FINAL running state
-                this.RaiseStateChanged(new ServiceStateEventArgs(this.settings, RunningStates.Stopped, null), true);
+                this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, RunningStates.Stopped, null), true);
             }
         }
 
         private void OnTrapReceived(object sender, TrapReceivedEventArgs e)
         {
-            var converter = new FormatStringConverter(e.Message, this.Settings.TriggerSettings);
-            this.RecordTransition(converter.Result, Transitions.Generic, Levels.Info);
+            var converter = new FormatStringConverter(e.Message, this.Settings.FormatString);
+            this.RecordTransition(converter.GetValue(), Transitions.Generic, Levels.Info);
         }
 
         protected override bool TryStart()
@@ -93,7 +93,7 @@ namespace Singletons
 
                 lock (this.listenerLock)
                 {
-                    this.listener = new TrapListener(this.Settings.Port);
+                    this.listener = new TrapListener(this.Settings.ListeningPort);
                     this.listener.TrapReceived += this.OnTrapReceived;
                     this.listener.Start();
 
@@ -104,7 +104,7 @@ namespace Singletons
                         this.currentState2 = Level2.On;
                     }
 
-                    this.RaiseStateChanged(new ServiceStateEventArgs(this.settings, RunningStates.Running, string.Format(ResourceStrings.FromMilliseconds(155407), new object[] { this.Settings.Port })), true);
+                    this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, RunningStates.Running, string.Format(ResourceStrings.FromMilliseconds(155407), new object[] { this.Settings.ListeningPort })), true);
                     return true;
                 }
             }
@@ -117,7 +117,7 @@ namespace Singletons
                     ex,
                     ResourceStrings.FromMilliseconds(155480),
                     new object[1] { this.settings.Name });
-                this.RaiseStateChanged(new ServiceStateEventArgs(this.settings, RunningStates.Error, ex.Message), true);
+                this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, RunningStates.Error, ex.Message), true);
                 return false;
             }
         }

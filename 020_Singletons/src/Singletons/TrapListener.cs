@@ -3,6 +3,8 @@ namespace Singletons
     using IXLAVO.Logging;
     using IXLAVO.Util;
     using SnmpSharpNet;
+    using UDPSocket = SnmpSharpNet.UDPSocket;
+    using UDPReceiveDataHandler = SnmpSharpNet.UDPReceiveDataHandler;
     using System;
     using System.Net;
 
@@ -76,16 +78,16 @@ namespace Singletons
                 var message = new IXLAVO.Integriti.Common.Communication.SNMPTrapMessage();
                 // Version 1 reports the agent address carried inside the PDU rather than the
                 // sender's endpoint.
-                message.ClientAddress = packet.Pdu.AgentAddress.ToString();
+                message.AgentAddress = packet.Pdu.AgentAddress.ToString();
                 message.Enterprise = packet.Pdu.Enterprise.ToString();
-                message.genericTrapType = packet.Pdu.Generic;
-                message.specificTrapType = packet.Pdu.Specific;
+                message.Generic = packet.Pdu.Generic;
+                message.Specific = packet.Pdu.Specific;
                 message.TimeStamp = packet.Pdu.TimeStamp;
                 message.VariableCount = packet.Pdu.VbCount.ToString();
-                message.OID = variable.Oid.ToString();
-                message.customOid = variable.Oid.ToString();
-                message.customValue = variable.Value.ToString();
-                message.customType = SnmpConstants.GetTypeName(variable.Value.Type);
+                message.TrapOid = variable.Oid.ToString();
+                message.ValueOid = variable.Oid.ToString();
+                message.Value = variable.Value.ToString();
+                message.ASNType = SnmpConstants.GetTypeName(variable.Value.Type);
                 this.RaiseTrapReceived(message);
             }
         }
@@ -99,12 +101,12 @@ namespace Singletons
             {
                 var message = new IXLAVO.Integriti.Common.Communication.SNMPTrapMessage();
                 // Version 2 has no agent address field, so the sender's endpoint is used instead.
-                message.ClientAddress = endPoint.ToString();
+                message.AgentAddress = endPoint.ToString();
                 message.Community = packet.Community.ToString();
-                message.OID = packet.Pdu.TrapObjectID.ToString();
-                message.customOid = variable.Oid.ToString();
-                message.customType = SnmpConstants.GetTypeName(variable.Value.Type);
-                message.customValue = variable.Value.ToString();
+                message.TrapOid = packet.Pdu.TrapObjectID.ToString();
+                message.ValueOid = variable.Oid.ToString();
+                message.ASNType = SnmpConstants.GetTypeName(variable.Value.Type);
+                message.Value = variable.Value.ToString();
                 this.RaiseTrapReceived(message);
             }
         }

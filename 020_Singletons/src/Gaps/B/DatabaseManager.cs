@@ -10,7 +10,7 @@ namespace Singletons
     /// server (030's ServerPluginContext) derive from it to name the actor of their changes and
     /// their status text.
     /// </summary>
-    public class DatabaseManager : BaseDBManager
+    public partial class DatabaseManager : BaseDBManager
     {
         public DatabaseManager(ORMConfiguration config) : base(config)
         {
@@ -20,8 +20,6 @@ namespace Singletons
         public bool IsServerSide { get; set; }
 
         public ServerInstance ServerInstance { get; set; }
-
-        public ReviewCacheBase CurrentProvider { get; set; }
 
         /// <summary>The servers' message bus (a MessageBroadcaster), handed over by the server that owns this manager.</summary>
         public IMessagingServices Messaging { get; set; }

@@ -39,3 +39,12 @@ namespace Singletons
         internal static void Invoke(Dictionary<long, DateTime> map, long key, DateTime value) => map[key] = value;
     }
 }
+
+namespace Singletons
+{
+    /// <summary>Call proxy: the Modbus slave service settings' port.</summary>
+    internal static class InstanceHolder0862
+    {
+        internal static int Resolve(IXLAVO.Integriti.Common.Communication.ModbusTcpSlaveServiceSettings settings) => settings.PortNumber;
+    }
+}
