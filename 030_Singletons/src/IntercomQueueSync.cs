@@ -48,7 +48,7 @@ namespace Singletons
         /// </summary>
         public void DispatchEvent(IntegrationEventDetails eventDetails)
         {
-            foreach (var handler in handlers.Where(h => h.c2ab6e60c06a50a8156cce9d9f731f4a5))
+            foreach (var handler in handlers.Where(h => h.IsActive))
             {
                 try
                 {

@@ -1,4 +1,5 @@
 using System;
+using IXLAVO.Logging;
 using Newtonsoft.Json;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
@@ -27,7 +28,7 @@ namespace Singletons
 
             string message = await resp.Content.ReadAsStringAsync();
 
-            IR.Logger.LogFile.WriteLine("IWS Response: {0}", message);
+            Log.Write(LogLevel.Message, "IWS Response: {0}", message);
         }
     }
 }

@@ -1,0 +1,32 @@
+using System;
+using IXLAVO.Integriti.DbObjects;
+using Singletons;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class ReviewBuilderRecordTests
+    {
+        [Fact]
+        public void Build_KeepsTransitionLevelTextAndEntitySlots()
+        {
+            var time = new DateTimeOffset(2026, 3, 4, 5, 6, 7, TimeSpan.Zero);
+            var builder = new ReviewBuilder
+            {
+                TimeGenerated = time,
+                Transition = ReviewBase.Transitions.ServerStarted,
+                Level = ReviewBase.Levels.Installer,
+                Description = "Server started",
+            };
+            builder.WithActorId(5).WithEntityId(9);
+
+            Review review = builder.Build();
+
+            Assert.Equal(ReviewBase.Transitions.ServerStarted, review.Transition);
+            Assert.Equal(ReviewBase.Levels.Installer, review.Level);
+            Assert.Equal("Server started", review.Text);
+            Assert.Equal(5L, review.Entity_1_ID);
+            Assert.Equal(9L, review.Entity_2_ID);
+        }
+    }
+}
