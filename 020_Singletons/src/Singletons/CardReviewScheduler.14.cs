@@ -13,7 +13,7 @@ namespace Singletons
         /// </summary>
         private void ProcessGroupedReviews()
         {
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 // One session serves both the read and every group call, so all of them share its
                 // connection and it is disposed once the loop ends.

@@ -159,4 +159,18 @@ namespace Singletons
     {
         internal static IXLAVO.Integriti.DbObjects.AreaState.AState Call(IXLAVO.Integriti.DbObjects.AreaState state) => state.State;
     }
+
+    /// <summary>Call proxy: List&lt;ServerType&gt;.Contains.</summary>
+    internal static class Sentinel57
+    {
+        internal static bool Contains(List<IXLAVO.Integriti.DbObjects.ServerType> list, IXLAVO.Integriti.DbObjects.ServerType value) => list.Contains(value);
+    }
+
+    /// <summary>Call proxy: ServerInstance.ServerType.</summary>
+    internal static class InstanceHolder803
+    {
+        internal static IXLAVO.Integriti.DbObjects.ServerType GetServerType(IXLAVO.Integriti.DbObjects.ServerInstance server) => server.ServerType;
+        internal static IXLAVO.Integriti.DbObjects.ServerType cb0e0a2ef5edde80d05008e5d2bce0aad(IXLAVO.Integriti.DbObjects.ServerInstance server) => server.ServerType;
+    }
+
 }
