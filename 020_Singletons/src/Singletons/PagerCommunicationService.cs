@@ -51,12 +51,12 @@ namespace Singletons
         {
             try
             {
-                this.WaitIfRunning(this.Settings.ConnectionDelay);
+                this.WaitIfRunning(this.Settings.TAPQuietTimeAfterDisconnectMS);
                 this.OpenConnection();
             }
             catch (Exception ex)
             {
-                MetaLog.CreateLog(LogLevel.ERROR, ex, "PagerService[{0}] Initialising Failed", this.Settings.GetIdentity());
+                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Initialising Failed", this.Settings.GetIdentity());
                 _lastConnectSuccessful = false;
                 this.SetRunningState(RunningStates.Failed, "::Initialise Failed to connect");
             }
@@ -78,7 +78,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                MetaLog.CreateLog(LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(133708));
+                Log.WriteException(LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(133708));
             }
         }
 
@@ -124,18 +124,18 @@ namespace Singletons
                 this.SetRunningState(communicationState, string.Format("::ProcessNextMessage ABC Completed {0}", DateTime.Now));
 
                 this.OnStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Completed, "Sent pager message successfully"));
-                this.WaitIfRunning(this.Settings.MessageDelay);
+                this.WaitIfRunning(this.Settings.TAPMessageCoolDownMS);
                 return;
             }
             catch (Exception ex)
             {
                 this.CloseConnection("::ProcessNextMessage Failed");
                 _lastConnectSuccessful = false;
-                MetaLog.CreateLog(LogLevel.ERROR, ex, "PagerService[{0}] Processing Message Failed", this.Settings.GetIdentity());
+                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Processing Message Failed", this.Settings.GetIdentity());
 
                 this.OnStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Failed, ex.Message));
                 this.SetRunningState(RunningStates.Failed, "::ProcessNextMessage Failed to connect");
-                this.WaitIfRunning(this.Settings.ConnectionSettings.RetryDelay);
+                this.WaitIfRunning(this.Settings.ConnectionSettings.RetryTimeMS);
 
                 return;
             }
@@ -158,9 +158,9 @@ namespace Singletons
         {
             String formattedMessage = message.Message;
 
-            switch (this.Settings.SpecialCharacters)
+            switch (this.Settings.SpecialCharHandling)
             {
-                case PagerServiceSettings.SpecialCharacterHandling.Clean:
+                case PagerServiceSettings.SpecialCharacterHandling.Strip:
                     {
                         // Clean drops every byte below 32, so control characters never reach the
                         // device. ASCII encoding first turns any character above 127 into '?', so
@@ -168,7 +168,7 @@ namespace Singletons
                         formattedMessage = System.Text.Encoding.ASCII.GetString(System.Text.Encoding.ASCII.GetBytes(formattedMessage).Where(c => c >= 32).ToArray());
                     }
                     break;
-                case PagerServiceSettings.SpecialCharacterHandling.Convert:
+                case PagerServiceSettings.SpecialCharacterHandling.Escape:
                     {
                         // Convert escapes each control byte as 0x1A followed by the byte plus
                         // 0x40, so the device still receives it without a raw control code. For
@@ -196,7 +196,7 @@ namespace Singletons
             _lastMessage = DateTime.Now;
 
             this.WriteMessageToDevice(pagerMessage);
-            MetaLog.CreateLog(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.GetIdentity(), message.ReceiverAddress);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.GetIdentity(), message.ReceiverAddress);
 
             // The read blocks until the reply ends with the expected terminator or the stream
             // reports end of data. On TCP no read timeout is set here, so a silent device can hold
@@ -205,7 +205,7 @@ namespace Singletons
 
             if (this.IsSuccessResponse(response))
             {
-                MetaLog.CreateLog(LogLevel.INFO, ResourceStrings.FromMilliseconds(134086), this.Settings.GetIdentity(), response);
+                Log.Write(LogLevel.INFO, ResourceStrings.FromMilliseconds(134086), this.Settings.GetIdentity(), response);
                 return;
             }
 
@@ -224,7 +224,7 @@ namespace Singletons
                 || response.StartsWith(ResourceStrings.FromMilliseconds(134304))
                 || response.StartsWith(ResourceStrings.FromMilliseconds(117839))
                 || response.Contains(ResourceStrings.FromMilliseconds(134311))
-                || !string.IsNullOrEmpty(this.Settings.SuccessResponse) && response.Contains(this.Settings.SuccessResponse))
+                || !string.IsNullOrEmpty(this.Settings.TAPOkResponse) && response.Contains(this.Settings.TAPOkResponse))
                 return true;
 
             return false;
@@ -259,7 +259,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                MetaLog.CreateLog(LogLevel.TRACE, ex, "PagerService[{0}] Failed to read until End: ReadUntilEnd=\"{1}\" DataRead=\"{2}\"", this.Settings.GetIdentity(), readUntilEnd, sb.ToString());
+                Log.WriteException(LogLevel.TRACE, ex, "PagerService[{0}] Failed to read until End: ReadUntilEnd=\"{1}\" DataRead=\"{2}\"", this.Settings.GetIdentity(), readUntilEnd, sb.ToString());
                 throw;
             }
 
@@ -327,11 +327,11 @@ namespace Singletons
                         IPAddress lDestination;
                         if (IPAddress.TryParse(this.Settings.ConnectionSettings.InterfaceIPorCOMPort, out lDestination))
                         {
-                            _tcpClient.Connect(lDestination, this.Settings.ConnectionSettings.InterfaceTCPPort);
+                            _tcpClient.Connect(lDestination, this.Settings.ConnectionSettings.Port);
                         }
                         else
                         {
-                            _tcpClient.Connect(this.Settings.ConnectionSettings.InterfaceIPorCOMPort, this.Settings.ConnectionSettings.InterfaceTCPPort);
+                            _tcpClient.Connect(this.Settings.ConnectionSettings.InterfaceIPorCOMPort, this.Settings.ConnectionSettings.Port);
                         }
 
                         // DontLinger together with the disabled LingerState lets Close return at
@@ -352,12 +352,12 @@ namespace Singletons
                     {
                         SerialPort serialPort = new SerialPort();
 
-                        serialPort.PortName = this.Settings.ConnectionSettings.ComPort;
-                        serialPort.BaudRate = this.Settings.ConnectionSettings.InterfaceBaud;
-                        serialPort.DataBits = this.Settings.ConnectionSettings.InterfaceDataBits;
-                        serialPort.StopBits = this.Settings.ConnectionSettings.InterfaceStopBit;
-                        serialPort.Parity = this.Settings.ConnectionSettings.InterfaceParity;
-                        serialPort.Handshake = this.Settings.ConnectionSettings.InterfaceHandshake;
+                        serialPort.PortName = this.Settings.ConnectionSettings.SerialPortName;
+                        serialPort.BaudRate = this.Settings.ConnectionSettings.BaudRate;
+                        serialPort.DataBits = this.Settings.ConnectionSettings.DataBits;
+                        serialPort.StopBits = this.Settings.ConnectionSettings.StopBits;
+                        serialPort.Parity = this.Settings.ConnectionSettings.Parity;
+                        serialPort.Handshake = this.Settings.ConnectionSettings.Handshake;
                         serialPort.ReadTimeout = 5000;
                         serialPort.WriteTimeout = 5000;
 
@@ -381,7 +381,7 @@ namespace Singletons
             this.WriteMessageToDevice(new PagerMessage(LiftState.Idle));
             String lResult = this.ReadUntilCarriageReturn(string.Format(ResourceStrings.FromMilliseconds(134555), '\r'));
 
-            MetaLog.CreateLog(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134566), this.Settings.GetIdentity(), lComment, lResult);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134566), this.Settings.GetIdentity(), lComment, lResult);
 
             // This restarts the idle timer so that a newly opened link is not closed again as
             // idle.
@@ -414,7 +414,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                MetaLog.CreateLog(LogLevel.ERROR, ex, "PagerService[{0}] Failed to Close the Connection correctly ", this.Settings.GetIdentity());
+                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Failed to Close the Connection correctly ", this.Settings.GetIdentity());
             }
             finally
             {
@@ -431,7 +431,7 @@ namespace Singletons
                 // Clearing _stream is what tells OpenConnection to reconnect on the next message.
                 _stream = null;
 
-                MetaLog.CreateLog(LogLevel.DEBUG, "PagerService[{0}] [{1}] Closing Connection: Counter:{2}",
+                Log.Write(LogLevel.DEBUG, "PagerService[{0}] [{1}] Closing Connection: Counter:{2}",
                     this.Settings.GetIdentity(),
                     reason,
                     _communicationFailedCounter);
@@ -439,7 +439,7 @@ namespace Singletons
                 this.SetRunningState(RunningStates.Running, "::CloseConnection Called");
                 // This pause before the next connect attempt also applies after failures and after
                 // idle or count-based closes.
-                this.WaitIfRunning(this.Settings.ConnectionDelay);
+                this.WaitIfRunning(this.Settings.TAPQuietTimeAfterDisconnectMS);
             }
         }
 

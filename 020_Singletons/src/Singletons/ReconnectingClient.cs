@@ -91,11 +91,11 @@ namespace Singletons
 
                         if (settingLocalAddress)
                         {
-                            _tcpClient.Connect(localAddress, Settings.RemotePort);
+                            _tcpClient.Connect(localAddress, Settings.Port);
                         }
                         else
                         {
-                            _tcpClient.Connect(Settings.LocalIPAddress, Settings.RemotePort);
+                            _tcpClient.Connect(Settings.LocalIPAddress, Settings.Port);
                         }
 
                         _manager = new TClientSessionManager();
@@ -116,7 +116,7 @@ namespace Singletons
                             client.Close();
                         _tcpClient = null;
 
-                        OnError(String.Format(Localization.TcpClientConnectFailedFormat, Settings.LocalIPAddress, Settings.RemotePort, ex.Message), ex);
+                        OnError(String.Format(Localization.TcpClientConnectFailedFormat, Settings.LocalIPAddress, Settings.Port, ex.Message), ex);
                     }
                 }
 
@@ -124,10 +124,10 @@ namespace Singletons
                     break;
 
                 // A zero or negative retry delay makes this a single attempt with no reconnecting.
-                if (Settings.ConnectionRetryDelay <= 0)
+                if (Settings.RetryTimeMS <= 0)
                     break;
 
-                Thread.Sleep(Settings.ConnectionRetryDelay);
+                Thread.Sleep(Settings.RetryTimeMS);
             }
         }
 

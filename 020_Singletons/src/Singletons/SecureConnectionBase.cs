@@ -68,7 +68,7 @@ namespace Singletons
                 IsStopped = true;
                 this.settings = SslCommunicationEndPointSettings;
 
-                if (settings.SecurityMode == ESecurityType.Ssl)
+                if (settings.SecurityType == ESecurityType.Ssl)
                 {
                     NetworkStream networkStream = stream as NetworkStream;
                     // TLS only wraps a NetworkStream; any other stream, such as a serial port's,
@@ -80,12 +80,12 @@ namespace Singletons
                     else if (SslCommunicationEndPointSettings.ConnectionType == EConnectionType.ServerSettings)
                     {
                         SslConnectionSettings sslConnectionSettings = SslConnectionSettings.Create(SslCommunicationEndPointSettings.SslServerSettings);
-                        sslConnectionSettings.SetCertificateThumbprint(this.settings.SslThumbprint);
+                        sslConnectionSettings.SetCertificateThumbprint(this.settings.RemoteCertificateThumbprint);
                         sslConnectionSettings.SetCertificateVerification(this.settings.VerifyCertificate);
                         // With AllowTls13 the protocols are fixed to TLS 1.2 and 1.3 and
                         // SupportedSslProtocols is ignored.
-                        sslConnectionSettings.SetProtocols(this.settings.AllowTls13 ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SupportedSslProtocols);
-                        sslConnectionSettings.SetRequireClientAuthentication(this.settings.RequireClientAuthentication);
+                        sslConnectionSettings.SetProtocols(this.settings.AllowTls13 ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType);
+                        sslConnectionSettings.SetRequireClientAuthentication(this.settings.RequireClientCertificate);
                         var sslConnectionSettingsLocal = sslConnectionSettings;
                         this.sslConnection = SslConnection.Create(sslConnectionSettingsLocal, networkStream, false, SecureConnectionBase.BufferSize);
                         // This BufferedStream uses the default buffer size, not BufferSize.
@@ -98,7 +98,7 @@ namespace Singletons
                         X509CertificateCollection certList;
                         try
                         {
-                            certList = SslCommunicationEndPointSettings.GetClientSslCerts();
+                            certList = SslCommunicationEndPointSettings.GetClientX509Certificates();
                         } 
                         catch (Exception e)
                         {
@@ -107,10 +107,10 @@ namespace Singletons
                         }
                         
                         SslConnectionSettings sslConnectionSettings = SslConnectionSettings.Create(certList);
-                        sslConnectionSettings.SetCertificateThumbprint(this.settings.SslThumbprint);
+                        sslConnectionSettings.SetCertificateThumbprint(this.settings.RemoteCertificateThumbprint);
                         sslConnectionSettings.SetCertificateVerification(this.settings.VerifyCertificate);
-                        sslConnectionSettings.SetProtocols(this.settings.AllowTls13 ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SupportedSslProtocols);
-                        sslConnectionSettings.SetClientAuthentication(SslCommunicationEndPointSettings.RequireClientAuthentication);
+                        sslConnectionSettings.SetProtocols(this.settings.AllowTls13 ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType);
+                        sslConnectionSettings.SetClientAuthentication(SslCommunicationEndPointSettings.RequireClientCertificate);
                         var sslConnectionSettingsClient = sslConnectionSettings;
                         this.sslConnection = SslConnection.Create(sslConnectionSettingsClient, networkStream, false, SecureConnectionBase.BufferSize);
                         this.bufferedStream = new BufferedStream(sslConnection);

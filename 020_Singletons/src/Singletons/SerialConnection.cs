@@ -114,7 +114,7 @@ namespace Singletons
 
                         commChannel = new T();
                         commChannel.Closed += OnConnectionStopped;
-                        commChannel.RemoteEndName = Settings.SerialPort;
+                        commChannel.RemoteEndName = Settings.SerialPortName;
 
                         OnConnected(netSerialPort.BaseStream, commChannel);
                         // Start is expected to block for the life of the link; OnDisconnected runs
@@ -126,7 +126,7 @@ namespace Singletons
                     {
                         // Open and channel failures are reported and the loop carries on, so a
                         // missing port is retried rather than ending the thread.
-                        OnError(string.Format(ResourceStrings.FromMilliseconds(158026), Settings.SerialPort, e.Message), e);
+                        OnError(string.Format(ResourceStrings.FromMilliseconds(158026), Settings.SerialPortName, e.Message), e);
                     }
                 }
 
@@ -134,23 +134,23 @@ namespace Singletons
                     break;
                 // A delay of zero or less means one attempt only: the loop exits after the first
                 // pass.
-                if (Settings.ServerReconnectDelayMSecs <= 0)
+                if (Settings.RetryTimeMS <= 0)
                     break;
 
-                Thread.Sleep(Settings.ServerReconnectDelayMSecs);
+                Thread.Sleep(Settings.RetryTimeMS);
             }
         }
 
         private SerialPort GetSerialPort()
         {
             SerialPort serialPort = new SerialPort();
-            serialPort.PortName = Settings.SerialPort;
+            serialPort.PortName = Settings.SerialPortName;
 
-            serialPort.BaudRate = Settings.SerialBaudRate;
-            serialPort.Parity = Settings.SerialParity;
-            serialPort.StopBits = Settings.SerialStopBits;
-            serialPort.DataBits = Settings.SerialDataBits;
-            serialPort.Handshake = Settings.SerialHandSakeControl;
+            serialPort.BaudRate = Settings.BaudRate;
+            serialPort.Parity = Settings.Parity;
+            serialPort.StopBits = Settings.StopBits;
+            serialPort.DataBits = Settings.DataBits;
+            serialPort.Handshake = Settings.Handshake;
 
             return serialPort;
         }
