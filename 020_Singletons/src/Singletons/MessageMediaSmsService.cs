@@ -43,7 +43,7 @@ namespace Singletons
 			MessageMediaClient.Instance.Account = account;
 		}
 
-		public override CommonMessageServiceSettings GetSettings() => Settings.MessageServiceSettings;
+		public override CommonMessageServiceSettings GetSettings() => Settings.CommonMessageSettings;
 
 		protected override bool IsStartAllowed()
 		{

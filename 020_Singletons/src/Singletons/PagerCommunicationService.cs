@@ -156,7 +156,7 @@ namespace Singletons
         /// <param name="message">The message to be sent</param>
         private void SendMessageToDevice(PagerCommunicationMessage message)
         {
-            String formattedMessage = message.Message;
+            String formattedMessage = message.Content;
 
             switch (this.Settings.SpecialCharHandling)
             {
@@ -186,7 +186,7 @@ namespace Singletons
             }
 
             PagerMessage pagerMessage = new PagerMessage(LiftState.Pending);
-            pagerMessage.Address = message.ReceiverAddress;
+            pagerMessage.Address = message.Destination;
             pagerMessage.Text = formattedMessage;
 
             // The counter goes up on every send attempt, not only on failures, and OpenConnection
@@ -209,7 +209,7 @@ namespace Singletons
                 return;
             }
 
-            throw new Exception(string.Format(ResourceStrings.FromMilliseconds(134139), message.ID, message.ReceiverAddress, response));
+            throw new Exception(string.Format(ResourceStrings.FromMilliseconds(134139), message.ID, message.Destination, response));
         }
 
         #endregion
