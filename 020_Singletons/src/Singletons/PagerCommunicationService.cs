@@ -196,7 +196,7 @@ namespace Singletons
             _lastMessage = DateTime.Now;
 
             this.WriteMessageToDevice(pagerMessage);
-            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.GetIdentity(), message.ReceiverAddress);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.GetIdentity(), message.Destination);
 
             // The read blocks until the reply ends with the expected terminator or the stream
             // reports end of data. On TCP no read timeout is set here, so a silent device can hold
