@@ -66,7 +66,7 @@ namespace Singletons
             {
                 // Any exception from Validate blocks the start: the error state is raised and the
                 // exception is logged, not rethrown.
-                ConnectionManager.Validate();
+                ConnectionManager.Sync();
             }
             catch (Exception ex)
             {

@@ -27,13 +27,13 @@ namespace Singletons
 
         public static List<CloudCredentialPoolDetails> GetCloudCredentialPools( IXLAVO.Integriti.DbObjects.CommunicationService communicationService)
         {
-            return GetClient(communicationService).GetPoolList();
+            return GetClient(communicationService).GetPoolDetails();
         }
 
         public static CloudCredentialPoolDetails FindCloudCredentialPool(IXLAVO.Integriti.DbObjects.CommunicationService communicationService,
              string guid)
         {
-            return GetClient(communicationService).FindCloudCredentialPool(guid);
+            return GetClient(communicationService).GetPoolDetailsById(guid);
         }
 
         public static ExistingCredentialsContainer GetExistingCredentials(IXLAVO.Integriti.DbObjects.CommunicationService communicationService,
@@ -46,7 +46,7 @@ namespace Singletons
             IXLAVO.Integriti.DbObjects.CommunicationService communicationService,
             CloudCredentialRequestDetails request)
         {
-            return GetClient(communicationService).PairIntegritiCredential(request);
+            return GetClient(communicationService).AssignCard(request);
         }
 
         public static void SetCredentialState(
@@ -98,7 +98,7 @@ namespace Singletons
             var cloudService = CommunicationServiceManager.Current.GetServicesOfType<CloudCommunicationService>().FirstOrDefault(s => s.ControllerGuid == communicationService.Guid);
             if (cloudService != null)
             {
-                cloudCredential = cloudService.Client;
+                cloudCredential = cloudService.ConnectionManager;
             }
             else
             {
@@ -109,7 +109,7 @@ namespace Singletons
                 // serialized settings hold.
                 settings.Guid = communicationService.Guid;
                 settings.Enabled = communicationService.Enable;
-                cloudCredential = CloudCredentialClient.GetClient(settings);
+                cloudCredential = CloudCredentialClient.Create(settings);
             }
 
             // Records the settings text this client was built for, so the next call can tell
