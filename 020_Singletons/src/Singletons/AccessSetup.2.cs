@@ -140,7 +140,7 @@ namespace Singletons
 			{
 				if (!flag)
 				{
-					this.session.Update(item1);
+					this.session.Save(item1);
 				}
 				else
 				{

@@ -55,7 +55,7 @@ namespace Singletons
                         if (!String.IsNullOrWhiteSpace(remoteName))
                         {
                             entityId.ThirdParty_ID = remoteName;
-                            session.Update(entityId);
+                            session.Save(entityId);
 
                             // lastEntityId is set only after the update call returns, so a
                             // throwing update leaves it at its previous value.
@@ -91,7 +91,7 @@ namespace Singletons
                             if (entityId != null)
                             {
                                 entityId.ThirdParty_ID = name;
-                                session.Update(entityId);
+                                session.Save(entityId);
                             }
 
                             Log.Trace($"Applied remote reference with name {name}");
@@ -130,7 +130,7 @@ namespace Singletons
 
                         // An insert happens only when no row was found for this holiday ID, and
                         // only with a non-blank name.
-                        session.Insert(inserted);
+                        session.Save(inserted);
                         Log.Trace($"Applied remote reference with name {name}");
                         lastEntityId = holiday.ID;
                         TrySyncRowVersion();

@@ -33,7 +33,7 @@ namespace Singletons {
                             state.Progress = ControllerStateBase.ProgressStatus.Idle;
                             state.Server = server;
                             state.ServerName = server.Name;
-                            session.SaveOrUpdateObject(state);
+                            session.Save(state);
                         }
 
                         transaction.Commit();

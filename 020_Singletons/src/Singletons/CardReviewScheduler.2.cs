@@ -73,7 +73,7 @@ namespace Singletons
                     performanceSnapshot.ProcessStartTimeUtc);
 
                 using (ISession session = CreateSession())
-                    session.Persist(performanceSnapshot);
+                    session.Save(performanceSnapshot);
             }
             catch (Exception ex)
             {
@@ -108,7 +108,7 @@ namespace Singletons
                         continue;
 
                     lanModule.BatteryNeedsReplacement = true;
-                    session.Persist(lanModule);
+                    session.Save(lanModule);
                 }
             }
         }

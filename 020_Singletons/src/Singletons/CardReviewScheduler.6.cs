@@ -159,7 +159,7 @@ namespace Singletons
                     // Setting Invalid moves the card out of the active states this query selects,
                     // so a later run will not pick the same card up again.
                     card.State = CredentialState.Invalid;
-                    session.SaveOrUpdate(card);
+                    session.Save(card);
 
                     // The review timestamp is local server time from DateTimeOffset.Now, taken
                     // separately for each card. The message is formatted from the card's name and

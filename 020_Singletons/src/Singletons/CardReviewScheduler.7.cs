@@ -31,7 +31,7 @@ namespace Singletons
                     Review review;
                     try
                     {
-                        session.Update(credential);
+                        session.Save(credential);
                     }
                     catch (CredentialClashException credentialClashException)
                     {
@@ -42,7 +42,7 @@ namespace Singletons
                         // On a clash the credential is saved again in ReviewRescindNextRun, so a
                         // later run handles it instead of the error stopping the loop.
                         credential.State = CredentialState.ReviewRescindNextRun;
-                        session.Update(credential);
+                        session.Save(credential);
                     }
 
                     var now = DateTimeOffset.Now;

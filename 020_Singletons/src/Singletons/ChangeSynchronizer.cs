@@ -40,7 +40,7 @@ namespace Singletons
 				// Cached entries are invalidated before the new entries are collected and stored.
 				session.ToDialect().InvalidateUID(session, entityChange.Type, id);
 
-				var entity = session.GetByID(typeInfo.Type, entityChange.ID) as DBObject;
+				var entity = session.GetObject(typeInfo.Type, entityChange.ID) as DBObject;
 
 				var collector = new ReferenceCollector(session, entity);
 				var codes = collector.Collect();
@@ -97,7 +97,7 @@ namespace Singletons
 					{
 						// Disposes the loaded parent right away but keeps it cached; a missing
 						// parent is cached as null so it is looked up only once.
-						parent = (DBObject)session.GetByID(session.ServerCommon().GetTypeFromAssemblyQualifiedName(xRef.CType), xRef.CUID);
+						parent = (DBObject)session.GetObject(session.ServerCommon().GetTypeFromAssemblyQualifiedName(xRef.CType), xRef.CUID);
 						if (parent != null)
 							parent.Dispose();
 						entitiesCache.Add(key, parent);

@@ -280,7 +280,7 @@ namespace Singletons
             {
                 dbItem.Status = CommunicationMessageStatus.Failed;
                 updateEmailMessage(dbItem);
-                session.Update(dbItem);
+                session.Save(dbItem);
                 return;
             }
 
@@ -289,7 +289,7 @@ namespace Singletons
             dbItem.SendAfter = DateTime.UtcNow.AddMinutes(settings._retryInterval);
 
             dbItem._failedAttempts = dbItem._failedAttempts + 1;
-            session.Update(dbItem);
+            session.Save(dbItem);
 
             // Only a handler whose Status is On is given the message. Otherwise the attempt is
             // counted and logged, and the message waits for the next check.
@@ -647,7 +647,7 @@ namespace Singletons
                     return;
 
                 serverStatus.ServiceStatus.CheckinData(e.Data);
-                session.Update(serverStatus.ServiceStatus);
+                session.Save(serverStatus.ServiceStatus);
             }
         }
 
@@ -676,7 +676,7 @@ namespace Singletons
                 status.ServiceState = serviceState;
                 status.StatusText = string.Concat(serviceState.ToString(), string.IsNullOrWhiteSpace(errorMessage) ? "" : string.Concat(ResourceStrings.FromMilliseconds(127922), errorMessage));
 
-                session.Update(dbItem.Status);
+                session.Save(dbItem.Status);
                 // Any state other than Running raises a connection warning, unless the service is
                 // disabled. Running, or disabled, clears that warning instead.
                 if ((serviceState != RunningStates.Running))
@@ -715,7 +715,7 @@ namespace Singletons
 
                 serverStatus = new CommunicationServiceServerStatus(serviceStatus, new ServerInstance(MachineSettings.MachineId));
                 serviceStatus.ServerStatuses.Add(serverStatus);
-                session.Update(serviceStatus);
+                session.Save(serviceStatus);
             }
 
             return serverStatus;
@@ -763,7 +763,7 @@ namespace Singletons
                     dm.SentBy = Environment.MachineName;
                     updateEmailMessage(dm);
                 }
-                session.Update(dm);
+                session.Save(dm);
             }
         }
 

@@ -375,7 +375,7 @@ namespace Singletons
                         try
                         {
                             m_databaseState = new Controllers.ControllerState(new Controller(targetControllerId));
-                            session.SaveOrUpdate(m_databaseState);
+                            session.Save(m_databaseState);
                         }
                         catch (Exception ex2)
                         {
@@ -413,11 +413,11 @@ namespace Singletons
                         // Otherwise SaveOrUpdate may also insert one.
                         if (forceFlush)
                         {
-                            session.Update(m_databaseState);
+                            session.Save(m_databaseState);
                         }
                         else
                         {
-                            session.SaveOrUpdate(m_databaseState);
+                            session.Save(m_databaseState);
                         }
                         isDirty = false;
                     }

@@ -202,11 +202,11 @@ namespace Singletons
                         }
                     }
 
-                    session.SaveOrUpdate(card);
+                    session.Save(card);
                 }
                 else
                 {
-                    session.SaveOrUpdate(card);
+                    session.Save(card);
                 }
             }
         }
@@ -337,14 +337,14 @@ namespace Singletons
                     }
 
                     cardToSave.Id = cardInDatabase.Id;
-                    session.SaveOrUpdate(cardToSave);
+                    session.Save(cardToSave);
                 }
                 else if (CredentialBase.ActiveCredentialStates.Contains(cardToSave.CredentialState))
                 {
                     // Clash
                     cardInDatabase.CredentialState = CredentialState.Suspended;
-                    session.SaveOrUpdate(cardInDatabase);
-                    session.SaveOrUpdate(cardToSave);
+                    session.Save(cardInDatabase);
+                    session.Save(cardToSave);
                 }
 
                 return true;
@@ -355,7 +355,7 @@ namespace Singletons
             if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
             {
                 cardToSave.CredentialState = CredentialState.Suspended;
-                session.SaveOrUpdate(cardToSave);
+                session.Save(cardToSave);
                 return true;
             }
 
@@ -395,7 +395,7 @@ namespace Singletons
                     }
                 }
 
-                session.SaveOrUpdate(rfRemote);
+                session.Save(rfRemote);
             }
         }
 
@@ -434,7 +434,7 @@ namespace Singletons
                 {
                     // Clash
                     rfRemoteInDatabase.CredentialState = CredentialState.Suspended;
-                    session.SaveOrUpdate(rfRemoteInDatabase);
+                    session.Save(rfRemoteInDatabase);
                 }
 
                 return true;
@@ -443,7 +443,7 @@ namespace Singletons
             if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
             {
                 remote.CredentialState = CredentialState.Suspended;
-                session.SaveOrUpdate(remote);
+                session.Save(remote);
                 return true;
             }
 
@@ -547,7 +547,7 @@ namespace Singletons
                     var existingUser = clashException.ClashUser;
                     existingUser.Code = string.Empty;
 
-                    session.SaveOrUpdate(existingUser);
+                    session.Save(existingUser);
 
                     return true;
                 }
@@ -588,7 +588,7 @@ namespace Singletons
                     var clashedCredential = clashException.ClashObject;
                     clashedCredential.CredentialState = CredentialState.Suspended;
 
-                    session.SaveOrUpdate(clashedCredential);
+                    session.Save(clashedCredential);
                 }
                 else
                 {

@@ -121,7 +121,7 @@ namespace Singletons
                 }
                 if (obj is Card && !cardsReadOnly)
                 {
-                    dbSession.Update(obj);
+                    dbSession.Save(obj);
                 }
                 else
                 {
@@ -133,7 +133,7 @@ namespace Singletons
                         {
                             mobileDevice.State = MobileDevice.DeviceState.Approved;
                         }
-                        dbSession.Update(obj);
+                        dbSession.Save(obj);
                         xmlRoot.Add(new XElement(ResourceStrings.FromMilliseconds(150877), mobileDevice.DeviceKey.ToString()));
                         XName xname = ResourceStrings.FromMilliseconds(148668);
                         object[] content = new object[3];

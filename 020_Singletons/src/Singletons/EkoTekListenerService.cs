@@ -126,7 +126,7 @@ namespace Singletons
                     cf.PropertiesAsObjectType = id.EntityType;
                     cf.EditorType = CustomFieldEditorType.None;
 
-                    session.SaveObject(cf);
+                    session.Save(cf);
                 }
             }
         }
@@ -669,7 +669,7 @@ namespace Singletons
 
             state.SetLocation(location, true);
             state.LastUpdated = DateTime.Now;
-            session.SaveObject(state);
+            session.Save(state);
         }
 
         private void AddUnassociatedHardware(string hardwareName, string serialNo, string name, EkoTekHardwareType hardwareType)
@@ -765,7 +765,7 @@ namespace Singletons
                 value = key;
 
             entity.CustomFields.SetValue(keyName, value, FieldType.String);
-            session.SaveObject(entity);
+            session.Save(entity);
         }
 
 

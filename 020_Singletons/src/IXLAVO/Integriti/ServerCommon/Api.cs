@@ -380,7 +380,7 @@ namespace IXLAVO.Integriti.ServerCommon
         /// <param name="obj"></param>
         public void Remove(object obj)
         {
-            Session.Remove(obj);
+            Session.Delete(obj);
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace IXLAVO.Integriti.ServerCommon
             {
                 throw new ArgumentException(RS.Api_ExInvalidSession);
             }
-            IntSession.Remove(obj);
+            IntSession.Delete(obj);
         }
 
         /// <summary>
