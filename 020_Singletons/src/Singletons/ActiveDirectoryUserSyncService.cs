@@ -743,7 +743,7 @@ namespace Singletons
             var message = e.Message as DataChangedMessage;
             if (message != null)
             {
-                if (message.ObjectType == typeof(User))
+                if (message.EntityType == typeof(User))
                 {
                     if (message.ChangeType == ChangeType.Modified)
                     {

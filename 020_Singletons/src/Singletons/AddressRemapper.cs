@@ -164,9 +164,9 @@ namespace Singletons
         private void OnMessageReceived(object sender, MessageReceivedEventArgs e)
         {
             DataChangedMessage message = e.Message as DataChangedMessage;
-            if (message != null && typeof(LANModuleBase) == message.Type)
+            if (message != null && typeof(LANModuleBase) == message.EntityType)
             {
-                if (message.Keys != null && message.Keys.Count > 0)
+                if (message.Identities != null && message.Identities.Count > 0)
                 {
                     switch (message.ChangeType)
                     {
@@ -175,7 +175,7 @@ namespace Singletons
                             {
                                 using (ISession session = serverConnection.CreateSession())
                                 {
-                                    foreach (object key in message.Keys)
+                                    foreach (object key in message.Identities)
                                     {
                                         // The keys are assumed to be boxed longs; any other type
                                         // throws here.
@@ -189,7 +189,7 @@ namespace Singletons
                         case ChangeType.Deleted:
                             ((Action)delegate
                             {
-                                foreach (object key in message.Keys)
+                                foreach (object key in message.Identities)
                                 {
                                     long id = (long)key;
                                     // Unknown ids are skipped, since TryRefreshKey returns false
@@ -203,7 +203,7 @@ namespace Singletons
                             {
                                 using (ISession session = serverConnection.CreateSession())
                                 {
-                                    foreach (object key in message.Keys)
+                                    foreach (object key in message.Identities)
                                     {
                                         long id = (long)key;
                                         LANModuleBase module = session.GetObject<LANModuleBase>(id);

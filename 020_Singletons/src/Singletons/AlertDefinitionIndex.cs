@@ -65,9 +65,9 @@ namespace Singletons
             }
             else if (e.Message is DataChangedMessage dataChangedMessage)
             {
-                if (dataChangedMessage.Type == typeof(AlertDefinition))
+                if (dataChangedMessage.EntityType == typeof(AlertDefinition))
                 {
-                    AlertDefinitionChanged(dataChangedMessage.Items);
+                    AlertDefinitionChanged(dataChangedMessage.Identities);
                 }
             }
         }

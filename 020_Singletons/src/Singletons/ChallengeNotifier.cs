@@ -146,7 +146,7 @@ namespace Singletons
         {
             var dcm = e.Message as DataChangedMessage;
             // Only changes to ChallengeDefinition rows trigger a reload.
-            if (dcm == null || typeof(ChallengeDefinition) != dcm.ObjectType)
+            if (dcm == null || typeof(ChallengeDefinition) != dcm.EntityType)
                 return;
 
             m_cachePopulator.AddAction(() => { PopulateCache(); }, true);

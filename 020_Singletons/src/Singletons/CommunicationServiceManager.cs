@@ -324,7 +324,7 @@ namespace Singletons
         {
             // A licence change refreshes every active service in parallel. Services in the
             // checking map are not refreshed here.
-            if (typeof(LicenseKeyData).IsAssignableFrom(notification.ObjectType))
+            if (typeof(LicenseKeyData).IsAssignableFrom(notification.EntityType))
             {
                 foreach (var instance in _instances.Values)
                 {
@@ -333,14 +333,14 @@ namespace Singletons
                 }
             }
 
-            if (typeof(CommunicationMessage).IsAssignableFrom(notification.ObjectType))
+            if (typeof(CommunicationMessage).IsAssignableFrom(notification.EntityType))
             {
                 // Message rows changed, so run the resend check now instead of waiting for the
                 // next timer tick.
                 handleCommunicationMessageData(notification);
             }
 
-            if (typeof(CommunicationService).IsAssignableFrom(notification.ObjectType))
+            if (typeof(CommunicationService).IsAssignableFrom(notification.EntityType))
             {
                 switch (notification.ChangeType)
                 {

@@ -50,8 +50,8 @@ namespace Singletons
             if (raw == null) return;
             // Only changes to CustomItemInstance are dispatched; other messages and other object
             // types are ignored.
-            if (raw.ObjectType == typeof(CustomItemInstance))
-                DispatchChanges(raw.Ids);
+            if (raw.EntityType == typeof(CustomItemInstance))
+                DispatchChanges(raw.Identities);
         }
 
         public void DispatchChanges(List<object> ids)

@@ -50,11 +50,11 @@ namespace Singletons
             }
             // Both checks run independently, and each reloads the whole table rather than just the
             // changed row.
-            if (msg.ChangedObjectType == typeof(CustomFieldDefinition))
+            if (msg.EntityType == typeof(CustomFieldDefinition))
             {
                 CacheCustomFieldDefinitions();
             }
-            if (msg.ChangedObjectType == typeof(CustomItemDefinition))
+            if (msg.EntityType == typeof(CustomItemDefinition))
             {
                 CacheCustomItemDefinitions();
             }

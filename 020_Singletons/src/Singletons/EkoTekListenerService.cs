@@ -279,15 +279,15 @@ namespace Singletons
             if (message == null)
                 return;
 
-            if (DescriptionLookups.Select(x => x.EntityType).Contains(message.Type))
+            if (DescriptionLookups.Select(x => x.EntityType).Contains(message.EntityType))
             {
-                ProcessMessageDB.Enqueue(new LookupRequest(message.ID, message.Type));
+                ProcessMessageDB.Enqueue(new LookupRequest(message.ID, message.EntityType));
 
                 ProcessEvent.Set();
                 return;
             }
 
-            if (typeof (CommunicationServiceStatus).IsAssignableFrom(message.Type))
+            if (typeof (CommunicationServiceStatus).IsAssignableFrom(message.EntityType))
             {
                 if (message.ID.Contains(Settings.Key))
                 {

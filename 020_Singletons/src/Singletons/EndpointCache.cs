@@ -80,11 +80,11 @@ namespace Singletons
 
         void session_MessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            if (!(e.Message is DataChangedMessage dcm) || !typeof(IntegratedDeviceEndpoint).IsAssignableFrom(dcm.ObjectType))
+            if (!(e.Message is DataChangedMessage dcm) || !typeof(IntegratedDeviceEndpoint).IsAssignableFrom(dcm.EntityType))
                 return;
             lock (_lockObject)
             {
-                foreach (Guid id in dcm.ObjectsIds.OfType<Guid>())
+                foreach (Guid id in dcm.Identities.OfType<Guid>())
                     hasFOVChanges.Add(id);
             }
 

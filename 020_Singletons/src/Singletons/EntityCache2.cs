@@ -138,7 +138,7 @@ namespace Singletons
                 return;
             }
 
-            if (msg.Table == typeof (DBObjectFilter))
+            if (msg.EntityType == typeof (DBObjectFilter))
             {
                 OnFilterDataChange(msg);
             }
@@ -148,20 +148,20 @@ namespace Singletons
 
                 // Tables with no cached filters are ignored, which also skips the reload request
                 // below.
-                if (!_objectCollections.TryGetValue(msg.Table, out objects) || !objects.Any())
+                if (!_objectCollections.TryGetValue(msg.EntityType, out objects) || !objects.Any())
                 {
                     return;
                 }
 
                 foreach (var baseObject in objects.Where(x => x.IsFiltered))
                 {
-                    if (msg.Change == ChangeType.Delete)
+                    if (msg.ChangeType == ChangeType.Delete)
                     {
-                        baseObject.TrackAdded(msg.ChangedRecords);
+                        baseObject.TrackAdded(msg.Identities);
                     }
-                    else if (msg.Change == ChangeType.Update || msg.Change == ChangeType.Insert)
+                    else if (msg.ChangeType == ChangeType.Update || msg.ChangeType == ChangeType.Insert)
                     {
-                        baseObject.TrackRemoved(msg.ChangedRecords);
+                        baseObject.TrackRemoved(msg.Identities);
                     }
                 }
 
@@ -173,13 +173,13 @@ namespace Singletons
 
         private void OnFilterDataChange(DataChangedMessage msg)
         {
-            ChangeType changeType = msg.Change;
+            ChangeType changeType = msg.ChangeType;
 
             switch (changeType)
             {
                 case ChangeType.Delete:
 
-                    foreach (var key in msg.ChangedRecords)
+                    foreach (var key in msg.Identities)
                     {
                         DbFilterCache baseObject;
                         // The stored record keys are cast to long, the same key type the cache
@@ -193,7 +193,7 @@ namespace Singletons
 
                     bool flag = false;
 
-                    foreach (var key in msg.ChangedRecords)
+                    foreach (var key in msg.Identities)
                     {
                         DbFilterCache obj;
 

@@ -99,7 +99,7 @@ namespace Singletons
             {
                 // A message whose IDs match no known group queues nothing and schedules no
                 // refresh.
-                var ids = message.IDs.Where(id => this.groups.ContainsKey(id));
+                var ids = message.Identities.Where(id => this.groups.ContainsKey(id));
                 if (!ids.Any())
                     return;
 

@@ -71,7 +71,7 @@ namespace Singletons
             if (message != null)
             {
                 //  reload when the system settings change
-                if (typeof(SystemSettings) == message.ObjectType)
+                if (typeof(SystemSettings) == message.EntityType)
                 {
                     settingsReloadThrottle.Execute(LoadSettings, true);
                 }
