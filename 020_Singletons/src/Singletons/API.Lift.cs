@@ -73,7 +73,7 @@ namespace Singletons
 
             var person = new Person();
 
-            person.ExternalRefId = Convert.ToInt32(integritiUser.Id);
+            person.ExternalRefId = Convert.ToInt32(integritiUser.ID);
             person.DisplayName = string.Format(string.Concat(integritiUser.FirstName, ResourceStrings.FromMilliseconds(2954), integritiUser.LastName));
             person.PermissionIds = this.GetPermissionIds(integritiUser);
             person.Media = this.BuildMediaList(integritiUser);
@@ -120,7 +120,7 @@ namespace Singletons
             {
                 // A floor with no mapping to a destination-control floor number is logged and
                 // skipped rather than failing the whole person.
-                if (!this.client.FloorMappings.TryGetValue(liftFloor.Id, out int veldadexFloorNumber))
+                if (!this.client.FloorMappings.TryGetValue(liftFloor.ID, out int veldadexFloorNumber))
                 {
                     Log.Write(LogLevel.Warning, string.Concat(new string[] {
                         ResourceStrings.FromMilliseconds(260640), liftFloor.Name, ResourceStrings.FromMilliseconds(260707), integritiUser.Name, ResourceStrings.FromMilliseconds(260732)

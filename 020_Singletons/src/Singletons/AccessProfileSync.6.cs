@@ -142,7 +142,7 @@ namespace Singletons
         {
             LiftFloorList floorList = record.Entity as LiftFloorList;
             DTOs.AccessZone accessZoneDTO = new DTOs.AccessZone();
-            accessZoneDTO.Id = floorList.Id;
+            accessZoneDTO.Id = floorList.ID;
             accessZoneDTO.Name = floorList.Name;
             foreach (var floor in floorList.Floors)
             {
@@ -171,7 +171,7 @@ namespace Singletons
             TimePeriod cachedValidityTime = record.Entity as TimePeriod;
             ValidityTime validityTimeDTO = new ValidityTime();
             validityTimeDTO.Name = cachedValidityTime.Name;
-            validityTimeDTO.Id = cachedValidityTime.Id;
+            validityTimeDTO.Id = cachedValidityTime.ID;
             // Drops this period from the reverse map of every holiday it held last time but no
             // longer holds, so HolidayTimePeriods keeps only current links. The check against
             // Holidays uses the entity's own list, not holidayInput.

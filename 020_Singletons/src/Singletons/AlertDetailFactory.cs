@@ -318,9 +318,9 @@ namespace Singletons
             // An event matches when any configured device equals its device, target device or
             // owner device. Null members are skipped.
             if (!config.IntegratedDevices.Any(device =>
-                (integrationEvent.Device != null && device.Id == integrationEvent.Device.Id) ||
-                (integrationEvent.TargetDevice != null && device.Id == integrationEvent.TargetDevice.Id) ||
-                (integrationEvent.OwnerDevice != null && device.Id == integrationEvent.OwnerDevice.Id)))
+                (integrationEvent.Device != null && device.ID == integrationEvent.Device.Id) ||
+                (integrationEvent.TargetDevice != null && device.ID == integrationEvent.TargetDevice.Id) ||
+                (integrationEvent.OwnerDevice != null && device.ID == integrationEvent.OwnerDevice.Id)))
             {
                 return false;
             }
@@ -348,9 +348,9 @@ namespace Singletons
             {
                 if (!config.NavigationGroups.Any(group => group.GroupId == review.NavigationGroupId))
                 {
-                    if (!config.Areas.Any(area => area.Id == review.AreaId))
+                    if (!config.Areas.Any(area => area.ID == review.AreaId))
                     {
-                        return config.Inputs.Any(input => input.Id == review.EntityId);
+                        return config.Inputs.Any(input => input.ID == review.EntityId);
                     }
                 }
             }

@@ -243,7 +243,7 @@ namespace Singletons
             // with no primary site.
             if (IsClearingCard(card.CardData) && string.IsNullOrEmpty(card.Code))
             {
-                filter = Card.Columns.Id.IsEqualTo(card.Id);
+                filter = Card.Columns.Id.IsEqualTo(card.ID);
             }
             else if (IsClearingCard(card.CardData))
             {
@@ -331,12 +331,12 @@ namespace Singletons
                 if ((cardInDatabase.PrimarySite == null && cardToSave.PrimarySite == null)
                     || (cardInDatabase.PrimarySite != null && cardInDatabase.PrimarySite.Equals(cardToSave.PrimarySite)))
                 {
-                    if (cardToSave.Id.Equals(cardInDatabase.Id))
+                    if (cardToSave.ID.Equals(cardInDatabase.ID))
                     {
                         return true;
                     }
 
-                    cardToSave.Id = cardInDatabase.Id;
+                    cardToSave.ID = cardInDatabase.ID;
                     session.Save(cardToSave);
                 }
                 else if (CredentialBase.ActiveCredentialStates.Contains(cardToSave.CredentialState))
@@ -425,7 +425,7 @@ namespace Singletons
                     // saved here, and the database record is added only once.
                     var remotesByUser = user.RfRemotes;
                     remotesByUser.Remove(remote);
-                    if (!remotesByUser.Any(x => rfRemoteInDatabase.Id.Equals(x.Id)))
+                    if (!remotesByUser.Any(x => rfRemoteInDatabase.ID.Equals(x.ID)))
                     {
                         remotesByUser.Add(rfRemoteInDatabase);
                     }

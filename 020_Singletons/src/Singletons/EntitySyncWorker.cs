@@ -155,7 +155,7 @@ namespace Singletons
           {
             AppServerLogger.Log(LogLevel.Debug, StringId.RecievedDelete);
             var deletedUser = new User();
-            deletedUser.Id = deletedEntity.EntityId;
+            deletedUser.ID = deletedEntity.EntityId;
             mAsynUsersToProgram.Enqueue(new QueuedChange(deletedUser, true, deletedEntity.RowVersion));
             continue;
           }
@@ -319,7 +319,7 @@ namespace Singletons
         // e holds the step that was being tried, so the failure gets tied to download or delete.
         // Failures before that point map to a general retry error.
         e = GetFailedTransition(e);
-        transitionLog.AddEntry(e, string.Format(StringId.EntryQueueException, queuedUser.UserEntity.Id));
+        transitionLog.AddEntry(e, string.Format(StringId.EntryQueueException, queuedUser.UserEntity.ID));
         AppServerLogger.Log(LogLevel.Error, ex, ex.ToString());
       }
     }
@@ -335,7 +335,7 @@ namespace Singletons
       {
         AppServerLogger.Log(LogLevel.Debug, StringId.EntryQueueDeleteAttempt);
         e = Transitions.Desu_Information_AttemptingToDelete;
-        SendDeletecardholderCommand(user.Id);
+        SendDeletecardholderCommand(user.ID);
       }
 
       return e;

@@ -197,7 +197,7 @@ namespace IXLAVO.Integriti.ServerCommon
             Action_SetAuth(action);
             var msg = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(
                         Guid.NewGuid(), ser.Serialize(action),
-            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.Id) : null,
+            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.ID) : null,
             edge);
 
             SubAction(action, edge);
@@ -213,7 +213,7 @@ namespace IXLAVO.Integriti.ServerCommon
             Action_SetAuth(action);
             var msg = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(
                         Guid.NewGuid(), ser.Serialize(action),
-            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.Id) : null,
+            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.ID) : null,
                         edge);
             SubAction(action, edge);
 
@@ -288,7 +288,7 @@ namespace IXLAVO.Integriti.ServerCommon
             if (obj is IXLAVO.Integriti.DbObjects.GlobalEntity entity)
             {
                 if (CheckHardwareLimits(entity))
-                    if (entity.Id == 0)
+                    if (entity.ID == 0)
                     {
                         // The controller number is cast to ushort, so values above 65535 wrap
                         // around.
@@ -300,7 +300,7 @@ namespace IXLAVO.Integriti.ServerCommon
             {
                 if (CheckHardwareLimits(controllerEntity))
                 {
-                    if (controllerEntity.Id == 0)
+                    if (controllerEntity.ID == 0)
                     {
                         controllerEntity.SetIntegritiID(ControllerIdAllocator.FindAllocatedId(s, (ushort)controllerEntity.ControllerID, controllerEntity.IntegritiType));
                     }
@@ -310,11 +310,11 @@ namespace IXLAVO.Integriti.ServerCommon
             {
                 if (CheckHardwareLimits(controllerBase))
                 {
-                    if (controllerBase.Id == 0)
+                    if (controllerBase.ID == 0)
                     {
                         // Controller ids come from this machine's allocation range and include the
                         // controller type.
-                        controllerBase.Id = IXLAVO.Integriti.DbObjects.ControllerBase.CreateId(ControllerIdAllocator.AllocateControllerId(s, MachineSettings.MachineId, controllerBase.ControllerType), controllerBase.ControllerType);
+                        controllerBase.ID = IXLAVO.Integriti.DbObjects.ControllerBase.CreateId(ControllerIdAllocator.AllocateControllerId(s, MachineSettings.MachineId, controllerBase.ControllerType), controllerBase.ControllerType);
                     }
                 }
             }
