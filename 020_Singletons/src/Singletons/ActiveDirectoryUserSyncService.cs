@@ -438,11 +438,11 @@ namespace Singletons
                                 if (adSettings.ImportConfiguration.DeleteMissingRecords)
                                 {
                                     removed = processor.CountMatches(adSettings.ImportConfiguration.PartitionId);
-                                    log.Log(ResourceStrings.FromMilliseconds(179834), removed);
+                                    log.AppendToMessage(ResourceStrings.FromMilliseconds(179834), removed);
                                 }
                             }
 
-                            log.Log(ResourceStrings.FromMilliseconds(179857), imported);
+                            log.AppendToMessage(ResourceStrings.FromMilliseconds(179857), imported);
 
                             if (adSettings.CreateReviews)
                             {
@@ -452,7 +452,7 @@ namespace Singletons
                                 }
                             }
 
-                            log.Log(ResourceStrings.FromMilliseconds(180074), serverName, serverChanged, synchronized);
+                            log.AppendToMessage(ResourceStrings.FromMilliseconds(180074), serverName, serverChanged, synchronized);
                         }
 
                         // The server name is stored only after the search and import finish, so
@@ -494,7 +494,7 @@ namespace Singletons
                         // Results not yet reached are neither imported nor counted as failures.
                         if (currentState2 != Level2.On)
                         {
-                            log.Log(ResourceStrings.FromMilliseconds(180312));
+                            log.AppendToMessage(ResourceStrings.FromMilliseconds(180312));
                             break;
                         }
 
@@ -541,11 +541,11 @@ namespace Singletons
                         }
                     }
 
-                    log.Log(ResourceStrings.FromMilliseconds(180551), skipped);
+                    log.AppendToMessage(ResourceStrings.FromMilliseconds(180551), skipped);
                 }
             }
 
-            log.Log(ResourceStrings.FromMilliseconds(180592), processed, failures);
+            log.AppendToMessage(ResourceStrings.FromMilliseconds(180592), processed, failures);
 
             if (failures > 0)
             {

@@ -247,7 +247,7 @@ namespace Singletons
 
 					m_Importer.ImportFile(m_SettingsBytes, Path.GetExtension(filename).Equals("yyyy-MM-dd (HH-mm-ss)", StringComparison.OrdinalIgnoreCase));
 
-					log.Append("Importing");
+					log.AppendToMessage("Importing");
 					RecordTransition(
 						LogMessage.LogID("Data", "Import", fileNamesForLog),
 						Transitions.SoftwareUpdate,

@@ -350,7 +350,7 @@ namespace Singletons
                 // logged, however fast it happens.
                 using (AutoLog w = new AutoLog(LogLevel.Info, m_controllerName + "IL_FetchControllerStates::IL_FetchDatabaseState___()" + (forceFlush ? ResourceStrings.FromMilliseconds(279782) : ResourceStrings.FromMilliseconds(13032))))
                 {
-                    w.SetWarningThreshold(300L);
+                    w.WarningIfLongerThanMS(300L);
                     try
                     {
                         // A failed read leaves m_databaseState null, so the code below creates and
@@ -359,8 +359,8 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        w.SetWarningThreshold(0L);
-                        w.SetInfoThreshold(0L);
+                        w.WarningIfLongerThanMS(0L);
+                        w.IgnoreIfShorterThanMS(0L);
                         w.SetFailureMessage(ResourceStrings.FromMilliseconds(279793));
                         Log.Server.LogAlways("IL_FetchDatabaseState___ exception", ex);
                     }
@@ -371,7 +371,7 @@ namespace Singletons
                 {
                     using (AutoLog w2 = new AutoLog(LogLevel.Info, m_controllerName + ResourceStrings.FromMilliseconds(279991) + (forceFlush ? ResourceStrings.FromMilliseconds(279782) : ResourceStrings.FromMilliseconds(13032))))
                     {
-                        w2.SetWarningThreshold(300L);
+                        w2.WarningIfLongerThanMS(300L);
                         try
                         {
                             m_databaseState = new Controllers.ControllerState(new Controller(targetControllerId));
@@ -379,8 +379,8 @@ namespace Singletons
                         }
                         catch (Exception ex2)
                         {
-                            w2.SetWarningThreshold(0L);
-                            w2.SetInfoThreshold(0L);
+                            w2.WarningIfLongerThanMS(0L);
+                            w2.IgnoreIfShorterThanMS(0L);
                             w2.SetFailureMessage(ResourceStrings.FromMilliseconds(279793));
                             Log.Server.LogAlways("IL_FetchDatabaseState___ CreateNonExists exception", ex2);
                         }
@@ -400,7 +400,7 @@ namespace Singletons
             {
                 using (AutoLog w = new AutoLog(LogLevel.Info, m_controllerName + "IL_FetchControllerStates::Update(ISession session)" + (forceFlush ? ResourceStrings.FromMilliseconds(279782) : ResourceStrings.FromMilliseconds(13032))))
                 {
-                    w.SetWarningThreshold(300L);
+                    w.WarningIfLongerThanMS(300L);
                     try
                     {
                         // A clean record is not written. isDirty is cleared only after a
@@ -423,8 +423,8 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        w.SetWarningThreshold(0L);
-                        w.SetInfoThreshold(0L);
+                        w.WarningIfLongerThanMS(0L);
+                        w.IgnoreIfShorterThanMS(0L);
                         w.SetFailureMessage(ResourceStrings.FromMilliseconds(279793));
                         Log.Server.LogAlways("Controller Update Failed", ex);
                     }

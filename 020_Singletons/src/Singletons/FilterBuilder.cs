@@ -167,7 +167,7 @@ namespace Singletons
             try
             {
                 log.ResultCode = -1L;
-                log.Log(ResourceStrings.FromMilliseconds(160032), new object[]{
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(160032), new object[]{
                     statusCode,
                     (int)statusCode,
                     (message ?? ResourceStrings.FromMilliseconds(13385))
