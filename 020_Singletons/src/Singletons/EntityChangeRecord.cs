@@ -23,7 +23,7 @@ namespace Singletons
         { 
             Entity = dbObject; 
             // The id is 0 when dbObject is null or its ID is not a long.
-            EntityID = (dbObject?.ID as long?).GetValueOrDefault(); 
+            EntityID = (dbObject?.GetIdentity() as long?).GetValueOrDefault(); 
             if (dbObject is IXLAVO.Integriti.DbObjects.IRowVersionedObject rowVersioned)
             {
                 RowVersion = rowVersioned.RowVersion;

@@ -89,7 +89,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         [VersionAttribute(1)]
         public IHttpActionResult SystemInfo()
         {
-            var sysInfo = Models.SystemInfo.Get();
+            var sysInfo = new Models.SystemInfo();
             var response = Request.CreateResponse(HttpStatusCode.OK, sysInfo);
             // The session cookie is attached so a client calling this first keeps the session the
             // authorization filter established.
