@@ -480,7 +480,7 @@ namespace Singletons
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
             _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
-            Log.Write(LogLevel.Error, ex, message);
+            Log.WriteException(LogLevel.Error, ex, message);
         }
 
         private void UpdateCardTemplatePreferences(GetBuildingConfigurationResponse response)

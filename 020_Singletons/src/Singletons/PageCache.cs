@@ -74,7 +74,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, "Socket Manager : Remove App - [ " + parts.Last() + " ] - [ " + address + " ]");
+                Log.WriteException(LogLevel.Error, e, "Socket Manager : Remove App - [ " + parts.Last() + " ] - [ " + address + " ]");
             }
         }
     }

@@ -62,7 +62,7 @@ internal class PageDownloader2
 			}
 			catch (Exception ex)
 			{
-				Log.WriteException(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ex, ResourceStrings.FromMilliseconds(188636));
+				Log.WriteExceptionNamed(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ex, ResourceStrings.FromMilliseconds(188636));
 				HttpClient obj = PageDownloader2.SharedClient;
 				if (obj != null)
 				{
@@ -147,7 +147,7 @@ internal class PageDownloader2
 			// along with the status code.
 			string responseText = await response.Content.ReadAsStringAsync().ConfigureAwait(continueOnCapturedContext: false);
 			ApiRequestException error = new ApiRequestException((int)response.StatusCode, url, method, responseText, null);
-			Log.WriteException(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), error, string.Format(ResourceStrings.FromMilliseconds(289382), elapsedMs));
+			Log.WriteExceptionNamed(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), error, string.Format(ResourceStrings.FromMilliseconds(289382), elapsedMs));
 			throw error;
 		}
 		catch (TaskCanceledException ex)
@@ -163,7 +163,7 @@ internal class PageDownloader2
 		catch (Exception ex2)
 		{
 			int elapsedMs = (int)(DateTimeOffset.Now - started).TotalMilliseconds;
-			Log.WriteException(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ex2, string.Format(ResourceStrings.FromMilliseconds(289623), requestUrl, method, elapsedMs));
+			Log.WriteExceptionNamed(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ex2, string.Format(ResourceStrings.FromMilliseconds(289623), requestUrl, method, elapsedMs));
 			throw;
 		}
 	}

@@ -203,7 +203,7 @@ namespace Singletons
           }
           catch (Exception ex)
           {
-            Log.Write(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(280837), this.shardIndex);
+            Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(280837), this.shardIndex);
             // The one-second pause keeps a persistent failure from spinning the worker.
             Thread.Sleep(1000);
           }

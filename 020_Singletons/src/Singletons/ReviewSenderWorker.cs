@@ -240,7 +240,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(159686));
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(159686));
                 // The error is logged and then rethrown so that Run ends the session.
                 throw;
             }

@@ -92,7 +92,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105565));
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105565));
                 reply.ErrorMessage = e.Message;
             }
             return reply;
@@ -108,7 +108,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105662));
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105662));
                 reply.ErrorMessage = e.Message;
             }
             return reply;
@@ -124,7 +124,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105751));
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105751));
                 reply.ErrorMessage = e.Message;
             }
             return reply;
@@ -151,7 +151,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105840));
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105840));
                 reply.ErrorMessage = e.Message;
             }
             return reply;
@@ -221,7 +221,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105933));
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(105933));
                 reply.ErrorMessage = e.Message;
             }
             return reply;
@@ -288,7 +288,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, ResourceStrings.FromMilliseconds(106018));
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(106018));
                 reply.ErrorMessage = e.Message;
             }
             return reply;
