@@ -58,7 +58,7 @@ namespace Singletons
             if (string.IsNullOrEmpty(secret))
                 return null;
             string decrypted;
-            if (easyCrypto.DecryptString(secret, out decrypted))
+            if (easyCrypto.TryDecrypt(secret, out decrypted))
                 return String.IsNullOrEmpty(decrypted) ? null : decrypted;
 
             return String.IsNullOrEmpty(secret) ? null : secret;
