@@ -173,7 +173,7 @@ namespace Singletons
                         case ChangeType.Added:
                             ((Action)delegate
                             {
-                                using (ISession session = serverConnection.CreateSession())
+                                using (ISession session = serverConnection.GetSession())
                                 {
                                     foreach (object key in message.Identities)
                                     {
@@ -201,7 +201,7 @@ namespace Singletons
                         case ChangeType.Modified:
                             ((Action)delegate
                             {
-                                using (ISession session = serverConnection.CreateSession())
+                                using (ISession session = serverConnection.GetSession())
                                 {
                                     foreach (object key in message.Identities)
                                     {

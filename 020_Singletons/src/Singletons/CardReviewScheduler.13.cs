@@ -181,7 +181,7 @@ namespace Singletons
 
             // The reader uses its own session from the context, and the session passed in is used
             // only for raising warnings.
-            using (var dbSession = context.CreateSession())
+            using (var dbSession = context.GetSession())
             {
                 using (IDataReader reader = ProviderExtensions.ToDialect(dbSession).GetDatabaseSize(dbSession))
                 {
