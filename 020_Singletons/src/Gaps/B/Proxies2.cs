@@ -216,3 +216,34 @@ namespace Singletons
         internal static AutoLog c6d42727a81d8ac7743b18d76d716f596(LogLevel level, string format, object[] args) => new AutoLog(level, format, args);
     }
 }
+
+namespace Singletons
+{
+    using System;
+    using IXLAVO.Logging;
+
+    /// <summary>Call proxy: DateTime.Subtract(TimeSpan) on the time given by reference (PeriodicJob staggers its first run this far back).</summary>
+    internal static class InstanceHolder0092
+    {
+        internal static DateTime Invoke(ref DateTime time, TimeSpan span) => time.Subtract(span);
+    }
+
+    /// <summary>Call proxy: DateTime minus TimeSpan.</summary>
+    internal static class SelfInstanceHolder114
+    {
+        internal static DateTime Invoke(DateTime time, TimeSpan span) => time - span;
+    }
+
+    /// <summary>Call proxy: AutoLog.IgnoreIfShorterThanMS (the timed log is written only when the block took longer).</summary>
+    internal static class SingletonHolder0562
+    {
+        internal static void Execute(AutoLog log, long ms) => log.IgnoreIfShorterThanMS(ms);
+        internal static void Invoke(AutoLog log, long ms) => log.IgnoreIfShorterThanMS(ms);
+    }
+
+    /// <summary>Call proxy: Action.Invoke.</summary>
+    internal static class InstanceHolder12511
+    {
+        internal static void Execute(Action action) => action();
+    }
+}
