@@ -4,13 +4,11 @@ using System.Collections.Concurrent;
 
 using IXLAVO;
 using IXLAVO.Integriti;
-using IXLAVO.Integriti.Scheduler.Interface;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Util;
+using static IXLAVO.Integriti.Common.Util;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.Integriti.Server.EndpointServices;
 using System.Runtime.CompilerServices;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
@@ -149,7 +147,7 @@ namespace Singletons
                     var miscValue = contextualSender.SendExternalCredential(deviceInfo, cred);
                     miscValue.SetMiscValue(cred.GetMiscValue());
                     miscValue.SetCard(cred.GetCard());
-                    session.SaveObject(miscValue);
+                    session.Save(miscValue);
                     cred = miscValue;
 
                 }
@@ -161,7 +159,7 @@ namespace Singletons
             if (display != cred.GetAppearanceNo())
             {
                 cred.SetAppearanceNo(display);
-                session.SaveObject(cred);
+                session.Save(cred);
             }
             // Runs after the appearance number is saved; a mobile credential marks its card as
             // used only when this device issued it.
@@ -267,7 +265,7 @@ namespace Singletons
                         // card is used without a null check here, so a mobile credential issued by
                         // this device must have a card.
                         card.SetCredentialState(CredentialState.USED);
-                        session.SaveObject(card);
+                        session.Save(card);
                     }
 
                     break;

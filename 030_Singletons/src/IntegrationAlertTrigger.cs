@@ -16,7 +16,7 @@ namespace Singletons
     /// </summary>
     public sealed class IntegrationAlertTrigger : ServiceBase, IIntegrationEventSink, IDisposable
     {
-        public IntegrationAlertTrigger(IEventContext p) : base(p)
+        public IntegrationAlertTrigger(DatabaseManager p) : base(p)
         {
             this.Context.MessageBus.MessageReceived += new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
             // The first load runs without throttling so definitions are in place from startup.
@@ -36,7 +36,7 @@ namespace Singletons
             DataChangedMessage dataChangedMessage = (q.Message as DataChangedMessage);
             // Only changes to alert definitions trigger a reload; every other bus message is
             // ignored.
-            if (dataChangedMessage == null || typeof(AlertDefinition) != dataChangedMessage.ORMType)
+            if (dataChangedMessage == null || typeof(AlertDefinition) != dataChangedMessage.EntityType)
             {
                 return;
             }

@@ -6,7 +6,7 @@ using System.Linq;
 
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 
 using Person = IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.Person;
@@ -65,7 +65,7 @@ namespace Singletons
                     {
                         cardName = ValueHolder09.GetFormattedNumber(card);
                     }
-                    Logger.Log(LogLevel.Debug, TokenHolder084.Concat(ResourceStrings.FromMilliseconds(260780), cardName, ResourceStrings.FromMilliseconds(260815)), Array.Empty<object>());
+                    Log.Write(LogLevel.Debug, TokenHolder084.Concat(ResourceStrings.FromMilliseconds(260780), cardName, ResourceStrings.FromMilliseconds(260815)), Array.Empty<object>());
                 }
             }
             // Values longer than 20 characters are taken to carry a leading hex length prefix and

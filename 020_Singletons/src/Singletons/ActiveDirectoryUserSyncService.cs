@@ -9,7 +9,7 @@ using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
@@ -89,7 +89,7 @@ namespace Singletons
             catch (COMException ex)
             {
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
-                Log.LogException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
+                Log.WriteException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
                 HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ConnectionFailed);
                 return false;
             }
@@ -133,7 +133,7 @@ namespace Singletons
                 // After a failed start the state is set to Maximum instead of On, so sync runs
                 // return at once.
                 currentState2 = Level2.Maximum;
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179006), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
                 return false;
             }
@@ -151,7 +151,7 @@ namespace Singletons
 
         private void StartExportMonitoring()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 // Only audit entries newer than this id are exported, so changes made before the
                 // service started are never sent to the directory.
@@ -228,7 +228,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(179269), settings.Name);
             }
 
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
@@ -262,7 +262,7 @@ namespace Singletons
 
         private void LoadExportPartition()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 var exportConfiguration = adSettings.ExportConfiguration;
                 object partitionId;
@@ -278,7 +278,7 @@ namespace Singletons
 
         private void LoadUserGuidField()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 userGuidField = session.CreateQuery<CustomFieldDefinition>().Filter(Filter.And(
                     Filter.Eq(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(179378)),
@@ -329,7 +329,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(179524), settings.Name);
             }
         }
 
@@ -438,11 +438,11 @@ namespace Singletons
                                 if (adSettings.ImportConfiguration.DeleteMissingRecords)
                                 {
                                     removed = processor.CountMatches(adSettings.ImportConfiguration.PartitionId);
-                                    log.Log(ResourceStrings.FromMilliseconds(179834), removed);
+                                    log.AppendToMessage(ResourceStrings.FromMilliseconds(179834), removed);
                                 }
                             }
 
-                            log.Log(ResourceStrings.FromMilliseconds(179857), imported);
+                            log.AppendToMessage(ResourceStrings.FromMilliseconds(179857), imported);
 
                             if (adSettings.CreateReviews)
                             {
@@ -452,7 +452,7 @@ namespace Singletons
                                 }
                             }
 
-                            log.Log(ResourceStrings.FromMilliseconds(180074), serverName, serverChanged, synchronized);
+                            log.AppendToMessage(ResourceStrings.FromMilliseconds(180074), serverName, serverChanged, synchronized);
                         }
 
                         // The server name is stored only after the search and import finish, so
@@ -468,7 +468,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180195), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.StoppingError, ex.Message), true);
             }
         }
@@ -481,7 +481,7 @@ namespace Singletons
             int processed = 0;
             int skipped = 0;
 
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 Dictionary<Guid, User> existingUsers = null;
 
@@ -494,7 +494,7 @@ namespace Singletons
                         // Results not yet reached are neither imported nor counted as failures.
                         if (currentState2 != Level2.On)
                         {
-                            log.Log(ResourceStrings.FromMilliseconds(180312));
+                            log.AppendToMessage(ResourceStrings.FromMilliseconds(180312));
                             break;
                         }
 
@@ -536,16 +536,16 @@ namespace Singletons
                         }
                         catch (Exception ex)
                         {
-                            Log.LogException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
+                            Log.WriteException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(180454), result.Path));
                             failures = failures + 1;
                         }
                     }
 
-                    log.Log(ResourceStrings.FromMilliseconds(180551), skipped);
+                    log.AppendToMessage(ResourceStrings.FromMilliseconds(180551), skipped);
                 }
             }
 
-            log.Log(ResourceStrings.FromMilliseconds(180592), processed, failures);
+            log.AppendToMessage(ResourceStrings.FromMilliseconds(180592), processed, failures);
 
             if (failures > 0)
             {
@@ -649,7 +649,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(180756));
                 return new Dictionary<Guid, User>();
             }
         }
@@ -743,7 +743,7 @@ namespace Singletons
             var message = e.Message as DataChangedMessage;
             if (message != null)
             {
-                if (message.ObjectType == typeof(User))
+                if (message.EntityType == typeof(User))
                 {
                     if (message.ChangeType == ChangeType.Modified)
                     {
@@ -768,7 +768,7 @@ namespace Singletons
 
         private void ExportChanges()
         {
-            using (ISession session = context.NewSession)
+            using (ISession session = context.GetSession())
             {
                 // Only modification entries newer than the last exported id are read.
                 List<AuditEntry> entries = session.CreateQuery<AuditEntry>().Filter(Filter.And(
@@ -795,7 +795,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
+                        Log.WriteException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
                     }
                 }
 

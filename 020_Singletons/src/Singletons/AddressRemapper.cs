@@ -5,6 +5,7 @@ using IXLAVO.Integriti;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
+using Action = System.Action;
 
 namespace Singletons
 {
@@ -151,7 +152,7 @@ namespace Singletons
             serverConnection = databaseManager;
             // Every module is cached before the change handler is attached, so the handler never
             // sees a half-built map.
-            using (ISession session = databaseManager.CreateSession())
+            using (ISession session = databaseManager.GetSession())
             {
                 foreach (LANModuleBase module in session.CreateQuery<LANModuleBase>().ToList())
                 {
@@ -163,18 +164,18 @@ namespace Singletons
         private void OnMessageReceived(object sender, MessageReceivedEventArgs e)
         {
             DataChangedMessage message = e.Message as DataChangedMessage;
-            if (message != null && typeof(LANModuleBase) == message.Type)
+            if (message != null && typeof(LANModuleBase) == message.EntityType)
             {
-                if (message.Keys != null && message.Keys.Count > 0)
+                if (message.Identities != null && message.Identities.Count > 0)
                 {
                     switch (message.ChangeType)
                     {
                         case ChangeType.Added:
                             ((Action)delegate
                             {
-                                using (ISession session = serverConnection.CreateSession())
+                                using (ISession session = serverConnection.GetSession())
                                 {
-                                    foreach (object key in message.Keys)
+                                    foreach (object key in message.Identities)
                                     {
                                         // The keys are assumed to be boxed longs; any other type
                                         // throws here.
@@ -188,7 +189,7 @@ namespace Singletons
                         case ChangeType.Deleted:
                             ((Action)delegate
                             {
-                                foreach (object key in message.Keys)
+                                foreach (object key in message.Identities)
                                 {
                                     long id = (long)key;
                                     // Unknown ids are skipped, since TryRefreshKey returns false
@@ -200,9 +201,9 @@ namespace Singletons
                         case ChangeType.Modified:
                             ((Action)delegate
                             {
-                                using (ISession session = serverConnection.CreateSession())
+                                using (ISession session = serverConnection.GetSession())
                                 {
-                                    foreach (object key in message.Keys)
+                                    foreach (object key in message.Identities)
                                     {
                                         long id = (long)key;
                                         LANModuleBase module = session.GetObject<LANModuleBase>(id);

@@ -4,15 +4,13 @@ using System.Linq;
 using IXLAVO.ORM;
 using IXLAVO.ORM.XML;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.Common.Qualification;
 
 namespace Singletons
 {
     public partial class CardReviewScheduler : IDisposable
     {
-        private DatabaseManager context;
-
         /// <summary>
         /// Opens a scheduled door unless the door is already forced open or its current action
         /// already qualifies; those two cases only record a review and return, queueing nothing.

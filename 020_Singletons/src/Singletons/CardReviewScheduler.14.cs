@@ -13,7 +13,7 @@ namespace Singletons
         /// </summary>
         private void ProcessGroupedReviews()
         {
-            using (ISession session = context.OpenSession())
+            using (ISession session = context.GetSession())
             {
                 // One session serves both the read and every group call, so all of them share its
                 // connection and it is disposed once the loop ends.
@@ -30,7 +30,7 @@ namespace Singletons
                     {
                         // The warning carries the number of ids in the failed group, such as 3 for
                         // ids 7, 8 and 9, followed by the returned error text.
-                        Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(21695), new object[] { ids.Count, error });
+                        Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(21695), new object[] { ids.Count, error });
                     }
                 }
             }

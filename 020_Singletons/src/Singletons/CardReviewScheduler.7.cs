@@ -31,18 +31,18 @@ namespace Singletons
                     Review review;
                     try
                     {
-                        session.Update(credential);
+                        session.Save(credential);
                     }
                     catch (CredentialClashException credentialClashException)
                     {
-                        Log.Message(LogLevel.WARNING,
+                        Log.WriteException(LogLevel.WARNING,
                             credentialClashException,
                             "SessionMarkExpiredCards MarkExpiredCards reschedule. /card={0}, /state={1}", credential.ToSuccinctString(),
                             credential.State.GetCustomString(), CredentialState.ReviewRescindNextRun.GetCustomString());
                         // On a clash the credential is saved again in ReviewRescindNextRun, so a
                         // later run handles it instead of the error stopping the loop.
                         credential.State = CredentialState.ReviewRescindNextRun;
-                        session.Update(credential);
+                        session.Save(credential);
                     }
 
                     var now = DateTimeOffset.Now;

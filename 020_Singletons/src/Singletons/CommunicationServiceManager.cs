@@ -12,6 +12,7 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
+using Action = System.Action;
 
 namespace Singletons
 {
@@ -68,7 +69,7 @@ namespace Singletons
             _controller = source;
             serverConnection = source.Current;
 
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 // Only services pinned to this machine are loaded at startup. Rows with RunMode
                 // AllServers or no Server are left out of this query even though
@@ -91,7 +92,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogAt(LogLevel.WARNING, ex, "Error creating communication service handler");
+                        Log.WriteException(LogLevel.WARNING, ex, "Error creating communication service handler");
                     }
                 }
             }
@@ -132,7 +133,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.LogAt(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(282605));
+                        Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(282605));
                     }
                 };
                 Task.Factory.StartNew(stop);
@@ -169,17 +170,17 @@ namespace Singletons
 
         void retryCheckingInstances()
         {
-            Log.LogAt(LogLevel.INFORMATION, ResourceStrings.FromMilliseconds(128161));
+            Log.Write(LogLevel.INFORMATION, ResourceStrings.FromMilliseconds(128161));
 
             ICommunicationService service;
             // Iterate over a snapshot of the keys. This lets entries be removed and re-added to
             // the dictionary during the loop.
             foreach (Guid id in _checkingInstances.Keys.ToList())
             {
-                Log.LogAt(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128210), id.ToString());
+                Log.Write(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128210), id.ToString());
                 try
                 {
-                    Log.LogAt(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128267), id.ToString());
+                    Log.Write(LogLevel.TRACE, ResourceStrings.FromMilliseconds(128267), id.ToString());
                     // Another thread, such as stopService, may already have taken the entry. In
                     // that case there is nothing to retry.
                     if (!_checkingInstances.TryRemove(id, out service))
@@ -208,7 +209,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.LogAt(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(128346));
+                    Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(128346));
                 }
             }
         }
@@ -225,15 +226,15 @@ namespace Singletons
                 // No gateways are running, so skip the database query.
                 if (!itemIds.Any())
                     return;
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     var communicationMessages = session.CreateQuery<CommunicationMessage>()
-                        .Where(FilterExpression.And(new FilterExpression[]
+                        .Where(IXLAVO.ORM.Filter.And(new FilterExpression[]
                         {
-                            FilterExpression.In(ResourceStrings.FromMilliseconds(128423), itemIds),
-                            FilterExpression.NotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Sent),
-                            FilterExpression.NotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Failed),
-                            FilterExpression.LessThan(ResourceStrings.FromMilliseconds(128446), DateTime.UtcNow)
+                            IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(128423), itemIds),
+                            IXLAVO.ORM.Filter.DoesNotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Sent),
+                            IXLAVO.ORM.Filter.DoesNotEqual(ResourceStrings.FromMilliseconds(54560), CommunicationMessageStatus.Failed),
+                            IXLAVO.ORM.Filter.Less(ResourceStrings.FromMilliseconds(128446), DateTime.UtcNow)
                         }))
                         .OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)
                         .ToList();
@@ -245,7 +246,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.LogAt(LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(128465));
+                Log.WriteException(LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(128465));
             }
         }
 
@@ -279,7 +280,7 @@ namespace Singletons
             {
                 dbItem.Status = CommunicationMessageStatus.Failed;
                 updateEmailMessage(dbItem);
-                session.Update(dbItem);
+                session.Save(dbItem);
                 return;
             }
 
@@ -288,7 +289,7 @@ namespace Singletons
             dbItem.SendAfter = DateTime.UtcNow.AddMinutes(settings._retryInterval);
 
             dbItem._failedAttempts = dbItem._failedAttempts + 1;
-            session.Update(dbItem);
+            session.Save(dbItem);
 
             // Only a handler whose Status is On is given the message. Otherwise the attempt is
             // counted and logged, and the message waits for the next check.
@@ -298,7 +299,7 @@ namespace Singletons
                 return;
             }
 
-            Log.LogAt(LogLevel.DEBUG, string.Format(ResourceStrings.FromMilliseconds(128556), dbItem.Recipient, (byte)handler.Status, dbItem._failedAttempts, dbItem.Created.ToString()));
+            Log.Write(LogLevel.DEBUG, string.Format(ResourceStrings.FromMilliseconds(128556), dbItem.Recipient, (byte)handler.Status, dbItem._failedAttempts, dbItem.Created.ToString()));
         }
 
         #region Handle config changes
@@ -323,7 +324,7 @@ namespace Singletons
         {
             // A licence change refreshes every active service in parallel. Services in the
             // checking map are not refreshed here.
-            if (typeof(LicenseKeyData).IsAssignableFrom(notification.ObjectType))
+            if (typeof(LicenseKeyData).IsAssignableFrom(notification.EntityType))
             {
                 foreach (var instance in _instances.Values)
                 {
@@ -332,14 +333,14 @@ namespace Singletons
                 }
             }
 
-            if (typeof(CommunicationMessage).IsAssignableFrom(notification.ObjectType))
+            if (typeof(CommunicationMessage).IsAssignableFrom(notification.EntityType))
             {
                 // Message rows changed, so run the resend check now instead of waiting for the
                 // next timer tick.
                 handleCommunicationMessageData(notification);
             }
 
-            if (typeof(CommunicationService).IsAssignableFrom(notification.ObjectType))
+            if (typeof(CommunicationService).IsAssignableFrom(notification.EntityType))
             {
                 switch (notification.ChangeType)
                 {
@@ -395,16 +396,16 @@ namespace Singletons
         /// </summary>
         void loadCommunicationServicesFromMessageData(IEnumerable<Guid> idCollection)
         {
-            Log.LogAt(LogLevel.TRACE, "Received communication services configuration change information");
+            Log.Write(LogLevel.TRACE, "Received communication services configuration change information");
             bool restart = false;
 
             foreach (Guid serviceId in idCollection)
             {
-                Log.LogAt(LogLevel.TRACE, "Configuration change ID is {0}", serviceId.ToString());
+                Log.Write(LogLevel.TRACE, "Configuration change ID is {0}", serviceId.ToString());
                 stopService(serviceId);
 
                 ICommunicationService newHandler;
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     // The continue below leaves the using block, so the session is still disposed.
                     CommunicationService dbItem = session.GetObject<CommunicationService>((object)serviceId);
@@ -464,13 +465,13 @@ namespace Singletons
         void stopService(Guid id)
         {
             ICommunicationService removed;
-            Log.LogAt(LogLevel.TRACE, "stopService {0}", id.ToString());
+            Log.Write(LogLevel.TRACE, "stopService {0}", id.ToString());
 
             if (_instances.TryRemove(id, out removed))
             {
                 removed.Reset();
                 removed.Dispose();
-                Log.LogAt(LogLevel.TRACE, "Disposed {0}", id.ToString());
+                Log.Write(LogLevel.TRACE, "Disposed {0}", id.ToString());
             }
 
             _checkingInstances.TryRemove(id, out removed);
@@ -498,7 +499,7 @@ namespace Singletons
             {
                 // The second argument in the array is the ID, although the message text calls it
                 // settings data.
-                Log.LogAt(LogLevel.ERROR, ex, "Unable to load service '{0}' from settings data '{1}'", new object[] { dbItem.Name, dbItem.ID, });
+                Log.WriteException(LogLevel.ERROR, ex, "Unable to load service '{0}' from settings data '{1}'", new object[] { dbItem.Name, dbItem.ID, });
             }
 
             if (settings == null)
@@ -611,7 +612,7 @@ namespace Singletons
             DUIMServiceSettings importSettings = settings as DUIMServiceSettings;
             if (importSettings != null && importSettings.ImportSettingsRef != null)
             {
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     importSettings.ImportSettings = session.GetObject<ImportSettingsCSV>(importSettings.ImportSettingsRef.ID);
                 }
@@ -620,7 +621,7 @@ namespace Singletons
             XMLWebServiceServiceSettings webServiceSettings = settings as XMLWebServiceServiceSettings;
             if (webServiceSettings != null && webServiceSettings.OperatorRef != null)
             {
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     webServiceSettings.Operator = session.GetObject<Operator>(webServiceSettings.OperatorRef.ID);
                 }
@@ -629,7 +630,7 @@ namespace Singletons
             RestApiServiceSettings restApiSettings = settings as RestApiServiceSettings;
             if (restApiSettings != null && restApiSettings.OperatorRef != null)
             {
-                using (var session = serverConnection.NewClientSession())
+                using (var session = serverConnection.GetSession())
                 {
                     restApiSettings.Operator = session.GetObject<Operator>(restApiSettings.OperatorRef.ID);
                 }
@@ -638,7 +639,7 @@ namespace Singletons
 
         private void NewHandler_ExceptionNotice(object sender, ServiceDataEventArgs e)
         {
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 // Finds or creates this server's status row before storing the error data.
                 var serverStatus = GetCommunicationServiceServerStatus(session, e.ServiceId);
@@ -646,13 +647,13 @@ namespace Singletons
                     return;
 
                 serverStatus.ServiceStatus.CheckinData(e.Data);
-                session.Update(serverStatus.ServiceStatus);
+                session.Save(serverStatus.ServiceStatus);
             }
         }
 
         void UpdateCommunicationServiceRunningState(Guid servicesId, RunningStates serviceState, string errorMessage = null)
         {
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 var dbItem = session.GetObject<CommunicationService>((object)servicesId);
 
@@ -675,7 +676,7 @@ namespace Singletons
                 status.ServiceState = serviceState;
                 status.StatusText = string.Concat(serviceState.ToString(), string.IsNullOrWhiteSpace(errorMessage) ? "" : string.Concat(ResourceStrings.FromMilliseconds(127922), errorMessage));
 
-                session.Update(dbItem.Status);
+                session.Save(dbItem.Status);
                 // Any state other than Running raises a connection warning, unless the service is
                 // disabled. Running, or disabled, clears that warning instead.
                 if ((serviceState != RunningStates.Running))
@@ -714,7 +715,7 @@ namespace Singletons
 
                 serverStatus = new CommunicationServiceServerStatus(serviceStatus, new ServerInstance(MachineSettings.MachineId));
                 serviceStatus.ServerStatuses.Add(serverStatus);
-                session.Update(serviceStatus);
+                session.Save(serviceStatus);
             }
 
             return serverStatus;
@@ -745,10 +746,10 @@ namespace Singletons
         {
             if (e.Status == CommunicationMessageStatus.Failed || e.Status == CommunicationMessageStatus.Error)
             {
-                Log.LogAt(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.ErrorMessage);
+                Log.Write(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.ErrorMessage);
             }
 
-            using (var session = serverConnection.NewClientSession())
+            using (var session = serverConnection.GetSession())
             {
                 // The message row is used without a null check, so a row deleted meanwhile will
                 // throw here.
@@ -762,7 +763,7 @@ namespace Singletons
                     dm.SentBy = Environment.MachineName;
                     updateEmailMessage(dm);
                 }
-                session.Update(dm);
+                session.Save(dm);
             }
         }
 

@@ -202,11 +202,11 @@ namespace Singletons
                         }
                     }
 
-                    session.SaveOrUpdate(card);
+                    session.Save(card);
                 }
                 else
                 {
-                    session.SaveOrUpdate(card);
+                    session.Save(card);
                 }
             }
         }
@@ -243,7 +243,7 @@ namespace Singletons
             // with no primary site.
             if (IsClearingCard(card.CardData) && string.IsNullOrEmpty(card.Code))
             {
-                filter = Card.Columns.Id.IsEqualTo(card.Id);
+                filter = Card.Columns.Id.IsEqualTo(card.ID);
             }
             else if (IsClearingCard(card.CardData))
             {
@@ -331,20 +331,20 @@ namespace Singletons
                 if ((cardInDatabase.PrimarySite == null && cardToSave.PrimarySite == null)
                     || (cardInDatabase.PrimarySite != null && cardInDatabase.PrimarySite.Equals(cardToSave.PrimarySite)))
                 {
-                    if (cardToSave.Id.Equals(cardInDatabase.Id))
+                    if (cardToSave.ID.Equals(cardInDatabase.ID))
                     {
                         return true;
                     }
 
-                    cardToSave.Id = cardInDatabase.Id;
-                    session.SaveOrUpdate(cardToSave);
+                    cardToSave.ID = cardInDatabase.ID;
+                    session.Save(cardToSave);
                 }
                 else if (CredentialBase.ActiveCredentialStates.Contains(cardToSave.CredentialState))
                 {
                     // Clash
                     cardInDatabase.CredentialState = CredentialState.Suspended;
-                    session.SaveOrUpdate(cardInDatabase);
-                    session.SaveOrUpdate(cardToSave);
+                    session.Save(cardInDatabase);
+                    session.Save(cardToSave);
                 }
 
                 return true;
@@ -355,7 +355,7 @@ namespace Singletons
             if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
             {
                 cardToSave.CredentialState = CredentialState.Suspended;
-                session.SaveOrUpdate(cardToSave);
+                session.Save(cardToSave);
                 return true;
             }
 
@@ -395,7 +395,7 @@ namespace Singletons
                     }
                 }
 
-                session.SaveOrUpdate(rfRemote);
+                session.Save(rfRemote);
             }
         }
 
@@ -425,7 +425,7 @@ namespace Singletons
                     // saved here, and the database record is added only once.
                     var remotesByUser = user.RfRemotes;
                     remotesByUser.Remove(remote);
-                    if (!remotesByUser.Any(x => rfRemoteInDatabase.Id.Equals(x.Id)))
+                    if (!remotesByUser.Any(x => rfRemoteInDatabase.ID.Equals(x.ID)))
                     {
                         remotesByUser.Add(rfRemoteInDatabase);
                     }
@@ -434,7 +434,7 @@ namespace Singletons
                 {
                     // Clash
                     rfRemoteInDatabase.CredentialState = CredentialState.Suspended;
-                    session.SaveOrUpdate(rfRemoteInDatabase);
+                    session.Save(rfRemoteInDatabase);
                 }
 
                 return true;
@@ -443,7 +443,7 @@ namespace Singletons
             if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
             {
                 remote.CredentialState = CredentialState.Suspended;
-                session.SaveOrUpdate(remote);
+                session.Save(remote);
                 return true;
             }
 
@@ -547,7 +547,7 @@ namespace Singletons
                     var existingUser = clashException.ClashUser;
                     existingUser.Code = string.Empty;
 
-                    session.SaveOrUpdate(existingUser);
+                    session.Save(existingUser);
 
                     return true;
                 }
@@ -588,7 +588,7 @@ namespace Singletons
                     var clashedCredential = clashException.ClashObject;
                     clashedCredential.CredentialState = CredentialState.Suspended;
 
-                    session.SaveOrUpdate(clashedCredential);
+                    session.Save(clashedCredential);
                 }
                 else
                 {

@@ -50,8 +50,8 @@ namespace Singletons
             if (raw == null) return;
             // Only changes to CustomItemInstance are dispatched; other messages and other object
             // types are ignored.
-            if (raw.ObjectType == typeof(CustomItemInstance))
-                DispatchChanges(raw.Ids);
+            if (raw.EntityType == typeof(CustomItemInstance))
+                DispatchChanges(raw.Identities);
         }
 
         public void DispatchChanges(List<object> ids)
@@ -77,7 +77,7 @@ namespace Singletons
                         }
                         catch (Exception e)
                         {
-                            Logger.Log(LogLevel.ERROR, e,
+                            Log.WriteException(LogLevel.ERROR, e,
                                 "DispatchChanges failed for subscription {0} item {1}",
                                 definition.GetType().Name,
                                 item?.Name ?? "?");

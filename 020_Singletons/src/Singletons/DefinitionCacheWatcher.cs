@@ -50,11 +50,11 @@ namespace Singletons
             }
             // Both checks run independently, and each reloads the whole table rather than just the
             // changed row.
-            if (msg.ChangedObjectType == typeof(CustomFieldDefinition))
+            if (msg.EntityType == typeof(CustomFieldDefinition))
             {
                 CacheCustomFieldDefinitions();
             }
-            if (msg.ChangedObjectType == typeof(CustomItemDefinition))
+            if (msg.EntityType == typeof(CustomItemDefinition))
             {
                 CacheCustomItemDefinitions();
             }
@@ -76,7 +76,7 @@ namespace Singletons
                 var filtered = customFieldDefs.Where(x => CustomFieldRegister.IsUnregistered(x.ID));
                 foreach (var added in filtered)
                 {
-                    Logger.Add(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_CustomFieldAdded, added.DisplayName);
+                    Log.Write(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_CustomFieldAdded, added.DisplayName);
                 }
                 CustomFieldRegister.CachedCustomFieldDefinitions = customFieldDefs;
 

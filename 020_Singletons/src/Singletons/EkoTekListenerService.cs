@@ -9,7 +9,7 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
@@ -77,7 +77,7 @@ namespace Singletons
 
                 currentState2 = Level2.Running;
 
-                using (var session = context.CreateSession())
+                using (var session = context.GetSession())
                 {
                     LoadKeyIdentifierFromDatabase(session);
                     SendJsonsFromDatabase(session);
@@ -126,7 +126,7 @@ namespace Singletons
                     cf.PropertiesAsObjectType = id.EntityType;
                     cf.EditorType = CustomFieldEditorType.None;
 
-                    session.SaveObject(cf);
+                    session.Save(cf);
                 }
             }
         }
@@ -237,7 +237,7 @@ namespace Singletons
                                 .Union(messages.Select(x => x.SecondaryHardware + x.SecondarySerialNo))
                                 .ToList();
 
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {
                 var entities = new List<Entity>();
 
@@ -279,15 +279,15 @@ namespace Singletons
             if (message == null)
                 return;
 
-            if (DescriptionLookups.Select(x => x.EntityType).Contains(message.Type))
+            if (DescriptionLookups.Select(x => x.EntityType).Contains(message.EntityType))
             {
-                ProcessMessageDB.Enqueue(new LookupRequest(message.ID, message.Type));
+                ProcessMessageDB.Enqueue(new LookupRequest(message.ID, message.EntityType));
 
                 ProcessEvent.Set();
                 return;
             }
 
-            if (typeof (CommunicationServiceStatus).IsAssignableFrom(message.Type))
+            if (typeof (CommunicationServiceStatus).IsAssignableFrom(message.EntityType))
             {
                 if (message.ID.Contains(Settings.Key))
                 {
@@ -297,7 +297,7 @@ namespace Singletons
                         return;
                     }
 
-                    using (var session = context.CreateSession())
+                    using (var session = context.GetSession())
                     {
                         LoadKeyIdentifierFromDatabase(session);
                     }
@@ -317,7 +317,7 @@ namespace Singletons
             if (!Settings.AlarmTypes.Contains(alarmState))
                 return;
 
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {
                 var primaryKey = logLine.PrimaryHardware + logLine.PrimarySerialNo;
                 var secondaryKey = logLine.SecondaryHardware + logLine.SecondarySerialNo;
@@ -394,7 +394,7 @@ namespace Singletons
             if (!Settings.Enabled)
                 return;
 
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {
                 AddUnassociatedHardware(logLine.PrimaryHardware, logLine.PrimarySerialNo, logLine.PrimaryName, EkoTekHardwareType.PagerFob);
                 AddUnassociatedHardware(logLine.SecondaryHardware, logLine.SecondarySerialNo, logLine.SecondaryName, EkoTekHardwareType.Repeater);
@@ -449,7 +449,7 @@ namespace Singletons
             if (!Settings.MaintenanceTypes.Contains(state))
                 return;
             
-            using (var session = context.CreateSession())
+            using (var session = context.GetSession())
             {            
                 var primaryFob = GetCachedEntity(logLine.PrimaryHardware + logLine.PrimarySerialNo);
                 
@@ -548,7 +548,7 @@ namespace Singletons
                     continue;
                 }
 
-                using (var linqSession = context.CreateSession())
+                using (var linqSession = context.GetSession())
                 {
                     while (ProcessMessageDB.Count > 0)
                     {
@@ -669,7 +669,7 @@ namespace Singletons
 
             state.SetLocation(location, true);
             state.LastUpdated = DateTime.Now;
-            session.SaveObject(state);
+            session.Save(state);
         }
 
         private void AddUnassociatedHardware(string hardwareName, string serialNo, string name, EkoTekHardwareType hardwareType)
@@ -765,7 +765,7 @@ namespace Singletons
                 value = key;
 
             entity.CustomFields.SetValue(keyName, value, FieldType.String);
-            session.SaveObject(entity);
+            session.Save(entity);
         }
 
 

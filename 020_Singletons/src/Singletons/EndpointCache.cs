@@ -57,7 +57,7 @@ namespace Singletons
 
         private void LoadCache()
         {
-            using (ISession session = serverConnection.CreateSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 var wp1 = session.CreateLinqQuery<IntegratedDeviceEndpoint>();
 
@@ -80,11 +80,11 @@ namespace Singletons
 
         void session_MessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            if (!(e.Message is DataChangedMessage dcm) || !typeof(IntegratedDeviceEndpoint).IsAssignableFrom(dcm.ObjectType))
+            if (!(e.Message is DataChangedMessage dcm) || !typeof(IntegratedDeviceEndpoint).IsAssignableFrom(dcm.EntityType))
                 return;
             lock (_lockObject)
             {
-                foreach (Guid id in dcm.ObjectsIds.OfType<Guid>())
+                foreach (Guid id in dcm.Identities.OfType<Guid>())
                     hasFOVChanges.Add(id);
             }
 
@@ -109,7 +109,7 @@ namespace Singletons
             if (!ids.Any())
                 return;
 
-            using (ISession session = serverConnection.CreateSession())
+            using (ISession session = serverConnection.GetSession())
             {
                 var wp = session.CreateLinqQuery<IntegratedDeviceEndpoint>();
 

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
@@ -251,7 +251,7 @@ namespace Singletons
                 // leaves an audit review.
                 if (operatorRecord != null)
                 {
-                    Logger.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(266214), new object[] { operatorRecord.Name, msg1 });
+                    Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(266214), new object[] { operatorRecord.Name, msg1 });
                 }
                 else
                 {

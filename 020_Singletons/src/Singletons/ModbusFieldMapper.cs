@@ -2,7 +2,6 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Enums;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.Util;
@@ -67,7 +66,7 @@ namespace Singletons
         {
             // The session stays open until ToList runs, because register lookups happen inside the
             // projection.
-            using (ISession session = database.OpenSession())
+            using (ISession session = database.GetSession())
             {
                 var entityIds = new List<Entity>();
 

@@ -1,6 +1,6 @@
 using System;
+using IXLAVO.Logging;
 using Newtonsoft.Json;
-using IR.Logger;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -28,7 +28,7 @@ namespace Singletons
 
             string message = await resp.Content.ReadAsStringAsync();
 
-            IR.Logger.LogFile.WriteLine("IWS Response: {0}", message);
+            Log.Write(LogLevel.Message, "IWS Response: {0}", message);
         }
     }
 }

@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Controllers;
-using IXLAVO.Integriti.DbObjects.EntityManager;
-using IXLAVO.Integriti.Helpers;
+using static IXLAVO.Integriti.DbObjects.EntityManager;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
@@ -204,7 +203,7 @@ namespace Singletons
           }
           catch (Exception ex)
           {
-            Log.Write(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(280837), this.shardIndex);
+            Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(280837), this.shardIndex);
             // The one-second pause keeps a persistent failure from spinning the worker.
             Thread.Sleep(1000);
           }
@@ -255,7 +254,7 @@ namespace Singletons
 
       private void RunMaintenance()
       {
-        using (ISession session = this.owner.ReviewManager.Context.OpenSession())
+        using (ISession session = this.owner.ReviewManager.Context.GetSession())
           ProviderExtensions.ToDialect(session).RunMaintenance(session, this.owner.ReviewManager.Context.Server);
       }
 
@@ -265,7 +264,7 @@ namespace Singletons
           return;
         try
         {
-          using (ISession session = this.owner.ReviewManager.Context.OpenSession())
+          using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
             ProviderExtensions.ToDialect(session).ExecuteNonQuery(session, ResourceStrings.FromMilliseconds(17961));
             Regex regex = new Regex(ResourceStrings.FromMilliseconds(280908), RegexOptions.Compiled);
@@ -376,7 +375,7 @@ namespace Singletons
           return;
         using (new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281030), (object) this.shardIndex, (object) source.Count<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>(), (object) source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Key, (object) source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Value.Item2))
         {
-          using (ISession session = this.owner.ReviewManager.Context.OpenSession())
+          using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
             foreach (KeyValuePair<long, (DateTimeOffset, long, DateTime)> keyValuePair in source)
               ControllerStateCache.UpdateController((int) keyValuePair.Key, ResourceStrings.FromMilliseconds(281188), new ControllerStateCache.TimestampJob(keyValuePair.Value.Item1, new ControllerStateCache.ValueJob(keyValuePair.Value.Item2, (string) null)), false, false);

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
-using IXLAVO.ORM.ActiveQuery;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.DDL;
 using IXLAVO.ORM.Driver;
@@ -95,7 +94,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Fatal, ex, ResourceStrings.FromMilliseconds(35284));
+                Log.WriteException(LogLevel.Fatal, ex, ResourceStrings.FromMilliseconds(35284));
             }
         }
 
@@ -149,7 +148,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35453));
+                    Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35453));
                 }
 
                 // The main entry and unregistered entries keep their status. Every other
@@ -208,7 +207,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35940), name);
+                Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(35940), name);
                 return false;
             }
         }
@@ -231,7 +230,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Debug, ex, ResourceStrings.FromMilliseconds(36029));
+                Log.WriteException(LogLevel.Debug, ex, ResourceStrings.FromMilliseconds(36029));
             }
         }
 
@@ -246,7 +245,7 @@ namespace Singletons
                 InitialTimestamp = DateTime.Now.AddMinutes(10);
             }
             List<ReviewContext> result = new List<ReviewContext>();
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<ReviewDB> reviews = session.CreateLinqQuery<ReviewDB>().Where(x => x.Status == ReviewDB.RegistrationStatus.ACTIVE).ToList();
                 // Keeps the main entry's name in step with the configured database if that was
@@ -322,7 +321,7 @@ namespace Singletons
             {
                 connections = Connections.Values.ToList();
             }
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<string> activeNames = session.CreateLinqQuery<ReviewDB>()
                     .Where(x => !x.IsInMainDatabase && x.Status == ReviewDB.RegistrationStatus.ACTIVE)
@@ -456,7 +455,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36497));
+                        Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36497));
                     }
                     try
                     {
@@ -465,7 +464,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36730));
+                        Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36730));
                     }
                     try
                     {
@@ -474,7 +473,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36945));
+                        Log.WriteException(LogLevel.Warn, ex, ResourceStrings.FromMilliseconds(36945));
                     }
                 }
             }
@@ -585,7 +584,7 @@ namespace Singletons
 
         public override void Flush()
         {
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<ReviewDB> reviews = new List<ReviewDB>();
                 if (!PermissionChecker.IsRestricted())
@@ -649,7 +648,7 @@ namespace Singletons
             }
             while (processed != 0);
             // Reached only when a nonempty batch processed nothing.
-            Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
+            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
             return total;
         }
 
@@ -660,7 +659,7 @@ namespace Singletons
             {
                 return 0;
             }
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 return ProcessReviewIds(ids, GetDumpsterDatabases());
             }
@@ -669,7 +668,7 @@ namespace Singletons
         private List<ReviewDB> GetDumpsterDatabases()
         {
             List<ReviewDB> databases = new List<ReviewDB>();
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 if (!PermissionChecker.IsRestricted())
                 {
@@ -715,7 +714,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37746), database.Name);
+                        Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37746), database.Name);
                     }
                 }
             }
@@ -723,18 +722,18 @@ namespace Singletons
             // found in no archive, or in several.
             if (total != ids.Count)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(37821), ids.Count - total, ids.Count);
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(37821), ids.Count - total, ids.Count);
             }
             if (total == 0)
             {
-                Logger.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
+                Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(37497), ids.Count);
             }
             return total;
         }
 
         public override int CountSince(DateTime date)
         {
-            using (ISession session = Context.CreateSession())
+            using (ISession session = Context.GetSession())
             {
                 List<ReviewDB> reviews = QueryDumpsterReviews(session, date);
                 StoreDumpsters(session, reviews);
@@ -756,7 +755,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37908), review.Name);
+                        Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37908), review.Name);
                     }
                 }
                 // Rereads settings so the registry reflects the dropped archives.
@@ -782,7 +781,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Logger.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37989), review.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(37989), review.Name);
             }
         }
 

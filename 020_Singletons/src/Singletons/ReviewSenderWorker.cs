@@ -160,12 +160,12 @@ namespace Singletons
                     if (!DateTimeOffset.TryParse(timeText, out startTime))
                     {
                         log.SetResult(0L);
-                        log.Append(ResourceStrings.FromMilliseconds(159560), new object[] { timeText });
+                        log.AppendToMessage(ResourceStrings.FromMilliseconds(159560), new object[] { timeText });
                         return;
                     }
 
                     DateTime localStart = startTime.LocalDateTime;
-                    log.Append(ResourceStrings.FromMilliseconds(159627), new object[] { localStart.ToString() });
+                    log.AppendToMessage(ResourceStrings.FromMilliseconds(159627), new object[] { localStart.ToString() });
                     // This reconfigures the cache from the client's time, converted to local time,
                     // replacing the start time given in Start.
                     reviewCache.Configure(startTime.LocalDateTime, ResourceStrings.FromMilliseconds(33330));
@@ -227,7 +227,7 @@ namespace Singletons
         {
             try
             {
-                using (ISession session = serverConnection.OpenSession())
+                using (ISession session = serverConnection.GetSession())
                 using (ICachedAnswerSession cachedSession = serverConnection.CurrentProvider.OpenCachedAnswerSession())
                 {
                     List<ReviewJoinEntities> reviews = reviewCache.FetchNewReviews(session, cachedSession, Settings.BatchSize, Settings.Filter);
@@ -240,7 +240,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(159686));
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(159686));
                 // The error is logged and then rethrown so that Run ends the session.
                 throw;
             }

@@ -130,7 +130,7 @@ namespace Singletons
                         continue;
                     }
 
-                    Logger.Log(LogLevel.WRN, String.Format("Unsupported event type for {0}. Id:{1}", this.service.Settings.Name, record.EntityId));
+                    Log.Write(LogLevel.WRN, String.Format("Unsupported event type for {0}. Id:{1}", this.service.Settings.Name, record.EntityId));
 
                     var review = new ReviewBuilder()
                         .ThenApply((r) =>
@@ -143,13 +143,13 @@ namespace Singletons
                         .WithActorUser(record.Entity as User)
                         .Build();
 
-                    this.service.Host.Reviews.Add(review);
+                    this.service.Host.CurrentProvider.Add(review);
                 }
                 catch (Exception ex)
                 {
                     if (this.running)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when processing incoming authority event.");
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when processing incoming authority event.");
                     }
                     this.HandleFailure(ex);
                 }
@@ -218,34 +218,34 @@ namespace Singletons
                             // The index is stamped just before sending. ReadResponse requires the
                             // reply to carry the same index, so the counter must not change
                             // between this line and the read.
-                            request.Item1.Index = this.messageIndex;
+                            request.Item1.MsgID = this.messageIndex;
                             var message = request.Item1.ToString();
                             var data = Encoding.ASCII.GetBytes(message);
 
                             if (this.service.Settings.TraceLogging) //Unimportant, save on the string concat.
                             {
-                                Logger.Log(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Sending event", message));
+                                Log.Write(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Sending event", message));
                             }
                             stream.Write(data, 0, data.Length);
                             stream.Flush();
 
                             var response = this.ReadResponse(stream);
-                            switch (response.Type)
+                            switch (response.FType)
                             {
                                 case Message2.MessageType.Poll:
                                     // The protocol fields of the sent message are read by
                                     // position. Field 0 holds the row version, field 1 the user id
                                     // and field 2 the status.
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Complete, "Sync event sent. Status:{0} UserId:{1} Row version:{2}", request.Item1.Fields[2], request.Item1.Fields[1], request.Item1.Fields[0]);
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Complete, "Sync event sent. Status:{0} UserId:{1} Row version:{2}", request.Item1.Params[2], request.Item1.Params[1], request.Item1.Params[0]);
                                     break;
                                 case Message2.MessageType.Command:
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Failed, "Sync event failed to send. Row version:{0}", request.Item1.Fields[0]);
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Notify_OUT_Failed, "Sync event failed to send. Row version:{0}", request.Item1.Params[0]);
                                     break;
                                 case Message2.MessageType.Ping:
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Resolved, "Recieved delivery confirmation for sync message. Recipient Status:{0} Recipient UserId:{1} Row version:{2}. Response:[{3}].", request.Item1.Fields[2], request.Item1.Fields[1], request.Item1.Fields[0], String.Join(", ", response.Fields));
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Resolved, "Recieved delivery confirmation for sync message. Recipient Status:{0} Recipient UserId:{1} Row version:{2}. Response:[{3}].", request.Item1.Params[2], request.Item1.Params[1], request.Item1.Params[0], String.Join(", ", response.Params));
                                     break;
                                 case Message2.MessageType.Error:
-                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Failed, "Recipient failed to process sync event. Row version:{0}. Response:[{1}].", request.Item1.Fields[0], String.Join(", ", response.Fields));
+                                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Confirmed_IN_Failed, "Recipient failed to process sync event. Row version:{0}. Response:[{1}].", request.Item1.Params[0], String.Join(", ", response.Params));
                                     break;
                                 case Message2.MessageType.Login:
                                     break;
@@ -294,7 +294,7 @@ namespace Singletons
                 {
                     if (this.running)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending socket message");
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending socket message");
                     }
                     this.HandleFailure(ex);
                 }
@@ -302,7 +302,7 @@ namespace Singletons
                 {
                     if (this.running)
                     {
-                        Logger.Log(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending to operator");
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERR, ex, $"Something went wrong when sending to operator");
                     }
                     this.HandleFailure(ex);
                 }
@@ -387,12 +387,12 @@ namespace Singletons
 
             if (this.service.Settings.TraceLogging) //Unimportant, save on the string concat.
             {
-                Logger.Log(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Received response", text));
+                Log.Write(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Received response", text));
             }
             var response = Message2.Parse(text);
             // A reply whose index differs from the message just sent is treated as a failure,
             // which drops the connection through the general exception handler.
-            if (response.Index != this.messageIndex)
+            if (response.MsgID != this.messageIndex)
             {
                 throw new GenericException("Confirmation idx mismatch for sync event delivery");
             }

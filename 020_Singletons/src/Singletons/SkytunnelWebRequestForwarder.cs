@@ -66,7 +66,7 @@ namespace Singletons
                 // later Reset still stops the manager.
                 currentState2 = Level2.Maximum;
 
-                Logger.Log(LogLevel.Error, ex, "Failed to start the web request forwarder");
+                Log.WriteException(LogLevel.Error, ex, "Failed to start the web request forwarder");
                 RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
                     RunningStates.FailedToStart,
                     ex.ToString()), true);
@@ -79,7 +79,7 @@ namespace Singletons
         {
             base.Start(settings, databaseManager);
 
-            ISession session = context.CreateSession();
+            ISession session = context.GetSession();
             try
             {
                 var communicationService = session.GetObject<CommunicationService>(_settings.CommunicationServiceId);
@@ -100,7 +100,7 @@ namespace Singletons
                     // Unreadable stored data is replaced with defaults so the service still
                     // starts; the failure is only logged as a warning.
                     _data = new SkytunnelWebForwarderServiceData();
-                    Logger.Log(LogLevel.Warning, ex, string.Format("The {0} '{1}' found invalid service data for service id '{2}' ",
+                    Log.WriteException(LogLevel.Warning, ex, string.Format("The {0} '{1}' found invalid service data for service id '{2}' ",
                         "SkyWebRequestForwarderService",
                         _settings.Name,
                         _settings.CommunicationServiceId));
@@ -117,7 +117,7 @@ namespace Singletons
         /// The caller fills the current service data, and the result is serialized and raised so it
         /// can be stored for this service id.
         /// </summary>
-        public void RegisterHandler(Action<ClientMessage> saveMethod)
+        public void RegisterHandler(Action<App.Mqtt.ISkyConnectionSettings> saveMethod)
         {
             saveMethod.Invoke(_data);
             RaiseNotification(new ServiceDataEventArgs(_settings.CommunicationServiceId, SerializeHelper.SerializeItem(_data)));

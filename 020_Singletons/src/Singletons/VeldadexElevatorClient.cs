@@ -2,9 +2,6 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs;
-using IXLAVO.Integriti.ServerCommon.LicensedFunctions;
-using IXLAVO.Integriti.ServerCommon.Utility;
-using IXLAVO.Integriti.Server.Common.Attributes;
 using IXLAVO.Skytunnel.Client;
 using IXLAVO.Skytunnel.Common.Messages;
 using System;
@@ -12,7 +9,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using IXLAVO.Integriti.ServerCommon.LicensedFunctions.Integrations;
 using IXLAVO.Integriti.ServerCommon.Communication;
 using IXLAVO.Integriti.ServerCommon.Communication.Veldadex;
 using System.Security.Permissions;
@@ -103,23 +99,6 @@ namespace Singletons
             var raw = await SendRequestAsync("");
 
             var result = Deserialize<List<AccesRightDomainService>>(raw);
-
-            return result;
-        }
-
-        private async Task<List<AccesRightDomainService>> GetAccessRightsFiltered(string filter = "")
-        {
-            var raw = await SendRequestAsync(filter);
-
-            var result = Deserialize<List<AccesRightDomainService>>(raw);
-
-            // A blank or whitespace filter keeps every returned right; otherwise rights are
-            // dropped when the filter is not contained in their name.
-            if (!string.IsNullOrWhiteSpace(filter))
-            {
-                result.RemoveAll(right => filter.IsNotContainedIn(right.name));
-            }
-
 
             return result;
         }
@@ -277,19 +256,6 @@ namespace Singletons
             }
 
             return dto;
-        }
-
-        private async Task<System.Guid> SavePerson(Person person)
-        {
-            return Guid.Empty;
-        }
-
-        public async Task RemovePersonById(long personId)
-        {
-        }
-
-        private async Task RemovePersonRecord(Person person)
-        {
         }
 
     }

@@ -1,7 +1,7 @@
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
@@ -70,13 +70,13 @@ namespace Singletons
 				}
 				this.currentState2 = Level2.Off;
 				this.UpdateRunningState(RunningStates.Warning, null);
-				this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
+				this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
 			}
 		}
 
 		private void UpdateRunningState(RunningStates runningState, string runningStateInfo = null)
 		{
-			this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.Id, runningState, runningStateInfo), true);
+			this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, runningState, runningStateInfo), true);
 		}
 
 		internal void RefreshRunningState()
@@ -169,7 +169,7 @@ namespace Singletons
 				// Normal is published right away. Later calls to CheckForStatusChange replace it
 				// with the combined health of the parts.
 				this.UpdateRunningState(RunningStates.Normal, null);
-				this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
+				this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
 				result = true;
 			}
 			catch (Exception exception)
@@ -188,7 +188,7 @@ namespace Singletons
 			base.Start(serviceSettings, databaseManager);
 			// The session is used only for loading. The finally block disposes it on every path,
 			// including the early return.
-			ISession session = this.context.OpenSession();
+			ISession session = this.context.GetSession();
 			try
 			{
 				CommunicationService value = session.GetObject<CommunicationService>((object)this.ElevatorSettings.Id);
@@ -259,7 +259,7 @@ namespace Singletons
 
 		internal void PublishServiceData()
 		{
-			this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
+			this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem<VeldadexServiceData>(this.VeldadexServiceStatusData)));
 		}
 
 		public ReviewBuilder CreateReview()

@@ -100,7 +100,7 @@ namespace Singletons
             // Nothing to undo while the level is still 0, which means the service was never
             // switched on.
             if (this.currentState2 == 0) return;
-            this.context.Session.MessageReceived -= this.SessionProvider_MessageReceived;
+            this.context.MessagingServices.MessageReceived -= this.SessionProvider_MessageReceived;
             try
             {
                 this.UserSync?.Stop();
@@ -116,12 +116,12 @@ namespace Singletons
             this.currentState2 = Level2.Off;
             this.VeldadexServiceStatusData.IsStopped = true;
             this.ChangeStateAndTransition(RunningStates.Stopped);
-            this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+            this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
         private void ChangeStateAndTransition(RunningStates newState, string runningStateInfo = null)
         {
-            this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.Id, newState, runningStateInfo), true);
+            this.RaiseStateChanged(new ServiceStateEventArgs(this.settings.ID, newState, runningStateInfo), true);
         }
 
         internal void RefreshState()
@@ -231,8 +231,8 @@ namespace Singletons
 
                 // Subscribed last, so virtual card reads are passed on only after the workers have
                 // been started.
-                this.context.Session.MessageReceived += this.SessionProvider_MessageReceived;
-                this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+                this.context.MessagingServices.MessageReceived += this.SessionProvider_MessageReceived;
+                this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
                 return true;
             }
             catch (Exception e)
@@ -251,7 +251,7 @@ namespace Singletons
             // The base start runs first because context and settings are used below. If the
             // service record is missing, the method returns with no client or workers created.
             base.Start(serviceSettings, databaseManager);
-            using (var session = this.context.CreateSession())
+            using (var session = this.context.GetSession())
             {
                 var service = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.ServiceSettings.Id);
                 if (service == null) return;
@@ -294,7 +294,7 @@ namespace Singletons
         /// </summary>
         internal void SaveServiceStatus()
         {
-            this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+            this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
         private void SessionProvider_MessageReceived(object sender, MessageReceivedEventArgs e)
@@ -380,7 +380,7 @@ namespace Singletons
         {
             Log.Write(LogLevel.Debug, string.Format("Certificate details have been received: {0}", al.Thumbprint));
             this.VeldadexServiceStatusData.UpdateCertificateData(al);
-            this.RaiseNotification(new ServiceDataEventArgs(this.settings.Id, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
+            this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
         #endregion Public Methods

@@ -18,7 +18,7 @@ namespace Singletons {
         /// door ID and the configuration ID. Configurations without a door are skipped.
         /// </summary>
         private void ForEachAutoCheckoutDoor(System.Action<long, System.Guid> doorAction) {
-            using (IXLAVO.ORM.ISession session = Connection.CreateSession()) {
+            using (IXLAVO.ORM.ISession session = Connection.GetSession()) {
                 foreach (var config in session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>().ToList()) {
                     if (config.AutoCheckoutDoor == null) continue;
 
@@ -85,7 +85,7 @@ namespace Singletons {
 
         private void UpdateVisitorCounts(object state) {
             using (var log = new IXLAVO.Logging.AutoLog(IXLAVO.Logging.LogLevel.Performance, "Performing auto checkout")) {
-                using (var session = Connection.CreateSession()) {
+                using (var session = Connection.GetSession()) {
                     try {
                         var checkoutDestinations = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>().Where(vm => vm.KeepVisitor == 1);
                         IXLAVO.ORM.Criteria.AggregateExpression filter = new IXLAVO.ORM.Criteria.AndExpression(new IXLAVO.ORM.Criteria.FilterExpression[] { new IXLAVO.ORM.Criteria.FieldExpression("Visitor_Activity_DateTime"), new IXLAVO.ORM.Criteria.FieldExpression("!Restricted_From_Checkout") });
@@ -125,12 +125,12 @@ namespace Singletons {
                             session.Delete(visitor);
                         }
 
-                        log.Append(string.Format("Performed Auto Checkout {0} for {1} visitors.", visits.Count, visitCount));
+                        log.AppendToMessage(string.Format("Performed Auto Checkout {0} for {1} visitors.", visits.Count, visitCount));
                     } catch (System.Exception ex) {
                         // A count of -1 marks the auto checkout run as failed in the performance
                         // log, and the exception message is appended in place of the totals.
                         log.SetCount(-1);
-                        log.Append(string.Format("Performing Auto CheckoutFailed {0}", ex.Message));
+                        log.AppendToMessage(string.Format("Performing Auto CheckoutFailed {0}", ex.Message));
                     }
                 }
             }

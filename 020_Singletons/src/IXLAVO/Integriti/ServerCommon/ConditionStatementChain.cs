@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // through and sets Options.Second only if its type also implements IListEntity.
             foreach (var item in GroupChain)
             {
-                var type = IRTypeMappingHelper.GetType(item);
+                var type = EntityManager.GetType(item);
 
                 if (type == typeof(PermissionGroup))
                 {
@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.ServerCommon
         {
             foreach (var item in StatementChain)
             {
-                if (!stateOracle.Test(item))
+                if (!stateOracle.IsValid(item))
                 {
                     return false;
                 }
@@ -122,17 +122,17 @@ namespace IXLAVO.Integriti.ServerCommon
 
                 switch (itemType)
                 {
-                    case ConditionType.Dynamic:
+                    case ConditionType.Variable:
                         newChain.Add(item);
                         break;
-                    case ConditionType.TrueStatic:
+                    case ConditionType.Always:
                         hasTrueStatement = true;
                         break;
-                    case ConditionType.FalseStatic:
+                    case ConditionType.Never:
                         // A single false statement makes the whole chain false, so there is nothing left to check.
                         this.StatementChain = new List<PermissionCondition>();
                         this.StatementChain.Add(PermissionCondition.Never);
-                        return ConditionType.FalseStatic;
+                        return ConditionType.Never;
                 }
             }
 
@@ -144,13 +144,13 @@ namespace IXLAVO.Integriti.ServerCommon
                 // Dynamic with an empty list, which Evaluate treats as true.
                 if (!newChain.Any())
                 {
-                    return ConditionType.TrueStatic;
+                    return ConditionType.Always;
                 }
             }
 
             // If we have items remaining throw them back into the chain and return.
             this.StatementChain = newChain.ToList();
-            return ConditionType.Dynamic;
+            return ConditionType.Variable;
         }
 
 
