@@ -80,5 +80,17 @@ namespace Security.Tests
                 Assert.Equal("Night staff", loaded.PrimaryPermissionGroup.Name);
             }
         }
+
+        [Fact]
+        public void SaveRefusesAControllerEntityNumberAboveItsMaxAddressSize()
+        {
+            // With no controller the limit is 255; the number is checked before the missing controller.
+            var door = new Door { Number = 256 };
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var refused = Assert.Throws<InvalidIdentityException>(() => session.Save(door));
+                Assert.Contains("greater than 255", refused.Message);
+            }
+        }
     }
 }
