@@ -135,6 +135,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// <summary>
         /// Marshalled size of a structure type.
         /// </summary>
+        /// <summary>
+        /// count bytes of the struct's image from offset (012's EntityKey reads the first three bytes of a generic reference).
+        /// </summary>
+        public static byte[] GetBytes<s_type>(ref s_type value, int offset, int count) where s_type : struct
+        {
+            byte[] result = new byte[count];
+            Array.Copy(ToBytes(value), offset, result, 0, count);
+            return result;
+        }
+
         public static int Marshal_SizeOf<s_type>() where s_type : struct
         {
             return Marshal.SizeOf(typeof(s_type));

@@ -168,6 +168,20 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public HOLIDAY_T m_holiday;
         [FieldOffset(0)]
         public GENTITY_T m_generic;
+        [FieldOffset(0)]
+        public TELLIST_T m_tellist;
+        [FieldOffset(0)]
+        public EOLNUM_T m_eol;
+        [FieldOffset(0)]
+        public OFFLINE_T m_offline;
+
+        // A generic reference holding the bytes of a typed one (012's action summaries).
+        public ENTITY_T(INPUT_T entity) : this() { Set(entity); }
+        public ENTITY_T(AREA_T entity) : this() { Set(entity); }
+        public ENTITY_T(USERID_T entity) : this() { Set(entity); }
+        public ENTITY_T(SIREN_T entity) : this() { Set(entity); }
+        public ENTITY_T(GTIMER_T entity) : this() { Set(entity); }
+        public ENTITY_T(GVAR_T entity) : this() { Set(entity); }
 
         public ENTITY_ENUM_T TYPE
         {

@@ -460,3 +460,37 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_num;
     }
 }
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    // Number-only views of ENTITY_T that 006 and 012 read as m_tellist.m_number, m_eol.m_num and m_offline.m_num.
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct TELLIST_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_number;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EOLNUM_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct OFFLINE_T
+    {
+        public ENTITY_TYPE_T m_etf;
+        [SpareBit]
+        private byte m_spare;
+        public byte m_num;
+    }
+}

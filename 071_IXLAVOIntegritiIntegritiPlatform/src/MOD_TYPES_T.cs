@@ -38,6 +38,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MOD_NONE = 0xFF,
         UNKNOWN_MOD_TYPE = MOD_NONE,
         MOD_TYPE_INVALID = MOD_NONE,
+        // An all-zero module reference.
+        MOD_TYPE_UNDEFINED = MOD_CM,
         // The emulator's (006) names, by the module record each one fills.
         CONTROLLER = MOD_CM,
         MT_CONTROLLER = MOD_CM,
