@@ -24,7 +24,7 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class InstanceHolderNineteen { internal static string Invoke(string format, object arg0, object arg1, object arg2) => string.Format(format, arg0, arg1, arg2); }
     internal static class SelfHolder50
     {
-        internal static string Invoke(string format, object[] args) => string.Format(format, args);
+        internal static string Invoke(string format, params object[] args) => string.Format(format, args);
         internal static string c6d42727a81d8ac7743b18d76d716f596(string format, object[] args) => string.Format(format, args);
     }
     internal static class InstanceHolder38

@@ -228,6 +228,14 @@ namespace IXLAVO.Integriti.WELLEVIO
 			}
 		}
 
+		/// <summary>
+		/// The key as it shows in channel tracking lines (ChannelEntityList).
+		/// </summary>
+		public string TrackingString
+		{
+			get { return this.ToString(); }
+		}
+
 		// Stores a number in a byte, ushort or byte-sized enum field of the reference.
 		private static void Put<T>(out T field, int value)
 		{

@@ -183,6 +183,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T(GTIMER_T entity) : this() { Set(entity); }
         public ENTITY_T(GVAR_T entity) : this() { Set(entity); }
 
+        /// <summary>
+        /// The entity type (as TYPE; 012's status messages call it so).
+        /// </summary>
+        public ENTITY_ENUM_T EntityType
+        {
+            get { return m_etf.Type; }
+        }
+
         public ENTITY_ENUM_T TYPE
         {
             get { return m_etf.Type; }
