@@ -86,6 +86,10 @@ namespace IXLAVO.Integriti.WELLEVIO
             return Validate();
         }
 
+        private void Address(WELLEVIO_CHANNEL_TYPES_T channel)
+        {
+            Channel = channel;
+        }
         /// <summary>
         /// Validate the command
         /// </summary>

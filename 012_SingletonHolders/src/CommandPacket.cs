@@ -15,6 +15,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 		public override IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T Command => ActualCommand;
 
 		private IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T ActualCommand { get; set; }
+		private IXLAVO.Integriti.IntegritiPlatformDefinitions.IC_FLAGS_T SubType { get; set; }
 		public System.DateTimeOffset TimeSent { get; set; }
 		public System.DateTimeOffset TimeReceived { get; set; }
 

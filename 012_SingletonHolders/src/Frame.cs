@@ -93,6 +93,14 @@ namespace IXLAVO.Integriti.WELLEVIO
         public byte[] Payload { get { return payload; } }
         public SubPacket Header { get { return header; } }
         /// <summary>
+        /// The channel the frame is addressed to (ChannelRequest).
+        /// </summary>
+        public IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T Address { get { return header.Channel; } }
+        /// <summary>
+        /// The sub-packet's flag byte (CommandPacket shows it as the sub-type).
+        /// </summary>
+        public IXLAVO.Integriti.IntegritiPlatformDefinitions.IC_FLAGS_T SubType { get { return header.Flags; } }
+        /// <summary>
         /// Unlike Length, this is worked out from the bytes actually held, so IsValid can compare
         /// the two.
         /// </summary>

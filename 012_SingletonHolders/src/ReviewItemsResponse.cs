@@ -124,7 +124,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 if (item.m_review.m_content.m_sequence != 0)
                 {
                     ReviewEntry ce = new ReviewEntry(this.ReviewList2[i]);
-                    CallingLog.PrimeEvent(ce);
+                    CallingLog.PrimeEvent(Records, ce);
                 }
                 i++;
             }

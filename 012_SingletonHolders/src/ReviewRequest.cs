@@ -39,7 +39,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 {
                     ReviewEntry ce;
                     ce = new ReviewEntry(it.m_review[i]);
-                    CallingLog.PrimeEvent(ce);
+                    CallingLog.PrimeEvent(Records, ce);
                 }
                 i++;
             }

@@ -383,9 +383,21 @@ namespace IXLAVO.Integriti.WELLEVIO
         /// </summary>
         public override string ToString() //call after we've done command specific parsing to get our string!
         {
-            // The format names four placeholders but only three arguments are supplied, so the {3}
-            // placeholder has no matching value.
-            return String.Format("WELLEVIO {0} #{1:x4} {2} {3}", Command, Sequence, Channel);
+            // The format named a fourth placeholder with no argument, which made every call throw.
+            return String.Format("WELLEVIO {0} #{1:x4} {2}", Command, Sequence, Channel);
+        }
+
+        /// <summary>
+        /// The message's header line, as error texts name the message (EntityRecordCommand, ReviewItemsResponse).
+        /// </summary>
+        protected string Identify()
+        {
+            return ToString();
+        }
+
+        protected string GetConnectionTitle()
+        {
+            return ToString();
         }
 
         /// <summary>
