@@ -26,3 +26,19 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class FlagStateHolder { internal static bool Invoke(ref WELLEVIO_LB_CS_FLAGS_T flags) => ((byte)flags & 0x01) != 0; }
     internal static class KeypadLayout { internal static bool Invoke(ref WELLEVIO_LB_CS_FLAGS_T flags) => ((byte)flags & 0x02) != 0; }
 }
+
+namespace IXLAVO.Integriti.WELLEVIO
+{
+    // Firmware update commands: file name, identifier, connection flag, module numbers.
+    internal static class SelfHolder17 { internal static string Invoke(ref WELLEVIO_UPDATE_FWARE_T data) => CommonCodebase.ConvertFromTerminalString(data.Clone_m_filename(0, 13)); }
+    internal static class InstanceHolder071 { internal static void Invoke(ref WELLEVIO_UPDATE_FWARE_T data, string value) => data.Update_m_filename(CommonCodebase.ConvertToTerminalString(value)); }
+    internal static class SelfHolder31 { internal static byte[] Invoke(ref WELLEVIO_UPDATE_FWARE_T data, int start, int length) => data.Clone_m_id(start, length); }
+    internal static class InstanceHolder013 { internal static void Invoke(ref WELLEVIO_UPDATE_FWARE_T data, byte[] value) => data.Update_m_id(value); }
+    internal static class SelfHolder37 { internal static byte[] Invoke(ref System.Guid value) => value.ToByteArray(); }
+    internal static class SelfHolder28 { internal static bool Invoke(ref ICRF_FLAGS_T flags) => flags.tcp; }
+    internal static class InstanceHolder43 { internal static void Invoke(ref ICRF_FLAGS_T flags, bool value) => flags.tcp = value; }
+    internal static class InstanceHolder50 { internal static string Invoke(ref WELLEVIO_UPDATE_MOD_FWARE_CMD_T data) => CommonCodebase.ConvertFromTerminalString(data.Clone_m_filename(0, 13)); }
+    internal static class InstanceHolder030 { internal static void Invoke(ref WELLEVIO_UPDATE_MOD_FWARE_CMD_T data, string value) => data.Update_m_filename(CommonCodebase.ConvertToTerminalString(value)); }
+    internal static class InstanceHolder57 { internal static byte[] Invoke(ref WELLEVIO_UPDATE_MOD_FWARE_CMD_T data, int start, int length) => data.Clone_m_modules(start, length); }
+    internal static class InstanceHolder1152 { internal static void Invoke(ref WELLEVIO_UPDATE_MOD_FWARE_CMD_T data, byte[] value) => data.Update_m_modules(value); }
+}

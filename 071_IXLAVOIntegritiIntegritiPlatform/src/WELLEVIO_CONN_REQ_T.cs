@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public uint m_device_info;
         public WELLEVIO_CONNECT_REASONS_T m_reason;
         public WELLEVIO_PATH_TYPES_T m_path;
-        public CONN_REQ_ICRF_T m_icrf;
+        public ICRF_FLAGS_T m_icrf;
         public CONN_REQ_FLAGS_T m_flags;
         public uint m_insight_server_address;
         public ushort m_insight_server_port;
@@ -52,24 +52,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             m_port_override = new byte[32];
             Array.Copy(text, m_port_override, Math.Min(text.Length, m_port_override.Length));
         }
-    }
-
-    /// <summary>
-    /// Connection option bits of a connect request.
-    /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    [HardwareClass]
-    public struct CONN_REQ_ICRF_T
-    {
-        private byte m_byte;
-
-        public bool tcp { get { return Get(0x01); } set { Set(0x01, value); } }
-        public bool ipv6 { get { return Get(0x02); } set { Set(0x02, value); } }
-        public bool panel { get { return Get(0x04); } set { Set(0x04, value); } }
-        public bool auto { get { return Get(0x08); } set { Set(0x08, value); } }
-
-        private bool Get(byte bit) { return (m_byte & bit) != 0; }
-        private void Set(byte bit, bool value) { m_byte = (byte)(value ? m_byte | bit : m_byte & ~bit); }
     }
 
     /// <summary>

@@ -456,7 +456,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct WELLEVIO_UPDATE_FWARE_T
+    public unsafe struct WELLEVIO_UPDATE_FWARE_T
     {
         public WELLEVIO_SUBPKT_HDR_T m_header;
         public WELLEVIO_UPDATE_FUNCTION_T m_function;
@@ -465,17 +465,119 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_FAT16_STATUS_T m_fat_status;
         public ushort m_reply_sequence;
         public WELLEVIO_UPDATE_CONNECT_T m_connect_info;
+        // The firmware file's 8.3 name and the update's identifier (012's FileName and Id).
+        public fixed byte m_filename[13];
+        public fixed byte m_id[16];
+
+        public byte[] Clone_m_filename(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_filename)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public void Update_m_filename(byte[] value)
+        {
+            fixed (byte* p = m_filename)
+            {
+                for (int i = 0; i < 13; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
+
+        public byte[] Clone_m_id(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_id)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public void Update_m_id(byte[] value)
+        {
+            fixed (byte* p = m_id)
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct WELLEVIO_UPDATE_MOD_FWARE_CMD_T
+    public unsafe struct WELLEVIO_UPDATE_MOD_FWARE_CMD_T
     {
         public WELLEVIO_SUBPKT_HDR_T m_header;
         public DRIVES_T m_drive;
         public MOD_TYPES_T m_mod_type;
         public PERIPH_DEV_TYPE_T m_unibus_type;
         public WELLEVIO_MOD_FWARE_RESULT_T m_result;
+        // The firmware file's 8.3 name and up to 16 module numbers (0 in the first: all modules).
+        public fixed byte m_filename[13];
+        public fixed byte m_modules[16];
+
+        public byte[] Clone_m_filename(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_filename)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public void Update_m_filename(byte[] value)
+        {
+            fixed (byte* p = m_filename)
+            {
+                for (int i = 0; i < 13; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
+
+        public byte[] Clone_m_modules(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_modules)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public void Update_m_modules(byte[] value)
+        {
+            fixed (byte* p = m_modules)
+            {
+                for (int i = 0; i < 16; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
     }
 
     /// <summary>
