@@ -145,6 +145,46 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             return result;
         }
 
+        /// <summary>
+        /// The text in the struct's character field (its first byte array), from start for length
+        /// bytes (to the end when length is negative), up to the first NUL.
+        /// </summary>
+        public static string StringFromArr<s_type>(ref s_type value, int start = 0, int length = -1) where s_type : struct
+        {
+            byte[] field = (byte[])TextField(typeof(s_type)).GetValue(value) ?? new byte[0];
+            int count = length < 0 ? field.Length - start : Math.Min(length, field.Length - start);
+            return ConvertFromTerminalString(field.Skip(start).Take(count).ToArray());
+        }
+
+        /// <summary>
+        /// Writes the text into the struct's character field, cut to its size and padded with zeros.
+        /// </summary>
+        public static void StringToArr<s_type>(ref s_type value, string text) where s_type : struct
+        {
+            System.Reflection.FieldInfo info = TextField(typeof(s_type));
+            MarshalAsAttribute marshal = (MarshalAsAttribute)Attribute.GetCustomAttribute(info, typeof(MarshalAsAttribute));
+            byte[] field = new byte[marshal.SizeConst];
+            byte[] bytes = ConvertToTerminalString(text);
+            Array.Copy(bytes, field, Math.Min(bytes.Length, field.Length));
+            object boxed = value;
+            info.SetValue(boxed, field);
+            value = (s_type)boxed;
+        }
+
+        private static System.Reflection.FieldInfo TextField(Type type)
+        {
+            return type.GetFields().First(f => f.FieldType == typeof(byte[]));
+        }
+
+        /// <summary>
+        /// A text for any entity reference, even one of an unknown type: the type and the raw bytes.
+        /// (The name's spelling is its callers'.)
+        /// </summary>
+        public static string GetSafeEnittyDescription(ENTITY_T entity)
+        {
+            return string.Format("{0} [{1}]", entity.GetEntityType(), BitConverter.ToString(ToBytes(entity)));
+        }
+
         public static int Marshal_SizeOf<s_type>() where s_type : struct
         {
             return Marshal.SizeOf(typeof(s_type));

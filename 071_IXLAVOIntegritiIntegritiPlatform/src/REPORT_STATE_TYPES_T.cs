@@ -31,6 +31,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         REPORT_STATUS_TYPE_OSDP_BIG,
         REPORT_STATUS_TYPE_LOCKER,
         REPORT_STATUS_TYPE_UEK_BIG,
-        REPORT_NUM_STATUS_TYPES
+        REPORT_NUM_STATUS_TYPES,
+        // 012's names of the big-status report types.
+        SEC_BIG_SIM_STATUS = REPORT_STATUS_TYPE_SIM_BIG,
+        SEC_BIG_DOOR_STATUS = REPORT_STATUS_TYPE_DOOR,
+        SEC_BIG_LIFT_STATUS = REPORT_STATUS_TYPE_LIFT_BIG,
     }
 }

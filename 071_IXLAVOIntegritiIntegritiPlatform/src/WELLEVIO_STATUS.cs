@@ -251,3 +251,97 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_ALOG_ENTRY_T[] m_item;
     }
 }
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    /// <summary>
+    /// Big-status report: time stamp, report type and the records of that type (012's
+    /// StreamBigStatusMessage, 015's status poller).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_STREAM_BIG_STATUS_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_STATUS_COMMON_T m_common;
+        public REPORT_STATE_TYPES_T m_type;
+        public WELLEVIO_BIG_STATUS_ARRAY_T m_array;
+    }
+
+    /// <summary>
+    /// The records of a big-status report; m_type picks how they are read.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public unsafe struct WELLEVIO_BIG_STATUS_ARRAY_T
+    {
+        public const int SIZE = 960;
+
+        private fixed byte m_data[SIZE];
+
+        public WELLEVIO_SIM_BIG_STATUS_T[] m_sim_array { get { return Read<WELLEVIO_SIM_BIG_STATUS_T>(); } }
+
+        public WELLEVIO_LIFT_BIG_STATUS_T[] m_lift_array { get { return Read<WELLEVIO_LIFT_BIG_STATUS_T>(); } }
+
+        /// <summary>
+        /// The bytes of the records.
+        /// </summary>
+        public byte[] ToBytes()
+        {
+            byte[] result = new byte[SIZE];
+            fixed (byte* p = m_data) Marshal.Copy((IntPtr)p, result, 0, SIZE);
+            return result;
+        }
+
+        /// <summary>
+        /// As many records of T as the storage holds.
+        /// </summary>
+        private T[] Read<T>() where T : struct
+        {
+            byte[] bytes = ToBytes();
+            int size = Marshal.SizeOf(typeof(T));
+            T[] items = new T[SIZE / size];
+            for (int i = 0; i < items.Length; i++)
+                items[i] = CommonCodebase.FromBytes<T>(bytes, i * size);
+            return items;
+        }
+    }
+
+    /// <summary>
+    /// Big status of one lift: the lift and, per floor, whether it changed and whether it is free.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_LIFT_BIG_STATUS_T
+    {
+        public ENTITY_T m_entity;
+        public FLOOR_BITS_T m_changed_floors;
+        public FLOOR_BITS_T m_free_floors;
+    }
+
+    /// <summary>
+    /// One bit per floor, floor index 0 in the low bit of the first byte (256 floors).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public unsafe struct FLOOR_BITS_T
+    {
+        public const int FLOORS = 256;
+
+        private fixed byte m_bits[FLOORS / 8];
+
+        public bool this[int floor]
+        {
+            get
+            {
+                fixed (byte* p = m_bits) return (p[floor / 8] & (1 << (floor % 8))) != 0;
+            }
+            set
+            {
+                fixed (byte* p = m_bits)
+                {
+                    if (value) p[floor / 8] |= (byte)(1 << (floor % 8));
+                    else p[floor / 8] &= (byte)~(1 << (floor % 8));
+                }
+            }
+        }
+    }
+}
