@@ -42,3 +42,17 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class InstanceHolder57 { internal static byte[] Invoke(ref WELLEVIO_UPDATE_MOD_FWARE_CMD_T data, int start, int length) => data.Clone_m_modules(start, length); }
     internal static class InstanceHolder1152 { internal static void Invoke(ref WELLEVIO_UPDATE_MOD_FWARE_CMD_T data, byte[] value) => data.Update_m_modules(value); }
 }
+
+namespace IXLAVO.Integriti.WELLEVIO
+{
+    // ActionCommand: the action's edge actions and option, the doer's duress flag, the variable action's entity flag.
+    internal static class ActionToTakeReader { internal static ACTION_T.ActionToTake Invoke(ref ACTION_T action) => action.InitialAction; }
+    internal static class AckMessage { internal static void Invoke(ref ACTION_T action, ACTION_T.ActionToTake value) => action.InitialAction = value; }
+    internal static class InstanceHolder045 { internal static ACTION_T.ActionToTake Invoke(ref ACTION_T action) => action.ResetAction; }
+    internal static class SelfHolder41 { internal static void Invoke(ref ACTION_T action, ACTION_T.ActionToTake value) => action.ResetAction = value; }
+    internal static class ActionOptionReader { internal static bool Invoke(ref ACTION_T action) => action.Option; }
+    internal static class InstanceHolder050 { internal static void Invoke(ref ACTION_T action, bool value) => action.Option = value; }
+    internal static class SelfHolder104 { internal static bool Invoke(ref DRF_T flags) => flags.Duress; }
+    internal static class InstanceHolder122 { internal static void Invoke(ref DRF_T flags, bool value) => flags.Duress = value; }
+    internal static class SelfHolder74 { internal static bool Invoke(ref GVAR_ACTION_T action) => action.IsEntity; }
+}

@@ -63,6 +63,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         CONTEXT_READ,
         CONTEXT_FROM_EMULATOR,
+        // An action sent over the WELLEVIO link (012's ActionCommand).
+        DC_WELLEVIO,
     }
 
     /// <summary>
@@ -74,6 +76,23 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public ENTITY_T m_entity;
         public DOER_CONTEXT_T m_context;
+        public DRF_T m_drf;
+    }
+
+    /// <summary>
+    /// Doer flags: duress (012's DoerDrf, 031's duress test).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DRF_T
+    {
+        private byte m_byte;
+
+        public bool Duress
+        {
+            get { return (m_byte & 0x01) != 0; }
+            set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); }
+        }
     }
 
     /// <summary>
