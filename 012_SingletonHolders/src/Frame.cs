@@ -93,6 +93,10 @@ namespace IXLAVO.Integriti.WELLEVIO
         public byte[] Payload { get { return payload; } }
         public SubPacket Header { get { return header; } }
         /// <summary>
+        /// The version of the panel the frame came from, as its envelope carried it (PacketDecoder).
+        /// </summary>
+        public IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelVersion PanelVersion { get; set; }
+        /// <summary>
         /// The channel the frame is addressed to (ChannelRequest).
         /// </summary>
         public IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T Address { get { return header.Channel; } }

@@ -56,3 +56,9 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class InstanceHolder122 { internal static void Invoke(ref DRF_T flags, bool value) => flags.Duress = value; }
     internal static class SelfHolder74 { internal static bool Invoke(ref GVAR_ACTION_T action) => action.IsEntity; }
 }
+
+namespace IXLAVO.Integriti.WELLEVIO
+{
+    // PacketDecoder's gate: decoding is refused while a debugger is attached.
+    internal static class InstanceHolder1352 { internal static bool IsActive() => System.Diagnostics.Debugger.IsAttached; }
+}

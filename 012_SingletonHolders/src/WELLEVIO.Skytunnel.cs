@@ -99,6 +99,11 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public DateTimeOffset TimeReceived { get; set; }
 
+        /// <summary>
+        /// The version of the panel that sent the envelope, passed on to each decoded frame.
+        /// </summary>
+        public PanelVersion PanelVersion { get; set; }
+
         public void Clear()
         {
             wellevio.ResetDefaults();
