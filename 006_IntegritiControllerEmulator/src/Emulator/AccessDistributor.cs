@@ -179,7 +179,7 @@ namespace Emulator
                             new InputEntry(
                                 IXLAVO.Integriti.IntegritiPlatformDefinitions.
                                     MOD_TYPES_T.
-                                    EXPANSION_CONTROLLER, d, i));
+                                    EXPANDER, d, i));
                     }
                 }
 

@@ -1,6 +1,7 @@
 namespace Emulator
 {
     using System;
+    using IXLAVO.Integriti.WELLEVIO;
     using System.Net.NetworkInformation;
     using System.Net.Sockets;
 
@@ -67,7 +68,7 @@ namespace Emulator
         /// Raise the packet received event
         /// </summary>
         /// <param name="packet"></param>
-        public void OnPacketReceived(DataPacket packet)
+        public void OnPacketReceived(SkytunnelEnvelope packet)
         {
             // Handlers run on the caller's thread; with no subscribers the packet is dropped
             // silently.
@@ -105,7 +106,7 @@ namespace Emulator
         /// When notifySent is true the subclass is expected to report the send; the base class
         /// defines no such event itself.
         /// </summary>
-        public abstract void Send(DataPacket packet, bool notifySent);
+        public abstract void Send(SkytunnelEnvelope packet, bool notifySent);
 
         public abstract void Connect();
         public abstract bool IsConnected();

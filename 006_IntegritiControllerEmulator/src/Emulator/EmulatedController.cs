@@ -197,7 +197,7 @@ namespace Emulator
                     var wellevio_data = new Byte[wellevio.PacketSize - PacketHeader.HeaderSize];
                     Buffer.BlockCopy(skyPacket.PayloadData, byteIndex, wellevio_data, 0, wellevio_data.Length);
 
-                    OnDataReceived(new ReceivedEventArgs(new DataPacket(wellevio, wellevio_data)
+                    OnDataReceived(new ReceivedEventArgs(new SkytunnelEnvelope(wellevio, wellevio_data)
                     {
                         TimeReceived = DateTimeOffset.Now
                     }));

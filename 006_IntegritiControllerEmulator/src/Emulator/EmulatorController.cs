@@ -1,6 +1,7 @@
 namespace Emulator
 {
     using System;
+    using IXLAVO.Integriti.WELLEVIO;
     using System.Diagnostics;
     using System.Net.Sockets;
     using IXLAVO.Integriti.IntegritiModelTranslator;
@@ -162,8 +163,8 @@ namespace Emulator
         /// </summary>
         private void OnPacketReceived(object sender, WELLEVIODataReceivedEventArgs e)
         {
-            DataPacket tpkt = e.Packet;
-            switch (tpkt.PacketType.PacketType)
+            SkytunnelEnvelope tpkt = e.Packet;
+            switch (tpkt.Header.PacketType)
             {
                 case IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.TCPIR_PKT_TYPE_DATA_REQUEST:
                     ParseDataRequestPacket(tpkt);
@@ -188,18 +189,18 @@ namespace Emulator
             mSend?.ReceivePacket();
         }
 
-        private void ParseDupConnectPacket(DataPacket tpkt)
+        private void ParseDupConnectPacket(SkytunnelEnvelope tpkt)
         {
             // The GUID is the last 16 bytes of the payload; shorter or missing data is ignored.
-            if (tpkt.PacketType.PacketType == IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.TCPIR_PKT_TYPE_DUPLICATE_CONNECT)
+            if (tpkt.Header.PacketType == IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.TCPIR_PKT_TYPE_DUPLICATE_CONNECT)
             {
-                if (tpkt.PacketData == null || tpkt.PacketData.Length < 16)
+                if (tpkt.Data == null || tpkt.Data.Length < 16)
                 {
                     return;
                 }
                 var cKey = new byte[16];
-                var startIndex = tpkt.PacketData.Length - 16;
-                Array.Copy(tpkt.PacketData, startIndex, cKey, 0, 16);
+                var startIndex = tpkt.Data.Length - 16;
+                Array.Copy(tpkt.Data, startIndex, cKey, 0, 16);
                 Config.ControllerGuid = new Guid(cKey);
 
                 PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
@@ -216,7 +217,7 @@ namespace Emulator
 
                 // The reply follows the server's sequence number rather than the local counter.
                 mProcessor?.SetSequence(pktParser.TCPIRHeader.SequenceNumber);
-                mProcessor?.SendInfoPacket(pktParser.Packets[0], tpkt.PacketType);
+                mProcessor?.SendInfoPacket(pktParser.Packets[0], tpkt.Header);
             }
         }
 
@@ -224,9 +225,9 @@ namespace Emulator
         /// Despite the name, every packet type is decoded here; the crypt context is chosen by the
         /// packet's crypt type.
         /// </summary>
-        private PacketHeaderParser ParseConnectPacket(DataPacket tpkt)
+        private PacketHeaderParser ParseConnectPacket(SkytunnelEnvelope tpkt)
         {
-            CryptProvider crypt = Config.GetCryptoContext(tpkt.PacketType.CryptType);
+            CryptProvider crypt = Config.GetCryptoContext(tpkt.Header.CryptType);
             PacketHeaderParser parser = new PacketHeaderParser("Emulator " + Config.SerialNumber, (PacketParserBase)crypt);
             if (!parser.ParsePacket(tpkt))
             {
@@ -237,7 +238,7 @@ namespace Emulator
             return parser;
         }
 
-        private void ParseConnectPKT(DataPacket tpkt)
+        private void ParseConnectPKT(SkytunnelEnvelope tpkt)
         {
             PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
 
@@ -259,17 +260,17 @@ namespace Emulator
                 // Uptime queries go to the heartbeat path instead of the normal command queue.
                 if (cmdPkt.CommandType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMD_UPTIME_QUERY)
                 {
-                    mProcessor?.AddHeartBeat(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                    mProcessor?.AddHeartBeat(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
                 }
                 else
                 {
-                    mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                    mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
                 }
 
             }
         }
 
-        private void ParseInfoRequestPKT(DataPacket tpkt)
+        private void ParseInfoRequestPKT(SkytunnelEnvelope tpkt)
         {
             PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
             if (!string.IsNullOrEmpty(pktParser.ParserError))
@@ -282,13 +283,13 @@ namespace Emulator
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
                 var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
-                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
             }
 
             mProcessor?.IncrementSequence();
         }
 
-        private void ParseDataRequestPacket(DataPacket tpkt)
+        private void ParseDataRequestPacket(SkytunnelEnvelope tpkt)
         {
             PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
             if (!string.IsNullOrEmpty(pktParser.ParserError))
@@ -301,13 +302,13 @@ namespace Emulator
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
                 var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
-                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
             }
 
             mProcessor?.IncrementSequence();
         }
 
-        public void SendPacket(DataPacket tpkt, bool flushTrafficTimer = true)
+        public void SendPacket(SkytunnelEnvelope tpkt, bool flushTrafficTimer = true)
         {
             lock (mLock)
             {

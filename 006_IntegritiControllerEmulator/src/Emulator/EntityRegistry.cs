@@ -320,7 +320,7 @@ namespace Emulator
         internal InputEntry FindInput(MOD_TYPES_T moduleType, byte moduleNumber, byte inputNumber)
         {
             INPUT_T input = new INPUT_T() { m_input_num = (INPUT_RECORD_T)inputNumber, m_mod_type = moduleType, m_mod_num = (MOD_RECORD_T)moduleNumber };
-            input.m_etf.Type = ENTITY_ENUM_T.INPUT;
+            input.m_etf.Type = ENTITY_ENUM_T.ENTITY_INPUT;
             ENTITY_T entity = default(ENTITY_T);
             entity.Set(input);
 

@@ -47,7 +47,7 @@ namespace Emulator
             };
             // Marks the entity type as an input before storing it, so that the entity reads as an
             // input.
-            c.m_etf.Type = ENTITY_ENUM_T.INPUT;
+            c.m_etf.Type = ENTITY_ENUM_T.ENTITY_INPUT;
             entity = new ENTITY_T();
             entity.Set(c);
             InputState = 0;
@@ -114,7 +114,7 @@ namespace Emulator
             if (obj is ENTITY_T)
             {
                 ENTITY_T entity_T = (ENTITY_T)obj;
-                if (entity_T.TYPE == ENTITY_ENUM_T.INPUT)
+                if (entity_T.TYPE == ENTITY_ENUM_T.ENTITY_INPUT)
                 {
                     return Compare(this, new InputEntry(entity_T)) == 0;
                 }

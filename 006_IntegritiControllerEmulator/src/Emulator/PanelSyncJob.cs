@@ -66,7 +66,7 @@ namespace Emulator
                 record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                 MODULEP_T p = new MODULEP_T();
-                p.m_cm_mod.m_np.name = Host.GetShortSerial() + "_CM1";
+                p.m_cm_mod.m_np.Name = Host.GetShortSerial() + "_CM1";
                 p.m_cm_mod.m_np.m_lan_type = MOD_TYPES_T.MT_CONTROLLER;
                 p.m_cm_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_MODULEP;
                 p.m_cm_mod.m_np.m_header.m_item = 1;
@@ -315,7 +315,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new HOLIDAYP_T { name = Host.GetShortSerial() + "_Holiday " + i };
+                    var p = new HOLIDAYP_T { Name = Host.GetShortSerial() + "_Holiday " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_HOLIDAYP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_HOLIDAYP).m_rec_size;
@@ -382,7 +382,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new SCHEDULEP_T { name = Host.GetShortSerial() + "_Schedule " + i };
+                    var p = new SCHEDULEP_T { Name = Host.GetShortSerial() + "_Schedule " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_SCHEDULEP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_SCHEDULEP).m_rec_size;
@@ -448,7 +448,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new TPERIODP_T { name = Host.GetShortSerial() + "_Time_Period " + i };
+                    var p = new TPERIODP_T { Name = Host.GetShortSerial() + "_Time_Period " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_TPERIODP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_TPERIODP).m_rec_size;
@@ -533,7 +533,7 @@ namespace Emulator
                     if (uid == 1) mname = "Installer";
                     if (uid == 2) mname = "Master";
 
-                    var p = new USERP_T { name = mname };
+                    var p = new USERP_T { Name = mname };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_USERP;
                     p.m_header.m_item = uid;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_USERP).m_rec_size;
@@ -614,7 +614,7 @@ namespace Emulator
 
                         // The name is left for the host to format from the entity, so it follows
                         // whatever naming the host uses for inputs.
-                        var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                        var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                         // m_item is the input number within its module, not a global index. Inputs
                         // on different modules share item numbers, and the entity carries the
@@ -678,7 +678,7 @@ namespace Emulator
                             record.m_num_extended = 0;
                             record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                            var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                            var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
@@ -740,7 +740,7 @@ namespace Emulator
                             record.m_num_extended = 0;
                             record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                            var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                            var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
@@ -800,7 +800,7 @@ namespace Emulator
                         record.m_num_extended = 0;
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                        var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                        var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                         p.m_header.m_item = j;
                         p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
@@ -866,11 +866,11 @@ namespace Emulator
                         // name.
                         if ((i >= 17) && (i <= 24))
                         {
-                            p.name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, i - 17);
+                            p.Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, i - 17);
                         }
                         else
                         {
-                            p.name = Host.FormatEntityName(ENTITY);
+                            p.Name = Host.FormatEntityName(ENTITY);
                         }
                         p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                         p.m_header.m_item = i;
@@ -931,7 +931,7 @@ namespace Emulator
 
                             // The name index is j − 1, which runs from 0 to 7 from the first
                             // reader auxiliary string.
-                            var p = new AUXP_T { name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.READER_AUX1, j - 1) };
+                            var p = new AUXP_T { Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.READER_AUX1, j - 1) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
@@ -993,7 +993,7 @@ namespace Emulator
                             record.m_num_extended = 0;
                             record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                            var p = new AUXP_T { name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, j - 1) };
+                            var p = new AUXP_T { Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, j - 1) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
@@ -1054,7 +1054,7 @@ namespace Emulator
                         record.m_num_extended = 0;
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                        var p = new AUXP_T { name = Host.FormatEntityName(ENTITY) };
+                        var p = new AUXP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                         p.m_header.m_item = j;
                         p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
@@ -1116,7 +1116,7 @@ namespace Emulator
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                         MODULEP_T p = new MODULEP_T();
-                        p.m_tr_mod.m_np.name = Host.GetShortSerial() + "_Reader " + i;
+                        p.m_tr_mod.m_np.Name = Host.GetShortSerial() + "_Reader " + i;
                         p.m_tr_mod.m_np.m_lan_type = MOD_TYPES_T.TR_READER_MOD;
                         p.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_TR_READER_MODP;
                         p.m_tr_mod.m_np.m_header.m_item = i;
@@ -1178,7 +1178,7 @@ namespace Emulator
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                     MODULEP_T p = new MODULEP_T();
-                    p.m_tr_mod.m_np.name = Host.GetShortSerial() + "_Expander " + i;
+                    p.m_tr_mod.m_np.Name = Host.GetShortSerial() + "_Expander " + i;
                     p.m_tr_mod.m_np.m_lan_type = MOD_TYPES_T.TR_EXPANSION_MOD;
                     p.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_TR_EXPANSION_MODP;
                     p.m_tr_mod.m_np.m_header.m_item = i;
@@ -1238,7 +1238,7 @@ namespace Emulator
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                         MODULEP_T p = new MODULEP_T();
-                        p.m_fr_mod.m_np.name = Host.GetShortSerial() + "_IReader " + i;
+                        p.m_fr_mod.m_np.Name = Host.GetShortSerial() + "_IReader " + i;
                         p.m_fr_mod.m_np.m_lan_type = MOD_TYPES_T.IR_READER_MOD;
                         p.m_fr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_FR_READER_MODP;
                         p.m_fr_mod.m_np.m_header.m_item = i;
@@ -1407,7 +1407,7 @@ namespace Emulator
                 record.m_num_extended = 0;
                 record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                var p = new DOORP_T { name = mname };
+                var p = new DOORP_T { Name = mname };
                 p.m_header.m_file = STRUCT_TYPE_T.ST_DOORP;
                 p.m_header.m_item = i;
                 p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_DOORP).m_rec_size;
@@ -1467,7 +1467,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new AREAP_T { name = Host.GetShortSerial() + "_Area " + i };
+                    var p = new AREAP_T { Name = Host.GetShortSerial() + "_Area " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_AREAP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AREAP).m_rec_size;

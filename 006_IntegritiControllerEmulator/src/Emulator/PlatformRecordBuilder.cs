@@ -59,7 +59,7 @@ namespace Emulator
                 MODULEP_T moduleParent = default(MODULEP_T);
                 // The name is the host-supplied prefix followed by "_CM1", so it changes whenever
                 // that prefix changes.
-                moduleParent.m_cm_mod.m_np.name = Host.c1503a322011aa1276ca2fef12addac6a() + "_CM1";
+                moduleParent.m_cm_mod.m_np.Name = Host.c1503a322011aa1276ca2fef12addac6a() + "_CM1";
                 moduleParent.m_cm_mod.m_np.m_lan_type = module.m_mod_type;
                 moduleParent.m_cm_mod.m_np.m_header.m_file = STRUCT_TYPE_T.CM_MOD;
                 moduleParent.m_cm_mod.m_np.m_header.m_item = 1;
@@ -118,7 +118,7 @@ namespace Emulator
 
                     AREAP_T areaParent = new AREAP_T
                     {
-                        name = areaDef.Alias
+                        Name = areaDef.Alias
                     };
                     areaParent.m_header.m_file = STRUCT_TYPE_T.AREA;
                     // The header item number equals the area number, matching the entity key set
@@ -175,7 +175,7 @@ namespace Emulator
 
                     AUXP_T auxParent = new AUXP_T
                     {
-                        name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                        Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                     };
                     auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                     // The header item is only the aux number. Module type and number travel in the
@@ -228,7 +228,7 @@ namespace Emulator
 
                             AUXP_T auxParent = new AUXP_T
                             {
-                                name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
@@ -276,7 +276,7 @@ namespace Emulator
 
                             AUXP_T auxParent = new AUXP_T
                             {
-                                name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.Input_messages_Arg_1Tamper, i - 1)
+                                Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.Input_messages_Arg_1Tamper, i - 1)
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
@@ -324,7 +324,7 @@ namespace Emulator
 
                             AUXP_T auxParent = new AUXP_T
                             {
-                                name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.Input_messages_Arg_1In, i - 1)
+                                Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.Input_messages_Arg_1In, i - 1)
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
@@ -373,7 +373,7 @@ namespace Emulator
 
                             AUXP_T auxParent = new AUXP_T
                             {
-                                name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
@@ -484,7 +484,7 @@ namespace Emulator
 
                     // doorName is the Alias as it stands, and a null alias is passed through
                     // unchanged.
-                    DOORP_T doorParent = new DOORP_T { name = doorName };
+                    DOORP_T doorParent = new DOORP_T { Name = doorName };
                     doorParent.m_header.m_file = STRUCT_TYPE_T.DOOR;
                     doorParent.m_header.m_item = doorNum;
                     doorParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.DOOR).c196765e76b9f2b55cbf79aae43e4993f;
@@ -537,7 +537,7 @@ namespace Emulator
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
                         MODULEP_T moduleParent = default(MODULEP_T);
-                        moduleParent.m_tr_mod.m_np.name = moduleDef.Alias;
+                        moduleParent.m_tr_mod.m_np.Name = moduleDef.Alias;
                         moduleParent.m_tr_mod.m_np.m_lan_type = module.m_mod_type;
                         // The header is filled through the m_tr_mod view with file type
                         // ZE_DATA_MOD and the ZE_DATA_MOD directory size.
@@ -587,7 +587,7 @@ namespace Emulator
                         entry.m_num_extended = 0;
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
-                        HOLIDAYP_T holidayParent = new HOLIDAYP_T { name = holidayDef.Alias };
+                        HOLIDAYP_T holidayParent = new HOLIDAYP_T { Name = holidayDef.Alias };
                         holidayParent.m_header.m_file = STRUCT_TYPE_T.HOLIDAY;
                         holidayParent.m_header.m_item = holidayNum;
                         holidayParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.HOLIDAY).c196765e76b9f2b55cbf79aae43e4993f;
@@ -661,7 +661,7 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             // As with aux records, only the input number goes in the header item.
@@ -710,7 +710,7 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             inputParent.m_header.m_item = i;
@@ -759,7 +759,7 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             inputParent.m_header.m_item = i;
@@ -807,7 +807,7 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             inputParent.m_header.m_item = i;
@@ -859,7 +859,7 @@ namespace Emulator
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
                         MODULEP_T moduleParent = default(MODULEP_T);
-                        moduleParent.m_fr_mod.m_np.name = moduleDef.Alias;
+                        moduleParent.m_fr_mod.m_np.Name = moduleDef.Alias;
                         moduleParent.m_fr_mod.m_np.m_lan_type = module.m_mod_type;
                         // Uses the m_fr_mod layout with FR_DATA_MOD, and line 758 serializes that
                         // same member, so the header size and the payload come from one layout.
@@ -913,7 +913,7 @@ namespace Emulator
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
                         MODULEP_T moduleParent = default(MODULEP_T);
-                        moduleParent.m_tr_mod.m_np.name = moduleDef.Alias;
+                        moduleParent.m_tr_mod.m_np.Name = moduleDef.Alias;
                         moduleParent.m_tr_mod.m_np.m_lan_type = module.m_mod_type;
                         moduleParent.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.TR_DATA_MOD;
                         moduleParent.m_tr_mod.m_np.m_header.m_item = moduleDef.DoorNumber;
@@ -965,7 +965,7 @@ namespace Emulator
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
                         MODULEP_T moduleParent = default(MODULEP_T);
-                        moduleParent.m_lt_mod.m_np.name = terminalDef.Alias;
+                        moduleParent.m_lt_mod.m_np.Name = terminalDef.Alias;
                         moduleParent.m_lt_mod.m_np.m_lan_type = module.m_mod_type;
                         moduleParent.m_lt_mod.m_np.m_header.m_file = STRUCT_TYPE_T.LCDTERM_MOD;
                         moduleParent.m_lt_mod.m_np.m_header.m_item = terminalDef.DoorNumber;
@@ -1012,7 +1012,7 @@ namespace Emulator
                         entry.m_num_extended = 0;
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
-                        SCHEDULEP_T scheduleParent = new SCHEDULEP_T { name = scheduleDef.Alias };
+                        SCHEDULEP_T scheduleParent = new SCHEDULEP_T { Name = scheduleDef.Alias };
                         scheduleParent.m_header.m_file = STRUCT_TYPE_T.SCHEDULE;
                         scheduleParent.m_header.m_item = scheduleNum;
                         // The size is taken from the TPERIOD directory entry, although the file
@@ -1072,7 +1072,7 @@ namespace Emulator
                         entry.m_num_extended = 0;
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
-                        TPERIODP_T timePeriodParent = new TPERIODP_T { name = timePeriodDef.Alias };
+                        TPERIODP_T timePeriodParent = new TPERIODP_T { Name = timePeriodDef.Alias };
                         timePeriodParent.m_header.m_file = STRUCT_TYPE_T.TPERIOD;
                         timePeriodParent.m_header.m_item = timePeriodNum;
                         timePeriodParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.TPERIOD).c196765e76b9f2b55cbf79aae43e4993f;
@@ -1136,7 +1136,7 @@ namespace Emulator
                         entry.m_num_extended = 0;
                         entry.m_special_state = DB_RECORD_STATE_T.VALID;
 
-                        USERP_T userParent = new USERP_T { name = userDef.Alias };
+                        USERP_T userParent = new USERP_T { Name = userDef.Alias };
                         userParent.m_header.m_file = STRUCT_TYPE_T.USER;
                         // The header item takes the full uint, while the entity key keeps only the
                         // low 24 bits.

@@ -5,6 +5,7 @@ using System.Threading;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using static IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase;
 using IXLAVO.Logging;
+using IXLAVO.Integriti.WELLEVIO;
 using Emulator;
 
 namespace IntegritiControllerEmulator
@@ -33,8 +34,8 @@ namespace IntegritiControllerEmulator
         ConcurrentQueue<PacketToProcess> m_WritePackets = new ConcurrentQueue<PacketToProcess>();
         ConcurrentQueue<PacketToProcess> m_currentPackets = new ConcurrentQueue<PacketToProcess>();
         ConcurrentQueue<PacketToProcess> m_currentHeartBeats = new ConcurrentQueue<PacketToProcess>();
-        ConcurrentQueue<DataPacket> m_packetToSend = new ConcurrentQueue<DataPacket>();
-        ConcurrentQueue<DataPacket> m_packetFirstToSend = new ConcurrentQueue<DataPacket>();
+        ConcurrentQueue<SkytunnelEnvelope> m_packetToSend = new ConcurrentQueue<SkytunnelEnvelope>();
+        ConcurrentQueue<SkytunnelEnvelope> m_packetFirstToSend = new ConcurrentQueue<SkytunnelEnvelope>();
 
         EmulatorController m_serverConnection;
 
@@ -317,7 +318,7 @@ namespace IntegritiControllerEmulator
             tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HDR_SIZE + encryptedPkt.Length);
             tcpPktHdr.PaddingByteCount = (ushort)paddingSize;
             tcpPktHdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
-            DataPacket pkt = new DataPacket(tcpPktHdr, encryptedPkt);
+            SkytunnelEnvelope pkt = new SkytunnelEnvelope(tcpPktHdr, encryptedPkt);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -460,7 +461,7 @@ namespace IntegritiControllerEmulator
             Astatus.m_type = miscType;
 
             byte[] cmdBody = ToBytes(Astatus);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktp.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktp.Header);
             m_packetToSend.Enqueue(pkt);
         }
         void ReplyHeartbeat(PacketToProcess pktToProcess)
@@ -480,10 +481,10 @@ namespace IntegritiControllerEmulator
             // The heartbeat is echoed unchanged, header and body, but the network sequence comes
             // from the ALARMS channel whatever channel it came in on. It goes on the priority send
             // queue.
-            DataPacket pkt = BuildNormalPkt(cmdbody, 1,channel_sequences_put[(int)WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_ALARMS]++, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdbody, 1,channel_sequences_put[(int)WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_ALARMS]++, pktToProcess.Header);
             m_packetFirstToSend.Enqueue(pkt);
         }
-        DataPacket BuildNormalPkt(byte[] cmdBody, int numSubPackets, UInt32 nSequence, PacketHeader uhdr)
+        SkytunnelEnvelope BuildNormalPkt(byte[] cmdBody, int numSubPackets, UInt32 nSequence, PacketHeader uhdr)
         {
             // Buffer size: header, body and one end byte, rounded to a 16-byte multiple plus one
             // extra block. With a header of 16 and a body of 40, (16+40+3)/16*16+16 = 64, so the
@@ -513,7 +514,7 @@ namespace IntegritiControllerEmulator
             tcpPktHdr.PaddingByteCount = (ushort)paddingSize;
             tcpPktHdr.SoftwareModel = uhdr.SoftwareModel;
 
-            return new DataPacket(tcpPktHdr, encryptedPkt);
+            return new SkytunnelEnvelope(tcpPktHdr, encryptedPkt);
         }
         void sendActionStatus(PacketToProcess pktToProcess)
         {
@@ -528,7 +529,7 @@ namespace IntegritiControllerEmulator
             Astatus.m_action_seq = pktToProcess.m_cmd.Sequence;
 
             byte[] cmdBody = ToBytes(Astatus);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         void SendStatusPkt(PacketToProcess pktToProcess, ushort lastProcessed = 0)
@@ -558,7 +559,7 @@ namespace IntegritiControllerEmulator
             
 
             byte[] cmdBody = ToBytes(reply);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         void BuildAndSendDirCmd(WELLEVIO_DIRECTORY_CMD_T dirPkt, UInt16 size, PacketHeader uhdr)
@@ -570,7 +571,7 @@ namespace IntegritiControllerEmulator
             dirPkt.m_header.m_channel = WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_ALARMS;
             dirPkt.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_DIRECTORY;
             byte[] cmdBody = ToBytes(dirPkt);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, dirPkt.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, dirPkt.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         void SendDirectoryPacket(ReadCommand pktC, PacketHeader uhdr)
@@ -632,7 +633,7 @@ namespace IntegritiControllerEmulator
             reply.m_header.m_size = (ushort)ToBytes(reply).Length;
             reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
             byte[] cmdBody = ToBytes(reply);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         private void ProcessWriteRLEPkt(PacketToProcess ptp)
@@ -768,7 +769,7 @@ namespace IntegritiControllerEmulator
             Wchan.m_header.m_sequence = channel_sequences_put[(int)(c)]++;
             Wchan.m_header.m_size = (ushort)ToBytes(Wchan).Length;
             byte[] cmdBody = ToBytes(Wchan);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, channel_sequences_put[(int)(c)]++, h);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, channel_sequences_put[(int)(c)]++, h);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -804,7 +805,7 @@ namespace IntegritiControllerEmulator
             reply.m_header.m_icf.Req_put = false;
             reply.m_header.m_channel = ((PacketCommand)pktC).Channel;
             byte[] cmdBody = ToBytes(reply);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         void ProcessStatusPkt(PacketToProcess ptp)
@@ -881,7 +882,7 @@ namespace IntegritiControllerEmulator
             uhdr.CryptType = WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC;
             uhdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
             byte[] cmdBody = ToBytes(r);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, r.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, r.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         
@@ -905,7 +906,7 @@ namespace IntegritiControllerEmulator
                 conReq.m_flags.Panel_defaulted = true;
             }
             byte[] cmdBody = ToBytes(conReq);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, conReq.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, conReq.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -945,7 +946,7 @@ namespace IntegritiControllerEmulator
             PacketHeader uhdr = new PacketHeader();
             uhdr.CryptType = WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC;
             uhdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
-            DataPacket pkt = BuildNormalPkt(body, 1, seq, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(body, 1, seq, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -956,8 +957,8 @@ namespace IntegritiControllerEmulator
 
         private void SendThreadProc()
         {
-            DataPacket pktToSend;
-            DataPacket pktFirstToSend;
+            SkytunnelEnvelope pktToSend;
+            SkytunnelEnvelope pktFirstToSend;
 
             while (m_bRunning)
             {

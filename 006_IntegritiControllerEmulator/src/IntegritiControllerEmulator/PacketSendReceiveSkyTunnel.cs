@@ -82,14 +82,14 @@ namespace IntegritiControllerEmulator
             return m_connection.IsConnected;
         }
 
-        public override void Send(DataPacket packet, bool notifySent)
+        public override void Send(SkytunnelEnvelope packet, bool notifySent)
         {
             if(IsConnected())
             {
                 //Serialize
-                byte[] buffer = new byte[packet.TotalLength];
+                byte[] buffer = new byte[packet.Length];
                 int offset = 0;
-                packet.Serialize(buffer, ref offset);
+                packet.TryWriteTo(buffer, ref offset);
                 // The whole serialized WELLEVIO packet, header included, is wrapped as the relay
                 // payload.
                 var task = m_connection.SendPacketAsync(new SkytunnelPacket(SKY_PACKET_PAYLOAD_T.SKY_PACKET_PAYLOAD_WELLEVIO, buffer, false));

@@ -112,7 +112,7 @@ namespace IntegritiControllerEmulator
             }
         }
 
-        public override void Send(DataPacket packet, bool notifySent)
+        public override void Send(SkytunnelEnvelope packet, bool notifySent)
         {
             if (!IsConnected())
                 return;
@@ -123,9 +123,9 @@ namespace IntegritiControllerEmulator
             {Socket = this, IsConnected = notifySent
             };
 
-            byte[] buffer = new byte[packet.TotalLength];
+            byte[] buffer = new byte[packet.Length];
             int offset = 0;
-            packet.Serialize(buffer, ref offset);
+            packet.TryWriteTo(buffer, ref offset);
             Send(ConnectionSocket, buffer, asyncData);
         }
 
@@ -223,7 +223,7 @@ namespace IntegritiControllerEmulator
                     Array.Copy(state.bufferAll, PacketHeader.HeaderSize, data, 0, security.PacketSize - PacketHeader.HeaderSize);
                     
                     //gamble every thing worked
-                    var packet = new DataPacket(security, data) {TimeReceived = DateTimeOffset.Now};
+                    var packet = new SkytunnelEnvelope(security, data) {TimeReceived = DateTimeOffset.Now};
                     // No new receive is started here; ReceivePacket must be called again for the
                     // next packet.
                     state.parent.OnPacketReceived(packet);

@@ -1,6 +1,7 @@
 namespace IntegritiControllerEmulator
 {
     using Emulator;
+    using IXLAVO.Integriti.WELLEVIO;
 
     /// <summary>
     /// A received packet waiting to be processed

@@ -25,7 +25,7 @@ namespace IntegritiControllerEmulator
 			for (var i = 1; i <= m_controller.NumberOfAreas; ++i)
 			{
 				var mod = new MODULE_T();
-				mod.m_mod_type = MOD_TYPES_T.MODULE_TYPE_READER;
+				mod.m_mod_type = MOD_TYPES_T.READER;
 				mod.m_mod_num = (MOD_RECORD_T)i;
 				mod.m_etf.Type = ENTITY_ENUM_T.ENTITY_TYPE_MODULE;
 				var entity = new ENTITY_T();
@@ -45,7 +45,7 @@ namespace IntegritiControllerEmulator
 			for (byte i = 1; i <= m_controller.ControllerCode; ++i)
 			{
 				var mod = new MODULE_T();
-				mod.m_mod_type = MOD_TYPES_T.MODULE_TYPE_EXPANDER;
+				mod.m_mod_type = MOD_TYPES_T.EXPANDER;
 				mod.m_mod_num = (MOD_RECORD_T)i;
 				mod.m_etf.Type = ENTITY_ENUM_T.ENTITY_TYPE_MODULE;
 				var entity = new ENTITY_T();
@@ -65,7 +65,7 @@ namespace IntegritiControllerEmulator
 			for (byte i=1; i <= m_controller.NumberOfZones; ++i)
 			{
 				var mod = new MODULE_T();
-				mod.m_mod_type = MOD_TYPES_T.MODULE_TYPE_INTELLIGENT_READER;
+				mod.m_mod_type = MOD_TYPES_T.READERINT;
 				mod.m_mod_num = (MOD_RECORD_T)i;
 				mod.m_etf.Type = ENTITY_ENUM_T.ENTITY_TYPE_MODULE;
 				var entity = new ENTITY_T();

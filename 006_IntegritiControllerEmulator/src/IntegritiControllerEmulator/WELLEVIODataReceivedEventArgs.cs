@@ -1,6 +1,7 @@
 namespace IntegritiControllerEmulator
 {
     using System;
+    using IXLAVO.Integriti.WELLEVIO;
 
     using Emulator;
 
@@ -13,11 +14,11 @@ namespace IntegritiControllerEmulator
         /// Initializes a new instance of the <see cref="WELLEVIODataReceivedEventArgs"/> class.
         /// </summary>
         /// <param name="packet">Packet to process</param>
-        public WELLEVIODataReceivedEventArgs(DataPacket packet) { this.Packet = packet; }
+        public WELLEVIODataReceivedEventArgs(SkytunnelEnvelope packet) { this.Packet = packet; }
 
         /// <summary>
         /// Gets the Packet. WELLEVIO packet to be processed
         /// </summary>
-        public DataPacket Packet { get; private set; }
+        public SkytunnelEnvelope Packet { get; private set; }
     }
 }

@@ -15,7 +15,7 @@ namespace IntegritiControllerEmulator.Status
         public ComtaskStatus(ENTITY_T e) : base(e)
         {
             // Throws for any non-COMTASK entity before the ctask view of the status is used.
-            if (e.TYPE != ENTITY_ENUM_T.ENTITY_COMTASK)
+            if (e.TYPE != ENTITY_ENUM_T.ENTITY_CTASK)
             {
                 throw new Exception("Wrong entity");
             }

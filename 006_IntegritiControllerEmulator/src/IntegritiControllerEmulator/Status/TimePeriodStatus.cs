@@ -12,7 +12,7 @@ namespace IntegritiControllerEmulator.Status
         {
             // The status union is read as a time period below, so any other entity type is
             // rejected at construction.
-            if (e.TYPE != ENTITY_ENUM_T.TIME_PERIOD)
+            if (e.TYPE != ENTITY_ENUM_T.ENTITY_TIMEPERIOD)
             {
                 throw new Exception("Wrong entity");
             }

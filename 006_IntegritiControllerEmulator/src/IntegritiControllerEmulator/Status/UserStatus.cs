@@ -10,7 +10,7 @@ namespace IntegritiControllerEmulator.Status
             : base(e)
         {
             // The union is read as user status, so only user entities are accepted.
-            if( e.TYPE != ENTITY_ENUM_T.USER)
+            if( e.TYPE != ENTITY_ENUM_T.ENTITY_USER)
             {
                 throw new Exception("Wrong entity");
             }
