@@ -4,7 +4,6 @@ namespace Emulator
     using IXLAVO.Integriti.WELLEVIO;
     using System.Diagnostics;
     using System.Net.Sockets;
-    using IXLAVO.Integriti.IntegritiModelTranslator;
     using IXLAVO.Logging;
 
     using System.Security.Cryptography;

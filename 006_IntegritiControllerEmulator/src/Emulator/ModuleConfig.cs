@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Xml;
-using IXLAVO.Integriti.IntegritiModelTranslator;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 

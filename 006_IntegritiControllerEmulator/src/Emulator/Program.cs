@@ -22,7 +22,7 @@ namespace Emulator
     /// </summary>
     internal static class Program
     {
-        private static IntegritiClient m_client = new IntegritiClient(ClientApplicationType.ControllerEmulator);
+        private static Singletons.ClientSession m_client = new Singletons.ClientSession(ClientApplicationType.IntegritiEmulator);
         private static ControllerManager m_manager = null;
         private static EmulatorConfig m_jsonConfig = null;
 

@@ -3,10 +3,7 @@ using IXLAVO.Util;
 using IXLAVO.Integriti.Client;
 using System.Drawing.Design;
 using System.Timers;
-using IXLAVO.Integriti.Client.ServerLink;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.RPC.Integriti.AdvServerLink;
-using IXLAVO.RPC.Integriti.ClientLink;
 
 namespace Emulator
 {

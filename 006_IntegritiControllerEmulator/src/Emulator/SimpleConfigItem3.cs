@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using IXLAVO.Integriti.IntegritiModelTranslator;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 

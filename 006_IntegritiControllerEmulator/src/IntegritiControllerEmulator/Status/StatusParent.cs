@@ -1,5 +1,4 @@
 using IntegritiControllerEmulator;
-using IntegritiControllerEmulator.Model;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace IntegritiControllerEmulator.Status

@@ -1,6 +1,5 @@
 using System;
 using IntegritiControllerEmulator;
-using IntegritiControllerEmulator.Model;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace IntegritiControllerEmulator.Status

@@ -1,5 +1,4 @@
 using System;
-using IntegritiControllerEmulator.Model;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace IntegritiControllerEmulator.Status

@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IntegritiControllerEmulator.Manager;
 using Emulator;
 using System;
 

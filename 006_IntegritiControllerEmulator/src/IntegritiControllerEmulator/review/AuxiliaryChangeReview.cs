@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.IntegritiModelTranslator;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using System;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using IntegritiControllerEmulator.controllerState;
 using Emulator;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using static IXLAVO.Integriti.IntegritiPlatformDefinitions.IntegritiStrings;

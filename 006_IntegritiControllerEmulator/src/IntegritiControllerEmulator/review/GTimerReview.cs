@@ -1,4 +1,3 @@
-using IntegritiControllerEmulator.controllerState;
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;

@@ -1,4 +1,3 @@
-using IntegritiControllerEmulator.controllerState;
 using System;
 using Emulator;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;

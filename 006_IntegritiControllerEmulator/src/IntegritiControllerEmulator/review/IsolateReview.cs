@@ -1,4 +1,3 @@
-using IntegritiControllerEmulator.controllerState;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;
 
