@@ -182,7 +182,7 @@ namespace Emulator
                     }
                     Buffer.BlockCopy(skyPacket.PayloadData, byteIndex, packetBytes, 0, packetBytes.Length);
                     byteIndex += packetBytes.Length;
-                    var wellevio = PacketHeaderParser.FromBytes(packetBytes, 0);
+                    var wellevio = PacketDecoder.Parse(packetBytes, 0);
                     // PacketSize counts the header, so the body is PacketSize minus HeaderSize. It
                     // must be at least the header size and the body must fit in the bytes left
                     // after the 8-byte header; otherwise the packet is dropped. For example, with

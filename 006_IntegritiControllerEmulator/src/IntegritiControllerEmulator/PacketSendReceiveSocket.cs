@@ -202,7 +202,7 @@ namespace IntegritiControllerEmulator
                     PacketHeader security = null;
                     // The header is re-parsed from bufferAll after every chunk, which needs at
                     // least a full header gathered.
-                    security = PacketHeaderParser.Parse(state.bufferAll, 0);
+                    security = PacketDecoder.Parse(state.bufferAll, 0);
                     string cXII = "";
                     if (!security.Validate(ref cXII))
                     {
