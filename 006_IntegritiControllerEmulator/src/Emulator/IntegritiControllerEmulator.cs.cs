@@ -555,15 +555,15 @@ namespace Emulator
         {
             // The registry for an entity type is created the first time a record of that type is
             // marked.
-            if (!this.registries.ContainsKey(record.Entity.Header.EntityType))
-                this.registries[record.Entity.Header.EntityType] = new PacketRegistry();
-            lock (this.registries[record.Entity.Header.EntityType].SyncRoot)
+            if (!this.registries.ContainsKey(record.Entity.Info.EntityType))
+                this.registries[record.Entity.Info.EntityType] = new PacketRegistry();
+            lock (this.registries[record.Entity.Info.EntityType].SyncRoot)
             {// this is a databse write, so should remove the record if exists to avoid unwanted cases, and insert.
                 // Removing before adding makes Entries hold the newest instance, whenever the
                 // record is already present by the record's own equality.
-                this.registries[record.Entity.Header.EntityType].Entries.Remove(record);
-                this.registries[record.Entity.Header.EntityType].Entries.Add(record);
-                switch (record.Entity.Header.EntityType)
+                this.registries[record.Entity.Info.EntityType].Entries.Remove(record);
+                this.registries[record.Entity.Info.EntityType].Entries.Add(record);
+                switch (record.Entity.Info.EntityType)
                 {
                     case IntegritiPlatformDefinitions.ENTITY_ENUM_T.User:
                     case IntegritiPlatformDefinitions.ENTITY_ENUM_T.Input:
@@ -572,7 +572,7 @@ namespace Emulator
                         // sort key. FindUserEntity, FindEntityByModule, FindAuxEntity,
                         // FindAuxByAddress and FindInputByAddress read that index, so other types
                         // are reachable only through a scan of Entries.
-                        this.registries[record.Entity.Header.EntityType].Packets[new PacketRegistry.PacketKey(record.GetModuleType(), record.GetSortKey())] = record;
+                        this.registries[record.Entity.Info.EntityType].Packets[new PacketRegistry.PacketKey(record.GetModuleType(), record.GetSortKey())] = record;
                         break;
                 }
             }
@@ -663,7 +663,7 @@ namespace Emulator
                         if (record.IsFlagged)
                         {
                             IntegritiPlatformDefinitions.WELLEVIO_NORLE_FDATA_T entry = new IntegritiPlatformDefinitions.WELLEVIO_NORLE_FDATA_T();
-                            entry.m_entity = record.Entity.Header.Entity;
+                            entry.m_entity = record.Entity.Info.EntityData;
                             entry.Update_m_data(record.Entity.Data);
                             // The entry size is the 8-byte entry header plus the record's data.
                             // For example, 40 data bytes give 48, which also adds 48 to the
@@ -780,11 +780,11 @@ namespace Emulator
                 {
                     // The first entry with a matching number wins. It is used only if its header
                     // type equals the requested type, otherwise the default entity is returned.
-                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Header.Number == filter.number);
+                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ItemNumber == filter.number);
                     if (null != match)
                     {
-                        if (match.Entity.Header.EntityType== entityType)
-                            result = match.Entity.Header.Entity;
+                        if (match.Entity.Info.EntityType== entityType)
+                            result = match.Entity.Info.EntityData;
                     }
                 }
             }
@@ -810,7 +810,7 @@ namespace Emulator
                     // as a uint. It finds a record only if that record was indexed under the same
                     // key in MarkRecordDirty.
                     if (registry.Packets.TryGetValue((new PacketRegistry.PacketKey((byte)moduleType, (uint)moduleNumber * number)), out var record))
-                        result = record.Entity.Header.Entity;
+                        result = record.Entity.Info.EntityData;
                 }
             }
             return result;
@@ -845,7 +845,7 @@ namespace Emulator
                 lock(registry.SyncRoot)
                 {
                     if (registry.Packets.TryGetValue((new PacketRegistry.PacketKey((byte)moduleType, (uint)moduleNumber * auxNumber)), out var record))
-                        result = record.Entity.Header.Entity;
+                        result = record.Entity.Info.EntityData;
                 }
             }
             return result;
@@ -868,10 +868,10 @@ namespace Emulator
                 {
                     // Same rule as FindEntityByNumber: the first number match is used only if its
                     // type also matches, otherwise a new descriptor is returned.
-                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Header.Number == filter.number);
+                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ItemNumber == filter.number);
                     if (null != match)
                     {
-                        if (match.Entity.Header.EntityType== entityType)
+                        if (match.Entity.Info.EntityType== entityType)
                             descriptor = match.Entity;
                     }
                 }
@@ -916,10 +916,10 @@ namespace Emulator
                 {
                     // This is a linear scan of the Module registry for the first entry with a
                     // matching module type and module number.
-                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Header.ModuleType == filter.moduleType && entry.Entity.Header.ModuleNumber == filter.number);
+                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ModuleType == filter.moduleType && entry.Entity.Info.ModuleNumber == filter.number);
                     if (null != match)
                     {
-                        if (match.Entity.Header.EntityType == IntegritiPlatformDefinitions.ENTITY_ENUM_T.Module)
+                        if (match.Entity.Info.EntityType == IntegritiPlatformDefinitions.ENTITY_ENUM_T.Module)
                             module = match.Entity;
                     }
                 }

@@ -47,7 +47,7 @@ namespace Emulator
             // An entity is treated as missing when the lookup does not return a result of the
             // expected type. Only a missing controller module 1 is rebuilt, so an existing one is
             // never overwritten.
-            if (Host.FindInputEntity(MOD_TYPES_T.MT_CONTROLLER, 1).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+            if (Host.FindInputEntity(MOD_TYPES_T.MT_CONTROLLER, 1).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
             {
                 IXLAVO.Integriti.IntegritiPlatformDefinitions.MODULE_T entity = new MODULE_T()
                 {
@@ -213,7 +213,7 @@ namespace Emulator
                 records.Add(record);
 
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                e.Info = new EntityReference(ENTITY);
+                e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
                 // The record is marked dirty on the host before the batch is sent. When DonotSync
                 // suppresses the send, the host therefore still records the entity as changed.
@@ -234,7 +234,7 @@ namespace Emulator
 
             // The task record is created only if task 1 cannot be found. After it has been created
             // once, later calls add nothing and send nothing.
-            if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_CTASK, 1).Info.Type != ENTITY_ENUM_T.ET_CTASK)
+            if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_CTASK, 1).Info.EntityType != ENTITY_ENUM_T.ET_CTASK)
             {
                 // This exits before anything is built or sent when the processor is stopped.
                 if (!Processor.isRunning)
@@ -273,7 +273,7 @@ namespace Emulator
                 records.Add(record);
 
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                e.Info = new EntityReference(ENTITY);
+                e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
                 Host.MarkRecordDirty(new EntityComparer2(e));
             }
@@ -300,7 +300,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_HOLIDAY, i).Info.Type != ENTITY_ENUM_T.ET_HOLIDAY)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_HOLIDAY, i).Info.EntityType != ENTITY_ENUM_T.ET_HOLIDAY)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.HOLIDAY_T entity = new HOLIDAY_T()
                     {
@@ -341,7 +341,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -367,7 +367,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_SCHEDULE, i).Info.Type != ENTITY_ENUM_T.ET_SCHEDULE)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_SCHEDULE, i).Info.EntityType != ENTITY_ENUM_T.ET_SCHEDULE)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.SCHEDULE_T entity = new SCHEDULE_T()
                     {
@@ -408,7 +408,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -433,7 +433,7 @@ namespace Emulator
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
                 // Time periods 1 to 8 are built by this override.
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_TPERIOD, i).Info.Type != ENTITY_ENUM_T.ET_TPERIOD)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_TPERIOD, i).Info.EntityType != ENTITY_ENUM_T.ET_TPERIOD)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.TPERIOD_T entity = new TPERIOD_T()
                     {
@@ -473,7 +473,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -503,7 +503,7 @@ namespace Emulator
                 // in the next step.
                 uint uid = x + UserIdOffset;
 
-                if (Host.FindUserEntity(uid).Info.Type != ENTITY_ENUM_T.ET_USERID)
+                if (Host.FindUserEntity(uid).Info.EntityType != ENTITY_ENUM_T.ET_USERID)
                 {
                     // The uid is split little-endian into three bytes. For example, 1001 =
                     // 0x0003E9 gives lsb 0xE9, isb 0x03 and msb 0x00. Any bits above the lowest 24
@@ -552,7 +552,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -595,7 +595,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindInputByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                    if (Host.FindInputByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                         {
@@ -632,7 +632,7 @@ namespace Emulator
                         mod_zero_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -661,7 +661,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindInputByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                             {
@@ -693,7 +693,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -723,7 +723,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindInputByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                             {
@@ -755,7 +755,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -783,7 +783,7 @@ namespace Emulator
                 {
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindInputByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                    if (Host.FindInputByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                         {
@@ -815,7 +815,7 @@ namespace Emulator
                         module_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -843,7 +843,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindAuxByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                    if (Host.FindAuxByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                         {
@@ -886,7 +886,7 @@ namespace Emulator
                         mod_zero_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -912,7 +912,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindAuxByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                             {
@@ -946,7 +946,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -976,7 +976,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindAuxByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                             {
@@ -1008,7 +1008,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -1037,7 +1037,7 @@ namespace Emulator
                 {
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindAuxByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                    if (Host.FindAuxByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                         {
@@ -1069,7 +1069,7 @@ namespace Emulator
                         module_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -1099,7 +1099,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindInputEntity(MOD_TYPES_T.TR_READER_MOD, i).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+                    if (Host.FindInputEntity(MOD_TYPES_T.TR_READER_MOD, i).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
                     {
                         MODULE_T entity = new MODULE_T()
                         {
@@ -1134,7 +1134,7 @@ namespace Emulator
                         records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -1161,7 +1161,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindInputEntity(MOD_TYPES_T.TR_EXPANSION_MOD, i).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+                if (Host.FindInputEntity(MOD_TYPES_T.TR_EXPANSION_MOD, i).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
                 {
                     MODULE_T entity = new MODULE_T()
                     {
@@ -1194,7 +1194,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -1221,7 +1221,7 @@ namespace Emulator
                     }
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
-                    if (Host.FindInputEntity(MOD_TYPES_T.IR_READER_MOD, i).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+                    if (Host.FindInputEntity(MOD_TYPES_T.IR_READER_MOD, i).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
                     {
                         var entity = new MODULE_T
                         {
@@ -1365,7 +1365,7 @@ namespace Emulator
                         records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -1427,7 +1427,7 @@ namespace Emulator
                 records.Add(record);
 
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                e.Info = new EntityReference(ENTITY);
+                e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
                 Host.MarkRecordDirty(new EntityComparer2(e));
             }
@@ -1452,7 +1452,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_AREA, i).Info.Type != ENTITY_ENUM_T.ET_AREA)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_AREA, i).Info.EntityType != ENTITY_ENUM_T.ET_AREA)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_T entity = new AREA_T()
                     {
@@ -1482,7 +1482,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
