@@ -664,11 +664,11 @@ namespace Emulator
                         {
                             IntegritiPlatformDefinitions.WELLEVIO_NORLE_FDATA_T entry = new IntegritiPlatformDefinitions.WELLEVIO_NORLE_FDATA_T();
                             entry.m_entity = record.Entity.Info.EntityData;
-                            entry.Update_m_data(record.Entity.Data);
+                            entry.Update_m_data(record.Entity.RecordData);
                             // The entry size is the 8-byte entry header plus the record's data.
                             // For example, 40 data bytes give 48, which also adds 48 to the
                             // running batch size.
-                            entry.m_entry_size = (ushort)(8 + record.Entity.Data.Length);
+                            entry.m_entry_size = (ushort)(8 + record.Entity.RecordData.Length);
                             batchSize += entry.m_entry_size;
                             batch.Add(entry);
                             // The flag is cleared and the counter decremented as soon as the
