@@ -64,7 +64,7 @@ namespace Emulator
         /// </summary>
         public static IPAddress GetDefaultGatewayAddress()
         {
-            return NetworkInterface
+            return System.Net.NetworkInformation.NetworkInterface
                 .GetAllNetworkInterfaces()
                 .Where(n => n.OperationalStatus == OperationalStatus.Up)
                 .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
@@ -80,7 +80,7 @@ namespace Emulator
         /// </summary>
         public static PhysicalAddress GetMacAddress()
         {
-            return NetworkInterface
+            return System.Net.NetworkInformation.NetworkInterface
                 .GetAllNetworkInterfaces()
                 .Where(n => n.OperationalStatus == OperationalStatus.Up)
                 .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)

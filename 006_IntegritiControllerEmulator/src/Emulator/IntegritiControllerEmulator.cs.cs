@@ -1,6 +1,7 @@
 namespace Emulator
 {
     using System;
+    using IXLAVO.Integriti.WELLEVIO;
     using System.Collections.Concurrent;
     using System.Collections.Generic;
     using System.IO;
@@ -578,7 +579,7 @@ namespace Emulator
             }
         }
 
-        public void SendPacket(PacketProcessor processor, ActionEvent actionEvent)
+        public void SendPacket(PacketProcessor processor, ActionCommand actionEvent)
         {
             Sessions?.QueueActionReview(processor, actionEvent);
         }

@@ -1,5 +1,6 @@
 using IntegritiControllerEmulator;
 using IXLAVO.Logging;
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 
 namespace Emulator
@@ -29,7 +30,7 @@ namespace Emulator
         /// Creates the generators on first use; a reviewer made here starts immediately, unlike one
         /// made by BeginReview.
         /// </summary>
-        public void QueueActionReview(PacketProcessor pktProcessor, ActionEvent rgmh)
+        public void QueueActionReview(PacketProcessor pktProcessor, ActionCommand rgmh)
         {
             if (Reviewer == null)
             {

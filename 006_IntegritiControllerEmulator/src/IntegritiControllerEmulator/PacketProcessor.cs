@@ -417,10 +417,10 @@ namespace IntegritiControllerEmulator
         }
         void ProcessAction(PacketToProcess pktp)
         {
-            if(pktp.m_cmd is ActionEvent)
+            if(pktp.m_cmd is ActionCommand)
             {
-                ActionEvent action = (ActionEvent)pktp.m_cmd;
-                switch (action.m_action)
+                ActionCommand action = (ActionCommand)pktp.m_cmd;
+                switch (action.ActionType)
                 {
                     case ACTION_TYPE_T.ACTION_ACKNOWLEDGE:
                     case ACTION_TYPE_T.ACTION_ARM:

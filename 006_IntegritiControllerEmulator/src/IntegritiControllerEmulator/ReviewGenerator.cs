@@ -1,6 +1,7 @@
 using Emulator;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Logging;
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -230,7 +231,7 @@ namespace IntegritiControllerEmulator
         /// isolation. Other action types produce nothing. The initial review uses InitialAction and
         /// any later review uses ResetAction.
         /// </summary>
-        public void CreateActionReview(PacketProcessor packetProcessor, ActionEvent action)
+        public void CreateActionReview(PacketProcessor packetProcessor, ActionCommand action)
         {
             DOER_T doer;
             doer = new DOER_T();
@@ -249,7 +250,7 @@ namespace IntegritiControllerEmulator
                         // bFlip becomes true when any input in the area is neither inactive nor
                         // isolated. An empty or unknown area leaves it false.
                         bool bFlip = false;
-                        var ar = m_controller.GetRecordByIndex((byte)action.ActionRecord.m_adata.m_area_action.m_object.m_area.m_num);
+                        var ar = m_controller.GetRecordByIndex((byte)action.Action.m_adata.m_area_action.m_object.m_area.m_num);
                         if (ar != null)
                         {
                             foreach (var inp in m_controller.GetEntityItemList(ar))
@@ -263,46 +264,46 @@ namespace IntegritiControllerEmulator
                         }
 
 
-                        var aloc = m_controller.FindEntityByNumber(ENTITY_ENUM_T.ENT_AREA, (byte)action.ActionRecord.m_adata.m_area_action.m_object.m_area.m_num);
+                        var aloc = m_controller.FindEntityByNumber(ENTITY_ENUM_T.ENT_AREA, (byte)action.Action.m_adata.m_area_action.m_object.m_area.m_num);
                         // When the area is not configured, a bare area entity with the requested
                         // number is built, so the review still names the area.
                         if (aloc.TYPE != ENTITY_ENUM_T.ENT_AREA)
                         {
                             var aie = new AREA_T();
-                            aie.m_num = action.ActionRecord.m_adata.m_area_action.m_object.m_area.m_num;
+                            aie.m_num = action.Action.m_adata.m_area_action.m_object.m_area.m_num;
                             aie.m_etf.Type = ENTITY_ENUM_T.ENT_AREA;
                             aloc = new ENTITY_T();
                             aloc.Set(aie);
                         }
-                        if (action.InitialReview == true)
+                        if (action.ActionOption == true)
                         {
-                            if (action.InitialAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.PrimaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
                                 // On take action, the last argument is true only when every input
                                 // in the area is inactive or isolated. When no action is taken it
                                 // is always true.
-                                var asc = new AreaStateChange(doer, aloc, true, action.ActionRecord.m_adata.m_area_action.m_atype, bFlip == false);
+                                var asc = new AreaStateChange(doer, aloc, true, action.Action.m_adata.m_area_action.m_atype, bFlip == false);
                                 m_cmds.Enqueue(asc);
                                 mCmdEvent.Set();
                             }
                             else
                             {
-                                var asc = new AreaStateChange(doer, aloc, false, action.ActionRecord.m_adata.m_area_action.m_atype, true);
+                                var asc = new AreaStateChange(doer, aloc, false, action.Action.m_adata.m_area_action.m_atype, true);
                                 m_cmds.Enqueue(asc);
                                 mCmdEvent.Set();
                             }
                         }
                         else
                         {
-                            if (action.ResetAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.SecondaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
-                                var asc = new AreaStateChange(doer, aloc, true, action.ActionRecord.m_adata.m_area_action.m_atype, bFlip == false);
+                                var asc = new AreaStateChange(doer, aloc, true, action.Action.m_adata.m_area_action.m_atype, bFlip == false);
                                 m_cmds.Enqueue(asc);
                                 mCmdEvent.Set();
                             }
                             else
                             {
-                                var asc = new AreaStateChange(doer, aloc, false, action.ActionRecord.m_adata.m_area_action.m_atype, true);
+                                var asc = new AreaStateChange(doer, aloc, false, action.Action.m_adata.m_area_action.m_atype, true);
                                 m_cmds.Enqueue(asc);
                                 mCmdEvent.Set();
                             }
@@ -312,22 +313,22 @@ namespace IntegritiControllerEmulator
 
                 case ACTION_TYPE_T.ACTION_DOOR:
                     {
-                        var aloc = m_controller.FindEntityByNumber(ENTITY_ENUM_T.ENT_DOOR, (byte)action.ActionRecord.m_adata.m_door_action.m_object.m_door.m_num);
+                        var aloc = m_controller.FindEntityByNumber(ENTITY_ENUM_T.ENT_DOOR, (byte)action.Action.m_adata.m_door_action.m_object.m_door.m_num);
                         // Same fallback as for areas: an unknown door is reported by number only.
                         if (aloc.TYPE != ENTITY_ENUM_T.ENT_DOOR)
                         {
                             var aie = new DOOR_T();
-                            aie.m_num = action.ActionRecord.m_adata.m_door_action.m_object.m_door.m_num;
+                            aie.m_num = action.Action.m_adata.m_door_action.m_object.m_door.m_num;
                             aie.m_etf.Type = ENTITY_ENUM_T.ENT_DOOR;
                             aloc = new ENTITY_T();
                             aloc.Set(aie);
                         }
 
                         // A nonzero door time marks the non-take path as timed.
-                        var tmo = action.ActionRecord.m_adata.m_door_action.m_time.m_value;
-                        if (action.InitialReview == true)
+                        var tmo = action.Action.m_adata.m_door_action.m_time.m_value;
+                        if (action.ActionOption == true)
                         {
-                            if (action.InitialAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.PrimaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
                                 // Take action always passes false, false, whatever the time value.
                                 var dsc = new DoorStateChange(doer, aloc, false, false);
@@ -344,7 +345,7 @@ namespace IntegritiControllerEmulator
                         }
                         else
                         {
-                            if (action.ResetAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.SecondaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
                                 var dsc = new DoorStateChange(doer, aloc, false, false);
                                 m_cmds.Enqueue(dsc);
@@ -366,27 +367,27 @@ namespace IntegritiControllerEmulator
                         // Outputs are found by module type, module number and output number, not
                         // by a single record number.
                         var aloc = m_controller.FindAuxEntity(
-                            action.ActionRecord.m_adata.m_aux_action.m_object.m_aux.m_mod_type,
-                            (byte)action.ActionRecord.m_adata.m_aux_action.m_object.m_aux.m_mod_num,
-                            (byte)action.ActionRecord.m_adata.m_aux_action.m_object.m_aux.m_aux_num);
+                            action.Action.m_adata.m_aux_action.m_object.m_aux.m_mod_type,
+                            (byte)action.Action.m_adata.m_aux_action.m_object.m_aux.m_mod_num,
+                            (byte)action.Action.m_adata.m_aux_action.m_object.m_aux.m_aux_num);
                         if (aloc.TYPE != ENTITY_ENUM_T.ENT_AUX)
                         {
                             var aie = new AUX_T();
-                            aie.m_aux_num = action.ActionRecord.m_adata.m_aux_action.m_object.m_aux.m_aux_num;
-                            aie.m_mod_type = action.ActionRecord.m_adata.m_aux_action.m_object.m_aux.m_mod_type;
-                            aie.m_mod_num = action.ActionRecord.m_adata.m_aux_action.m_object.m_aux.m_mod_num;
+                            aie.m_aux_num = action.Action.m_adata.m_aux_action.m_object.m_aux.m_aux_num;
+                            aie.m_mod_type = action.Action.m_adata.m_aux_action.m_object.m_aux.m_mod_type;
+                            aie.m_mod_num = action.Action.m_adata.m_aux_action.m_object.m_aux.m_mod_num;
                             aie.m_etf.Type = ENTITY_ENUM_T.ENT_AUX;
                             aloc = new ENTITY_T();
                             aloc.Set(aie);
                         }
 
-                        if (action.InitialReview == true)
+                        if (action.ActionOption == true)
                         {
-                            if (action.InitialAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.PrimaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
                                 // Take action uses the on time. A nonzero on time makes the output
                                 // timed, and zero leaves it normal.
-                                var tmo = action.ActionRecord.m_adata.m_aux_action.m_on_time;
+                                var tmo = action.Action.m_adata.m_aux_action.m_on_time;
                                 var aus = AUX_CONTROL_T.AUX_NORMAL;
                                 if (tmo.m_value != 0)
                                 {
@@ -400,7 +401,7 @@ namespace IntegritiControllerEmulator
                             {
                                 // No action clears the output, and passes the off time along
                                 // unchanged.
-                                var tmo = action.ActionRecord.m_adata.m_aux_action.m_off_time;
+                                var tmo = action.Action.m_adata.m_aux_action.m_off_time;
                                 var aus = AUX_CONTROL_T.AUX_CLEAR;
                                 var doc = new AuxStateChange((AUX_T)aloc.m_aux, doer, aus, tmo.m_value);
                                 m_cmds.Enqueue(doc);
@@ -409,9 +410,9 @@ namespace IntegritiControllerEmulator
                         }
                         else
                         {
-                            if (action.ResetAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.SecondaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
-                                var tmo = action.ActionRecord.m_adata.m_aux_action.m_on_time;
+                                var tmo = action.Action.m_adata.m_aux_action.m_on_time;
                                 var aus = AUX_CONTROL_T.AUX_NORMAL; 
                                 if (tmo.m_value != 0)
                                 {
@@ -423,7 +424,7 @@ namespace IntegritiControllerEmulator
                             }
                             else
                             {
-                                var tmo = action.ActionRecord.m_adata.m_aux_action.m_off_time;
+                                var tmo = action.Action.m_adata.m_aux_action.m_off_time;
                                 var aus = AUX_CONTROL_T.AUX_CLEAR;
                                 var doc = new AuxStateChange((AUX_T)aloc.m_aux, doer, aus, tmo.m_value);
                                 m_cmds.Enqueue(doc);
@@ -438,29 +439,29 @@ namespace IntegritiControllerEmulator
                         // The entity is used in the review, and the record is the emulator's own
                         // input entry whose state is kept in step.
                         var aloc = m_controller.FindEntityByModule(
-                            action.ActionRecord.m_adata.m_isolate_action.m_input.m_mod_type,
-                            (byte)action.ActionRecord.m_adata.m_isolate_action.m_input.m_mod_num,
-                            (byte)action.ActionRecord.m_adata.m_isolate_action.m_input.m_input_num);
+                            action.Action.m_adata.m_isolate_action.m_input.m_mod_type,
+                            (byte)action.Action.m_adata.m_isolate_action.m_input.m_mod_num,
+                            (byte)action.Action.m_adata.m_isolate_action.m_input.m_input_num);
 
                         var inp = m_controller.GetEntityRecord(
-                            action.ActionRecord.m_adata.m_isolate_action.m_input.m_mod_type,
-                            (byte)action.ActionRecord.m_adata.m_isolate_action.m_input.m_mod_num,
-                            (byte)action.ActionRecord.m_adata.m_isolate_action.m_input.m_input_num);
+                            action.Action.m_adata.m_isolate_action.m_input.m_mod_type,
+                            (byte)action.Action.m_adata.m_isolate_action.m_input.m_mod_num,
+                            (byte)action.Action.m_adata.m_isolate_action.m_input.m_input_num);
 
                         if (aloc.TYPE != ENTITY_ENUM_T.ENT_INPUT)
                         {
                             var aie = new INPUT_T();
-                            aie.m_input_num = action.ActionRecord.m_adata.m_isolate_action.m_input.m_input_num;
-                            aie.m_mod_type = action.ActionRecord.m_adata.m_isolate_action.m_input.m_mod_type;
-                            aie.m_mod_num = action.ActionRecord.m_adata.m_isolate_action.m_input.m_mod_num;
+                            aie.m_input_num = action.Action.m_adata.m_isolate_action.m_input.m_input_num;
+                            aie.m_mod_type = action.Action.m_adata.m_isolate_action.m_input.m_mod_type;
+                            aie.m_mod_num = action.Action.m_adata.m_isolate_action.m_input.m_mod_num;
                             aie.m_etf.Type = ENTITY_ENUM_T.ENT_INPUT;
                             aloc = new ENTITY_T();
                             aloc.Set(aie);
                         }
 
-                        if (action.InitialReview == true)
+                        if (action.ActionOption == true)
                         {
-                            if (action.InitialAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.PrimaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
                                 // On the initial review, take action isolates the input. On reset,
                                 // take action does the reverse and restores it to normal.
@@ -488,7 +489,7 @@ namespace IntegritiControllerEmulator
                         }
                         else
                         {
-                            if (action.ResetAction == ACTION_T.ActionToTake.TAKE_ACTION)
+                            if (action.SecondaryAction == ACTION_T.ActionToTake.TAKE_ACTION)
                             {
                                 var inc = new InputChangeProc(aloc, doer, GLOBAL_STATES_T.GSTATE_NORMAL);
                                 m_cmds.Enqueue(inc);
