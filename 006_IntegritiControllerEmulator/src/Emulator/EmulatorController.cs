@@ -255,9 +255,9 @@ namespace Emulator
             mProcessor?.IncrementSequence();
             foreach(var pkt in pktParser.Packets)
             {
-                var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
+                var cmdPkt = ProtocolMessage.Create(pkt, null);
                 // Uptime queries go to the heartbeat path instead of the normal command queue.
-                if (cmdPkt.CommandType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMD_UPTIME_QUERY)
+                if (cmdPkt.Command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMD_UPTIME_QUERY)
                 {
                     mProcessor?.AddHeartBeat(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
                 }
@@ -281,7 +281,7 @@ namespace Emulator
             {
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
-                var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
+                var cmdPkt = ProtocolMessage.Create(pkt, null);
                 mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
             }
 
@@ -300,7 +300,7 @@ namespace Emulator
             {
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
-                var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
+                var cmdPkt = ProtocolMessage.Create(pkt, null);
                 mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
             }
 

@@ -139,7 +139,7 @@ namespace IntegritiControllerEmulator
             {
                 m_lastSentTime = System.DateTime.Now.Ticks;
 
-                switch (pkt.Payload.m_sub_hdr.m_command)
+                switch (pkt.Payload.Header.Header.m_command)
                 {
                     case WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_START_STREAM_READ:
                         SendStatusPkt(pkt);
@@ -453,8 +453,8 @@ namespace IntegritiControllerEmulator
             Astatus.m_header.m_icf.Req_get = false;
             Astatus.m_header.m_icf.Req_put = false;
             Astatus.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_MISC_CONTROL;
-            Astatus.m_header.m_channel = pktp.Payload.m_sub_hdr.m_channel;
-            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktp.Payload.m_sub_hdr.m_channel)]++;
+            Astatus.m_header.m_channel = pktp.Payload.Header.Header.m_channel;
+            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktp.Payload.Header.Header.m_channel)]++;
             Astatus.m_result = result;
             Astatus.m_current_osdp_addr = 0;
             Astatus.m_current_osdp_addr = 0;
@@ -466,14 +466,14 @@ namespace IntegritiControllerEmulator
         }
         void ReplyHeartbeat(PacketToProcess pktToProcess)
         {
-            byte[] body = pktToProcess.Payload.m_body;
+            byte[] body = pktToProcess.Payload.Payload;
             byte[] hdr = ToBytes(new WELLEVIO_SUBPKT_HDR_T()
             {
-                m_channel = pktToProcess.Payload.m_sub_hdr.m_channel,
-                m_command = pktToProcess.Payload.m_sub_hdr.m_command,
-                m_icf = pktToProcess.Payload.m_sub_hdr.m_icf,
-                m_sequence = pktToProcess.Payload.m_sub_hdr.m_sequence,
-                m_size = pktToProcess.Payload.m_sub_hdr.m_size
+                m_channel = pktToProcess.Payload.Header.Header.m_channel,
+                m_command = pktToProcess.Payload.Header.Header.m_command,
+                m_icf = pktToProcess.Payload.Header.Header.m_icf,
+                m_sequence = pktToProcess.Payload.Header.Header.m_sequence,
+                m_size = pktToProcess.Payload.Header.Header.m_size
             });
             byte[] cmdbody = new byte[hdr.Length + body.Length];
             Array.Copy(hdr, 0, cmdbody, 0, hdr.Length);
@@ -523,8 +523,8 @@ namespace IntegritiControllerEmulator
             Astatus.m_header.m_icf.Req_get = false;
             Astatus.m_header.m_icf.Req_put = false;
             Astatus.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_ASTATUS;
-            Astatus.m_header.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
+            Astatus.m_header.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.Header.Header.m_channel)]++;
             Astatus.m_status = ACTION_PRESULT_T.ACTION_PSTATUS_COMPLETE;
             Astatus.m_action_seq = pktToProcess.m_cmd.Sequence;
 
@@ -539,23 +539,23 @@ namespace IntegritiControllerEmulator
             reply.m_header.m_icf.Req_get = false;
             reply.m_header.m_icf.Req_put = false;
             reply.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_CSTATUS;
-            reply.m_header.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
+            reply.m_header.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.Header.Header.m_channel)]++;
             reply.m_status = 0;
             reply.m_size = 16000;
             reply.m_remaining = 16000;
             // These fields read the counter after the increment above, so they hold the next
             // sequence to be used.
-            reply.m_place_rxseq = channel_sequences_put[(int)pktToProcess.Payload.m_sub_hdr.m_channel];
-            reply.m_place_txseq = channel_sequences_put[(int)pktToProcess.Payload.m_sub_hdr.m_channel];
+            reply.m_place_rxseq = channel_sequences_put[(int)pktToProcess.Payload.Header.Header.m_channel];
+            reply.m_place_txseq = channel_sequences_put[(int)pktToProcess.Payload.Header.Header.m_channel];
             // 0 means no value was passed, and the next sequence is sent instead.
-            reply.m_process_seq = (lastProcessed == 0) ? channel_sequences_put[(int)pktToProcess.Payload.m_sub_hdr.m_channel] : lastProcessed;
+            reply.m_process_seq = (lastProcessed == 0) ? channel_sequences_put[(int)pktToProcess.Payload.Header.Header.m_channel] : lastProcessed;
             reply.m_error = WELLEVIO_SUB_ERRORS_T.WELLEVIO_SUB_ERRORS_OK;
-            reply.m_rx_hdr.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            reply.m_rx_hdr.m_command = pktToProcess.Payload.m_sub_hdr.m_command;
-            reply.m_rx_hdr.m_icf = pktToProcess.Payload.m_sub_hdr.m_icf;
-            reply.m_rx_hdr.m_sequence = pktToProcess.Payload.m_sub_hdr.m_sequence;
-            reply.m_rx_hdr.m_size = pktToProcess.Payload.m_sub_hdr.m_size;
+            reply.m_rx_hdr.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            reply.m_rx_hdr.m_command = pktToProcess.Payload.Header.Header.m_command;
+            reply.m_rx_hdr.m_icf = pktToProcess.Payload.Header.Header.m_icf;
+            reply.m_rx_hdr.m_sequence = pktToProcess.Payload.Header.Header.m_sequence;
+            reply.m_rx_hdr.m_size = pktToProcess.Payload.Header.Header.m_size;
             
 
             byte[] cmdBody = ToBytes(reply);
@@ -628,17 +628,17 @@ namespace IntegritiControllerEmulator
             reply.m_flags_to_clear.Lost_deletes = false;
             reply.m_flags_to_clear.Panel_defaulted = false;
             reply.m_flags_to_clear.Panel_reset = false;
-            reply.m_header.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            reply.m_header.m_command = pktToProcess.Payload.m_sub_hdr.m_command;
+            reply.m_header.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            reply.m_header.m_command = pktToProcess.Payload.Header.Header.m_command;
             reply.m_header.m_size = (ushort)ToBytes(reply).Length;
-            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
+            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.Header.Header.m_channel)]++;
             byte[] cmdBody = ToBytes(reply);
             SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         private void ProcessWriteRLEPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_icf.Req_get)
+            if (ptp.Payload.Header.Header.m_icf.Req_get)
             {
                
                 // A non-zero m_lastProcessed marks a packet this method has already requeued once.
@@ -698,11 +698,11 @@ namespace IntegritiControllerEmulator
             // the same but still sends a write status.
             m_serverConnection.Config.Dbversion += ((uint)EntityUpdateCount);
 
-            SendWriteStatus( ptp.Header, ptp.Payload.m_sub_hdr.m_channel, ptp.m_cmd.Sequence, ptp.Payload.m_sub_hdr.m_icf);
+            SendWriteStatus( ptp.Header, ptp.Payload.Header.Header.m_channel, ptp.m_cmd.Sequence, ptp.Payload.Header.Header.m_icf);
         }
         void ProcessDeleteRLEPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_icf.Req_get)
+            if (ptp.Payload.Header.Header.m_icf.Req_get)
             {             
                 if (ptp.m_lastProcessed != 0)
                 {                    
@@ -745,7 +745,7 @@ namespace IntegritiControllerEmulator
             {
                 m_serverConnection.Config.Dbversion += 1;
             }
-            SendWriteStatus( ptp.Header, ptp.Payload.m_sub_hdr.m_channel, ptp.m_cmd.Sequence, ptp.Payload.m_sub_hdr.m_icf);
+            SendWriteStatus( ptp.Header, ptp.Payload.Header.Header.m_channel, ptp.m_cmd.Sequence, ptp.Payload.Header.Header.m_icf);
         }
 
         void SendWriteStatus( PacketHeader h, WELLEVIO_CHANNEL_TYPES_T c, UInt32 nSeq, IC_FLAGS_T f)
@@ -798,19 +798,19 @@ namespace IntegritiControllerEmulator
             {
                 reply.m_schema[i] = GLOBAL_STATES_T.GLW_UNINIT;
             }
-            reply.m_header.m_sequence = channel_sequences_put[(int)(((PacketCommand)pktC).Channel)]++;
+            reply.m_header.m_sequence = channel_sequences_put[(int)(((ProtocolMessage)pktC).Channel)]++;
             reply.m_header.m_size = (ushort)ToBytes(reply).Length;
             reply.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REQ_INFO;
             reply.m_header.m_icf.Req_get = false;
             reply.m_header.m_icf.Req_put = false;
-            reply.m_header.m_channel = ((PacketCommand)pktC).Channel;
+            reply.m_header.m_channel = ((ProtocolMessage)pktC).Channel;
             byte[] cmdBody = ToBytes(reply);
             SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         void ProcessStatusPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_command == WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_STATUS)
+            if (ptp.Payload.Header.Header.m_command == WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_STATUS)
             {
                 // Only CONTINUE leads to a directory request; every other mode is ignored.
                 switch (((StatusCommand)ptp.m_cmd).m_mode)
@@ -825,7 +825,7 @@ namespace IntegritiControllerEmulator
         }
         void ProcessReviewPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REVIEW)
+            if (ptp.Payload.Header.Header.m_command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REVIEW)
             {
                 var rw2 = (Review_Pkt_T)ptp.m_cmd;
                 switch (rw2.m_rc_type)
@@ -887,16 +887,16 @@ namespace IntegritiControllerEmulator
         }
         
 
-        public void SendInfoPacket(PacketItem pktC, PacketHeader uhdr)
+        public void SendInfoPacket(Frame pktC, PacketHeader uhdr)
         {
             // The check expects the last sequence already used on this channel, which is the
             // counter minus one. If the counter is 0, the expected value is -1, which can never
             // match, so the method throws.
-            int checkNounce = channel_sequences_put[(int)(pktC.m_sub_hdr.m_channel)] - 1;
-            if (pktC.m_sub_hdr.m_sequence != checkNounce)
+            int checkNounce = channel_sequences_put[(int)(pktC.Header.Header.m_channel)] - 1;
+            if (pktC.Header.Header.m_sequence != checkNounce)
             {
                 throw new Exception(string.Format("Incorrect nounce: expected {0} got {1}.", 
-                                                    checkNounce, pktC.m_sub_hdr.m_sequence));
+                                                    checkNounce, pktC.Header.Header.m_sequence));
             }
             // BuildConnectCmd takes the next STATUS-channel sequence every time it runs, so each
             // call here uses up one sequence number.

@@ -8,16 +8,16 @@ namespace IntegritiControllerEmulator
     /// </summary>
     public class PacketToProcess
     {
-        public PacketCommand m_cmd;
+        public ProtocolMessage m_cmd;
         public PacketHeader Header;
-        public PacketItem Payload;
+        public Frame Payload;
         public ushort m_lastProcessed;
 
         /// <summary>
         /// Keeps the command, payload and header together; m_lastProcessed is not set here and
         /// starts at zero.
         /// </summary>
-        public PacketToProcess(PacketCommand cmd, PacketItem pkt, PacketHeader uhdr)
+        public PacketToProcess(ProtocolMessage cmd, Frame pkt, PacketHeader uhdr)
         {
             m_cmd = cmd;
             Payload = pkt;
