@@ -202,21 +202,21 @@ namespace Emulator
                 Array.Copy(tpkt.Data, startIndex, cKey, 0, 16);
                 Config.ControllerGuid = new Guid(cKey);
 
-                PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
-                if (!string.IsNullOrEmpty(pktParser.ParserError))
+                PacketDecoder pktParser = ParseConnectPacket(tpkt);
+                if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
                 {
                     return;
                 }
 
                 // Only a single inner packet is answered; any other count is dropped.
-                if (pktParser.Packets.Count != 1)
+                if (pktParser.ObjectsInDataStore.Count != 1)
                 {
                     return;
                 }
 
                 // The reply follows the server's sequence number rather than the local counter.
-                mProcessor?.SetSequence(pktParser.TCPIRHeader.SequenceNumber);
-                mProcessor?.SendInfoPacket(pktParser.Packets[0], tpkt.Header);
+                mProcessor?.SetSequence(pktParser.FileHeader.SequenceNumber);
+                mProcessor?.SendInfoPacket(pktParser.ObjectsInDataStore[0], tpkt.Header);
             }
         }
 
@@ -224,28 +224,28 @@ namespace Emulator
         /// Despite the name, every packet type is decoded here; the crypt context is chosen by the
         /// packet's crypt type.
         /// </summary>
-        private PacketHeaderParser ParseConnectPacket(SkytunnelEnvelope tpkt)
+        private PacketDecoder ParseConnectPacket(SkytunnelEnvelope tpkt)
         {
-            CryptProvider crypt = Config.GetCryptoContext(tpkt.Header.CryptType);
-            PacketHeaderParser parser = new PacketHeaderParser("Emulator " + Config.SerialNumber, (PacketParserBase)crypt);
-            if (!parser.ParsePacket(tpkt))
+            PanelCipher crypt = Config.GetCryptoContext(tpkt.Header.CryptType);
+            PacketDecoder parser = new PacketDecoder("Emulator " + Config.SerialNumber, crypt);
+            if (!parser.TryDecodeResponse(tpkt))
             {
                 // A parse failure is only logged; callers check ParserError before using the
                 // result.
-                Log.Write(LogLevel.Warn, "Parser error {0} ", parser.ParserError ?? "");
+                Log.Write(LogLevel.Warn, "Parser error {0} ", parser.ErrorMessage ?? "");
             }
             return parser;
         }
 
         private void ParseConnectPKT(SkytunnelEnvelope tpkt)
         {
-            PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
+            PacketDecoder pktParser = ParseConnectPacket(tpkt);
 
             if (mProcessor == null)
             {
                 return;
             }
-            if (!string.IsNullOrEmpty(pktParser.ParserError))
+            if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
             }
@@ -253,7 +253,7 @@ namespace Emulator
             // Here the sequence is bumped before queuing, while info and data requests bump it
             // after.
             mProcessor?.IncrementSequence();
-            foreach(var pkt in pktParser.Packets)
+            foreach(var pkt in pktParser.ObjectsInDataStore)
             {
                 var cmdPkt = ProtocolMessage.Create(pkt, null);
                 // Uptime queries go to the heartbeat path instead of the normal command queue.
@@ -271,13 +271,13 @@ namespace Emulator
 
         private void ParseInfoRequestPKT(SkytunnelEnvelope tpkt)
         {
-            PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
-            if (!string.IsNullOrEmpty(pktParser.ParserError))
+            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
             }
 
-            foreach (var pkt in pktParser.Packets)
+            foreach (var pkt in pktParser.ObjectsInDataStore)
             {
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
@@ -290,13 +290,13 @@ namespace Emulator
 
         private void ParseDataRequestPacket(SkytunnelEnvelope tpkt)
         {
-            PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
-            if (!string.IsNullOrEmpty(pktParser.ParserError))
+            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
             }
 
-            foreach (var pkt in pktParser.Packets)
+            foreach (var pkt in pktParser.ObjectsInDataStore)
             {
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 

@@ -167,7 +167,7 @@ namespace Emulator
         /// <summary>
         /// The encryption object
         /// </summary>
-        private CryptProvider cryptProvider = null;
+        private PanelCipher cryptProvider = null;
 
         /// <summary>
         /// The storage directory for records pulled from the server.
@@ -442,14 +442,14 @@ namespace Emulator
         /// Called to create encryption object
         /// </summary>
         /// <returns></returns>
-        public CryptProvider GetCryptoContext(IntegritiPlatformDefinitions.WELLEVIO_CRYPT_TYPES_T cryptType)
+        public PanelCipher GetCryptoContext(IntegritiPlatformDefinitions.WELLEVIO_CRYPT_TYPES_T cryptType)
         {
             lock (syncLock)
             {
                 // The first caller fixes the crypt type. A later request for a different type gets
                 // the existing provider back, and the mismatch is only logged.
                 if (cryptProvider == null)
-                    cryptProvider = new CryptProvider(cryptType);
+                    cryptProvider = new PanelCipher(cryptType);
 
                 if (cryptProvider.CryptType != cryptType)
                     IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Error, "Different encryption types: {0}, {1}", cryptProvider.CryptType.ToString(), cryptType.ToString());
