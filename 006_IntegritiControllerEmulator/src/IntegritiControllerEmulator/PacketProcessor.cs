@@ -789,8 +789,8 @@ namespace IntegritiControllerEmulator
             reply.m_license = 0;
             reply.m_ct_number = 1;
             reply.m_wellevio_session = 1;
-            TimeStampConverter.DateTimeToWELLEVIO(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_start_tstamp);
-            TimeStampConverter.DateTimeToWELLEVIO(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_tstamp);
+            PacketCodec.WriteTimestampStruct(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_start_tstamp);
+            PacketCodec.WriteTimestampStruct(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_tstamp);
             uint[] rxsize = new uint[6] { 16000, 16000, 16000,
                 16000, 16000, 16000 };
             reply.Update_m_Rx_size(rxsize);

@@ -1,4 +1,5 @@
 using System;
+using IXLAVO.Integriti.WELLEVIO;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -232,7 +233,7 @@ namespace IntegritiControllerEmulator
             TSTAMP_T ts = new TSTAMP_T();
             // The timestamp is built from the current UTC instant with a zero offset, so local
             // time zone never enters it.
-            TimeStampConverter.ToTimeStamp(new DateTimeOffset(DateTimeOffset.UtcNow.UtcTicks, TimeSpan.Zero), ref ts);
+            PacketCodec.WriteTimestampStruct(new DateTimeOffset(DateTimeOffset.UtcNow.UtcTicks, TimeSpan.Zero), ref ts);
             s.m_common.m_tstamp.Update_m_tick(ts.Clone_m_tick(0, 5));
             s.m_common.m_header.m_channel = WELLEVIO_CHANNEL_TYPES_T.e_WELLEVIO_CH_STATUS;
             s.m_common.m_header.m_command = WELLEVIO_COMMAND_T.e_WELLEVIO_CMD_ENTITY_STATUS;

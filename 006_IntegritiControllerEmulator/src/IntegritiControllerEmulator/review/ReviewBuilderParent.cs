@@ -2,6 +2,7 @@ using Emulator;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IntegritiControllerEmulator.Status;
 using System;
+using IXLAVO.Integriti.WELLEVIO;
 using System.Collections.Concurrent;
 
 
@@ -116,7 +117,7 @@ namespace IntegritiControllerEmulator.review
             TSTAMP_T timeStamp = new TSTAMP_T();
             // Every builder stamps events the same way. It converts the current review time,
             // copies the tick through Clone_m_tick(0, 5), then copies the timezone separately.
-            TimeStampConverter.ToTimeStamp(CurrentReviewTime(), ref timeStamp);
+            PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
             area.m_timeStamp.Update_m_tick(timeStamp.Clone_m_tick(0, 5));
             area.m_timeStamp.m_timezone = timeStamp.m_timezone;
 
@@ -209,7 +210,7 @@ namespace IntegritiControllerEmulator.review
             { User = nUser, InputDevice = inputDevice, Entering = direction, AccessType = accessType, AccessResult = result, AccessItem = accessModule };
 
             TSTAMP_T timeStamp = new TSTAMP_T();
-            TimeStampConverter.ToTimeStamp(CurrentReviewTime(), ref timeStamp);
+            PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
             ua.m_timeStamp.Update_m_tick(timeStamp.Clone_m_tick(0, 5));
             ua.m_timeStamp.m_timezone = timeStamp.m_timezone;
 
@@ -380,7 +381,7 @@ namespace IntegritiControllerEmulator.review
             { Door = (DOOR_RECORD_T)nDoor, Doer = doer, DoorGenre = state, DoorType = doorType, DoorTime = time };
 
             TSTAMP_T timeStamp = new TSTAMP_T();
-            TimeStampConverter.ToTimeStamp(CurrentReviewTime(), ref timeStamp);
+            PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
             dr.m_timeStamp.Update_m_tick(timeStamp.Clone_m_tick(0, 5));
             dr.m_timeStamp.m_timezone = timeStamp.m_timezone;
 
@@ -509,7 +510,7 @@ namespace IntegritiControllerEmulator.review
             { Auxiliary = aux, Doer = doer, AuxiliaryControlType = control, AuxiliaryTime = time };
 
             TSTAMP_T timeStamp = new TSTAMP_T();
-            TimeStampConverter.ToTimeStamp(CurrentReviewTime(), ref timeStamp);
+            PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
             acr.m_timeStamp.Update_m_tick(timeStamp.Clone_m_tick(0, 5));
             acr.m_timeStamp.m_timezone = timeStamp.m_timezone;
 
@@ -549,7 +550,7 @@ namespace IntegritiControllerEmulator.review
             { Doer = doer, AreaRecord = area, AreaCount = nCount };
 
             TSTAMP_T timeStamp = new TSTAMP_T();
-            TimeStampConverter.ToTimeStamp(CurrentReviewTime(), ref timeStamp);
+            PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
             acr.m_timeStamp.Update_m_tick(timeStamp.Clone_m_tick(0, 5));
             acr.m_timeStamp.m_timezone = timeStamp.m_timezone;
 
@@ -616,7 +617,7 @@ namespace IntegritiControllerEmulator.review
             { Record = input.m_input, GlobalStates = state, LocalStates = localStates, Change = inputChange };
 
             TSTAMP_T timeStamp = new TSTAMP_T();
-            TimeStampConverter.ToTimeStamp(CurrentReviewTime(), ref timeStamp);
+            PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
             ic.m_timeStamp.Update_m_tick(timeStamp.Clone_m_tick(0, 5));
             ic.m_timeStamp.m_timezone = timeStamp.m_timezone;
 
