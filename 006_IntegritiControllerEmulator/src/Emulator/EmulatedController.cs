@@ -54,7 +54,7 @@ namespace Emulator
             CryptoStartup();
         }
 
-        internal event EventHandler<ReceivedEventArgs> Received;
+        internal event EventHandler<WELLEVIODataReceivedEventArgs> Received;
         internal event EventHandler<StartConnectionEventArgs> ConnectRequested;
         internal event EventHandler<MessageEventArgs> ErrorRaised;
 
@@ -96,7 +96,7 @@ namespace Emulator
 
 
         }
-        private void OnDataReceived(ReceivedEventArgs e)
+        private void OnDataReceived(WELLEVIODataReceivedEventArgs e)
         {
             Received?.Invoke(this, e);
         }
@@ -184,7 +184,7 @@ namespace Emulator
                     var wellevio_data = new Byte[wellevio.PacketSize - PacketHeader.HeaderSize];
                     Buffer.BlockCopy(skyPacket.PayloadData, byteIndex, wellevio_data, 0, wellevio_data.Length);
 
-                    OnDataReceived(new ReceivedEventArgs(new SkytunnelEnvelope(wellevio, wellevio_data)
+                    OnDataReceived(new WELLEVIODataReceivedEventArgs(new SkytunnelEnvelope(wellevio, wellevio_data)
                     {
                         TimeReceived = DateTimeOffset.Now
                     }));

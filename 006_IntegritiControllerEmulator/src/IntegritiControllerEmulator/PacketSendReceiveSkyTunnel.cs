@@ -59,7 +59,7 @@ namespace IntegritiControllerEmulator
                 OnConnectionChanged(true);
         }
 
-        private void WELLEVIOPacketReceived(object sender, ReceivedEventArgs e)
+        private void WELLEVIOPacketReceived(object sender, WELLEVIODataReceivedEventArgs e)
         {
             OnPacketReceived(e.Packet);
         }
