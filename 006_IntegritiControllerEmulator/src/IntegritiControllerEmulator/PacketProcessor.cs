@@ -285,28 +285,28 @@ namespace IntegritiControllerEmulator
 
             // Same sizing rule as BuildNormalPkt: header, body and end byte, rounded to a 16-byte
             // multiple plus one block.
-            byte[] packet = new byte[(ESINetworkHeader_T.HDR_SIZE + cmdBody.Length + 3) / 16 * 16 + 16];
+            byte[] packet = new byte[(SessionHeader.HeaderSize + cmdBody.Length + 3) / 16 * 16 + 16];
             int ofs = 0;
-            ESINetworkHeader_T esiHdr = new ESINetworkHeader_T();
+            SessionHeader esiHdr = new SessionHeader();
             esiHdr.SequenceNumber = conReq.m_header.m_sequence;
             esiHdr.WellevioVersion = 0x10;
             esiHdr.CommunicationPath = m_serverConnection.Config.UseSkyTunnel ? WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_SKYTUNNEL : WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_TLS_TCP;
             esiHdr.SubPacketCount = 0x01;
-            esiHdr.CopyToPacket(packet, ref ofs);
+            esiHdr.WriteTo(packet, ref ofs);
             Array.Copy(cmdBody, 0, packet, ofs, cmdBody.Length);
             ofs += cmdBody.Length;
             // Add final end byte 
             packet[ofs] = 0x80;
             int paddingSize = packet.Length - ofs;
             byte[] encryptedPkt;
-            m_serverConnection.Config._GetCryptHandler(WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC).Encrypt(packet, out encryptedPkt);
+            m_serverConnection.Config.GetCryptoContext(WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC).TryEncrypt(packet, out encryptedPkt);
 
             PanelSerialNumber panelSerialNumber = new PanelSerialNumber(m_serverConnection.Config.SerialNumber);
             // The encrypted block is followed by a 16-byte trailer holding the panel serial;
             // PacketSize below covers that trailer too.
             byte[] arrayWithSerial = new byte[encryptedPkt.Length + 16];
             Array.Copy(encryptedPkt, arrayWithSerial, encryptedPkt.Length);
-            Array.Copy(panelSerialNumber.Bytes, 0, arrayWithSerial, encryptedPkt.Length, panelSerialNumber.Bytes.Length);
+            Array.Copy(panelSerialNumber.SerialNumberBytes, 0, arrayWithSerial, encryptedPkt.Length, panelSerialNumber.SerialNumberBytes.Length);
             encryptedPkt = arrayWithSerial;
 
             PacketHeader tcpPktHdr = new PacketHeader();
@@ -315,7 +315,7 @@ namespace IntegritiControllerEmulator
             // marked as an out-packet and always uses AES-CBC, because there is no received header
             // to copy from yet.
             tcpPktHdr.PacketType = TCPIR_PKT_TYPE_T.PacketTypeOutPacket;
-            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HDR_SIZE + encryptedPkt.Length);
+            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HeaderSize + encryptedPkt.Length);
             tcpPktHdr.PaddingByteCount = (ushort)paddingSize;
             tcpPktHdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
             SkytunnelEnvelope pkt = new SkytunnelEnvelope(tcpPktHdr, encryptedPkt);
@@ -440,7 +440,7 @@ namespace IntegritiControllerEmulator
             {
                 // Every misc control command is answered with a processing error.
                 WELLEVIO_MISC_RESULT result = WELLEVIO_MISC_RESULT.WELLEVIO_MISC_ERROR_PROCESSING_CMD;
-                var misc = ((MiscControlCommand)pktp.m_cmd).m_type;
+                var misc = ((MiscControlCommand)pktp.m_cmd).type;
                 ReplyMiscCmd(pktp, result, misc);
                 return;
             }
@@ -489,14 +489,14 @@ namespace IntegritiControllerEmulator
             // Buffer size: header, body and one end byte, rounded to a 16-byte multiple plus one
             // extra block. With a header of 16 and a body of 40, (16+40+3)/16*16+16 = 64, so the
             // end byte lands at offset 56 and 8 bytes are left as padding.
-            byte[] packet = new byte[(ESINetworkHeader_T.HDR_SIZE + cmdBody.Length + 3) / 16 * 16 + 16];
+            byte[] packet = new byte[(SessionHeader.HeaderSize + cmdBody.Length + 3) / 16 * 16 + 16];
             int ofs = 0;
-            ESINetworkHeader_T esiHdr = new ESINetworkHeader_T();
+            SessionHeader esiHdr = new SessionHeader();
             esiHdr.SequenceNumber = nSequence;
             esiHdr.WellevioVersion = 0x10;
             esiHdr.CommunicationPath = m_serverConnection.Config.UseSkyTunnel ? WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_SKYTUNNEL : WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_TLS_TCP;
             esiHdr.SubPacketCount = (byte)numSubPackets;
-            esiHdr.CopyToPacket(packet, ref ofs);
+            esiHdr.WriteTo(packet, ref ofs);
             Array.Copy(cmdBody, 0, packet, ofs, cmdBody.Length);
             ofs += cmdBody.Length;
             // Add final end byte 
@@ -506,11 +506,11 @@ namespace IntegritiControllerEmulator
             // PaddingByteCount.
             int paddingSize = packet.Length - ofs;
             byte[] encryptedPkt;
-            m_serverConnection.Config._GetCryptHandler(uhdr.CryptType).Encrypt(packet, out encryptedPkt);
+            m_serverConnection.Config.GetCryptoContext(uhdr.CryptType).TryEncrypt(packet, out encryptedPkt);
             PacketHeader tcpPktHdr = new PacketHeader();
             tcpPktHdr.CryptType = uhdr.CryptType;
             tcpPktHdr.PacketType = TCPIR_PKT_TYPE_T.PacketTypeInPacket;
-            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HDR_SIZE + encryptedPkt.Length);
+            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HeaderSize + encryptedPkt.Length);
             tcpPktHdr.PaddingByteCount = (ushort)paddingSize;
             tcpPktHdr.SoftwareModel = uhdr.SoftwareModel;
 
