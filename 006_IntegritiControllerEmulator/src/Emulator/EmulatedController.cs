@@ -1,18 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Extentions;
-using IXLAVO.Integriti.DbObjects.Modifiers;
-using IXLAVO.Integriti.DbObjects.Selectors;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.WELLEVIO.DataProviders;
-using IXLAVO.Integriti.WELLEVIO.DataProviders.Wrappers;
-using IXLAVO.Integriti.WELLEVIO.DataProviders.Wrappers.CachedWrappers;
-using IXLAVO.Integriti.WELLEVIO.DataProviders.Wrappers.DatabaseWrappers;
-using IXLAVO.Integriti.WELLEVIO.DataProviders.Wrappers.WELLEVIOWrappers;
-using IXLAVO.Integriti.WELLEVIO.Definitions;
-using IXLAVO.Integriti.WELLEVIO.Registers;
-using IXLAVO.Integriti.WELLEVIO.Registers.RegisterSystem;
-using IXLAVO.Integriti.WELLEVIO.Scheduler;
-using IXLAVO.Integriti.WELLEVIO.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,7 +54,7 @@ namespace Emulator
             CryptoStartup();
         }
 
-        internal event EventHandler<ReceivedEventArgs> Received;
+        internal event EventHandler<WELLEVIODataReceivedEventArgs> Received;
         internal event EventHandler<StartConnectionEventArgs> ConnectRequested;
         internal event EventHandler<MessageEventArgs> ErrorRaised;
 
@@ -77,7 +64,7 @@ namespace Emulator
         /// </summary>
         public static IPAddress GetDefaultGatewayAddress()
         {
-            return NetworkInterface
+            return System.Net.NetworkInformation.NetworkInterface
                 .GetAllNetworkInterfaces()
                 .Where(n => n.OperationalStatus == OperationalStatus.Up)
                 .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
@@ -93,7 +80,7 @@ namespace Emulator
         /// </summary>
         public static PhysicalAddress GetMacAddress()
         {
-            return NetworkInterface
+            return System.Net.NetworkInformation.NetworkInterface
                 .GetAllNetworkInterfaces()
                 .Where(n => n.OperationalStatus == OperationalStatus.Up)
                 .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
@@ -109,7 +96,7 @@ namespace Emulator
 
 
         }
-        private void OnDataReceived(ReceivedEventArgs e)
+        private void OnDataReceived(WELLEVIODataReceivedEventArgs e)
         {
             Received?.Invoke(this, e);
         }
@@ -182,7 +169,7 @@ namespace Emulator
                     }
                     Buffer.BlockCopy(skyPacket.PayloadData, byteIndex, packetBytes, 0, packetBytes.Length);
                     byteIndex += packetBytes.Length;
-                    var wellevio = PacketHeaderParser.FromBytes(packetBytes, 0);
+                    var wellevio = PacketDecoder.Parse(packetBytes, 0);
                     // PacketSize counts the header, so the body is PacketSize minus HeaderSize. It
                     // must be at least the header size and the body must fit in the bytes left
                     // after the 8-byte header; otherwise the packet is dropped. For example, with
@@ -197,7 +184,7 @@ namespace Emulator
                     var wellevio_data = new Byte[wellevio.PacketSize - PacketHeader.HeaderSize];
                     Buffer.BlockCopy(skyPacket.PayloadData, byteIndex, wellevio_data, 0, wellevio_data.Length);
 
-                    OnDataReceived(new ReceivedEventArgs(new DataPacket(wellevio, wellevio_data)
+                    OnDataReceived(new WELLEVIODataReceivedEventArgs(new SkytunnelEnvelope(wellevio, wellevio_data)
                     {
                         TimeReceived = DateTimeOffset.Now
                     }));

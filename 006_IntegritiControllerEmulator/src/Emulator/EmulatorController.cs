@@ -1,9 +1,9 @@
 namespace Emulator
 {
     using System;
+    using IXLAVO.Integriti.WELLEVIO;
     using System.Diagnostics;
     using System.Net.Sockets;
-    using IXLAVO.Integriti.IntegritiModelTranslator;
     using IXLAVO.Logging;
 
     using System.Security.Cryptography;
@@ -162,8 +162,8 @@ namespace Emulator
         /// </summary>
         private void OnPacketReceived(object sender, WELLEVIODataReceivedEventArgs e)
         {
-            DataPacket tpkt = e.Packet;
-            switch (tpkt.PacketType.PacketType)
+            SkytunnelEnvelope tpkt = e.Packet;
+            switch (tpkt.Header.PacketType)
             {
                 case IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.TCPIR_PKT_TYPE_DATA_REQUEST:
                     ParseDataRequestPacket(tpkt);
@@ -188,35 +188,35 @@ namespace Emulator
             mSend?.ReceivePacket();
         }
 
-        private void ParseDupConnectPacket(DataPacket tpkt)
+        private void ParseDupConnectPacket(SkytunnelEnvelope tpkt)
         {
             // The GUID is the last 16 bytes of the payload; shorter or missing data is ignored.
-            if (tpkt.PacketType.PacketType == IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.TCPIR_PKT_TYPE_DUPLICATE_CONNECT)
+            if (tpkt.Header.PacketType == IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.TCPIR_PKT_TYPE_DUPLICATE_CONNECT)
             {
-                if (tpkt.PacketData == null || tpkt.PacketData.Length < 16)
+                if (tpkt.Data == null || tpkt.Data.Length < 16)
                 {
                     return;
                 }
                 var cKey = new byte[16];
-                var startIndex = tpkt.PacketData.Length - 16;
-                Array.Copy(tpkt.PacketData, startIndex, cKey, 0, 16);
+                var startIndex = tpkt.Data.Length - 16;
+                Array.Copy(tpkt.Data, startIndex, cKey, 0, 16);
                 Config.ControllerGuid = new Guid(cKey);
 
-                PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
-                if (!string.IsNullOrEmpty(pktParser.ParserError))
+                PacketDecoder pktParser = ParseConnectPacket(tpkt);
+                if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
                 {
                     return;
                 }
 
                 // Only a single inner packet is answered; any other count is dropped.
-                if (pktParser.Packets.Count != 1)
+                if (pktParser.ObjectsInDataStore.Count != 1)
                 {
                     return;
                 }
 
                 // The reply follows the server's sequence number rather than the local counter.
-                mProcessor?.SetSequence(pktParser.TCPIRHeader.SequenceNumber);
-                mProcessor?.SendInfoPacket(pktParser.Packets[0], tpkt.PacketType);
+                mProcessor?.SetSequence(pktParser.FileHeader.SequenceNumber);
+                mProcessor?.SendInfoPacket(pktParser.ObjectsInDataStore[0], tpkt.Header);
             }
         }
 
@@ -224,28 +224,28 @@ namespace Emulator
         /// Despite the name, every packet type is decoded here; the crypt context is chosen by the
         /// packet's crypt type.
         /// </summary>
-        private PacketHeaderParser ParseConnectPacket(DataPacket tpkt)
+        private PacketDecoder ParseConnectPacket(SkytunnelEnvelope tpkt)
         {
-            CryptProvider crypt = Config.GetCryptoContext(tpkt.PacketType.CryptType);
-            PacketHeaderParser parser = new PacketHeaderParser("Emulator " + Config.SerialNumber, (PacketParserBase)crypt);
-            if (!parser.ParsePacket(tpkt))
+            PanelCipher crypt = Config.GetCryptoContext(tpkt.Header.CryptType);
+            PacketDecoder parser = new PacketDecoder("Emulator " + Config.SerialNumber, crypt);
+            if (!parser.TryDecodeResponse(tpkt))
             {
                 // A parse failure is only logged; callers check ParserError before using the
                 // result.
-                Log.Write(LogLevel.Warn, "Parser error {0} ", parser.ParserError ?? "");
+                Log.Write(LogLevel.Warn, "Parser error {0} ", parser.ErrorMessage ?? "");
             }
             return parser;
         }
 
-        private void ParseConnectPKT(DataPacket tpkt)
+        private void ParseConnectPKT(SkytunnelEnvelope tpkt)
         {
-            PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
+            PacketDecoder pktParser = ParseConnectPacket(tpkt);
 
             if (mProcessor == null)
             {
                 return;
             }
-            if (!string.IsNullOrEmpty(pktParser.ParserError))
+            if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
             }
@@ -253,61 +253,61 @@ namespace Emulator
             // Here the sequence is bumped before queuing, while info and data requests bump it
             // after.
             mProcessor?.IncrementSequence();
-            foreach(var pkt in pktParser.Packets)
+            foreach(var pkt in pktParser.ObjectsInDataStore)
             {
-                var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
+                var cmdPkt = ProtocolMessage.Create(pkt, null);
                 // Uptime queries go to the heartbeat path instead of the normal command queue.
-                if (cmdPkt.CommandType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMD_UPTIME_QUERY)
+                if (cmdPkt.Command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_CMD_UPTIME_QUERY)
                 {
-                    mProcessor?.AddHeartBeat(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                    mProcessor?.AddHeartBeat(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
                 }
                 else
                 {
-                    mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                    mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
                 }
 
             }
         }
 
-        private void ParseInfoRequestPKT(DataPacket tpkt)
+        private void ParseInfoRequestPKT(SkytunnelEnvelope tpkt)
         {
-            PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
-            if (!string.IsNullOrEmpty(pktParser.ParserError))
+            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
             }
 
-            foreach (var pkt in pktParser.Packets)
+            foreach (var pkt in pktParser.ObjectsInDataStore)
             {
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
-                var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
-                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                var cmdPkt = ProtocolMessage.Create(pkt, null);
+                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
             }
 
             mProcessor?.IncrementSequence();
         }
 
-        private void ParseDataRequestPacket(DataPacket tpkt)
+        private void ParseDataRequestPacket(SkytunnelEnvelope tpkt)
         {
-            PacketHeaderParser pktParser = ParseConnectPacket(tpkt);
-            if (!string.IsNullOrEmpty(pktParser.ParserError))
+            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
             }
 
-            foreach (var pkt in pktParser.Packets)
+            foreach (var pkt in pktParser.ObjectsInDataStore)
             {
                 Log.Write(LogLevel.Verbose, "received packet {0} ", pkt.ToString());
 
-                var cmdPkt = PacketCommand.ParseWELLEVIOPacket(pkt, null);
-                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.PacketType));
+                var cmdPkt = ProtocolMessage.Create(pkt, null);
+                mProcessor?.Add(new PacketToProcess(cmdPkt, pkt, tpkt.Header));
             }
 
             mProcessor?.IncrementSequence();
         }
 
-        public void SendPacket(DataPacket tpkt, bool flushTrafficTimer = true)
+        public void SendPacket(SkytunnelEnvelope tpkt, bool flushTrafficTimer = true)
         {
             lock (mLock)
             {

@@ -47,7 +47,7 @@ namespace Emulator
             // An entity is treated as missing when the lookup does not return a result of the
             // expected type. Only a missing controller module 1 is rebuilt, so an existing one is
             // never overwritten.
-            if (Host.FindInputEntity(MOD_TYPES_T.MT_CONTROLLER, 1).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+            if (Host.FindInputEntity(MOD_TYPES_T.MT_CONTROLLER, 1).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
             {
                 IXLAVO.Integriti.IntegritiPlatformDefinitions.MODULE_T entity = new MODULE_T()
                 {
@@ -66,7 +66,7 @@ namespace Emulator
                 record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                 MODULEP_T p = new MODULEP_T();
-                p.m_cm_mod.m_np.name = Host.GetShortSerial() + "_CM1";
+                p.m_cm_mod.m_np.Name = Host.GetShortSerial() + "_CM1";
                 p.m_cm_mod.m_np.m_lan_type = MOD_TYPES_T.MT_CONTROLLER;
                 p.m_cm_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_MODULEP;
                 p.m_cm_mod.m_np.m_header.m_item = 1;
@@ -213,7 +213,7 @@ namespace Emulator
                 records.Add(record);
 
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                e.Info = new EntityReference(ENTITY);
+                e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
                 // The record is marked dirty on the host before the batch is sent. When DonotSync
                 // suppresses the send, the host therefore still records the entity as changed.
@@ -234,7 +234,7 @@ namespace Emulator
 
             // The task record is created only if task 1 cannot be found. After it has been created
             // once, later calls add nothing and send nothing.
-            if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_CTASK, 1).Info.Type != ENTITY_ENUM_T.ET_CTASK)
+            if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_CTASK, 1).Info.EntityType != ENTITY_ENUM_T.ET_CTASK)
             {
                 // This exits before anything is built or sent when the processor is stopped.
                 if (!Processor.isRunning)
@@ -273,7 +273,7 @@ namespace Emulator
                 records.Add(record);
 
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                e.Info = new EntityReference(ENTITY);
+                e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
                 Host.MarkRecordDirty(new EntityComparer2(e));
             }
@@ -300,7 +300,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_HOLIDAY, i).Info.Type != ENTITY_ENUM_T.ET_HOLIDAY)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_HOLIDAY, i).Info.EntityType != ENTITY_ENUM_T.ET_HOLIDAY)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.HOLIDAY_T entity = new HOLIDAY_T()
                     {
@@ -315,7 +315,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new HOLIDAYP_T { name = Host.GetShortSerial() + "_Holiday " + i };
+                    var p = new HOLIDAYP_T { Name = Host.GetShortSerial() + "_Holiday " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_HOLIDAYP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_HOLIDAYP).m_rec_size;
@@ -341,7 +341,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -367,7 +367,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_SCHEDULE, i).Info.Type != ENTITY_ENUM_T.ET_SCHEDULE)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_SCHEDULE, i).Info.EntityType != ENTITY_ENUM_T.ET_SCHEDULE)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.SCHEDULE_T entity = new SCHEDULE_T()
                     {
@@ -382,7 +382,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new SCHEDULEP_T { name = Host.GetShortSerial() + "_Schedule " + i };
+                    var p = new SCHEDULEP_T { Name = Host.GetShortSerial() + "_Schedule " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_SCHEDULEP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_SCHEDULEP).m_rec_size;
@@ -408,7 +408,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -433,7 +433,7 @@ namespace Emulator
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
                 // Time periods 1 to 8 are built by this override.
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_TPERIOD, i).Info.Type != ENTITY_ENUM_T.ET_TPERIOD)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_TPERIOD, i).Info.EntityType != ENTITY_ENUM_T.ET_TPERIOD)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.TPERIOD_T entity = new TPERIOD_T()
                     {
@@ -448,7 +448,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new TPERIODP_T { name = Host.GetShortSerial() + "_Time_Period " + i };
+                    var p = new TPERIODP_T { Name = Host.GetShortSerial() + "_Time_Period " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_TPERIODP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_TPERIODP).m_rec_size;
@@ -473,7 +473,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -503,7 +503,7 @@ namespace Emulator
                 // in the next step.
                 uint uid = x + UserIdOffset;
 
-                if (Host.FindUserEntity(uid).Info.Type != ENTITY_ENUM_T.ET_USERID)
+                if (Host.FindUserEntity(uid).Info.EntityType != ENTITY_ENUM_T.ET_USERID)
                 {
                     // The uid is split little-endian into three bytes. For example, 1001 =
                     // 0x0003E9 gives lsb 0xE9, isb 0x03 and msb 0x00. Any bits above the lowest 24
@@ -533,7 +533,7 @@ namespace Emulator
                     if (uid == 1) mname = "Installer";
                     if (uid == 2) mname = "Master";
 
-                    var p = new USERP_T { name = mname };
+                    var p = new USERP_T { Name = mname };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_USERP;
                     p.m_header.m_item = uid;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_USERP).m_rec_size;
@@ -552,7 +552,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -595,7 +595,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindInputByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                    if (Host.FindInputByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                         {
@@ -614,7 +614,7 @@ namespace Emulator
 
                         // The name is left for the host to format from the entity, so it follows
                         // whatever naming the host uses for inputs.
-                        var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                        var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                         // m_item is the input number within its module, not a global index. Inputs
                         // on different modules share item numbers, and the entity carries the
@@ -632,7 +632,7 @@ namespace Emulator
                         mod_zero_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -661,7 +661,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindInputByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                             {
@@ -678,7 +678,7 @@ namespace Emulator
                             record.m_num_extended = 0;
                             record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                            var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                            var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
@@ -693,7 +693,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -723,7 +723,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindInputByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                             {
@@ -740,7 +740,7 @@ namespace Emulator
                             record.m_num_extended = 0;
                             record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                            var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                            var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
@@ -755,7 +755,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -783,7 +783,7 @@ namespace Emulator
                 {
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindInputByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_INPUT)
+                    if (Host.FindInputByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_INPUT)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T entity = new INPUT_T()
                         {
@@ -800,7 +800,7 @@ namespace Emulator
                         record.m_num_extended = 0;
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                        var p = new INPUTP_T { name = Host.FormatEntityName(ENTITY) };
+                        var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                         p.m_header.m_item = j;
                         p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
@@ -815,7 +815,7 @@ namespace Emulator
                         module_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -843,7 +843,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindAuxByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                    if (Host.FindAuxByAddress(MOD_TYPES_T.MT_CONTROLLER, 1, i).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                         {
@@ -866,11 +866,11 @@ namespace Emulator
                         // name.
                         if ((i >= 17) && (i <= 24))
                         {
-                            p.name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, i - 17);
+                            p.Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, i - 17);
                         }
                         else
                         {
-                            p.name = Host.FormatEntityName(ENTITY);
+                            p.Name = Host.FormatEntityName(ENTITY);
                         }
                         p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                         p.m_header.m_item = i;
@@ -886,7 +886,7 @@ namespace Emulator
                         mod_zero_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -912,7 +912,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindAuxByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.TR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                             {
@@ -931,7 +931,7 @@ namespace Emulator
 
                             // The name index is j − 1, which runs from 0 to 7 from the first
                             // reader auxiliary string.
-                            var p = new AUXP_T { name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.READER_AUX1, j - 1) };
+                            var p = new AUXP_T { Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.READER_AUX1, j - 1) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
@@ -946,7 +946,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -976,7 +976,7 @@ namespace Emulator
                     {
                         WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                        if (Host.FindAuxByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.IR_READER_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                         {
                             IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                             {
@@ -993,7 +993,7 @@ namespace Emulator
                             record.m_num_extended = 0;
                             record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                            var p = new AUXP_T { name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, j - 1) };
+                            var p = new AUXP_T { Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, j - 1) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                             p.m_header.m_item = j;
                             p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
@@ -1008,7 +1008,7 @@ namespace Emulator
                             module_records.Add(record);
 
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                            e.Info = new EntityReference(ENTITY);
+                            e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
                             Host.MarkRecordDirty(new EntityComparer2(e));
                         }
@@ -1037,7 +1037,7 @@ namespace Emulator
                 {
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindAuxByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.Type != ENTITY_ENUM_T.ET_AUX)
+                    if (Host.FindAuxByAddress(MOD_TYPES_T.TR_EXPANSION_MOD, i, j).Info.EntityType != ENTITY_ENUM_T.ET_AUX)
                     {
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T entity = new AUX_T()
                         {
@@ -1054,7 +1054,7 @@ namespace Emulator
                         record.m_num_extended = 0;
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                        var p = new AUXP_T { name = Host.FormatEntityName(ENTITY) };
+                        var p = new AUXP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                         p.m_header.m_item = j;
                         p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
@@ -1069,7 +1069,7 @@ namespace Emulator
                         module_records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -1099,7 +1099,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                    if (Host.FindInputEntity(MOD_TYPES_T.TR_READER_MOD, i).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+                    if (Host.FindInputEntity(MOD_TYPES_T.TR_READER_MOD, i).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
                     {
                         MODULE_T entity = new MODULE_T()
                         {
@@ -1116,7 +1116,7 @@ namespace Emulator
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                         MODULEP_T p = new MODULEP_T();
-                        p.m_tr_mod.m_np.name = Host.GetShortSerial() + "_Reader " + i;
+                        p.m_tr_mod.m_np.Name = Host.GetShortSerial() + "_Reader " + i;
                         p.m_tr_mod.m_np.m_lan_type = MOD_TYPES_T.TR_READER_MOD;
                         p.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_TR_READER_MODP;
                         p.m_tr_mod.m_np.m_header.m_item = i;
@@ -1134,7 +1134,7 @@ namespace Emulator
                         records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -1161,7 +1161,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindInputEntity(MOD_TYPES_T.TR_EXPANSION_MOD, i).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+                if (Host.FindInputEntity(MOD_TYPES_T.TR_EXPANSION_MOD, i).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
                 {
                     MODULE_T entity = new MODULE_T()
                     {
@@ -1178,7 +1178,7 @@ namespace Emulator
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                     MODULEP_T p = new MODULEP_T();
-                    p.m_tr_mod.m_np.name = Host.GetShortSerial() + "_Expander " + i;
+                    p.m_tr_mod.m_np.Name = Host.GetShortSerial() + "_Expander " + i;
                     p.m_tr_mod.m_np.m_lan_type = MOD_TYPES_T.TR_EXPANSION_MOD;
                     p.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_TR_EXPANSION_MODP;
                     p.m_tr_mod.m_np.m_header.m_item = i;
@@ -1194,7 +1194,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }
@@ -1221,7 +1221,7 @@ namespace Emulator
                     }
 
                     WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
-                    if (Host.FindInputEntity(MOD_TYPES_T.IR_READER_MOD, i).Info.Type != ENTITY_ENUM_T.ET_MODULE)
+                    if (Host.FindInputEntity(MOD_TYPES_T.IR_READER_MOD, i).Info.EntityType != ENTITY_ENUM_T.ET_MODULE)
                     {
                         var entity = new MODULE_T
                         {
@@ -1238,7 +1238,7 @@ namespace Emulator
                         record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
                         MODULEP_T p = new MODULEP_T();
-                        p.m_fr_mod.m_np.name = Host.GetShortSerial() + "_IReader " + i;
+                        p.m_fr_mod.m_np.Name = Host.GetShortSerial() + "_IReader " + i;
                         p.m_fr_mod.m_np.m_lan_type = MOD_TYPES_T.IR_READER_MOD;
                         p.m_fr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_FR_READER_MODP;
                         p.m_fr_mod.m_np.m_header.m_item = i;
@@ -1365,7 +1365,7 @@ namespace Emulator
                         records.Add(record);
 
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                        e.Info = new EntityReference(ENTITY);
+                        e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
                         Host.MarkRecordDirty(new EntityComparer2(e));
                     }
@@ -1407,7 +1407,7 @@ namespace Emulator
                 record.m_num_extended = 0;
                 record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                var p = new DOORP_T { name = mname };
+                var p = new DOORP_T { Name = mname };
                 p.m_header.m_file = STRUCT_TYPE_T.ST_DOORP;
                 p.m_header.m_item = i;
                 p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_DOORP).m_rec_size;
@@ -1427,7 +1427,7 @@ namespace Emulator
                 records.Add(record);
 
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                e.Info = new EntityReference(ENTITY);
+                e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
                 Host.MarkRecordDirty(new EntityComparer2(e));
             }
@@ -1452,7 +1452,7 @@ namespace Emulator
 
                 WELLEVIO_NORLE_FDATA_T record = new WELLEVIO_NORLE_FDATA_T();
 
-                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_AREA, i).Info.Type != ENTITY_ENUM_T.ET_AREA)
+                if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ET_AREA, i).Info.EntityType != ENTITY_ENUM_T.ET_AREA)
                 {
                     IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_T entity = new AREA_T()
                     {
@@ -1467,7 +1467,7 @@ namespace Emulator
                     record.m_num_extended = 0;
                     record.m_special_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
 
-                    var p = new AREAP_T { name = Host.GetShortSerial() + "_Area " + i };
+                    var p = new AREAP_T { Name = Host.GetShortSerial() + "_Area " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_AREAP;
                     p.m_header.m_item = i;
                     p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AREAP).m_rec_size;
@@ -1482,7 +1482,7 @@ namespace Emulator
                     records.Add(record);
 
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
-                    e.Info = new EntityReference(ENTITY);
+                    e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
                     Host.MarkRecordDirty(new EntityComparer2(e));
                 }

@@ -5,6 +5,7 @@ using System.Threading;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using static IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase;
 using IXLAVO.Logging;
+using IXLAVO.Integriti.WELLEVIO;
 using Emulator;
 
 namespace IntegritiControllerEmulator
@@ -33,8 +34,8 @@ namespace IntegritiControllerEmulator
         ConcurrentQueue<PacketToProcess> m_WritePackets = new ConcurrentQueue<PacketToProcess>();
         ConcurrentQueue<PacketToProcess> m_currentPackets = new ConcurrentQueue<PacketToProcess>();
         ConcurrentQueue<PacketToProcess> m_currentHeartBeats = new ConcurrentQueue<PacketToProcess>();
-        ConcurrentQueue<DataPacket> m_packetToSend = new ConcurrentQueue<DataPacket>();
-        ConcurrentQueue<DataPacket> m_packetFirstToSend = new ConcurrentQueue<DataPacket>();
+        ConcurrentQueue<SkytunnelEnvelope> m_packetToSend = new ConcurrentQueue<SkytunnelEnvelope>();
+        ConcurrentQueue<SkytunnelEnvelope> m_packetFirstToSend = new ConcurrentQueue<SkytunnelEnvelope>();
 
         EmulatorController m_serverConnection;
 
@@ -138,7 +139,7 @@ namespace IntegritiControllerEmulator
             {
                 m_lastSentTime = System.DateTime.Now.Ticks;
 
-                switch (pkt.Payload.m_sub_hdr.m_command)
+                switch (pkt.Payload.Header.Header.m_command)
                 {
                     case WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_START_STREAM_READ:
                         SendStatusPkt(pkt);
@@ -284,28 +285,28 @@ namespace IntegritiControllerEmulator
 
             // Same sizing rule as BuildNormalPkt: header, body and end byte, rounded to a 16-byte
             // multiple plus one block.
-            byte[] packet = new byte[(ESINetworkHeader_T.HDR_SIZE + cmdBody.Length + 3) / 16 * 16 + 16];
+            byte[] packet = new byte[(SessionHeader.HeaderSize + cmdBody.Length + 3) / 16 * 16 + 16];
             int ofs = 0;
-            ESINetworkHeader_T esiHdr = new ESINetworkHeader_T();
+            SessionHeader esiHdr = new SessionHeader();
             esiHdr.SequenceNumber = conReq.m_header.m_sequence;
             esiHdr.WellevioVersion = 0x10;
             esiHdr.CommunicationPath = m_serverConnection.Config.UseSkyTunnel ? WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_SKYTUNNEL : WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_TLS_TCP;
             esiHdr.SubPacketCount = 0x01;
-            esiHdr.CopyToPacket(packet, ref ofs);
+            esiHdr.WriteTo(packet, ref ofs);
             Array.Copy(cmdBody, 0, packet, ofs, cmdBody.Length);
             ofs += cmdBody.Length;
             // Add final end byte 
             packet[ofs] = 0x80;
             int paddingSize = packet.Length - ofs;
             byte[] encryptedPkt;
-            m_serverConnection.Config._GetCryptHandler(WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC).Encrypt(packet, out encryptedPkt);
+            m_serverConnection.Config.GetCryptoContext(WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC).TryEncrypt(packet, out encryptedPkt);
 
             PanelSerialNumber panelSerialNumber = new PanelSerialNumber(m_serverConnection.Config.SerialNumber);
             // The encrypted block is followed by a 16-byte trailer holding the panel serial;
             // PacketSize below covers that trailer too.
             byte[] arrayWithSerial = new byte[encryptedPkt.Length + 16];
             Array.Copy(encryptedPkt, arrayWithSerial, encryptedPkt.Length);
-            Array.Copy(panelSerialNumber.Bytes, 0, arrayWithSerial, encryptedPkt.Length, panelSerialNumber.Bytes.Length);
+            Array.Copy(panelSerialNumber.SerialNumberBytes, 0, arrayWithSerial, encryptedPkt.Length, panelSerialNumber.SerialNumberBytes.Length);
             encryptedPkt = arrayWithSerial;
 
             PacketHeader tcpPktHdr = new PacketHeader();
@@ -314,10 +315,10 @@ namespace IntegritiControllerEmulator
             // marked as an out-packet and always uses AES-CBC, because there is no received header
             // to copy from yet.
             tcpPktHdr.PacketType = TCPIR_PKT_TYPE_T.PacketTypeOutPacket;
-            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HDR_SIZE + encryptedPkt.Length);
+            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HeaderSize + encryptedPkt.Length);
             tcpPktHdr.PaddingByteCount = (ushort)paddingSize;
             tcpPktHdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
-            DataPacket pkt = new DataPacket(tcpPktHdr, encryptedPkt);
+            SkytunnelEnvelope pkt = new SkytunnelEnvelope(tcpPktHdr, encryptedPkt);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -416,10 +417,10 @@ namespace IntegritiControllerEmulator
         }
         void ProcessAction(PacketToProcess pktp)
         {
-            if(pktp.m_cmd is ActionEvent)
+            if(pktp.m_cmd is ActionCommand)
             {
-                ActionEvent action = (ActionEvent)pktp.m_cmd;
-                switch (action.m_action)
+                ActionCommand action = (ActionCommand)pktp.m_cmd;
+                switch (action.ActionType)
                 {
                     case ACTION_TYPE_T.ACTION_ACKNOWLEDGE:
                     case ACTION_TYPE_T.ACTION_ARM:
@@ -439,7 +440,7 @@ namespace IntegritiControllerEmulator
             {
                 // Every misc control command is answered with a processing error.
                 WELLEVIO_MISC_RESULT result = WELLEVIO_MISC_RESULT.WELLEVIO_MISC_ERROR_PROCESSING_CMD;
-                var misc = ((MiscControlCommand)pktp.m_cmd).m_type;
+                var misc = ((MiscControlCommand)pktp.m_cmd).type;
                 ReplyMiscCmd(pktp, result, misc);
                 return;
             }
@@ -452,27 +453,27 @@ namespace IntegritiControllerEmulator
             Astatus.m_header.m_icf.Req_get = false;
             Astatus.m_header.m_icf.Req_put = false;
             Astatus.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_MISC_CONTROL;
-            Astatus.m_header.m_channel = pktp.Payload.m_sub_hdr.m_channel;
-            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktp.Payload.m_sub_hdr.m_channel)]++;
+            Astatus.m_header.m_channel = pktp.Payload.Header.Header.m_channel;
+            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktp.Payload.Header.Header.m_channel)]++;
             Astatus.m_result = result;
             Astatus.m_current_osdp_addr = 0;
             Astatus.m_current_osdp_addr = 0;
             Astatus.m_type = miscType;
 
             byte[] cmdBody = ToBytes(Astatus);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktp.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktp.Header);
             m_packetToSend.Enqueue(pkt);
         }
         void ReplyHeartbeat(PacketToProcess pktToProcess)
         {
-            byte[] body = pktToProcess.Payload.m_body;
+            byte[] body = pktToProcess.Payload.Payload;
             byte[] hdr = ToBytes(new WELLEVIO_SUBPKT_HDR_T()
             {
-                m_channel = pktToProcess.Payload.m_sub_hdr.m_channel,
-                m_command = pktToProcess.Payload.m_sub_hdr.m_command,
-                m_icf = pktToProcess.Payload.m_sub_hdr.m_icf,
-                m_sequence = pktToProcess.Payload.m_sub_hdr.m_sequence,
-                m_size = pktToProcess.Payload.m_sub_hdr.m_size
+                m_channel = pktToProcess.Payload.Header.Header.m_channel,
+                m_command = pktToProcess.Payload.Header.Header.m_command,
+                m_icf = pktToProcess.Payload.Header.Header.m_icf,
+                m_sequence = pktToProcess.Payload.Header.Header.m_sequence,
+                m_size = pktToProcess.Payload.Header.Header.m_size
             });
             byte[] cmdbody = new byte[hdr.Length + body.Length];
             Array.Copy(hdr, 0, cmdbody, 0, hdr.Length);
@@ -480,22 +481,22 @@ namespace IntegritiControllerEmulator
             // The heartbeat is echoed unchanged, header and body, but the network sequence comes
             // from the ALARMS channel whatever channel it came in on. It goes on the priority send
             // queue.
-            DataPacket pkt = BuildNormalPkt(cmdbody, 1,channel_sequences_put[(int)WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_ALARMS]++, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdbody, 1,channel_sequences_put[(int)WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_ALARMS]++, pktToProcess.Header);
             m_packetFirstToSend.Enqueue(pkt);
         }
-        DataPacket BuildNormalPkt(byte[] cmdBody, int numSubPackets, UInt32 nSequence, PacketHeader uhdr)
+        SkytunnelEnvelope BuildNormalPkt(byte[] cmdBody, int numSubPackets, UInt32 nSequence, PacketHeader uhdr)
         {
             // Buffer size: header, body and one end byte, rounded to a 16-byte multiple plus one
             // extra block. With a header of 16 and a body of 40, (16+40+3)/16*16+16 = 64, so the
             // end byte lands at offset 56 and 8 bytes are left as padding.
-            byte[] packet = new byte[(ESINetworkHeader_T.HDR_SIZE + cmdBody.Length + 3) / 16 * 16 + 16];
+            byte[] packet = new byte[(SessionHeader.HeaderSize + cmdBody.Length + 3) / 16 * 16 + 16];
             int ofs = 0;
-            ESINetworkHeader_T esiHdr = new ESINetworkHeader_T();
+            SessionHeader esiHdr = new SessionHeader();
             esiHdr.SequenceNumber = nSequence;
             esiHdr.WellevioVersion = 0x10;
             esiHdr.CommunicationPath = m_serverConnection.Config.UseSkyTunnel ? WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_SKYTUNNEL : WELLEVIO_PATH_TYPES_T.WELLEVIO_PATH_TLS_TCP;
             esiHdr.SubPacketCount = (byte)numSubPackets;
-            esiHdr.CopyToPacket(packet, ref ofs);
+            esiHdr.WriteTo(packet, ref ofs);
             Array.Copy(cmdBody, 0, packet, ofs, cmdBody.Length);
             ofs += cmdBody.Length;
             // Add final end byte 
@@ -505,15 +506,15 @@ namespace IntegritiControllerEmulator
             // PaddingByteCount.
             int paddingSize = packet.Length - ofs;
             byte[] encryptedPkt;
-            m_serverConnection.Config._GetCryptHandler(uhdr.CryptType).Encrypt(packet, out encryptedPkt);
+            m_serverConnection.Config.GetCryptoContext(uhdr.CryptType).TryEncrypt(packet, out encryptedPkt);
             PacketHeader tcpPktHdr = new PacketHeader();
             tcpPktHdr.CryptType = uhdr.CryptType;
             tcpPktHdr.PacketType = TCPIR_PKT_TYPE_T.PacketTypeInPacket;
-            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HDR_SIZE + encryptedPkt.Length);
+            tcpPktHdr.PacketSize = (UInt16)(PacketHeader.HeaderSize + encryptedPkt.Length);
             tcpPktHdr.PaddingByteCount = (ushort)paddingSize;
             tcpPktHdr.SoftwareModel = uhdr.SoftwareModel;
 
-            return new DataPacket(tcpPktHdr, encryptedPkt);
+            return new SkytunnelEnvelope(tcpPktHdr, encryptedPkt);
         }
         void sendActionStatus(PacketToProcess pktToProcess)
         {
@@ -522,13 +523,13 @@ namespace IntegritiControllerEmulator
             Astatus.m_header.m_icf.Req_get = false;
             Astatus.m_header.m_icf.Req_put = false;
             Astatus.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_ASTATUS;
-            Astatus.m_header.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
+            Astatus.m_header.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            Astatus.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.Header.Header.m_channel)]++;
             Astatus.m_status = ACTION_PRESULT_T.ACTION_PSTATUS_COMPLETE;
             Astatus.m_action_seq = pktToProcess.m_cmd.Sequence;
 
             byte[] cmdBody = ToBytes(Astatus);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, Astatus.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         void SendStatusPkt(PacketToProcess pktToProcess, ushort lastProcessed = 0)
@@ -538,27 +539,27 @@ namespace IntegritiControllerEmulator
             reply.m_header.m_icf.Req_get = false;
             reply.m_header.m_icf.Req_put = false;
             reply.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_CSTATUS;
-            reply.m_header.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
+            reply.m_header.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.Header.Header.m_channel)]++;
             reply.m_status = 0;
             reply.m_size = 16000;
             reply.m_remaining = 16000;
             // These fields read the counter after the increment above, so they hold the next
             // sequence to be used.
-            reply.m_place_rxseq = channel_sequences_put[(int)pktToProcess.Payload.m_sub_hdr.m_channel];
-            reply.m_place_txseq = channel_sequences_put[(int)pktToProcess.Payload.m_sub_hdr.m_channel];
+            reply.m_place_rxseq = channel_sequences_put[(int)pktToProcess.Payload.Header.Header.m_channel];
+            reply.m_place_txseq = channel_sequences_put[(int)pktToProcess.Payload.Header.Header.m_channel];
             // 0 means no value was passed, and the next sequence is sent instead.
-            reply.m_process_seq = (lastProcessed == 0) ? channel_sequences_put[(int)pktToProcess.Payload.m_sub_hdr.m_channel] : lastProcessed;
+            reply.m_process_seq = (lastProcessed == 0) ? channel_sequences_put[(int)pktToProcess.Payload.Header.Header.m_channel] : lastProcessed;
             reply.m_error = WELLEVIO_SUB_ERRORS_T.WELLEVIO_SUB_ERRORS_OK;
-            reply.m_rx_hdr.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            reply.m_rx_hdr.m_command = pktToProcess.Payload.m_sub_hdr.m_command;
-            reply.m_rx_hdr.m_icf = pktToProcess.Payload.m_sub_hdr.m_icf;
-            reply.m_rx_hdr.m_sequence = pktToProcess.Payload.m_sub_hdr.m_sequence;
-            reply.m_rx_hdr.m_size = pktToProcess.Payload.m_sub_hdr.m_size;
+            reply.m_rx_hdr.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            reply.m_rx_hdr.m_command = pktToProcess.Payload.Header.Header.m_command;
+            reply.m_rx_hdr.m_icf = pktToProcess.Payload.Header.Header.m_icf;
+            reply.m_rx_hdr.m_sequence = pktToProcess.Payload.Header.Header.m_sequence;
+            reply.m_rx_hdr.m_size = pktToProcess.Payload.Header.Header.m_size;
             
 
             byte[] cmdBody = ToBytes(reply);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         void BuildAndSendDirCmd(WELLEVIO_DIRECTORY_CMD_T dirPkt, UInt16 size, PacketHeader uhdr)
@@ -570,7 +571,7 @@ namespace IntegritiControllerEmulator
             dirPkt.m_header.m_channel = WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_ALARMS;
             dirPkt.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_DIRECTORY;
             byte[] cmdBody = ToBytes(dirPkt);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, dirPkt.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, dirPkt.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         void SendDirectoryPacket(ReadCommand pktC, PacketHeader uhdr)
@@ -627,17 +628,17 @@ namespace IntegritiControllerEmulator
             reply.m_flags_to_clear.Lost_deletes = false;
             reply.m_flags_to_clear.Panel_defaulted = false;
             reply.m_flags_to_clear.Panel_reset = false;
-            reply.m_header.m_channel = pktToProcess.Payload.m_sub_hdr.m_channel;
-            reply.m_header.m_command = pktToProcess.Payload.m_sub_hdr.m_command;
+            reply.m_header.m_channel = pktToProcess.Payload.Header.Header.m_channel;
+            reply.m_header.m_command = pktToProcess.Payload.Header.Header.m_command;
             reply.m_header.m_size = (ushort)ToBytes(reply).Length;
-            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.m_sub_hdr.m_channel)]++;
+            reply.m_header.m_sequence = channel_sequences_put[(int)(pktToProcess.Payload.Header.Header.m_channel)]++;
             byte[] cmdBody = ToBytes(reply);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, pktToProcess.Header);
             m_packetToSend.Enqueue(pkt);
         }
         private void ProcessWriteRLEPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_icf.Req_get)
+            if (ptp.Payload.Header.Header.m_icf.Req_get)
             {
                
                 // A non-zero m_lastProcessed marks a packet this method has already requeued once.
@@ -697,11 +698,11 @@ namespace IntegritiControllerEmulator
             // the same but still sends a write status.
             m_serverConnection.Config.Dbversion += ((uint)EntityUpdateCount);
 
-            SendWriteStatus( ptp.Header, ptp.Payload.m_sub_hdr.m_channel, ptp.m_cmd.Sequence, ptp.Payload.m_sub_hdr.m_icf);
+            SendWriteStatus( ptp.Header, ptp.Payload.Header.Header.m_channel, ptp.m_cmd.Sequence, ptp.Payload.Header.Header.m_icf);
         }
         void ProcessDeleteRLEPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_icf.Req_get)
+            if (ptp.Payload.Header.Header.m_icf.Req_get)
             {             
                 if (ptp.m_lastProcessed != 0)
                 {                    
@@ -744,7 +745,7 @@ namespace IntegritiControllerEmulator
             {
                 m_serverConnection.Config.Dbversion += 1;
             }
-            SendWriteStatus( ptp.Header, ptp.Payload.m_sub_hdr.m_channel, ptp.m_cmd.Sequence, ptp.Payload.m_sub_hdr.m_icf);
+            SendWriteStatus( ptp.Header, ptp.Payload.Header.Header.m_channel, ptp.m_cmd.Sequence, ptp.Payload.Header.Header.m_icf);
         }
 
         void SendWriteStatus( PacketHeader h, WELLEVIO_CHANNEL_TYPES_T c, UInt32 nSeq, IC_FLAGS_T f)
@@ -768,7 +769,7 @@ namespace IntegritiControllerEmulator
             Wchan.m_header.m_sequence = channel_sequences_put[(int)(c)]++;
             Wchan.m_header.m_size = (ushort)ToBytes(Wchan).Length;
             byte[] cmdBody = ToBytes(Wchan);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, channel_sequences_put[(int)(c)]++, h);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, channel_sequences_put[(int)(c)]++, h);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -788,8 +789,8 @@ namespace IntegritiControllerEmulator
             reply.m_license = 0;
             reply.m_ct_number = 1;
             reply.m_wellevio_session = 1;
-            TimeStampConverter.DateTimeToWELLEVIO(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_start_tstamp);
-            TimeStampConverter.DateTimeToWELLEVIO(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_tstamp);
+            PacketCodec.WriteTimestampStruct(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_start_tstamp);
+            PacketCodec.WriteTimestampStruct(new DateTimeOffset(new DateTime(2000, 1, 01), new TimeSpan(1, 0, 0)), ref reply.m_tstamp);
             uint[] rxsize = new uint[6] { 16000, 16000, 16000,
                 16000, 16000, 16000 };
             reply.Update_m_Rx_size(rxsize);
@@ -797,19 +798,19 @@ namespace IntegritiControllerEmulator
             {
                 reply.m_schema[i] = GLOBAL_STATES_T.GLW_UNINIT;
             }
-            reply.m_header.m_sequence = channel_sequences_put[(int)(((PacketCommand)pktC).Channel)]++;
+            reply.m_header.m_sequence = channel_sequences_put[(int)(((ProtocolMessage)pktC).Channel)]++;
             reply.m_header.m_size = (ushort)ToBytes(reply).Length;
             reply.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REQ_INFO;
             reply.m_header.m_icf.Req_get = false;
             reply.m_header.m_icf.Req_put = false;
-            reply.m_header.m_channel = ((PacketCommand)pktC).Channel;
+            reply.m_header.m_channel = ((ProtocolMessage)pktC).Channel;
             byte[] cmdBody = ToBytes(reply);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, reply.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         void ProcessStatusPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_command == WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_STATUS)
+            if (ptp.Payload.Header.Header.m_command == WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_STATUS)
             {
                 // Only CONTINUE leads to a directory request; every other mode is ignored.
                 switch (((StatusCommand)ptp.m_cmd).m_mode)
@@ -824,7 +825,7 @@ namespace IntegritiControllerEmulator
         }
         void ProcessReviewPkt(PacketToProcess ptp)
         {
-            if (ptp.Payload.m_sub_hdr.m_command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REVIEW)
+            if (ptp.Payload.Header.Header.m_command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REVIEW)
             {
                 var rw2 = (Review_Pkt_T)ptp.m_cmd;
                 switch (rw2.m_rc_type)
@@ -881,21 +882,21 @@ namespace IntegritiControllerEmulator
             uhdr.CryptType = WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC;
             uhdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
             byte[] cmdBody = ToBytes(r);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, r.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, r.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
         
 
-        public void SendInfoPacket(PacketItem pktC, PacketHeader uhdr)
+        public void SendInfoPacket(Frame pktC, PacketHeader uhdr)
         {
             // The check expects the last sequence already used on this channel, which is the
             // counter minus one. If the counter is 0, the expected value is -1, which can never
             // match, so the method throws.
-            int checkNounce = channel_sequences_put[(int)(pktC.m_sub_hdr.m_channel)] - 1;
-            if (pktC.m_sub_hdr.m_sequence != checkNounce)
+            int checkNounce = channel_sequences_put[(int)(pktC.Header.Header.m_channel)] - 1;
+            if (pktC.Header.Header.m_sequence != checkNounce)
             {
                 throw new Exception(string.Format("Incorrect nounce: expected {0} got {1}.", 
-                                                    checkNounce, pktC.m_sub_hdr.m_sequence));
+                                                    checkNounce, pktC.Header.Header.m_sequence));
             }
             // BuildConnectCmd takes the next STATUS-channel sequence every time it runs, so each
             // call here uses up one sequence number.
@@ -905,7 +906,7 @@ namespace IntegritiControllerEmulator
                 conReq.m_flags.Panel_defaulted = true;
             }
             byte[] cmdBody = ToBytes(conReq);
-            DataPacket pkt = BuildNormalPkt(cmdBody, 1, conReq.m_header.m_sequence, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(cmdBody, 1, conReq.m_header.m_sequence, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -945,7 +946,7 @@ namespace IntegritiControllerEmulator
             PacketHeader uhdr = new PacketHeader();
             uhdr.CryptType = WELLEVIO_CRYPT_TYPES_T.Crypt_AES_CBC;
             uhdr.SoftwareModel = INTEGRITI_SOFTWARE_MODEL_T.IController;
-            DataPacket pkt = BuildNormalPkt(body, 1, seq, uhdr);
+            SkytunnelEnvelope pkt = BuildNormalPkt(body, 1, seq, uhdr);
             m_packetToSend.Enqueue(pkt);
         }
 
@@ -956,8 +957,8 @@ namespace IntegritiControllerEmulator
 
         private void SendThreadProc()
         {
-            DataPacket pktToSend;
-            DataPacket pktFirstToSend;
+            SkytunnelEnvelope pktToSend;
+            SkytunnelEnvelope pktFirstToSend;
 
             while (m_bRunning)
             {
