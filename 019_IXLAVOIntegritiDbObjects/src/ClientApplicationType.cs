@@ -39,5 +39,18 @@ namespace IXLAVO.Integriti.DbObjects
 
 		[IRDescriptionAttribute("Integriti REST API")]
 		IntegritiRestApi = 9,
+
+		// Other names the client parts use for the same applications: the desktop operator client
+		// is the System Designer, the web client the web interface, the ingress/status client GateKeeper.
+		ClientApplication = SystemDesigner,
+		Designer = SystemDesigner,
+		IntegritiClient = SystemDesigner,
+		IntegritiMCP = SystemDesigner,
+		DeskClient = SystemDesigner,
+		Communicator = SystemDesigner,
+		Webclient = IntegritiWebInterface,
+		WebClient = IntegritiWebInterface,
+		IngressClient = GateKeeper,
+		Status = GateKeeper,
 	}
 }

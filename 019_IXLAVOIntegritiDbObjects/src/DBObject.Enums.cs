@@ -98,7 +98,14 @@ namespace IXLAVO.Integriti.DbObjects
         // still shown like Default; developer, support and "not for the user" levels are Hidden.
         Standard = Default, Advanced = Default, Escalated = Default, Expert = Default, ExpertLevel = Default, Installer = Default,
         Developer = Hidden, Support = Hidden, InvisibleReadOnly = Hidden, invisible = Hidden,
-        NoEdit = Hidden, NoDelete = Hidden, NoCreate = Hidden, HiddenFromUser = Hidden, ReadOnlyFromUser = Hidden
+        NoEdit = Hidden, NoDelete = Hidden, NoCreate = Hidden, HiddenFromUser = Hidden, ReadOnlyFromUser = Hidden,
+
+        // Names the client's property grids and column lists use: Visible is the attribute's
+        // default level; the select-mode, force-show and expand names are the bits that carry them.
+        Visible = Default, Normal = Default, Detailed = Default, Integrator = Default, SuperAdvanced = Default,
+        List = InGrid, Hide = Hidden, Internal = Hidden, Unused = Hidden,
+        SingleSelectMode = InPropertyGrid, MultipleSelectMode = InMultiSelect, MultipleSingleSelectMode = InPropertyGrid_Hidden,
+        ForceShowAlways = AlwaysInPropertyGrid, DefaultExpandCategory = AutoExpand
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

@@ -66,6 +66,27 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Don't allow any modification or export through the UI.
         /// </summary>
-        Nothing = NoNew | NoEdit | NoDelete | NoExport
+        Nothing = NoNew | NoEdit | NoDelete | NoExport,
+
+        // Other names the client uses for the same flags (each names the right that the flag withholds).
+        Add = NoAdd,
+        Edit = NoEdit,
+        Delete = NoDelete,
+        Duplicate = NoDuplicate,
+        Export = NoExport,
+        Creatable = NoAdd,
+        Modifyable = NoEdit,
+        Deletable = NoDelete,
+        Copyable = NoDuplicate,
+        Viewable = NoXMLExport,
+        ViewSDK = NoCSVExport,
+        Save = NoEdit,
+        CanEdit = NoEdit,
+        Modify = NoEdit,
+        WriteModify = NoEdit,
+        EDIT = NoEdit,
+        AllowUpdate = NoEdit,
+        Import = NoAdd,
+        Print = NoExport
     }
 }

@@ -34,6 +34,9 @@ namespace App.Schematics
 
         public static bool HasRegistry => InfoTypeProvider != null;
 
+        /// <summary>Whether client sessions obey control-workstation (puppet-master) messages.</summary>
+        public static bool ClientControlFeatureEnabled { get; set; } = true;
+
         public static RegistryBase Registry
         {
             get

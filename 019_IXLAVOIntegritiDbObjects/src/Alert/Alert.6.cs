@@ -12,7 +12,15 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         {
             Claimed = 1,
             Finalized = 2,
-            Unclaimed = 0
+            Unclaimed = 0,
+
+            // Other names the client uses: a new (started, pending) alert is unclaimed; a closed,
+            // resolved or processed one is finalized.
+            Started = Unclaimed,
+            Pending = Unclaimed,
+            Closed = Finalized,
+            Resolved = Finalized,
+            Processed = Finalized
         }
     }
 }

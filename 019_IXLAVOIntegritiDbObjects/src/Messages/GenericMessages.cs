@@ -115,7 +115,13 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         [IRDescription("Any Open Window Of Type")]
         OpenWindowOfType,
         [IRDescription("Open In New Tab if Not Already Open")]
-        OpenNewTab
+        OpenNewTab,
+
+        // The client's names: the default window and the one open window of the type are reused,
+        // a new tab is opened otherwise.
+        ModelessTdWindow = UseDefaultWindow,
+        ModelessSingleTab = OpenWindowOfType,
+        ModelessMultiTab = OpenNewTab
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

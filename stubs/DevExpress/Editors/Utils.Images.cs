@@ -183,8 +183,8 @@ namespace DevExpress.Utils
         readonly ImageCollection owner;
         readonly List<string> keys = new List<string>();
         public Images(ImageCollection owner) { this.owner = owner; }
-        public new void Add(Image image) => Add(image, "");
-        public void Add(Image image, string key) { base.Add(image); keys.Add(key ?? ""); }
+        public new int Add(Image image) => Add(image, "");
+        public int Add(Image image, string key) { base.Add(image); keys.Add(key ?? ""); return Count - 1; }
         public void AddRange(Image[] images) { foreach (var i in images) Add(i); }
         public new void Clear() { base.Clear(); keys.Clear(); }
         public void Insert(int index, Image image, string key) { base.Insert(Math.Min(index, Count), image); keys.Insert(Math.Min(index, keys.Count), key ?? ""); }

@@ -11,7 +11,7 @@ using DevExpress.XtraTabbedMdi;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;
-using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
 using IXLAVO.Util.Collections;
 using IXLAVO.Integriti.Client.PagedList;

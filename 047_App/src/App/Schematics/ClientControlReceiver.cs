@@ -54,13 +54,13 @@ namespace App.Schematics
         void NotificationServices_ClientControlMessageReceived(object sender, PuppetMasterEventArgs e)
         {
             //Check if this message is for this workstation
-            if (e.Message.ClientIds.Any() && !e.Message.ClientIds.Contains(ClientContext.ClientSession.ClientConnectionId)) return;
+            if (e.Message.ActionClientUidsToShowOn.Any() && !e.Message.ActionClientUidsToShowOn.Contains(ClientContext.ClientSession.ClientConnectionId)) return;
 
             //Check if this workstation is meant to receive this
-            if (e.Message.Workstations.Any())
+            if (e.Message.ActionWorkstationsToShowOn.Any())
             {
                 //If there is a list of workstations, but this workstation is not included in that list, then...
-                if (!e.Message.Workstations.Any(workstation => workstation.Equals(Util.GetHostName(), StringComparison.InvariantCultureIgnoreCase))) return;
+                if (!e.Message.ActionWorkstationsToShowOn.Any(workstation => workstation.Equals(Util.GetHostName(), StringComparison.InvariantCultureIgnoreCase))) return;
             }
 
             //Enter LockDown Mode
@@ -72,13 +72,13 @@ namespace App.Schematics
             }
 
             //Check if this operator is meant to receive this
-            bool applyToAll = e.Message.OperatorIDs.Any() && e.Message.OperatorIDs.Contains(ClientContext.ClientSession.CurrentOperator.ID);
+            bool applyToAll = e.Message.ActionOperatorsToShowOn.Any() && e.Message.ActionOperatorsToShowOn.Contains(ClientContext.ClientSession.CurrentOperator.ID);
             // An operator without an OperatorType can only be matched by operator id.
-            bool applyToRole = e.Message.OperatorTypeIDs.Any() && ClientContext.ClientSession.CurrentOperator.OperatorType != null && e.Message.OperatorTypeIDs.Contains(ClientContext.ClientSession.CurrentOperator.OperatorType.ID);
+            bool applyToRole = e.Message.ActionOperatorRolesToShowOn.Any() && ClientContext.ClientSession.CurrentOperator.OperatorType != null && e.Message.ActionOperatorRolesToShowOn.Contains(ClientContext.ClientSession.CurrentOperator.OperatorType.ID);
 
             // The operator filter applies only if either list is given. A match on id or on role
             // is enough.
-            if (e.Message.OperatorIDs.Any() || e.Message.OperatorTypeIDs.Any())
+            if (e.Message.ActionOperatorsToShowOn.Any() || e.Message.ActionOperatorRolesToShowOn.Any())
             {
                 if (!applyToAll && !applyToRole) return;
             }
@@ -103,7 +103,7 @@ namespace App.Schematics
         {
             try
             {
-                if (e.Message.SystemLayoutID != Guid.Empty) _parent.SetLayoutById(e.Message.SystemLayoutID, false);
+                if (e.Message.ControlWorkstationSystemLayoutID != Guid.Empty) _parent.SetLayoutById(e.Message.ControlWorkstationSystemLayoutID, false);
             }
             catch (Exception ex)
             {
@@ -112,7 +112,7 @@ namespace App.Schematics
 
             try
             {
-                if (e.Message.MaximizeWindow) _parent.MainForm.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+                if (!e.Message.ControlWorkstationNoMaximize) _parent.MainForm.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             }
             catch (Exception ex)
             {
@@ -122,13 +122,13 @@ namespace App.Schematics
             try
             {
                 //Control the sound files
-                if (e.Message.PlaySoundMediaID != Guid.Empty)
+                if (e.Message.ControlWorkstationPlaySound != Guid.Empty)
                 {
                     // A play request takes priority. StopPlayingSound is ignored when a sound id
                     // is also set.
-                    _noiseMaker.PlaySound(e.Message.PlaySoundMediaID, e.Message.PlaySoundRepetition);
+                    _noiseMaker.PlaySound(e.Message.ControlWorkstationPlaySound, (RepetitionType)e.Message.ControlWorkstationPlaySoundRepetition);
                 }
-                else if (e.Message.StopPlayingSound)
+                else if (e.Message.ControlWorkstationStopPlayingSound)
                 {
                     _noiseMaker.Stop();
                 }
@@ -141,9 +141,9 @@ namespace App.Schematics
             try
             {
                 //Show the entity
-                if ((e.Message.ItemSelectMode != ClientControlItemSelectMode.None) && e.Message.EntitysToShow != null && e.Message.EntitysToShow.Any())
+                if (((ClientControlItemSelectMode)e.Message.ActionItemsSelectMode != ClientControlItemSelectMode.None) && e.Message.ActionItemsToShow != null && e.Message.ActionItemsToShow.Any())
                 {
-                    switch (e.Message.WindowOpenMode)
+                    switch ((ClientControlWindowOpenMode)e.Message.ActionWindowOpenMode)
                     {
                         case ClientControlWindowOpenMode.ModelessSingleTab:
                             _debounceActionTabSheet.Debounce(() => _parent.HandlePuppetMasterMessage(e.Message));
@@ -166,9 +166,9 @@ namespace App.Schematics
             try
             {
                 //Show the web browser
-                if (!string.IsNullOrWhiteSpace(e.Message.UrlToShow))
+                if (!string.IsNullOrWhiteSpace(e.Message.ActionUrlToShow))
                 {
-                    _parent.OpenWebBrowserPanel(false, e.Message.UrlToShow);
+                    _parent.OpenWebBrowserPanel(false, e.Message.ActionUrlToShow);
                 }
             }
             catch (Exception ex)
@@ -179,11 +179,11 @@ namespace App.Schematics
             try
             {
                 // Start takes priority over stop when both flags are set.
-                if(e.Message.StartSlideshow)
+                if(e.Message.ControlSlideshowStart)
                 {
                     _parent.OnLoadStarted();
                 }
-                else if (e.Message.StopSlideshow)
+                else if (e.Message.ControlSlideshowStop)
                 {
                     _parent.OnLoadCompleted();
                 }
@@ -196,9 +196,9 @@ namespace App.Schematics
             try
             {
                 //Reset Schematic Map Zoom
-                if (e.Message.SchematicMapZoomMode != ClientControlSchematicMapZoomMode.None)
+                if ((ClientControlSchematicMapZoomMode)e.Message.ActionSchematicMapZoomMode != ClientControlSchematicMapZoomMode.None)
                 {
-                    _parent.ResetSchematicMapZoom(e.Message.SchematicMapZoomMode);
+                    _parent.ResetSchematicMapZoom((ClientControlSchematicMapZoomMode)e.Message.ActionSchematicMapZoomMode);
                 }
             }
             catch (Exception ex)

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Controls;
 using IXLAVO.Integriti.Client.UI.Editing;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
 using System.Threading;
 using System.Threading.Tasks;

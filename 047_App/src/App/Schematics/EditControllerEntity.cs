@@ -12,7 +12,7 @@ using DevExpress.XtraLayout;
 using IXLAVO.Integriti.Client.UI.Editing;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
 
 namespace App.Schematics

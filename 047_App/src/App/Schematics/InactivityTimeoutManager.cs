@@ -73,32 +73,32 @@ namespace App.Schematics
             if (string.IsNullOrWhiteSpace(hostName))
                 hostName = IXLAVO.Integriti.Common.Util.GetHostName();
             lastWorkstationCheck = System.DateTime.UtcNow;
-            var workstation = ClientContext.ClientSession.DataServices.c9b486b3a26b198ee26feda2a9d6d2fb9<Workstation>()
+            var workstation = ClientContext.ClientSession.DataServices.Query<Workstation>()
                 .Where(w => IXLAVO.ORM.LinqHelper.Like(w.HostName, hostName))
                 .FirstOrDefault();
             // A host with no matching Workstation record is never locked out.
             if (workstation == null)
                 return;
-            if (workstation.LockDown != Workstation.LockDownModes.None)
+            if (workstation.LockDown != Workstation.LockDownModes.NotLockedDown)
             {
                 RestartForLockout(workstation.HostName);
                 return;
             }
             if (workstation.LockDownInput != null)
             {
-                var inputState = ClientContext.ClientSession.DataServices.c9b486b3a26b198ee26feda2a9d6d2fb9<InputState>()
+                var inputState = ClientContext.ClientSession.DataServices.Query<InputState>()
                     .Where(o => o.ID == workstation.LockDownInput.ID)
                     .FirstOrDefault();
                 // The client keeps running only while the lockdown input reports Critical. Any
                 // other intensity triggers a restart.
-                if (inputState.SummaryDisplayHint().Intensity != StatusIntensity.Critical)
+                if (inputState.SummaryDisplayHint().Intensity != StatusIntensity.Alarm)
                 {
                     RestartForLockout(workstation.HostName);
                     return;
                 }
                 // An offline controller also triggers a restart, because the lockdown input's
                 // state can no longer be relied on.
-                if (workstation.LockDownInput.Controller.State.ConnectionStatusWithTimeout == ControllerStateBase.ConnectStatus.Offline)
+                if (workstation.LockDownInput.Controller.State.ConnectionStatusWithTimeout == ControllerStateBase.ConnectStatus.NotConnected)
                 {
                     RestartForLockout(workstation.HostName);
                     return;
@@ -135,7 +135,7 @@ namespace App.Schematics
         {
             // Only millisecond inactivity is handled. Any other non-None mode throws, and the
             // tick's catch logs the exception.
-            if (operatorType.FeaturePermissions.ClientTimeoutMode == ClientTimeoutMode.InactivityInMilliseconds)
+            if (operatorType.FeaturePermissions.ClientTimeoutMode == ClientTimeoutMode.AfterComputerInactivity)
                 return IXLAVO.Util.Misc.GetTimeSinceLastInput();
             throw new Exception("InactivityTimeoutType not handled.");
         }

@@ -11,7 +11,7 @@ using IXLAVO.Integriti.DbObjects.Users;
 using IXLAVO.Integriti.DbObjects.Reports;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;
-using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
 using IXLAVO.Util.Collections;
 

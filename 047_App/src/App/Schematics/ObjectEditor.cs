@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IXLAVO.UI;
 using IXLAVO.Util;
-using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.CompilerServices;
 using IXLAVO.Integriti.DbObjects;

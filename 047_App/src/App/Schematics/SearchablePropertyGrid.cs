@@ -163,7 +163,7 @@ namespace App.Schematics
 			bool showWhenFiltered = false;
 			// e.Property is used here without the null check applied above, so a row without a
 			// property reaches this line with a null Property.
-			VisibilityAttribute visAttribute = e.Property.Attributes.GetFirstCustomAttribute<VisibilityAttribute>();
+			VisibilityAttribute visAttribute = AttributeHelper.GetFirstCustomAttribute<VisibilityAttribute>(e.Property.Attributes);
 			if (visAttribute != null)
 			{
 				// Single-select mode and not "allowed in single-select" visibility
@@ -189,10 +189,10 @@ namespace App.Schematics
 			}
 
 			// Hide properties that require a newer version than this application
-			var reqFirmware = e.Property.Attributes.GetFirstCustomAttribute<RequiredFirmwareVersionAttribute>();
+			var reqFirmware = AttributeHelper.GetFirstCustomAttribute<RequiredFirmwareVersionAttribute>(e.Property.Attributes);
 			if (reqFirmware != null)
 			{
-				var appVersion = new Version(Misc.GetApplicationVersionString());
+				var appVersion = new Version(IXLAVO.Util.Misc.GetApplicationVersionString());
 				// Version checks are skipped when the application major version is 0 or 1, so such
 				// builds show every version-restricted row.
 				if (appVersion.Major > 1)
@@ -236,7 +236,7 @@ namespace App.Schematics
 				// Skip properties without a category
 				if (string.IsNullOrWhiteSpace(prop.Category))
 					continue;
-				VisibilityAttribute visAttribute = prop.Attributes.GetFirstCustomAttribute<VisibilityAttribute>();
+				VisibilityAttribute visAttribute = AttributeHelper.GetFirstCustomAttribute<VisibilityAttribute>(prop.Attributes);
 				if (visAttribute != null && visAttribute.Level.HasFlag(VisLevel.DefaultExpandCategory))
 					m_expandedRows.Add(prop.Category.Equals("Misc") ? "Configuration" : prop.Category);
 			}

@@ -14,7 +14,7 @@ using IXLAVO.Integriti.DbObjects.GuardTour;
 using IXLAVO.ORM;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.UI;
-using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
