@@ -89,7 +89,11 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         [IRDescription("Use Selected Item/s")]
         UseSelected,
         [IRDescription("Use Item From Context")]
-        UseFromContext
+        UseFromContext,
+
+        // The client's names: Disabled shows nothing; FindExisting finds the context's item.
+        Disabled = None,
+        FindExisting = UseFromContext
     };
 
 

@@ -21,7 +21,7 @@ namespace App.Schematics
             // types below. It uses the overload that takes separate 16x16 and 32x32 images; other
             // calls pass a single image. "Site.Name" is a dotted path, so it reaches through the
             // Site member to that member's Name.
-            RegisterEntity(typeof(IntegritiObject), typeof(PropertyGridEditor2), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
+            RegisterEntity(typeof(IntegritiObject), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
                 .CreateColumn("Site.Name", ConfigureSiteNameColumn)
                 .CreateColumn("Notes", ConfigureAutoFillSiteColumn);
 
@@ -67,7 +67,7 @@ namespace App.Schematics
             // The remote rights passed for these keyword and site types include Deletable and
             // ViewSDK but not Modifyable. NavigationGroup, SiteKeyword, Partition and LabelKeyword
             // all pass the same five flags.
-            RegisterEntity(typeof(NavigationGroup), typeof(PropertyGridEditor2), ImageResources.DBEdit_Site_16x16, ImageResources.DBEdit_Site_32x32, true)
+            RegisterEntity(typeof(NavigationGroup), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Site_16x16, ImageResources.DBEdit_Site_32x32, true)
                 .CreateColumn("Name", ConfigureSortedWideColumn)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
@@ -82,14 +82,14 @@ namespace App.Schematics
 
             // A 16x16 keyword image is paired with the 32x32 site image here. Any change to the
             // icon pair should treat the two sizes separately.
-            RegisterEntity(typeof(LabelKeyword), typeof(PropertyGridEditor2), ImageResources.DBEdit_Keyword_16x16, ImageResources.DBEdit_Site_32x32, true)
+            RegisterEntity(typeof(LabelKeyword), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Keyword_16x16, ImageResources.DBEdit_Site_32x32, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
             // The caption is translated when this method runs, so the text shown depends on the
             // language active at registration time, not at display time. This entry takes index 0
             // on the BasicAdvancedConfig Core group. Door, Area, Auxiliary, Input and CCTVCamera
             // follow it at 1 to 5 in the same group.
-            RegisterEntity(typeof(Entity), typeof(PropertyGridEditor2), ImageResources.DBEdit_Everything, true)
+            RegisterEntity(typeof(Entity), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Everything, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core, IXLAVO.Util.TS.Translate("Everything"))
                 .CreateColumn("Site.Name", ConfigureSiteNameColumnAlt)
                 .CreateColumn("Name", SetStandardColumnWidth)
@@ -99,7 +99,7 @@ namespace App.Schematics
 
             // The flags grant Modifyable but not Deletable or ViewSDK. This is the only placement
             // for this type and it uses ClientApplicationType.None.
-            RegisterEntity(typeof(EntitySyncProgress), typeof(PropertyGridEditor2), ImageResources.DBEdit_Everything, true)
+            RegisterEntity(typeof(EntitySyncProgress), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Everything, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 3, RibbonPages.Diagnostics, RibbonGroups.Options)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("EntityType", ConfigureSortedTypedColumn)
@@ -163,7 +163,7 @@ namespace App.Schematics
             // The first column uses a descending-sort configurator, and Text is set to auto-fill
             // the remaining width. The rights include every flag used in this file: Viewable,
             // Modifyable, Deletable, Creatable, Copyable and ViewSDK.
-            RegisterEntity(typeof(ReviewBase), typeof(PropertyGridEditor2), ImageResources.DBEdit_Review_All, true)
+            RegisterEntity(typeof(ReviewBase), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Review_All, true)
                 .CreateColumn("LocalTimeGenerated", ConfigureDescendingSortColumn)
                 .CreateColumn("SourceName")
                 .CreateColumn("Text", EnableAutoFillColumn)
@@ -171,15 +171,15 @@ namespace App.Schematics
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
             // Both review types below pass the same flags as ReviewBase except ViewSDK.
-            RegisterEntity(typeof(ReviewJoinEntities), typeof(PropertyGridEditor2), ImageResources.DBEdit_Review_All, true)
+            RegisterEntity(typeof(ReviewJoinEntities), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Review_All, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
-            RegisterEntity(typeof(Review), typeof(PropertyGridEditor2), ImageResources.DBEdit_Review_All, true)
+            RegisterEntity(typeof(Review), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Review_All, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
             // The audit entry rights omit Deletable and ViewSDK. Columns take explicit widths
             // through their configurators, with ChangeType fixed at a width-60 setting.
-            RegisterEntity(typeof(AuditEntry), typeof(PropertyGridEditor2), ImageResources.DBEdit_GlobalAudit, true)
+            RegisterEntity(typeof(AuditEntry), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_GlobalAudit, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("LocalDateTime", ConfigureDefaultWidthColumn)
                 .CreateColumn("ChangeType", ConfigureWidth60Column)
@@ -217,7 +217,7 @@ namespace App.Schematics
 
             // This type takes index 2 in the Hardware Reader group, after ReaderModule at 0 and
             // IntelligentReaderModule at 1.
-            RegisterEntity(typeof(DiscoveredSiferReader), typeof(PropertyGridEditor2), ImageResources.DBEdit_Reader_16x16, ImageResources.DBEdit_Reader_32x32, true)
+            RegisterEntity(typeof(DiscoveredSiferReader), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Reader_16x16, ImageResources.DBEdit_Reader_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Hardware, RibbonGroups.Reader)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("SerialNumber")
@@ -241,7 +241,7 @@ namespace App.Schematics
 
             // Each link column (Controller, AffectedEntity, AffectedServer, IntegrationWarning)
             // has its own configurator. Details is set to auto-fill.
-            RegisterEntity(typeof(SystemWarning), typeof(PropertyGridEditor2), ImageResources.DBEdit_Warning, true)
+            RegisterEntity(typeof(SystemWarning), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Warning, true)
                 .CreateColumn("CreationDate")
                 .CreateColumn("WarningType")
                 .CreateColumn("Text")
@@ -253,13 +253,13 @@ namespace App.Schematics
 
             // The four warning subtypes register only an editor and an image, with no placement or
             // columns of their own.
-            RegisterEntity(typeof(SystemHealthWarning), typeof(PropertyGridEditor2), ImageResources.DBEdit_Warning, true);
+            RegisterEntity(typeof(SystemHealthWarning), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Warning, true);
 
-            RegisterEntity(typeof(SystemSecurityWarning), typeof(PropertyGridEditor2), ImageResources.DBEdit_Warning, true);
+            RegisterEntity(typeof(SystemSecurityWarning), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Warning, true);
 
-            RegisterEntity(typeof(HardwareWarning), typeof(PropertyGridEditor2), ImageResources.DBEdit_Warning, true);
+            RegisterEntity(typeof(HardwareWarning), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Warning, true);
 
-            RegisterEntity(typeof(IntegrationWarning), typeof(PropertyGridEditor2), ImageResources.DBEdit_Warning, true);
+            RegisterEntity(typeof(IntegrationWarning), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Warning, true);
 
             // Status.LastStartTime is created with a configurator named for a hidden column. It is
             // listed last, after the visible run-time columns.
@@ -415,7 +415,7 @@ namespace App.Schematics
 
             // Remote rights are limited to Viewable alone. HasCctvOrIntercomFeature is attached to
             // the web client placement.
-            RegisterEntity(typeof(CCTVLayout), typeof(PropertyGridEditor2), ImageResources.DBEdit_CCTVLayout, true)
+            RegisterEntity(typeof(CCTVLayout), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CCTVLayout, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Integrations, RibbonGroups.CCTV)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.CCTV, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasCctvOrIntercomFeature)
                 .CreateColumn("Name", ConfigureSecondarySortAscendingB)
@@ -433,7 +433,7 @@ namespace App.Schematics
 
             // Every column on this module uses a configurator with a fixed width (60, 20, 50, 20,
             // 20).
-            RegisterEntity(typeof(UnibusModule), typeof(PropertyGridEditor2), ImageResources.unibus_module_16x16, ImageResources.unibus_module_32x32, true)
+            RegisterEntity(typeof(UnibusModule), typeof(EditGenericIntegritiObject), ImageResources.unibus_module_16x16, ImageResources.unibus_module_32x32, true)
                 .CreateColumn("UnibusType", ConfigureVisibleWidth60Column)
                 .CreateColumn("UnibusNumber", ConfigureVisibleWidth20Column)
                 .CreateColumn("SerialNumber", ConfigureVisibleWidth50Column)
@@ -484,7 +484,7 @@ namespace App.Schematics
 
             // The alert itself has no ribbon placement of its own. DateTimeUpdated and Priority
             // are both given configurators with descending sort in their names.
-            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.Alert), typeof(PropertyGridEditor2), ImageResources.DBEdit_Alert_16x16, ImageResources.DBEdit_Alert_32x32, true)
+            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.Alert), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Alert_16x16, ImageResources.DBEdit_Alert_32x32, true)
                 .CreateColumn("DisplayID", ConfigureWidth80Column)
                 .CreateColumn("DateTimeUpdated", ConfigureWidth170DescendingColumn)
                 .CreateColumn("Message", EnableAutoFillColumnB)
@@ -502,13 +502,13 @@ namespace App.Schematics
                 .CreateColumn("GroupsDescription", ConfigureWidth160ColumnD);
 
             // AlertDetail and AlertResponse both omit Deletable and ViewSDK from their rights.
-            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertDetail), typeof(PropertyGridEditor2), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
+            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertDetail), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("DateTimeGenerated", ConfigureWidth170Column)
                 .CreateColumn("Message")
                 .CreateColumn("IsRestore");
 
-            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertResponse), typeof(PropertyGridEditor2), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
+            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertResponse), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("DateTime", ConfigureWidth170ColumnB)
                 .CreateColumn("Type")
@@ -531,7 +531,7 @@ namespace App.Schematics
 
             // This type pairs a web client placement with a ClientApplicationType.None placement
             // rather than a desktop one. Door.Name is created but hidden by default.
-            RegisterEntity(typeof(ChallengeResponse), typeof(PropertyGridEditor2), ImageResources.DBEdit_ChallengeResponse, true)
+            RegisterEntity(typeof(ChallengeResponse), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ChallengeResponse, true)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.BasicAdvancedConfig, RibbonGroups.OperatorManagement)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Card_Management, RibbonGroups.Process)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
@@ -814,7 +814,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 3, RibbonPages.Organize, RibbonGroups.Personnel)
                 .CreateColumn("User.Name");
 
-            RegisterEntity(typeof(CardAssignmentHistory), typeof(PropertyGridEditor2), ImageResources.DBEdit_Card_16x16, ImageResources.DBEdit_Card_32x32, true)
+            RegisterEntity(typeof(CardAssignmentHistory), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Card_16x16, ImageResources.DBEdit_Card_32x32, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("LocalTime")
                 .CreateColumn("Actor")
@@ -837,7 +837,7 @@ namespace App.Schematics
             // Passing null for the caption lets RibbonItemStyles.SmallWithText be given by
             // position. The same pattern applies to MobileDevice and ReviewDB. These rights omit
             // Modifyable and Deletable.
-            RegisterEntity(typeof(Workstation), typeof(PropertyGridEditor2), ImageResources.DBEdit_Workstation, true)
+            RegisterEntity(typeof(Workstation), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Workstation, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Users, RibbonGroups.Server, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText)
                 .CreateColumn("HostName")
                 .CreateColumn("IPAddress")
@@ -845,7 +845,7 @@ namespace App.Schematics
                 .CreateColumn("LastSuccessfulLogin")
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
-            RegisterEntity(typeof(ClientConnection), typeof(PropertyGridEditor2), ImageResources.DBEdit_ClientConnection, true)
+            RegisterEntity(typeof(ClientConnection), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ClientConnection, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Users, RibbonGroups.Server)
                 .CreateColumn("ApplicationType")
                 .CreateColumn("StartTime")
@@ -857,7 +857,7 @@ namespace App.Schematics
 
             // This type uses PropertyGridEditor, not PropertyGridEditor2 like its neighbours. Its
             // rights are Viewable and Creatable only.
-            RegisterEntity(typeof(MobileDevice), typeof(PropertyGridEditor), ImageResources.DBEdit_MobileDevice, true)
+            RegisterEntity(typeof(MobileDevice), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_MobileDevice, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Users, RibbonGroups.Server, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText)
                 .CreateColumn("Name")
                 .CreateColumn("OSVersion")
@@ -866,7 +866,7 @@ namespace App.Schematics
                 .CreateColumn("PhoneNumber")
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Creatable);
 
-            RegisterEntity(typeof(Layout), typeof(PropertyGridEditor2), ImageResources.DBEdit_Layout_System, true)
+            RegisterEntity(typeof(Layout), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Layout_System, true)
                 .CreateColumn("Name")
                 .CreateColumn("ApplicationType")
                 .CreateColumn("Operator")
@@ -875,12 +875,12 @@ namespace App.Schematics
 
             // SystemLayout and PersonalLayout are placed only with ClientApplicationType.None, in
             // Layout Load.
-            RegisterEntity(typeof(SystemLayout), typeof(PropertyGridEditor2), ImageResources.DBEdit_Layout_System, true)
+            RegisterEntity(typeof(SystemLayout), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Layout_System, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Layout, RibbonGroups.Load)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK)
                 .CreateColumn("Site");
 
-            RegisterEntity(typeof(PersonalLayout), typeof(PropertyGridEditor2), ImageResources.DBEdit_Layout_Personal, true)
+            RegisterEntity(typeof(PersonalLayout), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Layout_Personal, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Layout, RibbonGroups.Load)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
@@ -892,7 +892,7 @@ namespace App.Schematics
 
             // The three message subtypes below repeat these rights and use
             // ClientApplicationType.None placements in the same group.
-            RegisterEntity(typeof(CommunicationMessage), typeof(PropertyGridEditor2), ImageResources.DBEdit_CommunicationMessage, true)
+            RegisterEntity(typeof(CommunicationMessage), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CommunicationMessage, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Users, RibbonGroups.Scheduler)
                 .CreateColumn("MessageType")
                 .CreateColumn("Destination")
@@ -902,15 +902,15 @@ namespace App.Schematics
                 .CreateColumn("DateSent", SortFirstDescending)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
-            RegisterEntity(typeof(SMSCommunicationMessage), typeof(PropertyGridEditor2), ImageResources.DBEdit_CommunicationMessage, true)
+            RegisterEntity(typeof(SMSCommunicationMessage), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CommunicationMessage, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Users, RibbonGroups.Scheduler)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
-            RegisterEntity(typeof(EmailCommunicationMessage), typeof(PropertyGridEditor2), ImageResources.DBEdit_CommunicationMessage, true)
+            RegisterEntity(typeof(EmailCommunicationMessage), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CommunicationMessage, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Users, RibbonGroups.Scheduler)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
-            RegisterEntity(typeof(PagerCommunicationMessage), typeof(PropertyGridEditor2), ImageResources.DBEdit_CommunicationMessage, true)
+            RegisterEntity(typeof(PagerCommunicationMessage), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CommunicationMessage, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Users, RibbonGroups.Scheduler)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
@@ -980,7 +980,7 @@ namespace App.Schematics
 
             // HasServerAdminPermission is passed to RegisterEntity, so this registration carries a
             // check that the placement-level feature checks do not.
-            RegisterEntity(typeof(ReviewDB), typeof(PropertyGridEditor2), ImageResources.DBEdit_ReviewDatabase, true, HasServerAdminPermission)
+            RegisterEntity(typeof(ReviewDB), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ReviewDatabase, true, HasServerAdminPermission)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 4, RibbonPages.Users, RibbonGroups.Server, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText)
                 .CreateColumn("Name", SortSecondAscendingPair)
                 .CreateColumn("Quota")
@@ -1041,7 +1041,7 @@ namespace App.Schematics
             // different method from HasServerAdminPermission used for ReviewDB. It has no ribbon
             // placement, so it is reached only through other views. SnapshotTime has the only sort
             // configurator.
-            RegisterEntity(typeof(ServerPerformanceMonitoringSnapshot), typeof(PropertyGridEditor2), ImageResources.DBEdit_ServerInstance, false, HasServerAdminAccess)
+            RegisterEntity(typeof(ServerPerformanceMonitoringSnapshot), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ServerInstance, false, HasServerAdminAccess)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("Server")
                 .CreateColumn("SnapshotTime", SortFirstAscendingFinal)

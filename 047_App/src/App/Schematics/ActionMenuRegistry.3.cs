@@ -78,7 +78,7 @@ namespace App.Schematics
 
             // Unregistered types get a default config on first request, and it is cached in the
             // map. So this never returns null, and each call can add to the map.
-            assemblyTypeConfig = new EntityInfo(type, typeof(PropertyGridEditor2), true)
+            assemblyTypeConfig = new EntityInfo(type, typeof(EditGenericIntegritiObject), true)
             {
                 IsDynamicallyCreated = true
             };

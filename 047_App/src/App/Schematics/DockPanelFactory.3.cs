@@ -183,7 +183,7 @@ namespace App.Schematics
         public virtual void HandlePuppetMasterMessage(IXLAVO.Integriti.DbObjects.Messages.PuppetMasterMessage message)
         {
             // Disabled messages are dropped before any thread marshalling or loading.
-            if (message.ItemSelectMode == IXLAVO.Integriti.DbObjects.Messages.ClientControlItemSelectMode.Disabled)
+            if ((IXLAVO.Integriti.DbObjects.Messages.ClientControlItemSelectMode)message.ActionItemsSelectMode == IXLAVO.Integriti.DbObjects.Messages.ClientControlItemSelectMode.Disabled)
                 return;
             // The Disabled check runs first, so disabled messages never wait on the UI thread.
             // Otherwise the whole handler re-enters on the UI thread, and the early return keeps
@@ -194,9 +194,9 @@ namespace App.Schematics
                 return;
             }
             // Objects are loaded once and shared by every display step below.
-            var objects = LoadGroupedObjects(message.EntitysToShow);
+            var objects = LoadGroupedObjects(message.ActionItemsToShow);
             // FindExisting only opens schematic windows and skips every other display step.
-            if (message.ItemSelectMode == IXLAVO.Integriti.DbObjects.Messages.ClientControlItemSelectMode.FindExisting)
+            if ((IXLAVO.Integriti.DbObjects.Messages.ClientControlItemSelectMode)message.ActionItemsSelectMode == IXLAVO.Integriti.DbObjects.Messages.ClientControlItemSelectMode.FindExisting)
             {
                 OpenSchematicWindows(objects, message);
                 return;

@@ -193,7 +193,7 @@ namespace App.Schematics
                 case ReportTypes.CameraImages:
                     return typeof(ListContentsReportEditor);
                 case ReportTypes.BleDevice:
-                    return typeof(PropertyGridEditor2);
+                    return typeof(EditGenericIntegritiObject);
             }
             return null;
         }

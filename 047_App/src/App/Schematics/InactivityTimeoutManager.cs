@@ -91,7 +91,7 @@ namespace App.Schematics
                     .FirstOrDefault();
                 // The client keeps running only while the lockdown input reports Critical. Any
                 // other intensity triggers a restart.
-                if (inputState.SummaryDisplayHint().Intensity != StatusIntensity.Alarm)
+                if (inputState.SummaryDisplayHint(workstation.LockDownInput).Intensity != StatusIntensity.Alarm)
                 {
                     RestartForLockout(workstation.HostName);
                     return;
