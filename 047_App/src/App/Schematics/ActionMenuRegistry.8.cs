@@ -4,6 +4,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Integriti.Integration.Interface;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.ORM;
 
 namespace App.Schematics

@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.Integration.Common.DTO;
 using IXLAVO.Integriti.Integration.Interface;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;

@@ -14,6 +14,7 @@ using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.Integration.Interface;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.Client;
 
 namespace App.Schematics

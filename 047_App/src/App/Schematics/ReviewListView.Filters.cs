@@ -13,45 +13,6 @@ namespace App.Schematics
     // ----------------------------------------------------------------
     public partial class ReviewListView : ReviewFilterHost
     {
-        /// <summary>
-        /// Whether the live refresh of the list is paused
-        /// </summary>
-        public override bool IsPaused { get; set; }
-
-        /// <summary> Any additional criteria that isn't already built in to this list from the user interface </summary>
-        public IXLAVO.ORM.Criteria.FilterExpression ExtraCriteria { get; set; }
-
-        IXLAVO.Integriti.DbObjects.Review selectedReview;
-        bool focusLastRow;
-        protected internal BarEditItem TextSearchItem;
-        protected internal BarEditItem DateFromItem;
-        protected internal BarEditItem DateToItem;
-        protected internal BarEditItem SourceNameItem;
-        protected internal BarEditItem TimePeriodItem;
-        protected internal BarEditItem RecentAmountItem;
-        protected internal BarEditItem RecentUnitsItem;
-        protected internal BarButtonItem AssociateDevicesButton;
-        protected internal BarButtonItem LiveRefreshButton;
-        protected internal BarButtonItem DisplayThemeButton;
-        protected BarEditItem InvestigateEventTimeItem;
-        EventTimeFilterControl dateRange;
-        protected BarButtonItem InvestigateEventButton;
-        ReviewTransitionTreeControl extraFilterHolder;
-        DevExpress.Utils.ToolTipController ToolTipController;
-        bool focusFirstRow;
-        DateTime LiveStartTime;
-
-        /// <summary>
-        /// Throttles the updates to the filter controls because the control can be slow to update.
-        /// </summary>
-        ThrottledAction refreshThrottle;
-
-        /// <summary>
-        /// Record when the last timespan update was made so that we don't spam (when many review are coming in we don't want to 
-        /// update as much as possible)
-        /// </summary>
-        Tick lastRefreshTick;
-
         //------------------------------------------------------------
         void OnTimePeriodChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {

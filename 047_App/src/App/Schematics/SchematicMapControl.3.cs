@@ -48,19 +48,6 @@ namespace App.Schematics {
 	public partial class SchematicMapControl:
 	XtraUserControl
 	{
-		private ToolTip hoverTips;
-		private DevExpress.XtraBars.Docking.DockPanel cameraPanel;
-		private DevExpress.XtraBars.Docking.DockPanel detailsPanel;
-		private DevExpress.XtraBars.Docking.DockPanel logPanel;
-		private DevExpress.XtraNavBar.NavBarControl navBar;
-		private BarButtonItem cameraToggle;
-		private BarButtonItem autoHideToggle;
-		private BarButtonItem detailsButton;
-		private BarButtonItem logButton;
-		private BrowserHostedControl document;
-		private DevExpress.XtraRichEdit.RichEditControl descriptionEditor;
-		private List<SchematicElementDetails> selectedElements;
-		private ShowVideoAtPointMenuItem elementGroup;
 		
 		private void RunCommand(CommandContext context)
 		{
