@@ -14,5 +14,15 @@ namespace App.Schematics
         HighRank = 3,
 
         Highest = 4,
+
+        // The find-mode names the panel factory and the actions use (FindOptions.FindMode, also
+        // named WindowOpenTarget): the default search of existing panels, no search, all docks,
+        // the current dock only, and the highlighting/associated-item searches.
+        Default = Lowest, DefaultFind = Lowest, DefaultHandler = Lowest, Any = Lowest, AnyExisting = Lowest,
+        ReuseExisting = Lowest, Primary = Lowest, FindAllSearchMaps = Lowest,
+        Disabled = LowRank, DoNotSearchForMaps = LowRank, AlwaysNew = LowRank, Never = LowRank,
+        AllDocks = MidRank, Secondary = MidRank, Always = MidRank,
+        CurrentDockOnly = HighRank, Compact = HighRank,
+        Highlight = Highest, ShowOnSchematic = Highest, FindAssociatedCameras = Highest,
     }
 }

@@ -1,3 +1,4 @@
+using WindowOpenTarget = App.Schematics.ActionType2;
 using System;
 using System.Drawing;
 using System.Linq;
