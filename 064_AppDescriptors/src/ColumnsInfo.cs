@@ -220,11 +220,11 @@ namespace App.Schematics
 			if (this.PropertyDescriptor == null)
 			{
 				var column = this;
-				var descriptors = (from p in entityDescriptor.DatabaseTable.ObjectType.GetPropertyDescriptors()
+				var descriptors = (from p in entityDescriptor.EntityType.GetAllProperties()
 						 select p).ToArray();
 				// The lookup uses the trimmed FieldName, so for a compound name it searches for
 				// the first segment only.
-				column.PropertyDescriptor = new PropertyDescriptorCollection(descriptors).FindPropertyDescriptor(FieldName) ?? new DynamicPropertyDescriptor(FieldName, typeof(object), new Attribute[0], false);
+				column.PropertyDescriptor = new PropertyDescriptorCollection(descriptors).Find(FieldName, true) ?? new DynamicPropertyDescriptor(FieldName, typeof(object), new Attribute[0], false);
 			}
 		}
 

@@ -53,7 +53,7 @@ namespace IXLAVO.UI
             m_editBool = new RepositoryItemCheckEdit();
             m_searchEdit = new ButtonEdit { Dock = DockStyle.Top };
             m_searchEdit.Properties.Assign(m_repositorySearch);
-            m_searchEdit.EditValueChanged += (s, e) => ApplySearch(m_searchEdit.Text);
+            m_searchEdit.EditValueChanged += (s, e) => ApplySearch(m_searchEdit.EditValue as string);
 
             m_propertyGrid.Dock = DockStyle.Fill;
             m_propertyGrid.RepositoryItems.Add(m_editBool);

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace App.Schematics
+{
+    public static class DescriptorExtensions
+    {
+        /// <summary>Every property descriptor of the type, including those its type description provider adds (custom fields).</summary>
+        public static IEnumerable<PropertyDescriptor> GetAllProperties(this Type type)
+        {
+            return TypeDescriptor.GetProperties(type).Cast<PropertyDescriptor>();
+        }
+
+        /// <summary>
+        /// The column width the property asks for; no attribute in the system sets one, so this is
+        /// 0, which leaves the column at its automatic width.
+        /// </summary>
+        public static int GetColumnWidth(this PropertyDescriptor property)
+        {
+            return 0;
+        }
+    }
+}
