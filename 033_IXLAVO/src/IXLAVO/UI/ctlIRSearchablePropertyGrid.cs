@@ -154,6 +154,10 @@ namespace IXLAVO.UI
 
         private void ApplySearch(string text)
         {
+            // Rows the previous search hid are shown again before the new search decides.
+            foreach (var row in hiddenBySearch)
+                row.Visible = true;
+            hiddenBySearch.Clear();
             searchText = text?.Trim() ?? "";
             m_bIsFiltered = searchText.Length > 0;
             m_propertyGrid.RefreshRows();
@@ -161,6 +165,7 @@ namespace IXLAVO.UI
         }
 
         private string searchText = "";
+        private readonly HashSet<BaseRow> hiddenBySearch = new HashSet<BaseRow>();
 
         private void FilterRowVisibility(object sender, RowVisibleEventArgs e)
         {
@@ -170,6 +175,8 @@ namespace IXLAVO.UI
             string field = e.Row.Properties.FieldName ?? "";
             e.Visible = caption.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0
                 || field.IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0;
+            if (!e.Visible)
+                hiddenBySearch.Add(e.Row);
             e.Handled = true;
         }
     }
