@@ -89,7 +89,11 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         [IRDescription("Use Selected Item/s")]
         UseSelected,
         [IRDescription("Use Item From Context")]
-        UseFromContext
+        UseFromContext,
+
+        // The client's names: Disabled shows nothing; FindExisting finds the context's item.
+        Disabled = None,
+        FindExisting = UseFromContext
     };
 
 
@@ -115,7 +119,13 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         [IRDescription("Any Open Window Of Type")]
         OpenWindowOfType,
         [IRDescription("Open In New Tab if Not Already Open")]
-        OpenNewTab
+        OpenNewTab,
+
+        // The client's names: the default window and the one open window of the type are reused,
+        // a new tab is opened otherwise.
+        ModelessTdWindow = UseDefaultWindow,
+        ModelessSingleTab = OpenWindowOfType,
+        ModelessMultiTab = OpenNewTab
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
