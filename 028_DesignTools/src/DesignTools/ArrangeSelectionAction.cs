@@ -13,7 +13,7 @@ namespace DesignTools
         {
             SchematicDocument doc = schemeControl.CurrentDocument;
             if (doc == null) return;
-            if (!doc.Selection.CanDoInsertAction) return;
+            if (!doc.Selection.HasElements) return;
 
             CopyElementsCommandHandler copyElements = new CopyElementsCommandHandler();
             copyElements.Execute(schemeControl);

@@ -320,7 +320,7 @@ namespace DesignTools
             {
                 // Unlike the other shortcuts, paste does not depend on the selection, only on the
                 // clipboard being enabled.
-                if (CacheHost.Instance.Settings.IsEnabled == false)
+                if (CacheHost.Instance.Settings.HasClipboardData == false)
                     return;
                 
                 e.Handled = true;

@@ -111,6 +111,17 @@ namespace DesignTools
 		}
 
 		/// <summary>
+		/// Adds the element if it is not selected, else removes it.
+		/// </summary>
+		public void Toggle(Element element)
+		{
+			if (this.elements.Contains(element))
+				this.RemoveElement(element);
+			else
+				this.AddElement(element);
+		}
+
+		/// <summary>
 		/// Clear the selection
 		/// </summary>
 		public void Clear()

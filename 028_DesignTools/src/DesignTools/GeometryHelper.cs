@@ -63,5 +63,25 @@ namespace DesignTools
                 chunks[i] = Rectangle.FromLTRB(rect.Left, top, rect.Right, bottom);
             }
         }
-    }
+    
+        /// <summary>The point on the line from origin through point, at factor times its distance.</summary>
+        public static float Extrapolate(float origin, float point, float factor)
+        {
+            return origin + (point - origin) * factor;
+        }
+
+        /// <summary>The nearest grid corner to pt, for a grid of the given block size.</summary>
+        public static Point SnapToGrid(Point pt, int blockWidth, int blockHeight)
+        {
+            if (blockWidth <= 0 || blockHeight <= 0)
+                return pt;
+            return new Point((int)Math.Round(pt.X / (double)blockWidth) * blockWidth, (int)Math.Round(pt.Y / (double)blockHeight) * blockHeight);
+        }
+
+        /// <summary>The rectangle with a and b as opposite corners, in either order.</summary>
+        public static Rectangle GenerateSafeRectangle(Point a, Point b)
+        {
+            return Rectangle.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+        }
+}
 }

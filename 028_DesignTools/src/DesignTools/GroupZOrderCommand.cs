@@ -4,6 +4,7 @@ namespace DesignTools
     using System.Collections.Generic;
     using System.Linq;
     using IXLAVO.Integriti.Design.Elements;
+    using IXLAVO.Integriti.VectorGraphics;
 
     /// <summary>
     /// Ungroups the selected groups on redo and rebuilds them on undo. Each group returns to the

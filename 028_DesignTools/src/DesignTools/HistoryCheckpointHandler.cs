@@ -11,7 +11,7 @@ namespace DesignTools
         /// </summary>
         public void Execute(VectorDocumentViewBase view)
         {
-            view.History.CreateCheckpoint();
+            view.History.Redo();
         }
     }
 }

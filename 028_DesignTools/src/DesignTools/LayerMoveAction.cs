@@ -18,7 +18,7 @@ namespace DesignTools
         {
             SchematicDocument doc = schemeControl.CurrentDocument;
             if (doc == null) return;
-            if (!doc.Selection.CanDoInsertAction) return;
+            if (!doc.Selection.HasElements) return;
 
             schemeControl.History.Do(new RemoveFromLayerAction2(schemeControl, Layer));
         }

@@ -30,11 +30,11 @@ namespace DesignTools
 
             // Nothing can go below the first element, so a selection that includes it is not moved
             // back at all.
-            if (forward == false && canvas.Selection.IsSelected(canvas.Document.Elements.First()))
+            if (forward == false && canvas.Selection.Elements.Contains(canvas.Document.Elements.First()))
                 return;
 
             // Likewise, a selection that includes the last element is not moved forward.
-            if (forward && canvas.Selection.IsSelected(canvas.Document.Elements.Last()))
+            if (forward && canvas.Selection.Elements.Contains(canvas.Document.Elements.Last()))
                 return;
 
             canvas.History.Do(new MoveSelectionCommand(canvas, forward));

@@ -27,7 +27,7 @@ namespace DesignTools
 
         public void Execute(DesignCanvas canvas)
         {
-            if (CacheHost.Instance.Settings.IsEnabled == false)
+            if (CacheHost.Instance.Settings.HasClipboardData == false)
                 return;
 
             List<Element> beingPasted = null;
@@ -36,12 +36,12 @@ namespace DesignTools
                 // A deserialize failure is logged and the clipboard cleared, so the same bad data
                 // does not fail again on the next paste; beingPasted stays null and the method
                 // returns.
-                beingPasted = CacheHost.Instance.Settings.GetElements(canvas.ElementTypes);
+                beingPasted = CacheHost.Instance.Settings.PasteElements(canvas.ElementTypes);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.ERROR, ex, "Unable to deserialize Schematic element clipboard data");
-                CacheHost.Instance.Settings.Clear();
+                CacheHost.Instance.Settings.ClearClipboard();
             }
 
             if (beingPasted == null || beingPasted.Count == 0)

@@ -18,7 +18,7 @@ namespace DesignTools
                 return;
 
             //the clipboard has to be available
-            if (!CacheHost.Instance.Settings.IsEnabled)
+            if (!CacheHost.Instance.Settings.HasClipboardData)
                 return;
 
             List<Element> clipBoardElements = null;
@@ -26,14 +26,14 @@ namespace DesignTools
             {
                 // The clipboard is deserialized against the document's known types, so a failure
                 // here leaves the list null.
-                clipBoardElements = CacheHost.Instance.Settings.GetElements(schema.KnownTypes);
+                clipBoardElements = CacheHost.Instance.Settings.PasteElements(schema.KnownTypes);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Unable to deserialize Schematic element clipboard data");
                 // Clears clipboard data that could not be read so a later paste does not hit the
                 // same failure again.
-                CacheHost.Instance.Settings.Clear();
+                CacheHost.Instance.Settings.ClearClipboard();
             }
 
             if (clipBoardElements == null || clipBoardElements.Count == 0)

@@ -22,7 +22,7 @@ namespace DesignTools
         {
             SchematicDocument doc = schemeControl.CurrentDocument;
             if (doc == null) return;
-            if (!doc.Selection.CanDoInsertAction) return;
+            if (!doc.Selection.HasElements) return;
             
             List<Element> result = new List<Element>();
 

@@ -1123,7 +1123,7 @@ public class SchematicDocument : IDisposable
 
             if (format.IsBestFitEnabled.HasValue)
             {
-                labelElement.TextSizingStyle = format.IsBestFitEnabled.Value ? TextSizing.BestFit : TextSizing.FixedSize;
+                labelElement.TextSizingStyle = format.IsBestFitEnabled.Value ? TextSizing.BestFit : TextSizing.WordWrap;
             }
 
             if (format.Text != null)
@@ -1207,7 +1207,7 @@ public class SchematicDocument : IDisposable
 
             if (statusFormat.IsAutoSizeEnabled.HasValue)
             {
-                element.TagSizeType = statusFormat.IsAutoSizeEnabled.Value ? Design.Elements.TagSizeTypes.Auto : Design.Elements.TagSizeTypes.Manual;
+                element.TagSizeType = statusFormat.IsAutoSizeEnabled.Value ? Design.Elements.TagSizeTypes.Auto : Design.Elements.TagSizeTypes.UserDefined;
             }
 
             if (statusFormat.Position != null)
@@ -1485,7 +1485,7 @@ public class SchematicDocument : IDisposable
                     break;
 
                 default:
-                    Log.Write(LogLevel.Warning, "GetGPSPolygon for element of ElementType {0} not processed.", element.ElementType.GetEnumDescription());
+                    Log.Write(LogLevel.Warning, "GetGPSPolygon for element of ElementType {0} not processed.", EnumDescriptionTypeConverter.GetEnumDescription(element.ElementType));
                     break;
             }
         }

@@ -588,13 +588,13 @@ namespace DesignTools
                     // selects that element unless it is already selected, so the context menu can
                     // act on the current multi-selection.
                     if (!shift && element2 == null)
-                        Workspace.Selection.SelectNone();
+                        Workspace.Selection.Clear();
                     else if (shift && element2 != null)
                         Workspace.Selection.Toggle(element2);
                     else if (element2 != null)
                     {
-                        if (!Workspace.Selection.IsSelected(element2))
-                            Workspace.Selection.Set(element2);
+                        if (!Workspace.Selection.Elements.Contains(element2))
+                            Workspace.Selection.SelectElement(element2);
                     }
                 }
 
@@ -606,7 +606,7 @@ namespace DesignTools
             {  // there isn't so start multiple selection
                 // Check for shift or ctrl modifier keys.
                 if ((ModifierKeys & (Keys.Shift | Keys.Control)) == 0)
-                    Workspace.Selection.SelectNone();
+                    Workspace.Selection.Clear();
 
                 // Start a multiple selection
                 needsRefresh = true;
@@ -619,7 +619,7 @@ namespace DesignTools
             {
                 if ((ModifierKeys & (Keys.Shift | Keys.Control)) != 0)  // modifier key is pressed, just do a multiple select.
                     Workspace.Selection.Toggle(element2);
-                else if (Workspace.Selection.IsSelected(element2))   // we're clicking on something that's selected.
+                else if (Workspace.Selection.Elements.Contains(element2))   // we're clicking on something that's selected.
                 {
                     if (activeTransform == null)
                     {
@@ -637,7 +637,7 @@ namespace DesignTools
                 {
                     // selectedElements is the selection's read-only collection, read after Set, so
                     // the bounds below are those of the newly selected element.
-                    Workspace.Selection.Set(element2);
+                    Workspace.Selection.SelectElement(element2);
 
                     Point initialPoint = ElementLayout.GetBounds(selectedElements.ToList()).Location;
                     activeTransform = new MoveTransform(initialPoint);
@@ -747,7 +747,7 @@ namespace DesignTools
 
                 // Just hit test the whole shape, lmao.
                 List<Element> elements = Workspace.Document.ElementsWithinBounds(mouseBounds);
-                Workspace.Selection.ReplaceAll(elements);
+                Workspace.Selection.SelectElements(elements);
             }
 
             if (activeTransform != null)

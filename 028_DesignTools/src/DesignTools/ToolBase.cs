@@ -388,7 +388,7 @@ namespace DesignTools
 
             // get the current offset of the workspace area that is visible
             PointF workspaceOffset =
-                Workspace.ScrollOffset;
+                Workspace.ScrollPosition;
 
             // new area to add to the workspaceoffset
             PointF newOffset = PointF.Empty;
@@ -444,7 +444,7 @@ namespace DesignTools
                     // how much has the workspace been panned
                     workspaceOffset.Y + newOffset.Y);
 
-                Workspace.ScrollOffset = newScrollPosition;
+                Workspace.ScrollPosition = newScrollPosition;
 
                 UpdateWorkspace();
 

@@ -22,7 +22,7 @@ namespace DesignTools
             {
                 // Add throws if the same element is selected twice. The saved index is its
                 // position before any reordering.
-                _elementz.Add(e, proxy.ActiveLayer.Elements.IndexOf(e));
+                _elementz.Add(e, proxy.Document.Elements.IndexOf(e));
             }
         }
 
@@ -36,19 +36,19 @@ namespace DesignTools
         /// </summary>
         public void Restore(DesignCanvas proxy)
         {
-            proxy.ActiveLayer.Elements.SuspendEvents();
+            proxy.Document.Elements.BeginUpdate();
             try
             {
                 foreach (var e in _elementz)
                 {
-                    proxy.ActiveLayer.RemoveElement(e.Key);
+                    proxy.Document.RemoveElement(e.Key);
                 }
             }
             finally
             {
-                proxy.ActiveLayer.Elements.ResumeEvents();
+                proxy.Document.Elements.EndUpdate();
             }
-            proxy.ActiveLayer.Elements.SuspendEvents();
+            proxy.Document.Elements.BeginUpdate();
             try
             {
                 // Inserting in ascending index order keeps each saved index valid. For example,
@@ -56,15 +56,15 @@ namespace DesignTools
                 // lands where it was.
                 foreach (var e in _elementz.OrderBy(a=>a.Value))
                 {
-                    proxy.ActiveLayer.InsertElement(e.Key, e.Value);
+                    proxy.Document.InsertElement(e.Key, e.Value);
                 }
             }
             finally
             {
-                proxy.ActiveLayer.Elements.ResumeEvents();
+                proxy.Document.Elements.EndUpdate();
             }
 
-            proxy.Selection.SetSelection(_elementz.Keys.ToList());
+            proxy.Selection.SelectElements(_elementz.Keys.ToList());
         }
 
         /// <summary>
@@ -72,35 +72,35 @@ namespace DesignTools
         /// </summary>
         public void Ungroup(DesignCanvas proxy)
         {
-            proxy.ActiveLayer.Elements.SuspendEvents();
+            proxy.Document.Elements.BeginUpdate();
             try
             {
                 foreach (var e in _elementz.Keys)
                 {
-                    proxy.ActiveLayer.RemoveElement(e);
+                    proxy.Document.RemoveElement(e);
                 }
             }
             finally
             {
-                proxy.ActiveLayer.Elements.ResumeEvents();
+                proxy.Document.Elements.EndUpdate();
             }
 
-            proxy.ActiveLayer.Elements.SuspendEvents();
+            proxy.Document.Elements.BeginUpdate();
             try
             {
                 // Each element is inserted at 0, so walking the keys backwards leaves them at the
                 // start in the dictionary's key order.
                 foreach (var e in _elementz.Keys.Reverse())
                 {
-                    proxy.ActiveLayer.InsertElement(e, 0);
+                    proxy.Document.InsertElement(e, 0);
                 }
             }
             finally
             {
-                proxy.ActiveLayer.Elements.ResumeEvents();
+                proxy.Document.Elements.EndUpdate();
             }
 
-            proxy.Selection.SetSelection(_elementz.Keys.ToList());
+            proxy.Selection.SelectElements(_elementz.Keys.ToList());
         }
     }
 
@@ -190,13 +190,13 @@ namespace DesignTools
             _shape.Points.Insert(_index, _point);
             _shape.RegeneratePath();
             _shape.Invalidate();
-            proxy.Selection.SetSelection(_shape);
+            proxy.Selection.SelectElement(_shape);
         }
 
         public void Ungroup(DesignCanvas proxy)
         {
             _shape.TryRemovePoint(_index);
-            proxy.Selection.SetSelection(_shape);
+            proxy.Selection.SelectElement(_shape);
         }
     }
 
@@ -221,13 +221,13 @@ namespace DesignTools
         {
             // For example, a saved offset of (5, -3) is applied here as (-5, 3).
             _shape.UpdatePointLocation(_index, new Point(-_origin.X, -_origin.Y));
-            proxy.Selection.SetSelection(_shape);
+            proxy.Selection.SelectElement(_shape);
         }
 
         public void Ungroup(DesignCanvas proxy)
         {
             _shape.UpdatePointLocation(_index, _origin);
-            proxy.Selection.SetSelection(_shape);
+            proxy.Selection.SelectElement(_shape);
         }
     }
 
@@ -256,12 +256,12 @@ namespace DesignTools
 
         public void Restore(DesignCanvas proxy)
         {
-            proxy.ActiveLayer.AddLayer(_layerInfo);
+            proxy.Document.AddLayer(_layerInfo);
         }
 
         public void Ungroup(DesignCanvas proxy)
         {
-            proxy.ActiveLayer.RemoveLayer(_layerInfo);
+            proxy.Document.RemoveLayer(_layerInfo);
         }
     }
 
@@ -286,7 +286,7 @@ namespace DesignTools
             {
                 e.Translate(new PointF(-_moveAmount.X, -_moveAmount.Y));
             }
-            proxy.Selection.SetSelection(_elements);
+            proxy.Selection.SelectElements(_elements);
         }
 
         public void Ungroup(DesignCanvas proxy)
@@ -295,7 +295,7 @@ namespace DesignTools
             {
                 e.Translate(_moveAmount);
             }
-            proxy.Selection.SetSelection(_elements);
+            proxy.Selection.SelectElements(_elements);
         }
     }
 
@@ -317,13 +317,13 @@ namespace DesignTools
             // The bounds are measured from where the elements are now, at the time of the call,
             // not from where they were when the action was created.
             ElementLayout.TryFitElements(_elements, new PointF(-_origin.X, -_origin.Y), _anchor, ElementLayout.GetBounds(_elements));
-            proxy.Selection.SetSelection(_elements);
+            proxy.Selection.SelectElements(_elements);
         }
 
         public void Ungroup(DesignCanvas proxy)
         {
             ElementLayout.TryFitElements(_elements, _origin, _anchor, ElementLayout.GetBounds(_elements));
-            proxy.Selection.SetSelection(_elements);
+            proxy.Selection.SelectElements(_elements);
         }
     }
 

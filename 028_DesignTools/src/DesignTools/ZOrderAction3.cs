@@ -17,7 +17,7 @@ namespace DesignTools
         {
             SchematicDocument doc = schemeControl.CurrentDocument;
             if (doc == null) return;
-            if (!doc.Selection.CanDoInsertAction) return;
+            if (!doc.Selection.HasElements) return;
 
             if (!_Forward) {
                 if (doc.Selection.Elements.FirstOrDefault(x => x.ZIndex == 0) != null) return;

@@ -121,6 +121,63 @@ namespace IXLAVO.Integriti.VectorGraphics
         [JsonProperty("labelFormatData", NullValueHandling = NullValueHandling.Ignore)]
         public LabelFormat LabelFormat { get; set; }
 
+        [JsonProperty("index", NullValueHandling = NullValueHandling.Ignore)]
+        public int? Index { get; set; }
+
+        [JsonProperty("fovType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? FovType { get; set; }
+
+        [JsonProperty("isEnabled", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsEnabled { get; set; }
+
+        [JsonProperty("isUsingPresenterSettings", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsUsingPresenterSettings { get; set; }
+
+        [JsonProperty("isAutoSizeEnabled", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsAutoSizeEnabled { get; set; }
+
+        [JsonProperty("positionType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? PositionType { get; set; }
+
+        [JsonProperty("statusLabelElementFormat", NullValueHandling = NullValueHandling.Ignore)]
+        public ElementFormat StatusLabelElementFormat { get; set; }
+
+        [JsonProperty("pathPointUpdateFormat", NullValueHandling = NullValueHandling.Ignore)]
+        public PathPointUpdateFormat PathPointUpdateFormat { get; set; }
+
+        [JsonIgnore]
+        public Font Font { get; set; }
+
+        [JsonProperty("fontSize", NullValueHandling = NullValueHandling.Ignore)]
+        public float? FontSize { get; set; }
+
+        [JsonProperty("fontFamily", NullValueHandling = NullValueHandling.Ignore)]
+        public string FontFamily { get; set; }
+
+        [JsonProperty("isBold", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsBold { get; set; }
+
+        [JsonProperty("isItalic", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsItalic { get; set; }
+
+        [JsonProperty("isUnderline", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsUnderline { get; set; }
+
+        [JsonProperty("isLineThrough", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsLineThrough { get; set; }
+
+        [JsonProperty("isBestFitEnabled", NullValueHandling = NullValueHandling.Ignore)]
+        public bool? IsBestFitEnabled { get; set; }
+
+        [JsonProperty("horizontalAlignType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? HorizontalAlignType { get; set; }
+
+        [JsonProperty("verticalAlignType", NullValueHandling = NullValueHandling.Ignore)]
+        public int? VerticalAlignType { get; set; }
+
+        [JsonProperty("text", NullValueHandling = NullValueHandling.Ignore)]
+        public string Text { get; set; }
+
         [JsonProperty("fovElementUpdateFormatList", NullValueHandling = NullValueHandling.Ignore)]
         public List<FovElementUpdateFormat> FovElementUpdateFormatList { get; set; }
 
@@ -163,6 +220,53 @@ namespace IXLAVO.Integriti.VectorGraphics
         }
     }
 
+    /// <summary>One path point added, removed or moved at Index.</summary>
+    public class PathPointUpdateFormat
+    {
+        public enum PathPointUpdateTypes
+        {
+            Add,
+            Remove,
+            Update
+        }
+
+        [JsonProperty("pathPointUpdateType")]
+        public PathPointUpdateTypes PathPointUpdateType { get; set; }
+
+        [JsonProperty("index")]
+        public int Index { get; set; }
+
+        [JsonProperty("position", NullValueHandling = NullValueHandling.Ignore)]
+        public VGVec2D Position { get; set; }
+    }
+
+    /// <summary>An image as the view takes it: SVG text or a base64 bitmap.</summary>
+    public class ImageData
+    {
+        public enum ImageTypes
+        {
+            SVG,
+            Raster,
+            BITMAP = Raster
+        }
+
+        [JsonProperty("type")]
+        public ImageTypes Type { get; set; }
+
+        [JsonProperty("data", NullValueHandling = NullValueHandling.Ignore)]
+        public string Data { get; set; }
+
+        public ImageData()
+        {
+        }
+
+        public ImageData(ImageTypes type, string data)
+        {
+            Type = type;
+            Data = data;
+        }
+    }
+
     public class ShapeFormat
     {
         [JsonProperty("isStrokeEnabled", NullValueHandling = NullValueHandling.Ignore)]
@@ -189,6 +293,9 @@ namespace IXLAVO.Integriti.VectorGraphics
 
     public class ImageFormat
     {
+        [JsonProperty("imageData", NullValueHandling = NullValueHandling.Ignore)]
+        public ImageData ImageData { get; set; }
+
         [JsonProperty("imageOpacity", NullValueHandling = NullValueHandling.Ignore)]
         public float? ImageOpacity { get; set; }
 
@@ -230,6 +337,18 @@ namespace IXLAVO.Integriti.VectorGraphics
 
         [JsonProperty("elementIds", NullValueHandling = NullValueHandling.Ignore)]
         public List<System.Guid> ElementIds { get; set; }
+
+        [JsonProperty("toAddElementIds", NullValueHandling = NullValueHandling.Ignore)]
+        public List<System.Guid> ToAddElementIds { get; set; }
+
+        [JsonProperty("toRemoveElementIds", NullValueHandling = NullValueHandling.Ignore)]
+        public List<System.Guid> ToRemoveElementIds { get; set; }
+
+        /// <summary>Whether this format carries a change to the layer's element list.</summary>
+        public virtual bool ElementListUpdatesAvailable()
+        {
+            return ElementIds != null || ToAddElementIds != null || ToRemoveElementIds != null;
+        }
     }
 
     public class Layer

@@ -27,5 +27,10 @@ namespace IXLAVO.Integriti.VectorGraphics
         public VGVec2D(Vec2D vec) : this(vec.X, vec.Y)
         {
         }
+
+        public static implicit operator Vec2D(VGVec2D vec)
+        {
+            return vec == null ? null : new Vec2D(vec.X, vec.Y);
+        }
     }
 }

@@ -35,6 +35,7 @@ namespace IXLAVO.Integriti.Design.PDNStructures
         public void AddEllipse(RectangleF rect) { path.AddEllipse(rect); }
         public void StartFigure() { path.StartFigure(); }
         public void CloseFigure() { path.CloseFigure(); }
+        public void CloseAllFigures() { path.CloseAllFigures(); }
         public void Flatten() { path.Flatten(); }
         public void Widen(Pen pen) { path.Widen(pen); }
         public void Transform(Matrix matrix) { path.Transform(matrix); }
