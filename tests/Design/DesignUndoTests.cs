@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DesignTools;
-using IXLAVO.Integriti.DbObjects.Schematics;
+using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Design.Elements;
 using IXLAVO.Integriti.Design.Elements.Shapes;
 using Xunit;
@@ -36,6 +36,27 @@ namespace Security.Tests
                 Assert.Equal(0, existing.ZIndex);
                 Assert.False(document.Selection.HasElements);
                 Assert.True(view.History.CanRedo);
+            }
+        }
+
+        [Fact]
+        public void InsertingAnElementOnTheCanvasAndUndoingItLeavesTheDocumentAsItWas()
+        {
+            using (var canvas = new DesignCanvas())
+            {
+                canvas.Document = new IXLAVO.Integriti.Design.Document(200, 100);
+                var existing = new RectangleShapeElement();
+                canvas.Document.AddElement(existing);
+                canvas.Selection.SelectElement(existing);
+
+                var added = new EllipseShapeElement();
+                canvas.History.Do(new InsertElementsCommand(canvas, new List<Element> { added }));
+                Assert.Equal(new Element[] { existing, added }, canvas.Document.Elements.ToArray());
+
+                canvas.History.Undo();
+
+                Assert.Equal(new Element[] { existing }, canvas.Document.Elements.ToArray());
+                Assert.Equal(new Element[] { existing }, canvas.Selection.Elements.ToArray());
             }
         }
     }
