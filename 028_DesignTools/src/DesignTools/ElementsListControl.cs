@@ -76,11 +76,11 @@ namespace DesignTools
         {
             // Skips all unhooking when VisualDesigner is null, including the document-level
             // events.
-            if (Document != null && Document.VisualDesigner != null)
+            if (Document != null && Document.Document != null)
             {
                 Document.DesignWasLoaded -= GroupTargetDesignerDesignWasLoaded;
                 Document.Selection.Changed -= GroupTargetDesignerSelectionChanged;
-                Document.VisualDesigner.Elements.CollectionChanged -= VisualDesignerElementCollectionChanged;
+                Document.Document.Elements.CollectionChanged -= VisualDesignerElementCollectionChanged;
             }
         }
 
@@ -93,16 +93,16 @@ namespace DesignTools
             Document.DesignWasLoaded += GroupTargetDesignerDesignWasLoaded;
             // Runs the load handler once by hand so a document that is already loaded gets its
             // collection hook and an initial tree.
-            GroupTargetDesignerDesignWasLoaded(Document.VisualDesigner, null);
+            GroupTargetDesignerDesignWasLoaded(Document.Document, null);
         }
 
         private void GroupTargetDesignerDesignWasLoaded(object sender, EventArgs e)
         {
-            if (Document.VisualDesigner != null)
+            if (Document.Document != null)
             {
                 // Each load attaches a fresh handler to the current Elements collection;
                 // RemoveDesignerEvents detaches it only from the collection current at that time.
-                Document.VisualDesigner.Elements.CollectionChanged += VisualDesignerElementCollectionChanged;
+                Document.Document.Elements.CollectionChanged += VisualDesignerElementCollectionChanged;
 
                 RefreshElements();
             }
@@ -124,7 +124,7 @@ namespace DesignTools
             // The list is shown in reverse of the designer's collection order, so the last element
             // in the collection appears at the top. ImportElementsIntoTreeList and AddSubNodes use
             // the same reversal, keeping tree order and binding order in step.
-            List<Element> elements = Document.VisualDesigner.Elements.Reverse().ToList();
+            List<Element> elements = Document.Document.Elements.Reverse().ToList();
             bindingSource1.DataSource = elements;
 
             ImportElementsIntoTreeList();
@@ -147,7 +147,7 @@ namespace DesignTools
             treeList1.BeginUpdate();
             treeList1.Nodes.Clear();
 
-            foreach (Element element in Document.VisualDesigner.Elements.Reverse().ToList())
+            foreach (Element element in Document.Document.Elements.Reverse().ToList())
             {
                 TreeListNode node = treeList1.AppendNode(new object[] { element.ElementTypeDescription, element.ElementDetailsDescription }, null);
                 node.Tag = element;
@@ -160,7 +160,7 @@ namespace DesignTools
 
         private void AddSubNodes(TreeListNode parentNode, GroupElement groupElement)
         {
-            foreach (Element element in groupElement.Elements.Reverse())
+            foreach (Element element in Enumerable.Reverse(groupElement.Elements))
             {
                 TreeListNode node = parentNode.Nodes.Add(new object[] { element.ElementTypeDescription, element.ElementDetailsDescription });
                 node.Tag = element;
@@ -183,7 +183,7 @@ namespace DesignTools
 
         private void MoveSelectedElement(bool up)
         {
-            if (Document == null || Document.VisualDesigner == null)
+            if (Document == null || Document.Document == null)
                 return;
 
             new MoveSelectionAction(up).Execute(Document);
@@ -196,7 +196,7 @@ namespace DesignTools
 
         private void btnDeleteElement_ItemClick(object sender, ItemClickEventArgs e)
         {
-            if (Document == null || Document.VisualDesigner == null)
+            if (Document == null || Document.Document == null)
                 return;
 
             new DeleteSelectionAction().Execute(Document);
@@ -230,7 +230,7 @@ namespace DesignTools
             //Need to temporarily turn of ignoreSelectionUpdate or the whole thing spirals out of control,
             //See comments on GroupTargetDesignerSelectionChanged
             groupIgnoreSelectionUpdate = true;
-            Document.Selection.Set(elements);
+            Document.Selection.SelectElements(elements);
             groupIgnoreSelectionUpdate = false;
         }
 

@@ -17,6 +17,9 @@ namespace DesignTools
 
         public event EventHandler ActiveChanged;
 
+        /// <summary>Raised after a new document is shown.</summary>
+        public event EventHandler DesignWasLoaded;
+
         public Document Document
         {
             get { return this.document; }
@@ -27,7 +30,10 @@ namespace DesignTools
                 this.document = value;
                 this.ScrollPosition = PointF.Empty;
                 if (value != null)
+                {
                     this.OnDocumentLoaded(value);
+                    this.DesignWasLoaded?.Invoke(this, EventArgs.Empty);
+                }
                 this.Invalidate();
             }
         }
@@ -45,6 +51,12 @@ namespace DesignTools
         }
 
         public bool IsInteractive { get; set; }
+
+        /// <summary>Set by the pan tool while it is the active tool.</summary>
+        public bool AllowPanning { get; set; }
+
+        /// <summary>Raised after the view has scrolled to a new position.</summary>
+        public event EventHandler VisualDesignerPanned;
 
         /// <summary>Selection handles drawn over the document.</summary>
         public DrawingLayer RenderList { get; } = new DrawingLayer();
@@ -71,6 +83,7 @@ namespace DesignTools
                     return;
                 this.scrollPosition = clamped;
                 this.Invalidate();
+                this.VisualDesignerPanned?.Invoke(this, EventArgs.Empty);
             }
         }
 
