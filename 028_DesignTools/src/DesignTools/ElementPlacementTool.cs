@@ -63,7 +63,7 @@ namespace DesignTools
                 }
                 else
                 {
-                    Workspace.Viewport.Invalidate(newItem.Bounds);
+                    Workspace.Document.Invalidate(newItem.Bounds);
                     newItem = null;
                 }
             }

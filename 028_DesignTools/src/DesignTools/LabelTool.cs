@@ -24,10 +24,10 @@ namespace DesignTools
 
             // The workspace default font is used only when both the settings and their font exist;
             // otherwise the label keeps its own default.
-            if (Workspace.Viewport.Settings != null)
+            if (Workspace.Document.Settings != null)
             {
-                if (Workspace.Viewport.Settings.DefaultFont != null)
-                    newItem.TextFont = Workspace.Viewport.Settings.DefaultFont;
+                if (Workspace.Document.Settings.TextFont != null)
+                    newItem.TextFont = Workspace.Document.Settings.TextFont;
             }
 
             return newItem;
