@@ -113,6 +113,13 @@ namespace DesignTools
 
         public float OutlineThickness { get; set; }
 
+        public bool Visible { get; set; } = true;
+
+        public bool AllowPreview { get; set; }
+
+        /// <summary>What the pointer is over while the shape is drawn; callers only clear it.</summary>
+        public object HoveredControl { get; set; }
+
         public void Dispose()
         {
             this.Path?.Dispose();

@@ -82,7 +82,7 @@ namespace DesignTools
             if ((ModifierKeys & Keys.Shift) != 0)
                 bounds = GeometryHelper.GetSquare(startPoint, endPoint);
             else
-                bounds = GeometryHelper.GetRectangle(startPoint, endPoint);
+                bounds = GeometryHelper.CreatePointToPointRectangleF(startPoint, endPoint);
 
             PdnGraphicsPath fillPath = new PdnGraphicsPath();
             fillPath.AddEllipse(bounds);

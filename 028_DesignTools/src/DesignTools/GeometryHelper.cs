@@ -64,6 +64,24 @@ namespace DesignTools
             }
         }
     
+        /// <summary>Straight-line distance between two points.</summary>
+        public static float Distance(PointF a, PointF b)
+        {
+            return (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+        }
+
+        /// <summary>
+        /// The square with a corner at start and a side as long as the larger extent to end,
+        /// lying on end's side of start.
+        /// </summary>
+        public static RectangleF GetSquare(PointF start, PointF end)
+        {
+            float side = Math.Max(Math.Abs(end.X - start.X), Math.Abs(end.Y - start.Y));
+            float x = end.X < start.X ? start.X - side : start.X;
+            float y = end.Y < start.Y ? start.Y - side : start.Y;
+            return new RectangleF(x, y, side, side);
+        }
+
         /// <summary>The point on the line from origin through point, at factor times its distance.</summary>
         public static float Extrapolate(float origin, float point, float factor)
         {

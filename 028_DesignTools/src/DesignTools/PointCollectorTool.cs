@@ -38,11 +38,11 @@ namespace DesignTools
         protected override void OnActivate()
         {
             base.OnActivate();
-            Overlay = new OverlayShape(Workspace.Canvas);
+            Overlay = new OverlayShape(Workspace.PreviewDocument);
             Overlay.Path = null;
             // The overlay starts with no path, so nothing is previewed until UpdatePath receives a
             // non-null path from CreatePath.
-            Workspace.Canvas.AddShape(Overlay, true);
+            Workspace.PreviewDocument.AddForPreview(Overlay, true);
         }
 
 
@@ -62,7 +62,7 @@ namespace DesignTools
 
             if (Overlay != null)
             {
-                Workspace.Canvas.RemoveShape(Overlay);
+                Workspace.PreviewDocument.RemoveFromPreview(Overlay);
                 Overlay.Dispose();
                 Overlay = null;
             }

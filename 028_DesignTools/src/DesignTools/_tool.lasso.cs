@@ -63,7 +63,7 @@ namespace DesignTools
             // With snapping on, each point is moved onto the grid before it is stored, so
             // consecutive samples can repeat the same point.
             if (IsSnapEnabled)
-                xy = GeometryHelper._location(xy, Workspace.Grid.BlockWidth, Workspace.Grid.BlockHeight);
+                xy = GeometryHelper.SnapToGrid(xy, Workspace.Document.BlockWidth, Workspace.Document.BlockHeight);
 
 
             Points.Add(xy);
