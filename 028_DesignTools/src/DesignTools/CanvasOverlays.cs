@@ -115,6 +115,8 @@ namespace DesignTools
 
         public bool Visible { get; set; } = true;
 
+        public RectangleF? AreaBounds { get; set; }
+
         public bool AllowPreview { get; set; }
 
         /// <summary>What the pointer is over while the shape is drawn; callers only clear it.</summary>

@@ -64,6 +64,12 @@ namespace DesignTools
             }
         }
     
+        /// <summary>The vector from b to a.</summary>
+        public static PointF Subtract(PointF a, PointF b)
+        {
+            return new PointF(a.X - b.X, a.Y - b.Y);
+        }
+
         /// <summary>Straight-line distance between two points.</summary>
         public static float Distance(PointF a, PointF b)
         {

@@ -45,7 +45,7 @@ namespace DesignTools
                     {
                         PointF vectorLineInProgressLastSegment = GeometryHelper.Subtract(points[points.Count - 1], points[0]);
                         // A zero-length drag is left unsnapped.
-                        if (GeometryHelper.AbsDistance(points[0], points[points.Count - 1]) != 0)
+                        if (GeometryHelper.Distance(points[0], points[points.Count - 1]) != 0)
                         {
                             // Three candidates from the start point: horizontal (keep X offset),
                             // vertical (keep Y offset) and 45-degree diagonal using the smaller
@@ -62,7 +62,7 @@ namespace DesignTools
                             // horizontal before vertical before diagonal.
                             foreach (PointF p in possibleLastPoints)
                             {
-                                if (GeometryHelper.AbsDistance(p, points[points.Count - 1]) < GeometryHelper.AbsDistance(nearestPoint, points[points.Count - 1]))
+                                if (GeometryHelper.Distance(p, points[points.Count - 1]) < GeometryHelper.Distance(nearestPoint, points[points.Count - 1]))
                                     nearestPoint = p;
                             }
                             // Writes the snapped point back into the caller's list as well as
@@ -89,19 +89,19 @@ namespace DesignTools
 
             // Populate the path
             PdnGraphicsPath path = new PdnGraphicsPath();
-            path.AddLineR(startPoint, endPoint);
+            path.AddLine(startPoint, endPoint);
 
 
             // And convert the path into PDN Lines
             path.CloseAllFigures();
-            path.ConvertToPdnElements();
+            path.Flatten();
 
 			// Finish up by returning the path object
 			using (Pen p = new Pen(Color.Black, 5))
 			{
 				// Stroked with a 5-pixel pen so the thin line still has visible area on the
 				// overlay.
-				path.Draw(p);
+				path.Widen(p);
 			}
             return path;
         }
@@ -111,7 +111,7 @@ namespace DesignTools
             LineShapeElement result = null;
 
             // Lines shorter than 10 units are dropped, so a plain click creates no element.
-            if ((points.Length < 2) || GeometryHelper.AbsDistance(points[0],points[1])<10)
+            if ((points.Length < 2) || GeometryHelper.Distance(points[0],points[1])<10)
                 return result;
 
             result = new LineShapeElement() {Opacity=128, Points = new List<PointF>(points) };

@@ -160,7 +160,7 @@ namespace DesignTools
                     PointF vectorLineInProgressLastSegment = GeometryHelper.Subtract(points[points.Count - 1], points[points.Count - 2]);
                     // This checks the distance from the first point, not the segment's start, so a
                     // last point back on the first point is not snapped.
-                    if (GeometryHelper.AbsDistance(points[0], points[points.Count - 1]) != 0)
+                    if (GeometryHelper.Distance(points[0], points[points.Count - 1]) != 0)
                     {
                         // Candidates are built from the second-to-last point, so Shift snaps only
                         // the segment being drawn. The tie order is horizontal, vertical,
@@ -174,7 +174,7 @@ namespace DesignTools
                         PointF nearestPoint = possibleLastPoints[0];
                         foreach (PointF p in possibleLastPoints)
                         {
-                            if (GeometryHelper.AbsDistance(p, points[points.Count - 1]) < GeometryHelper.AbsDistance(nearestPoint, points[points.Count - 1]))
+                            if (GeometryHelper.Distance(p, points[points.Count - 1]) < GeometryHelper.Distance(nearestPoint, points[points.Count - 1]))
                                 nearestPoint = p;
                         }
                         points[points.Count - 1] = nearestPoint;
@@ -198,7 +198,7 @@ namespace DesignTools
 			{
 				using (Pen p = new Pen(Color.Black, 5))
 				{
-					path.Draw(p);
+					path.Widen(p);
 				}
 			}
 			// Finish up by returning the path object

@@ -45,7 +45,7 @@ namespace DesignTools
                 PointF startBoundary = result[0];
                 PointF endBoundary = result[result.Count - 1];
 
-                RectangleF rect = GeometryHelper.GetUnderlyingRectangleShape(startBoundary,endBoundary);
+                RectangleF rect = GeometryHelper.GetSquare(startBoundary,endBoundary);
 
                 float newX = rect.X;
                 float newY = rect.Y;
@@ -72,11 +72,11 @@ namespace DesignTools
             // not filtered.
             if ((ModifierKeys & Keys.Shift) != Keys.None)
             {
-                rectangle = GeometryHelper.GetUnderlyingRectangleShape(startPoint, endPoint);
+                rectangle = GeometryHelper.GetSquare(startPoint, endPoint);
             }
             else
             {
-                rectangle = GeometryHelper.GetUnderlyingRectangle(startPoint, endPoint);
+                rectangle = GeometryHelper.CreatePointToPointRectangleF(startPoint, endPoint);
             }
             // Populate the path
             PdnGraphicsPath path = new PdnGraphicsPath();
@@ -85,7 +85,7 @@ namespace DesignTools
 
             // And convert the path into PDN Lines
             path.CloseAllFigures();
-            path.ConvertToPdnElements();
+            path.Flatten();
             
             return path;
         }
@@ -95,7 +95,7 @@ namespace DesignTools
             RectangleShapeElement result = null;
 
             // Drags whose corner-to-corner distance is under 10 units create no rectangle.
-            if ((points.Length < 2) || GeometryHelper.AbsDistance(points[0], points[1]) < 10)
+            if ((points.Length < 2) || GeometryHelper.Distance(points[0], points[1]) < 10)
                 return result;
 
             result = new RectangleShapeElement() { Opacity = 128, Points = new List<PointF>(points) };

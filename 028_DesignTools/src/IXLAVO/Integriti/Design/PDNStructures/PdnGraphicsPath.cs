@@ -31,6 +31,7 @@ namespace IXLAVO.Integriti.Design.PDNStructures
         }
 
         public void AddLine(PointF pt1, PointF pt2) { path.AddLine(pt1, pt2); }
+        public void AddLines(PointF[] points) { path.AddLines(points); }
         public void AddRectangle(RectangleF rect) { path.AddRectangle(rect); }
         public void AddEllipse(RectangleF rect) { path.AddEllipse(rect); }
         public void StartFigure() { path.StartFigure(); }
