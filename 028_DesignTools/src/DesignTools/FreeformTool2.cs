@@ -43,8 +43,8 @@ namespace DesignTools
         {
             // Zoom changes rescale the close area; the handler is only attached when the settings
             // chain exists.
-            if (workspace != null && workspace.Viewport != null && workspace.Viewport.Settings != null)
-                workspace.Viewport.Settings.ZoomChanged += Settings_ZoomChanged;
+            if (workspace != null && workspace.Document != null && workspace.Document.Settings != null)
+                workspace.Document.Settings.ShapeChanged += Settings_ZoomChanged;
         }
 
         private void Settings_ZoomChanged(Object sender, EventArgs e)
@@ -54,7 +54,7 @@ namespace DesignTools
                 // Dividing by zoom keeps the close radius constant on screen; at zoom 2 the
                 // inflate is 10 units each way.
                 closeArea = new Rectangle(Point.Round(Points[0]), Size.Empty);
-                closeArea.Inflate((Int32)(CloseDistance / Workspace.ViewState.Zoom), (Int32)(CloseDistance / Workspace.ViewState.Zoom));
+                closeArea.Inflate((Int32)(CloseDistance / Workspace.Document.Settings.Shape.Value), (Int32)(CloseDistance / Workspace.Document.Settings.Shape.Value));
             }
         }
 
@@ -104,7 +104,7 @@ namespace DesignTools
                 Points.Add(mouseMovedPoint);
 
                 closeArea = new Rectangle(mouseMovedPoint, Size.Empty);
-                closeArea.Inflate((Int32)(CloseDistance / Workspace.ViewState.Zoom), (Int32)(CloseDistance / Workspace.ViewState.Zoom));
+                closeArea.Inflate((Int32)(CloseDistance / Workspace.Document.Settings.Shape.Value), (Int32)(CloseDistance / Workspace.Document.Settings.Shape.Value));
 
                 isDrawing = true;
                 // Calling the move handler at once draws the initial preview without waiting for
@@ -169,7 +169,7 @@ namespace DesignTools
             // diagonal, whichever lies closest to the mouse.
             if ((ModifierKeys & Keys.Shift) != 0)
             {
-                PointF preferredAngle = GeometryHelper.GetOffset(points[points.Count - 1], points[points.Count - 2]);
+                PointF preferredAngle = GeometryHelper.Subtract(points[points.Count - 1], points[points.Count - 2]);
                 if (GeometryHelper.Distance(points[0], points[points.Count - 1]) != 0)
                 {
                     PointF[] possiblePoints = new PointF[] { points[points.Count - 2], points[points.Count - 2], points[points.Count - 2] };
