@@ -121,6 +121,12 @@ namespace DesignTools
 				this.AddElement(element);
 		}
 
+		public void ToggleRange(IEnumerable<Element> elementsToToggle)
+		{
+			foreach (Element element in elementsToToggle)
+				this.Toggle(element);
+		}
+
 		/// <summary>
 		/// Clear the selection
 		/// </summary>

@@ -124,7 +124,7 @@ namespace DesignTools
                 else if (elementsAtPoint.Count > 0 && !allElementsSelected)
                 {
                     // Select all the elements currently under the cursor
-                    Workspace.Selection.SelectOnly(elementsAtPoint);
+                    Workspace.Selection.SelectElements(elementsAtPoint);
                 }
                                
                 // When every element under the cursor is already selected, the selection is kept
@@ -163,7 +163,7 @@ namespace DesignTools
                 {
                     // Only the unselected ones are added; toggling the mixed set would deselect
                     // the elements that were already selected.
-                    Workspace.Selection.AddRange(unselectedElementsAtPoint);
+                    Workspace.Selection.AddElements(unselectedElementsAtPoint);
                 }
             }
             // Case: Shift or Control is not pressed, Select all the elements currently under the cursor
@@ -171,7 +171,7 @@ namespace DesignTools
             {
                 // Clicking replaces the whole selection with the elements under the cursor, even
                 // when they were already selected together with others.
-                Workspace.Selection.SelectOnly(elementsAtPoint);
+                Workspace.Selection.SelectElements(elementsAtPoint);
             }
         }
 
