@@ -63,5 +63,49 @@ namespace DesignTools
                 chunks[i] = Rectangle.FromLTRB(rect.Left, top, rect.Right, bottom);
             }
         }
-    }
+    
+        /// <summary>The vector from b to a.</summary>
+        public static PointF Subtract(PointF a, PointF b)
+        {
+            return new PointF(a.X - b.X, a.Y - b.Y);
+        }
+
+        /// <summary>Straight-line distance between two points.</summary>
+        public static float Distance(PointF a, PointF b)
+        {
+            return (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+        }
+
+        /// <summary>
+        /// The square with a corner at start and a side as long as the larger extent to end,
+        /// lying on end's side of start.
+        /// </summary>
+        public static RectangleF GetSquare(PointF start, PointF end)
+        {
+            float side = Math.Max(Math.Abs(end.X - start.X), Math.Abs(end.Y - start.Y));
+            float x = end.X < start.X ? start.X - side : start.X;
+            float y = end.Y < start.Y ? start.Y - side : start.Y;
+            return new RectangleF(x, y, side, side);
+        }
+
+        /// <summary>The point on the line from origin through point, at factor times its distance.</summary>
+        public static float Extrapolate(float origin, float point, float factor)
+        {
+            return origin + (point - origin) * factor;
+        }
+
+        /// <summary>The nearest grid corner to pt, for a grid of the given block size.</summary>
+        public static Point SnapToGrid(Point pt, int blockWidth, int blockHeight)
+        {
+            if (blockWidth <= 0 || blockHeight <= 0)
+                return pt;
+            return new Point((int)Math.Round(pt.X / (double)blockWidth) * blockWidth, (int)Math.Round(pt.Y / (double)blockHeight) * blockHeight);
+        }
+
+        /// <summary>The rectangle with a and b as opposite corners, in either order.</summary>
+        public static Rectangle GenerateSafeRectangle(Point a, Point b)
+        {
+            return Rectangle.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
+        }
+}
 }

@@ -31,10 +31,12 @@ namespace IXLAVO.Integriti.Design.PDNStructures
         }
 
         public void AddLine(PointF pt1, PointF pt2) { path.AddLine(pt1, pt2); }
+        public void AddLines(PointF[] points) { path.AddLines(points); }
         public void AddRectangle(RectangleF rect) { path.AddRectangle(rect); }
         public void AddEllipse(RectangleF rect) { path.AddEllipse(rect); }
         public void StartFigure() { path.StartFigure(); }
         public void CloseFigure() { path.CloseFigure(); }
+        public void CloseAllFigures() { path.CloseAllFigures(); }
         public void Flatten() { path.Flatten(); }
         public void Widen(Pen pen) { path.Widen(pen); }
         public void Transform(Matrix matrix) { path.Transform(matrix); }

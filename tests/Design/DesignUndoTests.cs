@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Linq;
+using DesignTools;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Design.Elements;
+using IXLAVO.Integriti.Design.Elements.Shapes;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class DesignUndoTests
+    {
+        private class View : VectorDocumentViewBase
+        {
+            public override bool CanHandleKeys => false;
+        }
+
+        [Fact]
+        public void AddingAnElementAndUndoingItLeavesTheDocumentAsItWas()
+        {
+            using (var view = new View())
+            {
+                var document = new SchematicDocument(view) { Schematic = new SchematicMap() };
+                var existing = new RectangleShapeElement();
+                document.AddElement(existing);
+                var before = document.Elements.Keys.OrderBy(id => id).ToList();
+
+                var added = new EllipseShapeElement();
+                view.History.Do(new ElementMembershipAction(document, view, new List<Element> { added }));
+                Assert.True(document.Elements.ContainsKey(added.ID));
+                Assert.Equal(1, added.ZIndex);
+
+                view.History.Undo();
+
+                Assert.Equal(before, document.Elements.Keys.OrderBy(id => id).ToList());
+                Assert.Equal(0, existing.ZIndex);
+                Assert.False(document.Selection.HasElements);
+                Assert.True(view.History.CanRedo);
+            }
+        }
+
+        [Fact]
+        public void InsertingAnElementOnTheCanvasAndUndoingItLeavesTheDocumentAsItWas()
+        {
+            using (var canvas = new DesignCanvas())
+            {
+                canvas.Document = new IXLAVO.Integriti.Design.Document(200, 100);
+                var existing = new RectangleShapeElement();
+                canvas.Document.AddElement(existing);
+                canvas.Selection.SelectElement(existing);
+
+                var added = new EllipseShapeElement();
+                canvas.History.Do(new InsertElementsCommand(canvas, new List<Element> { added }));
+                Assert.Equal(new Element[] { existing, added }, canvas.Document.Elements.ToArray());
+
+                canvas.History.Undo();
+
+                Assert.Equal(new Element[] { existing }, canvas.Document.Elements.ToArray());
+                Assert.Equal(new Element[] { existing }, canvas.Selection.Elements.ToArray());
+            }
+        }
+    }
+}
