@@ -1,9 +1,8 @@
 using System;
-using System.Threading;
-using System.Windows.Forms;
+using System.Diagnostics;
+using System.IO;
 using IXLAVO.Integriti.Integration.Common.ViewerIPC;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.ViewerCommon;
 using IXLAVO.ORM;
 using Xunit;
 
@@ -20,15 +19,9 @@ namespace Security.Tests
             client.Initialize();
             client.Start();
 
-            // The viewer process's own start: ViewerServer on the pipe, run as the message loop. It
-            // runs in a domain of its own, as in its own process: Mono's WinForms ends a loop only
-            // on the thread that first used WinForms in the domain.
-            var domain = AppDomain.CreateDomain("viewer", null, AppDomain.CurrentDomain.SetupInformation);
-            domain.SetData("pipe", pipe);
-            var viewer = new Thread(() => domain.DoCallBack(RunViewer)) { IsBackground = true };
-            viewer.SetApartmentState(ApartmentState.STA);
-            viewer.Start();
-
+            // The viewer process as 057 starts it: "<client pid> <pipe>".
+            var exe = Path.Combine(SourceDir(), "..", "..", "out", "IXLAVO.Integriti.Integration.Viewer32.exe");
+            var viewer = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Process.GetCurrentProcess().Id + " \"" + pipe + "\"") { UseShellExecute = false });
             try
             {
                 // An unknown viewer id still gets an empty reply.
@@ -37,18 +30,18 @@ namespace Security.Tests
                 Assert.NotNull(reply);
 
                 client.BroadcastMessage(new ExitIPCMessage { TargetProcessorType = ProcessorType.x86 | ProcessorType.x64 });
-                Assert.True(viewer.Join(20000));
+                Assert.True(viewer.WaitForExit(20000));
             }
             finally
             {
+                if (!viewer.HasExited) viewer.Kill();
                 client.Stop();
             }
         }
 
-        private static void RunViewer()
+        private static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string path = null)
         {
-            ViewerServer.Initialize((string)AppDomain.CurrentDomain.GetData("pipe"));
-            Application.Run(ViewerServer.Instance);
+            return Path.GetDirectoryName(path);
         }
     }
 }

@@ -342,7 +342,7 @@ namespace DevExpress.XtraTreeList
         public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
     }
     public class TreeListOptionsSelection { public bool KeepSelectedOnClick { get; set; } = true; public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } = true; public bool EnableAppearanceFocusedRow { get; set; } = true; public bool SelectNodesOnRightClick { get; set; } public bool InvertSelection { get; set; } }
-    public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ExpandNodesOnFiltering { get; set; } public bool AllowAutoFilterConditionChange { get; set; } = true; public bool ShowAllValuesInCheckedFilterPopup { get; set; } public bool AllowFilterModeChanging { get; set; } }
+    public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ExpandNodesOnFiltering { get; set; } public DevExpress.Utils.DefaultBoolean AllowAutoFilterConditionChange { get; set; } = DevExpress.Utils.DefaultBoolean.True; public bool ShowAllValuesInCheckedFilterPopup { get; set; } public bool AllowFilterModeChanging { get; set; } }
     public class TreeListOptionsFind { public bool AllowFindPanel { get; set; } public bool AlwaysVisible { get; set; } public bool AllowIncrementalSearch { get; set; } public bool ExpandNodesOnIncrementalSearch { get; set; } }
     public class TreeListOptionsMenu { public bool EnableColumnMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool EnableNodeMenu { get; set; } = true; }
     public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } }
