@@ -1,3 +1,5 @@
+using Singletons;
+
 namespace App.Reporting
 {
     public sealed class AlertPermissionProvider : PermissionProviderBase

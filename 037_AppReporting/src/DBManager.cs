@@ -3,6 +3,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.Util;
+using Singletons;
 
 namespace App.Reporting
 {

@@ -1,4 +1,5 @@
 using ActionCommands;
+using Singletons;
 
 namespace App.Reporting
 {

@@ -4,6 +4,7 @@ using static IXLAVO.Integriti.SharedTypes.DTO.ReportExportOptions;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.Integriti.WebInterface.Controllers;
 using IXLAVO.Util;
+using ActionCommands;
 using System;
 using System.Collections;
 using System.Collections.Generic;

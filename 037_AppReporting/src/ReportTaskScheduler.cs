@@ -1,4 +1,5 @@
 using IXLAVO.Integriti.Scheduler.Actions;
+using Singletons;
 
 namespace App.Reporting
 {

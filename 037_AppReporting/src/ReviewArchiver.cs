@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using Transition = IXLAVO.Integriti.DbObjects.ReviewBase.Transitions;
+using Singletons;
 
 namespace App.Reporting
 {

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.Scheduler.Actions;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Singletons;
 
 namespace App.Reporting
 {

@@ -9,6 +9,7 @@ using System;
 using System.Data.SqlClient;
 using System.Threading;
 using ActionCommands;
+using Singletons;
 
 namespace App.Reporting
 {

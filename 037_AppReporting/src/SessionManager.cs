@@ -8,27 +8,22 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Configuration;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.DbObjects.Permissions;
-using IXLAVO.Integriti.DuoIntegration;
-using IXLAVO.Integriti.Integration.Common.Templating;
-using IXLAVO.Integriti.IntegritiModelTranslator;
 using IXLAVO.Integriti.Reports;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.Exceptions;
-using IXLAVO.Integriti.SharedTypes.Reports;
 using IXLAVO.Integriti.WebInterface;
 using IXLAVO.Integriti.WebInterface.Controllers;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.EntityFramework;
 using IR.Properties;
 using IXLAVO.RPC;
 using IXLAVO.Util;
+using Singletons;
 using ClientConnection = IXLAVO.Integriti.DbObjects.ClientConnection;
 using Operator = IXLAVO.Integriti.DbObjects.Operator;
 using SystemSettings = IXLAVO.Integriti.DbObjects.SystemSettings;
@@ -37,26 +32,12 @@ using System.Net.Http;
 using DevExpress.XtraPrinting;
 using System.Collections.Concurrent;
 using System.Data;
-using IXLAVO.Integriti.DbObjects.Access;
-using IXLAVO.Integriti.DbObjects.Extenders;
-using IXLAVO.Integriti.Defaults;
 using System.IO.Compression;
 using System.ServiceProcess;
-using ApplicationServer.DbIntegration;
 using System.IO;
-using IXLAVO.Integriti.DbObjects.Permissions.OperatorStuff;
-using IXLAVO.Integriti.IntegritiModelTranslator.Exceptions;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Web;
-using IR.OAuth;
-using IXLAVO.Integriti.Exceptions;
-using IXLAVO.SchemaManager;
-using IXLAVO.Util.Exceptions;
-using F = IXLAVO.Integriti.DbObjects.Fields.FieldType;
-using IXLAVO.Integriti.DbObjects.Groups;
 using DevExpress.XtraReports.Native.Services;
-using IXLAVO.Integriti.DbObjects.Time;
-using IR.TwoFactorAuth;
 using System.Xml.Linq;
 using ActionCommands;
 
@@ -95,12 +76,12 @@ namespace App.Reporting
         
         public IXLAVO.ORM.ISession OpenReadSession(WebSession context)
         {
-            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.ReviewService.GetDbSession(), context.Operator, ((PermissionService)(context.OperatorPermissions)));
+            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.ReviewService.GetDbSession(), context.Operator, ((AclFilterBuilder)(context.OperatorPermissions)));
         }
         
         public IXLAVO.ORM.ISession OpenSession(WebSession context)
         {
-            return new OperatorSession(this.databaseManager.GetSession(), context.Operator, ((PermissionService)(context.OperatorPermissions)));
+            return new OperatorSession(this.databaseManager.GetSession(), context.Operator, ((AclFilterBuilder)(context.OperatorPermissions)));
         }
         
         public IXLAVO.ORM.ISession OpenWriteSession(WebSession context)
@@ -233,7 +214,7 @@ namespace App.Reporting
                         OAuthRedirectUri = request.AuthRedirectUri
                     };
                     
-                    var loginResult = PermissionService.Login(session, loginParameters, this.databaseManager);
+                    var loginResult = AclFilterBuilder.Login(session, loginParameters, this.databaseManager);
                     if (loginResult.Result != IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.Success)
                     {
                         // A required second factor is not logged as a failure; any other
@@ -273,7 +254,7 @@ namespace App.Reporting
                             LastActivity = DateTime.UtcNow
                     };
 
-                    PermissionService operatorPermissions = new PermissionService((IXLAVO.ORM.ISessionProvider)this.databaseManager);
+                    AclFilterBuilder operatorPermissions = new AclFilterBuilder((IXLAVO.ORM.ISessionProvider)this.databaseManager);
                     operatorPermissions.Refresh(session, loginResult.MatchingOperator);
                                         
                     // The operator has authenticated, but without web-interface permission on at
@@ -481,7 +462,7 @@ namespace App.Reporting
         
         public IXLAVO.Integriti.DbObjects.SiteKeyword FindSiteKeyword(IXLAVO.ORM.ISession session, OperatorPermissionSet permissions, System.Type type, long id, object value)
         {
-            return PermissionQuery.GetSiteKeyword(session, ((PermissionService)(permissions)), type, id, value);
+            return PermissionQuery.GetSiteKeyword(session, ((AclFilterBuilder)(permissions)), type, id, value);
         }
         
         public string GetSiteKeywordPath(IXLAVO.Integriti.DbObjects.SiteKeyword keyword, bool includeDetails)

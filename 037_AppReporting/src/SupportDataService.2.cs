@@ -12,6 +12,7 @@ using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Integriti.Scheduler.Actions;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
+using Singletons;
 
 namespace App.Reporting
 {
