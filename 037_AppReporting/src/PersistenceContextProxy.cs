@@ -11,7 +11,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession()) 
             {
-                return session.GetPersistenceContext().LoadReference(entityType, propertyName, parentId);
+                return ORMUtilities.GetPersistenceContext(session).LoadReference(entityType, propertyName, parentId);
             }
         }
 

@@ -296,7 +296,7 @@ namespace App.Reporting
         private void CheckDatabaseCompatibility()
         {
             DriverDBHelper.DBCompatibility compatibility = schemaManager.GetDatabaseCompatiblilty();
-            if (compatibility != DriverDBHelper.DBCompatibility.Compatible)
+            if (compatibility != DriverDBHelper.DBCompatibility.OK)
                 throw new DatabaseUnavailableException(string.Format(StringPool.ReadString(5750), Misc.Description(compatibility)));
 
             LicenseManager.LoadKey();
@@ -373,12 +373,12 @@ namespace App.Reporting
             RunStep(StringPool.ReadString(7241), () => VisitorManagementMonitor.Start());
         }
 
-        private void RunStep(string stepName, Action action)
+        private void RunStep(string stepName, System.Action action)
         {
             ExecuteStep(stepName, action, 3);
         }
 
-        private void RunRequiredStep(string stepName, Action action)
+        private void RunRequiredStep(string stepName, System.Action action)
         {
             ExecuteStep(stepName, action, -1);
         }
@@ -388,7 +388,7 @@ namespace App.Reporting
         /// Shutdown sets closed. A non-positive maxAttempts means retry without limit. If closed is
         /// already set, the action never runs at all.
         /// </summary>
-        private void ExecuteStep(string stepName, Action action, int maxAttempts)
+        private void ExecuteStep(string stepName, System.Action action, int maxAttempts)
         {
             int attempts = 0;
             using (new AutoLog(LogLevel.DEBUG, StringPool.ReadString(7292), stepName))
