@@ -8,7 +8,7 @@ namespace App.Reporting
         {
         }
 
-        public override PermissionService GetPermissions()
+        public override AclFilterBuilder GetPermissions()
         {
             if (!OperatorContext2.IsLoggedIn)
                 return null;

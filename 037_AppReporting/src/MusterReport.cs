@@ -29,7 +29,7 @@ namespace App.Reporting {
                     ReportProgressStep(1, 25, TS.Translate(StringPool.ReadString(36462)));
                     var areaIds = ReportRunnerBase.GetMatchingIds<Area>(session, configuration.AreaFilter);
                     var locationIds = ReportRunnerBase.GetMatchingIds<Location>(session, configuration.LocationFilter);
-                    var filter = Filter.AnyOf(StringPool.ReadString(38462), areaIds.Concat(locationIds));
+                    FilterExpression filter = Filter.AnyOf(StringPool.ReadString(38462), areaIds.Concat(locationIds));
                     // A zero MusterWindow means no time restriction; any other window keeps only
                     // states at or after now minus the window.
                     if (TimeSpan.Zero != configuration.MusterWindow) {
