@@ -9,7 +9,6 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.RPC;
 using IXLAVO.Util;
-using Singletons;
 using Log = IXLAVO.Logging.Log;
 
 /// <summary>
@@ -27,7 +26,7 @@ public sealed class LoginService : ILogin, IRPCInterface
 			try
 			{
 				using ISession session = ServerApplication.Current.GetDatabaseSession();
-				ServerInformation result = AclFilterBuilder.GetServerInformation(session);
+				ServerInformation result = Singletons.AclFilterBuilder.GetServerInformation(session);
 				// Passes the current operator's nonce back to the client with the server details.
 				result.RPCNonce = ClientSession.CurrentOperator.Nonce;
 				return result;
