@@ -51,7 +51,7 @@ namespace App.Reporting
                 notReadyReasons.Add(TS.TranslateFS("Database is in invalid state {0}", (int)ServerApplication.Current.DatabaseState));
             }
 
-            if (ServerApplication.Current.LicenseManager.CachedActivationState != LicenseService.ActivationStates.Activated)
+            if (ServerApplication.Current.LicenseManager.CachedActivationState != LicenseManager2.ActivationState.Activated)
             {
                 notReadyReasons.Add(TS.Translate("License is not in the activated state"));
             }

@@ -12,6 +12,7 @@ using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Singletons;
 
 namespace App.Reporting
 {
@@ -244,7 +245,7 @@ namespace App.Reporting
 
         public FeatureBox GetLicenseFeatures()
         {
-            return LicenseService.GetLicenseFeatures(ServerApplication.Current.LicenseManager);
+            return LicenseManager2.GetLicenseFeatures(ServerApplication.Current.LicenseManager);
         }
 
         public ExportCCTVFootageResult ExportCCTVFootage(IntegratedDevice device, ExportCommand command, DateTimeOffset startDateTime, DateTimeOffset endDateTime)

@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.RPC;
+using Singletons;
 
 namespace App.Reporting
 {
@@ -25,7 +26,7 @@ namespace App.Reporting
         {
             // This is the only licence check in the class. The command methods below broadcast
             // without checking the feature, so only query creation depends on it.
-            LicenseService.Current.EnsureFeatureLicensed(FeatureType.PlatformToIntercomIntegration);
+            LicenseManager2.Instance.EnsureFeatureLicensed(FeatureType.PlatformToIntercomIntegration);
             // A new monitor is returned on every call, and nothing here caches or disposes it.
             return new IntercomQueueMonitor();
         }

@@ -29,7 +29,7 @@ namespace App.Reporting
         public ApiStateStore ApiStateSaver { get; private set; }
         public RpcHost RPCServer { get; private set; }
         public ClientServicesProvider ClientServicesManager { get; private set; }
-        public LicenseService LicenseManager { get; private set; }
+        public LicenseManager2 LicenseManager { get; private set; }
         private IntegritiDbDriver schemaManager;
         public HealthMonitor SystemHealthMonitor { get; private set; }
         public VisitorMonitor VisitorManagementMonitor { get; private set; }
@@ -83,7 +83,7 @@ namespace App.Reporting
             ApiStateSaver = new ApiStateStore(DbManager);
             rpcAppInfo = new VersionInfoProvider(this.DbManager, RPCServer.RpcServer);
             alertPermissionProvider = new AlertPermissionProvider(DbManager);
-            LicenseManager = new LicenseService(DbManager);
+            LicenseManager = new LicenseManager2(DbManager);
             SchemaUpgrader.Init(DbManager);
 
             eventLogWorker = new EventLogWorker(DbManager);
@@ -96,7 +96,7 @@ namespace App.Reporting
             VisitorManagementMonitor = new VisitorMonitor(DbManager);
 
             ConfigWatcher.Configure(DbManager, true);
-            LicenseService.CreateInstance(LicenseManager);
+            LicenseManager2.Initialize(LicenseManager);
             TrafficCounter.Init(DbManager);
             SystemHealthMonitor = new HealthMonitor(DbManager);
             HealthMonitor.CreateInstance(SystemHealthMonitor);

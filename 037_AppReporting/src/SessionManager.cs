@@ -281,7 +281,7 @@ namespace App.Reporting
                     // This runs after the concurrency check, so a rejected login never takes a
                     // license seat; its exception is caught below and its message is returned to
                     // the caller.
-                    LicenseService.Current.RegisterConnection(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
+                    LicenseManager2.Instance.RegisterConnection(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
                                         
                     string x = IXLAVO.Util.TS.TranslateFS(Resources.Login_SuccessfulLogin, request.UserName, ClientApplicationType.IntegritiWebInterface.GetEnumDescription(), ServerApplication.Current?.DbManager?.ServerInstance?.ToString() ?? "unknown", request.RemoteEndPoint);
                     loginResult.MatchingOperator.LastSuccessfulLogin = x;
@@ -441,12 +441,12 @@ namespace App.Reporting
         
         public bool HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType feature)
         {
-            return LicenseService.Current.HasFeature(feature);
+            return LicenseManager2.Instance.HasFeature(feature);
         }
         
         public void EnableFeature(IXLAVO.Integriti.Common.Licensing.FeatureType feature)
         {
-            LicenseService.Current.EnableFeature(feature);
+            LicenseManager2.Instance.EnableFeature(feature);
         }
         
         public object LoadEntity(IXLAVO.ORM.ISession session, int id, System.Type type)
@@ -482,7 +482,7 @@ namespace App.Reporting
         
         public ProductType GetServerStatus()
         {
-            return LicenseService.Current.ProductType;
+            return LicenseManager2.Instance.ProductType;
         }
         
         public long GetUtcTicks()
