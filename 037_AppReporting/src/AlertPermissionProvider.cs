@@ -1,3 +1,5 @@
+using Singletons;
+
 namespace App.Reporting
 {
     public sealed class AlertPermissionProvider : PermissionProviderBase
@@ -6,7 +8,7 @@ namespace App.Reporting
         {
         }
 
-        public override PermissionService GetPermissions()
+        public override AclFilterBuilder GetPermissions()
         {
             if (!OperatorContext2.IsLoggedIn)
                 return null;

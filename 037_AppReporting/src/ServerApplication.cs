@@ -9,6 +9,7 @@ using System;
 using System.Data.SqlClient;
 using System.Threading;
 using ActionCommands;
+using Singletons;
 
 namespace App.Reporting
 {
@@ -28,7 +29,7 @@ namespace App.Reporting
         public ApiStateStore ApiStateSaver { get; private set; }
         public RpcHost RPCServer { get; private set; }
         public ClientServicesProvider ClientServicesManager { get; private set; }
-        public LicenseService LicenseManager { get; private set; }
+        public LicenseManager2 LicenseManager { get; private set; }
         private IntegritiDbDriver schemaManager;
         public HealthMonitor SystemHealthMonitor { get; private set; }
         public VisitorMonitor VisitorManagementMonitor { get; private set; }
@@ -82,7 +83,7 @@ namespace App.Reporting
             ApiStateSaver = new ApiStateStore(DbManager);
             rpcAppInfo = new VersionInfoProvider(this.DbManager, RPCServer.RpcServer);
             alertPermissionProvider = new AlertPermissionProvider(DbManager);
-            LicenseManager = new LicenseService(DbManager);
+            LicenseManager = new LicenseManager2(DbManager);
             SchemaUpgrader.Init(DbManager);
 
             eventLogWorker = new EventLogWorker(DbManager);
@@ -95,7 +96,7 @@ namespace App.Reporting
             VisitorManagementMonitor = new VisitorMonitor(DbManager);
 
             ConfigWatcher.Configure(DbManager, true);
-            LicenseService.CreateInstance(LicenseManager);
+            LicenseManager2.Initialize(LicenseManager);
             TrafficCounter.Init(DbManager);
             SystemHealthMonitor = new HealthMonitor(DbManager);
             HealthMonitor.CreateInstance(SystemHealthMonitor);
@@ -295,7 +296,7 @@ namespace App.Reporting
         private void CheckDatabaseCompatibility()
         {
             DriverDBHelper.DBCompatibility compatibility = schemaManager.GetDatabaseCompatiblilty();
-            if (compatibility != DriverDBHelper.DBCompatibility.Compatible)
+            if (compatibility != DriverDBHelper.DBCompatibility.OK)
                 throw new DatabaseUnavailableException(string.Format(StringPool.ReadString(5750), Misc.Description(compatibility)));
 
             LicenseManager.LoadKey();
@@ -372,12 +373,12 @@ namespace App.Reporting
             RunStep(StringPool.ReadString(7241), () => VisitorManagementMonitor.Start());
         }
 
-        private void RunStep(string stepName, Action action)
+        private void RunStep(string stepName, System.Action action)
         {
             ExecuteStep(stepName, action, 3);
         }
 
-        private void RunRequiredStep(string stepName, Action action)
+        private void RunRequiredStep(string stepName, System.Action action)
         {
             ExecuteStep(stepName, action, -1);
         }
@@ -387,7 +388,7 @@ namespace App.Reporting
         /// Shutdown sets closed. A non-positive maxAttempts means retry without limit. If closed is
         /// already set, the action never runs at all.
         /// </summary>
-        private void ExecuteStep(string stepName, Action action, int maxAttempts)
+        private void ExecuteStep(string stepName, System.Action action, int maxAttempts)
         {
             int attempts = 0;
             using (new AutoLog(LogLevel.DEBUG, StringPool.ReadString(7292), stepName))

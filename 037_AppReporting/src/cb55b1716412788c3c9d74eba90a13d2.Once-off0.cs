@@ -26,7 +26,7 @@ public sealed class LoginService : ILogin, IRPCInterface
 			try
 			{
 				using ISession session = ServerApplication.Current.GetDatabaseSession();
-				ServerInformation result = PermissionService.GetServerInformation(session);
+				ServerInformation result = Singletons.AclFilterBuilder.GetServerInformation(session);
 				// Passes the current operator's nonce back to the client with the server details.
 				result.RPCNonce = ClientSession.CurrentOperator.Nonce;
 				return result;
