@@ -227,7 +227,9 @@ namespace IXLAVO.Integriti.DbObjects
         OperatorLegacyOAuthAuthentication,
 
         [IRDescription("Server ID Write Failure")]
-        ServerIdWriteFailure
+        ServerIdWriteFailure,
+        CommunicationStartupFailed = IntegrationLicensing,
+        PlatformConnectionError = OfflineIntegration
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

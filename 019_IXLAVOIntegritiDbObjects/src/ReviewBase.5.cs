@@ -71,7 +71,9 @@ namespace IXLAVO.Integriti.DbObjects
 			/// This is the highest defined level; with a byte backing type any further level must
 			/// stay within 0..255.
 			/// </summary>
-			[IRDescription("DorteVio - Debug")] DorteVio = 6
+			[IRDescription("DorteVio - Debug")] DorteVio = 6,
+			// Severity names used by the server's services, as the visibility level their entries get.
+			INF = User, Info = User, Information = User, Warning = SimpleUser, Error = SimpleUser, Critical = Everyone, Debug = DorteVio
 		}
 
 		/// <summary>

@@ -760,6 +760,10 @@ namespace IXLAVO.Integriti.DbObjects
 			LiftHLISessionClose = 20406,
 			LiftHLIUnknownMedia = 20407,
 			DoorPrivacyCleared = 20408,
+			CommConnecting = 20409,
+			CommIdle = 20410,
+			CommStarting = 20411,
+			Generic = CommunicationHandlerInfo,
 		}
 	}
 }

@@ -80,6 +80,8 @@ namespace IXLAVO.Integriti.SharedTypes
             UnableToCommunicateWithAuthenticationServer,
             [IRDescription("Access Denied")]
             AccessDenied,
+            Failed = Failure,
+            InvalidLoginCredentials = UnknownOperatorOrIncorrectPassword,
         }
     }
 }

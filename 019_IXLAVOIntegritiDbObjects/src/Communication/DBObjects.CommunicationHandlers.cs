@@ -27,6 +27,21 @@ namespace IXLAVO.Integriti.DbObjects.Communication
         Warning,
         [IRDescription("Fatal Error")]
         FatalError,
+        [IRDescription("Connecting")]
+        Connecting,
+        [IRDescription("Idle")]
+        Idle,
+        [IRDescription("Starting")]
+        Starting,
+        Failed = Error,
+        Faulted = Error,
+        Failure = Error,
+        Started = Running,
+        Normal = Running,
+        Degraded = Warning,
+        Terminating = Stopping,
+        NotRunning = Stopped,
+        Initialising = Starting,
 
     }
 }

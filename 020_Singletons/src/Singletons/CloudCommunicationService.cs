@@ -31,7 +31,7 @@ namespace Singletons
 
         public override bool CheckLicense()
         {
-            if (LicenseManager2.Instance.HasFeature(FeatureType.VisitorsModule))
+            if (LicenseManager2.Instance.HasFeature(FeatureType.VisitorManagement))
                 return true;
             return false;
         }

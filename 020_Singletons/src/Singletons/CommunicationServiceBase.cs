@@ -138,14 +138,14 @@ namespace Singletons
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, null), true);
                 var warningCache = WarningCache.Instance;
                 var secWarning = new IntegrationWarning(communicationService, WarningType.CommunicationStartupFailed);
-                secWarning.Title = string.Format(ResourceStrings.FromMilliseconds(127687), settings.Name);
-                secWarning.Description = string.Format(ResourceStrings.FromMilliseconds(127740), string.Join(ResourceStrings.FromMilliseconds(2954), Features));
-                warningCache.Add(secWarning);
+                secWarning.Text = string.Format(ResourceStrings.FromMilliseconds(127687), settings.Name);
+                secWarning.Details = string.Format(ResourceStrings.FromMilliseconds(127740), string.Join(ResourceStrings.FromMilliseconds(2954), Features));
+                warningCache.AddOrUpdateWarning(secWarning);
                 return false;
             }
             // Passing the licence check clears a warning cached by an earlier failed attempt; this
             // relies on the cache matching warnings built from the same service and type.
-            WarningCache.Instance.Remove(new IntegrationWarning(communicationService, WarningType.CommunicationStartupFailed));
+            WarningCache.Instance.ClearWarnings(new IntegrationWarning(communicationService, WarningType.CommunicationStartupFailed));
             if (IsStartAllowed())
                 return TryStart();
             return false;

@@ -582,14 +582,14 @@ namespace Singletons
             {
                 setupAlarm.SetParent(dbItem);
                 setupAlarm.Title = dbItem.Name;
-                WarningCache.Instance.AddWarning(setupAlarm);
+                WarningCache.Instance.AddOrUpdateWarning(setupAlarm);
             }
             else
             {
                 WarningCache warningCache = WarningCache.Instance;
                 SystemSecurityWarning setupWarning = new SystemSecurityWarning(WarningType.PlatformLicensing);
                 setupWarning.SetParent(dbItem);
-                warningCache.RemoveWarning(setupWarning);
+                warningCache.ClearWarnings(setupWarning);
             }
 
             newHandler.StatusChanged += NewHandler_DiagnosticHelper;
@@ -685,13 +685,13 @@ namespace Singletons
                     {
                         WarningCache warningCache = WarningCache.Instance;
                         IntegrationWarning runWarning = new IntegrationWarning(dbItem, WarningType.PlatformConnectionError);
-                        runWarning.Title = IntegritiLocale.Format(ResourceStrings.FromMilliseconds(20715), new object[] { dbItem.Name });
-                        runWarning.Description = IntegritiLocale.Format(ResourceStrings.FromMilliseconds(129218), new object[] { EnumHelper.GetDescription(dbItem.ServiceType), dbItem.Name, errorMessage });
-                        warningCache.AddWarning(runWarning);
+                        runWarning.Text = IntegritiLocale.Format(ResourceStrings.FromMilliseconds(20715), new object[] { dbItem.Name });
+                        runWarning.Details = IntegritiLocale.Format(ResourceStrings.FromMilliseconds(129218), new object[] { EnumHelper.GetDescription(dbItem.ServiceType), dbItem.Name, errorMessage });
+                        warningCache.AddOrUpdateWarning(runWarning);
                         return;
                     }
                 }
-                WarningCache.Instance.RemoveWarning(new IntegrationWarning(dbItem, WarningType.PlatformConnectionError));
+                WarningCache.Instance.ClearWarnings(new IntegrationWarning(dbItem, WarningType.PlatformConnectionError));
             }
         }
 

@@ -836,6 +836,13 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             InstallerDetailed = 5,
             
             DorteVio = 6,
+            INF = User,
+            Info = User,
+            Information = User,
+            Warning = SimpleUser,
+            Error = SimpleUser,
+            Critical = Everyone,
+            Debug = DorteVio,
         }
         
         /// <summary>
@@ -2655,6 +2662,10 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             LiftHLIUnknownMedia = 20407,
             
             DoorPrivacyCleared = 20408,
+            CommConnecting = 20409,
+            CommIdle = 20410,
+            CommStarting = 20411,
+            Generic = CommunicationHandlerInfo,
         }
     }
 }
