@@ -229,7 +229,13 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Server ID Write Failure")]
         ServerIdWriteFailure,
         CommunicationStartupFailed = IntegrationLicensing,
-        PlatformConnectionError = OfflineIntegration
+        PlatformConnectionError = OfflineIntegration,
+        IntegrationServiceNotCommunicating = OfflineIntegration,
+        IntegratedInterfaceNotRunning = OfflineIntegration,
+        SkycommandAssociationFailure = SkycommandUserLinkFailure,
+        CommunicationInsecure = InsecureCommunicationHandler,
+        CommComponentCreatedInUnsecureMode = InsecureCommunicationHandler,
+        SystemVersion = VersionCompatibility
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

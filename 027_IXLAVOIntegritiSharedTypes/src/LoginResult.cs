@@ -82,6 +82,10 @@ namespace IXLAVO.Integriti.SharedTypes
             AccessDenied,
             Failed = Failure,
             InvalidLoginCredentials = UnknownOperatorOrIncorrectPassword,
+            LoginFailed = Failure,
+            NotLicensed = AuthenticationSchemeNotLicensed,
+            Denied = AccessDenied,
+            Revoked = InsufficientActiveDirectoryGroupMembership,
         }
     }
 }

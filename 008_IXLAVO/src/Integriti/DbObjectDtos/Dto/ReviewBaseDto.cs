@@ -843,6 +843,13 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Error = SimpleUser,
             Critical = Everyone,
             Debug = DorteVio,
+            Standard = User,
+            Normal = User,
+            Trace = DorteVio,
+            Verbose = DorteVio,
+            Level3 = UserDetailed,
+            Level5 = InstallerDetailed,
+            Level6 = DorteVio,
         }
         
         /// <summary>
