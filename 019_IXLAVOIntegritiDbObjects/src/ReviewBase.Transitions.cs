@@ -764,6 +764,16 @@ namespace IXLAVO.Integriti.DbObjects
 			CommIdle = 20410,
 			CommStarting = 20411,
 			Generic = CommunicationHandlerInfo,
+			LostCardUsed = LostCredentialUsed,
+			StolenCardUsed = StolenCredentialUsed,
+			DamagedCardUsed = DamagedCredentialUsed,
+			ExpiredCardUsed = ExpiredCredentialUsed,
+			InactiveCardUsed = InactiveCredentialUsed,
+			LiftTimingsList = LiftHLITimingList,
+			LiftActiveTimings = LiftHLIActiveTimings,
+			TimePeriodOverrideEnabled = TimePeriodOverride,
+			ReviewSender = ReviewSenderService,
+			DoorUnlocked = DoorUnlock,
 		}
 	}
 }

@@ -2673,6 +2673,16 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             CommIdle = 20410,
             CommStarting = 20411,
             Generic = CommunicationHandlerInfo,
+            LostCardUsed = LostCredentialUsed,
+            StolenCardUsed = StolenCredentialUsed,
+            DamagedCardUsed = DamagedCredentialUsed,
+            ExpiredCardUsed = ExpiredCredentialUsed,
+            InactiveCardUsed = InactiveCredentialUsed,
+            LiftTimingsList = LiftHLITimingList,
+            LiftActiveTimings = LiftHLIActiveTimings,
+            TimePeriodOverrideEnabled = TimePeriodOverride,
+            ReviewSender = ReviewSenderService,
+            DoorUnlocked = DoorUnlock,
         }
     }
 }
