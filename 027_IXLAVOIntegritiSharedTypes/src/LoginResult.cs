@@ -86,6 +86,17 @@ namespace IXLAVO.Integriti.SharedTypes
             NotLicensed = AuthenticationSchemeNotLicensed,
             Denied = AccessDenied,
             Revoked = InsufficientActiveDirectoryGroupMembership,
+            Successful = Success,
+            UserNotFound = UnknownOperatorOrIncorrectPassword,
+            OperatorNotFound = UnknownOperatorOrIncorrectPassword,
+            FeatureNotLicensed = AuthenticationSchemeNotLicensed,
+            AdLoginDisabledAccount = OperatorDisabled,
+            LockedOut = OperatorLockedOut,
+            RateLimitExceeded = ServerLockedOut,
+            TotpNeeded = TwoFactorAuthCodeRequired,
+            TotpFailed = TwoFactorAuthCodeInvalid,
+            RecoveryCodeFailed = BackupCodeInvalid,
+            ExternalAuthError = UnableToCommunicateWithAuthenticationServer,
         }
     }
 }

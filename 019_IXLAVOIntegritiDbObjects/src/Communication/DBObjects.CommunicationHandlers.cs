@@ -42,6 +42,10 @@ namespace IXLAVO.Integriti.DbObjects.Communication
         Terminating = Stopping,
         NotRunning = Stopped,
         Initialising = Starting,
+        FailedToStart = Error,
+        StoppingError = Error,
+        Correct = Running,
+        Server_Stopped = Stopped,
 
     }
 }

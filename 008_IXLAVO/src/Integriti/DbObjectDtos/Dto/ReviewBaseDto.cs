@@ -850,6 +850,9 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             Level3 = UserDetailed,
             Level5 = InstallerDetailed,
             Level6 = DorteVio,
+            CRITICAL = Everyone,
+            ERROR = SimpleUser,
+            Warn = SimpleUser,
         }
         
         /// <summary>
