@@ -227,7 +227,15 @@ namespace IXLAVO.Integriti.DbObjects
         OperatorLegacyOAuthAuthentication,
 
         [IRDescription("Server ID Write Failure")]
-        ServerIdWriteFailure
+        ServerIdWriteFailure,
+        CommunicationStartupFailed = IntegrationLicensing,
+        PlatformConnectionError = OfflineIntegration,
+        IntegrationServiceNotCommunicating = OfflineIntegration,
+        IntegratedInterfaceNotRunning = OfflineIntegration,
+        SkycommandAssociationFailure = SkycommandUserLinkFailure,
+        CommunicationInsecure = InsecureCommunicationHandler,
+        CommComponentCreatedInUnsecureMode = InsecureCommunicationHandler,
+        SystemVersion = VersionCompatibility
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

@@ -71,7 +71,11 @@ namespace IXLAVO.Integriti.DbObjects
 			/// This is the highest defined level; with a byte backing type any further level must
 			/// stay within 0..255.
 			/// </summary>
-			[IRDescription("DorteVio - Debug")] DorteVio = 6
+			[IRDescription("DorteVio - Debug")] DorteVio = 6,
+			// Severity names used by the server's services, as the visibility level their entries get.
+			INF = User, Info = User, Information = User, Warning = SimpleUser, Error = SimpleUser, Critical = Everyone, Debug = DorteVio,
+			Standard = User, Normal = User, Trace = DorteVio, Verbose = DorteVio, Level3 = UserDetailed, Level5 = InstallerDetailed, Level6 = DorteVio,
+			CRITICAL = Everyone, ERROR = SimpleUser, Warn = SimpleUser
 		}
 
 		/// <summary>

@@ -760,6 +760,20 @@ namespace IXLAVO.Integriti.DbObjects
 			LiftHLISessionClose = 20406,
 			LiftHLIUnknownMedia = 20407,
 			DoorPrivacyCleared = 20408,
+			CommConnecting = 20409,
+			CommIdle = 20410,
+			CommStarting = 20411,
+			Generic = CommunicationHandlerInfo,
+			LostCardUsed = LostCredentialUsed,
+			StolenCardUsed = StolenCredentialUsed,
+			DamagedCardUsed = DamagedCredentialUsed,
+			ExpiredCardUsed = ExpiredCredentialUsed,
+			InactiveCardUsed = InactiveCredentialUsed,
+			LiftTimingsList = LiftHLITimingList,
+			LiftActiveTimings = LiftHLIActiveTimings,
+			TimePeriodOverrideEnabled = TimePeriodOverride,
+			ReviewSender = ReviewSenderService,
+			DoorUnlocked = DoorUnlock,
 		}
 	}
 }

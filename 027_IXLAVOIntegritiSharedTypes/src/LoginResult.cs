@@ -80,6 +80,23 @@ namespace IXLAVO.Integriti.SharedTypes
             UnableToCommunicateWithAuthenticationServer,
             [IRDescription("Access Denied")]
             AccessDenied,
+            Failed = Failure,
+            InvalidLoginCredentials = UnknownOperatorOrIncorrectPassword,
+            LoginFailed = Failure,
+            NotLicensed = AuthenticationSchemeNotLicensed,
+            Denied = AccessDenied,
+            Revoked = InsufficientActiveDirectoryGroupMembership,
+            Successful = Success,
+            UserNotFound = UnknownOperatorOrIncorrectPassword,
+            OperatorNotFound = UnknownOperatorOrIncorrectPassword,
+            FeatureNotLicensed = AuthenticationSchemeNotLicensed,
+            AdLoginDisabledAccount = OperatorDisabled,
+            LockedOut = OperatorLockedOut,
+            RateLimitExceeded = ServerLockedOut,
+            TotpNeeded = TwoFactorAuthCodeRequired,
+            TotpFailed = TwoFactorAuthCodeInvalid,
+            RecoveryCodeFailed = BackupCodeInvalid,
+            ExternalAuthError = UnableToCommunicateWithAuthenticationServer,
         }
     }
 }

@@ -836,6 +836,23 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             InstallerDetailed = 5,
             
             DorteVio = 6,
+            INF = User,
+            Info = User,
+            Information = User,
+            Warning = SimpleUser,
+            Error = SimpleUser,
+            Critical = Everyone,
+            Debug = DorteVio,
+            Standard = User,
+            Normal = User,
+            Trace = DorteVio,
+            Verbose = DorteVio,
+            Level3 = UserDetailed,
+            Level5 = InstallerDetailed,
+            Level6 = DorteVio,
+            CRITICAL = Everyone,
+            ERROR = SimpleUser,
+            Warn = SimpleUser,
         }
         
         /// <summary>
@@ -2655,6 +2672,20 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             LiftHLIUnknownMedia = 20407,
             
             DoorPrivacyCleared = 20408,
+            CommConnecting = 20409,
+            CommIdle = 20410,
+            CommStarting = 20411,
+            Generic = CommunicationHandlerInfo,
+            LostCardUsed = LostCredentialUsed,
+            StolenCardUsed = StolenCredentialUsed,
+            DamagedCardUsed = DamagedCredentialUsed,
+            ExpiredCardUsed = ExpiredCredentialUsed,
+            InactiveCardUsed = InactiveCredentialUsed,
+            LiftTimingsList = LiftHLITimingList,
+            LiftActiveTimings = LiftHLIActiveTimings,
+            TimePeriodOverrideEnabled = TimePeriodOverride,
+            ReviewSender = ReviewSenderService,
+            DoorUnlocked = DoorUnlock,
         }
     }
 }
