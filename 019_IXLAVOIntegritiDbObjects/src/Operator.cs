@@ -64,6 +64,11 @@ namespace IXLAVO.Integriti.DbObjects
             this.ID = id;
         }
 
+        /// <summary>
+        /// The operator that work done by the server application itself is attributed to; set by the host.
+        /// </summary>
+        public static Operator EmbeddedApplicationOperator { get; set; }
+
         protected override void ValidateBeforeSave()
         {
             base.ValidateBeforeSave();

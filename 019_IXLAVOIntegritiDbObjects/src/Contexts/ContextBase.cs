@@ -88,6 +88,14 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         }
 
         /// <summary>
+        /// True when the context holds at least one entity, which then can be reloaded from the database.
+        /// </summary>
+        public bool IsAssignedToDatabase()
+        {
+            return GetMyPropertyDescriptors().Any(p => p.GetValue(this) != null);
+        }
+
+        /// <summary>
         /// Binds each non-null entity property to the given persistence context.
         /// </summary>
         public void AttachPersistanceContext(IPersistenceContext context)

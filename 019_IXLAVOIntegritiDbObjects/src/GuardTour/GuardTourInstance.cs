@@ -101,6 +101,15 @@ namespace IXLAVO.Integriti.DbObjects.GuardTour
         }
 
         /// <summary>
+        /// Ends the tour at the given time: forced ends stop it, others finish it.
+        /// </summary>
+        public void EndTour(bool isForced, DateTimeOffset now)
+        {
+            TourEndDate = now;
+            State = isForced ? GuardTourState.ForcedStop : GuardTourState.Finished;
+        }
+
+        /// <summary>
         /// Completes a step (forced or not) at the given time and returns its end actions, preceded by its too soon
         /// actions when it took less than its minimum time. Without a review date the step counts as completed by
         /// review at the same time.

@@ -50,7 +50,7 @@ namespace Scheduling
                 throw new InvalidGuardTourException("Guard already has an active guard tour");
             }
 
-            var time = session.GetServerTime();
+            var time = session.GetDatabaseUTCNow();
             DateTimeOffset timeOffset = default(DateTimeOffset);
             // The server time is used rather than local time, so action times follow the server
             // clock.
@@ -63,7 +63,7 @@ namespace Scheduling
             // Actions are built before the instance is added to the session, from the server time
             // just read.
             var actions = instance.GetTourActions(timeOffset);
-            session.AddItem(instance);
+            session.Save(instance);
 
             // Returns as soon as the actions are handed off; they run later on a background task.
             RunTourActions(actions);
@@ -89,7 +89,7 @@ namespace Scheduling
             {
                 foreach (var tourAction in actions)
                 {
-                    SchedulerHelpers.OnSchedulerActionsReceived(tourAction.Trigger, tourAction.ExecuteAction);
+                    IXLAVO.Integriti.Scheduler.Actions.TaskAction.ExecuteSerializedAction(tourAction.TaskActionXML, tourAction.Context);
                 }
             });
         }

@@ -7,7 +7,6 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Contexts;
-    using IXLAVO.Integriti.DbObjects.CustomField;
     using IXLAVO.ORM;
     using IXLAVO.Util;
     using IXLAVO.Util.FormatString;
@@ -170,10 +169,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         /// <inheritdoc />
         public override bool Execute(ContextBase context)
         {
-            using(var s = Operator.Current.BeginSession())
+            using(var s = ApplicationDbConnection.Instance.CreateSessionNoCache())
             {
                 // setup value conversion if required
-                this.NewValue = FormatStringConverter.GetPropertyValue(context, this.NewValue).ToString();
+                this.NewValue = new FormatStringConverter(context, this.NewValue).GetValue();
                 var itemsToChange = GetItemsToEdit(s, context);
 
                 // No matching items is treated as success, and PropertyName is never looked up.
@@ -283,13 +282,12 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             string newValue = string.Empty;
             if (!string.IsNullOrWhiteSpace(this.NewValue))
             {
-                newValue = ((FormatStringConverter)FormatStringConverter.GetPropertyValue(null, this.NewValue))
-                    .ToString();
+                newValue = new FormatStringConverter(null, this.NewValue).GetValue();
             }
 
             // This shows the raw PropertyName next to the display form of NewValue. An empty or
             // whitespace NewValue is shown as an empty string.
-            return string.Format(IntegritiAppStringsTranslator.Translate("Set {0} To \"{1}\""), this.PropertyName, newValue);
+            return string.Format("Set {0} To \"{1}\"".Translate(), this.PropertyName, newValue);
         }
 
         #endregion

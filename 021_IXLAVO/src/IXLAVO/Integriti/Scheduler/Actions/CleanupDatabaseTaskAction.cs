@@ -7,7 +7,6 @@ using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using Scheduling;
-using Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -376,7 +375,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     return "{0}\rEntities older than {1} days".F(string.Join("\r", summaryList), PurgeTime);
                 }
 
-                return Translator.Translate("Cleanup will not purge any data");
+                return "Cleanup will not purge any data".Translate();
             }
         }
 
@@ -1025,7 +1024,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
         public override string ActionTypeName()
         {
-            return Translator.Translate("Cleanup Database");
+            return "Cleanup Database".Translate();
         }
 
         /// <summary>
@@ -1043,32 +1042,32 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             if (CleanupReview)
             {
-                summaryList.Add(Translator.Translate("Removing any Review records"));
+                summaryList.Add("Removing any Review records".Translate());
             }
 
             if (PurgeAudit)
             {
-                summaryList.Add(Translator.Translate("Removing any Audits"));
+                summaryList.Add("Removing any Audits".Translate());
             }
 
             if (PurgeAlerts)
             {
-                summaryList.Add(Translator.Translate("Removing any Alerts"));
+                summaryList.Add("Removing any Alerts".Translate());
             }
 
             if (PurgeChallengeResponses)
             {
-                summaryList.Add(Translator.Translate("Removing any Challenge Responses"));
+                summaryList.Add("Removing any Challenge Responses".Translate());
             }
 
             if (PurgeCommunicationMessages)
             {
-                summaryList.Add(Translator.Translate("Removing any Communication Messages"));
+                summaryList.Add("Removing any Communication Messages".Translate());
             }
 
             if (PurgeSystemChanges)
             {
-                summaryList.Add(Translator.Translate("Removing any System Changes"));
+                summaryList.Add("Removing any System Changes".Translate());
             }
 
             if (summaryList.Any())
@@ -1077,7 +1076,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     string.Join("; ", summaryList), PurgeTime, DaysToPurge);
             }
 
-            return Translator.Translate("Cleanup will not purge any data");
+            return "Cleanup will not purge any data".Translate();
         }
 
         #endregion

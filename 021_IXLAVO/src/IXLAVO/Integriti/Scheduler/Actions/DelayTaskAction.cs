@@ -4,6 +4,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     using IXLAVO.Integriti.DbObjects.Contexts;
     using IXLAVO.Util;
     using IXLAVO.Util.Translation;
+    using Scheduling;
     using System;
     using System.ComponentModel;
     using System.Xml.Serialization;
@@ -73,7 +74,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public void TimeCallBack(Object o)
         {
             // Shutdown ends the wait early, and the action still returns true.
-            if (DateTime.Now > m_goalTime || Server.Record.IsShuttingDown == true)
+            if (DateTime.Now > m_goalTime || SchedulerService.Instance?.ShuttingDown == true)
             {
                 m_delayEvt.Set();
             }

@@ -140,7 +140,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             // Comes before any change to the alert, so an alert is never modified or saved without
             // this licence check.
-            Core.GetLicenceManager().ValidateFeature(FeatureType.Alerting);
+            IntegritiLicense.CurrentValidatedLicense.RequiresFeature(FeatureType.AdvancedAlertFeatures);
 
             // The groups are loaded only for ToString's description. Execute itself builds
             // alert.AlertGroups from GroupIDs.

@@ -10,6 +10,7 @@ using IXLAVO.Integriti;
 using IXLAVO.UI;
 using IXLAVO.Integriti.Common;
 using IXLAVO.CompilerServices;
+using Scheduling;
 
 namespace IXLAVO.Integriti.Scheduler.Actions
 {
@@ -57,7 +58,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         /// <summary>
         /// Gives each scheduled action its own class name, e.g. Id 42 gives "SCHEDULE_42".
         /// </summary>
-        public string ClassName { get { return "SCHEDULE_" + Id; } }
+        public string ClassName { get { return "SCHEDULE_" + ID; } }
 
         /// <summary>
         /// Fills in sample code and usings where none are set
@@ -117,12 +118,12 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 // The API handle is created for the context's user and is disposed in the finally
                 // block on every path, including the early return when no entry point exists.
-                IApi api = ExecuteCodeAction.CreateApi(context.UserId);
+                IApi api = SchedulerService.Instance.SchedulerEnvironment.GetApi(context.Operator);
                 try
                 {
                     CustomEnhancement customEnhancement = null;
 
-                    if (SelectedCustomEnhancement != null) customEnhancement = api.GetObject<CustomEnhancement>(SelectedCustomEnhancement.Ident);
+                    if (SelectedCustomEnhancement != null) customEnhancement = api.GetObject<CustomEnhancement>(SelectedCustomEnhancement.ID);
                     // A selected stored enhancement takes precedence; this action's own code is
                     // used only when none is selected or it could not be loaded.
                     ICustomEnhancementCodeProvider codeProvider = (ICustomEnhancementCodeProvider)customEnhancement ?? (ICustomEnhancementCodeProvider)this;
@@ -202,14 +203,14 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 ICustomEnhancementCodeProvider customEnhancementCodeProvider;
                 if (SelectedCustomEnhancement != null)
                 {
-                    if (SelectedCustomEnhancement.CurrentObject == null)
+                    if ((SelectedCustomEnhancement.HasValue() ? SelectedCustomEnhancement.Value : null) == null)
                     {
                         // The enhancement object is not loaded here, so only its Ident is shown,
                         // and this text is not cached; a later call can show the full status once
                         // it is loaded.
-                        return text + "\"" + SelectedCustomEnhancement.Ident + "\"";
+                        return text + "\"" + SelectedCustomEnhancement.ID + "\"";
                     }
-                    customEnhancementCodeProvider = SelectedCustomEnhancement.CurrentObject;
+                    customEnhancementCodeProvider = (SelectedCustomEnhancement.HasValue() ? SelectedCustomEnhancement.Value : null);
                 }
                 else
                 {

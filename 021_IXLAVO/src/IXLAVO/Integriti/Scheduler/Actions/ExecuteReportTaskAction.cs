@@ -8,7 +8,8 @@ using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Util;
-using IXLAVO.Util.Encryption;
+using Scheduling;
+using static IXLAVO.Integriti.Scheduler.Actions.StringEncryption;
 using IXLAVO.Util.FormatString;
 using IXLAVO.Util.Translation;
 
@@ -41,7 +42,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             // Shows a placeholder only while no password is stored, so an existing password is
             // never shown in the editor.
-            get => !EncryptedPassword.IsNullOrEmpty() ? "(Not Set)" : "";
+            get => !string.IsNullOrEmpty(EncryptedPassword) ? "(Not Set)" : "";
             set => Password = value;
         }
 
@@ -91,24 +92,32 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             // Needs a client application with a database connection; export, saving and printing
             // happen inside Get, which uses this action's settings.
-            var report = DatabaseContext.CreateContext(Application.CurrentApplication.DbConnection).Get(this);
+            var report = SchedulerService.Instance.SchedulerEnvironment.ScheduleReportTask(this);
             if (SendAsEmail)
             {
-                if (!string.IsNullOrEmpty(report.FilePath))
+                if (!string.IsNullOrEmpty(report.Path))
                 {
-                    if (File.Exists(report.FilePath))
+                    if (File.Exists(report.Path))
                     {
                         // An empty report is still attached unless SkipIfReportEmpty is set.
-                        if (report.RowCount > 0 || !SkipIfReportEmpty)
+                        if (report.NumLines > 0 || !SkipIfReportEmpty)
                         {
-                            context.Attachments.Add(new EmailAttachment(report.FilePath, Path.GetFileName(report.FilePath)));
+                            context.Attachments.Add(new EmailAttachment(report.Path, File.ReadAllBytes(report.Path)));
                         }
                     }
                 }
             }
 
             // Success depends only on a file path being produced, not on whether it was attached.
-            return report.FilePath != null;
+            return report.Path != null;
+        }
+
+        /// <summary>
+        /// True when the path holds format tokens ({...}) that the context fills in.
+        /// </summary>
+        private static bool ReportExportContainsFormatting(string path)
+        {
+            return path.Contains("{") && path.Contains("}");
         }
 
         public override string ActionTypeName()
@@ -133,7 +142,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 if (SaveToDisk)
                 {
                     var path = SaveDirectory;
-                    if (!SaveDirectory.IsNullOrEmpty())
+                    if (!string.IsNullOrEmpty(SaveDirectory))
                     {
                         // Only paths containing formatting are run through the context-free
                         // formatter for display.

@@ -139,22 +139,22 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // device; no evidence item is saved for that device.
                 if (reso == null)
                 {
-                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Warning, $"{"Task Action".TransApp()} {device} {$"Failed to Export Footage to Vault. Reason, Unknown.".TransApp()}");
+                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Warning, $"{"Task Action".Translate()} {device} {$"Failed to Export Footage to Vault. Reason, Unknown.".Translate()}");
                     continue;
                 }
                 else if (reso.Status == false)
                 {
-                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Warning, $"{"Task Action".TransApp()} {device} {"Failed to Export Footage to Vault. Reason".TransApp()} {$"{reso.Status.Description()} {reso.Detail}".TransApp()}");
+                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Warning, $"{"Task Action".Translate()} {device} {"Failed to Export Footage to Vault. Reason".Translate()} {$"{reso.Status.Description()} {reso.Detail}".Translate()}");
                     continue;
                 }
                 else
                 {
-                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Info, $"{"Task Action".TransApp()} {device} {"Requesting Footage be exported to Vault".TransApp()}");
+                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Info, $"{"Task Action".Translate()} {device} {"Requesting Footage be exported to Vault".Translate()}");
 
                     // With no configured name, the default is built from two translated format
                     // tokens, and it is expanded per device so each item carries its own device
                     // name.
-                    string filename = evidenceFileName.IsNotNullOrEmpty() ? $"{evidenceFileName}" : $"{"{Context:Alert Name}".TransApp()} {"{Device Name}".TransApp()}";
+                    string filename = evidenceFileName.IsNotNullOrEmpty() ? $"{evidenceFileName}" : $"{"{Context:Alert Name}".Translate()} {"{Device Name}".Translate()}";
 
                     EvidenceItem evidenceItem = new EvidenceItem();
                     evidenceItem.FileName = filename.FormatThis(context, device.Name);
@@ -181,11 +181,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             return true;
         }
 
-        public override string ActionTypeName() => "Save Evidence To Vault".TransApp();
+        public override string ActionTypeName() => "Save Evidence To Vault".Translate();
 
         public override string ToString()
         {
-            return "Save Evidence To Vault".TransFormat();
+            return "Save Evidence To Vault".Translate();
         }
 
         #region Implementation of IDynamicPropertyVisibility

@@ -5,7 +5,6 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Contexts;
-    using IXLAVO.Integriti.DbObjects.CustomField;
     using IXLAVO.Integriti.SharedTypes;
     using IXLAVO.ORM;
     using IXLAVO.Util.FormatString;
@@ -106,15 +105,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         /// <inheritdoc />
         public override bool Execute(ContextBase context)
         {
-            using (var s = Operator.Current.BeginSession())
+            using (var s = ApplicationDbConnection.Instance.CreateSessionNoCache())
             {
                 // The resolved values are written back into the properties. A later run or
                 // ToString therefore sees the expanded text, not the original format string.
-                this.FieldKeyName = FormatStringConverter.GetPropertyValue(context, this.FieldKeyName)
-                    .ToString();
-                this.NewValue = FormatStringConverter.GetPropertyValue(context, this.NewValue).ToString();
-                this.CustomItemKey = FormatStringConverter.GetPropertyValue(context, this.CustomItemKey)
-                    .ToString();
+                this.FieldKeyName = new FormatStringConverter(context, this.FieldKeyName).GetValue();
+                this.NewValue = new FormatStringConverter(context, this.NewValue).GetValue();
+                this.CustomItemKey = new FormatStringConverter(context, this.CustomItemKey).GetValue();
 
                 // custom items should match item with id/key exactly
                 var matchesTarget = s.CreateLinqQuery<CustomItemInstance>()
@@ -124,8 +121,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // match list still returns true.
                 foreach (var matchingTargetItem in matchesTarget)
                 {
-                    matchingTargetItem.SetCustomField(this.FieldKeyName, this.NewValue);
-                    s.SaveObject(matchingTargetItem);
+                    matchingTargetItem[this.FieldKeyName] = this.NewValue;
+                    s.Save(matchingTargetItem);
                 }
             }
 
@@ -143,18 +140,16 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // The null context is used only for display. The result is cast to
                 // FormatStringConverter so that its ToString gives the readable form of the format
                 // string.
-                fieldKey = ((FormatStringConverter)FormatStringConverter.GetPropertyValue(null, this.FieldKeyName))
-                    .ToString();
+                fieldKey = new FormatStringConverter(null, this.FieldKeyName).GetValue();
             }
 
             string newValue = string.Empty;
             if (!string.IsNullOrWhiteSpace(this.NewValue))
             {
-                newValue = ((FormatStringConverter)FormatStringConverter.GetPropertyValue(null, this.NewValue))
-                    .ToString();
+                newValue = new FormatStringConverter(null, this.NewValue).GetValue();
             }
 
-            return string.Format(IntegritiAppStringsTranslator.Translate("Set {0} To \"{1}\""), fieldKey, newValue);
+            return string.Format("Set {0} To \"{1}\"".Translate(), fieldKey, newValue);
         }
         #endregion
     }

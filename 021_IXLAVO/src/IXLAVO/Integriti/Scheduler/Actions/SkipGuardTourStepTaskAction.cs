@@ -10,6 +10,8 @@ using IXLAVO.Integriti.DbObjects.GuardTour;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using System.ComponentModel;
+using App.Mqtt;
+using Scheduling;
 
 namespace IXLAVO.Integriti.Scheduler.Actions
 {
@@ -54,7 +56,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // text until it is resolved elsewhere.
                 Definition = new SerializedIntegritiObjectRef<GuardTourDefinition>();
                 Definition.ID = value;
-                Definition.Description = value.ToString();
+                Definition.Name = value.ToString();
             }
         }
 
@@ -80,14 +82,14 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 var tmp = Guard;
                 // An unset Guard reads as 0, which Execute treats as "use the context user".
-                return tmp == null ? 0 : tmp.UniqueID;
+                return tmp == null ? 0 : tmp.ID;
             }
             set
             {
                 // The description is the numeric ID as text, for example "42" for ID 42.
                 Guard = new SerializedEntityRef<User>();
-                Guard.Description = value.ToString();
-                Guard.UniqueID = value;
+                Guard.Name = value.ToString();
+                Guard.ID = value;
             }
         }
 
@@ -169,7 +171,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     Logger.LogEvent(LogLevel.WARNING, "Skip Guard Tour Step Action: Definition from context is specified, but the context is not a Guard Tour Context.");
                     return false;
                 }
-                var targetDefinition = gc.GuardTourInstance?.Definition;
+                var targetDefinition = gc.Tour?.Definition;
                 if (targetDefinition == null)
                 {
                     Logger.LogEvent(LogLevel.WARNING, "Skip Guard Tour Step Action: Definition from context is specified, but no definition found from context.");
@@ -184,11 +186,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             long guard_id = context?.User?.ID ?? 0;
 
             // Let 'From Context' for guard_id be overridden by a specified Guard
-            if ((Guard?.UniqueID ?? 0) != 0)
+            if ((Guard?.ID ?? 0) != 0)
             {
                 // A non-zero configured Guard always wins over the context user. A Guard whose
                 // UniqueID is 0 counts as unset.
-                guard_id = Guard.UniqueID;
+                guard_id = Guard.ID;
             }
 
             // A zero ID means neither the context user nor the configured Guard supplied a guard,
@@ -200,20 +202,20 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
 
             // Get the context time if we don't have one
-            var contextTime = context?.SignalTime ?? DateTimeOffset.Now;
+            var contextTime = context?.LocalDateTime ?? DateTimeOffset.Now;
 
             // A Guard Tour context's ExecutionTime takes precedence over SignalTime. The current
             // time is used only when there is no context or no signal time.
             if (context is GuardTourContext sourceContext)
-                contextTime = sourceContext.ExecutionTime;
+                contextTime = sourceContext.DateTimeOccurred;
 
             // Search for all tours that this user is on
-            using var session = new IntegritiSession(((IntegritiContext)context).Server).Session;
+            using var session = SchedulerService.Instance.SchedulerEnvironment.GetSession();
             // Only in-progress instances that match all four filters are touched: the GuardTourID,
             // the resolved definition and the guard. When DefinitionSource is neither Specific nor
             // FromContext, definitionId stays Guid.Empty for this filter.
             var tours = from o in session.CreateLinqQuery<GuardTourInstance>()
-                        where (int)o.State == (int)SerializedGuardTourStatus.InProgress &&
+                        where (int)o.State == (int)GuardTourState.Ongoing &&
                             o.ID == GuardTourID &&
                             o.Definition.ID == definitionId &&
                             o.Guard.ID == guard_id
@@ -225,7 +227,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 switch (SkipStepType)
                 {
                     case SkipType.Next:
-                        actionsToExecute = instance.Skip(SkipGuardTourStepTaskAction.SkipType.Next, contextTime);
+                        actionsToExecute = GuardTourOperations.AdvanceTour(instance, contextTime);
                         break;
                     case SkipType.Specific:
                         if (string.IsNullOrEmpty(StepToSkipTo))
@@ -234,13 +236,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                             // this instance, so it is left unchanged.
                             continue; // Validated elsewhere, but screw it to be safe
                         }
-                        actionsToExecute = instance.Skip(SkipGuardTourStepTaskAction.SkipType.Specific, StepToSkipTo, contextTime);
+                        actionsToExecute = GuardTourOperations.StartStepByName(instance, StepToSkipTo, contextTime);
                         break;
                     case SkipType.First:
-                        actionsToExecute = instance.Skip(SkipGuardTourStepTaskAction.SkipType.First, contextTime);
+                        actionsToExecute = GuardTourOperations.StartFirstStep(instance, contextTime);
                         break;
                     case SkipType.Last:
-                        actionsToExecute = instance.Skip(SkipGuardTourStepTaskAction.SkipType.Last, contextTime);
+                        actionsToExecute = GuardTourOperations.StartLastStep(instance, contextTime);
                         break;
                     case SkipType.End:
                         // EndTour returns nothing here, so actionsToExecute stays empty for this
@@ -251,11 +253,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                 // Each instance is saved before its follow-up actions run, and it is saved even
                 // for End, where no step actions are collected.
-                session.SaveOrUpdate(instance);
+                session.Save(instance);
 
                 // For End, or for any case that assigns nothing, this receives the empty list
                 // created above.
-                XMLTourRunner.ExecuteActions(actionsToExecute);
+                GuardTourStarter.RunTourActions(actionsToExecute);
             }
 
             return true;
@@ -295,7 +297,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public override string ToString()
         {
             // This shows "Specified" when Specific is chosen but the reference has no description.
-            var guardTourDefinition = DefinitionSource == GuardTourDefinitionSource.Specific ? (Definition?.Description ?? "Specified") : "From Context";
+            var guardTourDefinition = DefinitionSource == GuardTourDefinitionSource.Specific ? (Definition?.Name ?? "Specified") : "From Context";
             // Only a Specific skip shows the step name, for example "To 'Gate 3'". Other types
             // show the enum name.
             var skipType = SkipStepType == SkipType.Specific ? "To '" + StepToSkipTo + "'" : SkipStepType.ToString();

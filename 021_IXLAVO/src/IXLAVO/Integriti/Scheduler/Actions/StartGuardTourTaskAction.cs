@@ -5,6 +5,7 @@ using IXLAVO.Integriti.DbObjects.GuardTour;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
+using Scheduling;
 using System;
 using System.ComponentModel.DataAnnotations;
 
@@ -48,14 +49,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             get
             {
-                var tmp = Definition?.Value;
+                var tmp = Definition?.ID;
                 return tmp is Guid ? (Guid)tmp : Guid.Empty;
             }
             set
             {
                 var tmp = new SerializedIntegritiObjectRef<GuardTourDefinition>();
-                tmp.Value = value;
-                tmp.ID = value.ToString();
+                tmp.ID = value;
                 Definition = tmp;
             }
         }
@@ -94,7 +94,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 SerializedEntityRef<User> _var = new SerializedEntityRef<User>();
                 _var.ID = value;
-                _var.Display = value.ToString();
+                _var.Name = value.ToString();
                 Guard = _var;
             }
         }
@@ -134,7 +134,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             Guid guardTourDefinition = Guid.Empty;
             if (this.DefinitionSource == GuardTourDefinitionSource.Specific)
             {
-                var tmp = Definition?.Value;
+                var tmp = Definition?.ID;
                 Guid guid;
                 // A ref whose Value is not a Guid, or is Guid.Empty, is treated as having no
                 // definition selected.
@@ -158,7 +158,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 }
 
                 // Either a missing Instance or a missing Definition on it fails the action.
-                var definition = guardTourContext.Instance?.Definition;
+                var definition = guardTourContext.Tour?.Definition;
                 if (definition == null)
                 {
                     Log.Write(LogLevel.WARNING, "Cannot_get_a_guard_tour_definition_from_the_guard_tour_context");
@@ -169,7 +169,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             try
             {
-                using (var session = Util.Core.Core.CreateSession())
+                using (var session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
                 {
                     // The context may be null. That is only fatal when GuardID is also 0.
                     var guard = context?.User;
@@ -186,13 +186,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     }
                     // Any exception here, or in creating the session, is logged below. It does not
                     // propagate, and the action returns false.
-                    GuardTourDefinition.StartTour(session, guardTourDefinition, guard);
+                    GuardTourStarter.StartTour(session, guardTourDefinition, guard);
                     return true;
                 }
             }
             catch (Exception exc)
             {
-                Log.Write(LogLevel.WARNING, exc, "Error_starting_Guard_Tour_from_Scheduled_Task");
+                Log.WriteException(LogLevel.WARNING, exc, "Error_starting_Guard_Tour_from_Scheduled_Task");
             }
             return false;
         }
@@ -213,7 +213,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             // When no Definition ref is set, the generic "Specific_Guard_Tour" text is shown, even
             // if the source is FromContext.
-            return StringLoader.GetString("Start_Guard_Tour_Named_X", new object[] { this.Definition?.Display ?? StringLoader.GetString("Specific_Guard_Tour") });
+            return StringLoader.GetString("Start_Guard_Tour_Named_X", new object[] { this.Definition?.Name ?? StringLoader.GetString("Specific_Guard_Tour") });
         }
     }
 }

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
+using Scheduling;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,7 +62,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             // The session is opened but not otherwise used. Messages go through the message queue
             // client.
-            using (var session = Util.Core.Core.CreateSession())
+            using (var session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
             {
                 // With no controllers selected, a single message is sent with controller ID 0.
                 // All-controller selection depends on this ID 0 reference.
@@ -69,8 +70,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     var msg = new ControllerOperationMessage();
                     msg.Action = ControllerOperationMessage.Operation.QueryDateTimeWithRetry;
-                    msg.ControllerRef = new SerializedIntegritiObjectRef(0, EntityType.Controller, 1u);
-                    Util.Core.Core.MessageQueueClient.Send(msg);
+                    msg.ControllerID = 0;
+                    SchedulerService.Instance.SchedulerEnvironment.Messaging.BroadcastMessage(msg);
                     return true;
                 }
                 else
@@ -81,8 +82,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         msg.Action = ControllerOperationMessage.Operation.QueryDateTimeWithRetry;
                         // The ID is narrowed to ushort. Values above 65535 wrap, for example 65536
                         // becomes 0 and would address the all-controller reference.
-                        msg.ControllerRef = new SerializedIntegritiObjectRef((ushort)controller.ID, EntityType.Controller, 1u);
-                        Util.Core.Core.MessageQueueClient.Send(msg);
+                        msg.ControllerID = (ushort)controller.ID;
+                        SchedulerService.Instance.SchedulerEnvironment.Messaging.BroadcastMessage(msg);
                     }
 
                     // Returns true once messages are queued. It does not wait for any controller

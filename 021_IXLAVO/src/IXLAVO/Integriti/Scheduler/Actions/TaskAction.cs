@@ -75,6 +75,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
         }
 
+        /// <summary>
+        /// The action's number, stored with it; names the class of its custom code and its workstation messages.
+        /// </summary>
+        public long ID { get; set; }
+
         [XmlIgnore]
         public IXLAVO.Integriti.DbObjects.Operator OperatorToRunAs { get; set; } 
 
