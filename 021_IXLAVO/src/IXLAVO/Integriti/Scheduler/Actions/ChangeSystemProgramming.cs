@@ -8,6 +8,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Contexts;
     using IXLAVO.ORM;
+    using IXLAVO.ORM.XML;
     using IXLAVO.Util;
     using IXLAVO.Util.FormatString;
     using IXLAVO.Util.Translation;
@@ -122,7 +123,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     if (!string.IsNullOrEmpty(this.TargetTypeName))
                     {
-                        this.m_targetType = IntegritiObjectFactory.GetTypeForName(this.TargetTypeName);
+                        this.m_targetType = Type.GetType(this.TargetTypeName);
                     }
                 }
 
@@ -184,18 +185,18 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // The property is found from the runtime type of the first item only. Every other
                 // item is assumed to expose the same property. If no property has the configured
                 // name, propertyInfo is null.
-                var propertyInfo = DBObjectTypeDescriptor.GetDescriptor(itemsToChange.First().GetType())
-                    .GetPropertyDescriptors()
+                var propertyInfo = TypeDescriptor.GetProperties(itemsToChange.First().GetType())
+                    .Cast<PropertyDescriptor>()
                     .FirstOrDefault(p => p.Name == this.PropertyName);
 
                 // The string is converted once to the property's type, and the same converted
                 // value is assigned to every item.
-                var typedNewValue = ValueConverter.Convert(this.NewValue, propertyInfo.PropertyType);
+                var typedNewValue = DBObjectXMLSerializer.ConvertFromString(this.NewValue, propertyInfo.PropertyType);
                 foreach (var o in itemsToChange)
                 {
                     // Each item is saved on its own within the shared session.
                     propertyInfo.SetValue(o, typedNewValue);
-                    s.SaveObject(o);
+                    s.Save(o);
                 }
             }    
 
@@ -222,7 +223,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // nothing is added.
                     if (this.EntityToModify.Value != null)
                     {
-                        var relevantItem = s.GetObject(this.EntityToModify.Value.GetType(), this.EntityToModify.GetObjectGuid()) as AbstractIntegritiObject;
+                        var relevantItem = s.GetObject(this.EntityToModify.Value.GetType(), this.EntityToModify.ID) as AbstractIntegritiObject;
                         if (relevantItem != null)
                         {
                             itemsToModify.Add(relevantItem);
@@ -232,19 +233,19 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 case ItemToChangeMode.EntitiesOfTypeInSite:
                     // This matches on the "Site" property equalling MatchingSite. Results that are
                     // not AbstractIntegritiObject are dropped.
-                    itemsToModify.AddRange(s.CreateCriteria(this.TargetType).Add(Restrictions.Eq("Site", this.MatchingSite)).List().OfType<AbstractIntegritiObject>());
+                    itemsToModify.AddRange(s.CreateQuery(this.TargetType).Where(Filter.Equal("Site", this.MatchingSite)).List().OfType<AbstractIntegritiObject>());
                     break;
                 case ItemToChangeMode.EntitiesOfTypeWithKeyword:
                     // This matches entities whose "Keywords" collection holds MatchingKeyword.
                     // Only results of type Entity are kept.
-                    itemsToModify.AddRange(s.CreateCriteria(this.TargetType).Add(Restrictions.In("Keywords", new[] { this.MatchingKeyword })).List().OfType<Entity>());
+                    itemsToModify.AddRange(s.CreateQuery(this.TargetType).Where(Filter.CollectionContains("Keywords", new[] { this.MatchingKeyword })).List().OfType<Entity>());
                     break;
                 case ItemToChangeMode.UserFromContext:
                     // Only a context that carries an originating user SID gives a user. Otherwise
                     // the list stays empty.
-                    if (context.OriginUserSid != null)
+                    if (context.User != null)
                     {
-                        var user = s.GetObject<User>(context.OriginUserSid.ID);
+                        var user = s.GetObject<User>(context.User.ID);
                         if (user != null)
                         {
                             itemsToModify.Add(user);

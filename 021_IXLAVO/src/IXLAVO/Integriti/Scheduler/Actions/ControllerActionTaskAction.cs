@@ -2,7 +2,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.DbObjects.Security.Accounts;
 using IXLAVO.ORM;
 using IXLAVO.ORM.XML;
 using IXLAVO.Util;

@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     using System.Xml.Serialization;
     using IXLAVO.Integriti.Common.Licensing;
     using IXLAVO.Integriti.DbObjects.Alert;
-    using IXLAVO.Integriti.DbObjects.Alert.Response;
+    using Scheduling;
     using IXLAVO.Integriti.DbObjects.Contexts;
     using IXLAVO.ORM;
     using IXLAVO.Util;
@@ -78,7 +78,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 m_groups = value;
                 // Keeps GroupIDs in step with the groups, because only the ids are written to XML.
                 // A null value throws here.
-                GroupIDs = m_groups.Select(g => g.AlertGroupId).ToList();
+                GroupIDs = m_groups.Select(g => g.ID).ToList();
             }
         }
 
@@ -104,7 +104,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 m_alertDefinition = value;
                 // Copies the ID, which is what gets serialized. Assigning null throws because
                 // value.ID is read.
-                AlertDefinitionID = value.ID;
+                AlertDefinitionID = new TypedIdentifier(value);
             }
         }
 
@@ -153,18 +153,18 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             if (ChangeColors)
             {
-                alert.ForeColor = ForegroundColor;
-                alert.BackColor = BackgroundColor;
+                alert.ForegroundColor = ForegroundColor;
+                alert.BackgroundColor = BackgroundColor;
             }
 
             if (ChangeAlertGroups)
             {
                 // Each group is loaded with its own Load call, one per id. An empty GroupIDs
                 // clears the alert's groups, and a duplicate id gives a duplicate entry.
-                alert.AlertGroups = GroupIDs.Select(gID =>
+                alert.Groups = GroupIDs.Select(gID =>
                 {
                     AlertGroup group = new AlertGroup();
-                    group.AlertGroupId = gID;
+                    group.ID = gID;
                     group.Load();
                     return group;
                 }).ToList();
@@ -175,7 +175,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 AlertDefinition alertDef = new AlertDefinition();
                 // The explicit cast needs AlertDefinitionID to be set, which after deserialization
                 // it is only when it was saved.
-                alertDef.SetID((Guid)AlertDefinitionID);
+                alertDef.ID = (Guid)AlertDefinitionID.ID;
                 alert.AlertDefinition = alertDef;
                 // Loads through alert.AlertDefinition after the assignment, so the definition the
                 // alert holds is the one that gets filled.
@@ -186,12 +186,12 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             // failure in the job is not reported to the caller.
             TaskManager.AddOneOffJob("Escalate Alert", () =>
             {
-                using (var session = DbUtil.Current.Session)
+                using (var session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
                 using (var transaction = session.BeginTransaction(System.Data.IsolationLevel.RepeatableRead))
                 {
                     // The response and the save share one transaction, so the escalation response
                     // is committed only together with the saved alert.
-                    this.AttemptResponse(session, alert.Title, this.ToString(), ResponseType.EscalateAlert);
+                    this.AddAlertResponse(session, alert.ID, this.ToString(), AlertResponse.ResponseType.Escalated);
                     session.Save(alert);
                     transaction.Commit();
                 }
@@ -208,12 +208,12 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 if (GroupIDs.Count > 0)
                 {
-                    using (ISession session = DbUtil.Current.Session)
+                    using (ISession session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
                     {
                         // Ids not found in the database are simply missing from the result, so
                         // m_groups can end up shorter than GroupIDs.
-                        var groupQuery = session.CreateQuery<AlertGroup>().Where(w => w.Property(p => p.AlertGroupId).ExpressionIsIn(GroupIDs));
-                        m_groups.AddRange(groupQuery);
+                        var groupQuery = session.CreateQuery<AlertGroup>().Where(Filter.AnyOf("ID", GroupIDs));
+                        m_groups.AddRange(groupQuery.List());
                     }
                 }
             }

@@ -178,7 +178,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // In context mode the configured device is only a plugin reference; it is sent to
                 // only if it is itself associated with the context objects.
                 return TaskRunner.Kernel.IntegritiClient
-                    .GetIntegratedDevicesWithAssociation(context.GetContextObjects().Select(db => db.TypedIdentifier).ToList(), false)
+                    .GetIntegratedDevicesWithAssociation(context.ExtractAssociatedItems().Select(db => db.TypedIdentifier).ToList(), false)
                     .Select(d => d.Device).Where(d => d.ReferencePluginID == ReferencePluginId).ToList();
             }
 

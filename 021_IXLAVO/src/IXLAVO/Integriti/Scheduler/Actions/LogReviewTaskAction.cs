@@ -6,8 +6,8 @@ using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.FormatString;
-using IXLAVO.Util.Licensing;
 using IXLAVO.Util.Translation;
+using Scheduling;
 
 namespace IXLAVO.Integriti.Scheduler.Actions {
     /// <summary>
@@ -63,44 +63,44 @@ namespace IXLAVO.Integriti.Scheduler.Actions {
         public override bool Execute(ContextBase context) {
             // The session is disposed after this block, so the review has to be saved before the
             // block ends.
-            using (ISession session = SessionStore.GetCurrentSession(DatabaseConnection.Active).OpenSession()) {
-                var server = session.GetObject<ServerInstance>(DatabaseConnection.Active.ServerID);
+            using (ISession session = SchedulerService.Instance.SchedulerEnvironment.GetSession()) {
+                var server = session.GetObject<ServerInstance>(SchedulerService.Instance.SchedulerEnvironment.Id);
 
                 // Placeholders in Message are filled from the triggering context and from this
                 // action.
-                FormatStringConverter message = new FormatStringConverter(context, this, Message);
+                FormatStringConverter message = new FormatStringConverter(context, Message);
                 
                 Console.WriteLine("interpretted Message:"+message);
 
-                Review review = new Review(server, ReviewBase.Sources.Task, this, ReviewLevel, message, null);
+                Review review = new Review(DateTimeOffset.Now, server.Actor, ReviewBase.Transitions.LogReviewTaskAction, ReviewLevel, message.GetValue(), null);
                 // Default has no case, so the review keeps the transition the Review constructor
                 // gave it.
                 switch (ReviewCategory)
                 {
                     case CustomReviewCategory.Custom_1:
-                        review.SetTransition(ReviewBase.Transitions.TASK_ACTION__LOG_REVIEW_ACTION);
+                        review.Transition = ReviewBase.Transitions.LogReviewTaskAction;
                         break;
                     case CustomReviewCategory.Custom_2:
-                        review.SetTransition(ReviewBase.Transitions.TASK_ACTION__LOG_REVIEW_ACTION_C1);
+                        review.Transition = ReviewBase.Transitions.LogReviewTaskActionC1;
                         break;
                     case CustomReviewCategory.Custom_3:
-                        review.SetTransition(ReviewBase.Transitions.TASK_ACTION__LOG_REVIEW_ACTION_C2);
+                        review.Transition = ReviewBase.Transitions.LogReviewTaskActionC2;
                         break;
                     case CustomReviewCategory.Custom_4:
-                        review.SetTransition(ReviewBase.Transitions.TASK_ACTION__LOG_REVIEW_ACTION_C3);
+                        review.Transition = ReviewBase.Transitions.LogReviewTaskActionC3;
                         break;
                     case CustomReviewCategory.Custom_5:
-                        review.SetTransition(ReviewBase.Transitions.TASK_ACTION__LOG_REVIEW_ACTION_C4);
+                        review.Transition = ReviewBase.Transitions.LogReviewTaskActionC4;
                         break;
                 }
                 
                 // When context is null, aios is null too, and every id lookup below falls back to
                 // 0.
-                var aios = context?.GetAllObjects();
+                var aios = context?.ExtractAssociatedItems();
 
                 
                 // set the user of the review
-                review.SetUserId(context?.GetUser()?.GetId() ?? 0);
+                review.SetUserId(context?.User?.GetId() ?? 0);
 
                 //set doorID
                 review.SetDoorId(aios?.OfType<Door>().FirstOrDefault()?.GetId() ?? aios?.OfType<LiftFloor>().FirstOrDefault()?.GetId() ?? 0);
@@ -141,7 +141,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions {
             // The message is formatted with no context here, so context-dependent placeholders get
             // no values from a trigger.
             return Trans("Log Review: {0}",
-                   new FormatStringConverter(null, Message).ToString());
+                   new FormatStringConverter(null, Message).GetValue());
         }
     }
 }

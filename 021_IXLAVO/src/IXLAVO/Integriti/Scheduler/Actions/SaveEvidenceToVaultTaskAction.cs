@@ -88,7 +88,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             string evidenceFileName = stringConverter.Replace();
 
             // Find the Review/Alert/Entity
-            List<DBObject> dbc = context.GetDbObjects();
+            List<DBObject> dbc = context.ExtractAssociatedItems();
             // GetIdentifier is applied to every object the context returns, so the list holds one
             // identifier per context object, in the same order.
             List<TypedIdentifier> dbObjects = dbc.Select(db => db.GetIdentifier()).ToList() ?? new List<TypedIdentifier>();

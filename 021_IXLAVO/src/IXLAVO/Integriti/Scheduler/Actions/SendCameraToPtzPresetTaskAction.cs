@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             if (!(deviceID is Guid id) || id == Guid.Empty)
             {
                 return
-                    ApplicationDbConnection.Instance.GetDevicesFromContext(context.GetContextObjects()
+                    ApplicationDbConnection.Instance.GetDevicesFromContext(context.ExtractAssociatedItems()
                             .Select(db => new TypedIdentifier(db))
                             .ToList(), false)
                         .ToList();
