@@ -31,6 +31,11 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         public bool RefreshEntitiesOnUse { get; set; } = false;
 
         /// <summary>
+        /// What raised the context, where its creator names it.
+        /// </summary>
+        public object Source { get; set; }
+
+        /// <summary>
         /// Attachments always starts as an empty list, so callers can add to it without a null
         /// check.
         /// </summary>

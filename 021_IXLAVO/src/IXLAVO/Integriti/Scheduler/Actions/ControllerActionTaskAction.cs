@@ -54,7 +54,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 DBObjectXMLSerializer serializer = session.CreateXMLSerializer();
                 // A result that is not an Action leaves this null, and the allowed type list is
                 // then empty.
-                Action action = serializer.DeserialiseDBObjectFromString(this.ActionToSendXML) as Action;
+                Action action = serializer.Deserialize(this.ActionToSendXML) as Action;
                 List<Type> allowedTypes = this.GetAllowedEntityTypesForAction(action);
                 List<InvokeActionMessage> invokeActionMessages = new List<InvokeActionMessage>();
 
@@ -65,7 +65,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     case EntitySelectionMode.UseSelectedEntity:
                         invokeActionMessages.Add(
                             new InvokeActionMessage(Guid.Empty, this.ActionToSendXML,
-                                this.CreatedBy != null ? serializer.SerialiseAsXmlString(this.CreatedBy.User) : null,
+                                this.OperatorToRunAs != null ? serializer.Serialize(this.OperatorToRunAs.User) : null,
                                 this.EdgeType));
                         break;
                     case EntitySelectionMode.UseFromContext:
@@ -74,20 +74,20 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                             // The same deserialised action is reused for every entity; each
                             // message captures it by serialising right after This, so the order of
                             // these two steps matters.
-                            action.This(entity);
+                            action.SetAffectedObject(entity);
                             invokeActionMessages.Add(
-                                new InvokeActionMessage(Guid.Empty, serializer.SerialiseAsXmlString(action),
-                                this.CreatedBy != null ? serializer.SerialiseAsXmlString(this.CreatedBy.User) : null,
+                                new InvokeActionMessage(Guid.Empty, serializer.Serialize(action),
+                                this.OperatorToRunAs != null ? serializer.Serialize(this.OperatorToRunAs.User) : null,
                                 this.EdgeType));
                         }
                         break;
                     case EntitySelectionMode.UseFromIntegratedDevice:
                         foreach (var entity in this.GetEntitiesFromIntegratedDeviceIdInContext(context, allowedTypes, session))
                         {
-                            action.This(entity);
+                            action.SetAffectedObject(entity);
                             invokeActionMessages.Add(
-                                new InvokeActionMessage(Guid.Empty, serializer.SerialiseAsXmlString(action),
-                                this.CreatedBy != null ? serializer.SerialiseAsXmlString(this.CreatedBy.User) : null,
+                                new InvokeActionMessage(Guid.Empty, serializer.Serialize(action),
+                                this.OperatorToRunAs != null ? serializer.Serialize(this.OperatorToRunAs.User) : null,
                                 this.EdgeType));
                         }
                         break;
@@ -95,7 +95,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                 // Runs once after all messages are built, so its effect lands only on the action
                 // object in the last state set by This, not on the XML already queued.
-                action.ActionContextValue();
+                action.PrepareActionForUse();
 
                 // Starts true so an empty message list, such as no matching entities in the
                 // context, reports success.
@@ -106,12 +106,12 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // Waits up to 30000 ms for a Completed status on each message in turn, so
                     // total wait grows with the number of entities; for example, three unanswered
                     // messages can block about 90 seconds.
-                    var result = SchedulerService.Instance.CreateSynchronousRequestManager().SendWaitForCondition<InvokeActionStatusMessage>(
-                        m, 30000, status => status.State == AsyncOperationState.Completed);
+                    var result = SchedulerService.Instance.MessageSync.SendWaitForCondition<InvokeActionStatusMessage>(
+                        m, 30000, status => status.State == AsyncOperationState.DoneOK);
 
                     // A missing reply counts as failure; once one fails, later messages are still
                     // sent and awaited.
-                    success = success && result != null && result.State == AsyncOperationState.Completed;
+                    success = success && result != null && result.State == AsyncOperationState.DoneOK;
                 }
 
                 return success;
@@ -147,7 +147,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 TypeFilterAttribute tfa = ea.GetType().GetCustomAttributes(true).Where(a => a is TypeFilterAttribute).FirstOrDefault() as TypeFilterAttribute;
 
                 if (tfa != null)
-                    return tfa.GetAllowedTypes().ToList();
+                    return tfa.AllowedTypes.ToList();
 
                 return new List<Type>();
             }
@@ -156,14 +156,14 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 TypeFilterAttribute tfa = fla.GetType().GetCustomAttributes(true).Where(
                     a => a is TypeFilterAttribute).FirstOrDefault() as TypeFilterAttribute;
 
-                var allowedEntityTypes = tfa?.GetAllowedTypes() ?? new Type[0];
+                var allowedEntityTypes = tfa?.AllowedTypes ?? new Type[0];
 
                 // This repeats the same attribute lookup, so both lists come from the first type
                 // filter and the union equals the first list.
                 tfa = fla.GetType().GetCustomAttributes(true).Where(
                     a => a is TypeFilterAttribute).FirstOrDefault() as TypeFilterAttribute;
 
-                var allowedFloorTypes = tfa?.GetAllowedTypes() ?? new Type[0];
+                var allowedFloorTypes = tfa?.AllowedTypes ?? new Type[0];
 
                 return allowedEntityTypes.Union(allowedFloorTypes).ToList();
             }
@@ -180,7 +180,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             IntegratedDevice cameraHub = session.GetObject<IntegratedDevice>(integratedDeviceId);
 
             if (cameraHub != null)
-                return cameraHub.RefListCCTVCameraEntity.Where(e => e != null).Select(e => e.GetAsEntity()).ToList() ?? new List<Entity>();
+                return cameraHub.Associations.Where(e => e != null).Select(e => e.Entity).ToList() ?? new List<Entity>();
 
             return new List<Entity>();
         }
@@ -193,9 +193,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public override string ToString()
         {
             // Falls back to the generic task header when no action name is set.
-            if(String.IsNullOrEmpty(ActionName))
+            if(String.IsNullOrEmpty(ActionDescription))
                 return IntegritiResourceManager.GetString("ActionTasks", "ControllerTaskHeader");
-            return this.ActionName;
+            return this.ActionDescription;
         }
     }
 }

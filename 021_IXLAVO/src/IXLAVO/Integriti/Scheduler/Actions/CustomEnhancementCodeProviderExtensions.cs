@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public static object GetInstance(this ICustomEnhancementCodeProvider provider, string className, string fieldName)
         {
             var typeName = provider.CodeNameSpace + "." + className;
-            var type = AppDomain.CurrentDomain.GetAssemblies().Reverse().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
+            var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).LastOrDefault(t => t != null);
             var field = type?.GetField(fieldName, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             return field?.GetValue(null);
         }

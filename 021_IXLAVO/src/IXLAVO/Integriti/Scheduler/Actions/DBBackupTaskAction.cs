@@ -4,6 +4,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     using IXLAVO.Integriti.DbObjects.Contexts;
     using IXLAVO.Util;
     using IXLAVO.Util.Translation;
+    using Scheduling;
     using System;
     using System.Diagnostics;
     using System.Text;
@@ -61,11 +62,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             // The session is opened before the try so the finally block can always dispose it,
             // including when the backup or review insert throws.
-            ORM.ISession session = (Server.Record.DriverManager.GetDriver() as ORM.Driver.DriverBase).CreateSession();
+            ORM.ISession session = SchedulerService.Instance.SchedulerEnvironment.GetSession();
 
             try
             {
-                ServerInstance server = session.GetObject<ServerInstance>(Server.Record.ObjectId);
+                ServerInstance server = session.GetObject<ServerInstance>(SchedulerService.Instance.SchedulerEnvironment.Id);
 
                 // Timing starts before the backup so the review entry reports the full duration,
                 // including failed attempts.
@@ -77,7 +78,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 try
                 {
                     // decide the location to save the backup
-                    string fileLoc = Server.Record.FileLocation;
+                    string fileLoc = SchedulerService.Instance.SchedulerEnvironment.DriverSettings.Helper.GetDefaultBackupDirectory();
                     string fileNameWithDateTime = "";
                     // With the flag off the name part stays empty, so Path.Combine returns the
                     // folder path unchanged.
@@ -94,15 +95,15 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // FileLocation.
                     string outputWithExtension = System.IO.Path.Combine(FileLocation, output);
 
-                    Server.Record.DriverManager.ManageDatabase(Server.Record.DriverManager.GetDefaultDatabaseName(), outputWithExtension, true);
+                    SchedulerService.Instance.SchedulerEnvironment.DriverSettings.Helper.BackupDatabase(outputWithExtension, true, false);
 
                     // This extra step runs only on SQL Server providers; other providers get the
                     // backup alone.
                     if (IncludeReview == true)
                     {
-                        if ((Server.Record.DriverManager.GetProvider() == ORM.Driver.DriverConfiguration.ProvideType.SqlServer))
+                        if ((SchedulerService.Instance.SchedulerEnvironment.DriverSettings.DBType == ORM.Driver.DriverConfiguration.ProvideType.MSSQL))
                         {
-                            Server.Record.DriverManager.Execute(Server.Record.DriverManager.GetProvider(), FileLocation);
+                            SchedulerService.Instance.SchedulerEnvironment.DriverSettings.Helper.BackupDatabase(FileLocation, false, false);
                         }
                     }
                 }
@@ -117,7 +118,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 AlertContext ac = context as AlertContext;
                 if (ac != null)
                 {
-                    desc.Append(FileStore.Strings.GetString("DESC_BACKUP_FROM_ALERT") + FileStore.Strings.GetString(ac.Alert.Name) + " ");
+                    desc.Append(FileStore.Strings.GetString("DESC_BACKUP_FROM_ALERT") + FileStore.Strings.GetString(ac.Alert.AlertDefinition?.Name) + " ");
                 }
                 else
                 {
@@ -138,13 +139,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 // Source.
                 if (context?.Source != null)
                 {
-                    desc.AppendFormat(". Source: {0}", context?.Source.ToIntegritiDisplayString());
+                    desc.AppendFormat(". Source: {0}", context?.Source.ToString());
                 }
 
                 // A failed backup is logged at Critical level and a successful one at Information
                 // level, both as closed reviews.
-                Review review = Record.ToReviewObject(server.OwnerGroup, Review.Transitions.ReviewClosed, (error ? Review.Levels.Critical : Review.Levels.Information), desc.ToString());
-                Server.Record.DriverManager.InsertReviewFast(review);
+                Review review = new Review(DateTimeOffset.Now, server.Actor, error ? Review.Transitions.DatabaseBackupFailure : Review.Transitions.DatabaseBackupSuccess, (error ? Review.Levels.Critical : Review.Levels.Information), desc.ToString());
+                SchedulerService.Instance.SchedulerEnvironment.SubmitReview(review);
 
                 // The method returns false whenever the backup path threw, even though the review
                 // was still written.
