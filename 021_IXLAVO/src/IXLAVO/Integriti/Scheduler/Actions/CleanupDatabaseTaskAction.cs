@@ -438,7 +438,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                 // Format arguments are swapped on purpose: {1} is the verb and {0} the count,
                 // giving text such as "Deleted 3 reviewDBs".
-                Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupDBsDeactivatedAndRemoved, ReviewBase.Levels.Information, string.Format("{1} {0} reviewDBs", auditsToPurge, ReviewDBPurgeType == ReviewDatabasePurgeType.Deactivate ? "Deactivated" : "Deleted"), null);
+                Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewDBsAction, ReviewBase.Levels.Information, string.Format("{1} {0} reviewDBs", auditsToPurge, ReviewDBPurgeType == ReviewDatabasePurgeType.Deactivate ? "Deactivated" : "Deleted"), null);
                 SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
 
                 return true;
@@ -497,7 +497,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         : "Exported {0} Review".F(numExported);
                 }
 
-                Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewRemoved, ReviewBase.Levels.Information, reviewResult, null);
+                Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewAction, ReviewBase.Levels.Information, reviewResult, null);
                 SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
 
                 return true;
@@ -548,7 +548,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 "FMsEvents",
                 "TriggeredSecurityEvents",
                 "TriggeredSecurityEvents:Item",
-                "TimeReal",
+                "UTCTimeGenerated",
                 "Arguments",
                 "Actor",
                 "Text"
@@ -570,18 +570,18 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 // The first pass uses DateTime.MinValue, so the lower bound comes only from
                 // cleanupFilter.
-                var previousLatestTime = previousLatestReview != null ? previousLatestReview.TimeReal : DateTime.MinValue;
+                var previousLatestTime = previousLatestReview != null ? previousLatestReview.UTCTimeGenerated : DateTime.MinValue;
 
                 var cleanupReviewSet = session.CreateQuery<Review>()
                     .Where(new FilterExpression[]
                     {
                         cleanupFilter,
                         new NotExpression("ID".In(reviewIDsToPatch)),
-                        "TimeReal".Ge(previousLatestTime)
+                        "UTCTimeGenerated".Ge(previousLatestTime)
                     }.Aggregate())
-                    .OrderBy("TimeReal", SortOrder.Ascending)
-                    .Page(limit: MAX_QUERY_SIZE)
-                    .ToList();
+                    .OrderBy("UTCTimeGenerated", SortOrder.Ascending)
+                    .Top(MAX_QUERY_SIZE)
+                    .List();
                 // An empty page ends the export. This is also the only normal exit from the loop.
                 if (cleanupReviewSet.Count == 0)
                     break;
@@ -603,16 +603,16 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // on the next pass.
                     reviewIDsToPatch.Clear();
                 }
-                else if (previousLatestReview != null && latestReview.TimeReal == previousLatestReview.TimeReal)
+                else if (previousLatestReview != null && latestReview.UTCTimeGenerated == previousLatestReview.UTCTimeGenerated)
                 {
                     // The latest time stamp did not move on, so keep excluding the review already exported at that time
-                    reviewIDsToPatch.AddRange(cleanupReviewSet.Where(r => r.TimeReal == latestReview.TimeReal).Select(r => r.ID));
+                    reviewIDsToPatch.AddRange(cleanupReviewSet.Where(r => r.UTCTimeGenerated == latestReview.UTCTimeGenerated).Select(r => r.ID));
                 }
                 else
                 {
                     // The timestamp moved forward, so only rows at the new latest time need
                     // excluding. Rows at earlier times are already below the Ge bound.
-                    reviewIDsToPatch = cleanupReviewSet.Where(r => r.TimeReal == latestReview.TimeReal).Select(r => r.ID).ToList();
+                    reviewIDsToPatch = cleanupReviewSet.Where(r => r.UTCTimeGenerated == latestReview.UTCTimeGenerated).Select(r => r.ID).ToList();
                 }
 
                 //  If this loop ended on the same review as the last loop, there are too many review to export using this filter
@@ -630,7 +630,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             // logs its own summary event as well.
             if (numExported > 0)
             {
-                Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewRemoved, ReviewBase.Levels.Information, string.Format("Exported {0} Review to {1}", numExported, fileName), null);
+                Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupReviewAction, ReviewBase.Levels.Information, string.Format("Exported {0} Review to {1}", numExported, fileName), null);
                 SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
             }
         }
@@ -662,7 +662,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     // Missing paths and null values both become empty strings, so every row has
                     // one cell per property name.
-                    if (!databaseObject.TryGetPathValue<object>(propName, out propValue) || propValue == null)
+                    if (!Utilities.TypeHelper.TryGetPathValue(databaseObject, propName, out propValue) || propValue == null)
                     {
                         propValue = "";
                     }
@@ -726,8 +726,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // Same window as review, but applied to TimeReal instead of TimeRealUTC.
                     var cleanupFilter = new FilterExpression[]
                 {
-                        "TimeReal".Lt(DateTime.Now.AddDays(-PurgeTime)),
-                        "TimeReal".Ge(DateTime.Now.AddDays(-PurgeTime - DaysToPurge))
+                        "UTCTimeGenerated".Lt(DateTime.Now.AddDays(-PurgeTime)),
+                        "UTCTimeGenerated".Ge(DateTime.Now.AddDays(-PurgeTime - DaysToPurge))
                 }.Aggregate();
 
                     if (!string.IsNullOrEmpty(AuditEntityTypesToPurge))
@@ -762,7 +762,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // ends when nothing matches.
                     while (true)
                     {
-                        List<long> auditEntries = session.CreateQuery<AuditEntry>().Where(cleanupFilter).Page(limit: MAX_QUERY_SIZE).Select("ID").OfType<long>().ToList();
+                        List<long> auditEntries = session.CreateQuery<AuditEntry>().Where(cleanupFilter).Top(MAX_QUERY_SIZE).Project("ID").OfType<long>().ToList();
 
                         if (auditEntries.Count == 0)
                             break;
@@ -780,7 +780,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         numPurged += deletedAuditEntryCount;
                     }
 
-                    var sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupAuditsRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} Audits", numPurged), null);
+                    var sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupAuditAction, ReviewBase.Levels.Information, string.Format("Removed {0} Audits", numPurged), null);
                     SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
@@ -818,7 +818,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                     while (true)
                     {
-                        List<Guid> batchedAlertGuids = session.CreateQuery<Alert>().Where(cleanupFilter).Page(limit: MAX_QUERY_SIZE).Select("ID").OfType<Guid>().ToList();
+                        List<Guid> batchedAlertGuids = session.CreateQuery<Alert>().Where(cleanupFilter).Top(MAX_QUERY_SIZE).Project("ID").OfType<Guid>().ToList();
 
                         if (batchedAlertGuids.Count == 0)
                             break;
@@ -839,7 +839,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                     }
 
-                    Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupAlertsRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} Alerts", numPurged), null);
+                    Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupAlertsAction, ReviewBase.Levels.Information, string.Format("Removed {0} Alerts", numPurged), null);
                     SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
@@ -878,7 +878,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                     while (true)
                     {
-                        List<Guid> batchedChallengeResponseGuids = session.CreateQuery<ChallengeResponse>().Where(cleanupFilter).Page(limit: MAX_QUERY_SIZE).Select("ID").OfType<Guid>().ToList();
+                        List<Guid> batchedChallengeResponseGuids = session.CreateQuery<ChallengeResponse>().Where(cleanupFilter).Top(MAX_QUERY_SIZE).Project("ID").OfType<Guid>().ToList();
 
                         if (batchedChallengeResponseGuids.Count == 0)
                             break;
@@ -896,7 +896,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                     }
 
-                    Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupChallengeResponsesRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} ChallengeResponses", numPurged), null);
+                    Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupChallengeResponsesAction, ReviewBase.Levels.Information, string.Format("Removed {0} ChallengeResponses", numPurged), null);
                     SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
 
@@ -936,7 +936,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     {
                         // IDs are long here, unlike the Guid IDs used for alerts and challenge
                         // responses. OfType<long> keeps only values of that type.
-                        List<long> batchedCommunicationMessages = session.CreateQuery<CommunicationMessage>().Where(cleanupFilter).Page(limit: MAX_QUERY_SIZE).Select("ID").OfType<long>().ToList();
+                        List<long> batchedCommunicationMessages = session.CreateQuery<CommunicationMessage>().Where(cleanupFilter).Top(MAX_QUERY_SIZE).Project("ID").OfType<long>().ToList();
 
                         if (batchedCommunicationMessages.Count == 0)
                             break;
@@ -951,7 +951,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         numPurged += deletedCommunicationMessageCount;
                     }
 
-                    Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupCommunicationMessagesRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} Communication Messages", numPurged), null);
+                    Review sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupCommunicationMessagesAction, ReviewBase.Levels.Information, string.Format("Removed {0} Communication Messages", numPurged), null);
 
                     SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                 }
@@ -990,7 +990,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                     while (true)
                     {
-                        List<Guid> batchedSystemChangeDetailIDs = session.CreateQuery<SystemChangeDetails>().Where(cleanupFilter).Page(limit: MAX_QUERY_SIZE).Select("ID").OfType<Guid>().ToList();
+                        List<Guid> batchedSystemChangeDetailIDs = session.CreateQuery<SystemChangeDetails>().Where(cleanupFilter).Top(MAX_QUERY_SIZE).Project("ID").OfType<Guid>().ToList();
 
                         if (batchedSystemChangeDetailIDs.Count == 0)
                             break;
@@ -1009,7 +1009,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     // row was removed.
                     if (numPurged > 0)
                     {
-                        var sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupCommunicationMessagesRemoved, ReviewBase.Levels.Information, string.Format("Removed {0} System Changes", numPurged), null);
+                        var sc = new Review(DateTimeOffset.Now, serverInstance.Actor, ReviewBase.Transitions.CleanupCommunicationMessagesAction, ReviewBase.Levels.Information, string.Format("Removed {0} System Changes", numPurged), null);
                         SchedulerService.Instance.SchedulerEnvironment.SubmitReview(sc);
                     }
                 }
