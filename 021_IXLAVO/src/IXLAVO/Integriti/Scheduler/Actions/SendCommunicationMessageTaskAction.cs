@@ -17,6 +17,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
     using IXLAVO.Util;
     using System.Linq;
     using Scheduling;
+    using App.Mqtt;
 
     /// <summary>
     /// The IXLAVO.Integriti.Scheduler.Actions.SendCommunicationMessageTaskAction class represents the Communication
@@ -65,8 +66,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 // The loaded service's id takes precedence over the stored id, so the value read
                 // back can differ from the last value set.
-                if (this.Message != null && this.Message.Service != null)
-                    return this.Message.Service.ID;
+                if (this.Message != null && this.Message.SenderToUse != null)
+                    return this.Message.SenderToUse.ID;
                 return this.m_senderId;
             }
             set
@@ -85,7 +86,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
         public override bool Execute(IXLAVO.Integriti.DbObjects.Contexts.ContextBase context)
         {
-            using (var session = SchedulerService.Instance.SessionFactory.OpenSession())
+            using (var session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
             {
                 using (var t = session.BeginTransaction())
                 {
@@ -94,10 +95,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         // The service is always reloaded from the stored sender id, so a Service
                         // already set on the message is replaced; an id with no matching service
                         // makes the next calls fail and the whole send rolls back.
-                        this.Message.Service = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.m_senderId);
-                        MessageTargetInfo target = MessageTargetResolver.Resolve(this.Message.Service);
-                        var destinationRetriever = (IDestinationRetriever)System.Activator.CreateInstance(target.DestinationRetrieverType);
-                        var msgBuilder = (IMessageBuilder)System.Activator.CreateInstance(target.MessageBuilderType);
+                        this.Message.SenderToUse = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.m_senderId);
+                        MessageHandlerAttribute target = this.Message.SenderToUse.GetHandlerAttribute();
+                        var destinationRetriever = (DestinationRetriever)System.Activator.CreateInstance(target.DestinationFieldRetrieverType);
+                        var msgBuilder = (MessageContentBuilder)System.Activator.CreateInstance(target.MessageBuilderType);
                         if (this.UseContextUser)
                         {
                             if (context != null)
@@ -115,11 +116,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         }
                         // One database time is read per run so every recipient's qualification is
                         // judged against the same instant.
-                        var dbUtcTime = session.GetDatabaseUtcTime();
+                        var dbUtcTime = session.GetDatabaseUTCNow();
                         // Each configured destination is expanded by the service's retriever and
                         // then resolved against the session, so one destination entry can yield
                         // several recipients and each is sent separately.
-                        foreach (var destination in this.Destinations.SelectMany(d => d.ToDetails(destinationRetriever.GetDestinations(d)).Resolve(session)))
+                        foreach (var destination in this.Destinations.SelectMany(d => d.GetDestinationDetails(destinationRetriever.CreateDetailsFunc(d))(session)))
                         {
                             this.SendMessage(session, destination, dbUtcTime, context, msgBuilder);
                         }
@@ -130,7 +131,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     {
                         // Any failure for any recipient rolls back every message and alert
                         // response saved in this run, so a run sends to all recipients or to none.
-                        Log.Write(LogLevel.Error, ex, StringResourceReader.ReadString(10733));
+                        Log.WriteException(LogLevel.Error, ex, StringResourceReader.ReadString(10733));
                         t.Rollback();
                         return false;
                     }
@@ -138,29 +139,29 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
         }
 
-        private void SendMessage(ISession session, IXLAVO.Integriti.DbObjects.MessageDestinationDetails destination, System.DateTime dbUtcTime, IXLAVO.Integriti.DbObjects.Contexts.ContextBase context, IMessageBuilder msgBuilder)
+        private void SendMessage(ISession session, IXLAVO.Integriti.DbObjects.MessageDestinationDetails destination, System.DateTime dbUtcTime, IXLAVO.Integriti.DbObjects.Contexts.ContextBase context, MessageContentBuilder msgBuilder)
         {
             // Recipients with no destination address are skipped without saving anything.
             if (string.IsNullOrEmpty(destination.Destination))
                 return;
             // Recipients whose modifier entity does not qualify at the run's database time are
             // skipped silently; skipping does not count as a failure.
-            if (!IXLAVO.Integriti.Common.Qualification.EntityQualifier.ModifierIsApplicable(session.GetObject<Entity>(destination.Modifier.EntityID), dbUtcTime, destination.Modifier.ModifierType))
+            if (!IXLAVO.Integriti.Common.Qualification.EntityQualifier.IsInactiveAt(destination.Configuration.When, dbUtcTime, destination.Configuration.InvertQualifier))
                 return;
             // Validity is checked per recipient although it depends only on the message and
             // context, so an invalid message results in nothing being saved and the run still
             // returns true.
-            if (!msgBuilder.IsMessageValid(this.Message, context))
+            if (!msgBuilder.CanBuild(this.Message, context))
                 return;
-            var message = msgBuilder.CreateMessage(destination, this.Message, context);
+            var message = msgBuilder.Build(destination, this.Message, context);
             session.Save(message);
             // Only alert contexts get a response; one Notify response is recorded for each message
             // saved, naming the user if the recipient has one, otherwise the raw destination.
             var context_alert = context as IXLAVO.Integriti.DbObjects.Contexts.AlertContext;
             if (context_alert != null)
             {
-                var reason = string.Format(StringResourceReader.ReadString(10824), new object[] { this.Message.MessageType, destination.User?.Name ?? destination.Destination });
-                this.SetResponse(session, context_alert.Alert.ID, reason, IXLAVO.Integriti.DbObjects.Alert.AlertResponse.ResponseType.Notify);
+                var reason = string.Format(StringResourceReader.ReadString(10824), new object[] { this.Message.MessageType, destination.AssociatedUser?.Name ?? destination.Destination });
+                this.AddAlertResponse(session, context_alert.Alert.ID, reason, IXLAVO.Integriti.DbObjects.Alert.AlertResponse.ResponseType.MessageSent);
             }
         }
 
