@@ -98,6 +98,8 @@ namespace IXLAVO.Integriti.DbObjects
         // still shown like Default; developer, support and "not for the user" levels are Hidden.
         Standard = Default, Advanced = Default, Escalated = Default, Expert = Default, ExpertLevel = Default, Installer = Default,
         Developer = Hidden, Support = Hidden, InvisibleReadOnly = Hidden, invisible = Hidden,
+        // Operator types the workstation-control action names: all shown like Default.
+        SystemDesigner = Default, Admin = Default, SystemIntegrator = Default, Technician = Default, Operator = Default, Reports = Default, Custom = Default,
         NoEdit = Hidden, NoDelete = Hidden, NoCreate = Hidden, HiddenFromUser = Hidden, ReadOnlyFromUser = Hidden,
 
         // Names the client's property grids and column lists use: Visible is the attribute's

@@ -31,6 +31,11 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         public bool RefreshEntitiesOnUse { get; set; } = false;
 
         /// <summary>
+        /// Names this context instance in messages about it.
+        /// </summary>
+        public Guid ID { get; } = Guid.NewGuid();
+
+        /// <summary>
         /// What raised the context, where its creator names it.
         /// </summary>
         public object Source { get; set; }

@@ -76,7 +76,13 @@ namespace IXLAVO.Integriti.DbObjects.Messages
          [IRDescription("Show On Map")]
         ShowOnMap = (1 << 0),
         [IRDescription("Show CCTV")]
-        ShowCCTV = (1 << 1)
+        ShowCCTV = (1 << 1),
+        [IRDescription("Play Context Camera For Duration")]
+        ContextCameraPlayForDuration = (1 << 2),
+
+        // The workstation-control action's names for the two single modes.
+        ActivatedSchematicMapItem = ShowOnMap,
+        ActivatedCCTVCamera = ShowCCTV
         
         
     }
@@ -93,7 +99,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 
         // The client's names: Disabled shows nothing; FindExisting finds the context's item.
         Disabled = None,
-        FindExisting = UseFromContext
+        FindExisting = UseFromContext,
+
+        // The workstation-control action's names.
+        NoItemToShow = None,
+        SelectItemsToShow = UseSelected,
+        UseContextItem = UseFromContext
     };
 
 

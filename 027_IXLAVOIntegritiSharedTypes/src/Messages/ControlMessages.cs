@@ -113,6 +113,8 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 
         // What to show and how (ControlWorkstationTaskAction.Execute); the modes are the task
         // action's enums as bytes.
+        public long ControlWorkstationTaskActionID { get; set; }
+        public Guid ContextIDForContextItemShowMode { get; set; }
         public ushort ActionWhereToShow { get; set; }
         public List<TypedIdentifier> ActionItemsToShow { get; set; }
         public byte ActionItemsSelectMode { get; set; }

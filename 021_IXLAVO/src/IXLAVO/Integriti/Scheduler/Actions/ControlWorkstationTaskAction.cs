@@ -145,7 +145,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 m_itemsToShow = value;
                 // Unlike the other ID lists, duplicates are not removed here.
-                IdsToShow = m_itemsToShow.Select(dbo => dbo.TypedId).ToList();
+                IdsToShow = m_itemsToShow.Select(dbo => new TypedIdentifier(dbo)).ToList();
             }
         }
 
@@ -293,7 +293,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             msg.ActionCCTVPlayMode = (byte) CCTVPlayMode;
             // The stop time is set only for the play-for-duration mode and comes from the alarm
             // trigger time in UTC; other modes send null.
-            msg.ActionCCTVPlayforDurationStopAt = ContextItemShowMode == ClientControlContextItemShowMode.ContextCameraPlayForDuration ? (DateTimeOffset?)context.AlarmTriggerUTC : null;
+            msg.ActionCCTVPlayforDurationStopAt = ContextItemShowMode == ClientControlContextItemShowMode.ContextCameraPlayForDuration ? (DateTimeOffset?)context.ExtractCCTVPlaybackTime(false).ToUniversalTime() : null;
             msg.ActionWindowOpenMode = (byte) WindowOpenMode;
             msg.ActionSchematicMapZoomMode = (byte) SchematicMapZoomMode;
             msg.ActionUrlToShow = UrlToShow;
@@ -312,13 +312,13 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             // The message goes to every client, and each client decides from the where-to-show
             // fields whether it applies.
-            SchedulerService.Instance.SendToAllClients(msg);
+            SchedulerService.Instance.SchedulerEnvironment.Messaging.BroadcastMessage(msg);
             return true;
         }
 
         private bool SetWhereToShowOptions(PuppetMasterMessage msg, ContextBase context)
         {
-            var session = SchedulerService.Instance.Model.GetSession();
+            var session = SchedulerService.Instance.SchedulerEnvironment.GetSession();
             try
             {
                 switch (WhereToShow)
@@ -328,7 +328,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     case ShowOptions.AutoSelectClient:
                     {
                         // First try to show to the client that triggered the alarm
-                        var contextClientUid = context.ClientUIDCausingAlarm;
+                        var contextClientUid = context.ExtractClientId();
                         if (contextClientUid != Guid.Empty)
                         {
                             msg.ActionClientUidsToShowOn = new List<Guid> {contextClientUid};
@@ -342,7 +342,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                          * - open on the Workstations with the minimum Rank or
                          * - logged in as the Operators with the minimum Rank
                          */
-                        var activeGKConnections = session.CreateLinqQuery<ClientConnection>().Where(c => c.ApplicationType == 2 || c.ApplicationType == 7).ToList();
+                        var activeGKConnections = session.CreateLinqQuery<ClientConnection>().Where(c => (int)c.ApplicationType == 2 || (int)c.ApplicationType == 7).ToList();
                         // Workstations are matched to live connections by host name, so a
                         // workstation whose host name differs from the connection's is never
                         // picked.
@@ -354,10 +354,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         
                         // Get preferred Workstations
                         var workstationQuery = workstations.Any() ? workstations.Min(ws => ws.Rank) : int.MaxValue;
-                        var operatorTypeQuery = operators.Any() ? operators.Min(o => o.OperatorRank) : int.MaxValue;
+                        var operatorTypeQuery = operators.Any() ? operators.Min(o => o.Rank) : int.MaxValue;
                         var minRank = Math.Min(workstationQuery, operatorTypeQuery);
                         var preferredWorkstations = workstations.Where(w => w.Rank == minRank);
-                        var preferredOperators = operators.Where(o => o.OperatorRank == minRank);
+                        var preferredOperators = operators.Where(o => o.Rank == minRank);
 
                         // Get Current Client Conncetions
                         var clientConnections = activeGKConnections.Where(cc => preferredWorkstations.Any(w => w.HostName == cc.HostName) || preferredOperators.Any(o => o.ID == cc.LoggedInOperator?.ID));
@@ -375,10 +375,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     case ShowOptions.Selection:
                     {
                         // Otherwise send them to the Workstations and Operators or roles selected
-                        var workstations = WorkstationIDs.Any() ? session.CreateQuery<Workstation>().WhereIn("ID", WorkstationIDs.Distinct()).Cast<string>().ToList() : new List<string>();
+                        var workstations = WorkstationIDs.Any() ? session.CreateQuery<Workstation>().Where(Filter.AnyOf("ID", WorkstationIDs.Distinct())).List().Select(w => w.HostName).ToList() : new List<string>();
 
-                        IRLogger.LogIf($"ControlWorkstationTaskAction with WhereToShow == Selection, Workstations: {workstations.Count}, WorkstationIds {WorkstationIDs.Count}, OperatorIds {OperatorIDs.Count}",
-                            LogLevel.INFO);
+                        Log.Write(LogLevel.INFO, $"ControlWorkstationTaskAction with WhereToShow == Selection, Workstations: {workstations.Count}, WorkstationIds {WorkstationIDs.Count}, OperatorIds {OperatorIDs.Count}");
 
                         msg.ActionWorkstationsToShowOn = workstations;
 
@@ -414,7 +413,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             // In context mode every object in the context is sent once, with its runtime type, and
             // duplicates are removed.
-            return context.Select(db => new TypedIdentifier(db.ID, db.GetType())).Distinct().ToList();
+            return context.ExtractAssociatedItems().Select(db => new TypedIdentifier(db.GetType(), db.GetIdentity())).Distinct().ToList();
         }
 
         public override string ActionTypeName()
@@ -427,7 +426,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public override string ToString()
         {
             var sb = new StringBuilder();
-            sb.Append(ActionName);
+            sb.Append(ActionTypeName());
 
             var s = new List<string>();
             if (ItemSelectMode == ClientControlItemSelectMode.SelectItemsToShow)
@@ -445,10 +444,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 }
             }
             else if (ItemSelectMode == ClientControlItemSelectMode.UseContextItem)
-                s.Add("ActionActivatedItem".Translate(ContextItemShowMode.Translate()));
+                s.Add("ActionActivatedItem".Translate(EnumDescriptionTypeConverter.GetEnumDescription(ContextItemShowMode).Translate()));
 
             if (SoundToPlay != null)
-                s.Add("ActionSound".Translate(SoundToPlay.Filename, SoundRepetition));
+                s.Add("ActionSound".Translate(SoundToPlay.OriginalFileName, SoundRepetition));
 
             if (s.Count > 0)
                 sb.AppendFormat("ActionDetails", s.Aggregate((a,b) => $"{a} and {b}"));
