@@ -197,6 +197,12 @@ namespace IXLAVO.Integriti.DbObjects
         }
         
         
+        /// <summary>
+        /// What the item was created for: the alert definition, else the device; not stored.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IXLAVO.ORM.TypedIdentifier CreatedAlert { get; set; }
+
         string md5Hash;
         [Column()]
         [IRDisplayName("MD5 Hash")]

@@ -363,7 +363,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         var clientConnections = activeGKConnections.Where(cc => preferredWorkstations.Any(w => w.HostName == cc.HostName) || preferredOperators.Any(o => o.ID == cc.LoggedInOperator?.ID));
 
                         // Set Response data
-                        msg.ActionClientUidsToShowOn = clientConnections.Select(cc => cc.ClientUID).ToList();
+                        msg.ActionClientUidsToShowOn = clientConnections.Select(cc => cc.ID).ToList();
 
                         // Returning false stops Execute before anything is sent, so an
                         // auto-selected action with no matching client sends no message at all.

@@ -14,6 +14,7 @@ using System.Xml.Serialization;
 using IXLAVO.UI;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Scheduling;
 
 namespace IXLAVO.Integriti.Scheduler.Actions
 {
@@ -78,7 +79,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     return Guid.Empty;
                 }
 
-                return device.ReferencePluginID;
+                return device.PluginGuid;
             }
             set { m_referencePluginId = value; }
         }
@@ -111,7 +112,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 return false;
             }
 
-            using (ISession ses = TaskRunner.Kernel.IntegritiClient.GetSession())
+            using (ISession ses = SchedulerService.Instance.SchedulerEnvironment.GetSession())
             {
                 List<IntegratedDevice> devices = GetDevices(ses, context);
                 if (!devices.Any())
@@ -123,22 +124,22 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                 // Task variables are substituted first, then the event's format placeholders are
                 // resolved against the context.
-                var formatConverter = IntegritiFormatStringConverterTools.FormatConverterCreate(context,ReplaceVariables(CommandData));
+                var formatConverter = new FormatStringConverter(context, CommandData);
 
-                msg.CommandData.SetValue(formatConverter.Format);
+                msg.CommandData = formatConverter.GetValue();
                 msg.ReferencePluginID = ReferencePluginId;
                 msg.LogReview = LogReview;
 
                 // The current server is preferred; when none is returned, the server instance for
                 // this client is loaded as the reference server instead.
-                var p = TaskRunner.Kernel.IntegritiClient.GetCurrentServer();
+                var p = SchedulerService.Instance.SchedulerEnvironment.Server;
                 if (p != null)
                 {
                     msg.ReferenceServerID = p.ID;
                 }
                 else
                 {
-                    ServerInstance serversi = ses.GetObject<ServerInstance>(TaskRunner.Kernel.IntegritiClient.GetCurrentServerInstanceID());
+                    ServerInstance serversi = ses.GetObject<ServerInstance>(SchedulerService.Instance.SchedulerEnvironment.Id);
                     msg.ReferenceServerID = serversi.ID;
                 }
 
@@ -146,10 +147,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     // One message object is reused, so each send gets a fresh command ID to keep
                     // the commands distinct.
-                    msg.CommandID.Value = Guid.NewGuid();
+                    msg.CommandID = Guid.NewGuid();
                     msg.DeviceID = device.ID;
 
-                    MessagingService.Current.Send(IT.D_IntegrationCommand, msg);
+                    SchedulerService.Instance.SchedulerEnvironment.Messaging.BroadcastMessage(msg);
                 }
             }
 
@@ -171,15 +172,15 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             // Overwrites any stored plugin ID with the configured device's plugin, so the context
             // filter always uses the live device's plugin.
-            ReferencePluginId = device.ReferencePluginID;
+            ReferencePluginId = device.PluginGuid;
 
             if (UseDevicesFromContext)
             {
                 // In context mode the configured device is only a plugin reference; it is sent to
                 // only if it is itself associated with the context objects.
-                return TaskRunner.Kernel.IntegritiClient
-                    .GetIntegratedDevicesWithAssociation(context.ExtractAssociatedItems().Select(db => db.TypedIdentifier).ToList(), false)
-                    .Select(d => d.Device).Where(d => d.ReferencePluginID == ReferencePluginId).ToList();
+                return SchedulerService.Instance.SchedulerEnvironment
+                    .GetIntegratedDevices(context.ExtractAssociatedItems().Select(db => new TypedIdentifier(db)).ToList(), false)
+                    .Select(d => d.Device).Where(d => d.PluginGuid == ReferencePluginId).ToList();
             }
 
             List<IntegratedDevice> result = new List<IntegratedDevice>();
@@ -190,7 +191,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
         public override string ActionTypeName()
         {
-            return Localise(1404);
+            return StringResourceReader.ReadString(1404);
         }
 
         public override string ToString()

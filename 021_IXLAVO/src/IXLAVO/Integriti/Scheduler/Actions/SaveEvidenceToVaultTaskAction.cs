@@ -8,6 +8,7 @@ using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.FormatString;
 using IXLAVO.Util.Translation;
+using Scheduling;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -85,26 +86,26 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             FormatStringConverter stringConverter = new FormatStringConverter(context, EvidenceFileName);
 
-            string evidenceFileName = stringConverter.Replace();
+            string evidenceFileName = stringConverter.GetValue();
 
             // Find the Review/Alert/Entity
             List<DBObject> dbc = context.ExtractAssociatedItems();
             // GetIdentifier is applied to every object the context returns, so the list holds one
             // identifier per context object, in the same order.
-            List<TypedIdentifier> dbObjects = dbc.Select(db => db.GetIdentifier()).ToList() ?? new List<TypedIdentifier>();
+            List<TypedIdentifier> dbObjects = dbc.Select(db => new TypedIdentifier(db)).ToList() ?? new List<TypedIdentifier>();
 
             List<IntegratedDevice> integratedDevices = new List<IntegratedDevice>();
 
-            using (ISession session = IntegritiClient.Instance.NetworkClient.CreateSession())
+            using (ISession session = SchedulerService.Instance.SchedulerEnvironment.GetSession())
             {
                 // No device selected, use the devices associated with the context
                 if (ExportFootageFrom == null)
-                    integratedDevices = NetworkActionServiceClient.Instance.GetIntegratedDevicesWithAssociation(dbObjects).Select(d => d.IntegratedDevice).ToList();
+                    integratedDevices = SchedulerService.Instance.SchedulerEnvironment.GetIntegratedDevices(dbObjects).Select(d => d.IntegratedDevice).ToList();
                 else
                 {
                     // A selected device that no longer loads leaves the list empty, so nothing is
                     // exported.
-                    var device = session.GetObject<IntegratedDevice>(ExportFootageFrom.Id);
+                    var device = session.GetObject<IntegratedDevice>(ExportFootageFrom.ID);
                     if (device != null)
                         integratedDevices.Add(device);
                 }
@@ -112,7 +113,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
             // One timestamp is taken for all devices, so every export and evidence item shares the
             // same event time.
-            DateTimeOffset timestamp = context.GetTimestamp(true);
+            DateTimeOffset timestamp = context.ExtractCCTVPlaybackTime(true);
 
             ReviewBase review = dbc.OfType<ReviewBase>().FirstOrDefault();
             Alert alert = dbc.OfType<Alert>().FirstOrDefault();
@@ -124,8 +125,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 msg.Command = (int)Command;
                 // A device with no server instance is routed to Guid.Empty rather than skipped, so
                 // the request is still sent and its reply decides the outcome.
-                msg.RoutingInfo.Destination = device.ServerInstance?.Id ?? Guid.Empty;
-                msg.AddTarget(device.GetIdentifier());
+                msg.RoutingInfo.Destination = device.AssociatedServer?.ID ?? Guid.Empty;
+                msg.AddTarget(new TypedIdentifier(device));
                 // The window is centred on the context timestamp: with the defaults of 5 and 20
                 // seconds, an event at 10:00:00 exports 09:59:55 to 10:00:20. The buffers are sent
                 // whatever the export type, although they are shown only for video.
@@ -134,45 +135,45 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                 // Each device waits up to five minutes in turn, so several devices can hold the
                 // task for that long each.
-                IntegrationExportFootageReply reso = IntegritiClient.Instance.NetworkClient.Transact<IntegrationExportFootageReply>(msg, TimeSpan.FromMinutes(5));
+                IntegrationExportFootageReply reso = SchedulerService.Instance.MessageSync.Transact<IntegrationExportFootageReply>(msg, (int)TimeSpan.FromMinutes(5).TotalMilliseconds);
                 // A null reply and a false status both only log a warning and move to the next
                 // device; no evidence item is saved for that device.
                 if (reso == null)
                 {
-                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Warning, $"{"Task Action".Translate()} {device} {$"Failed to Export Footage to Vault. Reason, Unknown.".Translate()}");
+                    IXLAVO.Logging.Log.Write(LogLevel.Warning, $"{"Task Action".Translate()} {device} {$"Failed to Export Footage to Vault. Reason, Unknown.".Translate()}");
                     continue;
                 }
                 else if (reso.Status == false)
                 {
-                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Warning, $"{"Task Action".Translate()} {device} {"Failed to Export Footage to Vault. Reason".Translate()} {$"{reso.Status.Description()} {reso.Detail}".Translate()}");
+                    IXLAVO.Logging.Log.Write(LogLevel.Warning, $"{"Task Action".Translate()} {device} {"Failed to Export Footage to Vault. Reason".Translate()} {$"{reso.Status} {reso.Detail}".Translate()}");
                     continue;
                 }
                 else
                 {
-                    IXLAVO.Util.Log.LogCenter.Log(LogLevel.Info, $"{"Task Action".Translate()} {device} {"Requesting Footage be exported to Vault".Translate()}");
+                    IXLAVO.Logging.Log.Write(LogLevel.Info, $"{"Task Action".Translate()} {device} {"Requesting Footage be exported to Vault".Translate()}");
 
                     // With no configured name, the default is built from two translated format
                     // tokens, and it is expanded per device so each item carries its own device
                     // name.
-                    string filename = evidenceFileName.IsNotNullOrEmpty() ? $"{evidenceFileName}" : $"{"{Context:Alert Name}".Translate()} {"{Device Name}".Translate()}";
+                    string filename = !string.IsNullOrEmpty(evidenceFileName) ? $"{evidenceFileName}" : $"{"{Context:Alert Name}".Translate()} {"{Device Name}".Translate()}";
 
                     EvidenceItem evidenceItem = new EvidenceItem();
                     evidenceItem.FileName = filename.FormatThis(context, device.Name);
                     evidenceItem.Name = filename.FormatThis(context, device.Name);
-                    evidenceItem.Reference = device;
-                    evidenceItem.Timestamp = timestamp;
-                    evidenceItem.UsedOnAlert = alert;
-                    evidenceItem.UsedOnEntity = entity;
+                    evidenceItem.AssociatedDevice = device;
+                    evidenceItem.AssociatedTime = timestamp;
+                    evidenceItem.AssociatedAlert = alert;
+                    evidenceItem.AssociatedEntity = entity;
                     // When no alert definition is available, the device identifier is recorded as
                     // the creator instead.
-                    evidenceItem.CreatedAlert = alert?.AlertDefinition?.GetIdentifier() ?? device.GetIdentifier();
+                    evidenceItem.CreatedAlert = (alert?.AlertDefinition != null ? new TypedIdentifier(alert.AlertDefinition) : null) ?? new TypedIdentifier(device);
                     // Guid.Empty marks that no review was among the context objects.
-                    evidenceItem.UsedOnReview = review?.GetId() ?? Guid.Empty;
-                    evidenceItem.EvidenceData = reso.ExportDataItems;
+                    evidenceItem.AssociatedReview_ID = review?.ID ?? Guid.Empty;
+                    evidenceItem.FileData = reso.ExportDataItems;
                     // Only the exact value ExportVideo maps to Video; every other value, including
                     // None or combined flags, is stored as Image.
-                    evidenceItem.EvidenceType = Command == ExportCommand.ExportVideo ? EvidenceType.Video : EvidenceType.Image;
-                    Guid id = IntegritiClient.Instance.NetworkClient.Save(evidenceItem);
+                    evidenceItem.Type = Command == ExportCommand.ExportVideo ? EvidenceType.Video : EvidenceType.Image;
+                    Guid id = SchedulerService.Instance.SchedulerEnvironment.SaveEvidenceFile(evidenceItem, evidenceItem.FileData);
                 }
             }
 

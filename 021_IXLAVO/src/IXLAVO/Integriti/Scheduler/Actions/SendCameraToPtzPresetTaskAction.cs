@@ -1,3 +1,4 @@
+using Scheduling;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -80,11 +81,11 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     var cmd = new IntegrationGoToPresetMsg()
                     {
-                        IntegrationInstanceID = camera.ServerInstanceId?.ID ?? Guid.Empty,
-                        PresetId = camera.PresetId ?? string.Empty,
-                        DeviceID = camera.IntegratedDeviceId.GetValueOrDefault()
+                        IntegrationInstanceID = camera.Device.AssociatedServer?.ID ?? Guid.Empty,
+                        PresetId = camera.PtzPresetId ?? string.Empty,
+                        DeviceID = camera.Device.ID
                     };
-                    s.Send(ApplicationDbConnection.Instance.ClientStationID, cmd);
+                    SchedulerService.Instance.SchedulerEnvironment.Messaging.BroadcastMessage(cmd);
                 }
                 return true;
             }
@@ -102,18 +103,18 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             if (!(deviceID is Guid id) || id == Guid.Empty)
             {
                 return
-                    ApplicationDbConnection.Instance.GetDevicesFromContext(context.ExtractAssociatedItems()
+                    SchedulerService.Instance.SchedulerEnvironment.GetIntegratedDevices(context.ExtractAssociatedItems()
                             .Select(db => new TypedIdentifier(db))
                             .ToList(), false)
                         .ToList();
             }
 
-            var device = s.GetObject<IntegratedDevice>(deviceID.GetValueOrDefault());
+            var device = s.GetObject<IntegratedDevice>(deviceID);
             if (device == null)
                 return new List<IntegratedDeviceWithAssociation>();
 
             var result = new List<IntegratedDeviceWithAssociation>();
-            result.AddRange(IntegratedDeviceWithAssociation.Create(device, this.PtzPresetId));
+            result.Add(new IntegratedDeviceWithAssociation(device, this.PtzPresetId));
             return result;
         }
 
