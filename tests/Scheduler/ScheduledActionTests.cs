@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using App.Mqtt;
+using IXLAVO.Integriti.Common.Licensing;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Contexts;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.Integration.Common.DTO;
+using IXLAVO.Integriti.Scheduler.Actions;
+using IXLAVO.Integriti.SharedTypes.Exceptions;
+using IXLAVO.ORM;
+using IXLAVO.ORM.Driver;
+using IXLAVO.ORM.Entity;
+using IXLAVO.ORM.Criteria;
+using IXLAVO.Integriti.Common;
+using IXLAVO.Integriti.SharedTypes.DTO;
+using IXLAVO.Util;
+using Scheduling;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// Scheduled actions doing their work: each test runs one action kind the way the scheduler does.
+    /// </summary>
+    [Collection("Scheduler")]
+    public class ScheduledActionTests
+    {
+        [Fact]
+        public void StoredRunProgramActionRunsTheCommand()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "k021-run-" + Guid.NewGuid().ToString("N") + ".txt");
+            var action = new RunExternalProgramTaskAction
+            {
+                ProgramToRunPath = "/bin/sh",
+                CommandLineArguments = "-c \"echo ran > " + file + "\"",
+                MillisecondsToWait = 10000
+            };
+            ApplicationDbConnection.Instance = new ApplicationDbConnection(() => null, new Operator(), Guid.Empty);
+
+            // The dispatcher's path: the definition as stored (XML), read back and run.
+            TaskAction.ExecuteSerializedAction(action.SerializeItem<TaskAction>(), new ContextBase());
+
+            Assert.Equal("ran", File.ReadAllText(file).Trim());
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void HttpRequestActionPostsItsBodyToTheListener()
+        {
+            int port = FreePort();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/sched/");
+                listener.Start();
+                var served = Task.Run(() =>
+                {
+                    var ctx = listener.GetContext();
+                    string body;
+                    using (var reader = new StreamReader(ctx.Request.InputStream))
+                    {
+                        body = reader.ReadToEnd();
+                    }
+                    var reply = System.Text.Encoding.UTF8.GetBytes("pong");
+                    ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                    ctx.Response.Close();
+                    return (ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, ctx.Request.QueryString["x"], body);
+                });
+
+                var action = new SendHTTPRequestTaskAction
+                {
+                    Address = "127.0.0.1",
+                    Port = port,
+                    Prefix = "sched",
+                    Path = "ping?x=1",
+                    RequestType = RestClient.RequestType.Post,
+                    Body = "hello"
+                };
+
+                Assert.True(action.Execute(new ContextBase()));
+                Assert.True(served.Wait(10000));
+                Assert.Equal(("POST", "/sched/ping", "1", "hello"), served.Result);
+            }
+        }
+
+        [Fact]
+        public void SyncTimeWithoutControllersAsksAllControllers()
+        {
+            var env = FakeServiceContext.Install();
+
+            Assert.True(new SyncTimeTaskAction().Execute(new ContextBase()));
+
+            var msg = Assert.IsType<ControllerOperationMessage>(env.Sent.Single());
+            Assert.Equal(ControllerOperationMessage.Operation.QueryDateTimeWithRetry, msg.Action);
+            Assert.Equal(0, msg.ControllerID);
+        }
+
+        [Fact]
+        public void SyncTimeAsksEachSelectedController()
+        {
+            var env = FakeServiceContext.Install();
+            var action = new SyncTimeTaskAction
+            {
+                Controllers = new List<SyncTimeTaskAction.ControllerStub> { new SyncTimeTaskAction.ControllerStub { ID = 3 }, new SyncTimeTaskAction.ControllerStub { ID = 7 } }
+            };
+
+            Assert.True(action.Execute(new ContextBase()));
+
+            Assert.Equal(new[] { 3, 7 }, env.Sent.Cast<ControllerOperationMessage>().Select(m => m.ControllerID));
+        }
+
+        [Fact]
+        public void StartGuardTourRefusesWithoutTheLicensedFeature()
+        {
+            FakeServiceContext.Install();
+
+            Assert.Throws<LicensingException>(() => new StartGuardTourTaskAction().Execute(new ContextBase()));
+        }
+
+        [Fact]
+        public void DelayActionWaitsForItsTime()
+        {
+            var watch = Stopwatch.StartNew();
+
+            Assert.True(new DelayTaskAction { DelayTime = TimeSpan.FromMilliseconds(1500) }.Execute(new ContextBase()));
+
+            Assert.True(watch.ElapsedMilliseconds >= 1500);
+        }
+
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// The scheduler's host as the actions see it: messages they broadcast are kept, no features are licensed.
+        /// </summary>
+        private sealed class FakeServiceContext : IServiceContext, IMessagingServices
+        {
+            public readonly List<Message> Sent = new List<Message>();
+
+            public static FakeServiceContext Install()
+            {
+                var env = new FakeServiceContext();
+                SchedulerService.Initialize(env);
+                return env;
+            }
+
+            public IMessagingServices Messaging => this;
+            public void BroadcastMessage(Message message) => Sent.Add(message);
+            public void BroadcastMessages(IEnumerable<Message> messages) => Sent.AddRange(messages);
+            public bool IsFeatureEnabled(FeatureType feature) => false;
+            public ISession GetSession() => null;
+            public event EventHandler<MessageReceivedEventArgs> MessageReceived { add { } remove { } }
+            public void Initialize() { }
+            public void Start() { }
+            public void Stop() { }
+            public void Dispose() { }
+            public void AnswerRequest(RequestFilterMessage request, Message answer) => throw new NotSupportedException();
+            public IApi GetApi() => throw new NotSupportedException();
+            public IApi GetApi(Operator op) => throw new NotSupportedException();
+            public IPersistenceContext PersistenceContext => throw new NotSupportedException();
+            public ServerInstance Server => throw new NotSupportedException();
+            public Guid Id => Guid.Empty;
+            public string Name => "test";
+            public DriverConfiguration DriverSettings => throw new NotSupportedException();
+            public void ConfigureDriver(DriverConfiguration configuration, string connectionString, bool createDatabase, bool upgradeDatabase, string server = "", string database = "", string options = "") => throw new NotSupportedException();
+            public void ApplyDriverConfiguration(DriverConfiguration configuration, string connectionString) => throw new NotSupportedException();
+            public void SubmitReview(Review review) => throw new NotSupportedException();
+            public int CountMatching(FilterExpression filter) => throw new NotSupportedException();
+            public int CountMatching(List<Guid> ids) => throw new NotSupportedException();
+            public int GetCountForDate(DateTime date) => throw new NotSupportedException();
+            public int GetCountBeforeDate(DateTime date) => throw new NotSupportedException();
+            public void EnableFeature(FeatureType feature) => throw new NotSupportedException();
+            public string GetDescription() => throw new NotSupportedException();
+            public FileScanResult ScheduleReportTask(ExecuteReportTaskAction action) => throw new NotSupportedException();
+            public EvidenceItem GetEvidenceItem(Guid id) => throw new NotSupportedException();
+            public Guid SaveEvidenceFile(EvidenceItem item, byte[] data) => throw new NotSupportedException();
+            public SiteDefaults GetSiteDefaults(int siteId) => throw new NotSupportedException();
+            public List<IntegratedDeviceWithAssociation> GetIntegratedDevices(IEnumerable<TypedIdentifier> identifiers, bool includeAssociations = true) => throw new NotSupportedException();
+        }
+    }
+}
