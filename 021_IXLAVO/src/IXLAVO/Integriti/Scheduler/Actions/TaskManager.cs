@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
@@ -45,7 +46,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     return;
                 }
-                foreach (var property in item.GetType().GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
+                foreach (var property in item.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
                 {
                     property.SetValue(item, property.GetValue(stored));
                 }
