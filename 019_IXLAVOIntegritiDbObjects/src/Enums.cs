@@ -706,6 +706,7 @@ namespace IXLAVO.Integriti.DbObjects
 		CCTVServer64 = 4,
 		[IRDescription("Integration Server 32bit")]
 		CCTVServer32 = 5,
+		ApplicationServer = AppServer,
 	}
 
 

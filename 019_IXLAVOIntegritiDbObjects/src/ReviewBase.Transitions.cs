@@ -774,6 +774,9 @@ namespace IXLAVO.Integriti.DbObjects
 			TimePeriodOverrideEnabled = TimePeriodOverride,
 			ReviewSender = ReviewSenderService,
 			DoorUnlocked = DoorUnlock,
+			Login = ClientLoginAllowed,
+			LoginFailed = ClientLoginDenied,
+			OperatorLoginFailed = ClientLoginDenied,
 		}
 	}
 }

@@ -255,11 +255,11 @@ namespace App.Reporting
                     };
 
                     AclFilterBuilder operatorPermissions = new AclFilterBuilder((IXLAVO.ORM.ISessionProvider)this.databaseManager);
-                    operatorPermissions.Refresh(session, loginResult.MatchingOperator);
+                    operatorPermissions.LoadForOperator(session, loginResult.MatchingOperator);
                                         
                     // The operator has authenticated, but without web-interface permission on at
                     // least one feature the login is refused with no connection registered.
-                    if (!operatorPermissions.AnyFeaturePermission(featurePermission => featurePermission.CanUseWebInterface))
+                    if (!operatorPermissions.CheckFeaturePermissions(featurePermission => featurePermission.CanUseWebInterface))
                     {
                         result.Message = IXLAVO.Util.TS.Translate(Resources.Login_AccountRestricted);
                         return result;

@@ -245,7 +245,7 @@ namespace App.Reporting
         {
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
-                return DatabaseManager.GetEngineSettings(session);
+                return DatabaseManager.GetSystemSettings(session);
             }
         }
 

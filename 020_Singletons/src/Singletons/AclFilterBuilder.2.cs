@@ -11,7 +11,7 @@ using IXLAVO.ORM.Criteria;
 
 namespace Singletons
 {
-    public partial class AclFilterBuilder : HandlerBase
+    public partial class AclFilterBuilder
     {
         /// <summary>
         /// Returns true when the session may reach the object. Explicit per-object ACL entries

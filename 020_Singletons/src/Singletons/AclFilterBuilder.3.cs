@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace Singletons {
-    public partial class AclFilterBuilder : HandlerBase {
+    public partial class AclFilterBuilder {
         public System.Collections.Generic.List<int> GetControllerAclIds(IXLAVO.ORM.ISession session) {
             System.Collections.Generic.List<int> aclIds = new System.Collections.Generic.List<int>();
             foreach (object value in Enum.GetValues(typeof(IXLAVO.Integriti.DbObjects.ControllerType))) {

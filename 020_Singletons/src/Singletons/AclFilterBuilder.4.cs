@@ -12,7 +12,7 @@ using IXLAVO.Util;
 
 namespace Singletons
 {
-    public partial class AclFilterBuilder : HandlerBase
+    public partial class AclFilterBuilder
     {
         public void ValidateObjectAccess(Type type, object source, int key)
         {

@@ -11,7 +11,7 @@ using IXLAVO.ORM.Entity.Changes;
 
 namespace Singletons
 {
-	public partial class AclFilterBuilder : HandlerBase
+	public partial class AclFilterBuilder
 	{
 		/// <summary>
 		/// Navigation groups are checked by keyword access and return early. For other types a

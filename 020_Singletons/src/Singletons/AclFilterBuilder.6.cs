@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Singletons
 {
-    public partial class AclFilterBuilder : HandlerBase
+    public partial class AclFilterBuilder
     {
         private partial class AclEntityIndex : Dictionary<long, List<ACLEntity>>
         {

@@ -19,7 +19,7 @@ namespace Singletons
     /// <summary>
     /// Caching object for operator's ACLs
     /// </summary>
-    public partial class AclFilterBuilder : HandlerBase
+    public partial class AclFilterBuilder : ActionCommands.OperatorPermissionSet
     {
         private readonly ISessionProvider sessionProvider;
 
@@ -239,6 +239,18 @@ namespace Singletons
             }
 
             return permissionCheck(this.currentOperator.FeaturePermissions);
+        }
+
+        /// <summary>
+        /// The feature permissions of the cached operator's resolved type; none before a load or
+        /// without an operator type.
+        /// </summary>
+        public override IEnumerator<FeaturePermissions> GetEnumerator()
+        {
+            if (this.OperatorType?.FeaturePermissions != null)
+            {
+                yield return this.OperatorType.FeaturePermissions;
+            }
         }
 
         /// <summary> 

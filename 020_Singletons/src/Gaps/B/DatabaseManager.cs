@@ -1,5 +1,7 @@
+using System;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
 
 namespace Singletons
 {
@@ -35,6 +37,38 @@ namespace Singletons
         public virtual string GetStatusText()
         {
             return string.Empty;
+        }
+
+        /// <summary>The web clients this server takes at once (its ServerInstance's MaximumWebClientConnections).</summary>
+        public int WebClientConnectionLimit => ServerInstance.MaximumWebClientConnections;
+
+        /// <summary>The database's system settings record.</summary>
+        public static SystemSettings GetSystemSettings(ISession session)
+        {
+            return session.CreateQuery<SystemSettings>().FirstResult();
+        }
+
+        /// <summary>
+        /// Registers the server this process runs as: the ServerInstance of this machine and type
+        /// is loaded, or made when there is none, its host details and heartbeat are brought up
+        /// to date and it becomes ServerInstance.
+        /// </summary>
+        public void RegisterServer(ServerType serverType)
+        {
+            using (ISession session = GetSession())
+            {
+                ServerInstance instance = session.CreateQuery<ServerInstance>()
+                    .Where(Filter.And(
+                        Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.ServerInstance.HostName), Environment.MachineName),
+                        Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.ServerInstance.ServerType), serverType))).FirstResult()
+                    ?? new ServerInstance { HostName = Environment.MachineName, ServerType = serverType };
+                instance.OSVersion = Environment.OSVersion.VersionString;
+                instance.ProcessorCores = Environment.ProcessorCount;
+                instance.DotNetVersion = Environment.Version.ToString();
+                instance.Heartbeat = DateTime.UtcNow;
+                session.Save(instance);
+                ServerInstance = instance;
+            }
         }
     }
 }
