@@ -94,7 +94,7 @@ namespace App.Reporting
                 if (challengeResponse.ControllerID != controllerId || challengeResponse.ControllerEventID != controllerChallengeId || challengeResponse.UserID != userId)
                     throw new SecurityException(TS.Translate("The challenge details do not match the challenge request"));
                 challengeResponse.Status = bAllow ? ChallengeResponse.ChallengeStatus.Allowed : ChallengeResponse.ChallengeStatus.Denied;
-                challengeResponse.Operator = ClientSession.CurrentOperator.CurrentOperator.Actor;
+                challengeResponse.Operator = OperatorContext2.OperatorContext.CurrentOperator.Actor;
                 challengeResponse.DateTimeActioned = DateTimeOffset.Now;
                 session.Save(challengeResponse);
                 // DoorID is copied from the loaded door before Door is cleared, so the ID stays
@@ -151,9 +151,9 @@ namespace App.Reporting
             alert.LatestResponse = response.Message;
             session.Save(alert);
 
-            var rm = ClientSession.CurrentOperator;
+            var rm = OperatorContext2.OperatorContext;
 
-            response.Actor = rm.CurrentActor;
+            response.Actor = rm.Actor;
             response.WorkstationHostName = rm.ClientHostName;
             response.WorkstationType = rm.ClientApplicationType;
             response.DateTime = DateTimeOffset.Now;
@@ -167,7 +167,7 @@ namespace App.Reporting
         /// <inheritdoc />
         public void ClaimAlert(Guid alertId, string message = null)
         {
-            Operator claimingOperator = ClientSession.CurrentOperator.CurrentOperator;
+            Operator claimingOperator = OperatorContext2.OperatorContext.CurrentOperator;
 
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
@@ -204,7 +204,7 @@ namespace App.Reporting
         /// <inheritdoc />
         public void UnClaimAlert(Guid alertId, string message = null)
         {
-            Operator claimingOperator = ClientSession.CurrentOperator.CurrentOperator;
+            Operator claimingOperator = OperatorContext2.OperatorContext.CurrentOperator;
 
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
@@ -237,9 +237,9 @@ namespace App.Reporting
             // Forcing needs an extra permission, which is checked before the alert is loaded or
             // changed.
             if (force)
-                ClientSession.CurrentOperator.Permissions.EnsurePermission(_ => _.CanForceFinalize);
+                OperatorContext2.OperatorContext.Permissions.EnsurePermission(_ => _.CanForceFinalize);
 
-            Operator finalizingOperator = ClientSession.CurrentOperator.CurrentOperator;
+            Operator finalizingOperator = OperatorContext2.OperatorContext.CurrentOperator;
 
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
@@ -306,7 +306,7 @@ namespace App.Reporting
         /// <inheritdoc />
         public void MuteAlert(Guid alertId, DateTimeOffset muteUntil, string message = null)
         {
-            Operator claimingOperator = ClientSession.CurrentOperator.CurrentOperator;
+            Operator claimingOperator = OperatorContext2.OperatorContext.CurrentOperator;
 
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
@@ -330,7 +330,7 @@ namespace App.Reporting
         /// <inheritdoc />
         public void UnMuteAlert(Guid alertId, string message = null)
         {
-            Operator unMutingOperator = ClientSession.CurrentOperator.CurrentOperator;
+            Operator unMutingOperator = OperatorContext2.OperatorContext.CurrentOperator;
 
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {

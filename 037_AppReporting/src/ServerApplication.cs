@@ -73,7 +73,7 @@ namespace App.Reporting
         {
             // The translation language comes from the operator on the current call when there is
             // one; otherwise it is null.
-            TS.GetTranslationLanguage = () => OperatorContext2.HasContext ? OperatorContext2.OperatorContext?.ClientLanguage : null;
+            TS.GetTranslationLanguage = () => OperatorContext2.IsAvailable ? OperatorContext2.OperatorContext?.ClientLanguage : null;
             string username = Convert.ToString(RegistryHelper.GetValueSetDefault(Microsoft.Win32.Registry.LocalMachine, RegistryPaths.ServerKey, "SQLUser", RegistryPaths.DefaultSqlUser));
             string password = Convert.ToString(RegistryHelper.GetValueSetDefault(Microsoft.Win32.Registry.LocalMachine, RegistryPaths.ServerKey, "SQLPassword", RegistryPaths.DefaultSqlPassword));
             schemaManager = new IntegritiDbDriver(new DriverConfiguration(username, password));

@@ -340,7 +340,7 @@ namespace App.Reporting
                 // released, so the client is told it is no longer licensed.
                 if (clientConnection == null)
                 {
-                    throw new IXLAVO.Integriti.SharedTypes.Exceptions.LicensingException(IXLAVO.Util.TS.Translate(IXLAVO.Integriti.Common.Resources.App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer));
+                    throw new IXLAVO.Integriti.SharedTypes.Exceptions.LicensingException(IXLAVO.Util.TS.Translate(Resources.App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer));
                 }
 
                 clientConnection.LastActivity = DateTimeOffset.UtcNow;
@@ -351,7 +351,7 @@ namespace App.Reporting
         public void ChangePassword(IXLAVO.Integriti.DbObjects.Operator operatorToChange, string currentPassword, string newPassword)
         {
             // Validate the old password
-            string newLoginPasswordHash = IXLAVO.Integriti.SharedTypes.LoginParameters.ComputePasswordHash(operatorToChange.PasswordSalt, currentPassword);
+            byte[] newLoginPasswordHash = IXLAVO.Integriti.SharedTypes.LoginParameters.ComputePasswordHash(operatorToChange.PasswordSalt, currentPassword);
 
             // The current password is checked against the caller's copy of the operator, while the
             // update below is made on a freshly loaded copy.

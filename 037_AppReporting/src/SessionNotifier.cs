@@ -126,7 +126,7 @@ namespace App.Reporting
                 {
                     if (_lastHeartbeat < DateTimeOffset.Now)
                     {
-                        var context = OperatorContext2.Current;
+                        var context = OperatorContext2.OperatorContext;
                         Log.Write(LogLevel.Warning,
                             "Timed out client at user request. User={0}, ProductType={1}, RemoteEndpoint={2}",
                             context.CurrentOperator, Misc.Description(context.ClientApplicationType),
@@ -145,7 +145,7 @@ namespace App.Reporting
             {
                 Log.WriteException(LogLevel.Warning, ex, "Exception in client control heartbeat timer tick");
                 // Any failure in the tick closes the connection rather than leaving it unchecked.
-                OperatorContext2.Current?.HostSession?.CloseConnection();
+                OperatorContext2.OperatorContext?.HostSession?.CloseConnection();
             }
         }
 
@@ -293,7 +293,7 @@ namespace App.Reporting
         {
             // Only operators with the force-close permission may broadcast control commands;
             // others get a SecurityException before anything is sent.
-            if (!OperatorContext2.Current.Permissions.Exists(x => x.CanForceCloseClientConnections))
+            if (!OperatorContext2.OperatorContext.Permissions.CheckFeaturePermissions(x => x.CanForceCloseClientConnections))
                 throw new SecurityException(
                     TS.TranslateFS("User does not have permission to issue force close commands"));
 

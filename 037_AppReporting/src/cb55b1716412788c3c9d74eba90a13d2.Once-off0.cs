@@ -28,7 +28,7 @@ public sealed class LoginService : ILogin, IRPCInterface
 				using ISession session = ServerApplication.Current.GetDatabaseSession();
 				ServerInformation result = Singletons.AclFilterBuilder.GetServerInformation(session);
 				// Passes the current operator's nonce back to the client with the server details.
-				result.RPCNonce = ClientSession.CurrentOperator.Nonce;
+				result.RPCNonce = OperatorContext2.OperatorContext.Nonce;
 				return result;
 			}
 			catch (DatabaseUnavailableException)
@@ -48,7 +48,7 @@ public sealed class LoginService : ILogin, IRPCInterface
 
 	public LoginResult Authenticate(LoginParameters loginParameters)
 	{
-		ClientSession instance = ClientSession.CurrentOperator;
+		OperatorContext2 instance = OperatorContext2.OperatorContext;
 		// Up to ten tries, one second apart, while the database is unavailable; the last failure
 		// rethrows after its pause.
 		int totalAttempts = 10;

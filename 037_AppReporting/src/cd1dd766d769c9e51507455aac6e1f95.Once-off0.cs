@@ -46,14 +46,14 @@ public sealed class EntityControlContext : IEntityControlContext, IRPCInterface,
 	/// <param name="edge">the edge to perform the action along. typically only relevant to door and floor unlock type actions</param>
 	public void InvokeAction(Action action, ActionEdgeType edge)
 	{
-		PermissionSet featurePermissions = ClientSession.CurrentOperator.Permissions;
+		AclFilterBuilder featurePermissions = OperatorContext2.OperatorContext.Permissions;
 		if (!featurePermissions.HasFeaturePermission((FeaturePermissions permissions) => permissions.SendAction))
 		{
 			throw new SecurityException(TS.TranslateFS("Current operator does not have permission : Send Action"));
 		}
 		if (RequiresOverridePermission(action))
 		{
-			featurePermissions = ClientSession.CurrentOperator.Permissions;
+			featurePermissions = OperatorContext2.OperatorContext.Permissions;
 			if (!featurePermissions.HasFeaturePermission((FeaturePermissions permissions) => permissions.SendOverrideCommands))
 			{
 				throw new SecurityException(TS.TranslateFS("Current operator does not have permission : Send Override Commands"));
@@ -63,7 +63,7 @@ public sealed class EntityControlContext : IEntityControlContext, IRPCInterface,
 		// permission on top of the others.
 		if (action is DoorActionBase door && door.OnAssert == ActionPredicate.Unlock && door.UnlockTime == TimeSpan.Zero)
 		{
-			featurePermissions = ClientSession.CurrentOperator.Permissions;
+			featurePermissions = OperatorContext2.OperatorContext.Permissions;
 			if (!featurePermissions.HasFeaturePermission((FeaturePermissions permissions) => permissions.CanLatchUnlockDoors))
 			{
 				throw new SecurityException(TS.TranslateFS("Current operator does not have permission : Can Latch Unlock Doors"));
@@ -71,14 +71,14 @@ public sealed class EntityControlContext : IEntityControlContext, IRPCInterface,
 		}
 		using (ISession session = ServerApplication.Current.GetDatabaseSession())
 		{
-			Operator @object = session.GetObject<Operator>(ClientSession.CurrentOperator.OperatorId);
+			Operator @object = session.GetObject<Operator>(OperatorContext2.OperatorContext.OperatorId);
 			if (@object == null)
 			{
 				// If the operator record is not found, the action is dropped without an audit
 				// entry, a status event or an error.
 				return;
 			}
-			IXLAVO.Integriti.DbObjects.Review review = new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, ServerApplication.Current.DbManager.ServerInstance.Actor, ReviewBase.Transitions.InputTrigger, ReviewBase.Levels.Audit, $"{@object.Name} from {ClientSession.CurrentOperator.ClientHostName ?? TS.Translate("Unknown Host")} issued operator command ({action.GetActionDescription(edge)}). Deactivate this operator's permission for this command under Operator > Permissions > Advanced Operation.", null);
+			IXLAVO.Integriti.DbObjects.Review review = new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, ServerApplication.Current.DbManager.ServerInstance.Actor, ReviewBase.Transitions.InputTrigger, ReviewBase.Levels.Audit, $"{@object.Name} from {OperatorContext2.OperatorContext.ClientHostName ?? TS.Translate("Unknown Host")} issued operator command ({action.GetActionDescription(edge)}). Deactivate this operator's permission for this command under Operator > Permissions > Advanced Operation.", null);
 			// Entity ids fall back to 0 when the action has no entity or no qualifier.
 			review.Entity_1_ID = (!(action is EntityAction entityAction)) ? 0 : (entityAction.Entity?.ID ?? 0);
 			review.Entity_2_ID = ((action.Qualifier != null) ? action.Qualifier.ID : 0);

@@ -19,5 +19,6 @@ namespace IR.Properties
         internal static string Login_LogSuccess => ResourceManager.GetString("Login_LogSuccess");
         internal static string ChangeOperatorPassword_InvalidSecurityCode => ResourceManager.GetString("ChangeOperatorPassword_InvalidSecurityCode");
         internal static string ChangeOperatorPassword_NewPasswordCannotBeSameasCurrent => ResourceManager.GetString("ChangeOperatorPassword_NewPasswordCannotBeSameasCurrent");
+        internal static string App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer => ResourceManager.GetString("App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer");
     }
 }
