@@ -245,7 +245,7 @@ namespace App.Reporting
 
         public FeatureBox GetLicenseFeatures()
         {
-            return LicenseManager2.GetLicenseFeatures(ServerApplication.Current.LicenseManager);
+            return LicenseManager2.BuildFeatureBox(ServerApplication.Current.LicenseManager);
         }
 
         public ExportCCTVFootageResult ExportCCTVFootage(IntegratedDevice device, ExportCommand command, DateTimeOffset startDateTime, DateTimeOffset endDateTime)

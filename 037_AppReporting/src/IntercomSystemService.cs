@@ -26,7 +26,7 @@ namespace App.Reporting
         {
             // This is the only licence check in the class. The command methods below broadcast
             // without checking the feature, so only query creation depends on it.
-            LicenseManager2.Instance.EnsureFeatureLicensed(FeatureType.PlatformToIntercomIntegration);
+            LicenseManager2.Instance.RequireFeature(FeatureType.PlatformToIntercomIntegration);
             // A new monitor is returned on every call, and nothing here caches or disposes it.
             return new IntercomQueueMonitor();
         }

@@ -171,8 +171,8 @@ namespace App.Reporting
         {
             OperatorContext2 context = (OperatorContext2)hostSession.UserSession;
             context.VerifyLoggedIn();
-            ServerApplication.Current.LicenseManager.VerifyLicense();
-            ServerApplication.Current.LicenseManager.VerifyApplicationLicense(context.ClientApplicationType);
+            ServerApplication.Current.LicenseManager.ValidateActivation();
+            ServerApplication.Current.LicenseManager.RequireProductType(context.ClientApplicationType);
             context.ClaimSeat(IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.Ignore);
         }
 

@@ -299,7 +299,7 @@ namespace App.Reporting
             if (compatibility != DriverDBHelper.DBCompatibility.OK)
                 throw new DatabaseUnavailableException(string.Format(StringPool.ReadString(5750), Misc.Description(compatibility)));
 
-            LicenseManager.LoadKey();
+            LicenseManager.RefreshLicenses();
             // ProductType.None skips the edition check, so a server with no licence type
             // can still start.
             if (LicenseManager.ProductType != ProductType.None)

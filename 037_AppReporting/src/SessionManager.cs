@@ -281,7 +281,7 @@ namespace App.Reporting
                     // This runs after the concurrency check, so a rejected login never takes a
                     // license seat; its exception is caught below and its message is returned to
                     // the caller.
-                    LicenseManager2.Instance.RegisterConnection(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
+                    LicenseManager2.Instance.ScheduleSeatCheck(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
                                         
                     string x = IXLAVO.Util.TS.TranslateFS(Resources.Login_SuccessfulLogin, request.UserName, ClientApplicationType.IntegritiWebInterface.GetEnumDescription(), ServerApplication.Current?.DbManager?.ServerInstance?.ToString() ?? "unknown", request.RemoteEndPoint);
                     loginResult.MatchingOperator.LastSuccessfulLogin = x;
