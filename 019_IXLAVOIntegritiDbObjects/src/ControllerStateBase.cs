@@ -122,7 +122,9 @@ namespace IXLAVO.Integriti.DbObjects
 			NotConnected,
 
 			[IRDescription("Connected")]
-			Connected
+			Connected,
+			Disconnected = NotConnected,
+			Offline = NotConnected
 		}
 
 		[TypeConverter(typeof (EnumDescriptionTypeConverter))]

@@ -159,6 +159,10 @@ namespace IXLAVO.Integriti.DbObjects
         /// Exception thrown starting the integration service
         /// </summary>
         [IRDescription("Exception Starting Integration Service")]
-        ServerServiceExceptionStartingIntegration
+        ServerServiceExceptionStartingIntegration,
+        // Names the servers' start-up code uses for the same events.
+        EntryError = ServerServiceExceptionStartingApp,
+        eServiceFailedStart = ServerServiceExceptionStartingController,
+        Server_Crash = RpcErrorStartingListener
     }
 }

@@ -20,7 +20,8 @@ namespace IXLAVO.Integriti.DbObjects.Alert
             Pending = Unclaimed,
             Closed = Finalized,
             Resolved = Finalized,
-            Processed = Finalized
+            Processed = Finalized,
+            Finalised = Finalized
         }
     }
 }
