@@ -745,7 +745,7 @@ namespace App.Reporting
 
                             // Each controller marked offline also gets a Fatal HardwareOffline
                             // review, written in the same transaction.
-                            ServerApplication.Current.DbManager.ReviewService.AddReview(new Review(DateTimeOffset.Now, controllerState.Controller.Actor,
+                            ServerApplication.Current.DbManager.CurrentProvider.TrackReview(new Review(DateTimeOffset.Now, controllerState.Controller.Actor,
                                                                                                     ReviewBase.Transitions
                                                                                                               .HardwareOffline,
                                                                                                     ReviewBase.Levels.Fatal,

@@ -65,7 +65,7 @@ namespace App.Reporting
                         {
                             // Nothing to do
                             overallStopwatch.Stop();
-                            Log.Write(IXLAVO.Logging.LogLevel.INFORM, "Completed review sync loop, synced {TotalRows} rows ({Elapsed}) ({RowsPerSecond:F1} r/s)", totalSyncedRows, overallStopwatch.Elapsed.formatTimeSpan(), totalSyncedRows / Math.Max(0.001, overallStopwatch.Elapsed.TotalSeconds));
+                            Log.Write(IXLAVO.Logging.LogLevel.INFORM, "Completed review sync loop, synced {TotalRows} rows ({Elapsed}) ({RowsPerSecond:F1} r/s)", totalSyncedRows, Misc.formatTimeSpan(overallStopwatch.Elapsed), totalSyncedRows / Math.Max(0.001, overallStopwatch.Elapsed.TotalSeconds));
                             return;
                         }
 
@@ -81,9 +81,9 @@ namespace App.Reporting
                         rowTimer.Stop();
 
                         Log.Write(IXLAVO.Logging.LogLevel.INFORM, "Synced {NumRows} reviews in {TotalRows} ({Elapsed}) ({RowsPerSecond:F1} r/s) (Query: {Query}, Grouping: {Grouping}, Saving: {Saving}, Misc.: {Misc})",
-                            queriedData.Count, totalSyncedRows, rowTimer.Elapsed.formatTimeSpan(), queriedData.Count / Math.Max(0.001, rowTimer.Elapsed.TotalSeconds),
-                            queryTimer.Elapsed.formatTimeSpan(), groupingTimer.Elapsed.formatTimeSpan(), saveRowsTimer.Elapsed.formatTimeSpan(),
-                            (rowTimer.Elapsed - (groupingTimer.Elapsed + queryTimer.Elapsed + saveRowsTimer.Elapsed)).formatTimeSpan());
+                            queriedData.Count, totalSyncedRows, Misc.formatTimeSpan(rowTimer.Elapsed), queriedData.Count / Math.Max(0.001, rowTimer.Elapsed.TotalSeconds),
+                            Misc.formatTimeSpan(queryTimer.Elapsed), Misc.formatTimeSpan(groupingTimer.Elapsed), Misc.formatTimeSpan(saveRowsTimer.Elapsed),
+                            Misc.formatTimeSpan(rowTimer.Elapsed - (groupingTimer.Elapsed + queryTimer.Elapsed + saveRowsTimer.Elapsed)));
 
                         // Reset only after a whole pass succeeds, so the limit counts consecutive
                         // failures rather than failures over the thread's lifetime.

@@ -76,7 +76,7 @@ namespace App.Reporting
         
         public IXLAVO.ORM.ISession OpenReadSession(WebSession context)
         {
-            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.ReviewService.GetDbSession(), context.Operator, ((AclFilterBuilder)(context.OperatorPermissions)));
+            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.CurrentProvider.GetReviewSource(), context.Operator, ((AclFilterBuilder)(context.OperatorPermissions)));
         }
         
         public IXLAVO.ORM.ISession OpenSession(WebSession context)
@@ -425,13 +425,13 @@ namespace App.Reporting
         
         public void SubmitReview(IXLAVO.Integriti.DbObjects.Review review)
         {
-            this.databaseManager.ReviewService.InsertReview(review);
+            this.databaseManager.CurrentProvider.TrackReview(review);
         }
         
         public void SubmitReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions transition, string message, IXLAVO.Integriti.DbObjects.ReviewBase.Levels level)
         {
             var review = new Review(timeGenerated: DateTimeOffset.Now, actor: databaseManager.ServerInstance.Actor, transition: transition, level: level, reviewMessage: message);
-            databaseManager.ReviewService.InsertReview(review);
+            databaseManager.CurrentProvider.TrackReview(review);
         }
         
         public IReportGenerator CreateReportGenerator(IXLAVO.Integriti.WebInterface.Controllers.WIReportController.GenerateReportRequest request)
