@@ -73,7 +73,7 @@ namespace App.Reporting
         {
             // The translation language comes from the operator on the current call when there is
             // one; otherwise it is null.
-            TS.GetTranslationLanguage = () => OperatorContext2.HasContext ? OperatorContext2.OperatorContext?.ClientLanguage : null;
+            TS.GetTranslationLanguage = () => OperatorContext2.IsAvailable ? OperatorContext2.OperatorContext?.ClientLanguage : null;
             string username = Convert.ToString(RegistryHelper.GetValueSetDefault(Microsoft.Win32.Registry.LocalMachine, RegistryPaths.ServerKey, "SQLUser", RegistryPaths.DefaultSqlUser));
             string password = Convert.ToString(RegistryHelper.GetValueSetDefault(Microsoft.Win32.Registry.LocalMachine, RegistryPaths.ServerKey, "SQLPassword", RegistryPaths.DefaultSqlPassword));
             schemaManager = new IntegritiDbDriver(new DriverConfiguration(username, password));
@@ -299,7 +299,7 @@ namespace App.Reporting
             if (compatibility != DriverDBHelper.DBCompatibility.OK)
                 throw new DatabaseUnavailableException(string.Format(StringPool.ReadString(5750), Misc.Description(compatibility)));
 
-            LicenseManager.LoadKey();
+            LicenseManager.RefreshLicenses();
             // ProductType.None skips the edition check, so a server with no licence type
             // can still start.
             if (LicenseManager.ProductType != ProductType.None)

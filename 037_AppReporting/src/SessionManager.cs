@@ -76,7 +76,7 @@ namespace App.Reporting
         
         public IXLAVO.ORM.ISession OpenReadSession(WebSession context)
         {
-            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.ReviewService.GetDbSession(), context.Operator, ((AclFilterBuilder)(context.OperatorPermissions)));
+            return new OperatorSession((IXLAVO.ORM.ISession)this.databaseManager.CurrentProvider.GetReviewSource(), context.Operator, ((AclFilterBuilder)(context.OperatorPermissions)));
         }
         
         public IXLAVO.ORM.ISession OpenSession(WebSession context)
@@ -255,11 +255,11 @@ namespace App.Reporting
                     };
 
                     AclFilterBuilder operatorPermissions = new AclFilterBuilder((IXLAVO.ORM.ISessionProvider)this.databaseManager);
-                    operatorPermissions.Refresh(session, loginResult.MatchingOperator);
+                    operatorPermissions.LoadForOperator(session, loginResult.MatchingOperator);
                                         
                     // The operator has authenticated, but without web-interface permission on at
                     // least one feature the login is refused with no connection registered.
-                    if (!operatorPermissions.AnyFeaturePermission(featurePermission => featurePermission.CanUseWebInterface))
+                    if (!operatorPermissions.CheckFeaturePermissions(featurePermission => featurePermission.CanUseWebInterface))
                     {
                         result.Message = IXLAVO.Util.TS.Translate(Resources.Login_AccountRestricted);
                         return result;
@@ -281,7 +281,7 @@ namespace App.Reporting
                     // This runs after the concurrency check, so a rejected login never takes a
                     // license seat; its exception is caught below and its message is returned to
                     // the caller.
-                    LicenseManager2.Instance.RegisterConnection(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
+                    LicenseManager2.Instance.ScheduleSeatCheck(clientConnection, false, IXLAVO.Integriti.SharedTypes.LoginParameters.ReservedSeatBehaviours.ThrowAttendantLicensingException);
                                         
                     string x = IXLAVO.Util.TS.TranslateFS(Resources.Login_SuccessfulLogin, request.UserName, ClientApplicationType.IntegritiWebInterface.GetEnumDescription(), ServerApplication.Current?.DbManager?.ServerInstance?.ToString() ?? "unknown", request.RemoteEndPoint);
                     loginResult.MatchingOperator.LastSuccessfulLogin = x;
@@ -340,7 +340,7 @@ namespace App.Reporting
                 // released, so the client is told it is no longer licensed.
                 if (clientConnection == null)
                 {
-                    throw new IXLAVO.Integriti.SharedTypes.Exceptions.LicensingException(IXLAVO.Util.TS.Translate(IXLAVO.Integriti.Common.Resources.App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer));
+                    throw new IXLAVO.Integriti.SharedTypes.Exceptions.LicensingException(IXLAVO.Util.TS.Translate(Resources.App_LicensingException_ThisApplicationIsNoLongerLicensedToUseTheServer));
                 }
 
                 clientConnection.LastActivity = DateTimeOffset.UtcNow;
@@ -351,7 +351,7 @@ namespace App.Reporting
         public void ChangePassword(IXLAVO.Integriti.DbObjects.Operator operatorToChange, string currentPassword, string newPassword)
         {
             // Validate the old password
-            string newLoginPasswordHash = IXLAVO.Integriti.SharedTypes.LoginParameters.ComputePasswordHash(operatorToChange.PasswordSalt, currentPassword);
+            byte[] newLoginPasswordHash = IXLAVO.Integriti.SharedTypes.LoginParameters.ComputePasswordHash(operatorToChange.PasswordSalt, currentPassword);
 
             // The current password is checked against the caller's copy of the operator, while the
             // update below is made on a freshly loaded copy.
@@ -425,13 +425,13 @@ namespace App.Reporting
         
         public void SubmitReview(IXLAVO.Integriti.DbObjects.Review review)
         {
-            this.databaseManager.ReviewService.InsertReview(review);
+            this.databaseManager.CurrentProvider.TrackReview(review);
         }
         
         public void SubmitReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions transition, string message, IXLAVO.Integriti.DbObjects.ReviewBase.Levels level)
         {
             var review = new Review(timeGenerated: DateTimeOffset.Now, actor: databaseManager.ServerInstance.Actor, transition: transition, level: level, reviewMessage: message);
-            databaseManager.ReviewService.InsertReview(review);
+            databaseManager.CurrentProvider.TrackReview(review);
         }
         
         public IReportGenerator CreateReportGenerator(IXLAVO.Integriti.WebInterface.Controllers.WIReportController.GenerateReportRequest request)
