@@ -237,7 +237,7 @@ public class ScannerIntegrationViewerWrapper : ViewerWrapperBase
         CreateViewerIPCMessage message = SingletonHolder98.Create(m_targetProcessorType, parentHandle);
         CameraInfoHolder.Invoke(message, CameraInfo);
         SingletonHolder101.Invoke(message, StringPool.ReadString(58));
-        SingletonHolder24.Invoke(message, IntegrationViewerType.Scanner);
+        SingletonHolder24.Invoke(message, IntegrationViewerType.IdScanner);
         PluginIdHolder.Invoke(message, m_pluginId);
         return message;
     }
@@ -246,7 +246,7 @@ public class ScannerIntegrationViewerWrapper : ViewerWrapperBase
         InitializeViewerIPCMessage message = SingletonHolder31.Create(m_targetProcessorType, parentHandle);
         CameraInfoHolder.Invoke(message, CameraInfo);
         UplandFlag.Invoke(message, m_viewerId);
-        SingletonHolder24.Invoke(message, IntegrationViewerType.Scanner);
+        SingletonHolder24.Invoke(message, IntegrationViewerType.IdScanner);
         PluginIdHolder.Invoke(message, m_pluginId);
         return message;
     }

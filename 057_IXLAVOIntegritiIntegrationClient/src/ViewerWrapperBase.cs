@@ -1,0 +1,90 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Common.ViewerIPC;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+
+namespace IXLAVO.Integriti.Integration.Client
+{
+    /// <summary>
+    /// One viewer of the viewer process, shown inside a panel of the client. Start creates it and
+    /// keeps the viewer ID the process hands back; every later message names that ID.
+    /// </summary>
+    public abstract class ViewerWrapperBase
+    {
+        private const int ReplyTimeout = 10000;
+
+        private readonly Control m_parentPanel;
+
+        protected IntegratedDeviceEndpoint m_device;
+
+        protected ProcessorType m_targetProcessorType;
+
+        protected int m_viewerId = -1;
+
+        protected ViewerWrapperBase(Control parentPanel, ProcessorType targetProcessorType)
+        {
+            m_parentPanel = parentPanel;
+            m_targetProcessorType = targetProcessorType;
+        }
+
+        public DeviceInfo CameraInfo { get; protected set; }
+
+        public IntPtr ViewerWindowHandle { get; private set; }
+
+        protected abstract CreateViewerIPCMessage CreateCreateViewerIPCMessage(IntPtr parentHandle);
+
+        protected abstract InitializeViewerIPCMessage CreateInitializeViewerIPCMessage(IntPtr parentHandle);
+
+        public void Start()
+        {
+            var reply = Transact<CreateViewerIPCMessageReply>(CreateCreateViewerIPCMessage(m_parentPanel.Handle));
+            if (reply == null) return;
+
+            m_viewerId = reply.ViewerId;
+            ViewerWindowHandle = reply.WindowHandle;
+            Send(CreateInitializeViewerIPCMessage(m_parentPanel.Handle));
+        }
+
+        public void SendPtzCommand(PtzCommand command, bool startMovement, int panSpeed, int tiltSpeed, int zoomSpeed)
+        {
+            // The request carries one speed for every axis.
+            var request = new AdvancedCCTVPtzControlRequest(CameraInfo, command, startMovement) { Speed = panSpeed };
+            Send(new SendPtzCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandParams = request });
+        }
+
+        public DeviceCapabilities GetDeviceCapabilities()
+        {
+            return Transact<GetDeviceCapabilitiesIPCMessageReply>(new GetDeviceCapabilitiesIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.DeviceCapabilities;
+        }
+
+        public Image ExportCurrentFrame()
+        {
+            var reply = Transact<SendExportCommandIPCMessageReply>(new SendExportCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, Command = ExportCommand.ExportCurrentFrame, DeviceInfo = CameraInfo });
+            if (reply?.ExportData == null) return null;
+
+            return Image.FromStream(new MemoryStream(reply.ExportData));
+        }
+
+        public virtual void DestroyViewer()
+        {
+            Transact<DestroyViewerIPCMessageReply>(new DestroyViewerIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId });
+        }
+
+        // Sent to the same process that Transact asks.
+        private void Send(CCTVIPCMessage message)
+        {
+            IntegrationManager.Instance.ViewerManager.RetrieveViewerIPC(m_targetProcessorType)?.BroadcastMessage(message);
+        }
+
+        private T Transact<T>(CCTVIPCMessage message) where T : CCTVIPCMessage
+        {
+            var sync = IntegrationManager.Instance.ViewerManager.RetrieveMessageSync(m_targetProcessorType);
+            return sync?.Transact<T>(message, ReplyTimeout);
+        }
+    }
+}
