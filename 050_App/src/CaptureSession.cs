@@ -7,7 +7,7 @@ using ProtocolDumpViewer;
 namespace App
 {
     /// <summary>
-    /// Reads the protocol dump files of one folder (and its sub-folders) into packets. A line
+    /// Reads the protocol dump files of one folder (and its sub-folders), or one dump file, into packets. A line
     /// that does not start with a tab opens a packet and becomes its PacketRecord; each following
     /// tab-indented line is one sub-packet of it. Each file belongs to the controller named by
     /// the file, and its packets go out when the name of the folder holding it contains "Tx"
@@ -71,11 +71,12 @@ namespace App
 
         private int ReadNew()
         {
-            if (!Directory.Exists(folder))
+            bool singleFile = File.Exists(folder);
+            if (!singleFile && !Directory.Exists(folder))
                 return 0;
             int before = dataRecords.Count;
             var files = new List<FileInfo>();
-            foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+            foreach (string file in singleFile ? new[] { folder } : Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
             {
                 var info = new FileInfo(file);
                 if (info.LastWriteTimeUtc >= StartUtc && !IsExcluded(info.Name))

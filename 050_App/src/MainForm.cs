@@ -118,6 +118,15 @@ namespace App
             InitializeCaptureSession();
         }
 
+        /// <summary>
+        /// Opens on the dump file or folder given on the command line and reads it once shown.
+        /// </summary>
+        public MainForm(string path) : this()
+        {
+            columnListTextBox.Text = path;
+            Shown += (sender, e) => LoadFrames();
+        }
+
         private void InitializeCaptureSession()
         {
             captureSession = new CaptureSession();

@@ -6,11 +6,11 @@ namespace App
     internal static class Program
     {
         [STAThread]
-        private static void Main()
+        private static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm());
+            Application.Run(args.Length > 0 ? new MainForm(args[0]) : new MainForm());
         }
     }
 }
