@@ -108,6 +108,28 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
+    /// A sub-packet: its header, then the data (records padded to 16 bytes and ended by 0x80, at most 1024 bytes).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct WELLEVIO_SUBPKT_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_sub_hdr;
+        public fixed byte m_data[1024];
+
+        public void Update_m_data(byte[] value)
+        {
+            fixed (byte* p = m_data)
+            {
+                for (int i = 0; i < 1024 && i < value.Length; i++)
+                {
+                    p[i] = value[i];
+                }
+            }
+        }
+    }
+
+    /// <summary>
     /// Time stamp, 6 bytes: a 40-bit big-endian count of milliseconds since 2010-01-01 UTC, then the
     /// time-zone byte (offset in quarter hours + 48; its top bit carries bit 40 of the count).
     /// </summary>

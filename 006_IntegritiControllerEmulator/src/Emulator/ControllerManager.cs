@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.WELLEVIO;
 using IXLAVO.Logging;
 using IXLAVO.RPC;
 using IXLAVO.Util;
@@ -243,16 +244,18 @@ namespace Emulator
                 return null;
             }
 
-            PacketContext context = new PacketContext();
+            StructRegistry context = new StructRegistry();
             // Every STRUCT_TYPE_T value gets a definition. Types GetMaxCount does not list get a
             // MaxCount of 0.
             foreach (STRUCT_TYPE_T type in Enum.GetValues(typeof(STRUCT_TYPE_T)))
             {
-                context.AddStructDefinition(new StructDefinition {
-                    StructType = type,
-                    StructVersion = (ushort)CommonCodebase.GenericStructVersion(type),
-                    StructSize = (ushort)CommonCodebase.GenericStructSize(type),
-                    MaxCount = GetMaxCount(type)
+                context.Add(new DirectoryRecord {
+                    FileType = type,
+                    Version = (ushort)CommonCodebase.GenericStructVersion(type),
+                    Length = (ushort)CommonCodebase.GenericStructSize(type),
+                    LocalVersion = (ushort)CommonCodebase.GenericStructVersion(type),
+                    LocalSize = (ushort)CommonCodebase.GenericStructSize(type),
+                    RecordCount = GetMaxCount(type)
                 });
             }
             context.Version = 264U;
@@ -268,14 +271,16 @@ namespace Emulator
                 return null;
             }
 
-            PacketContext context = new PacketContext();
+            StructRegistry context = new StructRegistry();
             foreach (STRUCT_TYPE_T type in Enum.GetValues(typeof(STRUCT_TYPE_T)))
             {
-                context.AddStructDefinition(new StructDefinition {
-                    StructType = type,
-                    StructVersion = (ushort)CommonCodebase.GenericStructVersion(type),
-                    StructSize = (ushort)CommonCodebase.GenericStructSize(type),
-                    MaxCount = GetMaxCount(type)
+                context.Add(new DirectoryRecord {
+                    FileType = type,
+                    Version = (ushort)CommonCodebase.GenericStructVersion(type),
+                    Length = (ushort)CommonCodebase.GenericStructSize(type),
+                    LocalVersion = (ushort)CommonCodebase.GenericStructVersion(type),
+                    LocalSize = (ushort)CommonCodebase.GenericStructSize(type),
+                    RecordCount = GetMaxCount(type)
                 });
             }
             context.Version = 264U;

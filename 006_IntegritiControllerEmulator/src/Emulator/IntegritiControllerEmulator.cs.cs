@@ -172,7 +172,7 @@ namespace Emulator
         /// <summary>
         /// The storage directory for records pulled from the server.
         /// </summary>
-        private PacketContext directory;
+        private StructRegistry directory;
 
         /// <summary>
         /// The protocol version
@@ -324,7 +324,7 @@ namespace Emulator
         /// <summary>
         /// Gets the directory in which to place downloaded records
         /// </summary>
-        public PacketContext Directory
+        public StructRegistry Directory
         {
             get { return this.directory; }
             private set { this.directory = value; }
@@ -418,7 +418,7 @@ namespace Emulator
 
         #region Constructors
 
-        public ControllerBase(string serialNumber, string version, PacketContext directory)
+        public ControllerBase(string serialNumber, string version, StructRegistry directory)
         {
             SerialNumber = serialNumber;
             Version = version;
@@ -493,11 +493,11 @@ namespace Emulator
             // definition get no entry in structItems.
             foreach (IntegritiPlatformDefinitions.STRUCT_TYPE_T structType in Enum.GetValues(typeof(IntegritiPlatformDefinitions.STRUCT_TYPE_T)))
             {
-                StructDefinition definition = this.Directory.GetStructDefinition(structType);
+                DirectoryRecord definition = this.Directory.GetDescriptor(structType);
                 if (definition != null)
                 {
-                    StructItem[] items = new StructItem[definition.Count];
-                    for (int i = 0; i < definition.Count; i++)
+                    StructItem[] items = new StructItem[definition.RecordCount];
+                    for (int i = 0; i < definition.RecordCount; i++)
                     {
                         StructItem item = StructItem.CreateStructItem(structType);
                         // Struct item indexes are 1-based, so slot i holds Index i + 1.
