@@ -36,25 +36,25 @@ namespace Holders
             ReviewBase.ReviewTypes rType;
             // When the raw type has no mapped counterpart, the raw value is kept as-is instead of
             // failing.
-            if (!EnumMapper.TryConvertEnum(context.ReviewData.m_rtype, out rType))
+            if (!EnumMapper.TryConvertEnum(context.Record.m_rtype, out rType))
             {
-                rType = context.ReviewData.m_rtype;
+                rType = context.Record.m_rtype;
             }
             ReviewBase.Levels rLevel;
-            if (!EnumMapper.TryConvertEnum(context.ReviewData.m_rlevel, out rLevel))
+            if (!EnumMapper.TryConvertEnum(context.Record.m_rlevel, out rLevel))
             {
-                rLevel = context.ReviewData.m_rlevel;
+                rLevel = context.Record.m_rlevel;
             }
             // Built with transition NONE; the real transition is set below once the handler is
             // chosen.
-            Review review = Sentinel076.Call(TimestampSerializer.FromTimestamp(context.ReviewData.m_tstamp), Marker035.Invoke(controller), ReviewBase.Transitions.NONE, rLevel, Sentinel0533.Invoke(context), controller);
+            Review review = Sentinel076.Call(TimestampSerializer.FromTimestamp(context.Record.m_tstamp), Marker035.Invoke(controller), ReviewBase.Transitions.NONE, rLevel, Sentinel0533.Invoke(context), controller);
             InstanceHolder0599.Invoke(review, rType);
-            StaticHolder1193.Invoke(review, context.ReviewData.m_sequence);
+            StaticHolder1193.Invoke(review, context.Record.m_sequence);
             InstanceHolder0673.Invoke(review, SelfHolder028.Invoke(controller));
-            SelfHolder95.Invoke(review, (ReviewBase.ClassificationFlags)Sentinel55.Call(ref context.ReviewData.m_rclassify));
+            SelfHolder95.Invoke(review, (ReviewBase.ClassificationFlags)Sentinel55.Call(ref context.Record.m_rclassify));
             // Unlike type and level, priority uses the strict conversion, so an unmappable value
             // is not silently kept.
-            InstanceHolder14211.Invoke(review, EnumMapper.ConvertEnumStrict<ReviewBase.Priorities>(context.ReviewData.m_rpriority_OBSOLETE_V_4_2_1));
+            InstanceHolder14211.Invoke(review, EnumMapper.ConvertEnumStrict<ReviewBase.Priorities>(context.Record.m_rpriority_OBSOLETE_V_4_2_1));
             ReviewProcessor transStrategyGet = ReviewProcessor.CreateHandler(review, controller, context, dataCache);
             // The handler's Transitions value is stored before Execute runs, so Execute cannot
             // change what the review records.
@@ -67,7 +67,7 @@ namespace Holders
                 AppendReturnCodeNames(context, review);
             }
             // The raw record bytes are stored last, after every mapped field is set.
-            InstanceHolder13510.Invoke(review, CommonCodebase.ToBytes(context.ReviewData));
+            InstanceHolder13510.Invoke(review, CommonCodebase.ToBytes(context.Record));
             return review;
         }
 

@@ -15,7 +15,7 @@ namespace Holders
         public AmnestyUserReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_amnesty_user_rev;
+            m_data = context.Record.m_rdata.m_amnesty_user_rev;
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace Holders
         public BackupCardsReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_backup_cards_rev;
+            m_data = context.Record.m_rdata.m_backup_cards_rev;
         }
 
         #endregion

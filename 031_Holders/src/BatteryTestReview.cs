@@ -18,7 +18,7 @@ namespace Holders
 		public BatteryTestReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_btest_rev;
+			revData = context.Record.m_rdata.m_btest_rev;
 		}
 
 		public override void Execute()

@@ -11,7 +11,7 @@ namespace Holders
 		public CommsTaskTransitions(ReviewContext e)
 		{
 			this.context = e;
-			this.revision = e.ReviewRecord.m_rdata.m_ct_rev;
+			this.revision = e.Record.m_rdata.m_ct_rev;
 		}
 
 		/// <summary>

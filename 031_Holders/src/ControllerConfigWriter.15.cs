@@ -115,7 +115,7 @@ namespace Holders
             // The record is only added to objs here; saving it is left to the caller.
             objs.Add(door);
             // Every packet that decodes yields one record and the same result value.
-            return SyncResult.Value1;
+            return SyncResult.Success;
         }
 
         private void ReadDoorRecord()
@@ -224,7 +224,7 @@ namespace Holders
 
 
             objs.Add(timer);
-            return SyncResult.Value1;
+            return SyncResult.Success;
         }
         private void ReadTimerRecord()
         {

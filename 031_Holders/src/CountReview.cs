@@ -18,7 +18,7 @@ namespace Holders
 		public CountReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_count_rev;
+			revData = context.Record.m_rdata.m_count_rev;
 		}
 
 		public override void Execute()

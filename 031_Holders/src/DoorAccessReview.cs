@@ -18,17 +18,17 @@ namespace Holders
         public DoorAccessReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_historic_generic_review;
+            m_data = context.Record.m_rdata.m_historic_generic_review;
 
             // Only the matching payload field is captured; for any other review type both stay at
             // their defaults and later steps must not read them.
             switch (HistoricType)
             {
                 case FR_HTYPE_T.AWAY_HIST_REVIEW:
-                    m_accessData = context.RawReview.m_rdata.m_historic_access_review;
+                    m_accessData = context.Record.m_rdata.m_historic_access_review;
                     return;
                 case FR_HTYPE_T.DOOR_HIST_REVIEW:
-                    m_doorData = context.RawReview.m_rdata.m_historic_door_review;
+                    m_doorData = context.Record.m_rdata.m_historic_door_review;
                     return;
             }
         }
@@ -44,7 +44,7 @@ namespace Holders
             // The first five bytes of the generic payload hold the event time; the record's own
             // timezone is applied afterwards because those bytes do not carry it.
             timestamp.FromBytes(m_data.GetBytes(0, 5));
-            timestamp.m_timezone = m_context.RawReview.m_tstamp.m_timezone;
+            timestamp.m_timezone = m_context.Record.m_tstamp.m_timezone;
             GetReview().Timestamp = TimestampSerializer.Serialize(timestamp);
 
             switch (HistoricType)

@@ -15,7 +15,7 @@ namespace Holders
         public En50131Review(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_enstuff_rev;
+            m_data = context.Record.m_rdata.m_enstuff_rev;
        }
 
         #endregion

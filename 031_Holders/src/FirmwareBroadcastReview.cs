@@ -17,7 +17,7 @@ namespace Holders
 		public FirmwareBroadcastReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_fware_bcast_rev;
+			revData = context.Record.m_rdata.m_fware_bcast_rev;
 		}
 
 		public override void Execute()

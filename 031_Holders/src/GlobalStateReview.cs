@@ -18,7 +18,7 @@ namespace Holders
 		public GlobalStateReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_zst_rev;
+			revData = context.Record.m_rdata.m_zst_rev;
 		}
 
 		public override void Execute()

@@ -379,7 +379,7 @@ public sealed partial class ControllerConfigWriter
     public enum SyncResult
     {
         Value0 = 0,
-        Value1 = 1,
+        Success = 1,
         Value2 = 2,
         Value3 = 3,
         Value4 = 4,

@@ -14,7 +14,7 @@ namespace Holders
             this.context = context;
             // The revision is copied from the record's union at construction and read by both
             // Execute and Transitions, so it must be the process member of the same record.
-            revision = context.Review.m_rdata.m_aprocess_rev;
+            revision = context.Record.m_rdata.m_aprocess_rev;
         }
 
         public override void Execute()
@@ -43,7 +43,7 @@ namespace Holders
             this.context = context;
             // Read from the manager member of the record; the context must hold a record of that
             // type.
-            revision = context.Review.m_rdata.m_manager_rev;
+            revision = context.Record.m_rdata.m_manager_rev;
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace Holders
             this.context = context;
             // The input member of the record's data is read here; the caller must pass a context
             // whose record is of input type, or the fields read later hold another member's data.
-            revision = context.Review.m_rdata.m_inp_rev;
+            revision = context.Record.m_rdata.m_inp_rev;
         }
 
         public override TD Transitions
@@ -160,7 +160,7 @@ namespace Holders
             this.context = context;
             // Read from the transmitted-input member of the record; the context must hold a record
             // of that type.
-            revision = context.Review.m_rdata.m_xmit_input_rev;
+            revision = context.Record.m_rdata.m_xmit_input_rev;
         }
 
         public override void Execute()
@@ -221,7 +221,7 @@ namespace Holders
             this.context = context;
             // Read from the transmit on/off member of the record; the context must hold a record
             // of that type.
-            revision = context.Review.m_rdata.m_xmit_onoff_rev;
+            revision = context.Record.m_rdata.m_xmit_onoff_rev;
         }
 
         public override void Execute()
@@ -309,7 +309,7 @@ namespace Holders
             this.context = context;
             // Read from the isolate member of the record; the context must hold a record of that
             // type.
-            revision = context.Review.m_rdata.m_isolate_rev;
+            revision = context.Record.m_rdata.m_isolate_rev;
         }
 
         public override void Execute()
@@ -368,7 +368,7 @@ namespace Holders
             this.context = context;
             // Read from the auxiliary member of the record; the context must hold a record of that
             // type.
-            revision = context.Review.m_rdata.m_aux_rev;
+            revision = context.Record.m_rdata.m_aux_rev;
         }
 
         public override void Execute()

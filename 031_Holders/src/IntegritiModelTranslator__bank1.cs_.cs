@@ -132,14 +132,14 @@ namespace Holders
 		private SyncResult SaveMacro(ControllerWriteBase request, List<DBObject> objects)
 		{
 			// When the holder is null the record is not decoded, yet the call still returns
-			// Value1.
+			// Success.
 			if (Sentinel0343.InvokeStatic(this) != null)
 			{
 				// The macro record is read starting at offset 0 of the request data.
 				MACROP_T macroRecord = CommonCodebase.FromBytes<MACROP_T>(Sentinel0362.Invoke(request), 0);
 				InstanceHolder63.Invoke(Sentinel0343.InvokeStatic(this).PendingMacros, macroRecord);
 			}
-			return SyncResult.Value1;
+			return SyncResult.Success;
 		}
 		/// <summary>
 		/// Translates a macro into a list of write requests.

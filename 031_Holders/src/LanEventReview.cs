@@ -18,7 +18,7 @@ namespace Holders
 		public LanEventReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_lan_event_rev;
+			revData = context.Record.m_rdata.m_lan_event_rev;
 		}
 
 		public override void Execute()

@@ -15,7 +15,7 @@ namespace Holders
         public LicensedReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_licensed_rev;
+            m_data = context.Record.m_rdata.m_licensed_rev;
         }
 
         #endregion

@@ -18,7 +18,7 @@ namespace Holders
 		public MacroReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_macro_rev;
+			revData = context.Record.m_rdata.m_macro_rev;
 		}
 
 		public override void Execute()

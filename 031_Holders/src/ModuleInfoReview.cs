@@ -18,7 +18,7 @@ namespace Holders
 		public ModuleInfoReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_minfo_rev;
+			revData = context.Record.m_rdata.m_minfo_rev;
 		}
 
 		public override void Execute()

@@ -16,7 +16,7 @@ namespace Holders
         public PinChangeReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_pin_chg_rev;
+            m_data = context.Record.m_rdata.m_pin_chg_rev;
         }
 
         #endregion

@@ -15,7 +15,7 @@ namespace Holders
         public PowerReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_pow_rev_powered;
+            m_data = context.Record.m_rdata.m_pow_rev_powered;
         }
 
         #endregion

@@ -10,7 +10,7 @@ namespace Holders
 		public PupRevisionTransitions(ReviewContext e)
 		{
 			this.context = e;
-			this.revision = e.ReviewRecord.m_rdata.m_pup_rev;
+			this.revision = e.Record.m_rdata.m_pup_rev;
 		}
 
 		public override void Execute()

@@ -66,7 +66,7 @@ namespace Holders
             get
             {
                 ReviewBase.ReviewTypes reviewTypes;
-                if (EnumMapper.TryConvertEnum(reviewContext.ReviewData.m_rtype, out reviewTypes))
+                if (EnumMapper.TryConvertEnum(reviewContext.Record.m_rtype, out reviewTypes))
                 {
                     // Only a type mapping to exactly one transition uses it; unmapped types, or
                     // zero or several transitions, fall back to OnVerified.

@@ -141,11 +141,11 @@ namespace Holders
             switch (context.Record.m_rtype)
             {
                 case (REVIEW_TYPE_T)0:
-                    rt = new PrimaryReview(context);
+                    rt = new DefaultReviewProcessor(context);
                     break;
 
                 case (REVIEW_TYPE_T)1:
-                    rt = new SecondaryReview(context);
+                    rt = new DefaultReviewProcessor(context);
                     break;
 
                 case (REVIEW_TYPE_T)2:
@@ -253,15 +253,15 @@ namespace Holders
                     break;
 
                 case (REVIEW_TYPE_T)28:
-                    rt = new SharedReview(context);
+                    rt = new TypeBasedReviewProcessor(context);
                     break;
 
                 case (REVIEW_TYPE_T)29:
-                    rt = new SharedReview(context);
+                    rt = new TypeBasedReviewProcessor(context);
                     break;
 
                 case (REVIEW_TYPE_T)30:
-                    rt = new SharedReview(context);
+                    rt = new TypeBasedReviewProcessor(context);
                     break;
 
                 case (REVIEW_TYPE_T)31:
@@ -457,7 +457,7 @@ namespace Holders
                     break;
 
                 case (REVIEW_TYPE_T)79:
-                    rt = new ExtendedReview(context);
+                    rt = new DefaultReviewProcessor(context);
                     break;
 
                 case (REVIEW_TYPE_T)82:
@@ -477,7 +477,7 @@ namespace Holders
                     break;
 
                 default:
-                    rt = new GenericReview();
+                    rt = new VerifiedReviewProcessor();
                     break;
             }
 

@@ -15,7 +15,7 @@ namespace Holders
         public SaltoReview(ReviewContext context)
         {
             m_context = context;
-            m_data = context.RawReview.m_rdata.m_salto_rev;
+            m_data = context.Record.m_rdata.m_salto_rev;
         }
 
         #endregion

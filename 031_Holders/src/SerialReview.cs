@@ -18,7 +18,7 @@ namespace Holders
 		public SerialReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_ser_rev;
+			revData = context.Record.m_rdata.m_ser_rev;
 		}
 
 		public override void Execute()

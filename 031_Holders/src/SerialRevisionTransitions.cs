@@ -11,7 +11,7 @@ namespace Holders
 		public SerialRevisionTransitions(ReviewContext e)
 		{
 			this.context = e;
-			this.revision = e.ReviewRecord.m_rdata.m_ser_rev;
+			this.revision = e.Record.m_rdata.m_ser_rev;
 		}
 
 		public override void Execute()

@@ -18,7 +18,7 @@ namespace Holders
 		public UnibusInfoReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_uinfo_rev;
+			revData = context.Record.m_rdata.m_uinfo_rev;
 		}
 
 		public override void Execute()

@@ -18,7 +18,7 @@ namespace Holders
 		public WalkTestReview(ReviewContext context)
 		{
 			this.context = context;
-			revData = context.RawReview.m_rdata.m_walktest_rev;
+			revData = context.Record.m_rdata.m_walktest_rev;
 		}
 
 		public override void Execute()

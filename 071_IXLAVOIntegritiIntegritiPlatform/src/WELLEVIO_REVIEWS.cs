@@ -18,12 +18,55 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public unsafe struct REVIEW_T
+    public struct REVIEW_T
     {
         public uint m_sequence;
         public TSTAMP_T m_tstamp;
         public REVIEW_TYPE_T m_rtype;
-        public fixed byte m_data[29];
+        public REV_CLASS_FLAGS_T m_rclassify;
+        public RLEVEL_T m_rlevel;
+        public IRR_PRIORITY_T m_rpriority_OBSOLETE_V_4_2_1;
+        public REVIEW_DATA_T m_rdata;
+    }
+
+    /// <summary>
+    /// Review level of a record (callers convert it to the database's review level).
+    /// </summary>
+    public enum RLEVEL_T : byte { }
+
+    /// <summary>
+    /// Priority of a record; no longer used from version 4.2.1.
+    /// </summary>
+    public enum IRR_PRIORITY_T : byte { }
+
+    /// <summary>
+    /// Classification flags of a review record, one bit per classification.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REV_CLASS_FLAGS_T
+    {
+        public uint m_bits;
+    }
+
+    /// <summary>
+    /// The type's data of a review record: one view per review type over the same 23 bytes that
+    /// follow the record's header (40 bytes in all).
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1, Size = 23)]
+    [HardwareClass]
+    public struct REVIEW_DATA_T
+    {
+        [FieldOffset(0)]
+        public PUP_REV_T m_pup_rev;
+        [FieldOffset(0)]
+        public XMIT_INPUT_REV_T m_xmit_input_rev;
+        [FieldOffset(0)]
+        public XMIT_ONOFF_REV_T m_xmit_onoff_rev;
+        [FieldOffset(0)]
+        public XMIT_NEW_INPUT_REV_T m_xmit_new_input_rev;
+        [FieldOffset(0)]
+        public ZST_REV_T m_zst_rev;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
