@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using IXLAVO.Util;
 using QuavotraPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
@@ -466,16 +467,16 @@ namespace Holders
         }
 
         /// <summary>
-        /// The module is wrapped in an EntityAddress so that its m_siren view can be taken. That
-        /// view is the form stored in the action; the last argument of the EntityAddress is 0.
+        /// The module is wrapped in an EntityKey so that its m_siren view can be taken. That
+        /// view is the form stored in the action; the last argument of the EntityKey is 0.
         /// </summary>
         private bool createQuavotraSirenAction(SirenAction a, ref QuavotraPlatformDefinitions.ACTION_T t)
         {
             if (a == null)
                 return false;
             QuavotraPlatformDefinitions.MODULE_T m = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Siren as Entity);
-            var temp = new EntityAddress((QuavotraPlatformDefinitions.ENTITY_ENUM_T)QuavotraPlatformDefinitions.ENTITY_TYPE_T.MODULE, m.m_mod_type, (int)m.m_mod_num, 0);
-            t.m_adata.m_siren_action.m_siren = temp.Entity.m_siren;
+            var temp = new EntityKey((QuavotraPlatformDefinitions.ENTITY_ENUM_T)QuavotraPlatformDefinitions.ENTITY_TYPE_T.MODULE, m.m_mod_type, (int)m.m_mod_num, 0);
+            t.m_adata.m_siren_action.m_siren = temp.EntityData.m_siren;
             t.m_adata.m_siren_action.m_siren_time_100ms.Value = a.SirenTime100ms;
             t.m_adata.m_siren_action.m_tone = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.SIREN_TONE_T>(a.QuavotraSirenTone);
             t.m_adata.m_siren_action.m_flags.Flags = a.SirenActionFlags;

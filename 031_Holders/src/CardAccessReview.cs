@@ -16,7 +16,7 @@ namespace Holders
         public CardAccessReview(ReviewContext context)
         {
             m_Context = context;
-            m_AccessRev = context.Message.m_rdata.m_access_rev;
+            m_AccessRev = context.Record.m_rdata.m_access_rev;
         }
 
         #endregion Class constructors

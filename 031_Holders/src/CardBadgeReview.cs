@@ -29,7 +29,7 @@ namespace Holders
             : base()
         {
             context = e;
-            cardInfo = e.Message.m_rdata.m_cinfo_rev;
+            cardInfo = e.Record.m_rdata.m_cinfo_rev;
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
@@ -129,8 +130,8 @@ namespace Holders
                 }
 
                 var modt = converter.ConvertEntity<MODULE_T, LANModuleBase>(sirenObj);
-                var srcSirenId = new EntityAddress(ENTITY_ENUM_T.ENT_SIREN, modt.m_mod_type, (int) modt.m_mod_num, 0);
-                var srcSiren = srcSirenId.Entity;
+                var srcSirenId = new EntityKey(ENTITY_ENUM_T.ENT_SIREN, modt.m_mod_type, (int) modt.m_mod_num, 0);
+                var srcSiren = srcSirenId.EntityData;
                 // The counter advances only after a slot is filled, so it always equals the number
                 // of sirens written. Slots past it keep their default value.
                 area_sirens[dstSirenCounter++] = srcSiren.m_siren;

@@ -170,7 +170,7 @@ namespace Holders
             hmsg.m_inhibit_input = converter.ConvertEntity<INPUT_T, Entity>(config.InputToInhibit);
 
             // Only the time-period part of the built address goes into the packet.
-            hmsg.m_free_access_tperiod = EntityAddressing.CreateAddress(config.FreeAccessTimePeriod).Address.m_tperiod;
+            hmsg.m_free_access_tperiod = EntityAddressing.CreateAddress(config.FreeAccessTimePeriod).EntityData.m_tperiod;
 
             hmsg.m_gdp.Parameter0 = config.GenericDownloadParameters0;
             hmsg.m_gdp.Parameter1 = config.GenericDownloadParameters1;

@@ -147,7 +147,7 @@ namespace Holders
             FOREIGNP_T iorP = CreateDefault<FOREIGNP_T>((byte[])null);
             iorP.Name = GetTruncatedName(foreignEntity, 32u);
             iorP.m_controller_id = controllerId;
-            iorP.m_entity = EntityAddressing.CreateAddress(foreignEntity.Entity).m_address;
+            iorP.m_entity = EntityAddressing.CreateAddress(foreignEntity.Entity).EntityData;
 
             return iorP;
         }

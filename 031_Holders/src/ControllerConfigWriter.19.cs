@@ -34,14 +34,14 @@ namespace Holders
 
             // The type of each linked entity comes from its address; it fills the eight type slots
             // of the record below.
-            IntegritiEntityType entity1Type = EntityAddressing.CreateAddress(Sentinel0763.Invoke(entity)).EntityType;
-            IntegritiEntityType entity2Type = EntityAddressing.CreateAddress(InstanceHolder0569.Invoke(entity)).EntityType;
-            IntegritiEntityType entity3Type = EntityAddressing.CreateAddress(SelfHolder0772.Invoke(entity)).EntityType;
-            IntegritiEntityType entity4Type = EntityAddressing.CreateAddress(InstanceHolder1365.Invoke(entity)).EntityType;
-            IntegritiEntityType entity5Type = EntityAddressing.CreateAddress(Sentinel146.Invoke(entity)).EntityType;
-            IntegritiEntityType entity6Type = EntityAddressing.CreateAddress(InstanceHolder1096.Invoke(entity)).EntityType;
-            IntegritiEntityType entity7Type = EntityAddressing.CreateAddress(SingletonHolder933.Invoke(entity)).EntityType;
-            IntegritiEntityType entity8Type = EntityAddressing.CreateAddress(SingletonHolder1015.Invoke(entity)).EntityType;
+            IntegritiEntityType entity1Type = EntityAddressing.CreateAddress(Sentinel0763.Invoke(entity)).EntityData;
+            IntegritiEntityType entity2Type = EntityAddressing.CreateAddress(InstanceHolder0569.Invoke(entity)).EntityData;
+            IntegritiEntityType entity3Type = EntityAddressing.CreateAddress(SelfHolder0772.Invoke(entity)).EntityData;
+            IntegritiEntityType entity4Type = EntityAddressing.CreateAddress(InstanceHolder1365.Invoke(entity)).EntityData;
+            IntegritiEntityType entity5Type = EntityAddressing.CreateAddress(Sentinel146.Invoke(entity)).EntityData;
+            IntegritiEntityType entity6Type = EntityAddressing.CreateAddress(InstanceHolder1096.Invoke(entity)).EntityData;
+            IntegritiEntityType entity7Type = EntityAddressing.CreateAddress(SingletonHolder933.Invoke(entity)).EntityData;
+            IntegritiEntityType entity8Type = EntityAddressing.CreateAddress(SingletonHolder1015.Invoke(entity)).EntityData;
 
             // Each slot's type is then passed by ref with a second value read from the entity, so
             // the type written may differ from the one taken from the address.

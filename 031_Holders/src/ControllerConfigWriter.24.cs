@@ -40,7 +40,7 @@ namespace Holders
 
             ENTITY_T entityID = new ENTITY_T();
             entityID.ChangeStructType(fileID);
-            EntityAddress tempNextChange = new EntityAddress(entityID);
+            EntityKey tempNextChange = new EntityKey(entityID);
 
 
             //Building our response object
@@ -72,7 +72,7 @@ namespace Holders
         /// <returns>Next workable change for the panel</returns>
         public ControllerWriteRequest BuildModuleCommand(ControlModule controlModule)
         {
-            EntityAddress entityID = new EntityAddress(STRUCT_TYPE_T.CONTROL, 1);
+            EntityKey entityID = new EntityKey(STRUCT_TYPE_T.CONTROL, 1);
             // The host is cast to Controller, so a module whose host is another type throws here.
             // The address is always control item 1.
             ControllerWriteRequest info = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, (Controller)controlModule.Host, entityID, controlModule);

@@ -10,11 +10,11 @@ namespace Holders
             // controller as zero.
             IXLAVO.Integriti.IntegritiPlatformDefinitions.REVIEW_FILTER_T result;
             result = default(IXLAVO.Integriti.IntegritiPlatformDefinitions.REVIEW_FILTER_T);
-            result.m_entity_filter1 = EntityAddressing.CreateAddress(StaticHolder111.Invoke(filter)).Value;
-            result.m_entity_filter2 = EntityAddressing.CreateAddress(InstanceHolder02810.Invoke(filter)).Value;
-            result.m_entity_filter3 = EntityAddressing.CreateAddress(InstanceHolder1010.Invoke(filter)).Value;
-            result.m_entity_filter4 = EntityAddressing.CreateAddress(Holder052.Invoke(filter)).Value;
-            result.m_entity_filter5 = EntityAddressing.CreateAddress(SingletonHolder962.Invoke(filter)).Value;
+            result.m_entity_filter1 = EntityAddressing.CreateAddress(StaticHolder111.Invoke(filter)).EntityData;
+            result.m_entity_filter2 = EntityAddressing.CreateAddress(InstanceHolder02810.Invoke(filter)).EntityData;
+            result.m_entity_filter3 = EntityAddressing.CreateAddress(InstanceHolder1010.Invoke(filter)).EntityData;
+            result.m_entity_filter4 = EntityAddressing.CreateAddress(Holder052.Invoke(filter)).EntityData;
+            result.m_entity_filter5 = EntityAddressing.CreateAddress(SingletonHolder962.Invoke(filter)).EntityData;
             // Several values are packed into m_type as bit fields; each Apply writes its own bits
             // of the same field, mirroring the four reads in the reverse conversion.
             StateBitMapping.PackCommsTaskGroup(ref result.m_group, InstanceHolder03510.Invoke(filter));

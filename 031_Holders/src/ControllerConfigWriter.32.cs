@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.ORM;
@@ -30,7 +31,7 @@ namespace Holders
 				List<Door> doors;
 				// Doors whose controller is not among the target controllers have no bucket and
 				// are left out of every mask.
-				if (doorsIndexedByAddress.TryGetValue(EntityAddress.GetControllerId(door.m_Address), out doors))
+				if (doorsIndexedByAddress.TryGetValue(EntityKey.GetControllerId(door.m_Address), out doors))
 				{
 					doors.Add(door);
 				}
@@ -117,7 +118,7 @@ namespace Holders
 				List<Auxiliary> indexes;
 				// Auxiliaries on controllers outside the target set are ignored rather than sent
 				// anywhere.
-				if (indexedByAddress.TryGetValue(EntityAddress.GetControllerId(aux.m_Address), out indexes))
+				if (indexedByAddress.TryGetValue(EntityKey.GetControllerId(aux.m_Address), out indexes))
 				{
 					indexes.Add(aux);
 				}
@@ -217,7 +218,7 @@ namespace Holders
 			TLISTP_T tlistp = CommonCodebase.FromBytes<TLISTP_T>(request.Data, 0);
 			TelephoneNumberList tlist = GetOrCreateEntity<TelephoneNumberList>(request);
 			SetTruncatedName(tlist, tlistp.Name, 32u);
-			tlist.m_EntityReference = request.EntityReference.Value;
+			tlist.m_EntityReference = request.EntityReference.EntityData;
 			// The controller record holds the full list, so it replaces the existing entries; zero
 			// references mark empty slots and repeated references are added once.
 			tlist.m_TelephoneNumbers.Clear();

@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 namespace Holders
 {
     using System;
@@ -50,7 +51,7 @@ namespace Holders
                         telNum.m_etf.Type = ENTITY_ENUM_T.ENT_TELNUM;
                         ENTITY_T entity = default(ENTITY_T);
                         entity.SetBytes(telNum);
-                        EntityAddress address = new EntityAddress(entity);
+                        EntityKey address = new EntityKey(entity);
                         ReportAlert(ErrorType.Warning, string.Concat(address.ToString(), ResourceStrings.GetString(10201), cont.Name));
                     }
                     else

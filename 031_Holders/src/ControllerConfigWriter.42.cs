@@ -206,7 +206,7 @@ namespace Holders
             SharedSingletonHolder33.Apply(ref modp.m_door_prog.m_dpg, SingletonHolder1066.Invoke(terminal));
 
             // AAREA
-            modp.m_aalist = EntityAddressing.CreateAddress(Sentinel71.Invoke(terminal)).Payload.m_alist;
+            modp.m_aalist = EntityAddressing.CreateAddress(Sentinel71.Invoke(terminal)).EntityData.m_alist;
             // The area is stored as a byte id, so only numbers the converter can express in one
             // byte fit here.
             modp.m_aarea = Sentinel050.Apply(converter.ToByteId(SingletonHolder025.Invoke(terminal)));

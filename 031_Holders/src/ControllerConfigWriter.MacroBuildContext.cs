@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Qualifications;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
@@ -147,7 +148,7 @@ namespace Holders
                         ENTITY_T entity_T = e.m_edata.m_ent[b];
                         if (entity_T.m_generic.m_etf.Value == ENTITY_ENUM_T.ENTITY_DATABASE_NUMBER)
                         {
-                            NumericValueToken value = new NumericValueToken((long)new EntityAddress(entity_T).DatabaseNumber);
+                            NumericValueToken value = new NumericValueToken((long)new EntityKey(entity_T).DatabaseNumber);
                             stack.Push(new ValueExpression(value));
                         }
                         else if (entity_T.m_generic.m_etf.Value != ENTITY_ENUM_T.ENTITY_NONE)
@@ -239,7 +240,7 @@ namespace Holders
                 EntityValueToken token = exprValue.Value as EntityValueToken;
                 if (token != null)
                 {
-                    EntityAddress address = new EntityAddress(token.Entity);
+                    EntityKey address = new EntityKey(token.Entity);
                     // The entity is resolved against this controller. Door and lift-floor entities
                     // get a resource-string prefix before the name.
                     Entity entity = EntityAddressing.ResolveEntity(address, controller);

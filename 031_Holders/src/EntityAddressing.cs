@@ -11,11 +11,11 @@ namespace Holders
 /// </summary>
 public static class EntityAddressing
 {
-   public static EntityAddress CreateAddress(IXLAVO.Integriti.DbObjects.Entity entity)
+   public static EntityKey CreateAddress(IXLAVO.Integriti.DbObjects.Entity entity)
    {
       // A null entity gives an empty address rather than null, so callers can test IsEmpty instead
       // of null.
-      if ((object)entity==null) return  new EntityAddress();
+      if ((object)entity==null) return  new EntityKey();
  EntityStructMap.EntityDescriptor descriptor = EntityStructMap.Resolve(SingletonHolder8.Call(entity));
 IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_ENUM_T entityEnum = descriptor.EntityEnum;
 IXLAVO.Integriti.IntegritiPlatformDefinitions.STRUCT_TYPE_T structType = descriptor.StructType;
@@ -23,7 +23,7 @@ IXLAVO.Integriti.IntegritiPlatformDefinitions.STRUCT_TYPE_T structType = descrip
 // with module type 255 and module number 0.
 if (entity is IXLAVO.Integriti.DbObjects.Qualifications.UserQualification)
 {
-      return new EntityAddress(entityEnum, (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)255, 0, StaticHolder079.Call((IXLAVO.Integriti.DbObjects.GlobalEntity)(object)entity));
+      return new EntityKey(entityEnum, (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)255, 0, StaticHolder079.Call((IXLAVO.Integriti.DbObjects.GlobalEntity)(object)entity));
    
 }
 if (entity is IXLAVO.Integriti.DbObjects.LANModuleBase)
@@ -32,12 +32,12 @@ if (entity is IXLAVO.Integriti.DbObjects.LANModuleBase)
 IXLAVO.Integriti.DbObjects.LANModuleBase lanModule = entity as IXLAVO.Integriti.DbObjects.LANModuleBase;
 // LAN modules are tested before ModuleEntity so they are addressed by their own module type and
 // number, with entity number 0.
-return new EntityAddress(entityEnum, descriptor.PlatformModuleType, StaticHolder0223.Call(lanModule), 0);
+return new EntityKey(entityEnum, descriptor.PlatformModuleType, StaticHolder0223.Call(lanModule), 0);
 }if (entity is IXLAVO.Integriti.DbObjects.Location)
 {
-      EntityAddress address = new EntityAddress();
-InstanceHolder1333.Invoke(ref address.PlatformEntity,default (IXLAVO.Integriti.IntegritiPlatformDefinitions.LOCATION_T));
-address.PlatformEntity.m_location.m_number =LocationNumberConverter.Invoke( (ushort)StaticHolder079.Call(entity as IXLAVO.Integriti.DbObjects.Location));
+      EntityKey address = new EntityKey();
+InstanceHolder1333.Invoke(ref address.EntityData,default (IXLAVO.Integriti.IntegritiPlatformDefinitions.LOCATION_T));
+address.EntityData.m_location.m_number =LocationNumberConverter.Invoke( (ushort)StaticHolder079.Call(entity as IXLAVO.Integriti.DbObjects.Location));
 return address;
    
 }
@@ -48,18 +48,18 @@ IXLAVO.Integriti.DbObjects.GlobalEntity globalEntity = entity as IXLAVO.Integrit
 // When this test is non-zero the number is counted from the top. For example, values of 100 and 98
 // give 100 - 98 + 1 = 3.
 if (Sentinel027.Invoke(InstanceHolder0727.Call(globalEntity))!= 0) {
-return new EntityAddress(
+return new EntityKey(
    structType,
    StaticHolder073.Call( globalEntity)-StaticHolder079.Call(globalEntity)+1);
    }
-return new EntityAddress(structType,StaticHolder079.Call(globalEntity));
+return new EntityKey(structType,StaticHolder079.Call(globalEntity));
    
 }
 if (entity is IXLAVO.Integriti.DbObjects.ModuleEntity)
 {
       
 IXLAVO.Integriti.DbObjects.ModuleEntity moduleEntity = entity as IXLAVO.Integriti.DbObjects.ModuleEntity;
-return new EntityAddress(entityEnum,
+return new EntityKey(entityEnum,
    EntityStructMap.Resolve(InstanceHolder0436.Call(moduleEntity)).PlatformModuleType,
    (int)InstanceHolder02310.Call(moduleEntity),
    (int)InstanceHolder1393.Call( moduleEntity));
@@ -73,12 +73,12 @@ IXLAVO.Integriti.DbObjects.ControllerEntity controllerEntity = entity as IXLAVO.
 // form is used.
 if (entityEnum!=0)
    {
-return new EntityAddress(entityEnum,
+return new EntityKey(entityEnum,
 (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)255, 
 0, 
 StaticHolder0223.Call(controllerEntity)) ;
    }
-return new EntityAddress(structType,StaticHolder0223.Call(controllerEntity));
+return new EntityKey(structType,StaticHolder0223.Call(controllerEntity));
    
 }
 // Any other entity type gives null, not an empty address, so callers must handle both.
@@ -86,7 +86,7 @@ return null;
    
 }
 
-public static IXLAVO.Integriti.DbObjects.Entity ResolveEntity(EntityAddress address,IXLAVO.Integriti.DbObjects.Controller controller)
+public static IXLAVO.Integriti.DbObjects.Entity ResolveEntity(EntityKey address,IXLAVO.Integriti.DbObjects.Controller controller)
 {
       // A return of zero means unresolved and maps to a null entity.
       long entityId = ResolveEntityId
@@ -95,18 +95,18 @@ if (entityId==0) return null;
 return InstanceHolder0219.Invoke(entityId,(IXLAVO.Integriti.DbObjects.ControllerType)0);
 }
 
-public static long ResolveEntityId(EntityAddress address,IXLAVO.Integriti.DbObjects.Controller controller,string context)
+public static long ResolveEntityId(EntityKey address,IXLAVO.Integriti.DbObjects.Controller controller,string context)
 {
 if (address.IsEmpty()) return 0;
- EntityStructMap.EntityDescriptor descriptor = EntityStructMap.Resolve(address.EntityEnum);
+ EntityStructMap.EntityDescriptor descriptor = EntityStructMap.Resolve(address.EntityType);
 // If the entity enum has no model type, the struct type is tried before giving up.
 if (InstanceHolder11311.Invoke(descriptor.ModelType,null)) descriptor = EntityStructMap.Resolve(address.StructType);
 if (InstanceHolder11311.Invoke(descriptor.ModelType,null))
 {
 // Enum value 34 with no model type is resolved through its process id.
-if (address.EntityEnum == (IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_ENUM_T)34)
+if (address.EntityType == (IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_ENUM_T)34)
 {
-return ResolveProcessEntityId(SelfHolder65.Call(controller), address.PlatformEntity);
+return ResolveProcessEntityId(SelfHolder65.Call(controller), address.EntityData);
 }
    }
 
@@ -131,7 +131,7 @@ return EmberCache.Invoke(
 if (InstanceHolder11311.Invoke(descriptor.ModelType,null)) {
 if (context != null) {
 if (SingletonHolder0463.Call(context, ResourceStrings.GetString(12636))) {
-InstanceHolder128.Invoke((IXLAVO.Logging.LogLevel)3, ResourceStrings.GetString(12653), new object[] { ControllerNameSource.Call(controller), address.EntityEnum, address.StructType, context});
+InstanceHolder128.Invoke((IXLAVO.Logging.LogLevel)3, ResourceStrings.GetString(12653), new object[] { ControllerNameSource.Call(controller), address.EntityType, address.StructType, context});
 }
 }
 return 0;
@@ -141,18 +141,18 @@ return 0;
 switch (descriptor.IdentityType)
 {
 case (IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType)2:
-return Holder003.Invoke((ushort)SelfHolder65.Call(controller), descriptor.EntityType, (uint)address.Number);
+return Holder003.Invoke((ushort)SelfHolder65.Call(controller), descriptor.EntityType, (uint)address.ItemNumber);
 case (IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType)3:
 
  EntityStructMap.EntityDescriptor moduleDescriptor = EntityStructMap.Resolve(address.ModuleType);
-return Sentinel0682.Invoke((ushort)SelfHolder65.Call(controller), descriptor.EntityType,moduleDescriptor.ModuleType, (byte)address.ModuleNumber, (byte)address.Number);
+return Sentinel0682.Invoke((ushort)SelfHolder65.Call(controller), descriptor.EntityType,moduleDescriptor.ModuleType, (byte)address.ModuleNumber, (byte)address.ItemNumber);
 case (IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType)1:
 
 
-return BuildIdFromType(descriptor.ModelType, address.Number,controller);
+return BuildIdFromType(descriptor.ModelType, address.ItemNumber,controller);
 default:
 
-InstanceHolder128.Invoke((IXLAVO.Logging.LogLevel)3, ResourceStrings.GetString(12857), new object[] { ControllerNameSource.Call(controller), address.EntityEnum, context});
+InstanceHolder128.Invoke((IXLAVO.Logging.LogLevel)3, ResourceStrings.GetString(12857), new object[] { ControllerNameSource.Call(controller), address.EntityType, context});
 return 0;
 
 }

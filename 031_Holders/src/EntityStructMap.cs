@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 namespace Holders {
     using System;
     using System.Collections.Generic;
@@ -162,7 +163,7 @@ namespace Holders {
         /// Builds a controller address from a database entity ID; the entity kind is taken from the
         /// ID itself, and the identity kind of that entity decides which address form is used.
         /// </summary>
-        public static EntityAddress ResolveEntityLink(long e) {
+        public static EntityKey ResolveEntityLink(long e) {
             EntityType i = Sentinel0172.Invoke(e);
             EntityDescriptor f = Resolve(i);
 
@@ -173,17 +174,17 @@ namespace Holders {
                 case EntityIdentityType.Flat:
                 case EntityIdentityType.Parent:
 
-                    return new EntityAddress(f.StructType, SelfHolder57.Invoke(e));
+                    return new EntityKey(f.StructType, SelfHolder57.Invoke(e));
                 case EntityIdentityType.UserIndexed:
                     // The module type comes from a second lookup on a value read out of the ID,
                     // not from the entity's own descriptor.
                     MOD_TYPES_T g = Resolve(BufferSlot.Invoke(e)).ModType;
                     // Both ID parts are cast to int, so any bits above 32 are dropped.
-                    return new EntityAddress(f.EntityEnum, g, (int)SingletonHolder1410.Invoke(e), (int)IdLowPart.Invoke(e));
+                    return new EntityKey(f.EntityEnum, g, (int)SingletonHolder1410.Invoke(e), (int)IdLowPart.Invoke(e));
             }
 
             // Any other identity kind yields a default address rather than an error.
-            return new EntityAddress();
+            return new EntityKey();
         }
 
         private static void Register(EntityType e, STRUCT_TYPE_T f) {

@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -218,17 +219,17 @@ namespace Holders
 			Warnings.Add(warning);
 		}
 
-		public static IXLAVO.Integriti.DbObjects.ErrorType MapErrorType(EntityAddress.ValidationResult result)
+		public static IXLAVO.Integriti.DbObjects.ErrorType MapErrorType(EntityKey.ValidationResult result)
 		{
-			if (result == EntityAddress.ValidationResult.None)
+			if (result == EntityKey.ValidationResult.None)
 			{
 				return IXLAVO.Integriti.DbObjects.ErrorType.None;
 			}
-			if (result == EntityAddress.ValidationResult.ExcessiveWrites)
+			if (result == EntityKey.ValidationResult.ExcessiveWrites)
 			{
 				return IXLAVO.Integriti.DbObjects.ErrorType.ExcessiveMemoryWrites;
 			}
-			if (result == EntityAddress.ValidationResult.InsufficientWrites)
+			if (result == EntityKey.ValidationResult.InsufficientWrites)
 			{
 				return IXLAVO.Integriti.DbObjects.ErrorType.InsufficientMemoryWrites;
 			}
@@ -238,14 +239,14 @@ namespace Holders
 
 		public Entity CreateEntity(Controller controller, ENTITY_T rawEntity)
 		{
-			var address = new EntityAddress(rawEntity);
+			var address = new EntityKey(rawEntity);
 			// An empty address yields null silently, while an invalid address also adds a warning.
 			if (address.IsEmpty())
 			{
 				return null;
 			}
 			var result = address.Validate();
-			if (result != EntityAddress.ValidationResult.None)
+			if (result != EntityKey.ValidationResult.None)
 			{
 				AddWarning(MapErrorType(result), string.Format("String test V2.1", address), null);
 				return null;
@@ -255,7 +256,7 @@ namespace Holders
 
 		public ENTITY_T GetEntityType(Entity entity)
 		{
-			return EntityAddressing.CreateAddress(entity).RawEntity;
+			return EntityAddressing.CreateAddress(entity).EntityData;
 		}
 
 		public T ConvertEntity<T, T1>(T1 entity) where T : struct where T1 : Entity
@@ -265,7 +266,7 @@ namespace Holders
 
 		public static T NormalizeEntity<T, T1>(T1 entity) where T : struct where T1 : Entity
 		{
-			var rawEntity = EntityAddressing.CreateAddress(entity).RawEntity;
+			var rawEntity = EntityAddressing.CreateAddress(entity).EntityData;
 			if (entity == null)
 			{
 				// For a null entity, the module fields are reset so the record reads as "no

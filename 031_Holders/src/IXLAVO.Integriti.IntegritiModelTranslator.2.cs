@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;
@@ -84,18 +85,18 @@ namespace Holders
 
         public EntityValueToken(MacroEntityToken e) : base("")
         {
-            EntityAddress entInfo = EntityStructMap.ResolveEntityLink(e.Entity);
-            ENTITY_T entity = entInfo.entityId;
+            EntityKey entInfo = EntityStructMap.ResolveEntityLink(e.Entity);
+            ENTITY_T entity = entInfo.EntityData;
 
             // A boolean-state entity read by state is retyped to its state-object interface, and
             // read by flag to the flag interface. Entities of any other interface type keep the
             // interface they resolved with.
-            if (e.EntityValueAccessType == EntityValueAccessType.State && entInfo.entityInterfaceType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
+            if (e.EntityValueAccessType == EntityValueAccessType.State && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
             {
                 entity.m_generic.m_etf = ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE_STATEOBJECT;
             }
 
-            if (e.EntityValueAccessType == EntityValueAccessType.Flag && entInfo.entityInterfaceType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
+            if (e.EntityValueAccessType == EntityValueAccessType.Flag && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
             {
                 entity.m_generic.m_etf = ENTITY_ENUM_T.ENT_ENUM_INTERFACE_FLAG;
             }

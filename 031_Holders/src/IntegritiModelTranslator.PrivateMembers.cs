@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 namespace Holders;
 
 using System;
@@ -341,7 +342,7 @@ public sealed partial class ControllerConfigWriter
         {
             // Builds a module address from the siren's module type and number, with zero as the
             // last argument, and looks up that module on the request's controller.
-            var module = new EntityAddress(ENTITY_ENUM_T.ENT_MODULE, Siren.m_mod_type, CONV.ToInt(Siren.m_mod_num), 0).Address.m_module;
+            var module = new EntityKey(ENTITY_ENUM_T.ENT_MODULE, Siren.m_mod_type, CONV.ToInt(Siren.m_mod_num), 0).EntityData.m_module;
 
             return Owner.converter.GetEntity<MODULE_T, LANModuleBase>(Remote.Controller, module);
         }

@@ -17,7 +17,7 @@ namespace Holders
             t = e;
             // Copied once here; Execute passes fields of this copy by ref, so changes made there
             // are not seen in the context's record.
-            revision = e.Revision.m_rdata.m_locker_rev;
+            revision = e.Record.m_rdata.m_locker_rev;
         }
 
         public override void Execute()

@@ -30,7 +30,7 @@ namespace Holders
 		public CgiReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_cgi_rev;
+			m_specialisedData = e.Record.m_rdata.m_cgi_rev;
 		}
 
 		private ReviewContext m_context;
@@ -59,7 +59,7 @@ namespace Holders
 		public DoorSetupReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_door_setup_rev;
+			m_specialisedData = e.Record.m_rdata.m_door_setup_rev;
 		}
 
 		private ReviewContext m_context;
@@ -88,7 +88,7 @@ namespace Holders
 		public AreaCountReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_area_count_rev;
+			m_specialisedData = e.Record.m_rdata.m_area_count_rev;
 		}
 
 		private ReviewContext m_context;
@@ -145,7 +145,7 @@ namespace Holders
 		public SystemMessageReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_system_msg_rev;
+			m_specialisedData = e.Record.m_rdata.m_system_msg_rev;
 		}
 
 		private ReviewContext m_context;
@@ -190,7 +190,7 @@ namespace Holders
 		public XmitNewInputReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_xmit_new_input_rev;
+			m_specialisedData = e.Record.m_rdata.m_xmit_new_input_rev;
 		}
 
 		private ReviewContext m_context;
@@ -252,7 +252,7 @@ namespace Holders
 		public OsdpInfoReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_osdp_info_rev;
+			m_specialisedData = e.Record.m_rdata.m_osdp_info_rev;
 		}
 
 		private ReviewContext m_context;
@@ -277,7 +277,7 @@ namespace Holders
 		public PeerReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_peer_rev;
+			m_specialisedData = e.Record.m_rdata.m_peer_rev;
 		}
 
 		private ReviewContext m_context;
@@ -302,7 +302,7 @@ namespace Holders
 		public LicenseUsageReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_license_usage_rev;
+			m_specialisedData = e.Record.m_rdata.m_license_usage_rev;
 		}
 
 		private ReviewContext m_context;
@@ -331,7 +331,7 @@ namespace Holders
 		public LiftCallReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_lift_call_rev;
+			m_specialisedData = e.Record.m_rdata.m_lift_call_rev;
 		}
 
 		private ReviewContext m_context;
@@ -361,7 +361,7 @@ namespace Holders
 		public AlogAuxReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_alog_aux_rev;
+			m_specialisedData = e.Record.m_rdata.m_alog_aux_rev;
 		}
 
 		private ReviewContext m_context;
@@ -386,7 +386,7 @@ namespace Holders
 		public ReportedReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_reported_rev;
+			m_specialisedData = e.Record.m_rdata.m_reported_rev;
 		}
 
 		private ReviewContext m_context;
@@ -411,7 +411,7 @@ namespace Holders
 		public SkyReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_sky_rev;
+			m_specialisedData = e.Record.m_rdata.m_sky_rev;
 		}
 
 		private ReviewContext m_context;
@@ -452,7 +452,7 @@ namespace Holders
 		public LocationChangeReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_location_rev;
+			m_specialisedData = e.Record.m_rdata.m_location_rev;
 		}
 
 		private ReviewContext m_context;
@@ -483,7 +483,7 @@ namespace Holders
 		public UserCreateDeleteReview(ReviewContext e)
 		{
 			m_context = e;
-			m_specialisedData = e.Message.m_rdata.m_user_rev;
+			m_specialisedData = e.Record.m_rdata.m_user_rev;
 		}
 
 		private ReviewContext m_context;

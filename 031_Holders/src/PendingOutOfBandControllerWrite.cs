@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 namespace Holders
 {
     /// <summary>
@@ -42,7 +43,7 @@ namespace Holders
         /// <param name="whatFor"></param>
         /// <param name="controller"></param>
         /// <param name="reference"></param>
-        public ControllerWriteRequest(ControllerWriteRequest.WriteKind whatFor, IXLAVO.Integriti.DbObjects.Controller controller, EntityAddress reference) : base(controller, reference)
+        public ControllerWriteRequest(ControllerWriteRequest.WriteKind whatFor, IXLAVO.Integriti.DbObjects.Controller controller, EntityKey reference) : base(controller, reference)
         {
             // Only the kind is recorded here, so CausingEntityID stays 0, which the property
             // documents as having no causing entity.
@@ -55,7 +56,7 @@ namespace Holders
         /// <param name="controller"></param>
         /// <param name="reference"></param>
         /// <param name="causingEntity"></param>
-        public ControllerWriteRequest(ControllerWriteRequest.WriteKind whatFor, IXLAVO.Integriti.DbObjects.Controller controller, EntityAddress reference, IXLAVO.Integriti.DbObjects.Entity causingEntity) : base(controller, reference)
+        public ControllerWriteRequest(ControllerWriteRequest.WriteKind whatFor, IXLAVO.Integriti.DbObjects.Controller controller, EntityKey reference, IXLAVO.Integriti.DbObjects.Entity causingEntity) : base(controller, reference)
         {
             InstanceHolder0737.Invoke(this, whatFor);
             // Both values are taken from the causing entity at construction time, so later changes
@@ -287,7 +288,7 @@ namespace Holders
     public class ControllerWriteBase
     {
         private global::IXLAVO.Integriti.DbObjects.Controller _controller;
-        private EntityAddress _entityReference;
+        private EntityKey _entityReference;
         /// <summary>
         /// The array is stored and returned as the same instance, so changes made by a caller after
         /// setting it show up here too.
@@ -305,7 +306,7 @@ namespace Holders
         /// </summary>
         /// <param name="controller">The controller that this write is for</param>
         /// <param name="reference">The database entity this write concerns</param>
-        public ControllerWriteBase(global::IXLAVO.Integriti.DbObjects.Controller controller, EntityAddress reference)
+        public ControllerWriteBase(global::IXLAVO.Integriti.DbObjects.Controller controller, EntityKey reference)
         {
             // The controller and reference must be stored first, because the description built
             // next reads both back from this instance.
@@ -334,7 +335,7 @@ namespace Holders
         /// <summary>
         /// The database entity that this write refers to
         /// </summary>
-        public EntityAddress EntityReference
+        public EntityKey EntityReference
         {
             get
             {

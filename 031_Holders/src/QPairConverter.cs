@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,44 +19,44 @@ namespace Holders
             // The address is created from the entity, then its id is set from the pair's own id
             // field.
             var qee = EntityAddressing.CreateAddress(e.qualifiee_entity);
-            qee.Value.m_id = e.qualifiee_entity_id;
+            qee.EntityData.m_id = e.qualifiee_entity_id;
             var qer = EntityAddressing.CreateAddress(e.qualifier_entity);
-            qer.Value.m_id = e.qualifier_entity_id;
+            qer.EntityData.m_id = e.qualifier_entity_id;
             if (e is PermissionQPair pp)
             {
-                switch (qee.Value.m_type)
+                switch (qee.EntityData.m_type)
                 {
                     case ENTITY_ENUM_T.AREA:
-                        qee.Value.m_area.m_flags.m_bits.m_access = pp._access;
-                        qee.Value.m_area.m_flags.m_bits.m_override = pp._override;
-                        qee.Value.m_area.m_flags.m_bits.m_actions = pp._actions;
+                        qee.EntityData.m_area.m_flags.m_bits.m_access = pp._access;
+                        qee.EntityData.m_area.m_flags.m_bits.m_override = pp._override;
+                        qee.EntityData.m_area.m_flags.m_bits.m_actions = pp._actions;
                         break;
                     case ENTITY_ENUM_T.ALIST:
-                        qee.Value.m_alist.m_flags.m_bits.m_access = pp._access;
-                        qee.Value.m_alist.m_flags.m_bits.m_override = pp._override;
-                        qee.Value.m_alist.m_flags.m_bits.m_actions = pp._actions;
+                        qee.EntityData.m_alist.m_flags.m_bits.m_access = pp._access;
+                        qee.EntityData.m_alist.m_flags.m_bits.m_override = pp._override;
+                        qee.EntityData.m_alist.m_flags.m_bits.m_actions = pp._actions;
                         break;
                     // Doors and door lists take their flags from the separate _door* fields, not
                     // the area fields, and are always marked enabled.
                     case ENTITY_ENUM_T.DOOR:
-                        qee.Value.m_door.m_flags.m_bits.m_enabled = true;
-                        qee.Value.m_door.m_flags.m_bits.m_access = pp._doorAccess;
-                        qee.Value.m_door.m_flags.m_bits.m_override = pp._doorOverride;
-                        qee.Value.m_door.m_flags.m_bits.m_actions = pp._doorActions;
+                        qee.EntityData.m_door.m_flags.m_bits.m_enabled = true;
+                        qee.EntityData.m_door.m_flags.m_bits.m_access = pp._doorAccess;
+                        qee.EntityData.m_door.m_flags.m_bits.m_override = pp._doorOverride;
+                        qee.EntityData.m_door.m_flags.m_bits.m_actions = pp._doorActions;
                         break;
                     case ENTITY_ENUM_T.DLIST:
-                        qee.Value.m_dlist.m_flags.m_bits.m_enabled = true;
-                        qee.Value.m_dlist.m_flags.m_bits.m_access = pp._doorAccess;
-                        qee.Value.m_dlist.m_flags.m_bits.m_override = pp._doorOverride;
-                        qee.Value.m_dlist.m_flags.m_bits.m_actions = pp._doorActions;
+                        qee.EntityData.m_dlist.m_flags.m_bits.m_enabled = true;
+                        qee.EntityData.m_dlist.m_flags.m_bits.m_access = pp._doorAccess;
+                        qee.EntityData.m_dlist.m_flags.m_bits.m_override = pp._doorOverride;
+                        qee.EntityData.m_dlist.m_flags.m_bits.m_actions = pp._doorActions;
                         break;
                 }
             }
 
             QPAIR_T res = new QPAIR_T
             {
-                m_qualifiee = qee.Value,
-                m_qualifier = qer.Value
+                m_qualifiee = qee.EntityData,
+                m_qualifier = qer.EntityData
             };
             return res;
         }
@@ -117,17 +118,17 @@ namespace Holders
             , T a
         ) where T : QPair, new()
         {
-            var qualifiee = new EntityAddress(q.m_qualifiee);
-            var qualifier = new EntityAddress(q.m_qualifier);
+            var qualifiee = new EntityKey(q.m_qualifiee);
+            var qualifier = new EntityKey(q.m_qualifier);
 
             // Only warns; the pair is still built with the unresolved qualifiee.
-            if (qualifier.ENTITY_CODE != ENTITY_ENUM_T.ANY_VALUE)
+            if (qualifier.EntityType != ENTITY_ENUM_T.ANY_VALUE)
             {
-                if (qualifiee.ENTITY_CODE == ENTITY_ENUM_T.ANY_VALUE)
+                if (qualifiee.EntityType == ENTITY_ENUM_T.ANY_VALUE)
                 {
                     session.AddWarning(
                         ErrorType.Qualifier_wrong_entity,
-                        $@"Got no qualifiee for {qualifier.ENTITY_CODE}",
+                        $@"Got no qualifiee for {qualifier.EntityType}",
                         null
                     );
                 }
@@ -145,27 +146,27 @@ namespace Holders
             {
                 // Mirrors ToQPairT. Flags are read back only for the four entity types written
                 // there; other types leave the permission fields untouched.
-                switch (qualifiee.Value.m_type)
+                switch (qualifiee.EntityData.m_type)
                 {
                     case ENTITY_ENUM_T.AREA:
-                        pp._access = qualifiee.Value.m_area.m_flags.m_bits.m_access;
-                        pp._override = qualifiee.Value.m_area.m_flags.m_bits.m_override;
-                        pp._actions = qualifiee.Value.m_area.m_flags.m_bits.m_actions;
+                        pp._access = qualifiee.EntityData.m_area.m_flags.m_bits.m_access;
+                        pp._override = qualifiee.EntityData.m_area.m_flags.m_bits.m_override;
+                        pp._actions = qualifiee.EntityData.m_area.m_flags.m_bits.m_actions;
                         break;
                     case ENTITY_ENUM_T.ALIST:
-                        pp._access = qualifiee.Value.m_alist.m_flags.m_bits.m_access;
-                        pp._override = qualifiee.Value.m_alist.m_flags.m_bits.m_override;
-                        pp._actions = qualifiee.Value.m_alist.m_flags.m_bits.m_actions;
+                        pp._access = qualifiee.EntityData.m_alist.m_flags.m_bits.m_access;
+                        pp._override = qualifiee.EntityData.m_alist.m_flags.m_bits.m_override;
+                        pp._actions = qualifiee.EntityData.m_alist.m_flags.m_bits.m_actions;
                         break;
                     case ENTITY_ENUM_T.DOOR:
-                        pp._doorAccess = qualifiee.Value.m_door.m_flags.m_bits.m_access;
-                        pp._doorOverride = qualifiee.Value.m_door.m_flags.m_bits.m_override;
-                        pp._doorActions = qualifiee.Value.m_door.m_flags.m_bits.m_actions;
+                        pp._doorAccess = qualifiee.EntityData.m_door.m_flags.m_bits.m_access;
+                        pp._doorOverride = qualifiee.EntityData.m_door.m_flags.m_bits.m_override;
+                        pp._doorActions = qualifiee.EntityData.m_door.m_flags.m_bits.m_actions;
                         break;
                     case ENTITY_ENUM_T.DLIST:
-                        pp._doorAccess = qualifiee.Value.m_dlist.m_flags.m_bits.m_access;
-                        pp._doorOverride = qualifiee.Value.m_dlist.m_flags.m_bits.m_override;
-                        pp._doorActions = qualifiee.Value.m_dlist.m_flags.m_bits.m_actions;
+                        pp._doorAccess = qualifiee.EntityData.m_dlist.m_flags.m_bits.m_access;
+                        pp._doorOverride = qualifiee.EntityData.m_dlist.m_flags.m_bits.m_override;
+                        pp._doorActions = qualifiee.EntityData.m_dlist.m_flags.m_bits.m_actions;
                         break;
                 }
             }

@@ -1,3 +1,4 @@
+using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using System.Collections.Concurrent;
 using IXLAVO.ORM;
@@ -509,7 +510,7 @@ namespace Holders
         {
             try
             {
-                EntityAddress m_report = new EntityAddress(entity);
+                EntityKey m_report = new EntityKey(entity);
 
                 // Entity type 9 is resolved through the module carried in the reader part of the
                 // entity, bypassing the address resolution below.
@@ -518,11 +519,11 @@ namespace Holders
                     return ResolveModuleId(control, entity.m_reader.m_mod_type, entity.m_reader.m_mod_num);
                 }
                 // Check to see if the entity is a module
-                if (m_report.Entity.m_type == (ENTITY_ENUM_T)3)
+                if (m_report.EntityData.m_type == (ENTITY_ENUM_T)3)
                 {
                     // Change the type
-                    m_report.Entity.m_module.m_mod_type =
-                        MapModuleType(m_report.Entity.m_module.m_mod_type);
+                    m_report.EntityData.m_module.m_mod_type =
+                        MapModuleType(m_report.EntityData.m_module.m_mod_type);
                 }
 
                 // A null result or any exception maps to 0, so 0 is the "not found" value for
@@ -591,7 +592,7 @@ namespace Holders
             {
                 // Builds a module address (entity type 3) with the mapped module type, the
                 // record's module number and 0 for the remaining field; any failure yields 0.
-                return EntityAddressing.ResolveEntityId(new EntityAddress((ENTITY_ENUM_T)3, MapModuleType(module),
+                return EntityAddressing.ResolveEntityId(new EntityKey((ENTITY_ENUM_T)3, MapModuleType(module),
                     (int)record.ModeNum(), 0), control, ResourceStrings.GetString(14997));
             }
             catch (Exception)
@@ -646,14 +647,14 @@ namespace Holders
                 // the same address resolution; the result of the copy is not checked.
                 bool _blah = Cast.Into(ref tmpEnt, test);
 
-                EntityAddress m_report = new EntityAddress(tmpEnt);
+                EntityKey m_report = new EntityKey(tmpEnt);
                 // Module addresses need their type mapped before resolution, the same step as in
                 // ResolveEntityIdFromEntity.
-                if (m_report.Entity.m_type == (ENTITY_ENUM_T)3)
+                if (m_report.EntityData.m_type == (ENTITY_ENUM_T)3)
                 {
                     // Change the type
-                    m_report.Entity.m_module.m_mod_type =
-                        MapModuleType(m_report.Entity.m_module.m_mod_type);
+                    m_report.EntityData.m_module.m_mod_type =
+                        MapModuleType(m_report.EntityData.m_module.m_mod_type);
                 }
 
                 Entity m_device_t = EntityAddressing.ResolveEntity(m_report, control);

@@ -14,7 +14,7 @@ namespace Holders
         public RfEventReview(ReviewContext e)
         {
             t = e;
-            revision = e.Revision.m_rdata.m_rf_event;
+            revision = e.Record.m_rdata.m_rf_event;
         }
 
         public override void Execute()

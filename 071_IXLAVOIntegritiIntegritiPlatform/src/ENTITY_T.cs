@@ -46,6 +46,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         [FieldOffset(0)]
         public ENTITY_TYPE_T m_etf;
+        /// <summary>
+        /// The type byte read as the entity type (031 compares and switches on it).
+        /// </summary>
+        [FieldOffset(0)]
+        public ENTITY_ENUM_T m_type;
         [FieldOffset(1)]
         public FILE_ID_T m_fileid;
         [FieldOffset(2)]

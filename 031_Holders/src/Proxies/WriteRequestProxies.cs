@@ -1,0 +1,13 @@
+// Call proxies over the controller write request (its controller, data and entity reference) and
+// object names/text, each pinned by the argument and result types at every call site.
+namespace Holders
+{
+    internal static class InstanceHolder0772 { internal static global::IXLAVO.Integriti.DbObjects.Controller Access(global::Holders.ControllerWriteBase o) => o.Controller; internal static global::IXLAVO.Integriti.DbObjects.Controller Apply(global::Holders.ControllerWriteBase o) => o.Controller; internal static global::IXLAVO.Integriti.DbObjects.Controller Get(global::Holders.ControllerWriteBase o) => o.Controller; internal static global::IXLAVO.Integriti.DbObjects.Controller Invoke(global::Holders.ControllerWriteBase o) => o.Controller; internal static global::IXLAVO.Integriti.DbObjects.Controller Resolve(global::Holders.ControllerWriteBase o) => o.Controller; }
+    internal static class Sentinel0362 { internal static byte[] Invoke(global::Holders.ControllerWriteBase o) => o.Data; internal static byte[] Resolve(global::Holders.ControllerWriteBase o) => o.Data; }
+    internal static class InstanceHolder1355 { internal static void Invoke(global::Holders.ControllerWriteBase o, byte[] value) { o.Data = value; } }
+    internal static class SelfHolder051 { internal static void Invoke(global::Holders.ControllerWriteBase o, global::IXLAVO.Integriti.WELLEVIO.EntityKey value) { o.EntityReference = value; } }
+    internal static class StaticHolder0112 { internal static void Invoke(global::Holders.ControllerWriteBase o, string value) { o.Description = value; } }
+    internal static class EntityReferenceAccessor { internal static global::IXLAVO.Integriti.WELLEVIO.EntityKey Get(global::Holders.ControllerWriteBase o) => o.EntityReference; internal static global::IXLAVO.Integriti.WELLEVIO.EntityKey Invoke(global::Holders.ControllerWriteBase o) => o.EntityReference; internal static global::IXLAVO.Integriti.WELLEVIO.EntityKey Resolve(global::Holders.ControllerWriteBase o) => o.EntityReference; }
+    internal static class StringBuilderReader { internal static string Access(object o) => o.ToString(); internal static string Invoke(object o) => o.ToString(); internal static string Resolve(object o) => o.ToString(); }
+    internal static class ControllerNameSource { internal static string Call(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.Name; internal static string Invoke(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.Name; internal static string Resolve(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.Name; }
+}
