@@ -109,6 +109,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public AUX_T m_ac_compressor;
+        public AUX_T m_ac_fan;
+        public AUX_T m_ac_reverse;
+        public AUX_T m_bypass_damper;
+        public AUX_T m_compressor2;
+        public AUX_T m_fresh_damper;
+        public byte m_min_zones_for_bypass;
+        public byte m_return_zone;
 
         public string Name
         {
@@ -137,6 +145,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public short m_gain;
+        public int m_offset;
+        public byte m_overall_shift;
 
         public string Name
         {
@@ -151,6 +162,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public short m_integriti_floor;
 
         public string Name
         {
@@ -165,6 +177,30 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ushort m_accode;
+        public ushort m_accode_high;
+        public SIREN_TONE_T m_arm_fail_tone;
+        public SIREN_TONE_T m_arm_ok_tone;
+        public SIREN_TONE_T m_arm_problem_tone;
+        public ACTION_T m_close_action;
+        public ACTION_T m_count_action;
+        public ACTION_T m_entry_action;
+        public SIREN_TONE_T m_entry_tone;
+        public ACTION_T m_exit_action;
+        public SIREN_TONE_T m_exit_tone;
+        public ACTION_T m_isolate_action;
+        public ACTION_T m_on_siren_action;
+        public ENTITY_T m_pending_ind_aux;
+        public ENTITY_T m_rearm_qualifier;
+        public AREA_SIREN_MODE_T m_siren_emode;
+        public AREA_SIREN_MODE_T m_siren_imode;
+        public ENTITY_T m_sms_number;
+        public byte m_sub_area;
+        public ACTION_T m_test_action;
+        public ACTION_T m_unseal_action;
+        public byte m_verify_group;
+        public ACTION_T m_warn_action;
+        public SIREN_TONE_T m_warn_tone;
 
         public string Name
         {
@@ -193,6 +229,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public uint m_calibration;
 
         public string Name
         {
@@ -207,6 +244,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public CTYPE_TABLE_T m_card_type;
+        public CARDFORMAT_ITEM_NO_T m_next_format_item;
+        public WIEG_TYPE_T m_wieg_format;
 
         public string Name
         {
@@ -221,6 +261,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public CARDFORMAT_ITEM_NO_T m_card_format;
+        public uint m_site_num;
 
         public string Name
         {
@@ -249,6 +291,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public COMPARE_ACTION_T m_above_trg1;
+        public COMPARE_ACTION_T m_above_trg2;
+        public ACTION_T m_action1;
+        public ACTION_T m_action2;
+        public COMPARE_ACTION_T m_below_trg1;
+        public COMPARE_ACTION_T m_below_trg2;
+        public INPUT_T m_input;
+        public INPUT_T m_input1;
+        public INPUT_T m_input2;
+        public int m_threshold1;
+        public int m_threshold2;
 
         public string Name
         {
@@ -305,6 +358,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ACTION_T m_access_granted_action;
+        public AREA_LOCK_CONTROL_T m_area_lock_control;
+        public ACTION_T m_badge_2_action;
+        public DOOR_OFFLINE_T m_door_offline;
+        public DOOR_TYPE_T m_door_type;
+        public ENTITY_T m_dtype;
+        public TPERIOD_T m_free_access_tperiod;
+        public ENTITY_T m_hware;
+        public INPUT_T m_inhibit_input;
+        public ACTION_T m_privacy_action;
+        public REN_MODE_T m_ren_mode;
         public AREA_T m_inside_area;
         public AREA_T m_outside_area;
 
@@ -363,6 +427,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public byte m_floor_area;
 
         public string Name
         {
@@ -377,6 +442,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ushort m_controller_id;
+        public ENTITY_T m_entity;
 
         public string Name
         {
@@ -391,6 +458,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ENTITY_T m_entity1;
+        public ENTITY_T m_entity2;
+        public INPUT_T m_input1;
+        public INPUT_T m_input2;
 
         public string Name
         {
@@ -405,6 +476,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public BT_DAY m_btest_dow;
+        public byte m_btest_failure_limit;
+        public byte m_btest_freq;
+        public byte m_btest_hour;
+        public byte m_btest_minute;
+        public RLEVEL_T m_current_rlevel;
+        public byte m_lan_fail_delay;
+        public MODULE_T m_rdr_prog;
+        public MODULE_T m_rf_prog;
+        public uint m_ring_cadence;
+        public ushort m_time_adj;
+        public DAY_FLAGS_T m_treport_dow;
+        public byte m_treport_report_hour;
 
         public string Name
         {
@@ -419,6 +503,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public uint m_gtimer_value;
 
         public string Name
         {
@@ -433,6 +518,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public int m_test_value;
 
         public string Name
         {
@@ -477,6 +563,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public uint m_alog_calibration;
+        public byte m_alog_hysteresis;
+        public uint m_count_calibration;
+        public ACTION_T m_iaction;
+        public SIA_REPORT_TYPES_T m_sia_type;
+        public ZONE_TYPE_T m_zone_type;
 
         public string Name
         {
@@ -491,6 +583,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public LOCKER_MODE_T m_locker_mode;
 
         public string Name
         {
@@ -505,6 +598,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ENTITY_T m_entity;
 
         public string Name
         {
@@ -533,6 +627,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public EMS_TYPE_T m_ems_lift_type;
+        public AUX_T m_error_aux;
+        public byte m_floor_id;
+        public byte m_group;
+        public ENTITY_T m_hware_entity;
+        public LIFT_MODE_T m_lift_mode;
+        public ENTITY_T m_lift_type;
+        public MODULE_T m_otis_reader;
+        public AUX_T m_valid_aux;
 
         public string Name
         {
@@ -561,6 +664,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ENTITY_T m_lock_aux;
+        public byte m_locker_bank;
 
         public string Name
         {
@@ -603,6 +708,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public REV_CLASS_FLAGS_T m_rclassify;
+        public ushort m_rlevel_bit;
+        public GROUP16_T m_uaction_mask;
 
         public string Name
         {
@@ -617,6 +725,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public uint m_dns1;
+        public uint m_dns2;
+        public uint m_gateway_address;
+        public uint m_local_ip_address;
+        public uint m_subnet_mask;
 
         public string Name
         {
@@ -631,6 +744,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ACTION_T m_action;
+        public IFACE_STYLE_T m_iface_style;
+        public ENTITY_T m_sense_entity1;
+        public ENTITY_T m_trigger_entity;
+        public GROUP16_T m_uaction_mask;
 
         public string Name
         {
@@ -645,6 +763,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public ushort m_alternate;
+        public ushort m_cidmsg;
+        public GROUP16_T m_ctgrp;
+        public EN_PIN_T m_en_pin_type;
+        public ZONE_STATES_T m_mge;
+        public GROUP8_T m_msg_category;
+        public ZONE_STATES_T m_pce;
+        public ZONE_STATES_T m_psf;
+        public ENTITY_T m_qualifier;
+        public REPORT_TYPE_T m_report_type;
+        public SIA_REPORT_TYPES_T m_sia_type;
+        public SIREN_TONE_T m_siren_tone;
+        public ENTITY_T m_sms_number;
+        public ZONE_STATES_T m_sse;
+        public ZONE_STATES_T m_sse_24h;
+        public ZONE_STATES_T m_ssi;
+        public ZONE_STATES_T m_ssi_24h;
+        public ZONE_STATES_T m_swg;
 
         public string Name
         {
@@ -701,6 +837,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public DAY_FLAGS_T m_dow;
+        public DIARY_REPEAT_FREQ_T m_repeat_freq;
 
         public string Name
         {
@@ -743,6 +881,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 m_days;
         public TIMES_T_dbstruc__COMPLEXARRAY_16 m_times;
 
         public string Name
@@ -758,6 +897,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public byte m_default_floor;
+        public byte m_num_extended;
+        public ushort m_primary_permission;
+        public GROUP8_T m_qualifications;
+        public uint m_qualify_pin;
+        public uint m_security_pin;
+        public byte m_tenancy_area;
 
         public string Name
         {
@@ -787,6 +933,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct CM_MODP_T
     {
         public MODCOMP_T m_np;
+        public int m_controller_id;
+        public COUNTRY_T m_country;
+        public INPUT_T m_engineer_on_site;
+        public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        public ushort m_reporting_offset;
+        public byte m_rings_to_answer;
+        public byte m_salto_card_cache;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -794,6 +947,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LT_MODP_T
     {
         public MODCOMP_T m_np;
+        public ALIST_T m_aalist;
+        public LT_ARROW_MODE_T m_arrow_mode;
+        public LT_IDLE_DISPLAY_T m_idle_mode;
+        public LT_LED_PROG_T m_led_mode_prog;
+        public ushort m_lockout_attempts;
+        public GROUP8_T m_msg_category;
+        public RDR_T m_rdr;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -801,6 +961,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct PM_MODP_T
     {
         public MODCOMP_T m_np;
+        public byte m_num_slaves;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -808,6 +969,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct GT_MODP_T
     {
         public MODCOMP_T m_np;
+        public byte m_aaircon_zone;
+        public AREA_ARMING_T m_arealist_filter;
+        public GT_IDLE_DISPLAY_T m_idle_area_off;
+        public GT_IDLE_DISPLAY_T m_idle_mode;
+        public GT_LED_MODE_T m_led_mode;
+        public GROUP8_T m_msg_category;
+        public RDR_T m_rdr;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -815,6 +983,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct TR_MODP_T
     {
         public MODCOMP_T m_np;
+        public RDR_BMODE_T m_bup_mode;
+        public CACHE_TIME_T m_button_cache_time;
+        public CACHE_TIME_T m_card_cache_time;
+        public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -822,6 +994,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct FR_MODP_T
     {
         public MODCOMP_T m_np;
+        public CACHE_TIME_T m_button_cache_time;
+        public CACHE_TIME_T m_card_cache_time;
+        public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
