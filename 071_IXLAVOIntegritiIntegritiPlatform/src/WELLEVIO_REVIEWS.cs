@@ -67,6 +67,144 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public XMIT_NEW_INPUT_REV_T m_xmit_new_input_rev;
         [FieldOffset(0)]
         public ZST_REV_T m_zst_rev;
+        [FieldOffset(0)]
+        public ACCESS_REV_T m_access_rev;
+        [FieldOffset(0)]
+        public ACOUNT_REV_T m_acount_rev;
+        [FieldOffset(0)]
+        public AIRCON_REV_T m_aircon_rev;
+        [FieldOffset(0)]
+        public ALOG_AUX_REV_T m_alog_aux_rev;
+        [FieldOffset(0)]
+        public AMNESTY_REV_T m_amnesty_rev;
+        [FieldOffset(0)]
+        public AMNESTY_USER_REV_T m_amnesty_user_rev;
+        [FieldOffset(0)]
+        public APROCESS_REV_T m_aprocess_rev;
+        [FieldOffset(0)]
+        public AREA_COUNT_REV_T m_area_count_rev;
+        [FieldOffset(0)]
+        public AREA_REV_T m_area_rev;
+        [FieldOffset(0)]
+        public ATIMER_REV_T m_atimer_rev;
+        [FieldOffset(0)]
+        public AUX_REV_T m_aux_rev;
+        [FieldOffset(0)]
+        public BACKUP_CARDS_REV_T m_backup_cards_rev;
+        [FieldOffset(0)]
+        public RV_BTEST_REV_T m_btest_rev;
+        [FieldOffset(0)]
+        public CGI_REVIEW_T m_cgi_rev;
+        [FieldOffset(0)]
+        public CINFO_REV_T m_cinfo_rev;
+        [FieldOffset(0)]
+        public COUNT_REV_T m_count_rev;
+        [FieldOffset(0)]
+        public COM_REV_T m_ct_rev;
+        [FieldOffset(0)]
+        public DOOR_REV_T m_door_rev;
+        [FieldOffset(0)]
+        public DOOR_SETUP_REV_T m_door_setup_rev;
+        [FieldOffset(0)]
+        public DOTL_TONE_REV_T m_dotl_tone_rev;
+        [FieldOffset(0)]
+        public EN50131_REV_T m_enstuff_rev;
+        [FieldOffset(0)]
+        public FLOOR_REV_T m_floor_rev;
+        [FieldOffset(0)]
+        public FWARE_BCAST_T m_fware_bcast_rev;
+        [FieldOffset(0)]
+        public GTIMER_REV_T m_gtimer_rev;
+        [FieldOffset(0)]
+        public GVAR_REV_T m_gvar_rev;
+        [FieldOffset(0)]
+        public HISTORIC_ACCESS_REV_T m_historic_access_review;
+        [FieldOffset(0)]
+        public HISTORIC_DOOR_REV_T m_historic_door_review;
+        [FieldOffset(0)]
+        public HISTORIC_GENERIC_REV_T m_historic_generic_review;
+        [FieldOffset(0)]
+        public HOLIDAY_REV_T m_holiday_rev;
+        [FieldOffset(0)]
+        public INPUT_REV_T m_inp_rev;
+        [FieldOffset(0)]
+        public ISOLATE_REV_T m_isolate_rev;
+        [FieldOffset(0)]
+        public RT_LAN_EVENTS_T m_lan_event_rev;
+        [FieldOffset(0)]
+        public LICENSE_USAGE_REV_T m_license_usage_rev;
+        [FieldOffset(0)]
+        public LICENSED_REV_T m_licensed_rev;
+        [FieldOffset(0)]
+        public LIFT_BUTTON_REV_T m_lift_button_rev;
+        [FieldOffset(0)]
+        public LIFT_CALL_REV_T m_lift_call_rev;
+        [FieldOffset(0)]
+        public LIFT_ENABLE_REV_T m_lift_enable_rev;
+        [FieldOffset(0)]
+        public LOC_CNG_REV_T m_location_rev;
+        [FieldOffset(0)]
+        public LOCKER_REV_T m_locker_rev;
+        [FieldOffset(0)]
+        public LOG_INPUT_REV_T m_log_inp_rev;
+        [FieldOffset(0)]
+        public MACRO_REV_T m_macro_rev;
+        [FieldOffset(0)]
+        public MANAGER_REV_T m_manager_rev;
+        [FieldOffset(0)]
+        public RT_MODULE_INFO_T m_minfo_rev;
+        [FieldOffset(0)]
+        public MOD_EXTRAS_REV_T m_mod_extras_rev;
+        [FieldOffset(0)]
+        public MOD_REV_T m_mod_rev;
+        [FieldOffset(0)]
+        public MSGACK_REV_T m_msgack_rev;
+        [FieldOffset(0)]
+        public MTIMER_REV_T m_mtimer_rev;
+        [FieldOffset(0)]
+        public RT_OSDP_INFO_T m_osdp_info_rev;
+        [FieldOffset(0)]
+        public PEER_REVIEW_T m_peer_rev;
+        [FieldOffset(0)]
+        public PINCHG_REV_T m_pin_chg_rev;
+        [FieldOffset(0)]
+        public POWER_REVIEW_POWERED_T m_pow_rev_powered;
+        [FieldOffset(0)]
+        public REPORTED_REV_T m_reported_rev;
+        [FieldOffset(0)]
+        public RF_EVENT_REV_T m_rf_event;
+        [FieldOffset(0)]
+        public RF_PARADOXRTX_REV_T m_rf_paradoxrtx_rev;
+        [FieldOffset(0)]
+        public RF_REMOTE_REV_T m_rf_remote;
+        [FieldOffset(0)]
+        public RF_ZONE_REV_T m_rf_zone;
+        [FieldOffset(0)]
+        public SALTO_REV_T m_salto_rev;
+        [FieldOffset(0)]
+        public SCHEDULE_REV_T m_schedule_rev;
+        [FieldOffset(0)]
+        public SER_REV_T m_ser_rev;
+        [FieldOffset(0)]
+        public SIM_CARD_REVIEW_T m_sim_card_rev;
+        [FieldOffset(0)]
+        public SIREN_REV_T m_siren_rev;
+        [FieldOffset(0)]
+        public SKY_REV_T m_sky_rev;
+        [FieldOffset(0)]
+        public SYSTEM_MSG_REV_T m_system_msg_rev;
+        [FieldOffset(0)]
+        public SYSTIME_REV_T m_systime_rev;
+        [FieldOffset(0)]
+        public TIMEZONE_REV_T m_timezone_rev;
+        [FieldOffset(0)]
+        public TPERIOD_REV_T m_tperiod_rev;
+        [FieldOffset(0)]
+        public RT_UNIBUS_INFO_T m_uinfo_rev;
+        [FieldOffset(0)]
+        public USER_CREATE_DELETE_REV_T m_user_rev;
+        [FieldOffset(0)]
+        public RV_WALKTEST_REV_T m_walktest_rev;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

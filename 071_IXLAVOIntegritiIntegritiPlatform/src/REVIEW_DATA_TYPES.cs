@@ -1,0 +1,508 @@
+using System.Runtime.InteropServices;
+using IXLAVO.Integriti.Attributes;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    // The type's data of each review record type (the views of REVIEW_DATA_T). Only the fields the
+    // model translator's review handlers read are given.
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ACCESS_REV_T
+    {
+        public ENTITY_T m_access_item;
+        public UACCESS_RESULT_T m_access_result;
+        public UACCESS_TYPE_T m_access_type;
+        public ENTITY_T m_input_device;
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ACOUNT_REV_T
+    {
+        public AREA_RECORD_T m_area_num;
+        public uint m_count;
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AIRCON_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ALOG_AUX_REV_T
+    {
+        public AUX_T m_aux;
+        public int m_cal_alog;
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AMNESTY_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AMNESTY_USER_REV_T
+    {
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct APROCESS_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AREA_COUNT_REV_T
+    {
+        public AREA_RECORD_T m_area;
+        public INPUT_T m_input;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AREA_REV_T
+    {
+        public AREA_RECORD_T m_area_num;
+        public DOER_T m_doer;
+        public AREA_CONTROL_TYPE_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ATIMER_REV_T
+    {
+        public AREA_RECORD_T m_area_num;
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AUX_REV_T
+    {
+        public AUX_T m_aux;
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct BACKUP_CARDS_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CGI_REVIEW_T
+    {
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CINFO_REV_T
+    {
+        public MOD_RECORD_T m_mod_num;
+        public MOD_TYPES_T m_mod_type;
+        public RDRHEAD_RECORD_T m_rdr_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COM_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COUNT_REV_T
+    {
+        public uint m_count;
+        public DOER_T m_doer;
+        public ENTITY_T m_entity;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_REV_T
+    {
+        public DOER_T m_doer;
+        public DOOR_RECORD_T m_door_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_SETUP_REV_T
+    {
+        public AUX_T m_aux;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOTL_TONE_REV_T
+    {
+        public ENTITY_T m_door_or_door_list;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EN50131_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FLOOR_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct FWARE_BCAST_T
+    {
+        public ENTITY_T m_entity;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GTIMER_REV_T
+    {
+        public DOER_T m_doer;
+        public GTIMER_T m_gtimer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GVAR_REV_T
+    {
+        public DOER_T m_doer;
+        public GVAR_T m_gvar;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HISTORIC_ACCESS_REV_T
+    {
+        public UACCESS_RESULT_T m_access_result;
+        public UACCESS_TYPE_T m_access_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HISTORIC_DOOR_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HISTORIC_GENERIC_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HOLIDAY_REV_T
+    {
+        public DOER_T m_doer;
+        public HOLIDAY_RECORD_T m_holiday;
+        public byte m_state;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct INPUT_REV_T
+    {
+        public DOER_T m_doer;
+        public GLOBAL_STATES_T m_global_state_id;
+        public INPUT_T m_input;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct ISOLATE_REV_T
+    {
+        public DOER_T m_doer;
+        public GLOBAL_STATES_T m_global_new_state;
+        public INPUT_T m_input;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LICENSED_REV_T
+    {
+        public ENTITY_T m_entity;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LICENSE_USAGE_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_BUTTON_REV_T
+    {
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_CALL_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_ENABLE_REV_T
+    {
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LOCKER_REV_T
+    {
+        public DOER_T m_doer;
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LOC_CNG_REV_T
+    {
+        public AREA_RECORD_T m_new_area;
+        public LOCATION_RECORD_T m_new_location;
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LOG_INPUT_REV_T
+    {
+        public INPUT_T m_input;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MACRO_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MANAGER_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MOD_EXTRAS_REV_T
+    {
+        public DOER_T m_doer;
+        public MOD_RECORD_T m_module_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MOD_REV_T
+    {
+        public MOD_TYPES_T m_mod_type;
+        public MOD_RECORD_T m_module_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MSGACK_REV_T
+    {
+        public AREA_RECORD_T m_area_num;
+        public DOER_T m_doer;
+        public INPUT_T m_input;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MTIMER_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PEER_REVIEW_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PINCHG_REV_T
+    {
+        public DOER_T m_doer;
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct POWER_REVIEW_POWERED_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REPORTED_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RF_EVENT_REV_T
+    {
+        public ENTITY_T m_module;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RF_PARADOXRTX_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RF_REMOTE_REV_T
+    {
+        public USERID_T m_user;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RF_ZONE_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_LAN_EVENTS_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_MODULE_INFO_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_OSDP_INFO_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_UNIBUS_INFO_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RV_BTEST_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RV_WALKTEST_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SALTO_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SCHEDULE_REV_T
+    {
+        public DOER_T m_doer;
+        public SCHEDULE_RECORD_T m_schedule_id;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SER_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SIM_CARD_REVIEW_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SIREN_REV_T
+    {
+        public DOER_T m_doer;
+        public SIREN_TONE_T m_tone;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SKY_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SYSTEM_MSG_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SYSTIME_REV_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct TIMEZONE_REV_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct TPERIOD_REV_T
+    {
+        public DOER_T m_doer;
+        public byte m_state;
+        public byte m_tperiod_id;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct USER_CREATE_DELETE_REV_T
+    {
+        public DOER_T m_doer;
+        public USERID_T m_user;
+    }
+
+}
