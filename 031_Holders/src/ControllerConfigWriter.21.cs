@@ -1,3 +1,4 @@
+using AutomationPrimitive = IXLAVO.Quavotra.DbObjects.AutomationPrimitive;
 using System;
 using System.Collections.Generic;
 using System.Linq;

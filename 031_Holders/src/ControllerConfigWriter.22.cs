@@ -1,3 +1,4 @@
+using AutomationPrimitive = IXLAVO.Quavotra.DbObjects.AutomationPrimitive;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using System;
