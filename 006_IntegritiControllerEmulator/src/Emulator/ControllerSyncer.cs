@@ -21,9 +21,9 @@ namespace Emulator
             ControllerConfig c = (ControllerConfig)controller;
             // Every section runs only when its element kind exists, and entries are appended
             // without clearing, so a repeated message adds duplicates.
-            if (c.Elements.HasElements("User"))
+            if (c.Registry.HasKey("User"))
             {
-                using (List<ConfigElement>.Enumerator enumerator = c.Elements.GetElements("User").GetEnumerator())
+                using (List<ConfigElement>.Enumerator enumerator = c.Registry.GetItems("User").GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -39,16 +39,16 @@ namespace Emulator
                 }
             }
 
-            if (c.Elements.HasElements("Input"))
+            if (c.Registry.HasKey("Input"))
             {
-                foreach (ModuleElement inputElement in c.Elements.GetElements("Input"))
+                foreach (ModuleElement inputElement in c.Registry.GetItems("Input"))
                 {
                     Inputs.Add(new InputEntry(inputElement.ModuleType, inputElement.ModuleNumber, inputElement.PointNumber));
                 }
             }
-            if (c.Elements.HasElements("Area"))
+            if (c.Registry.HasKey("Area"))
             {
-                foreach (InputGroupConfig areaConfig in c.Elements.GetElements("Area"))
+                foreach (InputGroupConfig areaConfig in c.Registry.GetItems("Area"))
                 {
                     // Channel number zero and areas not in use are skipped, so no door can link to
                     // them.
@@ -60,7 +60,7 @@ namespace Emulator
                             // Area members are matched by input label and then by module type,
                             // module number and point number, so an area can only hold inputs
                             // already added above.
-                            ModuleElement moduleElement = c.Elements.GetElements("Input").FirstOrDefault((ConfigElement element) => element.Label.Equals(member.Name)) as ModuleElement;
+                            ModuleElement moduleElement = c.Registry.GetItems("Input").FirstOrDefault((ConfigElement element) => element.Label.Equals(member.Name)) as ModuleElement;
                             if (moduleElement != null)
                             {
                                 // Module and point numbers are cast to byte before comparing, so
@@ -79,9 +79,9 @@ namespace Emulator
                     }
                 }
             }
-            if (c.Elements.HasElements("LCDTerminal"))
+            if (c.Registry.HasKey("LCDTerminal"))
             {
-                foreach (LinkedAreaElement terminalElement in c.Elements.GetElements("LCDTerminal"))
+                foreach (LinkedAreaElement terminalElement in c.Registry.GetItems("LCDTerminal"))
                 {
                     LinkedAreaElement lcdTerminalConfig = (LinkedAreaElement)terminalElement;
                     byte uid;
@@ -95,7 +95,7 @@ namespace Emulator
 
                             // The door is found by the exact same label, so the door entry and its
                             // DoorElement share one number.
-                            DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(lcdTerminalConfig.LinkedArea)) as DoorElement;
+                            DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(lcdTerminalConfig.LinkedArea)) as DoorElement;
                             // Only doors in use are recorded; an entry for an unused or missing
                             // door is dropped.
                             if(door != null && door.IsInUse)
@@ -116,9 +116,9 @@ namespace Emulator
                 }
             }
 
-            if (c.Elements.HasElements("ReaderModule"))
+            if (c.Registry.HasKey("ReaderModule"))
             {
-                foreach (IdentifiedReference moduleElement in c.Elements.GetElements("ReaderModule"))
+                foreach (IdentifiedReference moduleElement in c.Registry.GetItems("ReaderModule"))
                 {
                     IdentifiedReference readerModuleConfig = (IdentifiedReference)moduleElement;
                     byte uid;
@@ -128,7 +128,7 @@ namespace Emulator
                     {
                         DoorEntry lCDTerminals = new DoorEntry(uid);
 
-                        DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(readerModuleConfig.PrimaryId)) as DoorElement;
+                        DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(readerModuleConfig.PrimaryId)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
@@ -148,7 +148,7 @@ namespace Emulator
                     {
                         DoorEntry lCDTerminals = new DoorEntry(uid);
 
-                        DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(readerModuleConfig.SecondaryId)) as DoorElement;
+                        DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(readerModuleConfig.SecondaryId)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
@@ -164,9 +164,9 @@ namespace Emulator
                 }
             }
 
-            if (c.Elements.HasElements("IntelligentReaderModule"))
+            if (c.Registry.HasKey("IntelligentReaderModule"))
             {
-                foreach (DoorPairElement moduleElement in c.Elements.GetElements("IntelligentReaderModule"))
+                foreach (DoorPairElement moduleElement in c.Registry.GetItems("IntelligentReaderModule"))
                 {
                     DoorPairElement ireaderModuleConfig = (DoorPairElement)moduleElement;
                     byte uid;
@@ -176,7 +176,7 @@ namespace Emulator
                     {
                         DoorEntry lCDTerminals = new DoorEntry(uid);
 
-                        DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door1Primary)) as DoorElement;
+                        DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door1Primary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
@@ -194,7 +194,7 @@ namespace Emulator
                     {
                         DoorEntry lCDTerminals = new DoorEntry(uid);
 
-                        DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door2Primary)) as DoorElement;
+                        DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door2Primary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
@@ -212,7 +212,7 @@ namespace Emulator
                     {
                         DoorEntry lCDTerminals = new DoorEntry(uid);
 
-                        DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door1Secondary)) as DoorElement;
+                        DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door1Secondary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
@@ -230,7 +230,7 @@ namespace Emulator
                     {
                         DoorEntry lCDTerminals = new DoorEntry(uid);
 
-                        DoorElement door = c.Elements.GetElements("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door2Secondary)) as DoorElement;
+                        DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door2Secondary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))

@@ -73,7 +73,7 @@ namespace Emulator
                 // The header size comes from the host directory entry for this structure type, not
                 // from the serialised length. Both must agree for the receiver to parse the
                 // record.
-                p.m_cm_mod.m_np.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_MODULEP).m_rec_size;
+                p.m_cm_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_MODULEP).Length;
                 p.m_cm_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                 // Each header is stamped with the host's current database version so that the
                 // receiver accepts it against its schema.
@@ -261,7 +261,7 @@ namespace Emulator
                 p.m_prog.m_insight_prog.m_ctcommon.m_type = CTYPE_T.CT_INSIGHT;
                 p.m_header.m_file = STRUCT_TYPE_T.ST_CTASKP;
                 p.m_header.m_item = 1;
-                p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_CTASKP).m_rec_size;
+                p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_CTASKP).Length;
                 p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                 p.m_header.m_db_version = Host.Dbversion;
 
@@ -318,7 +318,7 @@ namespace Emulator
                     var p = new HOLIDAYP_T { Name = Host.GetShortSerial() + "_Holiday " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_HOLIDAYP;
                     p.m_header.m_item = i;
-                    p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_HOLIDAYP).m_rec_size;
+                    p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_HOLIDAYP).Length;
                     p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_header.m_db_version = Host.Dbversion;
                     // Each holiday starts on day 2 at hour 1 and stops on day 3 at hour 1 of the
@@ -385,7 +385,7 @@ namespace Emulator
                     var p = new SCHEDULEP_T { Name = Host.GetShortSerial() + "_Schedule " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_SCHEDULEP;
                     p.m_header.m_item = i;
-                    p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_SCHEDULEP).m_rec_size;
+                    p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_SCHEDULEP).Length;
                     p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_header.m_db_version = Host.Dbversion;
                     p.m_start.m_day = 2;
@@ -451,7 +451,7 @@ namespace Emulator
                     var p = new TPERIODP_T { Name = Host.GetShortSerial() + "_Time_Period " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_TPERIODP;
                     p.m_header.m_item = i;
-                    p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_TPERIODP).m_rec_size;
+                    p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_TPERIODP).Length;
                     p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_header.m_db_version = Host.Dbversion;
 
@@ -536,7 +536,7 @@ namespace Emulator
                     var p = new USERP_T { Name = mname };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_USERP;
                     p.m_header.m_item = uid;
-                    p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_USERP).m_rec_size;
+                    p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_USERP).Length;
                     p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_header.m_db_version = Host.Dbversion;
                     // Only the users whose uid is 1 or 2 get a PIN. Every other user record keeps
@@ -620,7 +620,7 @@ namespace Emulator
                         // on different modules share item numbers, and the entity carries the
                         // module.
                         p.m_header.m_item = i;
-                        p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
+                        p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_INPUTP).Length;
                         p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                         p.m_header.m_db_version = Host.Dbversion;
 
@@ -681,7 +681,7 @@ namespace Emulator
                             var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                             p.m_header.m_item = j;
-                            p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
+                            p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_INPUTP).Length;
                             p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                             p.m_header.m_db_version = Host.Dbversion;
 
@@ -743,7 +743,7 @@ namespace Emulator
                             var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                             p.m_header.m_item = j;
-                            p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
+                            p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_INPUTP).Length;
                             p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                             p.m_header.m_db_version = Host.Dbversion;
 
@@ -803,7 +803,7 @@ namespace Emulator
                         var p = new INPUTP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_INPUTP;
                         p.m_header.m_item = j;
-                        p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_INPUTP).m_rec_size;
+                        p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_INPUTP).Length;
                         p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                         p.m_header.m_db_version = Host.Dbversion;
 
@@ -874,7 +874,7 @@ namespace Emulator
                         }
                         p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                         p.m_header.m_item = i;
-                        p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
+                        p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_AUXP).Length;
                         p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                         p.m_header.m_db_version = Host.Dbversion;
 
@@ -934,7 +934,7 @@ namespace Emulator
                             var p = new AUXP_T { Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.READER_AUX1, j - 1) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                             p.m_header.m_item = j;
-                            p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
+                            p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_AUXP).Length;
                             p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                             p.m_header.m_db_version = Host.Dbversion;
 
@@ -996,7 +996,7 @@ namespace Emulator
                             var p = new AUXP_T { Name = IntegritiStrings.LookupHardwareString(IntegritiStrings.string_ids.IR200_RELAY1, j - 1) };
                             p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                             p.m_header.m_item = j;
-                            p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
+                            p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_AUXP).Length;
                             p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                             p.m_header.m_db_version = Host.Dbversion;
 
@@ -1057,7 +1057,7 @@ namespace Emulator
                         var p = new AUXP_T { Name = Host.FormatEntityName(ENTITY) };
                         p.m_header.m_file = STRUCT_TYPE_T.ST_AUXP;
                         p.m_header.m_item = j;
-                        p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AUXP).m_rec_size;
+                        p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_AUXP).Length;
                         p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                         p.m_header.m_db_version = Host.Dbversion;
 
@@ -1120,7 +1120,7 @@ namespace Emulator
                         p.m_tr_mod.m_np.m_lan_type = MOD_TYPES_T.TR_READER_MOD;
                         p.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_TR_READER_MODP;
                         p.m_tr_mod.m_np.m_header.m_item = i;
-                        p.m_tr_mod.m_np.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_TR_READER_MODP).m_rec_size;
+                        p.m_tr_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_TR_READER_MODP).Length;
                         p.m_tr_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                         p.m_tr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -1182,7 +1182,7 @@ namespace Emulator
                     p.m_tr_mod.m_np.m_lan_type = MOD_TYPES_T.TR_EXPANSION_MOD;
                     p.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_TR_EXPANSION_MODP;
                     p.m_tr_mod.m_np.m_header.m_item = i;
-                    p.m_tr_mod.m_np.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_TR_EXPANSION_MODP).m_rec_size;
+                    p.m_tr_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_TR_EXPANSION_MODP).Length;
                     p.m_tr_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_tr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -1242,7 +1242,7 @@ namespace Emulator
                         p.m_fr_mod.m_np.m_lan_type = MOD_TYPES_T.IR_READER_MOD;
                         p.m_fr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ST_FR_READER_MODP;
                         p.m_fr_mod.m_np.m_header.m_item = i;
-                        p.m_fr_mod.m_np.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_FR_READER_MODP).m_rec_size;
+                        p.m_fr_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_FR_READER_MODP).Length;
                         p.m_fr_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                         p.m_fr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -1410,7 +1410,7 @@ namespace Emulator
                 var p = new DOORP_T { Name = mname };
                 p.m_header.m_file = STRUCT_TYPE_T.ST_DOORP;
                 p.m_header.m_item = i;
-                p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_DOORP).m_rec_size;
+                p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_DOORP).Length;
                 p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                 p.m_header.m_db_version = Host.Dbversion;
 
@@ -1470,7 +1470,7 @@ namespace Emulator
                     var p = new AREAP_T { Name = Host.GetShortSerial() + "_Area " + i };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_AREAP;
                     p.m_header.m_item = i;
-                    p.m_header.m_size = Host.Directory.GetEntry(STRUCT_TYPE_T.ST_AREAP).m_rec_size;
+                    p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_AREAP).Length;
                     p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_header.m_db_version = Host.Dbversion;
 

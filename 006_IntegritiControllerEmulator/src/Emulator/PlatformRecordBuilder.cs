@@ -23,7 +23,7 @@ namespace Emulator
         {
             // Taken from the parent before any Send* override can run, because every override
             // except SendHeartbeat reads it first thing.
-            registry = parent.c5dc14f6ff29be517d7e6728c4f768b78;
+            registry = parent.Registry;
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Emulator
 
             // The comparison is against the entity type the host returns for CONTROLLER/1. Any
             // other type, including an empty default, counts as absent and the record is rebuilt.
-            if (Host.c1f2c3ff58b4b4ef70aa0d3ac05db7d6b(MOD_TYPES_T.CONTROLLER, 1).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
+            if (Host.FindInputEntity(MOD_TYPES_T.CONTROLLER, 1).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
             {
                 MODULE_T module = new MODULE_T
                 {
@@ -59,13 +59,13 @@ namespace Emulator
                 MODULEP_T moduleParent = default(MODULEP_T);
                 // The name is the host-supplied prefix followed by "_CM1", so it changes whenever
                 // that prefix changes.
-                moduleParent.m_cm_mod.m_np.Name = Host.c1503a322011aa1276ca2fef12addac6a() + "_CM1";
+                moduleParent.m_cm_mod.m_np.Name = Host.GetShortSerial() + "_CM1";
                 moduleParent.m_cm_mod.m_np.m_lan_type = module.m_mod_type;
                 moduleParent.m_cm_mod.m_np.m_header.m_file = STRUCT_TYPE_T.CM_MOD;
                 moduleParent.m_cm_mod.m_np.m_header.m_item = 1;
                 // The header size comes from the host directory entry for CM_MOD, not from the
                 // serialized length. The two must agree for the receiver to accept the record.
-                moduleParent.m_cm_mod.m_np.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.CM_MOD).c196765e76b9f2b55cbf79aae43e4993f;
+                moduleParent.m_cm_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.CM_MOD).Length;
                 moduleParent.m_cm_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.VALID;
                 moduleParent.m_cm_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -105,7 +105,7 @@ namespace Emulator
                 // Area 0 is never built. The && short-circuits, so the host lookup is not even
                 // made for it. Two items with the same channel number both pass this check in one
                 // pass, because the lookup reflects the host, not this batch.
-                if (areaNum != 0 && Host.c76c543c22863f1264783645ff75ca703(ENTITY_ENUM_T.ENTITY_AREA, areaNum).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_AREA)
+                if (areaNum != 0 && Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_AREA, areaNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_AREA)
                 {
                     AREA_T area = new AREA_T { m_num = areaNum };
                     area.m_etf.Type = ENTITY_ENUM_T.ENTITY_AREA;
@@ -124,7 +124,7 @@ namespace Emulator
                     // The header item number equals the area number, matching the entity key set
                     // above.
                     areaParent.m_header.m_item = areaNum;
-                    areaParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.AREA).c196765e76b9f2b55cbf79aae43e4993f;
+                    areaParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.AREA).Length;
                     areaParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                     areaParent.m_header.m_db_version = Host.Dbversion;
 
@@ -157,7 +157,7 @@ namespace Emulator
                 WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
                 // Aux points 1..32 on CONTROLLER/1. The byte loop counter cannot overflow at these
                 // limits.
-                if (Host.c15a9b75d303fe0c63bac8514b4ef7015(MOD_TYPES_T.CONTROLLER, 1, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
+                if (Host.FindAuxByAddress(MOD_TYPES_T.CONTROLLER, 1, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
                 {
                     AUX_T aux = new AUX_T
                     {
@@ -175,13 +175,13 @@ namespace Emulator
 
                     AUXP_T auxParent = new AUXP_T
                     {
-                        Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                        Name = Host.FormatEntityName(entity)
                     };
                     auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                     // The header item is only the aux number. Module type and number travel in the
                     // entity key, not the header.
                     auxParent.m_header.m_item = i;
-                    auxParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.AUX).c196765e76b9f2b55cbf79aae43e4993f;
+                    auxParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.AUX).Length;
                     auxParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                     auxParent.m_header.m_db_version = Host.Dbversion;
 
@@ -210,7 +210,7 @@ namespace Emulator
                     for (byte i = 1; i <= 8; i++)
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c15a9b75d303fe0c63bac8514b4ef7015(MOD_TYPES_T.CONTROLLERTERM, terminalDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.CONTROLLERTERM, terminalDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
                         {
                             AUX_T aux = new AUX_T
                             {
@@ -228,11 +228,11 @@ namespace Emulator
 
                             AUXP_T auxParent = new AUXP_T
                             {
-                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.FormatEntityName(entity)
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
-                            auxParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.AUX).c196765e76b9f2b55cbf79aae43e4993f;
+                            auxParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.AUX).Length;
                             auxParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             auxParent.m_header.m_db_version = Host.Dbversion;
 
@@ -258,7 +258,7 @@ namespace Emulator
                     for (byte i = 1; i <= 8; i++)
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c15a9b75d303fe0c63bac8514b4ef7015(MOD_TYPES_T.READER, readerDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.READER, readerDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
                         {
                             AUX_T aux = new AUX_T
                             {
@@ -280,7 +280,7 @@ namespace Emulator
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
-                            auxParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.AUX).c196765e76b9f2b55cbf79aae43e4993f;
+                            auxParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.AUX).Length;
                             auxParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             auxParent.m_header.m_db_version = Host.Dbversion;
 
@@ -306,7 +306,7 @@ namespace Emulator
                     for (byte i = 1; i <= 16; i++)
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c15a9b75d303fe0c63bac8514b4ef7015(MOD_TYPES_T.READERINT, readerDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.READERINT, readerDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
                         {
                             AUX_T aux = new AUX_T
                             {
@@ -328,7 +328,7 @@ namespace Emulator
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
-                            auxParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.AUX).c196765e76b9f2b55cbf79aae43e4993f;
+                            auxParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.AUX).Length;
                             auxParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             auxParent.m_header.m_db_version = Host.Dbversion;
 
@@ -355,7 +355,7 @@ namespace Emulator
                     for (byte i = 1; i <= 32; i++)
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c15a9b75d303fe0c63bac8514b4ef7015(MOD_TYPES_T.EXPANDER, expanderDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
+                        if (Host.FindAuxByAddress(MOD_TYPES_T.EXPANDER, expanderDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODSPTINPUT)
                         {
                             AUX_T aux = new AUX_T
                             {
@@ -373,11 +373,11 @@ namespace Emulator
 
                             AUXP_T auxParent = new AUXP_T
                             {
-                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.FormatEntityName(entity)
                             };
                             auxParent.m_header.m_file = STRUCT_TYPE_T.AUX;
                             auxParent.m_header.m_item = i;
-                            auxParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.AUX).c196765e76b9f2b55cbf79aae43e4993f;
+                            auxParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.AUX).Length;
                             auxParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             auxParent.m_header.m_db_version = Host.Dbversion;
 
@@ -412,7 +412,7 @@ namespace Emulator
                 if (byte.TryParse(taskDef.Label.Substring(2), out byte taskNum))
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c76c543c22863f1264783645ff75ca703(ENTITY_ENUM_T.ENTITY_COMMSTASK, taskNum).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_COMMSTASK)
+                    if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_COMMSTASK, taskNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_COMMSTASK)
                     {
                         CTASK_T ctask = new CTASK_T { m_num = taskNum };
                         ctask.m_etf.Type = ENTITY_ENUM_T.ENTITY_COMMSTASK;
@@ -429,7 +429,7 @@ namespace Emulator
                         ctaskParent.m_prog.m_insight_prog.m_ctcommon.m_type = taskDef.CommsKind;
                         ctaskParent.m_header.m_file = STRUCT_TYPE_T.COMMTASK;
                         ctaskParent.m_header.m_item = taskNum;
-                        ctaskParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.COMMTASK).c196765e76b9f2b55cbf79aae43e4993f;
+                        ctaskParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.COMMTASK).Length;
                         ctaskParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         ctaskParent.m_header.m_db_version = Host.Dbversion;
 
@@ -487,7 +487,7 @@ namespace Emulator
                     DOORP_T doorParent = new DOORP_T { Name = doorName };
                     doorParent.m_header.m_file = STRUCT_TYPE_T.DOOR;
                     doorParent.m_header.m_item = doorNum;
-                    doorParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.DOOR).c196765e76b9f2b55cbf79aae43e4993f;
+                    doorParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.DOOR).Length;
                     doorParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                     doorParent.m_header.m_db_version = Host.Dbversion;
                     doorParent.m_inside_area = insideArea;
@@ -521,7 +521,7 @@ namespace Emulator
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
                     // Module records of every kind share the ENTITY_MODULE_CONTROLLER entity type,
                     // and the module type inside the key tells them apart.
-                    if (Host.c1f2c3ff58b4b4ef70aa0d3ac05db7d6b(MOD_TYPES_T.EXPANDER, moduleDef.DoorNumber).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
+                    if (Host.FindInputEntity(MOD_TYPES_T.EXPANDER, moduleDef.DoorNumber).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
                     {
                         MODULE_T module = new MODULE_T
                         {
@@ -543,7 +543,7 @@ namespace Emulator
                         // ZE_DATA_MOD and the ZE_DATA_MOD directory size.
                         moduleParent.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.ZE_DATA_MOD;
                         moduleParent.m_tr_mod.m_np.m_header.m_item = moduleDef.DoorNumber;
-                        moduleParent.m_tr_mod.m_np.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.ZE_DATA_MOD).c196765e76b9f2b55cbf79aae43e4993f;
+                        moduleParent.m_tr_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ZE_DATA_MOD).Length;
                         moduleParent.m_tr_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         moduleParent.m_tr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -576,7 +576,7 @@ namespace Emulator
                 if (byte.TryParse(holidayDef.Label.Substring(2), out byte holidayNum))
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c76c543c22863f1264783645ff75ca703(ENTITY_ENUM_T.ENTITY_HOLIDAY, holidayNum).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_HOLIDAY)
+                    if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_HOLIDAY, holidayNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_HOLIDAY)
                     {
                         HOLIDAY_T holiday = new HOLIDAY_T { m_num = holidayNum };
                         holiday.m_etf.Type = ENTITY_ENUM_T.ENTITY_HOLIDAY;
@@ -590,7 +590,7 @@ namespace Emulator
                         HOLIDAYP_T holidayParent = new HOLIDAYP_T { Name = holidayDef.Alias };
                         holidayParent.m_header.m_file = STRUCT_TYPE_T.HOLIDAY;
                         holidayParent.m_header.m_item = holidayNum;
-                        holidayParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.HOLIDAY).c196765e76b9f2b55cbf79aae43e4993f;
+                        holidayParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.HOLIDAY).Length;
                         holidayParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         holidayParent.m_header.m_db_version = Host.Dbversion;
 
@@ -643,7 +643,7 @@ namespace Emulator
                     for (byte i = 1; i <= 6; i++) // LCD terminal has 6 built-in inputs
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c59fd6d782e46aad611b7938758b55958(MOD_TYPES_T.CONTROLLERTERM, terminalDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.CONTROLLERTERM, terminalDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_INPUT)
                         {
                             INPUT_T input = new INPUT_T
                             {
@@ -661,13 +661,13 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.FormatEntityName(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             // As with aux records, only the input number goes in the header item.
                             // The module identity is in the entity key.
                             inputParent.m_header.m_item = i;
-                            inputParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.INPUT).c196765e76b9f2b55cbf79aae43e4993f;
+                            inputParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.INPUT).Length;
                             inputParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             inputParent.m_header.m_db_version = Host.Dbversion;
 
@@ -692,7 +692,7 @@ namespace Emulator
                     for (byte i = 1; i <= 21; i++) // Reader module has 21 built-in inputs
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c59fd6d782e46aad611b7938758b55958(MOD_TYPES_T.READER, readerDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.READER, readerDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_INPUT)
                         {
                             INPUT_T input = new INPUT_T
                             {
@@ -710,11 +710,11 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.FormatEntityName(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             inputParent.m_header.m_item = i;
-                            inputParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.INPUT).c196765e76b9f2b55cbf79aae43e4993f;
+                            inputParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.INPUT).Length;
                             inputParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             inputParent.m_header.m_db_version = Host.Dbversion;
 
@@ -741,7 +741,7 @@ namespace Emulator
                     for (byte i = 1; i <= 72; i++) // Intelligent reader module has 72 built-in inputs
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c59fd6d782e46aad611b7938758b55958(MOD_TYPES_T.READERINT, readerDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.READERINT, readerDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_INPUT)
                         {
                             INPUT_T input = new INPUT_T
                             {
@@ -759,11 +759,11 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.FormatEntityName(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             inputParent.m_header.m_item = i;
-                            inputParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.INPUT).c196765e76b9f2b55cbf79aae43e4993f;
+                            inputParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.INPUT).Length;
                             inputParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             inputParent.m_header.m_db_version = Host.Dbversion;
 
@@ -789,7 +789,7 @@ namespace Emulator
                     for (byte i = 1; i <= 48; i++) // Expander module has 48 built-in inputs
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                        if (Host.c59fd6d782e46aad611b7938758b55958(MOD_TYPES_T.EXPANDER, expanderDef.DoorNumber, i).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_INPUT)
+                        if (Host.FindInputByAddress(MOD_TYPES_T.EXPANDER, expanderDef.DoorNumber, i).Info.EntityType != ENTITY_ENUM_T.ENTITY_INPUT)
                         {
                             INPUT_T input = new INPUT_T
                             {
@@ -807,11 +807,11 @@ namespace Emulator
 
                             INPUTP_T inputParent = new INPUTP_T
                             {
-                                Name = Host.c5d8f8fcad035ccdb7851b1584b2b14f8(entity)
+                                Name = Host.FormatEntityName(entity)
                             };
                             inputParent.m_header.m_file = STRUCT_TYPE_T.INPUT;
                             inputParent.m_header.m_item = i;
-                            inputParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.INPUT).c196765e76b9f2b55cbf79aae43e4993f;
+                            inputParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.INPUT).Length;
                             inputParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                             inputParent.m_header.m_db_version = Host.Dbversion;
 
@@ -843,7 +843,7 @@ namespace Emulator
                 if (moduleDef.DoorNumber != 0)
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c1f2c3ff58b4b4ef70aa0d3ac05db7d6b(MOD_TYPES_T.READERINT, moduleDef.DoorNumber).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
+                    if (Host.FindInputEntity(MOD_TYPES_T.READERINT, moduleDef.DoorNumber).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
                     {
                         MODULE_T module = new MODULE_T
                         {
@@ -865,7 +865,7 @@ namespace Emulator
                         // same member, so the header size and the payload come from one layout.
                         moduleParent.m_fr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.FR_DATA_MOD;
                         moduleParent.m_fr_mod.m_np.m_header.m_item = moduleDef.DoorNumber;
-                        moduleParent.m_fr_mod.m_np.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.FR_DATA_MOD).c196765e76b9f2b55cbf79aae43e4993f;
+                        moduleParent.m_fr_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.FR_DATA_MOD).Length;
                         moduleParent.m_fr_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         moduleParent.m_fr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -897,7 +897,7 @@ namespace Emulator
                 if (moduleDef.DoorNumber != 0)
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c1f2c3ff58b4b4ef70aa0d3ac05db7d6b(MOD_TYPES_T.READER, moduleDef.DoorNumber).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
+                    if (Host.FindInputEntity(MOD_TYPES_T.READER, moduleDef.DoorNumber).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
                     {
                         MODULE_T module = new MODULE_T
                         {
@@ -917,7 +917,7 @@ namespace Emulator
                         moduleParent.m_tr_mod.m_np.m_lan_type = module.m_mod_type;
                         moduleParent.m_tr_mod.m_np.m_header.m_file = STRUCT_TYPE_T.TR_DATA_MOD;
                         moduleParent.m_tr_mod.m_np.m_header.m_item = moduleDef.DoorNumber;
-                        moduleParent.m_tr_mod.m_np.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.TR_DATA_MOD).c196765e76b9f2b55cbf79aae43e4993f;
+                        moduleParent.m_tr_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.TR_DATA_MOD).Length;
                         moduleParent.m_tr_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         moduleParent.m_tr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -949,7 +949,7 @@ namespace Emulator
                 if (terminalDef.DoorNumber != 0)
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c1f2c3ff58b4b4ef70aa0d3ac05db7d6b(MOD_TYPES_T.CONTROLLERTERM, terminalDef.DoorNumber).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
+                    if (Host.FindInputEntity(MOD_TYPES_T.CONTROLLERTERM, terminalDef.DoorNumber).Info.EntityType != ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER)
                     {
                         MODULE_T module = new MODULE_T
                         {
@@ -969,7 +969,7 @@ namespace Emulator
                         moduleParent.m_lt_mod.m_np.m_lan_type = module.m_mod_type;
                         moduleParent.m_lt_mod.m_np.m_header.m_file = STRUCT_TYPE_T.LCDTERM_MOD;
                         moduleParent.m_lt_mod.m_np.m_header.m_item = terminalDef.DoorNumber;
-                        moduleParent.m_lt_mod.m_np.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.LCDTERM_MOD).c196765e76b9f2b55cbf79aae43e4993f;
+                        moduleParent.m_lt_mod.m_np.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.LCDTERM_MOD).Length;
                         moduleParent.m_lt_mod.m_np.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         moduleParent.m_lt_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
@@ -1001,7 +1001,7 @@ namespace Emulator
                 if (byte.TryParse(scheduleDef.Label.Substring(2), out byte scheduleNum))
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c76c543c22863f1264783645ff75ca703(ENTITY_ENUM_T.ENTITY_SCHEDULE, scheduleNum).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_SCHEDULE)
+                    if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_SCHEDULE, scheduleNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_SCHEDULE)
                     {
                         SCHEDULE_T schedule = new SCHEDULE_T { m_num = scheduleNum };
                         schedule.m_etf.Type = ENTITY_ENUM_T.ENTITY_SCHEDULE;
@@ -1017,7 +1017,7 @@ namespace Emulator
                         scheduleParent.m_header.m_item = scheduleNum;
                         // The size is taken from the TPERIOD directory entry, although the file
                         // type is SCHEDULE.
-                        scheduleParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.TPERIOD).c196765e76b9f2b55cbf79aae43e4993f;
+                        scheduleParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.TPERIOD).Length;
                         scheduleParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         scheduleParent.m_header.m_db_version = Host.Dbversion;
 
@@ -1061,7 +1061,7 @@ namespace Emulator
                 if (byte.TryParse(timePeriodDef.Label.Substring(2), out byte timePeriodNum))
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c76c543c22863f1264783645ff75ca703(ENTITY_ENUM_T.ENTITY_TPERIOD, timePeriodNum).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_TPERIOD)
+                    if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_TPERIOD, timePeriodNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_TPERIOD)
                     {
                         TPERIOD_T timePeriod = new TPERIOD_T { m_num = timePeriodNum };
                         timePeriod.m_etf.Type = ENTITY_ENUM_T.ENTITY_TPERIOD;
@@ -1075,7 +1075,7 @@ namespace Emulator
                         TPERIODP_T timePeriodParent = new TPERIODP_T { Name = timePeriodDef.Alias };
                         timePeriodParent.m_header.m_file = STRUCT_TYPE_T.TPERIOD;
                         timePeriodParent.m_header.m_item = timePeriodNum;
-                        timePeriodParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.TPERIOD).c196765e76b9f2b55cbf79aae43e4993f;
+                        timePeriodParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.TPERIOD).Length;
                         timePeriodParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         timePeriodParent.m_header.m_db_version = Host.Dbversion;
 
@@ -1117,7 +1117,7 @@ namespace Emulator
                 if (uint.TryParse(userDef.Label.Substring(1), out uint userNum))
                 {
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
-                    if (Host.c5e0cb1b49a0ae71aeeac82703695d5c5(userNum).cf1b1fcec79590ce36d771926892f6a62.ccf330b24ace1a12b4f2325483def31be != ENTITY_ENUM_T.ENTITY_USER)
+                    if (Host.FindUserEntity(userNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_USER)
                     {
                         // The number is split into three bytes, least significant first. For
                         // example, 70000 is 0x011170, giving lsb 0x70, isb 0x11 and msb 0x01. Any
@@ -1141,7 +1141,7 @@ namespace Emulator
                         // The header item takes the full uint, while the entity key keeps only the
                         // low 24 bits.
                         userParent.m_header.m_item = userNum;
-                        userParent.m_header.m_size = Host.Directory.cc0e1099244519945118770bb8ea58a2a(STRUCT_TYPE_T.USER).c196765e76b9f2b55cbf79aae43e4993f;
+                        userParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.USER).Length;
                         userParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         userParent.m_header.m_db_version = Host.Dbversion;
 

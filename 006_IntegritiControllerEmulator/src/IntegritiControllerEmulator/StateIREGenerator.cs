@@ -17,11 +17,11 @@ namespace IntegritiControllerEmulator
 
 		protected override void SendInitialAreaState()
 		{
-			if (!(m_controller as ControllerConfig).Peripherals.ContainsKey("Area"))
+			if (!(m_controller as ControllerConfig).Registry.HasKey("Area"))
 				return;
 
 			var areaStatusList = new System.Collections.Generic.List<StatusParent>();
-			foreach (InputGroupConfig area in (m_controller as ControllerConfig).Peripherals.Get("Area"))
+			foreach (InputGroupConfig area in (m_controller as ControllerConfig).Registry.GetItems("Area"))
 			{
 				// The area's own channel number becomes the area number. Numbers are not
 				// renumbered from 1.
@@ -37,27 +37,27 @@ namespace IntegritiControllerEmulator
 			// keyed by that element's DoorNumber.
 			SendCMAuxs();
 
-			if (((ControllerConfig)m_controller).Peripherals.ContainsKey("LCDTerminal"))
-                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Peripherals.Get("LCDTerminal"))
+			if (((ControllerConfig)m_controller).Registry.HasKey("LCDTerminal"))
+                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
                     SendLcdAuxs(lcd.DoorNumber);
-            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ReaderModule"))
-                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Peripherals.Get("ReaderModule"))
+            if (((ControllerConfig)m_controller).Registry.HasKey("ReaderModule"))
+                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
                     SendRdrAuxs(rdr.DoorNumber);
-            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("IntelligentReaderModule"))
-                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Peripherals.Get("IntelligentReaderModule"))
+            if (((ControllerConfig)m_controller).Registry.HasKey("IntelligentReaderModule"))
+                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
                     SendIRdrAuxs(irdr.DoorNumber);
-            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ExpanderModule"))
-                foreach (RelayElement exp in ((ControllerConfig)m_controller).Peripherals.Get("ExpanderModule"))
+            if (((ControllerConfig)m_controller).Registry.HasKey("ExpanderModule"))
+                foreach (RelayElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
                     SendExpAuxs(exp.DoorNumber);
 		}
 
 		protected override void SendInitialDoorState()
 		{
-			if (!(m_controller as ControllerConfig).Peripherals.ContainsKey("Door"))
+			if (!(m_controller as ControllerConfig).Registry.HasKey("Door"))
 				return;
 
 			var doorStatusList = new System.Collections.Generic.List<StatusParent>();
-			foreach (DoorElement door in (m_controller as ControllerConfig).Peripherals.Get("Door"))
+			foreach (DoorElement door in (m_controller as ControllerConfig).Registry.GetItems("Door"))
 			{
 				// Each door keeps its configured number, so gaps in the numbering stay as they
 				// are.
@@ -75,17 +75,17 @@ namespace IntegritiControllerEmulator
 		{
 			SendCMInputs();
 
-			if (((ControllerConfig)m_controller).Peripherals.ContainsKey("LCDTerminal"))
-                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Peripherals.Get("LCDTerminal"))
+			if (((ControllerConfig)m_controller).Registry.HasKey("LCDTerminal"))
+                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
                     SendLcdInputs(lcd.DoorNumber);
-            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ReaderModule"))
-                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Peripherals.Get("ReaderModule"))
+            if (((ControllerConfig)m_controller).Registry.HasKey("ReaderModule"))
+                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
                     SendRdrInputs(rdr.DoorNumber);
-            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("IntelligentReaderModule"))
-                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Peripherals.Get("IntelligentReaderModule"))
+            if (((ControllerConfig)m_controller).Registry.HasKey("IntelligentReaderModule"))
+                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
                     SendIRdrInputs(irdr.DoorNumber);
-            if (((ControllerConfig)m_controller).Peripherals.ContainsKey("ExpanderModule"))
-                foreach (RelayElement exp in ((ControllerConfig)m_controller).Peripherals.Get("ExpanderModule"))
+            if (((ControllerConfig)m_controller).Registry.HasKey("ExpanderModule"))
+                foreach (RelayElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
                     SendExpInputs(exp.DoorNumber);
         }
 
@@ -98,9 +98,9 @@ namespace IntegritiControllerEmulator
 		{
 			var moduleStatus = new System.Collections.Generic.List<StatusParent>();
 
-			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("ReaderModule"))
+			if ((this.m_controller as ControllerConfig).Registry.HasKey("ReaderModule"))
 			{
-				foreach (IdentifiedReference rdr in (this.m_controller as ControllerConfig).Peripherals.Get("ReaderModule"))
+				foreach (IdentifiedReference rdr in (this.m_controller as ControllerConfig).Registry.GetItems("ReaderModule"))
 				{
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_READER, rdr.DoorNumber, true, true));
 				}
@@ -111,9 +111,9 @@ namespace IntegritiControllerEmulator
 			// A new list is needed before each type, because the previous list may already be
 			// queued.
 			moduleStatus = new System.Collections.Generic.List<StatusParent>();
-			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("LCDTerminal"))
+			if ((this.m_controller as ControllerConfig).Registry.HasKey("LCDTerminal"))
 			{
-				foreach (LinkedAreaElement rdr in (this.m_controller as ControllerConfig).Peripherals.Get("LCDTerminal"))
+				foreach (LinkedAreaElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("LCDTerminal"))
 				{
 					// LCD terminals are reported as programmable keypad modules.
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_PROG_KEYPAD, rdr.DoorNumber, true, true));
@@ -123,9 +123,9 @@ namespace IntegritiControllerEmulator
 			}
 
 			moduleStatus = new System.Collections.Generic.List<StatusParent>();
-			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("IntelligentReaderModule"))
+			if ((this.m_controller as ControllerConfig).Registry.HasKey("IntelligentReaderModule"))
 			{
-				foreach (DoorPairElement rdr in (this.m_controller as ControllerConfig).Peripherals.Get("IntelligentReaderModule"))
+				foreach (DoorPairElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("IntelligentReaderModule"))
 				{
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_INTELLIGENT_READER, rdr.DoorNumber, true, true));
 				}
@@ -134,9 +134,9 @@ namespace IntegritiControllerEmulator
 			}
 
 			moduleStatus = new System.Collections.Generic.List<StatusParent>();
-			if ((this.m_controller as ControllerConfig).Peripherals.ContainsKey("ExpanderModule"))
+			if ((this.m_controller as ControllerConfig).Registry.HasKey("ExpanderModule"))
 			{
-				foreach (RelayElement rdr in (this.m_controller as ControllerConfig).Peripherals.Get("ExpanderModule"))
+				foreach (RelayElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("ExpanderModule"))
 				{
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_EXPANDER, rdr.DoorNumber, true, true));
 				}
