@@ -19,6 +19,7 @@ using Timer = System.Timers.Timer;
 using Logging = IXLAVO.Logging;
 
 using IXLAVO.Skytunnel.Common.Messages;
+using SkyStruct = IXLAVO.Skytunnel.Common.SkyStruct;
 
 namespace Emulator
 {
