@@ -115,7 +115,7 @@ namespace Holders
             // The record is only added to objs here; saving it is left to the caller.
             objs.Add(door);
             // Every packet that decodes yields one record and the same result value.
-            return SyncResult.Value1;
+            return SyncResult.Success;
         }
 
         private void ReadDoorRecord()
@@ -170,7 +170,7 @@ namespace Holders
             hmsg.m_inhibit_input = converter.ConvertEntity<INPUT_T, Entity>(config.InputToInhibit);
 
             // Only the time-period part of the built address goes into the packet.
-            hmsg.m_free_access_tperiod = EntityAddressing.CreateAddress(config.FreeAccessTimePeriod).Address.m_tperiod;
+            hmsg.m_free_access_tperiod = EntityAddressing.CreateAddress(config.FreeAccessTimePeriod).EntityData.m_tperiod;
 
             hmsg.m_gdp.Parameter0 = config.GenericDownloadParameters0;
             hmsg.m_gdp.Parameter1 = config.GenericDownloadParameters1;
@@ -224,7 +224,7 @@ namespace Holders
 
 
             objs.Add(timer);
-            return SyncResult.Value1;
+            return SyncResult.Success;
         }
         private void ReadTimerRecord()
         {
