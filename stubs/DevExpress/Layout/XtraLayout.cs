@@ -115,8 +115,8 @@ namespace DevExpress.XtraLayout
         public int RowCount => RowDefinitions.Count;
         public RowDefinition AddRow() { var r = new RowDefinition(); RowDefinitions.Add(r); return r; }
         public ColumnDefinition AddColumn() { var c = new ColumnDefinition(); ColumnDefinitions.Add(c); return c; }
-        public void RemoveRowAt(int index) => RowDefinitions.RemoveAt(index);
-        public void RemoveColumnAt(int index) => ColumnDefinitions.RemoveAt(index);
+        public void RemoveRowAt(int index, bool removeItems = false) => RowDefinitions.RemoveAt(index);
+        public void RemoveColumnAt(int index, bool removeItems = false) => ColumnDefinitions.RemoveAt(index);
     }
 
     public class OptionsItemText
