@@ -108,6 +108,12 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription( "How many times the messages has attempted to be sent" )]
         public int RetryCount { get; set; }
 
+        [Column]
+        [IRDisplayName( "Sent By" )]
+        [IRDescription( "The server that sent the message" )]
+        [ReadOnly(true)]
+        public string SentBy { get; set; }
+
         [IRDisplayName( "Sender Used" )]
         [IRDescription( "The 'Communication Handler' used to send the message" )]
         [ManyToOne( ColumnName = "CommunicationService_ID", CascadeDelete = CascadeType.Cascade )]

@@ -13,5 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
 		Failed = 4,
 		Received = 5,
 		Fault = 255,
+		// Names the server's message services use for the same states.
+		Sending = Processing, Unacknowledged = Sent, SentUnReceipted = Sent, Completed = Sent, Error = Fault,
 	};
 }

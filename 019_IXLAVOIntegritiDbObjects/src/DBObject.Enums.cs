@@ -235,7 +235,9 @@ namespace IXLAVO.Integriti.DbObjects
         SkycommandAssociationFailure = SkycommandUserLinkFailure,
         CommunicationInsecure = InsecureCommunicationHandler,
         CommComponentCreatedInUnsecureMode = InsecureCommunicationHandler,
-        SystemVersion = VersionCompatibility
+        SystemVersion = VersionCompatibility,
+        PlatformLicensing = IntegrationLicensing,
+        CustomizedCommunicationService = InsecureCommunicationHandler
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

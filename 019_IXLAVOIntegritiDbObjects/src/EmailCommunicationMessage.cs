@@ -61,6 +61,13 @@ namespace IXLAVO.Integriti.DbObjects
         [Column]
         [IRDisplayName("Is Body HTML")]
         public bool IsBodyHtml { get; set; }
+
+        /// <summary>
+        ///     Domain of the account that sent the email
+        /// </summary>
+        [Column]
+        [IRDisplayName("Sender Domain")]
+        public string SenderDomain { get; set; }
         #endregion
         #region Constructors
 

@@ -75,7 +75,8 @@ namespace IXLAVO.Integriti.DbObjects
 			// Severity names used by the server's services, as the visibility level their entries get.
 			INF = User, Info = User, Information = User, Warning = SimpleUser, Error = SimpleUser, Critical = Everyone, Debug = DorteVio,
 			Standard = User, Normal = User, Trace = DorteVio, Verbose = DorteVio, Level3 = UserDetailed, Level5 = InstallerDetailed, Level6 = DorteVio,
-			CRITICAL = Everyone, ERROR = SimpleUser, Warn = SimpleUser
+			CRITICAL = Everyone, ERROR = SimpleUser, Warn = SimpleUser,
+			High = SimpleUser, CLIENT = User, ThresholdWarning = SimpleUser, Local = User
 		}
 
 		/// <summary>

@@ -774,6 +774,12 @@ namespace IXLAVO.Integriti.DbObjects
 			TimePeriodOverrideEnabled = TimePeriodOverride,
 			ReviewSender = ReviewSenderService,
 			DoorUnlocked = DoorUnlock,
+			MessagingInformation = EmailSenderService,
+			Transmission_Sender_9 = MessageMediaTextMessageSenderService,
+			Transmission_Receiver_9 = IPXmitService,
+			MESSAGE_SENT_GATEWAY = ClickatellTextMessageSenderService,
+			ConnectionChanged = CommunicationHandlerInfo,
+			Allow = ReviewReceiver,
 		}
 	}
 }

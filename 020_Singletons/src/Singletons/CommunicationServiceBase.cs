@@ -77,7 +77,7 @@ namespace Singletons
 
         #region Overrides
         public abstract void Reset();
-        public abstract FeatureType[] Features {get;}
+        public virtual FeatureType[] Features => new FeatureType[0];
         protected  abstract bool TryStart();
         #endregion
         #region Methods
@@ -128,9 +128,9 @@ namespace Singletons
             var communicationService = new CommunicationService
             {
                 ID = settings.ID,
-                ServiceType = settings.ServiceType
+                HandlerType = settings.ServiceType
             };
-            communicationService.Load();
+            communicationService.AcceptChanges();
             // When unlicensed, the service reports Error and a startup warning listing every
             // required feature is cached, so the cause is visible without reading the log.
             if (!CheckLicense())
@@ -183,7 +183,7 @@ namespace Singletons
 
         protected void RecordTransition(string message, Transitions transition, Levels level = Levels.INF)
         {
-            context.CurrentProvider.Add(new Review(DateTime.Now, context.ServerSettings.ServerName, transition, level, string.Format(ResourceStrings.FromMilliseconds(127929), settings.Name, message), null));
+            context.CurrentProvider.Add(new Review(DateTime.Now, context.ServerInstance?.Actor, transition, level, string.Format(ResourceStrings.FromMilliseconds(127929), settings.Name, message), null));
         }
         public virtual void Dispose()
         {

@@ -99,12 +99,12 @@ namespace Singletons
             // Timer values are in milliseconds. The resend check is first scheduled after 60000 ms
             // (1 minute). The status timer uses a 300000 ms (5 minute) period.
             _timer = new NonReEntrantTimer(checkHandlerRestarts, "CheckRestartTimer", null, -1);
-            _timer.Change(60000);
+            _timer.ChangeDueTime(60000);
             _servicesStatusTimer = new NonReEntrantTimer(updateCommunicationServicesStatus, "UpdateCommServicesStatus", null, -1);
             _servicesStatusTimer.Change(-1, 300000);
             // Subscribe last, so a notification cannot arrive before both timers exist. The
             // handlers call Trigger on them.
-            serverConnection.Notifier.MessageReceived += onCommunicationConfigurationChanged;
+            serverConnection.MessagingServices.MessageReceived += onCommunicationConfigurationChanged;
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Singletons
         /// </summary>
         public void PauseRetry()
         {
-            _servicesStatusTimer.Trigger(0);
+            _servicesStatusTimer.ChangeDueTime(0);
         }
 
         /// <summary>
@@ -153,12 +153,12 @@ namespace Singletons
 
             // Requeue only a service that is currently active, not already being checked, and
             // still licensed. An unlicensed service stays reset in _instances.
-            if (!_instances.ContainsKey(service.ServiceId) || _checkingInstances.ContainsKey(service.ServiceId) || !service.CheckLicense())
+            if (!_instances.ContainsKey(service.Id) || _checkingInstances.ContainsKey(service.Id) || !service.CheckLicense())
                 return;
 
             ICommunicationService removed;
-            _instances.TryRemove(service.ServiceId, out removed);
-            _checkingInstances[service.ServiceId] = service;
+            _instances.TryRemove(service.Id, out removed);
+            _checkingInstances[service.Id] = service;
             // Pulls the next retry pass forward to 10 seconds, then every 5 minutes after that.
             _servicesStatusTimer.Change(10000, 300000);
         }
@@ -190,7 +190,7 @@ namespace Singletons
                     {
                         // If another handler already holds this ID in _instances, the newcomer is
                         // reset and dropped rather than replacing it.
-                        if (!_instances.TryAdd(service.ServiceId, service))
+                        if (!_instances.TryAdd(service.Id, service))
                             service.Reset();
                     }
                     else if (service.IsEnabled)
@@ -237,7 +237,7 @@ namespace Singletons
                             IXLAVO.ORM.Filter.Less(ResourceStrings.FromMilliseconds(128446), DateTime.UtcNow)
                         }))
                         .OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)
-                        .ToList();
+                        .List();
                     foreach (var communicationMessage in communicationMessages)
                     {
                         restartCommunicationService(communicationMessage, session);
@@ -260,7 +260,7 @@ namespace Singletons
 
             // The message's service is not active on this server, possibly because it is still in
             // the checking map. The message is left untouched.
-            if (!_instances.TryGetValue(dbItem.Service.ID, out handler))
+            if (!_instances.TryGetValue(dbItem.SenderToUse.ID, out handler))
                 return;
 
             IMessageGateway managedHandler = handler as IMessageGateway;
@@ -276,7 +276,7 @@ namespace Singletons
             // The cutoff is now minus the monitor timeout plus half a minute. With a timeout of
             // 10, a message whose SendAfter is more than 9.5 minutes old is marked Failed and no
             // longer retried.
-            if (dbItem.SendAfter < now.AddMinutes(-(long)settings.CommsStatusMonitorTimeout + 0.5))
+            if (dbItem.RetryTime < now.AddMinutes(-(long)settings.StopRetryAfter + 0.5))
             {
                 dbItem.Status = CommunicationMessageStatus.Failed;
                 updateEmailMessage(dbItem);
@@ -286,9 +286,9 @@ namespace Singletons
 
             // Pushes the next attempt out by the retry interval, in minutes, before sending. A
             // message therefore cannot be picked up twice by overlapping checks.
-            dbItem.SendAfter = DateTime.UtcNow.AddMinutes(settings._retryInterval);
+            dbItem.RetryTime = DateTime.UtcNow.AddMinutes(settings.RetryRate);
 
-            dbItem._failedAttempts = dbItem._failedAttempts + 1;
+            dbItem.RetryCount = dbItem.RetryCount + 1;
             session.Save(dbItem);
 
             // Only a handler whose Status is On is given the message. Otherwise the attempt is
@@ -299,7 +299,7 @@ namespace Singletons
                 return;
             }
 
-            Log.Write(LogLevel.DEBUG, string.Format(ResourceStrings.FromMilliseconds(128556), dbItem.Recipient, (byte)handler.Status, dbItem._failedAttempts, dbItem.Created.ToString()));
+            Log.Write(LogLevel.DEBUG, string.Format(ResourceStrings.FromMilliseconds(128556), dbItem.Destination, (byte)handler.Status, dbItem.RetryCount, dbItem.CreationDate.ToString()));
         }
 
         #region Handle config changes
@@ -344,20 +344,20 @@ namespace Singletons
             {
                 switch (notification.ChangeType)
                 {
-                    case ChangeType.Insert:
-                    case ChangeType.Update:
+                    case IXLAVO.ORM.ChangeType.Create:
+                    case IXLAVO.ORM.ChangeType.Update:
                         {
                             Action starter3 = delegate
                             {
                                 // MessageData entries that are not Guids are skipped by OfType.
                                 // Loading runs off the notifier thread because it opens sessions
                                 // and starts services.
-                                loadCommunicationServicesFromMessageData(notification.MessageData.OfType<Guid>());
+                                loadCommunicationServicesFromMessageData(notification.Identities.OfType<Guid>());
                             };
                             Task.Factory.StartNew(starter3);
                         }
                         break;
-                    case ChangeType.Delete:
+                    case IXLAVO.ORM.ChangeType.Delete:
                         {
                             Action starter4 = delegate
                             {
@@ -379,7 +379,7 @@ namespace Singletons
             Action starter = delegate
             {
                 List<Guid> ids = new List<Guid>();
-                ids.Add(msg.ServiceId);
+                ids.Add(msg.CommunicationHandlerId);
                 loadCommunicationServicesFromMessageData(ids);
             };
             Task.Factory.StartNew(starter);
@@ -387,7 +387,7 @@ namespace Singletons
 
         private void handleCommunicationMessageData(DataChangedMessage notification)
         {
-            _timer.Trigger(0);
+            _timer.ChangeDueTime(0);
         }
 
         /// <summary>
@@ -428,13 +428,13 @@ namespace Singletons
             // Trigger one retry pass for the whole batch, not one per service.
             if (restart)
             {
-                _servicesStatusTimer.Trigger(0);
+                _servicesStatusTimer.ChangeDueTime(0);
             }
         }
 
         void cleareCommunicationServices(DataChangedMessage notification)
         {
-            notification.MessageData.ForEach(stopServiceById);
+            notification.Identities.ForEach(stopServiceById);
         }
 
         /// <summary>
@@ -452,7 +452,7 @@ namespace Singletons
 
             if (runsHere && service.RunMode == CommsServiceRunMode.Disabled)
             {
-                UpdateCommunicationServiceRunningState(service.ID, RunningStates.Stopped, IntegritiLocale.Translate(ResourceStrings.FromMilliseconds(18567)));
+                UpdateCommunicationServiceRunningState(service.ID, RunningStates.Stopped, TS.Translate(ResourceStrings.FromMilliseconds(18567)));
             }
 
             return !(service.RunMode == CommsServiceRunMode.Disabled) & runsHere;
@@ -488,7 +488,7 @@ namespace Singletons
         /// </summary>
         private ICommunicationService createHandler(CommunicationService dbItem)
         {
-            string settingsString = dbItem.SettingsData;
+            string settingsString = dbItem.XmlSenderSettings;
             CommunicationServiceSettings settings = null;
 
             try
@@ -506,15 +506,15 @@ namespace Singletons
             {
                 // Unreadable settings are recorded against this server as Error, and the service
                 // is not created.
-                UpdateCommunicationServiceRunningState(dbItem.ID, RunningStates.Error, IntegritiLocale.Translate(ResourceStrings.FromMilliseconds(129159)));
+                UpdateCommunicationServiceRunningState(dbItem.ID, RunningStates.Error, TS.Translate(ResourceStrings.FromMilliseconds(129159)));
                 return null;
             }
 
             // The handler receives the row's ID, name and enabled flag rather than any values
             // stored in the serialized settings.
-            settings._idHack = dbItem.ID;
+            settings.ID = dbItem.ID;
             settings.Name = dbItem.Name;
-            settings.Enabled = dbItem.Enabled;
+            settings.Enabled = dbItem.RunMode != CommsServiceRunMode.Disabled;
             loadSettingsReferences(settings);
 
             ICommunicationService newHandler = null;
@@ -580,15 +580,15 @@ namespace Singletons
             // for this service cleared.
             if (setupAlarm != null)
             {
-                setupAlarm.SetParent(dbItem);
-                setupAlarm.Title = dbItem.Name;
+                setupAlarm.AffectedCommunicationHandler = dbItem;
+                setupAlarm.Text = dbItem.Name;
                 WarningCache.Instance.AddOrUpdateWarning(setupAlarm);
             }
             else
             {
                 WarningCache warningCache = WarningCache.Instance;
                 SystemSecurityWarning setupWarning = new SystemSecurityWarning(WarningType.PlatformLicensing);
-                setupWarning.SetParent(dbItem);
+                setupWarning.AffectedCommunicationHandler = dbItem;
                 warningCache.ClearWarnings(setupWarning);
             }
 
@@ -610,29 +610,29 @@ namespace Singletons
         private void loadSettingsReferences(CommunicationServiceSettings settings)
         {
             DUIMServiceSettings importSettings = settings as DUIMServiceSettings;
-            if (importSettings != null && importSettings.ImportSettingsRef != null)
+            if (importSettings != null && importSettings.CSVImportSettingsSerialized != null)
             {
                 using (var session = serverConnection.GetSession())
                 {
-                    importSettings.ImportSettings = session.GetObject<ImportSettingsCSV>(importSettings.ImportSettingsRef.ID);
+                    importSettings.CSVImportSettings = session.GetObject<ImportSettingsCSV>(importSettings.CSVImportSettingsSerialized.ID);
                 }
             }
 
             XMLWebServiceServiceSettings webServiceSettings = settings as XMLWebServiceServiceSettings;
-            if (webServiceSettings != null && webServiceSettings.OperatorRef != null)
+            if (webServiceSettings != null && webServiceSettings.OperatorSerialized != null)
             {
                 using (var session = serverConnection.GetSession())
                 {
-                    webServiceSettings.Operator = session.GetObject<Operator>(webServiceSettings.OperatorRef.ID);
+                    webServiceSettings.Operator = session.GetObject<Operator>(webServiceSettings.OperatorSerialized.ID);
                 }
             }
 
             RestApiServiceSettings restApiSettings = settings as RestApiServiceSettings;
-            if (restApiSettings != null && restApiSettings.OperatorRef != null)
+            if (restApiSettings != null && restApiSettings.OperatorSerialized != null)
             {
                 using (var session = serverConnection.GetSession())
                 {
-                    restApiSettings.Operator = session.GetObject<Operator>(restApiSettings.OperatorRef.ID);
+                    restApiSettings.Operator = session.GetObject<Operator>(restApiSettings.OperatorSerialized.ID);
                 }
             }
         }
@@ -646,7 +646,7 @@ namespace Singletons
                 if (serverStatus == null)
                     return;
 
-                serverStatus.ServiceStatus.CheckinData(e.Data);
+                serverStatus.ServiceStatus.ServiceData = e.ServiceData;
                 session.Save(serverStatus.ServiceStatus);
             }
         }
@@ -673,8 +673,8 @@ namespace Singletons
                     dbItem.Status.ServerStatuses.Add(status);
                 }
 
-                status.ServiceState = serviceState;
-                status.StatusText = string.Concat(serviceState.ToString(), string.IsNullOrWhiteSpace(errorMessage) ? "" : string.Concat(ResourceStrings.FromMilliseconds(127922), errorMessage));
+                status.RunningState = serviceState;
+                status.Status = string.Concat(serviceState.ToString(), string.IsNullOrWhiteSpace(errorMessage) ? "" : string.Concat(ResourceStrings.FromMilliseconds(127922), errorMessage));
 
                 session.Save(dbItem.Status);
                 // Any state other than Running raises a connection warning, unless the service is
@@ -685,8 +685,8 @@ namespace Singletons
                     {
                         WarningCache warningCache = WarningCache.Instance;
                         IntegrationWarning runWarning = new IntegrationWarning(dbItem, WarningType.PlatformConnectionError);
-                        runWarning.Text = IntegritiLocale.Format(ResourceStrings.FromMilliseconds(20715), new object[] { dbItem.Name });
-                        runWarning.Details = IntegritiLocale.Format(ResourceStrings.FromMilliseconds(129218), new object[] { EnumHelper.GetDescription(dbItem.ServiceType), dbItem.Name, errorMessage });
+                        runWarning.Text = TS.TranslateFS(ResourceStrings.FromMilliseconds(20715), new object[] { dbItem.Name });
+                        runWarning.Details = TS.TranslateFS(ResourceStrings.FromMilliseconds(129218), new object[] { Misc.Description(dbItem.HandlerType), dbItem.Name, errorMessage });
                         warningCache.AddOrUpdateWarning(runWarning);
                         return;
                     }
@@ -730,7 +730,7 @@ namespace Singletons
             if (_instances.TryGetValue(e.ServiceId, out current) && (object)current != state)
                 return;
 
-            UpdateCommunicationServiceRunningState(e.ServiceId, e.State, e.ErrorMessage);
+            UpdateCommunicationServiceRunningState(e.ServiceId, e.State, e.ExtraInfo);
 
             ICommunicationService handler = state as ICommunicationService;
             // An Error state sends the handler back to the checking map for a retry.
@@ -746,7 +746,7 @@ namespace Singletons
         {
             if (e.Status == CommunicationMessageStatus.Failed || e.Status == CommunicationMessageStatus.Error)
             {
-                Log.Write(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.ErrorMessage);
+                Log.Write(LogLevel.WARNING, ResourceStrings.FromMilliseconds(129315), e.StatusText);
             }
 
             using (var session = serverConnection.GetSession())
@@ -759,7 +759,7 @@ namespace Singletons
                 // update Status.
                 if (dm.Status == CommunicationMessageStatus.Sent)
                 {
-                    dm.SentTime = DateTime.UtcNow;
+                    dm.DateSent = DateTime.UtcNow;
                     dm.SentBy = Environment.MachineName;
                     updateEmailMessage(dm);
                 }
@@ -784,7 +784,7 @@ namespace Singletons
         {
             _checkingInstances.Clear();
             _servicesStatusTimer.Dispose();
-            serverConnection.Notifier.MessageReceived -= onCommunicationConfigurationChanged;
+            serverConnection.MessagingServices.MessageReceived -= onCommunicationConfigurationChanged;
             _timer.Dispose();
             StopAllServices();
         }

@@ -38,7 +38,7 @@ namespace Singletons
                     this.OnStatusChanged(new MessageStatusEventArgs(CurrentMessage.ID, CommunicationMessageStatus.Sent, "Processed by Communication Module."));
                     // The size total reads ContentStream.Length, so it must run before the using
                     // block ends and disposes the streams.
-                    Log.Write(LogLevel.LOGLEVEL_INFO, "Email sent to {0}: {1}, {2} attachment(s), {3}", new object[] { CurrentMessage.Destination, m.Subject, m.Attachments.Count, SizeFormatter.FormatBytes((ulong)m.Attachments.Sum(a => a.ContentStream.Length)) });
+                    Log.Write(LogLevel.LOGLEVEL_INFO, "Email sent to {0}: {1}, {2} attachment(s), {3}", new object[] { CurrentMessage.Destination, m.Subject, m.Attachments.Count, IXLAVO.Util.Misc.SmartFormatBytes((ulong)m.Attachments.Sum(a => a.ContentStream.Length)) });
                     this.RecordTransition(string.Format("Email sent to {0}", new object[] { CurrentMessage.Destination }), ReviewBase.Transitions.MessagingInformation, ReviewBase.Levels.High);
                 }
             }
@@ -51,7 +51,7 @@ namespace Singletons
         }
         public override CommonMessageServiceSettings GetSettings()
         {
-            return EmailSettings.CreateSampleSettings();
+            return EmailSettings.CommonMessageSettings;
         }
         public override void Start(CommunicationServiceSettings settings, DatabaseManager databaseManager)
         {
@@ -135,19 +135,19 @@ namespace Singletons
             {
                 // A file path that no longer exists is not an error: it falls through and uses the
                 // in-memory data instead, if there is any.
-                if (item.IsFilePath)
+                if (item.RegenerateEveryTime)
                 {
-                    if (System.IO.File.Exists(item.EmailAttachmentName))
+                    if (System.IO.File.Exists(item.AttachmentPath))
                     {
-                        m.Attachments.Add(new Attachment(item.EmailAttachmentName));
+                        m.Attachments.Add(new Attachment(item.AttachmentPath));
                         continue;
                     }
                 }
-                if (item.m_data != null)
+                if (item.AttachmentBytes != null)
                 {
                     // Only the file name part is kept as the attachment name, so no local
                     // directory path appears in the sent mail.
-                    var att = new Attachment(new System.IO.MemoryStream(item.m_data), System.IO.Path.GetFileName(item.EmailAttachmentName));
+                    var att = new Attachment(new System.IO.MemoryStream(item.AttachmentBytes), System.IO.Path.GetFileName(item.AttachmentPath));
                     m.Attachments.Add(att);
                 }
             }

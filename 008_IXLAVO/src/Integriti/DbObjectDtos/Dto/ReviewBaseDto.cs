@@ -853,6 +853,10 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             CRITICAL = Everyone,
             ERROR = SimpleUser,
             Warn = SimpleUser,
+            High = SimpleUser,
+            CLIENT = User,
+            ThresholdWarning = SimpleUser,
+            Local = User,
         }
         
         /// <summary>
@@ -2686,6 +2690,12 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             TimePeriodOverrideEnabled = TimePeriodOverride,
             ReviewSender = ReviewSenderService,
             DoorUnlocked = DoorUnlock,
+            MessagingInformation = EmailSenderService,
+            Transmission_Sender_9 = MessageMediaTextMessageSenderService,
+            Transmission_Receiver_9 = IPXmitService,
+            MESSAGE_SENT_GATEWAY = ClickatellTextMessageSenderService,
+            ConnectionChanged = CommunicationHandlerInfo,
+            Allow = ReviewReceiver,
         }
     }
 }

@@ -52,6 +52,10 @@ namespace IXLAVO.Integriti.Common.Communication
         [XmlIgnore]
         public SiteKeyword Site { get; set; }
 
+        /// <summary>Whether the handler's row is enabled (its run mode is not Disabled).</summary>
+        [XmlIgnore]
+        public bool Enabled { get; set; }
+
         /// <summary>
         /// Used to set default server settings
         /// </summary>

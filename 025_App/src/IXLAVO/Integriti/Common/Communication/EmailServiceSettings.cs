@@ -56,6 +56,11 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDescription("Select the default subject to be used for emails sent, if one is not set elsewhere.")]
         public string DefaultSubject { get; set; }
 
+        /// <summary>Reply-to address of sent emails, and the body used when a message has none (read by 020's SmtpEmailService).</summary>
+        public string ReplyToAddress { get; set; }
+
+        public string EmailSignature { get; set; }
+
         [IRDescription("Select the settings for attempting to resend emails.")]
         [IRDisplayName("Retry Settings")]
         [IRCategory("Basic Configuration")]
