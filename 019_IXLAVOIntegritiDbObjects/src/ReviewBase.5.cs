@@ -76,7 +76,8 @@ namespace IXLAVO.Integriti.DbObjects
 			INF = User, Info = User, Information = User, Warning = SimpleUser, Error = SimpleUser, Critical = Everyone, Debug = DorteVio,
 			Standard = User, Normal = User, Trace = DorteVio, Verbose = DorteVio, Level3 = UserDetailed, Level5 = InstallerDetailed, Level6 = DorteVio,
 			CRITICAL = Everyone, ERROR = SimpleUser, Warn = SimpleUser,
-			High = SimpleUser, CLIENT = User, ThresholdWarning = SimpleUser, Local = User
+			High = SimpleUser, CLIENT = User, ThresholdWarning = SimpleUser, Local = User,
+			Low = User, Audit = User, Event = User, Detail = UserDetailed, Fatal = Everyone
 		}
 
 		/// <summary>

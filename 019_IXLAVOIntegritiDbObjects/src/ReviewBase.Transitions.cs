@@ -780,6 +780,9 @@ namespace IXLAVO.Integriti.DbObjects
 			MESSAGE_SENT_GATEWAY = ClickatellTextMessageSenderService,
 			ConnectionChanged = CommunicationHandlerInfo,
 			Allow = ReviewReceiver,
+			Login = ClientLoginAllowed,
+			LoginFailed = ClientLoginDenied,
+			OperatorLoginFailed = ClientLoginDenied,
 		}
 	}
 }
