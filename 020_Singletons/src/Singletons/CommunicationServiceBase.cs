@@ -183,7 +183,7 @@ namespace Singletons
 
         protected void RecordTransition(string message, Transitions transition, Levels level = Levels.INF)
         {
-            context.CurrentProvider.Add(new Review(DateTime.Now, context.ServerInstance?.Actor, transition, level, string.Format(ResourceStrings.FromMilliseconds(127929), settings.Name, message), null));
+            context.CurrentProvider.TrackReview(new Review(DateTime.Now, context.ServerInstance?.Actor, transition, level, string.Format(ResourceStrings.FromMilliseconds(127929), settings.Name, message), null));
         }
         public virtual void Dispose()
         {

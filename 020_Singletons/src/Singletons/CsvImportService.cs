@@ -39,7 +39,7 @@ namespace Singletons
 		{
 			base.Start(newSettings, databaseManager);
 			m_Config = (DUIMServiceSettings)settings;
-			m_SettingsDBObject = DUIMService.GetImportSettings(m_Config);
+			m_SettingsDBObject = m_Config.CSVImportSettings;
 		}
 
 		protected override bool IsStartAllowed()
@@ -65,7 +65,7 @@ namespace Singletons
 
 				// The watcher only nudges the timer; the actual scan is done by Import_Timer, so a
 				// missed or duplicate event just delays or repeats a scan.
-				m_FileWatcher = new FileSystemWatcher(m_Config.Directory, m_Config.FilePattern);
+				m_FileWatcher = new FileSystemWatcher(m_Config.WatchFolder, m_Config.FilePatternFilter);
 				m_FileWatcher.IncludeSubdirectories = false;
 				// Only LastWrite changes raise Changed; Created is wired separately below so new
 				// files also trigger a scan.
@@ -79,7 +79,7 @@ namespace Singletons
 				m_ImportTimer = new NonReEntrantTimer(new TimerCallback(Import_Timer), LogMessage.LogID("Data","Import","Timer"), null, -1);
 				// Periodic fallback scan every 60 seconds, so files present at start or missed by
 				// the watcher are still imported.
-				m_ImportTimer.Start(60000);
+				m_ImportTimer.ChangePeriod(60000);
 
 				RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Started, null), true);
 				return true;
@@ -88,7 +88,7 @@ namespace Singletons
 			{
 				currentState2 = Level2.Maximum;
 				Log.WriteException(LogLevel.Error, ex, LogMessage.LogID("Data", "Startup", nameof(ex)), m_Config.Name);
-				RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Failed, ex.Format()), true);
+				RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Failed, ex.ToDetailedString()), true);
 			}
 			return false;
 		}
@@ -145,7 +145,7 @@ namespace Singletons
 				var dborg = (DUIMServiceSettings)settings;
 
 				var csvImportFiles =
-					Directory.GetFiles(dborg.Directory, dborg.FilePattern, SearchOption.TopDirectoryOnly);
+					Directory.GetFiles(dborg.WatchFolder, dborg.FilePatternFilter, SearchOption.TopDirectoryOnly);
 				if(csvImportFiles.Length > 0)
 				{
 					ISession session = context.GetSession();
@@ -153,7 +153,7 @@ namespace Singletons
 					{
 						// Settings are reloaded from the database only when there is work, so
 						// edits made while running apply to the next batch without a restart.
-						m_SettingsDBObject = session.GetObject<ImportSettingsCSV>(dborg.ImportSettings.ID);
+						m_SettingsDBObject = session.GetObject<ImportSettingsCSV>(dborg.CSVImportSettings.ID);
 					}
 					finally
 					{
@@ -165,11 +165,11 @@ namespace Singletons
 				{
 					// A file still held open by its writer is skipped and retried on a later tick
 					// rather than treated as failed.
-					if(IOHelper.IsFileLocked(file))
+					if(FileHelper.IsFileLocked(file))
 						continue;
 					try
 					{
-						FileActions.Run(dborg.PreImportAction, Path.GetFullPath(file));
+						FileActions.Run(dborg.PreDuimTaskAction, Path.GetFullPath(file));
 						
 						// stop the import from happening while we ar excuting file there can be only one!
 						lock(m_importLock)
@@ -179,11 +179,11 @@ namespace Singletons
 						}
 						// Runs on the path of the already deleted file; the action receives the
 						// name, not the content.
-						FileActions.Run(dborg.PostImportAction, Path.GetFullPath(file));
+						FileActions.Run(dborg.PostDuimTaskAction, Path.GetFullPath(file));
 					}
 					catch(Exception ex)
 					{
-						RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Warning, ex.Format()+": "+file), true);
+						RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Warning, ex.ToDetailedString()+": "+file), true);
 						// Any failure in the pre action, import, delete or post action sends the
 						// file to the archive, or deletes it when no archive is set, so one bad
 						// file is not retried forever.
@@ -215,7 +215,7 @@ namespace Singletons
 				{
 					RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Started, "Importing " + fileNamesForLog), true);
 
-					m_Settings = SerializeHelper.DeserializeItem<CSVImportSettings>(m_SettingsDBObject.Data);
+					m_Settings = SerializeHelper.DeserializeItem<CSVImportSettings>(m_SettingsDBObject.XmlSettings);
 					m_SettingsBytes = System.IO.File.ReadAllBytes(filename);
 
 					m_Importer = CredentialImporterBase.Create(context, context, m_Settings);
@@ -252,13 +252,13 @@ namespace Singletons
 			try
 			{
 				var config = (DUIMServiceSettings)settings;
-				directory = config.Directory;
+				directory = config.WatchFolder;
 				if(!Directory.Exists(directory))
 				{
 					var dirInfo = Directory.CreateDirectory(directory);
 				}
 
-				directory = config.ArchivedDirectory;
+				directory = config.FailedImportTargetFolder;
 				// The archive directory is optional; empty means failed files are deleted rather
 				// than kept.
 				if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
@@ -277,7 +277,7 @@ namespace Singletons
 		private bool GetImportSettings()
 		{
 			// Start is refused when the stored settings row or its serialized data is absent.
-			if(m_SettingsDBObject == null || m_SettingsDBObject.Data == null)
+			if(m_SettingsDBObject == null || m_SettingsDBObject.XmlSettings == null)
 			{
 				RaiseStateChanged(new ServiceStateEventArgs(m_Config.ID, RunningStates.Failed, "Missing Import Settings"), true);
 				return false;
@@ -290,20 +290,20 @@ namespace Singletons
 		{
 			// Pulls the next scan forward to about one second after a file event, letting the
 			// writer finish before the file is read.
-			m_ImportTimer.Change(1000);
+			m_ImportTimer.ChangeDueTime(1000);
 		}
 
 		private void MoveFailedFileToArchive(string file)
 		{
 			var config = (DUIMServiceSettings)settings;
-			if(string.IsNullOrEmpty(config.ArchivedDirectory))
+			if(string.IsNullOrEmpty(config.FailedImportTargetFolder))
 			{
 				File.Delete(file);
 				return;
 			}
 			try
 			{
-				File.Move(file, Path.Combine(config.ArchivedDirectory, Path.GetFileName(file)));
+				File.Move(file, Path.Combine(config.FailedImportTargetFolder, Path.GetFileName(file)));
 			}
 			catch(IOException)
 			{

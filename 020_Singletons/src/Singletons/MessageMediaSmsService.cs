@@ -70,8 +70,8 @@ namespace Singletons
 
 		void sendSMSMessage(IXLAVO.Integriti.DbObjects.CommunicationMessage msg)
 		{
-			var number = msg.Subject;
-			var body = msg.Body;
+			var number = msg.Destination;
+			var body = msg.Content;
 			var newMessage = new SMSMessage(number, body);
 			var result = MessageMediaClient.Instance.SendMessages(newMessage);
 			MessageMediaClient.Instance.GetMessageReports();
@@ -85,7 +85,7 @@ namespace Singletons
 			OnStatusChanged(new MessageStatusEventArgs(msg.ID, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(132140)));
 			// The database message ID is carried as the gateway message ID, so completion events
 			// can report status against the same record.
-			return new SMSMessage(msg.Subject, msg.Body, 0, (int)msg.ID);
+			return new SMSMessage(msg.Destination, msg.Content, 0, (int)msg.ID);
 		}
 
 		protected override void ProcessMessage()

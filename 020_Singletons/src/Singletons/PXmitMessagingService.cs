@@ -66,7 +66,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 currentState2 = Level2.Faulted;
-                LogSummary(LogLevel.Error, ex, "Unable to Initialise {Settings}", new object[] {settings.Name});
+                Log.WriteException(LogLevel.Error, ex, "Unable to Initialise {Settings}", new object[] {settings.Name});
                 // The detailed exception text becomes the status shown for the faulted service.
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Faulted, ex.ToDetailedString()), true);
 
@@ -92,7 +92,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                LogSummary(LogLevel.Error, ex, "Unable to Shutdown {Settings}", new object[] {settings.Name});
+                Log.WriteException(LogLevel.Error, ex, "Unable to Shutdown {Settings}", new object[] {settings.Name});
             }
 
             // Stopped is reported even when shutdown threw, because the failure is only logged.
@@ -103,7 +103,7 @@ namespace Singletons
         {
             // Only ReviewMonitor connections are initialised and recorded; any other connection
             // type is ignored.
-            var monitor = e.Connection as ReviewMonitor;
+            var monitor = e.ConnectionHandler as ReviewMonitor;
             if (monitor != null)
             {
                 monitor.Initialize(e.Stream, context, Settings);
@@ -114,7 +114,7 @@ namespace Singletons
 
         private void _iceService_Error(object sender, ErrorEventArgs e)
         {
-            LogSummary(LogLevel.Error, e.Exception, string.Format(ResourceStrings.FromMilliseconds(132967), e.Message), Array.Empty<object>());
+            Log.WriteException(LogLevel.Error, e.Exception, string.Format(ResourceStrings.FromMilliseconds(132967), e.Message), Array.Empty<object>());
 
             RecordTransition(e.Message, Transitions.Transmission_Receiver_9, Levels.Critical);
         }

@@ -56,7 +56,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Initialising Failed", this.Settings.GetIdentity());
+                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Initialising Failed", this.Settings.Name);
                 _lastConnectSuccessful = false;
                 this.SetRunningState(RunningStates.Failed, "::Initialise Failed to connect");
             }
@@ -84,7 +84,7 @@ namespace Singletons
 
         public override CommonMessageServiceSettings GetSettings()
         {
-            return this.Settings;
+            return this.Settings.CommonMessageSettings;
         }
 
         protected override void ProcessMessage()
@@ -98,7 +98,7 @@ namespace Singletons
                 // A link left idle longer than ModemReconnectTime seconds is closed before the
                 // next send, so OpenConnection below reconnects and repeats the opening exchange.
                 TimeSpan timeSinceLastMessage = DateTime.Now.Subtract(_lastMessage);
-                if (timeSinceLastMessage.TotalSeconds > this.Settings.ModemReconnectTime)
+                if (timeSinceLastMessage.TotalMilliseconds > this.Settings.TAPSessionTimeoutMS)
                 {
                     this.CloseConnection("::ProcessNextMessage");
                 }
@@ -131,7 +131,7 @@ namespace Singletons
             {
                 this.CloseConnection("::ProcessNextMessage Failed");
                 _lastConnectSuccessful = false;
-                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Processing Message Failed", this.Settings.GetIdentity());
+                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Processing Message Failed", this.Settings.Name);
 
                 this.OnStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Failed, ex.Message));
                 this.SetRunningState(RunningStates.Failed, "::ProcessNextMessage Failed to connect");
@@ -143,7 +143,7 @@ namespace Singletons
             {
                 // This runs after both success and failure. Once the send count reaches the limit
                 // the link is closed, and the next message reopens it with the counter reset.
-                if (_communicationFailedCounter >= this.Settings.ConnectionStateChangedLimit)
+                if (_communicationFailedCounter >= this.Settings.TAPMaxMessagesPerConnection)
                 {
                     this.CloseConnection("::_connectionFailedCounter >= this.PagerServiceSettings.ConnectionStateChangedLimit");
                 }
@@ -186,8 +186,8 @@ namespace Singletons
             }
 
             PagerMessage pagerMessage = new PagerMessage(LiftState.Pending);
-            pagerMessage.Address = message.Destination;
-            pagerMessage.Text = formattedMessage;
+            pagerMessage.DestinationPagerID = message.Destination;
+            pagerMessage.Content = formattedMessage;
 
             // The counter goes up on every send attempt, not only on failures, and OpenConnection
             // resets it to zero. The connection is therefore recycled after
@@ -196,7 +196,7 @@ namespace Singletons
             _lastMessage = DateTime.Now;
 
             this.WriteMessageToDevice(pagerMessage);
-            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.GetIdentity(), message.Destination);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.Name, message.Destination);
 
             // The read blocks until the reply ends with the expected terminator or the stream
             // reports end of data. On TCP no read timeout is set here, so a silent device can hold
@@ -205,7 +205,7 @@ namespace Singletons
 
             if (this.IsSuccessResponse(response))
             {
-                Log.Write(LogLevel.INFO, ResourceStrings.FromMilliseconds(134086), this.Settings.GetIdentity(), response);
+                Log.Write(LogLevel.INFO, ResourceStrings.FromMilliseconds(134086), this.Settings.Name, response);
                 return;
             }
 
@@ -259,7 +259,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.WriteException(LogLevel.TRACE, ex, "PagerService[{0}] Failed to read until End: ReadUntilEnd=\"{1}\" DataRead=\"{2}\"", this.Settings.GetIdentity(), readUntilEnd, sb.ToString());
+                Log.WriteException(LogLevel.TRACE, ex, "PagerService[{0}] Failed to read until End: ReadUntilEnd=\"{1}\" DataRead=\"{2}\"", this.Settings.Name, readUntilEnd, sb.ToString());
                 throw;
             }
 
@@ -317,7 +317,7 @@ namespace Singletons
 
             switch (this.Settings.ConnectionSettings.ConnectionType)
             {
-                case EConnectionType.TCP:
+                case EConnectionType.TcpClient:
                     {
                         TcpClient _tcpClient = new TcpClient();
 
@@ -325,13 +325,13 @@ namespace Singletons
                         _tcpClient.NoDelay = true;
 
                         IPAddress lDestination;
-                        if (IPAddress.TryParse(this.Settings.ConnectionSettings.InterfaceIPorCOMPort, out lDestination))
+                        if (IPAddress.TryParse(this.Settings.ConnectionSettings.RemoteServerIP, out lDestination))
                         {
                             _tcpClient.Connect(lDestination, this.Settings.ConnectionSettings.Port);
                         }
                         else
                         {
-                            _tcpClient.Connect(this.Settings.ConnectionSettings.InterfaceIPorCOMPort, this.Settings.ConnectionSettings.Port);
+                            _tcpClient.Connect(this.Settings.ConnectionSettings.RemoteServerIP, this.Settings.ConnectionSettings.Port);
                         }
 
                         // DontLinger together with the disabled LingerState lets Close return at
@@ -348,7 +348,7 @@ namespace Singletons
                         lComment = string.Format("[{0}]", _tcpClient.Client.RemoteEndPoint.ToString());
                     }
                     break;
-                case EConnectionType.PHYSICAL_COM:
+                case EConnectionType.Serial:
                     {
                         SerialPort serialPort = new SerialPort();
 
@@ -381,7 +381,7 @@ namespace Singletons
             this.WriteMessageToDevice(new PagerMessage(LiftState.Idle));
             String lResult = this.ReadUntilCarriageReturn(string.Format(ResourceStrings.FromMilliseconds(134555), '\r'));
 
-            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134566), this.Settings.GetIdentity(), lComment, lResult);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134566), this.Settings.Name, lComment, lResult);
 
             // This restarts the idle timer so that a newly opened link is not closed again as
             // idle.
@@ -414,7 +414,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Failed to Close the Connection correctly ", this.Settings.GetIdentity());
+                Log.WriteException(LogLevel.ERROR, ex, "PagerService[{0}] Failed to Close the Connection correctly ", this.Settings.Name);
             }
             finally
             {
@@ -432,7 +432,7 @@ namespace Singletons
                 _stream = null;
 
                 Log.Write(LogLevel.DEBUG, "PagerService[{0}] [{1}] Closing Connection: Counter:{2}",
-                    this.Settings.GetIdentity(),
+                    this.Settings.Name,
                     reason,
                     _communicationFailedCounter);
 

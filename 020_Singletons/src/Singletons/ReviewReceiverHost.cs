@@ -99,7 +99,7 @@ namespace Singletons
 
         private void ChannelOnStarted(object __, ConnectionEventArgs args)
         {
-            var r = args.Connection as ReviewReceiverClient;
+            var r = args.ConnectionHandler as ReviewReceiverClient;
             if (r != null)
             {
                 try
@@ -134,8 +134,8 @@ namespace Singletons
 
         private void ReviewReceiverOnReceiverError(object sender, ErrorEventArgs e)
         {
-            Log.WriteException(LogLevel.Error, e.Exception, string.Format("Receiver error detected. Partition:{0}", e.Partition));
-            RecordTransition(e.Partition, Transitions.ConnectionChanged, Levels.Information);
+            Log.WriteException(LogLevel.Error, e.Exception, string.Format("Receiver error detected. Partition:{0}", e.Message));
+            RecordTransition(e.Message, Transitions.ConnectionChanged, Levels.Information);
         }
 
         private void ChannelOnStopped(object __, EventArgs<ReviewReceiverClient> args)
