@@ -28,10 +28,10 @@ namespace Singletons
         public ConnectionServer(CommunicationServiceConnectionSettings settings) : base(settings)
         {
             // Binds to all IPv4 interfaces only.
-            _tcpListener = new ActiveTcpListener(IPAddress.Any, settings.LocalPort);
+            _tcpListener = new ActiveTcpListener(IPAddress.Any, settings.Port);
         }
 
-        public override string ServiceName { get { return _tcpListener != null && _tcpListener.IsListening ? String.Format(Localization.ListeningOnPort, Settings.LocalPort) : Localization.Starting; } }
+        public override string ServiceName { get { return _tcpListener != null && _tcpListener.IsListening ? String.Format(Strings.ListeningOnPort, Settings.Port) : Strings.Starting; } }
 
         public override void Start()
         {
@@ -39,7 +39,7 @@ namespace Singletons
             {
                 // The certificate is only disposed here, never used, so Ssl changes nothing about
                 // how sessions start.
-                var certificate = Settings.X509Certificate;
+                var certificate = Settings.GetServerX509Certificate();
                 try
                 {
                 }
@@ -108,33 +108,33 @@ namespace Singletons
                 {
                     IPAddress remoteAddress = ((IPEndPoint)client.Client.RemoteEndPoint).Address;
 
-                    switch (Settings.AllowedIncomingSetting)
+                    switch (Settings.IPEndPointType)
                     {
-                        case EAllowedIncomingType.SingleClient:
+                        case EAllowedIncomingType.NamedHost:
                             {
                                 // Mapped to IPv4 so an IPv4-mapped IPv6 peer still matches a
                                 // dotted setting.
                                 string remoteIpAddress = remoteAddress.MapToIPv4().ToString();
-                                if (String.Compare(Settings.RemoteIPAddress, remoteIpAddress, StringComparison.InvariantCultureIgnoreCase) != 0)
+                                if (String.Compare(Settings.HostName, remoteIpAddress, StringComparison.InvariantCultureIgnoreCase) != 0)
                                 {
                                     client.Dispose();
-                                    OnError(String.Format(Localization.CommunicationServiceDidntConnect, remoteAddress));
+                                    OnError(String.Format(Strings.CommunicationServiceDidntConnect, remoteAddress));
                                     return;
                                 }
                                 break;
                             }
-                        case EAllowedIncomingType.AddressRange:
+                        case EAllowedIncomingType.IPRange:
                             {
                                 // In range mode LocalIPAddress is the lower bound and
                                 // RemoteIPAddress the upper, both inclusive.
-                                uint lowerRange = ToUInt32(IPAddress.Parse(Settings.LocalIPAddress));
-                                uint upperRange = ToUInt32(IPAddress.Parse(Settings.RemoteIPAddress));
+                                uint lowerRange = ToUInt32(IPAddress.Parse(Settings.StartIP));
+                                uint upperRange = ToUInt32(IPAddress.Parse(Settings.EndIP));
                                 uint address = ToUInt32(remoteAddress);
 
                                 if (lowerRange > address || address > upperRange)
                                 {
                                     client.Dispose();
-                                    OnError(String.Format(Localization.CommunicationServiceDidntConnect, remoteAddress));
+                                    OnError(String.Format(Strings.CommunicationServiceDidntConnect, remoteAddress));
                                     return;
                                 }
 
@@ -146,7 +146,7 @@ namespace Singletons
 
                     TClientSessionManager manager = new TClientSessionManager();
                     manager.Closed += OnClientDisconnected;
-                    SetSessionManagerInformation(manager, client.Client.RemoteEndPoint.ToString());
+                    manager.RemoteEndName = client.Client.RemoteEndPoint.ToString();
                     OnConnected(client.GetStream(), manager);
                     // Added without taking syncLock.
                     connections.Add(manager);
@@ -177,7 +177,7 @@ namespace Singletons
             // removed.
             if (connections.Contains(manager))
             {
-                if (!manager.IsAlive())
+                if (manager.IsStopped)
                 {
                     lock (syncLock)
                     {

@@ -38,7 +38,7 @@ namespace Singletons
         {
             // Reports Connected before any session has been created, since a null manager counts
             // as connected.
-            get { return _manager == null || _manager.IsAlive() ? Localization.Connected : Localization.Connecting; }
+            get { return _manager == null || !_manager.IsStopped ? Strings.Connected : Strings.Connecting; }
         }
 
         public override void Start()
@@ -87,7 +87,7 @@ namespace Singletons
                         _tcpClient = new TcpClient();
                         // The LocalIPAddress setting holds the remote target; when it is not a
                         // literal address it is passed on as a host name to resolve.
-                        var settingLocalAddress = IPAddress.TryParse(Settings.LocalIPAddress, out localAddress);
+                        var settingLocalAddress = IPAddress.TryParse(Settings.RemoteServerIP, out localAddress);
 
                         if (settingLocalAddress)
                         {
@@ -95,12 +95,12 @@ namespace Singletons
                         }
                         else
                         {
-                            _tcpClient.Connect(Settings.LocalIPAddress, Settings.Port);
+                            _tcpClient.Connect(Settings.RemoteServerIP, Settings.Port);
                         }
 
                         _manager = new TClientSessionManager();
                         _manager.Closed += OnConnectionClosed;
-                        SetSessionManagerInformation(_manager, _tcpClient.Client.RemoteEndPoint.ToString());
+                        _manager.RemoteEndName = _tcpClient.Client.RemoteEndPoint.ToString();
                         OnConnected(_tcpClient.GetStream(), _manager);
                         // Blocks for the life of the session, so OnDisconnected runs only after it
                         // returns.
@@ -116,7 +116,7 @@ namespace Singletons
                             client.Close();
                         _tcpClient = null;
 
-                        OnError(String.Format(Localization.TcpClientConnectFailedFormat, Settings.LocalIPAddress, Settings.Port, ex.Message), ex);
+                        OnError(String.Format(Strings.TcpClientConnectFailedFormat, Settings.RemoteServerIP, Settings.Port, ex.Message), ex);
                     }
                 }
 
@@ -139,7 +139,7 @@ namespace Singletons
 
             // Only tears down a session that is really dead; a Closed event from a live session is
             // ignored.
-            if (!manager.IsAlive())
+            if (manager.IsStopped)
             {
                 manager.Stop();
                 manager.Closed -= OnConnectionClosed;

@@ -75,25 +75,25 @@ namespace Singletons
                     // logs a warning and falls through to the plain buffered stream.
                     if (networkStream == null)
                     {
-                        Logging.Log(LogLevel.Warning, ResourceStrings.FromMilliseconds(158085));
+                        Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(158085));
                     }
-                    else if (SslCommunicationEndPointSettings.ConnectionType == EConnectionType.ServerSettings)
+                    else if (SslCommunicationEndPointSettings.ConnectionType == EConnectionType.TcpServer)
                     {
-                        SslConnectionSettings sslConnectionSettings = SslConnectionSettings.Create(SslCommunicationEndPointSettings.SslServerSettings);
-                        sslConnectionSettings.SetCertificateThumbprint(this.settings.RemoteCertificateThumbprint);
-                        sslConnectionSettings.SetCertificateVerification(this.settings.VerifyCertificate);
+                        SslConnectionSettings sslConnectionSettings = new SslConnectionSettings(SslCommunicationEndPointSettings.GetServerX509Certificate());
+                        sslConnectionSettings.RemoteCertificateThumbprint = this.settings.RemoteCertificateThumbprint;
+                        sslConnectionSettings.CheckCertificateRevocation = this.settings.CheckCertificateRevocation;
                         // With AllowTls13 the protocols are fixed to TLS 1.2 and 1.3 and
                         // SupportedSslProtocols is ignored.
-                        sslConnectionSettings.SetProtocols(this.settings.AllowTls13 ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType);
-                        sslConnectionSettings.SetRequireClientAuthentication(this.settings.RequireClientCertificate);
+                        sslConnectionSettings.EnabledSslProtocols = this.settings.ForceTls12OrHigher ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType;
+                        sslConnectionSettings.RequireClientCertificate = this.settings.RequireClientCertificate;
                         var sslConnectionSettingsLocal = sslConnectionSettings;
-                        this.sslConnection = SslConnection.Create(sslConnectionSettingsLocal, networkStream, false, SecureConnectionBase.BufferSize);
+                        this.sslConnection = new SslConnection(sslConnectionSettingsLocal, networkStream, false, SecureConnectionBase.BufferSize);
                         // This BufferedStream uses the default buffer size, not BufferSize.
-                        this.bufferedStream = new BufferedStream(sslConnection);
+                        this.bufferedStream = sslConnection.GetStream();
                         // Returns skip the plain-stream fallback at the end of the method.
                         return;
                     }
-                    else if (SslCommunicationEndPointSettings.ConnectionType == EConnectionType.ClientSettings)
+                    else if (SslCommunicationEndPointSettings.ConnectionType == EConnectionType.TcpClient)
                     {
                         X509CertificateCollection certList;
                         try
@@ -102,24 +102,24 @@ namespace Singletons
                         } 
                         catch (Exception e)
                         {
-                            Logging.Log(LogLevel.Info, e, ResourceStrings.FromMilliseconds(158217));
+                            Log.WriteException(LogLevel.Info, e, ResourceStrings.FromMilliseconds(158217));
                             certList = new X509CertificateCollection();
                         }
                         
-                        SslConnectionSettings sslConnectionSettings = SslConnectionSettings.Create(certList);
-                        sslConnectionSettings.SetCertificateThumbprint(this.settings.RemoteCertificateThumbprint);
-                        sslConnectionSettings.SetCertificateVerification(this.settings.VerifyCertificate);
-                        sslConnectionSettings.SetProtocols(this.settings.AllowTls13 ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType);
-                        sslConnectionSettings.SetClientAuthentication(SslCommunicationEndPointSettings.RequireClientCertificate);
+                        SslConnectionSettings sslConnectionSettings = new SslConnectionSettings(certList);
+                        sslConnectionSettings.RemoteCertificateThumbprint = this.settings.RemoteCertificateThumbprint;
+                        sslConnectionSettings.CheckCertificateRevocation = this.settings.CheckCertificateRevocation;
+                        sslConnectionSettings.EnabledSslProtocols = this.settings.ForceTls12OrHigher ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType;
+                        sslConnectionSettings.RequireClientCertificate = SslCommunicationEndPointSettings.RequireClientCertificate;
                         var sslConnectionSettingsClient = sslConnectionSettings;
-                        this.sslConnection = SslConnection.Create(sslConnectionSettingsClient, networkStream, false, SecureConnectionBase.BufferSize);
-                        this.bufferedStream = new BufferedStream(sslConnection);
+                        this.sslConnection = new SslConnection(sslConnectionSettingsClient, networkStream, false, SecureConnectionBase.BufferSize);
+                        this.bufferedStream = sslConnection.GetStream();
                         return;
                     }
                     else
                     {
                         // An unknown connection type logs a notice and the link runs without TLS.
-                        Logging.Log(LogLevel.Notice, ResourceStrings.FromMilliseconds(158294));
+                        Log.Write(LogLevel.Notice, ResourceStrings.FromMilliseconds(158294));
                     }
                 }
 

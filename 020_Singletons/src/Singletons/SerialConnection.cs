@@ -53,7 +53,7 @@ namespace Singletons
                 if (netSerialPort != null && netSerialPort.IsOpen)
                     return String.Format("Serial, {0}", netSerialPort.PortName);
                 else
-                    return GetText(ResourceStrings.FromMilliseconds(158001));
+                    return IXLAVO.Util.TS.Translate(ResourceStrings.FromMilliseconds(158001));
             }
         }
         #endregion

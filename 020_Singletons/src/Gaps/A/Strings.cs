@@ -14,6 +14,12 @@ namespace Singletons
         internal static string AccountVerificationFailedWithReasons => ResourceManager.GetString("AccountVerificationFailedWithReasons");
         internal static string CLOUD_CREDENTIAL_HID_USER_ALREADY_EXISTS => ResourceManager.GetString("CLOUD_CREDENTIAL_HID_USER_ALREADY_EXISTS");
         internal static string CLOUD_CREDENTIAL_HID_USER_DOES_NOT_EXIST => ResourceManager.GetString("CLOUD_CREDENTIAL_HID_USER_DOES_NOT_EXIST");
+        internal static string CommunicationServiceDidntConnect => ResourceManager.GetString("CommunicationServiceDidntConnect");
+        internal static string Connected => ResourceManager.GetString("Connected");
+        internal static string Connecting => ResourceManager.GetString("Connecting");
+        internal static string ListeningOnPort => ResourceManager.GetString("ListeningOnPort");
+        internal static string Starting => ResourceManager.GetString("Starting");
+        internal static string TcpClientConnectFailedFormat => ResourceManager.GetString("TcpClientConnectFailedFormat");
         internal static string ConnectionFailedWithReasons => ResourceManager.GetString("ConnectionFailedWithReasons");
         internal static string DisplayName => ResourceManager.GetString("DisplayName");
         internal static string DownloadCSV => ResourceManager.GetString("DownloadCSV");
