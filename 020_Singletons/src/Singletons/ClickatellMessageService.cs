@@ -44,22 +44,22 @@ namespace Singletons
             {
                 base.TryStart();
 
-                var apiSelection = TextSettings.Api;
+                var apiSelection = TextSettings.ApiType;
 
                 // Any other API value creates no client, and GetApiMessageId then returns an empty
                 // id for every message.
                 switch (apiSelection)
                 {
-                    case TextMessageServiceSettings.ApiSelection.soap:
+                    case TextMessageServiceSettings.ApiSelection.XmlApi:
                         official = new ClickApiClient(TextSettings);
                         official.EnsureConnected();
                         break;
-                    case TextMessageServiceSettings.ApiSelection.http:
+                    case TextMessageServiceSettings.ApiSelection.OneApi:
                         httpClient = new HttpClient();
                         httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                         // The key is added without header validation so its value is sent as
                         // configured.
-                        httpClient.DefaultRequestHeaders.TryAddWithoutValidation(ResourceStrings.FromMilliseconds(155820), TextSettings.Key);
+                        httpClient.DefaultRequestHeaders.TryAddWithoutValidation(ResourceStrings.FromMilliseconds(155820), TextSettings.ApiKey);
                         // The balance request doubles as the connection check: a bad key or
                         // unreachable host throws here and start-up reports Faulted.
                         UpdateBalance();
@@ -73,8 +73,8 @@ namespace Singletons
                 // Setting the state before raising Faulted lets Reset know there is something to
                 // dispose; Reset does nothing while the state is zero.
                 currentState2 = Level2.Maximum;
-                _Logger.Log(LogLevel.Error, ex, "Error initialising the messaging provider. Please check your provider configuration is correct and you can access the webpage {0}", settings.Name);
-                RaiseStateChanged(new ServiceStateEventArgs(settings.Provider, RunningStates.Faulted, ex.Message), true);
+                Log.WriteException(LogLevel.Error, ex, "Error initialising the messaging provider. Please check your provider configuration is correct and you can access the webpage {0}", settings.Name);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Faulted, ex.Message), true);
                 return false;
             }
         }
@@ -97,39 +97,39 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                _Logger.Log(LogLevel.Error, ex, "Error dispose the clickatell messaging provider: {0}", settings.Name);
+                Log.WriteException(LogLevel.Error, ex, "Error dispose the clickatell messaging provider: {0}", settings.Name);
             }
         }
 
         public override CommonMessageServiceSettings GetSettings()
         {
-            return TextSettings;
+            return TextSettings.CommonMessageSettings;
         }
 
         protected override void ProcessMessage()
         {
             // The first status update happens before the try block, so an exception from it is not
             // reported as a message failure.
-            var item = messageQueue.GetNextItem();
+            var item = messageQueue.Dequeue();
 
             // Call the update provider to notify any clients the message is sending
-            OnStatusChanged(new MessageStatusEventArgs(item.MessageId, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(132140)));
+            OnStatusChanged(new MessageStatusEventArgs(item.ID, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(132140)));
 
             try
             {
-                OnStatusChanged(new MessageStatusEventArgs(item.MessageId, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(156077) + item.MessageId.ToString()));
+                OnStatusChanged(new MessageStatusEventArgs(item.ID, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(156077) + item.ID.ToString()));
 
                 // A result of null or empty is not treated as failure here; only an exception
                 // moves the message to Failed.
                 var output = GetApiMessageId(item);
-                OnStatusChanged(new MessageStatusEventArgs(item.MessageId, CommunicationMessageStatus.SentUnReceipted, ResourceStrings.FromMilliseconds(156120) + output));
+                OnStatusChanged(new MessageStatusEventArgs(item.ID, CommunicationMessageStatus.SentUnReceipted, ResourceStrings.FromMilliseconds(156120) + output));
 
-                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(133233), item.ToRecordDescription), ReviewBase.Transitions.MESSAGE_SENT_GATEWAY, ReviewBase.Levels.CLIENT);
+                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(133233), item.Destination), ReviewBase.Transitions.MESSAGE_SENT_GATEWAY, ReviewBase.Levels.CLIENT);
             }
             catch (Exception ex)
             {
-                OnStatusChanged(new MessageStatusEventArgs(item.MessageId, CommunicationMessageStatus.Failed, ex.Message));
-                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(133302), item.ToRecordDescription, ex.Message), ReviewBase.Transitions.MESSAGE_SENT_GATEWAY, ReviewBase.Levels.CLIENT);
+                OnStatusChanged(new MessageStatusEventArgs(item.ID, CommunicationMessageStatus.Failed, ex.Message));
+                RecordTransition(string.Format(ResourceStrings.FromMilliseconds(133302), item.Destination, ex.Message), ReviewBase.Transitions.MESSAGE_SENT_GATEWAY, ReviewBase.Levels.CLIENT);
             }
         }
 
@@ -137,11 +137,11 @@ namespace Singletons
         public string GetApiMessageId(CommunicationMessage message)
         {
             string result = string.Empty;
-            var apiSelection = TextSettings.Api;
+            var apiSelection = TextSettings.ApiType;
 
             switch (apiSelection)
             {
-                case TextMessageServiceSettings.ApiSelection.http:
+                case TextMessageServiceSettings.ApiSelection.OneApi:
                     var messages = DevMobileSMSMessage(message).messages;
                     // A missing or empty messages list yields a null id rather than an exception,
                     // so the message is still reported as sent, with no gateway id in the status
@@ -152,7 +152,7 @@ namespace Singletons
                     // and the message is reported as Failed even though the send itself succeeded.
                     UpdateBalance();
                     break;
-                case TextMessageServiceSettings.ApiSelection.soap:
+                case TextMessageServiceSettings.ApiSelection.XmlApi:
                     result = this.official.SendMessage(message);
                     break;
             }
@@ -167,7 +167,7 @@ namespace Singletons
             var req = new MessageBatch();
             // The record description is used as the recipient ("to") value, so it must hold the
             // destination number in the form the gateway expects.
-            req.messages.Add(new OutgoingMessage(message.Content, message.ToRecordDescription, TextSettings.Channel));
+            req.messages.Add(new OutgoingMessage(message.Content, message.Destination, TextSettings.Channel));
 
             using (var httpRequest = new HttpRequestMessage(HttpMethod.Post, output.Uri))
             {
@@ -209,7 +209,7 @@ namespace Singletons
                     var balance = JsonConvert.DeserializeObject<BalanceResponse>(json);
                     // Balance and currency are joined as text without parsing, so any format the
                     // gateway returns is shown as is.
-                    RaiseStateChanged(new ServiceStateEventArgs(settings.Provider, RunningStates.Starting, "Connection Established. Balance: " + balance.balance + ResourceStrings.FromMilliseconds(156470) + balance.currency), true);
+                    RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Starting, "Connection Established. Balance: " + balance.balance + ResourceStrings.FromMilliseconds(156470) + balance.currency), true);
                 }
             }
         }

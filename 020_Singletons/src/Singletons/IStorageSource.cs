@@ -10,5 +10,8 @@ namespace Singletons
         /// Captures stored data at one point in time.
         /// </summary>
         StorageSnapshot TakeSnapshot();
+
+        /// <summary>The server environment the web interface answers requests in (WebInterfaceService hands it to its host).</summary>
+        global::ActionCommands.IWebInterfaceEnvironment GetHostConfiguration();
     }
 }

@@ -68,6 +68,24 @@ namespace Singletons
             return result;
         }
 
+        protected override bool TryStart()
+        {
+            try
+            {
+                Reset();
+                currentState2 = Level2.On;
+                this.owinHost.Start();
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, IXLAVO.Integriti.DbObjects.Communication.RunningStates.Running, this.owinHost.BaseAddress), true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                currentState2 = Level2.Maximum;
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, IXLAVO.Integriti.DbObjects.Communication.RunningStates.Error, ex.Message), true);
+                return false;
+            }
+        }
+
         public override void Reset()
         {
             // Reset is idempotent: once the state is Off, later calls return at once, so the host

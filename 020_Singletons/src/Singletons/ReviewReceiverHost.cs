@@ -38,7 +38,7 @@ namespace Singletons
                 // Runs before the listener is created, so a settings conflict reaches the catch
                 // block and reports Failed without opening a connection.
                 ValidationServiceCheck();
-                _reviewReceiver = CreateConnection<ReviewReceiverClient>(_reviewReceiverSettings.Connection);
+                _reviewReceiver = CreateConnection<ReviewReceiverClient>(_reviewReceiverSettings.ConnectionSettings);
                 _reviewReceiver.Connected += ChannelOnStarted;
                 _reviewReceiver.Error += ReviewReceiverOnReceiverError;
                 _reviewReceiver.ConnectionChanged += ChannelOnStopped;
@@ -108,16 +108,16 @@ namespace Singletons
                     // Subscribed only after the client has started, so a failing Start never
                     // leaves a handler behind; the exception is rethrown to the listener.
                     r.MessageReceived += ReceiverOnMessageSent;
-                    string name = string.Format(ResourceStrings.FromMilliseconds(132934), r.RemoteEndPoint);
+                    string name = string.Format(ResourceStrings.FromMilliseconds(132934), r.RemoteEndName);
                     Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(151736), r.Settings.Name, name);
-                    if (!r.Settings.DisableCheckpoint)
+                    if (!r.Settings.NoReviewForConnectDisconnects)
                     {
                         RecordTransition(name, Transitions.ConnectionChanged, Levels.Information);
                     }
                 }
                 catch (Exception e)
                 {
-                    Log.WriteException(LogLevel.Info, e, "Failed to start review receiver.", r.Settings.Name, r.RemoteEndPoint);
+                    Log.WriteException(LogLevel.Info, e, "Failed to start review receiver.", r.Settings.Name, r.RemoteEndName);
                     throw;
                 }
             }
@@ -146,10 +146,10 @@ namespace Singletons
                 // Unsubscribes the message handler added when the client connected, so the closed
                 // client is no longer referenced by this host.
                 receiver.MessageReceived -= ReceiverOnMessageSent;
-                string endPoint = receiver.RemoteEndPoint;
+                string endPoint = receiver.RemoteEndName;
                 string name = string.Format(ResourceStrings.FromMilliseconds(133034), endPoint);
                 Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(151736), receiver.Settings.Name, name);
-                if (!receiver.Settings.DisableCheckpoint)
+                if (!receiver.Settings.NoReviewForConnectDisconnects)
                 {
                     RecordTransition(name, Transitions.ConnectionChanged, Levels.Information);
                 }

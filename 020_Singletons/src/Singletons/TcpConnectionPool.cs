@@ -91,7 +91,7 @@ namespace Singletons
 
         public override void RestartTransport()
         {
-            Server.LogMessage(LogLevel.DIAG_LEVEL_1, "A685: RestartTransport()");
+            Log.Write(LogLevel.DIAG_LEVEL_1, "A685: RestartTransport()");
             InvokeTimeoutEvent();
         }
 
@@ -120,7 +120,7 @@ namespace Singletons
                 //Chuck immediately in the datastream for processing. The A685 class handles the validity checks etc.
                 for (int i = 0; i < numRead; i++)
                 {
-                    MockRead(readBuffer[i]);
+                    OnReceivedChar(readBuffer[i]);
                 }
                 if (numRead == 0)
                 {
@@ -170,7 +170,7 @@ namespace Singletons
 
             // The state must be set before the trailing byte is sent, so a reply arriving right
             // after it is handled as the ACK/NACK for this message.
-            m_xmitState = EMsgXmitState.xsWaitAckNack;
+            m_xmitState = EMsgXmitState.WaitMsgAck;
             stream.Write(msgData, msgData.Length - 1, 1);
             stream.Flush();
         }

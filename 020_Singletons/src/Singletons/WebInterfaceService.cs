@@ -15,7 +15,7 @@ namespace Singletons
         /// <summary>
         /// Created in Start and stopped in Reset, so Reset relies on Start having run first.
         /// </summary>
-        private WebInterfaceHost webInterfaceHost;
+        private global::ActionCommands.WebInterfaceHost webInterfaceHost;
 
         private WebInterfaceServiceSettings webInterfaceServiceSettings;
 
@@ -27,7 +27,7 @@ namespace Singletons
             // started with WebInterfaceServiceSettings.
             webInterfaceServiceSettings = (WebInterfaceServiceSettings)this.settings;
 
-            webInterfaceHost = new WebInterfaceHost(webInterfaceServiceSettings, CommunicationServiceManager.Current.Settings.GetHostConfiguration());
+            webInterfaceHost = new global::ActionCommands.WebInterfaceHost(webInterfaceServiceSettings, CommunicationServiceManager.Current.Settings.GetHostConfiguration());
         }
 
         /// <inheritdoc />
@@ -58,6 +58,25 @@ namespace Singletons
             // them.
             InstanceHolder1352.Get(systemSecurityWarning2, string.Format(ResourceStrings.FromMilliseconds(153126), string.Join(ResourceStrings.FromMilliseconds(153217), list)));
             return systemSecurityWarning2;
+        }
+
+        /// <inheritdoc />
+        protected override bool TryStart()
+        {
+            try
+            {
+                Reset();
+                currentState2 = Level2.On;
+                webInterfaceHost.Start();
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, webInterfaceServiceSettings.URL), true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                currentState2 = Level2.Maximum;
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, ex.Message), true);
+                return false;
+            }
         }
 
         /// <inheritdoc />
