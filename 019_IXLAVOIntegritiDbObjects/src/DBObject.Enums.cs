@@ -237,7 +237,9 @@ namespace IXLAVO.Integriti.DbObjects
         CommComponentCreatedInUnsecureMode = InsecureCommunicationHandler,
         SystemVersion = VersionCompatibility,
         PlatformLicensing = IntegrationLicensing,
-        CustomizedCommunicationService = InsecureCommunicationHandler
+        CustomizedCommunicationService = InsecureCommunicationHandler,
+        CommunicationService = InsecureCommunicationHandler,
+        Smart_Device_Service_Security = InsecureCommunicationHandler
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

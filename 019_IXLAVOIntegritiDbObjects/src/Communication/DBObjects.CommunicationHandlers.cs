@@ -46,6 +46,7 @@ namespace IXLAVO.Integriti.DbObjects.Communication
         StoppingError = Error,
         Correct = Running,
         Server_Stopped = Stopped,
+        Suspended = Idle,
 
     }
 }

@@ -105,18 +105,18 @@ namespace Singletons
 					case CommsServiceRunMode.Decommissioned:
 						SystemSecurityWarning warning = new SystemSecurityWarning();
 						warning.Priority = WarningPriority.High;
-						warning.CommunicationService = communicationService;
+						warning.AffectedCommunicationHandler = communicationService;
 						warning.WarningType = WarningType.CommunicationService;
-						warning.Message = ResourceStrings.FromMilliseconds(185180);
-						WarningCache.Instance.AddWarning(warning);
+						warning.Text = ResourceStrings.FromMilliseconds(185180);
+						WarningCache.Instance.AddOrUpdateWarning(warning);
 						return false;
 					default:
 						// For any other run mode, a warning matching this service and type is
 						// removed, so a recommissioned service clears its earlier warning.
 						SystemSecurityWarning clearedWarning = new SystemSecurityWarning();
-						clearedWarning.CommunicationService = communicationService;
+						clearedWarning.AffectedCommunicationHandler = communicationService;
 						clearedWarning.WarningType = WarningType.CommunicationService;
-						WarningCache.Instance.RemoveWarning(clearedWarning);
+						WarningCache.Instance.ClearWarnings(clearedWarning);
 						return true;
 				}
 			}

@@ -92,11 +92,11 @@ namespace Singletons
             if (!problems.Any<string>())
                 return null;
 
-            var warningReturn = SystemSecurityWarning.MakeWarning(WarningType.Smart_Device_Service_Security);
+            var warningReturn = new SystemSecurityWarning(WarningType.Smart_Device_Service_Security);
 
             warningReturn.Priority = WarningPriority.Medium;
 
-            warningReturn.Description = string.Format(ResourceStrings.FromMilliseconds(153126), new object[] { string.Join(ResourceStrings.FromMilliseconds(153217), problems) });
+            warningReturn.Details = string.Format(ResourceStrings.FromMilliseconds(153126), new object[] { string.Join(ResourceStrings.FromMilliseconds(153217), problems) });
 
             return warningReturn;
         }

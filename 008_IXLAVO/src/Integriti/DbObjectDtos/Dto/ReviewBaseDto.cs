@@ -857,6 +857,7 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             CLIENT = User,
             ThresholdWarning = SimpleUser,
             Local = User,
+            Diagnostics = InstallerDetailed,
         }
         
         /// <summary>
@@ -2679,6 +2680,10 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             CommConnecting = 20409,
             CommIdle = 20410,
             CommStarting = 20411,
+            EventMonitoringEkoTekAlarmUser = 20412,
+            EventMonitoringEkoTekAlarmEvent = 20413,
+            EventMonitoringEkoTekEvent = 20414,
+            EventMonitoringEkoTekPaging = 20415,
             Generic = CommunicationHandlerInfo,
             LostCardUsed = LostCredentialUsed,
             StolenCardUsed = StolenCredentialUsed,
@@ -2696,6 +2701,16 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             MESSAGE_SENT_GATEWAY = ClickatellTextMessageSenderService,
             ConnectionChanged = CommunicationHandlerInfo,
             Allow = ReviewReceiver,
+            SmartPhoneRequest = SmartPhoneInterface,
+            SoftwareUpdate = Import,
+            CommunicationServiceStateChanged = CommunicationHandlerInfo,
+            ExtensionOperationWarning = CommunicationHandlerWarning,
+            AccessGranted = LiftHLIAccessGranted,
+            SchindlerServiceOffline = LiftHLIServerStatus,
+            SchindlerPortDisconnected = LiftHLIServerStatus,
+            SchindlerLiftVariableSet = LiftHLIService,
+            SchindlerLift_FloorSyncFailed = LiftHLIError,
+            SchindlerLift_ReviewSyncFailed = LiftHLIError,
         }
     }
 }
