@@ -51,19 +51,19 @@ namespace Singletons
             // An empty or whitespace integration name gives an empty path segment rather than a
             // suffix.
             var integrationPath =
-                !string.IsNullOrWhiteSpace(this.settings.RestApiIntegrationName)
-                    ? this.settings.RestApiIntegrationName + ResourceStrings.FromMilliseconds(144403)
+                !string.IsNullOrWhiteSpace(this.settings.PathPrefix)
+                    ? this.settings.PathPrefix + ResourceStrings.FromMilliseconds(144403)
                     : string.Empty;
 
             // The secure address is used only when SSL is enabled and the security type is SSL;
             // any other combination falls back to the other address format.
-            if (this.settings.RestApiUseSsl && this.settings.RestApiSecurityType == RestApiSecurityTypeOpt.SSL)
+            if (this.settings.UseSecurity && this.settings.SecurityType == RestApiSecurityTypeOpt.HTTPS)
             {
-                this.BaseAddress = string.Format(ResourceStrings.FromMilliseconds(220596), this.settings.RestApiIp, integrationPath);
+                this.BaseAddress = string.Format(ResourceStrings.FromMilliseconds(220596), this.settings.PortNumber, integrationPath);
             }
             else
             {
-                this.BaseAddress = string.Format(ResourceStrings.FromMilliseconds(220631), this.settings.RestApiIp, integrationPath);
+                this.BaseAddress = string.Format(ResourceStrings.FromMilliseconds(220631), this.settings.PortNumber, integrationPath);
             }
 
             var options = new StartOptions();

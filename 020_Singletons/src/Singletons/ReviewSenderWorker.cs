@@ -48,9 +48,9 @@ namespace Singletons
             DateTime startTime = DateTime.Now;
             // This sets how far back the cache also looks. Live allows 120 seconds, and All adds
             // no allowance.
-            switch (Settings.Mode)
+            switch (Settings.ReviewSearchMode)
             {
-                case ReviewSenderServiceSettings.SearchMode.Live:
+                case ReviewSenderServiceSettings.SearchMode.LiveReviewOnly:
                     reviewCache.SetClockDriftAllowance(TimeSpan.FromSeconds(120));
                     break;
                 case ReviewSenderServiceSettings.SearchMode.LastHour:
@@ -65,13 +65,13 @@ namespace Singletons
                 case ReviewSenderServiceSettings.SearchMode.LastMonth:
                     reviewCache.SetClockDriftAllowance(TimeSpan.FromDays(31));
                     break;
-                case ReviewSenderServiceSettings.SearchMode.All:
+                case ReviewSenderServiceSettings.SearchMode.AllReview:
                     break;
             }
             reviewCache.Configure(startTime, ResourceStrings.FromMilliseconds(33330));
             reviewCache.ReviewInserted += new EventHandler(OnReviewInserted);
             // BatchSize is only the initial capacity. The queue can still grow beyond it.
-            lineQueue = new Queue<string>(Settings.BatchSize);
+            lineQueue = new Queue<string>(Settings.PageSize);
         }
 
         public override void Start()
@@ -84,7 +84,7 @@ namespace Singletons
             lock (syncRoot)
             {
                 IsStopped = false;
-                if (Settings.WaitForStartTime)
+                if (Settings.EnableSynchronization)
                     state = SenderState.Paused;
                 else
                     state = SenderState.Running;
@@ -202,8 +202,8 @@ namespace Singletons
             while (lineQueue.Count == 0)
             {
                 int timeout;
-                if (Settings.SendKeepAlive)
-                    timeout = (int)Math.Max(Settings.KeepAliveInterval - keepAliveTimer.ElapsedMilliseconds, 0L);
+                if (Settings.EnableHeartbeat)
+                    timeout = (int)Math.Max(Settings.HeartbeatTimeoutMs - keepAliveTimer.ElapsedMilliseconds, 0L);
                 else
                     timeout = 1000;
                 // The timeout == 0 check treats an overdue keep-alive as a timeout even when the
@@ -211,8 +211,8 @@ namespace Singletons
                 // notifications could keep the keep-alive from ever being sent.
                 if (!newReviewsEvent.WaitOne(timeout) || timeout == 0)
                 {
-                    if (Settings.SendKeepAlive)
-                        return Settings.KeepAliveMessage;
+                    if (Settings.EnableHeartbeat)
+                        return Settings.HeartbeatString;
                 }
                 else
                 {
@@ -228,12 +228,12 @@ namespace Singletons
             try
             {
                 using (ISession session = serverConnection.GetSession())
-                using (ICachedAnswerSession cachedSession = serverConnection.CurrentProvider.OpenCachedAnswerSession())
+                using (ICachedAnswerSession cachedSession = serverConnection.CurrentProvider.GetReviewSource())
                 {
-                    List<ReviewJoinEntities> reviews = reviewCache.FetchNewReviews(session, cachedSession, Settings.BatchSize, Settings.Filter);
+                    List<ReviewJoinEntities> reviews = reviewCache.FetchNewReviews(session, cachedSession, Settings.PageSize, Settings.Filter);
                     foreach (ReviewJoinEntities review in reviews)
                     {
-                        FormatStringConverter converter = new FormatStringConverter(review, Settings.MessageFormat);
+                        FormatStringConverter converter = new FormatStringConverter(review, Settings.FormatString);
                         lineQueue.Enqueue(converter.ToString());
                     }
                 }

@@ -62,6 +62,9 @@ namespace IXLAVO.Integriti.Common.Communication
 		[IRDisplayName("PDU Type")]
 		public string PDUType { get; set; }
 
+		[IRDisplayName("Variable Count")]
+		public string VariableCount { get; set; }
+
 		[IRDisplayName("ASN Type")]
 		public string ASNType { get; set; }
 
