@@ -237,7 +237,11 @@ namespace IXLAVO.Integriti.DbObjects
         SkycommandAssociationFailure = SkycommandUserLinkFailure,
         CommunicationInsecure = InsecureCommunicationHandler,
         CommComponentCreatedInUnsecureMode = InsecureCommunicationHandler,
-        SystemVersion = VersionCompatibility
+        SystemVersion = VersionCompatibility,
+        PlatformLicensing = IntegrationLicensing,
+        CustomizedCommunicationService = InsecureCommunicationHandler,
+        CommunicationService = InsecureCommunicationHandler,
+        Smart_Device_Service_Security = InsecureCommunicationHandler
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

@@ -853,6 +853,11 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             CRITICAL = Everyone,
             ERROR = SimpleUser,
             Warn = SimpleUser,
+            High = SimpleUser,
+            CLIENT = User,
+            ThresholdWarning = SimpleUser,
+            Local = User,
+            Diagnostics = InstallerDetailed,
         }
         
         /// <summary>
@@ -2675,6 +2680,10 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             CommConnecting = 20409,
             CommIdle = 20410,
             CommStarting = 20411,
+            EventMonitoringEkoTekAlarmUser = 20412,
+            EventMonitoringEkoTekAlarmEvent = 20413,
+            EventMonitoringEkoTekEvent = 20414,
+            EventMonitoringEkoTekPaging = 20415,
             Generic = CommunicationHandlerInfo,
             LostCardUsed = LostCredentialUsed,
             StolenCardUsed = StolenCredentialUsed,
@@ -2686,6 +2695,22 @@ namespace IXLAVO.Integriti.DbObjectDtos.Dto
             TimePeriodOverrideEnabled = TimePeriodOverride,
             ReviewSender = ReviewSenderService,
             DoorUnlocked = DoorUnlock,
+            MessagingInformation = EmailSenderService,
+            Transmission_Sender_9 = MessageMediaTextMessageSenderService,
+            Transmission_Receiver_9 = IPXmitService,
+            MESSAGE_SENT_GATEWAY = ClickatellTextMessageSenderService,
+            ConnectionChanged = CommunicationHandlerInfo,
+            Allow = ReviewReceiver,
+            SmartPhoneRequest = SmartPhoneInterface,
+            SoftwareUpdate = Import,
+            CommunicationServiceStateChanged = CommunicationHandlerInfo,
+            ExtensionOperationWarning = CommunicationHandlerWarning,
+            AccessGranted = LiftHLIAccessGranted,
+            SchindlerServiceOffline = LiftHLIServerStatus,
+            SchindlerPortDisconnected = LiftHLIServerStatus,
+            SchindlerLiftVariableSet = LiftHLIService,
+            SchindlerLift_FloorSyncFailed = LiftHLIError,
+            SchindlerLift_ReviewSyncFailed = LiftHLIError,
         }
     }
 }
