@@ -64,7 +64,7 @@ namespace Singletons
             this.manualSerialNumberLabel = new DevExpress.XtraEditors.LabelControl();
             this.manualDescriptionLabel = new DevExpress.XtraEditors.LabelControl();
             this.manualIntroLabel = new DevExpress.XtraEditors.LabelControl();
-            this.splashScreenManager = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(global::Singletons.ProgressWaitForm), true, true);
+            this.splashScreenManager = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(global::IXLAVO.UI.frmWaitForm), true, true);
             this.qrCodeControl = new DevExpress.XtraEditors.BarCodeControl();
             ((System.ComponentModel.ISupportInitialize)(this.wizardControl)).BeginInit();
             this.wizardControl.SuspendLayout();

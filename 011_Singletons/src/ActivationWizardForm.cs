@@ -4,6 +4,7 @@ using IXLAVO.RPC;
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
+using IXLAVO.Skytunnel.Common.Licensing;
 namespace Singletons
 {
     public partial class ActivationWizardForm : Form
@@ -99,22 +100,22 @@ namespace Singletons
         /// </summary>
         void HandleActivationResult(DevExpress.XtraWizard.WizardPageChangingEventArgs e)
         {
-            switch (activationResult.ReturnType)
+            switch (activationResult.Type)
             {
-                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.Failed:
+                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.DisableOnlineRegistration:
                     e.Cancel = true;
                     break;
 
-                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.PartialSuccess:
+                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.RequiresRegistration:
                     if (contactReader != null) contactEditor.LoadContact(contactReader, serialNumberEdit.Text);
                     e.Page = contactPage;
                     break;
 
-                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.Success:
+                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.ActivatedOk:
                     e.Page = completionPage;
                     break;
 
-                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.Incorrect:
+                case IXLAVO.Integriti.Web.ActivationResult.ResponseType.ManualKeyEntry:
                     e.Page = keyEntryPage;
                     break;
 
@@ -152,7 +153,7 @@ namespace Singletons
                 // A null result means the call threw or the returned keys failed to apply. Falling
                 // back to the offline option keeps the user on this page with an alternative
                 // already selected.
-                if (activationResult == null || activationResult.ReturnType == IXLAVO.Integriti.Web.ActivationResult.ResponseType.Failed)
+                if (activationResult == null || activationResult.Type == IXLAVO.Integriti.Web.ActivationResult.ResponseType.DisableOnlineRegistration)
                 {
                     offlineOption.Checked = true;
                     e.Valid = false;
@@ -171,7 +172,7 @@ namespace Singletons
             // for HandleActivationResult.
             ActivateWithContact(contactEditor.Contact);
 
-            if (activationResult == null || activationResult.ReturnType == IXLAVO.Integriti.Web.ActivationResult.ResponseType.Failed)
+            if (activationResult == null || activationResult.Type == IXLAVO.Integriti.Web.ActivationResult.ResponseType.DisableOnlineRegistration)
             {
                 e.Valid = false;
             }
@@ -201,7 +202,7 @@ namespace Singletons
         {
             // Next stays disabled until the serial number has a valid format, so the server is
             // only asked to store well-formed values.
-            welcomePage.AllowNext = LicenseCodeFormat.Check(serialNumberEdit.Text) == LicenseCodeStatus.Valid;
+            welcomePage.AllowNext = KeyFormatter.GetKeyFormatType(serialNumberEdit.Text) == LicenseKeyFormatType.SoftwareKey;
         }
 
         /// <summary>
@@ -229,10 +230,10 @@ namespace Singletons
         /// </summary>
         private void licenseKeyEdit_EditValueChanged(object sender, System.EventArgs e)
         {
-            bool isValid = LicenseCodeFormat.Check(licenseKeyEdit.Text) == LicenseCodeStatus.Valid;
+            bool isValid = KeyFormatter.GetKeyFormatType(licenseKeyEdit.Text) == LicenseKeyFormatType.SoftwareKey;
             if (isValid && !string.IsNullOrEmpty(secondLicenseKeyEdit.Text))
             {
-                isValid = LicenseCodeFormat.Check(secondLicenseKeyEdit.Text) == LicenseCodeStatus.Valid;
+                isValid = KeyFormatter.GetKeyFormatType(secondLicenseKeyEdit.Text) == LicenseKeyFormatType.SoftwareKey;
             }
             keyEntryPage.AllowNext = isValid;
         }
@@ -325,17 +326,17 @@ namespace Singletons
         /// </summary>
         void ProcessActivationResult()
         {
-            if (!string.IsNullOrEmpty(activationResult.Message))
+            if (!string.IsNullOrEmpty(activationResult.DisplayMessage))
             {
-                MessageBox.Show(this, activationResult.Message);
+                MessageBox.Show(this, activationResult.DisplayMessage);
             }
 
-            if (!string.IsNullOrEmpty(activationResult.EmailAddress))
+            if (!string.IsNullOrEmpty(activationResult.RedirectURI))
             {
                 Uri emailUri;
                 // Only absolute mailto URIs are opened, so other schemes in the server reply are
                 // never passed to Process.Start.
-                if (Uri.TryCreate(activationResult.EmailAddress, UriKind.Absolute, out emailUri) &&
+                if (Uri.TryCreate(activationResult.RedirectURI, UriKind.Absolute, out emailUri) &&
                     string.Equals(emailUri.Scheme, Uri.UriSchemeMailto, StringComparison.OrdinalIgnoreCase))
                 {
                     try
@@ -348,7 +349,7 @@ namespace Singletons
                 }
             }
 
-            if (activationResult.ReturnType == IXLAVO.Integriti.Web.ActivationResult.ResponseType.Success && !ApplyLicenseKeys(activationResult.ActivationCode, activationResult.SecondaryActivationCode))
+            if (activationResult.Type == IXLAVO.Integriti.Web.ActivationResult.ResponseType.ActivatedOk && !ApplyLicenseKeys(activationResult.ActivationKey, activationResult.VersionLicense))
             {
                 activationResult = null;
             }

@@ -33,7 +33,7 @@ namespace Singletons {
             if (DesignMode) {
                 return;
             }
-            ClientSession.Current.Connection.ControllerEntries.Changed += OnEntriesChanged;
+            ClientSession.Current.Services.LicensingServices.LicenseKeysChanged += OnEntriesChanged;
         }
         public IXLAVO.Integriti.DbObjects.Controller Controller {
             get {
@@ -56,7 +56,7 @@ namespace Singletons {
             serialTextEdit.Text = controller.SerialNumber;
             // ToList takes a snapshot, so the grid shows the entries as of this refresh; later
             // changes appear only through OnEntriesChanged or another refresh.
-            bindingSource.DataSource = ClientSession.Current.Connection.ControllerEntries.GetEntries(controller.ID).ToList();
+            bindingSource.DataSource = ClientSession.Current.Services.LicensingServices.GetControllerLicenses(controller.ID).LicenseKeys.ToList();
             gridView.BestFitColumns();
         }
         private void addButton_Click(object sender, System.EventArgs e) {
@@ -68,7 +68,7 @@ namespace Singletons {
                     foreach (string item in dialog.Items) {
                         // Entries are added one by one, so if one Add throws, the earlier ones
                         // stay added, the refresh below is skipped and only the error is shown.
-                        ClientSession.Current.Connection.ControllerEntries.Add(controller.SerialNumber, item);
+                        ClientSession.Current.Services.LicensingServices.ApplySmartCardLicenseKey(controller.SerialNumber, item);
                     }
                 }
                 RefreshData();
@@ -88,7 +88,7 @@ namespace Singletons {
         }
         private void DetachData() {
             if (!DesignMode) {
-                ClientSession.Current.Connection.ControllerEntries.Changed -= OnEntriesChanged;
+                ClientSession.Current.Services.LicensingServices.LicenseKeysChanged -= OnEntriesChanged;
             }
             bindingSource.DataSource = null;
         }

@@ -25,6 +25,11 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
 
         void RevokeSoftwareLicenseKeys(List<string> licenseKeys);
         void RevokeSoftwareLicenseKey(string licenseKey);
+
+        /// <summary>
+        /// Removes the stored key with this ID; recycle false destroys it. Returns whether a key was removed.
+        /// </summary>
+        bool RemoveLicenseKey(int id, bool recycle);
         
         /// <summary>
         /// Serial numbers are what ApplySmartCardLicenseKey takes to pick a card.

@@ -12,6 +12,11 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
     {
         public LicenseKeyInfo() { }
 
+        /// <summary>
+        /// The stored key's row ID, as RemoveLicenseKey takes it.
+        /// </summary>
+        public int Id { get; set; }
+
         public string LicenseKey { get; set; }
         public string Description { get; set; }
 
@@ -36,6 +41,11 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         }
         public bool Disabled { get; set; }
         public UInt16 FeatureType { get; set; }
+
+        /// <summary>
+        /// A key that must not be recycled is destroyed rather than deleted when removed.
+        /// </summary>
+        public bool DoNotRecycle { get; set; }
 
         /// <summary>
         /// Two keys are equal when their key strings match ordinally, whatever their expiry,

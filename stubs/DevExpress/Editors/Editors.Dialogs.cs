@@ -317,6 +317,7 @@ namespace DevExpress.XtraSplashScreen
         public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut) { parent = parentForm; formType = splashFormType; }
         public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, Type typeOfParentControl) : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
         public SplashScreenManager(UserControl parentControl, Type splashFormType, bool useFadeIn, bool useFadeOut) { parent = parentControl?.FindForm(); formType = splashFormType; }
+        public SplashScreenManager(UserControl parentControl, Type splashFormType, bool useFadeIn, bool useFadeOut, Type typeOfParentControl) : this(parentControl, splashFormType, useFadeIn, useFadeOut) { }
         public SplashScreenManager(Control parentControl, Type splashFormType, bool useFadeIn = false, bool useFadeOut = false) { parent = parentControl?.FindForm(); formType = splashFormType; }
         public static SplashScreenManager Default => defaultManager;
         public bool IsSplashFormVisible => activeForm != null && !activeForm.IsDisposed && activeForm.Visible;

@@ -225,7 +225,7 @@ namespace DevExpress.XtraWizard
         public NavigationMode NavigationMode { get; set; }
         public bool AllowPagePadding { get; set; }
         public Image Image { get; set; }
-        public object LookAndFeel { get; } = new object();
+        public global::DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new global::DevExpress.LookAndFeel.UserLookAndFeel();
         public int SelectedPageIndex { get => selected == null ? -1 : Pages.IndexOf(selected); set => SelectedPage = value >= 0 && value < Pages.Count ? Pages[value] : null; }
         public BaseWizardPage SelectedPage
         {
