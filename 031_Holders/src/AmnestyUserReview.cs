@@ -33,7 +33,7 @@ namespace Holders
 
         public override void Execute()
         {
-            GetReview().EntityID = ReviewProcessor.ResolveStructEntity<USERID_T, User>(ref m_data.m_user, Controller);
+            Result.EntityID = ReviewProcessor.ResolveStructEntity<USERID_T, User>(ref m_data.m_user, Controller);
         }
 
         #endregion

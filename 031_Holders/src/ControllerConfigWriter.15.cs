@@ -120,7 +120,7 @@ namespace Holders
 
         private void ReadDoorRecord()
         {
-            Door door = (Door)converter.Entity;
+            Door door = (Door)converter.CurrentEntity;
 
             ControllerWriteRequest batch = CreateDefaultJob();
 
@@ -228,7 +228,7 @@ namespace Holders
         }
         private void ReadTimerRecord()
         {
-            GeneralTimer timer = (GeneralTimer)converter.Entity;
+            GeneralTimer timer = (GeneralTimer)converter.CurrentEntity;
 
             ControllerWriteRequest batch = CreateDefaultJob();
 

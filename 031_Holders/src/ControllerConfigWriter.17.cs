@@ -16,7 +16,7 @@ namespace Holders
         /// </summary>
         private void PushNetworkInterface()
         {
-            NetworkInterface networkInterface = (NetworkInterface)converter.Entity;
+            NetworkInterface networkInterface = (NetworkInterface)converter.CurrentEntity;
             ControllerWriteRequest job = CreateDefaultJob();
             NICP_T nicP = CreateDefault<NICP_T>((ControllerEntity)networkInterface);
 
@@ -51,9 +51,9 @@ namespace Holders
         /// </summary>
         private void PushDnsNames()
         {
-            DNSName dnsName = (DNSName)converter.Entity;
+            DNSName dnsName = (DNSName)converter.CurrentEntity;
 
-            foreach (Controller controller in converter.Controllers)
+            foreach (Controller controller in converter.ControllersToWriteTo)
             {
                 ControllerWriteRequest job = CreateJob(controller);
                 DNSP_T dnsP = CreateDefault<DNSP_T>((byte[])null);
@@ -72,7 +72,7 @@ namespace Holders
         /// </summary>
         private void PushForeignEntities()
         {
-            ForeignEntity foreignEntity = (ForeignEntity)converter.Entity;
+            ForeignEntity foreignEntity = (ForeignEntity)converter.CurrentEntity;
             IControllerEntity controllerEntity = foreignEntity.Entity as IControllerEntity;
             if (controllerEntity == null || controllerEntity.Controller == null)
                 return;
@@ -113,7 +113,7 @@ namespace Holders
             // The record is built once and the same bytes are sent to each chosen panel.
             FOREIGNP_T iorP = BuildForeignRecord(foreignEntity);
 
-            foreach (Controller controller in converter.Controllers)
+            foreach (Controller controller in converter.ControllersToWriteTo)
             {
                 if (controllerIds == null || controllerIds.Contains(controller.Id))
                 {
@@ -171,7 +171,7 @@ namespace Holders
 
         private void PushApartment()
         {
-            Apartment apartment = (Apartment)converter.Entity;
+            Apartment apartment = (Apartment)converter.CurrentEntity;
             ControllerWriteRequest job = CreateDefaultJob();
             APARTMENTP_T av = CreateDefault<APARTMENTP_T>((ControllerEntity)apartment);
             av.Name = GetTruncatedName(apartment, 32u);

@@ -17,7 +17,7 @@ namespace Holders
 		/// </summary>
 		private void SaveActionList()
 		{
-			var integritiObj = (ActionList) converter.Entity;
+			var integritiObj = (ActionList) converter.CurrentEntity;
 			ConfigBatch message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			ACTIONLISTP_T offlineStruct = CreateDefault<ACTIONLISTP_T>(integritiObj);
@@ -64,7 +64,7 @@ namespace Holders
 
 		private void SaveLocker()
 		{
-			var integritiObj = (Locker) converter.Entity;
+			var integritiObj = (Locker) converter.CurrentEntity;
 			ConfigBatch message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			LOCKERP_T offlineStruct = CreateDefault<LOCKERP_T>(integritiObj);
@@ -96,7 +96,7 @@ namespace Holders
 
 		private void SaveLockerBank()
 		{
-			var integritiObj = (LockerBank) converter.Entity;
+			var integritiObj = (LockerBank) converter.CurrentEntity;
 			ConfigBatch message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			LBANKP_T offlineStruct = CreateDefault<LBANKP_T>(integritiObj);

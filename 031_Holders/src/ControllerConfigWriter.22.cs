@@ -10,7 +10,7 @@ namespace Holders
     {
         private void WritePrimitive()
         {
-            var ap = (IXLAVO.Integriti.DbObjects.AutomationPrimitive)converter.Entity;
+            var ap = (IXLAVO.Integriti.DbObjects.AutomationPrimitive)converter.CurrentEntity;
             var job = CreateDefaultJob();
             var myEM = CreateDefault<AUTOP_T>((ControllerEntity)ap);
             // Without programming, the default structure is serialised unchanged, and a job is

@@ -246,7 +246,7 @@ namespace Holders
             // Sets the property by name through reflection, so field must name a public property
             // of target that can hold a ForeignEntity.
             target.GetType().GetProperty(field).SetValue(target, foreignRef, null);
-            session.Save(converter.Entity);
+            session.Save(converter.CurrentEntity);
         }
 
         public ACTION_T ToActionType(ControllerBase controller, IXLAVO.Integriti.DbObjects.Action entityAction)

@@ -8,7 +8,7 @@ namespace Holders
         private SyncResult ImportUser(ControllerWriteBase request, System.Collections.Generic.List<IXLAVO.ORM.DBObject> objects)
         {
             USERP_T record = CommonCodebase.FromBytes<USERP_T>(Sentinel0362.Invoke(request), 0);
-            User user = this.ResolveEntity<User>(request);
+            User user = this.FindOrCreate<User>(request);
             CardPermissionBundle created = new CardPermissionBundle();
             KestrelGate.Invoke(created, record.m_qpair);
             CardPermissionBundle target = created;

@@ -40,7 +40,7 @@ namespace Holders
             Dictionary<int, List<UserPermission>> systems = GroupByController(model.UserPermissions, converter.Systems);
 
             //extras throw errors
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var item = CreateJob(controller);
 

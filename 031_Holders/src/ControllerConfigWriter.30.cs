@@ -15,7 +15,7 @@ namespace Holders
         IXLAVO.Integriti.IntegritiPlatformDefinitions.MGRPP_T g = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.FromBytes<IXLAVO.Integriti.IntegritiPlatformDefinitions.MGRPP_T>(Sentinel0362.Invoke(e), 0);
         // Either reuses the entity that matches this request or creates one. Either way, every
         // field below overwrites its values.
-        IXLAVO.Integriti.DbObjects.MenuGroup h = this.GetOrCreateEntity<IXLAVO.Integriti.DbObjects.MenuGroup>(e);
+        IXLAVO.Integriti.DbObjects.MenuGroup h = this.FindOrCreate<IXLAVO.Integriti.DbObjects.MenuGroup>(e);
         // The name is cut to at most 32 units so that it fits the entity's column.
         SetTruncatedName(h, Sentinel0353.Call(ref g), 32u);
         // Each of the following lines copies one permission flag from the m_mpf field group onto

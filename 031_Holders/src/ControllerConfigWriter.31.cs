@@ -13,7 +13,7 @@ public sealed partial class ControllerConfigWriter {
   /// </summary>
   private void WriteControllerConfigs() {
     var menuGroup = (MenuGroup)EntityReader.Invoke(converter);
-    var enumerator = InstanceHolder0672.Invoke(converter.Controllers);
+    var enumerator = InstanceHolder0672.Invoke(converter.ControllersToWriteTo);
     try {
       while (InstanceHolder038.Invoke(enumerator)) {
         var controller = Sentinel0523.Invoke(enumerator);
@@ -196,7 +196,7 @@ public sealed partial class ControllerConfigWriter {
     // The record is decoded from the start of the request payload (offset 0).
     var alistP = CommonCodebase.FromBytes<ALISTP_T>(Sentinel0362.Invoke(request),
       0);
-    var areaList = this.ResolveEntity<AreaList>(request);
+    var areaList = this.FindOrCreate<AreaList>(request);
     SetTruncatedName(areaList, SharedSingletonHolder95.Execute(ref alistP), 32U);
     // Synchronises the stored area membership from the record's area mask.
     this.SyncEntityList<Area>(SingletonHolder482.Invoke(areaList), ref alistP.m_alist);
@@ -214,7 +214,7 @@ public sealed partial class ControllerConfigWriter {
     var areaList = (AreaList)EntityReader.Invoke(converter);
     var dictionary = ValueHolder051.Execute();
     // Build reverse index: controllerId -> list of areas
-    var enumerator = InstanceHolder0672.Invoke(converter.Controllers);
+    var enumerator = InstanceHolder0672.Invoke(converter.ControllersToWriteTo);
     try {
       while (InstanceHolder038.Invoke(enumerator)) {
         var controller = Sentinel0523.Invoke(enumerator);
@@ -248,7 +248,7 @@ public sealed partial class ControllerConfigWriter {
     }
     // The controllers are enumerated a second time on purpose: the reverse index must be fully
     // built before any record is written, or early controllers would miss areas found later.
-    enumerator = InstanceHolder0672.Invoke(converter.Controllers);
+    enumerator = InstanceHolder0672.Invoke(converter.ControllersToWriteTo);
     try {
       while (InstanceHolder038.Invoke(enumerator)) {
         var controller2 = Sentinel0523.Invoke(enumerator);
@@ -278,7 +278,7 @@ public sealed partial class ControllerConfigWriter {
     ControllerWriteBase request, List<DBObject> entities) {
     var dlistP = CommonCodebase.FromBytes<DLISTP_T>(Sentinel0362.Invoke(request),
       0);
-    var doorList = this.ResolveEntity<DoorList>(request);
+    var doorList = this.FindOrCreate<DoorList>(request);
     // The name read back is cut to the same 32-character limit used when names are written.
     SetTruncatedName(doorList, InstanceHolder11010.Execute(ref dlistP), 32U);
     this.SyncEntityList<Door>(Sentinel054.Invoke(doorList), ref dlistP.m_dlist);

@@ -20,7 +20,7 @@ namespace Holders
 			var doorsIndexedByAddress = new Dictionary<int, List<Door>>();
 
 			//BUILD UP INDEX BECAUSE THE DATABASE DOESNT HAVE ONE
-			foreach (var con in converter.Controllers)
+			foreach (var con in converter.ControllersToWriteTo)
 			{
 				doorsIndexedByAddress[con.m_Id] = new List<Door>();
 			}
@@ -38,7 +38,7 @@ namespace Holders
 			}
 
 			//SEND OUT INDEXES FOR EACH CONTROLLER
-			foreach (var con in converter.Controllers)
+			foreach (var con in converter.ControllersToWriteTo)
 			{
 				ControllerWriteRequest job = CreateJob(con);
 
@@ -60,7 +60,7 @@ namespace Holders
 		private SyncResult LoadAuxiliaryList(ControllerWriteBase request, List<DBObject> changedObjects)
 		{
 			XLISTP_T xlistp = CommonCodebase.FromBytes<XLISTP_T>(request.Data, 0);
-			AuxiliaryList list = GetOrCreateEntity<AuxiliaryList>(request);
+			AuxiliaryList list = FindOrCreate<AuxiliaryList>(request);
 			SetTruncatedName(list, xlistp.Name, 32u);
 
 			//REMOVE THE AUXILIARIES THAT BELONG TO THIS CONTROLLER
@@ -107,7 +107,7 @@ namespace Holders
 			var indexedByAddress = new Dictionary<int, List<Auxiliary>>();
 
 			//BUILD UP INDEX BECAUSE THE DATABASE DOESNT HAVE ONE
-			foreach (var con in converter.Controllers)
+			foreach (var con in converter.ControllersToWriteTo)
 			{
 				indexedByAddress[con.m_Id] = new List<Auxiliary>();
 			}
@@ -125,7 +125,7 @@ namespace Holders
 			}
 
 			//SEND OUT INDEXES FOR EACH CONTROLLER
-			foreach (var con in converter.Controllers)
+			foreach (var con in converter.ControllersToWriteTo)
 			{
 				ControllerWriteRequest job = CreateJob(con);
 
@@ -183,7 +183,7 @@ namespace Holders
 		private SyncResult LoadTelephoneNumber(ControllerWriteBase request, List<DBObject> changedObjects)
 		{
 			TNUMP_T tnump = CommonCodebase.FromBytes<TNUMP_T>(request.Data, 0);
-			TelephoneNumber telephoneNumber = GetOrCreateEntity<TelephoneNumber>(request);
+			TelephoneNumber telephoneNumber = FindOrCreate<TelephoneNumber>(request);
 			telephoneNumber.m_Name = tnump.Name;
 			telephoneNumber.m_Number = tnump.Number;
 
@@ -196,7 +196,7 @@ namespace Holders
 			var telephoneNumber = (TelephoneNumber)converter.DbObject;
 
 			//BROADCAST TO ALL CONTROLLERS
-			foreach (var con in converter.Controllers)
+			foreach (var con in converter.ControllersToWriteTo)
 			{
 				ControllerWriteRequest job = CreateJob(con);
 
@@ -216,7 +216,7 @@ namespace Holders
 		private SyncResult LoadTelephoneNumberList(ControllerWriteBase request, List<DBObject> changedObjects)
 		{
 			TLISTP_T tlistp = CommonCodebase.FromBytes<TLISTP_T>(request.Data, 0);
-			TelephoneNumberList tlist = GetOrCreateEntity<TelephoneNumberList>(request);
+			TelephoneNumberList tlist = FindOrCreate<TelephoneNumberList>(request);
 			SetTruncatedName(tlist, tlistp.Name, 32u);
 			tlist.m_EntityReference = request.EntityReference.EntityData;
 			// The controller record holds the full list, so it replaces the existing entries; zero

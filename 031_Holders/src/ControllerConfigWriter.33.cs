@@ -26,7 +26,7 @@ namespace Holders
             
             // A separate job and payload are built for each controller, so the overflow warnings
             // repeat once per controller that receives the list.
-            foreach (Controller cont in converter.Controllers)
+            foreach (Controller cont in converter.ControllersToWriteTo)
             {
                 ControllerWriteRequest executeType = CreateJob(cont);
 
@@ -82,7 +82,7 @@ namespace Holders
         {
             // The record is decoded from offset 0, so Data must hold a full PGRPP_T.
             PGRPP_T tempProcessGroup = CommonCodebase.FromBytes<PGRPP_T>(integritiObject.Data, 0);
-            ProcessGroup typedIntegritiObject = this.GetOrCreateEntity<ProcessGroup>(integritiObject);
+            ProcessGroup typedIntegritiObject = this.FindOrCreate<ProcessGroup>(integritiObject);
             SetTruncatedName(typedIntegritiObject, tempProcessGroup.Name, 32u);
 
             typedIntegritiObject.ProcessGroupNumber = tempProcessGroup.m_pgf.ProcessGroupNumber;

@@ -15,7 +15,7 @@ namespace Holders
         private void ExportControllers()
         {
             var pg = (ProcessGroup)converter.ControlledProcessGroup;
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var entry = CreateJob(controller);
                 // A new default record is made for each controller, so fields not set below keep

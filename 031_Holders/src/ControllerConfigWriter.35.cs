@@ -21,7 +21,7 @@ namespace Holders
         {
             DoorType DT = (DoorType)converter.ModelObject;
 
-            foreach (Controller Cont in converter.Controllers)
+            foreach (Controller Cont in converter.ControllersToWriteTo)
             {
                 var sC = CreateJob(Cont);
 
@@ -149,7 +149,7 @@ namespace Holders
 
             var QPAIRsGroup = GroupByController<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), converter.ControllerMap);
 
-            foreach (Controller Cont in converter.Controllers)
+            foreach (Controller Cont in converter.ControllersToWriteTo)
             {
                 var sC = CreateJob(Cont);
 
@@ -212,7 +212,7 @@ namespace Holders
 
             var QPAIRsGroup = GroupByController<PermissionGroupPermission>(PermissionGroup.GetQualifierQpairs(), converter.ControllerMap);
 
-            foreach (Controller Cont in converter.Controllers)
+            foreach (Controller Cont in converter.ControllersToWriteTo)
             {
                 var sC = CreateJob(Cont);
 

@@ -74,7 +74,7 @@ return ControllerConfigWriter.SyncResult.Success;
 
 private void PushTimePeriodsToControllers() {
 TimePeriod e=(TimePeriod)(object)EntityReader.Invoke(converter);
-IEnumerator<Controller> controllers=InstanceHolder0672.Invoke(converter.Controllers);
+IEnumerator<Controller> controllers=InstanceHolder0672.Invoke(converter.ControllersToWriteTo);
 try {
 while(InstanceHolder038.Invoke(controllers)) {
 Controller f=Sentinel0523.Invoke(controllers);

@@ -15,7 +15,7 @@ namespace Holders
             // One record is read before the loop, and a separate job is then built for every
             // controller, so all controllers receive identical schedule bytes.
             var dbObject = (Schedule)EntityReader.Invoke(converter);
-            foreach (Controller controller in converter.Controllers)
+            foreach (Controller controller in converter.ControllersToWriteTo)
             {
                 // Each controller gets its own job, so a failure on one controller leaves the
                 // queued jobs of the others unchanged.
@@ -112,7 +112,7 @@ namespace Holders
         private void PushCardFormats()
         {
             var dbObject = (CardFormat)EntityReader.Invoke(converter);
-            foreach (Controller controller in converter.Controllers)
+            foreach (Controller controller in converter.ControllersToWriteTo)
             {
                 ConfigBatch job = CreateJob(controller);
 
@@ -187,7 +187,7 @@ namespace Holders
         private void PushCardTemplates()
         {
             var dbObject = (CardTemplate)EntityReader.Invoke(converter);
-            foreach (Controller controller in converter.Controllers)
+            foreach (Controller controller in converter.ControllersToWriteTo)
             {
                 ConfigBatch job = CreateJob(controller);
 

@@ -45,16 +45,16 @@ namespace Holders
             // timezone is applied afterwards because those bytes do not carry it.
             timestamp.FromBytes(m_data.GetBytes(0, 5));
             timestamp.m_timezone = m_context.Record.m_tstamp.m_timezone;
-            GetReview().Timestamp = TimestampSerializer.Serialize(timestamp);
+            Result.Timestamp = TimestampSerializer.Serialize(timestamp);
 
             switch (HistoricType)
             {
                 case FR_HTYPE_T.AWAY_HIST_REVIEW:
-                    GetReview().ReviewType = ReviewBase.ReviewTypes.ACCESS;
-                    ((ReviewBase)GetReview()).m_containsUserStateChange = true;
+                    Result.ReviewType = ReviewBase.ReviewTypes.ACCESS;
+                    ((ReviewBase)Result).m_containsUserStateChange = true;
                     break;
                 case FR_HTYPE_T.DOOR_HIST_REVIEW:
-                    GetReview().ReviewType = ReviewBase.ReviewTypes.DOOR;
+                    Result.ReviewType = ReviewBase.ReviewTypes.DOOR;
                     break;
             }
         }
@@ -64,10 +64,10 @@ namespace Holders
             switch (HistoricType)
             {
                 case FR_HTYPE_T.AWAY_HIST_REVIEW:
-                    GetReview().EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_accessData.m_access_item);
+                    Result.EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_accessData.m_access_item);
                     // The user number arrives split over three bytes, least significant first;
                     // e.g. lsb 0x34, isb 0x12, msb 0x01 gives 0x011234.
-                    GetReview().UserID = EntityAddressing.BuildIdFromType(typeof(User), m_accessData.m_user_lsb + (m_accessData.m_user_isb << 8) + (m_accessData.m_user_msb << 16), Controller);
+                    Result.UserID = EntityAddressing.BuildIdFromType(typeof(User), m_accessData.m_user_lsb + (m_accessData.m_user_isb << 8) + (m_accessData.m_user_msb << 16), Controller);
                     READER_T reader = new READER_T();
                     // Module and reader head numbers are stored zero-based in the record but
                     // one-based in the reader structure, hence the +1.
@@ -76,10 +76,10 @@ namespace Holders
                     reader.m_rdr_head = (byte)(m_accessData.m_input_device + 1);
                     ENTITY_T entity = new ENTITY_T();
                     entity.SetReader(reader);
-                    GetReview().SecondaryEntityID = ReviewProcessor.ResolveEntityIdFromEntity(ref entity, Controller);
-                    if (GetReview().EntityID.EntityType == EntityType.Door)
+                    Result.SecondaryEntityID = ReviewProcessor.ResolveEntityIdFromEntity(ref entity, Controller);
+                    if (Result.EntityID.EntityType == EntityType.Door)
                     {
-                        Door door = Cache.GetDoor(GetReview().EntityID);
+                        Door door = Cache.GetDoor(Result.EntityID);
                         if (door != null)
                         {
                             // An exit puts the user on the outside of the door, so the outside
@@ -87,15 +87,15 @@ namespace Holders
                             // only when configured.
                             Area area = m_accessData.m_flags.IsExit() ? door.Config.AreaOutside : door.Config.AreaInside;
                             if (area != null)
-                                GetReview().AreaID = area.ID;
+                                Result.AreaID = area.ID;
                             Location location = m_accessData.m_flags.IsExit() ? door.Config.LocationOutside : door.Config.LocationInside;
                             if (location != null)
-                                GetReview().LocationID = location.ID;
+                                Result.LocationID = location.ID;
                         }
                     }
                     break;
                 case FR_HTYPE_T.DOOR_HIST_REVIEW:
-                    GetReview().EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_doorData.m_door);
+                    Result.EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_doorData.m_door);
                     break;
             }
         }

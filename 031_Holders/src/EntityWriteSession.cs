@@ -254,6 +254,11 @@ namespace Holders
 			return EntityAddressing.ResolveEntity(address, controller);
 		}
 
+		public T CreateEntity<T>(Controller controller, ENTITY_T rawEntity) where T : Entity
+		{
+			return CreateEntity(controller, rawEntity) as T;
+		}
+
 		public ENTITY_T GetEntityType(Entity entity)
 		{
 			return EntityAddressing.CreateAddress(entity).EntityData;

@@ -14,7 +14,7 @@ namespace Holders
         private void WriteHolidaysToControllers()
         {
             var holiday = (Holiday)converter.Master;
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var request = CreateJob(controller);
                 // Starting from a default record means any field not set below keeps its default
@@ -59,7 +59,7 @@ namespace Holders
         private void WriteCalibrationsToControllers()
         {
             var calibration = (Calibration)converter.Master;
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var request = CreateJob(controller);
                 // Every field of the calibration is copied one to one, mirroring
@@ -102,7 +102,7 @@ namespace Holders
             // controller gets a record even when no car belongs to it; that controller then
             // receives an empty mask.
             Dictionary<int, List<LiftCar>> dictionary = new Dictionary<int, List<LiftCar>>();
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 dictionary.Add(controller.ID, new List<LiftCar>());
             }
@@ -115,7 +115,7 @@ namespace Holders
                     value.Add(liftCar);
                 }
             }
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 ControllerWriteRequest request = CreateJob(controller);
                 LLISTP_T data = CreateDefault<LLISTP_T>((byte[])null);
@@ -144,7 +144,7 @@ namespace Holders
             // Same layout as the lift car lists: every controller gets a floor list record, empty
             // if no floor of this list lives on it.
             Dictionary<int, List<LiftFloor>> dictionary = new Dictionary<int, List<LiftFloor>>();
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 dictionary.Add(controller.ID, new List<LiftFloor>());
             }
@@ -157,7 +157,7 @@ namespace Holders
                     value.Add(liftFloor);
                 }
             }
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 ControllerWriteRequest request = CreateJob(controller);
                 FLISTP_T data = CreateDefault<FLISTP_T>((byte[])null);

@@ -20,7 +20,7 @@ namespace Holders
             // The pairs are grouped by controller once, before the loop. Each controller then
             // looks up only its own pairs and does not scan the whole set.
             Dictionary<int, List<QualifiedLiftTypeQpair>> dictionary = GroupByController<QualifiedLiftTypeQpair>(StaticHolder0032.Invoke(qualifiedLiftType), InstanceHolder0354.Invoke(converter));
-            IEnumerator<Controller> enumerator = InstanceHolder0672.Invoke(converter.Controllers);
+            IEnumerator<Controller> enumerator = InstanceHolder0672.Invoke(converter.ControllersToWriteTo);
             try
             {
                 while (InstanceHolder038.Invoke(enumerator))
@@ -176,7 +176,7 @@ namespace Holders
         private void PushLiftTypeToControllers()
         {
             LiftType liftType = (LiftType)EntityReader.Invoke(converter);
-            IEnumerator<Controller> enumerator = InstanceHolder0672.Invoke(converter.Controllers);
+            IEnumerator<Controller> enumerator = InstanceHolder0672.Invoke(converter.ControllersToWriteTo);
             try
             {
                 while (InstanceHolder038.Invoke(enumerator))
