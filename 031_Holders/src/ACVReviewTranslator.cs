@@ -1,3 +1,4 @@
+using MatrixCommonCodebase;
 using System.Data;
 using System.Reflection;
 using System.Text;

@@ -73,7 +73,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct TRGINPUT_ACTION_T { public INPUT_T m_input; public GLOBAL_STATES_T m_desired_global_state; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACOUNT_ACTION_T { public AREA_T m_area; public ushort m_num_users; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ICOUNT_ACTION_T { public INPUT_T m_input; public uint m_count; }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct SIREN_ACTION_T { public SIREN_T m_siren; public ushort m_siren_time_100ms; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct SIREN_ACTION_T { public SIREN_T m_siren; public ushort m_siren_time_100ms; public SIREN_TONE_T m_tone; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct GTIMER_ACTION_T { public GTIMER_T m_gtimer; public uint m_etime_100ms; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AIR_ACTION_T { public byte m_unit; public byte m_mode; public ushort m_run_time; public ushort m_delay_time; public byte m_zone_enables; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AIR_ACTION2_T { public byte m_unit; public short m_set_temp; public byte m_zone; }

@@ -117,6 +117,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AUX_T m_fresh_damper;
         public byte m_min_zones_for_bypass;
         public byte m_return_zone;
+        public AUX_T_dbstruc__COMPLEXARRAY_8 m_zone_damper;
+        public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_zone_sense;
 
         public string Name
         {
@@ -201,6 +203,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_verify_group;
         public ACTION_T m_warn_action;
         public SIREN_TONE_T m_warn_tone;
+        public SIREN_T_dbstruc__COMPLEXARRAY_8 m_area_siren;
+        public byte m_max_pulse_count;
 
         public string Name
         {
@@ -636,6 +640,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_lift_type;
         public MODULE_T m_otis_reader;
         public AUX_T m_valid_aux;
+        public QPAIR_T_dbstruc__COMPLEXARRAY_3 m_qpair;
 
         public string Name
         {
@@ -904,6 +909,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public uint m_qualify_pin;
         public uint m_security_pin;
         public byte m_tenancy_area;
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
 
         public string Name
         {
@@ -918,6 +924,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public AUX_T_dbstruc__COMPLEXARRAY_16 m_aux;
+        public AUX_T_dbstruc__COMPLEXARRAY_16 m_aux2;
 
         public string Name
         {
@@ -954,6 +962,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_lockout_attempts;
         public GROUP8_T m_msg_category;
         public RDR_T m_rdr;
+        public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -976,6 +985,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public GT_LED_MODE_T m_led_mode;
         public GROUP8_T m_msg_category;
         public RDR_T m_rdr;
+        public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -1,0 +1,147 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    /// <summary>
+    /// 12 QPAIR_T entries back to back (Pack = 1), as the DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 scheme.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct QPAIR_T_dbstruc__COMPLEXARRAY_12 : IMatrixComplexArray<QPAIR_T>
+    {
+        private QPAIR_T field0;
+        private QPAIR_T field1;
+        private QPAIR_T field2;
+        private QPAIR_T field3;
+        private QPAIR_T field4;
+        private QPAIR_T field5;
+        private QPAIR_T field6;
+        private QPAIR_T field7;
+        private QPAIR_T field8;
+        private QPAIR_T field9;
+        private QPAIR_T field10;
+        private QPAIR_T field11;
+
+        public int Count
+        {
+            get
+            {
+                return 12;
+            }
+        }
+
+        public IEnumerator<QPAIR_T> GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+            yield return field4;
+            yield return field5;
+            yield return field6;
+            yield return field7;
+            yield return field8;
+            yield return field9;
+            yield return field10;
+            yield return field11;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+            yield return field4;
+            yield return field5;
+            yield return field6;
+            yield return field7;
+            yield return field8;
+            yield return field9;
+            yield return field10;
+            yield return field11;
+        }
+
+        public QPAIR_T this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0:
+                        return this.field0;
+                    case 1:
+                        return this.field1;
+                    case 2:
+                        return this.field2;
+                    case 3:
+                        return this.field3;
+                    case 4:
+                        return this.field4;
+                    case 5:
+                        return this.field5;
+                    case 6:
+                        return this.field6;
+                    case 7:
+                        return this.field7;
+                    case 8:
+                        return this.field8;
+                    case 9:
+                        return this.field9;
+                    case 10:
+                        return this.field10;
+                    case 11:
+                        return this.field11;
+                    default:
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0:
+                        this.field0 = value;
+                        break;
+                    case 1:
+                        this.field1 = value;
+                        break;
+                    case 2:
+                        this.field2 = value;
+                        break;
+                    case 3:
+                        this.field3 = value;
+                        break;
+                    case 4:
+                        this.field4 = value;
+                        break;
+                    case 5:
+                        this.field5 = value;
+                        break;
+                    case 6:
+                        this.field6 = value;
+                        break;
+                    case 7:
+                        this.field7 = value;
+                        break;
+                    case 8:
+                        this.field8 = value;
+                        break;
+                    case 9:
+                        this.field9 = value;
+                        break;
+                    case 10:
+                        this.field10 = value;
+                        break;
+                    case 11:
+                        this.field11 = value;
+                        break;
+                    default:
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+        }
+    }
+}
