@@ -902,14 +902,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        // In the order of the record as ControllerConfigWriter.27 describes it (UD_T).
+        public byte m_tenancy_area;
         public byte m_default_floor;
-        public byte m_num_extended;
         public ushort m_primary_permission;
         public GROUP8_T m_qualifications;
-        public uint m_qualify_pin;
-        public uint m_security_pin;
-        public byte m_tenancy_area;
         public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
+        public uint m_security_pin;
+        public uint m_qualify_pin;
+        public uint m_rf_remote_id;
+        public uint m_usf;
+        public byte m_num_extended;
 
         public string Name
         {
