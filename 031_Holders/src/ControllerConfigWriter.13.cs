@@ -24,7 +24,7 @@ namespace Holders
             var areaInfo = this.FindOrCreate<Area>(context.Remote);
             // The raw record is decoded as an AREAP_T starting at offset 0 of the remote's
             // structure bytes.
-            var areaStructure = CommonCodebase.FromBytes<AREAP_T>(context.Remote.StructureBytes, 0);
+            var areaStructure = CommonCodebase.FromBytes<AREAP_T>(context.Remote.Data, 0);
             // The panel name is limited to 32 characters when it is stored.
             SetTruncatedName(areaInfo, areaStructure.Name, 32u);
             // 6517

@@ -12,7 +12,7 @@ namespace Holders
         private void SaveAreaDefinition()
         {
             // Initialisation
-            var lanArea = (Area)converter.Panel;
+            var lanArea = (Area)converter.CurrentEntity;
             var panel = CreateDefaultJob();
             var dstArea = CreateDefault<AREAP_T>(lanArea);
             // The name is cut to 32 characters to fit the record's name field.

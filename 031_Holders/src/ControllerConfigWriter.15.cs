@@ -23,7 +23,7 @@ namespace Holders
         private SyncResult BuildDoorRecord(ControllerWriteBase parent, List<ORM.DBObject> objs)
         {
             // The whole profile is read as one DOORP_T starting at offset 0 of the hardware bytes.
-            DOORP_T hmsg = CommonCodebase.FromBytes<DOORP_T>(parent.HardwareProfile, 0);
+            DOORP_T hmsg = CommonCodebase.FromBytes<DOORP_T>(parent.Data, 0);
 
             // An existing record is reused, so fields that this packet does not carry keep their
             // stored values.
@@ -203,7 +203,7 @@ namespace Holders
 
             // Serialise only after every field is set; later changes to hmsg would not reach the
             // stored bytes.
-            batch.HardwareProfile = CB.ToBytes(hmsg);
+            batch.Data = CB.ToBytes(hmsg);
 
             // The request is only queued here; sending it is left to whatever drains the pending
             // items.
@@ -213,7 +213,7 @@ namespace Holders
         private SyncResult BuildTimerRecord(ControllerWriteBase parent, List<ORM.DBObject> objs)
         {
             // The general-timer profile is also read from offset 0 of the hardware bytes.
-            GTIMERP_T hmsg = CommonCodebase.FromBytes<GTIMERP_T>(parent.HardwareProfile, 0);
+            GTIMERP_T hmsg = CommonCodebase.FromBytes<GTIMERP_T>(parent.Data, 0);
 
             GeneralTimer timer = FindOrCreate<GeneralTimer>(parent);
 
@@ -242,7 +242,7 @@ namespace Holders
             hmsg.m_gtimer_value = timer.Value;
 
             // Serialise only after the name and value are set.
-            batch.HardwareProfile = CB.ToBytes(hmsg);
+            batch.Data = CB.ToBytes(hmsg);
 
             converter.AddPendingItem(batch);
 

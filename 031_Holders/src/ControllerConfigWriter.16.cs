@@ -20,7 +20,7 @@ namespace Holders {
         /// it to associatedObjects so the caller saves it.
         /// </summary>
         private SyncResult BuildCompare(ControllerWriteBase image, List<DBObject> associatedObjects) {
-            var report = CommonCodebase.FromBytes<COMPAREP_T>(image.ProgData, 0);
+            var report = CommonCodebase.FromBytes<COMPAREP_T>(image.Data, 0);
             var result = FindOrCreate<Compare>(image);
             SetTruncatedName(result, report.Name, 32);
             // The existing action is passed in so the conversion can update it in place; the
@@ -44,7 +44,7 @@ namespace Holders {
         /// every field is filled, so it mirrors BuildCompare.
         /// </summary>
         private void WriteCompare() {
-            var entity = (Compare)converter.Item;
+            var entity = (Compare)converter.CurrentEntity;
             var image = CreateDefaultJob();
             var report = CreateDefault<COMPAREP_T>(entity);
             // The record holds at most 32 characters of name, so longer names are cut to fit.
@@ -62,11 +62,11 @@ namespace Holders {
             report.m_below_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowSendToDisplay2);
             // ProgData is set only after every field is filled, because ToBytes takes a snapshot
             // of the record.
-            image.ProgData = CommonCodebase.ToBytes(report);
+            image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
         }
         private SyncResult BuildNamedAction(ControllerWriteBase image, List<DBObject> associatedObjects) {
-            var report = CommonCodebase.FromBytes<PACTIONP_T>(image.ProgData, 0);
+            var report = CommonCodebase.FromBytes<PACTIONP_T>(image.Data, 0);
             var result = FindOrCreate<NamedAction>(image);
             SetTruncatedName(result, report.Name, 32);
             result.IfaceStyle = converter.GetEnumValue<NamedAction.InterfaceStyles>(report.m_iface_style);
@@ -84,7 +84,7 @@ namespace Holders {
             return SyncResult.Success;
         }
         private void WriteNamedAction() {
-            var entity = (NamedAction)converter.Item;
+            var entity = (NamedAction)converter.CurrentEntity;
             var image = CreateDefaultJob();
             var report = CreateDefault<PACTIONP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
@@ -100,11 +100,11 @@ namespace Holders {
             report.m_sense_entity1.LocalId = entity.SenseEntity1LocalId;
             StateBitMapping.PackActionGroups(ref report.m_uaction_mask, entity.UserEventMask);
             report.m_uaf.Value = entity.UserEventFilter;
-            image.ProgData = CommonCodebase.ToBytes(report);
+            image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
         }
         private SyncResult BuildInterlock(ControllerWriteBase image, List<DBObject> associatedObjects) {
-            var report = CommonCodebase.FromBytes<ILOCKP_T>(image.ProgData, 0);
+            var report = CommonCodebase.FromBytes<ILOCKP_T>(image.Data, 0);
             var result = FindOrCreate<Interlock>(image);
             SetTruncatedName(result, report.Name, 32);
             // Qpairs are merged into the existing collection rather than replaced, so the entity
@@ -115,7 +115,7 @@ namespace Holders {
             return SyncResult.Success;
         }
         private void WriteInterlock() {
-            var entity = (Interlock)converter.Item;
+            var entity = (Interlock)converter.CurrentEntity;
             var image = CreateDefaultJob();
             var report = CreateDefault<ILOCKP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
@@ -125,11 +125,11 @@ namespace Holders {
             foreach (QPair item in entity.InterlockQpairs)
                 report.m_qpair[ii++] = QPairConverter.ToQPairT(item);
             report.m_igf.Value = entity.InterlockGeneralFilter;
-            image.ProgData = CommonCodebase.ToBytes(report);
+            image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
         }
         private SyncResult BuildGeneralVariable(ControllerWriteBase image, List<DBObject> associatedObjects) {
-            var report = CommonCodebase.FromBytes<GVARP_T>(image.ProgData, 0);
+            var report = CommonCodebase.FromBytes<GVARP_T>(image.Data, 0);
             var result = FindOrCreate<GeneralVariable>(image);
             // Unlike the other loaders, the name is copied without the 32-character truncation;
             // writes still truncate, so a longer name is clipped only on the way out.
@@ -142,13 +142,13 @@ namespace Holders {
             return SyncResult.Success;
         }
         private void WriteGeneralVariable() {
-            var entity = (GeneralVariable)converter.Item;
+            var entity = (GeneralVariable)converter.CurrentEntity;
             var image = CreateDefaultJob();
             var report = CreateDefault<GVARP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
             report.m_test_value = entity.TestValue;
             report.m_calibration = (CALIBRATION_T)converter.GetGlobalEntityNumber(entity.Format);
-            image.ProgData = CommonCodebase.ToBytes(report);
+            image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
         }
         /// <summary>
@@ -156,7 +156,7 @@ namespace Holders {
         /// the option flags are copied as raw bits.
         /// </summary>
         private SyncResult BuildNetworkInterface(ControllerWriteBase image, List<DBObject> associatedObjects) {
-            var report = CommonCodebase.FromBytes<NICP_T>(image.ProgData, 0);
+            var report = CommonCodebase.FromBytes<NICP_T>(image.Data, 0);
             var result = FindOrCreate<NetworkInterface>(image);
             // Addresses are stored in controller byte order; BigEnd puts them in network order so
             // the formatter prints the octets in their usual sequence.

@@ -27,14 +27,14 @@ namespace Holders
             nicP.m_dns2 = GetCrc(networkInterface.Dns2);
             nicP.m_flags.CopyToArray(networkInterface.IpEnabled);
 
-            job.ModuleData = CommonCodebase.ToBytes<NICP_T>(nicP);
+            job.Data = CommonCodebase.ToBytes<NICP_T>(nicP);
 
             converter.AddPendingItem(job);
         }
 
         private SyncResult AddDnsName(ControllerWriteBase request, List<DBObject> results)
         {
-            DNSP_T dnsP = CommonCodebase.FromBytes<DNSP_T>(request.ModuleData, 0);
+            DNSP_T dnsP = CommonCodebase.FromBytes<DNSP_T>(request.Data, 0);
             DNSName dnsName = CreateFromRequest<DNSName>(request);
             // The 32 limit matches the one PushDnsNames uses, so a name survives a round trip
             // unchanged if it is 32 characters or fewer.
@@ -59,7 +59,7 @@ namespace Holders
                 DNSP_T dnsP = CreateDefault<DNSP_T>((byte[])null);
                 dnsP.Name = GetTruncatedName(dnsName, 32u);
                 dnsP.EntityId = dnsName.Id;
-                job.ModuleData = CommonCodebase.ToBytes<DNSP_T>(dnsP);
+                job.Data = CommonCodebase.ToBytes<DNSP_T>(dnsP);
 
                 converter.AddPendingItem(job);
             }
@@ -118,7 +118,7 @@ namespace Holders
                 if (controllerIds == null || controllerIds.Contains(controller.Id))
                 {
                     ControllerWriteRequest job = CreateJob(controller);
-                    job.ModuleData = CommonCodebase.ToBytes<FOREIGNP_T>(iorP);
+                    job.Data = CommonCodebase.ToBytes<FOREIGNP_T>(iorP);
 
                     converter.AddPendingItem(job);
                 }
@@ -154,7 +154,7 @@ namespace Holders
 
         private SyncResult AddApartment(ControllerWriteBase request, List<DBObject> results)
         {
-            APARTMENTP_T apartmentP = CommonCodebase.FromBytes<APARTMENTP_T>(request.ModuleData, 0);
+            APARTMENTP_T apartmentP = CommonCodebase.FromBytes<APARTMENTP_T>(request.Data, 0);
             Apartment apartment = FindOrCreate<Apartment>(request);
             SetTruncatedName(apartment, apartmentP.Name, 32u);
             // The panel stores the floor as a short. Convert.ToByte throws OverflowException for
@@ -181,7 +181,7 @@ namespace Holders
             av.m_kenwei_floor = apartment.KenweiFloor;
             av.m_kenwei_unit = apartment.KenweiUnit;
             av.m_aiphone_tenant_id = apartment.AiphoneTenantId;
-            job.ModuleData = CommonCodebase.ToBytes<APARTMENTP_T>(av);
+            job.Data = CommonCodebase.ToBytes<APARTMENTP_T>(av);
 
             converter.AddPendingItem(job);
         }
@@ -192,7 +192,7 @@ namespace Holders
         /// </summary>
         private SyncResult AddActionList(ControllerWriteBase request, List<DBObject> results)
         {
-            ACTIONLISTP_T al = CommonCodebase.FromBytes<ACTIONLISTP_T>(request.ModuleData, 0);
+            ACTIONLISTP_T al = CommonCodebase.FromBytes<ACTIONLISTP_T>(request.Data, 0);
             ActionList actionList = FindOrCreate<ActionList>(request);
             SetTruncatedName(actionList, al.Name, 32u);
 

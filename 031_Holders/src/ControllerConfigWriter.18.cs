@@ -46,7 +46,7 @@ namespace Holders
 		{
 			// Only the lock auxiliary and the bank are read; the name is not, although other loads
 			// set it.
-			LOCKERP_T offlineStruct = CommonCodebase.FromBytes<LOCKERP_T>(request.ControllerEntityRaw, 0);
+			LOCKERP_T offlineStruct = CommonCodebase.FromBytes<LOCKERP_T>(request.Data, 0);
 			Locker integritiObj = FindOrCreate<Locker>(request);
 
 			// The "as" cast yields null rather than throwing when the referenced entity is not an
@@ -78,7 +78,7 @@ namespace Holders
 
 		private SyncResult LoadLockerBank(ControllerWriteBase request, List<DBObject> allItems)
 		{
-			LBANKP_T offlineStruct = CommonCodebase.FromBytes<LBANKP_T>(request.ControllerEntityRaw, 0);
+			LBANKP_T offlineStruct = CommonCodebase.FromBytes<LBANKP_T>(request.Data, 0);
 			LockerBank integritiObj = FindOrCreate<LockerBank>(request);
 
 			SetTruncatedName(integritiObj, offlineStruct.Name, 32u);
@@ -119,7 +119,7 @@ namespace Holders
 		{
 			// The record is always decoded from offset 0, so ControllerEntityRaw must begin at the
 			// record's first byte.
-			CENTITYP_T offlineStruct = CommonCodebase.FromBytes<CENTITYP_T>(request.ControllerEntityRaw, 0);
+			CENTITYP_T offlineStruct = CommonCodebase.FromBytes<CENTITYP_T>(request.Data, 0);
 			CompoundEntity integritiObj = FindOrCreate<CompoundEntity>(request);
 
 			SetTruncatedName(integritiObj, offlineStruct.Name, 32u);

@@ -24,7 +24,7 @@ namespace Holders
         /// </summary>
         private SyncResult LoadLiftCar(ControllerWriteBase source, List<DBObject> dbObjects)
         {
-            var liftStruct = CommonCodebase.FromBytes<LIFTP_T>(source.MainDeviceBuffer, 0);
+            var liftStruct = CommonCodebase.FromBytes<LIFTP_T>(source.Data, 0);
             var dbObject = FindOrCreate<LiftCar>(source);
 
             // Names longer than 32 characters are cut to fit the fixed-size name field in the
@@ -76,7 +76,7 @@ namespace Holders
         /// </summary>
         private void SaveLiftCar()
         {
-            var dbObject = (LiftCar)converter.Source;
+            var dbObject = (LiftCar)converter.CurrentEntity;
             var request = CreateDefaultJob();
 
             // Starts from a default record so fields this method does not set keep their default
@@ -139,7 +139,7 @@ namespace Holders
         /// </summary>
         private SyncResult LoadLiftFloor(ControllerWriteBase source, List<DBObject> dbObjects)
         {
-            var floorStruct = CommonCodebase.FromBytes<FLOORP_T>(source.MainDeviceBuffer, 0);
+            var floorStruct = CommonCodebase.FromBytes<FLOORP_T>(source.Data, 0);
             var dbObject = FindOrCreate<LiftFloor>(source);
 
             SetTruncatedName(dbObject, floorStruct.Name, 32u);
@@ -152,7 +152,7 @@ namespace Holders
 
         private void SaveLiftFloor()
         {
-            var dbObject = (LiftFloor)converter.Source;
+            var dbObject = (LiftFloor)converter.CurrentEntity;
             var request = CreateDefaultJob();
 
             var platformStruct = CreateDefault<FLOORP_T>((ControllerEntity)dbObject);
@@ -174,7 +174,7 @@ namespace Holders
         /// </summary>
         private SyncResult LoadAutomationPrimitive(ControllerWriteBase source, List<DBObject> dbObjects)
         {
-            var autoStruct = CommonCodebase.FromBytes<AUTOP_T>(source.MainDeviceBuffer, 0);
+            var autoStruct = CommonCodebase.FromBytes<AUTOP_T>(source.Data, 0);
             var dbObject = FindOrCreate<AutomationPrimitive>(source);
 
             // Starts as None so a protocol or C-Bus application not listed below still yields a

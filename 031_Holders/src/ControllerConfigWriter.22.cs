@@ -65,7 +65,7 @@ namespace Holders
 
             // Serialisation happens after every field is set, so anything assigned after this line
             // never reaches the controller.
-            job.PayloadBytes = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes(myEM);
+            job.Data = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes(myEM);
             converter.AddPendingItem(job);
         }
 

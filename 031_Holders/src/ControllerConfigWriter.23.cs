@@ -46,12 +46,12 @@ namespace Holders
 
             // Nothing is dispatched when no panel was assigned. Every handler below would
             // otherwise work on an empty target set.
-            if (!converter.TargetControllers.Any())
+            if (!converter.ControllersToWriteTo.Any())
             {
                 return;
             }
 
-            var controllers = converter.TargetControllers;
+            var controllers = converter.ControllersToWriteTo;
             // Each record kind is paired with exactly one handler. The record kind and the handler
             // name often differ, so read this table as it stands. When a kind is added, it needs
             // its own case here, or it falls through to the error log below.

@@ -54,7 +54,7 @@ namespace Holders
                         {
                             // Entities owned by another controller stay even when their bit is
                             // clear; only this controller's entries are dropped.
-                            if (controllerEnt.ObjectID.GetControllerID() != converter.Controller.ID)
+                            if (controllerEnt.ObjectID.GetControllerID() != converter.CurrentController.ID)
                             {
                                 continue;
                             }
@@ -76,13 +76,13 @@ namespace Holders
                     {
                         // Bit i maps to the 1-based slot i + 1, the inverse of TryGetSlot.
                         controllerEnt.ControllerSlotIndex = i + 1;
-                        controllerEnt.Controller = converter.Controller;
+                        controllerEnt.Controller = converter.CurrentController;
                     }
                     GlobalEntity globalEnt = entity as GlobalEntity;
                     if (globalEnt != null)
                     {
                         globalEnt.SlotIndex = i + 1;
-                        ApplyEntityLimit(converter.Controller, globalEnt);
+                        ApplyEntityLimit(converter.CurrentController, globalEnt);
                     }
                     // A placeholder is added only when no entity with the same ObjectID is already
                     // in the list, so slots kept by the first pass are not duplicated.
@@ -125,7 +125,7 @@ namespace Holders
             GlobalEntity globalEntity = entity as GlobalEntity;
             if (globalEntity != null)
             {
-                if (globalEntity.ForeignControllerID != 0 && globalEntity.ForeignControllerID != converter.Controller.ControllerID)
+                if (globalEntity.ForeignControllerID != 0 && globalEntity.ForeignControllerID != converter.CurrentController.ControllerID)
                 {
                     // If we have foreign reference and its not us then ignore
                     index = -1;
@@ -194,7 +194,7 @@ namespace Holders
         /// </summary>
         private void SaveForeignEntity(Entity obj, object target, string field)
         {
-            Controller c = converter.Controller;
+            Controller c = converter.CurrentController;
             ForeignEntity ent = obj as ForeignEntity;
             if (ent != null)
             {
@@ -204,7 +204,7 @@ namespace Holders
                     if (localEnt.Controller != null)
                     {
                         FOREIGNP_T fp = BuildForeignRecord(ent);
-                        ControllerWriteRequest request = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, converter.Controller, EntityAddressing.CreateAddress(ent), ent);
+                        ControllerWriteRequest request = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, converter.CurrentController, EntityAddressing.CreateAddress(ent), ent);
                         request.Data = CommonCodebase.ToBytes<FOREIGNP_T>(fp);
                         converter.AddPendingItem(request);
                         return;
@@ -239,7 +239,7 @@ namespace Holders
             {
                 // now transform it into a proper controller ref and global
                 FOREIGNP_T fp = BuildForeignRecord(foreignRef);
-                ControllerWriteRequest request = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, converter.Controller, EntityAddressing.CreateAddress(foreignRef), foreignRef);
+                ControllerWriteRequest request = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, converter.CurrentController, EntityAddressing.CreateAddress(foreignRef), foreignRef);
                 request.Data = CommonCodebase.ToBytes<FOREIGNP_T>(fp);
                 converter.AddPendingItem(request);
             }

@@ -31,13 +31,13 @@ namespace Holders
 
         private void ExportUserRecords()
         {
-            User model = (User)converter.Model;
+            User model = (User)converter.CurrentEntity;
 
             //extras throw errors
             List<bool> qualifyingCards = BuildQualificationBits(model);
 
             //extras throw errors
-            Dictionary<int, List<UserPermission>> systems = GroupByController(model.UserPermissions, converter.Systems);
+            Dictionary<int, List<UserPermission>> systems = GroupByController(model.UserPermissions, converter.MapControllersToWriteTo);
 
             //extras throw errors
             foreach (var controller in converter.ControllersToWriteTo)
@@ -212,7 +212,7 @@ namespace Holders
                     }
 
                     item.Data = newCardData;
-                    item.ExtendedCount = data.m_num_extended;
+                    item.NumExtendedRecords = data.m_num_extended;
                 }
 
                 // The item is queued before the overflow warnings, so leftovers never stop the

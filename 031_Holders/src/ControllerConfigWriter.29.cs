@@ -29,7 +29,7 @@ namespace Holders
 				list.RemoveAll((RfRemote x) => x.FobData == remoteId);
 				return list;
 			}
-			ushort siteId = (ushort)SystemConfig.GetSiteId(request.GUID);
+			ushort siteId = (ushort)SystemConfig.GetSiteId(request.Controller);
 			var remoteKey = IdGen.IdForFullDerived(siteId, EntityType.RFRemote, fplate_record_T.FacilityCode);
 			RfRemote rfRemote = list.Find((RfRemote x) => x.FobData == remoteId && x.Template.ID == remoteKey);
 			if (rfRemote != null)
@@ -49,7 +49,7 @@ namespace Holders
 			{
 				RfRemote newRemote = new RfRemote();
 				newRemote.FobData = remoteId;
-				newRemote.Template = this.converter.CreateEntity<FobTemplate>(request.GUID, fplate_record_T.FacilityCode);
+				newRemote.Template = this.converter.CreateEntity<FobTemplate>(request.Controller, fplate_record_T.FacilityCode);
 				rfRemote2 = newRemote;
 			}
 			// Found or new, the remote is recorded as modified and added to the user's list before

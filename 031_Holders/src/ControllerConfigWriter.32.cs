@@ -15,7 +15,7 @@ namespace Holders
 
 		private void PushDoorLists()
 		{
-			var dlist = (DoorList)converter.DbObject;
+			var dlist = (DoorList)converter.CurrentEntity;
 
 			var doorsIndexedByAddress = new Dictionary<int, List<Door>>();
 
@@ -102,7 +102,7 @@ namespace Holders
 
 		private void PushAuxiliaryLists()
 		{
-			var list = (AuxiliaryList)converter.DbObject;
+			var list = (AuxiliaryList)converter.CurrentEntity;
 
 			var indexedByAddress = new Dictionary<int, List<Auxiliary>>();
 
@@ -193,7 +193,7 @@ namespace Holders
 
 		private void PushTelephoneNumbers()
 		{
-			var telephoneNumber = (TelephoneNumber)converter.DbObject;
+			var telephoneNumber = (TelephoneNumber)converter.CurrentEntity;
 
 			//BROADCAST TO ALL CONTROLLERS
 			foreach (var con in converter.ControllersToWriteTo)

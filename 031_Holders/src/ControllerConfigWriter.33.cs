@@ -21,7 +21,7 @@ namespace Holders
         /// </summary>
         private void SendTelephoneNumbers()
         {
-            TelephoneNumberList typedIntegritiObject = (TelephoneNumberList)converter.IntegritiObject;
+            TelephoneNumberList typedIntegritiObject = (TelephoneNumberList)converter.CurrentEntity;
             List<TelephoneNumber> telephoneNumbers = typedIntegritiObject.TelephoneNumbers();
             
             // A separate job and payload are built for each controller, so the overflow warnings

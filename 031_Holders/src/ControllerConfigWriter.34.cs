@@ -14,7 +14,7 @@ namespace Holders
         /// </summary>
         private void ExportControllers()
         {
-            var pg = (ProcessGroup)converter.ControlledProcessGroup;
+            var pg = (ProcessGroup)converter.CurrentEntity;
             foreach (var controller in converter.ControllersToWriteTo)
             {
                 var entry = CreateJob(controller);

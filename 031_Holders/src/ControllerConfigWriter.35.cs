@@ -19,7 +19,7 @@ namespace Holders
         /// </summary>
         private void SyncDoorTypes()
         {
-            DoorType DT = (DoorType)converter.ModelObject;
+            DoorType DT = (DoorType)converter.CurrentEntity;
 
             foreach (Controller Cont in converter.ControllersToWriteTo)
             {
@@ -132,7 +132,7 @@ namespace Holders
 
             // MergeQPairs receives the existing pairs and the controlling controller, so pairs
             // from other controllers can be kept while this controller's are refreshed.
-            QualifiedDoorType.SetQualifier(QPairConverter.MergeQPairs<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), Dbo.ControllingController, QP_T.m_qpair, converter));
+            QualifiedDoorType.SetQualifier(QPairConverter.MergeQPairs<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), Dbo.Controller, QP_T.m_qpair, converter));
 
             Objs.Add(QualifiedDoorType);
 
@@ -145,9 +145,9 @@ namespace Holders
         /// </summary>
         private void SyncQualifiedDoorTypes()
         {
-            QualifiedDoorType QualifiedDoorType = (QualifiedDoorType)converter.ModelObject;
+            QualifiedDoorType QualifiedDoorType = (QualifiedDoorType)converter.CurrentEntity;
 
-            var QPAIRsGroup = GroupByController<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), converter.ControllerMap);
+            var QPAIRsGroup = GroupByController<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), converter.MapControllersToWriteTo);
 
             foreach (Controller Cont in converter.ControllersToWriteTo)
             {
@@ -195,7 +195,7 @@ namespace Holders
 
             SetTruncatedName(QualifiedDoorType, QP_T.GetName(), 32u);
 
-            QualifiedDoorType.SetQualifier(QPairConverter.MergeQPairs<PermissionGroupPermission>(QualifiedDoorType.GetQualifierQpairs(), Dbo.ControllingController, QP_T.m_qpair, converter));
+            QualifiedDoorType.SetQualifier(QPairConverter.MergeQPairs<PermissionGroupPermission>(QualifiedDoorType.GetQualifierQpairs(), Dbo.Controller, QP_T.m_qpair, converter));
 
             Objs.Add(QualifiedDoorType);
 
@@ -208,9 +208,9 @@ namespace Holders
         /// </summary>
         private void SyncPermissionGroups()
         {
-            PermissionGroup PermissionGroup = (PermissionGroup)converter.ModelObject;
+            PermissionGroup PermissionGroup = (PermissionGroup)converter.CurrentEntity;
 
-            var QPAIRsGroup = GroupByController<PermissionGroupPermission>(PermissionGroup.GetQualifierQpairs(), converter.ControllerMap);
+            var QPAIRsGroup = GroupByController<PermissionGroupPermission>(PermissionGroup.GetQualifierQpairs(), converter.MapControllersToWriteTo);
 
             foreach (Controller Cont in converter.ControllersToWriteTo)
             {

@@ -45,8 +45,8 @@ namespace Holders
               h.TestReportDay7 = g.m_treport_dow.Flag7;
 
               //Radio Programming
-              h.ReaderModule = this.converter.ConvertEntity<MODULE_T, LANModuleBase>(e.Owner, g.m_rdr_prog);
-              h.RadioExpander = this.converter.ConvertEntity<MODULE_T, RadioExpanderModule>(e.Owner, g.m_rf_prog);
+              h.ReaderModule = this.converter.ConvertEntity<MODULE_T, LANModuleBase>(e.Controller, g.m_rdr_prog);
+              h.RadioExpander = this.converter.ConvertEntity<MODULE_T, RadioExpanderModule>(e.Controller, g.m_rf_prog);
               h.RadioOption0 = g.m_grf.Flag0;
               h.RadioOption1 = g.m_grf.Flag1;
               h.RadioOption2 = g.m_grf.Flag2;
@@ -125,7 +125,7 @@ namespace Holders
               h.SkyFlag2 = g.m_sky_prog.m_flags.Flag2;
               // Reader, radio expander and online input references are resolved against the
               // request owner, so they link to that controller's own entities.
-              h.SkyOnlineInput = this.converter.ConvertEntity<INPUT_T, Input>(e.Owner, g.m_sky_prog.m_sky_online_input);
+              h.SkyOnlineInput = this.converter.ConvertEntity<INPUT_T, Input>(e.Controller, g.m_sky_prog.m_sky_online_input);
 
               //clk_auth_ip_addr1
               h.ClockAuthIpAddress1 = CommonCodebase.ToIPv6String(g.GetClkAuthIpAddr1(0, 16));

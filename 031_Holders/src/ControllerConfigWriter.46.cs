@@ -16,7 +16,7 @@ namespace Holders
         {
             // The packed module program is read from offset 0 as one FR_MODP_T. Every field below
             // comes from this copy, so later changes to it stay local until it is written back.
-            var pmod = CommonCodebase.FromBytes<FR_MODP_T>(fr_mod.ModuleProgram, 0);
+            var pmod = CommonCodebase.FromBytes<FR_MODP_T>(fr_mod.Data, 0);
 
             // This reuses the module entity for this job when one exists, so a reload updates that
             // entity instead of adding a second one.
@@ -216,7 +216,7 @@ namespace Holders
         {
             // A virtual module carries only the LAN network settings, so nothing else is read from
             // its program.
-            var pmod = CommonCodebase.FromBytes<VM_MODP_T>(vm_mod.ModuleProgram, 0);
+            var pmod = CommonCodebase.FromBytes<VM_MODP_T>(vm_mod.Data, 0);
 
             var iModule = this.FindOrCreate<VirtualModule>(vm_mod);
             ApplyLanModuleSettings(pmod.m_np, iModule);

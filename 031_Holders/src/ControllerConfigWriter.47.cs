@@ -18,7 +18,7 @@ namespace Holders
         SyncResult ReadAuxiliary(ControllerWriteBase request, List<DBObject> returnObjs)
         {
             var auxOutput = CreateLanModule<Auxiliary>(request);
-            var auxp = CommonCodebase.FromBytes<AUXP_T>(request.ConfigData, 0);
+            var auxp = CommonCodebase.FromBytes<AUXP_T>(request.Data, 0);
 
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
             SetTruncatedName(auxOutput, auxp.Name, 32u);
@@ -60,7 +60,7 @@ namespace Holders
         {
             var inputBoard = CreateLanModule<Input>(request);
 
-            var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.ConfigData, 0);
+            var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.Data, 0);
 
             SetTruncatedName(inputBoard, inputp.Name, 32u);
             var entry = EntityManager.GetEntry(EntityId.GetEntityType(inputBoard.ID));

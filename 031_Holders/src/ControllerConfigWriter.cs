@@ -33,7 +33,7 @@ namespace Holders
         {
             // The whole programming block is decoded from the start of the request's raw data
             // (offset 0).
-            CTASKP_T taskProgram = CommonCodebase.FromBytes<CTASKP_T>(request.m_pgfd, 0);
+            CTASKP_T taskProgram = CommonCodebase.FromBytes<CTASKP_T>(request.Data, 0);
             CommsTask commsTask = this.FindOrCreate<CommsTask>(request);
             CommsTask.CommsTaskType taskType = this.converter.GetEnumValue<CommsTask.CommsTaskType>(taskProgram.m_prog.m_generic.m_ctcommon.m_type);
             // Programming is replaced only when it is missing or its type no longer matches the

@@ -13,7 +13,7 @@ namespace Holders
         /// </summary>
         private void WriteHolidaysToControllers()
         {
-            var holiday = (Holiday)converter.Master;
+            var holiday = (Holiday)converter.CurrentEntity;
             foreach (var controller in converter.ControllersToWriteTo)
             {
                 var request = CreateJob(controller);
@@ -58,7 +58,7 @@ namespace Holders
 
         private void WriteCalibrationsToControllers()
         {
-            var calibration = (Calibration)converter.Master;
+            var calibration = (Calibration)converter.CurrentEntity;
             foreach (var controller in converter.ControllersToWriteTo)
             {
                 var request = CreateJob(controller);
@@ -97,7 +97,7 @@ namespace Holders
 
         private void WriteLiftCarListsToControllers()
         {
-            var liftCarList = (LiftCarList)converter.Master;
+            var liftCarList = (LiftCarList)converter.CurrentEntity;
             // The per-controller buckets are created before any lift car is sorted, so every
             // controller gets a record even when no car belongs to it; that controller then
             // receives an empty mask.
@@ -140,7 +140,7 @@ namespace Holders
 
         private void WriteLiftFloorListsToControllers()
         {
-            var liftFloorList = (LiftFloorList)converter.Master;
+            var liftFloorList = (LiftFloorList)converter.CurrentEntity;
             // Same layout as the lift car lists: every controller gets a floor list record, empty
             // if no floor of this list lives on it.
             Dictionary<int, List<LiftFloor>> dictionary = new Dictionary<int, List<LiftFloor>>();

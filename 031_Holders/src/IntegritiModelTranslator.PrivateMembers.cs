@@ -278,7 +278,7 @@ public sealed partial class ControllerConfigWriter
 
         internal Entity GetEntity(ENTITY_T Address)
         {
-            return Owner.converter.GetEntity(Remote.Controller, Address);
+            return Owner.converter.CreateEntity(Remote.Controller, Address);
         }
     }
 
@@ -344,7 +344,7 @@ public sealed partial class ControllerConfigWriter
             // last argument, and looks up that module on the request's controller.
             var module = new EntityKey(ENTITY_ENUM_T.ENT_MODULE, Siren.m_mod_type, CONV.ToInt(Siren.m_mod_num), 0).EntityData.m_module;
 
-            return Owner.converter.GetEntity<MODULE_T, LANModuleBase>(Remote.Controller, module);
+            return Owner.converter.CreateEntity<MODULE_T, LANModuleBase>(Remote.Controller, module);
         }
     }
 
@@ -356,12 +356,12 @@ public sealed partial class ControllerConfigWriter
         internal Input GetInput(ENTITY_T Address)
         {
             // Returns null when the entity at the address is missing or is not an Input.
-            return Owner.converter.GetEntity(Remote.Controller, Address) as Input;
+            return Owner.converter.CreateEntity(Remote.Controller, Address) as Input;
         }
 
         internal Auxiliary GetAuxiliary(AUX_T Aux)
         {
-            return Owner.converter.GetEntity<AUX_T, Auxiliary>(Remote.Controller, Aux);
+            return Owner.converter.CreateEntity<AUX_T, Auxiliary>(Remote.Controller, Aux);
         }
     }
 
