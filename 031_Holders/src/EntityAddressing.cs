@@ -32,7 +32,7 @@ if (entity is IXLAVO.Integriti.DbObjects.LANModuleBase)
 IXLAVO.Integriti.DbObjects.LANModuleBase lanModule = entity as IXLAVO.Integriti.DbObjects.LANModuleBase;
 // LAN modules are tested before ModuleEntity so they are addressed by their own module type and
 // number, with entity number 0.
-return new EntityKey(entityEnum, descriptor.PlatformModuleType, StaticHolder0223.Call(lanModule), 0);
+return new EntityKey(entityEnum, descriptor.ModType, StaticHolder0223.Call(lanModule), 0);
 }if (entity is IXLAVO.Integriti.DbObjects.Location)
 {
       EntityKey address = new EntityKey();
@@ -100,8 +100,8 @@ public static long ResolveEntityId(EntityKey address,IXLAVO.Integriti.DbObjects.
 if (address.IsEmpty()) return 0;
  EntityStructMap.EntityDescriptor descriptor = EntityStructMap.Resolve(address.EntityType);
 // If the entity enum has no model type, the struct type is tried before giving up.
-if (InstanceHolder11311.Invoke(descriptor.ModelType,null)) descriptor = EntityStructMap.Resolve(address.StructType);
-if (InstanceHolder11311.Invoke(descriptor.ModelType,null))
+if (InstanceHolder11311.Invoke(descriptor.EntityClrType,null)) descriptor = EntityStructMap.Resolve(address.StructType);
+if (InstanceHolder11311.Invoke(descriptor.EntityClrType,null))
 {
 // Enum value 34 with no model type is resolved through its process id.
 if (address.EntityType == (IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_ENUM_T)34)
@@ -128,7 +128,7 @@ return EmberCache.Invoke(
 
 // When no model type is found, a warning is logged only for one matching context, and the result
 // is always 0.
-if (InstanceHolder11311.Invoke(descriptor.ModelType,null)) {
+if (InstanceHolder11311.Invoke(descriptor.EntityClrType,null)) {
 if (context != null) {
 if (SingletonHolder0463.Call(context, ResourceStrings.GetString(12636))) {
 InstanceHolder128.Invoke((IXLAVO.Logging.LogLevel)3, ResourceStrings.GetString(12653), new object[] { ControllerNameSource.Call(controller), address.EntityType, address.StructType, context});
@@ -149,7 +149,7 @@ return Sentinel0682.Invoke((ushort)SelfHolder65.Call(controller), descriptor.Ent
 case (IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType)1:
 
 
-return BuildIdFromType(descriptor.ModelType, address.ItemNumber,controller);
+return BuildIdFromType(descriptor.EntityClrType, address.ItemNumber,controller);
 default:
 
 InstanceHolder128.Invoke((IXLAVO.Logging.LogLevel)3, ResourceStrings.GetString(12857), new object[] { ControllerNameSource.Call(controller), address.EntityType, context});
