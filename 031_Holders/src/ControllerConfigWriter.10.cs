@@ -4,7 +4,7 @@ using System.Text;
 using IXLAVO.Integriti;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.CommsTask;
+using static IXLAVO.Integriti.DbObjects.CommsTask;
 using IXLAVO.Integriti.WELLEVIO;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.ORM;

@@ -1,6 +1,6 @@
 using System;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.CommsTask;
+using static IXLAVO.Integriti.DbObjects.CommsTask;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace Holders

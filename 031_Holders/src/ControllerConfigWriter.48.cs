@@ -1,3 +1,4 @@
+using IntegritiPlatformDefinitions = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Integriti;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;

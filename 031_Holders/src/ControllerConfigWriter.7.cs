@@ -1,7 +1,7 @@
 using System.Data;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.CommsTask;
+using static IXLAVO.Integriti.DbObjects.CommsTask;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using CTaskP = IXLAVO.Integriti.IntegritiPlatformDefinitions.CTASKP_T;
 using CTDigiP = IXLAVO.Integriti.IntegritiPlatformDefinitions.CT_DIGIP_T;
