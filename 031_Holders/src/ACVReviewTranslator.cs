@@ -48,7 +48,7 @@ namespace Holders
             }
             // Built with transition NONE; the real transition is set below once the handler is
             // chosen.
-            Review review = Sentinel076.Call(TimestampSerializer.FromTimestamp(context.Record.m_tstamp), Marker035.Invoke(controller), ReviewBase.Transitions.NONE, rLevel, Sentinel0533.Invoke(context), controller);
+            Review review = Sentinel076.Call(TimestampSerializer.FromTimestamp(context.Record.m_tstamp), Marker035.Invoke(controller), ReviewBase.Transitions.None, rLevel, Sentinel0533.Invoke(context), controller);
             InstanceHolder0599.Invoke(review, rType);
             StaticHolder1193.Invoke(review, context.Record.m_sequence);
             InstanceHolder0673.Invoke(review, SelfHolder028.Invoke(controller));

@@ -25,7 +25,7 @@ namespace Holders
         {
             get
             {
-                return ReviewBase.Transitions.LICENSED;
+                return ReviewBase.Transitions.Licensed;
             }
         }
 

@@ -270,7 +270,7 @@ namespace Holders
 		{
 			get
 			{
-				return ReviewBase.Transitions.peer_review;
+				return ReviewBase.Transitions.PeerReview;
 			}
 		}
 
@@ -295,7 +295,7 @@ namespace Holders
 		{
 			get
 			{
-				return ReviewBase.Transitions.license_usage;
+				return ReviewBase.Transitions.LicenseUsage;
 			}
 		}
 

@@ -40,7 +40,7 @@ namespace Holders
         {
             get
             {
-                return ReviewBase.Transitions.NONE;
+                return ReviewBase.Transitions.None;
             }
         }
 
