@@ -1,3 +1,4 @@
+using PacketCodec = IXLAVO.Integriti.WELLEVIO.PacketCodec;
 using MatrixCommonCodebase;
 using System.Data;
 using System.Reflection;
@@ -39,16 +40,16 @@ namespace Holders
             // failing.
             if (!EnumMapper.TryConvertEnum(context.Record.m_rtype, out rType))
             {
-                rType = context.Record.m_rtype;
+                rType = (ReviewBase.ReviewTypes)context.Record.m_rtype;
             }
             ReviewBase.Levels rLevel;
             if (!EnumMapper.TryConvertEnum(context.Record.m_rlevel, out rLevel))
             {
-                rLevel = context.Record.m_rlevel;
+                rLevel = (ReviewBase.Levels)context.Record.m_rlevel;
             }
             // Built with transition NONE; the real transition is set below once the handler is
             // chosen.
-            Review review = Sentinel076.Call(TimestampSerializer.FromTimestamp(context.Record.m_tstamp), Marker035.Invoke(controller), ReviewBase.Transitions.None, rLevel, Sentinel0533.Invoke(context), controller);
+            Review review = Sentinel076.Call(PacketCodec.ReadTimestamp(context.Record.m_tstamp), Marker035.Invoke(controller), ReviewBase.Transitions.None, rLevel, Sentinel0533.Invoke(context), controller);
             InstanceHolder0599.Invoke(review, rType);
             StaticHolder1193.Invoke(review, context.Record.m_sequence);
             InstanceHolder0673.Invoke(review, SelfHolder028.Invoke(controller));

@@ -1,3 +1,4 @@
+using PacketCodec = IXLAVO.Integriti.WELLEVIO.PacketCodec;
 using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using System.Collections.Concurrent;
@@ -68,7 +69,7 @@ namespace Holders
             DateTime revDateTimeNew = revDateTime.Date;
             // The decoded timestamp replaces revDateTime here; revDateTimeNew keeps the date of
             // the original raw.DateTime for the comparison.
-            DateTimeOffset a = TimestampSerializer.ToDateTimeOffset(context.Record.m_tstamp);
+            DateTimeOffset a = PacketCodec.ReadTimestamp(context.Record.m_tstamp);
             revDateTime = a.DateTime;
 
             // Compares only calendar dates: the stored DateTime of the review against the date

@@ -20,4 +20,5 @@ namespace Holders
     internal static class Sentinel027 { internal static ushort Execute(long id) => global::IXLAVO.Integriti.DbObjects.NaturalKey.GetPartitionOrControllerID(id); internal static ushort Invoke(long id) => global::IXLAVO.Integriti.DbObjects.NaturalKey.GetPartitionOrControllerID(id); }
     internal static class InstanceHolder98 { internal static bool Resolve(global::IXLAVO.Integriti.WELLEVIO.EntityKey a, global::IXLAVO.Integriti.WELLEVIO.EntityKey b) => a.Equals(b); }
     internal static class SingletonHolder822 { internal static long Resolve(global::IXLAVO.Integriti.DbObjects.AbstractIntegritiObject o) => o.RowVersion; }
+    internal static class Sentinel55 { internal static uint Call(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.REV_CLASS_FLAGS_T flags) => flags.m_bits; }
 }
