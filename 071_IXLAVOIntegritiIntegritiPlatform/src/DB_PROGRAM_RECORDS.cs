@@ -523,6 +523,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public int m_test_value;
+        public CALIBRATION_T m_calibration;
 
         public string Name
         {

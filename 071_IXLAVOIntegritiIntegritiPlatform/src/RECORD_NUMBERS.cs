@@ -22,6 +22,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     public enum AREA_RECORD_T : byte { }
 
+    public enum CALIBRATION_T : byte { }
+
+    public enum DOORS_T : byte { }
+
     public enum CARDFORMAT_ITEM_NO_T : byte { }
 
     public enum INPUT_RECORD_T : byte { }

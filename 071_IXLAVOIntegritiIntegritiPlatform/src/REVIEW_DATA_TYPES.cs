@@ -121,6 +121,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct COM_REV_T
     {
+        public CTASK_REVIEW_TYPE_T m_review_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
