@@ -29,4 +29,35 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public enum CTYPE_T : byte { }
     public enum ACCESS_MODE_T : byte { }
     public enum CTASK_REVIEW_TYPE_T : byte { }
+    public enum ACCESS_BUTTON_T : byte { }
+    public enum ACCESS_PASSBACK_T : byte { }
+    public enum ALGORITHM_TABLE_T : byte { }
+    public enum AUTOP_FLAGS_T : byte { }
+    public enum BAUD_RATES_T : byte { }
+    public enum BRAROZO_FORMAT_T : byte { }
+    public enum CBUS_LIGHTING_RAMP_T : byte { }
+    public enum CBUS_LIGHTING_T : byte { }
+    public enum CENTITY_OPERATOR_T : byte { }
+    public enum CHANNELS_T : byte { }
+    public enum CID_MAP_T : byte { }
+    public enum CTASK_ALARM_PROTOCOL_T : byte { }
+    public enum DIGI_FORMAT_T : byte { }
+    public enum DOOR_RELOCK_T : byte { }
+    public enum EMS_MESSAGE_T : byte { }
+    public enum FIREPANEL_TYPE_T : byte { }
+    public enum ICOM_INTERFACE_TYPE_T : byte { }
+    public enum MDM_TYPE_T : byte { }
+    public enum MODBUS_ENTITY_T : byte { }
+    public enum MODBUS_MODE_T : byte { }
+    public enum MODBUS_VM_MAP_T : byte { }
+    public enum OSDP_CRYPT_MODE_T : byte { }
+    public enum RS232_DATA_BITS_T : byte { }
+    public enum RS232_PARITY_T : byte { }
+    public enum RTC_MONTHS_T : byte { }
+    public enum RV_OPTIONS_BODY_FORMAT_T : byte { }
+    public enum RV_OPTIONS_HEADER_FORMAT_T : byte { }
+    public enum SIA_FORMAT_T : byte { }
+    public enum SIA_L4_PROTOCOL_T : byte { }
+    public enum SUNDAY_T : byte { }
+    public enum TCP_MODE_T : byte { }
 }
