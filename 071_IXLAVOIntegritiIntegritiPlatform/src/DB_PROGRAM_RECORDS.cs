@@ -909,6 +909,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_primary_permission;
         public GROUP8_T m_qualifications;
         public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
+        public CREDENTIAL_T m_credential;
         public uint m_security_pin;
         public uint m_qualify_pin;
         public uint m_rf_remote_id;
@@ -967,6 +968,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public GROUP8_T m_msg_category;
         public RDR_T m_rdr;
         public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
+        public DOOR_PROG_T m_door_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -990,6 +992,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public GROUP8_T m_msg_category;
         public RDR_T m_rdr;
         public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
+        public DOOR_PROG_T m_door_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1037,5 +1040,59 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public FR_MODP_T m_fr_mod;
         [FieldOffset(0)]
         public ZE_MODP_T m_ze_mod;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CREDENTIAL_T
+    {
+        public byte m_card_template;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EXT_READER_PROG_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_PROG_T
+    {
+        public DOORS_T m_door;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EUSERP_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_PROG_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REVIEW_FILTER_T
+    {
+        public ENTITY_T m_entity_filter1;
+        public ENTITY_T m_entity_filter2;
+        public ENTITY_T m_entity_filter3;
+        public ENTITY_T m_entity_filter4;
+        public ENTITY_T m_entity_filter5;
+        public REV_CLASS_FLAGS_T m_event_filter;
+        public GROUP16_T m_group;
+        public RLEVEL_T m_rlevel;
+        public GLOBAL_STATES_T m_state;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_DEVICE_MAP_T
+    {
+        public byte m_address;
     }
 }
