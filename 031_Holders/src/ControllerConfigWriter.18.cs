@@ -17,7 +17,7 @@ namespace Holders
 		/// </summary>
 		private void SaveActionList()
 		{
-			var integritiObj = (ActionList) converter.Entity;
+			var integritiObj = (ActionList) converter.CurrentEntity;
 			ConfigBatch message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			ACTIONLISTP_T offlineStruct = CreateDefault<ACTIONLISTP_T>(integritiObj);
@@ -46,7 +46,7 @@ namespace Holders
 		{
 			// Only the lock auxiliary and the bank are read; the name is not, although other loads
 			// set it.
-			LOCKERP_T offlineStruct = CommonCodebase.FromBytes<LOCKERP_T>(request.ControllerEntityRaw, 0);
+			LOCKERP_T offlineStruct = CommonCodebase.FromBytes<LOCKERP_T>(request.Data, 0);
 			Locker integritiObj = FindOrCreate<Locker>(request);
 
 			// The "as" cast yields null rather than throwing when the referenced entity is not an
@@ -64,7 +64,7 @@ namespace Holders
 
 		private void SaveLocker()
 		{
-			var integritiObj = (Locker) converter.Entity;
+			var integritiObj = (Locker) converter.CurrentEntity;
 			ConfigBatch message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			LOCKERP_T offlineStruct = CreateDefault<LOCKERP_T>(integritiObj);
@@ -78,7 +78,7 @@ namespace Holders
 
 		private SyncResult LoadLockerBank(ControllerWriteBase request, List<DBObject> allItems)
 		{
-			LBANKP_T offlineStruct = CommonCodebase.FromBytes<LBANKP_T>(request.ControllerEntityRaw, 0);
+			LBANKP_T offlineStruct = CommonCodebase.FromBytes<LBANKP_T>(request.Data, 0);
 			LockerBank integritiObj = FindOrCreate<LockerBank>(request);
 
 			SetTruncatedName(integritiObj, offlineStruct.Name, 32u);
@@ -96,7 +96,7 @@ namespace Holders
 
 		private void SaveLockerBank()
 		{
-			var integritiObj = (LockerBank) converter.Entity;
+			var integritiObj = (LockerBank) converter.CurrentEntity;
 			ConfigBatch message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			LBANKP_T offlineStruct = CreateDefault<LBANKP_T>(integritiObj);
@@ -119,7 +119,7 @@ namespace Holders
 		{
 			// The record is always decoded from offset 0, so ControllerEntityRaw must begin at the
 			// record's first byte.
-			CENTITYP_T offlineStruct = CommonCodebase.FromBytes<CENTITYP_T>(request.ControllerEntityRaw, 0);
+			CENTITYP_T offlineStruct = CommonCodebase.FromBytes<CENTITYP_T>(request.Data, 0);
 			CompoundEntity integritiObj = FindOrCreate<CompoundEntity>(request);
 
 			SetTruncatedName(integritiObj, offlineStruct.Name, 32u);

@@ -10,7 +10,7 @@ namespace Holders
     {
         private void WritePrimitive()
         {
-            var ap = (IXLAVO.Integriti.DbObjects.AutomationPrimitive)converter.Entity;
+            var ap = (IXLAVO.Integriti.DbObjects.AutomationPrimitive)converter.CurrentEntity;
             var job = CreateDefaultJob();
             var myEM = CreateDefault<AUTOP_T>((ControllerEntity)ap);
             // Without programming, the default structure is serialised unchanged, and a job is
@@ -65,7 +65,7 @@ namespace Holders
 
             // Serialisation happens after every field is set, so anything assigned after this line
             // never reaches the controller.
-            job.PayloadBytes = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes(myEM);
+            job.Data = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes(myEM);
             converter.AddPendingItem(job);
         }
 

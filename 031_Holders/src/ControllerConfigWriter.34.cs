@@ -14,8 +14,8 @@ namespace Holders
         /// </summary>
         private void ExportControllers()
         {
-            var pg = (ProcessGroup)converter.ControlledProcessGroup;
-            foreach (var controller in converter.Controllers)
+            var pg = (ProcessGroup)converter.CurrentEntity;
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var entry = CreateJob(controller);
                 // A new default record is made for each controller, so fields not set below keep

@@ -13,8 +13,8 @@ namespace Holders
         /// </summary>
         private void WriteHolidaysToControllers()
         {
-            var holiday = (Holiday)converter.Master;
-            foreach (var controller in converter.Controllers)
+            var holiday = (Holiday)converter.CurrentEntity;
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var request = CreateJob(controller);
                 // Starting from a default record means any field not set below keeps its default
@@ -58,8 +58,8 @@ namespace Holders
 
         private void WriteCalibrationsToControllers()
         {
-            var calibration = (Calibration)converter.Master;
-            foreach (var controller in converter.Controllers)
+            var calibration = (Calibration)converter.CurrentEntity;
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 var request = CreateJob(controller);
                 // Every field of the calibration is copied one to one, mirroring
@@ -97,12 +97,12 @@ namespace Holders
 
         private void WriteLiftCarListsToControllers()
         {
-            var liftCarList = (LiftCarList)converter.Master;
+            var liftCarList = (LiftCarList)converter.CurrentEntity;
             // The per-controller buckets are created before any lift car is sorted, so every
             // controller gets a record even when no car belongs to it; that controller then
             // receives an empty mask.
             Dictionary<int, List<LiftCar>> dictionary = new Dictionary<int, List<LiftCar>>();
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 dictionary.Add(controller.ID, new List<LiftCar>());
             }
@@ -115,7 +115,7 @@ namespace Holders
                     value.Add(liftCar);
                 }
             }
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 ControllerWriteRequest request = CreateJob(controller);
                 LLISTP_T data = CreateDefault<LLISTP_T>((byte[])null);
@@ -140,11 +140,11 @@ namespace Holders
 
         private void WriteLiftFloorListsToControllers()
         {
-            var liftFloorList = (LiftFloorList)converter.Master;
+            var liftFloorList = (LiftFloorList)converter.CurrentEntity;
             // Same layout as the lift car lists: every controller gets a floor list record, empty
             // if no floor of this list lives on it.
             Dictionary<int, List<LiftFloor>> dictionary = new Dictionary<int, List<LiftFloor>>();
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 dictionary.Add(controller.ID, new List<LiftFloor>());
             }
@@ -157,7 +157,7 @@ namespace Holders
                     value.Add(liftFloor);
                 }
             }
-            foreach (var controller in converter.Controllers)
+            foreach (var controller in converter.ControllersToWriteTo)
             {
                 ControllerWriteRequest request = CreateJob(controller);
                 FLISTP_T data = CreateDefault<FLISTP_T>((byte[])null);

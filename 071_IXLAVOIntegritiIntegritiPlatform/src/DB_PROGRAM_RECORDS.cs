@@ -117,6 +117,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AUX_T m_fresh_damper;
         public byte m_min_zones_for_bypass;
         public byte m_return_zone;
+        public AUX_T_dbstruc__COMPLEXARRAY_8 m_zone_damper;
+        public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_zone_sense;
 
         public string Name
         {
@@ -201,6 +203,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_verify_group;
         public ACTION_T m_warn_action;
         public SIREN_TONE_T m_warn_tone;
+        public SIREN_T_dbstruc__COMPLEXARRAY_8 m_area_siren;
+        public byte m_max_pulse_count;
 
         public string Name
         {
@@ -519,6 +523,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public int m_test_value;
+        public CALIBRATION_T m_calibration;
 
         public string Name
         {
@@ -636,6 +641,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_lift_type;
         public MODULE_T m_otis_reader;
         public AUX_T m_valid_aux;
+        public QPAIR_T_dbstruc__COMPLEXARRAY_3 m_qpair;
 
         public string Name
         {
@@ -897,13 +903,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        // In the order of the record as ControllerConfigWriter.27 describes it (UD_T).
+        public byte m_tenancy_area;
         public byte m_default_floor;
-        public byte m_num_extended;
         public ushort m_primary_permission;
         public GROUP8_T m_qualifications;
-        public uint m_qualify_pin;
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
+        public CREDENTIAL_T m_credential;
         public uint m_security_pin;
-        public byte m_tenancy_area;
+        public uint m_qualify_pin;
+        public uint m_rf_remote_id;
+        public uint m_usf;
+        public byte m_num_extended;
 
         public string Name
         {
@@ -918,6 +929,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public AUX_T_dbstruc__COMPLEXARRAY_16 m_aux;
+        public AUX_T_dbstruc__COMPLEXARRAY_16 m_aux2;
 
         public string Name
         {
@@ -954,6 +967,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_lockout_attempts;
         public GROUP8_T m_msg_category;
         public RDR_T m_rdr;
+        public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
+        public DOOR_PROG_T m_door_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -976,6 +991,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public GT_LED_MODE_T m_led_mode;
         public GROUP8_T m_msg_category;
         public RDR_T m_rdr;
+        public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
+        public DOOR_PROG_T m_door_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1023,5 +1040,59 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public FR_MODP_T m_fr_mod;
         [FieldOffset(0)]
         public ZE_MODP_T m_ze_mod;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CREDENTIAL_T
+    {
+        public byte m_card_template;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EXT_READER_PROG_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_PROG_T
+    {
+        public DOORS_T m_door;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EUSERP_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_PROG_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REVIEW_FILTER_T
+    {
+        public ENTITY_T m_entity_filter1;
+        public ENTITY_T m_entity_filter2;
+        public ENTITY_T m_entity_filter3;
+        public ENTITY_T m_entity_filter4;
+        public ENTITY_T m_entity_filter5;
+        public REV_CLASS_FLAGS_T m_event_filter;
+        public GROUP16_T m_group;
+        public RLEVEL_T m_rlevel;
+        public GLOBAL_STATES_T m_state;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_DEVICE_MAP_T
+    {
+        public byte m_address;
     }
 }
