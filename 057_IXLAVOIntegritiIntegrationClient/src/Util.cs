@@ -7,15 +7,15 @@ using System.Runtime.InteropServices;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
-using IXLAVO.Integriti.DbObjects.Persistence;
 using IXLAVO.Integriti.Integration.Common.DTO;
-using IXLAVO.Integriti.Integration.IntegratedSystemsService;
+using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
+using Singletons;
 
 // ReSharper disable once CheckNamespace
 namespace IXLAVO.Integriti.Integration.Client
@@ -29,10 +29,10 @@ namespace IXLAVO.Integriti.Integration.Client
             // The query is deferred, so the associated-device lookup runs again for the foreach
             // and again for ToList; references loaded in the loop sit on objects that the final
             // ToList does not return unless the store hands back the same instances.
-            var list = Controller.Store.IntegratedSystems.GetAssociatedDevices(cctvItems.Select(i => i.TypedIdentifier).ToList(), true).Where(d => d.Device.SupportsVideoPlayback);
+            var list = ClientSession.Current.Services.IntegrationServices.GetAssociatedDevices(cctvItems.Select(i => new TypedIdentifier(i)).ToList(), true).Where(d => (d.Device as IntegratedDeviceEndpoint)?.VideoStreamingSupported == true);
             foreach (var device in list)
             {
-                new EntityReferenceLoader(Controller.Store.EntityCache).LoadReferences(device.Device, false);
+                RemotePersistenceContext.ResolveReferences(new RemotePersistenceContext(ClientSession.Current.Services.DefaultPersistenceContext), device.Device, false);
             }
             return list.ToList();
         }
@@ -41,53 +41,50 @@ namespace IXLAVO.Integriti.Integration.Client
         {
             // Doors or door lists linked through the device's CCTV associations take priority;
             // only when none exist is the intercom's own door unlock used.
-            if (device.CCTVCameras != null && device.CCTVCameras.Any(cctv => cctv.Entity is Door || cctv.Entity is DoorList))
+            if (device.Associations != null && device.Associations.Any(cctv => cctv.Entity is Door || cctv.Entity is DoorList))
             {
-                var action = DBA.DoorAction();
-                action.Predicate = ActionPredicate.UnlockForOneTimeAccess;
-                // The intercom identifier travels as the action's first parameter; the lock path
-                // sets no parameter.
-                action.Parameter1 = device.Identifier;
+                var action = new DoorAction();
+                action.OnAssert = ActionPredicate.TurnOn;
                 // One action object is reused for every door, with only CauseItem changed before
                 // each queue call.
                 var doorAction = action;
-                foreach (var entity in device.CCTVCameras.Select(cctv => cctv.Entity).Where(entity => entity is Door || entity is DoorList))
+                foreach (var entity in device.Associations.Select(cctv => cctv.Entity).Where(entity => entity is Door || entity is DoorList))
                 {
-                    doorAction.CauseItem = entity;
-                    Controller.Store.Actions.QueueAction(doorAction, ActionEdgeType.DeviceMgrActionForEntity);
+                    doorAction.SetAffectedObject(entity);
+                    ClientSession.Current.Services.ControlContext.InvokeAction(doorAction, ActionEdgeType.Assert);
                 }
             }
             else
-                Controller.Store.Persistence.UnlockIntercomDoor(device);
+                ClientSession.Current.Services.IntercomSystemServices.UnlockAssociatedIntercomDoor(device);
         }
 
         public static void LockAssociatedIntercomDoor(IntegratedDeviceEndpoint device)
         {
             // Follows the same door-association rule as the unlock path, but queues a lockdown
             // instead of a one-time unlock.
-            if (device.CCTVCameras != null && device.CCTVCameras.Any(cctv => cctv.Entity is Door || cctv.Entity is DoorList))
+            if (device.Associations != null && device.Associations.Any(cctv => cctv.Entity is Door || cctv.Entity is DoorList))
             {
-                var action = DBA.DoorAction();
-                action.Predicate = ActionPredicate.Lockdown;
+                var action = new DoorAction();
+                action.OnAssert = ActionPredicate.TurnOff;
                 var doorAction = action;
-                foreach (var entity in device.CCTVCameras.Select(cctv => cctv.Entity).Where(entity => entity is Door || entity is DoorList))
+                foreach (var entity in device.Associations.Select(cctv => cctv.Entity).Where(entity => entity is Door || entity is DoorList))
                 {
-                    doorAction.CauseItem = entity;
-                    Controller.Store.Actions.QueueAction(doorAction, ActionEdgeType.DeviceMgrActionForEntity);
+                    doorAction.SetAffectedObject(entity);
+                    ClientSession.Current.Services.ControlContext.InvokeAction(doorAction, ActionEdgeType.Assert);
                 }
             }
             else
-                Controller.Store.Persistence.LockIntercomDoor(device);
+                ClientSession.Current.Services.IntercomSystemServices.LockAssociatedIntercomDoor(device);
         }
 
         public static void AnswerIntercomCall(IntegratedDevice device)
         {
-            Controller.Store.Persistence.AnswerIntercomCall(device, null);
+            ClientSession.Current.Services.IntercomSystemServices.AnswerIntercomCall(device, null);
         }
 
         public static void EndIntercomCall(IntegratedDevice device)
         {
-            Controller.Store.Persistence.EndIntercomCall(device, null);
+            ClientSession.Current.Services.IntercomSystemServices.EndIntercomCall(device, null);
         }
 
         #endregion
@@ -105,7 +102,7 @@ namespace IXLAVO.Integriti.Integration.Client
             // give 30s.
             TimeSpan bufferValue = TimeSpan.MinValue;
 
-            var systemId2SystemTime = new Dictionary<int, TimeSpan?>();
+            var systemId2SystemTime = new Dictionary<Guid, TimeSpan?>();
 
             foreach (var device in cameras)
             {
@@ -113,20 +110,20 @@ namespace IXLAVO.Integriti.Integration.Client
 
                 // A device's own rollback setting takes priority over its referenced system's, and
                 // the stored system record is only the last fallback.
-                if (device.SupportsRollback)
-                    currentValue = device.RollBackTimeSpan;
+                if (device.OverridePreRecordTime)
+                    currentValue = device.ReviewPlaybackBuffer;
 
-                else if (device.RefIntegratedSystem?.SupportsRollback == true)
-                    currentValue = device.RefIntegratedSystem.RollBackTimeSpan;
+                else if (device.Parent?.OverridePreRecordTime == true)
+                    currentValue = device.Parent.ReviewPlaybackBuffer;
                 else
                 {
                     // System rollback times are cached per system identifier, so each system is
                     // read through Controller.Read at most once per call even when many cameras
                     // share it.
-                    if (!systemId2SystemTime.TryGetValue(device.IntegratedSystem.Identifier, out var systTime))
+                    if (!systemId2SystemTime.TryGetValue(device.Parent.ID, out var systTime))
                     {
-                        systTime = Controller.Read<IntegratedSystem>(device.IntegratedSystem.Identifier).Entity.RollBackTimeSpan;
-                        systemId2SystemTime[device.IntegratedSystem.Identifier] = systTime;
+                        systTime = ClientSession.Current.DataServices.GetObjectById<IntegratedSystem>(device.Parent.ID)?.ReviewPlaybackBuffer;
+                        systemId2SystemTime[device.Parent.ID] = systTime;
                     }
 
                     var currentSysTime = systTime;
@@ -154,33 +151,33 @@ namespace IXLAVO.Integriti.Integration.Client
 
         private static Type GetDeviceViewerType(IntegratedDevice device)
         {
-            var pluginDescription = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var pluginDescription = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             if (null == pluginDescription)
                 return null;
 
-            var info = device.ToDeviceInfo();
-            return pluginDescription.GetDeviceViewerType(info);
+            var info = device.ConvertDeviceInfo();
+            return pluginDescription.RetrieveDeviceConnectionType(info);
         }
 
         public static List<IPluginDescription> GetAddablePluginDescriptions()
         {
-            var pluginIds = Controller.Store.IntegratedSystems.GetInstalledSystemTypes().Select(systemType => systemType.Item1);
+            var pluginIds = ClientSession.Current.Services.IntegrationServices.KnownPlugins().Select(systemType => systemType.Item1);
 
-            return Controller.ReferenceDataStore.PluginDescriptionsIncludingMc.Where(pluginDescription => pluginIds.Contains(pluginDescription.Id)).ToList();
+            return IntegrationManager.Instance.GetPlugins().Where(pluginDescription => pluginIds.Contains(pluginDescription.PluginId)).ToList();
         }
 
         public static bool CanPluginCreateDeviceType(IPluginDescription plugin, IntegratedDeviceType deviceType)
         {
             if (plugin is IIntegrationSummary summary)
-                return summary.SupportedDeviceTypes?.Contains(deviceType.ToInterfaceDeviceType()) ?? false;
+                return summary.GetCreatableDeviceTypes()?.Contains(deviceType.ToInterfaceDeviceType()) ?? false;
 
-            return plugin.DeviceType == deviceType.ToInterfaceDeviceType();
+            return plugin.RetrieveNewDeviceType() == deviceType.ToInterfaceDeviceType();
         }
 
         public static string GetChildDeviceTitle_Singular(IPluginDescription plugin, IntegratedSystem system)
         {
             // Every fallback path, including any exception, returns this translated default title.
-            var defaultTitle = Translator.Translate("");
+            var defaultTitle = TS.Translate("");
             try
             {
                 if (system == null)
@@ -188,24 +185,24 @@ namespace IXLAVO.Integriti.Integration.Client
 
                 if (plugin is IHasCustomChildDeviceTitle customTitle)
                 {
-                    var deviceType = system.Type.ToInterfaceDeviceType();
-                    var title = customTitle.GetChildDeviceTitleSingular(deviceType);
+                    var deviceType = system.DeviceType.ToInterfaceDeviceType();
+                    var title = customTitle.GetChildDeviceTitle_Singular(deviceType);
                     if (!string.IsNullOrEmpty(title))
                         return title;
 
-                    var childDeviceTypes = customTitle.GetChildDeviceTypes(deviceType);
+                    var childDeviceTypes = customTitle.GetPossibleChildTypes(deviceType);
                     // A single child type is converted, but the result is discarded and control
                     // falls through to the attribute lookup below; several child types give the
                     // default title.
                     if (childDeviceTypes.Count == 1)
-                        childDeviceTypes.FirstOrDefault().ToIntegratedDeviceType();
+                        IntegrationHelper.ConvertDeviceType(childDeviceTypes.FirstOrDefault(), IntegratedDeviceType.NoConfiguration);
                     else if (childDeviceTypes.Any())
                         return defaultTitle;
                 }
 
                 // Reads the singular display name from the EntityDisplayNameAttribute on the
                 // system's ChildDeviceType field.
-                return AttributeHelper.GetFirstCustomAttribute<EntityDisplayNameAttribute>(system.ChildDeviceType.GetFieldInfo(), false).Singular;
+                return AttributeHelper.GetFirstCustomAttribute<EntityDisplayNameAttribute>(system.DefaultChildType.GetFieldInfo(), false).DisplayName;
             }
             catch (Exception)
             {
@@ -215,7 +212,7 @@ namespace IXLAVO.Integriti.Integration.Client
 
         public static string GetChildDeviceTitle_Plural(IPluginDescription plugin, IntegratedSystem system)
         {
-            var defaultTitle = Translator.Translate("");
+            var defaultTitle = TS.Translate("");
             try
             {
                 if (system == null)
@@ -223,20 +220,20 @@ namespace IXLAVO.Integriti.Integration.Client
 
                 if (plugin is IHasCustomChildDeviceTitle customTitle)
                 {
-                    var deviceType = system.Type.ToInterfaceDeviceType();
-                    var title = customTitle.GetChildDeviceTitlePlural(deviceType);
+                    var deviceType = system.DeviceType.ToInterfaceDeviceType();
+                    var title = customTitle.GetChildDeviceTitle_Plural(deviceType);
                     if (!string.IsNullOrEmpty(title))
                         return title;
 
-                    var childDeviceTypes = customTitle.GetChildDeviceTypes(deviceType);
+                    var childDeviceTypes = customTitle.GetPossibleChildTypes(deviceType);
                     if (childDeviceTypes.Count == 1)
-                        childDeviceTypes.FirstOrDefault().ToIntegratedDeviceType();
+                        IntegrationHelper.ConvertDeviceType(childDeviceTypes.FirstOrDefault(), IntegratedDeviceType.NoConfiguration);
                     else if (childDeviceTypes.Any())
                         return defaultTitle;
                 }
 
                 // Plural counterpart of the singular lookup, using the same fallback rules.
-                return AttributeHelper.GetFirstCustomAttribute<EntityDisplayNameAttribute>(system.ChildDeviceType.GetFieldInfo(), false).Plural;
+                return AttributeHelper.GetFirstCustomAttribute<EntityDisplayNameAttribute>(system.DefaultChildType.GetFieldInfo(), false).PluralName;
             }
             catch (Exception)
             {
@@ -253,37 +250,37 @@ namespace IXLAVO.Integriti.Integration.Client
 
             // A plugin needing a newer licence interface version than the running system is always
             // rejected, whatever features are licensed.
-            if (Controller.SystemSettings.OperationalVersion < licenseSpecifyingPlugin.LicenceInterfaceVersion)
+            if (ClientSession.Current.SoftwareLicenseInfo.LicensedVersion < licenseSpecifyingPlugin.RequiredVersionLicense)
                 return false;
 
-            if (licenseSpecifyingPlugin.RequiredFeatures == null || !licenseSpecifyingPlugin.RequiredFeatures.Any())
+            if (licenseSpecifyingPlugin.RequiredFeatureLicenses == null || !licenseSpecifyingPlugin.RequiredFeatureLicenses.Any())
                 return true;
 
             bool HasRequiredFeature(int f)
             {
                 // Feature numbers are cast to ushort and must be defined in FeatureType before the
                 // licence is checked, so unknown numbers count as missing rather than throwing.
-                return Enum.IsDefined(typeof(FeatureType), (ushort)f) && Controller.SystemSettings.HasFeature((FeatureType)(ushort)f);
+                return Enum.IsDefined(typeof(FeatureType), (ushort)f) && ClientSession.Current.SoftwareLicenseInfo.LicensedFeatures.Contains((ushort)f);
             }
 
             //if even one of the features is available then it's a valid liscence
-            if (licenseSpecifyingPlugin.RequiredFeatures.Any(HasRequiredFeature)) return true;
+            if (licenseSpecifyingPlugin.RequiredFeatureLicenses.Any(HasRequiredFeature)) return true;
             // Reached only when none of the required features is licensed.
             return false;
         }
 
         public static GenerateExternalCredentialRunMode GetPreferredGenerateExternalCredentialRunMode(IExternalCredentialGenerator credGen, DeviceInfo device)
         {
-            var methods = credGen.CanGenerateExternalCredential(device);
+            var methods = credGen.GetGenerateExternalCredentialRunMode(device);
             // Offline generation is preferred whenever it is offered, even if online generation is
             // also available.
-            if (methods.HasFlag(GenerateExternalCredentialRunMode.PreferOffline))
-                return GenerateExternalCredentialRunMode.PreferOffline;
+            if (methods.HasFlag(GenerateExternalCredentialRunMode.Client))
+                return GenerateExternalCredentialRunMode.Client;
 
-            if (methods.HasFlag(GenerateExternalCredentialRunMode.Online))
-                return GenerateExternalCredentialRunMode.Online;
+            if (methods.HasFlag(GenerateExternalCredentialRunMode.Server))
+                return GenerateExternalCredentialRunMode.Server;
 
-            return GenerateExternalCredentialRunMode.Unknown;
+            return GenerateExternalCredentialRunMode.None;
         }
 
         #region general device type invocation check
@@ -292,7 +289,7 @@ namespace IXLAVO.Integriti.Integration.Client
         {
             try
             {
-                if (!device.Enabled)
+                if ((device as IntegratedDeviceEndpoint)?.Disabled == true)
                     return false;
 
                 var type = GetDeviceViewerType(device);
@@ -308,19 +305,19 @@ namespace IXLAVO.Integriti.Integration.Client
 
         public static bool CanShowVideo(IntegratedDevice device)
         {
-            if (device is not IntegratedDeviceEndpoint ide || !device.CanInvokeCommand)
+            if (device is not IntegratedDeviceEndpoint ide || !device.DeviceValid)
                 return false;
             
-            if (ide.SupportsVideoPlayback)
+            if (ide.VideoStreamingSupported)
                 return true;
 
-            if (ide.HasSteamingVideo)
+            if (ide.VideoStreamingSupported)
                 return true;
 
             // With no playback or streaming support, the device can still show video through
             // linked CCTV cameras, provided at least one exists.
-            if(ide?.CCTVCameras != null)
-                return ide.CCTVCameras.Any();
+            if(ide?.Associations != null)
+                return ide.Associations.Any();
 
             return false;
         }
@@ -330,13 +327,13 @@ namespace IXLAVO.Integriti.Integration.Client
             if (device is not IntegratedDeviceEndpoint ide)
                 return false;
 
-            if (!device.CanInvokeCommand)
+            if (!device.DeviceValid)
                 return false;
 
-            if (!ide.HasSteamingVideo)
+            if (!ide.VideoStreamingSupported)
                 return false;
 
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             if (!(plugin is IExportCCTVFootage))
                 return false;
 
@@ -345,15 +342,15 @@ namespace IXLAVO.Integriti.Integration.Client
             if (!(plugin is IVideoIntegration videoIntegration))
                 return true;
 
-            return videoIntegration.GetDeviceTypeExportCapabilities(device.Type.ToInterfaceDeviceType()) != 0;
+            return videoIntegration.GetSupportedExportCommands(device.DeviceType.ToInterfaceDeviceType()) != 0;
         }
 
         public static bool CanSendDeviceToPtzPreset(IntegratedDevice device)
         {
-            if (device is not IntegratedDeviceEndpoint || !device.CanInvokeCommand)
+            if (device is not IntegratedDeviceEndpoint || !device.DeviceValid)
                 return false;
             
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             if (!(plugin is IAdvancedCCTVPtzControl))
                 return false;
 
@@ -362,68 +359,68 @@ namespace IXLAVO.Integriti.Integration.Client
             if (!(plugin is IVideoIntegration videoIntegration))
                 return true;
 
-            return videoIntegration.GetDeviceTypeCapabilities(device.Type.ToInterfaceDeviceType()).HasFlag(PtzCommand.PtzPoint);
+            return videoIntegration.GetSupportedPtzCommands(device.DeviceType.ToInterfaceDeviceType()).HasFlag(PtzCommand.Presets);
         }
 
         public static bool CanIntegratedDeviceInvokeCommand(IntegratedDevice device)
         {
-            if (device is null || !device.CanInvokeCommand)
+            if (device is null || !device.DeviceValid)
                 return false;
 
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             // With no plugin found, GetType on null gives null and IsAssignableFrom returns false.
             return typeof(ICommandProvider).IsAssignableFrom(plugin?.GetType());
         }
 
         public static bool CanDeviceSynchroniseEntities(IntegratedDevice device)
         {
-            if (device is null || !device.CanInvokeCommand)
+            if (device is null || !device.DeviceValid)
                 return false;
          
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             return typeof(IEntitySynchroniser).IsAssignableFrom(plugin?.GetType());
         }
 
         public static bool CanIntegratedDeviceShowSettings(IntegratedDevice device)
         {
-            if (device is null || !device.CanInvokeCommand)
+            if (device is null || !device.DeviceValid)
                 return false;
             
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             return typeof(IHasGlobalIntegrationSettings).IsAssignableFrom(plugin?.GetType());
         }
 
         public static bool CanPerformIntercomCommand(IntegratedDevice device, IntercomCommand command)
         {
-            if (device is null || !device.CanInvokeCommand)
+            if (device is null || !device.DeviceValid)
                 return false;
 
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             // Each command group first needs its plugin interface; commands not listed here skip
             // straight to the capability check.
-            if (command == IntercomCommand.StartCall
+            if (command == IntercomCommand.CreateCall
              || command == IntercomCommand.AnswerCall
              || command == IntercomCommand.EndCall)
             {
                 if (!(plugin is ICallCommandProvider))
                     return false;
             }
-            if (command == IntercomCommand.AcceptCall || command == IntercomCommand.DenyCall)
+            if (command == IntercomCommand.HoldCall || command == IntercomCommand.ForwardCall)
             {
                 if (!(plugin is IAdvancedCallCommandProvider))
                     return false;
             }
-            if (command == IntercomCommand.VolumeUp)
+            if (command == IntercomCommand.Volume)
             {
                 if (!(plugin is IIntercomVolumeControlCommandProvider))
                     return false;
             }
-            if (command == IntercomCommand.PressButtonOrTile)
+            if (command == IntercomCommand.SimulateButtonPress)
             {
                 if (!(plugin is IIntercomButtonSimulationCommandProvider))
                     return false;
             }
-            if (command == IntercomCommand.UnlockDoor)
+            if (command == IntercomCommand.DoorRelay)
             {
                 if (!(plugin is IIntercomDoorCommandProvider))
                     return false;
@@ -434,29 +431,34 @@ namespace IXLAVO.Integriti.Integration.Client
             if (!(plugin is IIntercomIntegration intercomIntegration))
                 return true;
 
-            return intercomIntegration.GetDeviceTypeCapabilities(device.Type.ToInterfaceDeviceType()).HasFlag(command);
+            return intercomIntegration.GetSupportedIntercomCommands(device.DeviceType.ToInterfaceDeviceType()).HasFlag(command);
         }
 
         public static bool CanPerformIntercomDoorCommand(IntegratedDevice device)
         {
             // Doors linked through CCTV associations allow the door command even when the plugin
             // offers no door support, matching the unlock and lock paths.
-            if (device?.CCTVCameras != null && device.CCTVCameras.Any(cctv => cctv.Entity is Door || cctv.Entity is DoorList))
+            if (device?.Associations != null && device.Associations.Any(cctv => cctv.Entity is Door || cctv.Entity is DoorList))
                 return true;
 
-            return CanPerformIntercomCommand(device, IntercomCommand.UnlockDoor);
+            return CanPerformIntercomCommand(device, IntercomCommand.DoorRelay);
         }
 
         public static bool CanShowIntercomCallQueue(IntegratedDevice device)
         {
-            if (device is null || !device.CanInvokeCommand)
+            if (device is null || !device.DeviceValid)
                 return false;
 
-            var plugin = Controller.ReferenceDataStore.FindPluginDescriptionByDeviceType(device.SystemType);
+            var plugin = IntegrationManager.Instance.PluginsManager.GetInterface(device.PluginGuid);
             return typeof(IHasIntercomQueue).IsAssignableFrom(plugin?.GetType());
         }
 
         #endregion
+
+        private static System.Reflection.FieldInfo GetFieldInfo(this Enum value)
+        {
+            return value.GetType().GetField(value.ToString());
+        }
 
         #region Lifts
 
@@ -464,12 +466,12 @@ namespace IXLAVO.Integriti.Integration.Client
         {
             // An empty floor list or a first floor without a comms service gives null.
             var firstFloor = liftFloorList.LiftFloors.FirstOrDefault();
-            var commsService = firstFloor?.CommsService;
+            var commsService = firstFloor?.SoftwareHLIHandler;
             if (commsService == null)
                 return null;
 
             // if they're all the same then we return it
-            if (!liftFloorList.LiftFloors.Any(lf => lf.CommsService == null || lf.CommsService.Identifier != commsService.Identifier))
+            if (!liftFloorList.LiftFloors.Any(lf => lf.SoftwareHLIHandler == null || lf.SoftwareHLIHandler.ID != commsService.ID))
                 return commsService;
             return null;
         }

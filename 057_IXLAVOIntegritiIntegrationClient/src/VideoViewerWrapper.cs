@@ -1,12 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Common.ViewerIPC;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.LegacyData;
-using IXLAVO.Integriti.Integration.PoEManager;
 
 namespace IXLAVO.Integriti.Integration.Client
 {
@@ -16,6 +17,8 @@ namespace IXLAVO.Integriti.Integration.Client
     /// </summary>
     public class VideoViewerWrapper : ViewerWrapperBase
     {
+        private const string VideoViewerIPCMessagePrefix = nameof(VideoViewerWrapper);
+
         private Guid m_layoutId;
 
         private ViewerNotification m_notifier;
@@ -32,25 +35,25 @@ namespace IXLAVO.Integriti.Integration.Client
             }
 
             m_device = device;
-            this.CameraInfo = PoEManagerUtilities.CreateCameraInfo(device);
-            this.m_layoutId = Utilities.GetDeviceLayoutId(m_device);
+            this.CameraInfo = device.ConvertDeviceInfo();
+            this.m_layoutId = m_device.PluginGuid;
             this.m_notifier = notifier;
         }
 
         protected override CreateViewerIPCMessage CreateCreateViewerIPCMessage(IntPtr parentHandle)
         {
-            var message = ViewerIPCUtilities.CreateCreateViewerIPCMessage(this.CameraInfo, this.m_layoutId, parentHandle, this.m_targetProcessorType);
-            message.SetIdentifierString(VideoViewerIPCMessagePrefix);
-            message.SetViewerType(IntegrationViewerType.Video);
+            var message = new CreateViewerIPCMessage(this.CameraInfo, this.m_layoutId, parentHandle, this.m_targetProcessorType);
+            message.Message = VideoViewerIPCMessagePrefix;
+            message.ViewerType = IntegrationViewerType.CCTV;
 
             return message;
         }
 
         protected override InitializeViewerIPCMessage CreateInitializeViewerIPCMessage(IntPtr parentHandle)
         {
-            var message = ViewerIPCUtilities.CreateInitializeViewerIPCMessage(this.CameraInfo, this.m_layoutId, parentHandle, this.m_targetProcessorType);
-            message.SetViewerID(this.m_viewerId);
-            message.SetViewerType(IntegrationViewerType.Video);
+            var message = new InitializeViewerIPCMessage(this.CameraInfo, this.m_layoutId, parentHandle, this.m_targetProcessorType);
+            message.ViewerId = this.m_viewerId;
+            message.ViewerType = IntegrationViewerType.CCTV;
 
             return message;
         }
@@ -67,7 +70,7 @@ namespace IXLAVO.Integriti.Integration.Client
 
             if (this.m_notifier == null) { return; }
 
-            if (msg.GetViewerID() != m_viewerId) { return; }
+            if (msg.ViewerId != m_viewerId) { return; }
 
             // Frame notifications are handled ahead of the switch and return at once, as they are
             // likely the most frequent message.
@@ -76,7 +79,7 @@ namespace IXLAVO.Integriti.Integration.Client
             {
                 if (m_notifier != null)
                 {
-                    m_notifier?.OnReceivedFrame(receivedFrame.RealTimestamp);
+                    m_notifier?.NotifyReceivedFrame(receivedFrame.FrameTime);
                 }
 
                 return;
@@ -85,21 +88,21 @@ namespace IXLAVO.Integriti.Integration.Client
             switch (msg)
             {
                 case NotifyPlaybackChangeIPCMessage notifyPlaybackChange:
-                    m_notifier.OnPlaybackChange();
+                    m_notifier.NotifyPlaybackModeChange();
                     break;
 
                 case NotifyClickIPCMessage notifyClick:
-                    m_notifier.OnClick(notifyClick.ClickCount);
+                    m_notifier.NotifyClick();
                     break;
 
                 case NotifyDoubleClickIPCMessage notifyDoubleClick:
-                    m_notifier.OnDoubleClick();
+                    m_notifier.NotifyDoubleClick();
                     break;
 
                 case NotifyDroppedItemIPCMessage notifyDroppedItem:
                     // The item pointer is rebuilt from a number carried in the message, so it only
                     // means something to code that shares that address space.
-                    m_notifier?.OnItemDropped((ItemType)notifyDroppedItem.ItemType, new IntPtr(notifyDroppedItem.ItemPointer));
+                    m_notifier?.OnItemDropped(notifyDroppedItem.DroppedItems, new IntPtr(notifyDroppedItem.DroppedWindowHandleInt));
                     break;
 
                 case NotifyMouseEnterIPCMessage notifyMouseEnter:
@@ -111,7 +114,7 @@ namespace IXLAVO.Integriti.Integration.Client
                     break;
 
                 case NotifyMouseWheelIPCMessage notifyMouseWheel:
-                    m_notifier.OnMouseWheel(notifyMouseWheel.MouseWheelDelta, new System.Drawing.Point(notifyMouseWheel.MousePosX, notifyMouseWheel.MousePosY));
+                    m_notifier.OnMouseWheel(notifyMouseWheel.Delta, new System.Drawing.Point(notifyMouseWheel.MousePosX, notifyMouseWheel.MousePosY));
                     break;
             }
         }
@@ -123,9 +126,9 @@ namespace IXLAVO.Integriti.Integration.Client
         /// </summary>
         public void SendPtzCommand(PtzCommand command, bool startMovement)
         {
-            var panSpeed = m_device.PoE != null && m_device.PanSpeed == 0 ? m_device.PoE.PanSpeed : m_device.PanSpeed;
-            var tiltSpeed = m_device.PoE != null && m_device.TiltSpeed == 0 ? m_device.PoE.TiltSpeed : m_device.TiltSpeed;
-            var zoomSpeed = m_device.PoE != null && m_device.ZoomSpeed == 0 ? m_device.PoE.ZoomSpeed : m_device.ZoomSpeed;
+            var panSpeed = m_device.Parent != null && m_device.DefaultPanSpeed == 0 ? m_device.Parent.DefaultPanSpeed : m_device.DefaultPanSpeed;
+            var tiltSpeed = m_device.Parent != null && m_device.DefaultTiltSpeed == 0 ? m_device.Parent.DefaultTiltSpeed : m_device.DefaultTiltSpeed;
+            var zoomSpeed = m_device.Parent != null && m_device.DefaultZoomSpeed == 0 ? m_device.Parent.DefaultZoomSpeed : m_device.DefaultZoomSpeed;
 
             if (panSpeed == 0) panSpeed = 100;
             if (tiltSpeed == 0) tiltSpeed = 100;
@@ -147,5 +150,17 @@ namespace IXLAVO.Integriti.Integration.Client
                 IntegrationManager.Instance.ViewerManager.RetrieveViewerIPC(m_targetProcessorType).MessageReceived -= ViewerIpc_MessageReceived;
             }
         }
+    }
+
+    /// <summary>
+    /// Receives the notifications of an embedded video viewer: those of IViewerNotification plus
+    /// dropped items and mouse events.
+    /// </summary>
+    public interface ViewerNotification : IViewerNotification
+    {
+        void OnItemDropped(List<IXLAVO.ORM.TypedIdentifier> items, IntPtr windowHandle);
+        void OnMouseEnter();
+        void OnMouseLeave();
+        void OnMouseWheel(int delta, System.Drawing.Point position);
     }
 }

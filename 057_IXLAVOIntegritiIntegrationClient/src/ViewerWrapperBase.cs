@@ -7,6 +7,8 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Common.ViewerIPC;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
 
 namespace IXLAVO.Integriti.Integration.Client
 {
@@ -68,6 +70,21 @@ namespace IXLAVO.Integriti.Integration.Client
             if (reply?.ExportData == null) return null;
 
             return Image.FromStream(new MemoryStream(reply.ExportData));
+        }
+
+        public void SetStreamingProfile(string profileId)
+        {
+            Send(new SetStreamingProfileCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, StreamingProfileID = profileId });
+        }
+
+        public ScanIdRequestResult GetIdDataFromScanner(ScannerSystem scannerSystem, object documentType)
+        {
+            return Transact<GetIdScannerDataIPCMessageReply>(new GetIdScannerDataIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, ScanIdParams = new ScanIdRequestParams(scannerSystem, documentType) })?.ScanIdData;
+        }
+
+        public ScannerDeviceCapabilities GetScannerDeviceCapabilities()
+        {
+            return Transact<GetScannerDeviceCapabilitiesIPCMessageReply>(new GetScannerDeviceCapabilitiesIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.ScannerCapabilities;
         }
 
         public virtual void DestroyViewer()

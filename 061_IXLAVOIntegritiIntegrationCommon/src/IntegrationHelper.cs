@@ -21,6 +21,22 @@ namespace IXLAVO.Integriti.Integration.Common
         }
 
         /// <summary>
+        /// Maps an Integriti device type to the plugin device type of the same name, or Unknown.
+        /// </summary>
+        public static DeviceType ToInterfaceDeviceType(this IntegratedDeviceType deviceType)
+        {
+            return Enum.TryParse(deviceType.ToString(), out DeviceType result) ? result : DeviceType.Unknown;
+        }
+
+        /// <summary>
+        /// The plugin's view of a device: its keys, name, type and attributes, with its parent system.
+        /// </summary>
+        public static DeviceInfo ConvertDeviceInfo(this IntegratedDevice device)
+        {
+            return new DeviceInfo { ID = device.ID, Id = device.DeviceId, Name = device.Name, DeviceType = device.DeviceType.ToInterfaceDeviceType(), Attributes = device.Attributes, ParentDevice = (device as IntegratedDeviceEndpoint)?.Parent?.ConvertDeviceInfo() };
+        }
+
+        /// <summary>
         /// The Integriti device type that stands for a whole plugin. No plugin id has one of its
         /// own here, so every plugin gets NoConfiguration (never counted as loaded).
         /// </summary>
