@@ -10,5 +10,12 @@ namespace IXLAVO.UI
 
     public delegate void OnIconSelectionEventHandler(object sender, OnIconSelectionEventArgs e);
 
+    /// <summary>
+    /// Event data of an icon selection.
+    /// </summary>
+    public class OnIconSelectionEventArgs : System.EventArgs
+    {
+    }
+
     public delegate void IconClickEventHandler(object sender, System.Windows.Forms.MouseEventArgs e);
 }
