@@ -1,4 +1,5 @@
 using System;
+using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Common.ViewerIPC;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.ORM;
@@ -101,6 +102,17 @@ namespace IXLAVO.Integriti.Integration.Client
             }
 
             return this.m_viewerIPC.ViewerIPC;
+        }
+
+        /// <summary>
+        /// Starts a viewer of the device in the viewer process the plugin runs in; plugins that name
+        /// no processor type run in the 32-bit one.
+        /// </summary>
+        public VideoViewerWrapper CreateDeviceViewer(IntegratedDeviceEndpoint device, System.Windows.Forms.Control parentPanel, ViewerNotification notifier, IPluginDescription plugin)
+        {
+            var viewer = new VideoViewerWrapper(device, parentPanel, notifier, (plugin as ISpecifyTargetProcessorType)?.GetTargetProcessorType() ?? ProcessorType.Processor32Bit);
+            viewer.Start();
+            return viewer;
         }
 
         public SynchronousRequestManager RetrieveMessageSync(ProcessorType targetProcessorType)

@@ -79,7 +79,7 @@ namespace IXLAVO.Integriti.Integration.Client
             {
                 if (m_notifier != null)
                 {
-                    m_notifier?.NotifyReceivedFrame(receivedFrame.FrameTime);
+                    m_notifier?.OnReceivedFrame(receivedFrame.FrameTime);
                 }
 
                 return;
@@ -88,15 +88,15 @@ namespace IXLAVO.Integriti.Integration.Client
             switch (msg)
             {
                 case NotifyPlaybackChangeIPCMessage notifyPlaybackChange:
-                    m_notifier.NotifyPlaybackModeChange();
+                    m_notifier.OnPlaybackChange();
                     break;
 
                 case NotifyClickIPCMessage notifyClick:
-                    m_notifier.NotifyClick();
+                    m_notifier.OnClick(notifyClick.MouseButton);
                     break;
 
                 case NotifyDoubleClickIPCMessage notifyDoubleClick:
-                    m_notifier.NotifyDoubleClick();
+                    m_notifier.OnDoubleClick();
                     break;
 
                 case NotifyDroppedItemIPCMessage notifyDroppedItem:
@@ -153,14 +153,33 @@ namespace IXLAVO.Integriti.Integration.Client
     }
 
     /// <summary>
-    /// Receives the notifications of an embedded video viewer: those of IViewerNotification plus
-    /// dropped items and mouse events.
+    /// Passes the notifications of an embedded video viewer on to the viewer control that shows it.
     /// </summary>
-    public interface ViewerNotification : IViewerNotification
+    public class ViewerNotification
     {
-        void OnItemDropped(List<IXLAVO.ORM.TypedIdentifier> items, IntPtr windowHandle);
-        void OnMouseEnter();
-        void OnMouseLeave();
-        void OnMouseWheel(int delta, System.Drawing.Point position);
+        private readonly ICCTVViewerControl m_control;
+
+        public ViewerNotification(ICCTVViewerControl control)
+        {
+            m_control = control;
+        }
+
+        public void OnReceivedFrame(DateTime frameTime) => m_control.NotifyFrameReceived(frameTime);
+
+        // The notification carries no mode, so the control is given the one the viewer now reports.
+        public void OnPlaybackChange() => m_control.NotifyPlaybackModeChange(m_control.GetCurrentPlaybackCommand());
+
+        public void OnClick(MouseButtons button) => m_control.OnClick(button);
+
+        // The viewer control takes no double-click.
+        public void OnDoubleClick() { }
+
+        public void OnItemDropped(List<IXLAVO.ORM.TypedIdentifier> items, IntPtr windowHandle) => m_control.NotifyDroppedItem(items, windowHandle);
+
+        public void OnMouseEnter() => m_control.OnMouseEnter();
+
+        public void OnMouseLeave() => m_control.OnMouseLeave();
+
+        public void OnMouseWheel(int delta, System.Drawing.Point position) => m_control.OnMouseWheel(delta, position);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -70,6 +71,23 @@ namespace IXLAVO.Integriti.Integration.Client
             if (reply?.ExportData == null) return null;
 
             return Image.FromStream(new MemoryStream(reply.ExportData));
+        }
+
+        // The viewer process turns the time back to local time.
+        public void SendPlaybackCommand(PlaybackCommand command, double speed, DateTimeOffset? time)
+        {
+            var request = new AdvancedCCTVPlaybackControlRequest { PlaybackCommand = command, Speed = speed, SpecificTime = time?.UtcDateTime ?? DateTime.MinValue };
+            Send(new SendPlaybackIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandParams = request });
+        }
+
+        public PlaybackCommand GetPlaybackMode()
+        {
+            return Transact<GetPlaybackModeIPCMessageReply>(new GetPlaybackModeIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.CurrentMode ?? PlaybackCommand.Stop;
+        }
+
+        public List<CustomViewerCommand> GetCustomViewerCommands()
+        {
+            return Transact<GetCustomViewerCommandsIPCMessageMessageReply>(new GetCustomViewerCommandsIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.CustomViewerCommands;
         }
 
         public void SetStreamingProfile(string profileId)
