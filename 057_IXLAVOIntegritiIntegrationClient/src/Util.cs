@@ -462,6 +462,19 @@ namespace IXLAVO.Integriti.Integration.Client
 
         #region Lifts
 
+        /// <summary>
+        /// Asks the server whether the comms service of the lift floor (or of all floors of the
+        /// list) supports the action; without one comms service the answer is no.
+        /// </summary>
+        public static bool CanSupportControllerAction(DBObject entity, IXLAVO.Integriti.DbObjects.Action action)
+        {
+            var commsService = entity is LiftFloorList liftFloorList ? GetLiftFloorListCommsService(liftFloorList) : (entity as LiftFloor)?.SoftwareHLIHandler;
+            if (commsService == null)
+                return false;
+
+            return ClientSession.Current.Services.UtilityServices.CanSupportControllerAction(action, commsService);
+        }
+
         public static CommunicationService GetLiftFloorListCommsService(LiftFloorList liftFloorList)
         {
             // An empty floor list or a first floor without a comms service gives null.
