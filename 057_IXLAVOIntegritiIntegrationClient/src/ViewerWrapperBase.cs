@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -7,6 +8,8 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Common.ViewerIPC;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.DbObjects.Integrations;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
 
 namespace IXLAVO.Integriti.Integration.Client
 {
@@ -68,6 +71,38 @@ namespace IXLAVO.Integriti.Integration.Client
             if (reply?.ExportData == null) return null;
 
             return Image.FromStream(new MemoryStream(reply.ExportData));
+        }
+
+        // The viewer process turns the time back to local time.
+        public void SendPlaybackCommand(PlaybackCommand command, double speed, DateTimeOffset? time)
+        {
+            var request = new AdvancedCCTVPlaybackControlRequest { PlaybackCommand = command, Speed = speed, SpecificTime = time?.UtcDateTime ?? DateTime.MinValue };
+            Send(new SendPlaybackIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandParams = request });
+        }
+
+        public PlaybackCommand GetPlaybackMode()
+        {
+            return Transact<GetPlaybackModeIPCMessageReply>(new GetPlaybackModeIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.CurrentMode ?? PlaybackCommand.Stop;
+        }
+
+        public List<CustomViewerCommand> GetCustomViewerCommands()
+        {
+            return Transact<GetCustomViewerCommandsIPCMessageMessageReply>(new GetCustomViewerCommandsIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.CustomViewerCommands;
+        }
+
+        public void SetStreamingProfile(string profileId)
+        {
+            Send(new SetStreamingProfileCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, StreamingProfileID = profileId });
+        }
+
+        public ScanIdRequestResult GetIdDataFromScanner(ScannerSystem scannerSystem, object documentType)
+        {
+            return Transact<GetIdScannerDataIPCMessageReply>(new GetIdScannerDataIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, ScanIdParams = new ScanIdRequestParams(scannerSystem, documentType) })?.ScanIdData;
+        }
+
+        public ScannerDeviceCapabilities GetScannerDeviceCapabilities()
+        {
+            return Transact<GetScannerDeviceCapabilitiesIPCMessageReply>(new GetScannerDeviceCapabilitiesIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId })?.ScannerCapabilities;
         }
 
         public virtual void DestroyViewer()
