@@ -51,7 +51,7 @@ namespace App.Schematics
 			if (form.WindowState == FormWindowState.Minimized) form.WindowState = FormWindowState.Normal;
 
 			form.Activate();
-			ClientMetadataHolder.Instance.ShowDefaultView(null, true, false);
+			ClientMetadataHolder.Instance.OpenAlertViewPanel(null, true, false);
 		}
 
 		public void Shutdown()
