@@ -71,7 +71,7 @@ namespace App.Schematics
                 _asyncRequested = true;
                 this.mediaFileData = mediaFileData;
                 // An async request always plays exactly once.
-                this.repetitionType = RepetitionType.x1;
+                this.repetitionType = RepetitionType.Once;
 
                 Monitor.Pulse(_syncObj);
             }
@@ -97,7 +97,7 @@ namespace App.Schematics
         {
             if (!_cachedMedia.TryGetValue(mediaId, out var mediaFileData))
             {
-                mediaFileData = ClientContext.ClientSession.DataServices.GetObject<MediaFileData>(mediaId);
+                mediaFileData = ClientContext.ClientSession.DataServices.GetObjectById<MediaFileData>(mediaId);
                 if (mediaFileData == null) return null;
                 _cachedMedia.Add(mediaId, mediaFileData);
             }
@@ -145,7 +145,7 @@ namespace App.Schematics
                     }
 
                     // x0 loops until the next request.
-                    if (repetitionTypeRef == RepetitionType.x0) //Infinite
+                    if (repetitionTypeRef == RepetitionType.Continuously) //Infinite
                     {
                         _player.PlayLooping();
                     }
