@@ -182,7 +182,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // The saved grid layout is looked up by the active screen layout, which is the same
             // key OnPanelClosing uses when saving.
-            var filteredPanelLayout = ClientContext.ClientSession.DataServices.Query<AlertViewPanelLayout>()
+            var filteredPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<AlertViewPanelLayout>()
                 .Where(Filter.And(
                     Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId)
                 )).FirstResult();
@@ -231,7 +231,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 var currentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (currentLayout == null) return;
 
-                var panelLayout = ClientContext.ClientSession.DataServices.Query<AlertViewPanelLayout>()
+                var panelLayout = ClientContext.ClientSession.DataServices.CreateQuery<AlertViewPanelLayout>()
                         .Where(Filter.And(
                             Filter.Equal("ParentLayout", currentLayout)
                         )).FirstResult();
@@ -245,7 +245,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 }
 
                 panelLayout.PanelLayoutData = SaveLayoutDataToXML();
-                ClientContext.ClientSession.DataServices.SaveChanges(panelLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(panelLayout);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException) { }
         }

@@ -9,7 +9,6 @@ namespace IXLAVO.Integriti.Client.UI.Docking
   using DevExpress.XtraBars.Docking;
 
   using IXLAVO.Util;
-  using IXLAVO.Util.Utils;
   using IXLAVO.Integriti.DbObjects;
 
   using App.Schematics;

@@ -53,7 +53,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 // The query returns endpoints in arbitrary order, so the loop below walks
                 // CameraIdsSerialized to keep the saved order and drops IDs that no longer resolve
                 // to a device.
-                var cctvDevices = ClientContext.ClientSession.DataServices.List<IntegratedDeviceEndpoint>().Where(Filter.AnyOf("ID", CameraIdsSerialized)).List();
+                var cctvDevices = ClientContext.ClientSession.DataServices.CreateQuery<IntegratedDeviceEndpoint>().Where(Filter.AnyOf("ID", CameraIdsSerialized)).List();
                 PrepareDevices(cctvDevices);
 
                 m_integratedDevices.Clear();
@@ -161,7 +161,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // no layout ID was stored.
             if (m_cctvLayoutId != Guid.Empty)
             {
-                CCTVFrame.CctvLayout = ClientContext.ClientSession.DataServices.Get<CCTVLayout>(m_cctvLayoutId);
+                CCTVFrame.CctvLayout = ClientContext.ClientSession.DataServices.GetObjectById<CCTVLayout>(m_cctvLayoutId);
             }
             else if(m_layoutConfigID!=Guid.Empty)
             {

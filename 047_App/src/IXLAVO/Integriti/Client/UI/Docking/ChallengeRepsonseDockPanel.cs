@@ -11,7 +11,6 @@ namespace IXLAVO.Integriti.Client.UI.Docking
   using DevExpress.XtraBars.Docking;
 
   using IXLAVO.Util;
-  using IXLAVO.Util.Utils;
   using IXLAVO.Integriti.DbObjects;
 
   using App.Schematics;
@@ -77,7 +76,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
           // Loads the definition by ID when the panel layout is restored.
           this.ChallengeDefinition =
-              ClientContext.ClientSession.DataServices.GetEntity<ChallengeDefinition>(value);
+              ClientContext.ClientSession.DataServices.GetObjectById<ChallengeDefinition>(value);
         }
       }
     }

@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 return;
 
             EntityListPanelLayout entityListLayout =
-                    ClientContext.ClientSession.DataServices.List<EntityListPanelLayout>()
+                    ClientContext.ClientSession.DataServices.CreateQuery<EntityListPanelLayout>()
                                     .Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId), Filter.Equal("EntityType", Type.FullName)))
                                     .FirstResult();
             if (entityListLayout != null)
@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         protected override object Icon
         {
-            get { return m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage; }
+            get { return (object)m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage; }
         }
 
         private Type m_type;
@@ -141,12 +141,12 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
                 // Finds the saved record for this layout and type, or creates a new one so each
                 // pair keeps one record.
-                var entityListPanelLayout = ClientContext.ClientSession.DataServices.List<EntityListPanelLayout>()
+                var entityListPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<EntityListPanelLayout>()
                                                         .Where(Filter.And(Filter.Equal("ParentLayout", item), Filter.Equal("EntityType", Type.FullName)))
                                                         .FirstResult()
                                           ?? new EntityListPanelLayout() { EntityType = Type.FullName,ParentLayout=item };
                 entityListPanelLayout.PanelLayoutData = this.SaveLayoutDataToXML();
-                ClientContext.ClientSession.DataServices.Save(entityListPanelLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(entityListPanelLayout);
 
             }
             catch (IXLAVO.RPC.NoRPCConnectionException)

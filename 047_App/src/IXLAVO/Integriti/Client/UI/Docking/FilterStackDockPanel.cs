@@ -82,7 +82,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // The filter ID is part of the key, so each saved filter keeps its own grid layout
             // within a screen layout.
-            var filteredPanelLayout = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
+            var filteredPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<FilterStackListPanelLayout>()
                 .Where(IXLAVO.ORM.Filter.And(
                     IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                     IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)
@@ -131,7 +131,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 if (currentLayout == null) return;
 
                 // Uses Filter.ID, so this needs a filter to have been assigned.
-                var panelLayout = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
+                var panelLayout = ClientContext.ClientSession.DataServices.CreateQuery<FilterStackListPanelLayout>()
                                     .Where(IXLAVO.ORM.Filter.And(
                                             IXLAVO.ORM.Filter.Equal("ParentLayout", currentLayout),
                                             IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)
@@ -148,7 +148,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 }
 
                 panelLayout.PanelLayoutData = SaveLayoutDataToXML();
-                ClientContext.ClientSession.DataServices.SaveChanges(panelLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(panelLayout);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException) { }
         }

@@ -68,7 +68,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // Saved layouts are keyed by active layout id plus list name, the same pair
             // OnPanelClosing writes under.
-            FilteredEntityListPanelLayout entityListPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();
+            FilteredEntityListPanelLayout entityListPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();
 
             if(entityListPanelLayout != null)
             {
@@ -116,7 +116,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 Layout layout = ClientMetadataHolder.Instance.GetLayout();
                 if (layout == null) { return; }
 
-                FilteredEntityListPanelLayout panelLayout = ClientContext.ClientSession.DataServices.GetObjects<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", layout), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();
+                FilteredEntityListPanelLayout panelLayout = ClientContext.ClientSession.DataServices.CreateQuery<FilteredEntityListPanelLayout>().Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", layout), IXLAVO.ORM.Filter.Equal("FilteredType", FilteredListName))).FirstResult();
 
                 if(panelLayout == null)
                 {
@@ -125,7 +125,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
                 panelLayout.PanelLayoutData = SaveLayoutDataToXML();
 
-                ClientContext.ClientSession.DataServices.Save(panelLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(panelLayout);
             }
             catch(IXLAVO.RPC.NoRPCConnectionException)
             {

@@ -69,7 +69,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             if (ClientMetadataHolder.Instance.LayoutId == System.Guid.Empty) return;
 
             // we restore the layout if previously saved
-            var filterPanel = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
+            var filterPanel = ClientContext.ClientSession.DataServices.CreateQuery<FilterStackListPanelLayout>()
                  .Where(IXLAVO.ORM.Filter.And(
                     IXLAVO.ORM.Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                     IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)))
@@ -91,7 +91,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                     return; // not logged in...woops
 
                 // create filter panel
-                var filterPanel = ClientContext.ClientSession.DataServices.Query<FilterStackListPanelLayout>()
+                var filterPanel = ClientContext.ClientSession.DataServices.CreateQuery<FilterStackListPanelLayout>()
                     .Where(IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.Equal("ParentLayout", parentLayout), IXLAVO.ORM.Filter.Equal("FilterID", Filter.ID)))
                     .FirstResult();
 
@@ -103,7 +103,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 // save layout
                 filterPanel.PanelLayoutData = SaveLayoutDataToXML();
 
-                ClientContext.ClientSession.DataServices.Save(filterPanel);
+                ClientContext.ClientSession.DataServices.SaveEntity(filterPanel);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException)
             {

@@ -32,7 +32,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             {
                 // Prefers the SVG icon and falls back to the bitmap; null until CreatePanel looks
                 // up the entity info.
-                return m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage;
+                return (object)m_entityInfo?.IconSvg ?? m_entityInfo?.SmallIconImage;
             }
         }
 
@@ -68,7 +68,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             if (ClientMetadataHolder.Instance.LayoutId == System.Guid.Empty) return;
 
             // we restore the layout if previously saved
-            var savedLayout = ClientContext.ClientSession.DataServices.Query<FinalizedAlertPanelLayout>()
+            var savedLayout = ClientContext.ClientSession.DataServices.CreateQuery<FinalizedAlertPanelLayout>()
                 .Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId)))
                 .FirstResult();
 
@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 if (parentLayout == null)
                     return; // not logged in...woops
 
-                var savedLayout = ClientContext.ClientSession.DataServices.Query<FinalizedAlertPanelLayout>()
+                var savedLayout = ClientContext.ClientSession.DataServices.CreateQuery<FinalizedAlertPanelLayout>()
                     .Where(Filter.And(Filter.Equal("ParentLayout", parentLayout)))
                     .FirstResult();
 
@@ -141,7 +141,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 savedLayout.TimeLimit = FinalizedAlertViewControl.DurationValue;
                 savedLayout.TimeUnit = FinalizedAlertViewControl.TimeUnit;
 
-                ClientContext.ClientSession.DataServices.Save(savedLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(savedLayout);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException)
             {

@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				{
                     return null;
 				}
-				return m_entityInfo.IconSvg ?? m_entityInfo.SmallIconImage;
+				return (object)m_entityInfo.IconSvg ?? m_entityInfo.SmallIconImage;
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			// restore and the grid keeps its defaults.
 			if (ClientMetadataHolder.Instance.LayoutId != Guid.Empty)
 			{
-				GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId))).FirstResult();
+				GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId))).FirstResult();
 				if (guardTourPanelLayout != null)
 				{
 					RestoreLayoutFromXML(guardTourPanelLayout.PanelLayoutData);
@@ -172,7 +172,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				IXLAVO.Integriti.DbObjects.Layout layout = ClientMetadataHolder.Instance.GetLayout();
 				if (layout != null)
 				{
-					GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", layout))).FirstResult();
+					GuardTourPanelLayout guardTourPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<GuardTourPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", layout))).FirstResult();
 					if (guardTourPanelLayout == null)
 					{
 						guardTourPanelLayout = new GuardTourPanelLayout
@@ -181,7 +181,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 						};
 					}
 					guardTourPanelLayout.PanelLayoutData = SaveLayoutDataToXML();
-					ClientContext.ClientSession.DataServices.PutObject(guardTourPanelLayout);
+					ClientContext.ClientSession.DataServices.SaveEntity(guardTourPanelLayout);
 				}
 			}
 			catch (IXLAVO.RPC.NoRPCConnectionException)

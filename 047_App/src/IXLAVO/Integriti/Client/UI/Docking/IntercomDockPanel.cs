@@ -46,7 +46,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				{
 					return null;
 				}
-				return entityInfo.IconSvg ?? entityInfo.SmallIconImage;
+				return (object)entityInfo.IconSvg ?? entityInfo.SmallIconImage;
 			}
 		}
 
@@ -72,10 +72,10 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 			UpdatePanelTextAndHeader(IntercomSystemControl.DisplayText, null);
 			if (ClientMetadataHolder.Instance.LayoutId != Guid.Empty)
 			{
-                IntegratedDevice integratedDevice =  ClientContext.ClientSession.DataServices.GetObjects<IntegratedDevice>().Where(Filter.Equal("ID",IntegratedDeviceId)).FirstResult();
+                IntegratedDevice integratedDevice =  ClientContext.ClientSession.DataServices.CreateQuery<IntegratedDevice>().Where(Filter.Equal("ID",IntegratedDeviceId)).FirstResult();
                 // The layout key is the device's runtime type name, so all intercoms of the same
                 // type share one saved grid layout.
-                IntercomPanelLayout intercomPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<IntercomPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
+                IntercomPanelLayout intercomPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<IntercomPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
 																																				Filter.Equal("IntercomType",integratedDevice.GetType().FullName))).FirstResult();
 				if (intercomPanelLayout != null)
 				{
@@ -115,8 +115,8 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				// nothing.
 				if (layout != null && !(m_integratedDeviceId == Guid.Empty))
 				{
-                    IntegratedDevice integratedDevice = ClientContext.ClientSession.DataServices.GetObjects<IntegratedDevice>().Where(Filter.Equal("ID", IntegratedDeviceId)).FirstResult();
-                    IntercomPanelLayout intercomPanelLayout = ClientContext.ClientSession.DataServices.GetObjects<IntercomPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", layout),
+                    IntegratedDevice integratedDevice = ClientContext.ClientSession.DataServices.CreateQuery<IntegratedDevice>().Where(Filter.Equal("ID", IntegratedDeviceId)).FirstResult();
+                    IntercomPanelLayout intercomPanelLayout = ClientContext.ClientSession.DataServices.CreateQuery<IntercomPanelLayout>().Where(Filter.And(Filter.Equal("ParentLayout", layout),
 																																					Filter.Equal("IntercomType", integratedDevice.GetType().FullName))).FirstResult();
 					if (intercomPanelLayout == null)
 					{
@@ -127,7 +127,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 						intercomPanelLayout.ParentLayout = layout;
 					}
 					intercomPanelLayout.PanelLayoutData = SaveLayoutDataToXML();
-					ClientContext.ClientSession.DataServices.PutObject(intercomPanelLayout);
+					ClientContext.ClientSession.DataServices.SaveEntity(intercomPanelLayout);
 				}
 			}
 			catch (IXLAVO.RPC.NoRPCConnectionException)

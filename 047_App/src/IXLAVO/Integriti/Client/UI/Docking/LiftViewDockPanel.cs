@@ -47,7 +47,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				{
 					return null;
 				}
-				return entityInfo.IconSvg ?? entityInfo.SmallIconImage;
+				return (object)entityInfo.IconSvg ?? entityInfo.SmallIconImage;
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 				{
 					return null;
 				}
-				return entityInfo.IconSvg ?? entityInfo.SmallIconImage;
+				return (object)entityInfo.IconSvg ?? entityInfo.SmallIconImage;
 			}
 		}
 
@@ -83,11 +83,11 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // Module types not listed below use the generic dashboard.
             Type moduleDashType = typeof(ModuleDashboardControl); // default type
 
-            if (ModuleToEdit.ModuleType == ModuleType.Controller)
+            if (ModuleToEdit.ModuleType == ModuleType.ControlModule)
             {
                 moduleDashType = typeof(ControllerDashboardControl);
             }
-            else if (ModuleToEdit.ModuleType == ModuleType.LcdTerminal)
+            else if (ModuleToEdit.ModuleType == ModuleType.LCDTerminal)
             {
                 moduleDashType = typeof(LcdTerminalDashboardControl);
             }
@@ -99,11 +99,11 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             {
                 moduleDashType = typeof(ExpanderDashboardControl);
             }
-            else if (ModuleToEdit.ModuleType == ModuleType.RfExpander)
+            else if (ModuleToEdit.ModuleType == ModuleType.RFExpander)
             {
                 moduleDashType = typeof(RfExpanderDashboardControl);
             }
-            else if (ModuleToEdit.ModuleType == ModuleType.TwoDoor)
+            else if (ModuleToEdit.ModuleType == ModuleType.TwoDoorReader)
             {
                 moduleDashType = typeof(TwoDoorDashboardControl);
             }
@@ -157,7 +157,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // An item without a module keeps the current dashboard; otherwise the module is loaded
             // fresh by ID and passed through the ModuleToEdit checks.
-            ModuleToEdit = ClientContext.ClientSession.DataServices.GetObject<LANModuleBase>(NavigationState.Instance.FocussedModule._ID);
+            ModuleToEdit = ClientContext.ClientSession.DataServices.GetObjectById<LANModuleBase>(NavigationState.Instance.FocussedModule._ID);
         }
 
         protected override void OnPanelClosed()

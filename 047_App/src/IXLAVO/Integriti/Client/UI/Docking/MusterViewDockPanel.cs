@@ -16,7 +16,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                return EntityInfo.Registry.GetTypeInfo(typeof(MusterView))?.IconSvg ?? EntityInfo.Registry.GetTypeInfo(typeof(MusterView))?.SmallIconImage;
+                return (object)EntityInfo.Registry.GetTypeInfo(typeof(MusterView))?.IconSvg ?? EntityInfo.Registry.GetTypeInfo(typeof(MusterView))?.SmallIconImage;
             }
         }
 

@@ -3,7 +3,6 @@ using DevExpress.Utils.Svg;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.UI.Docking;
 using IXLAVO.Util;
 using System;
 using System.Diagnostics;
@@ -85,13 +84,13 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             switch (Category.Value)
             {
-                case Review.Categories.AccessControl:
+                case Review.Categories.Access:
                     return ImageResources.DBEdit_Review_Access;
                 case Review.Categories.Intruder:
                     return ImageResources.DBEdit_Review_Intruder;
                 case Review.Categories.Software:
                     return ImageResources.DBEdit_Review_Software;
-                case Review.Categories.Integration:
+                case Review.Categories.Integrations:
                     return ImageResources.DBEdit_Review_Integration;
                 default:
                     // Categories without their own image fall back to the "All" image.
@@ -221,7 +220,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 panelLayout.ReviewTimeFilter = Control.CreateTimeFilter();
                 panelLayout.DataFilter = Control.BuildFilterExpression();
 
-                ClientContext.ClientSession.DataServices.Save(panelLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(panelLayout);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException)
             {
@@ -278,7 +277,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // At most one stored layout per active screen layout and category; the first match
             // wins.
-            return ClientContext.ClientSession.DataServices.RetrieveStream<ReviewPanelLayout>().Where
+            return ClientContext.ClientSession.DataServices.CreateQuery<ReviewPanelLayout>().Where
                     (Filter.And(
                             Filter.Equal("ParentLayout", ClientMetadataHolder.Instance.LayoutId),
                             Filter.Equal("Category", Category != null ? Category.Value.ToString() : "")

@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             get
             {
                 App.Schematics.EntityInfo info = Schematic != null ? EntityInfo.Registry.GetTypeInfo(Schematic.GetType()) : null;
-                return info?.IconSvg ?? info?.SmallIconImage;
+                return (object)info?.IconSvg ?? info?.SmallIconImage;
             }
         }
 
@@ -72,7 +72,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                     if (SchematicID.Type == typeof(SchematicMap) && SchematicID.ID is long)
                     {
                         long id = (long)SchematicID.ID;
-                        QueryableORMData<SchematicMap> data = ClientContext.ClientSession.DataServices.AsLinqData<SchematicMap>();
+                        QueryableORMData<SchematicMap> data = ClientContext.ClientSession.DataServices.Query<SchematicMap>();
                         m_schematic = data.FirstOrDefault(sm => sm.OldID == id);
                         if (m_schematic != null) SchematicID = new TypedIdentifier(m_schematic);
                     }
@@ -150,7 +150,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             MapViewerControl?.RunWhenReady(() => MapViewerControl.ResetMapZoom(animate));
         }
 
-        private void MapViewerControl_SwitchToMap(object sender, Util.EventArgs<Schematic> e)
+        private void MapViewerControl_SwitchToMap(object sender, IXLAVO.Util.EventArgs<Schematic> e)
         {
             Schematic = e.Data;
         }
@@ -185,7 +185,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // With no active layout there is no saved layout to look up.
             if (ClientMetadataHolder.Instance.LayoutId == Guid.Empty)
                 return;
-            SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.AsLinqData<SchematicsPanelLayout>()
+            SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.Query<SchematicsPanelLayout>()
                 .FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
             if (layout != null)
             {
@@ -207,7 +207,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 if (l == null) return;
 
 
-                SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.AsLinqData<SchematicsPanelLayout>()
+                SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.Query<SchematicsPanelLayout>()
                     .FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
                 if (layout == null) layout = new SchematicsPanelLayout() { ParentLayout = l };
                 //store the layout to something and add it to a panel settings object
@@ -216,7 +216,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 // from it on restore.
                 layout.LayersControlVisible = MapViewerControl.AutoHide;
 
-                ClientContext.ClientSession.DataServices.Save(layout);
+                ClientContext.ClientSession.DataServices.SaveEntity(layout);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException)
             { }

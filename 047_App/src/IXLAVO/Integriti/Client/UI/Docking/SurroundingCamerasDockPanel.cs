@@ -1,7 +1,6 @@
 using App.Schematics;
 using IXLAVO.Integriti.Client.UI;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.BaseTypes;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM.LinqProvider;
@@ -29,7 +28,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             get
             {
-                return EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.IconSvg ?? EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.SmallIconImage;
+                return (object)EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.IconSvg ?? EntityInfo.Registry.GetTypeInfo(typeof(CCTVCamera))?.SmallIconImage;
             }
         }
 
@@ -47,7 +46,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                     // Fetches again only when the cached device's ID differs from CameraId.
                     if (m_integratedDevice?.ID != CameraId)
                     {
-                        m_integratedDevice = ClientContext.ClientSession.DataServices.GetObject<IntegratedDeviceEndpoint>(CameraId);
+                        m_integratedDevice = ClientContext.ClientSession.DataServices.GetObjectById<IntegratedDeviceEndpoint>(CameraId);
                         var attrs = m_integratedDevice?.Parent?.Attributes;
                     }
                 }

@@ -10,7 +10,6 @@ namespace IXLAVO.Integriti.Client.UI.Docking
   using DevExpress.XtraBars.Ribbon;
 
   using IXLAVO.Util;
-  using IXLAVO.Util.Utils;
   using IXLAVO.Integriti.DbObjects;
 
   using App.Schematics;

@@ -11,7 +11,6 @@ namespace IXLAVO.Integriti.Client.UI.Docking
   using DevExpress.XtraBars.Ribbon;
 
   using IXLAVO.Util;
-  using IXLAVO.Util.Utils;
   using IXLAVO.UI;
   using IXLAVO.Integriti.DbObjects;
 
@@ -71,7 +70,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
       base.RefreshVisibility();
 
       // Monitoring is tied to actual on-screen visibility, not just the panel's state.
-      if(Misc.IsControlVisibleToUser(this.SystemWarningsControl))
+      if(IXLAVO.UI.Misc.IsControlVisibleToUser(this.SystemWarningsControl))
         this.SystemWarningsControl.Resume();
       else
         this.SystemWarningsControl.Pause();

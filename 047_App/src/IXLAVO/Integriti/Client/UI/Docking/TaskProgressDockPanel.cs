@@ -1,4 +1,3 @@
-using IXLAVO.UI.Docking;
 using IXLAVO.Util;
 using System.Drawing;
 

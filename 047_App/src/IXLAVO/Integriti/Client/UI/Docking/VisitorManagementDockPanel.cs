@@ -40,7 +40,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
                 // The configuration is fetched again on every read, so each access goes through
                 // the data services and m_configuration only holds the last result.
-                m_configuration = ClientContext.ClientSession.DataServices.GetObject<VisitorManagementConfiguration>(VisitorManagementConfigurationID);
+                m_configuration = ClientContext.ClientSession.DataServices.GetObjectById<VisitorManagementConfiguration>(VisitorManagementConfigurationID);
 
                 return m_configuration;
             }
@@ -112,7 +112,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // The first stored layout whose parent is the active screen layout is used, so there
             // is one visitor layout per screen layout.
-            var vmLayout = ClientContext.ClientSession.DataServices.GetAll<VisitorManagementPanelLayout>().FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
+            var vmLayout = ClientContext.ClientSession.DataServices.ListAll<VisitorManagementPanelLayout>().FirstOrDefault(spl => spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
             if (vmLayout != null)
             {
                 RestoreLayoutFromXML(vmLayout);
@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 var currentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (currentLayout == null) return;
 
-                var panelLayout = ClientContext.ClientSession.DataServices.GetAll<VisitorManagementPanelLayout>()
+                var panelLayout = ClientContext.ClientSession.DataServices.ListAll<VisitorManagementPanelLayout>()
                         .FirstOrDefault(spl =>
                             spl.ParentLayout != null && spl.ParentLayout.ID == ClientMetadataHolder.Instance.LayoutId);
 
@@ -143,7 +143,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 }
 
                 panelLayout.PanelLayoutData = SaveLayoutDataToXML();
-                ClientContext.ClientSession.DataServices.SaveChanges(panelLayout);
+                ClientContext.ClientSession.DataServices.SaveEntity(panelLayout);
             }
             catch (IXLAVO.RPC.NoRPCConnectionException) { }
         }
@@ -163,7 +163,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             System.Xml.XmlNode layoutDataNode = doc.SelectSingleNode("layoutData");
 
             System.Xml.XmlElement vmLayout = doc.CreateElement("VisitorManagerLayout");
-            vmLayout.InnerText = VisitorManagementControl.Layout;
+            vmLayout.InnerText = VisitorManagementControl.LayoutXml;
             layoutDataNode.AppendChild(vmLayout);
 
             return doc.OuterXml;
@@ -180,7 +180,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             // The XPath matches the element written by SaveLayoutDataToXML.
             System.Xml.XmlNode vmLayout = doc.SelectSingleNode("layoutData/VisitorManagerLayout");
 
-            VisitorManagementControl.Layout = vmLayout.InnerText;
+            VisitorManagementControl.LayoutXml = vmLayout.InnerText;
         }
     }
 }
