@@ -27,28 +27,28 @@ namespace App.Schematics
 
             // Without view or full access to status and diagnostics, the performance monitoring
             // panel is removed.
-            if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
+            if ( !ClientContext.ClientSession.Permissions.IsFeaturePermitted( p =>
                     p.SystemStatusAndDiagnostics == FeaturePermissions.FPermissionOption.ViewOnly ||
                     p.SystemStatusAndDiagnostics ==
                     FeaturePermissions.FPermissionOption.FullAccess ) )
             {
                 //If we don't have access to view panel then remove from display
                 dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
-                    .Where( p => p.Name == ucPerformanceMonitoringDockPanel.DefaultName ) ) ;
+                    .Where( p => p.Tag is PerformanceMonitoringHistoryDockPanel ) ) ;
             }
-            else if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
+            else if ( !ClientContext.ClientSession.Permissions.IsFeaturePermitted( p =>
                  p.SystemStatusAndDiagnostics == FeaturePermissions.FPermissionOption.ViewOnly ||
                  p.SystemStatusAndDiagnostics ==
                  FeaturePermissions.FPermissionOption.FullAccess )
              )
             {
                 dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
-                    .Where( p => p.Name == ucSystemChangesDockPanel.DefaultName ) );
+                    .Where( p => p.Tag is SystemChangesDockPanel ) );
             }
 
             // The property area panel requires full system configuration access; view-only access
             // is not enough.
-            if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
+            if ( !ClientContext.ClientSession.Permissions.IsFeaturePermitted( p =>
                 p.SystemConfiguration ==
                 FeaturePermissions.FPermissionOption.FullAccess ) )
             {
@@ -58,11 +58,11 @@ namespace App.Schematics
 
             // The system warning panel is shown only to operators with the ViewSystemWarnings
             // permission.
-            if ( !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions( p =>
+            if ( !ClientContext.ClientSession.Permissions.IsFeaturePermitted( p =>
                      p.ViewSystemWarnings == true ) )
             {
                 dockPanelsToRemove.AddRange( Manager.Panels.OfType<DockPanel>(  )
-                    .Where( p => p.Name == ucSystemWarningDocPanel.DefaultName ) );
+                    .Where( p => p.Tag is SystemWarningDockPanel ) );
             }
 
             // Only entity list and filtered entity list panels are checked here; they are
@@ -88,9 +88,9 @@ namespace App.Schematics
                 // A panel is hidden if its type's descriptor has a custom feature check that
                 // fails, or if the type is permissionable and the operator lacks View on it. A
                 // type with no descriptor info skips only the first test.
-                if ( (info?.CustomPermissionCheck != null && !ClientContext.ClientSession.Permissions.CheckFeaturePermissionOptions(info.CustomPermissionCheck))
+                if ( (info?.CustomPermissionCheck != null && !ClientContext.ClientSession.Permissions.IsFeaturePermitted(info.CustomPermissionCheck))
                     || ( typeof( IPermissionableObject ).IsAssignableFrom( panelType ) 
-                         && !ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get( panelType ).View ))
+                         && !ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType( panelType ).View ))
                 {
                     dockPanelsToRemove.Add( item ) ;
                 }
@@ -132,6 +132,7 @@ namespace App.Schematics
         {
             // Returns the existing list panel for this exact type if one exists; otherwise the
             // factory builds one.
+            var context = new EntityListPanelContext { EntityType = t, Initialized = pinDock, Factory = this } ;
             return DockManagerExtensions.GetOrCreatePanel<EntityListDockPanel>( Manager,
                 c => c.Type == t,
                 () =>
@@ -155,13 +156,13 @@ namespace App.Schematics
                         // Rule lists need explicit View permission, which is checked before the
                         // panel is built.
                         if ( typeof( Rule ).IsAssignableFrom( t ) &&
-                             ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get( t ).View == false )
+                             ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType( t ).View == false )
                         {
                             return null ;
                         }
                     }
 
-                    return new EntityListDockPanel( t, this, pinDock ) ;
+                    return context.CreateEntityListPanel(  ) ;
                 }, null ) ;
         }
 
@@ -172,7 +173,8 @@ namespace App.Schematics
         /// <returns></returns>
         public virtual ManagedDockPanel OpenActionPanel( bool pinDock )
         {
-            return DockManagerExtensions.GetOrCreatePanel<ActionDockPanel>( Manager, null, () => new ActionDockPanel(this, pinDock), null ) ;
+            var context = new ActionPanelContext { Initialized = pinDock, Factory = this } ;
+            return DockManagerExtensions.GetOrCreatePanel<ActionDockPanel>( Manager, null, context.CreateActionPanel, null ) ;
         }
 
         /// <summary>
@@ -182,7 +184,8 @@ namespace App.Schematics
         /// <returns></returns>
         public ManagedDockPanel OpenAuditInvestigationPanel( bool pinDock )
         {
-            return DockManagerExtensions.GetOrCreatePanel<AuditInvestigationDockPanel>( Manager, null, () => new AuditInvestigationDockPanel( this, pinDock ), null ) ;
+            var context = new AuditInvestigationPanelContext { Initialized = pinDock, Factory = this } ;
+            return DockManagerExtensions.GetOrCreatePanel<AuditInvestigationDockPanel>( Manager, null, context.CreateAuditInvestigationPanel, null ) ;
         }
 
         /// <summary>
@@ -192,7 +195,8 @@ namespace App.Schematics
         /// <returns></returns>
         public ManagedDockPanel OpenPerformanceHistoryPanel( bool pinDock )
         {
-            return DockManagerExtensions.GetOrCreatePanel<PerformanceMonitoringHistoryDockPanel>( Manager, null, () => new PerformanceMonitoringHistoryDockPanel( this, pinDock ), null ) ;
+            var context = new PerformanceHistoryPanelContext { Initialized = pinDock, Factory = this } ;
+            return DockManagerExtensions.GetOrCreatePanel<PerformanceMonitoringHistoryDockPanel>( Manager, null, context.CreatePerformanceHistoryPanel, null ) ;
         }
 
         /// <summary>
@@ -202,7 +206,8 @@ namespace App.Schematics
         /// <returns></returns>
         public ManagedDockPanel OpenSystemChangesPanel( bool pinDock )
         {
-            return DockManagerExtensions.GetOrCreatePanel<SystemChangesDockPanel>( Manager, null, () => new SystemChangesDockPanel( this, pinDock ), null ) ;
+            var context = new SystemChangesPanelContext { Initialized = pinDock, Factory = this } ;
+            return DockManagerExtensions.GetOrCreatePanel<SystemChangesDockPanel>( Manager, null, context.CreateSystemChangesPanel, null ) ;
         }
 
         /// <summary>
@@ -220,8 +225,9 @@ namespace App.Schematics
             }
             else
             {
+                var context = new SystemWarningPanelContext { Initialized = pinDock, Factory = this } ;
                 return DockManagerExtensions.GetOrCreatePanel<SystemWarningDockPanel>( Manager, null,
-                                     () => new SystemWarningDockPanel( this, pinDock, false ), null ) ;
+                                     context.CreateSystemWarningPanel, null ) ;
             }
         }
 
@@ -236,12 +242,13 @@ namespace App.Schematics
                                                             bool createIfEmpty = false, bool pinDock = false )
         {
             // A null alert is allowed only when the caller asks for an empty panel; otherwise
-            // nothing is opened. An existing panel is matched by reference equality on the alert
-            // view.
+            // nothing is opened. An existing panel is matched on the alert view's ID (or, for no
+            // view, a new view) and the claimed-only flag.
             if ( newAlert == null && !createIfEmpty ) return null ;
 
-            return DockManagerExtensions.GetOrCreatePanel<AlertViewDockPanel>( Manager, ( c ) => c.AlertView == newAlert,
-                                                     () => new AlertViewDockPanel( newAlert, pinDock ), null ) ;
+            var context = new AlertViewPanelContext { AlertViewFilter = newAlert, UseNullView = newAlert == null, ClaimedOnly = pinDock } ;
+            return DockManagerExtensions.GetOrCreatePanel<AlertViewDockPanel>( Manager, context.MatchesAlertView,
+                                                     context.CreateAlertViewPanel, null ) ;
         }
 
         /// <summary>
@@ -251,7 +258,7 @@ namespace App.Schematics
         public ManagedDockPanel OpenFinalizedAlertsPanel(  )
         {
             return DockManagerExtensions.GetOrCreatePanel<FinalizedAlertsDockPanel>( Manager,
-                                                           c => c.FinalizedAlertView, // GetExisting
+                                                           c => c.FinalizedAlertViewControl != null, // GetExisting
                                                            () => new FinalizedAlertsDockPanel(  ), // NewCreation
                                                            null
                                                            ) ;
@@ -265,14 +272,11 @@ namespace App.Schematics
         /// <returns></returns>
         public virtual ManagedDockPanel OpenWebBrowserPanel( bool pinDock, string pageToGo )
         {
-            // Only one help browser panel is reused. A new panel first loads the starting page,
-            // and then the last callback moves it to the requested page.
-            return DockManagerExtensions.GetOrCreatePanel<WebBrowserDockPanel>( Manager, ( c ) => c.Wiki, () =>
-            {
-                WebBrowserDockPanel helpDock = new WebBrowserDockPanel(  ) ;
-                helpDock.Wiki.GoToStartingPage(  ) ;
-                return helpDock ;
-            }, helpDock => helpDock.Wiki.Invoke( new Action( () => helpDock.Wiki.GoToPage( pageToGo ) ) ) ) ;
+            // An open browser panel is reused unless the URL is locked; the last callback sets the
+            // requested page on it.
+            var context = new WebBrowserPanelContext { UrlLocked = pinDock, BrowserUrl = pageToGo } ;
+            return DockManagerExtensions.GetOrCreatePanel<WebBrowserDockPanel>( Manager, context.IsBrowserUrlUnlocked,
+                () => new WebBrowserDockPanel(  ), context.SetBrowserUrl ) ;
         }
 
         /// <summary>
@@ -286,7 +290,7 @@ namespace App.Schematics
 
             // The missing license only triggers a warning. The panel still opens, so definitions
             // can be viewed and saved.
-            if ( !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedAlert ) )
+            if ( !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedAlertFeatures ) )
             {
                 MessageBox.Show(
                                 @"Operator Challenge feature requires the Advanced Alert License. Challenge Definitions can be saved and viewed, but they won't be processed in the server.",
@@ -294,9 +298,10 @@ namespace App.Schematics
                                 MessageBoxIcon.Warning ) ;
             }
 
-            // One panel is kept for each challenge definition, matched by reference.
-            return DockManagerExtensions.GetOrCreatePanel<ChallengeRepsonseDockPanel>( Manager, ( c ) => c.ChallengeDefinition == systemObject,
-                                 () => new ChallengeRepsonseDockPanel( systemObject ), null ) ;
+            // One panel is kept for each challenge definition, matched by ID.
+            var context = new ChallengeResponsePanelContext { ChallengeDefinitionFilter = systemObject } ;
+            return DockManagerExtensions.GetOrCreatePanel<ChallengeRepsonseDockPanel>( Manager, context.MatchesChallengeDefinition,
+                                 context.CreateChallengeResponsePanel, null ) ;
         }
 
         /// <summary>
@@ -333,16 +338,16 @@ namespace App.Schematics
         public virtual ManagedDockPanel OpenFilteredEntityListPanel( string filterName, bool pinDock)
         {
             // An unknown filter name opens nothing and returns null, so callers must handle null.
-            if ( MapFilteredEntityLists.TryGetValue( filterName, out FilteredEntityListHelper helper ) == false )
+            if ( MapFilteredEntityLists.TryGetValue( filterName, out FilteredEntityList helper ) == false )
             {
                 return null ;
             }
 
             // Filtered lists are reused per filter name, so two names that map to the same helper
             // type still get separate panels.
-            return DockManagerExtensions.GetOrCreatePanel<FilteredEntityListDockPanel>( Manager, c => c.FilterName == filterName,
-                                                              () => new FilteredEntityListDockPanel(
-                                                                   this, helper.Type, filterName, pinDock ), null ) ;
+            var context = new FilteredEntityListContext { FilteredListName = filterName, Initialized = pinDock, Factory = this, ViewModeSource = helper } ;
+            return DockManagerExtensions.GetOrCreatePanel<FilteredEntityListDockPanel>( Manager, context.MatchesFilteredListName,
+                                                              context.CreateFilteredEntityListPanel, null ) ;
 
         }
 
@@ -350,7 +355,7 @@ namespace App.Schematics
         {
             // The filter is fetched by id, and whatever the data service returns is passed
             // straight to CreateFilteredPanel.
-            var filter = ClientContext.ClientSession.DataServices.GetById<DBObjectFilter>( groupFilterParentId ) ;
+            var filter = ClientContext.ClientSession.DataServices.GetObjectById<DBObjectFilter>( groupFilterParentId ) ;
             return CreateFilteredPanel( filter ) ;
         }
     }

@@ -12,7 +12,7 @@ namespace App.Schematics
             // Null or empty input returns null without any message.
             if (devices == null || devices.Count == 0)
                 return null;
-            var validDevices = devices.Where(v => v.DeviceValid).ToList();
+            var validDevices = devices.Where(DelegateCache.Instance.IsDeviceValid).ToList();
             // Every device is unlicensed, so no panel is opened.
             if (validDevices.Count() == 0)
             {
@@ -25,40 +25,25 @@ namespace App.Schematics
                 System.Windows.Forms.MessageBox.Show(IXLAVO.Util.TS.Translate("Some of the selected devices are unlicensed, viewers won't be shown for them."),
                                 IXLAVO.Util.TS.Translate("Devices Unlicensed"));
             }
+            var filter = new CctvPanelFilter { Devices = validDevices, Context = options, Layout = layout };
             IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel panel = null;
-            // Always skips both searches, so panel stays null and no open panel compares equal to
-            // it, which forces a new panel. Never skips only the idle-panel search and still looks
-            // for a panel already showing these devices. AlwaysNew reuses only an idle panel and
-            // never one already showing them.
+            // Always skips both searches, so panel stays null. Never skips only the default-panel
+            // search and still looks for a panel already showing these devices. AlwaysNew reuses
+            // only the default panel and never one already showing them.
             if (options.FindMode != ActionType2.Always)
             {
                 if (options.FindMode != ActionType2.Never)
-                    panel = DockManagerExtensions.FindPanel<IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel>(ClientMetadataHolder.Instance.Manager, candidate => candidate.CurrentPage == null);
-                // This search uses Manager, while the idle-panel search above uses
-                // ClientMetadataHolder.Instance.Manager.
+                    panel = DockManagerExtensions.FindPanel<IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel>(ClientMetadataHolder.Instance.Manager, DelegateCache.Instance.IsDefaultCctvPanel);
+                // This search uses Manager, while the default-panel search above uses
+                // ClientMetadataHolder.Instance.Manager. A match needs the same count and every
+                // valid device present.
                 if (panel == null && options.FindMode != ActionType2.AlwaysNew)
-                    panel = DockManagerExtensions.FindPanel<IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel>(Manager,
-                                                                                                     delegate (IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel candidate)
-                                                                                                     {
-                                                                                                         IXLAVO.Integriti.Client.UI.CCTVViewerPanel viewer = candidate.CCTVFrame as IXLAVO.Integriti.Client.UI.CCTVViewerPanel;
-                                                                                                         // A match needs the same count and every valid
-                                                                                                         // device present. For example, 3 valid devices match
-                                                                                                         // a viewer holding exactly those 3, but not one
-                                                                                                         // holding 4.
-                                                                                                         return viewer != null &&
-                                                                                                                 validDevices.Count == viewer.IntegratedDevicesWithAssociation.Count &&
-                                                                                                                 validDevices.All(i => viewer.IntegratedDevices.Contains(i.IntegratedDevice));
-                                                                                                     });
+                    panel = DockManagerExtensions.FindPanel<IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel>(Manager, filter.AllDevicesMatch);
             }
-            return DockManagerExtensions.GetOrCreatePanel(Manager, candidate => candidate == panel, () => new IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel(),
-                   delegate (IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel target)
-                   {
-                       // The setup delegate receives only the licensed devices, so unlicensed ones
-                       // never reach the viewer.
-                       target.CCTVFrame.SetDevices(validDevices.Select(i => i.IntegratedDevice).ToList(), options.CctvDeviceViewOnly, options.HistoricalTimeStart);
-                       if (layout != null)
-                           target.CCTVFrame.SetCameraSelection(layout);
-                   });
+            filter.Panel = panel;
+            // The setup receives only the licensed devices, so unlicensed ones never reach the
+            // viewer.
+            return DockManagerExtensions.GetOrCreatePanel<IXLAVO.Integriti.Client.UI.Docking.CCTVDockPanel>(Manager, filter.MatchesPanelId, DelegateCache.Instance.CreateCctvPanel, filter.ApplyLayoutAndDevices);
         }
         public virtual IXLAVO.Integriti.Client.UI.Docking.ManagedDockPanel ShowSurroundingCameras(IXLAVO.Integriti.DbObjects.IntegratedDevice device)
         {
@@ -72,20 +57,17 @@ namespace App.Schematics
                 System.Windows.Forms.MessageBox.Show(IXLAVO.Util.TS.Translate("The selected device is unlicensed, unable to show surrounding cameras."), IXLAVO.Util.TS.Translate("Devices Unlicensed"));
                 return null;
             }
-            // Only a panel with no current page is reused. If none exists, a new one is created,
-            // so a panel already showing another endpoint is never overwritten.
-            panel = DockManagerExtensions.FindPanel<IXLAVO.Integriti.Client.UI.Docking.SurroundingCamerasDockPanel>(ClientMetadataHolder.Instance.Manager, candidate => candidate.CurrentPage == null);
-            return DockManagerExtensions.GetOrCreatePanel(Manager, candidate => candidate == panel, () => new IXLAVO.Integriti.Client.UI.Docking.SurroundingCamerasDockPanel(), delegate (IXLAVO.Integriti.Client.UI.Docking.SurroundingCamerasDockPanel target)
-            {
-                target.CurrentPage = endpoint;
-                target.Text = IXLAVO.Util.TS.Translate("Surrounding Cameras of ") + endpoint.Name;
-            });
+            // The default surrounding-cameras panel is reused; with none, any such panel is.
+            panel = DockManagerExtensions.FindPanel<IXLAVO.Integriti.Client.UI.Docking.SurroundingCamerasDockPanel>(ClientMetadataHolder.Instance.Manager, DelegateCache.Instance.IsDefaultSurroundingCamerasPanel);
+            var filter = new SurroundingCamerasFilter { Panel = panel, Endpoint = endpoint };
+            return DockManagerExtensions.GetOrCreatePanel<IXLAVO.Integriti.Client.UI.Docking.SurroundingCamerasDockPanel>(Manager, filter.MatchesPanel, DelegateCache.Instance.CreateSurroundingCamerasPanel, filter.ApplyEndpoint);
         }
         public IXLAVO.Integriti.Client.UI.Docking.ManagedDockPanel ShowGuardTour(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition tourDefinition = null)
         {
-            // Reuses the panel whose CurrentPage equals the definition. A null definition matches
-            // a panel that has no page.
-            return DockManagerExtensions.GetOrCreatePanel<IXLAVO.Integriti.Client.UI.Docking.GuardTourDockPanel>(Manager, candidate => candidate.CurrentPage == tourDefinition, () => new IXLAVO.Integriti.Client.UI.Docking.GuardTourDockPanel(tourDefinition), null);
+            // Reuses the panel whose tour definition has the same ID. A null definition matches
+            // a panel that has no definition.
+            var filter = new GuardTourPanelFilter { TourDefinition = tourDefinition };
+            return DockManagerExtensions.GetOrCreatePanel<IXLAVO.Integriti.Client.UI.Docking.GuardTourDockPanel>(Manager, filter.MatchesTourDefinition, filter.CreatePanel, null);
         }
         public void ShowReport(IXLAVO.Integriti.DbObjects.Reports.ReportDefinition report)
         {
@@ -133,7 +115,7 @@ namespace App.Schematics
                 EntityInfo info = EntityInfo.Registry.GetTypeInfo(item.GetType());
                 // Editing is opened only when entity info exists and the session holds Edit
                 // permission for that type. Otherwise the item is ignored.
-                if (info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.CanEdit) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.PermissionsFor(info.EntityType).Edit)
+                if (info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.CanEdit) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(info.EntityType).Edit)
                     EditEntityItem(info.EntityType, ((IXLAVO.ORM.DBObject)item).GetIdentity(), info.ShowListWhenEditing);
             }
         }
@@ -173,7 +155,7 @@ namespace App.Schematics
             // the licensed feature. In every other case the summary form is shown.
             if (alert.AlertDefinition.ResponsePlan != null &&
                 alert.State != IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Processed &&
-                global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, IXLAVO.Integriti.Common.Licensing.FeatureType.DB_LightingErrorDescription))
+                global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, IXLAVO.Integriti.Common.Licensing.FeatureType.AdvancedAlertFeatures))
             {
                 AlertResponseForm.ShowForAlert(alert);
                 return;

@@ -241,7 +241,7 @@ namespace App.Schematics
 
 						restructuredPanel.IsLayoutPanel = true;
 						// Panels are locked unless the session has permission to modify layouts.
-						restructuredPanel.Locked = !ClientContext.ClientSession.Permissions.HasFeaturePermission(DelegateCache.Instance.CanModifyLayout);
+						restructuredPanel.Locked = !ClientContext.ClientSession.Permissions.IsFeaturePermitted(DelegateCache.Instance.CanModifyLayout);
 
 						restructuredPanel.CreatePanel();
 

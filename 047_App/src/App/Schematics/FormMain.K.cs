@@ -70,7 +70,8 @@ namespace App.Schematics
                 return null;
             }
 
-            var panel = Manager.GetOrCreatePanel(c => c.Intercom == intercom, () => new IntercomDockPanel(intercom), null);
+            var closure = new IntegratedDeviceClosure { IntegratedDeviceFilter = intercom };
+            var panel = Manager.GetOrCreatePanel<IntercomDockPanel>(closure.MatchesIntegratedDevice, closure.CreateIntercomPanel, null);
             return panel;
         }
 
@@ -79,7 +80,8 @@ namespace App.Schematics
             if (liftView == null)
                 return null;
 
-            var panel = Manager.GetOrCreatePanel(c => c.LiftView == liftView, () => new LiftViewDockPanel(liftView), null);
+            var closure = new LiftViewClosure { LiftViewFilter = liftView };
+            var panel = Manager.GetOrCreatePanel<LiftViewDockPanel>(closure.MatchesLiftView, closure.CreateLiftViewPanel, null);
             return panel;
         }
 
@@ -96,34 +98,26 @@ namespace App.Schematics
                 return null;
             }
 
+            var closure = new MusterViewClosure { MusterViewFilter = musterView, FindCriteria = findOptions };
             MusterViewDockPanel primary = null;
-            // With Disabled no existing panel is searched for, so primary stays null when the
-            // panel is floated. Other modes first take any muster panel from the shared manager
+            // With Disabled no existing panel is searched for, so primary stays null. Other modes
+            // first take the default muster panel from the shared manager
             // (skipped for AllDocks), then fall back to one in this manager showing the same view
             // (skipped for CurrentDockOnly).
             if (findOptions.FindMode != WindowOpenTarget.Disabled)
             {
                 if (findOptions.FindMode != WindowOpenTarget.AllDocks)
                     primary =
-                        ClientMetadataHolder.Instance.Manager.FindPanel<MusterViewDockPanel>(c => c.MusterView != null);
+                        ClientMetadataHolder.Instance.Manager.FindPanel<MusterViewDockPanel>(DelegateCache.Instance.IsDefaultMusterPanel);
                 if (primary == null && findOptions.FindMode != WindowOpenTarget.CurrentDockOnly)
                     primary =
-                        Manager.FindPanel<MusterViewDockPanel>(c => c.MusterView != null && c.MusterView == musterView);
+                        Manager.FindPanel<MusterViewDockPanel>(closure.MatchesMusterView);
             }
 
-            // Reuse matches on OH, while the search for primary above matches by reference, so the
-            // two lookups can find different panels.
-            return Manager.GetOrCreatePanel(
-            c => c.MusterView != null && c.MusterView.OH == musterView.OH,
-            () => new MusterViewDockPanel(),
-            c =>
-            {
-                c.MusterView = musterView;
-                // The panel is floated against primary, which may be null when no existing panel
-                // was found.
-                c.Manager.FloatPanel(c, primary);
-                c.Visible = true;
-            });
+            // The panel found above (the default panel, or one showing this view) is reused; with
+            // none, any muster panel is reused only in Any mode, otherwise a new one opens.
+            closure.PanelFilter = primary;
+            return Manager.GetOrCreatePanel<MusterViewDockPanel>(closure.MatchesPanelId, DelegateCache.Instance.CreateMusterViewPanel, closure.ApplyMusterView);
         }
 
         public virtual ManagedDockPanel CreateVisitorManagementPanel(VisitorManagementConfiguration visitorConfig)
@@ -131,7 +125,8 @@ namespace App.Schematics
             if (visitorConfig == null)
                 return null;
 
-            return Manager.GetOrCreatePanel(c => c.Configuration == visitorConfig, () => new VisitorManagementDockPanel(visitorConfig), null);
+            var closure = new VisitorManagementClosure { VisitorConfigurationFilter = visitorConfig };
+            return Manager.GetOrCreatePanel<VisitorManagementDockPanel>(closure.MatchesVisitorConfiguration, closure.CreateVisitorManagementPanel, null);
         }
 
         public void UpdateVisitorPanel(VisitorManagerVisit visit)
@@ -159,19 +154,21 @@ namespace App.Schematics
         {
             // A null match is passed, so whether this panel is reused or a new one opens each time
             // depends on the manager.
-            return Manager.GetOrCreatePanel(null, () => new ModuleDashboardDockPanel(), null);
+            return Manager.GetOrCreatePanel<ModuleDashboardDockPanel>(null, DelegateCache.Instance.CreateModuleDashboardPanel, null);
         }
 
         public virtual ManagedDockPanel CreateNavigationPanel(bool showMapsTab)
         {
-            return Manager.GetOrCreatePanel(null, () => new NavigationDockPanel() { AutoSelectSchematicsTab = showMapsTab }, null);
+            var closure = new NavigationClosure { Initialized = showMapsTab, Factory = this };
+            return Manager.GetOrCreatePanel<NavigationDockPanel>(null, closure.CreateNavigationPanel, null);
         }
 
         public virtual ManagedDockPanel CreateReviewPanel(bool isAlarm, ReviewBase.Categories? category, ReviewTimeFilter timeFilter = null)
         {
             // One review panel is kept per alarm flag, so the category only applies when the panel
             // is first created. A time filter is applied even to a reused panel.
-            var review = Manager.GetOrCreatePanel(panel => panel.IsAlarmDock == isAlarm, () => new ReviewDockPanel(isAlarm, category), null);
+            var closure = new ReviewClosure { CategoryFilterEnabled = isAlarm, Category = category };
+            var review = Manager.GetOrCreatePanel<ReviewDockPanel>(closure.MatchesCategory, closure.CreatePanel, null);
             if (timeFilter != null)
                 review.UpdateFilter(timeFilter, null, null);
 
@@ -205,28 +202,21 @@ namespace App.Schematics
             if (schematic == null)
                 return null;
 
+            var closure = new SchematicClosure { TargetSchematic = schematic, Context = findOptions };
             SchematicsMapDockPanel primary = null;
             if (findOptions.FindMode != WindowOpenTarget.Disabled)
             {
                 if (findOptions.FindMode != WindowOpenTarget.AllDocks)
-                    primary = ClientMetadataHolder.Instance.Manager.FindPanel<SchematicsMapDockPanel>(c => c != null && c.Schematic != null);//get the first docked map
+                    primary = ClientMetadataHolder.Instance.Manager.FindPanel<SchematicsMapDockPanel>(DelegateCache.Instance.IsDefaultSchematicsPanel);//get the first docked map
                 if (primary == null && findOptions.FindMode != WindowOpenTarget.CurrentDockOnly)
                     primary =
-                        Manager.FindPanel<SchematicsMapDockPanel>(c => c.Schematic != null && c.Schematic == schematic);
+                        Manager.FindPanel<SchematicsMapDockPanel>(closure.MatchesSchematic);
             }
 
-            // The same search rules as the muster view apply: an existing map in the shared
-            // manager, or this manager's panel showing the same schematic, is used as primary when
-            // floating.
-            return Manager.GetOrCreatePanel(
-                c => c.Schematic != null && c.Schematic.OH == schematic.OH,
-                () => new SchematicsMapDockPanel(),
-                c =>
-                {
-                    c.Schematic = schematic;
-                    c.Manager.FloatPanel(c, primary);
-                    c.Visible = true;
-                });
+            // The same search rules as the muster view apply: the default map panel, or this
+            // manager's panel showing the same schematic, is reused.
+            closure.MapPanel = primary;
+            return Manager.GetOrCreatePanel<SchematicsMapDockPanel>(closure.MatchesPanelId, DelegateCache.Instance.CreateSchematicsMapPanel, closure.ApplySchematic);
         }
 
         public void ResetSchematicMapZoom(ClientControlSchematicMapZoomMode zoomMode)
@@ -237,10 +227,10 @@ namespace App.Schematics
                     foreach (var map in ClientMetadataHolder.Instance.Manager.EnumeratePanels<SchematicsMapDockPanel>(null))
                         map.ResetZoom(true);
                     break;
-                case ClientControlSchematicMapZoomMode.CurrentMap:
-                    // Only the panel whose entry map alarms are current is reset; if there is
-                    // none, nothing happens. Zoom modes other than these two are ignored.
-                    var panel = ClientMetadataHolder.Instance.Manager.FindPanel<SchematicsMapDockPanel>(c => c.EntryMapAlarms.Current);
+                case ClientControlSchematicMapZoomMode.DefaultMaps:
+                    // Only the default map panel is reset; if there is none, nothing happens. Zoom
+                    // modes other than these two are ignored.
+                    var panel = ClientMetadataHolder.Instance.Manager.FindPanel<SchematicsMapDockPanel>(DelegateCache.Instance.IsDefaultSchematicsMapPanel);
                     if (panel == null)
                         return;
                     panel.ResetZoom(true);
