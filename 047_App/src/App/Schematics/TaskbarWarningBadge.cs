@@ -82,7 +82,7 @@ namespace App.Schematics
         return;
       }
 
-      var sysWarnigsList = ClientContext.ClientSession.DataServices.DataQuery<SystemWarningSlim>().ToList();
+      var sysWarnigsList = ClientContext.ClientSession.DataServices.Query<SystemWarningSlim>().ToList();
 
       CheckWarningSeverity(sysWarnigsList);
     }
