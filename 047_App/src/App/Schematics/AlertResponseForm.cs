@@ -325,7 +325,7 @@ namespace App.Schematics
                 // never stops the window from closing.
                 if (_alert.GetChanges().HasChanges)
                 {
-                    ClientContext.ClientSession.DataServices.UpdateDataSource(_alert);
+                    ClientContext.ClientSession.DataServices.SaveEntity(_alert);
                 }
             }
             catch (Exception ex)

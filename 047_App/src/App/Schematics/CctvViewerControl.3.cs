@@ -18,7 +18,6 @@ using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.UI;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Util;
 using Misc = IXLAVO.Util.Misc;
 using PlaybackCommand = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PlaybackCommand;

@@ -18,7 +18,6 @@ namespace App.Schematics
     using IXLAVO.Util;
     using DevExpress.Utils.Menu;
     using System.ComponentModel;
-    using IXLAVO.UI.DevExpressComponents.Utils;
     using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
     #endregion
 
@@ -33,7 +32,7 @@ namespace App.Schematics
         /// </summary>
         private ChallengeDefinition m_PlanDefinition;
 
-        private DevicePersistence m_DialogService;
+        private Singletons.RemotePersistenceContext m_DialogService;
 
         private List<WidgetItem> m_Widgets;
         private IContainer components;
@@ -58,7 +57,7 @@ namespace App.Schematics
         {
             // Without this persistence context, alert users are never saved; only SubscribeAlerts
             // creates it, so viewers that never subscribe skip saving.
-            this.m_DialogService = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            this.m_DialogService = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             // Removed in Dispose; a viewer that is never disposed stays subscribed to the session
             // alert service.
@@ -140,7 +139,7 @@ namespace App.Schematics
             // Replays recent responses for this plan: any requested or actioned in the last 5
             // minutes. For example, at 10:00 a response actioned at 09:56 is shown, one from 09:54
             // only if requested later. ToList snapshots the query before contexts change.
-            foreach (ChallengeResponse pastChallenge in ClientContext.ClientSession.DataServices.GetAll<ChallengeResponse>().Where(cr => cr.ChallengeDefinitionID == this.m_PlanDefinition.ID && (cr.DateTimeRequested > DateTimeOffset.Now.AddMinutes(-5) || cr.DateTimeActioned > DateTimeOffset.Now.AddMinutes(-5))).ToList())
+            foreach (ChallengeResponse pastChallenge in ClientContext.ClientSession.DataServices.ListAll<ChallengeResponse>().Where(cr => cr.ChallengeDefinitionID == this.m_PlanDefinition.ID && (cr.DateTimeRequested > DateTimeOffset.Now.AddMinutes(-5) || cr.DateTimeActioned > DateTimeOffset.Now.AddMinutes(-5))).ToList())
             {
                 this.m_WidgetEngine.SetContext(new ChallengeWidgetContext(Util.GetHostName(),
                 ClientContext.ClientSession.ClientConnectionId,
@@ -163,7 +162,7 @@ namespace App.Schematics
                 // object.
                 if (i.Response.User != null && this.m_DialogService != null)
                 {
-                    DevicePersistence.SaveDevice(this.m_DialogService, i.Response.User, false);
+                    Singletons.RemotePersistenceContext.ResolveReferences(this.m_DialogService, i.Response.User, false);
                 }
                 this.m_WidgetEngine.SetContext(new ChallengeWidgetContext(Util.GetHostName(),
                 ClientContext.ClientSession.ClientConnectionId,
@@ -171,8 +170,8 @@ namespace App.Schematics
             }
             else
             {
-                // Waiting responses from other plans are ignored; only status changes are merged.
-                if (i.Response.Status != ChallengeResponse.ChallengeStatus.Waiting)
+                // Pending responses from other plans are ignored; only status changes are merged.
+                if (i.Response.Status != ChallengeResponse.ChallengeStatus.Pending)
                 {
                     this.m_WidgetEngine.PartialUpdateContext(i.Response, new ChallengeWidgetContext(Util.GetHostName(),
                     ClientContext.ClientSession.ClientConnectionId,

@@ -1,5 +1,4 @@
 using DevExpress.Utils;
-using IXLAVO.UI.DevExpressComponents;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

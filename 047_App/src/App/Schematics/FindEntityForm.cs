@@ -213,7 +213,7 @@ namespace App.Schematics
             List<Type> allTypes = new List<Type>();
             // Derived types are collected only when the grid type lives in the DbObjects assembly.
             // Otherwise allTypes stays empty.
-            if (m_gridType.Assembly.Equals(IXLAVO.Integriti.DbObjects.AssemblyIdentifier.Assembly))
+            if (m_gridType.Assembly.Equals(IXLAVO.Integriti.DbObjects.DomainAssemblyIdentifier.Assembly))
             {
                 allTypes = IXLAVO.Util.ReflectionHelper.GetDerivedTypes(m_gridType);
             }

@@ -21,7 +21,7 @@ namespace App.Schematics {
 
 			// This only shows a warning. Editing, testing and MIB export stay enabled when the
 			// feature is unlicensed.
-			lblUnlicensedWarning.Visible = !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.HealthMonitor );
+			lblUnlicensedWarning.Visible = !global::App.Mqtt.LicenseExtensions.HasFeature( ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.SystemHealthMonitor );
 		}
 
 		public HealthMonitorSettings Settings {
@@ -58,7 +58,7 @@ namespace App.Schematics {
 
 			// Edits are pushed to the server before the test, so the test uses the values on
 			// screen. They stay applied even if the dialog is later cancelled.
-			ClientContext.ClientSession.DataServices.ApplyCollectionChanges( healthMonitorSettingsBindingSource.DataSource );
+			ClientContext.ClientSession.DataServices.SaveEntity( healthMonitorSettingsBindingSource.DataSource );
 			ClientContext.ClientSession.Services.UtilityServices.UpdateHealthMonitorSettings();
 
 			ClientContext.ClientSession.Services.UtilityServices.ProcessHealthMonitorEvent( m_HealthMonitorLogEvent.LogEventType );

@@ -127,7 +127,7 @@ namespace App.Schematics
 
             // The format string editor is shown only for the Other grouping. Its value stays bound
             // while hidden, so a value set earlier is kept.
-            var show = ((CustomReviewFilterAlertSource.ReviewGroupType) ((ImageComboBoxItem) cboGroupType.SelectedItem).Value) == CustomReviewFilterAlertSource.ReviewGroupType.Other;
+            var show = ((CustomReviewFilterAlertSource.ReviewGroupType) ((ImageComboBoxItem) cboGroupType.SelectedItem).Value) == CustomReviewFilterAlertSource.ReviewGroupType.GroupFormatString;
             layoutItemGroupFormatString.Visibility = show ? LayoutVisibility.Always : LayoutVisibility.Never;
         }
 

@@ -89,7 +89,7 @@ namespace App.Schematics {
 
             // Concrete types from the DbObjects assembly deriving from any of the five base types;
             // each category below picks a subset by base type, and "Valid Filters" takes them all.
-            var derivedTypes = IXLAVO.Integriti.DbObjects.AssemblyIdentifier.Assembly.GetTypes().Where(x => x.IsAbstract == false && (
+            var derivedTypes = IXLAVO.Integriti.DbObjects.DomainAssemblyIdentifier.Assembly.GetTypes().Where(x => x.IsAbstract == false && (
             typeof(ReviewBase).IsAssignableFrom(x) ||
             typeof(Entity).IsAssignableFrom(x) ||
             typeof(IntegratedDevice).IsAssignableFrom(x) ||

@@ -22,7 +22,7 @@ namespace App.Schematics
         private const int CacheDefaultBufferSize = 15;
         private Type type;
         private IReviewQuery query;
-        private DevicePersistence packer;
+        private Singletons.RemotePersistenceContext packer;
 
         private int rowCount;
 
@@ -38,7 +38,7 @@ namespace App.Schematics
             : base(invoker, cancellationManager) 
         {
             this.query = ClientContext.ClientSession.Services.ReviewServices.CreateQuery();
-            this.packer = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            this.packer = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             this.query.DataChanged += this.ApiDataChanged;
             this.query.QueryProgress += this.ForwardQueryProgress;
@@ -307,7 +307,7 @@ namespace App.Schematics
                 {
                     // Rows are stored in packed form, and the packer keeps its own cache, which is
                     // also cleared on a forced flush.
-                    object packed = DevicePersistence.SaveDevice(this.packer, range[i], false);
+                    object packed = Singletons.RemotePersistenceContext.ResolveReferences(this.packer, range[i], false);
                     // Cache keys are query positions, not grid positions, so one cache serves both
                     // the forward and reversed views without flushing when the sort direction
                     // changes.
@@ -328,7 +328,7 @@ namespace App.Schematics
                 IList range = this.query.GetRange(rowIdx, CacheDefaultBufferSize);
                 for (int i = 0; i < range.Count; i++)
                 {
-                    object packed = DevicePersistence.SaveDevice(this.packer, range[i], false);
+                    object packed = Singletons.RemotePersistenceContext.ResolveReferences(this.packer, range[i], false);
                     this.cache[rowIdx + i] = packed;
                 }
             }

@@ -34,7 +34,7 @@ namespace App.Schematics
         {
             // Uses the first stored settings record, falling back to the server's settings when
             // the query returns none.
-            m_oSystemSettings = ClientContext.ClientSession.DataServices.InitialQuery<SystemSettings>().FirstResult();
+            m_oSystemSettings = ClientContext.ClientSession.DataServices.CreateQuery<SystemSettings>().FirstResult();
             if (m_oSystemSettings == null)
             {
                 m_oSystemSettings = ClientContext.ClientSession.Services.UtilityServices.GetSystemSettings();
@@ -64,7 +64,7 @@ namespace App.Schematics
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            ClientContext.ClientSession.DataServices.SaveToDatabase(m_oSystemSettings);
+            ClientContext.ClientSession.DataServices.SaveEntity(m_oSystemSettings);
             // Saves first so the server applies the settings just stored; the OK button's
             // DialogResult then closes the form.
             ClientContext.ClientSession.Services.UtilityServices.UpdateHealthMonitorSettings();

@@ -19,7 +19,7 @@ namespace App.Schematics
 
     public TwoFactorMethodPicker()
     {
-      settings = ClientContext.ClientSession.DataServices.DataQuery<SystemSettings>().FirstResult();
+      settings = ClientContext.ClientSession.DataServices.CreateQuery<SystemSettings>().FirstResult();
 
       // Holds each individual flag set in the configured mode, possibly including None.
       List<Enum> test = settings.TwoFactorAuthMode.GetFlagValues().ToList();

@@ -146,13 +146,13 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement
         /// <summary>
         /// Saves each part into the context, Object last; nulls are passed as they are.
         /// </summary>
-        public void AttachPersistenceContexts(App.Schematics.DevicePersistence context)
+        public void AttachPersistenceContexts(Singletons.RemotePersistenceContext context)
         {
-            App.Schematics.DevicePersistence.SaveDevice(context, State, false);
-            App.Schematics.DevicePersistence.SaveDevice(context, IntegratedStatus, false);
-            App.Schematics.DevicePersistence.SaveDevice(context, CustomItem, false);
-            App.Schematics.DevicePersistence.SaveDevice(context, ControllerStatus, false);
-            App.Schematics.DevicePersistence.SaveDevice(context, Object, false);
+            Singletons.RemotePersistenceContext.ResolveReferences(context, State, false);
+            Singletons.RemotePersistenceContext.ResolveReferences(context, IntegratedStatus, false);
+            Singletons.RemotePersistenceContext.ResolveReferences(context, CustomItem, false);
+            Singletons.RemotePersistenceContext.ResolveReferences(context, ControllerStatus, false);
+            Singletons.RemotePersistenceContext.ResolveReferences(context, Object, false);
         }
 
         internal void ApplyChanges(SharedTypes.RPCInterfaces.SchematicsEntityStateChange change)

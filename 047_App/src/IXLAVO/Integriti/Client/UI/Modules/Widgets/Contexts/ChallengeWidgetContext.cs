@@ -94,10 +94,10 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Contexts
 			else if (challengeContext.UserID > 0) // otherwise if it's the default of 0, omitted for privacy and don't use for searching
 			{
 				// Loads a short copy by ID when the update carries only the ID, and saves a found
-				// user through DevicePersistence.
+				// user through RemotePersistenceContext.
 				Challenge.User = ClientContext.ClientSession.DataServices.LoadShortFromDb<User>(challengeContext.UserID);
 				if (Challenge.User != null)
-					DevicePersistence.SaveDevice(new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext), Challenge.User, false);
+					Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), Challenge.User, false);
 			}
 			if (challengeContext.Door != null)
 			{

@@ -197,7 +197,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
                 {
                     // Each device is saved through the default persistence context before its
                     // viewer is added.
-                    DevicePersistence.SaveDevice(new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext), deviceWithAssociation.Device, false);
+                    Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), deviceWithAssociation.Device, false);
                 }
             );
             m_cctvFrame.AddDevices(toShow, true);
