@@ -120,7 +120,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void ShowCustomization() { }
         public GridCell[] GetSelectedCells() => GridControl == null ? new GridCell[0] :
             GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, GridControl.Columns[c.ColumnIndex].Tag as GridColumn)).ToArray();
-        public object OptionsScrollAnnotations { get; } = new GridOptionsScrollAnnotations();
+        public GridOptionsScrollAnnotations OptionsScrollAnnotations { get; } = new GridOptionsScrollAnnotations();
         public BaseView GetDetailView(int rowHandle, int relationIndex) => null;
         protected GridViewInfo ViewInfo => GridControl == null ? null : new GridViewInfo(GridControl);
         public new object GetViewInfo() => ViewInfo;
@@ -274,7 +274,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Base.ViewInfo
 {
-    internal static class NamespaceAnchor { }
+    /// <summary>Layout of a view: how high its header and rows really are.</summary>
+    public abstract class BaseViewInfo
+    {
+        /// <summary>The height the header and rows take up within viewRect (at most its height).</summary>
+        public abstract int CalcRealViewHeight(System.Drawing.Rectangle viewRect, bool includeHeader);
+    }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
@@ -282,17 +287,20 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public class GridViewRects { public Rectangle Rows { get; set; } public Rectangle Client { get; set; } public int IndicatorWidth { get; set; } }
     public class GridRowInfo { public int RowHandle { get; set; } public int RowLineHeight { get; set; } public Rectangle RowSeparatorBounds { get; set; } }
     /// <summary>Where the grid draws its parts, read from the grid control.</summary>
-    public class GridViewInfo
+    public class GridViewInfo : DevExpress.XtraGrid.Views.Base.ViewInfo.BaseViewInfo
     {
+        readonly int header, rowsHeight;
         internal GridViewInfo(GridControl g)
         {
             var client = g.ClientRectangle;
-            int header = g.ColumnHeadersVisible ? g.ColumnHeadersHeight : 0;
+            header = g.ColumnHeadersVisible ? g.ColumnHeadersHeight : 0;
+            rowsHeight = g.Rows.GetRowsHeight(System.Windows.Forms.DataGridViewElementStates.Visible);
             ViewRects = new GridViewRects { Client = client, Rows = new Rectangle(client.X, client.Y + header, client.Width, Math.Max(0, client.Height - header)), IndicatorWidth = g.RowHeadersVisible ? g.RowHeadersWidth : 0 };
             RowsInfo = new List<GridRowInfo> { new GridRowInfo { RowHandle = 0, RowLineHeight = g.RowTemplate.Height } };
         }
         public GridViewRects ViewRects { get; }
         public List<GridRowInfo> RowsInfo { get; }
+        public override int CalcRealViewHeight(Rectangle viewRect, bool includeHeader) => Math.Min(viewRect.Height, (includeHeader ? header : 0) + rowsHeight);
     }
     public class GridCellInfo { public Rectangle CellButtonRect { get; set; } public DevExpress.XtraGrid.Views.Base.GridRowCellState State { get; set; } public int RowHandle { get; set; } public GridColumn Column { get; set; } }
     public enum GridHitTest { None, Column, ColumnEdge, ColumnPanel, Row, RowCell, RowIndicator, EmptyRow, GroupPanel, Footer, RowDetail, FilterPanel }

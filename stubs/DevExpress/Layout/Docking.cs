@@ -453,7 +453,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
                 host.Controls.Add(tabs);
                 tabs.BringToFront();
             }
-            var doc = new BaseDocument { Control = control, Caption = caption };
+            var doc = CreateDocument();
+            doc.Control = control; doc.Caption = caption;
             if (control is Form f) { f.TopLevel = false; f.FormBorderStyle = FormBorderStyle.None; f.Visible = true; }
             control.Dock = DockStyle.Fill;
             if (tabs != null)
@@ -477,6 +478,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
             DocumentClosed?.Invoke(this, new DocumentEventArgs(doc));
         }
         public BaseViewController Controller => controller ?? (controller = new BaseViewController(this));
+        protected virtual BaseDocument CreateDocument() => new BaseDocument();
         BaseViewController controller;
         /// <summary>Saves the open documents' captions in their order.</summary>
         public void SaveLayoutToStream(Stream stream) => new XElement("Documents", Documents.Select(d => new XElement("Document", d.Caption ?? ""))).Save(stream);
@@ -529,6 +531,13 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
         public TabbedView(IContainer container) : base(container) { }
         public DefaultBoolean EnableFreeLayoutMode { get; set; }
         public DocumentProperties DocumentProperties { get; } = new DocumentProperties();
+        protected override BaseDocument CreateDocument() => new Document();
+    }
+
+    /// <summary>A document of the tabbed view; a pinned one stays open when others are closed.</summary>
+    public class Document : BaseDocument
+    {
+        public bool Pinned { get; set; }
     }
 }
 

@@ -98,7 +98,7 @@ namespace App.Schematics
                 EditorLayoutSet layoutSet = newSet;
                 // The new set is saved before it joins the list, so a failing save leaves the list
                 // unchanged.
-                ClientContext.ClientSession.DataServices.Save(layoutSet);
+                ClientContext.ClientSession.DataServices.SaveEntity(layoutSet);
                 layoutSet.Layouts = layoutSet.Layouts;
                 LayoutSets.Add(layoutSet);
                 // Lets the grid pick up the added item and re-sort it by name.

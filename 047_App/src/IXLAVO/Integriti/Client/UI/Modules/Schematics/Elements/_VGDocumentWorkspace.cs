@@ -266,7 +266,7 @@ public class SchematicObjectInfo
                 {
                     // FirstResult can return nothing, and the getter then returns null.
                     m_assocObject = ClientContext.ClientSession
-                        .DataServices.Query(AssociatedObjectTypedId.Type).Where(Filter.Equal("ID", AssociatedObjectTypedId.ID)).FirstResult() as DBObject;
+                        .DataServices.CreateQuery(AssociatedObjectTypedId.Type).Where(Filter.Equal("ID", AssociatedObjectTypedId.ID)).FirstResult() as DBObject;
                 }
             }
 
