@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects.Controllers;
-using IXLAVO.Integriti.DbObjects.Modules;
 using IXLAVO.Integriti.Client.UI.Modules.Navigation;
 using IXLAVO.Integriti.DbObjects.Messages;
 
@@ -122,7 +121,7 @@ namespace App.Schematics
                 var hardwareItem = foo as HardwareTreeItem;
                 // Third-party controllers are reported as a ThirdPartyController identifier built
                 // from the hardware ID; every other visible entry reports its own ItemID.
-                if (hardwareItem != null && hardwareItem.Value.ID.Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.SiteNavigationThirdPartyController)
+                if (hardwareItem != null && hardwareItem.Value.ID.Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.ThirdPartyController)
                     rtn.Add(new IXLAVO.ORM.TypedIdentifier(typeof(ThirdPartyController), (int)hardwareItem.Value.ID.ID));
                 else
                     rtn.Add(foo.ItemID);

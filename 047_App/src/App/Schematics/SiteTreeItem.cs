@@ -29,7 +29,7 @@ namespace App.Schematics
         /// </summary>
         public override string Version => "";
 
-        public override HardwareStatus CurrentState => HardwareStatus.UNKNOWN;
+        public override HardwareStatus CurrentState => HardwareStatus.None;
 
         /// <summary>
         /// The site's navigation group type chooses the node's image.
