@@ -304,14 +304,14 @@ namespace App.Schematics
 		{
 			if (layoutId != Guid.Empty)
 			{
-				Layout l = ClientContext.ClientSession.DataServices.GetById<Layout>(layoutId);
+				Layout l = ClientContext.ClientSession.DataServices.GetObjectById<Layout>(layoutId);
 				SaveLayout(l);
 			}
 		}
 
 		public void SaveLayoutById(Guid lay)
 		{
-			Layout l = ClientContext.ClientSession.DataServices.GetById<Layout>(lay);
+			Layout l = ClientContext.ClientSession.DataServices.GetObjectById<Layout>(lay);
 			SaveLayout(l);
 		}
 
@@ -390,7 +390,7 @@ namespace App.Schematics
 			// A layout with an empty id is filled in but not saved, so the caller keeps the
 			// updated object to persist it another way.
 			if (lay.ID != Guid.Empty)
-				ClientContext.ClientSession.DataServices.Save(lay);
+				ClientContext.ClientSession.DataServices.SaveEntity(lay);
 		}
 
 		protected virtual void OnSavingLayout(Layout lay)
