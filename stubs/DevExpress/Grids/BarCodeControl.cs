@@ -16,6 +16,10 @@ namespace DevExpress.XtraEditors
 
         public BarCodeGeneratorBase Symbology { get => symbology; set { symbology = value ?? new QRCodeGenerator(); Invalidate(); } }
         public bool ShowText { get => showText; set { showText = value; Invalidate(); } }
+        public bool AutoModule { get; set; }
+
+        /// <summary>The code of Text at the control's size.</summary>
+        public Image ExportToImage() => symbology.DrawImage(Text, Size, ShowText);
 
         protected override void OnTextChanged(System.EventArgs e) { base.OnTextChanged(e); Invalidate(); }
 
