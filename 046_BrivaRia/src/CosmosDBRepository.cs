@@ -95,18 +95,3 @@ public class CosmosDBRepository<T> : IDocumentDBRepository<T> where T : class
         }
     }
 }
-
-/// <summary>
-/// A document store of T; CosmosDBRepository keeps it in an Azure Cosmos DB container.
-/// </summary>
-public interface IDocumentDBRepository<T> where T : class
-{
-}
-
-/// <summary>
-/// The Cosmos DB database the repositories take their containers from.
-/// </summary>
-public class CosmosConfiguration
-{
-    public Database Database { get; set; }
-}
