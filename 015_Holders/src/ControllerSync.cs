@@ -130,7 +130,7 @@ namespace Holders
                     DateTime now = DateTime.Now;
                     if (lastSyncTime > now.AddDays(-7d))
                     {
-                        SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(22566),
+                        Logger.Action(LogLevel.Warning, StringResources.GetString(22566),
                             Controller.ToString(), Controller.SyncServerId, syncServerId);
                         syncServerId = Controller.SyncServerId;
                         // state cannot be null here, because syncServerId only becomes 65535 when
@@ -138,7 +138,7 @@ namespace Holders
                         state.SyncServerId = syncServerId;
                         ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
                             new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
-                        SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
+                        Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
                             Controller.ToString(), syncServerId);
                     }
                 }
@@ -204,11 +204,11 @@ namespace Holders
                         new ControllerStateHelper.AurmRowVersionState(aurmRowVersion, true, new ControllerStateHelper.RecordedAurmRowVersionState(aurmRowVersion, null)), true, false);
                 }
 
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(22903),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(22903),
                     Controller.ToString(), Controller.SyncServerId, syncServerId, rowVersion, userRowVersion, aurmRowVersion);
             }
 
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
+            Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
                 HighestRowVersionGenerated, Controller.Name);
             ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
                 new ControllerStateHelper.PendingCountState(0, true, null), false, false);
@@ -239,7 +239,7 @@ namespace Holders
 
         public void PrepareRestart()
         {
-            SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(23472), Controller.Name);
+            Logger.Action(LogLevel.Warning, StringResources.GetString(23472), Controller.Name);
             deferredSyncToken = new DeferredSyncToken();
         }
 
@@ -321,7 +321,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(23664));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(23664));
             }
             // firstDone is set even after a failure, so DispatchRowOperation stops redirecting
             // comms-task changes to CPAR refreshes.
@@ -355,7 +355,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(24987));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(24987));
             }
             firstDone = true;
         }
@@ -394,7 +394,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(25058));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(25058));
             }
         }
 
@@ -433,7 +433,7 @@ namespace Holders
                 // error; at the 5 s default that is once an hour.
                 if (attempts % 25 == 0)
                 {
-                    SharedResources.Logger.Action(attempts % 720 == 0 ? LogLevel.Error : LogLevel.Information,
+                    Logger.Action(attempts % 720 == 0 ? LogLevel.Error : LogLevel.Information,
                         StringResources.GetString(25192), Controller, attempts);
                 }
                 Thread.Sleep(delay);
@@ -603,13 +603,13 @@ namespace Holders
                 if (commsTask == null || commsTask.CommsTaskConfiguration == null
                     || commsTask.CommsTaskConfiguration.CommsTaskType != CommsTask.CommsTaskType.IntegritiCommunication)
                 {
-                    SharedResources.Logger.Action(LogLevel.Error, StringResources.GetString(23727),
+                    Logger.Action(LogLevel.Error, StringResources.GetString(23727),
                         connection.Controller.SerialNumber, connection.CommsTaskReference.Index);
                     return;
                 }
 
                 IntegritiCTProgramming configuration = commsTask.CommsTaskConfiguration as IntegritiCTProgramming;
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
                     connection.Controller.SerialNumber, commsTask.ToString());
 
                 string serverAddress = ControllerStateHelper.GetState(connection.Controller.Id).ServerAddress;
@@ -623,7 +623,7 @@ namespace Holders
                 // Addresses already in any slot are skipped, so no server is written in twice.
                 List<string> newAddresses = addresses.Except(slots.Select(slot => slot.Item2)).ToList();
 
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(23954),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(23954),
                     connection.Controller.SerialNumber, freeSlots.Count, newAddresses.Count,
                     string.Join(StringResources.GetString(24296), addresses), serverAddress);
 
@@ -643,7 +643,7 @@ namespace Holders
                     return;
                 }
 
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(24330), connection.Controller.SerialNumber);
+                Logger.Action(LogLevel.Warning, StringResources.GetString(24330), connection.Controller.SerialNumber);
                 // The restart waits until the panel has received the saved comms task. The wait
                 // gives up after 5 minutes or when stopping is set.
                 if (!WaitForRowVersion(session, rowVersion) || stopping)
@@ -657,7 +657,7 @@ namespace Holders
 
         private void RestartCommsTask(ISession session, CommsTask commsTask)
         {
-            SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(24484), connection.Controller.SerialNumber);
+            Logger.Action(LogLevel.Warning, StringResources.GetString(24484), connection.Controller.SerialNumber);
             var action = new CommsTaskAction();
             action.CommsTask = commsTask;
             action.ActionType = CommsTaskActionType.Restart;
@@ -683,12 +683,12 @@ namespace Holders
                 TimeSpan waited = DateTime.Now - start;
                 if (waited.TotalMinutes > 5d)
                 {
-                    SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(24735), connection.Controller.SerialNumber);
+                    Logger.Action(LogLevel.Warning, StringResources.GetString(24735), connection.Controller.SerialNumber);
                     return false;
                 }
 
                 Thread.Sleep(500);
-                SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(24848),
+                Logger.Action(LogLevel.Debug, StringResources.GetString(24848),
                     connection.Controller.SerialNumber, rowVersion, currentRowVersion);
             }
             return false;
@@ -857,7 +857,7 @@ namespace Holders
                 return;
             }
             HighestRowVersionGenerated = rowVersion;
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(25386), rowVersion, Controller.Name);
+            Logger.Action(LogLevel.Debug, StringResources.GetString(25386), rowVersion, Controller.Name);
         }
 
         internal void UpdateHighestUserRowVersion(long rowVersion)
@@ -867,7 +867,7 @@ namespace Holders
                 return;
             }
             HighestUserRowVersionGenerated = rowVersion;
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(25530), rowVersion, Controller.Name);
+            Logger.Action(LogLevel.Debug, StringResources.GetString(25530), rowVersion, Controller.Name);
         }
 
         internal void UpdateHighestAurmRowVersion(long rowVersion)
@@ -877,7 +877,7 @@ namespace Holders
                 return;
             }
             HighestAurmUserRowVersionGenerated = rowVersion;
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(25680), rowVersion, Controller.Name);
+            Logger.Action(LogLevel.Debug, StringResources.GetString(25680), rowVersion, Controller.Name);
         }
 
         internal void ApplyStateUpdate(long rowVersion, int versionKind)
@@ -944,7 +944,7 @@ namespace Holders
             {
                 if (rowVersion < previousRowVersion)
                 {
-                    SharedResources.Logger.Action(LogLevel.Error, StringResources.GetString(25820),
+                    Logger.Action(LogLevel.Error, StringResources.GetString(25820),
                         Controller, versionKind, previousRowVersion, rowVersion);
                     return;
                 }
@@ -953,7 +953,7 @@ namespace Holders
             // A missing or zero previous version is logged as a warning.
             if (previousRowVersion == 0L)
             {
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(26038),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(26038),
                     Controller, versionKind, rowVersion);
             }
         }
@@ -997,7 +997,7 @@ namespace Holders
                     }
                     else
                     {
-                        SharedResources.Logger.Action(LogLevel.Information, StringResources.GetString(26214), Controller, item.Reference);
+                        Logger.Action(LogLevel.Information, StringResources.GetString(26214), Controller, item.Reference);
                         ApplyControllerChange(session, item);
                     }
                 }
@@ -1105,7 +1105,7 @@ namespace Holders
             {
                 // Any failure while comparing falls back to a refresh, so the panel's record is
                 // still reconciled.
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(26721));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(26721));
                 QueueRefresh(item.Reference, null, item.Sequence);
             }
             finally
@@ -1204,7 +1204,7 @@ namespace Holders
                             // ignored.
                             if (entityType == EntityType.User & usersManagedExternally)
                             {
-                                SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(26902), Controller.Name);
+                                Logger.Action(LogLevel.Debug, StringResources.GetString(26902), Controller.Name);
                                 continue;
                             }
                             session.Delete(EntityTypeRegistry.Get(entityType).ClrType, globalId);
@@ -1214,7 +1214,7 @@ namespace Holders
                             ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
                                 DateTime.UtcNow, Controller,
                                 string.Format(StringResources.GetString(27062), item.Reference.ToString(), Controller.Name));
-                            SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
+                            Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
                                 item.Reference.ToString(), Controller.Name);
                         }
                     }
@@ -1304,7 +1304,7 @@ namespace Holders
                     ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                         DateTime.UtcNow,
                         string.Format(StringResources.GetString(27567), item.Reference.ToString(), upload.Controller.Name));
-                    SharedResources.Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
+                    Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
                         item.Reference.ToString(), upload.Controller.Name);
                     HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.ControllerSyncError);
                 }

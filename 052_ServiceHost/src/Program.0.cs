@@ -1,5 +1,5 @@
 using System;
-using IXLAVO.ServiceCommon;
+using IR.ServiceCommon;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 

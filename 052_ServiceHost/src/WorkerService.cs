@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.ServiceProcess;
 using System.Threading;
 using IXLAVO.Logging;
-using IXLAVO.ServiceCommon;
+using IR.ServiceCommon;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Integration.ServerCore;
 
@@ -17,7 +17,7 @@ namespace ServiceHost
         /// Offset 411 is also used as ServiceName in InitializeComponent. Both must stay the same
         /// so the installed name matches the properties.
         /// </summary>
-        private static IXLAVO.ServiceCommon.ServiceProperties serviceProperties = new ServiceProperties(
+        private static IR.ServiceCommon.ServiceProperties serviceProperties = new ServiceProperties(
             StringTable.ReadString(411),
             TS.Translate(StringTable.ReadString(468)),
             TS.Translate(StringTable.ReadString(543)));
