@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
@@ -16,9 +17,9 @@ namespace Holders
         /// <summary>
         /// Waits up to the given timeout for a frame.
         /// </summary>
-        WellevioPacketMessage DequeueFrame(string path, int timeout);
+        SkytunnelEnvelope DequeueFrame(string path, int timeout);
 
-        void WriteFrame(WellevioPacketMessage message, string path);
+        void WriteFrame(SkytunnelEnvelope message, string path);
 
         event EventHandler<PacketReceivedEventArgs> FrameReceived;
 

@@ -48,7 +48,7 @@ namespace Holders
             : base(p_parent, WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_TYPE_A_NET)
         {
             // The store is keyed to this channel's controller id.
-            m_osdpConverter = new MessageStore(p_parent.Controller.Id);
+            m_osdpConverter = new MessageStore(p_parent.Controller.ID);
         }
 
         public override void Shutdown()
@@ -73,7 +73,7 @@ namespace Holders
             {
                 // Check Doors
                 var doors = session.CreateQuery<Door>()
-                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.Id))
+                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.ID))
                     .ToList();
 
                 foreach (Door door in doors)
@@ -94,7 +94,7 @@ namespace Holders
 
                 // Check Areas
                 var areas = session.CreateQuery<Area>()
-                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.Id))
+                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.ID))
                     .ToList();
 
                 foreach (Area area in areas)
@@ -126,7 +126,7 @@ namespace Holders
             if (entityAction != null && entityAction.Entity is IControllerEntity)
             {
                 // An entity owned by one controller targets only that controller's connection.
-                return connections.Where(c => c.Controller.Id == ((IControllerEntity)entityAction.Entity).Controller.Id);
+                return connections.Where(c => c.Controller.ID == ((IControllerEntity)entityAction.Entity).Controller.Id);
             }
 
             // For a list entity, only members that belong to a controller count. A list with no
@@ -138,7 +138,7 @@ namespace Holders
                     .Select(m => m.Controller.Id)
                     .ToList();
 
-                return connections.Where(c => controllerIds.Contains(c.Controller.Id));
+                return connections.Where(c => controllerIds.Contains(c.Controller.ID));
             }
 
             switch (action.ActionType)
@@ -155,7 +155,7 @@ namespace Holders
 
                     if (setUserAreaAction.TargetEntity is IControllerEntity)
                     {
-                        return connections.Where(c => c.Controller.Id == ((IControllerEntity)setUserAreaAction.TargetEntity).Controller.Id);
+                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.TargetEntity).Controller.Id);
                     }
 
                     // A target that is neither controller-owned nor a Location falls through to
@@ -179,13 +179,13 @@ namespace Holders
                         ControllerEntity liftController = floorLiftAction.LiftController as ControllerEntity;
                         if (liftController != null)
                         {
-                            return connections.Where(c => c.Controller.Id == liftController.Controller.Id);
+                            return connections.Where(c => c.Controller.ID == liftController.Controller.Id);
                         }
 
                         ControllerEntity doorController = floorLiftAction.Target as ControllerEntity;
                         if (doorController != null)
                         {
-                            return connections.Where(c => c.Controller.Id == doorController.Controller.Id);
+                            return connections.Where(c => c.Controller.ID == doorController.Controller.Id);
                         }
 
                         IListEntity listEntity = floorLiftAction.Target as IListEntity;
@@ -194,7 +194,7 @@ namespace Holders
                             return connections.Where(c => listEntity.Members
                                 .OfType<IControllerEntity>()
                                 .Select(m => m.Controller.Id)
-                                .Contains(c.Controller.Id));
+                                .Contains(c.Controller.ID));
                         }
                     }
                     break;
@@ -251,7 +251,7 @@ namespace Holders
             // The Sent acknowledgement goes out before the send, so the caller sees Sent ahead of
             // any Success or Failed status built from the reply.
             invokeVirtualCardReadMessage.OutAck(new InvokeActionStatusMessage(invokeVirtualCardReadMessage.OperationId,
-                Connection.Controller.Id, AsyncOperationState.Sent,
+                Connection.Controller.ID, AsyncOperationState.Sent,
                 InvokeActionStatusMessage.ActionErrors.Success, StringResources.GetString(39325)));
 
             // The callback stores the request under its sequence id. Handle_CMD_Card_Data_Reply
@@ -285,7 +285,7 @@ namespace Holders
             // InvalidAction, and nothing is sent.
             if (!new ActionValidator(Connection.Controller, new ActionRules()).TryConvert(message.Action, ref action))
             {
-                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.Id,
+                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.InvalidAction,
                     LanguageUtil.Translate(StringResources.GetString(39362))));
                 return;
@@ -298,7 +298,7 @@ namespace Holders
             if (globalEntity != null && globalEntity.PartitionId != 0
                 && globalEntity.PartitionId != Connection.Controller.Partition.Id)
             {
-                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.Id,
+                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
                     LanguageUtil.Translate(StringResources.GetString(39421))));
                 return;
@@ -315,7 +315,7 @@ namespace Holders
                 if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
                     && actionGlobalEntity.PartitionId != Connection.Controller.Partition.Id)
                 {
-                    message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.Id,
+                    message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
                         LanguageUtil.Translate(StringResources.GetString(39494))));
                     return;
@@ -342,7 +342,7 @@ namespace Holders
                     return;
             }
 
-            message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.Id,
+            message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                 AsyncOperationState.Sent, InvokeActionStatusMessage.ActionErrors.Success, StringResources.GetString(39325)));
 
             // Registers the message under the command's sequence id, so Handle_CMD_Action_Reply
@@ -556,7 +556,7 @@ namespace Holders
             Guid guidAction = GetActionMessageId(message);
 
             InvokeActionStatusMessage result = new InvokeActionStatusMessage(guidAction,
-                Connection.Controller.Id,
+                Connection.Controller.ID,
                 (actionStatus == InvokeActionStatusMessage.ActionErrors.Success)
                     ? AsyncOperationState.Success : AsyncOperationState.Failed,
                 (actionStatus), reply.Payload.m_post_result.ToString());
@@ -611,7 +611,7 @@ namespace Holders
                 ? AsyncOperationState.Success : AsyncOperationState.Failed;
 
             InvokeActionStatusMessage result = new InvokeActionStatusMessage(guidAction,
-                Connection.Controller.Id, operationState, actionStatus, resultText);
+                Connection.Controller.ID, operationState, actionStatus, resultText);
 
             message.OutAck(result);
         }

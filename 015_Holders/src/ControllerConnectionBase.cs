@@ -83,7 +83,7 @@ namespace Holders {
             if (response == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16288) + description));
 
-            if (!response.Packet.IsValid(ref error))
+            if (!response.Header.Validate(ref error))
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16359), error, description));
 
             IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelSerialNumber serialNumber = FrameHeaderReader.ReadSerialNumber(response);
@@ -101,7 +101,7 @@ namespace Holders {
                     if (controller == null)
                         return null;
 
-                    var settings = ControllerCoordinator.Instance.CreateCryptoSession(response.Packet.CryptType, false);
+                    var settings = ControllerCoordinator.Instance.CreateCryptoSession(response.Header.CryptType, false);
                     settings.SerialNumber = serialNumber;
 
                     var reader = new FrameHeaderReader(serialNumber.ToString(), settings);
@@ -191,7 +191,7 @@ namespace Holders {
                             string.Format(StringResources.GetString(17699) + description));
                     }
 
-                    if (reply.Packet.PacketType !=
+                    if (reply.Header.PacketType !=
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.SET_CONTR_MODEL)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17778) + description));
@@ -284,7 +284,7 @@ namespace Holders {
                     string reason;
                     // The licence connection check runs after the hardware details are saved. A
                     // refused panel still has its current hardware recorded.
-                    if (!license.CanConnect(controller.Id, out reason)) {
+                    if (!license.CanConnect(controller.ID, out reason)) {
                         var message = string.Format(
                             StringResources.GetString(18816), controller.Name,
                             controller.SerialNumber, reason);

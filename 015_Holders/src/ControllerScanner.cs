@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -150,13 +151,13 @@ namespace Holders
 			}
 		}
 
-		public string SendRequest (IPAddress targetIpAddress, WellevioPacketMessage message)
+		public string SendRequest (IPAddress targetIpAddress, SkytunnelEnvelope message)
 		{
 			using (var ws = new WebClient ())
 			{
 				var binaryData = new byte[message.Length];
 				var offset = 0;
-				message.Serialize (binaryData, ref offset);
+				message.TryWriteTo (binaryData, ref offset);
 				ws.Credentials = new NetworkCredential (UserName, Password);
 
 				try

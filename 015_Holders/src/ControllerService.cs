@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IR.ServiceCommon;
-using IXLAVO.Util.Logging;
 using System;
 using System.Diagnostics;
 using System.Threading;

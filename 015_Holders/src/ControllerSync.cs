@@ -92,7 +92,7 @@ namespace Holders
         {
             firstDone = false;
             int syncServerId = -1;
-            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.Id);
+            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             if (state != null)
             {
                 HighestRowVersionGenerated = state.HighestRowVersion;
@@ -136,7 +136,7 @@ namespace Holders
                         // state cannot be null here, because syncServerId only becomes 65535 when
                         // it was read from state.
                         state.SyncServerId = syncServerId;
-                        ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                        ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                             new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
                         Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
                             Controller.ToString(), syncServerId);
@@ -186,21 +186,21 @@ namespace Holders
                     }
                 }
 
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
                 if (rowVersion > 0L)
                 {
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RowVersionState(rowVersion, true, new ControllerStateHelper.RecordedRowVersionState(rowVersion, null)), true, false);
                 }
                 if (userRowVersion > 0L)
                 {
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.UserRowVersionState(userRowVersion, true, new ControllerStateHelper.RecordedUserRowVersionState(userRowVersion, null)), true, false);
                 }
                 if (aurmRowVersion > 0L)
                 {
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.AurmRowVersionState(aurmRowVersion, true, new ControllerStateHelper.RecordedAurmRowVersionState(aurmRowVersion, null)), true, false);
                 }
 
@@ -210,7 +210,7 @@ namespace Holders
 
             Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
                 HighestRowVersionGenerated, Controller.Name);
-            ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+            ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                 new ControllerStateHelper.PendingCountState(0, true, null), false, false);
             // The reset is sent before the worker thread starts, so the panel is reset before any
             // sync requests reach it.
@@ -246,7 +246,7 @@ namespace Holders
         private ThreadStart CreateSyncThreadStart()
         {
             bool resetRequired = false;
-            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.Id);
+            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             if (state != null)
             {
                 resetRequired = state.ResetRequired;
@@ -282,7 +282,7 @@ namespace Holders
         {
             try
             {
-                IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Starting, null), false, false);
                 channel.SendStartSync();
                 // Entry requests resume from the stored SyncIndex, so an interrupted full sync
@@ -290,7 +290,7 @@ namespace Holders
                 channel.SendEntryRequest((uint)state.SyncIndex);
                 RegisterWithService();
                 WaitForPendingChanges();
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Synchronising, null), false, false);
 
                 // In VerifyOnly mode no end-sync is sent and there is no wait for the panel to
@@ -306,7 +306,7 @@ namespace Holders
                     channel.SendPing();
                 }
 
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncCompleteState(true,
                         new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Complete, null)), false, false);
                 firstDone = true;
@@ -332,7 +332,7 @@ namespace Holders
         {
             try
             {
-                uint syncIndex = (uint)ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                uint syncIndex = (uint)ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Synchronising, null), false, false).SyncIndex;
                 // A zero sync index means the panel has no earlier sync point. A deferred-sync
                 // token is created so that uploads during this pass are held and applied in
@@ -349,7 +349,7 @@ namespace Holders
                 {
                     channel.SendPing();
                 }
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Complete,
                         new ControllerStateHelper.SyncCompleteState(true, null)), false, false);
             }
@@ -367,15 +367,15 @@ namespace Holders
                 // All three counters are reset to 0 both in memory and in stored state, so every
                 // row counts as pending again.
                 HighestUserRowVersionGenerated = 0L;
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.UserRowVersionState(0L, true, new ControllerStateHelper.RecordedUserRowVersionState(0L, null)), true, false);
                 HighestAurmUserRowVersionGenerated = 0L;
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.AurmRowVersionState(0L, true, new ControllerStateHelper.RecordedAurmRowVersionState(0L, null)), true, false);
                 HighestRowVersionGenerated = 0L;
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.RowVersionState(0L, true, new ControllerStateHelper.RecordedRowVersionState(0L, null)), true, false);
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Starting, null), false, false);
                 channel.SendEntryRequest(0u);
                 RegisterWithService();
@@ -384,12 +384,12 @@ namespace Holders
                 // state is cleared. The connection then continues as a normal, non-transient one.
                 UnregisterFromService();
                 channel.SendEndSync();
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Synchronising, null), false, false);
                 isTransient = false;
                 connection.ClearControllerState();
                 RegisterWithService();
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Complete, null), false, false);
             }
             catch (Exception ex)
@@ -446,12 +446,12 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 // GetState is assumed to return a value here. The code does not check for null.
-                long rowVersion = ControllerStateHelper.GetState(connection.Controller.Id).RecordedRowVersion;
-                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.Id).RecordedUserRowVersion;
-                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.Id).RecordedAurmRowVersion;
+                long rowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedRowVersion;
+                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedUserRowVersion;
+                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedAurmRowVersion;
                 using (ITransaction transaction = session.BeginTransaction(IsolationLevel.ReadCommitted))
                 {
-                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.Id, (int)connection.Controller.SyncServerId, rowVersion);
+                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.SyncServerId, rowVersion);
                     bool usersPending = SyncDatabase.For(session).HasPendingUserRows(session, (int)connection.Controller.SyncServerId, userRowVersion);
                     bool aurmPending = SyncDatabase.For(session).HasPendingAurmRows(session, (int)connection.Controller.SyncServerId, aurmRowVersion);
                     // Non-short-circuit OR: all three queries always run.
@@ -598,7 +598,7 @@ namespace Holders
             {
                 // The comms task id is built from the controller id, truncated to ushort, together
                 // with the connection's comms-task index.
-                long commsTaskId = IdProvider.CreateGlobalId((ushort)connection.Controller.Id, EntityType.CommsTask, connection.CommsTaskReference.Index);
+                long commsTaskId = IdProvider.CreateGlobalId((ushort)connection.Controller.ID, EntityType.CommsTask, connection.CommsTaskReference.Index);
                 CommsTask commsTask = session.GetObject<CommsTask>(commsTaskId);
                 if (commsTask == null || commsTask.CommsTaskConfiguration == null
                     || commsTask.CommsTaskConfiguration.CommsTaskType != CommsTask.CommsTaskType.IntegritiCommunication)
@@ -612,7 +612,7 @@ namespace Holders
                 Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
                     connection.Controller.SerialNumber, commsTask.ToString());
 
-                string serverAddress = ControllerStateHelper.GetState(connection.Controller.Id).ServerAddress;
+                string serverAddress = ControllerStateHelper.GetState(connection.Controller.ID).ServerAddress;
                 List<Tuple<int, string>> slots = GetServerSlots(configuration);
                 // A slot counts as free if its address is empty or equals one placeholder value.
                 List<int> freeSlots = slots
@@ -674,7 +674,7 @@ namespace Holders
             DateTime start = DateTime.Now;
             while (!stopping)
             {
-                long currentRowVersion = (long)session.ExecuteScalar(StringResources.GetString(24597), new object[] { connection.Controller.Id });
+                long currentRowVersion = (long)session.ExecuteScalar(StringResources.GetString(24597), new object[] { connection.Controller.ID });
                 if (currentRowVersion >= rowVersion)
                 {
                     return true;
@@ -887,15 +887,15 @@ namespace Holders
                 default:
                     return;
                 case 0:
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RowVersionState(rowVersion, false, null), false, false);
                     return;
                 case 1:
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.UserRowVersionState(rowVersion, false, null), false, false);
                     return;
                 case 2:
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.AurmRowVersionState(rowVersion, false, null), false, false);
                     return;
             }
@@ -903,28 +903,28 @@ namespace Holders
 
         internal void RecordRowVersion(long rowVersion, int versionKind)
         {
-            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.Id);
+            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             long previousRowVersion = 0L;
             switch (versionKind)
             {
                 case 0:
                     previousRowVersion = state != null ? state.HighestRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedRowVersionState(rowVersion,
                             new ControllerStateHelper.RowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 1:
                     previousRowVersion = state != null ? state.HighestUserRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedUserRowVersionState(rowVersion,
                             new ControllerStateHelper.UserRowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 2:
                     previousRowVersion = state != null ? state.HighestAurmRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedAurmRowVersionState(rowVersion,
                             new ControllerStateHelper.AurmRowVersionState(rowVersion, false, null)), false, false);
                     break;
@@ -960,7 +960,7 @@ namespace Holders
 
         internal void FinishSync(uint syncIndex)
         {
-            ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+            ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                 new ControllerStateHelper.PendingCountState(0, true, new ControllerStateHelper.SyncFinishedState(syncIndex, null)), true, false);
             // Releases the sync thread waiting in WaitForSyncEnd.
             connectionEstablishedEvent.Set();
@@ -982,7 +982,7 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 session.SetPartition(Controller.PartitionId);
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
                 foreach (ChannelDataCommand.Item item in command.Items)
@@ -1092,7 +1092,7 @@ namespace Holders
                             // PendingOutOfBandControllerWrite is saved before the operation is
                             // queued, so the row exists by the time the channel handles it.
                             operation.RowVersion = 0L;
-                            var pendingWrite = new PendingOutOfBandControllerWrite(entity.Id, Controller.Id);
+                            var pendingWrite = new PendingOutOfBandControllerWrite(entity.Id, Controller.ID);
                             operation.SetPendingWrite(pendingWrite);
                             session.Save(pendingWrite);
                             commandChannel.Enqueue(operation);
@@ -1182,7 +1182,7 @@ namespace Holders
             {
                 session.SetPartition(Controller.PartitionId);
                 bool usersManagedExternally = ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.ExternalUserManagement);
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
                 foreach (GenericCommand.Item item in command.Items)
@@ -1318,7 +1318,7 @@ namespace Holders
                 // review.
                 if (ServerRole.IsMasterServer())
                 {
-                    ControllerCoordinator.Instance.PublishMessage(new NotificationMessage(NotificationTypes.Warning, Controller.Id,
+                    ControllerCoordinator.Instance.PublishMessage(new NotificationMessage(NotificationTypes.Warning, Controller.ID,
                         TranslationHelper.Translate(StringResources.GetString(27815)),
                         TranslationHelper.Translate(StringResources.GetString(27876))));
                 }

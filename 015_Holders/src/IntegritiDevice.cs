@@ -27,7 +27,7 @@ namespace Holders
         protected SocketConnection Channel = new SocketConnection();
 
         // Received packets waiting to be collected. They are handed out one at a time.
-        protected Queue<WellevioPacketMessage> PendingPackets = new Queue<WellevioPacketMessage>();
+        protected Queue<SkytunnelEnvelope> PendingPackets = new Queue<SkytunnelEnvelope>();
 
         // Get the Path type for this device (this is needed for the ThreadControl classes)
         public WELLEVIO_PATH_TYPES_T PathType
@@ -135,13 +135,13 @@ namespace Holders
         }
 
         // Send a block of IP data on the wire
-        public void WriteFrame(WellevioPacketMessage request, string macAddress)
+        public void WriteFrame(SkytunnelEnvelope request, string macAddress)
         {
             // The buffer is sized from PacketSize, and the whole buffer is sent regardless of the
             // count CreateRawPacket reports.
-            byte[] sendBuffer = new byte[request.PacketSize];
+            byte[] sendBuffer = new byte[request.Length];
             int sendCount = 0;
-            request.CreateRawPacket(sendBuffer, ref sendCount);
+            request.TryWriteTo(sendBuffer, ref sendCount);
 
             // A synchronous send, so the caller blocks until the socket accepts the data. It needs
             // Attach to have been called first.
@@ -152,7 +152,7 @@ namespace Holders
         /// Blocks the caller for up to the timeout in milliseconds until a packet is queued, and
         /// returns null if none arrives in time.
         /// </summary>
-        public WellevioPacketMessage DequeueFrame(string serialNumber, int timeout)
+        public SkytunnelEnvelope DequeueFrame(string serialNumber, int timeout)
         {
             lock (PendingPackets)
             {
@@ -196,16 +196,16 @@ namespace Holders
 
     public sealed class PacketReceivedEventArgs : EventArgs
     {
-        private WellevioPacketMessage _packet;
+        private SkytunnelEnvelope _packet;
         private string _serialNumber;
 
-        public PacketReceivedEventArgs(WellevioPacketMessage packet, string serialNumber = null)
+        public PacketReceivedEventArgs(SkytunnelEnvelope packet, string serialNumber = null)
         {
             Packet = packet;
             SerialNumber = serialNumber;
         }
 
-        public WellevioPacketMessage Packet
+        public SkytunnelEnvelope Packet
         {
             get { return _packet; }
             private set { _packet = value; }

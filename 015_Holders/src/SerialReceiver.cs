@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -64,11 +65,11 @@ namespace Holders
         }
 
 
-        public void WriteFrame(WellevioPacketMessage packet, string context)
+        public void WriteFrame(SkytunnelEnvelope packet, string context)
         {
-            byte[] packetbits = new byte[packet.PacketLength];
+            byte[] packetbits = new byte[packet.Length];
             int count = 0;
-            packet.NetToBytes(packetbits, ref count);
+            packet.TryWriteTo(packetbits, ref count);
             _connection.Write(packetbits, 0, packetbits.Length);
         }
 
@@ -77,11 +78,11 @@ namespace Holders
             _connection.Close();
         }
 
-        protected Queue<WellevioPacketMessage> pendingFrames = new Queue<WellevioPacketMessage>();
+        protected Queue<SkytunnelEnvelope> pendingFrames = new Queue<SkytunnelEnvelope>();
 
-        public WellevioPacketMessage DequeueFrame(string context, int timeoutMs )
+        public SkytunnelEnvelope DequeueFrame(string context, int timeoutMs )
         {
-            Queue<WellevioPacketMessage> queue = pendingFrames;
+            Queue<SkytunnelEnvelope> queue = pendingFrames;
             bool lockTaken = false;
             try
             {
@@ -106,13 +107,13 @@ namespace Holders
             }
         }
 
-        private void OnPacketReceived(WellevioPacketMessage packet)
+        private void OnPacketReceived(SkytunnelEnvelope packet)
         {
             // Frames are queued only while IsOpen reports true; the FrameReceived event is raised
             // either way.
             if (IsOpen(null))
             {
-                Queue<WellevioPacketMessage> queue = pendingFrames;
+                Queue<SkytunnelEnvelope> queue = pendingFrames;
                 bool lockTaken = false;
                 try
                 {
@@ -161,7 +162,7 @@ namespace Holders
                     // to size the payload buffer.
                     byte[] header = new byte[8];
                     _connection.Read(header, 0, header.Length);
-                    FrameHeader packet = FrameHeader.BytesToNewNetworkPacket(header, 0);
+                    PacketHeader packet = PacketDecoder.Parse(header, 0);
                     string dummy = "";
                     // A header that fails validation ends the thread at once, so no Disconnected
                     // error follows the Faulted one raised by OnIrReadError.
@@ -171,9 +172,9 @@ namespace Holders
                         return;
                     }
                     // Payload size is the declared packet length minus the header length.
-                    byte[] data = new byte[packet.PacketLength - FrameHeader.WELLEVIO_HEADER_LENGTH];
+                    byte[] data = new byte[packet.PacketSize - PacketHeader.HeaderSize];
                     _connection.Read(data, 0, data.Length);
-                    WellevioPacketMessage wellevio = new WellevioPacketMessage(packet, data);
+                    SkytunnelEnvelope wellevio = new SkytunnelEnvelope(packet, data);
 
                     OnPacketReceived(wellevio);
 

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -64,7 +65,7 @@ namespace Holders
 
 
 
-        private void TriggerPacketReceivedEvent(WellevioPacketMessage pkt)
+        private void TriggerPacketReceivedEvent(SkytunnelEnvelope pkt)
         {
             // Copy the delegate first so a listener unsubscribing on another thread cannot make it
             // null between the check and the call.
@@ -325,8 +326,8 @@ namespace Holders
 
                     Buffer.BlockCopy(e.Buffer, parseRef + FrameHeader.RAW_PKT_OFFSET, xfer, 0, pkt_raw.RawPacketSize - FrameHeader.RAW_PKT_OFFSET);
 
-                    WellevioPacketMessage pkt = new WellevioPacketMessage(pkt_raw, xfer); // Load new Packet with this packet's information
-                    pkt.ReceivedTime = DateTime.Now;
+                    SkytunnelEnvelope pkt = new SkytunnelEnvelope(pkt_raw, xfer); // Load new Packet with this packet's information
+                    pkt.TimeReceived = DateTime.Now;
 
                     TriggerPacketReceivedEvent(pkt);
 

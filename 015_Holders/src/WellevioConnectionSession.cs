@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -26,7 +27,7 @@ namespace Holders
 		public string LatestStatusUpdate { get; set; }
 
 		readonly object myGetReceivedWellevioLock = new object();
-		readonly Queue<WellevioPacketMessage> myReceivedWellevioPackets = new Queue<WellevioPacketMessage>();
+		readonly Queue<SkytunnelEnvelope> myReceivedWellevioPackets = new Queue<SkytunnelEnvelope>();
 		internal void UpdateStatus(ConnectionState newStatus)
 		{
 			// Returns early without logging or waking waiters when the status is unchanged, so
@@ -80,7 +81,7 @@ namespace Holders
 			}
 		}
 
-		internal void ReceiveWellevioPacket(WellevioPacketMessage skyTunnelPacket)
+		internal void ReceiveWellevioPacket(SkytunnelEnvelope skyTunnelPacket)
 		{
 			// When queueing is off, packets are dropped rather than buffered.
 			if (!PutReceivedWellevioPacketsInQueue)
@@ -94,7 +95,7 @@ namespace Holders
 		}
 
 		// Returns the next packet that has been received from the client.
-		internal WellevioPacketMessage GetNextReceivedWellevioPacket(int timeoutMilliseconds)
+		internal SkytunnelEnvelope GetNextReceivedWellevioPacket(int timeoutMilliseconds)
 		{
 			lock (myReceivedWellevioPackets)
 			{

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using Platform = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace Holders
@@ -8,7 +9,7 @@ namespace Holders
 	/// </summary>
 	public sealed class WellevioPacketBinding
 	{
-		public WellevioPacketBinding(WellevioPacketMessage wellevioPacket, Platform.SkytunnelPacketExtension wellevioPacketExtension)
+		public WellevioPacketBinding(SkytunnelEnvelope wellevioPacket, Platform.SkytunnelPacketExtension wellevioPacketExtension)
 		{
 			WellevioPacketExtension = wellevioPacketExtension;
 			WellevioPacket = wellevioPacket;
@@ -16,6 +17,6 @@ namespace Holders
 
 		public Platform.SkytunnelPacketExtension WellevioPacketExtension { get; private set; }
 
-		public WellevioPacketMessage WellevioPacket { get; private set; }
+		public SkytunnelEnvelope WellevioPacket { get; private set; }
 	}
 }

@@ -1,0 +1,12 @@
+namespace Holders
+{
+    /// <summary>Why a controller connection (socket or serial link) stopped: the reason its error events name.</summary>
+    public enum ConnectionState2
+    {
+        Closed,
+        Disconnected,
+        Faulted,
+        InvalidPacket,
+        Reset,
+    }
+}
