@@ -66,7 +66,7 @@ namespace App.Maintenance
 
             m_selectedArm = histogramType.ToString();
 
-            DbProviderExtensions.GetHistogramWriter(m_connection).LoadHistogram(m_connection, histogramType, m_selectedArm);
+            DbProviderExtensions.GetHistogramWriter(m_connection).WriteHistogram(m_connection, histogramType, m_selectedArm);
             updateStatus();
         }
        
@@ -80,7 +80,7 @@ namespace App.Maintenance
             try {
                 DataSet ds = new DataSet();
 
-                var da = DbProviderExtensions.GetHistogramWriter(m_connection).GetDataAdapter(m_connection.CreateCommand(), query);
+                var da = DbProviderExtensions.GetHistogramWriter(m_connection).CreateDataAdapter(m_connection.CreateCommand(), query);
                 var rows = da.Fill(ds);
                 // An empty result set leaves the chart and pickers unchanged, and the status label
                 // stays showing.
