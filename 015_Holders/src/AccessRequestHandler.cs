@@ -153,8 +153,8 @@ namespace Holders
             var command = new ConnectionChangeArgs(HandlerChannel);
             command.EndPoint = new IPEndPoint(address, ConnectPort);
             command.Status = ConnectStatus;
-            Logger.LogSource(DetailLevel, StringResources.GetString(4295), string.Format(StringResources.GetString(41567), Connection.Controller.Name, address));
-            Logger.LogSource(DetailLevel, StringResources.GetString(4295), command.Description);
+            Log.WriteNamed(DetailLevel, StringResources.GetString(4295), string.Format(StringResources.GetString(41567), Connection.Controller.Name, address));
+            Log.WriteNamed(DetailLevel, StringResources.GetString(4295), command.Description);
             SendMessage(command, null);
         }
 
@@ -479,7 +479,7 @@ namespace Holders
 
         private void HandleConnectionChange(ConnectionChangeArgs change)
         {
-            Logger.LogSource(DetailLevel, StringResources.GetString(4295), change.Description);
+            Log.WriteNamed(DetailLevel, StringResources.GetString(4295), change.Description);
             Connection.RaiseMessageReceived(change);
         }
 

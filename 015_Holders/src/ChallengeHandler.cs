@@ -156,7 +156,7 @@ namespace Holders
                 {
                     User userTarg = s.GetObject<User>(issuedForOperatorId);
                     Door door = s.GetObject<Door>(dId);
-                    log.Log(StringResources.GetString(114), userTarg?.Name ?? StringResources.GetString(165), doorDirection.ToString(), door?.Name ?? StringResources.GetString(184));
+                    log.AppendToMessage(StringResources.GetString(114), userTarg?.Name ?? StringResources.GetString(165), doorDirection.ToString(), door?.Name ?? StringResources.GetString(184));
                     if (userTarg != null)
                     {
                         if (door != null)
@@ -195,7 +195,7 @@ namespace Holders
                         && cde.AppliesTo(doorDirection))).ToList();
             if (!ControllerCoordinator.Instance.Licence.Check(FeatureType.AllowChallenges))
             {
-                innerLog.Log(StringResources.GetString(203));
+                innerLog.AppendToMessage(StringResources.GetString(203));
                 this.SendResponse(processedChallengeMessage);
                 return;
             }
@@ -319,7 +319,7 @@ namespace Holders
                     {
                         bool approve = (result == CustomEnhancement.AccessResult.Grant);
                         ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerId, processedChallengeMessage.SourceSessionId, processedChallengeMessage.ChallengeId, approve));
-                        innerLog.Log(StringResources.GetString(264), step.name ?? "", result.ToString());
+                        innerLog.AppendToMessage(StringResources.GetString(264), step.name ?? "", result.ToString());
                         return true;
                     }
                 }
@@ -409,7 +409,7 @@ namespace Holders
             {
                 using (AutoLog log = new AutoLog(LogLevel.Verbose, StringResources.GetString(50564)))
                 {
-                    log.Log(StringResources.GetString(114), this.user?.Name ?? StringResources.GetString(165), this.doorDirection.ToString(), this.door?.Name ?? StringResources.GetString(184));
+                    log.AppendToMessage(StringResources.GetString(114), this.user?.Name ?? StringResources.GetString(165), this.doorDirection.ToString(), this.door?.Name ?? StringResources.GetString(184));
                     if (!this.handler.TestAllowedAccess(this.user, this.door, this.message, log))
                     {
                         this.handler.ProcessChallenge(this.user, this.door, this.message, this.doorDirection, log);

@@ -117,7 +117,7 @@ namespace Holders
                 }
                 catch (Exception e)
                 {
-                    Log(LogLevel.ERROR, e, StringResources.GetString(44649), controller.integritiController);
+                    Logger.Log(LogLevel.ERROR, e, StringResources.GetString(44649), controller.integritiController);
                 }
             }
             
@@ -143,7 +143,7 @@ namespace Holders
                         // unacknowledged records it is raised to a warning.
                         if (packet.Sequence % 500 == 0)
                         {
-                            Log(IsBacklogBelowLimit ? LogLevel.TRACE : LogLevel.WARNING, StringResources.GetString(51157),
+                            Logger.Log(IsBacklogBelowLimit ? LogLevel.TRACE : LogLevel.WARNING, StringResources.GetString(51157),
                                 controller.integritiController, packet.Sequence, queuedRecvMessages.Count);
                         }
                     }
@@ -245,7 +245,7 @@ namespace Holders
             // or reported.
             if (channel.m_fail_sequence == 0u || uint.MaxValue == channel.m_fail_sequence)
             {
-                Log(LogLevel.ERROR, StringResources.GetString(44792),
+                Logger.Log(LogLevel.ERROR, StringResources.GetString(44792),
                     controller.integritiController.DisplayName, channel.m_fail_sequence, channel.m_error);
                 return;
             }
@@ -261,7 +261,7 @@ namespace Holders
                 failed = queuedRecvMessages.Find(x => x.Sequence == channel.m_fail_sequence);
                 if (failed == null)
                 {
-                    Log(LogLevel.ERROR, StringResources.GetString(45042),
+                    Logger.Log(LogLevel.ERROR, StringResources.GetString(45042),
                         controller.integritiController.DisplayName, channel.m_fail_sequence, channel.m_error);
                     return;
                 }
@@ -397,7 +397,7 @@ namespace Holders
                 skytunnelSchemaProc.RecordRowVersion(rowVersion, slot);
                 return;
             }
-            Log(LogLevel.WARNING, StringResources.GetString(47587), controller.integritiController.DisplayName, slot);
+            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), controller.integritiController.DisplayName, slot);
         }
 
         private void confirmWrites(uint maxFailSequence, uint dbVersion)

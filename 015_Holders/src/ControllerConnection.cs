@@ -96,25 +96,25 @@ namespace Holders
             }
 
             string controllerName = controller.Controller.Name;
-            LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4552), controllerName), LogSender);
+            Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4552), controllerName), LogSender);
 
             // Controllers with firmware earlier than 25.1.45839 are never redirected.
             if (FirmwareVersionHelper.IsEarlierThan(controller.Controller.FirmwareVersion, 25, 1, 45839))
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4609), controllerName, StringResources.GetString(4664)));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4609), controllerName, StringResources.GetString(4664)));
                 return false;
             }
 
             if (!ControllerScaleLicensedFeaturesAreAvailable)
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4715), FeatureType.ControllerScaleAllocationOptions.ToString(), StringResources.GetString(1597)));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4715), FeatureType.ControllerScaleAllocationOptions.ToString(), StringResources.GetString(1597)));
                 return false;
             }
 
             // Only controllers currently connected over RemoteNetwork can be redirected.
             if (controller.CurrentConnectionType != Controller.ConnectionTypes.RemoteNetwork)
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(4778), controllerName, controller.CurrentConnectionType));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(4778), controllerName, controller.CurrentConnectionType));
                 return false;
             }
 
@@ -122,36 +122,36 @@ namespace Holders
             // 10, the 11th connected controller is the first one eligible to move.
             if (!ExceedsTolerance(0))
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(4948), controllerName, _connectedControllerCount, ConnectedControllersTolerance));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(4948), controllerName, _connectedControllerCount, ConnectedControllersTolerance));
                 return false;
             }
 
             ServerInfo info = FindBestServer();
             if (info == null)
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(5162), controllerName, StringResources.GetString(5340), CurrentServerName));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(5162), controllerName, StringResources.GetString(5340), CurrentServerName));
                 return false;
             }
 
-            LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(5369), info.ServerId, string.Join(StringResources.GetString(5575), info.IpAddressList)));
+            Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(5369), info.ServerId, string.Join(StringResources.GetString(5575), info.IpAddressList)));
 
             // Compares this server's surplus with the target's load. With 12 connected and a
             // tolerance of 10, the surplus is 2. A target holding 2 or more then stops the move,
             // so a controller is only moved to a server whose load is below the surplus.
             if (!ExceedsTolerance(info.ControllerCount))
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(5578), controllerName, info.ControllerCount, ConnectedControllersTolerance));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(5578), controllerName, info.ControllerCount, ConnectedControllersTolerance));
                 return false;
             }
 
             var ipAddress = ResolveIPAddress(info.IpAddressList);
             if (ipAddress == null)
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(5842), CurrentServerName, StringResources.GetString(5911)));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(5842), CurrentServerName, StringResources.GetString(5911)));
                 return false;
             }
 
-            LogHelper.Log(LogLevel.Debug, LogSender, StringResources.GetString(5956));
+            Log.WriteNamed(LogLevel.Debug, LogSender, StringResources.GetString(5956));
 
             // The event is invoked without a null check. If no handler is subscribed, this throws
             // after every check has passed.
@@ -306,7 +306,7 @@ namespace Holders
 
             if (args.IsDisconnected)
             {
-                LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6042), DescribeController(controller), StringResources.GetString(1597)));
+                Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6042), DescribeController(controller), StringResources.GetString(1597)));
                 // A disconnect without a retry delay is logged only and gets no retry.
                 if (args.HasRetryDelay)
                 {
@@ -314,7 +314,7 @@ namespace Holders
                     // becomes 2.
                     interval = TimeSpan.FromSeconds(args.RetryDelay);
                     intervalSeconds = (int)interval.TotalSeconds;
-                    LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(6125), DescribeController(controller), (int)args.RetryDelay));
+                    Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(6125), DescribeController(controller), (int)args.RetryDelay));
                     RequestRetryOnFailureConnectivity(controller, intervalSeconds);
                     return;
                 }
@@ -324,13 +324,13 @@ namespace Holders
                 // A rejected connection is logged but never retried.
                 if (args.IsRejected)
                 {
-                    LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6240), DescribeController(controller), StringResources.GetString(1597)));
+                    Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6240), DescribeController(controller), StringResources.GetString(1597)));
                     return;
                 }
 
                 if (args.IsTimedOut)
                 {
-                    LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6315), DescribeController(controller), StringResources.GetString(1597)));
+                    Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6315), DescribeController(controller), StringResources.GetString(1597)));
                     // Timed out, refused and failed connections all use a fixed 5 second retry.
                     interval = TimeSpan.FromSeconds(5d);
                     RequestRetryOnFailureConnectivity(controller, (int)interval.TotalSeconds);
@@ -339,7 +339,7 @@ namespace Holders
 
                 if (args.IsRefused)
                 {
-                    LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6384), DescribeController(controller), StringResources.GetString(1597)));
+                    Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6384), DescribeController(controller), StringResources.GetString(1597)));
                     interval = TimeSpan.FromSeconds(5d);
                     RequestRetryOnFailureConnectivity(controller, (int)interval.TotalSeconds);
                     return;
@@ -347,7 +347,7 @@ namespace Holders
 
                 if (args.IsFailed)
                 {
-                    LogHelper.Log(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6459), DescribeController(controller), StringResources.GetString(1597)));
+                    Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(6459), DescribeController(controller), StringResources.GetString(1597)));
                     interval = TimeSpan.FromSeconds(5d);
                     RequestRetryOnFailureConnectivity(controller, (int)interval.TotalSeconds);
                 }
@@ -401,7 +401,7 @@ namespace Holders
         {
             // This log call uses controller before the null check below, so the null check cannot
             // guard it.
-            LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(50687), DescribeController(controller), controller != null, controller.IsStopped));
+            Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(50687), DescribeController(controller), controller != null, controller.IsStopped));
 
             if (controller != null)
             {
@@ -421,7 +421,7 @@ namespace Holders
                 timer.Dispose();
             }
 
-            LogHelper.Log(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(50859), DescribeController(controller), controller != null, controller.IsStopped));
+            Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(50859), DescribeController(controller), controller != null, controller.IsStopped));
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Holders {
                 // any other value, or a missing one (default 1), gives 30 minutes. A second
                 // unknown panel inside that window is logged and gets no connection.
                 if ((System.DateTime.Now - lastControllerCreated).TotalMinutes < interval) {
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Info,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Info,
                         StringResources.GetString(15959), new object[] { serialNumber.ToString(), channel.ComponentName });
 
                     return null;
@@ -91,7 +91,7 @@ namespace Holders {
             if (serialNumber == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16452) + description));
 
-            IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
+            IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
                 StringResources.GetString(16705), new object[] { serialNumber });
 
             using (var session = ControllerCoordinator.Instance.CreateOrmSession()) {
@@ -127,7 +127,7 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17016) + description));
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17111), new object[] { serialNumber });
 
@@ -170,7 +170,7 @@ namespace Holders {
 
                     channel.WriteFrame(outgoing, serialNumber.ToString());
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17537), new object[] { serialNumber });
 
@@ -206,7 +206,7 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17936) + description));
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18015), new object[] { serialNumber });
 
@@ -301,13 +301,13 @@ namespace Holders {
                     // including any wait in DequeueFrame.
                     connection.UpdateLatency(stopwatch.Elapsed);
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18941), new object[] { controller.Name, serialNumber, (int) connection.Latency.TotalMilliseconds });
 
                     return connection;
                 } catch (System.Exception ex) {
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Error,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Error,
                         StringResources.GetString(16672), ex, StringResources.GetString(19137),
                         new object[] { serialNumber });
 

@@ -684,7 +684,7 @@ namespace Holders
         /// </summary>
         private void OnBusMessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            AutoLog autoLog = Log.Begin(LogLevel.Info, StringResources.GetString(3809), e.Message);
+            AutoLog autoLog = new AutoLog(LogLevel.Info, StringResources.GetString(3809), e.Message);
 
             try
             {
@@ -983,7 +983,7 @@ namespace Holders
             // others are logged at debug level and skipped.
             if (connection == null || !connection.IsOnline)
             {
-                Log.WriteTopic(LogLevel.Debug, StringResources.GetString(4295), StringResources.GetString(4324));
+                Log.WriteNamed(LogLevel.Debug, StringResources.GetString(4295), StringResources.GetString(4324));
                 return;
             }
 

@@ -1015,8 +1015,8 @@ namespace Holders
                 long globalId = EntityIdResolver.Resolve(item.Reference, Controller, StringResources.GetString(26271));
                 using (AutoLog autoLog = new AutoLog(LogLevel.Debug, StringResources.GetString(26312), Controller.ToString(), item.Reference))
                 {
-                    autoLog.WarningThreshold = 100L;
-                    autoLog.ErrorThreshold = 1000L;
+                    autoLog.WarningIfLongerThanMS(100L);
+                    autoLog.ErrorIfLongerThanMS(1000L);
                     switch (Controller.UploadSyncBehaviour)
                     {
                         // In SkipCommsTasks mode, comms tasks and their actions go through the
@@ -1056,11 +1056,11 @@ namespace Holders
                             if (entity == null)
                             {
                                 commandChannel.Enqueue(new SyncOperation(SyncOperation.OperationType.Refresh, Controller, item.Reference));
-                                autoLog.Write(StringResources.GetString(26365));
+                                autoLog.AppendToMessage(StringResources.GetString(26365));
                                 return;
                             }
 
-                            autoLog.Write(StringResources.GetString(26452), entity.ToString());
+                            autoLog.AppendToMessage(StringResources.GetString(26452), entity.ToString());
                             var processor = new EntitySyncProcessor(session, null);
                             processor.AddEntity(entity, new List<IXLAVO.Integriti.DbObjects.Controller> { Controller });
                             List<SyncOperation> operations = processor.GetOperations();
@@ -1069,13 +1069,13 @@ namespace Holders
                             // to asking the panel for its copy.
                             if (operations.Count != 1 || operations.First().Data == null || operations.First().Data.Length < 12)
                             {
-                                autoLog.Write(StringResources.GetString(26463), operations.Count);
+                                autoLog.AppendToMessage(StringResources.GetString(26463), operations.Count);
                                 if (operations.Count > 0)
                                 {
                                     string dataLength = operations.First().Data != null
                                         ? operations.First().Data.Length.ToString()
                                         : StringResources.GetString(20866);
-                                    autoLog.Write(StringResources.GetString(26588), dataLength);
+                                    autoLog.AppendToMessage(StringResources.GetString(26588), dataLength);
                                 }
                                 QueueRefresh(item.Reference, null, item.Sequence);
                                 return;
@@ -1084,7 +1084,7 @@ namespace Holders
                             SyncOperation operation = operations.Single();
                             if (IsSameData(item, operation))
                             {
-                                autoLog.Write(StringResources.GetString(26617));
+                                autoLog.AppendToMessage(StringResources.GetString(26617));
                                 return;
                             }
 
@@ -1096,7 +1096,7 @@ namespace Holders
                             operation.SetPendingWrite(pendingWrite);
                             session.Save(pendingWrite);
                             commandChannel.Enqueue(operation);
-                            autoLog.Write(StringResources.GetString(26660));
+                            autoLog.AppendToMessage(StringResources.GetString(26660));
                             break;
                     }
                 }
@@ -1121,7 +1121,7 @@ namespace Holders
                 commandChannel.Enqueue(new SyncOperation(SyncOperation.OperationType.Refresh, Controller, item.Reference));
                 if (autoLog != null)
                 {
-                    autoLog.Write(StringResources.GetString(26365));
+                    autoLog.AppendToMessage(StringResources.GetString(26365));
                 }
             }
         }

@@ -56,7 +56,7 @@ namespace Holders
                     // A second handle for the same controller replaces the first; the old
                     // connection is stopped when it differs from the new one, and any error from
                     // that is ignored.
-                    Log(LogLevel.ERROR, StringResources.GetString(329), c.Controller.ToString(), c.ControllerRef?.ToString() ?? "", s.ControllerRef?.ToString() ?? "");
+                    Logger.Log(LogLevel.ERROR, StringResources.GetString(329), c.Controller.ToString(), c.ControllerRef?.ToString() ?? "", s.ControllerRef?.ToString() ?? "");
 
                     try
                     {
@@ -92,7 +92,7 @@ namespace Holders
                 ControllerSync s;
                 if (!_ControllerServerData.TryGetValue(c.Controller.ID, out s))
                 {
-                    Log(LogLevel.ERROR, StringResources.GetString(677), c.Controller.ToString());
+                    Logger.Log(LogLevel.ERROR, StringResources.GetString(677), c.Controller.ToString());
                     return;
                 }
 
@@ -100,7 +100,7 @@ namespace Holders
                 // replaced connection leaves the new one in place.
                 if (c != s)
                 {
-                    Log(LogLevel.ERROR, StringResources.GetString(883), c.Controller.ToString());
+                    Logger.Log(LogLevel.ERROR, StringResources.GetString(883), c.Controller.ToString());
                     return;
                 }
 
@@ -139,7 +139,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log(LogLevel.CRITICAL, ex, StringResources.GetString(1103));
+                Logger.Log(LogLevel.CRITICAL, ex, StringResources.GetString(1103));
             }
         }
 
@@ -167,7 +167,7 @@ namespace Holders
             // watermarks stay as they are.
             if (changes.Count == 0 && watermarks.HighestRowVersion == 0 && watermarks.HighestUserRowVersion == 0 && watermarks.HighestAurmRowVersion == 0)
             {
-                Log(LogLevel.WARNING, StringResources.GetString(1178), handles.Count, watermarks.MinHighestModelRowVersionGenerated, watermarks.MinHighestAurmUserModelRowVersionGenerated, watermarks.MinHighestUserModelRowVersionGenerated);
+                Logger.Log(LogLevel.WARNING, StringResources.GetString(1178), handles.Count, watermarks.MinHighestModelRowVersionGenerated, watermarks.MinHighestAurmUserModelRowVersionGenerated, watermarks.MinHighestUserModelRowVersionGenerated);
                 return;
             }
 
@@ -295,7 +295,7 @@ namespace Holders
                     }
                     catch (Exception ex)
                     {
-                        Log(LogLevel.ERROR, ex, StringResources.GetString(1696), change);
+                        Logger.Log(LogLevel.ERROR, ex, StringResources.GetString(1696), change);
                         ControllerCoordinator.Instance.RaiseReview(ReviewBase.Transitions.CONTROLLER_SYNC_ERROR, ReviewBase.Levels.ERROR, DateTime.Now,
                             string.Format(StringResources.GetString(1789), change, ex.Message));
                     }
@@ -729,7 +729,7 @@ namespace Holders
                     // the watermark still moves past them.
                     if (type == null)
                     {
-                        Log(LogLevel.WARNING, StringResources.GetString(2422), group.Count().ToString(), group.Key.ToString());
+                        Logger.Log(LogLevel.WARNING, StringResources.GetString(2422), group.Count().ToString(), group.Key.ToString());
                     }
                     else
                     {
@@ -776,7 +776,7 @@ namespace Holders
                 List<ControllerSync> ready = _ControllerServerData.Values.Where(p => p.IsPeripheralConnected()).ToList();
                 if (ready.Count != _ControllerServerData.Count)
                 {
-                    Log(LogLevel.DEBUG, StringResources.GetString(2585), _ControllerServerData.Count - ready.Count);
+                    Logger.Log(LogLevel.DEBUG, StringResources.GetString(2585), _ControllerServerData.Count - ready.Count);
                 }
                 return ready;
             }
