@@ -338,7 +338,7 @@ namespace Holders
                     command.Activate = false;
                     break;
                 default:
-                    Globals.lastAppLog.Message(LogLevel.WARNING, StringResources.GetString(39575), this.ToString(), message.EdgeType);
+                    Logger.Log(LogLevel.WARNING, StringResources.GetString(39575), this.ToString(), message.EdgeType);
                     return;
             }
 
@@ -352,7 +352,7 @@ namespace Holders
                     m_osdpConverter.SetMessage(command.SequenceId, message);
                 });
 
-            Globals.lastAppLog.Message(LogLevel.DEBUG2, StringResources.GetString(39783),
+            Logger.Log(LogLevel.DEBUG2, StringResources.GetString(39783),
                 action.m_type.ToString(), Connection.Controller.Name, seq);
         }
 
@@ -405,7 +405,7 @@ namespace Holders
 
             int seq = SendMessage(command, null);
 
-            Globals.lastAppLog.Message(LogLevel.DEBUG2, StringResources.GetString(39783),
+            Logger.Log(LogLevel.DEBUG2, StringResources.GetString(39783),
                 message.ActionType.ToString(), Connection.Controller.Name, seq);
         }
 
@@ -423,7 +423,7 @@ namespace Holders
 
             int seq = SendMessage(command, null);
 
-            Globals.lastAppLog.Message(LogLevel.DEBUG2, StringResources.GetString(39874),
+            Logger.Log(LogLevel.DEBUG2, StringResources.GetString(39874),
                Connection.Controller.Name, seq);
         }
 
@@ -466,7 +466,7 @@ namespace Holders
 
             int seq = SendMessage(command, null);
 
-            Globals.lastAppLog.Message(LogLevel.DEBUG2, StringResources.GetString(39783),
+            Logger.Log(LogLevel.DEBUG2, StringResources.GetString(39783),
                action.ToString(), Connection.Controller.Name, seq);
         }
         #endregion
@@ -502,7 +502,7 @@ namespace Holders
 
             if (message == null)
             {
-                Globals.lastAppLog.Message(LogLevel.WARNING, StringResources.GetString(39991),
+                Logger.Log(LogLevel.WARNING, StringResources.GetString(39991),
                     this.ToString(), reply.SequenceRef);
                 return;
             }
@@ -572,7 +572,7 @@ namespace Holders
 
             if (message == null)
             {
-                Globals.lastAppLog.Message(LogLevel.WARNING, StringResources.GetString(39991),
+                Logger.Log(LogLevel.WARNING, StringResources.GetString(39991),
                     this.ToString(), reply.ToString());
                 return;
             }

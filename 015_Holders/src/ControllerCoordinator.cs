@@ -426,7 +426,7 @@ namespace Holders
                 // Three cases: beyond 60 001 ms plus the interval uses the fixed text; under 30 s
                 // gives no text; otherwise the delay is formatted in whole seconds.
                 lastUpdateText = sinceLastUpdate > TimeSpan.FromMilliseconds(60001 + controller.UpdateIntervalMs)
-                    ? Localizer.Translate(StringResources.GetString(3416))
+                    ? IXLAVO.Util.TS.Translate(StringResources.GetString(3416))
                     : sinceLastUpdate < TimeSpan.FromSeconds(30d)
                         ? ""
                         : string.Format(StringResources.GetString(3367), TimeSpan.FromSeconds((int)sinceLastUpdate.TotalSeconds).ToString());
@@ -532,7 +532,7 @@ namespace Holders
                     }
                     else
                     {
-                        replacedText = string.Concat(StringResources.GetString(3618), Localizer.Translate(StringResources.GetString(3621)));
+                        replacedText = string.Concat(StringResources.GetString(3618), IXLAVO.Util.TS.Translate(StringResources.GetString(3621)));
                     }
                 }
 

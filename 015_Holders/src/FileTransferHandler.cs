@@ -85,7 +85,7 @@ namespace Holders
                         // The transfer keeps the file bytes loaded here. The data itself is sent
                         // only after the controller accepts the WRITE request.
                         fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.GetFileInfo(), fileData.GetFileData());
-                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.GetFileInfo(), LanguageTranslator.Translate(StringResources.GetString(13940)));
+                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.GetFileInfo(), IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
                         ControllerCoordinator.Instance.PublishMessage(statusMessage);
                     }
                     finally
@@ -100,7 +100,7 @@ namespace Holders
                 case FileAction.Abort:
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
                     FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), "");
-                    currentUpdate.WithDescription(LanguageTranslator.Translate(StringResources.GetString(13995)));
+                    currentUpdate.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(13995)));
                     currentUpdate.WithResult(FileIOError.UNKNOWN);
                     coordinator.PublishMessage(currentUpdate);
                     // Clearing the transfer means later DATA results for it publish nothing.
@@ -286,7 +286,7 @@ namespace Holders
                     }
                     else
                     {
-                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), LanguageTranslator.Translate(StringResources.GetString(14127)));
+                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
                     }
                     break;
 
@@ -314,7 +314,7 @@ namespace Holders
                         {
                             fileTransferUpdateMessage.WithState(AsyncOperationState.FAILED);
                             fileTransferUpdateMessage.WithResult(apE.eResult.ToEnumValue<FileIOError>());
-                            fileTransferUpdateMessage.WithDescription(LanguageTranslator.Translate(StringResources.GetString(14194)));
+                            fileTransferUpdateMessage.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(14194)));
                         }
                         ControllerCoordinator.Instance.PublishMessage(fileTransferUpdateMessage);
                     }
@@ -412,21 +412,21 @@ namespace Holders
                     break;
                 case WELLEVIO_UPDATE_STATUS_T.NACK:
                     aRetError = FileIOError.REJECTED;
-                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14392));
+                    aMessageString = IXLAVO.Util.TS.Translate(StringResources.GetString(14392));
                     break;
                 case WELLEVIO_UPDATE_STATUS_T.WRONG_INDEX:
                     aRetError = FileIOError.BAD_STATE;
-                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14461));
+                    aMessageString = IXLAVO.Util.TS.Translate(StringResources.GetString(14461));
                     break;
                 case WELLEVIO_UPDATE_STATUS_T.FAILED_TO_WRITE:
                     // FAILED_TO_WRITE maps to CLOCK_FAULT. Keep this mapping if clients already
                     // depend on the resulting code.
                     aRetError = FileIOError.CLOCK_FAULT;
-                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14528));
+                    aMessageString = IXLAVO.Util.TS.Translate(StringResources.GetString(14528));
                     break;
                 case WELLEVIO_UPDATE_STATUS_T.BUSY:
                     aRetError = FileIOError.LOCKED;
-                    aMessageString = LanguageTranslator.Translate(StringResources.GetString(14613));
+                    aMessageString = IXLAVO.Util.TS.Translate(StringResources.GetString(14613));
                     break;
 
                 default:
@@ -471,24 +471,24 @@ namespace Holders
                 switch (driveStatus.eState)
                 {
                     case WELLEVIO_DRIVE_STATUS_T.NOT_INSERTED:
-                        text = LanguageTranslator.Translate(StringResources.GetString(14947));
+                        text = IXLAVO.Util.TS.Translate(StringResources.GetString(14947));
                         break;
                     case WELLEVIO_DRIVE_STATUS_T.UNREADABLE_FORMAT:
-                        text = LanguageTranslator.Translate(StringResources.GetString(14954));
+                        text = IXLAVO.Util.TS.Translate(StringResources.GetString(14954));
                         break;
                     case WELLEVIO_DRIVE_STATUS_T.INSERTED_AND_READY:
-                        text = LanguageTranslator.Translate(StringResources.GetString(14965));
+                        text = IXLAVO.Util.TS.Translate(StringResources.GetString(14965));
                         break;
                     case WELLEVIO_DRIVE_STATUS_T.LOCKED:
-                        text = LanguageTranslator.Translate(StringResources.GetString(14992));
+                        text = IXLAVO.Util.TS.Translate(StringResources.GetString(14992));
                         break;
                     case WELLEVIO_DRIVE_STATUS_T.NOT_APPLICABLE:
-                        text = LanguageTranslator.Translate(StringResources.GetString(15005));
+                        text = IXLAVO.Util.TS.Translate(StringResources.GetString(15005));
                         break;
                     default:
                         // Unrecognised drive states still produce an entry with a generic
                         // translated text.
-                        text = LanguageTranslator.Translate(StringResources.GetString(15010));
+                        text = IXLAVO.Util.TS.Translate(StringResources.GetString(15010));
                         break;
                 }
 

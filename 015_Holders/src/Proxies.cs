@@ -11,6 +11,8 @@ namespace Holders
     // PortIdentity's hash and equality of its serial number and port.
     internal static class HashCodes { internal static int Hash(string value) => value.GetHashCode(); }
     internal static class Strings { internal static bool AreEqual(string a, string b) => string.Equals(a, b); }
+    // The firmware update's status texts, translated for the operator.
+    internal static class TranslateHolder { internal static string InvokeStatic(string text) => IXLAVO.Util.TS.Translate(text); }
 }
 
 namespace IR
