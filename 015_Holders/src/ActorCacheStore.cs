@@ -3,7 +3,7 @@ using IXLAVO.ORM;
 
 namespace Holders
 {
-    public sealed class ActorCacheStore : DataStoreBase
+    public sealed class ActorCacheStore : Singletons.DatabaseManager
     {
         public ActorCacheStore(ORMConfiguration configuration)
             : base(configuration)
@@ -11,9 +11,9 @@ namespace Holders
             CachingEnabled = true;
         }
 
-        protected override Actor ResolveActor(ISession session)
+        protected override Actor GetServerActor(ISession session)
         {
-            var aq = base.ResolveActor(session);
+            var aq = base.GetServerActor(session);
             // Changes are recorded against the session actor when one resolves; the
             // server-instance actor is only a fallback for when the session yields none.
             if (aq == null)
@@ -29,7 +29,7 @@ namespace Holders
             return aq;
         }
 
-        public override string GetKeyName()
+        public override string GetStatusText()
         {
             return ControllerCoordinator.Instance.StatusText;
         }

@@ -26,7 +26,7 @@ namespace Holders
     public sealed class ChallengeHandler : IDisposable
     {
         private ChallengeRequest pendingRequest = null;
-        private SystemConnection db;
+        private Singletons.DatabaseManager db;
         private readonly object securityAPILock = new object();
         private ConcurrentQueue<ChallengeRequest> postponedChallengesQueue = new ConcurrentQueue<ChallengeRequest>();
         private readonly RandomNumberGenerator cryptoRandom = RandomNumberGenerator.Create();
@@ -37,7 +37,7 @@ namespace Holders
         private ThrottledAction enhancementThrottle = new ThrottledAction(TimeSpan.FromMilliseconds(500d));
         
         
-        public ChallengeHandler(SystemConnection item)
+        public ChallengeHandler(Singletons.DatabaseManager item)
         {
             this.db = item;
         }
@@ -81,7 +81,7 @@ namespace Holders
             // Loads asynchronously, so challenges arriving before the load finishes are matched
             // against whatever the query already holds.
             this.challengeDefinitions.LoadAsync();
-            this.db.CurrentSession.MessageReceived += CurrentSession_MessageReceived;
+            this.db.MessagingServices.MessageReceived += CurrentSession_MessageReceived;
             // Initial load. Until it completes, the enhancement list is empty and challenges take
             // the direct path.
             this.enhancementThrottle.RunAsync(() => this.CustomRequestProcedureReevaluation(), true);
@@ -94,7 +94,7 @@ namespace Holders
         public void Dispose()
         {
             this.enhancementThrottle.Stop();
-            this.db.CurrentSession.MessageReceived -= this.CurrentSession_MessageReceived;
+            this.db.MessagingServices.MessageReceived -= this.CurrentSession_MessageReceived;
         }
         
         private void CurrentSession_MessageReceived(object sender, MessageReceivedEventArgs e)
@@ -117,7 +117,7 @@ namespace Holders
         /// </summary>
         private void onEnhancementChanged()
         {
-            var s = this.db.Snapshot();
+            var s = this.db.GetSession();
             try
             {
                 List<EnhancementResult> tempSecurity = new List<EnhancementResult>();
@@ -152,7 +152,7 @@ namespace Holders
         {
             using (AutoLog log = new AutoLog(LogLevel.Verbose, StringResources.GetString(59)))
             {
-                using (var s = this.db.Snapshot())
+                using (var s = this.db.GetSession())
                 {
                     User userTarg = s.GetObject<User>(issuedForOperatorId);
                     Door door = s.GetObject<Door>(dId);
@@ -268,7 +268,7 @@ namespace Holders
                 processedChallengeMessage.FailureMessage = ChallengeMessages.DefaultFailureMessage();
                 if (challengeDefinition.ShouldRaiseAlarm(approved))
                 {
-                    DrBuilder.RaiseChallengeCloudAlarm(this.db.CurrentSession, processedChallengeMessage);
+                    DrBuilder.RaiseChallengeCloudAlarm(this.db.MessagingServices, processedChallengeMessage);
                 }
             }
         }

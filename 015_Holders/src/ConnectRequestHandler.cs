@@ -14,13 +14,13 @@ namespace Holders
     /// </summary>
     public sealed class ConnectRequestHandler : ControllerConnectionBase, IDisposable
 	{
-		private DataStoreBase host;
+		private Singletons.DatabaseManager host;
 
 		/// <summary>
 		/// Create a new instance of this component.
 		/// </summary>
 		/// <param name="host"></param>
-		public ConnectRequestHandler(DataStoreBase host)
+		public ConnectRequestHandler(Singletons.DatabaseManager host)
 		{
 			this.host = host;
 		}

@@ -23,7 +23,7 @@ namespace Holders
             get { return _latestFirmwareByType; }
         }
 
-        internal void LoadFirmwareFiles(DataStoreBase dataStore)
+        internal void LoadFirmwareFiles(Singletons.DatabaseManager dataStore)
         {
             try
             {
@@ -33,7 +33,7 @@ namespace Holders
                     return;
                 }
 
-                using (ISession session = dataStore.OpenSession())
+                using (ISession session = dataStore.GetSession())
                 {
                     List<ControllerFileDataObject> autoCreatedFiles = session.CreateLinqQuery<ControllerFileDataObject>().Where(x => x.AutoCreated).ToList();
                     string requiredVersionText = ServerFirmware.RequiredVersion.ToString();
@@ -106,7 +106,7 @@ namespace Holders
             {
                 using (ISession session = ControllerCoordinator.Instance.DataStore.OpenSession())
                 {
-                    SystemSettings settings = DataStoreBase.GetSystemSettings(session);
+                    SystemSettings settings = Singletons.DatabaseManager.GetSystemSettings(session);
 
                     if (!LatestFirmwareByType.TryGetValue((ModuleType.Controller, UnibusType.Firmware), out var latestFirmware))
                     {

@@ -16,7 +16,7 @@ namespace Holders
     /// </summary>
     public sealed class ControllerConnection
     {
-        private readonly DataStoreBase _dataStore;
+        private readonly Singletons.DatabaseManager _dataStore;
         private readonly LicenseService _licenseService;
         private int _connectedControllerCount;
         private int _connectedControllersTolerance;
@@ -24,7 +24,7 @@ namespace Holders
         // Used for tracking connection reconnection timer.
         private readonly Dictionary<int, NonReEntrantTimer> _retryOnFailureTimers = new Dictionary<int, NonReEntrantTimer>();
 
-        public ControllerConnection(DataStoreBase dataStore, LicenseService licenseService, Guid currentServerId, string currentServerName = "")
+        public ControllerConnection(Singletons.DatabaseManager dataStore, LicenseService licenseService, Guid currentServerId, string currentServerName = "")
         {
             _dataStore = dataStore;
             _licenseService = licenseService;
@@ -182,7 +182,7 @@ namespace Holders
         /// <returns>The selected server, or null when no other server is available.</returns>
         public ServerInfo FindBestServer()
         {
-            using (ISession session = _dataStore.OpenSession())
+            using (ISession session = _dataStore.GetSession())
             {
                 // Servers are read once per call. Disabled servers are dropped before any
                 // selection happens.
@@ -377,9 +377,9 @@ namespace Holders
         /// </summary>
         public void LoadCurrentServer()
         {
-            using (ISession session = _dataStore.OpenSession())
+            using (ISession session = _dataStore.GetSession())
             {
-                CurrentServerId = DataStoreBase.GetCurrentServer(session).ID;
+                CurrentServerId = Singletons.DatabaseManager.GetCurrentServer(session).ID;
             }
         }
 

@@ -16,7 +16,7 @@ namespace Holders
     public sealed class ControllerConnection2 : ControllerConnectionBase
     {
         private bool stopRequested;
-        private HostContext hostContext;
+        private Singletons.DatabaseManager hostContext;
         private Thread workerThread;
         private IXLAVO.Integriti.DbObjects.Messages.MsgConnectRequest lastConnectRequest;
         private PortMonitor portMonitor = new PortMonitor();
@@ -31,7 +31,7 @@ namespace Holders
         /// <summary>
         /// Serial Service
         /// </summary>
-        public ControllerConnection2(HostContext context)
+        public ControllerConnection2(Singletons.DatabaseManager context)
         {
             this.hostContext = context;
             // Background thread, so it does not keep the process alive if Stop is never called.
@@ -42,7 +42,7 @@ namespace Holders
 
         public override void Start()
         {
-            this.hostContext.MessageBus.MessageReceived += new EventHandler<IXLAVO.ORM.MessageReceivedEventArgs>(this.OnMessageReceived);
+            this.hostContext.MessagingServices.MessageReceived += new EventHandler<IXLAVO.ORM.MessageReceivedEventArgs>(this.OnMessageReceived);
             this.portMonitor.PortsChanged += this.OnPortsChanged;
             this.portMonitor.Stop();
             this.workerThread.Start();
@@ -66,7 +66,7 @@ namespace Holders
 
         public override void Stop()
         {
-            this.hostContext.MessageBus.MessageReceived -= new EventHandler<IXLAVO.ORM.MessageReceivedEventArgs>(this.OnMessageReceived);
+            this.hostContext.MessagingServices.MessageReceived -= new EventHandler<IXLAVO.ORM.MessageReceivedEventArgs>(this.OnMessageReceived);
             this.portMonitor.Dispose();
             lock (this.syncRoot)
             {

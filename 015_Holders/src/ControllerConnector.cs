@@ -12,7 +12,7 @@ namespace Holders
     {
 
         #region constructor(s)
-        public ControllerConnector(DataStoreBase serverManager)
+        public ControllerConnector(Singletons.DatabaseManager serverManager)
         {
             this.serverManager = serverManager;
         }
@@ -73,7 +73,7 @@ namespace Holders
         }
         private void CheckControllers()
         {
-            var session = this.serverManager.NewSession;
+            var session = this.serverManager.GetSession();
             try
             {
                 var ThisServerInstance = ControllerCoordinator.Instance.ServerManager.ServerInstance;
@@ -151,7 +151,7 @@ namespace Holders
 
 
         #region private field(s)
-        private DataStoreBase serverManager;
+        private Singletons.DatabaseManager serverManager;
         private Thread hostThread;
         private bool stopping;
         private readonly AutoResetEvent resetWait = new AutoResetEvent(false);

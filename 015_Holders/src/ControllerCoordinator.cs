@@ -64,7 +64,7 @@ namespace Holders
 
             m_driverConnection = new DriverConnection(new DriverConfiguration(ConnectionString, ConnectionPlugin));
 
-            DbManager = (DataStoreBase)m_driverConnection.CreateDataStore();
+            DbManager = (Singletons.DatabaseManager)m_driverConnection.CreateDataStore();
 
             DataGenerator = new ControllerSyncService();
 
@@ -137,7 +137,7 @@ namespace Holders
         /// <summary>
         /// Manages information about the database.
         /// </summary>
-        public DataStoreBase DbManager { get; private set; }
+        public Singletons.DatabaseManager DbManager { get; private set; }
 
 
         public LicenseService LicenseManager { get; private set; }
@@ -213,12 +213,12 @@ namespace Holders
             {
                 // A new session is opened each pass and disposed in the finally, including on the
                 // continue path.
-                ISession DBSession = DbManager.CreateSession();
+                ISession DBSession = DbManager.GetSession();
 
                 try
                 {
                     LicenseService.LicenseState licenseState = LicenseManager.GetCurrentState();
-                    SystemSettings dbSystemSettings = DataStoreBase.GetSystemSettings(DBSession);
+                    SystemSettings dbSystemSettings = Singletons.DatabaseManager.GetSystemSettings(DBSession);
 
                     if (dbSystemSettings == null || licenseState != LicenseService.LicenseState.Ready)
                     {
@@ -269,8 +269,8 @@ namespace Holders
             LicenseManager.LoadLicense();
             SystemHealthMonitor.StartMonitoring();
             CommandQueue.CreateInstance(DbManager);
-            DbManager.RegisterServerType(ServerType.ControllerServer);
-            DbManager.MessageBus.Open();
+            DbManager.RegisterServer(ServerType.ControllerServer);
+            DbManager.MessagingServices.Start();
 
             m_discoverySyncTask = new DiscoverySyncTask(DbManager);
             m_discoverySyncTask.SetLicenseService(LicenseManager);
@@ -286,7 +286,7 @@ namespace Holders
 
             m_discoverySyncTask.Start();
 
-            DbManager.MessageBus.MessageReceived += OnBusMessageReceived;
+            DbManager.MessagingServices.MessageReceived += OnBusMessageReceived;
 
             ChallengeResponseManager.Start();
 
@@ -305,7 +305,7 @@ namespace Holders
 
         private void EnsureMinimumThreads()
         {
-            ISession session = DbManager.CreateSession();
+            ISession session = DbManager.GetSession();
 
             try
             {
@@ -375,10 +375,10 @@ namespace Holders
             TriggerService.Instance.Stop();
             ScheduleService.Instance.Stop();
             ChallengeResponseManager.Stop();
-            DbManager.MessageBus.Dispose();
+            DbManager.MessagingServices.Dispose();
             m_controllerDiscovery.Close();
             LicenseManager.Shutdown();
-            DbManager.MessageBus.MessageReceived -= OnBusMessageReceived;
+            DbManager.MessagingServices.MessageReceived -= OnBusMessageReceived;
 
             lock (m_lock)
             {
@@ -586,7 +586,7 @@ namespace Holders
 
             if (!skipSiteInfo)
             {
-                ISession write_session = DbManager.CreateSession();
+                ISession write_session = DbManager.GetSession();
 
                 try
                 {
@@ -640,7 +640,7 @@ namespace Holders
 
             if (actor == null)
             {
-                actor = DbManager.FindServerInstance().Actor;
+                actor = DbManager.ServerInstance.Actor;
             }
 
             Review review = Review.New(EventTime, actor, transition, severity, message, null);
@@ -667,13 +667,13 @@ namespace Holders
         /// <returns>A new db session</returns>
         internal ISession CreateOrmSession()
         {
-            return DbManager.CreateSession();
+            return DbManager.GetSession();
         }
 
 
         internal void PublishMessage(Message message)
         {
-            DbManager.MessageBus.Publish(message);
+            DbManager.MessagingServices.BroadcastMessage(message);
         }
 
 
@@ -793,7 +793,7 @@ namespace Holders
         {
             try
             {
-                ISession session = DbManager.CreateSession();
+                ISession session = DbManager.GetSession();
 
                 try
                 {
@@ -940,7 +940,7 @@ namespace Holders
 
         private void OnWriteControllerLicense(WriteControllerLicenseMessage JObject)
         {
-            ISession session = DbManager.CreateSession();
+            ISession session = DbManager.GetSession();
 
             try
             {

@@ -17,7 +17,7 @@ namespace Holders
 {
     public sealed class PanelSerialConnector : ControllerConnectionBase
     {
-        private readonly DataStoreBase dataStore;
+        private readonly Singletons.DatabaseManager dataStore;
         private readonly Thread requestThread;
         private bool stopping;
         private MsgConnectRequest currentRequest;
@@ -27,7 +27,7 @@ namespace Holders
         private MessageQueue<MsgConnectRequest> requestQueue = new MessageQueue<MsgConnectRequest>();
         private readonly Dictionary<string, ControllerLink> connections = new Dictionary<string, ControllerLink>();
 
-        public PanelSerialConnector(DataStoreBase controller)
+        public PanelSerialConnector(Singletons.DatabaseManager controller)
         {
             this.dataStore = controller;
 
@@ -55,7 +55,7 @@ namespace Holders
 
         public override void Start()
         {
-            this.dataStore.GetMessageService().MessageReceived += this.OnMessageReceived;
+            this.dataStore.MessagingServices.MessageReceived += this.OnMessageReceived;
 
             this.requestThread.Start();
 
@@ -67,7 +67,7 @@ namespace Holders
             // The stopping flag is set and the queue closed before the join, so the worker can
             // leave its blocking Dequeue and exit the loop.
             this.stopping = true;
-            this.dataStore.GetMessageService().MessageReceived -= this.OnMessageReceived;
+            this.dataStore.MessagingServices.MessageReceived -= this.OnMessageReceived;
 
             this.requestQueue.Close();
             // Stop waits at most 500 ms for the worker. It is a background thread, so it does not
@@ -106,7 +106,7 @@ namespace Holders
                     // error and logged. The loop then goes on to the next request.
                     try
                     {
-                        using (var session = this.dataStore.OpenSession())
+                        using (var session = this.dataStore.GetSession())
                         {
                             this.HandleConnectRequest(
                                 session.GetObject<Controller>(request.ControllerID), request);
