@@ -26,7 +26,7 @@ namespace Holders
     public sealed class ChallengeHandler : IDisposable
     {
         private ChallengeRequest pendingRequest = null;
-        private SystemConnection db;
+        private Singletons.DatabaseManager db;
         private readonly object securityAPILock = new object();
         private ConcurrentQueue<ChallengeRequest> postponedChallengesQueue = new ConcurrentQueue<ChallengeRequest>();
         private readonly RandomNumberGenerator cryptoRandom = RandomNumberGenerator.Create();
@@ -37,7 +37,7 @@ namespace Holders
         private ThrottledAction enhancementThrottle = new ThrottledAction(TimeSpan.FromMilliseconds(500d));
         
         
-        public ChallengeHandler(SystemConnection item)
+        public ChallengeHandler(Singletons.DatabaseManager item)
         {
             this.db = item;
         }
@@ -81,7 +81,7 @@ namespace Holders
             // Loads asynchronously, so challenges arriving before the load finishes are matched
             // against whatever the query already holds.
             this.challengeDefinitions.LoadAsync();
-            this.db.CurrentSession.MessageReceived += CurrentSession_MessageReceived;
+            this.db.MessagingServices.MessageReceived += CurrentSession_MessageReceived;
             // Initial load. Until it completes, the enhancement list is empty and challenges take
             // the direct path.
             this.enhancementThrottle.RunAsync(() => this.CustomRequestProcedureReevaluation(), true);
@@ -94,7 +94,7 @@ namespace Holders
         public void Dispose()
         {
             this.enhancementThrottle.Stop();
-            this.db.CurrentSession.MessageReceived -= this.CurrentSession_MessageReceived;
+            this.db.MessagingServices.MessageReceived -= this.CurrentSession_MessageReceived;
         }
         
         private void CurrentSession_MessageReceived(object sender, MessageReceivedEventArgs e)
@@ -117,7 +117,7 @@ namespace Holders
         /// </summary>
         private void onEnhancementChanged()
         {
-            var s = this.db.Snapshot();
+            var s = this.db.GetSession();
             try
             {
                 List<EnhancementResult> tempSecurity = new List<EnhancementResult>();
@@ -152,11 +152,11 @@ namespace Holders
         {
             using (AutoLog log = new AutoLog(LogLevel.Verbose, StringResources.GetString(59)))
             {
-                using (var s = this.db.Snapshot())
+                using (var s = this.db.GetSession())
                 {
                     User userTarg = s.GetObject<User>(issuedForOperatorId);
                     Door door = s.GetObject<Door>(dId);
-                    log.Log(StringResources.GetString(114), userTarg?.Name ?? StringResources.GetString(165), doorDirection.ToString(), door?.Name ?? StringResources.GetString(184));
+                    log.AppendToMessage(StringResources.GetString(114), userTarg?.Name ?? StringResources.GetString(165), doorDirection.ToString(), door?.Name ?? StringResources.GetString(184));
                     if (userTarg != null)
                     {
                         if (door != null)
@@ -195,7 +195,7 @@ namespace Holders
                         && cde.AppliesTo(doorDirection))).ToList();
             if (!ControllerCoordinator.Instance.Licence.Check(FeatureType.AllowChallenges))
             {
-                innerLog.Log(StringResources.GetString(203));
+                innerLog.AppendToMessage(StringResources.GetString(203));
                 this.SendResponse(processedChallengeMessage);
                 return;
             }
@@ -268,7 +268,7 @@ namespace Holders
                 processedChallengeMessage.FailureMessage = ChallengeMessages.DefaultFailureMessage();
                 if (challengeDefinition.ShouldRaiseAlarm(approved))
                 {
-                    DrBuilder.RaiseChallengeCloudAlarm(this.db.CurrentSession, processedChallengeMessage);
+                    DrBuilder.RaiseChallengeCloudAlarm(this.db.MessagingServices, processedChallengeMessage);
                 }
             }
         }
@@ -319,7 +319,7 @@ namespace Holders
                     {
                         bool approve = (result == CustomEnhancement.AccessResult.Grant);
                         ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerId, processedChallengeMessage.SourceSessionId, processedChallengeMessage.ChallengeId, approve));
-                        innerLog.Log(StringResources.GetString(264), step.name ?? "", result.ToString());
+                        innerLog.AppendToMessage(StringResources.GetString(264), step.name ?? "", result.ToString());
                         return true;
                     }
                 }
@@ -409,7 +409,7 @@ namespace Holders
             {
                 using (AutoLog log = new AutoLog(LogLevel.Verbose, StringResources.GetString(50564)))
                 {
-                    log.Log(StringResources.GetString(114), this.user?.Name ?? StringResources.GetString(165), this.doorDirection.ToString(), this.door?.Name ?? StringResources.GetString(184));
+                    log.AppendToMessage(StringResources.GetString(114), this.user?.Name ?? StringResources.GetString(165), this.doorDirection.ToString(), this.door?.Name ?? StringResources.GetString(184));
                     if (!this.handler.TestAllowedAccess(this.user, this.door, this.message, log))
                     {
                         this.handler.ProcessChallenge(this.user, this.door, this.message, this.doorDirection, log);

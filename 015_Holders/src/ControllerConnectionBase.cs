@@ -38,7 +38,7 @@ namespace Holders {
                 // any other value, or a missing one (default 1), gives 30 minutes. A second
                 // unknown panel inside that window is logged and gets no connection.
                 if ((System.DateTime.Now - lastControllerCreated).TotalMinutes < interval) {
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Info,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Info,
                         StringResources.GetString(15959), new object[] { serialNumber.ToString(), channel.ComponentName });
 
                     return null;
@@ -83,7 +83,7 @@ namespace Holders {
             if (response == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16288) + description));
 
-            if (!response.Packet.IsValid(ref error))
+            if (!response.Header.Validate(ref error))
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16359), error, description));
 
             IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelSerialNumber serialNumber = FrameHeaderReader.ReadSerialNumber(response);
@@ -91,7 +91,7 @@ namespace Holders {
             if (serialNumber == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16452) + description));
 
-            IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
+            IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
                 StringResources.GetString(16705), new object[] { serialNumber });
 
             using (var session = ControllerCoordinator.Instance.CreateOrmSession()) {
@@ -101,7 +101,7 @@ namespace Holders {
                     if (controller == null)
                         return null;
 
-                    var settings = ControllerCoordinator.Instance.CreateCryptoSession(response.Packet.CryptType, false);
+                    var settings = ControllerCoordinator.Instance.CreateCryptoSession(response.Header.CryptType, false);
                     settings.SerialNumber = serialNumber;
 
                     var reader = new FrameHeaderReader(serialNumber.ToString(), settings);
@@ -127,7 +127,7 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17016) + description));
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17111), new object[] { serialNumber });
 
@@ -170,7 +170,7 @@ namespace Holders {
 
                     channel.WriteFrame(outgoing, serialNumber.ToString());
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17537), new object[] { serialNumber });
 
@@ -191,7 +191,7 @@ namespace Holders {
                             string.Format(StringResources.GetString(17699) + description));
                     }
 
-                    if (reply.Packet.PacketType !=
+                    if (reply.Header.PacketType !=
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.SET_CONTR_MODEL)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17778) + description));
@@ -206,7 +206,7 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17936) + description));
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18015), new object[] { serialNumber });
 
@@ -284,7 +284,7 @@ namespace Holders {
                     string reason;
                     // The licence connection check runs after the hardware details are saved. A
                     // refused panel still has its current hardware recorded.
-                    if (!license.CanConnect(controller.Id, out reason)) {
+                    if (!license.CanConnect(controller.ID, out reason)) {
                         var message = string.Format(
                             StringResources.GetString(18816), controller.Name,
                             controller.SerialNumber, reason);
@@ -301,13 +301,13 @@ namespace Holders {
                     // including any wait in DequeueFrame.
                     connection.UpdateLatency(stopwatch.Elapsed);
 
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18941), new object[] { controller.Name, serialNumber, (int) connection.Latency.TotalMilliseconds });
 
                     return connection;
                 } catch (System.Exception ex) {
-                    IXLAVO.Logging.Log(IXLAVO.Logging.LogLevel.Error,
+                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Error,
                         StringResources.GetString(16672), ex, StringResources.GetString(19137),
                         new object[] { serialNumber });
 

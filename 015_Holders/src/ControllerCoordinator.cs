@@ -64,7 +64,7 @@ namespace Holders
 
             m_driverConnection = new DriverConnection(new DriverConfiguration(ConnectionString, ConnectionPlugin));
 
-            DbManager = (DataStoreBase)m_driverConnection.CreateDataStore();
+            DbManager = (Singletons.DatabaseManager)m_driverConnection.CreateDataStore();
 
             DataGenerator = new ControllerSyncService();
 
@@ -137,7 +137,7 @@ namespace Holders
         /// <summary>
         /// Manages information about the database.
         /// </summary>
-        public DataStoreBase DbManager { get; private set; }
+        public Singletons.DatabaseManager DbManager { get; private set; }
 
 
         public LicenseService LicenseManager { get; private set; }
@@ -213,12 +213,12 @@ namespace Holders
             {
                 // A new session is opened each pass and disposed in the finally, including on the
                 // continue path.
-                ISession DBSession = DbManager.CreateSession();
+                ISession DBSession = DbManager.GetSession();
 
                 try
                 {
                     LicenseService.LicenseState licenseState = LicenseManager.GetCurrentState();
-                    SystemSettings dbSystemSettings = DataStoreBase.GetSystemSettings(DBSession);
+                    SystemSettings dbSystemSettings = Singletons.DatabaseManager.GetSystemSettings(DBSession);
 
                     if (dbSystemSettings == null || licenseState != LicenseService.LicenseState.Ready)
                     {
@@ -269,8 +269,8 @@ namespace Holders
             LicenseManager.LoadLicense();
             SystemHealthMonitor.StartMonitoring();
             CommandQueue.CreateInstance(DbManager);
-            DbManager.RegisterServerType(ServerType.ControllerServer);
-            DbManager.MessageBus.Open();
+            DbManager.RegisterServer(ServerType.ControllerServer);
+            DbManager.MessagingServices.Start();
 
             m_discoverySyncTask = new DiscoverySyncTask(DbManager);
             m_discoverySyncTask.SetLicenseService(LicenseManager);
@@ -286,7 +286,7 @@ namespace Holders
 
             m_discoverySyncTask.Start();
 
-            DbManager.MessageBus.MessageReceived += OnBusMessageReceived;
+            DbManager.MessagingServices.MessageReceived += OnBusMessageReceived;
 
             ChallengeResponseManager.Start();
 
@@ -305,7 +305,7 @@ namespace Holders
 
         private void EnsureMinimumThreads()
         {
-            ISession session = DbManager.CreateSession();
+            ISession session = DbManager.GetSession();
 
             try
             {
@@ -375,10 +375,10 @@ namespace Holders
             TriggerService.Instance.Stop();
             ScheduleService.Instance.Stop();
             ChallengeResponseManager.Stop();
-            DbManager.MessageBus.Dispose();
+            DbManager.MessagingServices.Dispose();
             m_controllerDiscovery.Close();
             LicenseManager.Shutdown();
-            DbManager.MessageBus.MessageReceived -= OnBusMessageReceived;
+            DbManager.MessagingServices.MessageReceived -= OnBusMessageReceived;
 
             lock (m_lock)
             {
@@ -426,7 +426,7 @@ namespace Holders
                 // Three cases: beyond 60 001 ms plus the interval uses the fixed text; under 30 s
                 // gives no text; otherwise the delay is formatted in whole seconds.
                 lastUpdateText = sinceLastUpdate > TimeSpan.FromMilliseconds(60001 + controller.UpdateIntervalMs)
-                    ? Localizer.Translate(StringResources.GetString(3416))
+                    ? IXLAVO.Util.TS.Translate(StringResources.GetString(3416))
                     : sinceLastUpdate < TimeSpan.FromSeconds(30d)
                         ? ""
                         : string.Format(StringResources.GetString(3367), TimeSpan.FromSeconds((int)sinceLastUpdate.TotalSeconds).ToString());
@@ -532,7 +532,7 @@ namespace Holders
                     }
                     else
                     {
-                        replacedText = string.Concat(StringResources.GetString(3618), Localizer.Translate(StringResources.GetString(3621)));
+                        replacedText = string.Concat(StringResources.GetString(3618), IXLAVO.Util.TS.Translate(StringResources.GetString(3621)));
                     }
                 }
 
@@ -586,7 +586,7 @@ namespace Holders
 
             if (!skipSiteInfo)
             {
-                ISession write_session = DbManager.CreateSession();
+                ISession write_session = DbManager.GetSession();
 
                 try
                 {
@@ -640,7 +640,7 @@ namespace Holders
 
             if (actor == null)
             {
-                actor = DbManager.FindServerInstance().Actor;
+                actor = DbManager.ServerInstance.Actor;
             }
 
             Review review = Review.New(EventTime, actor, transition, severity, message, null);
@@ -667,13 +667,13 @@ namespace Holders
         /// <returns>A new db session</returns>
         internal ISession CreateOrmSession()
         {
-            return DbManager.CreateSession();
+            return DbManager.GetSession();
         }
 
 
         internal void PublishMessage(Message message)
         {
-            DbManager.MessageBus.Publish(message);
+            DbManager.MessagingServices.BroadcastMessage(message);
         }
 
 
@@ -684,7 +684,7 @@ namespace Holders
         /// </summary>
         private void OnBusMessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            AutoLog autoLog = Log.Begin(LogLevel.Info, StringResources.GetString(3809), e.Message);
+            AutoLog autoLog = new AutoLog(LogLevel.Info, StringResources.GetString(3809), e.Message);
 
             try
             {
@@ -793,7 +793,7 @@ namespace Holders
         {
             try
             {
-                ISession session = DbManager.CreateSession();
+                ISession session = DbManager.GetSession();
 
                 try
                 {
@@ -940,7 +940,7 @@ namespace Holders
 
         private void OnWriteControllerLicense(WriteControllerLicenseMessage JObject)
         {
-            ISession session = DbManager.CreateSession();
+            ISession session = DbManager.GetSession();
 
             try
             {
@@ -983,7 +983,7 @@ namespace Holders
             // others are logged at debug level and skipped.
             if (connection == null || !connection.IsOnline)
             {
-                Log.WriteTopic(LogLevel.Debug, StringResources.GetString(4295), StringResources.GetString(4324));
+                Log.WriteNamed(LogLevel.Debug, StringResources.GetString(4295), StringResources.GetString(4324));
                 return;
             }
 

@@ -92,7 +92,7 @@ namespace Holders
         {
             firstDone = false;
             int syncServerId = -1;
-            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.Id);
+            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             if (state != null)
             {
                 HighestRowVersionGenerated = state.HighestRowVersion;
@@ -130,15 +130,15 @@ namespace Holders
                     DateTime now = DateTime.Now;
                     if (lastSyncTime > now.AddDays(-7d))
                     {
-                        SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(22566),
+                        Logger.Action(LogLevel.Warning, StringResources.GetString(22566),
                             Controller.ToString(), Controller.SyncServerId, syncServerId);
                         syncServerId = Controller.SyncServerId;
                         // state cannot be null here, because syncServerId only becomes 65535 when
                         // it was read from state.
                         state.SyncServerId = syncServerId;
-                        ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                        ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                             new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
-                        SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
+                        Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
                             Controller.ToString(), syncServerId);
                     }
                 }
@@ -186,31 +186,31 @@ namespace Holders
                     }
                 }
 
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
                 if (rowVersion > 0L)
                 {
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RowVersionState(rowVersion, true, new ControllerStateHelper.RecordedRowVersionState(rowVersion, null)), true, false);
                 }
                 if (userRowVersion > 0L)
                 {
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.UserRowVersionState(userRowVersion, true, new ControllerStateHelper.RecordedUserRowVersionState(userRowVersion, null)), true, false);
                 }
                 if (aurmRowVersion > 0L)
                 {
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.AurmRowVersionState(aurmRowVersion, true, new ControllerStateHelper.RecordedAurmRowVersionState(aurmRowVersion, null)), true, false);
                 }
 
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(22903),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(22903),
                     Controller.ToString(), Controller.SyncServerId, syncServerId, rowVersion, userRowVersion, aurmRowVersion);
             }
 
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
+            Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
                 HighestRowVersionGenerated, Controller.Name);
-            ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+            ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                 new ControllerStateHelper.PendingCountState(0, true, null), false, false);
             // The reset is sent before the worker thread starts, so the panel is reset before any
             // sync requests reach it.
@@ -239,14 +239,14 @@ namespace Holders
 
         public void PrepareRestart()
         {
-            SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(23472), Controller.Name);
+            Logger.Action(LogLevel.Warning, StringResources.GetString(23472), Controller.Name);
             deferredSyncToken = new DeferredSyncToken();
         }
 
         private ThreadStart CreateSyncThreadStart()
         {
             bool resetRequired = false;
-            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.Id);
+            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             if (state != null)
             {
                 resetRequired = state.ResetRequired;
@@ -282,7 +282,7 @@ namespace Holders
         {
             try
             {
-                IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Starting, null), false, false);
                 channel.SendStartSync();
                 // Entry requests resume from the stored SyncIndex, so an interrupted full sync
@@ -290,7 +290,7 @@ namespace Holders
                 channel.SendEntryRequest((uint)state.SyncIndex);
                 RegisterWithService();
                 WaitForPendingChanges();
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Synchronising, null), false, false);
 
                 // In VerifyOnly mode no end-sync is sent and there is no wait for the panel to
@@ -306,7 +306,7 @@ namespace Holders
                     channel.SendPing();
                 }
 
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncCompleteState(true,
                         new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Complete, null)), false, false);
                 firstDone = true;
@@ -321,7 +321,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(23664));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(23664));
             }
             // firstDone is set even after a failure, so DispatchRowOperation stops redirecting
             // comms-task changes to CPAR refreshes.
@@ -332,7 +332,7 @@ namespace Holders
         {
             try
             {
-                uint syncIndex = (uint)ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                uint syncIndex = (uint)ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Synchronising, null), false, false).SyncIndex;
                 // A zero sync index means the panel has no earlier sync point. A deferred-sync
                 // token is created so that uploads during this pass are held and applied in
@@ -349,13 +349,13 @@ namespace Holders
                 {
                     channel.SendPing();
                 }
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Complete,
                         new ControllerStateHelper.SyncCompleteState(true, null)), false, false);
             }
             catch (Exception ex)
             {
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(24987));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(24987));
             }
             firstDone = true;
         }
@@ -367,15 +367,15 @@ namespace Holders
                 // All three counters are reset to 0 both in memory and in stored state, so every
                 // row counts as pending again.
                 HighestUserRowVersionGenerated = 0L;
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.UserRowVersionState(0L, true, new ControllerStateHelper.RecordedUserRowVersionState(0L, null)), true, false);
                 HighestAurmUserRowVersionGenerated = 0L;
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.AurmRowVersionState(0L, true, new ControllerStateHelper.RecordedAurmRowVersionState(0L, null)), true, false);
                 HighestRowVersionGenerated = 0L;
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.RowVersionState(0L, true, new ControllerStateHelper.RecordedRowVersionState(0L, null)), true, false);
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Starting, null), false, false);
                 channel.SendEntryRequest(0u);
                 RegisterWithService();
@@ -384,17 +384,17 @@ namespace Holders
                 // state is cleared. The connection then continues as a normal, non-transient one.
                 UnregisterFromService();
                 channel.SendEndSync();
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Synchronising, null), false, false);
                 isTransient = false;
                 connection.ClearControllerState();
                 RegisterWithService();
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.SyncProgressState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ProgressStatus.Complete, null), false, false);
             }
             catch (Exception ex)
             {
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(25058));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(25058));
             }
         }
 
@@ -433,7 +433,7 @@ namespace Holders
                 // error; at the 5 s default that is once an hour.
                 if (attempts % 25 == 0)
                 {
-                    SharedResources.Logger.Action(attempts % 720 == 0 ? LogLevel.Error : LogLevel.Information,
+                    Logger.Action(attempts % 720 == 0 ? LogLevel.Error : LogLevel.Information,
                         StringResources.GetString(25192), Controller, attempts);
                 }
                 Thread.Sleep(delay);
@@ -446,12 +446,12 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 // GetState is assumed to return a value here. The code does not check for null.
-                long rowVersion = ControllerStateHelper.GetState(connection.Controller.Id).RecordedRowVersion;
-                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.Id).RecordedUserRowVersion;
-                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.Id).RecordedAurmRowVersion;
+                long rowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedRowVersion;
+                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedUserRowVersion;
+                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedAurmRowVersion;
                 using (ITransaction transaction = session.BeginTransaction(IsolationLevel.ReadCommitted))
                 {
-                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.Id, (int)connection.Controller.SyncServerId, rowVersion);
+                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.SyncServerId, rowVersion);
                     bool usersPending = SyncDatabase.For(session).HasPendingUserRows(session, (int)connection.Controller.SyncServerId, userRowVersion);
                     bool aurmPending = SyncDatabase.For(session).HasPendingAurmRows(session, (int)connection.Controller.SyncServerId, aurmRowVersion);
                     // Non-short-circuit OR: all three queries always run.
@@ -598,21 +598,21 @@ namespace Holders
             {
                 // The comms task id is built from the controller id, truncated to ushort, together
                 // with the connection's comms-task index.
-                long commsTaskId = IdProvider.CreateGlobalId((ushort)connection.Controller.Id, EntityType.CommsTask, connection.CommsTaskReference.Index);
+                long commsTaskId = IdProvider.CreateGlobalId((ushort)connection.Controller.ID, EntityType.CommsTask, connection.CommsTaskReference.Index);
                 CommsTask commsTask = session.GetObject<CommsTask>(commsTaskId);
                 if (commsTask == null || commsTask.CommsTaskConfiguration == null
                     || commsTask.CommsTaskConfiguration.CommsTaskType != CommsTask.CommsTaskType.IntegritiCommunication)
                 {
-                    SharedResources.Logger.Action(LogLevel.Error, StringResources.GetString(23727),
+                    Logger.Action(LogLevel.Error, StringResources.GetString(23727),
                         connection.Controller.SerialNumber, connection.CommsTaskReference.Index);
                     return;
                 }
 
                 IntegritiCTProgramming configuration = commsTask.CommsTaskConfiguration as IntegritiCTProgramming;
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
                     connection.Controller.SerialNumber, commsTask.ToString());
 
-                string serverAddress = ControllerStateHelper.GetState(connection.Controller.Id).ServerAddress;
+                string serverAddress = ControllerStateHelper.GetState(connection.Controller.ID).ServerAddress;
                 List<Tuple<int, string>> slots = GetServerSlots(configuration);
                 // A slot counts as free if its address is empty or equals one placeholder value.
                 List<int> freeSlots = slots
@@ -623,7 +623,7 @@ namespace Holders
                 // Addresses already in any slot are skipped, so no server is written in twice.
                 List<string> newAddresses = addresses.Except(slots.Select(slot => slot.Item2)).ToList();
 
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(23954),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(23954),
                     connection.Controller.SerialNumber, freeSlots.Count, newAddresses.Count,
                     string.Join(StringResources.GetString(24296), addresses), serverAddress);
 
@@ -643,7 +643,7 @@ namespace Holders
                     return;
                 }
 
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(24330), connection.Controller.SerialNumber);
+                Logger.Action(LogLevel.Warning, StringResources.GetString(24330), connection.Controller.SerialNumber);
                 // The restart waits until the panel has received the saved comms task. The wait
                 // gives up after 5 minutes or when stopping is set.
                 if (!WaitForRowVersion(session, rowVersion) || stopping)
@@ -657,7 +657,7 @@ namespace Holders
 
         private void RestartCommsTask(ISession session, CommsTask commsTask)
         {
-            SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(24484), connection.Controller.SerialNumber);
+            Logger.Action(LogLevel.Warning, StringResources.GetString(24484), connection.Controller.SerialNumber);
             var action = new CommsTaskAction();
             action.CommsTask = commsTask;
             action.ActionType = CommsTaskActionType.Restart;
@@ -674,7 +674,7 @@ namespace Holders
             DateTime start = DateTime.Now;
             while (!stopping)
             {
-                long currentRowVersion = (long)session.ExecuteScalar(StringResources.GetString(24597), new object[] { connection.Controller.Id });
+                long currentRowVersion = (long)session.ExecuteScalar(StringResources.GetString(24597), new object[] { connection.Controller.ID });
                 if (currentRowVersion >= rowVersion)
                 {
                     return true;
@@ -683,12 +683,12 @@ namespace Holders
                 TimeSpan waited = DateTime.Now - start;
                 if (waited.TotalMinutes > 5d)
                 {
-                    SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(24735), connection.Controller.SerialNumber);
+                    Logger.Action(LogLevel.Warning, StringResources.GetString(24735), connection.Controller.SerialNumber);
                     return false;
                 }
 
                 Thread.Sleep(500);
-                SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(24848),
+                Logger.Action(LogLevel.Debug, StringResources.GetString(24848),
                     connection.Controller.SerialNumber, rowVersion, currentRowVersion);
             }
             return false;
@@ -857,7 +857,7 @@ namespace Holders
                 return;
             }
             HighestRowVersionGenerated = rowVersion;
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(25386), rowVersion, Controller.Name);
+            Logger.Action(LogLevel.Debug, StringResources.GetString(25386), rowVersion, Controller.Name);
         }
 
         internal void UpdateHighestUserRowVersion(long rowVersion)
@@ -867,7 +867,7 @@ namespace Holders
                 return;
             }
             HighestUserRowVersionGenerated = rowVersion;
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(25530), rowVersion, Controller.Name);
+            Logger.Action(LogLevel.Debug, StringResources.GetString(25530), rowVersion, Controller.Name);
         }
 
         internal void UpdateHighestAurmRowVersion(long rowVersion)
@@ -877,7 +877,7 @@ namespace Holders
                 return;
             }
             HighestAurmUserRowVersionGenerated = rowVersion;
-            SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(25680), rowVersion, Controller.Name);
+            Logger.Action(LogLevel.Debug, StringResources.GetString(25680), rowVersion, Controller.Name);
         }
 
         internal void ApplyStateUpdate(long rowVersion, int versionKind)
@@ -887,15 +887,15 @@ namespace Holders
                 default:
                     return;
                 case 0:
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RowVersionState(rowVersion, false, null), false, false);
                     return;
                 case 1:
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.UserRowVersionState(rowVersion, false, null), false, false);
                     return;
                 case 2:
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.AurmRowVersionState(rowVersion, false, null), false, false);
                     return;
             }
@@ -903,28 +903,28 @@ namespace Holders
 
         internal void RecordRowVersion(long rowVersion, int versionKind)
         {
-            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.Id);
+            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             long previousRowVersion = 0L;
             switch (versionKind)
             {
                 case 0:
                     previousRowVersion = state != null ? state.HighestRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedRowVersionState(rowVersion,
                             new ControllerStateHelper.RowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 1:
                     previousRowVersion = state != null ? state.HighestUserRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedUserRowVersionState(rowVersion,
                             new ControllerStateHelper.UserRowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 2:
                     previousRowVersion = state != null ? state.HighestAurmRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
-                    ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                    ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedAurmRowVersionState(rowVersion,
                             new ControllerStateHelper.AurmRowVersionState(rowVersion, false, null)), false, false);
                     break;
@@ -944,7 +944,7 @@ namespace Holders
             {
                 if (rowVersion < previousRowVersion)
                 {
-                    SharedResources.Logger.Action(LogLevel.Error, StringResources.GetString(25820),
+                    Logger.Action(LogLevel.Error, StringResources.GetString(25820),
                         Controller, versionKind, previousRowVersion, rowVersion);
                     return;
                 }
@@ -953,14 +953,14 @@ namespace Holders
             // A missing or zero previous version is logged as a warning.
             if (previousRowVersion == 0L)
             {
-                SharedResources.Logger.Action(LogLevel.Warning, StringResources.GetString(26038),
+                Logger.Action(LogLevel.Warning, StringResources.GetString(26038),
                     Controller, versionKind, rowVersion);
             }
         }
 
         internal void FinishSync(uint syncIndex)
         {
-            ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+            ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                 new ControllerStateHelper.PendingCountState(0, true, new ControllerStateHelper.SyncFinishedState(syncIndex, null)), true, false);
             // Releases the sync thread waiting in WaitForSyncEnd.
             connectionEstablishedEvent.Set();
@@ -982,7 +982,7 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 session.SetPartition(Controller.PartitionId);
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
                 foreach (ChannelDataCommand.Item item in command.Items)
@@ -997,7 +997,7 @@ namespace Holders
                     }
                     else
                     {
-                        SharedResources.Logger.Action(LogLevel.Information, StringResources.GetString(26214), Controller, item.Reference);
+                        Logger.Action(LogLevel.Information, StringResources.GetString(26214), Controller, item.Reference);
                         ApplyControllerChange(session, item);
                     }
                 }
@@ -1015,8 +1015,8 @@ namespace Holders
                 long globalId = EntityIdResolver.Resolve(item.Reference, Controller, StringResources.GetString(26271));
                 using (AutoLog autoLog = new AutoLog(LogLevel.Debug, StringResources.GetString(26312), Controller.ToString(), item.Reference))
                 {
-                    autoLog.WarningThreshold = 100L;
-                    autoLog.ErrorThreshold = 1000L;
+                    autoLog.WarningIfLongerThanMS(100L);
+                    autoLog.ErrorIfLongerThanMS(1000L);
                     switch (Controller.UploadSyncBehaviour)
                     {
                         // In SkipCommsTasks mode, comms tasks and their actions go through the
@@ -1056,11 +1056,11 @@ namespace Holders
                             if (entity == null)
                             {
                                 commandChannel.Enqueue(new SyncOperation(SyncOperation.OperationType.Refresh, Controller, item.Reference));
-                                autoLog.Write(StringResources.GetString(26365));
+                                autoLog.AppendToMessage(StringResources.GetString(26365));
                                 return;
                             }
 
-                            autoLog.Write(StringResources.GetString(26452), entity.ToString());
+                            autoLog.AppendToMessage(StringResources.GetString(26452), entity.ToString());
                             var processor = new EntitySyncProcessor(session, null);
                             processor.AddEntity(entity, new List<IXLAVO.Integriti.DbObjects.Controller> { Controller });
                             List<SyncOperation> operations = processor.GetOperations();
@@ -1069,13 +1069,13 @@ namespace Holders
                             // to asking the panel for its copy.
                             if (operations.Count != 1 || operations.First().Data == null || operations.First().Data.Length < 12)
                             {
-                                autoLog.Write(StringResources.GetString(26463), operations.Count);
+                                autoLog.AppendToMessage(StringResources.GetString(26463), operations.Count);
                                 if (operations.Count > 0)
                                 {
                                     string dataLength = operations.First().Data != null
                                         ? operations.First().Data.Length.ToString()
                                         : StringResources.GetString(20866);
-                                    autoLog.Write(StringResources.GetString(26588), dataLength);
+                                    autoLog.AppendToMessage(StringResources.GetString(26588), dataLength);
                                 }
                                 QueueRefresh(item.Reference, null, item.Sequence);
                                 return;
@@ -1084,7 +1084,7 @@ namespace Holders
                             SyncOperation operation = operations.Single();
                             if (IsSameData(item, operation))
                             {
-                                autoLog.Write(StringResources.GetString(26617));
+                                autoLog.AppendToMessage(StringResources.GetString(26617));
                                 return;
                             }
 
@@ -1092,11 +1092,11 @@ namespace Holders
                             // PendingOutOfBandControllerWrite is saved before the operation is
                             // queued, so the row exists by the time the channel handles it.
                             operation.RowVersion = 0L;
-                            var pendingWrite = new PendingOutOfBandControllerWrite(entity.Id, Controller.Id);
+                            var pendingWrite = new PendingOutOfBandControllerWrite(entity.Id, Controller.ID);
                             operation.SetPendingWrite(pendingWrite);
                             session.Save(pendingWrite);
                             commandChannel.Enqueue(operation);
-                            autoLog.Write(StringResources.GetString(26660));
+                            autoLog.AppendToMessage(StringResources.GetString(26660));
                             break;
                     }
                 }
@@ -1105,7 +1105,7 @@ namespace Holders
             {
                 // Any failure while comparing falls back to a refresh, so the panel's record is
                 // still reconciled.
-                SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(26721));
+                Logger.Action(LogLevel.Error, ex, StringResources.GetString(26721));
                 QueueRefresh(item.Reference, null, item.Sequence);
             }
             finally
@@ -1121,7 +1121,7 @@ namespace Holders
                 commandChannel.Enqueue(new SyncOperation(SyncOperation.OperationType.Refresh, Controller, item.Reference));
                 if (autoLog != null)
                 {
-                    autoLog.Write(StringResources.GetString(26365));
+                    autoLog.AppendToMessage(StringResources.GetString(26365));
                 }
             }
         }
@@ -1182,7 +1182,7 @@ namespace Holders
             {
                 session.SetPartition(Controller.PartitionId);
                 bool usersManagedExternally = ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.ExternalUserManagement);
-                ControllerStateHelper.UpdateState(ControllerRef.Controller.Id, ControllerRef.Controller.SerialNumber,
+                ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
                 foreach (GenericCommand.Item item in command.Items)
@@ -1204,7 +1204,7 @@ namespace Holders
                             // ignored.
                             if (entityType == EntityType.User & usersManagedExternally)
                             {
-                                SharedResources.Logger.Action(LogLevel.Debug, StringResources.GetString(26902), Controller.Name);
+                                Logger.Action(LogLevel.Debug, StringResources.GetString(26902), Controller.Name);
                                 continue;
                             }
                             session.Delete(EntityTypeRegistry.Get(entityType).ClrType, globalId);
@@ -1214,7 +1214,7 @@ namespace Holders
                             ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
                                 DateTime.UtcNow, Controller,
                                 string.Format(StringResources.GetString(27062), item.Reference.ToString(), Controller.Name));
-                            SharedResources.Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
+                            Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
                                 item.Reference.ToString(), Controller.Name);
                         }
                     }
@@ -1304,7 +1304,7 @@ namespace Holders
                     ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                         DateTime.UtcNow,
                         string.Format(StringResources.GetString(27567), item.Reference.ToString(), upload.Controller.Name));
-                    SharedResources.Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
+                    Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
                         item.Reference.ToString(), upload.Controller.Name);
                     HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.ControllerSyncError);
                 }
@@ -1318,7 +1318,7 @@ namespace Holders
                 // review.
                 if (ServerRole.IsMasterServer())
                 {
-                    ControllerCoordinator.Instance.PublishMessage(new NotificationMessage(NotificationTypes.Warning, Controller.Id,
+                    ControllerCoordinator.Instance.PublishMessage(new NotificationMessage(NotificationTypes.Warning, Controller.ID,
                         TranslationHelper.Translate(StringResources.GetString(27815)),
                         TranslationHelper.Translate(StringResources.GetString(27876))));
                 }
