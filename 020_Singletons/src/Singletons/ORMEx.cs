@@ -133,7 +133,7 @@ namespace Singletons
 
                 // The lookup runs inside the lock, so concurrent callers wait for one result
                 // instead of each resolving the database.
-                this.driverConfiguration = source.Context.DriverConfiguration.ForDatabase(this.ResolveDatabaseName(source));
+                this.driverConfiguration = source.Context.DriverConfiguration.GetDriverConfiguration(this.ResolveDatabaseName(source));
                 this.dbTimeCheck = DateTime.UtcNow;
             }
 
@@ -154,7 +154,7 @@ namespace Singletons
             // shared database name from the context.
             if (source.GetSettingsLevel() != ReviewCacheBase.SettingsLevel.Site)
             {
-                return source.Context.DriverConfiguration.DatabaseName;
+                return source.Context.DriverConfiguration.GetInitialCatalog();
             }
 
             string tableName = "";
@@ -162,7 +162,7 @@ namespace Singletons
             // successful run assigned. If no run assigns it, the empty string is returned.
             RetryRunner.Run("PostgreSQL LogsDB driver took too long to execute the query", () =>
             {
-                using (ISession s = source.Context.OpenSession())
+                using (ISession s = source.Context.GetSession())
                 {
                     tableName = s.ToDialect().ResolveDatabaseName(source, s, this.ID, this);
                 }
@@ -235,39 +235,39 @@ namespace Singletons
         {
             // An explicit connection string always wins. Otherwise the per-database lookup result
             // is stored on the field, so later calls skip the lookup.
-            if (!string.IsNullOrEmpty(field.ConnectionString))
+            if (!string.IsNullOrEmpty(field.OptionalConnectionString))
             {
-                return field.ConnectionString;
+                return field.OptionalConnectionString;
             }
 
-            if (string.IsNullOrEmpty(field.DatabaseConnectionOverride))
+            if (string.IsNullOrEmpty(field.CachedConnectionString))
             {
-                DriverConfiguration driverConfiguration = parent.DriverConfiguration.ForDatabase(field.DatabaseName);
-                field.DatabaseConnectionOverride = driverConfiguration.ConnectionString;
+                DriverConfiguration driverConfiguration = parent.DriverConfiguration.GetDriverConfiguration(field.Name);
+                field.CachedConnectionString = driverConfiguration.ConnectionString;
             }
 
-            return field.DatabaseConnectionOverride;
+            return field.CachedConnectionString;
         }
 
         public static DriverConfiguration ResolveDriverConfiguration(this ReviewDB field, DatabaseManager parent)
         {
-            if (!string.IsNullOrEmpty(field.ConnectionString))
+            if (!string.IsNullOrEmpty(field.OptionalConnectionString))
             {
                 // A connection string alone carries no driver type, so the parent's driver type is
                 // reused.
-                return new DriverConfiguration(parent.DriverConfiguration.DriverType, field.ConnectionString);
+                return new DriverConfiguration(parent.DriverConfiguration.Provider, field.OptionalConnectionString);
             }
 
-            if (string.IsNullOrEmpty(field.DatabaseConnectionOverride))
+            if (string.IsNullOrEmpty(field.CachedConnectionString))
             {
-                DriverConfiguration driverConfiguration = parent.DriverConfiguration.ForDatabase(field.DatabaseName);
-                field.DatabaseConnectionOverride = driverConfiguration.ConnectionString;
+                DriverConfiguration driverConfiguration = parent.DriverConfiguration.GetDriverConfiguration(field.Name);
+                field.CachedConnectionString = driverConfiguration.ConnectionString;
                 // On first resolution the looked-up configuration is returned as is. Later calls
                 // rebuild it from the stored override.
                 return driverConfiguration;
             }
 
-            return new DriverConfiguration(parent.DriverConfiguration.DriverType, field.DatabaseConnectionOverride);
+            return new DriverConfiguration(parent.DriverConfiguration.Provider, field.CachedConnectionString);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Singletons
             _platformContext = platformContext;
             // This subscription keeps the cache reachable from platformContext until Dispose
             // removes it.
-            _platformContext.MessageReceived += new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
+            _platformContext.MessagingServices.MessageReceived += new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace Singletons
         /// </summary>
         public void Dispose()
         {
-            _platformContext.MessageReceived -= OnMessageReceived;
+            _platformContext.MessagingServices.MessageReceived -= OnMessageReceived;
         }
     }
 }

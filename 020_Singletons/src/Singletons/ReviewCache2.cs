@@ -86,7 +86,7 @@ namespace Singletons
       DbCommand command,
       Review review)
     {
-      ProviderExtensions.ToDialect((IDbConnection) command.Connection).UpdateReview(command, review, this.ReviewManager.Context.Server.ID, this.ReviewManager.GetTableName(), ResourceStrings.FromMilliseconds(41965), true);
+      ProviderExtensions.ToDialect((IDbConnection) command.Connection).UpdateReview(command, review, this.ReviewManager.Context.ServerInstance.ID, this.ReviewManager.GetTableName(), ResourceStrings.FromMilliseconds(41965), true);
     }
 
     internal ReviewCacheBase ReviewManager
@@ -145,7 +145,7 @@ namespace Singletons
       /// controller's reviews always go through the same worker in queue order. Timestamp-only
       /// entries are routed by ReviewId.
       /// </summary>
-      public int ShardIndex => this.ReviewItem != null ? (this.ReviewItem.ControllerID <= 0 ? (int) this.ReviewItem.ActorID % ReviewCache2.ShardCount : this.ReviewItem.ControllerID % ReviewCache2.ShardCount) : (int) this.ReviewId % ReviewCache2.ShardCount;
+      public int ShardIndex => this.ReviewItem != null ? (this.ReviewItem.Controller_ID <= 0 ? (int) this.ReviewItem.Actor_ID % ReviewCache2.ShardCount : this.ReviewItem.Controller_ID % ReviewCache2.ShardCount) : (int) this.ReviewId % ReviewCache2.ShardCount;
     }
 
     private class CacheShard
@@ -232,7 +232,7 @@ namespace Singletons
       {
         foreach (Review review in reviews)
         {
-          if (review.ActorID == 0L)
+          if (review.Actor_ID == 0L)
           {
             ServerInstance server = this.owner.ReviewManager.Context.ServerInstance;
             review.Actor = server != null ? new Actor(server) : (Actor) null;
@@ -255,7 +255,7 @@ namespace Singletons
       private void RunMaintenance()
       {
         using (ISession session = this.owner.ReviewManager.Context.GetSession())
-          ProviderExtensions.ToDialect(session).RunMaintenance(session, this.owner.ReviewManager.Context.Server);
+          ProviderExtensions.ToDialect(session).RunMaintenance(session, this.owner.ReviewManager.Context.ServerInstance);
       }
 
       private void ExpandShortNames(IEnumerable<Review> reviews)
@@ -272,7 +272,7 @@ namespace Singletons
             {
               // Cleared before lookup, so a review whose expansion fails is not tried again.
               e.m_bNeedsShortNameExpansion = false;
-              ushort controllerID = (ushort) e.ControllerID;
+              ushort controllerID = (ushort) e.Controller_ID;
               if (e.m_nForeignControllerID > 0)
               {
                 controllerID = (ushort) e.m_nForeignControllerID;
@@ -404,8 +404,8 @@ namespace Singletons
         using (AutoLog autoLog = new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281201), (object) this.shardIndex, (object) reviews.Count<Review>(), (object) this.QueueLength))
         {
           // Timing is logged as a warning above 600 ms and as an error above 1500 ms.
-          autoLog.WarningThresholdMs = 600L;
-          autoLog.ErrorThresholdMs = 1500L;
+          autoLog.WarningIfLongerThanMS(600L);
+          autoLog.ErrorIfLongerThanMS(1500L);
           List<Review> recordsToSave1 = new List<Review>();
           List<Review> recordsToSave2 = new List<Review>();
           DriverConfiguration driverConfiguration = quarter.GetDriverConfiguration(this.owner.ReviewManager);

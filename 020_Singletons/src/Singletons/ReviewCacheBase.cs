@@ -143,7 +143,7 @@ namespace Singletons
         private int GetCacheDumpsterActionLoggingInterval()
         {
             int ms = 350;
-            try { return (int)Registry.LocalMachine.GetValue(RegistryPaths.DeveloperParameters, ResourceStrings.FromMilliseconds(34028), ms); } catch (Exception e) { Log.Txt(LogLevel.Info, e, ResourceStrings.FromMilliseconds(34091)); }
+            try { return (int)Registry.LocalMachine.GetValue(RegistryPaths.DeveloperParameters, ResourceStrings.FromMilliseconds(34028), ms); } catch (Exception e) { Log.WriteException(LogLevel.Info, e, ResourceStrings.FromMilliseconds(34091)); }
             return ms;
         }
 
@@ -217,15 +217,15 @@ namespace Singletons
                     {
                         Response_ChangeUserStateLocationEntity(review);
                     }
-                    else if (review.ReviewType == ReviewBase.ReviewTypes.Card)
+                    else if (review.Type == ReviewBase.ReviewTypes.Card)
                     {
                         UpdateCardLastReviewTime(review);
                     }
                     else if
                     (
-                        review.ReviewType == ReviewBase.ReviewTypes.Area
+                        review.Type == ReviewBase.ReviewTypes.Area
                         ||
-                        (review.ReviewType == ReviewBase.ReviewTypes.Controller && EntityTypeMethods.GetEntityType(review.Entity3ID) == EntityType.Area)
+                        (review.Type == ReviewBase.ReviewTypes.Controller && NaturalKey.GetEntityType(review.Entity_3_ID) == EntityType.Area)
                     )
                     {
                         Response_ChangeControllerConfigCountAndLocations(review);
@@ -243,12 +243,12 @@ namespace Singletons
                            ResourceStrings.FromMilliseconds(34188),
                            reviewActionID,
                            reviewSubscriber.GetType().ToString(),
-                           review.ReviewID))
+                           review.ID))
                         {
                             // The two thresholds, 300 ms and 1000 ms, let a slow handler be logged
                             // at increasing severity.
-                            autoLog.LogTimeoutThreshold = 300; // ms
-                            autoLog.LogTimeoutThreshold2 = 1000; // ms
+                            autoLog.WarningIfLongerThanMS(300); // ms
+                            autoLog.ErrorIfLongerThanMS(1000); // ms
 
                             try
                             {
@@ -263,8 +263,8 @@ namespace Singletons
                                 objectData[0] = reviewActionID;
                                 DateTime t = review.StartTime;
                                 objectData[1] = ReviewDB.GetPreciseTicks(ref t);
-                                objectData[2] = review.ReviewID;
-                                Log.Txt(level, exception, message, objectData);
+                                objectData[2] = review.ID;
+                                Log.WriteException(level, exception, message, objectData);
                             }
                         }
                     }
@@ -272,7 +272,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Txt(LogLevel.Exception, ex, ResourceStrings.FromMilliseconds(34498), reviewActionID);
+                Log.WriteException(LogLevel.Exception, ex, ResourceStrings.FromMilliseconds(34498), reviewActionID);
             }
 
             PurgeReviewInsertedMessage(reviewInsertedMessage, reviewActionID);
@@ -286,16 +286,16 @@ namespace Singletons
         private void HandleBadgeAlarmsInPast(Review review)
         {
             if (review.m_cardBadgeInfo == null
-                || review.ReviewType != ReviewBase.ReviewTypes.CardBadge
-                || review.m_cardBadgeInfo.InactiveCardState != RecentCardBadgeCacheItem.InactiveCardReviewStates.Pending
+                || review.Type != ReviewBase.ReviewTypes.CardBadge
+                || review.m_cardBadgeInfo.InactiveCardReviewState != RecentCardBadgeCacheItem.InactiveCardReviewStates.Required
                 || review.Transition == ReviewBase.Transitions.CardInactive)
             {
                 return;
             }
 
-            review.m_cardBadgeInfo.InactiveCardState = RecentCardBadgeCacheItem.InactiveCardReviewStates.Reported;
+            review.m_cardBadgeInfo.InactiveCardReviewState = RecentCardBadgeCacheItem.InactiveCardReviewStates.Written;
 
-            Card card = review.m_cardBadgeInfo.Card;
+            Card card = review.m_cardBadgeInfo.FoundCard;
             if (card == null || CredentialBase.ActiveCredentialStates.Contains(card.State))
             {
                 return;
@@ -309,20 +309,20 @@ namespace Singletons
 
             // A detached Controller and SiteKeyword are built from the review's own fields so the
             // new review carries names without loading them from the database.
-            Controller controller = new Controller(review.ControllerID);
+            Controller controller = new Controller(review.Controller_ID);
             controller.Name = review.ControllerName;
-            controller.SerialNumber = review.ControllerSerialNumber;
+            controller.SerialNumber = review.ControllerSN;
             SiteKeyword siteKeyword = new SiteKeyword();
             siteKeyword.Name = review.SiteName;
-            controller.SiteKeyword = siteKeyword;
+            controller.Site = siteKeyword;
 
             // Starts as InactiveCardUsed; the switch narrows it by card state, and any state not
             // listed keeps this generic transition.
-            Review inactiveCardReview = new Review(review.Timestamp, null, ReviewBase.Transitions.InactiveCardUsed, ReviewBase.Levels.Warning, description, controller);
-            inactiveCardReview.SiteID = review.SiteID;
-            inactiveCardReview.Entity3ID = review.Entity3ID;
+            Review inactiveCardReview = new Review(review.GeneratedDateTimeOffset, null, ReviewBase.Transitions.InactiveCardUsed, ReviewBase.Levels.Warning, description, controller);
+            inactiveCardReview.ControllerSiteID = review.ControllerSiteID;
+            inactiveCardReview.Entity_3_ID = review.Entity_3_ID;
             // 0 marks that the card has no user.
-            inactiveCardReview.Entity2ID = card.User == null ? 0L : card.User.ID;
+            inactiveCardReview.Entity_2_ID = card.User == null ? 0L : card.User.ID;
             inactiveCardReview.Object_1 = card.CardNumber;
 
             switch (card.State)
@@ -339,7 +339,7 @@ namespace Singletons
                 case CredentialState.Expired:
                     inactiveCardReview.Transition = ReviewBase.Transitions.ExpiredCardUsed;
                     break;
-                case CredentialState.NotYetValid:
+                case CredentialState.NotStarted:
                     inactiveCardReview.Transition = ReviewBase.Transitions.NotYetValidCardUsed;
                     break;
                 case CredentialState.Damaged:
@@ -393,17 +393,17 @@ namespace Singletons
             // the loader, to keep single inserts quiet.
             if (reviewInsertedMessage.Count > 1 || queuedCount > 5)
             {
-                Log.Txt(LogLevel.Info, ResourceStrings.FromMilliseconds(34813), reviewActionId, reviewInsertedMessage.Count, queuedCount);
+                Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(34813), reviewActionId, reviewInsertedMessage.Count, queuedCount);
             }
 
-            CacheDumpsterActionLogging.Trigger(SendReviewInsertedMessage, false);
+            CacheDumpsterActionLogging.Debounce(SendReviewInsertedMessage, false);
         }
 
         private void Response_CheckTransitionsAgainstCaches(Review review)
         {
             try
             {
-                using (var connection = Context.Configuration.ProviderFactory.CreateConnection())
+                using (var connection = Context.ConnectionManager.CreateDbConnection())
                 {
                     connection.Open();
 
@@ -411,14 +411,14 @@ namespace Singletons
                     {
                         if (connection.ToDialect().Response_CheckTransitionsAgainstCaches(command, review))
                         {
-                            Context.MessageBus.Send(new EntityChangeMessage(ChangeType.Update, typeof(UserState).Name, review.Entity1ID));
+                            Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(UserState).Name, review.Entity_1_ID));
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Log.Txt(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(34936));
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(34936));
             }
         }
 
@@ -426,9 +426,9 @@ namespace Singletons
         {
             try
             {
-                long areaId = review.GetEntityID(EntityType.Area);
-                long userId = review.GetEntityID(EntityType.User);
-                long locationId = review.GetEntityID(EntityType.Location);
+                long areaId = review.GetEntityIdOfType(EntityType.Area);
+                long userId = review.GetEntityIdOfType(EntityType.User);
+                long locationId = review.GetEntityIdOfType(EntityType.Location);
                 // A location, when present, takes precedence over the area as the target; with
                 // neither, or without a user, nothing is updated.
                 long targetId = locationId == 0 ? areaId : locationId;
@@ -438,7 +438,7 @@ namespace Singletons
                     return;
                 }
 
-                using (var connection = Context.Configuration.ProviderFactory.CreateConnection())
+                using (var connection = Context.ConnectionManager.CreateDbConnection())
                 {
                     connection.Open();
 
@@ -446,15 +446,15 @@ namespace Singletons
                     {
                         if (connection.ToDialect().Response_ChangeUserStateLocationEntity(command, review))
                         {
-                            Context.MessageBus.Send(new EntityChangeMessage(ChangeType.Update, typeof(UserState).Name, review.Entity1ID));
+                            Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(UserState).Name, review.Entity_1_ID));
 
                             // LocationState is notified at once, but the Location notice goes
                             // through the 30-second throttle because it is sent for every user
                             // movement.
                             if (locationId != 0)
                             {
-                                Context.MessageBus.Send(new EntityChangeMessage(ChangeType.Update, typeof(LocationState).Name, locationId));
-                                _cacheLocationState.Trigger(() => Context.MessageBus.Send(new EntityChangeMessage(ChangeType.Update, typeof(Location).Name, locationId)), false);
+                                Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(LocationState).Name, locationId));
+                                _cacheLocationState.Debounce(() => Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(Location).Name, locationId)), false);
                             }
                         }
                     }
@@ -462,7 +462,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Txt(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(34936));
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(34936));
             }
         }
 
@@ -470,7 +470,7 @@ namespace Singletons
         {
             try
             {
-                using (var connection = Context.Configuration.ProviderFactory.CreateConnection())
+                using (var connection = Context.ConnectionManager.CreateDbConnection())
                 {
                     connection.Open();
 
@@ -478,14 +478,14 @@ namespace Singletons
                     {
                         if (connection.ToDialect().Response_ChangeControllerConfigCountAndLocations(command, review))
                         {
-                            Context.MessageBus.Send(new EntityChangeMessage(ChangeType.Update, typeof(AreaState).Name, review.Entity3ID));
+                            Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(AreaState).Name, review.Entity_3_ID));
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                Log.Txt(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(34936));
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(34936));
             }
         }
 
@@ -514,7 +514,7 @@ namespace Singletons
                     StringBuilder debugString = new StringBuilder();
                     for (int colIdx = 0; colIdx < table.Columns.Count; ++colIdx)
                     {
-                        debugString.AppendFormat(ResourceStrings.FromMilliseconds(35078), colIdx == 0 ? ResourceStrings.FromMilliseconds(13032) : ResourceStrings.FromMilliseconds(10939), table.Columns[colIdx].Name);
+                        debugString.AppendFormat(ResourceStrings.FromMilliseconds(35078), colIdx == 0 ? ResourceStrings.FromMilliseconds(13032) : ResourceStrings.FromMilliseconds(10939), table.Columns[colIdx].ColumnName);
                     }
                     _DumpsterSchemaDebug = debugString.ToString();
                 }
@@ -528,7 +528,7 @@ namespace Singletons
             using (ISession session = serverConnection.GetSession())
             {
                 Settings settings = session.CreateQuery<Settings>()
-                    .Where(CriteriaOperator.Equal(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
+                    .Where(ExpressionUtils.WithValue(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
                     .FirstOrDefault();
 
                 // A missing row reads as Unset; the result is also cached in currentSettingsLevel.
@@ -546,7 +546,7 @@ namespace Singletons
             using (ISession session = serverConnection.GetSession())
             {
                 Settings settings = session.CreateQuery<Settings>()
-                    .Where(CriteriaOperator.Equal(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
+                    .Where(ExpressionUtils.WithValue(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
                     .FirstOrDefault();
 
                 if (settings == null)
@@ -585,7 +585,7 @@ namespace Singletons
                     return;
                 }
 
-                DateTimeOffset reviewTime = review.Timestamp;
+                DateTimeOffset reviewTime = review.GeneratedDateTimeOffset;
                 // Also overwrites a stored time that lies in the future, so a bad clock value does
                 // not block later updates.
                 if (reviewTime > card.LastUserReviewTime || card.LastUserReviewTime > DateTimeOffset.Now)
@@ -606,7 +606,7 @@ namespace Singletons
 
             if (review.m_cardBadgeInfo != null)
             {
-                return review.m_cardBadgeInfo.Card;
+                return review.m_cardBadgeInfo.FoundCard;
             }
 
             if (review.Transition == ReviewBase.Transitions.UnknownCardNumber && review?.CardNumberText?.Length > 0)
@@ -713,7 +713,7 @@ namespace Singletons
                 m_reviewTriggerHistory.RemoveAll(_ => _.Item1 < IntegritiTime.Now.AddMinutes(-60));
             }
 
-            Context.MessageBus.Send(originalOb);
+            Context.MessagingServices.BroadcastMessage(originalOb);
         }
     }
 }

@@ -9,6 +9,7 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.Util;
+using IXLAVO.Logging;
 
 namespace Singletons
 {
@@ -50,7 +51,7 @@ namespace Singletons
     /// <summary>
     /// The number of system warnings not yet written.
     /// </summary>
-    public int QueuedCount => toWrite.Count;
+    public int QueuedCount => toWrite.Count();
 
     /// <summary>
     /// Works through the queued warnings: stores added or updated warnings and marks cleared ones for cleanup,
@@ -60,15 +61,15 @@ namespace Singletons
     {
       // The worker blocks until the queue is signalled, then drains everything queued before it
       // waits again.
-      while (toWrite.WaitHandle.WaitOne())
+      while (toWrite.EnqueuedEvent.WaitOne())
       {
         try
         {
           using (var session = serverConnection.GetSession())
           {
-            while (toWrite.Count > 0)
+            while (toWrite.Count() > 0)
             {
-              var item = toWrite.Take();
+              var item = toWrite.Dequeue();
               // The flag set by ClearWarnings sends the warning to cleanup; otherwise it is stored
               // or merged.
               if (item.Item2)
@@ -84,14 +85,14 @@ namespace Singletons
             // map means there is nothing to delete.
             if (parentage.Any())
             {
-              cleanup.Perform(Cleanup, 1000 * 60);
+              cleanup.DebounceWithNagles(Cleanup, 1000 * 60);
             }
           }
 
         }
         catch (Exception e)
         {
-          LogWrite.Error(e);
+          Log.WriteException(LogLevel.Error, e, e.Message);
           Thread.Sleep(1000);
         }
       }
@@ -126,7 +127,7 @@ namespace Singletons
 
       // The match goes by warning type plus whatever affected objects are set, not by ID, so a
       // re-raised warning finds the row written for the same condition earlier.
-      var newW = query.Where(DiagnosticErrorTypesFilter(session, new List<SystemWarning> { warning })).FirstOrDefault() as SystemWarning;
+      var newW = query.Where(DiagnosticErrorTypesFilter(session, new List<SystemWarning> { warning })).FirstResult() as SystemWarning;
 
       if (newW != null)
       {
@@ -134,7 +135,7 @@ namespace Singletons
         // stored values are kept and the merge updates it rather than inserting a duplicate.
         newW.ResolvedAt = warning.ResolvedAt;
         newW.ResolvedAtTime = warning.ResolvedAtTime;
-        newW.SiteKeyword = warning.SiteKeyword;
+        newW.Site = warning.Site;
         newW.ResolvedAtTimeZoneOffset = warning.ResolvedAtTimeZoneOffset;
 
         warning = newW;
@@ -143,7 +144,7 @@ namespace Singletons
         var removed = parentage.TryRemove(warning.ID, out addedto);
       }
 
-      session.Merge(warning);
+      session.Save(warning);
 
       // Every open group records the stored warning's ID, which keeps it out of cleanup until that
       // group is released.
@@ -164,21 +165,21 @@ namespace Singletons
     {
       if (warning.AffectedEntity != null)
       {
-        warning.SiteKeyword = warning.AffectedEntity.SiteKeyword;
+        warning.Site = warning.AffectedEntity.Site;
         // For entity warnings the key combines the entity and the controller; this dereferences
-        // AffectedController, which must therefore be set whenever AffectedEntity is.
-        warning.AffectedKey = EntityKey.Create(warning.AffectedEntity.ID, warning.AffectedController.ID);
+        // Controller, which must therefore be set whenever AffectedEntity is.
+        warning.AffectedKey = EntityKey.Create(warning.AffectedEntity.ID, warning.Controller.ID);
         // The entity is detached once its details have been copied, so merging the warning does
         // not carry the entity's own changes with it.
         warning.AffectedEntity.Detach();
       }
 
       // The controller's site is used only when the entity gave none.
-      if (warning.SiteKeyword == null)
+      if (warning.Site == null)
       {
-        if (warning.AffectedController != null)
+        if (warning.Controller != null)
         {
-          warning.SiteKeyword = warning.AffectedController.SiteKeyword;
+          warning.Site = warning.Controller.Site;
         }
       }
     }
@@ -187,36 +188,36 @@ namespace Singletons
     {
       // Sources are tried in a fixed order and the first non-null site wins: server before
       // workstation.
-      if (warning.AffectedServer?.SiteKeyword != null)
+      if (warning.AffectedServer?.Site != null)
       {
-        warning.SiteKeyword = warning.AffectedServer.SiteKeyword;
+        warning.Site = warning.AffectedServer.Site;
         return;
       }
 
-      if (warning.AffectedWorkstation?.SiteKeyword != null)
+      if (warning.AffectedWorkstation?.Site != null)
       {
-        warning.SiteKeyword = warning.AffectedWorkstation.SiteKeyword;
+        warning.Site = warning.AffectedWorkstation.Site;
       }
     }
 
     private void ApplyAffectedDetails(ISession session, SystemSecurityWarning warning)
     {
       // The first non-null site wins, in this order: entity, operator, then communication handler.
-      if (warning.AffectedEntity?.SiteKeyword != null)
+      if (warning.AffectedEntity?.Site != null)
       {
-        warning.SiteKeyword = warning.AffectedEntity.SiteKeyword;
+        warning.Site = warning.AffectedEntity.Site;
         return;
       }
 
-      if (warning.AffectedOperator?.SiteKeyword != null)
+      if (warning.AffectedOperator?.Site != null)
       {
-        warning.SiteKeyword = warning.AffectedOperator.SiteKeyword;
+        warning.Site = warning.AffectedOperator.Site;
         return;
       }
 
-      if (warning.AffectedCommunicationHandler?.SiteKeyword != null)
+      if (warning.AffectedCommunicationHandler?.Site != null)
       {
-        warning.SiteKeyword = warning.AffectedCommunicationHandler.SiteKeyword;
+        warning.Site = warning.AffectedCommunicationHandler.Site;
       }
     }
 
@@ -224,26 +225,26 @@ namespace Singletons
     {
       if (warning.AffectedEntity != null)
       {
-        warning.SiteKeyword = warning.AffectedEntity.SiteKeyword;
+        warning.Site = warning.AffectedEntity.Site;
         warning.AffectedKey = EntityKey.Create(warning.AffectedEntity.ID);
         warning.AffectedEntity.Detach();
       }
 
       // Fallbacks apply only while no site is set, in this order: entity, device, then
       // communication handler.
-      if (warning.SiteKeyword == null)
+      if (warning.Site == null)
       {
         if (warning.AffectedDevice != null)
         {
-          warning.SiteKeyword = warning.AffectedDevice.SiteKeyword;
+          warning.Site = warning.AffectedDevice.Site;
         }
       }
 
-      if (warning.SiteKeyword == null)
+      if (warning.Site == null)
       {
         if (warning.AffectedCommunicationHandler != null)
         {
-          warning.SiteKeyword = warning.AffectedCommunicationHandler.SiteKeyword;
+          warning.Site = warning.AffectedCommunicationHandler.Site;
         }
       }
     }
@@ -306,7 +307,7 @@ namespace Singletons
 
         // Listeners are told which affected entities lost warnings, not which warning IDs were
         // deleted.
-        serverConnection.ChangeNotifier.Notify(new ChangeNotification(ChangeType.Deleted, typeof(SystemWarning).Name, entityIds));
+        serverConnection.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Delete, typeof(SystemWarning).Name, entityIds.Cast<object>()));
       }
     }
 
@@ -371,7 +372,7 @@ namespace Singletons
       QueueForCleanup(session, warnings);
       // The queue is signalled even though nothing was enqueued, so the worker wakes and requests
       // a cleanup of the warnings just marked.
-      var signalled = toWrite.WaitHandle.Set();
+      var signalled = toWrite.EnqueuedEvent.Set();
     }
 
     /// <summary>Builds a filter matching any of the given warnings.</summary>
@@ -425,9 +426,9 @@ namespace Singletons
         filters.Add(ExpressionUtils.WithValue(nameof(SystemWarning.AffectedType), item.AffectedType));
       }
 
-      if (item.AffectedController != null)
+      if (item.Controller != null)
       {
-        filters.Add(ExpressionUtils.WithValue(nameof(HardwareWarning.AffectedController), item.AffectedController));
+        filters.Add(ExpressionUtils.WithValue(nameof(HardwareWarning.Controller), item.Controller));
       }
 
       if (item.AffectedEntity != null)
@@ -437,9 +438,9 @@ namespace Singletons
 
       // Error type is compared only when it is not the enum's default value, so a default value
       // matches any error type.
-      if (item.ErrorType != default)
+      if (item.SyncError != default)
       {
-        filters.Add(ExpressionUtils.WithValue(nameof(HardwareWarning.ErrorType), item.ErrorType));
+        filters.Add(ExpressionUtils.WithValue(nameof(HardwareWarning.SyncError), item.SyncError));
       }
 
       return ExpressionUtils.And(filters);
@@ -541,7 +542,7 @@ namespace Singletons
       filters.Add(ExpressionUtils.WithValue(nameof(SystemWarning.WarningType), warningType));
 
       filters.Add(ExpressionUtils.And(new FilterExpression[]{
-        ExpressionUtils.WithValue(nameof(HardwareWarning.AffectedController), idtocount)
+        ExpressionUtils.WithValue(nameof(HardwareWarning.Controller), idtocount)
       }));
 
       var results = GetSystemWarningsbyIds(session, filters);
@@ -602,7 +603,7 @@ namespace Singletons
       {
         // Each controller matches only its own entity set, and the controllers are joined with OR,
         // so an entity listed under one controller does not match warnings on another.
-        var aggFilter = ExpressionUtils.And(new FilterExpression[]{ExpressionUtils.WithValue(nameof(HardwareWarning.AffectedController), item.Key),
+        var aggFilter = ExpressionUtils.And(new FilterExpression[]{ExpressionUtils.WithValue(nameof(HardwareWarning.Controller), item.Key),
         ExpressionUtils.In(nameof(SystemWarning.AffectedEntity), item.Value)});
         affectedFitlers.Add(aggFilter);
       }
@@ -705,7 +706,7 @@ namespace Singletons
     private ICollection<Guid> GetSystemWarningsbyIds(ISession session, ICollection<FilterExpression> filters)
     {
       // The filters are joined with AND, and only the ID column is read.
-      return session.CreateQuery<SystemWarning>().Where(ExpressionUtils.And(filters)).Select("ID").OfType<Guid>().ToList();
+      return session.CreateQuery<SystemWarning>().Where(ExpressionUtils.And(filters)).Project("ID").OfType<Guid>().ToList();
     }
 
     /// <summary>Adds the or update warning.</summary>
@@ -747,7 +748,7 @@ namespace Singletons
       }
       catch (Exception e)
       {
-        LogWrite.Error(e);
+        Log.WriteException(LogLevel.Error, e, e.Message);
         // Guid.Empty is returned on failure; releasing it finds no group and does nothing.
         return Guid.Empty;
       }
@@ -786,11 +787,11 @@ namespace Singletons
 
         }
         // long running worker task might be doing our work here, but just in case.
-        cleanup.Perform(Cleanup, 1000 * 60);
+        cleanup.DebounceWithNagles(Cleanup, 1000 * 60);
       }
       catch (Exception e)
       {
-        LogWrite.Error(e);
+        Log.WriteException(LogLevel.Error, e, e.Message);
       }
 
     }
@@ -821,11 +822,11 @@ namespace Singletons
           var ok = parentage.TryAdd(item, null);
         }
         // long running worker task might be doing our work here, but just in case.
-        cleanup.Perform(Cleanup, 1000 * 60);
+        cleanup.DebounceWithNagles(Cleanup, 1000 * 60);
       }
       catch (Exception e)
       {
-        LogWrite.Error(e);
+        Log.WriteException(LogLevel.Error, e, e.Message);
       }
     }
 
