@@ -203,14 +203,14 @@ namespace Singletons
 
                 foreach (Review review in reviewList)
                 {
-                    if (review.ReceivedTime > reviewInsertedMessage.NewestReviewTime)
+                    if (review.UTCTimeInserted > reviewInsertedMessage.NewestReviewTime)
                     {
-                        reviewInsertedMessage.NewestReviewTime = review.ReceivedTime;
+                        reviewInsertedMessage.NewestReviewTime = review.UTCTimeInserted;
                     }
 
-                    if (review.ReceivedTime < reviewInsertedMessage.OldestReviewTime)
+                    if (review.UTCTimeInserted < reviewInsertedMessage.OldestReviewTime)
                     {
-                        reviewInsertedMessage.OldestReviewTime = review.ReceivedTime;
+                        reviewInsertedMessage.OldestReviewTime = review.UTCTimeInserted;
                     }
 
                     if (review.m_containsUserStateChange)
@@ -301,10 +301,10 @@ namespace Singletons
                 return;
             }
 
-            string entityName = review.m_cardBadgeInfo.Entity?.ToString() ?? Translations.Translate(ResourceStrings.FromMilliseconds(34597));
+            string entityName = review.m_cardBadgeInfo.Entity?.ToString() ?? TS.Translate(ResourceStrings.FromMilliseconds(34597));
             string description = string.Format(ResourceStrings.FromMilliseconds(34616),
                 entityName,
-                card.State.GetDescription(),
+                EnumDescriptionTypeConverter.GetEnumDescription(card.State),
                 card.User?.ToString() ?? ResourceStrings.FromMilliseconds(34800));
 
             // A detached Controller and SiteKeyword are built from the review's own fields so the
@@ -529,7 +529,7 @@ namespace Singletons
             {
                 Settings settings = session.CreateQuery<Settings>()
                     .Where(ExpressionUtils.WithValue(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
-                    .FirstOrDefault();
+                    .FirstResult();
 
                 // A missing row reads as Unset; the result is also cached in currentSettingsLevel.
                 currentSettingsLevel = settings != null ? (SettingsLevel)settings.Value : SettingsLevel.Unset;
@@ -547,7 +547,7 @@ namespace Singletons
             {
                 Settings settings = session.CreateQuery<Settings>()
                     .Where(ExpressionUtils.WithValue(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(35101)))
-                    .FirstOrDefault();
+                    .FirstResult();
 
                 if (settings == null)
                 {
@@ -588,9 +588,9 @@ namespace Singletons
                 DateTimeOffset reviewTime = review.GeneratedDateTimeOffset;
                 // Also overwrites a stored time that lies in the future, so a bad clock value does
                 // not block later updates.
-                if (reviewTime > card.LastUserReviewTime || card.LastUserReviewTime > DateTimeOffset.Now)
+                if (reviewTime > card.LastUsed || card.LastUsed > DateTimeOffset.Now)
                 {
-                    card.LastUserReviewTime = reviewTime;
+                    card.LastUsed = reviewTime;
                     session.Save(card);
                 }
             }
