@@ -26,7 +26,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public enum LT_LED_PROG_T : byte { }
     public enum SIA_REPORT_TYPES_T : byte { }
     public enum SIREN_TONE_T : byte { }
-    public enum CTYPE_T : byte { }
     public enum ACCESS_MODE_T : byte { }
     public enum CTASK_REVIEW_TYPE_T : byte { }
     public enum ACCESS_BUTTON_T : byte { }
