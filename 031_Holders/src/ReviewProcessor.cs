@@ -3,8 +3,8 @@ using EntityKey = IXLAVO.Integriti.WELLEVIO.EntityKey;
 using System;
 using System.Collections.Concurrent;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.Common.Entities;
-using IXLAVO.Integriti.Common.Entities.Core.Identity;
+
+
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;
@@ -64,8 +64,8 @@ namespace Holders
         {
             // The record is decoded from offset 0 of RawData as an WELLEVIO_REVIEW_T; its type field
             // later picks the handler and its timestamp drives the date check below.
-            ReviewContext context = new ReviewContext(StructConverter.FromBytes<WELLEVIO_REVIEW_T>(raw.RawData, 0));
-            DateTime revDateTime = raw.DateTime;
+            ReviewContext context = new ReviewContext(StructConverter.FromBytes<WELLEVIO_REVIEW_T>(raw.Data, 0));
+            DateTime revDateTime = raw.LocalTimeGenerated;
             DateTime revDateTimeNew = revDateTime.Date;
             // The decoded timestamp replaces revDateTime here; revDateTimeNew keeps the date of
             // the original raw.DateTime for the comparison.
@@ -83,7 +83,7 @@ namespace Holders
             // The controller lookup runs only after the date check, so a record that returns null
             // never touches the cache or the controller store.
             Controller intControl = GetController(cache, raw);
-            ((ReviewBase)raw).m_partitionID = intControl.m_partitionID;
+            ((ReviewBase)raw).m_partitionID = intControl.PartitionID;
 
             return CreateHandler(raw, intControl, context, cache);
         }
@@ -108,7 +108,7 @@ namespace Holders
                     {
                         using (var ccache = cache.OpenSession())
                         {
-                            c = ccache.GetObject<Controller>(control.m_controllerID);
+                            c = ccache.GetObject<Controller>(control.Controller_ID);
                         }
                     }
                 }
@@ -116,13 +116,13 @@ namespace Holders
                 {
                 }
 
-                return (c == null) ? Controller.GetController(control.m_controllerID) : c;
+                return (c == null) ? Controller.GetController(control.Controller_ID) : c;
             };
 
             // GetOrAdd may run the factory more than once under concurrent first access, but only
             // one result is stored per controller ID. Entries live until ResetControllerCache
             // swaps the dictionary, so a changed controller is not seen before then.
-            return ControllerDictionary.GetOrAdd(control.m_controllerID, valueFactory);
+            return ControllerDictionary.GetOrAdd(control.Controller_ID, valueFactory);
         }
 
         /// <summary>
@@ -498,7 +498,7 @@ namespace Holders
         /// <see cref="Controller_Controller_Identity_Queries" />
         protected static long ResolveEntityId(Controller control, EntityType type, byte num)
         {
-            return Controller_Controller_Identity_Queries.GetEntityId((ushort)control.m_controllerID, type, num);
+            return NaturalKey.Create((ushort)control.ID, type, num);
         }
 
         /// <summary>
@@ -535,7 +535,7 @@ namespace Holders
                 {
                     return 0;
                 }
-                return m_device_t.m_entityID;
+                return m_device_t.ID;
             }
             catch (Exception)
             {
@@ -557,7 +557,7 @@ namespace Holders
             {
                 return 0;
             }
-            return Controller_Controller_Identity_Queries.GetEntityId((ushort)control.m_controllerID, associated, entityAddress);
+            return NaturalKey.Create((ushort)control.ID, associated, entityAddress);
         }
 
         protected long ResolveItemId(EntityType associated, ushort entityAddress)
@@ -567,7 +567,7 @@ namespace Holders
                 return 0;
             }
             // This overload always queries with controller 0 instead of a specific controller.
-            return Controller_Controller_Identity_Queries.GetEntityId(0, associated, entityAddress);
+            return NaturalKey.Create(0, associated, entityAddress);
         }
 
         /// <summary>
@@ -664,7 +664,7 @@ namespace Holders
                     return 0;
                 }
 
-                return m_device_t.m_entityID;
+                return m_device_t.ID;
             }
             catch (Exception)
             {
