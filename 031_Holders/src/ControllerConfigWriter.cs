@@ -58,12 +58,12 @@ namespace Holders
                 // Any mode value other than C_CT_CLIENT, including unknown ones, is read as
                 // Server.
                 commsTask.Mode = taskProgram.m_prog.m_generic.m_ctcommon.m_mode == CT_MODE_T.C_CT_CLIENT ? IXLAVO.Integriti.DbObjects.CommsTask.CommsTaskMode.Client : IXLAVO.Integriti.DbObjects.CommsTask.CommsTaskMode.Server;
-                commsTask.BackupCommsTask = this.converter.CreateControllerEntity<CommsTask>(request.Controller, taskProgram.m_prog.m_generic.m_ctcommon.m_backup_ct);
+                commsTask.BackupTask = this.converter.CreateControllerEntity<CommsTask>(request.Controller, taskProgram.m_prog.m_generic.m_ctcommon.m_backup_ct);
             }
-            // The switch uses commsTask.Type, not the freshly decoded taskType. Each handler gets
+            // The switch uses commsTask.CommsType, not the freshly decoded taskType. Each handler gets
             // Programming through an "as" cast, so it can receive null when creation failed or the
             // types differ, and it must tolerate that.
-            switch (commsTask.Type)
+            switch (commsTask.CommsType)
             {
                 case CommsTask.CommsTaskType.Monitor:
                     this.WriteMonitorProgramming(ref taskProgram.m_prog.m_mon_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.MonitorCTProgramming, request);
@@ -71,25 +71,25 @@ namespace Holders
                 case CommsTask.CommsTaskType.Bms:
                     this.WriteBmsProgramming(ref taskProgram.m_prog.m_bms_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.BmsCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.Pin32:
+                case CommsTask.CommsTaskType.En32pin:
                     this.WriteEn32PinProgramming(ref taskProgram.m_prog.m_pin32_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.En32PinCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.SkyTunnel:
+                case CommsTask.CommsTaskType.Skytunnel:
                     this.WriteSkyTunnelProgramming(ref taskProgram.m_prog.m_skytunnel_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.SkyTunnelCTProgramming, request);
                     break;
                 case CommsTask.CommsTaskType.Integriti:
                     this.WriteInsightProgramming(ref taskProgram.m_prog.m_insight_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.IntegritiCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.Diallers:
+                case CommsTask.CommsTaskType.Dialler:
                     this.WriteDiallerSettings(ref taskProgram.m_prog.m_digi_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.DiallerCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.Gsm:
+                case CommsTask.CommsTaskType.GSM:
                     this.WriteGsmSettings(ref taskProgram.m_prog.m_gsm_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.GsmCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.AutoDialler:
+                case CommsTask.CommsTaskType.Automation:
                     this.WriteAutomationProgram(ref taskProgram.m_prog.m_auto_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.AutomationCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.Ems:
+                case CommsTask.CommsTaskType.EMS:
                     this.SaveEmsProgramming(ref taskProgram.m_prog.m_ems_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.EMSCTProgramming, request);
                     break;
                 case CommsTask.CommsTaskType.Securitel:
@@ -110,10 +110,10 @@ namespace Holders
                 case CommsTask.CommsTaskType.NemTek:
                     this.WriteNemTekProgram(ref taskProgram.m_prog.m_nemtek_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.NemTekCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.Modbus:
+                case CommsTask.CommsTaskType.ModBus:
                     this.WriteModBusProgram(ref taskProgram.m_prog.m_modbus_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.ModBusCTProgramming, request);
                     break;
-                case CommsTask.CommsTaskType.Firepanel:
+                case CommsTask.CommsTaskType.FirePanel:
                     this.WriteFirePanelProgram(ref taskProgram.m_prog.m_firepanel_prog, commsTask.Programming as IXLAVO.Integriti.DbObjects.FirePanelCTProgramming, request);
                     break;
                 case CommsTask.CommsTaskType.AlarmReporting:
@@ -137,14 +137,14 @@ namespace Holders
             // member. Defaults must therefore come first, so that bytes belonging to other types
             // stay at their default values.
             CTASKP_T taskProgram = this.CreateDefault<CTASKP_T>(commsTask);
-            taskProgram.m_prog.m_generic.m_ctcommon.m_type = this.converter.GetEnumValue<CTYPE_T>(commsTask.Type);
+            taskProgram.m_prog.m_generic.m_ctcommon.m_type = this.converter.GetEnumValue<CTYPE_T>(commsTask.CommsType);
             // Without a programming object the block keeps the defaults from CreateDefault for
             // mode, backup task and the per-type union, and only the type field is set.
             if (commsTask.Programming != null)
             {
-                taskProgram.m_prog.m_generic.m_ctcommon.m_backup_ct = this.converter.ToByteId(commsTask.BackupCommsTask);
+                taskProgram.m_prog.m_generic.m_ctcommon.m_backup_ct = this.converter.ToByteId(commsTask.BackupTask);
                 taskProgram.m_prog.m_generic.m_ctcommon.m_mode = commsTask.Mode == CommsTask.CommsTaskMode.Client ? CT_MODE_T.C_CT_CLIENT : CT_MODE_T.C_CT_SERVER;
-                switch (commsTask.Type)
+                switch (commsTask.CommsType)
                 {
                     case CommsTask.CommsTaskType.Monitor:
                         taskProgram.m_prog.m_mon_prog = this.ReadMonitorProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.MonitorCTProgramming, ref taskProgram);
@@ -152,27 +152,27 @@ namespace Holders
                     case CommsTask.CommsTaskType.Bms:
                         taskProgram.m_prog.m_bms_prog = this.ReadBmsProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.BmsCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.Pin32:
+                    case CommsTask.CommsTaskType.En32pin:
                         taskProgram.m_prog.m_pin32_prog = this.ReadEn32PinProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.En32PinCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.SkyTunnel:
+                    case CommsTask.CommsTaskType.Skytunnel:
                         taskProgram.m_prog.m_skytunnel_prog = this.ReadSkyTunnelProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.SkyTunnelCTProgramming, ref taskProgram);
                         break;
                     case CommsTask.CommsTaskType.Integriti:
                         taskProgram.m_prog.m_insight_prog = this.ReadInsightProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.IntegritiCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.Diallers:
+                    case CommsTask.CommsTaskType.Dialler:
                         // The Diallers and Securitel readers also take the controller, unlike the
                         // other types.
                         taskProgram.m_prog.m_digi_prog = this.ReadDiallerSettings(commsTask.Programming as IXLAVO.Integriti.DbObjects.DiallerCTProgramming, ref taskProgram, writeRequest.Controller);
                         break;
-                    case CommsTask.CommsTaskType.Gsm:
+                    case CommsTask.CommsTaskType.GSM:
                         taskProgram.m_prog.m_gsm_prog = this.BuildGsmProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.GsmCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.AutoDialler:
+                    case CommsTask.CommsTaskType.Automation:
                         taskProgram.m_prog.m_auto_prog = this.ReadAutomationProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.AutomationCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.Ems:
+                    case CommsTask.CommsTaskType.EMS:
                         taskProgram.m_prog.m_ems_prog = this.LoadEmsProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.EMSCTProgramming, ref taskProgram);
                         break;
                     case CommsTask.CommsTaskType.Securitel:
@@ -193,10 +193,10 @@ namespace Holders
                     case CommsTask.CommsTaskType.NemTek:
                         taskProgram.m_prog.m_nemtek_prog = this.ReadNemTekProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.NemTekCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.Modbus:
+                    case CommsTask.CommsTaskType.ModBus:
                         taskProgram.m_prog.m_modbus_prog = this.ReadModBusProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.ModBusCTProgramming, ref taskProgram);
                         break;
-                    case CommsTask.CommsTaskType.Firepanel:
+                    case CommsTask.CommsTaskType.FirePanel:
                         taskProgram.m_prog.m_firepanel_prog = this.ReadFirePanelProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.FirePanelCTProgramming, ref taskProgram);
                         break;
                     case CommsTask.CommsTaskType.AlarmReporting:
