@@ -116,7 +116,7 @@ namespace Holders
                 {
                 }
 
-                return (c == null) ? Controller.GetController(control.Controller_ID) : c;
+                return (c == null) ? (Controller)ControllerBase.GetNewController(ControllerType.IntegritiController, control.Controller_ID) : c;
             };
 
             // GetOrAdd may run the factory more than once under concurrent first access, but only
@@ -620,12 +620,12 @@ namespace Holders
                 }
 
                 T entity = new T();
-                entity.m_parent = control;
-                entity.m_type = entityType;
+                entity.Controller = control;
+                entity.Number = entityType;
 
                 // The new entity is only given its parent and type here; the returned ID is
                 // whatever the constructor left in m_entityID.
-                return entity.m_entityID;
+                return entity.ID;
             }
             catch (Exception)
             {

@@ -57,3 +57,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [Flags]
     public enum DAY_FLAGS_T : byte { }
 }
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    public static class ModRecordNumbers
+    {
+        /// <summary>The module number a module record number stands for.</summary>
+        public static byte ModeNum(this MOD_RECORD_T record) => (byte)record;
+    }
+}
