@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>Settings and events of an editor. A standalone editor owns one (OwnerEdit); a container
     /// (grid column, bar item) keeps one and creates editors from it with CreateEditor().</summary>
     [ToolboxItem(false)]
-    public class RepositoryItem : Component, ISupportInitialize
+    public partial class RepositoryItem : Component, ISupportInitialize
     {
         int updateCount; bool readOnly; BorderStyles borderStyle;
         public RepositoryItem()

@@ -360,7 +360,7 @@ namespace DevExpress.Portable.Input
     {
         public PortableKeyEventArgs(Keys keyData) { KeyData = keyData; }
         public Keys KeyData { get; }
-        public Keys KeyCode => KeyData & Keys.KeyCode;
+        public PortableKeys KeyCode => (PortableKeys)(KeyData & Keys.KeyCode);
         public Keys Modifiers => KeyData & Keys.Modifiers;
         public bool Control => (KeyData & Keys.Control) != 0;
         public bool Shift => (KeyData & Keys.Shift) != 0;

@@ -134,8 +134,10 @@ namespace DevExpress.XtraPrinting.BarCode
     public abstract class BarCodeGeneratorBase
     {
         readonly BarCodeData data = new BarCodeData();
-        public string Text { get => data.Text; set => data.Text = value; }
-        public byte[] BinaryData { get => data.BinaryData; set => data.BinaryData = value ?? new byte[0]; }
+        /// <summary>The pattern last built; cleared whenever the text or data changes.</summary>
+        protected IBarCodePattern barcodePattern;
+        public string Text { get => data.Text; set { data.Text = value; barcodePattern = null; } }
+        public byte[] BinaryData { get => data.BinaryData; set { data.BinaryData = value ?? new byte[0]; barcodePattern = null; } }
         protected IBarCodeData BarCodeData => data;
         [Browsable(false)] public abstract BarCodeSymbology SymbologyCode { get; }
         protected virtual BarCodeGeneratorBase CloneGenerator() => (BarCodeGeneratorBase)MemberwiseClone();

@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress library (XtraEditors.BarCodeControl): shows its text as the bar code its
 // Symbology generator draws (QR codes come from the QRCoder package).
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraPrinting.BarCode;
@@ -16,6 +17,11 @@ namespace DevExpress.XtraEditors
 
         public BarCodeGeneratorBase Symbology { get => symbology; set { symbology = value ?? new QRCodeGenerator(); Invalidate(); } }
         public bool ShowText { get => showText; set { showText = value; Invalidate(); } }
+        /// <summary>Modules are sized to fill the control (the only sizing this stand-in draws).</summary>
+        public bool AutoModule { get; set; } = true;
+
+        /// <summary>The bar code as drawn at the control's size.</summary>
+        public Image ExportToImage() => symbology.DrawImage(Text ?? "", new Size(Math.Max(1, Width), Math.Max(1, Height)), ShowText);
 
         protected override void OnTextChanged(System.EventArgs e) { base.OnTextChanged(e); Invalidate(); }
 

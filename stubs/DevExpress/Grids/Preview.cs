@@ -31,11 +31,14 @@ namespace DevExpress.XtraPrinting.Preview
         public object ContextSpecifier { get; set; }
     }
     public class ProgressBarEditItem : BarEditItem { public object ContextSpecifier { get; set; } }
-    public class ZoomTrackBarEditItem : BarEditItem { public object ContextSpecifier { get; set; } public int Range { get; set; } }
+    public class ZoomTrackBarEditItem : BarEditItem { public object ContextSpecifier { get; set; } public int[] Range { get; set; } }
     public class PrintPreviewRibbonPage : DevExpress.XtraBars.Ribbon.RibbonPage { public object ContextSpecifier { get; set; } }
     public class PrintPreviewRibbonPageGroup : DevExpress.XtraBars.Ribbon.RibbonPageGroup
     {
         public PrintPreviewRibbonPageGroupKind Kind { get; set; }
         public object ContextSpecifier { get; set; }
+        /// <summary>The group's image (kept in its image options).</summary>
+        public System.Drawing.Image Glyph { get => ImageOptions.Image; set => ImageOptions.Image = value; }
+        public DevExpress.Utils.SuperToolTip SuperTip { get; set; }
     }
 }

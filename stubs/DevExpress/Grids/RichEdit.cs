@@ -27,13 +27,15 @@ namespace DevExpress.XtraRichEdit
         public DocumentCapability Bookmarks { get; set; } public DocumentCapability CharacterStyle { get; set; } public DocumentCapability CharacterFormatting { get; set; }
         public DocumentCapability Comments { get; set; } public DocumentCapability EndNotes { get; set; } public DocumentCapability FloatingObjects { get; set; }
         public DocumentCapability FootNotes { get; set; } public DocumentCapability HeadersFooters { get; set; } public DocumentCapability Hyperlinks { get; set; }
-        public DocumentCapability InlinePictures { get; set; } public DocumentCapability InlineShapes { get; set; } public DocumentCapability Numbering { get; set; }
+        public DocumentCapability InlinePictures { get; set; } public DocumentCapability InlineShapes { get; set; } public NumberingOptions Numbering { get; } = new NumberingOptions();
+        public DocumentCapability Paragraphs { get; set; }
         public DocumentCapability ParagraphFormatting { get; set; } public DocumentCapability ParagraphStyle { get; set; } public DocumentCapability ParagraphTabs { get; set; }
         public DocumentCapability ParagraphFrames { get; set; } public DocumentCapability Sections { get; set; } public DocumentCapability TableStyle { get; set; }
         public DocumentCapability Tables { get; set; } public DocumentCapability TabSymbol { get; set; } public DocumentCapability Fields { get; set; }
         public DocumentCapability Undo { get; set; } public DocumentCapability Macros { get; set; } public DocumentCapability OleObjects { get; set; }
         public DocumentCapability ActiveX { get; set; } public DocumentCapability Charts { get; set; }
     }
+    public class NumberingOptions { public DocumentCapability Bulleted { get; set; } public DocumentCapability MultiLevel { get; set; } public DocumentCapability Simple { get; set; } }
     public class CopyPasteOptions { public bool MaintainDocumentSectionSettings { get; set; } = true; public RichEditBaseValueSource InsertOptions { get; set; } }
     public class BehaviorOptions
     {
@@ -112,9 +114,20 @@ namespace DevExpress.XtraRichEdit
         public T GetService<T>() where T : class => GetService(typeof(T)) as T;
         protected override object GetService(Type service) => services.TryGetValue(service, out var s) ? s : base.GetService(service);
 
+        /// <summary>Scrolls the caret into view (the box's own scrolling; the relative height is not used).</summary>
+        public void ScrollToCaret(float relativeVerticalPosition) => ScrollToCaret();
+
+        /// <summary>The key goes to the keyboard service; the box's default handling runs only where the default
+        /// service was reached and left the key unhandled.</summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            (GetService<IKeyboardHandlerService>())?.OnKeyDown(e);
+            var service = GetService<IKeyboardHandlerService>();
+            if (service != null)
+            {
+                var p = new DevExpress.Portable.Input.PortableKeyEventArgs(e.KeyData) { Handled = true };
+                service.OnKeyDown(p);
+                if (p.Handled) { e.Handled = true; e.SuppressKeyPress = true; }
+            }
             if (!e.Handled) base.OnKeyDown(e);
         }
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -132,16 +145,18 @@ namespace DevExpress.XtraRichEdit.Services
 
 namespace DevExpress.Services
 {
+    using DevExpress.Portable.Input;
     public interface IKeyboardHandlerService
     {
-        void OnKeyDown(KeyEventArgs e);
-        void OnKeyUp(KeyEventArgs e);
+        void OnKeyDown(PortableKeyEventArgs e);
+        void OnKeyUp(PortableKeyEventArgs e);
         void OnKeyPress(KeyPressEventArgs e);
     }
+    /// <summary>The control's default handling: leaves the key to the box itself.</summary>
     internal class KeyboardHandlerService : IKeyboardHandlerService
     {
-        public void OnKeyDown(KeyEventArgs e) { }
-        public void OnKeyUp(KeyEventArgs e) { }
+        public void OnKeyDown(PortableKeyEventArgs e) => e.Handled = false;
+        public void OnKeyUp(PortableKeyEventArgs e) => e.Handled = false;
         public void OnKeyPress(KeyPressEventArgs e) { }
     }
     /// <summary>Passes keys on to the wrapped handler unless a subclass handles them.</summary>
@@ -149,8 +164,8 @@ namespace DevExpress.Services
     {
         public KeyboardHandlerServiceWrapper(IKeyboardHandlerService service) { Service = service; }
         public IKeyboardHandlerService Service { get; }
-        public virtual void OnKeyDown(KeyEventArgs e) => Service?.OnKeyDown(e);
-        public virtual void OnKeyUp(KeyEventArgs e) => Service?.OnKeyUp(e);
+        public virtual void OnKeyDown(PortableKeyEventArgs e) => Service?.OnKeyDown(e);
+        public virtual void OnKeyUp(PortableKeyEventArgs e) => Service?.OnKeyUp(e);
         public virtual void OnKeyPress(KeyPressEventArgs e) => Service?.OnKeyPress(e);
     }
 }
@@ -210,10 +225,11 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
 
     /// <summary>The document of a RichEditControl: positions are character offsets into its text.</summary>
-    public class Document
+    public class Document : SubDocument { internal Document(DevExpress.XtraRichEdit.RichEditControl box) : base(box) { } }
+    public class SubDocument
     {
         readonly DevExpress.XtraRichEdit.RichEditControl box;
-        internal Document(DevExpress.XtraRichEdit.RichEditControl box) { this.box = box; DefaultCharacterProperties = new DefaultCharacters(box); }
+        internal SubDocument(DevExpress.XtraRichEdit.RichEditControl box) { this.box = box; DefaultCharacterProperties = new DefaultCharacters(box); }
         public string Text { get => box.Text; set => box.Text = value; }
         public int Length => box.TextLength;
         public DocumentRange Range => new DocumentRange(0, box.TextLength);
@@ -304,4 +320,32 @@ namespace DevExpress.XtraRichEdit.API.Native
 }
 
 namespace DevExpress.XtraRichEdit.Utils { internal static class NamespaceAnchor { } }
-namespace DevExpress.XtraRichEdit.Commands { internal static class NamespaceAnchor { } }
+namespace DevExpress.XtraRichEdit.Commands
+{
+    /// <summary>Moves the caret to the start of its line.</summary>
+    public class StartOfLineCommand
+    {
+        protected readonly RichEditControl Control;
+        public StartOfLineCommand(RichEditControl control) { Control = control; }
+        public virtual void Execute()
+        {
+            int pos = Control.SelectionStart;
+            Control.Select(pos == 0 ? 0 : Control.Text.LastIndexOf('\n', pos - 1) + 1, 0);
+        }
+    }
+    /// <summary>Moves the caret to the end of its line (before the line break).</summary>
+    public class EndOfLineCommand : StartOfLineCommand
+    {
+        public EndOfLineCommand(RichEditControl control) : base(control) { }
+        public override void Execute()
+        {
+            int end = Control.Text.IndexOf('\n', Control.SelectionStart);
+            Control.Select(end < 0 ? Control.TextLength : end, 0);
+        }
+    }
+}
+
+namespace DevExpress.Portable.Input
+{
+    public enum PortableKeys { Tab = 9, Enter = 13, Escape = 27, F3 = 114 }
+}
