@@ -30,3 +30,9 @@ namespace DevExpress.XtraEditors.Repository
         protected TextBrick CreateTextBrick(PrintCellHelperInfo info) => new TextBrick { Text = GetDisplayText(info.EditValue) };
     }
 }
+
+namespace DevExpress.Utils.Design
+{
+    /// <summary>Shows a bar code setting's sub-properties expanded in a property grid.</summary>
+    public class LocalizableExpandableObjectTypeConverter : System.ComponentModel.ExpandableObjectConverter { }
+}
