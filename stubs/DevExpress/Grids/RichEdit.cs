@@ -82,7 +82,7 @@ namespace DevExpress.XtraRichEdit
             Views = new RichEditViews { SimpleView = view, DraftView = view, PrintLayoutView = view };
             AcceptsTab = true;
             TextChanged += (s, e) => { ContentChanged?.Invoke(this, EventArgs.Empty); if (!highlighting) (GetService(typeof(ISyntaxHighlightService)) as ISyntaxHighlightService)?.Execute(); };
-            services[typeof(IKeyboardHandlerService)] = new KeyboardHandlerService();
+            services[typeof(IKeyboardHandlerService)] = new KeyboardHandlerService(this);
         }
         bool highlighting;
         internal void Highlighting(bool on) => highlighting = on;
@@ -152,10 +152,19 @@ namespace DevExpress.Services
         void OnKeyUp(PortableKeyEventArgs e);
         void OnKeyPress(KeyPressEventArgs e);
     }
-    /// <summary>The control's default handling: leaves the key to the box itself.</summary>
+    /// <summary>The control's default handling: Enter and Tab type their character at once (so a wrapper
+    /// sees the result when the call returns); other keys are left to the box itself.</summary>
     internal class KeyboardHandlerService : IKeyboardHandlerService
     {
-        public void OnKeyDown(PortableKeyEventArgs e) => e.Handled = false;
+        readonly TextBoxBase box;
+        public KeyboardHandlerService(TextBoxBase box) { this.box = box; }
+        public void OnKeyDown(PortableKeyEventArgs e)
+        {
+            bool plain = (e.Modifiers & ~Keys.Shift) == 0;
+            if (plain && e.KeyCode == PortableKeys.Enter) box.SelectedText = "\n";
+            else if (e.KeyCode == PortableKeys.Tab && e.Modifiers == 0) box.SelectedText = "\t";
+            else e.Handled = false;
+        }
         public void OnKeyUp(PortableKeyEventArgs e) => e.Handled = false;
         public void OnKeyPress(KeyPressEventArgs e) { }
     }
