@@ -106,5 +106,18 @@ namespace IXLAVO.Integriti.DbObjects
 		/// </summary>
 		[IRDescriptionAttribute("Restore a floor on a lift car")]
 		FloorLiftRestore = 39,
+		// Names the client's action image list uses (one entry per value 1..39; the NotUsed_N
+		// names carry their number; LatchAuxList, SetAlert and SetAirconList by elimination).
+		SetArea = Area, SetAreaList = AreaList, SetAux = Aux, SetAuxList = AuxList, SetDoor = Door,
+		SetDoorList = DoorList, SetInput = TriggerInput, SetGeneralVariable = SetVariable, SetGeneralTimer = SetTimer,
+		SetLift = FloorLiftControl, LockLift = FloorLiftListControl, SetLiftList = FloorListLiftControl,
+		RunLift = FloorListLiftListControl, ActivateLiftCarLight = CallFloor, PulseAux = AnalogAux,
+		PulseAuxList = AnalogAuxList, LatchAuxList = ActionList, NotUsed_28 = AnalogInput, SetUser = SetUserArea,
+		SetUserList = SetAreaUserCount, NotUsed_14 = SetInputCounts, NotUsed_15 = Siren, SetAircon = AirCon,
+		SetAirconList = AirconSetTemp, SetMacro = Macro, NotUsed_20 = Isolate, NotUsed_21 = CommsTask,
+		NotUsed_22 = GrantAmnesty, SetAlert = MakeXMITs, NotUsed_30 = EnFunction, SetController = ResetPanel,
+		SetDoorLock = OverrideDoor, SetLocker = ControlLocker, NotUsed_34 = BatteryTest, NotUsed_35 = DOTLWarnTone,
+		SetLocation = LocationBuzzAction, NotUsed_37 = OSDPReaderLEDAction, NotUsed_38 = OSDPReaderTextAction,
+		SetFloor = FloorLiftRestore,
 	}
 }

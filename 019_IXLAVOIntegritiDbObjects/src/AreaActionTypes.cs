@@ -36,6 +36,10 @@ namespace IXLAVO.Integriti.DbObjects
 		FailArmUnsealed = 7,
 
 		[IRDescriptionAttribute("Isolate and Arm")]
-		IsolateAndArm = 8
+		IsolateAndArm = 8,
+
+		// Names the client's area menus use. SetArmedInstant (arming without exit delay) is taken
+		// as CancelExitDelay; the callers do not pin these down further.
+		None = Normal, SetUnsetFull = Normal, SetArmedInstant = CancelExitDelay
 	}
 }

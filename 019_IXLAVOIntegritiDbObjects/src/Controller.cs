@@ -804,7 +804,11 @@ namespace IXLAVO.Integriti.DbObjects
             /// A disabled controller is not connected by either the automatic or the manual path.
             /// </summary>
             [IRDescription("Disabled")]
-            Disabled = 2
+            Disabled = 2,
+
+            // Names the client's connect command uses: a disabled (standby) controller is put
+            // back on the automatic path.
+            Standby = Disabled, Online = Auto
         }
 
         /// <summary>
@@ -825,6 +829,7 @@ namespace IXLAVO.Integriti.DbObjects
             /// </summary>
             [IRDescription("TCP (Primary)")]
             TCP = 1,
+            TCPIP = TCP,
 
             /// <summary>
             /// USB Serial Link

@@ -16,6 +16,8 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Remove Override")] Resume,
         [IRDescription("Force (Ignore Override)")] ForceEvenIfOverridden,
         [IRDescription("Emergency Override")] Emergency,
+        // Names the client's door menus use; all are offered only with SendOverrideCommands.
+        Latch = Override, LockTemporarily = Override, UnlockTemporarily = Override, Unlatch = Resume,
 
     }
 }

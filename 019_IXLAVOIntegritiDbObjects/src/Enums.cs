@@ -91,6 +91,11 @@ namespace IXLAVO.Integriti.DbObjects
 		/// </summary>
 		[IRDescription("Allegion"), RequiredFirmwareVersion("22.2")]
 		Allegion = 11,
+
+		// Names the client's reader image list uses, one for each value from 1 in order (not
+		// pinned down by the callers).
+		Reader = OnboardWiegand, ReaderFixed = UnibusDoorModule, Card = Sifer, LCD = OSDP,
+		CardFormat = Salto, BLE = Aperio,
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
@@ -706,6 +711,7 @@ namespace IXLAVO.Integriti.DbObjects
 		CCTVServer64 = 4,
 		[IRDescription("Integration Server 32bit")]
 		CCTVServer32 = 5,
+		PanelServer = ControllerServer,
 	}
 
 

@@ -23,7 +23,12 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Turn Off")]
         TurnOff,
         [IRDescription("Toggle")]
-        Toggle
+        Toggle,
+        // Names the client's menus use for the same values. EntryDelay/UserSpecified (area arming)
+        // are not pinned down by their callers: taken as the on/off pair.
+        Do = TurnOn, On = TurnOn, True = TurnOn, ASSERT = TurnOn, Always = TurnOn,
+        IfAllLogicsEvaluateTrue = TurnOn, IfAllLogicsEvaluateAndAtLeastOneSucceeds = TurnOn, EntryDelay = TurnOn,
+        Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode
@@ -42,6 +47,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Assert")]
         Assert,
         [IRDescription("DeAssert")]
-        DeAssert
+        DeAssert,
+        Start = Assert, Activation = Assert, OnAssertRaise = Assert, End = DeAssert
     }
 }

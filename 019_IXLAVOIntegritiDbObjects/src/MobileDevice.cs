@@ -54,7 +54,8 @@ public class MobileDevice : IntegritiObject
         [IRDescription("Pending Activation")] PendingState,
         [IRDescription("Unlicensed")] Unlicenced,
         [IRDescription("Waiting for Login")] WaitingForLogin,
-        [IRDescription("De-Activated: Replaced")] Replaced
+        [IRDescription("De-Activated: Replaced")] Replaced,
+        Unauthorised = Unlicenced
     }
 
     [IRDisplayName("State")]

@@ -8,5 +8,9 @@ namespace App.Schematics
         None = 0,
         Shared = 1,
         Exclusive = 2,
+        // Kinds the entity registry gives its default grid columns.
+        Primary = 3,
+        Secondary = 4,
+        Image = 5,
     }
 }

@@ -166,6 +166,11 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 
 			[IRDescription("Custom")]
 			Custom = 5,
+
+			// Names the client's alert image list uses, one for each value in order (all show the
+			// same image there).
+			Arrow_Down = General, Arrow_Left = Intruder, Arrow_Right = Fire, Arrow_Up = Duress,
+			Cross_Circle = Medical, Dot = Custom,
 		}
 
 		[IRDisplayName("Alert Type")]

@@ -223,7 +223,7 @@ namespace App.Schematics
                     // again gives the same names.
                     foreach (var locker in ClientContext.ClientSession.DataServices.Query<Locker>().Where(l => l.Bank.ID == context.LockerBank.ID).OrderBy(o => o.ID))
                     {
-                        var lockAux = locker.LockAux == null ? null : ClientContext.ClientSession.DataServices.GetObject<Auxiliary>(locker.LockAux.ID);
+                        var lockAux = locker.LockAux == null ? null : ClientContext.ClientSession.DataServices.GetObjectById<Auxiliary>(locker.LockAux.ID);
 
                         ApplyLockerName(context.LockerBank, locker, lockAux, i++);
                         updatedObjects.Add(locker);
@@ -234,7 +234,7 @@ namespace App.Schematics
                     }
                     // A bank's lockers and lock auxes are saved together in one call after all of
                     // them are renamed.
-                    ClientContext.ClientSession.DataServices.SaveObjects(updatedObjects, false);
+                    foreach (var updated in updatedObjects) ClientContext.ClientSession.DataServices.SaveEntity(updated);
                 }
             }
         }
@@ -282,11 +282,11 @@ namespace App.Schematics
             // Refresh Layout
             layout.ResetLayoutToDefaults();
             // The layout is saved before its dock panel layouts are removed.
-            ClientContext.ClientSession.DataServices.SaveObject(layout);
-            var dockPanelLayouts = ClientContext.ClientSession.DataServices.CreateCriteria<DockPanelLayout>()
+            ClientContext.ClientSession.DataServices.SaveEntity(layout);
+            var dockPanelLayouts = ClientContext.ClientSession.DataServices.CreateQuery<DockPanelLayout>()
                                                        .Where(IXLAVO.ORM.Filter.Equal("ParentLayout", layout))
                                                        .List();
-            ClientContext.ClientSession.DataServices.DeleteObjects(dockPanelLayouts);
+            foreach (var dockPanelLayout in dockPanelLayouts) ClientContext.ClientSession.Services.DataServices.Delete(dockPanelLayout.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(dockPanelLayout));
         }
 
         public static void ExecuteGuardTour(GuardTourDefinition definition)

@@ -337,7 +337,7 @@ namespace App.Schematics
 
         public static void ShowIntercomCallQueue()
         {
-            var intercomSystems = ClientContext.ClientSession.DataServices.Query<IntercomSystemDevice>().List().Where(Util.CanShowIntercomCallQueue);
+            var intercomSystems = ClientContext.ClientSession.DataServices.ListAll<IntercomSystemDevice>().Where(Util.CanShowIntercomCallQueue);
 
             // With no supported systems, the user is warned and nothing is shown. With exactly
             // one, it opens directly without asking the user to pick.
@@ -376,7 +376,7 @@ namespace App.Schematics
 
             // Reloads the layout by ID so that its device list is read from the data service and
             // not from the passed instance.
-            var cctvLayoutFull = ClientContext.ClientSession.DataServices.GetObjectLightweight<CCTVLayout>(cctvLayout.ID);
+            var cctvLayoutFull = ClientContext.ClientSession.DataServices.GetObjectById<CCTVLayout>(cctvLayout.ID);
 
             // A layout needs at least one device with a camera ID of zero or above, because
             // entries at -1 have no camera configured.

@@ -87,7 +87,7 @@ namespace App.Schematics
                 foreach (var pg in selectedPGList)
                 {
                     FlattenPermissionGroup(pg);
-                    ClientContext.ClientSession.DataServices.Save(pg);
+                    ClientContext.ClientSession.DataServices.SaveEntity(pg);
                 }
             }
         }
@@ -211,14 +211,14 @@ namespace App.Schematics
         {
             if ((selection == null) || selection.Count() == 0) return;
 
-            if (!ClientContext.ClientSession.Permissions.Check(x => x.MANAGEUSERS_SENDPIN))
+            if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.CanSendPINs))
             {
                 MessageBox.Show(TS.TranslateFS("Permission Required.  See your system administrator to be granted permission to perform this action"));
                 return;
             }
 
             //Get System Settings
-            var settings = ClientContext.ClientSession.DataServices.Query<SystemSettings>().FirstResult();
+            var settings = ClientContext.ClientSession.DataServices.ListAll<SystemSettings>().First();
 
             //System Settings Check
             if (!settings.UserMessageViaEmail && !settings.UserMessageViaSMS)
@@ -278,7 +278,7 @@ namespace App.Schematics
 
             // SaveRange receives the lazy OfType sequence; it produces the same asset objects
             // changed in the loop above.
-            ClientContext.ClientSession.DataServices.SaveRange(assets, true);
+            foreach (var asset in assets) ClientContext.ClientSession.DataServices.SaveEntity(asset);
             
         }
 
@@ -291,14 +291,14 @@ namespace App.Schematics
 
             // This loads every RTLS asset and filters them on the client, comparing each asset's
             // User with the selected users.
-            var assets = ClientContext.ClientSession.DataServices.Get<RTLSAsset>().Where(rA => users.Contains(rA.User)).ToList();
+            var assets = ClientContext.ClientSession.DataServices.ListAll<RTLSAsset>().Where(rA => users.Contains(rA.User)).ToList();
 
             foreach (var asset in assets)
             {
                 asset.User = null;
             }
 
-            ClientContext.ClientSession.DataServices.SaveRange(assets, true);
+            foreach (var asset in assets) ClientContext.ClientSession.DataServices.SaveEntity(asset);
         }
 
         public static void AssignUserToAssets(IEnumerable<DBObject> selection)
@@ -321,7 +321,7 @@ namespace App.Schematics
                 asset.User = selectedUser;
             }
 
-            ClientContext.ClientSession.DataServices.SaveRange(selectionAssets, true);
+            foreach (var asset in selectionAssets) ClientContext.ClientSession.DataServices.SaveEntity(asset);
         }
 
         public static void AssignUserToAsset(DBObject selection)
@@ -341,7 +341,7 @@ namespace App.Schematics
             if (newVal != null)
                 selectedAsset.User = newVal;
 
-            ClientContext.ClientSession.DataServices.Save(selectedAsset);
+            ClientContext.ClientSession.DataServices.SaveEntity(selectedAsset);
         }
 
         public static void ApplyAmnestyToUsers(IEnumerable<DBObject> selection)
@@ -350,7 +350,7 @@ namespace App.Schematics
             if (selection == null || selection.Count() == 0)            
                 return;            
 
-            if (!ClientContext.ClientSession.Permissions.Check(x => x.CONTROL_ACTIVITY_GRANTAMNESTY))
+            if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.AllowGrantAmnestyFromContextMenu))
             {
                 MessageBox.Show(TS.TranslateFS("Permission Required.  See your system administrator to be granted permission to perform this action"));
                 return;

@@ -252,12 +252,12 @@ namespace App.Schematics
         {
             // The permission is checked before any data is read. Without it the method throws
             // rather than showing a message.
-            if (!ClientContext.ClientSession.Permissions.HasPermission(x => x.FeatureSet_Controller))
+            if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.EnrolControllers))
             {
                 throw new SecurityException(TS.TranslateFS("You do not have permission to connect to Controllers"));
             }
             //get controller
-            Controller controller = ClientContext.ClientSession.DataServices.GetObject<Controller>(controllerId);
+            Controller controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(controllerId);
             if (controller == null)
             {
                 MessageBox.Show(TS.TranslateFS("Could not automatically connect to controller\r\nCould not find panel in database."));
@@ -276,7 +276,7 @@ namespace App.Schematics
 
             //get CRP address if it exists
             string controllerAddress = "";
-            ControllerState controllerState = ClientContext.ClientSession.DataServices.GetObject<ControllerState>(controllerId);
+            ControllerState controllerState = ClientContext.ClientSession.DataServices.GetObjectById<ControllerState>(controllerId);
             if (controllerState != null)
             {
                 controllerAddress = controllerState.CurrentAddress.Contains(':') ? controllerState.CurrentAddress.Substring(0, controllerState.CurrentAddress.LastIndexOf(':')) : controllerState.CurrentAddress;
@@ -318,7 +318,7 @@ namespace App.Schematics
                 // built. This save happens even if the request later stops at the TCP/IP address
                 // check.
                 controller.ConnectionMode = Controller.ConnectionModes.Online;
-                ClientContext.ClientSession.DataServices.SaveDataObject(controller);
+                ClientContext.ClientSession.DataServices.SaveEntity(controller);
             }
 
             // TCP/IP needs the controller's own address. Other connection types can go ahead with
@@ -472,7 +472,7 @@ namespace App.Schematics
             // stored map untouched.
             map.MapData.ElementsXML = document.ToString();
 
-            ClientContext.ClientSession.DataServices.SaveDataObject(map);
+            ClientContext.ClientSession.DataServices.SaveEntity(map);
         }
 
         /// <summary>
@@ -506,7 +506,7 @@ namespace App.Schematics
                         locationProvider.XPosition = locationProvider.YPosition = locationProvider.ZPosition = 0;
                     }
 
-                    ClientContext.ClientSession.DataServices.SaveDataObject(obj);
+                    ClientContext.ClientSession.DataServices.SaveEntity(obj);
                 }
             }
         }
@@ -546,7 +546,7 @@ namespace App.Schematics
         /// </summary>
         public static List<long> GetAlertGroupIds()
         {
-            List<AlertView> alertViews = ClientContext.ClientSession.DataServices.GetAll<AlertView>();
+            List<AlertView> alertViews = ClientContext.ClientSession.DataServices.ListAll<AlertView>();
             if (alertViews == null || alertViews.Count == 0)
             {
                 return null;

@@ -304,11 +304,11 @@ namespace App.Schematics
             {
                 // Each record is fetched fresh before it is changed, so any other edits held by
                 // the selected instance are not saved along with the quota.
-                var source = ClientContext.ClientSession.DataServices.Retrieve<ReviewDB>(item.ID);
+                var source = ClientContext.ClientSession.DataServices.GetObjectById<ReviewDB>(item.ID);
                 // int.Parse throws on input that is not a number. Items already saved in earlier
                 // loop passes stay changed.
                 source.Quota = int.Parse(newValue);
-                ClientContext.ClientSession.DataServices.Save(source);
+                ClientContext.ClientSession.DataServices.SaveEntity(source);
             }
         }
 
@@ -319,7 +319,7 @@ namespace App.Schematics
 
             foreach (ReviewDB item in targetItems)
             {
-                ClientContext.ClientSession.DataServices.Delete(item);
+                ClientContext.ClientSession.Services.DataServices.Delete(item.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(item));
             }
 
             // The review view is rebuilt once, after all the deletes are done.

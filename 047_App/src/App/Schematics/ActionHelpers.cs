@@ -387,7 +387,7 @@ namespace App.Schematics
             // types the result is false.
             foreach (var warningType in typeof(SystemWarning).GetDerivedTypes())
             {
-                if (ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermission(warningType).View)
+                if (ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(warningType).View)
                     return true;
             }
             return false;

@@ -26,7 +26,7 @@ namespace App.Schematics
 			/// </summary>
 			internal bool HasSendActionPermission(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterFirst ?? (SendActionFilterFirst = Instance.IsSendActionGranted));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilterFirst ?? (SendActionFilterFirst = Instance.IsSendActionGranted));
 			}
 			
 			internal bool IsSendActionGranted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -48,7 +48,7 @@ namespace App.Schematics
 				// Both the permission and the controller must pass. The permission is checked
 				// first, so without SendAction the controller support query is never made and the
 				// result is false.
-				if(ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterSecond ?? (SendActionFilterSecond = Instance.IsSendActionEnabled)))
+				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilterSecond ?? (SendActionFilterSecond = Instance.IsSendActionEnabled)))
 				{
 					IXLAVO.ORM.DBObject target = dbObject;
 					// The probe action has to match the one RunFloorLiftRestore sends, an
@@ -86,7 +86,7 @@ namespace App.Schematics
 			
 			internal bool CanSendActionOnObject(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterThird ?? (SendActionFilterThird = Instance.IsSendActionPermitted));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilterThird ?? (SendActionFilterThird = Instance.IsSendActionPermitted));
 			}
 			
 			internal bool IsSendActionPermitted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -96,7 +96,7 @@ namespace App.Schematics
 			
 			internal bool HasSendActionAccess(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterFourth ?? (SendActionFilterFourth = Instance.IsSendActionAccessible));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilterFourth ?? (SendActionFilterFourth = Instance.IsSendActionAccessible));
 			}
 			
 			internal bool IsSendActionAccessible(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -251,7 +251,7 @@ namespace App.Schematics
 			
 			internal bool HasSendActionRights(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(SendActionFilterFifth ?? (SendActionFilterFifth = Instance.IsSendActionRightsGranted));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilterFifth ?? (SendActionFilterFifth = Instance.IsSendActionRightsGranted));
 			}
 			
 			internal bool IsSendActionRightsGranted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -324,7 +324,7 @@ namespace App.Schematics
 			{
 				// Every review database operation (enable, disable, delete, quota, reprocess) is
 				// gated on CanAdministerServers. Each gate caches its own delegate field.
-				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterFirst ?? (ServerAdminFilterFirst = Instance.IsServerAdminGranted));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ServerAdminFilterFirst ?? (ServerAdminFilterFirst = Instance.IsServerAdminGranted));
 			}
 			
 			internal bool IsServerAdminGranted(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -339,7 +339,7 @@ namespace App.Schematics
 			
 			internal bool HasServerAdminAccess(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterSecond ?? (ServerAdminFilterSecond = Instance.IsServerAdminAccessible));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ServerAdminFilterSecond ?? (ServerAdminFilterSecond = Instance.IsServerAdminAccessible));
 			}
 			
 			internal bool IsServerAdminAccessible(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -354,7 +354,7 @@ namespace App.Schematics
 			
 			internal bool HasServerAdminControl(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterThird ?? (ServerAdminFilterThird = Instance.IsServerAdminControllable));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ServerAdminFilterThird ?? (ServerAdminFilterThird = Instance.IsServerAdminControllable));
 			}
 			
 			internal bool IsServerAdminControllable(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -369,7 +369,7 @@ namespace App.Schematics
 			
 			internal bool HasServerAdminPrivilege(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterFourth ?? (ServerAdminFilterFourth = Instance.IsServerAdminPrivileged));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ServerAdminFilterFourth ?? (ServerAdminFilterFourth = Instance.IsServerAdminPrivileged));
 			}
 			
 			internal bool IsServerAdminPrivileged(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)
@@ -384,7 +384,7 @@ namespace App.Schematics
 			
 			internal bool HasServerAdminAuthority(IXLAVO.ORM.DBObject dbObject)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(ServerAdminFilterFifth ?? (ServerAdminFilterFifth = Instance.IsServerAdminAuthorized));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ServerAdminFilterFifth ?? (ServerAdminFilterFifth = Instance.IsServerAdminAuthorized));
 			}
 			
 			internal bool IsServerAdminAuthorized(IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions permissions)

@@ -17,7 +17,7 @@ namespace App.Schematics
 				// The filter delegate is created on first call and stored in ForceCloseFilter, so
 				// later checks reuse the same instance instead of allocating a new method-group
 				// delegate each time the menu is evaluated.
-				return ClientContext.ClientSession.Permissions.HasFeaturePermission(ForceCloseFilter ?? (ForceCloseFilter = Instance.CanForceCloseConnections));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ForceCloseFilter ?? (ForceCloseFilter = Instance.CanForceCloseConnections));
 			}
 
 			internal bool CanForceCloseConnections(FeaturePermissions permissions)
@@ -38,19 +38,19 @@ namespace App.Schematics
 				MobileDevice mobileDevice = dbObject as MobileDevice;
 				// All three device checks need both a matching device state and Edit permission on
 				// MobileDevice; an item that is not a MobileDevice always yields false.
-				return mobileDevice != null && mobileDevice.State == MobileDevice.DeviceState.Unauthorised && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(MobileDevice)).Edit;
+				return mobileDevice != null && mobileDevice.State == MobileDevice.DeviceState.Unauthorised && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(MobileDevice)).Edit;
 			}
 
 			internal bool CanEditDeactivatedDevice(DBObject dbObject)
 			{
 				MobileDevice mobileDevice = dbObject as MobileDevice;
-				return mobileDevice != null && MobileDevice.DeactivatedDeviceStates.Contains(mobileDevice.State) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(MobileDevice)).Edit;
+				return mobileDevice != null && MobileDevice.DeactivatedDeviceStates.Contains(mobileDevice.State) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(MobileDevice)).Edit;
 			}
 
 			internal bool CanEditActivatedDevice(DBObject dbObject)
 			{
 				MobileDevice mobileDevice = dbObject as MobileDevice;
-				return mobileDevice != null && MobileDevice.ActivatedDeviceStates.Contains(mobileDevice.State) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(MobileDevice)).Edit;
+				return mobileDevice != null && MobileDevice.ActivatedDeviceStates.Contains(mobileDevice.State) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(MobileDevice)).Edit;
 			}
 
 			internal void RunBatchAction(IEnumerable<DBObject> items)
@@ -71,7 +71,7 @@ namespace App.Schematics
 			{
 				// Requires both the VisitorManagement licence feature and View permission on
 				// visits; the item itself is not inspected.
-				return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(VisitorManagerVisit)).View;
+				return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(VisitorManagerVisit)).View;
 			}
 
 			internal void StartVisit(DBObject dbObject)

@@ -22,20 +22,20 @@ namespace App.Schematics
             // calls pass a single image. "Site.Name" is a dotted path, so it reaches through the
             // Site member to that member's Name.
             RegisterEntity(typeof(IntegritiObject), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
-                .CreateColumn("Site.Name", ConfigureSiteNameColumn)
-                .CreateColumn("Notes", ConfigureAutoFillSiteColumn);
+                .CreateColumn("Site.Name", DelegateCache.Instance.ConfigureSiteNameColumn)
+                .CreateColumn("Notes", DelegateCache.Instance.ConfigureAutoFillSiteColumn);
 
-            // A fifth argument is passed here, HasEnrolControllersPermission, which does not
+            // A fifth argument is passed here, DelegateCache.Instance.HasEnrolControllersPermission, which does not
             // appear in most registrations. Only a few types get one (this one, ReviewDB and
             // ServerPerformanceMonitoringSnapshot), so most types carry no such check at
             // registration. Both placements go to the same group number, 1, but on different
             // pages, so the type shows in two places in the desktop client.
-            RegisterEntity(typeof(ControllerBase), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Controller, true, HasEnrolControllersPermission)
+            RegisterEntity(typeof(ControllerBase), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Controller, true, DelegateCache.Instance.HasEnrolControllersPermission)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.BasicAdvancedConfig, RibbonGroups.Alarm)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Diagnostics, RibbonGroups.Options)
-                .CreateColumn("Name", SetWideColumnWidth)
+                .CreateColumn("Name", DelegateCache.Instance.SetWideColumnWidth)
                 .CreateColumn("ControllerType")
-                .CreateColumn("SerialNumber", ConfigureSecondaryColumn)
+                .CreateColumn("SerialNumber", DelegateCache.Instance.ConfigureSecondaryColumn)
                 .CreateColumn("State.ConnectionStatus");
 
             // This controller type, and the integration controllers after it, use
@@ -68,7 +68,7 @@ namespace App.Schematics
             // ViewSDK but not Modifyable. NavigationGroup, SiteKeyword, Partition and LabelKeyword
             // all pass the same five flags.
             RegisterEntity(typeof(NavigationGroup), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Site_16x16, ImageResources.DBEdit_Site_32x32, true)
-                .CreateColumn("Name", ConfigureSortedWideColumn)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureSortedWideColumn)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
             RegisterEntity(typeof(SiteKeyword), typeof(EditSitePropertiesControl), ImageResources.DBEdit_Site_16x16, ImageResources.DBEdit_Site_32x32, true)
@@ -91,18 +91,18 @@ namespace App.Schematics
             // follow it at 1 to 5 in the same group.
             RegisterEntity(typeof(Entity), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Everything, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core, IXLAVO.Util.TS.Translate("Everything"))
-                .CreateColumn("Site.Name", ConfigureSiteNameColumnAlt)
-                .CreateColumn("Name", SetStandardColumnWidth)
-                .CreateColumn("State.Summary", ConfigureStatusColumn)
-                .CreateColumn("State.TimeStamp", ConfigureStatusTimestampColumn)
-                .CreateColumn("State.TimeSinceLastUpdateText", ConfigureTimeSinceUpdateColumn);
+                .CreateColumn("Site.Name", DelegateCache.Instance.ConfigureSiteNameColumnAlt)
+                .CreateColumn("Name", DelegateCache.Instance.SetStandardColumnWidth)
+                .CreateColumn("State.Summary", DelegateCache.Instance.ConfigureStatusColumn)
+                .CreateColumn("State.TimeStamp", DelegateCache.Instance.ConfigureStatusTimestampColumn)
+                .CreateColumn("State.TimeSinceLastUpdateText", DelegateCache.Instance.ConfigureTimeSinceUpdateColumn);
 
             // The flags grant Modifyable but not Deletable or ViewSDK. This is the only placement
             // for this type and it uses ClientApplicationType.None.
             RegisterEntity(typeof(EntitySyncProgress), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Everything, true)
                 .DefineRibbonPlacement(ClientApplicationType.None, 3, RibbonPages.Diagnostics, RibbonGroups.Options)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
-                .CreateColumn("EntityType", ConfigureSortedTypedColumn)
+                .CreateColumn("EntityType", DelegateCache.Instance.ConfigureSortedTypedColumn)
                 .CreateColumn("Address")
                 .CreateColumn("SyncPending")
                 .CreateColumn("Name")
@@ -116,7 +116,7 @@ namespace App.Schematics
             RegisterEntity(typeof(LANModuleBase), typeof(ControllerEditor), ImageResources.DBEdit_Hardware_Generic_16x16, ImageResources.DBEdit_Hardware_Generic_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Hardware, RibbonGroups.Installer, IXLAVO.Util.TS.Translate("All Hardware"))
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
-                .CreateColumn("State.ExtendedStatus", ConfigureExtendedStatusColumn);
+                .CreateColumn("State.ExtendedStatus", DelegateCache.Instance.ConfigureExtendedStatusColumn);
 
             RegisterEntity(typeof(GlobalEntity), typeof(EditGlobalEntityControl), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true);
 
@@ -124,17 +124,17 @@ namespace App.Schematics
             // take less grid space than the name columns.
             RegisterEntity(typeof(Operator), typeof(OperatorEditorControl), ImageResources.DBEdit_Operator, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Users, RibbonGroups.Users)
-                .CreateColumn("UserName", ConfigureWideSecondarySortColumn)
-                .CreateColumn("OperatorType", ConfigureOperatorTypeColumn)
-                .CreateColumn("Disabled", ConfigureNarrowColumn)
-                .CreateColumn("PasswordExpired", ConfigureNarrowColumnAlt);
+                .CreateColumn("UserName", DelegateCache.Instance.ConfigureWideSecondarySortColumn)
+                .CreateColumn("OperatorType", DelegateCache.Instance.ConfigureOperatorTypeColumn)
+                .CreateColumn("Disabled", DelegateCache.Instance.ConfigureNarrowColumn)
+                .CreateColumn("PasswordExpired", DelegateCache.Instance.ConfigureNarrowColumnAlt);
 
             // The type is written with its full namespace because the short name OperatorType is
             // also used as a column name on Operator above. Only the type needs qualifying; the
             // string is unaffected.
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), typeof(EditOperatorType), ImageResources.DBEdit_OperatorType, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Users, RibbonGroups.Users)
-                .CreateColumn("Name", SetSecondarySortAscending);
+                .CreateColumn("Name", DelegateCache.Instance.SetSecondarySortAscending);
 
             // User appears on two desktop pages with the same group (Person) and index 0, plus one
             // web client page. The State.HasPosition column is given a hidden-column configurator.
@@ -144,7 +144,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Organize, RibbonGroups.Personnel)
                 .CreateColumn("FirstName")
                 .CreateColumn("SecondName")
-                .CreateColumn("State.HasPosition", ConfigureHiddenMapCoordinatesColumn);
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureHiddenMapCoordinatesColumn);
 
             // Door takes index 1 in BasicAdvancedConfig Core on the desktop but index 0 there on
             // the web client. Indices are counted separately for each application type. Several
@@ -154,19 +154,19 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Card_Management, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
-                .CreateColumn("Configuration.ConfigType", ConfigureManufacturerColumn)
-                .CreateColumn("Configuration.InsideArea.Name", ConfigureInsideAreaColumn)
-                .CreateColumn("Configuration.OutsideArea.Name", ConfigureOutsideAreaColumn)
-                .CreateColumn("State.HasPosition", ConfigureHiddenMapCoordinatesColumnAlt)
-                .CreateColumn("Configuration.DoorType.Name", ConfigureDoorTypeColumn);
+                .CreateColumn("Configuration.ConfigType", DelegateCache.Instance.ConfigureManufacturerColumn)
+                .CreateColumn("Configuration.InsideArea.Name", DelegateCache.Instance.ConfigureInsideAreaColumn)
+                .CreateColumn("Configuration.OutsideArea.Name", DelegateCache.Instance.ConfigureOutsideAreaColumn)
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureHiddenMapCoordinatesColumnAlt)
+                .CreateColumn("Configuration.DoorType.Name", DelegateCache.Instance.ConfigureDoorTypeColumn);
 
             // The first column uses a descending-sort configurator, and Text is set to auto-fill
             // the remaining width. The rights include every flag used in this file: Viewable,
             // Modifyable, Deletable, Creatable, Copyable and ViewSDK.
             RegisterEntity(typeof(ReviewBase), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Review_All, true)
-                .CreateColumn("LocalTimeGenerated", ConfigureDescendingSortColumn)
+                .CreateColumn("LocalTimeGenerated", DelegateCache.Instance.ConfigureDescendingSortColumn)
                 .CreateColumn("SourceName")
-                .CreateColumn("Text", EnableAutoFillColumn)
+                .CreateColumn("Text", DelegateCache.Instance.EnableAutoFillColumn)
                 .CreateColumn("Transition")
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
@@ -181,8 +181,8 @@ namespace App.Schematics
             // through their configurators, with ChangeType fixed at a width-60 setting.
             RegisterEntity(typeof(AuditEntry), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_GlobalAudit, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
-                .CreateColumn("LocalDateTime", ConfigureDefaultWidthColumn)
-                .CreateColumn("ChangeType", ConfigureWidth60Column)
+                .CreateColumn("LocalDateTime", DelegateCache.Instance.ConfigureDefaultWidthColumn)
+                .CreateColumn("ChangeType", DelegateCache.Instance.ConfigureWidth60Column)
                 .CreateColumn("CausingActor.Name")
                 .CreateColumn("EntityType")
                 .CreateColumn("EntityAddress");
@@ -245,11 +245,11 @@ namespace App.Schematics
                 .CreateColumn("CreationDate")
                 .CreateColumn("WarningType")
                 .CreateColumn("Text")
-                .CreateColumn("Controller.Name", ConfigureControllerColumn)
-                .CreateColumn("AffectedEntity.Name", ConfigureEntityColumn)
-                .CreateColumn("AffectedServer.Name", ConfigureServerColumn)
-                .CreateColumn("IntegrationWarning.Name", ConfigureIntegratedDeviceColumn)
-                .CreateColumn("Details", ConfigureAutoFillColumnOnly);
+                .CreateColumn("Controller.Name", DelegateCache.Instance.ConfigureControllerColumn)
+                .CreateColumn("AffectedEntity.Name", DelegateCache.Instance.ConfigureEntityColumn)
+                .CreateColumn("AffectedServer.Name", DelegateCache.Instance.ConfigureServerColumn)
+                .CreateColumn("IntegrationWarning.Name", DelegateCache.Instance.ConfigureIntegratedDeviceColumn)
+                .CreateColumn("Details", DelegateCache.Instance.ConfigureAutoFillColumnOnly);
 
             // The four warning subtypes register only an editor and an image, with no placement or
             // columns of their own.
@@ -265,35 +265,35 @@ namespace App.Schematics
             // listed last, after the visible run-time columns.
             RegisterEntity(typeof(ScheduledTask), typeof(EditScheduledTask), ImageResources.DBEdit_ScheduledTask, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Users, RibbonGroups.Scheduler)
-                .CreateColumn("Name", ConfigureAscendingFirstColumn)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureAscendingFirstColumn)
                 .CreateColumn("ModifiedDate")
                 .CreateColumn("ModifiedBy.Name")
                 .CreateColumn("Disabled")
-                .CreateColumn("Status.LastRunTime", ConfigureLastRunTimeColumn)
-                .CreateColumn("Status.LastRunResult", ConfigureLastRunResultColumn)
-                .CreateColumn("Status.LastStartTime", ConfigureHiddenLastStartTimeColumn);
+                .CreateColumn("Status.LastRunTime", DelegateCache.Instance.ConfigureLastRunTimeColumn)
+                .CreateColumn("Status.LastRunResult", DelegateCache.Instance.ConfigureLastRunResultColumn)
+                .CreateColumn("Status.LastStartTime", DelegateCache.Instance.ConfigureHiddenLastStartTimeColumn);
 
             // From here on, most integration types set IntegratedDeviceMultiSelectEdit as the
             // editor used when several items are selected together.
             RegisterEntity(typeof(IntegratedDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_OtherIntegratedDevice, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
-                .CreateColumn("Name", ConfigureSecondarySortAscendingAlt)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureSecondarySortAscendingAlt)
                 .CreateColumn("DeviceType")
-                .CreateColumn("Status.State", ConfigureStatusColumnAlt)
-                .CreateColumn("Status.Status", ConfigureSummaryColumn)
-                .CreateColumn("PluginNameAndVersion", SetViewIndexWeight90);
+                .CreateColumn("Status.State", DelegateCache.Instance.ConfigureStatusColumnAlt)
+                .CreateColumn("Status.Status", DelegateCache.Instance.ConfigureSummaryColumn)
+                .CreateColumn("PluginNameAndVersion", DelegateCache.Instance.SetViewIndexWeight90);
 
             // In the web client placement, null fills the caption slot and
             // RibbonItemStyles.Default fills the style slot. Both are there only so the trailing
-            // HasIntegratedSystemFeature argument can be passed by position. Removing either would
+            // DelegateCache.Instance.HasIntegratedSystemFeature argument can be passed by position. Removing either would
             // shift the check into the wrong parameter.
             RegisterEntity(typeof(IntegratedSystem), typeof(EditIntegratedSystem), ImageResources.DBEdit_IntegratedDevice_OtherIntegratedDevice, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Integrations, RibbonGroups.Integrations)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.Integrations, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasIntegratedSystemFeature);
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.Integrations, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasIntegratedSystemFeature);
 
             // This is the only column here, and its path goes through Status rather than State.
             RegisterEntity(typeof(IntegratedDeviceEndpoint), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, true)
-                .CreateColumn("Status.HasPosition", ConfigureHiddenMapCoordinatesColumnB);
+                .CreateColumn("Status.HasPosition", DelegateCache.Instance.ConfigureHiddenMapCoordinatesColumnB);
 
             RegisterEntity(typeof(IntegrationModule), typeof(IntegrationModuleEditor), ImageResources.DBEdit_IntegratedDevice_OtherIntegratedDevice, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
@@ -307,7 +307,7 @@ namespace App.Schematics
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 5, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.CCTV)
-                .CreateColumn("Parent.Name", SortAscendingFirst);
+                .CreateColumn("Parent.Name", DelegateCache.Instance.SortAscendingFirst);
 
             // These system-level integration types are placed with ClientApplicationType.None,
             // while their device types below get ClientApplication placements.
@@ -322,14 +322,14 @@ namespace App.Schematics
             RegisterEntity(typeof(IntercomPointDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_IntercomPoint, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.Intercom)
-                .CreateColumn("Parent.Name", SortAscendingFirstB);
+                .CreateColumn("Parent.Name", DelegateCache.Instance.SortAscendingFirstB);
 
             // The cast to DevExpress.Utils.Svg.SvgImage decides which RegisterEntity overload the
             // compiler binds. Changing or removing it changes the overload that is called.
             RegisterEntity(typeof(IntegratedSensorDevice), typeof(EditIntegratedDeviceControl), (DevExpress.Utils.Svg.SvgImage)ImageResources.DBEdit_IntegratedDevice_FenceSensor, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.FenceSensor)
-                .CreateColumn("Parent.Name", SortAscendingFirstC);
+                .CreateColumn("Parent.Name", DelegateCache.Instance.SortAscendingFirstC);
 
             RegisterEntity(typeof(GenericIntegratedDevice), typeof(EditIntegratedSystem), ImageResources.DBEdit_IntegratedDevice_OtherIntegratedDevice, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
@@ -340,11 +340,11 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Integrations, RibbonGroups.LockerSystem);
 
             // As with IntegratedSystem, null and RibbonItemStyles.Default are passed so that
-            // HasLockerDeviceFeature can be given by position.
+            // DelegateCache.Instance.HasLockerDeviceFeature can be given by position.
             RegisterEntity(typeof(LockerDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_Keylocker, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.LockerSystem)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.LockerSystem, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasLockerDeviceFeature);
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.LockerSystem, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasLockerDeviceFeature);
 
             RegisterEntity(typeof(ImageCredentialModule), typeof(IntegrationModuleEditor), ImageResources.DBEdit_IntegratedDevice_OtherIntegratedDevice, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
@@ -356,20 +356,20 @@ namespace App.Schematics
 
             // This type mixes several State columns, each with its own configurator. The hidden
             // State.HasPosition column comes last. The web client placement carries
-            // HasRtlsDeviceFeature.
+            // DelegateCache.Instance.HasRtlsDeviceFeature.
             RegisterEntity(typeof(RTLSAsset), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_IntegratedDevice_RTLSSystem, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.RTLS)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.RTLS, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasRtlsDeviceFeature)
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.RTLS, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasRtlsDeviceFeature)
                 .CreateColumn("Name")
                 .CreateColumn("Type")
                 .CreateColumn("User.Name")
-                .CreateColumn("AssociatedIntegratedDevice.Name", SortAscendingFirstD)
-                .CreateColumn("State.AreaOrLocation", ConfigureLocationColumn)
-                .CreateColumn("State.IsMoving", ConfigureIsMovingColumn)
-                .CreateColumn("State.DisplayBatteryVoltage", ConfigureBatteryVoltageColumn)
-                .CreateColumn("State.State", ConfigureStateColumn)
-                .CreateColumn("State.Status", ConfigureSummaryColumnB)
-                .CreateColumn("State.HasPosition", ConfigureHiddenMapCoordinatesColumnC);
+                .CreateColumn("AssociatedIntegratedDevice.Name", DelegateCache.Instance.SortAscendingFirstD)
+                .CreateColumn("State.AreaOrLocation", DelegateCache.Instance.ConfigureLocationColumn)
+                .CreateColumn("State.IsMoving", DelegateCache.Instance.ConfigureIsMovingColumn)
+                .CreateColumn("State.DisplayBatteryVoltage", DelegateCache.Instance.ConfigureBatteryVoltageColumn)
+                .CreateColumn("State.State", DelegateCache.Instance.ConfigureStateColumn)
+                .CreateColumn("State.Status", DelegateCache.Instance.ConfigureSummaryColumnB)
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureHiddenMapCoordinatesColumnC);
 
             RegisterEntity(typeof(ExternalCredentialEndpoint), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_Biometric, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit));
@@ -378,12 +378,12 @@ namespace App.Schematics
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Integrations, RibbonGroups.Biometric);
 
-            // Only the web client placement carries HasBiometricReaderFeature. The desktop
+            // Only the web client placement carries DelegateCache.Instance.HasBiometricReaderFeature. The desktop
             // placement for the same type has no such argument.
             RegisterEntity(typeof(BiometricReaderDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_Biometric, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.Biometric)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.Biometric, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasBiometricReaderFeature);
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.Integrations, RibbonGroups.Biometric, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasBiometricReaderFeature);
 
             // MobileCredentialSystem and ExternalEncoderDevice are placed in the Biometric group,
             // not a group of their own.
@@ -396,14 +396,14 @@ namespace App.Schematics
             RegisterEntity(typeof(MobileCredentialPool), typeof(EditIntegratedDeviceControl), ImageResources.Icon_MobileCredential, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Integrations, RibbonGroups.Biometric)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.Biometric, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasMobileCredentialPoolFeature);
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.Biometric, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasMobileCredentialPoolFeature);
 
             // The scanner takes index 0 on the desktop and index 1 on the web client, and only the
-            // web client entry carries HasScannerFeature.
+            // web client entry carries DelegateCache.Instance.HasScannerFeature.
             RegisterEntity(typeof(ScannerDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_Scanner_16x16, ImageResources.DBEdit_IntegratedDevice_Scanner_32x32, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.ScannerSystem)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.ScannerSystem, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasScannerFeature);
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.ScannerSystem, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasScannerFeature);
 
             RegisterEntity(typeof(ExternalEncoderDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_Card, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
@@ -413,67 +413,67 @@ namespace App.Schematics
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Integrations, RibbonGroups.ScannerSystem);
 
-            // Remote rights are limited to Viewable alone. HasCctvOrIntercomFeature is attached to
+            // Remote rights are limited to Viewable alone. DelegateCache.Instance.HasCctvOrIntercomFeature is attached to
             // the web client placement.
             RegisterEntity(typeof(CCTVLayout), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CCTVLayout, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Integrations, RibbonGroups.CCTV)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.CCTV, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasCctvOrIntercomFeature)
-                .CreateColumn("Name", ConfigureSecondarySortAscendingB)
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.Integrations, RibbonGroups.CCTV, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasCctvOrIntercomFeature)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureSecondarySortAscendingB)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable);
 
             RegisterEntity(typeof(EditorLayoutSet), typeof(EditEditorLayoutSetControl), ImageResources.DBEdit_Layout_Set_Manage_16x16, ImageResources.DBEdit_Layout_Set_Manage_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Layout, RibbonGroups.View)
-                .CreateColumn("Name", SetStandardColumnWidthAlt);
+                .CreateColumn("Name", DelegateCache.Instance.SetStandardColumnWidthAlt);
 
             RegisterEntity(typeof(CustomFieldDefinition), typeof(CustomFieldEditor), ImageResources.DBEdit_CustomField, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Users, RibbonGroups.Scheduler)
-                .CreateColumn("Name", SortSecondaryAscending)
-                .CreateColumn("EntityType", ConfigureSortedTypedColumnAlt)
-                .CreateColumn("Mandatory", ConfigureWidth100Column);
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondaryAscending)
+                .CreateColumn("EntityType", DelegateCache.Instance.ConfigureSortedTypedColumnAlt)
+                .CreateColumn("Mandatory", DelegateCache.Instance.ConfigureWidth100Column);
 
             // Every column on this module uses a configurator with a fixed width (60, 20, 50, 20,
             // 20).
             RegisterEntity(typeof(UnibusModule), typeof(EditGenericIntegritiObject), ImageResources.unibus_module_16x16, ImageResources.unibus_module_32x32, true)
-                .CreateColumn("UnibusType", ConfigureVisibleWidth60Column)
-                .CreateColumn("UnibusNumber", ConfigureVisibleWidth20Column)
-                .CreateColumn("SerialNumber", ConfigureVisibleWidth50Column)
-                .CreateColumn("FirmwareVersion", ConfigureVisibleWidth20ColumnAlt)
-                .CreateColumn("Address", ConfigureVisibleWidth20ColumnB);
+                .CreateColumn("UnibusType", DelegateCache.Instance.ConfigureVisibleWidth60Column)
+                .CreateColumn("UnibusNumber", DelegateCache.Instance.ConfigureVisibleWidth20Column)
+                .CreateColumn("SerialNumber", DelegateCache.Instance.ConfigureVisibleWidth50Column)
+                .CreateColumn("FirmwareVersion", DelegateCache.Instance.ConfigureVisibleWidth20ColumnAlt)
+                .CreateColumn("Address", DelegateCache.Instance.ConfigureVisibleWidth20ColumnB);
 
             // The filter takes index 3 in the Queries group on the desktop but sits in the General
             // group on the web client.
             RegisterEntity(typeof(DBObjectFilter), typeof(EditDBFilter), ImageResources.DBEdit_Filter, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Queries)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
-                .CreateColumn("Name", SortSecondaryAscendingB)
-                .CreateColumn("TargetType", ConfigureSortedTypedColumnB);
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondaryAscendingB)
+                .CreateColumn("TargetType", DelegateCache.Instance.ConfigureSortedTypedColumnB);
 
             // ReportType is given a first-ascending sort configurator, so the name configurator
             // here is a secondary sort.
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Reports.ReportDefinition), typeof(EditReportDefinition), ImageResources.DBEdit_AdvancedReport, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 4, RibbonPages.BasicAdvancedConfig, RibbonGroups.Queries)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 2, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
-                .CreateColumn("Name", SortSecondaryAscendingC)
-                .CreateColumn("ReportType", SortAscendingFirstE);
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondaryAscendingC)
+                .CreateColumn("ReportType", DelegateCache.Instance.SortAscendingFirstE);
 
             // Communication services appear under both Users/Scheduler and Integrations/Navigation
             // on the desktop.
             RegisterEntity(typeof(CommunicationService), typeof(CommunicationServiceEditor), ImageResources.DBEdit_CommunicationHandler, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Users, RibbonGroups.Scheduler)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Integrations, RibbonGroups.Navigation)
-                .CreateColumn("Name", SortSecondaryAscendingD)
-                .CreateColumn("HandlerType", SortAscendingFirstF)
-                .CreateColumn("Status", ConfigureStatusColumnB)
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondaryAscendingD)
+                .CreateColumn("HandlerType", DelegateCache.Instance.SortAscendingFirstF)
+                .CreateColumn("Status", DelegateCache.Instance.ConfigureStatusColumnB)
                 .CreateColumn("ModifiedDate")
                 .CreateColumn("ModifiedBy.Name")
                 .CreateColumn("ConnectedServerString");
 
             // The three alert types share the Operate Alert group with ascending indices 0, 1 and
             // 2. ResponsePlan follows at 3.
-            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertDefinition), typeof(AlertDefinitionEditor), ImageResources.DBEdit_Alert_Definition, true)
+            RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertDefinition), typeof(AlertSourceEditor), ImageResources.DBEdit_Alert_Definition, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Alert)
                 .CreateColumn("Name")
-                .CreateColumn("Icon", ConfigureTypeTwoVisibleColumn)
+                .CreateColumn("Icon", DelegateCache.Instance.ConfigureTypeTwoVisibleColumn)
                 .CreateColumn("Priority");
 
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertGroup), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Alert_Group, true)
@@ -485,32 +485,32 @@ namespace App.Schematics
             // The alert itself has no ribbon placement of its own. DateTimeUpdated and Priority
             // are both given configurators with descending sort in their names.
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.Alert), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Alert_16x16, ImageResources.DBEdit_Alert_32x32, true)
-                .CreateColumn("DisplayID", ConfigureWidth80Column)
-                .CreateColumn("DateTimeUpdated", ConfigureWidth170DescendingColumn)
-                .CreateColumn("Message", EnableAutoFillColumnB)
-                .CreateColumn("TotalActivations", ConfigureWidth80ColumnB)
-                .CreateColumn("Priority", ConfigureDescendingWidth80Column)
-                .CreateColumn("State", ConfigureWidth80ColumnC)
-                .CreateColumn("HasPosition", ConfigureHiddenMapCoordinatesColumnD)
+                .CreateColumn("DisplayID", DelegateCache.Instance.ConfigureWidth80Column)
+                .CreateColumn("DateTimeUpdated", DelegateCache.Instance.ConfigureWidth170DescendingColumn)
+                .CreateColumn("Message", DelegateCache.Instance.EnableAutoFillColumnB)
+                .CreateColumn("TotalActivations", DelegateCache.Instance.ConfigureWidth80ColumnB)
+                .CreateColumn("Priority", DelegateCache.Instance.ConfigureDescendingWidth80Column)
+                .CreateColumn("State", DelegateCache.Instance.ConfigureWidth80ColumnC)
+                .CreateColumn("HasPosition", DelegateCache.Instance.ConfigureHiddenMapCoordinatesColumnD)
                 .CreateColumn("LatestResponse")
                 .CreateColumn("Actor.Name");
 
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertView), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Alert_View, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Operate, RibbonGroups.Alert)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.Alert)
-                .CreateColumn("Name", ConfigureWidth160ColumnC)
-                .CreateColumn("GroupsDescription", ConfigureWidth160ColumnD);
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureWidth160ColumnC)
+                .CreateColumn("GroupsDescription", DelegateCache.Instance.ConfigureWidth160ColumnD);
 
             // AlertDetail and AlertResponse both omit Deletable and ViewSDK from their rights.
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertDetail), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
-                .CreateColumn("DateTimeGenerated", ConfigureWidth170Column)
+                .CreateColumn("DateTimeGenerated", DelegateCache.Instance.ConfigureWidth170Column)
                 .CreateColumn("Message")
                 .CreateColumn("IsRestore");
 
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.Alert.AlertResponse), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Generic_16x16, ImageResources.DBEdit_Generic_32x32, true)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
-                .CreateColumn("DateTime", ConfigureWidth170ColumnB)
+                .CreateColumn("DateTime", DelegateCache.Instance.ConfigureWidth170ColumnB)
                 .CreateColumn("Type")
                 .CreateColumn("Message")
                 .CreateColumn("Actor");
@@ -541,7 +541,7 @@ namespace App.Schematics
                 .CreateColumn("DateTimeRequested")
                 .CreateColumn("DateTimeActioned")
                 .CreateColumn("IsRandomSelection")
-                .CreateColumn("Door.Name", HideColumnByDefault);
+                .CreateColumn("Door.Name", DelegateCache.Instance.HideColumnByDefault);
 
             // SchematicMap and SchematicMapGroup are the only types here placed for IngressClient,
             // each in the Home Controls group at indices 0 and 1.
@@ -549,17 +549,17 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Schematics)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
                 .DefineRibbonPlacement(ClientApplicationType.IngressClient, 0, RibbonPages.Home, RibbonGroups.Controls)
-                .CreateColumn("Name", SortFirstAscendingAlt);
+                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingAlt);
 
             RegisterEntity(typeof(SchematicMapGroup), typeof(SchematicMapGroupEditor), ImageResources.DBEdit_SchematicGroup, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Operate, RibbonGroups.Schematics)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
                 .DefineRibbonPlacement(ClientApplicationType.IngressClient, 1, RibbonPages.Home, RibbonGroups.Controls)
-                .CreateColumn("Name", SortFirstAscendingB);
+                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingB);
 
             RegisterEntity(typeof(ImportSettingsCSV), typeof(ImportCsvEditor), ImageResources.DBEdit_CSVImportSettings, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Users, RibbonGroups.Import)
-                .CreateColumn("Name", SortFirstAscendingC)
+                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingC)
                 .CreateColumn("ModifiedDate")
                 .CreateColumn("ModifiedBy.Name");
 
@@ -567,8 +567,8 @@ namespace App.Schematics
             // Operate Schematics. SchematicMapLayer sits at 2.
             RegisterEntity(typeof(SchematicMapElementPresenter), typeof(EditSchematicElementPresenter), ImageResources.DBEdit_Schematic_Presenter_16x16, ImageResources.DBEdit_Schematic_Presenter_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Operate, RibbonGroups.Schematics)
-                .CreateColumn("Name", SortSecondaryAscendingE)
-                .CreateColumn("DBObjectType", ConfigureTypeColumnAscending);
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondaryAscendingE)
+                .CreateColumn("DBObjectType", DelegateCache.Instance.ConfigureTypeColumnAscending);
 
             RegisterEntity(typeof(SchematicMapMultiItemElementPresenter), typeof(EditSchematicMultiItemElementPresenter), ImageResources.DBEdit_Schematic_Presenter_16x16, ImageResources.DBEdit_Schematic_Presenter_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 4, RibbonPages.Operate, RibbonGroups.Schematics)
@@ -616,7 +616,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Advanced, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Hardware, RibbonGroups.AuxOutput)
-                .CreateColumn("State.HasPosition", HideMapCoordinatesColumn);
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.HideMapCoordinatesColumn);
 
             RegisterEntity(typeof(AuxiliaryList), typeof(ListEntityEditor), ImageResources.DBEdit_AuxilaryList, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Advanced, RibbonGroups.Core);
@@ -626,7 +626,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Site, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Advanced, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Hardware, RibbonGroups.AuxOutput)
-                .CreateColumn("State.HasPosition", HideMapCoordinatesColumnOnly);
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.HideMapCoordinatesColumnOnly);
 
             RegisterEntity(typeof(LCDMessage), typeof(ControllerEditor), ImageResources.DBEdit_LCDTerminal_16x16, ImageResources.DBEdit_LCDTerminal_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Hardware, RibbonGroups.Terminal);
@@ -661,8 +661,8 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Site, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
-                .CreateColumn("State.ExtendedStatus", SetUserCountColumnWeight)
-                .CreateColumn("State.HasPosition", HideMapCoordinatesColumnQuiet);
+                .CreateColumn("State.ExtendedStatus", DelegateCache.Instance.SetUserCountColumnWeight)
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.HideMapCoordinatesColumnQuiet);
 
             RegisterEntity(typeof(AreaList), typeof(ListEntityEditor), ImageResources.DBEdit_AreaList, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Person)
@@ -738,7 +738,7 @@ namespace App.Schematics
             RegisterEntity(typeof(NetworkInterface), typeof(ControllerEditor), ImageResources.DBEdit_NetworkInterface, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Diagnostics, RibbonGroups.Communication);
 
-            RegisterEntity(typeof(AutomationPrimitive), typeof(AutomationPrimitiveEditor), ImageResources.DBEdit_AutomationPoint, true)
+            RegisterEntity(typeof(IXLAVO.Quavotra.DbObjects.AutomationPrimitive), typeof(AutomationPrimitiveEditor), ImageResources.DBEdit_AutomationPoint, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 4, RibbonPages.Advanced, RibbonGroups.Core);
 
             RegisterEntity(typeof(DNSName), typeof(EditGlobalEntityControl), ImageResources.DBEdit_DNSName, true)
@@ -798,15 +798,15 @@ namespace App.Schematics
             // CredentialBase adds only a State column. Card and RfRemote below register their own
             // columns.
             RegisterEntity(typeof(CredentialBase), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Card_16x16, ImageResources.DBEdit_Card_32x32, true)
-                .CreateColumn("State", SetWeightAndAllowColors);
+                .CreateColumn("State", DelegateCache.Instance.SetWeightAndAllowColors);
 
             // Card is sorted first by CardType.Name and then by CardNumber through the two sort
             // configurators.
             RegisterEntity(typeof(Card), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CardPool_16x16, ImageResources.DBEdit_CardPool_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Card_Management, RibbonGroups.Cards)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 2, RibbonPages.Organize, RibbonGroups.Personnel)
-                .CreateColumn("CardType.Name", SortFirstAscending)
-                .CreateColumn("CardNumber", SortSecondAscending)
+                .CreateColumn("CardType.Name", DelegateCache.Instance.SortFirstAscending)
+                .CreateColumn("CardNumber", DelegateCache.Instance.SortSecondAscending)
                 .CreateColumn("User.Name");
 
             RegisterEntity(typeof(RfRemote), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_RF_Remote_16x16, ImageResources.DBEdit_RF_Remote_32x32, true)
@@ -827,12 +827,12 @@ namespace App.Schematics
             // HostName is listed first.
             RegisterEntity(typeof(ServerInstance), typeof(ServerInstanceEditor), ImageResources.DBEdit_ServerInstance, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Users, RibbonGroups.Server)
-                .CreateColumn("HostName", SetSortIndexSecond)
-                .CreateColumn("ServerType", SetSortIndexFirst)
+                .CreateColumn("HostName", DelegateCache.Instance.SetSortIndexSecond)
+                .CreateColumn("ServerType", DelegateCache.Instance.SetSortIndexFirst)
                 .CreateColumn("OSVersion")
                 .CreateColumn("DotNetVersion")
                 .CreateColumn("Heartbeat")
-                .CreateColumn("Status", AllowCustomColors);
+                .CreateColumn("Status", DelegateCache.Instance.AllowCustomColors);
 
             // Passing null for the caption lets RibbonItemStyles.SmallWithText be given by
             // position. The same pattern applies to MobileDevice and ReviewDB. These rights omit
@@ -884,9 +884,9 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Layout, RibbonGroups.Load)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
-            RegisterEntity(typeof(PhotoIDDesign), typeof(PhotoIdDesignEditor), ImageResources.DBEdit_Photo_ID_16x16, ImageResources.DBEdit_Photo_ID_32x32, true)
+            RegisterEntity(typeof(PhotoIDDesign), typeof(EditPhotoIdTemplate), ImageResources.DBEdit_Photo_ID_16x16, ImageResources.DBEdit_Photo_ID_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Card_Management, RibbonGroups.Cards)
-                .CreateColumn("Name", ResetSortFirstAscending)
+                .CreateColumn("Name", DelegateCache.Instance.ResetSortFirstAscending)
                 .CreateColumn("ModifiedDate")
                 .CreateColumn("ModifiedBy.Name");
 
@@ -898,8 +898,8 @@ namespace App.Schematics
                 .CreateColumn("Destination")
                 .CreateColumn("SenderToUse.Name")
                 .CreateColumn("RetryCount")
-                .CreateColumn("Status", AllowColorOverride)
-                .CreateColumn("DateSent", SortFirstDescending)
+                .CreateColumn("Status", DelegateCache.Instance.AllowColorOverride)
+                .CreateColumn("DateSent", DelegateCache.Instance.SortFirstDescending)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
             RegisterEntity(typeof(SMSCommunicationMessage), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_CommunicationMessage, true)
@@ -921,7 +921,7 @@ namespace App.Schematics
 
             RegisterEntity(typeof(Location), typeof(EditGlobalEntityControl), ImageResources.DBEdit_Location_16x16, ImageResources.DBEdit_Location_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Card_Management, RibbonGroups.Core)
-                .CreateColumn("State.CountValue", SetUserCountWeightAndName);
+                .CreateColumn("State.CountValue", DelegateCache.Instance.SetUserCountWeightAndName);
 
             RegisterEntity(typeof(LocationList), typeof(ListEntityEditor), ImageResources.DBEdit_LocationList_16x16, ImageResources.DBEdit_LocationList_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Card_Management, RibbonGroups.Core);
@@ -934,11 +934,11 @@ namespace App.Schematics
             RegisterEntity(typeof(CustomItemInstance), typeof(CustomItemInstanceEditor), ImageResources.DBEdit_CustomItem, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Users, RibbonGroups.Custom)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.Custom)
-                .CreateColumn("CustomType.Name", SetTypeDisplayName)
+                .CreateColumn("CustomType.Name", DelegateCache.Instance.SetTypeDisplayName)
                 .CreateColumn("Name")
                 .CreateColumn("ExternalID")
-                .CreateColumn("Description", SetViewWeightHundred)
-                .CreateColumn("HasPosition", HideMapCoordinatesColumnFinal);
+                .CreateColumn("Description", DelegateCache.Instance.SetViewWeightHundred)
+                .CreateColumn("HasPosition", DelegateCache.Instance.HideMapCoordinatesColumnFinal);
 
             RegisterEntity(typeof(CustomEnhancement), typeof(EditCustomEnhancement), ImageResources.DBEdit_Macro, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Users, RibbonGroups.Custom)
@@ -946,20 +946,20 @@ namespace App.Schematics
                 .CreateColumn("TriggerType")
                 .CreateColumn("Status")
                 .CreateColumn("Description")
-                .CreateColumn("TargetType", ConfigureTypeColumnDefault);
+                .CreateColumn("TargetType", DelegateCache.Instance.ConfigureTypeColumnDefault);
 
             // Guard tour instances sort first by TourEndDate descending, then by TourStartDate
             // descending, set through the two configurators.
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition), typeof(GuardTourDefinitionEditor), ImageResources.DBEdit_GuardTourDefinition, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Guard)
-                .CreateColumn("Name", SortFirstAscendingReset);
+                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingReset);
 
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_GuardTour, true)
                 .CreateColumn("Definition.Name")
                 .CreateColumn("Guard.Name")
                 .CreateColumn("State")
-                .CreateColumn("TourStartDate", SortSecondDescending)
-                .CreateColumn("TourEndDate", SortFirstDescendingReset)
+                .CreateColumn("TourStartDate", DelegateCache.Instance.SortSecondDescending)
+                .CreateColumn("TourEndDate", DelegateCache.Instance.SortFirstDescendingReset)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
             RegisterEntity(typeof(SecurityPolicy), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_SecurityPolicy, true)
@@ -972,32 +972,32 @@ namespace App.Schematics
             RegisterEntity(typeof(DisplayTheme), typeof(DisplayThemeEditor), ImageResources.DBEdit_DisplayTheme, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Layout, RibbonGroups.Queries)
                 .CreateColumn("Name")
-                .CreateColumn("Enabled", SortFirstDescendingAgain)
-                .CreateColumn("TargetType", SortSecondAscendingTyped)
-                .CreateColumn("Preference", SortThirdAscending)
-                .CreateColumn("PreferForDarkTheme", SortFourthAscending)
+                .CreateColumn("Enabled", DelegateCache.Instance.SortFirstDescendingAgain)
+                .CreateColumn("TargetType", DelegateCache.Instance.SortSecondAscendingTyped)
+                .CreateColumn("Preference", DelegateCache.Instance.SortThirdAscending)
+                .CreateColumn("PreferForDarkTheme", DelegateCache.Instance.SortFourthAscending)
                 .CreateColumn("ApplicableClientType");
 
-            // HasServerAdminPermission is passed to RegisterEntity, so this registration carries a
+            // DelegateCache.Instance.HasServerAdminPermission is passed to RegisterEntity, so this registration carries a
             // check that the placement-level feature checks do not.
-            RegisterEntity(typeof(ReviewDB), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ReviewDatabase, true, HasServerAdminPermission)
+            RegisterEntity(typeof(ReviewDB), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ReviewDatabase, true, DelegateCache.Instance.HasServerAdminPermission)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 4, RibbonPages.Users, RibbonGroups.Server, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText)
-                .CreateColumn("Name", SortSecondAscendingPair)
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondAscendingPair)
                 .CreateColumn("Quota")
                 .CreateColumn("Size")
-                .CreateColumn("Status", SortFirstAscendingColors)
+                .CreateColumn("Status", DelegateCache.Instance.SortFirstAscendingColors)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable | ModifyItemEnum.ViewSDK);
 
             RegisterEntity(typeof(MediaFileData), typeof(SoundEditControl), ImageResources.DBEdit_Sound, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Media)
-                .CreateColumn("Name", SortSecondAscendingOnly)
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondAscendingOnly)
                 .CreateColumn("FileSize");
 
             RegisterEntity(typeof(EvidenceItem), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_EvidenceItem, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Operate, RibbonGroups.Media)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 7, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
-                .CreateColumn("Name", SortSecondAscendingAgain)
-                .CreateColumn("Type", SortFirstAscendingOnly)
+                .CreateColumn("Name", DelegateCache.Instance.SortSecondAscendingAgain)
+                .CreateColumn("Type", DelegateCache.Instance.SortFirstAscendingOnly)
                 .CreateColumn("UNCPath")
                 .CreateColumn("FileName")
                 .CreateColumn("FileExtension")
@@ -1010,41 +1010,41 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Card_Management, RibbonGroups.Process)
                 .CreateColumn("Name")
                 .CreateColumn("AssociatedDoor")
-                .CreateColumn("StartTime", SortFirstAscendingAgain)
-                .CreateColumn("EndTime", SortSecondAscendingRow)
+                .CreateColumn("StartTime", DelegateCache.Instance.SortFirstAscendingAgain)
+                .CreateColumn("EndTime", DelegateCache.Instance.SortSecondAscendingRow)
                 .CreateColumn("Duration")
-                .CreateColumn("State", AllowColorsOnly);
+                .CreateColumn("State", DelegateCache.Instance.AllowColorsOnly);
 
-            // HasSoftwareLicense is attached only to the web client placement. The two desktop
+            // DelegateCache.Instance.HasSoftwareLicense is attached only to the web client placement. The two desktop
             // placements carry no check.
             RegisterEntity(typeof(VisitorManagementConfiguration), typeof(EditVisitorManagementConfiguration), ImageResources.Icon_VisitorManagementConfiguration, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Configuration)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 5, RibbonPages.Card_Management, RibbonGroups.Process)
-                .DefineRibbonPlacement(ClientApplicationType.Webclient, 6, RibbonPages.BasicAdvancedConfig, RibbonGroups.General, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, HasSoftwareLicense)
-                .CreateColumn("Name", SortFirstAscendingLast);
+                .DefineRibbonPlacement(ClientApplicationType.Webclient, 6, RibbonPages.BasicAdvancedConfig, RibbonGroups.General, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasSoftwareLicense)
+                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingLast);
 
             // The column path strings must match the property names exactly as declared, including
             // ScheduledDepatureTime. Remote rights are ViewSDK alone, without Viewable.
             RegisterEntity(typeof(VisitorManagerVisit), typeof(VisitorVisitEditor), ImageResources.Icon_VisitorManagement, false)
                 .DefineRibbonPlacement(ClientApplicationType.None, 0, RibbonPages.Card_Management, RibbonGroups.Process)
-                .CreateColumn("Visitor.Name", LeaveColumnUnchanged)
-                .CreateColumn("ScheduledArrivalTime", LeaveColumnAsIs)
-                .CreateColumn("CheckInTime", KeepColumnDefaults)
-                .CreateColumn("ScheduledDepatureTime", SkipColumnChanges)
-                .CreateColumn("CheckOutTime", IgnoreColumnSettings)
-                .CreateColumn("HostUser.Name", PassColumnThrough)
-                .CreateColumn("Visitor.State.Summary", SetVisitorStateName)
-                .CreateColumn("Visitor.CredentialDescription", SetCredentialsName)
+                .CreateColumn("Visitor.Name", DelegateCache.Instance.LeaveColumnUnchanged)
+                .CreateColumn("ScheduledArrivalTime", DelegateCache.Instance.LeaveColumnAsIs)
+                .CreateColumn("CheckInTime", DelegateCache.Instance.KeepColumnDefaults)
+                .CreateColumn("ScheduledDepatureTime", DelegateCache.Instance.SkipColumnChanges)
+                .CreateColumn("CheckOutTime", DelegateCache.Instance.IgnoreColumnSettings)
+                .CreateColumn("HostUser.Name", DelegateCache.Instance.PassColumnThrough)
+                .CreateColumn("Visitor.State.Summary", DelegateCache.Instance.SetVisitorStateName)
+                .CreateColumn("Visitor.CredentialDescription", DelegateCache.Instance.SetCredentialsName)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.ViewSDK);
 
-            // This registration passes false together with HasServerAdminAccess, which is a
-            // different method from HasServerAdminPermission used for ReviewDB. It has no ribbon
+            // This registration passes false together with DelegateCache.Instance.HasServerAdminAccess, which is a
+            // different method from DelegateCache.Instance.HasServerAdminPermission used for ReviewDB. It has no ribbon
             // placement, so it is reached only through other views. SnapshotTime has the only sort
             // configurator.
-            RegisterEntity(typeof(ServerPerformanceMonitoringSnapshot), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ServerInstance, false, HasServerAdminAccess)
+            RegisterEntity(typeof(ServerPerformanceMonitoringSnapshot), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ServerInstance, false, DelegateCache.Instance.HasServerAdminAccess)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("Server")
-                .CreateColumn("SnapshotTime", SortFirstAscendingFinal)
+                .CreateColumn("SnapshotTime", DelegateCache.Instance.SortFirstAscendingFinal)
                 .CreateColumn("ProcessCpuUsage")
                 .CreateColumn("TotalCpuUsage")
                 .CreateColumn("ProcessMemoryUsageMB")

@@ -22,7 +22,7 @@ namespace App.Schematics
         {
             // First() throws if no SystemSettings record exists. Table names that don't resolve to
             // a type are skipped. Grouping lets each entity's config be fetched once.
-            var extraConfigs = from d in ClientContext.ClientSession.DataServices.GetAll<SystemSettings>().First().ExtraColumns
+            var extraConfigs = from d in ClientContext.ClientSession.DataServices.ListAll<SystemSettings>().First().ExtraColumns
                 let type = ReflectionHelper.GetType(d.TableName)
                 where type != null
                 group d by type;

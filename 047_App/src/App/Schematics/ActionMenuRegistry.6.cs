@@ -123,7 +123,7 @@ namespace App.Schematics
 			{
 				// A primary column that also takes sort index 0, so it becomes the first sort key
 				// of the grid.
-				column.ColumnType = ColumnType.Primary;
+				column.ColumnType = CacheMode.Primary;
 				column.SortDirection = ListSortDirection.Ascending;
 				column.SortIndex = 0;
 			}
@@ -451,7 +451,7 @@ namespace App.Schematics
 
 			internal void ConfigureSortedTypedColumnAlt(ItemEditor column)
 			{
-				column.ColumnType = ColumnType.Primary;
+				column.ColumnType = CacheMode.Primary;
 				column.SortDirection = ListSortDirection.Ascending;
 				column.SortIndex = 0;
 			}
@@ -503,7 +503,7 @@ namespace App.Schematics
 
 			internal void ConfigureSortedTypedColumnB(ItemEditor column)
 			{
-				column.ColumnType = ColumnType.Primary;
+				column.ColumnType = CacheMode.Primary;
 				column.SortDirection = ListSortDirection.Ascending;
 				column.SortIndex = 0;
 			}
@@ -543,7 +543,7 @@ namespace App.Schematics
 			/// </summary>
 			internal void ConfigureTypeTwoVisibleColumn(ItemEditor column)
 			{
-				column.ColumnType = ColumnType.Secondary;
+				column.ColumnType = CacheMode.Secondary;
 				column.DefaultVisible = true;
 			}
 

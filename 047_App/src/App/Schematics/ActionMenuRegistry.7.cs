@@ -26,7 +26,7 @@ namespace App.Schematics
             {
                 // Sets the column as an image column and makes it the primary sort key, ascending.
                 // ConfigureTypeColumnDefault applies the identical settings.
-                column.ColumnType = ColumnType.Image;
+                column.ColumnType = CacheMode.Image;
                 column.SortDirection = ListSortDirection.Ascending;
                 // SortIndex sets the sort priority. Index 0 is the primary key, and 1, 2 and 3
                 // (see SortSecondAscending, SortThirdAscending and SortFourthAscending) break ties
@@ -137,7 +137,7 @@ namespace App.Schematics
 
             internal void ConfigureTypeColumnDefault(ItemEditor column)
             {
-                column.ColumnType = ColumnType.Image;
+                column.ColumnType = CacheMode.Image;
                 column.SortDirection = ListSortDirection.Ascending;
                 column.SortIndex = 0;
             }
@@ -171,7 +171,7 @@ namespace App.Schematics
                 column.SortIndex = 1;
                 column.SortDirection = ListSortDirection.Ascending;
                 // The only second-key sort that also turns the column into an image column.
-                column.ColumnType = ColumnType.Image;
+                column.ColumnType = CacheMode.Image;
             }
 
             internal void SortThirdAscending(ItemEditor column)
@@ -371,7 +371,7 @@ namespace App.Schematics
                 // The predicate is built on the first call and cached in SendActionFilter, so
                 // later calls reuse one delegate instance. It checks the session's feature
                 // permissions and ignores dbObject.
-                return ClientContext.ClientSession.Permissions.HasFeaturePermission(SendActionFilter ?? (SendActionFilter = new Predicate<FeaturePermissions>(Instance.HasSendActionPermission2)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilter ?? (SendActionFilter = new Predicate<FeaturePermissions>(Instance.HasSendActionPermission2)));
             }
 
             internal bool HasSendActionPermission2(FeaturePermissions permissions)
@@ -402,7 +402,7 @@ namespace App.Schematics
                 // Same lazy caching as CanSendActionDefault, but in its own field,
                 // SendActionEdgeFilter. The two checks can be cached separately, although both
                 // test SendAction.
-                return ClientContext.ClientSession.Permissions.HasFeaturePermission(SendActionEdgeFilter ?? (SendActionEdgeFilter = new Predicate<FeaturePermissions>(Instance.HasSendActionEdgePermission)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionEdgeFilter ?? (SendActionEdgeFilter = new Predicate<FeaturePermissions>(Instance.HasSendActionEdgePermission)));
             }
 
             internal bool HasSendActionEdgePermission(FeaturePermissions permissions)
@@ -507,7 +507,7 @@ namespace App.Schematics
             {
                 // The check is short-circuited. The plugin export check runs only when the user
                 // can create EvidenceItem records, and exporting needs both.
-                return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetForType(typeof(EvidenceItem)).Create
+                return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EvidenceItem)).Create
                     && IntegrationUtil.CanExportCCTVFootage(dbObject as IntegratedDeviceEndpoint);
             }
 

@@ -133,12 +133,12 @@ namespace App.Schematics
             /// permissions, through FirstMatch with the predicate below.
             /// </summary>
             internal bool CanSendPinsPermission(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendPinsPermitted);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendPinsPermitted);
 
             internal bool IsSendPinsPermitted(FeaturePermissions c) => c.CanSendPINs;
 
             internal bool CanGrantAmnesty(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsGrantAmnestyAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsGrantAmnestyAllowed);
 
             internal bool IsGrantAmnestyAllowed(FeaturePermissions c) => c.AllowGrantAmnestyFromContextMenu;
 
@@ -157,7 +157,7 @@ namespace App.Schematics
             }
 
             internal bool CanImportDataPermission(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsImportDataAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsImportDataAllowed);
 
             internal bool IsImportDataAllowed(FeaturePermissions c) => c.CanImportData;
 
@@ -166,7 +166,7 @@ namespace App.Schematics
             /// are always enabled or disabled together.
             /// </summary>
             internal bool CanImportDataSecondary(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsImportDataSecondaryAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsImportDataSecondaryAllowed);
 
             internal bool IsImportDataSecondaryAllowed(FeaturePermissions c) => c.CanImportData;
 
@@ -188,12 +188,12 @@ namespace App.Schematics
             /// together.
             /// </summary>
             internal bool CanSendAreaAction(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionAllowed);
 
             internal bool IsSendAreaActionAllowed(FeaturePermissions c) => c.SendAction;
 
             internal bool CanSendAreaActionAlt(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionAltAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionAltAllowed);
 
             internal bool IsSendAreaActionAltAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -204,7 +204,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaActionThree(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionThreeAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionThreeAllowed);
 
             internal bool IsSendAreaActionThreeAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -219,7 +219,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaActionFour(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionFourAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionFourAllowed);
 
             internal bool IsSendAreaActionFourAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -234,7 +234,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaActionFive(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaActionFiveAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionFiveAllowed);
 
             internal bool IsSendAreaActionFiveAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -253,12 +253,12 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaListAction(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionAllowed);
 
             internal bool IsSendAreaListActionAllowed(FeaturePermissions c) => c.SendAction;
 
             internal bool CanSendAreaListActionAlt(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionAltAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionAltAllowed);
 
             internal bool IsSendAreaListActionAltAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -273,7 +273,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaListActionThree(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionThreeAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionThreeAllowed);
 
             internal bool IsSendAreaListActionThreeAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -288,7 +288,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaListActionFour(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionFourAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionFourAllowed);
 
             internal bool IsSendAreaListActionFourAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -303,7 +303,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAreaListActionFive(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAreaListActionFiveAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionFiveAllowed);
 
             internal bool IsSendAreaListActionFiveAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -311,12 +311,12 @@ namespace App.Schematics
             /// Enabled from session permissions alone, whatever controller object is selected.
             /// </summary>
             internal bool CanViewControllerDataPermission(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(CanViewControllerData);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(CanViewControllerData);
 
             internal bool CanViewControllerData(FeaturePermissions c) => c.CanViewControllerData;
 
             internal bool CanSendAuxActionPermission(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAuxActionAllowed);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAuxActionAllowed);
 
             internal bool IsSendAuxActionAllowed(FeaturePermissions c) => c.SendAction;
 
@@ -330,7 +330,7 @@ namespace App.Schematics
             }
 
             internal bool CanSendAuxAction2(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.FirstMatch(IsSendAuxActionPermitted);
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAuxActionPermitted);
 
             internal bool IsSendAuxActionPermitted(FeaturePermissions c) => c.SendAction;
         }

@@ -22,7 +22,7 @@ namespace App.Schematics {
                 // The `??` builds the predicate delegate on the first call and stores it in the
                 // field. Later calls reuse it instead of allocating a new delegate each time the
                 // menu is evaluated.
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(cccc55c550ff1aa669ffcb16508501a49 ?? (cccc55c550ff1aa669ffcb16508501a49 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowed)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cccc55c550ff1aa669ffcb16508501a49 ?? (cccc55c550ff1aa669ffcb16508501a49 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowed)));
             }
 
             /// <summary>
@@ -47,7 +47,7 @@ namespace App.Schematics {
 
             internal bool CanSendDoorListAssertOne(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c8899a799747af5eb650a4ee46f7ef975 ?? (c8899a799747af5eb650a4ee46f7ef975 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedAssertOne)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c8899a799747af5eb650a4ee46f7ef975 ?? (c8899a799747af5eb650a4ee46f7ef975 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedAssertOne)));
             }
 
             internal bool IsSendActionAllowedAssertOne(FeaturePermissions permissions)
@@ -72,9 +72,9 @@ namespace App.Schematics {
                 // The override check runs only when the send-action check passes, because the `if`
                 // short-circuits. A temporary lock is offered only when the operator holds both
                 // SendAction and SendOverrideCommands. Either one alone returns false.
-                if (ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c63099689a829070e71b9f8b3b1ccdbaf ?? (c63099689a829070e71b9f8b3b1ccdbaf = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreOne))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(c63099689a829070e71b9f8b3b1ccdbaf ?? (c63099689a829070e71b9f8b3b1ccdbaf = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreOne))))
                 {
-                    return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c67413480c0f83d4e3c45252a7b240358 ?? (c67413480c0f83d4e3c45252a7b240358 = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreOne)));
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c67413480c0f83d4e3c45252a7b240358 ?? (c67413480c0f83d4e3c45252a7b240358 = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreOne)));
                 }
 
                 return false;
@@ -109,9 +109,9 @@ namespace App.Schematics {
             {
                 // A timed lock with OnAssert Off needs the same pair of permissions as the timed
                 // lock with OnAssert On.
-                if (ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c42849484a626f26bb031e76755732e5f ?? (c42849484a626f26bb031e76755732e5f = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreOneAssertTwo))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(c42849484a626f26bb031e76755732e5f ?? (c42849484a626f26bb031e76755732e5f = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreOneAssertTwo))))
                 {
-                    return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c701530368f4cb4407e07bb3258f44f0b ?? (c701530368f4cb4407e07bb3258f44f0b = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreOneAssertTwo)));
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c701530368f4cb4407e07bb3258f44f0b ?? (c701530368f4cb4407e07bb3258f44f0b = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreOneAssertTwo)));
                 }
 
                 return false;
@@ -145,9 +145,9 @@ namespace App.Schematics {
             {
                 // A timed unlock is gated like a timed lock: SendAction, then
                 // SendOverrideCommands.
-                if (ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c5b4a5b69ab8b52bdc33b3529dc17927d ?? (c5b4a5b69ab8b52bdc33b3529dc17927d = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreTwo))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(c5b4a5b69ab8b52bdc33b3529dc17927d ?? (c5b4a5b69ab8b52bdc33b3529dc17927d = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreTwo))))
                 {
-                    return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c44894fd3a1ba1bf80daf440e04376122 ?? (c44894fd3a1ba1bf80daf440e04376122 = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreTwo)));
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c44894fd3a1ba1bf80daf440e04376122 ?? (c44894fd3a1ba1bf80daf440e04376122 = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreTwo)));
                 }
 
                 return false;
@@ -170,7 +170,7 @@ namespace App.Schematics {
             {
                 // Only SendAction is checked. The entity argument is not consulted, so the result
                 // is the same for every selected object.
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c9d88035bf7035b93647bac322f9c2559 ?? (c9d88035bf7035b93647bac322f9c2559 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedBasic)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c9d88035bf7035b93647bac322f9c2559 ?? (c9d88035bf7035b93647bac322f9c2559 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedBasic)));
             }
 
             internal bool IsSendActionAllowedBasic(FeaturePermissions permissions)
@@ -180,7 +180,7 @@ namespace App.Schematics {
 
             internal bool CanSendDoorListMenu(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(ca020567d7742a1faeb1f22b14cd7a480 ?? (ca020567d7742a1faeb1f22b14cd7a480 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedDoorListA)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ca020567d7742a1faeb1f22b14cd7a480 ?? (ca020567d7742a1faeb1f22b14cd7a480 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedDoorListA)));
             }
 
             internal bool IsSendActionAllowedDoorListA(FeaturePermissions permissions)
@@ -190,7 +190,7 @@ namespace App.Schematics {
 
             internal bool CanSendDoorListAlt(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c259555347038516a5eef22f514987725 ?? (c259555347038516a5eef22f514987725 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedDoorListB)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c259555347038516a5eef22f514987725 ?? (c259555347038516a5eef22f514987725 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedDoorListB)));
             }
 
             internal bool IsSendActionAllowedDoorListB(FeaturePermissions permissions)
@@ -200,7 +200,7 @@ namespace App.Schematics {
 
             internal bool CanSendDoorListExtra(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c16e362bee8d22354ea28f20de47fe14b ?? (c16e362bee8d22354ea28f20de47fe14b = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedExtra)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c16e362bee8d22354ea28f20de47fe14b ?? (c16e362bee8d22354ea28f20de47fe14b = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedExtra)));
             }
 
             internal bool IsSendActionAllowedExtra(FeaturePermissions permissions)
@@ -210,7 +210,7 @@ namespace App.Schematics {
 
             internal bool CanSendDoorListLast(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(cb0b4cd0514f0e87c86bd59d2834ffc5c ?? (cb0b4cd0514f0e87c86bd59d2834ffc5c = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedLast)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cb0b4cd0514f0e87c86bd59d2834ffc5c ?? (cb0b4cd0514f0e87c86bd59d2834ffc5c = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedLast)));
             }
 
             internal bool IsSendActionAllowedLast(FeaturePermissions permissions)
@@ -232,7 +232,7 @@ namespace App.Schematics {
             {
                 // Only SendAction is checked. The entity is not queried for support, unlike the
                 // restore gates.
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c4a9fbc0b4b95282aa3f309f5e4da73db ?? (c4a9fbc0b4b95282aa3f309f5e4da73db = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAssertTwo)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c4a9fbc0b4b95282aa3f309f5e4da73db ?? (c4a9fbc0b4b95282aa3f309f5e4da73db = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAssertTwo)));
             }
 
             internal bool IsSendActionAllowedFloorLiftAssertTwo(FeaturePermissions permissions)
@@ -252,7 +252,7 @@ namespace App.Schematics {
 
             internal bool CanSendFloorLiftAssertOne(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c5c4dd1463cd7a2ab97392c4bf3f1c742 ?? (c5c4dd1463cd7a2ab97392c4bf3f1c742 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAssertOne)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c5c4dd1463cd7a2ab97392c4bf3f1c742 ?? (c5c4dd1463cd7a2ab97392c4bf3f1c742 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAssertOne)));
             }
 
             internal bool IsSendActionAllowedFloorLiftAssertOne(FeaturePermissions permissions)
@@ -274,7 +274,7 @@ namespace App.Schematics {
             {
                 // The support check runs only after the SendAction check passes. An operator
                 // without SendAction never reaches the controller query for this entity.
-                if (ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(cee639a4c765322b71ceca255f2f670de ?? (cee639a4c765322b71ceca255f2f670de = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestore))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(cee639a4c765322b71ceca255f2f670de ?? (cee639a4c765322b71ceca255f2f670de = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestore))))
                 {
                     // The permission check alone does not decide this item. The entity must also
                     // accept a FloorLiftRestoreAction with OnAssert On. That is the same action
@@ -297,7 +297,7 @@ namespace App.Schematics {
             {
                 // Only SendAction is checked. There is no controller support check, unlike
                 // CanSendFloorLiftRestore.
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(cae25f80f538d832fd995a0e9ac7ce0e9 ?? (cae25f80f538d832fd995a0e9ac7ce0e9 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAlt)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cae25f80f538d832fd995a0e9ac7ce0e9 ?? (cae25f80f538d832fd995a0e9ac7ce0e9 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAlt)));
             }
 
             internal bool IsSendActionAllowedFloorLiftRestoreAlt(FeaturePermissions permissions)
@@ -307,7 +307,7 @@ namespace App.Schematics {
 
             internal bool CanSendFloorLiftRestoreB(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c19fa68d234c8772f6b7bf49371abe2e7 ?? (c19fa68d234c8772f6b7bf49371abe2e7 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreB)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c19fa68d234c8772f6b7bf49371abe2e7 ?? (c19fa68d234c8772f6b7bf49371abe2e7 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreB)));
             }
 
             internal bool IsSendActionAllowedFloorLiftRestoreB(FeaturePermissions permissions)
@@ -317,7 +317,7 @@ namespace App.Schematics {
 
             internal bool CanSendFloorLiftRestoreC(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c67661f3c10e29f7d3d612e84899f8ecb ?? (c67661f3c10e29f7d3d612e84899f8ecb = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreC)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c67661f3c10e29f7d3d612e84899f8ecb ?? (c67661f3c10e29f7d3d612e84899f8ecb = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreC)));
             }
 
             internal bool IsSendActionAllowedFloorLiftRestoreC(FeaturePermissions permissions)
@@ -327,7 +327,7 @@ namespace App.Schematics {
 
             internal bool CanSendFloorLiftRestoreD(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(ca6a9a1f4755094ca399948ed079a7cca ?? (ca6a9a1f4755094ca399948ed079a7cca = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreD)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ca6a9a1f4755094ca399948ed079a7cca ?? (ca6a9a1f4755094ca399948ed079a7cca = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreD)));
             }
 
             internal bool IsSendActionAllowedFloorLiftRestoreD(FeaturePermissions permissions)
@@ -348,7 +348,7 @@ namespace App.Schematics {
             internal bool CanSendFloorLiftAlt(DBObject entity)
             {
                 // Only SendAction is checked. The entity argument does not affect the result.
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c68c2ea7326f2c56be3a834f5e7d3d948 ?? (c68c2ea7326f2c56be3a834f5e7d3d948 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAlt)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c68c2ea7326f2c56be3a834f5e7d3d948 ?? (c68c2ea7326f2c56be3a834f5e7d3d948 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAlt)));
             }
 
             internal bool IsSendActionAllowedFloorLiftAlt(FeaturePermissions permissions)
@@ -368,7 +368,7 @@ namespace App.Schematics {
 
             internal bool CanSendFloorLiftAltB(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(cfeca9e7e381451215763d584269a43a1 ?? (cfeca9e7e381451215763d584269a43a1 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAltB)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cfeca9e7e381451215763d584269a43a1 ?? (cfeca9e7e381451215763d584269a43a1 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAltB)));
             }
 
             internal bool IsSendActionAllowedFloorLiftAltB(FeaturePermissions permissions)
@@ -390,7 +390,7 @@ namespace App.Schematics {
             {
                 // As in CanSendFloorLiftRestore, this is two gates: SendAction first, then whether
                 // the entity supports the action.
-                if (ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(cca9f2ca9077483fa661b8f5fb13af8d5 ?? (cca9f2ca9077483fa661b8f5fb13af8d5 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAltB))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(cca9f2ca9077483fa661b8f5fb13af8d5 ?? (cca9f2ca9077483fa661b8f5fb13af8d5 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAltB))))
                 {
                     // This mirrors the support check in CanSendFloorLiftRestore for the restore
                     // action that SendFloorLiftRestoreAlt sends. Keep the OnAssert value in step
@@ -411,7 +411,7 @@ namespace App.Schematics {
 
             internal bool CanSendFloorLiftRestoreAltC(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.c2996d22cfe1391a4c7ea0dda321e3804(c7e8b114a5e0932ba27ceaf5c12de7dae ?? (c7e8b114a5e0932ba27ceaf5c12de7dae = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAltC)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c7e8b114a5e0932ba27ceaf5c12de7dae ?? (c7e8b114a5e0932ba27ceaf5c12de7dae = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAltC)));
             }
 
             internal bool IsSendActionAllowedFloorLiftRestoreAltC(FeaturePermissions permissions)

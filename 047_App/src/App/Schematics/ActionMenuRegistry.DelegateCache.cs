@@ -17,7 +17,7 @@ public partial class ActionMenuRegistry : RegistryBase
 			{
 				// The method-group delegate is built on first use and stored in its field, so
 				// later calls pass the same delegate instead of allocating a new one each time.
-				return ClientContext.ClientSession.Permissions.HasFeature(HasSendActionPermissionDelegate ?? (HasSendActionPermissionDelegate = this.HasSendActionPermission));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(HasSendActionPermissionDelegate ?? (HasSendActionPermissionDelegate = this.HasSendActionPermission));
 			}
 
 			internal bool HasSendActionPermission(FeaturePermissions permissions)
@@ -34,7 +34,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendAuxAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(AuxActionAllowedDelegate ?? (AuxActionAllowedDelegate = this.AuxActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(AuxActionAllowedDelegate ?? (AuxActionAllowedDelegate = this.AuxActionAllowed));
 			}
 
 			internal bool AuxActionAllowed(FeaturePermissions permissions)
@@ -44,7 +44,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendDoorAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(DoorActionAllowedDelegate ?? (DoorActionAllowedDelegate = this.DoorActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(DoorActionAllowedDelegate ?? (DoorActionAllowedDelegate = this.DoorActionAllowed));
 			}
 
 			internal bool DoorActionAllowed(FeaturePermissions permissions)
@@ -54,7 +54,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendLatchAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(LatchActionAllowedDelegate ?? (LatchActionAllowedDelegate = this.LatchActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(LatchActionAllowedDelegate ?? (LatchActionAllowedDelegate = this.LatchActionAllowed));
 			}
 
 			internal bool LatchActionAllowed(FeaturePermissions permissions)
@@ -64,7 +64,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendUnlockAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(UnlockActionAllowedDelegate ?? (UnlockActionAllowedDelegate = this.UnlockActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(UnlockActionAllowedDelegate ?? (UnlockActionAllowedDelegate = this.UnlockActionAllowed));
 			}
 
 			internal bool UnlockActionAllowed(FeaturePermissions permissions)
@@ -74,7 +74,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendScheduleAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(ScheduleActionAllowedDelegate ?? (ScheduleActionAllowedDelegate = this.ScheduleActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ScheduleActionAllowedDelegate ?? (ScheduleActionAllowedDelegate = this.ScheduleActionAllowed));
 			}
 
 			internal bool ScheduleActionAllowed(FeaturePermissions permissions)
@@ -84,7 +84,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendLockAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(LockActionAllowedDelegate ?? (LockActionAllowedDelegate = this.LockActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(LockActionAllowedDelegate ?? (LockActionAllowedDelegate = this.LockActionAllowed));
 			}
 
 			internal bool LockActionAllowed(FeaturePermissions permissions)
@@ -101,7 +101,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanLatchUnlockDoors(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(LatchUnlockDoorsAllowedDelegate ?? (LatchUnlockDoorsAllowedDelegate = this.LatchUnlockDoorsAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(LatchUnlockDoorsAllowedDelegate ?? (LatchUnlockDoorsAllowedDelegate = this.LatchUnlockDoorsAllowed));
 			}
 
 			/// <summary>
@@ -124,7 +124,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendDoorOverride(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(DoorOverrideAllowedDelegate ?? (DoorOverrideAllowedDelegate = this.DoorOverrideAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(DoorOverrideAllowedDelegate ?? (DoorOverrideAllowedDelegate = this.DoorOverrideAllowed));
 			}
 
 			internal bool DoorOverrideAllowed(FeaturePermissions permissions)
@@ -143,7 +143,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendHold(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(HoldAllowedDelegate ?? (HoldAllowedDelegate = this.HoldAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(HoldAllowedDelegate ?? (HoldAllowedDelegate = this.HoldAllowed));
 			}
 
 			internal bool HoldAllowed(FeaturePermissions permissions)
@@ -165,9 +165,9 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanSendDoorCommands(DBObject obj)
 			{
-				if(ClientContext.ClientSession.Permissions.HasFeature(SendActionAllowedForCommandsDelegate ?? (SendActionAllowedForCommandsDelegate = this.SendActionAllowedForCommands)))
+				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionAllowedForCommandsDelegate ?? (SendActionAllowedForCommandsDelegate = this.SendActionAllowedForCommands)))
 				{
-					return ClientContext.ClientSession.Permissions.HasFeature(SendOverrideAllowedDelegate ?? (SendOverrideAllowedDelegate = this.SendOverrideAllowed));
+					return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendOverrideAllowedDelegate ?? (SendOverrideAllowedDelegate = this.SendOverrideAllowed));
 				}
 				return false;
 			}
@@ -196,9 +196,9 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanSendOverrideCommands(DBObject obj)
 			{
-				if(ClientContext.ClientSession.Permissions.HasFeature(SendActionAllowedForOverrideDelegate ?? (SendActionAllowedForOverrideDelegate = this.SendActionAllowedForOverride)))
+				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionAllowedForOverrideDelegate ?? (SendActionAllowedForOverrideDelegate = this.SendActionAllowedForOverride)))
 				{
-					return ClientContext.ClientSession.Permissions.HasFeature(OverrideCommandsAllowedDelegate ?? (OverrideCommandsAllowedDelegate = this.OverrideCommandsAllowed));
+					return ClientContext.ClientSession.Permissions.IsFeaturePermitted(OverrideCommandsAllowedDelegate ?? (OverrideCommandsAllowedDelegate = this.OverrideCommandsAllowed));
 				}
 				return false;
 			}
@@ -227,9 +227,9 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanSendDoorOverrideCommands(DBObject obj)
 			{
-				if(ClientContext.ClientSession.Permissions.HasFeature(DoorOverrideSendAllowedDelegate ?? (DoorOverrideSendAllowedDelegate = this.DoorOverrideSendAllowed)))
+				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(DoorOverrideSendAllowedDelegate ?? (DoorOverrideSendAllowedDelegate = this.DoorOverrideSendAllowed)))
 				{
-					return ClientContext.ClientSession.Permissions.HasFeature(OverrideCommandsAllowedFlagDelegate ?? (OverrideCommandsAllowedFlagDelegate = this.OverrideCommandsAllowedFlag));
+					return ClientContext.ClientSession.Permissions.IsFeaturePermitted(OverrideCommandsAllowedFlagDelegate ?? (OverrideCommandsAllowedFlagDelegate = this.OverrideCommandsAllowedFlag));
 				}
 				return false;
 			}
@@ -257,9 +257,9 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanSendWarnTone(DBObject obj)
 			{
-				if(ClientContext.ClientSession.Permissions.HasFeature(WarnToneSendAllowedDelegate ?? (WarnToneSendAllowedDelegate = this.WarnToneSendAllowed)))
+				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(WarnToneSendAllowedDelegate ?? (WarnToneSendAllowedDelegate = this.WarnToneSendAllowed)))
 				{
-					return ClientContext.ClientSession.Permissions.HasFeature(WarnToneOverrideAllowedDelegate ?? (WarnToneOverrideAllowedDelegate = this.WarnToneOverrideAllowed));
+					return ClientContext.ClientSession.Permissions.IsFeaturePermitted(WarnToneOverrideAllowedDelegate ?? (WarnToneOverrideAllowedDelegate = this.WarnToneOverrideAllowed));
 				}
 				return false;
 			}
@@ -284,9 +284,9 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanSendWarnToneOverride(DBObject obj)
 			{
-				if(ClientContext.ClientSession.Permissions.HasFeature(WarnToneOverrideSendAllowedDelegate ?? (WarnToneOverrideSendAllowedDelegate = this.WarnToneOverrideSendAllowed)))
+				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(WarnToneOverrideSendAllowedDelegate ?? (WarnToneOverrideSendAllowedDelegate = this.WarnToneOverrideSendAllowed)))
 				{
-					return ClientContext.ClientSession.Permissions.HasFeature(WarnToneOverrideCommandsAllowedDelegate ?? (WarnToneOverrideCommandsAllowedDelegate = this.WarnToneOverrideCommandsAllowed));
+					return ClientContext.ClientSession.Permissions.IsFeaturePermitted(WarnToneOverrideCommandsAllowedDelegate ?? (WarnToneOverrideCommandsAllowedDelegate = this.WarnToneOverrideCommandsAllowed));
 				}
 				return false;
 			}
@@ -307,12 +307,12 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanViewDoorSchedule(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get(typeof(DoorSchedule)).View;
+				return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(DoorSchedule)).View;
 			}
 
 			internal bool CanSendDoorScheduleAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(DoorScheduleSendAllowedDelegate ?? (DoorScheduleSendAllowedDelegate = this.DoorScheduleSendAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(DoorScheduleSendAllowedDelegate ?? (DoorScheduleSendAllowedDelegate = this.DoorScheduleSendAllowed));
 			}
 
 			internal bool DoorScheduleSendAllowed(FeaturePermissions permissions)
@@ -322,7 +322,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendControlLocker(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(ControlLockerSendAllowedDelegate ?? (ControlLockerSendAllowedDelegate = this.ControlLockerSendAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ControlLockerSendAllowedDelegate ?? (ControlLockerSendAllowedDelegate = this.ControlLockerSendAllowed));
 			}
 
 			internal bool ControlLockerSendAllowed(FeaturePermissions permissions)
@@ -332,7 +332,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendLockerAction(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(LockerActionAllowedDelegate ?? (LockerActionAllowedDelegate = this.LockerActionAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(LockerActionAllowedDelegate ?? (LockerActionAllowedDelegate = this.LockerActionAllowed));
 			}
 
 			internal bool LockerActionAllowed(FeaturePermissions permissions)
@@ -348,7 +348,7 @@ public partial class ActionMenuRegistry : RegistryBase
 
 			internal bool CanSendLockerBank(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(LockerBankSendAllowedDelegate ?? (LockerBankSendAllowedDelegate = this.LockerBankSendAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(LockerBankSendAllowedDelegate ?? (LockerBankSendAllowedDelegate = this.LockerBankSendAllowed));
 			}
 
 			internal bool LockerBankSendAllowed(FeaturePermissions permissions)
@@ -378,7 +378,7 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// </summary>
 			internal bool CanSendDoorList(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.HasFeature(DoorListLatchAllowedDelegate ?? (DoorListLatchAllowedDelegate = this.DoorListLatchAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(DoorListLatchAllowedDelegate ?? (DoorListLatchAllowedDelegate = this.DoorListLatchAllowed));
 			}
 
 			internal bool DoorListLatchAllowed(FeaturePermissions permissions)

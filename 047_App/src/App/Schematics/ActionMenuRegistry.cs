@@ -75,9 +75,9 @@ namespace App.Schematics
             // Runs the change handler once with null arguments to load custom item definitions at
             // startup. The handler ignores its arguments.
             OnCustomItemsChanged(null, null);
-            ClientContext.ClientSession.DataServices.CustomFieldsChanged += OnCustomFieldsChanged;
-            ClientContext.ClientSession.DataServices.CustomItemsChanged += OnCustomItemsChanged;
-            ClientContext.ClientSession.DataServices.CacheRefreshRequested += OnCacheRefreshRequested;
+            ClientContext.ClientSession.Services.DataServices.CustomFieldDefinitionChanged += OnCustomFieldsChanged;
+            ClientContext.ClientSession.Services.DataServices.CustomItemDefinitionChanged += OnCustomItemsChanged;
+            ClientContext.ClientSession.Services.DataServices.CustomEnhancementChanged += OnCacheRefreshRequested;
         }
 
         private void OnCacheRefreshRequested(object sender, EventArgs e)
@@ -97,7 +97,7 @@ namespace App.Schematics
         {
             DBObjectTypeInfo.UpdateCustomItemDefs(
                 ClientContext.ClientSession.DataServices
-                    .GetAll<CustomItemDefinition>());
+                    .ListAll<CustomItemDefinition>());
             // Custom item definitions are refreshed in the shared type info before the
             // CustomItemInstance entry reloads. The indexer throws if no entity was registered for
             // CustomItemInstance, and the constructor reaches this line before any server event
@@ -109,7 +109,7 @@ namespace App.Schematics
         {
             var Defs =
                 ClientContext.ClientSession.DataServices
-                    .GetAll<CustomFieldDefinition>();
+                    .ListAll<CustomFieldDefinition>();
 
             // The cache is replaced with the newly fetched list rather than merged, so the latest
             // server result always wins.

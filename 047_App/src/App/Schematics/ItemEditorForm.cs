@@ -221,7 +221,7 @@ namespace App.Schematics
 			bool enabled = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Save) && !itemType.IsAbstract;
 			bool enabled2 = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Add) && !itemType.IsAbstract;
 			bool enabled3 = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Delete) && !itemType.IsAbstract;
-			bool flag = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissionsSummary(typeof(EditorLayoutSet)).Edit;
+			bool flag = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EditorLayoutSet)).Edit;
 			bool flag2 = AuditAttribute.IsAudited(itemType);
 			m_navBarSave.Visibility = (enabled ? BarItemVisibility.Always : BarItemVisibility.Never);
 			m_navBarDelete.Visibility = (enabled3 ? BarItemVisibility.Always : BarItemVisibility.Never);
@@ -756,7 +756,7 @@ namespace App.Schematics
 				{
 					return false;
 				}
-				ClientContext.ClientSession.DataServices.Delete(CurrentObject);
+				ClientContext.ClientSession.Services.DataServices.Delete(CurrentObject.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(CurrentObject));
 				return true;
 			}
 			catch (Exception ex)
@@ -799,7 +799,7 @@ namespace App.Schematics
 				{
 					using (new WaitFormScope(this, TS.Translate("Saving"), TS.TranslateFS("Saving '{0}', please wait...", CurrentObject)))
 					{
-						ClientContext.ClientSession.DataServices.SaveObject(CurrentObject);
+						ClientContext.ClientSession.DataServices.SaveEntity(CurrentObject);
 					}
 				}
 				(EditControl as IntegrationDeviceEditor)?.CheckLicensing();
@@ -975,7 +975,7 @@ namespace App.Schematics
 				// Editors without layout support hide the button.
 				if (EditControl is ILayoutEditor)
 				{
-					((ILayoutEditor)EditControl).SetCustomizationAllowed(ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissionsSummary(typeof(EditorLayoutSet)).Edit);
+					((ILayoutEditor)EditControl).SetCustomizationAllowed(ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EditorLayoutSet)).Edit);
 				}
 				else
 				{

@@ -211,6 +211,10 @@ namespace IXLAVO.Integriti.Common.Licensing
         IotSensorCounted = 0x4D,
         [IRDescription("Parking Management Integration")]
         ParkingManagementIntegration = 0x4E,
+        [IRDescription("Response Plans")]
+        ResponsePlans = 0x4F,
+        [IRDescription("Integration Plugins")]
+        IntegrationPlugins = 0x50,
 
         /// <summary>
         /// 0x7F stands apart from the sequential features, so new features added after 0x4E must
