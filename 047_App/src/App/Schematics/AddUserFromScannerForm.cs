@@ -122,7 +122,7 @@ namespace App.Schematics
                 m_lastUsedPluginIds.Insert(0, m_plugin.PluginId);
 
                 var criteria = Filter.And(Filter.Equal("HostName", IXLAVO.Integriti.Common.Util.GetHostName()), Filter.Equal("PluginGuid", m_plugin.PluginId));
-                m_scannerSystems = ClientContext.ClientSession.DataServices.GetEntities<ScannerSystem>()?.Where(criteria)?.List();
+                m_scannerSystems = ClientContext.ClientSession.DataServices.ListAll<ScannerSystem>()?.Where(criteria)?.List();
 
                 if (m_scannerSystems == null || !m_scannerSystems.Any())
                 {
@@ -201,7 +201,7 @@ namespace App.Schematics
             // host.
             AggregateExpression criteria = Filter.And(Filter.Equal("HostName", IXLAVO.Integriti.Common.Util.GetHostName()), Filter.Equal("PluginGuid", scannerIntegrations.FirstOrDefault().PluginId));
 
-            List<ScannerSystem> systems = ClientContext.ClientSession.DataServices.GetEntities<ScannerSystem>()?.Where(criteria)?.List();
+            List<ScannerSystem> systems = ClientContext.ClientSession.DataServices.ListAll<ScannerSystem>()?.Where(criteria)?.List();
             if (systems == null)
             {
                 return false;

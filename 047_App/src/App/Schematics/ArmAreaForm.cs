@@ -54,7 +54,7 @@ namespace App.Schematics
             var inputAreaList = areaList.SelectMany(x => x.Inputs).Where(x => x.Input != null && x.ProcessGroup != null && x.Area != null).ToList();
             // Fetches full Input records for the referenced IDs in one call, so that
             // AutoIsolateOnExit and other fields read later come from the data service.
-            var inputDict = ClientContext.ClientSession.DataServices.GetList<Input>().Where(o => inputAreaList.Select(ob => ob.Input.ID).Distinct().ToList().Contains(o.ID)).ToList().ToDictionary(ob => ob.ID);
+            var inputDict = ClientContext.ClientSession.DataServices.ListAll<Input>().Where(o => inputAreaList.Select(ob => ob.Input.ID).Distinct().ToList().Contains(o.ID)).ToList().ToDictionary(ob => ob.ID);
             inputAreaList.ForEach(ob =>
             {
                 Input input;

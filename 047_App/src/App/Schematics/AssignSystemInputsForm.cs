@@ -239,7 +239,7 @@ namespace App.Schematics
             // This replaces the checked set with every module that passes the filter, so any
             // manual ticks are lost.
             m_modules.SetCheckedIds(
-                 ClientContext.ClientSession.DataServices.GetAll<LANModuleBase>().Where(filter).List().Select(module => module.ID));
+                 ClientContext.ClientSession.DataServices.ListAll<LANModuleBase>().Where(filter).List().Select(module => module.ID));
         }
 
         private void rdoModules_SelectedIndexChanged(object sender, EventArgs e)
@@ -266,7 +266,7 @@ namespace App.Schematics
                 agg.SubExpressions.Add(noneOfAlarmMask);
             }
 
-            m_systemInputs = ClientContext.ClientSession.DataServices.GetAll<Input>().Where(agg).List();
+            m_systemInputs = ClientContext.ClientSession.DataServices.ListAll<Input>().Where(agg).List();
         }
 
         private void AnalyseSelectedModules(object sender, EventArgs e)

@@ -191,7 +191,7 @@ namespace App.Schematics {
                         // stored XML are changed before saving.
                         object currentObjectRaw = ClientContext.ClientSession.DataServices.GetObject(xe.Target.Type, xe.Target.ID);
                         object newObject = RevertHelper.UpdateDifferences(xe.Target.Type, currentObjectRaw, xe.Xml, xmlManager);
-                        ClientContext.ClientSession.DataServices.Save(newObject);
+                        ClientContext.ClientSession.DataServices.SaveEntity(newObject);
                     } catch (Exception exc) {
                         string opt = IXLAVO.Util.TS.TranslateFS("Error reverting {0}\r\n{1}\r\n\r\nContinue reverting?", xe.ToString(), exc.Message);
                         if (DialogResult.Cancel == MessageBox.Show(opt, IXLAVO.Util.TS.Translate("Revert Error"), MessageBoxButtons.OKCancel)) return;

@@ -243,7 +243,7 @@ namespace App.Schematics
                     // image is measured from the map's width and height.
                     SetMapNavigationImage(map);
 
-                    ClientContext.ClientSession.DataServices.AddOrUpdateObject(map);
+                    ClientContext.ClientSession.DataServices.SaveEntity(map);
                 }
 
                 this.BeginInvoke((MethodInvoker)FinishUp);

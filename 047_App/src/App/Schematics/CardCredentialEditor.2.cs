@@ -27,7 +27,7 @@ namespace App.Schematics
                 {
                     try
                     {
-                        ClientContext.ClientSession.DataServices.Save(user);
+                        ClientContext.ClientSession.DataServices.SaveEntity(user);
                     }
                     catch (CredentialClashException ex)
                     {
@@ -74,14 +74,14 @@ namespace App.Schematics
                 // once the user itself has saved.
                 foreach (var card in user.Cards.Where(c => !c.AcceptChanges()))
                 {
-                    ClientContext.ClientSession.DataServices.Save(card);
+                    ClientContext.ClientSession.DataServices.SaveEntity(card);
                 }
 
                 // Cards removed in this editor are saved separately unless they were re-added to
                 // the user, so a card moved back is not saved twice.
                 foreach (var card in cardRegistry.RemovedCards.Values.Where(c => !user.Cards.Contains(c)))
                 {
-                    ClientContext.ClientSession.DataServices.Save(card);
+                    ClientContext.ClientSession.DataServices.SaveEntity(card);
                 }
 
                 // Cards taken over from another person still point at that person; rebinding them
@@ -119,7 +119,7 @@ namespace App.Schematics
             bool isQualify = sender == qualifyPinEdit;
             if ((string)e.Button.Tag == "REVEAL")
             {
-                if (!ClientContext.ClientSession.Permissions.CheckPermission(p => p.IsUserPermissions))
+                if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.IsUserPermissions))
                 {
                     return;
                 }
@@ -180,7 +180,7 @@ namespace App.Schematics
             }
             else if ((string)e.Button.Tag == "SEND")
             {
-                if (!ClientContext.ClientSession.Permissions.CheckPermission(p => p.IsSendDuoPush))
+                if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.IsSendDuoPush))
                 {
                     return;
                 }
@@ -192,11 +192,11 @@ namespace App.Schematics
         void ApplyPinPermissions(User user)
         {
             // Revealing also requires the operator to have an operator type.
-            bool canReveal = ClientContext.ClientSession.CurrentOperator.OperatorType != null && ClientContext.ClientSession.Permissions.CheckPermission(p => p.UserPinsConfigure);
+            bool canReveal = ClientContext.ClientSession.CurrentOperator.OperatorType != null && ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.UserPinsConfigure);
 
-            bool canGenerate = ClientContext.ClientSession.Permissions.CheckPermission(p => p.GeneratePins);
+            bool canGenerate = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.GeneratePins);
 
-            bool canSend = ClientContext.ClientSession.Permissions.CheckPermission(p => p.RevealPins);
+            bool canSend = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.RevealPins);
 
             ApplyButtonVisibility(securityPinEdit, user.SecurityPin, canReveal, canGenerate, canSend);
             ApplyButtonVisibility(qualifyPinEdit, user.QualifyPin, canReveal, canGenerate, canSend);

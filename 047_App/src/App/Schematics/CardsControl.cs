@@ -36,8 +36,8 @@ namespace App.Schematics
             {
                 // Edit permission is read once when the control is created; the menu actions read
                 // it again through CanCardEditTest when clicked.
-                var CardEditPermission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(Card)).Edit;
-                var CardCreatePermission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(Card)).Create;
+                var CardEditPermission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card)).Edit;
+                var CardCreatePermission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card)).Create;
 
                 // Adding cards stays enabled if either Edit or Create permission is present.
                 if (!CardEditPermission && !CardCreatePermission)
@@ -224,7 +224,7 @@ namespace App.Schematics
                 {
                     return;
                 }
-                ClientContext.ClientSession.DataServices.SaveItem(AssociatedUser);
+                ClientContext.ClientSession.DataServices.SaveEntity(AssociatedUser);
             }
 
             using (SelectCredentialAcquireForm form = new SelectCredentialAcquireForm(AssociatedUser))
@@ -238,7 +238,7 @@ namespace App.Schematics
                             // Acquired cards are saved at once, before being listed, so they exist
                             // before the user is saved.
                             if (card.IsNew() || card.HasChanges())
-                                ClientContext.ClientSession.DataServices.SaveItem(card);
+                                ClientContext.ClientSession.DataServices.SaveEntity(card);
 
                             if (DataSource.Find(existing => existing.ID == card.ID) == null)
                                 bsRows.Add(card);
@@ -250,7 +250,7 @@ namespace App.Schematics
                     // server already holds.
                     if (form.ShouldSaveUser)
                     {
-                        ClientContext.ClientSession.DataServices.SaveItem(AssociatedUser);
+                        ClientContext.ClientSession.DataServices.SaveEntity(AssociatedUser);
                     }
                     else if (HasCardChangeRequests(AssociatedUser))
                     {
@@ -276,7 +276,7 @@ namespace App.Schematics
             if (pUser.GetChanges().HasChanges && pUser.GetChanges() is EntityChange int_change)
             {
                 var int_typeName = AttributeHelper.GetTypeName(typeof(Card), true);
-                var int_user = ClientContext.ClientSession.DataServices.GetItem<User>(pUser.ID);
+                var int_user = ClientContext.ClientSession.DataServices.GetObjectById<User>(pUser.ID);
                 var int_ids = int_user.Cards.Select(x => x.ID);
                 // Identities that do not parse as a Guid are skipped rather than causing an error.
                 var int_refChanges = int_change.Changes.Where(x => x.PropertyName == int_typeName).Select(x => x.Value).OfType<CollectionChange>().SelectMany(x => x.Changes).Where(x => x.ChangeType == CollectionChangeType.Add).Select(x => x.Value).OfType<ReferenceChange>().Where(x => Guid.TryParse(x.Identity.ToString(), out Guid int_guid) && int_ids.Contains(int_guid));
@@ -667,7 +667,7 @@ namespace App.Schematics
         /// </summary>
         private bool CanCardEditTest()
         {
-            var curCardEditPermission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(Card)).Edit;
+            var curCardEditPermission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card)).Edit;
 
             if (!curCardEditPermission)
             {

@@ -48,7 +48,7 @@ namespace App.Schematics
         {
             // The plan is looked up by the response's ID. A missing plan gets a message and no
             // dialog.
-            ChallengeDefinition def = ClientContext.ClientSession.DataServices.Get<ChallengeDefinition>(r.ChallengeDefinitionID);
+            ChallengeDefinition def = ClientContext.ClientSession.DataServices.GetObjectById<ChallengeDefinition>(r.ChallengeDefinitionID);
             if (def == null)
             {
                 MessageBox.Show(TS.Translate("Unable to find the Challenge Definition associated with this response."), TS.Translate("Can not find Challenge Definition"));

@@ -140,7 +140,7 @@ namespace App.Schematics
             // Replays recent responses for this plan: any requested or actioned in the last 5
             // minutes. For example, at 10:00 a response actioned at 09:56 is shown, one from 09:54
             // only if requested later. ToList snapshots the query before contexts change.
-            foreach (ChallengeResponse pastChallenge in ClientContext.ClientSession.DataServices.GetAll<ChallengeResponse>().Where(cr => cr.ChallengeDefinitionID == this.m_PlanDefinition.ID && (cr.DateTimeRequested > DateTimeOffset.Now.AddMinutes(-5) || cr.DateTimeActioned > DateTimeOffset.Now.AddMinutes(-5))).ToList())
+            foreach (ChallengeResponse pastChallenge in ClientContext.ClientSession.DataServices.ListAll<ChallengeResponse>().Where(cr => cr.ChallengeDefinitionID == this.m_PlanDefinition.ID && (cr.DateTimeRequested > DateTimeOffset.Now.AddMinutes(-5) || cr.DateTimeActioned > DateTimeOffset.Now.AddMinutes(-5))).ToList())
             {
                 this.m_WidgetEngine.SetContext(new ChallengeWidgetContext(Util.GetHostName(),
                 ClientContext.ClientSession.ClientConnectionId,

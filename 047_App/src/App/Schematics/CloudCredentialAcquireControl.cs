@@ -255,7 +255,7 @@ namespace App.Schematics
             // fail, for a handler that was never loaded here.
             if ( !_cloudCredentialCommsCache.TryGetValue( _selectedPool.CommunicationHandlerId, out poolSettings ) )
             {
-                CommunicationService cloudCommsService = ClientContext.ClientSession.DataServices.Get<CommunicationService>( _selectedPool.CommunicationHandlerId );
+                CommunicationService cloudCommsService = ClientContext.ClientSession.DataServices.GetObjectById<CommunicationService>( _selectedPool.CommunicationHandlerId );
                 if ( cloudCommsService == null )
                 {
                     // When the handler record is missing, nothing is cached and the template,
@@ -644,7 +644,7 @@ namespace App.Schematics
             card.CloudCredentialInvitationCode = invitationCode;
             card.State = state;
 
-            ClientContext.ClientSession.DataServices.Save( card );
+            ClientContext.ClientSession.DataServices.SaveEntity( card );
 
             return card;
         }
@@ -728,11 +728,11 @@ namespace App.Schematics
             {
                 // When the site has no properties record yet, a new one is created for the user's
                 // site.
-                SiteProperties sp = ClientContext.ClientSession.DataServices.Get<SiteProperties>( AssociatedUser.Site.ID ) ?? new SiteProperties( AssociatedUser.Site.ID );
+                SiteProperties sp = ClientContext.ClientSession.DataServices.GetObjectById<SiteProperties>( AssociatedUser.Site.ID ) ?? new SiteProperties( AssociatedUser.Site.ID );
                 sp.DefaultCloudCredentialCommsService = new CommunicationService() { ID = _selectedPool.CommunicationHandlerId };
                 sp.DefaultCloudCredentialPoolId = _selectedPool.PoolId;
 
-                ClientContext.ClientSession.DataServices.Save( sp );
+                ClientContext.ClientSession.DataServices.SaveEntity( sp );
             }
 
             CardTemplate cardTemplate = hyperLinkEditCardTemplate.EditValue as CardTemplate;
@@ -742,7 +742,7 @@ namespace App.Schematics
             if ( cardTemplate.AssociatedCloudCredentialPoolId != _selectedPool.PoolId )
             {
                 cardTemplate.AssociatedCloudCredentialPoolId = _selectedPool.PoolId;
-                ClientContext.ClientSession.DataServices.Save( cardTemplate );
+                ClientContext.ClientSession.DataServices.SaveEntity( cardTemplate );
             }
         }
 

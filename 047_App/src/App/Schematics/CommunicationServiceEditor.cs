@@ -131,7 +131,7 @@ namespace App.Schematics
                 m_communicationService.Status = new IXLAVO.Integriti.DbObjects.Communication.CommunicationServiceStatus( m_communicationService );
             }
             m_communicationService.Status.ServiceData = serviceData;
-            ClientContext.ClientSession.DataServices.Save( m_communicationService.Status );
+            ClientContext.ClientSession.DataServices.SaveEntity( m_communicationService.Status );
         }
 
         public ValidationOutcome GetLayoutOptions()

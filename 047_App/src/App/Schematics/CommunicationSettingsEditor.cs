@@ -209,11 +209,11 @@ public class CommunicationSettingsEditor : XtraUserControl
 			SchindlerBaseLiftIntegrationServiceSettings obj = (SchindlerBaseLiftIntegrationServiceSettings)communicationServiceSettings;
 			if (obj.SDLdb_CustomCardCodecSerialized != null)
 			{
-				obj.SDLdb_CustomCardCodec = ClientContext.ClientSession.DataServices.GetObject<CustomEnhancement>(obj.SDLdb_CustomCardCodecSerialized.ID);
+				obj.SDLdb_CustomCardCodec = ClientContext.ClientSession.DataServices.GetObjectById<CustomEnhancement>(obj.SDLdb_CustomCardCodecSerialized.ID);
 			}
 			if (communicationServiceSettings is SchindlerLiftIntegrationServiceSettings liftSettings && liftSettings.m_boardingFloorTypedId != null)
 			{
-				liftSettings.BoardingFloor = ClientContext.ClientSession.DataServices.GetObject<LiftFloor>(liftSettings.m_boardingFloorTypedId.ID);
+				liftSettings.BoardingFloor = ClientContext.ClientSession.DataServices.GetObjectById<LiftFloor>(liftSettings.m_boardingFloorTypedId.ID);
 			}
 		}
 		else if (communicationServiceSettings is DUIMServiceSettings)
@@ -221,7 +221,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			DUIMServiceSettings dUIMServiceSettings = (DUIMServiceSettings)communicationServiceSettings;
 			if (dUIMServiceSettings.CSVImportSettingsSerialized != null)
 			{
-				dUIMServiceSettings.CSVImportSettings = ClientContext.ClientSession.DataServices.GetObject<ImportSettingsCSV>(dUIMServiceSettings.CSVImportSettingsSerialized.ID);
+				dUIMServiceSettings.CSVImportSettings = ClientContext.ClientSession.DataServices.GetObjectById<ImportSettingsCSV>(dUIMServiceSettings.CSVImportSettingsSerialized.ID);
 			}
 		}
 		else if (communicationServiceSettings is XMLWebServiceServiceSettings)
@@ -229,7 +229,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			XMLWebServiceServiceSettings xMLWebServiceServiceSettings = (XMLWebServiceServiceSettings)communicationServiceSettings;
 			if (xMLWebServiceServiceSettings.OperatorSerialized != null)
 			{
-				xMLWebServiceServiceSettings.Operator = ClientContext.ClientSession.DataServices.GetObject<Operator>(xMLWebServiceServiceSettings.OperatorSerialized.ID);
+				xMLWebServiceServiceSettings.Operator = ClientContext.ClientSession.DataServices.GetObjectById<Operator>(xMLWebServiceServiceSettings.OperatorSerialized.ID);
 			}
 		}
 		else if (communicationServiceSettings is RestApiServiceSettings)
@@ -237,7 +237,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			RestApiServiceSettings restApiServiceSettings = (RestApiServiceSettings)communicationServiceSettings;
 			if (restApiServiceSettings.OperatorSerialized != null)
 			{
-				restApiServiceSettings.Operator = ClientContext.ClientSession.DataServices.GetObject<Operator>(restApiServiceSettings.OperatorSerialized.ID);
+				restApiServiceSettings.Operator = ClientContext.ClientSession.DataServices.GetObjectById<Operator>(restApiServiceSettings.OperatorSerialized.ID);
 			}
 		}
 		else if (communicationServiceSettings is VeldadexElevatorIntegrationServiceSettings)
@@ -245,7 +245,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			VeldadexElevatorIntegrationServiceSettings veldadexElevatorIntegrationServiceSettings = (VeldadexElevatorIntegrationServiceSettings)communicationServiceSettings;
 			if (veldadexElevatorIntegrationServiceSettings.CardCodecSerialized != null)
 			{
-				veldadexElevatorIntegrationServiceSettings.UserSync_CardCodec = ClientContext.ClientSession.DataServices.GetObject<CustomEnhancement>(veldadexElevatorIntegrationServiceSettings.CardCodecSerialized.ID);
+				veldadexElevatorIntegrationServiceSettings.UserSync_CardCodec = ClientContext.ClientSession.DataServices.GetObjectById<CustomEnhancement>(veldadexElevatorIntegrationServiceSettings.CardCodecSerialized.ID);
 			}
 		}
 		else if (communicationServiceSettings is Veldadex1KElevatorIntegrationServiceSettings)
@@ -256,19 +256,19 @@ public class CommunicationSettingsEditor : XtraUserControl
 			{
 				if (controllerVELDADEXGroupRelationship.ControllerSerialised != null)
 				{
-					controllerVELDADEXGroupRelationship.Controller = ClientContext.ClientSession.DataServices.GetObject<Veldadex1KController>(controllerVELDADEXGroupRelationship.ControllerSerialised.ID);
+					controllerVELDADEXGroupRelationship.Controller = ClientContext.ClientSession.DataServices.GetObjectById<Veldadex1KController>(controllerVELDADEXGroupRelationship.ControllerSerialised.ID);
 				}
 			}
 			foreach (VeldadexAccessBlockControllerRelationship controllerVELDADEXAccessBlockRelationship in veldadex1KElevatorIntegrationServiceSettings.ControllerVELDADEXAccessBlockRelationships)
 			{
 				if (controllerVELDADEXAccessBlockRelationship.ControllerSerialised != null)
 				{
-					controllerVELDADEXAccessBlockRelationship.Controller = ClientContext.ClientSession.DataServices.GetObject<Veldadex1KController>(controllerVELDADEXAccessBlockRelationship.ControllerSerialised.ID);
+					controllerVELDADEXAccessBlockRelationship.Controller = ClientContext.ClientSession.DataServices.GetObjectById<Veldadex1KController>(controllerVELDADEXAccessBlockRelationship.ControllerSerialised.ID);
 				}
 			}
 			if (veldadex1KElevatorIntegrationServiceSettings.CardCodecSerialized != null)
 			{
-				veldadex1KElevatorIntegrationServiceSettings.UserSync_CardCodec = ClientContext.ClientSession.DataServices.GetObject<CustomEnhancement>(veldadex1KElevatorIntegrationServiceSettings.CardCodecSerialized.ID);
+				veldadex1KElevatorIntegrationServiceSettings.UserSync_CardCodec = ClientContext.ClientSession.DataServices.GetObjectById<CustomEnhancement>(veldadex1KElevatorIntegrationServiceSettings.CardCodecSerialized.ID);
 			}
 		}
 		else if (communicationServiceSettings is SkycommandshipServiceSettings)

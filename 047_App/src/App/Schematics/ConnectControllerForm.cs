@@ -167,8 +167,8 @@ namespace App.Schematics
         public ConnectControllerForm(int controllerID)
             : this()
         {
-            Controller controller = ClientContext.ClientSession.DataServices.Get<Controller>(controllerID);
-            ControllerState status = ClientContext.ClientSession.DataServices.Get<ControllerState>(controllerID);
+            Controller controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(controllerID);
+            ControllerState status = ClientContext.ClientSession.DataServices.GetObjectById<ControllerState>(controllerID);
 
             if (status != null)
             {

@@ -119,7 +119,7 @@ namespace App.Schematics
                 FileInfo fi = new FileInfo(filePath);
 
                 //Attempt to find an already existing file object whose file name and file size match the file being uploaded
-                ControllerFileObject file = ClientContext.ClientSession.DataServices.GetQueryableList<ControllerFileObject>().Where(o => o.FileName == Path.GetFileName(filePath) && o.SizeBytes == fi.Length).FirstOrDefault();
+                ControllerFileObject file = ClientContext.ClientSession.DataServices.ListAll<ControllerFileObject>().Where(o => o.FileName == Path.GetFileName(filePath) && o.SizeBytes == fi.Length).FirstOrDefault();
 
                 if (file == null)
                 {
@@ -128,10 +128,10 @@ namespace App.Schematics
                     FirmwareVersions.SetDefaultOwnership(ref newFile);
 
                     //save it
-                    ClientContext.ClientSession.DataServices.SaveObject(newFile);
+                    ClientContext.ClientSession.DataServices.SaveEntity(newFile);
                     // Re-read as ControllerFileObject so both paths hand the same type to
                     // ControllerFileInfo and UploadFile.
-                    file = ClientContext.ClientSession.DataServices.GetObject<ControllerFileObject>(newFile.ID);
+                    file = ClientContext.ClientSession.DataServices.GetObjectById<ControllerFileObject>(newFile.ID);
                 }
 
                 //object created successfully

@@ -56,7 +56,7 @@ namespace App.Schematics
                     // A controller that has not been saved yet cannot have a stored module, so the
                     // lookup is skipped and a new module is created below.
                     if (!this.controller.IsNew())
-                        this.controlModule = ClientContext.ClientSession.DataServices.RetrieveObject<ControlModule>(id);
+                        this.controlModule = ClientContext.ClientSession.DataServices.GetObjectById<ControlModule>(id);
 
                     if (this.controlModule == null)
                         this.controlModule = new ControlModule((Controller)value, 1) { PeerToPeerID = (ushort)((ControllerBase)(Controller)value).ID };
@@ -129,13 +129,13 @@ namespace App.Schematics
             bool isNewCtrl = this.controlModule.Controller.IsNew();
             // The controller is saved first, so the module below is saved against a stored
             // controller.
-            ClientContext.ClientSession.DataServices.CreateOrUpdateObject(this.controlModule.Controller);
+            ClientContext.ClientSession.DataServices.SaveEntity(this.controlModule.Controller);
 
             // Re-assigning the saved controller after its first save, before the module is saved.
             if (isNewCtrl)
                 this.controlModule.Controller = this.controlModule.Controller;
 
-            ClientContext.ClientSession.DataServices.CreateOrUpdateObject(this.controlModule);
+            ClientContext.ClientSession.DataServices.SaveEntity(this.controlModule);
 
             //AcceptChanges
             this.controller.AcceptChanges();

@@ -144,7 +144,7 @@ namespace App.Schematics
                                                                       ClientContext.ClientSession.DataServices.GetNextIdentity(
                                                                           (ushort)controllerEntity.Controller.ID, entity.GetType()));
                             }
-                            ClientContext.ClientSession.DataServices.Save(entity);
+                            ClientContext.ClientSession.DataServices.SaveEntity(entity);
                         }
                     }
 
@@ -191,7 +191,7 @@ namespace App.Schematics
                                                                               (ushort)controllerEntity.Controller.ID,
                                                                               entity.GetType()));
                                 }
-                                ClientContext.ClientSession.DataServices.Save(entity);
+                                ClientContext.ClientSession.DataServices.SaveEntity(entity);
                             }
                         }
                     }

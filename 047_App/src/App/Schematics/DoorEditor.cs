@@ -290,7 +290,7 @@ namespace App.Schematics
             if (m_dbo.IsNew())
             {
                 // New doors default to the first DoorType returned, or null when there are none.
-                integritiConfig.DoorType = ClientContext.ClientSession.DataServices.GetEntitiesOfType<DoorType>().FirstOrDefault();
+                integritiConfig.DoorType = ClientContext.ClientSession.DataServices.ListAll<DoorType>().FirstOrDefault();
             }
 
             //setup the data binding for the door programming editor

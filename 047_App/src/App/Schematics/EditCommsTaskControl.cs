@@ -246,7 +246,7 @@ namespace App.Schematics
                 return SaveResult.Completed;
             }
 
-            ClientContext.ClientSession.DataServices.SaveObject(localObject);
+            ClientContext.ClientSession.DataServices.SaveEntity(localObject);
 
             // The state is read by the saved object's ID after saving; a missing or inactive state
             // means the task is not running, so no restart flag is set.
@@ -260,7 +260,7 @@ namespace App.Schematics
             // answers No.
             taskState.RestartRequired = true;
 
-            ClientContext.ClientSession.DataServices.SaveObject(taskState);
+            ClientContext.ClientSession.DataServices.SaveEntity(taskState);
 
             string warningMessage = TS.Translate("The Comms Task has changed, would you like to restart it now?");
 

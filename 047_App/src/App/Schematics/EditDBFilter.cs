@@ -376,7 +376,7 @@ namespace App.Schematics
                 return SaveResult.Completed;
             }
 
-            ClientContext.ClientSession.DataServices.Save(filter);
+            ClientContext.ClientSession.DataServices.SaveEntity(filter);
             return SaveResult.Saved;
         }
         public SaveResult GetPaddingOptions()

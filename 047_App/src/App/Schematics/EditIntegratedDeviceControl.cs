@@ -500,7 +500,7 @@ namespace App.Schematics
             //Sometimes the parent needs to be saved upon configuration - check for this here.
             if (Device.Parent != null && Device.Parent.IsNew())
             {
-                ClientContext.ClientSession.DataServices.SaveOnlyIfNewOrDirty(Device.Parent);
+                ClientContext.ClientSession.DataServices.SaveEntity(Device.Parent);
             }
 
             if (Device is BiometricReaderDevice readerDevice)
@@ -518,7 +518,7 @@ namespace App.Schematics
                             //All users should be re synced to this reader.
                             readerDevice.Status.HighestSyncedRowVersion = 0;
                             readerDevice.Status.HighestSyncedStateRowVersion = 0;
-                            ClientContext.ClientSession.DataServices.SaveOnlyIfNewOrDirty(readerDevice.Status);
+                            ClientContext.ClientSession.DataServices.SaveEntity(readerDevice.Status);
                         }
                     }
                 }

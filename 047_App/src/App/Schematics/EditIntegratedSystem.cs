@@ -256,7 +256,7 @@ namespace App.Schematics
         private void CheckCreateIO()
         {
             var childType = IntegratedDevice.ConvertDeviceType(EditedSystem.DefaultChildType);
-            if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetForType(childType).Create)
+            if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(childType).Create)
                 throw new Exception("Operator does not have permission to create " + m_childDeviceLabel);
         }
 

@@ -217,7 +217,7 @@ namespace App.Schematics
 
             // The macro is saved before its state is read, so the state lookup uses the ID of the
             // saved object.
-            ClientContext.ClientSession.DataServices.SaveObject(macro);
+            ClientContext.ClientSession.DataServices.SaveEntity(macro);
             var state = ClientContext.ClientSession.Services.DataServices.GetObject<MacroState>(macro.ID); 
             
             // If there is no state record, or the macro is stopped, nothing is flagged and the
@@ -230,7 +230,7 @@ namespace App.Schematics
             // The restart flag is saved before the prompt, so it stays set on the state even if
             // the user answers No.
             state.RestartRequired = true;
-            ClientContext.ClientSession.DataServices.SaveObject(state);
+            ClientContext.ClientSession.DataServices.SaveEntity(state);
 
             if (MessageBox.Show(TS.Translate("The macro has changed, would you like to restart it now?"),
                     TS.Translate("Restart Required"),

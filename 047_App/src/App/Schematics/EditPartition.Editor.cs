@@ -62,7 +62,7 @@ namespace App.Schematics
             {
                 // An existing partition may have no SiteProperties yet; that case falls through to
                 // the creation below.
-                this.siteProperties = global::ClientContext.ClientSession.DataServices.Get<SiteProperties>(this.site.ID);
+                this.siteProperties = global::ClientContext.ClientSession.DataServices.GetObjectById<SiteProperties>(this.site.ID);
             }
 
             // Fills the short code from the name only when the short code is still empty,
@@ -78,8 +78,8 @@ namespace App.Schematics
                 if (!this.site.IsNew())
                 {
                     // create the object and then pull it out again
-                    global::ClientContext.ClientSession.DataServices.Save(this.siteProperties);
-                    this.siteProperties = global::ClientContext.ClientSession.DataServices.Get<SiteProperties>(this.site.ID);
+                    global::ClientContext.ClientSession.DataServices.SaveEntity(this.siteProperties);
+                    this.siteProperties = global::ClientContext.ClientSession.DataServices.GetObjectById<SiteProperties>(this.site.ID);
                 }
             }
 
@@ -114,7 +114,7 @@ namespace App.Schematics
 
         private string GetDefaultNewSiteName()
         {
-            IList<Partition> partitions = global::ClientContext.ClientSession.DataServices.GetAll<Partition>().ToList();
+            IList<Partition> partitions = global::ClientContext.ClientSession.DataServices.ListAll<Partition>().ToList();
 
             // The suggestion is count plus one, e.g. three partitions give "Partition 4"; after
             // deletions it can match an existing name.
@@ -172,7 +172,7 @@ namespace App.Schematics
 
             // Short codes must be unique among partitions; the site's own ID is excluded so
             // resaving it does not clash with itself.
-            Partition existingPartition = global::ClientContext.ClientSession.DataServices.GetAll<Partition>().FirstOrDefault(p => p.ShortName == this.site.ShortName && p.ID != this.site.ID);
+            Partition existingPartition = global::ClientContext.ClientSession.DataServices.ListAll<Partition>().FirstOrDefault(p => p.ShortName == this.site.ShortName && p.ID != this.site.ID);
 
             if (existingPartition != null)
             {
@@ -194,12 +194,12 @@ namespace App.Schematics
 
         public global::App.Schematics.SaveResult GetMarginOptions()
         {
-            global::ClientContext.ClientSession.DataServices.Save(this.site);
+            global::ClientContext.ClientSession.DataServices.SaveEntity(this.site);
 
             // The first save assigns the ID for a new partition, so PartitionID can only point at
             // the site itself after it; the second save stores that self-reference.
             this.site.PartitionID = this.site.ID;
-            global::ClientContext.ClientSession.DataServices.Save(this.site);
+            global::ClientContext.ClientSession.DataServices.SaveEntity(this.site);
 
             // The SiteProperties must carry the ID of the saved site before they are saved.
             if (this.siteProperties.ID != this.site.ID)
@@ -207,7 +207,7 @@ namespace App.Schematics
                 this.siteProperties.ID = this.site.ID;
             }
 
-            global::ClientContext.ClientSession.DataServices.Save(this.siteProperties);
+            global::ClientContext.ClientSession.DataServices.SaveEntity(this.siteProperties);
 
             // accept the current values of both objects
             this.siteProperties.AcceptChanges();

@@ -258,7 +258,7 @@ namespace App.Schematics {
           };
         }
         panelLayout.PanelLayoutData = BuildPanelLayoutData();
-        ClientContext.ClientSession.DataServices.Save(panelLayout);
+        ClientContext.ClientSession.DataServices.SaveEntity(panelLayout);
       }
       catch (NoRPCConnectionException) { }
     }

@@ -215,7 +215,7 @@ namespace App.Schematics
             m_dataSource.CheckOutAction = ctlEditScheduleActionsCheckOut.DataSource;
             RefreshVisitorProperties();
 
-            if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.TypePermissionSummaryFor(typeof(VisitorManagementConfiguration)).Edit)
+            if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(VisitorManagementConfiguration)).Edit)
             {
                 throw new Exception(TS.Translate("Unable to Save. Operator missing Visitor Management Configuration Operator Type Permissions."));
             }

@@ -188,7 +188,7 @@ namespace App.Schematics
 
                 if (user.GetChanges().HasChanges)
                 {
-                    ClientContext.ClientSession.DataServices.Save(user);
+                    ClientContext.ClientSession.DataServices.SaveEntity(user);
                 }
             }
         }

@@ -177,10 +177,10 @@ namespace App.Schematics
             this.m_Controller.SerialNumber = this.m_DiscoveredController.SerialNumber;
 
             // Ensure that the Controller data object is in the client data cache.
-            ClientContext.ClientSession.DataServices.WriteDataObject(this.m_Controller);
+            ClientContext.ClientSession.DataServices.SaveEntity(this.m_Controller);
 
             // Load or Create the ControllerState Object
-            ControllerState controllerState = ClientContext.ClientSession.DataServices.GetDataObject<ControllerState>(m_Controller.ID);
+            ControllerState controllerState = ClientContext.ClientSession.DataServices.GetObjectById<ControllerState>(m_Controller.ID);
             if (controllerState == null)
                 controllerState = new ControllerState(this.m_Controller);
 
@@ -191,7 +191,7 @@ namespace App.Schematics
             controllerState.CurrentAddress = m_DiscoveredController.ControllerPublicIP.ToString();
 
             // Cache for the client to load in its state.
-            ClientContext.ClientSession.DataServices.WriteDataObject(controllerState);
+            ClientContext.ClientSession.DataServices.SaveEntity(controllerState);
 
 
             // Needed to identify the Controller to delete if it fails to connect

@@ -454,13 +454,13 @@ namespace App.Schematics
             // button. With no entity info, every action is hidden.
             bool canEdit = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Edit);
             // Duplicating also needs the session's duplicate feature permission.
-            bool canDuplicate = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Duplicate) && ClientContext.ClientSession.Permissions.HasFeaturePermission(p => p.CanDuplicateEntities);
+            bool canDuplicate = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Duplicate) && ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanDuplicateEntities);
             bool canDelete = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Delete);
             bool canPrint = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Print);
             bool canExport = info != null && !info.CanModifyItem.HasFlag(ModifyItemEnum.Export);
             // Creating a filter needs both create and edit rights on filter objects.
-            bool canCreateFilter = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(DBObjectFilter)).Create && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(DBObjectFilter)).Edit;
-            bool canModifyColumns = ClientContext.ClientSession.Permissions.HasFeaturePermission(p => p.CanModifyListColumns);
+            bool canCreateFilter = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(DBObjectFilter)).Create && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(DBObjectFilter)).Edit;
+            bool canModifyColumns = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanModifyListColumns);
 
             DuplicateItem.Visibility = canDuplicate ? BarItemVisibility.Always : BarItemVisibility.Never;
             DuplicateItem.Enabled = canDuplicate;
@@ -1213,7 +1213,7 @@ namespace App.Schematics
                 {
                     // The controller is taken from the deleted entity record. If it is missing,
                     // the user must choose one, and cancelling stops the recreation.
-                    ControllerBase controller = ClientContext.ClientSession.DataServices.FindObject<DeletedEntity>(p_Identity)?.Controller;
+                    ControllerBase controller = ClientContext.ClientSession.DataServices.GetObjectById<DeletedEntity>(p_Identity)?.Controller;
                     if (controller == null)
                     {
                         XtraMessageBox.Show(TS.Translate("A Controller could not be found for the deleted Entity, please choose a Controller to associate with this Entity"), TS.Translate("Controller For Entity Not Found"), MessageBoxButtons.OK);

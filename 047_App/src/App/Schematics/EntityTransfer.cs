@@ -16,7 +16,7 @@ namespace App.Schematics
     {
         public static void ExportNavigationGroup(int navigationGroupId)
         {
-            var navigationGroup = ClientContext.ClientSession.DataServices.GetOne<NavigationGroup>(navigationGroupId);
+            var navigationGroup = ClientContext.ClientSession.DataServices.GetObjectById<NavigationGroup>(navigationGroupId);
 
             var siteFilter = CreateFilterForNavigationGroup(navigationGroup);
             ExportEntities(navigationGroup.Name, siteFilter);
@@ -24,7 +24,7 @@ namespace App.Schematics
 
         public static void ExportControllerEntities(int controllerId)
         {
-            var controller = ClientContext.ClientSession.DataServices.GetOne<ControllerBase>(controllerId);
+            var controller = ClientContext.ClientSession.DataServices.GetObjectById<ControllerBase>(controllerId);
 
             var siteFilter = Filter.Equal("^Entity.Controller_ID", controllerId);
             ExportEntities(controller.Name, siteFilter);
@@ -124,7 +124,7 @@ namespace App.Schematics
                     // Global entities in the selection make the exporter load every controller
                     // first; a selection without them skips that server round trip.
                     if (items.OfType<GlobalEntity>().Any())
-                        exporter.BuildControllerReferences(ClientContext.ClientSession.DataServices.GetAll<ControllerBase>().ToList());
+                        exporter.BuildControllerReferences(ClientContext.ClientSession.DataServices.ListAll<ControllerBase>().ToList());
 
                     exporter.Serialize(items);
                     exporter.ExportFinalZipped(sfd.FileName);

@@ -61,12 +61,12 @@ namespace App.Schematics
             // The definition is fetched only when an ID is stored; otherwise AlertDefinition is
             // left as it was.
             if (m_escalateAlertTaskAction.AlertDefinitionID != null)
-                m_escalateAlertTaskAction.AlertDefinition = ClientContext.ClientSession.DataServices.GetObject<AlertDefinition>(m_escalateAlertTaskAction.AlertDefinitionID.ID);
+                m_escalateAlertTaskAction.AlertDefinition = ClientContext.ClientSession.DataServices.GetObjectById<AlertDefinition>(m_escalateAlertTaskAction.AlertDefinitionID.ID);
 
             // With no group IDs the server query is skipped and AlertGroups is left unchanged.
             if (m_escalateAlertTaskAction.GroupIDs.Count > 0)
             {
-                m_escalateAlertTaskAction.AlertGroups = ClientContext.ClientSession.DataServices.GetList<AlertGroup>()
+                m_escalateAlertTaskAction.AlertGroups = ClientContext.ClientSession.DataServices.ListAll<AlertGroup>()
                     .Where(Filter.AnyOf("ID", m_escalateAlertTaskAction.GroupIDs)).List();
             }
 

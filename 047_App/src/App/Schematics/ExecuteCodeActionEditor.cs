@@ -82,7 +82,7 @@ namespace App.Schematics
             {
                 // The stored reference may carry only an ID, so the full enhancement is fetched
                 // before its settings are read through Value.
-                m_action.SelectedCustomEnhancement.SetValue(ClientContext.ClientSession.DataServices.FetchItem<CustomEnhancement>(m_action.SelectedCustomEnhancement.ID));
+                m_action.SelectedCustomEnhancement.SetValue(ClientContext.ClientSession.DataServices.GetObjectById<CustomEnhancement>(m_action.SelectedCustomEnhancement.ID));
             }
 
             irImageComboBoxEditExCustomEnhancementMode.EditValue = mode;

@@ -79,7 +79,7 @@ namespace App.Schematics
                 }
                 // The report and the enabled state of the layout items are refreshed only when the
                 // task carries stored export options.
-                txtReport.EditValue = ClientContext.ClientSession.DataServices.GetFirstEditById<ReportDefinition>(_taskAction.ReportToRunId);
+                txtReport.EditValue = ClientContext.ClientSession.DataServices.GetObjectById<ReportDefinition>(_taskAction.ReportToRunId);
 
                 UpdateBindings();
             }

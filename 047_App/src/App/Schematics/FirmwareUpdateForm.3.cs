@@ -243,10 +243,10 @@ namespace App.Schematics
             {
                 ControllerFileDataObject fileData = ControllerFileDataObject.Create(selectedFile);
                 fileData.ControllerID = this.GetCurrentControllerEntityId();
-                ClientContext.ClientSession.DataServices.SaveObject(fileData);
+                ClientContext.ClientSession.DataServices.SaveEntity(fileData);
 
                 //Load the saved firmware file just to be sure we can refresh the firmware-lookup dictionary correctly.
-                ControllerFileObject savedFile = ClientContext.ClientSession.DataServices.GetObjectByID<ControllerFileObject>(fileData.ID);
+                ControllerFileObject savedFile = ClientContext.ClientSession.DataServices.GetObjectById<ControllerFileObject>(fileData.ID);
                 // If the saved file cannot be read back, the lookup and list are left unchanged.
                 if(savedFile == null)
                     return;

@@ -264,9 +264,9 @@ namespace App.Schematics
         {
             // VMOD LAN modules are left out of the list, so they never appear or get counted for
             // updates.
-            var lanModuleList = ClientContext.ClientSession.DataServices.GetList<LANModuleBase>().Where(z => z.LANModuleType != LANModuleType.VMOD).ToList();
-            var uniBusModules = ClientContext.ClientSession.DataServices.GetList<UnibusModule>().ToList();
-            var discoveredReaders = ClientContext.ClientSession.DataServices.GetList<DiscoveredSiferReader>().ToList();
+            var lanModuleList = ClientContext.ClientSession.DataServices.ListAll<LANModuleBase>().Where(z => z.LANModuleType != LANModuleType.VMOD).ToList();
+            var uniBusModules = ClientContext.ClientSession.DataServices.ListAll<UnibusModule>().ToList();
+            var discoveredReaders = ClientContext.ClientSession.DataServices.ListAll<DiscoveredSiferReader>().ToList();
 
             foreach (var lanModule in lanModuleList)
             {

@@ -54,7 +54,7 @@ namespace App.Schematics
                 // Isolate, sticky-isolate and de-isolate send live actions, so they are shown only
                 // to sessions with the SendAction permission. With no session (for example in the
                 // designer) the buttons keep their designer visibility.
-                var p = ClientContext.ClientSession.Permissions.HasPermission(FeaturePermissions => FeaturePermissions.SendAction);
+                var p = ClientContext.ClientSession.Permissions.IsFeaturePermitted(FeaturePermissions => FeaturePermissions.SendAction);
                 this.btnIsolate.Visible = p;
                 this.btnStickyIsolate.Visible = p;
                 this.btnDeIsolate.Visible = p;
@@ -203,7 +203,7 @@ namespace App.Schematics
                 area.Inputs.Add(new RefInputArea(area, input, group));
             }
 
-            ClientContext.ClientSession.DataServices.Save(area);
+            ClientContext.ClientSession.DataServices.SaveEntity(area);
             // After saving, the dashboard refreshes the assigned inputs so that the Areas column
             // reflects the new links.
             this.Query.RequestComponentUpdate(typeof(Input), inputs.Select(input => input.GetIdentity()).ToList());

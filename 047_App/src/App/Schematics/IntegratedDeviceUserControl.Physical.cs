@@ -349,7 +349,7 @@ namespace App.Schematics
         protected void SaveDevice()
         {
             GetMarginOptions();
-            ClientContext.ClientSession.DataServices.Save(device);
+            ClientContext.ClientSession.DataServices.SaveEntity(device);
         }
 
         protected void RefreshDevice()
@@ -375,7 +375,7 @@ namespace App.Schematics
 
         protected void ReloadDevice()
         {
-            var newDevice = ClientContext.ClientSession.DataServices.Get<IXLAVO.Integriti.DbObjects.IntegratedDevice>(device.ID);
+            var newDevice = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.IntegratedDevice>(device.ID);
             // State is copied into the existing DataSource object instead of replacing it, which
             // keeps existing bindings to the device object. The plugin is then reloaded against
             // the new state.

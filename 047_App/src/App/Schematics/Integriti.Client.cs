@@ -117,7 +117,7 @@ namespace App.Schematics
 						if( current != null )
 						{
 							current.User = currentVisit.Visitor;
-							ClientContext.ClientSession.DataServices.SaveChanges( current );
+							ClientContext.ClientSession.DataServices.SaveEntity( current );
 							ClientContext.ClientSession.Services.VisitorManagementServices.UpdateCard( current );
 						}
 					}
@@ -131,7 +131,7 @@ namespace App.Schematics
 			// check-in already recorded by another session is not repeated. A visit that no longer
 			// exists, or already has a check-in time, returns without calling the service or
 			// opening the credential dialog.
-			if( !VisitExists( visit ) || ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>( visit.ID ).CheckInTime.HasValue )
+			if( !VisitExists( visit ) || ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>( visit.ID ).CheckInTime.HasValue )
 			{
 				return;
 			}
@@ -196,7 +196,7 @@ namespace App.Schematics
 		{
 			// The visitor is re-read by ID so the card assignment works on the server's current
 			// copy and not the visit's reference.
-			IXLAVO.Integriti.DbObjects.User current = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.User>( currentVisit.Visitor.ID );
+			IXLAVO.Integriti.DbObjects.User current = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.User>( currentVisit.Visitor.ID );
 			ActionHelpers.AssignCardsToUsers( new System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.User>
 			{
 				current
@@ -218,7 +218,7 @@ namespace App.Schematics
 						// The configuration's custom field is replaced with a fresh copy from the
 						// server before the save. A visit whose configuration has no custom field
 						// throws here, before anything is saved.
-						IXLAVO.Integriti.DbObjects.CustomFieldDefinition customField = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>( visitorManagerVisit.AssociatedVisitConfiguration.CustomField.ID );
+						IXLAVO.Integriti.DbObjects.CustomFieldDefinition customField = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>( visitorManagerVisit.AssociatedVisitConfiguration.CustomField.ID );
 						visitorManagerVisit.AssociatedVisitConfiguration.CustomField = customField;
 						IXLAVO.Integriti.DbObjects.VisitorManagerVisit savedVisit = ClientContext.ClientSession.Services.VisitorManagementServices.SaveVisit( visitorManagerVisit , visitorManagerVisit.Visitor );
 						// After the save, the configuration, visitor and custom field are reloaded
@@ -226,20 +226,20 @@ namespace App.Schematics
 						// server copies and not to the instances it was edited with. The
 						// configuration is set before its custom field, because the custom field
 						// is assigned onto whichever configuration is current.
-						visitorManagerVisit.AssociatedVisitConfiguration = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>( savedVisit.AssociatedVisitConfiguration.ID );
-						visitorManagerVisit.Visitor = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.User>( savedVisit.Visitor.ID );
-						visitorManagerVisit.AssociatedVisitConfiguration.CustomField = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>( savedVisit.AssociatedVisitConfiguration.CustomField.ID );
+						visitorManagerVisit.AssociatedVisitConfiguration = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>( savedVisit.AssociatedVisitConfiguration.ID );
+						visitorManagerVisit.Visitor = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.User>( savedVisit.Visitor.ID );
+						visitorManagerVisit.AssociatedVisitConfiguration.CustomField = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>( savedVisit.AssociatedVisitConfiguration.CustomField.ID );
 					}
 					else
 					{
 						// The visitor is saved before the visit, so the visit is saved after its
 						// visitor's changes.
-						ClientContext.ClientSession.DataServices.SaveChanges( visitorManagerVisit.Visitor );
-						ClientContext.ClientSession.DataServices.SaveChanges( visitorManagerVisit );
+						ClientContext.ClientSession.DataServices.SaveEntity( visitorManagerVisit.Visitor );
+						ClientContext.ClientSession.DataServices.SaveEntity( visitorManagerVisit );
 						IXLAVO.Integriti.DbObjects.VisitorManagerVisit updatedVisit = ClientContext.ClientSession.Services.VisitorManagementServices.EditVisit( visitorManagerVisit , visitorManagerVisit.Visitor );
-						visitorManagerVisit.AssociatedVisitConfiguration = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>( updatedVisit.AssociatedVisitConfiguration.ID );
-						visitorManagerVisit.Visitor = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.User>( updatedVisit.Visitor.ID );
-						visitorManagerVisit.AssociatedVisitConfiguration.CustomField = ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>( updatedVisit.AssociatedVisitConfiguration.CustomField.ID );
+						visitorManagerVisit.AssociatedVisitConfiguration = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>( updatedVisit.AssociatedVisitConfiguration.ID );
+						visitorManagerVisit.Visitor = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.User>( updatedVisit.Visitor.ID );
+						visitorManagerVisit.AssociatedVisitConfiguration.CustomField = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>( updatedVisit.AssociatedVisitConfiguration.CustomField.ID );
 					}
 					// Changes are accepted only after every save and reload succeeds. An exception
 					// skips this, so the entities keep their pending changes.
@@ -320,7 +320,7 @@ namespace App.Schematics
 		{
 			// The server is queried by ID. A visit that has not been saved, or has since been
 			// removed, counts as not existing.
-			return ClientContext.ClientSession.DataServices.GetDbObjectByID<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>( currentVisit.ID ) != null;
+			return ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>( currentVisit.ID ) != null;
 		}
 	}
 }

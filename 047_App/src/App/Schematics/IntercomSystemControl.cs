@@ -102,7 +102,7 @@ namespace App.Schematics
 
         internal void SetIntercomSystem(Guid operationalGuid)
         {
-            m_device = ClientContext.ClientSession.DataServices.GetObject<IntercomSystemDevice>(operationalGuid);
+            m_device = ClientContext.ClientSession.DataServices.GetObjectById<IntercomSystemDevice>(operationalGuid);
             // The ToList runs the query once and keeps the result, so later Contains checks test
             // that list and send no further queries; the Select over it is still lazy.
             m_endpointGuids = ClientContext.ClientSession.DataServices.Query<IntercomPointDevice>()
@@ -1155,7 +1155,7 @@ namespace App.Schematics
         {
             // The device is fetched again because Status is read from the object as it was when
             // loaded, not updated live.
-            m_device = ClientContext.ClientSession.DataServices.GetObject<IntercomSystemDevice>(m_device.ID);
+            m_device = ClientContext.ClientSession.DataServices.GetObjectById<IntercomSystemDevice>(m_device.ID);
             labelItemStatus.Text = m_device.Status.Status;
         }
 

@@ -43,7 +43,7 @@ namespace App.Schematics
         {
             _SettingUp = true;
             _stateQuery.InitializeLiftView(id);
-            CurrentLiftView = ClientContext.ClientSession.DataServices.GetObjectBy<LiftView>(id);
+            CurrentLiftView = ClientContext.ClientSession.DataServices.GetObjectById<LiftView>(id);
             _SettingUp = false;
             // The first read runs through the throttle, like later state-change notifications do.
             _throttledUpdate.Debounce(GetState, false);

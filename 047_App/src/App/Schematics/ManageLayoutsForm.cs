@@ -35,7 +35,7 @@ namespace App.Schematics
             {
                 // Checked only at run time because the client session is not available in the
                 // designer.
-                btnResetLayout.Visible = ClientContext.ClientSession.Permissions.HasPermission(p => p.CanFactoryResetLayout);
+                btnResetLayout.Visible = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanFactoryResetLayout);
             }
         }
 

@@ -102,7 +102,7 @@ namespace App.Schematics
         {
             get
             {
-                bool canView = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetForType(_entityType).View;
+                bool canView = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(_entityType).View;
                 // Without view permission the item stays hidden whatever the extra check says; the
                 // extra check runs only when viewing is allowed.
                 if (!canView || _additionalCheck == null)
@@ -137,7 +137,7 @@ namespace App.Schematics
             get
             {
                 // A null feature check means the item is always visible.
-                return _featureCheck == null || ClientContext.ClientSession.Permissions.HasFeaturePermission(_featureCheck);
+                return _featureCheck == null || ClientContext.ClientSession.Permissions.IsFeaturePermitted(_featureCheck);
             }
         }
 
@@ -167,13 +167,13 @@ namespace App.Schematics
                 // consulted.
                 if (_featureCheck != null)
                 {
-                    return ClientContext.ClientSession.Permissions.HasFeaturePermission(_featureCheck);
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(_featureCheck);
                 }
                 FilteredEntityList filteredList = null;
                 // A list name not found in the map leaves the item visible; only a known list's
                 // entity type is checked for view permission.
                 return !ClientMetadataHolder.Instance.MapFilteredEntityLists.TryGetValue(_filteredListName, out filteredList) ||
-                       ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetForType(filteredList.EntityType).View;
+                       ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(filteredList.EntityType).View;
             }
         }
 

@@ -114,7 +114,7 @@ namespace App.Schematics
             // it is reloaded from the data services on every assignment.
             if ((m_dataSource.SenderToUseSerialized != null))
             {
-                m_dataSource.SenderToUse = ClientContext.ClientSession.DataServices.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(m_dataSource.SenderToUseSerialized.ID);
+                m_dataSource.SenderToUse = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.CommunicationService>(m_dataSource.SenderToUseSerialized.ID);
             }
         }
 

@@ -278,12 +278,12 @@ namespace App.Schematics
         private void SetButtonEnabledState()
         {
             // If the user doesn't have a credential, Generate button should be enabled, because they don't have a revoke button or remove button.
-            btnGenerateMobileCredential.Enabled = m_acquiredCredential == null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissionsByType(typeof(Card)).Create;
+            btnGenerateMobileCredential.Enabled = m_acquiredCredential == null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card)).Create;
 
-            btnRevokeCredential.Enabled = m_acquiredCredential != null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissionsByType(typeof(Card)).Delete;
+            btnRevokeCredential.Enabled = m_acquiredCredential != null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card)).Delete;
 
             btnResendInvitation.Enabled =
-                m_acquiredCredential != null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissionsByType(typeof(Card)).Create;
+                m_acquiredCredential != null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card)).Create;
         }
 
         private void btnGenerateMobileCredential_Click(object sender, EventArgs e)

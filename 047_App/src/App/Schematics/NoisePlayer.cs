@@ -97,7 +97,7 @@ namespace App.Schematics
         {
             if (!_cachedMedia.TryGetValue(mediaId, out var mediaFileData))
             {
-                mediaFileData = ClientContext.ClientSession.DataServices.GetObject<MediaFileData>(mediaId);
+                mediaFileData = ClientContext.ClientSession.DataServices.GetObjectById<MediaFileData>(mediaId);
                 if (mediaFileData == null) return null;
                 _cachedMedia.Add(mediaId, mediaFileData);
             }

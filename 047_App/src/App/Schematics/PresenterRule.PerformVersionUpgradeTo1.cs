@@ -89,7 +89,7 @@ namespace App.Schematics {
             foreach (var device in devices)
             {
                 device.State = MobileDevice.DeviceState.Activated;
-                ClientContext.ClientSession.DataServices.Save(device);
+                ClientContext.ClientSession.DataServices.SaveEntity(device);
             }
         }
 
@@ -108,7 +108,7 @@ namespace App.Schematics {
             foreach (var device in devices)
             {
                 device.State = state;
-                ClientContext.ClientSession.DataServices.Save(device);
+                ClientContext.ClientSession.DataServices.SaveEntity(device);
             }
         }
 

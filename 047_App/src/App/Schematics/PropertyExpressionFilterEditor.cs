@@ -716,7 +716,7 @@ namespace App.Schematics
       if (typeof(long).IsAssignableFrom(actualType) && typeof(Entity).IsAssignableFrom(valueType))
       {
         long id = (long)value;
-        Entity entity = ClientContext.ClientSession.DataServices.GetObject<Entity>(id);
+        Entity entity = ClientContext.ClientSession.DataServices.GetObjectById<Entity>(id);
         editor.EditValue = entity ?? EntityManager.CreateInstance(id);
         return;
       }

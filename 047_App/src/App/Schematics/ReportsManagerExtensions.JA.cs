@@ -247,7 +247,7 @@ namespace App.Schematics
 					// navigation, and stays zero when there is none.
 					controllerNumber = (int)currentController._ID;
 				}
-				controllerEntity.Controller = ClientContext.ClientSession.DataServices.Get<ControllerBase>(controllerNumber);
+				controllerEntity.Controller = ClientContext.ClientSession.DataServices.GetObjectById<ControllerBase>(controllerNumber);
 				// The narrowing cast keeps only the low 16 bits. The same value scopes the next
 				// entity ID lookup below.
 				controllerId = (ushort)controllerNumber;
@@ -306,12 +306,12 @@ namespace App.Schematics
 			{
 				return null;
 			}
-			return ClientContext.ClientSession.DataServices.Get<Layout>(LayoutId);
+			return ClientContext.ClientSession.DataServices.GetObjectById<Layout>(LayoutId);
 		}
 
 		public void SetLayoutById(Guid id, bool activate)
 		{
-			Layout layout = ClientContext.ClientSession.DataServices.Get<Layout>(id);
+			Layout layout = ClientContext.ClientSession.DataServices.GetObjectById<Layout>(id);
 			ApplyLayout(layout, activate);
 		}
 	}

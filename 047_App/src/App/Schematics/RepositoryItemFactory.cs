@@ -1393,7 +1393,7 @@ namespace App.Schematics
                     definition.Category = attrib.Category;
                     definition.Notes = attrib.Description;
 
-                    ClientContext.ClientSession.DataServices.SaveNoDelta(definition);
+                    ClientContext.ClientSession.DataServices.SaveEntity(definition);
                 }
 
                 cBox.Properties.Items.Add(definition.KeyIdentifier);

@@ -43,7 +43,7 @@ namespace App.Schematics
                 // only at runtime.
                 if (LicenseManager.UsageMode == LicenseUsageMode.Runtime)
                 {
-                    var permSummary = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetSummary(typeof(RfRemote));
+                    var permSummary = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(RfRemote));
 
                     // The state column is editable only if the user may edit remotes. The other
                     // columns are not affected by this check.
@@ -229,7 +229,7 @@ namespace App.Schematics
                 newRemote.Site = ClientContext.ClientSession.Services.UtilityServices.GetHighestSiteWithCreatePermissions(typeof(RfRemote), ((NavigationGroup)NavigationState.Instance.FocussedSite).ID, newRemote.ID);
                 // The remote is saved before it is added to the grid, so the row refers to a
                 // stored record.
-                ClientContext.ClientSession.DataServices.SaveObject(newRemote);
+                ClientContext.ClientSession.DataServices.SaveEntity(newRemote);
 
                 this.bindingSource1.Add(newRemote);
             }

@@ -205,10 +205,10 @@ namespace App.Schematics
             var jumps = new List<RibbonButtonSpec> ();
 
             // ToList takes a snapshot of the filters before the loop filters them further.
-            foreach (var jump in ClientContext.ClientSession.DataServices.GetAll<DBObjectFilter>().Where(f => f.ShowInRibbon && f.RibbonClientType == ClientContext.ClientSession.ApplicationType).ToList())
+            foreach (var jump in ClientContext.ClientSession.DataServices.ListAll<DBObjectFilter>().Where(f => f.ShowInRibbon && f.RibbonClientType == ClientContext.ClientSession.ApplicationType).ToList())
             {
                 // jump target has permssions and you don't have it
-                if (typeof(IPermissionableObject).IsAssignableFrom(jump.TargetType) && !ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get(jump.TargetType).View)
+                if (typeof(IPermissionableObject).IsAssignableFrom(jump.TargetType) && !ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(jump.TargetType).View)
                 {
                     continue;
                 }

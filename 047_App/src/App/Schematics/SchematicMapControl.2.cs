@@ -375,7 +375,7 @@ namespace App.Schematics
             }
             else if (action is TypedIdentifier cctvId && typeof(CCTVCamera).IsAssignableFrom(cctvId.Type))
             {
-                var associatedCcctv = ClientContext.ClientSession.DataServices.Get<CCTVCamera>(cctvId.ID);
+                var associatedCcctv = ClientContext.ClientSession.DataServices.GetObjectById<CCTVCamera>(cctvId.ID);
 
                 // The camera is added with its default PTZ preset first. GoToElementPreset then
                 // moves it to the preset from the schematic, if there is one, before playback

@@ -1134,7 +1134,7 @@ namespace App.Schematics
                     loc.YPosition = ed.VecGPSPosition.Y;
                     loc.ZPosition = avgZ;
 
-                    ClientContext.ClientSession.DataServices.SaveObject(loc);
+                    ClientContext.ClientSession.DataServices.SaveEntity(loc);
                 }
             }
         }
@@ -1155,7 +1155,7 @@ namespace App.Schematics
                 return;
 
             loc.Bounds = coords;
-            ClientContext.ClientSession.DataServices.SaveObject(loc);
+            ClientContext.ClientSession.DataServices.SaveEntity(loc);
         }
 
         private void UpdateFieldOfViewPosition(IFieldOfViewProvider loc, Element ed, LocationConverter locationConverter, double avgZ)
@@ -1190,7 +1190,7 @@ namespace App.Schematics
                 return;
 
             loc.FieldsOfView = fovCoords;
-            ClientContext.ClientSession.DataServices.SaveObject(loc);
+            ClientContext.ClientSession.DataServices.SaveEntity(loc);
         }
         
         private ILocationProvider GetLocationProvider(SchematicObjectInfo element)
@@ -1333,7 +1333,7 @@ namespace App.Schematics
                 .Select(d => d.ElementPresenterId)
                 .Distinct();
 
-            List<SchematicBaseElementPresenter> presenters = ClientContext.ClientSession.DataServices.GetList<SchematicBaseElementPresenter>().Where(Filter.AnyOf("ID", presenterIds)).List();
+            List<SchematicBaseElementPresenter> presenters = ClientContext.ClientSession.DataServices.ListAll<SchematicBaseElementPresenter>().Where(Filter.AnyOf("ID", presenterIds)).List();
 
             if (CurrentSchematic.ElementPresenter != null && !presenters.Any(CurrentMapPresenterPredicate))
             {

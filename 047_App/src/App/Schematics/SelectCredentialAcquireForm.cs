@@ -150,7 +150,7 @@ namespace App.Schematics
             InitialiseIntegrationForms();
 
             // Load Wiegand Console Readers.
-            var controllers = ClientContext.ClientSession.DataServices.Get<CommunicationService>().Where(ch => ch.HandlerType == CommunicationService.HandlerTypes.WiegandReader && ch.RunMode != CommunicationService.ServiceRunModes.DontRun).Count();
+            var controllers = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>().Where(ch => ch.HandlerType == CommunicationService.HandlerTypes.WiegandReader && ch.RunMode != CommunicationService.ServiceRunModes.DontRun).Count();
             // Visibility depends on whether any Wiegand reader service is set to run.
             CloudCredentialAcquire.Visibility = controllers > 0 ? LayoutVisibility.Always : LayoutVisibility.Never;
 

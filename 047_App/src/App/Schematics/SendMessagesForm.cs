@@ -77,7 +77,7 @@ namespace App.Schematics
                 {
                     Guid defaultSenderId = new Guid(id);
 
-                    var savedSender = ClientContext.ClientSession.DataServices.FastGetAll<CommunicationService>()
+                    var savedSender = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>()
                          .Where(c => c.ID == defaultSenderId)
                          .FirstOrDefault();
 

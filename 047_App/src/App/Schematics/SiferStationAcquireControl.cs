@@ -324,7 +324,7 @@ namespace App.Schematics
             // card was taken from its user.
             if (found)
             {
-                ClientContext.ClientSession.DataServices.Save(card);
+                ClientContext.ClientSession.DataServices.SaveEntity(card);
             }
         }
 

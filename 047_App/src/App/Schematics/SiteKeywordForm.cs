@@ -136,15 +136,15 @@ namespace App.Schematics
 
 			//Load Defaults
 			SiteDefaults = ClientContext.ClientSession.GetSiteDefaults(TopSite.ID);
-			SiteProps = ClientContext.ClientSession.DataServices.GetById<SiteProperties>(TopSite.ID);
+			SiteProps = ClientContext.ClientSession.DataServices.GetObjectById<SiteProperties>(TopSite.ID);
 
 			// A site with no stored properties gets a row saved now. It is then read back so the
 			// binding source below works on the stored copy.
 			if (SiteProps == null)
 			{
 				SiteProps = new SiteProperties(TopSite.ID);
-				ClientContext.ClientSession.DataServices.Save(SiteProps);
-				SiteProps = ClientContext.ClientSession.DataServices.GetById<SiteProperties>(TopSite.ID);
+				ClientContext.ClientSession.DataServices.SaveEntity(SiteProps);
+				SiteProps = ClientContext.ClientSession.DataServices.GetObjectById<SiteProperties>(TopSite.ID);
 			}
 
 			txtSiteName.EditValue = TopSite.Name;
@@ -233,11 +233,11 @@ namespace App.Schematics
 			if (!string.IsNullOrWhiteSpace(txtSiteName.EditValue.ToString()))
 				TopSite.Name = txtSiteName.EditValue.ToString();
 
-			ClientContext.ClientSession.DataServices.Save(TopSite);
-			ClientContext.ClientSession.DataServices.Save(SiteProps);
+			ClientContext.ClientSession.DataServices.SaveEntity(TopSite);
+			ClientContext.ClientSession.DataServices.SaveEntity(SiteProps);
 
 			//Only offer the reader check to operators with full controller permissions
-			if (ClientContext.ClientSession.Permissions.HasFeaturePermission(new System.Predicate<IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions>(p => p.CanAdministerServers && p.CanImportData && p.EnrolControllers && p.UpgradeControllerFirmware)))
+			if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(new System.Predicate<IXLAVO.Integriti.DbObjects.Permissions.FeaturePermissions>(p => p.CanAdministerServers && p.CanImportData && p.EnrolControllers && p.UpgradeControllerFirmware)))
 			{
 				//Look for mis-programmed readers on modules that can be fixed automatically
 				CheckReaderProgramming();
@@ -249,7 +249,7 @@ namespace App.Schematics
 			if (hasRun == null)
 			{
 				hasRun = new Settings { Name = "WelcomeWizardHasRun", StringValue = DateTime.Now.ToString() };
-				ClientContext.ClientSession.DataServices.Save(hasRun);
+				ClientContext.ClientSession.DataServices.SaveEntity(hasRun);
 			}
 		}
 
@@ -478,7 +478,7 @@ namespace App.Schematics
 			newCardTemplate.Number = (int)(long)ClientContext.ClientSession.DataServices.GetNextNumber((ushort)newCardTemplate.Site.PartitionID, typeof(IXLAVO.Integriti.DbObjects.CardTemplate));
 
 			//Save Card Template
-			ClientContext.ClientSession.DataServices.Save(newCardTemplate);
+			ClientContext.ClientSession.DataServices.SaveEntity(newCardTemplate);
 
 			//Set As Default Site Template
 			SiteProps.CardTemplate = newCardTemplate;
@@ -656,12 +656,12 @@ namespace App.Schematics
 
 			ScheduledTask taskDbItem = new ScheduledTask { Name = TS.Translate("Friday Night Backup"), Notes = TS.Translate("Automatically created from the Welcome Wizard"), XmlTriggerList = IXLAVO.Util.SerializeHelper.SerializeItem(new System.Collections.Generic.List<Sch.TriggerBase>() { trigger }), XmlTaskToPerform = IXLAVO.Util.SerializeHelper.SerializeItem<Scheduler.TaskAction>(actions) };
 
-			ClientContext.ClientSession.DataServices.Save(taskDbItem);
+			ClientContext.ClientSession.DataServices.SaveEntity(taskDbItem);
 
 			DateTime now = ClientContext.ClientSession.DataServices.GetServerTime();
 			// The first firing is computed from server time, not the local clock.
 			ScheduledTimeTrigger dbItem2 = new ScheduledTimeTrigger { Task = taskDbItem, TriggerTime = trigger.CalculateTriggerTimeAfter(now).Value };
-			ClientContext.ClientSession.DataServices.Save(dbItem2);
+			ClientContext.ClientSession.DataServices.SaveEntity(dbItem2);
 
 			//Tell Scheduler To Update Trigger 
 			ClientMetadataHolder.Instance.NotifyTypeChanged(taskDbItem.GetType(), false, false);

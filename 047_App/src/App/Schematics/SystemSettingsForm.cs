@@ -64,7 +64,7 @@ namespace App.Schematics
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            ClientContext.ClientSession.DataServices.SaveToDatabase(m_oSystemSettings);
+            ClientContext.ClientSession.DataServices.SaveEntity(m_oSystemSettings);
             // Saves first so the server applies the settings just stored; the OK button's
             // DialogResult then closes the form.
             ClientContext.ClientSession.Services.UtilityServices.UpdateHealthMonitorSettings();

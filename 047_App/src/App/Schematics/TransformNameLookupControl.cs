@@ -53,7 +53,7 @@ namespace App.Schematics
             chkLimitToSite.Checked = _XmlSource.LimitResultsToSite;
             EditDefaultSite.EditValue = _XmlSource.DefaultSite;
             // Only the controller ID is persisted, so the object is fetched by ID for display.
-            EditDefaultController.EditValue = ClientContext.ClientSession.DataServices.GetByID<ControllerBase>(_XmlSource.DefaultControllerID);
+            EditDefaultController.EditValue = ClientContext.ClientSession.DataServices.GetObjectById<ControllerBase>(_XmlSource.DefaultControllerID);
             txtRegexAddFilter.EditValue = _XmlSource.RegexAddFilter;
             UpdateCboAddButtonState();
             // This runs after UpdateCboAddButtonState because that call fills the combo's items,

@@ -204,7 +204,7 @@ namespace App.Schematics
 			// Matches on OriginalFileName alone and takes the first hit; file size is then
 			// compared only against that first match, so a same-named file of equal size further
 			// down the list does not trigger the prompt.
-			var duplicateExistsFile = ClientContext.ClientSession.DataServices.GetAll<MediaFileData>().Where(f => f.OriginalFileName == m_mediaFileData.OriginalFileName).FirstOrDefault();
+			var duplicateExistsFile = ClientContext.ClientSession.DataServices.ListAll<MediaFileData>().Where(f => f.OriginalFileName == m_mediaFileData.OriginalFileName).FirstOrDefault();
 			// The prompt is shown only for records not yet stored; editing an existing record
 			// never asks about duplicates.
 			if (m_mediaFileData.IsNew() && duplicateExistsFile != null &&

@@ -250,7 +250,7 @@ namespace App.Schematics
         {
             // A missing edit permission throws, but a missing licence only shows a message and
             // lets the caller go on.
-            if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(VisitorManagerVisit)).Edit)
+            if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(VisitorManagerVisit)).Edit)
             {
                 throw new Exception(TS.Translate("Unable to Save. Operator missing Visitor Management Configuration Operator Type Permissions."));
             }

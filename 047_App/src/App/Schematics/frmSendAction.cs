@@ -88,7 +88,7 @@ namespace App.Schematics
             m_restCommSettings = null;            
             m_popupEditGenerateRest.Hide();
 
-            List<CommunicationService> activedService = ClientContext.ClientSession.DataServices.GetList<CommunicationService>()
+            List<CommunicationService> activedService = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>()
                 .Where(cs => cs.RunMode != CommunicationRunMode.NotRunning && 
                 (cs.HandlerType == CommunicationHandlerType.RestApi || cs.HandlerType == CommunicationHandlerType.XMLWebService)
                 ).ToList();

@@ -263,7 +263,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     else
                     {
                         m_elementPresenter =
-                            ClientContext.ClientSession.DataServices.Get<SchematicBaseElementPresenter>(ElementPresenterId);
+                            ClientContext.ClientSession.DataServices.GetObjectById<SchematicBaseElementPresenter>(ElementPresenterId);
                     }
                 }
 
