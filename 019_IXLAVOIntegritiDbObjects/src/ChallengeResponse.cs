@@ -32,7 +32,8 @@ namespace IXLAVO.Integriti.DbObjects
 			Granted,
 
 			[IRDescription("Denied")]
-			Denied
+			Denied,
+			Waiting = Pending
 		}
 
 		/// <summary>

@@ -25,6 +25,8 @@ namespace IXLAVO.Integriti.DbObjects
 		AllServers = 2,
 
 		[IRDescriptionAttribute("Disabled")]
-		Disabled = 3
+		Disabled = 3,
+		// Names the client uses: the editor shows the server for Service; a Managed_Service one is not active.
+		Service = SpecifiedServer, Managed_Service = Disabled
 	}
 }

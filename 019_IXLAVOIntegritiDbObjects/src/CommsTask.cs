@@ -196,6 +196,7 @@ namespace IXLAVO.Integriti.DbObjects
             SIA,
             [IRDescription("Four Plus Two")]
             FourPlusTwo,
+            CID = ContactID,
         }
 
         #endregion

@@ -121,6 +121,7 @@ namespace IXLAVO.Integriti.DbObjects
 		None = 0,
 		[IRDescription("Read Only at Terminals")]
 		ReadOnlyPanelEntity = 1,
+		ReadOnlyAtTerminals = ReadOnlyPanelEntity,
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]

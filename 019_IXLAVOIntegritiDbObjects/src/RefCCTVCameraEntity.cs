@@ -89,7 +89,8 @@ namespace IXLAVO.Integriti.DbObjects
             ManuallyAdded,
             
             [IRDescription("From Schematics")]
-            FromSchematics
+            FromSchematics,
+            Manual = ManuallyAdded
         }
     }
 }

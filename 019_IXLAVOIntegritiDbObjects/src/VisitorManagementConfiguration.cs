@@ -543,6 +543,7 @@ namespace IXLAVO.Integriti.DbObjects
             Always = 1,
             [IRDescription("Never")]
             Never = 2,
+            IfRequired = NoCreds,
         }
 
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]

@@ -27,6 +27,7 @@ namespace IXLAVO.Integriti.SharedTypes
         [IRDescription("Synchronizing (Write)")]
         Synchronizing_Out,
         [IRDescription("Synchronizing (Read)")]
-        Synchronizing_In
+        Synchronizing_In,
+        UNKNOWN = None
     }
 }

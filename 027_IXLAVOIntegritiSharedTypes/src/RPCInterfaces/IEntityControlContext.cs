@@ -11,8 +11,8 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
     {
         event EventHandler<EntityControlStatusEventArgs> ActionStatus;
         /// <summary>
-        /// edge selects which edge of the action is triggered.
+        /// edge selects which edge of the action is triggered; without one, the default edge (Assert).
         /// </summary>
-        void InvokeAction(IXLAVO.Integriti.DbObjects.Action action, ActionEdgeType edge);
+        void InvokeAction(IXLAVO.Integriti.DbObjects.Action action, ActionEdgeType edge = ActionEdgeType.Assert);
     }
 }

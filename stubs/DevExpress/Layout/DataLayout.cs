@@ -48,16 +48,25 @@ namespace DevExpress.XtraDataLayout
         public void FillWithSuggestedValues(LayoutElementsBindingInfo info)
         {
             foreach (var b in info.GetAllBindings().Where(b => b.EditorType == null))
-            {
-                var t = Nullable.GetUnderlyingType(b.DataInfo.Type ?? typeof(string)) ?? b.DataInfo.Type ?? typeof(string);
-                string name = t == typeof(bool) ? "CheckEdit" : t == typeof(DateTime) ? "DateEdit" : t.IsEnum ? "ImageComboBoxEdit"
-                    : t == typeof(byte[]) || typeof(System.Drawing.Image).IsAssignableFrom(t) ? "PictureEdit"
-                    : t == typeof(int) || t == typeof(decimal) || t == typeof(double) || t == typeof(long) || t == typeof(float) ? "SpinEdit" : "TextEdit";
-                b.EditorType = EditorType(name) ?? EditorType("TextEdit");
-            }
+                b.EditorType = SuggestEditorType(b.DataInfo.Type);
+        }
+
+        internal static Type SuggestEditorType(Type valueType)
+        {
+            var t = Nullable.GetUnderlyingType(valueType ?? typeof(string)) ?? valueType ?? typeof(string);
+            string name = t == typeof(bool) ? "CheckEdit" : t == typeof(DateTime) ? "DateEdit" : t.IsEnum ? "ImageComboBoxEdit"
+                : t == typeof(byte[]) || typeof(System.Drawing.Image).IsAssignableFrom(t) ? "PictureEdit"
+                : t == typeof(int) || t == typeof(decimal) || t == typeof(double) || t == typeof(long) || t == typeof(float) ? "SpinEdit" : "TextEdit";
+            return EditorType(name) ?? EditorType("TextEdit");
         }
 
         internal static Type EditorType(string name) => typeof(DataLayoutControl).Assembly.GetType("DevExpress.XtraEditors." + name);
+    }
+
+    /// <summary>Suggests the editor type for a value type, by the rule the data layout uses.</summary>
+    public class ControlsManager
+    {
+        public Type GetSuggestedControl(Type valueType) => LayoutElementsBindingInfoHelper.SuggestEditorType(valueType);
     }
 
     /// <summary>Adds one layout item per binding to a data layout control.</summary>

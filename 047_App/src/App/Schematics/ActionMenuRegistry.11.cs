@@ -285,7 +285,7 @@ namespace App.Schematics
 
 			public static Action<IEnumerable<DBObject>> BulkAction24;
 
-			public static Action SimpleAction01;
+			public static System.Action SimpleAction01;
 
 			public static Action<IEnumerable<DBObject>> BulkAction25;
 

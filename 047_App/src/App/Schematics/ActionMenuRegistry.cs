@@ -124,7 +124,7 @@ namespace App.Schematics
 
             // Deferred query. Contains re-runs Distinct over Defs for each registered entity, so
             // the cost grows with entities times definitions.
-            var componentTypes = Defs.Select(p => p.Component.Type).Distinct();
+            var componentTypes = Defs.Select(p => p.EntityType).Distinct();
             foreach (var entity in entityMap)
             {
                 if (componentTypes.Contains(entity.Key))

@@ -33,7 +33,7 @@ namespace App.Schematics
         /// </summary>
         private ChallengeDefinition m_PlanDefinition;
 
-        private DevicePersistence m_DialogService;
+        private global::Singletons.RemotePersistenceContext m_DialogService;
 
         private List<WidgetItem> m_Widgets;
         private IContainer components;
@@ -58,7 +58,7 @@ namespace App.Schematics
         {
             // Without this persistence context, alert users are never saved; only SubscribeAlerts
             // creates it, so viewers that never subscribe skip saving.
-            this.m_DialogService = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            this.m_DialogService = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             // Removed in Dispose; a viewer that is never disposed stays subscribed to the session
             // alert service.
@@ -163,7 +163,7 @@ namespace App.Schematics
                 // object.
                 if (i.Response.User != null && this.m_DialogService != null)
                 {
-                    DevicePersistence.SaveDevice(this.m_DialogService, i.Response.User, false);
+                    global::Singletons.RemotePersistenceContext.ResolveReferences(this.m_DialogService, i.Response.User, false);
                 }
                 this.m_WidgetEngine.SetContext(new ChallengeWidgetContext(Util.GetHostName(),
                 ClientContext.ClientSession.ClientConnectionId,

@@ -310,7 +310,7 @@ namespace App.Schematics
                 m_doorReaderAssociation = ClientContext.ClientSession.Services.SpecializedEditorServices.GetDoorReaderAssociations(m_dbo.ID);
 
                 //Use a PersistenceContext to intercept the changes to the module
-                var doorReaderPersistenceContext = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+                var doorReaderPersistenceContext = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
                 if (this.m_doorReaderAssociation.Module != null)
                 {
                     ORMUtilities.SetPersistenceContext(this.m_doorReaderAssociation.Module, doorReaderPersistenceContext);

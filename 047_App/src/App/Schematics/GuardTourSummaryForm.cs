@@ -535,7 +535,7 @@ namespace App.Schematics
             }
 
             List<IntegratedDeviceWithAssociation> cameras = ClientContext.ClientSession.Services.IntegrationServices.GetAssociatedDevices(GuardTourHelper.GetCCTVEntities(step).Select(x => new TypedIdentifier(x)).ToList(), true).Distinct().ToList();
-            cameras.ForEach(c => DevicePersistence.SaveDevice(new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext), c.Device, false));
+            cameras.ForEach(c => global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), c.Device, false));
             return cameras;
         }
 

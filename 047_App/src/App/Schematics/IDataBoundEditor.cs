@@ -8,7 +8,5 @@ namespace App.Schematics
         object DataSource { get; set; }
 
         IControlHighlighter HighLighting { get; set; }
-
-        void ApplyHighlighting();
     }
 }

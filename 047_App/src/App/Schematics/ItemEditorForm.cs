@@ -391,7 +391,7 @@ namespace App.Schematics
 					CurrentObject = value;
 					if (CurrentObject is DBObject)
 					{
-						DevicePersistence.SaveDevice(new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext), CurrentObject, false);
+						global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), CurrentObject, false);
 					}
 					UpdateNavigationState();
 					// Command buttons need a handle. Without one they are built later in

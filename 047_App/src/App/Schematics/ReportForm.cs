@@ -107,7 +107,7 @@ namespace App.Schematics
         private PrintPreviewRibbonPageGroup ToolsGroup;
         private RibbonStatusBar StatusBar;
         private ctlProgress progressControl;
-        private DevicePersistence persistenceMapper = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+        private global::Singletons.RemotePersistenceContext persistenceMapper = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
         /// <summary>
         /// Result records streamed from the server, excluding global parameters; guarded by
         /// syncRoot together with globalParameters.
@@ -242,10 +242,10 @@ namespace App.Schematics
         private void ApplyPersistenceMapping(object obj)
         {
             if (obj is DBObject)
-                DevicePersistence.SaveDevice(this.persistenceMapper, obj, false);
+                global::Singletons.RemotePersistenceContext.ResolveReferences(this.persistenceMapper, obj, false);
 
             foreach (var prop in this.propertyAccessors)
-                prop.SetValue(obj, DevicePersistence.SaveDevice(this.persistenceMapper, prop.GetValue(obj), false));
+                prop.SetValue(obj, global::Singletons.RemotePersistenceContext.ResolveReferences(this.persistenceMapper, prop.GetValue(obj), false));
         }
 
         private void OnCancelClicked(object sender, EventArgs e)

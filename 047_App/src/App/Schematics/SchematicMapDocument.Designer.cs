@@ -42,7 +42,7 @@ namespace App.Schematics
         /// <summary>
         /// Persistence that is attached to the state models of this map.
         /// </summary>
-        private DevicePersistence ThisPersistenceContext;
+        private global::Singletons.RemotePersistenceContext ThisPersistenceContext;
 
         /// <summary>
         /// Set when an element position could not be written because its entity has no state.
@@ -116,7 +116,7 @@ namespace App.Schematics
 
         public virtual void AssignMap(SchematicMap schematicMap)
         {
-            ThisPersistenceContext = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            ThisPersistenceContext = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             if (UpgradeMapToCurrentVersion(schematicMap) || ConvertUnsupportedMapElements(schematicMap))
             {
@@ -1459,7 +1459,7 @@ namespace App.Schematics
         {
             foreach (var v in updates)
             {
-                DevicePersistence.SaveDevice(new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext), v.Value, false);
+                global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), v.Value, false);
                 ConcurrentDbObjectCache.TryAdd(v.Key, v.Value);
             }
         }

@@ -234,5 +234,6 @@ namespace IXLAVO.Integriti.Common.Licensing
         /// </summary>
         [IRDescription("Reinitialize Secure Store")]
         ResetBlobStore = 0x201,
+        PhotoId = PhotoID,
     }
 }
