@@ -31,6 +31,16 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         public bool RefreshEntitiesOnUse { get; set; } = false;
 
         /// <summary>
+        /// Names this context instance in messages about it.
+        /// </summary>
+        public Guid ID { get; } = Guid.NewGuid();
+
+        /// <summary>
+        /// What raised the context, where its creator names it.
+        /// </summary>
+        public object Source { get; set; }
+
+        /// <summary>
         /// Attachments always starts as an empty list, so callers can add to it without a null
         /// check.
         /// </summary>
@@ -85,6 +95,14 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
                     propertyDescriptor.SetValue(this, session.GetObject(item.GetType(), item.GetIdentity()));
                 }
             }
+        }
+
+        /// <summary>
+        /// True when the context holds at least one entity, which then can be reloaded from the database.
+        /// </summary>
+        public bool IsAssignedToDatabase()
+        {
+            return GetMyPropertyDescriptors().Any(p => p.GetValue(this) != null);
         }
 
         /// <summary>
