@@ -71,7 +71,7 @@ namespace App.Schematics
                 _asyncRequested = true;
                 this.mediaFileData = mediaFileData;
                 // An async request always plays exactly once.
-                this.repetitionType = RepetitionType.x1;
+                this.repetitionType = RepetitionType.Once;
 
                 Monitor.Pulse(_syncObj);
             }
@@ -145,7 +145,7 @@ namespace App.Schematics
                     }
 
                     // x0 loops until the next request.
-                    if (repetitionTypeRef == RepetitionType.x0) //Infinite
+                    if (repetitionTypeRef == RepetitionType.Continuously) //Infinite
                     {
                         _player.PlayLooping();
                     }
