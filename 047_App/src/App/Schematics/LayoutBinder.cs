@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Common.UI.Interface;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Util;
 using DevExpress.XtraEditors.Repository;
@@ -13,7 +12,6 @@ using System.Windows.Markup.Localizer;
 using System.Security.Claims;
 using IXLAVO.Integriti;
 using DevExpress.XtraGrid.Columns;
-using IXLAVO.Integriti.DbObjects.ManagedReports.InstanceParameters;
 using System.ComponentModel;
 using DevExpress.Data;
 using IXLAVO.Integriti.DbObjects;
@@ -142,7 +140,7 @@ e)
                     // The next free natural key on the chosen controller gives the new address.
                     // Its subkey becomes the address, and the whole key seeds the default name.
                     var nKey = (long)ClientContext.ClientSession.DataServices
-                        .GetNextFreeNaturalKey((ushort)controller.ID, type);
+                        .GetObjectByKey((ushort)controller.ID, type);
 
                     // The default-name check must run before the address changes, so that a name
                     // the user typed is kept and only an unchanged default name is replaced.
