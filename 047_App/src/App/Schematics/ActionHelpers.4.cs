@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using IXLAVO.Integriti.Client.UI.Docking;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
-using IXLAVO.Integriti.DbObjects.Extensions;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Integriti.Integration.Client;

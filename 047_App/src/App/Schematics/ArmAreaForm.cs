@@ -11,7 +11,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
-using IXLAVO.Util.Collections;
 
 namespace App.Schematics
 {

@@ -13,8 +13,6 @@ using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;
 using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
-using IXLAVO.Util.Collections;
-using IXLAVO.Integriti.Client.PagedList;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Reports;
 

@@ -7,7 +7,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Util;
 using IXLAVO.UI;
-using IXLAVO.Integriti.Client.PagedList;
 using IXLAVO.RPC;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using System.Runtime.CompilerServices;

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Common.UI.Interface;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Util;
 using DevExpress.XtraEditors.Repository;
@@ -11,7 +10,6 @@ using System.Windows.Markup.Localizer;
 using System.Security.Claims;
 using IXLAVO.Integriti;
 using DevExpress.XtraGrid.Columns;
-using IXLAVO.Integriti.DbObjects.ManagedReports.InstanceParameters;
 using DevExpress.Data;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Client;

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Util;
 namespace App.Schematics
 {

@@ -6,7 +6,6 @@ using IXLAVO.Integriti.DbObjects;
 using System.ComponentModel;
 using System.Drawing.Printing;
 using IXLAVO.UI;
-using IXLAVO.UI.DevExpressComponents;
 using DevExpress.XtraEditors;
 using IXLAVO.Util;
 using System.Drawing;

@@ -18,7 +18,6 @@ namespace App.Schematics
     using IXLAVO.Util;
     using DevExpress.Utils.Menu;
     using System.ComponentModel;
-    using IXLAVO.UI.DevExpressComponents.Utils;
     using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
     #endregion
 

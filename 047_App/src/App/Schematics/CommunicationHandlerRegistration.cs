@@ -7,7 +7,6 @@ using App.Schematics;
 using IXLAVO.Integriti.Client;
 using System.Windows.Forms;
 using IXLAVO.Integriti.VectorGraphics;
-using IXLAVO.Integriti.Client.UI.Properties;
 using IXLAVO.Integriti.SharedTypes;
 
 using App.Schematics;

@@ -7,7 +7,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Logging;
-using IXLAVO.UI.UserDialogServices;
 using IXLAVO.Util;
 
 namespace App.Schematics

@@ -4,7 +4,6 @@ namespace App.Schematics
     using System;
     using IXLAVO.Integriti.DbObjects.Contexts;
     using IXLAVO.Util;
-    using IXLAVO.Integriti.DbObjects.Extensions;
 
     /// <summary>
     /// Holds the available widget contexts and the current one. ContextChanged carries a context

@@ -10,14 +10,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Scheduler;
 using IXLAVO.Util.Extensions;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;
-using IXLAVO.Util.UI;
 using IXLAVO.Integriti.Scheduler.Actions;
-using IXLAVO.UI.DevExpressComponents.EntityEdits;
 
 namespace App.Schematics
 {

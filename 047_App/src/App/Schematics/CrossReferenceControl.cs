@@ -6,7 +6,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IXLAVO.Util.UI;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 

@@ -10,11 +10,9 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.UI;
 using IXLAVO.Util;
-using IXLAVO.Util.ORM;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraEditors.Repository;
-using IXLAVO.UI.Common;
 using DevExpress.XtraLayout;
 using DevExpress.XtraEditors;
 

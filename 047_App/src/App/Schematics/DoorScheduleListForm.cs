@@ -8,7 +8,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.UI.Extensions;
 using IXLAVO.Util;
 using DevExpress.XtraEditors.Controls;
 

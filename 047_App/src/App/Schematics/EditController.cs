@@ -12,7 +12,6 @@ using IXLAVO.UI;
 using IXLAVO.Util.Translation;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Client.UI.Editing;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Integriti.SharedTypes;
 using DevExpress.XtraEditors.Repository;
 

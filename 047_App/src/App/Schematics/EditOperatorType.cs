@@ -3,15 +3,12 @@ using System;
 using System.Windows.Forms;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
-using IXLAVO.ORM.Persistence;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.Client;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.RPC.Encryption;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using IXLAVO.RPC;
-using IXLAVO.RPC.Stream;
 using IXLAVO.UI;
 using IXLAVO.Util;
 using DevExpress.XtraEditors;
@@ -26,8 +23,6 @@ using DevExpress.XtraBars.Ribbon.Gallery;
 using DevExpress.XtraBars.Helpers;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars;
-using IXLAVO.Integriti.DbObjects.Fields;
-using IXLAVO.ORM.Validation;
 
 namespace App.Schematics
 {    

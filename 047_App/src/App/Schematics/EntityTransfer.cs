@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
-using IXLAVO.Quavotra.Common.ImportExport;
 using IXLAVO.Quavotra.DbObjects;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;

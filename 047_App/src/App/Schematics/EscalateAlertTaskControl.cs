@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using IXLAVO.Integriti.Client.PagedList;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.Scheduler.Actions;
 using IXLAVO.ORM;

@@ -10,7 +10,6 @@ using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Util;
-using IXLAVO.Integriti.SharedTypes.Enums;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ namespace App.Schematics
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using IXLAVO.Integriti.Client.UI.Modules.FilterEditor;
 
     public class FilterExpressionEditor : XtraUserControl, IFilterEditor
     {

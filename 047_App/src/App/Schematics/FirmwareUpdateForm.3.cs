@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
-using IXLAVO.Integriti.Client.UI.Extensions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Client;
@@ -13,7 +12,6 @@ using DevExpress.XtraGrid.Views.Base;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
-using IXLAVO.Integriti.DbObjects.Exceptions;
 
 namespace App.Schematics
 {

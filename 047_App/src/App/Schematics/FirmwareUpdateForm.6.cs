@@ -13,8 +13,6 @@ using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
-using IXLAVO.SIFER.HardwareInterface;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

@@ -15,7 +15,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Scheduler.Structures;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Common.UI.Interface;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Util;
 using DevExpress.XtraEditors.Repository;
@@ -12,7 +11,6 @@ using System.Windows.Markup.Localizer;
 using System.Security.Claims;
 using IXLAVO.Integriti;
 using DevExpress.XtraGrid.Columns;
-using IXLAVO.Integriti.DbObjects.ManagedReports.InstanceParameters;
 using System.ComponentModel;
 using DevExpress.Data;
 using IXLAVO.Integriti.DbObjects;

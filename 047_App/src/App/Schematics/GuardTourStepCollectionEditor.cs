@@ -3,8 +3,6 @@ using DevExpress.Skins;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
-using IXLAVO.Integriti.Client.RibbonManager;
-using IXLAVO.Integriti.Client.SelectEntityDialog;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.GuardTour;

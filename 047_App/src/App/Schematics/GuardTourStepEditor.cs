@@ -5,7 +5,6 @@ using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.UI;
 using System.Windows.Forms;
-using IXLAVO.Integriti.DbObjects.ActionParameters;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.GuardTour;
 
-using IXLAVO.Integriti.DbObjects.ObjectManagers;
 
 using IXLAVO.Util;
 

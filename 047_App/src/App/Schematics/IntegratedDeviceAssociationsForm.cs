@@ -3,8 +3,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
-using IXLAVO.Integriti.Client.UI.Tooltips;
-using IXLAVO.Integriti.Common.Utilities;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
 using System;

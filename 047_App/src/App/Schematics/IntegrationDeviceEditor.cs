@@ -20,7 +20,6 @@ using DevExpress.XtraLayout;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.VectorGraphics;
-using IXLAVO.Logging.Extensions;
 using static System.Windows.Forms.Control;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraVerticalGrid.Rows;

@@ -6,7 +6,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.Integration.IntegritiInterface.RPCInterface;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.Integration.Common.DTO;

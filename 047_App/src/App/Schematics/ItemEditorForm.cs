@@ -24,7 +24,6 @@ using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Util;
 
 namespace App.Schematics

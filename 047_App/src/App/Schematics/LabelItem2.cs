@@ -1,9 +1,5 @@
 using System.Drawing;
-using IXLAVO.Quavotra.Client.UI.Components.Common;
 using IXLAVO.Util;
-using IXLAVO.Quavotra.Design;
-using IXLAVO.Quavotra.Design.Elements;
-using IXLAVO.Quavotra.Client.UI.Modules.PhotoID.Elements;
 
 namespace App.Schematics
 {

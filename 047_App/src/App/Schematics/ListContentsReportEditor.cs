@@ -7,13 +7,11 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Users;
 using IXLAVO.Integriti.DbObjects.Reports;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;
 using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
 using IXLAVO.Util;
-using IXLAVO.Util.Collections;
 
 namespace App.Schematics
 {

@@ -17,7 +17,6 @@ using IXLAVO.UI;
 using IXLAVO.Util;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Events;
-using IXLAVO.UI.DevExpressComponents;
 using DevExpress.XtraGrid.Columns;
 using System.Runtime.Remoting.Contexts;
 using DevExpress.XtraTreeList.ViewInfo;

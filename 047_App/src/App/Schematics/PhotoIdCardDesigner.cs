@@ -1,10 +1,5 @@
 using System.Linq;
-using IXLAVO.Quavotra.Design;
-using IXLAVO.Quavotra.Design.Elements;
 using DevExpress.XtraReports.UI;
-using IXLAVO.Quavotra.Client.UI.Modules.PhotoID;
-using IXLAVO.Quavotra.Client.UI.Modules.PhotoID.Elements;
-using IXLAVO.Quavotra.Client.UI.Components;
 
 namespace App.Schematics
 {

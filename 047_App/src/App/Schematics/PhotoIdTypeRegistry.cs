@@ -2,23 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using DevExpress.XtraReports.UI;
-using IXLAVO.Quavotra.Design;
-using IXLAVO.Quavotra.Design.Export;
 using DevExpress.XtraPrinting;
-using IXLAVO.Quavotra.Design.Zone;
-using IXLAVO.Quavotra.Design.ExporterHandlers;
-using IXLAVO.Quavotra.Design.Plans;
-using IXLAVO.Quavotra.Design.ZoneAutomation;
-using IXLAVO.Quavotra.Design.SchedulerElements;
-using IXLAVO.Quavotra.Design.Elements;
-using IXLAVO.Quavotra.Design.Plans.PlanElements;
-using IXLAVO.Quavotra.Design.Zone.Transmitters;
-using IXLAVO.Quavotra.Design.Zone.Sounders;
-using IXLAVO.Quavotra.Design.Zone.SoundProfiles;
-using IXLAVO.Quavotra.Design.XtraBandsExtension;
 
-using IXLAVO.Quavotra.Client.UI.Modules.PhotoID;
-using IXLAVO.Quavotra.Client.UI.Modules.PhotoID.Elements;
 
 namespace App.Schematics
 {

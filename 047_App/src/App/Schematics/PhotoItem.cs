@@ -1,14 +1,6 @@
 using System.Drawing;
-using IXLAVO.Quavotra.Client.UI.Components.Common;
 using IXLAVO.Util;
-using IXLAVO.Quavotra.Design;
-using IXLAVO.Quavotra.Design.Elements;
 using System.Drawing.Imaging;
-using IXLAVO.Quavotra.Client.UI.Components;
-using IXLAVO.Quavotra.Client.UI.Forms.EditForms;
-using IXLAVO.Quavotra.Client.UI.Forms;
-using IXLAVO.Quavotra.Client.UI.Modules.DocumentCreator;
-using IXLAVO.Quavotra.Design.Tools;
 
 namespace App.Schematics
 {

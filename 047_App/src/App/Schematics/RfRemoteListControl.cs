@@ -14,7 +14,6 @@ using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using DevExpress.XtraDataLayout;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
-using IXLAVO.Integriti.Client.PropertyGridCustomClasses;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;

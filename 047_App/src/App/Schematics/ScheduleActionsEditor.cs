@@ -8,7 +8,6 @@ using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Design;
-using IXLAVO.Integriti.Scheduler.Triggers;
 using System.IO.Compression;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Integriti.Scheduler.Actions;

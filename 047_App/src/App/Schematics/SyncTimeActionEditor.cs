@@ -8,9 +8,6 @@ using IXLAVO.Util;
 using DevExpress.XtraEditors;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Scheduler;
-using IXLAVO.UI.DevExpressComponents.EntityEdits;
-using IXLAVO.Util.UI;
 
 namespace App.Schematics
 {

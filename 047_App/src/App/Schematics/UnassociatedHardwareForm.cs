@@ -16,7 +16,6 @@ namespace App.Schematics
     using IXLAVO.ORM;
     using IXLAVO.Util;
     using IXLAVO.Util.Translation;
-    using IXLAVO.Util.Validation;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

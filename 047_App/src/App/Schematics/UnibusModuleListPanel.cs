@@ -5,7 +5,6 @@ using System.Linq;
 
 using DevExpress.XtraGrid.Views.Grid;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Design.EntityPropertySorting;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;

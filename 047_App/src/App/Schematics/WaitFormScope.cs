@@ -2,7 +2,6 @@ namespace App.Schematics
 {
     using DevExpress.XtraSplashScreen;
     using IXLAVO.Integriti.Client;
-    using IXLAVO.Integriti.Client.PagedList;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.Scheduler;
     using IXLAVO.Integriti.SharedTypes;

@@ -22,7 +22,6 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 	using DevExpress.XtraEditors.Drawing;
 
 	using IXLAVO.Util;
-	using IXLAVO.Util.Utils;
 	using IXLAVO.Util.Translation;
 	using IXLAVO.Integriti.DbObjects;
 	using IXLAVO.Integriti.Client.UI.Modules.Navigation;

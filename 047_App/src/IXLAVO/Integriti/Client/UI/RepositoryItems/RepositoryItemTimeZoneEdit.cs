@@ -12,7 +12,6 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
   using System.Xml.Serialization;
 
   using IXLAVO.Util;
-  using IXLAVO.Util.Utils;
 
   using App.Schematics;
 

@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
-using IXLAVO.UI.DevExpressComponents.NavigationGroupTrees.Rendering.HierarchyItemViewRendering;
 using System;
 
 namespace IXLAVO.Integriti.Client.UI.Modules.FirmwareUpdate
