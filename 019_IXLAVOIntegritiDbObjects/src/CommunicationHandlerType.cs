@@ -11,6 +11,9 @@ namespace IXLAVO.Integriti.DbObjects
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
 	public enum CommunicationHandlerType
 	{
+		// No handler chosen yet (the value of a new service); the editor refuses to save it.
+		None = 0,
+
 		[IRDescriptionAttribute("Email Sender")]
 		EmailServiceSettings = 1,
 

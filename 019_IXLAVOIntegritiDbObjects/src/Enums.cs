@@ -712,7 +712,7 @@ namespace IXLAVO.Integriti.DbObjects
 		CCTVServer64 = 4,
 		[IRDescription("Integration Server 32bit")]
 		CCTVServer32 = 5,
-		PanelServer = ControllerServer,
+		PanelServer = ControllerServer, IntegrationServer = CCTVServer64,
 	}
 
 

@@ -29,7 +29,7 @@ namespace App.Schematics
         /// <summary>
         /// Gets or sets the serialized content of this object.
         /// </summary>
-        public string SerializedServiceData
+        public string ServiceData
         {
             get { return SerializeHelper.SerializeItem(serviceData); }
             // A null or whitespace-only value yields an empty EkoTekServiceData rather than null,
@@ -39,7 +39,7 @@ namespace App.Schematics
 
         private void btnEditUnassocPager_Click(object sender, EventArgs e)
         {
-            // Guards the case where SerializedServiceData was never set; clicking then does
+            // Guards the case where ServiceData was never set; clicking then does
             // nothing, not even the message.
             if (serviceData == null)
                 return;

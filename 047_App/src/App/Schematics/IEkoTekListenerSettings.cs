@@ -3,11 +3,11 @@ namespace App.Schematics
     using System.Xml.Serialization;
 
     /// <summary>
-    /// A settings contract that exposes only a settable Title.
+    /// A service data editor: the serialized service data it shows and edits.
     /// </summary>
     public interface IEkoTekListenerSettings
     {
-        string Title { get; set; }
+        string ServiceData { get; set; }
 
     }
 }

@@ -15,7 +15,7 @@ namespace App.Schematics
 {
     /// <summary>
     /// Edits an instance of T in a property grid and round-trips it to text through
-    /// SerializedObject. T needs a public parameterless constructor, because empty or unreadable
+    /// ServiceData. T needs a public parameterless constructor, because empty or unreadable
     /// text is replaced by a new default instance.
     /// </summary>
     public class ObjectEditor<T> : UserControl, IEkoTekListenerSettings where T : class
@@ -53,7 +53,7 @@ namespace App.Schematics
 
             }
         }
-        public string SerializedObject
+        public string ServiceData
         {
             get
             {
