@@ -152,7 +152,7 @@ namespace App.Schematics
             // The instance is re-read by ID, which replaces the object graph. Any references held
             // to old step instances are now stale, and the node list is rebuilt from the new
             // graph.
-            this.m_guardTour = ClientContext.ClientSession.DataServices.GetObjectById<GuardTourInstance>(this.m_guardTour.ID);
+            this.m_guardTour = ClientContext.ClientSession.DataServices.GetSpecificEntity<GuardTourInstance>(this.m_guardTour.ID);
             // The focused record is captured before RebuildStepNodes clears the list. It is then
             // found again by its ID string, which comes from the step definition, so it survives
             // the reload.
@@ -535,7 +535,7 @@ namespace App.Schematics
             }
 
             List<IntegratedDeviceWithAssociation> cameras = ClientContext.ClientSession.Services.IntegrationServices.GetAssociatedDevices(GuardTourHelper.GetCCTVEntities(step).Select(x => new TypedIdentifier(x)).ToList(), true).Distinct().ToList();
-            cameras.ForEach(c => global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), c.Device, false));
+            cameras.ForEach(c => Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), c.Device, false));
             return cameras;
         }
 

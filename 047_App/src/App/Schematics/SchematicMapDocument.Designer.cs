@@ -42,7 +42,7 @@ namespace App.Schematics
         /// <summary>
         /// Persistence that is attached to the state models of this map.
         /// </summary>
-        private global::Singletons.RemotePersistenceContext ThisPersistenceContext;
+        private Singletons.RemotePersistenceContext ThisPersistenceContext;
 
         /// <summary>
         /// Set when an element position could not be written because its entity has no state.
@@ -116,7 +116,7 @@ namespace App.Schematics
 
         public virtual void AssignMap(SchematicMap schematicMap)
         {
-            ThisPersistenceContext = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            ThisPersistenceContext = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             if (UpgradeMapToCurrentVersion(schematicMap) || ConvertUnsupportedMapElements(schematicMap))
             {
@@ -1134,7 +1134,7 @@ namespace App.Schematics
                     loc.YPosition = ed.VecGPSPosition.Y;
                     loc.ZPosition = avgZ;
 
-                    ClientContext.ClientSession.DataServices.SaveEntity(loc);
+                    ClientContext.ClientSession.DataServices.SaveObject(loc);
                 }
             }
         }
@@ -1155,7 +1155,7 @@ namespace App.Schematics
                 return;
 
             loc.Bounds = coords;
-            ClientContext.ClientSession.DataServices.SaveEntity(loc);
+            ClientContext.ClientSession.DataServices.SaveObject(loc);
         }
 
         private void UpdateFieldOfViewPosition(IFieldOfViewProvider loc, Element ed, LocationConverter locationConverter, double avgZ)
@@ -1190,7 +1190,7 @@ namespace App.Schematics
                 return;
 
             loc.FieldsOfView = fovCoords;
-            ClientContext.ClientSession.DataServices.SaveEntity(loc);
+            ClientContext.ClientSession.DataServices.SaveObject(loc);
         }
         
         private ILocationProvider GetLocationProvider(SchematicObjectInfo element)
@@ -1333,7 +1333,7 @@ namespace App.Schematics
                 .Select(d => d.ElementPresenterId)
                 .Distinct();
 
-            List<SchematicBaseElementPresenter> presenters = ClientContext.ClientSession.DataServices.ListAll<SchematicBaseElementPresenter>().Where(Filter.AnyOf("ID", presenterIds)).List();
+            List<SchematicBaseElementPresenter> presenters = ClientContext.ClientSession.DataServices.GetList<SchematicBaseElementPresenter>().Where(Filter.AnyOf("ID", presenterIds)).List();
 
             if (CurrentSchematic.ElementPresenter != null && !presenters.Any(CurrentMapPresenterPredicate))
             {
@@ -1459,7 +1459,7 @@ namespace App.Schematics
         {
             foreach (var v in updates)
             {
-                global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), v.Value, false);
+                Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), v.Value, false);
                 ConcurrentDbObjectCache.TryAdd(v.Key, v.Value);
             }
         }

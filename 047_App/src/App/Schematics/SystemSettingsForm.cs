@@ -34,7 +34,7 @@ namespace App.Schematics
         {
             // Uses the first stored settings record, falling back to the server's settings when
             // the query returns none.
-            m_oSystemSettings = ClientContext.ClientSession.DataServices.InitialQuery<SystemSettings>().FirstResult();
+            m_oSystemSettings = ClientContext.ClientSession.DataServices.CreateQuery<SystemSettings>().FirstResult();
             if (m_oSystemSettings == null)
             {
                 m_oSystemSettings = ClientContext.ClientSession.Services.UtilityServices.GetSystemSettings();
