@@ -32,8 +32,7 @@ namespace IXLAVO.Integriti.DbObjects
 			Granted,
 
 			[IRDescription("Denied")]
-			Denied,
-			Waiting = Pending
+			Denied
 		}
 
 		/// <summary>

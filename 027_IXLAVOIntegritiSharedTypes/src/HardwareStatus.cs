@@ -27,7 +27,6 @@ namespace IXLAVO.Integriti.SharedTypes
         [IRDescription("Synchronizing (Write)")]
         Synchronizing_Out,
         [IRDescription("Synchronizing (Read)")]
-        Synchronizing_In,
-        UNKNOWN = None
+        Synchronizing_In
     }
 }
