@@ -91,6 +91,11 @@ namespace IXLAVO.Integriti.DbObjects
 		/// </summary>
 		[IRDescription("Allegion"), RequiredFirmwareVersion("22.2")]
 		Allegion = 11,
+
+		// Names the client's reader image list uses, one for each value from 1 in order (not
+		// pinned down by the callers).
+		Reader = OnboardWiegand, ReaderFixed = UnibusDoorModule, Card = Sifer, LCD = OSDP,
+		CardFormat = Salto, BLE = Aperio,
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
@@ -116,6 +121,7 @@ namespace IXLAVO.Integriti.DbObjects
 		None = 0,
 		[IRDescription("Read Only at Terminals")]
 		ReadOnlyPanelEntity = 1,
+		ReadOnlyAtTerminals = ReadOnlyPanelEntity,
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
@@ -707,6 +713,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDescription("Integration Server 32bit")]
 		CCTVServer32 = 5,
 		ApplicationServer = AppServer,
+		PanelServer = ControllerServer, IntegrationServer = CCTVServer64,
 	}
 
 

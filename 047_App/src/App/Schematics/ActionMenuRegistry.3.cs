@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.Helper;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.Interfaces;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
 using IXLAVO.Util;
@@ -22,7 +20,7 @@ namespace App.Schematics
         {
             // First() throws if no SystemSettings record exists. Table names that don't resolve to
             // a type are skipped. Grouping lets each entity's config be fetched once.
-            var extraConfigs = from d in ClientContext.ClientSession.DataServices.GetAll<SystemSettings>().First().ExtraColumns
+            var extraConfigs = from d in ClientContext.ClientSession.DataServices.ListAll<SystemSettings>().First().ExtraColumns
                 let type = ReflectionHelper.GetType(d.TableName)
                 where type != null
                 group d by type;

@@ -8,33 +8,18 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.Data.Mask;
 using IXLAVO.Integriti.Client;
-using IXLAVO.Integriti.Client.UI.Diagnostics;
-using IXLAVO.Integriti.Client.UI.Dialogs;
-using IXLAVO.Integriti.Client.UI.DataCache;
-using IXLAVO.Integriti.Client.UI.Tools;
-using IXLAVO.Integriti.Client.UI.EntityControls;
-using IXLAVO.Integriti.Client.UI.EntityControls.Designer;
-using IXLAVO.Integriti.Client.UI.EntityControls.Selector;
-using IXLAVO.Integriti.Client.UI.EntityServices;
-using IXLAVO.Integriti.Client.UI.EntityTypeDescriptors;
-using IXLAVO.Integriti.Client.UI.Wizard;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Reports;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Cache;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.UI.Dialogs;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Client.UI;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
-using IXLAVO.Integriti.Client.PagedList;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.Utils.Extensions;
-using IXLAVO.Integriti.Client.UI.Repository;
-using IXLAVO.Integriti.Client.UI.RepositoryItems.Selectors;
 using SystemInputCategory = IXLAVO.Integriti.Reports.SystemInputMapping.SystemInputCategory;
 
 namespace App.Schematics
@@ -239,7 +224,7 @@ namespace App.Schematics
             // This replaces the checked set with every module that passes the filter, so any
             // manual ticks are lost.
             m_modules.SetCheckedIds(
-                 ClientContext.ClientSession.DataServices.GetAll<LANModuleBase>().Where(filter).List().Select(module => module.ID));
+                 ClientContext.ClientSession.DataServices.ListAll<LANModuleBase>().Where(filter).List().Select(module => module.ID));
         }
 
         private void rdoModules_SelectedIndexChanged(object sender, EventArgs e)
@@ -266,7 +251,7 @@ namespace App.Schematics
                 agg.SubExpressions.Add(noneOfAlarmMask);
             }
 
-            m_systemInputs = ClientContext.ClientSession.DataServices.GetAll<Input>().Where(agg).List();
+            m_systemInputs = ClientContext.ClientSession.DataServices.ListAll<Input>().Where(agg).List();
         }
 
         private void AnalyseSelectedModules(object sender, EventArgs e)

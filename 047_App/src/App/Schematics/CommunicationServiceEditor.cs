@@ -7,7 +7,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Logging;
-using IXLAVO.UI.UserDialogServices;
 using IXLAVO.Util;
 
 namespace App.Schematics
@@ -131,7 +130,7 @@ namespace App.Schematics
                 m_communicationService.Status = new IXLAVO.Integriti.DbObjects.Communication.CommunicationServiceStatus( m_communicationService );
             }
             m_communicationService.Status.ServiceData = serviceData;
-            ClientContext.ClientSession.DataServices.Save( m_communicationService.Status );
+            ClientContext.ClientSession.DataServices.SaveEntity( m_communicationService.Status );
         }
 
         public ValidationOutcome GetLayoutOptions()

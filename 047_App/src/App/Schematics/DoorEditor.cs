@@ -290,7 +290,7 @@ namespace App.Schematics
             if (m_dbo.IsNew())
             {
                 // New doors default to the first DoorType returned, or null when there are none.
-                integritiConfig.DoorType = ClientContext.ClientSession.DataServices.GetEntitiesOfType<DoorType>().FirstOrDefault();
+                integritiConfig.DoorType = ClientContext.ClientSession.DataServices.ListAll<DoorType>().FirstOrDefault();
             }
 
             //setup the data binding for the door programming editor
@@ -310,7 +310,7 @@ namespace App.Schematics
                 m_doorReaderAssociation = ClientContext.ClientSession.Services.SpecializedEditorServices.GetDoorReaderAssociations(m_dbo.ID);
 
                 //Use a PersistenceContext to intercept the changes to the module
-                var doorReaderPersistenceContext = new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+                var doorReaderPersistenceContext = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
                 if (this.m_doorReaderAssociation.Module != null)
                 {
                     ORMUtilities.SetPersistenceContext(this.m_doorReaderAssociation.Module, doorReaderPersistenceContext);

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using IXLAVO.Integriti.Client.PagedList;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.Scheduler.Actions;
 using IXLAVO.ORM;
@@ -61,12 +60,12 @@ namespace App.Schematics
             // The definition is fetched only when an ID is stored; otherwise AlertDefinition is
             // left as it was.
             if (m_escalateAlertTaskAction.AlertDefinitionID != null)
-                m_escalateAlertTaskAction.AlertDefinition = ClientContext.ClientSession.DataServices.GetObject<AlertDefinition>(m_escalateAlertTaskAction.AlertDefinitionID.ID);
+                m_escalateAlertTaskAction.AlertDefinition = ClientContext.ClientSession.DataServices.GetObjectById<AlertDefinition>(m_escalateAlertTaskAction.AlertDefinitionID.ID);
 
             // With no group IDs the server query is skipped and AlertGroups is left unchanged.
             if (m_escalateAlertTaskAction.GroupIDs.Count > 0)
             {
-                m_escalateAlertTaskAction.AlertGroups = ClientContext.ClientSession.DataServices.GetList<AlertGroup>()
+                m_escalateAlertTaskAction.AlertGroups = ClientContext.ClientSession.DataServices.ListAll<AlertGroup>()
                     .Where(Filter.AnyOf("ID", m_escalateAlertTaskAction.GroupIDs)).List();
             }
 

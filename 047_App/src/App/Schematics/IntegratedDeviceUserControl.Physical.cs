@@ -18,8 +18,6 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraNavBar;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.UserCodes.Client;
-using IXLAVO.SIFER.HardwareInterface;
 using IXLAVO.UI;
 using IXLAVO.Util;
 using System.Data;
@@ -30,7 +28,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using System.Runtime.CompilerServices;
-using IXLAVO.Integriti.Client.PagedList;
 using DevExpress.XtraPrintingLinks;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Integration.Common;
@@ -349,7 +346,7 @@ namespace App.Schematics
         protected void SaveDevice()
         {
             GetMarginOptions();
-            ClientContext.ClientSession.DataServices.Save(device);
+            ClientContext.ClientSession.DataServices.SaveEntity(device);
         }
 
         protected void RefreshDevice()
@@ -375,7 +372,7 @@ namespace App.Schematics
 
         protected void ReloadDevice()
         {
-            var newDevice = ClientContext.ClientSession.DataServices.Get<IXLAVO.Integriti.DbObjects.IntegratedDevice>(device.ID);
+            var newDevice = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.IntegratedDevice>(device.ID);
             // State is copied into the existing DataSource object instead of replacing it, which
             // keeps existing bindings to the device object. The plugin is then reloaded against
             // the new state.

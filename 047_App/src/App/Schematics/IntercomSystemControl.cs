@@ -6,7 +6,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.Integration.IntegritiInterface.RPCInterface;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.Integration.Common.DTO;
@@ -102,7 +101,7 @@ namespace App.Schematics
 
         internal void SetIntercomSystem(Guid operationalGuid)
         {
-            m_device = ClientContext.ClientSession.DataServices.GetObject<IntercomSystemDevice>(operationalGuid);
+            m_device = ClientContext.ClientSession.DataServices.GetObjectById<IntercomSystemDevice>(operationalGuid);
             // The ToList runs the query once and keeps the result, so later Contains checks test
             // that list and send no further queries; the Select over it is still lazy.
             m_endpointGuids = ClientContext.ClientSession.DataServices.Query<IntercomPointDevice>()
@@ -1155,7 +1154,7 @@ namespace App.Schematics
         {
             // The device is fetched again because Status is read from the object as it was when
             // loaded, not updated live.
-            m_device = ClientContext.ClientSession.DataServices.GetObject<IntercomSystemDevice>(m_device.ID);
+            m_device = ClientContext.ClientSession.DataServices.GetObjectById<IntercomSystemDevice>(m_device.ID);
             labelItemStatus.Text = m_device.Status.Status;
         }
 

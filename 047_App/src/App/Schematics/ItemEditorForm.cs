@@ -24,7 +24,6 @@ using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
-using IXLAVO.UI.DevExpressComponents;
 using IXLAVO.Util;
 
 namespace App.Schematics
@@ -221,7 +220,7 @@ namespace App.Schematics
 			bool enabled = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Save) && !itemType.IsAbstract;
 			bool enabled2 = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Add) && !itemType.IsAbstract;
 			bool enabled3 = entityInfo != null && !entityInfo.CanModifyItem.HasFlag(ModifyItemEnum.Delete) && !itemType.IsAbstract;
-			bool flag = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissionsSummary(typeof(EditorLayoutSet)).Edit;
+			bool flag = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EditorLayoutSet)).Edit;
 			bool flag2 = AuditAttribute.IsAudited(itemType);
 			m_navBarSave.Visibility = (enabled ? BarItemVisibility.Always : BarItemVisibility.Never);
 			m_navBarDelete.Visibility = (enabled3 ? BarItemVisibility.Always : BarItemVisibility.Never);
@@ -391,7 +390,7 @@ namespace App.Schematics
 					CurrentObject = value;
 					if (CurrentObject is DBObject)
 					{
-						DevicePersistence.SaveDevice(new DevicePersistence(ClientContext.ClientSession.Services.DefaultPersistenceContext), CurrentObject, false);
+						global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), CurrentObject, false);
 					}
 					UpdateNavigationState();
 					// Command buttons need a handle. Without one they are built later in
@@ -756,7 +755,7 @@ namespace App.Schematics
 				{
 					return false;
 				}
-				ClientContext.ClientSession.DataServices.Delete(CurrentObject);
+				ClientContext.ClientSession.Services.DataServices.Delete(CurrentObject.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(CurrentObject));
 				return true;
 			}
 			catch (Exception ex)
@@ -799,7 +798,7 @@ namespace App.Schematics
 				{
 					using (new WaitFormScope(this, TS.Translate("Saving"), TS.TranslateFS("Saving '{0}', please wait...", CurrentObject)))
 					{
-						ClientContext.ClientSession.DataServices.SaveObject(CurrentObject);
+						ClientContext.ClientSession.DataServices.SaveEntity(CurrentObject);
 					}
 				}
 				(EditControl as IntegrationDeviceEditor)?.CheckLicensing();
@@ -975,7 +974,7 @@ namespace App.Schematics
 				// Editors without layout support hide the button.
 				if (EditControl is ILayoutEditor)
 				{
-					((ILayoutEditor)EditControl).SetCustomizationAllowed(ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetTypePermissionsSummary(typeof(EditorLayoutSet)).Edit);
+					((ILayoutEditor)EditControl).SetCustomizationAllowed(ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EditorLayoutSet)).Edit);
 				}
 				else
 				{
