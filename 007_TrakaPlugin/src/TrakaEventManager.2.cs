@@ -8,6 +8,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System.Text;
 using AssemblyMetadata;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TrakaPlugin
 {
@@ -82,7 +83,7 @@ namespace TrakaPlugin
       }
       catch (Exception ex)
       {
-        _logger.Logger($"Failed to register update module for controller {_deviceInfo}.", ex);
+        _logger.WriteExceptionToLog($"Failed to register update module for controller {_deviceInfo}.", ex);
         Shutdown();
         return;
       }
@@ -111,7 +112,7 @@ namespace TrakaPlugin
         }
         catch (Exception ex)
         {
-          _logger.Logger($"Failed to delete realtime module {_trakaModule.Id}.", ex);
+          _logger.WriteExceptionToLog($"Failed to delete realtime module {_trakaModule.Id}.", ex);
         }
       }
 
@@ -124,11 +125,11 @@ namespace TrakaPlugin
 
     private void ReconnectionThreadFunction()
     {
-      _logger.Logger(LogLevel.Debug, $"Reconnection thread started for controller {_deviceInfo} on {_running}");
+      _logger.WriteToLog(LogLevel.Debug, $"Reconnection thread started for controller {_deviceInfo} on {_running}");
 
       while (_running)
       {
-        _logger.Logger(LogLevel.Debug, $"Attempting to update realtime module {_trakaModule?.Id ?? "none"}.");
+        _logger.WriteToLog(LogLevel.Debug, $"Attempting to update realtime module {_trakaModule?.Id ?? "none"}.");
 
         try
         {
@@ -136,7 +137,7 @@ namespace TrakaPlugin
         }
         catch (Exception ex)
         {
-          _logger.Logger($"Failed to update realtime module {_trakaModule?.Id}.", ex);
+          _logger.WriteExceptionToLog($"Failed to update realtime module {_trakaModule?.Id}.", ex);
         }
 
         _reconnectTrigger.WaitOne(_systemData.Settings.ReconnectionInterval * 1000);
@@ -160,7 +161,7 @@ namespace TrakaPlugin
         return;
       }
 
-      _logger.Logger(LogLevel.Warning, $"Unhandled Traka Event: {realtimeEventArgs.Value.GetType().Name} {realtimeEventArgs.Value}, from {_deviceInfo} device");
+      _logger.WriteToLog(LogLevel.Warning, $"Unhandled Traka Event: {realtimeEventArgs.Value.GetType().Name} {realtimeEventArgs.Value}, from {_deviceInfo} device");
     }
 
     /// <summary>
@@ -290,7 +291,7 @@ namespace TrakaPlugin
       TrakaEventDefinition eventDefinition;
       if (eventId == null || _systemData.TrakaEventDefinitions == null || !_systemData.TrakaEventDefinitions.TryGetValue(eventId, out eventDefinition))
       {
-        _logger.Logger(LogLevel.Warning, "Event ID " + eventId + " not found in proxy.");
+        _logger.WriteToLog(LogLevel.Warning, "Event ID " + eventId + " not found in proxy.");
         return openAndClosed ? Transitions.CustomNonASDPlugin_OpenDoor: Transitions.CustomNonASDPlugin;
       }
 

@@ -132,7 +132,7 @@ namespace TrakaPlugin
                 }
                 catch (Exception ex)
                 {
-                    this._logSting.LogError(
+                    this._logSting.WriteExceptionToLog(
                         $"[TrakaIntegrationInterface] Caught Exception trying to Connect to {_deviceInfo.DisplayName}:",ex);
                     // _trakaModule is already set here, so Shutdown still attempts RemoveModule;
                     // _stopEvent is still null, so no Set happens.
@@ -175,7 +175,7 @@ namespace TrakaPlugin
                 }
                 catch (Exception e)
                 {
-                    this._logSting.LogError($"[TrakaIntegrationInterface] Caught Exception trying to Connect to {_trakaModule.GetUUID()}:", e);
+                    this._logSting.WriteExceptionToLog($"[TrakaIntegrationInterface] Caught Exception trying to Connect to {_trakaModule.GetUUID()}:", e);
                 }
             }
             
@@ -193,12 +193,12 @@ namespace TrakaPlugin
         /// </summary>
         private void MonitorThreadProcedure()
         {
-            this._logSting.Log(LogLevel.Information, $"[TrakaIntegrationInterface] {_deviceInfo.DisplayName}: _isRunning: {_isRunning}");
+            this._logSting.WriteToLog(LogLevel.Information, $"[TrakaIntegrationInterface] {_deviceInfo.DisplayName}: _isRunning: {_isRunning}");
             // Shutdown clears _isRunning and then sets _stopEvent, so the wait ends at once
             // instead of running the full delay. The delay is in seconds, so 30 waits 30000 ms.
             while (this._isRunning)
             {
-                this._logSting.Log(LogLevel.Information, $"[TrakaIntegrationInterface] {this._trakaModule?.GetUUID() ?? "null"}: sending refresh event");
+                this._logSting.WriteToLog(LogLevel.Information, $"[TrakaIntegrationInterface] {this._trakaModule?.GetUUID() ?? "null"}: sending refresh event");
                 try
                 {
                     // A failed refresh is logged and the loop keeps going, so one error does not
@@ -207,7 +207,7 @@ namespace TrakaPlugin
                 }
                 catch (Exception e)
                 {
-                    this._logSting.LogError($"[TrakaIntegrationInterface] {this._trakaModule?.GetUUID()}: sending refresh event:", e);
+                    this._logSting.WriteExceptionToLog($"[TrakaIntegrationInterface] {this._trakaModule?.GetUUID()}: sending refresh event:", e);
                 }
                 // Wait 
                 this._stopEvent.WaitOne(this._onlineData.Settings.MonitoringDelayInSeconds * 1000);
@@ -236,7 +236,7 @@ namespace TrakaPlugin
                 ProcessOfflineEvent(offlineEvent);
                 return ; // Exit trhe process data function:
             }
-            _logSting.Log(LogLevel.Warning, $"[TrakaIntegrationInterface] {realtimeEventArgs.Value.GetType().Name} : {realtimeEventArgs.Value} not supported from  {_deviceInfo.DisplayName}");
+            _logSting.WriteToLog(LogLevel.Warning, $"[TrakaIntegrationInterface] {realtimeEventArgs.Value.GetType().Name} : {realtimeEventArgs.Value} not supported from  {_deviceInfo.DisplayName}");
 
         }
         
@@ -410,13 +410,13 @@ namespace TrakaPlugin
             if (trakaEvent == null || _onlineData?.EventDefinitions == null ||!_onlineData.EventDefinitions.TryGetValue(trakaEvent, out var eventDef))
             {
                 // no definition
-                _logSting.Log(LogLevel.Warning, $"No traka event definition found for event id:{trakaEvent} while processing queued events in monitor");
+                _logSting.WriteToLog(LogLevel.Warning, $"No traka event definition found for event id:{trakaEvent} while processing queued events in monitor");
                 // Realtime events never pass grant, so an unmatched realtime event always becomes
                 // TrakaGenericDenyAccess; offline events use their Granted value.
                 return grant == false ? Transitions.TrakaGenericDenyAccess : Transitions.TrakaGenericGrantAccess;
             }
             
-            _logSting.Log(LogLevel.Debug, $"Processing Traka Gen Event {trakaEvent}({eventDef.Name})");
+            _logSting.WriteToLog(LogLevel.Debug, $"Processing Traka Gen Event {trakaEvent}({eventDef.Name})");
             
             // int.Parse throws FormatException for a non-numeric GenericEventId; the exception
             // leaves this method, so ReportReview is never reached for that event.

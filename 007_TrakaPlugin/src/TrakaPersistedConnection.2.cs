@@ -173,14 +173,14 @@ namespace TrakaPlugin
 			}
 
 			TrakaInstance trakaInstance = new TrakaInstance();
-			trakaInstance.DeviceID = deviceInfo.ID;
+			trakaInstance.Id = deviceInfo.ID;
 			trakaInstance.SystemData = trakaSystemData;
 			trakaInstance.StateData = trakaStateData;
-			trakaInstance.DeviceInfo = deviceInfo;
+			trakaInstance.Device = deviceInfo;
 
 			// Verbosity falls back to Info when the settings or their DeviceData section are
 			// absent.
-			trakaInstance.Logger = new IntegrationLogger(
+			trakaInstance.LoggingOracle = new IntegrationLogger(
 				TrakaPlugin.PluginName,
 				Host,
 				trakaSystemData?.DeviceData?.LogVerbositySetting ?? LogVerbosity.Info);
@@ -195,7 +195,7 @@ namespace TrakaPlugin
 
 		private static void SaveStateData(TrakaInstance instance)
 		{
-			Host.SetDeviceStateData(instance.DeviceID, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
+			Host.SetDeviceStateData(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
 		}
 
 		private static void UpdateLastRow(TrakaInstance instance, CacheUpdateArgs<long> args)
@@ -203,7 +203,7 @@ namespace TrakaPlugin
 			// The row id is updated in memory before the whole state is saved, so a restart
 			// resumes user sync after the last reported row.
 			instance.StateData.LastRowId = args.Value;
-			Host.SetDeviceStateData(instance.DeviceID, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
+			Host.SetDeviceStateData(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
 		}
 
 		/// Begins the Traka connection for a Traka device
@@ -232,31 +232,31 @@ namespace TrakaPlugin
 				// before the next attempt.
 				StartManagers(instance);
 				started = true;
-				instance.Logger.LogConnected(instance.DeviceInfo);
+				instance.LoggingOracle.LogConnected(instance.Device);
 			}
 			catch (Exception ex)
 			{
-				instance.Logger.LogConnectionFailed(instance.DeviceInfo, ex);
+				instance.LoggingOracle.LogConnectionFailed(instance.Device, ex);
 			}
 			return started;
 		}
 
 		private static void StartManagers(TrakaInstance instance)
 		{
-			ITrakaConnection connection = TrakaConnectionManager.GetConnection(instance.DeviceInfo);
+			ITrakaConnection connection = TrakaConnectionManager.GetConnection(instance.Device);
 			if (instance.SystemData.DeviceData.EnableUserSync)
 			{
-				instance.UserSyncManager = new TrakaUserSyncManager(instance.DeviceID, instance.IntegritiAPI, Host, instance.DeviceInfo.Name, instance.Logger, instance.DeviceInfo, instance.SystemData, instance.StateData, connection);
+				instance.UserSyncManager = new TrakaUserSyncManager(instance.Id, instance.IntegritiAPI, Host, instance.Device.Name, instance.LoggingOracle, instance.Device, instance.SystemData, instance.StateData, connection);
 				instance.UserSyncManager.RowUpdated += instance.RowUpdateEvent;
 				instance.UserSyncManager.StateDataChanged += instance.PersistStateData;
 				instance.UserSyncManager.Start(instance.StateData.LastRowId);
 			}
 			if (instance.SystemData.DeviceData.EnableEvents)
 			{
-				instance.EventManager = new TrakaEventManager(instance.DeviceInfo, instance.Logger, instance.SystemData, instance.IntegritiAPI, connection);
+				instance.EventManager = new TrakaEventManager(instance.Device, instance.LoggingOracle, instance.SystemData, instance.IntegritiAPI, connection);
 				instance.EventManager.Start();
 			}
-			instance.Logger.LogStarted(instance.DeviceInfo);
+			instance.LoggingOracle.LogStarted(instance.Device);
 		}
 
 		private static void RetryPendingConnections(object state)
@@ -271,9 +271,9 @@ namespace TrakaPlugin
 					{
 						if (TryStartInstance(current))
 						{
-							s_pendingConnections.Remove(current.DeviceID);
-							s_activePersistedConnections[current.DeviceID] = current;
-							current.Logger.LogReconnected(current.DeviceInfo);
+							s_pendingConnections.Remove(current.Id);
+							s_activePersistedConnections[current.Id] = current;
+							current.LoggingOracle.LogReconnected(current.Device);
 						}
 						else
 						{
@@ -310,7 +310,7 @@ namespace TrakaPlugin
 			TrakaInstance instance = activeInstance ?? pendingInstance;
 			if (instance != null)
 			{
-				instance.Logger.LogStopped(instance.DeviceInfo);
+				instance.LoggingOracle.LogStopped(instance.Device);
 			}
 		}
 
@@ -328,7 +328,7 @@ namespace TrakaPlugin
 			{
 				instance.EventManager.Stop();
 			}
-			TrakaConnectionManager.Disconnect(instance.DeviceID);
+			TrakaConnectionManager.Disconnect(instance.Id);
 		}
 
 		private static void QueueReconnect(TrakaInstance instance, bool connectionLost)
@@ -336,16 +336,16 @@ namespace TrakaPlugin
 			StopManagers(instance);
 			if (connectionLost)
 			{
-				instance.Logger.LogConnectionLost(instance.DeviceInfo);
+				instance.LoggingOracle.LogConnectionLost(instance.Device);
 			}
 			// Only an active device is queued, so a device already stopped or pending is not put
 			// back.
-			if (s_activePersistedConnections.ContainsKey(instance.DeviceID))
+			if (s_activePersistedConnections.ContainsKey(instance.Id))
 			{
-				s_activePersistedConnections.Remove(instance.DeviceID);
+				s_activePersistedConnections.Remove(instance.Id);
 				lock (s_pendingLock)
 				{
-					s_pendingConnections[instance.DeviceID] = instance;
+					s_pendingConnections[instance.Id] = instance;
 				}
 				// The first retry runs after 10 seconds, then every 60 seconds; each new queue
 				// restarts that countdown.

@@ -61,8 +61,8 @@ namespace TrakaPlugin
                 ConnectionId = deviceInfo.Id,
                 SystemData = systemData,
                 StateData = stateData,
-                DeviceInfo = deviceInfo,
-                LogHelper = LogHelper.Initialise(TrakaPlugin.VERSION, HostInterface, systemData?.DeviceData()?.LogVerbosity() ?? LogVerbosity.Basic)
+                Device = deviceInfo,
+                LoggingOracle = LogHelper.Initialise(TrakaPlugin.VERSION, HostInterface, systemData?.DeviceData()?.LogVerbosity() ?? LogVerbosity.Basic)
             };
 
             // The handlers are stored on the instance so that DisposeConnection can unsubscribe
@@ -107,13 +107,13 @@ namespace TrakaPlugin
             {
                 if (CreateConnectionInstance(trakaInstance))
                 {
-                    trakaInstance.LogHelper.LogStarted(trakaInstance.DeviceInfo);
+                    trakaInstance.LoggingOracle.LogStarted(trakaInstance.Device);
                     return true;
                 }
             }
             catch (Exception e)
             {
-                trakaInstance.LogHelper.LogStartFailed(trakaInstance.DeviceInfo, e);
+                trakaInstance.LoggingOracle.LogStartFailed(trakaInstance.Device, e);
             }
 
             return false;
@@ -121,18 +121,18 @@ namespace TrakaPlugin
 
         private static bool CreateConnectionInstance(TrakaInstance trakaInstance)
         {
-            ITrakaConnection trakaConnection = TrakaConnectionManager.GetConnection(trakaInstance.DeviceInfo);
+            ITrakaConnection trakaConnection = TrakaConnectionManager.GetConnection(trakaInstance.Device);
             if (trakaConnection == null)
             {
                 // With no connection, the device is marked GeneralError and no managers are
                 // created, so the caller treats this as a failed start.
-                trakaInstance.LogHelper.SetDeviceState(trakaInstance.DeviceInfo.Id, DeviceState.GeneralError, SystemState.GetErrorState(DeviceState.GeneralError));
+                trakaInstance.LoggingOracle.SetDeviceState(trakaInstance.Device.Id, DeviceState.GeneralError, SystemState.GetErrorState(DeviceState.GeneralError));
                 return false;
             }
 
             if (trakaInstance.SystemData.DeviceData().SyncEvents)
             {
-                trakaInstance.EventManager = new TrakaEventManager(trakaInstance.ConnectionId, trakaInstance.IntegritiAPI, HostInterface, trakaInstance.DeviceInfo.TrakaDeviceId(), trakaInstance.LogHelper, trakaInstance.DeviceInfo, trakaInstance.SystemData, trakaInstance.StateData, trakaConnection);
+                trakaInstance.EventManager = new TrakaEventManager(trakaInstance.ConnectionId, trakaInstance.IntegritiAPI, HostInterface, trakaInstance.Device.TrakaDeviceId(), trakaInstance.LoggingOracle, trakaInstance.Device, trakaInstance.SystemData, trakaInstance.StateData, trakaConnection);
                 trakaInstance.EventManager.RowUpdated += trakaInstance.RowUpdateEvent;
                 trakaInstance.EventManager.StateDataChanged += trakaInstance.PersistStateData;
                 // This runs after the handlers are attached, so the manager resumes from the saved
@@ -142,12 +142,12 @@ namespace TrakaPlugin
 
             if (trakaInstance.SystemData.DeviceData().SyncUsers)
             {
-                trakaInstance.UserSyncManager = new TrakaUserSyncManager(trakaInstance.DeviceInfo, trakaInstance.LogHelper, trakaInstance.SystemData, trakaInstance.IntegritiAPI, trakaConnection);
+                trakaInstance.UserSyncManager = new TrakaUserSyncManager(trakaInstance.Device, trakaInstance.LoggingOracle, trakaInstance.SystemData, trakaInstance.IntegritiAPI, trakaConnection);
                 trakaInstance.UserSyncManager.Start();
             }
 
-            trakaInstance.LogHelper.LogConnected(trakaInstance.DeviceInfo);
-            trakaInstance.LogHelper.SetDeviceState(trakaInstance.DeviceInfo.Id, DeviceState.Good, SystemState.GetHealthyState());
+            trakaInstance.LoggingOracle.LogConnected(trakaInstance.Device);
+            trakaInstance.LoggingOracle.SetDeviceState(trakaInstance.Device.Id, DeviceState.Good, SystemState.GetHealthyState());
             return true;
         }
 
@@ -174,7 +174,7 @@ namespace TrakaPlugin
             TrakaInstance connection = activePersistedConnection ?? inactivePersistedConnection;
             if (connection != null)
             {
-                connection.LogHelper.LogStopped(connection.DeviceInfo);
+                connection.LoggingOracle.LogStopped(connection.Device);
             }
         }
 
@@ -201,7 +201,7 @@ namespace TrakaPlugin
 
             if (logInactive)
             {
-                trakaInstance.LogHelper.LogInactive(trakaInstance.DeviceInfo);
+                trakaInstance.LoggingOracle.LogInactive(trakaInstance.Device);
             }
 
             //If the connection isn't in the active list then leave it dead!
@@ -235,7 +235,7 @@ namespace TrakaPlugin
                         {
                             _ = s_inactivePersistedConnections.Remove(persistedConnection.ConnectionId);
                             s_activePersistedConnections[persistedConnection.ConnectionId] = persistedConnection;
-                            persistedConnection.LogHelper.LogRestored(persistedConnection.DeviceInfo);
+                            persistedConnection.LoggingOracle.LogRestored(persistedConnection.Device);
                         }
                         else
                         {

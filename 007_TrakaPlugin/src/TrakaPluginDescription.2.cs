@@ -222,7 +222,7 @@ namespace TrakaPlugin
                     }
                     catch (System.Exception ex)
                     {
-                        logger.Warning("Failed to retrieve access groups for region " + trakaRegion.RegionName + " on device " + context.Name + ".", ex);
+                        logger.WriteExceptionToLog("Failed to retrieve access groups for region " + trakaRegion.RegionName + " on device " + context.Name + ".", ex);
                     }
                 }
             }
@@ -246,7 +246,7 @@ namespace TrakaPlugin
             }
             catch (System.Exception ex)
             {
-                logger.Warning("Failed to retrieve item access groups on device " + context.Name + ".", ex);
+                logger.WriteExceptionToLog("Failed to retrieve item access groups on device " + context.Name + ".", ex);
             }
             return itemAccessGroups;
         }
@@ -262,7 +262,7 @@ namespace TrakaPlugin
             }
             catch (System.Exception ex)
             {
-                logger.Warning("Failed to retrieve regions on device " + context.Name + ".", ex);
+                logger.WriteExceptionToLog("Failed to retrieve regions on device " + context.Name + ".", ex);
             }
             return regions;
         }
@@ -278,7 +278,7 @@ namespace TrakaPlugin
             }
             catch (System.Exception ex)
             {
-                logger.Warning("Failed to retrieve cabinet systems on device " + context.Name + ".", ex);
+                logger.WriteExceptionToLog("Failed to retrieve cabinet systems on device " + context.Name + ".", ex);
             }
             return cabinets;
         }
@@ -296,7 +296,7 @@ namespace TrakaPlugin
             }
             catch (System.Exception ex)
             {
-                logger.Warning("Failed to retrieve event definitions on device " + context.Name + ".", ex);
+                logger.WriteExceptionToLog("Failed to retrieve event definitions on device " + context.Name + ".", ex);
             }
             return events;
         }

@@ -198,7 +198,7 @@ namespace TrakaPlugin
                     }
                     catch (Exception ex)
                     {
-                        log.Error($"Error in GetAccessGroupsByRegionId '{region.GetId()}' [{deviceInfo.Common.FullName}]", ex);
+                        log.WriteExceptionToLog($"Error in GetAccessGroupsByRegionId '{region.GetId()}' [{deviceInfo.Common.FullName}]", ex);
                     }
                 }
             }
@@ -223,7 +223,7 @@ namespace TrakaPlugin
             }
             catch (Exception ex)
             {
-                log.Error($"Error in $GetAccessGroups[{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetAccessGroups[{deviceInfo.Common.FullName}]", ex);
             }
 
             return itemsToReturn;
@@ -244,7 +244,7 @@ namespace TrakaPlugin
             }
             catch (Exception ex)
             {
-                log.Error($"Error in $GetRegions[{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetRegions[{deviceInfo.Common.FullName}]", ex);
             }
 
             return itemsToReturn;
@@ -263,7 +263,7 @@ namespace TrakaPlugin
             }
             catch (Exception ex)
             {
-                log.Error($"Error in $GetCabinets[{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetCabinets[{deviceInfo.Common.FullName}]", ex);
             }
 
             return itemsToReturn;
@@ -282,7 +282,7 @@ namespace TrakaPlugin
             }
             catch (Exception ex)
             {
-                log.Error($"Error in $GetEvents [{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetEvents [{deviceInfo.Common.FullName}]", ex);
             }
 
             return itemsToReturn;

@@ -8,6 +8,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TrakaPlugin
 {
@@ -158,7 +159,7 @@ namespace TrakaPlugin
                     m_logOracle.Log("failed processing user entry: " + info, e);
                 }
             }
-            m_logOracle.Log(LogLevel.Debug, $"Finished processing {data.Count} data changes, with {additionsSucceeded}/{additions} additions, and {modificationsSucceeded}/{modifications} modifications succeeded.");
+            m_logOracle.WriteToLog(LogLevel.Debug, $"Finished processing {data.Count} data changes, with {additionsSucceeded}/{additions} additions, and {modificationsSucceeded}/{modifications} modifications succeeded.");
 
             // Sends any queued commands only after the whole batch has been handled.
             CommandProcessSendBacklog();
@@ -266,7 +267,7 @@ namespace TrakaPlugin
             // Written back only after a successful send, so a failed send leaves no new cache
             // entry.
             m_stateData.m_cachedUsers[user.ID] = cachedUser;
-            m_logOracle.Log(LogLevel.Debug, $"Successfully saved traka user {user.Name}.");
+            m_logOracle.WriteToLog(LogLevel.Debug, $"Successfully saved traka user {user.Name}.");
             return true;
         }
 
@@ -362,7 +363,7 @@ namespace TrakaPlugin
 
                 if (groupInfo == null)
                 {
-                    m_logOracle.Log(LogLevel.Verbose, $"User {groupObj.Name} has no custom field info.");
+                    m_logOracle.WriteToLog(LogLevel.Verbose, $"User {groupObj.Name} has no custom field info.");
                     continue;
                 }
 
@@ -375,7 +376,7 @@ namespace TrakaPlugin
 
                 if (!m_systemData.m_itemAccessGroups.TryGetValue(accessGroupName, out TrakaItemAccessGroup value))
                 {
-                    m_logOracle.Log(LogLevel.Warning, $"User {groupObj.Name} specifies an access group mapping with which device {m_deviceInfo.Name} has no knowledge of.");
+                    m_logOracle.WriteToLog(LogLevel.Warning, $"User {groupObj.Name} specifies an access group mapping with which device {m_deviceInfo.Name} has no knowledge of.");
                     continue;
                 }
 
@@ -405,7 +406,7 @@ namespace TrakaPlugin
                         }
                         else
                         {
-                            m_logOracle.Log(LogLevel.Warning,
+                            m_logOracle.WriteToLog(LogLevel.Warning,
                                 "Region " + regionName + " specified in configuration file, not found in device setup. User " + User.UserName + " has distinct regions: "
                                 + User.DistinctRegionsString + ".");
                         }
@@ -531,7 +532,7 @@ namespace TrakaPlugin
             // call reports failure.
             if (!m_stateData.m_cachedUsers.TryGetValue(user.ID, out cachedUser))
             {
-                m_logOracle.Log(LogLevel.Error, $"Cannot remove user {user.Name} - unknown Integriti.");
+                m_logOracle.WriteToLog(LogLevel.Error, $"Cannot remove user {user.Name} - unknown Integriti.");
                 return false;
             }
 
@@ -550,7 +551,7 @@ namespace TrakaPlugin
             {
                 // On a refused delete the user is still dropped from the cache, so later changes
                 // will treat them as new.
-                m_logOracle.Log(LogLevel.Info, $"Unable to send delete command for user {user.Name}. Will remove user from cached list of Traka users, and if this change was correct it will be deleted when traka announces its shut down.");
+                m_logOracle.WriteToLog(LogLevel.Info, $"Unable to send delete command for user {user.Name}. Will remove user from cached list of Traka users, and if this change was correct it will be deleted when traka announces its shut down.");
                 m_stateData.m_cachedUsers.Remove(user.ID);
                 return false;
             }
@@ -568,7 +569,7 @@ namespace TrakaPlugin
             }
             m_stateData.m_cachedUsers.Remove(user.ID);
 
-            m_logOracle.Log(LogLevel.Debug, $"Successfully deleted traka user {user.Name}.");
+            m_logOracle.WriteToLog(LogLevel.Debug, $"Successfully deleted traka user {user.Name}.");
 
             return true;
         }

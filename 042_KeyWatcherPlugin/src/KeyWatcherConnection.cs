@@ -489,7 +489,7 @@ namespace KeyWatcherPlugin
                     return new List<KWReporting.MW_Transaction>();
                 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -561,7 +561,7 @@ namespace KeyWatcherPlugin
                     if (recordCount == 1)
                     {
                         loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                        loggingOracle.LogReviewEvent("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                        loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                         return new List<KWAdminSite.MW_DataContractCommon>();
                     }
                     else
@@ -573,7 +573,7 @@ namespace KeyWatcherPlugin
                         return new List<KWAdminSite.MW_DataContractCommon>();
 
                     loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                    loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                     OnDisconnectHandler();
 
                     return new List<KWAdminSite.MW_DataContractCommon>();
@@ -636,7 +636,7 @@ namespace KeyWatcherPlugin
                     if (recordCount == 1)
                     {
                         loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                        loggingOracle.LogReviewEvent("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                        loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                         return new List<KWAdminSys.MW_DataContractCommon>();
                     }
                     else
@@ -648,7 +648,7 @@ namespace KeyWatcherPlugin
                         return new List<KWAdminSys.MW_DataContractCommon>();
 
                     loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                    loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                     OnDisconnectHandler();
                     return new List<KWAdminSys.MW_DataContractCommon>();
                 }
@@ -678,7 +678,7 @@ namespace KeyWatcherPlugin
                     return -1;
                 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
             return -1;
@@ -717,7 +717,7 @@ namespace KeyWatcherPlugin
                     return null;
 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -753,7 +753,7 @@ namespace KeyWatcherPlugin
                     return null;
 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -798,7 +798,7 @@ namespace KeyWatcherPlugin
                     return -1;
 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -839,7 +839,7 @@ namespace KeyWatcherPlugin
                     return false;
 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -869,7 +869,7 @@ namespace KeyWatcherPlugin
                     return false;
 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -896,7 +896,7 @@ namespace KeyWatcherPlugin
                     return false;
 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -921,7 +921,7 @@ namespace KeyWatcherPlugin
                     return false;
                 
                 loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 

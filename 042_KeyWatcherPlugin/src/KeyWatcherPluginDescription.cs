@@ -171,7 +171,7 @@ namespace KeyWatcherPlugin
             if (logger == null)
                logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Verbose);
 
-            logger.LogTransition("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.DeviceState, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.DeviceState, Levels.Error, DateTimeOffset.Now);
 
             instance.Shutdown();
             // ConnectionStatus.SetSessionState reads this entry with the indexer, which throws
@@ -247,7 +247,7 @@ namespace KeyWatcherPlugin
             // Host validity is checked only for the create command; cancel skips it.
             if (!pluginSystemData.ConnectionDetails.ValidForHost())
             {
-               logger.LogTransition("KeyWatcher Command Script Host Invalid", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+               logger.WriteReview("KeyWatcher Command Script Host Invalid", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
 
                throw new Exception("KeyWatcher Failed: Connection Configuration Arguments are Invalid for this Centre");
             }
@@ -361,17 +361,17 @@ namespace KeyWatcherPlugin
          KeyWatcherConnection connection = mDeviceConnections[deviceInfo.Id]?.Connection;
          if (connection == null || !connection.Started)
          {
-            logger.LogTransition("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
          else if (!connection.AddReservation(site.UniqueId, reservation, logger))
          {
-            logger.LogTransition("KeyWatcher Create Command Script - Failed - Failed to Execute Create Reservation Command: "
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Failed to Execute Create Reservation Command: "
                + key.Name + " User: " + user.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
-         logger.LogTransition("KeyWatcher Create Command Script - Executed Successfully: "
+         logger.WriteReview("KeyWatcher Create Command Script - Executed Successfully: "
                + key.Name + " User: " + user.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
          return true;
       }
@@ -385,7 +385,7 @@ namespace KeyWatcherPlugin
          KeyWatcherConnection connection = mDeviceConnections[deviceInfo.Id]?.Connection;
          if (connection == null || !connection.Started)
          {
-            logger.LogTransition("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
@@ -408,7 +408,7 @@ namespace KeyWatcherPlugin
             // is still started, but false is returned either way.
             if (connection.Started)
             {
-               logger.LogTransition("KeyWatcher Cancel Reservations Command Script - Failed - No Reservations Found: "
+               logger.WriteReview("KeyWatcher Cancel Reservations Command Script - Failed - No Reservations Found: "
                + key.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             }
             return false;
@@ -428,7 +428,7 @@ namespace KeyWatcherPlugin
                numberOfCancelled++;
             }
          }
-         logger.LogTransition(string.Format("KeyWatcher Cancel Reservations Command Script Executed: Cancelled {0} of {1} Reservations: {2} at {3}",
+         logger.WriteReview(string.Format("KeyWatcher Cancel Reservations Command Script Executed: Cancelled {0} of {1} Reservations: {2} at {3}",
              numberOfCancelled, reservationsToBeRemoved.Count, key.Name, site.Name), null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
 
          // Returns true once any matching reservation was found, however many were removed. With 3

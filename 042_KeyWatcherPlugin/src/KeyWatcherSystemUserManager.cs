@@ -10,6 +10,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using Transitions = IXLAVO.Integriti.Integration.Interface.Transitions;
 using SystemUser = KeyWatcherPlugin.KWAdminSys.MW_SystemUser;
 using KeyWatcherPlugin.KWAdminSys;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace KeyWatcherPlugin
 {
@@ -63,7 +64,7 @@ namespace KeyWatcherPlugin
                 //If the user already exists then update
                 if (systemOperatorIDDict.Keys.Contains(integritiUserID))
                 {
-                    loggingOracle.WriteMessage(LogLevel.Info,
+                    loggingOracle.WriteToLog(LogLevel.Info,
                         $"SystemUser {user} found in cache, updating." +
                         $" Preserving SystemUserID for {connectionDetails}, " +
                         $"potential issue is that DBs that were filled with test data in testing. " +
@@ -77,7 +78,7 @@ namespace KeyWatcherPlugin
 
                 if (connection == null || !connection.IsOnline())
                 {
-                    loggingOracle.WriteMessage(LogLevel.Warning,  $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
+                    loggingOracle.WriteToLog(LogLevel.Warning,  $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
                     return;
                 }
 
@@ -85,11 +86,11 @@ namespace KeyWatcherPlugin
 
                 if (newlyFoundUser == null)
                 {
-                    loggingOracle.WriteMessage(LogLevel.Info, $"Could not find any user similar to KeyWatcher user {user} in KeyWatcher after creation");
+                    loggingOracle.WriteToLog(LogLevel.Info, $"Could not find any user similar to KeyWatcher user {user} in KeyWatcher after creation");
                     return;
                 }
 
-                loggingOracle.WriteMessage(LogLevel.Info, $"Found User {user} in KeyWatcher");
+                loggingOracle.WriteToLog(LogLevel.Info, $"Found User {user} in KeyWatcher");
 
                 int message = newlyFoundUser.Number;
                 SystemUserDetails systemOperator = new SystemUserDetails(newlyFoundUser.ID, newlyFoundUser.Name + "|0x" + newlyFoundUser.Nickname, message);
@@ -112,7 +113,7 @@ namespace KeyWatcherPlugin
 
             if (connection == null || !connection.IsOnline())
             {
-                loggingOracle.WriteMessage(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
+                loggingOracle.WriteToLog(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
                 return false;
             }
 
@@ -140,7 +141,7 @@ namespace KeyWatcherPlugin
                         if (!currentUser.SiteIDs.Contains(siteID))
                             currentUser.SiteIDs.Add(siteID);
 
-                        loggingOracle.WriteMessage(LogLevel.Info, $"No changes for user {user} on device {deviceID}");
+                        loggingOracle.WriteToLog(LogLevel.Info, $"No changes for user {user} on device {deviceID}");
                         return true;
                     }
 
@@ -193,7 +194,7 @@ namespace KeyWatcherPlugin
                     return false;
                 }
 
-                loggingOracle.WriteMessage(LogLevel.Info, $"Added new user :{user} to KeyWatcher");
+                loggingOracle.WriteToLog(LogLevel.Info, $"Added new user :{user} to KeyWatcher");
 
                 //Updated the hashed cached system user
                 if (systemOperatorIDDict.Keys.Contains(user.ID))
@@ -218,7 +219,7 @@ namespace KeyWatcherPlugin
                     if (!currentUser.SiteIDs.Contains(siteID))
                         currentUser.SiteIDs.Add(siteID);
 
-                    loggingOracle.WriteMessage(LogLevel.Info, $"Cache Updated for existing user with type {user}.");
+                    loggingOracle.WriteToLog(LogLevel.Info, $"Cache Updated for existing user with type {user}.");
                     return true;
                 }
                 //or no hashed user cached
@@ -235,7 +236,7 @@ namespace KeyWatcherPlugin
                     }
 
 
-                    loggingOracle.WriteMessage(LogLevel.Info, $"New user added to cache type {user}.");
+                    loggingOracle.WriteToLog(LogLevel.Info, $"New user added to cache type {user}.");
                 }
             }
             return true;
@@ -248,14 +249,14 @@ namespace KeyWatcherPlugin
                 Dictionary<long, SystemUserDetails> systemOperatorIDDict;
                 if (!m_usersCache.TryGetValue(connectionDetails, out systemOperatorIDDict))
                 {
-                    loggingOracle.WriteMessage(LogLevel.Error, $"No Cache for keywatcher {deviceID}.");
+                    loggingOracle.WriteToLog(LogLevel.Error, $"No Cache for keywatcher {deviceID}.");
                     return;
                 }
 
                 SystemUserDetails currentUser;
                 if (!systemOperatorIDDict.TryGetValue(user.ID, out currentUser))
                 {
-                    loggingOracle.WriteMessage(LogLevel.Warning, $"Cached operator dictionary did not contain user with ID{user} to remove.");
+                    loggingOracle.WriteToLog(LogLevel.Warning, $"Cached operator dictionary did not contain user with ID{user} to remove.");
                     return;
                 }
 
@@ -263,7 +264,7 @@ namespace KeyWatcherPlugin
 
                 if (currentUser.SiteIDs.Count > 0)
                 {
-                    loggingOracle.WriteMessage(LogLevel.Info, $"Keeping user {user} in KeyWatcher, still registered at other sites.");
+                    loggingOracle.WriteToLog(LogLevel.Info, $"Keeping user {user} in KeyWatcher, still registered at other sites.");
                     return;
                 }
 
@@ -272,7 +273,7 @@ namespace KeyWatcherPlugin
 
                 if (connection == null || !connection.IsOnline())
                 {
-                    loggingOracle.WriteMessage(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
+                    loggingOracle.WriteToLog(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
                     return;
                 }
 
@@ -284,7 +285,7 @@ namespace KeyWatcherPlugin
                     return;
                 }
 
-                loggingOracle.WriteMessage(LogLevel.Info, $"Removed User {user} from KeyWatcher");
+                loggingOracle.WriteToLog(LogLevel.Info, $"Removed User {user} from KeyWatcher");
 
                 systemOperatorIDDict.Remove(user.ID);
             }
@@ -292,7 +293,7 @@ namespace KeyWatcherPlugin
 
         private void AddConnectionDetailsToCache(KeyWatcherConnectionDetails connectionDetails, LoggingOracle loggingOracle)
         {
-            loggingOracle.WriteMessage(LogLevel.Info, $"Adding new connection to cache. {connectionDetails.ServerName} / {connectionDetails.DatabaseName}..");
+            loggingOracle.WriteToLog(LogLevel.Info, $"Adding new connection to cache. {connectionDetails.ServerName} / {connectionDetails.DatabaseName}..");
             m_usersCache.Add(connectionDetails, new Dictionary<long, SystemUserDetails>());
         }
 
@@ -300,7 +301,7 @@ namespace KeyWatcherPlugin
         {
             //Find first number not in cache from 1 to 999,999.
             int generatedNumber = 1;
-            loggingOracle.WriteMessage(LogLevel.Info, $"Creating user {integritiUser} in KeyWatcher {connectionDetails.ServerName}");
+            loggingOracle.WriteToLog(LogLevel.Info, $"Creating user {integritiUser} in KeyWatcher {connectionDetails.ServerName}");
 
             while (generatedNumber < 999999)
             {
@@ -316,7 +317,7 @@ namespace KeyWatcherPlugin
                     var session = m_api.GetSession();
                     integritiUser.CustomFields.SetValue(connectionDetails.CustomNumberFieldName, generatedNumber, default(FieldType));
                     m_api.Save(integritiUser, session);
-                    loggingOracle.WriteMessage(LogLevel.Info, $"Successfully created KeyWatcher user {touchID} for user {integritiUser} on KeyWatcher {connectionDetails.ServerName}");
+                    loggingOracle.WriteToLog(LogLevel.Info, $"Successfully created KeyWatcher user {touchID} for user {integritiUser} on KeyWatcher {connectionDetails.ServerName}");
                     return touchID;
                 }
 
@@ -429,7 +430,7 @@ namespace KeyWatcherPlugin
 
                     if (brokenCard)
                     {
-                        loggingOracle.WriteMessage(LogLevel.Warning, $"Some of {user}'s cards use a broken cardformat.");
+                        loggingOracle.WriteToLog(LogLevel.Warning, $"Some of {user}'s cards use a broken cardformat.");
                     }
 
                     //sort cards with an emergency type first, then by emergency type
@@ -444,7 +445,7 @@ namespace KeyWatcherPlugin
                         kwUser.EmergencyUser = true;
                         kwUser.EmergencyCardEnabled = true;
                         kwUser.Cardnumber = ConvertKWAdditionCardData(credential.Item2, connectionDetails);
-                        loggingOracle.WriteMessage(LogLevel.Warning, $"Setting User {user} with emergency card {credential.Item2} on system {connectionDetails.ServerName}");
+                        loggingOracle.WriteToLog(LogLevel.Warning, $"Setting User {user} with emergency card {credential.Item2} on system {connectionDetails.ServerName}");
                         return;
                     }
                 }

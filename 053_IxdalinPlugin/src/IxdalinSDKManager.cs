@@ -11,6 +11,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using Markers;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace IxdalinPlugin
 {
@@ -69,7 +70,7 @@ namespace IxdalinPlugin
 
             LoggingOracle log = IntegrationLogger.CreateOrRetrieveLogger(NameOfShameStr);
 
-            log.Log(LogLevel.Info, "Initialising VideoSDK.  Marking `Needs Initialise` as false");
+            log.WriteToLog(LogLevel.Info, "Initialising VideoSDK.  Marking `Needs Initialise` as false");
 
             var securityProperties = (Ixdalin.VideoSDK.GCALib.ISecurityProperties)new CoreClass();
 
@@ -149,7 +150,7 @@ namespace IxdalinPlugin
 
             LoggingOracle log = IntegrationLogger.CreateOrRetrieveLogger(NameOfShameStr);
 
-            log.Log(LogLevel.Verbose, string.Format("Found Device {0} With IP Address {1} Type {2} and Subtype {3}", deviceInfo.Name, deviceInfo.URL, deviceInfo.Type, deviceInfo.SubType));
+            log.WriteToLog(LogLevel.Verbose, string.Format("Found Device {0} With IP Address {1} Type {2} and Subtype {3}", deviceInfo.Name, deviceInfo.URL, deviceInfo.Type, deviceInfo.SubType));
         }
 
         /// <summary>

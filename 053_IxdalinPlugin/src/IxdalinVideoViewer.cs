@@ -14,6 +14,7 @@ using System.Diagnostics;
 using Ixdalin.VideoSDK;
 using System.Web;
 using Markers;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace IxdalinPlugin
 {
@@ -447,7 +448,7 @@ namespace IxdalinPlugin
             }
             catch (Exception ex)
             {
-                loggerOracle.Error($"Exception occurred during track validation for Media DB {track?.TrackID} for camera {deviceInfo.Name}", ex);
+                loggerOracle.WriteExceptionToLog($"Exception occurred during track validation for Media DB {track?.TrackID} for camera {deviceInfo.Name}", ex);
             }
 
             return null;
@@ -476,7 +477,7 @@ namespace IxdalinPlugin
             }
             catch (Exception ex)
             {
-                _loggerOracle.Error($"Exception in mediaDB_SearchIdleCallback {_deviceInfo.Name}", ex);
+                _loggerOracle.WriteExceptionToLog($"Exception in mediaDB_SearchIdleCallback {_deviceInfo.Name}", ex);
             }
         }
 
@@ -633,7 +634,7 @@ namespace IxdalinPlugin
             }
             catch (Exception exception)
             {
-                _loggerOracle.Error($"Error when setting stream {_deviceInfo.Name}", exception);
+                _loggerOracle.WriteExceptionToLog($"Error when setting stream {_deviceInfo.Name}", exception);
             }
 
             _audioInitialised = true;

@@ -61,7 +61,7 @@ namespace SaltoPlugin
             }
             catch (Exception e)
             {
-                _loggingOracle.LogException($"Unable to connect to Salto XS3 device '{_deviceData.Name}'", e);
+                _loggingOracle.WriteExceptionToLog($"Unable to connect to Salto XS3 device '{_deviceData.Name}'", e);
                 _deviceStatus.Set(DeviceState.Failed, e.Message);
                 return false;
             }
@@ -251,7 +251,7 @@ namespace SaltoPlugin
             }
             catch (Exception e)
             {
-                _loggingOracle.LogException($"Unable to send data to Salto XS3 device '{_deviceData.Name}'", e);
+                _loggingOracle.WriteExceptionToLog($"Unable to send data to Salto XS3 device '{_deviceData.Name}'", e);
                 RaiseOnDisconnect();
                 return null;
             }

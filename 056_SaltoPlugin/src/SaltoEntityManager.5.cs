@@ -9,6 +9,7 @@ using Sentinels;
 using System;
 using System.Linq;
 using System.Xml.Linq;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -83,7 +84,7 @@ namespace SaltoPlugin
                                         timezoneName = GetEntityValue(userPermission.Qualifier, SaltoEntityType.TimezoneTable);
                                         if (timezoneName == null)
                                         {
-                                            logger.Log(LogLevel.Warning, "Failed to find time period " + userPermission.Qualifier.Name + " for " + user.Name + " on " + userPermission.PermissionItem.Name + ", not adding entry.");
+                                            logger.WriteToLog(LogLevel.Warning, "Failed to find time period " + userPermission.Qualifier.Name + " for " + user.Name + " on " + userPermission.PermissionItem.Name + ", not adding entry.");
                                             // Each continue drops only this item and moves on to
                                             // the next group; the user is still rebuilt with the
                                             // remaining items.

@@ -213,7 +213,7 @@ namespace SaltoPlugin
         /// </summary>
         void LogAndRecordError(string message, long groupId, long entityId)
         {
-            logger.LogMessage(LoggingOracle.LogLevel.Warning, message);
+            logger.WriteExceptionToLog(LoggingOracle.LogLevel.Warning, message);
             var key = new ValueTuple<long, long>(groupId, entityId);
             List<string> errors;
             if (!entityAssociations.TryGetValue(key, out errors))

@@ -14,6 +14,7 @@ using IXLAVO.Integriti.Integration.IntegritiInterface;
 using Integriti = IXLAVO.Integriti.DbObjects;
 using System.Configuration;
 using Sentinels;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -218,7 +219,7 @@ namespace SaltoPlugin
             // setting the status again while the warning is still logged every time.
             if (!stateData.HasPerformedFullImport)
             {
-                logger.Log(LogLevel.Warning, "[message start] " + m_deviceInfo.Name + " [message end]");
+                logger.WriteToLog(LogLevel.Warning, "[message start] " + m_deviceInfo.Name + " [message end]");
                 if (!offlineReported)
                 {
                     connectionStatus.SetStatus(DeviceState.Offline, "[offline status]");

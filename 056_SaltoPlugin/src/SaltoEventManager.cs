@@ -10,6 +10,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Common;
 using Sentinels;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -214,7 +215,7 @@ namespace SaltoPlugin
             if (entityManager == null)
             {
                 _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, "Event Manager not in an Integriti Context");
-                _loggingOracle.Write(LogLevel.Error, "Salto Device " + _deviceInfo.SerialNumber + ": could not start Event Manager because Event manager not in an Integriti Context");
+                _loggingOracle.WriteToLog(LogLevel.Error, "Salto Device " + _deviceInfo.SerialNumber + ": could not start Event Manager because Event manager not in an Integriti Context");
                 return;
             }
             _saltoEntityManager = entityManager;
@@ -236,7 +237,7 @@ namespace SaltoPlugin
             if (_lastTaskID == -1)
             {
                 _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, "Could not get last task ID");
-                _loggingOracle.Write(LogLevel.Error, "Salto Device " + _deviceInfo.SerialNumber + ": could not start Event Manager because last Task ID not obtainable");
+                _loggingOracle.WriteToLog(LogLevel.Error, "Salto Device " + _deviceInfo.SerialNumber + ": could not start Event Manager because last Task ID not obtainable");
                 return;
             }
 
@@ -277,7 +278,7 @@ namespace SaltoPlugin
 
             if (lastTaskResponse.HasError)
             {
-                _loggingOracle.Write(LogLevel.Critical, "Error loading last task: " + (lastTaskResponse.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (lastTaskResponse.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
+                _loggingOracle.WriteToLog(LogLevel.Critical, "Error loading last task: " + (lastTaskResponse.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (lastTaskResponse.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
                 return -1;
             }
 
@@ -308,7 +309,7 @@ namespace SaltoPlugin
             // The flag is set here on the worker thread, not in Start.
             _running = true;
             _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Ok,"");
-            _loggingOracle.Write(LogLevel.Info, "Salto Device " + _deviceInfo.SerialNumber + ": started event manager thread");
+            _loggingOracle.WriteToLog(LogLevel.Info, "Salto Device " + _deviceInfo.SerialNumber + ": started event manager thread");
 
             // Runs once per thread start, so controllers added later are picked up lazily in
             // GenerateEventDataForAuditTrail.
@@ -338,7 +339,7 @@ namespace SaltoPlugin
                     {
                         if (response.HasError)
                         {
-                            _loggingOracle.Write(LogLevel.Error,"Error loading event logs: " + response.ErrorInfo.ShortErrorDescription + ":" + response.ErrorInfo.LongErrorDescription);
+                            _loggingOracle.WriteToLog(LogLevel.Error,"Error loading event logs: " + response.ErrorInfo.ShortErrorDescription + ":" + response.ErrorInfo.LongErrorDescription);
                         }
                         else
                         {
@@ -362,7 +363,7 @@ namespace SaltoPlugin
                     _running = false;
 
                     _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, ex.Message);
-                    _loggingOracle.Write("Lost connection", ex);
+                    _loggingOracle.WriteExceptionToLog("Lost connection", ex);
 
                     _updateTrigger.WaitOne(RECOVERERROR);
                 }
@@ -411,7 +412,7 @@ namespace SaltoPlugin
                         // still moves past them.
                         if (operation == null)
                         {
-                            _loggingOracle.Write(LogLevel.Info, string.Format("Encountered an unknown operation for device {0}. Operation {1}", _deviceInfo.SerialNumber, saltoAuditEvent.operationId));
+                            _loggingOracle.WriteToLog(LogLevel.Info, string.Format("Encountered an unknown operation for device {0}. Operation {1}", _deviceInfo.SerialNumber, saltoAuditEvent.operationId));
                             SetLastEventID(saltoAuditEvent.taskId);
 
                             continue;
@@ -421,7 +422,7 @@ namespace SaltoPlugin
 
                         var ed = GenerateEventDataForAuditTrail(saltoAuditEvent, parentEntity, session, operation);
 
-                        _loggingOracle.SendEventData(ed);
+                        _loggingOracle.WriteReview(ed);
 
                         // The position moves only after the event has been sent. If an exception
                         // happens earlier, the catch below logs it and the loop moves on, and the
@@ -437,7 +438,7 @@ namespace SaltoPlugin
                     }
                     catch (Exception ex)
                     {
-                        _loggingOracle.Write(string.Format("Error Processing Event:{0}, EventID:{1}\r\n{2}", saltoAuditEvent.branchSerialNumber, saltoAuditEvent.serialNo_user, saltoAuditEvent.sourceType), ex);
+                        _loggingOracle.WriteExceptionToLog(string.Format("Error Processing Event:{0}, EventID:{1}\r\n{2}", saltoAuditEvent.branchSerialNumber, saltoAuditEvent.serialNo_user, saltoAuditEvent.sourceType), ex);
                     }
                 }
             }
@@ -591,7 +592,7 @@ namespace SaltoPlugin
 
             if (request.HasError)
             {
-                _loggingOracle.Write(LogLevel.Error,"Error loading user name: " + (request.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (request.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
+                _loggingOracle.WriteToLog(LogLevel.Error,"Error loading user name: " + (request.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (request.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
                 return "Salto Unknown";
             }
 
@@ -623,7 +624,7 @@ namespace SaltoPlugin
 
             if (request.HasError)
             {
-                _loggingOracle.Write(LogLevel.Error, "Error loading card details: " + (request.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (request.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
+                _loggingOracle.WriteToLog(LogLevel.Error, "Error loading card details: " + (request.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (request.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
                 return "Salto Unknown Card";
             }
 

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {

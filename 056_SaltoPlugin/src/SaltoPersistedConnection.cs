@@ -13,6 +13,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using Sentinels;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -158,11 +159,11 @@ namespace SaltoPlugin
                             {
                                 SaltoGenericRequestResponse<SaltoParamsClass> saltoParamsResponse = Connection.SaltoParameters(DeviceData);
                                 if (saltoParamsResponse.Success)
-                                    LoggingOracle.Log(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.LastError.ErrorMessage + "(" + saltoParamsResponse.LastError.ErrorCode);
+                                    LoggingOracle.WriteToLog(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.LastError.ErrorMessage + "(" + saltoParamsResponse.LastError.ErrorCode);
                             }catch(Exception mkEx)
                             {
                                 string keyDataType = DeviceData.KeyEncodingOption == SaltoSAMKeySyncOption.SyncCustomKey ? "SALTO ID and Pin" : "SALTO ID";
-                                LoggingOracle.HandleException($"Failed to retrieve SALTO parameter record after SAM connnect. The {keyDataType} will be encoded on the magic key by the Key Encoder." + $" Exception; ", mkEx);
+                                LoggingOracle.WriteExceptionToLog($"Failed to retrieve SALTO parameter record after SAM connnect. The {keyDataType} will be encoded on the magic key by the Key Encoder." + $" Exception; ", mkEx);
                             }
                         }
 
@@ -194,13 +195,13 @@ namespace SaltoPlugin
                                 EventManager.AuditStateChanges += DoorStatusMonitor.OnAuditStateChanges;
                         }
 
-                        LoggingOracle.AddActivityLogEvent($"Started {Device.name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
+                        LoggingOracle.WriteReview($"Started {Device.name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
                         return true;
                     }
                 }
                 catch (Exception ex)
                 {
-                    LoggingOracle.HandleException("Exception in Startup.. Look in Integriti Logs for details.", ex);
+                    LoggingOracle.WriteExceptionToLog("Exception in Startup.. Look in Integriti Logs for details.", ex);
                     Stop();
                     return false;
                 }
@@ -311,7 +312,7 @@ namespace SaltoPlugin
             {
                 instances.TryRemove(deviceId, out _);
                 instance.Stop();
-                instance.LoggingOracle.AddActivityLogEvent($"Stopping {instance.Device.name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
+                instance.LoggingOracle.WriteReview($"Stopping {instance.Device.name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
                 hostInterface.ReportDeviceState(deviceId, DeviceState.Inactive, "Connection Stopped");
             }
 

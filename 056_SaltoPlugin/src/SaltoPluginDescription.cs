@@ -15,6 +15,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -595,7 +596,7 @@ namespace SaltoPlugin
             {
                 iLogger = LoggingOracle.GetLogger("SaltoKSPlugin", HostInterface);
             }
-            iLogger.Log(LogLevel.Information, "Attempting to add qr code credential to Integriti User");
+            iLogger.WriteToLog(LogLevel.Information, "Attempting to add qr code credential to Integriti User");
         }
 
         public string GetCredentialLinkCode(DeviceInfo deviceInfo, ExternalCredentialData credentialData)

@@ -3,6 +3,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System;
 using System.Reflection;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace BASIPPlugin
 {

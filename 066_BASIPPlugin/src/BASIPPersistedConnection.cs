@@ -19,6 +19,7 @@ namespace BASIPPlugin
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
     using PluginSupport;
+    using LogLevel = IXLAVO.Logging.LogLevel;
 
     /// <summary>
     /// This class is for maintaining a persisted connection to a BAS IP device. Typically controlled by a WorkerThread. 
@@ -55,7 +56,7 @@ namespace BASIPPlugin
 
             // Put the Persisted Connection details in the Active Persisted Connections Pool. 
             // The background timer will connect to them again if the connection could not be set up. 
-            s_activePersistedConnections[persistedConnectionDetails.DeviceId] = persistedConnectionDetails;
+            s_activePersistedConnections[persistedConnectionDetails.Id] = persistedConnectionDetails;
             if (!AttemptConnection(persistedConnectionDetails))
             {
                 DisablePersistedConnection(persistedConnectionDetails, versionError: false);
@@ -68,9 +69,9 @@ namespace BASIPPlugin
 
             BASIPConnectionDetails persistedConnectionDetails = new BASIPConnectionDetails();
             persistedConnectionDetails.LoginDetails = intercomData.ConnectionDetails;
-            persistedConnectionDetails.DeviceId = persistedConnectionInfo.Id;
+            persistedConnectionDetails.Id = persistedConnectionInfo.Id;
             persistedConnectionDetails.DoorInfo = persistedConnectionInfo;
-            persistedConnectionDetails.Logger = new LoggingOracle(BASIPIntegration.PluginName, BASIPIntegration.PluginId, intercomData.ConnectionDetails.LoggingLevel);
+            persistedConnectionDetails.LoggingOracle = new LoggingOracle(BASIPIntegration.PluginName, BASIPIntegration.PluginId, intercomData.ConnectionDetails.LoggingLevel);
 
             return persistedConnectionDetails;
         }
@@ -85,11 +86,11 @@ namespace BASIPPlugin
 
                 connectionSetup = true;
 
-                persistedConnectionDetails.Logger.LogPersistedConnectionStarted(persistedConnectionDetails.DoorInfo);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionStarted(persistedConnectionDetails.DoorInfo);
             }
             catch (Exception ex)
             {
-                persistedConnectionDetails.Logger.LogPersistedConnectionFailed(persistedConnectionDetails.DoorInfo, ex);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionFailed(persistedConnectionDetails.DoorInfo, ex);
             }
 
             return connectionSetup;
@@ -109,7 +110,7 @@ namespace BASIPPlugin
                 throw new Exception(StringTable.ReadString(1882));
             }
 
-            persistedConnectionDetails.RequestManager = BASIPApiBase.Create(persistedConnectionDetails.LoginDetails, persistedConnectionDetails.Logger);
+            persistedConnectionDetails.RequestManager = BASIPApiBase.Create(persistedConnectionDetails.LoginDetails, persistedConnectionDetails.LoggingOracle);
 
             persistedConnectionDetails.IsRunning = true;
 
@@ -131,7 +132,7 @@ namespace BASIPPlugin
                     string.Format(StringTable.ReadString(1953), persistedConnectionDetails.LoginDetails.ListenerId),
                     string.Format(StringTable.ReadString(1988), persistedConnectionDetails.LoginDetails.ListenerId),
                     string.Format(StringTable.ReadString(2025), persistedConnectionDetails.LoginDetails.ListenerId)
-                }, persistedConnectionDetails.LoginDetails.ListenerPort, persistedConnectionDetails.Logger, c_listenerSecurityType);
+                }, persistedConnectionDetails.LoginDetails.ListenerPort, persistedConnectionDetails.LoggingOracle, c_listenerSecurityType);
                 bool started = listenerManager.Setup();
                 listenerManager.StartListening(persistedConnectionDetails.LoginDetails);
 
@@ -146,14 +147,14 @@ namespace BASIPPlugin
                 listenerManager.StartListening(persistedConnectionDetails.LoginDetails);
             }
 
-            persistedConnectionDetails.Logger.LogPersistedConnectionSetup(persistedConnectionDetails.DoorInfo);
+            persistedConnectionDetails.LoggingOracle.LogPersistedConnectionSetup(persistedConnectionDetails.DoorInfo);
         }
 
         private static void AttachListenerManagerHandlers(BASIPConnectionDetails baseStationDetails, BASIPListenerManager bas)
         {
             bas.OnEvent += BAS_OnEvent;
             bas.OnError += BAS_OnError;
-            baseStationDetails.Logger.LogListenerHandlersAttached(baseStationDetails.DoorInfo);
+            baseStationDetails.LoggingOracle.LogListenerHandlersAttached(baseStationDetails.DoorInfo);
         }
 
         public static void StopPersistedConnection(Guid deviceId)
@@ -181,7 +182,7 @@ namespace BASIPPlugin
 
             if (persistedConnectionDetails != null)
             {
-                persistedConnectionDetails.Logger.LogPersistedConnectionStopped(persistedConnectionDetails.DoorInfo);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionStopped(persistedConnectionDetails.DoorInfo);
             }
         }
 
@@ -219,7 +220,7 @@ namespace BASIPPlugin
             }
             catch (Exception ex)
             {
-                persistedConnectionDetails.Logger.LogStopPersistedConnectionFailed(persistedConnectionDetails.DoorInfo, ex);
+                persistedConnectionDetails.LoggingOracle.LogStopPersistedConnectionFailed(persistedConnectionDetails.DoorInfo, ex);
             }
         }
 
@@ -227,7 +228,7 @@ namespace BASIPPlugin
         {
             bas.OnEvent -= BAS_OnEvent;
             bas.OnError -= BAS_OnError;
-            baseStationDetails.Logger.LogListenerHandlersDetached(baseStationDetails.DoorInfo);
+            baseStationDetails.LoggingOracle.LogListenerHandlersDetached(baseStationDetails.DoorInfo);
         }
 
         private static void DisablePersistedConnection(BASIPConnectionDetails persistedConnectionDetails, bool versionError)
@@ -236,22 +237,22 @@ namespace BASIPPlugin
 
             if (versionError)
             {
-                persistedConnectionDetails.Logger.LogDeviceOffline(persistedConnectionDetails.DoorInfo);
+                persistedConnectionDetails.LoggingOracle.LogDeviceOffline(persistedConnectionDetails.DoorInfo);
             }
 
             // A connection not in the active pool, such as one already stopped, is not queued for
             // retry.
-            if (!s_activePersistedConnections.ContainsKey(persistedConnectionDetails.DeviceId))
+            if (!s_activePersistedConnections.ContainsKey(persistedConnectionDetails.Id))
             {
                 return;
             }
 
-            s_activePersistedConnections.Remove(persistedConnectionDetails.DeviceId);
+            s_activePersistedConnections.Remove(persistedConnectionDetails.Id);
 
             // Store this persisted connection in a pool so that the background timer can reconnect it later. 
             lock (s_disabledPersistedConnectionPoolLock)
             {
-                s_disabledPersistedConnections[persistedConnectionDetails.DeviceId] = persistedConnectionDetails;
+                s_disabledPersistedConnections[persistedConnectionDetails.Id] = persistedConnectionDetails;
             }
 
             // The first retry runs ten seconds after a failure, then every sixty seconds. Each new
@@ -273,9 +274,9 @@ namespace BASIPPlugin
                         bool connectedSuccessfully = AttemptConnection(persistedConnectionDetails);
                         if (connectedSuccessfully)
                         {
-                            s_disabledPersistedConnections.Remove(persistedConnectionDetails.DeviceId);
-                            s_activePersistedConnections[persistedConnectionDetails.DeviceId] = persistedConnectionDetails;
-                            persistedConnectionDetails.Logger.LogDeviceOnline(persistedConnectionDetails.DoorInfo);
+                            s_disabledPersistedConnections.Remove(persistedConnectionDetails.Id);
+                            s_activePersistedConnections[persistedConnectionDetails.Id] = persistedConnectionDetails;
+                            persistedConnectionDetails.LoggingOracle.LogDeviceOnline(persistedConnectionDetails.DoorInfo);
                         }
                         else
                         {
@@ -316,11 +317,11 @@ namespace BASIPPlugin
             // error.
             if (e.Data.StatusCode == StringTable.ReadString(1171))
             {
-                baseStationDetails.Logger.Log(LogLevel.Info, StringTable.ReadString(2066) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2179));
+                baseStationDetails.LoggingOracle.Log(LogLevel.Info, StringTable.ReadString(2066) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2179));
             }
             else
             {
-                baseStationDetails.Logger.Log(LogLevel.Error, StringTable.ReadString(2329) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2418) + e.Data.StatusCode + StringTable.ReadString(682));
+                baseStationDetails.LoggingOracle.Log(LogLevel.Error, StringTable.ReadString(2329) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2418) + e.Data.StatusCode + StringTable.ReadString(682));
             }
         }
 
@@ -357,11 +358,11 @@ namespace BASIPPlugin
             // and the unknown-event transition, not dropped.
             if (!Enum.TryParse(basLogEntry.EventType, out BASIPEventTypes eventType))
             {
-                baseStationDetails.Logger.LogEvent(null, baseStationDetails.DoorInfo, basLogEntry.EventType, message, c_unknownEventTransition, time);
+                baseStationDetails.LoggingOracle.LogEvent(null, baseStationDetails.DoorInfo, basLogEntry.EventType, message, c_unknownEventTransition, time);
                 return;
             }
 
-            baseStationDetails.Logger.LogEvent(null, baseStationDetails.DoorInfo, eventType.GetDescription(), message, eventType.ToTransition(c_unknownEventTransition, null), time);
+            baseStationDetails.LoggingOracle.LogEvent(null, baseStationDetails.DoorInfo, eventType.GetDescription(), message, eventType.ToTransition(c_unknownEventTransition, null), time);
         }
 
         #endregion RawEventProcessing
@@ -393,7 +394,7 @@ namespace BASIPPlugin
                     // so one outage produces exactly one offline and one online entry.
                     if (reallyDisconnected)
                     {
-                        d.Logger.LogDeviceOnline(d.DoorInfo);
+                        d.LoggingOracle.LogDeviceOnline(d.DoorInfo);
                         reallyDisconnected = false;
                     }
 
@@ -419,7 +420,7 @@ namespace BASIPPlugin
                         // has no stray separator.
                         string separator = !string.IsNullOrWhiteSpace(extraInputState) && !string.IsNullOrWhiteSpace(extra) ? StringTable.ReadString(2552) : string.Empty;
 
-                        d.Logger.LogDeviceState(d.DoorInfo.Id, c_stateUpdateDeviceState, string.Format(StringTable.ReadString(2533), extraInputState, separator, extra));
+                        d.LoggingOracle.LogDeviceState(d.DoorInfo.Id, c_stateUpdateDeviceState, string.Format(StringTable.ReadString(2533), extraInputState, separator, extra));
                     }
                     Thread.Sleep(TimeSpan.FromSeconds(1));
                 }
@@ -440,7 +441,7 @@ namespace BASIPPlugin
                     {
                         if (!reallyDisconnected)
                         {
-                            d.Logger.LogDeviceOffline(d.DoorInfo);
+                            d.LoggingOracle.LogDeviceOffline(d.DoorInfo);
                             d.CurrentCallState = string.Empty;
                             d.CurrentDoorState = string.Empty;
                         }
@@ -449,7 +450,7 @@ namespace BASIPPlugin
                     }
                     else
                     {
-                        d.Logger.LogError(string.Concat(StringTable.ReadString(2557), d.DoorInfo.Name, StringTable.ReadString(2672)), ex);
+                        d.LoggingOracle.LogError(string.Concat(StringTable.ReadString(2557), d.DoorInfo.Name, StringTable.ReadString(2672)), ex);
                     }
                     Thread.Sleep(TimeSpan.FromSeconds(10));
                 }
@@ -505,7 +506,7 @@ namespace BASIPPlugin
             // for this connection for good, and only one info entry is logged, not one every
             // second.
             persistedConnectionDetails.ProcessingDoorState = false;
-            persistedConnectionDetails.Logger.Log(LogLevel.Info, StringTable.ReadString(2908) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(2977) + response);
+            persistedConnectionDetails.LoggingOracle.Log(LogLevel.Info, StringTable.ReadString(2908) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(2977) + response);
 
             return string.Empty;
         }
@@ -547,7 +548,7 @@ namespace BASIPPlugin
             // After this, GetCallStatus returns empty at once on every later poll of this
             // connection.
             persistedConnectionDetails.ProcessingCallState = false;
-            persistedConnectionDetails.Logger.Log(LogLevel.Info, StringTable.ReadString(3458) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(3527) + response);
+            persistedConnectionDetails.LoggingOracle.Log(LogLevel.Info, StringTable.ReadString(3458) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(3527) + response);
 
             return string.Empty;
         }

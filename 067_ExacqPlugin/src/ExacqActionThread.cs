@@ -4,6 +4,7 @@ using PluginServices;
 using System;
 using System.Threading;
 using System.Runtime.ExceptionServices;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace ExacqPlugin
 {

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace ExacqPlugin
 {
@@ -75,7 +76,7 @@ namespace ExacqPlugin
         /// </summary>
         public static nint CreateNewConnection(LoggingOracle loggingOracle, DeviceInfo deviceInfo, ExacqRecorderData recorderData)
         {
-            loggingOracle.Log(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
+            loggingOracle.WriteToLog(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
 
             var hFSF = ExacqVision_Native.EVAPI_AllocConnection();
             int iResult = EVAPI_Ctx_init_Native.EVAPI_ConnectionInit(hFSF, recorderData.Username, recorderData.Password );
@@ -95,7 +96,7 @@ namespace ExacqPlugin
 
             int m_connectionHandle = ExacqVision_Native.EVAPI_GetConnectionHandle(hFSF, 0);
 
-            loggingOracle.Log(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
+            loggingOracle.WriteToLog(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
 
             return hFSF;
         }

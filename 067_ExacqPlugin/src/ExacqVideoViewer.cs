@@ -197,7 +197,7 @@ namespace ExacqPlugin
                         }
                         catch (System.Exception e)
                         {
-                            _log.Error(LanguageHelper.GetString(LanguageID.ID_1225), e);
+                            _log.WriteExceptionToLog(LanguageHelper.GetString(LanguageID.ID_1225), e);
                         }
                     }
                     break;

@@ -57,7 +57,7 @@ namespace CellGuardPlugin
             // The entry is stored before the thread starts. If initialization fails, the device
             // still counts as persisted and later Begin calls do nothing until
             // StopPersistedConnection removes it.
-            s_activePersistedConnections[loginDetails.DeviceId] = loginDetails;
+            s_activePersistedConnections[loginDetails.Id] = loginDetails;
             Boolean result = InitializeTCPServerConnection(loginDetails);            
         }
 
@@ -70,12 +70,12 @@ namespace CellGuardPlugin
             IntercomConnectionDetails loginDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(persistedDeviceInfo.LinkData);
             CellGuardConnectionDetails connection = new CellGuardConnectionDetails();
             connection.LoginDetails = loginDetails;
-            connection.DeviceId = persistedDeviceInfo.Id;
-            connection.DeviceInfo = persistedDeviceInfo;
+            connection.Id = persistedDeviceInfo.Id;
+            connection.Device = persistedDeviceInfo;
             // Only the types listed in Triggers are handled. The rest are logged as ignored by
             // IncomingDataHandleTrigger.
             connection.ValidMessageTypes = Misc.ConvertCommaSeparatedStringToEnumList<MessageType>(loginDetails.Triggers);
-            connection.LogOracle = new LoggingOracle(ModuleInterfacePlugin.Instance, MainInterface, loginDetails.LogLevel);
+            connection.LoggingOracle = new LoggingOracle(ModuleInterfacePlugin.Instance, MainInterface, loginDetails.LogLevel);
             return connection;
         }
 
@@ -98,21 +98,21 @@ namespace CellGuardPlugin
                 // its partition or zone.
                 connection.TcpConnectionThread.Start(connection);               
 
-                foreach (var item in connection.DeviceInfo.AssociatedDevices)
+                foreach (var item in connection.Device.AssociatedDevices)
                 {
                     if (connection.LoginDetails.UpdateDeviceStates)
-                        connection.LogOracle.ChangeConnectionState(item.Id, DeviceState.Online, "");
+                        connection.LoggingOracle.ChangeConnectionState(item.Id, DeviceState.Online, "");
 
                     //make sure the client DeviceInfo maps to the partition of the controller and the outputs associated with it
                     connection.LastAssociatedDevice[item.Address as string] = item;
                 }                
 
                 success = true;
-                connection.LogOracle.ConnectionStarted(connection.DeviceInfo);
+                connection.LoggingOracle.ConnectionStarted(connection.Device);
             }
             catch (Exception ex)
             {
-                connection.LogOracle.SystemError(connection.DeviceInfo, ex);
+                connection.LoggingOracle.SystemError(connection.Device, ex);
             }
             return success;
         }
@@ -128,7 +128,7 @@ namespace CellGuardPlugin
                 StopConnection(connection);
                 s_activePersistedConnections.Remove(deviceId);
 
-                connection.LogOracle.ConnectionStopped(connection.DeviceInfo);
+                connection.LoggingOracle.ConnectionStopped(connection.Device);
             }
         }
 
@@ -165,7 +165,7 @@ namespace CellGuardPlugin
                             // ConnectionLost is logged only on the transition from connected to
                             // disconnected, so repeated failed checks do not log it again.
                             if (connection.Connected)
-                                connection.LogOracle.ConnectionLost(connection.DeviceInfo);
+                                connection.LoggingOracle.ConnectionLost(connection.Device);
 
                             connection.Connected = false;
 
@@ -188,12 +188,12 @@ namespace CellGuardPlugin
                         // Socket error occurred
                         if (!connection.Running) return;
 
-                        connection.LogOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.DeviceInfo.Name), ex);
+                        connection.LoggingOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.Device.Name), ex);
                     }
                     catch (Exception ex)
                     {
                         // ignore exception just in case the socket reading error
-                        connection.LogOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.DeviceInfo.Name), ex);
+                        connection.LoggingOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.Device.Name), ex);
                     }
                 }
             }
@@ -203,7 +203,7 @@ namespace CellGuardPlugin
             }
             catch (Exception ex)
             {
-                connection.LogOracle.SystemError(string.Format("Tcp failed client listener crashed on CellGuard device {0}", connection.DeviceInfo.Name), ex);
+                connection.LoggingOracle.SystemError(string.Format("Tcp failed client listener crashed on CellGuard device {0}", connection.Device.Name), ex);
             }
         }
 
@@ -219,7 +219,7 @@ namespace CellGuardPlugin
                 Thread.Sleep(TimeSpan.FromSeconds(60));
             }
 
-            connection.LogOracle.Connected(connection.DeviceInfo, connection.Client.RemoteAddress);
+            connection.LoggingOracle.Connected(connection.Device, connection.Client.RemoteAddress);
             connection.Connected = true;
 
             // trigger this after the device has managed to connect.
@@ -254,38 +254,38 @@ namespace CellGuardPlugin
             // still rewrite LastAssociatedDevice.
             if (!cellguardClient.ValidMessageTypes.Contains(messageData.MessageType))
             {
-                cellguardClient.LogOracle.IgnoredMessage(cellguardClient.DeviceInfo, messageData.MessageType.ToString());
+                cellguardClient.LoggingOracle.IgnoredMessage(cellguardClient.Device, messageData.MessageType.ToString());
                 return;
             }
 
             switch (messageData.MessageType)
             {
                 case MessageType.Ready:
-                    cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     // A Ready message is answered with a State request, which carries one empty
                     // detail field.
                     CellGuardMessageData messageToSend = new CellGuardMessageData(cellguardClient.LoginDetails.AccountNumber, MessageType.State, new List<string>() { "" });
                     cellguardClient.Client.SendMessageOut(messageToSend);
                     break;
                 case MessageType.Acknowledge:
-                    cellguardClient.LogOracle.Info(LogCategory.Acknowledge, string.Format("Received an acknowledgement from panel on Device {0} containing Command {1}", cellguardClient.DeviceInfo.Name, messageData.ToString()));
+                    cellguardClient.LoggingOracle.Info(LogCategory.Acknowledge, string.Format("Received an acknowledgement from panel on Device {0} containing Command {1}", cellguardClient.Device.Name, messageData.ToString()));
                     break;
                 case MessageType.Online:
-                    cellguardClient.LogOracle.Trace(LogCategory.Heartbeat, string.Format("Panel alive {0} - Data Received {1}", cellguardClient.DeviceInfo.Name, messageData), cellguardClient.DeviceInfo, null, Transitions.IntegrationEvent, Levels.Trace, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Trace(LogCategory.Heartbeat, string.Format("Panel alive {0} - Data Received {1}", cellguardClient.Device.Name, messageData), cellguardClient.Device, null, Transitions.IntegrationEvent, Levels.Trace, DateTimeOffset.Now);
                     break;
                 case MessageType.SystemError:
                     // This alarm passes zoneInfo, which can be null when the zone address is not
                     // in the map.
-                    cellguardClient.LogOracle.Alarm(zoneInfo, cellguardClient.DeviceInfo, string.Format("Failed Trigger Run:{0}({1})", messageData.MessageType.ToString(), messageData.TriggerType), string.Join(" - ", messageData.Details), Transitions.IntegrationAlarm, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Alarm(zoneInfo, cellguardClient.Device, string.Format("Failed Trigger Run:{0}({1})", messageData.MessageType.ToString(), messageData.TriggerType), string.Join(" - ", messageData.Details), Transitions.IntegrationAlarm, DateTimeOffset.Now);
                     break;
                 case MessageType.Tamper:
-                    cellguardClient.LogOracle.Alarm(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationAlarm, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Alarm(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationAlarm, DateTimeOffset.Now);
                     break;
                 case MessageType.TamperReset:
-                    cellguardClient.LogOracle.Event(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Event(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Alarm:
-                    cellguardClient.LogOracle.Event(partitionInfo, zoneInfo, "Alarm from Zone", string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Event(partitionInfo, zoneInfo, "Alarm from Zone", string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Trying:
                     // With UpdateDeviceStates on, the state change replaces the raw event. The raw
@@ -295,34 +295,34 @@ namespace CellGuardPlugin
                     {
                         if (partitionInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, DeviceState.Dialling, string.Format("Triggering Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, DeviceState.Dialling, string.Format("Triggering Zone:{0}", zoneInfo?.Name ?? zoneAddress));
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, DeviceState.Busy, string.Format("Triggering Partition:{0}", partitionInfo?.Name ?? partitionAddress));
+                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, DeviceState.Busy, string.Format("Triggering Partition:{0}", partitionInfo?.Name ?? partitionAddress));
                         }
                     }
 
                     if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Connect:
                     if (cellguardClient.LoginDetails.UpdateDeviceStates)
                     {
                         if (partitionInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, DeviceState.Connecting, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, DeviceState.Connecting, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, DeviceState.Connecting, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
+                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, DeviceState.Connecting, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
                         }
                     }
 
                     if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.ResultStatus:
                     if (cellguardClient.LoginDetails.UpdateDeviceStates)
@@ -331,37 +331,37 @@ namespace CellGuardPlugin
                         {
                             // A Command of "R" maps to Connecting, and any other value maps to
                             // Online.
-                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
+                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
                         }
                     }
 
                     if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Disconnect:
                     if (cellguardClient.LoginDetails.UpdateDeviceStates)
                     {
                         if (partitionInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(partitionInfo, cellguardClient.DeviceInfo, DeviceState.Offline, "Disconnecting");
+                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, DeviceState.Offline, "Disconnecting");
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LogOracle.ChangeConnectionState(zoneInfo, cellguardClient.DeviceInfo, DeviceState.Offline, "Disconnecting");
+                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, DeviceState.Offline, "Disconnecting");
                         }
                     }
 
                     if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 default:
-                    cellguardClient.LogOracle.Event(cellguardClient.DeviceInfo, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
             }
         }

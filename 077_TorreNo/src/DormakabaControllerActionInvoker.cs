@@ -10,6 +10,7 @@ using System.Drawing.Design;
 using static IXLAVO.Util.ExtensionLibrary;
 using System.ComponentModel;
 using Support;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {

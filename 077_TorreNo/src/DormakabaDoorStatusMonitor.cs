@@ -148,7 +148,7 @@ namespace TorreNo
                     }
                     catch (Exception e)
                     {
-                        loggingOracle.Error("Failed to update door status from event:"+tp  , e);
+                        loggingOracle.WriteExceptionToLog("Failed to update door status from event:"+tp  , e);
                     }
                   
                 }

@@ -14,6 +14,7 @@ using System.Timers;
 using System.Xml.Linq;
 using IXLAVO.Integriti.DbObjects.Interfaces;
 using Support;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
@@ -102,7 +103,7 @@ namespace TorreNo
                             // user.
                             if (p.WhenAllowCondition == ConditionType.Deny)
                             {
-                                logger.Log(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
+                                logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
                                  " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                  ") has the condition property (Allow) set to (Deny) by (" + p.Action + ")");
                                 doorAdd = false;
@@ -110,7 +111,7 @@ namespace TorreNo
                             }
                             else if (p.WhenDenyCondition == ConditionType.Allow)
                             {
-                                logger.Log(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
+                                logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
                                  " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                  ") has the condition property (Deny) set to (Allow) by (" + p.Action + ")");
                                 doorAdd = false;
@@ -125,7 +126,7 @@ namespace TorreNo
                                 {
                                     if (schedule != p.WhenAllowID)
                                     {
-                                        logger.Log(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
+                                        logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
                                      " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                      ") has multiple time schedules assigned, removing for all!");
                                         doorAdd = false;
@@ -137,7 +138,7 @@ namespace TorreNo
                         }
                         if (thirdPartyId == null)
                         {
-                            logger.Log(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
+                            logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
                                      " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                      ") does not have a third party Id set in the Dormakaba Module!");
                             doorAdd = false;
@@ -254,7 +255,7 @@ namespace TorreNo
                 }
                 else
                 {
-                    logger.Log(LogLevel.ERROR, "[ERROR] Equivelant dormakaba timezone for primary timezone: " + door.Controller +
+                    logger.WriteToLog(LogLevel.ERROR, "[ERROR] Equivelant dormakaba timezone for primary timezone: " + door.Controller +
                                 " not found using window of the swipes to the door from service: " + m_deviceInfo +
                                 ", Please Check the Timezone names between the dormakaba lock and Primary Timezones to match");
                     // With no matching time zone the plan falls back to a fixed id so the door is

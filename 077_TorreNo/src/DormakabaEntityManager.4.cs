@@ -5,6 +5,7 @@ using Support;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo {
     public partial class DormakabaEntityManager : CustomFieldManager {
@@ -62,7 +63,7 @@ namespace TorreNo {
             try {
                 requestManager.EnsureValidToken();
             } catch (Exception err) {
-                logger.LogError("Couldn't sync timePeriodRef: ", err);
+                logger.WriteExceptionToLog("Couldn't sync timePeriodRef: ", err);
             }
         }
 
@@ -165,7 +166,7 @@ namespace TorreNo {
                     Details = "Couldn't map door for " + entity.CurrentDisplayName + "\n\n" + mapEx.Message
                 };
 
-                logger.LogError(
+                logger.WriteExceptionToLog(
                     "Couldn't map door for " + entity.CurrentDisplayName,
                     mapEx
                 );

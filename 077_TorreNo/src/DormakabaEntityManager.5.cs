@@ -5,6 +5,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using Support;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
@@ -38,7 +39,7 @@ namespace TorreNo
                             }
                             else
                             {
-                                logger.Log(LogLevel.Warn,
+                                logger.WriteToLog(LogLevel.Warn,
                                     $"Unable to update keyplan {timePeriodToSync.Name} with new time plan group {keyplanInfo.Name} : {keyplanInfo.AppId}");
                                 errors = true;
                             }
@@ -80,14 +81,14 @@ namespace TorreNo
                                 }
                                 else
                                 {
-                                    logger.Log(LogLevel.Warn,
+                                    logger.WriteToLog(LogLevel.Warn,
                                         "Unable to update keyplan " + timePeriodToSync.Name + " with new time plan group");
                                     errors = true;
                                 }
                             }
                             else
                             {
-                                logger.Log(LogLevel.Warn,
+                                logger.WriteToLog(LogLevel.Warn,
                                     $"Keyplan with name {timePeriodToSync.Name} was out of sync, it will be updated with the group {keyplanInfo.Name} : {keyplanInfo.AppId}");
                                 errors = true;
                             }
@@ -146,7 +147,7 @@ namespace TorreNo
                                   ".";
 
                     exceptionDescriptions.Add(warning);
-                    logger.Log(LogLevel.Warn, warning);
+                    logger.WriteToLog(LogLevel.Warn, warning);
 
                     continue;
                 }
@@ -179,7 +180,7 @@ namespace TorreNo
 
                         exceptionDescriptions.Add(warning);
 
-                        logger.Log(LogLevel.Warn, warning);
+                        logger.WriteToLog(LogLevel.Warn, warning);
                     }
                 }
                 catch (Exception ex)
@@ -258,7 +259,7 @@ namespace TorreNo
                 DormakabaKeyplanInfo info;
                 if (!stateData.Keyplans.TryGetValue(deleteChange.KeyplanId, out info))
                 {
-                    logger.Log(LogLevel.Warn, "Unable to delete diagram " + deleteChange.TimeProfile.KeyplanName +
+                    logger.WriteToLog(LogLevel.Warn, "Unable to delete diagram " + deleteChange.TimeProfile.KeyplanName +
                                               " as it is not known by the plugin : " + deleteChange.TimeProfile.ToString());
 
                     // A change whose keyplan is unknown is dropped without adding a result entry,
@@ -271,7 +272,7 @@ namespace TorreNo
                 deleteResult.Success = success;
                 if (!success)
                 {
-                    logger.Log(LogLevel.Warn, string.Format("Failed to delete Keyplan {0}", deleteChange.EntityId));
+                    logger.WriteToLog(LogLevel.Warn, string.Format("Failed to delete Keyplan {0}", deleteChange.EntityId));
                 }
 
                 resultList.Add(deleteResult);

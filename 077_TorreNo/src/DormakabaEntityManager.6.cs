@@ -7,6 +7,7 @@ using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Integration.Interface;
 using Support;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
@@ -29,7 +30,7 @@ namespace TorreNo
                     }
                     catch (Exception e)
                     {
-                        logger.LogError("Exception occurred when trying to remove keyplan access partition " + keyplanDataToCheck.Value + ": ", e);
+                        logger.WriteExceptionToLog("Exception occurred when trying to remove keyplan access partition " + keyplanDataToCheck.Value + ": ", e);
                     }
                 }
             }
@@ -132,14 +133,14 @@ namespace TorreNo
                 }
                 else if (!stateData.KeyplanDoorToZones.TryGetValue(value.Value.Door, out XmlDictionary<int, (int zone, HashSet<long> keyplans)> xmlDoorToZoneIds))
                 {
-                    logger.Log(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.DoorName ?? value.Value.Door.ToString()) +
+                    logger.WriteToLog(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.DoorName ?? value.Value.Door.ToString()) +
                                                  " was not stored in local cache, failing-safe to not putting user in this door's keyplan zone.");
 
                     continue;
                 }
                 else if (!xmlDoorToZoneIds.TryGetValue(value.Value.KeyplanPartition, out (int zone, HashSet<long> keyplans) keyplansPerPartition))
                 {
-                    logger.Log(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.DoorName ?? value.Value.Door.ToString()) + " and " +
+                    logger.WriteToLog(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.DoorName ?? value.Value.Door.ToString()) + " and " +
                                                  "Partition " + (value.Value.KeyplanPartitionName ?? value.Value.KeyplanPartition.ToString()) +
                                                  " was not stored in local cache, failing-safe to not putting user in this door's keyplan zone.");
 

@@ -10,6 +10,7 @@ namespace TorreNo
     using System.Collections.Generic;
     using System.Linq;
     using IInterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using LogLevel = IXLAVO.Logging.LogLevel;
 
     /// <summary>
     /// Logic to convert changes in Integriti to changes in 3rd party system entities
@@ -135,7 +136,7 @@ namespace TorreNo
             catch (Exception e)
             {
                 // Logs and rethrows so the caller still sees the original exception.
-                logger.LogMessage("Error deserialising entities. Class: " + (entity?.Name ?? entity?.ToString()) + " Error: ", e);
+                logger.WriteExceptionToLog("Error deserialising entities. Class: " + (entity?.Name ?? entity?.ToString()) + " Error: ", e);
                 throw;
             }
         }
@@ -207,7 +208,7 @@ namespace TorreNo
             else
             {
                 // No timezone is set on the actuator here, yet the door still syncs.
-                logger.LogMessage(LogLevel.Error, "Door " + oDoor.Name + " could not get the timezone," + " an incorrect timezone will be synced to Dormakaba." + " Create a ticket for " + m_deviceInfo.Name);
+                logger.WriteToLog(LogLevel.Error, "Door " + oDoor.Name + " could not get the timezone," + " an incorrect timezone will be synced to Dormakaba." + " Create a ticket for " + m_deviceInfo.Name);
             }
 
             // Group state data maps a Time Period Id to a dictionary of door code, holding the time period and the doors (by Id) that use it.

@@ -105,7 +105,7 @@ namespace TorreNo
                         }
                     }
 
-                    loggingOracle.LogEventData(eventData);
+                    loggingOracle.WriteReview(eventData);
 
                     // This checks the transition after the change above, so only grants with a
                     // real key plan also emit the extra online-update event.
@@ -115,13 +115,13 @@ namespace TorreNo
                             deviceInfo, null, IXLAVO.Integriti.Integration.Interface.Transitions.OnlineUpdate,
                         Levels.Information, args.Review.EventTime);
                         onlineUpdate.PersistentId = args.Review.OriginId;
-                        loggingOracle.LogEventData(onlineUpdate);
+                        loggingOracle.WriteReview(onlineUpdate);
                     }
 
                 }
                 catch (Exception ex)
                 {
-                    loggingOracle.LogError($"Failed to forward event to Integriti, for dorm event: {args}", ex);
+                    loggingOracle.WriteExceptionToLog($"Failed to forward event to Integriti, for dorm event: {args}", ex);
                 }
             }
         }

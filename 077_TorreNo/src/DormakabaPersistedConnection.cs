@@ -95,8 +95,8 @@ namespace TorreNo
 
             instance.SystemData = systemData;
             instance.StateData = stateData;
-            instance.DeviceId = device.DeviceId;
-            instance.DeviceInfo = device;
+            instance.Id = device.DeviceId;
+            instance.Device = device;
             instance.TraceLevel = new TraceLevel(device.DebugLevel);
 
             return instance;
@@ -130,17 +130,17 @@ namespace TorreNo
 
             try
             {
-                _hostInterface.UpdateDeviceState(instance.DeviceInfo.DeviceId, DeviceState.Connecting, "Initialising the persisted connection");
+                _hostInterface.UpdateDeviceState(instance.Device.DeviceId, DeviceState.Connecting, "Initialising the persisted connection");
 
                 StartConnectionManager(instance);
 
                 connectionInitialised = true;
 
-                _hostInterface.Trace(TraceLevel.Verbose, instance.DeviceId, $"Successfully reinitiated connection for device {instance.DeviceInfo.Name}");
+                _hostInterface.Trace(TraceLevel.Verbose, instance.Id, $"Successfully reinitiated connection for device {instance.Device.Name}");
             }
             catch (Exception e)
             {
-                _hostInterface.Trace(TraceLevel.Error, instance.DeviceId, $"Error initialising connection for device {instance.DeviceInfo.Name}", e);
+                _hostInterface.Trace(TraceLevel.Error, instance.Id, $"Error initialising connection for device {instance.Device.Name}", e);
             }
 
             return connectionInitialised;
@@ -151,10 +151,10 @@ namespace TorreNo
 
             // The request manager must exist before the managers below start sending requests
             // through it.
-            DormakabaConnectionManager.GetOrCreateRequestManager(instance.DeviceInfo);
+            DormakabaConnectionManager.GetOrCreateRequestManager(instance.Device);
 
             //Entity Management
-            instance.EntityManager = new DormakabaEntityManager(instance.SystemData, instance.StateData, instance.DeviceInfo, instance.TraceLevel, instance.IntegritiAPI);
+            instance.EntityManager = new DormakabaEntityManager(instance.SystemData, instance.StateData, instance.Device, instance.TraceLevel, instance.IntegritiAPI);
 
             try
             {
@@ -164,7 +164,7 @@ namespace TorreNo
             }
             catch (Exception e)
             {
-                _hostInterface.Trace(TraceLevel.Warning, instance.DeviceId, $"Failed to establish connection for device {instance.DeviceInfo.Name}", e);
+                _hostInterface.Trace(TraceLevel.Warning, instance.Id, $"Failed to establish connection for device {instance.Device.Name}", e);
             }
 
             var entityManager = instance.EntityManager;
@@ -174,8 +174,8 @@ namespace TorreNo
             //Lock Manager
             instance.DoorStatusMonitor = new DormakabaDoorStatusMonitor(instance.SystemData.SerialNumber, instance.IntegritiAPI, instance.TraceLevel);
             //Event Manager
-            instance.EventManager = new DormakabaEventManager(instance.SystemData.SerialNumber, instance.DeviceInfo, instance.TraceLevel);
-            instance.ApplicationInterfaceListener = new DormakabaApplicationInterfaceListener(instance.SystemData.SerialNumber, instance.DeviceInfo, instance.IntegritiAPI, instance.TraceLevel);
+            instance.EventManager = new DormakabaEventManager(instance.SystemData.SerialNumber, instance.Device, instance.TraceLevel);
+            instance.ApplicationInterfaceListener = new DormakabaApplicationInterfaceListener(instance.SystemData.SerialNumber, instance.Device, instance.IntegritiAPI, instance.TraceLevel);
             // Both handlers are attached before Start so that no event raised at startup is
             // missed.
             instance.EventManager.OnReceivedEvents += new EventHandler<DormakabaEventArgs>(instance.ReceivedDevice.OnReviewReceived);
@@ -188,7 +188,7 @@ namespace TorreNo
             // the same start, so it must exist first.
             entityMan.OnThirdPartyIdUpdated = (EventHandler<DormakabaThirdPartyIDUpdate>)Delegate.Combine(entityMan.OnThirdPartyIdUpdated, new EventHandler<DormakabaThirdPartyIDUpdate>(instance.EventManager.UpdateThirdPartyID));
 
-            _hostInterface.Trace(TraceLevel.Verbose, instance.DeviceId, $"Successfully reinitiated connection for device {instance.DeviceInfo.Name}");
+            _hostInterface.Trace(TraceLevel.Verbose, instance.Id, $"Successfully reinitiated connection for device {instance.Device.Name}");
         }
 
         public static void StopPersistedConnection(Guid deviceId)
@@ -218,7 +218,7 @@ namespace TorreNo
 
             if(device != null)
             {
-                _hostInterface.Trace(TraceLevel.Verbose, device.DeviceId, $"{device.SystemData.SerialNumber} was removed from integration memory");
+                _hostInterface.Trace(TraceLevel.Verbose, device.Id, $"{device.SystemData.SerialNumber} was removed from integration memory");
             }
         }
 
@@ -233,7 +233,7 @@ namespace TorreNo
                 ResourceDisposer.DisposeObject(instance.EventManager);
             }
 
-            DormakabaConnectionManager.RemoveRequestManager(instance.DeviceId);
+            DormakabaConnectionManager.RemoveRequestManager(instance.Id);
         }
 
         private static void DeactivatePersistedConnection(DormakabaInstance persistedConnection, bool databaseDelete)
@@ -242,21 +242,21 @@ namespace TorreNo
 
             if (databaseDelete)
             {
-                _hostInterface.Trace(TraceLevel.Verbose, persistedConnection.DeviceId, $"Removing persisted connection for device {persistedConnection.DeviceId}");
+                _hostInterface.Trace(TraceLevel.Verbose, persistedConnection.Id, $"Removing persisted connection for device {persistedConnection.Id}");
             }
 
             // An instance that is not active, such as one already removed by
             // StopPersistedConnection, is torn down but never queued for retry.
-            if (!s_activePersistedConnections.ContainsKey(persistedConnection.DeviceId))
+            if (!s_activePersistedConnections.ContainsKey(persistedConnection.Id))
             {
                 return;
             }
 
-            var removed = s_activePersistedConnections.Remove(persistedConnection.DeviceId);
+            var removed = s_activePersistedConnections.Remove(persistedConnection.Id);
 
             lock (s_inactiveConnectionsLockObject)
             {
-                s_inactivePersistedConnections[persistedConnection.DeviceId] = persistedConnection;
+                s_inactivePersistedConnections[persistedConnection.Id] = persistedConnection;
             }
 
             // Called on every deactivation, so each new failure pushes the next retry back to 10
@@ -283,11 +283,11 @@ namespace TorreNo
                         if (InitialisePersistedConnection(instance))
                         {
                             // Successfully re-initialised connection. Move back to active.
-                            var removed = s_inactivePersistedConnections.Remove(instance.DeviceId);
+                            var removed = s_inactivePersistedConnections.Remove(instance.Id);
 
-                            s_activePersistedConnections[instance.DeviceId] = instance;
+                            s_activePersistedConnections[instance.Id] = instance;
 
-                            _hostInterface.Trace(TraceLevel.Verbose, instance.DeviceId, $"Re-initialised connection to {instance.SystemData.SerialNumber}");
+                            _hostInterface.Trace(TraceLevel.Verbose, instance.Id, $"Re-initialised connection to {instance.SystemData.SerialNumber}");
                             continue;
                         }
 
@@ -378,7 +378,7 @@ namespace TorreNo
 
         private static void PersistState(DormakabaInstance instance)
         {
-            _hostInterface.WritePersistedData(instance.DeviceId.ToString(), IntegrationSerializeHelper.SerializeItem(instance.StateData));
+            _hostInterface.WritePersistedData(instance.Id.ToString(), IntegrationSerializeHelper.SerializeItem(instance.StateData));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integration.Util;
 using Support;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
@@ -352,7 +353,7 @@ namespace TorreNo
             if (HasUpdated)
             {
                 // The log lists every candidate door, not only the ones that failed.
-                logger.Log(LogLevel.Error, $"TorreNo - Attempted to update keyplans & gateways to use Timepro #{correctTimePro.Index} - Failed to update doors. Affected doors: {string.Join(", ", doorsToUpdate.Select(x => x.Name))}");
+                logger.WriteToLog(LogLevel.Error, $"TorreNo - Attempted to update keyplans & gateways to use Timepro #{correctTimePro.Index} - Failed to update doors. Affected doors: {string.Join(", ", doorsToUpdate.Select(x => x.Name))}");
             }
 
 

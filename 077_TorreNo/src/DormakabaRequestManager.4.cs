@@ -3,6 +3,7 @@ using Support;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
@@ -90,7 +91,7 @@ namespace TorreNo
             // otherwise throw while looking up the client.
             if (clients == null)
             {
-                logger!.LogMessage(LogLevel.LOG_ERROR, "configAndDeviceToReaderModuleMapping returned NULL");
+                logger!.WriteToLog(LogLevel.LOG_ERROR, "configAndDeviceToReaderModuleMapping returned NULL");
                 return UserMediaSyncResult.AllFailed;
             }
             List <ActuatorUserMediaUpdateInfo> actuatorsToUpdate = BuildUpdateInfos(doorsToAdd, false);
@@ -108,7 +109,7 @@ namespace TorreNo
             IntgerationServicesUtil.DebuggerBreakConditional();
             if (clients == null)
             {
-                logger!.LogMessage(LogLevel.LOG_ERROR, "configAndDeviceToReaderModuleMapping returned NULL");
+                logger!.WriteToLog(LogLevel.LOG_ERROR, "configAndDeviceToReaderModuleMapping returned NULL");
                 return UserMediaSyncResult.AllFailed;
             }
             List<ActuatorUserMediaUpdateInfo> actuatorsToUpdate = BuildUpdateInfos(doorsToRemove, true);

@@ -6,6 +6,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Util;
 using System.Net.Mime;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 
 namespace TorreNo
@@ -218,7 +219,7 @@ namespace TorreNo
 
             if (clients == null)
             {
-                logger.SystemLogOut(LogLevel.DEBUG, "No client registrations found, please login to the TorreNo");
+                logger.WriteToLog(LogLevel.DEBUG, "No client registrations found, please login to the TorreNo");
                 // Returns false rather than true because, without client data, it cannot be known
                 // whether the door is still present.
                 return false;

@@ -14,6 +14,7 @@ using System.ComponentModel;
 
 using System.Linq;
 using System.Net.NetworkInformation;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {

@@ -12,6 +12,7 @@ using Bindings;
 
 using Vlc.DotNet.Core.Interops.Signatures;
 using Vlc.DotNet.Core;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace JacquesPlugin
 {

@@ -6,6 +6,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using Bindings;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace JacquesPlugin
 {
@@ -115,7 +116,7 @@ namespace JacquesPlugin
                         logViewer.Info(deviceInfo);
                         return irManager;
                     }
-                    logViewer.Error(deviceInfo);
+                    logViewer.WriteExceptionToLog(deviceInfo);
                     RemoveHandle(deviceInfo.DeviceId);
                 }
 

@@ -164,7 +164,7 @@ namespace SaltoPlugin
                             }
 
 
-                            logger.LogException(EmbeddedDataLoader.ReadLengthPrefixedString(837) + id, e);
+                            logger.WriteExceptionToLog(EmbeddedDataLoader.ReadLengthPrefixedString(837) + id, e);
                         }
                     }
 

@@ -5,6 +5,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SinePlugin
 {

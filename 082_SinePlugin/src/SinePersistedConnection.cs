@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SinePlugin
 {
@@ -130,9 +131,9 @@ namespace SinePlugin
 			SineInstance persistedConnection = new SineInstance();
 			persistedConnection.SystemData = settings;
 			persistedConnection.StateData = persistedState;
-			persistedConnection.ID = device.DeviceRecordId;
+			persistedConnection.Id = device.DeviceRecordId;
 
-			persistedConnection.DeviceInfo = device;
+			persistedConnection.Device = device;
 			// GetOrAdd reuses an existing manager for the same settings; the new SineVisitManager
 			// argument is still constructed on each call even when it is not stored.
 			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.GetOrAdd(persistedConnection.SystemData,
@@ -146,15 +147,15 @@ namespace SinePlugin
 		}
 		private static void ConnectionStateEvent(SineInstance persistedConnection, RequestEventArgs<EntitySyncManager.ConnectionState> e)
 		{
-			hostInterface.Log(LogLevel.debug, $"Device connection state persisted connection {persistedConnection.ID}", $"Changing device state to {e.Value.ToString()} isActive: {e.Value == EntitySyncManager.ConnectionState.Active} isLocalNetConnection: {e.Value == EntitySyncManager.ConnectionState.LocalNet}");
+			hostInterface.Log(LogLevel.debug, $"Device connection state persisted connection {persistedConnection.Id}", $"Changing device state to {e.Value.ToString()} isActive: {e.Value == EntitySyncManager.ConnectionState.Active} isLocalNetConnection: {e.Value == EntitySyncManager.ConnectionState.LocalNet}");
 		}
 
 		private static void ConnectionStatePersist(SineInstance persistedConnection)
 		{
-			hostInterface.Log(LogLevel.debug, $"Device connection state change persisted connection {persistedConnection.ID}", $"Saving state information");
+			hostInterface.Log(LogLevel.debug, $"Device connection state change persisted connection {persistedConnection.Id}", $"Saving state information");
 			// Writes the current StateData as JSON so GetVisitManagerAndVisitor can restore it on
 			// the next load.
-			hostInterface.PersistStateData(persistedConnection.ID, IntegrationSerializeHelper.SerializeItem(persistedConnection.StateData));
+			hostInterface.PersistStateData(persistedConnection.Id, IntegrationSerializeHelper.SerializeItem(persistedConnection.StateData));
 		}
 
 		/// <summary>
@@ -194,11 +195,11 @@ namespace SinePlugin
 
 		private static void InitializeConnection(SineInstance persistedConnection)
 		{
-			var visitor = SineConnectionManager.GetVisitState(persistedConnection.DeviceInfo);
+			var visitor = SineConnectionManager.GetVisitState(persistedConnection.Device);
 			// AddOrUpdate replaces any manager cached for these settings, so the connection always
 			// runs on a freshly built manager rather than the one picked up when the device was
 			// assigned.
-			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.AddOrUpdate(persistedConnection.SystemData, GetHelperSetNicManager(persistedConnection.Name, persistedConnection.ID, persistedConnection.StateData, persistedConnection.Name, persistedConnection.SystemData));
+			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.AddOrUpdate(persistedConnection.SystemData, GetHelperSetNicManager(persistedConnection.Name, persistedConnection.Id, persistedConnection.StateData, persistedConnection.Name, persistedConnection.SystemData));
 			// Sync status and progress events are forwarded to this instance's handlers, which log
 			// state changes and save StateData; CleanupConnectionResources removes the same
 			// handlers.
@@ -253,7 +254,7 @@ namespace SinePlugin
 				persistedConnection.VisitManager.VisitHistorySync.VisitSyncStatus -= persistedConnection.ConnectionStateEvent;
 				persistedConnection.VisitManager.VisitHistorySync.VisitSyncProgress -= persistedConnection.PersistStateData;
 			}
-			SineConnectionManager.RemoveVisitState(persistedConnection.ID);
+			SineConnectionManager.RemoveVisitState(persistedConnection.Id);
 		}
 
 		private static void ConnectionFailed(SineInstance persistedConnection, bool logCritical)
@@ -267,13 +268,13 @@ namespace SinePlugin
 			// Only a connection still in the active set is moved to the failed set, so a device
 			// removed by StopPersistedConnection in the meantime is not brought back by the retry
 			// timer.
-			if (!s_activePersistedConnections.ContainsKey(persistedConnection.ID))
+			if (!s_activePersistedConnections.ContainsKey(persistedConnection.Id))
 				return;
-			var success = s_activePersistedConnections.Remove(persistedConnection.ID);
+			var success = s_activePersistedConnections.Remove(persistedConnection.Id);
 
 			lock (_failedPersistedConnectionLock)
 			{
-				s_failedPersistedConnections[persistedConnection.ID] = persistedConnection;
+				s_failedPersistedConnections[persistedConnection.Id] = persistedConnection;
 			}
 			// Re-arming on every failure restarts the countdown, so the first retry comes 10
 			// seconds after the latest failure.
@@ -294,8 +295,8 @@ namespace SinePlugin
 					{
 						if (BeginPersistedConnection(instance))
 						{
-							s_failedPersistedConnections.Remove(instance.ID);
-							s_activePersistedConnections[instance.ID] = instance;
+							s_failedPersistedConnections.Remove(instance.Id);
+							s_activePersistedConnections[instance.Id] = instance;
 							hostInterface.Log(LogLevel.info, instance.Name, "Sine Connection retry succeeded.");
 						}
 						else

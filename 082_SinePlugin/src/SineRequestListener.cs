@@ -3,6 +3,7 @@ using IXLAVO.Integration.Util;
 using Newtonsoft.Json;
 using System;
 using System.Net;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SinePlugin
 {

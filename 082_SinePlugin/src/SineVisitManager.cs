@@ -14,6 +14,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.ORM;
 using String = System.String;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SinePlugin
 {
@@ -93,7 +94,7 @@ namespace SinePlugin
             // started and the device stays disabled.
             if (_sineSystemData.sCredentialTemplate == null)
             {
-                _logger.Log(LogLevel.Warning, "Failed to start because the selected card template is null.");
+                _logger.WriteToLog(LogLevel.Warning, "Failed to start because the selected card template is null.");
                 OnConnectionStateUpdate(DeviceState.Disabled, "Disabled until configuration performed.");
                 return;
             }
@@ -109,7 +110,7 @@ namespace SinePlugin
                 // so if maxValue is not above that start no number can ever be issued.
                 if (maxValue < _sineSystemData.iCredentialMaxNumber)  
                 {
-                    _logger.Log(LogLevel.Warning, $"Failed to start because the chosen template with length {template.CardFormat.Length} is too small for {_sineSystemData.iCredentialMaxNumber} credentials {maxValue} max. Please Increase the template size so that the template is bigger than the credentials managed.");
+                    _logger.WriteToLog(LogLevel.Warning, $"Failed to start because the chosen template with length {template.CardFormat.Length} is too small for {_sineSystemData.iCredentialMaxNumber} credentials {maxValue} max. Please Increase the template size so that the template is bigger than the credentials managed.");
                     OnConnectionStateUpdate(DeviceState.Disabled, "Disabled until configuration performed.");
                     return;
                 }
@@ -195,7 +196,7 @@ namespace SinePlugin
             //check we got the correct service key.
             if (!request.HttpContext.Request.Headers["x-authorization-token"].Equals(_sineSystemData.sSineServiceKey))
             {
-                _logger.Log(LogLevel.Warning, "Received a sine verify request on " + _device.Name + " but could not verify auth-token -> Service Key does not match.");
+                _logger.WriteToLog(LogLevel.Warning, "Received a sine verify request on " + _device.Name + " but could not verify auth-token -> Service Key does not match.");
                 var responseError = new SineResponseError { sStatus = "error", sMessage = "Could not verify auth-token -> Service Key does not match." };
                 _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
                 return;
@@ -203,7 +204,7 @@ namespace SinePlugin
             //now we respond to the request.
             if (!request.jDevice.Equals(_sineSystemData.sSineContollerName))
             {
-                _logger.Log(LogLevel.Warning, "Received a sine verify request on " + _device.Name + " but could not verify device identity.");
+                _logger.WriteToLog(LogLevel.Warning, "Received a sine verify request on " + _device.Name + " but could not verify device identity.");
                 var responseError = new SineResponseError { sStatus = "error", sMessage = "Could not verify device identity." };
                 _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
                 return;
@@ -211,7 +212,7 @@ namespace SinePlugin
             // Only a request that passed both checks is answered with "verified".
             var response = new SineResponse { sStatus = "verified" };
             _sineRequestListener.WriteResponse(request, response, HttpStatusCode.OK);
-            _logger.Log(LogLevel.Info, "Responded to Verification request with a registration request for " + request.HttpContext.Request.LocalEndPoint.ToString() + ".");
+            _logger.WriteToLog(LogLevel.Info, "Responded to Verification request with a registration request for " + request.HttpContext.Request.LocalEndPoint.ToString() + ".");
             
         }
 
@@ -233,7 +234,7 @@ namespace SinePlugin
             // The host is found by email, so a blank host email can never match and is refused
             // before any lookup.
             if (String.IsNullOrWhiteSpace(request.jUser.sEmail)) {
-                _logger.Log(LogLevel.Warning, "The " + _device.Name + " received a provision entry with a blank user email.");
+                _logger.WriteToLog(LogLevel.Warning, "The " + _device.Name + " received a provision entry with a blank user email.");
                 var responseError = new SineResponseError { sStatus = "error", sMessage = "Received a provision entry with a blank user email." };
                 _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
                 return;
@@ -242,7 +243,7 @@ namespace SinePlugin
             // A visitor with the host's own email would resolve to the host account and overwrite
             // its permissions and card list.
             if (request.jUser.sEmail.Equals(request.jVisitor.sEmail)) {
-                _logger.Log(LogLevel.Warning, "Received a provision entry where the visitor and the user have the same value " + request.jUser.sEmail + ".");
+                _logger.WriteToLog(LogLevel.Warning, "Received a provision entry where the visitor and the user have the same value " + request.jUser.sEmail + ".");
                 var responseError = new SineResponseError { sStatus = "error", sMessage = "The visitor and the user have the same value." };
                 _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
                 return;
@@ -275,7 +276,7 @@ namespace SinePlugin
                 // This return happens after the visitor was changed in memory, but nothing has
                 // been saved yet.
                 if (visitorsUser == null) {
-                    _logger.Log(LogLevel.Warning,
+                    _logger.WriteToLog(LogLevel.Warning,
                         "Received a provision entry and the User '" + request.jUser.sEmail + "' could not be found by " + _device.Name + ".");
                     var responseError = new SineResponseError { sStatus = "error", sMessage = "The user could not be found." };
                     _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
@@ -292,7 +293,7 @@ namespace SinePlugin
                 // An empty string means every number from iCredentialMaxNumber up to the format's
                 // maximum is already taken on this template.
                 if (String.IsNullOrWhiteSpace(cardNumber)) {
-                    _logger.Log(LogLevel.Warning,
+                    _logger.WriteToLog(LogLevel.Warning,
                         string.Format("The {0} received a provision entry but could not find a free card number above {1} in the card template.", _device.Name, _sineSystemData.iCredentialMaxNumber));
                     var responseError = new SineResponseError { sStatus = "error", sMessage = "Could not generate a card number." };
                     _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
@@ -301,7 +302,7 @@ namespace SinePlugin
 
                 // This second template check covers configuration that changed after Start.
                 if ((_sineSystemData.sCredentialTemplate == null)) {
-                    _logger.Log(LogLevel.Warning,
+                    _logger.WriteToLog(LogLevel.Warning,
                         "The " + _device.Name + " received a provision entry and there is no card template configured please update the host to include one.");
                     var responseError = new SineResponseError { sStatus = "error", sMessage = "There is no card template configured please update the host to include one." };
                     _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
@@ -354,7 +355,7 @@ namespace SinePlugin
                 // The visit is persisted before the response, so a reply of Created always has a
                 // stored visit behind it.
                 OnPersistStateData();
-                _logger.Log(LogLevel.Info, "Provisioned a visit for the user " + visit.jUser.sDisplayName + " " + visit.jUser.sFirstName + " (" + visitorsUser.Name + ") with the visitor " + visit.jVisitor.sDisplayName + " " + visit.jVisitor.sFirstName + " (" + visitor.Name + ").");
+                _logger.WriteToLog(LogLevel.Info, "Provisioned a visit for the user " + visit.jUser.sDisplayName + " " + visit.jUser.sFirstName + " (" + visitorsUser.Name + ") with the visitor " + visit.jVisitor.sDisplayName + " " + visit.jVisitor.sFirstName + " (" + visitor.Name + ").");
                 _sineRequestListener.WriteResponse(request, provisionVisitResponse, HttpStatusCode.Created);
             }
         }
@@ -367,7 +368,7 @@ namespace SinePlugin
             SineVisit storedVisit;
             //find the stored visit.
             if (!((Dictionary<Guid, SineVisit>)_sineStateData.Visits).TryGetValue(request.sVisitorGuid, out storedVisit)) {
-                _logger.Log(LogLevel.Error, string.Format("Could not find visit for visitor {0} on device {1}", request.sVisitorGuid, _device.Name));
+                _logger.WriteToLog(LogLevel.Error, string.Format("Could not find visit for visitor {0} on device {1}", request.sVisitorGuid, _device.Name));
                 var responseError = new SineResponseError { sStatus = "error", sMessage = "Could not find the visit." };
                 _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
                 return;
@@ -378,7 +379,7 @@ namespace SinePlugin
                 Card card = session.GetObject<Card>(storedVisit.iCardId);
 
                 if (card == null) {
-                    _logger.Log(LogLevel.Error, string.Format("Received an activate request but could not find the card {0} of the visitor {1} {2} for the user {3} {4}.",
+                    _logger.WriteToLog(LogLevel.Error, string.Format("Received an activate request but could not find the card {0} of the visitor {1} {2} for the user {3} {4}.",
                         storedVisit.iCardId, storedVisit.jVisitor.sDisplayName, storedVisit.jVisitor.sFirstName, storedVisit.jUser.sDisplayName, storedVisit.jUser.sFirstName));
                     var responseError = new SineResponseError { sStatus = "error", sMessage = "Could not find the card." };
                     _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
@@ -388,7 +389,7 @@ namespace SinePlugin
                 User visitor = session.GetObject<User>(storedVisit.jVisitor.iUserId);
 
                 if (visitor == null) {
-                    _logger.Log(LogLevel.Error,
+                    _logger.WriteToLog(LogLevel.Error,
                         "Received an activate request but could not find the visitor " + storedVisit.jVisitor.sDisplayName + " " + storedVisit.jVisitor.sFirstName + " for the user " + storedVisit.jUser.sDisplayName + " " + storedVisit.jUser.sFirstName + ".");
                     var responseError = new SineResponseError { sStatus = "error", sMessage = "Could not find the visitor." };
                     _sineRequestListener.WriteResponse(request, responseError, HttpStatusCode.BadRequest);
@@ -400,7 +401,7 @@ namespace SinePlugin
                 session.Save(card);
                 visitor.Disabled = false;
                 session.Save(visitor);
-                _logger.Log(LogLevel.Info, "Received activate request. Activated the card of the user " + storedVisit.jUser.sDisplayName + " " + storedVisit.jUser.sFirstName + " for visitor " + storedVisit.jVisitor.sDisplayName + " " + storedVisit.jVisitor.sFirstName + ".");
+                _logger.WriteToLog(LogLevel.Info, "Received activate request. Activated the card of the user " + storedVisit.jUser.sDisplayName + " " + storedVisit.jUser.sFirstName + " for visitor " + storedVisit.jVisitor.sDisplayName + " " + storedVisit.jVisitor.sFirstName + ".");
             }
             // The response is written only after the card and visitor are saved, outside the
             // session.
@@ -466,7 +467,7 @@ namespace SinePlugin
                 //because its deprovision we need to remove it from our cache.
                 ((Dictionary<Guid, SineVisit>)_sineStateData.Visits).Remove(storedVisit.sVisitorGuid);
                 OnPersistStateData();
-                _logger.Log(LogLevel.Info, "Received deprovision request and ended the visit of the user " + storedVisit.jUser.sDisplayName + " " + storedVisit.jUser.sFirstName + " for visitor " + storedVisit.jVisitor.sDisplayName + " " + storedVisit.jVisitor.sFirstName + ".");
+                _logger.WriteToLog(LogLevel.Info, "Received deprovision request and ended the visit of the user " + storedVisit.jUser.sDisplayName + " " + storedVisit.jUser.sFirstName + " for visitor " + storedVisit.jVisitor.sDisplayName + " " + storedVisit.jVisitor.sFirstName + ".");
             }
             var response = new SineResponse { sStatus = "deprovisioned" };
             _sineRequestListener.WriteResponse(request, response, HttpStatusCode.OK);
@@ -605,7 +606,7 @@ namespace SinePlugin
                 // and is still written to the visitor, so those properties end up cleared.
                 if (properties.Any(property => property.Source == SineVisitorInfoSource.FromHost))
                 {
-                    _logger.Log(LogLevel.Warning, "No host was found for the visitor " + visitor.Name + ", the properties taken from the host can not be copied.");
+                    _logger.WriteToLog(LogLevel.Warning, "No host was found for the visitor " + visitor.Name + ", the properties taken from the host can not be copied.");
                 }
             }
             foreach (SineVisitorProperty property in properties)
@@ -616,7 +617,7 @@ namespace SinePlugin
                     DBObjectPropertyDescriptor descriptor = userTypeInfo.GetProperty(property.PropertyName);
                     if (descriptor == null)
                     {
-                        _logger.Log(LogLevel.Warning, "Could not find the user property " + property.PropertyName + ", it will be skipped.");
+                        _logger.WriteToLog(LogLevel.Warning, "Could not find the user property " + property.PropertyName + ", it will be skipped.");
                         continue;
                     }
                     if (property.Source == SineVisitorInfoSource.FromHost && visitorsUser != null)
@@ -727,13 +728,13 @@ namespace SinePlugin
             }
             // The group name must be a key of the configured name-to-id map.
             if (!((Dictionary<string, object>)_sineSystemData.PermissionGroupIds).TryGetValue(permissionGroupName, out object permissionGroupId)) {
-                _logger.Log(LogLevel.Warning, "The permission group (" + permissionGroupName + ") of the user '" + user.Name + "' can not be found. Either this visit will not have a permission, or please update the value to be the correct name or '" + SineUserCustomFieldCache.SINE_PERMISSION_GROUP_NAME_NONE + "'.");
+                _logger.WriteToLog(LogLevel.Warning, "The permission group (" + permissionGroupName + ") of the user '" + user.Name + "' can not be found. Either this visit will not have a permission, or please update the value to be the correct name or '" + SineUserCustomFieldCache.SINE_PERMISSION_GROUP_NAME_NONE + "'.");
                 return null;
             }
             //find the permission group
             PermissionGroup guestOrHost = session.GetObject<PermissionGroup>(permissionGroupId);
             if (guestOrHost == null) {
-                _logger.Log(LogLevel.Warning, "The permission group (" + permissionGroupName + ") of the user '" + user.Name + "' no longer exists. Either this visit will not have a permission, or please update the value to be the correct name or '" + SineUserCustomFieldCache.SINE_PERMISSION_GROUP_NAME_NONE + "'.");
+                _logger.WriteToLog(LogLevel.Warning, "The permission group (" + permissionGroupName + ") of the user '" + user.Name + "' no longer exists. Either this visit will not have a permission, or please update the value to be the correct name or '" + SineUserCustomFieldCache.SINE_PERMISSION_GROUP_NAME_NONE + "'.");
             }
             return guestOrHost;
         }

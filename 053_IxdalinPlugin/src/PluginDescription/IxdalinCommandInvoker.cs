@@ -5,6 +5,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using Markers;
 using System;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace IxdalinPlugin.PluginDescription
 {

@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace IxdalinPlugin.PluginDescription
 {

@@ -95,8 +95,8 @@ namespace IxdalinPlugin.PluginDescription
                 {
                 },
                 Id = deviceInfo.Id,
-                DeviceInfo = deviceInfo,
-                LoggingHelper = new IxdalinLoggingHelper(IntegritiPluginInterface.ModuleName, HostInterface, new RecorderConnectionDetails(recorderData).Id),
+                Device = deviceInfo,
+                LoggingOracle = new IxdalinLoggingHelper(IntegritiPluginInterface.ModuleName, HostInterface, new RecorderConnectionDetails(recorderData).Id),
             };
 
             // Extra event types are appended to ValidEventTypes, which starts empty; with no
@@ -139,11 +139,11 @@ namespace IxdalinPlugin.PluginDescription
 
                 connectionSuccessful = true;
 
-                connectionDetails.LoggingHelper.LogConnected(connectionDetails.DeviceInfo);
+                connectionDetails.LoggingOracle.LogConnected(connectionDetails.Device);
             }
             catch (Exception e)
             {
-                connectionDetails.LoggingHelper.LogConnectionFailed(connectionDetails.DeviceInfo, e);
+                connectionDetails.LoggingOracle.LogConnectionFailed(connectionDetails.Device, e);
             }
             return connectionSuccessful;
         }
@@ -156,7 +156,7 @@ namespace IxdalinPlugin.PluginDescription
         {
             // The recorder check runs and the Video SDK is then shut down before the Remote Server
             // API client is built.
-            IxdalinSDKManager.EnsureRecorderConnected(connectionDetails.DeviceInfo, "6974", false);
+            IxdalinSDKManager.EnsureRecorderConnected(connectionDetails.Device, "6974", false);
             IxdalinSDKManager.ShutdownVideoSdk();
 
             connectionDetails.ServerApi = new Ixdalin.Vms.SDK.RemoteServerApi(string.Format("http://{0}:{1}/RemoteServerApi/v1", connectionDetails.LoginDetails.ServerAddress, connectionDetails.LoginDetails.ReplayPort),
@@ -171,7 +171,7 @@ namespace IxdalinPlugin.PluginDescription
 
             connectionDetails.ServerApi.ConnectionLostEvent += connectionDetails.ConnectionLostHandler;
 
-            connectionDetails.LoggingHelper.LogServerApiCreated(connectionDetails.DeviceInfo);
+            connectionDetails.LoggingOracle.LogServerApiCreated(connectionDetails.Device);
 
             // When the recorder reports no system time entry, TimeZone stays null and event times
             // fall back to the local machine zone.
@@ -197,7 +197,7 @@ namespace IxdalinPlugin.PluginDescription
             // Register receiver for all events
             connectionDetails.ServerApi.EventManager.Register(connectionDetails.EventReceiver);
 
-            connectionDetails.LoggingHelper.LogEventReceiverCreated(connectionDetails.DeviceInfo);
+            connectionDetails.LoggingOracle.LogEventReceiverCreated(connectionDetails.Device);
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace IxdalinPlugin.PluginDescription
             // Register receiver for all alarms
             connectionDetails.ServerApi.AlarmManager.Register(connectionDetails.AlarmReceiver);
 
-            connectionDetails.LoggingHelper.LogAlarmReceiverCreated(connectionDetails.DeviceInfo);
+            connectionDetails.LoggingOracle.LogAlarmReceiverCreated(connectionDetails.Device);
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace IxdalinPlugin.PluginDescription
             connectionDetails.ChildDeviceMap.Clear();
 
             // Get all child devices and generate a map between Ixdalin and Integriti IDs
-            foreach (DeviceInfo childDeviceInfo in IntegrationSerializeHelper.DeserializeItems<DeviceInfo>(connectionDetails.DeviceInfo))
+            foreach (DeviceInfo childDeviceInfo in IntegrationSerializeHelper.DeserializeItems<DeviceInfo>(connectionDetails.Device))
             {
                 IxdalinInstanceId ixdalinInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(childDeviceInfo.MiscData as string);
 
@@ -253,11 +253,11 @@ namespace IxdalinPlugin.PluginDescription
 
                     // Only the texts "Connected" and "Disconnected" map to known states; any other
                     // state reports Unknown with the raw text.
-                    connectionDetails.LoggingHelper.UpdateDeviceState(childDeviceInfo.Id, ConvertDeviceState(state.ToString()), state.ToString());
+                    connectionDetails.LoggingOracle.UpdateDeviceState(childDeviceInfo.Id, ConvertDeviceState(state.ToString()), state.ToString());
                 }
                 else
                 {
-                    connectionDetails.LoggingHelper.UpdateDeviceState(childDeviceInfo.Id, DeviceState.Disconnected, IxdalinTextResources.GetText("Failed to find camera"));
+                    connectionDetails.LoggingOracle.UpdateDeviceState(childDeviceInfo.Id, DeviceState.Disconnected, IxdalinTextResources.GetText("Failed to find camera"));
                 }
             }
         }
@@ -289,7 +289,7 @@ namespace IxdalinPlugin.PluginDescription
             // cancellation log.
             if ((connectionDetails ?? connectionDetailsFailed) is IxdalinConnectionDetails connection)
             {
-                connection.LoggingHelper.LogConnectionCancelled(connection.DeviceInfo);
+                connection.LoggingOracle.LogConnectionCancelled(connection.Device);
             }
         }
 
@@ -320,7 +320,7 @@ namespace IxdalinPlugin.PluginDescription
             }
             catch (Exception e)
             {
-                connectionDetails.LoggingHelper.LogError("Failed to remove handler for " + connectionDetails.DeviceInfo.Name, e);
+                connectionDetails.LoggingOracle.LogError("Failed to remove handler for " + connectionDetails.Device.Name, e);
             }
 
             // Unregistering is in its own try so a failure removing handlers does not prevent
@@ -344,10 +344,10 @@ namespace IxdalinPlugin.PluginDescription
             }
             catch (Exception e)
             {
-                connectionDetails.LoggingHelper.LogError("Failed to remove receiver for " + connectionDetails.DeviceInfo.Name, e);
+                connectionDetails.LoggingOracle.LogError("Failed to remove receiver for " + connectionDetails.Device.Name, e);
             }
 
-            connectionDetails.LoggingHelper.LogConnectionClosed(connectionDetails.DeviceInfo);
+            connectionDetails.LoggingOracle.LogConnectionClosed(connectionDetails.Device);
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace IxdalinPlugin.PluginDescription
 
             if (showErrorTransition)
             {
-                connectionDetails.LoggingHelper.LogConnectionLost(connectionDetails.DeviceInfo);
+                connectionDetails.LoggingOracle.LogConnectionLost(connectionDetails.Device);
             }
 
             // Only connections still in the active table are moved to retry; a connection already
@@ -406,7 +406,7 @@ namespace IxdalinPlugin.PluginDescription
                             s_failedPersistedConnections.Remove(connectionDetails.Id);
                             s_activePersistedConnections[connectionDetails.Id] = connectionDetails;
 
-                            connectionDetails.LoggingHelper.LogReconnected(connectionDetails.DeviceInfo);
+                            connectionDetails.LoggingOracle.LogReconnected(connectionDetails.Device);
                         }
                         else
                         {
@@ -431,7 +431,7 @@ namespace IxdalinPlugin.PluginDescription
             // transition is sent.
             if (!connectionDetails.ValidEventTypes.Contains(eventData.Type))
             {
-                connectionDetails.LoggingHelper.LogEventIgnored(connectionDetails.DeviceInfo, eventData.Type);
+                connectionDetails.LoggingOracle.LogEventIgnored(connectionDetails.Device, eventData.Type);
                 return;
             }
 
@@ -453,7 +453,7 @@ namespace IxdalinPlugin.PluginDescription
 
             // The transition is sent even when no platform device matches the camera; the first
             // mapped device is used when several share it.
-            connectionDetails.LoggingHelper.SendEventTransition(deviceInfos?.FirstOrDefault(), connectionDetails.DeviceInfo,
+            connectionDetails.LoggingOracle.SendEventTransition(deviceInfos?.FirstOrDefault(), connectionDetails.Device,
                 eventData.State.IsValid ? eventData.State.New + ":" + eventData.Type + ":" : eventData.Type, string.Empty,
                 EventTypeToTransition(eventData.Type), eventTime);
 
@@ -465,7 +465,7 @@ namespace IxdalinPlugin.PluginDescription
                 {
                     foreach (DeviceInfo deviceInfo in deviceInfos)
                     {
-                        connectionDetails.LoggingHelper.SendDeviceState(deviceInfo, connectionDetails.DeviceInfo, ConvertDeviceState(eventData.State.New), eventData.State.New);
+                        connectionDetails.LoggingOracle.SendDeviceState(deviceInfo, connectionDetails.Device, ConvertDeviceState(eventData.State.New), eventData.State.New);
                     }
                 }
             }
@@ -495,7 +495,7 @@ namespace IxdalinPlugin.PluginDescription
 
             // Every alarm is reported as a raw on transition regardless of its state; the state
             // only appears in the text.
-            connectionDetails.LoggingHelper.SendAlarmTransition(deviceInfos?.FirstOrDefault(), connectionDetails.DeviceInfo,
+            connectionDetails.LoggingOracle.SendAlarmTransition(deviceInfos?.FirstOrDefault(), connectionDetails.Device,
                 alarmData.DisplayName, $"Alarm Received: State: {alarmData.State}",
                 Transitions.OnRaw, eventTime);
         }

@@ -65,10 +65,10 @@ namespace IxdalinPlugin.PluginDescription
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
-            LoggingOracle.LogMessage(Logging.GetLogConf(), new GenericMessageSource(this), true);
+            LoggingOracle.WriteExceptionToLog(Logging.GetLogConf(), new GenericMessageSource(this), true);
             // A listener is attached here and a fresh GenericMessageSyndicationListener is passed
             // to RemoveListener in Unload. The two calls pair up for the same integration name.
-            LoggingOracle.LogMessage(Prilavan_IxdalinPluginHelper_EventBroker.GetBrokerByName(IntegrationName), new GenericMessageSyndicationListener(this));
+            LoggingOracle.WriteExceptionToLog(Prilavan_IxdalinPluginHelper_EventBroker.GetBrokerByName(IntegrationName), new GenericMessageSyndicationListener(this));
             // The device cache is cleared on every initialize, so state from an earlier load is
             // not reused.
             IxdalinSDKManager.ResetDeviceCache();
@@ -254,7 +254,7 @@ namespace IxdalinPlugin.PluginDescription
             if (device.RetrieveDeviceType() != DeviceType.Direct)
                 return;
 
-            LoggingOracle.LogMessage(Logging.GetLogConf(), new GenericMessageSource(this), false);
+            LoggingOracle.WriteExceptionToLog(Logging.GetLogConf(), new GenericMessageSource(this), false);
 
             // The record must be added before the connection is established, which suggests
             // EstablishConnection looks it up.

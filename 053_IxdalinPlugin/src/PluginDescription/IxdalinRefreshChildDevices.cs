@@ -126,7 +126,7 @@ namespace IxdalinPlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    dgvLogger.LogError(Markers.LogLevel.Error, $"Error when Getting video feeds of camera = {device?.DisplayName}",
+                    dgvLogger.WriteExceptionToLog(Markers.LogLevel.Error, $"Error when Getting video feeds of camera = {device?.DisplayName}",
                         ex);
                 }
 

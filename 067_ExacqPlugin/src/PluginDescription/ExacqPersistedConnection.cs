@@ -8,6 +8,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integration.Util.SDK;
 using PluginServices;
 using DeviceInfo = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace ExacqPlugin.PluginDescription
 {
@@ -59,7 +60,7 @@ namespace ExacqPlugin.PluginDescription
             // LoseConnectionToAvigilon finds it there and moves it to the downed set; if it were
             // added afterwards, a failed first login would leave the device in neither set and it
             // would never be retried.
-            s_activePersistedConnections[cd.DeviceId] = cd;
+            s_activePersistedConnections[cd.Id] = cd;
 
             bool loggedOut = LoginOrLogoutExacqServer(cd);
 
@@ -76,10 +77,10 @@ namespace ExacqPlugin.PluginDescription
             ExacqConnectionDetails cd = new ExacqConnectionDetails();
 
             cd.LoginDetails = login;
-            cd.DeviceId = deviceInfo.DeviceId;
-            cd.DeviceInfo = deviceInfo;
+            cd.Id = deviceInfo.DeviceId;
+            cd.Device = deviceInfo;
             cd.ValidEventTypes = Misc.ConvertCommaSeparatedStringToEnumList<EVAPI_ParamType>(login.ValidEvents);
-            cd.Log = new ExacqLogObject(PluginBase.GetPluginId(), PluginBase.HostInterface, login.DebugLogging);
+            cd.LoggingOracle = new ExacqLogObject(PluginBase.GetPluginId(), PluginBase.HostInterface, login.DebugLogging);
 
             return cd;
         }
@@ -102,14 +103,14 @@ namespace ExacqPlugin.PluginDescription
 
                 loggedOut = true;
 
-                cd.Log.LogConnectedToServer(cd.DeviceInfo);
+                cd.LoggingOracle.LogConnectedToServer(cd.Device);
             }
             catch (Exception e)
             {
                 // Any failure in the three steps lands here, so the method returns false instead
                 // of throwing and the caller decides whether to move the connection to the downed
                 // set.
-                cd.Log.LogConnectionFailed(cd.DeviceInfo, e);
+                cd.LoggingOracle.LogConnectionFailed(cd.Device, e);
             }
 
             return loggedOut;
@@ -121,9 +122,9 @@ namespace ExacqPlugin.PluginDescription
         /// <param name="cd">Exacq connection details</param>
         private static void InitDevice(ExacqConnectionDetails cd)
         {
-            cd.DVRHandle = ExacqSDKManager.GetConnectionHandle(cd.DeviceInfo);
+            cd.DVRHandle = ExacqSDKManager.GetConnectionHandle(cd.Device);
 
-            cd.Log.LogConnectionHandleObtained(cd.DeviceInfo);
+            cd.LoggingOracle.LogConnectionHandleObtained(cd.Device);
 
             // Created with a due time of -1 so it does not fire until Change is called; after that
             // it polls the recorder at once and then every ServerReconnectWaitMs (30000 ms).
@@ -143,7 +144,7 @@ namespace ExacqPlugin.PluginDescription
             // server time zone.
             if (cd.ServerTimeZoneMinutes == -1)
             {
-                cd.Log.Log(LogLevel.Warning, "Unable to read the server time zone of " + cd.DeviceInfo.Name + ".");
+                cd.LoggingOracle.Log(LogLevel.Warning, "Unable to read the server time zone of " + cd.Device.Name + ".");
             }
 
             if (cd.LoginDetails.EventsEnabled)
@@ -156,7 +157,7 @@ namespace ExacqPlugin.PluginDescription
 
                 ExacqSDKManager.Exacq_RegisterNotify(cd.DVRHandle, cd.CallbackDelegate);
 
-                cd.Log.LogNotifyRegistered(cd.DeviceInfo);
+                cd.LoggingOracle.LogNotifyRegistered(cd.Device);
             }
         }
 
@@ -166,7 +167,7 @@ namespace ExacqPlugin.PluginDescription
         /// <param name="cd">Exacq connection details</param>
         private static void UpdateCameraStates(ExacqConnectionDetails cd)
         {
-            foreach (DeviceInfo camera in cd.DeviceInfo.ChildDevices)
+            foreach (DeviceInfo camera in cd.Device.ChildDevices)
             {
                 // The channel map is rebuilt on every login, so a reconnect refreshes it; if two
                 // cameras share a channel, the later one in ChildDevices wins.
@@ -207,7 +208,7 @@ namespace ExacqPlugin.PluginDescription
 
             if (acd != null)
             {
-                acd.Log.LogPersistedConnectionStopped(acd.DeviceInfo);
+                acd.LoggingOracle.LogPersistedConnectionStopped(acd.Device);
             }
         }
 
@@ -215,7 +216,7 @@ namespace ExacqPlugin.PluginDescription
         {
             // The timer may be null when the connection failed before InitDevice set it.
             cd.HeartbeatTimer?.ForceCloseTimer();
-            ExacqSDKManager.CloseConnection(cd.DeviceInfo.DeviceId);
+            ExacqSDKManager.CloseConnection(cd.Device.DeviceId);
         }
 
         private static void LoseConnectionToAvigilon(ExacqConnectionDetails cd, bool connectionLost)
@@ -224,22 +225,22 @@ namespace ExacqPlugin.PluginDescription
 
             if (connectionLost)
             {
-                cd.Log.LogConnectionLost(cd.DeviceInfo);
+                cd.LoggingOracle.LogConnectionLost(cd.Device);
             }
 
             // LoseConnectionToAvigilon can be reached both from the first login and from a failed
             // poll; this check keeps a device that was already stopped or already moved from being
             // put back in the downed set.
-            if (!s_activePersistedConnections.ContainsKey(cd.DeviceId))
+            if (!s_activePersistedConnections.ContainsKey(cd.Id))
             {
                 return;
             }
 
-            s_activePersistedConnections.Remove(cd.DeviceId);
+            s_activePersistedConnections.Remove(cd.Id);
 
             lock (s_downedPersistedConnectionsLocker)
             {
-                s_downedPersistedConnections[cd.DeviceId] = cd;
+                s_downedPersistedConnections[cd.Id] = cd;
             }
 
             // Any loss reschedules the shared retry timer to run in 10 seconds and then every 60
@@ -268,10 +269,10 @@ namespace ExacqPlugin.PluginDescription
                     {
                         if (LoginOrLogoutExacqServer(device))
                         {
-                            s_downedPersistedConnections.Remove(device.DeviceId);
+                            s_downedPersistedConnections.Remove(device.Id);
 
-                            s_activePersistedConnections[device.DeviceId] = device;
-                            device.Log.LogReconnected(device.DeviceInfo);
+                            s_activePersistedConnections[device.Id] = device;
+                            device.LoggingOracle.LogReconnected(device.Device);
                         }
                         else
                         {
@@ -301,7 +302,7 @@ namespace ExacqPlugin.PluginDescription
             }
             catch (Exception e)
             {
-                cd.Log.Error("shutting down and restarting device after experiencing an exception when polling " + cd.DeviceInfo.Name, e);
+                cd.LoggingOracle.Error("shutting down and restarting device after experiencing an exception when polling " + cd.Device.Name, e);
                 // This runs on the heartbeat timer's own callback; it closes that timer and moves
                 // the device to the downed set for CheckForReconnections to pick up.
                 LoseConnectionToAvigilon(cd, true);
@@ -316,7 +317,7 @@ namespace ExacqPlugin.PluginDescription
             {
                 // The code may not be a defined enum member, so its description is only used when
                 // it is defined; otherwise the raw numeric value is logged.
-                cd.Log.LogInvalidEvent(cd.DeviceInfo, Enum.IsDefined(typeof(EVAPI_ParamType), notifyCode) ? notifyCode.GetDescription() : notifyCode.ToString());
+                cd.LoggingOracle.LogInvalidEvent(cd.Device, Enum.IsDefined(typeof(EVAPI_ParamType), notifyCode) ? notifyCode.GetDescription() : notifyCode.ToString());
                 return 0;
             }
 
@@ -324,7 +325,7 @@ namespace ExacqPlugin.PluginDescription
             // logged against the recorder, but no camera state is changed.
             DeviceInfo deviceInfo = (payload != null && cd.ChannelToCameraMap.ContainsKey(payload.camera)) ? cd.ChannelToCameraMap[payload.camera] : null;
 
-            cd.Log.LogExacqEvent_ExacqPayload(deviceInfo, cd.DeviceInfo, notifyCode.GetDescription(), "", GetEventType(notifyCode, port), DateTimeOffset.Now);
+            cd.LoggingOracle.LogExacqEvent_ExacqPayload(deviceInfo, cd.Device, notifyCode.GetDescription(), "", GetEventType(notifyCode, port), DateTimeOffset.Now);
 
             // Only NotifyStatus re-reads the channel, so a camera's Online or Offline state is
             // refreshed only by that notification or at login.

@@ -43,12 +43,12 @@ namespace HanwhaTechwinPlugin.PluginDescription
             // false.
             LoggingOracle.RequireMinimumVersion( LoggingOracle.ApplicationCategories.IntegrationPlugins, REQUIRED_VERSION_NUMBER, showInterfaceError: true );
 
-            LoggingOracle.InitializeLogger(LoggingOracle.Logger(IntegrationName), PluginId);
+            LoggingOracle.InitializeLogger(LoggingOracle.WriteExceptionToLog(IntegrationName), PluginId);
         }
 
         public void Unload()
         {
-            LoggingOracle.UnLoggerG(LoggingOracle.Logger(IntegrationName), PluginId);
+            LoggingOracle.UnLoggerG(LoggingOracle.WriteExceptionToLog(IntegrationName), PluginId);
         }
 
         // Used to determine what device types this plugin supports
@@ -184,7 +184,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
             // unreadable attributes leave recorderData null and the next line fails.
             HanwhaTechwinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(request.Device.Parent.Attributes);
 
-            LoggingOracle logger = LoggingOracle.Logger(IntegrationName, LoggingOracle.ApplicationCategories.IntegrationPlugins, recorderData.RecorderId);
+            LoggingOracle logger = LoggingOracle.WriteExceptionToLog(IntegrationName, LoggingOracle.ApplicationCategories.IntegrationPlugins, recorderData.RecorderId);
             // The manager is looked up from the recorder data, so PTZ requests go through that
             // recorder's connection.
             HanwhaTechwinRequestManager requestManager = HanwhaTechwinRequestManager.DetermineRequestManagerByRecorder(logger, recorderData);

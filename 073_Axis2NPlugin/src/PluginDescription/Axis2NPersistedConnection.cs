@@ -89,7 +89,7 @@ namespace Axis2NPlugin.PluginDescription
             var connectionDetails = ConvertToIntercomConnectionDetails(deviceInfo);
             // Replaces any existing entry for this device before connecting. SetupFailed relies on
             // finding it here to move it to standby.
-            var existingConnection = ActiveConnections.AddOrUpdate(connectionDetails.DeviceId, connectionDetails, (k, v) => connectionDetails);
+            var existingConnection = ActiveConnections.AddOrUpdate(connectionDetails.Id, connectionDetails, (k, v) => connectionDetails);
             if(!ConnectToDevice(connectionDetails))
             {
                 SetupFailed(connectionDetails, false);
@@ -101,7 +101,7 @@ namespace Axis2NPlugin.PluginDescription
             var connectionDetails = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(deviceInfo.SetupData);
             var intercomDetails = new Axis2NPersistedConnection.Axis2NConnectionDetails();
             intercomDetails.LoginDetails = connectionDetails;
-            intercomDetails.DeviceId = deviceInfo.ID;
+            intercomDetails.Id = deviceInfo.ID;
             intercomDetails.OriginalDeviceInfo = deviceInfo;
             intercomDetails.LogTable = new LoggingOracle(Axis2NPluginDescription.PluginName, Axis2NPluginDescription.PluginVersion, connectionDetails.DeviceAddress);
             return intercomDetails;
@@ -434,7 +434,7 @@ namespace Axis2NPlugin.PluginDescription
             elem.ElementInfo = address;
             // With no matching calling station, the far end is shown as "This Station".
             elem.ElementMessage3 = sessionFromAddress ?? "This Station";
-            elem.ElementMessage4 = intercomDetails.DeviceId;
+            elem.ElementMessage4 = intercomDetails.Id;
             elem.ElementMessage5 = string.Empty;
             // The description must be non-empty because its first character is capitalized. For
             // example, "inbound" in state "ringing" gives "Inbound ringing Between Unknown and
@@ -522,7 +522,7 @@ namespace Axis2NPlugin.PluginDescription
                 intercomDetails.CurrentCallQueue[(string) elem.ElementSetupData] = elem;
             }
 
-            IXLAVO.Integriti.Integration.Interface.InterfaceBase.Instance.UpdateIntercomQueue(intercomDetails.DeviceId, new List<IntercomQueueElement>() { elem });
+            IXLAVO.Integriti.Integration.Interface.InterfaceBase.Instance.UpdateIntercomQueue(intercomDetails.Id, new List<IntercomQueueElement>() { elem });
         }
 
         private static void SetupFailed(string serialNumber, Axis2NHTTPReply reply, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo station)
@@ -609,13 +609,13 @@ namespace Axis2NPlugin.PluginDescription
             }
             // A connection is put on standby only if it was still active. One already stopped or
             // removed elsewhere is never retried.
-            if (!ActiveConnections.TryRemove(intercomDetails.DeviceId, out _))
+            if (!ActiveConnections.TryRemove(intercomDetails.Id, out _))
             {
                 return;
             }
             lock (_standbyMonitorLock)
             {
-                persistedStandbyConnections[intercomDetails.DeviceId] = intercomDetails;
+                persistedStandbyConnections[intercomDetails.Id] = intercomDetails;
             }
             // Each failure resets the schedule: the next retry runs in 10 seconds, then every 60
             // seconds.
@@ -638,8 +638,8 @@ namespace Axis2NPlugin.PluginDescription
                         // after that point are logged but do not change the result.
                         if (ConnectToDevice(item))
                         {
-                            persistedStandbyConnections.TryRemove(item.DeviceId, out _);
-                            ActiveConnections.AddOrUpdate(item.DeviceId, item, (k, v) => item);
+                            persistedStandbyConnections.TryRemove(item.Id, out _);
+                            ActiveConnections.AddOrUpdate(item.Id, item, (k, v) => item);
                             item.LogTable.LogReconnected(item.OriginalDeviceInfo);
                         }
                         else

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace Axis2NPlugin.PluginDescription
 {

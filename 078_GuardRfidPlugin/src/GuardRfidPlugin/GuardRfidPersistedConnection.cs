@@ -68,7 +68,7 @@ namespace GuardRfidPlugin
 
             var ret = new GuardRfidInstance(systemData, integritiApi);
 
-            ret.DeviceId = deviceInfo.Id;
+            ret.Id = deviceInfo.Id;
             ret.Device = deviceInfo;
 
             // The indexer throws if the configured credential name is not in the cached lookup, so
@@ -93,26 +93,26 @@ namespace GuardRfidPlugin
             try
             {
                 OpenStreamAndBeginReadThread(instance);
-                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Successfully validated persisted connection exists on network", null);
+                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Successfully validated persisted connection exists on network", null);
                 return true;
             }
             catch (Exception e)
             {
-                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Failed to validate persisted connection successfully", e);
+                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Failed to validate persisted connection successfully", e);
                 return false;
             }
         }
 
         private static void OpenStreamAndBeginReadThread(GuardRfidInstance instance)
         {
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Starting persisted connection", LogMessage.LogLevel.Verbose);
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Starting persisted connection", LogMessage.LogLevel.Verbose);
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Starting persisted connection", LogMessage.LogLevel.Verbose);
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Starting persisted connection", LogMessage.LogLevel.Verbose);
             instance.Session = SessionUUIDTracker.Instance.CreateSession(instance);
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Beginning GET request to persisted connection", LogMessage.LogLevel.Verbose);
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Beginning GET request to persisted connection", LogMessage.LogLevel.Verbose);
             var response = Util.SendRequestSecurely(instance.Session.Client, HttpMethod.Post, @"PGWebXMLGateway/GuardRFIDEventStatus.xml", null, null);
 
             instance.EventStream = response;
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted connection open", LogMessage.LogLevel.Verbose);
+            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted connection open", LogMessage.LogLevel.Verbose);
 
             instance.ReadThread = new Thread(new ParameterizedThreadStart(ReadPersistedConnection)) {
                 IsBackground = true,
@@ -144,7 +144,7 @@ namespace GuardRfidPlugin
                         }
                         if (line is null)
                         {
-                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted Connection Stream Closed", LogMessage.LogLevel.Warning);
+                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted Connection Stream Closed", LogMessage.LogLevel.Warning);
                             AttemptReconnect(instance, true);
                             return;
                         }
@@ -195,7 +195,7 @@ namespace GuardRfidPlugin
                         }
                         catch (Exception ex)
                         {
-                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Failed to process event on persisted connection: ", ex);
+                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Failed to process event on persisted connection: ", ex);
                         }
                     }
                 }
@@ -206,7 +206,7 @@ namespace GuardRfidPlugin
                 // read error, so it is not logged as a failure and does not trigger a reconnect.
                 if (instance.EventStream != null)
                 {
-                    instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted Connection Stream terminated unexpectedly: ", ex);
+                    instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted Connection Stream terminated unexpectedly: ", ex);
                     AttemptReconnect(instance, true);
                 }
             }
@@ -320,10 +320,10 @@ namespace GuardRfidPlugin
             // the plain RTLS record with no asset.
             if (item != null)
             {
-                instance.IntegritiAPI.AddNetworkTrackerLogRecordExtended(item.RTLSNumber, instance.DeviceId, alarmTypeString, stateText, transition, timestamp);
+                instance.IntegritiAPI.AddNetworkTrackerLogRecordExtended(item.RTLSNumber, instance.Id, alarmTypeString, stateText, transition, timestamp);
                 return;
             }
-            instance.IntegritiAPI.AddNetworkTrackerLogRecord_RTLS(instance.DeviceId, null, alarmTypeString, stateText, transition, timestamp);
+            instance.IntegritiAPI.AddNetworkTrackerLogRecord_RTLS(instance.Id, null, alarmTypeString, stateText, transition, timestamp);
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace GuardRfidPlugin
             // preferred over one pending reconnect.
             var target = instance ?? resInstance;
             if (target is not null)
-                target.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(target.DeviceName, target.DeviceId, "Persisted connection successfully stopped");
+                target.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(target.DeviceName, target.Id, "Persisted connection successfully stopped");
         }
 
 
@@ -368,7 +368,7 @@ namespace GuardRfidPlugin
                 strm.Dispose();
             }
 
-            SessionUUIDTracker.Instance.ReleaseUUID(instance.DeviceId, true);
+            SessionUUIDTracker.Instance.ReleaseUUID(instance.Id, true);
             // Blocks the caller for half a second after releasing the session UUID, including
             // inside the reconnect timer callback while it holds s_pendingLock.
             Thread.Sleep(500);
@@ -377,17 +377,17 @@ namespace GuardRfidPlugin
         {
             TearDownActiveConnection(instance, terminateSession);
             if (terminateSession)
-                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Awaiting reconnect");
+                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Awaiting reconnect");
 
             // Returns early once the device has been stopped or already moved to pending, so a
             // stream that ends after StopPersistedConnection is not requeued and a second failure
             // does not queue it twice.
-            if (!s_activePersistedConnections.ContainsKey(instance.DeviceId))
+            if (!s_activePersistedConnections.ContainsKey(instance.Id))
                 return;
-            s_activePersistedConnections.Remove(instance.DeviceId);
+            s_activePersistedConnections.Remove(instance.Id);
             lock (s_pendingLock)
             {
-                s_pendingStop[instance.DeviceId] = instance;
+                s_pendingStop[instance.Id] = instance;
             }
             // Each failure sets the first retry to 10 seconds out, then every 60 seconds,
             // restarting the countdown even if a retry was already scheduled.
@@ -405,9 +405,9 @@ namespace GuardRfidPlugin
                     // device waits until every pending retry in this pass has finished.
                     if (ValidatePersistedConnectionOnNetwork(instance))
                     {
-                        s_pendingStop.Remove(instance.DeviceId);
-                        s_activePersistedConnections[instance.DeviceId] = instance;
-                        instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.DeviceId, "Persisted connection has been re-established");
+                        s_pendingStop.Remove(instance.Id);
+                        s_activePersistedConnections[instance.Id] = instance;
+                        instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted connection has been re-established");
 
                     }
                     else

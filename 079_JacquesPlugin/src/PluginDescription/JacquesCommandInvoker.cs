@@ -6,6 +6,7 @@ using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace JacquesPlugin.PluginDescription
 {
@@ -408,7 +409,7 @@ namespace JacquesPlugin.PluginDescription
 
             if (queuedElement == null)
             {
-                logger.Log(LogLevel.Information, StringTable.ReadString(4102));
+                logger.WriteToLog(LogLevel.Information, StringTable.ReadString(4102));
                 return;
             }
 
@@ -514,7 +515,7 @@ namespace JacquesPlugin.PluginDescription
         private static bool SendCpaMessage(LoggingOracle logger, IntPtr intercomConnectionId, string path, string value)
         {
             IntPtr result = IntPtr.Zero;
-            logger.Log(LogLevel.Verbose, StringTable.ReadString(4288) + path + StringTable.ReadString(4323) + value);
+            logger.WriteToLog(LogLevel.Verbose, StringTable.ReadString(4288) + path + StringTable.ReadString(4323) + value);
             return JacquesSDK.SendCpaMessage(intercomConnectionId, path, value, ref result) == 0;
         }
 

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace JacquesPlugin.PluginDescription
 {
@@ -143,7 +144,7 @@ namespace JacquesPlugin.PluginDescription
             // The connection is registered as active before connecting, because QueueNextSleep
             // only moves entries that are in the active set. Without this, a failed first attempt
             // would never be retried.
-            s_activePersistedConnections[newDetails.DeviceId] = newDetails;
+            s_activePersistedConnections[newDetails.Id] = newDetails;
 
             if (!AttemptConnection(newDetails))
             {
@@ -159,11 +160,11 @@ namespace JacquesPlugin.PluginDescription
             {
                 LoginDetails = loginDetails,
                 HLITag = intercomDeviceInfo.Tag,
-                DeviceInfo = intercomDeviceInfo,
-                Logger = new LoggingOracle(JacquesPluginDescription.Instance, JacquesPluginDescription.Interface, loginDetails.IPAddress),
+                Device = intercomDeviceInfo,
+                LoggingOracle = new LoggingOracle(JacquesPluginDescription.Instance, JacquesPluginDescription.Interface, loginDetails.IPAddress),
             };
 
-            foreach (DeviceInfo childPoint in connectionDetails.DeviceInfo.Children)
+            foreach (DeviceInfo childPoint in connectionDetails.Device.Children)
             {
                 // Children are keyed by CustomId. A later child with the same id replaces the
                 // earlier one.
@@ -184,7 +185,7 @@ namespace JacquesPlugin.PluginDescription
             bool result = false;
             try
             {
-                details.Handle = JacquesSDKManager.GetOrCreateHandle(details.DeviceInfo);
+                details.Handle = JacquesSDKManager.GetOrCreateHandle(details.Device);
                 BeginCallbacks(details);
                 StartHli(details);
                 details.SoftwareVersion = JacquesSDKManager.GetSiteValue(details.Handle, StringTable.ReadString(4332));
@@ -195,11 +196,11 @@ namespace JacquesPlugin.PluginDescription
                 // that is not in the map has its events dropped.
                 s_activeHandleConnections[details.Handle] = details;
                 result = true;
-                details.Logger.LogConnected(details.DeviceInfo);
+                details.LoggingOracle.LogConnected(details.Device);
             }
             catch (Exception ex)
             {
-                details.Logger.LogConnectionFailed(details.DeviceInfo, ex);
+                details.LoggingOracle.LogConnectionFailed(details.Device, ex);
             }
 
             return result;
@@ -211,18 +212,18 @@ namespace JacquesPlugin.PluginDescription
             // meaning everywhere, so an already active handle skips Jcc_HLI_Start.
             if (Jccpdll.Jcc_HLI_GetActive(details.Handle) == 0)
             {
-                details.Logger.LogAlreadyConnected(details.DeviceInfo);
+                details.LoggingOracle.LogAlreadyConnected(details.Device);
                 return;
             }
 
-            details.Logger.Log(LogLevel.Debug, StringTable.ReadString(4816) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Debug, StringTable.ReadString(4816) + details.Device.Name + StringTable.ReadString(1937));
             int status = Jccpdll.Jcc_HLI_Start(details.Handle, details.LoginDetails.Port);
             if (status != 0)
             {
                 throw new Exception(string.Format(StringTable.ReadString(4913), Convert.ToString(status)));
             }
 
-            details.Logger.Log(LogLevel.Debug, StringTable.ReadString(4970) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Debug, StringTable.ReadString(4970) + details.Device.Name + StringTable.ReadString(1937));
             // A non-zero status has already thrown above, so at this point status is always 0 in
             // the message.
             if (!WaitUntilConnected(details.Handle))
@@ -251,7 +252,7 @@ namespace JacquesPlugin.PluginDescription
         }
         public static void InitialiseCallQueue(JacquesConnectionDetails details)
         {
-            details.Logger.LogInitialisingCallQueue(details.DeviceInfo);
+            details.LoggingOracle.LogInitialisingCallQueue(details.Device);
             // The queue is rebuilt from scratch on each connect. Add throws when two entries share
             // the same UserData, and that makes the whole connection attempt fail.
             List<IntercomQueueElement> currentQueue = JacquesSDKManager.GetCallQueue(details.Handle, 1, details);
@@ -287,13 +288,13 @@ namespace JacquesPlugin.PluginDescription
             JacquesConnectionDetails connectionDetails = activeConnection ?? timeoutConnection;
             if (connectionDetails != null)
             {
-                connectionDetails.Logger.LogDisconnected(connectionDetails.DeviceInfo);
+                connectionDetails.LoggingOracle.LogDisconnected(connectionDetails.Device);
             }
         }
         private static void DisconnectFromIntercom(JacquesConnectionDetails details)
         {
             KillCallbacksForQueue(details);
-            JacquesSDKManager.ReleaseHandle(details.DeviceId);
+            JacquesSDKManager.ReleaseHandle(details.Id);
         }
 
         private static void KillCallbacksForQueue(JacquesConnectionDetails details)
@@ -318,7 +319,7 @@ namespace JacquesPlugin.PluginDescription
             Jccpdll.Jcc_HLI_SetCall(details.Handle, null);
             details.CallHandlerCallback = null;
 
-            details.Logger.LogCallbacksRemoved(details.DeviceInfo);
+            details.LoggingOracle.LogCallbacksRemoved(details.Device);
 		}
 
         #endregion PersistedConnection
@@ -332,19 +333,19 @@ namespace JacquesPlugin.PluginDescription
         private static void QueueNextSleep(JacquesConnectionDetails connectionDetails, bool connectionLost)
         {
             if (connectionLost)
-                connectionDetails.Logger.LogConnectionLost(connectionDetails.DeviceInfo);
+                connectionDetails.LoggingOracle.LogConnectionLost(connectionDetails.Device);
 
             // Only a connection that is currently active is moved to sleep. A second loss report,
             // or one for a stopped device, does nothing.
-            if (!s_activePersistedConnections.ContainsKey(connectionDetails.DeviceId))
+            if (!s_activePersistedConnections.ContainsKey(connectionDetails.Id))
                 return;
 
-            s_activePersistedConnections.Remove(connectionDetails.DeviceId);
+            s_activePersistedConnections.Remove(connectionDetails.Id);
             // lock_object guards only the sleeping set. The active and handle maps are changed
             // outside it.
             lock (lock_object)
             {
-                s_sleepingPersistedConnections[connectionDetails.DeviceId] = connectionDetails;
+                s_sleepingPersistedConnections[connectionDetails.Id] = connectionDetails;
             }
 
             // The timer fires first after 10 s and then every 60 s. Each call restarts that
@@ -373,9 +374,9 @@ namespace JacquesPlugin.PluginDescription
                         }
                         else if (AttemptConnection(connection))
                         {
-                            s_sleepingPersistedConnections.Remove(connection.DeviceId);
-                            s_activePersistedConnections[connection.DeviceId] = connection;
-                            connection.Logger.LogReconnected(connection.DeviceInfo);
+                            s_sleepingPersistedConnections.Remove(connection.Id);
+                            s_activePersistedConnections[connection.Id] = connection;
+                            connection.LoggingOracle.LogReconnected(connection.Device);
                         }
                         else
                         {
@@ -403,14 +404,14 @@ namespace JacquesPlugin.PluginDescription
         {
             details.SiteEventCallback = SiteChangedCallback;
             Jccpdll.Jcc_HLI_SetSiteEvent(details.Handle, details.SiteEventCallback);
-            details.Logger.Log(LogLevel.Trace, StringTable.ReadString(4339) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4339) + details.Device.Name + StringTable.ReadString(1937));
 
             details.CallNotifyCallback = CallNotifyCallback;
             Jccpdll.Jcc_HLI_SetCallNotify(details.Handle, details.CallNotifyCallback);
 
             details.CallHandlerCallback = CallHandlerCallback;
             Jccpdll.Jcc_HLI_SetCall(details.Handle, details.CallHandlerCallback);
-            details.Logger.Log(LogLevel.Trace, StringTable.ReadString(4414) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4414) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void BeginStateCallbacks(JacquesConnectionDetails details)
@@ -425,7 +426,7 @@ namespace JacquesPlugin.PluginDescription
 
             details.StateCallback = StateChangeCallback;
             Jccpdll.Jcc_HLI_SetState(details.Handle, details.StateCallback);
-            details.Logger.Log(LogLevel.Trace, StringTable.ReadString(4489) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4489) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void BeginTagCallbacks(JacquesConnectionDetails details)
@@ -439,7 +440,7 @@ namespace JacquesPlugin.PluginDescription
 
             details.EndpointEventCallback = EndpointEventCallback;
             Jccpdll.Jcc_HLI_SetEndpointEvent(details.Handle, details.EndpointEventCallback);
-            details.Logger.Log(LogLevel.Trace, StringTable.ReadString(4568) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4568) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void BeginChildCallbacks(JacquesConnectionDetails details)
@@ -452,7 +453,7 @@ namespace JacquesPlugin.PluginDescription
             IntPtr subscription = IntPtr.Zero;
             Jccpdll.Jcc_HLI_Subscribe(details.Handle, StringTable.ReadString(4651), "", ref subscription);
             Jccpdll.Jcc_HLI_Subscribe(details.Handle, StringTable.ReadString(4708), "", ref subscription);
-            details.Logger.Log(LogLevel.Trace, StringTable.ReadString(4759) + details.DeviceInfo.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4759) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void ServerCallback(IntPtr handle, int status)
@@ -468,10 +469,10 @@ namespace JacquesPlugin.PluginDescription
                 switch (status)
                 {
                     case 0:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.ONLINE, StringTable.ReadString(5154));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.ONLINE, StringTable.ReadString(5154));
                         break;
                     case 1:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.OFFLINE, Resources.ServerStatusOffline);
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, Resources.ServerStatusOffline);
                         break;
                     case 2:
                         QueueNextSleep(details, true);
@@ -533,8 +534,8 @@ namespace JacquesPlugin.PluginDescription
                     // parent is the destination if known, otherwise the root. When the caller is
                     // unknown, the destination (if any) is the event device and the root is the
                     // parent.
-                    DeviceInfo parentDevice = callerDevice == null ? details.DeviceInfo : destinationDevice ?? details.DeviceInfo;
-                    details.Logger.LogEvent(LogLevel.Info, queueElement.Description, eventDevice, parentDevice, transition, Levels.Normal, DateTimeOffset.Now);
+                    DeviceInfo parentDevice = callerDevice == null ? details.Device : destinationDevice ?? details.Device;
+                    details.LoggingOracle.LogEvent(LogLevel.Info, queueElement.Description, eventDevice, parentDevice, transition, Levels.Normal, DateTimeOffset.Now);
                 }
 
                 // Call state 3 marks the entry completed and drops it from the local queue. Every
@@ -550,7 +551,7 @@ namespace JacquesPlugin.PluginDescription
                     details.CurrentCallQueue[(string)queueElement.UserData] = queueElement;
                 }
 
-                JacquesPluginDescription.QueueManager.UpdateCallQueue(details.DeviceId, new List<IntercomQueueElement>() { queueElement });
+                JacquesPluginDescription.QueueManager.UpdateCallQueue(details.Id, new List<IntercomQueueElement>() { queueElement });
             }
             catch (Exception ex)
             {
@@ -572,7 +573,7 @@ namespace JacquesPlugin.PluginDescription
                 // are logged as unknown and not forwarded.
                 if (string.IsNullOrEmpty(pointData.Id) || !details.ChildDeviceInfos.TryGetValue(pointData.Id, out pointDevice))
                 {
-                    details.Logger.LogUnknownDevice(details.DeviceInfo, pointData.Id, tagEvent.ToString());
+                    details.LoggingOracle.LogUnknownDevice(details.Device, pointData.Id, tagEvent.ToString());
                     return;
                 }
 
@@ -582,15 +583,15 @@ namespace JacquesPlugin.PluginDescription
                     && JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(5964)) != null)
                 {
                     DeviceState state = pointData.Status.Equals(StringTable.ReadString(5987), StringComparison.InvariantCultureIgnoreCase) ? DeviceState.OFFLINE : DeviceState.ONLINE;
-                    details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, state, StringTable.ReadString(6000) + pointData.Description);
+                    details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, state, StringTable.ReadString(6000) + pointData.Description);
                 }
                 else if (JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6029)) != null)
                 {
-                    details.Logger.LogEvent(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Id + StringTable.ReadString(6065) + pointData.Value + StringTable.ReadString(6090), pointDevice, details.DeviceInfo, Transitions.IntercomEvent, Levels.Normal, DateTime.Now);
+                    details.LoggingOracle.LogEvent(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Id + StringTable.ReadString(6065) + pointData.Value + StringTable.ReadString(6090), pointDevice, details.Device, Transitions.IntercomEvent, Levels.Normal, DateTime.Now);
                 }
                 else if (JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6101)) != null)
                 {
-                    details.Logger.LogEvent(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Id + StringTable.ReadString(6126) + pointData.Value, pointDevice, details.DeviceInfo, Transitions.IntercomEvent, Levels.Normal, DateTime.Now);
+                    details.LoggingOracle.LogEvent(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Id + StringTable.ReadString(6126) + pointData.Value, pointDevice, details.Device, Transitions.IntercomEvent, Levels.Normal, DateTime.Now);
                 }
             }
             catch (Exception ex)
@@ -634,7 +635,7 @@ namespace JacquesPlugin.PluginDescription
                 DeviceInfo pointDevice;
                 if (!details.ChildDeviceInfos.TryGetValue(pointId, out pointDevice))
                 {
-                    details.Logger.LogUnknownDevice(details.DeviceInfo, pointId, endpointEvent.ToString());
+                    details.LoggingOracle.LogUnknownDevice(details.Device, pointId, endpointEvent.ToString());
                     return;
                 }
 
@@ -642,34 +643,34 @@ namespace JacquesPlugin.PluginDescription
                 switch (endpointEvent)
                 {
                     case 0:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6260)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6260)));
                         break;
                     case 1:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.ONLINE, LanguageHelper.Translate(StringTable.ReadString(6273)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.ONLINE, LanguageHelper.Translate(StringTable.ReadString(6273)));
                         break;
                     case 2:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6288)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6288)));
                         break;
                     case 3:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6305)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6305)));
                         break;
                     case 4:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6320)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6320)));
                         break;
                     case 5:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.BUSY, LanguageHelper.Translate(StringTable.ReadString(6335)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.BUSY, LanguageHelper.Translate(StringTable.ReadString(6335)));
                         break;
                     case 6:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6350)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6350)));
                         break;
                     case 7:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6369)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6369)));
                         break;
                     case 8:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6384)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6384)));
                         break;
                     case 9:
-                        details.Logger.UpdateDeviceState(pointDevice, details.DeviceInfo, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6417)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6417)));
                         break;
                 }
             }
@@ -691,25 +692,25 @@ namespace JacquesPlugin.PluginDescription
                 switch (state)
                 {
                     case 0:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6515)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6515)));
                         break;
                     case 1:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6538)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6538)));
                         break;
                     case 2:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6350)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6350)));
                         break;
                     case 3:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.BUSY, LanguageHelper.Translate(StringTable.ReadString(6335)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.BUSY, LanguageHelper.Translate(StringTable.ReadString(6335)));
                         break;
                     case 4:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6320)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6320)));
                         break;
                     case 5:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6305)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6305)));
                         break;
                     case 6:
-                        details.Logger.UpdateDeviceState(details.DeviceInfo, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6288)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6288)));
                         break;
                 }
             }
@@ -746,7 +747,7 @@ namespace JacquesPlugin.PluginDescription
                 // The stream URL is saved as extended data on the child point's tag, replacing
                 // what was saved for that point before.
                 InterfacePluginControlPoint.SaveExtendedData(JacquesPluginDescription.Interface, pointDevice.Tag, IntegrationSerializeHelper.SerializeItem<JacquesVideoDetails>(videoDetails));
-                details.Logger.Log(LogLevel.Debug, StringTable.ReadString(6643) + streamUrl + StringTable.ReadString(1937));
+                details.LoggingOracle.Log(LogLevel.Debug, StringTable.ReadString(6643) + streamUrl + StringTable.ReadString(1937));
             }
             catch (Exception ex)
             {
@@ -770,7 +771,7 @@ namespace JacquesPlugin.PluginDescription
                 // An unknown pointId leaves pointDevice null, and the event is still logged
                 // against the root device.
                 details.ChildDeviceInfos.TryGetValue(pointId, out pointDevice);
-                details.Logger.LogEvent(LogLevel.Info, StringTable.ReadString(6791) + details.DeviceInfo.Name + StringTable.ReadString(6822) + eventType + StringTable.ReadString(6831) + pointId, pointDevice, details.DeviceInfo, SiteEventTransition(eventType), Levels.Normal, DateTimeOffset.Now);
+                details.LoggingOracle.LogEvent(LogLevel.Info, StringTable.ReadString(6791) + details.Device.Name + StringTable.ReadString(6822) + eventType + StringTable.ReadString(6831) + pointId, pointDevice, details.Device, SiteEventTransition(eventType), Levels.Normal, DateTimeOffset.Now);
             }
             catch (Exception ex)
             {

@@ -10,6 +10,7 @@ namespace JacquesPlugin.PluginDescription
     using IXLAVO.Integration.Util;
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using LogLevel = IXLAVO.Logging.LogLevel;
 
     #endregion
 
@@ -272,7 +273,7 @@ namespace JacquesPlugin.PluginDescription
                 JacquesSDK.LogMessage(LoggingOracle.GetDefaultLogger(IntegrationName), LogLevel.Error, "Failed to find gateway connection for point " + device.SerialNumber);
                 return;
             }
-            JacquesSDK.LogMessage(connectionInfo.Logger, LogLevel.Detail, "Requesting queue for point " + device.SerialNumber);
+            JacquesSDK.LogMessage(connectionInfo.LoggingOracle, LogLevel.Detail, "Requesting queue for point " + device.SerialNumber);
 
             // Raises the queue event with every call held for this connection.
             IntercomInterface.RaiseCallQueueEvent(device.DeviceId, connectionInfo.IntercomCalls.Values);

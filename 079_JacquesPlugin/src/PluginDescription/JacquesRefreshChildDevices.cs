@@ -8,6 +8,7 @@ namespace JacquesPlugin.PluginDescription
     using IXLAVO.Integration.Util;
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using LogLevel = IXLAVO.Logging.LogLevel;
 
     //At the heart of the IntegrationAPI executable lurks a refresh device engine.  This is responsible for the user clicking on the refresh device button and that being called more frequently with cached results for a period of time to speed up the refresh process (due to the computers inability to process large amounts of data through alot of encryption within the period of time that a user is likely to wait).
     public static class JacquesRefreshChildDevices

@@ -14,6 +14,7 @@ namespace AiphonePlugin.PluginDescription
     using IXLAVO.Integration.Util;
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using LogLevel = IXLAVO.Logging.LogLevel;
 
     public class AiphonePersistedConnection
     {
@@ -50,7 +51,7 @@ namespace AiphonePlugin.PluginDescription
             }
 
             var connection = InitialisePersistedConnection(deviceInfo);
-            s_activePersistedConnections[connection.DeviceId] = connection;
+            s_activePersistedConnections[connection.Id] = connection;
             ConnectToIntercom(connection);
         }
 
@@ -62,13 +63,13 @@ namespace AiphonePlugin.PluginDescription
 
             connection.LoginDetails = aiphoneIntercomData;
 
-            connection.DeviceId = deviceInfo.ID;
+            connection.Id = deviceInfo.ID;
 
             connection.Device = deviceInfo;
 
             connection.ValidEventTypes = Misc.ConvertCommaSeparatedStringToEnumList<EventType>(aiphoneIntercomData.Events);
 
-            connection.Logger = new Logger(MethodBase.GetCurrentMethod(), new StackFrame(), aiphoneIntercomData.LogLevel);
+            connection.LoggingOracle = new Logger(MethodBase.GetCurrentMethod(), new StackFrame(), aiphoneIntercomData.LogLevel);
 
             return connection;
         }
@@ -83,11 +84,11 @@ namespace AiphonePlugin.PluginDescription
                 StartCallThreadForIntercom(aiphoneConnection);
 
                 result = true;
-                EventProcessor.ConnectionEstablished(aiphoneConnection.DeviceId, aiphoneConnection.Device);
+                EventProcessor.ConnectionEstablished(aiphoneConnection.Id, aiphoneConnection.Device);
             }
             catch (Exception ex)
             {
-                EventProcessor.ConnectionFailed(aiphoneConnection.DeviceId, aiphoneConnection.Device, ex);
+                EventProcessor.ConnectionFailed(aiphoneConnection.Id, aiphoneConnection.Device, ex);
             }
 
             return result;
@@ -100,11 +101,11 @@ namespace AiphonePlugin.PluginDescription
             aiphoneConnection.Listener.Start();
 
             // Loop forever while we wait for a client to connect.Then, we will create a new thread and pass the new client to it.
-            Log.Write(aiphoneConnection.DeviceId, LogLevel.Verbose, "START" + aiphoneConnection.Device.Name + "1344");
+            Log.Write(aiphoneConnection.Id, LogLevel.Verbose, "START" + aiphoneConnection.Device.Name + "1344");
             aiphoneConnection.EventThread = new Thread(CallServerThread);
             aiphoneConnection.EventThread.IsBackground = true;
             aiphoneConnection.EventThread.Start(aiphoneConnection);
-            Log.Write(aiphoneConnection.DeviceId, LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
+            Log.Write(aiphoneConnection.Id, LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
         }
 
         private static void StartCallThreadForIntercom(AiphoneConnectionDetails aiphoneConnection)
@@ -117,7 +118,7 @@ namespace AiphonePlugin.PluginDescription
                 {
                     aiphoneConnection.StationDevicesById[item.StationId] = deviceInfo;
                     aiphoneConnection.StationDetailsMap[item.StationId] = item;
-                    aiphoneConnection.StationConnections[item.StationId] = new AiphoneCGIManager(aiphoneConnection.DeviceId, item);
+                    aiphoneConnection.StationConnections[item.StationId] = new AiphoneCGIManager(aiphoneConnection.Id, item);
                     GenerateStationInfo(aiphoneConnection, item.StationId);
                 }
             }
@@ -125,7 +126,7 @@ namespace AiphonePlugin.PluginDescription
             aiphoneConnection.StatusThread = new Thread(CheckIntercomStatus);
             aiphoneConnection.StatusThread.IsBackground = true;
             aiphoneConnection.StatusThread.Start(aiphoneConnection);
-            Log.Write(aiphoneConnection.DeviceId, LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
+            Log.Write(aiphoneConnection.Id, LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
         }
 
         public static void StopPersistedConnection(Guid deviceId)
@@ -138,7 +139,7 @@ namespace AiphonePlugin.PluginDescription
 
             if (connection != null)
             {
-                EventProcessor.ConnectionClosed(connection.DeviceId, connection.Device);
+                EventProcessor.ConnectionClosed(connection.Id, connection.Device);
             }
         }
 
@@ -156,7 +157,7 @@ namespace AiphonePlugin.PluginDescription
         {
             aiphoneConnection.Running = false;
             aiphoneConnection.Listener.Stop();
-            EventProcessor.ListenerStopped(aiphoneConnection.DeviceId, aiphoneConnection.Device);
+            EventProcessor.ListenerStopped(aiphoneConnection.Id, aiphoneConnection.Device);
         }
 
         private static void CheckIntercomStatus(object connection)
@@ -188,7 +189,7 @@ namespace AiphonePlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(aiphoneConnection.DeviceId, "Exception checking connection station " + aiphoneConnection.Device.Name + "1344", ex);
+                    Log.Error(aiphoneConnection.Id, "Exception checking connection station " + aiphoneConnection.Device.Name + "1344", ex);
                     Thread.Sleep(TimeSpan.FromSeconds(60));
                 }
             }
@@ -260,19 +261,19 @@ namespace AiphonePlugin.PluginDescription
                     catch (SocketException ioex)
                     {
                         Trace.WriteLine(string.Format("Nope, no we have an exception!!! {0}", ioex));
-                        Log.Error(aiphoneConnection.DeviceId, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
+                        Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
                         return;
                     }
                     catch (IOException ioex)
                     {
                         Trace.WriteLine(string.Format("Nope, no we have an exception!!! {0}", ioex));
-                        Log.Error(aiphoneConnection.DeviceId, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
+                        Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
                         return;
                     }
                     catch (Exception ex)
                     {
                         Trace.WriteLine(string.Format("Nope, no we have an exception!!! {0}", ex));
-                        Log.Error(aiphoneConnection.DeviceId, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
+                        Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
                         return;
                     }
                 }
@@ -286,7 +287,7 @@ namespace AiphonePlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(aiphoneConnection.DeviceId, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
+                    Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
                     Thread.Sleep(TimeSpan.FromSeconds(30));
                 }
             }
@@ -373,7 +374,7 @@ namespace AiphonePlugin.PluginDescription
 
             var value = EventProcessor.GenerateEventValue(eventDetails.Event, EventValueTransition, reasonDetails);
 
-            EventProcessor.GenerateNewEvent(connection.DeviceId, sourceDevice, destinationDevice, eventDetails.Event.ToString(), message.ToString(), value, DateTimeOffset.Now);
+            EventProcessor.GenerateNewEvent(connection.Id, sourceDevice, destinationDevice, eventDetails.Event.ToString(), message.ToString(), value, DateTimeOffset.Now);
         }
 
         private static string SubstringSafe(string source, int startIndex, int length)
@@ -422,7 +423,7 @@ namespace AiphonePlugin.PluginDescription
                 return;
             }
 
-            DeviceHelper.SetDeviceState(aiphoneConnection.DeviceId, device, aiphoneConnection.Device, StationStatusToDeviceState(stationStatus), stationStatus.ToString());
+            DeviceHelper.SetDeviceState(aiphoneConnection.Id, device, aiphoneConnection.Device, StationStatusToDeviceState(stationStatus), stationStatus.ToString());
             aiphoneConnection.StateMap[device.ID] = stationStatus;
         }
 

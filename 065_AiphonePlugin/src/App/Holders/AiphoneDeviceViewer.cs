@@ -9,6 +9,7 @@ using Vlc.DotNet.Core;
 using Vlc.DotNet.Core.Interops;
 using Vlc.DotNet.Forms;
 using Integration.Common;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace App.Holders
 {
