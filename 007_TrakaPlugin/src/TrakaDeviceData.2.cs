@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using AssemblyMetadata;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Util.Translation;
 
 namespace TrakaPlugin;
 
@@ -13,16 +14,16 @@ namespace TrakaPlugin;
 /// </summary>
 public class TrakaDeviceData : ServerConnectionDetailsBase, IDynamicPropertyVisibility, IHttpConnectionOptions
 {
-    [CategoryLabel("Connection")]
+    [IRCategory("Connection")]
     [Display(GroupName = "Connection/")]
-    [DisplayLabel(@"The port to connect to")]
-    [NameLabel("Traka User Sync Port")]
+    [IRDescription(@"The port to connect to")]
+    [IRDisplayName("Traka User Sync Port")]
     public int Port { get; set; } = 10700;
     
-    [NameLabel("Traka Event Listener Port")]
+    [IRDisplayName("Traka Event Listener Port")]
     [Display(GroupName = "Connection/")]
-    [CategoryLabel("Connection")]
-    [DisplayLabel(@"The port on which the Event Manager will listen for Events from Traka")]
+    [IRCategory("Connection")]
+    [IRDescription(@"The port on which the Event Manager will listen for Events from Traka")]
     public int EventListenerPort { get; set; } = 10699;
     
     /// <summary>
@@ -31,16 +32,16 @@ public class TrakaDeviceData : ServerConnectionDetailsBase, IDynamicPropertyVisi
     /// </summary>
     public long RequestTimeoutTicks { get; set; } = TimeSpan.FromMinutes(1).Ticks;
     
-    [CategoryLabel("Event Manager")]
-    [NameLabel("Module Ping Interval In Seconds")]
-    [DisplayLabel("The number of seconds between pings to keep the Traka Module alive")]
+    [IRCategory("Event Manager")]
+    [IRDisplayName("Module Ping Interval In Seconds")]
+    [IRDescription("The number of seconds between pings to keep the Traka Module alive")]
     [Display(GroupName = "Event Manager/")]
     public int ModulePingIntervalInSeconds { get; set; } = 15;
     
-    [CategoryLabel("Connection")]
+    [IRCategory("Connection")]
     [Display(GroupName = "Connection/")]
-    [DisplayLabel("The Hostname of the machine hosting the Traka Integration Engine")]
-    [NameLabel("Traka Hostname")]
+    [IRDescription("The Hostname of the machine hosting the Traka Integration Engine")]
+    [IRDisplayName("Traka Hostname")]
     public string TrakaHostname { get; set; }
     
     
@@ -49,74 +50,74 @@ public class TrakaDeviceData : ServerConnectionDetailsBase, IDynamicPropertyVisi
     /// </summary>
     public override string Address => TrakaHostname;
     
-    [NameLabel("Traka Connection Type")]
-    [DisplayLabel("The type of connection the Integration should use")]
+    [IRDisplayName("Traka Connection Type")]
+    [IRDescription("The type of connection the Integration should use")]
     [Display(GroupName = "Connection/")]
-    [CategoryLabel("Connection")]
+    [IRCategory("Connection")]
     public TrakaConnectionType ConnectionType { get; set; }
 
     public string Prefix => "Plugin:3276"; 
 
     [Display(GroupName = "Connection/")]
-    [CategoryLabel("Connection")]
-    [NameLabel("Use HTTPS")]
-    [DisplayLabel("If set, the Integration will use HTTPS when connecting to Traka.")]
+    [IRCategory("Connection")]
+    [IRDisplayName("Use HTTPS")]
+    [IRDescription("If set, the Integration will use HTTPS when connecting to Traka.")]
     public bool UseHttps { get; set; }
     
-    [CategoryLabel("Connection")]
-    [DisplayLabel("Select the validation mode to use when connecting to Traka with a certificate.")]
-    [NameLabel("Certificate Validation Mode")]
+    [IRCategory("Connection")]
+    [IRDescription("Select the validation mode to use when connecting to Traka with a certificate.")]
+    [IRDisplayName("Certificate Validation Mode")]
     [Display(GroupName = "Connection/")]
     public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
     
-    [CategoryLabel("Connection")]
+    [IRCategory("Connection")]
     [Display(GroupName = "Connection/")]
-    [DisplayLabel("Enter the thumbprint of the certificate used by the Traka HTTPS connection when its validation mode is 'Specified Thumbprint'.")]
-    [NameLabel("Certificate Thumbprint")]
+    [IRDescription("Enter the thumbprint of the certificate used by the Traka HTTPS connection when its validation mode is 'Specified Thumbprint'.")]
+    [IRDisplayName("Certificate Thumbprint")]
     public string CertificateThumbprint { get; set; }
     
     /// <summary>
     /// Excluded from XML because TimeSpan is persisted through RequestTimeoutTicks instead.
     /// </summary>
     [XmlIgnore]
-    [NameLabel("Request Timeout")]
+    [IRDisplayName("Request Timeout")]
     [Display(GroupName = "Connection/")]
-    [CategoryLabel("Connection")]
-    [DisplayLabel("The time before the request will timeout from the Integration side.")]
+    [IRCategory("Connection")]
+    [IRDescription("The time before the request will timeout from the Integration side.")]
     public TimeSpan RequestTimeout 
     { 
         get => TimeSpan.FromTicks(RequestTimeoutTicks);
         set => RequestTimeoutTicks = value.Ticks;
     }
     
-    [DisplayLabel("If enabled, Users from Integriti will be synchronised to Traka.")]
+    [IRDescription("If enabled, Users from Integriti will be synchronised to Traka.")]
     [Display(GroupName = "User Sync/")]
-    [CategoryLabel("User Sync")]
-    [NameLabel("Sync Users")]
+    [IRCategory("User Sync")]
+    [IRDisplayName("Sync Users")]
     public bool SyncUsers { get; set; }
     
-    [NameLabel("Sync User PIN")]
-    [CategoryLabel("User Sync")]
-    [DisplayLabel("If enabled, Users from Integriti will have their Security PIN synchronised to Traka. This can be overridden on a per Users basis by using the 'Traka PIN Options' User custom field.")]
+    [IRDisplayName("Sync User PIN")]
+    [IRCategory("User Sync")]
+    [IRDescription("If enabled, Users from Integriti will have their Security PIN synchronised to Traka. This can be overridden on a per Users basis by using the 'Traka PIN Options' User custom field.")]
     [Display(GroupName = "User Sync")]
     public bool SyncUserPin { get; set; }
     
-    [NameLabel("Card ID Contents")]
-    [CategoryLabel("User Sync")]
+    [IRDisplayName("Card ID Contents")]
+    [IRCategory("User Sync")]
     [Display(GroupName = "User Sync/")]
-    [DisplayLabel("Choose the source of data to populate a Traka User's Card ID field")]
+    [IRDescription("Choose the source of data to populate a Traka User's Card ID field")]
     public TrakaCardIDContent CardIDContents { get; set; }
     
     [Display(GroupName = "User Sync/")]
-    [DisplayLabel("The Card Format that will be used to convert a User's Card Data for Traka")]
-    [CategoryLabel("User Sync")]
-    [NameLabel("Custom Card Format")]
+    [IRDescription("The Card Format that will be used to convert a User's Card Data for Traka")]
+    [IRCategory("User Sync")]
+    [IRDisplayName("Custom Card Format")]
     public SerializedEntityRef<CardFormat> CustomCardFormat { get; set; }
     
-    [NameLabel("Listen For Events")]
-    [DisplayLabel("If enabled, a Traka Module will be setup to send Events to this Integration.")]
+    [IRDisplayName("Listen For Events")]
+    [IRDescription("If enabled, a Traka Module will be setup to send Events to this Integration.")]
     [Display(GroupName = "Event Manager/")]
-    [CategoryLabel("Event Manager")]
+    [IRCategory("Event Manager")]
     public bool ListenForEvents { get; set; }
 
     /// <summary>

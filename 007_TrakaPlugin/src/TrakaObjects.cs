@@ -7,40 +7,41 @@ using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using TrakaPlugin;
 using Utilities;
+using IXLAVO.Util.Translation;
 
 namespace TrakaPlugin
 {    
     /// <summary>
     /// The converter shows each member's DisplayLabel text in place of the member name.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaCardIDContent
     {
-        [DisplayLabel("Card Number")]
+        [IRDisplayName("Card Number")]
         CardNumber,
-        [DisplayLabel("Full Card Data")]
+        [IRDisplayName("Full Card Data")]
         FullCardData,
-        [DisplayLabel("Card Data Converted by Card Format")]
+        [IRDisplayName("Card Data Converted by Card Format")]
         SpecifiedCardFormat
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaUserPinOptions
     {
-        [DisplayLabel("Default (Integrated Device Settings)")]
+        [IRDisplayName("Default (Integrated Device Settings)")]
         IntegratedDeviceSettings = 0,
-        [DisplayLabel("Synchronise PIN")]
+        [IRDisplayName("Synchronise PIN")]
         SyncPin,
-        [DisplayLabel("Do Not Synchronise PIN")]
+        [IRDisplayName("Do Not Synchronise PIN")]
         DoNotSyncPin
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaConnectionType
     {
-        [DisplayLabel("Traka")]
+        [IRDisplayName("Traka")]
         Traka = 0,
-        [DisplayLabel("MuleSoft")]
+        [IRDisplayName("MuleSoft")]
         MuleSoft
     }
 }

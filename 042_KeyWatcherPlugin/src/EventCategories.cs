@@ -1,4 +1,5 @@
 using DelegateBinding;
+using IXLAVO.Util.Translation;
 
 namespace KeyWatcherPlugin
 {
@@ -12,33 +13,33 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Undefined is 0, the default value of an unassigned EventCategories.
         /// </summary>
-        [Description("Undefined")] EVENT_CAT_undefined,
-        [Description("User Logon")] EVENT_CAT_USER_LOGON,
-        [Description("Key Removal")] EVENT_CAT_KEY_REMOVALS,
-        [Description("Key Return")] EVENT_CAT_KEY_RETURNS,
-        [Description("Key Alarm")] EVENT_CAT_KEY_ALARMS,
-        [Description("DB System")] EVENT_CAT_DB_SYSTEM,
-        [Description("DB Site")] EVENT_CAT_DB_SITE,
-        [Description("System Alarm")] EVENT_CAT_SYSTEM_ALARMS,
-        [Description("Alarm Cancel")] EVENT_CAT_ALARM_CANCELS,
-        [Description("DB User")] EVENT_CAT_DB_USER,
-        [Description("DB Key")] EVENT_CAT_DB_KEY,
-        [Description("DB Group")] EVENT_CAT_DB_GROUP,
-        [Description("DB TR")] EVENT_CAT_DB_TR,
-        [Description("DB Sync")] EVENT_CAT_DB_SYNC,
-        [Description("Info Warn")] EVENT_CAT_INFO_WARN,
-        [Description("Time/Date")] EVENT_CAT_TIMEDATE,
-        [Description("Reboot")] EVENT_CAT_REBOOTS,
-        [Description("DB Department")] EVENT_CAT_DB_DEPARTMENT,
-        [Description("DB Profile")] EVENT_CAT_DB_PROFILE,
-        [Description("DB Reservation")] EVENT_CAT_DB_RESERVATION,
-        [Description("Key Alarms Removal")] EVENT_CAT_KEY_ALARMS_REMOVALS,
-        [Description("Key Alarms Return")] EVENT_CAT_KEY_ALARMS_RETURNS,
-        [Description("Key Warning")] EVENT_CAT_KEY_WARNINGS,
-        [Description("Information")] EVENT_CAT_INFORMATION,
+        [IRDescription("Undefined")] EVENT_CAT_undefined,
+        [IRDescription("User Logon")] EVENT_CAT_USER_LOGON,
+        [IRDescription("Key Removal")] EVENT_CAT_KEY_REMOVALS,
+        [IRDescription("Key Return")] EVENT_CAT_KEY_RETURNS,
+        [IRDescription("Key Alarm")] EVENT_CAT_KEY_ALARMS,
+        [IRDescription("DB System")] EVENT_CAT_DB_SYSTEM,
+        [IRDescription("DB Site")] EVENT_CAT_DB_SITE,
+        [IRDescription("System Alarm")] EVENT_CAT_SYSTEM_ALARMS,
+        [IRDescription("Alarm Cancel")] EVENT_CAT_ALARM_CANCELS,
+        [IRDescription("DB User")] EVENT_CAT_DB_USER,
+        [IRDescription("DB Key")] EVENT_CAT_DB_KEY,
+        [IRDescription("DB Group")] EVENT_CAT_DB_GROUP,
+        [IRDescription("DB TR")] EVENT_CAT_DB_TR,
+        [IRDescription("DB Sync")] EVENT_CAT_DB_SYNC,
+        [IRDescription("Info Warn")] EVENT_CAT_INFO_WARN,
+        [IRDescription("Time/Date")] EVENT_CAT_TIMEDATE,
+        [IRDescription("Reboot")] EVENT_CAT_REBOOTS,
+        [IRDescription("DB Department")] EVENT_CAT_DB_DEPARTMENT,
+        [IRDescription("DB Profile")] EVENT_CAT_DB_PROFILE,
+        [IRDescription("DB Reservation")] EVENT_CAT_DB_RESERVATION,
+        [IRDescription("Key Alarms Removal")] EVENT_CAT_KEY_ALARMS_REMOVALS,
+        [IRDescription("Key Alarms Return")] EVENT_CAT_KEY_ALARMS_RETURNS,
+        [IRDescription("Key Warning")] EVENT_CAT_KEY_WARNINGS,
+        [IRDescription("Information")] EVENT_CAT_INFORMATION,
         /// <summary>
         /// As the last member, DB has the value 24.
         /// </summary>
-        [Description("DB")] EVENT_CAT_DB,
+        [IRDescription("DB")] EVENT_CAT_DB,
     }
 }

@@ -15,6 +15,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using DelegateBinding;
 using DescriptionAttribute = DelegateBinding.DescriptionAttribute;
 using DisplayNameAttribute = DelegateBinding.DisplayNameAttribute;
+using IXLAVO.Util.Translation;
 
 namespace KeyWatcherPlugin
 {
@@ -47,7 +48,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The Port that communication to the KeyWatcher Server will be performed on.
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [DefaultValue(3005)]
         [Description("The port to connect to.")]
@@ -58,7 +59,7 @@ namespace KeyWatcherPlugin
         /// The version number of the KeyWatcher session server
         /// (This can be found in KW Release Notes)
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [DefaultValue("20130801")]
         [Description("The Version number of the KeyWatcher session server (this can be found in KW Release Notes).")]
@@ -68,7 +69,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The username of the account used on the Key Watcher Server
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [Description("The username used to connect with the server KeyWatcher is installed on.")]
         [DisplayName("Server Username")]
@@ -76,7 +77,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The server password.
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [Description("The password used to connect with the server KeyWatcher is installed on.")]
         [PasswordPropertyText(true)]
@@ -85,7 +86,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The username of an account that exists in the Key Watcher system 
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [Description("The username used to connect to the Key Watcher system.")]
         [DisplayName("TrueTouch Username")]
@@ -93,7 +94,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The password of the account.
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [Description("The password used to connect to the Key Watcher system.")]
         [PasswordPropertyText(true)]
@@ -109,7 +110,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The maximum size of a message from the server.
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [Description("The maximum size of messages in kilobytes received from KeyWatcher when syncing Users and refreshing this device. (This does not need to be adjusted unless exceptions are occuring involving 'maximum message size quota')")]
         [DisplayName("Maximum Received Message Size (in KB)")]
@@ -117,7 +118,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The name of the Site in KeyWatcher monitored by this plugin
         /// </summary>
-        [Group("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [Description("The name of the Site that this plugin will monitor.")]
         [DisplayName("Site Name")]
@@ -128,7 +129,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Whether to send user data to the KeyWatcher Server
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("If set, users will be synced from Integriti to the KeyWatcher system.")]
         [DisplayName("Sync Users")]
@@ -136,7 +137,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Whether to send user card data to the KeyWatcher Server
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("If set, a user's first active card will be synced to the KeyWatcher System for that user to utilise.")]
         [DisplayName("Sync User Card Data")]
@@ -144,7 +145,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Whether to use a User's Qualify PIN as their KeyWatcher PIN
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("If set, a User's Qualify PIN should be used as their KeyWatcher PIN.")]
         [DisplayName("Use Qualify PIN As KeyWatcher User PIN")]
@@ -152,7 +153,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The definition of custom field on the User that determines whether they are a valid KeyWatcher User or not
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("The name of the custom checkbox field that determines which users to sync with the KeyWatcher system.\nNOTE: This custom field should be shared between any instances of KeyWatcher Integrations")]
         [DisplayName("IsKeyWatcherUser Custom Field Key Name")]
@@ -160,7 +161,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The definition of the custom field used to store the ID of the User connected to KeyWatcher.
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("The name of the custom field that contains the ID for KeyWatcher Users.\nNOTE: This custom field should be shared between any instances of KeyWatcher Integrations")]
         [DisplayName("KeyWatcherID Custom Field Key Name")]
@@ -168,7 +169,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The definition of the custom field used to store the PIN of the User connected to KeyWatcher.
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("The name of the custom field that contains the PIN for KeyWatcher Users.")]
         [DisplayName("KeyWatcherPIN Custom Field Key Name")]
@@ -176,7 +177,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The definition of the custom field used to determine the KeyWatcher User's Profile
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("The name of the custom field that determines which User Profile the user belongs to.")]
         [DisplayName("KeyWatcherUserProfile Custom Field Key Name")]
@@ -184,7 +185,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The definition of the custom field used to determine the User's Access Level in the KW system
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("The name of the custom field that determines the level of access this User has in True Touch (server software).")]
         [DisplayName("KeyWatcherTrueTouchAccessLevel Custom Field Key Name")]
@@ -192,7 +193,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// The definition of the custom field used to rank Card Templates that should be sent over KeyWatcher
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("The name of the custom field that ranks preferred Card Templates for syncing with KeyWatcher Users (lower number = higher rank, empty fields will be treated as lowest ranking).")]
         [DisplayName("KeyWatcherCardTemplateRanking Custom Field Key Name")]
@@ -202,7 +203,7 @@ namespace KeyWatcherPlugin
         /// CustomCardFormatName persist, and the object is rebuilt from them on each read.
         /// </summary>
         [XmlIgnore]
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("Select the Card Format used to translate Card Data for use in Keywatcher (only needs to be configured when using Custom Formats in Keywatcher)")]
         [DisplayName("Custom Card Format")]
@@ -254,7 +255,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Read-only in the UI; it only changes through the CustomCardFormat setter.
         /// </summary>
-        [Group("User Syncing")]
+        [IRCategory("User Syncing")]
         [Display(GroupName = "User Syncing/")]
         [Description("Select the name of the Card Format used to translate Card Data for use in KeyWatcher (only needs to be configured when using Custom Formats in Keywatcher)")]
         [DisplayName("Translating Card Format Name")]
@@ -269,7 +270,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Whether to monitor KeyWatcher Events in Integriti Review
         /// </summary>
-        [Group("Event Monitoring")]
+        [IRCategory("Event Monitoring")]
         [Display(GroupName = "Event Monitoring/")]
         [Description("If set, events from the KeyWatcher system will appear in Integriti Review.")]
         [DisplayName("Monitor Events")]
@@ -277,7 +278,7 @@ namespace KeyWatcherPlugin
         /// <summary>
         /// Which Event Categories within KeyWatcher are monitored in Integriti
         /// </summary>
-        [Group("Event Monitoring")]
+        [IRCategory("Event Monitoring")]
         [Display(GroupName = "Event Monitoring/")]
         [Description("Select which Event Categories within KeyWatcher are monitored.")]
         [DisplayName("Event Categories")]

@@ -2,13 +2,15 @@ using PluginSupport;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 namespace BASIPPlugin
 {
     /// <summary>
     /// Shown in the platform by each member's Label text, so the Label strings, not the member
     /// names, are what users pick from.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum BASIPCommandType
     {
         /// <summary>
@@ -16,26 +18,26 @@ namespace BASIPPlugin
         /// EndCall and Reboot carry no command data type, so they take no parameters.
         /// </summary>
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [Label("Call Intercom")]
+        [IRDisplayName("Call Intercom")]
         [CommandDataType(typeof(BASIPCallIntercomCommandData))]
         CallIntercom = 1,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [Label("End Call")]
+        [IRDisplayName("End Call")]
         EndCall = 3,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [Label("Open Intercom Door")]
+        [IRDisplayName("Open Intercom Door")]
         [CommandDataType(typeof(BASIPControlIntercomDoorCommandData))]
         ControlIntercomDoor = 4,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [Label("Set Speaker Volume")]
+        [IRDisplayName("Set Speaker Volume")]
         [CommandDataType(typeof(BASIPSetVolumeCommandData))]
         SetVolume = 5,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [Label("Reboot The Panel")]
+        [IRDisplayName("Reboot The Panel")]
         Reboot = 6
     }
 }

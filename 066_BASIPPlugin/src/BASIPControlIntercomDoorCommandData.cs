@@ -1,6 +1,7 @@
 using Integration.Common;
 using PluginSupport;
 using System.ComponentModel.DataAnnotations;
+using IXLAVO.Util.Translation;
 
 namespace BASIPPlugin
 {
@@ -15,7 +16,7 @@ namespace BASIPPlugin
         }
 
         [Category("Command Settings")]
-        [Label("Select which lock to open.")]
+        [IRDisplayName("Select which lock to open.")]
         [DisplayName("Lock Number")]
         public LockNumber Lock { get; set; }
     }

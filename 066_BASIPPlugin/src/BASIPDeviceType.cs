@@ -1,23 +1,25 @@
 using PluginSupport;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 namespace BASIPPlugin
 {
     /// <summary>
     /// Labels feed the platform's device kind picker through EnumLabelConverter.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum BASIPDeviceType
     {
-        [Label("Multi-Apartment Entrance Panel")]
+        [IRDisplayName("Multi-Apartment Entrance Panel")]
         MultiApartmentPanel = 1,
 
-        [Label("Individual Entrance Panel")]
+        [IRDisplayName("Individual Entrance Panel")]
         IndividualPanel = 2,
 
         /// <summary>
         /// Catch-all for panels that are neither multi-apartment nor individual.
         /// </summary>
-        [Label("Other Intercom Type")]
+        [IRDisplayName("Other Intercom Type")]
         Other = 3,
     }
 }

@@ -2,6 +2,8 @@ using PluginSupport;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 namespace BASIPPlugin
 {
     /// <summary>
@@ -9,208 +11,208 @@ namespace BASIPPlugin
     /// mapping. Numbers are not in declaration order and run 0 to 28 with none reused; a new event
     /// needs an unused value.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum BASIPEventTypes
     {
         /////<summary>
         ///// incoming_call  
         ///// </summary>
-        [Label("Incoming Call")]
+        [IRDisplayName("Incoming Call")]
         [AssociatedTransition(Transitions.LineRinging)]
         incoming_call = 4,
 
         /////<summary>
         ///// outgoing_call 
         ///// </summary>
-        [Label("Outgoing Call")]
+        [IRDisplayName("Outgoing Call")]
         [AssociatedTransition(Transitions.LineActive)]
         outgoing_call = 5,
 
         ///// <summary>
         ///// outgoing_call_web
         ///// </summary>
-        [Label("Outgoing Call By Web")]
+        [IRDisplayName("Outgoing Call By Web")]
         [AssociatedTransition(Transitions.LineActive)]
         outgoing_call_web = 3,
 
         /////<summary>
         ///// successful_login_gui_settings 
         ///// </summary>
-        [Label("Successful Login By GUI Settings")]
+        [IRDisplayName("Successful Login By GUI Settings")]
         [AssociatedTransition(Transitions.SystemAuthenticationSuccessful)]
         successful_login_gui_settings = 1,
 
         /////<summary>
         ///// successful_login_api_call 
         ///// </summary>
-        [Label("Successful Login By API Call")]
+        [IRDisplayName("Successful Login By API Call")]
         [AssociatedTransition(Transitions.SystemAuthenticationSuccessful)]
         successful_login_api_call = 13,
 
         /////<summary>
         ///// incorrect_login_gui_settings 
         ///// </summary>
-        [Label("Incorrect Login By GUI Settings")]
+        [IRDisplayName("Incorrect Login By GUI Settings")]
         [AssociatedTransition(Transitions.SystemAuthenticationSuccessful)]
         incorrect_login_gui_settings = 2,
 
         /////<summary>
         ///// incorrect_login_api_call 
         ///// </summary>
-        [Label("Incorrect Login Through API Call")]
+        [IRDisplayName("Incorrect Login Through API Call")]
         [AssociatedTransition(Transitions.SystemAuthenticationSuccessful)]
         incorrect_login_api_call = 28,
 
         /////<summary>
         ///// device_booted 
         ///// </summary>
-        [Label("Device Booted")]
+        [IRDisplayName("Device Booted")]
         [AssociatedTransition(Transitions.FirmwareApplicationStarted)]
         device_booted = 0,
 
         /////<summary>
         ///// outgoing_call_missed 
         ///// </summary>
-        [Label("Missed Outgoing Call")]
+        [IRDisplayName("Missed Outgoing Call")]
         [AssociatedTransition(Transitions.AccessGranted)]
         outgoing_call_missed = 6,
 
         ///<summary>
         /// access_granted_by_master_code 
         /// </summary>
-        [Label("Access Granted By Master Code")]
+        [IRDisplayName("Access Granted By Master Code")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_granted_by_master_code = 7,
 
         ///<summary>
         /// access_granted_by_valid_identifier 
         /// </summary>
-        [Label("Access Granted By Valid Identifier")]
+        [IRDisplayName("Access Granted By Valid Identifier")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_granted_by_valid_identifier = 8,
 
         ///// access_granted_by_valid_face_identifier 
         ///// </summary>
-        [Label("Access Granted By Valid Face Identifier")]
+        [IRDisplayName("Access Granted By Valid Face Identifier")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_granted_by_valid_face_identifier = 11,
 
         /////<summary>
         ///// access_granted_by_api_call 
         ///// </summary>
-        [Label("Access Granted By API Call")]
+        [IRDisplayName("Access Granted By API Call")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_granted_by_api_call = 9,
 
         /////<summary>
         ///// access_denied_by_remote_server_api_call 
         ///// </summary>
-        [Label("Access Denied By Remote Server API Call")]
+        [IRDisplayName("Access Denied By Remote Server API Call")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_denied_by_remote_server_api_call = 24,
 
         /////<summary>
         ///// access_granted_by_remote_server_api_call 
         ///// </summary>
-        [Label("Access Granted By Remote Server API Call")]
+        [IRDisplayName("Access Granted By Remote Server API Call")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_granted_by_remote_server_api_call = 10,
 
         /////<summary>
         ///// lock_was_opened_by_exit_btn 
         ///// </summary>
-        [Label("Lock Was Opened By Exit Button")]
+        [IRDisplayName("Lock Was Opened By Exit Button")]
         [AssociatedTransition(Transitions.AccessGranted)]
         lock_was_opened_by_exit_btn = 12,
 
         /////<summary>
         ///// lock_was_opened_by_free_access_button 
         ///// </summary>
-        [Label("Lock Opened By Free Access Button")]
+        [IRDisplayName("Lock Opened By Free Access Button")]
         [AssociatedTransition(Transitions.AccessGranted)]
         lock_was_opened_by_free_access_button = 20,
 
         /////<summary>
         ///// access_denied_by_not_valid_input_code 
         ///// </summary>
-        [Label("Access Denied By Not Valid Input Code")]
+        [IRDisplayName("Access Denied By Not Valid Input Code")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_denied_by_not_valid_input_code = 22,
 
         /////<summary>
         ///// access_denied_by_not_valid_face_identifier 
         ///// </summary>
-        [Label("Access Denied By Not Valid Face Identifier")]
+        [IRDisplayName("Access Denied By Not Valid Face Identifier")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_denied_by_not_valid_face_identifier = 23,
 
         /////<summary>
         ///// access_denied_by_not_valid_identifier 
         ///// </summary>
-        [Label("Access Denied By Not Valid Identifier")]
+        [IRDisplayName("Access Denied By Not Valid Identifier")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_denied_by_not_valid_identifier = 21,
 
         /////<summary>
         ///// access_denied_by_unknown_card 
         ///// </summary>
-        [Label("Access Denied By Unknown Card")]
+        [IRDisplayName("Access Denied By Unknown Card")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_denied_by_unknown_card = 25,
 
         /////<summary>
         ///// access_denied_by_unknown_qr 
         ///// </summary>
-        [Label("Access Denied By Unknown QR")]
+        [IRDisplayName("Access Denied By Unknown QR")]
         [AssociatedTransition(Transitions.AccessGranted)]
         access_denied_by_unknown_qr = 26,
 
         ///// <summary>
         ///// sip_registration_lost 
         ///// </summary>
-        [Label("SIP Registration Lost")]
+        [IRDisplayName("SIP Registration Lost")]
         [AssociatedTransition(Transitions.AccessGranted)]
         sip_registration_lost = 14,
 
         ///<summary>
         /// door_was_not_closed_too_long
         /// </summary>
-        [Label("Door Was Open Too Long")]
+        [IRDisplayName("Door Was Open Too Long")]
         [AssociatedTransition(Transitions.DoorLeftOpen)]
         door_was_not_closed_too_long = 27,
 
         ///<summary>
         /// door_was_closed 
         /// </summary>
-        [Label("Door Closed")]
+        [IRDisplayName("Door Closed")]
         [AssociatedTransition(Transitions.AccessGranted)]
         door_was_closed = 15,
 
         ///<summary>
         /// door_was_opened 
         /// </summary>
-        [Label("Door Opened")]
+        [IRDisplayName("Door Opened")]
         [AssociatedTransition(Transitions.AccessGranted)]
         door_was_opened = 16,
 
         ///<summary>
         /// door_sensor_was_opened 
         /// </summary>
-        [Label("Door Sensor Opened")]
+        [IRDisplayName("Door Sensor Opened")]
         [AssociatedTransition(Transitions.AccessGranted)]
         door_sensor_was_opened = 17,
 
         ///<summary>
         /// door_sensor_was_closed 
         /// </summary>
-        [Label("Door Sensor Closed")]
+        [IRDisplayName("Door Sensor Closed")]
         [AssociatedTransition(Transitions.AccessGranted)]
         door_sensor_was_closed = 18,
 
         ///<summary>
         /// emergency_lock_is_opened 
         /// </summary>
-        [Label("Emergency Lock Is Opened")]
+        [IRDisplayName("Emergency Lock Is Opened")]
         [AssociatedTransition(Transitions.AccessGranted)]
         emergency_lock_is_opened = 19,
     }

@@ -1,6 +1,7 @@
 using Integration.Common;
 using PluginSupport;
 using System.ComponentModel.DataAnnotations;
+using IXLAVO.Util.Translation;
 
 namespace BASIPPlugin
 {
@@ -11,7 +12,7 @@ namespace BASIPPlugin
         /// </summary>
         [Range(1, 6)]
         [Category("Command Settings")]
-        [Label("Select the value to set the volume of the selected Intercom Station to.")]
+        [IRDisplayName("Select the value to set the volume of the selected Intercom Station to.")]
         [DisplayName("Volume")]
         public int Volume
         {

@@ -1,20 +1,22 @@
 using PluginSupport;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 namespace BASIPPlugin
 {
     /// <summary>
     /// Value 0 means both locks, so an unset or default value opens both rather than neither.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum LockNumber
     {
-        [Label("Open Both Locks")]
+        [IRDisplayName("Open Both Locks")]
         BothLocks = 0,
 
-        [Label("Open First Lock")]
+        [IRDisplayName("Open First Lock")]
         FirstLock = 1,
 
-        [Label("Open Second Lock")]
+        [IRDisplayName("Open Second Lock")]
         SecondLock = 2
     }
 }

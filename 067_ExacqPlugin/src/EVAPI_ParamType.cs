@@ -1,6 +1,8 @@
 using PluginServices;
 using System;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace ExacqPlugin
 {
@@ -8,227 +10,227 @@ namespace ExacqPlugin
     /// Values are implicit and count up from Invalid = 0, so inserting or reordering a member
     /// renumbers every later one. Append new kinds only after StoragePrep.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum EVAPI_ParamType
     {
         /// <summary>
         /// The description strings are display text only. Editing one never changes the number the
         /// member stands for.
         /// </summary>
-        [EnumDescription("Invalid")] Invalid = 0,
+        [IRDescription("Invalid")] Invalid = 0,
 
         /// <summary>
         /// Counting goes one per member: Discover = 1, Login = 2, Config = 3, and so on.
         /// </summary>
-        [EnumDescription("Discover")] Discover,
+        [IRDescription("Discover")] Discover,
 
-        [EnumDescription("Login")] Login,
+        [IRDescription("Login")] Login,
 
-        [EnumDescription("Config")] Config,
+        [IRDescription("Config")] Config,
 
-        [EnumDescription("Status")] Status,
+        [IRDescription("Status")] Status,
 
-        [EnumDescription("Video Loss")] VideoLoss,
+        [IRDescription("Video Loss")] VideoLoss,
 
-        [EnumDescription("Motion")] Motion,
+        [IRDescription("Motion")] Motion,
 
-        [EnumDescription("Connected")] Connected,
+        [IRDescription("Connected")] Connected,
 
-        [EnumDescription("Live Video")] LiveVideo,
+        [IRDescription("Live Video")] LiveVideo,
 
-        [EnumDescription("Stored Video")] StoredVideo,
+        [IRDescription("Stored Video")] StoredVideo,
 
-        [EnumDescription("Soft Trigger")] SoftTrigger,
+        [IRDescription("Soft Trigger")] SoftTrigger,
 
-        [EnumDescription("Input Trigger")] InputTrigger,
+        [IRDescription("Input Trigger")] InputTrigger,
 
-        [EnumDescription("Display")] Display,
+        [IRDescription("Display")] Display,
 
-        [EnumDescription("Search Complete")] SearchComplete,
+        [IRDescription("Search Complete")] SearchComplete,
 
-        [EnumDescription("Temperature")] Temperature,
+        [IRDescription("Temperature")] Temperature,
 
-        [EnumDescription("License")] License,
+        [IRDescription("License")] License,
 
-        [EnumDescription("Device Fail")] DeviceFail,
+        [IRDescription("Device Fail")] DeviceFail,
 
-        [EnumDescription("Storage Alarm")] StorageAlarm,
+        [IRDescription("Storage Alarm")] StorageAlarm,
 
-        [EnumDescription("Device Button")] DeviceButton,
+        [IRDescription("Device Button")] DeviceButton,
 
-        [EnumDescription("License Packet")] LicensePacket,
+        [IRDescription("License Packet")] LicensePacket,
 
-        [EnumDescription("Core Throttling")] CoreThrottling,
+        [IRDescription("Core Throttling")] CoreThrottling,
 
-        [EnumDescription("Device Fan Fail")] DeviceFanFail,
+        [IRDescription("Device Fan Fail")] DeviceFanFail,
 
-        [EnumDescription("System Management")] SysMgmt,
+        [IRDescription("System Management")] SysMgmt,
 
-        [EnumDescription("Update Status")] UpdateStatus,
+        [IRDescription("Update Status")] UpdateStatus,
 
-        [EnumDescription("Meta Data Search")] MetaDataSearch,
+        [IRDescription("Meta Data Search")] MetaDataSearch,
 
-        [EnumDescription("Soft Trigger Search")] SoftTriggerSearch,
+        [IRDescription("Soft Trigger Search")] SoftTriggerSearch,
 
-        [EnumDescription("Input Trigger Search")] InputTriggerSearch,
+        [IRDescription("Input Trigger Search")] InputTriggerSearch,
 
-        [EnumDescription("Archive Alarm")] ArchiveAlarm,
+        [IRDescription("Archive Alarm")] ArchiveAlarm,
 
-        [EnumDescription("Sensor Alarm")] SensorAlarm,
+        [IRDescription("Sensor Alarm")] SensorAlarm,
 
-        [EnumDescription("Sensor Change")] SensorChange,
+        [IRDescription("Sensor Change")] SensorChange,
 
-        [EnumDescription("Archive Change")] ArchiveChange,
+        [IRDescription("Archive Change")] ArchiveChange,
 
-        [EnumDescription("Archive Task Alarm")] ArchiveTaskAlarm,
+        [IRDescription("Archive Task Alarm")] ArchiveTaskAlarm,
 
-        [EnumDescription("Live Audio")] LiveAudio,
+        [IRDescription("Live Audio")] LiveAudio,
 
-        [EnumDescription("Search Response")] SearchResponse,
+        [IRDescription("Search Response")] SearchResponse,
 
-        [EnumDescription("Stored Audio")] StoredAudio,
+        [IRDescription("Stored Audio")] StoredAudio,
 
-        [EnumDescription("Live Serial")] LiveSerial,
+        [IRDescription("Live Serial")] LiveSerial,
 
-        [EnumDescription("Serial Keyword")] SerialKeyword,
+        [IRDescription("Serial Keyword")] SerialKeyword,
 
-        [EnumDescription("Content Age Alarm")] ContentAgeAlarm,
+        [IRDescription("Content Age Alarm")] ContentAgeAlarm,
 
-        [EnumDescription("Stored Serial")] StoredSerial,
+        [IRDescription("Stored Serial")] StoredSerial,
 
-        [EnumDescription("Soft Trigger Created")] SoftTriggerCreated,
+        [IRDescription("Soft Trigger Created")] SoftTriggerCreated,
 
-        [EnumDescription("Binary Data")] BinaryData,
+        [IRDescription("Binary Data")] BinaryData,
 
-        [EnumDescription("Audit Data")] AuditData,
+        [IRDescription("Audit Data")] AuditData,
 
-        [EnumDescription("Time Trigger")] TimeTrigger,
+        [IRDescription("Time Trigger")] TimeTrigger,
 
-        [EnumDescription("Time Trigger Created")] TimeTriggerCreated,
+        [IRDescription("Time Trigger Created")] TimeTriggerCreated,
 
-        [EnumDescription("Time Trigger Updated")] TimeTriggerUpdated,
+        [IRDescription("Time Trigger Updated")] TimeTriggerUpdated,
 
-        [EnumDescription("Time Trigger Deleted")] TimeTriggerDeleted,
+        [IRDescription("Time Trigger Deleted")] TimeTriggerDeleted,
 
-        [EnumDescription("Settings Export")] SettingsExport,
+        [IRDescription("Settings Export")] SettingsExport,
 
-        [EnumDescription("Space Limit Reached")] SpaceLimitReached,
+        [IRDescription("Space Limit Reached")] SpaceLimitReached,
 
-        [EnumDescription("Storage Age")] StorageAge,
+        [IRDescription("Storage Age")] StorageAge,
 
-        [EnumDescription("Event Link")] EventLink,
+        [IRDescription("Event Link")] EventLink,
 
-        [EnumDescription("Search Timeout")] SearchTimeout,
+        [IRDescription("Search Timeout")] SearchTimeout,
 
-        [EnumDescription("Event Link Update")] EventLinkUpdate,
+        [IRDescription("Event Link Update")] EventLinkUpdate,
 
-        [EnumDescription("Binary Stored")] BinaryStored,
+        [IRDescription("Binary Stored")] BinaryStored,
 
-        [EnumDescription("Binary Deleted")] BinaryDeleted,
+        [IRDescription("Binary Deleted")] BinaryDeleted,
 
-        [EnumDescription("Device Power Supply Alarm")] DevicePowerSupplyAlarm,
+        [IRDescription("Device Power Supply Alarm")] DevicePowerSupplyAlarm,
 
-        [EnumDescription("Server Unresponsive")] ServerUnresponsive,
+        [IRDescription("Server Unresponsive")] ServerUnresponsive,
 
-        [EnumDescription("Server Log Data")] ServerLogData,
+        [IRDescription("Server Log Data")] ServerLogData,
 
         /// <summary>
         /// With no gaps in the list, Analytics works out to 57.
         /// </summary>
-        [EnumDescription("Analytics")] Analytics,
+        [IRDescription("Analytics")] Analytics,
 
-        [EnumDescription("LDAP Users")] LdapUsers,
+        [IRDescription("LDAP Users")] LdapUsers,
 
-        [EnumDescription("Failover Status")] FailoverStatus,
+        [IRDescription("Failover Status")] FailoverStatus,
 
-        [EnumDescription("User's Status")] UsersStatus,
+        [IRDescription("User's Status")] UsersStatus,
 
-        [EnumDescription("Output Trigger")] OutputTrigger,
+        [IRDescription("Output Trigger")] OutputTrigger,
 
-        [EnumDescription("Server Running Since")] ServerRunningSince,
+        [IRDescription("Server Running Since")] ServerRunningSince,
 
-        [EnumDescription("Server HW Info")] ServerHwInfo,
+        [IRDescription("Server HW Info")] ServerHwInfo,
 
-        [EnumDescription("Module Info")] ModuleInfo,
+        [IRDescription("Module Info")] ModuleInfo,
 
-        [EnumDescription("Timezones Info")] TimezonesInfo,
+        [IRDescription("Timezones Info")] TimezonesInfo,
 
-        [EnumDescription("Server Time")] ServerTime,
+        [IRDescription("Server Time")] ServerTime,
 
-        [EnumDescription("Video Push")] VideoPush,
+        [IRDescription("Video Push")] VideoPush,
 
-        [EnumDescription("Auto Connection")] AutoConnection,
+        [IRDescription("Auto Connection")] AutoConnection,
 
-        [EnumDescription("Accepted Socket")] AcceptedSocket,
+        [IRDescription("Accepted Socket")] AcceptedSocket,
 
-        [EnumDescription("IP Cameras Detected")] IpCamerasDetected,
+        [IRDescription("IP Cameras Detected")] IpCamerasDetected,
 
         /// <summary>
         /// LoginEx is 71 and sits apart from Login (2), so the two are distinct kinds.
         /// </summary>
-        [EnumDescription("Login (Ex)")] LoginEx,
+        [IRDescription("Login (Ex)")] LoginEx,
 
-        [EnumDescription("Event Monitoring Profile")] EventMonitoringProfile,
+        [IRDescription("Event Monitoring Profile")] EventMonitoringProfile,
 
-        [EnumDescription("Source Group")] SourceGroup,
+        [IRDescription("Source Group")] SourceGroup,
 
-        [EnumDescription("LDAP Query Result")] LdapQueryResult,
+        [IRDescription("LDAP Query Result")] LdapQueryResult,
 
-        [EnumDescription("LDAP SPN Status")] LdapSpnStatus,
+        [IRDescription("LDAP SPN Status")] LdapSpnStatus,
 
         /// <summary>
         /// AccessControlDeviceStatus is 76, and the two access-control members after it are 77 and
         /// 78.
         /// </summary>
-        [EnumDescription("Access Control Device Status")] AccessControlDeviceStatus,
+        [IRDescription("Access Control Device Status")] AccessControlDeviceStatus,
 
-        [EnumDescription("Access Control Sensor Status")] AccessControlSensorStatus,
+        [IRDescription("Access Control Sensor Status")] AccessControlSensorStatus,
 
-        [EnumDescription("Access Control Operator Status")] AccessControlOperatorStatus,
+        [IRDescription("Access Control Operator Status")] AccessControlOperatorStatus,
 
-        [EnumDescription("POR Port Status")] PoePortStatus,
+        [IRDescription("POR Port Status")] PoePortStatus,
 
-        [EnumDescription("Case Update")] CaseUpdate,
+        [IRDescription("Case Update")] CaseUpdate,
 
-        [EnumDescription("Serial Port Status")] SerialPortStatus,
+        [IRDescription("Serial Port Status")] SerialPortStatus,
 
-        [EnumDescription("IP Camera Scan Adapters")] IpCameraScanAdapters,
+        [IRDescription("IP Camera Scan Adapters")] IpCameraScanAdapters,
 
-        [EnumDescription("Second Reviewer Authentication")] SecondReviewerAuthentication,
+        [IRDescription("Second Reviewer Authentication")] SecondReviewerAuthentication,
 
-        [EnumDescription("Export Profile Status")] ExportProfileStatus,
+        [IRDescription("Export Profile Status")] ExportProfileStatus,
 
-        [EnumDescription("Export Drive Status")] ExportDriveStatus,
+        [IRDescription("Export Drive Status")] ExportDriveStatus,
 
-        [EnumDescription("Export Partition Status")] ExportPartitionStatus,
+        [IRDescription("Export Partition Status")] ExportPartitionStatus,
 
-        [EnumDescription("Export Viewer App Status")] ExportViewerAppStatus,
+        [IRDescription("Export Viewer App Status")] ExportViewerAppStatus,
 
-        [EnumDescription("Drive Self Scan Status")] DriveSelfScanStatus,
+        [IRDescription("Drive Self Scan Status")] DriveSelfScanStatus,
 
-        [EnumDescription("Drive Attribute")] DriveAttribute,
+        [IRDescription("Drive Attribute")] DriveAttribute,
 
-        [EnumDescription("Archive Search Authentication")] ArchiveSearchAuthentication,
+        [IRDescription("Archive Search Authentication")] ArchiveSearchAuthentication,
 
-        [EnumDescription("Drive Storage Space")] DriveStorageSpace,
+        [IRDescription("Drive Storage Space")] DriveStorageSpace,
 
         /// <summary>
         /// ConnectedEx is 92, separate from Connected (7).
         /// </summary>
-        [EnumDescription("Connected (Ex)")] ConnectedEx,
+        [IRDescription("Connected (Ex)")] ConnectedEx,
 
-        [EnumDescription("Fallback License")] FallbackLicense,
+        [IRDescription("Fallback License")] FallbackLicense,
 
-        [EnumDescription("Notify Status")] NotifyStatus,
+        [IRDescription("Notify Status")] NotifyStatus,
 
-        [EnumDescription("Event Source Search")] EventSourceSearch,
+        [IRDescription("Event Source Search")] EventSourceSearch,
 
-        [EnumDescription("User Account Status")] UserAccountStatus,
+        [IRDescription("User Account Status")] UserAccountStatus,
 
         /// <summary>
         /// StoragePrep is 97, the highest value. The enum has no Max sentinel, so code cannot bound
         /// it by one.
         /// </summary>
-        [EnumDescription("Storage Prep")] StoragePrep    
+        [IRDescription("Storage Prep")] StoragePrep    
     }
 }

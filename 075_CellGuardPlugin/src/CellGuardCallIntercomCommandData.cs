@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using CellGuardSupport;
 using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Util.Translation;
 
 namespace CellGuardPlugin
 {
@@ -29,10 +30,10 @@ namespace CellGuardPlugin
           
         }
 
-        [CategoryAttribute("Command Settings"), DisplayNameAttribute("Destination"), EnumLabel("The Host Name of the workstation or the Station (Phone) Number of the intercom station to call the selected intercom from\r\nThis can optionally be set to the Id of a PA zone (_G-PA-#) to start a PA session from the selected Node.")]
+        [CategoryAttribute("Command Settings"), DisplayNameAttribute("Destination"), IRDescription("The Host Name of the workstation or the Station (Phone) Number of the intercom station to call the selected intercom from\r\nThis can optionally be set to the Id of a PA zone (_G-PA-#) to start a PA session from the selected Node.")]
         public string Destination { get; set; } = Environment.MachineName;
 
-        [CategoryAttribute("Command Settings"), DisplayNameAttribute("Covert"), EnumLabel("Select to covertly monitor the selected Intercom Point rather than initiating a standard call.")]
+        [CategoryAttribute("Command Settings"), DisplayNameAttribute("Covert"), IRDescription("Select to covertly monitor the selected Intercom Point rather than initiating a standard call.")]
         public bool Covert { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using CellGuardSupport;
+using IXLAVO.Util.Translation;
 
 namespace CellGuardPlugin
 {
@@ -7,7 +8,7 @@ namespace CellGuardPlugin
     /// Members after Acknowledge take implicit values counting up from 1, so inserting or
     /// reordering a member renumbers every later one.
     /// </summary>
-    [TypeConverter(typeof(EnumNameConverter))]
+    [TypeConverter(typeof(EnumConverter))]
     public enum MessageType : int
     {
         /// <summary>
@@ -15,93 +16,93 @@ namespace CellGuardPlugin
         /// other text matches, provided lookup compares exact strings.
         /// </summary>
         [MessageString("")]
-        [EnumLabel("Unknown")]
+        [IRDescription("Unknown")]
         Unknown = 0,
 
-        [EnumLabel("Acknowledge")]
+        [IRDescription("Acknowledge")]
         [MessageString("ACK")]
         Acknowledge = 1,
 
         [MessageString("CONNECT")]
-        [EnumLabel("Connect")]
+        [IRDescription("Connect")]
         Connect,
 
         [MessageString("READY")]
-        [EnumLabel("Ready")]
+        [IRDescription("Ready")]
         Ready,
 
         [MessageString("STATE")]
-        [EnumLabel("State")]
+        [IRDescription("State")]
         State,
 
         [MessageString("ON-LINE")]
-        [EnumLabel("Online")]
+        [IRDescription("Online")]
         Online,
 
         [MessageString("OFF-LINE")]
-        [EnumLabel("Offline")]
+        [IRDescription("Offline")]
         Offline,
 
         /// <summary>
         /// The leading underscore is part of the wire text and must be kept for this text to match.
         /// </summary>
-        [EnumLabel("System Error")]
+        [IRDescription("System Error")]
         [MessageString("_SYSTEM-ERROR")]
         SystemError,
 
         [MessageString("TRYING")]
-        [EnumLabel("Trying")]
+        [IRDescription("Trying")]
         Trying,
         
         [MessageString("RESULT-STATUS")]
-        [EnumLabel("Result Status")]
+        [IRDescription("Result Status")]
         ResultStatus,
 
-        [EnumLabel("Disconnect")]
+        [IRDescription("Disconnect")]
         [MessageString("DISCONNECT")]
         Disconnect,
 
-        [EnumLabel("Cancel")]
+        [IRDescription("Cancel")]
         [MessageString("CANCEL")]
         Cancel,
 
-        [EnumLabel("Off Hook")]
+        [IRDescription("Off Hook")]
         [MessageString("OFF-HOOK")]
         OffHook,
 
         [MessageString("ON-HOOK")]
-        [EnumLabel("On Hook")]
+        [IRDescription("On Hook")]
         OnHook,
 
         [MessageString("TAMPER")]
-        [EnumLabel("Tamper")]
+        [IRDescription("Tamper")]
         Tamper,
 
-        [EnumLabel("Tamper Reset")]
+        [IRDescription("Tamper Reset")]
         [MessageString("TAMPER-RESET")]
         TamperReset,
 
         [MessageString("ALARM")]
-        [EnumLabel("Alarm")]
+        [IRDescription("Alarm")]
         Alarm,
 
         [MessageString("ADMIT")]
-        [EnumLabel("Admit")]
+        [IRDescription("Admit")]
         Admit,
 
-        [EnumLabel("Admit End")]
+        [IRDescription("Admit End")]
         [MessageString("ADMIT-END")]
         AdmitEnd,
 
-        [EnumLabel("Unattended")]
+        [IRDescription("Unattended")]
         [MessageString("UNATTENDED")]
         Unattended,
 
-        [EnumLabel("Attended")]
+        [IRDescription("Attended")]
         [MessageString("ATTENDED")]
         Attended,
 
-        [EnumLabel("Key")]
+        [IRDescription("Key")]
         [MessageString("KEY")]
         Key,
     }
@@ -110,16 +111,16 @@ namespace CellGuardPlugin
     /// Member names are the element kinds as the intercom system names them; the labels give the
     /// readable names.
     /// </summary>
-    [TypeConverter(typeof(EnumNameConverter))]
+    [TypeConverter(typeof(EnumConverter))]
     public enum ElementType
     {
-        [EnumLabel("Unknown")]
+        [IRDescription("Unknown")]
         Unknown,
 
-        [EnumLabel("Staff Station")]
+        [IRDescription("Staff Station")]
         NODE,
 
-        [EnumLabel("Intercom")]
+        [IRDescription("Intercom")]
         CALL
     }
 }

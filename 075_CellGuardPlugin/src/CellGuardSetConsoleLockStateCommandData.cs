@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using CellGuardSupport;
+using IXLAVO.Util.Translation;
 
 namespace CellGuardPlugin
 {
@@ -17,20 +18,20 @@ namespace CellGuardPlugin
         /// <summary>
         /// Shown in editors through its EnumLabel names.
         /// </summary>
-        [TypeConverter(typeof(EnumNameConverter))]
+        [TypeConverter(typeof(EnumConverter))]
         public enum ConsoleLockState
         {
             /// <summary>
             /// Values start at 1, so a default instance holds 0, which is neither state, until
             /// State is set.
             /// </summary>
-            [EnumLabel("Attended")]
+            [IRDescription("Attended")]
             Attended = 0x1,
-            [EnumLabel("Unattended")]
+            [IRDescription("Unattended")]
             Unattended = 0x2
         }
 
-        [DisplayName("Console Lock State"), Category("Command Settings"), EnumLabel("The Console Lock State to set the selected Intercom Point to.")]
+        [DisplayName("Console Lock State"), Category("Command Settings"), IRDescription("The Console Lock State to set the selected Intercom Point to.")]
         public ConsoleLockState State { get; set; }
     }
 }

@@ -3,6 +3,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using System;
 using System.Windows.Forms;
+using IXLAVO.Util.Translation;
 
 namespace SinePlugin
 {
@@ -16,11 +17,11 @@ namespace SinePlugin
         {
         }
 
-        [DisplayLabel("Property Name"), ComboBox, HelpText("The name of the property to specify a value for"), CustomFieldIdentifierAttribute(EntityType = typeof(User))]
+        [IRDisplayName("Property Name"), ComboBox, HelpText("The name of the property to specify a value for"), CustomFieldIdentifierAttribute(EntityType = typeof(User))]
         public string PropertyName { get; set; }
-        [DisplayLabel("Value Source"), HelpText("The source of the value given to this property")]
+        [IRDisplayName("Value Source"), HelpText("The source of the value given to this property")]
         public SineVisitorInfoSource ValueSource { get; set; }
-        [DisplayLabel("Specified Value"), HelpText("The value given to this property")]
+        [IRDisplayName("Specified Value"), HelpText("The value given to this property")]
         public string SpecifiedValue { get; set; }
 
         public bool IsPropertyVisible(string propertyName)

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using App.Holders;
+using IXLAVO.Util;
 
 namespace AiphonePlugin
 {
@@ -11,7 +12,7 @@ namespace AiphonePlugin
     /// </summary>
     public class AiphoneEventDetails
     {
-        [TypeConverter(typeof(EnumDescriptionConverter))]
+        [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum ErrorTypes
         {
             /// <summary>

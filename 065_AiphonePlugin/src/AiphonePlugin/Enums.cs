@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using App.Holders;
+using IXLAVO.Util;
 
 namespace AiphonePlugin
 {
@@ -9,7 +10,7 @@ namespace AiphonePlugin
     /// renaming a member leaves the displayed text unchanged while editing a label changes what
     /// settings screens show.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     /// <summary>
     ///     Enum for all station types
     /// </summary>
@@ -28,7 +29,7 @@ namespace AiphonePlugin
         Master = 2
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     /// <summary>
     ///     Enum for all aiphone contact types
     /// </summary>
@@ -46,7 +47,7 @@ namespace AiphonePlugin
         Output = 1
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     /// <summary>
     ///     Enum for all aiphone contact statuses
     /// </summary>
@@ -64,7 +65,7 @@ namespace AiphonePlugin
         Break = 1
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     /// <summary>
     ///     Type of sound currently being played on the door station
     /// </summary>
@@ -99,7 +100,7 @@ namespace AiphonePlugin
         ContactDial = 7
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     /// <summary>
     ///     Certificate validation method
     /// </summary>
@@ -124,7 +125,7 @@ namespace AiphonePlugin
         SpecifiedThumbprint
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     /// <summary>
     ///     Enum for all aiphone call priorities
     /// </summary>

@@ -5,11 +5,12 @@ namespace AiphonePlugin
     using IXLAVO.Integriti.Integration.Interface;
     using System;
     using System.ComponentModel;
+    using IXLAVO.Util;
 
     /// <summary>
     /// Aiphone event types with their descriptions and associated transitions.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum EventType
     {
         /// <summary>

@@ -4,11 +4,12 @@ namespace AiphonePlugin.PluginDescription
     using IXLAVO.Integration.Util;
     using System.ComponentModel;
     using IXLAVO.Integriti.Integration.Interface;
+    using IXLAVO.Util;
 
     /// <summary>
     /// Command enumeration. Allows command strings to be changed easily.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum AiphoneCommandType
     {
         /// <summary>
