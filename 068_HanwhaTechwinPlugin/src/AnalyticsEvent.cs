@@ -5,6 +5,7 @@ using IXLAVO.Integration.Util;
 using Newtonsoft.Json.Converters;
 using IXLAVO.Integriti.Integration.Interface;
 using PluginSupport;
+using IXLAVO.Util;
 
 namespace HanwhaTechwinPlugin
 {
@@ -14,7 +15,7 @@ namespace HanwhaTechwinPlugin
     /// stored or compared as a number. The JSON converter writes the name, so renaming a member
     /// changes the text that is read and written.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum SystemLogType
     {
@@ -300,7 +301,7 @@ namespace HanwhaTechwinPlugin
     /// raises it. Several unrelated events share General_Fault_Tampered, so a consumer cannot tell
     /// them apart by transition alone and has to look at the event type itself.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum SystemEventType
     {

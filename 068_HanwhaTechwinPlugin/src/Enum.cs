@@ -3,6 +3,7 @@ using PluginSupport;
 using IXLAVO.Integration.Util;
 using System.ComponentModel;
 using Newtonsoft.Json;
+using IXLAVO.Util;
 
 namespace HanwhaTechwinPlugin
 {
@@ -23,7 +24,7 @@ namespace HanwhaTechwinPlugin
         VBR
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum CameraEventType
     {
@@ -214,7 +215,7 @@ namespace HanwhaTechwinPlugin
     /// Values are explicit from 0 to 6, so reordering members keeps their numbers. Success is 0, so
     /// default(CameraStatus) reads as Success, not as a failure.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum CameraStatus
     {
@@ -277,7 +278,7 @@ namespace HanwhaTechwinPlugin
     /// the end renumbers everything after it. This list is separate from CameraEventType, and
     /// members with the same name do not share a value: MotionDetection is 8 here but 1 there.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum EventType
     {

@@ -10,6 +10,7 @@ using System.IO;
 using System.Xml.Serialization;
 using Axis2NPlugin;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -26,38 +27,38 @@ namespace Axis2NPlugin
         /// </summary>
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Inherit HTTPS Options")]
+        [IRDisplayName("Inherit HTTPS Options")]
         [DisplayText("Set to true to inherit the HTTPS options from the parent Intercom System's settings.")]
         public bool InheritHttpsOptions { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Use HTTPS")]
+        [IRDisplayName("Use HTTPS")]
         [DisplayText("Set to true to use HTTPS rather than HTTP for connections to this device.")]
         public bool UseHttps { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Certificate Validation Mode")]
+        [IRDisplayName("Certificate Validation Mode")]
         [DisplayText("Select the validation mode to use when connecting to a 2N Intercom with an invalid certificate.")]
         public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Certificate Thumbprint")]
+        [IRDisplayName("Certificate Thumbprint")]
         [DisplayText("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint'.")]
         public string CertificateThumbprint { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Authentication Type")]
+        [IRDisplayName("Authentication Type")]
         [DisplayText("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings.")]
         public HttpRequestManager.AuthenticationType RequestAuthenticationType { get; set; }
 
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Associated Workstation Host Name")]
+        [IRDisplayName("Associated Workstation Host Name")]
         [DisplayText("Specify the host name of the Integriti Client workstation to associate with this Intercom Point. Calls made from that Integriti Client will automatically be made from this Intercom Point.")]
         public string Hostname { get; set; }
         #endregion
@@ -65,13 +66,13 @@ namespace Axis2NPlugin
         #region Video
         [DisplayCategory("Video")]
         [Display(GroupName = "Video/")]
-        [DisplayLabel("RTSP Stream Codec")]
+        [IRDisplayName("RTSP Stream Codec")]
         [DisplayText("Select the desired RTSP Stream Codec.")]
         public StreamCodecSelection RtspStreamCodec { get; set; }
 
         [DisplayCategory("Video")]
         [Display(GroupName = "Video/")]
-        [DisplayLabel("ONVIF Login Name")]
+        [IRDisplayName("ONVIF Login Name")]
         [DisplayText("Specify the username of the ONVIF account used to access the RTSP Stream if 'Anonymous Access' is disabled in the 2N Intercom configuration.")]
         public string OnvifUsername { get; set; }
 
@@ -84,7 +85,7 @@ namespace Axis2NPlugin
 
         [DisplayCategory("Video")]
         [Display(GroupName = "Video/")]
-        [DisplayLabel("ONVIF Password")]
+        [IRDisplayName("ONVIF Password")]
         [DisplayText("Specify the password of the ONVIF account used to access the RTSP Stream if 'Anonymous Access' is disabled in the 2N Intercom configuration.")]
         [PasswordPropertyText(true)]
         public string OnvifPassword

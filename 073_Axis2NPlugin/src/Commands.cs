@@ -2,6 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using Axis2NPlugin;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -26,7 +27,7 @@ namespace Axis2NPlugin
     public class Axis2NCallIntercomCommandData : BaseCommand
     {
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Destination")]
+        [IRDisplayName("Destination")]
         [DisplayText("Initiates a call using a specified hostname. The hostname will be searched for within each intercom configuration in the Intercom System.\r\nOtherwise, if the hostname is not found on any Intercom Point, the Intercom System will be searched for an Intercom Point with a matching Serial Number to call.")]
         public string DestinationIntercomId { get; set; }
     }
@@ -37,7 +38,7 @@ namespace Axis2NPlugin
     public class Axis2NCallNumberCommandData : BaseCommand
     {
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Phone Number/SIP Account")]
+        [IRDisplayName("Phone Number/SIP Account")]
         [DisplayText("The Phone Number/SIP account identifier to call. SIP calls take the form of sip:[user_id]@[domain]:[port], with port being optional.")]
         public string TargetNumber { get; set; }
     }
@@ -48,7 +49,7 @@ namespace Axis2NPlugin
     public class Axis2NAnswerCallCommandData : BaseCommand
     {
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Session Id")]
+        [IRDisplayName("Session Id")]
         [DisplayText("The Session ID of the call to answer.")]
         public string SessionId { get; set; }
     }
@@ -59,7 +60,7 @@ namespace Axis2NPlugin
     public class Axis2NEndCallCommandData : BaseCommand
     {
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Session Id")]
+        [IRDisplayName("Session Id")]
         [DisplayText("The Session ID of the call to end.")]
         public string SessionId { get; set; }
     }

@@ -8,6 +8,7 @@ using IXLAVO.Util;
 using System.IO;
 using Axis2NPlugin;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -19,7 +20,7 @@ namespace Axis2NPlugin
     {
         
         [DisplayCategory("Device List")]
-        [DisplayLabel("All Devices")]
+        [IRDisplayName("All Devices")]
         [DisplayText("A list of all intercoms within the network.")]
         public List<Axis2NIntercomDetails> AllIntercoms { get; set; } = new List<Axis2NIntercomDetails>();
 
@@ -27,24 +28,24 @@ namespace Axis2NPlugin
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [DisplayText("Set to true to use HTTPS rather than HTTP for connections to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
-        [DisplayLabel("Use HTTPS (Default)")]
+        [IRDisplayName("Use HTTPS (Default)")]
         public bool UseHttps { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Default Certificate Validation Mode")]
+        [IRDisplayName("Default Certificate Validation Mode")]
         [DisplayText("Select the validation mode to use when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Default Certificate Thumbprint")]
+        [IRDisplayName("Default Certificate Thumbprint")]
         [DisplayText("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint' when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         public string CertificateThumbprint { get; set; }
 
         [DisplayCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Default Authentication Type")]
+        [IRDisplayName("Default Authentication Type")]
         [DisplayText("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings. This will be used when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true")]
         public HttpRequestManager.AuthenticationType RequestAuthenticationType { get; set; }
       
@@ -53,7 +54,7 @@ namespace Axis2NPlugin
         #region Video
         [DisplayCategory("Video")]
         [Display(GroupName = "Video/")]
-        [DisplayLabel("Default RTSP Stream Codec")]
+        [IRDisplayName("Default RTSP Stream Codec")]
         [DisplayText("Select the desired RTSP Stream Codec.")]
         public StreamCodecSelection RtspStreamCodec { get; set; }
 

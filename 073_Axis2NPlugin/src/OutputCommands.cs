@@ -1,6 +1,7 @@
 using IXLAVO.Integration.Util;
 using System;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -10,12 +11,12 @@ namespace Axis2NPlugin
     public class Axis2NSetOutputStateCommandData : BaseCommand
     {
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Port Identifier")]
+        [IRDisplayName("Port Identifier")]
         [DisplayText("Select the port identifier for the output to control on the selected intercom station.")]
         public string PortIdentifier { get; set; }
 
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Contact Status")]
+        [IRDisplayName("Contact Status")]
         [DisplayText("Select the new status to set the selected output to.")]
         public bool Status { get; set; }
     }
@@ -26,12 +27,12 @@ namespace Axis2NPlugin
     public class Axis2NSwitchControlCommandData : BaseCommand
     {
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Switch Id")]
+        [IRDisplayName("Switch Id")]
         [DisplayText("The identifier of the switch to control (typically 1 to 4).")]
         public int SwitchId { get; set; }
 
         [DisplayCategory("Command Settings")]
-        [DisplayLabel("Action")]
+        [IRDisplayName("Action")]
         [DisplayText("The action being executed on the switch.")]
         public SwitchAction Action { get; set; }
     }

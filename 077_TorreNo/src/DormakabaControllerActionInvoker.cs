@@ -11,6 +11,8 @@ using static IXLAVO.Util.ExtensionLibrary;
 using System.ComponentModel;
 using Support;
 using LogLevel = IXLAVO.Logging.LogLevel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace TorreNo
 {
@@ -191,20 +193,20 @@ namespace TorreNo
         }
 
 
-        [TypeConverter(typeof(EnumDescriptionConverter))]
+        [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum DormakabaDoorAction
         {
-            [Label("Door Open Once")]
+            [IRDisplayName("Door Open Once")]
             DoorOpenOnce,
-            [Label("Door Lock Shutdown Mode")]
+            [IRDisplayName("Door Lock Shutdown Mode")]
             DoorLockShutdownMode,
-            [Label("Door Unlock Mode")]
+            [IRDisplayName("Door Unlock Mode")]
             DoorUnlockMode,
-            [Label("Door Normal Operation Mode")]
+            [IRDisplayName("Door Normal Operation Mode")]
             DoorNormalOperationMode,
-            [Label("Door Unlock With Timeout Mode")]
+            [IRDisplayName("Door Unlock With Timeout Mode")]
             DoorUnlockWithTimeoutMode,
-            [Label("Door Lock Shutdown With Timeout Mode")]
+            [IRDisplayName("Door Lock Shutdown With Timeout Mode")]
             DoorLockShutdownWithTimeoutMode
         }
 

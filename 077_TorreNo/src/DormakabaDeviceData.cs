@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml.Serialization;
+using IXLAVO.Util.Translation;
 
 namespace TorreNo
 {
@@ -16,15 +17,15 @@ namespace TorreNo
     /// </summary>
     public class DormakabaDeviceData : ServerConnectionDetailsBase, IHttpConnectionOptions, IDynamicPropertyVisibility
     {
-        [IntegrationInterfaceProperty("Port")]
+        [IRDisplayName("Port")]
         [Label("The port the BCOMM HTTP Helper is configured to listen on and the Port the Integration will connect to.")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Connection")]
-        [IntegrationInterfaceGroup("Connection")]
+        [IRCategory("Connection")]
         public Int32 Port { get; set; } = 8089;
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Application Interface Listener")]
-        [IntegrationInterfaceGroup("Application Interface Listener")]
+        [IRCategory("Application Interface Listener")]
         [Label("The port on which the Integration will listen for events from BCOMM on. This port should match the port configured in the Application Interface of the Stream chosen in 'Gateway Stream Name'")]
-        [IntegrationInterfaceProperty("Listener Port")]
+        [IRDisplayName("Listener Port")]
         public Int32 ListenerPort { get; set; } = 3005;
         public DormakabaDeviceData() : base()
         {
@@ -37,46 +38,46 @@ namespace TorreNo
         /// </summary>
         public string Prefix => "";
 
-        [IntegrationInterfaceProperty("Use HTTPS")]
+        [IRDisplayName("Use HTTPS")]
         [Label("If set, the Integration will use HTTPS for communication with Dormakaba")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Connection")]
-        [IntegrationInterfaceGroup("Connection")]
+        [IRCategory("Connection")]
         public bool UseHttps { get; set; }
-        [IntegrationInterfaceProperty("Certificate Validation Mode")]
+        [IRDisplayName("Certificate Validation Mode")]
         [Label("Determines the Certificates that are considered valid when connecting to Dormakaba and HTTPS is used.")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Connection")]
-        [IntegrationInterfaceGroup("Connection")]
+        [IRCategory("Connection")]
         public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
-        [IntegrationInterfaceProperty("Certificate Thumbprint")]
+        [IRDisplayName("Certificate Thumbprint")]
         [Label("The Thumbprint of the specific certificate to be validated")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Connection")]
-        [IntegrationInterfaceGroup("Connection")]
+        [IRCategory("Connection")]
         public string CertificateThumbprint { get; set; }
         /// <summary>
         /// Fixed at 30 seconds for every request; it is neither serialised nor shown for editing.
         /// </summary>
         public TimeSpan RequestTimeout => TimeSpan.FromSeconds(30);
-        [IntegrationInterfaceProperty("Client Name")]
+        [IRDisplayName("Client Name")]
         [Label("The name of the Dormakaba Client this Integrated Device will connect to.\n\nThis dropdown list is populated with Client Names by clicking 'Refresh Device' on this Integrated Device.")]
-        [IntegrationInterfaceGroup("Dormakaba Settings")]
+        [IRCategory("Dormakaba Settings")]
         [ComboBox]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Dormakaba Settings")]
         public string ClientName { get; set; }
-        [IntegrationInterfaceProperty("USB Programmer Stream Name")]
+        [IRDisplayName("USB Programmer Stream Name")]
         [Label("The name of the Dormakaba Stream this Integrated Device will sync offline Doors and Keyplans.\n\nThis dropdown list is populated with Stream Names by clicking 'Refresh Device' on this Integrated Device.")]
-        [IntegrationInterfaceGroup("Dormakaba Settings")]
+        [IRCategory("Dormakaba Settings")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Dormakaba Settings")]
         [ComboBox]
         public string StreamName { get; set; }
-        [IntegrationInterfaceProperty("Gateway Stream Name")]
+        [IRDisplayName("Gateway Stream Name")]
         [Label("The name of the Dormakaba Stream this Integrated Device will pull Gateway information from and monitor for Events.\n\nThis dropdown list is populated with Stream Names by clicking 'Refresh Device' on this Integrated Device.")]
-        [IntegrationInterfaceGroup("Dormakaba Settings")]
+        [IRCategory("Dormakaba Settings")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Dormakaba Settings")]
         [ComboBox]
         public string GatewayStreamName { get; set; }
-        [IntegrationInterfaceProperty("Controller to Dormakaba Time Zone Map")]
+        [IRDisplayName("Controller to Dormakaba Time Zone Map")]
         [Label("Defines the mapping of Controller Time Zones to Dormakaba Keyplan Time Zones. Only the Timezones that will be used in Integriti and Dormakaba need to be mapped.")]
-        [IntegrationInterfaceGroup("Dormakaba Settings")]
+        [IRCategory("Dormakaba Settings")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Dormakaba Settings")]
         public List<DormakabaTimeZoneConversion> TimeZoneMap { get; set; }
 
@@ -84,9 +85,9 @@ namespace TorreNo
         /// Reversal works per byte, meaning per pair of hex digits: '8043EA' becomes 'EA4380', not
         /// the reversed character string 'AE3408'.
         /// </summary>
-        [IntegrationInterfaceProperty("Reverse Card Serial Number Bytes")]
+        [IRDisplayName("Reverse Card Serial Number Bytes")]
         [Label("If set, the bytes of the CSN of a User's Credential sent to Dormakaba will be reversed. Eg: '8043EA' would be sent as 'EA4380'.\n\nThis feature is used when the orientation of CSNs read via Integriti and BCOMM are different, ensuring that the data sent to BCOMM is in the correct order.")]
-        [IntegrationInterfaceGroup("User Syncing")]
+        [IRCategory("User Syncing")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/User Syncing")]
         public bool ReverseCardSerialNumberBytes { get; set; }
         /// <summary>
@@ -96,8 +97,8 @@ namespace TorreNo
         [XmlIgnore]
         [Label("Sets the amount of time between attempts to reconnect to the configured Gateway Stream. An attempt will be made immediately on the Stream logging out, failing to reconnect will wait this amount of time before retrying.")]
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Application Interface Listener")]
-        [IntegrationInterfaceGroup("Application Interface Listener")]
-        [IntegrationInterfaceProperty("Listener Disconnect Retry Interval")]
+        [IRCategory("Application Interface Listener")]
+        [IRDisplayName("Listener Disconnect Retry Interval")]
         public TimeSpan ListenerRetryInterval
         {
             // Zero ticks reads back as two minutes, so a zero interval cannot be kept: setting
@@ -113,9 +114,9 @@ namespace TorreNo
         private long ListenerRetryIntervalTicks { get; set; }
 
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Import Settings")]
-        [IntegrationInterfaceGroup("Import Settings")]
+        [IRCategory("Import Settings")]
         [Label("The Card Template used to create cards for Users created via the Import functionality")]
-        [IntegrationInterfaceProperty("Import Card Template")]
+        [IRDisplayName("Import Card Template")]
         public SerializedEntityRef<CardTemplate> ImportCardTemplate { get; set; }
 
         /// <summary>

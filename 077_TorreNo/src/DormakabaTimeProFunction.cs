@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using Support;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace TorreNo
 {
@@ -7,18 +9,18 @@ namespace TorreNo
     /// Members take implicit values from their position (Standard is 0, DayNight is 4), so
     /// inserting or reordering members changes any stored numeric value.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum DormakabaTimeProFunction
     {
-        [Label("Standard")]
+        [IRDisplayName("Standard")]
         Standard,
-        [Label("Office")]
+        [IRDisplayName("Office")]
         Office,
-        [Label("Office Individual")]
+        [IRDisplayName("Office Individual")]
         OfficeIndividual,
-        [Label("Office Media")]
+        [IRDisplayName("Office Media")]
         OfficeMedia,
-        [Label("Day/Night")]
+        [IRDisplayName("Day/Night")]
         DayNight
     }
 }

@@ -1,9 +1,10 @@
 using Support;
 using System.ComponentModel;
+using IXLAVO.Util;
 
 namespace TorreNo
 {
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum EventType
     {
         /// <summary>

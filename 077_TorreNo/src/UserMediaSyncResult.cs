@@ -1,16 +1,18 @@
 using System.ComponentModel;
 using Support;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace TorreNo
 {
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum UserMediaSyncResult
     {
-        [Label("All updates to Keyplans and/or Gateways failed")]
+        [IRDisplayName("All updates to Keyplans and/or Gateways failed")]
         AllFailed,
-        [Label("Updates to Gateways failed")]
+        [IRDisplayName("Updates to Gateways failed")]
         GatewayFailed,
-        [Label("Updates to Keyplans failed")]
+        [IRDisplayName("Updates to Keyplans failed")]
         KeyplanFailed,
         /// <summary>
         /// Only this value has no Label. AllFailed is 0, so a default-initialised result reads as

@@ -2,12 +2,13 @@ namespace JacquesPlugin;
 
 using System.ComponentModel;
 using Bindings;
+using IXLAVO.Util;
 
 /// <summary>
 /// Members take implicit values counted from zero in declaration order, so inserting or reordering
 /// them changes the number behind each name. Add new members at the end.
 /// </summary>
-[TypeConverter(typeof(EnumLabelConverter))]
+[TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum ButtonType {
  /// <summary>
  /// Operators see only this label, so it can be reworded without touching the member name.

@@ -2,11 +2,12 @@ namespace JacquesPlugin;
 
 using System.ComponentModel;
 using Bindings;
+using IXLAVO.Util;
 
 /// <summary>
 /// Destination To Intercom is zero, the default for an unset field.
 /// </summary>
-[TypeConverter(typeof(EnumLabelConverter))]
+[TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum CallDirection {
  [CommandLabel("Destination To Intercom")]
  DestinationToIntercom,

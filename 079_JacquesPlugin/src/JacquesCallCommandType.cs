@@ -2,11 +2,12 @@ namespace JacquesPlugin;
 
 using System.ComponentModel;
 using Bindings;
+using IXLAVO.Util;
 
 /// <summary>
 /// Values run from CreateCall at zero to HoldCall at four, in declaration order.
 /// </summary>
-[TypeConverter(typeof(EnumLabelConverter))]
+[TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum JacquesCallCommandType {
  [CommandLabel("Create Call")]
  CreateCall,

@@ -2,12 +2,13 @@ namespace JacquesPlugin;
 
 using System.ComponentModel;
 using Bindings;
+using IXLAVO.Util;
 
 /// <summary>
 /// Values follow declaration order from zero, so dial is the default for an unset field. Reordering
 /// changes the number each name stands for.
 /// </summary>
-[TypeConverter(typeof(EnumLabelConverter))]
+[TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum JacquesCallType {
  [CommandLabel("Dial")] 
  dial,

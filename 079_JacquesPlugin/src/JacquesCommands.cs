@@ -5,6 +5,7 @@ using System.Linq;
 using System.Security;
 using JacquesPlugin;
 using Bindings;
+using IXLAVO.Util.Translation;
 
 namespace JacquesPlugin
 {
@@ -18,7 +19,7 @@ namespace JacquesPlugin
 
 		[PropertyGroup("Relay Settings")]
 		[CommandLabel("The number identifying the relay on the selected Intercom Point to control")]
-		[Label("Relay Number")]
+		[IRDisplayName("Relay Number")]
         public uint RelayNumber { get; set; }
 
 		/// <summary>
@@ -26,7 +27,7 @@ namespace JacquesPlugin
 		/// </summary>
 		[PropertyGroup("Relay Settings")]
 		[CommandLabel("The new state to set the selected relay to: True => Energise, False => De-energise")]
-		[Label("Relay State")]
+		[IRDisplayName("Relay State")]
         public bool RelayState { get; set; }
 	}
 
@@ -40,7 +41,7 @@ namespace JacquesPlugin
 
         [PropertyGroup("Call Command Settings")]
         [CommandLabel("The type of call command to send to Jacques System.\r\nOne of: Create Call, Answer Call, End Call, Forward Call or Hold Call.")]
-        [Label("Call Command Type")]
+        [IRDisplayName("Call Command Type")]
 		public JacquesCallCommandType CommandType { get; set; }
 
         /// <summary>
@@ -49,7 +50,7 @@ namespace JacquesPlugin
         /// </summary>
         [PropertyGroup("Call Command Settings")]
 		[CommandLabel("The tag associated with the Intercom Point to have the selected call command go from.\r\nLeave blank to go from the tag associated with the Jacques Plugin HLI.")]
-        [Label("Tag From")]
+        [IRDisplayName("Tag From")]
         public string TagFrom { get; set; }
 
         /// <summary>
@@ -57,7 +58,7 @@ namespace JacquesPlugin
         /// </summary>
         [PropertyGroup("Call Command Settings")]
 		[CommandLabel("The tag associated with the Intercom Point to have the selected call command go to.\r\nLeave blank to interact with current/next call on the Intercom Point associated with the 'Tag From' if one is available")]
-        [Label("Tag To")]
+        [IRDisplayName("Tag To")]
         public string TagTo { get; set; }
 
         /// <summary>
@@ -65,7 +66,7 @@ namespace JacquesPlugin
         /// </summary>
         [PropertyGroup("Call Command Settings")]
 		[CommandLabel("If using the Create Call Command, select the type of call to create. See the Jacques Plugin Release Notes for more details on the exact functionality of each Call Type.")]
-        [Label("Call Type")]
+        [IRDisplayName("Call Type")]
         public JacquesCallType CallType { get; set; }
     }
 }

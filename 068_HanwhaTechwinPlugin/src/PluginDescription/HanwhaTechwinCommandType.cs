@@ -3,6 +3,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using PluginSupport;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
 
 namespace HanwhaTechwinPlugin.PluginDescription
 {
@@ -10,7 +11,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
     /// The converter presents these members through their descriptive attributes instead of the raw
     /// enum names.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum HanwhaTechwinCommandType : int
     {
         [CommandSupportedDeviceTypes(InterfaceTypes.DeviceType.CctvCamera)]

@@ -3,6 +3,8 @@ using IXLAVO.Integration.Util;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
 using System.ComponentModel;
 using static IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {
@@ -12,19 +14,19 @@ namespace IrVideoCCTVPlugin.PluginDescription
     /// command needs all three attributes. Values are explicit and 5 is unused; keep existing
     /// numbers stable when adding commands.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoNVRCommandType
     {
         /// <summary>
         /// PTZ Preset
         /// </summary>
-        [Label("Send Camera To PTZ Preset"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzCommandData))]
+        [IRDisplayName("Send Camera To PTZ Preset"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzCommandData))]
         PtzPreset = 1,
 
         /// <summary>
         /// IRVideoNvrPtzTour
         /// </summary>
-        [Label("Run PTZ Tour On Camera"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzTourCommandData))]
+        [IRDisplayName("Run PTZ Tour On Camera"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzTourCommandData))]
         PtzTour = 2,
 
 
@@ -32,33 +34,33 @@ namespace IrVideoCCTVPlugin.PluginDescription
         /// <summary>
         /// ControlOutput
         /// </summary>
-        [Label("Control Output"), CommandSupportedDeviceTypes(DeviceType.BRAROZO, DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoControlOutputCommandData))]
+        [IRDisplayName("Control Output"), CommandSupportedDeviceTypes(DeviceType.BRAROZO, DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoControlOutputCommandData))]
         ControlOutput = 3,
 
 
         /// <summary>
         /// ControlRecording
         /// </summary>
-        [Label("Control Recording"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlRecordingCommandData))]
+        [IRDisplayName("Control Recording"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlRecordingCommandData))]
         ControlRecording = 4,
 
 
         /// <summary>
         /// ControlWhiteLight
         /// </summary>
-        [Label("Control White Light"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlWhiteLightCommandData))]
+        [IRDisplayName("Control White Light"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlWhiteLightCommandData))]
         ControlWhiteLight = 6,
 
         /// <summary>
         /// ControlDayNightMode
         /// </summary>
-        [Label("Control Day/Night Mode"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlDayNightModeCommandData))]
+        [IRDisplayName("Control Day/Night Mode"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlDayNightModeCommandData))]
         ControlDayNightMode = 7,
 
         /// <summary>
         /// ControlAudibleAlarm
         /// </summary>
-        [Label("Control Audible Alarm"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlAudibleAlarmCommandData))]
+        [IRDisplayName("Control Audible Alarm"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlAudibleAlarmCommandData))]
         ControlAudibleAlarm = 8
     }
 }

@@ -12,6 +12,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 
 using Support;
+using IXLAVO.Util.Translation;
 
 namespace GuardRfidPlugin;
 
@@ -23,26 +24,26 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
 {
 	[PropertyCategory("Connection")]
 	[Display(GroupName = "Connection/")]
-	[DisplayLabel("Port")]
+	[IRDisplayName("Port")]
 	[DescriptionText("The port used to connect to the device.\r\n" +
 		"This port should be configured in the #@PRODUCT_NAME@# Integration Server and any #@PRODUCT_NAME@# Client Machine's firewalls to allow it to be used.")]
 	public int Port { get; set; } = 8888;
 
 	[PropertyCategory("Connection")]
 	[Display(GroupName = "Connection/")]
-	[DisplayLabel("Use HTTPS")]
+	[IRDisplayName("Use HTTPS")]
 	[DescriptionText("If selected, the integration will connect to the device using HTTPS on the specified port.")]
 	public bool UseHttps { get; set; }
 
 	[PropertyCategory("Connection")]
 	[Display(GroupName = "Connection/")]
-	[DisplayLabel("Certificate Validation Mode")]
+	[IRDisplayName("Certificate Validation Mode")]
 	[DescriptionText("When using TLS, specifies how the integration should validate the device's certificate.")]
 	public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
 	[PropertyCategory("Connection")]
 	[Display(GroupName = "Connection/")]
-	[DisplayLabel("Certificate Fingerprint")]
+	[IRDisplayName("Certificate Fingerprint")]
 	[DescriptionText("When using TLS, specifies the SHA-1 certificate thumbprint that should be accepted in hexadecimal.")]
 	public string? CertificateThumbprint
 	{
@@ -54,7 +55,7 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
 
 	[Visibility(Level = VisLevel.Admin)]
 	[CheckedCombo]
-	[DisplayLabel("Valid Events")]
+	[IRDisplayName("Valid Events")]
 	[DescriptionText("Allows the types of review events received from the server to be filtered based on specific event type.\r\n" +
 		"Select the event types to be monitored from the dropdown list.\r\n" +
 		"Events will only appear if the associated review transition is also selected in Generate Review Transitions.")]
@@ -94,7 +95,7 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
     /// Not serialized itself; the value is persisted through TagInMotionTicks.
     /// </summary>
     [XmlIgnore]
-    [DisplayLabel("Tag in Motion Time")]
+    [IRDisplayName("Tag in Motion Time")]
     [DescriptionText("Specify how long a tag will be shown as in motion when no further Tag in Motion events are received.")]
     [Display(GroupName = "Monitoring/")]
     [PropertyCategory("Monitoring")]
@@ -108,20 +109,20 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
     [Browsable(false)]
     public long TagInMotionTicks { get; set; } = 300000000L;
 
-    [DisplayLabel("Automatic Asset Creation")]
+    [IRDisplayName("Automatic Asset Creation")]
     [DescriptionText("Specify whether to automatically create and add RTLS assets corresponding to new Guard RFID tags that have been added in the AllGuard system to Integriti. The assets will be added when processing location change, events and when an asset is found that is not currently in Integriti.")]
     [Display(GroupName = "Coordinates/")]
     [PropertyCategory("Coordinates")]
     public bool AutomaticAssetCreation { get; set; }
 
-    [DisplayLabel("Map Configurations")]
+    [IRDisplayName("Map Configurations")]
     [Display(GroupName = "Coordinates/")]
     [DescriptionText("Configure the associations between each floor in the AllGuard server and an Integriti map. This is used to convert the location of the asset received from AllGuard to one that can be used in Integriti.")]
     [TypeConverter(typeof(ListExpandableObjectConverter))]
     [PropertyCategory("Coordinates")]
     public List<GuardRfidMapConfiguration> MapConfigurations { get; set; } = [];
 
-    [DisplayLabel("Position Change to Log")]
+    [IRDisplayName("Position Change to Log")]
     [Display(GroupName = "Coordinates/")]
     [DescriptionText("Select the minimum change in position that should be logged as a percentage of the full map. Position changes will only be logged when the position changes more than this percentage from the last logged position in any direction." +
 		"\r\n" +
@@ -129,7 +130,7 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
     [PropertyCategory("Coordinates")]
     public double PositionChangeToLog { get; set; } = 1;
 
-    [DisplayLabel("Asset Clean-up")]
+    [IRDisplayName("Asset Clean-up")]
     [PropertyCategory("Coordinates")]
     [Display(GroupName = "Coordinates/")]
     [DescriptionText("Specify whether to delete RTLS assets coresponding to Guard RFID tags that have been removed from the AllGuard system from Integriti.")]

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
 using Support;
 using System.ComponentModel;
+using IXLAVO.Util.Translation;
 
 namespace GuardRfidPlugin
 {
@@ -13,16 +14,16 @@ namespace GuardRfidPlugin
     /// </summary>
     public class GuardRfidPageCommandData : GuardRfidTagNumberCommandData
     {
-        [PropertyCategory("Command Details"), DisplayLabel("Customise Annunciation Pattern"), DescriptionText("Select whether to use the default page signal or a custom pattern.")]
+        [PropertyCategory("Command Details"), IRDisplayName("Customise Annunciation Pattern"), DescriptionText("Select whether to use the default page signal or a custom pattern.")]
         public bool CustomiseAnnunciationPattern { get; set; }
 
-        [PropertyCategory("Command Details"), DisplayLabel("Red LED Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the red LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [PropertyCategory("Command Details"), IRDisplayName("Red LED Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the red LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
         public GuardRfidCustomAnnunciationPattern RedLedPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-        [PropertyCategory("Command Details"), DisplayLabel("Green LED Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the green LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [PropertyCategory("Command Details"), IRDisplayName("Green LED Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the green LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
         public GuardRfidCustomAnnunciationPattern GreenLedPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-        [PropertyCategory("Command Details"), DisplayLabel("Speaker Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the speaker on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [PropertyCategory("Command Details"), IRDisplayName("Speaker Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the speaker on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
         public GuardRfidCustomAnnunciationPattern SpeakerPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
         public override bool IsPropertyVisible(string propertyName)
@@ -38,16 +39,16 @@ namespace GuardRfidPlugin
     /// </summary>
     public class GuardRfidCustomAnnunciationPattern
     {
-        [DisplayLabel("Enabled"), DescriptionText("Specify whether to use this annunciation pattern.")]
+        [IRDisplayName("Enabled"), DescriptionText("Specify whether to use this annunciation pattern.")]
         public bool Enabled { get; set; }
 
-        [DisplayLabel("Duration"), DescriptionText("The total duration to flash or beep this element.")]
+        [IRDisplayName("Duration"), DescriptionText("The total duration to flash or beep this element.")]
         public AnnunciationDuration Duration { get; set; }
 
-        [DisplayLabel("Pause"), DescriptionText("The duration to pause between flash or beep sequences.")]
+        [IRDisplayName("Pause"), DescriptionText("The duration to pause between flash or beep sequences.")]
         public AnnunciationPause Pause { get; set; }
 
-        [DisplayLabel("Pattern"), DescriptionText("How many times to flash or beep in sequence.")]
+        [IRDisplayName("Pattern"), DescriptionText("How many times to flash or beep in sequence.")]
         public AnnunciationPattern Pattern { get; set; }
 
         /// <summary>

@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml.Serialization;
+using IXLAVO.Util.Translation;
 
 namespace GuardRfidPlugin;
 
@@ -26,12 +27,12 @@ public class GuardRfidMapConfiguration
 {
     [ReadOnly(true)]
     [DescriptionText("The name of the Floor configured in the AllGuard server.")]
-    [DisplayLabel("AllGuard Floor")]
+    [IRDisplayName("AllGuard Floor")]
 	[PropertyCategory("Configuration")]
 	public string FloorName { get; set; } = "";
 
     [DescriptionText("Select the Integriti Schematics Map to use to convert the coordinates from the AllGuard system to GPS.")]
-    [DisplayLabel("Coordinates Map")]
+    [IRDisplayName("Coordinates Map")]
     [PropertyCategory("Configuration")]
     [Required(AllowEmptyStrings = false)]
     public SerializedIntegritiObjectRef<SchematicMap> IntegritiMap { get; set; } = new();
@@ -58,17 +59,17 @@ public class BaseCommand
 
 public class GuardRfidTagNumberCommandData : BaseCommand, IDynamicPropertyVisibility
 {
-    [DisplayLabel("Tag Serial Number")]
+    [IRDisplayName("Tag Serial Number")]
     [PropertyCategory("Command Details")]
     [DescriptionText("The printed serial number of the tag for the command.")]
 	public string TagNumber { get; set; } = "";
 
-    [DisplayLabel("Target Tag Selection")]
+    [IRDisplayName("Target Tag Selection")]
     [PropertyCategory("Command Details")]
     [DescriptionText("The printed serial number of the tag for the command.")]
 	public TagSelectionMode SelectionMode { get; set; }
 
-	[DisplayLabel("RTLS Asset")]
+	[IRDisplayName("RTLS Asset")]
     [DescriptionText("The printed serial number of the tag for the command.")]
 	[PropertyCategory("Command Details")]
 	public SerializedIntegritiObjectRef<RTLSAsset> RtlsAsset { get; set; } = new();

@@ -5,6 +5,7 @@ using GuardRfidPlugin.Properties;
 using System.ComponentModel;
 using Support;
 using Integriti = IXLAVO.Integriti;
+using IXLAVO.Util;
 
 namespace GuardRfidPlugin
 {
@@ -104,7 +105,7 @@ namespace GuardRfidPlugin
     /// event. The transition sets the severity, ranging from AlarmActiveLow up to
     /// AlarmActiveCritical.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum EventType 
     {
         /// <summary>
@@ -230,7 +231,7 @@ namespace GuardRfidPlugin
     /// <summary>
     /// Tag Button states
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TagButtonState
     {
         /// <summary>
@@ -253,7 +254,7 @@ namespace GuardRfidPlugin
     /// parameters. The values 0 and 1 are explicit, so adding a command does not change the
     /// existing ones.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum GuardRfidCommandType
     {
         /// <summary>
@@ -268,7 +269,7 @@ namespace GuardRfidPlugin
     /// Sets whether the target tag is taken from an RTLS asset or entered directly as a tag number.
     /// Zero, the default value, selects the asset.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TagSelectionMode
     {
         [DescriptionText("From RTLS Asset")] ByRtlsAsset = 0,

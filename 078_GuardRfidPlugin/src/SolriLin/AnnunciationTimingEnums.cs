@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Support;
+using IXLAVO.Util;
 
 namespace SolriLin
 {
@@ -7,7 +8,7 @@ namespace SolriLin
     /// The converter shows each member's DescriptionText label in place of its name, so renaming a
     /// member leaves the displayed text unchanged.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum AnnunciationPattern
     {
         /// <summary>
@@ -26,7 +27,7 @@ namespace SolriLin
         Five
     }
 
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum AnnunciationDuration
     {
         /// <summary>
@@ -50,7 +51,7 @@ namespace SolriLin
         Indefinite
     }
 
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum AnnunciationPause
     {
         [DescriptionText("250 ms")]

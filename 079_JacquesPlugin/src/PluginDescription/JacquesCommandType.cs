@@ -3,6 +3,7 @@ using Bindings;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integration.Util.Controls;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
 
 namespace JacquesPlugin.PluginDescription
 {
@@ -11,7 +12,7 @@ namespace JacquesPlugin.PluginDescription
     /// fixed and must not be renumbered or reused; reordering members is harmless, changing a
     /// number is not.
     /// </summary>
-    [TypeConverter(typeof(EnumLabelConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum JacquesCommandType
     {
         [CommandLabel("Create Call")]

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using App.Metadata;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -7,37 +9,37 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// Disk alarm sub-codes. Values are the recorder's numeric codes, so they must not be
     /// renumbered. Labels are shown through the description converter.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraDiskAlarmSubType
     {
-        [Label("Unknown")] Unknown = 0,
+        [IRDisplayName("Unknown")] Unknown = 0,
 
-        [Label("Disk Status Ok")] DiskStatusOk = 1,
+        [IRDisplayName("Disk Status Ok")] DiskStatusOk = 1,
 
         /// <summary>
         /// Labels are display text only; parsing matches the member name or number.
         /// </summary>
-        [Label("Disk Read/Write Exception")]
+        [IRDisplayName("Disk Read/Write Exception")]
         DiskReadWriteException = 2,
 
-        [Label("Network Disk Connection Failed")]
+        [IRDisplayName("Network Disk Connection Failed")]
         NetworkDiskConnectionFailed = 3,
 
-        [Label("Disk Full")] DiskFull = 4,
+        [IRDisplayName("Disk Full")] DiskFull = 4,
 
-        [Label("Disk Does Not Exist")] DiskDoesNotExist = 5,
+        [IRDisplayName("Disk Does Not Exist")] DiskDoesNotExist = 5,
 
-        [Label("Disk Used Space Reached Threshold")]
+        [IRDisplayName("Disk Used Space Reached Threshold")]
         DiskUsedSpaceReachedThreshold = 6,
 
-        [Label("Disk Not Formatted")] DiskNotFormatted = 7,
+        [IRDisplayName("Disk Not Formatted")] DiskNotFormatted = 7,
 
-        [Label("Insufficient Storage")] InsufficientStorage = 8,
+        [IRDisplayName("Insufficient Storage")] InsufficientStorage = 8,
 
-        [Label("Data Version Too Low")] DataVersionTooLow = 9,
+        [IRDisplayName("Data Version Too Low")] DataVersionTooLow = 9,
 
-        [Label("Data Version Too High")] DataVersionTooHigh = 10,
+        [IRDisplayName("Data Version Too High")] DataVersionTooHigh = 10,
 
-        [Label("Data Access Mismatch")] DataAccessMismatch = 11
+        [IRDisplayName("Data Access Mismatch")] DataAccessMismatch = 11
     }
 }

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using App.Metadata;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -7,19 +9,19 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// Major alarm categories; the numbering skips 2 and 3, and each non-unknown category has a
     /// matching sub-type enum.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraMajorAlarmType
     {
-        [Label("Unknown")] Unknown = 0,
+        [IRDisplayName("Unknown")] Unknown = 0,
 
-        [Label("Safety")] Safety = 1,
+        [IRDisplayName("Safety")] Safety = 1,
 
-        [Label("Disk")] Disk = 4,
+        [IRDisplayName("Disk")] Disk = 4,
 
-        [Label("Video")] Video = 5,
+        [IRDisplayName("Video")] Video = 5,
 
-        [Label("Intelligent Analysis")] IntelligentAnalysis = 6,
+        [IRDisplayName("Intelligent Analysis")] IntelligentAnalysis = 6,
 
-        [Label("Temperature Detection")] TemperatureDetection = 7
+        [IRDisplayName("Temperature Detection")] TemperatureDetection = 7
     }
 }

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using App.Metadata;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -7,23 +9,23 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// Safety sub-codes; 6 to 8 are not defined, so numbers outside these members parse to
     /// undefined values.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraSafetyAlarmSubType
     {
-        [Label("Unknown")] Unknown = 0,
+        [IRDisplayName("Unknown")] Unknown = 0,
 
-        [Label("Physical Input")] IOAlarm = 1,
+        [IRDisplayName("Physical Input")] IOAlarm = 1,
 
-        [Label("Motion Detection")] MotionDetection = 2,
+        [IRDisplayName("Motion Detection")] MotionDetection = 2,
 
-        [Label("Camera Blocking")] CameraBlocking = 3,
+        [IRDisplayName("Camera Blocking")] CameraBlocking = 3,
 
-        [Label("Video Loss")] VideoLoss = 4,
+        [IRDisplayName("Video Loss")] VideoLoss = 4,
 
-        [Label("Network Disconnection")] NetworkDisconnection = 5,
+        [IRDisplayName("Network Disconnection")] NetworkDisconnection = 5,
 
-        [Label("PIR Analysis")] PIRAnalysis = 9,
+        [IRDisplayName("PIR Analysis")] PIRAnalysis = 9,
 
-        [Label("NVR Physical Input")] NVRChannelIOAlarm = 10
+        [IRDisplayName("NVR Physical Input")] NVRChannelIOAlarm = 10
     }
 }

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using App.Metadata;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -7,35 +9,35 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// Unknown is 0xFFFF because 0 is a real code, Temperature Threshold Warning, so a default
     /// value is a warning, not unknown.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraTemperatureAlarmSubType
     {
-        [Label("Unknown")] Unknown = 0xFFFF,
+        [IRDisplayName("Unknown")] Unknown = 0xFFFF,
 
-        [Label("Temperature Threshold Warning")]
+        [IRDisplayName("Temperature Threshold Warning")]
         TemperatureThresholdWarning = 0,
 
-        [Label("Temperature Threshold")] TemperatureThresholdAlarm = 1,
+        [IRDisplayName("Temperature Threshold")] TemperatureThresholdAlarm = 1,
 
-        [Label("Temperature Difference Warning")]
+        [IRDisplayName("Temperature Difference Warning")]
         TemperatureDifferenceWarning = 4,
 
-        [Label("Temperature Difference")]
+        [IRDisplayName("Temperature Difference")]
         TemperatureDifferenceAlarm = 5,
 
-        [Label("Face High Temperature")] FaceHighTemperature = 6,
+        [IRDisplayName("Face High Temperature")] FaceHighTemperature = 6,
 
-        [Label("Temperature Range")] TemperatureRange = 7,
+        [IRDisplayName("Temperature Range")] TemperatureRange = 7,
 
-        [Label("Face")] Face = 8,
+        [IRDisplayName("Face")] Face = 8,
 
-        [Label("Humanoid")] Humanoid = 9,
+        [IRDisplayName("Humanoid")] Humanoid = 9,
 
-        [Label("Vehicle")] Vehicle = 10,
+        [IRDisplayName("Vehicle")] Vehicle = 10,
 
-        [Label("Face Low Temperature")] FaceLowTemperature = 11,
+        [IRDisplayName("Face Low Temperature")] FaceLowTemperature = 11,
 
-        [Label("Face Normal Temperature")]
+        [IRDisplayName("Face Normal Temperature")]
         FaceNormalTemperature = 12
     }
 }

@@ -1,34 +1,36 @@
 using System.ComponentModel;
 using App.Metadata;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
     /// <summary>
     /// Video sub-codes from the recorder; 6 to 8 are undefined.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraVideoAlarmSubType
     {
-        [Label("Unknown")] Unknown = 0,
+        [IRDisplayName("Unknown")] Unknown = 0,
 
-        [Label("Connection Successful")] ConnectionSuccessful = 1,
+        [IRDisplayName("Connection Successful")] ConnectionSuccessful = 1,
 
-        [Label("Username/Password Error")]
+        [IRDisplayName("Username/Password Error")]
         UsernamePasswordError = 2,
 
-        [Label("Insufficient Permissions")]
+        [IRDisplayName("Insufficient Permissions")]
         InsufficientPermissions = 3,
 
-        [Label("Maximum Connections Reached")]
+        [IRDisplayName("Maximum Connections Reached")]
         MaximumConnectionsReached = 4,
 
-        [Label("Maximum Rate Limite Reached")]
+        [IRDisplayName("Maximum Rate Limite Reached")]
         MaximumRateLimitReached = 5,
 
-        [Label("Storage Failure")] StorageFailure = 9,
+        [IRDisplayName("Storage Failure")] StorageFailure = 9,
 
-        [Label("Start Video")] StartVideo = 10,
+        [IRDisplayName("Start Video")] StartVideo = 10,
 
-        [Label("Stop Video")] StopVideo = 11
+        [IRDisplayName("Stop Video")] StopVideo = 11
     }
 }

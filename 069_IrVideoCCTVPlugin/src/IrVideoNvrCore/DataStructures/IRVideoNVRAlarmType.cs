@@ -2,6 +2,8 @@ using System.ComponentModel;
 using App.Metadata;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -10,19 +12,19 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// AssociatedTransition attributes, one without and one with the true flag; attribute order
     /// varies between members, so readers must pick by flag, not by position.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoNVRAlarmType
     {
         /// <summary>
         /// Values are recorder codes with gaps, so an unlisted code parses to an undefined member
         /// with no transitions.
         /// </summary>
-        [Label("Unknown Alarm")]
+        [IRDisplayName("Unknown Alarm")]
         [AssociatedTransition(Transitions.CameraUnknownAlarmActivated)]
         [AssociatedTransition(Transitions.CameraUnknownAlarmActivated, true)]
         UnknownAlarm = 0,
 
-        [Label("Alarm Input")]
+        [IRDisplayName("Alarm Input")]
         [AssociatedTransition(Transitions.CameraSensorAlarmActivated)]
         [AssociatedTransition(Transitions.CameraSensorAlarmActivated, true)]
         AlarmInput = 1,
@@ -30,7 +32,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Motion alarms differ by flag: the minor transition without it and the major one with it.
         /// </summary>
-        [Label("Motion Alarm")]
+        [IRDisplayName("Motion Alarm")]
         [AssociatedTransition(Transitions.CameraMotionActivatedMinorAlarmActivated)]
         [AssociatedTransition(Transitions.CameraMotionActivatedMajorAlarmActivated, true)]
         MotionAlarm = 3,
@@ -39,7 +41,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Cover alarms share the base analytics transition with several other types, so the
         /// platform cannot tell them apart by transition alone.
         /// </summary>
-        [Label("Cover Alarm")]
+        [IRDisplayName("Cover Alarm")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         CoverAlarm = 4,
@@ -47,37 +49,37 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Disconnection gives video loss without the flag and connection lost with it.
         /// </summary>
-        [Label("Camera Disconnect Alarm")]
+        [IRDisplayName("Camera Disconnect Alarm")]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated)]
         [AssociatedTransition(Transitions.CameraConnectionLostAlarmActivated, true)]
         CameraDisconnectAlarm = 9,
 
-        [Label("Access Illegally Alarm")]
+        [IRDisplayName("Access Illegally Alarm")]
         [AssociatedTransition(Transitions.CameraUnlawfulAccessAlarmActivated)]
         [AssociatedTransition(Transitions.CameraUnlawfulAccessAlarmActivated, true)]
         AccessIllegallyAlarm = 10,
 
-        [Label("Cable Disconnect Alarm")]
+        [IRDisplayName("Cable Disconnect Alarm")]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated)]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated, true)]
         CableDisconnectAlarm = 11,
 
-        [Label("IP Conflict Alarm")]
+        [IRDisplayName("IP Conflict Alarm")]
         [AssociatedTransition(Transitions.CameraIPAddressConflictAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIPAddressConflictAlarmActivated, true)]
         IPConflictAlarm = 12,
 
-        [Label("Disk Alarm")]
+        [IRDisplayName("Disk Alarm")]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated)]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated, true)]
         DiskAlarm = 13,
 
-        [Label("Intelligent Analysis Alarm")]
+        [IRDisplayName("Intelligent Analysis Alarm")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         IntelligentAnalysisAlarm = 15,
 
-        [Label("Intrusion")]
+        [IRDisplayName("Intrusion")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         Intrusion = 16,
@@ -85,12 +87,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Single and double line alarms map to the same line crossing transition.
         /// </summary>
-        [Label("Single Virtual Line")]
+        [IRDisplayName("Single Virtual Line")]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated, true)]
         SingleVirtualLine = 17,
 
-        [Label("Double Virtual Line")]
+        [IRDisplayName("Double Virtual Line")]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated, true)]
         DoubleVirtualLine = 18,
@@ -98,57 +100,57 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Attribute order here is reversed from most members; the pair is the same either way.
         /// </summary>
-        [Label("Loiter")]
+        [IRDisplayName("Loiter")]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated)]
         Loiter = 19,
 
-        [Label("Multi Loiter")]
+        [IRDisplayName("Multi Loiter")]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated, true)]
         MultiLoiter = 20,
 
-        [Label("Object Left")]
+        [IRDisplayName("Object Left")]
         [AssociatedTransition(Transitions.CameraLeftObjectAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLeftObjectAlarmActivated, true)]
         ObjectLeft = 21,
 
-        [Label("Object Removed")]
+        [IRDisplayName("Object Removed")]
         [AssociatedTransition(Transitions.CameraRemovedObjectAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraRemovedObjectAlarmActivated)]
         ObjectRemoved = 22,
 
-        [Label("Abnormal Speed")]
+        [IRDisplayName("Abnormal Speed")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         AbnormalSpeed = 23,
 
-        [Label("Converse")]
+        [IRDisplayName("Converse")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         Converse = 24,
 
-        [Label("Illegal Parking")]
+        [IRDisplayName("Illegal Parking")]
         [AssociatedTransition(Transitions.CameraIllegalParkingAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraIllegalParkingAlarmActivated)]
         IllegalParking = 25,
 
-        [Label("Video Signal Abnormal")]
+        [IRDisplayName("Video Signal Abnormal")]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated)]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated, true)]
         VideoSignalAbnormal = 26,
 
-        [Label("Facial Registration Alarm")]
+        [IRDisplayName("Facial Registration Alarm")]
         [AssociatedTransition(Transitions.CameraPictureTakenAlarmActivated)]
         [AssociatedTransition(Transitions.CameraPictureTakenAlarmActivated, true)]
         FacialRegistrationAlarm = 27,
 
-        [Label("Stranger Face Alarm")]
+        [IRDisplayName("Stranger Face Alarm")]
         [AssociatedTransition(Transitions.CameraStrangerRecognitionActivated)]
         [AssociatedTransition(Transitions.CameraStrangerRecognitionActivated, true)]
         StrangerFaceAlarm = 28,
 
-        [Label("Temperature Alarm")]
+        [IRDisplayName("Temperature Alarm")]
         [AssociatedTransition(Transitions.CameraTemperatureDetectionAlarmActivated)]
         [AssociatedTransition(Transitions.CameraTemperatureDetectionAlarmActivated, true)]
         TemperatureAlarm = 35,
@@ -157,12 +159,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Disk disconnection maps to storage failure like Disk Alarm, while Disk Full maps to the
         /// storage limit transition.
         /// </summary>
-        [Label("Disk Disconnection Alarm")]
+        [IRDisplayName("Disk Disconnection Alarm")]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated)]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated, true)]
         DiskDisconnectionAlarm = 36,
 
-        [Label("Disk Full Alarm")]
+        [IRDisplayName("Disk Full Alarm")]
         [AssociatedTransition(Transitions.CameraStorageLimitAlarmActivated)]
         [AssociatedTransition(Transitions.CameraStorageLimitAlarmActivated, true)]
         DiskFullAlarm = 37,
@@ -170,12 +172,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Smart motion uses the same minor and major pair as MotionAlarm, listed in reverse order.
         /// </summary>
-        [Label("Smart Motion")]
+        [IRDisplayName("Smart Motion")]
         [AssociatedTransition(Transitions.CameraMotionActivatedMajorAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraMotionActivatedMinorAlarmActivated)]
         SmartMotion = 79,
 
-        [Label("Wrong Way")]
+        [IRDisplayName("Wrong Way")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         WrongWay = 80

@@ -1,5 +1,7 @@
 using App.Metadata;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -7,11 +9,11 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// Both members are nonzero, so an uninitialised field (0) matches neither state and its label
     /// lookup has no entry to use.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoNVRConnectionState
     {
-        [Label("Connection Lost")] ConnectionLost = 0x01,
-        [Label("Connection Restored")] ConnectionRestored = 0x02,
+        [IRDisplayName("Connection Lost")] ConnectionLost = 0x01,
+        [IRDisplayName("Connection Restored")] ConnectionRestored = 0x02,
     }
 
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using App.Metadata;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -16,7 +17,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     {
         [Category("Command Details")]
         [DisplayName("Ptz Id")]
-        [Label("The Id of the Ptz Preset/Pattern to run on the selected camera")]
+        [IRDisplayName("The Id of the Ptz Preset/Pattern to run on the selected camera")]
         public string PtzId { get; set; }
     }
     /// <summary>
@@ -31,14 +32,14 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 
     public class IRVideoControlOutputCommandData : BaseCommand
     {
-        [Label("Set to true to enable the selected Alarm Output. Set to false to disable the Alarm Output.")]
+        [IRDisplayName("Set to true to enable the selected Alarm Output. Set to false to disable the Alarm Output.")]
         [DisplayName("Control Alarm Output")]
         [Category("Command Details")]
         public bool Set { get; set; }
 
         [DisplayName("Alarm Output Id")]
         [Category("Command Details")]
-        [Label("Specify the Id of the Alarm Output to enable on the connected device.")]
+        [IRDisplayName("Specify the Id of the Alarm Output to enable on the connected device.")]
         public int OutputId { get; set; }
     }
     /// <summary>
@@ -62,7 +63,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     {
         [DisplayName("Start Recording")]
         [Category("Command Details")]
-        [Label("Set to True to start recording, or to False to stop recording.")]
+        [IRDisplayName("Set to True to start recording, or to False to stop recording.")]
         public bool StartRecording { get; set; }
     }
     #endregion
@@ -78,7 +79,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     public class IRVideoNVRControlWhiteLightCommandData : BaseCommand
     {
         [DisplayName("Turn On")]
-        [Label("Set to True to turn on the White Light for the selected camera. Setting to False will turn off of the White Light.")]
+        [IRDisplayName("Set to True to turn on the White Light for the selected camera. Setting to False will turn off of the White Light.")]
         [Category("Command Details")]
         public bool TurnOn { get; set; }
 
@@ -88,7 +89,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// </summary>
         [Category("Command Details")]
         [DisplayName("Duration (s)")]
-        [Label("Set the number of seconds to turn the white light on for.")]
+        [IRDisplayName("Set the number of seconds to turn the white light on for.")]
         public int DurationS { get; set; }
     }
     #endregion
@@ -96,7 +97,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     public class IRVideoNVRControlDayNightModeCommandData : BaseCommand
     {
         [Category("Command Details")]
-        [Label("Set the Day Night mode on the selected camera to assign a vision filter.")]
+        [IRDisplayName("Set the Day Night mode on the selected camera to assign a vision filter.")]
         [DisplayName("Day Night Mode")]
         public DayNightMode Mode { get; set; }
     }
@@ -105,7 +106,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 
     public class IRVideoNVRControlAudibleAlarmCommandData : BaseCommand
     {
-        [Label("Select the audio file ID to play for the Audio Alarm.")]
+        [IRDisplayName("Select the audio file ID to play for the Audio Alarm.")]
         [DisplayName("Audio File ID")]
         [Category("Command Details")]
         public int FileId { get; set; }
@@ -113,7 +114,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Range(1,100) is enforced only where DataAnnotations validation runs; setting the
         /// property directly does not check it.
         /// </summary>
-        [Label("Select the amount of times to play the selected Audio Alarm.")]
+        [IRDisplayName("Select the amount of times to play the selected Audio Alarm.")]
         [Range(1,100)]
         [DisplayName("Cycle Amount")]
         [Category("Command Details")]

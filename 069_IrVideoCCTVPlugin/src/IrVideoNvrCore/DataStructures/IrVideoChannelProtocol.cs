@@ -1,5 +1,7 @@
 using App.Metadata;
 using System.ComponentModel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
@@ -7,17 +9,17 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     /// Values are explicit, so new protocols must take an unused number rather than be inserted by
     /// position.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IrVideoChannelProtocol
     {
         /// <summary>
         /// Unknown is 0, so a default-initialised value reads as Unknown rather than as a real
         /// protocol.
         /// </summary>
-        [Label("Unknown")] Unknown = 0x00,
-        [Label("ONVIF")] Onvif = 0x01,
-        [Label("IR Video")] IrVideo = 0x02,
-        [Label("Local")] Local = 0x03,
-        [Label("IR Video SSL")] IrVideoSsl = 0x04
+        [IRDisplayName("Unknown")] Unknown = 0x00,
+        [IRDisplayName("ONVIF")] Onvif = 0x01,
+        [IRDisplayName("IR Video")] IrVideo = 0x02,
+        [IRDisplayName("Local")] Local = 0x03,
+        [IRDisplayName("IR Video SSL")] IrVideoSsl = 0x04
     }
 }
