@@ -86,7 +86,7 @@ namespace TrakaPlugin
                     break;
 
                 default:
-                    throw new Exception(MessageFormatter.Format("Leave_Empty_Cannot_Get_Connection_Manager_WithDeviceId_GUID_0_And_ConnectionID_1", deviceInfo.GUID, trakaDeviceData.ConnectionType));
+                    throw new Exception(MessageFormatter.Format("Leave_Empty_Cannot_Get_Connection_Manager_WithDeviceId_GUID_0_And_ConnectionID_1", deviceInfo.ID, trakaDeviceData.ConnectionType));
             }
 
             // The MuleSoft branch leaves the connection null, so this call throws for that type.
@@ -96,7 +96,7 @@ namespace TrakaPlugin
             if (!trakaConnectionForSDM.SDMConnectionState)
             {
                 //if we cannot connect, then ensure we don't have a bad connection, before reaturning the connection
-                throw new Exception(MessageFormatter.Format("Leave_Empty_Cannot_Establish_Connection_With_Device_0_And_ConnectionId_1", deviceInfo.GUID, trakaDeviceData.ConnectionId));
+                throw new Exception(MessageFormatter.Format("Leave_Empty_Cannot_Establish_Connection_With_Device_0_And_ConnectionId_1", deviceInfo.ID, trakaDeviceData.ConnectionId));
             }
 
             loggingOracle.WriteToTrace(deviceInfo, $"Creating new connection. Connection ID {trakaDeviceData.ConnectionId} and Connection type {trakaDeviceData.ConnectionTypeName}");
@@ -109,28 +109,28 @@ namespace TrakaPlugin
         {
             lock (m_Lock)
             {
-                TrakaSystemData trakaSystemData = deviceInfo.SystemData.DeserializeItem<TrakaSystemData>();
+                TrakaSystemData trakaSystemData = deviceInfo.Attributes.DeserializeItem<TrakaSystemData>();
                 IXLAVO.Integration.Util.LoggingOracle loggingOracle = new IXLAVO.Integration.Util.LoggingOracle(IntegrationManager.Instance, TrakaModule.LOGGING_LOCATION, trakaSystemData.DeviceData.AutomaticLoggingDuration);
 
                 //Update deviceInfo cache
-                if (m_deviceInfoDictionary.TryGetValue(deviceInfo.GUID, out DeviceInfo cachedDeviceInfo))
+                if (m_deviceInfoDictionary.TryGetValue(deviceInfo.ID, out DeviceInfo cachedDeviceInfo))
                 {
                     // This is a reference comparison of the string, not a content check, so equal
                     // text held in another string instance still counts as a change.
-                    if (cachedDeviceInfo.SystemData != deviceInfo.SystemData)
+                    if (cachedDeviceInfo.Attributes != deviceInfo.Attributes)
                     {
                         //remove the cached connection
                         loggingOracle.WriteToTrace(deviceInfo, $"System data has changed now updating cache and recreating connection for deviceInfo {deviceInfo.ToString()}");
-                        Disconnect(deviceInfo.GUID);
+                        Disconnect(deviceInfo.ID);
                     }
                 }
 
                 // Stored before the connection is created, so a failed connect leaves the new
                 // settings cached and the next call sees no change.
-                m_deviceInfoDictionary[deviceInfo.GUID] = deviceInfo;
+                m_deviceInfoDictionary[deviceInfo.ID] = deviceInfo;
 
                 //get the handler or create it if it does not exist
-                if (m_trakaConnectionDictionary.TryGetValue(deviceInfo.GUID, out ITrakaConnection trakaConnection))
+                if (m_trakaConnectionDictionary.TryGetValue(deviceInfo.ID, out ITrakaConnection trakaConnection))
                 {
                     //ok so this device has been cached before, so there will already be a connection handler
                     //ok let's get this connection handler and see if it is connected
@@ -145,14 +145,14 @@ namespace TrakaPlugin
 
                     // A cached connection that reports itself disconnected is dropped and rebuilt
                     // below rather than reused.
-                    Disconnect(deviceInfo.GUID);
+                    Disconnect(deviceInfo.ID);
                 }
 
                 //we need to create a new connection
                 trakaConnection = GetNewTrakaConnection(loggingOracle, deviceInfo, trakaSystemData.DeviceData);
                 // Only reached when GetNewTrakaConnection returns without throwing, so a failed
                 // connect is never cached.
-                m_trakaConnectionDictionary[deviceInfo.GUID] = trakaConnection;
+                m_trakaConnectionDictionary[deviceInfo.ID] = trakaConnection;
 
                 return trakaConnection;
             }

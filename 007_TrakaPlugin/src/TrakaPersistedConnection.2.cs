@@ -157,9 +157,9 @@ namespace TrakaPlugin
 		{
 			// Parsed from the device's stored JSON settings on every assignment, so changed
 			// settings take effect on reassignment.
-			TrakaSystemData trakaSystemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.SystemData);
+			TrakaSystemData trakaSystemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
 
-			string text = Host.GetDeviceStateData(deviceInfo.ID);
+			string text = Host.RetrieveStateCache(deviceInfo.ID);
 			TrakaStateData trakaStateData;
 			// Empty or missing saved state starts from a default TrakaStateData, so user sync
 			// resumes from its default LastRowId.
@@ -195,7 +195,7 @@ namespace TrakaPlugin
 
 		private static void SaveStateData(TrakaInstance instance)
 		{
-			Host.SetDeviceStateData(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
+			Host.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
 		}
 
 		private static void UpdateLastRow(TrakaInstance instance, CacheUpdateArgs<long> args)
@@ -203,7 +203,7 @@ namespace TrakaPlugin
 			// The row id is updated in memory before the whole state is saved, so a restart
 			// resumes user sync after the last reported row.
 			instance.StateData.LastRowId = args.Value;
-			Host.SetDeviceStateData(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
+			Host.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
 		}
 
 		/// Begins the Traka connection for a Traka device

@@ -41,7 +41,7 @@ namespace TrakaPlugin
 
         private static TrakaInstance GetPersistedConnection(DeviceInfo deviceInfo)
         {
-            TrakaSystemData systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.SystemData);
+            TrakaSystemData systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
             TrakaStateData stateData;
 
             string stateDataAttribute = HostInterface.GetDeviceAttribute(deviceInfo.Id);
@@ -76,14 +76,14 @@ namespace TrakaPlugin
 
         private static void SaveStateData(TrakaInstance trakaInstance)
         {
-            HostInterface.SetDeviceAttribute(trakaInstance.ConnectionId, IntegrationSerializeHelper.SerializeItem(trakaInstance.StateData));
+            HostInterface.SetStateCache(trakaInstance.ConnectionId, IntegrationSerializeHelper.SerializeItem(trakaInstance.StateData));
         }
 
         private static void UpdateLastRowId(TrakaInstance trakaInstance, EventArgs<long> rowId)
         {
             // The row id is set in memory first so the serialised state written next includes it.
             trakaInstance.StateData.LastRowId = rowId.Value;
-            HostInterface.SetDeviceAttribute(trakaInstance.ConnectionId, IntegrationSerializeHelper.SerializeItem(trakaInstance.StateData));
+            HostInterface.SetStateCache(trakaInstance.ConnectionId, IntegrationSerializeHelper.SerializeItem(trakaInstance.StateData));
         }
 
         public static void BeginPersistedConnection(DeviceInfo deviceInfo)

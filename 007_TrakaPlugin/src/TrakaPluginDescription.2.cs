@@ -117,7 +117,7 @@ namespace TrakaPlugin
 
         public object RetrieveAttributesForDefaultEditor(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo context)
         {
-            TrakaSystemData systemData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.SystemData);
+            TrakaSystemData systemData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.Attributes);
             if ((systemData == null))
             {
                 return new TrakaDeviceData();
@@ -133,7 +133,7 @@ namespace TrakaPlugin
             {
                 // The stored blob is read back first so the collections gathered by refresh
                 // survive an edit; only Device is replaced.
-                TrakaSystemData systemData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.SystemData);
+                TrakaSystemData systemData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.Attributes);
                 if ((systemData == null))
                 {
                     systemData = new TrakaSystemData();
@@ -178,7 +178,7 @@ namespace TrakaPlugin
 
         public void RefreshDevice(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)
         {
-            TrakaSystemData systemDetails = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.SystemData);
+            TrakaSystemData systemDetails = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
             // Refresh cannot start from empty settings; unlike the editor paths, a missing or
             // unreadable blob is an error here, not a new TrakaSystemData.
             if ((systemDetails == null))
@@ -201,7 +201,7 @@ namespace TrakaPlugin
             // Regions must be repopulated first: this step queries access groups only for the
             // regions just loaded, so it reflects the same refresh.
             systemDetails.RegionAccessGroups = RepopulateRegionsAccessGroups(connection, logger, deviceInfo, System.Linq.Enumerable.ToList<TrakaRegion>(systemDetails.Regions.Values));
-            deviceInfo.SystemData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.SerializeItem<TrakaSystemData>(systemDetails);
+            deviceInfo.Attributes = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.SerializeItem<TrakaSystemData>(systemDetails);
         }
         private IXLAVO.Integration.Util.XmlDictionary<string, System.Collections.Generic.List<string>> RepopulateRegionsAccessGroups(ITrakaConnection connection, IXLAVO.Integration.Util.LoggingOracle logger, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo context, System.Collections.Generic.List<TrakaRegion> regionsUpdate)
         {

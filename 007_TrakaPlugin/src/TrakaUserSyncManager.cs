@@ -9,6 +9,7 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using LogLevel = IXLAVO.Logging.LogLevel;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace TrakaPlugin
 {

@@ -102,7 +102,7 @@ namespace KeyWatcherPlugin
         /// </summary>
         public bool Start()
         {
-            mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcher {0} StartConnection", DeviceData.ServerName));
+            mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0} StartConnection", DeviceData.ServerName));
 
             if (InitialiseConnections())
             {
@@ -110,7 +110,7 @@ namespace KeyWatcherPlugin
 
                 mThread = new Thread(ConnectionManagerThreadProc);
                 mThread.Start();
-                mHost.OutputToLog(LoggingLevel.Summary, $"KeyWatcher {DeviceData.ServerName} started.");
+                mHost.LogMessage(LoggingLevel.Summary, $"KeyWatcher {DeviceData.ServerName} started.");
                 return true;
             }
             else
@@ -127,7 +127,7 @@ namespace KeyWatcherPlugin
                 
                 while (!mClosing)
                 {
-                    mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcher {0}:{1} Monitoring", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                    mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0}:{1} Monitoring", DeviceData.ServerName, DeviceData.HttpEndPoint));
 
                     mSessionClient.Heartbeat();
                     mSystemAdminClient.Heartbeat();
@@ -148,7 +148,7 @@ namespace KeyWatcherPlugin
                 // exception during closing is expected and ignored.
                 if (!mClosing)
                 {
-                    mHost.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                    mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                     ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
                     new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                     // The reconnect runs on this monitor thread. Once it returns, this thread
@@ -162,7 +162,7 @@ namespace KeyWatcherPlugin
 
         public void Shutdown()
         {
-            mHost.OutputToLog(LoggingLevel.Summary, string.Format("KeyWatcher {0} Shutdown", DeviceData.ServerName));
+            mHost.LogMessage(LoggingLevel.Summary, string.Format("KeyWatcher {0} Shutdown", DeviceData.ServerName));
 
             try
             {
@@ -176,7 +176,7 @@ namespace KeyWatcherPlugin
 
                 if(mReportingClient != null)
                 {
-                    mHost.OutputToLog(LoggingLevel.Summary, "Reporting client " + DeviceData.ServerName + ": "+ mReportingClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "Reporting client " + DeviceData.ServerName + ": "+ mReportingClient.State.ToString());
 
                     // Created means the channel was never opened, and Closed or Closing means it
                     // is already done. The server session is closed only from the remaining
@@ -188,7 +188,7 @@ namespace KeyWatcherPlugin
 
                 if(mSiteAdminClient != null)
                 {
-                    mHost.OutputToLog(LoggingLevel.Summary, "Site Client " + DeviceData.ServerName + ": " + mSiteAdminClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "Site Client " + DeviceData.ServerName + ": " + mSiteAdminClient.State.ToString());
 
                     if (mSiteAdminClient.State != System.ServiceModel.CommunicationState.Closed && mSiteAdminClient.State != System.ServiceModel.CommunicationState.Closing && mSiteAdminClient.State != CommunicationState.Created)
                         mSiteAdminClient.MW_CloseSession(mConnectionSessionID);
@@ -197,7 +197,7 @@ namespace KeyWatcherPlugin
                 
                 if(mSystemAdminClient != null)
                 {
-                    mHost.OutputToLog(LoggingLevel.Summary, "System Client " + DeviceData.ServerName + ": "+ mSystemAdminClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "System Client " + DeviceData.ServerName + ": "+ mSystemAdminClient.State.ToString());
 
                     if (mSystemAdminClient.State != System.ServiceModel.CommunicationState.Closed && mSystemAdminClient.State != System.ServiceModel.CommunicationState.Closing && mSystemAdminClient.State != CommunicationState.Created)
                         mSystemAdminClient.MW_CloseSession(mConnectionSessionID);
@@ -206,7 +206,7 @@ namespace KeyWatcherPlugin
 
                 if(mSessionClient != null)
                 {
-                    mHost.OutputToLog(LoggingLevel.Summary, "Session Client " + DeviceData.ServerName + ": " + mSessionClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "Session Client " + DeviceData.ServerName + ": " + mSessionClient.State.ToString());
 
                     if(mSessionClient.State != System.ServiceModel.CommunicationState.Closed && mSessionClient.State != System.ServiceModel.CommunicationState.Closing && mSessionClient.State != CommunicationState.Created)
                     { 
@@ -224,7 +224,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return;
                 
-                mHost.OutputToLog(LoggingLevel.Normal, string.Format("Shutdown: Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                mHost.LogMessage(LoggingLevel.Normal, string.Format("Shutdown: Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Shutdown error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
             }
         }
@@ -256,7 +256,7 @@ namespace KeyWatcherPlugin
             // attempts it waits up to READ_SLEEP_TIME (5 s), or less if the event is set.
             while(mClosing)
             {
-                mHost.OutputToLog(LoggingLevel.Summary, String.Format("Attempting to re-connect to service. {0}", DeviceData.ServerName));
+                mHost.LogMessage(LoggingLevel.Summary, String.Format("Attempting to re-connect to service. {0}", DeviceData.ServerName));
                 mClosing = !Start();
                 if (mClosing)
                 {
@@ -311,7 +311,7 @@ namespace KeyWatcherPlugin
                 if (DeviceData.TimeOut <= 0)
                     throw new Exception("ADVANCED TIMEOUT MUST BE A NUMBER GREATER THAN 0");
 
-                mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
 
                 // Each client gets its own binding, where local addresses bypass the proxy and the
                 // system default proxy is not used.
@@ -345,7 +345,7 @@ namespace KeyWatcherPlugin
                 mReportingClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ClientCredential;
                 mReportingClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.Password;
 
-                mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Creating session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Creating session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
 
 
                 // The session client creates and logs in the session. Its key is then handed to
@@ -356,7 +356,7 @@ namespace KeyWatcherPlugin
                     throw new Exception("MW_CreateSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
-                mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting System Session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting System Session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
 
                 if (!mSessionClient.MW_OpenSession(DeviceData.UserName, DeviceData.UserPasswordEncrypted))
                 {
@@ -367,7 +367,7 @@ namespace KeyWatcherPlugin
                 // This key is shared by all four clients and is passed to MW_CloseSession in
                 // Shutdown.
                 mConnectionSessionID = mSessionClient.MW_GetSessionKey();
-                mHost.OutputToLog(LoggingLevel.Debug, "KeyWatcherPlugin: Session started.");
+                mHost.LogMessage(LoggingLevel.Debug, "KeyWatcherPlugin: Session started.");
 
                 // A session that opened without a logged-in user is treated as a failure.
                 if (mSessionClient.MW_GetSessionUser().Name == null)
@@ -383,7 +383,7 @@ namespace KeyWatcherPlugin
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
-                mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: System Client Session started ({0}) for {1}:{2}", mSystemAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: System Client Session started ({0}) for {1}:{2}", mSystemAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
 
                 if (!mSiteAdminClient.MW_OpenSession(mConnectionSessionID))
                 {
@@ -391,7 +391,7 @@ namespace KeyWatcherPlugin
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
-                mHost.OutputToLog(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Site Admin Client Session started ({0}) for {1}:{2}", mSiteAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Site Admin Client Session started ({0}) for {1}:{2}", mSiteAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
 
 
                 if (!mReportingClient.MW_OpenSession(mConnectionSessionID))
@@ -400,14 +400,14 @@ namespace KeyWatcherPlugin
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
-                mHost.OutputToLog(LoggingLevel.Debug, "KeyWatcherPlugin: Site Reporting Client Session started. State: " + mReportingClient.State.ToString());
+                mHost.LogMessage(LoggingLevel.Debug, "KeyWatcherPlugin: Site Reporting Client Session started. State: " + mReportingClient.State.ToString());
 
             }
             catch (Exception exception)
             {
                 if (!mClosing)
                 {
-                    mHost.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                    mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                     ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
                     new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 }
@@ -428,7 +428,7 @@ namespace KeyWatcherPlugin
             }
             catch (Exception exception)
             {
-                mHost.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
                 new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
             }

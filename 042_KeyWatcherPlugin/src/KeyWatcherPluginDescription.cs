@@ -119,7 +119,7 @@ namespace KeyWatcherPlugin
       {
          // When the attributes are missing or do not deserialize, the details of a fresh
          // KeyWatcherSystemData are returned.
-         return (context.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData()).ConnectionDetails;
+         return (context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData()).ConnectionDetails;
       }
 
       public string SerializeDeviceAttributes(DeviceInfo context, object attributes)
@@ -129,7 +129,7 @@ namespace KeyWatcherPlugin
 
          // The stored system data is read back so that sites, keys and personnel from the last
          // refresh survive. Only ConnectionDetails is replaced.
-         KeyWatcherSystemData systemData = context.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData();
+         KeyWatcherSystemData systemData = context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData();
          systemData.ConnectionDetails = (KeyWatcherConnectionDetails)attributes;
 
          return systemData.SerializeItem<KeyWatcherSystemData>();
@@ -143,7 +143,7 @@ namespace KeyWatcherPlugin
       public void BeginPersistedConnection(DeviceInfo device)
       {
          // The licence check runs before any connection is attempted.
-         HostInterface.CheckFeatureMatch(REQUIRED_VERSION_NUMBER, false);
+         Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
          HostInterface.GetIntegritiLicenceInfo();
 
          KeyWatcherInstance instance;
@@ -180,7 +180,7 @@ namespace KeyWatcherPlugin
             mDeviceConnections.Remove(deviceId);
 
             logger.LogInfo(instance.Device);
-            HostInterface.ChangeState(deviceId, DeviceState.NA, "Disconnected");
+            HostInterface.NotifyState(deviceId, DeviceState.NA, "Disconnected");
          }
       }
 
@@ -225,7 +225,7 @@ namespace KeyWatcherPlugin
       public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
       {
          BaseCommand cmd = serializedCommandData.DeserializeItem<BaseCommand>();
-         KeyWatcherSystemData pluginSystemData = deviceInfo.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+         KeyWatcherSystemData pluginSystemData = deviceInfo.Attributes.DeserializeItem<KeyWatcherSystemData>();
 
          // The command is checked before the system data, so a bad command reports that error
          // first.
@@ -444,7 +444,7 @@ namespace KeyWatcherPlugin
       /// </summary>
       public void RefreshDevice(DeviceInfo deviceInfo)
       {
-         KeyWatcherSystemData pluginSystemData = deviceInfo.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+         KeyWatcherSystemData pluginSystemData = deviceInfo.Attributes.DeserializeItem<KeyWatcherSystemData>();
 
          if (pluginSystemData == null)
          {
@@ -462,7 +462,7 @@ namespace KeyWatcherPlugin
          }
          catch (Exception e)
          {
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Connection Script Start Timed Out: Try Exception Error:({0}) Inner Exception:({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Connection Script Start Timed Out: Try Exception Error:({0}) Inner Exception:({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Connection Script Start Timed Out: Try Exception Error:({0}) Inner Exception:({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
@@ -471,7 +471,7 @@ namespace KeyWatcherPlugin
          if (failedToStart)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, "Session was Open - opening a new one - Please re-refresh the device again");
+            HostInterface.LogMessage(LoggingLevel.Error, "Session was Open - opening a new one - Please re-refresh the device again");
             throw new Exception("Session was Open - opening a new one - Please re-refresh the device again");
          }
 
@@ -482,7 +482,7 @@ namespace KeyWatcherPlugin
          catch (Exception e)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Cannot get Keywatcher sites in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Cannot get Keywatcher sites in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Cannot get Keywatcher sites in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
@@ -496,7 +496,7 @@ namespace KeyWatcherPlugin
          catch (Exception e)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Cannot get keywatcher keys in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Cannot get keywatcher keys in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Cannot get keywatcher keys in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
@@ -507,12 +507,12 @@ namespace KeyWatcherPlugin
          catch (Exception e)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Cannot get keywatcher personnel in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Cannot get keywatcher personnel in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Cannot get keywatcher personnel in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
          connection.Shutdown();
-         deviceInfo.DeviceAttributes = pluginSystemData.SerializeItem<KeyWatcherSystemData>();
+         deviceInfo.Attributes = pluginSystemData.SerializeItem<KeyWatcherSystemData>();
       }
 
       private XmlDictionary<string, SiteDetails> RetrieveSitesFromKeyWatcher(KeyWatcherConnection connection, LoggingOracle logger)
@@ -675,7 +675,7 @@ namespace KeyWatcherPlugin
                overallMessage += "|User Monitor State: " + (string.IsNullOrWhiteSpace(this.mUserMonitorStatusMessage) ? mUserMonitorState.ToString() : this.mUserMonitorStatusMessage);
             }
 
-            HostInterface.ChangeState(mDeviceId, overallState, overallMessage);
+            HostInterface.NotifyState(mDeviceId, overallState, overallMessage);
          }
       }
 
@@ -743,11 +743,11 @@ namespace KeyWatcherPlugin
 
          public bool Start()
          {
-            HostInterface.ChangeState(Device.Id, DeviceState.OK, "Device Instance Provisioning");
+            HostInterface.NotifyState(Device.Id, DeviceState.OK, "Device Instance Provisioning");
 
             try
             {
-               KeyWatcherSystemData systemData = Device.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+               KeyWatcherSystemData systemData = Device.Attributes.DeserializeItem<KeyWatcherSystemData>();
                KeyWatcherConnectionDetails connectionDetails = systemData.ConnectionDetails;
 
                LogOracle = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, connectionDetails.LogLevel);
@@ -773,7 +773,7 @@ namespace KeyWatcherPlugin
                if (Connection.Started == false)
                {
                   IntegritiApi.LogError(String.Format("KeyWatcher Failed to Connect: {1}/{0}", connectionDetails.ServerName, Device.ToString()));
-                  HostInterface.ChangeState(Device.Id, DeviceState.NA, "Failed to initialise keywatcher connection, see error event log message");
+                  HostInterface.NotifyState(Device.Id, DeviceState.NA, "Failed to initialise keywatcher connection, see error event log message");
 
                   Shutdown();
                   return false;
@@ -816,7 +816,7 @@ namespace KeyWatcherPlugin
          private void OnSessionStateChange(object sender, EventArgs e)
          {
             // Always reports NA, whatever the event carries.
-            HostInterface.ChangeState(Device.Id, DeviceState.NA, "Device connection state changed before eventlog initialised");
+            HostInterface.NotifyState(Device.Id, DeviceState.NA, "Device connection state changed before eventlog initialised");
          }
 
          /// <summary>
@@ -841,7 +841,7 @@ namespace KeyWatcherPlugin
             {
                // Release is keyed by the connection details currently stored on the device,
                // together with its id.
-               KeyWatcherSystemData systemData = Device.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+               KeyWatcherSystemData systemData = Device.Attributes.DeserializeItem<KeyWatcherSystemData>();
                Connection.ConnectionStateEvent -= OnSessionStateChange;
                Connection.SessionStateEvent -= Status.OnSessionStateChange;
                KeyWatcherConnectionManager.Instance.ReleaseConnection(systemData.ConnectionDetails, Device.Id);

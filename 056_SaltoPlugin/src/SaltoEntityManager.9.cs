@@ -29,7 +29,7 @@ namespace SaltoPlugin
         /// </summary>
         protected override void DefineRequiredCustomFields()
         {
-            var genDevtemp = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(m_deviceInfo.Data);
+            var genDevtemp = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(m_deviceInfo.Attributes);
 
             var userCFGroup = CreateGroupForIntegritiType(typeof(User));
 

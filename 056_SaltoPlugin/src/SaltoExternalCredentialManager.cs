@@ -271,7 +271,7 @@ namespace SaltoPlugin
 			var assignKeyParams = new SaltoAssignNewEncoderKeyParams();
 
 			// The device address is used as the serial port name for the encoder.
-			assignKeyParams.PortName = deviceInfo.Address as string;
+			assignKeyParams.PortName = deviceInfo.Id as string;
 			assignKeyParams.EmployeeNumber = userEmployeeNumber;
 			// The operator password, the 30-unit operation timeout and key number 1 are fixed for
 			// every encode request.

@@ -92,7 +92,7 @@ namespace SaltoPlugin
             public SaltoInstance(DeviceInfo device, IApi api)
             {
                 this.Device = device;
-                this.Status = new ConnectionStatus(device.id);
+                this.Status = new ConnectionStatus(device.ID);
                 this.IntegritiApi = api;
                 PersistStateData = new EventHandler(OnSaveData);
                 this.LoggingOracle = new LoggingOracle(@"SAMLogs", SaltoPersistedConnection.hostInterface);
@@ -101,7 +101,7 @@ namespace SaltoPlugin
             public bool Start()
             {
                 Started = true;
-                SaltoPersistedConnection.hostInterface.ReportDeviceState(this.Device.id, DeviceState.Error, "Starting..");
+                SaltoPersistedConnection.hostInterface.ReportDeviceState(this.Device.ID, DeviceState.Error, "Starting..");
                 try
                 {
                     lock (syncObject)
@@ -116,7 +116,7 @@ namespace SaltoPlugin
 
                             //additionally we need to enrich our knowledge of the data with a listing of controllers and links to controllers so that we can know which DF sites and therefore which calendars are relevant.
                             var thirdPartySystemDevice = new GenericIntegratedDevice();
-                            thirdPartySystemDevice.ID = this.Device.id;
+                            thirdPartySystemDevice.ID = this.Device.ID;
                             var controllers = session.Query<SaltoController>().Where(x => x.ThirdPartySystemDevice == thirdPartySystemDevice).ToList();
                             if (controllers.Any())
                             {
@@ -132,7 +132,7 @@ namespace SaltoPlugin
                         DeviceData.CardDataCodecId = Device.relatedDevices?.FirstOrDefault(d => d.DeviceType == DeviceType.MagicKeyIntegratedSystem)?.id ?? Guid.Empty;
 
                         //Load State
-                        var state = hostInterface.GetWorkstationState(this.Device.id);
+                        var state = hostInterface.GetWorkstationState(this.Device.ID);
                         if (state == null)
                             StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true };
                         else
@@ -169,7 +169,7 @@ namespace SaltoPlugin
 
                         if (EntityManager == null)
                         {
-                            EntityManager = SaltoEntityManager.GetSaltoEntityManager(Device.id, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
+                            EntityManager = SaltoEntityManager.GetSaltoEntityManager(Device.ID, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
                         }
 
                         EntityManager.EntityManagerEvent += PersistStateData;
@@ -209,7 +209,7 @@ namespace SaltoPlugin
 
             private void LoadEntitySourceData(IApiSession session)
             {
-                var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.id);
+                var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.ID);
                 //we can safely cast no matter what type of integrated device we have since
                 //the relationships specified in the DBObjects means that all IntegratedDevices can have one.
                 var sourceSystemDevice = (integratedDevice as ISendExternalCredentialConfig)?.ExternalCredentialConfigId;
@@ -286,12 +286,12 @@ namespace SaltoPlugin
         internal static void AddInstance(DeviceInfo deviceInformation, IApi api)
         {
             //Create the Behaviour instance and Start it
-            instances[deviceInformation.id] = new SaltoInstance(deviceInformation, api);
+            instances[deviceInformation.ID] = new SaltoInstance(deviceInformation, api);
         }
 
         public static SaltoInstance GetSaltoInstance(DeviceInfo deviceInfo)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var i))
+            if (!instances.TryGetValue(deviceInfo.ID, out var i))
             {
                 throw new Exception($"Salto connection was instructed to handle a request for device {deviceInfo.name} but a device with that ID is not known!");
             }
@@ -300,7 +300,7 @@ namespace SaltoPlugin
         }
         public static void BeginPersistedConnection(DeviceInfo device)
         {
-            if (instances.TryGetValue(device.id, out var instance))
+            if (instances.TryGetValue(device.ID, out var instance))
             {
                 connectionTimer.Change(0, The10Seconds);
             }
@@ -340,7 +340,7 @@ namespace SaltoPlugin
                         target.Status.SetConnectionState(DeviceState.Error, "Reconnecting to configuration database..");
                         target.Stop();
                         target = new SaltoInstance(target.Device, target.IntegritiApi);
-                        instances[target.Device.id] = target;
+                        instances[target.Device.ID] = target;
                     }
                 }
 
@@ -351,14 +351,14 @@ namespace SaltoPlugin
 
         static void OnPersistStateData(SaltoInstance instance)
         {
-            var deviceId = instance.Device.id;
+            var deviceId = instance.Device.ID;
             hostInterface.SetWorkstationState(deviceId, IntegrationSerializeHelper.SerializeItem(instance.StateData));
         }
 
         #region IntegritiCallbacks
         internal static object HandleEntityChange(DeviceInfo deviceInfo, EntityChange entityChanges)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
             return instance.EntityManager.GetActivityInstanceDetails(entityChanges);
@@ -366,7 +366,7 @@ namespace SaltoPlugin
 
         internal static IEnumerable<EntitySyncResult> SyncEntities(DeviceInfo deviceInfo, IEnumerable<PendingEntitySync> pendingSyncs)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
             return instance.EntityManager.DeleteEntities(pendingSyncs);
@@ -374,14 +374,14 @@ namespace SaltoPlugin
 
         internal static List<Entity> ResolveEntities(DeviceInfo deviceInfo, EntityChange entityChanges)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
             return instance.EntityManager.EntityChangeToEntity(entityChanges);
         }
         internal static void ApplyAuditEntries(DeviceInfo deviceInfo, IEnumerable<string> auditJsons)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 throw new Exception($"Could not find device instance to set controllers");
 
             instance.DoorStatusMonitor.ApplyAuditEntries(auditJsons);

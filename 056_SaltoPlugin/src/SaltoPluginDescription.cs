@@ -299,7 +299,7 @@ namespace SaltoPlugin
 
             // Any other device type gets no attribute editor; a server device whose stored data is
             // missing or unreadable gets default settings.
-            return IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(context.SerializedCommsData) ?? SaltoGenericDeviceData.Default();
+            return IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(context.Attributes) ?? SaltoGenericDeviceData.Default();
         }
 
         public string SerializeDeviceAttributes(DeviceInfo context, object attributes)
@@ -391,7 +391,7 @@ namespace SaltoPlugin
 
         public void RefreshDevice(DeviceInfo deviceInfo)
         {
-            var data = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(deviceInfo.SerializedCommsData);
+            var data = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(deviceInfo.Attributes);
             if (data == null)
             {
                 throw new Exception("Failed to retrieve data for Salto Config.");
@@ -446,7 +446,7 @@ namespace SaltoPlugin
 
             // The device data is written back even when nothing was created, which persists the
             // CardTemplate reference assigned above.
-            deviceInfo.SerializedCommsData = IntegrationSerializeHelper.SerializeItem(data);
+            deviceInfo.Attributes = IntegrationSerializeHelper.SerializeItem(data);
         }
 
         public IEnumerable<Type> GetSynchronisedTypes()
@@ -613,7 +613,7 @@ namespace SaltoPlugin
         #region IHasChildDevices Implementation
         public List<DeviceInfo> RefreshChildDevices(DeviceInfo parentInfo)
         {
-            var data = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(parentInfo.SerializedCommsData);
+            var data = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(parentInfo.Attributes);
             if (data == null)
             {
                 throw new Exception("Failed to retrieve data for Salto Config.");

@@ -58,7 +58,7 @@ namespace BASIPPlugin
             HostInterface = hostInterface;
             
             // make sure this version of the plugin works with the system that's trying to load it
-            HostInterface.CheckRequiredVersion(REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
             // Subscribe to events we're interested in and perform any loading needed
             IntegrationEventHub.SubscribeToDataEvents(IntegrationEventHub.ForIntegration(IntegrationName), new IntegrationEventSubscriber(this));
@@ -268,7 +268,7 @@ namespace BASIPPlugin
                 return;
             }
 
-            HostInterface.CheckRequiredVersion(REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
             HostInterface.CheckLicense(device);
 
             BASIPDeviceConnection.Begin(device);

@@ -113,19 +113,19 @@ namespace ExacqPlugin
                 var logger = LoggingOracle.Init(SolutionSingleton.Loggers, ExacqVision_Native.LogDriverPrefix, deserializedDevice.Name);
 
                 //Check if Device Info Has changed
-                if (m_IntDictionary.TryGetValue(deviceInfo.Uid, out DeviceInfo existingInfo))
+                if (m_IntDictionary.TryGetValue(deviceInfo.ID, out DeviceInfo existingInfo))
                 {
                     if (existingInfo.SerializedObject != deviceInfo.SerializedObject)
                     {
                         logger.Log(LogLevel.Information, deviceInfo);
-                        CloseConnection(deviceInfo.Uid);
+                        CloseConnection(deviceInfo.ID);
                     }
                 }
                 // Stored before the connection attempt, so if creation fails the next call finds
                 // matching settings and just tries to create again.
-                m_IntDictionary[deviceInfo.Uid] = deviceInfo;
+                m_IntDictionary[deviceInfo.ID] = deviceInfo;
 
-                if (m_SdkDictionary.TryGetValue(deviceInfo.Uid, out nint existingSdkHsf))
+                if (m_SdkDictionary.TryGetValue(deviceInfo.ID, out nint existingSdkHsf))
                 {
                     logger.Log(LogLevel.Information, deviceInfo);
                     return existingSdkHsf;
@@ -133,7 +133,7 @@ namespace ExacqPlugin
 
                 var newSdk = CreateNewConnection(logger, deviceInfo, deserializedDevice);
 
-                m_SdkDictionary[deviceInfo.Uid] = newSdk;
+                m_SdkDictionary[deviceInfo.ID] = newSdk;
 
                 return newSdk;
             }

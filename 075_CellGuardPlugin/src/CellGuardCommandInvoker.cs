@@ -88,7 +88,7 @@ namespace CellGuardPlugin
         {
             // A call address with no configured mapping is sent unchanged.
             var callAddress = GetOutboundCallString(deviceInfo.ParentDevice, commandData.CallAddress) ?? commandData.CallAddress;
-            var workstationMacAddress = deviceInfo.PrimaryAddress as string;
+            var workstationMacAddress = deviceInfo.Id as string;
             var customMacAddress = callAddress;
             var endpointMacAddress = CellGuardPersistedConnection.GetAddressOfWorkstation(workstationMacAddress);
             // If the device's own address maps to no endpoint, the roles are swapped. The call
@@ -97,7 +97,7 @@ namespace CellGuardPlugin
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
             {
                 workstationMacAddress = callAddress;
-                customMacAddress = deviceInfo.PrimaryAddress as string;
+                customMacAddress = deviceInfo.Id as string;
                 endpointMacAddress = CellGuardPersistedConnection.GetAddressOfWorkstation(workstationMacAddress);
             }
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
@@ -118,7 +118,7 @@ namespace CellGuardPlugin
 
         private static bool HandleLegacyAnswerCall(IXLAVO.Integration.Util.LoggingOracle log, DeviceInfo deviceInfo)
         {
-            string workstationMacAddress = deviceInfo.PrimaryAddress as string;
+            string workstationMacAddress = deviceInfo.Id as string;
             string endpointMacAddress = CellGuardPersistedConnection.GetAddressOfWorkstation(workstationMacAddress);
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
             {
@@ -131,7 +131,7 @@ namespace CellGuardPlugin
             {
                 // The log shows the device's own address, not the fallback address that was also
                 // tried.
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.AnswerCall.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.PrimaryAddress));
+                log.LogErrorOperations(deviceInfo, CellGuardCommandType.AnswerCall.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.Id));
                 return false;
             }
             else
@@ -143,7 +143,7 @@ namespace CellGuardPlugin
         }
         private static bool HandleLegacyEndCall(IXLAVO.Integration.Util.LoggingOracle log, DeviceInfo deviceInfo)
         {
-            string workstationMacAddress = deviceInfo.PrimaryAddress as string;
+            string workstationMacAddress = deviceInfo.Id as string;
             string endpointMacAddress = CellGuardPersistedConnection.GetAddressOfWorkstation(workstationMacAddress);
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
             {
@@ -153,7 +153,7 @@ namespace CellGuardPlugin
             }
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
             {
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.EndCall.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.PrimaryAddress));
+                log.LogErrorOperations(deviceInfo, CellGuardCommandType.EndCall.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.Id));
                 return false;
             }
             else
@@ -169,10 +169,10 @@ namespace CellGuardPlugin
         {
             // This lookup uses GetMacAddressOfWorkstation rather than GetAddressOfWorkstation, and
             // it has no call leg fallback.
-            string macAddress = CellGuardPersistedConnection.GetMacAddressOfWorkstation(deviceInfo.PrimaryAddress as string);
+            string macAddress = CellGuardPersistedConnection.GetMacAddressOfWorkstation(deviceInfo.Id as string);
             if (string.IsNullOrWhiteSpace(macAddress))
             {
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.PrimaryAddress));
+                log.LogErrorOperations(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.Id));
                 return false; //Could not find the Mac Address of this device 
             }
             log.LogDebugOperations(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), "Found intercom Mac Address '{0}'. Lock state is {1}".Fmt(macAddress, (commandData.LockState)));
@@ -194,7 +194,7 @@ namespace CellGuardPlugin
                 return null;
             }
 
-            if (connectionDetails.CallLegs.TryGetValue(deviceInfo.PrimaryAddress as string, out var callLeg))
+            if (connectionDetails.CallLegs.TryGetValue(deviceInfo.Id as string, out var callLeg))
             {
                 return callLeg.PrimaryAddress as string;
             }

@@ -246,8 +246,8 @@ namespace CellGuardPlugin
             // fixed address-to-device table once messages arrive.
             if (partitionInfo != null && zoneInfo != null)
             {
-                cellguardClient.LastAssociatedDevice[partitionInfo.Address as string] = zoneInfo;
-                cellguardClient.LastAssociatedDevice[zoneInfo.Address as string] = partitionInfo;
+                cellguardClient.LastAssociatedDevice[partitionInfo.Id as string] = zoneInfo;
+                cellguardClient.LastAssociatedDevice[zoneInfo.Id as string] = partitionInfo;
             }
 
             // The address mapping above runs before this filter, so even ignored message types

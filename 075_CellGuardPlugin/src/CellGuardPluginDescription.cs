@@ -78,7 +78,7 @@ namespace CellGuardPlugin
             // RefreshChildDevices reads it.
             HostInterface = hostInterface;
 
-            IntegritiPluginHelpers.CheckLicensing(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
             // Starts the client link for this integration; the connection is built from the
             // integration name alone.
@@ -223,7 +223,7 @@ namespace CellGuardPlugin
 
             // Licensing is checked before the connection is made, so an unlicensed system never
             // reaches the device.
-            IntegritiPluginHelpers.CheckLicensing(HostInterface, REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
             IntegritiPluginHelpers.EnsurePersistedConnectionToDevice(HostInterface, device, FEATURE_NUMBER, Resources.CellGuardUnregisteredWarningString);
             // Runs after the connection attempt so a warning raised while connecting can be shown.
             IntegritiPluginHelpers.CheckWarningAndShowIfRequired(device);

@@ -20,7 +20,7 @@ namespace CellGuardPlugin
         public static List<DeviceInfo> RefreshChildDevices(DeviceInfo parentInfo)
         {
             // Throws through the helper before any file is read when licensing fails.
-            IntegritiPluginHelpers.CheckLicensing(CellGuardPluginDescription.HostInterface, CellGuardPluginDescription.REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(CellGuardPluginDescription.HostInterface, CellGuardPluginDescription.REQUIRED_VERSION_NUMBER, false);
 
             var childDevices = new List<DeviceInfo>();
 

@@ -89,7 +89,7 @@ namespace SinePlugin
     {
       lock (m_Lock)
       {
-        var opcDeviceData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(scheduledDeviceInfo.DeviceData);
+        var opcDeviceData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(scheduledDeviceInfo.Attributes);
         LoggingOracle logging = new LoggingOracle(new Action<Log>(PluginMain.LogMessageHandler), new Action<LogLevel>(PluginMain.SetMinLogLevelHandler), string.Format("{0}({1})", scheduledDeviceInfo.Name, scheduledDeviceInfo.ID));
 
         DeviceInfo storedDeviceInfo;
@@ -97,7 +97,7 @@ namespace SinePlugin
         {
           // Compares the serialized settings strings, so any change in the stored text forces a
           // rebuild, even if the parsed values are the same.
-          if (storedDeviceInfo.DeviceData != scheduledDeviceInfo.DeviceData)
+          if (storedDeviceInfo.Attributes != scheduledDeviceInfo.Attributes)
           {
             logging.LogDebugMessage("Supplied configuration has changed for existing connection, connection will be regenerated.", scheduledDeviceInfo);
             RemoveVisitState(scheduledDeviceInfo.ID);

@@ -112,7 +112,7 @@ namespace SinePlugin
 			connection.IntegritiAPI = integritiApi;
 			// Assigning again for the same device replaces the earlier instance without cleaning
 			// it up.
-			s_activePersistedConnections[device.DeviceRecordId] = connection;
+			s_activePersistedConnections[device.ID] = connection;
 		}
 
 		private static SineInstance GetVisitManagerAndVisitor(DeviceInfo device)
@@ -122,7 +122,7 @@ namespace SinePlugin
 
 			// No saved state, or only whitespace, starts the device with a fresh SineStateData
 			// instead of deserializing.
-			SineStateData persistedState; string persistedStateJson = hostInterface.LoadStateData(device.DeviceRecordId);
+			SineStateData persistedState; string persistedStateJson = hostInterface.RetrieveStateCache(device.ID);
 			if (string.IsNullOrWhiteSpace(persistedStateJson))
 				persistedState = new SineStateData();
 			else
@@ -131,7 +131,7 @@ namespace SinePlugin
 			SineInstance persistedConnection = new SineInstance();
 			persistedConnection.SystemData = settings;
 			persistedConnection.StateData = persistedState;
-			persistedConnection.Id = device.DeviceRecordId;
+			persistedConnection.Id = device.ID;
 
 			persistedConnection.Device = device;
 			// GetOrAdd reuses an existing manager for the same settings; the new SineVisitManager
@@ -165,7 +165,7 @@ namespace SinePlugin
 		public static void BeginPersistedConnection(DeviceInfo deviceInfo)
 		{
 			// A device that was never assigned through AssignDeviceIntegritiAPI is ignored here.
-			SineInstance state; if (s_activePersistedConnections.TryGetValue(deviceInfo.DeviceRecordId, out state))
+			SineInstance state; if (s_activePersistedConnections.TryGetValue(deviceInfo.ID, out state))
 			{
 				if (!BeginPersistedConnection(state))
 				{

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace SinePlugin
 {

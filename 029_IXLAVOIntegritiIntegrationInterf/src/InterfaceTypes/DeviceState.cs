@@ -22,5 +22,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Failed = Error,
         ConnectionStatus_Failed_Message = Error,
         ConnectionStatus_Ok = Connected,
+        OFFLINE = Offline,
+        NA = Unknown,
+        FAULT = Error,
+        OK = Online,
     }
 }

@@ -11,5 +11,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Message = 4,
         Trace = 5,
         Debug = 6,
+
+        // Names that plugins use for the same values.
+        Normal = Message,
+        Verbose = Trace,
+        Summary = Message,
     }
 }

@@ -7,6 +7,7 @@ namespace AiphonePlugin.PluginDescription
     using System.IO;
     using System.Linq;
     using System.Web;
+    using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
     /// <summary>
     /// Turns an operator command into CGI calls on an Aiphone station, logging each action first. A

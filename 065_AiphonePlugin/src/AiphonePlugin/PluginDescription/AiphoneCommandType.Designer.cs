@@ -5,6 +5,7 @@ namespace AiphonePlugin.PluginDescription
     using System.ComponentModel;
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Util;
+    using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
     /// <summary>
     /// Command enumeration. Allows command strings to be changed easily.

@@ -183,12 +183,12 @@ namespace AiphonePlugin.PluginDescription
             // always gets data for intercoms and stations.
             if (context.DeviceType == DeviceType.Intercom)
             {
-                var data = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(context.Data);
+                var data = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(context.Attributes);
                 return data ?? new AiphoneIntercomData();
             }
             if (context.DeviceType == DeviceType.Station)
             {
-                return IntegrationSerializeHelper.DeserializeItem<AiphoneStationDetails>(context.Data) ??
+                return IntegrationSerializeHelper.DeserializeItem<AiphoneStationDetails>(context.Attributes) ??
                     new AiphoneStationDetails();
             }
             return null;
@@ -253,7 +253,7 @@ namespace AiphonePlugin.PluginDescription
                 return null;
             }
             var returnTransitions = new List<Transitions>();
-            var data = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(device.Data);
+            var data = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(device.Attributes);
             if (data == null)
             {
                 return null;

@@ -23,7 +23,7 @@ namespace App.Holders
         public static List<DeviceInfo> LoadChildDevices(DeviceInfo parentInfo)
         {
             List<DeviceInfo> devices = new List<DeviceInfo>();
-            AiphoneIntercomData intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(parentInfo.Data);
+            AiphoneIntercomData intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(parentInfo.Attributes);
             LoggingOracle logger = new LoggingOracle(AiphonePluginDescription.IntegrationName, Oracle.PluginId, intercomData.LoggingLevel);
             logger.LogRefreshStarted(parentInfo);
             AiphoneStationDetails connectionDetails = new AiphoneStationDetails
@@ -49,7 +49,7 @@ namespace App.Holders
                 // A null station name becomes an empty string, and existing children are reused
                 // where GetOrCreateChildDevice matches them.
                 DeviceInfo device = Misc.GetOrCreateChildDevice(parentInfo.Children, station.Name ?? "", station.StationNumber, DeviceType.Station);
-                device.Data = IntegrationSerializeHelper.SerializeItem(station);
+                device.Attributes = IntegrationSerializeHelper.SerializeItem(station);
                 devices.Add(device);
             }
             // The returned list holds only the stations reported in this refresh.
