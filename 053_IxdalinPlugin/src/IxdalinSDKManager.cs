@@ -169,7 +169,7 @@ namespace IxdalinPlugin
             // s_cameoSdk is shared.
             lock (_lockObject)
             {
-                var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Data).ToConnectionDetails();
+                var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes).ToConnectionDetails();
 
                 // DeviceAddress is required because it is both the startup target and the key for
                 // the connection state query.
@@ -185,7 +185,7 @@ namespace IxdalinPlugin
                 // session is started again with the new details.
                 if (CameoOrders.TryGetValue(deviceInfo.Id, out var existingOrder))
                 {
-                    if (existingOrder.Data != deviceInfo.Data)
+                    if (existingOrder.Attributes != deviceInfo.Attributes)
                     {
                         log.LogDeviceUpdated(deviceInfo);
                         needInitialise = true;

@@ -15,6 +15,7 @@ using Ixdalin.VideoSDK;
 using System.Web;
 using Markers;
 using LogLevel = IXLAVO.Logging.LogLevel;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IxdalinPlugin
 {

@@ -41,8 +41,8 @@ namespace HanwhaTechwinPlugin
         public HanwhaTechwinVideoViewer(DeviceInfo deviceInfo)
         {
             m_DeviceInfo = deviceInfo;
-            m_DeviceData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(deviceInfo.ParentDevice.ConfigurationData);
-            m_CameraData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinCameraData>(deviceInfo.ConfigurationData);
+            m_DeviceData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(deviceInfo.ParentDevice.Attributes);
+            m_CameraData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinCameraData>(deviceInfo.Attributes);
 
             _logOracle = new LoggingOracle(Constants.LogCategory, Constants.PluginName, m_DeviceData.ToString());
 

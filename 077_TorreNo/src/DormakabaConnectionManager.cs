@@ -112,7 +112,7 @@ namespace TorreNo
             {
                 // Settings are read before the change check, so a device whose SystemData cannot
                 // be deserialised fails here without touching the existing client.
-                var dormakabaSettings = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(deviceInfo.SystemData);
+                var dormakabaSettings = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(deviceInfo.Attributes);
                 var loggingHandler = new LoggingOracle(IntegrationService.LoggingWrapper, IntegrationService.DebugWrapper, CommonIntegritiArguments.ExtractOperator(dormakabaSettings.DeviceData));
 
                 //  If the DeviceInfo we're trying to connect has changed, disconnect the old connection (if it exists) and remove it from the Dictionaries.
@@ -121,7 +121,7 @@ namespace TorreNo
                     // Change detection is a plain string comparison of the serialised settings, so
                     // any textual difference, even one that deserialises to equal values, restarts
                     // the client.
-                    if (oldDeviceInfo.SystemData != deviceInfo.SystemData)
+                    if (oldDeviceInfo.Attributes != deviceInfo.Attributes)
                     {
                         loggingHandler.DebugWrapped(deviceInfo, string.Format("Device Info changed, Disconnecting Client"));
                         RemoveRequestManager(deviceInfo.Guid);

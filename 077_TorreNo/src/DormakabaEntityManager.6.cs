@@ -242,7 +242,7 @@ namespace TorreNo
         {
             // The gateway keys from the device's system data become the selectable values of the
             // door field. Each key maps to itself, so the stored value is the gateway key.
-            DormakabaSystemData systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(m_deviceInfo.SystemData);
+            DormakabaSystemData systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(m_deviceInfo.Attributes);
 
             CustomFieldData urleFieldSet = GetOrCreateCustomFieldData(typeof(User));
 

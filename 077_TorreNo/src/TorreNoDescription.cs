@@ -120,7 +120,7 @@ namespace TorreNo
         public object RetrieveAttributesForDefaultEditor(DeviceInfo context)
         {
             // Retrieve the current data
-            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.SerializedAttributes) ?? DormakabaSystemData.Default();
+            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? DormakabaSystemData.Default();
 
             // Guarantee the selected values are set to one of the available options
             systemData.Timezone.EnumValueEnsure(nameof(DormakabaDeviceData.Timezone), systemData.TableSchemas);
@@ -159,7 +159,7 @@ namespace TorreNo
 
             // Only the timezone part is replaced. Connection, stream and gateway lists already
             // stored by RefreshDevice are kept.
-            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.SerializedAttributes) ?? DormakabaSystemData.Default();
+            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? DormakabaSystemData.Default();
 
             systemData.SetTimezone(data);
 
@@ -277,7 +277,7 @@ namespace TorreNo
         {
             // Unlike the editor path, refresh requires existing system data and does not fall back
             // to defaults.
-            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(deviceInfo.SerializedAttributes);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(deviceInfo.Attributes);
             if (systemData is null) { throw new Exception($"There is no {nameof(DormakabaSystemData)}"); }
 
             // The request manager is looked up by device, so a refresh uses the same manager as
@@ -335,7 +335,7 @@ namespace TorreNo
 
             // Attributes are written only after every lookup above has succeeded, and
             // DormakabaGatewayInfo is passed so the serializer can handle the gateway values.
-            deviceInfo.SerializedAttributes = IntegrationSerializeHelper.SerializeItem(systemData, typeof(DormakabaGatewayInfo));
+            deviceInfo.Attributes = IntegrationSerializeHelper.SerializeItem(systemData, typeof(DormakabaGatewayInfo));
         }
 
         public int InvokeControllerAction(DeviceInfo device, IntegratedDeviceControllerAction action)

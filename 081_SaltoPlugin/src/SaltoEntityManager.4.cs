@@ -9,6 +9,7 @@ using IXLAVO.ORM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace SaltoPlugin
 {

@@ -10,6 +10,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Util;
+using IXLAVO.Integration.Util;
 
 namespace SaltoPlugin
 {
@@ -35,7 +36,7 @@ namespace SaltoPlugin
         {
             HostInterface = hostInterface;
             // Make sure we have the minimum required version.
-            hostInterface.RequireMinimumVerisonCheck(REQUIRED_VERSION_NUMBER, true); 
+            Licensing.EnsureVersionLicensed(hostInterface, REQUIRED_VERSION_NUMBER, true); 
         }
 
         public void Unload()
@@ -104,7 +105,7 @@ namespace SaltoPlugin
 
         public void BeginPersistedConnection(DeviceInfo device)
         {
-            HostInterface.RequireMinimumVerisonCheck(REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
             HostInterface.AssertSoftwareFeatureEnabled(device, FEATURE_NUMBER, "Salto ");
 
             lock (SaltoInstancesLock)
@@ -113,7 +114,7 @@ namespace SaltoPlugin
                 // AssignDeviceIntegritiAPI, not from the device argument, so that call must come
                 // first. An existing entry for the same device ID is overwritten without being
                 // shut down here.
-                DeviceIdToSaltoInstance[device.DeviceID] = new SaltoInstance(_DeviceInfo, _IntegritiAPI);
+                DeviceIdToSaltoInstance[device.ID] = new SaltoInstance(_DeviceInfo, _IntegritiAPI);
             }
             // A due time of 0 runs ConnectionCallback at once on a pool thread, so the new
             // instance starts without waiting for the next 10 second tick.
@@ -135,7 +136,7 @@ namespace SaltoPlugin
                 // the instance up again. Shutdown is then called outside the lock.
                 saltoInstance.Shutdown();
                 HostInterface.LogWarning(new LogMessage("Stopping connection as it was disconnected", new List<DeviceInfo>(), EventCategory.Plugin));
-                HostInterface.ServerEvent(deviceId, DeviceState.Offline, "Connection disconnected from Host");
+                HostInterface.NotifyState(deviceId, DeviceState.Offline, "Connection disconnected from Host");
             }
 
             // With no devices left the timer is parked. The next BeginPersistedConnection restarts
@@ -185,7 +186,7 @@ namespace SaltoPlugin
                             // The replacement has Started false, so the block below starts it in
                             // this same pass rather than on the next tick.
                             saltoInstance = new SaltoInstance(saltoInstance.Device, saltoInstance.IntegritiApi);
-                            DeviceIdToSaltoInstance[saltoInstance.Device.DeviceID] = saltoInstance;
+                            DeviceIdToSaltoInstance[saltoInstance.Device.ID] = saltoInstance;
                         }
                     }
 
@@ -195,7 +196,7 @@ namespace SaltoPlugin
                         // reported as Unknown on every tick until a license appears.
                         if (licenseCount == 0)
                         {
-                            HostInterface.ServerEvent(saltoInstance.Device.DeviceID, DeviceState.Unknown, "Connecting to Salto");
+                            HostInterface.NotifyState(saltoInstance.Device.ID, DeviceState.Unknown, "Connecting to Salto");
                         }
                         else
                         {
@@ -250,7 +251,7 @@ namespace SaltoPlugin
 
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandID, string serialisedCommandData)
         {
-            HostInterface.RequireMinimumVerisonCheck(REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
             // Resync is let through even when its data does not deserialize. Only other command
             // IDs require valid data.
@@ -261,7 +262,7 @@ namespace SaltoPlugin
             {
                 // Resync needs a running persisted connection for this device. A device without
                 // one is rejected with an exception.
-                if(!DeviceIdToSaltoInstance.TryGetValue(deviceInfo.DeviceID, out var saltoInstance))
+                if(!DeviceIdToSaltoInstance.TryGetValue(deviceInfo.ID, out var saltoInstance))
                     throw new Exception("UnprocessableEntity");
 
                 return ResyncEntities(deviceInfo, saltoInstance);
@@ -373,7 +374,7 @@ namespace SaltoPlugin
                     finalMessage += string.Format("|EventManager Status: {0}", string.IsNullOrWhiteSpace(_MessageEventManager) ? _StateEventManager.ToString() : _MessageEventManager);
                 }
 
-                SaltoPluginDescription.HostInterface.ServerEvent(_DeviceId, _State, finalMessage);
+                SaltoPluginDescription.HostInterface.NotifyState(_DeviceId, _State, finalMessage);
             }
         }
 
@@ -457,7 +458,7 @@ namespace SaltoPlugin
                 this.Device = device;
 
                 // Setup Connection status container
-                this.Status = new ConnectionStatus(this.Device.DeviceID);
+                this.Status = new ConnectionStatus(this.Device.ID);
                 
                 IntegritiApi = api;
             }
@@ -467,7 +468,7 @@ namespace SaltoPlugin
                 // Set before the try so a failed attempt is not retried on this instance.
                 // ConnectionCallback sees Started with a null connection and rebuilds it.
                 Started = true;
-                HostInterface.ServerEvent(Device.DeviceID, DeviceState.Connecting, "Connecting to Salto");
+                HostInterface.NotifyState(Device.ID, DeviceState.Connecting, "Connecting to Salto");
 
                 try
                 {
@@ -497,7 +498,7 @@ namespace SaltoPlugin
                     {
                         if (EntityManager == null)
                         {
-                            EntityManager = SaltoEntityManager.Create(Device.DeviceID, deviceData, IntegritiApi, HostInterface, Status, Connection, doorCount);
+                            EntityManager = SaltoEntityManager.Create(Device.ID, deviceData, IntegritiApi, HostInterface, Status, Connection, doorCount);
                         }
                         if (!EntityManager.IsEnabled)
                         {
@@ -509,7 +510,7 @@ namespace SaltoPlugin
                     {
                         if (EventManager == null)
                         {
-                            EventManager = SaltoEventManager.Create(Device.DeviceID, deviceData, IntegritiApi, HostInterface, Status, Connection);
+                            EventManager = SaltoEventManager.Create(Device.ID, deviceData, IntegritiApi, HostInterface, Status, Connection);
                         }
                         if (!EventManager.IsEnabled)
                         {

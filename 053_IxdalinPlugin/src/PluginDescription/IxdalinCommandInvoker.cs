@@ -23,7 +23,7 @@ namespace IxdalinPlugin.PluginDescription
             // A VirtualChild carries its own connection data; any other device uses its parent's
             // (the recorder's) property data for the connection.
             var actualDeviceInfo = deviceInfo.DeviceType == DeviceType.VirtualChild ? deviceInfo : deviceInfo.ParentDevice;
-            IxdalinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(actualDeviceInfo.PropertyData);
+            IxdalinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(actualDeviceInfo.Attributes);
             LoggingOracle loggingOracle = new LoggingOracle(IxdalinPlugin.ModuleName, IxdalinPlugin.SubModuleName, IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(recorderData).RecorderName);
             // Each case casts commandData with "as", so the data type must match commandType or
             // the log line below fails on null.
@@ -31,21 +31,21 @@ namespace IxdalinPlugin.PluginDescription
             {
                 case IxdalinCommandType.PtzPreset:
                     IxdalinPtzCommandData ptzData = commandData as IxdalinPtzCommandData;
-                    loggingOracle.WriteLog(LogLevel.Info, "Invoke " + commandType.ToString() + " on " + deviceInfo.FullId + ": " + string.Format("Moving Camera to Preset Position: {0}", ptzData.PredefinedPosition));
+                    loggingOracle.WriteToLog(LogLevel.Info, "Invoke " + commandType.ToString() + " on " + deviceInfo.ID + ": " + string.Format("Moving Camera to Preset Position: {0}", ptzData.PredefinedPosition));
                     // The command runs synchronously inside ExecuteCommand; true is returned only
                     // after the SDK call returns without throwing.
                     ExecuteCommand(loggingOracle, actualDeviceInfo, remoteServerApi =>
                     {
                         // The preset is resolved against the invoked device's own instance id, not
                         // the connection device, so a camera child moves its own dome.
-                        var instanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(deviceInfo.PropertyData as string);
+                        var instanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(deviceInfo.Attributes as string);
                         var camera = remoteServerApi.DomeCameraManager.GetDomeCameraById(instanceId.DeviceId);
                         remoteServerApi.DomeCameraManager.MoveToPredefinedPosition(camera, ptzData.PredefinedPosition);
                     });
                     return true;
                 case IxdalinCommandType.VirtualInput:
                     IxdalinControlVirtualInputCommandData virtualInputData = commandData as IxdalinControlVirtualInputCommandData;
-                    loggingOracle.WriteLog(LogLevel.Info, "Invoke " + commandType.ToString() + " on " + deviceInfo.FullId + ": " + "Setting Virtual Output '" + virtualInputData.VirtualInputName + "' to state: " + (virtualInputData.IsHigh ? "High" : "Low"));
+                    loggingOracle.WriteToLog(LogLevel.Info, "Invoke " + commandType.ToString() + " on " + deviceInfo.ID + ": " + "Setting Virtual Output '" + virtualInputData.VirtualInputName + "' to state: " + (virtualInputData.IsHigh ? "High" : "Low"));
                     ExecuteCommand(loggingOracle, actualDeviceInfo, remoteServerApi =>
                     {
                         // Virtual inputs and relays are looked up by name, so the configured name
@@ -63,7 +63,7 @@ namespace IxdalinPlugin.PluginDescription
                     return true;
                 case IxdalinCommandType.ControlRelay:
                     IxdalinControlRelayCommandData relayData = commandData as IxdalinControlRelayCommandData;
-                    loggingOracle.WriteLog(LogLevel.Info, "Invoke " + commandType.ToString() + " on " + deviceInfo.FullId + ": " + "Setting Relay '" + relayData.RelayName + "' to state: " + (relayData.IsOpen ? "Open" : "Closed"));
+                    loggingOracle.WriteToLog(LogLevel.Info, "Invoke " + commandType.ToString() + " on " + deviceInfo.ID + ": " + "Setting Relay '" + relayData.RelayName + "' to state: " + (relayData.IsOpen ? "Open" : "Closed"));
                     ExecuteCommand(loggingOracle, actualDeviceInfo, remoteServerApi =>
                     {
                         var relay = remoteServerApi.RelayManager.GetRelayByName(relayData.RelayName);
@@ -96,23 +96,23 @@ namespace IxdalinPlugin.PluginDescription
         {
             // Reuses a persisted connection only when it exists and holds a live remote server;
             // otherwise a new RemoteServerApi is built for this one command.
-            if (IxdalinPersistedConnection.s_activePersistedConnections.TryGetValue(deviceInfo.FullId, out IxdalinPersistedConnection.IxdalinConnectionDetails existingConnection))
+            if (IxdalinPersistedConnection.s_activePersistedConnections.TryGetValue(deviceInfo.ID, out IxdalinPersistedConnection.IxdalinConnectionDetails existingConnection))
             {
                 if (existingConnection.IxdalinRemoteServer != null)
                 {
-                    loggingOracle.WriteLog(LogLevel.Debug, "Invoke Command on " + deviceInfo.FullId + ", Using existing Connection");
+                    loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command on " + deviceInfo.ID + ", Using existing Connection");
                     commandToExecute(existingConnection.IxdalinRemoteServer);
-                    loggingOracle.WriteLog(LogLevel.Debug, "Invoke Command for " + deviceInfo.FullId + ", after event fired");
+                    loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command for " + deviceInfo.ID + ", after event fired");
                     return;
                 }
             }
-            RecorderConnectionDetails desiredConn = IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.PropertyData));
+            RecorderConnectionDetails desiredConn = IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes));
             // The port comes from the persisted entry, so this path relies on TryGetValue having
             // found an entry even though its server was null.
             var remoteServerApi = new Ixdalin.Vms.SDK.RemoteServerApi(string.Format("{0}:{1}", desiredConn.IpAddress, existingConnection.ConnectionDetails.RecorderPort), desiredConn.Username, desiredConn.Password);
-            loggingOracle.WriteLog(LogLevel.Debug, "Invoke Command on " + deviceInfo.FullId + ", Using new Connection");
+            loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command on " + deviceInfo.ID + ", Using new Connection");
             commandToExecute(remoteServerApi);
-            loggingOracle.WriteLog(LogLevel.Debug, "Invoke Command for " + deviceInfo.FullId + ", after event fired");
+            loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command for " + deviceInfo.ID + ", after event fired");
         }
     }
 }

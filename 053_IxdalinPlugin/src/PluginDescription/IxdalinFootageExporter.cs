@@ -30,10 +30,10 @@ namespace IxdalinPlugin.PluginDescription
             // immediately.
             if (request.ExportCommand != ExportCommand.ExportVideo)
             {
-                throw new Exception($"Ixdalin Footage Exporter Received the wrong type of Footage Export Request:{request.ExportCommand}, Extra Display:{request.CameraDeviceInfo.FullId}");
+                throw new Exception($"Ixdalin Footage Exporter Received the wrong type of Footage Export Request:{request.ExportCommand}, Extra Display:{request.CameraDeviceInfo.ID}");
             }
-            var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(request.CameraDeviceInfo.ParentDevice.PropertyData);
-            var desiredCameraInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>((string)request.CameraDeviceInfo.PropertyData);
+            var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(request.CameraDeviceInfo.ParentDevice.Attributes);
+            var desiredCameraInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>((string)request.CameraDeviceInfo.Attributes);
             if (loggingOracle == null)
             {
                 loggingOracle = new LoggingOracle(IxdalinPlugin.ModuleName, IxdalinPlugin.SubModuleName, IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(recorderData).RecorderName);
@@ -95,7 +95,7 @@ namespace IxdalinPlugin.PluginDescription
                     exporter.Cancel();
                     throw new TimeoutException();
                 }
-                throw new ArgumentException(string.Format("Footage Export camera's device info is not a camera? deviceInfo: {0}", request.CameraDeviceInfo.FullId));
+                throw new ArgumentException(string.Format("Footage Export camera's device info is not a camera? deviceInfo: {0}", request.CameraDeviceInfo.ID));
             }
             finally
             {
@@ -124,7 +124,7 @@ namespace IxdalinPlugin.PluginDescription
             }
             else
             {
-                loggingOracle.WriteLog(LogLevel.Warning, "FootageRequest FullId: " + exportRequest.CameraDeviceInfo.FullId + " More than one file found for exported Video! Taking the biggest one!");
+                loggingOracle.WriteToLog(LogLevel.Warning, "FootageRequest FullId: " + exportRequest.CameraDeviceInfo.ID + " More than one file found for exported Video! Taking the biggest one!");
                 fileToReturn = allFilesInFolder.OrderByDescending((string f) => new FileInfo(f).Length).First();
             }
             ExportCCTVFootageResult result = new ExportCCTVFootageResult();
@@ -154,7 +154,7 @@ namespace IxdalinPlugin.PluginDescription
             }
             catch (IOException e)
             {
-                loggingOracle.WriteLog(LogLevel.Warning, "FootageRequest FullId: " + exportRequest.CameraDeviceInfo.FullId + " Is still locked.", e);
+                loggingOracle.WriteToLog(LogLevel.Warning, "FootageRequest FullId: " + exportRequest.CameraDeviceInfo.ID + " Is still locked.", e);
             }
         }
     }

@@ -320,7 +320,7 @@ namespace IxdalinPlugin.PluginDescription
             }
             catch (Exception e)
             {
-                connectionDetails.LoggingOracle.LogError("Failed to remove handler for " + connectionDetails.Device.Name, e);
+                connectionDetails.LoggingOracle.WriteExceptionToLog("Failed to remove handler for " + connectionDetails.Device.Name, e);
             }
 
             // Unregistering is in its own try so a failure removing handlers does not prevent
@@ -344,7 +344,7 @@ namespace IxdalinPlugin.PluginDescription
             }
             catch (Exception e)
             {
-                connectionDetails.LoggingOracle.LogError("Failed to remove receiver for " + connectionDetails.Device.Name, e);
+                connectionDetails.LoggingOracle.WriteExceptionToLog("Failed to remove receiver for " + connectionDetails.Device.Name, e);
             }
 
             connectionDetails.LoggingOracle.LogConnectionClosed(connectionDetails.Device);

@@ -34,7 +34,7 @@ namespace IxdalinPlugin.PluginDescription
             // A live persisted connection for this address is reused because the stored device
             // info may lack the username and password.
             if (IxdalinPersistedConnection.s_activePersistedConnections
-                    .TryGetValue(deviceInfo.Address, out r_bcd) &&
+                    .TryGetValue(deviceInfo.Id, out r_bcd) &&
                 (r_bcd?.RApi != null))
                 rApi = r_bcd.RApi;
             else

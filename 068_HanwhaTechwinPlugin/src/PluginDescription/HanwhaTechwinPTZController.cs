@@ -1,6 +1,7 @@
 using System.Linq;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integration.Util;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace HanwhaTechwinPlugin.PluginDescription
 {

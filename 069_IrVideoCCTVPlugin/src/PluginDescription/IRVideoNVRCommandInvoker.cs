@@ -6,6 +6,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IrVideoCCTVPlugin.IrVideoNvrCore;
 using IXLAVO.Integration.Util.Attributes;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {    

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using IXLAVO.Integriti.Integration.Interface;
 using IrVideoCCTVPlugin.IrVideoNvrCore;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {

@@ -27,7 +27,7 @@ namespace Axis2NPlugin.PluginDescription
             // and the active-connection lookup always use the node.
             var nodeDeviceInfo = deviceInfo.DeviceType() == DeviceType.Node ? deviceInfo : deviceInfo.ParentDeviceInfo();
             var intercomData = nodeDeviceInfo.ConfigurationData<IntercomConnectionDetails>();
-            var deviceData = deviceInfo.ConfigurationData<Axis2NIntercomDetails>();
+            var deviceData = deviceInfo.Attributes<Axis2NIntercomDetails>();
             // Only the device's own intercom details are checked here; the node's connection
             // details are used without a null check.
             if (deviceData == null)

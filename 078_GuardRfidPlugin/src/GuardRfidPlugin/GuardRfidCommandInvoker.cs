@@ -11,7 +11,7 @@ namespace GuardRfidPlugin
         {
             IntegrationContext.Current.SetRegularDebug(23, false);
 
-            var systemData = deviceInfo.DeviceData.DeserializeItem<GuardRfidSystemData>();
+            var systemData = deviceInfo.Attributes.DeserializeItem<GuardRfidSystemData>();
             var loggingOracle = LoggingOracle.CreateDeviceOracle(ConstantText.GuardRfidPluginName, IntegrationContext.Current, systemData.Logging.LogPath);
 
             switch (commandType)

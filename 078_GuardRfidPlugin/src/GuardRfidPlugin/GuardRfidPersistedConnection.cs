@@ -60,10 +60,10 @@ namespace GuardRfidPlugin
 
         private static GuardRfidInstance CreateActivePersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo, IXLAVO.Integriti.Common.IApi integritiApi)
         {
-            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(deviceInfo.SystemData);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(deviceInfo.Attributes);
             if (systemData == null)
             {
-                throw new ArgumentException(nameof(deviceInfo.SystemData), "No valid system data available");
+                throw new ArgumentException(nameof(deviceInfo.Attributes), "No valid system data available");
             }
 
             var ret = new GuardRfidInstance(systemData, integritiApi);
@@ -73,7 +73,7 @@ namespace GuardRfidPlugin
 
             // The indexer throws if the configured credential name is not in the cached lookup, so
             // the instance is never created and never registered.
-            ret.Username = Utils.SetupConnectionReadCreds(integritiApi, deviceInfo.SystemData, integritiApi.CacheLookup.spCredentialTypeGetCachedNamesLookup()[systemData.Credential]);
+            ret.Username = Utils.SetupConnectionReadCreds(integritiApi, deviceInfo.Attributes, integritiApi.CacheLookup.spCredentialTypeGetCachedNamesLookup()[systemData.Credential]);
             return ret;
         }
         public static void BeginPersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)

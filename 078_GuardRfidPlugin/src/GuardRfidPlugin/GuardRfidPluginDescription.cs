@@ -142,7 +142,7 @@ namespace GuardRfidPlugin
                 return null;
             }
 
-            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(context.SerializedAttributes);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(context.Attributes);
             var deviceData = systemData?.CurrentTagAttributes ?? new GuardRfidDeviceData();
             deviceData.AttachDictionary(nameof(deviceData.AnnunciationPageTerminal), _eventTypesDictionary);
 
@@ -160,7 +160,7 @@ namespace GuardRfidPlugin
                 return null;
             }
 
-            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(context.SerializedAttributes) ?? new GuardRfidSystemData();
+            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(context.Attributes) ?? new GuardRfidSystemData();
             systemData.UpdateGuardRfidTagAttributes(attr);
 
             return IntegrationSerializeHelper.SerializeItem(systemData);

@@ -24,7 +24,7 @@ namespace JacquesPlugin.PluginDescription
             DeviceInfo intercomSystem = deviceInfo.Type != (DeviceType)3 ? deviceInfo.Parent : deviceInfo;
             // The serialized system data supplies the connection address and workstation mappings
             // used by every SDK call below.
-            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomSystem.Data);
+            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomSystem.Attributes);
             LoggingOracle logger = JacquesSDKManager.LogInstance(NameHelper.PluginName, string.Empty, systemData.Name);
             // This stays false unless the delegate passed to ExecuteSDKCommand runs and reports
             // success. Connection failures throw instead of returning false.
@@ -42,8 +42,8 @@ namespace JacquesPlugin.PluginDescription
                     // A Direction of 0 makes the entered destination the caller and this station
                     // the callee. Any other value reverses them. Destination becomes Source and
                     // vice versa, so swapping these two lines changes who rings whom.
-                    createCallCommandData.Source = createCallCommand.Direction == 0 ? createCallCommand.Destination : deviceInfo.Address as string;
-                    createCallCommandData.Destination = createCallCommand.Direction == 0 ? deviceInfo.Address as string : createCallCommand.Destination;
+                    createCallCommandData.Source = createCallCommand.Direction == 0 ? createCallCommand.Destination : deviceInfo.Id as string;
+                    createCallCommandData.Destination = createCallCommand.Direction == 0 ? deviceInfo.Id as string : createCallCommand.Destination;
 
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + createCallCommandData.Source + StringTable.ReadString(3181) + createCallCommandData.Destination);
 
@@ -62,7 +62,7 @@ namespace JacquesPlugin.PluginDescription
 
                     JacquesCallCommandData commandData2 = new JacquesCallCommandData();
                     commandData2.CommandType = GetCallCommandType(commandType);
-                    commandData2.Source = deviceInfo.Address as string;
+                    commandData2.Source = deviceInfo.Id as string;
                     // Only a forward command carries a destination. Answer, end and hold leave it
                     // null, so ControlCall works from the source and reference call id alone.
                     commandData2.Destination = concreteCommand is JacquesForwardCallCommandData forwardCommandData ? forwardCommandData.ForwardDestinationId : null;
@@ -110,7 +110,7 @@ namespace JacquesPlugin.PluginDescription
                     // destination. The same order is used when announcements add or remove group
                     // members.
                     groupCommandData.Source = groupCommand.GroupId;
-                    groupCommandData.Destination = deviceInfo.Address as string;
+                    groupCommandData.Destination = deviceInfo.Id as string;
 
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + groupCommandData.Source + StringTable.ReadString(3181) + groupCommandData.Destination);
 
@@ -124,7 +124,7 @@ namespace JacquesPlugin.PluginDescription
                     JacquesCallCommandData makeGroupCallCommandData = new JacquesCallCommandData();
                     makeGroupCallCommandData.CallType = GetCallType(commandType);
                     makeGroupCallCommandData.CommandType = GetCallCommandType(commandType);
-                    makeGroupCallCommandData.Source = deviceInfo.Address as string;
+                    makeGroupCallCommandData.Source = deviceInfo.Id as string;
 
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + makeGroupCallCommandData.Source);
 
@@ -142,7 +142,7 @@ namespace JacquesPlugin.PluginDescription
                         // Convert.ToInt32 turns the flag into 1 or 0, so true is sent as "1" and
                         // false as "0". The same encoding is used for door, isolation and
                         // remote-system commands.
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7679), deviceInfo.Address), Convert.ToInt32(pttCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7679), deviceInfo.Id), Convert.ToInt32(pttCommand.Value).ToString());
                     });
                     break;
 
@@ -151,7 +151,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3373) + (controlDoorCommand.Value ? StringTable.ReadString(3419) : StringTable.ReadString(3404)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7726), deviceInfo.Address), Convert.ToInt32(controlDoorCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7726), deviceInfo.Id), Convert.ToInt32(controlDoorCommand.Value).ToString());
                     });
                     break;
 
@@ -163,7 +163,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3440), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7785), deviceInfo.Address), string.Format(StringTable.ReadString(7856), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7785), deviceInfo.Id), string.Format(StringTable.ReadString(7856), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
                     });
                     break;
 
@@ -174,7 +174,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3509), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7871), deviceInfo.Address), string.Format(StringTable.ReadString(7856), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7871), deviceInfo.Id), string.Format(StringTable.ReadString(7856), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
                     });
                     break;
 
@@ -183,7 +183,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3584), setCallVolCommand.Volume));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7922), deviceInfo.Address), setCallVolCommand.Volume.ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7922), deviceInfo.Id), setCallVolCommand.Volume.ToString());
                     });
                     break;
 
@@ -192,7 +192,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3609), setAudioGainCommand.Gain));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7975), deviceInfo.Address), setAudioGainCommand.Gain.ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7975), deviceInfo.Id), setAudioGainCommand.Gain.ToString());
                     });
                     break;
 
@@ -201,7 +201,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3630), setAudioChannelCommand.Channel));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8014), deviceInfo.Address), setAudioChannelCommand.Channel.ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8014), deviceInfo.Id), setAudioChannelCommand.Channel.ToString());
                     });
                     break;
 
@@ -210,7 +210,7 @@ namespace JacquesPlugin.PluginDescription
                     logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3657) + (isolateIntercomCommand.Value ? StringTable.ReadString(3719) : StringTable.ReadString(3694)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8059), deviceInfo.Address), Convert.ToInt32(isolateIntercomCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8059), deviceInfo.Id), Convert.ToInt32(isolateIntercomCommand.Value).ToString());
                     });
                     break;
 
@@ -473,16 +473,16 @@ namespace JacquesPlugin.PluginDescription
             DeviceInfo intercomSystem = deviceInfo.Type == (DeviceType)3 ? deviceInfo : deviceInfo.Parent;
             if (string.IsNullOrEmpty(announcementCommand.Destinations))
             {
-                SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Address as string, string.Empty, true);
+                SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, string.Empty, true);
             }
             else
             {
-                SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Address as string, string.Empty, false);
+                SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, string.Empty, false);
                 // Split does not trim or drop empty entries, so "a, b" sends " b", and a trailing
                 // comma sends an empty zone.
                 foreach (var zone in announcementCommand.Destinations.Split(','))
                 {
-                    SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Address as string, zone, true);
+                    SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, zone, true);
                 }
             }
             JacquesCallCommandData announcementCallData = new JacquesCallCommandData();
@@ -490,8 +490,8 @@ namespace JacquesPlugin.PluginDescription
             announcementCallData.CommandType = GetCallCommandType(commandType);
             // These directions are opposite to the create-call case. IntercomToDestination makes
             // this device the source.
-            announcementCallData.Source = announcementCommand.Direction == CallDirection.IntercomToDestination ? deviceInfo.Address as string : announcementCommand.Destination;
-            announcementCallData.Destination = announcementCommand.Direction == CallDirection.IntercomToDestination ? announcementCommand.Destination : deviceInfo.Address as string;
+            announcementCallData.Source = announcementCommand.Direction == CallDirection.IntercomToDestination ? deviceInfo.Id as string : announcementCommand.Destination;
+            announcementCallData.Destination = announcementCommand.Direction == CallDirection.IntercomToDestination ? announcementCommand.Destination : deviceInfo.Id as string;
 
             logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + announcementCallData.Source + StringTable.ReadString(3181) + announcementCallData.Destination);
             return ControlCall(logger, intercomConnection, intercomSystem, intercomData, announcementCallData);

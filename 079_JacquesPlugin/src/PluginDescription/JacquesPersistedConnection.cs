@@ -154,7 +154,7 @@ namespace JacquesPlugin.PluginDescription
 
         private static JacquesConnectionDetails IntegritiDetailsToConnectionDetails(DeviceInfo intercomDeviceInfo)
         {
-            JacquesIntercomSystemData loginDetails = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomDeviceInfo.ConfigurationData);
+            JacquesIntercomSystemData loginDetails = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomDeviceInfo.Attributes);
 
             JacquesConnectionDetails connectionDetails = new JacquesConnectionDetails()
             {
@@ -216,14 +216,14 @@ namespace JacquesPlugin.PluginDescription
                 return;
             }
 
-            details.LoggingOracle.Log(LogLevel.Debug, StringTable.ReadString(4816) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Debug, StringTable.ReadString(4816) + details.Device.Name + StringTable.ReadString(1937));
             int status = Jccpdll.Jcc_HLI_Start(details.Handle, details.LoginDetails.Port);
             if (status != 0)
             {
                 throw new Exception(string.Format(StringTable.ReadString(4913), Convert.ToString(status)));
             }
 
-            details.LoggingOracle.Log(LogLevel.Debug, StringTable.ReadString(4970) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Debug, StringTable.ReadString(4970) + details.Device.Name + StringTable.ReadString(1937));
             // A non-zero status has already thrown above, so at this point status is always 0 in
             // the message.
             if (!WaitUntilConnected(details.Handle))
@@ -404,14 +404,14 @@ namespace JacquesPlugin.PluginDescription
         {
             details.SiteEventCallback = SiteChangedCallback;
             Jccpdll.Jcc_HLI_SetSiteEvent(details.Handle, details.SiteEventCallback);
-            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4339) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Trace, StringTable.ReadString(4339) + details.Device.Name + StringTable.ReadString(1937));
 
             details.CallNotifyCallback = CallNotifyCallback;
             Jccpdll.Jcc_HLI_SetCallNotify(details.Handle, details.CallNotifyCallback);
 
             details.CallHandlerCallback = CallHandlerCallback;
             Jccpdll.Jcc_HLI_SetCall(details.Handle, details.CallHandlerCallback);
-            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4414) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Trace, StringTable.ReadString(4414) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void BeginStateCallbacks(JacquesConnectionDetails details)
@@ -426,7 +426,7 @@ namespace JacquesPlugin.PluginDescription
 
             details.StateCallback = StateChangeCallback;
             Jccpdll.Jcc_HLI_SetState(details.Handle, details.StateCallback);
-            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4489) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Trace, StringTable.ReadString(4489) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void BeginTagCallbacks(JacquesConnectionDetails details)
@@ -440,7 +440,7 @@ namespace JacquesPlugin.PluginDescription
 
             details.EndpointEventCallback = EndpointEventCallback;
             Jccpdll.Jcc_HLI_SetEndpointEvent(details.Handle, details.EndpointEventCallback);
-            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4568) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Trace, StringTable.ReadString(4568) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void BeginChildCallbacks(JacquesConnectionDetails details)
@@ -453,7 +453,7 @@ namespace JacquesPlugin.PluginDescription
             IntPtr subscription = IntPtr.Zero;
             Jccpdll.Jcc_HLI_Subscribe(details.Handle, StringTable.ReadString(4651), "", ref subscription);
             Jccpdll.Jcc_HLI_Subscribe(details.Handle, StringTable.ReadString(4708), "", ref subscription);
-            details.LoggingOracle.Log(LogLevel.Trace, StringTable.ReadString(4759) + details.Device.Name + StringTable.ReadString(1937));
+            details.LoggingOracle.WriteToLog(LogLevel.Trace, StringTable.ReadString(4759) + details.Device.Name + StringTable.ReadString(1937));
         }
 
         private static void ServerCallback(IntPtr handle, int status)
@@ -747,7 +747,7 @@ namespace JacquesPlugin.PluginDescription
                 // The stream URL is saved as extended data on the child point's tag, replacing
                 // what was saved for that point before.
                 InterfacePluginControlPoint.SaveExtendedData(JacquesPluginDescription.Interface, pointDevice.Tag, IntegrationSerializeHelper.SerializeItem<JacquesVideoDetails>(videoDetails));
-                details.LoggingOracle.Log(LogLevel.Debug, StringTable.ReadString(6643) + streamUrl + StringTable.ReadString(1937));
+                details.LoggingOracle.WriteToLog(LogLevel.Debug, StringTable.ReadString(6643) + streamUrl + StringTable.ReadString(1937));
             }
             catch (Exception ex)
             {

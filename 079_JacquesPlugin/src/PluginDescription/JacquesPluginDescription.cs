@@ -198,11 +198,11 @@ namespace JacquesPlugin.PluginDescription
             {
                 // Empty or unreadable stored attributes fall back to a new default object, so the
                 // default editor always has something to bind.
-                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(context.SerializedDeviceAttributes) ?? new JacquesIntercomSystemData();
+                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(context.Attributes) ?? new JacquesIntercomSystemData();
             }
             if (context.DeviceType == DeviceType.IntercomPoint)
             {
-                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomPointSettings>(context.SerializedDeviceAttributes) ?? new JacquesIntercomPointSettings();
+                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomPointSettings>(context.Attributes) ?? new JacquesIntercomPointSettings();
             }
             return null; //No attributes required
         }
@@ -404,7 +404,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // The workstation name is resolved against the gateway's settings; for a point, the
             // settings come from its parent, which must be the gateway.
-            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>((device.DeviceType == DeviceType.IntercomGateway ? device : device.Parent).SerializedDeviceAttributes);
+            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>((device.DeviceType == DeviceType.IntercomGateway ? device : device.Parent).Attributes);
             return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.RaiseCall, new JacquesCreateCallCommandData() { WorkstationName = JacquesSDKManager.GetWorkstationName(workstationHostName, systemData), CallDirection = CallDirection.DestinationToIntercom });
         }
 

@@ -25,7 +25,7 @@ namespace JacquesPlugin.PluginDescription
 
             List<DeviceInfo> ret = new List<DeviceInfo>();
             
-            JacquesIntercomSystemData attributes = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(parentInfo.SerializedDeviceAttributes);
+            JacquesIntercomSystemData attributes = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(parentInfo.Attributes);
             // Assumes the parent holds gateway attributes; null attributes would throw here,
             // before any handle is created.
             LoggingOracle logger = LoggingOracle.GetDeviceLogger(JacquesPluginDescription.IntegrationName, LoggingOracle.GetDefaultLogger(IRAppCore.GetAppName()), attributes.SerialNumber);
