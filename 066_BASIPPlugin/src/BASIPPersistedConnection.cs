@@ -317,11 +317,11 @@ namespace BASIPPlugin
             // error.
             if (e.Data.StatusCode == StringTable.ReadString(1171))
             {
-                baseStationDetails.LoggingOracle.Log(LogLevel.Info, StringTable.ReadString(2066) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2179));
+                baseStationDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(2066) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2179));
             }
             else
             {
-                baseStationDetails.LoggingOracle.Log(LogLevel.Error, StringTable.ReadString(2329) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2418) + e.Data.StatusCode + StringTable.ReadString(682));
+                baseStationDetails.LoggingOracle.WriteToLog(LogLevel.Error, StringTable.ReadString(2329) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2418) + e.Data.StatusCode + StringTable.ReadString(682));
             }
         }
 
@@ -450,7 +450,7 @@ namespace BASIPPlugin
                     }
                     else
                     {
-                        d.LoggingOracle.LogError(string.Concat(StringTable.ReadString(2557), d.DoorInfo.Name, StringTable.ReadString(2672)), ex);
+                        d.LoggingOracle.WriteExceptionToLog(string.Concat(StringTable.ReadString(2557), d.DoorInfo.Name, StringTable.ReadString(2672)), ex);
                     }
                     Thread.Sleep(TimeSpan.FromSeconds(10));
                 }
@@ -506,7 +506,7 @@ namespace BASIPPlugin
             // for this connection for good, and only one info entry is logged, not one every
             // second.
             persistedConnectionDetails.ProcessingDoorState = false;
-            persistedConnectionDetails.LoggingOracle.Log(LogLevel.Info, StringTable.ReadString(2908) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(2977) + response);
+            persistedConnectionDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(2908) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(2977) + response);
 
             return string.Empty;
         }
@@ -548,7 +548,7 @@ namespace BASIPPlugin
             // After this, GetCallStatus returns empty at once on every later poll of this
             // connection.
             persistedConnectionDetails.ProcessingCallState = false;
-            persistedConnectionDetails.LoggingOracle.Log(LogLevel.Info, StringTable.ReadString(3458) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(3527) + response);
+            persistedConnectionDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(3458) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(3527) + response);
 
             return string.Empty;
         }

@@ -144,7 +144,7 @@ namespace ExacqPlugin.PluginDescription
             // server time zone.
             if (cd.ServerTimeZoneMinutes == -1)
             {
-                cd.LoggingOracle.Log(LogLevel.Warning, "Unable to read the server time zone of " + cd.Device.Name + ".");
+                cd.LoggingOracle.WriteToLog(LogLevel.Warning, "Unable to read the server time zone of " + cd.Device.Name + ".");
             }
 
             if (cd.LoginDetails.EventsEnabled)
@@ -302,7 +302,7 @@ namespace ExacqPlugin.PluginDescription
             }
             catch (Exception e)
             {
-                cd.LoggingOracle.Error("shutting down and restarting device after experiencing an exception when polling " + cd.Device.Name, e);
+                cd.LoggingOracle.WriteExceptionToLog("shutting down and restarting device after experiencing an exception when polling " + cd.Device.Name, e);
                 // This runs on the heartbeat timer's own callback; it closes that timer and moves
                 // the device to the downed set for CheckForReconnections to pick up.
                 LoseConnectionToAvigilon(cd, true);
