@@ -96,14 +96,14 @@ namespace AzureADPlugin
             // callers for any device wait on one another.
             lock (_lock)
             {
-                var deviceData = IntegrationSerializeHelper.DeserializeItem<AzureSystemData>(deviceInfo.SystemData);
+                var deviceData = IntegrationSerializeHelper.DeserializeItem<AzureSystemData>(deviceInfo.Attributes);
                 var loggingOracle = new LoggingOracle(Activator.m_hostInterface, LogFeed.IntegrationEvent, deviceData.DeviceData.SystemId);
 
                 if (s_intSystemInfoCache.TryGetValue(deviceInfo.DeviceId, out var data))
                 {
                     // Comparing by string value means any edit to the stored settings forces a new
                     // connection; identical data keeps the existing one.
-                    if (data.SystemData != deviceInfo.SystemData)
+                    if (data.Attributes != deviceInfo.Attributes)
                     {
                         // Assign the latest data
                         Logger.Log(loggingOracle, $"Assigned latest device data '{deviceInfo}'", (int)LogFeed.IntegrationEvent);

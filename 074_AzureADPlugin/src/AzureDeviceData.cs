@@ -8,6 +8,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Common.Enums;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Util.Translation;
 
 namespace AzureADPlugin
 {
@@ -24,7 +25,7 @@ namespace AzureADPlugin
         [Category("Connection")]
         [Display(GroupName = "/Connection")]
         [DisplayName("Login Account Type")]
-        [DisplayLabel("Select the type of Account used to give the Integration access to the Azure AD Organisation.\n" +
+        [IRDisplayName("Select the type of Account used to give the Integration access to the Azure AD Organisation.\n" +
             "\tA Work, School or Personal Microsoft account (not including accounts native to the Azure AD Tenancy)\n" +
             "\tA Work or School Microsoft account\n" +
             "\tA Personal Microsoft account (accounts used for services like Skype)\n" +
@@ -34,13 +35,13 @@ namespace AzureADPlugin
         [Display(GroupName = "/Connection")]
         [Category("Connection")]
         [DisplayName("Tenant ID")]
-        [DisplayLabel("The ID of the Tenancy this Integration will reference to log in Users. Only used when 'Login Account Type' is set to 'Users From Azure AD Tenant'.")]
+        [IRDisplayName("The ID of the Tenancy this Integration will reference to log in Users. Only used when 'Login Account Type' is set to 'Users From Azure AD Tenant'.")]
         public string TenantID { get; set; }
 
         [Display(GroupName = "/Connection")]
         [Category("Connection")]
         [DisplayName("Application (Client) ID")]
-        [DisplayLabel("The ID of the App Registration that this Integration uses for connecting to Azure.")]
+        [IRDisplayName("The ID of the App Registration that this Integration uses for connecting to Azure.")]
         public string ClientID { get; set; }
 
 
@@ -58,7 +59,7 @@ namespace AzureADPlugin
         [DisplayName("Full Sync Time")]
         [Display(GroupName = "/Import Sync Times")]
         [Category("Import Sync Times")]
-        [DisplayLabel("Select the time of day for full synchronisations to occur. This will add and remove users as well as synchronising changes.")]
+        [IRDisplayName("Select the time of day for full synchronisations to occur. This will add and remove users as well as synchronising changes.")]
         [TimeEditor]
         public DateTime FullSyncFrequency { get; set; }
 
@@ -66,7 +67,7 @@ namespace AzureADPlugin
         /// The type of Full sync frequency.
         /// </summary>
         [Display(GroupName = "/Import Sync Times")]
-        [DisplayLabel("Choose how often a full sync should happen.")]
+        [IRDisplayName("Choose how often a full sync should happen.")]
         [DisplayName("Full Sync Frequency")]
         [Category("Import Sync Times")]
         public SyncFrequency FullSyncFreqType { get; set; }
@@ -85,7 +86,7 @@ namespace AzureADPlugin
         /// <summary>
         /// Time between each Partial Import Sync.
         /// </summary>
-        [DisplayLabel("Select a frequency for partial synchronisations to occur. This will only synchronise changes to existing Users, but will not add new Users or re-synchronise the Navigation Group (if enabled).")]
+        [IRDisplayName("Select a frequency for partial synchronisations to occur. This will only synchronise changes to existing Users, but will not add new Users or re-synchronise the Navigation Group (if enabled).")]
         [TimeEditor(MinimumValueMS = 0, MaximumValueMS = 65535 * 1000, EditMask = "'Every' hh 'hrs' mm 'mins' ss 'secs'")]
         [DisplayName("Partial Sync Frequency")]
         [XmlIgnore]
@@ -100,13 +101,13 @@ namespace AzureADPlugin
 
         [Category("Import Settings")]
         [Display(GroupName = "/Import Settings")]
-        [DisplayLabel("If set, Review will be generated whenever an Import is performed.")]
+        [IRDisplayName("If set, Review will be generated whenever an Import is performed.")]
         [DisplayName("Generate Review On Import")]
         public bool GenerateReviewOnImport { get; set; }
 
         [Category("Import Settings")]
         [Display(GroupName = "/Import Settings")]
-        [DisplayLabel("Select the Groups to which Users must belong to be Imported by the Integration. This list is populated by using 'Refresh Device'.")]
+        [IRDisplayName("Select the Groups to which Users must belong to be Imported by the Integration. This list is populated by using 'Refresh Device'.")]
         [DisplayName("Azure AD Groups")]
         [CheckedCombo(AllowSelectAll = true)]
         public string GroupsToFilterBy { get; set; }

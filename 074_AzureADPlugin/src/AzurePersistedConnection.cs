@@ -59,14 +59,14 @@ namespace AzureADPlugin
 
         private static AzureInstance CreateAzureInstance(DeviceInfo deviceInfo)
         {
-            var deviceData = IntegrationSerializeHelper.DeserializeItem<AzureSystemData>(deviceInfo.SystemData);
+            var deviceData = IntegrationSerializeHelper.DeserializeItem<AzureSystemData>(deviceInfo.Attributes);
 
             var connection = new AzureInstance();
             // Our loggingOracle gives us a simplified comms to log to when talking with the controller, no need to repeat systemId, deviceId, and controllerId with every log
             connection.LoggingOracle = new LoggingOracle(m_baseInterface, LogFeed.IntegrationEvent, deviceData.DeviceData.SystemId);
 
             connection.DeviceData = deviceData.DeviceData;
-            connection.DeviceId = deviceInfo.DeviceId;
+            connection.Id = deviceInfo.DeviceId;
             connection.IntegratedSystem = deviceInfo;
             return connection;
         }
@@ -113,7 +113,7 @@ namespace AzureADPlugin
             using (var tmpApi = azureInstance.IntegritiAPI.CreateSession())
             {
                 // update the import settings, in case the user has edited them
-                var intSystem = tmpApi.GetObject<IntegratedSystem>(azureInstance.DeviceId);
+                var intSystem = tmpApi.GetObject<IntegratedSystem>(azureInstance.Id);
                 // Only the first import settings entry is kept; an empty list leaves
                 // ImportSettings null.
                 azureInstance.ImportSettings = IntegrationSerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(intSystem.Options).FirstOrDefault();
@@ -162,7 +162,7 @@ namespace AzureADPlugin
                 AzureUtility.CleanupConnectionContext(azureInstance.ConnectionContext);
 
             // Also drops the cached request manager, so the next attempt builds a fresh one.
-            AzureConnectionManager.DisposeConnection(azureInstance.DeviceId);
+            AzureConnectionManager.DisposeConnection(azureInstance.Id);
         }
 
         private static void QueuePersistedConnection(AzureInstance azureInstance, bool notify = false)
@@ -177,13 +177,13 @@ namespace AzureADPlugin
             }
 
             // A device that was stopped meanwhile is not put back in the queue.
-            if (!s_activePersistedConnections.ContainsKey(azureInstance.DeviceId)) return;
+            if (!s_activePersistedConnections.ContainsKey(azureInstance.Id)) return;
 
             // Remove and queue it
-            var removed = s_activePersistedConnections.Remove(azureInstance.DeviceId);
+            var removed = s_activePersistedConnections.Remove(azureInstance.Id);
             lock (_lock)
             {
-                s_queuedPersistedConnections[azureInstance.DeviceId] = azureInstance;
+                s_queuedPersistedConnections[azureInstance.Id] = azureInstance;
             }
 
             // And push the starter timer into high gear
@@ -209,8 +209,8 @@ namespace AzureADPlugin
                         {
                             // On success the device moves back to the active map. On failure it
                             // stays queued and is retried on the next tick.
-                            s_queuedPersistedConnections.Remove(persister.DeviceId);
-                            s_activePersistedConnections[persister.DeviceId] = persister;
+                            s_queuedPersistedConnections.Remove(persister.Id);
+                            s_activePersistedConnections[persister.Id] = persister;
 
                             Logger.Log(m_baseInterface, $"Started queued {persister.DeviceData} @ {persister.IntegratedSystem}");
                         }

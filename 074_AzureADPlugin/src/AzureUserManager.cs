@@ -80,7 +80,7 @@ namespace AzureADPlugin
             }
             catch (Exception e)
             {
-                _logOracle.LogError("An error occured when converting the comma separated group GUID value [ " + _deviceData.AllowedGroupGuids + " ] to valid GUIDs.", e);
+                _logOracle.WriteExceptionToLog("An error occured when converting the comma separated group GUID value [ " + _deviceData.AllowedGroupGuids + " ] to valid GUIDs.", e);
                 // Rethrown so a bad group list stops Start rather than running unscoped.
                 throw;
             }
@@ -207,7 +207,7 @@ namespace AzureADPlugin
             catch(Exception e)
             {
                 string type = hasDeltaExpired ? "Delta" : "Directory";
-                _logOracle.LogError("Azure " + type + " Sync: Error Processing Query: ", e);
+                _logOracle.WriteExceptionToLog("Azure " + type + " Sync: Error Processing Query: ", e);
                 var message = "Azure " + type + " Sync: Error Processing Query";
                 // Only a ServiceException wrapped as the inner exception adds a status code; other
                 // errors report the bare message.
@@ -341,7 +341,7 @@ namespace AzureADPlugin
                     }
                     catch (Exception e)
                     {
-                        logOracle.LogError($"An error occured when attempting the map the field [{valueMapping.ColumnMapping.PropertyName}] to a value " +
+                        logOracle.WriteExceptionToLog($"An error occured when attempting the map the field [{valueMapping.ColumnMapping.PropertyName}] to a value " +
                             $"for the user [{user.GivenName ?? "Unknown"} {user.Surname ?? "Unknown"}]. Skipping field and value due to error with expression [{valueMapping.ColumnMapping.ColumnName}]. Insert no values for this field.", e);
                         // Values already assigned before the failure are kept; only a missing list
                         // is replaced with an empty one.

@@ -16,5 +16,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Normal = Message,
         Verbose = Trace,
         Summary = Message,
+        NORMAL = Message,
     }
 }
