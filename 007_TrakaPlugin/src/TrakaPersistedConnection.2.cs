@@ -232,11 +232,11 @@ namespace TrakaPlugin
 				// before the next attempt.
 				StartManagers(instance);
 				started = true;
-				instance.LoggingOracle.LogConnected(instance.Device);
+				instance.LoggingOracle.LogPersistedConnectionConnected(instance.Device);
 			}
 			catch (Exception ex)
 			{
-				instance.LoggingOracle.LogConnectionFailed(instance.Device, ex);
+				instance.LoggingOracle.LogPersistedConnectionFailedToBegin(instance.Device, ex);
 			}
 			return started;
 		}
@@ -273,7 +273,7 @@ namespace TrakaPlugin
 						{
 							s_pendingConnections.Remove(current.Id);
 							s_activePersistedConnections[current.Id] = current;
-							current.LoggingOracle.LogReconnected(current.Device);
+							current.LoggingOracle.LogPersistedConnectionRestored(current.Device);
 						}
 						else
 						{
@@ -336,7 +336,7 @@ namespace TrakaPlugin
 			StopManagers(instance);
 			if (connectionLost)
 			{
-				instance.LoggingOracle.LogConnectionLost(instance.Device);
+				instance.LoggingOracle.LogPersistedConnectionLost(instance.Device);
 			}
 			// Only an active device is queued, so a device already stopped or pending is not put
 			// back.

@@ -146,7 +146,7 @@ namespace TrakaPlugin
                 trakaInstance.UserSyncManager.Start();
             }
 
-            trakaInstance.LoggingOracle.LogConnected(trakaInstance.Device);
+            trakaInstance.LoggingOracle.LogPersistedConnectionConnected(trakaInstance.Device);
             trakaInstance.LoggingOracle.SetDeviceState(trakaInstance.Device.Id, DeviceState.Good, SystemState.GetHealthyState());
             return true;
         }

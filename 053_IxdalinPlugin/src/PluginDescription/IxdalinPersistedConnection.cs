@@ -139,11 +139,11 @@ namespace IxdalinPlugin.PluginDescription
 
                 connectionSuccessful = true;
 
-                connectionDetails.LoggingOracle.LogConnected(connectionDetails.Device);
+                connectionDetails.LoggingOracle.LogPersistedConnectionConnected(connectionDetails.Device);
             }
             catch (Exception e)
             {
-                connectionDetails.LoggingOracle.LogConnectionFailed(connectionDetails.Device, e);
+                connectionDetails.LoggingOracle.LogPersistedConnectionFailedToBegin(connectionDetails.Device, e);
             }
             return connectionSuccessful;
         }
@@ -362,7 +362,7 @@ namespace IxdalinPlugin.PluginDescription
 
             if (showErrorTransition)
             {
-                connectionDetails.LoggingOracle.LogConnectionLost(connectionDetails.Device);
+                connectionDetails.LoggingOracle.LogPersistedConnectionLost(connectionDetails.Device);
             }
 
             // Only connections still in the active table are moved to retry; a connection already
@@ -406,7 +406,7 @@ namespace IxdalinPlugin.PluginDescription
                             s_failedPersistedConnections.Remove(connectionDetails.Id);
                             s_activePersistedConnections[connectionDetails.Id] = connectionDetails;
 
-                            connectionDetails.LoggingOracle.LogReconnected(connectionDetails.Device);
+                            connectionDetails.LoggingOracle.LogPersistedConnectionRestored(connectionDetails.Device);
                         }
                         else
                         {

@@ -110,7 +110,7 @@ namespace ExacqPlugin.PluginDescription
                 // Any failure in the three steps lands here, so the method returns false instead
                 // of throwing and the caller decides whether to move the connection to the downed
                 // set.
-                cd.LoggingOracle.LogConnectionFailed(cd.Device, e);
+                cd.LoggingOracle.LogPersistedConnectionFailedToBegin(cd.Device, e);
             }
 
             return loggedOut;
@@ -225,7 +225,7 @@ namespace ExacqPlugin.PluginDescription
 
             if (connectionLost)
             {
-                cd.LoggingOracle.LogConnectionLost(cd.Device);
+                cd.LoggingOracle.LogPersistedConnectionLost(cd.Device);
             }
 
             // LoseConnectionToAvigilon can be reached both from the first login and from a failed
@@ -272,7 +272,7 @@ namespace ExacqPlugin.PluginDescription
                             s_downedPersistedConnections.Remove(device.Id);
 
                             s_activePersistedConnections[device.Id] = device;
-                            device.LoggingOracle.LogReconnected(device.Device);
+                            device.LoggingOracle.LogPersistedConnectionRestored(device.Device);
                         }
                         else
                         {

@@ -196,11 +196,11 @@ namespace JacquesPlugin.PluginDescription
                 // that is not in the map has its events dropped.
                 s_activeHandleConnections[details.Handle] = details;
                 result = true;
-                details.LoggingOracle.LogConnected(details.Device);
+                details.LoggingOracle.LogPersistedConnectionConnected(details.Device);
             }
             catch (Exception ex)
             {
-                details.LoggingOracle.LogConnectionFailed(details.Device, ex);
+                details.LoggingOracle.LogPersistedConnectionFailedToBegin(details.Device, ex);
             }
 
             return result;
@@ -333,7 +333,7 @@ namespace JacquesPlugin.PluginDescription
         private static void QueueNextSleep(JacquesConnectionDetails connectionDetails, bool connectionLost)
         {
             if (connectionLost)
-                connectionDetails.LoggingOracle.LogConnectionLost(connectionDetails.Device);
+                connectionDetails.LoggingOracle.LogPersistedConnectionLost(connectionDetails.Device);
 
             // Only a connection that is currently active is moved to sleep. A second loss report,
             // or one for a stopped device, does nothing.
@@ -376,7 +376,7 @@ namespace JacquesPlugin.PluginDescription
                         {
                             s_sleepingPersistedConnections.Remove(connection.Id);
                             s_activePersistedConnections[connection.Id] = connection;
-                            connection.LoggingOracle.LogReconnected(connection.Device);
+                            connection.LoggingOracle.LogPersistedConnectionRestored(connection.Device);
                         }
                         else
                         {
