@@ -53,6 +53,7 @@ namespace Security.Tests
             Assert.Equal(Transitions.HeartbeatV2, TransitionHelpers.GetDefaultTransitionForDeviceType(DeviceType.ScanKeylocker));
             Assert.Equal(Transitions.IntegrationEvent, TransitionHelpers.GetDefaultTransitionForDeviceType(DeviceType.Camera));
         }
+
         [Fact]
         public void ViewerLoadsThePluginBesideItsProgramAndSkipsTheOldCopy()
         {
