@@ -17,31 +17,31 @@ namespace TrakaPlugin
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaCardIDContent
     {
-        [IRDisplayName("Card Number")]
+        [IRDescription("Card Number")]
         CardNumber,
-        [IRDisplayName("Full Card Data")]
+        [IRDescription("Full Card Data")]
         FullCardData,
-        [IRDisplayName("Card Data Converted by Card Format")]
+        [IRDescription("Card Data Converted by Card Format")]
         SpecifiedCardFormat
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaUserPinOptions
     {
-        [IRDisplayName("Default (Integrated Device Settings)")]
+        [IRDescription("Default (Integrated Device Settings)")]
         IntegratedDeviceSettings = 0,
-        [IRDisplayName("Synchronise PIN")]
+        [IRDescription("Synchronise PIN")]
         SyncPin,
-        [IRDisplayName("Do Not Synchronise PIN")]
+        [IRDescription("Do Not Synchronise PIN")]
         DoNotSyncPin
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaConnectionType
     {
-        [IRDisplayName("Traka")]
+        [IRDescription("Traka")]
         Traka = 0,
-        [IRDisplayName("MuleSoft")]
+        [IRDescription("MuleSoft")]
         MuleSoft
     }
 }

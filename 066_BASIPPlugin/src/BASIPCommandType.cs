@@ -18,26 +18,26 @@ namespace BASIPPlugin
         /// EndCall and Reboot carry no command data type, so they take no parameters.
         /// </summary>
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [IRDisplayName("Call Intercom")]
+        [IRDescription("Call Intercom")]
         [CommandDataType(typeof(BASIPCallIntercomCommandData))]
         CallIntercom = 1,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [IRDisplayName("End Call")]
+        [IRDescription("End Call")]
         EndCall = 3,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [IRDisplayName("Open Intercom Door")]
+        [IRDescription("Open Intercom Door")]
         [CommandDataType(typeof(BASIPControlIntercomDoorCommandData))]
         ControlIntercomDoor = 4,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [IRDisplayName("Set Speaker Volume")]
+        [IRDescription("Set Speaker Volume")]
         [CommandDataType(typeof(BASIPSetVolumeCommandData))]
         SetVolume = 5,
 
         [CommandSupportedDeviceTypes(DeviceType.Intercom)]
-        [IRDisplayName("Reboot The Panel")]
+        [IRDescription("Reboot The Panel")]
         Reboot = 6
     }
 }

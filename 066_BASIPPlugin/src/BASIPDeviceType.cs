@@ -10,16 +10,16 @@ namespace BASIPPlugin
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum BASIPDeviceType
     {
-        [IRDisplayName("Multi-Apartment Entrance Panel")]
+        [IRDescription("Multi-Apartment Entrance Panel")]
         MultiApartmentPanel = 1,
 
-        [IRDisplayName("Individual Entrance Panel")]
+        [IRDescription("Individual Entrance Panel")]
         IndividualPanel = 2,
 
         /// <summary>
         /// Catch-all for panels that are neither multi-apartment nor individual.
         /// </summary>
-        [IRDisplayName("Other Intercom Type")]
+        [IRDescription("Other Intercom Type")]
         Other = 3,
     }
 }

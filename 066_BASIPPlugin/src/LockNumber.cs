@@ -10,13 +10,13 @@ namespace BASIPPlugin
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum LockNumber
     {
-        [IRDisplayName("Open Both Locks")]
+        [IRDescription("Open Both Locks")]
         BothLocks = 0,
 
-        [IRDisplayName("Open First Lock")]
+        [IRDescription("Open First Lock")]
         FirstLock = 1,
 
-        [IRDisplayName("Open Second Lock")]
+        [IRDescription("Open Second Lock")]
         SecondLock = 2
     }
 }

@@ -196,17 +196,17 @@ namespace TorreNo
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum DormakabaDoorAction
         {
-            [IRDisplayName("Door Open Once")]
+            [IRDescription("Door Open Once")]
             DoorOpenOnce,
-            [IRDisplayName("Door Lock Shutdown Mode")]
+            [IRDescription("Door Lock Shutdown Mode")]
             DoorLockShutdownMode,
-            [IRDisplayName("Door Unlock Mode")]
+            [IRDescription("Door Unlock Mode")]
             DoorUnlockMode,
-            [IRDisplayName("Door Normal Operation Mode")]
+            [IRDescription("Door Normal Operation Mode")]
             DoorNormalOperationMode,
-            [IRDisplayName("Door Unlock With Timeout Mode")]
+            [IRDescription("Door Unlock With Timeout Mode")]
             DoorUnlockWithTimeoutMode,
-            [IRDisplayName("Door Lock Shutdown With Timeout Mode")]
+            [IRDescription("Door Lock Shutdown With Timeout Mode")]
             DoorLockShutdownWithTimeoutMode
         }
 

@@ -12,15 +12,15 @@ namespace TorreNo
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum DormakabaTimeProFunction
     {
-        [IRDisplayName("Standard")]
+        [IRDescription("Standard")]
         Standard,
-        [IRDisplayName("Office")]
+        [IRDescription("Office")]
         Office,
-        [IRDisplayName("Office Individual")]
+        [IRDescription("Office Individual")]
         OfficeIndividual,
-        [IRDisplayName("Office Media")]
+        [IRDescription("Office Media")]
         OfficeMedia,
-        [IRDisplayName("Day/Night")]
+        [IRDescription("Day/Night")]
         DayNight
     }
 }

@@ -8,11 +8,11 @@ namespace TorreNo
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum UserMediaSyncResult
     {
-        [IRDisplayName("All updates to Keyplans and/or Gateways failed")]
+        [IRDescription("All updates to Keyplans and/or Gateways failed")]
         AllFailed,
-        [IRDisplayName("Updates to Gateways failed")]
+        [IRDescription("Updates to Gateways failed")]
         GatewayFailed,
-        [IRDisplayName("Updates to Keyplans failed")]
+        [IRDescription("Updates to Keyplans failed")]
         KeyplanFailed,
         /// <summary>
         /// Only this value has no Label. AllFailed is 0, so a default-initialised result reads as

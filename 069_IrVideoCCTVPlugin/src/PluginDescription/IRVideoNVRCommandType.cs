@@ -20,13 +20,13 @@ namespace IrVideoCCTVPlugin.PluginDescription
         /// <summary>
         /// PTZ Preset
         /// </summary>
-        [IRDisplayName("Send Camera To PTZ Preset"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzCommandData))]
+        [IRDescription("Send Camera To PTZ Preset"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzCommandData))]
         PtzPreset = 1,
 
         /// <summary>
         /// IRVideoNvrPtzTour
         /// </summary>
-        [IRDisplayName("Run PTZ Tour On Camera"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzTourCommandData))]
+        [IRDescription("Run PTZ Tour On Camera"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRPtzTourCommandData))]
         PtzTour = 2,
 
 
@@ -34,33 +34,33 @@ namespace IrVideoCCTVPlugin.PluginDescription
         /// <summary>
         /// ControlOutput
         /// </summary>
-        [IRDisplayName("Control Output"), CommandSupportedDeviceTypes(DeviceType.BRAROZO, DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoControlOutputCommandData))]
+        [IRDescription("Control Output"), CommandSupportedDeviceTypes(DeviceType.BRAROZO, DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoControlOutputCommandData))]
         ControlOutput = 3,
 
 
         /// <summary>
         /// ControlRecording
         /// </summary>
-        [IRDisplayName("Control Recording"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlRecordingCommandData))]
+        [IRDescription("Control Recording"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlRecordingCommandData))]
         ControlRecording = 4,
 
 
         /// <summary>
         /// ControlWhiteLight
         /// </summary>
-        [IRDisplayName("Control White Light"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlWhiteLightCommandData))]
+        [IRDescription("Control White Light"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlWhiteLightCommandData))]
         ControlWhiteLight = 6,
 
         /// <summary>
         /// ControlDayNightMode
         /// </summary>
-        [IRDisplayName("Control Day/Night Mode"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlDayNightModeCommandData))]
+        [IRDescription("Control Day/Night Mode"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlDayNightModeCommandData))]
         ControlDayNightMode = 7,
 
         /// <summary>
         /// ControlAudibleAlarm
         /// </summary>
-        [IRDisplayName("Control Audible Alarm"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlAudibleAlarmCommandData))]
+        [IRDescription("Control Audible Alarm"), CommandSupportedDeviceTypes(DeviceType.IntegritiVideo), CommandDataType(typeof(IRVideoNVRControlAudibleAlarmCommandData))]
         ControlAudibleAlarm = 8
     }
 }

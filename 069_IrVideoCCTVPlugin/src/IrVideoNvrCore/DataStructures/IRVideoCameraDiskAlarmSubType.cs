@@ -12,34 +12,34 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraDiskAlarmSubType
     {
-        [IRDisplayName("Unknown")] Unknown = 0,
+        [IRDescription("Unknown")] Unknown = 0,
 
-        [IRDisplayName("Disk Status Ok")] DiskStatusOk = 1,
+        [IRDescription("Disk Status Ok")] DiskStatusOk = 1,
 
         /// <summary>
         /// Labels are display text only; parsing matches the member name or number.
         /// </summary>
-        [IRDisplayName("Disk Read/Write Exception")]
+        [IRDescription("Disk Read/Write Exception")]
         DiskReadWriteException = 2,
 
-        [IRDisplayName("Network Disk Connection Failed")]
+        [IRDescription("Network Disk Connection Failed")]
         NetworkDiskConnectionFailed = 3,
 
-        [IRDisplayName("Disk Full")] DiskFull = 4,
+        [IRDescription("Disk Full")] DiskFull = 4,
 
-        [IRDisplayName("Disk Does Not Exist")] DiskDoesNotExist = 5,
+        [IRDescription("Disk Does Not Exist")] DiskDoesNotExist = 5,
 
-        [IRDisplayName("Disk Used Space Reached Threshold")]
+        [IRDescription("Disk Used Space Reached Threshold")]
         DiskUsedSpaceReachedThreshold = 6,
 
-        [IRDisplayName("Disk Not Formatted")] DiskNotFormatted = 7,
+        [IRDescription("Disk Not Formatted")] DiskNotFormatted = 7,
 
-        [IRDisplayName("Insufficient Storage")] InsufficientStorage = 8,
+        [IRDescription("Insufficient Storage")] InsufficientStorage = 8,
 
-        [IRDisplayName("Data Version Too Low")] DataVersionTooLow = 9,
+        [IRDescription("Data Version Too Low")] DataVersionTooLow = 9,
 
-        [IRDisplayName("Data Version Too High")] DataVersionTooHigh = 10,
+        [IRDescription("Data Version Too High")] DataVersionTooHigh = 10,
 
-        [IRDisplayName("Data Access Mismatch")] DataAccessMismatch = 11
+        [IRDescription("Data Access Mismatch")] DataAccessMismatch = 11
     }
 }

@@ -12,42 +12,42 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraIntelligentAnalysisAlarmSubType
     {
-        [IRDisplayName("Unknown")] Unknown = 0,
+        [IRDescription("Unknown")] Unknown = 0,
 
-        [IRDisplayName("Trip Wire")] TripWire = 21,
+        [IRDescription("Trip Wire")] TripWire = 21,
 
-        [IRDisplayName("Mobile")] Mobile = 22,
+        [IRDescription("Mobile")] Mobile = 22,
 
-        [IRDisplayName("Occlusion")] Occlusion = 23,
+        [IRDescription("Occlusion")] Occlusion = 23,
 
-        [IRDisplayName("Perimeter Intrusion")] PerimeterIntrusion = 24,
+        [IRDescription("Perimeter Intrusion")] PerimeterIntrusion = 24,
 
-        [IRDisplayName("Double Trip Wire")] DoubleTripWire = 25,
+        [IRDescription("Double Trip Wire")] DoubleTripWire = 25,
 
-        [IRDisplayName("Person Wandering")] PersonWandering = 26,
+        [IRDescription("Person Wandering")] PersonWandering = 26,
 
-        [IRDisplayName("Multi-Person Wandering")]
+        [IRDescription("Multi-Person Wandering")]
         MultiPersonWandering = 27,
 
-        [IRDisplayName("Items Left Behind")] ItemsLeftBehind = 28,
+        [IRDescription("Items Left Behind")] ItemsLeftBehind = 28,
 
-        [IRDisplayName("Items Removed")] ItemsRemoved = 29,
+        [IRDescription("Items Removed")] ItemsRemoved = 29,
 
-        [IRDisplayName("Abnormal Speed")] AbnormalSpeed = 30,
+        [IRDescription("Abnormal Speed")] AbnormalSpeed = 30,
 
-        [IRDisplayName("Retrograde")] Retrograde = 31,
+        [IRDescription("Retrograde")] Retrograde = 31,
 
-        [IRDisplayName("Illegal Parking")] IllegalParking = 32,
+        [IRDescription("Illegal Parking")] IllegalParking = 32,
 
         /// <summary>
         /// The label and the member name differ here, so renaming either changes only text or only
         /// code.
         /// </summary>
-        [IRDisplayName("Camera Displacement")] CameraShift = 33,
+        [IRDescription("Camera Displacement")] CameraShift = 33,
 
-        [IRDisplayName("Video Signal Abnormal")] VideoSignalAbnormal = 34,
+        [IRDescription("Video Signal Abnormal")] VideoSignalAbnormal = 34,
 
-        [IRDisplayName("License Plate Recognition")]
+        [IRDescription("License Plate Recognition")]
         LicensePlateRecognition = 37
     }
 }

@@ -12,16 +12,16 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraMajorAlarmType
     {
-        [IRDisplayName("Unknown")] Unknown = 0,
+        [IRDescription("Unknown")] Unknown = 0,
 
-        [IRDisplayName("Safety")] Safety = 1,
+        [IRDescription("Safety")] Safety = 1,
 
-        [IRDisplayName("Disk")] Disk = 4,
+        [IRDescription("Disk")] Disk = 4,
 
-        [IRDisplayName("Video")] Video = 5,
+        [IRDescription("Video")] Video = 5,
 
-        [IRDisplayName("Intelligent Analysis")] IntelligentAnalysis = 6,
+        [IRDescription("Intelligent Analysis")] IntelligentAnalysis = 6,
 
-        [IRDisplayName("Temperature Detection")] TemperatureDetection = 7
+        [IRDescription("Temperature Detection")] TemperatureDetection = 7
     }
 }

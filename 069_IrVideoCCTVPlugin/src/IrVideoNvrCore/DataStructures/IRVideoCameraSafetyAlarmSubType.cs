@@ -12,20 +12,20 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraSafetyAlarmSubType
     {
-        [IRDisplayName("Unknown")] Unknown = 0,
+        [IRDescription("Unknown")] Unknown = 0,
 
-        [IRDisplayName("Physical Input")] IOAlarm = 1,
+        [IRDescription("Physical Input")] IOAlarm = 1,
 
-        [IRDisplayName("Motion Detection")] MotionDetection = 2,
+        [IRDescription("Motion Detection")] MotionDetection = 2,
 
-        [IRDisplayName("Camera Blocking")] CameraBlocking = 3,
+        [IRDescription("Camera Blocking")] CameraBlocking = 3,
 
-        [IRDisplayName("Video Loss")] VideoLoss = 4,
+        [IRDescription("Video Loss")] VideoLoss = 4,
 
-        [IRDisplayName("Network Disconnection")] NetworkDisconnection = 5,
+        [IRDescription("Network Disconnection")] NetworkDisconnection = 5,
 
-        [IRDisplayName("PIR Analysis")] PIRAnalysis = 9,
+        [IRDescription("PIR Analysis")] PIRAnalysis = 9,
 
-        [IRDisplayName("NVR Physical Input")] NVRChannelIOAlarm = 10
+        [IRDescription("NVR Physical Input")] NVRChannelIOAlarm = 10
     }
 }

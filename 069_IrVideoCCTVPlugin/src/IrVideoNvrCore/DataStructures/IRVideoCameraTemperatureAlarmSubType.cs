@@ -12,32 +12,32 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraTemperatureAlarmSubType
     {
-        [IRDisplayName("Unknown")] Unknown = 0xFFFF,
+        [IRDescription("Unknown")] Unknown = 0xFFFF,
 
-        [IRDisplayName("Temperature Threshold Warning")]
+        [IRDescription("Temperature Threshold Warning")]
         TemperatureThresholdWarning = 0,
 
-        [IRDisplayName("Temperature Threshold")] TemperatureThresholdAlarm = 1,
+        [IRDescription("Temperature Threshold")] TemperatureThresholdAlarm = 1,
 
-        [IRDisplayName("Temperature Difference Warning")]
+        [IRDescription("Temperature Difference Warning")]
         TemperatureDifferenceWarning = 4,
 
-        [IRDisplayName("Temperature Difference")]
+        [IRDescription("Temperature Difference")]
         TemperatureDifferenceAlarm = 5,
 
-        [IRDisplayName("Face High Temperature")] FaceHighTemperature = 6,
+        [IRDescription("Face High Temperature")] FaceHighTemperature = 6,
 
-        [IRDisplayName("Temperature Range")] TemperatureRange = 7,
+        [IRDescription("Temperature Range")] TemperatureRange = 7,
 
-        [IRDisplayName("Face")] Face = 8,
+        [IRDescription("Face")] Face = 8,
 
-        [IRDisplayName("Humanoid")] Humanoid = 9,
+        [IRDescription("Humanoid")] Humanoid = 9,
 
-        [IRDisplayName("Vehicle")] Vehicle = 10,
+        [IRDescription("Vehicle")] Vehicle = 10,
 
-        [IRDisplayName("Face Low Temperature")] FaceLowTemperature = 11,
+        [IRDescription("Face Low Temperature")] FaceLowTemperature = 11,
 
-        [IRDisplayName("Face Normal Temperature")]
+        [IRDescription("Face Normal Temperature")]
         FaceNormalTemperature = 12
     }
 }

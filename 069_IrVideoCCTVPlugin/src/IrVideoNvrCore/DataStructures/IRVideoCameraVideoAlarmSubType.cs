@@ -11,26 +11,26 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraVideoAlarmSubType
     {
-        [IRDisplayName("Unknown")] Unknown = 0,
+        [IRDescription("Unknown")] Unknown = 0,
 
-        [IRDisplayName("Connection Successful")] ConnectionSuccessful = 1,
+        [IRDescription("Connection Successful")] ConnectionSuccessful = 1,
 
-        [IRDisplayName("Username/Password Error")]
+        [IRDescription("Username/Password Error")]
         UsernamePasswordError = 2,
 
-        [IRDisplayName("Insufficient Permissions")]
+        [IRDescription("Insufficient Permissions")]
         InsufficientPermissions = 3,
 
-        [IRDisplayName("Maximum Connections Reached")]
+        [IRDescription("Maximum Connections Reached")]
         MaximumConnectionsReached = 4,
 
-        [IRDisplayName("Maximum Rate Limite Reached")]
+        [IRDescription("Maximum Rate Limite Reached")]
         MaximumRateLimitReached = 5,
 
-        [IRDisplayName("Storage Failure")] StorageFailure = 9,
+        [IRDescription("Storage Failure")] StorageFailure = 9,
 
-        [IRDisplayName("Start Video")] StartVideo = 10,
+        [IRDescription("Start Video")] StartVideo = 10,
 
-        [IRDisplayName("Stop Video")] StopVideo = 11
+        [IRDescription("Stop Video")] StopVideo = 11
     }
 }

@@ -19,12 +19,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Values are recorder codes with gaps, so an unlisted code parses to an undefined member
         /// with no transitions.
         /// </summary>
-        [IRDisplayName("Unknown Alarm")]
+        [IRDescription("Unknown Alarm")]
         [AssociatedTransition(Transitions.CameraUnknownAlarmActivated)]
         [AssociatedTransition(Transitions.CameraUnknownAlarmActivated, true)]
         UnknownAlarm = 0,
 
-        [IRDisplayName("Alarm Input")]
+        [IRDescription("Alarm Input")]
         [AssociatedTransition(Transitions.CameraSensorAlarmActivated)]
         [AssociatedTransition(Transitions.CameraSensorAlarmActivated, true)]
         AlarmInput = 1,
@@ -32,7 +32,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Motion alarms differ by flag: the minor transition without it and the major one with it.
         /// </summary>
-        [IRDisplayName("Motion Alarm")]
+        [IRDescription("Motion Alarm")]
         [AssociatedTransition(Transitions.CameraMotionActivatedMinorAlarmActivated)]
         [AssociatedTransition(Transitions.CameraMotionActivatedMajorAlarmActivated, true)]
         MotionAlarm = 3,
@@ -41,7 +41,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Cover alarms share the base analytics transition with several other types, so the
         /// platform cannot tell them apart by transition alone.
         /// </summary>
-        [IRDisplayName("Cover Alarm")]
+        [IRDescription("Cover Alarm")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         CoverAlarm = 4,
@@ -49,37 +49,37 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Disconnection gives video loss without the flag and connection lost with it.
         /// </summary>
-        [IRDisplayName("Camera Disconnect Alarm")]
+        [IRDescription("Camera Disconnect Alarm")]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated)]
         [AssociatedTransition(Transitions.CameraConnectionLostAlarmActivated, true)]
         CameraDisconnectAlarm = 9,
 
-        [IRDisplayName("Access Illegally Alarm")]
+        [IRDescription("Access Illegally Alarm")]
         [AssociatedTransition(Transitions.CameraUnlawfulAccessAlarmActivated)]
         [AssociatedTransition(Transitions.CameraUnlawfulAccessAlarmActivated, true)]
         AccessIllegallyAlarm = 10,
 
-        [IRDisplayName("Cable Disconnect Alarm")]
+        [IRDescription("Cable Disconnect Alarm")]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated)]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated, true)]
         CableDisconnectAlarm = 11,
 
-        [IRDisplayName("IP Conflict Alarm")]
+        [IRDescription("IP Conflict Alarm")]
         [AssociatedTransition(Transitions.CameraIPAddressConflictAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIPAddressConflictAlarmActivated, true)]
         IPConflictAlarm = 12,
 
-        [IRDisplayName("Disk Alarm")]
+        [IRDescription("Disk Alarm")]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated)]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated, true)]
         DiskAlarm = 13,
 
-        [IRDisplayName("Intelligent Analysis Alarm")]
+        [IRDescription("Intelligent Analysis Alarm")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         IntelligentAnalysisAlarm = 15,
 
-        [IRDisplayName("Intrusion")]
+        [IRDescription("Intrusion")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         Intrusion = 16,
@@ -87,12 +87,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Single and double line alarms map to the same line crossing transition.
         /// </summary>
-        [IRDisplayName("Single Virtual Line")]
+        [IRDescription("Single Virtual Line")]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated, true)]
         SingleVirtualLine = 17,
 
-        [IRDisplayName("Double Virtual Line")]
+        [IRDescription("Double Virtual Line")]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLineCrossingAlarmActivated, true)]
         DoubleVirtualLine = 18,
@@ -100,57 +100,57 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Attribute order here is reversed from most members; the pair is the same either way.
         /// </summary>
-        [IRDisplayName("Loiter")]
+        [IRDescription("Loiter")]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated)]
         Loiter = 19,
 
-        [IRDisplayName("Multi Loiter")]
+        [IRDescription("Multi Loiter")]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLoiteringAlarmActivated, true)]
         MultiLoiter = 20,
 
-        [IRDisplayName("Object Left")]
+        [IRDescription("Object Left")]
         [AssociatedTransition(Transitions.CameraLeftObjectAlarmActivated)]
         [AssociatedTransition(Transitions.CameraLeftObjectAlarmActivated, true)]
         ObjectLeft = 21,
 
-        [IRDisplayName("Object Removed")]
+        [IRDescription("Object Removed")]
         [AssociatedTransition(Transitions.CameraRemovedObjectAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraRemovedObjectAlarmActivated)]
         ObjectRemoved = 22,
 
-        [IRDisplayName("Abnormal Speed")]
+        [IRDescription("Abnormal Speed")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         AbnormalSpeed = 23,
 
-        [IRDisplayName("Converse")]
+        [IRDescription("Converse")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         Converse = 24,
 
-        [IRDisplayName("Illegal Parking")]
+        [IRDescription("Illegal Parking")]
         [AssociatedTransition(Transitions.CameraIllegalParkingAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraIllegalParkingAlarmActivated)]
         IllegalParking = 25,
 
-        [IRDisplayName("Video Signal Abnormal")]
+        [IRDescription("Video Signal Abnormal")]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated)]
         [AssociatedTransition(Transitions.CameraVideoLossAlarmActivated, true)]
         VideoSignalAbnormal = 26,
 
-        [IRDisplayName("Facial Registration Alarm")]
+        [IRDescription("Facial Registration Alarm")]
         [AssociatedTransition(Transitions.CameraPictureTakenAlarmActivated)]
         [AssociatedTransition(Transitions.CameraPictureTakenAlarmActivated, true)]
         FacialRegistrationAlarm = 27,
 
-        [IRDisplayName("Stranger Face Alarm")]
+        [IRDescription("Stranger Face Alarm")]
         [AssociatedTransition(Transitions.CameraStrangerRecognitionActivated)]
         [AssociatedTransition(Transitions.CameraStrangerRecognitionActivated, true)]
         StrangerFaceAlarm = 28,
 
-        [IRDisplayName("Temperature Alarm")]
+        [IRDescription("Temperature Alarm")]
         [AssociatedTransition(Transitions.CameraTemperatureDetectionAlarmActivated)]
         [AssociatedTransition(Transitions.CameraTemperatureDetectionAlarmActivated, true)]
         TemperatureAlarm = 35,
@@ -159,12 +159,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Disk disconnection maps to storage failure like Disk Alarm, while Disk Full maps to the
         /// storage limit transition.
         /// </summary>
-        [IRDisplayName("Disk Disconnection Alarm")]
+        [IRDescription("Disk Disconnection Alarm")]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated)]
         [AssociatedTransition(Transitions.CameraStorageFailureAlarmActivated, true)]
         DiskDisconnectionAlarm = 36,
 
-        [IRDisplayName("Disk Full Alarm")]
+        [IRDescription("Disk Full Alarm")]
         [AssociatedTransition(Transitions.CameraStorageLimitAlarmActivated)]
         [AssociatedTransition(Transitions.CameraStorageLimitAlarmActivated, true)]
         DiskFullAlarm = 37,
@@ -172,12 +172,12 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// Smart motion uses the same minor and major pair as MotionAlarm, listed in reverse order.
         /// </summary>
-        [IRDisplayName("Smart Motion")]
+        [IRDescription("Smart Motion")]
         [AssociatedTransition(Transitions.CameraMotionActivatedMajorAlarmActivated, true)]
         [AssociatedTransition(Transitions.CameraMotionActivatedMinorAlarmActivated)]
         SmartMotion = 79,
 
-        [IRDisplayName("Wrong Way")]
+        [IRDescription("Wrong Way")]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated)]
         [AssociatedTransition(Transitions.CameraIntelligentAnalysisBaseAlarmActivated, true)]
         WrongWay = 80

@@ -12,8 +12,8 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoNVRConnectionState
     {
-        [IRDisplayName("Connection Lost")] ConnectionLost = 0x01,
-        [IRDisplayName("Connection Restored")] ConnectionRestored = 0x02,
+        [IRDescription("Connection Lost")] ConnectionLost = 0x01,
+        [IRDescription("Connection Restored")] ConnectionRestored = 0x02,
     }
 
 }

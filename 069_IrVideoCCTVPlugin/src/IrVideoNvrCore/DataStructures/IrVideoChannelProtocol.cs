@@ -16,10 +16,10 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// Unknown is 0, so a default-initialised value reads as Unknown rather than as a real
         /// protocol.
         /// </summary>
-        [IRDisplayName("Unknown")] Unknown = 0x00,
-        [IRDisplayName("ONVIF")] Onvif = 0x01,
-        [IRDisplayName("IR Video")] IrVideo = 0x02,
-        [IRDisplayName("Local")] Local = 0x03,
-        [IRDisplayName("IR Video SSL")] IrVideoSsl = 0x04
+        [IRDescription("Unknown")] Unknown = 0x00,
+        [IRDescription("ONVIF")] Onvif = 0x01,
+        [IRDescription("IR Video")] IrVideo = 0x02,
+        [IRDescription("Local")] Local = 0x03,
+        [IRDescription("IR Video SSL")] IrVideoSsl = 0x04
     }
 }

@@ -14,17 +14,17 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
         /// <summary>
         /// DeviceNotBound is 0, so an unset status shows as "Device not bound", not as online.
         /// </summary>
-        [IRDisplayName("Device not bound")] DeviceNotBound = 0,
-        [IRDisplayName("Network Connection Failed")] NetworkConnectionFailed = 1,
-        [IRDisplayName("Invalid Username or Password")] InvalidUserNameOrPassword = 2,
-        [IRDisplayName("Access Denied")] AccessDenied = 3,
-        [IRDisplayName("Process Denied")] ProcessDenied = 4,
+        [IRDescription("Device not bound")] DeviceNotBound = 0,
+        [IRDescription("Network Connection Failed")] NetworkConnectionFailed = 1,
+        [IRDescription("Invalid Username or Password")] InvalidUserNameOrPassword = 2,
+        [IRDescription("Access Denied")] AccessDenied = 3,
+        [IRDescription("Process Denied")] ProcessDenied = 4,
         /// <summary>
         /// This is the only member that means the channel is working; every other value is a kind
         /// of failure.
         /// </summary>
-        [IRDisplayName("Device Online")] DeviceOnline = 5,
-        [IRDisplayName("Reached maximum camera connections")] MaxCameraConnectionsReached = 6,
-        [IRDisplayName("Unsupported encoding parameter")] UnsupportedEncodingParameter = 7
+        [IRDescription("Device Online")] DeviceOnline = 5,
+        [IRDescription("Reached maximum camera connections")] MaxCameraConnectionsReached = 6,
+        [IRDescription("Unsupported encoding parameter")] UnsupportedEncodingParameter = 7
     }
 }

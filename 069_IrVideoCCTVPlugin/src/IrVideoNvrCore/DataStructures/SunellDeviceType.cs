@@ -12,27 +12,27 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum SunellDeviceType
     {
-        [IRDisplayName("Network camera")] NetworkCamera = 0x01,
-        [IRDisplayName("Digital video recorder")] DigitalVideoRecorder = 0x02,
-        [IRDisplayName("Digital video server")] DigitalVideoServer = 0x03,
-        [IRDisplayName("IP High speed PTZ")] IPHighSpeedPTZ = 0x04,
-        [IRDisplayName("NVR")] NVR = 0x05,
-        [IRDisplayName("Onvif device")] OnvifDevice = 0x06,
-        [IRDisplayName("Encode device")] EncodeDevice = 0x07,
-        [IRDisplayName("LPR camera")] LPRCamera = 0x08,
-        [IRDisplayName("Fisheye")] Fisheye = 0x09,
+        [IRDescription("Network camera")] NetworkCamera = 0x01,
+        [IRDescription("Digital video recorder")] DigitalVideoRecorder = 0x02,
+        [IRDescription("Digital video server")] DigitalVideoServer = 0x03,
+        [IRDescription("IP High speed PTZ")] IPHighSpeedPTZ = 0x04,
+        [IRDescription("NVR")] NVR = 0x05,
+        [IRDescription("Onvif device")] OnvifDevice = 0x06,
+        [IRDescription("Encode device")] EncodeDevice = 0x07,
+        [IRDescription("LPR camera")] LPRCamera = 0x08,
+        [IRDescription("Fisheye")] Fisheye = 0x09,
         /// <summary>
         /// This shares its label with DigitalVideoRecorder (0x02), so both read the same in the UI
         /// while keeping distinct values.
         /// </summary>
-        [IRDisplayName("Digital video recorder")] DigitalVideoRecorder2 = 0x0A,
-        [IRDisplayName("Panorama camera")] PanoramaCamera = 0x0B,
-        [IRDisplayName("Thermal")] Thermal = 0x0D,
-        [IRDisplayName("Body temperature")] BodyTemperature = 0x0E,
-        [IRDisplayName("Face detection")] FaceDetection = 0x0F,
-        [IRDisplayName("LPR (domestic)")] LPRDomestic = 0x10,
-        [IRDisplayName("Dual light thermal")] DualLightThermal = 0x11,
-        [IRDisplayName("AI multi-object")] AIMultiObject = 0x12
+        [IRDescription("Digital video recorder")] DigitalVideoRecorder2 = 0x0A,
+        [IRDescription("Panorama camera")] PanoramaCamera = 0x0B,
+        [IRDescription("Thermal")] Thermal = 0x0D,
+        [IRDescription("Body temperature")] BodyTemperature = 0x0E,
+        [IRDescription("Face detection")] FaceDetection = 0x0F,
+        [IRDescription("LPR (domestic)")] LPRDomestic = 0x10,
+        [IRDescription("Dual light thermal")] DualLightThermal = 0x11,
+        [IRDescription("AI multi-object")] AIMultiObject = 0x12
 
     }
 }
