@@ -4,6 +4,7 @@ using System.Linq;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integration.Util;
 using PluginServices;
+using IXLAVO.Util.Translation;
 
 namespace ExacqPlugin
 {
@@ -32,9 +33,9 @@ namespace ExacqPlugin
         #region Connection Settings
 
         [Display(GroupName = "Connection/")]
-        [IntegritiCategory("Connection")]
-        [IntegritiDisplayName("Port")]
-        [IntegritiDescription(@"The Port used to connect to the Server. This is 22609 by default.
+        [IRCategory("Connection")]
+        [IRDisplayName("Port")]
+        [IRDescription(@"The Port used to connect to the Server. This is 22609 by default.
 This port should be configured in the Integriti Integration Server and any Integriti Client Machine's firewalls to allow it to be used.")]
         public ushort Port { get; set; }
 
@@ -54,9 +55,9 @@ This port should be configured in the Integriti Integration Server and any Integ
 
 
         [Display(GroupName = "Monitoring/")]
-        [IntegritiCategory("Monitoring")]
-        [IntegritiDisplayName("Monitor Events")]
-        [IntegritiDescription(@"Set to true to enable monitoring of Events from the connected Server.
+        [IRCategory("Monitoring")]
+        [IRDisplayName("Monitor Events")]
+        [IRDescription(@"Set to true to enable monitoring of Events from the connected Server.
 Only Events of types selected in the 'Monitored Events' property will be monitored.
 Events will only be received when 'Maintain Persisted Connection' is selected.")]
         public bool MonitorEvents { get; set; }
@@ -65,9 +66,9 @@ Events will only be received when 'Maintain Persisted Connection' is selected.")
         /// A comma-separated list of EVAPI_ParamType names, in the format the constructor builds.
         /// </summary>
         [Display(GroupName = "Monitoring/")]
-        [IntegritiCategory("Monitoring")]
-        [IntegritiDisplayName("Monitored Events")]
-        [IntegritiDescription(@"Allows the types of events received from the ExacqVision System to be filtered based on event type.
+        [IRCategory("Monitoring")]
+        [IRDisplayName("Monitored Events")]
+        [IRDescription(@"Allows the types of events received from the ExacqVision System to be filtered based on event type.
 Select the event types to be monitored from the dropdown list.")]
         [EnumList(typeof(EVAPI_ParamType))]
         public string MonitoredEvents { get; set; }
@@ -80,37 +81,37 @@ Select the event types to be monitored from the dropdown list.")]
         /// other speeds follow the same rule.
         /// </summary>
         [Display(GroupName = "PTZ Control/")]
-        [IntegritiCategory("PTZ Control")]
-        [IntegritiDisplayName("Pan Speed")]
-        [IntegritiDescription(@"Select the speed of Pan PTZ Operations")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("Pan Speed")]
+        [IRDescription(@"Select the speed of Pan PTZ Operations")]
         [Range(1, int.MaxValue)]
         public int PanSpeed { get; set; }
 
         [Display(GroupName = "PTZ Control/")]
-        [IntegritiCategory("PTZ Control")]
-        [IntegritiDisplayName("Tilt Speed")]
-        [IntegritiDescription(@"Select the speed of Tilt PTZ Operations")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("Tilt Speed")]
+        [IRDescription(@"Select the speed of Tilt PTZ Operations")]
         [Range(1, int.MaxValue)]
         public int TiltSpeed { get; set; }
 
         [Display(GroupName = "PTZ Control/")]
-        [IntegritiCategory("PTZ Control")]
-        [IntegritiDisplayName("Zoom Speed")]
-        [IntegritiDescription(@"Select the speed of Zoom PTZ Operations")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("Zoom Speed")]
+        [IRDescription(@"Select the speed of Zoom PTZ Operations")]
         [Range(1, int.MaxValue)]
         public int ZoomSpeed { get; set; }
 
         [Display(GroupName = "PTZ Control/")]
-        [IntegritiCategory("PTZ Control")]
-        [IntegritiDisplayName("Focus Speed")]
-        [IntegritiDescription(@"Select the speed of Focus PTZ Operations")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("Focus Speed")]
+        [IRDescription(@"Select the speed of Focus PTZ Operations")]
         [Range(1, int.MaxValue)]
         public int FocusSpeed { get; set; }
 
         [Display(GroupName = "PTZ Control/")]
-        [IntegritiCategory("PTZ Control")]
-        [IntegritiDisplayName("Brarozo Speed")]
-        [IntegritiDescription(@"Select the speed of Brarozo PTZ Operations")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("Brarozo Speed")]
+        [IRDescription(@"Select the speed of Brarozo PTZ Operations")]
         [Range(1, int.MaxValue)]
         public int BrarozoSpeed { get; set; }
         #endregion

@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using PluginServices;
+using IXLAVO.Util.Translation;
 
 namespace ExacqPlugin
 {
@@ -19,18 +20,18 @@ namespace ExacqPlugin
 		/// <summary>
 		/// Unsigned, so a preset id can never be negative.
 		/// </summary>
-		[IntegritiCategory("Command Details")]
-		[IntegritiDisplayName("Ptz Value")]
-		[IntegritiDescription("The id of the Ptz Preset to run on the selected camera")]
+		[IRCategory("Command Details")]
+		[IRDisplayName("Ptz Value")]
+		[IRDescription("The id of the Ptz Preset to run on the selected camera")]
 		public uint PTZValue { get; set; }
 
 	}
 		
 	public class ExacqDVRTriggerAlarmCommandData : ExacqBaseCommand
 	{
-		[IntegritiCategory("Command Details")]
-		[IntegritiDisplayName("Trigger Name")]
-		[IntegritiDescription("The name of the Soft Trigger to be triggered")]
+		[IRCategory("Command Details")]
+		[IRDisplayName("Trigger Name")]
+		[IRDescription("The name of the Soft Trigger to be triggered")]
 		public string TriggerName { get; set; }
 		
 	}

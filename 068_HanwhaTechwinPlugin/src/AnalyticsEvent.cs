@@ -6,6 +6,7 @@ using Newtonsoft.Json.Converters;
 using IXLAVO.Integriti.Integration.Interface;
 using PluginSupport;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace HanwhaTechwinPlugin
 {
@@ -22,277 +23,277 @@ namespace HanwhaTechwinPlugin
         /// <summary>
         /// Unknown is value zero, so a default or unset SystemLogType holds Unknown.
         /// </summary>
-        [CommandDisplayName("Unknown")]
+        [IRDescription("Unknown")]
         Unknown,
-        [CommandDisplayName("Power On")]
+        [IRDescription("Power On")]
         PowerOn,
-        [CommandDisplayName("Power Off")]
+        [IRDescription("Power Off")]
         PowerOff,
-        [CommandDisplayName("Power Reboot")]
+        [IRDescription("Power Reboot")]
         PowerReboot,
-        [CommandDisplayName("Configuration Change")]
+        [IRDescription("Configuration Change")]
         ConfigChange,
-        [CommandDisplayName("Backup")]
+        [IRDescription("Backup")]
         Backup,
-        [CommandDisplayName("Firmware Update")]
+        [IRDescription("Firmware Update")]
         FWUpdate,
-        [CommandDisplayName("Factory Reset")]
+        [IRDescription("Factory Reset")]
         FactoryReset,
-        [CommandDisplayName("HDD Full")]
+        [IRDescription("HDD Full")]
         HDDFull,
-        [CommandDisplayName("HDD Fail")]
+        [IRDescription("HDD Fail")]
         HDDFail,
-        [CommandDisplayName("HDD None")]
+        [IRDescription("HDD None")]
         HDDNone,
-        [CommandDisplayName("Fan Error")]
+        [IRDescription("Fan Error")]
         FanError,
-        [CommandDisplayName("SD Format")]
+        [IRDescription("SD Format")]
         SDFormat,
-        [CommandDisplayName("SD Fail")]
+        [IRDescription("SD Fail")]
         SDFail,
-        [CommandDisplayName("SD Full")]
+        [IRDescription("SD Full")]
         SDFull,
-        [CommandDisplayName("SD Insert")]
+        [IRDescription("SD Insert")]
         SDInsert,
-        [CommandDisplayName("SD Remove")]
+        [IRDescription("SD Remove")]
         SDRemove,
-        [CommandDisplayName("Network")]
+        [IRDescription("Network")]
         Network,
-        [CommandDisplayName("Time Change")]
+        [IRDescription("Time Change")]
         TimeChange,
-        [CommandDisplayName("Record")]
+        [IRDescription("Record")]
         Record,
-        [CommandDisplayName("Configuration Backup")]
+        [IRDescription("Configuration Backup")]
         ConfigurationBackup,
-        [CommandDisplayName("Configuration Restore")]
+        [IRDescription("Configuration Restore")]
         ConfigurationRestore,
-        [CommandDisplayName("NAS Format")]
+        [IRDescription("NAS Format")]
         NASFormat,
-        [CommandDisplayName("NAS Fail")]
+        [IRDescription("NAS Fail")]
         NASFail,
-        [CommandDisplayName("NAS Full")]
+        [IRDescription("NAS Full")]
         NASFull,
-        [CommandDisplayName("NAS Connect")]
+        [IRDescription("NAS Connect")]
         NASConnect,
-        [CommandDisplayName("NAS Disconnect")]
+        [IRDescription("NAS Disconnect")]
         NASDisconnect,
-        [CommandDisplayName("Local Setup Start")]
+        [IRDescription("Local Setup Start")]
         LocalSetupStart,
-        [CommandDisplayName("Local Setup End")]
+        [IRDescription("Local Setup End")]
         LocalSetupEnd,
-        [CommandDisplayName("Remote Setup")]
+        [IRDescription("Remote Setup")]
         RemoteSetup,
-        [CommandDisplayName("Playback Start")]
+        [IRDescription("Playback Start")]
         PlaybackStart,
-        [CommandDisplayName("Playback End")]
+        [IRDescription("Playback End")]
         PlaybackEnd,
-        [CommandDisplayName("Codec Error")]
+        [IRDescription("Codec Error")]
         CodecError,
-        [CommandDisplayName("System Upgrade")]
+        [IRDescription("System Upgrade")]
         SystemUpgrade,
         /// <summary>
         /// DiskFull and DiskFail sit alongside HDDFull and HDDFail as separate members. Each keeps
         /// its own value, so they are not aliases of each other.
         /// </summary>
-        [CommandDisplayName("Disk Full")]
+        [IRDescription("Disk Full")]
         DiskFull,
-        [CommandDisplayName("Disk Fail")]
+        [IRDescription("Disk Fail")]
         DiskFail,
-        [CommandDisplayName("Recover From Power Fail")]
+        [IRDescription("Recover From Power Fail")]
         RecoverFromPowerFail,
-        [CommandDisplayName("Backup Start")]
+        [IRDescription("Backup Start")]
         BackupStart,
-        [CommandDisplayName("Backup End")]
+        [IRDescription("Backup End")]
         BackupEnd,
-        [CommandDisplayName("Backup Stop")]
+        [IRDescription("Backup Stop")]
         BackupStop,
-        [CommandDisplayName("Backup Fail")]
+        [IRDescription("Backup Fail")]
         BackupFail,
-        [CommandDisplayName("Backup Overwrite")]
+        [IRDescription("Backup Overwrite")]
         BackupOverwrite,
-        [CommandDisplayName("Internal HDD Erase")]
+        [IRDescription("Internal HDD Erase")]
         InternalHDDErase,
-        [CommandDisplayName("External HDD Erase")]
+        [IRDescription("External HDD Erase")]
         ExternalHDDErase,
-        [CommandDisplayName("USB HDD Erase")]
+        [IRDescription("USB HDD Erase")]
         USBHDDErase,
-        [CommandDisplayName("USB Memory Erase")]
+        [IRDescription("USB Memory Erase")]
         USBMemoryErase,
-        [CommandDisplayName("Stream Corrupt")]
+        [IRDescription("Stream Corrupt")]
         StreamCorrupt,
-        [CommandDisplayName("Manual Record Start")]
+        [IRDescription("Manual Record Start")]
         ManualRecordStart,
-        [CommandDisplayName("Manual Record End")]
+        [IRDescription("Manual Record End")]
         ManualRecordEnd,
-        [CommandDisplayName("Overwrite Decoding")]
+        [IRDescription("Overwrite Decoding")]
         OverwriteDecoding,
-        [CommandDisplayName("Decoder Restart")]
+        [IRDescription("Decoder Restart")]
         DecoderRestart,
-        [CommandDisplayName("HDD Error")]
+        [IRDescription("HDD Error")]
         HDDError,
-        [CommandDisplayName("PTZ Mode In")]
+        [IRDescription("PTZ Mode In")]
         PTZModeIn,
-        [CommandDisplayName("PTZ Mode Out")]
+        [IRDescription("PTZ Mode Out")]
         PTZModeOut,
-        [CommandDisplayName("Recording Error")]
+        [IRDescription("Recording Error")]
         RecordingError,
-        [CommandDisplayName("Network Backup Start")]
+        [IRDescription("Network Backup Start")]
         NetworkBackupStart,
-        [CommandDisplayName("Network Backup End")]
+        [IRDescription("Network Backup End")]
         NetworkBackupEnd,
-        [CommandDisplayName("Network Backup Stop")]
+        [IRDescription("Network Backup Stop")]
         NetworkBackupStop,
-        [CommandDisplayName("Auto-Delete Start")]
+        [IRDescription("Auto-Delete Start")]
         AutoDeleteStart,
-        [CommandDisplayName("Auto-Delete End")]
+        [IRDescription("Auto-Delete End")]
         AutoDeleteEnd,
-        [CommandDisplayName("Password Change")]
+        [IRDescription("Password Change")]
         PasswordChange,
-        [CommandDisplayName("Reboot External HDD")]
+        [IRDescription("Reboot External HDD")]
         RebootExternalHDD,
-        [CommandDisplayName("Frame Fan Fail")]
+        [IRDescription("Frame Fan Fail")]
         FrameFanFail,
-        [CommandDisplayName("Frame Fan Repair")]
+        [IRDescription("Frame Fan Repair")]
         FrameFanRepair,
-        [CommandDisplayName("CPU Fan Fail")]
+        [IRDescription("CPU Fan Fail")]
         CPUFanFail,
-        [CommandDisplayName("CPU Fan Repair")]
+        [IRDescription("CPU Fan Repair")]
         CPUFanRepair,
-        [CommandDisplayName("Left Fan Fail")]
+        [IRDescription("Left Fan Fail")]
         LeftFanFail,
-        [CommandDisplayName("Left Fan Repair")]
+        [IRDescription("Left Fan Repair")]
         LeftFanRepair,
-        [CommandDisplayName("Right Fan Fail")]
+        [IRDescription("Right Fan Fail")]
         RightFanFail,
-        [CommandDisplayName("Right Fan Repair")]
+        [IRDescription("Right Fan Repair")]
         RightFanRepair,
-        [CommandDisplayName("Emergency Reset")]
+        [IRDescription("Emergency Reset")]
         EmergencyReset,
-        [CommandDisplayName("Net Cam Traffic Overflow")]
+        [IRDescription("Net Cam Traffic Overflow")]
         NetCamTrafficOverflow,
-        [CommandDisplayName("Net Cam Traffic Release")]
+        [IRDescription("Net Cam Traffic Release")]
         NetCamTrafficRelease,
-        [CommandDisplayName("Dual SMPS Fail")]
+        [IRDescription("Dual SMPS Fail")]
         DualSMPSFail,
-        [CommandDisplayName("Dual SMPS Repair")]
+        [IRDescription("Dual SMPS Repair")]
         DualSMPSRepair,
-        [CommandDisplayName("iSCSI Attach")]
+        [IRDescription("iSCSI Attach")]
         iSCSIAttach,
-        [CommandDisplayName("iSCSI Detach")]
+        [IRDescription("iSCSI Detach")]
         iSCSIDetach,
-        [CommandDisplayName("iSCSI Connect")]
+        [IRDescription("iSCSI Connect")]
         iSCSIConnect,
-        [CommandDisplayName("iSCSI Disconnect")]
+        [IRDescription("iSCSI Disconnect")]
         iSCSIDisconnect,
-        [CommandDisplayName("Record Frame Drop")]
+        [IRDescription("Record Frame Drop")]
         RecordFrameDrop,
         /// <summary>
         /// The four numbered alarm outputs and the four numbered networks are each a fixed set of
         /// members. A fifth output or network needs a new member, added at the end of the enum.
         /// </summary>
-        [CommandDisplayName("Alarm Out 1")]
+        [IRDescription("Alarm Out 1")]
         AlarmOut1,
-        [CommandDisplayName("Alarm Out 2")]
+        [IRDescription("Alarm Out 2")]
         AlarmOut2,
-        [CommandDisplayName("Alarm Out 3")]
+        [IRDescription("Alarm Out 3")]
         AlarmOut3,
-        [CommandDisplayName("Alarm Out 4")]
+        [IRDescription("Alarm Out 4")]
         AlarmOut4,
-        [CommandDisplayName("Alarm Out Beep")]
+        [IRDescription("Alarm Out Beep")]
         AlarmOutBeep,
-        [CommandDisplayName("Net 1 Connect")]
+        [IRDescription("Net 1 Connect")]
         Net1Connect,
-        [CommandDisplayName("Net 1 Disconnect")]
+        [IRDescription("Net 1 Disconnect")]
         Net1Disconnect,
-        [CommandDisplayName("Net 2 Connect")]
+        [IRDescription("Net 2 Connect")]
         Net2Connect,
-        [CommandDisplayName("Net 2 Disconnect")]
+        [IRDescription("Net 2 Disconnect")]
         Net2Disconnect,
-        [CommandDisplayName("Net 3 Connect")]
+        [IRDescription("Net 3 Connect")]
         Net3Connect,
-        [CommandDisplayName("Net 3 Disconnect")]
+        [IRDescription("Net 3 Disconnect")]
         Net3Disconnect,
-        [CommandDisplayName("Net 4 Connect")]
+        [IRDescription("Net 4 Connect")]
         Net4Connect,
-        [CommandDisplayName("Net 4 Disconnect")]
+        [IRDescription("Net 4 Disconnect")]
         Net4Disconnect,
-        [CommandDisplayName("USB HDD Connect")]
+        [IRDescription("USB HDD Connect")]
         USBHDDConnect,
-        [CommandDisplayName("USB HDD Disconnect")]
+        [IRDescription("USB HDD Disconnect")]
         USBHDDDisconnect,
-        [CommandDisplayName("DSP VA System Start")]
+        [IRDescription("DSP VA System Start")]
         DSPVASystemStart,
-        [CommandDisplayName("DSP VA System Fault")]
+        [IRDescription("DSP VA System Fault")]
         DSPVASystemFault,
-        [CommandDisplayName("DSP VA AMD Load Fail")]
+        [IRDescription("DSP VA AMD Load Fail")]
         DSPVAAMDLoadFail,
-        [CommandDisplayName("DSP VA AMD Start")]
+        [IRDescription("DSP VA AMD Start")]
         DSPVAAMDStart,
-        [CommandDisplayName("DSP VA AMD Reset")]
+        [IRDescription("DSP VA AMD Reset")]
         DSPVAAMDReset,
-        [CommandDisplayName("DSP Display Start")]
+        [IRDescription("DSP Display Start")]
         DSPDisplayStart,
-        [CommandDisplayName("DSP Display Fail")]
+        [IRDescription("DSP Display Fail")]
         DSPDisplayFail,
-        [CommandDisplayName("Battery Fail Recover")]
+        [IRDescription("Battery Fail Recover")]
         BatteryFailRecover,
-        [CommandDisplayName("Net Cam Connect")]
+        [IRDescription("Net Cam Connect")]
         NetCamConnect,
-        [CommandDisplayName("Net Cam Disconnect")]
+        [IRDescription("Net Cam Disconnect")]
         NetCamDisconnect,
-        [CommandDisplayName("Net Profile Replace")]
+        [IRDescription("Net Profile Replace")]
         NetProfileReplace,
-        [CommandDisplayName("Net Profile Restore")]
+        [IRDescription("Net Profile Restore")]
         NetProfileRestore,
-        [CommandDisplayName("Video Loss Record Profile Replace")]
+        [IRDescription("Video Loss Record Profile Replace")]
         VideoLossRecordProfileReplace,
-        [CommandDisplayName("Video Loss Record Profile Restore")]
+        [IRDescription("Video Loss Record Profile Restore")]
         VideoLossRecordProfileRestore,
-        [CommandDisplayName("Record Start")]
+        [IRDescription("Record Start")]
         RecordStart,
-        [CommandDisplayName("Record End")]
+        [IRDescription("Record End")]
         RecordEnd,
-        [CommandDisplayName("RAID Enable")]
+        [IRDescription("RAID Enable")]
         RAIDEnable,
-        [CommandDisplayName("RAID Disable")]
+        [IRDescription("RAID Disable")]
         RAIDDisable,
-        [CommandDisplayName("RAID Setup")]
+        [IRDescription("RAID Setup")]
         RAIDSetup,
-        [CommandDisplayName("RAID Build Start")]
+        [IRDescription("RAID Build Start")]
         RAIDBuildStart,
-        [CommandDisplayName("RAID Build End")]
+        [IRDescription("RAID Build End")]
         RAIDBuildEnd,
-        [CommandDisplayName("RAID Build Cancel")]
+        [IRDescription("RAID Build Cancel")]
         RAIDBuildCancel,
-        [CommandDisplayName("RAID Build Fail")]
+        [IRDescription("RAID Build Fail")]
         RAIDBuildFail,
-        [CommandDisplayName("RAID Degrade")]
+        [IRDescription("RAID Degrade")]
         RAIDDegrade,
-        [CommandDisplayName("RAID Rebuild Start")]
+        [IRDescription("RAID Rebuild Start")]
         RAIDRebuildStart,
-        [CommandDisplayName("RAID Rebuild End")]
+        [IRDescription("RAID Rebuild End")]
         RAIDRebuildEnd,
-        [CommandDisplayName("RAID Rebuild Fail")]
+        [IRDescription("RAID Rebuild Fail")]
         RAIDRebuildFail,
-        [CommandDisplayName("RAID Fail")]
+        [IRDescription("RAID Fail")]
         RAIDFail,
-        [CommandDisplayName("Internall HDD Connect")]
+        [IRDescription("Internall HDD Connect")]
         InternalHDDConnect,
-        [CommandDisplayName("Internal HDD Disconnect")]
+        [IRDescription("Internal HDD Disconnect")]
         InternalHDDDisconnect,
-        [CommandDisplayName("Database Full")]
+        [IRDescription("Database Full")]
         DatabaseFull,
-        [CommandDisplayName("Database Remove")]
+        [IRDescription("Database Remove")]
         DatabaseRemove,
-        [CommandDisplayName("USB WiFi Connect")]
+        [IRDescription("USB WiFi Connect")]
         USBWIFIConnect,
-        [CommandDisplayName("USB WiFi Disconnect")]
+        [IRDescription("USB WiFi Disconnect")]
         USBWIFIDisconnect,
-        [CommandDisplayName("G-Sensor Event")]
+        [IRDescription("G-Sensor Event")]
         GSensorEvent,
-        [CommandDisplayName("GPS Disconnect")]
+        [IRDescription("GPS Disconnect")]
         GPSDisconnect,
-        [CommandDisplayName("Fan Stopped")]
+        [IRDescription("Fan Stopped")]
         FanStopped
     }
 
@@ -310,56 +311,56 @@ namespace HanwhaTechwinPlugin
         /// SystemEventType holds. It maps to General_Fault_Tampered, so an event that is not
         /// recognised still surfaces as a fault-style change instead of being silently dropped.
         /// </summary>
-        [CommandDisplayName("Unknown")]
+        [IRDescription("Unknown")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         Unknown,
-        [CommandDisplayName("Alarm Input")]
+        [IRDescription("Alarm Input")]
         [AssociatedTransition(Transitions.Active)]
         AlarmInput,
-        [CommandDisplayName("Alarm Output")]
+        [IRDescription("Alarm Output")]
         [AssociatedTransition(Transitions.Active)]
         AlarmOutput,
         /// <summary>
         /// AudioOutput maps to Muted, unlike the other two alarm I/O entries, which map to Active.
         /// </summary>
-        [CommandDisplayName("Audio Output")]
+        [IRDescription("Audio Output")]
         [AssociatedTransition(Transitions.Muted)]
         AudioOutput,
-        [CommandDisplayName("POS Keyword Match")]
+        [IRDescription("POS Keyword Match")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         POSKeywordMatch,
-        [CommandDisplayName("CPU Fan Error")]
+        [IRDescription("CPU Fan Error")]
         [AssociatedTransition(Transitions.Fault)]
         CPUFanError,
-        [CommandDisplayName("Frame Fan Error")]
+        [IRDescription("Frame Fan Error")]
         [AssociatedTransition(Transitions.Fault)]
         FrameFanError,
-        [CommandDisplayName("Left Fan Error")]
+        [IRDescription("Left Fan Error")]
         [AssociatedTransition(Transitions.Fault)]
         LeftFanError,
-        [CommandDisplayName("Right Fan Error")]
+        [IRDescription("Right Fan Error")]
         [AssociatedTransition(Transitions.Fault)]
         RightFanError,
-        [CommandDisplayName("Power On")]
+        [IRDescription("Power On")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         PowerOn,
-        [CommandDisplayName("Power Reboot")]
+        [IRDescription("Power Reboot")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         PowerReboot,
         /// <summary>
         /// ConfigChange and ConfigRestore both map to Disarmed. Keep the pair consistent if one of
         /// them is changed.
         /// </summary>
-        [CommandDisplayName("Config Change")]
+        [IRDescription("Config Change")]
         [AssociatedTransition(Transitions.Disarmed)]
         ConfigChange,
-        [CommandDisplayName("Backup")]
+        [IRDescription("Backup")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         Backup,
-        [CommandDisplayName("FW Update")]
+        [IRDescription("FW Update")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         FWUpdate,
-        [CommandDisplayName("Factory Reset")]
+        [IRDescription("Factory Reset")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         FactoryReset,
         /// <summary>
@@ -367,150 +368,150 @@ namespace HanwhaTechwinPlugin
         /// NotReadyFaultTamper, and None to NotReady, so a missing disk is reported less severely
         /// than a failed one.
         /// </summary>
-        [CommandDisplayName("HDD Full")]
+        [IRDescription("HDD Full")]
         [AssociatedTransition(Transitions.NotReadyTamper)]
         HDDFull,
-        [CommandDisplayName("HDD Fail")]
+        [IRDescription("HDD Fail")]
         [AssociatedTransition(Transitions.NotReadyFaultTamper)]
         HDDFail,
-        [CommandDisplayName("HDD None")]
+        [IRDescription("HDD None")]
         [AssociatedTransition(Transitions.NotReady)]
         HDDNone,
         /// <summary>
         /// Recording and RecordFiltering both start recording. RecordingError and RecordFrameDrop
         /// share RecordingVideoError.
         /// </summary>
-        [CommandDisplayName("Recording")]
+        [IRDescription("Recording")]
         [AssociatedTransition(Transitions.Recording_Started)]
         Recording,
-        [CommandDisplayName("Time Change")]
+        [IRDescription("Time Change")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         TimeChange,
-        [CommandDisplayName("Network")]
+        [IRDescription("Network")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         Network,
-        [CommandDisplayName("Internal HDD Erase")]
+        [IRDescription("Internal HDD Erase")]
         [AssociatedTransition(Transitions.NotReady)]
         InternalHDDErase,
         /// <summary>
         /// AdminLogin maps to OtherAccessRestored, the only access-related transition in this list.
         /// </summary>
-        [CommandDisplayName("Admin Login")]
+        [IRDescription("Admin Login")]
         [AssociatedTransition(Transitions.OtherAccessRestored)]
         AdminLogin,
-        [CommandDisplayName("Record Filtering")]
+        [IRDescription("Record Filtering")]
         [AssociatedTransition(Transitions.Recording_Started)]
         RecordFiltering,
-        [CommandDisplayName("Net Cam Traffic Overflow")]
+        [IRDescription("Net Cam Traffic Overflow")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         NetCamTrafficOverFlow,
-        [CommandDisplayName("Recording Error")]
+        [IRDescription("Recording Error")]
         [AssociatedTransition(Transitions.RecordingVideoError)]
         RecordingError,
-        [CommandDisplayName("Overwrite Decoding")]
+        [IRDescription("Overwrite Decoding")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         OverwriteDecoding,
         /// <summary>
         /// EndofFrame maps to Removed, the only member that does.
         /// </summary>
-        [CommandDisplayName("End Of Frame")]
+        [IRDescription("End Of Frame")]
         [AssociatedTransition(Transitions.Removed)]
         EndofFrame,
         /// <summary>
         /// All RAID events map to Opened, whether they report success, progress or failure. A
         /// change here alters what every RAID notification looks like downstream.
         /// </summary>
-        [CommandDisplayName("RAID Enable")]
+        [IRDescription("RAID Enable")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDEnable,
-        [CommandDisplayName("RAID Setup")]
+        [IRDescription("RAID Setup")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDSetup,
-        [CommandDisplayName("RAID Building")]
+        [IRDescription("RAID Building")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDBuilding,
-        [CommandDisplayName("RAID Build Cancel")]
+        [IRDescription("RAID Build Cancel")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDBuildCancel,
-        [CommandDisplayName("RAID Build Fail")]
+        [IRDescription("RAID Build Fail")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDBuildFail,
-        [CommandDisplayName("RAID Degrade")]
+        [IRDescription("RAID Degrade")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDDegrade,
-        [CommandDisplayName("RAID Rebuild")]
+        [IRDescription("RAID Rebuild")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDRebuild,
-        [CommandDisplayName("RAID Fail")]
+        [IRDescription("RAID Fail")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDFail,
-        [CommandDisplayName("RAID Rebuild Fail")]
+        [IRDescription("RAID Rebuild Fail")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDRebuildFail,
-        [CommandDisplayName("iSCSI Disconnect")]
+        [IRDescription("iSCSI Disconnect")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         iSCSIDisconnect,
-        [CommandDisplayName("Being Update")]
+        [IRDescription("Being Update")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         BeingUpdate,
-        [CommandDisplayName("Internal HDD Connect")]
+        [IRDescription("Internal HDD Connect")]
         [AssociatedTransition(Transitions.NotReady)]
         InternalHDDConnect,
         /// <summary>
         /// BatteryFail maps to Resetting, the only member that does.
         /// </summary>
-        [CommandDisplayName("Battery Fail")]
+        [IRDescription("Battery Fail")]
         [AssociatedTransition(Transitions.Resetting)]
         BatteryFail,
-        [CommandDisplayName("Record Frame Drop")]
+        [IRDescription("Record Frame Drop")]
         [AssociatedTransition(Transitions.RecordingVideoError)]
         RecordFrameDrop,
-        [CommandDisplayName("Dual SMPS Fail")]
+        [IRDescription("Dual SMPS Fail")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         DualSMPSFail,
-        [CommandDisplayName("USB HDD Connect")]
+        [IRDescription("USB HDD Connect")]
         [AssociatedTransition(Transitions.Opened)]
         USBHDDConnect,
-        [CommandDisplayName("DSP Display")]
+        [IRDescription("DSP Display")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         DSPDisplay,
-        [CommandDisplayName("DSPVA System")]
+        [IRDescription("DSPVA System")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         DSPVASystem,
-        [CommandDisplayName("AMD Load Fail")]
+        [IRDescription("AMD Load Fail")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         AMDLoadFail,
-        [CommandDisplayName("RAID Device Add")]
+        [IRDescription("RAID Device Add")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDDeviceAdd,
-        [CommandDisplayName("RAID Record Restriction")]
+        [IRDescription("RAID Record Restriction")]
         [AssociatedTransition(Transitions.Opened)]
         RAIDRecordRestriction,
-        [CommandDisplayName("Alarm Reset")]
+        [IRDescription("Alarm Reset")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         AlarmReset,
-        [CommandDisplayName("New FW Available")]
+        [IRDescription("New FW Available")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         NewFWAvailable,
-        [CommandDisplayName("Password Change")]
+        [IRDescription("Password Change")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         PasswordChange,
-        [CommandDisplayName("Config Restore")]
+        [IRDescription("Config Restore")]
         [AssociatedTransition(Transitions.Disarmed)]
         ConfigRestore,
-        [CommandDisplayName("Emergency Trigger")]
+        [IRDescription("Emergency Trigger")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         EmergencyTrigger,
-        [CommandDisplayName("Internal HDD Warmup")]
+        [IRDescription("Internal HDD Warmup")]
         [AssociatedTransition(Transitions.NotReady)]
         InternalHDDWarmup,
-        [CommandDisplayName("G-Sensor Event")]
+        [IRDescription("G-Sensor Event")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         GSensorEvent,
-        [CommandDisplayName("GPS Disconnect")]
+        [IRDescription("GPS Disconnect")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         GPSDisconnect,
-        [CommandDisplayName("WiFi Signal Changed")]
+        [IRDescription("WiFi Signal Changed")]
         [AssociatedTransition(Transitions.General_Fault_Tampered)]
         WiFiSignalChanged
     }

@@ -4,6 +4,7 @@ using IXLAVO.Integration.Util;
 using System.ComponentModel;
 using Newtonsoft.Json;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace HanwhaTechwinPlugin
 {
@@ -36,7 +37,7 @@ namespace HanwhaTechwinPlugin
         /// without any error.
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CheckpointAutoOther)]
-        [CommandDisplayName("Unknown")]
+        [IRDescription("Unknown")]
         Unknown = 0,
         
         /// <summary>
@@ -46,47 +47,47 @@ namespace HanwhaTechwinPlugin
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraFault, true)]
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraClear, false)]
-        [CommandDisplayName("Motion Detection")]
+        [IRDescription("Motion Detection")]
         MotionDetection = 1,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraFaceDetect)]
-        [CommandDisplayName("Face Detection")]
+        [IRDescription("Face Detection")]
         FaceDetection,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraSignalLoss)]
-        [CommandDisplayName("Video Loss")]
+        [IRDescription("Video Loss")]
         VideoLoss,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraTamper)]
-        [CommandDisplayName("Tampering")]
+        [IRDescription("Tampering")]
         Tampering,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraStart)]
-        [CommandDisplayName("Audio Detection")]
+        [IRDescription("Audio Detection")]
         AudioDetection,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraFaultCleared)]
-        [CommandDisplayName("Passing")]
+        [IRDescription("Passing")]
         Passing,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraEnter)]
-        [CommandDisplayName("Entering")]
+        [IRDescription("Entering")]
         Entering,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraExit)]
-        [CommandDisplayName("Exiting")]
+        [IRDescription("Exiting")]
         Exiting,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraAppear)]
-        [CommandDisplayName("Appearing")]
+        [IRDescription("Appearing")]
         Appearing,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraDisappear)]
-        [CommandDisplayName("Disappearing")]
+        [IRDescription("Disappearing")]
         Disappearing,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraAlarm)]
-        [CommandDisplayName("Network Alarm Input")]
+        [IRDescription("Network Alarm Input")]
         NetworkAlarmInput,
 
         /// <summary>
@@ -94,7 +95,7 @@ namespace HanwhaTechwinPlugin
         /// CheckpointAutoOther, so that transition alone does not identify which event raised it.
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CheckpointAutoOther)]
-        [CommandDisplayName("Tracking")]
+        [IRDescription("Tracking")]
         Tracking,
 
         /// <summary>
@@ -102,19 +103,19 @@ namespace HanwhaTechwinPlugin
         /// apart by their transition.
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraStartRecord)]
-        [CommandDisplayName("Recording Status")]
+        [IRDescription("Recording Status")]
         RecordingStatus,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraStartRecord)]
-        [CommandDisplayName("Priority Recording Status")]
+        [IRDescription("Priority Recording Status")]
         PriorityRecordingStatus,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraMotion)]
-        [CommandDisplayName("PTZ Motion")]
+        [IRDescription("PTZ Motion")]
         PTZMotion,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CheckpointAutoOther)]
-        [CommandDisplayName("User Input")]
+        [IRDescription("User Input")]
         UserInput,
 
         /// <summary>
@@ -123,7 +124,7 @@ namespace HanwhaTechwinPlugin
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.Camera_Connected, true)]
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.Camera_Camera_Disconnected, false)]
-        [CommandDisplayName("Network Camera Connect")]
+        [IRDescription("Network Camera Connect")]
         NetworkCameraConnect = 17,
 
         /// <summary>
@@ -131,73 +132,73 @@ namespace HanwhaTechwinPlugin
         /// so on up to TemperatureChangeDetection at 33.
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CheckpointAutoOther)]
-        [CommandDisplayName("AMD")]
+        [IRDescription("AMD")]
         AMD,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraLowFPS)]
-        [CommandDisplayName("Low FPS")]
+        [IRDescription("Low FPS")]
         LowFps,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraDefocusDetection)]
-        [CommandDisplayName("Defocus Detection")]
+        [IRDescription("Defocus Detection")]
         DefocusDetection,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraFogDetection)]
-        [CommandDisplayName("Fog Detection")]
+        [IRDescription("Fog Detection")]
         FogDetection,
 
         /// <summary>
         /// All four SD card events report the same CameraSdCard transition.
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraSdCard)]
-        [CommandDisplayName("SD Format")]
+        [IRDescription("SD Format")]
         SDFormat,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraSdCard)]
-        [CommandDisplayName("SD Fail")]
+        [IRDescription("SD Fail")]
         SDFail,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraSdCard)]
-        [CommandDisplayName("SD Full")]
+        [IRDescription("SD Full")]
         SDFull,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraSdCard)]
-        [CommandDisplayName("SD Insert")]
+        [IRDescription("SD Insert")]
         SDInsert,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraAudioStreamChange)]
-        [CommandDisplayName("Scream")]
+        [IRDescription("Scream")]
         Scream,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraAudioGunshot)]
-        [CommandDisplayName("Gunshot")]
+        [IRDescription("Gunshot")]
         Gunshot,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraAudioExplosion)]
-        [CommandDisplayName("Explosion")]
+        [IRDescription("Explosion")]
         Explosion,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraAudioGlassBreak)]
-        [CommandDisplayName("Glass Break")]
+        [IRDescription("Glass Break")]
         GlassBreak,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CheckpointAutoOther)]
-        [CommandDisplayName("USB WiFi Connect")]
+        [IRDescription("USB WiFi Connect")]
         USBWIFIConnect,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CheckpointAutoOther)]
-        [CommandDisplayName("Queue Event")]
+        [IRDescription("Queue Event")]
         QueueEvent,
         
         /// <summary>
         /// ShockDetection reuses CameraTamper, the same transition as Tampering.
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.CameraTamper)]
-        [CommandDisplayName("Shock Detection")]
+        [IRDescription("Shock Detection")]
         ShockDetection,
 
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.LockStatus)]
-        [CommandDisplayName("Temperature Change Detection")]
+        [IRDescription("Temperature Change Detection")]
         TemperatureChangeDetection,
 
         /// <summary>
@@ -207,7 +208,7 @@ namespace HanwhaTechwinPlugin
         /// </summary>
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.Camera_Camera_Disconnected, false)]
         [AssociatedTransition(IXLAVO.Integriti.Integration.Interface.Transitions.Camera_Connected, true)]
-        [CommandDisplayName("Connected")]
+        [IRDescription("Connected")]
         Connected = 34
     }
 
@@ -219,25 +220,25 @@ namespace HanwhaTechwinPlugin
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum CameraStatus
     {
-        [CommandDisplayName("Success")]
+        [IRDescription("Success")]
         Success = 0,
 
-        [CommandDisplayName("Connect Failed")]
+        [IRDescription("Connect Failed")]
         ConnectFail = 1,
 
-        [CommandDisplayName("Authorisation Failed")]
+        [IRDescription("Authorisation Failed")]
         AuthFail = 2,
 
-        [CommandDisplayName("Max User Limit")]
+        [IRDescription("Max User Limit")]
         MaxUserLimit = 3,
 
-        [CommandDisplayName("Invalid Video Format")]
+        [IRDescription("Invalid Video Format")]
         InvalidVideoFormat = 4,
         
-        [CommandDisplayName("Acc Block")]
+        [IRDescription("Acc Block")]
         AccBlock = 5,
 
-        [CommandDisplayName("Disconnected")]
+        [IRDescription("Disconnected")]
         Disconnected = 6
     }
 
@@ -282,85 +283,85 @@ namespace HanwhaTechwinPlugin
     [JsonConverter(typeof(JsonStringToEnumConverter))]
     public enum EventType
     {
-        [CommandDisplayName("Unknown")]
+        [IRDescription("Unknown")]
         Unknown,
-        [CommandDisplayName("Video Analysis")]
+        [IRDescription("Video Analysis")]
         VideoAnalysis,
-        [CommandDisplayName("Passing")]
+        [IRDescription("Passing")]
         Passing,
-        [CommandDisplayName("Entering")]
+        [IRDescription("Entering")]
         Entering,
-        [CommandDisplayName("Exiting")]
+        [IRDescription("Exiting")]
         Exiting,
-        [CommandDisplayName("Appearing")]
+        [IRDescription("Appearing")]
         Appearing,
-        [CommandDisplayName("Disappearing")]
+        [IRDescription("Disappearing")]
         Disappearing,
-        [CommandDisplayName("Scheduled Event")]
+        [IRDescription("Scheduled Event")]
         ScheduledEvent,
-        [CommandDisplayName("Motion Detection")]
+        [IRDescription("Motion Detection")]
         MotionDetection,
-        [CommandDisplayName("Network Disconnect")]
+        [IRDescription("Network Disconnect")]
         NetworkDisconnect,
-        [CommandDisplayName("Face Detection")]
+        [IRDescription("Face Detection")]
         FaceDetection,
-        [CommandDisplayName("Tampering Detection")]
+        [IRDescription("Tampering Detection")]
         TamperingDetection,
-        [CommandDisplayName("Alarm Output")]
+        [IRDescription("Alarm Output")]
         AlarmOutput,
-        [CommandDisplayName("Alarm Input")]
+        [IRDescription("Alarm Input")]
         AlarmInput,
-        [CommandDisplayName("Audio Detection")]
+        [IRDescription("Audio Detection")]
         AudioDetection,
-        [CommandDisplayName("Go To Preset")]
+        [IRDescription("Go To Preset")]
         GotoPreset,
-        [CommandDisplayName("Aux")]
+        [IRDescription("Aux")]
         Aux,
-        [CommandDisplayName("Video Loss")]
+        [IRDescription("Video Loss")]
         Videoloss,
-        [CommandDisplayName("Tracking")]
+        [IRDescription("Tracking")]
         Tracking,
-        [CommandDisplayName("Open SDK")]
+        [IRDescription("Open SDK")]
         OpenSDK,
-        [CommandDisplayName("PTZ Motion")]
+        [IRDescription("PTZ Motion")]
         PTZMotion,
-        [CommandDisplayName("User Input")]
+        [IRDescription("User Input")]
         UserInput,
-        [CommandDisplayName("Alarm Detect")]
+        [IRDescription("Alarm Detect")]
         AlarmDetect,
-        [CommandDisplayName("Scene Change")]
+        [IRDescription("Scene Change")]
         SceneChange,
-        [CommandDisplayName("Camera Alarm")]
+        [IRDescription("Camera Alarm")]
         CameraAlarm,
-        [CommandDisplayName("Camera Appear/Disappear")]
+        [IRDescription("Camera Appear/Disappear")]
         CameraAppearDisappear,
-        [CommandDisplayName("Video Loss release")]
+        [IRDescription("Video Loss release")]
         VideoLossRelease,
-        [CommandDisplayName("AMD Start")]
+        [IRDescription("AMD Start")]
         AMDStart,
-        [CommandDisplayName("AMD Stop")]
+        [IRDescription("AMD Stop")]
         AMDStop,
-        [CommandDisplayName("Tamper Mask")]
+        [IRDescription("Tamper Mask")]
         TamperMask,
-        [CommandDisplayName("Tamper Rotate")]
+        [IRDescription("Tamper Rotate")]
         TamperRotate,
-        [CommandDisplayName("Tamper Image")]
+        [IRDescription("Tamper Image")]
         TamperImage,
-        [CommandDisplayName("Low FPS Start")]
+        [IRDescription("Low FPS Start")]
         LowFpsStart,
-        [CommandDisplayName("Low FPS End")]
+        [IRDescription("Low FPS End")]
         LowFpsEnd,
-        [CommandDisplayName("Defocus Detection")]
+        [IRDescription("Defocus Detection")]
         DefocusDetection,
-        [CommandDisplayName("Tracking Start")]
+        [IRDescription("Tracking Start")]
         TrackingStart,
-        [CommandDisplayName("Tracking End")]
+        [IRDescription("Tracking End")]
         TrackingEnd,
-        [CommandDisplayName("Fog Detection")]
+        [IRDescription("Fog Detection")]
         FogDetection,
-        [CommandDisplayName("Audio Analysis")]
+        [IRDescription("Audio Analysis")]
         AudioAnalysis,
-        [CommandDisplayName("Queue Event")]
+        [IRDescription("Queue Event")]
         QueueEvent,
     }
 

@@ -25,55 +25,55 @@ namespace Axis2NPlugin
         /// When true, DeviceConfigurationClient copies UseHttps, validation mode and thumbprint
         /// from the parent system, replacing the values set here.
         /// </summary>
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Inherit HTTPS Options")]
-        [DisplayText("Set to true to inherit the HTTPS options from the parent Intercom System's settings.")]
+        [IRDescription("Set to true to inherit the HTTPS options from the parent Intercom System's settings.")]
         public bool InheritHttpsOptions { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Use HTTPS")]
-        [DisplayText("Set to true to use HTTPS rather than HTTP for connections to this device.")]
+        [IRDescription("Set to true to use HTTPS rather than HTTP for connections to this device.")]
         public bool UseHttps { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Certificate Validation Mode")]
-        [DisplayText("Select the validation mode to use when connecting to a 2N Intercom with an invalid certificate.")]
+        [IRDescription("Select the validation mode to use when connecting to a 2N Intercom with an invalid certificate.")]
         public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Certificate Thumbprint")]
-        [DisplayText("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint'.")]
+        [IRDescription("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint'.")]
         public string CertificateThumbprint { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Authentication Type")]
-        [DisplayText("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings.")]
+        [IRDescription("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings.")]
         public HttpRequestManager.AuthenticationType RequestAuthenticationType { get; set; }
 
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Associated Workstation Host Name")]
-        [DisplayText("Specify the host name of the Integriti Client workstation to associate with this Intercom Point. Calls made from that Integriti Client will automatically be made from this Intercom Point.")]
+        [IRDescription("Specify the host name of the Integriti Client workstation to associate with this Intercom Point. Calls made from that Integriti Client will automatically be made from this Intercom Point.")]
         public string Hostname { get; set; }
         #endregion
 
         #region Video
-        [DisplayCategory("Video")]
+        [IRCategory("Video")]
         [Display(GroupName = "Video/")]
         [IRDisplayName("RTSP Stream Codec")]
-        [DisplayText("Select the desired RTSP Stream Codec.")]
+        [IRDescription("Select the desired RTSP Stream Codec.")]
         public StreamCodecSelection RtspStreamCodec { get; set; }
 
-        [DisplayCategory("Video")]
+        [IRCategory("Video")]
         [Display(GroupName = "Video/")]
         [IRDisplayName("ONVIF Login Name")]
-        [DisplayText("Specify the username of the ONVIF account used to access the RTSP Stream if 'Anonymous Access' is disabled in the 2N Intercom configuration.")]
+        [IRDescription("Specify the username of the ONVIF account used to access the RTSP Stream if 'Anonymous Access' is disabled in the 2N Intercom configuration.")]
         public string OnvifUsername { get; set; }
 
         /// <summary>
@@ -83,10 +83,10 @@ namespace Axis2NPlugin
         [Browsable(false)]
         public string EncryptedOnvifPassword { get; set; }
 
-        [DisplayCategory("Video")]
+        [IRCategory("Video")]
         [Display(GroupName = "Video/")]
         [IRDisplayName("ONVIF Password")]
-        [DisplayText("Specify the password of the ONVIF account used to access the RTSP Stream if 'Anonymous Access' is disabled in the 2N Intercom configuration.")]
+        [IRDescription("Specify the password of the ONVIF account used to access the RTSP Stream if 'Anonymous Access' is disabled in the 2N Intercom configuration.")]
         [PasswordPropertyText(true)]
         public string OnvifPassword
         {

@@ -10,6 +10,7 @@ using Axis2NPlugin.Util;
 using IXLAVO.Integration.RTSP;
 using Newtonsoft.Json;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -22,20 +23,20 @@ namespace Axis2NPlugin
     [TypeConverter(typeof(DescriptionEnumConverter))]
     public enum EventType
     {
-        [DisplayText("Device State")]
+        [IRDescription("Device State")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         DeviceState = 1,
 
-        [DisplayText("Audio Loop Test")]
+        [IRDescription("Audio Loop Test")]
         [AssociatedTransition(Transitions.SendAudioTestResult)]
         AudioLoopTest = 2,
 
-        [DisplayText("Motion Detected")]
+        [IRDescription("Motion Detected")]
         [AssociatedTransition(Transitions.MotionDetected, "in")]
         [AssociatedTransition(Transitions.MotionDetected, "out")]
         MotionDetected = 3,
 
-        [DisplayText("Noise Detected")]
+        [IRDescription("Noise Detected")]
         [AssociatedTransition(Transitions.NoiseDetected, "in")]
         [AssociatedTransition(Transitions.NoiseDetected, "out")]
         NoiseDetected = 4,
@@ -44,28 +45,28 @@ namespace Axis2NPlugin
         /// Key pressed, key released and code entered all map to CodeEntered, so these events
         /// cannot be told apart by transition alone.
         /// </summary>
-        [DisplayText("Key Pressed")]
+        [IRDescription("Key Pressed")]
         [AssociatedTransition(Transitions.CodeEntered)]
         KeyPressed = 5,
 
-        [DisplayText("Key Released")]
+        [IRDescription("Key Released")]
         [AssociatedTransition(Transitions.CodeEntered)]
         KeyReleased = 6,
 
-        [DisplayText("Code Entered")]
+        [IRDescription("Code Entered")]
         [AssociatedTransition(Transitions.CodeEntered)]
         CodeEntered = 7,
 
-        [DisplayText("Card Entered")]
+        [IRDescription("Card Entered")]
         [AssociatedTransition(Transitions.CardEntered)]
         CardEntered = 8,
 
-        [DisplayText("Input Changed")]
+        [IRDescription("Input Changed")]
         [AssociatedTransition(Transitions.InputActive, "true")]
         [AssociatedTransition(Transitions.InputInactive, "false")]
         InputChanged = 9,
 
-        [DisplayText("Output Changed")]
+        [IRDescription("Output Changed")]
         [AssociatedTransition(Transitions.OutputActive, "true")]
         [AssociatedTransition(Transitions.OutputInactive, "false")]
         OutputChanged = 10,
@@ -74,7 +75,7 @@ namespace Axis2NPlugin
         /// Active maps to DoorState while inactive maps to SwitchInactive, so the two values of
         /// this event lead to transitions of different kinds.
         /// </summary>
-        [DisplayText("Switch State Changed")]
+        [IRDescription("Switch State Changed")]
         [AssociatedTransition(Transitions.DoorState, "true")]
         [AssociatedTransition(Transitions.SwitchInactive, "false")]
         SwitchStateChanged = 11,
@@ -83,7 +84,7 @@ namespace Axis2NPlugin
         /// A call state event may end in one of four transitions depending on its state text, and
         /// the last attribute, which has no value, covers any other state.
         /// </summary>
-        [DisplayText("Call State Changed")]
+        [IRDescription("Call State Changed")]
         [AssociatedTransition(Transitions.CallConnecting, "connecting")]
         [AssociatedTransition(Transitions.CallRinging, "ringing")]
         [AssociatedTransition(Transitions.CallConnected, "connected")]
@@ -91,15 +92,15 @@ namespace Axis2NPlugin
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         CallStateChanged = 12,
 
-        [DisplayText("Registration State Changed")]
+        [IRDescription("Registration State Changed")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         RegistrationStateChanged = 13,
 
-        [DisplayText("Tamper Switch Activated")]
+        [IRDescription("Tamper Switch Activated")]
         [AssociatedTransition(Transitions.TamperSwitchActivated)]
         TamperSwitchActivated = 14,
 
-        [DisplayText("Unauthorized Door Open")]
+        [IRDescription("Unauthorized Door Open")]
         [AssociatedTransition(Transitions.UnauthorizedDoorOpen, "in")]
         [AssociatedTransition(Transitions.UnauthorizedDoorOpen, "out")]
         UnauthorizedDoorOpen = 15,
@@ -108,7 +109,7 @@ namespace Axis2NPlugin
         /// Shares the UnauthorizedDoorOpen transitions with the member above, so both events drive
         /// the same in and out follow-up.
         /// </summary>
-        [DisplayText("Door Open Too Long")]
+        [IRDescription("Door Open Too Long")]
         [AssociatedTransition(Transitions.UnauthorizedDoorOpen, "in")]
         [AssociatedTransition(Transitions.UnauthorizedDoorOpen, "out")]
         DoorOpenTooLong = 16,
@@ -116,30 +117,30 @@ namespace Axis2NPlugin
         /// <summary>
         /// Blocked, authenticated and rejected logins all map to UsernameToken.
         /// </summary>
-        [DisplayText("Login Blocked")]
+        [IRDescription("Login Blocked")]
         [AssociatedTransition(Transitions.UsernameToken)]
         LoginBlocked = 17,
 
-        [DisplayText("User Authenticated")]
+        [IRDescription("User Authenticated")]
         [AssociatedTransition(Transitions.UsernameToken)]
         UserAuthenticated = 18,
 
         /// <summary>
         /// Shares CardEntered with CardEntered itself.
         /// </summary>
-        [DisplayText("Card Held")]
+        [IRDescription("Card Held")]
         [AssociatedTransition(Transitions.CardEntered)]
         CardHeld = 19,
 
-        [DisplayText("Silent Alarm")]
+        [IRDescription("Silent Alarm")]
         [AssociatedTransition(Transitions.Alarm)]
         SilentAlarm = 20,
 
-        [DisplayText("Ap Lock State Change")]
+        [IRDescription("Ap Lock State Change")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         ApLockStateChange = 21,
 
-        [DisplayText("Rex Activated")]
+        [IRDescription("Rex Activated")]
         [AssociatedTransition(Transitions.RexActivated)]
         RexActivated = 22,
 
@@ -147,39 +148,39 @@ namespace Axis2NPlugin
         /// The value chooses the transition by credential kind, with a fallback attribute that has
         /// no value, so card, finger and code each reach their own credential transition.
         /// </summary>
-        [DisplayText("Access Limited")]
+        [IRDescription("Access Limited")]
         [AssociatedTransition(Transitions.CardEntered, "card")]
         [AssociatedTransition(Transitions.FingerEntered, "finger")]
         [AssociatedTransition(Transitions.CodeEntered, "code")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         AccessLimited = 23,
 
-        [DisplayText("Pairing State Changed")]
+        [IRDescription("Pairing State Changed")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         PairingStateChanged = 24,
 
-        [DisplayText("Switches Blocked")]
+        [IRDescription("Switches Blocked")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         SwitchesBlocked = 25,  
 
-        [DisplayText("Finger Entered")]
+        [IRDescription("Finger Entered")]
         [AssociatedTransition(Transitions.FingerEntered)]
         FingerEntered = 26,
 
-        [DisplayText("Mob Key Entered")]
+        [IRDescription("Mob Key Entered")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         MobKeyEntered = 27,
 
-        [DisplayText("Door State Changed")]
+        [IRDescription("Door State Changed")]
         [AssociatedTransition(Transitions.DoorState, "opened")]
         [AssociatedTransition(Transitions.DoorState, "closed")]
         DoorStateChanged = 28,
 
-        [DisplayText("User Rejected")]
+        [IRDescription("User Rejected")]
         [AssociatedTransition(Transitions.UsernameToken)]
         UserRejected = 29,
 
-        [DisplayText("Display Touched")]
+        [IRDescription("Display Touched")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         DisplayTouched = 30,
 
@@ -187,7 +188,7 @@ namespace Axis2NPlugin
         /// Kept at 255, apart from the numbered run, so adding events after 30 never collides with
         /// it.
         /// </summary>
-        [DisplayText("Unknown")]
+        [IRDescription("Unknown")]
         [AssociatedTransition(Transitions.IntegritiSendPluginEvent)]
         Unknown = 255
     }
@@ -198,13 +199,13 @@ namespace Axis2NPlugin
     [TypeConverter(typeof(DescriptionEnumConverter))]
     public enum StreamCodecSelection
     {
-        [DisplayText("Inherit From Parent")]
+        [IRDescription("Inherit From Parent")]
         Inherit = 0,
-        [DisplayText("H.264")]
+        [IRDescription("H.264")]
         H264 = 1,
-        [DisplayText("MPEG-4 Part 2")]
+        [IRDescription("MPEG-4 Part 2")]
         Mpeg4 = 2,
-        [DisplayText("MJPEG")]
+        [IRDescription("MJPEG")]
         Mjpeg = 3
     }
 
@@ -215,11 +216,11 @@ namespace Axis2NPlugin
     [TypeConverter(typeof(DescriptionEnumConverter))]
     public enum SwitchAction
     {
-        [DisplayText("On")]
+        [IRDescription("On")]
         on = 0,
-        [DisplayText("Off")]
+        [IRDescription("Off")]
         off = 1,
-        [DisplayText("Trigger")]
+        [IRDescription("Trigger")]
         trigger = 2
     }
 
@@ -229,11 +230,11 @@ namespace Axis2NPlugin
     [TypeConverter(typeof(DescriptionEnumConverter))]
     public enum Axis2NEndCallReason
     {
-        [DisplayText("Normal")]
+        [IRDescription("Normal")]
         Normal = 1,
-        [DisplayText("Rejected")]
+        [IRDescription("Rejected")]
         Rejected = 2,
-        [DisplayText("Busy")]
+        [IRDescription("Busy")]
         Busy = 3
     }
 
@@ -243,13 +244,13 @@ namespace Axis2NPlugin
     [TypeConverter(typeof(DescriptionEnumConverter))]
     public enum Axis2NCallPriority
     {
-        [DisplayText("Undefined")]
+        [IRDescription("Undefined")]
         Undefined = 0,
-        [DisplayText("Normal")]
+        [IRDescription("Normal")]
         Normal = 1,
-        [DisplayText("Priority")]
+        [IRDescription("Priority")]
         Priority = 2,
-        [DisplayText("Urgent")]
+        [IRDescription("Urgent")]
         Urgent = 3
     }
 
@@ -268,32 +269,32 @@ namespace Axis2NPlugin
         [TypeConverter(typeof(DescriptionEnumConverter))]
         public enum Axis2NCommandType
         {
-            [DisplayText("Call Intercom")]
+            [IRDescription("Call Intercom")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             [CommandDataType(typeof(Axis2NCallIntercomCommandData))]
             CallIntercom = 1,
 
-            [DisplayText("Call Phone Number/SIP URI")]
+            [IRDescription("Call Phone Number/SIP URI")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             [CommandDataType(typeof(Axis2NCallNumberCommandData))]
             CallNumber = 2,
 
-            [DisplayText("Answer Call")]
+            [IRDescription("Answer Call")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             [CommandDataType(typeof(Axis2NAnswerCallCommandData))]
             AnswerCall = 3,
 
-            [DisplayText("End Call")]
+            [IRDescription("End Call")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             [CommandDataType(typeof(Axis2NEndCallCommandData))]
             EndCall = 4,
 
-            [DisplayText("Set Output State")]
+            [IRDescription("Set Output State")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             [CommandDataType(typeof(Axis2NSetOutputStateCommandData))]
             SetOutputState = 5,
 
-            [DisplayText("Switch Control")]
+            [IRDescription("Switch Control")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             [CommandDataType(typeof(Axis2NSwitchControlCommandData))]
             SwitchControl = 6,
@@ -301,14 +302,14 @@ namespace Axis2NPlugin
             /// <summary>
             /// No data type is given, so restart takes no parameters.
             /// </summary>
-            [DisplayText("Restart Intercom")]
+            [IRDescription("Restart Intercom")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             RestartSystem = 7,
 
             /// <summary>
             /// No data type is given. The result comes back through the AudioLoopTest event.
             /// </summary>
-            [DisplayText("Audio Test")]
+            [IRDescription("Audio Test")]
             [CommandSupportedDeviceTypes(DeviceType.Integriti_Intercom)]
             AudioTest = 8
 

@@ -26,9 +26,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NCallIntercomCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Destination")]
-        [DisplayText("Initiates a call using a specified hostname. The hostname will be searched for within each intercom configuration in the Intercom System.\r\nOtherwise, if the hostname is not found on any Intercom Point, the Intercom System will be searched for an Intercom Point with a matching Serial Number to call.")]
+        [IRDescription("Initiates a call using a specified hostname. The hostname will be searched for within each intercom configuration in the Intercom System.\r\nOtherwise, if the hostname is not found on any Intercom Point, the Intercom System will be searched for an Intercom Point with a matching Serial Number to call.")]
         public string DestinationIntercomId { get; set; }
     }
 
@@ -37,9 +37,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NCallNumberCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Phone Number/SIP Account")]
-        [DisplayText("The Phone Number/SIP account identifier to call. SIP calls take the form of sip:[user_id]@[domain]:[port], with port being optional.")]
+        [IRDescription("The Phone Number/SIP account identifier to call. SIP calls take the form of sip:[user_id]@[domain]:[port], with port being optional.")]
         public string TargetNumber { get; set; }
     }
 
@@ -48,9 +48,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NAnswerCallCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Session Id")]
-        [DisplayText("The Session ID of the call to answer.")]
+        [IRDescription("The Session ID of the call to answer.")]
         public string SessionId { get; set; }
     }
 
@@ -59,9 +59,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NEndCallCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Session Id")]
-        [DisplayText("The Session ID of the call to end.")]
+        [IRDescription("The Session ID of the call to end.")]
         public string SessionId { get; set; }
     }
 }

@@ -19,43 +19,43 @@ namespace Axis2NPlugin
     public class IntercomConnectionDetails : ServerConnectionDetailsBase, IDynamicPropertyVisibility
     {
         
-        [DisplayCategory("Device List")]
+        [IRCategory("Device List")]
         [IRDisplayName("All Devices")]
-        [DisplayText("A list of all intercoms within the network.")]
+        [IRDescription("A list of all intercoms within the network.")]
         public List<Axis2NIntercomDetails> AllIntercoms { get; set; } = new List<Axis2NIntercomDetails>();
 
         #region Connection
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayText("Set to true to use HTTPS rather than HTTP for connections to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [IRDescription("Set to true to use HTTPS rather than HTTP for connections to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         [IRDisplayName("Use HTTPS (Default)")]
         public bool UseHttps { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Default Certificate Validation Mode")]
-        [DisplayText("Select the validation mode to use when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [IRDescription("Select the validation mode to use when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Default Certificate Thumbprint")]
-        [DisplayText("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint' when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [IRDescription("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint' when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         public string CertificateThumbprint { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
         [IRDisplayName("Default Authentication Type")]
-        [DisplayText("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings. This will be used when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true")]
+        [IRDescription("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings. This will be used when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true")]
         public HttpRequestManager.AuthenticationType RequestAuthenticationType { get; set; }
       
         #endregion
 
         #region Video
-        [DisplayCategory("Video")]
+        [IRCategory("Video")]
         [Display(GroupName = "Video/")]
         [IRDisplayName("Default RTSP Stream Codec")]
-        [DisplayText("Select the desired RTSP Stream Codec.")]
+        [IRDescription("Select the desired RTSP Stream Codec.")]
         public StreamCodecSelection RtspStreamCodec { get; set; }
 
         #endregion

@@ -10,14 +10,14 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NSetOutputStateCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Port Identifier")]
-        [DisplayText("Select the port identifier for the output to control on the selected intercom station.")]
+        [IRDescription("Select the port identifier for the output to control on the selected intercom station.")]
         public string PortIdentifier { get; set; }
 
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Contact Status")]
-        [DisplayText("Select the new status to set the selected output to.")]
+        [IRDescription("Select the new status to set the selected output to.")]
         public bool Status { get; set; }
     }
     /// <summary>
@@ -26,14 +26,14 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NSwitchControlCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Switch Id")]
-        [DisplayText("The identifier of the switch to control (typically 1 to 4).")]
+        [IRDescription("The identifier of the switch to control (typically 1 to 4).")]
         public int SwitchId { get; set; }
 
-        [DisplayCategory("Command Settings")]
+        [IRCategory("Command Settings")]
         [IRDisplayName("Action")]
-        [DisplayText("The action being executed on the switch.")]
+        [IRDescription("The action being executed on the switch.")]
         public SwitchAction Action { get; set; }
     }
 }

@@ -3,6 +3,7 @@ namespace JacquesPlugin;
 using System.ComponentModel;
 using Bindings;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 /// <summary>
 /// Members take implicit values counted from zero in declaration order, so inserting or reordering
@@ -13,36 +14,36 @@ public enum ButtonType {
  /// <summary>
  /// Operators see only this label, so it can be reworded without touching the member name.
  /// </summary>
- [CommandLabel("JCCP Event")]
+ [IRDescription("JCCP Event")]
  jccp_event,
- [CommandLabel("PTT Talk")]
+ [IRDescription("PTT Talk")]
  ptt_talk,
- [CommandLabel("PTT Listen")]
+ [IRDescription("PTT Listen")]
  ptt_listen,
- [CommandLabel("Off Hook")]
+ [IRDescription("Off Hook")]
  off_hook,
- [CommandLabel("On Hook")]
+ [IRDescription("On Hook")]
  onhook,
- [CommandLabel("Channel Up")]
+ [IRDescription("Channel Up")]
  ch_up,
- [CommandLabel("Channel Down")]
+ [IRDescription("Channel Down")]
  ch_down,
- [CommandLabel("Volume Up")]
+ [IRDescription("Volume Up")]
  vol_up,
- [CommandLabel("Volume Down")]
+ [IRDescription("Volume Down")]
  vol_down,
  /// <summary>
  /// DTMF Tone
  /// </summary>
- [CommandLabel("DTMF")] dtmf,
- [CommandLabel("Relay 1 Second")]
+ [IRDescription("DTMF")] dtmf,
+ [IRDescription("Relay 1 Second")]
  relay_1sec,
- [CommandLabel("ATD")]
+ [IRDescription("ATD")]
  atd,
- [CommandLabel("Relay Energise")]
+ [IRDescription("Relay Energise")]
  relay_energise,
- [CommandLabel("Relay De-Energise")]
+ [IRDescription("Relay De-Energise")]
  relay_deenergise,
- [CommandLabel("Relay Toggle")]
+ [IRDescription("Relay Toggle")]
  relay_toggle
 }

@@ -3,14 +3,15 @@ namespace JacquesPlugin;
 using System.ComponentModel;
 using Bindings;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 /// <summary>
 /// Destination To Intercom is zero, the default for an unset field.
 /// </summary>
 [TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum CallDirection {
- [CommandLabel("Destination To Intercom")]
+ [IRDescription("Destination To Intercom")]
  DestinationToIntercom,
- [CommandLabel("Intercom To Destination")]
+ [IRDescription("Intercom To Destination")]
  IntercomToDestination,
 }

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using IXLAVO.Integriti.DbObjects;
 using System.ComponentModel.DataAnnotations;
 using Bindings;
+using IXLAVO.Util.Translation;
 
 namespace JacquesPlugin {
 	/// <summary>
@@ -17,47 +18,47 @@ namespace JacquesPlugin {
 	/// persisted connection is enabled.
 	/// </summary>
 	public class JacquesIntercomSystemData : ServerConnectionDetailsBase, IDynamicPropertyVisibility {
-		[PropertyGroup("Connection")]
+		[IRCategory("Connection")]
 		[Display(GroupName = "Connection/")]
 		[Label("Serial Number")]
-		[CommandLabel("The unique Serial Number assigned to the Integriti Jacques Plugin HLI in the Jacques Server configuration.\r\nThis must be configured in the Jacques Server prior to connecting to Jacques.")]
+		[IRDescription("The unique Serial Number assigned to the Integriti Jacques Plugin HLI in the Jacques Server configuration.\r\nThis must be configured in the Jacques Server prior to connecting to Jacques.")]
 		public string SerialNumber { get; set; }
 
-		[PropertyGroup("Monitoring")]
+		[IRCategory("Monitoring")]
 		[Display(GroupName = "Monitoring/")]
-		[CommandLabel("Set to true to monitor calls that occur between Intercom Points in the Jacques system.\r\nCall events will only be received when the Persisted Connection is enabled.")]
+		[IRDescription("Set to true to monitor calls that occur between Intercom Points in the Jacques system.\r\nCall events will only be received when the Persisted Connection is enabled.")]
 		[Label("Monitor Calls")]
 		public bool MonitorCalls { get; set; }
 
-		[CommandLabel("Set to true to monitor the state of Intercom Points in the Jacques System. This will monitor alarms that occur on Intercoms as well as when the state of devices change.\r\nIntercom State changes will only be received when the Persisted Connection is enabled.")]
+		[IRDescription("Set to true to monitor the state of Intercom Points in the Jacques System. This will monitor alarms that occur on Intercoms as well as when the state of devices change.\r\nIntercom State changes will only be received when the Persisted Connection is enabled.")]
 		[Label("Monitor Intercom State")]
 		[Display(GroupName = "Monitoring/")]
-		[PropertyGroup("Monitoring")]
+		[IRCategory("Monitoring")]
 		public bool MonitorIntercomState { get; set; }
 
 		/// <summary>
 		/// Despite the label, this flag is named MonitorServerState, so any code that reads it by
 		/// name must use that name.
 		/// </summary>
-		[PropertyGroup("Monitoring")]
+		[IRCategory("Monitoring")]
 		[Display(GroupName = "Monitoring/")]
 		[Label("Monitor HLI Events/State")]
-		[CommandLabel("Set to true to monitor the state of the Jacques Plugin HLI's connection to the Jacques server and the call state of the Plugin HLI.\r\nServer state events will only be received when the Persisted Connection is enabled.")]
+		[IRDescription("Set to true to monitor the state of the Jacques Plugin HLI's connection to the Jacques server and the call state of the Plugin HLI.\r\nServer state events will only be received when the Persisted Connection is enabled.")]
 		public bool MonitorServerState { get; set; }
 
-		[PropertyGroup("Monitoring")]
+		[IRCategory("Monitoring")]
 		[Display(GroupName = "Monitoring/")]
 		[Label("Monitor Site Events")]
-		[CommandLabel("Set to true to monitor Site Events from the Jacques server.\r\nSite events will only be received when the Persisted Connection is enabled.")]
+		[IRDescription("Set to true to monitor Site Events from the Jacques server.\r\nSite events will only be received when the Persisted Connection is enabled.")]
 		public bool MonitorSiteEvents { get; set; }
 
 		/// <summary>
 		/// A set of mappings of Workstation Host Names to Jacques Intercom Tags. This allows specific intercoms to be associated with an Integriti workstation for use in Call commands.
 		/// </summary>
-		[PropertyGroup("Mappings")]
+		[IRCategory("Mappings")]
 		[Display(GroupName = "Mappings/")]
 		[Label("Workstation To Tag Map")]
-		[CommandLabel("A set of mappings of Workstation Host Names to Jacques Intercom Tags. This allows specific intercoms to be associated with an Integriti workstation for use in Call commands.")]
+		[IRDescription("A set of mappings of Workstation Host Names to Jacques Intercom Tags. This allows specific intercoms to be associated with an Integriti workstation for use in Call commands.")]
 		public List<WorkstationToEndpointMapping> WorkstationToTagMapping { get; set; } = new List<WorkstationToEndpointMapping>();
 
 		/// <summary>
@@ -81,16 +82,16 @@ namespace JacquesPlugin {
 	/// Port are used only if the server supplies no video endpoint.
 	/// </summary>
 	public class JacquesIntercomPointSettings {
-		[PropertyGroup("Video Settings")]
+		[IRCategory("Video Settings")]
 		[Display(GroupName = "Video Settings/")]
 		[Label("Override IP Address and Port From Jacques Server")]
-		[CommandLabel("Select to use the selected IP Address and Port instead of the IP Address and Port provided by the Jacques server for viewing video. If \'False\', the selected IP Address and Port will only be used if the Jacques server has not provided an IP Address and Port for viewing video on.")]
+		[IRDescription("Select to use the selected IP Address and Port instead of the IP Address and Port provided by the Jacques server for viewing video. If \'False\', the selected IP Address and Port will only be used if the Jacques server has not provided an IP Address and Port for viewing video on.")]
 		public bool OverrideIpAndPort { get; set; }
 
 		[Label("Video IP Address")]
-		[CommandLabel("The IP Address to use when attempting to view video on the selected intercom.")]
+		[IRDescription("The IP Address to use when attempting to view video on the selected intercom.")]
 		[Display(GroupName = "Video Settings/")]
-		[PropertyGroup("Video Settings")]
+		[IRCategory("Video Settings")]
 		public string Address { get; set; }
 
 		/// <summary>
@@ -98,8 +99,8 @@ namespace JacquesPlugin {
 		/// parse it and cope with empty or non-numeric text.
 		/// </summary>
 		[Label("Video Port")]
-		[CommandLabel("The Port to use when attempting to view video on the selected intercom.\r\nThis port should be configured in the firewalls of any Integriti Client Machine\'s that will be used to view video from the selected intercom to allow it to be used.")]
-		[PropertyGroup("Video Settings")]
+		[IRDescription("The Port to use when attempting to view video on the selected intercom.\r\nThis port should be configured in the firewalls of any Integriti Client Machine\'s that will be used to view video from the selected intercom to allow it to be used.")]
+		[IRCategory("Video Settings")]
 		[Display(GroupName = "Video Settings/")]
 		public string Port { get; set; }
 

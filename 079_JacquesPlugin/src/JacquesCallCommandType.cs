@@ -3,20 +3,21 @@ namespace JacquesPlugin;
 using System.ComponentModel;
 using Bindings;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 /// <summary>
 /// Values run from CreateCall at zero to HoldCall at four, in declaration order.
 /// </summary>
 [TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum JacquesCallCommandType {
- [CommandLabel("Create Call")]
+ [IRDescription("Create Call")]
  CreateCall,
- [CommandLabel("Answer Call")]
+ [IRDescription("Answer Call")]
  AnswerCall,
- [CommandLabel("End Call")]
+ [IRDescription("End Call")]
  EndCall,
- [CommandLabel("Forward Call")] 
+ [IRDescription("Forward Call")] 
  ForwardCall,
- [CommandLabel("Put Call On Hold")] 
+ [IRDescription("Put Call On Hold")] 
  HoldCall,
 }

@@ -3,6 +3,7 @@ namespace JacquesPlugin;
 using System.ComponentModel;
 using Bindings;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 /// <summary>
 /// Values follow declaration order from zero, so dial is the default for an unset field. Reordering
@@ -10,29 +11,29 @@ using IXLAVO.Util;
 /// </summary>
 [TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum JacquesCallType {
- [CommandLabel("Dial")] 
+ [IRDescription("Dial")] 
  dial,
- [CommandLabel("Normal")] 
+ [IRDescription("Normal")] 
  normal,
- [CommandLabel("Monitor")] 
+ [IRDescription("Monitor")] 
  monitor,
- [CommandLabel("Master")] 
+ [IRDescription("Master")] 
  master,
  /// <summary>
  /// Short member names stand as they are. Only the label carries the readable wording.
  /// </summary>
- [CommandLabel("Add To Group")] 
+ [IRDescription("Add To Group")] 
  grpadd,
- [CommandLabel("Remove From Group")] 
+ [IRDescription("Remove From Group")] 
  grpdel,
- [CommandLabel("Group Call")] 
+ [IRDescription("Group Call")] 
  group,
- [CommandLabel("Add To Announcement")] 
+ [IRDescription("Add To Announcement")] 
  annadd,
- [CommandLabel("Remove From Announcement")] 
+ [IRDescription("Remove From Announcement")] 
  anndel,
- [CommandLabel("Make Announcement")] 
+ [IRDescription("Make Announcement")] 
  announce,
- [CommandLabel("Make Announcement To Group")] 
+ [IRDescription("Make Announcement To Group")] 
  grpann
 }

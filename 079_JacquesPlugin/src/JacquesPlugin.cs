@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using Bindings;
+using IXLAVO.Util.Translation;
 
 namespace JacquesPlugin {
 	/// <summary>
@@ -12,9 +13,9 @@ namespace JacquesPlugin {
 	/// reported, and Alarm may be empty when there is no alarm.
 	/// </summary>
 	public class JacquesIntercomPointData {
-		[PropertyGroup("Intercom Details")]
+		[IRCategory("Intercom Details")]
 		[Label("Tag")]
-		[CommandLabel("The tag of the selected Intercom Point, as configured in the Jacques System.")]
+		[IRDescription("The tag of the selected Intercom Point, as configured in the Jacques System.")]
 		[ReadOnly(true)]
 		public string Tag { get; set; } = "";
 
@@ -28,32 +29,32 @@ namespace JacquesPlugin {
 		/// </summary>
 		public JacquesIntercomPointData() { }
 
-		[PropertyGroup("Intercom Details")]
+		[IRCategory("Intercom Details")]
 		[Label("Name")]
 		[ReadOnly(true)]
-		[CommandLabel("The name associated with the selected Intercom Point.")]
+		[IRDescription("The name associated with the selected Intercom Point.")]
 		public string Name { get; set; }
 
-		[PropertyGroup("State")]
+		[IRCategory("State")]
 		[Label("State")]
-		[CommandLabel("The current state of the selected Intercom Point.")]
+		[IRDescription("The current state of the selected Intercom Point.")]
 		public string State { get; set; }
 
-		[PropertyGroup("State")]
+		[IRCategory("State")]
 		[Label("Mode")]
-		[CommandLabel("The mode that the selected Intercom Point is currently in.")]
+		[IRDescription("The mode that the selected Intercom Point is currently in.")]
 		public string Mode { get; set; }
 
-		[PropertyGroup("State")]
+		[IRCategory("State")]
 		[Label("Alarm Name")]
-		[CommandLabel("The name of the alarm that the selected Intercom Point is currently in (if any).")]
+		[IRDescription("The name of the alarm that the selected Intercom Point is currently in (if any).")]
 		public string Alarm { get; set; }
 	}
 
 	public class JacquesVideoDetails {
-		[PropertyGroup("Video Streaming Details")]
+		[IRCategory("Video Streaming Details")]
 		[Label("IP Address and Port")]
-		[CommandLabel("The IP Address and Port that the associated Intercom Point was last streaming video to. In the form [IpAddress]:[Port]")]
+		[IRDescription("The IP Address and Port that the associated Intercom Point was last streaming video to. In the form [IpAddress]:[Port]")]
 		public string ReceiveIPAndPort { get; set; }
 	}
 
@@ -79,39 +80,39 @@ namespace JacquesPlugin {
 	}
 
 	public class JacquesSetPropertyCommandData : BaseCommand {
-		[PropertyGroup("Property Change Details")]
+		[IRCategory("Property Change Details")]
 		[Label("Property Name")]
-		[CommandLabel("The name of the Jacques property to set the value of. See the Jacques Documentation for more details on available properties for Tags and the values they can be set to.")]
+		[IRDescription("The name of the Jacques property to set the value of. See the Jacques Documentation for more details on available properties for Tags and the values they can be set to.")]
 		public string Property { get; set; }
 
-		[PropertyGroup("Property Change Details")]
+		[IRCategory("Property Change Details")]
 		[Label("Value")]
-		[CommandLabel("The new value to set the selected property of the selected Jacques Tag to. See the Jacques Documentation for more details on the possible values for the selected property.")]
+		[IRDescription("The new value to set the selected property of the selected Jacques Tag to. See the Jacques Documentation for more details on the possible values for the selected property.")]
 		public string Value { get; set; }
 	}
 
 	public class JacquesAudioChannelCommandData : BaseCommand {
-		[PropertyGroup("Audio Settings")]
+		[IRCategory("Audio Settings")]
 		[Label("Audio Channel")]
-		[CommandLabel("The channel number of the Audio Channel to set the selected Intercom Point to be using. Select channel number must be available or command will not work.")]
+		[IRDescription("The channel number of the Audio Channel to set the selected Intercom Point to be using. Select channel number must be available or command will not work.")]
 		public uint Channel { get; set; }
 	}
 
 	public class JacquesCreateCallCommandData : BaseCommand {
-		[PropertyGroup("Call Settings")]
+		[IRCategory("Call Settings")]
 		[Label("Destination")]
-		[CommandLabel("The Destination for the call to be created. The following options are valid:\r\nThe Tag of the Intercom to call - This must be the tag of a valid, online Intercom.\r\nThe Host Name of the Workstation to create a call to/from - This workstation must be configured in the \'Workstation To Tag Map\' of the Intercom System.\r\nIf left blank, the call will be created from the HLI to the selected Intercom Point.")]
+		[IRDescription("The Destination for the call to be created. The following options are valid:\r\nThe Tag of the Intercom to call - This must be the tag of a valid, online Intercom.\r\nThe Host Name of the Workstation to create a call to/from - This workstation must be configured in the \'Workstation To Tag Map\' of the Intercom System.\r\nIf left blank, the call will be created from the HLI to the selected Intercom Point.")]
 		public string Destination { get; set; }
 
 		[Label("Call Direction")]
-		[PropertyGroup("Call Settings")]
-		[CommandLabel("Select the direction for this call to be created - Either from the selected Intercom Point to the Destination, or from the Destination to the selected Intercom Point.")]
+		[IRCategory("Call Settings")]
+		[IRDescription("Select the direction for this call to be created - Either from the selected Intercom Point to the Destination, or from the Destination to the selected Intercom Point.")]
 		public CallDirection CallDirection { get; set; }
 	}
 
 	public class JacquesControlCallCommandData : BaseCommand {
-		[PropertyGroup("Call Settings")]
-		[CommandLabel("The ID of the Jacques Call to Control. The value entered must be the ID of a call currently in the Jacques Call Queue. If left blank will control the first call in the Jacques Call Queue from the selected Intercom/s.")]
+		[IRCategory("Call Settings")]
+		[IRDescription("The ID of the Jacques Call to Control. The value entered must be the ID of a call currently in the Jacques Call Queue. If left blank will control the first call in the Jacques Call Queue from the selected Intercom/s.")]
 		[Label("Call Id")]
 		public string CallId { get; set; }
 	}
@@ -121,37 +122,37 @@ namespace JacquesPlugin {
 	/// a created call plus an annunciator tag.
 	/// </summary>
 	public class JacquesAnnouncementCommandData: JacquesCreateCallCommandData {
-		[PropertyGroup("Call Settings")]
+		[IRCategory("Call Settings")]
 		[Label("Annunciator")]
-		[CommandLabel("The tag of the Annunciator to use as the source of the announcement audio.")]
+		[IRDescription("The tag of the Annunciator to use as the source of the announcement audio.")]
 		public string Annunciator { get; set; }
 	}
 
 	public class JacquesGroupCommandData : BaseCommand {
-		[PropertyGroup("Call Settings")]
+		[IRCategory("Call Settings")]
 		[Label("Target Intercom")]
-		[CommandLabel("The target intercom that will be making the Group Call.The following options are valid:\r\nThe Tag of the Intercom to call - This must be the tag of a valid, online Intercom.\r\nThe Host Name of the Workstation to create a call to/from - This workstation must be configured in the \'Workstation To Tag Map\' of the Intercom System.\r\nIf left blank, the call will be created from the HLI to the selected Intercom Point.")]
+		[IRDescription("The target intercom that will be making the Group Call.The following options are valid:\r\nThe Tag of the Intercom to call - This must be the tag of a valid, online Intercom.\r\nThe Host Name of the Workstation to create a call to/from - This workstation must be configured in the \'Workstation To Tag Map\' of the Intercom System.\r\nIf left blank, the call will be created from the HLI to the selected Intercom Point.")]
 		public string TargetIntercom { get; set; }
 	}
 
 	public class JacquesVolumeCommandData : BaseCommand {
-		[PropertyGroup("Call Settings")]
+		[IRCategory("Call Settings")]
 		[Label("Volume")]
-		[CommandLabel("The value to set the call volume for the selected Intercom Point to")]
+		[IRDescription("The value to set the call volume for the selected Intercom Point to")]
 		public int Volume { get; set; }
 	}
 
 	public class JacquesAudioGainCommandData : BaseCommand {
-		[PropertyGroup("Audio Settings")]
+		[IRCategory("Audio Settings")]
 		[Label("Audio Gain (Volume)")]
-		[CommandLabel("The value to set the audio gain (or volume) for the audio playback of the selected Intercom Point to.")]
+		[IRDescription("The value to set the audio gain (or volume) for the audio playback of the selected Intercom Point to.")]
 		public int Gain { get; set; }
 	}
 
 	public class JacquesBooleanCommandData : BaseCommand {
-		[PropertyGroup("Intercom Settings")]
+		[IRCategory("Intercom Settings")]
 		[Label("Enabled/Disabled")]
-		[CommandLabel("Check to enable the selected Intercom Setting and uncheck to disable the selected Intercom Setting")]
+		[IRDescription("Check to enable the selected Intercom Setting and uncheck to disable the selected Intercom Setting")]
 		public bool Enabled { get; set; }
 	}
 
@@ -160,21 +161,21 @@ namespace JacquesPlugin {
 	/// nothing when no call is connected or the target tag is offline.
 	/// </summary>
 	public class JacquesForwardCallCommandData : JacquesControlCallCommandData {
-		[PropertyGroup("Call Change Settings")]
+		[IRCategory("Call Change Settings")]
 		[Label("Forward To")]
-		[CommandLabel("Select the Tag of the Intercom Point to forward the currently connected call on the selected Intercom Point to.\r\nIf no call is currently connected on the selected Intercom Point or there is no online Intercom Point with the given Tag, nothing will happen.")]
+		[IRDescription("Select the Tag of the Intercom Point to forward the currently connected call on the selected Intercom Point to.\r\nIf no call is currently connected on the selected Intercom Point or there is no online Intercom Point with the given Tag, nothing will happen.")]
 		public string ForwardToTag { get; set; }
 	}
 
 	public class JacquesActivateButtonFunctionCommandData : BaseCommand {
-		[PropertyGroup("Relay Settings")]
+		[IRCategory("Relay Settings")]
 		[Label("Button Function")]
-		[CommandLabel("The button to control on the selected Intercom")]
+		[IRDescription("The button to control on the selected Intercom")]
 		public ButtonType Button { get; set; }
 
 		[Label("Value")]
-		[PropertyGroup("Relay Settings")]
-		[CommandLabel("Select the desired value to send to the selected button function.")]
+		[IRCategory("Relay Settings")]
+		[IRDescription("Select the desired value to send to the selected button function.")]
 		public byte Value { get; set; }
 	}
 }

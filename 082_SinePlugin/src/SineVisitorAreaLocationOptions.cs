@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util.Translation;
 
 namespace SinePlugin
 {
@@ -10,13 +11,13 @@ namespace SinePlugin
     [TypeConverter(typeof(OptionTypeConverter))]
     public enum SineVisitorAreaLocationOptions
     {
-        [HelpText("Set None")]
+        [IRDescription("Set None")]
         None,
-        [HelpText("Set On Provision")]
+        [IRDescription("Set On Provision")]
         OnProvision,
-        [HelpText("Set On Deprovision")] 
+        [IRDescription("Set On Deprovision")] 
         OnDeprovision,
-        [HelpText("Set On Provision and Deprovision")] 
+        [IRDescription("Set On Provision and Deprovision")] 
         OnProvisionAndDeprovision,
     }
 }

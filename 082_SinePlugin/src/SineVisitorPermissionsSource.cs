@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util.Translation;
 
 namespace SinePlugin
 {
@@ -10,7 +11,7 @@ namespace SinePlugin
         /// None carries no HelpText, unlike FromHost, so it has no readable label.
         /// </summary>
         None,
-        [HelpText("From Host")]
+        [IRDescription("From Host")]
         FromHost
     }
 }

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util.Translation;
 
 namespace SinePlugin
 {
@@ -9,11 +10,11 @@ namespace SinePlugin
     [TypeConverter(typeof(OptionTypeConverter))]
     public enum SineVisitorPrimaryPermissionGroupSource
     {
-        [HelpText("From Host")]
+        [IRDescription("From Host")]
         FromHost,
-        [HelpText("Specified Value")]
+        [IRDescription("Specified Value")]
         SpecifiedValue,
-        [HelpText("From Host's Permission Group Custom Field")]
+        [IRDescription("From Host's Permission Group Custom Field")]
         PGNameCustomField
     }
 }

@@ -17,11 +17,11 @@ namespace SinePlugin
         {
         }
 
-        [IRDisplayName("Property Name"), ComboBox, HelpText("The name of the property to specify a value for"), CustomFieldIdentifierAttribute(EntityType = typeof(User))]
+        [IRDisplayName("Property Name"), ComboBox, IRDescription("The name of the property to specify a value for"), CustomFieldIdentifierAttribute(EntityType = typeof(User))]
         public string PropertyName { get; set; }
-        [IRDisplayName("Value Source"), HelpText("The source of the value given to this property")]
+        [IRDisplayName("Value Source"), IRDescription("The source of the value given to this property")]
         public SineVisitorInfoSource ValueSource { get; set; }
-        [IRDisplayName("Specified Value"), HelpText("The value given to this property")]
+        [IRDisplayName("Specified Value"), IRDescription("The value given to this property")]
         public string SpecifiedValue { get; set; }
 
         public bool IsPropertyVisible(string propertyName)

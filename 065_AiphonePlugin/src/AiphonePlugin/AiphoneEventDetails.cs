@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using App.Holders;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace AiphonePlugin
 {
@@ -18,12 +19,12 @@ namespace AiphonePlugin
             /// <summary>
             /// The unit has received an Invalid DHCP Option parameter.
             /// </summary>
-            [DescriptionText("DHCP Error")]
+            [IRDescription("DHCP Error")]
             DHCPError = 0,
             /// <summary>
             /// The unit has failed to connect to another/the master device.
             /// </summary>
-            [DescriptionText("Connection Error")]
+            [IRDescription("Connection Error")]
             ConnectionError = 1
         };
 

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows.Forms;
+using IXLAVO.Util.Translation;
 
 namespace AiphonePlugin
 {
@@ -30,35 +31,35 @@ namespace AiphonePlugin
             // mapping is added.
             WorkstationToStationNumberMapping = new List<AiphoneWorkstationToStationNumberMapping>();
         }
-        [DescriptionText("The IP Address of the central Aiphone Master Station.\r\n" +
+        [IRDescription("The IP Address of the central Aiphone Master Station.\r\n" +
             "The selected Master Station's address book will be used to determine all intercoms configured on the system. Only the intercoms in the selected Master Station's address book will be added when 'Refresh Child Devices' is selected.\r\n" +
             "The selected station MUST be a Master Station.")]
         [DisplayName("Central Master Station IP Address")]
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName ="Connection/")]
         public string MasterStationAddress { get; set; }
 
         [Display(GroupName = "Connection/")]
-        [DescriptionText("The Port to listen to messages from the Aiphone intercoms on. This is 10000 by default.\r\n" +
+        [IRDescription("The Port to listen to messages from the Aiphone intercoms on. This is 10000 by default.\r\n" +
             "This port should be configured in the Integriti Integration Server's firewalls to allow it to be used.")]
         [DisplayName("Port")]
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         public ushort Port { get; set; }
         [DisplayName("Use HTTPS")]
 
         [Display(GroupName ="Connection/")]
-        [CommandCategory("Connection")]
-        [DescriptionText("Set to true to use HTTPS rather than HTTP for connections to this device.")]
+        [IRCategory("Connection")]
+        [IRDescription("Set to true to use HTTPS rather than HTTP for connections to this device.")]
         public bool UseHttps { get; set; }
 
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName ="Connection/")]
         [DisplayName("Certificate Validation Mode")]
-        [DescriptionText("Select the validation mode to use when connecting to an Aiphone Intercom with an invalid certificate.")]
+        [IRDescription("Select the validation mode to use when connecting to an Aiphone Intercom with an invalid certificate.")]
         public CertificateValidationMode CertificateValidationMode { get; set; }
         [Display(GroupName ="Connection/")]
-        [CommandCategory("Connection")]
-        [DescriptionText("Enter the thumbprint of the certificate used by the Aiphone Intercom HTTPS connection.")]
+        [IRCategory("Connection")]
+        [IRDescription("Enter the thumbprint of the certificate used by the Aiphone Intercom HTTPS connection.")]
         [DisplayName("Certificate Thumbprint")]
         public string CertificateThumbprint { get; set; }
 
@@ -81,29 +82,29 @@ namespace AiphonePlugin
             return false;
         }
 
-        [DescriptionText("Set to true to use the Source Device of door release events instead of the destination. This will change which device is associated with the generated Review Record to be used to trigger actions.")]
+        [IRDescription("Set to true to use the Source Device of door release events instead of the destination. This will change which device is associated with the generated Review Record to be used to trigger actions.")]
         [DisplayName("Door Release Event Source as Primary")]
-        [CommandCategory("Monitoring")]
+        [IRCategory("Monitoring")]
         [Display(GroupName = "Monitoring/")]
         public bool DoorReleaseSourceIsPrimary { get; set; }
 
         [Display(GroupName = "Monitoring/")]
-        [DescriptionText("Set to true to use the Source Device of call events instead of the destination. This will change which device is associated with the generated Review Record to be used to trigger actions.")]
+        [IRDescription("Set to true to use the Source Device of call events instead of the destination. This will change which device is associated with the generated Review Record to be used to trigger actions.")]
         [DisplayName("Call Event Source as Primary")]
-        [CommandCategory("Monitoring")]
+        [IRCategory("Monitoring")]
         public bool CallEventSourceIsPrimary { get; set; } = true;
 
-        [DescriptionText("Allows the types of Events received from the Server to be filtered based on event type.\r\nSelect the event types to be monitored from the dropdown list.")]
+        [IRDescription("Allows the types of Events received from the Server to be filtered based on event type.\r\nSelect the event types to be monitored from the dropdown list.")]
         [DisplayName("Valid Events")]
         [Display(GroupName = "Monitoring/")]
-        [CommandCategory("Monitoring")]
+        [IRCategory("Monitoring")]
         [EnumList(typeof(EventType))]
         public string ValidEvents { get; set; }
 
         [Display(GroupName = "Mappings/")]
-        [DescriptionText("A set of mappings of Workstation Host Names to Aiphone Intercom Station Numbers. This allows specific intercoms to be associated with an Integriti workstation for use in Workstation-specific commands.")]
+        [IRDescription("A set of mappings of Workstation Host Names to Aiphone Intercom Station Numbers. This allows specific intercoms to be associated with an Integriti workstation for use in Workstation-specific commands.")]
         [DisplayName("Workstation To Station Number Map")]
-        [CommandCategory("Mappings")]
+        [IRCategory("Mappings")]
         public List<AiphoneWorkstationToStationNumberMapping> WorkstationToStationNumberMapping { get; set; }
         public override string ToString()
         {

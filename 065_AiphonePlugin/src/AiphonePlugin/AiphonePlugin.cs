@@ -8,6 +8,7 @@ using System.Text;
 using App.Holders;
 using IXLAVO.Integriti.DbObjects;
 using DisplayNameAttribute = App.Holders.DisplayNameAttribute;
+using IXLAVO.Util.Translation;
 
 namespace AiphonePlugin
 {
@@ -50,38 +51,38 @@ namespace AiphonePlugin
             Trace.WriteLine(this.ToString());
         }
 
-        [DescriptionText("The IP Address of the Intercom.")]
+        [IRDescription("The IP Address of the Intercom.")]
         [DisplayName("IP Address")]
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         [IpAddress]
         public string IPAddress { get; set; }
 
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         [DisplayName("Use HTTPS")]
-        [DescriptionText("Set to true to use HTTPS rather than HTTP for connections to this device.")]
+        [IRDescription("Set to true to use HTTPS rather than HTTP for connections to this device.")]
         [Display(GroupName = "Connection/")]
         public bool UseHttps { get; set; }
 
         [DisplayName("Certificate Validation Mode")]
         [Display(GroupName = "Connection/")]
-        [CommandCategory("Connection")]
-        [DescriptionText("Select the validation mode to use when connecting to an Aiphone Intercom with an invalid certificate.")]
+        [IRCategory("Connection")]
+        [IRDescription("Select the validation mode to use when connecting to an Aiphone Intercom with an invalid certificate.")]
         public CertificateValidationMode CertificateValidationMode { get; set; }
 
-        [DescriptionText("Enter the thumbprint of the certificate used by the Aiphone Intercom HTTPS connection.")]
+        [IRDescription("Enter the thumbprint of the certificate used by the Aiphone Intercom HTTPS connection.")]
         [Display(GroupName = "Connection/")]
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         [DisplayName("Certificate Thumbprint")]
         public string CertificateThumbprint { get; set; }
 
-        [CommandCategory("Connection")]
-        [DescriptionText("The Username to use to connect to the selected Intercom when loading video streams.")]
+        [IRCategory("Connection")]
+        [IRDescription("The Username to use to connect to the selected Intercom when loading video streams.")]
         [DisplayName("Login Name")]
         public string Username { get; set; }
 
-        [DescriptionText("The Password of the Aiphone User to authenticate loading video streams from the selected Intercom with.")]
+        [IRDescription("The Password of the Aiphone User to authenticate loading video streams from the selected Intercom with.")]
         [PasswordPropertyText(true)]
-        [CommandCategory("Connection")]
+        [IRCategory("Connection")]
         [DisplayName("Password")]
         public string Password
         {
@@ -123,61 +124,61 @@ namespace AiphonePlugin
         [Browsable(false)]
         public string EncryptedPassword { get; set; }
 
-        [DescriptionText("The name of the Intercom device")]
+        [IRDescription("The name of the Intercom device")]
         [ReadOnly(true)]
         [Display(GroupName = "Intercom Details/")]
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [DisplayName("Station Name")]
         public string StationName { get; set; }
 
-        [DescriptionText("The Station Number that identifies the device.  This is the number that can be dialled to call the Intercom.")]
+        [IRDescription("The Station Number that identifies the device.  This is the number that can be dialled to call the Intercom.")]
         [ReadOnly(true)]
         [Display(GroupName = "Intercom Details/")]
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [DisplayName("Station Number")]
         public string StationNumber { get; set; }
 
         [ReadOnly(true)]
         [DisplayName("Unit Number")]
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [Display(GroupName = "Intercom Details/")]
-        [DescriptionText("The Unit Number that identifies the device. ")]
+        [IRDescription("The Unit Number that identifies the device. ")]
         public string UnitNumber { get; set; }
 
         [ReadOnly(true)]
-        [DescriptionText("The type of the selected Intercom Station")]
+        [IRDescription("The type of the selected Intercom Station")]
         [Visibility(Level = VisLevel.Developer)]
         [Display(GroupName = "Intercom Details/")]
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [DisplayName("Station Type")]
         public StationType StationType { get; set; }
 
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [Display(GroupName = "Intercom Details/")]
         [ReadOnly(true)]
         [DisplayName("Location")]
-        [DescriptionText("The physical location allocated to the Intercom.")]
+        [IRDescription("The physical location allocated to the Intercom.")]
         public string Location { get; set; }
 
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [Display(GroupName = "Intercom Details/")]
         [DisplayName("HasCamera")]
-        [DescriptionText("Defines if the device has a built-in camera or not")]
+        [IRDescription("Defines if the device has a built-in camera or not")]
         [ReadOnly(true)]
         public bool HasCamera { get; set; }
 
         [ReadOnly(true)]
-        [DescriptionText("Defines if the device belongs to IX or IXG family")]
+        [IRDescription("Defines if the device belongs to IX or IXG family")]
         [DisplayName("IXG")]
-        [CommandCategory("Intercom Details")]
+        [IRCategory("Intercom Details")]
         [Visibility(Level = VisLevel.Developer)]
         [Display(GroupName = "Intercom Details/")]
         public bool IsIXG { get; set; }
 
         [DisplayName("ModelType (internal)")]
         [ReadOnly(true)]
-        [DescriptionText("Defines internal model type reference number")]
-        [CommandCategory("Intercom Details")]
+        [IRDescription("Defines internal model type reference number")]
+        [IRCategory("Intercom Details")]
         [Display(GroupName = "Intercom Details/")]
         public int ModelType { get; set; }
 
@@ -218,14 +219,14 @@ namespace AiphonePlugin
 
     public class AiphoneWorkstationToStationNumberMapping
     {
-        [DescriptionText("Select the host name of the workstation to associate with the selected intercom station number. This is the value that should be entered for the 'Workstation Host Name' property of any Workstation related commands.")]
-        [CommandCategory("Mapping")]
+        [IRDescription("Select the host name of the workstation to associate with the selected intercom station number. This is the value that should be entered for the 'Workstation Host Name' property of any Workstation related commands.")]
+        [IRCategory("Mapping")]
         [DisplayName("Workstation Host Name")]
         public string Workstation { get; set; }
 
-        [DescriptionText("Select the Station Number of the Aiphone Intercom Point to associate with the selected Workstation Host Name. When the selected Workstation Host Name is selected in a Workstation related command, this is the tag that the command should be performed upon.")]
+        [IRDescription("Select the Station Number of the Aiphone Intercom Point to associate with the selected Workstation Host Name. When the selected Workstation Host Name is selected in a Workstation related command, this is the tag that the command should be performed upon.")]
         [DisplayName("Intercom Station Number")]
-        [CommandCategory("Mapping")]
+        [IRCategory("Mapping")]
         public string StationNumber { get; set; }
 
         public override string ToString()

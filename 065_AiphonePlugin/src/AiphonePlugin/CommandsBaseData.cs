@@ -1,6 +1,7 @@
 using App.Holders;
 using IXLAVO.Integriti.Integration.Interface.ApplicationParts;
 using System.Xml.Serialization;
+using IXLAVO.Util.Translation;
 
 namespace AiphonePlugin
 {
@@ -28,8 +29,8 @@ namespace AiphonePlugin
 		{
 		}
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Set to true to enable the Door Release functionality on the selected Intercom Master Station, and to false to disable the Door Release functionality on the selected Intercom Master Station.")]
+		[IRCategory("Command Settings")]
+		[IRDescription("Set to true to enable the Door Release functionality on the selected Intercom Master Station, and to false to disable the Door Release functionality on the selected Intercom Master Station.")]
 		[DisplayName("Enable")]
 		public bool Enable { get; set; }
 	}
@@ -40,18 +41,18 @@ namespace AiphonePlugin
 		{
 		}
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Select whether to control the input or output contact of the selected intercom station.")]
+		[IRCategory("Command Settings")]
+		[IRDescription("Select whether to control the input or output contact of the selected intercom station.")]
 		[DisplayName("Kind")]
 		public ContactType Kind { get; set; }
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Select the number identifying the contact to control on the selected intercom station.")]
+		[IRCategory("Command Settings")]
+		[IRDescription("Select the number identifying the contact to control on the selected intercom station.")]
 		[DisplayName("Contact Number")]
 		public int ContactNumber { get; set; }
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Select the new status to set the selected contact to.")]
+		[IRCategory("Command Settings")]
+		[IRDescription("Select the new status to set the selected contact to.")]
 		[DisplayName("Contact Status")]
 		public ContactStatus Status { get; set; }
 	}
@@ -62,8 +63,8 @@ namespace AiphonePlugin
 		{
 		}
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Select the source number of the sound file to change the sound to.\r\n" +
+		[IRCategory("Command Settings")]
+		[IRDescription("Select the source number of the sound file to change the sound to.\r\n" +
 			"A valid sound file must be configured on the selected Intercom Station at the selected Source Sound Number.")]
 		[DisplayName("Source Sound Number")]
 		public int FileNumber { get; set; }
@@ -72,14 +73,14 @@ namespace AiphonePlugin
 		/// The help text asks for this to be set only for the 'Ring' and 'Contact Ring' sound types
 		/// and left blank for every other type.
 		/// </summary>
-		[CommandCategory("Command Settings")]
-		[DescriptionText("For a Sound Type of 'Ring' or 'Contact Ring' select the Station Number of the Intercom Station to change the ring for.\r\n" +
+		[IRCategory("Command Settings")]
+		[IRDescription("For a Sound Type of 'Ring' or 'Contact Ring' select the Station Number of the Intercom Station to change the ring for.\r\n" +
 			"This should be left blank for all other Sound Types.")]
 		[DisplayName("Station Number")]
 		public string TermId { get; set; }
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Select the type of sound to change in the selected Intercom Station")]
+		[IRCategory("Command Settings")]
+		[IRDescription("Select the type of sound to change in the selected Intercom Station")]
 		[DisplayName("Sound Type")]
 		public SoundType Kind { get; set; }
 	}
@@ -94,8 +95,8 @@ namespace AiphonePlugin
 		{
 		}
 
-		[CommandCategory("Command Settings")]
-		[DescriptionText("The name of the function to trigger on the selected Intercom Station. See the Aiphone CGI Interface documentation for details on available functions.")]
+		[IRCategory("Command Settings")]
+		[IRDescription("The name of the function to trigger on the selected Intercom Station. See the Aiphone CGI Interface documentation for details on available functions.")]
 		[DisplayName("CGI Function Name")]
 		public string FunctionName { get; set; }
 
@@ -104,8 +105,8 @@ namespace AiphonePlugin
 		/// System Configuration, so this string is only meant to hold the function's own
 		/// parameters, joined with '&amp;'.
 		/// </summary>
-		[CommandCategory("Command Settings")]
-		[DescriptionText("Any parameters to be passed to the selected function. Username and password parameters will be automatically added from Intercom System Configuration.\r\n" +
+		[IRCategory("Command Settings")]
+		[IRDescription("Any parameters to be passed to the selected function. Username and password parameters will be automatically added from Intercom System Configuration.\r\n" +
 			"Parameters should be in the format '[Par1Name]=[Par1Value]&[Par2Name]=[Par2Value][...]'.\r\n" +
 			"See the Aiphone CGI Interface documentation for details on available functions.")]
 		[DisplayName("CGI Function Parameters")]

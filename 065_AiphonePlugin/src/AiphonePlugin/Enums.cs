@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using App.Holders;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace AiphonePlugin
 {
@@ -19,13 +20,13 @@ namespace AiphonePlugin
         /// <summary>
         /// Unknown is 0, so an unset value falls back to it.
         /// </summary>
-        [DescriptionText("Unknown")]
+        [IRDescription("Unknown")]
         Unknown = 0,
 
-        [DescriptionText("Door Station")]
+        [IRDescription("Door Station")]
         Door = 1,
 
-        [DescriptionText("Master Station")]
+        [IRDescription("Master Station")]
         Master = 2
     }
 
@@ -38,12 +39,12 @@ namespace AiphonePlugin
         /// <summary>
         ///     Input
         /// </summary>
-        [DescriptionText("Contact Input")]
+        [IRDescription("Contact Input")]
         Input = 0,
         /// <summary>
         ///     Output
         /// </summary>
-        [DescriptionText("Contact Output")]
+        [IRDescription("Contact Output")]
         Output = 1
     }
 
@@ -56,12 +57,12 @@ namespace AiphonePlugin
         /// <summary>
         ///     Make
         /// </summary>
-        [DescriptionText("Make")]
+        [IRDescription("Make")]
         Make = 0,
         /// <summary>
         ///     Break
         /// </summary>
-        [DescriptionText("Break")]
+        [IRDescription("Break")]
         Break = 1
     }
 
@@ -71,32 +72,32 @@ namespace AiphonePlugin
     /// </summary>
     public enum SoundType
     {
-        [DescriptionText("Ring")]
+        [IRDescription("Ring")]
         Ring = 0,
 
-        [DescriptionText("Contact Ring")]
+        [IRDescription("Contact Ring")]
         ContactRing = 1,
 
-        [DescriptionText("Busy")]
+        [IRDescription("Busy")]
         Busy = 2,
 
         /// <summary>
         /// The member name differs from its label here and for Key below; only the label reaches
         /// the display.
         /// </summary>
-        [DescriptionText("Call Failed")]
+        [IRDescription("Call Failed")]
         Error = 3,
 
-        [DescriptionText("Door Release")]
+        [IRDescription("Door Release")]
         Key = 4,
 
-        [DescriptionText("Network Camera Event")]
+        [IRDescription("Network Camera Event")]
         NetworkCamera = 5,
 
-        [DescriptionText("Dial")]
+        [IRDescription("Dial")]
         Dial = 6,
 
-        [DescriptionText("Contact Dial")]
+        [IRDescription("Contact Dial")]
         ContactDial = 7
     }
 
@@ -109,19 +110,19 @@ namespace AiphonePlugin
         /// <summary>
         ///     Use the builtin windows validation method
         /// </summary>
-        [DescriptionText("Default")]
+        [IRDescription("Default")]
         Default,
         /// <summary>
         ///     Accept all certificates
         /// </summary>
-        [DescriptionText("Accept All")]
+        [IRDescription("Accept All")]
         AcceptAll,
 
         /// <summary>
         /// Members have no explicit values, so Default is 0 and is what an unset field holds;
         /// inserting or reordering members shifts the numbers of the ones after.
         /// </summary>
-        [DescriptionText("Specified Thumbprint")]
+        [IRDescription("Specified Thumbprint")]
         SpecifiedThumbprint
     }
 
@@ -135,16 +136,16 @@ namespace AiphonePlugin
         /// Undefined is 0 but listed last, so a default or uninitialized value reads as Undefined;
         /// keep Normal through Urgent at 1 to 3 in ascending order.
         /// </summary>
-        [DescriptionText("Normal")]
+        [IRDescription("Normal")]
         Normal = 1,
 
-        [DescriptionText("Priority")]
+        [IRDescription("Priority")]
         Priority = 2,
 
-        [DescriptionText("Urgent")]
+        [IRDescription("Urgent")]
         Urgent = 3,
 
-        [DescriptionText("Undefined")]
+        [IRDescription("Undefined")]
         Undefined = 0
     }
 }

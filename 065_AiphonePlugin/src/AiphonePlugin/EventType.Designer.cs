@@ -6,6 +6,7 @@ namespace AiphonePlugin
     using System;
     using System.ComponentModel;
     using IXLAVO.Util;
+    using IXLAVO.Util.Translation;
 
     /// <summary>
     /// Aiphone event types with their descriptions and associated transitions.
@@ -17,349 +18,349 @@ namespace AiphonePlugin
         /// Gets the begin call event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Activation)]
-        [DescriptionText(@"Begin Call")]
+        [IRDescription(@"Begin Call")]
         BeginCall = 0,
         /// <summary>
         /// Gets the begin communication event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Activation)]
-        [DescriptionText(@"Begin Communication")]
+        [IRDescription(@"Begin Communication")]
         BeginCommunication = 1,
         /// <summary>
         /// Gets the door release event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Unlocked)]
-        [DescriptionText(@"Door Release Indication")]
+        [IRDescription(@"Door Release Indication")]
         DoorRelease = 10,
         /// <summary>
         /// Gets the end communication event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Communication")]
+        [IRDescription(@"End Communication")]
         EndCommunication = 11,
         /// <summary>
         /// Gets the change contact event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Active, "true")]
         [AssociatedTransitionAttribute(Transitions.Inactive, "false")]
-        [DescriptionText(@"Change Contact")]
+        [IRDescription(@"Change Contact")]
         ChangeContact = 100,
         /// <summary>
         /// Gets the unit error event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Unit Error")]
+        [IRDescription(@"Unit Error")]
         UnitError = 101,
         /// <summary>
         /// Gets the begin broadcast event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Initiated)]
-        [DescriptionText(@"Begin Broadcast")]
+        [IRDescription(@"Begin Broadcast")]
         BeginBroadcast = 110,
         /// <summary>
         /// Gets the end broadcast event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Broadcast")]
+        [IRDescription(@"End Broadcast")]
         EndBroadcast = 111,
         /// <summary>
         /// Gets the begin transfer event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.OutgoingCall)]
-        [DescriptionText(@"Begin Transfer")]
+        [IRDescription(@"Begin Transfer")]
         BeginTransfer = 1000,
         /// <summary>
         /// Gets the end transfer event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Transfer")]
+        [IRDescription(@"End Transfer")]
         EndTransfer = 1001,
         /// <summary>
         /// Gets the periodical transmission event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Periodical Transmission (Heartbeat)")]
+        [IRDescription(@"Periodical Transmission (Heartbeat)")]
         PeriodicalTransmission = 1010,
         /// <summary>
         /// Gets the expanded event event description.
         /// </summary>
-        [DescriptionText(@"Expanded Event")]
+        [IRDescription(@"Expanded Event")]
         ExpandedEvent = 1011,
         /// <summary>
         /// Gets the initialisation notice event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Initialisation Notice")]
+        [IRDescription(@"Initialisation Notice")]
         InitialisationNotice = 1111,
         /// <summary>
         /// Gets the end outgoing call event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Outgoing Call")]
+        [IRDescription(@"End Outgoing Call")]
         EndOutgoingCall = 0x05F5E100,
         /// <summary>
         /// Gets the begin incoming call event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Activation)]
-        [DescriptionText(@"Begin Incoming Call")]
+        [IRDescription(@"Begin Incoming Call")]
         BeginIncomingCall = 0x05F5E101,
         /// <summary>
         /// Gets the end incoming call event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Incoming Call")]
+        [IRDescription(@"End Incoming Call")]
         EndIncomingCall = 100000010,
         /// <summary>
         /// Gets the latch reset option input event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Latch Reset (Option Input)")]
+        [IRDescription(@"Latch Reset (Option Input)")]
         LatchResetOptionInput = 100000100,
         /// <summary>
         /// Gets the latch reset end communication event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Latch Reset (End Communication)")]
+        [IRDescription(@"Latch Reset (End Communication)")]
         LatchResetEndCommunication = 100000101,
         /// <summary>
         /// Gets the change call destination event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.OutgoingCall)]
-        [DescriptionText(@"Change Call Destination")]
+        [IRDescription(@"Change Call Destination")]
         ChangeCallDestination = 100000110,
         /// <summary>
         /// Gets the call failure event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Call Failure")]
+        [IRDescription(@"Call Failure")]
         CallFailure = 100001000,
         /// <summary>
         /// Gets the begin incoming transfer call event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Begin Incoming Transfer Call")]
+        [IRDescription(@"Begin Incoming Transfer Call")]
         BeginIncomingTransferCall = 100010000,
         /// <summary>
         /// Gets the begin on hold event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GetState)]
-        [DescriptionText(@"Begin On Hold")]
+        [IRDescription(@"Begin On Hold")]
         BeginOnHold = 100010001,
         /// <summary>
         /// Gets the end on hold event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GetState)]
-        [DescriptionText(@"End On Hold")]
+        [IRDescription(@"End On Hold")]
         EndOnHold = 100010010,
         /// <summary>
         /// Gets the begin incoming live page event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Initiated)]
-        [DescriptionText(@"Begin Incoming Live Page")]
+        [IRDescription(@"Begin Incoming Live Page")]
         BeginIncomingLivePage = 100100000,
         /// <summary>
         /// Gets the end incoming live page event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Incoming Live Page")]
+        [IRDescription(@"End Incoming Live Page")]
         EndIncomingLivePage = 100100001,
         /// <summary>
         /// Gets the begin incoming message page event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Initiated)]
-        [DescriptionText(@"Begin Incoming Message Page")]
+        [IRDescription(@"Begin Incoming Message Page")]
         BeginIncomingMessagePage = 100100010,
         /// <summary>
         /// Gets the end incoming message page event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Incoming Message Page")]
+        [IRDescription(@"End Incoming Message Page")]
         EndIncomingMessagePage = 100100011,
         /// <summary>
         /// Gets the begin incoming external input page event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Initiated)]
-        [DescriptionText(@"Begin Incoming External Input Page")]
+        [IRDescription(@"Begin Incoming External Input Page")]
         BeginIncomingExternalInputPage = 100100100,
         /// <summary>
         /// Gets the end incoming external input page event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Deactivation)]
-        [DescriptionText(@"End Incoming External Input Page")]
+        [IRDescription(@"End Incoming External Input Page")]
         EndIncomingExternalInputPage = 100100101,
         /// <summary>
         /// Gets the paging failure event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Paging Failure")]
+        [IRDescription(@"Paging Failure")]
         PagingFailure = 100101000,
         /// <summary>
         /// Gets the begin monitoring event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Begin Monitoring")]
+        [IRDescription(@"Begin Monitoring")]
         BeginMonitoring = 100110000,
         /// <summary>
         /// Gets the end monitoring event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"End Monitoring")]
+        [IRDescription(@"End Monitoring")]
         EndMonitoring = 100110001,
         /// <summary>
         /// Gets the begin monitored event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Begin Monitored")]
+        [IRDescription(@"Begin Monitored")]
         BeginMonitored = 100110010,
         /// <summary>
         /// Gets the end monitored event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"End Monitored")]
+        [IRDescription(@"End Monitored")]
         EndMonitored = 100110011,
         /// <summary>
         /// Gets the monitoring failure event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Monitoring Failure")]
+        [IRDescription(@"Monitoring Failure")]
         MonitoringFailure = 100111000,
         /// <summary>
         /// Gets the answer call event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.Activation)]
-        [DescriptionText(@"Answer Call")]
+        [IRDescription(@"Answer Call")]
         AnswerCall = 101000000,
         /// <summary>
         /// Gets the privacy state begin event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Privacy State Begin")]
+        [IRDescription(@"Privacy State Begin")]
         PrivacyStateBegin = 101000001,
         /// <summary>
         /// Gets the privacy state end event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Privacy State End")]
+        [IRDescription(@"Privacy State End")]
         PrivacyStateEnd = 101000010,
         /// <summary>
         /// Gets the ten key input event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"10-Key Input")]
+        [IRDescription(@"10-Key Input")]
         TenKeyInput = 101000011,
         /// <summary>
         /// Gets the speed dial 1 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 1")]
+        [IRDescription(@"Speed Dial 1")]
         SpeedDial1 = 101001000,
         /// <summary>
         /// Gets the speed dial 2 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 2")]
+        [IRDescription(@"Speed Dial 2")]
         SpeedDial2 = 101001001,
         /// <summary>
         /// Gets the speed dial 3 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 3")]
+        [IRDescription(@"Speed Dial 3")]
         SpeedDial3 = 101001010,
         /// <summary>
         /// Gets the speed dial 4 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 4")]
+        [IRDescription(@"Speed Dial 4")]
         SpeedDial4 = 101001011,
         /// <summary>
         /// Gets the speed dial 5 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 5")]
+        [IRDescription(@"Speed Dial 5")]
         SpeedDial5 = 101001100,
         /// <summary>
         /// Gets the speed dial 6 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 6")]
+        [IRDescription(@"Speed Dial 6")]
         SpeedDial6 = 101001101,
         /// <summary>
         /// Gets the speed dial 7 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 7")]
+        [IRDescription(@"Speed Dial 7")]
         SpeedDial7 = 101001110,
         /// <summary>
         /// Gets the speed dial 8 event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.GeneralCheck)]
-        [DescriptionText(@"Speed Dial 8")]
+        [IRDescription(@"Speed Dial 8")]
         SpeedDial8 = 101001111,
         /// <summary>
         /// Gets the begin record event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Begin Recording")]
+        [IRDescription(@"Begin Recording")]
         BeginRecord = 101010000,
         /// <summary>
         /// Gets the end record event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"End Recording")]
+        [IRDescription(@"End Recording")]
         EndRecord = 101010001,
         /// <summary>
         /// Gets the recording memory full event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Recording Memory Full")]
+        [IRDescription(@"Recording Memory Full")]
         RecordingMemoryFull = 101011000,
         /// <summary>
         /// Gets the sd card error event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"SD Card Error")]
+        [IRDescription(@"SD Card Error")]
         SDCardError = 101100000,
         /// <summary>
         /// Gets the sip registration failure event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"SIP Registration Failure")]
+        [IRDescription(@"SIP Registration Failure")]
         SipRegistrationFailure = 101100001,
         /// <summary>
         /// Gets the network camera event event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Network Camera Event")]
+        [IRDescription(@"Network Camera Event")]
         NetworkCameraEvent = 101101000,
         /// <summary>
         /// Gets the passed line supervision event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Passed Line Supervision")]
+        [IRDescription(@"Passed Line Supervision")]
         PassedLineSupervision = 0x0BEBC200,
         /// <summary>
         /// Gets the failed line supervision event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Failed Line Supervision")]
+        [IRDescription(@"Failed Line Supervision")]
         FailedLineSupervision = 0x0BEBC201,
         /// <summary>
         /// Gets the passed device check event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Passed Device Check")]
+        [IRDescription(@"Passed Device Check")]
         PassedDeviceCheck = 200001000,
         /// <summary>
         /// Gets the failed device check event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.PredeterminedFail)]
-        [DescriptionText(@"Failed Device Check")]
+        [IRDescription(@"Failed Device Check")]
         FailedDeviceCheck = 200001001,
         /// <summary>
         /// Gets the unknown event event description.
         /// </summary>
         [AssociatedTransitionAttribute(Transitions.HistoryRecord)]
-        [DescriptionText(@"Unknown")]
+        [IRDescription(@"Unknown")]
         Unknown = 0xFFFF,
     }
 }

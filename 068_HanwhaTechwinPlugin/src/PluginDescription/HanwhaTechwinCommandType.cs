@@ -4,6 +4,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using PluginSupport;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace HanwhaTechwinPlugin.PluginDescription
 {
@@ -16,7 +17,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
     {
         [CommandSupportedDeviceTypes(InterfaceTypes.DeviceType.CctvCamera)]
         [CommandDataType(typeof(HanwhaTechwinPtzPresetCommandData))]
-        [CommandDisplayName("Send Camera To PTZ Preset")]
+        [IRDescription("Send Camera To PTZ Preset")]
         PtzPreset = 1,
         /// <summary>
         /// The member is named PtzPattern, but its data type and display name describe a PTZ tour;
@@ -24,7 +25,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
         /// </summary>
         [CommandSupportedDeviceTypes(InterfaceTypes.DeviceType.CctvCamera)]
         [CommandDataType(typeof(HanwhaTechwinPtzTourCommandData))]
-        [CommandDisplayName("Run PTZ Tour On Camera")]
+        [IRDescription("Run PTZ Tour On Camera")]
         PtzPattern = 2,
 
     }

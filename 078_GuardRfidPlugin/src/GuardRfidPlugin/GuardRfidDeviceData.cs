@@ -22,29 +22,29 @@ namespace GuardRfidPlugin;
 /// </summary>
 public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionOptions, IDynamicPropertyVisibility
 {
-	[PropertyCategory("Connection")]
+	[IRCategory("Connection")]
 	[Display(GroupName = "Connection/")]
 	[IRDisplayName("Port")]
-	[DescriptionText("The port used to connect to the device.\r\n" +
+	[IRDescription("The port used to connect to the device.\r\n" +
 		"This port should be configured in the #@PRODUCT_NAME@# Integration Server and any #@PRODUCT_NAME@# Client Machine's firewalls to allow it to be used.")]
 	public int Port { get; set; } = 8888;
 
-	[PropertyCategory("Connection")]
+	[IRCategory("Connection")]
 	[Display(GroupName = "Connection/")]
 	[IRDisplayName("Use HTTPS")]
-	[DescriptionText("If selected, the integration will connect to the device using HTTPS on the specified port.")]
+	[IRDescription("If selected, the integration will connect to the device using HTTPS on the specified port.")]
 	public bool UseHttps { get; set; }
 
-	[PropertyCategory("Connection")]
+	[IRCategory("Connection")]
 	[Display(GroupName = "Connection/")]
 	[IRDisplayName("Certificate Validation Mode")]
-	[DescriptionText("When using TLS, specifies how the integration should validate the device's certificate.")]
+	[IRDescription("When using TLS, specifies how the integration should validate the device's certificate.")]
 	public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
-	[PropertyCategory("Connection")]
+	[IRCategory("Connection")]
 	[Display(GroupName = "Connection/")]
 	[IRDisplayName("Certificate Fingerprint")]
-	[DescriptionText("When using TLS, specifies the SHA-1 certificate thumbprint that should be accepted in hexadecimal.")]
+	[IRDescription("When using TLS, specifies the SHA-1 certificate thumbprint that should be accepted in hexadecimal.")]
 	public string? CertificateThumbprint
 	{
 		get => _certificateThumbprint;
@@ -56,7 +56,7 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
 	[Visibility(Level = VisLevel.Admin)]
 	[CheckedCombo]
 	[IRDisplayName("Valid Events")]
-	[DescriptionText("Allows the types of review events received from the server to be filtered based on specific event type.\r\n" +
+	[IRDescription("Allows the types of review events received from the server to be filtered based on specific event type.\r\n" +
 		"Select the event types to be monitored from the dropdown list.\r\n" +
 		"Events will only appear if the associated review transition is also selected in Generate Review Transitions.")]
 	public string EventTypesToMonitor
@@ -96,9 +96,9 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
     /// </summary>
     [XmlIgnore]
     [IRDisplayName("Tag in Motion Time")]
-    [DescriptionText("Specify how long a tag will be shown as in motion when no further Tag in Motion events are received.")]
+    [IRDescription("Specify how long a tag will be shown as in motion when no further Tag in Motion events are received.")]
     [Display(GroupName = "Monitoring/")]
-    [PropertyCategory("Monitoring")]
+    [IRCategory("Monitoring")]
     [TimeEditor(MinimumValueMS = 0, MaximumValueMS = 0xFF_FF * 1000, EditMask = @"mm 'mins' ss 'secs'")]
     public TimeSpan TagInMotionTime
     {
@@ -110,30 +110,30 @@ public class GuardRfidDeviceData : ServerConnectionDetailsBase, IHttpConnectionO
     public long TagInMotionTicks { get; set; } = 300000000L;
 
     [IRDisplayName("Automatic Asset Creation")]
-    [DescriptionText("Specify whether to automatically create and add RTLS assets corresponding to new Guard RFID tags that have been added in the AllGuard system to Integriti. The assets will be added when processing location change, events and when an asset is found that is not currently in Integriti.")]
+    [IRDescription("Specify whether to automatically create and add RTLS assets corresponding to new Guard RFID tags that have been added in the AllGuard system to Integriti. The assets will be added when processing location change, events and when an asset is found that is not currently in Integriti.")]
     [Display(GroupName = "Coordinates/")]
-    [PropertyCategory("Coordinates")]
+    [IRCategory("Coordinates")]
     public bool AutomaticAssetCreation { get; set; }
 
     [IRDisplayName("Map Configurations")]
     [Display(GroupName = "Coordinates/")]
-    [DescriptionText("Configure the associations between each floor in the AllGuard server and an Integriti map. This is used to convert the location of the asset received from AllGuard to one that can be used in Integriti.")]
+    [IRDescription("Configure the associations between each floor in the AllGuard server and an Integriti map. This is used to convert the location of the asset received from AllGuard to one that can be used in Integriti.")]
     [TypeConverter(typeof(ListExpandableObjectConverter))]
-    [PropertyCategory("Coordinates")]
+    [IRCategory("Coordinates")]
     public List<GuardRfidMapConfiguration> MapConfigurations { get; set; } = [];
 
     [IRDisplayName("Position Change to Log")]
     [Display(GroupName = "Coordinates/")]
-    [DescriptionText("Select the minimum change in position that should be logged as a percentage of the full map. Position changes will only be logged when the position changes more than this percentage from the last logged position in any direction." +
+    [IRDescription("Select the minimum change in position that should be logged as a percentage of the full map. Position changes will only be logged when the position changes more than this percentage from the last logged position in any direction." +
 		"\r\n" +
 		"For example, if set to 10, position changes will only be logged when a Transmitter moves more than 10% of the way across the map.")]
-    [PropertyCategory("Coordinates")]
+    [IRCategory("Coordinates")]
     public double PositionChangeToLog { get; set; } = 1;
 
     [IRDisplayName("Asset Clean-up")]
-    [PropertyCategory("Coordinates")]
+    [IRCategory("Coordinates")]
     [Display(GroupName = "Coordinates/")]
-    [DescriptionText("Specify whether to delete RTLS assets coresponding to Guard RFID tags that have been removed from the AllGuard system from Integriti.")]
+    [IRDescription("Specify whether to delete RTLS assets coresponding to Guard RFID tags that have been removed from the AllGuard system from Integriti.")]
 	public bool AssetCleanUp { get; set; } = true;
 
     string IHttpConnectionOptions.Prefix => "";

@@ -14,16 +14,16 @@ namespace GuardRfidPlugin
     /// </summary>
     public class GuardRfidPageCommandData : GuardRfidTagNumberCommandData
     {
-        [PropertyCategory("Command Details"), IRDisplayName("Customise Annunciation Pattern"), DescriptionText("Select whether to use the default page signal or a custom pattern.")]
+        [IRCategory("Command Details"), IRDisplayName("Customise Annunciation Pattern"), IRDescription("Select whether to use the default page signal or a custom pattern.")]
         public bool CustomiseAnnunciationPattern { get; set; }
 
-        [PropertyCategory("Command Details"), IRDisplayName("Red LED Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the red LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [IRCategory("Command Details"), IRDisplayName("Red LED Annunciation Pattern"), IRDescription("Customise the annunciation pattern for the red LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
         public GuardRfidCustomAnnunciationPattern RedLedPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-        [PropertyCategory("Command Details"), IRDisplayName("Green LED Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the green LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [IRCategory("Command Details"), IRDisplayName("Green LED Annunciation Pattern"), IRDescription("Customise the annunciation pattern for the green LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
         public GuardRfidCustomAnnunciationPattern GreenLedPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-        [PropertyCategory("Command Details"), IRDisplayName("Speaker Annunciation Pattern"), DescriptionText("Customise the annunciation pattern for the speaker on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        [IRCategory("Command Details"), IRDisplayName("Speaker Annunciation Pattern"), IRDescription("Customise the annunciation pattern for the speaker on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
         public GuardRfidCustomAnnunciationPattern SpeakerPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
         public override bool IsPropertyVisible(string propertyName)
@@ -39,16 +39,16 @@ namespace GuardRfidPlugin
     /// </summary>
     public class GuardRfidCustomAnnunciationPattern
     {
-        [IRDisplayName("Enabled"), DescriptionText("Specify whether to use this annunciation pattern.")]
+        [IRDisplayName("Enabled"), IRDescription("Specify whether to use this annunciation pattern.")]
         public bool Enabled { get; set; }
 
-        [IRDisplayName("Duration"), DescriptionText("The total duration to flash or beep this element.")]
+        [IRDisplayName("Duration"), IRDescription("The total duration to flash or beep this element.")]
         public AnnunciationDuration Duration { get; set; }
 
-        [IRDisplayName("Pause"), DescriptionText("The duration to pause between flash or beep sequences.")]
+        [IRDisplayName("Pause"), IRDescription("The duration to pause between flash or beep sequences.")]
         public AnnunciationPause Pause { get; set; }
 
-        [IRDisplayName("Pattern"), DescriptionText("How many times to flash or beep in sequence.")]
+        [IRDisplayName("Pattern"), IRDescription("How many times to flash or beep in sequence.")]
         public AnnunciationPattern Pattern { get; set; }
 
         /// <summary>

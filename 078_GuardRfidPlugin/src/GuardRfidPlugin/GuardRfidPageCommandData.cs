@@ -26,14 +26,14 @@ public class GuardRfidSystemData
 public class GuardRfidMapConfiguration
 {
     [ReadOnly(true)]
-    [DescriptionText("The name of the Floor configured in the AllGuard server.")]
+    [IRDescription("The name of the Floor configured in the AllGuard server.")]
     [IRDisplayName("AllGuard Floor")]
-	[PropertyCategory("Configuration")]
+	[IRCategory("Configuration")]
 	public string FloorName { get; set; } = "";
 
-    [DescriptionText("Select the Integriti Schematics Map to use to convert the coordinates from the AllGuard system to GPS.")]
+    [IRDescription("Select the Integriti Schematics Map to use to convert the coordinates from the AllGuard system to GPS.")]
     [IRDisplayName("Coordinates Map")]
-    [PropertyCategory("Configuration")]
+    [IRCategory("Configuration")]
     [Required(AllowEmptyStrings = false)]
     public SerializedIntegritiObjectRef<SchematicMap> IntegritiMap { get; set; } = new();
 
@@ -60,18 +60,18 @@ public class BaseCommand
 public class GuardRfidTagNumberCommandData : BaseCommand, IDynamicPropertyVisibility
 {
     [IRDisplayName("Tag Serial Number")]
-    [PropertyCategory("Command Details")]
-    [DescriptionText("The printed serial number of the tag for the command.")]
+    [IRCategory("Command Details")]
+    [IRDescription("The printed serial number of the tag for the command.")]
 	public string TagNumber { get; set; } = "";
 
     [IRDisplayName("Target Tag Selection")]
-    [PropertyCategory("Command Details")]
-    [DescriptionText("The printed serial number of the tag for the command.")]
+    [IRCategory("Command Details")]
+    [IRDescription("The printed serial number of the tag for the command.")]
 	public TagSelectionMode SelectionMode { get; set; }
 
 	[IRDisplayName("RTLS Asset")]
-    [DescriptionText("The printed serial number of the tag for the command.")]
-	[PropertyCategory("Command Details")]
+    [IRDescription("The printed serial number of the tag for the command.")]
+	[IRCategory("Command Details")]
 	public SerializedIntegritiObjectRef<RTLSAsset> RtlsAsset { get; set; } = new();
 
 	public GuardRfidTagNumberCommandData()

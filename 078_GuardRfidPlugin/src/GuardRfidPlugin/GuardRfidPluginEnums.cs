@@ -6,6 +6,7 @@ using System.ComponentModel;
 using Support;
 using Integriti = IXLAVO.Integriti;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace GuardRfidPlugin
 {
@@ -113,119 +114,119 @@ namespace GuardRfidPlugin
         /// AlarmActive.
         /// </summary>
         [AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)]
-        [DescriptionText("(Other events)")]
+        [IRDescription("(Other events)")]
         Unknown = 0,
         /// <summary>
         /// Members are listed by label, not by value. The numbers are explicit and not contiguous,
         /// so a new event needs its own explicit value that no other member already uses.
         /// </summary>
-        [DescriptionText("Tag - Admit Patient"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AdmitPatient = 1000001007,
-        [DescriptionText("Tag - Auto Admit"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoAdmit = 1000001001,
-        [DescriptionText("Tag - Auto Discharge"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoDischarge = 1000001002,
-        [DescriptionText("Tag - Auto Sign In"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoSignIn = 1000001037,
-        [DescriptionText("Tag - Auto Sign In Available"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoSignInAvailable = 1000001020,
-        [DescriptionText("Tag - Buddy Absence"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] BuddyAbsence = 1000001051,
+        [IRDescription("Tag - Admit Patient"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AdmitPatient = 1000001007,
+        [IRDescription("Tag - Auto Admit"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoAdmit = 1000001001,
+        [IRDescription("Tag - Auto Discharge"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoDischarge = 1000001002,
+        [IRDescription("Tag - Auto Sign In"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoSignIn = 1000001037,
+        [IRDescription("Tag - Auto Sign In Available"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AutoSignInAvailable = 1000001020,
+        [IRDescription("Tag - Buddy Absence"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] BuddyAbsence = 1000001051,
         /// <summary>
         /// The tag event codes fall in two ranges: one near 1000000000 and one starting at
         /// 1000001000. The range a code falls in does not set its severity.
         /// </summary>
-        [DescriptionText("Tag - Changing Reference Floor"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ChangingReferenceFloor = 1000000262,
-        [DescriptionText("Tag - Checkpoint"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Checkpoint = 1000001035,
-        [DescriptionText("Tag - Direction In"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DirectionIn = 1000001043,
-        [DescriptionText("Tag - Direction Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DirectionOut = 1000001044,
-        [DescriptionText("Tag - Discharge Patient"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DischargePatient = 1000001009,
+        [IRDescription("Tag - Changing Reference Floor"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ChangingReferenceFloor = 1000000262,
+        [IRDescription("Tag - Checkpoint"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Checkpoint = 1000001035,
+        [IRDescription("Tag - Direction In"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DirectionIn = 1000001043,
+        [IRDescription("Tag - Direction Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DirectionOut = 1000001044,
+        [IRDescription("Tag - Discharge Patient"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DischargePatient = 1000001009,
         /// <summary>
         /// A duplicate mother-tag ID and a cancelled or expired page or sign-out are the only tag
         /// events raised as warnings.
         /// </summary>
-        [DescriptionText("Tag - Duplicate Mother Tag Field ID"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] DuplicateMotherTagFieldID = 1000001049,
-        [DescriptionText("Tag - Dwell Time"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] DwellTime = 1000001046,
-        [DescriptionText("Tag - Edit Patient"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditPatient = 1000001008,
-        [DescriptionText("Tag - Edit Sign-Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditSignOut = 1000001010,
-        [DescriptionText("Tag - Edit Suspend"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditSuspend = 1000001016,
-        [DescriptionText("Tag - Edit Transfer"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditTransfer = 1000001053,
-        [DescriptionText("Tag - Entering Area"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EnteringArea = 1000000260,
-        [DescriptionText("Tag - Entering Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EnteringField = 1000000002,
-        [DescriptionText("Tag - Entering Mother Tag Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EnteringMotherTagField = 1000000130,
-        [DescriptionText("Tag - Exit"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Exit = 1000001000,
-        [DescriptionText("Tag - Exiting Area"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ExitingArea = 1000000261,
-        [DescriptionText("Tag - Exiting Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ExitingField = 1000000003,
-        [DescriptionText("Tag - Exiting Mother Tag Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ExitingMotherTagField = 1000000131,
-        [DescriptionText("Tag - Hand Sanitation"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] HandSanitation = 1000001023,
-        [DescriptionText("Tag - Hand Sanitation Non-Compliance"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] HandSanitationNonCompliance = 1000001031,
-        [DescriptionText("Tag - Home Area Match"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] HomeAreaMatch = 1000001026,
-        [DescriptionText("Tag - Home Area Mismatch"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] HomeAreaMismatch = 1000001027,
-        [DescriptionText("Tag - Improperly Applied Tag"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ImproperlyAppliedTag = 1000001017,
-        [DescriptionText("Tag - Inside Facility"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] InsideFacility = 1000001056,
+        [IRDescription("Tag - Duplicate Mother Tag Field ID"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] DuplicateMotherTagFieldID = 1000001049,
+        [IRDescription("Tag - Dwell Time"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] DwellTime = 1000001046,
+        [IRDescription("Tag - Edit Patient"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditPatient = 1000001008,
+        [IRDescription("Tag - Edit Sign-Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditSignOut = 1000001010,
+        [IRDescription("Tag - Edit Suspend"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditSuspend = 1000001016,
+        [IRDescription("Tag - Edit Transfer"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EditTransfer = 1000001053,
+        [IRDescription("Tag - Entering Area"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EnteringArea = 1000000260,
+        [IRDescription("Tag - Entering Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EnteringField = 1000000002,
+        [IRDescription("Tag - Entering Mother Tag Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EnteringMotherTagField = 1000000130,
+        [IRDescription("Tag - Exit"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Exit = 1000001000,
+        [IRDescription("Tag - Exiting Area"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ExitingArea = 1000000261,
+        [IRDescription("Tag - Exiting Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ExitingField = 1000000003,
+        [IRDescription("Tag - Exiting Mother Tag Field"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ExitingMotherTagField = 1000000131,
+        [IRDescription("Tag - Hand Sanitation"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] HandSanitation = 1000001023,
+        [IRDescription("Tag - Hand Sanitation Non-Compliance"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] HandSanitationNonCompliance = 1000001031,
+        [IRDescription("Tag - Home Area Match"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] HomeAreaMatch = 1000001026,
+        [IRDescription("Tag - Home Area Mismatch"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] HomeAreaMismatch = 1000001027,
+        [IRDescription("Tag - Improperly Applied Tag"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] ImproperlyAppliedTag = 1000001017,
+        [IRDescription("Tag - Inside Facility"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] InsideFacility = 1000001056,
         /// <summary>
         /// Man down and fall detection are the only events mapped to AlarmActiveCritical.
         /// </summary>
-        [DescriptionText("Tag - Man Down"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveCritical)] ManDown = 1000001036,
-        [DescriptionText("Tag - Mother Tag Match"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] MotherTagMatch = 1000001021,
-        [DescriptionText("Tag - Mother Tag Mismatch"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] MotherTagMismatch = 1000001022,
-        [DescriptionText("Tag - Outside Facility"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] OutsideFacility = 1000001057,
-        [DescriptionText("Tag - Paging Request"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] PagingRequest = 1000001032,
-        [DescriptionText("Tag - Paging Request Acknowledged"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] PagingRequestAcknowledged = 1000001028,
-        [DescriptionText("Tag - Paging Request Canceled"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] PagingRequestCanceled = 1000001030,
-        [DescriptionText("Tag - Paging Request Expired"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] PagingRequestExpired = 1000001029,
-        [DescriptionText("Tag - Remove Sign-Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] RemoveSignOut = 1000001011,
-        [DescriptionText("Tag - Remove Transfer"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] RemoveTransfer = 1000001054,
-        [DescriptionText("Tag - Resume"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Resume = 1000001014,
-        [DescriptionText("Tag - Sign-Out/Transfer Expired"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] SignOutTransferExpired = 1000001006,
-        [DescriptionText("Tag - Sign In"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] SignIn = 1000001005,
-        [DescriptionText("Tag - Sign Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] SignOut = 1000001004,
-        [DescriptionText("Tag - Suspend"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Suspend = 1000001013,
-        [DescriptionText("Tag - Suspend Expired"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] SuspendExpired = 1000001015,
-        [DescriptionText("Tag - Tag Assigned"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagAssigned = 1000001033,
+        [IRDescription("Tag - Man Down"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveCritical)] ManDown = 1000001036,
+        [IRDescription("Tag - Mother Tag Match"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] MotherTagMatch = 1000001021,
+        [IRDescription("Tag - Mother Tag Mismatch"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] MotherTagMismatch = 1000001022,
+        [IRDescription("Tag - Outside Facility"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] OutsideFacility = 1000001057,
+        [IRDescription("Tag - Paging Request"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] PagingRequest = 1000001032,
+        [IRDescription("Tag - Paging Request Acknowledged"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] PagingRequestAcknowledged = 1000001028,
+        [IRDescription("Tag - Paging Request Canceled"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] PagingRequestCanceled = 1000001030,
+        [IRDescription("Tag - Paging Request Expired"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] PagingRequestExpired = 1000001029,
+        [IRDescription("Tag - Remove Sign-Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] RemoveSignOut = 1000001011,
+        [IRDescription("Tag - Remove Transfer"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] RemoveTransfer = 1000001054,
+        [IRDescription("Tag - Resume"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Resume = 1000001014,
+        [IRDescription("Tag - Sign-Out/Transfer Expired"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveWarning)] SignOutTransferExpired = 1000001006,
+        [IRDescription("Tag - Sign In"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] SignIn = 1000001005,
+        [IRDescription("Tag - Sign Out"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] SignOut = 1000001004,
+        [IRDescription("Tag - Suspend"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Suspend = 1000001013,
+        [IRDescription("Tag - Suspend Expired"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] SuspendExpired = 1000001015,
+        [IRDescription("Tag - Tag Assigned"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagAssigned = 1000001033,
         /// <summary>
         /// A tag beacon raises an urgent alarm. TagBeaconRestored below is the only member mapped
         /// to AlarmSecure, so it is the only event here that returns a point to the secure state.
         /// </summary>
-        [DescriptionText("Tag - Tag Beacon"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveUrgent)] TagBeacon = 1000000016,
-        [DescriptionText("Tag - Tag Beacon Restored"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmSecure)] TagBeaconRestored = 1000001019,
+        [IRDescription("Tag - Tag Beacon"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveUrgent)] TagBeacon = 1000000016,
+        [IRDescription("Tag - Tag Beacon Restored"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmSecure)] TagBeaconRestored = 1000001019,
         /// <summary>
         /// Button status maps to AlarmActiveHigh. The button value that comes with it is described
         /// by TagButtonState.
         /// </summary>
-        [DescriptionText("Tag - Tag Button Status"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveHigh)] TagButtonStatus = 1000000080,
-        [DescriptionText("Tag - Tag Call"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveAttention)] TagCall = 1000001038,
-        [DescriptionText("Tag - Tag Count High"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagCountHigh = 1000001048,
-        [DescriptionText("Tag - Tag Count Low"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagCountLow = 1000001047,
-        [DescriptionText("Tag - Tag Detected"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagDetected = 1000001050,
-        [DescriptionText("Tag - Tag Duress"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagDuress = 1000001024,
-        [DescriptionText("Tag - Tag Fall Detection"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveCritical)] TagFallDetection = 1000000081,
-        [DescriptionText("Tag - Tag In Motion"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveLow)] TagInMotion = 1000000019,
-        [DescriptionText("Tag - Tag Loiter"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagLoiter = 1000001012,
-        [DescriptionText("Tag - Tag Low Battery"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveElevated)] TagLowBattery = 1000000018,
-        [DescriptionText("Tag - Tag Missing"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveMedium)] TagMissing = 1000001003,
-        [DescriptionText("Tag - Tag Presence"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagPresence = 1000001025,
-        [DescriptionText("Tag - Tag Reapplied"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagReapplied = 1000001018,
-        [DescriptionText("Tag - Tag Sensor"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagSensor = 1000000082,
-        [DescriptionText("Tag - Tag Tamper"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagTamper = 1000000017,
-        [DescriptionText("Tag - Tag Temperature High"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagTemperatureHigh = 1000001042,
-        [DescriptionText("Tag - Tag Temperature Low"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagTemperatureLow = 1000001041,
-        [DescriptionText("Tag - Tag Test"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagTest = 1000001039,
-        [DescriptionText("Tag - Tag Unassigned"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagUnassigned = 1000001034,
-        [DescriptionText("Tag - Tag Unknown"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveMedium)] TagUnknown = 1000000255,
-        [DescriptionText("Tag - Temperature Sensor"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TemperatureSensor = 1000000263,
-        [DescriptionText("Tag - Transfer"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Transfer = 1000001052,
+        [IRDescription("Tag - Tag Button Status"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveHigh)] TagButtonStatus = 1000000080,
+        [IRDescription("Tag - Tag Call"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveAttention)] TagCall = 1000001038,
+        [IRDescription("Tag - Tag Count High"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagCountHigh = 1000001048,
+        [IRDescription("Tag - Tag Count Low"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagCountLow = 1000001047,
+        [IRDescription("Tag - Tag Detected"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagDetected = 1000001050,
+        [IRDescription("Tag - Tag Duress"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagDuress = 1000001024,
+        [IRDescription("Tag - Tag Fall Detection"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveCritical)] TagFallDetection = 1000000081,
+        [IRDescription("Tag - Tag In Motion"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveLow)] TagInMotion = 1000000019,
+        [IRDescription("Tag - Tag Loiter"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagLoiter = 1000001012,
+        [IRDescription("Tag - Tag Low Battery"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveElevated)] TagLowBattery = 1000000018,
+        [IRDescription("Tag - Tag Missing"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveMedium)] TagMissing = 1000001003,
+        [IRDescription("Tag - Tag Presence"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagPresence = 1000001025,
+        [IRDescription("Tag - Tag Reapplied"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagReapplied = 1000001018,
+        [IRDescription("Tag - Tag Sensor"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagSensor = 1000000082,
+        [IRDescription("Tag - Tag Tamper"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagTamper = 1000000017,
+        [IRDescription("Tag - Tag Temperature High"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagTemperatureHigh = 1000001042,
+        [IRDescription("Tag - Tag Temperature Low"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] TagTemperatureLow = 1000001041,
+        [IRDescription("Tag - Tag Test"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagTest = 1000001039,
+        [IRDescription("Tag - Tag Unassigned"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagUnassigned = 1000001034,
+        [IRDescription("Tag - Tag Unknown"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActiveMedium)] TagUnknown = 1000000255,
+        [IRDescription("Tag - Temperature Sensor"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TemperatureSensor = 1000000263,
+        [IRDescription("Tag - Transfer"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Transfer = 1000001052,
         /// <summary>
         /// Door events use their own block, starting at 1000003000 and running consecutively to
         /// 1000003012. The label prefix "Door -" separates them from tag events.
         /// </summary>
-        [DescriptionText("Door - Door Open"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DoorOpen = 1000003000,
-        [DescriptionText("Door - Door Closed"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DoorClosed = 1000003001,
-        [DescriptionText("Door - Bypass"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Bypass = 1000003002,
-        [DescriptionText("Door - Door Ajar"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] DoorAjar = 1000003003,
-        [DescriptionText("Door - End Bypass"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EndBypass = 1000003004,
-        [DescriptionText("Door - Gate Schedule Activated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateScheduleActivated = 1000003005,
-        [DescriptionText("Door - Gate Schedule Deactivated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateScheduleDeactivated = 1000003006,
-        [DescriptionText("Door - Gate Lock Activated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateLockActivated = 1000003007,
-        [DescriptionText("Door - Date Lock Deactivated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateLockDeactivated = 1000003008,
-        [DescriptionText("Door - Access Granted"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AccessGranted = 1000003009,
-        [DescriptionText("Door - Gate Lockdown"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateLockdown = 1000003010,
-        [DescriptionText("Door - Tag Not Detected"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagNotDetected = 1000003011,
-        [DescriptionText("Door - Tag Validated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagValidated = 1000003012,
+        [IRDescription("Door - Door Open"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DoorOpen = 1000003000,
+        [IRDescription("Door - Door Closed"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] DoorClosed = 1000003001,
+        [IRDescription("Door - Bypass"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] Bypass = 1000003002,
+        [IRDescription("Door - Door Ajar"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActivePriority)] DoorAjar = 1000003003,
+        [IRDescription("Door - End Bypass"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] EndBypass = 1000003004,
+        [IRDescription("Door - Gate Schedule Activated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateScheduleActivated = 1000003005,
+        [IRDescription("Door - Gate Schedule Deactivated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateScheduleDeactivated = 1000003006,
+        [IRDescription("Door - Gate Lock Activated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateLockActivated = 1000003007,
+        [IRDescription("Door - Date Lock Deactivated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateLockDeactivated = 1000003008,
+        [IRDescription("Door - Access Granted"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] AccessGranted = 1000003009,
+        [IRDescription("Door - Gate Lockdown"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] GateLockdown = 1000003010,
+        [IRDescription("Door - Tag Not Detected"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagNotDetected = 1000003011,
+        [IRDescription("Door - Tag Validated"), AssociatedTransition(Integriti.Integration.Interface.Transitions.AlarmActive)] TagValidated = 1000003012,
     }
 
     /// <summary>
@@ -238,15 +239,15 @@ namespace GuardRfidPlugin
         /// The trailing comments give the matching constant names for each value. These values are
         /// explicit, and the set is not contiguous.
         /// </summary>
-        [DescriptionText("Unpressed")] Unpressed = 0, //TagButtonStateUnpressed
-        [DescriptionText("Pressed")] Pressed = 1,//TagButtonStatePressed
-        [DescriptionText("Released (short press)")] ReleasedShortPress = 2,// TagButtonStateReleasedShortPress
-        [DescriptionText("Released")] Released = 3,//TagButtonStateReleased
+        [IRDescription("Unpressed")] Unpressed = 0, //TagButtonStateUnpressed
+        [IRDescription("Pressed")] Pressed = 1,//TagButtonStatePressed
+        [IRDescription("Released (short press)")] ReleasedShortPress = 2,// TagButtonStateReleasedShortPress
+        [IRDescription("Released")] Released = 3,//TagButtonStateReleased
         /// <summary>
         /// Held is 14, not 4. Values 4 to 13 are not members, so a raw value in that range has no
         /// label.
         /// </summary>
-        [DescriptionText("Held")] Held = 14,	//TagButtonStateHeld
+        [IRDescription("Held")] Held = 14,	//TagButtonStateHeld
     }
 
     /// <summary>
@@ -261,8 +262,8 @@ namespace GuardRfidPlugin
         /// Paging takes GuardRfidPageCommandData, while stopping a page needs only a tag number.
         /// Keep each command paired with its data type if either one changes.
         /// </summary>
-        [DescriptionText("Page Staff Tag"), CommandSupportedDeviceTypes(Integriti.Integration.Interface.InterfaceTypes.DeviceType.Interface),CommandDataType(typeof(GuardRfidPageCommandData))] PageTag = 0,
-        [DescriptionText("Stop Paging Staff Tag"),CommandSupportedDeviceTypes(Integriti.Integration.Interface.InterfaceTypes.DeviceType.Interface),CommandDataType(typeof(GuardRfidTagNumberCommandData))] StopPagingTag = 1,
+        [IRDescription("Page Staff Tag"), CommandSupportedDeviceTypes(Integriti.Integration.Interface.InterfaceTypes.DeviceType.Interface),CommandDataType(typeof(GuardRfidPageCommandData))] PageTag = 0,
+        [IRDescription("Stop Paging Staff Tag"),CommandSupportedDeviceTypes(Integriti.Integration.Interface.InterfaceTypes.DeviceType.Interface),CommandDataType(typeof(GuardRfidTagNumberCommandData))] StopPagingTag = 1,
     }
 
     /// <summary>
@@ -272,7 +273,7 @@ namespace GuardRfidPlugin
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TagSelectionMode
     {
-        [DescriptionText("From RTLS Asset")] ByRtlsAsset = 0,
-        [DescriptionText("By tag number")] ByTagNumber = 1,
+        [IRDescription("From RTLS Asset")] ByRtlsAsset = 0,
+        [IRDescription("By tag number")] ByTagNumber = 1,
     }
 }

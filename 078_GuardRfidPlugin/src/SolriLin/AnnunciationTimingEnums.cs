@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using Support;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace SolriLin
 {
@@ -14,16 +15,16 @@ namespace SolriLin
         /// <summary>
         /// The names and labels have no value four, so Five sits at underlying value 3, not 5.
         /// </summary>
-        [DescriptionText("1 flash/beep")]
+        [IRDescription("1 flash/beep")]
         One,
 
-        [DescriptionText("2 flashes/beeps")]
+        [IRDescription("2 flashes/beeps")]
         Two,
 
-        [DescriptionText("3 flashes/beeps")]
+        [IRDescription("3 flashes/beeps")]
         Three,
 
-        [DescriptionText("5 flashes/beeps")]
+        [IRDescription("5 flashes/beeps")]
         Five
     }
 
@@ -33,37 +34,37 @@ namespace SolriLin
         /// <summary>
         /// Minimum and Indefinite carry no length, so no member's underlying value gives a time.
         /// </summary>
-        [DescriptionText("Minimum")]
+        [IRDescription("Minimum")]
         Minimum,
-        [DescriptionText("1 second")]
+        [IRDescription("1 second")]
         OneSecond,
-        [DescriptionText("5 seconds")]
+        [IRDescription("5 seconds")]
         FiveSeconds,
-        [DescriptionText("10 seconds")]
+        [IRDescription("10 seconds")]
         TenSeconds,
-        [DescriptionText("30 seconds")]
+        [IRDescription("30 seconds")]
         ThirtySeconds,
-        [DescriptionText("1 minute")]
+        [IRDescription("1 minute")]
         OneMinute,
-        [DescriptionText("5 minutes")]
+        [IRDescription("5 minutes")]
         FiveMinutes,
-        [DescriptionText("Indefinite")]
+        [IRDescription("Indefinite")]
         Indefinite
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum AnnunciationPause
     {
-        [DescriptionText("250 ms")]
+        [IRDescription("250 ms")]
         QuarterSecond,
 
-        [DescriptionText("500 ms")]
+        [IRDescription("500 ms")]
         HalfSecond,
 
-        [DescriptionText("1 second")]
+        [IRDescription("1 second")]
         OneSecond,
 
-        [DescriptionText("5 seconds")]
+        [IRDescription("5 seconds")]
         FiveSeconds
     }
 }

@@ -6,6 +6,7 @@ namespace AiphonePlugin.PluginDescription
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Util;
     using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using IXLAVO.Util.Translation;
 
     /// <summary>
     /// Command enumeration. Allows command strings to be changed easily.
@@ -18,60 +19,60 @@ namespace AiphonePlugin.PluginDescription
         /// </summary>
         [CommandDataType(typeof(AiphoneCallUpCommandData))]
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Call Intercom")]
+        [IRDescription(@"Call Intercom")]
         CallIntercom = 1,
         /// <summary>
         /// Gets the call workstation command description.
         /// </summary>
         [CommandDataType(typeof(AiphoneCallWorkstationCommandData))]
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Call Workstation")]
+        [IRDescription(@"Call Workstation")]
         CallWorkstation = 8,
         /// <summary>
         /// Gets the end call command description.
         /// </summary>
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"End Call")]
+        [IRDescription(@"End Call")]
         EndCall = 2,
         /// <summary>
         /// Gets the set door release ability command description.
         /// </summary>
         [CommandDataType(typeof(AiphoneSetDoorReleaseCommandData))]
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Enable/Disable Door Release Ability")]
+        [IRDescription(@"Enable/Disable Door Release Ability")]
         SetDoorReleaseAbility = 3,
         /// <summary>
         /// Gets the set contact state command description.
         /// </summary>
         [CommandDataType(typeof(AiphoneSetContactStateCommandData))]
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Set Contact Input/Output State")]
+        [IRDescription(@"Set Contact Input/Output State")]
         SetContactState = 4,
         /// <summary>
         /// Gets the restart intercom command description.
         /// </summary>
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Restart Intercom")]
+        [IRDescription(@"Restart Intercom")]
         RestartIntercom = 5,
         /// <summary>
         /// Gets the change sound command description.
         /// </summary>
         [CommandDataType(typeof(AiphoneChangeSoundCommandData))]
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Change Sound")]
+        [IRDescription(@"Change Sound")]
         ChangeSound = 7,
         /// <summary>
         /// Gets the advanced command command description.
         /// </summary>
         [CommandDataType(typeof(AiphoneAdvancedCommandData))]
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Advanced Command")]
+        [IRDescription(@"Advanced Command")]
         AdvancedCommand = 6,
         /// <summary>
         /// Gets the talk command description.
         /// </summary>
         [CommandSupportedDeviceTypes(new InterfaceTypes.DeviceType[] { InterfaceTypes.DeviceType.IntercomController })]
-        [DescriptionText(@"Talk")]
+        [IRDescription(@"Talk")]
         Talk = 9,
     }
 }
