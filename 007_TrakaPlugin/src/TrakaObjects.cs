@@ -7,40 +7,41 @@ using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using TrakaPlugin;
 using Utilities;
+using IXLAVO.Util.Translation;
 
 namespace TrakaPlugin
 {    
     /// <summary>
     /// The converter shows each member's DisplayLabel text in place of the member name.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaCardIDContent
     {
-        [DisplayLabel("Card Number")]
+        [IRDescription("Card Number")]
         CardNumber,
-        [DisplayLabel("Full Card Data")]
+        [IRDescription("Full Card Data")]
         FullCardData,
-        [DisplayLabel("Card Data Converted by Card Format")]
+        [IRDescription("Card Data Converted by Card Format")]
         SpecifiedCardFormat
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaUserPinOptions
     {
-        [DisplayLabel("Default (Integrated Device Settings)")]
+        [IRDescription("Default (Integrated Device Settings)")]
         IntegratedDeviceSettings = 0,
-        [DisplayLabel("Synchronise PIN")]
+        [IRDescription("Synchronise PIN")]
         SyncPin,
-        [DisplayLabel("Do Not Synchronise PIN")]
+        [IRDescription("Do Not Synchronise PIN")]
         DoNotSyncPin
     }
 
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum TrakaConnectionType
     {
-        [DisplayLabel("Traka")]
+        [IRDescription("Traka")]
         Traka = 0,
-        [DisplayLabel("MuleSoft")]
+        [IRDescription("MuleSoft")]
         MuleSoft
     }
 }

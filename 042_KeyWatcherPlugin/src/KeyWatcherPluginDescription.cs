@@ -119,7 +119,7 @@ namespace KeyWatcherPlugin
       {
          // When the attributes are missing or do not deserialize, the details of a fresh
          // KeyWatcherSystemData are returned.
-         return (context.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData()).ConnectionDetails;
+         return (context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData()).ConnectionDetails;
       }
 
       public string SerializeDeviceAttributes(DeviceInfo context, object attributes)
@@ -129,7 +129,7 @@ namespace KeyWatcherPlugin
 
          // The stored system data is read back so that sites, keys and personnel from the last
          // refresh survive. Only ConnectionDetails is replaced.
-         KeyWatcherSystemData systemData = context.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData();
+         KeyWatcherSystemData systemData = context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData();
          systemData.ConnectionDetails = (KeyWatcherConnectionDetails)attributes;
 
          return systemData.SerializeItem<KeyWatcherSystemData>();
@@ -143,7 +143,7 @@ namespace KeyWatcherPlugin
       public void BeginPersistedConnection(DeviceInfo device)
       {
          // The licence check runs before any connection is attempted.
-         HostInterface.CheckFeatureMatch(REQUIRED_VERSION_NUMBER, false);
+         Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
          HostInterface.GetIntegritiLicenceInfo();
 
          KeyWatcherInstance instance;
@@ -171,7 +171,7 @@ namespace KeyWatcherPlugin
             if (logger == null)
                logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Verbose);
 
-            logger.LogTransition("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.DeviceState, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.DeviceState, Levels.Error, DateTimeOffset.Now);
 
             instance.Shutdown();
             // ConnectionStatus.SetSessionState reads this entry with the indexer, which throws
@@ -180,7 +180,7 @@ namespace KeyWatcherPlugin
             mDeviceConnections.Remove(deviceId);
 
             logger.LogInfo(instance.Device);
-            HostInterface.ChangeState(deviceId, DeviceState.NA, "Disconnected");
+            HostInterface.NotifyState(deviceId, DeviceState.NA, "Disconnected");
          }
       }
 
@@ -225,7 +225,7 @@ namespace KeyWatcherPlugin
       public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
       {
          BaseCommand cmd = serializedCommandData.DeserializeItem<BaseCommand>();
-         KeyWatcherSystemData pluginSystemData = deviceInfo.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+         KeyWatcherSystemData pluginSystemData = deviceInfo.Attributes.DeserializeItem<KeyWatcherSystemData>();
 
          // The command is checked before the system data, so a bad command reports that error
          // first.
@@ -247,7 +247,7 @@ namespace KeyWatcherPlugin
             // Host validity is checked only for the create command; cancel skips it.
             if (!pluginSystemData.ConnectionDetails.ValidForHost())
             {
-               logger.LogTransition("KeyWatcher Command Script Host Invalid", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+               logger.WriteReview("KeyWatcher Command Script Host Invalid", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
 
                throw new Exception("KeyWatcher Failed: Connection Configuration Arguments are Invalid for this Centre");
             }
@@ -361,17 +361,17 @@ namespace KeyWatcherPlugin
          KeyWatcherConnection connection = mDeviceConnections[deviceInfo.Id]?.Connection;
          if (connection == null || !connection.Started)
          {
-            logger.LogTransition("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
          else if (!connection.AddReservation(site.UniqueId, reservation, logger))
          {
-            logger.LogTransition("KeyWatcher Create Command Script - Failed - Failed to Execute Create Reservation Command: "
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Failed to Execute Create Reservation Command: "
                + key.Name + " User: " + user.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
-         logger.LogTransition("KeyWatcher Create Command Script - Executed Successfully: "
+         logger.WriteReview("KeyWatcher Create Command Script - Executed Successfully: "
                + key.Name + " User: " + user.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
          return true;
       }
@@ -385,7 +385,7 @@ namespace KeyWatcherPlugin
          KeyWatcherConnection connection = mDeviceConnections[deviceInfo.Id]?.Connection;
          if (connection == null || !connection.Started)
          {
-            logger.LogTransition("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
@@ -408,7 +408,7 @@ namespace KeyWatcherPlugin
             // is still started, but false is returned either way.
             if (connection.Started)
             {
-               logger.LogTransition("KeyWatcher Cancel Reservations Command Script - Failed - No Reservations Found: "
+               logger.WriteReview("KeyWatcher Cancel Reservations Command Script - Failed - No Reservations Found: "
                + key.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             }
             return false;
@@ -428,7 +428,7 @@ namespace KeyWatcherPlugin
                numberOfCancelled++;
             }
          }
-         logger.LogTransition(string.Format("KeyWatcher Cancel Reservations Command Script Executed: Cancelled {0} of {1} Reservations: {2} at {3}",
+         logger.WriteReview(string.Format("KeyWatcher Cancel Reservations Command Script Executed: Cancelled {0} of {1} Reservations: {2} at {3}",
              numberOfCancelled, reservationsToBeRemoved.Count, key.Name, site.Name), null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
 
          // Returns true once any matching reservation was found, however many were removed. With 3
@@ -444,7 +444,7 @@ namespace KeyWatcherPlugin
       /// </summary>
       public void RefreshDevice(DeviceInfo deviceInfo)
       {
-         KeyWatcherSystemData pluginSystemData = deviceInfo.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+         KeyWatcherSystemData pluginSystemData = deviceInfo.Attributes.DeserializeItem<KeyWatcherSystemData>();
 
          if (pluginSystemData == null)
          {
@@ -462,7 +462,7 @@ namespace KeyWatcherPlugin
          }
          catch (Exception e)
          {
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Connection Script Start Timed Out: Try Exception Error:({0}) Inner Exception:({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Connection Script Start Timed Out: Try Exception Error:({0}) Inner Exception:({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Connection Script Start Timed Out: Try Exception Error:({0}) Inner Exception:({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
@@ -471,7 +471,7 @@ namespace KeyWatcherPlugin
          if (failedToStart)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, "Session was Open - opening a new one - Please re-refresh the device again");
+            HostInterface.LogMessage(LoggingLevel.Error, "Session was Open - opening a new one - Please re-refresh the device again");
             throw new Exception("Session was Open - opening a new one - Please re-refresh the device again");
          }
 
@@ -482,7 +482,7 @@ namespace KeyWatcherPlugin
          catch (Exception e)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Cannot get Keywatcher sites in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Cannot get Keywatcher sites in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Cannot get Keywatcher sites in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
@@ -496,7 +496,7 @@ namespace KeyWatcherPlugin
          catch (Exception e)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Cannot get keywatcher keys in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Cannot get keywatcher keys in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Cannot get keywatcher keys in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
@@ -507,12 +507,12 @@ namespace KeyWatcherPlugin
          catch (Exception e)
          {
             connection.Shutdown();
-            HostInterface.AddEventLog(LoggingLevel.Error, String.Format("Cannot get keywatcher personnel in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
+            HostInterface.LogMessage(LoggingLevel.Error, String.Format("Cannot get keywatcher personnel in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
             throw new Exception(String.Format("Cannot get keywatcher personnel in Database: Try Exception Error({0}) Inner Error ({1})", e.Message, e.InnerException?.Message ?? "No Inner Exception"));
          }
 
          connection.Shutdown();
-         deviceInfo.DeviceAttributes = pluginSystemData.SerializeItem<KeyWatcherSystemData>();
+         deviceInfo.Attributes = pluginSystemData.SerializeItem<KeyWatcherSystemData>();
       }
 
       private XmlDictionary<string, SiteDetails> RetrieveSitesFromKeyWatcher(KeyWatcherConnection connection, LoggingOracle logger)
@@ -675,7 +675,7 @@ namespace KeyWatcherPlugin
                overallMessage += "|User Monitor State: " + (string.IsNullOrWhiteSpace(this.mUserMonitorStatusMessage) ? mUserMonitorState.ToString() : this.mUserMonitorStatusMessage);
             }
 
-            HostInterface.ChangeState(mDeviceId, overallState, overallMessage);
+            HostInterface.NotifyState(mDeviceId, overallState, overallMessage);
          }
       }
 
@@ -743,11 +743,11 @@ namespace KeyWatcherPlugin
 
          public bool Start()
          {
-            HostInterface.ChangeState(Device.Id, DeviceState.OK, "Device Instance Provisioning");
+            HostInterface.NotifyState(Device.Id, DeviceState.OK, "Device Instance Provisioning");
 
             try
             {
-               KeyWatcherSystemData systemData = Device.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+               KeyWatcherSystemData systemData = Device.Attributes.DeserializeItem<KeyWatcherSystemData>();
                KeyWatcherConnectionDetails connectionDetails = systemData.ConnectionDetails;
 
                LogOracle = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, connectionDetails.LogLevel);
@@ -773,7 +773,7 @@ namespace KeyWatcherPlugin
                if (Connection.Started == false)
                {
                   IntegritiApi.LogError(String.Format("KeyWatcher Failed to Connect: {1}/{0}", connectionDetails.ServerName, Device.ToString()));
-                  HostInterface.ChangeState(Device.Id, DeviceState.NA, "Failed to initialise keywatcher connection, see error event log message");
+                  HostInterface.NotifyState(Device.Id, DeviceState.NA, "Failed to initialise keywatcher connection, see error event log message");
 
                   Shutdown();
                   return false;
@@ -816,7 +816,7 @@ namespace KeyWatcherPlugin
          private void OnSessionStateChange(object sender, EventArgs e)
          {
             // Always reports NA, whatever the event carries.
-            HostInterface.ChangeState(Device.Id, DeviceState.NA, "Device connection state changed before eventlog initialised");
+            HostInterface.NotifyState(Device.Id, DeviceState.NA, "Device connection state changed before eventlog initialised");
          }
 
          /// <summary>
@@ -841,7 +841,7 @@ namespace KeyWatcherPlugin
             {
                // Release is keyed by the connection details currently stored on the device,
                // together with its id.
-               KeyWatcherSystemData systemData = Device.DeviceAttributes.DeserializeItem<KeyWatcherSystemData>();
+               KeyWatcherSystemData systemData = Device.Attributes.DeserializeItem<KeyWatcherSystemData>();
                Connection.ConnectionStateEvent -= OnSessionStateChange;
                Connection.SessionStateEvent -= Status.OnSessionStateChange;
                KeyWatcherConnectionManager.Instance.ReleaseConnection(systemData.ConnectionDetails, Device.Id);

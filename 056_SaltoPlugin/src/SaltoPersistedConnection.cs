@@ -13,6 +13,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using Sentinels;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -91,7 +92,7 @@ namespace SaltoPlugin
             public SaltoInstance(DeviceInfo device, IApi api)
             {
                 this.Device = device;
-                this.Status = new ConnectionStatus(device.id);
+                this.Status = new ConnectionStatus(device.ID);
                 this.IntegritiApi = api;
                 PersistStateData = new EventHandler(OnSaveData);
                 this.LoggingOracle = new LoggingOracle(@"SAMLogs", SaltoPersistedConnection.hostInterface);
@@ -100,7 +101,7 @@ namespace SaltoPlugin
             public bool Start()
             {
                 Started = true;
-                SaltoPersistedConnection.hostInterface.ReportDeviceState(this.Device.id, DeviceState.Error, "Starting..");
+                SaltoPersistedConnection.hostInterface.ReportDeviceState(this.Device.ID, DeviceState.Error, "Starting..");
                 try
                 {
                     lock (syncObject)
@@ -115,7 +116,7 @@ namespace SaltoPlugin
 
                             //additionally we need to enrich our knowledge of the data with a listing of controllers and links to controllers so that we can know which DF sites and therefore which calendars are relevant.
                             var thirdPartySystemDevice = new GenericIntegratedDevice();
-                            thirdPartySystemDevice.ID = this.Device.id;
+                            thirdPartySystemDevice.ID = this.Device.ID;
                             var controllers = session.Query<SaltoController>().Where(x => x.ThirdPartySystemDevice == thirdPartySystemDevice).ToList();
                             if (controllers.Any())
                             {
@@ -131,7 +132,7 @@ namespace SaltoPlugin
                         DeviceData.CardDataCodecId = Device.relatedDevices?.FirstOrDefault(d => d.DeviceType == DeviceType.MagicKeyIntegratedSystem)?.id ?? Guid.Empty;
 
                         //Load State
-                        var state = hostInterface.GetWorkstationState(this.Device.id);
+                        var state = hostInterface.GetWorkstationState(this.Device.ID);
                         if (state == null)
                             StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true };
                         else
@@ -158,17 +159,17 @@ namespace SaltoPlugin
                             {
                                 SaltoGenericRequestResponse<SaltoParamsClass> saltoParamsResponse = Connection.SaltoParameters(DeviceData);
                                 if (saltoParamsResponse.Success)
-                                    LoggingOracle.Log(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.LastError.ErrorMessage + "(" + saltoParamsResponse.LastError.ErrorCode);
+                                    LoggingOracle.WriteToLog(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.LastError.ErrorMessage + "(" + saltoParamsResponse.LastError.ErrorCode);
                             }catch(Exception mkEx)
                             {
                                 string keyDataType = DeviceData.KeyEncodingOption == SaltoSAMKeySyncOption.SyncCustomKey ? "SALTO ID and Pin" : "SALTO ID";
-                                LoggingOracle.HandleException($"Failed to retrieve SALTO parameter record after SAM connnect. The {keyDataType} will be encoded on the magic key by the Key Encoder." + $" Exception; ", mkEx);
+                                LoggingOracle.WriteExceptionToLog($"Failed to retrieve SALTO parameter record after SAM connnect. The {keyDataType} will be encoded on the magic key by the Key Encoder." + $" Exception; ", mkEx);
                             }
                         }
 
                         if (EntityManager == null)
                         {
-                            EntityManager = SaltoEntityManager.GetSaltoEntityManager(Device.id, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
+                            EntityManager = SaltoEntityManager.GetSaltoEntityManager(Device.ID, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
                         }
 
                         EntityManager.EntityManagerEvent += PersistStateData;
@@ -194,13 +195,13 @@ namespace SaltoPlugin
                                 EventManager.AuditStateChanges += DoorStatusMonitor.OnAuditStateChanges;
                         }
 
-                        LoggingOracle.AddActivityLogEvent($"Started {Device.name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
+                        LoggingOracle.WriteReview($"Started {Device.name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
                         return true;
                     }
                 }
                 catch (Exception ex)
                 {
-                    LoggingOracle.HandleException("Exception in Startup.. Look in Integriti Logs for details.", ex);
+                    LoggingOracle.WriteExceptionToLog("Exception in Startup.. Look in Integriti Logs for details.", ex);
                     Stop();
                     return false;
                 }
@@ -208,7 +209,7 @@ namespace SaltoPlugin
 
             private void LoadEntitySourceData(IApiSession session)
             {
-                var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.id);
+                var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.ID);
                 //we can safely cast no matter what type of integrated device we have since
                 //the relationships specified in the DBObjects means that all IntegratedDevices can have one.
                 var sourceSystemDevice = (integratedDevice as ISendExternalCredentialConfig)?.ExternalCredentialConfigId;
@@ -285,12 +286,12 @@ namespace SaltoPlugin
         internal static void AddInstance(DeviceInfo deviceInformation, IApi api)
         {
             //Create the Behaviour instance and Start it
-            instances[deviceInformation.id] = new SaltoInstance(deviceInformation, api);
+            instances[deviceInformation.ID] = new SaltoInstance(deviceInformation, api);
         }
 
         public static SaltoInstance GetSaltoInstance(DeviceInfo deviceInfo)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var i))
+            if (!instances.TryGetValue(deviceInfo.ID, out var i))
             {
                 throw new Exception($"Salto connection was instructed to handle a request for device {deviceInfo.name} but a device with that ID is not known!");
             }
@@ -299,7 +300,7 @@ namespace SaltoPlugin
         }
         public static void BeginPersistedConnection(DeviceInfo device)
         {
-            if (instances.TryGetValue(device.id, out var instance))
+            if (instances.TryGetValue(device.ID, out var instance))
             {
                 connectionTimer.Change(0, The10Seconds);
             }
@@ -311,7 +312,7 @@ namespace SaltoPlugin
             {
                 instances.TryRemove(deviceId, out _);
                 instance.Stop();
-                instance.LoggingOracle.AddActivityLogEvent($"Stopping {instance.Device.name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
+                instance.LoggingOracle.WriteReview($"Stopping {instance.Device.name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
                 hostInterface.ReportDeviceState(deviceId, DeviceState.Inactive, "Connection Stopped");
             }
 
@@ -339,7 +340,7 @@ namespace SaltoPlugin
                         target.Status.SetConnectionState(DeviceState.Error, "Reconnecting to configuration database..");
                         target.Stop();
                         target = new SaltoInstance(target.Device, target.IntegritiApi);
-                        instances[target.Device.id] = target;
+                        instances[target.Device.ID] = target;
                     }
                 }
 
@@ -350,14 +351,14 @@ namespace SaltoPlugin
 
         static void OnPersistStateData(SaltoInstance instance)
         {
-            var deviceId = instance.Device.id;
+            var deviceId = instance.Device.ID;
             hostInterface.SetWorkstationState(deviceId, IntegrationSerializeHelper.SerializeItem(instance.StateData));
         }
 
         #region IntegritiCallbacks
         internal static object HandleEntityChange(DeviceInfo deviceInfo, EntityChange entityChanges)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
             return instance.EntityManager.GetActivityInstanceDetails(entityChanges);
@@ -365,7 +366,7 @@ namespace SaltoPlugin
 
         internal static IEnumerable<EntitySyncResult> SyncEntities(DeviceInfo deviceInfo, IEnumerable<PendingEntitySync> pendingSyncs)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
             return instance.EntityManager.DeleteEntities(pendingSyncs);
@@ -373,14 +374,14 @@ namespace SaltoPlugin
 
         internal static List<Entity> ResolveEntities(DeviceInfo deviceInfo, EntityChange entityChanges)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
             return instance.EntityManager.EntityChangeToEntity(entityChanges);
         }
         internal static void ApplyAuditEntries(DeviceInfo deviceInfo, IEnumerable<string> auditJsons)
         {
-            if (!instances.TryGetValue(deviceInfo.id, out var instance))
+            if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 throw new Exception($"Could not find device instance to set controllers");
 
             instance.DoorStatusMonitor.ApplyAuditEntries(auditJsons);

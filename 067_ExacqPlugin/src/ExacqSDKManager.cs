@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace ExacqPlugin
 {
@@ -75,7 +76,7 @@ namespace ExacqPlugin
         /// </summary>
         public static nint CreateNewConnection(LoggingOracle loggingOracle, DeviceInfo deviceInfo, ExacqRecorderData recorderData)
         {
-            loggingOracle.Log(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
+            loggingOracle.WriteToLog(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
 
             var hFSF = ExacqVision_Native.EVAPI_AllocConnection();
             int iResult = EVAPI_Ctx_init_Native.EVAPI_ConnectionInit(hFSF, recorderData.Username, recorderData.Password );
@@ -95,7 +96,7 @@ namespace ExacqPlugin
 
             int m_connectionHandle = ExacqVision_Native.EVAPI_GetConnectionHandle(hFSF, 0);
 
-            loggingOracle.Log(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
+            loggingOracle.WriteToLog(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
 
             return hFSF;
         }
@@ -112,19 +113,19 @@ namespace ExacqPlugin
                 var logger = LoggingOracle.Init(SolutionSingleton.Loggers, ExacqVision_Native.LogDriverPrefix, deserializedDevice.Name);
 
                 //Check if Device Info Has changed
-                if (m_IntDictionary.TryGetValue(deviceInfo.Uid, out DeviceInfo existingInfo))
+                if (m_IntDictionary.TryGetValue(deviceInfo.ID, out DeviceInfo existingInfo))
                 {
                     if (existingInfo.SerializedObject != deviceInfo.SerializedObject)
                     {
                         logger.Log(LogLevel.Information, deviceInfo);
-                        CloseConnection(deviceInfo.Uid);
+                        CloseConnection(deviceInfo.ID);
                     }
                 }
                 // Stored before the connection attempt, so if creation fails the next call finds
                 // matching settings and just tries to create again.
-                m_IntDictionary[deviceInfo.Uid] = deviceInfo;
+                m_IntDictionary[deviceInfo.ID] = deviceInfo;
 
-                if (m_SdkDictionary.TryGetValue(deviceInfo.Uid, out nint existingSdkHsf))
+                if (m_SdkDictionary.TryGetValue(deviceInfo.ID, out nint existingSdkHsf))
                 {
                     logger.Log(LogLevel.Information, deviceInfo);
                     return existingSdkHsf;
@@ -132,7 +133,7 @@ namespace ExacqPlugin
 
                 var newSdk = CreateNewConnection(logger, deviceInfo, deserializedDevice);
 
-                m_SdkDictionary[deviceInfo.Uid] = newSdk;
+                m_SdkDictionary[deviceInfo.ID] = newSdk;
 
                 return newSdk;
             }

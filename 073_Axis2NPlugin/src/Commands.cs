@@ -2,6 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using Axis2NPlugin;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -25,9 +26,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NCallIntercomCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Destination")]
-        [DisplayText("Initiates a call using a specified hostname. The hostname will be searched for within each intercom configuration in the Intercom System.\r\nOtherwise, if the hostname is not found on any Intercom Point, the Intercom System will be searched for an Intercom Point with a matching Serial Number to call.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Destination")]
+        [IRDescription("Initiates a call using a specified hostname. The hostname will be searched for within each intercom configuration in the Intercom System.\r\nOtherwise, if the hostname is not found on any Intercom Point, the Intercom System will be searched for an Intercom Point with a matching Serial Number to call.")]
         public string DestinationIntercomId { get; set; }
     }
 
@@ -36,9 +37,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NCallNumberCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Phone Number/SIP Account")]
-        [DisplayText("The Phone Number/SIP account identifier to call. SIP calls take the form of sip:[user_id]@[domain]:[port], with port being optional.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Phone Number/SIP Account")]
+        [IRDescription("The Phone Number/SIP account identifier to call. SIP calls take the form of sip:[user_id]@[domain]:[port], with port being optional.")]
         public string TargetNumber { get; set; }
     }
 
@@ -47,9 +48,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NAnswerCallCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Session Id")]
-        [DisplayText("The Session ID of the call to answer.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Session Id")]
+        [IRDescription("The Session ID of the call to answer.")]
         public string SessionId { get; set; }
     }
 
@@ -58,9 +59,9 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NEndCallCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Session Id")]
-        [DisplayText("The Session ID of the call to end.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Session Id")]
+        [IRDescription("The Session ID of the call to end.")]
         public string SessionId { get; set; }
     }
 }

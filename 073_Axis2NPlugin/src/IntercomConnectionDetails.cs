@@ -8,6 +8,7 @@ using IXLAVO.Util;
 using System.IO;
 using Axis2NPlugin;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -18,43 +19,43 @@ namespace Axis2NPlugin
     public class IntercomConnectionDetails : ServerConnectionDetailsBase, IDynamicPropertyVisibility
     {
         
-        [DisplayCategory("Device List")]
-        [DisplayLabel("All Devices")]
-        [DisplayText("A list of all intercoms within the network.")]
+        [IRCategory("Device List")]
+        [IRDisplayName("All Devices")]
+        [IRDescription("A list of all intercoms within the network.")]
         public List<Axis2NIntercomDetails> AllIntercoms { get; set; } = new List<Axis2NIntercomDetails>();
 
         #region Connection
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayText("Set to true to use HTTPS rather than HTTP for connections to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
-        [DisplayLabel("Use HTTPS (Default)")]
+        [IRDescription("Set to true to use HTTPS rather than HTTP for connections to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [IRDisplayName("Use HTTPS (Default)")]
         public bool UseHttps { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Default Certificate Validation Mode")]
-        [DisplayText("Select the validation mode to use when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [IRDisplayName("Default Certificate Validation Mode")]
+        [IRDescription("Select the validation mode to use when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Default Certificate Thumbprint")]
-        [DisplayText("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint' when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
+        [IRDisplayName("Default Certificate Thumbprint")]
+        [IRDescription("Enter the thumbprint of the certificate used by the 2N HTTPS connection when its validation mode is 'Specified Thumbprint' when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true.")]
         public string CertificateThumbprint { get; set; }
 
-        [DisplayCategory("Connection")]
+        [IRCategory("Connection")]
         [Display(GroupName = "Connection/")]
-        [DisplayLabel("Default Authentication Type")]
-        [DisplayText("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings. This will be used when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true")]
+        [IRDisplayName("Default Authentication Type")]
+        [IRDescription("Select the authentication type specified in the configuration of the 2N Intercom HTTP API settings. This will be used when connecting to child Intercoms of this Intercom System that have 'Inherit HTTP Options' set to true")]
         public HttpRequestManager.AuthenticationType RequestAuthenticationType { get; set; }
       
         #endregion
 
         #region Video
-        [DisplayCategory("Video")]
+        [IRCategory("Video")]
         [Display(GroupName = "Video/")]
-        [DisplayLabel("Default RTSP Stream Codec")]
-        [DisplayText("Select the desired RTSP Stream Codec.")]
+        [IRDisplayName("Default RTSP Stream Codec")]
+        [IRDescription("Select the desired RTSP Stream Codec.")]
         public StreamCodecSelection RtspStreamCodec { get; set; }
 
         #endregion

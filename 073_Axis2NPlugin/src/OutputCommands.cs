@@ -1,6 +1,7 @@
 using IXLAVO.Integration.Util;
 using System;
 using App.Integriti.Axis2N;
+using IXLAVO.Util.Translation;
 
 namespace Axis2NPlugin
 {
@@ -9,14 +10,14 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NSetOutputStateCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Port Identifier")]
-        [DisplayText("Select the port identifier for the output to control on the selected intercom station.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Port Identifier")]
+        [IRDescription("Select the port identifier for the output to control on the selected intercom station.")]
         public string PortIdentifier { get; set; }
 
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Contact Status")]
-        [DisplayText("Select the new status to set the selected output to.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Contact Status")]
+        [IRDescription("Select the new status to set the selected output to.")]
         public bool Status { get; set; }
     }
     /// <summary>
@@ -25,14 +26,14 @@ namespace Axis2NPlugin
     /// </summary>
     public class Axis2NSwitchControlCommandData : BaseCommand
     {
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Switch Id")]
-        [DisplayText("The identifier of the switch to control (typically 1 to 4).")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Switch Id")]
+        [IRDescription("The identifier of the switch to control (typically 1 to 4).")]
         public int SwitchId { get; set; }
 
-        [DisplayCategory("Command Settings")]
-        [DisplayLabel("Action")]
-        [DisplayText("The action being executed on the switch.")]
+        [IRCategory("Command Settings")]
+        [IRDisplayName("Action")]
+        [IRDescription("The action being executed on the switch.")]
         public SwitchAction Action { get; set; }
     }
 }

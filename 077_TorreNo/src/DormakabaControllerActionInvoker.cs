@@ -10,6 +10,9 @@ using System.Drawing.Design;
 using static IXLAVO.Util.ExtensionLibrary;
 using System.ComponentModel;
 using Support;
+using LogLevel = IXLAVO.Logging.LogLevel;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace TorreNo
 {
@@ -190,20 +193,20 @@ namespace TorreNo
         }
 
 
-        [TypeConverter(typeof(EnumDescriptionConverter))]
+        [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum DormakabaDoorAction
         {
-            [Label("Door Open Once")]
+            [IRDescription("Door Open Once")]
             DoorOpenOnce,
-            [Label("Door Lock Shutdown Mode")]
+            [IRDescription("Door Lock Shutdown Mode")]
             DoorLockShutdownMode,
-            [Label("Door Unlock Mode")]
+            [IRDescription("Door Unlock Mode")]
             DoorUnlockMode,
-            [Label("Door Normal Operation Mode")]
+            [IRDescription("Door Normal Operation Mode")]
             DoorNormalOperationMode,
-            [Label("Door Unlock With Timeout Mode")]
+            [IRDescription("Door Unlock With Timeout Mode")]
             DoorUnlockWithTimeoutMode,
-            [Label("Door Lock Shutdown With Timeout Mode")]
+            [IRDescription("Door Lock Shutdown With Timeout Mode")]
             DoorLockShutdownWithTimeoutMode
         }
 

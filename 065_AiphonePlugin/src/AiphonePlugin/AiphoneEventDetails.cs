@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using App.Holders;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace AiphonePlugin
 {
@@ -11,18 +13,18 @@ namespace AiphonePlugin
     /// </summary>
     public class AiphoneEventDetails
     {
-        [TypeConverter(typeof(EnumDescriptionConverter))]
+        [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum ErrorTypes
         {
             /// <summary>
             /// The unit has received an Invalid DHCP Option parameter.
             /// </summary>
-            [DescriptionText("DHCP Error")]
+            [IRDescription("DHCP Error")]
             DHCPError = 0,
             /// <summary>
             /// The unit has failed to connect to another/the master device.
             /// </summary>
-            [DescriptionText("Connection Error")]
+            [IRDescription("Connection Error")]
             ConnectionError = 1
         };
 

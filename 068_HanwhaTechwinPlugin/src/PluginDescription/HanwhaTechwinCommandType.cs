@@ -3,6 +3,8 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using PluginSupport;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace HanwhaTechwinPlugin.PluginDescription
 {
@@ -10,12 +12,12 @@ namespace HanwhaTechwinPlugin.PluginDescription
     /// The converter presents these members through their descriptive attributes instead of the raw
     /// enum names.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum HanwhaTechwinCommandType : int
     {
         [CommandSupportedDeviceTypes(InterfaceTypes.DeviceType.CctvCamera)]
         [CommandDataType(typeof(HanwhaTechwinPtzPresetCommandData))]
-        [CommandDisplayName("Send Camera To PTZ Preset")]
+        [IRDescription("Send Camera To PTZ Preset")]
         PtzPreset = 1,
         /// <summary>
         /// The member is named PtzPattern, but its data type and display name describe a PTZ tour;
@@ -23,7 +25,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
         /// </summary>
         [CommandSupportedDeviceTypes(InterfaceTypes.DeviceType.CctvCamera)]
         [CommandDataType(typeof(HanwhaTechwinPtzTourCommandData))]
-        [CommandDisplayName("Run PTZ Tour On Camera")]
+        [IRDescription("Run PTZ Tour On Camera")]
         PtzPattern = 2,
 
     }

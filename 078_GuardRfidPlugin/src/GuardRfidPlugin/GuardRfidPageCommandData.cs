@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml.Serialization;
+using IXLAVO.Util.Translation;
 
 namespace GuardRfidPlugin;
 
@@ -25,14 +26,14 @@ public class GuardRfidSystemData
 public class GuardRfidMapConfiguration
 {
     [ReadOnly(true)]
-    [DescriptionText("The name of the Floor configured in the AllGuard server.")]
-    [DisplayLabel("AllGuard Floor")]
-	[PropertyCategory("Configuration")]
+    [IRDescription("The name of the Floor configured in the AllGuard server.")]
+    [IRDisplayName("AllGuard Floor")]
+	[IRCategory("Configuration")]
 	public string FloorName { get; set; } = "";
 
-    [DescriptionText("Select the Integriti Schematics Map to use to convert the coordinates from the AllGuard system to GPS.")]
-    [DisplayLabel("Coordinates Map")]
-    [PropertyCategory("Configuration")]
+    [IRDescription("Select the Integriti Schematics Map to use to convert the coordinates from the AllGuard system to GPS.")]
+    [IRDisplayName("Coordinates Map")]
+    [IRCategory("Configuration")]
     [Required(AllowEmptyStrings = false)]
     public SerializedIntegritiObjectRef<SchematicMap> IntegritiMap { get; set; } = new();
 
@@ -58,19 +59,19 @@ public class BaseCommand
 
 public class GuardRfidTagNumberCommandData : BaseCommand, IDynamicPropertyVisibility
 {
-    [DisplayLabel("Tag Serial Number")]
-    [PropertyCategory("Command Details")]
-    [DescriptionText("The printed serial number of the tag for the command.")]
+    [IRDisplayName("Tag Serial Number")]
+    [IRCategory("Command Details")]
+    [IRDescription("The printed serial number of the tag for the command.")]
 	public string TagNumber { get; set; } = "";
 
-    [DisplayLabel("Target Tag Selection")]
-    [PropertyCategory("Command Details")]
-    [DescriptionText("The printed serial number of the tag for the command.")]
+    [IRDisplayName("Target Tag Selection")]
+    [IRCategory("Command Details")]
+    [IRDescription("The printed serial number of the tag for the command.")]
 	public TagSelectionMode SelectionMode { get; set; }
 
-	[DisplayLabel("RTLS Asset")]
-    [DescriptionText("The printed serial number of the tag for the command.")]
-	[PropertyCategory("Command Details")]
+	[IRDisplayName("RTLS Asset")]
+    [IRDescription("The printed serial number of the tag for the command.")]
+	[IRCategory("Command Details")]
 	public SerializedIntegritiObjectRef<RTLSAsset> RtlsAsset { get; set; } = new();
 
 	public GuardRfidTagNumberCommandData()

@@ -10,6 +10,7 @@ namespace JacquesPlugin.PluginDescription
     using IXLAVO.Integration.Util;
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using LogLevel = IXLAVO.Logging.LogLevel;
 
     #endregion
 
@@ -197,11 +198,11 @@ namespace JacquesPlugin.PluginDescription
             {
                 // Empty or unreadable stored attributes fall back to a new default object, so the
                 // default editor always has something to bind.
-                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(context.SerializedDeviceAttributes) ?? new JacquesIntercomSystemData();
+                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(context.Attributes) ?? new JacquesIntercomSystemData();
             }
             if (context.DeviceType == DeviceType.IntercomPoint)
             {
-                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomPointSettings>(context.SerializedDeviceAttributes) ?? new JacquesIntercomPointSettings();
+                return IntegrationSerializeHelper.DeserializeItem<JacquesIntercomPointSettings>(context.Attributes) ?? new JacquesIntercomPointSettings();
             }
             return null; //No attributes required
         }
@@ -272,7 +273,7 @@ namespace JacquesPlugin.PluginDescription
                 JacquesSDK.LogMessage(LoggingOracle.GetDefaultLogger(IntegrationName), LogLevel.Error, "Failed to find gateway connection for point " + device.SerialNumber);
                 return;
             }
-            JacquesSDK.LogMessage(connectionInfo.Logger, LogLevel.Detail, "Requesting queue for point " + device.SerialNumber);
+            JacquesSDK.LogMessage(connectionInfo.LoggingOracle, LogLevel.Detail, "Requesting queue for point " + device.SerialNumber);
 
             // Raises the queue event with every call held for this connection.
             IntercomInterface.RaiseCallQueueEvent(device.DeviceId, connectionInfo.IntercomCalls.Values);
@@ -403,7 +404,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // The workstation name is resolved against the gateway's settings; for a point, the
             // settings come from its parent, which must be the gateway.
-            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>((device.DeviceType == DeviceType.IntercomGateway ? device : device.Parent).SerializedDeviceAttributes);
+            JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>((device.DeviceType == DeviceType.IntercomGateway ? device : device.Parent).Attributes);
             return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.RaiseCall, new JacquesCreateCallCommandData() { WorkstationName = JacquesSDKManager.GetWorkstationName(workstationHostName, systemData), CallDirection = CallDirection.DestinationToIntercom });
         }
 

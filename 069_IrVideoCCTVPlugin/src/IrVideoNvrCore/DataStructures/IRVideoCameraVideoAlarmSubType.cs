@@ -1,34 +1,36 @@
 using System.ComponentModel;
 using App.Metadata;
+using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures
 {
     /// <summary>
     /// Video sub-codes from the recorder; 6 to 8 are undefined.
     /// </summary>
-    [TypeConverter(typeof(EnumDescriptionConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum IRVideoCameraVideoAlarmSubType
     {
-        [Label("Unknown")] Unknown = 0,
+        [IRDescription("Unknown")] Unknown = 0,
 
-        [Label("Connection Successful")] ConnectionSuccessful = 1,
+        [IRDescription("Connection Successful")] ConnectionSuccessful = 1,
 
-        [Label("Username/Password Error")]
+        [IRDescription("Username/Password Error")]
         UsernamePasswordError = 2,
 
-        [Label("Insufficient Permissions")]
+        [IRDescription("Insufficient Permissions")]
         InsufficientPermissions = 3,
 
-        [Label("Maximum Connections Reached")]
+        [IRDescription("Maximum Connections Reached")]
         MaximumConnectionsReached = 4,
 
-        [Label("Maximum Rate Limite Reached")]
+        [IRDescription("Maximum Rate Limite Reached")]
         MaximumRateLimitReached = 5,
 
-        [Label("Storage Failure")] StorageFailure = 9,
+        [IRDescription("Storage Failure")] StorageFailure = 9,
 
-        [Label("Start Video")] StartVideo = 10,
+        [IRDescription("Start Video")] StartVideo = 10,
 
-        [Label("Stop Video")] StopVideo = 11
+        [IRDescription("Stop Video")] StopVideo = 11
     }
 }
