@@ -104,7 +104,7 @@ namespace Singletons
             ProductType = ProductKind.Undefined;
             this.serverConnection = dbManager;
             Dimensions = new LicenseManager();
-            serverConnection.Messages.MessageReceived += DbManager_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived += DbManager_MessageReceived;
         }
 
         public bool IsLicensedProduct()
@@ -119,7 +119,7 @@ namespace Singletons
 
         public byte[] GetSystemInfoBlob()
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 var info = session.CreateQuery<IntegritiSystemInfo>().Single();
 
@@ -134,12 +134,12 @@ namespace Singletons
 
         public string GetSystemInfoHash()
         {
-            return LicenseFormatter.Format(cachedActivation.KeyData.Key);
+            return LicenseFormatter.Format(cachedActivation.KeyData.KeyData);
         }
 
         public void SaveActivationState(bool reset)
         {
-            using (DbConnection connection = serverConnection.Configuration.Provider.CreateConnection())
+            using (DbConnection connection = (DbConnection)serverConnection.ConnectionManager.CreateDbConnection())
             {
                 connection.Open();
                 var store = new EncryptedDbStore(connection, null);
@@ -162,7 +162,7 @@ namespace Singletons
 
         public bool HasActivationRecord()
         {
-            using (DbConnection connection = serverConnection.Configuration.Provider.CreateConnection())
+            using (DbConnection connection = (DbConnection)serverConnection.ConnectionManager.CreateDbConnection())
             {
                 connection.Open();
                 var store = new EncryptedDbStore(connection, null);
@@ -173,7 +173,7 @@ namespace Singletons
 
         public void RefreshLicenses()
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 var info = session.CreateQuery<IntegritiSystemInfo>().Single();
                 if (info == null || !HasActivationRecord())
@@ -186,7 +186,7 @@ namespace Singletons
                 {
                     // Keys listed as revoked in the encrypted store are removed before decoding,
                     // so a revoked key never contributes features or activation.
-                    licenses = licenses.Where(match => !state.RevokedKeys.Contains(LicenseFormatter.Format(match.Key))).ToList();
+                    licenses = licenses.Where(match => !state.RevokedLicenseKeys.Contains(LicenseFormatter.Format(match.KeyData))).ToList();
                     return false;
                 });
 
@@ -216,7 +216,7 @@ namespace Singletons
                 {
                     try
                     {
-                        LicenseFeature ckActivation = LicenseCodec.Decode(o.Key, systemCode);
+                        LicenseFeature ckActivation = LicenseCodec.Decode(o.KeyData, systemCode);
 
                         // Keys not activated for this system's code are skipped silently.
                         if (!ckActivation.IsActivated(systemCode)) continue;
@@ -260,7 +260,7 @@ namespace Singletons
 
         private void GetKeys(Func<ClientLicenseState, bool> update)
         {
-            using (DbConnection connection = serverConnection.Configuration.Provider.CreateConnection())
+            using (DbConnection connection = (DbConnection)serverConnection.ConnectionManager.CreateDbConnection())
             {
                 connection.Open();
                 // Up to five attempts are made, each in a serializable transaction. A DbException,
@@ -276,7 +276,7 @@ namespace Singletons
                             var store = new EncryptedDbStore(connection, transaction);
                             string xml;
                             if (!store.TryLoad(StoreKey, out xml))
-                                throw new LicenseException(Localization.L(ResourceStrings.FromMilliseconds(112396)));
+                                throw new LicensingException(Localization.L(ResourceStrings.FromMilliseconds(112396)));
 
                             ClientLicenseState state = ClientLicenseState.FromXml(xml);
                             // The state is written back only when the callback returns true.
@@ -301,7 +301,7 @@ namespace Singletons
 
             if (msg == null)
                 return;
-            if (typeof(ControllerLicenseKeyData) == msg.Type)
+            if (typeof(ControllerLicenseKeyData) == msg.EntityType)
             {
                 // Controller key changes only notify listeners. Server licence caches are not
                 // affected, so no refresh is needed.
@@ -309,7 +309,7 @@ namespace Singletons
                 if (handle != null)
                     handle(this, null);
             }
-            else if (typeof(LicenseKeyData) == msg.Type)
+            else if (typeof(LicenseKeyData) == msg.EntityType)
             {
                 // The refresh runs before the event is raised, so handlers read the new Dimensions
                 // and ProductType.
@@ -324,18 +324,18 @@ namespace Singletons
         public List<ClientSeatInfo> GetClientSeats()
         {
             List<ClientSeatInfo> ret = new List<ClientSeatInfo>();
-            GetKeys(v => { ret.AddRange(v.Seats); return false; });
+            GetKeys(v => { ret.AddRange(v.AuthorizedClientMachines); return false; });
             return ret;
         }
 
         public void ActivateLicense(string licenseKey)
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 byte[] key = LicenseFormatter.Parse(licenseKey);
                 GetKeys(state =>
                 {
-                    state.RevokedKeys.Remove(LicenseFormatter.Format(key));
+                    state.RevokedLicenseKeys.Remove(LicenseFormatter.Format(key));
                     return true;
                 });
 
@@ -354,7 +354,7 @@ namespace Singletons
             byte[] key = LicenseFormatter.Parse(licenseKey);
             GetKeys(state =>
             {
-                isRevoked = state.RevokedKeys.Contains(LicenseFormatter.Format(key));
+                isRevoked = state.RevokedLicenseKeys.Contains(LicenseFormatter.Format(key));
                 return false;
             });
             // True means the key is in the revoked list. The refresh runs first so that the caches
@@ -461,7 +461,7 @@ namespace Singletons
 
         public bool TryReserveController(int controllerId, out string message)
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 Controller controller = session.GetObject<Controller>(controllerId);
                 // Only controllers with a parent are checked against the per-parent limit, and
@@ -498,7 +498,7 @@ namespace Singletons
         {
             // Only controller entities are limited. Multicast adapters are measured against the
             // controller limit, and other controllers against Feature44Count.
-            if (HashExtension.GetEntityType(dbobjectId) == EntityType.Controller)
+            if (NaturalKey.GetEntityType(dbobjectId) == EntityType.Controller)
             {
                 if (ControllerModule.IsMulticastedAdapter(HashExtension.GetIndex(dbobjectId)))
                 {
@@ -511,7 +511,7 @@ namespace Singletons
 
         public bool IsWithinControllerLimit(Guid ACRId)
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 // The count is inclusive of the limit, as in the other checks.
                 return (int)session.ExecuteScalar("Select Count(ID) from Controller_Hardware_AccessControlReader where HardwareUUID = ?", ACRId) <= Dimensions.CameraLimit;
@@ -523,11 +523,11 @@ namespace Singletons
             checkCachedActivationState();
             if (CachedActivationState == ActivationState.NotActivated)
             {
-                throw new LicenseException(Localization.L(ResourceStrings.FromMilliseconds(113723)));
+                throw new LicensingException(Localization.L(ResourceStrings.FromMilliseconds(113723)));
             }
             if (CachedActivationState == ActivationState.TrialLimited)
             {
-                throw new LicenseException(Localization.L(ResourceStrings.FromMilliseconds(113834), TrialLimit));
+                throw new LicensingException(Localization.L(ResourceStrings.FromMilliseconds(113834), TrialLimit));
             }
         }
 
@@ -575,19 +575,19 @@ namespace Singletons
 
         public static void SaveProductKey(ProductKind productKind, byte[] productKey)
         {
-            RegistryHelper.TrySetRegistryValue(Registry.LocalMachine, registryHive(productKind), productKeyRegistryValue, productKey);
+            RegistryHelper.SetValue(Registry.LocalMachine, registryHive(productKind), productKeyRegistryValue, productKey);
         }
 
         public static void SaveActivationCode(ProductKind productKind, byte[] actCode)
         {
-            RegistryHelper.TrySetRegistryValue(Registry.LocalMachine, registryHive(productKind), activationCodeRegistryValue, actCode);
+            RegistryHelper.SetValue(Registry.LocalMachine, registryHive(productKind), activationCodeRegistryValue, actCode);
         }
 
         public static void SaveLicensedVersion(ProductKind productKind, int version)
         {
             object result = null;
             // The stored version is never lowered. An unreadable stored value is overwritten.
-            if (RegistryHelper.RegistryKeyExists(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, out result))
+            if (RegistryHelper.TryGetValue(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, out result))
             {
                 try
                 {
@@ -598,7 +598,7 @@ namespace Singletons
                 {
                 }
             }
-            RegistryHelper.TrySetRegistryValue(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, version);
+            RegistryHelper.SetValue(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, version);
         }
 
         public static byte[] LoadProductKey(ProductKind i)
@@ -606,7 +606,7 @@ namespace Singletons
             object result = null;
 
             // A value of another registry type comes back as null, the same as a missing one.
-            if (RegistryHelper.RegistryKeyExists(Registry.LocalMachine, registryHive(i), productKeyRegistryValue, out result))
+            if (RegistryHelper.TryGetValue(Registry.LocalMachine, registryHive(i), productKeyRegistryValue, out result))
                 return result as byte[];
 
             return null;
@@ -615,7 +615,7 @@ namespace Singletons
         public static byte[] LoadActivationCode(ProductKind i)
         {
             object result = null;
-            if (RegistryHelper.RegistryKeyExists(Registry.LocalMachine, registryHive(i), activationCodeRegistryValue, out result))
+            if (RegistryHelper.TryGetValue(Registry.LocalMachine, registryHive(i), activationCodeRegistryValue, out result))
                 return result as byte[];
 
             return null;
@@ -665,8 +665,8 @@ namespace Singletons
             foreach (KeyValuePair<FeatureType, int> keyValuePair in manager.Dimensions.FeatureLimits)
             {
                 var tLicense = new FeatureBox.License();
-                tLicense.LicenseParameter = (int)keyValuePair.Key;
-                tLicense.MaxLicenseValue = keyValuePair.Value;
+                tLicense.FeatureNumber = (int)keyValuePair.Key;
+                tLicense.FeatureValue = keyValuePair.Value;
                 tLicense.Name = keyValuePair.Key.GetDescription();
                 licensesList.Add(tLicense);
 
@@ -675,8 +675,8 @@ namespace Singletons
                 foreach (var kvp in FeatureLimit.All.Where(match => match.Value.ParentFeature == keyValuePair.Key))
                 {
                     var lic = new FeatureBox.License();
-                    lic.LicenseParameter = (int)kvp.Key;
-                    lic.MaxLicenseValue = keyValuePair.Value;
+                    lic.FeatureNumber = (int)kvp.Key;
+                    lic.FeatureValue = keyValuePair.Value;
                     lic.Name = keyValuePair.Key.GetDescription();
                     licensesList.Add(lic);
                 }
@@ -740,7 +740,7 @@ namespace Singletons
             {
                 lock (locker)
                 {
-                    using (ISession session = serverConnection.CreateSession())
+                    using (ISession session = serverConnection.GetSession())
                     {
                         // Seat status is read and the connection is saved in one transaction, so
                         // the count and the save agree.
@@ -799,9 +799,9 @@ namespace Singletons
         private static void SeatExceptionThrower(ClientConnection cachedClientConnection, ClientSeatStatus clientSeatInfo, InsufficientClientSeatsException.ClientSeatInfo insufficientClientSeatsInfo)
         {
             InsufficientClientSeatsException e = new InsufficientClientSeatsException(Localization.L(ResourceStrings.FromMilliseconds(114167)));
-            e.ReservedSeatItem = insufficientClientSeatsInfo;
+            e.ReservedSeatInfo = insufficientClientSeatsInfo;
 
-            e.ExistingSeats = new List<ExistingSeat>();
+            e.ExistingConnections = new List<ExistingSeat>();
             // Existing seats are grouped by machine, so each host appears once with all of its
             // applications joined.
             foreach (var seatOwners in clientSeatInfo.GetConnectionsLike(cachedClientConnection).GroupBy(q => q.MachineName))
@@ -809,7 +809,7 @@ namespace Singletons
                 var existingSeat = new ExistingSeat();
                 existingSeat.HostName = seatOwners.Key;
                 existingSeat.Applications = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => q.Application.GetDescription()));
-                e.ExistingSeats.Add(existingSeat);
+                e.ExistingConnections.Add(existingSeat);
             }
 
             throw e;
@@ -870,7 +870,7 @@ namespace Singletons
         {
             // The handler is removed so that the database manager no longer holds this instance or
             // calls into it after disposal.
-            serverConnection.Messages.MessageReceived -= DbManager_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= DbManager_MessageReceived;
         }
     }
 }
