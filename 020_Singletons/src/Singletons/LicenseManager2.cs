@@ -9,6 +9,7 @@ using static IXLAVO.Integriti.SharedTypes.LoginParameters;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -121,20 +122,20 @@ namespace Singletons
         {
             using (var session = serverConnection.GetSession())
             {
-                var info = session.CreateQuery<IntegritiSystemInfo>().Single();
+                var info = session.CreateQuery<IntegritiSystemInfo>().FirstResult();
 
                 // An empty array, not null, signals that there is no system info or activation
                 // record.
                 if (info == null || !HasActivationRecord())
                     return new byte[0];
 
-                return info.SafeSingleLicenseCode;
+                return info.ProductKey;
             }
         }
 
         public string GetSystemInfoHash()
         {
-            return LicenseFormatter.Format(cachedActivation.KeyData.KeyData);
+            return IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(cachedActivation.KeyData.KeyData);
         }
 
         public void SaveActivationState(bool reset)
@@ -175,28 +176,28 @@ namespace Singletons
         {
             using (var session = serverConnection.GetSession())
             {
-                var info = session.CreateQuery<IntegritiSystemInfo>().Single();
+                var info = session.CreateQuery<IntegritiSystemInfo>().FirstResult();
                 if (info == null || !HasActivationRecord())
                     return;
 
                 List<LicenseKeyData> licenses = session.CreateQuery<LicenseKeyData>()
-                                                .AddWhere(Restrictions.NotIn("Zeitgeist", LicenseKeyType.Normal, LicenseKeyType.Subscription)).ToList();
+                                                .Where(Filter.NoneOf("Zeitgeist", new[] { LicenseKeyType.Normal, LicenseKeyType.Subscription })).List();
 
                 GetKeys(state =>
                 {
                     // Keys listed as revoked in the encrypted store are removed before decoding,
                     // so a revoked key never contributes features or activation.
-                    licenses = licenses.Where(match => !state.RevokedLicenseKeys.Contains(LicenseFormatter.Format(match.KeyData))).ToList();
+                    licenses = licenses.Where(match => !state.RevokedLicenseKeys.Contains(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(match.KeyData))).ToList();
                     return false;
                 });
 
                 SyncCachedActivation(info, licenses);
 
                 // When system info is absent, 0xffff stands in as the code.
-                ulong code = info != null ? LicenseCodec.ToUInt64(info.SafeSingleLicenseCode) : 0xffff;
+                ulong code = info != null ? LicenseCodec.ToUInt64(info.ProductKey) : 0xffff;
                 Dimensions = new LicenseManager(code, licenses, session.Dialect);
-                ProductType = Dimensions.ProductKind;
-                LicenseCache.SetSystemCode(LicenseFormatter.Format(info.SafeSingleLicenseCode));
+                ProductType = Dimensions.ProductType;
+                LicenseCache.SetSystemCode(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(info.ProductKey));
             }
         }
 
@@ -207,7 +208,7 @@ namespace Singletons
 
             try
             {
-                systemCode = LicenseCodec.ToUInt64(info.SafeSingleLicenseCode);
+                systemCode = LicenseCodec.ToUInt64(info.ProductKey);
 
                 List<LicenseFeature> features = new List<LicenseFeature>();
                 List<LicenseCandidate> candidates = new List<LicenseCandidate>();
@@ -332,18 +333,18 @@ namespace Singletons
         {
             using (var session = serverConnection.GetSession())
             {
-                byte[] key = LicenseFormatter.Parse(licenseKey);
+                byte[] key = IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.GetKeyData(licenseKey);
                 GetKeys(state =>
                 {
-                    state.RevokedLicenseKeys.Remove(LicenseFormatter.Format(key));
+                    state.RevokedLicenseKeys.Remove(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(key));
                     return true;
                 });
 
-                var keyData = session.CreateQuery<LicenseKeyData>().AddWhere(Restrictions.Equal("License", key)).Single();
+                var keyData = session.CreateQuery<LicenseKeyData>().Where(Filter.Equal("License", key)).FirstResult();
                 if (keyData == null)
                     return;
 
-                session.Update(keyData);
+                session.Save(keyData);
             }
         }
 
@@ -351,10 +352,10 @@ namespace Singletons
         {
             RefreshLicenses();
             bool isRevoked = false;
-            byte[] key = LicenseFormatter.Parse(licenseKey);
+            byte[] key = IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.GetKeyData(licenseKey);
             GetKeys(state =>
             {
-                isRevoked = state.RevokedLicenseKeys.Contains(LicenseFormatter.Format(key));
+                isRevoked = state.RevokedLicenseKeys.Contains(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(key));
                 return false;
             });
             // True means the key is in the revoked list. The refresh runs first so that the caches
@@ -376,7 +377,7 @@ namespace Singletons
                 case ClientApplicationType.DatabaseClient:
                     if (ProductKinds.SupportsDatabaseClient(ProductType))
                         return;
-                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.ToLocalizedString()));
+                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.GetDescription()));
                 case ClientApplicationType.ReportingClient:
                     feature = FeatureType.ReportingClient;
                     break;
@@ -392,7 +393,7 @@ namespace Singletons
                 case ClientApplicationType.WebClient:
                     if (ProductKinds.SupportsWebClient(ProductType))
                         return;
-                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.ToLocalizedString()));
+                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.GetDescription()));
                 // Unknown application types are rejected rather than allowed.
                 default:
                     throw new IntegritiException(ResourceStrings.FromMilliseconds(112610));
@@ -400,7 +401,7 @@ namespace Singletons
             // The remaining application types need their matching feature to be licensed.
             if (!HasFeature(feature))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.ToLocalizedString()));
+                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.GetDescription()));
             }
         }
 
@@ -442,7 +443,7 @@ namespace Singletons
         {
             if (!HasFeature(feature))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112875), feature.ToLocalizedString()));
+                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112875), feature.GetDescription()));
             }
         }
 
@@ -455,7 +456,7 @@ namespace Singletons
         {
             if (!HasFeatureLimit(feature, value))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112960), feature.ToLocalizedString(), value));
+                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112960), feature.GetDescription(), value));
             }
         }
 
@@ -690,7 +691,7 @@ namespace Singletons
             ClientSeatStatus clientSeatStatus = new ClientSeatStatus();
 
             var workstations = session.CreateLinqQuery<Workstation>().Where(w => w.HasReservedClientSeat).OrderBy(w => w.HostName).ToList();
-            var operators = session.CreateLinqQuery<Operator>().Where(o => o.HasReservedClientSeat).ToList().OrderBy(x => x.Username).ToList();
+            var operators = session.CreateLinqQuery<Operator>().Where(o => o.HasReservedClientSeat).ToList().OrderBy(x => x.UserName).ToList();
 
             clientSeatStatus.ClientSeats.AddRange(workstations.Select(q => new ClientSeatUsage(q)));
             clientSeatStatus.ClientSeats.AddRange(operators.Select(q => new ClientSeatUsage(q)));
