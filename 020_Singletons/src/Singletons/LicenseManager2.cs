@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.Common.Exceptions;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
@@ -9,7 +10,6 @@ using static IXLAVO.Integriti.SharedTypes.LoginParameters;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -277,7 +277,7 @@ namespace Singletons
                             var store = new EncryptedDbStore(connection, transaction);
                             string xml;
                             if (!store.TryLoad(StoreKey, out xml))
-                                throw new LicensingException(Localization.L(ResourceStrings.FromMilliseconds(112396)));
+                                throw new LicensingException(TS.Translate(ResourceStrings.FromMilliseconds(112396)));
 
                             ClientLicenseState state = ClientLicenseState.FromXml(xml);
                             // The state is written back only when the callback returns true.
@@ -377,7 +377,7 @@ namespace Singletons
                 case ClientApplicationType.DatabaseClient:
                     if (ProductKinds.SupportsDatabaseClient(ProductType))
                         return;
-                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.GetDescription()));
+                    throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112523), EnumDescriptionTypeConverter.GetEnumDescription(application)));
                 case ClientApplicationType.ReportingClient:
                     feature = FeatureType.ReportingClient;
                     break;
@@ -393,7 +393,7 @@ namespace Singletons
                 case ClientApplicationType.WebClient:
                     if (ProductKinds.SupportsWebClient(ProductType))
                         return;
-                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.GetDescription()));
+                    throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112523), EnumDescriptionTypeConverter.GetEnumDescription(application)));
                 // Unknown application types are rejected rather than allowed.
                 default:
                     throw new IntegritiException(ResourceStrings.FromMilliseconds(112610));
@@ -401,7 +401,7 @@ namespace Singletons
             // The remaining application types need their matching feature to be licensed.
             if (!HasFeature(feature))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.GetDescription()));
+                throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112523), EnumDescriptionTypeConverter.GetEnumDescription(application)));
             }
         }
 
@@ -409,7 +409,7 @@ namespace Singletons
         {
             if (!predicate(Dimensions))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112659)));
+                throw new IntegritiException(TS.Translate(ResourceStrings.FromMilliseconds(112659)));
             }
         }
 
@@ -443,7 +443,7 @@ namespace Singletons
         {
             if (!HasFeature(feature))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112875), feature.GetDescription()));
+                throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112875), EnumDescriptionTypeConverter.GetEnumDescription(feature)));
             }
         }
 
@@ -456,7 +456,7 @@ namespace Singletons
         {
             if (!HasFeatureLimit(feature, value))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112960), feature.GetDescription(), value));
+                throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112960), EnumDescriptionTypeConverter.GetEnumDescription(feature), value));
             }
         }
 
@@ -473,7 +473,7 @@ namespace Singletons
                     {
                         if ((int)session.ExecuteScalar(ResourceStrings.FromMilliseconds(113071), controller.ParentID) > Dimensions.Feature56Count)
                         {
-                            message = Localization.L(ResourceStrings.FromMilliseconds(113213));
+                            message = TS.Translate(ResourceStrings.FromMilliseconds(113213));
                             return false;
                         }
                     }
@@ -490,7 +490,7 @@ namespace Singletons
                     message = "";
                     return true;
                 }
-                message = Localization.L(ResourceStrings.FromMilliseconds(113424));
+                message = TS.Translate(ResourceStrings.FromMilliseconds(113424));
             }
             return false;
         }
@@ -524,11 +524,11 @@ namespace Singletons
             checkCachedActivationState();
             if (CachedActivationState == ActivationState.NotActivated)
             {
-                throw new LicensingException(Localization.L(ResourceStrings.FromMilliseconds(113723)));
+                throw new LicensingException(TS.Translate(ResourceStrings.FromMilliseconds(113723)));
             }
             if (CachedActivationState == ActivationState.TrialLimited)
             {
-                throw new LicensingException(Localization.L(ResourceStrings.FromMilliseconds(113834), TrialLimit));
+                throw new LicensingException(TS.TranslateFS(ResourceStrings.FromMilliseconds(113834), TrialLimit));
             }
         }
 
@@ -668,7 +668,7 @@ namespace Singletons
                 var tLicense = new FeatureBox.License();
                 tLicense.FeatureNumber = (int)keyValuePair.Key;
                 tLicense.FeatureValue = keyValuePair.Value;
-                tLicense.Name = keyValuePair.Key.GetDescription();
+                tLicense.Name = EnumDescriptionTypeConverter.GetEnumDescription(keyValuePair.Key);
                 licensesList.Add(tLicense);
 
                 // Child features are listed with the parent's limit and the parent's name, so they
@@ -678,7 +678,7 @@ namespace Singletons
                     var lic = new FeatureBox.License();
                     lic.FeatureNumber = (int)kvp.Key;
                     lic.FeatureValue = keyValuePair.Value;
-                    lic.Name = keyValuePair.Key.GetDescription();
+                    lic.Name = EnumDescriptionTypeConverter.GetEnumDescription(keyValuePair.Key);
                     licensesList.Add(lic);
                 }
             }
@@ -784,7 +784,7 @@ namespace Singletons
                             // recorded.
                             if (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.NoSeat)
                             {
-                                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(282528)));
+                                throw new IntegritiException(TS.Translate(ResourceStrings.FromMilliseconds(282528)));
                             }
 
                             session.Save(cachedClientConnection);
@@ -799,7 +799,7 @@ namespace Singletons
 
         private static void SeatExceptionThrower(ClientConnection cachedClientConnection, ClientSeatStatus clientSeatInfo, InsufficientClientSeatsException.ClientSeatInfo insufficientClientSeatsInfo)
         {
-            InsufficientClientSeatsException e = new InsufficientClientSeatsException(Localization.L(ResourceStrings.FromMilliseconds(114167)));
+            InsufficientClientSeatsException e = new InsufficientClientSeatsException(TS.Translate(ResourceStrings.FromMilliseconds(114167)));
             e.ReservedSeatInfo = insufficientClientSeatsInfo;
 
             e.ExistingConnections = new List<ExistingSeat>();
@@ -809,7 +809,7 @@ namespace Singletons
             {
                 var existingSeat = new ExistingSeat();
                 existingSeat.HostName = seatOwners.Key;
-                existingSeat.Applications = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => q.Application.GetDescription()));
+                existingSeat.Applications = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => EnumDescriptionTypeConverter.GetEnumDescription(q.Application)));
                 e.ExistingConnections.Add(existingSeat);
             }
 
