@@ -805,11 +805,11 @@ namespace Singletons
             e.ExistingConnections = new List<ExistingSeat>();
             // Existing seats are grouped by machine, so each host appears once with all of its
             // applications joined.
-            foreach (var seatOwners in clientSeatInfo.GetConnectionsLike(cachedClientConnection).GroupBy(q => q.MachineName))
+            foreach (var seatOwners in clientSeatInfo.GetConnectionsLike(cachedClientConnection).GroupBy(q => q.HostName))
             {
                 var existingSeat = new ExistingSeat();
                 existingSeat.HostName = seatOwners.Key;
-                existingSeat.Applications = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => EnumDescriptionTypeConverter.GetEnumDescription(q.Application)));
+                existingSeat.Description = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => EnumDescriptionTypeConverter.GetEnumDescription(q.ApplicationType)));
                 e.ExistingConnections.Add(existingSeat);
             }
 
@@ -826,9 +826,9 @@ namespace Singletons
             // Configuration and database clients may upgrade to a reserved seat. This is refused
             // when an unallocated reserved-seat connection of the same application already exists
             // on this machine.
-            if (clientApplicationTypes.Contains(cachedClientConnection.Application) && allowSeatUpgrade)
+            if (clientApplicationTypes.Contains(cachedClientConnection.ApplicationType) && allowSeatUpgrade)
             {
-                if (!clientSeatInfo.UnallocatedConnections.Any(c => c.Application == cachedClientConnection.Application
+                if (!clientSeatInfo.UnallocatedConnections.Any(c => c.ApplicationType == cachedClientConnection.ApplicationType
                     && c.Host.MachineId == MachineSettings.MachineId
                     && c.SeatType == ClientConnection.ClientSeatType.ReservedSeat))
                 {
@@ -838,7 +838,7 @@ namespace Singletons
 
             // Registration terminals try terminal seats first and fall back to client seats when
             // none accept.
-            if (cachedClientConnection.Application == ClientApplicationType.CardholderRegistrationTerminal)
+            if (cachedClientConnection.ApplicationType == ClientApplicationType.CardholderRegistrationTerminal)
             {
                 if (clientSeatInfo.TerminalSeats.FirstOrDefault(o => o.CanAccept(cachedClientConnection)) != null)
                 {
