@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.Common.Exceptions;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
@@ -104,7 +105,7 @@ namespace Singletons
             ProductType = ProductKind.Undefined;
             this.serverConnection = dbManager;
             Dimensions = new LicenseManager();
-            serverConnection.Messages.MessageReceived += DbManager_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived += DbManager_MessageReceived;
         }
 
         public bool IsLicensedProduct()
@@ -119,27 +120,27 @@ namespace Singletons
 
         public byte[] GetSystemInfoBlob()
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
-                var info = session.CreateQuery<IntegritiSystemInfo>().Single();
+                var info = session.CreateQuery<IntegritiSystemInfo>().FirstResult();
 
                 // An empty array, not null, signals that there is no system info or activation
                 // record.
                 if (info == null || !HasActivationRecord())
                     return new byte[0];
 
-                return info.SafeSingleLicenseCode;
+                return info.ProductKey;
             }
         }
 
         public string GetSystemInfoHash()
         {
-            return LicenseFormatter.Format(cachedActivation.KeyData.Key);
+            return IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(cachedActivation.KeyData.KeyData);
         }
 
         public void SaveActivationState(bool reset)
         {
-            using (DbConnection connection = serverConnection.Configuration.Provider.CreateConnection())
+            using (DbConnection connection = (DbConnection)serverConnection.ConnectionManager.CreateDbConnection())
             {
                 connection.Open();
                 var store = new EncryptedDbStore(connection, null);
@@ -162,7 +163,7 @@ namespace Singletons
 
         public bool HasActivationRecord()
         {
-            using (DbConnection connection = serverConnection.Configuration.Provider.CreateConnection())
+            using (DbConnection connection = (DbConnection)serverConnection.ConnectionManager.CreateDbConnection())
             {
                 connection.Open();
                 var store = new EncryptedDbStore(connection, null);
@@ -173,30 +174,30 @@ namespace Singletons
 
         public void RefreshLicenses()
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
-                var info = session.CreateQuery<IntegritiSystemInfo>().Single();
+                var info = session.CreateQuery<IntegritiSystemInfo>().FirstResult();
                 if (info == null || !HasActivationRecord())
                     return;
 
                 List<LicenseKeyData> licenses = session.CreateQuery<LicenseKeyData>()
-                                                .AddWhere(Restrictions.NotIn("Zeitgeist", LicenseKeyType.Normal, LicenseKeyType.Subscription)).ToList();
+                                                .Where(Filter.NoneOf("Zeitgeist", new[] { LicenseKeyType.Normal, LicenseKeyType.Subscription })).List();
 
                 GetKeys(state =>
                 {
                     // Keys listed as revoked in the encrypted store are removed before decoding,
                     // so a revoked key never contributes features or activation.
-                    licenses = licenses.Where(match => !state.RevokedKeys.Contains(LicenseFormatter.Format(match.Key))).ToList();
+                    licenses = licenses.Where(match => !state.RevokedLicenseKeys.Contains(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(match.KeyData))).ToList();
                     return false;
                 });
 
                 SyncCachedActivation(info, licenses);
 
                 // When system info is absent, 0xffff stands in as the code.
-                ulong code = info != null ? LicenseCodec.ToUInt64(info.SafeSingleLicenseCode) : 0xffff;
+                ulong code = info != null ? LicenseCodec.ToUInt64(info.ProductKey) : 0xffff;
                 Dimensions = new LicenseManager(code, licenses, session.Dialect);
-                ProductType = Dimensions.ProductKind;
-                LicenseCache.SetSystemCode(LicenseFormatter.Format(info.SafeSingleLicenseCode));
+                ProductType = Dimensions.ProductType;
+                LicenseCache.SetSystemCode(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(info.ProductKey));
             }
         }
 
@@ -207,7 +208,7 @@ namespace Singletons
 
             try
             {
-                systemCode = LicenseCodec.ToUInt64(info.SafeSingleLicenseCode);
+                systemCode = LicenseCodec.ToUInt64(info.ProductKey);
 
                 List<LicenseFeature> features = new List<LicenseFeature>();
                 List<LicenseCandidate> candidates = new List<LicenseCandidate>();
@@ -216,7 +217,7 @@ namespace Singletons
                 {
                     try
                     {
-                        LicenseFeature ckActivation = LicenseCodec.Decode(o.Key, systemCode);
+                        LicenseFeature ckActivation = LicenseCodec.Decode(o.KeyData, systemCode);
 
                         // Keys not activated for this system's code are skipped silently.
                         if (!ckActivation.IsActivated(systemCode)) continue;
@@ -260,7 +261,7 @@ namespace Singletons
 
         private void GetKeys(Func<ClientLicenseState, bool> update)
         {
-            using (DbConnection connection = serverConnection.Configuration.Provider.CreateConnection())
+            using (DbConnection connection = (DbConnection)serverConnection.ConnectionManager.CreateDbConnection())
             {
                 connection.Open();
                 // Up to five attempts are made, each in a serializable transaction. A DbException,
@@ -276,7 +277,7 @@ namespace Singletons
                             var store = new EncryptedDbStore(connection, transaction);
                             string xml;
                             if (!store.TryLoad(StoreKey, out xml))
-                                throw new LicenseException(Localization.L(ResourceStrings.FromMilliseconds(112396)));
+                                throw new LicensingException(TS.Translate(ResourceStrings.FromMilliseconds(112396)));
 
                             ClientLicenseState state = ClientLicenseState.FromXml(xml);
                             // The state is written back only when the callback returns true.
@@ -301,7 +302,7 @@ namespace Singletons
 
             if (msg == null)
                 return;
-            if (typeof(ControllerLicenseKeyData) == msg.Type)
+            if (typeof(ControllerLicenseKeyData) == msg.EntityType)
             {
                 // Controller key changes only notify listeners. Server licence caches are not
                 // affected, so no refresh is needed.
@@ -309,7 +310,7 @@ namespace Singletons
                 if (handle != null)
                     handle(this, null);
             }
-            else if (typeof(LicenseKeyData) == msg.Type)
+            else if (typeof(LicenseKeyData) == msg.EntityType)
             {
                 // The refresh runs before the event is raised, so handlers read the new Dimensions
                 // and ProductType.
@@ -324,26 +325,26 @@ namespace Singletons
         public List<ClientSeatInfo> GetClientSeats()
         {
             List<ClientSeatInfo> ret = new List<ClientSeatInfo>();
-            GetKeys(v => { ret.AddRange(v.Seats); return false; });
+            GetKeys(v => { ret.AddRange(v.AuthorizedClientMachines); return false; });
             return ret;
         }
 
         public void ActivateLicense(string licenseKey)
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
-                byte[] key = LicenseFormatter.Parse(licenseKey);
+                byte[] key = IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.GetKeyData(licenseKey);
                 GetKeys(state =>
                 {
-                    state.RevokedKeys.Remove(LicenseFormatter.Format(key));
+                    state.RevokedLicenseKeys.Remove(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(key));
                     return true;
                 });
 
-                var keyData = session.CreateQuery<LicenseKeyData>().AddWhere(Restrictions.Equal("License", key)).Single();
+                var keyData = session.CreateQuery<LicenseKeyData>().Where(Filter.Equal("License", key)).FirstResult();
                 if (keyData == null)
                     return;
 
-                session.Update(keyData);
+                session.Save(keyData);
             }
         }
 
@@ -351,10 +352,10 @@ namespace Singletons
         {
             RefreshLicenses();
             bool isRevoked = false;
-            byte[] key = LicenseFormatter.Parse(licenseKey);
+            byte[] key = IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.GetKeyData(licenseKey);
             GetKeys(state =>
             {
-                isRevoked = state.RevokedKeys.Contains(LicenseFormatter.Format(key));
+                isRevoked = state.RevokedLicenseKeys.Contains(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(key));
                 return false;
             });
             // True means the key is in the revoked list. The refresh runs first so that the caches
@@ -376,7 +377,7 @@ namespace Singletons
                 case ClientApplicationType.DatabaseClient:
                     if (ProductKinds.SupportsDatabaseClient(ProductType))
                         return;
-                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.ToLocalizedString()));
+                    throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112523), EnumDescriptionTypeConverter.GetEnumDescription(application)));
                 case ClientApplicationType.ReportingClient:
                     feature = FeatureType.ReportingClient;
                     break;
@@ -392,7 +393,7 @@ namespace Singletons
                 case ClientApplicationType.WebClient:
                     if (ProductKinds.SupportsWebClient(ProductType))
                         return;
-                    throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.ToLocalizedString()));
+                    throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112523), EnumDescriptionTypeConverter.GetEnumDescription(application)));
                 // Unknown application types are rejected rather than allowed.
                 default:
                     throw new IntegritiException(ResourceStrings.FromMilliseconds(112610));
@@ -400,7 +401,7 @@ namespace Singletons
             // The remaining application types need their matching feature to be licensed.
             if (!HasFeature(feature))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112523), application.ToLocalizedString()));
+                throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112523), EnumDescriptionTypeConverter.GetEnumDescription(application)));
             }
         }
 
@@ -408,7 +409,7 @@ namespace Singletons
         {
             if (!predicate(Dimensions))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112659)));
+                throw new IntegritiException(TS.Translate(ResourceStrings.FromMilliseconds(112659)));
             }
         }
 
@@ -442,7 +443,7 @@ namespace Singletons
         {
             if (!HasFeature(feature))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112875), feature.ToLocalizedString()));
+                throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112875), EnumDescriptionTypeConverter.GetEnumDescription(feature)));
             }
         }
 
@@ -455,13 +456,13 @@ namespace Singletons
         {
             if (!HasFeatureLimit(feature, value))
             {
-                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(112960), feature.ToLocalizedString(), value));
+                throw new IntegritiException(TS.TranslateFS(ResourceStrings.FromMilliseconds(112960), EnumDescriptionTypeConverter.GetEnumDescription(feature), value));
             }
         }
 
         public bool TryReserveController(int controllerId, out string message)
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 Controller controller = session.GetObject<Controller>(controllerId);
                 // Only controllers with a parent are checked against the per-parent limit, and
@@ -472,7 +473,7 @@ namespace Singletons
                     {
                         if ((int)session.ExecuteScalar(ResourceStrings.FromMilliseconds(113071), controller.ParentID) > Dimensions.Feature56Count)
                         {
-                            message = Localization.L(ResourceStrings.FromMilliseconds(113213));
+                            message = TS.Translate(ResourceStrings.FromMilliseconds(113213));
                             return false;
                         }
                     }
@@ -489,7 +490,7 @@ namespace Singletons
                     message = "";
                     return true;
                 }
-                message = Localization.L(ResourceStrings.FromMilliseconds(113424));
+                message = TS.Translate(ResourceStrings.FromMilliseconds(113424));
             }
             return false;
         }
@@ -498,7 +499,7 @@ namespace Singletons
         {
             // Only controller entities are limited. Multicast adapters are measured against the
             // controller limit, and other controllers against Feature44Count.
-            if (HashExtension.GetEntityType(dbobjectId) == EntityType.Controller)
+            if (NaturalKey.GetEntityType(dbobjectId) == EntityType.Controller)
             {
                 if (ControllerModule.IsMulticastedAdapter(HashExtension.GetIndex(dbobjectId)))
                 {
@@ -511,7 +512,7 @@ namespace Singletons
 
         public bool IsWithinControllerLimit(Guid ACRId)
         {
-            using (var session = serverConnection.CreateSession())
+            using (var session = serverConnection.GetSession())
             {
                 // The count is inclusive of the limit, as in the other checks.
                 return (int)session.ExecuteScalar("Select Count(ID) from Controller_Hardware_AccessControlReader where HardwareUUID = ?", ACRId) <= Dimensions.CameraLimit;
@@ -523,11 +524,11 @@ namespace Singletons
             checkCachedActivationState();
             if (CachedActivationState == ActivationState.NotActivated)
             {
-                throw new LicenseException(Localization.L(ResourceStrings.FromMilliseconds(113723)));
+                throw new LicensingException(TS.Translate(ResourceStrings.FromMilliseconds(113723)));
             }
             if (CachedActivationState == ActivationState.TrialLimited)
             {
-                throw new LicenseException(Localization.L(ResourceStrings.FromMilliseconds(113834), TrialLimit));
+                throw new LicensingException(TS.TranslateFS(ResourceStrings.FromMilliseconds(113834), TrialLimit));
             }
         }
 
@@ -575,19 +576,19 @@ namespace Singletons
 
         public static void SaveProductKey(ProductKind productKind, byte[] productKey)
         {
-            RegistryHelper.TrySetRegistryValue(Registry.LocalMachine, registryHive(productKind), productKeyRegistryValue, productKey);
+            RegistryHelper.SetValue(Registry.LocalMachine, registryHive(productKind), productKeyRegistryValue, productKey);
         }
 
         public static void SaveActivationCode(ProductKind productKind, byte[] actCode)
         {
-            RegistryHelper.TrySetRegistryValue(Registry.LocalMachine, registryHive(productKind), activationCodeRegistryValue, actCode);
+            RegistryHelper.SetValue(Registry.LocalMachine, registryHive(productKind), activationCodeRegistryValue, actCode);
         }
 
         public static void SaveLicensedVersion(ProductKind productKind, int version)
         {
             object result = null;
             // The stored version is never lowered. An unreadable stored value is overwritten.
-            if (RegistryHelper.RegistryKeyExists(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, out result))
+            if (RegistryHelper.TryGetValue(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, out result))
             {
                 try
                 {
@@ -598,7 +599,7 @@ namespace Singletons
                 {
                 }
             }
-            RegistryHelper.TrySetRegistryValue(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, version);
+            RegistryHelper.SetValue(Registry.LocalMachine, registryHive(productKind), licensedVersionRegistrySubkeyName, version);
         }
 
         public static byte[] LoadProductKey(ProductKind i)
@@ -606,7 +607,7 @@ namespace Singletons
             object result = null;
 
             // A value of another registry type comes back as null, the same as a missing one.
-            if (RegistryHelper.RegistryKeyExists(Registry.LocalMachine, registryHive(i), productKeyRegistryValue, out result))
+            if (RegistryHelper.TryGetValue(Registry.LocalMachine, registryHive(i), productKeyRegistryValue, out result))
                 return result as byte[];
 
             return null;
@@ -615,7 +616,7 @@ namespace Singletons
         public static byte[] LoadActivationCode(ProductKind i)
         {
             object result = null;
-            if (RegistryHelper.RegistryKeyExists(Registry.LocalMachine, registryHive(i), activationCodeRegistryValue, out result))
+            if (RegistryHelper.TryGetValue(Registry.LocalMachine, registryHive(i), activationCodeRegistryValue, out result))
                 return result as byte[];
 
             return null;
@@ -665,9 +666,9 @@ namespace Singletons
             foreach (KeyValuePair<FeatureType, int> keyValuePair in manager.Dimensions.FeatureLimits)
             {
                 var tLicense = new FeatureBox.License();
-                tLicense.LicenseParameter = (int)keyValuePair.Key;
-                tLicense.MaxLicenseValue = keyValuePair.Value;
-                tLicense.Name = keyValuePair.Key.GetDescription();
+                tLicense.FeatureNumber = (int)keyValuePair.Key;
+                tLicense.FeatureValue = keyValuePair.Value;
+                tLicense.Name = EnumDescriptionTypeConverter.GetEnumDescription(keyValuePair.Key);
                 licensesList.Add(tLicense);
 
                 // Child features are listed with the parent's limit and the parent's name, so they
@@ -675,9 +676,9 @@ namespace Singletons
                 foreach (var kvp in FeatureLimit.All.Where(match => match.Value.ParentFeature == keyValuePair.Key))
                 {
                     var lic = new FeatureBox.License();
-                    lic.LicenseParameter = (int)kvp.Key;
-                    lic.MaxLicenseValue = keyValuePair.Value;
-                    lic.Name = keyValuePair.Key.GetDescription();
+                    lic.FeatureNumber = (int)kvp.Key;
+                    lic.FeatureValue = keyValuePair.Value;
+                    lic.Name = EnumDescriptionTypeConverter.GetEnumDescription(keyValuePair.Key);
                     licensesList.Add(lic);
                 }
             }
@@ -690,7 +691,7 @@ namespace Singletons
             ClientSeatStatus clientSeatStatus = new ClientSeatStatus();
 
             var workstations = session.CreateLinqQuery<Workstation>().Where(w => w.HasReservedClientSeat).OrderBy(w => w.HostName).ToList();
-            var operators = session.CreateLinqQuery<Operator>().Where(o => o.HasReservedClientSeat).ToList().OrderBy(x => x.Username).ToList();
+            var operators = session.CreateLinqQuery<Operator>().Where(o => o.HasReservedClientSeat).ToList().OrderBy(x => x.UserName).ToList();
 
             clientSeatStatus.ClientSeats.AddRange(workstations.Select(q => new ClientSeatUsage(q)));
             clientSeatStatus.ClientSeats.AddRange(operators.Select(q => new ClientSeatUsage(q)));
@@ -740,7 +741,7 @@ namespace Singletons
             {
                 lock (locker)
                 {
-                    using (ISession session = serverConnection.CreateSession())
+                    using (ISession session = serverConnection.GetSession())
                     {
                         // Seat status is read and the connection is saved in one transaction, so
                         // the count and the save agree.
@@ -783,7 +784,7 @@ namespace Singletons
                             // recorded.
                             if (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.NoSeat)
                             {
-                                throw new IntegritiException(Localization.L(ResourceStrings.FromMilliseconds(282528)));
+                                throw new IntegritiException(TS.Translate(ResourceStrings.FromMilliseconds(282528)));
                             }
 
                             session.Save(cachedClientConnection);
@@ -798,18 +799,18 @@ namespace Singletons
 
         private static void SeatExceptionThrower(ClientConnection cachedClientConnection, ClientSeatStatus clientSeatInfo, InsufficientClientSeatsException.ClientSeatInfo insufficientClientSeatsInfo)
         {
-            InsufficientClientSeatsException e = new InsufficientClientSeatsException(Localization.L(ResourceStrings.FromMilliseconds(114167)));
-            e.ReservedSeatItem = insufficientClientSeatsInfo;
+            InsufficientClientSeatsException e = new InsufficientClientSeatsException(TS.Translate(ResourceStrings.FromMilliseconds(114167)));
+            e.ReservedSeatInfo = insufficientClientSeatsInfo;
 
-            e.ExistingSeats = new List<ExistingSeat>();
+            e.ExistingConnections = new List<ExistingSeat>();
             // Existing seats are grouped by machine, so each host appears once with all of its
             // applications joined.
-            foreach (var seatOwners in clientSeatInfo.GetConnectionsLike(cachedClientConnection).GroupBy(q => q.MachineName))
+            foreach (var seatOwners in clientSeatInfo.GetConnectionsLike(cachedClientConnection).GroupBy(q => q.HostName))
             {
                 var existingSeat = new ExistingSeat();
                 existingSeat.HostName = seatOwners.Key;
-                existingSeat.Applications = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => q.Application.GetDescription()));
-                e.ExistingSeats.Add(existingSeat);
+                existingSeat.Description = String.Join(ResourceStrings.FromMilliseconds(2954), seatOwners.Select(q => EnumDescriptionTypeConverter.GetEnumDescription(q.ApplicationType)));
+                e.ExistingConnections.Add(existingSeat);
             }
 
             throw e;
@@ -825,9 +826,9 @@ namespace Singletons
             // Configuration and database clients may upgrade to a reserved seat. This is refused
             // when an unallocated reserved-seat connection of the same application already exists
             // on this machine.
-            if (clientApplicationTypes.Contains(cachedClientConnection.Application) && allowSeatUpgrade)
+            if (clientApplicationTypes.Contains(cachedClientConnection.ApplicationType) && allowSeatUpgrade)
             {
-                if (!clientSeatInfo.UnallocatedConnections.Any(c => c.Application == cachedClientConnection.Application
+                if (!clientSeatInfo.UnallocatedConnections.Any(c => c.ApplicationType == cachedClientConnection.ApplicationType
                     && c.Host.MachineId == MachineSettings.MachineId
                     && c.SeatType == ClientConnection.ClientSeatType.ReservedSeat))
                 {
@@ -837,7 +838,7 @@ namespace Singletons
 
             // Registration terminals try terminal seats first and fall back to client seats when
             // none accept.
-            if (cachedClientConnection.Application == ClientApplicationType.CardholderRegistrationTerminal)
+            if (cachedClientConnection.ApplicationType == ClientApplicationType.CardholderRegistrationTerminal)
             {
                 if (clientSeatInfo.TerminalSeats.FirstOrDefault(o => o.CanAccept(cachedClientConnection)) != null)
                 {
@@ -870,7 +871,7 @@ namespace Singletons
         {
             // The handler is removed so that the database manager no longer holds this instance or
             // calls into it after disposal.
-            serverConnection.Messages.MessageReceived -= DbManager_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= DbManager_MessageReceived;
         }
     }
 }
