@@ -141,7 +141,7 @@ namespace App.Schematics
             // Selected rows keep the selection appearance rather than the status colours.
             if (!m_gridView.IsRowSelected(e.RowHandle))
             {
-                StatusColorHelper.ApplyAppearance(e.Appearance);
+                RowColors.ApplyAppearance(e.Appearance);
             }
         }
 

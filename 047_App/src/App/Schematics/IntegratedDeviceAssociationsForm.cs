@@ -88,25 +88,25 @@ namespace App.Schematics
             // selected. An empty Associations list also lands here, because All is true on empty.
             if (groupAssoc.Associations.All(it3 => it3.ChangeType == PtzAssociationBuilder.AssociationChangeType.None || it3.Locked || !it3.Update))
             {
-                e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Off, e.Appearance.ForeColor) ?? Color.Empty;
+                e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Off, e.Appearance.ForeColor) ?? Color.Empty;
 
             }
             else if (groupAssoc.Associations.All(it3 => it3.ChangeType == PtzAssociationBuilder.AssociationChangeType.Add))
             {
-                e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Low, e.Appearance.ForeColor) ?? Color.Empty;
+                e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Low, e.Appearance.ForeColor) ?? Color.Empty;
 
             }
             else if (groupAssoc.Associations.All(it3 => it3.ChangeType == PtzAssociationBuilder.AssociationChangeType.Remove))
             {
-                e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Abnormal, e.Appearance.ForeColor) ?? Color.Empty;
+                e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Abnormal, e.Appearance.ForeColor) ?? Color.Empty;
             }
 
             else
-                e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.High, e.Appearance.ForeColor) ?? Color.Empty;
+                e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.High, e.Appearance.ForeColor) ?? Color.Empty;
 
             // Selected rows keep the grid's selection look, so the status appearance is applied
             // only to unselected rows.
-            if (!View.IsRowSelected(e.RowHandle)) StatusColorHelper.ApplyAppearance(e.Appearance);
+            if (!View.IsRowSelected(e.RowHandle)) RowColors.ApplyAppearance(e.Appearance);
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace App.Schematics
             // rule.
             if (groupAssoc.Update == false)
             {
-                e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Off, e.Appearance.ForeColor) ?? Color.Empty;
+                e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Off, e.Appearance.ForeColor) ?? Color.Empty;
 
             }
             else
@@ -135,23 +135,23 @@ namespace App.Schematics
                 {
                     case PtzAssociationBuilder.AssociationChangeType.None:
                     case PtzAssociationBuilder.AssociationChangeType.Locked2:
-                        e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Off, e.Appearance.ForeColor) ?? Color.Empty;
+                        e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Off, e.Appearance.ForeColor) ?? Color.Empty;
                         break;
                     case PtzAssociationBuilder.AssociationChangeType.Add:
-                        e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Low, e.Appearance.ForeColor) ?? Color.Empty;
+                        e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Low, e.Appearance.ForeColor) ?? Color.Empty;
                         break;
                     case PtzAssociationBuilder.AssociationChangeType.Remove:
-                        e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Abnormal, e.Appearance.ForeColor) ?? Color.Empty;
+                        e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Abnormal, e.Appearance.ForeColor) ?? Color.Empty;
                         break;
                     case PtzAssociationBuilder.AssociationChangeType.Update:
-                        e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.High, e.Appearance.ForeColor) ?? Color.Empty;
+                        e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.High, e.Appearance.ForeColor) ?? Color.Empty;
                         break;
 
                 }
 
             }
 
-            if (!View.IsRowSelected(e.RowHandle)) StatusColorHelper.ApplyAppearance(e.Appearance);
+            if (!View.IsRowSelected(e.RowHandle)) RowColors.ApplyAppearance(e.Appearance);
         }
 
         // Makes the checkboxes in the Update column grey when the device is locked.

@@ -1,0 +1,120 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using IXLAVO.ORM.Criteria;
+
+namespace App.Schematics
+{
+    /// <summary>
+    /// Grid list of entities of one type: a ListQuery names the type and filter, the rows come from
+    /// the data services, and subclasses style rows through RowStyleInfo.
+    /// </summary>
+    public class ActionListControl : UserControl
+    {
+        public GridControl GridControl;
+        public GridView xColumnView1;
+
+        public ActionListControl()
+        {
+            GridControl = new GridControl();
+            xColumnView1 = new GridView(GridControl);
+            GridControl.MainView = xColumnView1;
+            GridControl.Dock = DockStyle.Fill;
+            Controls.Add(GridControl);
+        }
+
+        public GridView GridView
+        {
+            get { return xColumnView1; }
+        }
+
+        public App.Grid.ListQuery Query { get; private set; }
+
+        public bool AllowFilter
+        {
+            get { return xColumnView1.OptionsCustomization.AllowFilter; }
+            set { xColumnView1.OptionsCustomization.AllowFilter = value; }
+        }
+
+        public bool AllowSort
+        {
+            get { return xColumnView1.OptionsCustomization.AllowSort; }
+            set { xColumnView1.OptionsCustomization.AllowSort = value; }
+        }
+
+        public bool AllowModifyColumns
+        {
+            get { return xColumnView1.OptionsCustomization.AllowColumnMoving; }
+            set
+            {
+                xColumnView1.OptionsCustomization.AllowColumnMoving = value;
+                xColumnView1.OptionsCustomization.AllowQuickHideColumns = value;
+            }
+        }
+
+        public string ListEmptyText { get; set; }
+
+        /// <summary>When set, rows are fetched only once the control is shown.</summary>
+        public bool LoadOnDemand { get; set; }
+
+        public void SetDataSource(App.Grid.ListQuery query)
+        {
+            Query = query;
+            if (!LoadOnDemand || Visible)
+                OnLoadData();
+        }
+
+        public void SetQuery(App.Grid.ListQuery query)
+        {
+            SetDataSource(query);
+        }
+
+        public void LoadType(App.Grid.ListQuery query)
+        {
+            SetDataSource(query);
+        }
+
+        public void BeginLoad(App.Grid.ListQuery query)
+        {
+            SetDataSource(query);
+        }
+
+        public void AddFilterCards(App.Grid.ListQuery query)
+        {
+            SetDataSource(query);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && LoadOnDemand && Query != null && GridControl.DataSource == null)
+                OnLoadData();
+        }
+
+        protected virtual void OnLoadData()
+        {
+            if (Query == null)
+                return;
+            xColumnView1.ActiveFilterCriteria = Query.Filter;
+            GridControl.DataSource = ClientContext.ClientSession.Services.DataServices.GenericQuery(Query.Type, Query.AdditionalFilter, null);
+        }
+
+        /// <summary>Colours and font weight a subclass gives a row or cell.</summary>
+        public class RowStyleInfo
+        {
+            public enum RowAppearanceType
+            {
+                None,
+                Row,
+                BoldRow,
+                Yellow,
+            }
+
+            public Color BackColour { get; set; }
+            public Color ForeColour { get; set; }
+        }
+    }
+}
