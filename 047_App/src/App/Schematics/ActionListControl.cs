@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -31,7 +32,64 @@ namespace App.Schematics
             get { return xColumnView1; }
         }
 
+        public GridView View
+        {
+            get { return xColumnView1; }
+        }
+
+        public GridView gridView
+        {
+            get { return xColumnView1; }
+        }
+
         public App.Grid.ListQuery Query { get; private set; }
+
+        public Type AssignedType
+        {
+            get { return Query?.Type; }
+        }
+
+        public int FocusedRowIndex
+        {
+            get { return xColumnView1.FocusedRowHandle; }
+        }
+
+        public object CurrentEntity
+        {
+            get { return xColumnView1.GetFocusedRow(); }
+        }
+
+        /// <summary>Selected rows that are of type T, in selection order.</summary>
+        public List<T> GetSelectedEntities<T>() where T : class
+        {
+            var list = new List<T>();
+            foreach (int handle in xColumnView1.GetSelectedRows())
+            {
+                if (xColumnView1.GetRow(handle) is T item)
+                    list.Add(item);
+            }
+            return list;
+        }
+
+        public List<T> GetSelectedRows<T>() where T : class
+        {
+            return GetSelectedEntities<T>();
+        }
+
+        public List<T> GetSelectedObjectsList<T>() where T : class
+        {
+            return GetSelectedEntities<T>();
+        }
+
+        public void RestoreLayoutFromStream(Stream stream)
+        {
+            xColumnView1.RestoreLayoutFromStream(stream);
+        }
+
+        public void LoadLayout(Stream stream)
+        {
+            RestoreLayoutFromStream(stream);
+        }
 
         public bool AllowFilter
         {
