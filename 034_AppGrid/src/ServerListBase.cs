@@ -9,13 +9,8 @@ using System.Reflection;
 using DevExpress.Utils;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Criteria.MetaData;
-using IXLAVO.Integriti.DbObjects.Subscribers;
-using IXLAVO.Integriti.Client.Extentions;
-using IXLAVO.ORM.Subscription;
 using IXLAVO.Integriti.DbObjects;
 using System.Threading;
-using IXLAVO.Integriti.DbObjects.Extentions;
 using IXLAVO.Util;
 
 namespace App.Grid
@@ -95,7 +90,7 @@ namespace App.Grid
                 invokePending = true;
 
                 // queue invokation
-                synchronizer.BeginInvoke(new Action(RaiseChanged), new object[] { });
+                synchronizer.BeginInvoke(new System.Action(RaiseChanged), new object[] { });
             }
             else
             {
@@ -145,7 +140,7 @@ namespace App.Grid
             RefreshThrottle.Debounce(() =>
             {
                 RequestRefresh();
-            }, waitForFirstEvaluation: true);
+            }, alwaysRunOnTimerThread: true);
         }
 
         /// <summary>
@@ -157,7 +152,7 @@ namespace App.Grid
             RefreshThrottle.Debounce(() =>
             {
                 RequestRefresh();
-            }, waitForFirstEvaluation: true);
+            }, alwaysRunOnTimerThread: true);
         }
 
         #region IListServer implementation
