@@ -100,7 +100,7 @@ namespace App.Schematics
 
             if (hint == null) return;
 
-            var intensityColor = StatusColorHelper.GetStatusColor(hint.Intensity, e.Appearance.ForeColor);
+            var intensityColor = RowColors.GetStatusColor(hint.Intensity, e.Appearance.ForeColor);
 
             if (intensityColor == null)
                 return;
@@ -110,7 +110,7 @@ namespace App.Schematics
             e.Appearance.BackColor = System.Drawing.Color.FromArgb(shouldHighlight ? 120 : 255, intensityColor.Value);
 
             if (!rowIsSelected)
-                StatusColorHelper.ApplyAppearance(e.Appearance);
+                RowColors.ApplyAppearance(e.Appearance);
 
 
         }

@@ -312,15 +312,15 @@ namespace App.Schematics
             if (e.Column == col_State)
             {
                 if (CredentialBase.ActiveCredentialStates.Contains(sourceRow.State))
-                    e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.OkLight, e.Appearance.ForeColor) ?? Color.Transparent;
+                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.OkLight, e.Appearance.ForeColor) ?? Color.Transparent;
                 else
-                    e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.Ok, e.Appearance.ForeColor) ?? Color.Transparent;
+                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Ok, e.Appearance.ForeColor) ?? Color.Transparent;
             }
             else if (e.Column == col_ExtraOptions)
             {
                 if (sourceRow.ManagedByActiveDirectory)
                 {
-                    e.Appearance.BackColor = StatusColorHelper.GetStatusColor(StatusIntensity.OnLight, e.Appearance.ForeColor) ?? Color.Transparent;
+                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.OnLight, e.Appearance.ForeColor) ?? Color.Transparent;
                 }
                 else
                 {
