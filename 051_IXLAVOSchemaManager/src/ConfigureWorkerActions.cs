@@ -4,6 +4,7 @@ namespace IXLAVO.SchemaManager
     using System.Windows.Forms;
     using IXLAVO.ORM.Driver;
     using IXLAVO.Util;
+    using IXLAVO.SchemaManager.UI;
 
     public class ConfigureWorkerActions
     {
