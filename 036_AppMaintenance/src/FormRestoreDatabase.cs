@@ -3,6 +3,7 @@ using DevExpress.XtraEditors.Controls;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.SchemaManager;
+using IXLAVO.SchemaManager.UI;
 using IXLAVO.Util;
 using System;
 using System.IO;
@@ -64,7 +65,7 @@ namespace App.Maintenance
             this.mDriverConfig.ReleaseDriver();
             this.mDriverConfig.Helper.RestoreDatabase(form.SelectedBackup.FileName, form.SelectedBackup.Index);
             RestoreOptionsForm restoreOptionsForm = form as RestoreOptionsForm;
-            if (this.mDriverConfig.DBType == DriverConfiguration.ProvideType.Postgres)
+            if (this.mDriverConfig.DBType == DriverConfiguration.ProvideType.ePostgreSQL)
             {
                 if (restoreOptionsForm.IsAutomaticUpgradeChecked())
                 {

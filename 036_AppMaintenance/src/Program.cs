@@ -159,10 +159,10 @@ namespace App.Maintenance
                         @operator.Disabled = false;
                         stringList.Add(TS.Translate("The operator was not enabled."));
                     }
-                    if (@operator.AuthenticationMode != AuthenticationMode.OperatorName)
+                    if (@operator.AuthenticationMode != AuthenticationMode.BuiltIn)
                     {
                         // Forces login by operator name so the default password can be used.
-                        @operator.AuthenticationMode = AuthenticationMode.OperatorName;
+                        @operator.AuthenticationMode = AuthenticationMode.BuiltIn;
                         stringList.Add(TS.Translate("The operator could not log in when all methods of login were disabled."));
                     }
                     session.Save(@operator);
@@ -180,15 +180,15 @@ namespace App.Maintenance
                     {
                         stringList.Add(TS.Translate("Two factor authentication was enabled."));
                     }
-                    systemSettings.TwoFactorAuthMode = TwoFactorAuthMode.Disabled;
+                    systemSettings.TwoFactorAuthMode = TwoFactorAuthMode.None;
                     session.Save(systemSettings);
                     // ToList materialises the matches before the loop changes and saves them. Only
                     // workstations with lockdown on or a lockdown input set are loaded.
-                    foreach (Workstation workstation in session.CreateLinqQuery<Workstation>().Where((Workstation w) => (w.LockDown != Workstation.LockDownModes.Off) || (w.LockDownInput != null)).ToList())
+                    foreach (Workstation workstation in session.CreateLinqQuery<Workstation>().Where((Workstation w) => (w.LockDown != Workstation.LockDownModes.NotLockedDown) || (w.LockDownInput != null)).ToList())
                     {
-                        if (workstation.LockDown != Workstation.LockDownModes.Off)
+                        if (workstation.LockDown != Workstation.LockDownModes.NotLockedDown)
                         {
-                            workstation.LockDown = Workstation.LockDownModes.Off;
+                            workstation.LockDown = Workstation.LockDownModes.NotLockedDown;
                             stringList.Add(TS.TranslateFS("The workstation '{0}' was in lock down.", new object[]
                             {
                                 workstation.HostName

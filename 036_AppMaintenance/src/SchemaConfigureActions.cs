@@ -4,6 +4,7 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.SchemaManager;
+using IXLAVO.SchemaManager.UI;
 using IXLAVO.Util;
 using Microsoft.Win32;
 using System;
@@ -39,11 +40,11 @@ namespace App.Maintenance
 		{
 			ReviewStoreConnectionTest connectionTest = (ReviewStoreConnectionTest)tester;
 			DbConfigurationForm configurationForm = (DbConfigurationForm)form;
-			if (result == ServerConnectionTestResult.Success)
+			if (result == ServerConnectionTestResult.OK)
 			{
 				string text = form.UpdateStatusText(TS.Translate(ResourceStrings.ReadString(15583)), Color.PaleGreen);
 			}
-			configurationForm.SetWaitIndicatorVisible(result == ServerConnectionTestResult.Testing);
+			configurationForm.SetWaitIndicatorVisible(result == ServerConnectionTestResult.Running);
 		}
 
 		public override void CreateDone(frmDbConfiguration form)
@@ -51,7 +52,7 @@ namespace App.Maintenance
 			try
 			{
 				string text = form.UpdateStatusText(TS.Translate(ResourceStrings.ReadString(15606)));
-				m_schemaManager.CreateDatabase(AbstractSchemaManager.DBAuthoringMethod.DBAuth_Create);
+				m_schemaManager.CreateDatabase(AbstractSchemaManager.DBAuthoringMethod.Create);
 				ApplicationDbManager dbManager = (ApplicationDbManager)m_schemaManager.GetDBManager();
 				BackupFolderHelper.SetupBackupFolder(DefaultNames.BackupFolderName, (BaseDBManager)dbManager);
 				string text2 = form.UpdateStatusText(TS.Translate(ResourceStrings.ReadString(15667)));
@@ -132,7 +133,7 @@ namespace App.Maintenance
 			// The backup folder prompt comes after the base drop, and only for PostgreSQL; if the
 			// user declines, the backup folder stays on disk.
 			base.DropDBDone(ConnectionString);
-			if (m_schemaManager.GetDBManager().DriverConfiguration.DBType == DriverConfiguration.ProvideType.DBT_PostgreSQL)
+			if (m_schemaManager.GetDBManager().DriverConfiguration.DBType == DriverConfiguration.ProvideType.ePostgreSQL)
 			{
 				try
 				{
@@ -159,7 +160,7 @@ namespace App.Maintenance
 			{
 				return false;
 			}
-			if (result == ServerConnectionTestResult.Success)
+			if (result == ServerConnectionTestResult.OK)
 			{
 				bool flag = EnsureDbFlagSet();
 				SaveConnectionSettings();
@@ -197,7 +198,7 @@ namespace App.Maintenance
 		public bool EnsureDbFlagSet()
 		{
 			ApplicationDbManager dbManager = (ApplicationDbManager)m_schemaManager.GetDBManager();
-			if (((BaseDBManager)dbManager).DriverConfiguration.DBType != DriverConfiguration.ProvideType.DBT_PostgreSQL)
+			if (((BaseDBManager)dbManager).DriverConfiguration.DBType != DriverConfiguration.ProvideType.ePostgreSQL)
 			{
 				return true;
 			}
@@ -208,7 +209,7 @@ namespace App.Maintenance
 			return true;
 		}
 
-		public override Action GetRefreshDefinitionsCallback()
+		public override System.Action GetRefreshDefinitionsCallback()
 		{
 			// Returns null, so there is no callback to refresh definitions.
 			return null;
@@ -276,7 +277,7 @@ namespace App.Maintenance
 
 		public override string ShowConnectionStringFrm(string ConnectionString)
 		{
-			using (ConnectionStringForm connectionStringForm = new ConnectionStringForm(m_schemaManager.GetProviderString()))
+			using (frmConnectionStringBuilder connectionStringForm = new frmConnectionStringBuilder(m_schemaManager.GetProviderString()))
 			{
 				connectionStringForm.ConnectionString = ConnectionString;
 				if (connectionStringForm.ShowDialog() == DialogResult.OK)
