@@ -18,7 +18,7 @@ namespace App.Maintenance
         public const string DefaultServer = DriverConfiguration.POSTGRESQL_str;
 
         /// <summary>The connection string used until one is saved: the product database on this machine.</summary>
-        public static string DefaultServerPath => "Host=127.0.0.1;Port=5432;Username=postgres;Database=" + IRDefaults.PRODUCT_NAME.ToLower();
+        public static string DefaultServerPath => "Host=127.0.0.1;Port=5432;Username=postgres;Database=integriti";
     }
 
     internal static class StartupSettings
