@@ -3,7 +3,6 @@ using DevExpress.XtraEditors.Controls;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.SchemaManager;
-using IXLAVO.SchemaManager.UI;
 using IXLAVO.Util;
 using System;
 using System.IO;

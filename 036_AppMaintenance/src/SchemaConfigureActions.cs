@@ -4,7 +4,6 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.SchemaManager;
-using IXLAVO.SchemaManager.UI;
 using IXLAVO.Util;
 using Microsoft.Win32;
 using System;

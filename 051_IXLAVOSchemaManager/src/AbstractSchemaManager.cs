@@ -40,11 +40,6 @@ namespace IXLAVO.SchemaManager
         /// </summary>
         public string LastDatabaseRepairScript { get; protected set; }
 
-        /// <summary>
-        /// Views and triggers that a repair drops and re-creates.
-        /// </summary>
-        public List<SchemaObjectBase> ScriptedObjects { get; } = new List<SchemaObjectBase>();
-
         public abstract SchemaInfoBase GetCurrentSchemaInfo();
 
         public abstract BaseDBManager GetDBManager();
@@ -110,8 +105,8 @@ namespace IXLAVO.SchemaManager
 
         /// <summary>
         /// Creates the database when missing, brings its tables in line with the model and records
-        /// the current schema version. Create and Update take the same path; Repair also drops and
-        /// re-creates the scripted objects and logs the repair.
+        /// the current schema version. Create and Update take the same path; Repair also logs the
+        /// repair. Views and triggers are dropped and re-created by the subclass's hooks.
         /// </summary>
         public virtual void CreateDatabase(DBAuthoringMethod method)
         {
@@ -123,12 +118,6 @@ namespace IXLAVO.SchemaManager
             using (DbConnection connection = helper.GetConnection())
             {
                 connection.Open();
-                if (method == DBAuthoringMethod.Repair)
-                {
-                    foreach (SchemaObjectBase obj in ScriptedObjects)
-                        ExecuteScript(obj.DropScript, connection, null);
-                }
-
                 ScriptUpdater updater = GetScriptUpdater();
                 updater.Retarget(DriverConfig);
                 updater.ApplyUpdateScript(connection);
@@ -143,8 +132,6 @@ namespace IXLAVO.SchemaManager
                 using (DbConnection connection = helper.GetConnection())
                 {
                     connection.Open();
-                    foreach (SchemaObjectBase obj in ScriptedObjects)
-                        ExecuteScript(obj.CreateScript, connection, null);
                     helper.LogRepairRun(connection);
                 }
             }

@@ -4,7 +4,6 @@ namespace IXLAVO.SchemaManager
     using System.Windows.Forms;
     using IXLAVO.ORM.Driver;
     using IXLAVO.Util;
-    using IXLAVO.SchemaManager.UI;
 
     public class ConfigureWorkerActions
     {

@@ -1,4 +1,4 @@
-namespace IXLAVO.SchemaManager.UI
+namespace IXLAVO.SchemaManager
 {
     using System;
     using System.Collections.Generic;

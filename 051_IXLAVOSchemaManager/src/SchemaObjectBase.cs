@@ -1,33 +1,32 @@
 namespace IXLAVO.SchemaManager
 {
     /// <summary>
-    /// A database object kept as script (a view or trigger) that a repair drops and re-creates.
+    /// Base of the schema manager's database object types. Its users only name it, so it has no
+    /// members yet.
     /// </summary>
     public abstract class SchemaObjectBase
     {
-        public abstract string Name { get; }
-        public abstract string CreateScript { get; }
-        public abstract string DropScript { get; }
     }
 }
 
 namespace IXLAVO.SchemaManager.Common.DbObjects
 {
-    public class ScriptedObject : IXLAVO.SchemaManager.SchemaObjectBase
+    /// <summary>
+    /// The schema manager's shared database objects. Hosts import the namespace but use no type
+    /// from it, so only this namespace note is here.
+    /// </summary>
+    internal static class NamespaceDoc
     {
-        private readonly string m_name;
-        private readonly string m_create;
-        private readonly string m_drop;
+    }
+}
 
-        public ScriptedObject(string name, string createScript, string dropScript)
-        {
-            m_name = name;
-            m_create = createScript;
-            m_drop = dropScript;
-        }
-
-        public override string Name => m_name;
-        public override string CreateScript => m_create;
-        public override string DropScript => m_drop;
+namespace IXLAVO.SchemaManager.UI
+{
+    /// <summary>
+    /// The schema manager's additional dialogs. Hosts import the namespace, but the dialogs they
+    /// use are in IXLAVO.SchemaManager, so only this namespace note is here.
+    /// </summary>
+    internal static class NamespaceDoc
+    {
     }
 }

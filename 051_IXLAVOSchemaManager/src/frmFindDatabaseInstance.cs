@@ -141,9 +141,8 @@ namespace IXLAVO.SchemaManager
                     builder.DataSource = serverName + @"\" + instanceName;
 
                 DBConnectionTest connectionTest =
-                    new DBConnectionTest(
-                        new IXLAVO.ORM.Driver.DriverConfiguration(m_schemaManager.GetProviderString(), builder.ConnectionString),
-                        m_schemaManager);
+                    createConnectionTest(
+                        new IXLAVO.ORM.Driver.DriverConfiguration(m_schemaManager.GetProviderString(), builder.ConnectionString));
 
                 connectionTest.ConnectionStatusChanged += connectionTest_ConnectionStatusChanged;
 
