@@ -106,7 +106,7 @@ namespace IXLAVO.SchemaManager
         /// <summary>
         /// Creates the database when missing, brings its tables in line with the model and records
         /// the current schema version. Create and Update take the same path; Repair also logs the
-        /// repair. Views and triggers are dropped and re-created by the subclass's hooks.
+        /// repair; anything else a repair does is left to the subclass hooks.
         /// </summary>
         public virtual void CreateDatabase(DBAuthoringMethod method)
         {
