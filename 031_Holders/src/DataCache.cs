@@ -15,21 +15,21 @@ namespace Holders
         /// Caches are keyed by database id. All four share one session provider and are released
         /// together in Dispose.
         /// </summary>
-        private readonly KeyedCache<long, CardTemplate> _cardTemplateCache;
+        private readonly App.Mqtt.EntityCache<long, CardTemplate> _cardTemplateCache;
         private readonly ISessionProvider _connection;
-        private readonly KeyedCache<long, Door> _doorCache;
-        private readonly KeyedCache<long, LANModuleBase> _lanModuleCache;
+        private readonly App.Mqtt.EntityCache<long, Door> _doorCache;
+        private readonly App.Mqtt.EntityCache<long, LANModuleBase> _lanModuleCache;
 
 
         public DataCache(ISessionProvider connection)
         {
             _connection = connection;
-            _doorCache = new KeyedCache<long, Door>(connection);
-            _cardTemplateCache = new KeyedCache<long, CardTemplate>(connection);
+            _doorCache = new App.Mqtt.EntityCache<long, Door>(connection);
+            _cardTemplateCache = new App.Mqtt.EntityCache<long, CardTemplate>(connection);
             // The card format cache is built and disposed alongside the other caches, and
             // GetCardFormat reads through it.
-            cd17ba21e6624ed8166697cce49fec454 = new KeyedCache<long, CardFormat>(connection);
-            _lanModuleCache = new KeyedCache<long, LANModuleBase>(connection);
+            cd17ba21e6624ed8166697cce49fec454 = new App.Mqtt.EntityCache<long, CardFormat>(connection);
+            _lanModuleCache = new App.Mqtt.EntityCache<long, LANModuleBase>(connection);
         }
 
         static DataCache()
@@ -54,26 +54,26 @@ namespace Holders
 
         internal Door GetDoor(long id)
         {
-            return _doorCache.c518892e36ec47f529486c16603397068(id);
+            return _doorCache.GetEntity(id);
         }
 
         internal CardFormat GetCardFormat(long id)
         {
             // The callback reads CustomEnhancement.Name while the format is being loaded, so the
             // related enhancement is touched then. The string itself is thrown away.
-            return cd17ba21e6624ed8166697cce49fec454.c518892e36ec47f529486c16603397068(id,
+            return cd17ba21e6624ed8166697cce49fec454.GetEntity(id,
                 cardFormat =>
                 {
-                    if (cardFormat.CustomEnhancement != null)
+                    if (cardFormat.SoftwareCodecSrc != null)
                     {
-                        var s = cardFormat.CustomEnhancement.Name;
+                        var s = cardFormat.SoftwareCodecSrc.Name;
                     }
                 });
         }
 
         internal CardTemplate GetCardTemplate(long id)
         {
-            var template = _cardTemplateCache.c518892e36ec47f529486c16603397068(id);
+            var template = _cardTemplateCache.GetEntity(id);
 
             // A missing template, or one without a format, is returned as is with FormatLink left
             // unset.
@@ -82,7 +82,7 @@ namespace Holders
             {
                 // FormatLink is resolved through the format cache, so it gets the format that
                 // GetCardFormat returns for that id.
-                template.FormatLink = GetCardFormat(template.Format.CardFormatId);
+                template.Format = GetCardFormat(template.Format.ID);
             }
 
             return template;
@@ -95,7 +95,7 @@ namespace Holders
 
         internal LANModuleBase GetLanModule(long id)
         {
-            return _lanModuleCache.c518892e36ec47f529486c16603397068(id);
+            return _lanModuleCache.GetEntity(id);
         }
 
 
@@ -124,7 +124,7 @@ namespace Holders
                     // templates appears many times. For example, templates using format ids 4, 4,
                     // 4 give one group and format 4 is returned. Ids 4 and 9 give two groups and
                     // null. No rows give zero groups and null.
-                    var matchingFormats = formats.GroupBy(f => f.CardFormatId);
+                    var matchingFormats = formats.GroupBy(f => f.ID);
 
                     bool onlyOneFormat = matchingFormats.Count() == 1;
 

@@ -60,7 +60,7 @@ if (entity is IXLAVO.Integriti.DbObjects.ModuleEntity)
       
 IXLAVO.Integriti.DbObjects.ModuleEntity moduleEntity = entity as IXLAVO.Integriti.DbObjects.ModuleEntity;
 return new EntityKey(entityEnum,
-   EntityStructMap.Resolve(InstanceHolder0436.Call(moduleEntity)).PlatformModuleType,
+   EntityStructMap.Resolve(InstanceHolder0436.Call(moduleEntity)).ModType,
    (int)InstanceHolder02310.Call(moduleEntity),
    (int)InstanceHolder1393.Call( moduleEntity));
    
@@ -97,7 +97,7 @@ return InstanceHolder0219.Invoke(entityId,(IXLAVO.Integriti.DbObjects.Controller
 
 public static long ResolveEntityId(EntityKey address,IXLAVO.Integriti.DbObjects.Controller controller,string context)
 {
-if (address.IsEmpty()) return 0;
+if (address.IsWildcard()) return 0;
  EntityStructMap.EntityDescriptor descriptor = EntityStructMap.Resolve(address.EntityType);
 // If the entity enum has no model type, the struct type is tried before giving up.
 if (InstanceHolder11311.Invoke(descriptor.EntityClrType,null)) descriptor = EntityStructMap.Resolve(address.StructType);

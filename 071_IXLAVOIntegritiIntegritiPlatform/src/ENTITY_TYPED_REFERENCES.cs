@@ -436,7 +436,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct PROCESSID_T
     {
         public ENTITY_TYPE_T m_etf;
-        public byte m_type;
+        public RTOS_PROCESS_TYPES_T m_type;
         public byte m_subtype;
         public byte m_num;
     }

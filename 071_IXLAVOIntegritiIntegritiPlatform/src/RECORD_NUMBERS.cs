@@ -24,6 +24,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     public enum CALIBRATION_T : byte { }
 
+    public enum RTOS_PROCESS_TYPES_T : byte { }
+
     public enum DOORS_T : byte { }
 
     public enum CARDFORMAT_ITEM_NO_T : byte { }
