@@ -171,11 +171,11 @@ namespace Holders {
             // ID; UserIndexed addresses by entity enum, module type and two numbers taken from the
             // ID.
             switch (InstanceHolder09210.Call(InstanceHolder02410.Invoke(i))) {
-                case EntityIdentityType.Flat:
-                case EntityIdentityType.Parent:
+                case EntityIdentityType.GlobalEntity:
+                case EntityIdentityType.ControllerEntity:
 
                     return new EntityKey(f.StructType, SelfHolder57.Invoke(e));
-                case EntityIdentityType.UserIndexed:
+                case EntityIdentityType.ModulePoint:
                     // The module type comes from a second lookup on a value read out of the ID,
                     // not from the entity's own descriptor.
                     MOD_TYPES_T g = Resolve(BufferSlot.Invoke(e)).ModType;
