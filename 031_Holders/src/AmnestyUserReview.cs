@@ -33,7 +33,7 @@ namespace Holders
 
         public override void Execute()
         {
-            Result.EntityID = ReviewProcessor.ResolveStructEntity<USERID_T, User>(ref m_data.m_user, Controller);
+            Result.Entity_1_ID = ReviewProcessor.ResolveStructEntity<USERID_T, User>(ref m_data.m_user, Controller);
         }
 
         #endregion

@@ -26,7 +26,7 @@ namespace Holders
         {
             // The raw user number is resolved through the controller's addressing, so the same
             // number maps to different users on different controllers.
-            Result.EntityID = EntityAddressing.BuildIdFromType(typeof(User), (int)m_data.m_userNumber, Controller);
+            Result.Entity_1_ID = EntityAddressing.BuildIdFromType(typeof(User), (int)m_data.m_userNumber, Controller);
         }
 
         public override ReviewBase.Transitions Transitions

@@ -25,8 +25,8 @@ namespace Holders
 		{
 			// This uses the ResolveModuleId overload that takes the module struct by reference,
 			// not the type-and-number form.
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveModuleId(DuneHarbor.Get(this), ref revData.m_module);
-			InstanceHolder03710.Get(this).m_keypadDescription = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.ResolveModuleId(DuneHarbor.Get(this), ref revData.m_module);
+			InstanceHolder03710.Get(this).Entity_2_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
 		}
 
 		public override ReviewBase.Transitions Transitions

@@ -30,8 +30,8 @@ namespace Holders
 			// different things for door and non-door counts.
 			if (entityId.ReferenceType() == EntityType.Door)
 			{
-				InstanceHolder03710.Get(this).m_entityID = doerId;
-				InstanceHolder03710.Get(this).m_keypadDescription = entityId;
+				InstanceHolder03710.Get(this).Entity_1_ID = doerId;
+				InstanceHolder03710.Get(this).Entity_2_ID = entityId;
 				// The count is narrowed to a byte before lookup, so only its low eight bits pick
 				// the input.
 				InstanceHolder03710.Get(this).m_additionalInformation = ReviewProcessor.ResolveEntityId(DuneHarbor.Get(this), EntityType.Input, (byte)revData.m_count);
@@ -40,8 +40,8 @@ namespace Holders
 			}
 			else
 			{
-				InstanceHolder03710.Get(this).m_entityID = entityId;
-				InstanceHolder03710.Get(this).m_keypadDescription = doerId;
+				InstanceHolder03710.Get(this).Entity_1_ID = entityId;
+				InstanceHolder03710.Get(this).Entity_2_ID = doerId;
 				InstanceHolder03710.Get(this).m_additionalInformation = (int)revData.m_count;
 			}
 		}

@@ -33,7 +33,7 @@ namespace Holders
         {
             // The target may be a single door or a door list; the generic resolver decides which
             // from the record.
-            Result.EntityID = ReviewProcessor.ResolveEntityIdFromEntity(ref m_data.m_door_or_door_list, Controller);
+            Result.Entity_1_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref m_data.m_door_or_door_list, Controller);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Holders
 
 		public override void Execute()
 		{
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_entity, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_entity, DuneHarbor.Get(this));
 		}
 
 		public override ReviewBase.Transitions Transitions

@@ -23,8 +23,8 @@ namespace Holders
 
 		public override void Execute()
 		{
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveStructEntity<INPUT_T, Input>(ref revData.m_input, DuneHarbor.Get(this));
-			InstanceHolder03710.Get(this).m_keypadDescription = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.ResolveStructEntity<INPUT_T, Input>(ref revData.m_input, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_2_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
 		}
 
 		public override ReviewBase.Transitions Transitions

@@ -23,7 +23,7 @@ namespace Holders
 
 		public override void Execute()
 		{
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_lan_state.m_doer.m_entity, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_lan_state.m_doer.m_entity, DuneHarbor.Get(this));
 		}
 
 		public override ReviewBase.Transitions Transitions

@@ -33,7 +33,7 @@ namespace Holders
         {
             // The entity is resolved from the generic entity structure, so its type comes from the
             // record rather than being fixed here.
-            Result.EntityID = ReviewProcessor.ResolveEntityIdFromEntity(ref m_data.m_entity, Controller);
+            Result.Entity_1_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref m_data.m_entity, Controller);
         }
 
         #endregion

@@ -23,11 +23,11 @@ namespace Holders
 
 		public override void Execute()
 		{
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
 			// The procedure number is offset by one before the macro entity is created, so
 			// procedure 0 gives macro 1. The sum is narrowed to a byte, so procedure 255 wraps to
 			// 0.
-			InstanceHolder03710.Get(this).m_keypadDescription = ReviewProcessor.CreateEntity<Macro>((byte)(revData.m_procedure + 1U), DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_2_ID = ReviewProcessor.CreateEntity<Macro>((byte)(revData.m_procedure + 1U), DuneHarbor.Get(this));
 		}
 
 		public override ReviewBase.Transitions Transitions

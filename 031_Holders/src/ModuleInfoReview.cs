@@ -24,7 +24,7 @@ namespace Holders
 		public override void Execute()
 		{
 			// The raw module number is cast to MOD_RECORD_T so the lookup can use it.
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.ResolveModuleId(DuneHarbor.Get(this), revData.m_mod_type, (MOD_RECORD_T)revData.m_mod_num);
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.ResolveModuleId(DuneHarbor.Get(this), revData.m_mod_type, (MOD_RECORD_T)revData.m_mod_num);
 		}
 
 		public override ReviewBase.Transitions Transitions

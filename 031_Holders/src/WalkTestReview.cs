@@ -25,8 +25,8 @@ namespace Holders
 		{
 			// The area number is narrowed to a byte before the entity is created, so only its low
 			// eight bits are kept.
-			InstanceHolder03710.Get(this).m_entityID = ReviewProcessor.CreateEntity<Area>((byte)revData.m_area, DuneHarbor.Get(this));
-			InstanceHolder03710.Get(this).m_keypadDescription = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_1_ID = ReviewProcessor.CreateEntity<Area>((byte)revData.m_area, DuneHarbor.Get(this));
+			InstanceHolder03710.Get(this).Entity_2_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_doer.m_entity, DuneHarbor.Get(this));
 		}
 
 		public override ReviewBase.Transitions Transitions

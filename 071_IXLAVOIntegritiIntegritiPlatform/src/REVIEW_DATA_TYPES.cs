@@ -46,6 +46,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct AMNESTY_REV_T
     {
+        public byte m_grant;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -53,6 +54,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct AMNESTY_USER_REV_T
     {
         public USERID_T m_user;
+        public byte m_grant;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -99,6 +101,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct BACKUP_CARDS_REV_T
     {
+        public uint m_userNumber;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -139,6 +142,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public DOOR_RECORD_T m_door_num;
+        public DOOR_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -377,6 +381,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RF_PARADOXRTX_REV_T
     {
+        public MODULE_T m_module;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -402,6 +407,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RT_MODULE_INFO_T
     {
+        public MOD_TYPES_T m_mod_type;
+        public byte m_mod_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -414,6 +421,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RT_UNIBUS_INFO_T
     {
+        public MOD_TYPES_T m_mod_type;
+        public byte m_mod_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -421,6 +430,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RV_BTEST_REV_T
     {
         public DOER_T m_doer;
+        public MODULE_T m_module;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -428,6 +438,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RV_WALKTEST_REV_T
     {
         public DOER_T m_doer;
+        public ushort m_area;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -442,6 +453,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public SCHEDULE_RECORD_T m_schedule_id;
+        public byte m_state;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -1,0 +1,30 @@
+// Call proxies of the review handlers: the entry's two link slots, the doer's duress flag and the
+// record numbers that the handlers pass on as numbers; see the report for the slot choice.
+namespace Holders
+{
+    internal static class SingletonHolder1292
+    {
+        internal static void Apply(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_1_ID = value;
+        internal static void Set(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_1_ID = value;
+        internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_1_ID = value;
+    }
+    internal static class Marker034
+    {
+        internal static void Apply(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_2_ID = value;
+        internal static void Set(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_2_ID = value;
+        internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_2_ID = value;
+    }
+    internal static class SingletonHolder1426
+    {
+        internal static bool Invoke(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DRF_T o) => o.Duress;
+        internal static bool Call(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DRF_T o) => o.Duress;
+    }
+    internal static class SingletonHolder0510
+    {
+        internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DOOR_RECORD_T o) => (byte)o;
+        internal static byte Apply(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DOOR_RECORD_T o) => (byte)o;
+        internal static byte Call(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DOOR_RECORD_T o) => (byte)o;
+    }
+    internal static class Holder018 { internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.HOLIDAY_RECORD_T o) => (byte)o; }
+    internal static class ReviewScheduleIdConverter { internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.SCHEDULE_RECORD_T o) => (byte)o; }
+}
