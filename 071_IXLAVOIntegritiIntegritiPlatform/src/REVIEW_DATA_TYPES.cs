@@ -157,6 +157,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOTL_TONE_REV_T
     {
         public ENTITY_T m_door_or_door_list;
+        public DOTL_TONE_SILENCE_T m_event_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -304,6 +305,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct MACRO_REV_T
     {
         public DOER_T m_doer;
+        public byte m_procedure;
+        public MACRO_CONTROL_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -362,6 +365,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct POWER_REVIEW_POWERED_T
     {
+        public RT_POWER_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -518,4 +522,29 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public USERID_T m_user;
     }
 
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum DOTL_TONE_SILENCE_T : byte { }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RT_POWER_REVIEW_T : byte
+    {
+        DC_LOW_FAULT,
+        DC_NORMAL,
+        DC_FAIR,
+        AC_FAIL,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MACRO_CONTROL_T : byte
+    {
+        MACRO_NONE,
+        MACRO_ASSIGNED,
+        MACRO_UNASSIGNED,
+    }
 }

@@ -27,4 +27,12 @@ namespace Holders
     }
     internal static class Holder018 { internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.HOLIDAY_RECORD_T o) => (byte)o; }
     internal static class ReviewScheduleIdConverter { internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.SCHEDULE_RECORD_T o) => (byte)o; }
+    internal static class SingletonHolder78 { internal static System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.ReviewBase.Transitions> Call(global::IXLAVO.Integriti.DbObjects.ReviewBase.ReviewTypes type) => System.Linq.Enumerable.ToList(global::IXLAVO.Integriti.DbObjects.TransitionMetadataOracle.GetTransitionsFromType(type)); }
+    internal static class AlderAnchor
+    {
+        internal static byte Get(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_RECORD_T o) => (byte)o;
+        internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_RECORD_T o) => (byte)o;
+        internal static byte Apply(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_RECORD_T o) => (byte)o;
+        internal static byte Call(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_RECORD_T o) => (byte)o;
+    }
 }
