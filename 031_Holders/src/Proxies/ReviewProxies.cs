@@ -35,4 +35,16 @@ namespace Holders
         internal static byte Apply(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_RECORD_T o) => (byte)o;
         internal static byte Call(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AREA_RECORD_T o) => (byte)o;
     }
+    internal static class AreaRecorder
+    {
+        internal static void Apply(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_3_ID = value;
+        internal static void Set(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_3_ID = value;
+        internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_3_ID = value;
+    }
+    internal static class SingletonHolder892 { internal static void Set(global::IXLAVO.Integriti.DbObjects.Review o, long value) => o.Entity_4_ID = value; }
+    internal static class SingletonHolder1244
+    {
+        internal static void Apply(global::IXLAVO.Integriti.DbObjects.Review o, object value) => o.Object_1 = value;
+        internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Review o, object value) => o.Object_1 = value;
+    }
 }
