@@ -42,6 +42,23 @@ namespace Holders
 
         public virtual void Reset() { }
 
+        private int addedEntities;
+
+        /// <summary>
+        /// Puts an entity id into the entry's next link slot, in the order the handler adds them.
+        /// </summary>
+        protected void Add(long entityId)
+        {
+            switch (++addedEntities)
+            {
+                case 1: Result.Entity_1_ID = entityId; break;
+                case 2: Result.Entity_2_ID = entityId; break;
+                case 3: Result.Entity_3_ID = entityId; break;
+                case 4: Result.Entity_4_ID = entityId; break;
+                case 5: Result.Entity_5_ID = entityId; break;
+            }
+        }
+
         private static ConcurrentDictionary<int, Controller> ControllerDictionary = new ConcurrentDictionary<int, Controller>();
 
         /// <summary>

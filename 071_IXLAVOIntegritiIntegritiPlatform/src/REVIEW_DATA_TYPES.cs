@@ -282,6 +282,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public USERID_T m_user;
+        public LAM_T m_access_mode;
+        public short m_locker;
+        public short m_bank;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -359,6 +362,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public USERID_T m_user;
+        public PINCHG_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -546,5 +550,27 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MACRO_NONE,
         MACRO_ASSIGNED,
         MACRO_UNASSIGNED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum PINCHG_REVIEW_T : byte
+    {
+        PIN_CHG,
+        PINX_CHG,
+        GC_CHG,
+        NEW_PIN,
+        PIN_DEL,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum LAM_T : byte
+    {
+        LAM_FREE,
+        LAM_AUTH,
+        LAM_MIXED,
     }
 }
