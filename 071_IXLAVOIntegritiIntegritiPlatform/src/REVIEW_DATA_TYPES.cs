@@ -573,4 +573,151 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         LAM_AUTH,
         LAM_MIXED,
     }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MANAGER_TYPE_T : byte
+    {
+        MAN_ENTITY_E,
+        MAN_SERVER_E,
+        MAN_DATABASE_E,
+        MAN_OPERATOR_E,
+        MAN_APROCESS_E,
+        MAN_LAN_E,
+        MAN_AREA_E,
+        MAN_INPUT_E,
+        MAN_OUTPUT_E,
+        MAN_AUX_E,
+        MAN_LCD_E,
+        MAN_DOOR_E,
+        MAN_ALERT_E,
+        MAN_COMMSPATH_E,
+        MAN_XMIT_INPUT_E,
+        MAN_XMIT_ONOFF_E,
+        MAN_INPUTGROUP_E,
+        MAN_INTERNET_ADDRESS_DETAILS_E,
+        MAN_GROUP_E,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MOD_MSG_T : byte
+    {
+        BUT_PRESSED,
+        REC_CODE_BUT_PRESSED,
+        KEYPRESSED,
+        ARMED,
+        DISARMED,
+        PIN_ONLY_PRESSED,
+        PIN_THEN_BADGE_PRESSED,
+        REC_CODE_PIN_ONLY_PRESSED,
+        ARM_REPLY,
+        EKEY_CANCELLED,
+        KEYPRESSED_NOKEY,
+        REAL_ARM,
+        REGISTER_SCAN,
+        REC_CODE_SCAN,
+        STACK_TRIGGERED,
+        FINGERPRINT,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RV_ATIMER_TYPE_T : byte
+    {
+        EXIT_TREE,
+        AREA_ARMED,
+        AREA_DISARMED,
+        ANY_ACCESS_ON_AREA,
+        LIFT_FLOORS_EXIT_TREE,
+        ALARM_ACTIVE,
+        MANUAL_ARM_DISARMED,
+        DOOR_OPENED,
+        IMODE_AREA_DISARMED,
+        ACCESS_RULE,
+        PULSE_TRIGGER,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RT_SYSTEM_MSG_T : byte
+    {
+        RT_SYSTEM_MSG_TGT_RESTART_PLATFORM,
+        RT_SYSTEM_MSG_USER_LOGIN,
+        RT_SYSTEM_MSG_SERVER_START,
+        RT_SYSTEM_MSG_USER_LOGIN_FAILED,
+        RT_SYSTEM_MSG_CLIENT_START,
+        RT_SYSTEM_MSG_CARD_TEST,
+        RT_SYSTEM_MSG_USER_LOGOFF,
+        RT_SYSTEM_MSG_USER_LOGIN_REMOTE,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MOD_EXTRAS_MSG_T : byte
+    {
+        EXTRAS_MSG_MODERPT,
+        EXTRAS_MSG_MODMATCH,
+        EXTRAS_MSG_MODMISMATCH,
+        EXTRAS_MSG_MODFAIL,
+        EXTRAS_MSG_INTFAIL,
+        EXTRAS_MSG_MODPOWER_FAIL,
+        EXTRAS_MSG_MODPOWER_OK,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum SIM_LICENSE_REVIEW_T : byte
+    {
+        SIM_LICENSE_NOTPERMITTED,
+        SIM_LICENSE_TRIALACTIVE,
+        SIM_LICENSE_ACTIVE,
+        SIM_LICENSE_WARNING,
+        SIM_LICENSE_EXPIRED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum FMAP_TYPE_T : byte
+    {
+        LOCK_FMAP_TYPE_SET,
+        LOCK_FMAP_TYPE_NORMAL,
+        LOCK_FMAP_TYPE_CLEAR,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum BUTTON_FBACK_T : byte
+    {
+        LIFT_BUTTON_REQ_PENDING,
+        LIFT_BUTTON_REQ_GRANTED,
+        LIFT_BUTTON_REQ_REFUSED,
+        LIFT_BUTTON_REQ_SERVED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RV_XMIT_INPUT_CHT_T : byte
+    {
+        RV_XMIT_INPUT_CHT_LOCAL_E,
+        RV_XMIT_INPUT_CHT_WAS_T,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RV_LOG_INPUT_T : byte
+    {
+        LOG_INPUT_COUNT,
+        LOG_INPUT_ANALOG,
+    }
 }
