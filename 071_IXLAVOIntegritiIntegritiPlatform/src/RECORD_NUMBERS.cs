@@ -14,6 +14,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     public enum LOCATION_RECORD_T : byte { }
 
+    public enum LIFT_RECORD_T : byte { }
+
     public enum SCHEDULE_RECORD_T : byte { }
 
     public enum TELEPHONE_RECORD_T : byte { }

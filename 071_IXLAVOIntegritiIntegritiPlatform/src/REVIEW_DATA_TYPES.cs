@@ -87,6 +87,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public AREA_RECORD_T m_area_num;
         public DOER_T m_doer;
+        public RV_ATIMER_TYPE_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -150,6 +151,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOOR_SETUP_REV_T
     {
         public AUX_T m_aux;
+        public DOOR_RECORD_T m_door;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -261,12 +263,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_BUTTON_REV_T
     {
         public USERID_T m_user;
+        public MODULE_T m_module;
+        public LIFT_RECORD_T m_lift;
+        public BUTTON_FBACK_T m_fback_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct LIFT_CALL_REV_T
     {
+        public LIFT_RECORD_T m_lift;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -274,6 +280,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_ENABLE_REV_T
     {
         public USERID_T m_user;
+        public LIFT_RECORD_T m_lift;
+        public FMAP_TYPE_T m_fmap_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -301,6 +309,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LOG_INPUT_REV_T
     {
         public INPUT_T m_input;
+        public RV_LOG_INPUT_T m_type;
+        public uint m_count;
+        public float m_cal_alog;
+        public byte m_unlicensed;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -324,6 +336,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public MOD_RECORD_T m_module_num;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_EXTRAS_MSG_T m_msg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -332,6 +346,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public MOD_TYPES_T m_mod_type;
         public MOD_RECORD_T m_module_num;
+        public MOD_MSG_T m_msg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

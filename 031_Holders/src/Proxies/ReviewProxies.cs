@@ -47,4 +47,9 @@ namespace Holders
         internal static void Apply(global::IXLAVO.Integriti.DbObjects.Review o, object value) => o.Object_1 = value;
         internal static void Invoke(global::IXLAVO.Integriti.DbObjects.Review o, object value) => o.Object_1 = value;
     }
+    internal static class InstanceHolder1343
+    {
+        internal static byte Get(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
+        internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
+    }
 }
