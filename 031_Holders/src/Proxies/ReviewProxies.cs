@@ -52,4 +52,12 @@ namespace Holders
         internal static byte Get(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
         internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
     }
+    internal static class InstanceHolder0735
+    {
+        internal static global::IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_RECORD_T Invoke(byte number) => (global::IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_RECORD_T)number;
+        internal static global::IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_RECORD_T Call(byte number) => (global::IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_RECORD_T)number;
+    }
+    internal static class DeviceSentinel { internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.PGRP_RECORD_T o) => (byte)o; }
+    internal static class Singleton034 { internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LOCATION_RECORD_T o) => (byte)o; }
+    internal static class SelfHolder1102 { internal static global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_ENUM_T Invoke(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_TYPE_T o) => o.Type; }
 }
