@@ -126,6 +126,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct COM_REV_T
     {
         public CTASK_REVIEW_TYPE_T m_review_type;
+        public ushort m_ctask_num;
+        public byte m_ctask_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -180,6 +182,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct FWARE_BCAST_T
     {
         public ENTITY_T m_entity;
+        public FWARE_BCAST_RESULT_T m_result;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -424,6 +427,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RT_LAN_EVENTS_T
     {
+        public RT_LAN_EVENT_CAT_T m_category;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -734,5 +738,66 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         LOG_INPUT_COUNT,
         LOG_INPUT_ANALOG,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum FWARE_BCAST_RESULT_T : byte
+    {
+        SETUP_ARM_FOR_UPDATE,
+        STM_RESET,
+        EPOCH_ERROR,
+        IMAGE_VERIFY_FAIL,
+        SW_UPDATE_STARTED,
+        INVALID_IMG_SIZE,
+        FIRMWARE_MODIFIED,
+        INVALID_FILE,
+        STARTED,
+        EXIST_NEWER,
+        ABORTED,
+        UPDATE_SUCCESS,
+        UPDATE_FAILED,
+        BCAST_XFER_IN_PROGRESS,
+        SW_UPDATE_FAILED,
+        BCAST_VERIFIED,
+        SW_UPDATE_READY,
+        INVALID_IMG_FLAG,
+        XFER_DONE,
+        UNKNOWN,
+        NONE,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum EN_REVIEW_MSG_T : byte
+    {
+        EN_ATTACK_ALERT,
+        EN_TAMPER_ALERT,
+        EN_TAMPER_CLEAR,
+        EN_CONFIRMED_ALARM,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RT_LAN_EVENT_CAT_T : byte
+    {
+        RT_LAN_EVENT_INFORMATION,
+        RT_LAN_EVENT_WARNING,
+        RT_LAN_EVENT_ERROR,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum SALTO_REVIEW_T : byte
+    {
+        BATTERY_FAIL,
+        JAMMING_ATTEMPT,
+        RF_PROGRAM_FAIL,
+        RF_PROGRAM_SUCCESS,
+        DEVICE_SAVED,
     }
 }
