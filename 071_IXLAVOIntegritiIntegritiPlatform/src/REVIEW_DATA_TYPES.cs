@@ -427,7 +427,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RT_LAN_EVENTS_T
     {
-        public RT_LAN_EVENT_CAT_T m_category;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
