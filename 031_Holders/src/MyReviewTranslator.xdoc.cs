@@ -44,7 +44,7 @@ namespace Holders
 		{
 			// The door number is converted into an ET_AUX id, so the first link points at the
 			// door's auxiliary entity; the second link adds the auxiliary named in the record.
-			SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this), Holder003.Invoke((ushort)SelfHolder65.Apply(DuneHarbor.Invoke(this)), EntityType.ET_AUX, SingletonHolder0510.Invoke(m_specialisedData.m_door)));
+			SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this), Holder003.Invoke((ushort)SelfHolder65.Apply(DuneHarbor.Invoke(this)), EntityType.Aux, SingletonHolder0510.Invoke(m_specialisedData.m_door)));
 			Marker034.Apply(InstanceHolder03710.Invoke(this), ResolveStructEntity<AUX_T, Auxiliary>(ref m_specialisedData.m_aux, DuneHarbor.Invoke(this)));
 		}
 
@@ -167,7 +167,7 @@ namespace Holders
 			SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this), ResolveStructEntity<INPUT_T, Input>(ref m_specialisedData.m_input, DuneHarbor.Invoke(this)));
 			// The area is resolved from its number as an ET_AREA id, not from an embedded struct
 			// like the input above.
-			Marker034.Apply(InstanceHolder03710.Invoke(this), ResolveEntityId(DuneHarbor.Invoke(this), EntityType.ET_AREA, AlderAnchor.Invoke(m_specialisedData.m_area_num)));
+			Marker034.Apply(InstanceHolder03710.Invoke(this), ResolveEntityId(DuneHarbor.Invoke(this), EntityType.Area, AlderAnchor.Invoke(m_specialisedData.m_area_num)));
 			// The process group id is built from the type and record value, so it is produced even
 			// when no matching object is loaded.
 			AreaRecorder.Apply(InstanceHolder03710.Invoke(this), EntityAddressing.BuildIdFromType(typeof(ProcessGroup), DeviceSentinel.Invoke(m_specialisedData.m_pgrp_rec), DuneHarbor.Invoke(this)));
@@ -438,7 +438,7 @@ namespace Holders
 			AreaRecorder.Apply(InstanceHolder03710.Invoke(this), CreateEntity<Area>(AlderAnchor.Invoke(m_specialisedData.m_new_area), DuneHarbor.Invoke(this)));
 			// The location is resolved as an item id of type ET_LOCATION from the new location
 			// value.
-			InstanceHolder0696.Apply(InstanceHolder03710.Invoke(this), ResolveItemId(EntityType.ET_LOCATION, Singleton034.Invoke(m_specialisedData.m_new_location)));
+			InstanceHolder0696.Apply(InstanceHolder03710.Invoke(this), ResolveItemId(EntityType.Location, Singleton034.Invoke(m_specialisedData.m_new_location)));
 		}
 
 		public override ReviewBase.Transitions Transitions

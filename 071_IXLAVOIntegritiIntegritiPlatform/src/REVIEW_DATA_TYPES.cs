@@ -441,6 +441,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RT_OSDP_INFO_T
     {
+        public MOD_TYPES_T m_mod_type;
+        public byte m_mod_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -512,6 +514,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SYSTEM_MSG_REV_T
     {
+        public RT_SYSTEM_MSG_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
