@@ -241,7 +241,7 @@ namespace Holders
 		{
 			var address = new EntityKey(rawEntity);
 			// An empty address yields null silently, while an invalid address also adds a warning.
-			if (address.IsEmpty())
+			if (address.IsWildcard())
 			{
 				return null;
 			}
