@@ -14,6 +14,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     public enum LOCATION_RECORD_T : byte { }
 
+    public enum LIFT_RECORD_T : byte { }
+
     public enum SCHEDULE_RECORD_T : byte { }
 
     public enum TELEPHONE_RECORD_T : byte { }
@@ -23,6 +25,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public enum AREA_RECORD_T : byte { }
 
     public enum CALIBRATION_T : byte { }
+
+    public enum RTOS_PROCESS_TYPES_T : byte { }
 
     public enum DOORS_T : byte { }
 
