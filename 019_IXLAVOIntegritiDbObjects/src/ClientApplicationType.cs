@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace IXLAVO.Integriti.DbObjects
 {
 	/// <summary>
-	/// Values are explicit and run from 0 to 9, with None as 0.
+	/// Values are explicit and run from 0 to 10, with None as 0.
 	/// </summary>
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]
 	public enum ClientApplicationType
@@ -39,6 +39,9 @@ namespace IXLAVO.Integriti.DbObjects
 
 		[IRDescriptionAttribute("Integriti REST API")]
 		IntegritiRestApi = 9,
+
+		[IRDescriptionAttribute("Biometric Web Plugin")]
+		BiometricWebPlugin = 10,
 
 		// Other names the client parts use for the same applications: the desktop operator client
 		// is the System Designer, the web client the web interface, the ingress/status client GateKeeper.

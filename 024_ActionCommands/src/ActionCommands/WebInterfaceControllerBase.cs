@@ -37,6 +37,18 @@ namespace ActionCommands
             return Sessions.GetSession(ActionContext.Request);
         }
 
+        /// <summary>
+        /// The caller's web session; a request without one is answered as unauthenticated.
+        /// </summary>
+        [NonAction]
+        public WebSession GetAndValidateToken()
+        {
+            var session = GetSession();
+            if (session == null)
+                throw new HttpResponseException(Request.CreateResponse(LoginResult.CreateUnauthenticated()));
+            return session;
+        }
+
         [NonAction]
         public ISession CreateSession()
         {

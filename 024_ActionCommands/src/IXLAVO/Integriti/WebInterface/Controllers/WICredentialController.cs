@@ -182,9 +182,9 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
 
                     // The supported types are flags, so one reader can report any mix of
                     // fingerprint, face and hand support.
-                    result.FingerprintSupported = device.SupportedExternalCredentialTypes.HasFlag(ExternalCredentialType.BiometricFingerprint);
-                    result.FaceSupported = device.SupportedExternalCredentialTypes.HasFlag(ExternalCredentialType.BiometricFace);
-                    result.HandSupported = device.SupportedExternalCredentialTypes.HasFlag(ExternalCredentialType.BiometricHand);
+                    result.FingerprintSupported = device.SupportedExternalCredentialTypes.HasFlag(ExternalCredentialType.Fingerprint);
+                    result.FaceSupported = device.SupportedExternalCredentialTypes.HasFlag(ExternalCredentialType.Face);
+                    result.HandSupported = device.SupportedExternalCredentialTypes.HasFlag(ExternalCredentialType.Hand);
                     // The condition dialog is returned even on the early return below, so the
                     // client can still show it.
                     result.ConditionDialog = device.ActualConditionDialog;
@@ -416,7 +416,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
             // The same flag chooses both the wording of the note and the review transition, so the
             // two always agree.
             var accepted = request.ConditionAccepted ? TS.Translate("Accepted") : TS.Translate("Declined");
-            var iExamine = request.ConditionAccepted ? ReviewBase.Transitions.ConfirmationAccepted : ReviewBase.Transitions.ConfirmationDeclined;
+            var iExamine = request.ConditionAccepted ? ReviewBase.Transitions.BiometricConditionsAccepted : ReviewBase.Transitions.BiometricConditionsRejected;
             var user = ClientApplicationType.BiometricWebPlugin.Description();
             // The caller's address comes from the OWIN context and is written into the note text.
             var remoteIp = Request.GetOwinContext().Request.RemoteIpAddress;

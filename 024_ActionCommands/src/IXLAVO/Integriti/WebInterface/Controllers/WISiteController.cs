@@ -59,7 +59,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                 PartitionId = site.PartitionID;
                 Name = ((NavigationGroup)site).Name;
                 NavigationGroupType = ((NavigationGroup)site).NavigationGroupType.ToString();
-                if (((NavigationGroup)site).NavigationGroupType == NavigationGroup.Types.Area)
+                if (((NavigationGroup)site).NavigationGroupType == NavigationGroup.Types.Partition)
                 {
                     Icon = "/Core/Icons/TreeSingleNodeArea.svg";
                 }
