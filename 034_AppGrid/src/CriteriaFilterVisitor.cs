@@ -51,7 +51,7 @@ namespace App.Grid
 					return Filter.Or(new FilterExpression[]
 					{
 						new PropertyExpression(propertyName, OperatorType.IsNull, new object[0]),
-						new PropertyExpression(propertyName, OperatorType.Equal, new object[] { "" })
+						new PropertyExpression(propertyName, OperatorType.Equals, new object[] { "" })
 					});
 				case FunctionOperatorType.StartsWith:
 					// The wildcard is appended here; a value that already holds "*" keeps it as a
@@ -62,31 +62,31 @@ namespace App.Grid
 				case FunctionOperatorType.Contains:
 					return IXLAVO.ORM.Util.Filters.CreateTextFilter(propertyName, stringValue);
 				case FunctionOperatorType.IsOutlookIntervalToday:
-					return Filter.DatePart(OperatorType.Equal, propertyName, DatePartType.Date, new object[] { DateTime.Now });
+					return Filter.DatePart(OperatorType.Equals, propertyName, DatePartType.Date, new object[] { DateTime.Now });
 				case FunctionOperatorType.IsOutlookIntervalYesterday:
-					return Filter.DynamicTime(OperatorType.Previous, propertyName, TimePeriods.Days, new object[] { 1 });
+					return Filter.DynamicTime(OperatorType.PreviousTime, propertyName, TimePeriods.Days, new object[] { 1 });
 				case FunctionOperatorType.IsOutlookIntervalTomorrow:
-					return Filter.DynamicTime(OperatorType.Next, propertyName, TimePeriods.Days, new object[] { 1 });
+					return Filter.DynamicTime(OperatorType.SubsequentTime, propertyName, TimePeriods.Days, new object[] { 1 });
 				case FunctionOperatorType.IsOutlookIntervalPriorThisYear:
-					return Filter.DynamicTime(OperatorType.Previous, propertyName, TimePeriods.Years, new object[] { 1 });
+					return Filter.DynamicTime(OperatorType.PreviousTime, propertyName, TimePeriods.Years, new object[] { 1 });
 				case FunctionOperatorType.IsOutlookIntervalNextWeek:
-					return Filter.DynamicTime(OperatorType.Next, propertyName, TimePeriods.Weeks, new object[] { 1 });
+					return Filter.DynamicTime(OperatorType.SubsequentTime, propertyName, TimePeriods.Weeks, new object[] { 1 });
 				case FunctionOperatorType.IsOutlookIntervalLaterThisYear:
 					// A count of 0 with Next selects the rest of the current period rather than
 					// the following one.
-					return Filter.DynamicTime(OperatorType.Next, propertyName, TimePeriods.Years, new object[] { 0 });
+					return Filter.DynamicTime(OperatorType.SubsequentTime, propertyName, TimePeriods.Years, new object[] { 0 });
 				case FunctionOperatorType.IsOutlookIntervalLaterThisWeek:
-					return Filter.DynamicTime(OperatorType.Next, propertyName, TimePeriods.Weeks, new object[] { 0 });
+					return Filter.DynamicTime(OperatorType.SubsequentTime, propertyName, TimePeriods.Weeks, new object[] { 0 });
 				case FunctionOperatorType.IsOutlookIntervalLaterThisMonth:
-					return Filter.DynamicTime(OperatorType.Next, propertyName, TimePeriods.Months, new object[] { 0 });
+					return Filter.DynamicTime(OperatorType.SubsequentTime, propertyName, TimePeriods.Months, new object[] { 0 });
 				case FunctionOperatorType.IsOutlookIntervalLastWeek:
-					return Filter.DynamicTime(OperatorType.Previous, propertyName, TimePeriods.Weeks, new object[] { 1 });
+					return Filter.DynamicTime(OperatorType.PreviousTime, propertyName, TimePeriods.Weeks, new object[] { 1 });
 				case FunctionOperatorType.IsOutlookIntervalEarlierThisYear:
-					return Filter.DynamicTime(OperatorType.Previous, propertyName, TimePeriods.Years, new object[] { 0 });
+					return Filter.DynamicTime(OperatorType.PreviousTime, propertyName, TimePeriods.Years, new object[] { 0 });
 				case FunctionOperatorType.IsOutlookIntervalEarlierThisWeek:
-					return Filter.DynamicTime(OperatorType.Previous, propertyName, TimePeriods.Weeks, new object[] { 0 });
+					return Filter.DynamicTime(OperatorType.PreviousTime, propertyName, TimePeriods.Weeks, new object[] { 0 });
 				case FunctionOperatorType.IsOutlookIntervalEarlierThisMonth:
-					return Filter.DynamicTime(OperatorType.Previous, propertyName, TimePeriods.Months, new object[] { 0 });
+					return Filter.DynamicTime(OperatorType.PreviousTime, propertyName, TimePeriods.Months, new object[] { 0 });
 				case FunctionOperatorType.IsOutlookIntervalBeyondThisYear:
 					// Compared on the year part alone, so any date from next January onward
 					// matches; the current year is read when the filter is built.
@@ -142,7 +142,7 @@ namespace App.Grid
 		{
 			// Each list operand is visited as-is, so values reach the In filter without type
 			// conversion.
-			return new PropertyExpression(theOperator.LeftOperand.Accept(this) as string, OperatorType.In, CriteriaOperators<object>(theOperator.Operands));
+			return new PropertyExpression(theOperator.LeftOperand.Accept(this) as string, OperatorType.AnyOf, CriteriaOperators<object>(theOperator.Operands));
 		}
 
 		object ICriteriaVisitor<object>.Visit(UnaryOperator theOperator)
@@ -158,12 +158,12 @@ namespace App.Grid
 		{
 			OperatorType op = theOperator.OperatorType switch
 			{
-				BinaryOperatorType.Equal => OperatorType.Equal, 
+				BinaryOperatorType.Equal => OperatorType.Equals, 
 				BinaryOperatorType.Greater => OperatorType.Greater, 
 				BinaryOperatorType.GreaterOrEqual => OperatorType.GreaterOrEqual, 
-				BinaryOperatorType.Less => OperatorType.Lower, 
-				BinaryOperatorType.LessOrEqual => OperatorType.LowerOrEqual, 
-				BinaryOperatorType.NotEqual => OperatorType.NotEqual, 
+				BinaryOperatorType.Less => OperatorType.Less, 
+				BinaryOperatorType.LessOrEqual => OperatorType.LessOrEqual, 
+				BinaryOperatorType.NotEqual => OperatorType.DoesNotEqual, 
 				_ => throw new NotSupportedException(), 
 			};
 			if (theOperator.LeftOperand is OperandProperty prop)
