@@ -39,6 +39,14 @@ namespace DevExpress.Data
         public bool Handled { get; set; }
     }
 
+    /// <summary>
+    /// What an async source shows for a row it has not fetched yet. This stand-in's grid fetches
+    /// every row at once, so it shows none.
+    /// </summary>
+    public sealed class NotLoadedObject
+    {
+    }
+
     /// <summary>A list that sorts, filters, groups and sums on its own side (server mode).</summary>
     public interface IListServer : IList, ITypedList
     {
