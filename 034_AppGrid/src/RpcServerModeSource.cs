@@ -45,7 +45,7 @@ namespace App.Grid
         {
             // Property changes and operator collection changes both raise events that are handled
             // below.
-            mDataQuery = ClientContext.ClientSession.DataServices.CreateIndexedProperty(EntityRefreshTypes.PropertyChanges |  EntityRefreshTypes.OnOperatorCollectionChanged);
+            mDataQuery = ClientContext.ClientSession.DataServices.CreateRefreshQuery(EntityRefreshTypes.Entity |  EntityRefreshTypes.State);
             mLocalEntityCache = new EntityMapper(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             mDataQuery.DataChanged += OnDataChanged;
@@ -211,7 +211,7 @@ namespace App.Grid
                 }
                 else if (typeof(AbstractIntegritiObject).IsAssignableFrom(mEntityType))
                 {
-                    sort.Add(nameof(AbstractIntegritiObject.LastUpdated), SortOrder.Ascending);
+                    sort.Add(nameof(AbstractIntegritiObject.ModifiedDate), SortOrder.Ascending);
                 }
             }
 
