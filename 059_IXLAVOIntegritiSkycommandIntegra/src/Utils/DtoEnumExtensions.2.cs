@@ -55,8 +55,18 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
                 return;
             }
 
+            // A value with several names (aliases) is paired once, by its first shared name.
+            var seen1 = new HashSet<T1>();
+            var seen2 = new HashSet<T2>();
             foreach (var name in Enum.GetNames(typeof(T1)).Intersect(Enum.GetNames(typeof(T2))))
-                RegisterEnumPair((T1)Enum.Parse(typeof(T1), name), (T2)Enum.Parse(typeof(T2), name), converters);
+            {
+                T1 val1 = (T1)Enum.Parse(typeof(T1), name);
+                T2 val2 = (T2)Enum.Parse(typeof(T2), name);
+                if (seen1.Contains(val1) || seen2.Contains(val2)) continue;
+                seen1.Add(val1);
+                seen2.Add(val2);
+                RegisterEnumPair(val1, val2, converters);
+            }
         }
 
         /// <summary>Attempts to convert a DTO enum to store enum.</summary>
