@@ -35,8 +35,8 @@ namespace Singletons
             {
                 // The SSL security type counts as anonymous: the transport is encrypted but
                 // callers are not identified.
-                return this.Settings.RestApiSecurityType == RestApiSecurityTypeOpt.Anonymous
-                       || this.Settings.RestApiSecurityType == RestApiSecurityTypeOpt.SSL;
+                return this.Settings.SecurityType == RestApiSecurityTypeOpt.Anonymous
+                       || this.Settings.SecurityType == RestApiSecurityTypeOpt.SSL;
             }
         }
 
@@ -46,7 +46,7 @@ namespace Singletons
             {
                 // Only the Password type turns on token authentication; Anonymous and SSL both
                 // leave it off.
-                return this.Settings.RestApiSecurityType == RestApiSecurityTypeOpt.Password;
+                return this.Settings.SecurityType == RestApiSecurityTypeOpt.Password;
             }
         }
     }

@@ -106,7 +106,7 @@ namespace Singletons
                 // this type; full access serializes every property.
                 if (!queryParams.FullObject)
                 {
-                    serializer.IncludeProperties(ApiCategories.GetProperties(dbObjectTypeInfo.Type, AccessLevel));
+                    serializer.IncludeProperties(ApiCategories.GetPropertiesForCategory(dbObjectTypeInfo.Type, AccessLevel));
                 }
 
                 XElement xml = serializer.Serialize(entity, false);

@@ -42,23 +42,23 @@ namespace App.Mqtt
         /// Lists every entry of one category for one verb, across all types, as a new list each
         /// call. Entries that share a type are not merged.
         /// </summary>
-        public static System.Collections.Generic.List<PermissionRegistry.PermissionEntry> GetEntriesForCategory(PermissionRegistry.ApiCategory category, PermissionRegistry.HttpVerb permissionType)
+        public static System.Collections.Generic.List<PermissionRegistry.PermissionEntry> GetMembers(PermissionRegistry.ApiCategory category, PermissionRegistry.AccessOperation permissionType)
         {                        
             EnsureInitialized();
 
             System.Collections.Generic.Dictionary<System.Type,System.Collections.Generic.Dictionary<PermissionRegistry.ApiCategory,PermissionRegistry.PermissionEntry>> selected = null;
             switch (permissionType)
             {
-                case PermissionRegistry.HttpVerb.Delete:
+                case PermissionRegistry.AccessOperation.Delete:
                     selected = deleteEntries;
                     break;
-                case PermissionRegistry.HttpVerb.Put:
+                case PermissionRegistry.AccessOperation.Put:
                     selected = putEntries;
                     break;
-                case PermissionRegistry.HttpVerb.Post:
+                case PermissionRegistry.AccessOperation.Post:
                     selected = postEntries;
                     break;
-                case PermissionRegistry.HttpVerb.Get:
+                case PermissionRegistry.AccessOperation.Get:
                 // Any value outside the four named verbs, such as a cast integer, falls back to
                 // the Get table rather than failing.
                 default:
@@ -100,7 +100,7 @@ namespace App.Mqtt
         /// VirtualCardBadge this is the single name LabelKeyword; a pair with nothing stored gives
         /// a fresh empty list.
         /// </summary>
-        public static System.Collections.Generic.List<System.String> GetRequirements(System.Type type, PermissionRegistry.ApiCategory category)
+        public static System.Collections.Generic.List<System.String> GetPropertiesForCategory(System.Type type, PermissionRegistry.ApiCategory category)
         {
             PermissionRegistry.EnsureInitialized();
 
@@ -118,18 +118,18 @@ namespace App.Mqtt
         /// <param name="type">The backing type to check for</param>
         /// <param name="category">The apiCatagory that is is checking</param>
         /// <param name="permissionType">The user permission type</param>
-        public  static bool HasPermission(System.Type type, PermissionRegistry.ApiCategory category, PermissionRegistry.HttpVerb permissionType)
+        public  static bool HasAccess(System.Type type, PermissionRegistry.ApiCategory category, PermissionRegistry.AccessOperation permissionType)
         {
             // Must run before the private checks, which read the tables directly and would fail on
             // null before the first build.
             EnsureInitialized();
-            if (permissionType == PermissionRegistry.HttpVerb.Get)
+            if (permissionType == PermissionRegistry.AccessOperation.Get)
                 return HasGetPermission(type, category);
-            if (permissionType == PermissionRegistry.HttpVerb.Post)
+            if (permissionType == PermissionRegistry.AccessOperation.Post)
                 return HasPostPermission(type, category);
-            if (permissionType == PermissionRegistry.HttpVerb.Put)
+            if (permissionType == PermissionRegistry.AccessOperation.Put)
                 return HasPutPermission(type, category);
-            if (permissionType == PermissionRegistry.HttpVerb.Delete)
+            if (permissionType == PermissionRegistry.AccessOperation.Delete)
                 return HasDeletePermission(type, category);
 
             return false;
@@ -154,7 +154,7 @@ namespace App.Mqtt
         /// </summary>
         private static bool HasPostPermission(System.Type type, PermissionRegistry.ApiCategory category)
         {
-            if (HasPermission(type, category, PermissionRegistry.HttpVerb.Get))
+            if (HasAccess(type, category, PermissionRegistry.AccessOperation.Get))
                 return true;
             System.Collections.Generic.Dictionary<PermissionRegistry.ApiCategory,
                 PermissionRegistry.PermissionEntry> byCategory;
@@ -217,138 +217,138 @@ namespace App.Mqtt
                 //Add Types to each dictionary type for each protocol unique to that version of the protocol
                 {
                     {
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Controller), PermissionRegistry.HttpVerb.Post, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(User), PermissionRegistry.HttpVerb.Put, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(User), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Controller), PermissionRegistry.AccessOperation.Post, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(User), PermissionRegistry.AccessOperation.Put, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(User), PermissionRegistry.AccessOperation.Get, 1);
                         // Delete on users arrives only from protocol version 4, later than the
                         // version 1 Get and Put grants on the same type.
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(User), PermissionRegistry.HttpVerb.Delete, 4);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(UserPermission), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(PermissionGroup), PermissionRegistry.HttpVerb.Put, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(PermissionGroup), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Card), PermissionRegistry.HttpVerb.Put, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(User), PermissionRegistry.AccessOperation.Delete, 4);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(UserPermission), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(PermissionGroup), PermissionRegistry.AccessOperation.Put, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(PermissionGroup), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Card), PermissionRegistry.AccessOperation.Put, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Card), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Card), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(RfRemote), PermissionRegistry.HttpVerb.Put, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(RfRemote), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(DBObjectFilter), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(RfRemote), PermissionRegistry.AccessOperation.Put, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(RfRemote), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(DBObjectFilter), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Door), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(DoorList), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Door), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(DoorList), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Area), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(AreaList), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Area), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(AreaList), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftCar), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftCarList), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftCar), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftCarList), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftFloor), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftFloorList), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftFloor), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LiftFloorList), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(TimePeriod), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(CustomFieldDefinition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(SiteKeyword), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Partition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LabelKeyword), PermissionRegistry.HttpVerb.Post, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(TimePeriod), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(CustomFieldDefinition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(SiteKeyword), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Partition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(LabelKeyword), PermissionRegistry.AccessOperation.Post, 2);
                         // The trailing strings are related fields stored for this type and
                         // category. They are kept only because the verb is Post; on another verb
                         // they would be dropped.
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(UserQualification), PermissionRegistry.HttpVerb.Post, 3, "LabelKeyword");
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(CardTemplate), PermissionRegistry.HttpVerb.Post, 3, "CardType", "CardLogicalType");
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Location), PermissionRegistry.HttpVerb.Get, 5);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(UserQualification), PermissionRegistry.AccessOperation.Post, 3, "LabelKeyword");
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(CardTemplate), PermissionRegistry.AccessOperation.Post, 3, "CardType", "CardLogicalType");
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.UserManagement, typeof(Location), PermissionRegistry.AccessOperation.Get, 5);
                         
                     }
 
                     {
                         // The same type can be granted in several categories. Each block adds to
                         // the inner dictionary for its category, so no two blocks clash.
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(User), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(User), PermissionRegistry.AccessOperation.Get, 1);
 
                         // Fully qualified names are used where the short name could bind to a type
                         // from another imported namespace. Both forms refer to one runtime type
                         // only if they resolve alike.
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(IXLAVO.Integriti.DbObjects.Auxiliary), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(IXLAVO.Integriti.DbObjects.Input), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(IXLAVO.Integriti.DbObjects.Door), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(DoorList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(Area), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(AreaList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftCar), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftCarList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftFloor), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftFloorList), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(IXLAVO.Integriti.DbObjects.Auxiliary), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(IXLAVO.Integriti.DbObjects.Input), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(IXLAVO.Integriti.DbObjects.Door), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(DoorList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(Area), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(AreaList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftCar), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftCarList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftFloor), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LiftFloorList), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(UserState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(DoorState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(AreaState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LockerState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(ModuleState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(InputState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(FloorState), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(AuxState), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(UserState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(DoorState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(AreaState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LockerState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(ModuleState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(InputState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(FloorState), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(AuxState), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(DBObjectFilter), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(CustomFieldDefinition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(SiteKeyword), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(Partition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LabelKeyword), PermissionRegistry.HttpVerb.Post, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(DBObjectFilter), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(CustomFieldDefinition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(SiteKeyword), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(Partition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.BasicStatusAndControl, typeof(LabelKeyword), PermissionRegistry.AccessOperation.Post, 2);
 
                     }
 
 
                     {
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(Alert), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(AlertGroup), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(AlertDefinition), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(Operator), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(Alert), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(AlertGroup), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(AlertDefinition), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.AlertManagement, typeof(Operator), PermissionRegistry.AccessOperation.Get, 1);
                         
                     }
 
 
                     {
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(User), PermissionRegistry.HttpVerb.Post, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.Door), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.DoorList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.Area), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.AreaList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftCar), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftCarList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftFloor), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftFloorList), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.Review), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.DBObjectFilter), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(CustomFieldDefinition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(SiteKeyword), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(Partition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(LabelKeyword), PermissionRegistry.HttpVerb.Post, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(Location), PermissionRegistry.HttpVerb.Get, 5);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(User), PermissionRegistry.AccessOperation.Post, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.Door), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.DoorList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.Area), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.AreaList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftCar), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftCarList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftFloor), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.LiftFloorList), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.Review), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(IXLAVO.Integriti.DbObjects.DBObjectFilter), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(CustomFieldDefinition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(SiteKeyword), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(Partition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(LabelKeyword), PermissionRegistry.AccessOperation.Post, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.ReviewIO, typeof(Location), PermissionRegistry.AccessOperation.Get, 5);
                         
                     }
 
 
                     {
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Door), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(LiftCar), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(LiftFloor), PermissionRegistry.HttpVerb.Get, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(ReaderModule), PermissionRegistry.HttpVerb.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Door), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(LiftCar), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(LiftFloor), PermissionRegistry.AccessOperation.Get, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(ReaderModule), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(IntelligentReaderModule), PermissionRegistry.HttpVerb.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(IntelligentReaderModule), PermissionRegistry.AccessOperation.Get, 2);
 
 
                         // Controller is registered for Post only in this category. Post checks
                         // also pass on a Get grant, so a Get entry would have the same effect for
-                        // HasPermission.
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Controller), PermissionRegistry.HttpVerb.Post, 1);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(DBObjectFilter), PermissionRegistry.HttpVerb.Get, 1);
+                        // HasAccess.
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Controller), PermissionRegistry.AccessOperation.Post, 1);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(DBObjectFilter), PermissionRegistry.AccessOperation.Get, 1);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(User), PermissionRegistry.HttpVerb.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(User), PermissionRegistry.AccessOperation.Get, 2);
 
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Card), PermissionRegistry.HttpVerb.Post, 3, "LabelKeyword");
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(CardTemplate), PermissionRegistry.HttpVerb.Post, 3, "CardType", "CardLogicalType");
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(SiteKeyword), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Partition), PermissionRegistry.HttpVerb.Get, 2);
-                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(LabelKeyword), PermissionRegistry.HttpVerb.Post, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Card), PermissionRegistry.AccessOperation.Post, 3, "LabelKeyword");
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(CardTemplate), PermissionRegistry.AccessOperation.Post, 3, "CardType", "CardLogicalType");
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(SiteKeyword), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(Partition), PermissionRegistry.AccessOperation.Get, 2);
+                        PermissionRegistry.AddPermission(PermissionRegistry.ApiCategory.VirtualCardBadge, typeof(LabelKeyword), PermissionRegistry.AccessOperation.Post, 2);
 
                     }
 
@@ -364,29 +364,29 @@ namespace App.Mqtt
         /// Builds one entry and files it under its verb's table. Related field names are recorded
         /// only for Post, and only when at least one is given.
         /// </summary>
-        private static void AddPermission(PermissionRegistry.ApiCategory category, System.Type type, PermissionRegistry.HttpVerb permissionType, System.Int32 protocolVersion, params System.String[] properties)
+        private static void AddPermission(PermissionRegistry.ApiCategory category, System.Type type, PermissionRegistry.AccessOperation permissionType, System.Int32 protocolVersion, params System.String[] properties)
         {
             var entry = new PermissionRegistry.PermissionEntry(type, category, permissionType, protocolVersion);
 
                 switch (permissionType)
             {
-                case PermissionRegistry.HttpVerb.Post:
+                case PermissionRegistry.AccessOperation.Post:
                     AddEntry(category, type, postEntries, entry);
                     // Any on the params array is false for no trailing arguments, so plain Post
-                    // grants store nothing and GetRequirements returns an empty list for them.
+                    // grants store nothing and GetPropertiesForCategory returns an empty list for them.
                     if (System.Linq.Enumerable.Any(properties))
                         AddDependentProperties(category, type, properties);
                     break;
 
-                case PermissionRegistry.HttpVerb.Get:
+                case PermissionRegistry.AccessOperation.Get:
                     AddEntry(category, type, getEntries, entry);
                     break;
 
-                case PermissionRegistry.HttpVerb.Put:
+                case PermissionRegistry.AccessOperation.Put:
                     AddEntry(category, type, putEntries, entry);
                     break;
 
-                case PermissionRegistry.HttpVerb.Delete:
+                case PermissionRegistry.AccessOperation.Delete:
                     AddEntry(category, type, deleteEntries, entry);
                     break;
             }

@@ -5,17 +5,18 @@ namespace App.Mqtt
         /// <summary>
         /// Represents a permission level that users can assign to ApiCatagory and Types within REST API
         /// </summary>
-        public enum HttpVerb
+        public enum AccessOperation
         {
             /// <summary>
             /// Verbs double as permission levels. Each verb has its own lookup table in the
             /// registry, so adding a member here also needs a table, a case in AddPermission and a
-            /// branch in HasPermission.
+            /// branch in HasAccess.
             /// </summary>
             Get,
             Post,
             Put,
-            Delete
+            Delete,
+            Basic, Column, ContainsSelect, DeleteEntity, Detail, Full, Modify, Patch, Query, ReadSummary, Select, String, Summary, Write, WriteEntity
         }
 
 
@@ -36,7 +37,8 @@ namespace App.Mqtt
             [IXLAVO.Util.Translation.IRDescriptionAttribute("Rest API - Virtual Card Badge")]
             VirtualCardBadge,
             [IXLAVO.Util.Translation.IRDescriptionAttribute("Rest API - Alert Management")]
-            AlertManagement
+            AlertManagement,
+            ActiveControl, Alert, Alerts, BaseParticipant, Control, Core, Database, DeviceDriver, Integration, Music, Read, Review, Standard, Status, StatusAndControl, Unassigned
         }
 
         /// <summary>
@@ -77,12 +79,12 @@ namespace App.Mqtt
             /// <summary>
             /// Gets or sets the permission group on this endpoint
             /// </summary>     
-            private PermissionRegistry.HttpVerb permissionType;
+            private PermissionRegistry.AccessOperation permissionType;
 
             /// <summary>
             /// Which of the four verb tables the entry is filed under, and so which check finds it.
             /// </summary>
-            public PermissionRegistry.HttpVerb PermissionType
+            public PermissionRegistry.AccessOperation PermissionType
             {
                 get { return this.permissionType; }
                 set { this.permissionType = value; }
@@ -108,7 +110,7 @@ namespace App.Mqtt
             /// Only assigns values. It accepts a null type and any protocol number without
             /// checking.
             /// </summary>
-            public PermissionEntry(System.Type type, PermissionRegistry.ApiCategory apiCategory, PermissionRegistry.HttpVerb permissionType, int protocolVersion)
+            public PermissionEntry(System.Type type, PermissionRegistry.ApiCategory apiCategory, PermissionRegistry.AccessOperation permissionType, int protocolVersion)
             {
                 this.Type = type;
                 this.ApiCatagory = apiCategory;

@@ -132,7 +132,10 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDescription("")]
         Digest,
         [IRDescription("Basic Over HTTPS")]
-        HTTPS
+        HTTPS,
+        Anonymous,
+        SSL,
+        Password
     }
 
     [TypeConverterAttribute(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
