@@ -13,7 +13,7 @@ namespace Singletons
     /// <summary>
     /// A class to write out aggregates
     /// </summary>
-    public class DbObjectXmlReader : DbObjectXmlSerializerBase
+    public class DbObjectXmlReader : App.Mqtt.EntityXmlSerializer
     {
         private ISession backingSession;
 
@@ -186,7 +186,7 @@ namespace Singletons
         }
 
         /// <inheritdoc />
-        protected override object ReadCustomFieldValue(XmlReader xmlReader, DBObjectPropertyDescriptor dBObjectPropertyDescriptor)
+        protected override object ReadPropertyValue(XmlReader xmlReader, DBObjectPropertyDescriptor dBObjectPropertyDescriptor)
         {
             if (typeof(ImagePropertyDescriptor).IsAssignableFrom(dBObjectPropertyDescriptor.GetType()))
             {
@@ -205,7 +205,7 @@ namespace Singletons
                 }
             }
 
-            return base.ReadCustomFieldValue(xmlReader, dBObjectPropertyDescriptor);
+            return base.ReadPropertyValue(xmlReader, dBObjectPropertyDescriptor);
         }
     }
 }
