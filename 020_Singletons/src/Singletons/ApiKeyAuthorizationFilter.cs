@@ -70,7 +70,7 @@ namespace Singletons
                 return;
             }
 
-            ApiConfiguration apiConfig = (ApiConfiguration)actionContext.ControllerContext.RequestContext;
+            ApiConfiguration apiConfig = (ApiConfiguration)actionContext.ControllerContext.Configuration;
 
             EntityController controller = (EntityController)actionContext.ControllerContext.Controller;
             controller.AccessLevel = ApiCatagory;
@@ -88,7 +88,7 @@ namespace Singletons
             {
                 controller.Operator = operatorSession.CurrentOperator;
             }
-            else if (apiConfig.Settings.RestApiKeysEnabled)
+            else if (apiConfig.Settings.UseSecurity)
             {
                 Operator op;
                 if (!CheckRestApiKey(actionContext, out op))
@@ -121,11 +121,11 @@ namespace Singletons
                     {
                         var actualOperator = session.CreateLinqQuery<Operator>().FirstOrDefault(x => x.ID == apiConfig.Settings.Operator.ID);
 
-                        if (actualOperator?.Authorisations != null)
+                        if (actualOperator?.OperatorType != null)
                         {
-                            var acl = actualOperator.Authorisations;
-                            List<NavigationGroup> siteNavGroup = acl.Site.Select(x => x.ContainedNavigationGroup).ToList();
-                            List<bool> deviceNavGroup = acl.Entity.Select(x => x.Static).ToList();
+                            var acl = actualOperator.OperatorType;
+                            List<NavigationGroup> siteNavGroup = acl.SiteACL.Select(x => x.Group).ToList();
+                            List<bool> deviceNavGroup = acl.EntityACL.Select(x => x.View).ToList();
                         }
 
                         controller.Operator = actualOperator;
@@ -134,9 +134,9 @@ namespace Singletons
             }
             #endregion
 
-            var timeoutSecs = (apiConfig.Settings.SessionExpiryMinutes + 1) * 60;
-            controller.SessionCookie = operatorSession.CreateCookieHeader(controller.Operator, TimeSpan.FromSeconds(timeoutSecs));
-            controller.OperatorSession = operatorSession;
+            var timeoutSecs = (apiConfig.Settings.SessionExpiryMins + 1) * 60;
+            controller.CookieHeaderValueToAssign = operatorSession.CreateCookieHeader(controller.Operator, TimeSpan.FromSeconds(timeoutSecs));
+            controller.RestApiSession = operatorSession;
 
             base.OnAuthorization(actionContext);
         }
@@ -203,7 +203,7 @@ namespace Singletons
             int intApiKey;
             if (!actionContext.Request.Headers.TryGetValues(APIKEYNAME, out apiKeyHeaderValues))
             {
-                var keyRequired = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.RestApiKeyRequired, null);
+                var keyRequired = new AuthorizationResult(AuthorizationResult.AuthorizationStates.RestApiKeyRequired, null);
                 actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, keyRequired);
                 return false;
             }
@@ -211,7 +211,7 @@ namespace Singletons
             #region Check if the api key is valid
             if (!PageIdCodec.TryDecodeId(apiKeyHeaderValues.FirstOrDefault(), out intApiKey))
             {
-                var invalidKey = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.InvalidRestApiKey, null);
+                var invalidKey = new AuthorizationResult(AuthorizationResult.AuthorizationStates.InvalidRestApiKey, null);
                 actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, invalidKey);
                 return false;
             }
@@ -221,12 +221,12 @@ namespace Singletons
             // Check if there is enough licenses for the key
             try
             {
-                LicenseManager2.Instance.RequireFeatureLimit(FeatureType.IntegrationUnlockIntegrationLevel, intApiKey);
+                LicenseManager2.Instance.RequireFeatureLimit(FeatureType.UnlockIntegrationLicense, intApiKey);
             }
             catch (LicensingException e)
             {
                 Log.WriteException(LogLevel.ERROR, e, "API - insufficent Unlock Integration licensing available");
-                var insufficientLicense = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.InsufficientUnlockIntegrationLicense, null);
+                var insufficientLicense = new AuthorizationResult(AuthorizationResult.AuthorizationStates.InsufficientUnlockIntegrationLicense, null);
                 actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, insufficientLicense);
                 return false;
             }
@@ -244,7 +244,7 @@ namespace Singletons
                 return true;
             }
 
-            ApiConfiguration apiConfig = (ApiConfiguration)actionContext.ControllerContext.RequestContext;
+            ApiConfiguration apiConfig = (ApiConfiguration)actionContext.ControllerContext.Configuration;
 
             bool categoryKnown = false;
             bool categoryEnabled = false;
@@ -252,26 +252,26 @@ namespace Singletons
             {
                 case ApiCategories.ApiCategory.Database:
                     categoryKnown = true;
-                    categoryEnabled = apiConfig.Settings.DatabaseApiEnabled;
+                    categoryEnabled = apiConfig.Settings.EnableUserManagement;
                     if (categoryEnabled)
                     {
                         if (actionContext.Request.Method != HttpMethod.Get)
                         {
-                            categoryEnabled = apiConfig.Settings.DatabaseApiWriteEnabled;
+                            categoryEnabled = apiConfig.Settings.EnableEntityDeletion;
                         }
                     }
                     break;
                 case ApiCategories.ApiCategory.Review:
                     categoryKnown = true;
-                    categoryEnabled = apiConfig.Settings.ReviewApiEnabled;
+                    categoryEnabled = apiConfig.Settings.EnableReviewIO;
                     break;
                 case ApiCategories.ApiCategory.Status:
                     categoryKnown = true;
-                    categoryEnabled = apiConfig.Settings.StatusApiEnabled;
+                    categoryEnabled = apiConfig.Settings.EnableStatusAndControl;
                     break;
                 case ApiCategories.ApiCategory.Control:
                     categoryKnown = true;
-                    categoryEnabled = apiConfig.Settings.ControlApiEnabled;
+                    categoryEnabled = apiConfig.Settings.EnableStatusAndControl;
                     break;
             }
 
@@ -293,7 +293,7 @@ namespace Singletons
 
         private bool CheckRestApiKey(HttpActionContext actionContext, out Operator authenticatedOperator)
         {
-            ApiConfiguration apiConfig = (ApiConfiguration)actionContext.ControllerContext.RequestContext;
+            ApiConfiguration apiConfig = (ApiConfiguration)actionContext.ControllerContext.Configuration;
 
             authenticatedOperator = null;
 
@@ -302,7 +302,7 @@ namespace Singletons
                 var authenticationHeaderValue = actionContext.Request.Headers.Authorization;
                 if (authenticationHeaderValue == null || authenticationHeaderValue.Scheme != RestApiKeyAuthenticationHandler.SCHEME)
                 {
-                    var authorisationResult = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.UseBasicAuth, null);
+                    var authorisationResult = new AuthorizationResult(AuthorizationResult.AuthorizationStates.UseBasicAuth, null);
 
                     var respmess = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, authorisationResult);
 
@@ -314,18 +314,18 @@ namespace Singletons
 
                 using (ISession session = apiConfig.HostContext.GetSession())
                 {
-                    var loginparams = LoginParameters.UsingKey(apiKey, secretKey, default(Guid));
+                    var loginparams = new LoginParameters(apiKey, secretKey, default(Guid));
                     var authResult = AclFilterBuilder.Login(session, loginparams, apiConfig.HostContext, default(Guid));
 
                     if (authResult.Result == LoginResult.AuthenticationResult.Success)
                     {
-                        authenticatedOperator = authResult.matchingOperator;
+                        authenticatedOperator = authResult.MatchingOperator;
                     }
 
                     // 401
                     if (authenticatedOperator == null)
                     {
-                        var expectedResult = AuthorizationResult.Error(authResult.Result);
+                        var expectedResult = new AuthorizationResult(authResult.Result);
 
                         var expectedResp = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, expectedResult);
 
@@ -333,11 +333,11 @@ namespace Singletons
                         return false;
                     }
 
-                    if (authenticatedOperator.Authorisations != null)
+                    if (authenticatedOperator.OperatorType != null)
                     {
-                        var acl = authenticatedOperator.Authorisations;
-                        List<NavigationGroup> siteNavGroup = acl.Site.Select(x => x.ContainedNavigationGroup).ToList();
-                        List<bool> deviceNavGroup = acl.Entity.Select(x => x.Static).ToList();
+                        var acl = authenticatedOperator.OperatorType;
+                        List<NavigationGroup> siteNavGroup = acl.SiteACL.Select(x => x.Group).ToList();
+                        List<bool> deviceNavGroup = acl.EntityACL.Select(x => x.View).ToList();
                     }
                 }
             }
@@ -345,13 +345,13 @@ namespace Singletons
             {
                 if (apiConfig.UsesTokenAuth)
                 {
-                    var unsupported = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.UnsupportedAuthenticationMethod, null);
+                    var unsupported = new AuthorizationResult(AuthorizationResult.AuthorizationStates.UnsupportedAuthenticationMethod, null);
                     unsupported.Message = unsupported.Message + " (token authentication is enabled)";
                     actionContext.Response = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, unsupported);
                     return false;
                 }
 
-                var forbidden = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.UnsupportedAuthenticationMethod, null);
+                var forbidden = new AuthorizationResult(AuthorizationResult.AuthorizationStates.UnsupportedAuthenticationMethod, null);
                 var forbiddenResp = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, forbidden);
 
                 actionContext.Response = forbiddenResp;
@@ -363,7 +363,7 @@ namespace Singletons
             {
                 if (apiConfig.Settings.Operator.ID != authenticatedOperator.ID)
                 {
-                    var forbidden = AuthorizationResult.Error(AuthorizationResult.AuthorizationStates.InsufficientOperatorApiPermission, null);
+                    var forbidden = new AuthorizationResult(AuthorizationResult.AuthorizationStates.InsufficientOperatorApiPermission, null);
                     var forbiddenResp = actionContext.Request.CreateResponse(HttpStatusCode.Unauthorized, forbidden);
                     actionContext.Response = forbiddenResp;
                     return false;

@@ -29,18 +29,18 @@ namespace Singletons
         {
             // Read-entity-not-allowed is the fallback: any operation other than ReadSummary,
             // WriteEntity or DeleteEntity is reported as a read denial.
-            AuthorizationResult result = AuthorizationResult.Unauthorized(AuthorizationResult.AuthorizationStates.ReadEntityNotAllowed);
+            AuthorizationResult result = new AuthorizationResult(AuthorizationResult.AuthorizationStates.ReadEntityNotAllowed);
             if(permissionType == ApiCategories.AccessOperation.ReadSummary)
             {
-                result = AuthorizationResult.Unauthorized(AuthorizationResult.AuthorizationStates.ReadSummaryNotAllowed);
+                result = new AuthorizationResult(AuthorizationResult.AuthorizationStates.ReadSummaryNotAllowed);
             }
             if (permissionType == ApiCategories.AccessOperation.WriteEntity)
             {
-                result = AuthorizationResult.Unauthorized(AuthorizationResult.AuthorizationStates.WriteEntityNotAllowed);
+                result = new AuthorizationResult(AuthorizationResult.AuthorizationStates.WriteEntityNotAllowed);
             }
             if (permissionType == ApiCategories.AccessOperation.DeleteEntity)
             {
-                result = AuthorizationResult.Unauthorized(AuthorizationResult.AuthorizationStates.DeleteEntityNotAllowed);
+                result = new AuthorizationResult(AuthorizationResult.AuthorizationStates.DeleteEntityNotAllowed);
             }
             return this.Request.CreateResponse(HttpStatusCode.Unauthorized, result);
         }

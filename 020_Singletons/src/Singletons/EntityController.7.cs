@@ -105,7 +105,7 @@ namespace Singletons
         /// </summary>
         private async Task CompressResponse(string Content, HttpResponseMessage Response, string Encoding)
         {
-            if (ServiceSettings.DisableCompression || Content.Length <= compressionThreshold || !FilterBuilder.AcceptsCompression(Request))
+            if (ServiceSettings.DisableResponseCompression || Content.Length <= compressionThreshold || !FilterBuilder.AcceptsCompression(Request))
             {
                 Response.Content = new StringContent(Content, System.Text.Encoding.UTF8, Encoding);
                 return;

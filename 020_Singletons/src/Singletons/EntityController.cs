@@ -135,7 +135,7 @@ namespace Singletons
                 // address query below never runs for it, even if no row has that id.
                 if (long.TryParse(address, out id))
                 {
-                    var item = (DBObject)session.GetItem(entityType, id);
+                    var item = (DBObject)session.GetObject(entityType, id);
                     if (item == null)
                     {
                         throw new HttpStatusException(StringHelper.FormatInvariant(Strings.NoDBObjectExistsInDatabaseForGuid, entityType, address), HttpStatusCode.NotFound);
@@ -167,7 +167,7 @@ namespace Singletons
             else
             {
                 // A null result, or an item that is not a DBObject, is reported as NotFound.
-                DBObject item = session.GetItem(entityType, ClassProvider.GuidDataTypeEntityRedirector.GetTranslator(entityType).ConvertToId(address)) as DBObject;
+                DBObject item = session.GetObject(entityType, ClassProvider.GuidDataTypeEntityRedirector.GetTranslator(entityType).ConvertToId(address)) as DBObject;
                 if (item == null)
                 {
                     throw new HttpStatusException(StringHelper.FormatInvariant(Strings.NoDBObjectExistsInDatabaseForGuid, entityType, address), HttpStatusCode.NotFound);
@@ -204,7 +204,7 @@ namespace Singletons
             // Compression applies only when it is enabled, the text is longer than the threshold
             // in characters (not bytes), and the request advertises gzip support; otherwise plain
             // UTF-8 text is sent.
-            if (!ServiceSettings.DisableCompression && content.Length > compressionThreshold && FilterBuilder.AcceptsCompression(Request))
+            if (!ServiceSettings.DisableResponseCompression && content.Length > compressionThreshold && FilterBuilder.AcceptsCompression(Request))
             {
                 var contentBytes = Encoding.UTF8.GetBytes(content);
                 using (var outputStream = new System.IO.MemoryStream())

@@ -33,7 +33,7 @@ namespace Singletons
             Buffer.BlockCopy(byteMagic1, 0, token, 8, 4);
             Buffer.BlockCopy(byteMagic2, 0, token, 12, 4);
 
-            return Convert.ToBase64String(IXLAVO.Integriti.ServerCommon.Utils.Encryption.EncryptAES(token, iv128));
+            return Convert.ToBase64String(Utilities.AesCipher.EncryptEcb(token, iv128));
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Singletons
 
             try
             {
-                byte[] decrypt = IXLAVO.Integriti.ServerCommon.Utils.Encryption.DecryptAES(Convert.FromBase64String(encryptedToken), iv128);
+                byte[] decrypt = Utilities.AesCipher.DecryptEcb(Convert.FromBase64String(encryptedToken), iv128);
 
                 PK = BitConverter.ToInt32(decrypt, 0);
 
@@ -55,14 +55,14 @@ namespace Singletons
 
                 if (m1 != magic1 || m2 != magic2)
                 {
-                    Log.Verbose("Magic invalid");
+                    IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, "Magic invalid");
 
                     return false;
                 }
             }
             catch (Exception ex)
             {
-                Log.Error(ex, "Exception validating Verification Token {0}", encryptedToken);
+                IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Exception validating Verification Token {0}", encryptedToken);
 
                 return false;
             }

@@ -26,13 +26,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             // Reaching this line means the filter already accepted the credentials and, with
             // CreateNewSession, opened a session.
-            var authResult = AuthorizationResult.Get(AuthorizationResult.AuthorizationStates.Success, null);
+            var authResult = new AuthorizationResult(AuthorizationResult.AuthorizationStates.Success, null);
             // TTL comes from the API key's configuration in minutes, so clients know how long the
             // token stays valid without activity.
-            authResult.TTL = ((ApiConfiguration) IntegritiClientAuth.Get(this.Request)).Settings.SessionTimeoutMinutes;
+            authResult.SessionTimeout = ((ApiConfiguration) IntegritiClientAuth.Get(this.Request)).Settings.SessionExpiryMins;
             // The session id doubles as the API token, so expiring the session also invalidates
             // the token.
-            authResult.APIToken = Request.GetSession().SessionId.ToString();
+            authResult.SessionID = Request.GetSession().SessionId.ToString();
 
             var response = Request.CreateResponse(HttpStatusCode.OK, authResult);
             // The cookie carries the same session so browser clients need not send the token
@@ -52,7 +52,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // The session is expired before the reply is built; no cookie is attached because the
             // session is no longer valid.
             OperatorSession2.Expire(Request.GetSession());
-            var authResult = AuthorizationResult.Get(AuthorizationResult.AuthorizationStates.LoggedOut, null);
+            var authResult = new AuthorizationResult(AuthorizationResult.AuthorizationStates.LoggedOut, null);
             var response = Request.CreateResponse(HttpStatusCode.OK, authResult);
             return HttpControllerExtensions.Ok(this, response);
         }
@@ -77,10 +77,10 @@ namespace Singletons
             // unpopulated example instead of an error.
             if (!(typeInstance is AuthorizationResult authResult)) return;
 
-            authResult.SetAuthState(AuthorizationResult.AuthorizationStates.Success, null);
-            authResult.APIToken = "example-api-token";
+            authResult.SetState(AuthorizationResult.AuthorizationStates.Success, null);
+            authResult.SessionID = "example-api-token";
             // A 30-minute example value; real responses use the configured session timeout.
-            authResult.TTL = 30;
+            authResult.SessionTimeout = 30;
         }
     }
 
@@ -98,7 +98,7 @@ namespace Singletons
         {
             if (!(typeInstance is AuthorizationResult authResult)) return;
 
-            authResult.SetAuthState(AuthorizationResult.AuthorizationStates.LoggedOut, null);
+            authResult.SetState(AuthorizationResult.AuthorizationStates.LoggedOut, null);
         }
     }
 }

@@ -57,6 +57,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
         public const string DOC_DELETE_PERMISSION_NOTE = "Note: The request will only be performed for Queryable Types that have Delete Permission enabled. " + DOC_QUERYABLE_TYPES;
 
+        public const string BR = "<br>";
+
 
         #region Get
 

@@ -214,9 +214,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         public void SetState(AuthorizationStates state, string message = null)
         {
             AuthorizationState = state;
-            if (message.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(message))
             {
-                this.Message = this.AuthorizationState.ToDescriptionString();
+                this.Message = this.AuthorizationState.Description();
             }
             else
             {
