@@ -5,7 +5,7 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon.Communication;
 using IXLAVO.Util;
-using IXLAVO.Util.Extensions;
+
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -80,7 +80,7 @@ namespace Singletons
 			string batchId = StartBatch();
 
 			//Send the message
-			var item = AddSendMessage(batchId, message.Sender, message.ReceipientsToString).sendItemResp;
+			var item = AddSendMessage(batchId, message.SentBy, message.Destination).sendItemResp;
 			// This fault gives a fixed message, while Authenticate and StartBatch pass on the
 			// gateway's own text.
 			if (item.ItemElementName == ItemChoiceType7.fault)
@@ -120,9 +120,9 @@ namespace Singletons
 
 			//create the auth using the settings
 			var auth = new auth();
-			auth.username = _Settings.UserName;
-			auth.password = _Settings.PassWord;
-			auth.api_key = _Settings.ApiKey;
+			auth.user = _Settings.UserName;
+			auth.password = _Settings.Password;
+			auth.api_id = _Settings.API_ID;
 
 			//set the item
 			click.auth = auth;
@@ -206,13 +206,13 @@ namespace Singletons
 			var click = new clickAPI();
 
 			//create the message_search item
-			click.message_search = new message_search();
+			click.queryMsg = new queryMsg();
 
 			//set the item
-			click.message_search.Item = apiMsgId;
-			click.message_search.ItemElementName = ItemChoiceType.apiMsgId;
-			click.message_search.Items = new string[] { _SessionID };
-			click.message_search.ItemsElementName = new ItemsChoiceType3[] { ItemsChoiceType3.session_id };
+			click.queryMsg.Item = apiMsgId;
+			click.queryMsg.ItemElementName = ItemChoiceType.apiMsgId;
+			click.queryMsg.Items = new string[] { _SessionID };
+			click.queryMsg.ItemsElementName = new ItemsChoiceType3[] { ItemsChoiceType3.session_id };
 
 			return SendItem(click);
 		}
@@ -255,7 +255,7 @@ namespace Singletons
 
 			// UploadValues posts the pairs form-encoded to the address from the settings. The
 			// reply bytes are read as UTF-8.
-			string resp = Encoding.UTF8.GetString(_WC.UploadValues(_Settings.AdditionaOptionals, headerData));
+			string resp = Encoding.UTF8.GetString(_WC.UploadValues(_Settings.APIBaseURI, headerData));
 
 			// The as cast yields null when the reply root is not a clickAPI, and callers then read
 			// members from it.

@@ -54,7 +54,7 @@ public sealed class ForwarderManager : IDisposable
    /// <returns> The status summary. </returns>
    private string BuildStatusSummary()
    {
-      return "Cloud connections: {0}".F(_forwarders.Select(forwarder => forwarder.StatusText).Where(text => !string.IsNullOrWhiteSpace(text)));
+      return string.Format("Cloud connections: {0}", _forwarders.Select(forwarder => forwarder.StatusText).Where(text => !string.IsNullOrWhiteSpace(text)));
    }
 
    /// <summary> Event handler. Called by the check timer. </summary>
@@ -126,7 +126,7 @@ public sealed class ForwarderManager : IDisposable
       }
       catch (Exception ex)
       {
-         Log.Write(LogLevel.Warning, ex, "c260dd090d4427125547c7c4ff74e64f4");
+         Log.WriteException(LogLevel.Warning, ex, "c260dd090d4427125547c7c4ff74e64f4");
       }
    }
 
@@ -151,7 +151,7 @@ public sealed class ForwarderManager : IDisposable
       }
       // A status change brings the next check forward to about one second, so a fault is handled
       // without waiting for the poll interval.
-      _checkTimer.Change(TimeSpan.FromMilliseconds(StatusChangeDelayMs));
+      _checkTimer.EnsureWillRunWithin(TimeSpan.FromMilliseconds(StatusChangeDelayMs));
    }
 
    /// <summary> Starts this object. </summary>

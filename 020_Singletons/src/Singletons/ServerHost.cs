@@ -23,7 +23,7 @@ namespace Singletons
     /// Host object handed to internal code, built over one DatabaseManager and one
     /// WriteBehindCache; every Api it creates shares both.
     /// </summary>
-    public class ServerHost : IServerHost
+    public class ServerHost : Scheduling.IServiceContext
     {
         readonly DatabaseManager serverConnection;
         readonly WriteBehindCache _cache;
@@ -45,9 +45,9 @@ namespace Singletons
         /// </summary>
         public ServerHost() { }
 
-        #region IServerHost
+        #region IServiceContext
 
-        IPersistenceContext IServerHost.DBSession
+        IPersistenceContext Scheduling.IServiceContext.PersistenceContext
         {
             get
             {
@@ -55,12 +55,12 @@ namespace Singletons
             }
         }
 
-        ISession IServerHost.GetSession()
+        ISession Scheduling.IServiceContext.GetSession()
         {
             return InstanceHolder0618.Invoke(serverConnection);
         }
 
-        IMessagingServices IServerHost.MessagingServices
+        IMessagingServices Scheduling.IServiceContext.Messaging
         {
             get
             {
@@ -68,7 +68,7 @@ namespace Singletons
             }
         }
 
-        ServerInstance IServerHost.ServerInstance
+        ServerInstance Scheduling.IServiceContext.Server
         {
             get
             {
@@ -76,14 +76,14 @@ namespace Singletons
             }
         }
 
-        Guid IServerHost.MachineId
+        Guid Scheduling.IServiceContext.Id
         {
             get
             {
                 return MachineSettings.MachineId;
             }
         }
-        string IServerHost.DatabaseName
+        string Scheduling.IServiceContext.Name
         {
             get
             {
@@ -92,39 +92,39 @@ namespace Singletons
             }
         }
 
-        DriverConfiguration IServerHost.DBType
+        DriverConfiguration Scheduling.IServiceContext.DriverSettings
         {
             get { return StateHolder116.Invoke(serverConnection); }
         }
 
-        void IServerHost.RunDatabaseTask(DriverConfiguration dbConfig, string connectionString, bool lookupDBCfg, bool secureConnectionString, string username, string password, string domain)
+        void Scheduling.IServiceContext.ConfigureDriver(DriverConfiguration dbConfig, string connectionString, bool lookupDBCfg, bool secureConnectionString, string username, string password, string domain)
         {
             EmberHandle.Invoke(Holder0812.Invoke(dbConfig), connectionString, lookupDBCfg, secureConnectionString, username, password, domain);
         }
 
-        void IServerHost.RestoreReviewDatabases(DriverConfiguration dbConfig, string sourcePath)
+        void Scheduling.IServiceContext.ApplyDriverConfiguration(DriverConfiguration dbConfig, string sourcePath)
         {
             DatabaseUtilities.RestoreReviewDatabases(dbConfig, sourcePath);
         }
 
-        void IServerHost.NotifyThatIntegritiDataHasChanged(Review review)
+        void Scheduling.IServiceContext.SubmitReview(Review review)
         {
             serverConnection.CurrentProvider.NotifyThatIntegritiDataHasChanged(review);
         }
 
-        int IServerHost.GetDbItemCount(FilterExpression filtersForItemSelection)
+        int Scheduling.IServiceContext.CountMatching(FilterExpression filtersForItemSelection)
         {
             return serverConnection.CurrentProvider.GetDbItemCount(filtersForItemSelection);
         }
-        int IServerHost.GetDbItemCount(List<Guid> itemGUIDs)
+        int Scheduling.IServiceContext.CountMatching(List<Guid> itemGUIDs)
         {
             return serverConnection.CurrentProvider.GetDbItemCount(itemGUIDs);
         }
-        int IServerHost.GetAuditDbItemCount(DateTime startTime)
+        int Scheduling.IServiceContext.GetCountForDate(DateTime startTime)
         {
             return serverConnection.CurrentProvider.GetAuditDbItemCount(startTime);
         }
-        int IServerHost.GetAuditDbItemCountBefore(DateTime startTime)
+        int Scheduling.IServiceContext.GetCountBeforeDate(DateTime startTime)
         {
             return serverConnection.CurrentProvider.GetAuditDbItemCountBefore(startTime);
         }
@@ -132,29 +132,29 @@ namespace Singletons
         /// <summary>
         /// Unlike HasFeature, this goes through RequireFeature rather than returning a flag.
         /// </summary>
-        void IServerHost.TestClientLicense(FeatureType featureType)
+        void Scheduling.IServiceContext.EnableFeature(FeatureType featureType)
         {
             LicenseManager2.Instance.RequireFeature(featureType);
         }
 
-        bool IServerHost.HasFeature(FeatureType featureType)
+        bool Scheduling.IServiceContext.IsFeatureEnabled(FeatureType featureType)
         {
             return LicenseManager2.Instance.HasFeature(featureType);
         }
 
-        string IServerHost.GetSystemInfoBlob()
+        string Scheduling.IServiceContext.GetDescription()
         {
             return LicenseFormatter.Format(LicenseManager2.Instance.GetSystemInfoBlob());
         }
 
         #endregion
 
-        public IApi CreateApi()
+        public IApi GetApi()
         {
             return new Api(serverConnection, _cache);
         }
 
-        public IApi CreateApi(Operator operatorIdentifier)
+        public IApi GetApi(Operator operatorIdentifier)
         {
             var api = new Api(serverConnection, _cache);
 
@@ -166,7 +166,7 @@ namespace Singletons
             return api;
         }
 
-        ReportTaskResult IServerHost.ExecuteScheduledReport(ExecuteReportTaskAction executeReportTaskAction)
+        Scheduling.FileScanResult Scheduling.IServiceContext.ScheduleReportTask(ExecuteReportTaskAction executeReportTaskAction)
         {
             // The request manager is disposed when the method returns, so each scheduled report
             // gets its own manager over the messaging services.
@@ -175,7 +175,7 @@ namespace Singletons
                 var request = new SchedulerReportRequestMessage(SerializeHelper.SerializeItem(executeReportTaskAction));
                 // Created before the transaction so a default result is returned when no response
                 // arrives.
-                var result = new ReportTaskResult();
+                var result = new Scheduling.FileScanResult();
                 // Waits up to 300000 ms (five minutes) for the scheduler's reply; a null response
                 // leaves the result at its defaults instead of throwing.
                 var response = requestManager.Transact<SchedulerReportResponseMessage>(request, 300000);
@@ -204,7 +204,7 @@ namespace Singletons
         /// <summary>
         /// Saves an evidence item with its data
         /// </summary>
-        public Guid SaveEvidenceItem(EvidenceItem compactedEvidenceItem, byte[] data)
+        public Guid SaveEvidenceFile(EvidenceItem compactedEvidenceItem, byte[] data)
         {
             // The session is opened and disposed within this call, so the save happens inside this
             // method's scope.

@@ -41,7 +41,7 @@ namespace Singletons
 		/// The callback may change m_Data in place. The serialized result is then broadcast so
 		/// listeners see the change.
 		/// </summary>
-		void IHandlerRegistry.RegisterHandler(Action<ISyncTarget> settingsFileFunction)
+		void IHandlerRegistry.RegisterHandler(Action<App.Mqtt.IUserLinkAudit> settingsFileFunction)
 		{
 			settingsFileFunction(m_Data);
 

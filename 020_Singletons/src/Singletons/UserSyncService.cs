@@ -68,7 +68,7 @@ namespace Singletons
         /// <summary>
         /// Target that holds the audit position that has been processed.
         /// </summary>
-        private ISyncTarget syncTarget;
+        private App.Mqtt.IUserLinkAudit syncTarget;
 
         /// <summary>
         /// Service reading the audit trail for changed users.
@@ -217,15 +217,15 @@ namespace Singletons
             // Registers a hand-over only when the audit position has moved, so an idle loop does
             // not queue a new handler every pass. SetSyncTarget must have been called first,
             // because syncTarget is dereferenced here.
-            if (syncTarget.LastAuditTime != auditService.LastAuditTime || syncTarget.LastAuditId != auditService.LastAuditId)
+            if (syncTarget.UserLinkAuditTimeStamp != auditService.LastAuditTime || syncTarget.UserLinkAuditID != auditService.LastAuditId)
             {
                 handlerRegistry.RegisterHandler(target =>
                 {
                     // Writes the new position to both the handed target and the local syncTarget,
                     // so the next comparison sees it as current and does not register the same
                     // update again.
-                    target.LastAuditTime = syncTarget.LastAuditTime = auditService.LastAuditTime;
-                    target.LastAuditId = syncTarget.LastAuditId = auditService.LastAuditId;
+                    target.UserLinkAuditTimeStamp = syncTarget.UserLinkAuditTimeStamp = auditService.LastAuditTime;
+                    target.UserLinkAuditID = syncTarget.UserLinkAuditID = auditService.LastAuditId;
                 });
             }
         }
@@ -234,12 +234,12 @@ namespace Singletons
         /// Sets the target that holds the processed audit position.
         /// </summary>
         /// <param name="target"></param>
-        public void SetSyncTarget(ISyncTarget target)
+        public void SetSyncTarget(App.Mqtt.IUserLinkAudit target)
         {
             // The checkpoint is copied into the audit reader so loading resumes from the stored
             // position.
             syncTarget = target;
-            auditSyncService.UpdateCheckpoint(syncTarget.LastAuditTime, syncTarget.LastAuditId);
+            auditSyncService.UpdateCheckpoint(syncTarget.UserLinkAuditTimeStamp, syncTarget.UserLinkAuditID);
         }
         #endregion
 
