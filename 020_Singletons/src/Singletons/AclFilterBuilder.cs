@@ -10,9 +10,6 @@ namespace Singletons
     using System.Reflection;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Permissions;
-    using IXLAVO.Integriti.Server;
-    using IXLAVO.Integriti.Server.UIServer;
-    using IXLAVO.Integriti.Server.Utilities;
     using IXLAVO.ORM;
     using IXLAVO.ORM.Mapping;
 

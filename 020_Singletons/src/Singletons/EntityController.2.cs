@@ -1,5 +1,4 @@
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Server;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.ServerCommon.Access;
 using IXLAVO.Integriti.ServerCommon.Common;
