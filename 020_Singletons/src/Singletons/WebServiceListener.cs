@@ -67,13 +67,13 @@ namespace Singletons
             // non-ssl security type on its own keeps it at Medium.
             WarningPriority priority = WarningPriority.Medium;
 
-            if (!(_xmlWebServiceServiceSettings.IsEncryptPayload))
+            if (!(_xmlWebServiceServiceSettings.UseSecurity))
             {
                 issues.Add(3157151.ToIntegritiStringId());
                 priority = WarningPriority.High;
             }
 
-            if (_xmlWebServiceServiceSettings.SecurityType != SecurityTypeOpt.ssl)
+            if (_xmlWebServiceServiceSettings.SecurityType != SecurityTypeOpt.HTTPS)
             {
                 issues.Add(3157341.ToIntegritiStringId());
             }
@@ -101,32 +101,32 @@ namespace Singletons
 
             // With payload encryption off, only a plain http prefix is added and no authentication
             // scheme is set, whatever SecurityType says.
-            if (_xmlWebServiceServiceSettings.IsEncryptPayload)
+            if (_xmlWebServiceServiceSettings.UseSecurity)
             {
-                if (_xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.ssl)
+                if (_xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.HTTPS)
                 {
-                    _httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(157680), _xmlWebServiceServiceSettings.Port));
+                    _httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(157680), _xmlWebServiceServiceSettings.PortNumber));
                 }
                 else
                 {
-                    _httpListener.Prefixes.Add("http://*:" + (_xmlWebServiceServiceSettings.Port) + "/");
+                    _httpListener.Prefixes.Add("http://*:" + (_xmlWebServiceServiceSettings.PortNumber) + "/");
                 }
 
                 // Both basic and ssl use Basic authentication. Digest uses Digest, and any other
                 // type leaves the listener's default scheme.
-                if (_xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.basic || _xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.ssl)
+                if (_xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.Basic || _xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.HTTPS)
                 {
                     _httpListener.AuthenticationSchemes = AuthenticationSchemes.Basic;
                 }
 
-                if (_xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.digest)
+                if (_xmlWebServiceServiceSettings.SecurityType == SecurityTypeOpt.Digest)
                 {
                     _httpListener.AuthenticationSchemes = AuthenticationSchemes.Digest;
                 }
             }
             else
             {
-                _httpListener.Prefixes.Add("http://*:" + (_xmlWebServiceServiceSettings.Port) + "/");
+                _httpListener.Prefixes.Add("http://*:" + (_xmlWebServiceServiceSettings.PortNumber) + "/");
             }
         }
 

@@ -20,3 +20,18 @@ namespace Singletons
         }
     }
 }
+
+namespace Singletons
+{
+    /// <summary>Call proxy: whether a permission lookup holds groups for a type.</summary>
+    internal static class SingletonHolder0509
+    {
+        internal static bool Contains(AclFilterBuilder.PermissionLookup lookup, System.Type type) => lookup.ContainsKey(type);
+    }
+
+    /// <summary>Call proxy: the group ids a permission lookup holds for a type.</summary>
+    internal static class SingletonHolder10213
+    {
+        internal static System.Collections.Generic.List<int> Get(AclFilterBuilder.PermissionLookup lookup, System.Type type) => lookup[type];
+    }
+}
