@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.DbObjects;
 using Property = IXLAVO.Integriti.DbObjects.Property;
 using IXLAVO.Util;

@@ -6,6 +6,7 @@ namespace Singletons
     using IXLAVO.Integriti.Integration.Common;
     using IXLAVO.Integriti.Integration.Common.DTO;
     using IXLAVO.Integriti.Integration.Interface;
+    using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
     using IXLAVO.Integriti.Integration.IntegritiInterface;
     using IXLAVO.Integriti.Scheduler;
     using IXLAVO.Integriti.ServerCommon;

@@ -5,6 +5,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.ORM.Mapping;
 using System;

@@ -256,7 +256,7 @@ namespace Singletons
             DBObject result = null;
 
             MappingNode keyNode = column.Nodes.Find(n => n.Mapping.IsKey && string.Equals(n.Mapping.PropertyName, ResourceStrings.FromMilliseconds(3385)));
-            Type targetType = DBObjectTypeInfo.Get(column.TypeName).Type;
+            Type targetType = DBObjectTypeInfo.Get(column.TableName).Type;
 
             // A numeric key value names the record directly, so no new id is allocated. For
             // example, a key of "42" gives FromId(42).
@@ -329,7 +329,7 @@ namespace Singletons
         {
             IEnumerable<MappingNode> keyNodes = column.Nodes.Where(n => n.Mapping.IsKey);
             List<FilterExpression> filters = new List<FilterExpression>();
-            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Find(column.TypeName);
+            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Find(column.TableName);
 
             foreach (MappingNode node in keyNodes)
             {
@@ -357,7 +357,7 @@ namespace Singletons
 
         private FilterExpression BuildChildFilter(MappingNode node)
         {
-            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Find(node.ChildGroup.TypeName);
+            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Find(node.ChildGroup.TableName);
             // An empty Or is used as a filter that matches nothing, so an unknown child type never
             // matches every row.
             if (typeInfo == null)

@@ -78,7 +78,7 @@ namespace Singletons {
             }
             catch (System.Exception ex) {
                 IXLAVO.Util.LogC.Log(IXLAVO.Logging.LogLevel.Error, ex, "Exception processing visitor management request.");
-                response.ErrorReason = ex.Message;
+                response.ErrorMessage = ex.Message;
             }
             return response;
         }
