@@ -3,7 +3,7 @@ using Singletons;
 
 namespace App.Reporting
 {
-    public sealed class DatabaseHolder : DatabaseHolderBase
+    public sealed class DatabaseHolder : IStorageSource
     {
         private readonly DatabaseManager _dbManager;
         private IWebInterfaceEnvironment _sessionService;
@@ -13,9 +13,11 @@ namespace App.Reporting
             _dbManager = dbManager;
         }
 
-        public DatabaseManager Database => _dbManager;
+        public DatabaseManager Current => _dbManager;
 
-        public IWebInterfaceEnvironment GetOrCreateStore()
+        public StorageSnapshot TakeSnapshot() => new StorageSnapshot();
+
+        public IWebInterfaceEnvironment GetHostConfiguration()
         {
             if (_sessionService == null)
                 _sessionService = new SessionManager(_dbManager);

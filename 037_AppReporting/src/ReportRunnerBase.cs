@@ -176,7 +176,7 @@ namespace App.Reporting
 				{
 					autoLog.AppendToMessage("An Error occured");
 					Log.WriteException(LogLevel.Error, ex, "Error while generating report");
-					HealthMonitor.Current.LogEvent(HealthMonitorLogEventTypes.ReportGenerationError);
+					Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ReportGenerationError);
 					// Listeners receive the exception in the event args, with zero progress
 					// values.
 					OnReportProgress(new IXLAVO.Integriti.SharedTypes.RPCInterfaces.ReportProgressEventArgs(ProgressEventArgs.ProgressStatus.Error, 0, 0, TS.Translate("Report Generation Error"), null, ex));

@@ -30,7 +30,7 @@ namespace App.Reporting
         private ReportDefinition m_ReportDefinition;
         private ReportRunnerBase m_ReportBase;
         private DevExpress.XtraReports.UI.XtraReport m_Report;
-        public ReportOutput result;
+        public Scheduling.FileScanResult result;
         private readonly ArrayList m_ReportResults = new ArrayList();
         private readonly List<ReportGlobalParameter> m_AdditionalGlobalParameters = new List<ReportGlobalParameter>();
 
@@ -46,7 +46,7 @@ namespace App.Reporting
         public ReportTaskRunner(ExecuteReportTaskAction action)
         {
             m_Action = action;
-            result = new ReportOutput();
+            result = new Scheduling.FileScanResult();
             ReportHelper.RegisterDevExpressTrustedTypes();
         }
 

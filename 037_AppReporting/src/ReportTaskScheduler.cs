@@ -3,13 +3,13 @@ using Singletons;
 
 namespace App.Reporting
 {
-    public sealed class ReportTaskScheduler : ReportTaskFactoryBase, IMessageHandler
+    public sealed class ReportTaskScheduler : ServerHost, Scheduling.IServiceContext
     {
         public ReportTaskScheduler(DatabaseManager dbManager) : base(dbManager, ServerApplication.Current.ApiStateSaver)
         {
         }
 
-        ReportOutput IMessageHandler.Run(ExecuteReportTaskAction action)
+        Scheduling.FileScanResult Scheduling.IServiceContext.ScheduleReportTask(ExecuteReportTaskAction action)
         {
             var task = new ReportTaskRunner(action);
             task.Run();

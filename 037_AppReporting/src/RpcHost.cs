@@ -81,7 +81,7 @@ namespace App.Reporting
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, StringPool.ReadString(8386), endPoint);
-                HealthMonitor.Current.LogEvent(HealthMonitorLogEventTypes.Server_Crash);
+                Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.Server_Crash);
                 // The failure is logged and reported to the health monitor, then rethrown so the
                 // caller sees that startup failed.
                 throw;

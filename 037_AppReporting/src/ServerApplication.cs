@@ -26,12 +26,12 @@ namespace App.Reporting
         }
 
         public DatabaseManager DbManager { get; private set; }
-        public ApiStateStore ApiStateSaver { get; private set; }
+        public WriteBehindCache ApiStateSaver { get; private set; }
         public RpcHost RPCServer { get; private set; }
         public ClientServicesProvider ClientServicesManager { get; private set; }
         public LicenseManager2 LicenseManager { get; private set; }
         private IntegritiDbDriver schemaManager;
-        public HealthMonitor SystemHealthMonitor { get; private set; }
+        public HealthMonitorService SystemHealthMonitor { get; private set; }
         public VisitorMonitor VisitorManagementMonitor { get; private set; }
         private object threadblocker = new object();
         private volatile bool closed = false;
@@ -80,7 +80,7 @@ namespace App.Reporting
             this.DbManager = (DatabaseManager)schemaManager.GetDBManager();
 
             RPCServer = new RpcHost();
-            ApiStateSaver = new ApiStateStore(DbManager);
+            ApiStateSaver = new WriteBehindCache(DbManager);
             rpcAppInfo = new VersionInfoProvider(this.DbManager, RPCServer.RpcServer);
             alertPermissionProvider = new AlertPermissionProvider(DbManager);
             LicenseManager = new LicenseManager2(DbManager);
@@ -98,8 +98,8 @@ namespace App.Reporting
             ConfigWatcher.Configure(DbManager, true);
             LicenseManager2.Initialize(LicenseManager);
             TrafficCounter.Init(DbManager);
-            SystemHealthMonitor = new HealthMonitor(DbManager);
-            HealthMonitor.CreateInstance(SystemHealthMonitor);
+            SystemHealthMonitor = new HealthMonitorService(DbManager);
+            HealthMonitorService.Initialize(SystemHealthMonitor);
 
             StartupChecks.Init(DbManager, LicenseManager);
             LayoutGuard.Initialize();
@@ -202,7 +202,7 @@ namespace App.Reporting
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.ERROR, ex, "ConnecRpcServer() failed.");
-                HealthMonitor.Current.AddToLog(HealthMonitorLogEventTypes.ServerHealthServiceStop);
+                HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ServerHealthServiceStop);
                 throw;
             }
         }
@@ -217,7 +217,7 @@ namespace App.Reporting
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.ERROR, ex, "ConnecRpcServer() failed.");
-                HealthMonitor.Current.AddToLog(HealthMonitorLogEventTypes.ServerHealthServiceStop);
+                HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ServerHealthServiceStop);
                 throw;
             }
         }
@@ -315,7 +315,7 @@ namespace App.Reporting
             // the server shuts down. Optional steps get three attempts each.
             RunRequiredStep(StringPool.ReadString(5894), () => CheckDatabaseCompatibility());
             RunRequiredStep(StringPool.ReadString(5927), () => DatabaseMaintenance.Verify(DbManager));
-            RunStep(StringPool.ReadString(5970), () => SystemHealthMonitor.Initialize());
+            RunStep(StringPool.ReadString(5970), () => SystemHealthMonitor.LoadSettings());
             RunStep(StringPool.ReadString(5999), () => IndexRebuilder.CreateInstance(DbManager));
             RunRequiredStep(StringPool.ReadString(6040), () => DbManager.RegisterServer(ServerType.ApplicationServer));
             RunStep(StringPool.ReadString(6069), () => DatabaseMaintenance.Purge(DbManager));
@@ -352,8 +352,8 @@ namespace App.Reporting
                 startedEvent.Set();
             }
 
-            RunStep(StringPool.ReadString(6475), () => MessagingBootstrap.RegisterHandler(new ReportTaskScheduler(DbManager)));
-            RunStep(StringPool.ReadString(6526), () => MessagingBootstrap.Current.FlushQueue());
+            RunStep(StringPool.ReadString(6475), () => Scheduling.SchedulerService.Initialize(new ReportTaskScheduler(DbManager)));
+            RunStep(StringPool.ReadString(6526), () => Scheduling.SchedulerService.Instance.Start());
             RunStep(StringPool.ReadString(6559), () => alertPermissionProvider.Load());
             RunStep(StringPool.ReadString(6606), () => databaseSyncWorker.Start());
             RunStep(StringPool.ReadString(6643), () => EventArchiver.Current.Start());
@@ -362,8 +362,8 @@ namespace App.Reporting
             RunStep(StringPool.ReadString(6756), () => eventLogWorker.Start());
             RunStep(StringPool.ReadString(6793), () => alarmNotifier.Start());
             RunStep(StringPool.ReadString(6840), () => schedulerReportHandler.Subscribe());
-            RunStep(StringPool.ReadString(6897), () => SyncHost.SetDatabaseHolder(new DatabaseHolder(DbManager)));
-            RunStep(StringPool.ReadString(6940), () => SyncHost.Current.Start());
+            RunStep(StringPool.ReadString(6897), () => CommunicationServiceManager.Initialize(new DatabaseHolder(DbManager)));
+            RunStep(StringPool.ReadString(6940), () => CommunicationServiceManager.Current.PauseRetry());
             RunStep(StringPool.ReadString(6995), () => scheduleManager.Start());
             RunStep(StringPool.ReadString(7052), () => timeZoneSync.Start());
             RunStep(StringPool.ReadString(7085), () => deviceSyncManager.Start());
@@ -410,7 +410,7 @@ namespace App.Reporting
                         bool isAvailable = !(ex is SqlException);
                         HealthMonitorLogEventTypes eventType = isAvailable ? HealthMonitorLogEventTypes.ServerStartupError : HealthMonitorLogEventTypes.DatabaseConnectionLost;
                         SetDatabaseState(ex, StringPool.ReadString(7406) + stepName, isAvailable);
-                        HealthMonitor.Current.AddToLog(eventType);
+                        HealthMonitorService.Instance.HandleHealthEvent(eventType);
 
                         // When a limited step runs out of attempts it is abandoned and startup
                         // goes on. The failure state set above stays in place until some later

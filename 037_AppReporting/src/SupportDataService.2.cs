@@ -60,7 +60,7 @@ namespace App.Reporting
                             messageTask.Message.SenderToUse = commSender;
                             messageTask.Destinations.Add(new ConstantMessageDestination(user.CustomFieldAccessor.GetValue(cusf.ID) as string));
                             messageTask.SenderID = messageTask.SenderID;
-                            MessagingBootstrap.Current.SchedulerInstance.ExecuteActionNow(messageTask, new GenericContext()
+                            Scheduling.SchedulerService.Instance.SchedulerInstance.ExecuteActionNow(messageTask, new GenericContext()
                             {
                                 User = user,
                                 Message = $"Use Message - {subject}: {message}",

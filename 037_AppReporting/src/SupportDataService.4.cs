@@ -50,7 +50,7 @@ namespace App.Reporting
 		
 	public void ProcessHealthMonitorEvent(IXLAVO.Integriti.DbObjects.HealthMonitorLogEventTypes logEvent)
 	{
-		HealthMonitor.Current.HandleHealthMonitorCommandLogged(logEvent);
+		Singletons.HealthMonitorService.Instance.HandleHealthEvent(logEvent);
 	}
 	
 	public void RecalculateScheduledTimeTriggers(Guid scheduledTaskID)
@@ -68,18 +68,18 @@ namespace App.Reporting
 	
 	public void GenerateHealthMonitorMIBFile(string savePath)
 	{
-		HealthMonitor healthMonitor = 
-               (HealthMonitor)HealthMonitor.Current;
+		Singletons.HealthMonitorService healthMonitor = 
+               (Singletons.HealthMonitorService)Singletons.HealthMonitorService.Instance;
 		
-		healthMonitor.GenerateMIBFile(savePath);
+		healthMonitor.ExportEventDefinitions(savePath);
 	}
 	
 	public void UpdateHealthMonitorSettings()
 	{
-		HealthMonitor healthMonitor = 
-                (HealthMonitor)HealthMonitor.Current;
+		Singletons.HealthMonitorService healthMonitor = 
+                (Singletons.HealthMonitorService)Singletons.HealthMonitorService.Instance;
 						
-		healthMonitor.RefreshConfiguration();
+		healthMonitor.LoadSettings();
 	}
 	
 	public IXLAVO.Integriti.SharedTypes.DTO.SiteDefaults DefaultsForSite(int siteID)

@@ -56,13 +56,13 @@ namespace App.Reporting
         public void RunTaskActionNow(string taskAction, ContextBase context)
         {
             TaskAction action = SerializeHelper.DeserializeItem<TaskAction>(taskAction);
-            if (MessagingBootstrap.Current != null && action != null)
+            if (Scheduling.SchedulerService.Instance != null && action != null)
             {
                 if (OperatorContext2.OperatorContext != null)
                 {
                     action.OperatorToRunAs = OperatorContext2.OperatorContext.CurrentOperator;
                 }
-                MessagingBootstrap.Current.SchedulerInstance.RunTaskActionNow(action, context);
+                Scheduling.SchedulerService.Instance.SchedulerInstance.RunTaskActionNow(action, context);
             }
         }
 

@@ -50,7 +50,7 @@ namespace App.Reporting
                                                                 {
                                                                     var exception = task.Exception;
                                                                     Log.WriteException(LogLevel.Error, exception, "Service {0} hit a fatal exception! Error is shown below:\n{1}", serviceProperties.ServiceName, exception.Message);
-                                                                    HealthMonitor.Current.LogEvent(HealthMonitorLogEventTypes.EntryError);
+                                                                    Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.EntryError);
                                                                     Thread.Sleep(500);
                                                                     var process = Process.GetCurrentProcess();
                                                                     process.Kill();
@@ -64,7 +64,7 @@ namespace App.Reporting
         public override void StopService()
         {
             Log.Write(LogLevel.Information, "Stopping service");
-            try { MessagingBootstrap.Current.Shutdown(); } catch {}
+            try { Scheduling.SchedulerService.Instance.Shutdown(); } catch {}
             try { ServerApplication.Current.Shutdown(); } catch {}
             try { Log.Shutdown(); } catch {}                // Shut down the logging
         }
