@@ -7,13 +7,13 @@ using Singletons;
 
 namespace App.Reporting
 {
-    internal sealed class IntegritiDbDriver : DriverBase
+    internal sealed class IntegritiDbDriver : IntegritiSchemaManager
     {
         public IntegritiDbDriver(DriverConfiguration driverConfig) : base(driverConfig)
         {
         }
 
-        protected override DatabaseManager CreateDatabaseManager()
+        protected override DatabaseManager CreateDBManager()
         {
             return new IntegritiDbManager(ORMConfigFactory.Create(DriverConfig));
         }
