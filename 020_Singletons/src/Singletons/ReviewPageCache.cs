@@ -83,7 +83,7 @@ namespace Singletons
             ReviewPage page = new ReviewPage(session.CreateQuery<Review>().Where(FilterExpression.And(sequenceFilter, pidFilter)).Sort(ResourceStrings.FromMilliseconds(42179), SortOrder.Descending).Limit(50).ToList());
 
             // Zero marks a page that is not tied to a stored cursor.
-            page.CursorId = 0;
+            page.Cursor = 0;
             return page;
         }
         public long AddCursor(NameValueCollection query)
@@ -121,8 +121,8 @@ namespace Singletons
             if (!cursors.TryGetValue(cursorId, out cursor))
             {
                 ReviewPage unknownPage = new ReviewPage();
-                unknownPage.CursorId = cursorId;
-                unknownPage.ErrorMessage = ResourceStrings.FromMilliseconds(133841);
+                unknownPage.Cursor = cursorId;
+                unknownPage.Result = ResourceStrings.FromMilliseconds(133841);
                 return unknownPage;
             }
             SortOrder sortOrder = cursor.SearchingBackwards ? SortOrder.Descending : SortOrder.Ascending;
@@ -162,7 +162,7 @@ namespace Singletons
                                                              FilterExpression.And(pidFilter, levelFilter))))).Sort(ResourceStrings.FromMilliseconds(42179), sortOrder).Limit(cursor.Length).ToList()
             );
 
-            page.CursorId = cursorId;
+            page.Cursor = cursorId;
             return page;
         }
         #endregion
