@@ -40,12 +40,28 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDescriptionAttribute("Integriti REST API")]
 		IntegritiRestApi = 9,
 
+		// Client applications the server's licence checks name (LicenseManager2.RequireProductType).
+		[IRDescriptionAttribute("Standalone Configuration Client")]
+		StandaloneConfigurationClient = 10,
+		[IRDescriptionAttribute("Database Client")]
+		DatabaseClient = 11,
+		[IRDescriptionAttribute("Reporting Client")]
+		ReportingClient = 12,
+		[IRDescriptionAttribute("Cardholder Registration Terminal")]
+		CardholderRegistrationTerminal = 13,
+		[IRDescriptionAttribute("Mobile Client")]
+		MobileClient = 14,
+		[IRDescriptionAttribute("Integration Client")]
+		IntegrationClient = 15,
+
 		// Other names the client parts use for the same applications: the desktop operator client
 		// is the System Designer, the web client the web interface, the ingress/status client GateKeeper.
 		ClientApplication = SystemDesigner,
 		Designer = SystemDesigner,
 		IntegritiClient = SystemDesigner,
 		IntegritiMCP = SystemDesigner,
+		ConfigurationClient = SystemDesigner,
+		IntegritiConfiguration = SystemDesigner,
 		DeskClient = SystemDesigner,
 		Communicator = SystemDesigner,
 		Webclient = IntegritiWebInterface,

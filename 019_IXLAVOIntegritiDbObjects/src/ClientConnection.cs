@@ -111,7 +111,11 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Floating")]
             Floating,
             [IRDescription("Floating (Web Seat)")]
-            WebFloating
+            WebFloating,
+            // A connection that holds no seat (server-side configuration and database clients);
+            // the seat pool never assigns one (ClientSeatUsage.CouldUse).
+            [IRDescription("No Seat Required")]
+            NonSeatHolder
         }
 
         /// <summary>

@@ -29,6 +29,13 @@ public class LicenseKeyData : DBObject
 
     [Column]
     public bool Disabled { get; set; }
+
+    /// <summary>
+    /// The key counts only as a trial licence (LicenseManager2 skips it when it decodes to
+    /// anything else).
+    /// </summary>
+    [Column]
+    public bool AllowTrial { get; set; }
     #endregion
 }
 #endregion

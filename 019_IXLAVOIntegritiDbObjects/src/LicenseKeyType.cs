@@ -24,6 +24,18 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Software License
         /// </summary>
-        SoftwareLicense = 4
+        SoftwareLicense = 4,
+        /// <summary>
+        /// Normal (purchased) key
+        /// </summary>
+        Normal = 5,
+        /// <summary>
+        /// Subscription key
+        /// </summary>
+        Subscription = 6,
+        /// <summary>
+        /// The activation code stored with the product key (DatabaseUtilities.EnsureLicenseKey)
+        /// </summary>
+        LivenUp = ServerActivation
     }
 }

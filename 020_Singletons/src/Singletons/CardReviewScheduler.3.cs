@@ -144,7 +144,7 @@ namespace Singletons
         {
             var session = InstanceHolder0618.cb0e0a2ef5edde80d05008e5d2bce0aad(context);
             
-            ProviderExtensions.ToDialect(session).c9ddac89322869fdb50531f9a2e227f0e(session, ResourceStrings.FromMilliseconds(17961));
+            ProviderExtensions.ToDialect(session).ExecuteRawScript(session, ResourceStrings.FromMilliseconds(17961));
             return session;
         }
 

@@ -70,7 +70,7 @@ namespace Singletons
 			if (codes.Count == 0)
 				return;
 
-			session.ToDialect().InsertXRef(session, codes);
+			session.ToDialect().SaveCrossReferences(session, codes);
 		}
 
 		internal static void SyncDelete(ISession session, EntityDelete entityChange)

@@ -231,7 +231,7 @@ namespace Singletons
 
             // The unique id built from the card number and the user's site code is tried first. It
             // takes priority over the code or data match below.
-            var cardByUniqueId = session.ToDialect().FindCardByUniqueId(session, GetUniqueCardId(card.CardNumber, user));
+            var cardByUniqueId = session.ToDialect().FindCardByNumber(session, GetUniqueCardId(card.CardNumber, user));
             if (cardByUniqueId != null)
             {
                 return cardByUniqueId;

@@ -198,7 +198,7 @@ namespace Singletons
             List<BackupRecord> list = new List<BackupRecord>();
             using (ISession iSession = db.ConfigureSchema().OpenSession())
             {
-                List<string> list2 = ProviderExtensions.ToDialect(iSession).GetDatabaseNames(iSession, ReviewCacheBase.SyncState.Pending, false);
+                List<string> list2 = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.Pending, false);
                 // Only review databases kept outside the main database with a Status value below 4
                 // are candidates for restore.
                 List<ReviewDB> reviewDatabases = iSession.CreateLinqQuery<ReviewDB>().Where((ReviewDB reviewDb) => reviewDb.IsInMainDatabase == false && (int)reviewDb.Status < 4).ToList();
@@ -300,7 +300,7 @@ namespace Singletons
             using (ISession iSession = schemaManager.ConfigureSchema().OpenSession())
             {
                 //Get all the archive files on the server
-                List<string> list2 = ProviderExtensions.ToDialect(iSession).GetDatabaseNames(iSession, ReviewCacheBase.SyncState.None, true);
+                List<string> list2 = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.None, true);
                 List<ReviewDB_JustNames> reviewNames = iSession.CreateQuery<ReviewDB_JustNames>().ToList();
                 //Remove all the database names that are already in the Review Database.
                 from = (from name in list2
@@ -469,7 +469,7 @@ namespace Singletons
                 session.Save(versionObject);
                 // Activation data is added only for product kinds in the licence-key set and only
                 // when an activation code can be loaded.
-                if (ProductKindSets.WithLicenseKey.Contains(kind))
+                if (ProductKinds.WithLicenseKey.Contains(kind))
                 {
                     //Convient. We will attempt to Add the license informaiton, if we can find it otherwise, we want use it
                     var licInfo = LicenseManager2.LoadActivationCode(kind);

@@ -24,7 +24,7 @@ namespace Singletons
 			long? sequence = null;
 			using (var command = CreateCommand())
 			{
-				sequence = ProviderExtensions.ToDialect(connection).GetCurrentSequence(command);
+				sequence = ProviderExtensions.ToDialect(connection).ExecuteNullableLong(command);
 			}
 
 			var builder = new StringBuilder();
@@ -65,7 +65,7 @@ namespace Singletons
 
 			using (var command = CreateCommand())
 			{
-				ProviderExtensions.ToDialect(connection).SaveValue(command, key, data);
+				ProviderExtensions.ToDialect(connection).AddBinaryParameter(command, key, data);
 			}
 		}
 
@@ -80,12 +80,12 @@ namespace Singletons
 
 			using (var command = CreateCommand())
 			{
-				currentSequence = ProviderExtensions.ToDialect(connection).GetCurrentSequence(command);
+				currentSequence = ProviderExtensions.ToDialect(connection).ExecuteNullableLong(command);
 			}
 
 			using (var command = CreateCommand())
 			{
-				rowSequence = new long?(ProviderExtensions.ToDialect(connection).LoadValue(command, ref lookupKey, out encrypted));
+				rowSequence = new long?(ProviderExtensions.ToDialect(connection).ReadBlobWithName(command, ref lookupKey, out encrypted));
 
 				if (!rowSequence.HasValue || rowSequence.Value == 0)
 				{

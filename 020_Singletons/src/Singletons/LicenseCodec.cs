@@ -1,6 +1,7 @@
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.SharedTypes.Exceptions;
 using System;
+using System.Collections.Generic;
 
 namespace Singletons
 {
@@ -40,10 +41,52 @@ namespace Singletons
 
         public ulong SystemCode { get; private set; }
 
+        /// <summary>The count or value the key grants for its feature (an edition, camera or version key's amount).</summary>
+        public int ItemKey { get; set; }
+
+        /// <summary>The counts a licence summary key carries.</summary>
+        public LicenseSummaryInfo Summary { get; set; }
+
+        /// <summary>The item an unlock key unlocks.</summary>
+        public LicenseUnlockData UnlockData { get; set; }
+
         public bool IsActivated(ulong systemCode)
         {
             return SystemCode == systemCode;
         }
+    }
+
+    /// <summary>
+    /// The licensed counts one summary key carries, and the further feature counts listed in it.
+    /// </summary>
+    public class LicenseSummaryInfo
+    {
+        private readonly List<LicenseFeatureCount> featureSummaries = new List<LicenseFeatureCount>();
+
+        public int ControllerLimit { get; set; }
+
+        public int ReaderLimit { get; set; }
+
+        public int CameraLimit { get; set; }
+
+        public int Version { get; set; }
+
+        public List<LicenseFeatureCount> GetFeatureSummaries()
+        {
+            return featureSummaries;
+        }
+    }
+
+    public class LicenseFeatureCount
+    {
+        public ushort FeatureType { get; set; }
+
+        public int Count { get; set; }
+    }
+
+    public class LicenseUnlockData
+    {
+        public int ItemId { get; set; }
     }
 
     /// <summary>

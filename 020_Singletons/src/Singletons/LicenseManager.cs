@@ -48,17 +48,17 @@ namespace Singletons
             HasInitial32Cameras = false;
             XtraCameras = 0;
             
-            foreach (var licKeyData in licenseKeyDatas.Where(k => k.KeyType == LicenseKeyType.EditionAndVersion))
+            foreach (var licKeyData in licenseKeyDatas.Where(k => k.KeyType == LicenseKeyType.SoftwareLicense))
             {
                 try
                 {
-                    var lic = SoftwareLicenseHash.Generate(licKeyData.Key, _hardwareKey);
+                    var lic = LicenseCodec.Decode(licKeyData.KeyData, _hardwareKey);
                     // A key that is expired against the fallback date or marked disabled adds
                     // nothing. A key that throws while decoding is skipped, so the remaining keys
                     // still apply.
-                    if (lic.IsExpired(editionExpirationForKeyFallback) || licKeyData.Disabled)
+                    if (lic.Activation.IsExpired(editionExpirationForKeyFallback) || licKeyData.Disabled)
                         continue;
-                    ProcessLicenseKeyUpgradeTiers(lic.FeatureType, lic.GetItemKey(), lic);
+                    ProcessLicenseKeyUpgradeTiers(lic.Feature, lic.ItemKey, lic);
                 }
                 catch (Exception e)
                 {
@@ -80,9 +80,9 @@ namespace Singletons
             }
 
             // Set Calculated Values Based on Product Type
-            SupportsSchematicsMaps = ProductKindExtensions.IsLicensedProduct(ProductType);
-            SupportsALERT = ProductKindExtensions.IsLicensedProduct(ProductType) || ProductKindExtensions.IsTrialProduct(ProductType);
-            SupportsClientServer = ProductKindExtensions.IsLicensedProduct(ProductType) || ProductKindExtensions.IsTrialProduct(ProductType);
+            SupportsSchematicsMaps = ProductKindInfo.IsLicensedProduct(ProductType);
+            SupportsALERT = ProductKindInfo.IsLicensedProduct(ProductType) || ProductKindInfo.IsTrialProduct(ProductType);
+            SupportsClientServer = ProductKindInfo.IsLicensedProduct(ProductType) || ProductKindInfo.IsTrialProduct(ProductType);
         }
 
         public ConcurrentDictionary<FeatureType, HashSet<int>> FeatureUnlockedItems => _featureUnlockedItems;

@@ -266,7 +266,7 @@ namespace Singletons
         {
           using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
-            ProviderExtensions.ToDialect(session).ExecuteNonQuery(session, ResourceStrings.FromMilliseconds(17961));
+            ProviderExtensions.ToDialect(session).ExecuteRawScript(session, ResourceStrings.FromMilliseconds(17961));
             Regex regex = new Regex(ResourceStrings.FromMilliseconds(280908), RegexOptions.Compiled);
             foreach (Review e in reviews)
             {
@@ -412,7 +412,7 @@ namespace Singletons
           using (IDbConnection connection = driverConfiguration.Driver.CreateConnection(driverConfiguration.ConnectionString))
           {
             connection.Open();
-            if (!ProviderExtensions.ToDialect(connection).ProcessReviews(connection, this.owner, reviews, this.shardIndex.ToString(), false, out recordsToSave2, out recordsToSave1))
+            if (!ProviderExtensions.ToDialect(connection).SyncReviews(connection, this.owner, reviews, this.shardIndex.ToString(), false, out recordsToSave2, out recordsToSave1))
             {
               this.owner.ReviewManager.ProcessReviews(recordsToSave2, this.shardIndex);
               return;

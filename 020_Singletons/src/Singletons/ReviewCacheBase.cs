@@ -409,7 +409,7 @@ namespace Singletons
 
                     using (var command = connection.CreateCommand())
                     {
-                        if (connection.ToDialect().Response_CheckTransitionsAgainstCaches(command, review))
+                        if (connection.ToDialect().InsertReview(command, review))
                         {
                             Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(UserState).Name, review.Entity_1_ID));
                         }
@@ -444,7 +444,7 @@ namespace Singletons
 
                     using (var command = connection.CreateCommand())
                     {
-                        if (connection.ToDialect().Response_ChangeUserStateLocationEntity(command, review))
+                        if (connection.ToDialect().UpdateReview(command, review))
                         {
                             Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(UserState).Name, review.Entity_1_ID));
 
@@ -476,7 +476,7 @@ namespace Singletons
 
                     using (var command = connection.CreateCommand())
                     {
-                        if (connection.ToDialect().Response_ChangeControllerConfigCountAndLocations(command, review))
+                        if (connection.ToDialect().DeleteReview(command, review))
                         {
                             Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(AreaState).Name, review.Entity_3_ID));
                         }

@@ -102,7 +102,7 @@ namespace Singletons
         {
             using (AutoLog autoLog = new AutoLog(LogLevel.Info, ResourceStrings.FromMilliseconds(35359)))
             {
-                List<string> databaseNames = ProviderExtensions.ToDialect(session).ListDatabases(session, SyncState.Active, false);
+                List<string> databaseNames = ProviderExtensions.ToDialect(session).ListColumnNames(session, SyncState.Active, false);
                 List<ReviewDB> registered = session.CreateQuery<ReviewDB>().ToList();
                 List<ReviewDB> found = new List<ReviewDB>();
                 List<string> foundNames = new List<string>();
@@ -141,7 +141,7 @@ namespace Singletons
 
                 SettingsLevel level = GetSettingsLevel();
                 string ddl = GetCachedDdl();
-                ProviderExtensions.ToDialect(session).SyncDatabases(session, level, foundNames, ddl);
+                ProviderExtensions.ToDialect(session).SetSortOrder(session, level, foundNames, ddl);
                 try
                 {
                     InsertDumpsterReviews(found);
@@ -589,7 +589,7 @@ namespace Singletons
                 List<ReviewDB> reviews = new List<ReviewDB>();
                 if (!PermissionChecker.IsRestricted())
                 {
-                    HashSet<string> pendingNames = new HashSet<string>(ProviderExtensions.ToDialect(session).ListDatabases(session, SyncState.Pending, false), StringComparer.InvariantCultureIgnoreCase);
+                    HashSet<string> pendingNames = new HashSet<string>(ProviderExtensions.ToDialect(session).ListColumnNames(session, SyncState.Pending, false), StringComparer.InvariantCultureIgnoreCase);
                     List<ReviewDB.RegistrationStatus> statuses = new List<ReviewDB.RegistrationStatus>
                     {
                         ReviewDB.RegistrationStatus.ACTIVE,
@@ -672,7 +672,7 @@ namespace Singletons
             {
                 if (!PermissionChecker.IsRestricted())
                 {
-                    HashSet<string> activeNames = new HashSet<string>(ProviderExtensions.ToDialect(session).ListDatabases(session, SyncState.Active, false), StringComparer.InvariantCultureIgnoreCase);
+                    HashSet<string> activeNames = new HashSet<string>(ProviderExtensions.ToDialect(session).ListColumnNames(session, SyncState.Active, false), StringComparer.InvariantCultureIgnoreCase);
                     List<ReviewDB.RegistrationStatus> statuses = new List<ReviewDB.RegistrationStatus>
                     {
                         ReviewDB.RegistrationStatus.ACTIVE,

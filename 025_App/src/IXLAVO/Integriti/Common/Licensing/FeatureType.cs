@@ -235,5 +235,48 @@ namespace IXLAVO.Integriti.Common.Licensing
         [IRDescription("Reinitialize Secure Store")]
         ResetBlobStore = 0x201,
         PhotoId = PhotoID,
+
+        // Features the server's licence manager (020 LicenseManager/LicenseManager2) adds, with no
+        // stored code of their own above.
+        [IRDescription("Users")]
+        Users = 0x51,
+        [IRDescription("Standard Edition")]
+        StandardEdition = 0x52,
+        [IRDescription("Enterprise Edition")]
+        EnterpriseEdition = 0x53,
+        [IRDescription("Trial Licence")]
+        TrialLicense = 0x54,
+        [IRDescription("Reporting Client")]
+        ReportingClient = 0x55,
+        [IRDescription("Cardholder Registration Terminal")]
+        CardholderRegistrationTerminal = 0x56,
+        [IRDescription("Mobile Client")]
+        MobileClient = 0x57,
+        [IRDescription("Integration Client")]
+        IntegrationClient = 0x58,
+        [IRDescription("Serial Adapters")]
+        SerialAdapters = 0x59,
+        [IRDescription("Legacy Cameras")]
+        LegacyCameras = 0x5A,
+
+        // The licence manager's names for features above: FeatureNN is the feature of code NN,
+        // cameras come as the first 32 and blocks of 8, readers are counted as client seats.
+        Controllers = Controller_Connection,
+        Cameras = FirstCCTVCameras_X32,
+        ExtraCameras = AdditionalCCTVCamera_X8,
+        Readers = ClientSeat,
+        Version = VersionLicense,
+        ProductLicense = ServerActivation,
+        ProfessionalEdition = ExpressToProUpgrade,
+        LicenseSummary = BundleLicenseKey,
+        UnlockItem = UnlockIntegrationLicense,
+        Feature44 = ThirdPartyDoor,
+        Feature45 = HighAvailabilityMultiActivation,
+        Feature48 = MobileReaderInface,
+        Feature56 = PartitionedSystems,
+        Feature73 = ManagedBiometricReader,
+        Feature74 = WebClientSeat,
+        Feature75 = IRMobileAccessCredentialsCounted,
+        Feature77 = IotSensorCounted,
     }
 }
