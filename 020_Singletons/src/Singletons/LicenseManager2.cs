@@ -195,7 +195,7 @@ namespace Singletons
 
                 // When system info is absent, 0xffff stands in as the code.
                 ulong code = info != null ? LicenseCodec.ToUInt64(info.ProductKey) : 0xffff;
-                Dimensions = new LicenseManager(code, licenses, session.Dialect);
+                Dimensions = new LicenseManager(code, licenses, session.GetDatabaseUTCNow());
                 ProductType = Dimensions.ProductType;
                 LicenseCache.SetSystemCode(IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(info.ProductKey));
             }
@@ -693,32 +693,32 @@ namespace Singletons
             var workstations = session.CreateLinqQuery<Workstation>().Where(w => w.HasReservedClientSeat).OrderBy(w => w.HostName).ToList();
             var operators = session.CreateLinqQuery<Operator>().Where(o => o.HasReservedClientSeat).ToList().OrderBy(x => x.UserName).ToList();
 
-            clientSeatStatus.ClientSeats.AddRange(workstations.Select(q => new ClientSeatUsage(q)));
-            clientSeatStatus.ClientSeats.AddRange(operators.Select(q => new ClientSeatUsage(q)));
+            clientSeatStatus.SeatUsage.AddRange(workstations.Select(q => new ClientSeatUsage(q)));
+            clientSeatStatus.SeatUsage.AddRange(operators.Select(q => new ClientSeatUsage(q)));
             var clientConnections = session.CreateLinqQuery<ClientConnection>().ToList();
 
             // The seat pool is padded with empty seats. There is one per connection that is not on
             // a terminal seat, plus a margin of 5, so an arriving connection always has room to be
             // counted.
-            var clientCount = clientConnections.Count(q => q.SeatType != ClientConnection.ClientSeatType.TerminalSeat) + 5;
+            var clientCount = clientConnections.Count(q => q.SeatType != ClientConnection.ClientSeatType.WebFloating) + 5;
 
             // The number of empty client seats is capped by the licensed count minus the seats
             // already reserved, and by the padding. For example, ReaderCount 10 with 4 reserved
             // seats and 3 non-terminal connections gives min(8, 6) = 6 empty seats. Max(0, …)
             // keeps the range non-negative when reservations exceed the licence.
-            clientSeatStatus.ClientSeats.AddRange(Enumerable.Range(0, Math.Min(clientCount, Math.Max(0, Dimensions.ReaderCount - clientSeatStatus.ClientSeats.Count))).Select(q => new ClientSeatUsage()));
+            clientSeatStatus.SeatUsage.AddRange(Enumerable.Range(0, Math.Min(clientCount, Math.Max(0, Dimensions.ReaderCount - clientSeatStatus.SeatUsage.Count))).Select(q => new ClientSeatUsage()));
             // Nothing has been added to TerminalSeats here, so its Count is 0 and only
             // Feature74Count and the padding limit the number of empty terminal seats.
-            clientSeatStatus.TerminalSeats.AddRange(Enumerable.Range(0, Math.Min(clientCount, Math.Max(0, Dimensions.Feature74Count - clientSeatStatus.TerminalSeats.Count))).Select(q => new ClientSeatUsage()));
+            clientSeatStatus.WebSeatUsage.AddRange(Enumerable.Range(0, Math.Min(clientCount, Math.Max(0, Dimensions.Feature74Count - clientSeatStatus.WebSeatUsage.Count))).Select(q => new ClientSeatUsage()));
 
             foreach (var connection in clientConnections)
             {
                 bool matchesKnownDevice = false;
                 // A connection is matched only against the seat list of its own kind. Connections
                 // that fit no seat are reported as unallocated, not dropped.
-                foreach (var usage in (connection.SeatType == ClientConnection.ClientSeatType.TerminalSeat) ? clientSeatStatus.TerminalSeats : clientSeatStatus.ClientSeats)
+                foreach (var usage in (connection.SeatType == ClientConnection.ClientSeatType.WebFloating) ? clientSeatStatus.WebSeatUsage : clientSeatStatus.SeatUsage)
                 {
-                    if (usage.Match(connection))
+                    if (usage.AssignConnection(connection))
                     {
                         matchesKnownDevice = true;
                         break;
@@ -726,7 +726,7 @@ namespace Singletons
                 }
                 if (!matchesKnownDevice)
                 {
-                    clientSeatStatus.UnallocatedConnections.Add(connection);
+                    clientSeatStatus.ConnectionsNotUsingSeats.Add(connection);
                 }
             }
 
@@ -751,14 +751,14 @@ namespace Singletons
 
                             cachedClientConnection.SeatType = getClientSeatInfo(cachedClientConnection, clientSeatInfo, allowSeatUpgrade);
 
-                            if (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.ReservedTerminalSeat || cachedClientConnection.SeatType == ClientConnection.ClientSeatType.NoSeat)
+                            if (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.Workstation || cachedClientConnection.SeatType == ClientConnection.ClientSeatType.Unauthorized)
                             {
                                 // A database user connecting for the first time is refused with
                                 // details when the only option is a reserved or missing seat.
                                 if (OperatorPermissions.IsDatabaseUser(cachedClientConnection.Username) && reservedSeatBehaviour == ReservedSeatBehaviours.AllowInitialSeatUse)
                                 {
                                     SeatExceptionThrower(cachedClientConnection, clientSeatInfo,
-                                        (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.ReservedTerminalSeat) ? InsufficientClientSeatsException.ClientSeatInfo.ReservedTerminalSeat : InsufficientClientSeatsException.ClientSeatInfo.ReservedSeat
+                                        (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.Workstation) ? InsufficientClientSeatsException.ClientSeatInfo.ReservedTerminalSeat : InsufficientClientSeatsException.ClientSeatInfo.ReservedSeat
                                         );
                                 }
 
@@ -768,11 +768,11 @@ namespace Singletons
                                 // existing seat list.
                                 if (operatorType != null && operatorType.FeaturePermissions?.IsAdmin == false)
                                 {
-                                    var workstations1 = clientSeatInfo.ClientSeats.Where(match => match.Connections.Any(c => c.Username.ToLowerInvariant() == cachedClientConnection.Username.ToLowerInvariant()));
+                                    var workstations1 = clientSeatInfo.SeatUsage.Where(match => match.Connections.Any(c => c.Username.ToLowerInvariant() == cachedClientConnection.Username.ToLowerInvariant()));
 
                                     if (workstations1.Any())
                                     {
-                                        if (!workstations1.Any(match => match.CanAccept(cachedClientConnection)))
+                                        if (!workstations1.Any(match => match.CouldUse(cachedClientConnection)))
                                         {
                                             SeatExceptionThrower(cachedClientConnection, clientSeatInfo, InsufficientClientSeatsException.ClientSeatInfo.ReservedSeat);
                                         }
@@ -782,7 +782,7 @@ namespace Singletons
 
                             // A connection without a seat throws before saving, so it is never
                             // recorded.
-                            if (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.NoSeat)
+                            if (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.Unauthorized)
                             {
                                 throw new IntegritiException(TS.Translate(ResourceStrings.FromMilliseconds(282528)));
                             }
@@ -805,7 +805,7 @@ namespace Singletons
             e.ExistingConnections = new List<ExistingSeat>();
             // Existing seats are grouped by machine, so each host appears once with all of its
             // applications joined.
-            foreach (var seatOwners in clientSeatInfo.GetConnectionsLike(cachedClientConnection).GroupBy(q => q.HostName))
+            foreach (var seatOwners in clientSeatInfo.FindExistingOperatorConnection(cachedClientConnection).GroupBy(q => q.HostName))
             {
                 var existingSeat = new ExistingSeat();
                 existingSeat.HostName = seatOwners.Key;
@@ -828,11 +828,11 @@ namespace Singletons
             // on this machine.
             if (clientApplicationTypes.Contains(cachedClientConnection.ApplicationType) && allowSeatUpgrade)
             {
-                if (!clientSeatInfo.UnallocatedConnections.Any(c => c.ApplicationType == cachedClientConnection.ApplicationType
+                if (!clientSeatInfo.ConnectionsNotUsingSeats.Any(c => c.ApplicationType == cachedClientConnection.ApplicationType
                     && c.Host.MachineId == MachineSettings.MachineId
-                    && c.SeatType == ClientConnection.ClientSeatType.ReservedSeat))
+                    && c.SeatType == ClientConnection.ClientSeatType.NonSeatHolder))
                 {
-                    return ClientConnection.ClientSeatType.ReservedSeat;
+                    return ClientConnection.ClientSeatType.NonSeatHolder;
                 }
             }
 
@@ -840,26 +840,26 @@ namespace Singletons
             // none accept.
             if (cachedClientConnection.ApplicationType == ClientApplicationType.CardholderRegistrationTerminal)
             {
-                if (clientSeatInfo.TerminalSeats.FirstOrDefault(o => o.CanAccept(cachedClientConnection)) != null)
+                if (clientSeatInfo.WebSeatUsage.FirstOrDefault(o => o.CouldUse(cachedClientConnection)) != null)
                 {
-                    return ClientConnection.ClientSeatType.TerminalSeat;
+                    return ClientConnection.ClientSeatType.WebFloating;
                 }
             }
 
-            var seatType = clientSeatInfo.ClientSeats.FirstOrDefault(o => o.CanAccept(cachedClientConnection));
+            var seatType = clientSeatInfo.SeatUsage.FirstOrDefault(o => o.CouldUse(cachedClientConnection));
             if (seatType == null)
             {
-                return ClientConnection.ClientSeatType.NoSeat;
+                return ClientConnection.ClientSeatType.Unauthorized;
             }
 
             switch (seatType.SeatType)
             {
-                case ClientSeatUsage.SeatTypes.Client:
-                    return ClientConnection.ClientSeatType.ClientSeat;
-                case ClientSeatUsage.SeatTypes.ReservedClient:
-                    return ClientConnection.ClientSeatType.ReservedClientSeat;
-                case ClientSeatUsage.SeatTypes.ReservedTerminal:
-                    return ClientConnection.ClientSeatType.ReservedTerminalSeat;
+                case ClientSeatUsage.SeatTypes.Floating:
+                    return ClientConnection.ClientSeatType.Floating;
+                case ClientSeatUsage.SeatTypes.ReservedForOperator:
+                    return ClientConnection.ClientSeatType.Operator;
+                case ClientSeatUsage.SeatTypes.ReservedForWorkstation:
+                    return ClientConnection.ClientSeatType.Workstation;
                 default:
                     // Any other seat type is unexpected and raises an error rather than being
                     // mapped silently.

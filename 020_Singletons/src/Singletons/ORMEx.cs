@@ -164,7 +164,7 @@ namespace Singletons
             {
                 using (ISession s = source.Context.GetSession())
                 {
-                    tableName = s.ToDialect().ResolveDatabaseName(source, s, this.ID, this);
+                    tableName = s.ToDialect().BuildSqlText(source, s, this.ID, this);
                 }
             }, 5);
 

@@ -63,10 +63,10 @@ namespace Singletons
         {
             // Only the configured provider decides the result; the session's connection is not
             // inspected here.
-            switch (session.DriverConfiguration.Provider)
+            switch (session.manager().DbDriverConfiguration.DBType)
             {
-                case DriverConfiguration.ProvideType.Mssql: return SqlDriver();
-                case DriverConfiguration.ProvideType.Npgsql: return NpgDriver();
+                case DriverConfiguration.ProvideType.MSSQL: return SqlDriver();
+                case DriverConfiguration.ProvideType.ePostgreSQL: return NpgDriver();
                 default:
                     throw new System.NotSupportedException("Don't have an IDriver for this ORM session");
             }

@@ -278,11 +278,11 @@ namespace Singletons
                 controllerID = (ushort) e.m_nForeignControllerID;
                 // Entity ids are rebound to the foreign controller before names are resolved
                 // against that controller.
-                e.PrimaryEntityID = this.TranslateId(e.PrimaryEntityID, e.m_nForeignControllerID);
-                e.SecondaryEntityID = this.TranslateId(e.SecondaryEntityID, e.m_nForeignControllerID);
-                e.TertiaryEntityID = this.TranslateId(e.TertiaryEntityID, e.m_nForeignControllerID);
-                e.SourceEntityID = this.TranslateId(e.SourceEntityID, e.m_nForeignControllerID);
-                e.TargetEntityID = this.TranslateId(e.TargetEntityID, e.m_nForeignControllerID);
+                e.Entity_1_ID = this.TranslateId(e.Entity_1_ID, e.m_nForeignControllerID);
+                e.Entity_2_ID = this.TranslateId(e.Entity_2_ID, e.m_nForeignControllerID);
+                e.Entity_3_ID = this.TranslateId(e.Entity_3_ID, e.m_nForeignControllerID);
+                e.Entity_4_ID = this.TranslateId(e.Entity_4_ID, e.m_nForeignControllerID);
+                e.Entity_5_ID = this.TranslateId(e.Entity_5_ID, e.m_nForeignControllerID);
               }
               foreach (Match match in regex.Matches(e.Text))
               {

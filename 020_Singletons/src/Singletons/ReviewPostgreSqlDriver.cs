@@ -177,7 +177,7 @@ namespace Singletons
             // The id written comes from InstanceHolder1353 itself when that value's entity type is
             // DBAlarmReview. Otherwise it comes from the referenced entity's id, and it is 0 when
             // there is no reference.
-            long num = InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.DBAlarmReview ? InstanceHolder1353.Invoke(review) : (((object)SingletonHolder07911.Invoke(review) == null) ? 0L : EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review)));
+            long num = InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.User ? InstanceHolder1353.Invoke(review) : (((object)SingletonHolder07911.Invoke(review) == null) ? 0L : EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review)));
             System.DateTime t = InstanceHolder0672.Invoke(review);
             // When the review date compares as InstanceHolder11412 against now plus 5 units, the
             // stored time is rebuilt relative to now from the difference between the two review
@@ -225,7 +225,7 @@ namespace Singletons
             // Each of the three ids below follows the same pattern. The review's own value is used
             // when its entity type matches the expected type. Otherwise the referenced entity's id
             // is used, and 0 is used when there is no reference.
-            if (InstanceHolder0256.Call(SingletonHolder10814.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.DBInputEvent)
+            if (InstanceHolder0256.Call(SingletonHolder10814.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.Area)
             {
                 expiryId = SingletonHolder10814.Invoke(review);
             }
@@ -239,7 +239,7 @@ namespace Singletons
             }
             long num = expiryId;
             long num2;
-            if (InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.DBInputEvent)
+            if (InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.Area)
             {
                 num2 = InstanceHolder1353.Invoke(review);
             }
@@ -253,7 +253,7 @@ namespace Singletons
             }
             long num3 = num2;
             long num4;
-            if (InstanceHolder0256.Call(SingletonHolder234.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.DBOutputEvent)
+            if (InstanceHolder0256.Call(SingletonHolder234.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.Location)
             {
                 num4 = SingletonHolder234.Invoke(review);
             }
@@ -322,7 +322,7 @@ namespace Singletons
             if ((object)Holder1412.Invoke(OrderByHolder.Invoke(Holder0752.Invoke(session.CreateQuery<IXLAVO.Integriti.DbObjects.ReviewDB>(), InstanceHolder68.Call(new IXLAVO.ORM.Criteria.FilterExpression[]
             {
                 LiftHolder16.Call(ResourceStrings.FromMilliseconds(54539), dateText)
-            })), ResourceStrings.FromMilliseconds(55000), IXLAVO.ORM.SortOrder.ASC)) == null)
+            })), ResourceStrings.FromMilliseconds(55000), IXLAVO.ORM.SortOrder.Ascending)) == null)
             {
                 IXLAVO.Integriti.DbObjects.ReviewDB reviewDB = cache.FindReviewDb(session, quarter);
             }
