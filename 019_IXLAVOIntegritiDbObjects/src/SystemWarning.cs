@@ -167,6 +167,24 @@ namespace IXLAVO.Integriti.DbObjects
             get { return this.suppressionNotes; }
             set { this.suppressionNotes = value; }
         }
+
+        /// <summary>The kind of the affected object, when a warning names one beyond its entity.</summary>
+        [Column]
+        public string AffectedType { get; set; }
+
+        /// <summary>The key of the affected entity (with its controller, for hardware warnings).</summary>
+        [Column]
+        public string AffectedKey { get; set; }
+
+        /// <summary>When the condition behind the warning was resolved, with its local time and offset in minutes.</summary>
+        [Column]
+        public DateTimeOffset ResolvedAt { get; set; }
+
+        [Column]
+        public DateTime ResolvedAtTime { get; set; }
+
+        [Column]
+        public int ResolvedAtTimeZoneOffset { get; set; }
         #endregion
 
         /// <summary>

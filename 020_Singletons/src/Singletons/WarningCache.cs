@@ -171,7 +171,7 @@ namespace Singletons
         warning.AffectedKey = EntityKey.Create(warning.AffectedEntity.ID, warning.Controller.ID);
         // The entity is detached once its details have been copied, so merging the warning does
         // not carry the entity's own changes with it.
-        warning.AffectedEntity.Detach();
+        warning.AffectedEntity.AcceptChanges();
       }
 
       // The controller's site is used only when the entity gave none.
@@ -227,7 +227,7 @@ namespace Singletons
       {
         warning.Site = warning.AffectedEntity.Site;
         warning.AffectedKey = EntityKey.Create(warning.AffectedEntity.ID);
-        warning.AffectedEntity.Detach();
+        warning.AffectedEntity.AcceptChanges();
       }
 
       // Fallbacks apply only while no site is set, in this order: entity, device, then
@@ -257,7 +257,7 @@ namespace Singletons
 
       foreach (var group in allOnObject.GroupBy(x => x.GetType()))
       {
-        deletable.AddRange(session.CreateQuery(group.Key).Where(DiagnosticErrorTypesFilter(session, group)).Select("ID").OfType<Guid>().ToList());
+        deletable.AddRange(session.CreateQuery(group.Key).Where(DiagnosticErrorTypesFilter(session, group)).Project("ID").OfType<Guid>().ToList());
       }
 
       foreach (var item in deletable)
