@@ -27,11 +27,14 @@ namespace Security.Tests
         {
             var manager = new DatabaseManager(ORMConfigFactory.Create(_db.Driver));
             var cache = new WarningCache(manager);
+            var site = new SiteKeyword { Name = "Main site" };
+            using (ISession session = manager.GetSession())
+                session.Save(site);
 
             var resolved = new DateTime(2026, 3, 4, 5, 6, 7);
-            cache.AddOrUpdateWarning(new SystemHealthWarning(WarningType.LowDriveCapacity) { AffectedType = "C:", Text = "low" });
-            cache.AddOrUpdateWarning(new SystemHealthWarning(WarningType.LowDriveCapacity) { AffectedType = "C:", Text = "low", ResolvedAtTime = resolved });
-            cache.AddOrUpdateWarning(new SystemHealthWarning(WarningType.LowDriveCapacity) { AffectedType = "D:", Text = "low" });
+            cache.AddOrUpdateWarning(new SystemHealthWarning(WarningType.LowDriveCapacity) { Site = site, AffectedType = "C:", Text = "low" });
+            cache.AddOrUpdateWarning(new SystemHealthWarning(WarningType.LowDriveCapacity) { Site = site, AffectedType = "C:", Text = "low", ResolvedAtTime = resolved });
+            cache.AddOrUpdateWarning(new SystemHealthWarning(WarningType.LowDriveCapacity) { Site = site, AffectedType = "D:", Text = "low" });
 
             using (ISession session = manager.GetSession())
             {
