@@ -95,11 +95,11 @@ namespace Singletons
                 {
                     adjustmentSeconds = -1;
                 }
-                var sort = M.StaticHelpers.SortByAscending( _timestampFieldName );
+                var sort = new SortExpression( _timestampFieldName, SortOrder.Ascending );
                 var qParams = BuildQuery( _lastTimestamp, _timestampFieldName, _lastIds, fetchLimit, sort, filterExpression, adjustmentSeconds );
                 using (var reviewLog = new AutoLog( LogLevel.Heartbeat, ResourceStrings.FromMilliseconds( 133420 ) ))
                 {
-                    reviewLog.Increment( iTimerID: 500 );
+                    reviewLog.IgnoreIfShorterThanMS( 500 );
                     // Only IDs are projected here, so the limit and the duplicate filter apply
                     // before any full records are loaded.
                     var rawResults = transactionalSession.CreateQuery<TReviewType>( qParams ).Project( ResourceStrings.FromMilliseconds( 3385 ) );
@@ -112,7 +112,7 @@ namespace Singletons
                         return new List<TReviewType>();
                     }
                     {
-                        var filter = M.CriteriaHelper.PropertyIn( ResourceStrings.FromMilliseconds( 3385 ), resultList );
+                        var filter = Filter.AnyOf( ResourceStrings.FromMilliseconds( 3385 ), resultList );
                         // Review records are read on the transactional session, and other review
                         // types on the general session. The same ascending sort is reused so the
                         // loop below sees the newest record last.
@@ -126,7 +126,7 @@ namespace Singletons
                         {
                             return query;
                         }
-                        reviewLog.Log( ResourceStrings.FromMilliseconds( 133491 ), query.Count );
+                        reviewLog.AppendToMessage( ResourceStrings.FromMilliseconds( 133491 ), query.Count );
 
                         // The property is looked up on Review, not on TReviewType. It must exist
                         // there and hold a DateTime, or GetValue or the cast fails.
@@ -148,11 +148,11 @@ namespace Singletons
                                 // Reset
                                 _lastTimestamp = thisTimestamp;
                                 _lastIds.Clear();
-                                _lastIds.Add( review.Id );
+                                _lastIds.Add( review.ID );
                             }
                             else if ( _lastTimestamp >= fuzzyAge && _lastTimestamp < fuzzyAgeEnd )
                             {
-                                _lastIds.Add( review.Id );
+                                _lastIds.Add( review.ID );
                             }
                             else
                             {
@@ -200,27 +200,27 @@ namespace Singletons
             var lastTimestampPaddingEnd = lastTimestampPadding.AddSeconds(1);
             // Records at or after the window's end are always new. Records inside the window are
             // new only if their ID was not already returned.
-            var reviewFilter = M.CriteriaHelper.OrOf(
-                    M.CriteriaHelper.PropertyGreaterThanEqialTo( timestampField, lastTimestampPaddingEnd ),
-                    M.CriteriaHelper.AndOf(
-                        M.CriteriaHelper.PropertyBetween( timestampField, lastTimestampPadding, lastTimestampPaddingEnd ),
-                        M.CriteriaHelper.PropertyNotIn( ResourceStrings.FromMilliseconds( 3385 ), lastIds ) ) );
+            FilterExpression reviewFilter = Filter.Or(
+                    Filter.GreaterOrEqual( timestampField, lastTimestampPaddingEnd ),
+                    Filter.And(
+                        Filter.Between( timestampField, lastTimestampPadding, lastTimestampPaddingEnd ),
+                        Filter.NoneOf( ResourceStrings.FromMilliseconds( 3385 ), lastIds ) ) );
             // The caller's filter narrows the result further. It cannot widen it past the
             // duplicate check.
-            reviewFilter = M.StaticHelpers.AndOf( filterExpression, reviewFilter );
+            reviewFilter = Filter.AndIfNotEmpty( filterExpression, reviewFilter );
             if ( adjustmentSeconds >= 0 )
             {
                 var adjustmentField = ResourceStrings.FromMilliseconds( 33258 );
                 var adustmentTime = lastTimestamp.AddSeconds( -1 * adjustmentSeconds );
                 // The window runs from lastTimestamp minus the allowance to the local clock plus
                 // the allowance. With 5 seconds, that is last-5s to now+5s.
-                var adjustmentFilter = M.CriteriaHelper.PropertyBetween( adjustmentField, adustmentTime, DateTime.Now.AddSeconds( adjustmentSeconds ) );
-                reviewFilter = M.CriteriaHelper.AndOf( reviewFilter, adjustmentFilter );
+                var adjustmentFilter = Filter.Between( adjustmentField, adustmentTime, DateTime.Now.AddSeconds( adjustmentSeconds ) );
+                reviewFilter = Filter.And( reviewFilter, adjustmentFilter );
             }
 
             // The limit applies to the sorted result, so a poll returns the oldest unseen records
             // first, and later polls continue from there.
-            var query = M.CriteriaHelper.Sql.From( typeof( TReviewType ) ).Where( reviewFilter ).Limit( fetchLimit ).Select( ResourceStrings.FromMilliseconds( 133522 ) ).OrderBy( sortOrder );
+            var query = Filter.Subquery( typeof( TReviewType ), ResourceStrings.FromMilliseconds( 133522 ) ).Where( reviewFilter ).Top( fetchLimit ).OrderBy( sortOrder );
             return query;
         }
 
