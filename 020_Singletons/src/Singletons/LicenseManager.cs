@@ -68,7 +68,7 @@ namespace Singletons
             // This runs after every key is processed, so it uses the product type the edition keys
             // produced. The default is added on top of any controllers granted by keys or
             // summaries.
-            SetFeatureItemLimit(FeatureType.Controllers, GetDefaultControllerLimit(ProductType));
+            SetFeatureItemLimit(FeatureType.Controller_Connection, GetDefaultControllerLimit(ProductType));
             // The edition defaults must be applied before the camera limit is fixed below, because
             // Enterprise changes XtraCameras here.
             FinalizeProductType(ProductType);
@@ -76,7 +76,7 @@ namespace Singletons
             // Cameras counts summed earlier by keys are overwritten.
             if (HasInitial32Cameras)
             {
-                SetFeatureItemLimitReplace(FeatureType.Cameras, CameraLimit);
+                SetFeatureItemLimitReplace(FeatureType.FirstCCTVCameras_X32, CameraLimit);
             }
 
             // Set Calculated Values Based on Product Type
@@ -126,30 +126,30 @@ namespace Singletons
             }
         }
         
-        public int Feature73Count => GetFeatureValue(FeatureType.Feature73);
+        public int Feature73Count => GetFeatureValue(FeatureType.ManagedBiometricReader);
 
-        public int Feature77Count => GetFeatureValue(FeatureType.Feature77);
+        public int Feature77Count => GetFeatureValue(FeatureType.IotSensorCounted);
 
-        public int ControllerLimit => GetFeatureValue(FeatureType.Controllers);
+        public int ControllerLimit => GetFeatureValue(FeatureType.Controller_Connection);
 
-        public int Feature44Count => GetFeatureValue(FeatureType.Feature44);
+        public int Feature44Count => GetFeatureValue(FeatureType.ThirdPartyDoor);
 
-        public int ReaderCount => GetFeatureValue(FeatureType.Readers);
+        public int ReaderCount => GetFeatureValue(FeatureType.ClientSeat);
 
-        public int Feature74Count => GetFeatureValue(FeatureType.Feature74);
+        public int Feature74Count => GetFeatureValue(FeatureType.WebClientSeat);
 
         public int Feature45Count
         {
             get
             {
-                var count = GetFeatureValue(FeatureType.Feature45);
+                var count = GetFeatureValue(FeatureType.HighAvailabilityMultiActivation);
                 // A nonzero licensed count is reported one higher, so 3 becomes 4. Zero stays
                 // zero.
                 return count == 0 ? 0 : count + 1;
             }
         }
 
-        public int Feature48Count => GetFeatureValue(FeatureType.Feature48);
+        public int Feature48Count => GetFeatureValue(FeatureType.MobileReaderInface);
 
         public ProductKind ProductType
         {
@@ -175,7 +175,7 @@ namespace Singletons
             private set => _supportsClientServer = value;
         }
 
-        public int Feature56Count => GetFeatureValue(FeatureType.Feature56);
+        public int Feature56Count => GetFeatureValue(FeatureType.PartitionedSystems);
 
         public int LicensedVersion
         {
@@ -221,14 +221,14 @@ namespace Singletons
                 case ProductEdition.Compact:
                     // Reader defaults go through the key path, so they add to any readers granted
                     // by keys rather than replace them.
-                    ProcessLicenseKeyUpgradeTiers(FeatureType.Readers, 1, default(LicenseFeature));
+                    ProcessLicenseKeyUpgradeTiers(FeatureType.ClientSeat, 1, default(LicenseFeature));
                     SetFeatureItemLimit(FeatureType.Users, MaxFeatureLimit);
                     break;
                 case ProductEdition.Enterprise:
                     // This makes CameraLimit 32 + 999000000 when the base cameras are unlocked.
                     // That total is not clamped to MaxFeatureLimit.
                     XtraCameras = MaxFeatureLimit;
-                    ProcessLicenseKeyUpgradeTiers(FeatureType.Readers, 28, default(LicenseFeature));
+                    ProcessLicenseKeyUpgradeTiers(FeatureType.ClientSeat, 28, default(LicenseFeature));
                     SetFeatureItemLimit(FeatureType.Users, MaxFeatureLimit);
                     // Enterprise also picks up the default feature counts declared for
                     // Professional and Standard, and Professional picks up Standard's.
@@ -236,7 +236,7 @@ namespace Singletons
                     editions.Add(ProductEdition.Standard);
                     break;
                 case ProductEdition.Professional:
-                    ProcessLicenseKeyUpgradeTiers(FeatureType.Readers, 3, default(LicenseFeature));
+                    ProcessLicenseKeyUpgradeTiers(FeatureType.ClientSeat, 3, default(LicenseFeature));
                     SetFeatureItemLimit(FeatureType.Users, MaxFeatureLimit);
                     editions.Add(ProductEdition.Standard);
                     break;
@@ -265,12 +265,12 @@ namespace Singletons
         {
             switch (featureType)
             {
-                case FeatureType.Cameras:
+                case FeatureType.FirstCCTVCameras_X32:
                 {
                     HasInitial32Cameras = true;
                     break;
                 }
-                case FeatureType.ExtraCameras:
+                case FeatureType.AdditionalCCTVCamera_X8:
                 {
                     // Each ExtraCameras unit is worth 8 cameras, so itemKey 2 adds 16. The extras
                     // only count once HasInitial32Cameras is set.
@@ -282,7 +282,7 @@ namespace Singletons
                     ProductType = ProductEditions.WithEdition(ProductEdition.Standard, ProductType);
                     break;
                 }
-                case FeatureType.Version:
+                case FeatureType.VersionLicense:
                 {
                     // The version keeps the highest value seen and replaces the entry instead of
                     // summing it. Keys for versions 5 then 3 leave 5.
@@ -290,7 +290,7 @@ namespace Singletons
                     SetFeatureItemLimitReplace(featureType, LicensedVersion);
                     break;
                 }
-                case FeatureType.ProfessionalEdition:
+                case FeatureType.ExpressToProUpgrade:
                 {
                     ProductType = ProductEditions.WithEdition(ProductEdition.Professional, ProductType);
                     break;
@@ -300,20 +300,20 @@ namespace Singletons
                     ProductType = ProductEditions.WithEdition(ProductEdition.Enterprise, ProductType);
                     break;
                 }
-                case FeatureType.LicenseSummary:
+                case FeatureType.BundleLicenseKey:
                 {
                     ApplyLicenseSummary(keyData.Summary);
                     break;
                 }
-                case FeatureType.UnlockItem:
+                case FeatureType.UnlockIntegrationLicense:
                 {
-                    // Items are stored under FeatureType.UnlockItem itself. IsFeatureUnlocked must
+                    // Items are stored under FeatureType.UnlockIntegrationLicense itself. IsFeatureUnlocked must
                     // be asked with that type to find them.
                     FeatureUnlockedItems.GetOrAdd(featureType, new HashSet<int>()).Add(keyData.UnlockData.ItemId);
                     break;
                 }
-                case FeatureType.Feature75:
-                case FeatureType.Feature77:
+                case FeatureType.IRMobileAccessCredentialsCounted:
+                case FeatureType.IotSensorCounted:
                 {
                     SetFeatureItemLimit(featureType, itemKey);
                     break;
@@ -328,8 +328,8 @@ namespace Singletons
 
         private void ApplyLicenseSummary(LicenseSummaryInfo summary)
         {
-            SetFeatureItemLimit(FeatureType.Controllers, summary.ControllerLimit);
-            SetFeatureItemLimit(FeatureType.Readers, summary.ReaderLimit);
+            SetFeatureItemLimit(FeatureType.Controller_Connection, summary.ControllerLimit);
+            SetFeatureItemLimit(FeatureType.ClientSeat, summary.ReaderLimit);
             // A summary with fewer than 32 cameras grants no cameras at all. With 40, the base 32
             // is unlocked and 8 extras are added.
             if (summary.CameraLimit >= 32)

@@ -227,7 +227,7 @@ namespace Singletons
                         if (o.AllowTrial && ckActivation.Feature != FeatureType.TrialLicense)
                             continue;
 
-                        if (ckActivation.Feature == FeatureType.ProductLicense)
+                        if (ckActivation.Feature == FeatureType.ServerActivation)
                         {
                             // A product licence becomes a candidate only if its range covers the
                             // current product key and it has not expired at the local time now.

@@ -259,24 +259,5 @@ namespace IXLAVO.Integriti.Common.Licensing
         [IRDescription("Legacy Cameras")]
         LegacyCameras = 0x5A,
 
-        // The licence manager's names for features above: FeatureNN is the feature of code NN,
-        // cameras come as the first 32 and blocks of 8, readers are counted as client seats.
-        Controllers = Controller_Connection,
-        Cameras = FirstCCTVCameras_X32,
-        ExtraCameras = AdditionalCCTVCamera_X8,
-        Readers = ClientSeat,
-        Version = VersionLicense,
-        ProductLicense = ServerActivation,
-        ProfessionalEdition = ExpressToProUpgrade,
-        LicenseSummary = BundleLicenseKey,
-        UnlockItem = UnlockIntegrationLicense,
-        Feature44 = ThirdPartyDoor,
-        Feature45 = HighAvailabilityMultiActivation,
-        Feature48 = MobileReaderInface,
-        Feature56 = PartitionedSystems,
-        Feature73 = ManagedBiometricReader,
-        Feature74 = WebClientSeat,
-        Feature75 = IRMobileAccessCredentialsCounted,
-        Feature77 = IotSensorCounted,
     }
 }
