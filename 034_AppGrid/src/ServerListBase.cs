@@ -44,6 +44,11 @@ namespace App.Grid
         protected ICountable sourceDescriptor;
 
         protected abstract void OnInitialize();
+
+        public enum State { Inactive, Active }
+
+        /// <summary>Active once the list has been initialized the first time.</summary>
+        public State CurrentState { get; private set; }
         protected void RaiseLoadingChanged(bool isLoading)
         {
             // send the event(s)
@@ -75,6 +80,7 @@ namespace App.Grid
             if (initialize)
             {
                 OnInitialize();
+                CurrentState = State.Active;
             }
 
             if (synchronizer.InvokeRequired)

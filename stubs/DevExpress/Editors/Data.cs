@@ -135,6 +135,8 @@ namespace DevExpress.Data.Filtering
         public string PropertyName { get; set; }
         public override T Accept<T>(ICriteriaVisitor<T> visitor) => visitor is IClientCriteriaVisitor<T> v ? v.Visit(this) : throw new NotSupportedException();
         public override string ToString() => "[" + PropertyName + "]";
+        public override bool Equals(object obj) => obj is OperandProperty p && p.GetType() == GetType() && p.PropertyName == PropertyName;
+        public override int GetHashCode() => (PropertyName ?? "").GetHashCode();
     }
 
     public class AggregateOperand : CriteriaOperator

@@ -17,6 +17,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum GroupDrawMode { Default, Standard, Office, Office2003 }
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
     public enum GridMenuType { User, Summary, Column, Group, Row, AutoFilter }
+    public enum RowVisibleState { Hidden, Visible, Partially }
     public enum EditFormBindingMode { Default, Cached, Direct }
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
     public enum DetailMode { Default, Classic, Embedded }

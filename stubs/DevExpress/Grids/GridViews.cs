@@ -178,8 +178,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsGroupRow(int rowHandle) => false;
         public bool IsNewItemRow(int rowHandle) => rowHandle == GridControl.NewItemRowHandle;
         public bool IsFilterRow(int rowHandle) => rowHandle == GridControl.AutoFilterRowHandle;
-        public bool IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Visible;
+        public DevExpress.XtraGrid.Views.Grid.RowVisibleState IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Visible ? (GridControl.Rows[rowHandle].Displayed ? DevExpress.XtraGrid.Views.Grid.RowVisibleState.Visible : DevExpress.XtraGrid.Views.Grid.RowVisibleState.Hidden) : DevExpress.XtraGrid.Views.Grid.RowVisibleState.Hidden;
         public void MakeRowVisible(int rowHandle, bool invalidate) { if (IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Visible) GridControl.FirstDisplayedScrollingRowIndex = rowHandle; }
+        public void MakeRowVisible(int rowHandle) => MakeRowVisible(rowHandle, true);
         public int GetRowHandle(int dataSourceIndex) => dataSourceIndex >= 0 && dataSourceIndex < RowCount ? dataSourceIndex : GridControl.InvalidRowHandle;
         public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
         public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(FocusedRowHandle);

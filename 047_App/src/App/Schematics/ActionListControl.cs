@@ -13,7 +13,7 @@ namespace App.Schematics
     /// Grid list of entities of one type: a ListQuery names the type and filter, the rows come from
     /// the data services, and subclasses style rows through RowStyleInfo.
     /// </summary>
-    public class ActionListControl : UserControl
+    public class ActionListControl : DevExpress.XtraEditors.XtraUserControl, App.Grid.ICountable
     {
         public GridControl GridControl;
         public GridView xColumnView1;
@@ -25,6 +25,56 @@ namespace App.Schematics
             GridControl.MainView = xColumnView1;
             GridControl.Dock = DockStyle.Fill;
             Controls.Add(GridControl);
+            xColumnView1.RowStyle += (s, e) => ApplyStyle(GetRowAppearance(e), e.Appearance);
+            xColumnView1.RowCellStyle += (s, e) => ApplyStyle(GetCellAppearance(e), e.Appearance);
+        }
+
+        App.Grid.ServerListBase refreshHost;
+
+        /// <summary>The list server the rows come from; a subclass without one lists through GenericQuery.</summary>
+        protected virtual App.Grid.ServerListBase CreateController()
+        {
+            return null;
+        }
+
+        public App.Grid.ServerListBase RefreshHost
+        {
+            get { return refreshHost ?? (refreshHost = CreateController()); }
+        }
+
+        /// <summary>The first row shown, where the list server starts fetching.</summary>
+        int App.Grid.ICountable.Count
+        {
+            get { return xColumnView1.TopRowIndex; }
+        }
+
+        /// <summary>When set, the list server stops refreshing the rows.</summary>
+        public virtual bool LiveRefreshPaused
+        {
+            get { return RefreshHost?.IsBusy ?? false; }
+            set { if (RefreshHost != null) RefreshHost.IsBusy = value; }
+        }
+
+        protected virtual RowStyleInfo GetRowAppearance(RowStyleEventArgs e)
+        {
+            return null;
+        }
+
+        protected virtual RowStyleInfo GetCellAppearance(RowCellStyleEventArgs e)
+        {
+            return null;
+        }
+
+        static void ApplyStyle(RowStyleInfo info, DevExpress.Utils.AppearanceObject appearance)
+        {
+            if (info == null)
+                return;
+            if (!info.BackColour.IsEmpty)
+                appearance.BackColor = info.BackColour;
+            if (!info.ForeColour.IsEmpty)
+                appearance.ForeColor = info.ForeColour;
+            if (info.RowAppearanceType == RowAppearanceType.BoldRow)
+                appearance.Font = new Font(appearance.Font ?? SystemFonts.DefaultFont, FontStyle.Bold);
         }
 
         public GridView GridView
@@ -157,20 +207,55 @@ namespace App.Schematics
             if (Query == null)
                 return;
             xColumnView1.ActiveFilterCriteria = Query.Filter;
+            if (RefreshHost != null)
+            {
+                RefreshHost.ElementType = Query.Type;
+                RefreshHost.Changed -= OnRefreshHostChanged;
+                RefreshHost.Changed += OnRefreshHostChanged;
+                if (GridControl.DataSource != RefreshHost)
+                    SubscribeToProgress();
+                GridControl.DataSource = RefreshHost;
+                return;
+            }
             GridControl.DataSource = ClientContext.ClientSession.Services.DataServices.GenericQuery(Query.Type, Query.AdditionalFilter, null);
+        }
+
+        void OnRefreshHostChanged(object sender, EventArgs e)
+        {
+            UpdateSelectedReview();
+            GridControl.RefreshDataSource();
+            RefreshRowSelection();
+        }
+
+        /// <summary>Remembers the selected row before the list server's rows are shown anew.</summary>
+        protected virtual void UpdateSelectedReview()
+        {
+        }
+
+        /// <summary>Selects the remembered row again once the rows are shown anew.</summary>
+        protected virtual void RefreshRowSelection()
+        {
+        }
+
+        /// <summary>Called once a list server is bound, so a subclass can follow its progress.</summary>
+        protected virtual void SubscribeToProgress()
+        {
+        }
+
+        public enum RowAppearanceType
+        {
+            None,
+            Row,
+            BoldRow,
+            Yellow,
+            Cell,
+            DisabledRow,
         }
 
         /// <summary>Colours and font weight a subclass gives a row or cell.</summary>
         public class RowStyleInfo
         {
-            public enum RowAppearanceType
-            {
-                None,
-                Row,
-                BoldRow,
-                Yellow,
-            }
-
+            public RowAppearanceType RowAppearanceType { get; set; }
             public Color BackColour { get; set; }
             public Color ForeColour { get; set; }
         }

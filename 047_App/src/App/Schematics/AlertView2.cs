@@ -199,7 +199,7 @@ namespace App.Schematics
                 return null;
             }
 
-            var i = new RowStyleInfo() { RowAppearanceType = RowStyleInfo.RowAppearanceType.Row };
+            var i = new RowStyleInfo() { RowAppearanceType = RowAppearanceType.Row };
 
             if (alert.BackgroundColor != 0)
             {

@@ -35,7 +35,7 @@ namespace App.Schematics
             this.ctlReviewFullView1.Location = new System.Drawing.Point(0, 0);
             this.ctlReviewFullView1.Margin = new System.Windows.Forms.Padding(6);
             this.ctlReviewFullView1.Name = "ctlReviewFullView1";
-            this.ctlReviewFullView1.IsPaused = false;
+            this.ctlReviewFullView1.LiveRefreshPaused = false;
             this.ctlReviewFullView1.Size = new System.Drawing.Size(857, 528);
             this.ctlReviewFullView1.TabIndex = 0;
             // 

@@ -362,7 +362,7 @@ namespace App.Schematics
             // selection highlight or the progress bar shows through.
             var translucent = Grid.IsRowSelected(p_Args.RowHandle) || hint.PercentComplete > 0;
 
-            ActionListControl.RowStyleInfo appearance = new ActionListControl.RowStyleInfo { RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.Cell, BackColour = System.Drawing.Color.FromArgb(translucent ? 120 : 255, disp.Value) };
+            ActionListControl.RowStyleInfo appearance = new ActionListControl.RowStyleInfo { RowAppearanceType = ActionListControl.RowAppearanceType.Cell, BackColour = System.Drawing.Color.FromArgb(translucent ? 120 : 255, disp.Value) };
 
             return appearance;
         }
@@ -390,14 +390,14 @@ namespace App.Schematics
             if (entity != null && entity.IsPremonition)
             {
                 var skin = CommonSkins.GetSkin(LookAndFeel);
-                appearance.RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.DisabledRow;
+                appearance.RowAppearanceType = ActionListControl.RowAppearanceType.DisabledRow;
                 appearance.BackColour = skin.Colors.GetColor(CommonColors.DisabledControl);
                 appearance.ForeColour = skin.Colors.GetColor(CommonColors.DisabledText);
             }
 
             if (entity != null && entity.HasWarnings)
             {
-                appearance.RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.BoldRow;
+                appearance.RowAppearanceType = ActionListControl.RowAppearanceType.BoldRow;
                 appearance.BackColour = RowColors.GetWarningBackColor(IsSelected);
                 appearance.ForeColour = RowColors.GetWarningForeColor(IsSelected);
             }
@@ -406,13 +406,13 @@ namespace App.Schematics
             // controllers from their own, as reported by the navigation state.
             if (row is ControlModule ctlModule && NavigationState.HasInstance && NavigationState.Instance.ControllerHasWarnings((Controller)ctlModule.Controller))
             {
-                appearance.RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.BoldRow;
+                appearance.RowAppearanceType = ActionListControl.RowAppearanceType.BoldRow;
                 appearance.BackColour = RowColors.GetWarningBackColor(IsSelected);
                 appearance.ForeColour = RowColors.GetWarningForeColor(IsSelected);
             }
             if (row is Controller controller && NavigationState.HasInstance && NavigationState.Instance.ControllerHasWarnings(controller))
             {
-                appearance.RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.BoldRow;
+                appearance.RowAppearanceType = ActionListControl.RowAppearanceType.BoldRow;
                 appearance.BackColour = RowColors.GetWarningBackColor(IsSelected);
                 appearance.ForeColour = RowColors.GetWarningForeColor(IsSelected);
             }
@@ -421,7 +421,7 @@ namespace App.Schematics
             // warning check is kept.
             if (entity != null && entity.IsUnlicensed)
             {
-                appearance.RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.Row;
+                appearance.RowAppearanceType = ActionListControl.RowAppearanceType.Row;
                 appearance.BackColour = RowColors.GetUnlicensedBackColor(IsSelected);
             }
 
@@ -429,7 +429,7 @@ namespace App.Schematics
             // the licensable set.
             if (row is IntegratedDeviceEndpoint && IntegratedDeviceEndpoint.LicensableDeviceTypes.Contains(((IntegratedDeviceEndpoint)row).DeviceType) && ((IntegratedDeviceEndpoint)row).IsUnlicensed)
             {
-                appearance.RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.Row;
+                appearance.RowAppearanceType = ActionListControl.RowAppearanceType.Row;
                 appearance.BackColour = RowColors.GetUnlicensedBackColor(IsSelected);
             }
 

@@ -81,9 +81,9 @@ public class FinalizedAlertView : ActionListControl
 		set => this.m_timeUnitSelectionBarEditItem.EditValue = value;
 	}
 
-	public override bool IsRefreshPaused
+	public override bool LiveRefreshPaused
 	{
-		get => RefreshHost?.IsRefreshPaused ?? false;
+		get => RefreshHost?.IsBusy ?? false;
 		set => OnPauseTick(value);
 	}
 
@@ -296,14 +296,14 @@ public class FinalizedAlertView : ActionListControl
 
 	private void OnPrintFinalizedAlerts(object sender, ItemClickEventArgs e)
 	{
-		DBObjectTypeInfo dbInfo = DBObjectTypeInfo.Get(RefreshHost.SelectedAssignedType);
+		DBObjectTypeInfo dbInfo = DBObjectTypeInfo.Get(RefreshHost.ElementType);
 		String printDocumentTitle = TS.TranslateFS("DorteVio Integriti {0} Listing", dbInfo.DisplayName);
 		ActionHelpers.ResetGridView(((BaseView)GridView).GridControl, ((UserLookAndFeel)this.LookAndFeel).ActiveLookAndFeel, printDocumentTitle);
 	}
 
 	private void OnPauseTick(object sender, ItemClickEventArgs e)
 	{
-		IsRefreshPaused = !IsRefreshPaused;
+		LiveRefreshPaused = !LiveRefreshPaused;
 	}
 
 	private void OnPauseTick(bool tickEnabled)
@@ -311,7 +311,7 @@ public class FinalizedAlertView : ActionListControl
 		// This returns early when there is no host or the state is unchanged, so the hint and
 		// image change only on a real transition. A true value means paused, and the button then
 		// offers Play.
-		if (RefreshHost == null || RefreshHost.IsRefreshPaused == tickEnabled)
+		if (RefreshHost == null || RefreshHost.IsBusy == tickEnabled)
 		{
 			return;
 		}
@@ -327,7 +327,7 @@ public class FinalizedAlertView : ActionListControl
 			tickEnabled ? ImageResources.DBEdit_Play_16x16 :
 			ImageResources.DBEdit_Pause_16x16;
 
-		RefreshHost.IsRefreshPaused = tickEnabled;
+		RefreshHost.IsBusy = tickEnabled;
 	}
 
 	/// <summary>

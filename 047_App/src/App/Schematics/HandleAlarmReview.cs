@@ -14,6 +14,12 @@ namespace App.Schematics
     public partial class ReviewListView
     {
         private delegate bool ReviewCondition();
+
+        /// <summary>True for the reduced review view.</summary>
+        public virtual bool IsLimited => false;
+
+        /// <summary>True where the time period controls of the top bar apply.</summary>
+        public virtual bool HasTimePeriodFilter => false;
     }
 
     public class ReviewFilterHost : ActionListControl
@@ -26,7 +32,7 @@ namespace App.Schematics
         /// Supplies the server that RefreshHost resolves to; this host is passed twice, once in
         /// each constructor role ReviewListServer takes.
         /// </summary>
-        protected override EntityCollection CreateController()
+        protected override App.Grid.ServerListBase CreateController()
         {
             return new ReviewListServer(this, this);
         }
@@ -72,17 +78,17 @@ namespace App.Schematics
             if (focusLastRow)
             {
                 //on last page, go to last row
-                reviewGridView.FocusedRowHandle = reviewGridView.GetRowHandle(reviewGridView.RowCount - 1);
+                GridView.FocusedRowHandle = GridView.GetRowHandle(GridView.RowCount - 1);
             }
             else if (focusFirstRow)
             {
                 //if on first page, go to first row
-                reviewGridView.FocusedRowHandle = 0;
+                GridView.FocusedRowHandle = 0;
             }
             SelectStoredRow(true);
             // Runs after SelectStoredRow(true), so the grid scrolls to whichever row ended up
             // focused, whether that is the stored row or the first/last row chosen above.
-            reviewGridView.MakeRowVisible(reviewGridView.FocusedRowHandle);
+            GridView.MakeRowVisible(GridView.FocusedRowHandle);
 
         }  
 
@@ -107,12 +113,12 @@ namespace App.Schematics
         /// </summary>
         private Review GetReviewForRowHandle(int rowHandle)
         {
-            return reviewGridView.GetRow(rowHandle) as Review;
+            return GridView.GetRow(rowHandle) as Review;
         }       
 
         private Review GetReviewAt(int rowHandle)
         {
-            return reviewGridView.GetRow(rowHandle) as Review;
+            return GridView.GetRow(rowHandle) as Review;
         }
 
         private void HandleFilterChanged()
@@ -287,20 +293,20 @@ namespace App.Schematics
             base.OnLoadData();
             //Custom view, override target columns
 
-            foreach (GridColumn c in reviewGridView.Columns)
+            foreach (GridColumn c in GridView.Columns)
             {
                 c.Visible = false;
             }
 
             // ColumnByFieldName returns null when no column is bound to that field, so each lookup
             // is checked and a missing column is simply left hidden.
-            GridColumn d = reviewGridView.Columns.ColumnByFieldName("Text");
+            GridColumn d = GridView.Columns.ColumnByFieldName("Text");
             if (d != null)
             {
                 d.Visible = true;
             }
 
-            GridColumn t = reviewGridView.Columns.ColumnByFieldName("LocalTimeGenerated");
+            GridColumn t = GridView.Columns.ColumnByFieldName("LocalTimeGenerated");
             if (t != null)
             {
                 t.Visible = true;

@@ -17,12 +17,12 @@ namespace App.Schematics
     using IXLAVO.RPC;
     using IXLAVO.Util;
 
-    public class ReviewListServer : EntityCollection
+    public class ReviewListServer : App.Grid.ServerListBase
     {
         private const int CacheDefaultBufferSize = 15;
         private Type type;
         private IReviewQuery query;
-        private Singletons.RemotePersistenceContext packer;
+        private global::Singletons.RemotePersistenceContext packer;
 
         private int rowCount;
 
@@ -34,11 +34,11 @@ namespace App.Schematics
 
         private readonly ConcurrentDictionary<int, object> cache = new ConcurrentDictionary<int, object>();
 
-        public ReviewListServer(ISynchronizeInvoke invoker, ListServerOptions cancellationManager)
+        public ReviewListServer(ISynchronizeInvoke invoker, App.Grid.ICountable cancellationManager)
             : base(invoker, cancellationManager) 
         {
             this.query = ClientContext.ClientSession.Services.ReviewServices.CreateQuery();
-            this.packer = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            this.packer = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             this.query.DataChanged += this.ApiDataChanged;
             this.query.QueryProgress += this.ForwardQueryProgress;
@@ -46,7 +46,7 @@ namespace App.Schematics
 
         public event EventHandler<ProgressEventArgs> Progress;
 
-        public override Type ItemType
+        public override Type ElementType
         {
             get
             {
@@ -65,7 +65,7 @@ namespace App.Schematics
             }
         }
 
-        public override FilterExpression Filter
+        public override FilterExpression CurrentFilter
         {
             get
             {
@@ -79,7 +79,7 @@ namespace App.Schematics
             }
         }
 
-        public override bool RefreshEnabled
+        public override bool IsAutoLoadEnabled
         {
             get
             {
@@ -92,7 +92,7 @@ namespace App.Schematics
             }
         }
 
-        public override bool RefreshPaused
+        public override bool IsBusy
         {
             get
             {
@@ -114,7 +114,7 @@ namespace App.Schematics
             // rather than only refreshing.
             this.queryRequired = true;
 
-            this.RefreshRequired(true);
+            this.ScheduleRefresh(true);
         }
 
         internal void CancelRefresh()
@@ -172,7 +172,7 @@ namespace App.Schematics
             int recordCount = 0;
             // Calls on the remote query are serialized on this lock, which SetQueryParameters and
             // Refresh both take.
-            lock (this.cancellationManager)
+            lock (this.SyncLock)
             {
                 recordCount = this.query.SetQueryParameters(this.timeFilter, this.filterExpression);
             }
@@ -182,7 +182,7 @@ namespace App.Schematics
             this.SetRecordCount(recordCount, true);
         }
 
-        protected override void RefreshData()
+        protected override void OnInitialize()
         {
             if (this.queryRequired)
             {
@@ -197,7 +197,7 @@ namespace App.Schematics
         private void OnDataChanged()
         {
             int recordCount = 0;
-            lock (this.cancellationManager)
+            lock (this.SyncLock)
             {
                 recordCount = this.query.Refresh();
             }
@@ -213,12 +213,12 @@ namespace App.Schematics
             {
                 this.cache.Clear();
 
-                this.packer.cache.Clear();
+                this.packer.referenceCache = new IXLAVO.ORM.Engine.WeakReferenceCache();
             }
 
             this.rowCount = recordCount;
 
-            base.NotifyRecordsChanged(forceCacheFlush);
+            base.RaiseLoadingChanged(forceCacheFlush);
         }
 
         public override IList GetAllFilteredAndSortedRows()
@@ -307,7 +307,7 @@ namespace App.Schematics
                 {
                     // Rows are stored in packed form, and the packer keeps its own cache, which is
                     // also cleared on a forced flush.
-                    object packed = Singletons.RemotePersistenceContext.ResolveReferences(this.packer, range[i], false);
+                    object packed = global::Singletons.RemotePersistenceContext.ResolveReferences(this.packer, range[i], false);
                     // Cache keys are query positions, not grid positions, so one cache serves both
                     // the forward and reversed views without flushing when the sort direction
                     // changes.
@@ -328,7 +328,7 @@ namespace App.Schematics
                 IList range = this.query.GetRange(rowIdx, CacheDefaultBufferSize);
                 for (int i = 0; i < range.Count; i++)
                 {
-                    object packed = Singletons.RemotePersistenceContext.ResolveReferences(this.packer, range[i], false);
+                    object packed = global::Singletons.RemotePersistenceContext.ResolveReferences(this.packer, range[i], false);
                     this.cache[rowIdx + i] = packed;
                 }
             }
@@ -342,7 +342,7 @@ namespace App.Schematics
         {
             // Changes reported by the remote query are turned into a refresh request through the
             // base class.
-            this.RefreshRequired(true);
+            this.ScheduleRefresh(true);
         }
 
         private void ForwardQueryProgress(object sender, ProgressEventArgs e)

@@ -24,7 +24,7 @@ namespace App.Schematics
     {
         private void EnrollRfSensor(object sender, ItemClickEventArgs e)
         {
-            if (selectedReview.Type != ReviewBase.ReviewTypes.SensorMovement)
+            if (selectedReview.Type != ReviewBase.ReviewTypes.RFZone)
             {
                 return;
             }
@@ -90,7 +90,7 @@ namespace App.Schematics
         /// </summary>
         private void CopyCardNumber(object sender, ItemClickEventArgs e)
         {
-            if (selectedReview.Type != ReviewBase.ReviewTypes.CardSwipe)
+            if (selectedReview.Type != ReviewBase.ReviewTypes.CardInfo)
             {
                 return;
             }
@@ -166,7 +166,7 @@ namespace App.Schematics
         /// </summary>
         private void AddCardFromReview(object sender, ItemClickEventArgs e)
         {
-            if (selectedReview.Type != ReviewBase.ReviewTypes.CardSwipe)
+            if (selectedReview.Type != ReviewBase.ReviewTypes.CardInfo)
             {
                 return;
             }
@@ -229,10 +229,10 @@ namespace App.Schematics
 
             // The popup flag and the pause flag work together. A pause that is on while the popup
             // is hidden counts as already being in multi-select.
-            bool wasMulti = IsPaused && !isPopupVisible;
+            bool wasMulti = LiveRefreshPaused && !isPopupVisible;
             // Selecting two or more rows pauses the view. An existing pause stays on until the
             // popup has been shown.
-            IsPaused = rows.Length >= 2 || (IsPaused && !isPopupVisible);
+            LiveRefreshPaused = rows.Length >= 2 || (LiveRefreshPaused && !isPopupVisible);
             // The popup is shown only when this change moves from single to multiple selection,
             // not on each later change while several rows stay selected.
             isPopupVisible = !wasMulti && !(rows.Length < 2);
@@ -307,7 +307,7 @@ namespace App.Schematics
 
         private void QueueSelectionRefresh(object sender, EventArgs e)
         {
-            if (IsPaused)
+            if (LiveRefreshPaused)
             {
                 return;
             }
@@ -375,7 +375,7 @@ namespace App.Schematics
             {
                 if (isColumnsSorted)
                 {
-                    IsPaused = false;
+                    LiveRefreshPaused = false;
                 }
 
                 isColumnsSorted = false;
@@ -387,7 +387,7 @@ namespace App.Schematics
             if (gridView.TopRowIndex != gridView.FocusedRowHandle)
             {
                 isColumnsSorted = true;
-                IsPaused = true;
+                LiveRefreshPaused = true;
             }
         }
 
@@ -409,7 +409,7 @@ namespace App.Schematics
             base.SubscribeToProgress();
             if (Controller != null)
             {
-                Controller.UpdateMicroChanges += OnProgressChanged;
+                Controller.Progress += OnProgressChanged;
             }
         }
 
@@ -559,7 +559,7 @@ namespace App.Schematics
                 }
 
                 // Changing the period always clears any pause caused by scrolling or selection.
-                IsPaused = false;
+                LiveRefreshPaused = false;
 
                 LiveRefreshButton.Visibility = AutoRefreshEnabled ? BarItemVisibility.Always : BarItemVisibility.Never;
             }

@@ -22,7 +22,7 @@ namespace App.Schematics
         {
             // A review can appear on several selected rows, so Distinct passes each transition on
             // only once. Rows with no review are dropped before reading Transition.
-            var eligibleTransitions = ((ColumnView)gvMatches).GetSelectedRows()
+            var eligibleTransitions = ((ColumnView)GridView).GetSelectedRows()
                 .Select(GetReviewAt)
                 .Where(r => r != null)
                 .Select(r => r.Transition)
@@ -43,7 +43,7 @@ namespace App.Schematics
 
         private void RemoveSelectedTransitions(object sender, ItemClickEventArgs e)
         {
-            var eligibleTransitions = ((ColumnView)gvMatches).GetSelectedRows()
+            var eligibleTransitions = ((ColumnView)GridView).GetSelectedRows()
                 .Select(GetReviewForRowHandle)
                 .Where(r => r != null)
                 .Select(r => r.Transition)
@@ -114,7 +114,7 @@ namespace App.Schematics
             // exception.
             if ("cancel".Equals(e.Button.Tag))
             {
-                Controller.Reset();
+                Controller.CancelRefresh();
             }
             flyoutPanel.HidePopup();
         }

@@ -60,9 +60,9 @@ namespace App.Schematics
                 case ReviewTimePeriod.InvestigateEvent:
                     // The event time is seeded from the first selected row only; with no selection
                     // the editor keeps its previous value.
-                    if (((DevExpress.XtraGrid.Views.Base.ColumnView)ReviewGridView).SelectedRowsCount >= 1)
+                    if (((DevExpress.XtraGrid.Views.Base.ColumnView)GridView).SelectedRowsCount >= 1)
                     {
-                        if (((DevExpress.XtraGrid.Views.Base.BaseView)ReviewGridView).GetRow(((DevExpress.XtraGrid.Views.Base.ColumnView)ReviewGridView).GetSelectedRows()[0]) is IXLAVO.Integriti.DbObjects.Review review)
+                        if (((DevExpress.XtraGrid.Views.Base.BaseView)GridView).GetRow(((DevExpress.XtraGrid.Views.Base.ColumnView)GridView).GetSelectedRows()[0]) is IXLAVO.Integriti.DbObjects.Review review)
                             InvestigateEventTimeItem.EditValue = review.LocalTimeGenerated;
                     }
                     break;
@@ -234,7 +234,7 @@ namespace App.Schematics
         {
             // A visitor result of null or an empty set is passed on as null, so the tree shows no
             // transition restriction rather than an empty one.
-            var transitions = transitionFilter?.Accept(new TransitionExpressionVisitor()) as IEnumerable<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
+            var transitions = transitionFilter?.Accept(new App.Mqtt.ReviewTransitionVisitor()) as IEnumerable<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
             if (transitions != null && !transitions.Any())
                 transitions = null;
 
@@ -305,22 +305,22 @@ namespace App.Schematics
         {
             // Above 100,000 rows the user must confirm before the slow export starts; answering No
             // cancels it.
-            if (((DevExpress.XtraGrid.Views.Base.BaseView)ReviewGridView).RowCount > 100000)
+            if (((DevExpress.XtraGrid.Views.Base.BaseView)GridView).RowCount > 100000)
             {
                 var result = System.Windows.Forms.MessageBox.Show(IXLAVO.Util.TS.Translate("This process is going to take more than 5 minutes.\nDo you want to proceed?"), IXLAVO.Util.TS.Translate("Slow Progress"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
                 if (result == System.Windows.Forms.DialogResult.No)
                     return;
             }
 
-            var typeInfo = IXLAVO.Integriti.DbObjects.DBObjectTypeInfo.Get(RefreshHost.ObjectType);
+            var typeInfo = IXLAVO.Integriti.DbObjects.DBObjectTypeInfo.Get(RefreshHost.ElementType);
             var title = IXLAVO.Util.TS.TranslateFS("DorteVio Integriti {0} Listing", typeInfo.DisplayName);
-            ActionHelpers.ResetGridView(((DevExpress.XtraGrid.Views.Base.BaseView)ReviewGridView).GridControl, LookAndFeel.ActiveLookAndFeel, title);
+            ActionHelpers.ResetGridView(((DevExpress.XtraGrid.Views.Base.BaseView)GridView).GridControl, LookAndFeel.ActiveLookAndFeel, title);
         }
 
         // View Menu -------------------------------------------------
         void ToggleLiveRefresh(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            IsPaused = !IsPaused;
+            LiveRefreshPaused = !LiveRefreshPaused;
         }
 
         void ViewDisplayTheme(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -332,19 +332,19 @@ namespace App.Schematics
         {
             // Pausing only applies to live periods with a host, and nothing is redone when the
             // state is already the requested one.
-            if (!IsLivePeriod || RefreshHost == null || RefreshHost.IsPaused == paused)
+            if (!IsLivePeriod || RefreshHost == null || RefreshHost.IsBusy == paused)
                 return;
 
             LiveRefreshButton.Hint = IXLAVO.Util.TS.TranslateFS("Live Refresh is {0}.\r\nPress to {1} live refresh.", paused ? IXLAVO.Util.TS.Translate("Paused") : IXLAVO.Util.TS.Translate("Enabled"), paused ? IXLAVO.Util.TS.Translate("enable") : IXLAVO.Util.TS.Translate("pause"));
             LiveRefreshButton.ImageOptions.Image = paused ? ImageResources.DBEdit_Play_16x16 : ImageResources.DBEdit_Pause_16x16;
-            RefreshHost.IsPaused = paused;
+            RefreshHost.IsBusy = paused;
 
             // On resume the selection is cleared and the newest row is followed: the last row when
             // sorted ascending, the first when descending, neither when unsorted.
             if (!paused)
             {
                 ToolTipController.HideHint();
-                ((DevExpress.XtraGrid.Views.Base.ColumnView)ReviewGridView).ClearSelection();
+                ((DevExpress.XtraGrid.Views.Base.ColumnView)GridView).ClearSelection();
 
                 switch (GetPrimarySortOrder())
                 {

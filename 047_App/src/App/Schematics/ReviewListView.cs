@@ -61,7 +61,7 @@ namespace App.Schematics
             {
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    gvDetails.SaveLayoutToStream(ms);
+                    GridView.SaveLayoutToStream(ms);
                     ms.Seek(0, SeekOrigin.Begin);
                     // Reads the layout back from the start of the stream, since saving leaves the
                     // position at the end.
@@ -85,8 +85,8 @@ namespace App.Schematics
         /// </summary>
         private void EnsureTypeAndTransitionColumns()
         {
-            var typeColumn = gvDetails.Columns["Type"];
-            var transitionColumn = gvDetails.Columns["Transition"];
+            var typeColumn = GridView.Columns["Type"];
+            var transitionColumn = GridView.Columns["Transition"];
 
             if (typeColumn != null && typeColumn.Visible && transitionColumn != null && !transitionColumn.Visible)
             {
@@ -95,9 +95,9 @@ namespace App.Schematics
             }
         }
 
-        public override bool IsPaused
+        public override bool LiveRefreshPaused
         {
-            get { return RefreshHost?.IsPaused ?? false; }
+            get { return RefreshHost?.IsBusy ?? false; }
             set { SetLiveRefreshState(value); }
         }
 
@@ -229,21 +229,21 @@ namespace App.Schematics
             heatmapHelper = new HeatmapHelper(null, DateTime.UtcNow - TimeSpan.FromDays(5));
 
             //Show the loading indicator instead of the default loading panel
-            this.gvDetails.OptionsView.WaitAnimationOptions = WaitAnimationOptions.Indicator;
+            this.GridView.OptionsView.WaitAnimationOptions = WaitAnimationOptions.Indicator;
 
             //Remove ability for our users to filter!
             this.AllowFilter = false;
 
             //Don't allow our users to group!
-            gvDetails.OptionsCustomization.AllowGroup = false;
+            GridView.OptionsCustomization.AllowGroup = false;
 
             //Setup event handlers
-            this.gvDetails.SelectionChanged += this.OnSelectionChanged;
-            this.gvDetails.DoubleClick += this.OpenReviewRecord;
-            this.gvDetails.MouseDown += this.OnGridMouseDown;
-            this.gvDetails.MouseUp += this.OnSortHeaderMouseDown;
-            this.gvDetails.RowCountChanged += this.QueueSelectionRefresh;
-            this.gvDetails.TopRowChanged += this.TrackScrollPosition;
+            this.GridView.SelectionChanged += this.OnSelectionChanged;
+            this.GridView.DoubleClick += this.OpenReviewRecord;
+            this.GridView.MouseDown += this.OnGridMouseDown;
+            this.GridView.MouseUp += this.OnSortHeaderMouseDown;
+            this.GridView.RowCountChanged += this.QueueSelectionRefresh;
+            this.GridView.TopRowChanged += this.TrackScrollPosition;
 
             ActionHelpers.PopulateEnumItems(timePeriodComboItem, typeof(ReviewTimePeriod));
             ActionHelpers.PopulateEnumItems(recentUnitsEdit, typeof(RecentReviewUnits));
@@ -347,8 +347,8 @@ namespace App.Schematics
         {
             base.OnLoadData();
 
-            SetupReviewSummary(new App.Grid.ListQuery(typeof(Review)));
-            foreach (GridColumn column in gvDetails.Columns)
+            SetDataSource(new App.Grid.ListQuery(typeof(Review)));
+            foreach (GridColumn column in GridView.Columns)
             {
                 // Sorting is turned on only for fields that the sort policy accepts; every other
                 // column has sorting switched off.
@@ -408,12 +408,12 @@ namespace App.Schematics
             }
         }
 
-        protected override ActionListControl.RowStyleInfo GetRowCellStyle(RowCellStyleEventArgs e)
+        protected override ActionListControl.RowStyleInfo GetCellAppearance(RowCellStyleEventArgs e)
         {
             // Negative handles, such as group or special rows, get no custom style.
             if(e.RowHandle < 0) { return null; }
 
-            var dataRow = gvDetails.GetRow(e.RowHandle) as Review;
+            var dataRow = GridView.GetRow(e.RowHandle) as Review;
 
             if (dataRow == null)
             {
@@ -428,10 +428,10 @@ namespace App.Schematics
 
             var cellStyle = new ActionListControl.RowStyleInfo
             {
-                RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.Yellow
+                RowAppearanceType = ActionListControl.RowAppearanceType.Yellow
             };
 
-            var isSelectedRow = gvDetails.IsRowSelected(e.RowHandle);
+            var isSelectedRow = GridView.IsRowSelected(e.RowHandle);
             // Selected rows keep the selection text colour; the black text is only for unselected
             // rows.
             if(!isSelectedRow)
@@ -446,18 +446,18 @@ namespace App.Schematics
             return cellStyle;
         }
 
-        protected override ActionListControl.RowStyleInfo GetRowStyle(RowStyleEventArgs e)
+        protected override ActionListControl.RowStyleInfo GetRowAppearance(RowStyleEventArgs e)
         {
             if (e.RowHandle < 0)
                 return null;
 
-            var dataRow = gvDetails.GetRow(e.RowHandle) as Review;
+            var dataRow = GridView.GetRow(e.RowHandle) as Review;
             if (dataRow == null)
                 return null;
 
             var cellStyle = new ActionListControl.RowStyleInfo
             {
-                RowAppearanceType = ActionListControl.RowStyleInfo.RowAppearanceType.None
+                RowAppearanceType = ActionListControl.RowAppearanceType.None
             };
 
             //Set the row colour depending on the review
