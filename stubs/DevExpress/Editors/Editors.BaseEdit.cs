@@ -220,6 +220,7 @@ namespace DevExpress.XtraEditors
             Add("ComboBoxEdit", typeof(ComboBoxEdit), typeof(RepositoryItemComboBox));
             Add("ImageComboBoxEdit", typeof(ImageComboBoxEdit), typeof(RepositoryItemImageComboBox));
             Add("LookUpEdit", typeof(LookUpEdit), typeof(RepositoryItemLookUpEdit));
+            Add("TreeListLookUpEdit", typeof(TreeListLookUpEdit), typeof(RepositoryItemTreeListLookUpEdit));
             Add("DateEdit", typeof(DateEdit), typeof(RepositoryItemDateEdit));
             Add("TimeEdit", typeof(TimeEdit), typeof(RepositoryItemTimeEdit));
             Add("TimeSpanEdit", typeof(TimeSpanEdit), typeof(RepositoryItemTimeSpanEdit));

@@ -16,6 +16,7 @@ using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace App.Schematics
 {

@@ -87,9 +87,9 @@ namespace App.Schematics
 
         public static void PopulateEnumItems(RepositoryItemImageComboBox ImageComboBoxEdit, Type type)
         {
-            var customEnumSortAttribute = type.GetFirstCustomAttribute<CustomEnumSortAttribute>(true);
+            var customEnumSortAttribute = AttributeHelper.GetFirstCustomAttribute<CustomEnumSortAttribute>(type, true);
             var enumerable = customEnumSortAttribute != null ? customEnumSortAttribute.GetValues(type).Cast<Enum>() : Enum.GetValues(type).Cast<Enum>();
-            var enumDescriptionAttribute = type.GetFirstCustomAttribute<TypeConverterAttribute>(true);
+            var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(type, true);
             // Values without a description are dropped only when the enum's type converter is an
             // EnumDescriptionTypeConverter. Any other converter leaves every value in the list.
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
@@ -114,9 +114,9 @@ namespace App.Schematics
         /// <param name="filter">The filter</param>
         public static void PopulateEnumItems<T>(RepositoryItemImageComboBox ImageComboBoxEdit, Func<T, bool> filter)
         {
-            var customEnumSortAttribute = typeof (T).GetFirstCustomAttribute<CustomEnumSortAttribute>(true);
+            var customEnumSortAttribute = AttributeHelper.GetFirstCustomAttribute<CustomEnumSortAttribute>(typeof (T), true);
             var enumerable = customEnumSortAttribute != null ? customEnumSortAttribute.GetValues(typeof(T)).Cast<T>() : Enum.GetValues(typeof(T)).Cast<T>();
-            var enumDescriptionAttribute = typeof(T).GetFirstCustomAttribute<TypeConverterAttribute>(true);
+            var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(typeof(T), true);
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
                 enumerable = enumerable.Where(x => ((Enum)(object)x).HasDescription());
@@ -138,13 +138,13 @@ namespace App.Schematics
         /// <param name="type"></param>
         public static void PopulateCheckedEnumItems(RepositoryItemCheckedComboBoxEdit checkedComboBoxEdit, Type type)
         {
-            var customEnumSortAttribute = type.GetFirstCustomAttribute<CustomEnumSortAttribute>(true);
+            var customEnumSortAttribute = AttributeHelper.GetFirstCustomAttribute<CustomEnumSortAttribute>(type, true);
             var enumerable = customEnumSortAttribute != null ? customEnumSortAttribute.GetValues(type).Cast<Enum>() : Enum.GetValues(type).Cast<Enum>();
             // Sorting happens here, before the description filter. So the ten-item threshold
             // counts values that may be filtered out afterwards.
             if (customEnumSortAttribute == null && enumerable.Count() >= 10)
                 enumerable = enumerable.OrderBy(EnumDescriptionTypeConverter.GetEnumDescription);
-            var enumDescriptionAttribute = type.GetFirstCustomAttribute<TypeConverterAttribute>(true);
+            var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(type, true);
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
                 enumerable = enumerable.Where(x => x.HasDescription());
@@ -163,13 +163,13 @@ namespace App.Schematics
         /// <param name="filter">The filter</param>
         public static void PopulateCheckedEnumItems<T>(RepositoryItemCheckedComboBoxEdit checkedComboBoxEdit, Func<T, bool> filter)
         {
-            var customEnumSortAttribute = typeof (T).GetFirstCustomAttribute<CustomEnumSortAttribute>(true);
+            var customEnumSortAttribute = AttributeHelper.GetFirstCustomAttribute<CustomEnumSortAttribute>(typeof (T), true);
             var enumerable = customEnumSortAttribute != null ? customEnumSortAttribute.GetValues(typeof(T)).Cast<T>() : Enum.GetValues(typeof(T)).Cast<T>();
             // Count() enumerates the sequence once here, and it is enumerated again when items are
             // added.
             if (customEnumSortAttribute == null && enumerable.Count() >= 10)
                 enumerable = enumerable.OrderBy(x => ((Enum)(object)x).GetEnumDescription());
-            var enumDescriptionAttribute = typeof(T).GetFirstCustomAttribute<TypeConverterAttribute>(true);
+            var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(typeof(T), true);
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
                 enumerable = enumerable.Where(x => ((Enum)(object)x).HasDescription());
@@ -222,7 +222,7 @@ namespace App.Schematics
         {
             // Takes the first member with this name. If no member matches, indexing the empty
             // array throws.
-            return type.GetMember(optionName)[0].HasCustomAttribute<ObsoleteAttribute>(false);
+            return AttributeHelper.HasCustomAttribute<ObsoleteAttribute>(type.GetMember(optionName)[0], false);
         }
         public static ImageComboBoxItemCollection CreateAlertIconItems()
         {
@@ -308,7 +308,7 @@ namespace App.Schematics
                     return new[] { propertyInformation.PropertyType };
                 }
                 // For an abstract property type, all of its derived types are returned.
-                return propertyInformation.PropertyType.GetDerivedTypes().ToArray();
+                return ReflectionHelper.GetDerivedTypes(propertyInformation.PropertyType).ToArray();
             }
 
             return new Type[0];
@@ -385,7 +385,7 @@ namespace App.Schematics
         {
             // Returns true on the first derived warning type the session may view. With no derived
             // types the result is false.
-            foreach (var warningType in typeof(SystemWarning).GetDerivedTypes())
+            foreach (var warningType in ReflectionHelper.GetDerivedTypes(typeof(SystemWarning)))
             {
                 if (ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(warningType).View)
                     return true;

@@ -121,7 +121,7 @@ namespace App.Schematics
             if(hardwares.Count > 0)
                 UpdateHardwareNav(hardwares[0]);
             else if(navigationGroups.Count > 0)
-                ((ISiteHandler)this).OnNavigationItemSelectionChanged(navigationGroups[0]);
+                ((ISiteHandler)this).ApplyNavigationGroup(navigationGroups[0]);
         }
 
         public HardwareInfo GetHardwareInfo(HardwareInfoID ID)
@@ -414,12 +414,12 @@ namespace App.Schematics
         private BarEditItem EditItem;
         private RepositoryItemTreeListLookUpEdit Repository;
 
-        void ISiteHandler.FireNavigationStateChanged()
+        void ISiteHandler.Initialize()
         {
             if (TreeRefreshed != null) TreeRefreshed(this, new EventArgs());
         }
 
-        void ISiteHandler.OnNavigationItemSelectionChanged(NavigationGroup value)
+        void ISiteHandler.ApplyNavigationGroup(NavigationGroup value)
         {
 
             // The value is true when no site was focussed yet or the same group is picked again.
@@ -451,7 +451,7 @@ namespace App.Schematics
             if (FocusChanged != null) FocusChanged(this, new EventArgs());
         }
 
-        void ISiteHandler.UpdateHardwareNav(HardwareInfo hardware)
+        void ISiteHandler.ApplyHardwareInfo(HardwareInfo hardware)
         {
             UpdateHardwareNav(hardware);
         }
@@ -518,7 +518,7 @@ namespace App.Schematics
             // The focussed group is re-selected from the cache so its replaced object is used. If
             // it was deleted, the focus stays on the old object.
             if (FocussedGroup != null && _navigationGroupCache.TryGetValue(FocussedGroup.ID, out value))
-                ((ISiteHandler)this).OnNavigationItemSelectionChanged(value);
+                ((ISiteHandler)this).ApplyNavigationGroup(value);
             return;
         }
 
@@ -532,7 +532,7 @@ namespace App.Schematics
 
             SiteItem curr = EditItem.EditValue as SiteItem;
             if (curr != null)
-                ((ISiteHandler)this).OnNavigationItemSelectionChanged(curr.Value);
+                ((ISiteHandler)this).ApplyNavigationGroup(curr.Value);
         }
 
         void Repository_CustomDisplayText(object sender, DevExpress.XtraEditors.Controls.CustomDisplayTextEventArgs e)
@@ -560,7 +560,7 @@ namespace App.Schematics
             {
                 if (FocussedGroup == null || FocussedGroup.ID != nav.Value.ID)
                 {
-                    ((ISiteHandler)this).OnNavigationItemSelectionChanged(nav.Value);
+                    ((ISiteHandler)this).ApplyNavigationGroup(nav.Value);
                 }
             }
 
@@ -583,7 +583,7 @@ namespace App.Schematics
                 items.Visible = visitems.Contains(items) && filstate;
             }
 
-            ((ISiteHandler)this).FireNavigationStateChanged();
+            ((ISiteHandler)this).Initialize();
         }
         #endregion
     }

@@ -8,6 +8,7 @@ namespace App.Schematics
     using IXLAVO.Util;
     using System;
     using System.Windows.Forms;
+    using DefaultWaitForm = IXLAVO.UI.frmWaitForm;
 
     /// <summary>
     /// Disposable scope that shows a wait form on creation and closes it on dispose, so a using

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Client.UI.Properties;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
 
@@ -106,7 +105,6 @@ namespace App.Schematics
     using IXLAVO.Integriti.Client;
     using IXLAVO.Integriti.Client.UI.Modules.Navigation;
     using System.Windows.Forms;
-    using IXLAVO.Integriti.Client.UI.Properties;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.SharedTypes;
     using IXLAVO.ORM;
@@ -317,7 +315,6 @@ namespace App.Schematics
     using IXLAVO.Integriti.Client.UI.Modules.Navigation;
     using System.Linq;
     using System.Windows.Forms;
-    using IXLAVO.Integriti.Client.UI.Properties;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.SharedTypes;
     using IXLAVO.ORM;
