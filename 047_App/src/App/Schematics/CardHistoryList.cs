@@ -11,7 +11,7 @@ namespace App.Schematics
     /// </summary>
     public class CardHistoryList : ActionListControl
     {
-        public event EventHandler LoadingComplete;
+        public event EventHandler DataRefreshed;
 
         public GridView EntityList
         {
@@ -63,7 +63,7 @@ namespace App.Schematics
         protected override void OnLoadData()
         {
             base.OnLoadData();
-            LoadingComplete?.Invoke(this, EventArgs.Empty);
+            DataRefreshed?.Invoke(this, EventArgs.Empty);
         }
     }
 }

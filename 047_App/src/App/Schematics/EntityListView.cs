@@ -1118,7 +1118,7 @@ namespace App.Schematics
             {
                 // Only the upper bound is clamped: with 10 rows, 15 becomes 9; with 0 rows, the
                 // value is -1.
-                value = Math.Min(value, CurrentGridRowCount - 1);
+                value = Math.Min(value, RowCount - 1);
 
                 m_CurrentIndex = value;
 
@@ -1376,7 +1376,7 @@ namespace App.Schematics
         {
             get
             {
-                return CurrentGridRowCount;
+                return RowCount;
             }
         }
 

@@ -5,37 +5,37 @@ namespace App.Schematics
     using System.ComponentModel;
 
     /// <summary>
-    /// Navigates items of registered types by index. Closing uses CancelEventHandler, so a handler
-    /// can stop closing by setting Cancel.
+    /// Navigates items of registered types by index. SelectionChanging uses CancelEventHandler, so a
+    /// handler can stop the move by setting Cancel.
     /// </summary>
     public interface EntityNavigator
     {
-        event CancelEventHandler Closing;
+        event CancelEventHandler SelectionChanging;
 
-        event EventHandler Loaded;
+        event EventHandler CurrentItemChanged;
 
-        event EventHandler Changed;
+        event EventHandler StateChanged;
 
-        event EventHandler Refreshed;
+        event EventHandler DataRefreshed;
 
-        int SelectedIndex { get; set; }
+        int CurrentIndex { get; set; }
 
-        int Count { get; }
+        int RowCount { get; }
 
-        object SelectedItem { get; }
+        object CurrentItem { get; }
 
-        Type ItemType { get; }
+        Type NavigatedType { get; }
 
-        void RegisterType(Type type);
+        void AddNewEntity(Type type);
 
-        void AddItem(object item);
+        void SetCurrentItem(object item);
 
-        void InsertItem(Type type, object item);
+        void SetCurrentItemByIdentity(Type type, object item);
 
-        void SetCapacity(int capacity);
+        void NavigateToRow(int capacity);
 
-        void RemoveItem(Type type, object item);
+        void SelectItem(Type type, object item);
 
-        int IndexOf(Type type, object item);
+        int IndexOfItem(Type type, object item);
     }
 }

@@ -26,12 +26,12 @@ namespace App.Schematics
     public class GridEntityNavigator : EntityNavigator
     {
         private DevExpress.XtraGrid.Views.Grid.GridView gridView;
-        private EntityCollection entities;
-        public event CancelEventHandler Changing;
-        public event EventHandler SelectionChanged;
-        public event EventHandler Refreshed;
-        public event EventHandler CurrentEntityChanged;
-        public int Count => entities.Count;
+        private App.Grid.ServerListBase entities;
+        public event CancelEventHandler SelectionChanging;
+        public event EventHandler StateChanged;
+        public event EventHandler DataRefreshed;
+        public event EventHandler CurrentItemChanged;
+        public int RowCount => entities.Count;
 
         private int currentIndex;
 
@@ -42,7 +42,7 @@ namespace App.Schematics
             {
                 // The index is clamped only above. With an empty collection it becomes -1, and
                 // negative input is passed through.
-                value = Math.Min(value, Count - 1);
+                value = Math.Min(value, RowCount - 1);
                 currentIndex = value;
                 int handle = gridView.GetRowHandle(value);
                 gridView.FocusedRowHandle = handle;
@@ -53,23 +53,23 @@ namespace App.Schematics
 
         private object currentEntity;
 
-        public object CurrentEntity
+        public object CurrentItem
         {
             get => currentEntity;
         }
 
-        public System.Type EntityType => entities.EntityType;
+        public System.Type NavigatedType => entities.ElementType;
 
-        public GridEntityNavigator(EntityCollection collection,
+        public GridEntityNavigator(App.Grid.ServerListBase collection,
             DevExpress.XtraGrid.Views.Grid.GridView
 view)
         {
             entities = collection;
-            entities.Refreshed += OnEntitiesRefreshed;
+            entities.LoadingChanged += OnEntitiesRefreshed;
             gridView = view;
         }
 
-        public void SetEntityType(
+        public void AddNewEntity(
             System.Type
 type)
         {
@@ -83,7 +83,7 @@ type)
             RaiseCurrentEntityChanged();
         }
 
-        public void SetCurrentEntity(
+        public void SetCurrentItem(
             object entity)
         {
             currentEntity = entity;
@@ -91,10 +91,10 @@ type)
             RaiseCurrentEntityChanged();
         }
 
-        public void RefreshCurrent() => SelectRowAt
+        public void RefreshCurrent() => NavigateToRow
             (CurrentIndex);
 
-        public void FocusEntity(System.Type type,
+        public void SetCurrentItemByIdentity(System.Type type,
             object id)
         {
             if (RaiseChanging())
@@ -119,7 +119,7 @@ type)
             RaiseCurrentEntityChanged();
         }
 
-        public void SelectRowAt(int index)
+        public void NavigateToRow(int index)
         {
             if (RaiseChanging())
             {
@@ -155,7 +155,7 @@ type)
             RaiseCurrentEntityChanged();
         }
 
-        public void FocusEntityInList(System.Type type,
+        public void SelectItem(System.Type type,
             object id)
         {
             if (RaiseChanging())
@@ -174,7 +174,7 @@ type)
             RaiseSelectionChanged();
         }
 
-        public int FindIndex(System.Type
+        public int IndexOfItem(System.Type
             type, object
             id) => entities.IndexOf(id);
 
@@ -188,7 +188,7 @@ type)
         /// </summary>
         private bool RaiseChanging()
         {
-            CancelEventHandler handler = Changing;
+            CancelEventHandler handler = SelectionChanging;
             if (handler == null)
             {
                 return false;
@@ -201,19 +201,19 @@ type)
 
         private void RaiseRefreshed()
         {
-            EventHandler handler = Refreshed;
+            EventHandler handler = DataRefreshed;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseSelectionChanged()
         {
-            EventHandler handler = SelectionChanged;
+            EventHandler handler = StateChanged;
             handler?.Invoke(this, new EventArgs());
         }
 
         private void RaiseCurrentEntityChanged()
         {
-            EventHandler handler = CurrentEntityChanged;
+            EventHandler handler = CurrentItemChanged;
             handler?.Invoke(this, new EventArgs());
         }
 
@@ -222,7 +222,7 @@ type)
         {
             // Creates a new entity with id 0 of the given type; a null type falls back to the
             // collection's entity type.
-            object entity = ClientMetadataHolder.Instance.CreateEntity(type ?? entities.EntityType, 0);
+            object entity = ClientMetadataHolder.Instance.CreateEntity(type ?? entities.ElementType, 0);
             if (entity == null)
             {
                 return false;

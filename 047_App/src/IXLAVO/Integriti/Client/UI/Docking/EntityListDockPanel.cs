@@ -116,7 +116,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             if (Panel==null)
                 return;
             StringBuilder sb = new StringBuilder();
-            int itemCount = m_navigator.ObjCount;
+            int itemCount = m_navigator.RowCount;
             int selectedCount = m_listControl.GridView.SelectedRowsCount;
 
             // Placeholder {1} is the plural name and {0} the count, e.g. 1234 items gives "Cameras

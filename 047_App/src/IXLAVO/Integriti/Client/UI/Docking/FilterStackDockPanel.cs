@@ -109,7 +109,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // The "Showing" count is the navigator's current record, formatted with thousands
             // separators, so 12345 becomes "12,345".
-            int totalCount = m_navigator.CurrentRecord;
+            int totalCount = m_navigator.RowCount;
             int selectedCount = ((ActionListControl)m_listControl).GridView.SelectedRowsCount;
 
             sb.Append(

@@ -94,7 +94,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             // Text reads e.g. "Doors (Showing 1,234)", plus " (3 Selected)" when rows are
             // selected.
-            var count = m_navigator.entityCount;
+            var count = m_navigator.RowCount;
             var selected = m_listControl.GridView.SelectedRowsCount;
 
             text.AppendFormat(IXLAVO.Util.TS.TranslateFS("{1} (Showing {0:#,0})", count, m_filteredListInfo != null ? m_filteredListInfo.PluralName : ""));

@@ -36,7 +36,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             m_listControl.GridView.SelectionChanged += GridView_SelectionChanged;
 
             m_navigator = m_listControl.Navigation;
-            m_navigator.ListChanged += m_navigator_ListChanged;
+            m_navigator.DataRefreshed += m_navigator_ListChanged;
             m_navigator.StateChanged += m_navigator_CurrentChanged;
             // Changing the navigator's current item opens or focuses the editor, so the Edit and
             // Add methods below return the editor this event created.
