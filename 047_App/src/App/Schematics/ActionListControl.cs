@@ -175,6 +175,21 @@ namespace App.Schematics
                 OnLoadData();
         }
 
+        /// <summary>Lists the query's rows, with filtering, sorting and column changes as the operator's
+        /// feature permissions allow; subclasses add their own item permissions.</summary>
+        public virtual void ApplyItemPermissions(App.Grid.ListQuery query)
+        {
+            AllowFilter = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanFilterLists);
+            AllowSort = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanSortLists);
+            AllowModifyColumns = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanModifyListColumns);
+            SetDataSource(query);
+        }
+
+        /// <summary>Called each time the rows have been loaded or shown anew.</summary>
+        protected virtual void OnDataLoaded()
+        {
+        }
+
         public void SetQuery(App.Grid.ListQuery query)
         {
             SetDataSource(query);
@@ -218,6 +233,7 @@ namespace App.Schematics
                 return;
             }
             GridControl.DataSource = ClientContext.ClientSession.Services.DataServices.GenericQuery(Query.Type, Query.AdditionalFilter, null);
+            OnDataLoaded();
         }
 
         void OnRefreshHostChanged(object sender, EventArgs e)
@@ -225,6 +241,7 @@ namespace App.Schematics
             UpdateSelectedReview();
             GridControl.RefreshDataSource();
             RefreshRowSelection();
+            OnDataLoaded();
         }
 
         /// <summary>Remembers the selected row before the list server's rows are shown anew.</summary>
