@@ -54,6 +54,39 @@ namespace IXLAVO.Integriti.DbObjects
     }
 
     /// <summary>
+    /// A date property edited with a date editor; EditTime adds the time of day.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class DateEditorAttribute : Attribute
+    {
+        public bool EditTime { get; set; }
+    }
+
+    /// <summary>
+    /// A filter expression property edited with the filter editor over entities of FilterType.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class FilterExpressionEditAttribute : Attribute
+    {
+        public FilterExpressionEditAttribute(Type filterType)
+        {
+            FilterType = filterType;
+        }
+
+        public Type FilterType { get; private set; }
+    }
+
+    /// <summary>
+    /// A property edited with the editor type named by EditorTypeName; AllowSettingNull adds a clear button.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public class CustomEditorTypeAttribute : Attribute
+    {
+        public string EditorTypeName { get; set; }
+        public bool AllowSettingNull { get; set; }
+    }
+
+    /// <summary>
     /// How an entity type is offered in the user interface.
     /// </summary>
     [AttributeUsage(AttributeTargets.All, Inherited = true)]
@@ -70,20 +103,38 @@ namespace IXLAVO.Integriti.DbObjects
     /// A flags property edited with a checked combo box of EnumType's values (or Items).
     /// </summary>
     [AttributeUsage(AttributeTargets.All, Inherited = true)]
-    public class CheckedComboBoxEditorAttribute : Attribute
+    public class CheckedComboBoxEditorAttribute : ComboBoxEditorBaseAttribute
+    {
+        public bool AllowSelectAll { get; set; }
+    }
+
+    /// <summary>
+    /// The choices of a combo box editor: EnumType's values, or Items (value to display text).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, Inherited = true)]
+    public abstract class ComboBoxEditorBaseAttribute : Attribute
     {
         public Type EnumType { get; set; }
-        public bool AllowSelectAll { get; set; }
-        public object Items { get; set; }
+        public Dictionary<object, string> Items { get; set; }
+
+        /// <summary>
+        /// Sets the Items of the combo box attribute on the named property of the object.
+        /// </summary>
+        public static void SetComboBoxAttributeItems(object obj, string propertyName, Dictionary<object, string> items)
+        {
+            var attribute = System.ComponentModel.TypeDescriptor.GetProperties(obj)[propertyName]?.Attributes
+                .OfType<ComboBoxEditorBaseAttribute>().FirstOrDefault();
+            if (attribute != null)
+                attribute.Items = items;
+        }
     }
 
     /// <summary>
     /// A property edited with a combo box of EnumType's values; AllowCustomValue lets other text be typed.
     /// </summary>
     [AttributeUsage(AttributeTargets.All, Inherited = true)]
-    public class ComboBoxEditorAttribute : Attribute
+    public class ComboBoxEditorAttribute : ComboBoxEditorBaseAttribute
     {
-        public Type EnumType { get; set; }
         public bool AllowCustomValue { get; set; }
     }
 

@@ -28,7 +28,8 @@ namespace IXLAVO.Integriti.DbObjects
         // are not pinned down by their callers: taken as the on/off pair.
         Do = TurnOn, On = TurnOn, True = TurnOn, ASSERT = TurnOn, Always = TurnOn,
         IfAllLogicsEvaluateTrue = TurnOn, IfAllLogicsEvaluateAndAtLeastOneSucceeds = TurnOn, EntryDelay = TurnOn,
-        Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff
+        Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff,
+        Assert = TurnOn, Deassert = TurnOff
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

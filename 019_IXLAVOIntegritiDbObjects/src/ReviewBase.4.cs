@@ -274,7 +274,9 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Mobile Credential Invitation Accepted")]
             MobileCredentialInviteAccepted,
             [IRDescription("IXLAVO Connect Integration API Service Event")]
-            SkycommandIntegrationAPIServiceEvent
+            SkycommandIntegrationAPIServiceEvent,
+            [IRDescription("All Review Transitions")]
+            AllReviewTransitions
         }
 
 		/// <summary>

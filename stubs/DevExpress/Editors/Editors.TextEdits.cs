@@ -149,6 +149,9 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "ButtonEdit";
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public virtual TextEditStyles TextEditStyle { get => fTextEditStyle; set { fTextEditStyle = value; OnPropertiesChanged(); } }
+        /// <summary>The style set, with DisableTextEditor in place of the default Standard.</summary>
+        protected TextEditStyles GetDisableTextEditorAsDefaultValue() => fTextEditStyle == TextEditStyles.Standard ? TextEditStyles.DisableTextEditor : fTextEditStyle;
+        protected virtual void OnTextEditStyleChanged() { }
         public BorderStyles ButtonsStyle { get; set; }
         public bool UseReadOnlyAppearance { get; set; } = true;
         public event ButtonPressedEventHandler ButtonClick;

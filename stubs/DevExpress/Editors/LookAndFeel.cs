@@ -124,6 +124,13 @@ namespace DevExpress.Skins
         public static Skin GetSkin(object provider) => product.Get(provider as LookAndFeel.UserLookAndFeel);
     }
 
+    public static class TabSkins
+    {
+        static readonly SkinProductBase product = new SkinProductBase();
+        public const string SkinTabPane = "TabPane";
+        public static Skin GetSkin(object provider) => product.Get(provider as LookAndFeel.UserLookAndFeel);
+    }
+
     public static class EditorsSkins
     {
         static readonly SkinProductBase product = new SkinProductBase();

@@ -50,6 +50,9 @@ namespace DevExpress.XtraVerticalGrid
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
         public int RowHeaderWidth { get; set; } = 100;
         public int RecordWidth { get; set; } = 100;
+        public bool AutoGenerateRows { get; set; } = true;
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public ShowButtonModeEnum ShowButtonMode { get => OptionsView.ShowButtonMode; set => OptionsView.ShowButtonMode = value; }
         public object MenuManager { get; set; }
         public LayoutViewStyle LayoutStyle { get; set; }
         public object EditingValue { get; set; }

@@ -1,7 +1,7 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
-using IXLAVO.Quavotra.Client.UI.RepositoryItems;
+using IXLAVO.Integriti.Client.UI.RepositoryItems;
 
 namespace App.Schematics
 {

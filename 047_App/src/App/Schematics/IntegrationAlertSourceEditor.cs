@@ -38,7 +38,7 @@ namespace App.Schematics
             InitializeComponent();
             // This replaces the null filter set in InitializeComponent, so it must run after that
             // call.
-            reviewTransitionsEditor1.EditorSettings.Filter = IXLAVO.ORM.Filter.Equal("Categories", IXLAVO.Integriti.DbObjects.ReviewBase.Categories.Alerts);
+            reviewTransitionsEditor1.EditorSettings.Criteria = IXLAVO.ORM.Filter.Equal("Categories", IXLAVO.Integriti.DbObjects.ReviewBase.Categories.Alerts);
             // A blank config gives the bindings an object to bind to before a real DataSource is
             // assigned.
             bindingSource1.DataSource = new IntegrationAlertSourceConfig();
@@ -186,7 +186,7 @@ namespace App.Schematics
             reviewTransitionsEditor1.Name = "reviewTransitionsEditor1";
             reviewTransitionsEditor1.EditorSettings.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo) });
             reviewTransitionsEditor1.EditorSettings.ShowPopupCloseButton = false;
-            reviewTransitionsEditor1.EditorSettings.Filter = null;
+            reviewTransitionsEditor1.EditorSettings.Criteria = null;
             reviewTransitionsEditor1.Transitions = null;
             reviewTransitionsEditor1.Size = new System.Drawing.Size(466, 20);
             reviewTransitionsEditor1.StyleController = layoutControl1;

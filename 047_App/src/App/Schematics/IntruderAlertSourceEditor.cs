@@ -28,7 +28,7 @@ public partial class IntruderAlertSourceEditor : AlertSourceView
 	public IntruderAlertSourceEditor()
 	{
 		InitializeComponent();
-		ctlEditIntruderAlertSource.EditorSettings.Filter = Filter.Equal("Type", IXLAVO.Integriti.DbObjects.ReviewBase.ReviewTypes.Intruder_EventReviewed);
+		ctlEditIntruderAlertSource.EditorSettings.Criteria = Filter.Equal("Type", IXLAVO.Integriti.DbObjects.ReviewBase.ReviewTypes.Intruder_EventReviewed);
 		// A blank record lets the designer bindings resolve before any DataSource is assigned.
 		m_bindingSource.DataSource = new IntruderEventAlertSource();
 	}

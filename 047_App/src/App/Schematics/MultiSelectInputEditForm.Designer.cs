@@ -1,4 +1,4 @@
-using IXLAVO.Quavotra.Client.UI.RepositoryItems;
+using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Util;
 
 namespace App.Schematics

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Controller;
+using static IXLAVO.Integriti.DbObjects.Controller;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.PropertyDescriptors;
 using IXLAVO.Integriti.Scheduler.Actions;
 using IXLAVO.ORM;
@@ -611,7 +611,7 @@ namespace App.Schematics
                 var action = args.Value as Action;
                 if (action == null)
                     return;
-                args.ImageIndex = EntityInfo.Registry.ActionImages.GetIndex(action.ActionType);
+                args.ImageIndex = EntityInfo.Registry.ActionImages.IndexOf(action.ActionType);
             };
 
 
@@ -669,7 +669,7 @@ namespace App.Schematics
                 if (reader == null)
                     return;
 
-                args.ImageIndex = EntityInfo.Registry.ReaderImages.GetIndex(reader.ReaderType);
+                args.ImageIndex = EntityInfo.Registry.ReaderImages.IndexOf(reader.ReaderType);
             };
             if (control != null)
             {

@@ -10,7 +10,7 @@ namespace App.Schematics
     using DevExpress.XtraEditors.Registrator;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraEditors.ViewInfo;
-    using IXLAVO.Integriti.DbObjects.ReviewBase;
+    using static IXLAVO.Integriti.DbObjects.ReviewBase;
     using IXLAVO.ORM.Criteria;
     using IXLAVO.Util.Translation;
 

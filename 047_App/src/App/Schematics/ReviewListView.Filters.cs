@@ -234,7 +234,7 @@ namespace App.Schematics
         {
             // A visitor result of null or an empty set is passed on as null, so the tree shows no
             // transition restriction rather than an empty one.
-            var transitions = transitionFilter?.Accept(new TransitionExpressionVisitor()) as IEnumerable<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
+            var transitions = transitionFilter?.Accept(new App.Mqtt.ReviewTransitionVisitor()) as IEnumerable<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
             if (transitions != null && !transitions.Any())
                 transitions = null;
 

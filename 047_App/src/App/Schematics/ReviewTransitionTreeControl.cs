@@ -313,7 +313,7 @@ namespace App.Schematics
         {
             if (expression == null) return;
 
-            var transition = expression.Accept(new TransitionExpressionVisitor()) as IEnumerable<ReviewBase.Transitions>;
+            var transition = expression.Accept(new App.Mqtt.ReviewTransitionVisitor()) as IEnumerable<ReviewBase.Transitions>;
             // An expression that yields no transitions leaves the tree as it is.
             if (transition == null || !transition.Any()) return; //this control doesn't allow filtering - can't process this filter
 
@@ -591,7 +591,7 @@ namespace App.Schematics
             ColManualSortOrder.FieldName = "ManualSortOrder";
             ColManualSortOrder.MinWidth = 30;
             ColManualSortOrder.Name = "colManualSortOrder";
-            ColManualSortOrder.SortOrder = SortOrder.Ascending;
+            ColManualSortOrder.SortOrder = System.Windows.Forms.SortOrder.Ascending;
             ColManualSortOrder.Width = 136;
             // 
             // ColCount

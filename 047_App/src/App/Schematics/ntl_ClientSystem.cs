@@ -14,6 +14,9 @@ namespace App.Schematics
     {
         NextAvailable,
         CopyFromExistingCredential,
+        PropertyDescriptor,
+        PropertyName,
+        PropertyDescriptorType,
     }
 
     public interface IHighlightable
@@ -450,6 +453,9 @@ namespace IXLAVO.Integriti.Client.UI.Modules.CredentialAcquire.ExternalCredentia
         NextAvailable,
         [IXLAVO.Util.Translation.IRDescriptionAttribute("Copy From Existing Credential")]
         CopyFromExistingCredential,
+        PropertyDescriptor,
+        PropertyName,
+        PropertyDescriptorType,
         [IXLAVO.Util.Translation.IRDescriptionAttribute("Manually Entered Number")]
         ManuallyEntered
     }

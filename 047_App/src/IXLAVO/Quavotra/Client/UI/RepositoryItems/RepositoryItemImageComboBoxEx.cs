@@ -1,4 +1,5 @@
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
@@ -6,7 +7,7 @@ using DevExpress.XtraEditors.Repository;
 using App.Schematics;
 using System;
 
-namespace IXLAVO.Quavotra.Client.UI.RepositoryItems
+namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 {
     /// <summary>
     /// A custom version of a DevEx ImageComboBox, which supports an ImageIndex assigned via an event handler
