@@ -236,6 +236,16 @@ namespace DevExpress.XtraBars.Docking
     }
 
     /// <summary>Creates dock panels on its form and raises their events.</summary>
+    /// <summary>The manager's hidden panels; panels added here are hidden.</summary>
+    public class HiddenPanelCollection : IEnumerable<DockPanel>
+    {
+        readonly DockManager manager;
+        public HiddenPanelCollection(DockManager manager) { this.manager = manager; }
+        public void AddRange(DockPanel[] panels) { foreach (var p in panels) p.Visibility = DockVisibility.Hidden; }
+        public IEnumerator<DockPanel> GetEnumerator() => manager.Panels.Where(p => p.Visibility == DockVisibility.Hidden).GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
     public class DockManager : Component, ISupportInitialize
     {
         ContainerControl form;
@@ -249,7 +259,7 @@ namespace DevExpress.XtraBars.Docking
         public ContainerControl Form { get => form; set => form = value; }
         public DockPanelCollection Panels { get; } = new DockPanelCollection();
         public IEnumerable<DockPanel> RootPanels => Panels.Where(p => p.ParentPanel == null);
-        public IEnumerable<DockPanel> HiddenPanels => Panels.Where(p => p.Visibility == DockVisibility.Hidden);
+        public HiddenPanelCollection HiddenPanels => new HiddenPanelCollection(this);
         public StringCollectionEx TopZIndexControls { get; } = new StringCollectionEx();
         public DockingOptions DockingOptions { get; } = new DockingOptions();
         public object Images { get; set; }

@@ -808,7 +808,7 @@ namespace App.Schematics
 				if (wasNew && dataBoundEditor != null)
 				{
 					dataBoundEditor.DataSource = CurrentObject;
-					dataBoundEditor.OnInitialized();
+					(dataBoundEditor as IntegratedDeviceUserControl)?.OnInitialized();
 				}
 				return true;
 			}
@@ -1280,18 +1280,18 @@ namespace App.Schematics
 			{
 				new LinkPersistInfo(m_navBarSave),
 				new LinkPersistInfo(m_navBarRevert),
-				new LinkPersistInfo(m_navBarMoveFirst, newColumn: true),
+				new LinkPersistInfo(m_navBarMoveFirst, beginGroup: true),
 				new LinkPersistInfo(m_navBarMoveBack),
-				new LinkPersistInfo(m_navBarPosition, newColumn: true),
+				new LinkPersistInfo(m_navBarPosition, beginGroup: true),
 				new LinkPersistInfo(m_navBarCount),
 				new LinkPersistInfo(m_navBarMoveNext),
 				new LinkPersistInfo(m_navBarMoveLast),
 				new LinkPersistInfo(m_navBarAddNew),
 				new LinkPersistInfo(m_navBarDelete),
-				new LinkPersistInfo(btnCrossReference, newColumn: true),
-				new LinkPersistInfo(btnCustomizeLayout, newColumn: true),
-				new LinkPersistInfo(btnShowHistory, newColumn: true),
-				new LinkPersistInfo(btnSaveAndClose, newColumn: true)
+				new LinkPersistInfo(btnCrossReference, beginGroup: true),
+				new LinkPersistInfo(btnCustomizeLayout, beginGroup: true),
+				new LinkPersistInfo(btnShowHistory, beginGroup: true),
+				new LinkPersistInfo(btnSaveAndClose, beginGroup: true)
 			});
 			navigationBar.OptionsBar.AllowQuickCustomization = false;
 			navigationBar.OptionsBar.DisableClose = true;

@@ -365,11 +365,11 @@ namespace App.Schematics
 
                 switch (dialog.Result)
                 {
-                    case UnsavedChangesChoice.Cancel:
+                    case SaveChoice.Cancel:
                         return false;
-                    case UnsavedChangesChoice.Discard:
+                    case SaveChoice.Discard:
                         return true;
-                    case UnsavedChangesChoice.Save:
+                    case SaveChoice.Save:
                         // After Save the close goes ahead. The splash dialog has already blocked
                         // until the background update finished.
                         Save();

@@ -10,5 +10,13 @@ namespace App.Schematics
         Connecting = 1,
 
         Connected = 2,
+
+        Save = 3,
+
+        Discard = 4,
+
+        Cancel = 5,
+
+        Exit = Discard,
     }
 }
