@@ -63,6 +63,9 @@ namespace DevExpress.XtraEditors
             }
         }
         public object OldEditValue { get; private set; }
+        /// <summary>The value and the previous value as derived editors set them directly (no events).</summary>
+        protected object fEditValue { get => editValue; set => editValue = value; }
+        protected object fOldEditValue { get => OldEditValue; set => OldEditValue = value; }
         static bool ValuesEqual(object a, object b) => a == null ? b == null : a.Equals(b);
 
         /// <summary>Sets the value from user input: EditValueChanging may cancel or change it.</summary>
