@@ -268,20 +268,20 @@ namespace App.Schematics
 				{
 					if (m_navigator != null)
 					{
-						m_navigator.PositionChanging -= Navigator_PositionChanging;
-						m_navigator.PositionChanged -= Navigator_PositionChanged;
-						m_navigator.ListChanged -= Navigator_ListChanged;
+						m_navigator.SelectionChanging -= Navigator_PositionChanging;
+						m_navigator.CurrentItemChanged -= Navigator_PositionChanged;
+						m_navigator.DataRefreshed -= Navigator_ListChanged;
 						m_navigator = null;
 					}
 					m_navigator = value;
 					if (Navigator != null)
 					{
-						m_navigator.PositionChanging += Navigator_PositionChanging;
-						m_navigator.PositionChanged += Navigator_PositionChanged;
-						m_navigator.ListChanged += Navigator_ListChanged;
+						m_navigator.SelectionChanging += Navigator_PositionChanging;
+						m_navigator.CurrentItemChanged += Navigator_PositionChanged;
+						m_navigator.DataRefreshed += Navigator_ListChanged;
 						// The editor loads the navigator's current item as soon as the navigator
 						// is attached.
-						DataSource = m_navigator.Current;
+						DataSource = m_navigator.CurrentItem;
 					}
 				}
 				UpdateNavigationState();
@@ -445,7 +445,7 @@ namespace App.Schematics
 
 		private void UpdateNavigationState()
 		{
-			m_navBarAddNew.Enabled = (m_navigator != null && !m_navigator.ItemType.IsAbstract);
+			m_navBarAddNew.Enabled = (m_navigator != null && !m_navigator.NavigatedType.IsAbstract);
 			int count;
 			int position;
 			if (m_navigator == null)
@@ -460,18 +460,18 @@ namespace App.Schematics
 					// This keeps the navigator's position in step with the object being edited,
 					// found by type and identity. An index below zero means the object is not in
 					// the list, and the position is left as it was.
-					int index = m_navigator.IndexOf(DataSource.GetType(), ORMUtilities.GetEntityIdentity(DataSource));
+					int index = m_navigator.IndexOfItem(DataSource.GetType(), ORMUtilities.GetEntityIdentity(DataSource));
 					if (index >= 0)
 					{
-						m_navigator.Position = index;
+						m_navigator.CurrentIndex = index;
 					}
 				}
-				count = m_navigator.Count;
+				count = m_navigator.RowCount;
 				// The position is 1-based for display. For example, at item 3 of 3, Next and Last
 				// are disabled. With an empty list, position and count are both 0, so every move
 				// button is off.
-				position = m_navigator.Position + 1;
-				m_navBarPosition.EditValue = (m_navigator.Position + 1).ToString();
+				position = m_navigator.CurrentIndex + 1;
+				m_navBarPosition.EditValue = (m_navigator.CurrentIndex + 1).ToString();
 			}
 			m_navBarMoveFirst.Enabled = (position > 1);
 			m_navBarMoveBack.Enabled = (position > 1);
@@ -628,7 +628,7 @@ namespace App.Schematics
 			// m_reverting makes Navigator_PositionChanging skip ConfirmLeave. Reloading the same
 			// position then drops pending edits without prompting.
 			m_reverting = true;
-			m_navigator?.MoveTo(m_navigator.Position);
+			m_navigator?.NavigateToRow(m_navigator.CurrentIndex);
 			m_reverting = false;
 		}
 
@@ -644,7 +644,7 @@ namespace App.Schematics
 		{
 			if (m_navigator != null)
 			{
-				MoveTo(m_navigator.Position - 1);
+				MoveTo(m_navigator.CurrentIndex - 1);
 			}
 		}
 
@@ -652,7 +652,7 @@ namespace App.Schematics
 		{
 			if (m_navigator != null)
 			{
-				MoveTo(m_navigator.Position + 1);
+				MoveTo(m_navigator.CurrentIndex + 1);
 			}
 		}
 
@@ -660,7 +660,7 @@ namespace App.Schematics
 		{
 			if (m_navigator != null)
 			{
-				MoveTo(m_navigator.Count - 1);
+				MoveTo(m_navigator.RowCount - 1);
 			}
 		}
 
@@ -669,7 +669,7 @@ namespace App.Schematics
 			// m_navigating is passed to ConfirmLeave as its autoSave argument. Only moves started
 			// from this form's own navigation can auto-save; moves from elsewhere always prompt.
 			m_navigating = true;
-			m_navigator.MoveTo(position);
+			m_navigator.NavigateToRow(position);
 			m_navigating = false;
 		}
 
@@ -679,7 +679,7 @@ namespace App.Schematics
 			{
 				// The new item arrives through the navigator's position events, which load it into
 				// the editor before focus is set.
-				m_navigator.AddNew(m_navigator.ItemType);
+				m_navigator.AddNewEntity(m_navigator.NavigatedType);
 				FocusFirstBoundControl(EditControl);
 			}
 			catch (Exception ex)
@@ -731,7 +731,7 @@ namespace App.Schematics
 
 		private void Navigator_PositionChanged(object sender, EventArgs e)
 		{
-			DataSource = m_navigator.Current;
+			DataSource = m_navigator.CurrentItem;
 			UpdateNavigationState();
 		}
 
