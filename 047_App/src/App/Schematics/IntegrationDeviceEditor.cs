@@ -14,7 +14,6 @@ using DevExpress.XtraRichEdit;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
-using IntegrationState = IXLAVO.Integriti.DbObjects.IntegrationState;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraLayout;
 using IXLAVO.Integriti.DbObjects.Integrations;
