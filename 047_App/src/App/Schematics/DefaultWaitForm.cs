@@ -1,24 +1,9 @@
-using System.Drawing;
-using System.Windows.Forms;
-using DevExpress.XtraWaitForm;
-
 namespace App.Schematics
 {
     /// <summary>
-    /// The client's wait form: a caption and a description over a progress marker.
+    /// The client's wait form: the UI library's default wait form under the name the client uses.
     /// </summary>
-    public class DefaultWaitForm : WaitForm
+    public class DefaultWaitForm : IXLAVO.UI.frmWaitForm
     {
-        private readonly ProgressPanel m_progressPanel = new ProgressPanel { Dock = DockStyle.Fill };
-
-        public DefaultWaitForm()
-        {
-            ClientSize = new Size(300, 66);
-            Controls.Add(m_progressPanel);
-        }
-
-        public override void SetCaption(string caption) => m_progressPanel.Caption = caption;
-
-        public override void SetDescription(string description) => m_progressPanel.Description = description;
     }
 }
