@@ -1,17 +1,11 @@
-using System.Resources;
-
 namespace App.Grid
 {
     /// <summary>
-    /// Reader of this assembly's hidden strings, in the scheme of IXLAVO.Util's Annotations.Strings.
-    /// The strings live in the obfuscator's encrypted resource, which is not shipped and is not
-    /// decoded here, so every read stops with MissingManifestResourceException naming the number.
+    /// Hidden-string reader of the grid sources: the project's one reader, Annotations.Strings (linked
+    /// in from 010).
     /// </summary>
-    internal static class StringTable
+    internal class StringTable : Annotations.Strings
     {
-        internal static string GetString(int n)
-        {
-            throw new MissingManifestResourceException("Hidden string " + n + " of " + typeof(StringTable).Assembly.GetName().Name + " is not shipped.");
-        }
+        internal static string GetString(int n) => Get(n);
     }
 }
