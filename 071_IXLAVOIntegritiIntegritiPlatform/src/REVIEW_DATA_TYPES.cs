@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using IXLAVO.Integriti.Attributes;
 
@@ -70,6 +71,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public AREA_RECORD_T m_area;
         public INPUT_T m_input;
+        public RT_AREA_COUNT_T m_type;
+        public ushort m_count;
+        public ushort m_max;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -88,6 +92,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_area_num;
         public DOER_T m_doer;
         public RV_ATIMER_TYPE_T m_type;
+        public ushort m_time_L;
+        public ushort m_time_H;
+        public TR_FLAGS_T m_trf;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -119,6 +126,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public MOD_RECORD_T m_mod_num;
         public MOD_TYPES_T m_mod_type;
         public RDRHEAD_RECORD_T m_rdr_num;
+        public CARD_DATA_T m_card;
+        public CTYPE_REV_TABLE_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -246,6 +255,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DOER_T m_doer;
         public GLOBAL_STATES_T m_global_new_state;
         public INPUT_T m_input;
+        public RV_ISOLATE_MODE_T m_mode;
+        public byte m_sticky;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -345,11 +356,41 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct MOD_REV_T
+    public unsafe struct MOD_REV_T
     {
         public MOD_TYPES_T m_mod_type;
         public MOD_RECORD_T m_module_num;
         public MOD_MSG_T m_msg;
+        public uint m_current_version;
+        public uint m_current_build;
+        public MOD_DETAIL_T m_detail;
+        public byte m_address;
+        public byte m_poll_time;
+        public fixed byte m_mac[2];
+
+        public void Update_m_mac(byte[] value)
+        {
+            fixed (byte* p = m_mac)
+            {
+                for (int i = 0; i < 2 && i < value.Length; i++)
+                {
+                    p[i] = value[i];
+                }
+            }
+        }
+
+        public byte[] Clone_m_mac(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_mac)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -359,6 +400,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_area_num;
         public DOER_T m_doer;
         public INPUT_T m_input;
+        public ushort m_state;
+        public ACK_FLAGS_T m_ack_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -502,6 +545,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public SIREN_TONE_T m_tone;
+        public SIREN_T m_siren;
+        public ushort m_time;
+        public SIREN_REVIEW_MSG_T m_msg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -528,6 +574,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct TIMEZONE_REV_T
     {
         public DOER_T m_doer;
+        public byte m_hours;
+        public byte m_minutes;
+        public UTC_DIR_T m_offset_dir;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -801,5 +850,64 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         RF_PROGRAM_FAIL,
         RF_PROGRAM_SUCCESS,
         DEVICE_SAVED,
+    }
+
+    /// <summary>
+    /// Review codes and flags named by the emulator (006) review records; no caller names a value, so
+    /// their numbering is not pinned.
+    /// </summary>
+    public enum RT_AREA_COUNT_T : byte { }
+
+    public enum RV_ISOLATE_MODE_T : byte { }
+
+    public enum SIREN_REVIEW_MSG_T : byte { }
+
+    public enum UTC_DIR_T : byte { }
+
+    public enum MOD_DETAIL_T : byte { }
+
+    public enum CTYPE_REV_TABLE_T : byte { }
+
+    [Flags] public enum TR_FLAGS_T : byte { }
+
+    [Flags] public enum ACK_FLAGS_T : byte { }
+
+    /// <summary>
+    /// Card data as read at a reader: read as site code, card number and issue (m_site) or as raw bits
+    /// (m_raw) (015's access request handler reads both views).
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct CARD_DATA_T
+    {
+        [FieldOffset(0)] public CARD_DATA_SITE_T m_site;
+        [FieldOffset(0)] public CARD_DATA_RAW_T m_raw;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CARD_DATA_SITE_T
+    {
+        public byte m_num_bits;
+        public uint m_site_num;
+        public uint m_card_num;
+        public byte m_issue;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct CARD_DATA_RAW_T
+    {
+        public byte m_num_bits;
+        public fixed byte m_data[11];
+
+        public byte[] GetData(int offset, int count)
+        {
+            var data = new byte[count];
+            fixed (byte* p = m_data)
+                for (int i = 0; i < count; i++)
+                    data[i] = p[offset + i];
+            return data;
+        }
     }
 }

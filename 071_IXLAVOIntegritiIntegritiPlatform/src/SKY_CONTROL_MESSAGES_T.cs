@@ -83,4 +83,74 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             return result;
         }
     }
+
+    /// <summary>
+    /// Flags a controller gives with its identity.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SKY_INFO_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool Reporting_enabled { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
+    }
+
+    /// <summary>
+    /// IDENT_CONTROLLER payload: control type, protocol version, info flags, serial number, MAC
+    /// address, firmware version and build, local IP address and the two nonces (the emulator, 006,
+    /// builds its session key from the serial number and MAC address).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct SKY_CONTROL_IDENT_CONTROLLER_T
+    {
+        public SKY_CONTROL_TYPE_T m_type;
+        public byte m_protocol_version;
+        public SKY_INFO_FLAGS_T m_info_flags;
+        public fixed byte m_serial_no[8];
+        public fixed byte m_mac_addr[6];
+        public uint m_version;
+        public uint m_build;
+        public uint m_local_ip;
+        public uint m_nonce_rx;
+        public uint m_nonce_tx;
+
+        public void Update_m_serial_no(byte[] value)
+        {
+            fixed (byte* p = m_serial_no)
+            {
+                for (int i = 0; i < 8; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
+
+        public byte[] Clone_m_serial_no(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_serial_no)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+
+        public byte[] Clone_m_mac_addr(int start, int length)
+        {
+            byte[] result = new byte[length];
+            fixed (byte* p = m_mac_addr)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    result[i] = p[start + i];
+                }
+            }
+            return result;
+        }
+    }
 }

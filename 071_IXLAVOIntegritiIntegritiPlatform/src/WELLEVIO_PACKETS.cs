@@ -265,6 +265,45 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
+    /// Directory command: the sub-packet header, then the directory records (the server reads the
+    /// payload as a run of WELLEVIO_DIRECTORY_T; the emulator fills up to 83 per command).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct WELLEVIO_DIRECTORY_CMD_T
+    {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
+        public WELLEVIO_DIRECTORY_ARRAY_T m_directory;
+    }
+
+    /// <summary>
+    /// The 83 directory records of a directory command, kept as their bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public unsafe struct WELLEVIO_DIRECTORY_ARRAY_T
+    {
+        public const int COUNT = 83;
+        private const int RECORD_SIZE = 11;
+
+        private fixed byte m_data[COUNT * RECORD_SIZE];
+
+        public WELLEVIO_DIRECTORY_T this[int index]
+        {
+            get
+            {
+                byte[] bytes = new byte[RECORD_SIZE];
+                fixed (byte* p = m_data) Marshal.Copy((IntPtr)(p + index * RECORD_SIZE), bytes, 0, RECORD_SIZE);
+                return CommonCodebase.FromBytes<WELLEVIO_DIRECTORY_T>(bytes);
+            }
+            set
+            {
+                byte[] bytes = CommonCodebase.ToBytes(value);
+                fixed (byte* p = m_data) Marshal.Copy(bytes, 0, (IntPtr)(p + index * RECORD_SIZE), RECORD_SIZE);
+            }
+        }
+    }
+
+    /// <summary>
     /// Address and port of a server.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
