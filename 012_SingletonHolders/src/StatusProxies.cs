@@ -17,22 +17,22 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class InstanceHolder113 { internal static bool Invoke(ref WELLEVIO_AREA_STATUS_FLAGS_T flags) => flags.Warning; }
     internal static class InstanceHolder95 { internal static bool Invoke(ref WELLEVIO_AREA_STATUS_FLAGS_T flags) => flags.Ready; }
     // The sixteen input state bits, in bit order.
-    internal static class InstanceHolder121 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0001) != 0; }
-    internal static class KeyFob { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0002) != 0; }
-    internal static class InputStateHolderA { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0004) != 0; }
-    internal static class InputStateHolderB { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0008) != 0; }
-    internal static class InstanceHolder85 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0010) != 0; }
-    internal static class InstanceHolder1182 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0020) != 0; }
-    internal static class SelfHolder1 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0040) != 0; }
-    internal static class AlertPolicy { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0080) != 0; }
-    internal static class SelfHolder38 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0100) != 0; }
-    internal static class InstanceHolder1172 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0200) != 0; }
-    internal static class SelfHolder16 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0400) != 0; }
-    internal static class InstanceHolder107 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x0800) != 0; }
-    internal static class InstanceHolder87 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x1000) != 0; }
-    internal static class GatewayHost { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x2000) != 0; }
-    internal static class InstanceHolderTwentyEight { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x4000) != 0; }
-    internal static class InstanceHolder053 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => ((ushort)bits & 0x8000) != 0; }
+    internal static class InstanceHolder121 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0001) != 0; }
+    internal static class KeyFob { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0002) != 0; }
+    internal static class InputStateHolderA { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0004) != 0; }
+    internal static class InputStateHolderB { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0008) != 0; }
+    internal static class InstanceHolder85 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0010) != 0; }
+    internal static class InstanceHolder1182 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0020) != 0; }
+    internal static class SelfHolder1 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0040) != 0; }
+    internal static class AlertPolicy { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0080) != 0; }
+    internal static class SelfHolder38 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0100) != 0; }
+    internal static class InstanceHolder1172 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0200) != 0; }
+    internal static class SelfHolder16 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0400) != 0; }
+    internal static class InstanceHolder107 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x0800) != 0; }
+    internal static class InstanceHolder87 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x1000) != 0; }
+    internal static class GatewayHost { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x2000) != 0; }
+    internal static class InstanceHolderTwentyEight { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x4000) != 0; }
+    internal static class InstanceHolder053 { internal static bool Invoke(ref ZONE_STATE_FLAGS bits) => (bits.RawBits & 0x8000) != 0; }
     // Module flags.
     internal static class InstanceHolder021 { internal static bool Invoke(ref WELLEVIO_MODULE_STATUS_FLAGS_T flags) => flags.Tamper; }
     internal static class PortMapper { internal static bool Invoke(ref WELLEVIO_MODULE_STATUS_FLAGS_T flags) => flags.Offline; }

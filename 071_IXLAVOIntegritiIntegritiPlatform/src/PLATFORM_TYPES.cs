@@ -21,7 +21,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [Flags] public enum ALARM_DATA_T : byte { }
     [Flags] public enum UAREA_FLAGS_T : byte { }
     [Flags] public enum ZE_MOD_FLAGS_T : byte { }
-    [Flags] public enum ZONE_STATE_FLAGS : ushort { }
     [Flags] public enum DAY_OF_WEEK_T : byte { }
     [Flags] public enum SCH_MONTH_T : ushort { }
 
@@ -93,6 +92,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { return (m_byte & 0x01) != 0; }
             set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); }
         }
+
+        public bool Assert
+        {
+            get { return (m_byte & 0x02) != 0; }
+            set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); }
+        }
     }
 
     /// <summary>
@@ -158,5 +163,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct GEN_RDR_INFO_T
     {
+    }
+
+    /// <summary>
+    /// The sixteen state bits of an input (zone); the emulator (006) reads them together as RawBits.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ZONE_STATE_FLAGS
+    {
+        private ushort m_bits;
+
+        public ushort RawBits { get { return m_bits; } set { m_bits = value; } }
     }
 }

@@ -155,6 +155,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DOER_T m_doer;
         public DOOR_RECORD_T m_door_num;
         public DOOR_REVIEW_T m_type;
+        public ushort m_time;
+        public DOOR_REVIEW_GENRE_T m_override;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -200,6 +202,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public GTIMER_T m_gtimer;
+        public uint m_etime;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -316,6 +319,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_new_area;
         public LOCATION_RECORD_T m_new_location;
         public USERID_T m_user;
+        [MarshalAs(UnmanagedType.U1)]
+        public bool m_global;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -567,6 +572,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SYSTIME_REV_T
     {
+        public DOER_T m_doer;
+        public ulong m_ms_count;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -585,7 +592,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public byte m_state;
-        public byte m_tperiod_id;
+        public ushort m_tperiod_id;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

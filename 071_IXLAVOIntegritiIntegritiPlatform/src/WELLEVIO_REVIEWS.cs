@@ -9,9 +9,36 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     // run-length form adds RLE_DATA (8) bytes of review information. Only the fields callers read are named.
 
     /// <summary>
-    /// Review record type (callers cast numbers to it).
+    /// Review record type (031's review processor casts numbers to it). The emulator's (006) names take
+    /// the number of the 031 handler that reads the same review data view.
     /// </summary>
-    public enum REVIEW_TYPE_T : byte { }
+    public enum REVIEW_TYPE_T : byte
+    {
+        IRT_USER_ACCESS_REV = 6,
+        REVIEW_CINFO = 7,
+        RV_INPUTS = 10,
+        IRT_XMIT_ON_OFF = 12,
+        RV_ISOLATE = 13,
+        RVT_AUX_TIMED_CONTROL = 14,
+        RVT_AREA_CHANGE = 16,
+        RV_MSGACK = 17,
+        RVT_ATIMER = 18,
+        RV_GTIMER = 19,
+        IRT_SIREN_REV = 22,
+        RV_MODULE = 23,
+        RV_DOOR = 24,
+        RVT_AREA_COUNT = 25,
+        IRT_TPERIOD_REV = 26,
+        IRT_SCHEDULE_REV = 27,
+        IRT_SYS_TIME_REV = 32,
+        IRT_TIMEZONE_REV = 33,
+        RV_HOLIDAY = 34,
+        RVT_COUNT_CHANGE = 38,
+        RVT_AREA_INPUT_COUNT = 64,
+        IRT_NEW_XMIT_INPUT = 66,
+        ALOG_AUX_CHANGE = 70,
+        RV_LOCATION = 75,
+    }
 
     /// <summary>
     /// One review: sequence number, time stamp, record type and the type's data.
@@ -32,12 +59,37 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// <summary>
     /// Review level of a record (callers convert it to the database's review level).
     /// </summary>
-    public enum RLEVEL_T : byte { }
+    public enum RLEVEL_T : byte
+    {
+        // Named by the emulator (006); their numbering is not pinned by any caller.
+        AUXILIARY,
+        IRLEVEL_0,
+        IRLEVEL_2,
+        IRLEVEL_3,
+        IRLEVEL_4,
+        RLEVEL_0,
+        RLEVEL_3,
+        RLEVEL_ALARM_LOG,
+        RLEVEL_LOW_HIGH,
+        RLEVEL_NORM,
+        RLEVEL_VERBOSE,
+        RL_ENG_WALKTEST_ENG_MODS_4,
+        RL_GTIMERS_5,
+        RL_HOLIDAYS_TIMEZONES_2,
+        RL_INPUTS_TIMEZONES_2,
+        RL_ISOLATE_1,
+        RL_LOCATION_ATTENDANCE_3,
+        RL_MESSAGE_ACKS_3,
+    }
 
     /// <summary>
     /// Priority of a record; no longer used from version 4.2.1.
     /// </summary>
-    public enum IRR_PRIORITY_T : byte { }
+    public enum IRR_PRIORITY_T : byte
+    {
+        // Named by the emulator (006); its number is not pinned by any caller.
+        IRPRIORITY_NULL,
+    }
 
     /// <summary>
     /// Classification flags of a review record, one bit per classification.

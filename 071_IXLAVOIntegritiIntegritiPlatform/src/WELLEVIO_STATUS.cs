@@ -314,7 +314,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct WELLEVIO_ALOG_STATUS_T
     {
-        public short m_cal_alog;
+        public int m_cal_alog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
