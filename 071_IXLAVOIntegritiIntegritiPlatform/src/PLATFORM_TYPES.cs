@@ -26,7 +26,32 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     // Plain values.
     public enum RV_INPUT_XMIT_FLAGS_T : byte { }
-    public enum AREA_CONTROL_TYPE_T : byte { }
+    // Named by the emulator (006); their numbering is not pinned by any caller.
+    public enum AREA_CONTROL_TYPE_T : byte
+    {
+        ACT_ARM,
+        ACT_ARM_ALL_NON_24HOUR,
+        ACT_BORROW,
+        ACT_DEFER_ARM,
+        ACT_DISARM,
+        ACT_FORCE_SECURE,
+        ACT_FORCE_UNSECURE,
+        ACT_NEW_DAY,
+        ACT_PART_SET,
+        ACT_QUIET_ALARM,
+        ACT_READY,
+        ACT_SET,
+        ACT_SET_OVERRIDE,
+        ACT_SET_PART_SET,
+        ACT_TIMER_CLEAR,
+        ACT_TIMER_INC,
+        ACT_UNSET,
+        AREA_CONTROL_ARM,
+        AREA_CONTROL_ARM_24HR,
+        AREA_CONTROL_ARM_ABORT,
+        AREA_CONTROL_DISARM,
+        AREA_CONTROL_DISARM_24HR,
+    }
     public enum AM_ALOG_MODE_T : byte { }
     public enum SCH_EXTENDED_PASS_T : byte { }
     public enum EOLB_T : byte { }
@@ -56,7 +81,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// How an action was done (006 sets these two).
+    /// How an action was done (the emulator, 006, and 012 name these).
     /// </summary>
     public enum DOER_CONTEXT_T : byte
     {
@@ -64,6 +89,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         CONTEXT_FROM_EMULATOR,
         // An action sent over the WELLEVIO link (012's ActionCommand).
         DC_WELLEVIO,
+        DOERCONT_LOCAL_CACHE,
+        DOER_NOT_SET,
     }
 
     /// <summary>

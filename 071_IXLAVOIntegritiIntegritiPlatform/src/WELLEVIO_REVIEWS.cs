@@ -92,13 +92,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// Classification flags of a review record, one bit per classification.
+    /// Classification flags of a review record, one bit per classification (031 reads m_bits as
+    /// ReviewBase.ClassificationFlags, which gives the bits the emulator's names stand for).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct REV_CLASS_FLAGS_T
     {
         public uint m_bits;
+
+        public bool Input { get { return Get(0x1); } set { Set(0x1, value); } }
+        public bool Area { get { return Get(0x2); } set { Set(0x2, value); } }
+        public bool User { get { return Get(0x4); } set { Set(0x4, value); } }
+        public bool Aux { get { return Get(0x400); } set { Set(0x400, value); } }
+        public bool Door { get { return Get(0x800); } set { Set(0x800, value); } }
+        public bool Acount { get { return Get(0x200000); } set { Set(0x200000, value); } }
+
+        private bool Get(uint bit) { return (m_bits & bit) != 0; }
+        private void Set(uint bit, bool value) { m_bits = value ? m_bits | bit : m_bits & ~bit; }
     }
 
     /// <summary>
