@@ -153,4 +153,54 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             return result;
         }
     }
+
+    /// <summary>
+    /// CONNECT_RESPONSE payload: control type and response code (the emulator, 006, answers a
+    /// connect request with it).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SKY_CONTROL_CONNECT_RESPONSE_T
+    {
+        public SKY_CONTROL_TYPE_T m_type;
+        public byte m_response_code;
+    }
+
+    /// <summary>
+    /// IDENT_ETHERNET_INTERFACE payload: control type, local IP address, gateway and subnet, MAC
+    /// address and serial number (the emulator, 006, sends it after the handshake).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct SKY_CONTROL_IDENT_ETHERNET_INTERFACE_T
+    {
+        public SKY_CONTROL_TYPE_T m_type;
+        public uint m_local_ip;
+        public uint m_local_gateway_ip;
+        public uint m_local_subnet;
+        public fixed byte m_local_mac_addr[6];
+        public fixed byte m_serial_num[8];
+
+        public void Update_m_local_mac_addr(byte[] value)
+        {
+            fixed (byte* p = m_local_mac_addr)
+            {
+                for (int i = 0; i < 6; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
+
+        public void Update_m_serial_num(byte[] value)
+        {
+            fixed (byte* p = m_serial_num)
+            {
+                for (int i = 0; i < 8; i++)
+                {
+                    p[i] = i < value.Length ? value[i] : (byte)0;
+                }
+            }
+        }
+    }
 }
