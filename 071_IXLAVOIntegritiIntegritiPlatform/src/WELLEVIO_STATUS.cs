@@ -8,17 +8,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     // 031's StatusMapper). Flag names are those 031 reads; bit positions follow 031's order.
 
     /// <summary>
-    /// Time stamp common to the status streams.
+    /// Sub-packet header and time stamp common to the status streams (the emulator, 006, sets the
+    /// header through m_common).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct WELLEVIO_STATUS_COMMON_T
     {
+        public WELLEVIO_SUBPKT_HDR_T m_header;
         public TSTAMP_T m_tstamp;
     }
 
     /// <summary>
-    /// Status stream: time stamp, number of entries, the entries.
+    /// Status stream: header and time stamp, number of entries, the entries.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
@@ -26,7 +28,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public const int MAX_ITEMS = 82;
 
-        public WELLEVIO_SUBPKT_HDR_T m_header;
         public WELLEVIO_STATUS_COMMON_T m_common;
         public ushort m_number;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_ITEMS)]
@@ -422,14 +423,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 {
     /// <summary>
-    /// Big-status report: time stamp, report type and the records of that type (012's
+    /// Big-status report: header and time stamp, report type and the records of that type (012's
     /// StreamBigStatusMessage, 015's status poller).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct WELLEVIO_STREAM_BIG_STATUS_T
     {
-        public WELLEVIO_SUBPKT_HDR_T m_header;
         public WELLEVIO_STATUS_COMMON_T m_common;
         public REPORT_STATE_TYPES_T m_type;
         public WELLEVIO_BIG_STATUS_ARRAY_T m_array;
