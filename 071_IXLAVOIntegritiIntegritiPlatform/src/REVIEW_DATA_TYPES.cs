@@ -103,6 +103,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public AUX_T m_aux;
         public DOER_T m_doer;
+        public AUX_CONTROL_T m_type;
+        public ushort m_time;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
