@@ -21,13 +21,37 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [Flags] public enum ALARM_DATA_T : byte { }
     [Flags] public enum UAREA_FLAGS_T : byte { }
     [Flags] public enum ZE_MOD_FLAGS_T : byte { }
-    [Flags] public enum ZONE_STATE_FLAGS : ushort { }
     [Flags] public enum DAY_OF_WEEK_T : byte { }
     [Flags] public enum SCH_MONTH_T : ushort { }
 
     // Plain values.
     public enum RV_INPUT_XMIT_FLAGS_T : byte { }
-    public enum AREA_CONTROL_TYPE_T : byte { }
+    // Named by the emulator (006); their numbering is not pinned by any caller.
+    public enum AREA_CONTROL_TYPE_T : byte
+    {
+        ACT_ARM,
+        ACT_ARM_ALL_NON_24HOUR,
+        ACT_BORROW,
+        ACT_DEFER_ARM,
+        ACT_DISARM,
+        ACT_FORCE_SECURE,
+        ACT_FORCE_UNSECURE,
+        ACT_NEW_DAY,
+        ACT_PART_SET,
+        ACT_QUIET_ALARM,
+        ACT_READY,
+        ACT_SET,
+        ACT_SET_OVERRIDE,
+        ACT_SET_PART_SET,
+        ACT_TIMER_CLEAR,
+        ACT_TIMER_INC,
+        ACT_UNSET,
+        AREA_CONTROL_ARM,
+        AREA_CONTROL_ARM_24HR,
+        AREA_CONTROL_ARM_ABORT,
+        AREA_CONTROL_DISARM,
+        AREA_CONTROL_DISARM_24HR,
+    }
     public enum AM_ALOG_MODE_T : byte { }
     public enum SCH_EXTENDED_PASS_T : byte { }
     public enum EOLB_T : byte { }
@@ -57,7 +81,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// How an action was done (006 sets these two).
+    /// How an action was done (the emulator, 006, and 012 name these).
     /// </summary>
     public enum DOER_CONTEXT_T : byte
     {
@@ -65,6 +89,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         CONTEXT_FROM_EMULATOR,
         // An action sent over the WELLEVIO link (012's ActionCommand).
         DC_WELLEVIO,
+        DOERCONT_LOCAL_CACHE,
+        DOER_NOT_SET,
     }
 
     /// <summary>
@@ -92,6 +118,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         {
             get { return (m_byte & 0x01) != 0; }
             set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); }
+        }
+
+        public bool Assert
+        {
+            get { return (m_byte & 0x02) != 0; }
+            set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); }
         }
     }
 
@@ -158,5 +190,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct GEN_RDR_INFO_T
     {
+    }
+
+    /// <summary>
+    /// The sixteen state bits of an input (zone); the emulator (006) reads them together as RawBits.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ZONE_STATE_FLAGS
+    {
+        private ushort m_bits;
+
+        public ushort RawBits { get { return m_bits; } set { m_bits = value; } }
     }
 }
