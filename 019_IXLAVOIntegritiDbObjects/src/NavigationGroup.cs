@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Name"), ORM.Mapping.Column]
 		public string Name { get; set; }
 
-        public enum Types { Site, Label, Partition }
+        public enum Types { Site, Label, Partition, Document, Patrol, SiteKeyword }
         public abstract NavigationGroup.Types NavigationGroupType { get; }
 
         [DelayLoad(false), ManyToOne(ColumnName = "Parent_ID")]
@@ -132,6 +132,9 @@ namespace IXLAVO.Integriti.DbObjects
 
         [Column, IRDisplayName("Partition ID"), ORM.Mapping.LoadWithStub]
         public int PartitionID { get; set; }
+
+        /// <summary>A new site ACL of the operator's type for this site.</summary>
+        public Permissions.ACLSite GetSiteACL(Operator op) => new Permissions.ACLSite(op.OperatorType, this);
 	}
 
     [Table, TypeId(NavigationGroup.Types.Label)]

@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
     /// </summary>
     [Index("IX_ACLEnt_OpType_Ent_X", false, "OperatorType", "Entity", "View", "Deny", "Edit", "Delete")]
     [Table]
-    public class ACLEntity : ACLBase
+    public partial class ACLEntity : ACLBase
     {
         public ACLEntity()
         {

@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
     /// </summary>
     [IXLAVO.ORM.Mapping.Table]
     [Index("IX_ACLSite_OpType_site", false, "OperatorType", "Group", "View", "Edit")]
-    public class ACLSite : ACLBase
+    public partial class ACLSite : ACLBase
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ACLSite"/> class.

@@ -8,6 +8,7 @@ using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
+using IXLAVO.Util;
 
 namespace Singletons
 {
@@ -36,7 +37,7 @@ namespace Singletons
             {
                 // Any one mapped implementation that grants access is enough. When none does, the
                 // checks below still run against the interface type itself.
-                foreach (var type in TypeController.GetMappedTypes(typeToCheck))
+                foreach (var type in ReflectionHelper.GetDerivedTypes(typeToCheck))
                 {
                     if (HasAccess(session, type, instance))
                     {
@@ -115,7 +116,7 @@ namespace Singletons
         private bool HasAccessToAll(ISession session, IEnumerable<TypedIdentifier> ids)
         {
             // An empty sequence yields true.
-            return ids.All(a => HasAccess(session, a.Type, a.Id));
+            return ids.All(a => HasAccess(session, a.Type, a.ID));
         }
 
         private bool HasSiteAccess(ISession session, Type typeToCheck, object instance)
@@ -158,7 +159,7 @@ namespace Singletons
         {
             if (typeof(Entity).IsAssignableFrom(typeToCheck))
             {                
-                return EntityTypeHelper.GetDefinition(EntityTypeHelper.FromId((long)instance)).ObjectType;
+                return EntityManager.GetEntityInfo(NaturalKey.GetEntityType((long)instance)).Type;
             }
             return typeToCheck;
         }
@@ -189,7 +190,7 @@ namespace Singletons
             // The required permission level is always part of the filter; the id list and group
             // restriction are ANDed on only when present.
             PropertyExpression permissionExpression = new PropertyExpression("Permission", SessionContext.ViewReview.PermissionLevel);
-            PropertyExpression groupExpression = SessionContext.ViewReview.SpecifiedUserGroupId != null ? ExpressionFactory.In("GroupId", SessionContext.ViewReview.SpecifiedUserGroupId) : null;
+            PropertyExpression groupExpression = SessionContext.ViewReview.SpecifiedUserGroupId != null ? Filter.AnyOf("GroupId", SessionContext.ViewReview.SpecifiedUserGroupId) : null;
             AggregateExpression whereInExpressions = BuildAggregateFilter();
             FilterExpression expression = permissionExpression;
 
@@ -197,12 +198,12 @@ namespace Singletons
             // the permission test alone.
             if (whereInExpressions != null)
             {
-                expression = ExpressionFactory.And(new FilterExpression[] { expression, whereInExpressions });
+                expression = Filter.And(new FilterExpression[] { expression, whereInExpressions });
             }
 
             if (groupExpression != null)
             {
-                expression = ExpressionFactory.And(new FilterExpression[] { expression, groupExpression });
+                expression = Filter.And(new FilterExpression[] { expression, groupExpression });
             }
 
             return expression;
@@ -215,7 +216,7 @@ namespace Singletons
             {
                 // A session opened here is disposed once the expression is built. That is safe
                 // only if building the expression does not need the session later.
-                using (iSession = sessionProvider.OpenSession())
+                using (iSession = sessionProvider.GetSession())
                 {
                     return BuildAggregateFilter(iSession);
                 }
@@ -226,7 +227,7 @@ namespace Singletons
             }
             else
             {
-                ClientLog.Write(LogLevel.Warning, "Foundation ViewReview Manager was unable to get read access to the db, this may indicate an error in startup");
+                Log.Write(LogLevel.Warning, "Foundation ViewReview Manager was unable to get read access to the db, this may indicate an error in startup");
                 return null;
             }
         }
@@ -239,9 +240,9 @@ namespace Singletons
             var cusIds = GetAccessibleIds(session, typeof (ControlModule));
             var fsModIds = GetControllerAclIds(session);
             // Rows with a null or zero TypeId are never restricted by controller ownership.
-            var WhereInPermissions = ExpressionFactory.Or(new FilterExpression[]
+            var WhereInPermissions = Filter.Or(new FilterExpression[]
             {
-                new ColumnExpression("TypeId"), new ColumnExpression("TypeId", 0)
+                Filter.IsNull("TypeId"), Filter.Equal("TypeId", 0)
             });
 
             // With no accessible controllers, only those untyped rows pass.
@@ -263,10 +264,10 @@ namespace Singletons
                 WhereInIds.AddRange(fsModIds);                
             }
 
-            return ExpressionFactory.Or(new FilterExpression[]
+            return Filter.Or(new FilterExpression[]
             {
                 WhereInPermissions
-                , ExpressionFactory.In("TypeId", WhereInIds)
+                , Filter.AnyOf("TypeId", WhereInIds)
             });
         }
 
@@ -278,7 +279,7 @@ namespace Singletons
         public List<long> GetAccessibleIds(ISession session, Type typeToCheck)
         {
             var ids = new List<long>();
-            EntityType entityType = EntityTypeHelper.FromType(typeToCheck);
+            EntityType entityType = EntityManager.GetEntityType(typeToCheck);
 
             if (entityType == default(EntityType))
             {
@@ -293,8 +294,8 @@ namespace Singletons
             if (directCache.ContainsKey(typeToCheck))
             {
                 List<int> groupIds = directCache[typeToCheck];
-                ids = session.GetObjects(typeToCheck, ExpressionFactory.In(ResourceStrings.FromMilliseconds(11955), groupIds), null)
-                    .GetValues(new string[] { ResourceStrings.FromMilliseconds(3385) })
+                ids = session.CreateQuery(typeToCheck, Filter.AnyOf(ResourceStrings.FromMilliseconds(11955), groupIds), null)
+                    .Project(new string[] { ResourceStrings.FromMilliseconds(3385) })
                     .Cast<long>()
                     .ToList();
             }
@@ -302,7 +303,7 @@ namespace Singletons
             // An id found both in the cache query and in the ACL entries is added twice.
             foreach (var entry in aclEntities)
             {
-                if (EntityTypeHelper.FromId(entry.Key) == entityType)
+                if (NaturalKey.GetEntityType(entry.Key) == entityType)
                 {
                     if (entry.Value.Find(a => a.Permission > ViewReviewPermission.None) != null)
                     {

@@ -109,10 +109,10 @@ namespace Singletons
             // The error names the first key when only one identifier, or only one type, is
             // involved, and a generic message is used when types are mixed.
             if (info.Count() == 1)
-                throw new WebException(Builder.Err(ResourceStrings.FromMilliseconds(28539), info.First().Key));
+                throw new WebException(Builder.Err(ResourceStrings.FromMilliseconds(28539), info.First().ID));
             else if (info.GroupBy(o => o.Type).Count() == 1)
             {
-                throw new WebException(Builder.Err(ResourceStrings.FromMilliseconds(28630), info.First().Key));
+                throw new WebException(Builder.Err(ResourceStrings.FromMilliseconds(28630), info.First().ID));
             }
             else
                 throw new WebException(Builder.Err(ResourceStrings.FromMilliseconds(28735)));
@@ -122,7 +122,7 @@ namespace Singletons
         {
             // Without Permissions the predicate is never compiled or evaluated, so any expression
             // shape passes.
-            if (Permissions == null)
+            if (OperatorType == null)
                 return;
             // Only a bare member access is accepted, because its member supplies the display name
             // in the error; a composite body such as a && b is rejected before evaluation.
@@ -130,7 +130,7 @@ namespace Singletons
             if(m == null)
                 throw new ArgumentException(ResourceStrings.FromMilliseconds(28842), ResourceStrings.FromMilliseconds(28923));
 
-            if (!expression.Compile()(Permissions.FeaturePermissions))
+            if (!expression.Compile()(OperatorType.FeaturePermissions))
             {
                 // The DisplayName attribute is preferred, and the raw member name is used when the
                 // attribute is absent.
@@ -142,20 +142,20 @@ namespace Singletons
         public bool HasAccessToGroup(NavigationGroup ng)
         {
             // No Permissions means no restrictions apply, so every group is readable.
-            if (Permissions == null)
+            if (OperatorType == null)
                 return true;
             ACLSite acl = default;
             // A group missing from aclSites is denied outright rather than treated as readable.
-            if (!aclSites.TryGetValue(ng.KeyJ, out acl))
+            if (!aclSites.TryGetValue(ng.ID, out acl))
                 return false;
-            return acl.Read;
+            return acl.View;
         }
 
         public NavigationGroup GetNearestPermittedGroup(NavigationGroup ng)
         {
             // With no Permissions loaded every group counts as permitted, so the direct parent is
             // returned unchanged, including null for a root group.
-            if (Permissions == null || ng.Parent == null)
+            if (OperatorType == null || ng.Parent == null)
                 return ng.Parent;
             var temp = ng.Parent;
             ACLSite acl = default;
@@ -163,9 +163,9 @@ namespace Singletons
             {
                 // A group with no ACLSite entry, or one without Read, is skipped and the walk
                 // continues upward; if no ancestor qualifies the result is null.
-                if (aclSites.TryGetValue(temp.KeyJ, out acl))
+                if (aclSites.TryGetValue(temp.ID, out acl))
                 {
-                    if (acl.Read)
+                    if (acl.View)
                     {
                         break;
                     }
@@ -177,7 +177,7 @@ namespace Singletons
 
         internal void ValidateKeywordAccess(ISession session, Type type, int id)
         {
-            if (Permissions == null)
+            if (OperatorType == null)
                 return;
             if (typeof(SiteKeyword).IsAssignableFrom(type))
             {
@@ -199,7 +199,7 @@ namespace Singletons
 
         public void ValidateSiteKeywordAccess(ISession session, Type type, int id)
         {
-            if (Permissions == null)
+            if (OperatorType == null)
                 return;
             if (typeof(SiteKeyword).IsAssignableFrom(type))
             {
@@ -212,7 +212,7 @@ namespace Singletons
 
         public void ValidateNavigationGroupAccess(ISession session, Type type, int id)
         {
-            if (Permissions == null)
+            if (OperatorType == null)
                 return;
             if (typeof(NavigationGroup).IsAssignableFrom(type))
             {

@@ -12,11 +12,12 @@ namespace Singletons
     using IXLAVO.Integriti.DbObjects.Permissions;
     using IXLAVO.ORM;
     using IXLAVO.ORM.Mapping;
+    using IXLAVO.Util;
 
     /// <summary>
     /// Caching object for operator's ACLs
     /// </summary>
-    public partial class AclFilterBuilder : ActionCommands.OperatorPermissionSet
+    public partial class AclFilterBuilder : global::ActionCommands.OperatorPermissionSet
     {
         private readonly ISessionProvider sessionProvider;
 
@@ -72,7 +73,7 @@ namespace Singletons
         {
             currentOperator = op;
 
-            this.OperatorType = this.currentOperator?.GetResolvedOperatorType();
+            this.OperatorType = this.currentOperator?.OperatorType;
 
             // With no operator the old caches are left as they are; every check returns early on a
             // null operator, so they are not read.
@@ -81,9 +82,9 @@ namespace Singletons
 
             // ToDictionary throws ArgumentException if the operator has two ACL sites with the
             // same SiteID.
-            this.aclSites = this.currentOperator.ACLSites.ToDictionary(key => key.SiteID, element => element);
+            this.aclSites = this.currentOperator.OperatorType.SiteACL.ToDictionary(key => key.Group.ID, element => element);
 
-            List<NavigationGroup> siteKeywords = unitOfWork.CreateQuery<NavigationGroup>().ToList();
+            List<NavigationGroup> siteKeywords = unitOfWork.CreateQuery<NavigationGroup>().List();
             // Only the first SiteKeyword found is treated as the keyword; any others are handled
             // like ordinary groups below.
             SiteKeyword keyword = siteKeywords.Where(x => x is SiteKeyword).FirstOrDefault() as SiteKeyword;
@@ -111,7 +112,7 @@ namespace Singletons
                     // out.
                     while (parent != null && (!this.aclSites.TryGetValue(parent.ID, out parentACL)))
                     {
-                        parent = parent.SiteKeyword;
+                        parent = parent.Parent;
                     }
 
                     if(parent == null)
@@ -127,7 +128,7 @@ namespace Singletons
                     siteACL.SetParentACL(group);
                     // A copy taken from the site with ID 1 is flagged for deletion, so it can be
                     // told apart from entries inherited from a real ancestor.
-                    if (parentACL.Site.ID == 1)
+                    if (parentACL.Group.ID == 1)
                     {
                         siteACL.DeleteRecord = true;
                     }
@@ -148,7 +149,7 @@ namespace Singletons
             // index.
             AclEntityIndex aclEntities = new AclEntityIndex();
 
-            List<ACLEntity> lookupACLEntity = this.currentOperator.ACLEntities;
+            List<ACLEntity> lookupACLEntity = this.currentOperator.OperatorType.EntityACL;
 
             // Only entries with no DepartmentID are indexed; department-scoped entries play no
             // part in these checks.
@@ -235,7 +236,7 @@ namespace Singletons
                 return true;
             }
 
-            return permissionCheck(this.currentOperator.FeaturePermissions);
+            return permissionCheck(this.currentOperator.OperatorType.FeaturePermissions);
         }
 
         /// <summary>
@@ -266,7 +267,7 @@ namespace Singletons
             // A site with no entry means no right, so false is returned rather than throwing.
             if (aclSites.TryGetValue(siteId, out _))
             {
-                if (this.aclSites[siteId].SiteView)
+                if (this.aclSites[siteId].View)
                 {
                     return true;
                 }
@@ -290,7 +291,7 @@ namespace Singletons
 
             if (aclSites.TryGetValue(siteId, out _))
             {
-                if (this.aclSites[siteId].SiteEdit)
+                if (this.aclSites[siteId].Edit)
                 {
                     return true;
                 }
@@ -315,7 +316,7 @@ namespace Singletons
             if (aclSites.TryGetValue(siteId, out _))
             {
                 // Manage needs both SiteDelete and SiteArm; either one alone gives false.
-                if (this.aclSites[siteId].SiteDelete)
+                if (this.aclSites[siteId].Delete)
                 {
                     if (this.aclSites[siteId].SiteArm)
                     {
@@ -403,7 +404,7 @@ namespace Singletons
             else if (permissable.IsAbstract)
             {
                 // if abstract type, recurse for all derived
-                foreach (Type derivativeType in EntityAPI.GetEntityDerivatives(permissable))
+                foreach (Type derivativeType in ReflectionHelper.GetDerivedTypes(permissable))
                 {
                     // An abstract type is allowed as soon as any derived type is allowed; if none
                     // is, the checks below still run on the abstract type itself.

@@ -18,6 +18,19 @@ namespace Singletons
                 groupIds.Add(right);
             }
         }
+
+        private static System.Collections.Concurrent.ConcurrentDictionary<long, int> CreateCache() => new System.Collections.Concurrent.ConcurrentDictionary<long, int>();
+
+        private partial class AclEntityIndex
+        {
+            /// <summary>Files an explicit entry under the id of the object it names.</summary>
+            internal void AddTypeHandle(string typeName, IXLAVO.Integriti.DbObjects.Permissions.ACLEntity entry)
+            {
+                if (!TryGetValue(entry.Entity.ID, out List<IXLAVO.Integriti.DbObjects.Permissions.ACLEntity> entries))
+                    this[entry.Entity.ID] = entries = new List<IXLAVO.Integriti.DbObjects.Permissions.ACLEntity>();
+                entries.Add(entry);
+            }
+        }
     }
 }
 
