@@ -33,5 +33,8 @@ namespace IXLAVO.Integriti.DbObjects
 
 		[IRDescriptionAttribute("Unknown Third Party Controller")]
 		UnknownThirdPartyController = UInt16.MaxValue,
+
+		/// <summary>No controller; skipped where every controller type is walked.</summary>
+		None = -1,
 	}
 }

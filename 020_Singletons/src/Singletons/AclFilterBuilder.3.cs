@@ -12,7 +12,7 @@ namespace Singletons {
                 }
                 IXLAVO.Integriti.DbObjects.ControllerType controllerType = (IXLAVO.Integriti.DbObjects.ControllerType)value;
                 // None and Unknown have no object type to query, so they are skipped.
-                if (controllerType == IXLAVO.Integriti.DbObjects.ControllerType.None || controllerType == IXLAVO.Integriti.DbObjects.ControllerType.Unknown) {
+                if (controllerType == IXLAVO.Integriti.DbObjects.ControllerType.None || controllerType == IXLAVO.Integriti.DbObjects.ControllerType.UnknownThirdPartyController) {
                     continue;
                 }
                 System.Type objectType = Holder0703.GetObjectType(controllerType);

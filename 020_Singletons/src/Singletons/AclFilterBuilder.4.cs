@@ -73,9 +73,9 @@ namespace Singletons
         {
             // The controller's site id is looked up by controllerId; when no controller matches,
             // FirstOrDefault yields 0 and the site check runs against site 0.
-            int siteId = session.Query(typeof(ControllerBase))
-                .Where(Criteria.Eq(ResourceStrings.FromMilliseconds(3385), controllerId))
-                .SelectColumns(new string[] { ResourceStrings.FromMilliseconds(11955) })
+            int siteId = session.CreateQuery(typeof(ControllerBase))
+                .Where(Filter.Equal(ResourceStrings.FromMilliseconds(3385), controllerId))
+                .Project(new string[] { ResourceStrings.FromMilliseconds(11955) })
                 .OfType<int>()
                 .FirstOrDefault();
             ValidateObjectAccessForSession(session, type, source, siteId);

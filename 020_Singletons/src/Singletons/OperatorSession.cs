@@ -148,7 +148,7 @@ namespace Singletons
             List<SurrogateIdentity> surIds = ((ISession)this).PersistChangeToken(ch);
             // Surrogate identities are registered only after the persist succeeds; if the check
             // throws, the object keeps its unsaved state.
-            surIdManager.RegisterSurrogateIdentities(surIds);
+            surIdManager.FixupSurrogateIdentities(surIds);
             
             ChangeToken.SaveChangeToken(obj);
         }
