@@ -79,6 +79,12 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDescriptionAttribute("Inactive - Blacklisted")]
 		Blacklisted = 19,
 
+		[IRDescriptionAttribute("Inactive - Returned")]
+		Returned = 20,
+
+		[IRDescriptionAttribute("Inactive - Destroyed")]
+		Destroyed = 21,
+
 		/// <summary>
 		/// The active sub-states start at 1000 so they stay apart from the inactive range. 1000 to
 		/// 1004 cover expiring, replacement, and the mobile issue steps.

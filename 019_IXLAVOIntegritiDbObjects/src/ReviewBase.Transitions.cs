@@ -1122,6 +1122,9 @@ namespace IXLAVO.Integriti.DbObjects
 			user_login_failed = 20878,
 			user_login_remote = 20879,
 			user_logoff = 20880,
+			// Names the 020 review cache gives the reviews it writes for inactive cards used.
+			NotYetValidCardUsed = 20881,
+			RetiredCardUsed = 20882,
 		}
 	}
 }

@@ -125,6 +125,8 @@ namespace IXLAVO.Integriti.DbObjects
         [Column]
         public long Actor_ID { get; set; }
         public int ControllerSiteID { get; set; }
+        /// <summary>Name of the controller's site, where the review names it.</summary>
+        public string SiteName { get; set; }
         [Column]
         public int Controller_ID { get; set; }
 

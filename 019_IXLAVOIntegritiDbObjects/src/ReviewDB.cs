@@ -91,6 +91,12 @@ namespace IXLAVO.Integriti.DbObjects
 			this.Status = RegistrationStatus.UnRegistered;
 		}
 
+		/// <summary>The time's ticks, the precise form the review log lines carry.</summary>
+		public static long GetPreciseTicks(ref DateTime time)
+		{
+			return time.Ticks;
+		}
+
 		public string TableName
 		{
 			get

@@ -64,7 +64,7 @@ namespace Singletons
             RAMCache = new ReviewCache4(this);
             // The review handlers are registered only when the database manager reports IsLocked;
             // otherwise ProcessReviews still updates caches and counts but notifies no handler.
-            if (databaseManager.IsLocked)
+            if (databaseManager.IsServerSide)
             {
                 reviewHandlers.Add(new ReviewTriggerScheduler(serverConnection, this));
                 reviewHandlers.Add(new ReviewAlertRefresher(serverConnection, this));
@@ -217,15 +217,15 @@ namespace Singletons
                     {
                         Response_ChangeUserStateLocationEntity(review);
                     }
-                    else if (review.Type == ReviewBase.ReviewTypes.Card)
+                    else if (review.Type == ReviewBase.ReviewTypes.CardInfo)
                     {
                         UpdateCardLastReviewTime(review);
                     }
                     else if
                     (
-                        review.Type == ReviewBase.ReviewTypes.Area
+                        review.Type == ReviewBase.ReviewTypes.AreaChange
                         ||
-                        (review.Type == ReviewBase.ReviewTypes.Controller && NaturalKey.GetEntityType(review.Entity_3_ID) == EntityType.Area)
+                        (review.Type == ReviewBase.ReviewTypes.CountChanged && NaturalKey.GetEntityType(review.Entity_3_ID) == EntityType.Area)
                     )
                     {
                         Response_ChangeControllerConfigCountAndLocations(review);
@@ -261,7 +261,7 @@ namespace Singletons
                                 string message = ResourceStrings.FromMilliseconds(34346);
                                 object[] objectData = new object[3];
                                 objectData[0] = reviewActionID;
-                                DateTime t = review.StartTime;
+                                DateTime t = review.UTCTimeGenerated;
                                 objectData[1] = ReviewDB.GetPreciseTicks(ref t);
                                 objectData[2] = review.ID;
                                 Log.WriteException(level, exception, message, objectData);
@@ -286,9 +286,9 @@ namespace Singletons
         private void HandleBadgeAlarmsInPast(Review review)
         {
             if (review.m_cardBadgeInfo == null
-                || review.Type != ReviewBase.ReviewTypes.CardBadge
+                || review.Type != ReviewBase.ReviewTypes.CardInfo
                 || review.m_cardBadgeInfo.InactiveCardReviewState != RecentCardBadgeCacheItem.InactiveCardReviewStates.Required
-                || review.Transition == ReviewBase.Transitions.CardInactive)
+                || review.Transition == ReviewBase.Transitions.InactiveCardUsed)
             {
                 return;
             }
@@ -301,7 +301,7 @@ namespace Singletons
                 return;
             }
 
-            string entityName = review.m_cardBadgeInfo.Entity?.ToString() ?? TS.Translate(ResourceStrings.FromMilliseconds(34597));
+            string entityName = review.m_cardBadgeInfo.Subject?.ToString() ?? TS.Translate(ResourceStrings.FromMilliseconds(34597));
             string description = string.Format(ResourceStrings.FromMilliseconds(34616),
                 entityName,
                 EnumDescriptionTypeConverter.GetEnumDescription(card.State),
@@ -327,8 +327,8 @@ namespace Singletons
 
             switch (card.State)
             {
-                case CredentialState.Disabled:
-                    inactiveCardReview.Transition = ReviewBase.Transitions.DisabledCardUsed;
+                case CredentialState.Suspended:
+                    inactiveCardReview.Transition = ReviewBase.Transitions.SuspendedCredentialUsed;
                     break;
                 case CredentialState.Lost:
                     inactiveCardReview.Transition = ReviewBase.Transitions.LostCardUsed;
@@ -345,12 +345,12 @@ namespace Singletons
                 case CredentialState.Damaged:
                     inactiveCardReview.Transition = ReviewBase.Transitions.DamagedCardUsed;
                     break;
-                case CredentialState.Blocked:
-                    inactiveCardReview.Transition = ReviewBase.Transitions.BlockedCardUsed;
+                case CredentialState.Blacklisted:
+                    inactiveCardReview.Transition = ReviewBase.Transitions.BlacklistedCredentialUsed;
                     break;
                 case CredentialState.Returned:
                 case CredentialState.Destroyed:
-                case CredentialState.Cancelled:
+                case CredentialState.Revoked:
                 case CredentialState.Replaced:
                     inactiveCardReview.Transition = ReviewBase.Transitions.RetiredCardUsed;
                     break;
@@ -609,7 +609,7 @@ namespace Singletons
                 return review.m_cardBadgeInfo.FoundCard;
             }
 
-            if (review.Transition == ReviewBase.Transitions.UnknownCardNumber && review?.CardNumberText?.Length > 0)
+            if (review.Transition == ReviewBase.Transitions.CardInfoSiteCode && (review?.Object_1 as string)?.Length > 0)
             {
                 cards = session.CreateLinqQuery<Card>()
                     .Where(_ => CardFormat.SITE_CODE_TYPES.Contains(_.CardType.Format.CardType)
@@ -617,9 +617,9 @@ namespace Singletons
                         && _.CardNumber == Convert.ToString(review.Object_1))
                     .ToList();
             }
-            else if (review.Transition == ReviewBase.Transitions.UnknownCardData)
+            else if (review.Transition == ReviewBase.Transitions.CardInfoRaw)
             {
-                byte[] cardData = review.Object_4 as byte[];
+                byte[] cardData = review.Object_1 as byte[];
                 if (cardData != null)
                 {
                     cards = session.CreateLinqQuery<Card>()

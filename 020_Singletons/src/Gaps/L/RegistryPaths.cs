@@ -16,5 +16,14 @@ namespace Singletons
         internal const string ReviewParameters = ServerKey + @"\Review";
         internal const string DeveloperParameters = ServerKey + @"\Developer";
         internal const string SkyWebForwardingKey = ServerKey + @"\SkyWebForwarding";
+
+        /// <summary>The value named in the sub-key of root, or defaultValue when the key or the value is missing.</summary>
+        internal static object GetValue(this Microsoft.Win32.RegistryKey root, string subKey, string name, object defaultValue)
+        {
+            using (Microsoft.Win32.RegistryKey key = root.OpenSubKey(subKey))
+            {
+                return key == null ? defaultValue : key.GetValue(name, defaultValue);
+            }
+        }
     }
 }
