@@ -86,7 +86,7 @@ namespace Singletons
       DbCommand command,
       Review review)
     {
-      ProviderExtensions.ToDialect((IDbConnection) command.Connection).UpdateReview(command, review, this.ReviewManager.Context.ServerInstance.ID, this.ReviewManager.GetTableName(), ResourceStrings.FromMilliseconds(41965), true);
+      ProviderExtensions.ToDialect((IDbConnection) command.Connection).SaveReviewRecord(command, review, this.ReviewManager.GetTableName(), ResourceStrings.FromMilliseconds(41965), this.ReviewManager.Context.ServerInstance.ID.ToString(), true);
     }
 
     internal ReviewCacheBase ReviewManager
@@ -235,13 +235,13 @@ namespace Singletons
           if (review.Actor_ID == 0L)
           {
             ServerInstance server = this.owner.ReviewManager.Context.ServerInstance;
-            review.Actor = server != null ? new Actor(server) : (Actor) null;
+            review.SetActor(server != null ? server.Actor : (Actor) null);
           }
           // The default value means no transition was set, so the first available one is taken.
           // The transition stays unset when none are available.
           if (review.Transition == default (ReviewBase.Transitions))
           {
-            List<ReviewBase.Transitions> source = new List<ReviewBase.Transitions>(review.AvailableTransitions);
+            List<ReviewBase.Transitions> source = new List<ReviewBase.Transitions>(TransitionMetadataOracle.GetTransitionsFromType(review.Type));
             if (source.Any<ReviewBase.Transitions>())
               review.Transition = source.First<ReviewBase.Transitions>();
           }
@@ -339,7 +339,7 @@ namespace Singletons
         // A leading '&' with a non-zero partition looks the name up in partition 0. Otherwise the
         // review's own partition is used. A name must start with a letter and end with a digit to
         // be looked up.
-        return shortName.Contains(ResourceStrings.FromMilliseconds(281019)) ? 0L : EntityManager.GetIdFromShortName((int) review.m_partitionID != 0 & flag ? (ushort) 0 : (ushort) review.m_partitionID, controllerID, shortName);
+        return shortName.Contains(ResourceStrings.FromMilliseconds(281019)) ? 0L : EntityManager.GetNaturalKey((int) review.m_partitionID != 0 & flag ? (ushort) 0 : (ushort) review.m_partitionID, controllerID, shortName);
       }
 
       private long TranslateId(long id, int foreignControllerID)
@@ -349,12 +349,12 @@ namespace Singletons
           return id;
         // Only Local and Indexed identities carry a controller and are rebound; all other
         // identities pass through unchanged.
-        switch (EntityIdentity.For(EntityManager.GetEntityType(id)).IdentityType)
+        switch (EntityManager.GetEntityInfo(NaturalKey.GetEntityType(id)).IdentityType)
         {
-          case EntityIdentityType.Local:
-            return EntityManager.WithController(id, (ushort) foreignControllerID);
-          case EntityIdentityType.Indexed:
-            return EntityManager.WithController(id, (ushort) foreignControllerID);
+          case EntityManager.EntityIdentityType.ControllerEntity:
+            return NaturalKey.SetPartition(id, (ushort) foreignControllerID);
+          case EntityManager.EntityIdentityType.ModulePoint:
+            return NaturalKey.SetPartition(id, (ushort) foreignControllerID);
           default:
             return id;
         }
@@ -378,7 +378,7 @@ namespace Singletons
           using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
             foreach (KeyValuePair<long, (DateTimeOffset, long, DateTime)> keyValuePair in source)
-              ControllerStateCache.UpdateController((int) keyValuePair.Key, ResourceStrings.FromMilliseconds(281188), new ControllerStateCache.TimestampJob(keyValuePair.Value.Item1, new ControllerStateCache.ValueJob(keyValuePair.Value.Item2, (string) null)), false, false);
+              ControllerStateCache.UpdateController((int) keyValuePair.Key, ResourceStrings.FromMilliseconds(281188), new ControllerStateCache.TimestampJob(keyValuePair.Value.Item1, new ControllerStateCache.ValueJob(keyValuePair.Value.Item2, (ControllerStateCache.ControllerJob) null)), false, false);
           }
         }
         // This is set only after the writes succeed. If a write throws, the same changes stay
@@ -390,9 +390,9 @@ namespace Singletons
       {
         // Reviews are grouped by fiscal quarter because each quarter has its own storage and
         // connection.
-        foreach (IGrouping<string, Review> group in reviews.GroupBy<Review, string>(review => FiscalQuarter.ComputeId(review.Timestamp)))
+        foreach (IGrouping<string, Review> group in reviews.GroupBy<Review, string>(review => FiscalQuarter.ComputeId(review.UTCTimeGenerated)))
         {
-          FiscalQuarter quarter = DateKeyedCache.GetOrAddEntry(group.First<Review>().Timestamp);
+          FiscalQuarter quarter = DateKeyedCache.GetOrAddEntry(group.First<Review>().UTCTimeGenerated);
           this.SaveReviewGroup(group, quarter);
         }
       }
@@ -417,7 +417,7 @@ namespace Singletons
               this.owner.ReviewManager.ProcessReviews(recordsToSave2, this.shardIndex);
               return;
             }
-            autoLog.Checkpoint(ResourceStrings.FromMilliseconds(281343), Array.Empty<object>());
+            autoLog.AppendToMessage(ResourceStrings.FromMilliseconds(281343), Array.Empty<object>());
             if (recordsToSave2.Count != 0)
               this.owner.ReviewManager.ProcessReviews(recordsToSave2, this.shardIndex);
             Thread.Sleep(1000);

@@ -56,6 +56,7 @@ namespace Singletons
         public virtual string GetKeyColumn() { throw Unsupported(); }
         public virtual void ConfigureDriver(IXLAVO.ORM.ISession session, IXLAVO.ORM.Driver.DriverConfiguration configuration) { throw Unsupported(); }
         public virtual void RunSchemaCommand(DatabaseManager manager) { throw Unsupported(); }
+        public virtual void RunMaintenance(IXLAVO.ORM.ISession session, IXLAVO.Integriti.DbObjects.ServerInstance server) { throw Unsupported(); }
         public virtual void SetLastUpdated(DatabaseManager manager, System.DateTime lastUpdated) { throw Unsupported(); }
         public virtual void SetSessionValue(IXLAVO.ORM.ISession session, string key, object value) { throw Unsupported(); }
         public virtual long GetSequenceValue(IXLAVO.ORM.ISession session, string name) { throw Unsupported(); }

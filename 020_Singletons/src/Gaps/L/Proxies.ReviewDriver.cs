@@ -41,7 +41,7 @@ namespace Singletons
     /// <summary>Call proxy: the review's transition.</summary>
     internal static class HashCalculator { internal static Review.Transitions Invoke(Review r) => r.Transition; }
     /// <summary>Call proxy: the review's transition as the number bound to a statement.</summary>
-    internal static class InstanceHolder0742 { internal static int Invoke(Review r) => (int)r.Transition; }
+    internal static class InstanceHolder0742 { internal static DateTimeOffset Invoke(Review r) => r.GeneratedDateTimeOffset; }
     /// <summary>Call proxy: the review's priority.</summary>
     internal static class InstanceHolder005 { internal static Review.Priorities Invoke(Review r) => r.Priority; }
     /// <summary>Call proxy: the review's level.</summary>
