@@ -23,7 +23,7 @@ namespace Singletons
                     var items = benchmarker.Entities.Where(x => x != null).Select(x => x.ID).Cast<object>().ToList();
                     // Only Guid-valued include and exclude IDs are added; OfType drops nulls and
                     // other types.
-                    items.AddRange(new object[] { benchmarker.ExcludePropertyID, benchmarker.IncludePropertyID }.OfType<Guid>()
+                    items.AddRange(new object[] { benchmarker.Object_1, benchmarker.Object_2 }.OfType<Guid>()
                         .Cast<object>());
                     foreach (var id in ids)
                     {
@@ -41,9 +41,9 @@ namespace Singletons
 
             if (filterExpression != null)
             {
-                if (filterExpression.Any())
+                if (filterExpression.HasValue())
                 {
-                    return benchmarker.Evaluate(filterExpression);
+                    return TruthEvaluator.IsMatch(benchmarker, filterExpression);
                 }
             }
             // With null or empty ids and no usable filter, the result is false.

@@ -32,7 +32,7 @@ namespace Singletons
             reviewCache = reviewCacheBase;
             serverConnection.MessagingServices.MessageReceived += OnMessageReceived;
             // The initial load goes through the throttle rather than running in the constructor.
-            triggerReloadAction.QueueAction(LoadTriggers, false);
+            triggerReloadAction.Debounce(LoadTriggers, false);
         }
 
         public void ProcessReview(Review review)
@@ -46,15 +46,15 @@ namespace Singletons
                 // stop the other triggers from being checked.
                 try
                 {
-                    return IsTriggerApplicable(binding.Trigger, review, binding.MatchingUserIds, binding.Transitions);
+                    return IsTriggerApplicable(binding.Trigger, review, binding.MatchingUserIds, binding.TriggerTransitions);
                 }
                 catch (Exception exception)
                 {
-                    Log.Exception(LogLevel.Warning, exception, ResourceStrings.FromMilliseconds(111690), new object[3]
+                    Log.WriteException(LogLevel.Warning, exception, ResourceStrings.FromMilliseconds(111690), new object[3]
                     {
-                        binding.Task.ID,
-                        review.Start.ToString(),
-                        review.PreviousStart
+                        binding.Source.ID,
+                        review.GeneratedDateTimeOffset.ToString(),
+                        review.UTCTimeInserted
                     });
                     return false;
                 }
@@ -74,17 +74,17 @@ namespace Singletons
                     try
                     {
                         var scheduledTrigger = new ScheduledReviewTrigger();
-                        scheduledTrigger.ReviewID = review.ID;
-                        scheduledTrigger.ScheduledTask = binding.Task;
+                        scheduledTrigger.ReviewMessageID = review.ID;
+                        scheduledTrigger.Task = binding.Source;
                         session.Save(scheduledTrigger);
                     }
                     catch (Exception exception)
                     {
-                        Log.Exception(LogLevel.Warning, exception, ResourceStrings.FromMilliseconds(111690), new object[3]
+                        Log.WriteException(LogLevel.Warning, exception, ResourceStrings.FromMilliseconds(111690), new object[3]
                         {
-                            binding.Task.ID,
-                            review.Start.ToString(),
-                            review.PreviousStart
+                            binding.Source.ID,
+                            review.GeneratedDateTimeOffset.ToString(),
+                            review.UTCTimeInserted
                         });
                     }
                 }
@@ -109,7 +109,7 @@ namespace Singletons
 
             // With a non-Any match mode but no loaded user set, the user check is skipped and the
             // trigger is not filtered by user.
-            if (trigger.UserMatchMode != ReviewTrigger.UserMatchModes.Any && userIds != null)
+            if (trigger.UserMatchMode != ReviewTrigger.UserMatchModes.AnyUser && userIds != null)
             {
                 // A review with no user never matches a trigger that restricts users.
                 if (review.User == null || !userIds.Contains(review.User.ID))
@@ -118,13 +118,13 @@ namespace Singletons
                 }
             }
 
-            if (!ReviewMatching.MatchesReview(review, trigger.Filter, trigger.ReviewTypes))
+            if (!ReviewMatching.MatchesReview(review, trigger.FilterStack, trigger.TriggerDBFilterIDs))
             {
                 return false;
             }
 
             // The schedule is checked against the review start in local time.
-            if (!trigger.IsActiveAt(review.StartOffset.LocalDateTime))
+            if (!trigger.IsWhenValid(review.GeneratedDateTimeOffset.LocalDateTime))
             {
                 return false;
             }
@@ -143,11 +143,11 @@ namespace Singletons
             {
                 // Task changes throttle to one reload per second, user changes to one per five
                 // seconds.
-                triggerReloadAction.QueueAction(LoadTriggers, true);
+                triggerReloadAction.Debounce(LoadTriggers, true);
             }
             else if (typeof(User).IsAssignableFrom(message.EntityType))
             {
-                userReloadAction.QueueAction(LoadUserIds, true);
+                userReloadAction.Debounce(LoadUserIds, true);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Singletons
         {
             using (var session = serverConnection.GetSession())
             {
-                var groupTriggers = triggers.Where(binding => binding.Trigger.UserMatchMode == ReviewTrigger.UserMatchModes.PermissionGroup && binding.Trigger.UserPermissionGroup != null).ToList();
+                var groupTriggers = triggers.Where(binding => binding.Trigger.UserMatchMode == ReviewTrigger.UserMatchModes.MatchingPrimaryPermissionGroup && binding.Trigger.UserPermissionGroup != null).ToList();
 
                 foreach (var binding in groupTriggers)
                 {
