@@ -14,13 +14,13 @@ namespace Singletons
     /// Keeps enabled integration alert definitions in memory and raises an alert task for each one
     /// an incoming event matches.
     /// </summary>
-    public sealed class IntegrationAlertTrigger : ServiceBase, IIntegrationEventSink, IDisposable
+    public sealed class IntegrationAlertTrigger : AlertHandlerBase, IIntegrationEventSink, IDisposable
     {
         public IntegrationAlertTrigger(DatabaseManager p) : base(p)
         {
-            this.Context.MessageBus.MessageReceived += new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
+            this.Source.MessagingServices.MessageReceived += new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
             // The first load runs without throttling so definitions are in place from startup.
-            this.reloadAction.Execute(new Action(this.ReloadAlertDefinitions), false);
+            this.reloadAction.Debounce(new Action(this.ReloadAlertDefinitions), false);
         }
 
         public bool IsActive
@@ -42,19 +42,19 @@ namespace Singletons
             }
             // Reloads are throttled to at most one per minute, so bursts of edits collapse into
             // fewer queries.
-            this.reloadAction.Execute(new Action(this.ReloadAlertDefinitions), true);
+            this.reloadAction.Debounce(new Action(this.ReloadAlertDefinitions), true);
         }
 
         private void ReloadAlertDefinitions()
         {
-            using (ISession session = this.Context.CreateSession())
+            using (ISession session = this.Source.GetSession())
             {
                 QueryableORMData<AlertDefinition> queryableORMData = session.CreateLinqQuery<AlertDefinition>();
                 List<AlertDefinition> loadedDefinitions = (from ad in queryableORMData
                                                           where ad.Enabled &&
-                                                          ad.AlertSource.Type == AlertSourceType.Integration
+                                                          ad.AlertSource.Type == AlertSourceConfig.AlertSourceType.Integration
                                                           select ad).ToList<AlertDefinition>();
-                AlertSourceHelper.LoadSources(loadedDefinitions);
+                AlertDetailFactory.RefreshAlertDefinitions(loadedDefinitions);
                 // The list is swapped in whole, so readers on other threads see either the old or
                 // the new set, never a partial one.
                 alertDefinitions = loadedDefinitions;
@@ -68,32 +68,32 @@ namespace Singletons
             IEnumerable<AlertDefinition> source = this.alertDefinitions.Where(delegate (AlertDefinition p)
             {
                 IntegrationAlertSourceConfig integrationAlertSourceConfig = p.AlertSource as IntegrationAlertSourceConfig;
-                return integrationAlertSourceConfig != null && AlertSourceHelper.IsMatch(integrationAlertSourceConfig, details);
+                return integrationAlertSourceConfig != null && AlertDetailFactory.IsAlertSourceMatch(integrationAlertSourceConfig, details);
             });
             if (source.Any<AlertDefinition>())
             {
-                using (ISession session = this.Context.CreateSession())
+                using (ISession session = this.Source.GetSession())
                 {
                     foreach (AlertDefinition alert in source)
                     {
                         // Each match runs as its own background task, so one slow alert does not
                         // delay the rest or the caller.
-                        TaskRunner.Run(StringTable.ReadString(6), delegate
+                        RetryRunner.Run(StringTable.ReadString(6), delegate
                         {
-                            this.TriggerAlert(alert, new AlertTriggeredContext(details, null, null));
+                            this.ProcessTrigger(alert, new AlertTriggeredByIntegrationEventContext(details, null, null));
                         }, 5);
                     }
                 }
             }
         }
 
-        protected override void OnStopping()
+        protected override void DisposeManaged()
         {
             // Disposed before unsubscribing; a message arriving in between would reach a disposed
             // throttle.
             this.reloadAction.Dispose();
-            this.Context.MessageBus.MessageReceived -= new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
-            base.OnStopping();
+            this.Source.MessagingServices.MessageReceived -= new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
+            base.DisposeManaged();
         }
 
         private readonly ThrottledAction reloadAction = new ThrottledAction(TimeSpan.FromMinutes(1d));

@@ -6,6 +6,10 @@ using IXLAVO.ORM;
 using IXLAVO.Util;
 
 using IXLAVO.Logging;
+using App.Mqtt;
+using IXLAVO.Integriti.DbObjects.Scheduler;
+using IXLAVO.Integriti.Integration.Common.DTO;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 namespace Singletons
 {
     public sealed class ScheduledIntegrationTriggerHandler : IIntegrationEventSink, IDisposable
@@ -17,14 +21,14 @@ namespace Singletons
         /// volatile so ProcessEvent always reads the latest list reference; ReloadSchedules swaps
         /// in a whole new list rather than editing this one, so readers never see a partial update.
         /// </summary>
-        private volatile List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>> schedules = new List<ScheduledTaskEntry<ScheduledTask, TaskSchedule>>();
+        private volatile List<TriggerBinding<ScheduledTask, IntegrationEventTrigger>> schedules = new List<TriggerBinding<ScheduledTask, IntegrationEventTrigger>>();
 
         public ScheduledIntegrationTriggerHandler(DatabaseManager eventContext)
         {
 
             this.context = eventContext;
-            this.context.EventBus.CheckedMessageReceive += this.OnMessageReceived;
-            this.reloadThrottle.Execute(this.ReloadSchedules, false);
+            this.context.MessagingServices.MessageReceived += this.OnMessageReceived;
+            this.reloadThrottle.Debounce(this.ReloadSchedules, false);
         }
 
         public bool IsActive => this.schedules.Any();
@@ -37,11 +41,11 @@ namespace Singletons
             {
                 try
                 {
-                    return IsTriggerMatch(entry.Schedule, details, entry.Transitions);
+                    return IsTriggerMatch(entry.Trigger, details, entry.TriggerTransitions);
                 }
                 catch (Exception ex)
                 {
-                    Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                    Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Source.ID, details.DateTimeGenerated, details.EventType);
                     return false;
                 }
             }).ToList();
@@ -59,46 +63,46 @@ namespace Singletons
                         // A missing device or controller is stored as Guid.Empty rather than null.
                         var trigger = new ScheduledIntegrationTrigger
                         {
-                            DeviceID = details.Device?.ID ?? Guid.Empty,
-                            ControllerID = details.Controller?.ID ?? Guid.Empty,
-                            Transition = details.Transition,
-                            EventTime = details.Time,
-                            ScheduledTask = entry.Task
+                            IntegratedDeviceEndpointId = details.Device?.ID ?? Guid.Empty,
+                            IntegratedSystemId = details.System?.ID ?? Guid.Empty,
+                            EventType = details.EventType,
+                            EventTime = details.DateTimeGenerated,
+                            Task = entry.Source
                         };
 
                         // A failed insert is logged and skipped, so one bad schedule does not stop
                         // the other triggers in the same session.
-                        session.Insert(trigger);
+                        session.Save(trigger);
                     }
                     catch (Exception ex)
                     {
-                        Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Task.ID, details.Time, details.EventName);
+                        Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Error adding scheduled integration trigger for schedule {0}, system {1}, event '{2}'", entry.Source.ID, details.DateTimeGenerated, details.EventType);
                     }
                 }
             }
         }
 
-        public static bool IsTriggerMatch(TaskSchedule schedule, IntegrationEventDetails details, HashSet<Transitions> transitions)
+        public static bool IsTriggerMatch(IntegrationEventTrigger schedule, IntegrationEventDetails details, HashSet<Transitions> transitions)
         {
-            if (!schedule.IsEnabled)
+            if (!schedule.Enabled)
                 return false;
 
             // A null transition set matches every transition; an empty set matches none.
             if (transitions != null)
             {
-                if (!transitions.Contains(details.Transition))
+                if (!transitions.Contains(details.EventType))
                     return false;
             }
 
             // Active time is checked against the event's local time, not UTC.
-            if (!schedule.IsActiveAt(details.Time.LocalDateTime))
+            if (!schedule.IsWhenValid(details.DateTimeGenerated.LocalDateTime))
                 return false;
 
             // The schedule matches if any of its devices is the event's device, secondary device
             // or controller; a schedule with no devices never matches.
-            if (!schedule.DeviceIDs.Any(deviceId => deviceId == details.Device?.ID
+            if (!schedule.IntegratedDeviceIds.Any(deviceId => deviceId == details.Device?.ID
                                                     || deviceId == details.SecondaryDevice?.ID
-                                                    || deviceId == details.Controller?.ID))
+                                                    || deviceId == details.System?.ID))
                 return false;
 
             return true;
@@ -115,7 +119,7 @@ namespace Singletons
             // ignored.
             if (typeof(ScheduledTask) == message.EntityType)
             {
-                this.reloadThrottle.Execute(this.ReloadSchedules, true);
+                this.reloadThrottle.Debounce(this.ReloadSchedules, true);
             }
         }
 
@@ -123,7 +127,7 @@ namespace Singletons
         {
             using (var session = this.context.GetSession())
             {
-                this.schedules = session.GetScheduledTasks<TaskSchedule>();
+                this.schedules = ReviewTriggerLoader.LoadTriggers<IntegrationEventTrigger>(session);
             }
         }
 
@@ -131,7 +135,7 @@ namespace Singletons
         {
             this.reloadThrottle?.Dispose();
             // The handler unsubscribes so the event bus no longer calls it after disposal.
-            this.context.EventBus.CheckedMessageReceive -= this.OnMessageReceived;
+            this.context.MessagingServices.MessageReceived -= this.OnMessageReceived;
         }
     }
 }
