@@ -19,7 +19,7 @@ namespace Singletons
 
     // --- the review's columns ---
     /// <summary>Call proxy: the review's ID.</summary>
-    internal static class DualHolder134 { internal static Guid Invoke(Review r) => r.ID; }
+    internal static class DualHolder134 { internal static Guid Invoke(Review r) => r.ID; internal static Guid GetId(Review r) => r.ID; }
     /// <summary>Call proxy: the review's UTC time generated (the review date its quarter is taken from).</summary>
     internal static class SingletonHolder802 { internal static DateTime Invoke(Review r) => r.UTCTimeGenerated; }
     /// <summary>Call proxy: sets the review's UTC time generated.</summary>
