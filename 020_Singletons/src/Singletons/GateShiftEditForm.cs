@@ -83,7 +83,7 @@ namespace Singletons
                 // already added for earlier tasks stay in the result.
                 try
                 {
-                    var triggers = IXLAVO.Util.SerializeHelper.DeserializeItem<List<TriggerBase>>(task.SerializedTriggers);
+                    var triggers = IXLAVO.Util.SerializeHelper.DeserializeItem<List<TriggerBase>>(task.XmlTriggerList);
                     // OfType keeps only triggers of type T or a subtype, so asking for TriggerBase
                     // returns every enabled trigger of the task.
                     var ofT = triggers.OfType<T>().Where(a => a.Enabled);
@@ -118,7 +118,7 @@ namespace Singletons
         /// transitions, the TriggerTransitions collection is included.</returns>
         public static TriggerBinding<S, T> CreateBinding<S, T>(ISession session, S task, T trigger) where S : class where T : TriggerBase
         {
-            trigger.IgnoreArgumentNull((IDBObjectGetter)session);
+            trigger.PrepareForUse((IDBObjectGetter)session);
 
             var pair = new TriggerBinding<S, T>(task, trigger);
 
@@ -126,7 +126,7 @@ namespace Singletons
             {
                 // Users are matched only in Match mode; in any other mode MatchingUserIds is left
                 // null.
-                if (reviewTrigger.UserMatchModes == ReviewTrigger.UserMatchModes.Match)
+                if (reviewTrigger.UserMatchMode == ReviewTrigger.UserMatchModes.MatchingPrimaryPermissionGroup)
                 {
                     // Without a permission group there is nothing to compare against, so no query
                     // runs and MatchingUserIds stays null.
@@ -136,7 +136,7 @@ namespace Singletons
 
                 // Set for every review trigger whatever its match mode, taken from the Status
                 // values of its filter.
-                pair.TriggerTransitions = ReadTransitions(reviewTrigger.FilterTransitions);
+                pair.TriggerTransitions = ReadTransitions(reviewTrigger.FilterStack);
                 return pair;
             }
 

@@ -32,7 +32,7 @@ namespace Singletons
                     StepTriggerLoader.ReadTriggers(step))
                 {
                     Triggers.Add(new TriggerBinding2(step, trigger,
-                        trigger is IXLAVO.Integriti.Common.Scheduler.ReviewTrigger rt ? ReviewTriggerLoader.ReadTransitions(rt.Filter) : null));
+                        trigger is IXLAVO.Integriti.Common.Scheduler.ReviewTrigger rt ? ReviewTriggerLoader.ReadTransitions(rt.FilterStack) : null));
                 }
             }
             foreach (var binding in Triggers)

@@ -69,7 +69,7 @@ namespace Singletons
 
             // Without the guard tour feature, matched tasks are dropped silently rather than
             // logged.
-            if (!LicenseManager2.Instance.HasFeature(FeatureType.Licence_GuardTour))
+            if (!LicenseManager2.Instance.HasFeature(FeatureType.GuardTour))
                 return;
 
             foreach(var task in tasks)
