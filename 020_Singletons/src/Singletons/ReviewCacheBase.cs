@@ -62,7 +62,7 @@ namespace Singletons
             CacheDumpsterActionLogging = new ThrottledAction(TimeSpan.FromMilliseconds(GetCacheDumpsterActionLoggingInterval()));
             _cacheLocationState = new ThrottledAction(TimeSpan.FromSeconds(30));
             RAMCache = new ReviewCache4(this);
-            // The review handlers are registered only when the database manager reports IsLocked;
+            // The review handlers are registered only when the database manager reports IsServerSide;
             // otherwise ProcessReviews still updates caches and counts but notifies no handler.
             if (databaseManager.IsServerSide)
             {
