@@ -159,7 +159,7 @@ namespace Singletons
                     string timeText = receivedLine.Substring(prefix.Length, receivedLine.Length - prefix.Length);
                     if (!DateTimeOffset.TryParse(timeText, out startTime))
                     {
-                        log.SetResult(0L);
+                        log.WarningIfLongerThanMS(0L);
                         log.AppendToMessage(ResourceStrings.FromMilliseconds(159560), new object[] { timeText });
                         return;
                     }
