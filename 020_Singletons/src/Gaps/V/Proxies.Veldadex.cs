@@ -49,3 +49,28 @@ namespace Singletons
         internal static string Invoke(ValidationError error) => error.AttemptedValue;
     }
 }
+
+namespace Singletons
+{
+    using System;
+    using System.Reflection;
+    using IXLAVO.Logging;
+
+    /// <summary>Call proxy: MemberInfo.Name (a type's or property's name).</summary>
+    internal static class DefaultHolder065
+    {
+        internal static string cb0e0a2ef5edde80d05008e5d2bce0aad(MemberInfo member) => member.Name;
+    }
+
+    /// <summary>Call proxy: object.GetType().</summary>
+    internal static class SingletonHolder733
+    {
+        internal static Type cb0e0a2ef5edde80d05008e5d2bce0aad(object value) => value.GetType();
+    }
+
+    /// <summary>Call proxy: AutoLog.AppendToMessage.</summary>
+    internal static class Holder0792
+    {
+        internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(AutoLog log, string format, object[] args) => log.AppendToMessage(format, args);
+    }
+}
