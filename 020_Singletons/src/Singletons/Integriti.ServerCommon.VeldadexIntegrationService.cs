@@ -22,21 +22,21 @@ namespace Singletons
 
             try
             {
-                if (accessChecker.HasCardAccess(card.CardTemplate, card))
+                if (accessChecker.HasCardAccess(card.CardType, card))
                 {
-                    log.Log(ResourceStrings.FromMilliseconds(172508));
+                    log.AppendToMessage(ResourceStrings.FromMilliseconds(172508));
                 }
                 else if (cardCodec != null)
                 {
-                    if (cardCodec.Matches(card.CardTemplate.CardFormat, card.CardTemplate, card))
+                    if (cardCodec.Matches(card.CardType.Format, card.CardType, card))
                     {
-                        log.Log(ResourceStrings.FromMilliseconds(172551));
+                        log.AppendToMessage(ResourceStrings.FromMilliseconds(172551));
                     }
                 }
             }
             catch (Exception ex)
             {
-                Log.Write(
+                Log.WriteException(
                     LogLevel.Error,
                     ex,
                     string.Concat(new string[]
@@ -49,8 +49,8 @@ namespace Singletons
                     }));
             }
 
-            log.Log(ResourceStrings.FromMilliseconds(172641), card.CardNumber);
-            long code = card.CardSerialNumber;
+            log.AppendToMessage(ResourceStrings.FromMilliseconds(172641), card.CardNumber);
+            var code = card.CardSerialNumber;
             return code.ToString();
         }
 
@@ -61,9 +61,9 @@ namespace Singletons
         {
             var handler = new WebRequestHandler();
             var client = new HttpClient(handler);
-            client.BaseAddress = new Uri(serviceSettings.ServerUrl);
+            client.BaseAddress = new Uri(serviceSettings.ACIapi_BaseURL);
 
-            if (serviceSettings.IgnoreCertificateErrors)
+            if (serviceSettings.ACIapi_DisableSSLCertificateValidation)
             {
                 handler.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
             }

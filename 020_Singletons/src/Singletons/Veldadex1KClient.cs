@@ -209,7 +209,7 @@ namespace Singletons
 				var response = await HttpClientExtensions2.SendJsonAsync<RequestBase<TResponse>>(client, request, path);
 				string json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 				Log.Write(LogLevel.VERBOSE, ResourceStrings.FromMilliseconds(296927) + response.StatusCode + json);
-				autoLog.AppendMessage(ResourceStrings.FromMilliseconds(1800), ResourceStrings.FromMilliseconds(297063) + typeof(TResponse).Name + response.StatusCode + json);
+				autoLog.AppendToMessage(ResourceStrings.FromMilliseconds(1800), ResourceStrings.FromMilliseconds(297063) + typeof(TResponse).Name + response.StatusCode + json);
 				var dateConverter = new IsoDateTimeConverter();
 				dateConverter.DateTimeFormat = ResourceStrings.FromMilliseconds(297140);
 
@@ -249,7 +249,7 @@ namespace Singletons
 					}
 				}
 
-				autoLog.AppendMessage(ResourceStrings.FromMilliseconds(5261) + ResponseException.BuildMessage(result));
+				autoLog.AppendToMessage(ResourceStrings.FromMilliseconds(5261) + ResponseException.BuildMessage(result));
 				var errors = result.Errors;
 				if (errors != null)
 				{

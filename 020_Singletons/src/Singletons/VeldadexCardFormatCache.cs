@@ -101,9 +101,9 @@ namespace Singletons
                     // silently.
                     cards.TryAdd(facilityCodeTemplate, new CacheEntry()
                     {
-                        VeldadexFormat = session.VeldadexFormats[facilityCodeTemplate.CardFormat],
-                        Codec = new CodeSnippetCardCodec(session.VeldadexFormats[facilityCodeTemplate.CardFormat].InputMask),
-                        VersionedId = session.VeldadexFormats[facilityCodeTemplate.CardFormat].InputMask.
+                        VeldadexFormat = session.VeldadexFormats[facilityCodeTemplate.Format],
+                        Codec = new CodeSnippetCardCodec(session.VeldadexFormats[facilityCodeTemplate.Format].InputMask),
+                        VersionedId = session.VeldadexFormats[facilityCodeTemplate.Format].InputMask.
                             GetVersionedID(),
                     });
                 }
@@ -210,7 +210,7 @@ namespace Singletons
         public CardFormat GetCardFormat(Card card)
         {
             // Returns null when the card's template has no cache entry.
-            if (!cacheEntries.TryGetValue(card.CardTemplate, out var value))
+            if (!cacheEntries.TryGetValue(card.CardType, out var value))
                 return null;
 
             return value.VeldadexFormat;
@@ -282,7 +282,7 @@ namespace Singletons
             {
                 // A template with no card format is excluded, which also avoids a null key lookup
                 // in VeldadexFormats.
-                return cardTemplate.CardFormat != null && VeldadexFormats.ContainsKey(cardTemplate.CardFormat);
+                return cardTemplate.Format != null && VeldadexFormats.ContainsKey(cardTemplate.Format);
             }
         }
 

@@ -109,13 +109,13 @@ namespace Singletons
                 // missing template yields false rather than an exception.
                 if (card != null && CredentialBase.ActiveCredentialStates.Contains(card.State))
                 {
-                    CardTemplate template = card.CardTemplate;
+                    CardTemplate template = card.CardType;
                     if (template == null)
                     {
                         return false;
                     }
 
-                    return template.CredentialType == CredentialType.Card;
+                    return template.CredType == CredentialType.Card;
                 }
 
                 return false;
@@ -145,8 +145,8 @@ namespace Singletons
             {
                 PersonAccessRight accessRight = new PersonAccessRight();
                 accessRight.AccessRightId = accessRightId.ToString();
-                accessRight.ValidFrom = this.User.StartDate;
-                accessRight.ValidTo = this.User.ExpiryDate;
+                accessRight.ValidFrom = this.User.StartDateTime;
+                accessRight.ValidTo = this.User.ExpiryDateTime;
                 return accessRight;
             }
 

@@ -17,7 +17,7 @@ namespace Singletons
             // Paging uses both the since-date and the last log index, so callers must pass the
             // values from the previous batch to avoid gaps or repeats.
             var response = await SendRequestAsync<GetAccessLogEntriesResponse>(new GetAccessLogEntriesRequest(), string.Format(ResourceStrings.FromMilliseconds(284228), query, maxLogs, entriesSince, lastLogIndex));
-            return response.LogEntries;
+            return response.value;
         }
         
         public async Task<List<AccessEvent>> GetAccessEventTypes()
@@ -25,7 +25,7 @@ namespace Singletons
             var response = await SendRequestAsync<GetAccessLogEventTypesResponse>(new GetAccessLogEventTypesRequest(), "");
             // Copies the event types into a new list, so callers never hold the response's own
             // collection.
-            return response.EventTypes.ToList();
+            return response.Value.AccessEvents.ToList();
         }
         
         public async Task<List<AccesRightDomainService>> GetAccessDoors()

@@ -36,8 +36,8 @@ namespace Singletons
 
             // The card codec is only built when custom codec settings exist, so it stays null
             // otherwise.
-            if (settings.CustomCardCodec != null)
-                cardCodec = new CodeSnippetCardCodec(settings.CustomCardCodec);
+            if (settings.UserSync_CardCodec != null)
+                cardCodec = new CodeSnippetCardCodec(settings.UserSync_CardCodec);
 
             // Assigning through the property raises CurrentIdChanged, but no handler can be
             // attached yet during construction, so this first id is never announced.
