@@ -75,7 +75,7 @@ namespace Singletons
             if (handler == null)
                 return;
 
-            handler(this, new SessionEventArgs() { Id = id });
+            handler(this, new SessionEventArgs() { SessionKey = id });
         }
 
         public event EventHandler<SessionEventArgs> CurrentIdChanged;

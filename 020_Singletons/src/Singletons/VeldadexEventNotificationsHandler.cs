@@ -17,8 +17,8 @@ namespace Singletons
         {
             this.client = client;
             this.settings = settings;
-            LastKnownEventId = data.LastKnownEventId;
-            LastKnownEventTimeStamp = data.LastKnownEventTimeStamp;
+            LastKnownEventId = data.LastKnownLogEntryId;
+            LastKnownEventTimeStamp = data.LastKnownLogEntryTimeStamp;
             this.serverConnection = serverConnection;
         }
 
@@ -30,7 +30,7 @@ namespace Singletons
             var evt = AccessLogReceived;
             if (evt == null)
                 return;
-            evt(this, new AccessLogEventArgs { Events = events });
+            evt(this, new AccessLogEventArgs { LogMaterials = events });
         }
 
         public event EventHandler BatchProcessed;
@@ -57,14 +57,14 @@ namespace Singletons
                     // Loaded once. If the call throws, the catch logs it and the next pass tries
                     // again.
                     if (EventTypeInfoMap == null)
-                        EventTypeInfoMap = TaskExtensions2.GetResult<List<AccessEvent>>(client.GetAccessEventsAsync())
-                            .ToDictionary(p => p.EventType, p => p.Description);
+                        EventTypeInfoMap = TaskExtensions2.GetResult<List<AccessEvent>>(client.GetAccessEventTypes())
+                            .ToDictionary(p => p.EventTypeInfo, p => p.Text);
 
                     // The wait is one minute shorter than the sync period and never under one
                     // minute; for example, 15 gives 14 minutes. Only a timeout, not a signal,
                     // moves the target up to the current time.
                     if (!eventWaitToken.WaitOne(TimeSpan.FromMinutes(Math.Max(1, settings.SyncPeriodMinutes - 1))))
-                        TargetTimeStamp = TargetTimeStamp.Min(DateTime.Now);
+                        TargetTimeStamp = DateTimeOffsetExtensions.Min(TargetTimeStamp, DateTime.Now);
                     CheckForNewEvents();
                 }
                 catch (Exception ex)
@@ -87,14 +87,14 @@ namespace Singletons
             {
                 // Limits the batch to between 1 and 1000 entries; a setting of 0 gives 1, and 5000
                 // gives 1000.
-                int linesThisRequest = Math.Max(1, Math.Min(maxLinesRequestedPerSearch, settings.MaxEventsToRetrieveAtOnce));
+                int linesThisRequest = Math.Max(1, Math.Min(maxLinesRequestedPerSearch, settings.ReviewLogger_Pulling_ProcessingBatchSize));
                 var newAccessLogEntries = TaskExtensions2.GetResult<List<AccessLogEntry>>(client
-                    .GetAccessLogEntriesAsync(LastKnownEventTimeStamp, LastKnownEventId, linesThisRequest, true));
+                    .GetAccessLogEntries(LastKnownEventTimeStamp, LastKnownEventId, linesThisRequest, true));
                 if (newAccessLogEntries.Count == 0)
                 {
                     // An empty batch means the log has been read up to the target, so the stored
                     // time jumps forward to it.
-                    LastKnownEventTimeStamp = LastKnownEventTimeStamp.Min(TargetTimeStamp);
+                    LastKnownEventTimeStamp = DateTimeOffsetExtensions.Min(LastKnownEventTimeStamp, TargetTimeStamp);
                     FireTimeStampUpdatedEvent();
                     return;
                 }
@@ -103,9 +103,9 @@ namespace Singletons
                 var phyAccessLogEntries = newAccessLogEntries.Where(ShowMessage).ToList();
                 // When every entry is filtered out, the MinValue fallback leaves the timestamp
                 // unchanged.
-                LastKnownEventTimeStamp = LastKnownEventTimeStamp.Min(phyAccessLogEntries.LastOrDefault()?.Timestamp.DateTime ?? DateTime.MinValue);
+                LastKnownEventTimeStamp = DateTimeOffsetExtensions.Min(LastKnownEventTimeStamp, phyAccessLogEntries.LastOrDefault()?.LogDate.DateTime ?? DateTime.MinValue);
                 // Keeps the previous id when nothing new arrived.
-                LastKnownEventId = phyAccessLogEntries.LastOrDefault()?.Id ?? LastKnownEventId;
+                LastKnownEventId = phyAccessLogEntries.LastOrDefault()?.LogIdInternal ?? LastKnownEventId;
                 FireFreshEventsReceivedEvent(phyAccessLogEntries);
                 FireTimeStampUpdatedEvent();
             }
@@ -114,7 +114,7 @@ namespace Singletons
 
         public void SetTargetTimeStamp(DateTime specificTime)
         {
-            TargetTimeStamp = TargetTimeStamp.Min(specificTime);
+            TargetTimeStamp = DateTimeOffsetExtensions.Min(TargetTimeStamp, specificTime);
             // Wakes the loop so it syncs right away instead of waiting out the timer.
             var set = eventWaitToken.Set();
         }
@@ -154,7 +154,7 @@ namespace Singletons
         /// request.
         /// </summary>
         AutoResetEvent eventWaitToken = new AutoResetEvent(true);
-        private bool ShowMessage(AccessLogEntry a) => a.Id > LastKnownEventId;
+        private bool ShowMessage(AccessLogEntry a) => a.LogIdInternal > LastKnownEventId;
 
         private bool InUse;
     }
