@@ -54,7 +54,7 @@ namespace Singletons
 
         public async Task<List<Person>> GetPersonsAsync()
         {
-			return (await SendRequestAsync(new GetPersonsRequest())).Persons;
+			return (await SendRequestAsync(new GetPersonsRequest())).People;
 		}
 
         public async Task<List<AccessLogEntryBase>> GetAccessLogsAsync(DateTimeOffset from, DateTimeOffset to)
@@ -75,7 +75,7 @@ namespace Singletons
         /// </summary>
         public Task EnsureCertificateAsync()
         {
-			if (ElevatorSettings.UseAutomaticClientCertificate)
+			if (ElevatorSettings.UseLocallyInstalledCertificates)
 			{
 				return Task.CompletedTask;
 			}
@@ -108,7 +108,7 @@ namespace Singletons
             CreateOrUpdatePersonRequest request = new CreateOrUpdatePersonRequest();
             List<Person> personList = new List<Person>();
             personList.Add(person);
-            request.Persons = personList;
+            request.People = personList;
             await SendRequestAsync(request);
         }
 
@@ -118,7 +118,7 @@ namespace Singletons
         public async Task OverwriteAllPersonsAsync(List<Person> persons)
         {
             OverwriteAllPersonsRequest request = new OverwriteAllPersonsRequest();
-            request.Persons = persons;
+            request.People = persons;
             await SendRequestAsync(request);
         }
 
@@ -133,7 +133,7 @@ namespace Singletons
             person.ExternalPersonTag = Convert.ToString(personId);
             personList.Add(person);
             DeletePersonRequest personRequest = new DeletePersonRequest();
-            personRequest.Persons = personList;
+            personRequest.People = personList;
             await SendRequestAsync(personRequest);
         }
 		
@@ -174,7 +174,7 @@ namespace Singletons
 			// throws if the combined text is not a valid TimeSpan.
 			client.Timeout = TimeSpan.Parse(ResourceStrings.FromMilliseconds(250039) + ElevatorSettings.CommTimeout + ResourceStrings.FromMilliseconds(250056));
 
-			if (ElevatorSettings.UseAutomaticClientCertificate)
+			if (ElevatorSettings.UseLocallyInstalledCertificates)
 			{
 				handler.ClientCertificateOptions = ClientCertificateOption.Automatic;
 				return client;
@@ -204,7 +204,7 @@ namespace Singletons
 				// other request the target must come from SendJsonAsync and the path argument.
 				if (request is PingVELDADEXSystemRequest)
 				{
-					client.BaseAddress = new Uri(ElevatorSettings.Address);
+					client.BaseAddress = new Uri(ElevatorSettings.AKapi_BaseURL);
 				}
 				var response = await HttpClientExtensions2.SendJsonAsync<RequestBase<TResponse>>(client, request, path);
 				string json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
