@@ -94,12 +94,12 @@ namespace Singletons
             /// </summary>
             internal string GetBadgeKey(Badge badge)
             {
-                return badge.BadgeNumber;
+                return badge.BadgeName;
             }
 
             internal string GetBadgeLabel(Badge badge)
             {
-                return badge.BadgeNumber;
+                return badge.BadgeName;
             }
 
             internal bool IsActivePhysicalCard(Card card)
@@ -203,8 +203,8 @@ namespace Singletons
             internal RefApplicationDefinition BuildApplicationDefinition(int applicationId)
             {
                 RefApplicationDefinition definition = new RefApplicationDefinition();
-                definition.CardNumber = this.Card.CardNumber;
-                definition.ApplicationId = applicationId;
+                definition.BadgeNumber = this.Card.CardNumber;
+                definition.ApplicationDefinitionFk = applicationId;
                 return definition;
             }
         }

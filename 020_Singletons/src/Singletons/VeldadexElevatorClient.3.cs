@@ -53,7 +53,7 @@ namespace Singletons
         {
             var person = MapUserToPerson(user);
 
-            var existingPerson = await GetPersonById(user.Id);
+            var existingPerson = await GetPersonById(user.ID);
 
             // Only a person not found by user id is created; a found one is updated in place.
             if (existingPerson == null)

@@ -17,7 +17,7 @@ namespace Singletons
             var userScope = new UserRightsScope();
             userScope.User = user;
 
-            var person = await GetPersonAsync(userScope.User.UUID);
+            var person = await GetPersonAsync(userScope.User.GID);
             // No matching person in the elevator system means no rights are changed.
             if (person == null)
             {

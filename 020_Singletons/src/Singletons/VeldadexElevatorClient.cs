@@ -180,8 +180,8 @@ namespace Singletons
 
             // The user's Guid is split across two 64-bit free fields so the service can carry it
             // and it can be rebuilt from the high and low halves together.
-            personTenantFreeFields.freeField1 = (long?)(user.Guid.GetHighBits());
-            personTenantFreeFields.freeField2 = (long?)(user.Guid.GetLowBits());
+            personTenantFreeFields.freeField1 = (long?)(user.GID.GetHighBits());
+            personTenantFreeFields.freeField2 = (long?)(user.GID.GetLowBits());
             // The tenant id is narrowed to int, so a configured value outside the int range cannot
             // be represented here.
             personTenantFreeFields.tenantId = (int)serviceSettings.TenantId;
@@ -209,7 +209,7 @@ namespace Singletons
             {
                 if (!string.IsNullOrWhiteSpace(serviceSettings.BusinessCardTextFieldName))
                 {
-                    var upgrade = user.CustomFields[serviceSettings.BusinessCardTextFieldName] as string;
+                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.BusinessCardTextFieldName) as string;
 
                     if (upgrade != null)
                     {
@@ -227,7 +227,7 @@ namespace Singletons
             {
                 if (!string.IsNullOrWhiteSpace(serviceSettings.DisplayNameFieldName))
                 {
-                    var upgrade = user.CustomFields[serviceSettings.DisplayNameFieldName] as string;
+                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.DisplayNameFieldName) as string;
                     if (upgrade != null)
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
