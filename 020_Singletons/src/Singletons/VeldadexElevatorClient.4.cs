@@ -29,18 +29,18 @@ namespace Singletons
 
         public async Task RemovePersonRecord(Person person)
         {
-            var badgeIds = person.Badges?.Select(badge => badge.BadgeId);
+            var badgeIds = person.Badge?.Select(badge => badge.BadgeId);
             // A null badge list is treated as empty, so the person is still deleted.
             foreach (var badgeId in badgeIds ?? Enumerable.Empty<string>())
             {
                 // Floor access is revoked before the badge is deleted, and every badge is handled
                 // before the person record is deleted.
-                await RevokeFloorAccessAsync(person.BaseData.PersonId.Value, badgeId);
+                await RevokeFloorAccessAsync(person.PersonBaseData.PersonId.Value, badgeId);
                 await DeleteFloorAsync(badgeId);
             }
 
             var request = new DeletePersonRequest();
-            request.PersonId = person.BaseData.PersonId.Value;
+            request.PersonId = person.PersonBaseData.PersonId.Value;
             await SendRequestAsync<DeletePersonResponse>(request, "");
         }
 
@@ -58,7 +58,7 @@ namespace Singletons
                 await SendCardAsync(card);
             }
 
-            var personId = foundBadge?.Person?.BaseData?.PersonId;
+            var personId = foundBadge?.Person?.PersonBaseData?.PersonId;
             if (personId.HasValue && personId.Value != expectedPersonId)
             {
                 // The badge is held by a different person, so that person's floor access is

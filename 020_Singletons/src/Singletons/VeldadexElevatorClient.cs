@@ -172,7 +172,7 @@ namespace Singletons
             // LastModified is dropped.
             baseData.lastModifiedDate = user.LastModified.DateTime;
 
-            dto.personBaseData = baseData;
+            dto.PersonBaseData = baseData;
 
 
 
@@ -186,7 +186,7 @@ namespace Singletons
             // be represented here.
             personTenantFreeFields.tenantId = (int)serviceSettings.TenantId;
 
-            dto.personTenantFreeFields = personTenantFreeFields;
+            dto.PersonTenantFreeFields = personTenantFreeFields;
 
             PersonAccessControlData PersonAccessControlData = new PersonAccessControlData();
 
@@ -199,9 +199,9 @@ namespace Singletons
 
             personElevatorData.homeFloor = VeldadexElevatorSettingsExtensions.ResolveLiftFloorNumber(serviceSettings, user, sessionContext);
 
-            PersonAccessControlData.personElevatorData = personElevatorData;
+            PersonAccessControlData.PersonElevatorData = personElevatorData;
 
-            dto.personAccessControlData = PersonAccessControlData;
+            dto.PersonAccessControlData = PersonAccessControlData;
 
             // The business card text is only overwritten when the feature is on, a field name is
             // set, and the custom field holds a non-blank string; otherwise it stays unset.
@@ -215,7 +215,7 @@ namespace Singletons
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
                         {
-                            dto.personBaseData.businessCardText = upgrade;
+                            dto.PersonBaseData.businessCardText = upgrade;
                         }
                     }
                 }
@@ -232,7 +232,7 @@ namespace Singletons
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
                         {
-                            dto.personBaseData.displayName = upgrade;
+                            dto.PersonBaseData.displayName = upgrade;
                         }
                     }
                 }
@@ -245,14 +245,14 @@ namespace Singletons
 
             if (userGroupPublicId != null)
             {
-                dto.personCategory = new PersonCategory()
+                dto.Category = new PersonCategory()
                 {
-                    id = userGroupPublicId.Value
+                    CategoryId = userGroupPublicId.Value
                 };
             }
             else
             {
-                dto.personCategory = null;
+                dto.Category = null;
             }
 
             return dto;
