@@ -94,12 +94,12 @@ namespace Singletons
             /// </summary>
             internal string GetBadgeKey(Badge badge)
             {
-                return badge.BadgeNumber;
+                return badge.BadgeName;
             }
 
             internal string GetBadgeLabel(Badge badge)
             {
-                return badge.BadgeNumber;
+                return badge.BadgeName;
             }
 
             internal bool IsActivePhysicalCard(Card card)
@@ -109,13 +109,13 @@ namespace Singletons
                 // missing template yields false rather than an exception.
                 if (card != null && CredentialBase.ActiveCredentialStates.Contains(card.State))
                 {
-                    CardTemplate template = card.CardTemplate;
+                    CardTemplate template = card.CardType;
                     if (template == null)
                     {
                         return false;
                     }
 
-                    return template.CredentialType == CredentialType.Card;
+                    return template.CredType == CredentialType.Card;
                 }
 
                 return false;
@@ -145,8 +145,8 @@ namespace Singletons
             {
                 PersonAccessRight accessRight = new PersonAccessRight();
                 accessRight.AccessRightId = accessRightId.ToString();
-                accessRight.ValidFrom = this.User.StartDate;
-                accessRight.ValidTo = this.User.ExpiryDate;
+                accessRight.ValidFrom = this.User.StartDateTime;
+                accessRight.ValidTo = this.User.ExpiryDateTime;
                 return accessRight;
             }
 
@@ -203,8 +203,8 @@ namespace Singletons
             internal RefApplicationDefinition BuildApplicationDefinition(int applicationId)
             {
                 RefApplicationDefinition definition = new RefApplicationDefinition();
-                definition.CardNumber = this.Card.CardNumber;
-                definition.ApplicationId = applicationId;
+                definition.BadgeNumber = this.Card.CardNumber;
+                definition.ApplicationDefinitionFk = applicationId;
                 return definition;
             }
         }

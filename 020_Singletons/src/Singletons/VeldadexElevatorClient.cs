@@ -36,8 +36,8 @@ namespace Singletons
 
             // The card codec is only built when custom codec settings exist, so it stays null
             // otherwise.
-            if (settings.CustomCardCodec != null)
-                cardCodec = new CodeSnippetCardCodec(settings.CustomCardCodec);
+            if (settings.UserSync_CardCodec != null)
+                cardCodec = new CodeSnippetCardCodec(settings.UserSync_CardCodec);
 
             // Assigning through the property raises CurrentIdChanged, but no handler can be
             // attached yet during construction, so this first id is never announced.
@@ -75,7 +75,7 @@ namespace Singletons
             if (handler == null)
                 return;
 
-            handler(this, new SessionEventArgs() { Id = id });
+            handler(this, new SessionEventArgs() { SessionKey = id });
         }
 
         public event EventHandler<SessionEventArgs> CurrentIdChanged;
@@ -172,7 +172,7 @@ namespace Singletons
             // LastModified is dropped.
             baseData.lastModifiedDate = user.LastModified.DateTime;
 
-            dto.personBaseData = baseData;
+            dto.PersonBaseData = baseData;
 
 
 
@@ -180,13 +180,13 @@ namespace Singletons
 
             // The user's Guid is split across two 64-bit free fields so the service can carry it
             // and it can be rebuilt from the high and low halves together.
-            personTenantFreeFields.freeField1 = (long?)(user.Guid.GetHighBits());
-            personTenantFreeFields.freeField2 = (long?)(user.Guid.GetLowBits());
+            personTenantFreeFields.freeField1 = (long?)(user.GID.GetHighBits());
+            personTenantFreeFields.freeField2 = (long?)(user.GID.GetLowBits());
             // The tenant id is narrowed to int, so a configured value outside the int range cannot
             // be represented here.
             personTenantFreeFields.tenantId = (int)serviceSettings.TenantId;
 
-            dto.personTenantFreeFields = personTenantFreeFields;
+            dto.PersonTenantFreeFields = personTenantFreeFields;
 
             PersonAccessControlData PersonAccessControlData = new PersonAccessControlData();
 
@@ -199,9 +199,9 @@ namespace Singletons
 
             personElevatorData.homeFloor = VeldadexElevatorSettingsExtensions.ResolveLiftFloorNumber(serviceSettings, user, sessionContext);
 
-            PersonAccessControlData.personElevatorData = personElevatorData;
+            PersonAccessControlData.PersonElevatorData = personElevatorData;
 
-            dto.personAccessControlData = PersonAccessControlData;
+            dto.PersonAccessControlData = PersonAccessControlData;
 
             // The business card text is only overwritten when the feature is on, a field name is
             // set, and the custom field holds a non-blank string; otherwise it stays unset.
@@ -209,13 +209,13 @@ namespace Singletons
             {
                 if (!string.IsNullOrWhiteSpace(serviceSettings.BusinessCardTextFieldName))
                 {
-                    var upgrade = user.CustomFields[serviceSettings.BusinessCardTextFieldName] as string;
+                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.BusinessCardTextFieldName) as string;
 
                     if (upgrade != null)
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
                         {
-                            dto.personBaseData.businessCardText = upgrade;
+                            dto.PersonBaseData.businessCardText = upgrade;
                         }
                     }
                 }
@@ -227,12 +227,12 @@ namespace Singletons
             {
                 if (!string.IsNullOrWhiteSpace(serviceSettings.DisplayNameFieldName))
                 {
-                    var upgrade = user.CustomFields[serviceSettings.DisplayNameFieldName] as string;
+                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.DisplayNameFieldName) as string;
                     if (upgrade != null)
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
                         {
-                            dto.personBaseData.displayName = upgrade;
+                            dto.PersonBaseData.displayName = upgrade;
                         }
                     }
                 }
@@ -245,14 +245,14 @@ namespace Singletons
 
             if (userGroupPublicId != null)
             {
-                dto.personCategory = new PersonCategory()
+                dto.Category = new PersonCategory()
                 {
-                    id = userGroupPublicId.Value
+                    CategoryId = userGroupPublicId.Value
                 };
             }
             else
             {
-                dto.personCategory = null;
+                dto.Category = null;
             }
 
             return dto;
