@@ -137,7 +137,7 @@ namespace Singletons
             }
 
             // Get the available plugin 
-            var plugin = Server.ServerContext.PluginLoader.GetPluginDescription(device.Id);
+            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.Id);
 
             if (plugin == null)
             {
@@ -173,7 +173,7 @@ namespace Singletons
             IntegrationKnownPluginsReply reply = new IntegrationKnownPluginsReply();
             try
             {
-                var plugins = Server.ServerContext.PluginLoader.LoadedPluginDescriptions;
+                var plugins = Server.ServerContext.PluginLoader.GetPlugins();
 
                 if (plugins != null)
                 {
