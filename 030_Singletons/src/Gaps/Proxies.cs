@@ -1,4 +1,10 @@
+using System;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.Integration.Common;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Logging;
 using IXLAVO.ORM;
 
 namespace Singletons
@@ -15,6 +21,7 @@ namespace Singletons
     {
         internal static DatabaseManager Invoke(IntegrationServerContext context) => context.DbOrmContext;
         internal static DatabaseManager cb0e0a2ef5edde80d05008e5d2bce0aad(IntegrationServerContext context) => context.DbOrmContext;
+        internal static DatabaseManager c6d42727a81d8ac7743b18d76d716f596(IntegrationServerContext context) => context.DbOrmContext;
     }
 
     /// <summary>Call proxy: the server instance a database manager runs as (DatabaseManager.ServerInstance).</summary>
@@ -22,6 +29,7 @@ namespace Singletons
     {
         internal static ServerInstance Invoke(DatabaseManager manager) => manager.ServerInstance;
         internal static ServerInstance cb0e0a2ef5edde80d05008e5d2bce0aad(DatabaseManager manager) => manager.ServerInstance;
+        internal static ServerInstance c6d42727a81d8ac7743b18d76d716f596(DatabaseManager manager) => manager.ServerInstance;
     }
 
     /// <summary>Call proxy: a server instance's actor (ServerInstance.Actor).</summary>
@@ -44,5 +52,77 @@ namespace Singletons
     {
         internal static void Invoke(IMessagingServices bus, Message message) => bus.BroadcastMessage(message);
         internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IMessagingServices bus, Message message) => bus.BroadcastMessage(message);
+    }
+
+    /// <summary>Call proxy: a server instance's id (ServerInstance.ID).</summary>
+    internal static class SingletonToken045
+    {
+        internal static Guid cb0e0a2ef5edde80d05008e5d2bce0aad(ServerInstance instance) => instance.ID;
+    }
+
+    /// <summary>Call proxy: subscribes a handler to the bus (IMessagingServices.MessageReceived +=).</summary>
+    internal static class SingletonToken098
+    {
+        internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IMessagingServices bus, EventHandler<MessageReceivedEventArgs> handler) => bus.MessageReceived += handler;
+    }
+
+    /// <summary>Call proxy: unsubscribes a handler from the bus (IMessagingServices.MessageReceived -=).</summary>
+    internal static class SharedHolder025
+    {
+        internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IMessagingServices bus, EventHandler<MessageReceivedEventArgs> handler) => bus.MessageReceived -= handler;
+    }
+
+    /// <summary>Call proxy: the message a bus event carries (MessageReceivedEventArgs.Message).</summary>
+    internal static class EventArgsExtractor
+    {
+        internal static Message cb0e0a2ef5edde80d05008e5d2bce0aad(MessageReceivedEventArgs args) => args.Message;
+    }
+
+    /// <summary>Call proxy: the device an intercom queue request names (IntercomQueueRequestMsg.DeviceId).</summary>
+    internal static class SharedHolder085
+    {
+        internal static Guid cb0e0a2ef5edde80d05008e5d2bce0aad(IntercomQueueRequestMsg request) => request.DeviceId;
+    }
+
+    /// <summary>Call proxy: the server context's plug-ins (IntegrationServerContext.PluginLoader).</summary>
+    internal static class SharedHolder1072
+    {
+        internal static PluginManager cb0e0a2ef5edde80d05008e5d2bce0aad(IntegrationServerContext context) => context.PluginLoader;
+    }
+
+    /// <summary>Call proxy: the loaded plug-in of an id (PluginManager.GetInterface).</summary>
+    internal static class Sentinel105
+    {
+        internal static IPluginDescription cb0e0a2ef5edde80d05008e5d2bce0aad(PluginManager plugins, Guid pluginId) => plugins.GetInterface(pluginId);
+    }
+
+    /// <summary>Call proxy: the plug-in an integrated device runs on (IntegratedDevice.PluginGuid).</summary>
+    internal static class SharedHolder018
+    {
+        internal static Guid cb0e0a2ef5edde80d05008e5d2bce0aad(IntegratedDevice device) => device.PluginGuid;
+    }
+
+    /// <summary>Call proxy: an integrated device's name (IntegratedDevice.Name).</summary>
+    internal static class SharedHolder0742
+    {
+        internal static string cb0e0a2ef5edde80d05008e5d2bce0aad(IntegratedDevice device) => device.Name;
+    }
+
+    /// <summary>Call proxy: Log.Write.</summary>
+    internal static class SingletonHolder1312
+    {
+        internal static void c6d42727a81d8ac7743b18d76d716f596(LogLevel level, string message, object[] args) => Log.Write(level, message, args);
+    }
+
+    /// <summary>Call proxy: asks an intercom plug-in for a device's call queue (IHasIntercomQueue.RequestCurrentCallQueue).</summary>
+    internal static class SingletonHolder099
+    {
+        internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IHasIntercomQueue plugin, DeviceInfo device) => plugin.RequestCurrentCallQueue(device);
+    }
+
+    /// <summary>Call proxy: an integrated device as the plug-ins see it (IntegrationHelper.ConvertDeviceInfo).</summary>
+    internal static class SingletonHolder001
+    {
+        internal static DeviceInfo c6d42727a81d8ac7743b18d76d716f596(IntegratedDevice device) => device.ConvertDeviceInfo();
     }
 }
