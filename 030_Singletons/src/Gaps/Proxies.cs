@@ -125,4 +125,17 @@ namespace Singletons
     {
         internal static DeviceInfo c6d42727a81d8ac7743b18d76d716f596(IntegratedDevice device) => device.ConvertDeviceInfo();
     }
+
+    /// <summary>Call proxy: the loaded plug-ins (PluginManager.GetPlugins).</summary>
+    internal static class SentinelAxolotl
+    {
+        internal static System.Collections.Generic.IEnumerable<IPluginDescription> cb0e0a2ef5edde80d05008e5d2bce0aad(PluginManager plugins) => plugins.GetPlugins();
+    }
+
+    /// <summary>Call proxy: a plug-in's name (IPluginDescription.PluginName).</summary>
+    internal static class SharedHolder0402
+    {
+        internal static string Invoke(IPluginDescription plugin) => plugin.PluginName;
+        internal static string cb0e0a2ef5edde80d05008e5d2bce0aad(IPluginDescription plugin) => plugin.PluginName;
+    }
 }
