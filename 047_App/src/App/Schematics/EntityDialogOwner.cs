@@ -1,0 +1,9 @@
+namespace App.Schematics
+{
+    /// <summary>
+    /// The wait form shown while entities are loaded, saved or transferred.
+    /// </summary>
+    public class EntityDialogOwner : DefaultWaitForm
+    {
+    }
+}
