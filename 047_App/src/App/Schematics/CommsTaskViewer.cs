@@ -107,28 +107,28 @@ namespace App.Schematics
         private void btnStartCommsTask_Click(object sender, EventArgs e)
         {
             var action = new CommsTaskAction();
-            action.OnAssert = ActionPredicate.Assert;
+            action.OnAssert = ActionPredicate.TurnOn;
 
-            HandleControllerAction(action, ActionEdgeType.OnLowToHigh);
+            HandleControllerAction(action, ActionEdgeType.Assert);
         }
 
         private void btnStopCommsTask_Click(object sender, EventArgs e)
         {
             var action = new CommsTaskAction();
             // Stop reuses the same rising edge as Start; only the predicate is negated.
-            action.OnAssert = ActionPredicate.Negate;
+            action.OnAssert = ActionPredicate.TurnOff;
 
-            HandleControllerAction(action, ActionEdgeType.OnLowToHigh);
+            HandleControllerAction(action, ActionEdgeType.Assert);
         }
 
         private void btnRestartCommsTask_Click(object sender, EventArgs e)
         {
             var action = new CommsTaskAction();
-            action.OnAssert = ActionPredicate.Assert;
+            action.OnAssert = ActionPredicate.TurnOn;
             // Restart keeps the Assert predicate of Start and differs only in CTType.
             action.CTType = CommsTaskActionType.Restart;
 
-            HandleControllerAction(action, ActionEdgeType.OnLowToHigh);
+            HandleControllerAction(action, ActionEdgeType.Assert);
         }
 
         /// <summary>

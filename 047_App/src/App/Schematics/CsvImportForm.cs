@@ -81,7 +81,7 @@ namespace App.Schematics
                             return !map.KeyLookupSet;
                         }))
                         {
-                            this.m_settings.UpdateMode = TypeImportBehaviour.AlwaysAdd;
+                            this.m_settings.UpdateMode = TypeImportBehaviour.CreateNew;
                         }
                         this.csvSynchronizationUI.ImportSettings = this.m_settings;
                     }
@@ -177,17 +177,17 @@ namespace App.Schematics
                 }
                 switch (e.Status)
                 {
-                    case ProgressEventArgs.ProgressStatus.InProgress:
-                    case ProgressEventArgs.ProgressStatus.FinishedWithWarnings:
+                    case ProgressEventArgs.ProgressStatus.Running:
+                    case ProgressEventArgs.ProgressStatus.RunningCantCancel:
                         this.m_ctlProgress.UpdateProgress(e.Current, e.Total);
                         break;
-                    case ProgressEventArgs.ProgressStatus.Warning:
+                    case ProgressEventArgs.ProgressStatus.CompletedWarning:
                         this.m_ctlProgress.SetCompletedWarning();
                         break;
-                    case ProgressEventArgs.ProgressStatus.Success:
+                    case ProgressEventArgs.ProgressStatus.CompletedOK:
                         this.m_ctlProgress.SetCompletedSuccess();
                         break;
-                    case ProgressEventArgs.ProgressStatus.Error:
+                    case ProgressEventArgs.ProgressStatus.CompletedFail:
                         this.m_ctlProgress.SetCompletedError();
                         break;
                 }

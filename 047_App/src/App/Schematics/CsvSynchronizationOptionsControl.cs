@@ -1,6 +1,7 @@
 using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
+using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using System;
@@ -57,7 +58,7 @@ namespace App.Schematics
                 // lookup result, so the setting still shows something instead of being null.
                 if (Result.Result == GetObjectResult.ResultTypes.ObjectNotFound)
                 {
-                    m_importSettings.NavigationGroup = NavigationGroup.DummySite<SiteKeyword>((m_importSettings.NavigationGroupSerialized != null) ? m_importSettings.NavigationGroupSerialized.ID : 1);
+                    m_importSettings.NavigationGroup = NavigationGroup.DummySite<SiteKeyword>((m_importSettings.NavigationGroupSerialized != null) ? (int)m_importSettings.NavigationGroupSerialized.ID : 1);
                     m_importSettings.NavigationGroup.Name = IXLAVO.Util.Misc.Description(Result.Result);
                 }
                 else
@@ -71,11 +72,11 @@ namespace App.Schematics
             // stored value among the visible options.
             if (m_importSettings.ColumnMappings.TrueForAll(c => c.KeyLookupSet == false))
             {
-                m_importSettings.UpdateMode = TypeImportBehaviour.Grow;
+                m_importSettings.UpdateMode = TypeImportBehaviour.CreateNew;
             }
-            else if (m_importSettings.UpdateMode == TypeImportBehaviour.Grow)
+            else if (m_importSettings.UpdateMode == TypeImportBehaviour.CreateNew)
             {
-                m_importSettings.UpdateMode = TypeImportBehaviour.Synchronise;
+                m_importSettings.UpdateMode = TypeImportBehaviour.UpdateOrNew;
             }
 
             // A mapped Address or ID column forces AllSites on.
@@ -128,13 +129,13 @@ namespace App.Schematics
             // always offered.
             switch (behaviour)
             {
-                case TypeImportBehaviour.Grow:
+                case TypeImportBehaviour.CreateNew:
                     return !m_importSettings.ColumnMappings.Any(cf => cf.KeyLookupSet == true);
-                case TypeImportBehaviour.Synchronise:
-                case TypeImportBehaviour.Growable:
-                case TypeImportBehaviour.Shrink:
+                case TypeImportBehaviour.UpdateOrNew:
+                case TypeImportBehaviour.UpdateOrIgnore:
+                case TypeImportBehaviour.NewOrIgnore:
                     return m_importSettings.ColumnMappings.Any(cf => cf.KeyLookupSet == true);
-                case TypeImportBehaviour.GrowOnly:
+                case TypeImportBehaviour.DontImport:
                 default:
                     return true;
             }

@@ -185,7 +185,7 @@ namespace App.Schematics
             
             // Adding or removing a rule is always a real edit. Only in-place rule changes go on to
             // the enum check below.
-            if (mc.Changes.Any(x => x.PropertyName.Equals("DisplayRules") && x.Value is CollectionChange && (x.Value as CollectionChange).Changes.Any(cc => cc.ChangeType == CollectionChangeType.ItemAdded|| cc.ChangeType == CollectionChangeType.ItemRemoved)))
+            if (mc.Changes.Any(x => x.PropertyName.Equals("DisplayRules") && x.Value is CollectionChange && (x.Value as CollectionChange).Changes.Any(cc => cc.ChangeType == CollectionChangeType.Add|| cc.ChangeType == CollectionChangeType.Removed)))
                 return ValidationOutcome.Dirty;
 
             // Rules whose only change is an enum value stored as its underlying integer are not

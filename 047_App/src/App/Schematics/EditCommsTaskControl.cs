@@ -271,7 +271,7 @@ namespace App.Schematics
                     Entity = localObject,
                     CTType = CommsTaskActionType.Restart,
 #pragma warning disable CS0618 // Type or member is obsolete
-                    OnAssert = ActionPredicate.AssertOn
+                    OnAssert = ActionPredicate.TurnOn
 #pragma warning restore CS0618 // Type or member is obsolete
                 };
 
@@ -285,7 +285,7 @@ namespace App.Schematics
                             Thread.Sleep(5000);
 
 #pragma warning disable CS0618 // Type or member is obsolete
-                            ClientContext.ClientSession.Services.ControlContext.InvokeAction(commsTaskAction, ActionEdgeType.Rising);
+                            ClientContext.ClientSession.Services.ControlContext.InvokeAction(commsTaskAction, ActionEdgeType.Assert);
 #pragma warning restore CS0618 // Type or member is obsolete
                         }
                     )

@@ -163,19 +163,19 @@ namespace App.Schematics
             // success it stays hidden.
             switch (e.Status)
             {
-                case ProgressEventArgs.ProgressStatus.Normal:
-                case ProgressEventArgs.ProgressStatus.RunningIndeterminate:
+                case ProgressEventArgs.ProgressStatus.Running:
+                case ProgressEventArgs.ProgressStatus.RunningCantCancel:
                     m_control_controlImportProgressBar.UpdateProgress(e.Current, e.Total);
                     break;
-                case ProgressEventArgs.ProgressStatus.Failed:
+                case ProgressEventArgs.ProgressStatus.CompletedFail:
                     m_control_btnImport.Visible = true;
                     m_control_controlImportProgressBar.SetCompletedError();
                     break;
-                case ProgressEventArgs.ProgressStatus.Warning:
+                case ProgressEventArgs.ProgressStatus.CompletedWarning:
                     m_control_btnImport.Visible = true;
                     m_control_controlImportProgressBar.SetCompletedWarning();
                     break;
-                case ProgressEventArgs.ProgressStatus.Succeeded:
+                case ProgressEventArgs.ProgressStatus.CompletedOK:
                     m_control_controlImportProgressBar.SetCompletedSuccess();
                     break;
             }

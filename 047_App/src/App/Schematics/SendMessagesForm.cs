@@ -84,10 +84,10 @@ namespace App.Schematics
                     // A saved service is offered again only if it still exists and its handler
                     // type is one of these four; otherwise the control keeps its own default.
                     if (savedSender != null
-                        && (savedSender.HandlerType == CommunicationHandlerType.Email
-                        || savedSender.HandlerType == CommunicationHandlerType.Sms
-                        || savedSender.HandlerType == CommunicationHandlerType.Push
-                        || savedSender.HandlerType == CommunicationHandlerType.Panic
+                        && (savedSender.HandlerType == CommunicationHandlerType.EmailServiceSettings
+                        || savedSender.HandlerType == CommunicationHandlerType.TextMessageServiceSettings
+                        || savedSender.HandlerType == CommunicationHandlerType.MessageMediaTextMessageServiceSettings
+                        || savedSender.HandlerType == CommunicationHandlerType.PagerMessageService
                         ))
                     {
                         m_ctlSendCommunicationMessage.Sender = savedSender;
@@ -105,7 +105,7 @@ namespace App.Schematics
             // Destinations is dereferenced without a null check, so a non-null action must carry a
             // list.
             if (m_action != null &&
-                m_action.Message != null && m_action.Message.MessageType != CommunicationMessageType.NotSet &&
+                m_action.Message != null && m_action.Message.MessageType != CommunicationMessageType.None &&
                 m_action.Message.SenderToUse != null &&
                 m_action.Destinations.Count > 0)
             {

@@ -144,13 +144,13 @@ namespace App.Schematics
                         case CSVImportTransformationType.ConstantValue:
                             newControl = new ConstantValueTransformControl(PropertyInfoDescriptor);
                             break;
-                        case CSVImportTransformationType.ClearIfContainsDynamicToken:
+                        case CSVImportTransformationType.PictureFile:
                             newControl = new PictureTransformControl();
                             break;
-                        case CSVImportTransformationType.DynamicValue:
+                        case CSVImportTransformationType.DeleteIf:
                             newControl = new TransformDeleteIfEditor();
                             break;
-                        case CSVImportTransformationType.DynamicValueFromAPI:
+                        case CSVImportTransformationType.GenericCard:
                             newControl = new TransformGenericCardEditor();
                             break;
                         case CSVImportTransformationType.NameLookup:

@@ -162,7 +162,7 @@ namespace App.Schematics
                 // never overwritten.
                 var strings = GetUnMatchedStrings().ToList();
 
-                var resultList = ClientContext.ClientSession.DataServices.CreateQuery(type).Where(Filter.AnyOf("Name", strings)).OrderBy("Name");
+                var resultList = ClientContext.ClientSession.DataServices.CreateQuery(type).Where(Filter.AnyOf("Name", strings)).OrderBy("Name", IXLAVO.ORM.SortOrder.Ascending);
 
                 var originalList = resultList.List();
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -6,6 +7,8 @@ using System.Xml.Serialization;
 using CsvHelper;
 using CsvHelper.Configuration;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.ORM;
+using IXLAVO.Util;
 
 namespace IXLAVO.Integriti.Common.ImportExport
 {
@@ -35,8 +38,36 @@ namespace IXLAVO.Integriti.Common.ImportExport
 
         public CollectionUpdateMode CollectionUpdateMode { get; set; }
 
+        /// <summary>What to do with rows that do or do not match an existing object.</summary>
+        public TypeImportBehaviour UpdateMode { get; set; }
+
+        /// <summary>Existing objects are looked up in every site, not just NavigationGroup.</summary>
+        public bool AllSites { get; set; }
+
+        /// <summary>Objects of NavigationGroup that are not in the file are deleted.</summary>
+        public bool ReSynchroniseNavigationGroup { get; set; }
+
+        /// <summary>Sample text of the file, kept when the file itself is not at hand.</summary>
+        public string FileSnippet { get; set; }
+
+        /// <summary>Password of an encrypted file.</summary>
+        public string Password { get; set; }
+
+        NavigationGroup _navigationGroup;
+
+        /// <summary>The serialized form of NavigationGroup, kept in step by its setter.</summary>
+        public TypedIdentifier NavigationGroupSerialized { get; set; }
+
         [XmlIgnore]
-        public NavigationGroup NavigationGroup { get; set; }
+        public NavigationGroup NavigationGroup
+        {
+            get { return _navigationGroup; }
+            set
+            {
+                _navigationGroup = value;
+                NavigationGroupSerialized = _navigationGroup == null ? null : new TypedIdentifier(_navigationGroup.GetType(), _navigationGroup.GetIdentity());
+            }
+        }
 
         public List<CSVColumnMapping> ColumnMappings { get; set; }
 
@@ -48,6 +79,19 @@ namespace IXLAVO.Integriti.Common.ImportExport
         {
             var configuration = new CsvConfiguration(CultureInfo.InvariantCulture) { HasHeaderRecord = IncludeHeaders };
             return new CsvDataReader(new CsvReader(reader, configuration));
+        }
+
+        /// <summary>The distinct values of one column (by name with headers, else by position).</summary>
+        public SortedSet<string> GetCSVValues(string columnName, IDataReader csv)
+        {
+            var values = new SortedSet<string>();
+            while (csv.Read())
+            {
+                int ordinal = IncludeHeaders ? csv.GetOrdinal(columnName) : int.Parse(columnName);
+                if (ordinal >= 0 && ordinal < csv.FieldCount && !csv.IsDBNull(ordinal))
+                    values.Add(Convert.ToString(csv.GetValue(ordinal)));
+            }
+            return values;
         }
     }
 
@@ -63,6 +107,7 @@ namespace IXLAVO.Integriti.Common.ImportExport
         }
 
         public string ColumnName { get; set; }
+        public string ParentTypeName { get; set; }
         public string PropertyName { get; set; }
         public string PropertyTypeName { get; set; }
         public CSVImportTransform Transformation { get; set; }
@@ -77,6 +122,11 @@ namespace IXLAVO.Integriti.Common.ImportExport
     /// the text that marks a row for deletion (DeleteIf); MapFrom/MapTo pair up the strings of a
     /// MapStringToString. Other kinds pass the text on for the importer to convert.
     /// </summary>
+    [XmlInclude(typeof(CSVTransformMapStringToString))]
+    [XmlInclude(typeof(CSVTransformMapStringToEntity))]
+    [XmlInclude(typeof(CSVTransformNameLookup))]
+    [XmlInclude(typeof(CSVTransformDeleteIf))]
+    [XmlInclude(typeof(CSVTransformGenericCard))]
     public class CSVImportTransform
     {
         public CSVImportTransform()
@@ -90,7 +140,35 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public List<string> MapFrom { get; set; }
         public List<string> MapTo { get; set; }
 
-        public object TransformValue(string value)
+        /// <summary>A new transform of the kind; null for None.</summary>
+        public static CSVImportTransform CreateInstance(CSVImportTransformationType type)
+        {
+            switch (type)
+            {
+                case CSVImportTransformationType.None:
+                    return null;
+                case CSVImportTransformationType.MapStringToString:
+                    return new CSVTransformMapStringToString();
+                case CSVImportTransformationType.MapStringToEntity:
+                    return new CSVTransformMapStringToEntity();
+                case CSVImportTransformationType.NameLookup:
+                    return new CSVTransformNameLookup();
+                case CSVImportTransformationType.DeleteIf:
+                    return new CSVTransformDeleteIf();
+                case CSVImportTransformationType.GenericCard:
+                    return new CSVTransformGenericCard();
+                default:
+                    return new CSVImportTransform { TransformType = type };
+            }
+        }
+
+        /// <summary>A copy made through the XML form, so the copy shares no lists (loaded records are not copied).</summary>
+        public CSVImportTransform Clone()
+        {
+            return SerializeHelper.DeserializeItem<CSVImportTransform>(SerializeHelper.SerializeItem(this));
+        }
+
+        public virtual object TransformValue(string value)
         {
             switch (TransformType)
             {
