@@ -42,5 +42,10 @@ namespace IXLAVO.Integriti.DbObjects.Reports
             }
             return result;
         }
+
+        public static bool HasLateBoundParameters(this ReportDefinition report)
+        {
+            return report.GetLateBoundParameters().Count > 0;
+        }
     }
 }

@@ -47,6 +47,14 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     }
 
     /// <summary>
+    /// Marks a property of a report's result records whose value is a record to resolve on the client.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class ReportEntityParameter : Attribute
+    {
+    }
+
+    /// <summary>
     /// A stored report: its name, its layout XML and the configuration that collects its data.
     /// </summary>
     public class ReportDefinition
@@ -60,6 +68,9 @@ namespace IXLAVO.Integriti.DbObjects.Reports
         public string Name { get; set; }
         public string ReportLayoutXML { get; set; }
         public ReportConfiguration Configuration { get; set; }
+
+        /// <summary>The type of the report's configuration.</summary>
+        public ReportTypes ReportType => Configuration?.Type ?? ReportTypes.None;
 
         public List<ReportGlobalParameter> GetGlobalParameters()
         {

@@ -41,6 +41,8 @@ namespace IXLAVO.Integriti.DbObjects.Reports
         [IRDescription("X Reference Report")]
         XReference,
         [IRDescription("Contact Trace Report")]
-        ContactTrace
+        ContactTrace,
+        // Named by the client's report viewer: its records are kept as received.
+        Modification
     }
 }

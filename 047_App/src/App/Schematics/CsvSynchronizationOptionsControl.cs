@@ -52,7 +52,7 @@ namespace App.Schematics
                   m_importSettings.NavigationGroup.ID == navGroup.ID))
             {
                 // With no serialized group, ID 1 is requested as the default.
-                GetObjectResult Result = global::ClientContext.ClientSession.DataServices.GetObject(typeof(NavigationGroup), (m_importSettings.NavigationGroupSerialized != null) ? m_importSettings.NavigationGroupSerialized.ID : 1);
+                GetObjectResult Result = global::ClientContext.ClientSession.Services.DataServices.SafeGetObject(typeof(NavigationGroup), (m_importSettings.NavigationGroupSerialized != null) ? m_importSettings.NavigationGroupSerialized.ID : 1);
                 navGroup = Result.Object as NavigationGroup;
                 // A missing group is replaced by a placeholder with the same ID, named after the
                 // lookup result, so the setting still shows something instead of being null.

@@ -342,9 +342,9 @@ namespace App.Schematics
 			this.OpenFileItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.DocumentMap;
 			this.OpenFileItem.ContextSpecifier = this.printRibbonController;
 			this.OpenFileItem.Enabled = false;
-			this.OpenFileItem.Glyph = Properties.Resources.RibbonPrintPreview_DocumentMap;
+			this.OpenFileItem.Glyph = ImageResources.RibbonPrintPreview_DocumentMap;
 			this.OpenFileItem.Id = 1;
-			this.OpenFileItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_DocumentMapLarge;
+			this.OpenFileItem.LargeGlyph = ImageResources.RibbonPrintPreview_DocumentMapLarge;
 			this.OpenFileItem.Name = "printPreviewBarItem1";
 			superToolTip1.FixedTooltipWidth = true;
 			toolTipTitleItem1.Text = IXLAVO.Util.TS.Translate("Document Map");
@@ -362,9 +362,9 @@ namespace App.Schematics
 			this.SaveFileItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Parameters;
 			this.SaveFileItem.ContextSpecifier = this.printRibbonController;
 			this.SaveFileItem.Enabled = false;
-			this.SaveFileItem.Glyph = Properties.Resources.RibbonPrintPreview_Parameters;
+			this.SaveFileItem.Glyph = ImageResources.RibbonPrintPreview_Parameters;
 			this.SaveFileItem.Id = 2;
-			this.SaveFileItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ParametersLarge;
+			this.SaveFileItem.LargeGlyph = ImageResources.RibbonPrintPreview_ParametersLarge;
 			this.SaveFileItem.Name = "printPreviewBarItem2";
 			superToolTip2.FixedTooltipWidth = true;
 			toolTipTitleItem2.Text = IXLAVO.Util.TS.Translate("Parameters");
@@ -381,9 +381,9 @@ namespace App.Schematics
 			this.PrintItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Find;
 			this.PrintItem.ContextSpecifier = this.printRibbonController;
 			this.PrintItem.Enabled = false;
-			this.PrintItem.Glyph = Properties.Resources.RibbonPrintPreview_Find;
+			this.PrintItem.Glyph = ImageResources.RibbonPrintPreview_Find;
 			this.PrintItem.Id = 3;
-			this.PrintItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_FindLarge;
+			this.PrintItem.LargeGlyph = ImageResources.RibbonPrintPreview_FindLarge;
 			this.PrintItem.Name = "printPreviewBarItem3";
 			superToolTip3.FixedTooltipWidth = true;
 			toolTipTitleItem3.Text = IXLAVO.Util.TS.Translate("Find");
@@ -400,9 +400,9 @@ namespace App.Schematics
 			this.QuickPrintItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Customize;
 			this.QuickPrintItem.ContextSpecifier = this.printRibbonController;
 			this.QuickPrintItem.Enabled = false;
-			this.QuickPrintItem.Glyph = Properties.Resources.RibbonPrintPreview_Customize;
+			this.QuickPrintItem.Glyph = ImageResources.RibbonPrintPreview_Customize;
 			this.QuickPrintItem.Id = 4;
-			this.QuickPrintItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_CustomizeLarge;
+			this.QuickPrintItem.LargeGlyph = ImageResources.RibbonPrintPreview_CustomizeLarge;
 			this.QuickPrintItem.Name = "printPreviewBarItem4";
 			superToolTip4.FixedTooltipWidth = true;
 			toolTipTitleItem4.Text = IXLAVO.Util.TS.Translate("Options");
@@ -419,9 +419,9 @@ namespace App.Schematics
 			this.PageSetupItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Print;
 			this.PageSetupItem.ContextSpecifier = this.printRibbonController;
 			this.PageSetupItem.Enabled = false;
-			this.PageSetupItem.Glyph = Properties.Resources.RibbonPrintPreview_Print;
+			this.PageSetupItem.Glyph = ImageResources.RibbonPrintPreview_Print;
 			this.PageSetupItem.Id = 5;
-			this.PageSetupItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_PrintLarge;
+			this.PageSetupItem.LargeGlyph = ImageResources.RibbonPrintPreview_PrintLarge;
 			this.PageSetupItem.Name = "printPreviewBarItem5";
 			superToolTip5.FixedTooltipWidth = true;
 			toolTipTitleItem5.Text = IXLAVO.Util.TS.Translate("Print (Ctrl+P)");
@@ -438,9 +438,9 @@ namespace App.Schematics
 			this.EditPageHeaderFooterItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.PrintDirect;
 			this.EditPageHeaderFooterItem.ContextSpecifier = this.printRibbonController;
 			this.EditPageHeaderFooterItem.Enabled = false;
-			this.EditPageHeaderFooterItem.Glyph = Properties.Resources.RibbonPrintPreview_PrintDirect;
+			this.EditPageHeaderFooterItem.Glyph = ImageResources.RibbonPrintPreview_PrintDirect;
 			this.EditPageHeaderFooterItem.Id = 6;
-			this.EditPageHeaderFooterItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_PrintDirectLarge;
+			this.EditPageHeaderFooterItem.LargeGlyph = ImageResources.RibbonPrintPreview_PrintDirectLarge;
 			this.EditPageHeaderFooterItem.Name = "printPreviewBarItem6";
 			superToolTip6.FixedTooltipWidth = true;
 			toolTipTitleItem6.Text = IXLAVO.Util.TS.Translate("Quick Print");
@@ -474,9 +474,9 @@ namespace App.Schematics
 			this.HandToolItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.EditPageHF;
 			this.HandToolItem.ContextSpecifier = this.printRibbonController;
 			this.HandToolItem.Enabled = false;
-			this.HandToolItem.Glyph = Properties.Resources.RibbonPrintPreview_EditPageHF;
+			this.HandToolItem.Glyph = ImageResources.RibbonPrintPreview_EditPageHF;
 			this.HandToolItem.Id = 8;
-			this.HandToolItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_EditPageHFLarge;
+			this.HandToolItem.LargeGlyph = ImageResources.RibbonPrintPreview_EditPageHFLarge;
 			this.HandToolItem.Name = "printPreviewBarItem8";
 			superToolTip8.FixedTooltipWidth = true;
 			toolTipTitleItem8.Text = IXLAVO.Util.TS.Translate("Header and Footer");
@@ -494,9 +494,9 @@ namespace App.Schematics
 			this.SelectToolItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Scale;
 			this.SelectToolItem.ContextSpecifier = this.printRibbonController;
 			this.SelectToolItem.Enabled = false;
-			this.SelectToolItem.Glyph = Properties.Resources.RibbonPrintPreview_Scale;
+			this.SelectToolItem.Glyph = ImageResources.RibbonPrintPreview_Scale;
 			this.SelectToolItem.Id = 9;
-			this.SelectToolItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ScaleLarge;
+			this.SelectToolItem.LargeGlyph = ImageResources.RibbonPrintPreview_ScaleLarge;
 			this.SelectToolItem.Name = "printPreviewBarItem9";
 			superToolTip9.FixedTooltipWidth = true;
 			toolTipTitleItem9.Text = IXLAVO.Util.TS.Translate("Scale");
@@ -515,7 +515,7 @@ namespace App.Schematics
 			this.MagnifierItem.ContextSpecifier = this.printRibbonController;
 			this.MagnifierItem.Down = true;
 			this.MagnifierItem.Enabled = false;
-			this.MagnifierItem.Glyph = Properties.Resources.RibbonPrintPreview_Pointer;
+			this.MagnifierItem.Glyph = ImageResources.RibbonPrintPreview_Pointer;
 			this.MagnifierItem.GroupIndex = 1;
 			this.MagnifierItem.Id = 10;
 			this.MagnifierItem.Name = "printPreviewBarItem10";
@@ -536,7 +536,7 @@ namespace App.Schematics
 			this.ZoomOutItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.HandTool;
 			this.ZoomOutItem.ContextSpecifier = this.printRibbonController;
 			this.ZoomOutItem.Enabled = false;
-			this.ZoomOutItem.Glyph = Properties.Resources.RibbonPrintPreview_HandTool;
+			this.ZoomOutItem.Glyph = ImageResources.RibbonPrintPreview_HandTool;
 			this.ZoomOutItem.GroupIndex = 1;
 			this.ZoomOutItem.Id = 11;
 			this.ZoomOutItem.Name = "printPreviewBarItem11";
@@ -557,7 +557,7 @@ namespace App.Schematics
 			this.ZoomInItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Magnifier;
 			this.ZoomInItem.ContextSpecifier = this.printRibbonController;
 			this.ZoomInItem.Enabled = false;
-			this.ZoomInItem.Glyph = Properties.Resources.RibbonPrintPreview_Magnifier;
+			this.ZoomInItem.Glyph = ImageResources.RibbonPrintPreview_Magnifier;
 			this.ZoomInItem.GroupIndex = 1;
 			this.ZoomInItem.Id = 12;
 			this.ZoomInItem.Name = "printPreviewBarItem12";
@@ -579,9 +579,9 @@ namespace App.Schematics
 			this.ZoomDropDownItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ZoomOut;
 			this.ZoomDropDownItem.ContextSpecifier = this.printRibbonController;
 			this.ZoomDropDownItem.Enabled = false;
-			this.ZoomDropDownItem.Glyph = Properties.Resources.RibbonPrintPreview_ZoomOut;
+			this.ZoomDropDownItem.Glyph = ImageResources.RibbonPrintPreview_ZoomOut;
 			this.ZoomDropDownItem.Id = 13;
-			this.ZoomDropDownItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ZoomOutLarge;
+			this.ZoomDropDownItem.LargeGlyph = ImageResources.RibbonPrintPreview_ZoomOutLarge;
 			this.ZoomDropDownItem.Name = "printPreviewBarItem13";
 			superToolTip13.FixedTooltipWidth = true;
 			toolTipTitleItem13.Text = IXLAVO.Util.TS.Translate("Zoom Out");
@@ -598,9 +598,9 @@ namespace App.Schematics
 			this.ZoomToPageWidthItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ZoomIn;
 			this.ZoomToPageWidthItem.ContextSpecifier = this.printRibbonController;
 			this.ZoomToPageWidthItem.Enabled = false;
-			this.ZoomToPageWidthItem.Glyph = Properties.Resources.RibbonPrintPreview_ZoomIn;
+			this.ZoomToPageWidthItem.Glyph = ImageResources.RibbonPrintPreview_ZoomIn;
 			this.ZoomToPageWidthItem.Id = 14;
-			this.ZoomToPageWidthItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ZoomInLarge;
+			this.ZoomToPageWidthItem.LargeGlyph = ImageResources.RibbonPrintPreview_ZoomInLarge;
 			this.ZoomToPageWidthItem.Name = "printPreviewBarItem14";
 			superToolTip14.FixedTooltipWidth = true;
 			toolTipTitleItem14.Text = IXLAVO.Util.TS.Translate("Zoom In");
@@ -618,9 +618,9 @@ namespace App.Schematics
 			this.ZoomToWholePageItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Zoom;
 			this.ZoomToWholePageItem.ContextSpecifier = this.printRibbonController;
 			this.ZoomToWholePageItem.Enabled = false;
-			this.ZoomToWholePageItem.Glyph = Properties.Resources.RibbonPrintPreview_Zoom;
+			this.ZoomToWholePageItem.Glyph = ImageResources.RibbonPrintPreview_Zoom;
 			this.ZoomToWholePageItem.Id = 15;
-			this.ZoomToWholePageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ZoomLarge;
+			this.ZoomToWholePageItem.LargeGlyph = ImageResources.RibbonPrintPreview_ZoomLarge;
 			this.ZoomToWholePageItem.Name = "printPreviewBarItem15";
 			superToolTip15.FixedTooltipWidth = true;
 			toolTipTitleItem15.Text = IXLAVO.Util.TS.Translate("Zoom");
@@ -637,9 +637,9 @@ namespace App.Schematics
 			this.ShowFirstPageItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ShowFirstPage;
 			this.ShowFirstPageItem.ContextSpecifier = this.printRibbonController;
 			this.ShowFirstPageItem.Enabled = false;
-			this.ShowFirstPageItem.Glyph = Properties.Resources.RibbonPrintPreview_ShowFirstPage;
+			this.ShowFirstPageItem.Glyph = ImageResources.RibbonPrintPreview_ShowFirstPage;
 			this.ShowFirstPageItem.Id = 16;
-			this.ShowFirstPageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ShowFirstPageLarge;
+			this.ShowFirstPageItem.LargeGlyph = ImageResources.RibbonPrintPreview_ShowFirstPageLarge;
 			this.ShowFirstPageItem.Name = "printPreviewBarItem16";
 			superToolTip16.FixedTooltipWidth = true;
 			toolTipTitleItem16.Text = IXLAVO.Util.TS.Translate("First Page (Ctrl+Home)");
@@ -656,9 +656,9 @@ namespace App.Schematics
 			this.ShowPreviousPageItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ShowPrevPage;
 			this.ShowPreviousPageItem.ContextSpecifier = this.printRibbonController;
 			this.ShowPreviousPageItem.Enabled = false;
-			this.ShowPreviousPageItem.Glyph = Properties.Resources.RibbonPrintPreview_ShowPrevPage;
+			this.ShowPreviousPageItem.Glyph = ImageResources.RibbonPrintPreview_ShowPrevPage;
 			this.ShowPreviousPageItem.Id = 17;
-			this.ShowPreviousPageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ShowPrevPageLarge;
+			this.ShowPreviousPageItem.LargeGlyph = ImageResources.RibbonPrintPreview_ShowPrevPageLarge;
 			this.ShowPreviousPageItem.Name = "printPreviewBarItem17";
 			superToolTip17.FixedTooltipWidth = true;
 			toolTipTitleItem17.Text = IXLAVO.Util.TS.Translate("Previous Page (PageUp)");
@@ -675,9 +675,9 @@ namespace App.Schematics
 			this.ShowNextPageItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ShowNextPage;
 			this.ShowNextPageItem.ContextSpecifier = this.printRibbonController;
 			this.ShowNextPageItem.Enabled = false;
-			this.ShowNextPageItem.Glyph = Properties.Resources.RibbonPrintPreview_ShowNextPage;
+			this.ShowNextPageItem.Glyph = ImageResources.RibbonPrintPreview_ShowNextPage;
 			this.ShowNextPageItem.Id = 18;
-			this.ShowNextPageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ShowNextPageLarge;
+			this.ShowNextPageItem.LargeGlyph = ImageResources.RibbonPrintPreview_ShowNextPageLarge;
 			this.ShowNextPageItem.Name = "printPreviewBarItem18";
 			superToolTip18.FixedTooltipWidth = true;
 			toolTipTitleItem18.Text = IXLAVO.Util.TS.Translate("Next Page (PageDown)");
@@ -694,9 +694,9 @@ namespace App.Schematics
 			this.ShowLastPageItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ShowLastPage;
 			this.ShowLastPageItem.ContextSpecifier = this.printRibbonController;
 			this.ShowLastPageItem.Enabled = false;
-			this.ShowLastPageItem.Glyph = Properties.Resources.RibbonPrintPreview_ShowLastPage;
+			this.ShowLastPageItem.Glyph = ImageResources.RibbonPrintPreview_ShowLastPage;
 			this.ShowLastPageItem.Id = 19;
-			this.ShowLastPageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ShowLastPageLarge;
+			this.ShowLastPageItem.LargeGlyph = ImageResources.RibbonPrintPreview_ShowLastPageLarge;
 			this.ShowLastPageItem.Name = "printPreviewBarItem19";
 			superToolTip19.FixedTooltipWidth = true;
 			toolTipTitleItem19.Text = IXLAVO.Util.TS.Translate("Last Page (Ctrl+End)");
@@ -714,9 +714,9 @@ namespace App.Schematics
 			this.ContinuousScrollItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.MultiplePages;
 			this.ContinuousScrollItem.ContextSpecifier = this.printRibbonController;
 			this.ContinuousScrollItem.Enabled = false;
-			this.ContinuousScrollItem.Glyph = Properties.Resources.RibbonPrintPreview_MultiplePages;
+			this.ContinuousScrollItem.Glyph = ImageResources.RibbonPrintPreview_MultiplePages;
 			this.ContinuousScrollItem.Id = 20;
-			this.ContinuousScrollItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_MultiplePagesLarge;
+			this.ContinuousScrollItem.LargeGlyph = ImageResources.RibbonPrintPreview_MultiplePagesLarge;
 			this.ContinuousScrollItem.Name = "printPreviewBarItem20";
 			superToolTip20.FixedTooltipWidth = true;
 			toolTipTitleItem20.Text = IXLAVO.Util.TS.Translate("View Many Pages");
@@ -734,9 +734,9 @@ namespace App.Schematics
 			this.SinglePageItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.FillBackground;
 			this.SinglePageItem.ContextSpecifier = this.printRibbonController;
 			this.SinglePageItem.Enabled = false;
-			this.SinglePageItem.Glyph = Properties.Resources.RibbonPrintPreview_FillBackground;
+			this.SinglePageItem.Glyph = ImageResources.RibbonPrintPreview_FillBackground;
 			this.SinglePageItem.Id = 21;
-			this.SinglePageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_FillBackgroundLarge;
+			this.SinglePageItem.LargeGlyph = ImageResources.RibbonPrintPreview_FillBackgroundLarge;
 			this.SinglePageItem.Name = "printPreviewBarItem21";
 			superToolTip21.FixedTooltipWidth = true;
 			toolTipTitleItem21.Text = IXLAVO.Util.TS.Translate("Background Color");
@@ -753,9 +753,9 @@ namespace App.Schematics
 			this.FacingPagesItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Watermark;
 			this.FacingPagesItem.ContextSpecifier = this.printRibbonController;
 			this.FacingPagesItem.Enabled = false;
-			this.FacingPagesItem.Glyph = Properties.Resources.RibbonPrintPreview_Watermark;
+			this.FacingPagesItem.Glyph = ImageResources.RibbonPrintPreview_Watermark;
 			this.FacingPagesItem.Id = 22;
-			this.FacingPagesItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_WatermarkLarge;
+			this.FacingPagesItem.LargeGlyph = ImageResources.RibbonPrintPreview_WatermarkLarge;
 			this.FacingPagesItem.Name = "printPreviewBarItem22";
 			superToolTip22.FixedTooltipWidth = true;
 			toolTipTitleItem22.Text = IXLAVO.Util.TS.Translate("Watermark");
@@ -815,9 +815,9 @@ namespace App.Schematics
 			this.ExportDocumentItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.ClosePreview;
 			this.ExportDocumentItem.ContextSpecifier = this.printRibbonController;
 			this.ExportDocumentItem.Enabled = false;
-			this.ExportDocumentItem.Glyph = Properties.Resources.RibbonPrintPreview_ClosePreview;
+			this.ExportDocumentItem.Glyph = ImageResources.RibbonPrintPreview_ClosePreview;
 			this.ExportDocumentItem.Id = 25;
-			this.ExportDocumentItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ClosePreviewLarge;
+			this.ExportDocumentItem.LargeGlyph = ImageResources.RibbonPrintPreview_ClosePreviewLarge;
 			this.ExportDocumentItem.Name = "printPreviewBarItem25";
 			superToolTip25.FixedTooltipWidth = true;
 			toolTipTitleItem25.Text = IXLAVO.Util.TS.Translate("Close Print Preview");
@@ -835,9 +835,9 @@ namespace App.Schematics
 			this.SendEmailItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.PageOrientation;
 			this.SendEmailItem.ContextSpecifier = this.printRibbonController;
 			this.SendEmailItem.Enabled = false;
-			this.SendEmailItem.Glyph = Properties.Resources.RibbonPrintPreview_PageOrientation;
+			this.SendEmailItem.Glyph = ImageResources.RibbonPrintPreview_PageOrientation;
 			this.SendEmailItem.Id = 26;
-			this.SendEmailItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_PageOrientationLarge;
+			this.SendEmailItem.LargeGlyph = ImageResources.RibbonPrintPreview_PageOrientationLarge;
 			this.SendEmailItem.Name = "printPreviewBarItem26";
 			superToolTip26.FixedTooltipWidth = true;
 			toolTipTitleItem26.Text = IXLAVO.Util.TS.Translate("Page Orientation");
@@ -855,9 +855,9 @@ namespace App.Schematics
 			this.FindTextItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.PaperSize;
 			this.FindTextItem.ContextSpecifier = this.printRibbonController;
 			this.FindTextItem.Enabled = false;
-			this.FindTextItem.Glyph = Properties.Resources.RibbonPrintPreview_PaperSize;
+			this.FindTextItem.Glyph = ImageResources.RibbonPrintPreview_PaperSize;
 			this.FindTextItem.Id = 27;
-			this.FindTextItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_PaperSizeLarge;
+			this.FindTextItem.LargeGlyph = ImageResources.RibbonPrintPreview_PaperSizeLarge;
 			this.FindTextItem.Name = "printPreviewBarItem27";
 			superToolTip27.FixedTooltipWidth = true;
 			toolTipTitleItem27.Text = IXLAVO.Util.TS.Translate("Page Size");
@@ -875,9 +875,9 @@ namespace App.Schematics
 			this.DocumentMapItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.PageMargins;
 			this.DocumentMapItem.ContextSpecifier = this.printRibbonController;
 			this.DocumentMapItem.Enabled = false;
-			this.DocumentMapItem.Glyph = Properties.Resources.RibbonPrintPreview_PageMargins;
+			this.DocumentMapItem.Glyph = ImageResources.RibbonPrintPreview_PageMargins;
 			this.DocumentMapItem.Id = 28;
-			this.DocumentMapItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_PageMarginsLarge;
+			this.DocumentMapItem.LargeGlyph = ImageResources.RibbonPrintPreview_PageMarginsLarge;
 			this.DocumentMapItem.Name = "printPreviewBarItem28";
 			superToolTip28.FixedTooltipWidth = true;
 			toolTipTitleItem28.Text = IXLAVO.Util.TS.Translate("Page Margins");
@@ -896,9 +896,9 @@ namespace App.Schematics
 			this.ParametersItem.ContextSpecifier = this.printRibbonController;
 			this.ParametersItem.Description = IXLAVO.Util.TS.Translate("Adobe Portable Document Format");
 			this.ParametersItem.Enabled = false;
-			this.ParametersItem.Glyph = Properties.Resources.RibbonPrintPreview_SendPdf;
+			this.ParametersItem.Glyph = ImageResources.RibbonPrintPreview_SendPdf;
 			this.ParametersItem.Id = 29;
-			this.ParametersItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendPdfLarge;
+			this.ParametersItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendPdfLarge;
 			this.ParametersItem.Name = "printPreviewBarItem29";
 			superToolTip29.FixedTooltipWidth = true;
 			toolTipTitleItem29.Text = IXLAVO.Util.TS.Translate("E-Mail As PDF");
@@ -916,9 +916,9 @@ namespace App.Schematics
 			this.EditingFieldsItem.ContextSpecifier = this.printRibbonController;
 			this.EditingFieldsItem.Description = IXLAVO.Util.TS.Translate("Plain Text");
 			this.EditingFieldsItem.Enabled = false;
-			this.EditingFieldsItem.Glyph = Properties.Resources.RibbonPrintPreview_SendTxt;
+			this.EditingFieldsItem.Glyph = ImageResources.RibbonPrintPreview_SendTxt;
 			this.EditingFieldsItem.Id = 30;
-			this.EditingFieldsItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendTxtLarge;
+			this.EditingFieldsItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendTxtLarge;
 			this.EditingFieldsItem.Name = "printPreviewBarItem30";
 			superToolTip30.FixedTooltipWidth = true;
 			toolTipTitleItem30.Text = IXLAVO.Util.TS.Translate("E-Mail As Text");
@@ -936,9 +936,9 @@ namespace App.Schematics
 			this.ShowDocumentMapItem.ContextSpecifier = this.printRibbonController;
 			this.ShowDocumentMapItem.Description = IXLAVO.Util.TS.Translate("Comma-Separated Values Text");
 			this.ShowDocumentMapItem.Enabled = false;
-			this.ShowDocumentMapItem.Glyph = Properties.Resources.RibbonPrintPreview_SendCsv;
+			this.ShowDocumentMapItem.Glyph = ImageResources.RibbonPrintPreview_SendCsv;
 			this.ShowDocumentMapItem.Id = 31;
-			this.ShowDocumentMapItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendCsvLarge;
+			this.ShowDocumentMapItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendCsvLarge;
 			this.ShowDocumentMapItem.Name = "printPreviewBarItem31";
 			superToolTip31.FixedTooltipWidth = true;
 			toolTipTitleItem31.Text = IXLAVO.Util.TS.Translate("E-Mail As CSV");
@@ -956,9 +956,9 @@ namespace App.Schematics
 			this.ShowParametersItem.ContextSpecifier = this.printRibbonController;
 			this.ShowParametersItem.Description = IXLAVO.Util.TS.Translate("Single File Web Page");
 			this.ShowParametersItem.Enabled = false;
-			this.ShowParametersItem.Glyph = Properties.Resources.RibbonPrintPreview_SendMht;
+			this.ShowParametersItem.Glyph = ImageResources.RibbonPrintPreview_SendMht;
 			this.ShowParametersItem.Id = 32;
-			this.ShowParametersItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendMhtLarge;
+			this.ShowParametersItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendMhtLarge;
 			this.ShowParametersItem.Name = "printPreviewBarItem32";
 			superToolTip32.FixedTooltipWidth = true;
 			toolTipTitleItem32.Text = IXLAVO.Util.TS.Translate("E-Mail As MHT");
@@ -976,9 +976,9 @@ namespace App.Schematics
 			this.SaveToPdfItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToPdfItem.Description = IXLAVO.Util.TS.Translate("Microsoft Excel 2000-2003 Workbook");
 			this.SaveToPdfItem.Enabled = false;
-			this.SaveToPdfItem.Glyph = Properties.Resources.RibbonPrintPreview_SendXls;
+			this.SaveToPdfItem.Glyph = ImageResources.RibbonPrintPreview_SendXls;
 			this.SaveToPdfItem.Id = 33;
-			this.SaveToPdfItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendXlsLarge;
+			this.SaveToPdfItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendXlsLarge;
 			this.SaveToPdfItem.Name = "printPreviewBarItem33";
 			superToolTip33.FixedTooltipWidth = true;
 			toolTipTitleItem33.Text = IXLAVO.Util.TS.Translate("E-Mail As XLS");
@@ -996,9 +996,9 @@ namespace App.Schematics
 			this.SaveToImageItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToImageItem.Description = IXLAVO.Util.TS.Translate("Microsoft Excel 2007 Workbook");
 			this.SaveToImageItem.Enabled = false;
-			this.SaveToImageItem.Glyph = Properties.Resources.RibbonPrintPreview_SendXlsx;
+			this.SaveToImageItem.Glyph = ImageResources.RibbonPrintPreview_SendXlsx;
 			this.SaveToImageItem.Id = 34;
-			this.SaveToImageItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendXlsxLarge;
+			this.SaveToImageItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendXlsxLarge;
 			this.SaveToImageItem.Name = "printPreviewBarItem34";
 			superToolTip34.FixedTooltipWidth = true;
 			toolTipTitleItem34.Text = IXLAVO.Util.TS.Translate("E-Mail As XLSX");
@@ -1016,9 +1016,9 @@ namespace App.Schematics
 			this.SaveToExcelItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToExcelItem.Description = IXLAVO.Util.TS.Translate("Rich Text Format");
 			this.SaveToExcelItem.Enabled = false;
-			this.SaveToExcelItem.Glyph = Properties.Resources.RibbonPrintPreview_SendRtf;
+			this.SaveToExcelItem.Glyph = ImageResources.RibbonPrintPreview_SendRtf;
 			this.SaveToExcelItem.Id = 35;
-			this.SaveToExcelItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendRtfLarge;
+			this.SaveToExcelItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendRtfLarge;
 			this.SaveToExcelItem.Name = "printPreviewBarItem35";
 			superToolTip35.FixedTooltipWidth = true;
 			toolTipTitleItem35.Text = IXLAVO.Util.TS.Translate("E-Mail As RTF");
@@ -1036,9 +1036,9 @@ namespace App.Schematics
 			this.SaveToWordItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToWordItem.Description = IXLAVO.Util.TS.Translate("BMP, GIF, JPEG, PNG, TIFF, EMF, WMF");
 			this.SaveToWordItem.Enabled = false;
-			this.SaveToWordItem.Glyph = Properties.Resources.RibbonPrintPreview_SendGraphic;
+			this.SaveToWordItem.Glyph = ImageResources.RibbonPrintPreview_SendGraphic;
 			this.SaveToWordItem.Id = 36;
-			this.SaveToWordItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SendGraphicLarge;
+			this.SaveToWordItem.LargeGlyph = ImageResources.RibbonPrintPreview_SendGraphicLarge;
 			this.SaveToWordItem.Name = "printPreviewBarItem36";
 			superToolTip36.FixedTooltipWidth = true;
 			toolTipTitleItem36.Text = IXLAVO.Util.TS.Translate("E-Mail As Image");
@@ -1056,9 +1056,9 @@ namespace App.Schematics
 			this.SaveToHtmlItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToHtmlItem.Description = IXLAVO.Util.TS.Translate("Adobe Portable Document Format");
 			this.SaveToHtmlItem.Enabled = false;
-			this.SaveToHtmlItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportPdf;
+			this.SaveToHtmlItem.Glyph = ImageResources.RibbonPrintPreview_ExportPdf;
 			this.SaveToHtmlItem.Id = 37;
-			this.SaveToHtmlItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportPdfLarge;
+			this.SaveToHtmlItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportPdfLarge;
 			this.SaveToHtmlItem.Name = "printPreviewBarItem37";
 			superToolTip37.FixedTooltipWidth = true;
 			toolTipTitleItem37.Text = IXLAVO.Util.TS.Translate("Export to PDF");
@@ -1076,9 +1076,9 @@ namespace App.Schematics
 			this.SaveToTextItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToTextItem.Description = IXLAVO.Util.TS.Translate("Web Page");
 			this.SaveToTextItem.Enabled = false;
-			this.SaveToTextItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportHtm;
+			this.SaveToTextItem.Glyph = ImageResources.RibbonPrintPreview_ExportHtm;
 			this.SaveToTextItem.Id = 38;
-			this.SaveToTextItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportHtmLarge;
+			this.SaveToTextItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportHtmLarge;
 			this.SaveToTextItem.Name = "printPreviewBarItem38";
 			superToolTip38.FixedTooltipWidth = true;
 			toolTipTitleItem38.Text = IXLAVO.Util.TS.Translate("Export to HTML");
@@ -1096,9 +1096,9 @@ namespace App.Schematics
 			this.SaveToCsvItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToCsvItem.Description = IXLAVO.Util.TS.Translate("Plain Text");
 			this.SaveToCsvItem.Enabled = false;
-			this.SaveToCsvItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportTxt;
+			this.SaveToCsvItem.Glyph = ImageResources.RibbonPrintPreview_ExportTxt;
 			this.SaveToCsvItem.Id = 39;
-			this.SaveToCsvItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportTxtLarge;
+			this.SaveToCsvItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportTxtLarge;
 			this.SaveToCsvItem.Name = "printPreviewBarItem39";
 			superToolTip39.FixedTooltipWidth = true;
 			toolTipTitleItem39.Text = IXLAVO.Util.TS.Translate("Export to Text");
@@ -1116,9 +1116,9 @@ namespace App.Schematics
 			this.SaveToMhtItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToMhtItem.Description = IXLAVO.Util.TS.Translate("Comma-Separated Values Text");
 			this.SaveToMhtItem.Enabled = false;
-			this.SaveToMhtItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportCsv;
+			this.SaveToMhtItem.Glyph = ImageResources.RibbonPrintPreview_ExportCsv;
 			this.SaveToMhtItem.Id = 40;
-			this.SaveToMhtItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportCsvLarge;
+			this.SaveToMhtItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportCsvLarge;
 			this.SaveToMhtItem.Name = "printPreviewBarItem40";
 			superToolTip40.FixedTooltipWidth = true;
 			toolTipTitleItem40.Text = IXLAVO.Util.TS.Translate("Export to CSV");
@@ -1136,9 +1136,9 @@ namespace App.Schematics
 			this.SaveToRtfItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToRtfItem.Description = IXLAVO.Util.TS.Translate("Single File Web Page");
 			this.SaveToRtfItem.Enabled = false;
-			this.SaveToRtfItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportMht;
+			this.SaveToRtfItem.Glyph = ImageResources.RibbonPrintPreview_ExportMht;
 			this.SaveToRtfItem.Id = 41;
-			this.SaveToRtfItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportMhtLarge;
+			this.SaveToRtfItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportMhtLarge;
 			this.SaveToRtfItem.Name = "printPreviewBarItem41";
 			superToolTip41.FixedTooltipWidth = true;
 			toolTipTitleItem41.Text = IXLAVO.Util.TS.Translate("Export to MHT");
@@ -1156,9 +1156,9 @@ namespace App.Schematics
 			this.SaveToPptItem.ContextSpecifier = this.printRibbonController;
 			this.SaveToPptItem.Description = IXLAVO.Util.TS.Translate("Microsoft Excel 2000-2003 Workbook");
 			this.SaveToPptItem.Enabled = false;
-			this.SaveToPptItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportXls;
+			this.SaveToPptItem.Glyph = ImageResources.RibbonPrintPreview_ExportXls;
 			this.SaveToPptItem.Id = 42;
-			this.SaveToPptItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportXlsLarge;
+			this.SaveToPptItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportXlsLarge;
 			this.SaveToPptItem.Name = "printPreviewBarItem42";
 			superToolTip42.FixedTooltipWidth = true;
 			toolTipTitleItem42.Text = IXLAVO.Util.TS.Translate("Export to XLS");
@@ -1176,9 +1176,9 @@ namespace App.Schematics
 			this.MultiplePagesItem.ContextSpecifier = this.printRibbonController;
 			this.MultiplePagesItem.Description = IXLAVO.Util.TS.Translate("Microsoft Excel 2007 Workbook");
 			this.MultiplePagesItem.Enabled = false;
-			this.MultiplePagesItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportXlsx;
+			this.MultiplePagesItem.Glyph = ImageResources.RibbonPrintPreview_ExportXlsx;
 			this.MultiplePagesItem.Id = 43;
-			this.MultiplePagesItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportXlsxLarge;
+			this.MultiplePagesItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportXlsxLarge;
 			this.MultiplePagesItem.Name = "printPreviewBarItem43";
 			superToolTip43.FixedTooltipWidth = true;
 			toolTipTitleItem43.Text = IXLAVO.Util.TS.Translate("Export to XLSX");
@@ -1196,9 +1196,9 @@ namespace App.Schematics
 			this.BackgroundColorItem.ContextSpecifier = this.printRibbonController;
 			this.BackgroundColorItem.Description = IXLAVO.Util.TS.Translate("Rich Text Format");
 			this.BackgroundColorItem.Enabled = false;
-			this.BackgroundColorItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportRtf;
+			this.BackgroundColorItem.Glyph = ImageResources.RibbonPrintPreview_ExportRtf;
 			this.BackgroundColorItem.Id = 44;
-			this.BackgroundColorItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportRtfLarge;
+			this.BackgroundColorItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportRtfLarge;
 			this.BackgroundColorItem.Name = "printPreviewBarItem44";
 			superToolTip44.FixedTooltipWidth = true;
 			toolTipTitleItem44.Text = IXLAVO.Util.TS.Translate("Export to RTF");
@@ -1216,9 +1216,9 @@ namespace App.Schematics
 			this.ShowTextEditorItem.ContextSpecifier = this.printRibbonController;
 			this.ShowTextEditorItem.Description = IXLAVO.Util.TS.Translate("BMP, GIF, JPEG, PNG, TIFF, EMF, WMF");
 			this.ShowTextEditorItem.Enabled = false;
-			this.ShowTextEditorItem.Glyph = Properties.Resources.RibbonPrintPreview_ExportGraphic;
+			this.ShowTextEditorItem.Glyph = ImageResources.RibbonPrintPreview_ExportGraphic;
 			this.ShowTextEditorItem.Id = 45;
-			this.ShowTextEditorItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_ExportGraphicLarge;
+			this.ShowTextEditorItem.LargeGlyph = ImageResources.RibbonPrintPreview_ExportGraphicLarge;
 			this.ShowTextEditorItem.Name = "printPreviewBarItem45";
 			superToolTip45.FixedTooltipWidth = true;
 			toolTipTitleItem45.Text = IXLAVO.Util.TS.Translate("Export to Image");
@@ -1235,9 +1235,9 @@ namespace App.Schematics
 			this.PageBorderItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Open;
 			this.PageBorderItem.ContextSpecifier = this.printRibbonController;
 			this.PageBorderItem.Enabled = false;
-			this.PageBorderItem.Glyph = Properties.Resources.RibbonPrintPreview_Open;
+			this.PageBorderItem.Glyph = ImageResources.RibbonPrintPreview_Open;
 			this.PageBorderItem.Id = 46;
-			this.PageBorderItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_OpenLarge;
+			this.PageBorderItem.LargeGlyph = ImageResources.RibbonPrintPreview_OpenLarge;
 			this.PageBorderItem.Name = "printPreviewBarItem46";
 			superToolTip46.FixedTooltipWidth = true;
 			toolTipTitleItem46.Text = IXLAVO.Util.TS.Translate("Open (Ctrl + O)");
@@ -1254,9 +1254,9 @@ namespace App.Schematics
 			this.CustomizeRibbonItem.Command = DevExpress.XtraPrinting.PrintingSystemCommand.Save;
 			this.CustomizeRibbonItem.ContextSpecifier = this.printRibbonController;
 			this.CustomizeRibbonItem.Enabled = false;
-			this.CustomizeRibbonItem.Glyph = Properties.Resources.RibbonPrintPreview_Save;
+			this.CustomizeRibbonItem.Glyph = ImageResources.RibbonPrintPreview_Save;
 			this.CustomizeRibbonItem.Id = 47;
-			this.CustomizeRibbonItem.LargeGlyph = Properties.Resources.RibbonPrintPreview_SaveLarge;
+			this.CustomizeRibbonItem.LargeGlyph = ImageResources.RibbonPrintPreview_SaveLarge;
 			this.CustomizeRibbonItem.Name = "printPreviewBarItem47";
 			superToolTip47.FixedTooltipWidth = true;
 			toolTipTitleItem47.Text = IXLAVO.Util.TS.Translate("Save (Ctrl + S)");
@@ -1369,7 +1369,7 @@ namespace App.Schematics
 			// PrintGroup
 			// 
 			this.PrintGroup.ContextSpecifier = this.printRibbonController;
-			this.PrintGroup.Glyph = Properties.Resources.RibbonPrintPreview_Document;
+			this.PrintGroup.Glyph = ImageResources.RibbonPrintPreview_Document;
 			this.PrintGroup.ItemLinks.Add(this.PageBorderItem);
 			this.PrintGroup.ItemLinks.Add(this.CustomizeRibbonItem);
 			this.PrintGroup.Kind = DevExpress.XtraPrinting.Preview.PrintPreviewRibbonPageGroupKind.Document;
@@ -1380,7 +1380,7 @@ namespace App.Schematics
 			// NavigationGroup
 			// 
 			this.NavigationGroup.ContextSpecifier = this.printRibbonController;
-			this.NavigationGroup.Glyph = Properties.Resources.RibbonPrintPreview_PrintDirect;
+			this.NavigationGroup.Glyph = ImageResources.RibbonPrintPreview_PrintDirect;
 			this.NavigationGroup.ItemLinks.Add(this.PageSetupItem);
 			this.NavigationGroup.ItemLinks.Add(this.EditPageHeaderFooterItem);
 			this.NavigationGroup.ItemLinks.Add(this.QuickPrintItem);
@@ -1393,7 +1393,7 @@ namespace App.Schematics
 			// ZoomGroup
 			// 
 			this.ZoomGroup.ContextSpecifier = this.printRibbonController;
-			this.ZoomGroup.Glyph = Properties.Resources.RibbonPrintPreview_PageMargins;
+			this.ZoomGroup.Glyph = ImageResources.RibbonPrintPreview_PageMargins;
 			this.ZoomGroup.ItemLinks.Add(this.HandToolItem);
 			this.ZoomGroup.ItemLinks.Add(this.SelectToolItem);
 			this.ZoomGroup.ItemLinks.Add(this.DocumentMapItem);
@@ -1403,9 +1403,9 @@ namespace App.Schematics
 			this.ZoomGroup.Name = "printPreviewRibbonPageGroup3";
 			superToolTip48.FixedTooltipWidth = true;
 			toolTipTitleItem48.Text = IXLAVO.Util.TS.Translate("Page Setup");
-			toolTipItem48.Appearance.Image = Properties.Resources.RibbonPrintPreview_PageSetupDialog;
+			toolTipItem48.Appearance.Image = ImageResources.RibbonPrintPreview_PageSetupDialog;
 			toolTipItem48.Appearance.Options.UseImage = true;
-			toolTipItem48.Image = Properties.Resources.RibbonPrintPreview_PageSetupDialog;
+			toolTipItem48.Image = ImageResources.RibbonPrintPreview_PageSetupDialog;
 			toolTipItem48.LeftIndent = 6;
 			toolTipItem48.Text = IXLAVO.Util.TS.Translate("Show the Page Setup dialog.");
 			superToolTip48.Items.Add(toolTipTitleItem48);
@@ -1417,7 +1417,7 @@ namespace App.Schematics
 			// ViewGroup
 			// 
 			this.ViewGroup.ContextSpecifier = this.printRibbonController;
-			this.ViewGroup.Glyph = Properties.Resources.RibbonPrintPreview_Find;
+			this.ViewGroup.Glyph = ImageResources.RibbonPrintPreview_Find;
 			this.ViewGroup.ItemLinks.Add(this.PrintItem);
 			this.ViewGroup.ItemLinks.Add(this.OpenFileItem);
 			this.ViewGroup.ItemLinks.Add(this.ShowFirstPageItem, true);
@@ -1432,7 +1432,7 @@ namespace App.Schematics
 			// ExportGroup
 			// 
 			this.ExportGroup.ContextSpecifier = this.printRibbonController;
-			this.ExportGroup.Glyph = Properties.Resources.RibbonPrintPreview_Zoom;
+			this.ExportGroup.Glyph = ImageResources.RibbonPrintPreview_Zoom;
 			this.ExportGroup.ItemLinks.Add(this.MagnifierItem);
 			this.ExportGroup.ItemLinks.Add(this.ZoomOutItem);
 			this.ExportGroup.ItemLinks.Add(this.ZoomInItem);
@@ -1448,7 +1448,7 @@ namespace App.Schematics
 			// EditGroup
 			// 
 			this.EditGroup.ContextSpecifier = this.printRibbonController;
-			this.EditGroup.Glyph = Properties.Resources.RibbonPrintPreview_Watermark;
+			this.EditGroup.Glyph = ImageResources.RibbonPrintPreview_Watermark;
 			this.EditGroup.ItemLinks.Add(this.SinglePageItem);
 			this.EditGroup.ItemLinks.Add(this.FacingPagesItem);
 			this.EditGroup.Kind = DevExpress.XtraPrinting.Preview.PrintPreviewRibbonPageGroupKind.Background;
@@ -1459,7 +1459,7 @@ namespace App.Schematics
 			// ToolsGroup
 			// 
 			this.ToolsGroup.ContextSpecifier = this.printRibbonController;
-			this.ToolsGroup.Glyph = Properties.Resources.RibbonPrintPreview_ExportFile;
+			this.ToolsGroup.Glyph = ImageResources.RibbonPrintPreview_ExportFile;
 			this.ToolsGroup.ItemLinks.Add(this.ContinuousFacingPagesItem);
 			this.ToolsGroup.ItemLinks.Add(this.ShowWatermarkEditorItem);
 			this.ToolsGroup.ItemLinks.Add(this.ExportDocumentItem, true);

@@ -106,8 +106,8 @@ namespace App.Schematics
         private PrintPreviewRibbonPageGroup EditGroup;
         private PrintPreviewRibbonPageGroup ToolsGroup;
         private RibbonStatusBar StatusBar;
-        private ctlProgress progressControl;
-        private Singletons.RemotePersistenceContext persistenceMapper = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+        private ctlProgress m_progress;
+        private global::Singletons.RemotePersistenceContext persistenceMapper = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
         /// <summary>
         /// Result records streamed from the server, excluding global parameters; guarded by
         /// syncRoot together with globalParameters.
@@ -149,7 +149,7 @@ namespace App.Schematics
 
                 // Only properties marked with ReportEntityParameter have their values passed
                 // through the persistence mapper for each record.
-                this.propertyAccessors = reportType.GetProperties().Where(x => x.IsDefined(typeof(ReportEntityParameter), false)).Select(x => x.GetPropertyAccessor()).ToList();
+                this.propertyAccessors = reportType.GetProperties().Where(x => x.IsDefined(typeof(ReportEntityParameter), false)).Select(x => PropertyAccessorFactory.Instance.Create(x)).ToList();
 
                 // A remote report passed to the constructor is reused and not created again.
                 if (this.remoteReport == null)
@@ -178,7 +178,7 @@ namespace App.Schematics
 
         private void OnReportProgress(object sender, ReportProgressEventArgs e)
         {
-            this.progressControl.UpdateFrom(e);
+            this.m_progress.UpdateFrom(e);
 
             // Progress callbacks may arrive off the UI thread, so the collections are filled under
             // syncRoot, the same lock CreateDocument holds while reading them.
@@ -211,9 +211,9 @@ namespace App.Schematics
                 return;
             }
 
-            this.progressControl.Visible = false;
+            this.m_progress.Visible = false;
             // A failed run still goes on to build a document from whatever records arrived.
-            if (e.Status != ProgressEventArgs.ProgressStatus.Success)
+            if (e.Status != ProgressEventArgs.ProgressStatus.CompletedOK)
                 MessageBox.Show(TS.TranslateFS("{0}\n\nSee the Log for details", e.Text), TS.Translate("Report Creation Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             // The server object is released before the document is built, because nothing more is
@@ -242,10 +242,10 @@ namespace App.Schematics
         private void ApplyPersistenceMapping(object obj)
         {
             if (obj is DBObject)
-                Singletons.RemotePersistenceContext.ResolveReferences(this.persistenceMapper, obj, false);
+                global::Singletons.RemotePersistenceContext.ResolveReferences(this.persistenceMapper, obj, false);
 
             foreach (var prop in this.propertyAccessors)
-                prop.SetValue(obj, Singletons.RemotePersistenceContext.ResolveReferences(this.persistenceMapper, prop.GetValue(obj), false));
+                prop.SetValue(obj, global::Singletons.RemotePersistenceContext.ResolveReferences(this.persistenceMapper, prop.GetValue(obj), false));
         }
 
         private void OnCancelClicked(object sender, EventArgs e)
@@ -293,7 +293,7 @@ namespace App.Schematics
         {
             // Execution time is total minus document time. For example, 12 s total with 3 s of
             // document creation logs 9 s of execution.
-            Log.Write(LogLevel.DEBUG, "Report Generation Completed for '{0}' ({1}). Total Time: {2}, Report Execution: {3}, Document Creation: {4}", this.reportDefinition?.Name, this.reportDefinition?.ReportType, Misc.formatTimeSpan(this.reportStopwatch.Elapsed), Misc.formatTimeSpan(this.reportStopwatch.Elapsed - this.documentStopwatch.Elapsed), Misc.formatTimeSpan(this.documentStopwatch.Elapsed));
+            Log.Write(LogLevel.DEBUG, "Report Generation Completed for '{0}' ({1}). Total Time: {2}, Report Execution: {3}, Document Creation: {4}", this.reportDefinition?.Name, this.reportDefinition?.ReportType, IXLAVO.Util.Misc.formatTimeSpan(this.reportStopwatch.Elapsed), IXLAVO.Util.Misc.formatTimeSpan(this.reportStopwatch.Elapsed - this.documentStopwatch.Elapsed), IXLAVO.Util.Misc.formatTimeSpan(this.documentStopwatch.Elapsed));
             this.reportStopwatch.Stop();
             this.documentStopwatch.Stop();
         }
@@ -317,7 +317,7 @@ namespace App.Schematics
 
             var launcher = new LookAndFeelState(report, UserLookAndFeel.Default.SkinName, UserLookAndFeel.Default.ActiveSvgPaletteName);
             var notes = TS.TranslateFS("'{0}' ran report {1}", ClientContext.ClientSession.CurrentOperator, report.Name);
-            var review = new Review(DateTimeOffset.Now, null, IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.OperatorRunningReport, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Notice, notes, null);
+            var review = new Review(DateTimeOffset.Now, null, IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ReportRun, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.User, notes, null);
             // The review is saved before the viewer is launched, so it is recorded even if the
             // launch fails.
             ClientContext.ClientSession.Services.UtilityServices.SaveReview(review);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using CsvHelper;
 using CsvHelper.Configuration;
@@ -81,13 +82,16 @@ namespace IXLAVO.Integriti.Common.ImportExport
             return new CsvDataReader(new CsvReader(reader, configuration));
         }
 
-        /// <summary>The distinct values of one column (by name with headers, else by position).</summary>
+        /// <summary>
+        /// The distinct values of one column: by name with headers, else by the digits of the name
+        /// as the importer reads it ("Column3" is ordinal 3).
+        /// </summary>
         public SortedSet<string> GetCSVValues(string columnName, IDataReader csv)
         {
             var values = new SortedSet<string>();
             while (csv.Read())
             {
-                int ordinal = IncludeHeaders ? csv.GetOrdinal(columnName) : int.Parse(columnName);
+                int ordinal = IncludeHeaders ? csv.GetOrdinal(columnName) : Convert.ToInt32(new string(columnName.Where(char.IsDigit).ToArray()));
                 if (ordinal >= 0 && ordinal < csv.FieldCount && !csv.IsDBNull(ordinal))
                     values.Add(Convert.ToString(csv.GetValue(ordinal)));
             }
