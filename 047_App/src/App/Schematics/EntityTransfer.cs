@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 
@@ -33,13 +35,13 @@ namespace App.Schematics
         {
             switch (navigationGroup.NavigationGroupType)
             {
-                case NavigationGroup.Types.Location:
-                case NavigationGroup.Types.Universal:
+                case NavigationGroup.Types.Site:
+                case NavigationGroup.Types.Partition:
                     // Location and universal groups match entities whose Site is the group itself
                     // or any of its descendants.
                     return Filter.AnyOf(nameof(Entity.Site), new[] { navigationGroup.ID }.Concat(navigationGroup.TraverseAllChildren().Select(i => i.ID)));
 
-                case NavigationGroup.Types.Keyword:
+                case NavigationGroup.Types.Label:
                     // Keyword groups match entities whose keyword collection holds the group or
                     // any descendant keyword.
                     return Filter.CollectionContains(nameof(Entity.Keywords), new[] { navigationGroup.ID }.Concat(navigationGroup.TraverseAllChildren().Select(i => i.ID)));
@@ -62,7 +64,7 @@ namespace App.Schematics
                 {
                     // The entities are read inside the wait form so the "Loading" message shows
                     // while the server query runs, ordered by ID.
-                    var entities = ClientContext.ClientSession.DataServices.CreateQuery<Entity>().Where(siteFilter).OrderBy("ID").List();
+                    var entities = ClientContext.ClientSession.DataServices.CreateQuery<Entity>().Where(siteFilter).OrderBy("ID", IXLAVO.ORM.SortOrder.Ascending).List();
 
                     // The description moves to the saving step only after the whole list has been
                     // loaded.

@@ -64,7 +64,7 @@ namespace App.Schematics
                 // controllers. Names are de-duplicated for the query, and rows with no match keep
                 // their current destination.
                 var controllers =
-                    ClientContext.ClientSession.DataServices.Query<Controller>().Where(
+                    ClientContext.ClientSession.DataServices.CreateQuery<Controller>().Where(
                         Filter.AnyOf("Name", m_Settings.Settings.ControllerMapping.Select(p => p.SourceController.Name).Distinct().ToList())).List();
                 foreach (var c in m_Settings.Settings.ControllerMapping)
                 {
@@ -86,7 +86,7 @@ namespace App.Schematics
                 // Sites are pre-filled the same way, by exact name. Here the name list sent to the
                 // query is not de-duplicated.
                 var sites =
-                    ClientContext.ClientSession.DataServices.Query<SiteKeyword>().Where(
+                    ClientContext.ClientSession.DataServices.CreateQuery<SiteKeyword>().Where(
                         Filter.AnyOf("Name", m_Settings.Settings.SiteMapping.Select(p => p.SourceSite.Name).ToList())).List();
 
                 foreach (var c in m_Settings.Settings.SiteMapping)
