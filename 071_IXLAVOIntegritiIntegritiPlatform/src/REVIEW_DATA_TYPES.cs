@@ -46,6 +46,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct AMNESTY_REV_T
     {
+        public byte m_grant;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -53,6 +54,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct AMNESTY_USER_REV_T
     {
         public USERID_T m_user;
+        public byte m_grant;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -85,6 +87,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public AREA_RECORD_T m_area_num;
         public DOER_T m_doer;
+        public RV_ATIMER_TYPE_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -99,6 +102,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct BACKUP_CARDS_REV_T
     {
+        public uint m_userNumber;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -122,6 +126,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct COM_REV_T
     {
         public CTASK_REVIEW_TYPE_T m_review_type;
+        public ushort m_ctask_num;
+        public byte m_ctask_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -139,6 +145,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public DOOR_RECORD_T m_door_num;
+        public DOOR_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -146,6 +153,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOOR_SETUP_REV_T
     {
         public AUX_T m_aux;
+        public DOOR_RECORD_T m_door;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -153,6 +161,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOTL_TONE_REV_T
     {
         public ENTITY_T m_door_or_door_list;
+        public DOTL_TONE_SILENCE_T m_event_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -173,6 +182,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct FWARE_BCAST_T
     {
         public ENTITY_T m_entity;
+        public FWARE_BCAST_RESULT_T m_result;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -256,12 +266,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_BUTTON_REV_T
     {
         public USERID_T m_user;
+        public MODULE_T m_module;
+        public LIFT_RECORD_T m_lift;
+        public BUTTON_FBACK_T m_fback_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct LIFT_CALL_REV_T
     {
+        public LIFT_RECORD_T m_lift;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -269,6 +283,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_ENABLE_REV_T
     {
         public USERID_T m_user;
+        public LIFT_RECORD_T m_lift;
+        public FMAP_TYPE_T m_fmap_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -277,6 +293,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public USERID_T m_user;
+        public LAM_T m_access_mode;
+        public short m_locker;
+        public short m_bank;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -293,6 +312,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LOG_INPUT_REV_T
     {
         public INPUT_T m_input;
+        public RV_LOG_INPUT_T m_type;
+        public uint m_count;
+        public float m_cal_alog;
+        public byte m_unlicensed;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -300,6 +323,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct MACRO_REV_T
     {
         public DOER_T m_doer;
+        public byte m_procedure;
+        public MACRO_CONTROL_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -314,6 +339,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public MOD_RECORD_T m_module_num;
+        public MOD_TYPES_T m_mod_type;
+        public MOD_EXTRAS_MSG_T m_msg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -322,6 +349,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public MOD_TYPES_T m_mod_type;
         public MOD_RECORD_T m_module_num;
+        public MOD_MSG_T m_msg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -352,12 +380,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public USERID_T m_user;
+        public PINCHG_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct POWER_REVIEW_POWERED_T
     {
+        public RT_POWER_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -377,6 +407,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RF_PARADOXRTX_REV_T
     {
+        public MODULE_T m_module;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -402,18 +433,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct RT_MODULE_INFO_T
     {
+        public MOD_TYPES_T m_mod_type;
+        public byte m_mod_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct RT_OSDP_INFO_T
     {
+        public MOD_TYPES_T m_mod_type;
+        public byte m_mod_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct RT_UNIBUS_INFO_T
     {
+        public MOD_TYPES_T m_mod_type;
+        public byte m_mod_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -421,6 +458,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RV_BTEST_REV_T
     {
         public DOER_T m_doer;
+        public MODULE_T m_module;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -428,6 +466,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RV_WALKTEST_REV_T
     {
         public DOER_T m_doer;
+        public ushort m_area;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -442,6 +481,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DOER_T m_doer;
         public SCHEDULE_RECORD_T m_schedule_id;
+        public byte m_state;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -474,6 +514,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SYSTEM_MSG_REV_T
     {
+        public RT_SYSTEM_MSG_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -506,4 +547,259 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public USERID_T m_user;
     }
 
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum DOTL_TONE_SILENCE_T : byte { }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RT_POWER_REVIEW_T : byte
+    {
+        DC_LOW_FAULT,
+        DC_NORMAL,
+        DC_FAIR,
+        AC_FAIL,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MACRO_CONTROL_T : byte
+    {
+        MACRO_NONE,
+        MACRO_ASSIGNED,
+        MACRO_UNASSIGNED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum PINCHG_REVIEW_T : byte
+    {
+        PIN_CHG,
+        PINX_CHG,
+        GC_CHG,
+        NEW_PIN,
+        PIN_DEL,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum LAM_T : byte
+    {
+        LAM_FREE,
+        LAM_AUTH,
+        LAM_MIXED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MANAGER_TYPE_T : byte
+    {
+        MAN_ENTITY_E,
+        MAN_SERVER_E,
+        MAN_DATABASE_E,
+        MAN_OPERATOR_E,
+        MAN_APROCESS_E,
+        MAN_LAN_E,
+        MAN_AREA_E,
+        MAN_INPUT_E,
+        MAN_OUTPUT_E,
+        MAN_AUX_E,
+        MAN_LCD_E,
+        MAN_DOOR_E,
+        MAN_ALERT_E,
+        MAN_COMMSPATH_E,
+        MAN_XMIT_INPUT_E,
+        MAN_XMIT_ONOFF_E,
+        MAN_INPUTGROUP_E,
+        MAN_INTERNET_ADDRESS_DETAILS_E,
+        MAN_GROUP_E,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MOD_MSG_T : byte
+    {
+        BUT_PRESSED,
+        REC_CODE_BUT_PRESSED,
+        KEYPRESSED,
+        ARMED,
+        DISARMED,
+        PIN_ONLY_PRESSED,
+        PIN_THEN_BADGE_PRESSED,
+        REC_CODE_PIN_ONLY_PRESSED,
+        ARM_REPLY,
+        EKEY_CANCELLED,
+        KEYPRESSED_NOKEY,
+        REAL_ARM,
+        REGISTER_SCAN,
+        REC_CODE_SCAN,
+        STACK_TRIGGERED,
+        FINGERPRINT,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RV_ATIMER_TYPE_T : byte
+    {
+        EXIT_TREE,
+        AREA_ARMED,
+        AREA_DISARMED,
+        ANY_ACCESS_ON_AREA,
+        LIFT_FLOORS_EXIT_TREE,
+        ALARM_ACTIVE,
+        MANUAL_ARM_DISARMED,
+        DOOR_OPENED,
+        IMODE_AREA_DISARMED,
+        ACCESS_RULE,
+        PULSE_TRIGGER,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RT_SYSTEM_MSG_T : byte
+    {
+        RT_SYSTEM_MSG_TGT_RESTART_PLATFORM,
+        RT_SYSTEM_MSG_USER_LOGIN,
+        RT_SYSTEM_MSG_SERVER_START,
+        RT_SYSTEM_MSG_USER_LOGIN_FAILED,
+        RT_SYSTEM_MSG_CLIENT_START,
+        RT_SYSTEM_MSG_CARD_TEST,
+        RT_SYSTEM_MSG_USER_LOGOFF,
+        RT_SYSTEM_MSG_USER_LOGIN_REMOTE,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum MOD_EXTRAS_MSG_T : byte
+    {
+        EXTRAS_MSG_MODERPT,
+        EXTRAS_MSG_MODMATCH,
+        EXTRAS_MSG_MODMISMATCH,
+        EXTRAS_MSG_MODFAIL,
+        EXTRAS_MSG_INTFAIL,
+        EXTRAS_MSG_MODPOWER_FAIL,
+        EXTRAS_MSG_MODPOWER_OK,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum SIM_LICENSE_REVIEW_T : byte
+    {
+        SIM_LICENSE_NOTPERMITTED,
+        SIM_LICENSE_TRIALACTIVE,
+        SIM_LICENSE_ACTIVE,
+        SIM_LICENSE_WARNING,
+        SIM_LICENSE_EXPIRED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum FMAP_TYPE_T : byte
+    {
+        LOCK_FMAP_TYPE_SET,
+        LOCK_FMAP_TYPE_NORMAL,
+        LOCK_FMAP_TYPE_CLEAR,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum BUTTON_FBACK_T : byte
+    {
+        LIFT_BUTTON_REQ_PENDING,
+        LIFT_BUTTON_REQ_GRANTED,
+        LIFT_BUTTON_REQ_REFUSED,
+        LIFT_BUTTON_REQ_SERVED,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RV_XMIT_INPUT_CHT_T : byte
+    {
+        RV_XMIT_INPUT_CHT_LOCAL_E,
+        RV_XMIT_INPUT_CHT_WAS_T,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RV_LOG_INPUT_T : byte
+    {
+        LOG_INPUT_COUNT,
+        LOG_INPUT_ANALOG,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum FWARE_BCAST_RESULT_T : byte
+    {
+        SETUP_ARM_FOR_UPDATE,
+        STM_RESET,
+        EPOCH_ERROR,
+        IMAGE_VERIFY_FAIL,
+        SW_UPDATE_STARTED,
+        INVALID_IMG_SIZE,
+        FIRMWARE_MODIFIED,
+        INVALID_FILE,
+        STARTED,
+        EXIST_NEWER,
+        ABORTED,
+        UPDATE_SUCCESS,
+        UPDATE_FAILED,
+        BCAST_XFER_IN_PROGRESS,
+        SW_UPDATE_FAILED,
+        BCAST_VERIFIED,
+        SW_UPDATE_READY,
+        INVALID_IMG_FLAG,
+        XFER_DONE,
+        UNKNOWN,
+        NONE,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum EN_REVIEW_MSG_T : byte
+    {
+        EN_ATTACK_ALERT,
+        EN_TAMPER_ALERT,
+        EN_TAMPER_CLEAR,
+        EN_CONFIRMED_ALARM,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RT_LAN_EVENT_CAT_T : byte
+    {
+        RT_LAN_EVENT_INFORMATION,
+        RT_LAN_EVENT_WARNING,
+        RT_LAN_EVENT_ERROR,
+    }
+
+    /// <summary>
+    /// Review codes named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum SALTO_REVIEW_T : byte
+    {
+        BATTERY_FAIL,
+        JAMMING_ATTEMPT,
+        RF_PROGRAM_FAIL,
+        RF_PROGRAM_SUCCESS,
+        DEVICE_SAVED,
+    }
 }
