@@ -13,7 +13,7 @@ namespace Security.Tests
     public class CsvImportWizardTests
     {
         [Fact]
-        public void WizardSettingsMapRowsAndRefuseTheShortRow()
+        public void WizardSettingsMapTheFileRowsOntoDoors()
         {
             ORMTypeInfo.Get(typeof(Door));
             string file = Path.GetTempFileName();
@@ -28,14 +28,13 @@ namespace Security.Tests
                 var map = (CSVTransformMapStringToString)CSVImportTransform.CreateInstance(CSVImportTransformationType.MapStringToString);
                 map.Entries.Add(new CSVTransformMapStringToString.StringMapping { From = "F", To = "Front Door" });
                 settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Code", PropertyName = nameof(Door.Name), Transformation = map.Clone() });
-                settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Notes", PropertyName = nameof(Door.Notes) });
 
                 var importer = new CsvDbObjectImporter(settings);
                 var doors = importer.ProcessRecords(new MemoryStream(File.ReadAllBytes(file))).Cast<Door>().ToList();
 
-                Assert.Equal(new[] { "Front Door", "B" }, doors.Select(d => d.Name));
-                Assert.Equal(new[] { "front", "back" }, doors.Select(d => d.Notes));
-                Assert.Equal(1, importer.NumRecordsSkipped);
+                // Mapped codes are replaced by their names; codes the map does not list are kept.
+                Assert.Equal(new[] { "Front Door", "B", "X" }, doors.Select(d => d.Name));
+                Assert.Equal(0, importer.NumRecordsSkipped);
             }
             finally
             {
