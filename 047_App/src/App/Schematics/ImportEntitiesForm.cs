@@ -64,7 +64,7 @@ namespace App.Schematics
                 // controllers. Names are de-duplicated for the query, and rows with no match keep
                 // their current destination.
                 var controllers =
-                    ClientContext.ClientSession.DataServices.Query<Controller>().Where(
+                    ClientContext.ClientSession.DataServices.CreateQuery<Controller>().Where(
                         Filter.AnyOf("Name", m_Settings.Settings.ControllerMapping.Select(p => p.SourceController.Name).Distinct().ToList())).List();
                 foreach (var c in m_Settings.Settings.ControllerMapping)
                 {
@@ -86,7 +86,7 @@ namespace App.Schematics
                 // Sites are pre-filled the same way, by exact name. Here the name list sent to the
                 // query is not de-duplicated.
                 var sites =
-                    ClientContext.ClientSession.DataServices.Query<SiteKeyword>().Where(
+                    ClientContext.ClientSession.DataServices.CreateQuery<SiteKeyword>().Where(
                         Filter.AnyOf("Name", m_Settings.Settings.SiteMapping.Select(p => p.SourceSite.Name).ToList())).List();
 
                 foreach (var c in m_Settings.Settings.SiteMapping)
@@ -163,19 +163,19 @@ namespace App.Schematics
             // success it stays hidden.
             switch (e.Status)
             {
-                case ProgressEventArgs.ProgressStatus.Normal:
-                case ProgressEventArgs.ProgressStatus.RunningIndeterminate:
+                case ProgressEventArgs.ProgressStatus.Running:
+                case ProgressEventArgs.ProgressStatus.RunningCantCancel:
                     m_control_controlImportProgressBar.UpdateProgress(e.Current, e.Total);
                     break;
-                case ProgressEventArgs.ProgressStatus.Failed:
+                case ProgressEventArgs.ProgressStatus.CompletedFail:
                     m_control_btnImport.Visible = true;
                     m_control_controlImportProgressBar.SetCompletedError();
                     break;
-                case ProgressEventArgs.ProgressStatus.Warning:
+                case ProgressEventArgs.ProgressStatus.CompletedWarning:
                     m_control_btnImport.Visible = true;
                     m_control_controlImportProgressBar.SetCompletedWarning();
                     break;
-                case ProgressEventArgs.ProgressStatus.Succeeded:
+                case ProgressEventArgs.ProgressStatus.CompletedOK:
                     m_control_controlImportProgressBar.SetCompletedSuccess();
                     break;
             }
