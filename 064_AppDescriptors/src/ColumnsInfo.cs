@@ -295,6 +295,12 @@ namespace App.Schematics
 
 		public bool HasPostAction { get; set; }
 
+		/// <summary>Column settings an extra column (SystemSettings.ExtraColumns) gives this column.</summary>
+		public IntegritiColumnAttribute IntegritiColumn { get; set; }
+
+		/// <summary>Object picker settings an extra column (SystemSettings.ExtraColumns) gives this column.</summary>
+		public IntegritiObjectPickerAttribute IntegritiObjectPicker { get; set; }
+
 		/// <summary>
 		/// Gets the options of this column
 		/// </summary>

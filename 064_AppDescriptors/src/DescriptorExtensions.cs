@@ -13,6 +13,13 @@ namespace App.Schematics
             return TypeDescriptor.GetProperties(type).Cast<PropertyDescriptor>();
         }
 
+        /// <summary>The base types of the type, nearest first (object last).</summary>
+        public static IEnumerable<Type> GetAncestors(this Type type)
+        {
+            for (Type t = type.BaseType; t != null; t = t.BaseType)
+                yield return t;
+        }
+
         /// <summary>
         /// The column width the property asks for; no attribute in the system sets one, so this is
         /// 0, which leaves the column at its automatic width.

@@ -24,6 +24,11 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         /// </summary>
         public bool ContextMenuGroup { get; set; }
 
+        /// <summary>
+        /// The program the client starts for this command.
+        /// </summary>
+        public string FilePath { get; set; }
+
         // Names that plugins and hosts use for the same values.
         public long CommandId { get => Id; set => Id = value; }
         public long CommandID { get => Id; set => Id = value; }

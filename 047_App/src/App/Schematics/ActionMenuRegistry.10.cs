@@ -261,7 +261,7 @@ namespace App.Schematics
 			
 			internal void ProcessReportDefinition(IXLAVO.ORM.DBObject dbObject)
 			{
-				ReportProcessor.RunReport(dbObject as IXLAVO.Integriti.DbObjects.Reports.ReportDefinition);
+				ReportForm.PrepareAndRunReport(dbObject as IXLAVO.Integriti.DbObjects.Reports.ReportDefinition);
 			}
 			
 			internal void ProcessChallengeDefinition(IXLAVO.ORM.DBObject dbObject)

@@ -21,7 +21,7 @@ namespace App.Schematics
             // First() throws if no SystemSettings record exists. Table names that don't resolve to
             // a type are skipped. Grouping lets each entity's config be fetched once.
             var extraConfigs = from d in ClientContext.ClientSession.DataServices.ListAll<SystemSettings>().First().ExtraColumns
-                let type = ReflectionHelper.GetType(d.TableName)
+                let type = ReflectionHelper.GetType(d.TargetTypeName)
                 where type != null
                 group d by type;
 
@@ -33,8 +33,8 @@ namespace App.Schematics
                     assemblyTypeConfig.CreateColumn(
                         extraConfigForEntity.PropertyName, (ItemEditor propConfig) =>
                         {
-                            propConfig.IntegritiColumn = new IntegritiColumnAttribute { ReadOnlyInClientIfPopulated = false, Name = extraConfigForEntity.FriendlyName, Hidden = extraConfigForEntity.Hidden, FriendlyName = extraConfigForEntity.FriendlyName };
-                            propConfig.IntegritiObjectPicker=new IntegritiObjectPickerAttribute {  Hidden = extraConfigForEntity.Hidden, FriendlyName = extraConfigForEntity.FriendlyName };
+                            propConfig.IntegritiColumn = new IntegritiColumnAttribute { ReadOnlyInClientIfPopulated = false, Name = extraConfigForEntity.CustomColumnCaption, Hidden = !extraConfigForEntity.VisibleByDefault, FriendlyName = extraConfigForEntity.CustomColumnCaption };
+                            propConfig.IntegritiObjectPicker=new IntegritiObjectPickerAttribute {  Hidden = !extraConfigForEntity.VisibleByDefault, FriendlyName = extraConfigForEntity.CustomColumnCaption };
                         });
                 }
             }
@@ -177,7 +177,7 @@ namespace App.Schematics
 
             if (commands == null || !commands.Any()) return items;
 
-            foreach (PluginCommand pluginCommand in commands.Where(x => x.Visible))
+            foreach (PluginCommand pluginCommand in commands.Where(x => x.ShowInContextMenu))
             {
                 // The plugin's command id replaces the second group of the plugin GUID, giving
                 // each command its own stable id. Example: CommandId 7 gives "0007". An id above

@@ -64,7 +64,7 @@ namespace App.Schematics
             {
                 return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
                     actionableObject as IntegratedDevice,
-                    InterfaceTypes.IntercomCommand.Answer);
+                    InterfaceTypes.IntercomCommand.AnswerCall);
             }
 
             /// <summary>
@@ -81,7 +81,7 @@ namespace App.Schematics
             {
                 return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
                     actionableObject as IntegratedDevice,
-                    InterfaceTypes.IntercomCommand.End);
+                    InterfaceTypes.IntercomCommand.EndCall);
             }
 
             /// <summary>
@@ -98,7 +98,7 @@ namespace App.Schematics
             {
                 return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
                     actionableObject as IntegratedDevice,
-                    InterfaceTypes.IntercomCommand.Call);
+                    InterfaceTypes.IntercomCommand.CreateCall);
             }
 
             /// <summary>

@@ -45,7 +45,7 @@ namespace App.Schematics
         }
         protected void LoadMappedTypes(CacheContext context)
         {
-            foreach (var type in typeof(AssemblyIdentifier).Assembly.GetTypes())
+            foreach (var type in typeof(DomainAssemblyIdentifier).Assembly.GetTypes())
             {
                 // Only concrete classes carrying ClassMappingAttribute, including an inherited
                 // one, get their ORM type info built.
