@@ -126,7 +126,7 @@ namespace App.Schematics
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.PermissionGroup))
                 .AddCommand(new System.Guid("{1509604F-3924-45AD-A0B1-D0FA4FAA14EC}"), IXLAVO.Util.TS.Translate("Edit Permissions"), ImageResources.DBEdit_PermissionGroup, new ActionAdapter(MultiSelectPermissionForm.ShowEditor3), null, true)
                 .AddCommand(new System.Guid("{E276C435-E6D7-4E89-9EA4-C43ECC142ECD}"), IXLAVO.Util.TS.Translate("Combine Contents in New Group"), ImageResources.DBEdit_PermissionGroup, new ActionAdapter(ActionHelpers.AddPermissionsToNewGroup), DelegateCache.Instance.CanImportDataPermission, false)
-                .AddCommand(new System.Guid("{82443236-AD5D-4F0F-8A9C-8B9D84BDC086}"), IXLAVO.Util.TS.Translate("Flatten Permissions (1 level)"), ImageResources.DBEdit_PermissionGroup, new ActionAdapter(ActionHelpers.FlattenPermissionGroups), DelegateCache.Instance.CanImportDataSecondary, false);
+                .AddCommand(new System.Guid("{82443236-AD5D-4F0F-8A9C-8B9D84BDC086}"), IXLAVO.Util.TS.Translate("Flatten Permissions (1 level)"), ImageResources.DBEdit_PermissionGroup, new ActionAdapter(ActionHelpers.FlattenPermissionGroup), DelegateCache.Instance.CanImportDataSecondary, false);
 
             // Area arming builds up through areaArmCommands, then areaDisarmCommands, then the
             // 24-hour pair. Only Force Arm passes allowMultiSelect; all the rest pass

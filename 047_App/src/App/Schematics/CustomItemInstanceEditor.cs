@@ -100,7 +100,7 @@ namespace App.Schematics
             // whatever the name becomes. The cast assumes the data source is a CustomItemInstance.
             if (ORMUtilities.IsNew(m_DataSource) || string.IsNullOrEmpty(((CustomItemInstance)m_DataSource).ExternalID))
             {
-                ((CustomItemInstance)m_DataSource).ExternalID = Misc.StripNonAlphaNumericCharacters(this.m_editName.Text);
+                ((CustomItemInstance)m_DataSource).ExternalID = IXLAVO.Util.Misc.StripNonAlphaNumericCharacters(this.m_editName.Text);
                 // The ExternalID is set on the object directly, so this refresh is what makes its
                 // bound editor show the new value.
                 bindingSource1.ResetBindings(false);
