@@ -109,7 +109,7 @@ public class InvokeCommandForm : XtraForm
           // The editor is added to the panel before InitializeControl and DataSource are set, and
           // it receives the same object the provider returned from GetCommand.
           pnlEditor.Controls.Add(control);
-          ((IXLAVO.Integriti.Integration.Interface.ICommandEditor) control).InitializeControl(IXLAVO.Integriti.Integration.Common.IntegrationHelper.ConvertExtendedDeviceInfo(device));
+          ((IXLAVO.Integriti.Integration.Interface.ICommandEditor) control).InitializeControl(IXLAVO.Integriti.Integration.Common.IntegrationHelper.ConvertDeviceInfo(device));
           ((IXLAVO.Integriti.Integration.Interface.ICommandEditor) control).DataSource = obj1;
         }
       }
