@@ -62,14 +62,14 @@ namespace Singletons
 			// A change that sets an operator type without a linked value is allowed only when both
 			// checks on that operator type pass. Otherwise it is rejected.
 			if (SingletonHolder185.Invoke(change) && referenceChange != null && (linkedProperty == null || StaticHolder129.Invoke(linkedProperty) == null)) {
-				if (InstanceHolder0463.Invoke(navigationAccess.Lookup(typeof(OperatorType), (int)Singleton039.Invoke(referenceChange))) && InstanceHolder0682.Invoke(navigationAccess.Lookup(typeof(OperatorType), (int)Singleton039.Invoke(referenceChange)))) {
+				if (InstanceHolder0463.Invoke(navigationAccess.Lookup(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), (int)Singleton039.Invoke(referenceChange))) && InstanceHolder0682.Invoke(navigationAccess.Lookup(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), (int)Singleton039.Invoke(referenceChange)))) {
 					return;
 				}
 				throw InstanceHolder1339.Execute(SingletonHolder14010.Execute(ResourceStrings.FromMilliseconds(29470), Array.Empty<object>()));
 			}
 			// Clearing the link on an existing operator needs access through at least one of that
 			// operator's ACLs.
-			if (!SingletonHolder185.Invoke(change) && linkedProperty != null && StaticHolder129.Invoke(linkedProperty) == null && !GetObjectAclIds(session, typeof(IXLAVO.Integriti.DbObjects.Operator), Singleton039.Invoke(change)).Any(HasAclAccess)) {
+			if (!SingletonHolder185.Invoke(change) && linkedProperty != null && StaticHolder129.Invoke(linkedProperty) == null && !GetObjectAclIds(session, typeof(IXLAVO.Integriti.DbObjects.Operator), Singleton039.Invoke(change)).Any(HasSiteAccess)) {
 				throw InstanceHolder1339.Execute(SingletonHolder14010.Execute(ResourceStrings.FromMilliseconds(29644), Array.Empty<object>()));
 			}
 		}
@@ -110,7 +110,7 @@ namespace Singletons
 				if (!InstanceHolder1299.Invoke(parameters) && Sentinel080.Execute(SingletonHolder652.Invoke(parameters), Guid.Empty)) {
 					// Only operators whose authentication mode is Internal are matched by name
 					// here. Domain and external operators fall through to the later branches.
-					op = StateHolder057.Invoke(ComponentSlot100.Invoke(session.CreateQuery<IXLAVO.Integriti.DbObjects.Operator>(), InstanceHolder68.Execute(new FilterExpression[] { LiftHolder16.Execute(ResourceStrings.FromMilliseconds(11092), AuthenticationMode.Internal), FilterHolder.Execute(ResourceStrings.FromMilliseconds(29814), InstanceHolder0929.Invoke(parameters)) })));
+					op = StateHolder057.Invoke(ComponentSlot100.Invoke(session.CreateQuery<IXLAVO.Integriti.DbObjects.Operator>(), InstanceHolder68.Execute(new FilterExpression[] { LiftHolder16.Execute(ResourceStrings.FromMilliseconds(11092), AuthenticationMode.BuiltIn), FilterHolder.Execute(ResourceStrings.FromMilliseconds(29814), InstanceHolder0929.Invoke(parameters)) })));
 					// The lockout check runs before the null check and before credentials are
 					// verified, so a locked-out account is refused even when the password is
 					// correct.
@@ -160,15 +160,15 @@ namespace Singletons
 			// For a domain-flagged request, a matching operator must have Domain mode. Any other
 			// mode fails here rather than falling through to another provider.
 			if (InstanceHolder1299.Invoke(parameters) && op != null) {
-				if (StaticHolder088.Invoke(op) != AuthenticationMode.Domain) {
+				if (StaticHolder088.Invoke(op) != AuthenticationMode.ActiveDirectory) {
 					return SelfHolder031.Execute(IXLAVO.Integriti.SharedTypes.LoginResult.AuthenticationResult.Failed, op);
 				}
 			}
 			LoginResult loginResult = null;
-			if (op != null && StaticHolder088.Execute(op) == AuthenticationMode.External && SentinelHolder021.Invoke(serverInfo)) {
+			if (op != null && StaticHolder088.Execute(op) == AuthenticationMode.LegacyOAuth && SentinelHolder021.Invoke(serverInfo)) {
 				loginResult = ExternalAuthService.Instance.Authenticate(parameters, clientId, op);
 			}
-			else if ((op == null || StaticHolder088.Invoke(op) == AuthenticationMode.Domain) && Sentinel014.Invoke(serverInfo)) {
+			else if ((op == null || StaticHolder088.Invoke(op) == AuthenticationMode.ActiveDirectory) && Sentinel014.Invoke(serverInfo)) {
 				loginResult = DomainLoginService.AuthenticateAcrossDomains(session, parameters, serverInfo, databaseManager, clientId, op);
 			}
 			// A null result means no provider accepted the request. With a known operator that is
