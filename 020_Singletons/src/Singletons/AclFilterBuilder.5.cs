@@ -62,7 +62,7 @@ namespace Singletons
 			// A change that sets an operator type without a linked value is allowed only when both
 			// checks on that operator type pass. Otherwise it is rejected.
 			if (SingletonHolder185.Invoke(change) && referenceChange != null && (linkedProperty == null || StaticHolder129.Invoke(linkedProperty) == null)) {
-				if (InstanceHolder0463.Invoke(navigationAccess.Lookup(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), (int)Singleton039.Invoke(referenceChange))) && InstanceHolder0682.Invoke(navigationAccess.Lookup(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), (int)Singleton039.Invoke(referenceChange)))) {
+				if (InstanceHolder0463.Invoke(navigationAccess.GetRight(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), (int)Singleton039.Invoke(referenceChange))) && InstanceHolder0682.Invoke(navigationAccess.GetRight(typeof(IXLAVO.Integriti.DbObjects.Permissions.OperatorType), (int)Singleton039.Invoke(referenceChange)))) {
 					return;
 				}
 				throw InstanceHolder1339.Execute(SingletonHolder14010.Execute(ResourceStrings.FromMilliseconds(29470), Array.Empty<object>()));

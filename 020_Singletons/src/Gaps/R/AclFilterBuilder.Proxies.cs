@@ -38,6 +38,7 @@ namespace Singletons
         private static class InstanceHolder0334
         {
             internal static Operator GetCurrentUser(AclFilterBuilder builder) => builder.currentOperator;
+            internal static Operator Execute(AclFilterBuilder builder) => builder.currentOperator;
         }
     }
 

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Concurrent;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
+using IXLAVO.ORM.Entity;
+using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.Util;
 
 namespace Singletons
@@ -17,13 +20,13 @@ namespace Singletons
         private static int serverFailedLogins;
 
         /// <summary>An operator stays locked out until its LockedOutUntil time has passed.</summary>
-        internal static bool IsLockedOut(Operator op) => op != null && op.LockedOutUntil > DateTimeOffset.Now;
+        public static bool IsLockedOut(Operator op) => op != null && op.LockedOutUntil > DateTimeOffset.Now;
 
         /// <summary>
         /// Decrypts the password the client sent (keyed by the client id, as LoginParameters encrypts it)
         /// and compares its salted hash with the operator's stored hash.
         /// </summary>
-        internal static bool VerifyCredentials(ISession session, Operator op, LoginParameters parameters, Guid clientId)
+        public static bool VerifyCredentials(ISession session, Operator op, LoginParameters parameters, Guid clientId)
         {
             string password;
             try
@@ -61,7 +64,7 @@ namespace Singletons
         /// PerOperatorFailuresBeforeLockout failures) and for the server (locking all sign-ins out for
         /// OperatorLockoutTimeMins after NumLoginAttempts failures). A setting of 0 turns either off.
         /// </summary>
-        internal static void RecordFailedLogin(ISession session, SystemSettings settings, DatabaseManager databaseManager, Operator op)
+        public static void RecordFailedLogin(ISession session, SystemSettings settings, DatabaseManager databaseManager, Operator op)
         {
             if (settings == null)
             {
@@ -119,5 +122,14 @@ namespace Singletons
         private static class InstanceHolder05610 { internal static bool Invoke(ServerInformation info) => info.AllowCurrentWindowsUserAuthentication; }
         private static class SentinelHolder021 { internal static bool Invoke(ServerInformation info) => info.AllowOAuthAuthentication; }
         private static class Sentinel014 { internal static bool Invoke(ServerInformation info) => info.AllowADAuthentication; }
+
+        // Call proxies of HandleEntityChange (AclFilterBuilder.5) over the ORM change token.
+        private static class SingletonHolder1072 { internal static string Invoke(EntityChange change) => change.EntityTypeName; }
+        private static class SessionDoorAccessProvider { internal static Type Invoke(ISession session, string entityName) => session.GetEntityType(entityName); }
+        private static class Singleton039 { internal static object Invoke(EntityChangeBase change) => change.Identity; }
+        private static class SharedHolder095 { internal static IList<PropertyValue> Invoke(EntityChange change) => change.Changes; }
+        private static class StaticHolder129 { internal static object Invoke(PropertyValue property) => property.Value; }
+        private static class SingletonHolder185 { internal static bool Invoke(EntityChange change) => change.Create; }
+        private static class DefaultHolder032 { internal static string Invoke(PropertyValue property) => property.PropertyName; }
     }
 }
