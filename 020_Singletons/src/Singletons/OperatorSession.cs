@@ -268,7 +268,7 @@ namespace Singletons
         {
             // Runs before the inner persist so that a refused change throws before anything is
             // written.
-            filterBuilder.HandleEntityChange(innerSession, ch);
+            filterBuilder.HandleEntityChange(innerSession, (EntityChange)ch);
             return innerSession.PersistChangeToken(ch);
         }
         

@@ -32,6 +32,9 @@ namespace Singletons
             public bool SiteIsAllowed(ACLSite site) => site.View;
 
             public int GetSiteSortKey(ACLSite site) => site.Group.ID;
+
+            /// <summary>The operator change's reference to its operator type (looked up as an OperatorType).</summary>
+            public bool IsEditableProperty(IXLAVO.ORM.Entity.PropertyValue property) => property.PropertyName == nameof(Operator.OperatorType);
         }
 
         /// <summary>Call proxy: the operator the cached permissions were loaded for.</summary>

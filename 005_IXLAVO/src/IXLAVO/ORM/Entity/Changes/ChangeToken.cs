@@ -27,6 +27,23 @@ namespace IXLAVO.ORM.Entity.Changes
         /// <param name="visitor">The visiting object which will execute the changes represented by this change token.</param>
         /// <returns>An object which represents the result of the operation; null is a valid value if no result is expected.</returns>
         abstract public object Accept(IChangeTokenVisitor visitor);
+
+        /// <summary>
+        /// The pending change of an entity and the manager that writes its new identities back, as
+        /// OrmSession builds them when saving (for sessions that persist the token themselves).
+        /// </summary>
+        public static ChangeToken GetChangeTokenOrSetOwnerAndMementoChange(object obj, out ISurrogateIdentityManager surIdManager)
+        {
+            var manager = new SurrogateIdentityManager();
+            surIdManager = manager;
+            return ((IChangeTrackable)obj).GetChange(manager);
+        }
+
+        /// <summary>Marks a persisted entity's changes as saved, as OrmSession does after persisting.</summary>
+        public static void SaveChangeToken(object obj)
+        {
+            ((IChangeTrackable)obj).AcceptChanges();
+        }
     }
 
     /// <summary>
