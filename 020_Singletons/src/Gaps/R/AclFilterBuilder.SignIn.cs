@@ -52,11 +52,13 @@ namespace Singletons
                 return;
             }
             failedLogins.TryRemove(op.ID, out _);
-            ISession session = databaseManager.GetSession();
-            Operator stored = session.GetObject<Operator>(op.ID);
-            stored.LoginCount++;
-            stored.LastSuccessfulLoginDate = DateTime.Now;
-            session.Save(stored);
+            using (ISession session = databaseManager.GetSession())
+            {
+                Operator stored = session.GetObject<Operator>(op.ID);
+                stored.LoginCount++;
+                stored.LastSuccessfulLoginDate = DateTime.Now;
+                session.Save(stored);
+            }
         }
 
         /// <summary>
@@ -82,10 +84,12 @@ namespace Singletons
             if (failedLogins.AddOrUpdate(op.ID, 1, (id, count) => count + 1) >= settings.PerOperatorFailuresBeforeLockout)
             {
                 failedLogins.TryRemove(op.ID, out _);
-                ISession dbSession = databaseManager.GetSession();
-                Operator stored = dbSession.GetObject<Operator>(op.ID);
-                stored.LockedOutUntil = DateTimeOffset.Now.AddMinutes(settings.PerOperatorLockoutDurationMins);
-                dbSession.Save(stored);
+                using (ISession dbSession = databaseManager.GetSession())
+                {
+                    Operator stored = dbSession.GetObject<Operator>(op.ID);
+                    stored.LockedOutUntil = DateTimeOffset.Now.AddMinutes(settings.PerOperatorLockoutDurationMins);
+                    dbSession.Save(stored);
+                }
             }
         }
 
