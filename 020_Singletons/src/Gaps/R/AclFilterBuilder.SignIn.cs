@@ -20,13 +20,13 @@ namespace Singletons
         private static int serverFailedLogins;
 
         /// <summary>An operator stays locked out until its LockedOutUntil time has passed.</summary>
-        public static bool IsLockedOut(Operator op) => op != null && op.LockedOutUntil > DateTimeOffset.Now;
+        internal static bool IsLockedOut(Operator op) => op != null && op.LockedOutUntil > DateTimeOffset.Now;
 
         /// <summary>
         /// Decrypts the password the client sent (keyed by the client id, as LoginParameters encrypts it)
         /// and compares its salted hash with the operator's stored hash.
         /// </summary>
-        public static bool VerifyCredentials(ISession session, Operator op, LoginParameters parameters, Guid clientId)
+        internal static bool VerifyCredentials(ISession session, Operator op, LoginParameters parameters, Guid clientId)
         {
             string password;
             try
@@ -66,7 +66,7 @@ namespace Singletons
         /// PerOperatorFailuresBeforeLockout failures) and for the server (locking all sign-ins out for
         /// OperatorLockoutTimeMins after NumLoginAttempts failures). A setting of 0 turns either off.
         /// </summary>
-        public static void RecordFailedLogin(ISession session, SystemSettings settings, DatabaseManager databaseManager, Operator op)
+        internal static void RecordFailedLogin(ISession session, SystemSettings settings, DatabaseManager databaseManager, Operator op)
         {
             if (settings == null)
             {
