@@ -27,6 +27,8 @@ namespace IXLAVO.Integriti.SharedTypes
         [IRDescription("Synchronizing (Write)")]
         Synchronizing_Out,
         [IRDescription("Synchronizing (Read)")]
-        Synchronizing_In
+        Synchronizing_In,
+        [IRDescription("Detected")]
+        Detected
     }
 }

@@ -374,5 +374,25 @@ namespace IXLAVO.Integriti.DbObjects.Permissions
 		{
 			CanSwitchDockLayouts = value;
 		}
+
+		/// <summary>
+		/// Access levels for the system status, diagnostics and configuration features. None, the
+		/// default, gives no access.
+		/// </summary>
+		public enum FPermissionOption
+		{
+			None,
+			ViewOnly,
+			FullAccess
+		}
+
+		[Column]
+		public FPermissionOption SystemStatusAndDiagnostics { get; set; }
+
+		[Column]
+		public FPermissionOption SystemConfiguration { get; set; }
+
+		[Column]
+		public bool ViewSystemWarnings { get; set; }
 	}
 }

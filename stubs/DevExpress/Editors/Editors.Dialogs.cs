@@ -73,9 +73,19 @@ namespace DevExpress.XtraEditors
                 return result == DialogResult.OK ? editor.EditValue : null;
             }
         }
+        public static T Show<T>(XtraInputBoxArgs args)
+        {
+            var value = Show(args);
+            return value == null ? default(T) : (T)value;
+        }
     }
     public class XtraInputBoxArgs
     {
+        public XtraInputBoxArgs() { }
+        public XtraInputBoxArgs(IWin32Window owner, string caption, string prompt, object defaultResponse)
+        {
+            Owner = owner; Caption = caption; Prompt = prompt; DefaultResponse = defaultResponse;
+        }
         public IWin32Window Owner { get; set; }
         public string Prompt { get; set; }
         public string Caption { get; set; }

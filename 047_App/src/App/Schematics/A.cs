@@ -140,7 +140,7 @@ namespace App.Schematics
                 {
                     return new TypedIdentifier(typeof(Controller), Hardware._ID);
                 }
-                if (Hardware._Type == HardwareInfoType.Unibus)
+                if (Hardware._Type == HardwareInfoType.UnibusModule)
                 {
                     return new TypedIdentifier(typeof(UnibusModule), Hardware._ID);
                 }
@@ -161,7 +161,7 @@ namespace App.Schematics
             {
                 switch (Hardware.ParentType)
                 {
-                    case HardwareInfoType.Site:
+                    case HardwareInfoType.None:
                         return new TypedIdentifier(typeof(SiteKeyword), Hardware.SiteID);
                     case HardwareInfoType.Controller:
                         return new TypedIdentifier(typeof(Controller), Hardware.Parent_ID);
@@ -269,7 +269,7 @@ namespace App.Schematics
         {
             get
             {
-                return Hardware._Type == HardwareInfoType.Unibus;
+                return Hardware._Type == HardwareInfoType.UnibusModule;
             }
         }
 
@@ -377,7 +377,7 @@ namespace App.Schematics
             foreach (HardwareInfo item in modules)
             {
                 // Entries that are not unibus modules are ignored.
-                if (item._Type == HardwareInfoType.Unibus)
+                if (item._Type == HardwareInfoType.UnibusModule)
                 {
                     int unibusID = item.UnibusID;
                     // Each module adds a ", #NN:value" piece; slot 3 with serial X gives ",
@@ -398,7 +398,7 @@ namespace App.Schematics
             serialNumber = string.Empty;
             firmwareVersion = string.Empty;
             // Site entries and missing entries leave both outputs empty.
-            if (hardwareInfo != null && hardwareInfo._Type != HardwareInfoType.Site)
+            if (hardwareInfo != null && hardwareInfo._Type != HardwareInfoType.None)
             {
                 firmwareVersion = hardwareInfo.FirmwareVersion;
                 serialNumber = hardwareInfo.SerialNumber;

@@ -264,7 +264,7 @@ namespace App.Schematics
 				return;
 			// At most 3 labels are listed: 5 items show 3 labels followed by "...".
 			string note = TS.TranslateFS("Item control after confirmation.  Thinking time: {0}.  {1} Item(s) Controlled: {2}{3}", Misc.formatTimeSpan(thinkingTime), entities.Count, string.Join(", ", entities.Take(3).Select(DelegateCache.Instance.GetEntityLabel)), (entities.Count > 3) ? "..." : "");
-			Review item = new Review(DateTimeOffset.Now, null, ReviewBase.Transitions.ControlAfterConfirmation, ReviewBase.Levels.User, note, null);
+			Review item = new Review(DateTimeOffset.Now, null, ReviewBase.Transitions.ItemControlAfterConfirmation, ReviewBase.Levels.User, note, null);
 			ClientContext.ClientSession.Services.UtilityServices.SaveReview(item);
 		}
 

@@ -4,6 +4,7 @@ namespace App.Schematics
     using IXLAVO.Integriti.Client;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.SharedTypes;
+    using IXLAVO.ORM;
     using IXLAVO.Util;
     using System;
     using System.Collections;
@@ -68,6 +69,72 @@ namespace App.Schematics
         private sealed class UserAssetHolder
         {
             public IEnumerable<User> Users;
+        }
+
+        private sealed class AreaActionConfirmFilter
+        {
+            public AreaAction ConfirmedAction;
+
+            internal bool RequiresAreaConfirmation(IControlNeedsConfirmation item)
+            {
+                return item.RequiresConfirmation(this.ConfirmedAction);
+            }
+        }
+
+        private sealed class AreaListActionConfirmFilter
+        {
+            public AreaListAction ConfirmedAction;
+
+            internal bool RequiresAreaListConfirmation(IControlNeedsConfirmation item)
+            {
+                return item.RequiresConfirmation(this.ConfirmedAction);
+            }
+        }
+
+        private sealed class EntityActionConfirmFilter
+        {
+            public EntityAction ConfirmedAction;
+
+            internal bool RequiresEntityConfirmation(IControlNeedsConfirmation item)
+            {
+                return item.RequiresConfirmation(this.ConfirmedAction);
+            }
+        }
+
+        private sealed class EntityActionConfirmCheck
+        {
+            public EntityAction ConfirmedAction;
+
+            internal bool RequiresEntityActionConfirmation(IControlNeedsConfirmation item)
+            {
+                return item.RequiresConfirmation(this.ConfirmedAction);
+            }
+        }
+
+        private sealed class DelegateCache
+        {
+            public static readonly DelegateCache Instance = new DelegateCache();
+
+            internal bool HasActiveCredentialState(Card card)
+            {
+                return card.State == CredentialState.Active;
+            }
+
+            // A door whose configuration cannot take a dynamic unlock time has a fixed unlock.
+            internal bool AllDoorsFixedUnlock(DBObject entity)
+            {
+                return entity is Door door && door.Configuration != null && !door.Configuration.CanHaveDynamicUnlockTime;
+            }
+
+            internal string GetEntityName(Entity entity)
+            {
+                return entity.Name;
+            }
+
+            internal string GetEntityLabel(Entity entity)
+            {
+                return entity.ToString();
+            }
         }
 
         private static class CachedDelegates

@@ -94,11 +94,11 @@ namespace App.Schematics
             // EnumDescriptionTypeConverter. Any other converter leaves every value in the list.
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
-                enumerable = enumerable.Where(x => x.HasDescription());
+                enumerable = enumerable.Where(new EnumDescriptionFilter { EnumType = type }.HasDescription);
             }
             foreach (var item in enumerable)
             {
-                ImageComboBoxEdit.Items.Add(new ImageComboBoxItem(item.GetEnumDescription(), item));
+                ImageComboBoxEdit.Items.Add(new ImageComboBoxItem(EnumDescriptionTypeConverter.GetEnumDescription(item), item));
             }
             // Sorting by display text only applies when there is no custom order and the list has
             // ten or more items. Smaller lists keep their declaration order.
@@ -119,13 +119,13 @@ namespace App.Schematics
             var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(typeof(T), true);
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
-                enumerable = enumerable.Where(x => ((Enum)(object)x).HasDescription());
+                enumerable = enumerable.Where(x => new EnumDescriptionFilter { EnumType = typeof(T) }.HasDescription((Enum)(object)x));
             }
             // The caller's filter runs after the description filter, so it only sees values that
             // will actually be shown.
             foreach (T item in enumerable.Cast<T>().Where(filter))
             {
-                ImageComboBoxEdit.Items.Add(new ImageComboBoxItem(((Enum)(object)item).GetEnumDescription(), item));
+                ImageComboBoxEdit.Items.Add(new ImageComboBoxItem(EnumDescriptionTypeConverter.GetEnumDescription((Enum)(object)item), item));
             }
             if (customEnumSortAttribute == null && ImageComboBoxEdit.Items.Count >= 10)
                 ImageComboBoxEdit.Sorted = true;
@@ -147,11 +147,11 @@ namespace App.Schematics
             var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(type, true);
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
-                enumerable = enumerable.Where(x => x.HasDescription());
+                enumerable = enumerable.Where(new CheckedEnumTypeHolder { EnumType = type }.HasDescription);
             }
             foreach (var item in enumerable)
             {
-                checkedComboBoxEdit.Items.Add(item, item.GetEnumDescription());
+                checkedComboBoxEdit.Items.Add(item, EnumDescriptionTypeConverter.GetEnumDescription(item));
             }
         }
 
@@ -168,15 +168,15 @@ namespace App.Schematics
             // Count() enumerates the sequence once here, and it is enumerated again when items are
             // added.
             if (customEnumSortAttribute == null && enumerable.Count() >= 10)
-                enumerable = enumerable.OrderBy(x => ((Enum)(object)x).GetEnumDescription());
+                enumerable = enumerable.OrderBy(x => EnumDescriptionTypeConverter.GetEnumDescription((Enum)(object)x));
             var enumDescriptionAttribute = AttributeHelper.GetFirstCustomAttribute<TypeConverterAttribute>(typeof(T), true);
             if (enumDescriptionAttribute != null && typeof(EnumDescriptionTypeConverter).IsAssignableFrom(Type.GetType(enumDescriptionAttribute.ConverterTypeName)))
             {
-                enumerable = enumerable.Where(x => ((Enum)(object)x).HasDescription());
+                enumerable = enumerable.Where(x => new CheckedEnumTypeHolder { EnumType = typeof(T) }.HasDescription((Enum)(object)x));
             }
             foreach (var item in enumerable.Cast<T>().Where(filter))
             {
-                checkedComboBoxEdit.Items.Add(item, (((Enum)(object)item).GetEnumDescription()));
+                checkedComboBoxEdit.Items.Add(item, EnumDescriptionTypeConverter.GetEnumDescription((Enum)(object)item));
             }
         }
         #endregion

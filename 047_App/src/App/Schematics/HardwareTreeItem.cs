@@ -181,7 +181,7 @@ namespace App.Schematics
 						ClientContext.ClientSession.DataServices.Delete(((ThirdPartyControllerHardwareInfo) Value).ControllerType, Value._ID);
 					break;
 
-				case HardwareInfoType.Reader:
+				case HardwareInfoType.LANModule:
 					using (var wait = new WaitFormScope(TS.Translate("Deleting items, please wait"), ""))
 						ClientContext.ClientSession.DataServices.Delete(EntityManager.GetEntityInfo(Value.LANModuleType).Type, Value._ID);
 					break;

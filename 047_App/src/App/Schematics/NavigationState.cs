@@ -145,7 +145,7 @@ namespace App.Schematics
 
         private void UpdateHardwareNav(HardwareInfo hardware)
         {
-            if (hardware == null || hardware._Type == HardwareInfoType.Site)
+            if (hardware == null || hardware._Type == HardwareInfoType.None)
                 return;
 
             HardwareInfo faceHardware = null;
@@ -154,7 +154,7 @@ namespace App.Schematics
 
             // A module's parent controller is looked up in the cache; if it is not cached, the
             // focussed controller becomes null.
-            if (hardware._Type == HardwareInfoType.Module)
+            if (hardware._Type == HardwareInfoType.LANModule)
             {
                 cHardware = hardware;
                 _hardwareCache.TryGetValue(cHardware.ParentID, out faceHardware);
@@ -168,12 +168,12 @@ namespace App.Schematics
                 // cast to ushort drops any bits of _ID above 16.
                 cHardware = new HardwareInfo
                 {
-                    ID = new HardwareInfoID(HardwareInfoType.Module, NaturalKey.Create((ushort)faceHardware._ID, EntityType.Module, 1)),
+                    ID = new HardwareInfoID(HardwareInfoType.LANModule, NaturalKey.Create((ushort)faceHardware._ID, EntityType.Module, 1)),
                     ParentID = faceHardware.ID,
                     SiteID = faceHardware.SiteID
                 };
             }
-            else if (hardware._Type == HardwareInfoType.Door)
+            else if (hardware._Type == HardwareInfoType.ThirdPartyController)
             {
                 // A door is treated as the focussed controller, and the focussed module is left
                 // null.
@@ -195,7 +195,7 @@ namespace App.Schematics
                 CurrentController = FocussedController;
 
             // User groups are not sites, so they never replace FocussedSite.
-            if (FocussedGroup != null && FocussedGroup.NavigationGroupType != NavigationGroup.Types.User)
+            if (FocussedGroup != null && FocussedGroup.NavigationGroupType != NavigationGroup.Types.Label)
                 FocussedSite = FocussedGroup as SiteKeyword;
 
             if (FocusChanged != null) FocusChanged(this, new EventArgs());
@@ -285,7 +285,7 @@ namespace App.Schematics
                 ObjectType ret;
                 switch (dataArgs.ChangeType)
                 {
-                    case ChangeType.Insert:
+                    case ChangeType.Create:
                     case ChangeType.Update:
                         cache.AddOrUpdate(ID, dataArgs.Item, (k, v) => dataArgs.Item);
                         _navItemList.UpsertItem(NavigationTreeItem.CreateNavigationItem((object)dataArgs.Item));
@@ -308,7 +308,7 @@ namespace App.Schematics
             {
                 switch (dataArgs.ChangeType)
                 {
-                    case ChangeType.Insert:
+                    case ChangeType.Create:
                     case ChangeType.Update:
                         _hardwareCache.AddOrUpdate(ID, dataArgs.Item, (k, v) => dataArgs.Item);
                         // The cast with "as" yields null for a non-hardware tree item, and the
@@ -336,14 +336,14 @@ namespace App.Schematics
         {
             // Only modules and controllers have children removed here. For a controller, only
             // expander children are removed.
-            if (hw._Type != HardwareInfoType.Module && hw._Type != HardwareInfoType.Controller)
+            if (hw._Type != HardwareInfoType.LANModule && hw._Type != HardwareInfoType.Controller)
                 return;
             // Matches are collected first and removed in a second loop, so the cache is not
             // changed while its Values are being enumerated.
             List<HardwareInfoID> removeList = new List<HardwareInfoID>();
             foreach (HardwareInfo childHW in _hardwareCache.Values)
             {
-                if (hw._Type == HardwareInfoType.Controller && childHW._Type != HardwareInfoType.Expander)
+                if (hw._Type == HardwareInfoType.Controller && childHW._Type != HardwareInfoType.UnibusModule)
                     continue;
 
                 if (childHW.ParentID.Equals(hw.ID)) removeList.Add(childHW.ID);
@@ -426,7 +426,7 @@ namespace App.Schematics
             // Only then are the module and controller checked against the new site.
             bool wasSiteSelected = _keyword == null || _keyword.Equals(value);
 
-            if (value.NavigationGroupType != NavigationGroup.Types.User)
+            if (value.NavigationGroupType != NavigationGroup.Types.Label)
                 FocussedSite = value as SiteKeyword;
 
             FocussedGroup = value;
@@ -480,8 +480,8 @@ namespace App.Schematics
             if (ImageHandler.Images.Images.Count == 0)
             {
                 ImageHandler.AddImage(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
-                ImageHandler.AddImage(NavigationGroup.Types.User, ImageResources.DBEdit_Keyword_16x16);
-                ImageHandler.AddImage(NavigationGroup.Types.Area, ImageResources.partition_16x16);
+                ImageHandler.AddImage(NavigationGroup.Types.Label, ImageResources.DBEdit_Keyword_16x16);
+                ImageHandler.AddImage(NavigationGroup.Types.Partition, ImageResources.partition_16x16);
             }
 
             Repository.TreeList.SelectImageList = ImageHandler.Images;

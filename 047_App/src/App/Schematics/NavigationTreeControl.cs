@@ -186,7 +186,7 @@ namespace App.Schematics
 
             // Add the default tree item images
             imageCache.Add(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
-            imageCache.Add(NavigationGroup.Types.Keyword, ImageResources.DBEdit_Keyword_16x16);
+            imageCache.Add(NavigationGroup.Types.Label, ImageResources.DBEdit_Keyword_16x16);
             imageCache.Add(NavigationGroup.Types.Partition, ImageResources.partition_16x16);
 
             // Every unibus module type gets the same generic module icon, keyed by its enum value.

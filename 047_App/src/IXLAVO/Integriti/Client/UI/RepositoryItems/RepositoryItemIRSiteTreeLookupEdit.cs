@@ -46,7 +46,7 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 			// The Site image is added first, so it sits at index 0 and becomes the default context
 			// image set at the end of the constructor. Keep this order.
 			ImageList.AddImage(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
-			ImageList.AddImage(NavigationGroup.Types.Keyword, ImageResources.DBEdit_Keyword_16x16);
+			ImageList.AddImage(NavigationGroup.Types.Label, ImageResources.DBEdit_Keyword_16x16);
 			ImageList.AddImage(NavigationGroup.Types.Partition, ImageResources.partition_16x16);
 
 			this.NullText = TS.Translate("No Site Selected");
