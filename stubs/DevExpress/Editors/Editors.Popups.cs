@@ -127,6 +127,7 @@ namespace DevExpress.XtraEditors.Repository
         public object GetDataSourceValue(string fieldName, int rowIndex) { var rows = GetRows(); return rowIndex < 0 || rowIndex >= rows.Count ? null : GetMemberValue(rows[rowIndex], fieldName); }
         public object GetDataSourceValue(object column, int rowIndex) => GetDataSourceValue(column as string ?? (column as LookUpColumnInfo)?.FieldName, rowIndex);
         public object GetKeyValue(int rowIndex) => GetDataSourceValue(valueMember, rowIndex);
+        public object GetKeyValueByIndex(int rowIndex) => GetKeyValue(rowIndex);
         public int GetDataSourceRowIndex(string fieldName, object value) { var rows = GetRows(); for (int i = 0; i < rows.Count; i++) if (KeyEquals(GetMemberValue(rows[i], fieldName), value)) return i; return -1; }
         public object GetKeyValueByDisplayText(string displayText) => GetMemberValue(GetRows().Cast<object>().FirstOrDefault(r => Convert.ToString(GetMemberValue(r, displayMember)) == displayText), valueMember);
         internal static bool KeyEquals(object a, object b)

@@ -9,7 +9,16 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "TreeListLookUpEdit";
         /// <summary>The tree shown in the drop-down; its key and parent fields shape the rows of DataSource.</summary>
-        public TreeList TreeList { get; } = new TreeList();
+        public TreeList TreeList { get; set; } = new TreeList();
+        bool treeListInitialized;
+        /// <summary>Sets up the drop-down tree; runs once, before the tree is first shown.</summary>
+        protected virtual void InitTreeList(TreeList treeList) { }
+        internal void EnsureTreeListInitialized()
+        {
+            if (treeListInitialized) return;
+            treeListInitialized = true;
+            InitTreeList(TreeList);
+        }
     }
 }
 
@@ -26,6 +35,7 @@ namespace DevExpress.XtraEditors
         protected override Control CreatePopupControl()
         {
             var tree = Properties.TreeList;
+            Properties.EnsureTreeListInitialized();
             tree.DataSource = Properties.DataSource;
             tree.Width = System.Math.Max(Width, 200);
             tree.Height = 200;

@@ -113,6 +113,7 @@ namespace DevExpress.XtraEditors.ViewInfo
             base.CalcContentRect(new Rectangle(bounds.Left, bounds.Top, bounds.Width - width, bounds.Height));
         }
     }
+    public class TreeListLookUpEditBaseViewInfo : PopupBaseEditViewInfo { public TreeListLookUpEditBaseViewInfo(RepositoryItem item) : base(item) { } }
     public class PopupContainerEditViewInfo : PopupBaseEditViewInfo { public PopupContainerEditViewInfo(RepositoryItem item) : base(item) { } }
     public class ComboBoxViewInfo : PopupBaseEditViewInfo { public ComboBoxViewInfo(RepositoryItem item) : base(item) { } }
     public class DateEditViewInfo : PopupBaseEditViewInfo { public DateEditViewInfo(RepositoryItem item) : base(item) { } }

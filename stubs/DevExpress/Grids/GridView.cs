@@ -384,7 +384,7 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();
         public DevExpress.Utils.AppearanceObject AppearanceCell { get; } = new DevExpress.Utils.AppearanceObject();
         public DevExpress.Utils.AppearanceObject AppearanceHeader { get; } = new DevExpress.Utils.AppearanceObject();
-        public object FilterInfo { get; set; }
+        public ColumnFilterInfo FilterInfo { get; set; } = new ColumnFilterInfo();
         public DevExpress.XtraGrid.Columns.FixedStyle Fixed { get; set; }
         public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public string FieldNameSortGroup { get; set; }
@@ -440,7 +440,7 @@ namespace DevExpress.XtraGrid.Columns
         protected override void OnClearComplete() => view?.GridControl?.RefreshDataSource();
     }
 
-    public class ColumnFilterInfo { public ColumnFilterInfo() { } public ColumnFilterInfo(object filterCriteria) { FilterCriteria = filterCriteria; } public object FilterCriteria { get; } }
+    public class ColumnFilterInfo { public ColumnFilterInfo() { } public ColumnFilterInfo(object filterCriteria) { FilterCriteria = filterCriteria; } public object FilterCriteria { get; } public string FilterString => FilterCriteria?.ToString() ?? ""; }
     public class GridColumnSortInfo
     {
         public GridColumnSortInfo(GridColumn column, DevExpress.Data.ColumnSortOrder sortOrder) { Column = column; SortOrder = sortOrder; }
@@ -451,5 +451,6 @@ namespace DevExpress.XtraGrid.Columns
     {
         public void AddRange(GridColumnSortInfo[] items) => base.AddRange(items);
         public void ClearAndAddRange(GridColumnSortInfo[] items) { Clear(); base.AddRange(items); }
+        public void ClearSorting() => Clear();
     }
 }

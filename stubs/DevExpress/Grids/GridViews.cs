@@ -117,7 +117,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public GridColumnCollection Columns { get; }
         public GridColumnSortInfoCollection SortInfo { get; }
-        public IEnumerable<GridColumn> SortedColumns => SortInfo.Select(s => s.Column);
+        public IReadOnlyList<GridColumn> SortedColumns => SortInfo.Select(s => s.Column).ToList();
         public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
         public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
         public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
@@ -138,6 +138,8 @@ namespace DevExpress.XtraGrid.Views.Base
         protected virtual void VisualClientUpdateLayout() => GridControl?.Invalidate();
         protected virtual object CreateAutoFilterCriterion(GridColumn column, AutoFilterCondition condition, object value, string strVal) => null;
         protected virtual bool GuessAutoFilterRowValuesFromFilterAfterRestoreLayout() => true;
+        /// <summary>The stand-in has no auto filter row editors to fill from the column filters.</summary>
+        public void GuessAutoFilterRowValuesFromFilter() { }
         internal void PopulateColumnsIfEmpty() { }
         public override void PopulateColumns()
         {
@@ -282,7 +284,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnsFilter() { ActiveFilterString = null; RaiseColumnFilterChanged(); }
         public void ClearSorting() => SortInfo.Clear();
         public void BeginSort() { }
-        public void EndSort() { }
+        public void EndSort() => EndSorting?.Invoke(this, EventArgs.Empty);
+        public event EventHandler EndSorting;
         public void BestFitColumns() => GridControl?.AutoResizeColumns();
         public void ExpandAllGroups() { }
         public void CollapseAllGroups() { }

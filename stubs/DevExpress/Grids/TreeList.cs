@@ -96,6 +96,7 @@ namespace DevExpress.XtraTreeList
         public string KeyFieldName { get; set; } = "ID";
         public string ParentFieldName { get; set; } = "ParentID";
         public string CheckBoxFieldName { get; set; }
+        public string ImageIndexFieldName { get; set; }
         public string PreviewFieldName { get; set; }
         public object RootValue { get; set; } = 0;
         public string DataMember { get; set; }
@@ -162,6 +163,7 @@ namespace DevExpress.XtraTreeList
             {
                 n.RefreshText();
                 if (CheckBoxFieldName != null && Field(n.Record, CheckBoxFieldName) is bool b) n.Checked = b;
+                if (ImageIndexFieldName != null && Field(n.Record, ImageIndexFieldName) is IConvertible ix) n.ImageIndex = Convert.ToInt32(ix);
                 if (n.Record != null && expanded.Contains(KeyOf(n.Record))) n.Expanded = true;
                 if (focused != null && ReferenceEquals(n.Record, focused)) FocusedNode = n;
             });

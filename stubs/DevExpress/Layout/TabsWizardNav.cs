@@ -402,6 +402,14 @@ namespace DevExpress.XtraNavBar
         public NavBarItem Add() { var i = new NavBarItem(); base.Add(i); return i; }
     }
 
+    public class NavPaneOptions
+    {
+        public int ExpandedWidth { get; set; }
+        public bool ShowExpandButton { get; set; } = true;
+        public bool ShowOverflowPanel { get; set; } = true;
+        public bool ShowSplitter { get; set; } = true;
+    }
+
     /// <summary>Groups of links shown as a tree: groups are top nodes, a click on a link raises LinkClicked.</summary>
     public class NavBarControl : TreeView, ISupportInitialize
     {
@@ -414,7 +422,7 @@ namespace DevExpress.XtraNavBar
         public NavBarDragDrop DragDropFlags { get; set; }
         public object View { get; set; }
         public NavBarGroup ActiveGroup { get; set; }
-        public object OptionsNavPane { get; } = new object();
+        public NavPaneOptions OptionsNavPane { get; } = new NavPaneOptions();
         public event NavBarLinkEventHandler LinkClicked;
         public void BeginInit() { }
         public void EndInit() => Changed();

@@ -83,7 +83,7 @@ namespace App.Schematics
             // 
             // m_list
             // 
-            this.m_list.RefreshRequest = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.NoRefresh;
+            this.m_list.RefreshRequest = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.None;
             this.m_list.AllowFilter = true;
             this.m_list.AllowModifyColumns = true;
             this.m_list.AllowSort = true;

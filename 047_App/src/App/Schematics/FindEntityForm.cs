@@ -148,10 +148,10 @@ namespace App.Schematics
             m_list.EntityList.KeyDown += m_gridView_KeyDown;
             m_list.EntityList.EndSorting += m_gridView_EndSorting;
 
-            m_list.LoadingComplete += M_list_LoadingComplete;
+            m_list.DataRefreshed += M_list_LoadingComplete;
 
             m_list.AutoRefresh = chkAutoRefresh.Checked;
-            m_list.RefreshRequest = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.NoRefresh;
+            m_list.RefreshRequest = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.None;
 
             PopulateCreateNewEntityDropDown();
 

@@ -172,22 +172,22 @@ namespace App.Schematics
 							break;
 
 						using (var wait = new WaitFormScope(TS.Translate("Deleting items, please wait"), ""))
-							ClientContext.ClientSession.DataServices.Delete(typeof (Controller), Value.ID.ID);
+							ClientContext.ClientSession.Services.DataServices.Delete(typeof (Controller), Value.ID.ID);
 					}
 					break;
 
 				case HardwareInfoType.ThirdPartyController:
 					using (var wait = new WaitFormScope(TS.Translate("Deleting items, please wait"), ""))
-						ClientContext.ClientSession.DataServices.Delete(((ThirdPartyControllerHardwareInfo) Value).ControllerType, Value._ID);
+						ClientContext.ClientSession.Services.DataServices.Delete(((ThirdPartyControllerHardwareInfo) Value).ControllerType, Value._ID);
 					break;
 
 				case HardwareInfoType.LANModule:
 					using (var wait = new WaitFormScope(TS.Translate("Deleting items, please wait"), ""))
-						ClientContext.ClientSession.DataServices.Delete(EntityManager.GetEntityInfo(Value.LANModuleType).Type, Value._ID);
+						ClientContext.ClientSession.Services.DataServices.Delete(EntityManager.GetEntityInfo(Value.LANModuleType).Type, Value._ID);
 					break;
 				case HardwareInfoType.UnibusModule:
 					using (var wait = new WaitFormScope(TS.Translate("Deleting items, please wait"), ""))
-						ClientContext.ClientSession.DataServices.Delete(typeof (UnibusModule), Value.ID.ID);
+						ClientContext.ClientSession.Services.DataServices.Delete(typeof (UnibusModule), Value.ID.ID);
 					break;
 				// Any other hardware type cannot be deleted from the tree and raises an error
 				// naming the type.
@@ -217,7 +217,7 @@ namespace App.Schematics
 				// Non-controller hardware pushes the update up to its parent item, recursing until
 				// a controller is reached; the cast assumes that parent is a HardwareTreeItem.
 				case NavigationTreeKey.NavigationItemType.Hardware:
-					var item = (HardwareTreeItem)NavigationState.Instance.TreeModel.FindAndRegisterControlByKey(ParentKey);
+					var item = (HardwareTreeItem)NavigationState.Instance.TreeModel.GetItem(ParentKey);
 					item.UpdateAllChildrenOnline();
 					break;
 				default:

@@ -231,7 +231,7 @@ namespace App.Schematics
 			// that site is not in the item store.
 			if (siteItem == null) {
 				SiteKeyword site = ClientContext.ClientSession.Services.NavigationServices.RetrieveHighestVisibleSite();
-				siteItem = itemStore.FindItemByKey(new NavigationTreeKey(NavigationTreeKey.NavigationItemType.Site, site.ID)) as SiteItem;
+				siteItem = itemStore.GetItem(new NavigationTreeKey(NavigationTreeKey.NavigationItemType.Site, site.ID)) as SiteItem;
 				if (siteItem == null)
 					return;
 			}

@@ -92,7 +92,7 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 			treeList.OptionsBehavior.AutoPopulateColumns = false;
 			treeList.OptionsBehavior.PopulateServiceColumns = true;
 
-			treeList.OptionsView.FocusRectStyle = DrawFocusRectStyle.None;
+			treeList.OptionsView.FocusRectStyle = DevExpress.XtraTreeList.DrawFocusRectStyle.None;
 			treeList.OptionsView.ShowHorzLines = false;
 			treeList.OptionsView.ShowIndentAsRowStyle = true;
 			treeList.OptionsView.ShowIndicator = false;

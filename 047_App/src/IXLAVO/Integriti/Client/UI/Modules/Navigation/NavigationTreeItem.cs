@@ -132,7 +132,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Navigation
             // found in the tree model. A null ParentKey also ends it there.
             while (parentKey != rootKey)
             {
-                NavigationTreeItem parent = NavigationState.Instance.TreeModel.FindItem(parentKey);
+                NavigationTreeItem parent = NavigationState.Instance.TreeModel.GetItem(parentKey);
                 if (parent == null)
                     yield break;
 
