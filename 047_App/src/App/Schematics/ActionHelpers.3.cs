@@ -292,7 +292,7 @@ namespace App.Schematics
         public static void ExecuteGuardTour(GuardTourDefinition definition)
         {
             if (StartNewTourForm.StartNewTour(definition))
-                ClientMetadataHolder.Instance.RunGuardTour(definition);
+                ClientMetadataHolder.Instance.ShowGuardTour(definition);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using IXLAVO.Integriti.Client.UI.Docking;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
-using IXLAVO.Integriti.DbObjects.Communications;
+using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Util;
 
