@@ -296,7 +296,7 @@ namespace App.Schematics
                             {
                                 popupMenu = auxiliaryMenu;
                             }
-                            else if (info._Type == HardwareInfoType.Module)
+                            else if (info._Type == HardwareInfoType.LANModule)
                             {
                                 switch (info.LANModuleType)
                                 {
@@ -353,7 +353,7 @@ namespace App.Schematics
             };
 
             if (info._Type == HardwareInfoType.Controller ||
-                (info._Type == HardwareInfoType.Module &&
+                (info._Type == HardwareInfoType.LANModule &&
                 doorAccessModuleTypes.Contains(info.LANModuleType)))
                 showAccessElements = true;
 
@@ -373,7 +373,7 @@ namespace App.Schematics
                     door = ClientContext.ClientSession.DataServices.GetObject<ControlModule>(NaturalKey.Create(Convert.ToUInt16(info._ID), EntityType.IntegritiController, 1u));
 
                 }
-                else if (info._Type == HardwareInfoType.Module)
+                else if (info._Type == HardwareInfoType.LANModule)
                 {
                     Type moduleType = EntityManager.GetEntityInfo(info.LANModuleType).Type;
 

@@ -171,7 +171,7 @@ namespace App.Schematics
 			if (treeItem.Value._Type == HardwareInfoType.Device) {
 				key = NaturalKey.Create((ushort)treeItem.Value._ID, EntityType.Controller, 1u);
 				entityType = typeof(ModuleState);
-			} else if (treeItem.Value._Type == HardwareInfoType.Module) {
+			} else if (treeItem.Value._Type == HardwareInfoType.LANModule) {
 				key = treeItem.Value._ID;
 				entityType = typeof(ModuleState);
 			} else if (treeItem.Value._Type == HardwareInfoType.UnibusModule) {

@@ -43,7 +43,7 @@ namespace App.Schematics
         {
             var hardware = currentItem as HardwareTreeItem;
             // Only controller nodes open the connect dialog. It is modal and disposed when closed.
-            if (hardware == null || hardware.Value == null || hardware.Value._Type != HardwareInfoType.CONTROLLER)
+            if (hardware == null || hardware.Value == null || hardware.Value._Type != HardwareInfoType.Controller)
                 return;
             using (var control = new ConnectControllerForm((int)hardware.Value._ID))
             {
@@ -63,7 +63,7 @@ namespace App.Schematics
                 if (node != null)
                 {
                     var record = treeList.GetDataRecordByNode(node) as HardwareTreeItem;
-                    if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.CONTROLLER)
+                    if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.Controller)
                     {
                         var id = (int)record.Value._ID;
                         var controller = ClientContext.ClientSession.DataServices.Get<Controller>(id);
@@ -91,7 +91,7 @@ namespace App.Schematics
                 if (node != null)
                 {
                     var record = treeList.GetDataRecordByNode(node) as HardwareTreeItem;
-                    if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.CONTROLLER)
+                    if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.Controller)
                     {
                         DisconnectController(record.Value);
                     }
@@ -131,7 +131,7 @@ namespace App.Schematics
         {
             // Non-controller nodes and nodes without a HardwareInfo value are skipped.
             // isServerRecord true means the direction is server to controller.
-            foreach (var item in treeList.Selection.OfType<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(treeList.GetDataRecordByNode).OfType<HardwareTreeItem>().Where(x => x.Value != null && x.Value._Type == HardwareInfoType.CONTROLLER))
+            foreach (var item in treeList.Selection.OfType<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(treeList.GetDataRecordByNode).OfType<HardwareTreeItem>().Where(x => x.Value != null && x.Value._Type == HardwareInfoType.Controller))
             {
                 SendResyncCommand(item.Value, item.Name, true);
             }
@@ -140,7 +140,7 @@ namespace App.Schematics
 
         private void ResyncOnlineControllers(object sender, ItemClickEventArgs e)
         {
-            var items = treeList.Selection.OfType<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(treeList.GetDataRecordByNode).OfType<HardwareTreeItem>().Where(x => x.Value != null && x.Value._Type == HardwareInfoType.CONTROLLER).ToList();
+            var items = treeList.Selection.OfType<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(treeList.GetDataRecordByNode).OfType<HardwareTreeItem>().Where(x => x.Value != null && x.Value._Type == HardwareInfoType.Controller).ToList();
             // Loads every controller, then keeps those whose ID matches a selected hardware item.
             var controllers = ClientContext.ClientSession.DataServices.Get<Controller>().Where(c => items.Select(hw => hw.Value.ID.ID).Contains((long)c.ID)).ToList();
 
@@ -166,7 +166,7 @@ namespace App.Schematics
             foreach (var node in treeList.Selection.OfType<DevExpress.XtraTreeList.Nodes.TreeListNode>())
             {
                 var record = treeList.GetDataRecordByNode(node) as HardwareTreeItem;
-                if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.CONTROLLER)
+                if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.Controller)
                 {
                     ClientContext.ClientSession.Services.HardwareServices.SendControllerCommand(record.Value.ID, ControllerOperationMessage.Operation.SendTimeTemplates);
                 }
@@ -178,7 +178,7 @@ namespace App.Schematics
             var hardware = currentItem as HardwareTreeItem;
             // Unlike ShowHardwareDialogClick, a null hardware.Value is not guarded here and would
             // throw.
-            if (hardware != null && hardware.Value._Type == HardwareInfoType.CONTROLLER)
+            if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
                 var id = (int)hardware.Value._ID;
                 var controller = ClientContext.ClientSession.DataServices.Get<Controller>(id);
@@ -189,7 +189,7 @@ namespace App.Schematics
         private void ShowControllerSettings(object sender, ItemClickEventArgs e)
         {
             var hardware = currentItem as HardwareTreeItem;
-            if (hardware != null && hardware.Value._Type == HardwareInfoType.CONTROLLER)
+            if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
                 var id = (int)hardware.Value._ID;
 
@@ -201,7 +201,7 @@ namespace App.Schematics
         private void ShowControllerWindow(object sender, ItemClickEventArgs e)
         {
             var hardware = currentItem as HardwareTreeItem;
-            if (hardware != null && hardware.Value._Type == HardwareInfoType.CONTROLLER)
+            if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
                 var id = (int)hardware.Value._ID;
                 var form = new MoveReviewPointerForm(ClientContext.ClientSession.DataServices.Get<Controller>(id)) { Owner = ClientMetadataHolder.Instance.MainForm };
@@ -212,7 +212,7 @@ namespace App.Schematics
         void ShowControllerForm()
         {
             var hardware = currentItem as HardwareTreeItem;
-            if (hardware != null && hardware.Value._Type == HardwareInfoType.CONTROLLER)
+            if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
                 var form = new ControllerLicensesForm(ClientContext.ClientSession.DataServices.Get<Controller>((int)hardware.Value._ID));
                 form.Show(ClientMetadataHolder.Instance.MainForm);
@@ -223,7 +223,7 @@ namespace App.Schematics
         private void SendStatusRequest(object sender, ItemClickEventArgs e)
         {
             var hardware = currentItem as HardwareTreeItem;
-            if (hardware == null || hardware.Value._Type != HardwareInfoType.CONTROLLER)
+            if (hardware == null || hardware.Value._Type != HardwareInfoType.Controller)
                 return;
             // Despite the method name, the operation sent is ControllerReset.
             ClientContext.ClientSession.Services.HardwareServices.SendControllerCommand(hardware.Value.ID, ControllerOperationMessage.Operation.ControllerReset);
@@ -232,7 +232,7 @@ namespace App.Schematics
         private void ToggleControlModule(object sender, ItemClickEventArgs e)
         {
             var hardware = currentItem as HardwareTreeItem;
-            if (hardware == null || hardware.Value == null || hardware.Value._Type != HardwareInfoType.CONTROLLER)
+            if (hardware == null || hardware.Value == null || hardware.Value._Type != HardwareInfoType.Controller)
                 return;
 
 
@@ -262,7 +262,7 @@ namespace App.Schematics
         void SendRebootCommand()
         {
             var rootItem = currentItem as HardwareTreeItem;
-            if (rootItem == null || rootItem.Value._Type != HardwareInfoType.CONTROLLER)
+            if (rootItem == null || rootItem.Value._Type != HardwareInfoType.Controller)
                 return;
 
             ClientContext.ClientSession.Services.HardwareServices.SendControllerCommand(rootItem.Value.ID, ControllerOperationMessage.Operation.Reboot);
@@ -270,7 +270,7 @@ namespace App.Schematics
 
         void SendResyncCommand(HardwareInfo controllerHardware, string controllerName, bool isServerRecord)
         {
-            if (controllerHardware._Type != HardwareInfoType.CONTROLLER)
+            if (controllerHardware._Type != HardwareInfoType.Controller)
                 return;
 
             // Failures are reported per controller, so one failure does not stop resync of the
@@ -297,10 +297,10 @@ namespace App.Schematics
             HardwareInfoID hwId;
             switch (hardware.Value._Type)
             {
-                case HardwareInfoType.CONTROLLER:
-                    hwId = new HardwareInfoID(HardwareInfoType.MODULE, NaturalKey.Create((ushort) hardware.Value._ID, EntityType.MODULE, 1));
+                case HardwareInfoType.Controller:
+                    hwId = new HardwareInfoID(HardwareInfoType.LANModule, NaturalKey.Create((ushort) hardware.Value._ID, EntityType.MODULE, 1));
                     break;
-                case HardwareInfoType.MODULE:
+                case HardwareInfoType.LANModule:
                     hwId = hardware.Value.ID;
                     break;
                 default:

@@ -220,7 +220,7 @@ namespace App.Schematics
 
 					lanModuleBase = ClientContext.ClientSession.DataServices.GetObject<ControlModule>(naturalKey);
 				}
-				else if (selectedNode.Value._Type == HardwareInfoType.LanModule)
+				else if (selectedNode.Value._Type == HardwareInfoType.LANModule)
 				{
 					// The entity type to load is chosen from the node's LAN module type, and the
 					// result is cast with "as", so an object that is not a LANModuleBase leaves

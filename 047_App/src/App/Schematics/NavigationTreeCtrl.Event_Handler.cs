@@ -257,7 +257,7 @@ namespace App.Schematics
                         case HardwareInfoType.ThirdPartyController:
                             return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(((ThirdPartyControllerHardwareInfo)hwItem.Value).ControllerType).Edit;
 
-                        case HardwareInfoType.LanModule:
+                        case HardwareInfoType.LANModule:
                             return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(EntityManager.GetEntityInfo(hwItem.Value.LANModuleType).Type).Edit;
 
                         case HardwareInfoType.UnibusModule:
@@ -299,7 +299,7 @@ namespace App.Schematics
                 {
                     type = typeof(ControllerBase);
                 }
-                else if (hwItem.Value._Type == HardwareInfoType.LanModule)
+                else if (hwItem.Value._Type == HardwareInfoType.LANModule)
                 {
                     type = EntityManager.GetEntityInfo(hwItem.Value.LANModuleType).Type;
                 }
