@@ -21,6 +21,15 @@ namespace IXLAVO.Integriti.Integration.Common
         }
 
         /// <summary>
+        /// Maps an Integriti device type to the plugin device type of the same name, or returns
+        /// defaultType when there is none.
+        /// </summary>
+        public static DeviceType ConvertDeviceType(IntegratedDeviceType deviceType, DeviceType defaultType)
+        {
+            return Enum.TryParse(deviceType.ToString(), out DeviceType result) && Enum.IsDefined(typeof(DeviceType), result) ? result : defaultType;
+        }
+
+        /// <summary>
         /// Maps an Integriti device type to the plugin device type of the same name, or Unknown.
         /// </summary>
         public static DeviceType ToInterfaceDeviceType(this IntegratedDeviceType deviceType)

@@ -808,7 +808,7 @@ namespace App.Schematics
 				if (wasNew && dataBoundEditor != null)
 				{
 					dataBoundEditor.DataSource = CurrentObject;
-					(dataBoundEditor as IntegratedDeviceUserControl)?.OnInitialized();
+					(dataBoundEditor as IntegrationDeviceEditor)?.OnInitialized();
 				}
 				return true;
 			}
