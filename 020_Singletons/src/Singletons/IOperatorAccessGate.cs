@@ -12,7 +12,7 @@ namespace Singletons
         /// <summary>
         /// The check runs within the caller's database session, passed in as session.
         /// </summary>
-        bool IsOperatorAllowed(IXLAVO.Integriti.DbObjects.Operator op, string key, IXLAVO.ORM.ISession session);
-        bool IsOperatorPermitted(IXLAVO.Integriti.DbObjects.Operator op, string key, IXLAVO.ORM.ISession session);
+        bool VerifyCode(IXLAVO.Integriti.DbObjects.Operator op, string key, IXLAVO.ORM.ISession session);
+        bool IsPushApproved(IXLAVO.Integriti.DbObjects.Operator op, string key, IXLAVO.ORM.ISession session);
     }
 }

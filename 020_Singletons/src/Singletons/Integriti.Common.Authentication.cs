@@ -16,46 +16,46 @@ namespace Singletons
         static internal LoginResult Login(ISession session, Operator anOperator, LoginParameters loginParameters, TwoFactorAuthMode authMode)
         {
             //  do we need to check push?
-            if (authMode == TwoFactorAuthMode.DuoPush)
+            if (authMode == TwoFactorAuthMode.Duo)
             {
                 // A push that is not approved falls through, so the same request can still be
                 // settled by a typed code.
-                if (IsPushApproved(authMode, anOperator, loginParameters.ExtraAuthFactor, session))
+                if (IsPushApproved(authMode, anOperator, loginParameters.TwoFactorAuthCode, session))
                 {
-                    return LoginResult.Ok(anOperator);
+                    return new LoginResult(anOperator);
                 }
             }
 
             //  nothing has been entered yet, so a code is needed
-            if (string.IsNullOrWhiteSpace(loginParameters.ExtraAuthFactor))
+            if (string.IsNullOrWhiteSpace(loginParameters.TwoFactorAuthCode))
             {
                 // Only when both fields are blank is the caller asked for a code; a blank factor
                 // with a recovery code goes on to the recovery check.
-                if (string.IsNullOrWhiteSpace(loginParameters.TwoFactorAuthCode))
+                if (string.IsNullOrWhiteSpace(loginParameters.TwoFactorBackupCode))
                 {
-                    return LoginResult.Fail(LoginResult.AuthenticationResult.TotpNeeded, anOperator);
+                    return new LoginResult(LoginResult.AuthenticationResult.TotpNeeded, anOperator);
                 }
             }
 
             //  a recovery code was entered, check it against the stored one
-            if (!string.IsNullOrWhiteSpace(loginParameters.TwoFactorAuthCode))
+            if (!string.IsNullOrWhiteSpace(loginParameters.TwoFactorBackupCode))
             {
                 // A recovery code takes precedence over any one-time code sent in the same
                 // request, and a wrong one fails without trying the other.
-                if (VerifyRecoveryCode(session, anOperator, loginParameters.TwoFactorAuthCode))
+                if (VerifyRecoveryCode(session, anOperator, loginParameters.TwoFactorBackupCode))
                 {
-                    return LoginResult.Ok(anOperator);
+                    return new LoginResult(anOperator);
                 }
 
-                return LoginResult.Fail(LoginResult.AuthenticationResult.RecoveryCodeFailed, anOperator);
+                return new LoginResult(LoginResult.AuthenticationResult.RecoveryCodeFailed, anOperator);
             }
 
-            if (VerifyCode(authMode, anOperator, loginParameters.ExtraAuthFactor, session))
+            if (VerifyCode(authMode, anOperator, loginParameters.TwoFactorAuthCode, session))
             {
-                return LoginResult.Ok(anOperator);
+                return new LoginResult(anOperator);
             }
 
-            return LoginResult.Fail(LoginResult.AuthenticationResult.TotpFailed, anOperator);
+            return new LoginResult(LoginResult.AuthenticationResult.TotpFailed, anOperator);
         }
 
         /// <summary>
@@ -65,24 +65,24 @@ namespace Singletons
         {
             // An operator with no stored recovery hash cannot pass this check, including after a
             // previous code has been used up.
-            if (anOperator.Mapped_TwoFactorAuthData == null || anOperator.Mapped_TwoFactorAuthData.RecoveryCodeHash == null || string.IsNullOrWhiteSpace(recoveryCode))
+            if (anOperator.TwoFactorAuthData == null || anOperator.TwoFactorAuthData.BackupCodeHash == null || string.IsNullOrWhiteSpace(recoveryCode))
                 return false;
 
-            if (string.Equals(RecoveryCodeHasher.Hash(anOperator.Mapped_TwoFactorAuthData.RecoveryCodeSalt, recoveryCode), anOperator.Mapped_TwoFactorAuthData.RecoveryCodeHash))
+            if (LoginParameters.IsHashMatch(LoginParameters.ComputePasswordHash(anOperator.TwoFactorAuthData.BackupCodeSalt, recoveryCode), anOperator.TwoFactorAuthData.BackupCodeHash))
             {
-                IXLAVO.Integriti.DbObjects.TwoFactorAuthData authData = anOperator.Mapped_TwoFactorAuthData;
+                IXLAVO.Integriti.DbObjects.TwoFactorAuthData authData = anOperator.TwoFactorAuthData;
 
                 // Clearing hash and salt makes the code single use; a second attempt with it hits
                 // the null check above.
-                authData.RecoveryCodeHash = null;
-                authData.RecoveryCodeSalt = null;
+                authData.BackupCodeHash = null;
+                authData.BackupCodeSalt = null;
 
                 // The data is assigned back before the update so the changed values are what gets
                 // saved.
-                anOperator.Mapped_TwoFactorAuthData = authData;
-                session.Update(anOperator);
+                anOperator.TwoFactorAuthData = authData;
+                session.Save(anOperator);
 
-                Log.Instance.Write(LogLevel.INFO, ResourceStrings.FromMilliseconds(267876) + anOperator.Name + ResourceStrings.FromMilliseconds(267895));
+                Log.Write(LogLevel.INFO, ResourceStrings.FromMilliseconds(267876) + anOperator.Name + ResourceStrings.FromMilliseconds(267895));
                 return true;
             }
 

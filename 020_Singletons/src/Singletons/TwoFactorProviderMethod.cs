@@ -14,9 +14,9 @@ namespace Singletons
         {
             switch (Mode)
             {
-                case TwoFactorAuthMode.TOTP:
+                case TwoFactorAuthMode.GoogleTotp:
                     return new TotpTwoFactorAuthProvider();
-                case TwoFactorAuthMode.DUO:
+                case TwoFactorAuthMode.Duo:
                     return new DuoTwoFactorAuthProvider();
                 default:
                     // Any mode without a case here fails loudly instead of falling back to a
@@ -28,18 +28,18 @@ namespace Singletons
 
     public class TotpTwoFactorAuthProvider : IOperatorAccessGate
     {
-        public bool IsOperatorAllowed(Operator o, string TwoFAResponse, ISession session = null)
+        public bool VerifyCode(Operator o, string TwoFAResponse, ISession session = null)
         {
             // A missing, wrong-typed or invalid stored secret throws rather than returning false,
             // so the caller can tell a configuration error from a wrong code.
-            if (!(o.TwoFAData is TotpTwoFactorAuthData Data) || !Data.IsValid())
+            if (!(o.TwoFactorAuthData is TotpTwoFactorAuthData Data) || Data.Key == null)
             {
                 throw new System.Exception("Totp could not be authorised");
             }
-            return TwoFAResponse.VerifyTwoFactorCode(Data.Secret);
+            return IR.TwoFactorAuth.TotpCodeHelper.ValidateCode(TwoFAResponse, Data.Key);
         }
 
-        public bool IsOperatorPermitted(Operator o, string TwoFAResponse, ISession session)
+        public bool IsPushApproved(Operator o, string TwoFAResponse, ISession session)
         {
             return false;
         }
