@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.DbObjects.Reports
     /// <summary>
     /// A stored report: its name, its layout XML and the configuration that collects its data.
     /// </summary>
-    public class ReportDefinition : IXLAVO.ORM.DBObject
+    public class ReportDefinition
     {
         // Names of the report parameters the reports and their runners hand to a layout.
         public const string rp_StartDate = "StartDate";
