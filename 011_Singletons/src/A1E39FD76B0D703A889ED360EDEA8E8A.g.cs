@@ -321,6 +321,16 @@ namespace Singletons
             }
         }
 
+        public void DeleteObject(object entity)
+        {
+            this.DataServices.Delete(entity.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(entity));
+        }
+
+        public void DeleteObjects(System.Collections.Generic.IEnumerable<object> entities)
+        {
+            this.DataServices.Delete(entities.Select(row => new TypedIdentifier(row.GetType(), IXLAVO.ORM.ORMUtilities.GetEntityIdentity(row))).ToList());
+        }
+
         public void UpdateEntity(object entity)
         {
             object id = IXLAVO.ORM.ORMUtilities.GetEntityIdentity(entity);

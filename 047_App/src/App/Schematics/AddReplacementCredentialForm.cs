@@ -63,7 +63,7 @@ namespace App.Schematics
 					{
 						// A newly acquired card is committed here before being returned to the
 						// caller.
-						ClientContext.ClientSession.DataServices.Commit(Card);
+						ClientContext.ClientSession.DataServices.SaveEntity(Card);
 					}
 				}
 			}

@@ -161,7 +161,7 @@ namespace App.Schematics
         private void LoadAlertDefinitions()
         {
             // ToDictionary throws if two definitions share an ID.
-            this.m_alertDefinitions = ClientContext.ClientSession.DataServices.GetAll<AlertDefinition>().ToDictionary(d => d.ID);
+            this.m_alertDefinitions = ClientContext.ClientSession.DataServices.ListAll<AlertDefinition>().ToDictionary(d => d.ID);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace App.Schematics
             // Highest Priority wins. Ties are then ordered by Actor descending, which places
             // alerts already claimed by this operator ahead of unclaimed ones when nulls sort
             // lowest. FirstResult returns null when nothing matches.
-            var alert = ClientContext.ClientSession.DataServices.QueryBuilder<Alert>().Where(baseExpression).OrderBy(nameof(Alert.Priority), IXLAVO.ORM.SortOrder.Descending).OrderBy(nameof(Alert.Actor), IXLAVO.ORM.SortOrder.Descending).FirstResult();
+            var alert = ClientContext.ClientSession.DataServices.CreateQuery<Alert>().Where(baseExpression).OrderBy(nameof(Alert.Priority), IXLAVO.ORM.SortOrder.Descending).OrderBy(nameof(Alert.Actor), IXLAVO.ORM.SortOrder.Descending).FirstResult();
             if (alert == null)
             {
                 return;

@@ -352,7 +352,7 @@ namespace App.Schematics
                 // The default group is fetched by natural key when the row is built. Several
                 // categories share an id, such as 18 for Power Problem and Fuse, so they start
                 // with the same group.
-                defaultProcessGroup = ClientContext.ClientSession.DataServices.Get<ProcessGroup>(
+                defaultProcessGroup = ClientContext.ClientSession.DataServices.GetObjectById<ProcessGroup>(
                     NaturalKey.Create(0, EntityType.ProcessGroup, defaultProcessGroupId));
                 this.caption = caption;
                 this.category = category;

@@ -98,7 +98,7 @@ namespace App.Schematics {
             // Keyed by entity type plus ID, so each entity gets at most one revert action however
             // many of its records are selected.
             Dictionary<TypedIdentifier, RevertEntry> toRevert = new Dictionary<TypedIdentifier, RevertEntry>();
-            DBObjectXMLSerializer xmlManager = ClientContext.ClientSession.DataServices.GetXmlSerializer();
+            DBObjectXMLSerializer xmlManager = ClientContext.ClientSession.DataServices.CreateXmlSerializer();
             bool hadDuplicateEntry = false;
             List<String> unrevertableArr = new List<string>();
 
@@ -184,7 +184,7 @@ namespace App.Schematics {
                 foreach (RevertEntry xe in toRevert.Values) {
                     try {
                         if (xe.IsDelete) {
-                            ClientContext.ClientSession.DataServices.Delete(xe.Target.Type, xe.Target.ID);
+                            ClientContext.ClientSession.Services.DataServices.Delete(xe.Target.Type, xe.Target.ID);
                             continue;
                         }
                         // The current object is loaded so that only the fields differing from the
@@ -248,7 +248,7 @@ namespace App.Schematics {
                 // it was after this change. The deserialised object is cloned before it goes to
                 // the editor.
                 AuditEntry ae = ClientContext.ClientSession.DataServices.Query<AuditEntry>().Where(Filter.Equal("ID", ar.ID)).FirstResult();
-                obj = ClientContext.ClientSession.DataServices.GetXmlSerializer().Deserialize(ae.XmlEntity).Clone();
+                obj = ClientContext.ClientSession.DataServices.CreateXmlSerializer().Deserialize(ae.XmlEntity).Clone();
             }
 
             ClientMetadataHolder.Instance.OpenEntityEditor(obj, true);

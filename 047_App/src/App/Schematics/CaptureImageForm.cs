@@ -157,7 +157,7 @@ namespace App.Schematics
             // that fail to parse skip this lookup.
             if( Guid.TryParse(lastDevice, out Guid lastDeviceID) )
             {
-                IntegratedDeviceEndpoint idevice = ClientContext.ClientSession.DataServices.DataObjectsGetSingle<IntegratedDeviceEndpoint>(lastDeviceID);
+                IntegratedDeviceEndpoint idevice = ClientContext.ClientSession.DataServices.GetObjectById<IntegratedDeviceEndpoint>(lastDeviceID);
 
                 if (idevice != null)
                 {

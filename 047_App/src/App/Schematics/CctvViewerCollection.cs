@@ -522,7 +522,7 @@ namespace App.Schematics
 			// The layout is filled from the screen and saved before it is set, because setting
 			// CctvLayout reloads the grid from it.
 			UpdateLayoutObject(layout);
-			ClientContext.ClientSession.DataServices.SaveOnly(layout);
+			ClientContext.ClientSession.DataServices.SaveEntity(layout);
 			CctvLayout = layout;
 		}
 
@@ -580,7 +580,7 @@ namespace App.Schematics
 				ORMUtilities.HasChanges(m_cctvLayout) &&
 				XtraMessageBox.Show(TS.TranslateFS("The current CCTV Layout '{0}' has unsaved changes. Would you like to save the changes?", m_cctvLayout.Name), TS.Translate("Save Changes to Current CCTV Layout"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
-				ClientContext.ClientSession.DataServices.SaveOnly(m_cctvLayout);
+				ClientContext.ClientSession.DataServices.SaveEntity(m_cctvLayout);
 			}
 		}
 
@@ -743,7 +743,7 @@ namespace App.Schematics
 			// With both reviews and alerts in one drop, the type grouped last sets the start time.
 			foreach (var group in lstCameraTypedIdentifier.GroupBy(x => x.Type))
 			{
-				lstCamerasOrCalls.AddRange(ClientContext.ClientSession.DataServices.EntityGetter(group.Key).Where(Filter.AnyOf("ID", group.Select(x => x.ID))).List().OfType<DBObject>());
+				lstCamerasOrCalls.AddRange(ClientContext.ClientSession.DataServices.CreateQuery(group.Key).Where(Filter.AnyOf("ID", group.Select(x => x.ID))).List().OfType<DBObject>());
 				if (typeof(Review).IsAssignableFrom(group.Key))
 				{
 					// When dragging and dropping reviews on multiple cameras ensure they are all played back from the same time
@@ -1128,14 +1128,14 @@ namespace App.Schematics
 				n.SurroundingCameraSE = n.SurroundingCameraSE ?? e;
 				n.SurroundingCameraSW = n.SurroundingCameraSW ?? w;
 				n.SurroundingCameraW = n.SurroundingCameraW ?? nw;
-				ClientContext.ClientSession.DataServices.SaveOnly(n);
+				ClientContext.ClientSession.DataServices.SaveEntity(n);
 			}
 			if (ne != null)
 			{
 				ne.SurroundingCameraSW = cameraObject;
 				ne.SurroundingCameraS = ne.SurroundingCameraS ?? e;
 				ne.SurroundingCameraW = ne.SurroundingCameraW ?? n;
-				ClientContext.ClientSession.DataServices.SaveOnly(ne);
+				ClientContext.ClientSession.DataServices.SaveEntity(ne);
 			}
 			if (e != null)
 			{
@@ -1144,14 +1144,14 @@ namespace App.Schematics
 				e.SurroundingCameraS = e.SurroundingCameraS ?? se;
 				e.SurroundingCameraSW = e.SurroundingCameraSW ?? s;
 				e.SurroundingCameraNW = e.SurroundingCameraNW ?? n;
-				ClientContext.ClientSession.DataServices.SaveOnly(e);
+				ClientContext.ClientSession.DataServices.SaveEntity(e);
 			}
 			if (se != null)
 			{
 				se.SurroundingCameraNW = cameraObject;
 				se.SurroundingCameraN = se.SurroundingCameraN ?? e;
 				se.SurroundingCameraW = se.SurroundingCameraW ?? s;
-				ClientContext.ClientSession.DataServices.SaveOnly(se);
+				ClientContext.ClientSession.DataServices.SaveEntity(se);
 			}
 			if (s != null)
 			{
@@ -1160,14 +1160,14 @@ namespace App.Schematics
 				s.SurroundingCameraE = s.SurroundingCameraE ?? se;
 				s.SurroundingCameraW = s.SurroundingCameraW ?? sw;
 				s.SurroundingCameraNW = s.SurroundingCameraNW ?? w;
-				ClientContext.ClientSession.DataServices.SaveOnly(s);
+				ClientContext.ClientSession.DataServices.SaveEntity(s);
 			}
 			if (sw != null)
 			{
 				sw.SurroundingCameraNE = cameraObject;
 				sw.SurroundingCameraN = sw.SurroundingCameraN ?? w;
 				sw.SurroundingCameraE = sw.SurroundingCameraE ?? s;
-				ClientContext.ClientSession.DataServices.SaveOnly(sw);
+				ClientContext.ClientSession.DataServices.SaveEntity(sw);
 			}
 			if (w != null)
 			{
@@ -1176,17 +1176,17 @@ namespace App.Schematics
 				w.SurroundingCameraNE = w.SurroundingCameraNE ?? n;
 				w.SurroundingCameraSE = w.SurroundingCameraSE ?? s;
 				w.SurroundingCameraS = w.SurroundingCameraS ?? sw;
-				ClientContext.ClientSession.DataServices.SaveOnly(w);
+				ClientContext.ClientSession.DataServices.SaveEntity(w);
 			}
 			if (nw != null)
 			{
 				nw.SurroundingCameraSE = cameraObject;
 				nw.SurroundingCameraE = nw.SurroundingCameraE ?? n;
 				nw.SurroundingCameraS = nw.SurroundingCameraS ?? w;
-				ClientContext.ClientSession.DataServices.SaveOnly(nw);
+				ClientContext.ClientSession.DataServices.SaveEntity(nw);
 			}
 
-			ClientContext.ClientSession.DataServices.SaveOnly(cameraObject);
+			ClientContext.ClientSession.DataServices.SaveEntity(cameraObject);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -86,7 +86,7 @@ namespace App.Schematics
                 {
                     // The identifier is changed in place, so the converted Guid stays in the
                     // action for later saves.
-                    item.ID = ClientContext.ClientSession.DataServices.AsQueryable<SchematicMap>().Where(s => s.OldID == oldID)?.FirstOrDefault()?.ID ?? Guid.Empty;
+                    item.ID = ClientContext.ClientSession.DataServices.Query<SchematicMap>().Where(s => s.OldID == oldID)?.FirstOrDefault()?.ID ?? Guid.Empty;
                 }
             }
 
@@ -98,10 +98,10 @@ namespace App.Schematics
 
             // Guid.Empty means no sound was chosen, so nothing is loaded.
             if (action.SoundToPlayID != Guid.Empty)
-                action.SoundToPlay = ClientContext.ClientSession.DataServices.Load<MediaFileData>(action.SoundToPlayID);
+                action.SoundToPlay = ClientContext.ClientSession.DataServices.GetObjectById<MediaFileData>(action.SoundToPlayID);
 
             if (action.SystemLayoutID != Guid.Empty)
-                action.SystemLayoutToLoad = ClientContext.ClientSession.DataServices.Load<SystemLayout>(action.SystemLayoutID);
+                action.SystemLayoutToLoad = ClientContext.ClientSession.DataServices.GetObjectById<SystemLayout>(action.SystemLayoutID);
 
             // The action is assigned last so the grid sees the entities resolved above.
             ctlIntegritiSearchablePropertyGrid1.SelectedObject = action;

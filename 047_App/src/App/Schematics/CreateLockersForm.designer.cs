@@ -141,7 +141,7 @@ namespace App.Schematics
                                 controllerEntity.Number == 0)
                             {
                                 IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity,
-                                                                      ClientContext.ClientSession.DataServices.GetNextIdentity(
+                                                                      ClientContext.ClientSession.DataServices.GetObjectByKey(
                                                                           (ushort)controllerEntity.Controller.ID, entity.GetType()));
                             }
                             ClientContext.ClientSession.DataServices.SaveEntity(entity);
@@ -187,7 +187,7 @@ namespace App.Schematics
                                     controllerEntity.Number == 0)
                                 {
                                     IXLAVO.ORM.ORMUtilities.SetEntityIdentity(entity,
-                                                                          ClientContext.ClientSession.DataServices.GetNextIdentity(
+                                                                          ClientContext.ClientSession.DataServices.GetObjectByKey(
                                                                               (ushort)controllerEntity.Controller.ID,
                                                                               entity.GetType()));
                                 }

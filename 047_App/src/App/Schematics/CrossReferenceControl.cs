@@ -53,7 +53,7 @@ namespace App.Schematics
 
             using (new WaitFormScope(ParentForm, TS.Translate("Loading Cross References"), TS.TranslateFS("Loading Cross References for '{0}', please wait...", dbObject.ToString())))
             {
-                var detail = ClientContext.ClientSession.DataServices.GetCrossReferenceDetail(dbObject.GetType(), dbObject.GetIdentity());
+                var detail = ClientContext.ClientSession.DataServices.GetCrossReferences(dbObject.GetType(), dbObject.GetIdentity());
                 m_treeList.BeginUnboundLoad();
                 try
                 {
@@ -89,7 +89,7 @@ namespace App.Schematics
             using (new WaitFormScope(ParentForm, TS.Translate("Loading Cross References"), TS.TranslateFS("Loading Cross References for '{0}', please wait...", detailItem.Name)))
             using (new WaitCursorScope(Cursors.WaitCursor))
             {
-                var detail = ClientContext.ClientSession.DataServices.GetCrossReferenceDetail(detailItem.Type, detailItem.ID);
+                var detail = ClientContext.ClientSession.DataServices.GetCrossReferences(detailItem.Type, detailItem.ID);
                 m_treeList.BeginUnboundLoad();
                 try
                 {

@@ -325,7 +325,7 @@ namespace App.Schematics
 			// A stored controller with the same serial number is reused rather than duplicated.
 			// Its name and connection settings below are overwritten.
 			var existing = ClientContext.ClientSession.DataServices.CreateQuery<Controller>().Where(Filter.Equal("SerialNumber", discoveredController.SerialNumber)).List();
-			Controller controller = existing.Count > 0 ? existing[0] : (Controller)ClientContext.ClientSession.DataServices.CreateNewController(default(ControllerType));
+			Controller controller = existing.Count > 0 ? existing[0] : (Controller)ClientContext.ClientSession.DataServices.GetController(default(ControllerType));
 
 			controller.SerialNumber = discoveredController.SerialNumber;
 			controller.Name = TS.TranslateFS("New Controller ({0})", discoveredController.SerialNumber);

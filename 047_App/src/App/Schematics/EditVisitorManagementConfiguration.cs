@@ -237,7 +237,7 @@ namespace App.Schematics
         /// </summary>
         public SaveResult GetMarginOptions()
         {
-            var originalVisitorManagementConfiguration = ClientContext.ClientSession.DataServices.FromIDEx<VisitorManagementConfiguration>(m_dataSource.ID);
+            var originalVisitorManagementConfiguration = ClientContext.ClientSession.DataServices.GetObjectById<VisitorManagementConfiguration>(m_dataSource.ID);
             // A stored copy is loaded only to compare the door and direction against the edits.
             // For a configuration with no stored copy both flags stay false, so it is saved
             // without restarting automatic checkout.
@@ -249,7 +249,7 @@ namespace App.Schematics
                 // Checkout is ended before the update and created after it, so the restarted
                 // checkout is built from the saved door rather than the old one.
                 ClientContext.ClientSession.Services.VisitorManagementServices.EndAutoCheckout();
-                ClientContext.ClientSession.DataServices.UpdateData(m_dataSource);
+                ClientContext.ClientSession.DataServices.SaveEntity(m_dataSource);
                 ClientContext.ClientSession.Services.VisitorManagementServices.CreateAutoCheckout();
             }
             else
@@ -258,11 +258,11 @@ namespace App.Schematics
                 if (m_dataSource.AutoCheckoutDoor == null)
                 {
                     ClientContext.ClientSession.Services.VisitorManagementServices.EndAutoCheckout();
-                    ClientContext.ClientSession.DataServices.UpdateData(m_dataSource);
+                    ClientContext.ClientSession.DataServices.SaveEntity(m_dataSource);
                 }
                 else
                 {
-                    ClientContext.ClientSession.DataServices.UpdateData(m_dataSource);
+                    ClientContext.ClientSession.DataServices.SaveEntity(m_dataSource);
                 }
             }
 

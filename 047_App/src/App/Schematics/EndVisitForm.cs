@@ -161,7 +161,7 @@ namespace App.Schematics
 
             // Takes the first open visit for this visitor, meaning it has checked in but not
             // checked out.
-            VisitorManagerVisit visit = ClientContext.ClientSession.DataServices.CreateCriteriaParams<VisitorManagerVisit>().Where(query).FirstResult();
+            VisitorManagerVisit visit = ClientContext.ClientSession.DataServices.CreateQuery<VisitorManagerVisit>().Where(query).FirstResult();
 
             Operator currentOperator = ClientContext.ClientSession.CurrentOperator;
 
@@ -257,7 +257,7 @@ namespace App.Schematics
                     && lastUsedDeviceIDObj != null
                     && long.TryParse((string)lastUsedDeviceIDObj, out long deviceID))
                 {
-                    Door reader = ClientContext.ClientSession.DataServices.CreateCriteriaParams<Door>().Where(Filter.Equal("ID", deviceID)).FirstResult();
+                    Door reader = ClientContext.ClientSession.DataServices.CreateQuery<Door>().Where(Filter.Equal("ID", deviceID)).FirstResult();
 
                     irHyperlinkEditSelectDoor.EditValue = reader;
                     // Each restored setting selects its own tab, so the last one found wins:
@@ -288,7 +288,7 @@ namespace App.Schematics
                     && lastUsedCardFormatObj != null
                     && long.TryParse((string)lastUsedCardFormatObj, out long cardFormatID))
                 {
-                    CardFormat cardFormat = ClientContext.ClientSession.DataServices.CreateCriteriaParams<CardFormat>().Where(Filter.Equal("ID", cardFormatID)).FirstResult();
+                    CardFormat cardFormat = ClientContext.ClientSession.DataServices.CreateQuery<CardFormat>().Where(Filter.Equal("ID", cardFormatID)).FirstResult();
 
                     irHyperlinkEditCardFormat.EditValue = cardFormat;
                 }

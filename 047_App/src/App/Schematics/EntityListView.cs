@@ -859,7 +859,7 @@ namespace App.Schematics
                 // does not share the source's ID. A global entity's copy has its number reset to
                 // 0.
                 if (dup is IControllerEntity && ((IControllerEntity)dup).Controller != null)
-                    dup.SetIdentity(ClientContext.ClientSession.DataServices.CreateEntityIdentity((ushort)((IControllerEntity)dup).Controller.ID, dup.GetType()));
+                    dup.SetIdentity(ClientContext.ClientSession.DataServices.GetObjectByKey((ushort)((IControllerEntity)dup).Controller.ID, dup.GetType()));
                 else if (dup is GlobalEntity)
                     ((GlobalEntity)dup).Number = 0;
 

@@ -131,7 +131,7 @@ public class FinalizedAlertView : ActionListControl
 
 	private void RefreshUserGroupList()
 	{
-		m_userGroups = ClientContext.ClientSession.DataServices.GetList<AlertGroup>().ToList();
+		m_userGroups = ClientContext.ClientSession.DataServices.ListAll<AlertGroup>();
 	}
 
 	/// <summary>

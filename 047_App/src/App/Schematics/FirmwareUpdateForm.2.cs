@@ -33,7 +33,7 @@ namespace App.Schematics
         private void LoadFirmwareFileSummaries()
         {
             // Files that target neither a LAN module type nor a Unibus type are skipped.
-            var firmwareFileGroups = ClientContext.ClientSession.DataServices.GetRepository<ControllerFileObject>().List()
+            var firmwareFileGroups = ClientContext.ClientSession.DataServices.CreateQuery<ControllerFileObject>().List()
                 .Where(x => x.TargetModuleType != ModuleType.None || x.TargetUnibusType != UnibusType.None)
                 .GroupBy(x => x.TargetModuleType);
 

@@ -152,7 +152,7 @@ namespace App.Schematics
             // The instance is re-read by ID, which replaces the object graph. Any references held
             // to old step instances are now stale, and the node list is rebuilt from the new
             // graph.
-            this.m_guardTour = ClientContext.ClientSession.DataServices.GetSpecificEntity<GuardTourInstance>(this.m_guardTour.ID);
+            this.m_guardTour = ClientContext.ClientSession.DataServices.GetObjectById<GuardTourInstance>(this.m_guardTour.ID);
             // The focused record is captured before RebuildStepNodes clears the list. It is then
             // found again by its ID string, which comes from the step definition, so it survives
             // the reload.

@@ -213,7 +213,7 @@ namespace App.Schematics
             // reuse the same list, so locations granted during the control's lifetime are not
             // picked up until it is recreated.
             if (m_criticalLocations == null)
-                m_criticalLocations = ClientContext.ClientSession.DataServices.GetCriticalLocation<GuardTourDefinition>().ToList();
+                m_criticalLocations = ClientContext.ClientSession.DataServices.Query<GuardTourDefinition>().ToList();
 
             // Restricts rows to tour definitions the user may see. An empty location list makes
             // this clause match nothing, so the grid shows no tours.
@@ -315,7 +315,7 @@ namespace App.Schematics
 
                 using (new WaitFormScope(TS.Translate("Deleting items, please wait"), ""))
                 {
-                    ClientContext.ClientSession.DataServices.DeleteOptimally(selection);
+                    ClientContext.ClientSession.DataServices.DeleteObjects(selection);
                 }
             }
             catch (SecurityException ex)

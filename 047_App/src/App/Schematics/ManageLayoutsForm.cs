@@ -140,7 +140,7 @@ namespace App.Schematics
             var layout = (Layout)gridView1.GetRow(layoutRow);
             // The layout is deleted through the data services at once, before OK is pressed, so
             // closing the dialog another way does not undo it.
-            ClientContext.ClientSession.DataServices.DeleteLayout(layout);
+            ClientContext.ClientSession.DataServices.DeleteObject(layout);
             gridView1.DeleteRow(layoutRow);
             gridView1.CloseEditor();
             gridView1.RefreshData();
@@ -170,7 +170,7 @@ namespace App.Schematics
         {
             foreach (var l in DataSource)
             {
-                ClientContext.ClientSession.DataServices.UpdateLayout(l);
+                ClientContext.ClientSession.DataServices.SaveEntity(l);
             }
             this.Close();
         }

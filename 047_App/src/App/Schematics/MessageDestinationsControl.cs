@@ -153,12 +153,12 @@ namespace App.Schematics
             List<long> qualifierIDs = m_data.Select(x => x.QualifierID).Union(m_data.OfType<UserMessageDestination>().Select(x => x.UserID)).ToList();
             // ToDictionary keys on ID; because the ID list was de-duplicated, each entity appears
             // once. An ID that the query does not return simply leaves that row's name unset.
-            var dict = ClientContext.ClientSession.DataServices.GetData<Entity>().Where(e => qualifierIDs.Contains(e.ID)).ToList().ToDictionary(x => x.ID);
+            var dict = ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => qualifierIDs.Contains(e.ID)).ToList().ToDictionary(x => x.ID);
 
             // Qualifier IDs are included here too, so the filter lookup draws from the same ID set
             // as the entity lookup.
             List<long> filterIDs = m_data.Select(x => x.QualifierID).Union(m_data.OfType<FilterMessageDestination>().Select(x => x.FilterID)).ToList();
-            var filterdict = ClientContext.ClientSession.DataServices.GetData<DBObjectFilter>().Where(f => filterIDs.Contains(f.ID)).ToList().ToDictionary(x => x.ID);
+            var filterdict = ClientContext.ClientSession.DataServices.Query<DBObjectFilter>().Where(f => filterIDs.Contains(f.ID)).ToList().ToDictionary(x => x.ID);
 
             // Attaches the loaded objects to each row so the grid can show names; rows whose IDs
             // were not found keep whatever they already held.

@@ -324,11 +324,11 @@ namespace App.Schematics
                     throw new Exception(TS.Translate(
                         "No Mobile Number Custom Field. Please enter a Mobile Number Custom Field to the Mobile Credential Pool or Mobile Credential System."));
 
-                var emailAddressCustomFieldDefinition = ClientContext.ClientSession.DataServices.CreateBindingList<CustomFieldDefinition>()
+                var emailAddressCustomFieldDefinition = ClientContext.ClientSession.DataServices.CreateQuery<CustomFieldDefinition>()
                     .Where(Filter.Equal("KeyIdentifier", c.EmailAddressCustomFieldDefinitionKeyName))
                     .FirstResult();
 
-                var mobileCustomFieldDefinition = ClientContext.ClientSession.DataServices.CreateBindingList<CustomFieldDefinition>()
+                var mobileCustomFieldDefinition = ClientContext.ClientSession.DataServices.CreateQuery<CustomFieldDefinition>()
                     .Where(Filter.Equal("KeyIdentifier", c.MobileNumberCustomFieldDefinitionKeyName))
                     .FirstResult();
 

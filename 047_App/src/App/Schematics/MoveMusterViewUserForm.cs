@@ -62,7 +62,7 @@ namespace App.Schematics
         {
             // The user is loaded again by ID so the details format string and the photo read a
             // full User object rather than the tree node.
-            m_user = ClientContext.ClientSession.DataServices.GetObjectByID<IXLAVO.Integriti.DbObjects.User>(userNode.LongID);
+            m_user = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.User>(userNode.LongID);
 
             m_lblUserName.Text = userNode.EntityName;
             m_lblCurrentLocation.Text = userNode.CurrentLocation;
@@ -151,7 +151,7 @@ namespace App.Schematics
             // the review's reference.
             if (areaOrLocation != null)
                 areaOrLocation =
-                    ClientContext.ClientSession.DataServices.GetObjectByID<IXLAVO.Integriti.DbObjects.Entity>(areaOrLocation.ID);
+                    ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.Entity>(areaOrLocation.ID);
 
             // This path is taken when the review has neither an Area nor a Location, or when the
             // lookup by ID returns nothing.

@@ -179,7 +179,7 @@ namespace App.Schematics
 				m_outOfViewMusterPoints = m_musterViewStateQuery.GetOutOfViewMusterPoints();
 
 
-				SelectedMusterView = ClientContext.ClientSession.DataServices.GetEntityAs<MusterView>(i_viewId);
+				SelectedMusterView = ClientContext.ClientSession.DataServices.GetObjectById<MusterView>(i_viewId);
 				updateInMusterViewState();
 			}
 			catch (Exception e)

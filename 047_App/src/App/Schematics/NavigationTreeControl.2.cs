@@ -370,7 +370,7 @@ namespace App.Schematics
                     // The controller is looked up as an IntegritiController entity using its ID
                     // narrowed to UInt16. An ID above 65535 makes Convert throw, and the catch
                     // below then hides the door slots.
-                    door = ClientContext.ClientSession.DataServices.GetObject<ControlModule>(NaturalKey.Create(Convert.ToUInt16(info._ID), EntityType.IntegritiController, 1u));
+                    door = ClientContext.ClientSession.DataServices.GetObjectById<ControlModule>(NaturalKey.Create(Convert.ToUInt16(info._ID), EntityType.IntegritiController, 1u));
 
                 }
                 else if (info._Type == HardwareInfoType.LANModule)

@@ -211,7 +211,7 @@ namespace App.Schematics
 
 			SiteKeyword site = siteItem.Value as SiteKeyword;
 
-			ControllerBase dataItem = ClientContext.ClientSession.DataServices.CreateController(controllerType);
+			ControllerBase dataItem = ClientContext.ClientSession.DataServices.GetController(controllerType);
 			dataItem.Site = site;
 			// The hardware type is set only when the created object is a Controller; other
 			// ControllerBase types ignore it.

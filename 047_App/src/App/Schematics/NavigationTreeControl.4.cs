@@ -66,14 +66,14 @@ namespace App.Schematics
                     if (record != null && record.Value != null && record.Value._Type == HardwareInfoType.Controller)
                     {
                         var id = (int)record.Value._ID;
-                        var controller = ClientContext.ClientSession.DataServices.Get<Controller>(id);
+                        var controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(id);
                         if (controller != null)
                         {
                             // Before the connect request, the stored connection mode is set to
                             // Server and saved. The connect request is sent even when no
                             // Controller record is found.
                             controller.ConnectionMode = Controller.ConnectionModes.Server;
-                            ClientContext.ClientSession.DataServices.Save(controller);
+                            ClientContext.ClientSession.DataServices.SaveEntity(controller);
                         }
                         ActionHelpers.ConnectToController(id);
                     }
@@ -109,14 +109,14 @@ namespace App.Schematics
         {
             try
             {
-                var controller = ClientContext.ClientSession.DataServices.Get<Controller>(controllerHardware._ID);
+                var controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(controllerHardware._ID);
                 // With no Controller record, no Disconnect command is sent either.
                 if (controller == null)
                     return;
                 if (controller.ConnectionMode != Controller.ConnectionModes.Offline)
                 {
                     controller.ConnectionMode = Controller.ConnectionModes.Offline;
-                    ClientContext.ClientSession.DataServices.Save(controller);
+                    ClientContext.ClientSession.DataServices.SaveEntity(controller);
                 }
 
                 ClientContext.ClientSession.Services.HardwareServices.SendControllerCommand(controllerHardware.ID, ControllerOperationMessage.Operation.Disconnect);
@@ -142,7 +142,7 @@ namespace App.Schematics
         {
             var items = treeList.Selection.OfType<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(treeList.GetDataRecordByNode).OfType<HardwareTreeItem>().Where(x => x.Value != null && x.Value._Type == HardwareInfoType.Controller).ToList();
             // Loads every controller, then keeps those whose ID matches a selected hardware item.
-            var controllers = ClientContext.ClientSession.DataServices.Get<Controller>().Where(c => items.Select(hw => hw.Value.ID.ID).Contains((long)c.ID)).ToList();
+            var controllers = ClientContext.ClientSession.DataServices.Query<Controller>().Where(c => items.Select(hw => hw.Value.ID.ID).Contains((long)c.ID)).ToList();
 
             // Controller-to-server resync is refused for the whole selection if any selected
             // controller has ControllerEnabled set to false. A null value counts as enabled. The
@@ -181,7 +181,7 @@ namespace App.Schematics
             if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
                 var id = (int)hardware.Value._ID;
-                var controller = ClientContext.ClientSession.DataServices.Get<Controller>(id);
+                var controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(id);
                 ControllerFileBrowser.CreateBrowserForm(controller).Show(this);
             }
         }
@@ -204,7 +204,7 @@ namespace App.Schematics
             if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
                 var id = (int)hardware.Value._ID;
-                var form = new MoveReviewPointerForm(ClientContext.ClientSession.DataServices.Get<Controller>(id)) { Owner = ClientMetadataHolder.Instance.MainForm };
+                var form = new MoveReviewPointerForm(ClientContext.ClientSession.DataServices.GetObjectById<Controller>(id)) { Owner = ClientMetadataHolder.Instance.MainForm };
                 form.Show();
             }
         }
@@ -214,7 +214,7 @@ namespace App.Schematics
             var hardware = currentItem as HardwareTreeItem;
             if (hardware != null && hardware.Value._Type == HardwareInfoType.Controller)
             {
-                var form = new ControllerLicensesForm(ClientContext.ClientSession.DataServices.Get<Controller>((int)hardware.Value._ID));
+                var form = new ControllerLicensesForm(ClientContext.ClientSession.DataServices.GetObjectById<Controller>((int)hardware.Value._ID));
                 form.Show(ClientMetadataHolder.Instance.MainForm);
                 
             }
@@ -244,7 +244,7 @@ namespace App.Schematics
 
             // If the controller record exists, its module 1 node is focused in the shell tree.
             // Otherwise a new ControlModule is created and opened for editing.
-            var controller = ClientContext.ClientSession.DataServices.Get<Controller>(id);
+            var controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(id);
             if (controller != null)
             {
                 ClientMetadataHolder.Instance.SelectNode(typeof (ControlModule), nk, true);

@@ -26,7 +26,7 @@ namespace App.Schematics
 				return;
 			}
 
-			var thirdPartyController = ClientContext.ClientSession.DataServices.GetObject<ThirdPartyController>(selectedNode.Value._ID);
+			var thirdPartyController = ClientContext.ClientSession.DataServices.GetObjectById<ThirdPartyController>(selectedNode.Value._ID);
 
 			if (thirdPartyController != null)
 			{
@@ -44,7 +44,7 @@ namespace App.Schematics
 				return;
 			}
 
-			var thirdPartyController = ClientContext.ClientSession.DataServices.GetObject<ThirdPartyController>(selectedNode.Value._ID);
+			var thirdPartyController = ClientContext.ClientSession.DataServices.GetObjectById<ThirdPartyController>(selectedNode.Value._ID);
 
 			// The editor opens only when the controller exists and has a linked device.
 			if (thirdPartyController?.ThirdPartySystemDevice != null)
@@ -218,7 +218,7 @@ namespace App.Schematics
 					// only its low 16 bits are kept.
 					long naturalKey = NaturalKey.Create((ushort)selectedNode.Value._ID, EntityType.ControlModule, 1u);
 
-					lanModuleBase = ClientContext.ClientSession.DataServices.GetObject<ControlModule>(naturalKey);
+					lanModuleBase = ClientContext.ClientSession.DataServices.GetObjectById<ControlModule>(naturalKey);
 				}
 				else if (selectedNode.Value._Type == HardwareInfoType.LANModule)
 				{

@@ -325,7 +325,7 @@ namespace App.Schematics {
             // Servers are ordered by Heartbeat in ascending order. The current server is
             // preferred. Otherwise the one with the earliest heartbeat is used, and if there are
             // no servers the device gets null.
-            var serverInstances = ClientContext.ClientSession.DataServices.GetQueryable<ServerInstance>().OrderBy(si => si.Heartbeat).ToList();
+            var serverInstances = ClientContext.ClientSession.DataServices.Query<ServerInstance>().OrderBy(si => si.Heartbeat).ToList();
             device.AssociatedServer = serverInstances.FirstOrDefault(s => (s.ID == ClientContext.ClientSession.CurrentServer.ID)) //local server if exists
                                       ?? serverInstances.FirstOrDefault(); //first provisioned server found
 

@@ -525,7 +525,7 @@ namespace App.Schematics
 
               IEnumerable<object> fromArgs = ((ArrayList)data.Args).ToArray().Where(arg => primaryKeyType.IsAssignableFrom(arg.GetType()));
 
-              values.AddRange(ClientContext.ClientSession.DataServices.Query(realValueType).Where(Filter.AnyOf("ID", fromArgs)).List());
+              values.AddRange(ClientContext.ClientSession.DataServices.CreateQuery(realValueType).Where(Filter.AnyOf("ID", fromArgs)).List());
             }
             else
             {

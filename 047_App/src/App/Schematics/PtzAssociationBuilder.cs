@@ -333,7 +333,7 @@ namespace App.Schematics
                 }
 
                 // Every set is pushed and returned, including those with no applied changes.
-                ClientContext.ClientSession.DataServices.Push(device.Device);
+                ClientContext.ClientSession.DataServices.SaveEntity(device.Device);
                 returnList.Add(device.Device);
             }
 

@@ -734,7 +734,7 @@ namespace App.Schematics
                                 .GetHighestSiteWithCreatePermissions(typeof(PermissionGroup), (ParentEntity as AbstractIntegritiObject)?.Site?.ID ?? 1, group.ID);
                 // Only the low 32 bits of the reserved value become the group number. Example:
                 // 0x100000005 gives 5.
-                group.Number = (int)(ClientContext.ClientSession.DataServices.ReserveARange((ushort)group.Site.PartitionID, typeof(PermissionGroup)) & 0xFFFFFFFF);
+                group.Number = (int)((long)ClientContext.ClientSession.DataServices.GetObjectByKey((ushort)group.Site.PartitionID, typeof(PermissionGroup)) & 0xFFFFFFFF);
                 group.Name = name;
 
                 // Each selected row is copied as a PermissionGroupPermission, so the group owns
@@ -747,7 +747,7 @@ namespace App.Schematics
                 // The group is posted before the rows are deleted. The rows are then replaced by a
                 // single row pointing at the new group, which gets the defaults from
                 // validateqpair.
-                ClientContext.ClientSession.DataServices.PostPermissionGroup(group);
+                ClientContext.ClientSession.DataServices.SaveEntity(group);
                 m_gridView.DeleteSelectedRows();
 
                 this.AddNewQpair(group);

@@ -30,7 +30,7 @@ namespace App.Schematics
 					select t.Identifier).ToList();
 				if (ids.Any())
 				{
-					list.AddRange(ClientContext.ClientSession.DataServices.CreateCriteria(item.Key).Where(Filter.AnyOf("ID", ids)).List().OfType<DBObject>());
+					list.AddRange(ClientContext.ClientSession.DataServices.CreateQuery(item.Key).Where(Filter.AnyOf("ID", ids)).List().OfType<DBObject>());
 				}
 				// Schematic maps are also matched on OldID, so an identifier from the older
 				// numbering still finds the map. A map whose ID and OldID both match is added
@@ -258,7 +258,7 @@ namespace App.Schematics
 				// the next free ID on its controller.
 				if (!(entityObject is GlobalEntity))
 				{
-					object identity = ClientContext.ClientSession.DataServices.GetNextAvailableEntityID(controllerId, entityType);
+					object identity = ClientContext.ClientSession.DataServices.GetObjectByKey(controllerId, entityType);
 					// A null identity means the controller has no free slot. Throwing here stops a
 					// half-made record from being returned.
 					if (identity == null)

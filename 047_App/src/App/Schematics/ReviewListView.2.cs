@@ -41,7 +41,7 @@ namespace App.Schematics
                 return;
             }
 
-            var radioExpanderModule = ClientContext.ClientSession.DataServices.GetSingleOrDefault<RadioExpanderModule>(entity.ID);
+            var radioExpanderModule = ClientContext.ClientSession.DataServices.GetObjectById<RadioExpanderModule>(entity.ID);
 
             if (radioExpanderModule == null)
             {
@@ -80,7 +80,7 @@ namespace App.Schematics
             radioExpanderModule.SetDynamic("RfSensorID" + firstEmptySpot, sensorID);
             // The enrolment only takes effect once the module is saved, and setting the dynamic
             // value alone does not save it.
-            ClientContext.ClientSession.DataServices.SaveObject(radioExpanderModule);
+            ClientContext.ClientSession.DataServices.SaveEntity(radioExpanderModule);
             // The ID is shown in hexadecimal, the same format it was parsed from.
             MessageBox.Show(TS.TranslateFS("Sensor {0:X} Successfully registered with Module: '{1}'", sensorID, radioExpanderModule.Name), TS.Translate("Success"));
         }

@@ -715,14 +715,14 @@ public class SchematicContextMenuTool : SchematicMapViewBase
     public static SchematicMapElementPresenter FindPresenter(IXLAVO.ORM.DBObject selected)
     {
         // First, look for a default presenter for the target type
-        var defaultPresenter = ClientContext.ClientSession.DataServices.From<SchematicMapDefaultPresenter>().Where(IXLAVO.ORM.Filter.Equal("DBObjectTypeName", selected.GetType().FullName)).FirstResult();
+        var defaultPresenter = ClientContext.ClientSession.DataServices.CreateQuery<SchematicMapDefaultPresenter>().Where(IXLAVO.ORM.Filter.Equal("DBObjectTypeName", selected.GetType().FullName)).FirstResult();
         if (defaultPresenter is not null && defaultPresenter.Presenter is not null)
             return defaultPresenter.Presenter;
 
         // Names are matched exactly and are case-sensitive. A presenter renamed in the database
         // drops out of this preference and is used only as the plain fallback.
         var modernPresenters = new HashSet<string> { "Macro", "Intercom System Server", "Standard Door", "Aux Light Bulb", "Custom Item", "Operator Console", "Intercom Point", "Module Prisma Terminal", "Area Green Armed", "Reed Zone", "Module LCD Terminal", "CCTV Recorder", "Folded Map Link", "Fixed Camera" };
-        var presenters = ClientContext.ClientSession.DataServices.From<SchematicMapElementPresenter>().Where(IXLAVO.ORM.Filter.Equal("DBObjectTypeName", selected.GetType().FullName)).List();
+        var presenters = ClientContext.ClientSession.DataServices.CreateQuery<SchematicMapElementPresenter>().Where(IXLAVO.ORM.Filter.Equal("DBObjectTypeName", selected.GetType().FullName)).List();
 
         // This check runs before the preferred-name lookup, so an Input with a type never falls
         // back to another presenter, even when "Analog Value" is missing.

@@ -1134,7 +1134,7 @@ namespace App.Schematics
                     loc.YPosition = ed.VecGPSPosition.Y;
                     loc.ZPosition = avgZ;
 
-                    ClientContext.ClientSession.DataServices.SaveObject(loc);
+                    ClientContext.ClientSession.DataServices.SaveEntity(loc);
                 }
             }
         }
@@ -1155,7 +1155,7 @@ namespace App.Schematics
                 return;
 
             loc.Bounds = coords;
-            ClientContext.ClientSession.DataServices.SaveObject(loc);
+            ClientContext.ClientSession.DataServices.SaveEntity(loc);
         }
 
         private void UpdateFieldOfViewPosition(IFieldOfViewProvider loc, Element ed, LocationConverter locationConverter, double avgZ)
@@ -1190,7 +1190,7 @@ namespace App.Schematics
                 return;
 
             loc.FieldsOfView = fovCoords;
-            ClientContext.ClientSession.DataServices.SaveObject(loc);
+            ClientContext.ClientSession.DataServices.SaveEntity(loc);
         }
         
         private ILocationProvider GetLocationProvider(SchematicObjectInfo element)
@@ -1333,7 +1333,7 @@ namespace App.Schematics
                 .Select(d => d.ElementPresenterId)
                 .Distinct();
 
-            List<SchematicBaseElementPresenter> presenters = ClientContext.ClientSession.DataServices.GetList<SchematicBaseElementPresenter>().Where(Filter.AnyOf("ID", presenterIds)).List();
+            List<SchematicBaseElementPresenter> presenters = ClientContext.ClientSession.DataServices.CreateQuery<SchematicBaseElementPresenter>().Where(Filter.AnyOf("ID", presenterIds)).List();
 
             if (CurrentSchematic.ElementPresenter != null && !presenters.Any(CurrentMapPresenterPredicate))
             {
@@ -1365,7 +1365,7 @@ namespace App.Schematics
             }
             else
             {
-                GetObjectResult result = ClientContext.ClientSession.DataServices.GetObjectResult(typedId.Type, typedId.ID);
+                GetObjectResult result = ClientContext.ClientSession.DataServices.FetchObjectResult(typedId.Type, typedId.ID);
                 if ((this is SchematicElementMapper))
                 {
                     ret = (DBObject)result.Object;
@@ -1416,7 +1416,7 @@ namespace App.Schematics
             // Fetch the missing objects of each type in one query
             foreach (var group in dbObjectsToFind.GroupBy(c => c.Type))
             {
-                List<DBObject> dbObjects = ClientContext.ClientSession.DataServices.GetList(group.Key).Where(Filter.AnyOf("ID", group.Select(c => c.ID).Distinct())).List().OfType<DBObject>().ToList();
+                List<DBObject> dbObjects = ClientContext.ClientSession.DataServices.CreateQuery(group.Key).Where(Filter.AnyOf("ID", group.Select(c => c.ID).Distinct())).List().OfType<DBObject>().ToList();
                 foreach (var dbObj in dbObjects)
                 {
                     ConcurrentDbObjectCache.TryAdd(new TypedIdentifier(dbObj), dbObj);

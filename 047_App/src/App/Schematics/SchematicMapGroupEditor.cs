@@ -124,7 +124,7 @@ namespace App.Schematics
             m_modifiedMaps.Clear();
             foreach (var groupRef in m_mapGroup.SchematicMapGroupRefs)
             {
-                if (ClientContext.ClientSession.DataServices.IsModified(groupRef.SchematicMap))
+                if (ClientContext.ClientSession.DataServices.HasPendingChanges(groupRef.SchematicMap))
                 {
                     m_modifiedMaps.Add(groupRef.SchematicMap);
                 }

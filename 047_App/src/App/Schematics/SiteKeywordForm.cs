@@ -475,7 +475,7 @@ namespace App.Schematics
 			}
 
 			//Duplicate stuff with new number
-			newCardTemplate.Number = (int)(long)ClientContext.ClientSession.DataServices.GetNextNumber((ushort)newCardTemplate.Site.PartitionID, typeof(IXLAVO.Integriti.DbObjects.CardTemplate));
+			newCardTemplate.Number = (int)(long)ClientContext.ClientSession.DataServices.GetObjectByKey((ushort)newCardTemplate.Site.PartitionID, typeof(IXLAVO.Integriti.DbObjects.CardTemplate));
 
 			//Save Card Template
 			ClientContext.ClientSession.DataServices.SaveEntity(newCardTemplate);

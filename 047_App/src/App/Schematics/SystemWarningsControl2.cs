@@ -172,7 +172,7 @@ namespace App.Schematics
 
         private void UpdateSystemWarnings()
         {
-            List<SystemWarning> systemWarnings = ClientContext.ClientSession.DataServices.Get<SystemWarning>().ToList();
+            List<SystemWarning> systemWarnings = ClientContext.ClientSession.DataServices.Query<SystemWarning>().ToList();
             foreach (SystemWarningCategorySummary warningCategorySummary in warningCategorySummaries)
             {
                 List<SystemWarning> categoryWarnings = systemWarnings.Where(sw => sw.WarningCategory == warningCategorySummary.WarningCategory).ToList();

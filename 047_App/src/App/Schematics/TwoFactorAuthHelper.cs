@@ -18,7 +18,7 @@ namespace App.Schematics
     public static XtraForm ShowTwoFactorPrompt(Operator op)
     {
       chosenOp = op;
-      settings = ClientContext.ClientSession.DataServices.DataQuery<SystemSettings>().FirstResult();
+      settings = ClientContext.ClientSession.DataServices.CreateQuery<SystemSettings>().FirstResult();
 
       if (settings.TwoFactorAuthMode == TwoFactorAuthMode.None)
         return null;

@@ -150,9 +150,9 @@ namespace App.Schematics
                         // serial number, so hardware "12" with serial "345" is looked for as
                         // "12345". The three searches cover the user, area and location custom
                         // fields, and results are appended in that order.
-                        var lstMatchingEntity = ClientContext.ClientSession.DataServices.searchOps<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_USER_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList();
-                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.searchOps<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_AREA_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
-                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.searchOps<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_LOCATION_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
+                        var lstMatchingEntity = ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_USER_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList();
+                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_AREA_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
+                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_LOCATION_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
 
                         // A device with no stored link gets an empty row and no snapshot entry.
                         // Only entities found here end up in OldAssociations and can later be
@@ -341,7 +341,7 @@ namespace App.Schematics
                 entity.CustomFieldAccessor.SetValue(keyName, originalCF, FieldType.String);
 
                 // Each distinct entity is saved once, after its field has been rebuilt.
-                ClientContext.ClientSession.DataServices.updateData(entity);
+                ClientContext.ClientSession.DataServices.SaveEntity(entity);
             }
         }
 

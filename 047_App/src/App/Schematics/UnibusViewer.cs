@@ -135,7 +135,7 @@ namespace App.Schematics
             foreach (int rowhandle in linkedItemsView.GetSelectedRows())
                 {
                     object row = linkedItemsView.GetRow(rowhandle);
-                    ClientContext.ClientSession.DataServices.DeleteData(row);
+                    ClientContext.ClientSession.DataServices.DeleteObject(row);
                 }
         }
 

@@ -269,7 +269,7 @@ namespace App.Schematics
 
             if(actionWc_Item.Action != null)
             {
-                DBObjectXMLSerializer serializer = ClientContext.ClientSession.DataServices.GetNewDBObjectSerializer();
+                DBObjectXMLSerializer serializer = ClientContext.ClientSession.DataServices.CreateXmlSerializer();
                 m_richEditCommand.Document.AppendText(serializer.Serialize(actionWc_Item.Action));
             }            
         }

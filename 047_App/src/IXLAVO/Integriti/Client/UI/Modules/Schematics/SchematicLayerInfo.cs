@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics
                     {
                         // If nothing is found, or the result is not a SchematicMapLayer, null is
                         // cached and the lookup repeats on every read.
-                        this.m_assocLayer = global::ClientContext.ClientSession.DataServices.Query(this.AssociatedLayerTypedId.Type).Where(Filter.Equal("ID", this.AssociatedLayerTypedId.ID)).FirstResult() as SchematicMapLayer;
+                        this.m_assocLayer = global::ClientContext.ClientSession.DataServices.CreateQuery(this.AssociatedLayerTypedId.Type).Where(Filter.Equal("ID", this.AssociatedLayerTypedId.ID)).FirstResult() as SchematicMapLayer;
                     }
                 }
                 return this.m_assocLayer;

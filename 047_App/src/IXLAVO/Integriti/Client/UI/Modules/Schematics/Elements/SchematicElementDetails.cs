@@ -197,7 +197,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     }
                     else
                     {
-                        m_assocObject = ClientContext.ClientSession.DataServices.GetQueryService(AssociatedObjectTypedId.Type)
+                        m_assocObject = ClientContext.ClientSession.DataServices.CreateQuery(AssociatedObjectTypedId.Type)
                             .Where(Filter.Equal("ID", AssociatedObjectTypedId.ID)).FirstResult() as DBObject;
                     }
                 }

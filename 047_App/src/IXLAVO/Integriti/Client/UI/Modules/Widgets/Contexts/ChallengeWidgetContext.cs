@@ -95,7 +95,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Contexts
 			{
 				// Loads a short copy by ID when the update carries only the ID, and saves a found
 				// user through RemotePersistenceContext.
-				Challenge.User = ClientContext.ClientSession.DataServices.LoadShortFromDb<User>(challengeContext.UserID);
+				Challenge.User = ClientContext.ClientSession.DataServices.GetObjectById<User>(challengeContext.UserID);
 				if (Challenge.User != null)
 					Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), Challenge.User, false);
 			}
@@ -105,7 +105,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Contexts
 			}
 			else if (challengeContext.DoorID > 0) // otherwise if it's the default of 0, omitted for privacy and don't use for searching
 			{
-				Challenge.Door = ClientContext.ClientSession.DataServices.LoadShortFromDb<Door>(challengeContext.DoorID);
+				Challenge.Door = ClientContext.ClientSession.DataServices.GetObjectById<Door>(challengeContext.DoorID);
 			}
 
 			if (challengeContext.Controller != null)
@@ -114,7 +114,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Contexts
 			}
 			else if (challengeContext.ControllerID > 0)
 			{
-				Challenge.Controller = ClientContext.ClientSession.DataServices.LoadShortFromDb<Controller>(challengeContext.ControllerID);
+				Challenge.Controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(challengeContext.ControllerID);
 			}
 		}
 
