@@ -218,7 +218,7 @@ namespace App.Schematics
 				{
 					throw new LicensingException(TS.Translate("The communication task action is not licensed for use."));
 				}
-				ClientContext.ClientSession.DataServices.SaveAndCreateTimeTriggers(dataSource);
+				ClientContext.ClientSession.DataServices.SaveEntity(dataSource);
 				// Any failure to recalculate is swallowed, so the task still counts as saved even
 				// when its time triggers were not recalculated.
 				try
