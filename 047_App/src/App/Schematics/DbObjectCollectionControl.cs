@@ -305,7 +305,7 @@ namespace App.Schematics
                 var ormTypeInfo = ORMTypeInfo.Get(type);
 
                 ItemList = ClientContext.ClientSession.DataServices
-                    .GetDBObjects(type)
+                    .CreateQuery(type)
                     // Construct a *string* type filter that checks for each of the arg values
                     .Where(Filter.AnyOf(ormTypeInfo.PrimaryKey.PropertyName, pe.Args))
                     .List();

@@ -189,7 +189,7 @@ namespace App.Schematics
             if (!editor.Cancelled) {
                 foreach (var l in editor.Layouts) {
                     if(l != null)
-                        ClientContext.ClientSession.DataServices.UpdateObject(l);
+                        ClientContext.ClientSession.DataServices.SaveEntity(l);
                 }
 
                 foreach(var l in editor.RemovedLayouts.ToArray())
@@ -209,7 +209,7 @@ namespace App.Schematics
                 var layoutSet = new EditorLayoutSet {Name = setName};
                 // The new set is saved right away, so it stays stored even if the dialog is later
                 // cancelled.
-                ClientContext.ClientSession.DataServices.UpdateObject(layoutSet);
+                ClientContext.ClientSession.DataServices.SaveEntity(layoutSet);
 
                 Layouts.Add(layoutSet);
                 linkedItemsView.RefreshData();

@@ -453,7 +453,7 @@ namespace App.Schematics
             try
             {
                 SchematicMap lastActivityUi = ClientContext.ClientSession.DataServices
-                                        .From<SchematicMap>()
+                                        .CreateQuery<SchematicMap>()
                                         .Where(Filter.Equal("Name", "Activity Timeout"))
                                         .FirstResult();
 

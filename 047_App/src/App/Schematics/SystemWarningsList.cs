@@ -446,7 +446,7 @@ namespace App.Schematics
                 warning.SuppressedUntil = suppressTime;
                 warning.SuppressionNotes = suppressionNote;
 
-                ClientContext.ClientSession.DataServices.UpdateObject(warning);
+                ClientContext.ClientSession.DataServices.SaveEntity(warning);
             }
 
             // Update the UI to show suppression
@@ -466,7 +466,7 @@ namespace App.Schematics
                 // OnItemDataRowStyle.
                 warning.SuppressedUntil = DateTimeOffset.MinValue;
 
-                ClientContext.ClientSession.DataServices.UpdateObject(warning);
+                ClientContext.ClientSession.DataServices.SaveEntity(warning);
             }
         }
 
