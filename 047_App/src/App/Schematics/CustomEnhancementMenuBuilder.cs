@@ -34,14 +34,14 @@ ConcurrentDictionary<CustomEnhancementVersionedID, List<CustomEnhancementCommand
 
 
         public void RequestRefresh() {
-            this.refreshThrottle.Debounce( new Action( this.OnRefresh ), true );
+            this.refreshThrottle.Debounce( new System.Action( this.OnRefresh ), true );
         }
 
 
         void RebuildCommands() {
             var enhancements = ClientContext.ClientSession.DataServices
                 .Query<CustomEnhancement>()
-                .Where( ce => ce.TriggerType == CustomEnhancementTriggerTypes.Context && !ce.Disabled ).ToList();
+                .Where( ce => ce.TriggerType == CustomEnhancement.EnhancementType.ContextMenuAction && !ce.Disabled ).ToList();
             var newCache = new ConcurrentDictionary<CustomEnhancementVersionedID, List<CustomEnhancementCommand>>();
             // Enhancements without a target type are skipped; the rest are grouped so each type's
             // menu is replaced in one SetCustomCommands call.
@@ -63,14 +63,14 @@ ConcurrentDictionary<CustomEnhancementVersionedID, List<CustomEnhancementCommand
                             commandList.FirstOrDefault( ( command ) =>
                                 command.EnhancementID == enhancement.ID &&
                                 command.EntryPointResult ==
-                                CustomCodeManager.GetEntryPointResult.Results.Successful &&
+                                CustomCodeManager.GetEntryPointResult.Results.OK &&
                                 command.EntryPoint.Name == "ShouldShow" &&
                                 command.RowVersion == enhancement.RowVersion );
                         clientSideCommand =
                             commandList.FirstOrDefault( ( command ) =>
                                 command.EnhancementID == enhancement.ID &&
                                 command.EntryPointResult ==
-                                CustomCodeManager.GetEntryPointResult.Results.Successful &&
+                                CustomCodeManager.GetEntryPointResult.Results.OK &&
                                 command.EntryPoint.Name == "ExecuteClientSide" &&
                                 command.RowVersion == enhancement.RowVersion );
                     }
@@ -117,7 +117,7 @@ ConcurrentDictionary<CustomEnhancementVersionedID, List<CustomEnhancementCommand
         bool EvaluateShouldShow( DBObject target, CustomEnhancementCommand shouldShowCommand ) {
             if ( shouldShowCommand == null ||
                  shouldShowCommand.EntryPointResult !=
-                 CustomCodeManager.GetEntryPointResult.Results.Successful ) {
+                 CustomCodeManager.GetEntryPointResult.Results.OK ) {
                 return false;
             }
 
