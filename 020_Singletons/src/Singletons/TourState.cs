@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using App.Mqtt;
 using IXLAVO.Integriti.Common.Scheduler;
 using IXLAVO.Integriti.DbObjects.GuardTour;
 using IXLAVO.ORM;
@@ -26,10 +27,10 @@ namespace Singletons
             Tour.Definition = Tour.ResolveDefinition();
             TourDef = tourInstance.TourDefinition;
 
-            foreach (var step in tourInstance.TourDefinition.Steps.OfType<GuardTourStep>())
+            foreach (var step in tourInstance.TourDefinition.GetAllSteps().OfType<GuardTourStep>())
             {
                 foreach (var trigger in
-                    StepTriggerLoader.ReadTriggers(step))
+                    step.GetTriggers())
                 {
                     Triggers.Add(new TriggerBinding2(step, trigger,
                         trigger is IXLAVO.Integriti.Common.Scheduler.ReviewTrigger rt ? ReviewTriggerLoader.ReadTransitions(rt.FilterStack) : null));
@@ -38,7 +39,7 @@ namespace Singletons
             foreach (var binding in Triggers)
             {
                     // If the session is not an IDBObjectGetter the getter is set to null.
-                    binding.Trigger.ObjectGetter = session as IDBObjectGetter;
+                    binding.Trigger.PrepareForUse(session as IDBObjectGetter);
             }
 
             ActiveTriggers = GetActiveTriggers(tourInstance);
@@ -110,9 +111,9 @@ namespace Singletons
         private List<TriggerBinding2> GetActiveTriggers(GuardTourInstance tourInstance)
         {
             HashSet<Guid> stepIds = new HashSet<Guid>();
-            CollectOpenStepIds(tourInstance.RootGroup, stepIds);
+            CollectOpenStepIds(tourInstance.TourStepGroup, stepIds);
 
-            return Triggers.Where(binding => stepIds.Contains(binding.Step.Id)).ToList();
+            return Triggers.Where(binding => stepIds.Contains(binding.Step.ID)).ToList();
         }
 
         /// <summary>
@@ -121,9 +122,9 @@ namespace Singletons
         /// </summary>
         private static void CollectOpenStepIds(GuardTourStepGroupInstance group, HashSet<Guid> stepIds)
         {
-            foreach (var c in group.Steps.Where(step => !step.IsComplete))
+            foreach (var c in group.Steps.Where(step => !step.IsCompleted))
             {
-                stepIds.Add(c.StepId);
+                stepIds.Add(c.Id);
                 if (c is GuardTourStepGroupInstance childGroup)
                 {
                     CollectOpenStepIds(childGroup, stepIds);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using App.Mqtt;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.Common.Scheduler;
 using IXLAVO.Integriti.DbObjects.GuardTour;
@@ -44,7 +45,7 @@ namespace Singletons
         /// </summary>
         public void EvaluateTriggers(DBObject obj, DateTimeOffset timestamp)
         {
-            List<TourTriggerTask> tasks = new List<TourTriggerTask>();
+            List<TourStepReference> tasks = new List<TourStepReference>();
             foreach (var c in monitor.Entries)
             {
                 var state = c;
@@ -53,7 +54,7 @@ namespace Singletons
                 {
                     if (ShouldFire(obj, binding, state.Tour))
                     {
-                        tasks.Add(new TourTriggerTask(state.Tour, binding.Step.Id));
+                        tasks.Add(new TourStepReference(state.Tour, binding.Step.ID));
                     }
                 }
             }
@@ -62,7 +63,7 @@ namespace Singletons
             DispatchActions(tasks, obj, timestamp);
         }
 
-        internal void DispatchActions(List<TourTriggerTask> tasks, object obj, DateTimeOffset timestamp)
+        internal void DispatchActions(List<TourStepReference> tasks, object obj, DateTimeOffset timestamp)
         {
             if (tasks.Any() == false)
                 return;
@@ -81,12 +82,12 @@ namespace Singletons
                     // Activate returns.
                     RetryRunner.Run("", () =>
                     {
-                        TourStepActivator activator =
-                            new TourStepActivator(task.Tour.Id, task.StepId, Context);
+                        GuardTourRunner activator =
+                            new GuardTourRunner(task.Tour.ID, task.StepID, Context);
 
-                        activator.Activate(timestamp);
+                        activator.CompleteCurrentStep(timestamp);
 
-                        TourActionQueue.Enqueue(activator.Actions);
+                        Scheduling.GuardTourStarter.RunTourActions(activator.TourActions);
                     }, 5);
                 }
                 catch (Exception e)
