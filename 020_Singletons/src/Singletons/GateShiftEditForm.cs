@@ -77,7 +77,7 @@ namespace Singletons
             List<TriggerBinding<ScheduledTask, T>> list = new List<TriggerBinding<ScheduledTask, T>>();
             // Disabled tasks are skipped before their triggers are read, so a disabled task never
             // yields a binding even if its triggers are enabled.
-            foreach (ScheduledTask task in allTasks.Where(a => !a.IsDisabled))
+            foreach (ScheduledTask task in allTasks.Where(a => !a.Disabled))
             {
                 // A task whose triggers fail to deserialize or bind is dropped silently; bindings
                 // already added for earlier tasks stay in the result.
@@ -140,11 +140,11 @@ namespace Singletons
                 return pair;
             }
 
-            if (trigger is TransitionsTrigger transitionTrigger)
+            if (trigger is App.Mqtt.IntegrationEventTrigger transitionTrigger)
             {
                 // A missing transition list becomes an empty set, so this branch never leaves
                 // TriggerTransitions null.
-                pair.TriggerTransitions = transitionTrigger.TransitionList?.ToHashSet() ?? new HashSet<ReviewBase.Transitions>();
+                pair.TriggerTransitions = transitionTrigger.TriggerEvents?.ToHashSet() ?? new HashSet<ReviewBase.Transitions>();
                 return pair;
             }
 
@@ -163,7 +163,7 @@ namespace Singletons
 
             // If the filter yields nothing castable to a sequence of transitions, the method
             // returns null rather than an empty set.
-            IEnumerable<ReviewBase.Transitions> vals = filter.GetFilterValuesForProperty((x) => x.Status) as IEnumerable<ReviewBase.Transitions>;
+            IEnumerable<ReviewBase.Transitions> vals = filter.Accept(new App.Mqtt.ReviewTransitionVisitor()) as IEnumerable<ReviewBase.Transitions>;
             if (vals == null)
                 return null;
             // Duplicate values in the filter collapse into one entry of the set.
