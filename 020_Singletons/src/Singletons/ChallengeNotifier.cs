@@ -31,7 +31,7 @@ namespace Singletons
             serverConnection.DataChangeMonitor.MessageReceived += DataChangeMonitor_MessageReceived;
 
             // Loads the cache once at startup through the throttled action.
-            m_cachePopulator.AddAction(() => { PopulateCache(); }, false);
+            m_cachePopulator.Debounce(() => { PopulateCache(); }, false);
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace Singletons
             if (dcm == null || typeof(ChallengeDefinition) != dcm.EntityType)
                 return;
 
-            m_cachePopulator.AddAction(() => { PopulateCache(); }, true);
+            m_cachePopulator.Debounce(() => { PopulateCache(); }, true);
         }
 
         private void PopulateCache()

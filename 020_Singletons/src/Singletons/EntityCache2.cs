@@ -167,7 +167,7 @@ namespace Singletons
 
                 // Any change to a watched table asks for a page refresh of every cached filter,
                 // passed through a throttled action built with a 30-second window.
-                _singleErrorResetAction.Invoke(OnSingleErrorResetAction, true);
+                _singleErrorResetAction.Debounce(OnSingleErrorResetAction, true);
             }
         }
 
@@ -207,7 +207,7 @@ namespace Singletons
 
                     if (flag)
                     {
-                        _listErrorResetAction.Invoke(OnListErrorResetAction, true);
+                        _listErrorResetAction.Debounce(OnListErrorResetAction, true);
                     }
 
                     break;
