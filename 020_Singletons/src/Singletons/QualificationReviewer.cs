@@ -39,7 +39,7 @@ namespace Singletons
         {
             using (ISession sess = this.serverConnection.GetSession())
             {
-                List<UserQualification> qualifications = sess.CreateQuery<UserQualification>().Where(FilterExpression.Equals(UserQualification.QualificationTypesField, QualificationConfiguration.QualificationTypes.Credit)).ToList();
+                List<UserQualification> qualifications = sess.CreateQuery<UserQualification>().Where(FilterExpression.Equals(UserQualification.QualificationTypesField, QualificationConfiguration.QualificationTypes.CreditQualification)).ToList();
                 var triggers = new List<(UserQualification ActionQualification, QualificationTrigger Trigger, HashSet<Transitions> Transitions)>();
 
                 foreach (var action in qualifications)
@@ -114,7 +114,7 @@ namespace Singletons
                                 bool notifyEventEngine = currentState.PreventSignOnViaEventEngine;
 
                                 //Adjust the credits
-                                double newBalance = trigger.Trigger.ChangeDirection == QualificationChangeDirection.Reward ? oldCredits - amount : oldCredits + amount;
+                                double newBalance = trigger.Trigger.ChangeDirection == QualificationChangeDirection.Decrement ? oldCredits - amount : oldCredits + amount;
 
                                 // The new balance is stored as an Integer field, although the
                                 // arithmetic uses doubles. For example, 10 and 2.5 give 12.5 or
@@ -148,10 +148,10 @@ namespace Singletons
                                     // The direct action runs only when the event engine flag is
                                     // clear.
                                     if (recacheAccessControl && !notifyEventEngine)
-                                        QualificationActionRunner.Run(currentState.OwningObject.Configuration.DirectAction, new QualificationActionContext(currentState.User, currentState.OwningObject, joinObject));
+                                        QualificationActionRunner.Run(currentState.AssociatedQualification.Configuration.DirectAction, new QualificationActionContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
 
                                     if (notifyEventEngine)
-                                        QualificationActionRunner.Run(currentState.OwningObject.Configuration.EventEngineAction, new QualificationActionContext(currentState.User, currentState.OwningObject, joinObject));
+                                        QualificationActionRunner.Run(currentState.AssociatedQualification.Configuration.EventEngineAction, new QualificationActionContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
                                 }
 
                                 sess.SaveOrUpdate(currentState);
