@@ -159,7 +159,7 @@ namespace Singletons
                     {
                         baseObject.TrackAdded(msg.Identities);
                     }
-                    else if (msg.ChangeType == ChangeType.Update || msg.ChangeType == ChangeType.Insert)
+                    else if (msg.ChangeType == ChangeType.Update || msg.ChangeType == ChangeType.Create)
                     {
                         baseObject.TrackRemoved(msg.Identities);
                     }

@@ -132,7 +132,7 @@ namespace Singletons
 
                                     sess.ToDialect().UpdateLastModified(sess, dbUser.UID);
 
-                                    this.serverConnection.MessageBus.Send(new DataChangedMessage(ChangeType.Modified, typeof(User).Name, user.UID));
+                                    this.serverConnection.MessageBus.Send(new DataChangedMessage(ChangeType.Update, typeof(User).Name, user.UID));
                                 }
                                 else
                                 {
