@@ -141,6 +141,11 @@ namespace IXLAVO.Integriti.Reports
             XmitJam = 117,
             XmitLowBatt = 118,
             XmitPollFail = 119,
+            // Door inputs of lock slots 1-8, read as the identifier plus the slot less one; the
+            // map holds no row for them, so their input number is 0.
+            DSM = 120,
+            RTE = 128,
+            OPT = 136,
         }
 
         #endregion

@@ -86,5 +86,10 @@ namespace IXLAVO.Integriti.DbObjects
 
 		[IRDescriptionAttribute("Schindler PORT Integration")]
 		SchindlerPORTIntegrationServiceSettings = 23,
+
+		// Names the server's support data service uses for the e-mail and text message senders.
+		EXCHANGE_EMAIL = EmailServiceSettings,
+		SMS_EAGLE = TextMessageServiceSettings,
+		CLICK_SEND_API = MessageMediaTextMessageServiceSettings
 	}
 }

@@ -808,7 +808,13 @@ namespace IXLAVO.Integriti.DbObjects
 
             // Names the client's connect command uses: a disabled (standby) controller is put
             // back on the automatic path.
-            Standby = Disabled, Online = Auto
+            Standby = Disabled, Online = Auto,
+
+            // Names the server's discovery and hardware services use: a newly found controller takes the automatic path.
+            Uknown = Auto,
+            LAN = Auto,
+            Modem = Auto,
+            DirectConnect = Manual
         }
 
         /// <summary>
@@ -891,6 +897,10 @@ namespace IXLAVO.Integriti.DbObjects
             /// It will be converted to the TCP Connection Type when sent to server to derivice Path Connections
             /// </summary>
             LoadBalance_TCP = 11,
+
+            // Names the server's discovery service uses.
+            IPController = TCP,
+            InbuiltModem = IModem
         }
 
         /// <summary>

@@ -36,5 +36,6 @@ namespace IXLAVO.Integriti.DbObjects
 
 		/// <summary>No controller; skipped where every controller type is walked.</summary>
 		None = -1,
+		Integriti = IntegritiController
 	}
 }

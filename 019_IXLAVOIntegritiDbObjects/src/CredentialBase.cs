@@ -185,7 +185,13 @@ namespace IXLAVO.Integriti.DbObjects
             /// <summary>
             /// There were no card types that matched the criteria
             /// </summary>
-            NoMatchingTemplates
+            NoMatchingTemplates,
+
+            // Names the server's support data service uses.
+            ExistingCardByRawDataCardType = FoundAllocated,
+            UnattributedCardByRawDataCardType = FoundAndAvailable,
+            NewCard = CreatedNew,
+            CouldNotManufacture = NoMatchingTemplates
         }
 
         /// <summary>

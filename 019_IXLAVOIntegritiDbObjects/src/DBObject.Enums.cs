@@ -43,7 +43,8 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("ELM")]
         ELM,
         [IRDescription("SIFER Mobile Access Reader")]
-        Siferpass
+        Siferpass,
+        Undefined = None
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most
@@ -241,7 +242,8 @@ namespace IXLAVO.Integriti.DbObjects
         PlatformLicensing = IntegrationLicensing,
         CustomizedCommunicationService = InsecureCommunicationHandler,
         CommunicationService = InsecureCommunicationHandler,
-        Smart_Device_Service_Security = InsecureCommunicationHandler
+        Smart_Device_Service_Security = InsecureCommunicationHandler,
+        FailedLastHeartbeat = OfflineController
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

@@ -714,6 +714,10 @@ namespace IXLAVO.Integriti.DbObjects
 		CCTVServer32 = 5,
 		ApplicationServer = AppServer,
 		PanelServer = ControllerServer, IntegrationServer = CCTVServer64,
+
+		// Names the server's integration client uses for the two integration servers.
+		CCTV = CCTVServer64,
+		Workstation = CCTVServer32
 	}
 
 

@@ -37,6 +37,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// The label is Insufficient Storage Capacity although the member is named
         /// LowDriveCapacity.
         /// </summary>
-        [IRDescription("Insufficient Storage Capacity")] LowDriveCapacity
+        [IRDescription("Insufficient Storage Capacity")] LowDriveCapacity,
+        General = GeneralError
     }
 }

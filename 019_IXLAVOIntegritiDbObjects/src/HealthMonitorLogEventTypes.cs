@@ -163,6 +163,12 @@ namespace IXLAVO.Integriti.DbObjects
         // Names the servers' start-up code uses for the same events.
         EntryError = ServerServiceExceptionStartingApp,
         eServiceFailedStart = ServerServiceExceptionStartingController,
-        Server_Crash = RpcErrorStartingListener
+        Server_Crash = RpcErrorStartingListener,
+
+        // Names the application server's start and report runner use.
+        ServerHealthServiceStop = RpcErrorInitializingServer,
+        ServerStartupError = ServerServiceExceptionStartingApp,
+        DatabaseConnectionLost = DatabaseDisconnectedReviewDatabase,
+        ReportGenerationError = ReportExceptionRunningReport
     }
 }

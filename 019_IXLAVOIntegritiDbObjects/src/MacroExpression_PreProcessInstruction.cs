@@ -29,7 +29,8 @@ namespace IXLAVO.Integriti.DbObjects
         Do = TurnOn, On = TurnOn, True = TurnOn, ASSERT = TurnOn, Always = TurnOn,
         IfAllLogicsEvaluateTrue = TurnOn, IfAllLogicsEvaluateAndAtLeastOneSucceeds = TurnOn, EntryDelay = TurnOn,
         Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff,
-        Assert = TurnOn, Deassert = TurnOff
+        Assert = TurnOn, Deassert = TurnOff,
+        Unlock = TurnOn
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

@@ -92,7 +92,12 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("LAN Download")]
 			Downloading,
 			[IRDescription("Verifying downloaded firmware")]
-			Verifying
+			Verifying,
+			// States the server's controller file service reads from a LAN download status.
+			[IRDescription("Complete")]
+			Complete,
+			[IRDescription("Replicating to module")]
+			ReplicationSent
 		};
 
 		// DownloadError
@@ -149,7 +154,8 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("File Read Fail")]
 			FileReadFail,
 			[IRDescription("Timeout")]
-			Timeout
+			Timeout,
+			Complete = None
 		};
 
 		// DownloadPercent

@@ -70,6 +70,8 @@ namespace IXLAVO.Integriti.DbObjects
         /// 255.
         /// </summary>
         [IRDescription("Virtual Module")]
-        VirtualModule = 22
+        VirtualModule = 22,
+        Controller = ControlModule,
+        NotModule = None
     }
 }

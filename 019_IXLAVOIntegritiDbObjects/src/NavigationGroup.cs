@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Name"), ORM.Mapping.Column]
 		public string Name { get; set; }
 
-        public enum Types { Site, Label, Partition, Document, Patrol, SiteKeyword }
+        public enum Types { Site, Label, Partition, Document, Patrol, SiteKeyword, Keyword = SiteKeyword, System = Site, Folder = Label }
         public abstract NavigationGroup.Types NavigationGroupType { get; }
 
         [DelayLoad(false), ManyToOne(ColumnName = "Parent_ID")]

@@ -148,6 +148,8 @@ namespace IXLAVO.Integriti.DbObjects
       InsideDoor8 = 15,
       [IRDescription("Outside Door 8")]
       OutsideDoor8 = 16,
+      NotSpecified = None,
+      Not_Selected = None
     }
 
     /// <summary>

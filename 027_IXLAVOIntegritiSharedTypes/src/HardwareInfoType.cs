@@ -20,6 +20,11 @@ namespace IXLAVO.Integriti.SharedTypes
         [IRDescription("<Unibus device>")]
         UnibusModule,
         [IRDescription("<3rd Party Controller>")]
-        ThirdPartyController
+        ThirdPartyController,
+
+        // Names the server's hardware permission filter uses: a reader is a Unibus device on a controller or module.
+        Module = LANModule,
+        Reader = UnibusModule,
+        RIUMatrix = ThirdPartyController
     }
 }

@@ -29,6 +29,13 @@ namespace IXLAVO.Integriti.SharedTypes
         [IRDescription("Synchronizing (Read)")]
         Synchronizing_In,
         [IRDescription("Detected")]
-        Detected
+        Detected,
+
+        // Names the server's hardware service uses; a connected controller that still needs a sync is OnlineNotSynced.
+        [IRDescription("Online (not synchronized)")]
+        OnlineNotSynced,
+        OnlineSycning = Synchronizing,
+        OnlineFirmware = FirmwareUpdating,
+        OnlineUploading = Synchronizing_Out
     }
 }

@@ -241,7 +241,11 @@ namespace IXLAVO.Integriti.SharedTypes
             [IRDescription("Close existing connection(s)")]
             CloseExistingConnections,
             [IRDescription("Ask me if there are existing connections")]
-            Ask
+            Ask,
+
+            // Names the server uses: its own services keep existing connections; a seat check throws so that the client can ask.
+            Ignore = KeepExistingConnections,
+            ThrowAttendantLicensingException = Ask
         }
     }
 }

@@ -97,6 +97,7 @@ namespace IXLAVO.Integriti.SharedTypes
             TotpFailed = TwoFactorAuthCodeInvalid,
             RecoveryCodeFailed = BackupCodeInvalid,
             ExternalAuthError = UnableToCommunicateWithAuthenticationServer,
+            SecondFactorRequired = TwoFactorAuthCodeRequired
         }
     }
 }

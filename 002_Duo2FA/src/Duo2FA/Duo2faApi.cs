@@ -464,6 +464,6 @@ namespace Duo2FA
         /// answers. The loop goes on polling for WaitingForUserResponse, ends at once for TimedOut,
         /// and throws for anything else.
         /// </summary>
-        public enum DuoPushAuthenResult { UserApproved, UserDenied, WaitingForUserResponse, TimedOut, UnexpectedError }
+        public enum DuoPushAuthenResult { UserApproved, UserDenied, WaitingForUserResponse, TimedOut, UnexpectedError, Push_Authentication_Passed = UserApproved }
     }//Duo2faApi
 }

@@ -21,7 +21,12 @@ namespace IXLAVO.Integriti.DbObjects.Alert
             Closed = Finalized,
             Resolved = Finalized,
             Processed = Finalized,
-            Finalised = Finalized
+            Finalised = Finalized,
+
+            // Names the server's alert summary and map monitor use.
+            WaitingForAck = Unclaimed,
+            UnacknowledgedAlertExists = Claimed,
+            Cleared = Finalized
         }
     }
 }

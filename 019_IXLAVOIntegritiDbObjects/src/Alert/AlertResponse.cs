@@ -91,7 +91,13 @@ namespace IXLAVO.Integriti.DbObjects.Alert
             [IRDescription("Communication Message Sent")]
             MessageSent,
             [IRDescription("Auto-Finalized")]
-            AutoFinalized
+            AutoFinalized,
+
+            // Names the server's alert service uses.
+            OperatorNote = OperatorResponse,
+            UnClaimed = Unclaimed,
+            Finalised = Finalized,
+            ForceFinalise = ForceFinalized
         }
 
         [ORM.Mapping.Column]

@@ -61,7 +61,18 @@ namespace IXLAVO.Integriti.DbObjects.Alert
         [IRDescription("Priority 15")]
         Priority15,
         [IRDescription("Priority 16")]
-        Priority16
+        Priority16,
+
+        // Names the server's map state monitor counts as priorities 1 to 9.
+        High = Priority1,
+        SlightlyHigh = Priority2,
+        Normal = Priority3,
+        SlightlyLow = Priority4,
+        Low = Priority5,
+        VeryLow = Priority6,
+        Acknowledge = Priority7,
+        Silent = Priority8,
+        FailedPriority = Priority9
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

@@ -36,7 +36,11 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         [IRDescription("Telephone Number")] TelephoneNumber,
         [IRDescription("GUID")] UniqueIdentifier,
         [IRDescription("Text (Indexed)")] IndexedText,
-        [IRDescription("Entity Link")] EntityLink
+        [IRDescription("Entity Link")] EntityLink,
+
+        // Destination fields of the message senders: a text address, or an e-mail address.
+        DestinationValueAddress = Text,
+        DestinationValueEmail = EmailAddress
     }
 
     /// <summary>

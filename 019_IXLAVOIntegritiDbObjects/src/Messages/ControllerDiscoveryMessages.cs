@@ -21,7 +21,8 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             None,
             Auto,
             ScanRange,
-            ScanSubnet
+            ScanSubnet,
+            ScanAvailableNetworks = Auto
         }
 
         #endregion

@@ -21,6 +21,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             DiscoveryProgress,
             ControllerFound,
             EnrollmentProgress,
+            EnrolmentProgressUpdate = EnrollmentProgress
         }
 
         public abstract ResponseType Type { get; }

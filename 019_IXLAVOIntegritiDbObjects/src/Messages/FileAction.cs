@@ -14,6 +14,13 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 		RenameFile,
 		CreateFile,
 		CancelFileUpload,
-		TestFile
+		TestFile,
+
+		// Names the server's controller file service uses.
+		GetControllerDrives = InquireDrives,
+		ListControllerFiles = InquireFiles,
+		DeleteControllerFile = RemoveFile,
+		CreateControllerDirectory = CreateFile,
+		TransferFile = UploadFile
 	}
 }

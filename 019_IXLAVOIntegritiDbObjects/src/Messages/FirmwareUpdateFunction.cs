@@ -9,6 +9,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             BootFirmware,
             BootFirmwareWithDefault,
             AutoUpdateDefaultIfNeeded,
-            AutoUpdateForceDefault
+            AutoUpdateForceDefault,
+
+            // Names the server's controller file service uses.
+            Boot = BootFirmware,
+            BootWithDefault = BootFirmwareWithDefault,
+            Update = AutoUpdateDefaultIfNeeded,
+            ForceDefault = AutoUpdateForceDefault
 	}
 }

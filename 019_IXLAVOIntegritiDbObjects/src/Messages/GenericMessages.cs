@@ -19,7 +19,15 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     {
         AffectedEntities = 1,
         State = 2,
-        Location = 4
+        Location = 4,
+
+        // Names the server's alert service and monitors use: claiming, finalizing and clearing change the state; a raised alert brings its affected entities.
+        StateChanged = State,
+        Claimed = State,
+        Finalized = State,
+        Cleared = State,
+        RunningAlertsChanged = State,
+        Raised = AffectedEntities
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
@@ -48,7 +56,14 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         DoneFail,
 
         [IRDescription("Unavailable")]
-        UnavailableAllDevices
+        UnavailableAllDevices,
+
+         // Names the server's enrolment and firmware services use.
+         Waiting = Running,
+         InProgress = Running,
+         Success = DoneOK,
+         Completed = DoneOK,
+         Aborted = DoneCancelled
     }
 
     public enum ChangeType
@@ -165,6 +180,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         [IRDescription("SD-Card")]
         SDCard,
         [IRDescription("User Expansion Kit")]
-        UserExpansionKit
+        UserExpansionKit,
+        Flash = SFlash
     }
 }

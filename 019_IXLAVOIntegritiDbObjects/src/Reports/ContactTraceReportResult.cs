@@ -45,7 +45,12 @@ namespace IXLAVO.Integriti.DbObjects.Reports {
 			/// cover only room and door contacts.
 			/// </summary>
 			[Translation.IRDescription("Subject Stay")]
-			SubjectStay
+			SubjectStay,
+
+            // Names the server's contact tracers use.
+            Access = UsedSameDoor,
+            StayOverlap = InSameRoom,
+            StayOnArea = SubjectStay
 		}
 
 		private ContactTraceKind _ContactKind;

@@ -43,6 +43,7 @@ namespace IXLAVO.Integriti.DbObjects.Reports
         [IRDescription("Contact Trace Report")]
         ContactTrace,
         // Named by the client's report viewer: its records are kept as received.
-        Modification
+        Modification,
+        AuditReport = Audit
     }
 }

@@ -14,5 +14,9 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
         Auxiliary,
         AuxiliaryState,
         UnibusModule,
+        ModuleState = State,
+        Aux = Auxiliary,
+        AuxState = AuxiliaryState,
+        UbdModule = UnibusModule
     }
 }

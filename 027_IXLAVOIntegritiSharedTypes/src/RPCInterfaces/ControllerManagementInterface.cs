@@ -70,6 +70,9 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
             Enrolling,
             EnrollFailed,
             Enrolled,
+            InProgress = Enrolling,
+            Completed = Enrolled,
+            Failed = EnrollFailed
         }
         public EnrolmentProgressEventArgs(Guid serverID, EnrollState state, string description)
         {

@@ -37,6 +37,7 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         {
             InMapArea,
             RemoveFromMap,
+            OutOfBounds = RemoveFromMap
         }
         public GeoLocationStatus LocationStatus { get; set; }
     }

@@ -18,6 +18,7 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         Warnings = 0x01,
         Alerts = 0x02,
         All = Warnings | Alerts,
+        AlertRaised = Alerts
     }
 
     /// <summary>
@@ -37,6 +38,12 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         /// </summary>
         All = 0x0F,
         Default = Entity | State | Warnings,
+
+        // Names the server's live query reports a change under.
+        EntityChanged = Entity,
+        ObjectStateChanged = State,
+        AlertsChanged = Alerts,
+        DependentChanged = Entity
     }
 
     /// <summary>

@@ -9,5 +9,13 @@ namespace IXLAVO.ORM
         Create = 1,
         Update = 2,
         Delete = 3,
+
+        // Names the server's navigation and live query services use.
+        Created = Create,
+        Inserted = Create,
+        Add = Create,
+        Updated = Update,
+        Modify = Update,
+        Deleted = Delete
     }
 }

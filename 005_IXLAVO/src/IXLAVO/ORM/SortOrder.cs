@@ -6,6 +6,8 @@ namespace IXLAVO.ORM
 public enum SortOrder
 {
     Ascending,
-    Descending
+    Descending,
+    Asc = Ascending,
+    DESCENDING = Descending
 }
 }

@@ -14,6 +14,18 @@ namespace IXLAVO.Util
             RunningCantCancel = 5,
             Connect = 6,
             Close = 7,
+
+            // Names the server's imports, reviews and reports use; a run starts before it can be cancelled.
+            Started = RunningCantCancel,
+            Starting = RunningCantCancel,
+            InProgress = Running,
+            Completed = CompletedOK,
+            Success = CompletedOK,
+            Cancelled = CompletedWarning,
+            Aborted = CompletedWarning,
+            Failed = CompletedFail,
+            Error = CompletedFail,
+            Exception = CompletedFail
         }
 
         public ProgressEventArgs(ProgressStatus status, int current, int total, string text, object userState, Exception exception)

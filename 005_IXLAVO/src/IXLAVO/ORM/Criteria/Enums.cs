@@ -66,6 +66,7 @@ namespace IXLAVO.ORM.Criteria
 		StringContains,
 		[IRDescription("Text Does Not Contain")]
 		StringDoesNotContain,
+		Equal = Equals
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]

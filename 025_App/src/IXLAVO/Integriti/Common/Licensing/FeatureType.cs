@@ -259,5 +259,8 @@ namespace IXLAVO.Integriti.Common.Licensing
         [IRDescription("Legacy Cameras")]
         LegacyCameras = 0x5A,
 
+        // Names the server's intercom and visitor services ask for.
+        PlatformToIntercomIntegration = IntercomIntegration,
+        VisitorManagers = VisitorManagementIntegration
     }
 }
