@@ -16,6 +16,7 @@ using IXLAVO.Util;
 
 namespace App.Reporting
 {
+    using ChangeType = IXLAVO.ORM.ChangeType;
     /// <summary>
     /// Lists hardware, turns entity change notices into batched HardwareChanged events and checks
     /// controller heartbeats on a timer. It subscribes to MessageReceived on construction and

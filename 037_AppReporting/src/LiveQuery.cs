@@ -1,5 +1,6 @@
 namespace App.Reporting
 {
+    using ChangeType = IXLAVO.ORM.ChangeType;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -25,6 +25,7 @@ using Thrift.Transport;
 
 namespace App.Reporting
 {
+    using OperatorType = IXLAVO.Integriti.DbObjects.Permissions.OperatorType;
 	public sealed class NavigationService : INavigationServices
     {
         public NavigationService()

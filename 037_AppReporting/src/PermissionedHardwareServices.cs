@@ -16,6 +16,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace App.Reporting
 {
+    using ChangeType = IXLAVO.ORM.ChangeType;
     internal sealed class PermissionedHardwareServices : IHardwareServices
     {
         private readonly OperatorContext2 _user;

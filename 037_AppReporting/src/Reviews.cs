@@ -13,6 +13,7 @@ using System.Threading;
 
 namespace App.Reporting
 {
+    using ChangeType = IXLAVO.ORM.ChangeType;
     public sealed class ReviewQueryFactory : IReviewServices
     {
         public IReviewQuery CreateQuery()

@@ -15,6 +15,7 @@ using IXLAVO.Util;
 
 namespace App.Reporting
 {
+    using ChangeType = IXLAVO.ORM.ChangeType;
     /// <summary>
     /// Relays server messages to one connected client session and raises lockdown and forced-logout
     /// actions for it; subscribes to the shared messaging service, so Dispose must run to detach

@@ -96,6 +96,7 @@ using IXLAVO.RPC;
 using IXLAVO.Util;
 
 namespace App.Reporting {
+	using DiscoveredSiferReader = IXLAVO.Integriti.SharedTypes.DTO.DiscoveredSiferReader;
 	public sealed partial class SupportDataService : IUtilityServices, IRPCInterface {
 		private sealed partial class DelegateCache {
 			internal SupportDataHWModuleInfo CreateHWModuleInfo(DiscoveredSiferReader hwModule) {
