@@ -37,7 +37,7 @@ namespace Singletons
         public static IHealthEventHandler Instance
         {
             get =>
-            instance ?? new HealthMonitorLogEventListener();
+            (IHealthEventHandler)instance ?? new HealthMonitorLogEventListener();
 
             private set { instance = value as HealthMonitorService; }
         }
@@ -68,18 +68,18 @@ namespace Singletons
                 // An event is dropped while its last send plus RepeatInterval is still in the
                 // future. With a 5-minute interval and a send at 10:00, a repeat at 10:03 is
                 // dropped and one at 10:05 goes out.
-                if (lastSentTimes.Any(sent => sent.Key == eventType && sent.Value + currentSettings.RepeatInterval > DateTime.Now))
+                if (lastSentTimes.Any(sent => sent.Key == eventType && sent.Value + currentSettings.TimeBetweenEvents > DateTime.Now))
                 {
                     return;
                 }
-                var eventInfo = currentSettings.Events.Where(info => info.EventType == eventType).FirstOrDefault();
+                var eventInfo = currentSettings.LogEventInfo.Where(info => info.LogEventType == eventType).FirstOrDefault();
 
                 if (eventInfo == null)
                 {
                     return;
                 }
-                if (!(eventInfo.SendSnmpTrap ||
-                      eventInfo.WriteToEventLog))
+                if (!(eventInfo.TriggersSNMPTrap ||
+                      eventInfo.TriggersWindowsAppLog))
                 {
                     return;
                 }
@@ -87,11 +87,11 @@ namespace Singletons
                 // error and neither output happens.
                 LicenseManager2.Instance.RequireFeature(FeatureType.IntegriPushHealthMonitor);
 
-                if (eventInfo.SendSnmpTrap)
+                if (eventInfo.TriggersSNMPTrap)
                 {
                     SendTrap(eventInfo);
                 }
-                if (eventInfo.WriteToEventLog)
+                if (eventInfo.TriggersWindowsAppLog)
                 {
                     WriteEventLogEntry(eventInfo);
                 }
@@ -106,11 +106,11 @@ namespace Singletons
         {
             using (var session = serverConnection.GetSession())
             {
-                var systemSettings = session.CreateQuery<SystemSettings>().FirstOrDefault();
+                var systemSettings = session.CreateQuery<SystemSettings>().FirstResult();
                 // With no settings row, any settings already loaded stay in use.
                 if (systemSettings == null) return;
                 settings = systemSettings.HealthMonitorSettings;
-                settings.Events = settings.Events.OrderBy(info => info.EventType).ToList();
+                settings.LogEventInfo = settings.LogEventInfo.OrderBy(info => info.LogEventType).ToList();
             }
         }
 
@@ -121,20 +121,20 @@ namespace Singletons
 
             variables.Add(new Oid(EnterpriseOid), new OctetString(Guid.NewGuid().ToString()));
 
-            if (!IPAddress.TryParse(settings.SnmpServerAddress, out var address))
+            if (!IPAddress.TryParse(settings.SNMPServerIPAddress, out var address))
             {
-                Log.Write(LogLevel.ERROR, "Could not parse ip \"{0}\"", eventInfo.Description);
+                Log.Write(LogLevel.ERROR, "Could not parse ip \"{0}\"", eventInfo.EventTypeString);
                 return;
             }
             // When the address or port fails to parse, the method returns before MarkEventSent, so
             // the next occurrence tries again at once.
-            if (!int.TryParse(settings.SnmpServerPort, out var port))
+            if (!int.TryParse(settings.SNMPServerPort, out var port))
             {
-                Log.Write(LogLevel.ERROR, "Could not parse port \"{0}\"", eventInfo.Description);
+                Log.Write(LogLevel.ERROR, "Could not parse port \"{0}\"", eventInfo.EventTypeString);
                 return;
             }
             // An event type with value 3 gives "1.3.6.1.4.1.46224.1.0.3".
-            var trapOid = EventOidPrefix + ((int)eventInfo.EventType).ToString();
+            var trapOid = EventOidPrefix + ((int)eventInfo.LogEventType).ToString();
             var uptime = DateTime.Now.Subtract(MonitorStartupTime);
 
             try
@@ -142,19 +142,19 @@ namespace Singletons
                 // The timestamp is uptime in tenths of a second, so 90 s becomes 900. An uptime
                 // past the UInt32 range makes Convert throw, and the catch logs it.
                 trapAgent.SendV2Trap(new IpAddress(address),
-                    port, settings.SnmpCommunity ?? string.Empty,
+                    port, settings.SNMPCommunityString ?? string.Empty,
                     Convert.ToUInt32(uptime.TotalSeconds * 10),
                     new Oid(trapOid),
                     variables);
-                Log.Write(LogLevel.DEBUG, "Trap sent: {0} to address: {1} on port: {2}", eventInfo.Description, address, port);
+                Log.Write(LogLevel.DEBUG, "Trap sent: {0} to address: {1} on port: {2}", eventInfo.EventTypeString, address, port);
             }
             catch (Exception e)
             {
-                Log.WriteException(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.Description);
+                Log.WriteException(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.EventTypeString);
             }
 
             // This runs even when sending threw, so a failed trap also starts the repeat interval.
-            MarkEventSent(eventInfo.EventType);
+            MarkEventSent(eventInfo.LogEventType);
         }
 
         private void WriteEventLogEntry(HealthMonitorLogEventInfo eventInfo)
@@ -165,16 +165,16 @@ namespace Singletons
 
             try
             {
-                eventLog.WriteEntry(string.Format("Scenario triggered: {0}", eventInfo.Description));
-                Log.Write(LogLevel.DEBUG, "Trap sent: {0}", eventInfo.Description);
+                eventLog.WriteEntry(string.Format("Scenario triggered: {0}", eventInfo.EventTypeString));
+                Log.Write(LogLevel.DEBUG, "Trap sent: {0}", eventInfo.EventTypeString);
             }
             catch (Exception e)
             {
-                Log.WriteException(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.Description);
+                Log.WriteException(LogLevel.ERROR, e, "Could not send trap: {0}", eventInfo.EventTypeString);
             }
 
             // When an event uses both outputs, this overwrites the time already set by SendTrap.
-            MarkEventSent(eventInfo.EventType);
+            MarkEventSent(eventInfo.LogEventType);
         }
 
         private void MarkEventSent(HealthMonitorLogEventTypes eventType)
@@ -187,17 +187,17 @@ namespace Singletons
             string xml = "<tr><td style=\"width:100px;text-align:center\"><b>" + EnterpriseNumber.ToString() + "</b></td></tr>";
             foreach (HealthMonitorLogEventInfo lie in HealthMonitorSettings.PreDefiniedLogEvents)
             {
-                string text = lie.EventType.ToString();
+                string text = lie.LogEventType.ToString();
                 // The first letter of the enum name is lowercased, so "Xyz" becomes "xyz".
                 xml += "<tr><td style=\"width:100px;text-align:center\">" + char.ToLower(text[0]).ToString() + text.Substring(1) +
-                       "</td><td style=\"width:100px;text-align:center\">" + lie.Description +
-                       "</td><td style=\"width:100px;text-align:center\">" + ((int)lie.EventType).ToString() +
+                       "</td><td style=\"width:100px;text-align:center\">" + lie.EventTypeString +
+                       "</td><td style=\"width:100px;text-align:center\">" + ((int)lie.LogEventType).ToString() +
                        "</td></tr>";
             }
             xml += "<tr><td style=\"width:100px;text-align:center\">";
             foreach (HealthMonitorLogEventInfo lie in HealthMonitorSettings.PreDefiniedLogEvents)
             {
-                string text = lie.EventType.ToString();
+                string text = lie.LogEventType.ToString();
                 xml += "<b>" + char.ToLower(text[0]).ToString() + text.Substring(1) + "</b>, ";
             }
             xml = xml.Remove(xml.Length - 2); // remove trailing ", "

@@ -261,6 +261,7 @@ namespace IXLAVO.Integriti.Common.Licensing
 
         // Names the server's intercom and visitor services ask for.
         PlatformToIntercomIntegration = IntercomIntegration,
-        VisitorManagers = VisitorManagementIntegration
+        VisitorManagers = VisitorManagementIntegration,
+        IntegriPushHealthMonitor = SystemHealthMonitor
     }
 }
