@@ -23,6 +23,18 @@ namespace Scheduling
             notifier.Stop();
         }
 
+        /// <summary>Runs an action that the server made (a user message) at once, outside any schedule.</summary>
+        public void ExecuteActionNow(TaskAction action, ContextBase context)
+        {
+            TaskAction.ExecuteAction(action, context);
+        }
+
+        /// <summary>Runs an action that an operator asked for at once, outside any schedule.</summary>
+        public void RunTaskActionNow(TaskAction action, ContextBase context)
+        {
+            TaskAction.ExecuteAction(action, context);
+        }
+
         private void OnTaskScheduled(object sender, TaskScheduledEventArgs e)
         {
             foreach (var trigger in e.Triggers)
