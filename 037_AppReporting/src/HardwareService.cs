@@ -650,7 +650,7 @@ namespace App.Reporting
         public void SendControllerCommand(HardwareInfoID              hwId,
                                           ControllerOperationMessage.Operation operation)
         {
-            ControllerOperationMessage message = new ControllerOperationMessage {Todo = operation, EntityKey = hwId.NaturalKey};
+            ControllerOperationMessage message = new ControllerOperationMessage {Action = operation, EntityKey = hwId.NaturalKey};
             message.DoerUser = OperatorContext2.OperatorContext.CurrentOperator?.User;
 
             ServerApplication

@@ -130,7 +130,7 @@ namespace App.Reporting
 
         public void SendControllerCommand(ControllerOperationMessage msg)
         {
-            CheckCommandAccess(msg.Todo);
+            CheckCommandAccess(msg.Action);
             _innerHardwareServices.SendControllerCommand(msg);
         }
 

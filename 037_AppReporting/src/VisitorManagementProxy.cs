@@ -45,7 +45,7 @@ namespace App.Reporting
 			// prefix.
 			if (!((VisitorManagementReply)reply).Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(238) + ((VisitorManagementReply)reply).Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(238) + ((VisitorManagementReply)reply).ErrorMessage));
 			}
 			return reply.Visit;
 		}
@@ -59,7 +59,7 @@ namespace App.Reporting
 			}
 			if (!((VisitorManagementReply)reply).Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(467) + ((VisitorManagementReply)reply).Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(467) + ((VisitorManagementReply)reply).ErrorMessage));
 			}
 			return reply.Visit;
 		}
@@ -73,7 +73,7 @@ namespace App.Reporting
 			}
 			if (!((VisitorManagementReply)reply).Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(692) + ((VisitorManagementReply)reply).Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(692) + ((VisitorManagementReply)reply).ErrorMessage));
 			}
 			return reply.Visit;
 		}
@@ -89,7 +89,7 @@ namespace App.Reporting
 			}
 			if (!reply.Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(921) + reply.Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(921) + reply.ErrorMessage));
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace App.Reporting
 			}
 			if (!reply.Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(1146) + reply.Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(1146) + reply.ErrorMessage));
 			}
 		}
 
@@ -115,7 +115,7 @@ namespace App.Reporting
 			}
 			if (!reply.Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(1365) + reply.Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(1365) + reply.ErrorMessage));
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace App.Reporting
 			}
 			if (!reply.Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(1598) + reply.Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(1598) + reply.ErrorMessage));
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace App.Reporting
 			}
 			if (!reply.Success)
 			{
-				throw new Exception(TS.Translate(StringPool.ReadString(1831) + reply.Message));
+				throw new Exception(TS.Translate(StringPool.ReadString(1831) + reply.ErrorMessage));
 			}
 		}
 

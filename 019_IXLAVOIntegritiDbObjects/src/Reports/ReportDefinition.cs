@@ -38,6 +38,26 @@ namespace IXLAVO.Integriti.DbObjects.Reports
 
         public abstract ReportTypes Type { get; }
 
+        /// <summary>The isolation a report reads under; the runner starts no transaction for None.</summary>
+        public enum DatabaseTransactionLevels
+        {
+            None,
+            ReadUncommitted,
+            ReadCommitted,
+            Snapshot
+        }
+
+        [IXLAVO.ORM.Mapping.Column]
+        public DatabaseTransactionLevels DatabaseTransactionLevel { get; set; }
+
+        /// <summary>The most rows a report returns; zero or less is no limit.</summary>
+        [IXLAVO.ORM.Mapping.Column]
+        public int MaxResultRows { get; set; }
+
+        /// <summary>The rows the runner writes at a time (the runner keeps it within its bounds).</summary>
+        [IXLAVO.ORM.Mapping.Column]
+        public int ResultBatchSize { get; set; }
+
         public abstract Type ReportResultDataType { get; }
 
         public virtual List<ReportGlobalParameter> GetGlobalParameters()

@@ -81,6 +81,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 
         public Operation Action { get; set; }
         public int ControllerID { get; set; }
+
+        /// <summary>The natural key of the hardware (controller or module) an operator's command is for.</summary>
+        public long EntityKey { get; set; }
+
+        /// <summary>The user of the operator who sent the command.</summary>
+        public IXLAVO.Integriti.DbObjects.User DoerUser { get; set; }
     }
 
     /// <summary>Moves a controller's review (event upload) pointer.</summary>
