@@ -4,9 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Common;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.ORM.Interfaces;
 using IXLAVO.ORM.LinqProvider;
 
 namespace Singletons

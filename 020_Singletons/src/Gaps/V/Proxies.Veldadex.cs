@@ -57,7 +57,7 @@ namespace Singletons
     using IXLAVO.Logging;
 
     /// <summary>Call proxy: MemberInfo.Name (a type's or property's name).</summary>
-    internal static class DefaultHolder065
+    internal static partial class DefaultHolder065
     {
         internal static string cb0e0a2ef5edde80d05008e5d2bce0aad(MemberInfo member) => member.Name;
     }
