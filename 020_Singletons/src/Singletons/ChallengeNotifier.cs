@@ -28,7 +28,7 @@ namespace Singletons
             serverConnection = context;
             reviewCache = cache;
 
-            serverConnection.DataChangeMonitor.MessageReceived += DataChangeMonitor_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived += DataChangeMonitor_MessageReceived;
 
             // Loads the cache once at startup through the throttled action.
             m_cachePopulator.Debounce(() => { PopulateCache(); }, false);
@@ -41,8 +41,8 @@ namespace Singletons
         /// </summary>
         public void ProcessReview(Review review)
         {
-            var reviewType = review.ReviewType();
-            if (reviewType != ReviewBase.ReviewTypes.AccessControlDoor)
+            var reviewType = review.Type;
+            if (reviewType != ReviewBase.ReviewTypes.UserAccess)
             {
                 return;
             }
@@ -51,35 +51,35 @@ namespace Singletons
             if (!m_cachedChallenges.Any())
                 return;
 
-            if (!review.IsAccessGranted() &&
-                !review.IsAccessDenied())
+            if (!review.IsAccessGranted &&
+                !review.IsAccessDenied)
             {
                 return;
             }
 
-            if (!LicenseManager2.Instance.HasFeature(FeatureType.OperatorChallenge))
+            if (!LicenseManager2.Instance.HasFeature(FeatureType.AdvancedAlertFeatures))
                 return;
 
-            if (review.AssociatedDoor() == 0 ||
-                review.AssociatedUser() == 0)
+            if (review.GetEntityIdOfType(EntityType.Door) == 0 ||
+                review.GetEntityIdOfType(EntityType.User) == 0)
                 return;
 
-            var doorDirection = review.DoorDirection.GetAccessDirection();
+            var doorDirection = ChallengeDefinition.DecodeDirection(review.Transition);
 
             // This query is lazy, so it runs again over the same list snapshot in Any() and in the
             // foreach below.
-            var filteredList = m_cachedChallenges.Where(x => x.Item1.IsDoorDirectionInType(doorDirection));
+            var filteredList = m_cachedChallenges.Where(x => x.Item1.IsDirectionAccepted(doorDirection));
             if (!filteredList.Any())
                 return;
 
-            using (var session = serverConnection.ConnectDatabase())
+            using (var session = serverConnection.GetSession())
             {
                 // Read-uncommitted is used only to load the door and user; nothing is written in
                 // this transaction.
                 using (var trans = session.BeginTransaction(IsolationLevel.ReadUncommitted))
                 {
-                    var door = session.GetObject<Door>(review.AssociatedDoor());
-                    var user = session.GetObject<User>(review.AssociatedUser());
+                    var door = session.GetObject<Door>(review.GetEntityIdOfType(EntityType.Door));
+                    var user = session.GetObject<User>(review.GetEntityIdOfType(EntityType.User));
                     // If the door or user no longer exists, no challenge is sent.
                     if (door == null ||
                         user == null)
@@ -92,7 +92,7 @@ namespace Singletons
 
                     challengeMessage.ChallengeResponseReceived = false;
 
-                    challengeMessage.AccessGranted = review.IsAccessGranted();
+                    challengeMessage.AccessGranted = review.IsAccessGranted;
                     // This is the same object as challengeMessage. Each matching challenge
                     // overwrites its fields and gets a fresh ChallengeDefinitionUuid before
                     // sending.
@@ -125,7 +125,7 @@ namespace Singletons
                                         new ChallengeTimeout(user, door, cdef, cdef.RequireOperatorInterventionOnTimeout(), doorDirection));
 
                                 challengeMessageClone.ChallengeDefinitionUuid = Guid.NewGuid();
-                                serverConnection.DataChangeMonitor.SendDataChangedMessage(challengeMessageClone);
+                                serverConnection.MessagingServices.BroadcastMessage(challengeMessageClone);
                             }
                         }
                     }
@@ -139,7 +139,7 @@ namespace Singletons
         /// </summary>
         private bool ShouldChallengeOperator(ChallengeDefinition challengeDefinition, OperatorChallengeMessage operatorChallengeMessage)
         {
-            return (m_random.Next(0, challengeDefinition.OperatorChallengeProbability())) < challengeDefinition.GetChallengeOperatorProbability();
+            return (m_random.Next(0, challengeDefinition.RandomSelectionTotal)) < challengeDefinition.RandomSelectionOccurrances;
         }
 
         private void DataChangeMonitor_MessageReceived(object sender, MessageReceivedEventArgs e)
@@ -154,12 +154,12 @@ namespace Singletons
 
         private void PopulateCache()
         {
-            using (var session = serverConnection.ConnectDatabase())
+            using (var session = serverConnection.GetSession())
             {
                 var query = session.CreateLinqQuery<ChallengeDefinition>();
                 // Definitions that require intervention but have zero operator probability are
                 // left out of the cache.
-                var results = query.Where(x => x.RequireOperatorIntervention == false || x.ChallengeOperatorProbability > 0).ToList();
+                var results = query.Where(x => x.RequireOperatorIntervention == ChallengeDefinition.ReqiresOperatorInputOptions.Never || x.RandomSelectionOccurrances > 0).ToList();
                 var list = new List<(ChallengeDefinition, FilterExpression, FilterExpression)>();
                 foreach (var result in results)
                 {
@@ -167,14 +167,14 @@ namespace Singletons
                     {
                         // Definitions without a usable door filter or user filter are skipped,
                         // because matching needs both.
-                        if (result.ApplyToDoorCriteria == null || result.ApplyToDoorCriteria.IsNullFilter() ||
-                            result.UserCriteria == null || result.UserCriteria.IsNullFilter())
+                        if (result.DoorFilter == null || result.DoorFilter.IsNullFilter() ||
+                            result.UserFilter == null || result.UserFilter.IsNullFilter())
                             continue;
 
                         // Any exception here, including from ApplyToDoorKeywords, drops only this
                         // definition. The rest of the list still loads.
                         var KeywordDef = result.ApplyToDoorKeywords();
-                        list.Add((result, result.ApplyToDoorCriteria, result.UserCriteria));
+                        list.Add((result, result.DoorFilter, result.UserFilter));
                     }
                     catch
                     {
@@ -190,7 +190,7 @@ namespace Singletons
         {
             m_cachePopulator.Dispose();
 
-            serverConnection.DataChangeMonitor.MessageReceived -= DataChangeMonitor_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= DataChangeMonitor_MessageReceived;
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Singletons
 			// if the count throws, COMPLETE is never reported.
 			BeginExecute();
 			int countResult = session.Session.CreateQuery(EntityType, Parameters).Count();
-			ReportStatus(ProgressEventArgs.ProgressStatus.COMPLETE, null);
+			ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
 			return countResult;
 		}
 
@@ -117,7 +117,7 @@ namespace Singletons
 			}
 
 			var ret = result.OrderBy(s => idProperty).Take(Math.Min(result.Count, qm)).ToList();
-			ReportStatus(ProgressEventArgs.ProgressStatus.COMPLETE, null);
+			ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
 			return ret;
 		}
 
@@ -144,7 +144,7 @@ namespace Singletons
 			}
 
 			var ret = result.OrderBy(s => idProperty).Take(Math.Min(result.Count, qm)).ToList();
-			ReportStatus(ProgressEventArgs.ProgressStatus.COMPLETE, null);
+			ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
 			return ret;
 		}
 
@@ -166,7 +166,7 @@ namespace Singletons
 				partitioned.Add(entity);
 			}
 
-			RaiseProgress(ProgressEventArgs.ProgressStatus.IN_PROGRESS, 0, string.Format(ResourceStrings.FromMilliseconds(42113)));
+			RaiseProgress(ProgressEventArgs.ProgressStatus.Running, 0, string.Format(ResourceStrings.FromMilliseconds(42113)));
 
 			var maxResults = m_qparams.QueryMaxResults != 0 ? m_qparams.QueryMaxResults : int.MaxValue;
 			// Only the entities kept after the cap are attached to the persistence context; the
@@ -177,7 +177,7 @@ namespace Singletons
 				list.Add(entity);
 			}
 
-			RaiseProgress(ProgressEventArgs.ProgressStatus.COMPLETE, 0, string.Format(ResourceStrings.FromMilliseconds(42154)));
+			RaiseProgress(ProgressEventArgs.ProgressStatus.CompletedOK, 0, string.Format(ResourceStrings.FromMilliseconds(42154)));
 			return list;
 		}
 

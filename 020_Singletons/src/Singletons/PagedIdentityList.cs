@@ -110,7 +110,7 @@ namespace Singletons
 				else
 					count=LoadIdentitiesThreaded();
 				log.Add(ResourceStrings.FromMilliseconds(33118),withoutPartitions ? "No Partitions" : "Threaded",count);
-				ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedSuccessfully,null);
+				ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK,null);
 			}
 			return count;
 		}
@@ -120,7 +120,7 @@ namespace Singletons
 			identities=sessionFactory.PartitionLoader.LoadIdentities(m_qparams,idProperty,source.Criteria,source.Orders);
 			// The set is rebuilt with the list so membership checks in CountFiltered stay in step.
 			identitySet=new HashSet<ReviewID>(identities);
-			RaiseProgress(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedSuccessfully,identities.Count,string.Format("{0} & hash",identities.Count));
+			RaiseProgress(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK,identities.Count,string.Format("{0} & hash",identities.Count));
 			return identities.Count;
 		}
 

@@ -46,7 +46,7 @@ namespace Singletons {
                 // rather than +=.
                 Interlocked.Add(ref j, SharedHolder1243.Count(InstanceHolder1029.Query(SingletonHolder0797.GetSession(dbo), InstanceHolder07.GetMapping(this), SingletonHolder1014.GetCriteria(this))));
             });
-            this.ReportStatus(ProgressEventArgs.ProgressStatus.Complete, null);
+            this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             return j;
         }
         
@@ -101,7 +101,7 @@ namespace Singletons {
                 // selected column. A non-array result is returned as it is.
                 r = en.Take(Math.Min(o.Count, j)).Select((db) => ((db as object[])?.FirstOrDefault() ?? db)).ToList();
             }
-            this.ReportStatus(ProgressEventArgs.ProgressStatus.Complete, null);
+            this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             return r;
         }
         
@@ -148,7 +148,7 @@ namespace Singletons {
                 en = o.OrderBy((db) => GetDynamicValueDescending(db));
             }
             List<object> tk = en.Take(Math.Min(o.Count, j)).ToList();
-            this.ReportStatus(ProgressEventArgs.ProgressStatus.Complete, null);
+            this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             return tk;
         }
         
@@ -164,7 +164,7 @@ namespace Singletons {
             });
             // Processing is reported only after every store has been read, just before the local
             // sort.
-            this.RaiseProgress(ProgressEventArgs.ProgressStatus.Processing, 0, SingletonHolder14010.Format(ResourceStrings.FromMilliseconds(42113), Array.Empty<object>()));
+            this.RaiseProgress(ProgressEventArgs.ProgressStatus.Running, 0, SingletonHolder14010.Format(ResourceStrings.FromMilliseconds(42113), Array.Empty<object>()));
             PropertySort by = (SingletonHolder08113.GetElements(SingletonHolder662.GetOrdering(SingletonHolder1014.GetCriteria(this))).FirstOrDefault() as PropertySort);
             IEnumerable<IDBPartitionedObject> en;
             if (((by != null) && (SingletonHolder362.GetSortOrder(by) == SortOrder.Descending))) {
@@ -188,7 +188,7 @@ namespace Singletons {
             finally {
                 dbo?.Dispose();
             }
-            this.RaiseProgress(ProgressEventArgs.ProgressStatus.Complete, 0, SingletonHolder14010.Format(ResourceStrings.FromMilliseconds(42154), Array.Empty<object>()));
+            this.RaiseProgress(ProgressEventArgs.ProgressStatus.CompletedOK, 0, SingletonHolder14010.Format(ResourceStrings.FromMilliseconds(42154), Array.Empty<object>()));
             return list;
         }
         

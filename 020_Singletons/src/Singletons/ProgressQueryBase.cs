@@ -82,7 +82,7 @@ namespace Singletons
         protected void ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus status, string subMessage = null)
         {
 
-            if (status == IXLAVO.Util.ProgressEventArgs.ProgressStatus.Done)
+            if (status == IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK)
             {
                 // Dont Do a Report 100! becuasue we arent sure we found everything
                 this.RaiseProgress(status, this._resultsSeen, string.Format(Resources.IntegritiProgress_Message_33221, this._resultsSeen));
@@ -108,7 +108,7 @@ namespace Singletons
         {
             var query = this.SetMaxResults(1);
             var result = this.List();
-            this.ReportStatus(ProgressEventArgs.ProgressStatus.Done, null);
+            this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             // An empty result gives null rather than throwing.
             if (result.Count == 0)
             {
@@ -144,7 +144,7 @@ namespace Singletons
             finally
             {
                 // Runs in finally so Done is reported even when the query throws.
-                this.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.Done, null);
+                this.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK, null);
             }
         }
         #endregion

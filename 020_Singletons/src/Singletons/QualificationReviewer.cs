@@ -32,14 +32,14 @@ namespace Singletons
             this.serverConnection.MessagingServices.MessageReceived += this.SessionFactory_MessageReceived;
             // Loads the triggers once at construction. Later reloads come from qualification
             // change messages.
-            this.queuedUpUpdate.Action(this.UpdateTriggers, runTwice: false);
+            this.queuedUpUpdate.Debounce(this.UpdateTriggers, false);
         }
 
         private void UpdateTriggers()
         {
             using (ISession sess = this.serverConnection.GetSession())
             {
-                List<UserQualification> qualifications = sess.CreateQuery<UserQualification>().Where(FilterExpression.Equals(UserQualification.QualificationTypesField, QualificationConfiguration.QualificationTypes.CreditQualification)).ToList();
+                List<UserQualification> qualifications = sess.CreateQuery<UserQualification>().Where(Filter.Equal(nameof(UserQualification.ConfigurationType), QualificationConfiguration.QualificationTypes.CreditQualification)).ToList();
                 var triggers = new List<(UserQualification ActionQualification, QualificationTrigger Trigger, HashSet<Transitions> Transitions)>();
 
                 foreach (var action in qualifications)
@@ -51,11 +51,11 @@ namespace Singletons
                         if (!(action.Configuration is CreditQualification credQualification))
                             continue;
 
-                        var qualTriggers = credQualification.Triggers.DeserializeItem<List<QualificationTrigger>>();
+                        var qualTriggers = credQualification.QualificationTriggers.DeserializeItem<List<QualificationTrigger>>();
 
                         // Transitions are read once per trigger here, so they are not parsed again
                         // for every review.
-                        triggers.AddRange(qualTriggers.Select(x => (action, x, ReviewTriggerLoader.ReadTransitions(x.Filter))));
+                        triggers.AddRange(qualTriggers.Select(x => (action, x, ReviewTriggerLoader.ReadTransitions(x.FilterStack))));
                     }
                     catch
                     {
@@ -71,7 +71,7 @@ namespace Singletons
         {
             // A null Transitions set means the trigger matches every transition. Disabled triggers
             // are dropped here, but triggers in any other mode still change the balance.
-            var reviewTriggers = this.qualificationTriggers.Where(x => x.Trigger.EnabledMode != EnabledMode.Disabled && (x.Transitions == null || x.Transitions.Contains(review.Transitions)) && ReviewMatching.MatchesReview(review, x.Trigger.Filter, x.Trigger.FilterValues)).ToList();
+            var reviewTriggers = this.qualificationTriggers.Where(x => x.Trigger.EnabledMode != EnabledMode.Disabled && (x.Transitions == null || x.Transitions.Contains(review.Transition)) && ReviewMatching.MatchesReview(review, x.Trigger.FilterStack, x.Trigger.TriggerDBFilterIDs)).ToList();
 
             if (!reviewTriggers.Any())
                 return;
@@ -82,22 +82,22 @@ namespace Singletons
                 {
                     // A non-numeric or non-string AdjustmentAmount makes TryParse fail, so the
                     // trigger is skipped for every user in the review.
-                    if (double.TryParse(trigger.Trigger.AdjustmentAmount as string, out var amount))
+                    if (double.TryParse(trigger.Trigger.ChangeAmount as string, out var amount))
                     {
                         foreach (User user in review.Users.OfType<User>().ToList())
                         {
-                            User dbUser = sess.CreateQuery<User>().Where(FilterExpression.Equals(User.UidField, user.UID)).FirstOrDefault();
+                            User dbUser = sess.CreateQuery<User>().Where(Filter.Equal(nameof(User.ID), user.ID)).FirstResult();
 
                             // Users not found in the database, or without this qualification's
                             // credit field, are skipped.
-                            if (dbUser == null || dbUser.CustomFields.FirstOrDefault(x => x.FieldUID == trigger.ActionQualification.UID) == null)
+                            if (dbUser == null || dbUser.CustomFieldValues.FirstOrDefault(x => x.FieldDefinitionID == trigger.ActionQualification.AssociatedField.ID) == null)
                                 continue;
 
                             // A credit value that does not parse leaves the user untouched, and no
                             // QualificationState is created or saved for them.
-                            if (double.TryParse(dbUser.CustomFields.FirstOrDefault(x => x.FieldUID == trigger.ActionQualification.UID).Value, out var oldCredits))
+                            if (double.TryParse(dbUser.CustomFieldValues.FirstOrDefault(x => x.FieldDefinitionID == trigger.ActionQualification.AssociatedField.ID).Value, out var oldCredits))
                             {
-                                QualificationState currentState = sess.CreateQuery<QualificationState>().Where(FilterExpression.And(FilterExpression.Equals(QualificationState.UserUIDField, dbUser), FilterExpression.Equals(QualificationState.OwningObjectUIDField, trigger.ActionQualification))).FirstOrDefault();
+                                QualificationState currentState = sess.CreateQuery<QualificationState>().Where(Filter.And(Filter.Equal(nameof(QualificationState.AssociatedUser), dbUser), Filter.Equal(nameof(QualificationState.AssociatedQualification), trigger.ActionQualification))).FirstResult();
 
                                 // The first adjustment for this user and qualification creates the
                                 // state. SaveOrUpdate at the end stores it.
@@ -119,30 +119,30 @@ namespace Singletons
                                 // The new balance is stored as an Integer field, although the
                                 // arithmetic uses doubles. For example, 10 and 2.5 give 12.5 or
                                 // 7.5 before it is stored.
-                                dbUser.CustomFields.SetFirst(trigger.ActionQualification.UID, newBalance, FieldType.Integer);
+                                dbUser.CustomFieldValues.SetFirst(trigger.ActionQualification.UID, newBalance, FieldType.Long);
 
                                 // In Enabled mode, only the changed field value is saved, and a
                                 // DataChangedMessage is sent. Any other non-disabled mode saves
                                 // the whole user and sends no message.
                                 if (trigger.Trigger.EnabledMode == EnabledMode.Enabled)
                                 {
-                                    sess.SaveOrUpdate(dbUser.CustomFieldValues.First(x => x.FieldUID == trigger.ActionQualification.UID));
+                                    sess.Save(dbUser.CustomFieldValues.First(x => x.FieldDefinitionID == trigger.ActionQualification.AssociatedField.ID));
 
                                     dbUser.MarkModified();
 
-                                    sess.ToDialect().UpdateLastModified(sess, dbUser.UID);
+                                    sess.ToDialect().UpdateLastModified(sess, dbUser.ID);
 
-                                    this.serverConnection.MessageBus.Send(new DataChangedMessage(ChangeType.Update, typeof(User).Name, user.UID));
+                                    this.serverConnection.MessagingServices.BroadcastMessage(new DataChangedMessage(ChangeType.Update, typeof(User).Name, user.ID));
                                 }
                                 else
                                 {
                                     //save back
-                                    sess.SaveOrUpdate(dbUser);
+                                    sess.Save(dbUser);
                                 }
 
                                 if (recacheAccessControl || notifyEventEngine)
                                 {
-                                    var joinObject = sess.GetObject<ReviewJoinEntities>(review.UID);
+                                    var joinObject = sess.GetObject<ReviewJoinEntities>(review.ID);
 
                                     // When both flags are set, only the event engine action runs.
                                     // The direct action runs only when the event engine flag is
@@ -154,7 +154,7 @@ namespace Singletons
                                         QualificationActionRunner.Run(currentState.AssociatedQualification.Configuration.EventEngineAction, new QualificationActionContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
                                 }
 
-                                sess.SaveOrUpdate(currentState);
+                                sess.Save(currentState);
                             }
                         }
                     }
@@ -172,12 +172,12 @@ namespace Singletons
 
         private void SessionFactory_MessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            if (!(e.Message is DataChangedMessage message) || !message.Type.Equals(typeof(UserQualification)))
+            if (!(e.Message is DataChangedMessage message) || !message.EntityType.Equals(typeof(UserQualification)))
                 return;
 
             // Bursts of qualification changes are throttled to a one-second window. runTwice lets
             // a change that arrives during a reload still cause one more reload.
-            this.queuedUpUpdate.Action(this.UpdateTriggers, runTwice: true);
+            this.queuedUpUpdate.Debounce(this.UpdateTriggers, true);
         }
     }
 }

@@ -21,15 +21,15 @@ namespace Singletons
     /// <summary>Call proxy: the review's ID.</summary>
     internal static class DualHolder134 { internal static Guid Invoke(Review r) => r.ID; internal static Guid GetId(Review r) => r.ID; }
     /// <summary>Call proxy: the review's UTC time generated (the review date its quarter is taken from).</summary>
-    internal static class SingletonHolder802 { internal static DateTime Invoke(Review r) => r.UTCTimeGenerated; }
+    internal static class SingletonHolder802 { internal static DateTime Invoke(Review r) => r.UTCTimeGenerated; internal static DateTime GetValue(ReviewBase r) => r.UTCTimeGenerated; }
     /// <summary>Call proxy: sets the review's UTC time generated.</summary>
     internal static class StateHolder137 { internal static void Invoke(Review r, DateTime value) => r.UTCTimeGenerated = value; }
     /// <summary>Call proxy: the review's local time generated.</summary>
-    internal static class InstanceHolder0672 { internal static DateTime Invoke(Review r) => r.LocalTimeGenerated; }
+    internal static class InstanceHolder0672 { internal static DateTime Invoke(Review r) => r.LocalTimeGenerated; internal static DateTime GetValue(ReviewBase r) => r.LocalTimeGenerated; }
     /// <summary>Call proxy: sets the review's local time generated.</summary>
     internal static class SingletonHolder946 { internal static void Invoke(Review r, DateTime value) => r.LocalTimeGenerated = value; }
     /// <summary>Call proxy: the time the review was added.</summary>
-    internal static class InstanceHolder0908 { internal static DateTime Invoke(Review r) => r.UTCTimeInserted; }
+    internal static class InstanceHolder0908 { internal static DateTime Invoke(Review r) => r.UTCTimeInserted; internal static DateTime GetValue(ReviewBase r) => r.UTCTimeInserted; }
     /// <summary>Call proxy: the review's text.</summary>
     internal static class SingletonHolder1109 { internal static string Invoke(Review r) => r.Text; }
     /// <summary>Call proxy: the review's controller.</summary>

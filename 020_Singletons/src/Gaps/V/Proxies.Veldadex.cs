@@ -66,6 +66,7 @@ namespace Singletons
     internal static class SingletonHolder733
     {
         internal static Type cb0e0a2ef5edde80d05008e5d2bce0aad(object value) => value.GetType();
+        internal static Type GetObjectType(object value) => value.GetType();
     }
 
     /// <summary>Call proxy: AutoLog.AppendToMessage.</summary>
