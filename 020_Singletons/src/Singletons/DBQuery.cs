@@ -80,7 +80,7 @@ namespace Singletons
 			// Progress is reported as started here and as COMPLETE only after the count returns;
 			// if the count throws, COMPLETE is never reported.
 			BeginExecute();
-			int countResult = session.Session.CreateQuery(EntityType, Parameters).Count();
+			int countResult = session.Session.CreateQuery(Type, QParams).Count();
 			ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
 			return countResult;
 		}
@@ -95,7 +95,7 @@ namespace Singletons
 			BeginExecute();
 			var result = new ConcurrentBag<object>();
 
-			foreach (object entity in session.Session.CreateQuery(EntityType, Parameters).Project(toSelect))
+			foreach (object entity in session.Session.CreateQuery(Type, QParams).Project(toSelect))
 			{
 				// Entities that are not IDBPartitionedObject are added as they are, with no table
 				// version set.
@@ -103,14 +103,14 @@ namespace Singletons
 				if (asDBPartitionedObject != null)
 				{
 					var tableVersion = default(long);
-					asDBPartitionedObject.Set(tableVersion);
+					asDBPartitionedObject.DatabaseID = tableVersion;
 				}
 				result.Add(entity);
 			}
 
 			// A QueryMaxResults of 0 means unlimited. With a cap of 50 and 120 results, 50 are
 			// returned; with 30 results, all 30 are.
-			var qm = m_qparams.QueryMaxResults;
+			var qm = m_qparams.MaxRecords;
 			if (qm == 0)
 			{
 				qm = int.MaxValue;
@@ -126,18 +126,18 @@ namespace Singletons
 			BeginExecute();
 			var result = new ConcurrentBag<object>();
 
-			foreach (object entity in session.Session.CreateQuery(EntityType, Parameters).GroupBy(groupColumns))
+			foreach (object entity in session.Session.CreateQuery(Type, QParams).GroupBy(groupColumns))
 			{
 				var asDBPartitionedObject = entity as IDBPartitionedObject;
 				if (asDBPartitionedObject != null)
 				{
 					var tableVersion = default(long);
-					asDBPartitionedObject.Set(tableVersion);
+					asDBPartitionedObject.DatabaseID = tableVersion;
 				}
 				result.Add(entity);
 			}
 
-			var qm = m_qparams.QueryMaxResults;
+			var qm = m_qparams.MaxRecords;
 			if (qm == 0)
 			{
 				qm = int.MaxValue;
@@ -160,20 +160,20 @@ namespace Singletons
 			// Every listed entity must implement IDBPartitionedObject, or the foreach cast throws
 			// InvalidCastException.
 			var partitioned = new ConcurrentBag<IDBPartitionedObject>();
-			foreach (IDBPartitionedObject entity in session.Session.CreateQuery(EntityType, Parameters).List())
+			foreach (IDBPartitionedObject entity in session.Session.CreateQuery(Type, QParams).List())
 			{
-				entity.Set(0L);
+				entity.DatabaseID = 0L;
 				partitioned.Add(entity);
 			}
 
 			RaiseProgress(ProgressEventArgs.ProgressStatus.Running, 0, string.Format(ResourceStrings.FromMilliseconds(42113)));
 
-			var maxResults = m_qparams.QueryMaxResults != 0 ? m_qparams.QueryMaxResults : int.MaxValue;
+			var maxResults = m_qparams.MaxRecords != 0 ? m_qparams.MaxRecords : int.MaxValue;
 			// Only the entities kept after the cap are attached to the persistence context; the
 			// rest are dropped unattached.
 			foreach (var entity in partitioned.OrderBy(s => idProperty).Take(Math.Min(partitioned.Count, maxResults)))
 			{
-				entity.Attach(session.PersistenceContext);
+				ORMUtilities.SetPersistenceContext(entity, session.PersistenceContext);
 				list.Add(entity);
 			}
 

@@ -39,8 +39,8 @@ namespace Singletons
         {
             // Only the where conditions are visited, so other parts of the aggregate never affect
             // the range.
-            foreach (var item in expr.WhereExpressions)
-                item.Visit(this);
+            foreach (var item in expr.SubExpressions)
+                item.Accept(this);
 
             return expr;
         }
@@ -59,7 +59,7 @@ namespace Singletons
             if (!_selectedPropertyNames.Contains(expr.PropertyName.ToLower()))
                 return expr;
 
-            switch (expr.DatePartType)
+            switch (expr.PartType)
             {
                 case DatePartType.Date:
                 case DatePartType.Time:
@@ -80,30 +80,30 @@ namespace Singletons
             if (!_selectedPropertyNames.Contains(expr.PropertyName.ToLower()))
                 return expr;
 
-            var offset = Convert.ToDouble(expr.Values[0]);
-            var now = expr.ReferenceTime;
+            var offset = Convert.ToDouble(expr.Args[0]);
+            var now = expr.CalculateDateNow();
             var nowTimeOffset = string.IsNullOrEmpty(expr.PropertyName) ? DateTimeOffset.UtcNow : DateTimeOffset.Now;
             // A look-back condition ends now and starts offset units earlier. For example, an
             // offset of 7 gives a range from GetRelativeDate(-7, now) up to now.
-            if (expr.Operator == OperatorType.InTheLast || expr.Operator == OperatorType.InThePast)
+            if (expr.OperatorType == OperatorType.RecentTime || expr.OperatorType == OperatorType.PreviousTime)
             {
                 if (offset == 0)
                     _AnalyzeDate(nowTimeOffset);
                 else
                     _AnalyzeDate(now);
 
-                AnalyzeDate(expr.GetRelativeDate(-offset, now));
+                AnalyzeDate(expr.PerformTimeShift(-offset, now));
             }
             // A look-ahead condition starts now and ends offset units later, the reverse of the
             // look-back case.
-            if (expr.Operator == OperatorType.InTheNext)
+            if (expr.OperatorType == OperatorType.SubsequentTime)
             {
                 if (offset == 0)
                     AnalyzeDate(nowTimeOffset);
                 else
                     AnalyzeDate(now);
 
-                _AnalyzeDate(expr.GetRelativeDate(offset, now));
+                _AnalyzeDate(expr.PerformTimeShift(offset, now));
             }
 
             return expr;
@@ -134,25 +134,25 @@ namespace Singletons
                 HasRawSql = true;
             if (!_selectedPropertyNames.Contains(expr.PropertyName.ToLower()))
                 return expr;
-            switch (expr.Operator)
+            switch (expr.OperatorType)
             {
-                case OperatorType.GreaterThan:
-                case OperatorType.GreaterThanOrEqual:
-                    AnalyzeDate(expr.Values[0]);
+                case OperatorType.Greater:
+                case OperatorType.GreaterOrEqual:
+                    AnalyzeDate(expr.Args[0]);
                     break;
-                case OperatorType.LessThan:
-                case OperatorType.LessThanOrEqual:
-                    _AnalyzeDate(expr.Values[0]);
+                case OperatorType.Less:
+                case OperatorType.LessOrEqual:
+                    _AnalyzeDate(expr.Args[0]);
                     break;
                 // An equality condition pins both ends of the range to the same value.
-                case OperatorType.Equal:
-                    _AnalyzeDate(expr.Values[0]);
-                    AnalyzeDate(expr.Values[0]);
+                case OperatorType.Equals:
+                    _AnalyzeDate(expr.Args[0]);
+                    AnalyzeDate(expr.Args[0]);
                     break;
                 // Between takes Values[0] as the start bound and Values[1] as the end bound.
                 case OperatorType.Between:
-                    AnalyzeDate(expr.Values[0]);
-                    _AnalyzeDate(expr.Values[1]);
+                    AnalyzeDate(expr.Args[0]);
+                    _AnalyzeDate(expr.Args[1]);
                     break;
             }
             return expr;
@@ -216,7 +216,7 @@ namespace Singletons
         public object VisitLateBoundExpression(LateBoundExpression lateBoundExpression)
         {
             // Delegates to the resolved filter, so late-bound conditions count like any other.
-            return lateBoundExpression.LateBoundFilterExpression.Visit(this);
+            return lateBoundExpression.GetEffectiveExpression().Accept(this);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace Singletons
 		public override IQuery CreateQuery( Type entityType, QParams parameters )
 		{
 			var q = new ParallelQueryList( this, entityType );
-			q.CriteriaParameters = parameters;
+			q.QParams = parameters;
 			return q;
 		}
 
@@ -93,7 +93,7 @@ namespace Singletons
 		public override IPagedQuery CreatePagedQuery( Type entityType, QParams criteria )
 		{
 			var q = new PagedIdentityList( this, entityType );
-			q.CriteriaParameters = criteria;
+			q.QParams = criteria;
 			return q;
 		}
 
@@ -114,7 +114,7 @@ namespace Singletons
 
 		public override IQuery<T> CreateQuery<T>( FilterExpression filter, SortExpression sort )
 		{
-			return (IQuery<T>)new EntityQuery<T>( this ).Filter( filter ).Sort( sort );
+			return ((IQuery<T>)new EntityQuery<T>( this )).Where( filter ).OrderBy( sort );
 		}
 
 		public override IQuery<T> CreateQuery<T>()
@@ -125,7 +125,7 @@ namespace Singletons
         public override IQuery<T> CreateQuery<T>( QParams parameters )
 		{
 			var q = new EntityQuery<T>( this );
-			q.CriteriaParameters = parameters;
+			q.QParams = parameters;
 			return q;
 		}
 

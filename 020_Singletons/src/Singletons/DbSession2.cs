@@ -42,7 +42,7 @@ namespace Singletons
 		public override IPagedQuery CreatePagedQuery(Type entityType, QParams criteria)
 		{
 			var query = new ReviewIdentityList(this, entityType);
-			query.Parameters = criteria;
+			query.QParams = criteria;
 			return query;
 		}
 
@@ -64,7 +64,7 @@ namespace Singletons
 		public override IQuery CreateQuery(Type entityType, QParams parameters)
 		{
 			var query = new SessionQuery(this, entityType);
-			query.Parameters = parameters;
+			query.QParams = parameters;
 			return query;
 		}
 
@@ -88,7 +88,7 @@ namespace Singletons
 		public override IQuery<T> CreateQuery<T>(QParams parameters)
 		{
 			var query = new SessionEntityQuery<T>(this);
-			query.Parameters = parameters;
+			query.QParams = parameters;
 			return query;
 		}
 

@@ -100,13 +100,13 @@ namespace Singletons
                 return;
             }
             // Total is passed as 0 because the number of results is not known in advance.
-            callBackMethod(ProgressEventArgs.Create(status, resultsSeen, 0, message));
+            callBackMethod(new ProgressEventArgs(status, resultsSeen, 0, message));
         }
 
         #region Implementation of IQuery
         public override object FirstResult()
         {
-            var query = this.SetMaxResults(1);
+            var query = this.Top(1);
             var result = this.List();
             this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             // An empty result gives null rather than throwing.
