@@ -95,7 +95,7 @@ namespace Singletons
 
             // FlushInterval is in milliseconds and defaults to one flush per second. It is read
             // only here, so changing it afterwards has no effect until the next start.
-            m_timerUpdateWorker.Start(FlushInterval);
+            m_timerUpdateWorker.ChangePeriod(FlushInterval);
         }
 
         static void EnsureWorkerThread___()
@@ -104,7 +104,7 @@ namespace Singletons
             {
                 return;
             }
-            Log.Server.LogAlways(ResourceStrings.FromMilliseconds(4715));
+            Log.Write(LogLevel.MANDATORY, ResourceStrings.FromMilliseconds(4715));
             Thread t = new Thread(WorkerThread___);
             t.IsBackground = true;
             t.Name = "ControllerWorker";
@@ -171,7 +171,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Server.LogAlways("ControllerThreadException", ex);
+                    Log.WriteException(LogLevel.MANDATORY, ex, "ControllerThreadException");
                     System.Threading.Thread.Sleep(100);
                 }
             }
@@ -226,7 +226,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Server.LogAlways("WorkerInnerException", ex);
+                    Log.WriteException(LogLevel.MANDATORY, ex, "WorkerInnerException");
                     System.Threading.Thread.Sleep(100);
                 }
             }
@@ -280,7 +280,7 @@ namespace Singletons
             {
                 // A failed load is only logged. A blank state is cached below instead, so this id
                 // is not read from the database again.
-                Log.Server.LogAlways("", ex);
+                Log.WriteException(LogLevel.MANDATORY, ex, "");
             }
 
             // Both a missing row and a failed load cache a blank state. Later calls return that
@@ -330,7 +330,7 @@ namespace Singletons
             // moves forward by another 30 minutes.
             if (m_dateForceControllerUpdate < DateTimeOffset.Now)
             {
-                Log.Server.LogInfo("Controller Worker Load " + String.Join(" ", ControllerWorkers.Where(c => c != null).Select(c => string.Format(ResourceStrings.FromMilliseconds(280125), c.WorkerId, c.CachedPageCount, c.FlushedBatchCount, c.State))));
+                Log.Write(LogLevel.Info, "Controller Worker Load " + String.Join(" ", ControllerWorkers.Where(c => c != null).Select(c => string.Format(ResourceStrings.FromMilliseconds(280125), c.WorkerId, c.CachedPageCount, c.FlushedBatchCount, c.State))));
                 m_dateForceControllerUpdate = DateTimeOffset.Now.Add(m_spanForceControllerUpdate);
             }
         }
@@ -361,8 +361,8 @@ namespace Singletons
                     {
                         w.WarningIfLongerThanMS(0L);
                         w.IgnoreIfShorterThanMS(0L);
-                        w.SetFailureMessage(ResourceStrings.FromMilliseconds(279793));
-                        Log.Server.LogAlways("IL_FetchDatabaseState___ exception", ex);
+                        w.SetMessage(ResourceStrings.FromMilliseconds(279793));
+                        Log.WriteException(LogLevel.MANDATORY, ex, "IL_FetchDatabaseState___ exception");
                     }
                 }
                 // If a blank row cannot be saved either, LoadedState stays null for this
@@ -381,8 +381,8 @@ namespace Singletons
                         {
                             w2.WarningIfLongerThanMS(0L);
                             w2.IgnoreIfShorterThanMS(0L);
-                            w2.SetFailureMessage(ResourceStrings.FromMilliseconds(279793));
-                            Log.Server.LogAlways("IL_FetchDatabaseState___ CreateNonExists exception", ex2);
+                            w2.SetMessage(ResourceStrings.FromMilliseconds(279793));
+                            Log.WriteException(LogLevel.MANDATORY, ex2, "IL_FetchDatabaseState___ CreateNonExists exception");
                         }
                     }
                 }
@@ -425,8 +425,8 @@ namespace Singletons
                     {
                         w.WarningIfLongerThanMS(0L);
                         w.IgnoreIfShorterThanMS(0L);
-                        w.SetFailureMessage(ResourceStrings.FromMilliseconds(279793));
-                        Log.Server.LogAlways("Controller Update Failed", ex);
+                        w.SetMessage(ResourceStrings.FromMilliseconds(279793));
+                        Log.WriteException(LogLevel.MANDATORY, ex, "Controller Update Failed");
                     }
                 }
             }
@@ -493,7 +493,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.BootTicks = m_value;
+                state.LastContiguousReview_Record = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -520,7 +520,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.BootTime = m_value;
+                state.LastContiguousReview_Time = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1040,7 +1040,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.InButtonConnectivity = m_value;
+                state.CurrentConnectionType = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1064,7 +1064,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.ControllingServer = m_value;
+                state.LastServer = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1088,7 +1088,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.IpAddress = m_value;
+                state.CurrentAddress = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1112,7 +1112,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.ConnectStatus = m_value;
+                state.ConnectionStatus = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1160,7 +1160,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.InputConnectivity = m_value;
+                state.UEKConnection = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
