@@ -73,12 +73,12 @@ namespace Singletons
 
 		private void loadResults(IList results,IEnumerable<ReviewID> ids)
 		{
-			foreach(var group in ids.GroupBy(id => id.PartitionID))
+			foreach(var group in ids.GroupBy(id => id.ReviewDBId))
 			{
 				// First throws if no tracked context matches the partition, so every key's
 				// partition must be tracked.
-				ReviewContext context=((IEnumerable<ReviewContext>)source.TrackedItems).Where(item => item.Partition.PartitionID==group.Key).First();
-				FilterExpression filter=new FilterExpression("Identity",OperatorType.In,group.Select(id => id.Identity).ToList());
+				ReviewContext context=((IEnumerable<ReviewContext>)source.TrackedItems).Where(item => item.ReviewDB.ID==group.Key).First();
+				FilterExpression filter=new PropertyExpression("Identity",OperatorType.AnyOf,group.Select(id => id.ID).ToList());
 				using(ISession session=connectionManager.OpenSession(ConnectionInfo.ForPartition(connectionManager.Settings.ConnectionString,context.DatabaseName)))
 				using(ITransaction transaction=session.BeginTransaction(IsolationLevel.ReadUncommitted))
 				{
@@ -94,7 +94,7 @@ namespace Singletons
 		{
 			// Matches on the Guid alone; the id must be a boxed Guid or the cast throws. Returns
 			// -1 when absent.
-			return identities.FindIndex(item => item.Identity==((System.Guid)id));
+			return identities.FindIndex(item => item.ID==((System.Guid)id));
 		}
 
 		public int LoadIdentities()
@@ -109,7 +109,7 @@ namespace Singletons
 					count=LoadIdentitiesWithoutPartition();
 				else
 					count=LoadIdentitiesThreaded();
-				log.Add(ResourceStrings.FromMilliseconds(33118),withoutPartitions ? "No Partitions" : "Threaded",count);
+				log.AppendToMessage(ResourceStrings.FromMilliseconds(33118),withoutPartitions ? "No Partitions" : "Threaded",count);
 				ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK,null);
 			}
 			return count;
@@ -152,9 +152,9 @@ namespace Singletons
 			using(var log=new AutoLog(LogLevel.Debug,"System.Threading.ThreadPool.SetMaxThreads(: {maxWorkerThreads}, {maxCompletionPortThreads})",ThreadPoolStatus.Capture().MaxThreads))
 			{
 				log.IgnoreIfShorterThanMS(250L);
-				foreach(IList row in context.Table.CreateQuery(ElementType,Filter).SelectColumns(new string[]{"Identity",ResourceStrings.FromMilliseconds(33258)}))
-					list.Add(new ReviewID((System.Guid)row[0],(System.DateTime)row[1],context.Partition.PartitionID));
-				log.Add(ResourceStrings.FromMilliseconds(33609),list.Count);
+				foreach(IList row in context.Session.CreateQuery(Type,QParams).Project(new string[]{"Identity",ResourceStrings.FromMilliseconds(33258)}))
+					list.Add(new ReviewID((System.Guid)row[0],(System.DateTime)row[1],context.ReviewDB.ID));
+				log.AppendToMessage(ResourceStrings.FromMilliseconds(33609),list.Count);
 			}
 			using(var log=new AutoLog(LogLevel.Debug,"Adding {count} objects to overall list & {@ThreadPoolMaxThreads}",list.Count,ThreadPoolStatus.Capture().MaxThreads))
 			{
@@ -163,9 +163,9 @@ namespace Singletons
 				// the list with a cheap RemoveAt.
 				list.Sort(delegate (ReviewID first,ReviewID second)
 				{
-					if(first.DateTime < second.DateTime)
+					if(first.UTCTimeGenerated < second.UTCTimeGenerated)
 						return 1;
-					else if(first.DateTime > second.DateTime)
+					else if(first.UTCTimeGenerated > second.UTCTimeGenerated)
 						return -1;
 					else
 						return 0;
@@ -179,16 +179,16 @@ namespace Singletons
 			//do a parallel load of identities
 			var results=new ConcurrentBag<ReviewID>();
 			// Only records newer than since are read, combined with the caller's filter.
-			FilterExpression criteria=Expression.And(Expression.Gt(ResourceStrings.FromMilliseconds(33330),(object)since),filter);
+			FilterExpression criteria=Filter.And(Filter.Greater(ResourceStrings.FromMilliseconds(33330),(object)since),filter);
 			Parallel.ForEach((IEnumerable<ReviewContext>)source.TrackedItems,delegate (ReviewContext context) //for each partioned table
 			{
 				using(var log=new AutoLog(LogLevel.Debug,"System.Threading.ThreadPool.SetMaxThreads(: {maxWorkerThreads}, {maxCompletionPortThreads})",ThreadPoolStatus.Capture().MaxThreads))
 				{
 					log.IgnoreIfShorterThanMS(500L);
-					foreach(IList row in context.Table.CreateQuery(ElementType,Filter).Where(criteria).SelectColumns(new string[]{"Identity",ResourceStrings.FromMilliseconds(33258)}))
-						results.Add(new ReviewID((System.Guid)row[0],(System.DateTime)row[1],context.Partition.PartitionID));
+					foreach(IList row in context.Session.CreateQuery(Type,QParams).Where(criteria).Project(new string[]{"Identity",ResourceStrings.FromMilliseconds(33258)}))
+						results.Add(new ReviewID((System.Guid)row[0],(System.DateTime)row[1],context.ReviewDB.ID));
 					// Logs the shared bag's running total, not this partition's count.
-					log.Add(ResourceStrings.FromMilliseconds(33609),results.Count);
+					log.AppendToMessage(ResourceStrings.FromMilliseconds(33609),results.Count);
 				}
 			});
 			List<ReviewID> loaded=results.ToList();
@@ -199,9 +199,9 @@ namespace Singletons
 				// identities in time order after the historical list.
 				loaded.Sort(delegate (ReviewID first,ReviewID second)
 				{
-					if(first.DateTime > second.DateTime)
+					if(first.UTCTimeGenerated > second.UTCTimeGenerated)
 						return 1;
-					else if(first.DateTime < second.DateTime)
+					else if(first.UTCTimeGenerated < second.UTCTimeGenerated)
 						return -1;
 					else
 						return 0;
@@ -242,7 +242,7 @@ namespace Singletons
 				{
 					if(list.Count==0)
 						continue;
-					System.DateTime last=list[list.Count - 1].DateTime;
+					System.DateTime last=list[list.Count - 1].UTCTimeGenerated;
 					// Strict less-than means an equal time keeps the earlier list in bag order,
 					// which is not stable across runs.
 					if(last < earliest)

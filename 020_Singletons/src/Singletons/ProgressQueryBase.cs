@@ -32,8 +32,8 @@ namespace Singletons
         internal ProgressQueryBase(SessionWrapperBase core, System.Type type) : base(type)
         {
             this.m_entityType = type;
-            this.idProperty = IXLAVO.ORM.Session.ClassMapping.GetMap(this.m_entityType).Id.Getter;
-            this.connectionManager = this.connectionManager = core.Settings.CoreSession;
+            this.idProperty = IXLAVO.ORM.Engine.ORMTypeInfo.Get(this.m_entityType).PrimaryKey.PropertyInfo;
+            this.connectionManager = this.connectionManager = core.Settings.ConnectionManager;
             this.sessionFactory = core.Factory;
         }
 
@@ -93,7 +93,7 @@ namespace Singletons
 
         protected void RaiseProgress(ProgressEventArgs.ProgressStatus status, int resultsSeen, string message)
         {
-            Action<ProgressEventArgs> callBackMethod = this.GetSessionFactory().PersistanceProgressCallback;
+            Action<ProgressEventArgs> callBackMethod = this.GetSessionFactory().ProgressAction;
             // The callback is optional; without it progress is dropped silently.
             if (callBackMethod == null)
             {
