@@ -62,11 +62,11 @@ namespace Singletons
 			// throw here.
 			ArrayList.Adapter(results).Sort(Comparer<IDBPartitionedObject>.Create(delegate (IDBPartitionedObject first,IDBPartitionedObject second)
 			{
-				return ranks[first.PartitionKey] - ranks[second.PartitionKey];
+				return ranks[first.GetPartitionedID()] - ranks[second.GetPartitionedID()];
 			}));
 			foreach(object item in results)
 			{
-				ObjectTracker.Attach(item,source.PersistenceContext);
+				ORMUtilities.SetPersistenceContext(item,source.PersistenceContext);
 			}
 			return results;
 		}
@@ -79,10 +79,10 @@ namespace Singletons
 				// partition must be tracked.
 				ReviewContext context=((IEnumerable<ReviewContext>)source.TrackedItems).Where(item => item.ReviewDB.ID==group.Key).First();
 				FilterExpression filter=new PropertyExpression("Identity",OperatorType.AnyOf,group.Select(id => id.ID).ToList());
-				using(ISession session=connectionManager.OpenSession(ConnectionInfo.ForPartition(connectionManager.Settings.ConnectionString,context.DatabaseName)))
+				using(ISession session=connectionManager.GetSession(connectionManager.DbDriverConfiguration.GetDriverConfiguration(context.DBName)))
 				using(ITransaction transaction=session.BeginTransaction(IsolationLevel.ReadUncommitted))
 				{
-					foreach(object loaded in session.CreateCriteria(ElementType,filter,null).List())
+					foreach(object loaded in session.CreateQuery(Type,filter,null).List())
 					{
 						results.Add(loaded);
 					}

@@ -52,12 +52,12 @@ namespace Singletons
         protected ISession OpenSession(string connection)
         {
             // The database name is prefixed to the given connection value.
-            var ses = this.connectionManager.OpenSession(string.Concat(this.connectionManager.Configuration.DatabaseName, connection));
+            var ses = this.connectionManager.GetSession(this.connectionManager.DbDriverConfiguration.GetDriverConfiguration(string.Concat(this.connectionManager.DbDriverConfiguration.GetInitialCatalog(), connection)));
             // When the factory holds a transaction, the new session starts one with the same
             // isolation level.
             if (this.GetSessionFactory().Transaction != null)
             {
-                ses.Transaction(this.GetSessionFactory().Transaction.IsolationLevel);
+                ses.BeginTransaction(this.GetSessionFactory().Transaction.IsolationLevel);
             }
             return ses;
 
