@@ -88,11 +88,11 @@ namespace Singletons
                     var challengeMessage = new OperatorChallengeMessage(Guid.Empty, review.AssociatedReview(),
                         door.CreateLightweightEntityFromEntity(),
                         0, user.CreateLightweightEntityFromEntity(), door.CreateLightweightEntityFromEntity());
-                    challengeMessage.AccessResult = doorDirection;
+                    challengeMessage.Direction = doorDirection;
 
                     challengeMessage.ChallengeResponseReceived = false;
 
-                    challengeMessage.AccessGranted = review.IsAccessGranted;
+                    challengeMessage.WasAllowed = review.IsAccessGranted;
                     // This is the same object as challengeMessage. Each matching challenge
                     // overwrites its fields and gets a fresh ChallengeDefinitionUuid before
                     // sending.
@@ -102,9 +102,9 @@ namespace Singletons
                     {
                         // A challenge applies only when the door matches its door filter and the
                         // user matches its user filter.
-                        if (door.Matches(challenge.Item2))
+                        if (TruthEvaluator.IsMatch(door, challenge.Item2))
                         {
-                            if (user.Matches(challenge.Item3))
+                            if (TruthEvaluator.IsMatch(user, challenge.Item3))
                             {
                                 var cdef = challenge.Item1;
                                 challengeMessageClone.MessageProfile = cdef.ChallengeMessageProfile();
@@ -112,7 +112,7 @@ namespace Singletons
 
                                 challengeMessageClone.RequireOperatorIntervention = cdef.RequireOperatorInterventionOnTimeout();
                                 var roi = ShouldChallengeOperator(cdef, challengeMessageClone);
-                                challengeMessageClone.ChallengeOperator = roi;
+                                challengeMessageClone.RequiresInteraction = roi;
 
                                 // A response timeout is registered for every matching challenge. A
                                 // second one with the forced-response timeout is added only when
@@ -167,8 +167,8 @@ namespace Singletons
                     {
                         // Definitions without a usable door filter or user filter are skipped,
                         // because matching needs both.
-                        if (result.DoorFilter == null || result.DoorFilter.IsNullFilter() ||
-                            result.UserFilter == null || result.UserFilter.IsNullFilter())
+                        if (result.DoorFilter == null || !result.DoorFilter.HasValue() ||
+                            result.UserFilter == null || !result.UserFilter.HasValue())
                             continue;
 
                         // Any exception here, including from ApplyToDoorKeywords, drops only this

@@ -62,7 +62,7 @@ namespace Singletons
 
             // For a filtered entry, the answer is true only if one of props is in its pages; value
             // is not used in that case.
-            if (obj.IsFiltered)
+            if (obj.IsCachable)
             {
                 foreach (var prop in props)
                 {
@@ -92,9 +92,9 @@ namespace Singletons
                 return false;
             }
 
-            object propValue = value.ID;
+            object propValue = ORMUtilities.GetEntityIdentity(value);
 
-            if (obj.IsFiltered)
+            if (obj.IsCachable)
             {
                 // Without ignorePartialHydration, an id that the filter already holds falls
                 // through to the equality check against DataObject.
@@ -109,7 +109,7 @@ namespace Singletons
 
         public void Subscribe()
         {
-            _sessionProvider.NotificationSession.MessageReceived += Session_OnMessageReceived;
+            _sessionProvider.MessagingServices.MessageReceived += Session_OnMessageReceived;
             _registered = true;
         }
 
@@ -121,7 +121,7 @@ namespace Singletons
                 return;
             }
 
-            _sessionProvider.NotificationSession.MessageReceived -= Session_OnMessageReceived;
+            _sessionProvider.MessagingServices.MessageReceived -= Session_OnMessageReceived;
             _registered = false;
         }
 
@@ -153,7 +153,7 @@ namespace Singletons
                     return;
                 }
 
-                foreach (var baseObject in objects.Where(x => x.IsFiltered))
+                foreach (var baseObject in objects.Where(x => x.IsCachable))
                 {
                     if (msg.ChangeType == ChangeType.Delete)
                     {
@@ -201,7 +201,7 @@ namespace Singletons
                         {
                             // The assignment sets flag as well, so the list reload below is
                             // requested only when at least one updated filter was already cached.
-                            obj.SetFiltered(flag = true);
+                            obj.DefinitionIsStale = flag = true;
                         }
                     }
 
@@ -216,7 +216,7 @@ namespace Singletons
 
         private void LoadAllFilteredObjects()
         {
-            using (var session = _sessionProvider.CreateSession())
+            using (var session = _sessionProvider.GetSession())
             {
                 foreach (var value in _objectCache.Values)
                 {
@@ -229,9 +229,9 @@ namespace Singletons
         {
             // The filter lists are copied first, so entries added or removed while definitions
             // reload don't change the loop.
-            List<DbFilterCache> baseObjects = _objectCache.Values.Where(x => x.IsFilteredList).ToList();
+            List<DbFilterCache> baseObjects = _objectCache.Values.Where(x => x.DefinitionIsStale).ToList();
 
-            using (var session = _sessionProvider.CreateSession())
+            using (var session = _sessionProvider.GetSession())
             {
                 foreach (var baseObject in baseObjects)
                 {
@@ -271,7 +271,7 @@ namespace Singletons
 
                 obj = new DbFilterCache(id);
 
-                using (var session = _sessionProvider.CreateSession())
+                using (var session = _sessionProvider.GetSession())
                 {
                     // A definition that fails to load gives null and is not cached, so every later
                     // lookup of this id tries the database again.
@@ -283,7 +283,7 @@ namespace Singletons
 
                 // Each loaded filter is also listed under the record type it covers, so change
                 // notices for that type's table can reach it without scanning the whole cache.
-                Type type = obj.DataObjectType;
+                Type type = obj.FilterType;
                 _objectCollections.GetOrAdd(type, t => new ConcurrentBag<DbFilterCache>()).Add(obj);
 
                 // GetOrAdd keeps whatever entry is already stored for this id, and the caller

@@ -89,14 +89,14 @@ namespace Singletons
                 {
                     return false;
                 }
-                this.FilterIDColName = session.GetEntityKeyColumn(obj);
-                this.FilterType = session.GetTypeFromFilter(obj);
-                this.Filter_Criteria = session.GetCriteriaFromFilter(obj);
-                this.IsCachable = IsCachableFilter(session.GetTypeFromFilter(obj));
+                this.FilterIDColName = IXLAVO.ORM.Engine.ORMTypeInfo.Get(obj.TargetType).PrimaryKey.PropertyName;
+                this.FilterType = obj.TargetType;
+                this.Filter_Criteria = obj.FilterExpression;
+                this.IsCachable = IsCachableFilter(obj.TargetType);
             }
             catch(Exception err)
             {
-                IXLAVO.Logging.Logger.Send(LogLevel.ERROR, err, "Error updating the Filter with id {0}", this.FilterID);
+                Log.WriteException(LogLevel.ERROR, err, "Error updating the Filter with id {0}", this.FilterID);
                 return false;
             }
 
@@ -107,7 +107,7 @@ namespace Singletons
                 return true;
             }
 
-            WriteLock lk = fixedCriteriaIDsMutex.WriteLock();
+            WriteLock lk = new WriteLock(fixedCriteriaIDsMutex);
             try
             {
                 // Tracked changes made before the full reload are covered by that reload, so they
@@ -123,7 +123,7 @@ namespace Singletons
 
             try
             {
-                IList statusDescriptions = session.CreateCriteria(this.FilterType, this.Filter_Criteria, null).ListColumns(new string[] { this.FilterIDColName });
+                IList statusDescriptions = session.CreateQuery(this.FilterType, this.Filter_Criteria, null).Project(new string[] { this.FilterIDColName });
 
                 // The result set is built separately and then swapped in with one assignment, so
                 // readers never see a partly filled set.
@@ -136,7 +136,7 @@ namespace Singletons
             }
             catch (Exception err)
             {
-                IXLAVO.Logging.Logger.Send(LogLevel.ERROR, err, "Error updating the result of filter {0}", this.FilterID);
+                Log.WriteException(LogLevel.ERROR, err, "Error updating the result of filter {0}", this.FilterID);
                 return false;
             }
             return true;
@@ -179,7 +179,7 @@ namespace Singletons
         {
             List<object> localFixedCriteriaIDs;
             List<object> localCachedFixedCriteriaIDs;
-            WriteLock lk = fixedCriteriaIDsMutex.WriteLock();
+            WriteLock lk = new WriteLock(fixedCriteriaIDsMutex);
             try
             {
                 // Snapshot and clear under the lock, so IDs tracked while the query below runs
@@ -210,9 +210,9 @@ namespace Singletons
             }
             // Only IDs passed to TrackRemoved are re-checked, and one query matches them against
             // the filter criteria together.
-            FilterExpression criteria = new AggregateExpression(new FilterExpression[] { new IDFilterExpression(this.FilterIDColName, localCachedFixedCriteriaIDs), this.Filter_Criteria });
+            FilterExpression criteria = Filter.And(Filter.AnyOf(this.FilterIDColName, localCachedFixedCriteriaIDs), this.Filter_Criteria);
 
-            IList statusDescriptions = session.CreateCriteria(this.FilterType, criteria, null).ListColumns(new string[] { this.FilterIDColName });
+            IList statusDescriptions = session.CreateQuery(this.FilterType, criteria, null).Project(new string[] { this.FilterIDColName });
 
             var blocklist = new HashSet<object>(statusDescriptions.Cast<object>());
             // A re-checked ID the query no longer returns has left the filter result. For example,
@@ -238,7 +238,7 @@ namespace Singletons
 
         internal void TrackAdded(List<object> CachedID)
         {
-            WriteLock lk = fixedCriteriaIDsMutex.WriteLock();
+            WriteLock lk = new WriteLock(fixedCriteriaIDsMutex);
             try
             {
                 // Moving each ID out of the other set means the last Track call for an ID decides
@@ -257,7 +257,7 @@ namespace Singletons
         }
         internal void TrackRemoved(List<object> CachedID)
         {
-            WriteLock lk = fixedCriteriaIDsMutex.WriteLock();
+            WriteLock lk = new WriteLock(fixedCriteriaIDsMutex);
             try
             {
                 foreach (var id in CachedID)
@@ -274,7 +274,7 @@ namespace Singletons
         }
         internal bool IsInFilter(object id)
         {
-            ReadLock lk = fixedCriteriaIDsMutex.ReadLock();
+            ReadLock lk = new ReadLock(fixedCriteriaIDsMutex);
             try
             {
                 // A tracked ID counts as in the filter whichever set holds it. An untracked ID

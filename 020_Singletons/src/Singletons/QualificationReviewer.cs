@@ -84,7 +84,7 @@ namespace Singletons
                     // trigger is skipped for every user in the review.
                     if (double.TryParse(trigger.Trigger.ChangeAmount as string, out var amount))
                     {
-                        foreach (User user in review.Users.OfType<User>().ToList())
+                        foreach (User user in review.Entities.OfType<User>().ToList())
                         {
                             User dbUser = sess.CreateQuery<User>().Where(Filter.Equal(nameof(User.ID), user.ID)).FirstResult();
 
