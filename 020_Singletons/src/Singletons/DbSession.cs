@@ -27,33 +27,33 @@ namespace Singletons
 			var dbEntitiyMap = new DateRangeExtractor( new string[]{keyToResolve} );
 			// The null checks run after the range extractor has been built, so no extractor state
 			// is used when the map or its query parameter is missing.
-			if(entityMap == null || entityMap.QueryParameter() == null)
+			if(entityMap == null || entityMap.Filter == null)
 				throw new Exception( DatabaseString.EntityTypeMapRequired );
 
 			// This call fills the extractor's Start and End; both are read only after it.
-			entityMap.QueryParameter().QueryParameter( dbEntitiyMap );
+			entityMap.Filter.Accept( dbEntitiyMap );
 
-			var l = dbEntitiyMap.Start;
-			this.StartTimeForSession = l.DateTime;
-			var k = dbEntitiyMap.End;
-			this.SessionIdDataMappingFromConfig = k.DateTime;
+			var l = dbEntitiyMap.StartTime;
+			this.MinQueryTime = l.DateTime;
+			var k = dbEntitiyMap.EndTime;
+			this.MaxQueryTime = k.DateTime;
 			// Stays false unless the session has changes and the extractor reports no dependency
 			// change; only then is the cached range checked.
 			bool b = false;
-			if(this.HasChanges)
+			if(this.AllowCachedAnswers)
 			{
-				if(!dbEntitiyMap.IsDependencyChanged)
+				if(!dbEntitiyMap.HasRawSql)
 				{
-					ReviewCache4 mt = Factory.GetEdmModelCurrent();
-					var t1 = dbEntitiyMap.Start.DateTime;
-					b = mt.IsRangeCached( t1, dbEntitiyMap.End.DateTime );
+					ReviewCache4 mt = Factory.RAMCache;
+					var t1 = dbEntitiyMap.StartTime.DateTime;
+					b = mt.IsRangeCached( t1, dbEntitiyMap.EndTime.DateTime );
 				}
 			}
 			// This replaces the tracked list, so the readers that the next release disposes are
 			// the ones loaded here.
-			this.TrackedItems = Factory.FetchReviews( dbEntitiyMap.Start.DateTime, dbEntitiyMap.End.DateTime );
+			this.TrackedItems = Factory.FetchReviews( dbEntitiyMap.StartTime.DateTime, dbEntitiyMap.EndTime.DateTime );
 			// The log shows Dirty when the range check returned true and CleanAndReused otherwise.
-			IXLAVO.Logging.DefaultLogger.Log( IXLAVO.Logging.LogLevel.Trace, DatabaseString.ORMSessionModelForEntityKeyCached, TrackedItems.Count, b ? DatabaseString.Dirty : DatabaseString.CleanAndReused );
+			IXLAVO.Logging.Log.Write( IXLAVO.Logging.LogLevel.Trace, ResourceStrings.FromMilliseconds(42216), TrackedItems.Count, b ? ResourceStrings.FromMilliseconds(33204) : ResourceStrings.FromMilliseconds(36122) );
 			return b;
 		}
 
@@ -63,8 +63,8 @@ namespace Singletons
 			if(this.TrackedItems == null)
 				return;
 			// Items without a reader are skipped; the list is cleared either way.
-			foreach(var mapper in TrackedItems.Where( m => m.Reader != null ))
-				mapper.Reader.Dispose();
+			foreach(var mapper in TrackedItems.Where( m => m.Session != null ))
+				mapper.Session.Dispose();
 			TrackedItems.Clear();
 		}
 
@@ -109,7 +109,7 @@ namespace Singletons
 		{
 			// Unlike the release path, this does not skip items whose Reader is null.
 			foreach(var mapper in TrackedItems)
-				mapper.Reader.Cancel( );
+				mapper.Session.Cancel( );
 		}
 
 		public override IQuery<T> CreateQuery<T>( FilterExpression filter, SortExpression sort )

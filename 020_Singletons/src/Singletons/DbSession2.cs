@@ -110,12 +110,12 @@ namespace Singletons
 
 			// BeginTime and EndTime are recorded whatever the cache decision, so they hold the
 			// last checked range even when this returns false.
-			BeginTime = range.FromTime.DateTime;
-			EndTime = range.ToTime.DateTime;
+			MinQueryTime = range.StartTime.DateTime;
+			MaxQueryTime = range.EndTime.DateTime;
 			// The cache answers only when caching is on, the filter yields a non-empty date range,
 			// and the cache reports that range as held. A filter with no date bounds for this type
 			// always returns false.
-			bool isCached = UseCache && !range.IsEmpty && Factory.Cache.IsRangeCached(range.FromTime.DateTime, range.ToTime.DateTime);
+			bool isCached = AllowCachedAnswers && !range.IsEmpty && Factory.RAMCache.IsRangeCached(range.StartTime.DateTime, range.EndTime.DateTime);
 			Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(42216), 1, isCached ? ResourceStrings.FromMilliseconds(33204) : ResourceStrings.FromMilliseconds(36122));
 			return isCached;
 		}
