@@ -12,13 +12,13 @@ namespace App.Reporting
         /// <summary>
         /// Spare bytes stay zero in a default instance and have no writer in this struct.
         /// </summary>
-        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        [IXLAVO.Integriti.Attributes.SpareBit]
         readonly byte spare1;
-        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        [IXLAVO.Integriti.Attributes.SpareBit]
         readonly byte spare2;
-        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        [IXLAVO.Integriti.Attributes.SpareBit]
         readonly byte spare3;
-        [IXLAVO.Integriti.IntegritiPlatformDefinitions.SpareBit]
+        [IXLAVO.Integriti.Attributes.SpareBit]
         readonly byte spare4;
     }
 }
