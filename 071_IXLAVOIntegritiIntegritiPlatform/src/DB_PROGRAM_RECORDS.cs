@@ -373,8 +373,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public INPUT_T m_inhibit_input;
         public ACTION_T m_privacy_action;
         public REN_MODE_T m_ren_mode;
-        public AREA_T m_inside_area;
-        public AREA_T m_outside_area;
+        public AREA_RECORD_T m_inside_area;
+        public AREA_RECORD_T m_outside_area;
 
         public string Name
         {

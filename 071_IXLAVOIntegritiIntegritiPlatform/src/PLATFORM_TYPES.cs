@@ -201,5 +201,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private ushort m_bits;
 
         public ushort RawBits { get { return m_bits; } set { m_bits = value; } }
+
+        // Bit n stands for GLOBAL_STATES_T value n + 1 (GLOBAL_STATE_12 is bit 12); the emulator (006) names them.
+        private bool Get(int bit) { return (m_bits & (1 << bit)) != 0; }
+        private void Set(int bit, bool on) { m_bits = (ushort)(on ? m_bits | (1 << bit) : m_bits & ~(1 << bit)); }
+        public bool Alarm { get { return Get(0); } set { Set(0, value); } }
+        public bool State_1 { get { return Get(1); } set { Set(1, value); } }
+        public bool State_2 { get { return Get(2); } set { Set(2, value); } }
+        public bool State_4 { get { return Get(4); } set { Set(4, value); } }
+        public bool State_5 { get { return Get(5); } set { Set(5, value); } }
+        public bool State_6 { get { return Get(6); } set { Set(6, value); } }
+        public bool Tamper { get { return Get(7); } set { Set(7, value); } }
+        public bool Zst { get { return Get(8); } set { Set(8, value); } }
+        public bool State_9 { get { return Get(9); } set { Set(9, value); } }
+        public bool State_10 { get { return Get(10); } set { Set(10, value); } }
+        public bool State_11 { get { return Get(11); } set { Set(11, value); } }
+        public bool State_12 { get { return Get(12); } set { Set(12, value); } }
+        public bool Soaking { get { return Get(13); } set { Set(13, value); } }
+        public bool Soak_fail { get { return Get(14); } set { Set(14, value); } }
+        public bool Isolated { get { return Get(15); } set { Set(15, value); } }
     }
 }

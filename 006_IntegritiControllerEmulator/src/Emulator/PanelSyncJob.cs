@@ -83,13 +83,13 @@ namespace Emulator
                 if (Host.ControllerModel == DET_MODEL_T.IR350)
                 {
                     DOOR_PROG_T d0 = new DOOR_PROG_T();
-                    d0.m_door = (DOOR_RECORD_T)1;
+                    d0.m_door = (DOORS_T)1;
                     DOOR_PROG_T d1 = new DOOR_PROG_T();
-                    d1.m_door = (DOOR_RECORD_T)2;
+                    d1.m_door = (DOORS_T)2;
                     DOOR_PROG_T d2 = new DOOR_PROG_T();
-                    d2.m_door = (DOOR_RECORD_T)3;
+                    d2.m_door = (DOORS_T)3;
                     DOOR_PROG_T d3 = new DOOR_PROG_T();
-                    d3.m_door = (DOOR_RECORD_T)4;
+                    d3.m_door = (DOORS_T)4;
 
                     // Door programs 1 to 4 occupy slots 0 to 3, so slot n always refers to door n
                     // + 1.
@@ -535,7 +535,7 @@ namespace Emulator
 
                     var p = new USERP_T { Name = mname };
                     p.m_header.m_file = STRUCT_TYPE_T.ST_USERP;
-                    p.m_header.m_item = uid;
+                    p.m_header.m_item = (ushort)uid;
                     p.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.ST_USERP).Length;
                     p.m_header.m_state = DB_RECORD_STATE_T.DB_RECORD_STATE_HAS_NAME;
                     p.m_header.m_db_version = Host.Dbversion;
@@ -1247,13 +1247,13 @@ namespace Emulator
                         p.m_fr_mod.m_np.m_header.m_db_version = Host.Dbversion;
 
                         DOOR_PROG_T d0 = new DOOR_PROG_T();
-                        d0.m_door = (DOOR_RECORD_T)1;
+                        d0.m_door = (DOORS_T)1;
                         DOOR_PROG_T d1 = new DOOR_PROG_T();
-                        d1.m_door = (DOOR_RECORD_T)2;
+                        d1.m_door = (DOORS_T)2;
                         DOOR_PROG_T d2 = new DOOR_PROG_T();
-                        d2.m_door = (DOOR_RECORD_T)3;
+                        d2.m_door = (DOORS_T)3;
                         DOOR_PROG_T d3 = new DOOR_PROG_T();
-                        d3.m_door = (DOOR_RECORD_T)4;
+                        d3.m_door = (DOORS_T)4;
 
                         p.m_fr_mod.m_door_prog[0] = d0;
                         p.m_fr_mod.m_door_prog[1] = d1;

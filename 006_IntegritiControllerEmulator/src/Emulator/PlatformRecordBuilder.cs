@@ -44,7 +44,7 @@ namespace Emulator
                 MODULE_T module = new MODULE_T
                 {
                     m_mod_type = MOD_TYPES_T.CONTROLLER,
-                    m_mod_num = 1
+                    m_mod_num = (MOD_RECORD_T)1
                 };
                 module.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER;
 
@@ -107,7 +107,7 @@ namespace Emulator
                 // pass, because the lookup reflects the host, not this batch.
                 if (areaNum != 0 && Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_AREA, areaNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_AREA)
                 {
-                    AREA_T area = new AREA_T { m_num = areaNum };
+                    AREA_T area = new AREA_T { m_num = (AREA_RECORD_T)areaNum };
                     area.m_etf.Type = ENTITY_ENUM_T.ENTITY_AREA;
 
                     ENTITY_T entity = default(ENTITY_T);
@@ -162,8 +162,8 @@ namespace Emulator
                     AUX_T aux = new AUX_T
                     {
                         m_mod_type = MOD_TYPES_T.CONTROLLER,
-                        m_mod_num = 1,
-                        m_aux_num = i
+                        m_mod_num = (MOD_RECORD_T)1,
+                        m_aux_num = (AUX_RECORD_T)i
                     };
                     aux.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODSPTINPUT;
 
@@ -215,8 +215,8 @@ namespace Emulator
                             AUX_T aux = new AUX_T
                             {
                                 m_mod_type = MOD_TYPES_T.CONTROLLERTERM,
-                                m_mod_num = terminalDef.DoorNumber,
-                                m_aux_num = i
+                                m_mod_num = (MOD_RECORD_T)terminalDef.DoorNumber,
+                                m_aux_num = (AUX_RECORD_T)i
                             };
                             aux.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODSPTINPUT;
 
@@ -263,8 +263,8 @@ namespace Emulator
                             AUX_T aux = new AUX_T
                             {
                                 m_mod_type = MOD_TYPES_T.READER,
-                                m_mod_num = readerDef.DoorNumber,
-                                m_aux_num = i
+                                m_mod_num = (MOD_RECORD_T)readerDef.DoorNumber,
+                                m_aux_num = (AUX_RECORD_T)i
                             };
                             aux.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODSPTINPUT;
 
@@ -311,8 +311,8 @@ namespace Emulator
                             AUX_T aux = new AUX_T
                             {
                                 m_mod_type = MOD_TYPES_T.READERINT,
-                                m_mod_num = readerDef.DoorNumber,
-                                m_aux_num = i
+                                m_mod_num = (MOD_RECORD_T)readerDef.DoorNumber,
+                                m_aux_num = (AUX_RECORD_T)i
                             };
                             aux.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODSPTINPUT;
 
@@ -360,8 +360,8 @@ namespace Emulator
                             AUX_T aux = new AUX_T
                             {
                                 m_mod_type = MOD_TYPES_T.EXPANDER,
-                                m_mod_num = expanderDef.DoorNumber,
-                                m_aux_num = i
+                                m_mod_num = (MOD_RECORD_T)expanderDef.DoorNumber,
+                                m_aux_num = (AUX_RECORD_T)i
                             };
                             aux.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODSPTINPUT;
 
@@ -473,7 +473,7 @@ namespace Emulator
 
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
                     string doorName = doorDef.Alias;
-                    DOOR_T door = new DOOR_T { m_num = doorNum };
+                    DOOR_T door = new DOOR_T { m_num = (DOOR_RECORD_T)doorNum };
                     door.m_etf.Type = ENTITY_ENUM_T.ENTITY_DOOR;
 
                     ENTITY_T entity = default(ENTITY_T);
@@ -490,8 +490,8 @@ namespace Emulator
                     doorParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.DOOR).Length;
                     doorParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                     doorParent.m_header.m_db_version = Host.Dbversion;
-                    doorParent.m_inside_area = insideArea;
-                    doorParent.m_outside_area = outsideArea;
+                    doorParent.m_inside_area = (AREA_RECORD_T)insideArea;
+                    doorParent.m_outside_area = (AREA_RECORD_T)outsideArea;
 
                     byte[] doorData = CommonCodebase.ToBytes(doorParent);
                     entry.Update_m_data(doorData);
@@ -526,7 +526,7 @@ namespace Emulator
                         MODULE_T module = new MODULE_T
                         {
                             m_mod_type = MOD_TYPES_T.EXPANDER,
-                            m_mod_num = moduleDef.DoorNumber
+                            m_mod_num = (MOD_RECORD_T)moduleDef.DoorNumber
                         };
                         module.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER;
 
@@ -578,7 +578,7 @@ namespace Emulator
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
                     if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_HOLIDAY, holidayNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_HOLIDAY)
                     {
-                        HOLIDAY_T holiday = new HOLIDAY_T { m_num = holidayNum };
+                        HOLIDAY_T holiday = new HOLIDAY_T { m_num = (HOLIDAY_RECORD_T)holidayNum };
                         holiday.m_etf.Type = ENTITY_ENUM_T.ENTITY_HOLIDAY;
 
                         ENTITY_T entity = default(ENTITY_T);
@@ -648,8 +648,8 @@ namespace Emulator
                             INPUT_T input = new INPUT_T
                             {
                                 m_mod_type = MOD_TYPES_T.CONTROLLERTERM,
-                                m_mod_num = terminalDef.DoorNumber,
-                                m_input_num = i
+                                m_mod_num = (MOD_RECORD_T)terminalDef.DoorNumber,
+                                m_input_num = (INPUT_RECORD_T)i
                             };
                             input.m_etf.Type = ENTITY_ENUM_T.ENTITY_INPUT;
 
@@ -697,8 +697,8 @@ namespace Emulator
                             INPUT_T input = new INPUT_T
                             {
                                 m_mod_type = MOD_TYPES_T.READER,
-                                m_mod_num = readerDef.DoorNumber,
-                                m_input_num = i
+                                m_mod_num = (MOD_RECORD_T)readerDef.DoorNumber,
+                                m_input_num = (INPUT_RECORD_T)i
                             };
                             input.m_etf.Type = ENTITY_ENUM_T.ENTITY_INPUT;
 
@@ -746,8 +746,8 @@ namespace Emulator
                             INPUT_T input = new INPUT_T
                             {
                                 m_mod_type = MOD_TYPES_T.READERINT,
-                                m_mod_num = readerDef.DoorNumber,
-                                m_input_num = i
+                                m_mod_num = (MOD_RECORD_T)readerDef.DoorNumber,
+                                m_input_num = (INPUT_RECORD_T)i
                             };
                             input.m_etf.Type = ENTITY_ENUM_T.ENTITY_INPUT;
 
@@ -794,8 +794,8 @@ namespace Emulator
                             INPUT_T input = new INPUT_T
                             {
                                 m_mod_type = MOD_TYPES_T.EXPANDER,
-                                m_mod_num = expanderDef.DoorNumber,
-                                m_input_num = i
+                                m_mod_num = (MOD_RECORD_T)expanderDef.DoorNumber,
+                                m_input_num = (INPUT_RECORD_T)i
                             };
                             input.m_etf.Type = ENTITY_ENUM_T.ENTITY_INPUT;
 
@@ -848,7 +848,7 @@ namespace Emulator
                         MODULE_T module = new MODULE_T
                         {
                             m_mod_type = MOD_TYPES_T.READERINT,
-                            m_mod_num = moduleDef.DoorNumber
+                            m_mod_num = (MOD_RECORD_T)moduleDef.DoorNumber
                         };
                         module.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER;
 
@@ -902,7 +902,7 @@ namespace Emulator
                         MODULE_T module = new MODULE_T
                         {
                             m_mod_type = MOD_TYPES_T.READER,
-                            m_mod_num = moduleDef.DoorNumber
+                            m_mod_num = (MOD_RECORD_T)moduleDef.DoorNumber
                         };
                         module.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER;
 
@@ -954,7 +954,7 @@ namespace Emulator
                         MODULE_T module = new MODULE_T
                         {
                             m_mod_type = MOD_TYPES_T.CONTROLLERTERM,
-                            m_mod_num = terminalDef.DoorNumber
+                            m_mod_num = (MOD_RECORD_T)terminalDef.DoorNumber
                         };
                         module.m_etf.Type = ENTITY_ENUM_T.ENTITY_MODULE_CONTROLLER;
 
@@ -1003,7 +1003,7 @@ namespace Emulator
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
                     if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_SCHEDULE, scheduleNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_SCHEDULE)
                     {
-                        SCHEDULE_T schedule = new SCHEDULE_T { m_num = scheduleNum };
+                        SCHEDULE_T schedule = new SCHEDULE_T { m_num = (SCHEDULE_RECORD_T)scheduleNum };
                         schedule.m_etf.Type = ENTITY_ENUM_T.ENTITY_SCHEDULE;
 
                         ENTITY_T entity = default(ENTITY_T);
@@ -1063,7 +1063,7 @@ namespace Emulator
                     WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
                     if (Host.FindEntityDescriptor(ENTITY_ENUM_T.ENTITY_TPERIOD, timePeriodNum).Info.EntityType != ENTITY_ENUM_T.ENTITY_TPERIOD)
                     {
-                        TPERIOD_T timePeriod = new TPERIOD_T { m_num = timePeriodNum };
+                        TPERIOD_T timePeriod = new TPERIOD_T { m_num = (TPERIOD_RECORD_T)timePeriodNum };
                         timePeriod.m_etf.Type = ENTITY_ENUM_T.ENTITY_TPERIOD;
 
                         ENTITY_T entity = default(ENTITY_T);
@@ -1140,7 +1140,7 @@ namespace Emulator
                         userParent.m_header.m_file = STRUCT_TYPE_T.USER;
                         // The header item takes the full uint, while the entity key keeps only the
                         // low 24 bits.
-                        userParent.m_header.m_item = userNum;
+                        userParent.m_header.m_item = (ushort)userNum;
                         userParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.USER).Length;
                         userParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         userParent.m_header.m_db_version = Host.Dbversion;

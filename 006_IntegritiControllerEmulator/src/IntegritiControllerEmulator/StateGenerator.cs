@@ -116,17 +116,17 @@ namespace IntegritiControllerEmulator
             {
                 case ENTITY_ENUM_T.e_ENTITY_TPERIOD:
                     {
-                        ls.Add(MakeTPeriodStatus(entity.m_tperiod.m_num, bFlag));
+                        ls.Add(MakeTPeriodStatus((ushort)entity.m_tperiod.m_num, bFlag));
                         break;
                     }
                 case ENTITY_ENUM_T.e_ENTITY_SCHEDULE:
                     {
-                        ls.Add(MakeScheduleStatus(entity.m_schedule.m_num, bFlag));
+                        ls.Add(MakeScheduleStatus((ushort)entity.m_schedule.m_num, bFlag));
                         break;
                     }
                 case ENTITY_ENUM_T.e_ENTITY_AREA:
                     {
-                        ls.Add(MakeAreaStatus(entity.m_area.m_num, bFlag));
+                        ls.Add(MakeAreaStatus((byte)entity.m_area.m_num, bFlag));
                         break;
                     }
                 case ENTITY_ENUM_T.e_ENTITY_DOOR:
@@ -135,22 +135,22 @@ namespace IntegritiControllerEmulator
                         // e_DS_NORMAL_ALLOW.
                         if (bFlag)
                         {
-                            ls.Add(MakeDoorStatus(entity.m_door.m_num, DOOR_STATE_T.e_DS_CLOSE_ALLOW));
+                            ls.Add(MakeDoorStatus((byte)entity.m_door.m_num, DOOR_STATE_T.e_DS_CLOSE_ALLOW));
                         }
                         else
                         {
-                            ls.Add(MakeDoorStatus(entity.m_door.m_num, DOOR_STATE_T.e_DS_NORMAL_ALLOW));
+                            ls.Add(MakeDoorStatus((byte)entity.m_door.m_num, DOOR_STATE_T.e_DS_NORMAL_ALLOW));
                         }
                         break;
                     }
                 case ENTITY_ENUM_T.e_ENTITY_AUX:
                     {
-                        ls.Add(MakeAuxStatus(entity.m_aux.m_mod_type, entity.m_aux.m_mod_num, entity.m_aux.m_aux_num, bFlag));
+                        ls.Add(MakeAuxStatus(entity.m_aux.m_mod_type, (byte)entity.m_aux.m_mod_num, (byte)entity.m_aux.m_aux_num, bFlag));
                         break;
                     }
                 case ENTITY_ENUM_T.e_ENTITY_HOLIDAY:
                     {
-                        ls.Add(MakeHolidayStatus(entity.m_holiday.m_num, bFlag));
+                        ls.Add(MakeHolidayStatus((byte)entity.m_holiday.m_num, bFlag));
                         break;
                     }
                 case ENTITY_ENUM_T.e_ENTITY_MODULE:
@@ -176,7 +176,7 @@ namespace IntegritiControllerEmulator
             List<StatusParent> ls = new List<StatusParent>();
             if (entity.TYPE == ENTITY_ENUM_T.e_ENTITY_INPUT)
             {
-                ls.Add(MakeInputStatus(entity.m_input.m_mod_type, entity.m_input.m_mod_num, entity.m_input.m_input_num, zs));
+                ls.Add(MakeInputStatus(entity.m_input.m_mod_type, (byte)entity.m_input.m_mod_num, (byte)entity.m_input.m_input_num, zs));
             }
 
             if (ls.Count != 0)
@@ -274,7 +274,7 @@ namespace IntegritiControllerEmulator
 
         protected CountStatus MakeCountStatus(MOD_TYPES_T mt, MOD_RECORD_T modNum, byte inputNum, uint nCount)
         {
-            COUNT_T count = new COUNT_T { m_mod_type = mt, m_mod_num = modNum, m_input_num = inputNum };
+            COUNT_T count = new COUNT_T { m_mod_type = mt, m_mod_num = modNum, m_input_num = (INPUT_RECORD_T)inputNum };
             count.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_COUNT;
             ENTITY_T e = new ENTITY_T();
             e.Set(count);
@@ -283,7 +283,7 @@ namespace IntegritiControllerEmulator
 
         protected TimePeriodStatus MakeTPeriodStatus(ushort nTPeriod, bool bOn)
         {
-            TPERIOD_T tPeriod = new TPERIOD_T { m_num = nTPeriod };
+            TPERIOD_T tPeriod = new TPERIOD_T { m_num = (TPERIOD_RECORD_T)nTPeriod };
             tPeriod.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_TPERIOD;
             ENTITY_T e = new ENTITY_T();
             e.Set(tPeriod);
@@ -292,7 +292,7 @@ namespace IntegritiControllerEmulator
 
         protected HolidayStatus MakeHolidayStatus(byte nholiday, bool bOn)
         {
-            HOLIDAY_T h = new HOLIDAY_T { m_num = nholiday };
+            HOLIDAY_T h = new HOLIDAY_T { m_num = (HOLIDAY_RECORD_T)nholiday };
             h.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_HOLIDAY;
             ENTITY_T e = new ENTITY_T();
             e.Set(h);
@@ -301,7 +301,7 @@ namespace IntegritiControllerEmulator
 
         protected ScheduleStatus MakeScheduleStatus(ushort nSchedule, bool bOn)
         {
-            SCHEDULE_T sched = new SCHEDULE_T { m_num = nSchedule };
+            SCHEDULE_T sched = new SCHEDULE_T { m_num = (SCHEDULE_RECORD_T)nSchedule };
             sched.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_SCHEDULE;
             ENTITY_T e = new ENTITY_T();
             e.Set(sched);
@@ -310,7 +310,7 @@ namespace IntegritiControllerEmulator
 
         protected AreaStatus MakeAreaStatus(byte nArea, bool bOn)
         {
-            AREA_T area = new AREA_T { m_num = nArea };
+            AREA_T area = new AREA_T { m_num = (AREA_RECORD_T)nArea };
             area.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_AREA;
             ENTITY_T e = new ENTITY_T();
             e.Set(area);
@@ -320,7 +320,7 @@ namespace IntegritiControllerEmulator
 
         protected DoorStatus MakeDoorStatus(byte nDoor, DOOR_STATE_T state)
         {
-            DOOR_T door = new DOOR_T { m_num = nDoor };
+            DOOR_T door = new DOOR_T { m_num = (DOOR_RECORD_T)nDoor };
             door.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_DOOR;
             // Every generated door status allows both entry and exit. Only State varies.
             door.m_flags.m_bits.Enter_allowed = true;
@@ -384,7 +384,7 @@ namespace IntegritiControllerEmulator
 
         protected AuxiliaryStatus MakeAuxStatus(MOD_TYPES_T mType, byte nModNum, byte auxNum, bool bOn)
         {
-            AUX_T a = new AUX_T { m_mod_type = mType, m_mod_num = nModNum, m_aux_num = auxNum };
+            AUX_T a = new AUX_T { m_mod_type = mType, m_mod_num = (MOD_RECORD_T)nModNum, m_aux_num = (AUX_RECORD_T)auxNum };
             a.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_AUX;
             ENTITY_T e = new ENTITY_T();
             e.Set(a);
@@ -446,7 +446,7 @@ namespace IntegritiControllerEmulator
 
         protected InputStatus MakeInputStatus(MOD_TYPES_T mType, byte nModNum, byte inputNum, ZONE_STATES_T zs)
         {
-            INPUT_T input = new INPUT_T { m_mod_type = mType, m_mod_num = nModNum, m_input_num = inputNum };
+            INPUT_T input = new INPUT_T { m_mod_type = mType, m_mod_num = (MOD_RECORD_T)nModNum, m_input_num = (INPUT_RECORD_T)inputNum };
             input.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_INPUT;
             ENTITY_T e = new ENTITY_T();
             e.Set(input);
@@ -460,7 +460,7 @@ namespace IntegritiControllerEmulator
 
         protected ModuleStatus CreateModuleState(MOD_TYPES_T modType, byte modNum, bool present, bool secured)
         {
-            MODULE_T mod = new MODULE_T { m_mod_type = modType, m_mod_num = modNum };
+            MODULE_T mod = new MODULE_T { m_mod_type = modType, m_mod_num = (MOD_RECORD_T)modNum };
             mod.m_etf.Type = ENTITY_ENUM_T.e_ENTITY_MODULE;
             ENTITY_T e = new ENTITY_T();
             e.Set(mod);

@@ -547,7 +547,7 @@ namespace IntegritiControllerEmulator.review
             doer.m_context = DOER_CONTEXT_T.DOER_NOT_SET;
 
             AreaCountReview acr = new AreaCountReview(bits)
-            { Doer = doer, AreaRecord = area, AreaCount = nCount };
+            { Doer = doer, AreaRecord = (AREA_RECORD_T)area, AreaCount = nCount };
 
             TSTAMP_T timeStamp = new TSTAMP_T();
             PacketCodec.WriteTimestampStruct(CurrentReviewTime(), ref timeStamp);
