@@ -118,6 +118,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_REVIEW_FUNCTION_T m_function;
         public ushort m_number;
         public TSTAMP_T m_tstamp;
+        // Fields the emulator (006) reads, as in WELLEVIO_REVIEW_CONTROL_T.
+        public WELLEVIO_IRC_FLAGS_T m_irc;
+        public uint m_sequence;
     }
 
     /// <summary>

@@ -217,6 +217,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_SUBPKT_HDR_T m_header;
         public WELLEVIO_MISC_CONTROL_TYPE m_type;
         public WELLEVIO_MISC_RESULT m_result;
+        public byte m_current_osdp_addr;
     }
 
     // Layouts below: names and types from the 012 properties that read and write each field; each
@@ -336,6 +337,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         WELLEVIO_RC_CLEAR_MONITORED_POINTS = 0x01,
         WELLEVIO_RC_CLEAR_CONTROLLER = 0x02,
+        // Flags the emulator (006) clears in its read-channel reply.
+        WELLEVIO_RC_CLEAR_LOST_DELETES = 0x04,
+        WELLEVIO_RC_CLEAR_PANEL_DEFAULTED = 0x08,
+        WELLEVIO_RC_CLEAR_PANEL_RESET = 0x10,
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -353,6 +358,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         {
             m_bits = value ? m_bits | bit : m_bits & ~bit;
         }
+
+        public bool Lost_deletes { get { return GetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T.WELLEVIO_RC_CLEAR_LOST_DELETES); } set { SetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T.WELLEVIO_RC_CLEAR_LOST_DELETES, value); } }
+        public bool Panel_defaulted { get { return GetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T.WELLEVIO_RC_CLEAR_PANEL_DEFAULTED); } set { SetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T.WELLEVIO_RC_CLEAR_PANEL_DEFAULTED, value); } }
+        public bool Panel_reset { get { return GetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T.WELLEVIO_RC_CLEAR_PANEL_RESET); } set { SetBit(WELLEVIO_RCHANNEL_FLAGS_TO_CLEAR_T.WELLEVIO_RC_CLEAR_PANEL_RESET, value); } }
     }
 
     /// <summary>
@@ -367,6 +376,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_RCHANNEL_FLAGS_T m_flags_to_clear;
         public uint m_low_version;
         public uint m_db_version;
+        public STRUCT_TYPE_T m_dirty_file;
     }
 
     /// <summary>
@@ -382,6 +392,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public bool irc { get { return (m_byte & 0x02) != 0; } set { Set(0x02, value); } }
         public bool ird { get { return (m_byte & 0x04) != 0; } set { Set(0x04, value); } }
         public bool ira { get { return (m_byte & 0x08) != 0; } set { Set(0x08, value); } }
+        public bool Text_mode { get { return (m_byte & 0x10) != 0; } set { Set(0x10, value); } }
 
         private void Set(byte bit, bool value)
         {
@@ -461,6 +472,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public uint m_fail_sequence;
         public uint m_flash_db_version;
         public uint m_last_ok_db_version;
+        public GL_CLASH_T m_collision_data;
+        public ushort m_item_number;
     }
 
     /// <summary>
@@ -654,6 +667,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public bool ipv6 { get { return (m_byte & 0x02) != 0; } set { Set(0x02, value); } }
         public bool panel { get { return (m_byte & 0x04) != 0; } set { Set(0x04, value); } }
         public bool auto { get { return (m_byte & 0x08) != 0; } set { Set(0x08, value); } }
+        public bool Enable_aurm { get { return (m_byte & 0x10) != 0; } set { Set(0x10, value); } }
+        public bool Erase_ct { get { return (m_byte & 0x20) != 0; } set { Set(0x20, value); } }
+        public bool Permanent { get { return (m_byte & 0x40) != 0; } set { Set(0x40, value); } }
+        public bool Reconnect { get { return (m_byte & 0x80) != 0; } set { Set(0x80, value); } }
 
         private void Set(byte bit, bool value)
         {

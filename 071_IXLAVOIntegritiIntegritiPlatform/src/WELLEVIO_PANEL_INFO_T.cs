@@ -37,10 +37,53 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// <summary>
         /// count connection counts from channel index start (zeros while none are set).
         /// </summary>
+        // Fields the emulator (006) fills in its panel information reply.
+        public PANEL_INFO_FLAGS_T m_flags;
+        public byte m_wellevio_session;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
+        public uint[] m_Rx_size;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        public byte[] m_hware_string;
+
         public uint[] GetNumChnlCurrConnect(int start, int count)
         {
             return (m_num_chnl_curr_connect ?? new uint[6]).Skip(start).Take(count).ToArray();
         }
+
+        public string hware_string
+        {
+            get { return CommonCodebase.ConvertFromTerminalString(m_hware_string ?? new byte[0]); }
+            set
+            {
+                byte[] text = CommonCodebase.ConvertToTerminalString(value);
+                m_hware_string = new byte[16];
+                Array.Copy(text, m_hware_string, Math.Min(text.Length, m_hware_string.Length));
+            }
+        }
+
+        public void Update_m_serial_num(byte[] serial)
+        {
+            m_serial_num = new byte[32];
+            Array.Copy(serial, m_serial_num, Math.Min(serial.Length, m_serial_num.Length));
+        }
+
+        public void Update_m_Rx_size(uint[] sizes)
+        {
+            m_Rx_size = new uint[6];
+            Array.Copy(sizes, m_Rx_size, Math.Min(sizes.Length, m_Rx_size.Length));
+        }
+    }
+
+    /// <summary>
+    /// Flags byte of the panel information reply.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct PANEL_INFO_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool Pro_been_connected { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
     }
 
     /// <summary>

@@ -22,6 +22,14 @@ namespace Emulator
         }
 
         /// <summary>
+        /// A record the server wrote: its key and data are the entity's.
+        /// </summary>
+        public EntityComparer2(IXLAVO.Integriti.WELLEVIO.EntityRecordCommand.EntityRecord record)
+            : this(new EntityLookup.EntityDescriptor { Info = record.TheId, RecordData = record.FetchData })
+        {
+        }
+
+        /// <summary>
         /// Get the value so we can sort them by something that the comparer is smart enough to understand
         /// when comparing the SFToken items
         /// </summary>

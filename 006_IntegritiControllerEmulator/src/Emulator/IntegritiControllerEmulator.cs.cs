@@ -579,12 +579,12 @@ namespace Emulator
             }
         }
 
-        public void SendPacket(PacketProcessor processor, ActionCommand actionEvent)
+        public void Handle_ZoneAction(PacketProcessor processor, ActionCommand actionEvent)
         {
             Sessions?.QueueActionReview(processor, actionEvent);
         }
 
-        public void SendSyncRequest(PacketProcessor processor, bool force = false)
+        public void Directory_NewData(PacketProcessor processor, bool force = false)
         {
             this.Sessions?.BeginReview(processor, force);
         }
@@ -596,21 +596,21 @@ namespace Emulator
 
         public void ResetAllSessions()
         {
-            ResetSession();
-            CloseSession();
+            Disconnect();
+            VerifyConnection();
         }
 
-        public void ResetSession()
+        public void Disconnect()
         {
             Sessions?.StopReview();
         }
 
-        public void StartSession(PacketProcessor processor)
+        public void Directory_Request(PacketProcessor processor)
         {
             this.Sessions?.ProcessState(processor);
         }
 
-        public void CloseSession()
+        public void VerifyConnection()
         {
             this.Sessions?.StopStateProcessing();
         }
@@ -618,6 +618,24 @@ namespace Emulator
         /// <summary>
         /// Marks controller's records as dirty.
         /// </summary>
+        /// <summary>
+        /// Whether the server may download files to this controller; a download with pellets turns it off.
+        /// </summary>
+        public bool AllowFileDownload { get; set; } = true;
+
+        /// <summary>
+        /// The review sequence the server asked the next print (review) to start from.
+        /// </summary>
+        public uint next_print_sequence;
+
+        /// <summary>
+        /// A connection that went idle leaves the connected controllers: its review and state sessions stop.
+        /// </summary>
+        public void RemoveFromConnectedList()
+        {
+            ResetAllSessions();
+        }
+
         public void MarkAllRecordsDirty()
         {
             // Flags every stored record of every type for the next SendDirtyRecords pass.

@@ -623,7 +623,7 @@ namespace IntegritiControllerEmulator
             WELLEVIO_RCHANNEL_T reply = new WELLEVIO_RCHANNEL_T();
             reply.m_db_version = m_serverConnection.Config.Dbversion;
             reply.m_type = (WELLEVIO_RCHANNEL_TYPE_T)2;
-            reply.m_dirty_file = STRUCT_TYPE_T.STRUCT_TYPE_UNASSIGNED;
+            reply.m_dirty_file = STRUCT_TYPE_T.STRUCT_T_NONE;
             reply.m_low_version = 0;
             reply.m_flags_to_clear.Lost_deletes = false;
             reply.m_flags_to_clear.Panel_defaulted = false;
@@ -686,13 +686,13 @@ namespace IntegritiControllerEmulator
                 }
             }
             last = ptp.m_cmd.Sequence; 
-            WriteCommand pktC = (WriteCommand)ptp.m_cmd;
-            pktC.Entities.ForEach((ent) =>
+            EntityRecordCommand pktC = (EntityRecordCommand)ptp.m_cmd;
+            pktC.Records.ForEach((ent) =>
             {
-                m_serverConnection.Config.HandleToControllerMessage(new EntityComparer2(ent));                
+                m_serverConnection.Config.MarkRecordDirty(new EntityComparer2(ent));                
             });
 
-            var EntityUpdateCount = pktC.Entities.Count;
+            var EntityUpdateCount = pktC.Records.Count;
             
             // Raises the database version by one for each entity written. An empty write leaves it
             // the same but still sends a write status.
@@ -733,11 +733,11 @@ namespace IntegritiControllerEmulator
                 }
             }
             lastDel = ptp.m_cmd.Sequence; 
-            DeleteCommand pktC = (DeleteCommand)ptp.m_cmd;
+            DeleteEntitiesCommand pktC = (DeleteEntitiesCommand)ptp.m_cmd;
             // A delete whose first entity is the system entity with a default module type raises
             // the version by 2; any other delete, including an empty one, raises it by 1.
-            if (pktC.Entities.Count > 0 && pktC.Entities[0].m_identity == ENTITY_ENUM_T.ENTITY_SYSTEM &&
-                pktC.Entities[0].Type == default(MOD_TYPES_T))
+            if (pktC.Entities.Count > 0 && pktC.Entities[0].EntityType == ENTITY_ENUM_T.ENTITY_SYSTEM &&
+                pktC.Entities[0].ModuleType == default(MOD_TYPES_T))
             {
                 m_serverConnection.Config.Dbversion += 2;
             }
@@ -751,8 +751,8 @@ namespace IntegritiControllerEmulator
         void SendWriteStatus( PacketHeader h, WELLEVIO_CHANNEL_TYPES_T c, UInt32 nSeq, IC_FLAGS_T f)
         {
             WELLEVIO_WCHANNEL_T Wchan = new WELLEVIO_WCHANNEL_T();
-            Wchan.m_error = GEN_RET_T.GEN_OK;
-            Wchan.m_collision_data = GL_CLASH_T.CLASH_OK;
+            Wchan.m_error = GEN_RET_T.RET_OK;
+            Wchan.m_collision_data = GL_CLASH_T.GL_CLASH_NONE;
             Wchan.m_ack_sequence = nSeq;
             // 255 for the item index and 0xFFFFFFFF for the fail sequence go with GEN_OK: no item
             // failed.
@@ -813,7 +813,7 @@ namespace IntegritiControllerEmulator
             if (ptp.Payload.Header.Header.m_command == WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_STATUS)
             {
                 // Only CONTINUE leads to a directory request; every other mode is ignored.
-                switch (((StatusCommand)ptp.m_cmd).m_mode)
+                switch (((ControlStatusMessage)ptp.m_cmd).Mode)
                 {
                     case WELLEVIO_STATUS_MODE_T.WELLEVIO_STATUS_CONTINUE:
                         break;
@@ -827,16 +827,16 @@ namespace IntegritiControllerEmulator
         {
             if (ptp.Payload.Header.Header.m_command == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REVIEW)
             {
-                var rw2 = (Review_Pkt_T)ptp.m_cmd;
-                switch (rw2.m_rc_type)
+                var rw2 = (PayloadMessage<WELLEVIO_REVIEW_CONTROL_T>)ptp.m_cmd;
+                switch (rw2.Payload.m_function)
                 {
                     case (WELLEVIO_REVIEW_FUNCTION_T)0:
                         m_serverConnection.Config.Disconnect();
                         break;
                     case WELLEVIO_REVIEW_FUNCTION_T.WELLEVIO_REVIEW_MODE_SEQUENCE:
-                        m_serverConnection.Config.next_print_sequence = rw2.m_sequence;
-                        bool v = rw2.m_test_mode;
-                        m_serverConnection.Config.Controller_print_request(this, v);
+                        m_serverConnection.Config.next_print_sequence = rw2.Payload.m_sequence;
+                        bool v = rw2.Payload.m_irc.Text_mode;
+                        m_serverConnection.Config.SendSyncState(this, v);
                         break;
                     default:
                         break;
@@ -845,20 +845,20 @@ namespace IntegritiControllerEmulator
                 return;
             }
             // review
-            var rw = (PayloadCommand<WELLEVIO_REVIEW_CONTROL2_T>)ptp.m_cmd;
-            switch (rw.Data.m_function)
+            var rw = (PayloadMessage<WELLEVIO_REVIEW_CONTROL2_T>)ptp.m_cmd;
+            switch (rw.Payload.m_function)
             {
                 case (WELLEVIO_REVIEW_FUNCTION_T)0:
                     m_serverConnection.Config.Disconnect();
                     break;
                 case WELLEVIO_REVIEW_FUNCTION_T.WELLEVIO_REVIEW_MODE_SEQUENCE:
                     // A zero sequence keeps the current print position.
-                    if (rw.Data.m_sequence != 0)
+                    if (rw.Payload.m_sequence != 0)
                     {
-                        m_serverConnection.Config.next_print_sequence = rw.Data.m_sequence;
+                        m_serverConnection.Config.next_print_sequence = rw.Payload.m_sequence;
                     }
-                    bool x = rw.Data.m_irc.Text_mode;
-                    m_serverConnection.Config.Controller_print_request(this, x);
+                    bool x = rw.Payload.m_irc.Text_mode;
+                    m_serverConnection.Config.SendSyncState(this, x);
                     break;
                 default:
                     break;

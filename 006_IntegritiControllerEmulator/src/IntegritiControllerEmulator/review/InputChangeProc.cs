@@ -98,7 +98,7 @@ namespace IntegritiControllerEmulator.review
                     State = EntityState.Fault;
                     TimeNextVal = DateTime.Now.Ticks + 300000;
                     // The input's number fields are narrowed to byte for the lookup.
-                    InputEntry ip = reviewBuilder.m_controller.GetInput(m_input.m_input.m_mod_type, (byte)m_input.m_input.m_mod_num, (byte)m_input.m_input.m_input_num);
+                    InputEntry ip = reviewBuilder.m_controller.GetEntityRecord(m_input.m_input.m_mod_type, (byte)m_input.m_input.m_mod_num, (byte)m_input.m_input.m_input_num);
                     // When no matching input is found the controller record is left as it is; the
                     // restore entry has already been logged.
                     if (ip != null)
