@@ -66,9 +66,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(0)] public CTASK_ACTION_T m_ctask_action;
     }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AREA_ACTION_T { public ENTITY_T m_object; }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AUX_ACTION_T { public ENTITY_T m_object; public ushort m_on_time; public ushort m_off_time; }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOOR_ACTION_T { public ENTITY_T m_object; public ushort m_time; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AREA_ACTION_T { public ENTITY_T m_object; public AREA_ACTION_TYPE_T m_atype; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AUX_ACTION_T { public ENTITY_T m_object; public ACTION_TIME_T m_on_time; public ACTION_TIME_T m_off_time; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOOR_ACTION_T { public ENTITY_T m_object; public ACTION_TIME_T m_time; }
+    /// <summary>An action time (its value as 012 and 031 read it).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACTION_TIME_T { public ushort m_value; public ushort Value { get { return m_value; } set { m_value = value; } } public override string ToString() { return m_value.ToString(); } }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LIFT_ACTION_T { public ENTITY_T m_floor; public ENTITY_T m_lift; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct TRGINPUT_ACTION_T { public INPUT_T m_input; public GLOBAL_STATES_T m_desired_global_state; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACOUNT_ACTION_T { public AREA_T m_area; public ushort m_num_users; }

@@ -320,6 +320,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public CTASK_PROG_T m_prog;
 
         public string Name
         {
@@ -845,6 +846,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private fixed byte m_name[RecordName.Length];
         public DAY_FLAGS_T m_dow;
         public DIARY_REPEAT_FREQ_T m_repeat_freq;
+        public DATEREP_T m_start;
+        public DATEREP_T m_stop;
 
         public string Name
         {
@@ -1094,5 +1097,32 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOOR_DEVICE_MAP_T
     {
         public byte m_address;
+    }
+
+    /// <summary>
+    /// A comms task's program; every task type's form starts with the common part.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_PROG_T
+    {
+        [FieldOffset(0)]
+        public CTASK_GENERIC_PROG_T m_generic;
+        [FieldOffset(0)]
+        public CTASK_GENERIC_PROG_T m_insight_prog;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_GENERIC_PROG_T
+    {
+        public CTASK_COMMON_T m_ctcommon;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_COMMON_T
+    {
+        public CTYPE_T m_type;
     }
 }

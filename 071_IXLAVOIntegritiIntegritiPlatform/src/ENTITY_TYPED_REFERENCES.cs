@@ -23,9 +23,26 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOOR_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The door state flags the emulator (006) sets in a door status (the byte after the type).
+        public DOOR_FLAGS_T m_flags;
         public DOOR_RECORD_T m_num;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_FLAGS_T
+    {
+        public DOOR_FLAG_BITS_T m_bits;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOOR_FLAG_BITS_T
+    {
+        private byte m_byte;
+
+        public bool Enter_allowed { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
+        public bool Exit_allowed { get { return (m_byte & 0x02) != 0; } set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -103,8 +120,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct FLIST_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The lift the floor list belongs to (the byte after the type).
+        public LIFT_RECORD_T m_lift;
         public LIST_RECORD_T m_num;
     }
 
@@ -458,6 +475,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [SpareBit]
         private byte m_spare;
         public byte m_num;
+
+        /// <summary>
+        /// The detail bytes after the type byte, as a copy.
+        /// </summary>
+        public byte[] Clone_m_detail(int start, int length)
+        {
+            byte[] all = CommonCodebase.ToBytes(this);
+            byte[] result = new byte[length];
+            for (int i = 0; i < length && 1 + start + i < all.Length; i++) result[i] = all[1 + start + i];
+            return result;
+        }
     }
 }
 

@@ -103,6 +103,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_entity;
         public DOER_CONTEXT_T m_context;
         public DRF_T m_drf;
+        public DOER_DATA_T m_ddata;
+    }
+
+    /// <summary>
+    /// Doer detail by context; a programmed input's message type.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOER_DATA_T
+    {
+        public DOER_PROINP_T m_proinp;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOER_PROINP_T
+    {
+        public PROINP_MSG_T m_msg;
     }
 
     /// <summary>

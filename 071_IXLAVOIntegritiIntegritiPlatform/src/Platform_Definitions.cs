@@ -423,6 +423,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         ARESULT_WRONG_CRED_TYPE                   ,
         ARESULT_BREAK_GLASS                       ,
         ARESULT_END                               ,
+        // The emulator's (006) names.
+        ACCESS_RESULT_SUCCESS = ARESULT_OK,
+        ACCESS_RESULT_DENY = ARESULT_DOOR_DENIED,
+        IRA_REASON_ACCESS_GRANTED_WITH_ID = ARESULT_END + 1,
     };
 
     public enum UACCESS_TYPE_T : byte
@@ -444,6 +448,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         ACCESS_VIA_CRED_HAND_ID                   ,  /* (13) Credential presented as Hand geometry */
         ACCESS_VIA_CRED_EYE_ID                    ,  /* (14) Credential presented as Brarozo/retinal id */
         ACCESS_VIA_BREAK_GLASS                    , /* (15) Release using break glass */
+        // The emulator's (006) names: a card presented to a reader, and its review kinds (new values).
+        ACCESS_PRESENTED_CR_TO_RDR = ACCESS_VIA_CARD,
+        IRA_GRANTED = 16, IRA_EXIT_GRANT, IRA_DENIED, IRA_TIMED_OUT, IRA_DURESS, IRA_USER_ARMING_VERIFIED, IRA_USER_DISARMING_VERIFIED,
+        IRA_FIRST_CREDENTIAL, IRA_SECOND_CREDENTIAL, IRA_ESCORT_REQUIRED, IRA_OPERATE_STEP_STATIC, IRA_OPERATE_STEP_DYNAMIC,
+        IRA_OPERATE_FLOOR_STATIC, IRA_OPERATE_FLOOR_DYNAMIC, IRA_PASSBACK,
     };
 
 

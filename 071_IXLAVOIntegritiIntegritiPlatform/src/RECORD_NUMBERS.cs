@@ -59,7 +59,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// Day bits of a time slot; callers cast bit patterns to it.
     /// </summary>
     [Flags]
-    public enum DAY_FLAGS_T : byte { }
+    public enum DAY_FLAGS_T : byte { Monday = 0x02 }
 }
 
 namespace IXLAVO.Integriti.IntegritiPlatformDefinitions

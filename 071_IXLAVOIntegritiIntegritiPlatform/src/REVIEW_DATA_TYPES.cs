@@ -16,6 +16,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public UACCESS_TYPE_T m_access_type;
         public ENTITY_T m_input_device;
         public USERID_T m_user;
+        // Direction: 1 entering, 0 leaving.
+        public byte m_emode;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -83,6 +85,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_area_num;
         public DOER_T m_doer;
         public AREA_CONTROL_TYPE_T m_type;
+        public AREA_REV_FLAGS_T m_arf;
+    }
+
+    /// <summary>
+    /// Area review flags byte: whether the area is a sub-area.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AREA_REV_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool Sub_area { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -251,6 +266,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DOER_T m_doer;
         public GLOBAL_STATES_T m_global_state_id;
         public INPUT_T m_input;
+        public ushort m_local_states;
+        public RV_INPUT_CHG_T m_change;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

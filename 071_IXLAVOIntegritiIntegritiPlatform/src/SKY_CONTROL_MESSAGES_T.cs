@@ -13,6 +13,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct SKY_CONTROL_HEARTBEAT_T
     {
         public SKY_CONTROL_TYPE_T m_type;
+        // Heartbeat period in milliseconds.
+        public ushort m_time;
     }
 
     /// <summary>

@@ -45,11 +45,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public SKY_CONTROL_TYPE_T m_type;
     }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
     [HardwareClass]
     public struct SKY_CONTROL_T
     {
+        [FieldOffset(0)]
         public SKY_CONTROL_GENERIC_T m_generic;
+        [FieldOffset(0)]
+        public SKY_CONTROL_HEARTBEAT_T m_heartbeat;
+        [FieldOffset(1)]
+        private SKY_CONTROL_RESPONSE_CODE_TYPE_T m_response_type;
+
+        /// <summary>
+        /// The status-response view (type and response code; the text is not held in this view).
+        /// </summary>
+        public SKY_CONTROL_STATUS_RESPONSE_T m_status_response
+        {
+            get { return new SKY_CONTROL_STATUS_RESPONSE_T { m_type = m_generic.m_type, m_response_type = m_response_type }; }
+        }
     }
 
     /// <summary>

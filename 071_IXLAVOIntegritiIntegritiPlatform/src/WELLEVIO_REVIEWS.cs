@@ -54,6 +54,21 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public RLEVEL_T m_rlevel;
         public IRR_PRIORITY_T m_rpriority_OBSOLETE_V_4_2_1;
         public REVIEW_DATA_T m_rdata;
+        // Set by the emulator (006) on each review it sends.
+        public byte m_controller_id;
+        public REVIEW_FLAGS_T m_rfg;
+    }
+
+    /// <summary>
+    /// Review flags byte; the emulator (006) marks each review it sends as present.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REVIEW_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool Present { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
     }
 
     /// <summary>
@@ -292,6 +307,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public string GetMessage()
         {
             fixed (byte* p = m_text) return WellevioText.Get(p, TextLength);
+        }
+
+        public string text
+        {
+            get { return GetMessage(); }
+            set
+            {
+                byte[] bytes = CommonCodebase.ConvertToTerminalString(value);
+                fixed (byte* p = m_text)
+                    for (int i = 0; i < TextLength; i++) p[i] = i < bytes.Length ? bytes[i] : (byte)0;
+            }
         }
     }
 

@@ -252,7 +252,7 @@ namespace Emulator
             
             var connectionRequestPacket = new NewConnectionRequest
             {
-                ConnectionType = NewConnectionRequest.ConnectionTypes.Host,
+                ConnectionType = NewConnectionRequest.ConnectionTypes.IntegritiController,
                 Version = ProtocolVersion.ToString("D"),
                 SerialNumber = SerialNumber,
                 Name = SerialNumber

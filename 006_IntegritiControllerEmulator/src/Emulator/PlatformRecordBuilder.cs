@@ -427,9 +427,9 @@ namespace Emulator
                         // Only the task kind is filled in. Every other programming field stays at
                         // its default of zero.
                         ctaskParent.m_prog.m_insight_prog.m_ctcommon.m_type = taskDef.CommsKind;
-                        ctaskParent.m_header.m_file = STRUCT_TYPE_T.COMMTASK;
+                        ctaskParent.m_header.m_file = STRUCT_TYPE_T.STRUCT_T_CTASKP;
                         ctaskParent.m_header.m_item = taskNum;
-                        ctaskParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.COMMTASK).Length;
+                        ctaskParent.m_header.m_size = Host.Directory.GetDescriptor(STRUCT_TYPE_T.STRUCT_T_CTASKP).Length;
                         ctaskParent.m_header.m_state = DB_RECORD_STATE_T.VALID;
                         ctaskParent.m_header.m_db_version = Host.Dbversion;
 
@@ -1031,7 +1031,7 @@ namespace Emulator
                         scheduleParent.m_stop.m_year = 10;
                         scheduleParent.m_stop.m_month = scheduleNum;
                         scheduleParent.m_stop.m_hour = 1;
-                        scheduleParent.m_dow.Monday = true;
+                        scheduleParent.m_dow |= DAY_FLAGS_T.Monday;
 
                         byte[] scheduleData = CommonCodebase.ToBytes(scheduleParent);
                         entry.Update_m_data(scheduleData);

@@ -583,18 +583,18 @@ namespace IntegritiControllerEmulator
             UInt16 sizeone = (UInt16)ToBytes(dirPkt).Length;
             foreach (STRUCT_TYPE_T channel in Enum.GetValues(typeof(STRUCT_TYPE_T)))
             {
-                var time = m_serverConnection.Config.Directory.GetItem(channel);
-                if (time != null && (time.m_length != 0))
+                var time = m_serverConnection.Config.Directory.GetDescriptor(channel);
+                if (time != null && (time.Length != 0))
                 {
                     // The element is read, changed and written back, so the array element must be
                     // assigned again for the change to stick.
                     WELLEVIO_DIRECTORY_T dirRecord = dirPkt.m_directory[i];
                     dirRecord.m_dirty = 0;
-                    dirRecord.m_file = time.m_file;
-                    dirRecord.m_length = time.m_length;
-                    dirRecord.m_nrecords = time.m_num_records;
-                    dirRecord.m_type = time.m_type;
-                    dirRecord.m_version = time.m_dbversion;
+                    dirRecord.m_file = time.FileType;
+                    dirRecord.m_length = time.Length;
+                    dirRecord.m_nrecords = time.RecordCount;
+                    dirRecord.m_type = time.EntryType;
+                    dirRecord.m_version = time.Version;
                     dirPkt.m_directory[i] = dirRecord;
                     i++;
                 }

@@ -969,8 +969,8 @@ namespace IntegritiControllerEmulator
             user.Set(uid);
 
 
-            var arDir = m_controller.Directory.getDirectory(STRUCT_TYPE_T.STYP_AREA);
-            uint nCount = arDir.Number;
+            var arDir = m_controller.Directory.GetDescriptor(STRUCT_TYPE_T.STRUCT_T_AREAP);
+            uint nCount = arDir.RecordCount;
             // Area numbers start at 1 and run up to the directory count. Numbers with no area
             // entity are skipped.
             for (byte ar = 1; ar <= nCount; ar++)

@@ -204,7 +204,7 @@ namespace IntegritiControllerEmulator
                         // m_item.Count spans several packets.
                         ss.m_item[ss.m_number] = sp.StatusEntry;
                         ss.m_number++;
-                        if (ss.m_number >= ss.m_item.Count)
+                        if (ss.m_number >= ss.m_item.Length)
                         {
                             this.Send(ss);
                             ss = new WELLEVIO_STREAM_STATUS_T();

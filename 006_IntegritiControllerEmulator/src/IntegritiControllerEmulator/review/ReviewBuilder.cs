@@ -18,7 +18,7 @@ namespace IntegritiControllerEmulator.review
             // Size is measured on the whole empty struct before any record is filled in, so it
             // covers the full fixed review array rather than how many records get dequeued.
             wellevio_REVIEW_CMD_T.m_header.m_size = (ushort)IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.ToBytes(wellevio_REVIEW_CMD_T).Length;
-            for (int i = 0; i < wellevio_REVIEW_CMD_T.m_review.Count; i++)
+            for (int i = 0; i < wellevio_REVIEW_CMD_T.m_review.Length; i++)
             {
                 // An empty queue ends the loop early; unused slots stay default, so a packet can
                 // carry zero records.

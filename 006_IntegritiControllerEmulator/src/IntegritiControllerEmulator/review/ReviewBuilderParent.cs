@@ -142,7 +142,7 @@ namespace IntegritiControllerEmulator.review
         {
             if (m_lastSequence != nLastSentSequence)
             {
-                WELLEVIO_STAT_DATA_T data = new WELLEVIO_STAT_DATA_T();
+                WELLEVIO_RV_STAT_DATA_T data = new WELLEVIO_RV_STAT_DATA_T();
                 data.m_rev_contiguous.m_sequence = m_lastSequence;
                 data.m_rev_contiguous.m_timestamp = m_lastTimeStamp;
                 WELLEVIO_REVIEW_STAT_CMD_T soh = new WELLEVIO_REVIEW_STAT_CMD_T() { m_type = WELLEVIO_RV_STAT_T.DPIRIP_RV_STAT_CONTIG, m_data = data };
