@@ -953,6 +953,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public COUNTRY_T m_country;
         public INPUT_T m_engineer_on_site;
         public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        public DOOR_PROG_T_modprog__COMPLEXARRAY_4 m_door_prog;
+        public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_4 m_door_map;
+        public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
         public ushort m_reporting_offset;
         public byte m_rings_to_answer;
         public byte m_salto_card_cache;
@@ -1017,6 +1020,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CACHE_TIME_T m_button_cache_time;
         public CACHE_TIME_T m_card_cache_time;
         public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        public DOOR_PROG_T_modprog__COMPLEXARRAY_4 m_door_prog;
+        public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_4 m_door_map;
+        public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1096,6 +1102,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct DOOR_DEVICE_MAP_T
     {
+        public DOOR_DEVICES_T m_type;
         public byte m_address;
     }
 

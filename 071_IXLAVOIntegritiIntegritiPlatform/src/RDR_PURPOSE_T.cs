@@ -33,6 +33,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// </summary>
         RDR_PURPOSE_LOCKER,
 
-        RDR_PURPOSE_LOCKER_BANK
+        RDR_PURPOSE_LOCKER_BANK,
+
+        // The emulator's (006) name for the purpose of its default readers.
+        RDR_PURP_COST_REDUCED = RDR_PURPOSE_DOOR
     }
 }

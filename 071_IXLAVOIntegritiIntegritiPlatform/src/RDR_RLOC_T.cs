@@ -29,6 +29,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// <summary>
         /// Equals 17 and is a count, not a location.
         /// </summary>
-        MAX_RDR_LOCATION
+        MAX_RDR_LOCATION,
+        // The emulator's (006) slot names: common and auxiliary ports of the terminal (TR) and
+        // intelligent (IR) readers, as doors 1 to 4, out (outside) and in (inside).
+        RDR_LOC_TR_COM_OUT = OUTSIDE_D1, RDR_LOC_TR_COM_IN = INSIDE_D1,
+        RDR_LOC_IR_COM_OUT = OUTSIDE_D2, RDR_LOC_IR_COM_IN = INSIDE_D2,
+        RDR_LOC_TR_AUX_OUT = OUTSIDE_D3, RDR_LOC_TR_AUX_IN = INSIDE_D3,
+        RDR_LOC_IR_AUX_OUT = OUTSIDE_D4, RDR_LOC_IR_AUX_IN = INSIDE_D4,
     }
 }

@@ -64,5 +64,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         ///  Allegion READ8+
         /// </summary>
         READER_DEVICE_ALLEGION = 0xB0,
+        // The emulator's (006) names for the terminal and intelligent readers of its default records.
+        RDR_TYPE_TR = READER_DEVICE_UREADER,
+        RDR_TYPE_IR = READER_DEVICE_OSDP_IRREADER,
     }
 }

@@ -398,7 +398,7 @@ namespace Emulator
                     p.m_stop.m_hour = 1;
                     // Monday is the only day of the week enabled; all other days keep their
                     // default values.
-                    p.m_dow.Monday = true;
+                    p.m_dow |= DAY_FLAGS_T.Monday;
 
                     byte[] data = CommonCodebase.ToBytes(p);
                     record.Update_m_data(data);
@@ -541,8 +541,8 @@ namespace Emulator
                     p.m_header.m_db_version = Host.Dbversion;
                     // Only the users whose uid is 1 or 2 get a PIN. Every other user record keeps
                     // the default PIN field.
-                    if (uid == 1) p.m_security_pin.Value = PinEncoder.Encode(301989888u);
-                    if (uid == 2) p.m_security_pin.Value = PinEncoder.Encode(318767104u);
+                    if (uid == 1) p.m_security_pin = PinEncoder.Encode(301989888u);
+                    if (uid == 2) p.m_security_pin = PinEncoder.Encode(318767104u);
 
                     byte[] data = CommonCodebase.ToBytes(p);
                     record.Update_m_data(data);
