@@ -140,27 +140,32 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// </summary>
     public enum WELLEVIO_CHANNEL_TYPES_T : byte
     {
+        // Six channels: per-channel arrays (ports, connection counts and receive sizes of the
+        // connect request and panel information, the emulator's sequence counters) hold 6 entries
+        // indexed by channel, and the emulator sends its reviews on channel 4.
         WELLEVIO_CHANNEL_DEFAULT = 0,
-        CH_TYPE_WELLEVIO = 1,
-        CONTROLLER_FILE_TRANSFER = 2,
-        FLAT = 3,
-        IRIPC_MAX = 4,
-        IR_IP_CHANNEL_TYPES_STATE_AND_COUNTS = 5,
-        WELLEVIO_BUFFERED = 6,
-        WELLEVIO_CHANNEL_ALARMS = 7,
-        WELLEVIO_CHANNEL_CONFIG = 8,
-        WELLEVIO_CHANNEL_CONTROLLER = 9,
-        WELLEVIO_CHANNEL_IRIPV2 = 10,
-        WELLEVIO_CHANNEL_REV = 11,
-        WELLEVIO_CHANNEL_REV_INPUT = 12,
-        WELLEVIO_CHANNEL_STATUS = 13,
-        WELLEVIO_CHANNEL_TCP_ONLY = 14,
-        WELLEVIO_CHANNEL_TYPE_A_NET = 15,
-        WELLEVIO_CHANNEL_TYPE_UNKNOWN = 16,
-        WELLEVIO_CHANNEL_UP_DATA = 17,
-        WELLEVIO_CHANT_SYS = 18,
-        WELLEVIO_NUM_CHANNEL_TYPES = 19,
-        e_WELLEVIO_CH_STATUS = 20,
+        WELLEVIO_CHANNEL_STATUS = 1,
+        WELLEVIO_CHANNEL_CONFIG = 2,
+        WELLEVIO_CHANNEL_ALARMS = 3,
+        WELLEVIO_CHANNEL_REV = 4,
+        WELLEVIO_CHANNEL_CONTROLLER = 5,
+        // Count of channels; IRIPC_MAX is the same sentinel.
+        WELLEVIO_NUM_CHANNEL_TYPES = 6,
+        IRIPC_MAX = WELLEVIO_NUM_CHANNEL_TYPES,
+        // Other names of the channels above.
+        WELLEVIO_CHANT_SYS = WELLEVIO_CHANNEL_DEFAULT,
+        WELLEVIO_CHANNEL_TYPE_UNKNOWN = WELLEVIO_CHANNEL_DEFAULT,
+        CH_TYPE_WELLEVIO = WELLEVIO_CHANNEL_STATUS,
+        e_WELLEVIO_CH_STATUS = WELLEVIO_CHANNEL_STATUS,
+        IR_IP_CHANNEL_TYPES_STATE_AND_COUNTS = WELLEVIO_CHANNEL_STATUS,
+        WELLEVIO_CHANNEL_TCP_ONLY = WELLEVIO_CHANNEL_STATUS,
+        FLAT = WELLEVIO_CHANNEL_CONFIG,
+        CONTROLLER_FILE_TRANSFER = WELLEVIO_CHANNEL_CONFIG,
+        WELLEVIO_BUFFERED = WELLEVIO_CHANNEL_CONFIG,
+        WELLEVIO_CHANNEL_IRIPV2 = WELLEVIO_CHANNEL_REV,
+        WELLEVIO_CHANNEL_REV_INPUT = WELLEVIO_CHANNEL_REV,
+        WELLEVIO_CHANNEL_UP_DATA = WELLEVIO_CHANNEL_REV,
+        WELLEVIO_CHANNEL_TYPE_A_NET = WELLEVIO_CHANNEL_CONTROLLER,
     }
 
     /// <summary>
@@ -349,11 +354,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// </summary>
     public enum WELLEVIO_CRYPT_TYPES_T : byte
     {
-        NONE,
-        Crypt_AES_CBC,
-        AES256IV,
-        CROSS_PLATFORM,
-        EXCRYPT_TYPE_USER_CONFIG,
+        NONE = 0,
+        AES256IV = 2,
+        CROSS_PLATFORM = 3,
+        EXCRYPT_TYPE_USER_CONFIG = 4,
+        // The emulator's (006) name for the AES-CBC packets it sends.
+        Crypt_AES_CBC = AES256IV,
 
         WELLEVIO_CRYPT_NONE_T = NONE,
         WELLEVIO_CRYPT_TYPES_NONE = NONE,
