@@ -1,0 +1,32 @@
+using Emulator;
+using IntegritiControllerEmulator;
+using IntegritiControllerEmulator.review;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+using IXLAVO.Integriti.WELLEVIO;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The emulator's input review queue (ReviewBuilderParent.AddInputChanged): a change is queued
+    /// unless the input is already in that alarm, tamper or isolated state.
+    /// </summary>
+    public class EmulatorInputReviewTests
+    {
+        [Fact]
+        public void RepeatedAlarmIsQueuedOnceAndTheRestoreAgain()
+        {
+            ControllerBase controller = new ControllerConfigMessage("EMU000001", "01", new StructRegistry());
+            var builder = new ReviewBuilderParent(controller, new StateFixedGenerator(controller)) { ReviewSendSize = 2 };
+            var input = new ENTITY_T();
+            input.Set(new INPUT_T { m_mod_type = MOD_TYPES_T.MOD_CM, m_mod_num = (MOD_RECORD_T)1, m_input_num = (INPUT_RECORD_T)3 });
+
+            builder.AddInputChanged(input, new DOER_T(), GLOBAL_STATES_T.GS_ALARM, 0, RV_INPUT_CHG_T.RV_INPUT_CHANGED);
+            builder.AddInputChanged(input, new DOER_T(), GLOBAL_STATES_T.GS_ALARM, 0, RV_INPUT_CHG_T.RV_INPUT_CHANGED);
+            Assert.False(builder.ReadyToSendReview());
+
+            builder.AddInputChanged(input, new DOER_T(), GLOBAL_STATES_T.OK, 0, RV_INPUT_CHG_T.RV_INPUT_RESTORED);
+            Assert.True(builder.ReadyToSendReview());
+        }
+    }
+}
