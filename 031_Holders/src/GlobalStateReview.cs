@@ -44,52 +44,52 @@ namespace Holders
 		{
 			switch (state)
 			{
-				case GLOBAL_STATES_T.GS_MOVE_TO_UNLOCKED:
+				case GLOBAL_STATES_T.GLOBAL_STATE_ALARM:
 					return ReviewBase.Transitions.Review_Dot_MoveToUnlocked;
 
-				case GLOBAL_STATES_T.GS_MOVE_TO_CLOSED:
+				case GLOBAL_STATES_T.GLOBAL_STATE_MASK:
 					return ReviewBase.Transitions.Review_Dot_MoveToClosed;
 
-				case GLOBAL_STATES_T.GS_NORMAL_UNLOCK:
+				case GLOBAL_STATES_T.GLOBAL_STATE_ORIENT:
 					return ReviewBase.Transitions.Review_Dot_NormalUnlock;
 
-				case GLOBAL_STATES_T.GS_DOOR_HELD_OPEN:
+				case GLOBAL_STATES_T.GLOBAL_STATE_FAULT:
 					return ReviewBase.Transitions.Review_Dot_DoorHeldOpen;
 
-				case GLOBAL_STATES_T.GS_USER_PULSE_DOOR:
+				case GLOBAL_STATES_T.GLOBAL_STATE_RANGE:
 					return ReviewBase.Transitions.Review_Dot_UserPulseDoor;
 
-				case GLOBAL_STATES_T.GS_AUTO_UNLOCK:
+				case GLOBAL_STATES_T.GLOBAL_STATE_TAMPERL:
 					return ReviewBase.Transitions.Review_Dot_AutoUnlock;
 
-				case GLOBAL_STATES_T.GS_AUTO_CLOSED:
+				case GLOBAL_STATES_T.GLOBAL_STATE_TAMPERH:
 					return ReviewBase.Transitions.Review_Dot_AutoClose;
 
-				case GLOBAL_STATES_T.GS_FAIL_SECURE:
+				case GLOBAL_STATES_T.GLOBAL_STATE_TAMPER:
 					return ReviewBase.Transitions.Review_Dot_FailSecure;
 
-				case GLOBAL_STATES_T.GS_FAIL_SECURE_TEMP:
+				case GLOBAL_STATES_T.GLOBAL_STATE_ZST_FAIL:
 					return ReviewBase.Transitions.Review_Dot_FailSecureTemp;
 
-				case GLOBAL_STATES_T.GS_FAIL_SECURE_PERM:
+				case GLOBAL_STATES_T.GLOBAL_STATE_LOW_BATT:
 					return ReviewBase.Transitions.Review_Dot_FailSecurePerm;
 
-				case GLOBAL_STATES_T.GS_FAIL_SECURE_PARKING:
+				case GLOBAL_STATES_T.GLOBAL_STATE_CRYPT_FAIL:
 					return ReviewBase.Transitions.Review_Dot_FailSecurePark;
 
-				case GLOBAL_STATES_T.GS_FAIL_SECURE_PARKING_OFF:
+				case GLOBAL_STATES_T.GLOBAL_STATE_POLL_FAIL:
 					return ReviewBase.Transitions.Review_Dot_FailSecureParkOff;
 
-				case GLOBAL_STATES_T.GS_LOCKDOWN_PND:
+				case GLOBAL_STATES_T.GLOBAL_STATE_12:
 					return ReviewBase.Transitions.Review_Dot_LockdownPND;
 
-				case GLOBAL_STATES_T.GS_LOCKDOWN:
+				case GLOBAL_STATES_T.GLOBAL_STATE_SOAKING:
 					return ReviewBase.Transitions.Review_Dot_Lockdown;
 
-				case GLOBAL_STATES_T.GS_LOCKDOWN_OFF:
+				case GLOBAL_STATES_T.GLOBAL_STATE_SOAK_FAIL:
 					return ReviewBase.Transitions.Review_Dot_LockdownOff;
 
-				case GLOBAL_STATES_T.GS_NONE:
+				case GLOBAL_STATES_T.GLOBAL_STATE_NONE:
 					return ReviewBase.Transitions.Review_Dot_None;
 
 				default:

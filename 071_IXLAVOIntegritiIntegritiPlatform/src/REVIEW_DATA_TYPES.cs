@@ -139,6 +139,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CTASK_REVIEW_TYPE_T m_review_type;
         public ushort m_ctask_num;
         public byte m_ctask_type;
+        public COM_REV_DETAIL_T m_detail;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -181,6 +182,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct EN50131_REV_T
     {
+        public EN50131_MSG_T m_type1;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -188,6 +190,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct FLOOR_REV_T
     {
         public DOER_T m_doer;
+        public byte m_floor_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -285,6 +288,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public MODULE_T m_module;
         public LIFT_RECORD_T m_lift;
         public BUTTON_FBACK_T m_fback_type;
+        public byte m_floor;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -292,6 +296,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_CALL_REV_T
     {
         public LIFT_RECORD_T m_lift;
+        public byte m_floor;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -349,6 +354,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct MANAGER_REV_T
     {
+        public MANAGER_GENERIC_T m_generic;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -451,6 +457,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RF_EVENT_REV_T
     {
         public ENTITY_T m_module;
+        public uint m_device_ID;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -465,18 +472,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RF_REMOTE_REV_T
     {
         public USERID_T m_user;
+        public RF_DEVICE_COMMON_T m_common;
+        public FPLATE_RECORD_T m_fob_template_rec;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct RF_ZONE_REV_T
     {
+        public RF_DEVICE_COMMON_T m_common;
+        public byte m_zone_index;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct RT_LAN_EVENTS_T
     {
+        public RT_LAN_STATE_T m_lan_state;
+        public RT_LAN_CATEGORY_T m_category;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -493,6 +506,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public MOD_TYPES_T m_mod_type;
         public byte m_mod_num;
+        public byte m_flags;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -523,6 +537,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SALTO_REV_T
     {
+        public SALTO_SYSTEM_T m_system;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -544,6 +559,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SIM_CARD_REVIEW_T
     {
+        public SIM_LICENSE_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -918,5 +934,88 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
                     data[i] = p[offset + i];
             return data;
         }
+    }
+
+    // Parts of the review records above that the model translator's review handlers read (031).
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EN50131_MSG_T
+    {
+        public EN_REVIEW_MSG_T m_msg;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_LAN_STATE_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_LAN_CATEGORY_T
+    {
+        public RT_LAN_EVENT_CAT_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SALTO_SYSTEM_T
+    {
+        public SALTO_REVIEW_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RF_DEVICE_COMMON_T
+    {
+        public byte m_mod_num;
+        public uint m_device_id;
+        public RF_DEVICE_MSG_T m_message;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MANAGER_GENERIC_T
+    {
+        public MANAGER_TYPE_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COM_REV_DETAIL_T
+    {
+        public COM_EMS_REV_T m_ems;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COM_EMS_REV_T
+    {
+        public EMS_COMMON_T m_common;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EMS_COMMON_T
+    {
+        public LIFT_T m_lift;
+        public USERID_T m_user_id;
+        public EMS_MESSAGE_T m_message;
+    }
+
+    /// <summary>
+    /// Wireless device responses named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RF_DEVICE_MSG_T : byte
+    {
+        RV_RF_RESP_NO_LEARN,
+        RV_RF_RESP_LEARN_FULL,
+        RV_RF_RESP_LTYPE_FULL,
+        RV_RF_RESP_LEARN_OK,
+        RV_RF_RESP_LEARNED,
+        RV_RF_RESP_JAMMED,
+        RV_RF_RESP_BATT_LOW,
+        RV_RF_RESP_INACTIVE,
     }
 }
