@@ -32,13 +32,13 @@ namespace Holders
 		{
 			// The comms task is always attached, even for non-lift reviews; the task number is
 			// truncated to a byte.
-			this.Entities.Add(ReviewProcessor.CreateEntity<CommsTask>((byte)this.revision.m_ctask_num, this.Controller));
+			this.Add(ReviewProcessor.CreateEntity<CommsTask>((byte)this.revision.m_ctask_num, this.Controller));
 			// Lift car and user are read from the alarm detail only when the record is a lift
 			// alarm, since that detail is only meaningful then.
 			if (this.IsLiftEmsReview)
 			{
-				this.Entities.Add(ReviewProcessor.CreateEntity<LiftCar>((byte)this.revision.m_detail.m_ems.m_common.m_lift.m_num, this.Controller));
-				this.Entities.Add(ReviewProcessor.ResolveStructEntity<USERID_T, User>(ref this.revision.m_detail.m_ems.m_common.m_user_id, this.Controller));
+				this.Add(ReviewProcessor.CreateEntity<LiftCar>((byte)this.revision.m_detail.m_ems.m_common.m_lift.m_num, this.Controller));
+				this.Add(ReviewProcessor.ResolveStructEntity<USERID_T, User>(ref this.revision.m_detail.m_ems.m_common.m_user_id, this.Controller));
 			}
 		}
 

@@ -128,7 +128,7 @@ namespace Holders
             {
                 // The acknowledgement bits select between two codes only: 20101 when the check
                 // holds, 20102 otherwise. No other value of m_ack_type is told apart.
-                if (!(InstanceHolder0246.Call(ref review.m_ack_type.m_bits)))
+                if (!(InstanceHolder0246.Call(ref review.m_ack_type)))
                 {
                     return (ReviewBase.Transitions)20102;
                 }

@@ -159,7 +159,7 @@ namespace Holders
 		{
 			// Reset tags the entry with the XmitNewInputReview review type before Execute fills in
 			// its links.
-			InstanceHolder0599.Apply(InstanceHolder03710.Invoke(this), ReviewBase.ReviewTypes.XmitNewInputReview);
+			InstanceHolder0599.Apply(InstanceHolder03710.Invoke(this), ReviewBase.ReviewTypes.XmitInputChg2);
 		}
 
 		public override void Execute()

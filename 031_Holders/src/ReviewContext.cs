@@ -10,6 +10,11 @@ namespace Holders
     {
         public REVIEW_T Record;
 
+        /// <summary>
+        /// The review's message text, where the controller sent one.
+        /// </summary>
+        public string Message;
+
         public ReviewContext(WELLEVIO_REVIEW_T review)
         {
             Record = review.m_content;

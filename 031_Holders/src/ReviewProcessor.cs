@@ -59,6 +59,16 @@ namespace Holders
             }
         }
 
+        /// <summary>
+        /// A record value that is not linked to an entity: it is kept as text in the entry (the
+        /// format names why), and no entity id (0) goes into the link slot.
+        /// </summary>
+        protected long Ignore<T>(ref T value, string format)
+        {
+            Result.Object_1 = string.Format(format, value);
+            return 0;
+        }
+
         private static ConcurrentDictionary<int, Controller> ControllerDictionary = new ConcurrentDictionary<int, Controller>();
 
         /// <summary>

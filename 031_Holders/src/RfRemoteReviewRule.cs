@@ -24,7 +24,7 @@ namespace Holders
         {
             // The receiver module is resolved the same way as in the wireless zone rule, by type
             // and converted module number.
-            SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this),ReviewProcessor.ResolveModuleId(DuneHarbor.Invoke(this),IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_RFDEVICE,InstanceHolder0735.Invoke(review.m_common.m_mod_num)));
+            SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this),ReviewProcessor.ResolveModuleId(DuneHarbor.Invoke(this),IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_RE,InstanceHolder0735.Invoke(review.m_common.m_mod_num)));
             // The user comes from the user id struct in the record, not from the doer entity that
             // the other rules use.
             Marker034.Apply(InstanceHolder03710.Invoke(this),ReviewProcessor.ResolveStructEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.USERID_T, IXLAVO.Integriti.DbObjects.User>(ref review.m_user,DuneHarbor.Invoke(this)));

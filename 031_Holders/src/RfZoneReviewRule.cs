@@ -23,7 +23,7 @@ namespace Holders
         {
             // The module is resolved by the RF device type and a converted module number, not by
             // an entity reference.
-            SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this),ReviewProcessor.ResolveModuleId(DuneHarbor.Invoke(this),IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_RFDEVICE,InstanceHolder0735.Invoke(review.m_common.m_mod_num)));
+            SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this),ReviewProcessor.ResolveModuleId(DuneHarbor.Invoke(this),IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_RE,InstanceHolder0735.Invoke(review.m_common.m_mod_num)));
             // The device id is turned into a value through a resource string that sets its format.
             SingletonHolder1244.Apply(InstanceHolder03710.Invoke(this),SelfHolder069.Invoke(ref review.m_common.m_device_id, ResourceStrings.GetString(6482)));
             // The zone index is stored as its own value apart from the transition chosen below.

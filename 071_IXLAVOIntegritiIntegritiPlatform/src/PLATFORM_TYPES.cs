@@ -158,6 +158,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { return (m_byte & 0x02) != 0; }
             set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); }
         }
+
+        /// <summary>
+        /// The change was made by the controller itself, not by a person (031's pin-change review).
+        /// </summary>
+        public bool IsAutomatic()
+        {
+            return (m_byte & 0x04) != 0;
+        }
     }
 
     /// <summary>
