@@ -1,5 +1,6 @@
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Integriti.DbObjects;
+using PacketCodec = IXLAVO.Integriti.WELLEVIO.PacketCodec;
 
 namespace Holders
 {
@@ -43,18 +44,18 @@ namespace Holders
             TSTAMP_T timestamp = new TSTAMP_T();
             // The first five bytes of the generic payload hold the event time; the record's own
             // timezone is applied afterwards because those bytes do not carry it.
-            timestamp.FromBytes(m_data.GetBytes(0, 5));
+            timestamp.SetArrayValue(m_data.GetBytes(0, 5));
             timestamp.m_timezone = m_context.Record.m_tstamp.m_timezone;
-            Result.Timestamp = TimestampSerializer.Serialize(timestamp);
+            Result.SetTimeGenerated(PacketCodec.ReadTimestamp(timestamp));
 
             switch (HistoricType)
             {
                 case FR_HTYPE_T.AWAY_HIST_REVIEW:
-                    Result.ReviewType = ReviewBase.ReviewTypes.ACCESS;
+                    Result.Type = ReviewBase.ReviewTypes.UserAccess;
                     ((ReviewBase)Result).m_containsUserStateChange = true;
                     break;
                 case FR_HTYPE_T.DOOR_HIST_REVIEW:
-                    Result.ReviewType = ReviewBase.ReviewTypes.DOOR;
+                    Result.Type = ReviewBase.ReviewTypes.DoorEvent;
                     break;
             }
         }
@@ -64,38 +65,38 @@ namespace Holders
             switch (HistoricType)
             {
                 case FR_HTYPE_T.AWAY_HIST_REVIEW:
-                    Result.EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_accessData.m_access_item);
+                    Result.Entity_1_ID = NaturalKey.Create((ushort)Controller.ID, EntityType.Door, m_accessData.m_access_item);
                     // The user number arrives split over three bytes, least significant first;
                     // e.g. lsb 0x34, isb 0x12, msb 0x01 gives 0x011234.
-                    Result.UserID = EntityAddressing.BuildIdFromType(typeof(User), m_accessData.m_user_lsb + (m_accessData.m_user_isb << 8) + (m_accessData.m_user_msb << 16), Controller);
+                    Result.Entity_2_ID = EntityAddressing.BuildIdFromType(typeof(User), m_accessData.m_user_lsb + (m_accessData.m_user_isb << 8) + (m_accessData.m_user_msb << 16), Controller);
                     READER_T reader = new READER_T();
                     // Module and reader head numbers are stored zero-based in the record but
                     // one-based in the reader structure, hence the +1.
                     reader.m_mod_num = (byte)(m_accessData.m_module_num + 1);
-                    reader.m_mod_type = MOD_TYPES_T.ACCESS_MODULE;
+                    reader.m_mod_type = MOD_TYPES_T.MOD_FR;
                     reader.m_rdr_head = (byte)(m_accessData.m_input_device + 1);
                     ENTITY_T entity = new ENTITY_T();
-                    entity.SetReader(reader);
-                    Result.SecondaryEntityID = ReviewProcessor.ResolveEntityIdFromEntity(ref entity, Controller);
-                    if (Result.EntityID.EntityType == EntityType.Door)
+                    entity.Set(reader);
+                    Result.Entity_3_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref entity, Controller);
+                    if (NaturalKey.GetEntityType(Result.Entity_1_ID) == EntityType.Door)
                     {
-                        Door door = Cache.GetDoor(Result.EntityID);
+                        Door door = ObjectCache.GetDoor(Result.Entity_1_ID);
                         if (door != null)
                         {
                             // An exit puts the user on the outside of the door, so the outside
                             // area and location are used; otherwise the inside ones. Each is set
                             // only when configured.
-                            Area area = m_accessData.m_flags.IsExit() ? door.Config.AreaOutside : door.Config.AreaInside;
+                            Area area = m_accessData.m_flags.IsExit() ? door.Configuration.OutsideArea : door.Configuration.InsideArea;
                             if (area != null)
-                                Result.AreaID = area.ID;
-                            Location location = m_accessData.m_flags.IsExit() ? door.Config.LocationOutside : door.Config.LocationInside;
+                                Result.Entity_4_ID = area.ID;
+                            Location location = m_accessData.m_flags.IsExit() ? door.Configuration.OutsideLocation : door.Configuration.InsideLocation;
                             if (location != null)
-                                Result.LocationID = location.ID;
+                                Result.Entity_5_ID = location.ID;
                         }
                     }
                     break;
                 case FR_HTYPE_T.DOOR_HIST_REVIEW:
-                    Result.EntityID = new ObjectID((ushort)Controller.ControllerNumber, EntityType.Door, m_doorData.m_door);
+                    Result.Entity_1_ID = NaturalKey.Create((ushort)Controller.ID, EntityType.Door, m_doorData.m_door);
                     break;
             }
         }

@@ -224,18 +224,39 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public UACCESS_RESULT_T m_access_result;
         public UACCESS_TYPE_T m_access_type;
+        public byte m_access_item;
+        public byte m_user_lsb;
+        public byte m_user_isb;
+        public byte m_user_msb;
+        public byte m_module_num;
+        public byte m_input_device;
+        public HIST_ACCESS_FLAGS_T m_flags;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct HISTORIC_DOOR_REV_T
     {
+        public byte m_door;
+        public byte m_door_state;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct HISTORIC_GENERIC_REV_T
+    public unsafe struct HISTORIC_GENERIC_REV_T
     {
+        public fixed byte m_tick[5];
+        public FR_HTYPE_T m_review_type;
+
+        /// <summary>
+        /// Count bytes of the record from offset (031 reads the event time from the first five).
+        /// </summary>
+        public byte[] GetBytes(int offset, int count)
+        {
+            byte[] data = new byte[count];
+            Array.Copy(CommonCodebase.ToBytes(this), offset, data, 0, count);
+            return data;
+        }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1017,5 +1038,29 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         RV_RF_RESP_JAMMED,
         RV_RF_RESP_BATT_LOW,
         RV_RF_RESP_INACTIVE,
+    }
+    /// <summary>
+    /// Flags of a historic access record (031's door access review tests the exit bit).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HIST_ACCESS_FLAGS_T
+    {
+        public byte m_bits;
+
+        public bool IsExit()
+        {
+            return (m_bits & 0x01) != 0;
+        }
+    }
+
+    /// <summary>
+    /// Kinds of historic review a reader module keeps (031's door access review); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum FR_HTYPE_T : byte
+    {
+        AWAY_HIST_REVIEW,
+        DOOR_HIST_REVIEW,
+        ARM_DISARM_REVIEW,
     }
 }
