@@ -186,6 +186,7 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("Amnesty Granted to User")] AmnestyUser = 81,
 			[IRDescription("Entity License Changed")] Licensed = 82,
 			[IRDescription("Silenced DOTL Tone")] DOTLTone = 83,
+			[IRDescription("User State Change")] UserStateChange = 84,
 			/// <summary>
 			/// Values from 1000 upward are a separate block after the 0..83 range. New kinds in the
 			/// lower range must stay below 1000 so the two blocks never overlap.

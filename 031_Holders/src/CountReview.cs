@@ -28,21 +28,21 @@ namespace Holders
 
 			// This branch swaps the roles of the two ids, so the doer and entity columns mean
 			// different things for door and non-door counts.
-			if (entityId.ReferenceType() == EntityType.Door)
+			if (NaturalKey.GetEntityType(entityId) == EntityType.Door)
 			{
 				InstanceHolder03710.Get(this).Entity_1_ID = doerId;
 				InstanceHolder03710.Get(this).Entity_2_ID = entityId;
 				// The count is narrowed to a byte before lookup, so only its low eight bits pick
 				// the input.
-				InstanceHolder03710.Get(this).m_additionalInformation = ReviewProcessor.ResolveEntityId(DuneHarbor.Get(this), EntityType.Input, (byte)revData.m_count);
-				InstanceHolder03710.Get(this).m_state = ReviewBase.ReviewTypes.UserStateChange;
+				InstanceHolder03710.Get(this).Object_1 = ReviewProcessor.ResolveEntityId(DuneHarbor.Get(this), EntityType.Input, (byte)revData.m_count);
+				InstanceHolder03710.Get(this).Type = ReviewBase.ReviewTypes.UserStateChange;
 				InstanceHolder03710.Get(this).m_containsUserStateChange = true;
 			}
 			else
 			{
 				InstanceHolder03710.Get(this).Entity_1_ID = entityId;
 				InstanceHolder03710.Get(this).Entity_2_ID = doerId;
-				InstanceHolder03710.Get(this).m_additionalInformation = (int)revData.m_count;
+				InstanceHolder03710.Get(this).Object_1 = (int)revData.m_count;
 			}
 		}
 
@@ -54,11 +54,11 @@ namespace Holders
 				// not depend on Execute having run first.
 				long entityId = ReviewProcessor.ResolveEntityIdFromEntity(ref revData.m_entity, DuneHarbor.Get(this));
 
-				if (entityId.ReferenceType() == EntityType.Input)
+				if (NaturalKey.GetEntityType(entityId) == EntityType.Input)
 				{
 					return ReviewBase.Transitions.Review_Count_Input;
 				}
-				else if (entityId.ReferenceType() == EntityType.Door)
+				else if (NaturalKey.GetEntityType(entityId) == EntityType.Door)
 				{
 					return ReviewBase.Transitions.Review_Count_Door;
 				}

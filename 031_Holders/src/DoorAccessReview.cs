@@ -72,9 +72,9 @@ namespace Holders
                     READER_T reader = new READER_T();
                     // Module and reader head numbers are stored zero-based in the record but
                     // one-based in the reader structure, hence the +1.
-                    reader.m_mod_num = (byte)(m_accessData.m_module_num + 1);
+                    reader.m_mod_num = (MOD_RECORD_T)(m_accessData.m_module_num + 1);
                     reader.m_mod_type = MOD_TYPES_T.MOD_FR;
-                    reader.m_rdr_head = (byte)(m_accessData.m_input_device + 1);
+                    reader.m_rdr_head = (RDRHEAD_RECORD_T)(m_accessData.m_input_device + 1);
                     ENTITY_T entity = new ENTITY_T();
                     entity.Set(reader);
                     Result.Entity_3_ID = ReviewProcessor.ResolveEntityIdFromEntity(ref entity, Controller);

@@ -35,14 +35,14 @@ namespace Holders
             string context = "No response for input";
             string message = $"Don't know how to convert to {typeof(TResponse)}";
             
-            ErrorType errorType = ErrorType.Info;
+            ErrorType errorType = ErrorType.UnknownEnum;
             // The message names both enums of the map only when one is registered for TResponse.
             // Otherwise it keeps the generic text at Info level.
             if (bindings.TryGetValue(typeof(TResponse), out var twoWayConversion))
             {
                 message =
                     $"Don't know how to convert from {tInput}. Not a valid response for translation, valid responses are : {twoWayConversion.GetFromType()}, {twoWayConversion.GetToType()}.";
-                errorType = ErrorType.Error;
+                errorType = ErrorType.UnknownEnumValue;
             }
             
             // Failures converting to CommonCodebase are reported through AddError, and every other
@@ -359,13 +359,13 @@ namespace Holders
             var model = device.DETERMINE_MODEL();
 
             if (bSoftware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_OSDP)
-                return Controller.ControllerHardwareTypes.SoftwareIntelliDoor;
-            if (bSoftware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_MAX) return Controller.ControllerHardwareTypes.SoftwareMax;
-            if (bHardware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_OSDP) return Controller.ControllerHardwareTypes.HardwareIntelliDoor;
-            if (bHardware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_MAX) return Controller.ControllerHardwareTypes.HardwareMax;
+                return Controller.ControllerHardwareTypes.Integriti_IAC;
+            if (bSoftware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_MAX) return Controller.ControllerHardwareTypes.Integriti_ISC;
+            if (bHardware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_OSDP) return Controller.ControllerHardwareTypes.Infiniti_IAC;
+            if (bHardware && model == IntegritiPlatformDefinitions.DET_MODEL_T.DET_MAX) return Controller.ControllerHardwareTypes.Infiniti_ISC;
             // Any model other than DET_OSDP or DET_MAX maps to None, whatever the software flag
             // says.
-            return Controller.ControllerHardwareTypes.None;
+            return Controller.ControllerHardwareTypes.Unknown;
         }
 
         /// <summary>
@@ -376,35 +376,35 @@ namespace Holders
         {
             switch (state)
             {
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.ALERT_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_ALARM:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_ALERT_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.NORMAL_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_NONE:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_NORMAL_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.INITIAL_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_MASK:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_INITIAL_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.WARNING_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_ORIENT:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_WARNING_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.FIRE_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_FAULT:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_FIRE_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.SECURITY_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_RANGE:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_SECURITY_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.MEDICAL_GLOBAL:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_TAMPERL:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_MEDICAL_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.MANUAL_GLOBAL_1:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_TAMPERH:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_MANUAL1_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.MANUAL_GLOBAL_2:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_TAMPER:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_MANUAL2_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.MANUAL_GLOBAL_3:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_ZST_FAIL:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_MANUAL3_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.MANUAL_GLOBAL_4:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_LOW_BATT:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_MANUAL4_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.AUTO_GLOBAL_1:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_CRYPT_FAIL:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_AUTO1_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.AUTO_GLOBAL_2:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_POLL_FAIL:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_AUTO2_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.AUTO_GLOBAL_3:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_12:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_AUTO3_STATE;
-                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.AUTO_GLOBAL_4:
+                case IntegritiPlatformDefinitions.GLOBAL_STATES_T.GLOBAL_STATE_SOAKING:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_AUTO4_STATE;
                 default:
                     return ReviewBase.Transitions.INTEGRITI_GLOBAL_UNKNOWN_STATE;
