@@ -203,7 +203,7 @@ namespace Holders
                 var t = InstanceHolder02410.Invoke(Sentinel0172.Invoke(InstanceHolder0115.Invoke(this)));
                 // A failed lookup counts as not an identity cause instead of throwing.
                 if (t == null) return false;
-                return InstanceHolder09210.Invoke(t) == global::IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType.IDENTITY;
+                return InstanceHolder09210.Invoke(t) == global::IXLAVO.Integriti.DbObjects.EntityManager.EntityIdentityType.GlobalEntity;
             }
             else return false;
         }

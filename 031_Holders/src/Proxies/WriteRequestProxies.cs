@@ -8,6 +8,7 @@ namespace Holders
     internal static class SelfHolder051 { internal static void Invoke(global::Holders.ControllerWriteBase o, global::IXLAVO.Integriti.WELLEVIO.EntityKey value) { o.EntityReference = value; } }
     internal static class StaticHolder0112 { internal static void Invoke(global::Holders.ControllerWriteBase o, string value) { o.Description = value; } }
     internal static class EntityReferenceAccessor { internal static global::IXLAVO.Integriti.WELLEVIO.EntityKey Get(global::Holders.ControllerWriteBase o) => o.EntityReference; internal static global::IXLAVO.Integriti.WELLEVIO.EntityKey Invoke(global::Holders.ControllerWriteBase o) => o.EntityReference; internal static global::IXLAVO.Integriti.WELLEVIO.EntityKey Resolve(global::Holders.ControllerWriteBase o) => o.EntityReference; }
+    internal static class SingletonHolder0192 { internal static long Invoke(global::Holders.ControllerWriteRequest o) => o.CausingEntityID; }
     internal static class InstanceHolder0115 { internal static long Invoke(global::Holders.ControllerWriteRequest o) => o.CausingEntityID; }
     internal static class SelfHolder016 { internal static void Invoke(global::Holders.ControllerWriteRequest o, long value) { o.CausingEntityID = value; } }
     internal static class ValueHolder132 { internal static long Invoke(global::Holders.ControllerWriteRequest o) => o.ORMRowVersion; internal static long Resolve(global::Holders.ControllerWriteRequest o) => o.ORMRowVersion; }
