@@ -51,6 +51,39 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         AREA_CONTROL_ARM_ABORT,
         AREA_CONTROL_DISARM,
         AREA_CONTROL_DISARM_24HR,
+        // Named by the model translator's (031) area control and group transmit handlers.
+        LATCH,
+        PAD_LOCK,
+        MAG_LOCK,
+        MAN_TRIG,
+        DOOR_ALARM,
+        IMODE,
+        STRIKE,
+        X10_CONTROL,
+        UNUSED,
+        SECURITY_CTRLR,
+        SPEED_COMMUNICATIONS,
+        TIMEZONE_SETTINGS,
+        PICTURE_VERIFICATION,
+        SECURE_PIN_VERIFICATION,
+        PIN_VERIFICATION,
+        LOCKDOWN,
+        AREA_CONTROL_GROUP_ARM_E,
+        AREA_CONTROL_GROUP_DISARM_E,
+        AREA_CONTROL_GROUP_IN_CHIME_E,
+        AREA_CONTROL_GROUP_IN_DE_CHIME_E,
+        AREA_CONTROL_GROUP_OUT_CHIME_E,
+        AREA_CONTROL_GROUP_OUT_DE_CHIME_E,
+        AREA_CONTROL_GROUP_PART_SET_A_E,
+        AREA_CONTROL_GROUP_PART_UNSET_A_E,
+        AREA_CONTROL_GROUP_PART_SET_B_E,
+        AREA_CONTROL_GROUP_PART_UNSET_B_E,
+        AREA_CONTROL_GROUP_TOGGLE_E,
+        AREA_CONTROL_GROUP_FORCE_ARM_E,
+        AREA_CONTROL_GROUP_FORCE_PART_SET_A_E,
+        AREA_CONTROL_GROUP_FORCE_PART_SET_B_E,
+        AREA_CONTROL_GROUP_FORCE_TOGGLE_E,
+        AREA_CONTROL_GROUP_STRICT_ARM_E,
     }
     public enum AM_ALOG_MODE_T : byte { }
     public enum SCH_EXTENDED_PASS_T : byte { }
@@ -142,6 +175,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         {
             get { return (m_byte & 0x02) != 0; }
             set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); }
+        }
+
+        /// <summary>
+        /// The change was made by the controller itself, not by a person (031's pin-change review).
+        /// </summary>
+        public bool IsAutomatic()
+        {
+            return (m_byte & 0x04) != 0;
         }
     }
 
