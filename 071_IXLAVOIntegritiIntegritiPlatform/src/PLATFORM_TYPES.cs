@@ -51,6 +51,39 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         AREA_CONTROL_ARM_ABORT,
         AREA_CONTROL_DISARM,
         AREA_CONTROL_DISARM_24HR,
+        // Named by the model translator's (031) area control and group transmit handlers.
+        LATCH,
+        PAD_LOCK,
+        MAG_LOCK,
+        MAN_TRIG,
+        DOOR_ALARM,
+        IMODE,
+        STRIKE,
+        X10_CONTROL,
+        UNUSED,
+        SECURITY_CTRLR,
+        SPEED_COMMUNICATIONS,
+        TIMEZONE_SETTINGS,
+        PICTURE_VERIFICATION,
+        SECURE_PIN_VERIFICATION,
+        PIN_VERIFICATION,
+        LOCKDOWN,
+        AREA_CONTROL_GROUP_ARM_E,
+        AREA_CONTROL_GROUP_DISARM_E,
+        AREA_CONTROL_GROUP_IN_CHIME_E,
+        AREA_CONTROL_GROUP_IN_DE_CHIME_E,
+        AREA_CONTROL_GROUP_OUT_CHIME_E,
+        AREA_CONTROL_GROUP_OUT_DE_CHIME_E,
+        AREA_CONTROL_GROUP_PART_SET_A_E,
+        AREA_CONTROL_GROUP_PART_UNSET_A_E,
+        AREA_CONTROL_GROUP_PART_SET_B_E,
+        AREA_CONTROL_GROUP_PART_UNSET_B_E,
+        AREA_CONTROL_GROUP_TOGGLE_E,
+        AREA_CONTROL_GROUP_FORCE_ARM_E,
+        AREA_CONTROL_GROUP_FORCE_PART_SET_A_E,
+        AREA_CONTROL_GROUP_FORCE_PART_SET_B_E,
+        AREA_CONTROL_GROUP_FORCE_TOGGLE_E,
+        AREA_CONTROL_GROUP_STRICT_ARM_E,
     }
     public enum AM_ALOG_MODE_T : byte { }
     public enum SCH_EXTENDED_PASS_T : byte { }
@@ -103,6 +136,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_entity;
         public DOER_CONTEXT_T m_context;
         public DRF_T m_drf;
+        public DOER_DATA_T m_ddata;
+    }
+
+    /// <summary>
+    /// Doer detail by context; a programmed input's message type.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOER_DATA_T
+    {
+        public DOER_PROINP_T m_proinp;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DOER_PROINP_T
+    {
+        public PROINP_MSG_T m_msg;
     }
 
     /// <summary>
@@ -124,6 +175,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         {
             get { return (m_byte & 0x02) != 0; }
             set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); }
+        }
+
+        /// <summary>
+        /// The change was made by the controller itself, not by a person (031's pin-change review).
+        /// </summary>
+        public bool IsAutomatic()
+        {
+            return (m_byte & 0x04) != 0;
         }
     }
 
@@ -201,5 +260,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private ushort m_bits;
 
         public ushort RawBits { get { return m_bits; } set { m_bits = value; } }
+
+        // Bit n stands for GLOBAL_STATES_T value n + 1 (GLOBAL_STATE_12 is bit 12); the emulator (006) names them.
+        private bool Get(int bit) { return (m_bits & (1 << bit)) != 0; }
+        private void Set(int bit, bool on) { m_bits = (ushort)(on ? m_bits | (1 << bit) : m_bits & ~(1 << bit)); }
+        public bool Alarm { get { return Get(0); } set { Set(0, value); } }
+        public bool State_1 { get { return Get(1); } set { Set(1, value); } }
+        public bool State_2 { get { return Get(2); } set { Set(2, value); } }
+        public bool State_4 { get { return Get(4); } set { Set(4, value); } }
+        public bool State_5 { get { return Get(5); } set { Set(5, value); } }
+        public bool State_6 { get { return Get(6); } set { Set(6, value); } }
+        public bool Tamper { get { return Get(7); } set { Set(7, value); } }
+        public bool Zst { get { return Get(8); } set { Set(8, value); } }
+        public bool State_9 { get { return Get(9); } set { Set(9, value); } }
+        public bool State_10 { get { return Get(10); } set { Set(10, value); } }
+        public bool State_11 { get { return Get(11); } set { Set(11, value); } }
+        public bool State_12 { get { return Get(12); } set { Set(12, value); } }
+        public bool Soaking { get { return Get(13); } set { Set(13, value); } }
+        public bool Soak_fail { get { return Get(14); } set { Set(14, value); } }
+        public bool Isolated { get { return Get(15); } set { Set(15, value); } }
     }
 }
