@@ -47,7 +47,7 @@ public sealed class ActionTriggerHandler : IIntegrationEventSink, IDisposable
             String opXml = (op != null ? SingletonHolder0082.Call(op) : null) == null ? null : SingletonToken029.Invoke(serializer, op != null ? SingletonHolder0082.Call(op) : null);
             // Falling only when the second transition set exists and does not hold the state; in
             // every other case the edge is Rising.
-            ActionEdgeType edge = SingletonHolder1372.Invoke(info) != null && !SingletonHolder007.Invoke(SingletonHolder1372.Invoke(info), (int)SingletonHolder0912.Invoke(p)) ? ActionEdgeType.Falling : ActionEdgeType.Rising;
+            ActionEdgeType edge = SingletonHolder1372.Invoke(info) != null && !SingletonHolder007.Invoke(SingletonHolder1372.Invoke(info), (int)SingletonHolder0912.Invoke(p)) ? ActionEdgeType.DeAssert : ActionEdgeType.Assert;
 
             TriggerInputAction action = SingletonHolder0742.Call();
             SentinelHummingbird.Invoke(action, ActionPredicate.Or);

@@ -124,23 +124,23 @@ namespace Singletons
                         // The warning is raised only when the device reports CONNECTED while its
                         // run mode is not INTERFACE. Any other combination clears it, so a later
                         // matching report withdraws an earlier warning.
-                        if (state == InterfaceTypes.DeviceState.CONNECTED && SingletonHolder004.Invoke(StateDeviceGetter.Invoke(deviceState)) != PersistedConnectionRunMode.INTERFACE)
+                        if (state == InterfaceTypes.DeviceState.Connected && SingletonHolder004.Invoke(StateDeviceGetter.Invoke(deviceState)) != PersistedConnectionRunMode.INTERFACE)
                         {
                             IntegrationWarning warning = WarningFactory.Call(StateDeviceGetter.Invoke(deviceState), WarningType.IntegratedInterfaceNotRunning);
                             Sentinel81.Invoke(warning, FormatProxy.Call(StringTable.ReadString(4353), StateDeviceGetter.Invoke(deviceState), SentinelCivet.Call(SharedHolder1102.Invoke(StateDeviceGetter.Invoke(deviceState)))));
                             SentinelVireo.Invoke(warning, SingletonToken142.Call(StringTable.ReadString(4368), new object[] { SentinelCivet.Call(SharedHolder1102.Invoke(StateDeviceGetter.Invoke(deviceState))), StateDeviceGetter.Invoke(deviceState), status }));
-                            SingletonHolder0062.Invoke(WarningRegistry.Instance, warning);
+                            SingletonHolder0062.Invoke(WarningCache.Instance, warning);
                         }
                         else
                         {
                             // Clearing builds a new warning of the same device and type, so
                             // removal relies on the registry matching by those values rather than
                             // by instance.
-                            SingletonToken141.Invoke(WarningRegistry.Instance, WarningFactory.Call(StateDeviceGetter.Invoke(deviceState), WarningType.IntegratedInterfaceNotRunning));
+                            SingletonToken141.Invoke(WarningCache.Instance, WarningFactory.Call(StateDeviceGetter.Invoke(deviceState), WarningType.IntegratedInterfaceNotRunning));
                         }
                     }
                     //
-                    if (state == InterfaceTypes.DeviceState.CONNECTED) SingletonHolder059.Invoke(SingletonToken038.Call()).HandleDeviceDisabled(_plugin, deviceId);
+                    if (state == InterfaceTypes.DeviceState.Connected) SingletonHolder059.Invoke(SingletonToken038.Call()).HandleDeviceDisabled(_plugin, deviceId);
                     else SingletonHolder059.Invoke(SingletonToken038.Call()).HandleDeviceReset(_plugin, deviceId);
                 }
                 finally
@@ -257,7 +257,7 @@ namespace Singletons
             }
             // The refresh creates new children and removes old ones, so the collection must list
             // every current child, not only the additions.
-            IntegrationBridge.RefreshChildDevices(parentDeviceId, null, childDevices, RefreshChildDevicesBehaviour.CreateNewAndRemoveOldDevices);
+            IntegrationBridge.RefreshChildDevices(parentDeviceId, null, childDevices, RefreshChildDevicesBehaviour.Full);
             // Each child is registered under the parent after the refresh, so the endpoints exist
             // by the time registration runs.
             foreach (InterfaceTypes.DeviceInfo info in childDevices)

@@ -112,6 +112,9 @@ namespace Singletons
     internal static class SingletonHolder1312
     {
         internal static void c6d42727a81d8ac7743b18d76d716f596(LogLevel level, string message, object[] args) => Log.Write(level, message, args);
+        internal static void Call(LogLevel level, string message, object[] args) => Log.Write(level, message, args);
+        // A plug-in's logging level has the same values as the log's.
+        internal static void Call(LoggingLevel level, string message, object[] args) => Log.Write((LogLevel)level, message, args);
     }
 
     /// <summary>Call proxy: asks an intercom plug-in for a device's call queue (IHasIntercomQueue.RequestCurrentCallQueue).</summary>

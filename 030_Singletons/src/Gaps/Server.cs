@@ -24,6 +24,9 @@ namespace Singletons
 
         public PluginManager PluginLoader { get; }
 
+        /// <summary>The device states waiting to be saved (PluginHost, the plug-ins' Api).</summary>
+        public StateUpdateTransaction StateUpdates { get; set; }
+
         public ISession OpenSession()
         {
             return DbOrmContext.GetSession();
