@@ -27,12 +27,6 @@ namespace Singletons
         internal static void Invoke(IntegrationEventDetails details, IPluginDescription plugin) => details.SourcePluginDesc = plugin;
     }
 
-    /// <summary>Call proxy: the server context's queue of device states to save.</summary>
-    internal static partial class SingletonHolder1402
-    {
-        internal static StateUpdateTransaction Invoke(IntegrationServerContext context) => context.StateUpdates;
-    }
-
     /// <summary>Call proxy: the device a state belongs to (IntegratedDeviceState.Device).</summary>
     internal static partial class StateDeviceGetter
     {
@@ -152,18 +146,6 @@ namespace Singletons
     {
         internal static Guid Invoke(DeviceInfo device) => device.ID;
         internal static Guid Call(DeviceInfo device) => device.ID;
-    }
-
-    /// <summary>Call proxy: PluginHost.SetSensorValue with a name.</summary>
-    internal static partial class SingletonToken127
-    {
-        internal static void Call(PluginHost host, Guid deviceId, int sensorNumber, string name, double value) => host.SetSensorValue(deviceId, sensorNumber, name, value);
-    }
-
-    /// <summary>Call proxy: the plug-ins' Api over the server's database (new Api(manager, stateSaver)).</summary>
-    internal static partial class ApiFactory
-    {
-        internal static IXLAVO.Integriti.ServerCommon.Api Call(DatabaseManager manager, WriteBehindCache stateSaver) => new IXLAVO.Integriti.ServerCommon.Api(manager, stateSaver);
     }
 
     /// <summary>Call proxy: IEnumerator.MoveNext.</summary>

@@ -12,7 +12,7 @@ namespace Singletons
         public static IntegrationServerContext ServerContext { get; set; }
     }
 
-    public class IntegrationServerContext
+    public partial class IntegrationServerContext
     {
         public IntegrationServerContext(DatabaseManager dbOrmContext, PluginManager pluginLoader)
         {
@@ -23,9 +23,6 @@ namespace Singletons
         public DatabaseManager DbOrmContext { get; }
 
         public PluginManager PluginLoader { get; }
-
-        /// <summary>The device states waiting to be saved (PluginHost, the plug-ins' Api).</summary>
-        public StateUpdateTransaction StateUpdates { get; set; }
 
         public ISession OpenSession()
         {

@@ -21,4 +21,10 @@ namespace Singletons
             Enqueue(state);
         }
     }
+
+    public partial class IntegrationServerContext
+    {
+        /// <summary>The device states waiting to be saved (PluginHost, the plug-ins' Api).</summary>
+        public StateUpdateTransaction StateUpdates { get; set; }
+    }
 }
