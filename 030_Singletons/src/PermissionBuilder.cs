@@ -60,12 +60,12 @@ namespace Singletons
                         {
                             Entity entity = EntityHelper.ToEntity(simplePermission.What);
                             IntegrationWarning warning = new IntegrationWarning(device, WarningType.MultipleConditions);
-                            warning.Entity = (Entity)p;
+                            warning.AffectedEntity = (Entity)p;
                             warning.ErrorType = ErrorType.Permission;
-                            warning.Title = StringTable.ReadString(15850);
-                            warning.Description = string.Format(StringTable.ReadString(17025), entity.Name);
+                            warning.AffectedType = StringTable.ReadString(15850);
+                            warning.Text = string.Format(StringTable.ReadString(17025), entity.Name);
                             warning.Resolution = Translator.Translate(StringTable.ReadString(17110));
-                            IntegrationWarningManager.Instance.AddWarning(warning);
+                            WarningCache.Instance.AddOrUpdateWarning(warning);
                             continue;
                         }
 
@@ -88,12 +88,12 @@ namespace Singletons
                         {
                             Entity entity = EntityHelper.ToEntity(simplePermission.What);
                             IntegrationWarning warning = new IntegrationWarning(device, WarningType.MultipleConditions);
-                            warning.Entity = (Entity)p;
+                            warning.AffectedEntity = (Entity)p;
                             warning.ErrorType = ErrorType.Permission;
-                            warning.Title = StringTable.ReadString(15850);
-                            warning.Description = string.Format(StringTable.ReadString(17248), entity.Name);
+                            warning.AffectedType = StringTable.ReadString(15850);
+                            warning.Text = string.Format(StringTable.ReadString(17248), entity.Name);
                             warning.Resolution = Translator.Translate(StringTable.ReadString(17331));
-                            IntegrationWarningManager.Instance.AddWarning(warning);
+                            WarningCache.Instance.AddOrUpdateWarning(warning);
                             continue;
                         }
 

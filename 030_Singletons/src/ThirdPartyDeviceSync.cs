@@ -82,7 +82,7 @@ namespace Singletons
       long? operatorId = integratedDevice?.PermissionedToOperator?.ID;
       PermissionedToOperatorId = operatorId.GetValueOrDefault();
       // With no stored state, both marks start at 0, so syncing begins from the start.
-      IntegratedDeviceState rowState = integratedDevice.State;
+      IntegratedDeviceState rowState = integratedDevice.Status;
       long rowVersion;
       if(rowState == null)
       {
@@ -93,7 +93,7 @@ namespace Singletons
         rowVersion = rowState.HighestSyncedRowVersion;
       }
       HighestSyncedRowVersion = rowVersion;
-      IntegratedDeviceState stateState = integratedDevice.State;
+      IntegratedDeviceState stateState = integratedDevice.Status;
       long stateRowVersion;
       if(stateState == null)
       {
@@ -110,14 +110,14 @@ namespace Singletons
       SyncedThirdPartyEntities = queryableOrmData
         .Where(entityId => entityId.IntegratedDevice_ID == integratedDevice.ID)
         .ToList()
-        .ToDictionary(entityId => entityId.Entity_ID, entityId => new ValueTuple<Guid, string>(entityId.ID, entityId.ThirdPartyID));
+        .ToDictionary(entityId => entityId.Entity_ID, entityId => new ValueTuple<Guid, string>(entityId.ID, entityId.ThirdPartyId));
       IAutoGenerateExternalCredentials generateExternalCredentials = integratedDevice as IAutoGenerateExternalCredentials;
       // A device with its own generate or revoke filter is used directly. A system instead
       // contributes each endpoint that has such a filter.
       if(generateExternalCredentials != null && (generateExternalCredentials.AutoGenerateCredentialUserFilter != null || generateExternalCredentials.AutoRevokeCredentialUserFilter != null))
         AutoGenerateOrRevokeCredentialDevices.Add(new ThirdPartyDeviceSync.DeviceSettings(integratedDevice));
       else if(integratedDevice is IntegratedSystem integratedSystem)
-        AutoGenerateOrRevokeCredentialDevices.AddRange(integratedSystem.Endpoints
+        AutoGenerateOrRevokeCredentialDevices.AddRange(integratedSystem.Children
           .Where(endpoint => endpoint is IAutoGenerateExternalCredentials credentials && (credentials.AutoGenerateCredentialUserFilter != null || credentials.AutoRevokeCredentialUserFilter != null))
           .Select(endpoint => new ThirdPartyDeviceSync.DeviceSettings(endpoint)));
       IEntitySynchroniser entitySynchroniser = Integration as IEntitySynchroniser;
@@ -153,11 +153,11 @@ namespace Singletons
       }
       foreach(IEntitySync entitySync in GetSyncProviders())
       {
-        foreach(EntityType entityType in entitySync.EntityTypes)
+        foreach(EntityType entityType in entitySync.SynchronisedTypes)
           SynchronisedTypes.Add(entityType);
-        foreach(EntityStateType stateType in entitySync.StateTypes)
+        foreach(EntityStateType stateType in entitySync.SynchronisedStateTypes)
           SynchronisedStateTypes.Add(stateType);
-        foreach(Type triggerType in entitySync.TriggerTypes)
+        foreach(Type triggerType in entitySync.TypesToTriggerSync)
           TypesToTriggerSync.Add(triggerType);
       }
       // Generating or revoking credentials depends on user filters, so user changes must be seen
@@ -262,7 +262,7 @@ namespace Singletons
       // An empty list returns before a warning batch is opened, so no batch is begun or ended.
       if(!records.Any<EntityChangeRecord>())
         return;
-      Guid id = IntegrationWarningLog.Instance.BeginBatch();
+      Guid id = WarningCache.Instance.CreateWarningGroup();
       HashSet<long> entityIds = new HashSet<long>();
       List<Guid> list = new List<Guid>();
       try
@@ -285,8 +285,8 @@ namespace Singletons
         {
           Dictionary<Guid, HashSet<long>> integrationIdToEntityIdsMap = new Dictionary<Guid, HashSet<long>>();
           integrationIdToEntityIdsMap.Add(docNumber, entityIds);
-          ICollection<Guid> guids1 = IntegrationWarningLog.Instance.ResolveWarnings(session, id, WarningType.Creation, StringTable.ReadString(15850), integrationIdToEntityIdsMap);
-          ICollection<Guid> guids2 = IntegrationWarningLog.Instance.ResolveWarnings(session, id, WarningType.Creation, StringTable.ReadString(15897), integrationIdToEntityIdsMap);
+          ICollection<Guid> guids1 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.Creation, StringTable.ReadString(15850), integrationIdToEntityIdsMap);
+          ICollection<Guid> guids2 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.Creation, StringTable.ReadString(15897), integrationIdToEntityIdsMap);
           list = System.Linq.Enumerable.ToList<Guid>(System.Linq.Enumerable.Union<Guid>((IEnumerable<Guid>) guids1, (IEnumerable<Guid>) guids2));
         }
         // Wakes the sync queue so the newly queued entries are processed without waiting.
@@ -296,7 +296,7 @@ namespace Singletons
       {
         // The batch is always closed, even when handling throws. In that case, or when no entity
         // IDs were collected, the resolved list is empty.
-        IntegrationWarningLog.Instance.EndBatch(id, (ICollection<Guid>) list);
+        WarningCache.Instance.ReleaseWarningGroup(id, (ICollection<Guid>) list);
       }
     }
 
@@ -411,11 +411,11 @@ namespace Singletons
               existing.Entity_ID = syncResult.EntityId;
             }
             ThirdPartyEntityId entityId = existing;
-            entityId.ThirdPartyID = syncResult.ThirdPartyId;
+            entityId.ThirdPartyId = syncResult.ThirdPartyId;
             session.Save(entityId);
             // Keeps the cache keyed by entity ID and in step with the saved row, including its row
             // GUID, which deferred deletes need later.
-            SyncedThirdPartyEntities[syncResult.EntityId] = new ValueTuple<Guid, string>(entityId.ID, entityId.ThirdPartyID);
+            SyncedThirdPartyEntities[syncResult.EntityId] = new ValueTuple<Guid, string>(entityId.ID, entityId.ThirdPartyId);
           }
         }
       }
@@ -461,42 +461,42 @@ namespace Singletons
       IEnumerable<EntitySyncResult> results)
     {
       List<Guid> guidList = new List<Guid>();
-      Guid id = IntegrationWarningLog.Instance.BeginBatch();
+      Guid id = WarningCache.Instance.CreateWarningGroup();
       try
       {
         Guid docNumber = Device.DeviceInfo.ID;
         // Only results whose entity is still found by lookup have their earlier warnings resolved.
         // Results for entities that no longer exist are skipped.
         HashSet<long> source = results.Select<EntitySyncResult, Entity>(result => EntityLookup.Find(result.EntityId)).Where<Entity>(entity => entity != null).Select<Entity, long>(entity => entity.ID).ToHashSet<long>();
-        IntegrationWarningLog domainLogFactory = IntegrationWarningLog.Instance;
+        WarningCache domainLogFactory = WarningCache.Instance;
         ISession p1 = session;
         Guid guid = id;
         IXLAVO.Integriti.DbObjects.WarningType warningType = WarningType.Creation;
         string s = StringTable.ReadString(15897);
         Dictionary<Guid, HashSet<long>> integrationIdToEntityIdsMap = new Dictionary<Guid, HashSet<long>>();
         integrationIdToEntityIdsMap.Add(docNumber, source);
-        guidList = domainLogFactory.ResolveWarnings(p1, guid, warningType, s, integrationIdToEntityIdsMap).ToList<Guid>();
+        guidList = domainLogFactory.FindWarningIdsByGroup(p1, guid, warningType, s, integrationIdToEntityIdsMap).ToList<Guid>();
         foreach(EntitySyncResult entityId in results)
         {
           // A result that failed, or that succeeded with an error attached, adds a new warning
           // under the same category as the one just resolved.
           if(!entityId.Success || entityId.Error != null)
           {
-            IntegrationWarningLog warningLog = IntegrationWarningLog.Instance;
+            WarningCache warningLog = WarningCache.Instance;
             // The warning refers to a stub device built from the ID, not a loaded record.
             IntegrationWarning integrationWarning = new IntegrationWarning(Device.FindIntegratedDevice(), WarningType.Creation);
-            integrationWarning.Entity = EntityLookup.Find(entityId.EntityId);
-            integrationWarning.Message = entityId.Error.Message;
+            integrationWarning.AffectedEntity = EntityLookup.Find(entityId.EntityId);
+            integrationWarning.Text = entityId.Error.Message;
             integrationWarning.Details = entityId.Error.Details;
             integrationWarning.Severity = entityId.Error.Severity;
-            integrationWarning.Category = StringTable.ReadString(15897);
-            warningLog.Add(integrationWarning);
+            integrationWarning.AffectedType = StringTable.ReadString(15897);
+            warningLog.AddOrUpdateWarning(integrationWarning);
           }
         }
       }
       finally
       {
-        IntegrationWarningLog.Instance.EndBatch(id, (ICollection<Guid>) guidList);
+        WarningCache.Instance.ReleaseWarningGroup(id, (ICollection<Guid>) guidList);
       }
     }
 
@@ -657,7 +657,7 @@ namespace Singletons
           {
             // Inherit takes the parent system's setting, and is false when there is no parent.
             case BoolWithInheritFromParent.Inherit:
-              IntegratedSystem parent = ep.ParentSystem;
+              IntegratedSystem parent = ep.Parent;
               DeleteUsersWithNoCredentials = parent != null && parent.DeleteUsersWithNoCredentials;
               break;
             case BoolWithInheritFromParent.True:
@@ -671,7 +671,7 @@ namespace Singletons
           {
             // Inherit takes the parent system's setting, and is None when there is no parent.
             case SyncCardCredentialsWithInherit.Inherit:
-              IntegratedSystem parentSystem = ep.ParentSystem;
+              IntegratedSystem parentSystem = ep.Parent;
               SyncCard = parentSystem == null ? SyncCardCredentials.None : parentSystem.SyncCardCredentials;
               break;
             case SyncCardCredentialsWithInherit.ChildSyncsParent:
@@ -689,7 +689,7 @@ namespace Singletons
         // an endpoint.
         ISendExternalCredentialConfig config = integratedDevice as ISendExternalCredentialConfig;
         if(config == null)
-          config = integratedDevice is IntegratedDeviceEndpoint endpoint ? endpoint.ParentSystem : null;
+          config = integratedDevice is IntegratedDeviceEndpoint endpoint ? endpoint.Parent : null;
         // Child configuration wins and returns early, so the own or parent configuration below is
         // ignored.
         if(integratedDevice is ISendExternalCredentialChildConfig childConfig)
