@@ -4,6 +4,7 @@ using System.Linq;
 using App.Mqtt;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
+using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Common.DTO;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
@@ -61,6 +62,52 @@ namespace Security.Tests
             Assert.Equal(new object[] { "call-1", "call-2" }, queue.Select(q => q.ElementId).ToArray());
             Assert.Equal(IntercomQueueType.CallRequest, queue[0].QueueType);
             Assert.Equal("Front gate", queue[0].OriginName);
+        }
+
+        class IntercomPlugin : IHasIntercomQueue
+        {
+            public readonly List<DeviceInfo> Asked = new List<DeviceInfo>();
+            public Guid PluginId { get; } = Guid.NewGuid();
+            public string PluginName => "Intercom";
+            public void Initialize(IHostInterface hostInterface) { }
+            public void Unload() { }
+            public DeviceType RetrieveNewDeviceType() => DeviceType.IntercomPoint;
+            public Type RetrieveEditorType(DeviceInfo context) => null;
+            public string SerializePluginObject(object data) => null;
+            public IDeviceConnection CreateDeviceConnection(DeviceInfo deviceInfo) => null;
+            public Type RetrieveDeviceConnectionType(DeviceInfo deviceInfo) => null;
+            public void InitialiseQueueMonitoring(IIntercomInterface intercomInterface) { }
+            public void RequestCurrentCallQueue(DeviceInfo device) => Asked.Add(device);
+        }
+
+        [Fact]
+        public void IntercomQueueRequestIsPassedToTheDevicesPlugin()
+        {
+            var bus = new Bus();
+            var manager = new DatabaseManager(ORMConfigFactory.Create(_db.Driver)) { Messaging = bus, ServerInstance = new ServerInstance() };
+            var plugin = new IntercomPlugin();
+            var plugins = new PluginManager();
+            plugins.InjectPluginDescriptions(new[] { plugin });
+            Server.ServerContext = new IntegrationServerContext(manager, plugins);
+            var site = new SiteKeyword { Name = "Main site" };
+            var point = new IntercomPointDevice { Name = "Front gate", PluginGuid = plugin.PluginId, Site = site };
+            using (ISession session = manager.GetSession())
+            {
+                session.Save(site);
+                session.Save(point);
+            }
+
+            using (var listener = new IntercomRequestListener())
+            {
+                listener.Subscribe();
+                bus.BroadcastMessage(new IntercomQueueRequestMsg { DeviceId = Guid.NewGuid() });
+                bus.BroadcastMessage(new IntercomQueueRequestMsg { DeviceId = point.ID });
+            }
+            bus.BroadcastMessage(new IntercomQueueRequestMsg { DeviceId = point.ID });
+
+            var asked = Assert.Single(plugin.Asked);
+            Assert.Equal(point.ID, asked.ID);
+            Assert.Equal("Front gate", asked.Name);
         }
 
         [Fact]
