@@ -3,8 +3,6 @@ using System;
 // Call proxies that read or write one property of this assembly's own classes, pinned like those in PropertyProxies.cs.
 namespace Holders
 {
-    internal static class DuneHarbor { internal static global::IXLAVO.Integriti.DbObjects.Controller Call(global::Holders.ReviewProcessor o) => o.Controller; internal static global::IXLAVO.Integriti.DbObjects.Controller Get(global::Holders.ReviewProcessor o) => o.Controller; internal static global::IXLAVO.Integriti.DbObjects.Controller Invoke(global::Holders.ReviewProcessor o) => o.Controller; }
-    internal static class EntityReader { internal static global::IXLAVO.Integriti.DbObjects.Entity Get(global::Holders.EntityWriteSession o) => o.CurrentEntity; internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::Holders.EntityWriteSession o) => o.CurrentEntity; }
     internal static class SharedSingletonHolder68 { internal static void Invoke(global::Holders.ControllerWriteBase o, global::IXLAVO.Integriti.DbObjects.Controller value) => o.Controller = value; }
     internal static class InstanceHolder1347 { internal static string Invoke(global::Holders.ControllerWriteBase o) => o.Description; }
     internal static class InstanceHolder0168 { internal static void Invoke(System.Collections.Generic.List<Holders.ControllerWriteRequest> list, global::Holders.ControllerWriteRequest item) => list.Add(item); }
