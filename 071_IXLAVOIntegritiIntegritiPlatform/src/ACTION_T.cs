@@ -116,4 +116,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ACTION_T m_action;
         public DOER_T m_doer;
     }
+
+    // Action records the model translator's action registry (031) names; only the type is named so far.
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AMNESTY_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_AUX_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACTIONLIST_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_INPUT_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct MAKE_XMITS_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct EN_FUNCTION_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OVERRIDE_DOOR_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LOCKER_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct BAT_TEST_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOTL_ACT_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LOCATION_BUZZ_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OSDP_READER_LED_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OSDP_READER_TEXT_ACTION_T { }
 }
