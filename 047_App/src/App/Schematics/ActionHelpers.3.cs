@@ -77,7 +77,7 @@ namespace App.Schematics
         {
             // Every list is flattened into its floors, so a floor that is in two selected lists is
             // fired twice.
-            ApplyFloorLiftAction(selection.OfType<LiftFloorList>().SelectMany(floorList => floorList), action);
+            ApplyFloorLiftAction(selection.OfType<LiftFloorList>().SelectMany(floorList => floorList.LiftFloors), action);
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace App.Schematics
                 return null;
             }
 
-            return SerializeHelper.DeserializeItem<CommunicationServiceSettings>(service.XmlSenderSettings, settingsType);
+            return SerializeHelper.DeserializeItem<CommunicationServiceSettings>(service.XmlSenderSettings, new[] { settingsType });
         }
 
         public static void TurnOnAux(IEnumerable<DBObject> selection, AuxActionBase action)
@@ -177,7 +177,7 @@ namespace App.Schematics
                     // The value the user typed is in calibrated units and is scaled to the raw
                     // value for each aux's own calibration. The same input can therefore send
                     // different raw values to different auxes.
-                    var rawValue = CalibrationScaler.ToRawValue(aux.Calibration.ScaleString, enteredValue);
+                    var rawValue = global::App.Mqtt.ScaledValueConverter.ToScaledInt(aux.Calibration.ScaleString, enteredValue);
                     //we convert to the raw values
                     action.Value = rawValue;
 

@@ -154,7 +154,7 @@ namespace App.Schematics
             if (!(obj is IntegratedDeviceEndpoint device)) return;
             if (device.Parent == null) return;
 
-            ClientMetadataHolder.Instance.ShowAndPopulatePanel(
+            ClientMetadataHolder.Instance.EditEntityItem(
                 device.Parent.GetType(),
                 device.Parent.ID,false);
         }
@@ -349,14 +349,14 @@ namespace App.Schematics
 
             if (intercomSystems.Count() == 1)
             {
-                ClientMetadataHolder.Instance.ShowIntercomSystemCallQueue(intercomSystems.FirstOrDefault());
+                ClientMetadataHolder.Instance.CreateIntercomPanel(intercomSystems.FirstOrDefault());
                 return;
             }
             
             // When there are several supported systems, the user picks one from a selection
             // dialog.
             var selectedIntercomSystem = FindEntityForm.SelectObject<IntercomSystemDevice>(null, FindEntityForm.CategoryLoadMode.Combined, null, 0);
-            ClientMetadataHolder.Instance.ShowIntercomSystemCallQueue(selectedIntercomSystem);
+            ClientMetadataHolder.Instance.CreateIntercomPanel(selectedIntercomSystem);
         }
 
         public static void InitialiseIntercomCallForDevice(IntegratedDevice integratedDevice)
@@ -380,7 +380,7 @@ namespace App.Schematics
 
             // A layout needs at least one device with a camera ID of zero or above, because
             // entries at -1 have no camera configured.
-            if (cctvLayoutFull.Devices.Any(x => x.CCTVLayoutCameraID > -1) is false)
+            if (cctvLayoutFull.Devices.Any(x => x.IntegratedDevice != null) is false)
             {
                 XtraMessageBox.Show(
                     TS.Translate("No Cameras configured for this CCTV Layout"),
@@ -393,7 +393,7 @@ namespace App.Schematics
 
             // Layout devices are passed without association details, and the layout itself is
             // passed so the panel can arrange the cameras by it.
-            ShowCctvFootagePanel(cctvLayoutFull.Devices.Select(x => new IntegratedDeviceWithAssociation(x, null)), showTime, findOptions, cctvLayoutFull);
+            ShowCctvFootagePanel(cctvLayoutFull.Devices.Select(x => new IntegratedDeviceWithAssociation(x.IntegratedDevice, null)), showTime, findOptions, cctvLayoutFull);
         }
 
         public static void ShowCctvSettingsDialog()

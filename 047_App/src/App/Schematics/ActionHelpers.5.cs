@@ -23,7 +23,7 @@ namespace App.Schematics
             // permissions the action does nothing and shows no message.
             var permissionContainers = selection.OfType<IPermissionContainer>().Cast<IPermissionContainer>().ToList();
 
-            var permissions = permissionContainers.SelectMany(x => x.Permissions).ToList();
+            var permissions = permissionContainers.SelectMany(x => x.PermissionRows).ToList();
 
             if (!permissions.Any())
                 return;
@@ -48,7 +48,7 @@ namespace App.Schematics
 
                 // Entries are keyed by filter item ID, so when several selected containers hold
                 // the same item only the first copy is kept.
-                if (newGroup.Permissions.Find(x => x.FilterItem.ID.Equals(newPerm.FilterItem.ID)) == null)
+                if (newGroup.Permissions.Find(x => x.What.ID.Equals(newPerm.What.ID)) == null)
                 {
                     newGroup.Permissions.Add(newPerm);
                 }
@@ -95,7 +95,7 @@ namespace App.Schematics
         private static void FlattenPermissionGroup(PermissionGroup groupWithPG)
         {
             //Find All the PGs
-            var allPGPermissions = groupWithPG.Permissions.Where(x => x.FilterItem is Entity && ((Entity)x.FilterItem).IsA(EntityType.PERMISSIONGROUP)).ToList();
+            var allPGPermissions = groupWithPG.Permissions.Where(x => x.What is Entity && ((Entity)x.What).IsA(EntityType.QPairGroup)).ToList();
 
             //Remove all the Permission Groups from the main list of permissions
             foreach (var pg in allPGPermissions)
@@ -107,13 +107,13 @@ namespace App.Schematics
             }
 
             //Apply all the permissions that were in the PGs to this grop
-            foreach (var filterPermission in allPGPermissions.Select(x => (PermissionGroup)x.FilterItem).SelectMany(x => x.Permissions))
+            foreach (var filterPermission in allPGPermissions.Select(x => (PermissionGroup)x.What).SelectMany(x => x.PermissionRows))
             {
                 PermissionGroupPermission newPerm = new PermissionGroupPermission();
                 newPerm.CloneFrom(filterPermission);
 
                 //Not adding duplicates
-                if (groupWithPG.Permissions.Find(x => x.FilterItem.ID.Equals(newPerm.FilterItem.ID)) == null)
+                if (groupWithPG.Permissions.Find(x => x.What.ID.Equals(newPerm.What.ID)) == null)
                 {
                     groupWithPG.Permissions.Add(newPerm);
                 }
@@ -146,7 +146,7 @@ namespace App.Schematics
                 // The report is restricted to exactly the selected objects' IDs, which replaces
                 // any area filter chosen in the options form.
                 selectedConfig.AreaFilter =
-                    Filter.Or(Filter.AnyOf("ID", selection.Select(x => x.ID).ToList()));
+                    Filter.Or(Filter.AnyOf("ID", selection.Select(x => x.GetIdentity()).ToList()));
 
                 var selectedReportDefinition = new ReportDefinition()
                 {
@@ -158,7 +158,7 @@ namespace App.Schematics
 
 
                 // Wrap Report as Wizard Report
-                var wizardReport = new ReportProcessor(selectedReportDefinition, selectedXR, coreReport);
+                var wizardReport = new ReportForm(selectedReportDefinition, selectedXR, coreReport);
 
                 // Display Report
                 wizardReport.Show(ClientMetadataHolder.Instance.MainForm);
@@ -188,7 +188,7 @@ namespace App.Schematics
                 var selectedConfig = frm.Report;
                 // As with the commissioning report, the selected IDs replace any list filter
                 // chosen in the options form.
-                selectedConfig.ListFilter = 					Filter.Or(Filter.AnyOf("ID", selection.Select(x => x.ID).ToList()));
+                selectedConfig.ListFilter = 					Filter.Or(Filter.AnyOf("ID", selection.Select(x => x.GetIdentity()).ToList()));
 
                 var selectedReportDefinition = new ReportDefinition()
                 {
@@ -200,7 +200,7 @@ namespace App.Schematics
 
 
                 // Wrap Report as Wizard Report
-                var wizardReport = new ReportProcessor(selectedReportDefinition, selectedXR, coreReport);
+                var wizardReport = new ReportForm(selectedReportDefinition, selectedXR, coreReport);
 
                 // Display Report
                 wizardReport.Show(ClientMetadataHolder.Instance.MainForm);

@@ -265,7 +265,7 @@ namespace App.Schematics
             }
 
             //find panel server
-            ServerInstance panelServer = ClientContext.ClientSession.DataServices.Query<ServerInstance>().Where(Filter.Equal("ServerType", ServerType.PanelServer)).FirstResult();
+            ServerInstance panelServer = ClientContext.ClientSession.DataServices.CreateQuery<ServerInstance>().Where(Filter.Equal("ServerType", ServerType.PanelServer)).FirstResult();
             // The first panel server found is used for both the server ID and the fallback address
             // lookup.
             if (panelServer == null)
@@ -294,7 +294,7 @@ namespace App.Schematics
             {
                 // couldnt resolve the ip, fallback
                 //get last known address from server table
-                serverAddress = ClientContext.ClientSession.DataServices.Query<ServerIPAddress>().Where(Filter.Equal("ServerInstance", panelServer)).FirstResult()?.IPAddress;
+                serverAddress = ClientContext.ClientSession.DataServices.CreateQuery<ServerIPAddress>().Where(Filter.Equal("ServerInstance", panelServer)).FirstResult()?.IPAddress;
 
                 // With no server address the controller has nowhere to connect back to, so the
                 // request is never sent.

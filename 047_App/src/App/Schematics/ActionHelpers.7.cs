@@ -87,7 +87,7 @@ namespace App.Schematics
 
             // Only the first selected ID is looked up and deleted. Any other selected items are
             // left alone.
-            EvidenceItem evidence = (EvidenceItem)ClientContext.ClientSession.Services.UtilityServices.GetFirstWhere(ObjectType.EvidenceItem, DataObject.GetColumnPropertyName<EvidenceItem>(it => it.ID), targetIds[0]);
+            EvidenceItem evidence = ClientContext.ClientSession.DataServices.GetObjectById<EvidenceItem>(targetIds[0]);
 
             // Open forms are cleared before the delete so no form is left showing the evidence
             // being removed.
@@ -275,7 +275,7 @@ namespace App.Schematics
 
             // The sum is done in int arithmetic and can overflow if the total number of records is
             // very large.
-            int total = targetItems.Select(it => it.NumEntries).Sum();
+            int total = targetItems.Select(it => it.Size).Sum();
 
             // In the format string, {1} is the number of databases and {0} is the record total.
             if (DialogResult.OK != MessageBox.Show(TS.TranslateFS("Do you want to Re-Process {1} Review Databases containing {0:n0} Records?\r\n\r\nRe-Processing review allocates new categories to old review.  In some circumstances this can help report accuracy over old data.\r\n\r\nThis is a slow operation that cannot be cancelled.\r\nResults / progress can be found in the application server's diagnostic log.", total,targetItems.Count()),
@@ -399,7 +399,7 @@ namespace App.Schematics
         {
             if (typeof(IntegratedDevice).IsAssignableFrom(type)) // Handle IntegratedDevices that are not abstracts
             {
-                var typeAttrib = AttributeHelper.GetFirstCustomAttribute<TypeIdAttribute>(type);
+                var typeAttrib = AttributeHelper.GetFirstCustomAttribute<TypeIdAttribute>(type, true);
                 if (typeAttrib?.Value is IntegratedDeviceType)
                 {
                     var reqType = (IntegratedDeviceType)typeAttrib.Value;
@@ -412,7 +412,7 @@ namespace App.Schematics
 
             // A type with no RequiredIntegration attribute is treated as always loaded. Otherwise
             // either the required device type or the integration ID being loaded is enough.
-            var attrib = AttributeHelper.GetFirstCustomAttribute<RequiredIntegrationAttribute>(type);
+            var attrib = AttributeHelper.GetFirstCustomAttribute<RequiredIntegrationAttribute>(type, true);
             if (attrib == null)
                 return true; // quick exit path
             return IntegrationManager.Instance.PluginsManager.IsRequiredIntegrationLoaded(attrib.RequiredIntegratedDeviceType) || IntegrationManager.Instance.PluginsManager.IsRequiredIntegrationLoaded(attrib.RequiredIntegrationId);

@@ -268,7 +268,7 @@ public class FinalizedAlertView : ActionListControl
 	private void GridView_DoubleClick(object sender, EventArgs e)
 	{
 		// If the row under the context menu is not an Alert, null is passed.
-		ClientMetadataHolder.Instance.RenderAlertView(this.EntityForContextMenu as Alert);
+		ClientMetadataHolder.Instance.ShowObject(this.EntityForContextMenu as Alert);
 	}
 
 	private void ViewDurationRefreshTimer_EditValueChanged(object sender, EventArgs e)
@@ -291,7 +291,7 @@ public class FinalizedAlertView : ActionListControl
 
 	private void OpenFinalisedAlert_Click(object sender, ItemClickEventArgs e)
 	{
-		ClientMetadataHolder.Instance.RenderAlertView(GridView.GetFocusedRow());
+		ClientMetadataHolder.Instance.ShowObject(GridView.GetFocusedRow());
 	}
 
 	private void OnPrintFinalizedAlerts(object sender, ItemClickEventArgs e)

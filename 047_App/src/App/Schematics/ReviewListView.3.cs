@@ -63,7 +63,7 @@ namespace App.Schematics
         {
             if (selectedReview == null) { return; }
 
-            ClientMetadataHolder.Instance.ShowInvestigation(false, null, new IXLAVO.Integriti.DbObjects.InvestigateEventTimeFilter(selectedReview.UTCTimeGenerated));
+            ClientMetadataHolder.Instance.CreateReviewPanel(false, null, new IXLAVO.Integriti.DbObjects.InvestigateEventTimeFilter(selectedReview.UTCTimeGenerated));
         }
 
         private void OpenTimeFilter(object sender, ItemClickEventArgs e)
@@ -74,7 +74,7 @@ namespace App.Schematics
             tf.FilterExpression = Filter.And(CreateTimeFilter().GetTimeFilterExpression("UTCTimeGenerated"), BuildFilterExpression());
             tf.Name = TS.TranslateFS("{0} Filter", AssignedType.Name);
 
-            ClientMetadataHolder.Instance.OpenFilter(tf, true);
+            ClientMetadataHolder.Instance.CreateFilteredPanel(tf);
         }
 
         private void ShowDatePopup(object sender, ItemClickEventArgs e)

@@ -425,7 +425,7 @@ namespace App.Schematics
             var evidenceFilter = IXLAVO.ORM.Filter.Equal("AssociatedReview_ID", selectedReview.ID);
             // Top(2) is enough to tell exactly one match from none or several without loading
             // every item.
-            var associatedEvidence = ClientContext.ClientSession.DataServices.Query<EvidenceItem>().Where(evidenceFilter).Top(2).List();
+            var associatedEvidence = ClientContext.ClientSession.DataServices.CreateQuery<EvidenceItem>().Where(evidenceFilter).Top(2).List();
             // Exactly one evidence item opens directly; none or several opens a picker limited to
             // evidence for this review, and cancelling the picker opens nothing.
             if (associatedEvidence.Count == 1)
