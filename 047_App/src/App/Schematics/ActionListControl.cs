@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM.Criteria;
 
 namespace App.Schematics
@@ -234,6 +236,7 @@ namespace App.Schematics
             }
             GridControl.DataSource = ClientContext.ClientSession.Services.DataServices.GenericQuery(Query.Type, Query.AdditionalFilter, null);
             OnDataLoaded();
+            ListChanged?.Invoke(this, EventArgs.Empty);
         }
 
         void OnRefreshHostChanged(object sender, EventArgs e)
@@ -242,6 +245,81 @@ namespace App.Schematics
             GridControl.RefreshDataSource();
             RefreshRowSelection();
             OnDataLoaded();
+            ListChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Raised each time the rows have been loaded or shown anew.</summary>
+        public event EventHandler ListChanged;
+
+        /// <summary>Filter a subclass adds to its own query (a filtered panel's filter).</summary>
+        public FilterExpression ExtraFilter { get; set; }
+
+        /// <summary>The server filter of the current query; setting it lists the rows anew.</summary>
+        public FilterExpression FilterExpression
+        {
+            get { return Query?.AdditionalFilter; }
+            set
+            {
+                if (Query == null)
+                    return;
+                Query.AdditionalFilter = value;
+                OnLoadData();
+            }
+        }
+
+        /// <summary>The rows listed now.</summary>
+        public IList Entities
+        {
+            get { return GridControl.DataSource as IList ?? new object[0]; }
+        }
+
+        public int DisplayedCount
+        {
+            get { return xColumnView1.DataRowCount; }
+        }
+
+        IDataQuery refreshQuery;
+        EntityRefreshTypes refreshType;
+
+        /// <summary>The server changes that list the rows anew; None follows no changes.</summary>
+        public EntityRefreshTypes RefreshType
+        {
+            get { return refreshType; }
+            set
+            {
+                if (refreshType == value)
+                    return;
+                refreshType = value;
+                if (refreshQuery != null)
+                    refreshQuery.DataChanged -= OnServerDataChanged;
+                refreshQuery = value == EntityRefreshTypes.None ? null : ClientContext.ClientSession.DataServices.CreateRefreshQuery(value);
+                if (refreshQuery != null)
+                    refreshQuery.DataChanged += OnServerDataChanged;
+            }
+        }
+
+        void OnServerDataChanged(object sender, EventArgs e)
+        {
+            if (IsHandleCreated && !LiveRefreshPaused)
+                BeginInvoke((MethodInvoker)OnLoadData);
+        }
+
+        /// <summary>Lists the rows anew.</summary>
+        public virtual void RefreshVisibility()
+        {
+            OnLoadData();
+        }
+
+        /// <summary>A hidden list stops following live changes; shown again it follows them.</summary>
+        public virtual void UpdateVisibility(bool visible)
+        {
+            LiveRefreshPaused = !visible;
+        }
+
+        /// <summary>Paints the rows again in the colours of the active display theme.</summary>
+        public virtual void UpdateActiveDisplayTheme()
+        {
+            xColumnView1.LayoutChanged();
         }
 
         /// <summary>Remembers the selected row before the list server's rows are shown anew.</summary>

@@ -60,7 +60,7 @@ namespace App.Schematics
             if (EntityInfo.HasRegistry)
             {
                 // Without the ActionAlerts feature, the Action button is relabelled as Finalize.
-                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.ActionAlerts))
+                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedAlertFeatures))
                 {
                     this.FeatureNotLicenced();
                 }
@@ -343,7 +343,7 @@ namespace App.Schematics
         public void SetupServerInfo()
         {
             // Any entity change triggers a refresh, so claims made elsewhere show up.
-            this.TriggerRefreshTypes = EntityRefreshTypes.All;
+            this.RefreshType = EntityRefreshTypes.All;
 
             var lvFilter = this.GetFilterExpression();
 
@@ -351,11 +351,11 @@ namespace App.Schematics
             // installed. Otherwise only the server filter is replaced on the existing source.
             if (this.AssignedType != typeof(Alert))
             {
-                this.SetDBObjectQuery(new App.Grid.ListQuery(typeof(Alert), lvFilter));
+                this.SetDataSource(new App.Grid.ListQuery(typeof(Alert), lvFilter));
             }
             else
             {
-                this.DataServerFilter = lvFilter;
+                this.FilterExpression = lvFilter;
             }
         }
 

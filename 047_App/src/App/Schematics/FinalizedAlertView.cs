@@ -53,7 +53,7 @@ public class FinalizedAlertView : ActionListControl
 		if(LicenseManager.UsageMode != LicenseUsageMode.Designtime)
 		{
 			// We check the if we should allow the current operator to view the Alert UI
-			if(!ClientContext.ClientSession.Permissions.HasPermission(f => f.CanViewFinalizedAlerts))
+			if(!ClientContext.ClientSession.Permissions.IsFeaturePermitted(f => f.CanViewFinalizedAlerts))
 			{
 				XtraMessageBox.Show(TS.Translate("Viewing of finalized Alerts is not permitted for the currently logged in operator"), TS.Translate("Unable to View Finalized Alerts"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
@@ -140,12 +140,12 @@ public class FinalizedAlertView : ActionListControl
 	private void RefreshGridView()
 	{
 		// Check if they have permissions to view Finalized alerts
-		if (!ClientContext.ClientSession.Permissions.HasPermission(p => p.CanViewFinalizedAlerts))
+		if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanViewFinalizedAlerts))
 		{
 			return;
 		}
 
-		this.RefreshType = EntityRefreshTypes.FinalizedAlert;
+		this.RefreshType = EntityRefreshTypes.Alerts;
 		// The list shows Finalized alerts whose DateTimeUpdated falls within the chosen period.
 		// With the defaults of 1 Hours, that is alerts updated within the last hour.
 		var filterExp = Filter.And
@@ -153,7 +153,7 @@ public class FinalizedAlertView : ActionListControl
 			Filter.Equal("State", Alert.AlertStates.Finalized)
 		);
 		var timeFilter = Filter.Or(
-			Filter.DynamicTime(OperatorType.GreaterThanOrEqual, "DateTimeUpdated",
+			Filter.DynamicTime(OperatorType.GreaterOrEqual, "DateTimeUpdated",
 								this.TimeUnit, this.DurationValue)
 		);
 		// The group clause after this lets an alert through if none of its groups is a known
@@ -176,7 +176,7 @@ public class FinalizedAlertView : ActionListControl
 		// over Alert rather than applied directly.
 		if (this.AssignedType != typeof(Alert))
 		{
-			this.SetFilterOn(new App.Grid.ListQuery(typeof(Alert), filterExp));
+			this.SetDataSource(new App.Grid.ListQuery(typeof(Alert), filterExp));
 		}
 		else
 		{
@@ -186,7 +186,7 @@ public class FinalizedAlertView : ActionListControl
 
 	private void OnViewDisplaySettingsChanged(object sender, CancelEventArgs e)
 	{
-		var dbObject = this.EntityForContextMenu as DBObject;
+		var dbObject = this.CurrentEntity as DBObject;
 		if (dbObject == null)
 		{
 			return;
@@ -268,7 +268,7 @@ public class FinalizedAlertView : ActionListControl
 	private void GridView_DoubleClick(object sender, EventArgs e)
 	{
 		// If the row under the context menu is not an Alert, null is passed.
-		ClientMetadataHolder.Instance.ShowObject(this.EntityForContextMenu as Alert);
+		ClientMetadataHolder.Instance.ShowObject(this.CurrentEntity as Alert);
 	}
 
 	private void ViewDurationRefreshTimer_EditValueChanged(object sender, EventArgs e)

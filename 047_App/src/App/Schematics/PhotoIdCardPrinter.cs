@@ -111,7 +111,7 @@ namespace App.Schematics
       public PhotoIdCardPrinter()
       {
          // Building the printer requires a UI feature licence for the current session.
-         global::App.Mqtt.LicenseExtensions.RequireFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.UI);
+         global::App.Mqtt.LicenseExtensions.RequireFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.PhotoID);
          PrintingStyle = PrintStyle.FrontOnly;
       }
  
@@ -281,7 +281,7 @@ namespace App.Schematics
             // each page.
             currentDocument.Invalidate();
             Surface surface = new Surface(currentDocument.Size);
-            var vectorGraphics = new DirectPrintContext(surface)
+            var vectorGraphics = new DesignTools.SurfaceRenderer(surface)
             {
                AllowDirectPrintToRescaleFonts = AllowDirectPrintToRescaleFonts,
                UseDirectPrintForBlackText = UseDirectPrintForBlackText,
@@ -289,7 +289,7 @@ namespace App.Schematics
             };
             currentDocument.Update(vectorGraphics);
  
-            System.Drawing.Bitmap cardClipping = surface.GetDrawingInstance();
+            System.Drawing.Bitmap cardClipping = surface.RedrawBitmap();
  
             // Setting the bitmap resolution to the design DPI makes DrawImage place it at its
             // physical size.
@@ -304,8 +304,8 @@ namespace App.Schematics
  
             //now do any direct drawn items
             ApplyPrintScale(e1);
-            foreach (DirectDrawString item in vectorGraphics.DirectDrawStrings)
-               item.UpdateFonts(e1.Graphics);
+            foreach (DesignTools.FittedStringRenderer item in vectorGraphics.DirectDrawStrings)
+               item.Draw(e1.Graphics);
          }
          // This also prepares the next page's document, so it must run after the current page has
          // been drawn.

@@ -195,7 +195,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         public override void RefreshVisibility()
         {
-            AlertViewControl.RefreshAlerts();
+            AlertViewControl.RefreshVisibility();
         }
 
         public override void UpdateVisibility(bool bIsVisible)
@@ -282,7 +282,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
         public override void UpdateActiveDisplayTheme()
         {
-            AlertViewControl.UpdateTheme();
+            AlertViewControl.UpdateActiveDisplayTheme();
         }
     }
 }

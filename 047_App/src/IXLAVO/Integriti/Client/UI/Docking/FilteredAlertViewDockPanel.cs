@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             if (!ClientMetadataHolder.IsInitialized || Filter == null || AlertViewControl == null || Panel == null)
                 return;
 
-            AlertViewControl.ExtraFilter = Filter.FilterExpression;
+            AlertViewControl.CustomFilter = Filter.FilterExpression;
             UpdatePanelTextAndHeader(Filter.Name);
         }
 
@@ -69,7 +69,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         protected override string GetPanelText()
         {
             if (Filter != null)
-                return TS.TranslateFS("{0}; Showing {1}", Filter.Name, AlertViewControl.ShowingText);
+                return TS.TranslateFS("{0}; Showing {1}", Filter.Name, AlertViewControl.FocusedIndex);
 
             return base.GetPanelText();
         }

@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 return;
 
             // Review filters carry separate time and data parts besides the general expression.
-            Control.ApplyFilter(Filter.ReviewTimeFilter, Filter.ReviewDataFilter, Filter.FilterExpression);
+            Control.ApplyFilters(Filter.ReviewTimeFilter, Filter.ReviewDataFilter, Filter.FilterExpression);
 
             UpdatePanelTextAndHeader(Filter.Name);
             
