@@ -12,20 +12,21 @@ namespace Security.Tests
     public class CsvImportRefusalTests
     {
         [Fact]
-        public void ARowWhoseValueItsTypeRefusesIsSkippedAndCounted()
+        public void ARowWhoseValueItsPropertyRefusesIsSkippedAndCounted()
         {
-            ORMTypeInfo.Get(typeof(DoorType));
-            var settings = new CSVImportSettings { TypeName = nameof(DoorType), RecordImportFailureBehaviour = RecordImportFailureBehaviour.SkipRecord };
-            settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Name", PropertyName = nameof(DoorType.Name) });
-            settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Anti-Passback", PropertyName = nameof(DoorType.EntryAntiPassbackMode) });
+            ORMTypeInfo.Get(typeof(Input));
+            var settings = new CSVImportSettings { TypeName = nameof(Input), RecordImportFailureBehaviour = RecordImportFailureBehaviour.SkipRecord };
+            settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Input Name", PropertyName = nameof(Input.Name) });
+            settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Hysteresis", PropertyName = nameof(Input.AnalogHysteresis), KeyLookupSet = true });
             var importer = new CsvDbObjectImporter(settings);
 
-            var csv = "Name,Anti-Passback\nLobby,Hard\nSide,Sideways\n";
-            var types = importer.ProcessRecords(new MemoryStream(Encoding.UTF8.GetBytes(csv))).Cast<DoorType>().ToList();
+            // 300 does not fit the byte the property holds.
+            var csv = "Input Name,Hysteresis\nFront Beam,5\nBack Beam,300\n";
+            var inputs = importer.ProcessRecords(new MemoryStream(Encoding.UTF8.GetBytes(csv))).Cast<Input>().ToList();
 
-            var lobby = Assert.Single(types);
-            Assert.Equal("Lobby", lobby.Name);
-            Assert.Equal(AntiPassbackMode.Hard, lobby.EntryAntiPassbackMode);
+            var front = Assert.Single(inputs);
+            Assert.Equal("Front Beam", front.Name);
+            Assert.Equal(5, front.AnalogHysteresis);
             Assert.Equal(1, importer.NumRecordsSkipped);
         }
     }
