@@ -12,6 +12,7 @@ using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.ORM.Criteria;
 using Domain = System.DirectoryServices.ActiveDirectory.Domain;
+using OperatorType = IXLAVO.Integriti.DbObjects.Permissions.OperatorType;
 
 namespace Singletons
 {
@@ -27,7 +28,7 @@ namespace Singletons
 
             // The licence check runs only after providers are found, so a server without directory
             // providers never reports NotLicensed.
-            if (!LicenseManager2.Instance.HasFeature(FeatureType.ActiveDirectory))
+            if (!LicenseManager2.Instance.HasFeature(FeatureType.ActiveDirectoryOperators))
             {
                 return Pf.GetLoginResult(LoginResult.AuthenticationResult.NotLicensed, null);
             }
@@ -54,7 +55,7 @@ namespace Singletons
                 {
                     // A provider that throws is logged and skipped, so one unreachable domain does
                     // not block login through the others.
-                    Log.Error(ex, Pf.L().U(266885).E("Failed to login to '{0}' AD."), provider);
+                    Log.WriteException(LogLevel.Error, ex, Pf.L().U(266885).E("Failed to login to '{0}' AD."), provider);
                 }
             }
             return Pf.GetLoginResult(finalResult, op);
@@ -74,13 +75,13 @@ namespace Singletons
             var settings = DatabaseManager.GetSystemSettings(session);
 
             var providerslist =
-                settings.ExternalAuthenticationProviders
-                .Where(c => c.IsEnabled && c.Server != null && c.Type == ExternalAuthenticationProviderType.LdapProvider)
-                .Select(c => c.Server.Host)
+                session.CreateQuery<ExternalAuthenticationProvider>().List()
+                .Where(c => c.Enabled && c.ActiveDirectoryDomain != null && c.Type == ExternalAuthenticationProviderType.ActiveDirectoryDomain)
+                .Select(c => c.ActiveDirectoryDomain)
                 .Where(c => !string.IsNullOrEmpty(c));
             // Only enabled LDAP providers whose host exactly equals the resolved domain name are
             // added, each carrying the system-wide credentials setting.
-            providers.AddRange(providerslist.Where(c => string.Equals(c, domainName)).Select(c => new Tuple<string, bool>(c, settings.UseProviderCredentials)));
+            providers.AddRange(providerslist.Where(c => string.Equals(c, domainName)).Select(c => new Tuple<string, bool>(c, settings.UseUserCredentialsToConnectToExtraDomains)));
 
             #endregion
             return providers;
@@ -91,7 +92,7 @@ namespace Singletons
         {
             var passcrypto = new EasyCrypto(deviceID);
             using (var principalContext = GetUserContext(loginParameters, providerHost, useProvider, passcrypto))
-            using (var user = UserPrincipal.FindByIdentity(principalContext, loginParameters.Credentials.Username))
+            using (var user = UserPrincipal.FindByIdentity(principalContext, loginParameters.UserName))
             {
                 #region Validate with AD
                 if (user is null || user.IsAccountLockedOut())
@@ -99,17 +100,17 @@ namespace Singletons
                     return Pf.GetLoginResult(LoginResult.AuthenticationResult.InvalidLoginCredentials, op);
                 }
 
-                if (loginParameters.IsChangePassword)
+                if (loginParameters.UseCurrentWindowsUser)
                 {
                     // For a password change, the token must decrypt to this user's SID, so the
                     // token stands in for the password and is bound to one account.
-                    if (!string.Equals(user.Sid.ToString(), passcrypto.DecryptData(loginParameters.ChangePasswordToken, ResourceStrings.FromMilliseconds(29831), null)))
+                    if (!string.Equals(user.Sid.ToString(), passcrypto.Decrypt(loginParameters.EncryptedPassword, ResourceStrings.FromMilliseconds(29831), null)))
                         return Pf.GetLoginResult(LoginResult.AuthenticationResult.InvalidLoginCredentials, op);
                 }
                 else
                 {
                     // verify the user credentials...
-                    if (!principalContext.ValidateCredentials(loginParameters.Credentials.Username, passcrypto.DecryptData(loginParameters.Credentials.Password, ResourceStrings.FromMilliseconds(29831), null)))
+                    if (!principalContext.ValidateCredentials(loginParameters.UserName, passcrypto.Decrypt(loginParameters.EncryptedPassword, ResourceStrings.FromMilliseconds(29831), null)))
                     {
                         return Pf.GetLoginResult(LoginResult.AuthenticationResult.InvalidLoginCredentials, op);
                     }
@@ -133,7 +134,7 @@ namespace Singletons
         private static PrincipalContext GetUserContext(LoginParameters loginParameters, string providerHost, bool useProvider, EasyCrypto passcrypto) =>
             useProvider switch
             {
-                true => new PrincipalContext(ContextType.Domain, providerHost, loginParameters.Credentials.Username, passcrypto.DecryptData(loginParameters.Credentials.Password, ResourceStrings.FromMilliseconds(29831), null)),
+                true => new PrincipalContext(ContextType.Domain, providerHost, loginParameters.UserName, passcrypto.Decrypt(loginParameters.EncryptedPassword, ResourceStrings.FromMilliseconds(29831), null)),
                 false => new PrincipalContext(ContextType.Domain, providerHost)
             };
 
@@ -150,7 +151,7 @@ namespace Singletons
                 if (!string.IsNullOrEmpty(domain))
                     return domain;
             }
-            catch (Exception ex) { Log.Error(ex, Pf.L().U(267017).E("Could not retrieve the current domain name for this integriti server.")); }
+            catch (Exception ex) { Log.WriteException(LogLevel.Error, ex, Pf.L().U(267017).E("Could not retrieve the current domain name for this integriti server.")); }
             try
             {
                 using var forCurrentComputer = Domain.GetComputerDomain();
@@ -158,7 +159,7 @@ namespace Singletons
                 if (!string.IsNullOrEmpty(domain))
                     return domain;
             }
-            catch (Exception ex) { Log.Error(ex, Pf.L().U(267151).E("Could not retrieve the AD domain name for this integriti server.")); }
+            catch (Exception ex) { Log.WriteException(LogLevel.Error, ex, Pf.L().U(267151).E("Could not retrieve the AD domain name for this integriti server.")); }
 
             try
             {
@@ -170,7 +171,7 @@ namespace Singletons
                     name = identity.Name.Split(new[] { '\\' })[0];
                 return name;
             }
-            catch (Exception ex) { Log.Error(ex, Pf.L().U(267287).E("Could not retrieve the host domain name from the identity.")); }
+            catch (Exception ex) { Log.WriteException(LogLevel.Error, ex, Pf.L().U(267287).E("Could not retrieve the host domain name from the identity.")); }
             return "";
         }
 
@@ -183,7 +184,7 @@ namespace Singletons
             var originalOp = op;
             var operatorType = originalOp?.OperatorType;
 
-            var types = session.CreateQuery<OperatorType>().WithFilter(PF.OrFilter(PF.IsNotNullFilter("USY_Name"), PF.StringFilter("USY_Name", ""))).ToList();
+            var types = session.CreateQuery<OperatorType>().Where(Filter.Or(Filter.IsNotNull("USY_Name"), Filter.Equal("USY_Name", ""))).List();
             // With no operator types to map against, the existing operator is used unchanged,
             // which may be null.
             if (types.Any() == false)
@@ -198,11 +199,11 @@ namespace Singletons
             {
                 // An operator whose type has no directory group keeps access even without a group
                 // match.
-                if (operatorType != null && string.IsNullOrEmpty(operatorType.ActiveDirectoryGroup))
+                if (operatorType != null && string.IsNullOrEmpty(operatorType.ADGroup))
                     return originalOp;
 
-                Log.Warning(Pf.L().U(267388).E("Filed to only an Groups mapped"),
-                    loginParameters.Credentials.Username, originalOp == null ? Pf.L().U(267601).E("No existing Record") : Pf.L().U(267582).E("Updating Golden Record"));
+                Log.Write(LogLevel.Warning, Pf.L().U(267388).E("Filed to only an Groups mapped"),
+                    loginParameters.UserName, originalOp == null ? Pf.L().U(267601).E("No existing Record") : Pf.L().U(267582).E("Updating Golden Record"));
                 return null;
             }
 
@@ -210,13 +211,13 @@ namespace Singletons
             {
                 var newOp = new Operator();
                 newOp.OperatorType = newOperatorType;
-                newOp.Description = user.EmailAddress;
-                newOp.Name = loginParameters.Credentials.Username;
+                newOp.Notes = user.EmailAddress;
+                newOp.Name = loginParameters.UserName;
                 newOp.AuthenticationMode = AuthenticationMode.ActiveDirectory;
                 originalOp = newOp;
-                session.Commit(originalOp);
+                session.Save(originalOp);
                 if (databaseManager != null)
-                    databaseManager.CreateReviewWithLevel(ReviewBase.Transitions.OperatorLoginPin, ReviewBase.Levels.Information, string.Format(Pf.L().U(267614).E("ad.login.success.mapped '{0}' to an existing integriti operator '{1}' based on ACLs Mappings"), newOp.Name, newOp.OperatorType.Name));
+                    databaseManager.CreateReviewWithLevel(ReviewBase.Transitions.ClientLoginActiveDirectory, ReviewBase.Levels.Information, string.Format(Pf.L().U(267614).E("ad.login.success.mapped '{0}' to an existing integriti operator '{1}' based on ACLs Mappings"), newOp.Name, newOp.OperatorType.Name));
                 return originalOp;
             }
 
@@ -231,9 +232,9 @@ namespace Singletons
             // show the change.
             string origType = originalOp.OperatorType == null ? Pf.L().U(266749).E("never set") : originalOp.OperatorType.Name;
             originalOp.OperatorType = newOperatorType;
-            session.Commit(originalOp);
+            session.Save(originalOp);
             if (databaseManager != null)
-                databaseManager.CreateReviewWithLevel(ReviewBase.Transitions.OperatorLoginPin, ReviewBase.Levels.Information, string.Format(Pf.L().U(267744).E("ad.login.success.mapped '{0}' to an existing integriti operator '{1}' changed the previous type: {2}."), originalOp.Name, origType, originalOp.OperatorType.Name));
+                databaseManager.CreateReviewWithLevel(ReviewBase.Transitions.ClientLoginActiveDirectory, ReviewBase.Levels.Information, string.Format(Pf.L().U(267744).E("ad.login.success.mapped '{0}' to an existing integriti operator '{1}' changed the previous type: {2}."), originalOp.Name, origType, originalOp.OperatorType.Name));
 
             return originalOp;
         }
@@ -247,7 +248,7 @@ namespace Singletons
             {
                 // A group that cannot be found in this context is skipped instead of failing the
                 // whole mapping.
-                using var ad = GroupPrincipal.FindByIdentity(principalContext, type.ActiveDirectoryGroup);
+                using var ad = GroupPrincipal.FindByIdentity(principalContext, type.ADGroup);
                 if (ad is not null)
                     if (user.IsMemberOf(ad))
                         return type;

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Authentication;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
@@ -17,7 +18,7 @@ namespace Singletons
     public class ExternalAuthService : IDisposable
     {
         private static Lazy<ExternalAuthService> lazyInstance;
-        private ExternalAuthClient client;
+        private ResourceOwnerValidator client;
         private readonly DatabaseManager serverConnection;
         private string authority;
         private string clientId;
@@ -35,7 +36,7 @@ namespace Singletons
         public ExternalAuthService(DatabaseManager databaseManager)
         {
             serverConnection = databaseManager;
-            serverConnection.MessageChannel.MessageReceived += OnMessageReceived;
+            serverConnection.MessagingServices.MessageReceived += OnMessageReceived;
             LoadSettings();
         }
 
@@ -73,7 +74,7 @@ namespace Singletons
                 //  reload when the system settings change
                 if (typeof(SystemSettings) == message.EntityType)
                 {
-                    settingsReloadThrottle.Execute(LoadSettings, true);
+                    settingsReloadThrottle.Debounce(LoadSettings, true);
                 }
             }
         }
@@ -86,11 +87,11 @@ namespace Singletons
             {
                 using (ISession session = serverConnection.GetSession())
                 {
-                    SystemSettings settings = session.CreateQuery<SystemSettings>().FirstOrDefault();
+                    SystemSettings settings = session.CreateQuery<SystemSettings>().FirstResult();
                     ExternalAuthenticationProvider provider;
                     // Disabled or missing settings drop the client, though the stored authority,
                     // id and secret stay as they were.
-                    if (!TryGetProvider(settings, out provider))
+                    if (!TryGetProvider(session, settings, out provider))
                     {
                         client = null;
                         return;
@@ -103,7 +104,7 @@ namespace Singletons
                     }
 
                     ReleaseClient();
-                    client = new ExternalAuthClient(authority, clientId, clientSecret);
+                    client = new ResourceOwnerValidator(authority, clientId, clientSecret);
                 }
             }
         }
@@ -114,19 +115,19 @@ namespace Singletons
 
             // The stored authority has trailing slashes trimmed, so a configured value ending in
             // "/" never equals it and counts as changed on every reload.
-            if (!string.Equals(provider.Authority, authority))
+            if (!string.Equals(provider.GetIssuerUrl(), authority))
             {
-                authority = provider.Authority.TrimEnd('/');
+                authority = provider.GetIssuerUrl().TrimEnd('/');
                 changed = true;
             }
 
-            if (!string.Equals(provider.ClientId, clientId))
+            if (!string.Equals(provider.ClientID, clientId))
             {
-                clientId = provider.ClientId;
+                clientId = provider.ClientID;
                 changed = true;
             }
 
-            string secret = provider.ClientSecret;
+            string secret = provider.ClientSecretEncrypted;
             bool secretChanged;
             // A null secret keeps the previous one rather than clearing it.
             if (secret == null)
@@ -140,26 +141,26 @@ namespace Singletons
 
             if (secretChanged)
             {
-                clientSecret = provider.ClientSecret;
+                clientSecret = provider.ClientSecretEncrypted;
                 changed = true;
             }
 
             return changed;
         }
 
-        private bool TryGetProvider(SystemSettings settings, out ExternalAuthenticationProvider provider)
+        private bool TryGetProvider(ISession session, SystemSettings settings, out ExternalAuthenticationProvider provider)
         {
-            if (settings == null || !settings.ExternalAuthenticationEnabled)
+            if (settings == null || !settings.EnableOAuthAuthentication)
             {
                 provider = null;
                 return false;
             }
 
             // Only the first provider of type AzureAd is used; others are ignored.
-            provider = settings.ExternalAuthenticationProviders.FirstOrDefault(p => p.ProviderType == ExternalAuthenticationProviderType.AzureAd);
+            provider = session.CreateQuery<ExternalAuthenticationProvider>().List().FirstOrDefault(p => p.Type == ExternalAuthenticationProviderType.OAuth_Resource_Owner_Password);
             if (provider != null && provider.Enabled)
             {
-                return !string.IsNullOrWhiteSpace(provider.Authority);
+                return !string.IsNullOrWhiteSpace(provider.GetIssuerUrl());
             }
 
             return false;
@@ -167,22 +168,22 @@ namespace Singletons
 
         public LoginResult Authenticate(LoginParameters loginParameters, Guid sessionId, Operator anOperator)
         {
-            if (!LicenseManager2.Instance.HasFeature(FeatureType.ExternalAuthentication))
+            if (!LicenseManager2.Instance.HasFeature(FeatureType.OAuthAuthentication))
             {
                 // An unlicensed attempt fails with no operator attached.
-                return LoginResult.Fail(LoginResult.AuthenticationResult.NotLicensed, null);
+                return new LoginResult(LoginResult.AuthenticationResult.NotLicensed, null);
             }
 
             try
             {
                 // The provider result is passed through Fail whatever it is, so this method never
                 // returns Ok.
-                return LoginResult.Fail(AuthenticateUser(loginParameters, sessionId), anOperator);
+                return new LoginResult(AuthenticateUser(loginParameters, sessionId), anOperator);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.WARNING, ex, ResourceStrings.FromMilliseconds(267962));
-                return LoginResult.Fail(LoginResult.AuthenticationResult.ExternalAuthError, anOperator);
+                return new LoginResult(LoginResult.AuthenticationResult.ExternalAuthError, anOperator);
             }
         }
 
@@ -190,11 +191,11 @@ namespace Singletons
         {
             // Copied to a local so a reload replacing the field mid-call cannot change which
             // client is used; a null client throws and is reported as an external auth error.
-            ExternalAuthClient currentClient = client;
+            ResourceOwnerValidator currentClient = client;
             string userName = loginParameters.UserName;
-            string password = loginParameters.UserPassword;
-            ExternalAuthClientBase.Response response = currentClient.AuthenticateUser(new ExternalAuthClientBase.PasswordRequest(userName, password, sessionId));
-            return response.Result;
+            string password = loginParameters.EncryptedPassword;
+            OpenIdConnectClient.ILoginResponse response = currentClient.Authenticate(new OpenIdConnectClient.EncryptedCredentials(userName, password, sessionId));
+            return ExternalLoginStatus.ToAuthenticationResult(response.LoginResult);
         }
 
         public void Dispose()

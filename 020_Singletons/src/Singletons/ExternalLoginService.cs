@@ -12,6 +12,8 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
+using Authentication;
+using OperatorType = IXLAVO.Integriti.DbObjects.Permissions.OperatorType;
 
 namespace Singletons
 {
@@ -33,28 +35,28 @@ namespace Singletons
 
         internal static LoginResult AuthenticateOperator(ISession session, LoginParameters loginParameters, ServerInformation serverInformation, DatabaseManager databaseManager, Guid providerGuid)
         {
-            if (!serverInformation.ExternalAuthenticationEnabled)
+            if (!serverInformation.AllowOAuthAuthentication)
             {
                 return new LoginResult(LoginResult.AuthenticationResult.LoginFailed, null);
             }
 
-            if (!LicenseManager2.Instance.HasFeature(FeatureType.CloudLogin))
+            if (!LicenseManager2.Instance.HasFeature(FeatureType.OAuthAuthentication))
             {
                 return new LoginResult(LoginResult.AuthenticationResult.FeatureNotLicensed, null);
             }
 
-            EasyCrypto ec = ContentBoxManager.GetAzureADEasyCrypto(providerGuid);
-            string content = loginParameters.Username;
+            EasyCrypto ec = new EasyCrypto(providerGuid);
+            string content = loginParameters.UserName;
             string decryptKey = ResourceStrings.FromMilliseconds(29831);
 
-            string unencrypted = ec.DecryptFromAsciiString(content, decryptKey, null);
+            string unencrypted = ec.Decrypt(content, decryptKey, null);
 
             string cacheKey = unencrypted;
             Operator operatorRecord = null; // Our operator we use for the resultant
 
             // Only a request that carries a two-factor code or token may resume from the cache; a
             // first request always authenticates at the provider again, even if an entry exists.
-            bool isCachedAsExternalUsername = !string.IsNullOrWhiteSpace(loginParameters.TwoFactorCode) || !string.IsNullOrWhiteSpace(loginParameters.TwoFactorToken);
+            bool isCachedAsExternalUsername = !string.IsNullOrWhiteSpace(loginParameters.TwoFactorAuthCode) || !string.IsNullOrWhiteSpace(loginParameters.TwoFactorBackupCode);
             (long, DateTime) cached;
             if (isCachedAsExternalUsername && azureUsernameCache.TryGetValue(cacheKey, out cached))
             {
@@ -65,7 +67,7 @@ namespace Singletons
                 DateTime minTime = DateTime.Now;
                 if (minTime > cached.Item2)
                 {
-                    string txt = Translate.TranslatePhrase(ResourceStrings.FromMilliseconds(266010));
+                    string txt = TS.Translate(ResourceStrings.FromMilliseconds(266010));
                     Exception e = new Exception(txt);
                     throw e;
                 }
@@ -74,7 +76,7 @@ namespace Singletons
                 operatorRecord = session.GetObject<Operator>(cached.Item1);
                 if (operatorRecord == null)
                 {
-                    string txt = Translate.TranslatePhrase(ResourceStrings.FromMilliseconds(266010));
+                    string txt = TS.Translate(ResourceStrings.FromMilliseconds(266010));
                     Exception e = new Exception(txt);
                     throw e;
                 }
@@ -83,7 +85,7 @@ namespace Singletons
             // Authenticate at the external provider
             if (operatorRecord == null)
             {
-                (ExternalAuthenticationProvider provider, EasyAzureClientHandler easyAzureClientHandler) = GetOrCachedProvider(session, loginParameters.ExternalAuthenticationProviderGuid);
+                (ExternalAuthenticationProvider provider, EasyAzureClientHandler easyAzureClientHandler) = GetOrCachedProvider(session, loginParameters.OAuthProviderId);
                 // Returning LoginFailed rather than throwing lets the next authentication mode try
                 // the same request.
                 if (provider == null || easyAzureClientHandler == null)
@@ -92,31 +94,31 @@ namespace Singletons
                     return new LoginResult(LoginResult.AuthenticationResult.LoginFailed, null);
                 }
 
-                EasyAzureADAuthenticationData.LoginFull_Parameters fullParameters =
-                    new EasyAzureADAuthenticationData.LoginFull_Parameters(
-                        EasyAzureADAuthenticationData.LoginFull_Mode.Standard,
+                OpenIdConnectClient.AuthorizationRequest fullParameters =
+                    new OpenIdConnectClient.AuthorizationRequest(
+                        OpenIdConnectClient.UseCase2.Login,
                         unencrypted,
                         "",
-                        loginParameters.ClientAddress,
+                        loginParameters.OAuthPkcsVerifier,
                         "",
                         false,
-                        loginParameters.ClientName);
+                        loginParameters.OAuthRedirectUri);
 
-                EasyAzureADAuthenticationData.LoginFull_Result externalLoginRtn = (EasyAzureADAuthenticationData.LoginFull_Result)easyAzureClientHandler.LoginFULL(fullParameters);
+                OpenIdConnectClient.LoginResponse externalLoginRtn = (OpenIdConnectClient.LoginResponse)easyAzureClientHandler.Authenticate(fullParameters);
 
-                if (!externalLoginRtn.IsSuccessful)
+                if (!externalLoginRtn.IsSuccess)
                 {
-                    return new LoginResult(externalLoginRtn.Status, null);
+                    return new LoginResult(ExternalLoginStatus.ToAuthenticationResult(externalLoginRtn.LoginResult), null);
                 }
 
-                if (externalLoginRtn.User == null)
+                if (externalLoginRtn.UserData == null)
                 {
                     return new LoginResult(LoginResult.AuthenticationResult.UserNotFound, null);
                 }
 
                 // The fallback order matters because this name is matched against unlinked local
                 // operators and stored as the username of new operators.
-                string username = externalLoginRtn.User.UserPrincipalName ?? externalLoginRtn.User.GivenName ?? externalLoginRtn.User.Id;
+                string username = externalLoginRtn.UserData.Username ?? externalLoginRtn.UserData.FirstName ?? externalLoginRtn.UserData.Subject;
 
                 // Find the linked operator, then bring its type in line with the provider's groups
                 operatorRecord = FindExistingDirectMappedLocalOperator(session, provider, externalLoginRtn, username);
@@ -133,14 +135,14 @@ namespace Singletons
             if (AclFilterBuilder.IsTwoFactorRequired(serverInformation, operatorRecord))
             {
                 TwoFactorAuthData twoFactorAuthData = operatorRecord.TwoFactorAuthData;
-                TwoFactorAuthMode twoFactorAuthenticationMode = twoFactorAuthData.TwoFactorAuthenticationMode;
+                TwoFactorAuthMode twoFactorAuthenticationMode = twoFactorAuthData.Mode;
                 LoginResult result = LoginFlow.Login(session, operatorRecord, loginParameters, twoFactorAuthenticationMode);
-                if (result.AuthenticationResult != LoginResult.AuthenticationResult.Successful)
+                if (result.Result != LoginResult.AuthenticationResult.Successful)
                 {
-                    if (result.AuthenticationResult == LoginResult.AuthenticationResult.AwaitingUi)
+                    if (result.Result == LoginResult.AuthenticationResult.TotpNeeded)
                     {
                         // Cache the operator so we can reference it later. It is single use, and will be used in a completely separate request.
-                        azureUsernameCache[cacheKey] = (operatorRecord.GetIDField(), DateTime.Now.AddSeconds(10));
+                        azureUsernameCache[cacheKey] = (operatorRecord.ID, DateTime.Now.AddSeconds(10));
                     }
                     return result;
                 }
@@ -155,24 +157,24 @@ namespace Singletons
         /// an unlinked operator of the same provider whose name matches, and links that one by
         /// saving the ID. Returns null for an unknown user.
         /// </summary>
-        private static Operator FindExistingDirectMappedLocalOperator(ISession session, ExternalAuthenticationProvider provider, EasyAzureADAuthenticationData.LoginFull_Result userInfo, string username)
+        private static Operator FindExistingDirectMappedLocalOperator(ISession session, ExternalAuthenticationProvider provider, OpenIdConnectClient.LoginResponse userInfo, string username)
         {
-            if (userInfo.User == null)
+            if (userInfo.UserData == null)
             {
                 return null;
             }
 
-            string externalId = userInfo.User.Id;
+            string externalId = userInfo.UserData.Subject;
 
             // Operator already linked to this external user
             Operator rtnType =
                 session.CreateQuery<Operator>()
-                    .WhereTrue(Criteria.And(new FilterExpression[]
+                    .Where(Filter.And(new FilterExpression[]
                     {
-                        Criteria.PropertyEquals("AuthenticationMode", AuthenticationMode.Azure_AD),
-                        Criteria.PropertyEquals("ExternalAuthenticationProvider", provider.ID),
-                        Criteria.PropertyEquals("ExternalAuthenticationUsername", externalId)
-                    })).GetFirst<Operator>();
+                        Filter.Equal("AuthenticationMode", AuthenticationMode.OAuth),
+                        Filter.Equal("OAuthProvider", provider.ID),
+                        Filter.Equal("OpenIdIdentifier", externalId)
+                    })).FirstResult();
 
             if (rtnType != null)
             {
@@ -182,21 +184,21 @@ namespace Singletons
             // Operator of this provider with the same username that is not linked yet
             rtnType =
                 session.CreateQuery<Operator>()
-                    .WhereTrue(Criteria.And(new FilterExpression[]
+                    .Where(Filter.And(new FilterExpression[]
                     {
-                        Criteria.PropertyEquals("AuthenticationMode", AuthenticationMode.Azure_AD),
-                        Criteria.PropertyEquals("ExternalAuthenticationProvider", provider.ID),
-                        Criteria.PropertyEquals(ResourceStrings.FromMilliseconds(29814), username),
-                        Criteria.PropertyIsNull("ExternalAuthenticationUsername")
-                    })).GetFirst<Operator>();
+                        Filter.Equal("AuthenticationMode", AuthenticationMode.OAuth),
+                        Filter.Equal("OAuthProvider", provider.ID),
+                        Filter.Equal(ResourceStrings.FromMilliseconds(29814), username),
+                        Filter.IsNull("OpenIdIdentifier")
+                    })).FirstResult();
 
             if (rtnType == null)
             {
                 return null;
             }
 
-            rtnType.ExternalAuthenticationProvider = provider;
-            rtnType.ExternalAuthenticationUsername = externalId;
+            rtnType.OAuthProvider = provider;
+            rtnType.OpenIdIdentifier = externalId;
             session.Save(rtnType);
             return rtnType;
         }
@@ -206,21 +208,21 @@ namespace Singletons
         /// belongs to, and creates the operator when allowed. Returns null when login must be
         /// refused; each refusal is logged or reviewed.
         /// </summary>
-        private static Operator SyncLocalOperator(ISession session, DatabaseManager databaseManager, EasyAzureADAuthenticationData.LoginFull_Result userInfo, Operator operatorRecord, ExternalAuthenticationProvider provider)
+        private static Operator SyncLocalOperator(ISession session, DatabaseManager databaseManager, OpenIdConnectClient.LoginResponse userInfo, Operator operatorRecord, ExternalAuthenticationProvider provider)
         {
-            AzureADUser user = userInfo.User;
+            UserInfo user = userInfo.UserData;
             if (user == null)
             {
                 return null;
             }
 
-            string username = user.UserPrincipalName ?? user.GivenName ?? user.Id;
+            string username = user.Username ?? user.FirstName ?? user.Subject;
             OperatorType currentType = operatorRecord != null ? operatorRecord.OperatorType : null;
 
             // Gather our best type. Get the highest priority group the user is a member of
-            OperatorType topExtValue = user.GroupIds != null
-                ? provider.ExternalAuthenticationGroups
-                    .Where(azureGroup => user.GroupIds.Contains(azureGroup.GroupId))
+            OperatorType topExtValue = user.Groups != null
+                ? provider.Groups
+                    .Where(azureGroup => user.Groups.Contains(azureGroup.GroupId))
                     .OrderByDescending(azureGroup => azureGroup.Priority)
                     .Select(azureGroup => azureGroup.OperatorType)
                     .FirstOrDefault()
@@ -240,13 +242,13 @@ namespace Singletons
                 {
                     // Compares by reference, so this relies on the session returning the same
                     // OperatorType instance for the operator and the group mapping.
-                    if (!provider.ExternalAuthenticationGroups.Any(azureGroup => ReferenceEquals(azureGroup.OperatorType, currentType)))
+                    if (!provider.Groups.Any(azureGroup => ReferenceEquals(azureGroup.OperatorType, currentType)))
                     {
                         return operatorRecord;
                     }
                 }
 
-                string msg1 = user.GroupIds == null ? Translate.TranslatePhrase(ResourceStrings.FromMilliseconds(266151)) : string.Join(ResourceStrings.FromMilliseconds(2954), user.GroupIds);
+                string msg1 = user.Groups == null ? TS.Translate(ResourceStrings.FromMilliseconds(266151)) : string.Join(ResourceStrings.FromMilliseconds(2954), user.Groups);
                 // An existing operator is only warned about in the log, while an unknown user
                 // leaves an audit review.
                 if (operatorRecord != null)
@@ -255,46 +257,46 @@ namespace Singletons
                 }
                 else
                 {
-                    databaseManager?.CreateReviewWithLevel(Transitions.OperatorLoginFailed, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266462), new object[] { user.UserPrincipalName, msg1 }));
+                    databaseManager?.CreateReviewWithLevel(Transitions.OperatorLoginFailed, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266462), new object[] { user.Username, msg1 }));
                 }
                 return null;
             }
 
             if (operatorRecord == null)
             {
-                if (!provider.AutoCreateOperators)
+                if (!provider.EnableAutomaticOperatorCreation)
                 {
-                    databaseManager?.CreateReviewWithLevel(Transitions.OperatorLoginFailed, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266462), new object[] { user.UserPrincipalName, user.GroupIds == null ? Translate.TranslatePhrase(ResourceStrings.FromMilliseconds(266151)) : string.Join(ResourceStrings.FromMilliseconds(2954), user.GroupIds) }));
+                    databaseManager?.CreateReviewWithLevel(Transitions.OperatorLoginFailed, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266462), new object[] { user.Username, user.Groups == null ? TS.Translate(ResourceStrings.FromMilliseconds(266151)) : string.Join(ResourceStrings.FromMilliseconds(2954), user.Groups) }));
                     return null;
                 }
 
-                string displayName = user.DisplayName;
+                string displayName = user.Name;
                 if (displayName == null)
                 {
-                    if (user.GivenName == null)
+                    if (user.FirstName == null)
                     {
-                        displayName = user.UserPrincipalName ?? user.Id;
+                        displayName = user.Username ?? user.Subject;
                     }
-                    else if (user.Surname == null)
+                    else if (user.LastName == null)
                     {
-                        displayName = user.GivenName;
+                        displayName = user.FirstName;
                     }
                     else
                     {
-                        displayName = string.Concat(user.GivenName, ResourceStrings.FromMilliseconds(13032), user.Surname);
+                        displayName = string.Concat(user.FirstName, ResourceStrings.FromMilliseconds(13032), user.LastName);
                     }
                 }
 
                 Operator newOperator = new Operator();
                 newOperator.OperatorType = topExtValue;
                 newOperator.Name = displayName;
-                newOperator.Username = username;
-                newOperator.ExternalAuthenticationProvider = provider;
-                newOperator.ExternalAuthenticationUsername = user.Id;
-                newOperator.AuthenticationMode = AuthenticationMode.Azure_AD;
+                newOperator.UserName = username;
+                newOperator.OAuthProvider = provider;
+                newOperator.OpenIdIdentifier = user.Subject;
+                newOperator.AuthenticationMode = AuthenticationMode.OAuth;
                 operatorRecord = newOperator;
                 session.Save(operatorRecord);
-                databaseManager?.CreateReviewWithLevel(Transitions.ExternalOperatorUpdated, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266624), new object[] { username, topExtValue.Name }));
+                databaseManager?.CreateReviewWithLevel(Transitions.ClientLoginActiveDirectory, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266624), new object[] { username, topExtValue.Name }));
                 return operatorRecord;
             }
 
@@ -313,7 +315,7 @@ namespace Singletons
             string previousTypeName = currentType == null ? ResourceStrings.FromMilliseconds(266749) : currentType.Name;
             operatorRecord.OperatorType = topExtValue;
             session.Save(operatorRecord);
-            databaseManager?.CreateReviewWithLevel(Transitions.ExternalOperatorUpdated, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266758), new object[] { operatorRecord.Name, previousTypeName, topExtValue.Name }));
+            databaseManager?.CreateReviewWithLevel(Transitions.ClientLoginActiveDirectory, Levels.Information, string.Format(ResourceStrings.FromMilliseconds(266758), new object[] { operatorRecord.Name, previousTypeName, topExtValue.Name }));
             return operatorRecord;
         }
 
@@ -334,17 +336,17 @@ namespace Singletons
                 return (null, null);
             }
 
-            string clientId = o_Provider.AzureClientId;
+            string clientId = o_Provider.ClientID;
             (ExternalAuthenticationProvider, EasyAzureClientHandler) cacheEntry;
             // Keyed by client ID, so two providers with the same client ID share one entry and
             // each rebuilds it whenever their tenant or secret differs.
             if (!clients.TryGetValue(clientId, out cacheEntry)
-                || cacheEntry.Item1.AzureTenantId != o_Provider.AzureTenantId
-                || cacheEntry.Item1.AzureClientSecret != o_Provider.AzureClientSecret)
+                || cacheEntry.Item1.GetIssuerUrl() != o_Provider.GetIssuerUrl()
+                || cacheEntry.Item1.ClientSecretEncrypted != o_Provider.ClientSecretEncrypted)
             {
                 // The result of the callback lookup is not used here; the call only starts
                 // resolving the endpoint early.
-                cacheEntry = (o_Provider, new EasyAzureClientHandler(clientId, o_Provider.AzureTenantId, o_Provider.AzureClientSecret));
+                cacheEntry = (o_Provider, new EasyAzureClientHandler(clientId, o_Provider.GetIssuerUrl(), o_Provider.ClientSecretEncrypted));
 
                 // Starts resolving the callback endpoint if it is not known yet
                 Uri callbackUri = GetClientCallbackUri(session, providerGuid);
@@ -373,29 +375,30 @@ namespace Singletons
         /// </summary>
         public static Uri GetClientCallbackUri(ExternalAuthenticationProvider o_Provider)
         {
-            Uri provider = o_Provider.ClientCallbackUri;
+            // The provider table (019) stores no callback URI of its own, so the address is always probed.
+            Uri provider = null;
             if (provider != null)
             {
                 return provider;
             }
-            if (o_Provider.Address == null)
+            if (o_Provider.IssuerURL == null)
             {
                 return null;
             }
 
             Uri uri2;
-            if (clientEndpoints.TryGetValue(o_Provider.Address, out uri2))
+            if (clientEndpoints.TryGetValue(o_Provider.IssuerURL, out uri2))
             {
                 return uri2;
             }
             // The null placeholder marks the probe as started, so later calls return null without
             // probing again. A failed probe leaves the null in place, so that address is never
             // probed again for the life of the process.
-            clientEndpoints[o_Provider.Address] = null;
+            clientEndpoints[o_Provider.IssuerURL] = null;
 
             // Not awaited: the caller never waits for the network, and the result arrives only
             // through clientEndpoints.
-            Task task = ReadClientCallbackUri(o_Provider.Address);
+            Task task = ReadClientCallbackUri(o_Provider.IssuerURL);
 
             return null;
         }

@@ -35,6 +35,15 @@ namespace Singletons
 
             /// <summary>The operator change's reference to its operator type (looked up as an OperatorType).</summary>
             public bool IsEditableProperty(IXLAVO.ORM.Entity.PropertyValue property) => property.PropertyName == nameof(Operator.OperatorType);
+
+            /// <summary>A new object's reference to its controller or its site (the two names HandleEntityChange routes by).</summary>
+            public bool IsVisibleProperty(IXLAVO.ORM.Entity.PropertyValue property) => property.PropertyName == ResourceStrings.FromMilliseconds(11393) || property.PropertyName == ResourceStrings.FromMilliseconds(11955);
+
+            /// <summary>A new navigation group's reference to its parent group (the site whose keyword rights apply).</summary>
+            public bool IsMatchingProperty(IXLAVO.ORM.Entity.PropertyValue property) => property.PropertyName == nameof(NavigationGroup.Parent);
+
+            /// <summary>The operator change's link to the user (staff member) the operator is.</summary>
+            public bool IsLinkedProperty(IXLAVO.ORM.Entity.PropertyValue property) => property.PropertyName == nameof(Operator.User);
         }
 
         /// <summary>Call proxy: the operator the cached permissions were loaded for.</summary>

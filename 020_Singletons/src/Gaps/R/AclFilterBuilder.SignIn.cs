@@ -114,6 +114,10 @@ namespace Singletons
         private static class SelfInstanceHolder033 { internal static TwoFactorAuthData Invoke(Operator op) => op.TwoFactorAuthData; }
         private static class SentinelHolder029 { internal static TwoFactorAuthMode Invoke(TwoFactorAuthData data) => data.Mode; }
         private static class SingletonHolder1075 { internal static bool Execute(TwoFactorAuthMode a, TwoFactorAuthMode b) => a == b; }
+        private static class InstanceHolder0463 { internal static bool Invoke(TypeRight right) => right.Allowed; }
+        private static class InstanceHolder0682 { internal static bool Invoke(TypeRight right) => right.AllowsAccess; }
+        // The same call as Gaps/L's BoolParser, which stays out of the build with the review driver's proxies.
+        private static class BoolParser { internal static bool Invoke(string a, string b) => string.Equals(a, b); }
         private static class StaticHolder088
         {
             internal static AuthenticationMode Invoke(Operator op) => op.AuthenticationMode;
