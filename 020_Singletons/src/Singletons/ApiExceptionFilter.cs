@@ -22,7 +22,7 @@ namespace Singletons
             else
             {
                 //We were not prepared to catch it, so we dont know the StatusCode, we can only log it and let it through
-                Log.WriteException(LogLevel.ERROR, context.Exception, LangStrings.ApiError_2.Format(context.Request.Method, context.Request?.RequestUri?.AbsolutePath));
+                Log.WriteException(LogLevel.ERROR, context.Exception, StringHelper.FormatInvariant(Strings.ApiError_2, context.Request.Method, context.Request?.RequestUri?.AbsolutePath));
                 // No response is set here, so the unhandled exception keeps propagating.
                 base.OnException(context);
             }

@@ -29,10 +29,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             var authResult = new AuthorizationResult(AuthorizationResult.AuthorizationStates.Success, null);
             // TTL comes from the API key's configuration in minutes, so clients know how long the
             // token stays valid without activity.
-            authResult.SessionTimeout = ((ApiConfiguration) IntegritiClientAuth.Get(this.Request)).Settings.SessionExpiryMins;
+            authResult.SessionTimeout = ((ApiConfiguration)this.Request.GetConfiguration()).Settings.SessionExpiryMins;
             // The session id doubles as the API token, so expiring the session also invalidates
             // the token.
-            authResult.SessionID = Request.GetSession().SessionId.ToString();
+            authResult.SessionID = RestApiSession.SessionId.ToString();
 
             var response = Request.CreateResponse(HttpStatusCode.OK, authResult);
             // The cookie carries the same session so browser clients need not send the token
@@ -51,7 +51,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             // The session is expired before the reply is built; no cookie is attached because the
             // session is no longer valid.
-            OperatorSession2.Expire(Request.GetSession());
+            OperatorSession2.Expire(RestApiSession);
             var authResult = new AuthorizationResult(AuthorizationResult.AuthorizationStates.LoggedOut, null);
             var response = Request.CreateResponse(HttpStatusCode.OK, authResult);
             return HttpControllerExtensions.Ok(this, response);
