@@ -21,7 +21,7 @@ namespace Singletons
 		[RestApiValidationFilter]
         public async Task<IHttpActionResult> SearchEntity(string typeName, [FromBody]PagedQueryParams queryParams)
         {
-            var type = DBObjectTypeInfo.GetForType(typeName);
+            var type = DBObjectTypeInfo.Get(typeName);
 
             // An unknown type name returns 404 before any access check or session is opened.
             if (type == null)
@@ -65,7 +65,7 @@ namespace Singletons
         [HttpPost]
         public async Task<IHttpActionResult> GetEntity(string typeName, string entityKey, [FromBody]GetEntityQueryParams queryParams)
         {
-			var dbObjectTypeInfo = DBObjectTypeInfo.GetForType(typeName);
+			var dbObjectTypeInfo = DBObjectTypeInfo.Get(typeName);
 			
 			if (dbObjectTypeInfo == null)
 			{
@@ -79,7 +79,7 @@ namespace Singletons
                 return ResponseMessage(UnauthorizedResponse(operation));
             }
 
-            using (ISession tx = new OperatorSession(ApiContext.Session, Operator))
+            using (ISession tx = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 DBObject entity = FindByAddress(tx, dbObjectTypeInfo.Type, entityKey);
 
@@ -90,7 +90,7 @@ namespace Singletons
                     // Custom field definitions are only returned when the object type they extend
                     // is in the caller's Full or Basic member list; any other one yields 403 even
                     // though access to the definition type itself passed.
-                    if (!allowedTypes.Contains((entity as CustomFieldDefinition).ObjectType))
+                    if (!allowedTypes.Contains((entity as CustomFieldDefinition).EntityType))
                     {
                         return ResponseMessage(Request.CreateResponse(HttpStatusCode.Forbidden,
                             string.Format(@"User is not authorised to obtain object data for the type ""{0}""", typeName)));
@@ -110,7 +110,7 @@ namespace Singletons
                 }
 
                 XElement xml = serializer.Serialize(entity, false);
-                return ResponseMessage(await BuildMessageResponseAsync(xml.ToString()));
+                return ResponseMessage(BuildMessageResponse(xml.ToString()));
             }
         }
     }
