@@ -175,9 +175,9 @@ namespace Singletons
     internal static class MarkerDl { internal static string Invoke(string text, string oldValue, string newValue) => text.Replace(oldValue, newValue); }
     internal static class SingletonHolder1106 { internal static string Call(string format, object[] args) => string.Format(format, args); }
     internal static class StringBuilderFactory { internal static StringBuilder Call() => new StringBuilder(); }
-    internal static class StringBuilderText { internal static string Invoke(StringBuilder builder) => builder.ToString(); }
+    internal static partial class StringBuilderText { internal static string Invoke(StringBuilder builder) => builder.ToString(); }
     internal static class SingletonHolder1462 { internal static StringBuilder Invoke(StringBuilder builder, string text) => builder.Append(text); }
-    internal static class TokenHolder078 { internal static StringBuilder Invoke(StringBuilder builder, string text) => builder.Append(text); }
+    internal static partial class TokenHolder078 { internal static StringBuilder Invoke(StringBuilder builder, string text) => builder.Append(text); }
     internal static class SingletonHolder375 { internal static Exception Call(string message) => new ArgumentNullException(message); }
     internal static class InstanceHolder047 { internal static Exception Call() => new NotSupportedException(); }
     internal static class ValueHolder44 { internal static Tuple<int, int> Call(int a, int b) => Tuple.Create(a, b); }
