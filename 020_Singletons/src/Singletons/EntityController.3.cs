@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web.Http;
 using IXLAVO.Integriti.Common.ImportExport;
 using IXLAVO.Integriti.DbObjects;
@@ -17,18 +18,18 @@ namespace Singletons
         /// <param name="user"></param>
         private void ImportUser(ISession session, User user)
         {
-            if (user.SiteNavigationGroup == null)
+            if (user.Site == null)
             {
-                user.SiteNavigationGroup = NavigationGroup.DummySite<SiteKeyword>(1);
+                user.Site = NavigationGroup.DummySite<SiteKeyword>(1);
             }
 
             // A card without a site group inherits the user's, which the step above guarantees is
             // set.
             if (user.Subject is Card card)
             {
-                if (card.SiteNavigationGroup == null)
+                if (card.Site == null)
                 {
-                    card.SiteNavigationGroup = user.SiteNavigationGroup;
+                    card.Site = user.Site;
                     session.Save(card);
                 }
             }
@@ -40,54 +41,54 @@ namespace Singletons
 
         private void ProcessReview(ISession session, Review review)
         {
-            ReviewBase.Transitions reviewState = review.State;
+            ReviewBase.Transitions reviewState = review.Transition;
 
             if (reviewState == ReviewBase.Transitions.None)
             {
-                review.State = ReviewBase.Transitions.Scheduled;
+                review.Transition = ReviewBase.Transitions.ScheduledTask;
             }
 
-            var reviewLocalTime = review.LocalTimeStamp;
+            var reviewLocalTime = review.LocalTimeGenerated;
             var ourLocalTime = DateTime.Now;
 
             // A local time before 2010 or more than one day ahead of this server is replaced by
             // the current time, and the UTC stamp is rebuilt from it so both stay consistent.
             if (reviewLocalTime.Year < 2010 || reviewLocalTime > ourLocalTime.AddDays(1))
             {
-                review.LocalTimeStamp = DateTime.Now;
+                review.LocalTimeGenerated = DateTime.Now;
 
                 var rev = review;
 
-                rev.Timestamp = review.LocalTimeStamp.ToUniversalTime();
+                rev.UTCTimeGenerated = review.LocalTimeGenerated.ToUniversalTime();
             }
             else
             {
                 // Timestamp is treated as UTC, so this offset is the local-to-UTC gap; e.g. local
                 // 10:00 against UTC 00:00 gives 10 hours, which is kept, while a gap over 36 hours
                 // recomputes UTC from local.
-                TimeSpan offset = review.LocalTimeStamp - review.Timestamp;
+                TimeSpan offset = review.LocalTimeGenerated - review.UTCTimeGenerated;
 
                 if (Math.Abs(offset.TotalHours) > 36)
                 {
-                    review.Timestamp = review.LocalTimeStamp.ToUniversalTime();
+                    review.UTCTimeGenerated = review.LocalTimeGenerated.ToUniversalTime();
                 }
             }
 
             // Runs after the state default above, so a None state that became Scheduled also gets
             // a matching review type.
-            if (!ReviewBase.GetTransitions(review.ReviewType).Contains(review.State))
+            if (!TransitionMetadataOracle.GetTransitionsFromType(review.Type).Contains(review.Transition))
             {
-                review.ReviewType = ReviewBase.GetReviewType(review.State);
+                review.Type = TransitionMetadataOracle.GetTypeFromTransition(review.Transition);
             }
 
             // Only records with no database ID yet get this platform as changer; existing records
             // keep theirs.
-            if (review.DatabaseUniqueID == 0)
+            if (review.DatabaseID == 0)
             {
                 review.Changer = ApiContext.PlatformInfo.PlatformID;
             }
 
-            ApiContext.CurrentProvider.Add(review);
+            ApiContext.CurrentProvider.TrackReview(review);
         }
 
         [NonAction]
@@ -96,10 +97,10 @@ namespace Singletons
             // Reviews
             if (typeof(ReviewBase).IsAssignableFrom(dbObjectType))
             {
-                return ApiContext.CurrentProvider.CreateSession();
+                return ApiContext.CurrentProvider.GetReviewSource();
             }
 
-            return new OperatorSession(ApiContext.Database, this.GetAuthenticatedOperator());
+            return new OperatorSession(ApiContext.GetSession(), Operator);
         }
 
         #endregion

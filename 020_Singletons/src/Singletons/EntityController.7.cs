@@ -49,7 +49,7 @@ namespace Singletons
                 return ResponseMessage(UnauthorizedResponse(ApiCategories.AccessOperation.Write));
             }
 
-            using (ISession apiSession = new OperatorSession(ApiContext.Operator, User))
+            using (ISession apiSession = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 var serializer = new IntegritiXmlSerializer(apiSession);
                 // Read-only is set before deserialising and cleared nowhere here.
@@ -88,13 +88,13 @@ namespace Singletons
 
                 // Only when FullReadWrite is asked for is the stored object echoed back, with the
                 // serializer in controller mode.
-                if(QueryParams.FullReadWrite)
+                if(QueryParams.IncludeObjectInResult)
                 {
-                    result.Data = o;
+                    result.NewOrUpdatedObject = o;
                     serializer.ControllerMode = true;
                 }
 
-                return ResponseMessage(BuildMessageResponse(result.ToXml(serializer).ToString()));
+                return ResponseMessage(BuildMessageResponse(result.XMLSerialize(serializer).ToString()));
             }
         }
 

@@ -301,11 +301,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 // switched on just before serialising it into the response.
                 if (qParams.IncludeObject)
                 {
-                    result.Object = review;
+                    result.NewOrUpdatedObject = review;
                     serializer.ControllerMode = true;
                 }
 
-                return this.ResponseMessage(this.BuildMessageResponse(result.ToXml(serializer).ToString()));
+                return this.ResponseMessage(this.BuildMessageResponse(result.XMLSerialize(serializer).ToString()));
             }
         }
 

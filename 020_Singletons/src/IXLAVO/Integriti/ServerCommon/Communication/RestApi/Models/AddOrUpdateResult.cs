@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {
                 if (this.NewOrUpdatedObject != null)
                 {
-                    resultElem.Add(new XElement("NewOrUpdatedObject".DoNotTranslate(), xmlSerializer.WriteXML(this.NewOrUpdatedObject)));
+                    resultElem.Add(new XElement("NewOrUpdatedObject".DoNotTranslate(), xmlSerializer.Serialize(this.NewOrUpdatedObject, false)));
                 }
             }
             return resultElem;
