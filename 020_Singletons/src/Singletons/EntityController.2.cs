@@ -71,7 +71,7 @@ namespace Singletons
                 {
                     return ResponseMessage(UnauthorizedResponse(ApiCategories.AccessOperation.DeleteEntity));
                 }
-                ISession ORMSession = new OperatorSession(ApiContext.Database, DatabaseUserName);
+                ISession ORMSession = new OperatorSession(ApiContext.GetSession(), Operator);
                 try
                 {
                     var dbobject = FindByAddress(ORMSession, typeinfo.Type, id);
@@ -156,7 +156,7 @@ namespace Singletons
                 {
                     return ResponseMessage(UnauthorizedResponse(ApiCategories.AccessOperation.WriteEntity));
                 }
-                ISession ORMSession = new OperatorSession(ApiContext.Database, DatabaseUserName);
+                ISession ORMSession = new OperatorSession(ApiContext.GetSession(), Operator);
                 try
                 {
                     var dbobject = FindByAddress(ORMSession, typeinfo.Type, contextName);

@@ -40,10 +40,10 @@ namespace Singletons
         {
             // Resolve the parent type first; the access check and property lookup both depend on
             // it, so an unknown type name is rejected as a bad request before anything else runs.
-            var typeInfo = DBObjectTypeInfo.GetTypeInfo(objectTypeName);
+            var typeInfo = DBObjectTypeInfo.Get(objectTypeName);
             if (typeInfo == null)
             {
-                var message = Locale.ObjectTypeNotFoundException.Translate(objectTypeName);
+                var message = Strings.ObjectTypeNotFoundException.Translate(objectTypeName);
                 throw new HttpStatusException(message, HttpStatusCode.BadRequest);
             }
 
@@ -54,21 +54,21 @@ namespace Singletons
                 return ResponseMessage(UnauthorizedResponse(ApiCategories.AccessOperation.Modify));
             }
 
-            ORMPropertyInfo property = typeInfo.ClassInfo.GetProperty(propertyName);
+            ORMPropertyInfo property = typeInfo.ORMTypeInfo.GetPropertyInfo(propertyName);
             if (property == null)
             {
-                var message = Locale.ObjectTypeDoesNotContainPropertyException.Translate(propertyName, objectTypeName);
+                var message = Strings.ObjectTypeDoesNotContainPropertyException.Translate(propertyName, objectTypeName);
                 throw new HttpStatusException(message, HttpStatusCode.BadRequest);
             }
 
             // An array property is accepted outright; a non-array property is accepted only when
             // its collection type is Collection. Any other property is rejected before the body is
             // read.
-            if (!property.IsArray)
+            if (!property.PropertyInfo.PropertyType.IsArray)
             {
-                if (property.CollectionType != CollectionType.Collection)
+                if (property.CollectionType != CollectionType.List)
                 {
-                    var message = Locale.ObjectTypePropertyNotAnArrayOrACollectionException.Translate(propertyName, objectTypeName);
+                    var message = Strings.ObjectTypePropertyNotAnArrayOrACollectionException.Translate(propertyName, objectTypeName);
                     throw new HttpStatusException(message, HttpStatusCode.BadRequest);
                 }
             }
@@ -77,14 +77,14 @@ namespace Singletons
 
             if (string.IsNullOrEmpty(body))
             {
-                throw new HttpStatusException(Locale.DatabaseSpecifiedFromUrlCannotBeUsedForInterfaceException, HttpStatusCode.BadRequest);
+                throw new HttpStatusException(Strings.DatabaseSpecifiedFromUrlCannotBeUsedForInterfaceException, HttpStatusCode.BadRequest);
             }
 
             // The match properties are taken from the body and the item type, so the same body
             // both defines the item to add and selects which existing items count as matches.
-            List<ORMPropertyInfo> matchProperties = await GetPropertyInfosAsync(body, property.ItemType);
+            List<ORMPropertyInfo> matchProperties = await GetPropertyInfosAsync(body, property.TargetType);
 
-            using (var session = new OperatorSession(ApiContext.Session, CurrentOperator))
+            using (ISession session = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 var owner = FindByAddress(session, typeInfo.Type, contextName);
                 IList propertyValues = (IList)property.GetValue(owner);
@@ -101,7 +101,7 @@ namespace Singletons
                 // enumerated.
                 foreach (object value in propertyValues)
                 {
-                    if (filterExpression.Evaluate(value))
+                    if (TruthEvaluator.IsMatch(value, filterExpression))
                     {
                         matches.Add((DBObject)value);
                     }
@@ -118,26 +118,26 @@ namespace Singletons
                         propertyValues.Add(item);
                         // Items in a Collection property are saved as records in their own right
                         // before the owner is saved. Array items are saved only through the owner.
-                        if (!property.IsArray)
+                        if (!property.PropertyInfo.PropertyType.IsArray)
                         {
                             session.Save(item);
                         }
                         session.Save(owner);
-                        result.AddMessage(string.Format(ResourceStrings.FromMilliseconds(295382), property.ItemType.Name, item.ToString(), propertyName, objectTypeName, contextName));
-                        ((AddToCollectionResult)result).AddedCount = 1;
+                        result.Message = string.Format(ResourceStrings.FromMilliseconds(295382), property.TargetType.Name, item.ToString(), propertyName, objectTypeName, contextName);
+                        ((AddToCollectionResult)result).NumberOfItemsAdded = 1;
                     }
                     else
                     {
-                        result.AddMessage(string.Concat(
-                            property.ItemType.Name,
+                        result.Message = string.Concat(
+                            property.TargetType.Name,
                             ResourceStrings.FromMilliseconds(295481),
-                            property.ItemType.Name,
+                            property.TargetType.Name,
                             ResourceStrings.FromMilliseconds(295540),
                             propertyName,
                             ResourceStrings.FromMilliseconds(254617),
                             objectTypeName,
                             ResourceStrings.FromMilliseconds(295561),
-                            contextName));
+                            contextName);
                     }
                 }
                 else
@@ -154,22 +154,22 @@ namespace Singletons
                         }
                         session.Save(owner);
                     }
-                    result.AddMessage(string.Format(ResourceStrings.FromMilliseconds(295580), matches.Count, property.ItemType.Name, objectTypeName, contextName));
-                    ((RemoveFromCollectionResult)result).RemovedCount = matches.Count;
+                    result.Message = string.Format(ResourceStrings.FromMilliseconds(295580), matches.Count, property.TargetType.Name, objectTypeName, contextName);
+                    ((RemoveFromCollectionResult)result).NumberOfItemsRemoved = matches.Count;
                 }
 
                 IntegritiXmlSerializer serializer = null;
                 // The owner is serialized into the result only on request, using a serializer in
                 // controller mode. Otherwise a null serializer is passed and only the summary is
                 // returned.
-                if (queryParams.ReturnObject)
+                if (queryParams.IncludeObjectInResult)
                 {
-                    result.SetObject(owner);
+                    result.UpdatedDBObject = owner;
                     serializer = new IntegritiXmlSerializer(session);
                     serializer.ControllerMode = true;
                 }
 
-                HttpResponseMessage response = await BuildMessageResponseAsync(result.Serialize(serializer).ToString());
+                HttpResponseMessage response = BuildMessageResponse(result.XMLSerialize(serializer).ToString());
                 return ResponseMessage(response);
             }
         }

@@ -39,7 +39,7 @@ namespace Singletons
             // The handler is kept in a variable so the exact same delegate can be removed in the
             // finally block.
             EventHandler<MessageReceivedEventArgs> messageReceived = pagingState.OnMessageReceived;
-            ApiContext.Database.MessageReceived += messageReceived;
+            ApiContext.MessagingServices.MessageReceived += messageReceived;
 
             try
             {
@@ -68,7 +68,7 @@ namespace Singletons
                     if (handled)
                     {
                         items = session
-                            .CreateQuery(Type.GetType(pagingState.Request.TypeInfo))
+                            .CreateQuery(pagingState.Request.TypeInfo.Type)
                             .SetFilterExpression(filter)
                             .SetSortExpression(sort)
                             .SetMaxResults(pagingState.Request.QueryParams.PageSize + 1)
@@ -100,7 +100,7 @@ namespace Singletons
             {
                 // Unsubscribing in finally stops the handler from outliving this request, even if
                 // a query throws.
-                ApiContext.Database.MessageReceived -= messageReceived;
+                ApiContext.MessagingServices.MessageReceived -= messageReceived;
             }
             return (items, pagedItems);
         }
@@ -134,14 +134,14 @@ namespace Singletons
                 if (pageOffset > 0)
                 {
                     pageFilter = IXLAVO.ORM.Filter.And(filter, IXLAVO.ORM.Filter.NoneOf(keyProperty,
-                        DetachedQuery.Create(Type.GetType(queryRequest.TypeInfo), keyProperty)
+                        DetachedQuery.Create(queryRequest.TypeInfo.Type, keyProperty)
                             .SetFilterExpression(filter)
                             .SetSortExpression(sortExpression)
                             .SetMaxResults(pageOffset)));
                 }
 
                 latestNewData = session
-                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
+                    .CreateQuery(queryRequest.TypeInfo.Type)
                     .SetFilterExpression(pageFilter)
                     .SetSortExpression(sortExpression)
                     .SetMaxResults(queryRequest.QueryParams.PageSize + 1)
@@ -154,7 +154,7 @@ namespace Singletons
             if (latestNewData.Count == queryRequest.QueryParams.PageSize + 1)
             {
                 totalCount = session
-                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
+                    .CreateQuery(queryRequest.TypeInfo.Type)
                     .SetFilterExpression(filter)
                     .RowCount();
                 latestNewData.RemoveAt(latestNewData.Count - 1);
@@ -162,7 +162,7 @@ namespace Singletons
             else if (queryRequest.QueryParams.Page > 1 && latestNewData.Count == 0)
             {
                 totalCount = session
-                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
+                    .CreateQuery(queryRequest.TypeInfo.Type)
                     .SetFilterExpression(filter)
                     .RowCount();
             }
@@ -180,7 +180,7 @@ namespace Singletons
                 return BuildEntityXml(session, latestNewData.Cast<DBObject>(), loadedTypes.Cast<PastAndPresentEntities>(), totalCount, queryRequest);
             }
 
-            using (var operatorSession = new OperatorSession(ApiContext.SessionFactory, this.CurrentOperator()))
+            using (var operatorSession = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 return BuildEntityXml(operatorSession, latestNewData.Cast<DBObject>(), loadedTypes.Cast<PastAndPresentEntities>(), totalCount, queryRequest);
             }

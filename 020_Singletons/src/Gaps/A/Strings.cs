@@ -12,6 +12,10 @@ namespace Singletons
         internal static string GetString(string name) => ResourceManager.GetString(name);
 
         internal static string ApiError_2 => ResourceManager.GetString("ApiError_2");
+        internal static string DatabaseSpecifiedFromUrlCannotBeUsedForInterfaceException => ResourceManager.GetString("DatabaseSpecifiedFromUrlCannotBeUsedForInterfaceException");
+        internal static string ObjectTypeDoesNotContainPropertyException => ResourceManager.GetString("ObjectTypeDoesNotContainPropertyException");
+        internal static string ObjectTypeNotFoundException => ResourceManager.GetString("ObjectTypeNotFoundException");
+        internal static string ObjectTypePropertyNotAnArrayOrACollectionException => ResourceManager.GetString("ObjectTypePropertyNotAnArrayOrACollectionException");
         internal static string AccountVerificationFailedWithReasons => ResourceManager.GetString("AccountVerificationFailedWithReasons");
         internal static string CLOUD_CREDENTIAL_HID_USER_ALREADY_EXISTS => ResourceManager.GetString("CLOUD_CREDENTIAL_HID_USER_ALREADY_EXISTS");
         internal static string CLOUD_CREDENTIAL_HID_USER_DOES_NOT_EXIST => ResourceManager.GetString("CLOUD_CREDENTIAL_HID_USER_DOES_NOT_EXIST");
