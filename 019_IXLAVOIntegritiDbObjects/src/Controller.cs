@@ -1010,7 +1010,14 @@ namespace IXLAVO.Integriti.DbObjects
             Infiniti_ISC = 3,
 
             [IRDescription("Infiniti IAC")]
-            Infiniti_IAC = 4
+            Infiniti_IAC = 4,
+
+            // The Skycommand family's hardware (LicenseManager2.GetControllerHardwareTypes).
+            [IRDescription("Skycommand Controller")]
+            SkycommandController = 5,
+
+            [IRDescription("Skytunnel Controller")]
+            SkytunnelController = 6
         }
 
         /// <summary>

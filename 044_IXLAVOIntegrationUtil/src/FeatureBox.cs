@@ -18,12 +18,20 @@ namespace IXLAVO.Integriti.Integration.Interface
         public int NumberOfLicensedCqrits { get; set; }
         public int NumberOfLicensedKeyLockers { get; set; }
 
+        // The limits the host fills in (020 LicenseManager2.BuildFeatureBox).
+        public int MaxIpCameraDevices { get; set; }
+        public int MaxIpAdapters { get; set; }
+        public int MaxSerialAdapters { get; set; }
+        public int MaxLegacyCameraDevices { get; set; }
+        public int MaxIOModules { get; set; }
+
         public List<License> Licenses { get; set; } = new List<License>();
 
         public class License
         {
             public int FeatureNumber { get; set; }
             public int FeatureValue { get; set; }
+            public string Name { get; set; }
         }
     }
 }

@@ -95,8 +95,8 @@ MainXml.Add(RootElement);
 var clientsElement = new XElement("AuthorizedClientMachines");
 foreach (ClientSeatInfo seat in AuthorizedClientMachines)
 {
-var seatElement = new XElement("MacAddress", seat.MacAddress);
-seatElement.Add(new XAttribute("Name", seat.Name));
+var seatElement = new XElement("MacAddress", seat.KeyData);
+seatElement.Add(new XAttribute("Name", seat.HostName));
 seatElement.Add(new XAttribute("SeatType", seat.SeatType));
 clientsElement.Add(seatElement);
 }
@@ -118,7 +118,7 @@ if (DateTime.UtcNow - LastHeartbeatTime > TimeSpan.FromMinutes(3))
 {
 throw new Exception(string.Format("Did not receive heartbeat from client license management service for {0} or more minutes, no more client Seats can be given out, are the client license management service and main license management services running.", 3));
 }
-var existingSeat = AuthorizedClientMachines.FirstOrDefault(seat => seat.MacAddress == seatName);
+var existingSeat = AuthorizedClientMachines.FirstOrDefault(seat => seat.KeyData == seatName);
 if (existingSeat != null)
 {
 AuthorizedClientMachines.Remove(existingSeat);
@@ -127,7 +127,7 @@ LastClientRelease = DateTime.UtcNow; }
 }
 internal void ClearSeatType(string seatName)
 {
-ClientSeatInfo existingSeat = AuthorizedClientMachines.FirstOrDefault(seat => seat.MacAddress == seatName);
+ClientSeatInfo existingSeat = AuthorizedClientMachines.FirstOrDefault(seat => seat.KeyData == seatName);
 if (existingSeat != null)
 {
 // Resets the type instead of removing the seat, which makes the seat count again in IndexOfSeat.
@@ -136,7 +136,7 @@ existingSeat.SeatType
 }
 internal IXLAVO.Integriti.SharedTypes.RPCInterfaces.ClientSeatInfo FindSeat(string seatName)
 {
-return AuthorizedClientMachines.FirstOrDefault(seat => seat.MacAddress == seatName);
+return AuthorizedClientMachines.FirstOrDefault(seat => seat.KeyData == seatName);
 }
 internal int IndexOfSeat(string seatName)
 {

@@ -59,6 +59,9 @@ namespace Singletons
                     if (lic.Activation.IsExpired(editionExpirationForKeyFallback) || licKeyData.Disabled)
                         continue;
                     ProcessLicenseKeyUpgradeTiers(lic.Feature, lic.ItemKey, lic);
+                    // A trial key's expiry sets the days left (LicenseManager2's trial check).
+                    if (lic.Feature == FeatureType.TrialLicense && lic.Activation.Expiry.HasValue)
+                        DaysRemaining = Math.Max(DaysRemaining, (int)(lic.Activation.Expiry.Value - editionExpirationForKeyFallback).TotalDays);
                 }
                 catch (Exception e)
                 {
@@ -102,6 +105,9 @@ namespace Singletons
         }
 
         public int MaxUsers => GetFeatureValue(FeatureType.Users);
+
+        /// <summary>Whole days left on the trial key; 0 without one.</summary>
+        public int DaysRemaining { get; private set; }
 
         private bool HasInitial32Cameras
         {

@@ -467,11 +467,11 @@ namespace Singletons
                 Controller controller = session.GetObject<Controller>(controllerId);
                 // Only controllers with a parent are checked against the per-parent limit, and
                 // unrestricted permission bypasses that check.
-                if (controller.ParentID > 0)
+                if (controller.PartitionID > 0)
                 {
                     if (!PermissionChecker.IsUnrestricted())
                     {
-                        if ((int)session.ExecuteScalar(ResourceStrings.FromMilliseconds(113071), controller.ParentID) > Dimensions.Feature56Count)
+                        if ((int)session.ExecuteScalar(ResourceStrings.FromMilliseconds(113071), controller.PartitionID) > Dimensions.Feature56Count)
                         {
                             message = TS.Translate(ResourceStrings.FromMilliseconds(113213));
                             return false;
@@ -501,7 +501,7 @@ namespace Singletons
             // controller limit, and other controllers against Feature44Count.
             if (NaturalKey.GetEntityType(dbobjectId) == EntityType.Controller)
             {
-                if (ControllerModule.IsMulticastedAdapter(HashExtension.GetIndex(dbobjectId)))
+                if (ControllerBase.IsControllerIntegritiController(NaturalKey.GetPartitionOrControllerID(dbobjectId)))
                 {
                     return ProviderExtensions.ToDialect(ses).IsWithinLimit(ses, dbobjectId, Dimensions.ControllerLimit);
                 }
@@ -634,8 +634,8 @@ namespace Singletons
             }
             if (ProductKinds.IntegritiProducts.Contains(productKind))
             {
-                hardwareTypes.Add(Controller.ControllerHardwareTypes.IntegritiController);
-                hardwareTypes.Add(Controller.ControllerHardwareTypes.InfinitiController);
+                hardwareTypes.AddRange(new[] { Controller.ControllerHardwareTypes.Integriti_ISC, Controller.ControllerHardwareTypes.Integriti_IAC });
+                hardwareTypes.AddRange(new[] { Controller.ControllerHardwareTypes.Infiniti_ISC, Controller.ControllerHardwareTypes.Infiniti_IAC });
             }
             return hardwareTypes;
         }
@@ -737,7 +737,7 @@ namespace Singletons
         {
             // The named pool lock plus the instance lock serialize seat checks. Two connections
             // therefore cannot claim the same free seat.
-            ThreadPool.ExecuteInLock("LogClientConnection", () =>
+            IXLAVO.Util.DeadlockVictimAvenger.SaveVictim("LogClientConnection", () =>
             {
                 lock (locker)
                 {
@@ -755,20 +755,20 @@ namespace Singletons
                             {
                                 // A database user connecting for the first time is refused with
                                 // details when the only option is a reserved or missing seat.
-                                if (OperatorPermissions.IsDatabaseUser(cachedClientConnection.Username) && reservedSeatBehaviour == ReservedSeatBehaviours.AllowInitialSeatUse)
+                                if (AclFilterBuilder.FindOperator(session, cachedClientConnection.LoggedInOperator.UserName) != null && reservedSeatBehaviour == ReservedSeatBehaviours.Ask)
                                 {
                                     SeatExceptionThrower(cachedClientConnection, clientSeatInfo,
                                         (cachedClientConnection.SeatType == ClientConnection.ClientSeatType.Workstation) ? InsufficientClientSeatsException.ClientSeatInfo.ReservedTerminalSeat : InsufficientClientSeatsException.ClientSeatInfo.ReservedSeat
                                         );
                                 }
 
-                                var operatorType = OperatorPermissions.GetOperatorType(cachedClientConnection.Username);
+                                var operatorType = AclFilterBuilder.FindOperator(session, cachedClientConnection.LoggedInOperator.UserName)?.OperatorType;
                                 // A non-admin operator who already holds client seats must fit one
                                 // of those seats. Otherwise the connection is refused with the
                                 // existing seat list.
-                                if (operatorType != null && operatorType.FeaturePermissions?.IsAdmin == false)
+                                if (operatorType != null && operatorType.FeaturePermissions?.AllowMultipleLogins == false)
                                 {
-                                    var workstations1 = clientSeatInfo.SeatUsage.Where(match => match.Connections.Any(c => c.Username.ToLowerInvariant() == cachedClientConnection.Username.ToLowerInvariant()));
+                                    var workstations1 = clientSeatInfo.SeatUsage.Where(match => match.Connections.Any(c => c.LoggedInOperator.UserName.ToLowerInvariant() == cachedClientConnection.LoggedInOperator.UserName.ToLowerInvariant()));
 
                                     if (workstations1.Any())
                                     {
@@ -829,7 +829,7 @@ namespace Singletons
             if (clientApplicationTypes.Contains(cachedClientConnection.ApplicationType) && allowSeatUpgrade)
             {
                 if (!clientSeatInfo.ConnectionsNotUsingSeats.Any(c => c.ApplicationType == cachedClientConnection.ApplicationType
-                    && c.Host.MachineId == MachineSettings.MachineId
+                    && c.Server.ID == MachineSettings.MachineId
                     && c.SeatType == ClientConnection.ClientSeatType.NonSeatHolder))
                 {
                     return ClientConnection.ClientSeatType.NonSeatHolder;

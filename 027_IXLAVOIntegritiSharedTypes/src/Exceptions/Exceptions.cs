@@ -114,7 +114,17 @@ namespace IXLAVO.Integriti.SharedTypes.Exceptions
             /// No seats are available for a different workstation
             /// </summary>
             [IRDescription("There are no available floating seats")]
-            NoSeatAvailable
+            NoSeatAvailable,
+            /// <summary>
+            /// The only seat left is reserved (for an operator or a workstation)
+            /// </summary>
+            [IRDescription("The seat is reserved")]
+            ReservedSeat,
+            /// <summary>
+            /// The only seat left is reserved for a terminal (workstation)
+            /// </summary>
+            [IRDescription("The terminal seat is reserved")]
+            ReservedTerminalSeat
 
         }
 

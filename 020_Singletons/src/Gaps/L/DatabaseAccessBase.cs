@@ -79,6 +79,18 @@ namespace Singletons
         public virtual IXLAVO.ORM.Criteria.RawSQLExpression BuildRawExpression(System.Type type, bool withPrefix) { throw Unsupported(); }
         public virtual void DeleteByGuids(IXLAVO.ORM.ISession session, string tableName, System.Collections.Generic.List<System.Guid> guids) { throw Unsupported(); }
         public virtual IXLAVO.Integriti.DbObjects.Card FindCardByNumber(IXLAVO.ORM.ISession session, string cardNumber) { throw Unsupported(); }
+        /// <summary>
+        /// Whether the controller the natural key names is among the first limit controllers of its
+        /// kind (Integriti or third-party, as ControllerBase.IsControllerIntegritiController tells),
+        /// counted in ID order (LicenseManager2.CanOperateEntity).
+        /// </summary>
+        public virtual bool IsWithinLimit(IXLAVO.ORM.ISession session, long id, int limit)
+        {
+            int controllerId = IXLAVO.Integriti.DbObjects.NaturalKey.GetPartitionOrControllerID(id);
+            bool integriti = IXLAVO.Integriti.DbObjects.ControllerBase.IsControllerIntegritiController(controllerId);
+            int earlier = System.Linq.Enumerable.Count(session.CreateQuery<IXLAVO.Integriti.DbObjects.ControllerBase>().List(), c => c.ID < controllerId && IXLAVO.Integriti.DbObjects.ControllerBase.IsControllerIntegritiController(c.ID) == integriti);
+            return earlier < limit;
+        }
         public virtual void AssignDeviceType(IXLAVO.ORM.ISession session, System.Guid deviceGuid, IXLAVO.Integriti.DbObjects.IntegratedDeviceType deviceType) { throw Unsupported(); }
     }
 }

@@ -101,7 +101,7 @@ namespace Singletons
     internal static class Holder41 { internal static ReviewCacheBase Invoke(ReviewCache2 cache) => cache.ReviewManager; }
 
     // --- queries ---
-    internal static class Holder1063 { internal static object Invoke(ISession session, string sql, object[] args) => session.ExecuteScalar(sql, args); }
+    internal static partial class Holder1063 { internal static object Invoke(ISession session, string sql, object[] args) => session.ExecuteScalar(sql, args); }
     internal static class SharedHolder048 { internal static int Invoke(ISession session, string sql, object[] args) => session.ExecuteNonQuery(sql, args); }
     internal static class InstanceHolder1347 { internal static IDataReader Invoke(ISession session, string sql, object[] args) => session.ExecuteReader(sql, args); }
     internal static class Holder1284 { internal static List<ReviewDB> Invoke(IQuery<ReviewDB> query) => query.List(); }
@@ -114,7 +114,6 @@ namespace Singletons
     internal static class StaticHolder056 { internal static List<ScheduledTask> Invoke(IQuery<ScheduledTask> query) => query.List(); }
     internal static class SingletonHolder1425 { internal static int Invoke(List<ScheduledTask> tasks) => tasks.Count; }
     internal static class StaticHolder099 { internal static RawSQLExpression Call(string sql) => new RawSQLExpression(sql); }
-    internal static class DefaultHolder065 { internal static string Invoke(Type type) => type.Name; }
 
     // --- commands, parameters, readers ---
     internal static class SingletonHolder0175 { internal static void Invoke(IDbCommand command, string text) => command.CommandText = text; }

@@ -60,6 +60,8 @@ namespace Singletons
     internal static class DefaultHolder065
     {
         internal static string cb0e0a2ef5edde80d05008e5d2bce0aad(MemberInfo member) => member.Name;
+
+        internal static string Invoke(MemberInfo member) => member.Name;
     }
 
     /// <summary>Call proxy: object.GetType().</summary>
