@@ -32,8 +32,8 @@ namespace Singletons
         internal ProgressQueryBase(SessionWrapperBase core, System.Type type) : base(type)
         {
             this.m_entityType = type;
-            this.idProperty = IXLAVO.ORM.Session.ClassMapping.GetMap(this.m_entityType).Id.Getter;
-            this.connectionManager = this.connectionManager = core.Settings.CoreSession;
+            this.idProperty = IXLAVO.ORM.Engine.ORMTypeInfo.Get(this.m_entityType).PrimaryKey.PropertyInfo;
+            this.connectionManager = this.connectionManager = core.Settings.ConnectionManager;
             this.sessionFactory = core.Factory;
         }
 
@@ -82,7 +82,7 @@ namespace Singletons
         protected void ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus status, string subMessage = null)
         {
 
-            if (status == IXLAVO.Util.ProgressEventArgs.ProgressStatus.Done)
+            if (status == IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK)
             {
                 // Dont Do a Report 100! becuasue we arent sure we found everything
                 this.RaiseProgress(status, this._resultsSeen, string.Format(Resources.IntegritiProgress_Message_33221, this._resultsSeen));
@@ -93,22 +93,22 @@ namespace Singletons
 
         protected void RaiseProgress(ProgressEventArgs.ProgressStatus status, int resultsSeen, string message)
         {
-            Action<ProgressEventArgs> callBackMethod = this.GetSessionFactory().PersistanceProgressCallback;
+            Action<ProgressEventArgs> callBackMethod = this.GetSessionFactory().ProgressAction;
             // The callback is optional; without it progress is dropped silently.
             if (callBackMethod == null)
             {
                 return;
             }
             // Total is passed as 0 because the number of results is not known in advance.
-            callBackMethod(ProgressEventArgs.Create(status, resultsSeen, 0, message));
+            callBackMethod(new ProgressEventArgs(status, resultsSeen, 0, message));
         }
 
         #region Implementation of IQuery
         public override object FirstResult()
         {
-            var query = this.SetMaxResults(1);
+            var query = this.Top(1);
             var result = this.List();
-            this.ReportStatus(ProgressEventArgs.ProgressStatus.Done, null);
+            this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             // An empty result gives null rather than throwing.
             if (result.Count == 0)
             {
@@ -144,7 +144,7 @@ namespace Singletons
             finally
             {
                 // Runs in finally so Done is reported even when the query throws.
-                this.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.Done, null);
+                this.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK, null);
             }
         }
         #endregion

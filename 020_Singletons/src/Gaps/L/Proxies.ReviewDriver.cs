@@ -21,15 +21,15 @@ namespace Singletons
     /// <summary>Call proxy: the review's ID.</summary>
     internal static class DualHolder134 { internal static Guid Invoke(Review r) => r.ID; internal static Guid GetId(Review r) => r.ID; }
     /// <summary>Call proxy: the review's UTC time generated (the review date its quarter is taken from).</summary>
-    internal static class SingletonHolder802 { internal static DateTime Invoke(Review r) => r.UTCTimeGenerated; }
+    internal static class SingletonHolder802 { internal static DateTime Invoke(Review r) => r.UTCTimeGenerated; internal static DateTime GetValue(ReviewBase r) => r.UTCTimeGenerated; }
     /// <summary>Call proxy: sets the review's UTC time generated.</summary>
     internal static class StateHolder137 { internal static void Invoke(Review r, DateTime value) => r.UTCTimeGenerated = value; }
     /// <summary>Call proxy: the review's local time generated.</summary>
-    internal static class InstanceHolder0672 { internal static DateTime Invoke(Review r) => r.LocalTimeGenerated; }
+    internal static class InstanceHolder0672 { internal static DateTime Invoke(Review r) => r.LocalTimeGenerated; internal static DateTime GetValue(ReviewBase r) => r.LocalTimeGenerated; }
     /// <summary>Call proxy: sets the review's local time generated.</summary>
     internal static class SingletonHolder946 { internal static void Invoke(Review r, DateTime value) => r.LocalTimeGenerated = value; }
     /// <summary>Call proxy: the time the review was added.</summary>
-    internal static class InstanceHolder0908 { internal static DateTime Invoke(Review r) => r.UTCTimeInserted; }
+    internal static class InstanceHolder0908 { internal static DateTime Invoke(Review r) => r.UTCTimeInserted; internal static DateTime GetValue(ReviewBase r) => r.UTCTimeInserted; }
     /// <summary>Call proxy: the review's text.</summary>
     internal static class SingletonHolder1109 { internal static string Invoke(Review r) => r.Text; }
     /// <summary>Call proxy: the review's controller.</summary>
@@ -101,7 +101,7 @@ namespace Singletons
     internal static class Holder41 { internal static ReviewCacheBase Invoke(ReviewCache2 cache) => cache.ReviewManager; }
 
     // --- queries ---
-    internal static class Holder1063 { internal static object Invoke(ISession session, string sql, object[] args) => session.ExecuteScalar(sql, args); }
+    internal static partial class Holder1063 { internal static object Invoke(ISession session, string sql, object[] args) => session.ExecuteScalar(sql, args); }
     internal static class SharedHolder048 { internal static int Invoke(ISession session, string sql, object[] args) => session.ExecuteNonQuery(sql, args); }
     internal static class InstanceHolder1347 { internal static IDataReader Invoke(ISession session, string sql, object[] args) => session.ExecuteReader(sql, args); }
     internal static class Holder1284 { internal static List<ReviewDB> Invoke(IQuery<ReviewDB> query) => query.List(); }
@@ -114,7 +114,7 @@ namespace Singletons
     internal static class StaticHolder056 { internal static List<ScheduledTask> Invoke(IQuery<ScheduledTask> query) => query.List(); }
     internal static class SingletonHolder1425 { internal static int Invoke(List<ScheduledTask> tasks) => tasks.Count; }
     internal static class StaticHolder099 { internal static RawSQLExpression Call(string sql) => new RawSQLExpression(sql); }
-    internal static class DefaultHolder065 { internal static string Invoke(Type type) => type.Name; }
+    internal static partial class DefaultHolder065 { internal static string Invoke(Type type) => type.Name; }
 
     // --- commands, parameters, readers ---
     internal static class SingletonHolder0175 { internal static void Invoke(IDbCommand command, string text) => command.CommandText = text; }

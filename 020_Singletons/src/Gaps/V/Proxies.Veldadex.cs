@@ -57,7 +57,7 @@ namespace Singletons
     using IXLAVO.Logging;
 
     /// <summary>Call proxy: MemberInfo.Name (a type's or property's name).</summary>
-    internal static class DefaultHolder065
+    internal static partial class DefaultHolder065
     {
         internal static string cb0e0a2ef5edde80d05008e5d2bce0aad(MemberInfo member) => member.Name;
     }
@@ -66,6 +66,7 @@ namespace Singletons
     internal static class SingletonHolder733
     {
         internal static Type cb0e0a2ef5edde80d05008e5d2bce0aad(object value) => value.GetType();
+        internal static Type GetObjectType(object value) => value.GetType();
     }
 
     /// <summary>Call proxy: AutoLog.AppendToMessage.</summary>
