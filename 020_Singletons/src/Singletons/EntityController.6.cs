@@ -19,7 +19,7 @@ namespace Singletons
         /// the past-and-present query yields rows. If LongPollS is zero or negative, the loop never
         /// runs and both lists come back empty.
         /// </summary>
-        private async Task<(IList, IList)> QueryEntitiesAsync(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
+        private async Task<(IList, IList)> QueryEntitiesLongPollAsync(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
         {
             var pagingState = new PagingState();
             pagingState.Request = queryRequest;
@@ -30,7 +30,7 @@ namespace Singletons
             // notice.
             pagingState.Handled = true;
 
-            var sort = pagingState.Request.Sorter();
+            var sort = pagingState.Request.GetSortExpression();
 
             IList items = new List<DBObject>();
             IList pagedItems = new List<PastAndPresentEntities>();
@@ -44,13 +44,13 @@ namespace Singletons
             try
             {
                 FilterExpression secondaryFilter = null;
-                if (pagingState.Request.QueryParams.IncludeDeleted)
+                if (pagingState.Request.QueryParams.IncludeDeletion)
                 {
-                    secondaryFilter = pagingState.Request.PastAndPresentFilter();
+                    secondaryFilter = pagingState.Request.GetFilterForEntityDeletion();
                 }
 
                 var now = DateTime.UtcNow;
-                var startedAt = now.AddSeconds(pagingState.Request.LongPollS);
+                var startedAt = now.Add(pagingState.Request.LongPollS);
 
                 while (now < startedAt && items.Count == 0 && pagedItems.Count == 0)
                 {
@@ -69,19 +69,19 @@ namespace Singletons
                     {
                         items = session
                             .CreateQuery(pagingState.Request.TypeInfo.Type)
-                            .SetFilterExpression(filter)
-                            .SetSortExpression(sort)
-                            .SetMaxResults(pagingState.Request.QueryParams.PageSize + 1)
+                            .Where(filter)
+                            .OrderBy(sort)
+                            .Top(pagingState.Request.QueryParams.PageSize + 1)
                             .List();
 
-                        if (pagingState.Request.QueryParams.IncludeDeleted && secondaryFilter != null)
+                        if (pagingState.Request.QueryParams.IncludeDeletion && secondaryFilter != null)
                         {
                             pagedItems = session
                                 .CreateQuery<PastAndPresentEntities>()
-                                .SetFilterExpression(secondaryFilter)
-                                .SetSortExpression(sort)
-                                .SetMaxResults(pagingState.Request.QueryParams.PageSize)
-                                .List<PastAndPresentEntities>();
+                                .Where(secondaryFilter)
+                                .OrderBy(sort)
+                                .Top(pagingState.Request.QueryParams.PageSize)
+                                .List();
                         }
                     }
 
@@ -106,12 +106,12 @@ namespace Singletons
         }
         private async Task<XElement> BuildPagedBatchPayload(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
         {
-            filter = IXLAVO.ORM.Filter.And(filter, queryRequest.Filter());
+            filter = IXLAVO.ORM.Filter.And(filter, queryRequest.GetFilterExpression());
             var pageFilter = filter;
 
-            var keyProperty = ObjectMetadata.Get(queryRequest.TypeInfo).KeyProperty.Name;
+            var keyProperty = queryRequest.TypeInfo.ORMTypeInfo.PrimaryKey.PropertyName;
 
-            var sortExpression = queryRequest.Sorter();
+            var sortExpression = queryRequest.GetSortExpression();
 
             var pageOffset = 0;
 
@@ -120,7 +120,7 @@ namespace Singletons
 
             if (queryRequest.QueryParams.LongPoll)
             {
-                (latestNewData, loadedTypes) = await QueryEntitiesAsync(session, filter, queryRequest);
+                (latestNewData, loadedTypes) = await QueryEntitiesLongPollAsync(session, filter, queryRequest);
             }
             else
             {
@@ -134,17 +134,17 @@ namespace Singletons
                 if (pageOffset > 0)
                 {
                     pageFilter = IXLAVO.ORM.Filter.And(filter, IXLAVO.ORM.Filter.NoneOf(keyProperty,
-                        DetachedQuery.Create(queryRequest.TypeInfo.Type, keyProperty)
-                            .SetFilterExpression(filter)
-                            .SetSortExpression(sortExpression)
-                            .SetMaxResults(pageOffset)));
+                        IXLAVO.ORM.Filter.Subquery(queryRequest.TypeInfo.Type, keyProperty)
+                            .Where(filter)
+                            .OrderBy(sortExpression)
+                            .Top(pageOffset)));
                 }
 
                 latestNewData = session
                     .CreateQuery(queryRequest.TypeInfo.Type)
-                    .SetFilterExpression(pageFilter)
-                    .SetSortExpression(sortExpression)
-                    .SetMaxResults(queryRequest.QueryParams.PageSize + 1)
+                    .Where(pageFilter)
+                    .OrderBy(sortExpression)
+                    .Top(queryRequest.QueryParams.PageSize + 1)
                     .List();
             }
 
@@ -155,16 +155,16 @@ namespace Singletons
             {
                 totalCount = session
                     .CreateQuery(queryRequest.TypeInfo.Type)
-                    .SetFilterExpression(filter)
-                    .RowCount();
+                    .Where(filter)
+                    .Count();
                 latestNewData.RemoveAt(latestNewData.Count - 1);
             }
             else if (queryRequest.QueryParams.Page > 1 && latestNewData.Count == 0)
             {
                 totalCount = session
                     .CreateQuery(queryRequest.TypeInfo.Type)
-                    .SetFilterExpression(filter)
-                    .RowCount();
+                    .Where(filter)
+                    .Count();
             }
             else
             {
