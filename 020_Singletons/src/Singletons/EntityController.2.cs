@@ -1,10 +1,7 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.Integriti.ServerCommon.Access;
-using IXLAVO.Integriti.ServerCommon.Common;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
-using IXLAVO.Integriti.ServerCommon.Extension;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Engine;
@@ -59,7 +56,7 @@ namespace Singletons
         /// </summary>
         protected IHttpActionResult GetEntityByName(string typename, string id)
         {
-            var typeinfo = DbObjectTypes.GetTypeInfo(typename);
+            var typeinfo = DBObjectTypeInfo.Get(typename);
             if (typeinfo == null)
             {
                 var messageErrorData = this.Request.CreateResponse(HttpStatusCode.NotFound, string.Format("Unable to delete typename '{0}'. Typename not found" ,typename));
@@ -144,7 +141,7 @@ namespace Singletons
         [NonAction]
         protected async Task<IHttpActionResult> UpdateCollectionAsync(string objectTypeName, string contextName, string propertyName, bool addMode, UpdateCollectionQueryParams queryParams)
         {
-            var typeinfo = DbObjectTypes.GetTypeInfo(objectTypeName);
+            var typeinfo = DBObjectTypeInfo.Get(objectTypeName);
             if (typeinfo == null)
             {
                 var messageErrorData = this.Request.CreateResponse(HttpStatusCode.NotFound, string.Format("Unable to update typename '{0}'. Typename not found", objectTypeName));

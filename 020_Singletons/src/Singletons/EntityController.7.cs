@@ -36,7 +36,7 @@ namespace Singletons
             // name and is rejected as unsupported.
             var typeName = xdoc.DocumentElement?.Name;
 
-            var typeInfo = new DbHelpers().GetDbTypeInfoFromCacheByName(typeName);
+            var typeInfo = DBObjectTypeInfo.Get(typeName);
             if (typeInfo == null)
             {
                 return ResponseMessage(Request.CreateResponse(HttpStatusCode.BadRequest, string.Format("The type '{0}' is not supported by this API.", typeName)));
@@ -54,7 +54,7 @@ namespace Singletons
                 var serializer = new IntegritiXmlSerializer(apiSession);
                 // Read-only is set before deserialising and cleared nowhere here.
                 serializer.ReadOnly = true;
-                DBObject o = serializer.Deserialise(xmlString);
+                DBObject o = serializer.Deserialize(xmlString);
                 AddOrUpdateResult result = new AddOrUpdateResult();
 
                 // Users, entities and reviews each go through their own handler; every other type
