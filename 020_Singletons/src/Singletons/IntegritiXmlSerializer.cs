@@ -109,7 +109,7 @@ namespace Singletons
                 if (entity != null && dbObject is IControllerEntity)
                 {
                     var controllerElement = new XElement(ResourceStrings.FromMilliseconds(11955));
-                    controllerElement.Add(CreateElementForReference(entity.Keyword));
+                    controllerElement.Add(CreateElementForReference(entity.Site));
                     element.Add(controllerElement);
                 }
 
@@ -119,7 +119,7 @@ namespace Singletons
             var integritiObject = dbObject as AbstractIntegritiObject;
             if (integritiObject != null)
             {
-                AddKeywordAttributes(element, integritiObject.Keyword);
+                AddKeywordAttributes(element, integritiObject.Site);
             }
 
             var controllerEntity = dbObject as IControllerEntity;
@@ -169,7 +169,7 @@ namespace Singletons
             if (this.SkipXmlColumns)
             {
                 var column = property.GetCustomAttribute<ColumnAttribute>();
-                if (column != null && column.Type == DbType.Xml)
+                if (column != null && column.FieldType == DbType.Xml)
                 {
                     return false;
                 }
