@@ -29,17 +29,17 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         /// </summary>
         public SetUserAreaAction CreateAction(ISession session, Area area)
         {
-            if (UserID.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(UserID))
                 throw new HttpStatusException("User ID is required", HttpStatusCode.BadRequest);
 
             // UserID is resolved as an address, so either form the description allows must be
             // accepted by FindByAddress.
-            var user = EntityController.FindByAddress<User>(session, this.UserID);
-            SetUserAreaAction action = (SetUserAreaAction)ActionType.SetUserArea.New();
-            action.Parent = user;
-            action.Area = area;
+            var user = (User)EntityController.FindByAddress(session, typeof(User), this.UserID);
+            SetUserAreaAction action = (SetUserAreaAction)IXLAVO.Integriti.DbObjects.Action.CreateAction(ActionType.SetUserArea);
+            action.User = user;
+            action.AreaOrLocation = area;
             // The predicate is always On here; this model has no way to request another predicate.
-            action.ActionPredicate = ActionPredicate.On;
+            action.OnAssert = ActionPredicate.On;
             return action;
         }
 
