@@ -36,7 +36,7 @@ namespace Singletons
             // name and is rejected as unsupported.
             var typeName = xdoc.DocumentElement?.Name;
 
-            var typeInfo = new DbHelpers().GetDbTypeInfoFromCacheByName(typeName);
+            var typeInfo = DBObjectTypeInfo.Get(typeName);
             if (typeInfo == null)
             {
                 return ResponseMessage(Request.CreateResponse(HttpStatusCode.BadRequest, string.Format("The type '{0}' is not supported by this API.", typeName)));
@@ -49,12 +49,12 @@ namespace Singletons
                 return ResponseMessage(UnauthorizedResponse(ApiCategories.AccessOperation.Write));
             }
 
-            using (ISession apiSession = new OperatorSession(ApiContext.Operator, User))
+            using (ISession apiSession = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 var serializer = new IntegritiXmlSerializer(apiSession);
                 // Read-only is set before deserialising and cleared nowhere here.
                 serializer.ReadOnly = true;
-                DBObject o = serializer.Deserialise(xmlString);
+                DBObject o = serializer.Deserialize(xmlString);
                 AddOrUpdateResult result = new AddOrUpdateResult();
 
                 // Users, entities and reviews each go through their own handler; every other type
@@ -88,13 +88,13 @@ namespace Singletons
 
                 // Only when FullReadWrite is asked for is the stored object echoed back, with the
                 // serializer in controller mode.
-                if(QueryParams.FullReadWrite)
+                if(QueryParams.IncludeObjectInResult)
                 {
-                    result.Data = o;
+                    result.NewOrUpdatedObject = o;
                     serializer.ControllerMode = true;
                 }
 
-                return ResponseMessage(BuildMessageResponse(result.ToXml(serializer).ToString()));
+                return ResponseMessage(BuildMessageResponse(result.XMLSerialize(serializer).ToString()));
             }
         }
 
