@@ -80,6 +80,8 @@ namespace IXLAVO.Integriti.DbObjects
 		FullCreditCard,
 		Barcode128CreditCard,
 		Barcode128Ltx,
-		Barcode128Ccm
+		Barcode128Ccm,
+		HID_H10302_34_BIT_WIEGAND,
+		HID_H10302_34_BIT_WIEGAND_BCD
 	}
 }

@@ -10,6 +10,8 @@ namespace IXLAVO.Integriti.DbObjects
         /// The facility (site) code of this card: its Card Type's Site Code, or null without a Card Type.
         /// </summary>
         [ReadOnly(true)]
+        public bool MatchesSite(ushort partitionID) => (Site?.PartitionID ?? 0) == partitionID;
+
         [IRDisplayName("Facility Code")]
         [IRCategory("Credential")]
         [IRDescription("The Site Code of this card's Card Type.")]

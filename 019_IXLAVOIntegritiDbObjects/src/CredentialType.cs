@@ -16,5 +16,6 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Face Biometric")] Face,
         [IRDescription("Hand Biometric")] Hand,
         [IRDescription("Eye Biometric")] Eye,
+        Raw,
     }
 }

@@ -728,6 +728,7 @@ namespace IXLAVO.Integriti.DbObjects
 		CustomEnhancement = 0,
 		[IRDescription("Licence Plate")]
 		LicencePlate = 1,
+		HID_H10302 = 2,
 	}
 
 	/// <summary>

@@ -257,6 +257,8 @@ namespace IXLAVO.Integriti.DbObjects
             Transitions.CardInfoRawSimulated,
         };
 
+        public static bool IsCardTransition(Transitions transition) => transition >= Transitions.Card_FormattedCardAccred && transition <= Transitions.Card_RawDataCardUnaccred;
+
         public static readonly Transitions[] SiteCode_Transitions = new Transitions[]
         {
             // site code entry transition

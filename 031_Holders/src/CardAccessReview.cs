@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.Integriti.ServerCommon.Providers;
 using IXLAVO.Util;
 
 
@@ -38,94 +37,94 @@ namespace Holders
 
         public static List<UACCESS_RESULT_T> DeniedResults = new List<UACCESS_RESULT_T>
         {
-            UACCESS_RESULT_T.ACCESS_ACCESS,
-            UACCESS_RESULT_T.ACCESS_INVALID_CODE,
-            UACCESS_RESULT_T.ACCESS_LOCAL_LOCKOUT,
-            UACCESS_RESULT_T.ACCESS_GSA_WARN,
-            UACCESS_RESULT_T.ACCESS_ACTIVE,
-            UACCESS_RESULT_T.ACCESS_TRACE_ENABLE,
-            UACCESS_RESULT_T.ACCESS_TIMED,
-            UACCESS_RESULT_T.ACCESS_AREA_PORTAL,
-            UACCESS_RESULT_T.ACCESS_EVERY_X_COUNTS,
-            UACCESS_RESULT_T.ACCESS_SERVER_DRIVEN,
-            UACCESS_RESULT_T.ACCESS_CARDHOLDER_ANTIPASSBACK
+            UACCESS_RESULT_T.ARESULT_OK,
+            UACCESS_RESULT_T.ARESULT_OK_DURESS,
+            UACCESS_RESULT_T.ARESULT_OK_PBACK,
+            UACCESS_RESULT_T.ARESULT_OK_CANCELLED,
+            UACCESS_RESULT_T.ARESULT_DISARM_AREA_OK,
+            UACCESS_RESULT_T.ARESULT_FREE_ACCESS,
+            UACCESS_RESULT_T.ARESULT_2_BADGE_FREE_ACCESS,
+            UACCESS_RESULT_T.ARESULT_EXIT_FREE_ACCESS,
+            UACCESS_RESULT_T.ARESULT_3RD_SWIPE,
+            UACCESS_RESULT_T.ARESULT_ANY_CARD,
+            UACCESS_RESULT_T.IRA_REASON_ACCESS_GRANTED_WITH_ID
         };
 
         public static List<UACCESS_RESULT_T> GrantedResults = new List<UACCESS_RESULT_T>
         {
-            UACCESS_RESULT_T.ACCESS_USER_STATE_1,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_2,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_4,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_5,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_6,
-            UACCESS_RESULT_T.ACCESS_MORENAMES,
-            UACCESS_RESULT_T.ACCESS_MORENAMES_NOMODE,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_9,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_10,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_11,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_12,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_13,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_14,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_15,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_16,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_17,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_18,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_19,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_20,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_21,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_22,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_23,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_24,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_25,
-            UACCESS_RESULT_T.ACCESS_AFTER_PIN_ACTIVETIME,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_27,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_30,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_32,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_33,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_34,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_35,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_36,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_37,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_38,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_39,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_40,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_41,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_42,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_43,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_44,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_45,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_46,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_48,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_49,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_50,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_51,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_52,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_53,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_54,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_55,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_56,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_59,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_60,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_62,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_64,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_65,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_66,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_67,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_68,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_69,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_72,
-            UACCESS_RESULT_T.ACCESS_THREAT,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_74,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_76,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_77,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_78,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_79,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_82,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_83,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_88,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_89,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_90,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_92
+            UACCESS_RESULT_T.ARESULT_DOOR_DENIED,
+            UACCESS_RESULT_T.ARESULT_NOT_PROVIDER,
+            UACCESS_RESULT_T.ARESULT_SAME_USER,
+            UACCESS_RESULT_T.ARESULT_NO_DUAL,
+            UACCESS_RESULT_T.ARESULT_NEED_CARD,
+            UACCESS_RESULT_T.ARESULT_EXIT_AREA,
+            UACCESS_RESULT_T.ARESULT_ENTRY_AREA,
+            UACCESS_RESULT_T.ARESULT_NO_AREAS,
+            UACCESS_RESULT_T.ARESULT_PURPOSE,
+            UACCESS_RESULT_T.ARESULT_NEED_PIN,
+            UACCESS_RESULT_T.ARESULT_WRONG_PIN,
+            UACCESS_RESULT_T.ARESULT_BAD_MODULE,
+            UACCESS_RESULT_T.ARESULT_NO_FLOORS,
+            UACCESS_RESULT_T.ARESULT_NO_USER_FLOORS,
+            UACCESS_RESULT_T.ARESULT_DOOR_ABSENT,
+            UACCESS_RESULT_T.ARESULT_OVERRUN,
+            UACCESS_RESULT_T.ARESULT_NONE_ADDED,
+            UACCESS_RESULT_T.ARESULT_INTERNAL_ERROR,
+            UACCESS_RESULT_T.ARESULT_SWAP_TERMINAL,
+            UACCESS_RESULT_T.ARESULT_NO_USER_AREA,
+            UACCESS_RESULT_T.ARESULT_AREA_ON,
+            UACCESS_RESULT_T.ARESULT_USER_CANCELLED,
+            UACCESS_RESULT_T.ARESULT_INSTALLER_LOCKOUT,
+            UACCESS_RESULT_T.ARESULT_INTERLOCKED,
+            UACCESS_RESULT_T.ARESULT_TIMED_PASSBACK,
+            UACCESS_RESULT_T.ARESULT_LIFT_ABSENT,
+            UACCESS_RESULT_T.ARESULT_LIFT_DENIED,
+            UACCESS_RESULT_T.ARESULT_TERM_INUSE,
+            UACCESS_RESULT_T.ARESULT_WRONG_SITE,
+            UACCESS_RESULT_T.ARESULT_WRONG_CARD,
+            UACCESS_RESULT_T.ARESULT_WRONG_ISSUE,
+            UACCESS_RESULT_T.ARESULT_PIN_MISMATCH,
+            UACCESS_RESULT_T.ARESULT_BAD_FORMAT,
+            UACCESS_RESULT_T.ARESULT_WRONG_BITS,
+            UACCESS_RESULT_T.ARESULT_DIFF_USER,
+            UACCESS_RESULT_T.ARESULT_BAD_KEY,
+            UACCESS_RESULT_T.ARESULT_1ST_CARD,
+            UACCESS_RESULT_T.ARESULT_NO_BUTTON,
+            UACCESS_RESULT_T.ARESULT_NO_AREA,
+            UACCESS_RESULT_T.ARESULT_ARM_AREA_ON,
+            UACCESS_RESULT_T.ARESULT_ZONE_UNSEALED,
+            UACCESS_RESULT_T.ARESULT_MODULE_MISSING,
+            UACCESS_RESULT_T.ARESULT_CARD_NOT_ALLOWED,
+            UACCESS_RESULT_T.ARESULT_PIN_NOT_ALLOWED,
+            UACCESS_RESULT_T.ARESULT_AREA_NOT_ALLOWED,
+            UACCESS_RESULT_T.ARESULT_AREAOFF_NOT_ALLOWED,
+            UACCESS_RESULT_T.ARESULT_BAD_IRMAG,
+            UACCESS_RESULT_T.ARESULT_CARD_ZERO,
+            UACCESS_RESULT_T.ARESULT_ERR,
+            UACCESS_RESULT_T.ARESULT_NO_TYPE,
+            UACCESS_RESULT_T.ARESULT_NO_LOCATION,
+            UACCESS_RESULT_T.ARESULT_DOOR_EXCLUDED,
+            UACCESS_RESULT_T.ARESULT_LOGON,
+            UACCESS_RESULT_T.ARESULT_ARM_AREA_OFF,
+            UACCESS_RESULT_T.ARESULT_BAD_PROGRAMMING,
+            UACCESS_RESULT_T.ARESULT_BAD_PIN,
+            UACCESS_RESULT_T.ARESULT_AREA_EXCLUDED,
+            UACCESS_RESULT_T.ARESULT_USER_LICENSE,
+            UACCESS_RESULT_T.ARESULT_AREA_DEADLOCK,
+            UACCESS_RESULT_T.ARESULT_DOOR_UNLICENSED,
+            UACCESS_RESULT_T.ARESULT_AURM_DENIED,
+            UACCESS_RESULT_T.ARESULT_AURM_OVERFLOW,
+            UACCESS_RESULT_T.ARESULT_AURM_TIMEOUT,
+            UACCESS_RESULT_T.ARESULT_RF_DOOR_UNLICENSED,
+            UACCESS_RESULT_T.ARESULT_DOOR_IN_OVERRIDE,
+            UACCESS_RESULT_T.ARESULT_UNLICENSED,
+            UACCESS_RESULT_T.ARESULT_NO_PERMISSION,
+            UACCESS_RESULT_T.ARESULT_READER_PIN_LOCKOUT,
+            UACCESS_RESULT_T.ARESULT_CREDENTIAL_NOT_ALLOWED,
+            UACCESS_RESULT_T.ARESULT_WRONG_CRED_TYPE,
+            UACCESS_RESULT_T.ARESULT_BREAK_GLASS,
+            UACCESS_RESULT_T.ARESULT_END,
+            (UACCESS_RESULT_T)92
         };
 
         /// <summary>
@@ -134,15 +133,15 @@ namespace Holders
         /// </summary>
         public static List<UACCESS_RESULT_T> SkippedResults = new List<UACCESS_RESULT_T>
         {
-            UACCESS_RESULT_T.ACCESS_USER_STATE_3,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_28,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_29,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_31,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_47,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_71,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_75,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_84,
-            UACCESS_RESULT_T.ACCESS_USER_STATE_85
+            UACCESS_RESULT_T.ARESULT_2ND_SWIPE,
+            UACCESS_RESULT_T.ARESULT_2ND_CARD,
+            UACCESS_RESULT_T.ARESULT_2ND_PIN,
+            UACCESS_RESULT_T.ARESULT_1ST_PIN,
+            UACCESS_RESULT_T.ARESULT_ARM_AREA_OK,
+            UACCESS_RESULT_T.ARESULT_AURM_REQUEST,
+            UACCESS_RESULT_T.ARESULT_AURM_RESPONSE,
+            UACCESS_RESULT_T.ARESULT_WAIT_ADD_CREDENTIAL,
+            UACCESS_RESULT_T.ARESULT_DUAL_PROVIDER
         };
 
         #endregion Function parameters
@@ -157,9 +156,9 @@ namespace Holders
         {
             if (!m_AccessRev.IsCardAccess())
             {
-                if (!Review.IsUserStateChange)
+                if (!Result.m_containsUserStateChange)
                 {
-                    Review.m_containsUserStateChange = true;
+                    Result.m_containsUserStateChange = true;
                 }
             }
         }
@@ -167,40 +166,40 @@ namespace Holders
         public override void Execute()
         {
             // These ids must be resolved first, because the door, area and card lookups below read
-            // Review.m_entityId.
-            Review.m_entityId = ResolveEntityIdFromEntity(ref m_AccessRev.m_access_item, Controller);
-            Review.m_userName = ResolveStructEntity<USERID_T, User>(ref m_AccessRev.m_user, Controller);
-            Review.m_inputDeviceId = ResolveEntityIdFromEntity(ref m_AccessRev.m_input_device, Controller);
+            // Result.Entity_1_ID.
+            Result.Entity_1_ID = ResolveEntityIdFromEntity(ref m_AccessRev.m_access_item, Controller);
+            Result.Entity_2_ID = ResolveStructEntity<USERID_T, User>(ref m_AccessRev.m_user, Controller);
+            Result.Entity_3_ID = ResolveEntityIdFromEntity(ref m_AccessRev.m_input_device, Controller);
 
             Entity entity = null;
             // Only ids of type Entity are looked up in the cache. For any other type, entity stays
             // null.
-            if (IntegritiServer.EntityIdentProvider.GetEntityTypeFromId(Review.m_entityId) == EntityType.Entity)
+            if (NaturalKey.GetEntityType(Result.Entity_1_ID) == EntityType.Door)
             {
-                entity = EntityCache.GetEntity(Review.m_entityId);
+                entity = ObjectCache?.GetDoor(Result.Entity_1_ID);
                 var door = entity as Door;
                 if (door != null)
                 {
                     // The direction test is the same one Transitions uses before adjustment: emode
                     // 1 takes the door's "In" side, and any other value takes the "Out" side.
                     Area area = m_AccessRev.m_emode == 1
-                        ? door.Settings.AreaIn
-                        : door.Settings.AreaOut;
+                        ? door.InsideArea
+                        : door.OutsideArea;
 
                     // A door may have no area or location configured on that side. The review
                     // field is then left as it was.
                     if (area != null)
                     {
-                        Review.m_AreaNameForEntity = area.m_name;
+                        Result.Entity_4_ID = area.ID;
                     }
 
                     Location location = m_AccessRev.m_emode == 1
-                        ? door.Settings.LocationIn
-                        : door.Settings.LocationOut;
+                        ? (door.Configuration as IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration)?.InsideLocation
+                        : (door.Configuration as IXLAVO.Integriti.DbObjects.Doors.IntegritiDoorConfiguration)?.OutsideLocation;
 
                     if (location != null)
                     {
-                        Review.m_LocationNameForEntity = location.m_name;
+                        Result.Entity_5_ID = location.ID;
                     }
 
                 }
@@ -220,7 +219,7 @@ namespace Holders
                 }
                 // When the resolved id is not a cached entity, this falls back to the review's own
                 // entity, so the insert is not handed a null entity from here.
-                IntegritiReportingDatabaseProvider.InsertPredictiveLockdownCardEvent(cardBadgeInfo, entity ?? Review.Entity);
+                IntegritiReportingDatabaseProvider.InsertPredictiveLockdownCardEvent(cardBadgeInfo, entity ?? Result.Entity_1);
             }
         }
 
@@ -231,17 +230,17 @@ namespace Holders
         /// </summary>
         private RecentCardBadgeCacheItem GetCardBadgeInfo()
         {
-            if (m_AccessRev.m_access_result != UACCESS_RESULT_T.ACCESS_THREAT)
+            if (m_AccessRev.m_access_result != UACCESS_RESULT_T.ARESULT_AURM_OVERFLOW)
             {
-                if (m_AccessRev.m_input_device.GetEntityType() == ENTITY_ENUM_T.ENT_RDR
+                if (m_AccessRev.m_input_device.GetEntityType() == ENTITY_ENUM_T.ET_READER
                     && CardBadgeReview.badgeCache.TryGetValue(
-                        new RDRID_WIEGAND_T(Review.m_wiegand,
-                            m_AccessRev.m_input_device.m_reader.m_rdr_head), out var info))
+                        RecentCardBadgeCacheItem.MakeKey(ResolveModuleId(Controller, m_AccessRev.m_input_device.m_reader.m_mod_type, m_AccessRev.m_input_device.m_reader.m_mod_num),
+                            (long)m_AccessRev.m_input_device.m_reader.m_rdr_head), out var info))
                 {
                     // For example, a read at 12:00:00 with the event at 12:00:09.5 gives 9.5 s, so
                     // it is used; 10.0 s is not. A read stamped after the event gives a negative
                     // age, which still passes.
-                    var age = Review.m_eventTime - info.m_time;
+                    var age = Result.UTCTimeGenerated - info.BadgeTimeUTC;
                     if (age.TotalSeconds < 10 && !info.m_usedInAccessResult) // No point in using an old card badgre
                     {
                         return info;
@@ -253,32 +252,32 @@ namespace Holders
 
         private void SetCardBadgeInfo(RecentCardBadgeCacheItem cardBadgeInfo)
         {
-            Review.m_cardBadgeInfo = cardBadgeInfo;
+            Result.m_cardBadgeInfo = cardBadgeInfo;
 
             var realtimeData = new List<string>();
-            if (cardBadgeInfo.m_credential != null)
+            if (cardBadgeInfo.FoundCard != null)
             {
-                Review.m_cardBadgeFacilityCode = cardBadgeInfo.m_credential.m_facility_code;
+                var facilityCode = cardBadgeInfo.SiteCode;
 
                 // A card counts as "active" here only with facility code 0 and a linked user. It
                 // can be active and inactive at once, because isInactiveCard comes from the
                 // credential state alone.
-                var isActiveCard = Review.m_cardBadgeFacilityCode == 0 &&
-                    cardBadgeInfo.m_credential.m_user != null;
+                var isActiveCard = facilityCode == 0 &&
+                    cardBadgeInfo.FoundCard.User != null;
 
-                var isInactiveCard = !CredentialBase.ActiveCredentialStates.Contains(cardBadgeInfo.m_credential.m_state);
+                var isInactiveCard = !CredentialBase.ActiveCredentialStates.Contains(cardBadgeInfo.FoundCard.State);
 
                 // This is set for any zero facility code, whether or not a user is linked.
-                if (Review.m_cardBadgeFacilityCode == 0)
+                if (facilityCode == 0)
                 {
-                    cardBadgeInfo.m_reviewState = RecentCardBadgeCacheItem.InactiveCardReviewStates.ReviewUpdated;
+                    cardBadgeInfo.InactiveCardReviewState = RecentCardBadgeCacheItem.InactiveCardReviewStates.Written;
                 }
 
                 // The user from the card replaces the name resolved from the event's user field in
                 // Execute.
                 if (isActiveCard)
                 {
-                    Review.m_userName = cardBadgeInfo.m_credential.m_user.m_name;
+                    Result.Entity_2_ID = cardBadgeInfo.FoundCard.User.ID;
                 }
 
                 #region Build realtime data
@@ -289,33 +288,33 @@ namespace Holders
                     // If the information already holds the translated "Activate" text, that text
                     // is swapped in place for a user-specific message, so nothing is appended for
                     // the user. Otherwise a new line is queued.
-                    if (Review.m_cardBadgeInformation.Contains(infoString))
+                    if (Result.Text.Contains(infoString))
                     {
                         if (isInactiveCard)
-                            Review.m_cardBadgeInformation =
-                                Review.m_cardBadgeInformation.Replace(infoString, string.Format(ResourceStrings.GetString(15073),
-                                    cardBadgeInfo.m_credential.m_user.ToString()));
+                            Result.Text =
+                                Result.Text.Replace(infoString, string.Format(ResourceStrings.GetString(15073),
+                                    cardBadgeInfo.FoundCard.User.ToString()));
                         else
-                            Review.m_cardBadgeInformation =
-                                Review.m_cardBadgeInformation.Replace(
+                            Result.Text =
+                                Result.Text.Replace(
                                     infoString,
                                     string.Format(ResourceStrings.GetString(15122),
-                                        cardBadgeInfo.m_credential.m_user.ToString()));
+                                        cardBadgeInfo.FoundCard.User.ToString()));
                     }
                     else
                     {
                         realtimeData.Add(string.Format(ResourceStrings.GetString(15153),
-                            cardBadgeInfo.m_credential.m_user.ToString()));
+                            cardBadgeInfo.FoundCard.User.ToString()));
                     }
                 }
 
                 if (isInactiveCard)
                 {
                     realtimeData.Add(string.Format(ResourceStrings.GetString(15172),
-                        cardBadgeInfo.m_credential.m_state.ToString()));
+                        cardBadgeInfo.FoundCard.State.ToString()));
                 }
 
-                if (Review.m_cardBadgeFacilityCode == 0)
+                if (facilityCode == 0)
                 {
                     realtimeData.Add(Language.Translate(ResourceStrings.GetString(15205)));
                 }
@@ -332,7 +331,7 @@ namespace Holders
             // gathered. An empty list leaves m_cardBadgeInformation unchanged.
             if (realtimeData.Any())
             {
-                Review.m_cardBadgeInformation += ResourceStrings.GetString(15236) + string.Join(ResourceStrings.GetString(15249), realtimeData);
+                Result.Text += ResourceStrings.GetString(15236) + string.Join(ResourceStrings.GetString(15249), realtimeData);
             }
         }
 
@@ -355,7 +354,7 @@ namespace Holders
             {
                 switch (accessResult)
                 {                   
-                    case UACCESS_RESULT_T.ACCESS_INVALID_CODE:
+                    case UACCESS_RESULT_T.ARESULT_OK_DURESS:
                         return exit
                             ? ReviewBase.Transitions.ExtInvalidCredentialPinFollowsBeforeTimedExpires
                             : ReviewBase.Transitions.ExtInvalidCredentialPin;
@@ -366,9 +365,9 @@ namespace Holders
                 }
             }
 
-            if (accessResult == UACCESS_RESULT_T.ACCESS_AFTER_PIN_ACTIVETIME ||
-                accessResult == UACCESS_RESULT_T.ACCESS_MORENAMES ||
-                accessResult == UACCESS_RESULT_T.ACCESS_MORENAMES_NOMODE)
+            if (accessResult == UACCESS_RESULT_T.ARESULT_TIMED_PASSBACK ||
+                accessResult == UACCESS_RESULT_T.ARESULT_EXIT_AREA ||
+                accessResult == UACCESS_RESULT_T.ARESULT_ENTRY_AREA)
             {
                 return exit
                     ? ReviewBase.Transitions.ExtAfterPinActivetimeFollowsBeforeTimedExpires
@@ -389,11 +388,11 @@ namespace Holders
         {
             switch (accessType)
             {
-                case UACCESS_TYPE_T.ACTION_CODE:
-                case UACCESS_TYPE_T.DAY_CODE:
+                case UACCESS_TYPE_T.ACCESS_VIA_BUTTON:
+                case UACCESS_TYPE_T.ACCESS_OK_KEY:
                     return true;
-                case UACCESS_TYPE_T.ARM_OR_DISARM_CODE:
-                case UACCESS_TYPE_T.TIME_CODE:
+                case UACCESS_TYPE_T.ACCESS_ARM_DISARM:
+                case UACCESS_TYPE_T.LOGOFF_VIA_TIMEOUT:
                     return false;
             }
             return exit;

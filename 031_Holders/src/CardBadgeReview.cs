@@ -43,14 +43,14 @@ namespace Holders
         {
             var badgeInfo = new RecentCardBadgeCacheItem();
 
-            badgeInfo.ControllerRef = this.Review.ControllerRef;
-            badgeInfo.ReaderNumber = Convert.ToInt32(cardInfo.m_rdr_num);
-            badgeInfo.ReviewTime = this.Review.Time;
+            badgeInfo.ReaderModuleNK = this.Result.Entity_1_ID;
+            badgeInfo.ReaderHeadNumber = Convert.ToInt32(cardInfo.m_rdr_num);
+            badgeInfo.BadgeTimeUTC = this.Result.UTCTimeGenerated;
 
             // Formatted reads fill the site, card number and issue fields, and raw-data reads fill
             // only CardData. Any other transition leaves both unset, so no card lookup happens
             // below.
-            switch (this.Review.Transition)
+            switch (this.Result.Transition)
             {
                 case ReviewBase.Transitions.Card_FormattedCardUnaccred:
                 case ReviewBase.Transitions.Card_FormattedCardAccred:
@@ -64,7 +64,7 @@ namespace Holders
                     break;
             }
 
-            var connection = this.m_envInterface?.EnvCreateConnection();
+            var connection = this.ObjectCache?.OpenSession();
             try
             {
                 if (connection != null)
@@ -75,35 +75,35 @@ namespace Holders
                     // null for formatted reads.
                     if (badgeInfo.SiteCode != 0 || badgeInfo.CardNumber != 0)
                     {
-                        cards = ControllerConfigWriter.QueryCards(connection, badgeInfo.CardNumber, badgeInfo.SiteCode, (short)badgeInfo.IssueNumber, this.Controller.SiteNumber);
+                        cards = ControllerConfigWriter.QueryCards(connection, badgeInfo.SiteCode, badgeInfo.CardNumber, (short)badgeInfo.IssueNumber, this.Controller.PartitionID);
                     }
                     else if (badgeInfo.CardData != null && badgeInfo.CardData.Length > 0)
                     {
                         cards = connection.CreateLinqQuery<Card>().Where<Card>(d => d.CardData == badgeInfo.CardData).ToList();
                         // RemoveAll drops every card for which MatchesSite is true for this
                         // controller's site.
-                        cards.RemoveAll(c => c.MatchesSite(this.Controller.SiteNumber));
+                        cards.RemoveAll(c => c.MatchesSite(this.Controller.PartitionID));
                     }
 
                     // Prefers a card in an active credential state, then one with a Site set. If
                     // no card matches, the result is null and GetCardFromBadge is tried instead.
-                    Card card = cards?.OrderBy(c => CredentialBase.ActiveCredentialStates.Contains(c.CardState) ? 0 : 1).ThenBy(c => c.Site == null ? 1 : 0).FirstOrDefault();
-                    badgeInfo.Card = this.RefreshCardTemplate(card);
+                    Card card = cards?.OrderBy(c => CredentialBase.ActiveCredentialStates.Contains(c.State) ? 0 : 1).ThenBy(c => c.Site == null ? 1 : 0).FirstOrDefault();
+                    badgeInfo.FoundCard = this.RefreshCardTemplate(card);
 
                     // A stored card wins over one decoded from the raw data.
-                    var cardTypeAsset = badgeInfo.Card ?? this.GetCardFromBadge(badgeInfo);
+                    var cardTypeAsset = badgeInfo.FoundCard ?? this.GetCardFromBadge(badgeInfo);
 
                     if (cardTypeAsset != null)
                     {
                         // Without a template, no number text, credential text or card details are
                         // set.
-                        if (cardTypeAsset.Template != null)
+                        if (cardTypeAsset.CardType != null)
                         {
-                            badgeInfo.CardNumberText = cardTypeAsset.CardNumberText;
-                            badgeInfo.CredentialText = string.Format(ResourceStrings.GetString(15254), EnumHelper.GetDescription(cardTypeAsset.Template.CredentialType), cardTypeAsset.CardNumberText);
+                            badgeInfo.CardNumberString = cardTypeAsset.CardNumber;
+                            badgeInfo.CardShortDescription = string.Format(ResourceStrings.GetString(15254), EnumDescriptionTypeConverter.GetEnumDescription(cardTypeAsset.CardType.CredType), cardTypeAsset.CardNumber);
                             // The current CardDetails value is passed as the starting text and
                             // extended with the site and card number.
-                            badgeInfo.CardDetails = this.CreateCardAccessCacheId(cardTypeAsset, badgeInfo.CardDetails);
+                            badgeInfo.CardDetailedDescription = this.CreateCardAccessCacheId(cardTypeAsset, badgeInfo.CardDetailedDescription);
                         }
                     }
                 }
@@ -112,7 +112,7 @@ namespace Holders
             {
                 // Closed in finally so the connection is released even when a query or decode
                 // throws.
-                connection?.Close();
+                connection?.Dispose();
             }
 
             return badgeInfo;
@@ -126,23 +126,23 @@ namespace Holders
         private string CreateCardAccessCacheId(Card card, string s)
         {
             string id = s;
-            if (card.Template.CardFormat != null)
+            if (card.CardType.Format != null)
             {
                 if (ReviewBase.IsCardTransition(this.Transitions))
                 {
-                    if (!CardFormat.RAW_DATA_FORMATS.Contains(card.Template.CardFormat.CardType))
+                    if (!CardFormat.RAW_DATA_FORMATS.Contains(card.CardType.Format.CardType))
                     {
-                        if (card.Template.CredentialType == CredentialType.Standard)
+                        if (card.CardType.CredType == CredentialType.Card)
                         {
-                            if (card.Template.SiteCode != 0)
+                            if (card.CardType.SiteCodeNumber != 0)
                             {
-                                id = string.Concat(id, ResourceStrings.GetString(14994), string.Format(ResourceStrings.GetString(15269), card.Template.SiteCode));
+                                id = string.Concat(id, ResourceStrings.GetString(14994), string.Format(ResourceStrings.GetString(15269), card.CardType.SiteCodeNumber));
                             }
                         }
 
-                        if (card.Template.CredentialType == CredentialType.Standard)
+                        if (card.CardType.CredType == CredentialType.Card)
                         {
-                            if (card.CardNumber != 0)
+                            if (card.CardNumberNumeric != 0)
                             {
                                 id = string.Concat(id, ResourceStrings.GetString(14994), string.Format(ResourceStrings.GetString(15294), card.CardNumber));
                             }
@@ -194,32 +194,32 @@ namespace Holders
                 }
 
                 template = new CardTemplate();
-                template.CardFormat = cardFormatRef;
+                template.Format = cardFormatRef;
 
                 // For the H10302 34-bit types with the HID_H10302 software codec, the template is
                 // marked Raw instead of keeping its default credential type.
                 if (cardFormatRef.CardType == CardTypes.HID_H10302_34_BIT_WIEGAND || cardFormatRef.CardType == CardTypes.HID_H10302_34_BIT_WIEGAND_BCD)
                 {
-                    if (cardFormatRef.SoftwareCodec == SoftwareCodecType.HID_H10302)
+                    if (cardFormatRef.SoftwareCodecType == SoftwareCodecType.HID_H10302)
                     {
-                        template.CredentialType = CredentialType.Raw;
+                        template.CredType = CredentialType.Raw;
                     }
                 }
 
                 // ManufacturerKey1 is set only when the codec reports that it captured unique
                 // information.
-                if (codec.CaptureUniqueCardInformation(cardFormatRef, badgeInfo.CardData, ref ManufacturerKey))
+                if (codec.SiteCodeFromRawData(cardFormatRef, badgeInfo.CardData, out ManufacturerKey))
                 {
-                    template.ManufacturerKey1 = ManufacturerKey;
+                    template.SiteCodeNumber = ManufacturerKey;
                 }
 
                 var card = new Card();
-                card.Template = template;
+                card.CardType = template;
                 Card template_card = card;
 
                 template_card.CardData = badgeInfo.CardData;
 
-                if (codec.UnserializeCard(cardFormatRef, template, template_card))
+                if (codec.FromCardData(cardFormatRef, template, template_card))
                 {
                     return template_card;
                 }
@@ -240,20 +240,20 @@ namespace Holders
         /// </summary>
         private CardFormat GetCardFormatFromReader(byte numBits, long moduleId)
         {
-            var controller = this.m_envInterface.GetModule(moduleId) as IDoorAccessModule;
+            var controller = this.ObjectCache.GetLanModule(moduleId) as IDoorAccessModule;
             if (controller != null)
             {
                 // The test is ReaderCount > m_rdr_num, while the index below is m_rdr_num - 1.
                 // With 4 readers, reader number 4 skips to the bit-count fallback, and reader
                 // number 0 would give index -1.
-                if (controller.ReaderCount > Convert.ToInt32(cardInfo.m_rdr_num))
+                if (controller.NumReaders > Convert.ToInt32(cardInfo.m_rdr_num))
                 {
                     var reader = controller.Readers[Convert.ToInt32(cardInfo.m_rdr_num) - 1];
                     if (reader.CardFormat != null)
                     {
                         if (reader.CardFormat.ID != 0)
                         {
-                            var cardFormat = this.m_envInterface.GetCardFormatById(reader.CardFormat.ID);
+                            var cardFormat = this.ObjectCache.GetCardFormat(reader.CardFormat.ID);
                             if (cardFormat != null)
                             {
                                 return cardFormat;
@@ -263,7 +263,7 @@ namespace Holders
                 }
             }
 
-            return this.m_envInterface.GetCardFormatByNumBits(numBits);
+            return this.ObjectCache.FindCardFormatByTotalBits(numBits);
         }
 
         /// <summary>
@@ -272,12 +272,12 @@ namespace Holders
         /// </summary>
         private Card RefreshCardTemplate(Card card)
         {
-            if (card == null || card.Template == null)
+            if (card == null || card.CardType == null)
             {
                 return card;
             }
 
-            card.Template = this.m_envInterface.GetCardTemplateById(card.Template.ID);
+            card.CardType = this.ObjectCache.GetCardTemplate(card.CardType.ID);
 
             return card;
         }
@@ -285,31 +285,31 @@ namespace Holders
         public override void Execute()
         {
             // The module id is set before BuildBadgeInfo runs.
-            this.Review.ModuleId = ReviewProcessor.ResolveModuleId(this.Controller, cardInfo.m_mod_type, cardInfo.m_mod_num);
+            this.Result.Entity_1_ID = ReviewProcessor.ResolveModuleId(this.Controller, cardInfo.m_mod_type, cardInfo.m_mod_num);
             var badgeInfo = this.BuildBadgeInfo();
 
-            this.Review.m_cardBadgeInfo = badgeInfo;
+            this.Result.m_cardBadgeInfo = badgeInfo;
             // The fresh badgeInfo is always stored and returned, so cachedInfo is the same object
             // as badgeInfo.
-            var cachedInfo = badgeCache.AddOrUpdate(badgeInfo.CacheId, _badgeCacheId => badgeInfo, (_badgeCacheId, _cachedInfo) => badgeInfo);
+            var cachedInfo = badgeCache.AddOrUpdate(badgeInfo.Key, _badgeCacheId => badgeInfo, (_badgeCacheId, _cachedInfo) => badgeInfo);
 
-            this.Review.BadgeNumber = cachedInfo.BadgeNumber;
+            this.Result.Object_1 = cachedInfo.CardNumberString;
 
             // Direct-entry transitions use the entry description, and all others use the card
             // description.
-            if (ReviewBase.DirectEntry_Transitions.Contains(this.Review.Transition))
+            if (ReviewBase.DirectEntry_Transitions.Contains(this.Result.Transition))
             {
-                this.Review.CredentialDescription = cachedInfo.EntryDescription;
+                this.Result.Object_2 = cachedInfo.CardShortDescription;
             }
             else
             {
-                this.Review.CredentialDescription = cachedInfo.CardDescription;
+                this.Result.Object_2 = cachedInfo.CardDetailedDescription;
             }
 
-            if (!string.IsNullOrEmpty(cachedInfo.FacilityCode))
+            if (!string.IsNullOrEmpty(cachedInfo.FoundCard?.FacilityCode))
             {
-                var review = this.Review;
-                review.Text = string.Concat(review.Text, ResourceStrings.GetString(14994), cachedInfo.FacilityCode);
+                var review = this.Result;
+                review.Text = string.Concat(review.Text, ResourceStrings.GetString(14994), cachedInfo.FoundCard.FacilityCode);
             }
         }
 
@@ -326,7 +326,7 @@ namespace Holders
                 {
                     return ReviewBase.Transitions.Card_UnsupportedCardType;
                 }
-                else if (CardFormat.IsFormattedCardType(ctype))
+                else if (!CardFormat.RAW_DATA_FORMATS.Contains(ctype))
                 {
                     if (cardInfo.m_type.IsAccredited())
                     {

@@ -18,6 +18,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public USERID_T m_user;
         // Direction: 1 entering, 0 leaving.
         public byte m_emode;
+
+        public bool IsCardAccess()
+        {
+            return m_access_type == UACCESS_TYPE_T.ACCESS_VIA_CARD || m_access_type == UACCESS_TYPE_T.LOGON_VIA_CARD;
+        }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -930,6 +935,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public enum MOD_DETAIL_T : byte { }
 
     public enum CTYPE_REV_TABLE_T : byte { }
+
+    // A card read's type byte in a review: the card type table entry in the low seven bits, the
+    // top bit set when the reader accredited the card.
+    public static class CardTypeReview
+    {
+        public static CTYPE_TABLE_T GetCardType(this CTYPE_REV_TABLE_T type) => (CTYPE_TABLE_T)((byte)type & 0x7F);
+
+        public static bool IsAccredited(this CTYPE_REV_TABLE_T type) => ((byte)type & 0x80) != 0;
+    }
 
     [Flags] public enum TR_FLAGS_T : byte { }
 

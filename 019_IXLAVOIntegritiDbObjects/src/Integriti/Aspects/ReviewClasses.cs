@@ -47,6 +47,8 @@ namespace IXLAVO.Integriti.DbObjects
 		}
 
 		public bool m_usedInAccessResult;
+		// Text other plug-ins attach to this read; the access review adds it to the entry's text.
+		public string m_realtimeData;
 
 		#region Properties
 		long m_readerModuleNK;
