@@ -5,6 +5,7 @@ using System.Linq;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Integriti.ServerCommon;
+using Singletons;
 
 namespace Holders
 {
@@ -70,7 +71,7 @@ namespace Holders
 		public void AssignEntityToControllers(Entity entity, IEnumerable<Controller> controllers, bool refresh)
 		{
 			var entityController = entity is IControllerEntity ? ((IControllerEntity)entity).Controller as Controller : null;
-			AssignEntityAndController(entity, entityController, IXLAVO.Integriti.DbObjects.WarningType.MismatchedFlags, refresh);
+			AssignEntityAndController(entity, entityController, IXLAVO.Integriti.DbObjects.WarningType.ControllerDataSyncError_Write, refresh);
 			// The map is rebuilt on each call, so controllers chosen for an earlier entity never
 			// carry over.
 			MapControllersToWriteTo = new Dictionary<int, Controller>();
@@ -79,34 +80,34 @@ namespace Holders
 			{
 				// An entity bound to a controller is written only to that controller; an unbound
 				// entity may go to every listed controller.
-				if (entityController == null || entityController.ControllerID == controller.ControllerID)
+				if (entityController == null || entityController.ID == controller.ID)
 				{
-					var slot = ControllerMemory.ForController(controller.ControllerID).FindSlot(address.Location);
+					var slot = ControllerMemory.ForController(controller.ID).FindSlot(address.Location);
 					// A slot that is all zero means the controller has no memory for this
 					// location, so that controller is skipped without any error.
 					if (slot.Address != 0 || slot.ModuleNumber != (byte)0 || slot.Size != (byte)0)
 					{
 						if (address.Location.ModuleNumber != slot.ModuleNumber)
 						{
-							AddError(IXLAVO.Integriti.DbObjects.ErrorType.ModuleMismatch, string.Format("Test: {0}, {1}, {2}", entity.FullName, slot.ModuleNumber, address.Location.ModuleNumber));
+							AddError(IXLAVO.Integriti.DbObjects.ErrorType.MalformedEntity, string.Format("Test: {0}, {1}, {2}", entity.Name, slot.ModuleNumber, address.Location.ModuleNumber));
 						}
 						else
 						{
 							// The limit depends on whether the controller number is non-zero, so
 							// the same entity can fit on one controller and overflow on another.
-							var maximum = GlobalEntityLimits.GetMaximumNumber(entity.GetType(), controller.ControllerNumber != 0, true);
+							var maximum = Entity.Max_Number(entity.GetType(), controller.PartitionID != 0, true);
 							var globalEntity = entity as GlobalEntity;
 							if (globalEntity != null)
 							{
 								if (globalEntity.Number > maximum)
 								{
-									if (controller.ControllerNumber != 0)
+									if (controller.PartitionID != 0)
 									{
-										AddError(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValueAssignment, string.Format("D21f0: {0}, {1}, {2}", globalEntity, controller.DisplayName, maximum));
+										AddError(IXLAVO.Integriti.DbObjects.ErrorType.EntityOutOfRange, string.Format("D21f0: {0}, {1}, {2}", globalEntity, controller.Name, maximum));
 									}
 									else
 									{
-										AddError(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValueAssignment, string.Format("B3170: {0}, {1}, {2}", globalEntity, controller.DisplayName, maximum));
+										AddError(IXLAVO.Integriti.DbObjects.ErrorType.EntityOutOfRange, string.Format("B3170: {0}, {1}, {2}", globalEntity, controller.Name, maximum));
 									}
 									// A controller whose limit is exceeded is reported and left
 									// out of the map, while the remaining controllers are still
@@ -114,7 +115,7 @@ namespace Holders
 									continue;
 								}
 							}
-							MapControllersToWriteTo.Add(controller.ControllerID, controller);
+							MapControllersToWriteTo.Add(controller.ID, controller);
 						}
 					}
 				}
@@ -134,7 +135,7 @@ namespace Holders
 			// non-null and their IDs match; anything else flushes the collected warnings first.
 			if (CurrentEntity != null && entity != null && CurrentEntity.ID == entity.ID && CurrentController != null && controller != null)
 			{
-				unchanged = CurrentController.ControllerID == controller.ControllerID;
+				unchanged = CurrentController.ID == controller.ID;
 			}
 			else
 			{
@@ -164,11 +165,11 @@ namespace Holders
 		{
 			foreach (var warning in Warnings)
 			{
-				WarningManager.Instance.AddWarning(warning.ToSystemWarning());
+				WarningCache.Instance.AddOrUpdateWarning(warning.ToSystemWarning());
 			}
 			if (batchId != Guid.Empty)
 			{
-				WarningManager.Instance.CompleteBatch(batchId);
+				WarningCache.Instance.ReleaseWarningGroup(batchId);
 			}
 			Warnings.Clear();
 		}
@@ -182,17 +183,17 @@ namespace Holders
 				return;
 			}
 			var clearedWarnings = new List<Guid>();
-			batchId = WarningManager.Instance.StartBatch();
+			batchId = WarningCache.Instance.CreateWarningGroup();
 			try
 			{
 				var entityIds = new HashSet<long> { CurrentEntity.ID };
-				clearedWarnings = WarningManager.Instance.ClearWarnings(batchId, warningType, new Dictionary<int, HashSet<long>> { { CurrentController.ControllerID, entityIds } }).ToList();
+				clearedWarnings = WarningCache.Instance.FindWarningIds(batchId, warningType, new Dictionary<int, HashSet<long>> { { CurrentController.ID, entityIds } }).ToList();
 			}
 			finally
 			{
 				// The finally block always completes the batch, even when clearing throws; in that
 				// case it passes an empty list.
-				WarningManager.Instance.CompleteBatch(batchId, clearedWarnings);
+				WarningCache.Instance.ReleaseWarningGroup(batchId, clearedWarnings);
 			}
 		}
 
@@ -205,7 +206,7 @@ namespace Holders
 		{
 			var error = new SecondaryErrorWarning(type, CurrentEntity, CurrentController, message)
 			{
-				Details = details
+				Detail = details
 			};
 			Warnings.Add(error);
 		}
@@ -214,27 +215,23 @@ namespace Holders
 		{
 			var warning = new ErrorWarning(type, CurrentEntity, CurrentController, message)
 			{
-				Details = details
+				Detail = details
 			};
 			Warnings.Add(warning);
 		}
 
-		public static IXLAVO.Integriti.DbObjects.ErrorType MapErrorType(EntityKey.ValidationResult result)
+		public static IXLAVO.Integriti.DbObjects.ErrorType MapErrorType(EntityKey.ValidityState result)
 		{
-			if (result == EntityKey.ValidationResult.None)
+			if (result == EntityKey.ValidityState.Valid)
 			{
 				return IXLAVO.Integriti.DbObjects.ErrorType.None;
 			}
-			if (result == EntityKey.ValidationResult.ExcessiveWrites)
+			if (result == EntityKey.ValidityState.Invalid)
 			{
-				return IXLAVO.Integriti.DbObjects.ErrorType.ExcessiveMemoryWrites;
-			}
-			if (result == EntityKey.ValidationResult.InsufficientWrites)
-			{
-				return IXLAVO.Integriti.DbObjects.ErrorType.InsufficientMemoryWrites;
+				return IXLAVO.Integriti.DbObjects.ErrorType.MalformedEntity;
 			}
 			// Any other validation result is reported as an unsupported module.
-			return IXLAVO.Integriti.DbObjects.ErrorType.UnsupportedModule;
+			return IXLAVO.Integriti.DbObjects.ErrorType.UnknownEntity;
 		}
 
 		public Entity CreateEntity(Controller controller, ENTITY_T rawEntity)
@@ -245,8 +242,8 @@ namespace Holders
 			{
 				return null;
 			}
-			var result = address.Validate();
-			if (result != EntityKey.ValidationResult.None)
+			var result = address.GetValidity();
+			if (result != EntityKey.ValidityState.Valid)
 			{
 				AddWarning(MapErrorType(result), string.Format("String test V2.1", address), null);
 				return null;
@@ -332,7 +329,7 @@ namespace Holders
 			}
 			if (0 > entity.Number || entity.Number > 255)
 			{
-				AddError(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValueAssignment, string.Format("U6f61806a4d594090a375d4d4fc33bd1a: {0}", entity.Name), null);
+				AddError(IXLAVO.Integriti.DbObjects.ErrorType.EntityOutOfRange, string.Format("U6f61806a4d594090a375d4d4fc33bd1a: {0}", entity.Name), null);
 				return 0;
 			}
 			return (byte)entity.Number;
@@ -346,7 +343,7 @@ namespace Holders
 			}
 			if (0 > entity.Number || entity.Number > 65535)
 			{
-				AddError(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValueAssignment, string.Format("U6f61806a4d594090a375d4d4fc33bd1a: {0}", entity.Name), null);
+				AddError(IXLAVO.Integriti.DbObjects.ErrorType.EntityOutOfRange, string.Format("U6f61806a4d594090a375d4d4fc33bd1a: {0}", entity.Name), null);
 				return 0;
 			}
 			return (ushort)entity.Number;
@@ -360,25 +357,25 @@ namespace Holders
 			}
 			// Out-of-range numbers are reported and written as 0, the same value a null entity
 			// gives.
-			if (0 > entity.Number || entity.Number > entity.MaximumNumber)
+			if (0 > entity.Number || entity.Number > entity.MaxAddressSize)
 			{
-				AddError(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValueAssignment, string.Format("U6f61806a4d594090a375d4d4fc33bd1a: {0}", entity.Name), null);
+				AddError(IXLAVO.Integriti.DbObjects.ErrorType.EntityOutOfRange, string.Format("U6f61806a4d594090a375d4d4fc33bd1a: {0}", entity.Name), null);
 				return 0;
 			}
 			// Controller number 0 marks a shared entity, which keeps its number unchanged.
-			if (entity.ControllerNumber == 0)
+			if (entity.PartitionOrControllerID == 0)
 			{
 				return (ushort)entity.Number;
 			}
 			// An entity owned by a different controller has no number on the current one and is
 			// written as 0.
-			if (entity.ControllerNumber != CurrentController.ControllerNumber)
+			if (entity.PartitionOrControllerID != CurrentController.PartitionID)
 			{
 				return 0;
 			}
 			// Numbers count down from the top for an entity owned by a controller, so with
 			// MaximumNumber 250, Number 1 becomes 250 and Number 250 becomes 1.
-			return (ushort)(entity.MaximumNumber - (entity.Number - 1));
+			return (ushort)(entity.MaxAddressSize - (entity.Number - 1));
 		}
 
 		public T CreateGlobalEntity<T>(uint number) where T : GlobalEntity, new()
@@ -401,7 +398,7 @@ namespace Holders
 			// -1 both give defaultValue.
 			if (255L < value || value < 0L)
 			{
-				AddError(IXLAVO.Integriti.DbObjects.ErrorType.ParameterOverflow, string.Format("Ub5e46c99f882415ca9a3ec03087fe342: {0}, {1}", value, 255), null);
+				AddError(IXLAVO.Integriti.DbObjects.ErrorType.ValueOverflow, string.Format("Ub5e46c99f882415ca9a3ec03087fe342: {0}, {1}", value, 255), null);
 				return defaultValue;
 			}
 			return (byte)value;
@@ -411,7 +408,7 @@ namespace Holders
 		{
 			if (65535L < value || value < 0L)
 			{
-				AddError(IXLAVO.Integriti.DbObjects.ErrorType.ParameterOverflow, string.Format("Ub5e46c99f882415ca9a3ec03087fe342: {0}, {1}", value, 65535), null);
+				AddError(IXLAVO.Integriti.DbObjects.ErrorType.ValueOverflow, string.Format("Ub5e46c99f882415ca9a3ec03087fe342: {0}, {1}", value, 65535), null);
 				return defaultValue;
 			}
 			return (ushort)value;
@@ -421,7 +418,7 @@ namespace Holders
 		{
 			if (4294967295L < value || value < 0L)
 			{
-				AddError(IXLAVO.Integriti.DbObjects.ErrorType.ParameterOverflow, string.Format("Ub5e46c99f882415ca9a3ec03087fe342: {0}, {1}", value, uint.MaxValue), null);
+				AddError(IXLAVO.Integriti.DbObjects.ErrorType.ValueOverflow, string.Format("Ub5e46c99f882415ca9a3ec03087fe342: {0}, {1}", value, uint.MaxValue), null);
 				return defaultValue;
 			}
 			return (uint)value;
