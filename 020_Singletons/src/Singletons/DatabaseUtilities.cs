@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Conditions;
 using IXLAVO.ORM.Driver;
 using Microsoft.SqlServer.Management.Smo;
 using System;
@@ -117,7 +116,7 @@ namespace Singletons
         /// <returns></returns>
         public static string GetConnectionString(DriverConfiguration config)
         {
-            return config.Driver.ConnectionString;
+            return config.ConnectionString;
         }
 
         /// <summary>
@@ -132,7 +131,7 @@ namespace Singletons
         /// <param name="schemaToCopy">The schema to copy.</param>
         public static void RunDatabaseTask(DriverConfiguration config, string backupFileLocation, bool sharedRoles, bool dataCompressionEnabled, string sqlDataLocation = "", string sqlLogLocation = "", string schemaToCopy = "")
         {
-            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8400), config.DatabaseName, backupFileLocation);
+            Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8400), config.GetInitialCatalog(), backupFileLocation);
             config.Driver.RestoreDatabase(backupFileLocation, sharedRoles, dataCompressionEnabled, sqlDataLocation, sqlLogLocation, schemaToCopy);
         }
         private class BackupRecord
@@ -196,7 +195,7 @@ namespace Singletons
         {
             IntegritiSchemaManager db = new IntegritiSchemaManager(config);
             List<BackupRecord> list = new List<BackupRecord>();
-            using (ISession iSession = db.ConfigureSchema().OpenSession())
+            using (ISession iSession = db.ConfigureSchema().GetSession())
             {
                 List<string> list2 = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.Pending, false);
                 // Only review databases kept outside the main database with a Status value below 4
@@ -204,10 +203,10 @@ namespace Singletons
                 List<ReviewDB> reviewDatabases = iSession.CreateLinqQuery<ReviewDB>().Where((ReviewDB reviewDb) => reviewDb.IsInMainDatabase == false && (int)reviewDb.Status < 4).ToList();
                 // A name must appear both in the pending list from the dialect and in the review
                 // table; names found in only one of them are skipped.
-                List<string> list3 = list2.Where((string name) => reviewDatabases.Select((ReviewDB reviewDb) => reviewDb.DatabaseName).Contains(name)).ToList();
+                List<string> list3 = list2.Where((string name) => reviewDatabases.Select((ReviewDB reviewDb) => reviewDb.Name).Contains(name)).ToList();
                 Restore restore = new Restore();
                 restore.Action = RestoreActionType.Database;
-                Server server = new Server(config.ServerName);
+                Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(config.DataSource());
                 foreach (string item in list3)
                 {
                     string fileLocation = Path.Combine(oldDatabaseBackupLocation, string.Format(ResourceStrings.FromMilliseconds(8465), item));
@@ -270,7 +269,7 @@ namespace Singletons
                 {
                     // The latest review Guid, or an empty string, is passed as the schemaToCopy
                     // argument of the restore.
-                    RunDatabaseTask(config.WithDatabase(item3.DatabaseName), item3.FileLocation, sharedRoles: true, false, "", "", item3.LatestReview);
+                    RunDatabaseTask(config.GetDriverConfiguration(item3.DatabaseName), item3.FileLocation, sharedRoles: true, false, "", "", item3.LatestReview);
                 }
                 catch
                 {
@@ -297,25 +296,25 @@ namespace Singletons
             IntegritiSchemaManager schemaManager = new IntegritiSchemaManager(config);
             List<BackupRecord> list = new List<BackupRecord>();
             List<string> from = new List<string>();
-            using (ISession iSession = schemaManager.ConfigureSchema().OpenSession())
+            using (ISession iSession = schemaManager.ConfigureSchema().GetSession())
             {
                 //Get all the archive files on the server
                 List<string> list2 = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.None, true);
                 List<ReviewDB_JustNames> reviewNames = iSession.CreateQuery<ReviewDB_JustNames>().ToList();
                 //Remove all the database names that are already in the Review Database.
                 from = (from name in list2
-                        where !reviewNames.Any((ReviewDB_JustNames reviewName) => reviewName.DatabaseName == name)
+                        where !reviewNames.Any((ReviewDB_JustNames reviewName) => reviewName.Name == name)
                         select name).ToList();
                 Restore restore = new Restore();
                 restore.Action = RestoreActionType.Database;
-                Server server = new Server(config.ServerName);
+                Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(config.DataSource());
                 // Unlike the restore path, a record is collected only when its backup file exists,
                 // its header reads and the header value equals the database name.
                 foreach (ReviewDB_JustNames item in reviewNames)
                 {
-                    string fileLocation = Path.Combine(oldDatabaseBackupLocation, string.Format(ResourceStrings.FromMilliseconds(8465), item.DatabaseName));
+                    string fileLocation = Path.Combine(oldDatabaseBackupLocation, string.Format(ResourceStrings.FromMilliseconds(8465), item.Name));
                     BackupRecord backupRecord = new BackupRecord();
-                    backupRecord.DatabaseName = item.DatabaseName;
+                    backupRecord.DatabaseName = item.Name;
                     backupRecord.FileLocation = fileLocation;
                     BackupRecord item2 = backupRecord;
                     if (File.Exists(fileLocation))
@@ -334,7 +333,7 @@ namespace Singletons
                         if (dataTable != null && dataTable.Rows.Count != 0)
                         {
                             string a = dataTable.Rows[0][ResourceStrings.FromMilliseconds(8789)].ToString();
-                            if (item.DatabaseName == a)
+                            if (item.Name == a)
                             {
                                 list.Add(item2);
                             }
@@ -351,7 +350,7 @@ namespace Singletons
                 {
                     // Status 1 is set for every database whose backup was confirmed; failures are
                     // ignored.
-                    config.WithDatabase(item3.DatabaseName).Driver.SetDatabaseStatus(item3.FileLocation, 1);
+                    config.GetDriverConfiguration(item3.DatabaseName).Driver.SetDatabaseStatus(item3.FileLocation, 1);
                 }
                 catch
                 {
@@ -362,7 +361,7 @@ namespace Singletons
                 Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8984), item4);
                 // Registration is outside any try block, so one failure stops registration of the
                 // remaining names and propagates to the caller.
-                config.WithDatabase(item4).Driver.RegisterDatabase(item4);
+                config.GetDriverConfiguration(item4).Driver.RegisterDatabase(item4);
             }
         }
         /// <summary>
@@ -380,7 +379,7 @@ namespace Singletons
             {
                 return false;
             }
-            using (var conn = config.Driver.CreateConnection())
+            using (var conn = config.Helper.GetConnection())
             {
                 conn.Open();
                 return VersionInfoMatches(conn, productKey);
@@ -455,11 +454,11 @@ namespace Singletons
             {
                 return;
             }
-            using (var session = dbManager.OpenSession())
+            using (var session = dbManager.GetSession())
             {
                 // Reuses the first existing row so only that row is updated; a new row is created
                 // only when the table is empty.
-                var versionObject = session.CreateQuery<IntegritiSystemInfo>().FirstOrDefault();
+                var versionObject = session.CreateQuery<IntegritiSystemInfo>().FirstResult();
                 if (versionObject == null)
                 {
                     versionObject = new IntegritiSystemInfo();
@@ -476,7 +475,7 @@ namespace Singletons
                     if (licInfo == null) { return; }
                     // The key is stored only when no row already holds the same data, so repeated
                     // calls do not insert duplicates.
-                    if (session.CreateQuery<LicenseKeyData>().Where(Condition.Equal(ResourceStrings.FromMilliseconds(9159), licInfo)).Count() == 0)
+                    if (session.CreateQuery<LicenseKeyData>().Where(Filter.Equal(ResourceStrings.FromMilliseconds(9159), licInfo)).Count() == 0)
                     {
                         // first add the key
                         using (LicenseManager2 licManager = new LicenseManager2(dbManager))
@@ -497,7 +496,7 @@ namespace Singletons
 
         public static void InstallLicenseKey(DriverConfiguration config, ProductKind kind, bool databaseUpgraded)
         {
-            using (var conn = config.Driver.CreateConnection())
+            using (var conn = config.Helper.GetConnection())
             {
                 conn.Open();
 
@@ -512,7 +511,7 @@ namespace Singletons
                         EnsureLicenseKey(kind, driverDbMan);
 
                         //Update the database schema version as we have just upgraded it
-                        using (var session = driverDbMan.OpenSession())
+                        using (var session = driverDbMan.GetSession())
                         {
                             var systemSettings = DatabaseManager.GetSystemSettings(session);
                             session.Save(systemSettings);

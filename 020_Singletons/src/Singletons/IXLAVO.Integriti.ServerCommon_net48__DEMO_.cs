@@ -161,10 +161,11 @@ namespace Singletons
         /// Configures the driver first and then applies the schema for the configured database
         /// name, which is the same name the script updater is given.
         /// </summary>
-        public void ConfigureSchema()
+        public IXLAVO.ORM.BaseDBManager ConfigureSchema()
         {
             SingletonHolder1412.Call(InstanceHolder12913.Invoke(this));
             SingletonHolder0649.Call(Holder0812.Call(InstanceHolder12913.Invoke(this)), ValueHolder104.Call(InstanceHolder12913.Invoke(this)));
+            return GetDBManager();
         }
 
         protected override IXLAVO.SchemaManager.ScriptUpdater GetScriptUpdater()

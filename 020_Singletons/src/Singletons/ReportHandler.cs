@@ -589,7 +589,7 @@ namespace Singletons
 			string version = string.Format(ResourceStrings.FromMilliseconds(141089), new object[]
 			{
 				ServerInfo.GetVersion(),
-				EnumHelper.GetDescription((Enum)LicenseManager2.Instance.LicenseType),
+				EnumHelper.GetDescription((Enum)LicenseManager2.Instance.ProductType),
 				ServerInfo.GetBuildInfo(),
 				systemInfo
 			});

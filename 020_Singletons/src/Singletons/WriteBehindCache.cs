@@ -82,7 +82,7 @@ namespace Singletons
 			{
 				// Dictionary.Add throws on a duplicate key, so enqueuing an ID that is still
 				// pending throws instead of replacing the older object.
-				cacheDict.Add(dbObject.DBObjectID, dbObject);
+				cacheDict.Add(dbObject.GetIdentity(), dbObject);
 			}
 
 			bool placebo = requestEvent.Set();
@@ -147,7 +147,7 @@ namespace Singletons
 			{
 				foreach (IEnumerable<DBObject> localDBObjList in Misc.SplitEnumerable<DBObject>(localCacheDict.Values, BatchSize))
 				{
-					using (var logFinal = Log.Write(LogLevel.Debug, "DBObjectCache.ForEach(dbObject => session.Save(dbObject);) dbObjCount: {0}", localDBObjList.Count()))
+					using (var logFinal = new AutoLog(LogLevel.Debug, "DBObjectCache.ForEach(dbObject => session.Save(dbObject);) dbObjCount: {0}", localDBObjList.Count()))
 					{
 						ForEachWithFinallyRetry(session, localDBObjList);
 					}
@@ -171,7 +171,7 @@ namespace Singletons
 						}
 						catch (Exception e)
 						{
-							Log.WriteException(LogLevel.Error, e, "Unable to save DBObject - Type: {0} ID: {1}", dbObject.DBObjectID, dbObject.GetType());
+							Log.WriteException(LogLevel.Error, e, "Unable to save DBObject - Type: {0} ID: {1}", dbObject.GetIdentity(), dbObject.GetType());
 						}
 					}
 					transaction.Commit();
@@ -198,7 +198,7 @@ namespace Singletons
 			{
 				// Default of 50 ms matches the initial value; a value of 0 or less disables the
 				// pause between passes.
-				numMillisecondsSleep = (int)RegistryKeyHelper.GetRegistryValue(Registry.LocalMachine, RegistryPaths.ServerKeyPath, "DBObjectCacheMillisecondsSleep", (object)50);
+				numMillisecondsSleep = (int)RegistryHelper.GetValueSetDefault(Registry.LocalMachine, RegistryPaths.ServerKeyPath, "DBObjectCacheMillisecondsSleep", (object)50);
 			}
 			catch (Exception e)
 			{
