@@ -16,6 +16,7 @@ using IXLAVO.Util;
 
 namespace App.Reporting
 {
+    using ChangeType = IXLAVO.ORM.ChangeType;
     /// <summary>
     /// Lists hardware, turns entity change notices into batched HardwareChanged events and checks
     /// controller heartbeats on a timer. It subscribes to MessageReceived on construction and
@@ -649,7 +650,7 @@ namespace App.Reporting
         public void SendControllerCommand(HardwareInfoID              hwId,
                                           ControllerOperationMessage.Operation operation)
         {
-            ControllerOperationMessage message = new ControllerOperationMessage {Todo = operation, EntityKey = hwId.NaturalKey};
+            ControllerOperationMessage message = new ControllerOperationMessage {Action = operation, EntityKey = hwId.NaturalKey};
             message.DoerUser = OperatorContext2.OperatorContext.CurrentOperator?.User;
 
             ServerApplication

@@ -320,6 +320,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+        public CTASK_PROG_T m_prog;
 
         public string Name
         {
@@ -373,8 +374,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public INPUT_T m_inhibit_input;
         public ACTION_T m_privacy_action;
         public REN_MODE_T m_ren_mode;
-        public AREA_T m_inside_area;
-        public AREA_T m_outside_area;
+        public AREA_RECORD_T m_inside_area;
+        public AREA_RECORD_T m_outside_area;
 
         public string Name
         {
@@ -845,6 +846,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private fixed byte m_name[RecordName.Length];
         public DAY_FLAGS_T m_dow;
         public DIARY_REPEAT_FREQ_T m_repeat_freq;
+        public DATEREP_T m_start;
+        public DATEREP_T m_stop;
 
         public string Name
         {
@@ -950,6 +953,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public COUNTRY_T m_country;
         public INPUT_T m_engineer_on_site;
         public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        public DOOR_PROG_T_modprog__COMPLEXARRAY_4 m_door_prog;
+        public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_4 m_door_map;
+        public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
         public ushort m_reporting_offset;
         public byte m_rings_to_answer;
         public byte m_salto_card_cache;
@@ -1014,6 +1020,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CACHE_TIME_T m_button_cache_time;
         public CACHE_TIME_T m_card_cache_time;
         public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        public DOOR_PROG_T_modprog__COMPLEXARRAY_4 m_door_prog;
+        public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_4 m_door_map;
+        public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1093,6 +1102,34 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct DOOR_DEVICE_MAP_T
     {
+        public DOOR_DEVICES_T m_type;
         public byte m_address;
+    }
+
+    /// <summary>
+    /// A comms task's program; every task type's form starts with the common part.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_PROG_T
+    {
+        [FieldOffset(0)]
+        public CTASK_GENERIC_PROG_T m_generic;
+        [FieldOffset(0)]
+        public CTASK_GENERIC_PROG_T m_insight_prog;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_GENERIC_PROG_T
+    {
+        public CTASK_COMMON_T m_ctcommon;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CTASK_COMMON_T
+    {
+        public CTYPE_T m_type;
     }
 }
