@@ -31,6 +31,8 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Spare")] Spare,
         [IRDescription("Soaking")] Soaking,
         [IRDescription("Soak Failure")] SoakFailure,
-        [IRDescription("Isolate")] Isolated
+        [IRDescription("Isolate")] Isolated,
+        // Any state: the state an integration event triggers an input into (030 ActionTriggerHandler).
+        Any
     }
 }

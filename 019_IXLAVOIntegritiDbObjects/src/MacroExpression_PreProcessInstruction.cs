@@ -30,7 +30,10 @@ namespace IXLAVO.Integriti.DbObjects
         IfAllLogicsEvaluateTrue = TurnOn, IfAllLogicsEvaluateAndAtLeastOneSucceeds = TurnOn, EntryDelay = TurnOn,
         Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff,
         Assert = TurnOn, Deassert = TurnOff,
-        Unlock = TurnOn
+        Unlock = TurnOn,
+        // The predicate 030 ActionTriggerHandler puts on an integration-triggered input action
+        // (its callers do not pin it to one of the values above).
+        Or = Toggle + 1
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

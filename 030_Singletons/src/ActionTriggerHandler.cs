@@ -29,7 +29,7 @@ public sealed class ActionTriggerHandler : IIntegrationEventSink, IDisposable
     public void ProcessEvent(IntegrationEventDetails p)
     {
         DeviceInfo info = SentinelHare.Invoke(p) ?? SharedHolder1212.Invoke(p);
-        IEnumerable<long> zones = info == null ? null : Sentinel93.Call(info)?.Where(id => SharedHolder123.Call(id) == EntityType.Output);
+        IEnumerable<long> zones = info == null ? null : Sentinel93.Call(info)?.Where(id => SharedHolder123.Call(id) == EntityType.Aux);
         // Stops when the device maps to no output, or when both transition sets are present and
         // neither holds the event's state. If only one set is present and it rejects the state,
         // the event still goes on.

@@ -52,8 +52,8 @@ namespace Singletons
         {
             // An empty ServerGuid addresses every server; any other value must match this server
             // instance, and otherwise the request is ignored.
-            if (req.ServerGuid != Guid.Empty && req.ServerGuid != _selectedGuid) return;
-            Log.Write(LogLevel.Trace, "Ad-hoc message {0} {1}", req.MessageType, req.Id);
+            if (req.TargetServer != Guid.Empty && req.TargetServer != _selectedGuid) return;
+            Log.Write(LogLevel.Trace, "Ad-hoc message {0} {1}", req, req.ID);
             // Requests run on pool threads so the messaging event is not blocked; each one opens
             // its own session in ProcessIntegrationRequest.
             _ = System.Threading.ThreadPool.QueueUserWorkItem(p => ProcessIntegrationRequest(req));
@@ -115,7 +115,7 @@ namespace Singletons
             {
                 // Exceptions are only logged here; handlers that must reply do so in their own
                 // finally blocks.
-                Log.WriteException(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req?.MessageType);
+                Log.WriteException(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req);
             }
         }
 
@@ -182,7 +182,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -219,8 +219,8 @@ namespace Singletons
                 // The persisted-connection restart is requested only after the children are saved,
                 // because they were reset to not running.
                 var req = new IntegrationRestartPersistedConnectionMsg();
-                req.RequestId = msg.Id;
-                req.ServerGuid = msg.ServerGuid;
+                req.RequestID = msg.ID;
+                req.TargetServer = msg.TargetServer;
 
                 msgService.Send(req);
             }
@@ -232,7 +232,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -451,7 +451,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICommandProvider>(msg.IntegratedDevice);
-                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CommandId, msg.Parameters);
+                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CommandId, msg.CommandData);
                 if (!reply.IsSuccess)
                 {
                     reply.ErrorResponse = "Failed to execute command";
@@ -468,16 +468,16 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
 
                 // An indirect command is recorded as a debug review entry after the reply is sent,
                 // whether it succeeded or failed. msg.IntegratedDevice.Name is read without a null
                 // check here.
-                if (msg.IsIndirect)
+                if (msg.LogReview)
                 {
                     var reviewText = string.Format("Indirect Controller Command {1} by {0} for device {3} Command {2}.",
-                                                   msg.Invoker?.GetDescription(), reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
-                    var dbReview = new Review(Actor.ManagementServer, msg.Invoker, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
+                                                   msg.Actor?.GetDescription(), reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
+                    var dbReview = new Review(Actor.ManagementServer, msg.Actor, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
                     Server.ServerContext.DbOrmContext.DbProvider.InsertObject(dbReview);
                 }
             }
@@ -582,8 +582,8 @@ namespace Singletons
                 Server.ServerContext.DbOrmContext.MessagingServices.Send(
                     new IntegrationRestartPersistedConnectionMsg()
                     {
-                        RequestId = msg.Id,
-                        ServerGuid = msg.ServerGuid
+                        RequestID = msg.ID,
+                        TargetServer = msg.TargetServer
                     });
             }
             catch (Exception ex)
@@ -594,7 +594,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -609,7 +609,7 @@ namespace Singletons
                 // The requested export command must be among the flags the video plugin reports
                 // for this device type; plugins that are not IVideoIntegration skip this check.
                 if (vidInterface == null || (refreshDevice is IVideoIntegration videoIntegration &&
-                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.ExportCommand)))
+                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.Command)))
                 {
                     throw new Exception(
                         $"Device '{msg.IntegratedDevice.Name}' is not a valid video endpoint or doesn't support the command '{msg.IntegratedDevice.DeviceType.GetDescription()}'");
@@ -617,9 +617,9 @@ namespace Singletons
 
                 var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
 
-                ((ExportCommand)msg.ExportCommand).ValidateExportRange(vidInterface.MaxExportDuration, msg.ExportFinish);
+                ((ExportCommand)msg.Command).ValidateExportRange(vidInterface.MaxExportDuration, msg.EndTime);
 
-                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.ExportCommand, deviceInfo, msg.ExportStart, msg.ExportFinish));
+                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.Command, deviceInfo, msg.StartTime, msg.EndTime));
 
                 // A null or empty export counts as a failure, so IsSuccess is true only when data
                 // is returned.
@@ -629,8 +629,8 @@ namespace Singletons
                 }
 
                 reply.IsSuccess = true;
-                reply.Data = results.ExportData;
-                reply.SetExtraProperty(results.ExtraProperties);
+                reply.ExportData = results.ExportData;
+                reply.FileExtension = results.FileExtension;
             }
             catch (Exception ex)
             {
@@ -641,7 +641,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -652,7 +652,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICallCommandProvider>(msg.IntegratedDevice);
-                switch (msg.IntercomCommandType)
+                switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.StartCall:
                         var workstationCallProvider = commandProvider as IWorkstationCallCommandProvider;
@@ -689,7 +689,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -700,7 +700,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<IIntercomDoorCommandProvider>(msg.IntegratedDevice);
-                switch (msg.IntercomCommandType)
+                switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.DoorUnlock:
                         reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.CastToIIntegratedDevice());
@@ -722,7 +722,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -747,7 +747,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -758,7 +758,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<IAdvancedCallCommandProvider>(msg.IntegratedDevice);
-                switch (msg.IntercomCommandType)
+                switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.StartCallBetweenIntercoms:
                         reply.IsSuccess =
@@ -786,7 +786,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -811,7 +811,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -908,7 +908,7 @@ namespace Singletons
             User initialUser = null;
             try
             {
-                initialUser = session.GetObject<User>(req.InitialUserId);
+                initialUser = session.GetObject<User>(req.AssociatedUserId);
                 if (initialUser == null)
                 {
                     throw new Exception("User not found");
@@ -918,18 +918,18 @@ namespace Singletons
                 var generatedInvite = invitationHelper
                     .GenerateExternalCredentialInvitation(session, req, initialUser);
                 reply.IsSuccess = true;
-                reply.InviteInfo = generatedInvite;
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.InvitationGuid);
+                reply.GeneratedCredentialSummary = generatedInvite;
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UpdateExternalCredentialSessionId);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error generating external credential for user name {0}, device id {1}, device guid {2}",
-                                      initialUser?.Name ?? req.InitialUserId.ToString(), req.Device?.Name, req.Device?.Id);
+                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -940,19 +940,19 @@ namespace Singletons
             reply.IsSuccess = true;
             try
             {
-                Server.ServerContext.IntegrationServices.InvitationHelper.RemoveExternalCredentialInvitation(req.InvitationGuid, req.UserGuid, req.CredentialGuid);
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.InvitationGuid);
+                Server.ServerContext.IntegrationServices.InvitationHelper.RemoveExternalCredentialInvitation(req.UpdateExternalCredentialSessionId, req.CardId, req.ExternalCredentialId);
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UpdateExternalCredentialSessionId);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error removing external credential invitation, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.IsSuccess = false;
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -962,20 +962,20 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                reply.SessionGuid = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.Device, req.CurrentHashCode, req.UserGuid);
+                reply.CardId = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.IntegratedDevice, req.CurrentHashCode, req.UpdateExternalCredentialSessionId);
 
                 // An empty session Guid from the cleanup means no session was closed.
-                reply.IsSuccess = reply.SessionGuid != Guid.Empty;
+                reply.IsSuccess = reply.CardId != Guid.Empty;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error closing external credential update session, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -985,7 +985,7 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                var data = session.GetObject<ExternalCredentialData>(req.RhsHashCode);
+                var data = session.GetObject<ExternalCredentialData>(req.ExternalCredentialId);
                 if (data == null)
                 {
                     // When there is no stored record, the cached data is searched only when an
@@ -995,8 +995,8 @@ namespace Singletons
                         throw new Exception("External credential is not a match");
                     }
 
-                    data = Server.ServerContext.IntegrationServices.InvitationHelper.GetCachedExternalCredentialData(req.UserGuid)
-                        .FirstOrDefault(x => x.DataHash == req.RhsHashCode);
+                    data = Server.ServerContext.IntegrationServices.InvitationHelper.GetCachedExternalCredentialData(req.ExternalCredentialSessionId)
+                        .FirstOrDefault(x => x.DataHash == req.ExternalCredentialId);
 
                     if (data == null)
                     {
@@ -1007,18 +1007,18 @@ namespace Singletons
                     data = (ExternalCredentialData)data.Clone();
                 }
 
-                reply.SetResult(Server.ServerContext.IntegrationServices.InvitationHelper.VerifyExternalCredential(req.Device, data, req.IncludeDetails));
+                reply.VerifyResult = Server.ServerContext.IntegrationServices.InvitationHelper.VerifyExternalCredential(req.IntegratedDevice, data, req.IncludeDetails);
                 reply.IsSuccess = true;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error verifying external credential, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1028,24 +1028,24 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                if (req == null || req.UserGuid == Guid.Empty)
+                if (req == null || req.ExternalCredentialDataId == Guid.Empty)
                 {
                     throw new Exception("Request does not have a user");
                 }
 
-                var result = Server.ServerContext.IntegrationServices.InvitationHelper.TriggerEmailSend(session, req.Device, req.UserGuid);
+                var result = Server.ServerContext.IntegrationServices.InvitationHelper.TriggerEmailSend(session, req.IntegratedDevice, req.ExternalCredentialDataId);
                 reply.IsSuccess = true;
-                reply.Result = result;
+                reply.InvitationCode = result;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Warning, ex, "Error sending external credential, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1056,7 +1056,7 @@ namespace Singletons
             User initialUser = null;
             try
             {
-                var user = session.GetObject<User>(req.UserId);
+                var user = session.GetObject<User>(req.AssociatedUserId);
                 if (user == null)
                 {
                     throw new Exception("User not found");
@@ -1064,8 +1064,8 @@ namespace Singletons
 
                 initialUser = user;
 
-                var currentCard = req.CardGuid != Guid.Empty
-                    ? session.GetObject<Card>(req.CardGuid)
+                var currentCard = req.ExistingCardId != Guid.Empty
+                    ? session.GetObject<Card>(req.ExistingCardId)
                     : null;
 
                 // A missing or empty card Guid yields an unsaved Card carrying the requested Guid,
@@ -1073,24 +1073,24 @@ namespace Singletons
                 if (currentCard == null)
                 {
                     currentCard = new Card();
-                    currentCard.SetGuid(req.CardGuid);
+                    currentCard.SetGuid(req.ExistingCardId);
                 }
                 var updateSession = Server.ServerContext.IntegrationServices.InvitationHelper.PrepareUpdateSession(session,
                     req, initialUser, currentCard);
                 reply.IsSuccess = true;
-                reply.Session = updateSession.Item1;
-                reply.CurrentlyImported = updateSession.Item2.ToList();
+                reply.SessionId = updateSession.Item1;
+                reply.ExistingCredentials = updateSession.Item2.ToList();
                 reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(updateSession.Item1);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error starting credential update session for user name {0}, device id {1}, device guid {2}",
-                                      initialUser?.Name ?? req.UserId.ToString(), req.Device?.Name, req.Device?.Id);
+                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1099,20 +1099,20 @@ namespace Singletons
             var reply = new IntegrationKeepCredentialSessionAliveReply();
             try
             {
-                Server.ServerContext.IntegrationServices.InvitationHelper.UpdateItemLastAccessTime(req.UserGuid);
+                Server.ServerContext.IntegrationServices.InvitationHelper.UpdateItemLastAccessTime(req.SessionId);
                 reply.ActionGroups =
-                    Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UserGuid);
+                    Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.SessionId);
                 reply.IsSuccess = true;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error keeping alive external credential session, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1131,14 +1131,14 @@ namespace Singletons
                 var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
                 // Mapping settings arrive serialized and must deserialize to a list of
                 // IntegrationMappingImportSettings; a failure is reported as the error reply.
-                var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.ImportMappingSettings);
+                var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.SerialisedImportSettings);
                 var testParams = new TestIntegrationImportParams();
                 testParams.SetParameters(settings);
                 testParams.SetEntityType(msg.EntityType);
                 testParams.SetDevice(deviceInfo);
                 var res = entityImport.GetImportEntitySettings(testParams);
                 reply.IsSuccess = true;
-                reply.ImportEntityData = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
+                reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
             }
             catch (Exception ex)
             {
@@ -1148,7 +1148,7 @@ namespace Singletons
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 

@@ -92,8 +92,8 @@ namespace App.Reporting
             if (reply == null)
                 throw new TimeoutException(TS.Translate("Could not refresh device in the allocated time."));
 
-            if (!reply.Success)
-                throw new Exception(TS.TranslateFS("Could not refresh the device: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+            if (!reply.IsSuccess)
+                throw new Exception(TS.TranslateFS("Could not refresh the device: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
         }
 
         public void RefreshChildDevices(IntegratedDevice device, RefreshChildDevicesBehaviour refreshBehaviour)
@@ -104,15 +104,15 @@ namespace App.Reporting
             {
                 DeviceId = device.ID,
                 TargetServer = device.AssociatedServer?.ID ?? Guid.Empty,
-                RefreshBehaviour = refreshBehaviour
+                RefreshChildDevicesBehaviour = refreshBehaviour
             };
 
             var reply = synchronousRequestManager.Transact<IntegrationRefreshChildDevicesReply>(refreshRequest, IntegrationDefaultTimeoutMs);
             if (reply == null)
                 throw new TimeoutException(TS.Translate("Could not refresh device child devices in the allocated time."));
 
-            if (!reply.Success)
-                throw new Exception(TS.TranslateFS("Could not refresh the device child devices: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+            if (!reply.IsSuccess)
+                throw new Exception(TS.TranslateFS("Could not refresh the device child devices: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
         }
 
         private ServerInstance GetAssociatedServer(IntegratedDevice integratedDevice)
@@ -196,7 +196,7 @@ namespace App.Reporting
             {
                 DeviceId = camera.ID,
                 TargetServer = camera.AssociatedServer?.ID ?? Guid.Empty,
-                PresetIdentifier = presetIdentifier
+                PresetId = presetIdentifier
             };
 
             // Sent without waiting for a reply, so a preset that is never reached produces no
@@ -213,7 +213,7 @@ namespace App.Reporting
                 TargetServer = device.AssociatedServer?.ID ?? Guid.Empty,
                 DeviceId = device.ID,
                 CommandId = commandId,
-                CommandXml = commandData,
+                CommandData = commandData,
                 LogReview = true,
                 Actor = OperatorContext2.OperatorContext.CurrentOperator?.Actor
             };
@@ -231,8 +231,8 @@ namespace App.Reporting
             if (invokeReply == null)
                 throw new TimeoutException(TS.Translate("Device could not complete an invoke request in the allocated time."));
 
-            if (!invokeReply.Success)
-                throw new Exception(TS.TranslateFS("The device could not invoke: {0}.", invokeReply.Message ?? TS.Translate("<no further information available>")));
+            if (!invokeReply.IsSuccess)
+                throw new Exception(TS.TranslateFS("The device could not invoke: {0}.", invokeReply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
             return true;
         }
@@ -268,8 +268,8 @@ namespace App.Reporting
             if (reply == null)
                 throw new TimeoutException(TS.TranslateFS("Could not export video in the allocated time ({0}).", timeout.ToPrettyFormat()));
 
-            if (!reply.Success)
-                throw new Exception(TS.TranslateFS("The server could not invoke export: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+            if (!reply.IsSuccess)
+                throw new Exception(TS.TranslateFS("The server could not invoke export: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
             return new ExportCCTVFootageResult { ExportData = reply.ExportData, FileExtension = reply.FileExtension};
         }
@@ -297,8 +297,8 @@ namespace App.Reporting
 			if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not start update external credential in the allocated time."));
 
-			if (!reply.Success)
-				throw new Exception(TS.TranslateFS("Could not communicate with importer to start update external credential: {0}", reply.Message ?? TS.Translate("<no further information available>")));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.TranslateFS("Could not communicate with importer to start update external credential: {0}", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
 			// SessionExpiry is the owner server's deadline; KeepCredentialSessionAlive must be
 			// called before it to extend the session.
@@ -319,8 +319,8 @@ namespace App.Reporting
 			if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not start generate external credential in the allocated time."));
 
-			if (!reply.Success)
-				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
 			// Returns the new expiry, which replaces the one from the start call.
 			return reply.SessionExpiry;
@@ -346,8 +346,8 @@ namespace App.Reporting
 			if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not start generate external credential in the allocated time."));
 
-			if (!reply.Success)
-				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
 			return reply.GeneratedCredentialSummary;
 		}
@@ -369,8 +369,8 @@ namespace App.Reporting
 			if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not start generate external credential in the allocated time."));
 
-			if (!reply.Success)
-				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 		}
 
         /// <summary>
@@ -394,10 +394,10 @@ namespace App.Reporting
                 throw new TimeoutException(TS.Translate("Could not persist update external credential session in the allocated time."));
 
             //This returns the card ID from the DTO.
-            if (!reply.Success)
+            if (!reply.IsSuccess)
 			{
                 if (reply.CardId != Guid.Empty)
-                    throw new Exception(TS.TranslateFS("Could not communicate with importer to persist update external credential: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+                    throw new Exception(TS.TranslateFS("Could not communicate with importer to persist update external credential: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 			}
 
 
@@ -445,8 +445,8 @@ namespace App.Reporting
 			if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not start generate external credential in the allocated time."));
 
-			if (!reply.Success)
-				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
             return reply.VerifyResult;
 		}
@@ -471,8 +471,8 @@ namespace App.Reporting
 			if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not start generate external credential in the allocated time."));
 
-			if (!reply.Success)
-				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.Message ?? TS.Translate("<no further information available>")));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.TranslateFS("Could not communicate with importer to generate external credential: {0}.", reply.ErrorResponse ?? TS.Translate("<no further information available>")));
 
 			return reply.InvitationCode;
 		}
@@ -498,8 +498,8 @@ namespace App.Reporting
             if (reply == null)
 				throw new TimeoutException(TS.Translate("Could not get a importer reply in the allocated time. Allowed time period was: "+timeout.ToPrettyFormat()));
 
-			if (!reply.Success)
-				throw new Exception(TS.Translate("Error getting a reply from your importer: "+(reply.Message ?? TS.Translate("<no further information available>"))));
+			if (!reply.IsSuccess)
+				throw new Exception(TS.Translate("Error getting a reply from your importer: "+(reply.ErrorResponse ?? TS.Translate("<no further information available>"))));
 
 			return reply.SerialisedImportResult;
 		}

@@ -10,8 +10,15 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
     /// </summary>
     internal static class Shortcut
     {
+        // DeviceType has alias members (CctvCamera = Camera), so type.ToString() may give an alias name:
+        // try every name that has the value.
         public static IntegratedDeviceType GetByType(DeviceType type, IntegratedDeviceType fallback)
-            => Enum.TryParse(type.ToString(), out IntegratedDeviceType result) ? result : fallback;
+        {
+            foreach (var name in Enum.GetNames(typeof(DeviceType)))
+                if ((DeviceType)Enum.Parse(typeof(DeviceType), name) == type && Enum.TryParse(name, out IntegratedDeviceType result))
+                    return result;
+            return fallback;
+        }
 
         public static Type GetObjectType(IntegratedDeviceType type) => IntegratedDevice.ConvertDeviceType(type);
     }
