@@ -30,7 +30,7 @@ namespace Singletons
 
         public void Initialize()
         {
-            _selectedGuid = Server.ServerContext.DbOrmContext.ServerInstance.Guid;
+            _selectedGuid = Server.ServerContext.DbOrmContext.ServerInstance.ID;
 
             Server.ServerContext.DbOrmContext.MessagingServices.MessageReceived += PluginStoreMessageReceived;
         }
@@ -137,11 +137,11 @@ namespace Singletons
             }
 
             // Get the available plugin 
-            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.Id);
+            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.ID);
 
             if (plugin == null)
             {
-                throw new Exception($"Integration device with id {device.Id} is not a valid plugin type.");
+                throw new Exception($"Integration device with id {device.ID} is not a valid plugin type.");
             }
 
             var pluginInstance = plugin;
@@ -222,12 +222,12 @@ namespace Singletons
                 req.RequestID = msg.ID;
                 req.TargetServer = msg.TargetServer;
 
-                msgService.Send(req);
+                msgService.BroadcastMessage(req);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error refreshing child devices, device id {0}, device guid {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -380,7 +380,7 @@ namespace Singletons
                 integratedDevice.SetUsePersistedConnection(deviceInfo.SupportsPersistedConnectionMode);
             }
             integratedDevice.SetParent(pluginParent);
-            integratedDevice.SetParentId(pluginParent.Id);
+            integratedDevice.SetParentId(pluginParent.ID);
             integratedDevice.SetServerInstance(pluginParent.ServerInstance);
             integratedDevice.SetEnabled(pluginParent.Enabled);
             integratedDevice.SetDescription(deviceInfo.Description);
@@ -439,7 +439,7 @@ namespace Singletons
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception invoking Go to PTZ Preset for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
             }
             // No reply necessary for this message
         }
@@ -463,7 +463,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -579,7 +579,7 @@ namespace Singletons
                 }
                 reply.IsSuccess = true;
 
-                Server.ServerContext.DbOrmContext.MessagingServices.Send(
+                Server.ServerContext.DbOrmContext.MessagingServices.BroadcastMessage(
                     new IntegrationRestartPersistedConnectionMsg()
                     {
                         RequestID = msg.ID,
@@ -589,7 +589,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error invoking refresh, device id {0}, device guid {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -636,7 +636,7 @@ namespace Singletons
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception during footage download process of device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -684,7 +684,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -717,7 +717,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -742,7 +742,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -781,7 +781,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -806,7 +806,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -817,7 +817,7 @@ namespace Singletons
 
         private void HandleIntegrationMessage(InvokeActionMessage cmd)
         {
-            Log.Write(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.Id);
+            Log.Write(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.ID);
             _ = System.Threading.ThreadPool.QueueUserWorkItem((p) => DoPluginActionAsync(cmd));
         }
 
@@ -849,7 +849,7 @@ namespace Singletons
                 {
                     Log.Write(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
                         cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
-                    cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
+                    cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
                         string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
                     return;
                 }
@@ -867,7 +867,7 @@ namespace Singletons
                 // NoError only means the plugin accepted the action, not that the remote device
                 // completed it.
                 var newStatus = results == InvokeActionStatusMessage.ActionErrors.NoError ? AsyncOperationState.FinishedOk : AsyncOperationState.FinishedError; //assume that the command has been recieved if no error.
-                cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, newStatus, results,
+                cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, newStatus, results,
                     string.Format("Plugin handled action request: {0}", thirdPartyController.ControllerDevice)));
             }
             catch (Exception ex)
@@ -875,7 +875,7 @@ namespace Singletons
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception in action message handler {0}, Controller Device {1} {2}",
                                       cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
-                cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
+                cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
             }
         }
 
@@ -924,7 +924,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error generating external credential for user name {0}, device id {1}, device guid {2}",
-                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -946,7 +946,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error removing external credential invitation, device id {0}, device guid {1}",
-                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.IsSuccess = false;
                 reply.ErrorResponse = ex.Message;
             }
@@ -970,7 +970,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error closing external credential update session, device id {0}, device guid {1}",
-                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -1013,7 +1013,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error verifying external credential, device id {0}, device guid {1}",
-                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -1040,7 +1040,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Warning, ex, "Error sending external credential, device id {0}, device guid {1}",
-                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -1085,7 +1085,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error starting credential update session for user name {0}, device id {1}, device guid {2}",
-                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -1107,7 +1107,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error keeping alive external credential session, device id {0}, device guid {1}",
-                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
@@ -1143,7 +1143,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error importing test contacts from device {0}, device id {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
