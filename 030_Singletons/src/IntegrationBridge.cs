@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects.Controllers;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Logging;
@@ -137,7 +138,7 @@ namespace Singletons
             }
 
             // Get the available plugin 
-            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.ID);
+            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.PluginGuid);
 
             if (plugin == null)
             {
@@ -203,7 +204,7 @@ namespace Singletons
                     throw new Exception("Child devices can only be refreshed for an integrated system");
                 }
 
-                var results = instance.GetChildDevices(msg.IntegratedDevice.CastToIIntegratedDevice());
+                var results = instance.GetChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
 
                 var pluginGuid = integratedSystem.Guid;
                 var vInstance = instance;
@@ -268,7 +269,7 @@ namespace Singletons
                         // equal to its Guid. UpdateChildDevice writes the Guid of each newly
                         // created device back into DeviceInfo.Id, so new devices created in the
                         // loop above are not deleted here.
-                        var missingDevices = deviceList.Where(x => !results.Any(d => x.Guid == d.Id));
+                        var missingDevices = deviceList.Where(x => !results.Any(d => x.ID == d.ID));
 
                         foreach (var deviceThatShouldBeDeleted in missingDevices)
                         {
@@ -304,7 +305,7 @@ namespace Singletons
             try
             {
                 //Set parent for the device
-                deviceInfo.Parent = pluginParent.CastToIIntegratedDevice();
+                deviceInfo.ParentDevice = pluginParent.ConvertDeviceInfo();
 
                 //allow this device to be updated.
                 var refreshDevice = descr as IRefreshDevice;
@@ -324,14 +325,14 @@ namespace Singletons
             }
 
             // See if there is a child device available to update
-            var integratedDevice = deviceList.FirstOrDefault(x => Equals(x.EndpointId, deviceInfo.EndpointId));
+            var integratedDevice = deviceList.FirstOrDefault(x => Equals(x.DeviceId, deviceInfo.Id));
             if (integratedDevice == null)
             {
                 // The fallback compares the endpoint ids as strings, so an id stored as one type
                 // (for example a number) still matches the same value reported as another type
                 // (for example a string). With both ids null, Equals(null, null) is true, so the
                 // first stored endpoint with a null id is matched.
-                integratedDevice = deviceList.FirstOrDefault(x => Equals(x.EndpointId?.ToString(), deviceInfo.EndpointId?.ToString()));
+                integratedDevice = deviceList.FirstOrDefault(x => Equals(x.DeviceId?.ToString(), deviceInfo.Id?.ToString()));
             }
 
             // If we are adding a missing device.
@@ -351,7 +352,7 @@ namespace Singletons
                 {
                     integratedDevice.SetAutoDoorStrike(autoDoorStrike.Value);
                 }
-                deviceInfo.Id = integratedDevice.Guid;
+                deviceInfo.ID = integratedDevice.ID;
                 deviceList.Add(integratedDevice);
             } else if (!allowRefresh)
             {
@@ -360,7 +361,7 @@ namespace Singletons
             }
 
             // Update device
-            integratedDevice.SetEndpointId(deviceInfo.EndpointId);
+            integratedDevice.DeviceId = deviceInfo.Id;
 
             // The name is overwritten only while the user has not renamed the device, meaning it
             // is empty or still equals the previous default. DefaultName is updated after this
@@ -369,7 +370,7 @@ namespace Singletons
                 string.IsNullOrEmpty(integratedDevice.DefaultName) ||
                 integratedDevice.Name.Equals(integratedDevice.DefaultName))
             {
-                integratedDevice.SetName(deviceInfo.Name);
+                integratedDevice.Name = deviceInfo.Name;
             }
             integratedDevice.SetDefaultName(deviceInfo.Name);
             integratedDevice.SetSupportsPersistedConnections(deviceInfo.SupportsPersistedConnectionMode);
@@ -433,7 +434,7 @@ namespace Singletons
             try
             {
                 var ptzControl = LoadInstanceById<IAdvancedCCTVPtzControl>(msg.IntegratedDevice);
-                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.PresetId));
+                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.ConvertDeviceInfo(), msg.PresetId));
             }
             catch (Exception ex)
             {
@@ -451,7 +452,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICommandProvider>(msg.IntegratedDevice);
-                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CommandId, msg.CommandData);
+                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CommandId, msg.CommandData);
                 if (!reply.IsSuccess)
                 {
                     reply.ErrorResponse = "Failed to execute command";
@@ -490,7 +491,7 @@ namespace Singletons
             try
             {
                 var refreshDevice = LoadInstanceById<IRefreshDevice>(msg.IntegratedDevice);
-                var infoObject = msg.IntegratedDevice.CastToIIntegratedDevice();
+                var infoObject = msg.IntegratedDevice.ConvertDeviceInfo();
                 refreshDevice.RefreshDevice(infoObject);
 
 #pragma warning disable 618
@@ -615,7 +616,7 @@ namespace Singletons
                         $"Device '{msg.IntegratedDevice.Name}' is not a valid video endpoint or doesn't support the command '{msg.IntegratedDevice.DeviceType.GetDescription()}'");
                 }
 
-                var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
+                var deviceInfo = msg.IntegratedDevice.ConvertDeviceInfo();
 
                 ((ExportCommand)msg.Command).ValidateExportRange(vidInterface.MaxExportDuration, msg.EndTime);
 
@@ -659,19 +660,19 @@ namespace Singletons
                         if (workstationCallProvider != null)
                         {
                             reply.IsSuccess =
-                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CallToWorkstationId);
+                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CallToWorkstationId);
                         }
                         else
                         {
-                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.CastToIIntegratedDevice());
+                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.ConvertDeviceInfo());
                         }
 
                         break;
                     case IntercomCommandMsg.IntercomCommandType.CancelCall:
-                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.AcknowledgeCall:
-                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     // Unlisted command types leave IsSuccess false but still reply without an
                     // error text.
@@ -703,10 +704,10 @@ namespace Singletons
                 switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.DoorUnlock:
-                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     case IntercomCommandMsg.IntercomCommandType.DoorRelease:
-                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     default:
                         break;
@@ -735,7 +736,7 @@ namespace Singletons
                 var commandProvider = LoadInstanceById<IIntercomVolumeControlCommandProvider>(msg.IntegratedDevice);
 
 
-                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.Volume);
+                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Volume);
 
                 return;
             }
@@ -762,15 +763,15 @@ namespace Singletons
                 {
                     case IntercomCommandMsg.IntercomCommandType.StartCallBetweenIntercoms:
                         reply.IsSuccess =
-                            commandProvider.StartCallBetweenIntercoms(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                            commandProvider.StartCallBetweenIntercoms(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.TransferCallToAnotherIntercom:
                         reply.IsSuccess =
-                            commandProvider.TransferCallToAnotherIntercom(msg.IntegratedDevice.CastToIIntegratedDevice(),
+                            commandProvider.TransferCallToAnotherIntercom(msg.IntegratedDevice.ConvertDeviceInfo(),
                                                                           msg.NewOriginatorIntercomDeviceId, msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.PlayVoiceFileOnIntercom:
-                        reply.IsSuccess = commandProvider.PlayVoiceFileOnIntercom(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        reply.IsSuccess = commandProvider.PlayVoiceFileOnIntercom(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     default:
                         break;
@@ -799,7 +800,7 @@ namespace Singletons
                 var commandProvider = LoadInstanceById<IIntercomButtonSimulationCommandProvider>(msg.IntegratedDevice);
 
 
-                reply.IsSuccess = commandProvider.SimulateButton(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.Button);
+                reply.IsSuccess = commandProvider.SimulateButton(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Button);
 
                 return;
             }
@@ -862,7 +863,7 @@ namespace Singletons
                 }
 
                 //code for triggering the "invoke" action on the remote item
-                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.CastToIIntegratedDevice(), controllerAction);
+                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.ConvertDeviceInfo(), controllerAction);
 
                 // NoError only means the plugin accepted the action, not that the remote device
                 // completed it.
@@ -1128,7 +1129,7 @@ namespace Singletons
                     throw new Exception($"Service/device {msg.IntegratedDevice.Name} ({msg.IntegratedDevice.DeviceType.GetDescription()}) is not an instance of '{nameof(ICanImportEntities)}'");
                 }
 
-                var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
+                var deviceInfo = msg.IntegratedDevice.ConvertDeviceInfo();
                 // Mapping settings arrive serialized and must deserialize to a list of
                 // IntegrationMappingImportSettings; a failure is reported as the error reply.
                 var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.SerialisedImportSettings);
