@@ -244,7 +244,7 @@ namespace Singletons
             // UpdateDiscoveredSetToDeleteMissing, because an empty result then means every
             // existing non-standalone child is deleted; under any other behaviour an empty result
             // changes nothing and no session is opened.
-            if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || results.Count != 0)
+            if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full || results.Count != 0)
             {
                 using (var session = Server.ServerContext.OpenSession())
                 {
@@ -263,7 +263,7 @@ namespace Singletons
                         UpdateChildDevice(session, descr, device, pluginParent, deviceList, refreshChildDevicesBehaviour);
                     }
 
-                    if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing)
+                    if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full)
                     {
                         // A stored child is kept only if some discovered DeviceInfo has an Id
                         // equal to its Guid. UpdateChildDevice writes the Guid of each newly
@@ -297,8 +297,8 @@ namespace Singletons
             // The behaviours map to permissions: AddMissingOnly only adds, UpdateExistingOnly only
             // refreshes, and both UpdateDiscovered modes do both. Any other value allows neither,
             // so every device is skipped.
-            bool allowAdd = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetAndDoNotDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddMissingOnly);
-            bool allowRefresh = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetAndDoNotDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateExistingOnly);
+            bool allowAdd = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddOrUpdate || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddOnly);
+            bool allowRefresh = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddOrUpdate || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateOnly);
 
             // Failures in the plugin's per-device refresh are logged and swallowed, so a single
             // bad device does not stop the save of the rest of the discovered set.
