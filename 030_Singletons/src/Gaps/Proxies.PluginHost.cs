@@ -206,4 +206,13 @@ namespace Singletons
     internal static partial class Sensor5NameGetter { internal static string Invoke(IntegratedDeviceState s) => s.SensorLabel5; }
     internal static partial class SentinelGecko { internal static void Invoke(IntegratedDeviceState s, string name) => s.SensorLabel5 = name; }
     internal static partial class SingletonHolder0322 { internal static void Invoke(IntegratedDeviceState s, double value) => s.SensorValue5 = value; }
+
+    /// <summary>Call proxy: whether two ids are the same (Guid equality).</summary>
+    internal static partial class SharedHolder012 { internal static bool Call(Guid a, Guid b) => a == b; }
+
+    /// <summary>Call proxy: the encoder keyed by a secret (new EasyCrypto(secret)).</summary>
+    internal static partial class SingletonHolder072 { internal static IXLAVO.Util.EasyCrypto Call(Guid secret) => new IXLAVO.Util.EasyCrypto(secret); }
+
+    /// <summary>Call proxy: encrypts a text (EasyCrypto.Encrypt).</summary>
+    internal static partial class SentinelJerboa { internal static string Invoke(IXLAVO.Util.EasyCrypto crypto, string src, string key, string iv) => crypto.Encrypt(src, key, iv); }
 }
