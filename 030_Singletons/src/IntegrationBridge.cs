@@ -178,7 +178,7 @@ namespace Singletons
 
                 if (plugins != null)
                 {
-                    reply.AddPlugins(plugins.Select(x => (x.Guid, x.Description)).ToList());
+                    reply.AddPlugins(plugins.Select(x => (x.PluginId, x.PluginName)).ToList());
                 }
             }
             finally
@@ -206,7 +206,7 @@ namespace Singletons
 
                 var results = instance.GetChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
 
-                var pluginGuid = integratedSystem.Guid;
+                var pluginGuid = integratedSystem.ID;
                 var vInstance = instance;
                 // A null result from the plugin is treated as an empty discovery, which under the
                 // delete-missing behaviour removes all non-standalone children.
@@ -321,7 +321,7 @@ namespace Singletons
             catch (Exception e)
             {
                 Log.WriteException(LogLevel.Warning, e, "Error invoking refresh, device id {0}, device guid {1}",
-                                      deviceInfo?.GetDescription(), descr?.Guid);
+                                      deviceInfo?.GetDescription(), descr?.PluginId);
             }
 
             // See if there is a child device available to update
