@@ -380,9 +380,9 @@ namespace Singletons
             {
                 integratedDevice.SetUsePersistedConnection(deviceInfo.SupportsPersistedConnectionMode);
             }
-            integratedDevice.SetParent(pluginParent);
+            integratedDevice.Parent = pluginParent;
             integratedDevice.SetParentId(pluginParent.ID);
-            integratedDevice.SetServerInstance(pluginParent.ServerInstance);
+            integratedDevice.AssociatedServer = pluginParent.AssociatedServer;
             integratedDevice.SetEnabled(pluginParent.Enabled);
             integratedDevice.SetDescription(deviceInfo.Description);
             // Every saved endpoint is reset to wait-for-start and not running; the persisted
