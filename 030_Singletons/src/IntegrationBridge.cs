@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects.Controllers;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Logging;
@@ -30,7 +31,7 @@ namespace Singletons
 
         public void Initialize()
         {
-            _selectedGuid = Server.ServerContext.DbOrmContext.ServerInstance.Guid;
+            _selectedGuid = Server.ServerContext.DbOrmContext.ServerInstance.ID;
 
             Server.ServerContext.DbOrmContext.MessagingServices.MessageReceived += PluginStoreMessageReceived;
         }
@@ -52,8 +53,8 @@ namespace Singletons
         {
             // An empty ServerGuid addresses every server; any other value must match this server
             // instance, and otherwise the request is ignored.
-            if (req.ServerGuid != Guid.Empty && req.ServerGuid != _selectedGuid) return;
-            Log.Write(LogLevel.Trace, "Ad-hoc message {0} {1}", req.MessageType, req.Id);
+            if (req.TargetServer != Guid.Empty && req.TargetServer != _selectedGuid) return;
+            Log.Write(LogLevel.Trace, "Ad-hoc message {0} {1}", req, req.ID);
             // Requests run on pool threads so the messaging event is not blocked; each one opens
             // its own session in ProcessIntegrationRequest.
             _ = System.Threading.ThreadPool.QueueUserWorkItem(p => ProcessIntegrationRequest(req));
@@ -115,7 +116,7 @@ namespace Singletons
             {
                 // Exceptions are only logged here; handlers that must reply do so in their own
                 // finally blocks.
-                Log.WriteException(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req?.MessageType);
+                Log.WriteException(LogLevel.Error, ex, "Failure processing Request Message of type {0}", req);
             }
         }
 
@@ -137,11 +138,11 @@ namespace Singletons
             }
 
             // Get the available plugin 
-            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.Id);
+            var plugin = Server.ServerContext.PluginLoader.GetInterface(device.PluginGuid);
 
             if (plugin == null)
             {
-                throw new Exception($"Integration device with id {device.Id} is not a valid plugin type.");
+                throw new Exception($"Integration device with id {device.ID} is not a valid plugin type.");
             }
 
             var pluginInstance = plugin;
@@ -177,12 +178,12 @@ namespace Singletons
 
                 if (plugins != null)
                 {
-                    reply.AddPlugins(plugins.Select(x => (x.Guid, x.Description)).ToList());
+                    reply.AddPlugins(plugins.Select(x => (x.PluginId, x.PluginName)).ToList());
                 }
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -203,9 +204,9 @@ namespace Singletons
                     throw new Exception("Child devices can only be refreshed for an integrated system");
                 }
 
-                var results = instance.GetChildDevices(msg.IntegratedDevice.CastToIIntegratedDevice());
+                var results = instance.GetChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
 
-                var pluginGuid = integratedSystem.Guid;
+                var pluginGuid = integratedSystem.ID;
                 var vInstance = instance;
                 // A null result from the plugin is treated as an empty discovery, which under the
                 // delete-missing behaviour removes all non-standalone children.
@@ -219,20 +220,20 @@ namespace Singletons
                 // The persisted-connection restart is requested only after the children are saved,
                 // because they were reset to not running.
                 var req = new IntegrationRestartPersistedConnectionMsg();
-                req.RequestId = msg.Id;
-                req.ServerGuid = msg.ServerGuid;
+                req.RequestID = msg.ID;
+                req.TargetServer = msg.TargetServer;
 
-                msgService.Send(req);
+                msgService.BroadcastMessage(req);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error refreshing child devices, device id {0}, device guid {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -243,7 +244,7 @@ namespace Singletons
             // UpdateDiscoveredSetToDeleteMissing, because an empty result then means every
             // existing non-standalone child is deleted; under any other behaviour an empty result
             // changes nothing and no session is opened.
-            if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || results.Count != 0)
+            if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full || results.Count != 0)
             {
                 using (var session = Server.ServerContext.OpenSession())
                 {
@@ -262,13 +263,13 @@ namespace Singletons
                         UpdateChildDevice(session, descr, device, pluginParent, deviceList, refreshChildDevicesBehaviour);
                     }
 
-                    if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing)
+                    if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full)
                     {
                         // A stored child is kept only if some discovered DeviceInfo has an Id
                         // equal to its Guid. UpdateChildDevice writes the Guid of each newly
                         // created device back into DeviceInfo.Id, so new devices created in the
                         // loop above are not deleted here.
-                        var missingDevices = deviceList.Where(x => !results.Any(d => x.Guid == d.Id));
+                        var missingDevices = deviceList.Where(x => !results.Any(d => x.ID == d.ID));
 
                         foreach (var deviceThatShouldBeDeleted in missingDevices)
                         {
@@ -296,15 +297,15 @@ namespace Singletons
             // The behaviours map to permissions: AddMissingOnly only adds, UpdateExistingOnly only
             // refreshes, and both UpdateDiscovered modes do both. Any other value allows neither,
             // so every device is skipped.
-            bool allowAdd = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetAndDoNotDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddMissingOnly);
-            bool allowRefresh = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetToDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateDiscoveredSetAndDoNotDeleteMissing || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateExistingOnly);
+            bool allowAdd = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddOrUpdate || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddOnly);
+            bool allowRefresh = (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.AddOrUpdate || refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.UpdateOnly);
 
             // Failures in the plugin's per-device refresh are logged and swallowed, so a single
             // bad device does not stop the save of the rest of the discovered set.
             try
             {
                 //Set parent for the device
-                deviceInfo.Parent = pluginParent.CastToIIntegratedDevice();
+                deviceInfo.ParentDevice = pluginParent.ConvertDeviceInfo();
 
                 //allow this device to be updated.
                 var refreshDevice = descr as IRefreshDevice;
@@ -320,18 +321,18 @@ namespace Singletons
             catch (Exception e)
             {
                 Log.WriteException(LogLevel.Warning, e, "Error invoking refresh, device id {0}, device guid {1}",
-                                      deviceInfo?.GetDescription(), descr?.Guid);
+                                      deviceInfo?.GetDescription(), descr?.PluginId);
             }
 
             // See if there is a child device available to update
-            var integratedDevice = deviceList.FirstOrDefault(x => Equals(x.EndpointId, deviceInfo.EndpointId));
+            var integratedDevice = deviceList.FirstOrDefault(x => Equals(x.DeviceId, deviceInfo.Id));
             if (integratedDevice == null)
             {
                 // The fallback compares the endpoint ids as strings, so an id stored as one type
                 // (for example a number) still matches the same value reported as another type
                 // (for example a string). With both ids null, Equals(null, null) is true, so the
                 // first stored endpoint with a null id is matched.
-                integratedDevice = deviceList.FirstOrDefault(x => Equals(x.EndpointId?.ToString(), deviceInfo.EndpointId?.ToString()));
+                integratedDevice = deviceList.FirstOrDefault(x => Equals(x.DeviceId?.ToString(), deviceInfo.Id?.ToString()));
             }
 
             // If we are adding a missing device.
@@ -351,7 +352,7 @@ namespace Singletons
                 {
                     integratedDevice.SetAutoDoorStrike(autoDoorStrike.Value);
                 }
-                deviceInfo.Id = integratedDevice.Guid;
+                deviceInfo.ID = integratedDevice.ID;
                 deviceList.Add(integratedDevice);
             } else if (!allowRefresh)
             {
@@ -360,7 +361,7 @@ namespace Singletons
             }
 
             // Update device
-            integratedDevice.SetEndpointId(deviceInfo.EndpointId);
+            integratedDevice.DeviceId = deviceInfo.Id;
 
             // The name is overwritten only while the user has not renamed the device, meaning it
             // is empty or still equals the previous default. DefaultName is updated after this
@@ -369,7 +370,7 @@ namespace Singletons
                 string.IsNullOrEmpty(integratedDevice.DefaultName) ||
                 integratedDevice.Name.Equals(integratedDevice.DefaultName))
             {
-                integratedDevice.SetName(deviceInfo.Name);
+                integratedDevice.Name = deviceInfo.Name;
             }
             integratedDevice.SetDefaultName(deviceInfo.Name);
             integratedDevice.SetSupportsPersistedConnections(deviceInfo.SupportsPersistedConnectionMode);
@@ -379,9 +380,9 @@ namespace Singletons
             {
                 integratedDevice.SetUsePersistedConnection(deviceInfo.SupportsPersistedConnectionMode);
             }
-            integratedDevice.SetParent(pluginParent);
-            integratedDevice.SetParentId(pluginParent.Id);
-            integratedDevice.SetServerInstance(pluginParent.ServerInstance);
+            integratedDevice.Parent = pluginParent;
+            integratedDevice.SetParentId(pluginParent.ID);
+            integratedDevice.AssociatedServer = pluginParent.AssociatedServer;
             integratedDevice.SetEnabled(pluginParent.Enabled);
             integratedDevice.SetDescription(deviceInfo.Description);
             // Every saved endpoint is reset to wait-for-start and not running; the persisted
@@ -433,13 +434,13 @@ namespace Singletons
             try
             {
                 var ptzControl = LoadInstanceById<IAdvancedCCTVPtzControl>(msg.IntegratedDevice);
-                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.PresetId));
+                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.ConvertDeviceInfo(), msg.PresetId));
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception invoking Go to PTZ Preset for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
             }
             // No reply necessary for this message
         }
@@ -451,7 +452,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICommandProvider>(msg.IntegratedDevice);
-                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CommandId, msg.Parameters);
+                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CommandId, msg.CommandData);
                 if (!reply.IsSuccess)
                 {
                     reply.ErrorResponse = "Failed to execute command";
@@ -463,21 +464,21 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
 
                 // An indirect command is recorded as a debug review entry after the reply is sent,
                 // whether it succeeded or failed. msg.IntegratedDevice.Name is read without a null
                 // check here.
-                if (msg.IsIndirect)
+                if (msg.LogReview)
                 {
                     var reviewText = string.Format("Indirect Controller Command {1} by {0} for device {3} Command {2}.",
-                                                   msg.Invoker?.GetDescription(), reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
-                    var dbReview = new Review(Actor.ManagementServer, msg.Invoker, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
+                                                   msg.Actor?.GetDescription(), reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
+                    var dbReview = new Review(Actor.ManagementServer, msg.Actor, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
                     Server.ServerContext.DbOrmContext.DbProvider.InsertObject(dbReview);
                 }
             }
@@ -490,7 +491,7 @@ namespace Singletons
             try
             {
                 var refreshDevice = LoadInstanceById<IRefreshDevice>(msg.IntegratedDevice);
-                var infoObject = msg.IntegratedDevice.CastToIIntegratedDevice();
+                var infoObject = msg.IntegratedDevice.ConvertDeviceInfo();
                 refreshDevice.RefreshDevice(infoObject);
 
 #pragma warning disable 618
@@ -579,22 +580,22 @@ namespace Singletons
                 }
                 reply.IsSuccess = true;
 
-                Server.ServerContext.DbOrmContext.MessagingServices.Send(
+                Server.ServerContext.DbOrmContext.MessagingServices.BroadcastMessage(
                     new IntegrationRestartPersistedConnectionMsg()
                     {
-                        RequestId = msg.Id,
-                        ServerGuid = msg.ServerGuid
+                        RequestID = msg.ID,
+                        TargetServer = msg.TargetServer
                     });
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error invoking refresh, device id {0}, device guid {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -609,17 +610,17 @@ namespace Singletons
                 // The requested export command must be among the flags the video plugin reports
                 // for this device type; plugins that are not IVideoIntegration skip this check.
                 if (vidInterface == null || (refreshDevice is IVideoIntegration videoIntegration &&
-                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.ExportCommand)))
+                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.Command)))
                 {
                     throw new Exception(
                         $"Device '{msg.IntegratedDevice.Name}' is not a valid video endpoint or doesn't support the command '{msg.IntegratedDevice.DeviceType.GetDescription()}'");
                 }
 
-                var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
+                var deviceInfo = msg.IntegratedDevice.ConvertDeviceInfo();
 
-                ((ExportCommand)msg.ExportCommand).ValidateExportRange(vidInterface.MaxExportDuration, msg.ExportFinish);
+                ((ExportCommand)msg.Command).ValidateExportRange(vidInterface.MaxExportDuration, msg.EndTime);
 
-                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.ExportCommand, deviceInfo, msg.ExportStart, msg.ExportFinish));
+                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.Command, deviceInfo, msg.StartTime, msg.EndTime));
 
                 // A null or empty export counts as a failure, so IsSuccess is true only when data
                 // is returned.
@@ -629,19 +630,19 @@ namespace Singletons
                 }
 
                 reply.IsSuccess = true;
-                reply.Data = results.ExportData;
-                reply.SetExtraProperty(results.ExtraProperties);
+                reply.ExportData = results.ExportData;
+                reply.FileExtension = results.FileExtension;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception during footage download process of device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -652,26 +653,26 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICallCommandProvider>(msg.IntegratedDevice);
-                switch (msg.IntercomCommandType)
+                switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.StartCall:
                         var workstationCallProvider = commandProvider as IWorkstationCallCommandProvider;
                         if (workstationCallProvider != null)
                         {
                             reply.IsSuccess =
-                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.CallToWorkstationId);
+                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CallToWorkstationId);
                         }
                         else
                         {
-                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.CastToIIntegratedDevice());
+                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.ConvertDeviceInfo());
                         }
 
                         break;
                     case IntercomCommandMsg.IntercomCommandType.CancelCall:
-                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.AcknowledgeCall:
-                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     // Unlisted command types leave IsSuccess false but still reply without an
                     // error text.
@@ -684,12 +685,12 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -700,13 +701,13 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<IIntercomDoorCommandProvider>(msg.IntegratedDevice);
-                switch (msg.IntercomCommandType)
+                switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.DoorUnlock:
-                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     case IntercomCommandMsg.IntercomCommandType.DoorRelease:
-                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     default:
                         break;
@@ -717,12 +718,12 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -735,19 +736,19 @@ namespace Singletons
                 var commandProvider = LoadInstanceById<IIntercomVolumeControlCommandProvider>(msg.IntegratedDevice);
 
 
-                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.Volume);
+                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Volume);
 
                 return;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -758,19 +759,19 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<IAdvancedCallCommandProvider>(msg.IntegratedDevice);
-                switch (msg.IntercomCommandType)
+                switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.StartCallBetweenIntercoms:
                         reply.IsSuccess =
-                            commandProvider.StartCallBetweenIntercoms(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.OriginatorId);
+                            commandProvider.StartCallBetweenIntercoms(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.TransferCallToAnotherIntercom:
                         reply.IsSuccess =
-                            commandProvider.TransferCallToAnotherIntercom(msg.IntegratedDevice.CastToIIntegratedDevice(),
+                            commandProvider.TransferCallToAnotherIntercom(msg.IntegratedDevice.ConvertDeviceInfo(),
                                                                           msg.NewOriginatorIntercomDeviceId, msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.PlayVoiceFileOnIntercom:
-                        reply.IsSuccess = commandProvider.PlayVoiceFileOnIntercom(msg.IntegratedDevice.CastToIIntegratedDevice());
+                        reply.IsSuccess = commandProvider.PlayVoiceFileOnIntercom(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     default:
                         break;
@@ -781,12 +782,12 @@ namespace Singletons
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
@@ -799,25 +800,25 @@ namespace Singletons
                 var commandProvider = LoadInstanceById<IIntercomButtonSimulationCommandProvider>(msg.IntegratedDevice);
 
 
-                reply.IsSuccess = commandProvider.SimulateButton(msg.IntegratedDevice.CastToIIntegratedDevice(), msg.Button);
+                reply.IsSuccess = commandProvider.SimulateButton(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Button);
 
                 return;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Exception invoking command for device id {0} {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
         private void HandleIntegrationMessage(InvokeActionMessage cmd)
         {
-            Log.Write(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.Id);
+            Log.Write(LogLevel.Trace, "Plugin action message {0} waiting for invoking", cmd.ID);
             _ = System.Threading.ThreadPool.QueueUserWorkItem((p) => DoPluginActionAsync(cmd));
         }
 
@@ -849,7 +850,7 @@ namespace Singletons
                 {
                     Log.Write(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
                         cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
-                    cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
+                    cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
                         string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
                     return;
                 }
@@ -862,12 +863,12 @@ namespace Singletons
                 }
 
                 //code for triggering the "invoke" action on the remote item
-                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.CastToIIntegratedDevice(), controllerAction);
+                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.ConvertDeviceInfo(), controllerAction);
 
                 // NoError only means the plugin accepted the action, not that the remote device
                 // completed it.
                 var newStatus = results == InvokeActionStatusMessage.ActionErrors.NoError ? AsyncOperationState.FinishedOk : AsyncOperationState.FinishedError; //assume that the command has been recieved if no error.
-                cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, newStatus, results,
+                cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, newStatus, results,
                     string.Format("Plugin handled action request: {0}", thirdPartyController.ControllerDevice)));
             }
             catch (Exception ex)
@@ -875,7 +876,7 @@ namespace Singletons
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception in action message handler {0}, Controller Device {1} {2}",
                                       cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
-                cmd.SendReply(new InvokeActionStatusMessage(cmd.Id, thirdPartyController.Id, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
+                cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
             }
         }
 
@@ -908,7 +909,7 @@ namespace Singletons
             User initialUser = null;
             try
             {
-                initialUser = session.GetObject<User>(req.InitialUserId);
+                initialUser = session.GetObject<User>(req.AssociatedUserId);
                 if (initialUser == null)
                 {
                     throw new Exception("User not found");
@@ -918,18 +919,18 @@ namespace Singletons
                 var generatedInvite = invitationHelper
                     .GenerateExternalCredentialInvitation(session, req, initialUser);
                 reply.IsSuccess = true;
-                reply.InviteInfo = generatedInvite;
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.InvitationGuid);
+                reply.GeneratedCredentialSummary = generatedInvite;
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UpdateExternalCredentialSessionId);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error generating external credential for user name {0}, device id {1}, device guid {2}",
-                                      initialUser?.Name ?? req.InitialUserId.ToString(), req.Device?.Name, req.Device?.Id);
+                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -940,19 +941,19 @@ namespace Singletons
             reply.IsSuccess = true;
             try
             {
-                Server.ServerContext.IntegrationServices.InvitationHelper.RemoveExternalCredentialInvitation(req.InvitationGuid, req.UserGuid, req.CredentialGuid);
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.InvitationGuid);
+                Server.ServerContext.IntegrationServices.InvitationHelper.RemoveExternalCredentialInvitation(req.UpdateExternalCredentialSessionId, req.CardId, req.ExternalCredentialId);
+                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UpdateExternalCredentialSessionId);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error removing external credential invitation, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.IsSuccess = false;
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -962,20 +963,20 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                reply.SessionGuid = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.Device, req.CurrentHashCode, req.UserGuid);
+                reply.CardId = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.IntegratedDevice, req.CurrentHashCode, req.UpdateExternalCredentialSessionId);
 
                 // An empty session Guid from the cleanup means no session was closed.
-                reply.IsSuccess = reply.SessionGuid != Guid.Empty;
+                reply.IsSuccess = reply.CardId != Guid.Empty;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error closing external credential update session, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -985,7 +986,7 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                var data = session.GetObject<ExternalCredentialData>(req.RhsHashCode);
+                var data = session.GetObject<ExternalCredentialData>(req.ExternalCredentialId);
                 if (data == null)
                 {
                     // When there is no stored record, the cached data is searched only when an
@@ -995,8 +996,8 @@ namespace Singletons
                         throw new Exception("External credential is not a match");
                     }
 
-                    data = Server.ServerContext.IntegrationServices.InvitationHelper.GetCachedExternalCredentialData(req.UserGuid)
-                        .FirstOrDefault(x => x.DataHash == req.RhsHashCode);
+                    data = Server.ServerContext.IntegrationServices.InvitationHelper.GetCachedExternalCredentialData(req.ExternalCredentialSessionId)
+                        .FirstOrDefault(x => x.DataHash == req.ExternalCredentialId);
 
                     if (data == null)
                     {
@@ -1007,18 +1008,18 @@ namespace Singletons
                     data = (ExternalCredentialData)data.Clone();
                 }
 
-                reply.SetResult(Server.ServerContext.IntegrationServices.InvitationHelper.VerifyExternalCredential(req.Device, data, req.IncludeDetails));
+                reply.VerifyResult = Server.ServerContext.IntegrationServices.InvitationHelper.VerifyExternalCredential(req.IntegratedDevice, data, req.IncludeDetails);
                 reply.IsSuccess = true;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error verifying external credential, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1028,24 +1029,24 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                if (req == null || req.UserGuid == Guid.Empty)
+                if (req == null || req.ExternalCredentialDataId == Guid.Empty)
                 {
                     throw new Exception("Request does not have a user");
                 }
 
-                var result = Server.ServerContext.IntegrationServices.InvitationHelper.TriggerEmailSend(session, req.Device, req.UserGuid);
+                var result = Server.ServerContext.IntegrationServices.InvitationHelper.TriggerEmailSend(session, req.IntegratedDevice, req.ExternalCredentialDataId);
                 reply.IsSuccess = true;
-                reply.Result = result;
+                reply.InvitationCode = result;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Warning, ex, "Error sending external credential, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1056,7 +1057,7 @@ namespace Singletons
             User initialUser = null;
             try
             {
-                var user = session.GetObject<User>(req.UserId);
+                var user = session.GetObject<User>(req.AssociatedUserId);
                 if (user == null)
                 {
                     throw new Exception("User not found");
@@ -1064,8 +1065,8 @@ namespace Singletons
 
                 initialUser = user;
 
-                var currentCard = req.CardGuid != Guid.Empty
-                    ? session.GetObject<Card>(req.CardGuid)
+                var currentCard = req.ExistingCardId != Guid.Empty
+                    ? session.GetObject<Card>(req.ExistingCardId)
                     : null;
 
                 // A missing or empty card Guid yields an unsaved Card carrying the requested Guid,
@@ -1073,24 +1074,24 @@ namespace Singletons
                 if (currentCard == null)
                 {
                     currentCard = new Card();
-                    currentCard.SetGuid(req.CardGuid);
+                    currentCard.SetGuid(req.ExistingCardId);
                 }
                 var updateSession = Server.ServerContext.IntegrationServices.InvitationHelper.PrepareUpdateSession(session,
                     req, initialUser, currentCard);
                 reply.IsSuccess = true;
-                reply.Session = updateSession.Item1;
-                reply.CurrentlyImported = updateSession.Item2.ToList();
+                reply.SessionId = updateSession.Item1;
+                reply.ExistingCredentials = updateSession.Item2.ToList();
                 reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(updateSession.Item1);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error starting credential update session for user name {0}, device id {1}, device guid {2}",
-                                      initialUser?.Name ?? req.UserId.ToString(), req.Device?.Name, req.Device?.Id);
+                                      initialUser?.Name ?? req.AssociatedUserId.ToString(), req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1099,20 +1100,20 @@ namespace Singletons
             var reply = new IntegrationKeepCredentialSessionAliveReply();
             try
             {
-                Server.ServerContext.IntegrationServices.InvitationHelper.UpdateItemLastAccessTime(req.UserGuid);
+                Server.ServerContext.IntegrationServices.InvitationHelper.UpdateItemLastAccessTime(req.SessionId);
                 reply.ActionGroups =
-                    Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UserGuid);
+                    Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.SessionId);
                 reply.IsSuccess = true;
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error keeping alive external credential session, device id {0}, device guid {1}",
-                                      req.Device?.Name, req.Device?.Id);
+                                      req.IntegratedDevice?.Name, req.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                req.SendReply(reply);
+                req.Reply(reply);
             }
         }
 
@@ -1128,27 +1129,27 @@ namespace Singletons
                     throw new Exception($"Service/device {msg.IntegratedDevice.Name} ({msg.IntegratedDevice.DeviceType.GetDescription()}) is not an instance of '{nameof(ICanImportEntities)}'");
                 }
 
-                var deviceInfo = msg.IntegratedDevice.CastToIIntegratedDevice();
+                var deviceInfo = msg.IntegratedDevice.ConvertDeviceInfo();
                 // Mapping settings arrive serialized and must deserialize to a list of
                 // IntegrationMappingImportSettings; a failure is reported as the error reply.
-                var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.ImportMappingSettings);
+                var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.SerialisedImportSettings);
                 var testParams = new TestIntegrationImportParams();
                 testParams.SetParameters(settings);
                 testParams.SetEntityType(msg.EntityType);
                 testParams.SetDevice(deviceInfo);
                 var res = entityImport.GetImportEntitySettings(testParams);
                 reply.IsSuccess = true;
-                reply.ImportEntityData = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
+                reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex, "Error importing test contacts from device {0}, device id {1}",
-                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.Id);
+                                      msg.IntegratedDevice?.Name, msg.IntegratedDevice?.ID);
                 reply.ErrorResponse = ex.Message;
             }
             finally
             {
-                msg.SendReply(reply);
+                msg.Reply(reply);
             }
         }
 
