@@ -176,6 +176,12 @@ namespace Singletons
             }
         }
 
+        [NonAction]
+        internal static T FindByAddress<T>(ISession session, string address) where T : DBObject
+        {
+            return (T)FindByAddress(session, typeof(T), address);
+        }
+
         /// <summary>
         /// Pushes the cookie to assign, if any, into the response.
         /// </summary>

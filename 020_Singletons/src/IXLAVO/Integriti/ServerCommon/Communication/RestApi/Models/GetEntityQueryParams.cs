@@ -24,5 +24,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         [IRDescriptionAttribute("If set to true, image data (Base64 encoded) is included. Otherwise, a reference (a Ref XML element with ID and Type as attributes) to the image is included.")]
         [VersionAttribute(2)]
         public bool IncludeImageData { get; set; }
+
+        [IRDescription("If set to true, properties holding their default values are left out.")]
+        public bool OmitDefaults { get; set; }
     }
 }

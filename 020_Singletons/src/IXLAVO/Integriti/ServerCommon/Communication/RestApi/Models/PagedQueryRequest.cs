@@ -149,10 +149,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         public SortExpression GetSortExpression()
         {
             var sort = new SortExpression();
-            var sortOrder = ORM.SortOrder.ASC;
+            var sortOrder = ORM.SortOrder.Ascending;
             if (QueryParams.SortOrder == PagedQueryParams.SortOrders.Descending)
             {
-                sortOrder = ORM.SortOrder.DESC;
+                sortOrder = ORM.SortOrder.Descending;
             }
 
             _ = sort.Add(QueryParams.SortProperty, sortOrder);
@@ -175,7 +175,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {
                 if (UTCTimeGenerated != DateTime.MinValue)
                 {
-                    filter = filter.And(new PropertyExpression(nameof(QueryParams.UTCTimeGenerated), OperatorType.GreaterThan, UTCTimeGenerated));
+                    filter = IXLAVO.ORM.Filter.And(filter, new PropertyExpression(nameof(QueryParams.UTCTimeGenerated), OperatorType.Greater, UTCTimeGenerated));
                 }
             }
             else
@@ -183,7 +183,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                 // A negative LastEvent means no lower bound, so every row is returned.
                 if (QueryParams.RowVersion >= 0)
                 {
-                    filter = filter.And(new PropertyExpression(nameof(QueryParams.RowVersion), OperatorType.GreaterThan, QueryParams.RowVersion));
+                    filter = IXLAVO.ORM.Filter.And(filter, new PropertyExpression(nameof(QueryParams.RowVersion), OperatorType.Greater, QueryParams.RowVersion));
                 }
             }
 
@@ -199,7 +199,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             }
             // Matches deleted rows of this table type whose LastEvent is exactly the requested
             // value.
-            return new AndFilter(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.RowVersion), QueryParams.RowVersion), IXLAVO.ORM.Filter.Equal(nameof(Entity.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
+            return IXLAVO.ORM.Filter.And(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.RowVersion), QueryParams.RowVersion), IXLAVO.ORM.Filter.Equal(nameof(Entity.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
         }
     }
 }
