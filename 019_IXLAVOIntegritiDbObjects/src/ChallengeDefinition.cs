@@ -238,5 +238,20 @@ public string PlanItemsXml { get; set; }
 
   [ColumnAttribute(FieldType = System.Data.DbType.Xml)]
 public string PlanLayout { get; set; }
+
+  [ColumnAttribute()]
+public string ChallengeMessageProfile { get; set; }
+
+  [ManyToOne(ColumnName = "ApplyToDoorKeywords_ID", NotEnforced = true)]
+public LabelKeyword ApplyToDoorKeywords { get; set; }
+
+  [ColumnAttribute()]
+public bool RequireOperatorInterventionOnTimeout { get; set; }
+
+  [ColumnAttribute()]
+public int ChallengeResponseTimeout { get; set; }
+
+  [ColumnAttribute()]
+public int ChallengeForcedOperatorResponseTimeout { get; set; }
 }
 }

@@ -285,6 +285,16 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
         }
 
         [IRCategory("Synchronization")]
+        [ReadOnly(true)]
+        [Column()]
+        [IRDisplayName("Download Count")]
+        public uint DownloadCount
+        {
+            get;
+            set;
+        }
+
+        [IRCategory("Synchronization")]
         [Column()]
         [IRDisplayName("Uploading")]
         public int UploadingFromHardware

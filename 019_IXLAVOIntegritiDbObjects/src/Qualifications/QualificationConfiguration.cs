@@ -90,6 +90,14 @@ namespace IXLAVO.Integriti.DbObjects.Qualifications
             }
         }
 
+        [IRDisplayName("Direct Action")]
+        [Column(FieldType = DbType.String)]
+        public string DirectAction { get; set; }
+
+        [IRDisplayName("Event Engine Action")]
+        [Column(FieldType = DbType.String)]
+        public string EventEngineAction { get; set; }
+
         [IRDescription("The field type used by this Configuration.")]
         public abstract List<CustomFieldEditorType> ValidTypes { get; }
 

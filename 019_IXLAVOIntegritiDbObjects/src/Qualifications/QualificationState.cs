@@ -42,6 +42,12 @@ namespace IXLAVO.Integriti.DbObjects.Qualifications
         [Column]
         public bool Warning { get; set; }
 
+        [Column]
+        public bool PreventSignOnDirect { get; set; }
+
+        [Column]
+        public bool PreventSignOnViaEventEngine { get; set; }
+
         /// <summary>
         /// This will update the state of the expired flag, it will return true only when the flag has changed and is now set.
         /// </summary>

@@ -85,9 +85,9 @@ namespace Singletons
                         user == null)
                         return;
 
-                    var challengeMessage = new OperatorChallengeMessage(Guid.Empty, review.AssociatedReview(),
-                        door.CreateLightweightEntityFromEntity(),
-                        0, user.CreateLightweightEntityFromEntity(), door.CreateLightweightEntityFromEntity());
+                    var challengeMessage = new OperatorChallengeMessage(Guid.Empty, review.GeneratedDateTimeOffset,
+                        door.ControllerID,
+                        0, user.ID, door.ID);
                     challengeMessage.Direction = doorDirection;
 
                     challengeMessage.ChallengeResponseReceived = false;
@@ -107,24 +107,24 @@ namespace Singletons
                             if (TruthEvaluator.IsMatch(user, challenge.Item3))
                             {
                                 var cdef = challenge.Item1;
-                                challengeMessageClone.MessageProfile = cdef.ChallengeMessageProfile();
-                                challengeMessageClone.KeywordName = cdef.ApplyToDoorKeywords().Name;
+                                challengeMessageClone.MessageProfile = cdef.ChallengeMessageProfile;
+                                challengeMessageClone.KeywordName = cdef.ApplyToDoorKeywords.Name;
 
-                                challengeMessageClone.RequireOperatorIntervention = cdef.RequireOperatorInterventionOnTimeout();
+                                challengeMessageClone.RequireOperatorIntervention = cdef.RequireOperatorInterventionOnTimeout;
                                 var roi = ShouldChallengeOperator(cdef, challengeMessageClone);
                                 challengeMessageClone.RequiresInteraction = roi;
 
                                 // A response timeout is registered for every matching challenge. A
                                 // second one with the forced-response timeout is added only when
                                 // the operator is challenged.
-                                ChallengeTimeoutMonitor.Register(cdef.ChallengeResponseTimeout(),
-                                    new ChallengeTimeout(user, door, cdef, cdef.RequireOperatorInterventionOnTimeout(), doorDirection));
+                                ChallengeTimeoutMonitor.Register(cdef.ChallengeResponseTimeout,
+                                    new ChallengeTimeout(user, door, cdef, cdef.RequireOperatorInterventionOnTimeout, doorDirection));
 
                                 if (roi)
-                                    ChallengeTimeoutMonitor.Register(cdef.GetChallengeForcedOperatorResponseTimeout(),
-                                        new ChallengeTimeout(user, door, cdef, cdef.RequireOperatorInterventionOnTimeout(), doorDirection));
+                                    ChallengeTimeoutMonitor.Register(cdef.ChallengeForcedOperatorResponseTimeout,
+                                        new ChallengeTimeout(user, door, cdef, cdef.RequireOperatorInterventionOnTimeout, doorDirection));
 
-                                challengeMessageClone.ChallengeDefinitionUuid = Guid.NewGuid();
+                                challengeMessageClone.ChallengeDefinitionID = Guid.NewGuid();
                                 serverConnection.MessagingServices.BroadcastMessage(challengeMessageClone);
                             }
                         }
@@ -173,7 +173,7 @@ namespace Singletons
 
                         // Any exception here, including from ApplyToDoorKeywords, drops only this
                         // definition. The rest of the list still loads.
-                        var KeywordDef = result.ApplyToDoorKeywords();
+                        var KeywordDef = result.ApplyToDoorKeywords;
                         list.Add((result, result.DoorFilter, result.UserFilter));
                     }
                     catch

@@ -567,13 +567,13 @@ namespace Singletons
                 // DialupFails; true overwrites it.
                 if (!m_bReplace)
                 {
-                    diff = state.DialupFails + m_value;
+                    diff = state.UploadingFromHardware + m_value;
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.DialupFails = diff;
+                state.UploadingFromHardware = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -634,7 +634,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.DoorUserCount = m_value;
+                state.LastGoodPartitionID = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -658,7 +658,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.EngineeringProgramming = m_value;
+                state.DataSync = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -682,7 +682,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.FirstSyncStatus = m_value;
+                state.IsEnrolled = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -706,7 +706,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.Timeout = m_value;
+                state.HighestPanelDbRecordReceived = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -753,13 +753,13 @@ namespace Singletons
                 {
                     // A non-replacing duration only ever raises the stored value. Stored 50 with a
                     // job of 30 leaves 50; a job of 80 sets 80.
-                    diff = Math.Max(state.Duration, m_value);
+                    diff = Math.Max(state.HighestModelRowVersion, m_value);
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.Duration = diff;
+                state.HighestModelRowVersion = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -794,7 +794,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.Interval = m_value;
+                state.HighestModelRowVersionPermanent = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -841,13 +841,13 @@ namespace Singletons
                 {
                     // A non-replacing adjust keeps the larger of the stored and new values, so it
                     // can never lower IntervalAdjust.
-                    diff = Math.Max(state.IntervalAdjust, m_value);
+                    diff = Math.Max(state.HighestUserModelRowVersion, m_value);
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.IntervalAdjust = diff;
+                state.HighestUserModelRowVersion = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -881,7 +881,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.Counter = m_value;
+                state.HighestUserModelRowVersionPermanent = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -928,13 +928,13 @@ namespace Singletons
                 {
                     // A non-replacing adjust keeps the larger of the stored and new values, so it
                     // can never lower CounterAdjust.
-                    diff = Math.Max(state.CounterAdjust, m_value);
+                    diff = Math.Max(state.HighestAurmUserModelRowVersion, m_value);
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.CounterAdjust = diff;
+                state.HighestAurmUserModelRowVersion = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -968,7 +968,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.Date = m_value;
+                state.LastConnectTimeUtc = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -992,7 +992,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.LastCheck = m_value;
+                state.LastHeartbeatTimeUtc = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1016,7 +1016,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.L2CTrimServerVersion = m_value;
+                state.UserExpansionKitVersion = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1136,7 +1136,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.AuthoritySequence = m_value;
+                state.DirectoryVersion = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1184,7 +1184,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.Latch = m_value;
+                state.LastCommsTaskIndex = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1209,7 +1209,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.Description = m_value;
+                state.LastServerIPAddress = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)

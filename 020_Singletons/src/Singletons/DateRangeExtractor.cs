@@ -20,6 +20,11 @@ namespace Singletons
         public DateTimeOffset EndTime { get; private set; }
         public bool HasRawSql { get; private set; }
 
+        /// <summary>
+        /// True when the filter set no date bound for the selected properties.
+        /// </summary>
+        public bool IsEmpty => StartTime == DateTimeOffset.MinValue && EndTime == DateTimeOffset.MaxValue;
+
         public List<PropertyExpression> PropertyExpressions { get; private set; }
 
         /// <summary>

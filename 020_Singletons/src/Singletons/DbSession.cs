@@ -209,6 +209,16 @@ namespace Singletons
             }
         }
 
+        private void RequestStarted( ITransaction transaction )
+        {
+            Transaction = transaction;
+        }
+
+        private ITransaction CreateParentTransaction()
+        {
+            return Transaction;
+        }
+
         public override ITransaction BeginTransaction( IsolationLevel isolationLevel  )
         {
 			// The session's own transaction is enlisted with the same isolation level as the

@@ -12,5 +12,7 @@ namespace Singletons
 		/// Whether queries may be answered from cached results.
 		/// </summary>
 		bool AllowCachedAnswers { get; set; }
+
+		System.Collections.IList ExecuteQuery(System.Collections.IList results, IXLAVO.ORM.Criteria.QParams qparams, System.Reflection.PropertyInfo idProperty, IXLAVO.ORM.Criteria.FilterExpression criteria, IXLAVO.ORM.Criteria.SortExpression orders);
 	}
 }

@@ -55,6 +55,11 @@ namespace Singletons
             private set { isCachableCache = value; }
         }
     
+        /// <summary>
+        /// The filter definition this entry was loaded from.
+        /// </summary>
+        public DBObjectFilter DataObject { get; private set; }
+
         private long FilterIDCache;
         private string FilterIDColNameCache;
         private Type FilterTypeCache;
@@ -90,6 +95,7 @@ namespace Singletons
                     return false;
                 }
                 this.FilterIDColName = IXLAVO.ORM.Engine.ORMTypeInfo.Get(obj.TargetType).PrimaryKey.PropertyName;
+                this.DataObject = obj;
                 this.FilterType = obj.TargetType;
                 this.Filter_Criteria = obj.FilterExpression;
                 this.IsCachable = IsCachableFilter(obj.TargetType);

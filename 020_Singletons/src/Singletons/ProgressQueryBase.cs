@@ -67,13 +67,13 @@ namespace Singletons
         {
             // The count rises even for cancelled events, so later reports include them.
             this._resultsSeen++;
-            if (e.Cancel)
+            if (e.Status == IXLAVO.Util.ProgressEventArgs.ProgressStatus.Cancelled)
             {
                 return;
             }
             var message = string.Format("{0} Items", this._resultsSeen);
 
-            if (!e.Cancel)
+            if (e.Status != IXLAVO.Util.ProgressEventArgs.ProgressStatus.Cancelled)
             {
                 this.RaiseProgress(e.Status, this._resultsSeen, message);
             }
@@ -85,10 +85,10 @@ namespace Singletons
             if (status == IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK)
             {
                 // Dont Do a Report 100! becuasue we arent sure we found everything
-                this.RaiseProgress(status, this._resultsSeen, string.Format(Resources.IntegritiProgress_Message_33221, this._resultsSeen));
+                this.RaiseProgress(status, this._resultsSeen, string.Format(ResourceStrings.FromMilliseconds(33221), this._resultsSeen));
                 return;
             }
-            this.RaiseProgress(status, this._resultsSeen, string.Format(Resources.IntegritiProgress_Message_33221, subMessage).FormatHumanR());
+            this.RaiseProgress(status, this._resultsSeen, string.Format(ResourceStrings.FromMilliseconds(33221), subMessage).FormatHumanR());
         }
 
         protected void RaiseProgress(ProgressEventArgs.ProgressStatus status, int resultsSeen, string message)
@@ -136,8 +136,8 @@ namespace Singletons
                         results,
                         this.m_qparams,
                         this.idProperty,
-                        this.GetSessionFactory().Command,
-                        this.GetSessionFactory().Parameters);
+                        this.GetSessionFactory().Criteria,
+                        this.GetSessionFactory().Orders);
                 }
                 return this.ListUncached(results);
             }

@@ -95,7 +95,7 @@ namespace Singletons
 
                             // A credit value that does not parse leaves the user untouched, and no
                             // QualificationState is created or saved for them.
-                            if (double.TryParse(dbUser.CustomFieldValues.FirstOrDefault(x => x.FieldDefinitionID == trigger.ActionQualification.AssociatedField.ID).Value, out var oldCredits))
+                            if (double.TryParse(Convert.ToString(dbUser.CustomFieldValues.FirstOrDefault(x => x.FieldDefinitionID == trigger.ActionQualification.AssociatedField.ID).Value), out var oldCredits))
                             {
                                 QualificationState currentState = sess.CreateQuery<QualificationState>().Where(Filter.And(Filter.Equal(nameof(QualificationState.AssociatedUser), dbUser), Filter.Equal(nameof(QualificationState.AssociatedQualification), trigger.ActionQualification))).FirstResult();
 
@@ -119,7 +119,7 @@ namespace Singletons
                                 // The new balance is stored as an Integer field, although the
                                 // arithmetic uses doubles. For example, 10 and 2.5 give 12.5 or
                                 // 7.5 before it is stored.
-                                dbUser.CustomFieldValues.SetFirst(trigger.ActionQualification.UID, newBalance, FieldType.Long);
+                                dbUser.CustomFieldAccessor.SetValue(trigger.ActionQualification.AssociatedField.ID, newBalance, FieldType.Long);
 
                                 // In Enabled mode, only the changed field value is saved, and a
                                 // DataChangedMessage is sent. Any other non-disabled mode saves
@@ -148,10 +148,10 @@ namespace Singletons
                                     // The direct action runs only when the event engine flag is
                                     // clear.
                                     if (recacheAccessControl && !notifyEventEngine)
-                                        QualificationActionRunner.Run(currentState.AssociatedQualification.Configuration.DirectAction, new QualificationActionContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
+                                        IXLAVO.Integriti.Scheduler.Actions.TaskAction.ExecuteSerializedActionAsync(currentState.AssociatedQualification.Configuration.DirectAction, new IXLAVO.Integriti.DbObjects.Contexts.CreditUserQualificationContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
 
                                     if (notifyEventEngine)
-                                        QualificationActionRunner.Run(currentState.AssociatedQualification.Configuration.EventEngineAction, new QualificationActionContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
+                                        IXLAVO.Integriti.Scheduler.Actions.TaskAction.ExecuteSerializedActionAsync(currentState.AssociatedQualification.Configuration.EventEngineAction, new IXLAVO.Integriti.DbObjects.Contexts.CreditUserQualificationContext(currentState.AssociatedUser, currentState.AssociatedQualification, joinObject));
                                 }
 
                                 sess.Save(currentState);

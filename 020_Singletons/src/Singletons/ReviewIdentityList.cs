@@ -55,7 +55,7 @@ namespace Singletons
             }
 
             // The identities returned here are the ones passed on to be loaded from the database.
-            IEnumerable<ReviewID> ids = sessionFactory.Cache.FillCached(alreadyStored, list);
+            IEnumerable<ReviewID> ids = sessionFactory.RAMCache.FindMissing(alreadyStored, list);
             PopulatePartitions(alreadyStored, ids);
 
             // Positions are relative to the slice, so 0 is the item at originalIndex.

@@ -70,6 +70,24 @@ namespace Singletons
 			this.persistenceContext = InstanceHolder0264.Call(this.session);
 		}
 
+		/// <summary>
+		/// Filter and sort of the query the RAM cache answers; ExecuteQuery receives them.
+		/// </summary>
+		public FilterExpression Criteria { get; protected set; }
+
+		public SortExpression Orders { get; protected set; }
+
+		/// <summary>
+		/// Answers a query from the RAM cache: the rows it holds are added to results (it holds
+		/// none, as it never reports a range cached).
+		/// </summary>
+		public System.Collections.IList ExecuteQuery(System.Collections.IList results, QParams qparams, System.Reflection.PropertyInfo idProperty, FilterExpression criteria, SortExpression orders)
+		{
+			foreach (ReviewID id in Factory.RAMCache.LoadIdentities(qparams, idProperty, criteria, orders))
+				results.Add(GetObject(idProperty.DeclaringType, id.ID));
+			return results;
+		}
+
 		public IPersistenceContext PersistenceContext
 		{
 			get

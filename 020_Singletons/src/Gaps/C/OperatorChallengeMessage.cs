@@ -37,6 +37,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public bool IsRandomSelection { get; set; }
         public string RandomSelectionMessage { get; set; }
         public ChallengeDefinition.DoorDirection Direction { get; set; }
+        public bool ChallengeResponseReceived { get; set; }
+        public string MessageProfile { get; set; }
+        public string KeywordName { get; set; }
+        public bool RequireOperatorIntervention { get; set; }
 
         public void SetDoorDirection(ChallengeDefinition.DoorDirection direction)
         {
