@@ -56,11 +56,12 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 
 
 
-        // These four properties carry no Column or relation attribute, so they are display data
+        // These five properties carry no Column or relation attribute, so they are display data
         // only and are not stored with the row.
         public List<Entity> AffectedEntities { get; set; }
         public IntegratedDevice IntegratedDevice { get; set; }
         public CustomItemInstance CustomItem { get; set; }
         public RTLSAsset RTLSAsset { get; set; }
+        public Entity NavigationDeviceInstance { get; set; }
     }
 }

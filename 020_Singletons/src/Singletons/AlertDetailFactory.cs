@@ -49,26 +49,26 @@ namespace Singletons
 
         private static AlertDetail BuildCustomItemAlertDetail(ISession session, CustomItemChangedAlertSourceConfig config, AlertTriggeredByCustomItemChangedContext context)
         {
-            CustomItemInstance alertedItem = context.AlertedItem;
+            CustomItemInstance alertedItem = context.CustomItem;
             var detail = new AlertDetail();
 
-            detail.Description = string.Concat(alertedItem.TypeName, ResourceStrings.FromMilliseconds(268664), alertedItem.Name);
+            detail.Message = string.Concat(alertedItem.CustomType.Name, ResourceStrings.FromMilliseconds(268664), alertedItem.Name);
             // Custom item and integration alerts are stamped with local time at build. Review
             // alerts use the review's own timestamp instead.
-            detail.Timestamp = DateTime.Now;
-            detail.EntityId = alertedItem.Id;
+            detail.DateTimeGenerated = DateTime.Now;
+            detail.TriggerId = alertedItem.ID;
             detail.CustomItem = alertedItem;
 
             // A null result from the group expression becomes an empty key, so every such item
             // lands in the same group.
-            object groupValue = FormatStringConverter.GetFormatStringConverter(alertedItem.GetType(), config.GroupExpression, false).Evaluate(alertedItem);
+            object groupValue = new FormatStringConverter(alertedItem, config.FieldToGroupBy).GetValue();
             if (groupValue != null)
             {
-                detail.GroupKey = groupValue.ToString();
+                detail.AlertKey = groupValue.ToString();
             }
             else
             {
-                detail.GroupKey = "";
+                detail.AlertKey = "";
             }
             return detail;
         }
@@ -77,50 +77,50 @@ namespace Singletons
         {
             // Prefers the event's own device and falls back to its owner. With neither, EntityId
             // becomes Guid.Empty and no device is loaded.
-            DeviceInfo deviceInfo = context.EventDetails.Device ?? context.EventDetails.OwnerDevice;
+            DeviceInfo deviceInfo = context.EventDetails.Device ?? context.EventDetails.System;
             IntegratedDevice integratedDevice = null;
             if (deviceInfo != null)
             {
-                integratedDevice = session.GetObject<IntegratedDevice>(deviceInfo.Id);
+                integratedDevice = session.GetObject<IntegratedDevice>(deviceInfo.ID);
             }
             var detail = new AlertDetail();
 
-            detail.Description = context.Type;
-            detail.Timestamp = DateTime.Now;
-            detail.EntityId = deviceInfo != null ? deviceInfo.Id : Guid.Empty;
+            detail.Message = context.EventDetails.Message;
+            detail.DateTimeGenerated = DateTime.Now;
+            detail.TriggerId = deviceInfo != null ? deviceInfo.ID : Guid.Empty;
             detail.IntegratedDevice = integratedDevice;
             // The event counts as a restore only when its transition is one of the restore targets
             // in IntegrationTriggerToRestoreTransitions. Transitions absent from that map are
             // treated as triggers.
-            detail.IsRestore = ReviewBase.IntegrationTriggerToRestoreTransitions.Values.Contains(context.EventDetails.Transition);
-            switch (config.IntegrationGroupType)
+            detail.IsRestore = ReviewBase.IntegrationTriggerToRestoreTransitions.Values.Contains(context.EventDetails.EventType);
+            switch (config.GroupType)
             {
-                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.IntegratedDeviceInstance:
-                    detail.GroupKey = "";
+                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.None:
+                    detail.AlertKey = "";
                     break;
-                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.InputComponentReference:
-                    detail.GroupKey = ResourceStrings.FromMilliseconds(268689);
+                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.GroupAll:
+                    detail.AlertKey = ResourceStrings.FromMilliseconds(268689);
                     break;
-                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.IntegratedDevice:
+                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.GroupBySystem:
                     {
                         // The owner device takes priority over the device's parent. If neither is
                         // present, GroupKey is left at whatever AlertDetail starts with.
-                        if (context.EventDetails.OwnerDevice != null)
+                        if (context.EventDetails.System != null)
                         {
-                            detail.GroupKey = context.EventDetails.OwnerDevice.Id.ToString();
+                            detail.AlertKey = context.EventDetails.System.ID.ToString();
                         }
-                        else if (context.EventDetails.Device != null && context.EventDetails.Device.Parent != null)
+                        else if (context.EventDetails.Device != null && context.EventDetails.Device.ParentDevice != null)
                         {
-                            detail.GroupKey = context.EventDetails.Device.Parent.Id.ToString();
+                            detail.AlertKey = context.EventDetails.Device.ParentDevice.ID.ToString();
                         }
                         break;
                     }
-                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.NavigationGroup:
-                    detail.GroupKey = context.EventDetails.Device != null ? context.EventDetails.Device.Id.ToString() : "";
+                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.GroupByDevice:
+                    detail.AlertKey = context.EventDetails.Device != null ? context.EventDetails.Device.ID.ToString() : "";
                     break;
-                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.CustomExpression:
-                    var formatStringConverter = FormatStringConverter.GetFormatStringConverter(context.EventDetails, config.CustomExpression);
-                    detail.GroupKey = formatStringConverter.ToString();
+                case IntegrationAlertSourceConfig.IntegrationAlertGroupType.GroupFormatString:
+                    var formatStringConverter = new FormatStringConverter(context.EventDetails, config.GroupingFormatString);
+                    detail.AlertKey = formatStringConverter.ToString();
                     break;
             }
             return detail;
@@ -134,24 +134,24 @@ namespace Singletons
         {
             var review = context.Review;
             var detail = new AlertDetail();
-            detail.Description = review.Description;
-            detail.Timestamp = review.Timestamp;
-            detail.EntityId = review.NavigationDeviceInstanceId;
-            detail.Entities.Add(review.NavigationDeviceInstance);
+            detail.Message = review.Text;
+            detail.DateTimeGenerated = review.GeneratedDateTimeOffset;
+            detail.TriggerId = review.ID;
+            detail.AffectedEntities.Add(review.Entity_1);
 
             // A GUID in Data1 is taken first as the device id, falling back to Data2. Empty means
             // no device is looked up.
-            Guid deviceId = review.Data1 is Guid ? (Guid)review.Data1 : review.Data2 is Guid ? (Guid)review.Data2 : Guid.Empty;
+            Guid deviceId = review.Object_1 is Guid ? (Guid)review.Object_1 : review.Object_2 is Guid ? (Guid)review.Object_2 : Guid.Empty;
 
-            if (review.Data1 is Guid)
+            if (review.Object_1 is Guid)
             {
-                detail.RTLSAsset = session.GetObject<RTLSAsset>((Guid)review.Data1);
+                detail.RTLSAsset = session.GetObject<RTLSAsset>((Guid)review.Object_1);
             }
             // When Data1 resolved to an RTLS asset, Data1 was the asset, so the device can only
             // come from Data2. If Data2 is not a GUID, no device is attached.
             if (detail.RTLSAsset != null)
             {
-                deviceId = review.Data2 is Guid ? (Guid)review.Data2 : Guid.Empty;
+                deviceId = review.Object_2 is Guid ? (Guid)review.Object_2 : Guid.Empty;
             }
 
             // Returning early leaves IntegratedDevice null rather than querying the session with
@@ -171,39 +171,39 @@ namespace Singletons
 
             // The prefix comparison ignores case. The cut length comes from the same resource
             // string, so the two must stay the same text.
-            if (detail.Description.StartsWith(ResourceStrings.FromMilliseconds(268708), StringComparison.InvariantCultureIgnoreCase))
+            if (detail.Message.StartsWith(ResourceStrings.FromMilliseconds(268708), StringComparison.InvariantCultureIgnoreCase))
             {
-                detail.Description = detail.Description.Substring(ResourceStrings.FromMilliseconds(268708).Length);
+                detail.Message = detail.Message.Substring(ResourceStrings.FromMilliseconds(268708).Length);
             }
 
             // Data1 is read as a restore flag only when it is the boxed boolean true. Any other
             // value, including a GUID, gives false.
-            detail.IsRestore = true.Equals(review.Data1);
-            detail.NavigationDeviceInstance = review.NavigationDeviceInstance;
+            detail.IsRestore = true.Equals(review.Object_1);
+            detail.NavigationDeviceInstance = review.Entity_1;
             // Entities were filled by BuildReviewAlertDetail, so this refreshes the review's
             // navigation device instance.
-            detail.Entities.ForEach(entity => entity.Refresh());
+            detail.AffectedEntities.ForEach(entity => entity.Refresh());
 
-            var areaKey = review.AreaId.ToString();
-            var entityKey = review.EntityId.ToString();
+            var areaKey = (review.Area?.ID ?? 0).ToString();
+            var entityKey = review.Entity_1_ID.ToString();
 
             // With both flags set, the key is area and input joined by a separator, so the same
             // input in different areas forms separate groups.
             if (config.GroupByArea && config.GroupByInput)
             {
-                detail.GroupKey = string.Concat(areaKey, ResourceStrings.FromMilliseconds(126676), entityKey);
+                detail.AlertKey = string.Concat(areaKey, ResourceStrings.FromMilliseconds(126676), entityKey);
             }
             else if (config.GroupByArea)
             {
-                detail.GroupKey = areaKey;
+                detail.AlertKey = areaKey;
             }
             else if (config.GroupByInput)
             {
-                detail.GroupKey = entityKey;
+                detail.AlertKey = entityKey;
             }
             else
             {
-                detail.GroupKey = "";
+                detail.AlertKey = "";
             }
             return detail;
         }
@@ -215,28 +215,28 @@ namespace Singletons
             // Every condition must hold, in this order. A missing or criteria-less restore filter,
             // or no license, always yields a non-restore without evaluating the filter.
             detail.IsRestore =
-                config.RestoreFilter != null &&
-                config.RestoreFilter.HasCriteria &&
+                config.RestoreFilterExpression != null &&
+                config.RestoreFilterExpression.HasValue() &&
                 HasReviewFeature() &&
-                FilterEvaluator.Matches(review, config.RestoreFilter);
+                IXLAVO.ORM.Criteria.TruthEvaluator.IsMatch(review, config.RestoreFilterExpression);
 
             // GroupAllReviews overrides GroupType. Expression grouping needs the license and
             // otherwise falls through to the empty key.
-            if (config.GroupAllReviews || config.GroupType == CustomReviewFilterAlertSource.ReviewGroupType.All)
+            if (config.GroupAll || config.GroupType == CustomReviewFilterAlertSource.ReviewGroupType.GroupAll)
             {
-                detail.GroupKey = ResourceStrings.FromMilliseconds(268719);
+                detail.AlertKey = ResourceStrings.FromMilliseconds(268719);
             }
-            else if (config.GroupType == CustomReviewFilterAlertSource.ReviewGroupType.Expression && HasReviewFeature())
+            else if (config.GroupType == CustomReviewFilterAlertSource.ReviewGroupType.GroupFormatString && HasReviewFeature())
             {
-                var groupText = FormatStringConverter.GetFormatStringConverter(review, config.GroupExpression).ToString();
+                var groupText = new FormatStringConverter(review, config.GroupingFormatString).GetValue();
 
                 // A blank or whitespace expression result is replaced by a fixed fallback key, so
                 // such reviews still share one group.
-                detail.GroupKey = !string.IsNullOrWhiteSpace(groupText) ? groupText : ResourceStrings.FromMilliseconds(268736);
+                detail.AlertKey = !string.IsNullOrWhiteSpace(groupText) ? groupText : ResourceStrings.FromMilliseconds(268736);
             }
             else
             {
-                detail.GroupKey = "";
+                detail.AlertKey = "";
             }
             return detail;
         }
@@ -251,17 +251,17 @@ namespace Singletons
             var review = context.Review;
 
             detail.IsRestore = HardwareOfflineAlertSource.RestoreCategories.Contains(review.Transition);
-            detail.NavigationDeviceInstance = review.NavigationDeviceInstance;
-            detail.Entities.ForEach(entity => entity.Refresh());
+            detail.NavigationDeviceInstance = review.Entity_1;
+            detail.AffectedEntities.ForEach(entity => entity.Refresh());
 
-            var entityKey = review.EntityId.ToString();
-            if (config.GroupByDevice)
+            var entityKey = review.Entity_1_ID.ToString();
+            if (config.GroupByModule)
             {
-                detail.GroupKey = entityKey;
+                detail.AlertKey = entityKey;
             }
             else
             {
-                detail.GroupKey = "";
+                detail.AlertKey = "";
             }
             return detail;
         }
@@ -298,7 +298,7 @@ namespace Singletons
 
         private static bool IsCustomItemMatch(CustomItemChangedAlertSourceConfig config, CustomItemInstance customItem)
         {
-            return FilterEvaluator.Matches(customItem, config.Filter);
+            return IXLAVO.ORM.Criteria.TruthEvaluator.IsMatch(customItem, config.FilterExpression);
         }
 
         private static bool IsIntegrationMatch(IntegrationAlertSourceConfig config, IntegrationEventDetails integrationEvent)
@@ -310,7 +310,7 @@ namespace Singletons
                 return false;
             }
 
-            if (!config.Transitions.Contains(integrationEvent.Transition))
+            if (!config.ValidReviewCategories.Contains(integrationEvent.EventType))
             {
                 return false;
             }
@@ -318,9 +318,9 @@ namespace Singletons
             // An event matches when any configured device equals its device, target device or
             // owner device. Null members are skipped.
             if (!config.IntegratedDevices.Any(device =>
-                (integrationEvent.Device != null && device.ID == integrationEvent.Device.Id) ||
-                (integrationEvent.TargetDevice != null && device.ID == integrationEvent.TargetDevice.Id) ||
-                (integrationEvent.OwnerDevice != null && device.ID == integrationEvent.OwnerDevice.Id)))
+                (integrationEvent.Device != null && device.ID == integrationEvent.Device.ID) ||
+                (integrationEvent.SecondaryDevice != null && device.ID == integrationEvent.SecondaryDevice.ID) ||
+                (integrationEvent.System != null && device.ID == integrationEvent.System.ID)))
             {
                 return false;
             }
@@ -332,9 +332,9 @@ namespace Singletons
         {
             // Non-intruder reviews never match. An empty Transitions list accepts every
             // transition, while a non-empty list must contain the review's transition.
-            if (review.ReviewType != ReviewBase.ReviewTypes.Intruder ||
-                config.Transitions.Any() &&
-                !config.Transitions.Contains(review.Transition))
+            if (review.Type != ReviewBase.ReviewTypes.InputChange ||
+                config.ValidReviewCategories.Any() &&
+                !config.ValidReviewCategories.Contains(review.Transition))
             {
                 return false;
             }
@@ -342,15 +342,15 @@ namespace Singletons
             // With no groups, areas or inputs configured, every intruder review that passed the
             // transition check matches. Otherwise, matching any one of group, area or input is
             // enough, checked in that order.
-            if (config.NavigationGroups.Count != 0 ||
+            if (config.SiteFilter.Count != 0 ||
                 config.Areas.Count != 0 ||
                 config.Inputs.Count != 0)
             {
-                if (!config.NavigationGroups.Any(group => group.GroupId == review.NavigationGroupId))
+                if (!config.SiteFilter.Any(group => group.ID == review.ControllerSiteID))
                 {
-                    if (!config.Areas.Any(area => area.ID == review.AreaId))
+                    if (!config.Areas.Any(area => area.ID == review.GetEntityIdOfType(EntityType.Area)))
                     {
-                        return config.Inputs.Any(input => input.ID == review.EntityId);
+                        return config.Inputs.Any(input => input.ID == review.GetEntityIdOfType(EntityType.Input));
                     }
                 }
             }
@@ -372,17 +372,17 @@ namespace Singletons
 
             // Empty id lists mean no restriction. Each non-empty list must contain the review's
             // value, and both must pass when both are set.
-            if (config.NavigationGroupIds.Any())
+            if (config.SiteFilter.Any())
             {
-                if (!config.NavigationGroupIds.Contains(review.NavigationGroupId))
+                if (!config.SiteFilter.Any(group => group.ID == review.ControllerSiteID))
                 {
                     return false;
                 }
             }
 
-            if (config.EntityIds.Any())
+            if (config.LANModuleFilter.Any())
             {
-                if (!config.EntityIds.Contains(review.EntityId))
+                if (!config.LANModuleFilter.Any(module => module.ID == review.Entity_1_ID))
                 {
                     return false;
                 }
@@ -396,13 +396,13 @@ namespace Singletons
             // The trigger filter is checked first. The restore filter only counts when the review
             // feature is licensed, matching the restore check in
             // BuildCustomReviewFilterAlertDetail.
-            if (ReviewMatching.MatchesReview(review, config.TriggerFilter, config.TriggerFilterEntities))
+            if (ReviewMatching.MatchesReview(review, config.FilterExpression, config.TriggerDBFilterIDs))
             {
                 return true;
             }
             if (HasReviewFeature())
             {
-                return ReviewMatching.MatchesReview(review, config.RestoreFilter, config.RestoreFilterEntities);
+                return ReviewMatching.MatchesReview(review, config.RestoreFilterExpression, config.RestoreDBFilterIDs);
             }
 
             return false;
@@ -413,24 +413,24 @@ namespace Singletons
             foreach (var definition in alertDefinitions)
             {
                 definition.Name = definition.Name;
-                definition.Description = definition.Description;
+                definition.MessageFormat = definition.MessageFormat;
                 definition.Enabled = definition.Enabled;
                 definition.Priority = definition.Priority;
-                definition.SourceConfig = definition.SourceConfig;
-                definition.TriggerSource = definition.TriggerSource;
-                definition.Schedule = definition.Schedule;
-                definition.Actions = definition.Actions;
-                definition.RestoreActions = definition.RestoreActions;
-                definition.Recipients = definition.Recipients;
-                definition.Sound = definition.Sound;
-                definition.Colour = definition.Colour;
-                definition.Instructions = definition.Instructions;
-                definition.AcknowledgementMode = definition.AcknowledgementMode;
-                definition.AutoAcknowledge = definition.AutoAcknowledge;
-                definition.AutoCloseOnRestore = definition.AutoCloseOnRestore;
-                definition.EscalationDelay = definition.EscalationDelay;
-                definition.EscalationActions = definition.EscalationActions;
-                definition.Category = definition.Category;
+                definition.AlertSource = definition.AlertSource;
+                definition.RequireFinalizeValidation = definition.RequireFinalizeValidation;
+                definition.RestoreMode = definition.RestoreMode;
+                definition.AutomaticActionsUponCreated = definition.AutomaticActionsUponCreated;
+                definition.AutoFinaliseRestoredAlerts = definition.AutoFinaliseRestoredAlerts;
+                definition.AlertGroups = definition.AlertGroups;
+                definition.Icon = definition.Icon;
+                definition.BackgroundColor = definition.BackgroundColor;
+                definition.ResponsePlan = definition.ResponsePlan;
+                definition.FinalizeWithoutResponse = definition.FinalizeWithoutResponse;
+                definition.RemoveOnFinalise = definition.RemoveOnFinalise;
+                definition.ClearAffectedEntities = definition.ClearAffectedEntities;
+                definition.ClaimTimeout = definition.ClaimTimeout;
+                definition.AutomaticActionsUponClaimTimeout = definition.AutomaticActionsUponClaimTimeout;
+                definition.RefreshAlertsOnLocationChange = definition.RefreshAlertsOnLocationChange;
                 definition.Notes = definition.Notes;
             }
         }

@@ -68,13 +68,13 @@ namespace Singletons
             }
             // Reorders everything gathered, cached or freshly loaded, back into the order of the
             // requested slice. The indexer throws on a duplicate identity within the slice.
-            ArrayList.Adapter(alreadyStored).Sort(Comparer<IDBPartitionedObject>.Create((objectA, objectB) => indexer[objectA.Id] - indexer[objectB.Id]));
+            ArrayList.Adapter(alreadyStored).Sort(Comparer<IDBPartitionedObject>.Create((objectA, objectB) => indexer[objectA.GetPartitionedID()] - indexer[objectB.GetPartitionedID()]));
 
             foreach (object existingThing in alreadyStored)
             {
                 // Every object in the result is attached to this query's persistence context,
                 // including any the caller passed in.
-                DbObjectFactory.AttachToContext(existingThing, session.PersistenceContext);
+                ORMUtilities.SetPersistenceContext(existingThing, session.PersistenceContext);
             }
 
             return alreadyStored;
@@ -84,18 +84,18 @@ namespace Singletons
         {
             // Runs one IN query per SiteID, so the number of round trips equals the number of
             // distinct sites in the slice.
-            foreach (IGrouping<long, ReviewID> partitionGrouping in ids.GroupBy(x => x.SiteID))
+            foreach (IGrouping<long, ReviewID> partitionGrouping in ids.GroupBy(x => x.ReviewDBId))
             {
-                FilterExpression partitionFilter = new FilterExpression("Id", OperatorType.In,
-                    partitionGrouping.Select(x => x.ObjectID).ToList());
+                FilterExpression partitionFilter = new PropertyExpression("Id", OperatorType.AnyOf,
+                    partitionGrouping.Select(x => x.ID).ToList());
 
                 // Each partition gets its own short-lived session and read-uncommitted transaction
                 // rather than this query's session.
-                using (ISession session = connectionManager.OpenSession(new SessionSettings(connectionManager.Settings.DatabaseName, sessionFactory.Options.Provider.Name)))
+                using (ISession session = connectionManager.GetSession(connectionManager.DbDriverConfiguration.GetDriverConfiguration(connectionManager.DbDriverConfiguration.GetInitialCatalog())))
                 {
                     using (ITransaction loadTransaction = session.BeginTransaction(IsolationLevel.ReadUncommitted))
                     {
-                        foreach (object loadedObj in session.CreateQuery(TargetType, partitionFilter, null).List())
+                        foreach (object loadedObj in session.CreateQuery(Type, partitionFilter, null).List())
                         {
                             alreadyStored.Add(loadedObj);
                         }
@@ -107,7 +107,7 @@ namespace Singletons
         public int IndexOf(Object id)
         {
             // Returns -1 when the Guid is absent. The argument must be a Guid, or the cast throws.
-            return identities.FindIndex(i => i.ObjectID == (Guid)id);
+            return identities.FindIndex(i => i.ID == (Guid)id);
         }
 
         public int LoadIdentities()
@@ -127,19 +127,19 @@ namespace Singletons
                 {
                     loaded = loadIdentitiesUsingQuery();
                 }
-                autoLog.Complete("Loading identities {0} {1}", new object[] { paged ? "fully" : "fully from DB", loaded });
-                ReportStatus(ProgressEventArgs.ProgressStatus.Finished, null);
+                autoLog.AppendToMessage("Loading identities {0} {1}", new object[] { paged ? "fully" : "fully from DB", loaded });
+                ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             }
             return loaded;
         }
 
         private int loadUsingSearchLogReviewIDs()
         {
-            identities = sessionFactory.Cache.LoadReviewIDs(m_qparams, idProperty, session.Connection, session.Transaction);
+            identities = sessionFactory.RAMCache.LoadIdentities(m_qparams, idProperty, session.Criteria, session.Orders);
             // The set must always hold exactly what the list holds, so appends in CountFiltered
             // can skip duplicates.
             knownIdentities = new HashSet<IXLAVO.Integriti.DbObjects.ReviewID>(identities);
-            RaiseProgress(ProgressEventArgs.ProgressStatus.Finished, identities.Count, string.Format(Strings.IDS_SERVER_REPLY_LOADING_ROWS_PD, identities.Count));
+            RaiseProgress(ProgressEventArgs.ProgressStatus.CompletedOK, identities.Count, string.Format(Strings.IDS_SERVER_REPLY_LOADING_ROWS_PD, identities.Count));
 
             return identities.Count;
         }
@@ -147,18 +147,18 @@ namespace Singletons
         private int loadIdentitiesUsingQuery()
         {
             List<IXLAVO.Integriti.DbObjects.ReviewID> toReturn = new List<IXLAVO.Integriti.DbObjects.ReviewID>();
-            foreach (IList row in session.CreateQuery(TargetType, QueryFilter).SelectColumns(new string[] { "Id", "DateModified" }))
+            foreach (IList row in session.Session.CreateQuery(Type, QParams).Project(new string[] { "Id", "DateModified" }))
             {
                 toReturn.Add(new ReviewID((Guid)row[0], (DateTime)row[1], 0L));
             }
             // Newest first, so index 0 is the most recently modified record.
             toReturn.Sort((x, y) =>
             {
-                if (x.DateModified < y.DateModified)
+                if (x.UTCTimeGenerated < y.UTCTimeGenerated)
                 {
                     return 1;
                 }
-                if (x.DateModified > y.DateModified)
+                if (x.UTCTimeGenerated > y.UTCTimeGenerated)
                 {
                     return -1;
                 }
@@ -180,24 +180,24 @@ namespace Singletons
 
             // Matches only records modified at or after start that also satisfy extraFilter, on
             // top of the query's own filter.
-            FilterExpression tempFilt = FilterExpression.And(FilterExpression.GreaterThanOrEqual("DateModified", start), extraFilter);
-            foreach (IList res in session.CreateQuery(TargetType, QueryFilter).Where(tempFilt).SelectColumns(new string[] { "Id", "DateModified" }))
+            FilterExpression tempFilt = Filter.And(Filter.GreaterOrEqual("DateModified", start), extraFilter);
+            foreach (IList res in session.Session.CreateQuery(Type, QParams).Where(tempFilt).Project(new string[] { "Id", "DateModified" }))
             {
                 filterIds.Add(new ReviewID((Guid)res[0], (DateTime)res[1], 0L));
             }
             List<IXLAVO.Integriti.DbObjects.ReviewID> rawList = filterIds.ToList();
             using (AutoLog autoLog = new AutoLog(LogLevel.INFO, "ReviewIDPagedQuery::tempIdFilter {0} {1}", new object[] { filterIds.Count, Thread.CurrentThread.ManagedThreadId }))
             {
-                autoLog.WarnAfter(250L);
+                autoLog.WarningIfLongerThanMS(250L);
                 // Oldest first, so appended records keep their modification order among
                 // themselves.
                 rawList.Sort((x, y) =>
                 {
-                    if (x.DateModified > y.DateModified)
+                    if (x.UTCTimeGenerated > y.UTCTimeGenerated)
                     {
                         return 1;
                     }
-                    if (x.DateModified < y.DateModified)
+                    if (x.UTCTimeGenerated < y.UTCTimeGenerated)
                     {
                         return -1;
                     }
@@ -240,7 +240,7 @@ namespace Singletons
                 {
                     if (checkThisList.Count != 0)
                     {
-                        var newchecktime = checkThisList[checkThisList.Count - 1].DateModified;
+                        var newchecktime = checkThisList[checkThisList.Count - 1].UTCTimeGenerated;
                         // A strict comparison means ties go to the list met first in the bag's
                         // enumeration.
                         if (newchecktime < lowestTimeFound)

@@ -39,6 +39,18 @@ namespace Singletons
         }
 
         internal virtual System.Data.IDataReader OpenRangeReader(IXLAVO.ORM.ISession session, long minimum, long maximum) { throw Unsupported(); }
+        /// <summary>
+        /// Stamps the user's last-modified time in the database (the session saves the user row).
+        /// </summary>
+        public void UpdateLastModified(IXLAVO.ORM.ISession session, long userId)
+        {
+            var user = session.GetObject<IXLAVO.Integriti.DbObjects.User>(userId);
+            if (user == null)
+                return;
+            user.MarkModified();
+            session.Save(user);
+        }
+
         public virtual long CountLinksBetween(IXLAVO.ORM.ISession session, long current, long limit, bool force) { throw Unsupported(); }
         public virtual string GetNameByGuid(IXLAVO.ORM.ISession session, System.Guid guid) { throw Unsupported(); }
         public virtual int GetIdByName(IXLAVO.ORM.ISession session, string name) { throw Unsupported(); }
