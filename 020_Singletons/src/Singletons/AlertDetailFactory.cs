@@ -182,7 +182,7 @@ namespace Singletons
             detail.NavigationDeviceInstance = review.Entity_1;
             // Entities were filled by BuildReviewAlertDetail, so this refreshes the review's
             // navigation device instance.
-            detail.AffectedEntities.ForEach(entity => entity.Refresh());
+            detail.AffectedEntities = detail.AffectedEntities.Select(entity => (Entity)session.GetObject(entity.GetType(), entity.GetIdentity())).ToList();
 
             var areaKey = (review.Area?.ID ?? 0).ToString();
             var entityKey = review.Entity_1_ID.ToString();
@@ -252,7 +252,7 @@ namespace Singletons
 
             detail.IsRestore = HardwareOfflineAlertSource.RestoreCategories.Contains(review.Transition);
             detail.NavigationDeviceInstance = review.Entity_1;
-            detail.AffectedEntities.ForEach(entity => entity.Refresh());
+            detail.AffectedEntities = detail.AffectedEntities.Select(entity => (Entity)session.GetObject(entity.GetType(), entity.GetIdentity())).ToList();
 
             var entityKey = review.Entity_1_ID.ToString();
             if (config.GroupByModule)
@@ -437,7 +437,7 @@ namespace Singletons
 
         public static bool HasReviewFeature()
         {
-            return LicenseManager2.Instance.HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.CSScenesWithDynamicVars);
+            return LicenseManager2.Instance.HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.AdvancedAlertFeatures);
         }
     }
 }
