@@ -243,11 +243,11 @@ namespace Holders
             // can be sent once per definition.
             foreach (ChallengeDefinition challengeDefinition in challengeDefinitionList)
             {
-                processedChallengeMessage.ChallengeDefId = challengeDefinition.Id;
+                processedChallengeMessage.ChallengeDefinitionID = challengeDefinition.Id;
                 processedChallengeMessage.ClearanceCondition = challengeDefinition.ClearanceCondition.Name;
                 bool approved = this.TestIfPostponed(challengeDefinition, processedChallengeMessage);
-                processedChallengeMessage.ChallengePassed = approved;
-                processedChallengeMessage.ChallengeMessage = challengeDefinition.ChallengeMessage;
+                processedChallengeMessage.WasAllowed = approved;
+                processedChallengeMessage.RandomSelectionMessage = challengeDefinition.ChallengeMessage;
                 // The challenge action always runs. The passed action runs only when the random
                 // test approves.
                 ActionScheduler.Execute(challengeDefinition.ChallengeAction, new ChallengeActionContext(user, door, challengeDefinition, challengeDefinition.ChallengeMessage, doorDirection));
@@ -261,7 +261,7 @@ namespace Holders
                             || ((approved == false) 
                             && (challengeDefinition.ReqiresOperatorInput == ChallengeDefinition.ReqiresOperatorInputOptions.Passed))))
                 {
-                    processedChallengeMessage.PendingOperatorInput = false;
+                    processedChallengeMessage.RequiresInteraction = false;
                     processedChallengeMessage.AbortWithNoResponse = true;
                     this.SendResponse(processedChallengeMessage);
                 }
@@ -280,7 +280,7 @@ namespace Holders
             {
                 if (LocationState.LocationStateToBool(state))
                 {
-                    ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerId, processedChallengeMessage.SourceSessionId, processedChallengeMessage.ChallengeId, false));
+                    ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerID, processedChallengeMessage.ControllerEventID, processedChallengeMessage.UserID, false));
                     return true;
                 }
             }
@@ -318,7 +318,7 @@ namespace Holders
                     if ((result != CustomEnhancement.AccessResult.NoOpinion))
                     {
                         bool approve = (result == CustomEnhancement.AccessResult.Grant);
-                        ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerId, processedChallengeMessage.SourceSessionId, processedChallengeMessage.ChallengeId, approve));
+                        ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerID, processedChallengeMessage.ControllerEventID, processedChallengeMessage.UserID, approve));
                         innerLog.AppendToMessage(StringResources.GetString(264), step.name ?? "", result.ToString());
                         return true;
                     }
@@ -329,7 +329,7 @@ namespace Holders
         
         private void SendResponse(OperatorChallengeMessage processedChallengeMessage)
         {
-            ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerId, processedChallengeMessage.SourceSessionId, processedChallengeMessage.ChallengeId, true));
+            ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerID, processedChallengeMessage.ControllerEventID, processedChallengeMessage.UserID, true));
         }
         
         /// <summary>

@@ -41,10 +41,43 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public string MessageProfile { get; set; }
         public string KeywordName { get; set; }
         public bool RequireOperatorIntervention { get; set; }
+        public string ClearanceCondition { get; set; }
+        public bool AbortWithNoResponse { get; set; }
+        public string FailureMessage { get; set; }
 
         public void SetDoorDirection(ChallengeDefinition.DoorDirection direction)
         {
             Direction = direction;
         }
+    }
+
+    /// <summary>
+    /// The answer to an operator challenge, sent back to the controller that raised it (037's
+    /// AlertService after an operator's response, 015's ChallengeHandler when no input is needed).
+    /// </summary>
+    [Serializable]
+    public class OperatorChallengeResponseMessage : Message
+    {
+        public OperatorChallengeResponseMessage()
+        {
+        }
+
+        public OperatorChallengeResponseMessage(int controllerId, long controllerChallengeId, long userId, bool allow)
+        {
+            ControllerId = controllerId;
+            ControllerChallengeId = controllerChallengeId;
+            UserId = userId;
+            Allow = allow;
+        }
+
+        public static OperatorChallengeResponseMessage Create(int controllerId, long controllerChallengeId, long userId, bool allow)
+        {
+            return new OperatorChallengeResponseMessage(controllerId, controllerChallengeId, userId, allow);
+        }
+
+        public int ControllerId { get; set; }
+        public long ControllerChallengeId { get; set; }
+        public long UserId { get; set; }
+        public bool Allow { get; set; }
     }
 }
