@@ -33,7 +33,9 @@ namespace IXLAVO.Integriti.DbObjects
 
 			[IRDescription("Denied")]
 			Denied,
-			Allowed = Granted
+			Allowed = Granted,
+			Unanswered = Pending,
+			Unknown = Pending
 		}
 
 		/// <summary>

@@ -13,6 +13,9 @@ using DXMouseEventArgs = DevExpress.Utils.DXMouseEventArgs;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    /// <summary>How a view shows that rows are being loaded.</summary>
+    public enum WaitAnimationOptions { Default, Indicator, Panel, None }
+
     public enum NewItemRowPosition { None, Top, Bottom }
     public enum GroupDrawMode { Default, Standard, Office, Office2003 }
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
@@ -177,7 +180,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool UseParentAutoScaleFactor { get; set; }
         public bool ShowIndentAsRowStyle { get; set; }
         public bool RightToLeftMirroringApplied { get; set; }
-        public object WaitAnimationOptions { get; set; }
+        public WaitAnimationOptions WaitAnimationOptions { get; set; }
         public object BestFitMode { get; set; }
     }
     public class GridOptionsSelection

@@ -82,6 +82,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ColumnFilterChanged;
         public event EventHandler RowCountChanged;
+        public event EventHandler TopRowChanged;
 
         internal void AttachGridEvents(GridControl g)
         {
@@ -94,6 +95,7 @@ namespace DevExpress.XtraGrid.Views.Base
             g.MouseUp += (s, e) => MouseUp?.Invoke(this, e);
             g.MouseMove += (s, e) => MouseMove?.Invoke(this, e);
             g.MouseWheel += (s, e) => MouseWheel?.Invoke(this, e);
+            g.Scroll += (s, e) => { if (e.ScrollOrientation == ScrollOrientation.VerticalScroll && e.NewValue != e.OldValue) TopRowChanged?.Invoke(this, EventArgs.Empty); };
             g.GotFocus += (s, e) => GotFocus?.Invoke(this, e);
             g.LostFocus += (s, e) => LostFocus?.Invoke(this, e);
             g.CellBeginEdit += (s, e) => { var a = new CancelEventArgs(); ShowingEditor?.Invoke(this, a); e.Cancel = a.Cancel; };

@@ -117,6 +117,14 @@ namespace DevExpress.XtraBars
         IEnumerator IEnumerable.GetEnumerator() => links.GetEnumerator();
     }
 
+    /// <summary>The links that show one item; CollectionChanged reports each link added or removed.</summary>
+    public class BarItemLinks : System.Collections.ObjectModel.Collection<BarItemLink>
+    {
+        public event CollectionChangeEventHandler CollectionChanged;
+        protected override void InsertItem(int index, BarItemLink item) { base.InsertItem(index, item); CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Add, item)); }
+        protected override void RemoveItem(int index) { var item = this[index]; base.RemoveItem(index); CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Remove, item)); }
+    }
+
     /// <summary>A designer's description of one link.</summary>
     public class LinkPersistInfo
     {
@@ -159,7 +167,7 @@ namespace DevExpress.XtraBars
     [ToolboxItem(false), DesignTimeVisible(false)]
     public class BarItem : Component
     {
-        internal readonly List<BarItemLink> links = new List<BarItemLink>();
+        internal readonly BarItemLinks links = new BarItemLinks();
         internal readonly List<ToolStripItem> views = new List<ToolStripItem>();
         string caption = "";
         bool enabled = true;
@@ -202,7 +210,7 @@ namespace DevExpress.XtraBars
         public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
         public BarItemAppearances ItemInMenuAppearance { get; } = new BarItemAppearances();
         public BarItemLinkCollection LinksCollection => null;
-        public IList<BarItemLink> Links => links;
+        public BarItemLinks Links => links;
         public BarItemLink Link => links.FirstOrDefault();
         public bool IsLinkInMenu => false;
         public BarManager Manager { get => manager; set { if (manager == value) return; manager?.Items.Remove(this); manager = value; if (value != null && !value.Items.Contains(this)) value.Items.Add(this); } }

@@ -6,8 +6,8 @@ namespace App.Schematics
     using IXLAVO.Util;
 
     /// <summary>
-    /// Holds the available widget contexts and the current one. ContextChanged carries a context
-    /// and SelectionChanged a ContextChangeArgs.
+    /// Holds the available widget contexts and the current one. CurrentContextChanged carries a context
+    /// and ContextChanged a ContextChangeArgs.
     /// </summary>
     public interface ContextCacheBase
     {
@@ -15,10 +15,10 @@ namespace App.Schematics
 
         WidgetContextBase CurrentContext { get; set; }
 
-        ReadOnlyCollection<WidgetContextBase> AvailableContexts { get; }
+        ReadOnlyCollection<WidgetContextBase> Contexts { get; }
 
-        event EventHandler<EventArgs<WidgetContextBase>> ContextChanged;
+        event EventHandler<EventArgs<WidgetContextBase>> CurrentContextChanged;
 
-        event EventHandler<EventArgs<ContextChangeArgs>> SelectionChanged;
+        event EventHandler<EventArgs<ContextChangeArgs>> ContextChanged;
     }
 }

@@ -69,7 +69,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
 
             // The fallback to the session context never applies here because CurrentContext was
             // checked non-null above.
-            ClientContext.ClientSession.Services.UtilityServices.RunTaskActionNow(ActionToExecuteSerialized, ContextCache.CurrentContext ?? ClientContext.ClientSession.CreateContext());
+            ClientContext.ClientSession.Services.UtilityServices.RunTaskActionNow(ActionToExecuteSerialized, (IXLAVO.Integriti.DbObjects.Contexts.ContextBase)ContextCache.CurrentContext ?? ClientContext.ClientSession.CreateContext());
 
             AddResponseMessage(TS.TranslateFS("Operator {0} pressed button {1}", ClientContext.ClientSession.CurrentOperator.Name, this.ButtonLabel));
         }

@@ -53,7 +53,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
 
         private void ProcessListFilter()
         {
-            if (ContextCache.Value is AlertWidgetContext alertContext)
+            if (ContextCache.CurrentContext is AlertWidgetContext alertContext)
             {
                 // With no alert, or a context that is not an alert context, the previous data
                 // source is left in place.

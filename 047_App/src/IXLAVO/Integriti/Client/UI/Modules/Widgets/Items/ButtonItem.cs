@@ -1,9 +1,7 @@
 using DevExpress.Skins;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Layout;
-using IXLAVO.Integriti.Common.MenuItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Administration.Luminators;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Util;
@@ -190,7 +188,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             base.OnBoundContextChanged();
             // Only a closed alert disables the button; the button is never re-enabled here when
             // the bound context changes to an open alert.
-            if (ContextCache.BoundContext is IXLAVO.Integriti.DbObjects.Contexts.AlertWidgetContext ctx && ctx.Alert != null && ctx.Alert.State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed)
+            if (ContextCache.CurrentContext is IXLAVO.Integriti.DbObjects.Contexts.AlertWidgetContext ctx && ctx.Alert != null && ctx.Alert.State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed)
             {
 
                 m_button.Enabled = false;

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.VectorGraphics.WinForms;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.Integration.Common.DTO;
 

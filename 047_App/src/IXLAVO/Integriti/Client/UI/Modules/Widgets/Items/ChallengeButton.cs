@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
     {
         protected override void OnButtonClick()
         {
-            var context = ContextCache.Value as ChallengeWidgetContext;
+            var context = ContextCache.CurrentContext as ChallengeWidgetContext;
             if (context == null)
                 return;
             // Sends the operator's decision before the base click handling runs, so anything the
@@ -36,7 +36,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
         protected override void OnBoundContextChanged()
         {
             base.OnBoundContextChanged();
-            var context = ContextCache.Value as ChallengeWidgetContext;
+            var context = ContextCache.CurrentContext as ChallengeWidgetContext;
             // Enabled only while the challenge status is Unknown, so a challenge that already has
             // a status cannot be answered again from this button.
             m_button.Enabled = context != null && context.Challenge.Status == ChallengeResponse.ChallengeStatus.Unknown;

@@ -2,8 +2,6 @@ using App.Schematics;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraPrintingLinks;
 using IXLAVO.Integriti.Client.UI.Modules.Alerts;
-using IXLAVO.Integriti.Common.MenuItems;
-using IXLAVO.Integriti.DbObjects.Administration.Luminators;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Integriti.Integration.Client;

@@ -1,9 +1,7 @@
 using DevExpress.Skins;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Layout;
-using IXLAVO.Integriti.Common.MenuItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Administration.Luminators;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Util;
 using IXLAVO.Util.FormatString;

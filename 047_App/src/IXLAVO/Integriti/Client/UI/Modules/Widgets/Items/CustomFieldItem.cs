@@ -83,7 +83,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             // Nothing to save if the control was never created.
             if (m_setCustomField == null)
                 return;
-            if (ContextCache.Value is AlertWidgetContext context)
+            if (ContextCache.CurrentContext is AlertWidgetContext context)
                 if (context.Alert != null)
                 {
                     var original = context.Alert.CustomFieldAccessor.GetValue(CustomFieldName);
@@ -125,7 +125,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             if (m_setCustomField == null)
                 return;
             //Look Up the values
-            if (ContextCache.Value is AlertWidgetContext context)
+            if (ContextCache.CurrentContext is AlertWidgetContext context)
                 if (context.Alert != null)
                     if (CustomField != null)
                     {

@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
         {
             base.OnBoundContextChanged();
 
-            if (ContextCache.BoundContext == null)
+            if (ContextCache.CurrentContext == null)
             {
                 m_pictureEdit.EditValue = null;
                 return;
@@ -66,7 +66,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             object editValue;
             // An unresolvable path clears the picture rather than leaving the previous context's
             // image on screen.
-            if (!ReflectionHelper.TryGetPropertyValue(ContextCache.BoundContext, ImageFieldName, out editValue))
+            if (!ReflectionHelper.TryGetPropertyValue(ContextCache.CurrentContext, ImageFieldName, out editValue))
             {
                 m_pictureEdit.EditValue = null;
                 return;

@@ -3,11 +3,8 @@ using DevExpress.Skins;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Layout;
-using IXLAVO.Integriti.Common.MenuItems;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Administration.Luminators;
 using IXLAVO.Integriti.DbObjects.Alert;
-using IXLAVO.Integriti.DbObjects.AlertMenu;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Util;
@@ -129,7 +126,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
 
             // Fields are always re-evaluated from the stored raw text, so switching alerts never
             // formats text that was already formatted.
-            m_instructionBox.EditValue = new FormatStringConverter(ContextCache.BoundContext, InformationText).GetValue();
+            m_instructionBox.EditValue = new FormatStringConverter(ContextCache.CurrentContext, InformationText).GetValue();
         }
 
         protected override DevExpress.XtraEditors.Repository.RepositoryItem OnCustomRepositoryItem(string propertyName)

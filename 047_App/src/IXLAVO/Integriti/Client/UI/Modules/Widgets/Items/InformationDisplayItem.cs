@@ -125,7 +125,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             base.OnBoundContextChanged();
             // Placeholders are resolved against the new context; this assumes CreateControl has
             // already run, since m_displayBox is used without a check.
-            m_displayBox.Text = new FormatStringConverter(ContextCache.Value, InformationText).GetValue();
+            m_displayBox.Text = new FormatStringConverter(ContextCache.CurrentContext, InformationText).GetValue();
         }
 
         protected override RepositoryItem OnCustomRepositoryItem(string propertyName)

@@ -55,7 +55,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
         private void ProcessListFilter()
         {
             // For any context without an alert, the list keeps whatever it loaded last.
-            if (ContextCache.BoundContext is IXLAVO.Integriti.DbObjects.Contexts.AlertWidgetContext ctx && ctx.Alert != null)
+            if (ContextCache.CurrentContext is IXLAVO.Integriti.DbObjects.Contexts.AlertWidgetContext ctx && ctx.Alert != null)
             {
                 m_listControl.BeginLoad(new App.Grid.ListQuery(typeof(AlertResponse), Filter.Equal("Alert", ctx.Alert)));
             }

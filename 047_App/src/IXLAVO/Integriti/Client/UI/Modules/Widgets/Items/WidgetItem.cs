@@ -3,7 +3,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.AlertMenu;
 using IXLAVO.Integriti.DbObjects.Contexts;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
@@ -62,7 +61,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             ContextCache = contextCache;
             // The handler is never removed here, so the cache keeps this item alive for as long as
             // the cache lives.
-            ContextCache.BoundContextChanged += ContextCache_OnBoundContextChanged;
+            ContextCache.CurrentContextChanged += ContextCache_OnBoundContextChanged;
         }
 
 
@@ -259,7 +258,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
 
         protected void AddResponseMessage(string message)
         {
-            var ctx = ContextCache.BoundContext as IXLAVO.Integriti.DbObjects.Contexts.AlertWidgetContext;
+            var ctx = ContextCache.CurrentContext as IXLAVO.Integriti.DbObjects.Contexts.AlertWidgetContext;
             // Nothing is sent without an alert bound or for an empty message.
             if (ctx == null || ctx.Alert == null || string.IsNullOrEmpty(message)) return;
 
