@@ -2,6 +2,11 @@ namespace IXLAVO.Integriti.DbObjects
 {
     public partial class RadioExpanderModule : LANModuleBase
     {
+        /// <summary>Reads a setting by its property name, such as "RfSensorID" + slot.</summary>
+        public T GetDynamic<T>(string propertyName) => IXLAVO.Util.PropertyUtil.GetDynamic<T>(this, propertyName);
+
+        public void SetDynamic(string propertyName, object value) => IXLAVO.Util.PropertyUtil.SetDynamic(this, propertyName, value);
+
         /// <summary>
         /// The numeric suffix counts accessors, not zones. Odd suffixes read or write a zone's
         /// input id and even suffixes its selection, and each zone uses two consecutive suffixes.

@@ -116,6 +116,7 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("Siren Event")] SirenEvent = 22,
 			[IRDescription("Module Event")] ModuleEvent = 23,
 			[IRDescription("Door Event")] DoorEvent = 24,
+			DoorTimeout = DoorEvent,
 			[IRDescription("Area Count")] AreaCount = 25,
 			[IRDescription("Time Period Change")] TimePeriodStateChange = 26,
 			[IRDescription("Schedule Change")] ScheduleChanged = 27,

@@ -135,7 +135,7 @@ namespace App.Schematics
                 // data is produced either way.
                 if (!frm.CsvOutput)
                 {
-                    selectedXR = new AlarmCommsReportBasic();
+                    selectedXR = new AlarmCommunicationsReport();
                 }
                 else
                 {
@@ -384,7 +384,7 @@ namespace App.Schematics
                             // Control.ModifierKeys is read at the moment each user is processed,
                             // so the key state is sampled per user rather than once for the whole
                             // selection.
-                            amnestyAction.SetAffectedObject(new ControlModule(area.Controller, ControlModuleBase.ModuleType.Control));
+                            amnestyAction.SetAffectedObject(new ControlModule((Controller)area.Controller, (int)IXLAVO.Integriti.DbObjects.ModuleType.ControlModule));
                         }
                         
                     }

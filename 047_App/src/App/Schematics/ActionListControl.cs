@@ -316,6 +316,22 @@ namespace App.Schematics
             LiveRefreshPaused = !visible;
         }
 
+        /// <summary>When set, several rows can be selected at once.</summary>
+        public bool AllowSelection
+        {
+            get { return xColumnView1.OptionsSelection.MultiSelect; }
+            set { xColumnView1.OptionsSelection.MultiSelect = value; }
+        }
+
+        /// <summary>Orders the rows by the field, largest first; the list server reads the sort.</summary>
+        public void SortByDescending(string fieldName)
+        {
+            xColumnView1.SortInfo.ClearAndAddRange(new[] { new DevExpress.XtraGrid.Columns.GridColumnSortInfo(xColumnView1.Columns[fieldName], DevExpress.Data.ColumnSortOrder.Descending) });
+        }
+
+        /// <summary>The display theme the rows are coloured by; null where none applies.</summary>
+        public IXLAVO.Integriti.DbObjects.DisplayTheme ActiveDisplayTheme { get; set; }
+
         /// <summary>Paints the rows again in the colours of the active display theme.</summary>
         public virtual void UpdateActiveDisplayTheme()
         {

@@ -32,7 +32,7 @@ namespace App.Schematics
         /// </summary>
         private ChallengeDefinition m_PlanDefinition;
 
-        private Singletons.RemotePersistenceContext m_DialogService;
+        private global::Singletons.RemotePersistenceContext m_DialogService;
 
         private List<WidgetItem> m_Widgets;
         private IContainer components;
@@ -57,7 +57,7 @@ namespace App.Schematics
         {
             // Without this persistence context, alert users are never saved; only SubscribeAlerts
             // creates it, so viewers that never subscribe skip saving.
-            this.m_DialogService = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            this.m_DialogService = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             // Removed in Dispose; a viewer that is never disposed stays subscribed to the session
             // alert service.
@@ -162,7 +162,7 @@ namespace App.Schematics
                 // object.
                 if (i.Response.User != null && this.m_DialogService != null)
                 {
-                    Singletons.RemotePersistenceContext.ResolveReferences(this.m_DialogService, i.Response.User, false);
+                    global::Singletons.RemotePersistenceContext.ResolveReferences(this.m_DialogService, i.Response.User, false);
                 }
                 this.m_WidgetEngine.SetContext(new ChallengeWidgetContext(Util.GetHostName(),
                 ClientContext.ClientSession.ClientConnectionId,

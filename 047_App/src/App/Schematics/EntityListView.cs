@@ -1100,7 +1100,7 @@ namespace App.Schematics
 
             var filter = new DBObjectFilter();
             filter.TargetType = AssignedType;
-            filter.FilterExpression = (FilterExpression)Filter.And(gridFilter, Criteria);
+            filter.FilterExpression = (FilterExpression)Filter.And(gridFilter, FilterExpression);
             filter.Name = TS.TranslateFS("{0} Filter", AssignedType.Name);
             ClientMetadataHolder.Instance.OpenEntityEditor(filter, true);
         }

@@ -20,6 +20,19 @@ namespace App.Schematics
 
         /// <summary>True where the time period controls of the top bar apply.</summary>
         public virtual bool HasTimePeriodFilter => false;
+
+        /// <summary>True while the period is Live or Recent History, which follow new reviews.</summary>
+        private bool IsLivePeriod { get; set; }
+
+        /// <summary>True where the period shows the live refresh button.</summary>
+        private bool AutoRefreshEnabled { get; set; }
+
+        /// <summary>True while this view is shown in the form that has the focus.</summary>
+        private bool IsActiveView => Visible && FindForm() != null && FindForm().ContainsFocus;
+
+        private static bool IsCloseButton(DevExpress.XtraEditors.ButtonPanel.IBaseButton button) => "close".Equals((button as DevExpress.Utils.BaseButton)?.Tag);
+
+        private static bool IsCancelButton(DevExpress.XtraEditors.ButtonPanel.IBaseButton button) => "cancel".Equals((button as DevExpress.Utils.BaseButton)?.Tag);
     }
 
     public class ReviewFilterHost : ActionListControl

@@ -166,7 +166,7 @@ namespace App.Schematics
             // The type filter is always present, so this always assigns criteria, combined with
             // the time filter when there is one.
             if (expressions.Count > 0)
-                m_list.Criteria = Filter.And(expressions.ToArray());
+                m_list.FilterExpression = Filter.And(expressions.ToArray());
         }
 
         IXLAVO.ORM.Criteria.FilterExpression BuildReviewTypeFilter()

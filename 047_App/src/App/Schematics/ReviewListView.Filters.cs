@@ -325,7 +325,7 @@ namespace App.Schematics
 
         void ViewDisplayTheme(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            ClientMetadataHolder.Instance.EditEntityItem(ActiveDisplayTheme.GetType(), ActiveDisplayTheme.GetEntityIdentity(), false);
+            ClientMetadataHolder.Instance.EditEntityItem(ActiveDisplayTheme.GetType(), ActiveDisplayTheme.GetIdentity(), false);
         }
 
         void SetLiveRefreshState(bool paused)

@@ -352,7 +352,7 @@ namespace App.Schematics
             {
                 // Sorting is turned on only for fields that the sort policy accepts; every other
                 // column has sorting switched off.
-                column.OptionsColumn.AllowSort = ColumnSortPolicy.IsSortable(column.FieldName) ? DefaultBoolean.True : DefaultBoolean.False;
+                column.OptionsColumn.AllowSort = Controller.IsTimeGeneratedColumn(column.FieldName) ? DefaultBoolean.True : DefaultBoolean.False;
             }
 
             // The refresh timer starts only after the data source and columns are set up.

@@ -10,5 +10,7 @@ namespace IXLAVO.Integriti.Integration.Common.DTO
         /// </summary>
         public IntegratedDevice IntegratedDevice { get; set; }
         public TypedIdentifier TypedIdentifier { get; set; }
+        /// <summary>True when the device is disabled; null counts as enabled.</summary>
+        public bool? FlagDisabled { get; set; }
     }
 }
