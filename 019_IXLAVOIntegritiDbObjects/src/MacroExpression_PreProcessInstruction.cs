@@ -29,7 +29,9 @@ namespace IXLAVO.Integriti.DbObjects
         Do = TurnOn, On = TurnOn, True = TurnOn, ASSERT = TurnOn, Always = TurnOn,
         IfAllLogicsEvaluateTrue = TurnOn, IfAllLogicsEvaluateAndAtLeastOneSucceeds = TurnOn, EntryDelay = TurnOn,
         Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff,
-        Assert = TurnOn, Deassert = TurnOff
+        Assert = TurnOn, Deassert = TurnOff,
+        // The macro editor's restart action: raised on assert (Any), nothing on de-assert (Never).
+        Any = TurnOn, Never = None
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode
@@ -49,6 +51,8 @@ namespace IXLAVO.Integriti.DbObjects
         Assert,
         [IRDescription("DeAssert")]
         DeAssert,
-        Start = Assert, Activation = Assert, OnAssertRaise = Assert, End = DeAssert
+        Start = Assert, Activation = Assert, OnAssertRaise = Assert, End = DeAssert,
+        // The macro editor invokes its restart action (OnAssert = Any) with Low: only Assert runs it.
+        Low = Assert
     }
 }

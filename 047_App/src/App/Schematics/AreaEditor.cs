@@ -117,12 +117,12 @@ namespace App.Schematics {
 			m_propertyGrid.SelectedObject = m_dataSource;
             // Controller and address can only be changed on a new area; once saved they stay
             // read-only.
-            m_editAddress.Properties.ReadOnly = !m_dataSource.IsNew();
-            m_editController.Properties.ReadOnly = !m_dataSource.IsNew();
+            m_editAddress.Properties.ReadOnly = !IXLAVO.ORM.ORMUtilities.IsNew(m_dataSource);
+            m_editController.Properties.ReadOnly = !IXLAVO.ORM.ORMUtilities.IsNew(m_dataSource);
             // The controller's editor buttons are disabled separately from ReadOnly, so a saved
             // area's controller cannot be changed through them either.
             foreach (EditorButton button in m_editController.Properties.Buttons)
-                button.Enabled = m_dataSource.IsNew();
+                button.Enabled = IXLAVO.ORM.ORMUtilities.IsNew(m_dataSource);
         }
 
         public string SaveLayout()

@@ -13,6 +13,7 @@ using IXLAVO.ORM;
 using IXLAVO.UI;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Quavotra.DbObjects;
 
 namespace App.Schematics
 {

@@ -95,7 +95,7 @@ namespace App.Schematics
             // OAuth is left out of the enum items because each OAuth provider is added below as
             // its own item, carrying the provider object.
             ActionHelpers.PopulateEnumItems<AuthenticationMode>(cboAuthenticationMode.Properties, mode => mode != AuthenticationMode.OAuth);
-            foreach (ExternalAuthenticationProvider provider in ClientContext.ClientSession.DataServices.Query<ExternalAuthenticationProvider>().Where((FilterExpression)Filter.Equal("Type", ExternalAuthenticationProviderType.OAuth)).List())
+            foreach (ExternalAuthenticationProvider provider in ClientContext.ClientSession.DataServices.CreateQuery<ExternalAuthenticationProvider>().Where((FilterExpression)Filter.Equal("Type", ExternalAuthenticationProviderType.OAuth_Authorization_Code_flow_with_Proof_Key_for_Code_Exchange)).List())
             {
                 m_oauthProviders.Add(provider);
                 cboAuthenticationMode.Properties.Items.Add(new ImageComboBoxItem(provider.Name, provider));
@@ -126,7 +126,7 @@ namespace App.Schematics
 
         private static SystemSettings GetSystemSettings()
         {
-            return ClientContext.ClientSession.DataServices.Query<SystemSettings>().FirstResult();
+            return ClientContext.ClientSession.DataServices.CreateQuery<SystemSettings>().FirstResult();
         }
 
         protected override void OnLoad(EventArgs e)
@@ -281,7 +281,7 @@ namespace App.Schematics
             }
             // A hash is only computed here for a new operator in Password mode. Existing operators
             // change their password through ChangePasswordForm, and other modes keep no password.
-            if (!ORMUtilities.IsNew(m_operator) || m_operator.AuthenticationMode != AuthenticationMode.Password)
+            if (!ORMUtilities.IsNew(m_operator) || m_operator.AuthenticationMode != AuthenticationMode.BuiltIn)
             {
                 return SaveResult.Completed;
             }
@@ -463,7 +463,7 @@ namespace App.Schematics
             m_operator.AuthenticationMode = cboAuthenticationMode.EditValue is ExternalAuthenticationProvider ? AuthenticationMode.OAuth : (cboAuthenticationMode.EditValue as AuthenticationMode?).GetValueOrDefault();
             // The password group shows only in Password mode, and the OAuth status only in OAuth
             // mode.
-            grpPassword.Visibility = m_operator.AuthenticationMode == AuthenticationMode.Password ? LayoutVisibility.Always : LayoutVisibility.Never;
+            grpPassword.Visibility = m_operator.AuthenticationMode == AuthenticationMode.BuiltIn ? LayoutVisibility.Always : LayoutVisibility.Never;
             lblOAuthStatus.Visibility = m_operator.AuthenticationMode == AuthenticationMode.OAuth ? LayoutVisibility.Always : LayoutVisibility.Never;
         }
 

@@ -38,7 +38,7 @@ namespace App.Schematics
             ActionHelpers.PopulateEnumItems( cboRunMode, typeof( CommsServiceRunMode ) );
 
             //setup the iServer combobox
-            m_servers = ClientContext.ClientSession.DataServices.Query<ServerInstance>().Where( ( IXLAVO.ORM.Criteria.FilterExpression ) IXLAVO.ORM.Filter.Equal( "ServerType", ServerType.IntegrationServer ) ).List().OrderByDescending( server => server.Heartbeat ).ToList();
+            m_servers = ClientContext.ClientSession.DataServices.CreateQuery<ServerInstance>().Where( ( IXLAVO.ORM.Criteria.FilterExpression ) IXLAVO.ORM.Filter.Equal( "ServerType", ServerType.IntegrationServer ) ).List().OrderByDescending( server => server.Heartbeat ).ToList();
             // Each item reads "host:ip" using the first address only. A server with no addresses
             // shows as "host:".
             foreach ( var iServer in m_servers )

@@ -50,7 +50,7 @@ namespace App.Schematics
                     // Module 1 of this controller is looked up by a natural key built from the
                     // controller ID, so the key only depends on the ID and the fixed module number
                     // 1.
-                    long id = NaturalKey.Create((ushort)((ControllerBase)(Controller)value).ID, EntityType.ControllerControlModule, 1);
+                    long id = NaturalKey.Create((ushort)((ControllerBase)(Controller)value).ID, EntityType.ControlModule, 1);
 
                     this.controlModule = null;
                     // A controller that has not been saved yet cannot have a stored module, so the
@@ -108,7 +108,7 @@ namespace App.Schematics
             // The module name is the one the user edits; it is copied back onto the controller,
             // both through the module's Controller and through the cached field, so both
             // references get it.
-            if (!Misc.NullSafeEquals(this.controlModule.Name, this.controlModule.Controller.Name))
+            if (!IXLAVO.Util.Misc.NullSafeEquals(this.controlModule.Name, this.controlModule.Controller.Name))
                 ((ControllerEntity)this.controlModule).Controller.Name = this.controlModule.Name;
             this.controller.Name = this.controlModule.Name;
             this.m_ctlEditController.RefreshNested();
@@ -207,7 +207,7 @@ namespace App.Schematics
         {
             // Only writes when the text differs, so the Name binding is not updated again for an
             // unchanged value.
-            if (!Misc.NullSafeEquals(this.m_editName.Text, e.Name))
+            if (!IXLAVO.Util.Misc.NullSafeEquals(this.m_editName.Text, e.Name))
                 this.m_editName.EditValue = e.Name;
         }
 

@@ -262,7 +262,7 @@ namespace App.Schematics
             {
                 // Counts only active cards that belong to a user and use the device's generation
                 // template. Numbers on other templates may be reused.
-                var cardsWithNumbers = ClientContext.ClientSession.DataServices.CreateQuery<Card>()
+                var cardsWithNumbers = ClientContext.ClientSession.DataServices.Query<Card>()
                     .Where(z => z.User != null && CredentialBase.ActiveCredentialStates.Contains(z.State) && z.CardType.ID == GenerationCardTemplate.ID && (z.CardNumber == "" || z.CardNumber != null))
                     .OrderBy(z => z.CardNumber)
                     .Select(z => z.CardNumber)

@@ -199,10 +199,10 @@ namespace App.Schematics
                 return;
 
             // Exactly one of the two programming tabs is shown, chosen by the configuration type.
-            groupTabIntegritiDoorProgramming.Visibility = (m_dbo.Configuration.ConfigType == DoorConfiguration.DoorConfigType.Integriti) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            groupTabThirdPartyDoorProgramming.Visibility = m_dbo.Configuration.ConfigType != DoorConfiguration.DoorConfigType.Integriti ? LayoutVisibility.Always : LayoutVisibility.Never;
+            groupTabIntegritiDoorProgramming.Visibility = (m_dbo.Configuration.ConfigType == DoorConfiguration.DoorConfigType.IntegritiDoor) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            groupTabThirdPartyDoorProgramming.Visibility = m_dbo.Configuration.ConfigType != DoorConfiguration.DoorConfigType.IntegritiDoor ? LayoutVisibility.Always : LayoutVisibility.Never;
 
-            var visibleTabGroup = m_dbo.Configuration.ConfigType == DoorConfiguration.DoorConfigType.Integriti
+            var visibleTabGroup = m_dbo.Configuration.ConfigType == DoorConfiguration.DoorConfigType.IntegritiDoor
                                       ? groupTabIntegritiDoorProgramming
                                       : groupTabThirdPartyDoorProgramming;
             // The tab is selected only while it is still in the tab group, because a restored
@@ -442,7 +442,7 @@ namespace App.Schematics
             qualifiedTypes.Add(new FindEntityForm.EntityCategory(door.PluralName, door.IconForDisplay, door.EntityType, null, null));
             qualifiedTypes.Add(new FindEntityForm.EntityCategory(qualDoor.PluralName, qualDoor.IconForDisplay, qualDoor.EntityType, null, null));
 
-            FindEntityForm.CategoryLoadMode siteCodeType = FindEntityForm.CategoryLoadMode.Both;
+            FindEntityForm.CategoryLoadMode siteCodeType = FindEntityForm.CategoryLoadMode.Exclusive;
             // The picker is limited to the door's controller partition, with 0 used when no
             // controller is set.
             var controller = ((ControllerEntity) m_dbo).Controller;
@@ -607,7 +607,7 @@ namespace App.Schematics
             Door controllerToCheck = m_dbo;
             // Only Integriti doors are checked here; every other type, or no door at all, reports
             // clean.
-            if (controllerToCheck?.Configuration?.ConfigType != DoorConfiguration.DoorConfigType.Integriti)
+            if (controllerToCheck?.Configuration?.ConfigType != DoorConfiguration.DoorConfigType.IntegritiDoor)
             {
                 return ValidationOutcome.Clean;
             }
@@ -619,7 +619,7 @@ namespace App.Schematics
             Door controllerToCheck = m_dbo;
             // Only Integriti doors are saved through this editor; other types and a null door
             // report completed without saving.
-            if (controllerToCheck?.Configuration?.ConfigType != DoorConfiguration.DoorConfigType.Integriti)
+            if (controllerToCheck?.Configuration?.ConfigType != DoorConfiguration.DoorConfigType.IntegritiDoor)
             {
                 return SaveResult.Completed;
             }

@@ -171,7 +171,7 @@ namespace App.Schematics
 
             if (Device.Parent == null) return;
 
-            ((IntegratedDevice)Device.Parent).PersistedConnectionRunMode = PersistedConnectionRunMode.ServerPoll;
+            ((IntegratedDevice)Device.Parent).PersistedConnectionRunMode = PersistedConnectionRunMode.Disabled;
         }
 
         protected override void OnServersLoaded(IEnumerable<ServerInstance> serversToApply)
@@ -182,8 +182,8 @@ namespace App.Schematics
             {
                 var deviceFormat = "{0}:{1} ({2}-bit)";
                 // Shows as "host:ip (NN-bit)". With no addresses the part after the colon is
-                // empty. Any server type other than Integration_x32 is labelled 64-bit.
-                var display = string.Format(deviceFormat, server.HostName, server.IPAddresses?.FirstOrDefault()?.IPAddress, server.ServerType == ServerType.Integration_x32 ? "32" : "64");
+                // empty. Any server type other than CCTVServer32 is labelled 64-bit.
+                var display = string.Format(deviceFormat, server.HostName, server.IPAddresses?.FirstOrDefault()?.IPAddress, server.ServerType == ServerType.CCTVServer32 ? "32" : "64");
                 cboIntegrationServer.Properties.Items.Add(new ImageComboBoxItem(display, server));
             }
         }
@@ -197,9 +197,9 @@ namespace App.Schematics
             pnlPersistedConnection.Visible = showPersistedConn;
             if (!showPersistedConn)
             {
-                // A device that cannot hold a persisted connection is forced to ServerPoll, so a
+                // A device that cannot hold a persisted connection is forced to Disabled, so a
                 // mode set earlier does not persist unseen.
-                device.PersistedConnectionRunMode = PersistedConnectionRunMode.ServerPoll;
+                device.PersistedConnectionRunMode = PersistedConnectionRunMode.Disabled;
             }
 
             layoutGroupRefresh.Visibility = CanRefreshDevice() ? LayoutVisibility.Always : LayoutVisibility.Never;
@@ -302,9 +302,9 @@ namespace App.Schematics
 
             switch (propertyDescriptor.Name)
             {
-                case nameof(Device.LprEnabled):
-                case nameof(Device.LprReaderModule):
-                case nameof(Device.LprReaderNumber):
+                case nameof(CCTVCamera.LprEnabled):
+                case nameof(CCTVCamera.LprReaderModule):
+                case nameof(CCTVCamera.LprReaderNumber):
                     return pluginDescription is ILicencePlateRecognitionProvider;
                 case nameof(Device.AspectRatio):
                 case nameof(Device.CustomAspectRatio):
@@ -333,7 +333,7 @@ namespace App.Schematics
         {
             // The server picker is shown only for OutOfBand. In every other mode it stays
             // available only in the customization form.
-            ItemForServer.Visibility = (PersistedConnectionRunMode)((ImageComboBoxItem)cboPersistedConnectionRunMode.SelectedItem).Value == PersistedConnectionRunMode.OutOfBand ? LayoutVisibility.Always : LayoutVisibility.OnlyInCustomization;
+            ItemForServer.Visibility = (PersistedConnectionRunMode)((ImageComboBoxItem)cboPersistedConnectionRunMode.SelectedItem).Value == PersistedConnectionRunMode.SpecifiedServer ? LayoutVisibility.Always : LayoutVisibility.OnlyInCustomization;
         }
 
         private void btnEditName_ButtonClick(object sender, ButtonPressedEventArgs e)
@@ -433,7 +433,7 @@ namespace App.Schematics
             // check reads them.
             device.Associations = (List<RefCCTVCameraEntity>)ctlEditEntities.DataSource;
 
-            if (device.DeviceType == IntegratedDeviceType.Reader_Biometric)
+            if (device.DeviceType == IntegratedDeviceType.BiometricReader)
             {
                 var associatedDoorExists = device.Associations.Any(a => a.Entity != null && a.Entity.getEntityType() == EntityType.Door);
                 // The warning only informs and does not block. A device that is not a standalone
@@ -448,7 +448,7 @@ namespace App.Schematics
 
         private void EnsureNotOverConfiguringAutoAssociationInterceptors(MobileCredentialPool credentialPool)
         {
-            var permissions = ClientContext.ClientSession.Permissions.TypePermissionsSummary.For_Type(typeof(Card));
+            var permissions = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Card));
 
             // A filter that is set needs Create permission on cards. A null filter means the
             // feature is off and needs no permission.

@@ -129,7 +129,7 @@ namespace App.Schematics
             cboIntegrationServer.Properties.Items.Clear();
             foreach (var serverInstance in serverInstances)
             {
-                var stringValue = $"{serverInstance.HostName}:" + serverInstance.IPAddresses?.FirstOrDefault()?.IPAddress + $" ({(serverInstance.ServerType == ServerType.Both ? "32" : "64")}-bit)";
+                var stringValue = $"{serverInstance.HostName}:" + serverInstance.IPAddresses?.FirstOrDefault()?.IPAddress + $" ({(serverInstance.ServerType == ServerType.CCTVServer32 ? "32" : "64")}-bit)";
                 cboIntegrationServer.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(stringValue, serverInstance));
             }
         }
@@ -143,9 +143,9 @@ namespace App.Schematics
             bool supportsConnectionSettings = CanHavePersistedConnection();
             layoutGroupPersistedConnection.Visibility = supportsConnectionSettings ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             // When the plugin cannot hold a persisted connection, the run mode is forced to
-            // DoNotUse so a hidden setting is not kept.
+            // Disabled so a hidden setting is not kept.
             if (!supportsConnectionSettings)
-                device.PersistedConnectionRunMode = PersistedConnectionRunMode.DoNotUse;
+                device.PersistedConnectionRunMode = PersistedConnectionRunMode.Disabled;
             
             //Supports children, let's see if we have some to show
             bool supportsChildDevices = CanHaveChildDevices();
@@ -222,7 +222,7 @@ namespace App.Schematics
             {
                 // A null result means the user cancelled the choice, so nothing is saved or
                 // refreshed.
-                RefreshChildDevicesBehaviour? refreshBehaviour = ActionHelpers.GetUserInputFromEnum<RefreshChildDevicesBehaviour>(FindForm(), TS.Translate("Refreshing Child Devices"), TS.Translate("Select the desired Refresh Child Devices behaviour"), RefreshChildDevicesBehaviour.AddRemove);
+                RefreshChildDevicesBehaviour? refreshBehaviour = ActionHelpers.GetUserInputFromEnum<RefreshChildDevicesBehaviour>(FindForm(), TS.Translate("Refreshing Child Devices"), TS.Translate("Select the desired Refresh Child Devices behaviour"), RefreshChildDevicesBehaviour.Full);
                 if (!refreshBehaviour.HasValue)
                     return;
 
@@ -336,7 +336,7 @@ namespace App.Schematics
         private void OnRunModeChanged(object sender, EventArgs e)
         {
             //Show/hide server selection
-            ItemForServer.Visibility = (PersistedConnectionRunMode)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)cboPersistedConnectionRunMode.SelectedItem).Value == PersistedConnectionRunMode.CaptureAndStore ? 
+            ItemForServer.Visibility = (PersistedConnectionRunMode)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)cboPersistedConnectionRunMode.SelectedItem).Value == PersistedConnectionRunMode.SpecifiedServer ? 
                 DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             
             //ensures they get updated

@@ -413,7 +413,7 @@ namespace App.Schematics
 
             var collection = new List<FindEntityForm.EntityCategory> { matchingFields };
 
-            var selectedCustomField = FindEntityForm.SelectObject(typeof(CustomFieldDefinition), collection, FindEntityForm.CategoryLoadMode.SingleSelect, null, 0) as CustomFieldDefinition;
+            var selectedCustomField = FindEntityForm.SelectObject(typeof(CustomFieldDefinition), collection, FindEntityForm.CategoryLoadMode.Exclusive, null, 0) as CustomFieldDefinition;
 
             // Cancelling the picker leaves the current value in place.
             if (selectedCustomField != null)
@@ -437,7 +437,7 @@ namespace App.Schematics
 
             var collection = new List<FindEntityForm.EntityCategory> { matchingFields };
 
-            var selectedCommService = FindEntityForm.SelectObject(typeof(CommunicationService), collection, FindEntityForm.CategoryLoadMode.SingleSelect, null, 0) as CommunicationService;
+            var selectedCommService = FindEntityForm.SelectObject(typeof(CommunicationService), collection, FindEntityForm.CategoryLoadMode.Exclusive, null, 0) as CommunicationService;
 
             // Cancelling the picker leaves the current value in place.
             if (selectedCommService != null)

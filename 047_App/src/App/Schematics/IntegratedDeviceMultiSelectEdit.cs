@@ -131,9 +131,9 @@ namespace App.Schematics
 
             switch (e.Property.Name)
             {
-                case nameof(IntegratedDevice.LprEnabled):
-                case nameof(IntegratedDevice.LprReaderModule):
-                case nameof(IntegratedDevice.LprReaderNumber):
+                case nameof(CCTVCamera.LprEnabled):
+                case nameof(CCTVCamera.LprReaderModule):
+                case nameof(CCTVCamera.LprReaderNumber):
                     // All() over the plugin map, so one unsupported plugin hides the row for the
                     // whole selection.
                     e.Visible = pluginsByGuid.Values.All(p => p is ILicencePlateRecognitionProvider);
@@ -141,8 +141,8 @@ namespace App.Schematics
                 case nameof(IntegratedDevice.GenerateReviewTransitions):
                     e.Visible = pluginsByGuid.Values.All(p => p is ISpecifySupportedTransitions);
                     break;
-                case nameof(IntegratedDevice.AspectRatio):
-                case nameof(IntegratedDevice.CustomAspectRatio):
+                case nameof(ThirdPartyIntegrationConfigurationBase.AspectRatio):
+                case nameof(ThirdPartyIntegrationConfigurationBase.CustomAspectRatio):
                     // Unlike the plugin checks, one viewable device (or a system with a viewable
                     // child) is enough to show the aspect-ratio rows.
                     e.Visible = selectedDevices.Any(d => 
@@ -153,8 +153,8 @@ namespace App.Schematics
                         )
                     );
                     break;
-                case nameof(IntegratedDevice.ExportDelayTime):
-                case nameof(IntegratedDevice.OverrideExportDelayTime):
+                case nameof(ThirdPartyIntegrationConfigurationBase.ExportDelayTime):
+                case nameof(IntegratedDeviceEndpoint.OverrideExportDelayTime):
                     e.Visible = pluginsByGuid.Values.All(p => p is IExportCCTVFootage);
                     break;
                 case nameof(IntegratedDevice.Name):

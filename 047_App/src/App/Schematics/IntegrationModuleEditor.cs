@@ -111,7 +111,7 @@ namespace App.Schematics
 
             foreach (var serverInstance in servers)
             {
-                var description = string.Format("{0}:{1} ({2}-bit)", serverInstance.HostName, serverInstance.IPAddresses?.FirstOrDefault()?.IPAddress, serverInstance.ServerType == ServerType.SIFERSystem ? "32" : "64");
+                var description = string.Format("{0}:{1} ({2}-bit)", serverInstance.HostName, serverInstance.IPAddresses?.FirstOrDefault()?.IPAddress, serverInstance.ServerType == ServerType.CCTVServer32 ? "32" : "64");
 
                 m_cboIntegrationServer.Properties.Items.Add(new ImageComboBoxItem(description, serverInstance));
             }
@@ -131,9 +131,9 @@ namespace App.Schematics
 
             if(!supportsPersistentConnections)
             {
-                // A module that cannot hold a persisted connection is forced back to Optional, so
+                // A module that cannot hold a persisted connection is forced back to Disabled, so
                 // a stale run mode from another integration type is never kept on it.
-                Module.PersistedConnectionRunMode = PersistedConnectionRunMode.Optional;
+                Module.PersistedConnectionRunMode = PersistedConnectionRunMode.Disabled;
             }
 
             // The refresh group is hidden entirely when the device cannot be refreshed.

@@ -325,7 +325,7 @@ namespace App.Schematics
 
             var promptsList = new List<FindEntityForm.EntityCategory>() { promptObjectSelect };
             // A cancelled selection is expected to give null, which clears the host.
-            this.VisitorManagerVisit.HostUser = (User)FindEntityForm.SelectObject(typeof(User), promptsList, FindEntityForm.CategoryLoadMode.SingleSelect, null, 0);
+            this.VisitorManagerVisit.HostUser = (User)FindEntityForm.SelectObject(typeof(User), promptsList, FindEntityForm.CategoryLoadMode.Exclusive, null, 0);
 
             this.RefreshBindings();
         }
