@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// A door is a numbered entity under a controller. The base constructor takes the
         /// controller and the number within it.
         /// </summary>
-        public Door(Controller controller, int number)
+        public Door(ControllerBase controller, int number)
             : base(controller, number)
         {
         }

@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Named constructor.
         /// </summary>
-        public Locker(Controller controller, int number) : base(controller, number)
+        public Locker(ControllerBase controller, int number) : base(controller, number)
         {
         }
 

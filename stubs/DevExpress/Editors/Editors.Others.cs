@@ -385,6 +385,8 @@ namespace DevExpress.XtraEditors
             using (var dlg = new OpenFileDialog { Filter = "Images|*.bmp;*.jpg;*.jpeg;*.png;*.gif|All files|*.*" })
                 if (dlg.ShowDialog(FindForm()) == DialogResult.OK) SetImageByUser(Image.FromStream(new MemoryStream(File.ReadAllBytes(dlg.FileName))));
         }
+        /// <summary>The image editor dialog: here, picking a new image from a file.</summary>
+        public void ShowImageEditorDialog() => LoadImage();
         public void SaveImage()
         {
             var img = Image;

@@ -329,6 +329,12 @@ namespace DevExpress.XtraEditors.Repository
         public DevExpress.XtraBars.Ribbon.Gallery.ItemCheckMode ItemCheckMode { get; set; }
         public bool ShowItemText { get; set; }
         public List<object> Groups { get; } = new List<object>();
+        public DevExpress.XtraBars.Ribbon.GallerySizeMode AutoSize { get; set; }
+        public int RowCount { get; set; }
+        public event DevExpress.XtraBars.Ribbon.GalleryItemClickEventHandler ItemClick;
+        /// <summary>The first checked item of the gallery's groups, or null.</summary>
+        public DevExpress.XtraBars.Ribbon.Gallery.GalleryItem GetCheckedItem() =>
+            Groups.OfType<DevExpress.XtraBars.Ribbon.Gallery.GalleryItemGroup>().SelectMany(g => g.Items).FirstOrDefault(i => i.Checked);
     }
 }
 

@@ -33,7 +33,7 @@ namespace IXLAVO.UI
             WinFormsPropertyGrid = Default,
         }
 
-        protected IRPropertyGridControl m_propertyGrid;
+        public IRPropertyGridControl m_propertyGrid;
         protected SplitContainerControl m_splitContainer;
         protected RepositoryItemButtonEdit m_repositorySearch;
         protected ImageCollection m_searchImage;

@@ -157,11 +157,11 @@ namespace App.Schematics
         {
             switch (sourceType)
             {
-                case AlertSourceConfig.AlertSourceType.Intruder:
+                case AlertSourceConfig.AlertSourceType.IntruderEvents:
                     return new IntruderAlertSourceEditor();
                 case AlertSourceConfig.AlertSourceType.ReviewFilter:
                     return new ReviewFilterAlertSourceEditor();
-                case AlertSourceConfig.AlertSourceType.HardwareOffline:
+                case AlertSourceConfig.AlertSourceType.ModuleOffline:
                     return new HardwareOfflineAlertSourceEditor();
                 case AlertSourceConfig.AlertSourceType.CustomItemChanged:
                     return new CustomItemChangedAlertSourceEditor();

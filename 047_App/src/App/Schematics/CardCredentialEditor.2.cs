@@ -12,7 +12,7 @@ using IXLAVO.Util;
 
 namespace App.Schematics
 {
-    public partial class CardCredentialEditor : DevExpress.XtraEditors.XtraUserControl, IEntityEditor, ILayoutEditor, IHighlightable
+    public partial class CardCredentialEditor : DevExpress.XtraEditors.XtraUserControl, IDataBoundEditor, ILayoutEditor, IHighlightable
     {
         /// <summary>
         /// Returns NotSaved when the edited item is not a User, Failed when the operator cancels a

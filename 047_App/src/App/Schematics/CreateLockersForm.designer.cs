@@ -162,12 +162,12 @@ namespace App.Schematics
                             readerIndex++;
 
                             IXLAVO.Integriti.DbObjects.Reader reader = readerModule.Readers[readerNumber];
-                            reader.ReaderPurpose = IXLAVO.Integriti.DbObjects.Reader.Purpose.Locker;
+                            reader.ReaderPurpose = IXLAVO.Integriti.DbObjects.Reader.Purpose.AccessLocker;
                             reader.LockerOrBank = locker;
 
                             if (reader is IXLAVO.Integriti.DbObjects.SiferReader)
                             {
-                                ((IXLAVO.Integriti.DbObjects.SiferReader)reader).FeedbackMode = IXLAVO.Integriti.DbObjects.ReaderFeedbackMode.StatusField;
+                                ((IXLAVO.Integriti.DbObjects.SiferReader)reader).FeedbackMode = IXLAVO.Integriti.DbObjects.ReaderFeedbackMode.LockerState;
                             }
 
                             readerModule.SetReader(readerNumber, reader);

@@ -108,11 +108,11 @@ namespace App.Schematics
 
         private void cmbFieldType_EditValueChanged(object sender, EventArgs e)
         {
-            // Drop-down values apply only to EditableCombobox and PickList. The linked entity type
-            // applies only to UserNote.
-            layoutItemDropDownValues.Visibility = (cmbFieldType.EditValue.Equals(CustomFieldEditorType.EditableCombobox) || cmbFieldType.EditValue.Equals(CustomFieldEditorType.PickList)) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            // Drop-down values apply only to ComboTextEdit and ComboTextList. The linked entity type
+            // applies only to EntityLink.
+            layoutItemDropDownValues.Visibility = (cmbFieldType.EditValue.Equals(CustomFieldEditorType.ComboTextEdit) || cmbFieldType.EditValue.Equals(CustomFieldEditorType.ComboTextList)) ? LayoutVisibility.Always : LayoutVisibility.Never;
 
-            layoutItemLinkedEntityType.Visibility = cmbFieldType.EditValue.Equals(CustomFieldEditorType.UserNote)
+            layoutItemLinkedEntityType.Visibility = cmbFieldType.EditValue.Equals(CustomFieldEditorType.EntityLink)
                                                         ? LayoutVisibility.Always
                                                         : LayoutVisibility.Never;
 
@@ -140,7 +140,7 @@ namespace App.Schematics
                 pnlDefaultValueEditor.Controls.Add(_defaultValueEditor);
             }
 
-            // Image and UserNote have no default value, so the whole default group, including the
+            // Image and EntityLink have no default value, so the whole default group, including the
             // clear button, is hidden for them.
             layoutGroupDefaultValue.Visibility =_defaultValueEditor != null ? LayoutVisibility.Always : LayoutVisibility.Never;
         }
@@ -154,12 +154,12 @@ namespace App.Schematics
                     // throws when it is picked or when a definition of that type is loaded.
                     throw new ArgumentOutOfRangeException(TS.TranslateFS("Unknown CustomFieldEditorType {0}", type));
 
-                case CustomFieldEditorType.String:
-                case CustomFieldEditorType.EditableCombobox:
-                case CustomFieldEditorType.PickList:
+                case CustomFieldEditorType.Text:
+                case CustomFieldEditorType.ComboTextEdit:
+                case CustomFieldEditorType.ComboTextList:
                     return new TextEdit();
 
-                case CustomFieldEditorType.Note:
+                case CustomFieldEditorType.Notes:
                     var memoEdit = new MemoEdit();
                     memoEdit.Properties.LinesCount = 3;
                     memoEdit.Properties.AutoHeight = false;
@@ -177,7 +177,7 @@ namespace App.Schematics
                     txtCurrency.Properties.Mask.UseMaskAsDisplayFormat = true;
                     return txtCurrency;
 
-                case CustomFieldEditorType.Percent:
+                case CustomFieldEditorType.Decimal:
                     var txtPercent = new TextEdit();
                     txtPercent.Properties.Mask.MaskType = MaskType.Numeric;
                     txtPercent.Properties.Mask.EditMask = "c";
@@ -199,7 +199,7 @@ namespace App.Schematics
                     edtTimeEditor.Properties.Mask.UseMaskAsDisplayFormat = true;
                     return edtTimeEditor;
 
-                case CustomFieldEditorType.CheckBox:
+                case CustomFieldEditorType.Boolean:
                     var btnGenericEdit = new CheckEdit();
                     btnGenericEdit.Text = "";
                     return btnGenericEdit;
@@ -207,7 +207,7 @@ namespace App.Schematics
                 case CustomFieldEditorType.Image:
                     return null;
 
-                case CustomFieldEditorType.Guid:
+                case CustomFieldEditorType.UniqueIdentifier:
                     var txtGUid = new TextEdit();
 
                     txtGUid.Properties.Mask.MaskType = MaskType.RegEx;
@@ -217,16 +217,16 @@ namespace App.Schematics
                     txtGUid.Properties.Mask.UseMaskAsDisplayFormat = true;
                     return txtGUid;
 
-                case CustomFieldEditorType.List:
-                case CustomFieldEditorType.CommandString:
-                case CustomFieldEditorType.AccessGroup:
+                case CustomFieldEditorType.EmailAddress:
+                case CustomFieldEditorType.TelephoneNumber:
+                case CustomFieldEditorType.IndexedText:
 
                     var txtCommandString = new TextEdit();
                     // Text defaults for these types are capped at 250 characters.
                     txtCommandString.Properties.MaxLength = 250;
                     return txtCommandString;
 
-                case CustomFieldEditorType.UserNote:
+                case CustomFieldEditorType.EntityLink:
                     return null;
             }
         }
@@ -252,7 +252,7 @@ namespace App.Schematics
                 return;
 
             // The default value editor is not data-bound, so its value reaches the definition only
-            // here. For Image and UserNote there is no editor, and DefaultValue is left as it is.
+            // here. For Image and EntityLink there is no editor, and DefaultValue is left as it is.
             if (_defaultValueEditor != null)
                 cfd.DefaultValue = _defaultValueEditor.EditValue;
         }

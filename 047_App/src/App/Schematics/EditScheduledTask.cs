@@ -18,11 +18,11 @@ using System.Windows.Forms;
 
 namespace App.Schematics
 {
-	public class EditScheduledTask : XtraUserControl, IEntityEditor, IHighlightable
+	public class EditScheduledTask : XtraUserControl, IDataBoundEditor, IHighlightable
 	{
 		private object _dataSource;
 
-		private IHighlighter _highLighting;
+		private IControlHighlighter _highLighting;
 
 		private IContainer components;
 
@@ -114,7 +114,7 @@ namespace App.Schematics
 			}
 		}
 
-		public IHighlighter HighLighting
+		public IControlHighlighter HighLighting
 		{
 			get
 			{
@@ -189,9 +189,9 @@ namespace App.Schematics
 			}
 		}
 
-		public ValidationResult GetLayoutOptions()
+		public ValidationOutcome GetLayoutOptions()
 		{
-			return ValidationResult.Proceed;
+			return ValidationOutcome.Clean;
 		}
 
 		public SaveResult GetPaddingOptions()
@@ -214,7 +214,7 @@ namespace App.Schematics
 				// Throws before anything is saved when any action at any nesting depth is a
 				// communication task and the licence lacks Communications, so a task with such an
 				// action is never stored without the feature.
-				if (SerializeHelper.DeserializeItem<TaskAction>(dataSource.XmlTaskToPerform).GetFlattenedChildren().Any((TaskAction action) => action.ActionType == TaskActionType.CommunicationTask) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.Communications))
+				if (SerializeHelper.DeserializeItem<TaskAction>(dataSource.XmlTaskToPerform).GetFlattenedChildren().Any((TaskAction action) => action.ActionType == TaskActionType.SendCommunicationMessage) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.Communications))
 				{
 					throw new LicensingException(TS.Translate("The communication task action is not licensed for use."));
 				}

@@ -141,14 +141,14 @@ namespace App.Schematics
             // With no tour bound there is nothing to write back to, so nothing is changed.
             if (_ModifiedGuardTour == null)
                 return;
-            var node = ctlEditStepCollection?.TourStepsView?.ctlStepTree?.FocusedNode;
+            var node = ctlEditStepCollection?.TourStepsView?.StepTreeList?.FocusedNode;
             if (node != null)
             {
                 // Focus is cleared and then restored on the same node. This runs the tree's focus
                 // change again before the step group is serialised below, instead of leaving the
                 // focus untouched.
-                ctlEditStepCollection.TourStepsView.SetFocusedNode(null);
-                ctlEditStepCollection.TourStepsView.SetFocusedNode(node);
+                ctlEditStepCollection.TourStepsView.StepTreeList.SetFocusedNode(null);
+                ctlEditStepCollection.TourStepsView.StepTreeList.SetFocusedNode(node);
             }
 
             var lolo
@@ -268,8 +268,8 @@ namespace App.Schematics
             actionList.AddRange(steps.SelectMany(q => SerializeHelper.DeserializeItem<TaskAction>(q.OutOfSequenceAction).GetFlattenedChildren()));
 
             // Any Escalate action, at any depth, in any global list or any step list, needs the
-            // HandlePatrollerState feature. Other action types never fail this check.
-            if (actionList.Any(a => a.ActionType == TaskActionType.Escalate) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.HandlePatrollerState))
+            // AdvancedAlertFeatures feature. Other action types never fail this check.
+            if (actionList.Any(a => a.ActionType == TaskActionType.EscalateAlert) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.AdvancedAlertFeatures))
             {
                 return false;
             }

@@ -255,7 +255,7 @@ namespace App.Schematics
                 throw new Exception(TS.Translate("Unable to Save. Operator missing Visitor Management Configuration Operator Type Permissions."));
             }
 
-            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManager))
+            if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement))
             {
                 System.Windows.Forms.MessageBox.Show(TS.Translate("Visitor Management requires the Business license to use"));
             }
@@ -317,7 +317,7 @@ namespace App.Schematics
             EntityInfo userObj = EntityInfo.Registry.GetTypeInfo(typeof(User));
 
             var promptObjectSelect = new FindEntityForm.EntityCategory(TS.Translate("Host Users"),
-                userObj.BusinessLogicInterface,
+                userObj.IconForDisplay,
                 typeof(User),
                 Filter.Or(Filter.Equal(nameof(User.IsVisitor), false), Filter.IsNull(nameof(User.IsVisitor))),
                 null);
