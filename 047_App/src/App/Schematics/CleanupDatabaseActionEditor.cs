@@ -14,8 +14,6 @@ using IXLAVO.ORM;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.Scheduler.Actions;
-using P = IXLAVO.ORM.Criteria.Parameter;
-using AC = IXLAVO.ORM.Criteria.AggregateCondition;
 using C = IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;
@@ -137,10 +135,10 @@ namespace App.Schematics
                     case CleanupDatabaseTaskAction.CleanupType.Export:
                         reviewCleanupType = "Export";
                         break;
-                    case CleanupDatabaseTaskAction.CleanupType.Delete:
+                    case CleanupDatabaseTaskAction.CleanupType.Purge:
                         reviewCleanupType = "Delete";
                         break;
-                    case CleanupDatabaseTaskAction.CleanupType.Export_and_Delete:
+                    case CleanupDatabaseTaskAction.CleanupType.PurgeAndExport:
                         reviewCleanupType = "Export and Delete";
                         break;
                 }
@@ -171,7 +169,7 @@ namespace App.Schematics
                     // Without this they would be counted twice.
                     if (_cleanupDatabaseAction.PurgeReviewDatabases)
                     {
-                        criteria = Filter.And(new[]
+                        criteria = Filter.And(new FilterExpression[]
                     {
                     Filter.Greater("LocalTimeGenerated", DateTime.Now.AddMonths(-_cleanupDatabaseAction.ReviewDBPurgeBefore)),
                     criteria});
@@ -191,7 +189,7 @@ namespace App.Schematics
                         // Spaces are stripped before splitting, so "A, B" and "A,B" give the same
                         // type names.
                         string[] types = _cleanupDatabaseAction.AuditEntityTypesToPurge.Replace(" ","").Split(',');
-                        criteria = Filter.And(new[] {criteria, Filter.AnyOf("EntityType", types)});
+                        criteria = Filter.And(new FilterExpression[] {criteria, Filter.AnyOf("EntityType", types)});
                     }
                     if (!string.IsNullOrEmpty(_cleanupDatabaseAction.AuditChangesToPurge))
                     {
@@ -201,7 +199,7 @@ namespace App.Schematics
                         // entry.
                         var changeTypes = _cleanupDatabaseAction.AuditChangesToPurge.Split(',').Select(x => Convert.ToInt32(x)).Where(
                             x => Enum.IsDefined(typeof(AuditChangeType), x)).Cast<AuditChangeType>();
-                        criteria = Filter.And(new[] { criteria, Filter.AnyOf("ChangeType", changeTypes) });
+                        criteria = Filter.And(new FilterExpression[] { criteria, Filter.AnyOf("ChangeType", changeTypes) });
                     }
                     // Each count is a separate server query, taken at the moment of validation.
                     // The numbers can differ when the task actually runs.

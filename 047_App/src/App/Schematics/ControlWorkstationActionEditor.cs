@@ -10,7 +10,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Util.Extensions;
+using static IXLAVO.Util.Extensions;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.UI;

@@ -95,44 +95,44 @@ namespace App.Schematics
             System.Windows.Forms.Control control = null;
             switch (this.dataSource.ActionType)
             {
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.Alert:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ControllerAction:
                     control = new ControllerActionEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.FunctionHeadDisable:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.DBBackup:
                     control = new DBBackupActionEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.LocalDoorClose:
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.LocalDoorOpen:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ParallelList:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SequentialList:
                     control = new ScheduleActionsEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.RequestToExit:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SyncTime:
                     control = new SyncTimeActionEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SendSMS:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SendCommunicationMessage:
                     control = new SendCommunicationMessageControl();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SendEmail:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ControlWorkstation:
                     control = new ControlWorkstationActionEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SendPush:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.EscalateAlert:
                     control = new EscalateAlertTaskControl();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.CustomEvent:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.InvokeIntegratedDeviceCommand:
                     control = new IntegratedInvokeCommandControl();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.CustomCommand:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ExecuteCode:
                     control = new ExecuteCodeActionEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.InvokePersonCode:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ExecuteReport:
                     control = new ExecuteReportTaskControl();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.DisarmUser:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.CleanupDatabase:
                     control = new CleanupDatabaseActionEditor();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ArmUser:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.SetCustomItemValue:
                     control = new GenericActionEditor2();
                     break;
-                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.DeviceAccessCommand:
+                case IXLAVO.Integriti.Scheduler.Actions.TaskActionType.ChangeSystemProgramming:
                     control = new ChangeSystemProgrammingActionEditor();
                     break;
                 default:

@@ -57,11 +57,11 @@ namespace App.Schematics
             m_layout.ShowCustomization += new EventHandler(OnShowingCustomization);
 
             //Populate the cboHardwareType edit box.
-            cboHardwareType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(Controller.ControllerHardwareTypes.GPS), Controller.ControllerHardwareTypes.GPS));
+            cboHardwareType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(Controller.ControllerHardwareTypes.Integriti_ISC), Controller.ControllerHardwareTypes.Integriti_ISC));
             // The list order here is the order the user sees. It offers only these three hardware
             // types.
-            cboHardwareType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(Controller.ControllerHardwareTypes.BaseUnit), Controller.ControllerHardwareTypes.BaseUnit));
-            cboHardwareType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(Controller.ControllerHardwareTypes.Unpowered), Controller.ControllerHardwareTypes.Unpowered));
+            cboHardwareType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(Controller.ControllerHardwareTypes.Integriti_IAC), Controller.ControllerHardwareTypes.Integriti_IAC));
+            cboHardwareType.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(Controller.ControllerHardwareTypes.Infiniti_ISC), Controller.ControllerHardwareTypes.Infiniti_ISC));
 
         }
 

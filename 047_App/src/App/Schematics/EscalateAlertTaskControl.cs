@@ -65,7 +65,7 @@ namespace App.Schematics
             // With no group IDs the server query is skipped and AlertGroups is left unchanged.
             if (m_escalateAlertTaskAction.GroupIDs.Count > 0)
             {
-                m_escalateAlertTaskAction.AlertGroups = ClientContext.ClientSession.DataServices.ListAll<AlertGroup>()
+                m_escalateAlertTaskAction.AlertGroups = ClientContext.ClientSession.DataServices.CreateQuery<AlertGroup>()
                     .Where(Filter.AnyOf("ID", m_escalateAlertTaskAction.GroupIDs)).List();
             }
 

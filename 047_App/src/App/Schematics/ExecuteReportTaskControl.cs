@@ -226,29 +226,29 @@ namespace App.Schematics
             if (exportOptions == null)
                 return null;
 
-            // PlainText and CommaSeparatedValues share the Csv options, so a change made under one
+            // Csv and CsvEncrypt share the Csv options, so a change made under one
             // format also applies to the other. A format not listed here returns null, and no
             // settings dialog opens.
             switch ((ReportExportOptions.ReportExportTypes)cboExportFormat.EditValue)
             {
-                case ReportExportOptions.ReportExportTypes.PlainText:
-                case ReportExportOptions.ReportExportTypes.CommaSeparatedValues:
+                case ReportExportOptions.ReportExportTypes.Csv:
+                case ReportExportOptions.ReportExportTypes.CsvEncrypt:
                     return exportOptions.Csv;
-                case ReportExportOptions.ReportExportTypes.HTML:
+                case ReportExportOptions.ReportExportTypes.Html:
                     return exportOptions.Html;
                 case ReportExportOptions.ReportExportTypes.Image:
                     return exportOptions.Image;
-                case ReportExportOptions.ReportExportTypes.MHT:
+                case ReportExportOptions.ReportExportTypes.Mht:
                     return exportOptions.Mht;
-                case ReportExportOptions.ReportExportTypes.PDF:
+                case ReportExportOptions.ReportExportTypes.Pdf:
                     return exportOptions.Pdf;
-                case ReportExportOptions.ReportExportTypes.RTF:
+                case ReportExportOptions.ReportExportTypes.Rtf:
                     return exportOptions.Rtf;
-                case ReportExportOptions.ReportExportTypes.TextPerPage:
+                case ReportExportOptions.ReportExportTypes.Text:
                     return exportOptions.Text;
-                case ReportExportOptions.ReportExportTypes.XLS:
+                case ReportExportOptions.ReportExportTypes.Xls:
                     return exportOptions.Xls;
-                case ReportExportOptions.ReportExportTypes.XLSX:
+                case ReportExportOptions.ReportExportTypes.Xlsx:
                     return exportOptions.Xlsx;
             }
             return null;
@@ -262,7 +262,7 @@ namespace App.Schematics
 
             // The password is shown for a password-protected ZIP or for CSV export. The 'is' test
             // keeps the cast from throwing when EditValue is not yet a format value.
-            layoutItemPassword.Visibility = chkExportToEncryptedZip.Checked || cboExportFormat.EditValue is ReportExportOptions.ReportExportTypes && (ReportExportOptions.ReportExportTypes)cboExportFormat.EditValue == ReportExportOptions.ReportExportTypes.CommaSeparatedValues ?
+            layoutItemPassword.Visibility = chkExportToEncryptedZip.Checked || cboExportFormat.EditValue is ReportExportOptions.ReportExportTypes && (ReportExportOptions.ReportExportTypes)cboExportFormat.EditValue == ReportExportOptions.ReportExportTypes.CsvEncrypt ?
                 DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
         }
 
