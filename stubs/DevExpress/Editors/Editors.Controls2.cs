@@ -167,6 +167,7 @@ namespace DevExpress.XtraEditors
         {
             var args = new ShowDropDownControlEventArgs { DropDownControl = DropDownControl };
             ShowDropDownControl?.Invoke(this, args);
+            if (!args.Allow) return;
             if (args.DropDownControl != null) DropDownControl = args.DropDownControl;
             var p = new Point(0, Height);
             switch (DropDownControl)

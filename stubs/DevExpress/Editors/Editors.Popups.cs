@@ -748,7 +748,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemPopupGalleryEdit Properties => (RepositoryItemPopupGalleryEdit)base.Properties;
     }
 
-    public class ShowDropDownControlEventArgs : EventArgs { public object DropDownControl { get; set; } }
+    public class ShowDropDownControlEventArgs : EventArgs { public object DropDownControl { get; set; } public bool Allow { get; set; } = true; }
     public delegate void ShowDropDownControlEventHandler(object sender, ShowDropDownControlEventArgs e);
     public delegate void CustomItemDisplayTextEventHandler(object sender, CustomItemDisplayTextEventArgs e);
     public class CustomItemDisplayTextEventArgs : EventArgs
