@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Schematics;
 using DevExpress.XtraGrid;
+using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;
 using Xunit;
@@ -18,11 +19,11 @@ namespace Security.Tests
         [Fact]
         public void EachReferenceIsARowWithItsPath()
         {
-            var user = new EntityReferenceTracker(new TypedIdentifier("User", 1L), "Jo Citizen");
-            var frontDoor = new EntityReferenceTracker(new TypedIdentifier("Door", 5L), "Front Door");
-            var backDoor = new EntityReferenceTracker(new TypedIdentifier("Door", 6L), "Back Door");
-            frontDoor.How.Add(new EntityReferenceTracker(new TypedIdentifier("PermissionGroup", 2L), "Staff") { AssociatedEntity = new EntityReferenceTracker(new TypedIdentifier("Door", 5L), "Front Door") });
-            backDoor.How.Add(new EntityReferenceTracker(new TypedIdentifier("User", 1L), "Jo Citizen"));
+            var user = new EntityReferenceTracker(new TypedIdentifier(typeof(User), 1L), "Jo Citizen");
+            var frontDoor = new EntityReferenceTracker(new TypedIdentifier(typeof(Door), 5L), "Front Door");
+            var backDoor = new EntityReferenceTracker(new TypedIdentifier(typeof(Door), 6L), "Back Door");
+            frontDoor.How.Add(new EntityReferenceTracker(new TypedIdentifier(typeof(PermissionGroup), 2L), "Staff") { AssociatedEntity = new EntityReferenceTracker(new TypedIdentifier(typeof(Door), 5L), "Front Door") });
+            backDoor.How.Add(new EntityReferenceTracker(new TypedIdentifier(typeof(User), 1L), "Jo Citizen"));
 
             using (var control = new EntityReferenceReportControl())
             {
