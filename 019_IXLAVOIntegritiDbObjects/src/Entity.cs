@@ -229,7 +229,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// This includes addresses and sometimes descriptors (if the object descrtibes a controller). In a nutshell this allows for entities which may touch
         /// both the controller and the partition to do so elegantly and predicatably.
         /// </summary>
-        protected int Partition
+        public int Partition
         {
             get { return NaturalKey.GetPartition(ID); }
             // The value is truncated to 16 bits. Anything above 65535 wraps rather than failing.
