@@ -400,7 +400,7 @@ namespace App.Schematics
             var selectorType = EntityInfo.Registry.GetTypeInfo(typeof(CustomFieldDefinition));
             // Only custom fields whose type is string, file, URI, email, integer or phone number
             // can be picked. Fields with no type are excluded.
-            var matchingFields = new FindEntityForm.EntityCategory(TS.Translate("Matching Fields"), selectorType.Key, typeof(CustomFieldDefinition),
+            var matchingFields = new FindEntityForm.EntityCategory(TS.Translate("Matching Fields"), selectorType.IconForDisplay, typeof(CustomFieldDefinition),
                 Filter.And(Filter.IsNotNull("FieldType"),
                     Filter.Or(Filter.Equal("FieldType", CustomFieldDescriptors.CustomFieldEditorType.String),
                     Filter.Equal("FieldType", CustomFieldDescriptors.CustomFieldEditorType.File),
@@ -429,7 +429,7 @@ namespace App.Schematics
             var selectorType = EntityInfo.Registry.GetTypeInfo(typeof(CommunicationService));
             // Only services with an Integriti, SMTP or schedule notification handler can be
             // picked.
-            var matchingFields = new FindEntityForm.EntityCategory(TS.Translate("Communication Service"), selectorType.Key, typeof(CommunicationService),
+            var matchingFields = new FindEntityForm.EntityCategory(TS.Translate("Communication Service"), selectorType.IconForDisplay, typeof(CommunicationService),
                         Filter.Or(Filter.Equal("HandlerType", CommunicationHandlerType.Integriti),
                         Filter.Equal("HandlerType", CommunicationHandlerType.SMTP),
                         Filter.Equal("HandlerType", CommunicationHandlerType.ScheduleNotification)),
