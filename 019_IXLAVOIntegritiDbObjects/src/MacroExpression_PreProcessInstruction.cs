@@ -30,6 +30,7 @@ namespace IXLAVO.Integriti.DbObjects
         IfAllLogicsEvaluateTrue = TurnOn, IfAllLogicsEvaluateAndAtLeastOneSucceeds = TurnOn, EntryDelay = TurnOn,
         Undo = TurnOff, Off = TurnOff, False = TurnOff, UserSpecified = TurnOff,
         Assert = TurnOn, Deassert = TurnOff,
+        Unlock = TurnOn,
         // The macro editor's restart action: raised on assert (Any), nothing on de-assert (Never).
         Any = TurnOn, Never = None
     }

@@ -66,9 +66,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(0)] public CTASK_ACTION_T m_ctask_action;
     }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AREA_ACTION_T { public ENTITY_T m_object; }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AUX_ACTION_T { public ENTITY_T m_object; public ushort m_on_time; public ushort m_off_time; }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOOR_ACTION_T { public ENTITY_T m_object; public ushort m_time; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AREA_ACTION_T { public ENTITY_T m_object; public AREA_ACTION_TYPE_T m_atype; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AUX_ACTION_T { public ENTITY_T m_object; public ACTION_TIME_T m_on_time; public ACTION_TIME_T m_off_time; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOOR_ACTION_T { public ENTITY_T m_object; public ACTION_TIME_T m_time; }
+    /// <summary>An action time (its value as 012 and 031 read it).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACTION_TIME_T { public ushort m_value; public ushort Value { get { return m_value; } set { m_value = value; } } public override string ToString() { return m_value.ToString(); } }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LIFT_ACTION_T { public ENTITY_T m_floor; public ENTITY_T m_lift; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct TRGINPUT_ACTION_T { public INPUT_T m_input; public GLOBAL_STATES_T m_desired_global_state; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACOUNT_ACTION_T { public AREA_T m_area; public ushort m_num_users; }
@@ -116,4 +118,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ACTION_T m_action;
         public DOER_T m_doer;
     }
+
+    // Action records the model translator's action registry (031) names; only the type is named so far.
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AMNESTY_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_AUX_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACTIONLIST_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_INPUT_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct MAKE_XMITS_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct EN_FUNCTION_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OVERRIDE_DOOR_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LOCKER_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct BAT_TEST_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOTL_ACT_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LOCATION_BUZZ_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OSDP_READER_LED_ACTION_T { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OSDP_READER_TEXT_ACTION_T { }
 }

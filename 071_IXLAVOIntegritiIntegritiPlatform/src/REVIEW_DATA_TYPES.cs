@@ -16,6 +16,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public UACCESS_TYPE_T m_access_type;
         public ENTITY_T m_input_device;
         public USERID_T m_user;
+        // Direction: 1 entering, 0 leaving.
+        public byte m_emode;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -83,6 +85,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_area_num;
         public DOER_T m_doer;
         public AREA_CONTROL_TYPE_T m_type;
+        public AREA_REV_FLAGS_T m_arf;
+    }
+
+    /// <summary>
+    /// Area review flags byte: whether the area is a sub-area.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AREA_REV_FLAGS_T
+    {
+        private byte m_byte;
+
+        public bool Sub_area { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -139,6 +154,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CTASK_REVIEW_TYPE_T m_review_type;
         public ushort m_ctask_num;
         public byte m_ctask_type;
+        public COM_REV_DETAIL_T m_detail;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -181,6 +197,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct EN50131_REV_T
     {
+        public EN50131_MSG_T m_type1;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -188,6 +205,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct FLOOR_REV_T
     {
         public DOER_T m_doer;
+        public byte m_floor_num;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -221,18 +239,39 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public UACCESS_RESULT_T m_access_result;
         public UACCESS_TYPE_T m_access_type;
+        public byte m_access_item;
+        public byte m_user_lsb;
+        public byte m_user_isb;
+        public byte m_user_msb;
+        public byte m_module_num;
+        public byte m_input_device;
+        public HIST_ACCESS_FLAGS_T m_flags;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct HISTORIC_DOOR_REV_T
     {
+        public byte m_door;
+        public byte m_door_state;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct HISTORIC_GENERIC_REV_T
+    public unsafe struct HISTORIC_GENERIC_REV_T
     {
+        public fixed byte m_tick[5];
+        public FR_HTYPE_T m_review_type;
+
+        /// <summary>
+        /// Count bytes of the record from offset (031 reads the event time from the first five).
+        /// </summary>
+        public byte[] GetBytes(int offset, int count)
+        {
+            byte[] data = new byte[count];
+            Array.Copy(CommonCodebase.ToBytes(this), offset, data, 0, count);
+            return data;
+        }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -251,6 +290,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DOER_T m_doer;
         public GLOBAL_STATES_T m_global_state_id;
         public INPUT_T m_input;
+        public ushort m_local_states;
+        public RV_INPUT_CHG_T m_change;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -285,6 +326,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public MODULE_T m_module;
         public LIFT_RECORD_T m_lift;
         public BUTTON_FBACK_T m_fback_type;
+        public byte m_floor;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -292,6 +334,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_CALL_REV_T
     {
         public LIFT_RECORD_T m_lift;
+        public byte m_floor;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -349,6 +392,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct MANAGER_REV_T
     {
+        public MANAGER_GENERIC_T m_generic;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -451,6 +495,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RF_EVENT_REV_T
     {
         public ENTITY_T m_module;
+        public uint m_device_ID;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -465,18 +510,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct RF_REMOTE_REV_T
     {
         public USERID_T m_user;
+        public RF_DEVICE_COMMON_T m_common;
+        public FPLATE_RECORD_T m_fob_template_rec;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct RF_ZONE_REV_T
     {
+        public RF_DEVICE_COMMON_T m_common;
+        public byte m_zone_index;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct RT_LAN_EVENTS_T
     {
+        public RT_LAN_STATE_T m_lan_state;
+        public RT_LAN_CATEGORY_T m_category;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -493,6 +544,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public MOD_TYPES_T m_mod_type;
         public byte m_mod_num;
+        public byte m_flags;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -523,6 +575,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SALTO_REV_T
     {
+        public SALTO_SYSTEM_T m_system;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -544,6 +597,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct SIM_CARD_REVIEW_T
     {
+        public SIM_LICENSE_REVIEW_T m_type;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -918,5 +972,112 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
                     data[i] = p[offset + i];
             return data;
         }
+    }
+
+    // Parts of the review records above that the model translator's review handlers read (031).
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EN50131_MSG_T
+    {
+        public EN_REVIEW_MSG_T m_msg;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_LAN_STATE_T
+    {
+        public DOER_T m_doer;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RT_LAN_CATEGORY_T
+    {
+        public RT_LAN_EVENT_CAT_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SALTO_SYSTEM_T
+    {
+        public SALTO_REVIEW_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct RF_DEVICE_COMMON_T
+    {
+        public byte m_mod_num;
+        public uint m_device_id;
+        public RF_DEVICE_MSG_T m_message;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MANAGER_GENERIC_T
+    {
+        public MANAGER_TYPE_T m_type;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COM_REV_DETAIL_T
+    {
+        public COM_EMS_REV_T m_ems;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct COM_EMS_REV_T
+    {
+        public EMS_COMMON_T m_common;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EMS_COMMON_T
+    {
+        public LIFT_T m_lift;
+        public USERID_T m_user_id;
+        public EMS_MESSAGE_T m_message;
+    }
+
+    /// <summary>
+    /// Wireless device responses named by the review handlers (031); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum RF_DEVICE_MSG_T : byte
+    {
+        RV_RF_RESP_NO_LEARN,
+        RV_RF_RESP_LEARN_FULL,
+        RV_RF_RESP_LTYPE_FULL,
+        RV_RF_RESP_LEARN_OK,
+        RV_RF_RESP_LEARNED,
+        RV_RF_RESP_JAMMED,
+        RV_RF_RESP_BATT_LOW,
+        RV_RF_RESP_INACTIVE,
+    }
+    /// <summary>
+    /// Flags of a historic access record (031's door access review tests the exit bit).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HIST_ACCESS_FLAGS_T
+    {
+        public byte m_bits;
+
+        public bool IsExit()
+        {
+            return (m_bits & 0x01) != 0;
+        }
+    }
+
+    /// <summary>
+    /// Kinds of historic review a reader module keeps (031's door access review); their numbering is not pinned by any caller.
+    /// </summary>
+    public enum FR_HTYPE_T : byte
+    {
+        AWAY_HIST_REVIEW,
+        DOOR_HIST_REVIEW,
+        ARM_DISARM_REVIEW,
     }
 }

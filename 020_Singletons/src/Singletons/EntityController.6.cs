@@ -19,7 +19,7 @@ namespace Singletons
         /// the past-and-present query yields rows. If LongPollS is zero or negative, the loop never
         /// runs and both lists come back empty.
         /// </summary>
-        private async Task<(IList, IList)> QueryEntitiesAsync(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
+        private async Task<(IList, IList)> QueryEntitiesLongPollAsync(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
         {
             var pagingState = new PagingState();
             pagingState.Request = queryRequest;
@@ -30,7 +30,7 @@ namespace Singletons
             // notice.
             pagingState.Handled = true;
 
-            var sort = pagingState.Request.Sorter();
+            var sort = pagingState.Request.GetSortExpression();
 
             IList items = new List<DBObject>();
             IList pagedItems = new List<PastAndPresentEntities>();
@@ -39,18 +39,18 @@ namespace Singletons
             // The handler is kept in a variable so the exact same delegate can be removed in the
             // finally block.
             EventHandler<MessageReceivedEventArgs> messageReceived = pagingState.OnMessageReceived;
-            ApiContext.Database.MessageReceived += messageReceived;
+            ApiContext.MessagingServices.MessageReceived += messageReceived;
 
             try
             {
                 FilterExpression secondaryFilter = null;
-                if (pagingState.Request.QueryParams.IncludeDeleted)
+                if (pagingState.Request.QueryParams.IncludeDeletion)
                 {
-                    secondaryFilter = pagingState.Request.PastAndPresentFilter();
+                    secondaryFilter = pagingState.Request.GetFilterForEntityDeletion();
                 }
 
                 var now = DateTime.UtcNow;
-                var startedAt = now.AddSeconds(pagingState.Request.LongPollS);
+                var startedAt = now.Add(pagingState.Request.LongPollS);
 
                 while (now < startedAt && items.Count == 0 && pagedItems.Count == 0)
                 {
@@ -68,20 +68,20 @@ namespace Singletons
                     if (handled)
                     {
                         items = session
-                            .CreateQuery(Type.GetType(pagingState.Request.TypeInfo))
-                            .SetFilterExpression(filter)
-                            .SetSortExpression(sort)
-                            .SetMaxResults(pagingState.Request.QueryParams.PageSize + 1)
+                            .CreateQuery(pagingState.Request.TypeInfo.Type)
+                            .Where(filter)
+                            .OrderBy(sort)
+                            .Top(pagingState.Request.QueryParams.PageSize + 1)
                             .List();
 
-                        if (pagingState.Request.QueryParams.IncludeDeleted && secondaryFilter != null)
+                        if (pagingState.Request.QueryParams.IncludeDeletion && secondaryFilter != null)
                         {
                             pagedItems = session
                                 .CreateQuery<PastAndPresentEntities>()
-                                .SetFilterExpression(secondaryFilter)
-                                .SetSortExpression(sort)
-                                .SetMaxResults(pagingState.Request.QueryParams.PageSize)
-                                .List<PastAndPresentEntities>();
+                                .Where(secondaryFilter)
+                                .OrderBy(sort)
+                                .Top(pagingState.Request.QueryParams.PageSize)
+                                .List();
                         }
                     }
 
@@ -100,18 +100,18 @@ namespace Singletons
             {
                 // Unsubscribing in finally stops the handler from outliving this request, even if
                 // a query throws.
-                ApiContext.Database.MessageReceived -= messageReceived;
+                ApiContext.MessagingServices.MessageReceived -= messageReceived;
             }
             return (items, pagedItems);
         }
         private async Task<XElement> BuildPagedBatchPayload(ISession session, FilterExpression filter, PagedQueryRequest queryRequest)
         {
-            filter = IXLAVO.ORM.Filter.And(filter, queryRequest.Filter());
+            filter = IXLAVO.ORM.Filter.And(filter, queryRequest.GetFilterExpression());
             var pageFilter = filter;
 
-            var keyProperty = ObjectMetadata.Get(queryRequest.TypeInfo).KeyProperty.Name;
+            var keyProperty = queryRequest.TypeInfo.ORMTypeInfo.PrimaryKey.PropertyName;
 
-            var sortExpression = queryRequest.Sorter();
+            var sortExpression = queryRequest.GetSortExpression();
 
             var pageOffset = 0;
 
@@ -120,7 +120,7 @@ namespace Singletons
 
             if (queryRequest.QueryParams.LongPoll)
             {
-                (latestNewData, loadedTypes) = await QueryEntitiesAsync(session, filter, queryRequest);
+                (latestNewData, loadedTypes) = await QueryEntitiesLongPollAsync(session, filter, queryRequest);
             }
             else
             {
@@ -134,17 +134,17 @@ namespace Singletons
                 if (pageOffset > 0)
                 {
                     pageFilter = IXLAVO.ORM.Filter.And(filter, IXLAVO.ORM.Filter.NoneOf(keyProperty,
-                        DetachedQuery.Create(Type.GetType(queryRequest.TypeInfo), keyProperty)
-                            .SetFilterExpression(filter)
-                            .SetSortExpression(sortExpression)
-                            .SetMaxResults(pageOffset)));
+                        IXLAVO.ORM.Filter.Subquery(queryRequest.TypeInfo.Type, keyProperty)
+                            .Where(filter)
+                            .OrderBy(sortExpression)
+                            .Top(pageOffset)));
                 }
 
                 latestNewData = session
-                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
-                    .SetFilterExpression(pageFilter)
-                    .SetSortExpression(sortExpression)
-                    .SetMaxResults(queryRequest.QueryParams.PageSize + 1)
+                    .CreateQuery(queryRequest.TypeInfo.Type)
+                    .Where(pageFilter)
+                    .OrderBy(sortExpression)
+                    .Top(queryRequest.QueryParams.PageSize + 1)
                     .List();
             }
 
@@ -154,17 +154,17 @@ namespace Singletons
             if (latestNewData.Count == queryRequest.QueryParams.PageSize + 1)
             {
                 totalCount = session
-                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
-                    .SetFilterExpression(filter)
-                    .RowCount();
+                    .CreateQuery(queryRequest.TypeInfo.Type)
+                    .Where(filter)
+                    .Count();
                 latestNewData.RemoveAt(latestNewData.Count - 1);
             }
             else if (queryRequest.QueryParams.Page > 1 && latestNewData.Count == 0)
             {
                 totalCount = session
-                    .CreateQuery(Type.GetType(queryRequest.TypeInfo))
-                    .SetFilterExpression(filter)
-                    .RowCount();
+                    .CreateQuery(queryRequest.TypeInfo.Type)
+                    .Where(filter)
+                    .Count();
             }
             else
             {
@@ -180,7 +180,7 @@ namespace Singletons
                 return BuildEntityXml(session, latestNewData.Cast<DBObject>(), loadedTypes.Cast<PastAndPresentEntities>(), totalCount, queryRequest);
             }
 
-            using (var operatorSession = new OperatorSession(ApiContext.SessionFactory, this.CurrentOperator()))
+            using (var operatorSession = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 return BuildEntityXml(operatorSession, latestNewData.Cast<DBObject>(), loadedTypes.Cast<PastAndPresentEntities>(), totalCount, queryRequest);
             }

@@ -12,7 +12,7 @@ namespace Singletons
         public static IntegrationServerContext ServerContext { get; set; }
     }
 
-    public class IntegrationServerContext
+    public partial class IntegrationServerContext
     {
         public IntegrationServerContext(DatabaseManager dbOrmContext, PluginManager pluginLoader)
         {
