@@ -33,7 +33,9 @@ namespace IXLAVO.Integriti.DbObjects
         Unlock = TurnOn,
         // The predicate 030 ActionTriggerHandler puts on an integration-triggered input action
         // (its callers do not pin it to one of the values above).
-        Or = Toggle + 1
+        Or = Toggle + 1,
+        // The macro editor's restart action: raised on assert (Any), nothing on de-assert (Never).
+        Any = TurnOn, Never = None
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode
@@ -53,6 +55,8 @@ namespace IXLAVO.Integriti.DbObjects
         Assert,
         [IRDescription("DeAssert")]
         DeAssert,
-        Start = Assert, Activation = Assert, OnAssertRaise = Assert, End = DeAssert
+        Start = Assert, Activation = Assert, OnAssertRaise = Assert, End = DeAssert,
+        // The macro editor invokes its restart action (OnAssert = Any) with Low: only Assert runs it.
+        Low = Assert
     }
 }
