@@ -18,20 +18,20 @@ namespace Security.Tests
             update.Enqueue(new ControllerStateCache.CountJob(2, false, new ControllerStateCache.DurationJob(80)));
             update.Enqueue(new ControllerStateCache.CountJob(3));
             update.Enqueue(new ControllerStateCache.DurationJob(30));
-            var state = new ControllerState { UploadingFromHardware = 1, HighestModelRowVersion = 50 };
+            var state = new ControllerState { DialupFails = 1, Duration = 50 };
 
             update.Consolidate();
             Assert.True(update.ApplyToState(state));
 
-            Assert.Equal(6, state.UploadingFromHardware);
-            Assert.Equal(50, state.HighestModelRowVersion);
+            Assert.Equal(6, state.DialupFails);
+            Assert.Equal(50, state.Duration);
 
             var replace = new ControllerStateCache.ControllerUpdate(1, "c1");
             replace.Enqueue(new ControllerStateCache.CountJob(2));
             replace.Enqueue(new ControllerStateCache.CountJob(4, true));
             replace.Consolidate();
             replace.ApplyToState(state);
-            Assert.Equal(4, state.UploadingFromHardware);
+            Assert.Equal(4, state.DialupFails);
         }
     }
 }

@@ -303,5 +303,24 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
             get;
             set;
         }
+    
+        // Values the server's controller state cache keeps for a controller between its jobs
+        // (ControllerStateCache); they are held in memory and not stored as columns.
+        public int DialupFails { get; set; }
+        public ushort DoorUserCount { get; set; }
+        public ProgressStatus EngineeringProgramming { get; set; }
+        public bool FirstSyncStatus { get; set; }
+        public long Timeout { get; set; }
+        public long Duration { get; set; }
+        public long Interval { get; set; }
+        public long IntervalAdjust { get; set; }
+        public long Counter { get; set; }
+        public long CounterAdjust { get; set; }
+        public System.DateTime Date { get; set; }
+        public System.DateTime LastCheck { get; set; }
+        public string L2CTrimServerVersion { get; set; }
+        public uint AuthoritySequence { get; set; }
+        public byte Latch { get; set; }
+        public string Description { get; set; }
     }
 }

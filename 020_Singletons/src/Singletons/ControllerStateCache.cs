@@ -567,13 +567,13 @@ namespace Singletons
                 // DialupFails; true overwrites it.
                 if (!m_bReplace)
                 {
-                    diff = state.UploadingFromHardware + m_value;
+                    diff = state.DialupFails + m_value;
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.UploadingFromHardware = diff;
+                state.DialupFails = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -634,7 +634,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.LastGoodPartitionID = m_value;
+                state.DoorUserCount = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -658,7 +658,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.DataSync = m_value;
+                state.EngineeringProgramming = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -682,7 +682,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.IsEnrolled = m_value;
+                state.FirstSyncStatus = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -706,7 +706,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.HighestPanelDbRecordReceived = m_value;
+                state.Timeout = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -753,13 +753,13 @@ namespace Singletons
                 {
                     // A non-replacing duration only ever raises the stored value. Stored 50 with a
                     // job of 30 leaves 50; a job of 80 sets 80.
-                    diff = Math.Max(state.HighestModelRowVersion, m_value);
+                    diff = Math.Max(state.Duration, m_value);
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.HighestModelRowVersion = diff;
+                state.Duration = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -794,7 +794,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.HighestModelRowVersionPermanent = m_value;
+                state.Interval = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -841,13 +841,13 @@ namespace Singletons
                 {
                     // A non-replacing adjust keeps the larger of the stored and new values, so it
                     // can never lower IntervalAdjust.
-                    diff = Math.Max(state.HighestUserModelRowVersion, m_value);
+                    diff = Math.Max(state.IntervalAdjust, m_value);
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.HighestUserModelRowVersion = diff;
+                state.IntervalAdjust = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -881,7 +881,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.HighestUserModelRowVersionPermanent = m_value;
+                state.Counter = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -928,13 +928,13 @@ namespace Singletons
                 {
                     // A non-replacing adjust keeps the larger of the stored and new values, so it
                     // can never lower CounterAdjust.
-                    diff = Math.Max(state.HighestAurmUserModelRowVersion, m_value);
+                    diff = Math.Max(state.CounterAdjust, m_value);
                 }
                 else
                 {
                     diff = m_value;
                 }
-                state.HighestAurmUserModelRowVersion = diff;
+                state.CounterAdjust = diff;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -968,7 +968,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.LastConnectTimeUtc = m_value;
+                state.Date = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -992,7 +992,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.LastHeartbeatTimeUtc = m_value;
+                state.LastCheck = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1016,7 +1016,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.UserExpansionKitVersion = m_value;
+                state.L2CTrimServerVersion = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1136,7 +1136,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.DirectoryVersion = m_value;
+                state.AuthoritySequence = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1184,7 +1184,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.LastCommsTaskIndex = m_value;
+                state.Latch = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
@@ -1209,7 +1209,7 @@ namespace Singletons
             public override void Apply(Controllers.ControllerState state)
             {
                 base.Apply(state);
-                state.LastServerIPAddress = m_value;
+                state.Description = m_value;
             }
 
             internal override ControllerJob Chain(JobKind kind, ControllerJob job)
