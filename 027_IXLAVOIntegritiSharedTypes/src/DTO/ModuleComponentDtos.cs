@@ -22,7 +22,14 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
             Item = item;
         }
 
+        /// <summary>An entry that was deleted: the item is its id.</summary>
+        public ModuleCacheUpdate(ModuleCacheType type, object id, bool deleted) : this(type, id)
+        {
+            Deleted = deleted;
+        }
+
         public ModuleCacheType Type { get; }
         public object Item { get; }
+        public bool Deleted { get; }
     }
 }
