@@ -23,16 +23,16 @@ namespace App.Schematics
 			if (configuration == null) { return this.ClientRectangle;  }
 			switch (configuration.AspectRatio)
 			{
-				case IXLAVO.Integriti.DbObjects.VideoAspectRatio.FromParent:
+				case IXLAVO.Integriti.DbObjects.VideoAspectRatio.UseParentAspectRatio:
 					// FromParent resolves through the endpoint's parent; a configuration that is
 					// not an IntegratedDeviceEndpoint yields null, which falls back to the full
 					// client rectangle.
 					return this.GetDisplayRectangle((configuration as IXLAVO.Integriti.DbObjects.IntegratedDeviceEndpoint)?.Parent);
-				case IXLAVO.Integriti.DbObjects.VideoAspectRatio._16_9:
+				case IXLAVO.Integriti.DbObjects.VideoAspectRatio.SixteenNine:
 					// The cast makes this floating-point division; 16 / 9 in integers would give
 					// 1.
 					return this.FitToAspectRatio(this.ClientRectangle, (double)16 / 9);
-				case IXLAVO.Integriti.DbObjects.VideoAspectRatio._4_3:
+				case IXLAVO.Integriti.DbObjects.VideoAspectRatio.FourThree:
 					return this.FitToAspectRatio(this.ClientRectangle, (double)4 / 3);
 				case IXLAVO.Integriti.DbObjects.VideoAspectRatio.Custom:
 					return this.FitToAspectRatio(this.ClientRectangle, configuration.CustomAspectRatio);

@@ -2,7 +2,7 @@
 
 using System.Collections.Generic;
 using System.ComponentModel;
-using IXLAVO.Integriti.Reports.SystemInputMapping;
+using static IXLAVO.Integriti.Reports.SystemInputMapping;
 
 namespace App.Schematics
 {

@@ -1,4 +1,4 @@
-using IXLAVO.Integriti.Reports.SystemInputMapping;
+using static IXLAVO.Integriti.Reports.SystemInputMapping;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using System;
 using System.Collections.Generic;

@@ -20,7 +20,7 @@ namespace App.Schematics
         private IModuleDashboardQuery m_query;
         protected ModuleComponentCache moduleCache;
         private readonly NonReEntrantTimer m_saveTimer;
-        private Singletons.RemotePersistenceContext historyTracker;
+        private global::Singletons.RemotePersistenceContext historyTracker;
         private IContainer components;
         private StatusListControl ctlStatusList1;
         private PanelControl panelControl1;
@@ -53,7 +53,7 @@ namespace App.Schematics
             {
                 m_query = ClientContext.ClientSession.Services.UtilityServices.CreateModuleQuery();
                 m_query.ComponentChanged += m_query_ComponentChanged;
-                historyTracker = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+                historyTracker = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
             }
         }
         /// <summary>
@@ -89,7 +89,7 @@ namespace App.Schematics
                 if (moduleCache.Module != null)
                 {
                     // We inform the history tracker that this module is open
-                    Singletons.RemotePersistenceContext.ResolveReferences(historyTracker, moduleCache.Module, false);
+                    global::Singletons.RemotePersistenceContext.ResolveReferences(historyTracker, moduleCache.Module, false);
                 }
             }
 
@@ -120,7 +120,7 @@ namespace App.Schematics
                 if (moduleCache.Module != null)
                 {
                     // We inform the history tracker that this module is open
-                    Singletons.RemotePersistenceContext.ResolveReferences(historyTracker, moduleCache.Module, false);
+                    global::Singletons.RemotePersistenceContext.ResolveReferences(historyTracker, moduleCache.Module, false);
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace App.Schematics
             if (itemsToSave.Count == 0) return;
             try
             {
-                ClientContext.ClientSession.DataServices.Save(itemsToSave, false);
+                itemsToSave.ForEach(ClientContext.ClientSession.DataServices.SaveEntity);
             }
             catch (Exception ex)
             {

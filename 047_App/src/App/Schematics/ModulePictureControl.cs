@@ -67,7 +67,7 @@ namespace App.Schematics
                 case ModuleType.GraphicTerminal:
                     this.picModuleImage.EditValue = ImageResources.DBEdit_GraphicTerminal_32x32;
                     break;
-                case ModuleType.Reader:
+                case ModuleType.IntelligentReader:
                     this.picModuleImage.EditValue = ImageResources.DBEdit_Reader_32x32;
                     break;
                 // Unlisted module types leave whatever picture was already showing.

@@ -47,7 +47,7 @@ namespace App.Schematics
 			btnStepBack.Tag = InterfaceTypes.PlaybackCommand.StepBackwards;
 			btnStepForward.Tag = InterfaceTypes.PlaybackCommand.StepForward;
 			btnFastForward.Tag = InterfaceTypes.PlaybackCommand.FastForward;
-			btnRewind.Tag = InterfaceTypes.PlaybackCommand.FastBackward;
+			btnRewind.Tag = InterfaceTypes.PlaybackCommand.Rewind;
 			// Live is tagged as Stop, so leaving playback is sent as the Stop command.
 			btnLive.Tag = InterfaceTypes.PlaybackCommand.Stop;
 			#endregion
@@ -112,8 +112,8 @@ namespace App.Schematics
 				sendCommand(InterfaceTypes.PlaybackCommand.Reverse);
 			else if (trackBarSpeed.Value == trackBarSpeed.Properties.Maximum && Playback.CurrentPlaybackCommand != InterfaceTypes.PlaybackCommand.FastForward)
 				sendCommand(InterfaceTypes.PlaybackCommand.FastForward);
-			else if (trackBarSpeed.Value == trackBarSpeed.Properties.Minimum && Playback.CurrentPlaybackCommand != InterfaceTypes.PlaybackCommand.FastBackward)
-				sendCommand(InterfaceTypes.PlaybackCommand.FastBackward);
+			else if (trackBarSpeed.Value == trackBarSpeed.Properties.Minimum && Playback.CurrentPlaybackCommand != InterfaceTypes.PlaybackCommand.Rewind)
+				sendCommand(InterfaceTypes.PlaybackCommand.Rewind);
 		}
 
 		/// <summary>Releasing the slider on a fast speed returns it to normal play</summary>
@@ -185,7 +185,7 @@ namespace App.Schematics
 			// playback stopped on a frame.
 			btnPause.ImageOptions.SvgImage = pState == InterfaceTypes.PlaybackCommand.Pause || pState == InterfaceTypes.PlaybackCommand.PreLoaded || pState == InterfaceTypes.PlaybackCommand.StepForward || pState == InterfaceTypes.PlaybackCommand.StepBackwards ? ImageResources.CCTV_PB_Pause_Selected : ImageResources.CCTV_PB_Pause;
 			btnFastForward.ImageOptions.SvgImage = pState == InterfaceTypes.PlaybackCommand.FastForward ? ImageResources.CCTV_PB_FastForward_Selected : ImageResources.CCTV_PB_FastForward;
-			btnRewind.ImageOptions.SvgImage = pState == InterfaceTypes.PlaybackCommand.FastBackward ? ImageResources.CCTV_PB_Rewind_Selected : ImageResources.CCTV_PB_Rewind;
+			btnRewind.ImageOptions.SvgImage = pState == InterfaceTypes.PlaybackCommand.Rewind ? ImageResources.CCTV_PB_Rewind_Selected : ImageResources.CCTV_PB_Rewind;
 			// A state of None is shown as live, the same as Stop.
 			btnLive.ImageOptions.SvgImage = pState == InterfaceTypes.PlaybackCommand.Stop || pState == InterfaceTypes.PlaybackCommand.None ? ImageResources.CCTV_Live_Selected : ImageResources.CCTV_Live;
 		}
@@ -216,7 +216,7 @@ namespace App.Schematics
 				case InterfaceTypes.PlaybackCommand.FastForward:
 					trackBarSpeed.Value = trackBarSpeed.Properties.Maximum;
 					break;
-				case InterfaceTypes.PlaybackCommand.FastBackward:
+				case InterfaceTypes.PlaybackCommand.Rewind:
 					trackBarSpeed.Value = trackBarSpeed.Properties.Minimum;
 					break;
 
