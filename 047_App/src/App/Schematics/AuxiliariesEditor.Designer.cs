@@ -20,9 +20,9 @@ namespace App.Schematics
         {
             InitializeComponent();
 
-            if (ClientContext.Current != null)
+            if (ClientContext.ClientSession != null)
             {
-                bool bPermission = ClientContext.Current.Permissions.Check(iPermission => iPermission.SendAction);
+                bool bPermission = ClientContext.ClientSession.Permissions.Check(iPermission => iPermission.SendAction);
                 btnAuxOn.Visible = bPermission;
                 btnAuxOff.Visible = bPermission;
             }
@@ -57,18 +57,18 @@ namespace App.Schematics
         void BtnAuxOn_Click(object sender, EventArgs e)
         {
             AuxAction act = new AuxAction();
-            act.OnAssert = ActionPredicate.ON;
+            act.OnAssert = ActionPredicate.On;
             PerformAuxAction(act);
         }
 
         void btnLogout_Click(object sender, EventArgs e)
         {
             AuxAction act = new AuxAction();
-            act.OnAssert = ActionPredicate.OFF;
+            act.OnAssert = ActionPredicate.Off;
             PerformAuxAction(act);
         }
 
-        void PerformAuxAction(AuxAction act, ActionEdgeType type = ActionEdgeType.Leading)
+        void PerformAuxAction(AuxAction act, ActionEdgeType type = ActionEdgeType.Assert)
         {
             int[] rowHandles = linkedItemsView.GetSelectedRows();
 
@@ -78,7 +78,7 @@ namespace App.Schematics
             foreach (var or in rowHandles.Select(rh => linkedItemsView.GetRow(rh)).OfType<Auxiliary>())
             {
                 act.SetAffectedObject(or);
-                ClientContext.Current.Services.ControlContext.InvokeAction(act, type);
+                ClientContext.ClientSession.Services.ControlContext.InvokeAction(act, type);
             }
 
         }

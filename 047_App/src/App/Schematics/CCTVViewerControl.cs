@@ -223,9 +223,9 @@ namespace App.Schematics
             ptzSeparator.Tag = PtzCommand.PanTilt;
             ptzZoomInButton.Tag = PtzCommand.Zoom;
             ptzZoomOutButton.Tag = PtzCommand.Zoom;
-            ptzPresetButton.Tag = PtzCommand.GotoPreset;
+            ptzPresetButton.Tag = PtzCommand.Presets;
 
-            zoomBarItem.Tag = PtzCommand.AbsoluteZoom;
+            zoomBarItem.Tag = PtzCommand.Absolute;
             focusBarItem.Tag = PtzCommand.AbsoluteFocus;
 
             audioButton.Tag = AudioCommand.Volume;
@@ -238,8 +238,8 @@ namespace App.Schematics
             exportButton.Tag = ExportCommand.ExportVideo;
             exportSeparator.Tag = ExportCommand.ExportVideo;
 
-            ptzTourBarItem.Tag = PtzCommand.StartTour;
-            ptzPresetBarItem.Tag = PtzCommand.AddPreset;
+            ptzTourBarItem.Tag = PtzCommand.Tour;
+            ptzPresetBarItem.Tag = PtzCommand.AddOrUpdatePreset;
         }
 
         /// <summary>

@@ -98,17 +98,17 @@ namespace App.Schematics
             set
             {
                 _supportedExportCommands = value;
-                layoutGroupExportVideo.Enabled = _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Video);
-                chkCurrentFrame.Enabled = _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Snapshot);
+                layoutGroupExportVideo.Enabled = _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportVideo);
+                chkCurrentFrame.Enabled = _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportCurrentFrame);
                 // Snapshot without Stills means only the current frame can be exported, so the
                 // checkbox is forced on; with Stills also allowed it starts unchecked so stills
                 // around the chosen time are the default.
-                chkCurrentFrame.Checked = chkCurrentFrame.Enabled && !_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Stills);
-                layoutGroupExportSnapshot.Enabled = _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Stills) || _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Snapshot);
+                chkCurrentFrame.Checked = chkCurrentFrame.Enabled && !_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportSnapshot);
+                layoutGroupExportSnapshot.Enabled = _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportSnapshot) || _supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportCurrentFrame);
                 // In that Snapshot-only case the snapshot group stays usable only while the
                 // current-frame box is checked; chkCurrentFrame_CheckedChanged applies the same
                 // rule on each toggle.
-                if (_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Snapshot) && !_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Stills))
+                if (_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportCurrentFrame) && !_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportSnapshot))
                     layoutGroupExportSnapshot.Enabled = layoutGroupExportSnapshot.Enabled & chkCurrentFrame.Checked;
             }
         }
@@ -188,7 +188,7 @@ namespace App.Schematics
                     return;
                 this.SaveDirectory = fbDialog.SelectedPath;
             }
-            this.Command = InterfaceTypes.ExportCommand.Video;
+            this.Command = InterfaceTypes.ExportCommand.ExportVideo;
             // The window is centred on the chosen moment: with 12:00:00, 5s before and 20s after,
             // the clip runs from 11:59:55 to 12:00:20.
             this.StartTime = dateEditExportTime.DateTimeOffset + TimeSpan.FromSeconds(-trackBarBefore.Value);
@@ -199,7 +199,7 @@ namespace App.Schematics
 
         private void btnSaveClipToEvidenceVault_Click(object sender, EventArgs e)
         {
-            this.Command = InterfaceTypes.ExportCommand.Video;
+            this.Command = InterfaceTypes.ExportCommand.ExportVideo;
             this.StartTime = dateEditExportTime.DateTimeOffset + TimeSpan.FromSeconds(-trackBarBefore.Value);
             this.EndTime = dateEditExportTime.DateTimeOffset + TimeSpan.FromSeconds(trackBarAfter.Value);
             // EvidenceComment is set only on the evidence-vault paths; the file paths leave
@@ -217,7 +217,7 @@ namespace App.Schematics
                     return;
                 this.SaveDirectory = fbDialog.SelectedPath;
             }
-            this.Command = chkCurrentFrame.Checked ? InterfaceTypes.ExportCommand.Snapshot : InterfaceTypes.ExportCommand.Stills;
+            this.Command = chkCurrentFrame.Checked ? InterfaceTypes.ExportCommand.ExportCurrentFrame : InterfaceTypes.ExportCommand.ExportSnapshot;
             this.StartTime = dateEditExportTime.DateTimeOffset + TimeSpan.FromSeconds(-trackBarBefore.Value);
             // Stills and snapshots carry no end time; MinValue marks EndTime as unused for these
             // commands.
@@ -228,7 +228,7 @@ namespace App.Schematics
 
         private void btnSaveSnapshotToEvidenceVault_Click(object sender, EventArgs e)
         {
-            this.Command = chkCurrentFrame.Checked ? InterfaceTypes.ExportCommand.Snapshot : InterfaceTypes.ExportCommand.Stills;
+            this.Command = chkCurrentFrame.Checked ? InterfaceTypes.ExportCommand.ExportCurrentFrame : InterfaceTypes.ExportCommand.ExportSnapshot;
             this.StartTime = dateEditExportTime.DateTimeOffset;
             this.EndTime = DateTimeOffset.MinValue;
             this.EvidenceComment = txtComment.Text;
@@ -244,7 +244,7 @@ namespace App.Schematics
             layoutGroupExportVideo.Enabled = !chkCurrentFrame.Checked;
             // Mirrors the Snapshot-only rule in AllowedExports, so unchecking the box in that case
             // disables the snapshot buttons.
-            if (_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Snapshot) && !_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.Stills))
+            if (_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportCurrentFrame) && !_supportedExportCommands.HasFlag(InterfaceTypes.ExportCommand.ExportSnapshot))
                 layoutGroupExportSnapshot.Enabled = chkCurrentFrame.Checked;
 
         }

@@ -982,7 +982,7 @@ namespace App.Schematics
 		{
 			get
 			{
-				if (!_IsSurroundingCameraMode || !_surroundingCamerasItems.TryGetValue(SurroundingCamerasPosition.Main, out var value))
+				if (!_IsSurroundingCameraMode || !_surroundingCamerasItems.TryGetValue(SurroundingCamerasPosition.Centre, out var value))
 				{
 					return null;
 				}
@@ -1028,15 +1028,15 @@ namespace App.Schematics
 
 			var cameras = new List<CctvViewerControl>
 			{
-				AssignSurroundingCameraItem(integratedDevice, SurroundingCamerasPosition.Main),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraN, SurroundingCamerasPosition.N),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraNE, SurroundingCamerasPosition.NE),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraE, SurroundingCamerasPosition.E),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraSE, SurroundingCamerasPosition.SE),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraS, SurroundingCamerasPosition.S),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraSW, SurroundingCamerasPosition.SW),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraW, SurroundingCamerasPosition.W),
-				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraNW, SurroundingCamerasPosition.NW)
+				AssignSurroundingCameraItem(integratedDevice, SurroundingCamerasPosition.Centre),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraN, SurroundingCamerasPosition.North),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraNE, SurroundingCamerasPosition.NorthEast),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraE, SurroundingCamerasPosition.East),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraSE, SurroundingCamerasPosition.SouthEast),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraS, SurroundingCamerasPosition.South),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraSW, SurroundingCamerasPosition.SouthWest),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraW, SurroundingCamerasPosition.West),
+				AssignSurroundingCameraItem(integratedDevice.SurroundingCameraNW, SurroundingCamerasPosition.NorthWest)
 			};
 			cameras.RemoveAll(x => x == null);
 
@@ -1091,27 +1091,27 @@ namespace App.Schematics
 				deviceData.Add(position, _surroundingCamerasItems.TryGetValue(position, out var window) ? window.DeviceData : null);
 			}
 			// Need to check if there are any changes
-			if (cameraObject.SurroundingCameraN == deviceData[SurroundingCamerasPosition.N] &&
-				cameraObject.SurroundingCameraNE == deviceData[SurroundingCamerasPosition.NE] &&
-				cameraObject.SurroundingCameraE == deviceData[SurroundingCamerasPosition.E] &&
-				cameraObject.SurroundingCameraSE == deviceData[SurroundingCamerasPosition.SE] &&
-				cameraObject.SurroundingCameraS == deviceData[SurroundingCamerasPosition.S] &&
-				cameraObject.SurroundingCameraSW == deviceData[SurroundingCamerasPosition.SW] &&
-				cameraObject.SurroundingCameraW == deviceData[SurroundingCamerasPosition.W] &&
-				cameraObject.SurroundingCameraNW == deviceData[SurroundingCamerasPosition.NW])
+			if (cameraObject.SurroundingCameraN == deviceData[SurroundingCamerasPosition.North] &&
+				cameraObject.SurroundingCameraNE == deviceData[SurroundingCamerasPosition.NorthEast] &&
+				cameraObject.SurroundingCameraE == deviceData[SurroundingCamerasPosition.East] &&
+				cameraObject.SurroundingCameraSE == deviceData[SurroundingCamerasPosition.SouthEast] &&
+				cameraObject.SurroundingCameraS == deviceData[SurroundingCamerasPosition.South] &&
+				cameraObject.SurroundingCameraSW == deviceData[SurroundingCamerasPosition.SouthWest] &&
+				cameraObject.SurroundingCameraW == deviceData[SurroundingCamerasPosition.West] &&
+				cameraObject.SurroundingCameraNW == deviceData[SurroundingCamerasPosition.NorthWest])
 				return;
 
 			if(askUser && XtraMessageBox.Show(TS.TranslateFS("Surrounding Cameras for '{0}' have changed. Would you like to save the changes?", cameraObject.Name), TS.Translate("Save Changes to Surrounding Cameras"), MessageBoxButtons.YesNo) != DialogResult.Yes)
 				return;
 
-			var n = deviceData[SurroundingCamerasPosition.N];
-			var ne = deviceData[SurroundingCamerasPosition.NE];
-			var e = deviceData[SurroundingCamerasPosition.E];
-			var se = deviceData[SurroundingCamerasPosition.SE];
-			var s = deviceData[SurroundingCamerasPosition.S];
-			var sw = deviceData[SurroundingCamerasPosition.SW];
-			var w = deviceData[SurroundingCamerasPosition.W];
-			var nw = deviceData[SurroundingCamerasPosition.NW];
+			var n = deviceData[SurroundingCamerasPosition.North];
+			var ne = deviceData[SurroundingCamerasPosition.NorthEast];
+			var e = deviceData[SurroundingCamerasPosition.East];
+			var se = deviceData[SurroundingCamerasPosition.SouthEast];
+			var s = deviceData[SurroundingCamerasPosition.South];
+			var sw = deviceData[SurroundingCamerasPosition.SouthWest];
+			var w = deviceData[SurroundingCamerasPosition.West];
+			var nw = deviceData[SurroundingCamerasPosition.NorthWest];
 			cameraObject.SurroundingCameraN = n;
 			cameraObject.SurroundingCameraNE = ne;
 			cameraObject.SurroundingCameraE = e;

@@ -290,7 +290,7 @@ namespace App.Schematics
 		{
 			// Negative slider values tilt up and positive ones tilt down; zero sends a stop, which
 			// is why the reset handler sets the value back to 0.
-			viewerHostLink.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.TiltUp : PtzCommand.TiltDown, (int) e.NewValue != 0);
+			viewerHostLink.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.Up : PtzCommand.Down, (int) e.NewValue != 0);
 		}
 
 		private void ResetFirstSlider(object sender, MouseEventArgs e)
@@ -302,7 +302,7 @@ namespace App.Schematics
 		{
 			// Negative values pan left and positive ones pan right; returning to zero stops the
 			// pan.
-			viewerHostLink.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.PanLeft : PtzCommand.PanRight, (int) e.NewValue != 0);
+			viewerHostLink.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.Left : PtzCommand.Right, (int) e.NewValue != 0);
 		}
 
 		private void ResetSecondSlider(object sender, MouseEventArgs e)

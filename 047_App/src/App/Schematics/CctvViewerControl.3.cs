@@ -231,7 +231,7 @@ namespace App.Schematics
         /// </summary>
         private bool IsProfileSupported(StreamingProfileDetails profile)
         {
-            if (LinkedViewerCollection._playbackMode == PlaybackCommand.PlaybackPlay)
+            if (LinkedViewerCollection._playbackMode == PlaybackCommand.Play)
                 return profile.SupportsLive;
             else
                 return profile.SupportsArchive;
@@ -347,8 +347,8 @@ namespace App.Schematics
             // The streaming profiles are rebuilt only when the mode crosses between live play and
             // any other mode, because profile eligibility depends on live versus archive. The
             // check reads the collection's mode before PlaybackModeChanged updates it.
-            if (LinkedViewerCollection._playbackMode == PlaybackCommand.PlaybackPlay && newPlaybackMode != PlaybackCommand.PlaybackPlay ||
-                LinkedViewerCollection._playbackMode != PlaybackCommand.PlaybackPlay && newPlaybackMode == PlaybackCommand.PlaybackPlay)
+            if (LinkedViewerCollection._playbackMode == PlaybackCommand.Play && newPlaybackMode != PlaybackCommand.Play ||
+                LinkedViewerCollection._playbackMode != PlaybackCommand.Play && newPlaybackMode == PlaybackCommand.Play)
             {
                 RefreshStreamingProfiles();
             }
@@ -558,7 +558,7 @@ namespace App.Schematics
             }
 
             // Positive wheel delta zooms in and negative or zero delta zooms out.
-            var newCommand = delta > 0 ? PtzCommand.PtzZoomIn : PtzCommand.PtzZoomOut;
+            var newCommand = delta > 0 ? PtzCommand.ZoomIn : PtzCommand.ZoomOut;
             // A start command is sent only when the zoom direction changes, so continuous
             // scrolling does not resend it on every wheel notch.
             if (newCommand != ptzCommand)

@@ -117,19 +117,19 @@ namespace App.Schematics
 
         private void btnIsolate_Click(object sender, EventArgs e)
         {
-            var action = new IsolateAction { OnAssert = ActionPredicate.Activate };
+            var action = new IsolateAction { OnAssert = ActionPredicate.TurnOn };
             this.InvokeActionOnSelected(action, default(ActionEdgeType));
         }
 
         private void btnStickyIsolate_Click(object sender, EventArgs e)
         {
-            var action = new IsolateAction { OnAssert = ActionPredicate.Activate, Sticky = true };
+            var action = new IsolateAction { OnAssert = ActionPredicate.TurnOn, Sticky = true };
             this.InvokeActionOnSelected(action, default(ActionEdgeType));
         }
 
         private void btnDeIsolate_Click(object sender, EventArgs e)
         {
-            var action = new IsolateAction { OnAssert = ActionPredicate.Deactivate };
+            var action = new IsolateAction { OnAssert = ActionPredicate.TurnOff };
             this.InvokeActionOnSelected(action, default(ActionEdgeType));
         }
 
@@ -162,7 +162,7 @@ namespace App.Schematics
             {
                 input.InputType = frmInputType.InputType;
 
-                if (frmInputType.InputType != InputType.Digital)
+                if (frmInputType.InputType != InputType.Normal)
                 {
                     if (frmInputType.InputType == InputType.Analog)
                     {

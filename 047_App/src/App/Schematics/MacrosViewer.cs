@@ -95,15 +95,15 @@ namespace App.Schematics
         {
             // Start and stop differ only in OnAssert; both are sent as an AssertTrue edge.
             MacroAction action = new MacroAction();
-            action.OnAssert = ActionPredicate.Run;
-            InvokeAction(action, ActionEdgeType.AssertTrue);
+            action.OnAssert = ActionPredicate.TurnOn;
+            InvokeAction(action, ActionEdgeType.Assert);
         }
 
         void btnStopMacro_Click(object sender, EventArgs e)
         {
             MacroAction action = new MacroAction();
-            action.OnAssert = ActionPredicate.Stop;
-            InvokeAction(action, ActionEdgeType.AssertTrue);
+            action.OnAssert = ActionPredicate.TurnOff;
+            InvokeAction(action, ActionEdgeType.Assert);
         }
 
         /// <summary>

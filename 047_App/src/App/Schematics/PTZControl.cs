@@ -61,17 +61,17 @@ namespace App.Schematics
             layoutItemPTZDownLeft.Tag = btnPTZDownLeft.Tag = PtzCommand.DownLeft;
             layoutItemPTZDown.Tag = btnPTZDown.Tag = PtzCommand.Down;
             layoutItemPTZDownRight.Tag = btnPTZDownRight.Tag = PtzCommand.DownRight;
-            layoutGroupPtzPreset.Tag = PtzCommand.Preset;
+            layoutGroupPtzPreset.Tag = PtzCommand.Presets;
             layoutGroupPtzTour.Tag = PtzCommand.Tour;
-            layoutItemAddOrUpdatePreset.Tag = PtzCommand.SetPreset;
-            layoutItemClearPreset.Tag = PtzCommand.UnsetPreset;
+            layoutItemAddOrUpdatePreset.Tag = PtzCommand.AddOrUpdatePreset;
+            layoutItemClearPreset.Tag = PtzCommand.ClearPreset;
         }
 
         internal void ApplyCapabilities(DeviceCapabilities capabilities)
         {
             // DigitalPtz is always added to whatever the device reports, so the digital controls
             // keep a visibility flag even for a camera that lists no PTZ commands.
-            m_supportedPtzCommands = capabilities.SupportedPtzCommands | PtzCommand.DigitalPtz;
+            m_supportedPtzCommands = capabilities.SupportedPtzCommands | PtzCommand.DigitalPtzOnly;
             m_physicalPtzSupported = capabilities.SupportsPhysicalPtz;
             SetVisibilityForAvailableCommands(layoutControlPTZ.Items, m_supportedPtzCommands);
             // Replays the current playback state so the panel opens in the right mode; with no
@@ -162,7 +162,7 @@ namespace App.Schematics
             //Only enable digital ptz when not in live, if there is no physical ptz, only digital is allowed
             if (IsDigitalPTZ(command.Data))
             {
-                SetVisibilityForAvailableCommands(layoutControlPTZ.Items, PtzCommand.DigitalPtz);
+                SetVisibilityForAvailableCommands(layoutControlPTZ.Items, PtzCommand.DigitalPtzOnly);
                 message.AppendFormat(": {0}", TS.Translate("Digital PTZ"));
             }
             else
@@ -312,7 +312,7 @@ namespace App.Schematics
         public void SendPtzCommand(PtzCommand cmd, bool start)
         {
             // NotSet is ignored so untagged senders send nothing.
-            if (cmd == PtzCommand.NotSet) return;
+            if (cmd == PtzCommand.None) return;
 
             // Commands go to the local viewer host only when the digital panel accepts them and
             // the panel is in digital mode; everything else goes to the camera.
