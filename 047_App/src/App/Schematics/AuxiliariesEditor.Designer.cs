@@ -22,7 +22,7 @@ namespace App.Schematics
 
             if (ClientContext.ClientSession != null)
             {
-                bool bPermission = ClientContext.ClientSession.Permissions.Check(iPermission => iPermission.SendAction);
+                bool bPermission = ClientContext.ClientSession.Permissions.IsFeaturePermitted(iPermission => iPermission.SendAction);
                 btnAuxOn.Visible = bPermission;
                 btnAuxOff.Visible = bPermission;
             }

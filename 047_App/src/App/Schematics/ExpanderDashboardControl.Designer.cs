@@ -77,14 +77,14 @@ namespace App.Schematics
                 {
                     DisplayName = "AC Supply", ImageEvaluation = (cacheItem) =>
                     {
-                        return GetInputStateIcon(cacheItem, SystemInputIdentifier.AcSupply);
+                        return GetInputStateIcon(cacheItem, SystemInputIdentifier.ACFail);
                     }
                 },
                 new ImageStatusItem()
                 {
                     DisplayName = "Battery", ImageEvaluation = (cacheItem) =>
                     {
-                        return GetInputStateIcon(cacheItem, SystemInputIdentifier.Battery);
+                        return GetInputStateIcon(cacheItem, SystemInputIdentifier.LowBatt);
                     }
                 }
             };

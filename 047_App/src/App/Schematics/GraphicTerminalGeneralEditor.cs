@@ -135,10 +135,10 @@ namespace App.Schematics
             {
                 switch (terminal.Reader1.Location)
                 {
-                    case IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.Inside:
+                    case IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.InsideDoor1:
                         cmbDoorLocation.EditValue = ReaderLocation.Inside;
                         break;
-                    case IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.Outside:
+                    case IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.OutsideDoor1:
                         cmbDoorLocation.EditValue = ReaderLocation.Outside;
                         break;
                     default:
@@ -200,10 +200,10 @@ namespace App.Schematics
             switch ((ReaderLocation)cmbDoorLocation.EditValue)
             {
                 case ReaderLocation.Inside:
-                    loc = IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.Inside;
+                    loc = IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.InsideDoor1;
                     break;
                 case ReaderLocation.Outside:
-                    loc = IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.Outside;
+                    loc = IXLAVO.Integriti.DbObjects.Reader.ReaderLocations.OutsideDoor1;
                     break;
             }
 

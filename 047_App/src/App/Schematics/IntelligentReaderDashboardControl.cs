@@ -66,7 +66,7 @@ namespace App.Schematics
                 new ImageStatusItem
                 {
                     DisplayName = "Battery",
-                    ImageEvaluation = (ModuleComponentCache x) => GetInputStateIcon(x, SystemInputIdentifier.LowBattery)
+                    ImageEvaluation = (ModuleComponentCache x) => GetInputStateIcon(x, SystemInputIdentifier.LowBatt)
                 }
             };
         }
