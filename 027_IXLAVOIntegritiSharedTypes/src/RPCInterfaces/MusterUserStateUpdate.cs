@@ -24,7 +24,11 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
 			Unsafe, 
 			Safe, 
 			SafeOtherMusterArea, 
-			OtherArea
+			OtherArea,
+			// States the client's muster view reads; appended so the numbers above stay.
+			NoPermissions,
+			OutsideMuster,
+			OutsideMuster_InView
 		}
 
     }
