@@ -179,7 +179,7 @@ namespace App.Schematics
             // is a one based lock number for a new door.
             if (button.Tag is Door door)
             {
-                ClientMetadataHolder.Instance.SetCategoryVisibility(typeof(Door), door.ID, true);
+                ClientMetadataHolder.Instance.EditEntityItem(typeof(Door), door.ID, true);
             }
             if (button.Tag is int)
             {
