@@ -1,4 +1,4 @@
-using IXLAVO.Integriti.Reports.SystemInputMapping;
+using static IXLAVO.Integriti.Reports.SystemInputMapping;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using System;
 using System.Collections.Generic;
@@ -66,7 +66,7 @@ namespace App.Schematics
                 new ImageStatusItem
                 {
                     DisplayName = "Battery",
-                    ImageEvaluation = (ModuleComponentCache x) => GetInputStateIcon(x, SystemInputIdentifier.LowBattery)
+                    ImageEvaluation = (ModuleComponentCache x) => GetInputStateIcon(x, SystemInputIdentifier.LowBatt)
                 }
             };
         }
