@@ -198,6 +198,11 @@ namespace IXLAVO.Integriti.DbObjects
 		[ProjectedColumn(Alias = "FirmwareVersion", NotInSelect = true, RawSQL="(SELECT FirmwareVersion FROM EntityState WHERE EntityState.ID = LANModuleBase.ID)")]
 		public string FirmwareVersion { get { return (State as ModuleState)?.FirmwareVersion; } }
 
+		/// <summary>
+		/// The module's reported hardware revision from the ModuleState property; 0 when none is reported.
+		/// </summary>
+		public int HardwareRevision { get { int.TryParse((State as ModuleState)?.HardwareRevision, out int revision); return revision; } }
+
 		#endregion
 
 		/// <summary>

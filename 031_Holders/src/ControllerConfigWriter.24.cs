@@ -34,7 +34,7 @@ namespace Holders
 
             FILE_ID_T fileID = new FILE_ID_T()
             {
-                m_file = (STRUCT_TYPE_T)FILE.MACRO,
+                m_file = STRUCT_TYPE_T.MACRO_S,
                 m_item = integritiID
             };
 
@@ -50,14 +50,14 @@ namespace Holders
                 info = new ControllerWriteRequest(nextChange, controller, tempNextChange, macro);
                 // Registers the macro against the controller so a failed send is reported with the
                 // macro warning type.
-                converter.AssignEntityAndController(macro, controller, WarningType.NextChangeMacroToPanelFailed, true);
+                converter.AssignEntityAndController(macro, controller, WarningType.ControllerDataSyncError_Write, true);
             }
             else
             {
                 info = new ControllerWriteRequest(nextChange, controller, tempNextChange);
                 // With no macro the panel receives an all-default MACROP_T, which blanks that slot
                 // on the panel.
-                info.PopulateBlankData(IXLAVO.Util.StructConverter.ToBytes(new MACROP_T()));
+                info.Data = IXLAVO.Util.StructConverter.ToBytes(new MACROP_T());
             }
 
             return info;
@@ -72,12 +72,12 @@ namespace Holders
         /// <returns>Next workable change for the panel</returns>
         public ControllerWriteRequest BuildModuleCommand(ControlModule controlModule)
         {
-            EntityKey entityID = new EntityKey(STRUCT_TYPE_T.CONTROL, 1);
+            EntityKey entityID = new EntityKey(STRUCT_TYPE_T.CM_MOD_S, 1);
             // The host is cast to Controller, so a module whose host is another type throws here.
             // The address is always control item 1.
-            ControllerWriteRequest info = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, (Controller)controlModule.Host, entityID, controlModule);
+            ControllerWriteRequest info = new ControllerWriteRequest(ControllerWriteRequest.WriteKind.Write, (Controller)controlModule.Controller, entityID, controlModule);
             // This uses the macro warning type, not a control-module one.
-            converter.AssignEntityAndController(controlModule, (Controller)controlModule.Host, WarningType.NextChangeMacroToPanelFailed, true);
+            converter.AssignEntityAndController(controlModule, (Controller)controlModule.Controller, WarningType.ControllerDataSyncError_Write, true);
             return info;
         }
 
@@ -92,17 +92,15 @@ namespace Holders
                 return;
 
             // A controller with id zero never updates the entity.
-            if (controller.Id != 0)
+            if (controller.PartitionID != 0)
             {
-                // Only acts when the entity's ControllerID exceeds the struct size given for its
-                // change ID; otherwise the entity is left unchanged.
-                if (changedEntity.ControllerID > StructConverter.GetSize(changedEntity.IntegritiID.ChangeID))
+                // Only acts when the entity's number exceeds the in-partition limit of its type;
+                // otherwise the entity is left unchanged.
+                if (changedEntity.Number > Entity.Max_Number(changedEntity.GetType(), true))
                 {
-                    changedEntity.ControllerID = controller.Id;
-                    // ControllerID has just been set to the controller id, so this subtracts that
-                    // id from the next change value and adds one.
-                    changedEntity.LastPanelChange = changedEntity.NextPanelChange - changedEntity.ControllerID + 1;
-                    changedEntity.RequiresPanelChange = controller.Id;
+                    changedEntity.PartitionOrControllerID = controller.PartitionID;
+                    // Inverse of EntityWriteSession.ToByteId: local numbers count down from the top.
+                    changedEntity.Number = changedEntity.MaxAddressSize - changedEntity.Number + 1;
                 }
             }
         }
@@ -149,7 +147,7 @@ namespace Holders
         private uint GetCrc(string siteCode)
         {
             // An empty site code maps to zero instead of failing to parse.
-            if (siteCode.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(siteCode))
                 return 0;
             // The site code is read as hex text; the first four decoded bytes form the value in
             // the machine's byte order. Fewer than four bytes makes ToUInt32 throw, and invalid
@@ -191,7 +189,7 @@ namespace Holders
         {
             // A missing version counts as not below, so version-gated behaviour takes the newer
             // path.
-            if (bladeVersion.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(bladeVersion))
                 return false;
             // Version.Parse throws on malformed text such as "6.4" being fine but "6.x" not, so a
             // bad stored version aborts the caller instead of returning false.
@@ -252,7 +250,7 @@ namespace Holders
         /// <returns>Whether it's less than the supplied version</returns>
         private bool IsVersionBelow(int major, int minor, int build)
         {
-            return IsVersionBelow(converter.CurrentControlModule.BladeVersion, major, minor, build);
+            return IsVersionBelow(converter.CurrentControlModule.FirmwareVersion, major, minor, build);
         }
 
         /// <summary>
@@ -352,11 +350,11 @@ namespace Holders
             // are placed under no controller.
             foreach (A item in datacollection.Where(x=>x != null))
             {
-                if (item.Entity != null)
+                if (item.What != null)
                 {
-                    if (item.Host != null || !item.IsDeviceCommon)
+                    if (item.BelongsInControllers())
                     {
-                        GlobalEntity globalEntity = item.Entity as GlobalEntity;
+                        GlobalEntity globalEntity = item.What as GlobalEntity;
                         if (globalEntity != null)
                         {
                             //Only controller entities that are nominated for 1 controller
@@ -371,12 +369,12 @@ namespace Holders
                                 }
                             }
                         }
-                        else if (item.Entity is IControllerEntity)
+                        else if (item.What is IControllerEntity)
                         {
                             List<A> data = null;
                             // A controller entity whose ControllerID is not among the given keys
                             // is silently dropped.
-                            if (items.TryGetValue(((IControllerEntity)item.Entity).ControllerID, out data))
+                            if (items.TryGetValue(((IControllerEntity)item.What).ControllerID, out data))
                             {
                                 data.Add(item);
                             }
@@ -400,8 +398,8 @@ namespace Holders
         where A : QPair
         {
             // Zero means the entity is not tied to a controller and so matches all of them.
-            if (entity.ControllerID != 0 &&
-                entity.ControllerID != controller.Id)
+            if (entity.PartitionOrControllerID != 0 &&
+                entity.PartitionOrControllerID != controller.PartitionID)
             {
                 return false;
             }
@@ -409,9 +407,9 @@ namespace Holders
         }
 
 
-        private static SCHEDULE_TIME_T ToScheduleTime(DateTime time)
+        private static DATEREP_T ToScheduleTime(DateTime time)
         {
-            return new SCHEDULE_TIME_T()
+            return new DATEREP_T()
             {
                 m_year = (byte)(System.Math.Max(2000, time.Year) - 2000),
                 m_month = (byte)time.Month,
@@ -421,7 +419,7 @@ namespace Holders
             };
         }
 
-        private static DateTime ToDateTime(SCHEDULE_TIME_T time)
+        private static DateTime ToDateTime(DATEREP_T time)
         {
             // Throws when the stored month, day, hour or minute is out of range, for example a
             // zeroed struct with month 0.

@@ -40,6 +40,11 @@ namespace Holders
 			}
 		}
 
+		/// <summary>
+		/// Control module of the controller being written, read for its firmware and hardware revision.
+		/// </summary>
+		public ControlModule CurrentControlModule { get; set; }
+
 		public Dictionary<int, Controller> MapControllersToWriteTo
 		{
 			get
@@ -254,6 +259,17 @@ namespace Holders
 		public T CreateEntity<T>(Controller controller, ENTITY_T rawEntity) where T : Entity
 		{
 			return CreateEntity(controller, rawEntity) as T;
+		}
+
+		/// <summary>
+		/// Typed references (MODULE_T, AUX_T, ...) share the start of the ENTITY_T layout, so the
+		/// bytes are read back as ENTITY_T and resolved like any other address.
+		/// </summary>
+		public T1 CreateEntity<T, T1>(Controller controller, T rawEntity) where T : struct where T1 : Entity
+		{
+			var bytes = CommonCodebase.ToBytes<T>(rawEntity);
+			Array.Resize(ref bytes, Math.Max(bytes.Length, System.Runtime.InteropServices.Marshal.SizeOf(typeof(ENTITY_T))));
+			return CreateEntity(controller, CommonCodebase.FromBytes<ENTITY_T>(bytes, 0)) as T1;
 		}
 
 		public ENTITY_T GetEntityType(Entity entity)

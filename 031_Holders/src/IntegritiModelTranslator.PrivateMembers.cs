@@ -27,7 +27,7 @@ public sealed partial class ControllerConfigWriter
 
         internal int UserQualificationId(UserQualification Qualification)
         {
-            return Qualification.QualificationID;
+            return Qualification.Number;
         }
 
         internal bool Identity(bool Value)
@@ -42,7 +42,7 @@ public sealed partial class ControllerConfigWriter
 
         internal int MacroStatementId(MacroStatement Statement)
         {
-            return Statement.Index;
+            return Statement.LineNumber;
         }
 
         internal uint GetMacroHeaderItem(MACROP_T Param)
@@ -81,7 +81,7 @@ public sealed partial class ControllerConfigWriter
 
         internal bool MatchesController(Controller Controller)
         {
-            return Controller.Key == ControllerId;
+            return Controller.ID == ControllerId;
         }
     }
 
@@ -94,7 +94,7 @@ public sealed partial class ControllerConfigWriter
 
         internal bool MatchesCardMask(Card Card)
         {
-            return CardHasTypeCode(Card, Mask);
+            return Card.MatchesSite(Mask);
         }
     }
 
@@ -122,7 +122,7 @@ public sealed partial class ControllerConfigWriter
         internal bool AreaInController(Area Area)
         {
             if (Area.Controller != null)
-                return Area.Controller.Key == TargetController.Key;
+                return Area.Controller.ID == TargetController.ID;
 
             return false;
         }
@@ -133,7 +133,7 @@ public sealed partial class ControllerConfigWriter
         internal bool LiftFloorInController(LiftFloor Floor)
         {
             if (Floor.Controller != null)
-                return Floor.Controller.Key == TargetController.Key;
+                return Floor.Controller.ID == TargetController.ID;
 
             return false;
         }
@@ -157,7 +157,7 @@ public sealed partial class ControllerConfigWriter
         internal bool IsActiveUnexcludedCard(Card Card)
         {
             if (CredentialBase.ActiveCredentialStates.Contains(Card.State))
-                return !ExcludedCardIds.Contains(Card.UniqueID);
+                return !ExcludedCardIds.Contains(Card.ID);
 
             return false;
         }
@@ -191,9 +191,9 @@ public sealed partial class ControllerConfigWriter
         /// </summary>
         internal int CheckCardAccess(Card Card)
         {
-            if (Card.AccessGroup != null)
+            if (Card.CardType != null)
             {
-                if (!CardIds.Contains(Card.AccessGroup.ID))
+                if (!CardIds.Contains(Card.CardType.ID))
                     return 2;
 
                 return 0;
@@ -211,22 +211,22 @@ public sealed partial class ControllerConfigWriter
 
         internal bool RemoteMatchesTemplateController(RfRemote Fob)
         {
-            FobTemplate template = Fob.FobTemplate;
+            FobTemplate template = Fob.Template;
             // Null template or template without a controller yields null, which never equals the
             // request's controller key.
-            int? templateController = template?.Controller?.Key;
+            int? templateController = template?.Controller?.ID;
 
-            return templateController == Remote.Controller.Key;
+            return templateController == Remote.Controller.ID;
         }
 
         internal bool RemoteMatchesTemplateCode(RfRemote Fob)
         {
-            FobTemplate template = Fob.FobTemplate;
+            FobTemplate template = Fob.Template;
 
             // Matches only when the fob's template ID equals TemplateCode and its serial number
             // equals TemplateController.
             if (template != null && template.ID == TemplateCode)
-                return Fob.SerialNumber == TemplateController;
+                return Fob.FobData == TemplateController;
 
             return false;
         }
@@ -342,7 +342,7 @@ public sealed partial class ControllerConfigWriter
         {
             // Builds a module address from the siren's module type and number, with zero as the
             // last argument, and looks up that module on the request's controller.
-            var module = new EntityKey(ENTITY_ENUM_T.ENT_MODULE, Siren.m_mod_type, CONV.ToInt(Siren.m_mod_num), 0).EntityData.m_module;
+            var module = new EntityKey(ENTITY_ENUM_T.ENT_MODULE, Siren.m_mod_type, Convert.ToInt32(Siren.m_mod_num), 0).EntityData.m_module;
 
             return Owner.converter.CreateEntity<MODULE_T, LANModuleBase>(Remote.Controller, module);
         }

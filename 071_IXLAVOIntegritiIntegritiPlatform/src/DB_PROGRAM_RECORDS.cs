@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// Date and hour of a holiday's start or stop.
+    /// Date, hour and minute of a holiday's or schedule's start or stop.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
@@ -44,6 +44,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_month;
         public byte m_day;
         public byte m_hour;
+        public byte m_min;
     }
 
     /// <summary>

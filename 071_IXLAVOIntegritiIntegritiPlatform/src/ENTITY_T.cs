@@ -56,6 +56,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(2)]
         public ushort m_num;
 
+        /// <summary>
+        /// Turns this reference into a file reference to the given file id.
+        /// </summary>
+        public void ChangeStructType(FILE_ID_T fileID)
+        {
+            m_type = ENTITY_ENUM_T.ENTITY_FILE;
+            m_fileid = fileID;
+        }
+
         // The typed views of the same bytes.
         [FieldOffset(0)]
         public AREA_T m_area;
