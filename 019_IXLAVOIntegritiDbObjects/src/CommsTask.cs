@@ -149,6 +149,12 @@ namespace IXLAVO.Integriti.DbObjects
 
             [IRDescription("Backup")]
             Backup,
+
+            [IRDescription("Client")]
+            Client,
+
+            [IRDescription("Server")]
+            Server,
         }
 
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]

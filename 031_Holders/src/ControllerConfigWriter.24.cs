@@ -289,7 +289,7 @@ namespace Holders
             // Any width is accepted, but only the lowest four bytes of the reversed 64-bit value
             // are read below, so anything above 32 bits is dropped. Null becomes an empty string,
             // so Parse throws rather than returning zero.
-            byte[] cardNumber = BitConverter.GetBytes(UInt64.Parse(wiegandNumber ?? "")).Reverse().ToArray();
+            byte[] cardNumber = Enumerable.Reverse(BitConverter.GetBytes(UInt64.Parse(wiegandNumber ?? ""))).ToArray();
 
             // The eight bytes are always present after the reverse, so these length checks always
             // pass; each byte goes into the result at its own index shift.

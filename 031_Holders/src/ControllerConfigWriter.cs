@@ -43,11 +43,11 @@ namespace Holders
             {
                 try
                 {
-                    commsTask.Programming = CTProgramming.Create(taskType);
+                    commsTask.Programming = CommsTask.CreateProgramming(taskType);
                 }
                 catch (Exception exception)
                 {
-                    IXLAVO.Util.LogManager.Log(IXLAVO.Logging.LogLevel.Error, exception, "Failed to create comms channel interface type {0}", new object[] { taskType });
+                    IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Error, exception, "Failed to create comms channel interface type {0}", new object[] { taskType });
                     commsTask.Programming = null;
                 }
             }
@@ -176,7 +176,7 @@ namespace Holders
                         taskProgram.m_prog.m_ems_prog = this.LoadEmsProgramming(commsTask.Programming as IXLAVO.Integriti.DbObjects.EMSCTProgramming, ref taskProgram);
                         break;
                     case CommsTask.CommsTaskType.Securitel:
-                        taskProgram.m_prog.m_sectel_prog = this.ReadSectelProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.SecuritelCTProgramming, ref taskProgram, writeRequest.Controller);
+                        taskProgram.m_prog.m_sectel_prog = this.BuildSectelProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.SecuritelCTProgramming, ref taskProgram, writeRequest.Controller);
                         break;
                     case CommsTask.CommsTaskType.Intercom:
                         taskProgram.m_prog.m_icom_prog = this.BuildIntercomProgram(commsTask.Programming as IXLAVO.Integriti.DbObjects.IntercomCTProgramming, ref taskProgram);
@@ -215,7 +215,7 @@ namespace Holders
         /// </summary>
         private void ExportPathSettings(CT_INSIGHTP_T insight, IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.Path path, int index)
         {
-            path.ConnectionType = this.converter.GetEnumValue<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(insight.m_priority[index]);
+            path.PathType = this.converter.GetEnumValue<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(insight.m_priority[index]);
             path.Enabled = insight.m_pflg[index].Enabled;
             path.Encrypted = insight.m_pflg[index].Encrypted;
         }
@@ -232,7 +232,7 @@ namespace Holders
             // struct, setting the flags on the array element through a property would change only
             // a temporary copy and the path flags would stay as they were.
             insight.m_pflg[index] = flags;
-            insight.m_priority[index] = this.converter.GetEnumValue<WELLEVIO_PATH_TYPES_T>(path.ConnectionType);
+            insight.m_priority[index] = this.converter.GetEnumValue<WELLEVIO_PATH_TYPES_T>(path.PathType);
         }
         /// <summary>
         /// Fills a modem record from the controller's modem block, reusing existing when it is

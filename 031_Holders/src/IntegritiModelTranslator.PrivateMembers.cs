@@ -244,13 +244,13 @@ public sealed partial class ControllerConfigWriter
         /// </summary>
         internal bool ExceedsDoorCount(IntercomLiftDoorMapping Mapping)
         {
-            if (Mapping.DoorNumber > ComponentInfo.m_doors.Value)
+            if (Mapping.CallLocation > ComponentInfo.m_doors.Value)
             {
                 return Mapping.Door != null
-                    || Mapping.LiftCar != null
-                    || Mapping.LiftFloor != null
-                    || Mapping.Area != null
-                    || Mapping.Auxiliary != null;
+                    || Mapping.LiftCar1 != null
+                    || Mapping.LiftCar2 != null
+                    || Mapping.LiftCar3 != null
+                    || Mapping.LiftCar4 != null;
             }
 
             return false;
@@ -262,7 +262,7 @@ public sealed partial class ControllerConfigWriter
         /// </summary>
         internal bool WithinDoorCount(IntercomLiftDoorMapping Mapping)
         {
-            return Mapping.DoorNumber <= ComponentInfo.m_doors.Value;
+            return Mapping.CallLocation <= ComponentInfo.m_doors.Value;
         }
     }
 
