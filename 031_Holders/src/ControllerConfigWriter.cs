@@ -242,14 +242,14 @@ namespace Holders
         {
             IModem modem = existing ?? new IModem();
             modem.MaxOnlineTime = modemProgram.m_max_online_time;
-            modem.MaxAttempts = modemProgram.m_max_attempts;
-            modem.BlindDial = modemProgram.m_dial_options.BlindDial;
-            modem.PulseDial = modemProgram.m_dial_options.PulseDial;
-            modem.SpeakerEnabled = modemProgram.m_dial_options.SpeakerEnabled;
+            modem.MaxDialAttempts = modemProgram.m_max_attempts;
+            modem.DumbDial = modemProgram.m_dial_options.BlindDial;
+            modem.Decadic = modemProgram.m_dial_options.PulseDial;
+            modem.LongPace = modemProgram.m_dial_options.SpeakerEnabled;
             // Only the first two entries of m_tel_num are read, as primary and secondary. Passing
             // the current pair lets BuildQPair update it instead of creating a new one.
-            modem.PrimaryNumber = QPairConverter.BuildQPair<TelephoneQPair>(request.Controller, modemProgram.m_tel_num[0], this.converter, modem.PrimaryNumber);
-            modem.SecondaryNumber = QPairConverter.BuildQPair<TelephoneQPair>(request.Controller, modemProgram.m_tel_num[1], this.converter, modem.SecondaryNumber);
+            modem.PhoneNumber1 = QPairConverter.BuildQPair<TelephoneQPair>(request.Controller, modemProgram.m_tel_num[0], this.converter, modem.PhoneNumber1);
+            modem.PhoneNumber2 = QPairConverter.BuildQPair<TelephoneQPair>(request.Controller, modemProgram.m_tel_num[1], this.converter, modem.PhoneNumber2);
             return modem;
         }
     }

@@ -1132,5 +1132,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct CTASK_COMMON_T
     {
         public CTYPE_T m_type;
+        public CT_MODE_T m_mode;
+        /// <summary>
+        /// Number of the backup comms task (0 for none).
+        /// </summary>
+        public byte m_backup_ct;
+    }
+
+    /// <summary>
+    /// Whether the comms task connects out (client) or waits for connections (server).
+    /// </summary>
+    public enum CT_MODE_T : byte
+    {
+        C_CT_SERVER = 0,
+        C_CT_CLIENT = 1,
     }
 }
