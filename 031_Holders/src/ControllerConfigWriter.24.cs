@@ -91,7 +91,7 @@ namespace Holders
             if (changedEntity == null)
                 return;
 
-            // A controller with id zero never updates the entity.
+            // A controller in no partition (partition zero) never updates the entity.
             if (controller.PartitionID != 0)
             {
                 // Only acts when the entity's number exceeds the in-partition limit of its type;
