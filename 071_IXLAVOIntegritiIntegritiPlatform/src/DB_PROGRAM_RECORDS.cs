@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// Date and hour of a holiday's start or stop.
+    /// Date, hour and minute of a holiday's or schedule's start or stop.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
@@ -44,6 +44,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_month;
         public byte m_day;
         public byte m_hour;
+        public byte m_min;
     }
 
     /// <summary>
@@ -1131,5 +1132,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct CTASK_COMMON_T
     {
         public CTYPE_T m_type;
+        public CT_MODE_T m_mode;
+        /// <summary>
+        /// Number of the backup comms task (0 for none).
+        /// </summary>
+        public byte m_backup_ct;
+    }
+
+    /// <summary>
+    /// Whether the comms task connects out (client) or waits for connections (server).
+    /// </summary>
+    public enum CT_MODE_T : byte
+    {
+        C_CT_SERVER = 0,
+        C_CT_CLIENT = 1,
     }
 }
