@@ -331,6 +331,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public WELLEVIO_SUBPKT_HDR_T m_header;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)wellevio__ENTRIESs.MAX_REVIEW)]
         public WELLEVIO_REVIEW_T[] m_review;
+
+        // A new review packet has room for its reviews.
+        public WELLEVIO_REVIEW_CMD_T() { m_review = new WELLEVIO_REVIEW_T[(int)wellevio__ENTRIESs.MAX_REVIEW]; }
     }
 
     /// <summary>

@@ -32,6 +32,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_number;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_ITEMS)]
         public WELLEVIO_STATUS_ENTRY_T[] m_item;
+
+        // A new status packet has room for its items.
+        public WELLEVIO_STREAM_STATUS_T() { m_item = new WELLEVIO_STATUS_ENTRY_T[MAX_ITEMS]; }
     }
 
     /// <summary>

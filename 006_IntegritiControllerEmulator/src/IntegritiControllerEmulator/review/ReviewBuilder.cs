@@ -11,7 +11,7 @@ namespace IntegritiControllerEmulator.review
 
         public WELLEVIO_REVIEW_CMD_T GetSubpkt(ushort seq)
         {
-            var wellevio_REVIEW_CMD_T = default(WELLEVIO_REVIEW_CMD_T);
+            var wellevio_REVIEW_CMD_T = new WELLEVIO_REVIEW_CMD_T();
             wellevio_REVIEW_CMD_T.m_header.m_channel = WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_UP_DATA;
             wellevio_REVIEW_CMD_T.m_header.m_command = WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_REVIEW;
             wellevio_REVIEW_CMD_T.m_header.m_sequence = seq;
