@@ -50,7 +50,7 @@ namespace Holders
         {
         }
 
-        internal override void HandleMessage(AuthenticatePacket message)
+        internal override void HandleMessage(ProtocolMessage message)
         {
             // Commands not listed here are ignored without a log entry.
             switch (message.Command)

@@ -27,7 +27,7 @@ namespace Holders
 
         protected ControllerConnection3 Connection { get; private set; }
 
-        internal abstract void HandleMessage(ChannelMessage message);
+        internal abstract void HandleMessage(ProtocolMessage message);
 
         public virtual void OnConnected()
         {
@@ -40,7 +40,7 @@ namespace Holders
             isStopped = true;
         }
 
-        protected int SendMessage<T>(T message, Action onSent = null) where T : ChannelMessage
+        protected int SendMessage<T>(T message, Action onSent = null) where T : ProtocolMessage
         {
             int result = channelSession.Send(message, onSent);
             // The sender is woken after queuing so the message goes out without waiting for the
@@ -75,9 +75,9 @@ namespace Holders
         /// Returns false when the message was handled here and true when the caller should dispatch
         /// it to HandleMessage. An unparsable packet throws instead of returning.
         /// </summary>
-        internal virtual bool TryProcess(IncomingPacket packet, out ChannelMessage message)
+        internal virtual bool TryProcess(IncomingPacket packet, out ProtocolMessage message)
         {
-            message = ChannelMessage.Parse(packet, Connection.ProtocolVersion);
+            message = ProtocolMessage.Parse(packet, Connection.ProtocolVersion);
             if (message == null)
             {
                 throw new Exception(string.Format(StringResources.GetString(47935), (byte)packet.Header.Command));

@@ -20,7 +20,7 @@ namespace Holders
     public sealed class ControllerChannel : ChannelHandlerBase
     {
         private ControllerSync m_controllerSync;
-        protected MessageQueue<AuthenticatePacket> PendingMessages = new MessageQueue<AuthenticatePacket>();
+        protected MessageQueue<ProtocolMessage> PendingMessages = new MessageQueue<ProtocolMessage>();
         private Directory m_directory = new Directory();
 
         public ControllerChannel(ControllerConnection3 parent)
@@ -161,7 +161,7 @@ namespace Holders
         /// message type always arrives as the matching command class; a mismatch throws
         /// InvalidCastException.
         /// </summary>
-        internal void Dispatch(AuthenticatePacket msg)
+        internal void Dispatch(ProtocolMessage msg)
         {
             switch (msg.m_type)
             {
@@ -200,7 +200,7 @@ namespace Holders
         /// Only queues the message; processing happens later, one message per GetPendingCount call,
         /// so handlers run on the caller of GetPendingCount rather than the receiving thread.
         /// </summary>
-        internal override void HandleMessage(AuthenticatePacket wellevio_msg)
+        internal override void HandleMessage(ProtocolMessage wellevio_msg)
         {
             PendingMessages.Enqueue(wellevio_msg);
         }

@@ -476,7 +476,7 @@ namespace Holders
         /// <summary>
         /// Dispatches controller replies by command. Other commands are dropped.
         /// </summary>
-        internal override void HandleMessage(AuthenticatePacket message)
+        internal override void HandleMessage(ProtocolMessage message)
         {
             switch (message.Command)
             {

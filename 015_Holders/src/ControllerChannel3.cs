@@ -71,7 +71,7 @@ namespace Holders
             controller.WakeSender();
         }
 
-        internal override bool TryReceive(out ChannelPacket packet)
+        internal override bool TryReceive(out Frame packet)
         {
             var _=this.licenseProc;
             if (_!=null)
@@ -79,7 +79,7 @@ namespace Holders
                 FilePacket nextPacket = _.NextPacket();
                 if (nextPacket != null)
                 {
-                    packet = new ChannelPacket(nextPacket);                   
+                    packet = new Frame(nextPacket);                   
                     return true;
                 }
                 else
@@ -130,7 +130,7 @@ namespace Holders
             // while this loop is running.
             while (queuedSendMessages.TryDequeue(out message))
             {
-                AuthenticatePacket packet = buildPacket(message);
+                ProtocolMessage packet = buildPacket(message);
                 // The record is only tracked after the send callback gives the packet its sequence
                 // number; acknowledgements are matched by that number.
                 SendMessage(packet, () =>
@@ -151,7 +151,7 @@ namespace Holders
             }
         }
 
-        private AuthenticatePacket buildPacket(QueuedMessage message)
+        private ProtocolMessage buildPacket(QueuedMessage message)
         {
             switch (message.Operation)
             {
@@ -177,7 +177,7 @@ namespace Holders
             throw new InvalidOperationException(string.Format(StringResources.GetString(44714), message.Operation));
         }
 
-        internal void Send(AuthenticatePacket packet, Action onSent = null)
+        internal void Send(ProtocolMessage packet, Action onSent = null)
         {
             SendMessage(packet, onSent);
         }
@@ -205,7 +205,7 @@ namespace Holders
         }
 
         /// <summary>Processes a message received from the controller.</summary>
-        internal override void HandleMessage(AuthenticatePacket message)
+        internal override void HandleMessage(ProtocolMessage message)
         {
             switch (message.Command)
             {

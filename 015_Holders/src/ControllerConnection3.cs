@@ -28,11 +28,11 @@ namespace Holders
 
         private ChannelBase wellevioTransport;
 
-        private IXLAVO.Util.MessageQueue<ConnectResult> receiveQueue;
+        private IXLAVO.Util.MessageQueue<SkytunnelEnvelope> receiveQueue;
 
         private ControllerSettings settings;
 
-        private EncryptedPacket outgoingPacket;
+        private PacketBuilder outgoingPacket;
 
         private System.Threading.Thread receiveThread;
 
@@ -66,7 +66,7 @@ namespace Holders
 
         private PanelInfo panelInfo;
 
-        private ConnectPacketBuilder connectionRequest;
+        private ConnectionRequest connectionRequest;
 
         private System.Collections.Generic.Dictionary<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T, ChannelHandlerBase> channelHandlers;
 
@@ -88,7 +88,7 @@ namespace Holders
         {
             this.startStopLock = new System.Object();
             this.panelInfoLock = new System.Object();
-            this.receiveQueue = new IXLAVO.Util.MessageQueue<ConnectResult>();
+            this.receiveQueue = new IXLAVO.Util.MessageQueue<SkytunnelEnvelope>();
             this.sendSignal = new System.Threading.AutoResetEvent(false);
             this.channelHandlers = new System.Collections.Generic.Dictionary<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_CHANNEL_TYPES_T, ChannelHandlerBase>();
             this.latency = System.TimeSpan.Zero;
@@ -105,12 +105,12 @@ namespace Holders
             this.WellevioTransport.ErrorRaised += this.transportErrorHandler;
             this.transportFrameHandler = new System.EventHandler<PacketReceivedEventArgs>(this.OnFrameReceived);
             this.WellevioTransport.FrameReceived += this.transportFrameHandler;
-            this.outgoingPacket = new EncryptedPacket(transport.PathType, (CipherSuite)this.settings);
+            this.outgoingPacket = new PacketBuilder(transport.PathType, (IPanelCrypto)this.settings);
             // The connect request is built from the last packet received before the hand-over, so
             // the constructor needs at least one received packet and assumes that packet holds at
             // least one inner packet.
             ReceivedPacket lastPacket = receivedPackets[receivedPackets.Count - 1];
-            this.ConnectionRequest = (ConnectPacketBuilder)(object)AuthenticatePacket.FromPacket(lastPacket.Packets[0], (Directory)null);
+            this.ConnectionRequest = (ConnectionRequest)(object)ProtocolMessage.FromPacket(lastPacket.Packets[0], (Directory)null);
             // Review sync stays off over serial transports even when both the controller record
             // and the settings allow it.
             this.canSyncReviews = this.Controller.AutoReviewSync & this.settings.SupportsReviewSync & !(transport is SerialReceiver);
@@ -220,7 +220,7 @@ namespace Holders
             }
         }
 
-        public ConnectPacketBuilder ConnectionRequest
+        public ConnectionRequest ConnectionRequest
         {
             get
             {
@@ -542,7 +542,7 @@ namespace Holders
         /// A hardware-info request from the panel forces a refresh right away; otherwise a refresh
         /// is due only after the 11 s window set by the receive loop has passed.
         /// </summary>
-        private bool IsStateRefreshDue(System.Collections.Generic.List<ChannelPacket> packets)
+        private bool IsStateRefreshDue(System.Collections.Generic.List<Frame> packets)
         {
             if (0 != packets.Count)
             {
@@ -562,7 +562,7 @@ namespace Holders
         private void ReceiveLoop()
         {
             int timeout = this.Controller.LinkTimeout;
-            ConnectResult frame = default(ConnectResult);
+            SkytunnelEnvelope frame = default(SkytunnelEnvelope);
             while (!this.terminated)
             {
                 try
@@ -581,7 +581,7 @@ namespace Holders
                     }
                     // A new reader is made for every frame, so no decode state carries over from
                     // one frame to the next.
-                    FrameHeaderReader reader = new FrameHeaderReader("", (CipherSuite)this.settings);
+                    PacketDecoder reader = new PacketDecoder("", (IPanelCrypto)this.settings);
                     if (!reader.TryDecode(frame))
                     {
                         // Extra decode diagnostics are written only when the install path contains
@@ -623,14 +623,14 @@ namespace Holders
                     {
                         this.fileLogWriter.ErrorQueue.Add(new ReceivedPacket(frame, reader));
                     }
-                    foreach (ChannelPacket packet in reader.Packets)
+                    foreach (Frame packet in reader.Packets)
                     {
                         ChannelHandlerBase handler;
                         // Packets for channels with no registered handler are dropped without
                         // notice.
                         if (this.channelHandlers.TryGetValue(packet.Header.Channel, out handler))
                         {
-                            AuthenticatePacket message;
+                            ProtocolMessage message;
                             if (handler.TryProcess(packet, out message))
                             {
                                 handler.HandleMessage(message);
@@ -679,7 +679,7 @@ namespace Holders
                         sentAny = false;
                         foreach (ChannelHandlerBase handler in this.channelHandlers.Values)
                         {
-                            ChannelPacket packet;
+                            Frame packet;
                             if (handler.TryReceive(out packet))
                             {
                                 sentAny = true;
@@ -727,7 +727,7 @@ namespace Holders
             {
                 return;
             }
-            ConnectResult frame = this.outgoingPacket.Dequeue();
+            SkytunnelEnvelope frame = this.outgoingPacket.Dequeue();
             this.WellevioTransport.WriteFrame(frame, this.Controller.SerialNumber);
             if (this.fileLogWriter != null)
             {

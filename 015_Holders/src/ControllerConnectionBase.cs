@@ -86,7 +86,7 @@ namespace Holders {
             if (!response.Header.Validate(ref error))
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16359), error, description));
 
-            IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelSerialNumber serialNumber = FrameHeaderReader.ReadSerialNumber(response);
+            IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelSerialNumber serialNumber = PacketDecoder.ExtractSerialNumber(response);
 
             if (serialNumber == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16452) + description));
@@ -104,7 +104,7 @@ namespace Holders {
                     var settings = ControllerCoordinator.Instance.CreateCryptoSession(response.Header.CryptType, false);
                     settings.SerialNumber = serialNumber;
 
-                    var reader = new FrameHeaderReader(serialNumber.ToString(), settings);
+                    var reader = new PacketDecoder(serialNumber.ToString(), settings);
 
                     if (!reader.TryRead(response))
                         throw new IXLAVO.Integriti.ControllerException(
@@ -119,7 +119,7 @@ namespace Holders {
                     packets.Add(new ReceivedPacket(response, reader));
 
                     uint sequence = reader.SequenceNumbers[0];
-                    var versionConfirm = (ConnectPacketBuilder) AuthenticatePacket.Parse(reader.Messages[0], null);
+                    var versionConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.Messages[0], null);
 
                     // The first message from a panel must carry token 0. A non-zero token is
                     // refused before any request is built from it.
@@ -136,10 +136,10 @@ namespace Holders {
                     // A GENERAL model passes regardless of the server's model. Any other model
                     // must equal the server's exactly.
                     if (model != IXLAVO.Integriti.IntegritiPlatformDefinitions.INTEGRITI_SOFTWARE_MODEL_T.GENERAL) {
-                        if (model != EncryptedPacket.GetSoftwareModel()) {
+                        if (model != PacketBuilder.GetSoftwareModel()) {
                             var requiredEdition =
                                 EnumMapper.Map<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(
-                                    EncryptedPacket.GetSoftwareModel());
+                                    PacketBuilder.GetSoftwareModel());
 
                             var panelEdition =
                                 EnumMapper.Map<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(model);
@@ -155,10 +155,10 @@ namespace Holders {
                     // with the template's protocol fields and this server's licence code.
                     var request = BuildRequest(sequence, controller, versionConfirm);
 
-                    var packet = new EncryptedPacket(
+                    var packet = new PacketBuilder(
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.TCP_UDP, settings);
 
-                    packet.AddMessage(new ChannelPacket(request));
+                    packet.AddMessage(new Frame(request));
 
                     var nonce = CreateNonce();
                     packet.Token = nonce;
@@ -196,7 +196,7 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17778) + description));
 
-                    reader = new FrameHeaderReader(serialNumber.ToString(), settings);
+                    reader = new PacketDecoder(serialNumber.ToString(), settings);
 
                     if (!reader.TryRead(reply))
                         throw new IXLAVO.Integriti.ControllerException(
@@ -212,7 +212,7 @@ namespace Holders {
 
                     packets.Add(new ReceivedPacket(reply, reader));
 
-                    var modelConfirm = (ConnectPacketBuilder) AuthenticatePacket.Parse(reader.Messages[0], null);
+                    var modelConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.Messages[0], null);
 
                     // The panel must echo the nonce sent in the confirm packet. A mismatch means
                     // this reply does not answer the request just written.
@@ -393,13 +393,13 @@ namespace Holders {
             return controller;
         }
 
-        protected static ConnectPacketBuilder BuildRequest(uint token,
+        protected static ConnectionRequest BuildRequest(uint token,
             IXLAVO.Integriti.DbObjects.Controller controller,
-            ConnectPacketBuilder template) {
+            ConnectionRequest template) {
             // Only the header and protocol fields come from the panel's message. Address and
             // number come from the database controller, which are cast to uint, so a negative
             // value wraps.
-            return new ConnectPacketBuilder(template.Header) {
+            return new ConnectionRequest(template.Header) {
                 Token = token,
                 ProtocolVersion = template.ProtocolVersion,
                 Flags = template.Flags,

@@ -313,7 +313,7 @@ namespace Holders
 				startProgressMessage.ApplicationResultMessage = string.Format(StringResources.GetString(10816), connRequest.IPAddress);
 				MessageHub.Publish(connRequest, startProgressMessage);
 
-				ConnectResult connectPacket = BuildConnectPacket(connRequest, true);
+				SkytunnelEnvelope connectPacket = BuildConnectPacket(connRequest, true);
 
 				IPAddress ip = IPAddress.Parse(connRequest.IPAddress);
 
@@ -382,12 +382,12 @@ namespace Holders
 				MessageHub.Publish(connRequest, enrolmentProgressMessage);
 			}
 		}
-		private static AuthenticatePacket CreateIrpCmd(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)
+		private static ProtocolMessage CreateIrpCmd(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)
 		{
 			IPAddress serverIpAddr = default(IPAddress);
 			WELLEVIO_PATH_TYPES_T path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.ConnectionType);
 			// Standard authentication, or an Insight3SecureServer connection, builds an
-			// authenticate command. Every other case uses ConnectPacketBuilder.
+			// authenticate command. Every other case uses ConnectionRequest.
 			if ((connRequest.AuthenticationType == MsgConnectRequest.AuthenticationType.Standard) || connRequest.ConnectionType == ConnectionTypes.Insight3SecureServer)
 			{
 				var irp_path_cmd = new WELLEVIO_CONN_REQ_AUTHENTICATE_T();
@@ -416,7 +416,7 @@ namespace Holders
 			}
 			else
 			{
-				var unsolicitedIpCmd = new ConnectPacketBuilder(WELLEVIO_CHANNEL_TYPES_T.CH_TYPE_WELLEVIO);
+				var unsolicitedIpCmd = new ConnectionRequest(WELLEVIO_CHANNEL_TYPES_T.CH_TYPE_WELLEVIO);
 				if (IPAddress.TryParse(connRequest.ServerIPAddress ?? "", out serverIpAddr))
 				{
 					unsolicitedIpCmd.server_endpoint = new IPEndPoint(serverIpAddr, TryParseServerPort(connRequest.Port));
@@ -445,18 +445,18 @@ namespace Holders
 			return 4711;
 		}
 
-		internal static ConnectResult BuildConnectPacket(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)
+		internal static SkytunnelEnvelope BuildConnectPacket(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)
 		{
 			WELLEVIO_PATH_TYPES_T path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.ConnectionType);
-			AuthenticatePacket cmd = CreateIrpCmd(connRequest, isUnsolicitedNotProgrammedCommand);
+			ProtocolMessage cmd = CreateIrpCmd(connRequest, isUnsolicitedNotProgrammedCommand);
 			return BlazeIrpMessage(path_type, cmd);
 		}
-		private static ConnectResult BlazeIrpMessage(WELLEVIO_PATH_TYPES_T path_type, AuthenticatePacket cmd)
+		private static SkytunnelEnvelope BlazeIrpMessage(WELLEVIO_PATH_TYPES_T path_type, ProtocolMessage cmd)
 		{
 			ControllerSettings crypt_type = ControllerCoordinator.Instance.CreateCryptoSession(WELLEVIO_CRYPT_TYPES_T.EXCRYPT_TYPE_USER_CONFIG, true);
-			var IRP_commandReq = new EncryptedPacket(path_type, (CipherSuite)crypt_type);
+			var IRP_commandReq = new PacketBuilder(path_type, (IPanelCrypto)crypt_type);
 			// The send result is not checked. The progress message is returned either way.
-			bool sendOk = IRP_commandReq.TryToSendMessage(new ChannelPacket(cmd));
+			bool sendOk = IRP_commandReq.TryToSendMessage(new Frame(cmd));
 			IRP_commandReq.SetPacketType(TCPIR_PKT_TYPE_T.TCP_IR_PACKET_DATA_REQUEST);
 			return IRP_commandReq.GetDiscoverProgressMessage();
 		}

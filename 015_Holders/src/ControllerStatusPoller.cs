@@ -57,7 +57,7 @@ namespace Holders
         /// Only status, event-log, count and state reports are handled here, and other command
         /// types are ignored without a log entry.
         /// </summary>
-        internal override void HandleMessage(ChannelMessage iMessage)
+        internal override void HandleMessage(ProtocolMessage iMessage)
         {
             switch (iMessage.CommandType)
             {

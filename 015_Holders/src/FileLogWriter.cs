@@ -94,7 +94,7 @@ namespace Holders
                 sw.WriteLine(StringResources.GetString(8406), new object[] { cEvent.Source.Host, cEvent.Source.Port, cEvent.Source.ControllerId, cEvent.Source.SessionId });
                 sw.Write(StringResources.GetString(8507));
                 sw.WriteLine();
-                foreach (ChannelPacket item in cEvent.Channels)
+                foreach (Frame item in cEvent.Channels)
                 {
                     string flagFormat = StringResources.GetString(8546);
                     IC_FLAGS_T flags = item.Header.Flags;

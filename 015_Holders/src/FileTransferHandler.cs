@@ -35,7 +35,7 @@ namespace Holders
 
         public void HandleFileIO(ControllerFileIOMessage apMessage)
         {
-            ChannelMessage lANCommsMessage = null;
+            ProtocolMessage lANCommsMessage = null;
             switch (apMessage.GetFileAction())
             {
                 case FileAction.List:
@@ -149,7 +149,7 @@ namespace Holders
 
         public void HandleFirmwareUpdateRequest(FirmwareUpdateRequestMessage aMessage)
         {
-            ChannelMessage lANCommsMessage = null;
+            ProtocolMessage lANCommsMessage = null;
 
             FirmwareUpdateFunction func = aMessage.GetFunction();
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using IXLAVO.Integriti.WELLEVIO;
 
 namespace Holders
 {
@@ -8,14 +9,14 @@ namespace Holders
     /// </summary>
     public sealed class ReceivedPacket
     {
-        public ReceivedPacket(DateTime recTime, ConnectResult packetCollection, EncryptedPacket packet) :
-            this(recTime, packetCollection.UnencryptedHeader, packet.EncryptedHeader, packet.ChannelPackets) { }
+        public ReceivedPacket(DateTime recTime, SkytunnelEnvelope packetCollection, PacketBuilder packet) :
+            this(recTime, packetCollection.Header, packet.Header, packet.Blocks) { }
         /// <summary>
         /// Stores the list reference as passed, so later changes by the caller show through
         /// ChannelPackets.
         /// </summary>
-        public ReceivedPacket(DateTime recTime, FrameHeader unencryptedHeader, CipherHeader encryptedHeader,
-            List<ChannelPacket> channelPackages)
+        public ReceivedPacket(DateTime recTime, PacketHeader unencryptedHeader, SessionHeader encryptedHeader,
+            List<Frame> channelPackages)
         {
             TimeReceived = recTime;
             UnencryptedHeader = unencryptedHeader;
@@ -26,8 +27,8 @@ namespace Holders
         /// Setters are private; values are fixed after construction.
         /// </summary>
         public DateTime TimeReceived { get; private set; }
-        public FrameHeader UnencryptedHeader { get; private set; }
-        public CipherHeader EncryptedHeader { get; private set; }
-        public List<ChannelPacket> ChannelPackets { get; private set; }
+        public PacketHeader UnencryptedHeader { get; private set; }
+        public SessionHeader EncryptedHeader { get; private set; }
+        public List<Frame> ChannelPackets { get; private set; }
     }
 }

@@ -124,7 +124,7 @@ namespace Holders
             base.SendMessage(envelope);
         }
 
-        internal override void HandleMessage(ChannelMessage message)
+        internal override void HandleMessage(ProtocolMessage message)
         {
             switch (message.Command)
             {

@@ -180,7 +180,7 @@ namespace Holders
                                 // The session is marked Connected on the first response packet,
                                 // before subscribers see it.
                                 w.SetState(Holders.ConnectionState.Connected);
-                                var r = new ConnectResult(newpacket);
+                                var r = new SkytunnelEnvelope(newpacket);
                                 w.AddRequestResolution(r);
                                 var handler = PacketReceived;
                                 if (handler != null)
@@ -589,7 +589,7 @@ namespace Holders
             _receiver.Start();
         }
 
-        public void SendToSession(ConnectResult packet, string waitId)
+        public void SendToSession(SkytunnelEnvelope packet, string waitId)
         {
             if (_shutdown)
             {
@@ -709,7 +709,7 @@ namespace Holders
             }
         }
 
-        public ConnectResult ReceivePacket(string requestId, int timeout)
+        public SkytunnelEnvelope ReceivePacket(string requestId, int timeout)
         {
             WellevioConnectionSession w = null;
 
@@ -792,12 +792,12 @@ namespace Holders
             return IsSessionOpen(requestId);
         }
 
-        ConnectResult ChannelBase.DequeueFrame(string requestId, int timeout)
+        SkytunnelEnvelope ChannelBase.DequeueFrame(string requestId, int timeout)
         {
             return ReceivePacket(requestId, timeout);
         }
 
-        void ChannelBase.WriteFrame(ConnectResult packet, string waitId)
+        void ChannelBase.WriteFrame(SkytunnelEnvelope packet, string waitId)
         {
             SendToSession(packet, waitId);
         }

@@ -17,7 +17,7 @@ namespace Holders
     {
         private int bytes_received;
         private Socket sock_tcp;
-        private CipherSuite _crypt;
+        private IPanelCrypto _crypt;
         private int recv_buff_size;
         private EndPoint ep_remote;
         private EndPoint ep_local;
@@ -268,7 +268,7 @@ namespace Holders
 
                 int parseRef;
                 int recvedByteCount;
-                FrameHeader pkt_raw;
+                PacketHeader pkt_raw;
 
                 // The offset must lie inside the receive buffer before it is used as the end of
                 // the retained data. Otherwise the link is closed and reported as Faulted.
@@ -299,7 +299,7 @@ namespace Holders
                 {
                     // We probably are holding a complete WELLEVIO pkt in here.
                     
-                    pkt_raw = FrameHeaderReader.FromBuffer(e.Buffer, parseRef);
+                    pkt_raw = PacketDecoder.Parse(e.Buffer, parseRef);
 
                     string tmp_err = "";
                     // A bad header ends parsing for the whole block. ReportInvalidPacket closes
@@ -313,7 +313,7 @@ namespace Holders
 
                     // The header is readable, but the full packet is not here yet. Stop and keep
                     // the bytes for the next receive.
-                    if (recvedByteCount < pkt_raw.RawPacketSize)
+                    if (recvedByteCount < pkt_raw.PacketSize)
                     {
                         // Not enough data to make a complete packet; wait for more.
                         break;
@@ -322,9 +322,9 @@ namespace Holders
                     // The message body leaves out the first RAW_PKT_OFFSET bytes of the raw
                     // packet. For example, with RawPacketSize 100 the copy is 100 - RAW_PKT_OFFSET
                     // bytes starting at parseRef + RAW_PKT_OFFSET.
-                    byte[] xfer = new byte[pkt_raw.RawPacketSize - FrameHeader.RAW_PKT_OFFSET];
+                    byte[] xfer = new byte[pkt_raw.PacketSize - PacketHeader.HeaderSize];
 
-                    Buffer.BlockCopy(e.Buffer, parseRef + FrameHeader.RAW_PKT_OFFSET, xfer, 0, pkt_raw.RawPacketSize - FrameHeader.RAW_PKT_OFFSET);
+                    Buffer.BlockCopy(e.Buffer, parseRef + PacketHeader.HeaderSize, xfer, 0, pkt_raw.PacketSize - PacketHeader.HeaderSize);
 
                     SkytunnelEnvelope pkt = new SkytunnelEnvelope(pkt_raw, xfer); // Load new Packet with this packet's information
                     pkt.TimeReceived = DateTime.Now;
@@ -333,10 +333,10 @@ namespace Holders
 
                     // Now do the next packet
 
-                    parseRef = parseRef + pkt_raw.RawPacketSize;
+                    parseRef = parseRef + pkt_raw.PacketSize;
                     // Several small packets can arrive in one block. Move parseRef to the next
                     // packet and count down the bytes left.
-                    recvedByteCount = recvedByteCount - pkt_raw.RawPacketSize;
+                    recvedByteCount = recvedByteCount - pkt_raw.PacketSize;
                 }
 
                 // Only shift the remainder when at least one packet was used. When parseRef is 0
