@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;

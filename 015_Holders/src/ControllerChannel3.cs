@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using System; 

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 namespace Holders
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System.Linq;
 
 namespace Holders {

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
