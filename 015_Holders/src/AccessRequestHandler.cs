@@ -60,13 +60,13 @@ namespace Holders
                     HandleAcknowledge((EmptyReply)message);
                     break;
                 case AurmRequestCommand:
-                    HandleAurmRequest((CommandEnvelope<WELLEVIO_AURM_REQUEST_CMD_T>)message);
+                    HandleAurmRequest((PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T>)message);
                     break;
                 case PanelInfoCommand:
                     HandlePanelInfo((PanelInfo)message);
                     break;
                 case PinMismatchCommand:
-                    HandlePinMismatch((CommandEnvelope<WELLEVIO_PIN_MISMATCH_CMD_T>)message);
+                    HandlePinMismatch((PayloadMessage<WELLEVIO_PIN_MISMATCH_CMD_T>)message);
                     break;
                 case ConnectionChangeCommand:
                     HandleConnectionChange((ConnectionChangeArgs)message);
@@ -144,7 +144,7 @@ namespace Holders
                 }
             }
 
-            var envelope = new CommandEnvelope<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
+            var envelope = new PayloadMessage<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
             envelope.ChannelType = ChannelType;
             SendMessage(envelope, null);
         }
@@ -169,9 +169,9 @@ namespace Holders
         {
         }
 
-        private void HandlePinMismatch(CommandEnvelope<WELLEVIO_PIN_MISMATCH_CMD_T> mismatch)
+        private void HandlePinMismatch(PayloadMessage<WELLEVIO_PIN_MISMATCH_CMD_T> mismatch)
         {
-            long userId = FindUserId(mismatch.CommandFields.m_user);
+            long userId = FindUserId(mismatch.Payload.m_user);
             if (userId == 0L)
             {
                 Logger.Log(DetailLevel, StringResources.GetString(41842));
@@ -193,7 +193,7 @@ namespace Holders
                     CredentialBase.ActiveCredentialStates.Contains(c.CredentialState)
                     && c.CardType != null
                     && c.CardType.Format != null);
-                CARD_DATA_T credential = mismatch.CommandFields.m_credential;
+                CARD_DATA_T credential = mismatch.Payload.m_credential;
 
                 // Matching falls back in order: site-coded fields first, then the first 11 raw
                 // bytes, then any active card of the user. A mismatch therefore always counts
@@ -270,9 +270,9 @@ namespace Holders
             Logger.Log(DetailLevel, log);
         }
 
-        private void HandleAurmRequest(CommandEnvelope<WELLEVIO_AURM_REQUEST_CMD_T> request)
+        private void HandleAurmRequest(PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T> request)
         {
-            long userId = FindUserId(request.CommandFields.m_user);
+            long userId = FindUserId(request.Payload.m_user);
             if (userId == 0L)
             {
                 HandleUnknownUser(request);
@@ -295,14 +295,14 @@ namespace Holders
             return EntityLookup.FindId(typeof(User), reference.Number, Connection.Controller);
         }
 
-        private void ForwardChallenge(CommandEnvelope<WELLEVIO_AURM_REQUEST_CMD_T> request, long userId)
+        private void ForwardChallenge(PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T> request, long userId)
         {
             try
             {
                 // The identifier goes in the upper 32 bits and the queue index in the low bits, so
                 // HandleChallengeResponse can split the id back into the original request fields.
-                long messageId = (long)request.CommandFields.m_identifier << 32 | request.CommandFields.m_queue_index;
-                int doorNumber = DoorNumbers.FromDoor(request.CommandFields.m_door);
+                long messageId = (long)request.Payload.m_identifier << 32 | request.Payload.m_queue_index;
+                int doorNumber = DoorNumbers.FromDoor(request.Payload.m_door);
 
                 object[] args = new object[7];
                 args[0] = doorNumber;
@@ -320,14 +320,14 @@ namespace Holders
                 args[2] = SystemIds.RecordPart(userId);
                 args[3] = Connection.Controller.ID;
                 args[4] = messageId;
-                args[5] = request.CommandFields.m_card_info.m_flags.IsUserOffline() ? StringResources.GetString(42522) : "";
-                args[6] = request.CommandFields.m_card_info.m_flags.IsAccessCheck() ? StringResources.GetString(42547) : "";
+                args[5] = request.Payload.m_card_info.m_flags.IsUserOffline() ? StringResources.GetString(42522) : "";
+                args[6] = request.Payload.m_card_info.m_flags.IsAccessCheck() ? StringResources.GetString(42547) : "";
                 Logger.Log(DetailLevel, string.Format(StringResources.GetString(42280), args));
 
                 // The door id is composed from this controller's id, which is narrowed to ushort,
                 // and the door number reported in the request.
                 long doorId = SystemIds.Compose((ushort)Connection.Controller.ID, DoorEntityType, (uint)doorNumber);
-                ChallengeDefinition.DoorDirection direction = ChallengeDirections.FromEmode(request.CommandFields.m_emode);
+                ChallengeDefinition.DoorDirection direction = ChallengeDirections.FromEmode(request.Payload.m_emode);
                 ControllerCoordinator.Instance.Challenges.Request(Connection.Controller, messageId, userId, doorId, direction);
             }
             catch (Exception ex)
@@ -336,7 +336,7 @@ namespace Holders
             }
         }
 
-        private void HandleUnknownUser(CommandEnvelope<WELLEVIO_AURM_REQUEST_CMD_T> request)
+        private void HandleUnknownUser(PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T> request)
         {
             string cardDescription = null;
             try
@@ -353,14 +353,14 @@ namespace Holders
                     return;
                 }
 
-                using (AutoLog autoLog = new AutoLog(TraceLevel, StringResources.GetString(42825), Connection.Controller.Name, request.Source, request.CommandFields.m_door))
+                using (AutoLog autoLog = new AutoLog(TraceLevel, StringResources.GetString(42825), Connection.Controller.Name, request.Source, request.Payload.m_door))
                 {
                     // The automatic log entry is written only if the lookup and reply take longer
                     // than 2.5 seconds.
                     autoLog.ThresholdMilliseconds = 2500L;
                     using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                     {
-                        Card card = FindCard(session, request.CommandFields.m_card_info.m_flags.GetCardType(), request.CommandFields.m_card_info.m_card, out cardDescription);
+                        Card card = FindCard(session, request.Payload.m_card_info.m_flags.GetCardType(), request.Payload.m_card_info.m_card, out cardDescription);
                         if (card == null)
                         {
                             SendAccessReply(UnknownCard, session, request, null);
@@ -393,13 +393,13 @@ namespace Holders
             }
         }
 
-        private void SendAccessReply(UACCESS_RESULT_T result, ISession session, CommandEnvelope<WELLEVIO_AURM_REQUEST_CMD_T> request, User user = null)
+        private void SendAccessReply(UACCESS_RESULT_T result, ISession session, PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T> request, User user = null)
         {
             var reply = new WELLEVIO_AURM_REPLY_CMD_T()
             {
                 m_access_result = result,
-                m_identifier = request.CommandFields.m_identifier,
-                m_queue_index = request.CommandFields.m_queue_index,
+                m_identifier = request.Payload.m_identifier,
+                m_queue_index = request.Payload.m_queue_index,
                 m_aurm_reply_version = 1,
             };
             if (user != null)
@@ -416,7 +416,7 @@ namespace Holders
                 }
             }
 
-            var envelope = new CommandEnvelope<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
+            var envelope = new PayloadMessage<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
             envelope.ChannelType = ChannelType;
             SendMessage(envelope, null);
         }

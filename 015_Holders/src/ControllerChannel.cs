@@ -62,7 +62,7 @@ namespace Holders
         public void SendFileUpdate(uint in_uid, STRUCT_TYPE_T in_struct_type)
         {
             SendStartSync();
-            CommandEnvelope<WELLEVIO_RCHANNEL_T> getDirtyFilesCMD = new CommandEnvelope<WELLEVIO_RCHANNEL_T>(WELLEVIO_COMMAND_T.WELLEVIO_MSG_STREAM_IN, default(WELLEVIO_RCHANNEL_T));
+            PayloadMessage<WELLEVIO_RCHANNEL_T> getDirtyFilesCMD = new PayloadMessage<WELLEVIO_RCHANNEL_T>(WELLEVIO_COMMAND_T.WELLEVIO_MSG_STREAM_IN, default(WELLEVIO_RCHANNEL_T));
             getDirtyFilesCMD.ConfigureWithChannelType(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             getDirtyFilesCMD.StreamInCommandOptions.m_type = WELLEVIO_RCHANNEL_TYPE_T.WELLEVIO_RCHANNEL_COUNTER_RESET;
             getDirtyFilesCMD.StreamInCommandOptions.m_dirty_file = in_struct_type;

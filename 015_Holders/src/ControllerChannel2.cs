@@ -245,7 +245,7 @@ namespace Holders
             payload.m_card_data.m_num_bits = numBits;
             IXLAVO.Integriti.ServerCommon.Model.External.Integriti_CONVERT.CopyTo(ref payload.m_card_data, cardData);
 
-            CommandEnvelope<WELLEVIO_CARD_DATA_CMD_T> request = new CommandEnvelope<WELLEVIO_CARD_DATA_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_IM_EX_CMD_CARD_DATA, payload);
+            PayloadMessage<WELLEVIO_CARD_DATA_CMD_T> request = new PayloadMessage<WELLEVIO_CARD_DATA_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_IM_EX_CMD_CARD_DATA, payload);
             request.Session = CurrentSession;
 
             // The Sent acknowledgement goes out before the send, so the caller sees Sent ahead of
@@ -487,14 +487,14 @@ namespace Holders
                     On_Misc_Info_CMD_Received((ControllerOperationCommand)message);
                     break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_IM_EX_CMD_CARD_DATA_REPLY:
-                    Handle_CMD_Card_Data_Reply((CommandEnvelope<WELLEVIO_CARD_DATA_REPLY_CMD_T>)message);
+                    Handle_CMD_Card_Data_Reply((PayloadMessage<WELLEVIO_CARD_DATA_REPLY_CMD_T>)message);
                     break;
                 default:
                     return;
             }
         }
 
-        private void Handle_CMD_Card_Data_Reply(CommandEnvelope<WELLEVIO_CARD_DATA_REPLY_CMD_T> reply)
+        private void Handle_CMD_Card_Data_Reply(PayloadMessage<WELLEVIO_CARD_DATA_REPLY_CMD_T> reply)
         {
             // Replies are matched on the action sequence the controller echoes back, not on the
             // reply's own sequence.

@@ -214,7 +214,7 @@ namespace Holders
                 case WELLEVIO_COMMAND_T.WELLEVIO_FILE_IO_CMD: eventLogProc?.HandleFileIOResult((FileIORequest)message); break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_FILE_ERROR_CMD: eventLogProc?.ReportFileError((FileErrorResponse)message); break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_FIRMWARE_ERROR_CMD: eventLogProc?.ReportFirmwareError((FirmwareErrorResponse)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD: skytunnelSchemaProc?.HandleDeleteLocals((CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T>)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD: skytunnelSchemaProc?.HandleDeleteLocals((PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>)message); break;
                 default: break;
             }
         }
@@ -462,7 +462,7 @@ namespace Holders
         internal void DeleteLocals(STRUCT_TYPE_T structType)
         {
             WELLEVIO_DELETE_LOCALS_CMD_T data = new WELLEVIO_DELETE_LOCALS_CMD_T() { m_struct_type_to_delete = structType };
-            CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T> command = new CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD, data);
+            PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T> command = new PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD, data);
             command.ChannelType = ChannelType;
             SendMessage(command, null);
         }

@@ -411,7 +411,7 @@ namespace Holders
 				// exception ends up in the general catch of process_MsgConnectRequest.
 				IntegritiTool.Common.Methods.SetBlazeIrpConnectionRequestConnectNetwork(ref irp_path_cmd, BitConverter.ToUInt32(IPAddress.Parse(connRequest.ServerAddress).GetAddressBytes(), 0));
 				
-				var connCmd = new CommandEnvelope<WELLEVIO_CONN_REQ_AUTHENTICATE_T>(WELLEVIO_COMMAND_T.CMD_CONN_REQ_AUTHENTICATE, irp_path_cmd);
+				var connCmd = new PayloadMessage<WELLEVIO_CONN_REQ_AUTHENTICATE_T>(WELLEVIO_COMMAND_T.CMD_CONN_REQ_AUTHENTICATE, irp_path_cmd);
 				connCmd.SetChannel(WELLEVIO_CHANNEL_TYPES_T.CH_TYPE_WELLEVIO);
 				return connCmd;
 			}

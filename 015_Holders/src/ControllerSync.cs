@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -578,7 +579,7 @@ namespace Holders
             }
         }
 
-        internal void HandleDeleteLocals(CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T> reply)
+        internal void HandleDeleteLocals(PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T> reply)
         {
             lock (structsToRefresh)
             {
