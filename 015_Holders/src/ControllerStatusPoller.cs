@@ -60,23 +60,23 @@ namespace Holders
         /// </summary>
         internal override void HandleMessage(ProtocolMessage iMessage)
         {
-            switch (iMessage.CommandType)
+            switch (iMessage.Command)
             {
                 case WELLEVIO_COMMAND_T.WELLEVIO_REPORT_STATUS:
                     {
                         // The casts assume the command type matches the message class, so a
                         // mismatch throws InvalidCastException rather than passing null on.
-                        ProcessStatusEntries((StatusCommandData)iMessage);
+                        ProcessStatusEntries((IrStreamStatusMessage)iMessage);
                     }
                     break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_REPORT_ALOG:
                     {
-                        ProcessAlogEntries((AlogCommandData)iMessage);
+                        ProcessAlogEntries((ActivityLogMessage)iMessage);
                     }
                     break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_REPORT_COUNT:
                     {
-                        ProcessCountEntries((CountCommandData)iMessage);
+                        ProcessCountEntries((StreamCountPacket)iMessage);
                     }
                     break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_STATE:
@@ -89,11 +89,11 @@ namespace Holders
         /// A null message returns false. Each entry is queued with the message's own timestamp
         /// rather than the time it arrives.
         /// </summary>
-        internal bool ProcessStatusEntries(StatusCommandData iData)
+        internal bool ProcessStatusEntries(IrStreamStatusMessage iData)
         {
             if (iData == null)
                 return false;
-            foreach (WELLEVIO_STATUS_ENTRY_T iStatus in iData.GetEntries())
+            foreach (WELLEVIO_STATUS_ENTRY_T iStatus in iData.GetStatusEntries())
             {
                 ControllerStatusSync.QueueEntityStatus(Connection.Controller, iStatus.m_entity, iStatus, iData.Timestamp);
             }
@@ -101,7 +101,7 @@ namespace Holders
             return true;
         }
 
-        internal bool ProcessAlogEntries(AlogCommandData iData)
+        internal bool ProcessAlogEntries(ActivityLogMessage iData)
         {
             if (iData == null)
                 return false;
@@ -113,11 +113,11 @@ namespace Holders
             return true;
         }
 
-        internal bool ProcessCountEntries(CountCommandData iData)
+        internal bool ProcessCountEntries(StreamCountPacket iData)
         {
             if (iData == null)
                 return false;
-            foreach (WELLEVIO_COUNT_ENTRY_T count in iData.GetEntries())
+            foreach (WELLEVIO_COUNT_ENTRY_T count in iData.GetCountEntries())
             {
                 ControllerStatusSync.QueueEntityStatus(Connection.Controller, count.m_entity, count, iData.Timestamp);
             }
