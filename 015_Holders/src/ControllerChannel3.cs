@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using System; 
@@ -71,7 +72,7 @@ namespace Holders
             controller.WakeSender();
         }
 
-        internal override bool TryReceive(out ChannelPacket packet)
+        internal override bool TryReceive(out Frame packet)
         {
             var _=this.licenseProc;
             if (_!=null)
@@ -79,7 +80,7 @@ namespace Holders
                 FilePacket nextPacket = _.NextPacket();
                 if (nextPacket != null)
                 {
-                    packet = new ChannelPacket(nextPacket);                   
+                    packet = new Frame(nextPacket);                   
                     return true;
                 }
                 else
@@ -130,7 +131,7 @@ namespace Holders
             // while this loop is running.
             while (queuedSendMessages.TryDequeue(out message))
             {
-                AuthenticatePacket packet = buildPacket(message);
+                ProtocolMessage packet = buildPacket(message);
                 // The record is only tracked after the send callback gives the packet its sequence
                 // number; acknowledgements are matched by that number.
                 SendMessage(packet, () =>
@@ -151,7 +152,7 @@ namespace Holders
             }
         }
 
-        private AuthenticatePacket buildPacket(QueuedMessage message)
+        private ProtocolMessage buildPacket(QueuedMessage message)
         {
             switch (message.Operation)
             {
@@ -177,7 +178,7 @@ namespace Holders
             throw new InvalidOperationException(string.Format(StringResources.GetString(44714), message.Operation));
         }
 
-        internal void Send(AuthenticatePacket packet, Action onSent = null)
+        internal void Send(ProtocolMessage packet, Action onSent = null)
         {
             SendMessage(packet, onSent);
         }
@@ -205,7 +206,7 @@ namespace Holders
         }
 
         /// <summary>Processes a message received from the controller.</summary>
-        internal override void HandleMessage(AuthenticatePacket message)
+        internal override void HandleMessage(ProtocolMessage message)
         {
             switch (message.Command)
             {
@@ -213,7 +214,7 @@ namespace Holders
                 case WELLEVIO_COMMAND_T.WELLEVIO_FILE_IO_CMD: eventLogProc?.HandleFileIOResult((FileIORequest)message); break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_FILE_ERROR_CMD: eventLogProc?.ReportFileError((FileErrorResponse)message); break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_FIRMWARE_ERROR_CMD: eventLogProc?.ReportFirmwareError((FirmwareErrorResponse)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD: skytunnelSchemaProc?.HandleDeleteLocals((CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T>)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD: skytunnelSchemaProc?.HandleDeleteLocals((PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>)message); break;
                 default: break;
             }
         }
@@ -461,7 +462,7 @@ namespace Holders
         internal void DeleteLocals(STRUCT_TYPE_T structType)
         {
             WELLEVIO_DELETE_LOCALS_CMD_T data = new WELLEVIO_DELETE_LOCALS_CMD_T() { m_struct_type_to_delete = structType };
-            CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T> command = new CommandEnvelope<WELLEVIO_DELETE_LOCALS_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD, data);
+            PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T> command = new PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD, data);
             command.ChannelType = ChannelType;
             SendMessage(command, null);
         }

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.WELLEVIO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +36,7 @@ namespace Holders
 
         public void HandleFileIO(ControllerFileIOMessage apMessage)
         {
-            ChannelMessage lANCommsMessage = null;
+            ProtocolMessage lANCommsMessage = null;
             switch (apMessage.GetFileAction())
             {
                 case FileAction.List:
@@ -149,7 +150,7 @@ namespace Holders
 
         public void HandleFirmwareUpdateRequest(FirmwareUpdateRequestMessage aMessage)
         {
-            ChannelMessage lANCommsMessage = null;
+            ProtocolMessage lANCommsMessage = null;
 
             FirmwareUpdateFunction func = aMessage.GetFunction();
 
