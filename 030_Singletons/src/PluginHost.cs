@@ -51,7 +51,7 @@ namespace Singletons
                 }
                 IntegrationEventDetails details = Sentinel90.Call(data);
                 SharedHolder0232.Invoke(details, _plugin);
-                EventRelayGetter.Invoke(SingletonToken038.Call()).Publish(details);
+                EventRelayGetter.Invoke(SingletonToken038.Call()).DispatchEvent(details);
             }
             catch (Exception ex)
             {

@@ -215,4 +215,19 @@ namespace Singletons
 
     /// <summary>Call proxy: encrypts a text (EasyCrypto.Encrypt).</summary>
     internal static partial class SentinelJerboa { internal static string Invoke(IXLAVO.Util.EasyCrypto crypto, string src, string key, string iv) => crypto.Encrypt(src, key, iv); }
+
+    /// <summary>Call proxy: whether a device takes part (IntegratedDevice.DeviceValid: licensed and enabled).</summary>
+    internal static partial class SharedHolder1042 { internal static bool Invoke(IntegratedDevice device) => device.DeviceValid; }
+
+    /// <summary>Call proxy: a device's run mode, as the warning text shows it (IntegratedDevice.PersistedConnectionRunMode).</summary>
+    internal static partial class SharedHolder1102 { internal static PersistedConnectionRunMode Invoke(IntegratedDevice device) => device.PersistedConnectionRunMode; }
+
+    /// <summary>Call proxy: echoes the plug-in's request number (FeatureBox.RequestToken).</summary>
+    internal static partial class Fern { internal static void Invoke(FeatureBox feature, int keyNumber) => feature.RequestToken = keyNumber; }
+
+    /// <summary>Call proxy: the encoder's timecoded header (EasyCrypto.UseTimecodedHeader; the plug-ins read it with that header off).</summary>
+    internal static partial class CryptoOptionSetter { internal static void Invoke(IXLAVO.Util.EasyCrypto crypto, bool value) => crypto.UseTimecodedHeader = value; }
+
+    /// <summary>Call proxy: a device's Integriti API operator (IntegratedDevice.IntegritiAPIOperator).</summary>
+    internal static partial class Sentinel120 { internal static Operator Invoke(IntegratedDevice device) => device.IntegritiAPIOperator; }
 }
