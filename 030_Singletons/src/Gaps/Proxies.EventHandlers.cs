@@ -105,4 +105,46 @@ namespace Singletons
     {
         internal static ReviewBase.Transitions Invoke(ReviewBase review) => review.Transition;
     }
+
+    /// <summary>Call proxy: the event's review level (IntegrationEventDetails.ReviewLevel).</summary>
+    internal static partial class SharedHolder060 { internal static ReviewBase.Levels Invoke(IntegrationEventDetails d) => d.ReviewLevel; }
+
+    /// <summary>Call proxy: a controller's number (ControllerBase.ID).</summary>
+    internal static partial class SharedHolder1112 { internal static int Call(ControllerBase controller) => controller.ID; }
+
+    /// <summary>Call proxy: the event's first associated entity (IntegrationEventDetails.Entity1Id).</summary>
+    internal static partial class Sentinel02 { internal static long Invoke(IntegrationEventDetails d) => d.Entity1Id; }
+
+    // The event's two free objects (IntegrationEventDetails.Object1/Object2) and the review's (ReviewBase.Object_1/Object_2).
+    internal static partial class Sentinel134 { internal static object Invoke(IntegrationEventDetails d) => d.Object1; }
+    internal static partial class SingletonHolder0722 { internal static object Invoke(IntegrationEventDetails d) => d.Object2; }
+    internal static partial class Sentinel62 { internal static void Invoke(ReviewBase r, object value) => r.Object_1 = value; }
+    internal static partial class SingletonToken074 { internal static void Invoke(ReviewBase r, object value) => r.Object_2 = value; }
+
+    /// <summary>Call proxy: the event's snapshot (IntegrationEventDetails.Snapshot).</summary>
+    internal static partial class SingletonHolder022 { internal static EventSnapshot Invoke(IntegrationEventDetails d) => d.Snapshot; }
+
+    /// <summary>Call proxy: a session on the server's database (DatabaseManager.GetSession).</summary>
+    internal static partial class SingletonHolder011 { internal static IXLAVO.ORM.ISession Invoke(DatabaseManager manager) => manager.GetSession(); }
+
+    /// <summary>Call proxy: the entity type an id encodes (NaturalKey.GetEntityType).</summary>
+    internal static partial class SharedHolder123 { internal static EntityType Call(long id) => NaturalKey.GetEntityType(id); }
+
+    /// <summary>Call proxy: a serializer over a session (new DBObjectXMLSerializer(session)).</summary>
+    internal static partial class Sentinel41 { internal static IXLAVO.ORM.XML.DBObjectXMLSerializer Invoke(IXLAVO.ORM.ISession session) => new IXLAVO.ORM.XML.DBObjectXMLSerializer(session as IXLAVO.ORM.IDBObjectGetter); }
+
+    /// <summary>Call proxy: an object as XML (DBObjectXMLSerializer.Serialize).</summary>
+    internal static partial class SharedHolder0122 { internal static string Invoke(IXLAVO.ORM.XML.DBObjectXMLSerializer serializer, IXLAVO.ORM.DBObject obj) => serializer.Serialize(obj); }
+
+    /// <summary>Call proxy: string.Concat of parts.</summary>
+    internal static partial class SingletonHolder043 { internal static string Call(string[] parts) => string.Concat(parts); }
+
+    /// <summary>Call proxy: a plug-in device's name (DeviceInfo.Name).</summary>
+    internal static partial class SingletonHolder0602 { internal static string Invoke(DeviceInfo device) => device.Name; }
+
+    // The input trigger an event sends to each mapped output (new TriggerInputAction; Action.OnAssert/OnDeAssert; TriggerInputAction.InputState).
+    internal static partial class SingletonHolder0742 { internal static TriggerInputAction Call() => new TriggerInputAction(); }
+    internal static partial class SentinelHummingbird { internal static void Invoke(IXLAVO.Integriti.DbObjects.Action a, ActionPredicate p) => a.OnAssert = p; }
+    internal static partial class Nickel { internal static void Invoke(IXLAVO.Integriti.DbObjects.Action a, ActionPredicate p) => a.OnDeAssert = p; }
+    internal static partial class SingletonHolder0992 { internal static void Invoke(TriggerInputAction a, GlobalState state) => a.InputState = state; }
 }
