@@ -434,7 +434,7 @@ namespace Singletons
             try
             {
                 var ptzControl = LoadInstanceById<IAdvancedCCTVPtzControl>(msg.IntegratedDevice);
-                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.ConvertDeviceInfo(), msg.PresetId));
+                ptzControl.SendPTZCommand(new AdvancedCCTVPtzControlRequest(msg.IntegratedDevice.ConvertDeviceInfo(), msg.PresetId));
             }
             catch (Exception ex)
             {

@@ -63,7 +63,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
          InProgress = Running,
          Success = DoneOK,
          Completed = DoneOK,
-         Aborted = DoneCancelled
+         Aborted = DoneCancelled,
+         // Names the integration server's action replies use.
+         FinishedOk = DoneOK,
+         FinishedError = DoneFail
     }
 
     public enum ChangeType
