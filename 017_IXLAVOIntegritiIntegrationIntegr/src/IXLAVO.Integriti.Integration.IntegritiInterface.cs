@@ -69,6 +69,12 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         public InterfaceTypes.IntegratedDevicePropertySupportMode RandomiseGeneratedCardNumbersSupport { get; set; }
         public InterfaceTypes.IntegratedDevicePropertySupportMode AssociationsSupport { get; set; }
         public InterfaceTypes.IntegratedDevicePropertySupportMode SyncSettingsSupport { get; set; }
+
+        // Names the server uses for the same values.
+        public int MaxFingerprints { get => ActualMaximumEnrolledFingerprints; set => ActualMaximumEnrolledFingerprints = value; }
+        public int MaxFaces { get => ActualMaximumEnrolledFaces; set => ActualMaximumEnrolledFaces = value; }
+        public bool HasFingerSupport => (SupportedExternalCredentialTypes & ExternalCredentialType.Fingerprint) != 0;
+        public bool HasFaceSupport => (SupportedExternalCredentialTypes & ExternalCredentialType.Face) != 0;
     }
 
     /// <summary>

@@ -40,6 +40,14 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public Guid UID { get => ID; set => ID = value; }
         public DeviceInfo Parent { get => ParentDevice; set => ParentDevice = value; }
 
+        // What the plugin reports about the device, which the server copies onto its stored device
+        // (IntegrationBridge.UpdateChildDevice / DoRefreshDevice); null where the plugin says nothing.
+        public string Description { get; set; }
+        public string DeviceDescription { get; set; }
+        public bool SupportsPersistedConnectionMode { get; set; }
+        public bool? AutoDoorStrike { get; set; }
+        public bool? IsLock { get; set; }
+
         /// <summary>
         /// The keyname of each Integriti custom field the device uses, by custom field id.
         /// </summary>
@@ -50,6 +58,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         {
             return DeviceType;
         }
+
+        public DeviceType GetDeviceType() => RetrieveDeviceType();
 
         public string RetrieveName()
         {
