@@ -346,7 +346,7 @@ namespace Singletons
 
                 // Create a new device
                 integratedDevice = (IntegratedDeviceEndpoint)Activator.CreateInstance(objectType);
-                integratedDevice.SetPluginType(pluginParent.PluginType);
+                integratedDevice.PluginGuid = pluginParent.PluginGuid;
                 var autoDoorStrike = deviceInfo.AutoDoorStrike;
                 if (autoDoorStrike.HasValue)
                 {
@@ -367,12 +367,12 @@ namespace Singletons
             // is empty or still equals the previous default. DefaultName is updated after this
             // comparison so the comparison uses the old default.
             if (string.IsNullOrEmpty(integratedDevice.Name) ||
-                string.IsNullOrEmpty(integratedDevice.DefaultName) ||
-                integratedDevice.Name.Equals(integratedDevice.DefaultName))
+                string.IsNullOrEmpty(integratedDevice.NameFromExternalSystem) ||
+                integratedDevice.Name.Equals(integratedDevice.NameFromExternalSystem))
             {
                 integratedDevice.Name = deviceInfo.Name;
             }
-            integratedDevice.SetDefaultName(deviceInfo.Name);
+            integratedDevice.NameFromExternalSystem = deviceInfo.Name;
             integratedDevice.SetSupportsPersistedConnections(deviceInfo.SupportsPersistedConnectionMode);
             // The persisted-connection preference is seeded from what the device supports only
             // when it is still unset, so a user's explicit choice survives later refreshes.
@@ -384,7 +384,7 @@ namespace Singletons
             integratedDevice.SetParentId(pluginParent.ID);
             integratedDevice.AssociatedServer = pluginParent.AssociatedServer;
             integratedDevice.SetEnabled(pluginParent.Enabled);
-            integratedDevice.SetDescription(deviceInfo.Description);
+            integratedDevice.Description = deviceInfo.Description;
             // Every saved endpoint is reset to wait-for-start and not running; the persisted
             // connection is restarted afterwards by the IntegrationRestartPersistedConnectionMsg
             // sent by the caller.
@@ -502,7 +502,7 @@ namespace Singletons
                     // written onto the stored entity and not onto the message copy.
                     var dbDevice = session.GetObject<IntegratedDevice>(infoObject.Id);
                     dbDevice.SetEndpointId(infoObject.EndpointId);
-                    dbDevice.SetDescription(infoObject.Description);
+                    dbDevice.Description = infoObject.Description;
                     var intercomPointDevice = dbDevice as IntercomPointDevice;
                     if (intercomPointDevice != null)
                     {
@@ -510,12 +510,12 @@ namespace Singletons
                         intercomPointDevice.SetAutoDoorStrike(infoObject.AutoDoorStrike == true);
                     }
                     if (string.IsNullOrEmpty(dbDevice.Name) ||
-                        string.IsNullOrEmpty(dbDevice.DefaultName) ||
-                        dbDevice.Name.Equals(dbDevice.DefaultName))
+                        string.IsNullOrEmpty(dbDevice.NameFromExternalSystem) ||
+                        dbDevice.Name.Equals(dbDevice.NameFromExternalSystem))
                     {
-                        dbDevice.SetName(infoObject.Name);
+                        dbDevice.Name = infoObject.Name;
                     }
-                    dbDevice.SetDefaultName(infoObject.Name);
+                    dbDevice.NameFromExternalSystem = infoObject.Name;
 
                     var externalReader = infoObject as ExternalReaderDeviceInfo;
                     if (externalReader != null)
@@ -537,8 +537,8 @@ namespace Singletons
                         {
                             bioReaderDevice.SetHasFingerSupport(externalReader.HasFingerSupport);
                             bioReaderDevice.SetHasFaceSupport(externalReader.HasFaceSupport);
-                            bioReaderDevice.SetMaxFingerprints(externalReader.MaxFingerprints);
-                            bioReaderDevice.SetMaxFaces(externalReader.MaxFaces);
+                            bioReaderDevice.MaximumEnrolledFingerprints = externalReader.MaxFingerprints;
+                            bioReaderDevice.MaximumEnrolledFaces = externalReader.MaxFaces;
                             bioReaderDevice.SetDuressFingerSupport(externalReader.SupportsDuressFinger ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
                             bioReaderDevice.SetLivenessDetection(externalReader.SupportsLivenessDetection ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
                             bioReaderDevice.SetTemplateUpload(externalReader.SupportsTemplateUpload ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
@@ -562,7 +562,7 @@ namespace Singletons
                         {
                             if (someEndpoint.Parent.Description != infoObject.Parent.Description)
                             {
-                                someEndpoint.Parent.SetDescription(infoObject.Parent.Description);
+                                someEndpoint.Parent.Description = infoObject.Parent.Description;
                             }
 
                             // The parent mirrors the credential support of this endpoint, so the
