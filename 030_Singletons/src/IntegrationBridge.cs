@@ -844,18 +844,18 @@ namespace Singletons
         {
             try
             {
-                var pluginConnector = LoadInstanceById<IControllerActionInvoker>(thirdPartyController.ControllerDevice, true);
+                var pluginConnector = LoadInstanceById<IControllerActionInvoker>(thirdPartyController.ThirdPartySystemDevice, true);
                 var controllerAction = thirdPartyController.GetControllerAction(cmd);
                 if (controllerAction == null)
                 {
                     Log.Write(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
-                        cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
+                        cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.Id);
                     cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
                         string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
                     return;
                 }
 
-                if (Server.ServerContext.IntegrationServices.TryGetThirdPartyDeviceSync(thirdPartyController.ControllerDevice.Guid, out ThirdPartyDeviceSync deviceSync))
+                if (Server.ServerContext.IntegrationServices.TryGetThirdPartyDeviceSync(thirdPartyController.ThirdPartySystemDevice.Guid, out ThirdPartyDeviceSync deviceSync))
                 {
                     // Skip flags from the device sync are limited to the indexes this controller
                     // action subscribes to.
@@ -863,28 +863,28 @@ namespace Singletons
                 }
 
                 //code for triggering the "invoke" action on the remote item
-                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.ConvertDeviceInfo(), controllerAction);
+                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ThirdPartySystemDevice.ConvertDeviceInfo(), controllerAction);
 
                 // NoError only means the plugin accepted the action, not that the remote device
                 // completed it.
                 var newStatus = results == InvokeActionStatusMessage.ActionErrors.NoError ? AsyncOperationState.FinishedOk : AsyncOperationState.FinishedError; //assume that the command has been recieved if no error.
                 cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, newStatus, results,
-                    string.Format("Plugin handled action request: {0}", thirdPartyController.ControllerDevice)));
+                    string.Format("Plugin handled action request: {0}", thirdPartyController.ThirdPartySystemDevice)));
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception in action message handler {0}, Controller Device {1} {2}",
-                                      cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
+                                      cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.Id);
                 cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
             }
         }
 
         private bool IsThirdPartyControllerAssociatedWithThisNcApp(ThirdPartyController x)
         {
-            if (x.ControllerDevice != null)
+            if (x.ThirdPartySystemDevice != null)
             {
-                var parentId = x.ControllerDevice.ServerInstance?.Guid;
+                var parentId = x.ThirdPartySystemDevice.ServerInstance?.Guid;
                 var vIntegrationEntryPoint = _selectedGuid;
 
                 if (parentId == null)
