@@ -54,6 +54,15 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public string ActionXml { get; set; }
         public string UserXml { get; set; }
         public ActionEdgeType EdgeType { get; set; }
+
+        /// <summary>The action ActionXml describes, as Refresh last read it through a session.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Action Action { get; private set; }
+
+        public void Refresh(ISession session)
+        {
+            Action = (Action)new IXLAVO.ORM.XML.DBObjectXMLSerializer(session as IDBObjectGetter).Deserialize(ActionXml);
+        }
     }
 
     /// <summary>A batch of reviews was inserted; senders widen the time range as reviews are added.</summary>

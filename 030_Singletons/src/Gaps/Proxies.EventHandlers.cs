@@ -147,4 +147,14 @@ namespace Singletons
     internal static partial class SentinelHummingbird { internal static void Invoke(IXLAVO.Integriti.DbObjects.Action a, ActionPredicate p) => a.OnAssert = p; }
     internal static partial class Nickel { internal static void Invoke(IXLAVO.Integriti.DbObjects.Action a, ActionPredicate p) => a.OnDeAssert = p; }
     internal static partial class SingletonHolder0992 { internal static void Invoke(TriggerInputAction a, GlobalState state) => a.InputState = state; }
+
+    /// <summary>Call proxy: a fresh message id (Guid.NewGuid).</summary>
+    internal static partial class MessageIdSource { internal static Guid Call() => Guid.NewGuid(); }
+
+    /// <summary>Call proxy: the message asking controllers to run an action (new InvokeActionMessage).</summary>
+    internal static partial class SingletonHolder018
+    {
+        internal static IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage Call(Guid actionId, string actionXml, string userXml, ActionEdgeType edge)
+            => new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(actionId, actionXml, userXml, edge);
+    }
 }
