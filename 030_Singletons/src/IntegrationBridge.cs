@@ -204,7 +204,7 @@ namespace Singletons
                     throw new Exception("Child devices can only be refreshed for an integrated system");
                 }
 
-                var results = instance.GetChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
+                var results = instance.RefreshChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
 
                 var pluginGuid = integratedSystem.ID;
                 var vInstance = instance;
@@ -452,7 +452,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICommandProvider>(msg.IntegratedDevice);
-                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CommandId, msg.CommandData);
+                reply.IsSuccess = commandProvider.InvokeCommand(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CommandId, msg.CommandData);
                 if (!reply.IsSuccess)
                 {
                     reply.ErrorResponse = "Failed to execute command";
@@ -620,7 +620,7 @@ namespace Singletons
 
                 ((ExportCommand)msg.Command).ValidateExportRange(vidInterface.MaxExportDuration, msg.EndTime);
 
-                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.Command, deviceInfo, msg.StartTime, msg.EndTime));
+                var results = refreshDevice.Export(new ExportCCTVFootageRequest((ExportCommand)msg.Command, deviceInfo, msg.StartTime, msg.EndTime));
 
                 // A null or empty export counts as a failure, so IsSuccess is true only when data
                 // is returned.
@@ -660,19 +660,19 @@ namespace Singletons
                         if (workstationCallProvider != null)
                         {
                             reply.IsSuccess =
-                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CallToWorkstationId);
+                                workstationCallProvider.InitialiseCallFromWorkstation(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CallToWorkstationId);
                         }
                         else
                         {
-                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.ConvertDeviceInfo());
+                            reply.IsSuccess = commandProvider.InitialiseCall(msg.IntegratedDevice.ConvertDeviceInfo());
                         }
 
                         break;
                     case IntercomCommandMsg.IntercomCommandType.CancelCall:
-                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.EndCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.AcknowledgeCall:
-                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.AnswerCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     // Unlisted command types leave IsSuccess false but still reply without an
                     // error text.
@@ -704,10 +704,10 @@ namespace Singletons
                 switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.DoorUnlock:
-                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.ConvertDeviceInfo());
+                        reply.IsSuccess = commandProvider.UnlockAssociatedDoor(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     case IntercomCommandMsg.IntercomCommandType.DoorRelease:
-                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.ConvertDeviceInfo());
+                        reply.IsSuccess = commandProvider.LockAssociatedDoor(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     default:
                         break;
@@ -736,7 +736,7 @@ namespace Singletons
                 var commandProvider = LoadInstanceById<IIntercomVolumeControlCommandProvider>(msg.IntegratedDevice);
 
 
-                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Volume);
+                reply.IsSuccess = commandProvider.SetIntercomPointVolume(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Volume);
 
                 return;
             }
@@ -863,7 +863,7 @@ namespace Singletons
                 }
 
                 //code for triggering the "invoke" action on the remote item
-                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ThirdPartySystemDevice.ConvertDeviceInfo(), controllerAction);
+                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.InvokeControllerAction(thirdPartyController.ThirdPartySystemDevice.ConvertDeviceInfo(), controllerAction);
 
                 // NoError only means the plugin accepted the action, not that the remote device
                 // completed it.
