@@ -1134,10 +1134,10 @@ namespace Singletons
                 // IntegrationMappingImportSettings; a failure is reported as the error reply.
                 var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.SerialisedImportSettings);
                 var testParams = new TestIntegrationImportParams();
-                testParams.SetParameters(settings);
+                testParams.ImportSettings = settings;
                 testParams.SetEntityType(msg.EntityType);
-                testParams.SetDevice(deviceInfo);
-                var res = entityImport.GetImportEntitySettings(testParams);
+                testParams.DeviceInfo = deviceInfo;
+                var res = entityImport.PerformTestImport(testParams);
                 reply.IsSuccess = true;
                 reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
             }
