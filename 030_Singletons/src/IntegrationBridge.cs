@@ -1074,7 +1074,7 @@ namespace Singletons
                 if (currentCard == null)
                 {
                     currentCard = new Card();
-                    currentCard.SetGuid(req.ExistingCardId);
+                    currentCard.ID = req.ExistingCardId;
                 }
                 var updateSession = Server.ServerContext.IntegrationServices.InvitationHelper.PrepareUpdateSession(session,
                     req, initialUser, currentCard);
@@ -1139,7 +1139,7 @@ namespace Singletons
                 testParams.DeviceInfo = deviceInfo;
                 var res = entityImport.PerformTestImport(testParams);
                 reply.IsSuccess = true;
-                reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
+                reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.Imports);
             }
             catch (Exception ex)
             {
