@@ -413,7 +413,7 @@ namespace Singletons
             {
                 // A state row is created only the first time a lock state is reported; after that
                 // the existing state accepts the new value.
-                if (integratedDevice.IntegratedState == null)
+                if (integratedDevice.Status == null)
                 {
                     var state = new IntegratedDeviceState(integratedDevice);
                     state.AcceptCurrentState(deviceInfo.IsLock);
@@ -421,7 +421,7 @@ namespace Singletons
                 }
                 else
                 {
-                    integratedDevice.IntegratedState.AcceptCurrentState(deviceInfo.IsLock);
+                    integratedDevice.Status.AcceptCurrentState(deviceInfo.IsLock);
                 }
             }
 
