@@ -884,7 +884,7 @@ namespace Singletons
         {
             if (x.ThirdPartySystemDevice != null)
             {
-                var parentId = x.ThirdPartySystemDevice.AssociatedServer?.Guid;
+                var parentId = x.ThirdPartySystemDevice.AssociatedServer?.ID;
                 var vIntegrationEntryPoint = _selectedGuid;
 
                 if (parentId == null)
