@@ -13,6 +13,7 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.Util;
+using Annotations;
 
 namespace Singletons
 {
