@@ -399,7 +399,7 @@ namespace Singletons
                 var extCredConfig = integratedDevice as IExternalCredentialConfig;
                 if (extCredConfig != null)
                 {
-                    extCredConfig.SetExternalCredentialUpdateFeatures(externalReader.ExternalCredentialUpdateFeatures);
+                    extCredConfig.SupportedExternalCredentialTypes = externalReader.SupportedExternalCredentialTypes;
                 }
 
                 var bioReaderDevice = integratedDevice as BiometricReaderDevice;
@@ -524,7 +524,7 @@ namespace Singletons
                         var extCredConfig = dbDevice as IExternalCredentialConfig;
                         if (extCredConfig != null)
                         {
-                            extCredConfig.SetExternalCredentialUpdateFeatures(externalReader.ExternalCredentialUpdateFeatures);
+                            extCredConfig.SupportedExternalCredentialTypes = externalReader.SupportedExternalCredentialTypes;
                             dbDevice.SetCardCredentialSupport(externalReader.SupportsCardCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
                             dbDevice.SetPinCredentialSupport(externalReader.SupportsPinCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
                             dbDevice.SetFingerprintCredentialSupport(externalReader.SupportsFingerprintCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
