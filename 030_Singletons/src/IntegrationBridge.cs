@@ -611,7 +611,7 @@ namespace Singletons
                 // The requested export command must be among the flags the video plugin reports
                 // for this device type; plugins that are not IVideoIntegration skip this check.
                 if (vidInterface == null || (refreshDevice is IVideoIntegration videoIntegration &&
-                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.Command)))
+                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ToInterfaceDeviceType()).HasFlag((ExportCommand)msg.Command)))
                 {
                     throw new Exception(
                         $"Device '{msg.IntegratedDevice.Name}' is not a valid video endpoint or doesn't support the command '{msg.IntegratedDevice.DeviceType.GetDescription()}'");
