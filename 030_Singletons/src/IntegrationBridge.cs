@@ -13,6 +13,7 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.LinqProvider;
 using IXLAVO.Util;
+using Annotations;
 
 namespace Singletons
 {
@@ -204,7 +205,7 @@ namespace Singletons
                     throw new Exception("Child devices can only be refreshed for an integrated system");
                 }
 
-                var results = instance.GetChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
+                var results = instance.RefreshChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
 
                 var pluginGuid = integratedSystem.ID;
                 var vInstance = instance;
@@ -346,7 +347,7 @@ namespace Singletons
 
                 // Create a new device
                 integratedDevice = (IntegratedDeviceEndpoint)Activator.CreateInstance(objectType);
-                integratedDevice.SetPluginType(pluginParent.PluginType);
+                integratedDevice.PluginGuid = pluginParent.PluginGuid;
                 var autoDoorStrike = deviceInfo.AutoDoorStrike;
                 if (autoDoorStrike.HasValue)
                 {
@@ -367,12 +368,12 @@ namespace Singletons
             // is empty or still equals the previous default. DefaultName is updated after this
             // comparison so the comparison uses the old default.
             if (string.IsNullOrEmpty(integratedDevice.Name) ||
-                string.IsNullOrEmpty(integratedDevice.DefaultName) ||
-                integratedDevice.Name.Equals(integratedDevice.DefaultName))
+                string.IsNullOrEmpty(integratedDevice.NameFromExternalSystem) ||
+                integratedDevice.Name.Equals(integratedDevice.NameFromExternalSystem))
             {
                 integratedDevice.Name = deviceInfo.Name;
             }
-            integratedDevice.SetDefaultName(deviceInfo.Name);
+            integratedDevice.NameFromExternalSystem = deviceInfo.Name;
             integratedDevice.SetSupportsPersistedConnections(deviceInfo.SupportsPersistedConnectionMode);
             // The persisted-connection preference is seeded from what the device supports only
             // when it is still unset, so a user's explicit choice survives later refreshes.
@@ -384,7 +385,7 @@ namespace Singletons
             integratedDevice.SetParentId(pluginParent.ID);
             integratedDevice.AssociatedServer = pluginParent.AssociatedServer;
             integratedDevice.SetEnabled(pluginParent.Enabled);
-            integratedDevice.SetDescription(deviceInfo.Description);
+            integratedDevice.Description = deviceInfo.Description;
             // Every saved endpoint is reset to wait-for-start and not running; the persisted
             // connection is restarted afterwards by the IntegrationRestartPersistedConnectionMsg
             // sent by the caller.
@@ -398,7 +399,7 @@ namespace Singletons
                 var extCredConfig = integratedDevice as IExternalCredentialConfig;
                 if (extCredConfig != null)
                 {
-                    extCredConfig.SetExternalCredentialUpdateFeatures(externalReader.ExternalCredentialUpdateFeatures);
+                    extCredConfig.SupportedExternalCredentialTypes = externalReader.SupportedExternalCredentialTypes;
                 }
 
                 var bioReaderDevice = integratedDevice as BiometricReaderDevice;
@@ -413,7 +414,7 @@ namespace Singletons
             {
                 // A state row is created only the first time a lock state is reported; after that
                 // the existing state accepts the new value.
-                if (integratedDevice.IntegratedState == null)
+                if (integratedDevice.Status == null)
                 {
                     var state = new IntegratedDeviceState(integratedDevice);
                     state.AcceptCurrentState(deviceInfo.IsLock);
@@ -421,7 +422,7 @@ namespace Singletons
                 }
                 else
                 {
-                    integratedDevice.IntegratedState.AcceptCurrentState(deviceInfo.IsLock);
+                    integratedDevice.Status.AcceptCurrentState(deviceInfo.IsLock);
                 }
             }
 
@@ -434,7 +435,7 @@ namespace Singletons
             try
             {
                 var ptzControl = LoadInstanceById<IAdvancedCCTVPtzControl>(msg.IntegratedDevice);
-                ptzControl.GoToPreset(new PtzPresetRequest(msg.IntegratedDevice.ConvertDeviceInfo(), msg.PresetId));
+                ptzControl.SendPTZCommand(new AdvancedCCTVPtzControlRequest(msg.IntegratedDevice.ConvertDeviceInfo(), msg.PresetId));
             }
             catch (Exception ex)
             {
@@ -452,7 +453,7 @@ namespace Singletons
             try
             {
                 var commandProvider = LoadInstanceById<ICommandProvider>(msg.IntegratedDevice);
-                reply.IsSuccess = commandProvider.ExecuteCommand(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CommandId, msg.CommandData);
+                reply.IsSuccess = commandProvider.InvokeCommand(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CommandId, msg.CommandData);
                 if (!reply.IsSuccess)
                 {
                     reply.ErrorResponse = "Failed to execute command";
@@ -502,7 +503,7 @@ namespace Singletons
                     // written onto the stored entity and not onto the message copy.
                     var dbDevice = session.GetObject<IntegratedDevice>(infoObject.Id);
                     dbDevice.SetEndpointId(infoObject.EndpointId);
-                    dbDevice.SetDescription(infoObject.Description);
+                    dbDevice.Description = infoObject.Description;
                     var intercomPointDevice = dbDevice as IntercomPointDevice;
                     if (intercomPointDevice != null)
                     {
@@ -510,12 +511,12 @@ namespace Singletons
                         intercomPointDevice.SetAutoDoorStrike(infoObject.AutoDoorStrike == true);
                     }
                     if (string.IsNullOrEmpty(dbDevice.Name) ||
-                        string.IsNullOrEmpty(dbDevice.DefaultName) ||
-                        dbDevice.Name.Equals(dbDevice.DefaultName))
+                        string.IsNullOrEmpty(dbDevice.NameFromExternalSystem) ||
+                        dbDevice.Name.Equals(dbDevice.NameFromExternalSystem))
                     {
-                        dbDevice.SetName(infoObject.Name);
+                        dbDevice.Name = infoObject.Name;
                     }
-                    dbDevice.SetDefaultName(infoObject.Name);
+                    dbDevice.NameFromExternalSystem = infoObject.Name;
 
                     var externalReader = infoObject as ExternalReaderDeviceInfo;
                     if (externalReader != null)
@@ -523,7 +524,7 @@ namespace Singletons
                         var extCredConfig = dbDevice as IExternalCredentialConfig;
                         if (extCredConfig != null)
                         {
-                            extCredConfig.SetExternalCredentialUpdateFeatures(externalReader.ExternalCredentialUpdateFeatures);
+                            extCredConfig.SupportedExternalCredentialTypes = externalReader.SupportedExternalCredentialTypes;
                             dbDevice.SetCardCredentialSupport(externalReader.SupportsCardCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
                             dbDevice.SetPinCredentialSupport(externalReader.SupportsPinCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
                             dbDevice.SetFingerprintCredentialSupport(externalReader.SupportsFingerprintCredentials.ToSupportMode(DevicePropertySupportMode.Supported));
@@ -537,8 +538,8 @@ namespace Singletons
                         {
                             bioReaderDevice.SetHasFingerSupport(externalReader.HasFingerSupport);
                             bioReaderDevice.SetHasFaceSupport(externalReader.HasFaceSupport);
-                            bioReaderDevice.SetMaxFingerprints(externalReader.MaxFingerprints);
-                            bioReaderDevice.SetMaxFaces(externalReader.MaxFaces);
+                            bioReaderDevice.MaximumEnrolledFingerprints = externalReader.MaxFingerprints;
+                            bioReaderDevice.MaximumEnrolledFaces = externalReader.MaxFaces;
                             bioReaderDevice.SetDuressFingerSupport(externalReader.SupportsDuressFinger ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
                             bioReaderDevice.SetLivenessDetection(externalReader.SupportsLivenessDetection ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
                             bioReaderDevice.SetTemplateUpload(externalReader.SupportsTemplateUpload ? BoolWithInheritFromParent.True : BoolWithInheritFromParent.False);
@@ -562,7 +563,7 @@ namespace Singletons
                         {
                             if (someEndpoint.Parent.Description != infoObject.Parent.Description)
                             {
-                                someEndpoint.Parent.SetDescription(infoObject.Parent.Description);
+                                someEndpoint.Parent.Description = infoObject.Parent.Description;
                             }
 
                             // The parent mirrors the credential support of this endpoint, so the
@@ -610,7 +611,7 @@ namespace Singletons
                 // The requested export command must be among the flags the video plugin reports
                 // for this device type; plugins that are not IVideoIntegration skip this check.
                 if (vidInterface == null || (refreshDevice is IVideoIntegration videoIntegration &&
-                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ValueOrDefault(DeviceType.Unknown)).HasFlag((ExportCommand)msg.Command)))
+                    !videoIntegration.GetSupportedExportCommands(msg.IntegratedDevice.DeviceType.ToInterfaceDeviceType()).HasFlag((ExportCommand)msg.Command)))
                 {
                     throw new Exception(
                         $"Device '{msg.IntegratedDevice.Name}' is not a valid video endpoint or doesn't support the command '{msg.IntegratedDevice.DeviceType.GetDescription()}'");
@@ -620,7 +621,7 @@ namespace Singletons
 
                 ((ExportCommand)msg.Command).ValidateExportRange(vidInterface.MaxExportDuration, msg.EndTime);
 
-                var results = refreshDevice.ExportFootage(new ExportCCTVFootageRequest((ExportCommand)msg.Command, deviceInfo, msg.StartTime, msg.EndTime));
+                var results = refreshDevice.Export(new ExportCCTVFootageRequest((ExportCommand)msg.Command, deviceInfo, msg.StartTime, msg.EndTime));
 
                 // A null or empty export counts as a failure, so IsSuccess is true only when data
                 // is returned.
@@ -660,19 +661,19 @@ namespace Singletons
                         if (workstationCallProvider != null)
                         {
                             reply.IsSuccess =
-                                workstationCallProvider.CallWorkstation(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CallToWorkstationId);
+                                workstationCallProvider.InitialiseCallFromWorkstation(msg.IntegratedDevice.ConvertDeviceInfo(), msg.CallToWorkstationId);
                         }
                         else
                         {
-                            reply.IsSuccess = commandProvider.StartCall(msg.IntegratedDevice.ConvertDeviceInfo());
+                            reply.IsSuccess = commandProvider.InitialiseCall(msg.IntegratedDevice.ConvertDeviceInfo());
                         }
 
                         break;
                     case IntercomCommandMsg.IntercomCommandType.CancelCall:
-                        reply.IsSuccess = commandProvider.CancelCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.EndCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     case IntercomCommandMsg.IntercomCommandType.AcknowledgeCall:
-                        reply.IsSuccess = commandProvider.AcknowledgeCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
+                        reply.IsSuccess = commandProvider.AnswerCall(msg.IntegratedDevice.ConvertDeviceInfo(), msg.OriginatorId);
                         break;
                     // Unlisted command types leave IsSuccess false but still reply without an
                     // error text.
@@ -704,10 +705,10 @@ namespace Singletons
                 switch (msg.CommandType)
                 {
                     case IntercomCommandMsg.IntercomCommandType.DoorUnlock:
-                        reply.IsSuccess = commandProvider.DoorUnlock(msg.IntegratedDevice.ConvertDeviceInfo());
+                        reply.IsSuccess = commandProvider.UnlockAssociatedDoor(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     case IntercomCommandMsg.IntercomCommandType.DoorRelease:
-                        reply.IsSuccess = commandProvider.DoorRelease(msg.IntegratedDevice.ConvertDeviceInfo());
+                        reply.IsSuccess = commandProvider.LockAssociatedDoor(msg.IntegratedDevice.ConvertDeviceInfo());
                         break;
                     default:
                         break;
@@ -736,7 +737,7 @@ namespace Singletons
                 var commandProvider = LoadInstanceById<IIntercomVolumeControlCommandProvider>(msg.IntegratedDevice);
 
 
-                reply.IsSuccess = commandProvider.SetVolume(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Volume);
+                reply.IsSuccess = commandProvider.SetIntercomPointVolume(msg.IntegratedDevice.ConvertDeviceInfo(), msg.Volume);
 
                 return;
             }
@@ -844,18 +845,18 @@ namespace Singletons
         {
             try
             {
-                var pluginConnector = LoadInstanceById<IControllerActionInvoker>(thirdPartyController.ControllerDevice, true);
+                var pluginConnector = LoadInstanceById<IControllerActionInvoker>(thirdPartyController.ThirdPartySystemDevice, true);
                 var controllerAction = thirdPartyController.GetControllerAction(cmd);
                 if (controllerAction == null)
                 {
                     Log.Write(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
-                        cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
+                        cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.ID);
                     cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
                         string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
                     return;
                 }
 
-                if (Server.ServerContext.IntegrationServices.TryGetThirdPartyDeviceSync(thirdPartyController.ControllerDevice.Guid, out ThirdPartyDeviceSync deviceSync))
+                if (Server.ServerContext.IntegrationServices.TryGetThirdPartyDeviceSync(thirdPartyController.ThirdPartySystemDevice.ID, out ThirdPartyDeviceSync deviceSync))
                 {
                     // Skip flags from the device sync are limited to the indexes this controller
                     // action subscribes to.
@@ -863,28 +864,28 @@ namespace Singletons
                 }
 
                 //code for triggering the "invoke" action on the remote item
-                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.TriggerAction(thirdPartyController.ControllerDevice.ConvertDeviceInfo(), controllerAction);
+                var results = (InvokeActionStatusMessage.ActionErrors)pluginConnector.InvokeControllerAction(thirdPartyController.ThirdPartySystemDevice.ConvertDeviceInfo(), controllerAction);
 
                 // NoError only means the plugin accepted the action, not that the remote device
                 // completed it.
                 var newStatus = results == InvokeActionStatusMessage.ActionErrors.NoError ? AsyncOperationState.FinishedOk : AsyncOperationState.FinishedError; //assume that the command has been recieved if no error.
                 cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, newStatus, results,
-                    string.Format("Plugin handled action request: {0}", thirdPartyController.ControllerDevice)));
+                    string.Format("Plugin handled action request: {0}", thirdPartyController.ThirdPartySystemDevice)));
             }
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception in action message handler {0}, Controller Device {1} {2}",
-                                      cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ControllerDevice?.Name, thirdPartyController.ControllerDevice?.Id);
+                                      cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.ID);
                 cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
             }
         }
 
         private bool IsThirdPartyControllerAssociatedWithThisNcApp(ThirdPartyController x)
         {
-            if (x.ControllerDevice != null)
+            if (x.ThirdPartySystemDevice != null)
             {
-                var parentId = x.ControllerDevice.ServerInstance?.Guid;
+                var parentId = x.ThirdPartySystemDevice.AssociatedServer?.ID;
                 var vIntegrationEntryPoint = _selectedGuid;
 
                 if (parentId == null)
@@ -1074,7 +1075,7 @@ namespace Singletons
                 if (currentCard == null)
                 {
                     currentCard = new Card();
-                    currentCard.SetGuid(req.ExistingCardId);
+                    currentCard.ID = req.ExistingCardId;
                 }
                 var updateSession = Server.ServerContext.IntegrationServices.InvitationHelper.PrepareUpdateSession(session,
                     req, initialUser, currentCard);
@@ -1134,12 +1135,12 @@ namespace Singletons
                 // IntegrationMappingImportSettings; a failure is reported as the error reply.
                 var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.SerialisedImportSettings);
                 var testParams = new TestIntegrationImportParams();
-                testParams.SetParameters(settings);
+                testParams.ImportSettings = settings;
                 testParams.SetEntityType(msg.EntityType);
-                testParams.SetDevice(deviceInfo);
-                var res = entityImport.GetImportEntitySettings(testParams);
+                testParams.DeviceInfo = deviceInfo;
+                var res = entityImport.PerformTestImport(testParams);
                 reply.IsSuccess = true;
-                reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.ImportValues);
+                reply.SerialisedImportResult = IXLAVO.Util.SerializeHelper.SerializeItem(res.Imports);
             }
             catch (Exception ex)
             {

@@ -163,7 +163,7 @@ namespace Singletons
     internal static class InstanceHolder11412 { internal static bool Call(DateTime a, DateTime b) => a > b; }
     internal static class SelfInstanceHolder080 { internal static DateTime Call(DateTime a, TimeSpan b) => a + b; }
     internal static class SingletonHolder705 { internal static string Call(ref DateTime value) => value.ToShortDateString(); }
-    internal static class Sentinel02 { internal static string Call(ref DateTime value) => value.ToLongTimeString(); }
+    internal static partial class Sentinel02 { internal static string Call(ref DateTime value) => value.ToLongTimeString(); }
     internal static class StateHolder042 { internal static string Call(ref DateTime value, string format) => value.ToString(format); }
     internal static class InstanceHolder862 { internal static string Call(ref long value) => value.ToString(); }
     internal static class StateHolder008 { internal static bool Call(ref long? value) => value.HasValue; }
