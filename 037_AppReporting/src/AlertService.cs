@@ -237,7 +237,7 @@ namespace App.Reporting
             // Forcing needs an extra permission, which is checked before the alert is loaded or
             // changed.
             if (force)
-                OperatorContext2.OperatorContext.Permissions.EnsurePermission(_ => _.CanForceFinalize);
+                OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(_ => _.CanForceFinalize);
 
             Operator finalizingOperator = OperatorContext2.OperatorContext.CurrentOperator;
 

@@ -50,7 +50,7 @@ namespace App.Reporting
         {
             // Renaming, deleting, uploading, testing, booting, updating and cancelling all need
             // the firmware upgrade permission. Listing drives and files does not.
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             var message = new ControllerFileRenameMessage(requestId, controllerId)
             {
                 FileInfo = fileInfo,
@@ -61,7 +61,7 @@ namespace App.Reporting
 
         public void DeleteFile(Guid requestId, int controllerId, ControllerFileInfo fileInfo)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             var message = new ControllerFileIOMessage(requestId, controllerId, FileAction.DeleteControllerFile)
             {
                 FileInfo = fileInfo
@@ -71,7 +71,7 @@ namespace App.Reporting
 
         public void UploadFile(Guid requestId, int controllerId, long fileId, ControllerFileInfo fileInfo)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             var message = new UploadFileMessage(requestId, controllerId)
             {
                 FileInfo = fileInfo,
@@ -82,14 +82,14 @@ namespace App.Reporting
 
         public void TestFirmware(Guid requestId, int controllerId, ControllerFileInfo fileInfo)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             var message = new ControllerFileIOMessage(requestId, controllerId, FileAction.TestFile){FileInfo = fileInfo};
             ServerApplication.Current.DbManager.MessagingServices.BroadcastMessage(message);
         }
 
         public void BootFirmware(Guid requestId, int controllerId, ControllerFileInfo fileInfo, bool withDefault)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             // The choice between a plain boot and a boot with default is made here. The message is
             // marked as not being for a module.
             var firmwareUpdateFunction = withDefault ? FirmwareUpdateFunction.BootWithDefault : FirmwareUpdateFunction.Boot;
@@ -102,7 +102,7 @@ namespace App.Reporting
 
         public void BootModuleFirmware(Guid requestId, int controllerId, ControllerFileInfo fileInfo, FirmwareUpdateFunction firmwareUpdateFunction, List<long> moduleIds)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             var message = new FirmwareUpdateRequestMessage(requestId, controllerId, fileInfo, FirmwareUpdateFunction.Boot)
             {
                 IDsToUpdate = moduleIds
@@ -112,7 +112,7 @@ namespace App.Reporting
 
         public void AutoUpdateFirmware(long fileId, ControllerFileInfo fileInfo, List<long> moduleIds, bool bForceDefault, UnibusType unibusType, LANModuleType lmt)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             EntityType? moduleType = null;
             // The partition of each module ID is used as the controller ID, so this set gives one
             // request per controller even when several modules share it.
@@ -167,7 +167,7 @@ namespace App.Reporting
         {
             var firmwareUpdateFunction = bForceDefault ? FirmwareUpdateFunction.ForceDefault : FirmwareUpdateFunction.Update;
 
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             // We will need to repeat the File info so that it gets send to each controller
             fileInfo.DriveType = DriveType.Flash;
 
@@ -189,7 +189,7 @@ namespace App.Reporting
 
         public void CancelFirmwareUpdate(Guid requestId, int controllerId)
         {
-            OperatorContext2.OperatorContext.Permissions.Demand(feature => feature.UpgradeControllerFirmware);
+            OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
             // A cancel carries no file information. It uses the caller's request ID so it can be
             // matched to the running update.
             var message = new FirmwareUpdateRequestMessage(requestId, controllerId, null, FirmwareUpdateFunction.CancelUpdate);

@@ -56,7 +56,7 @@ namespace App.Reporting
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
                 return session.CreateQuery<EntityType>()
-                    .Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(typeof(EntityType), filter))
+                    .Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(typeof(EntityType), filter))
                     .OrderBy(sort)
                     .List();
             }
@@ -68,7 +68,7 @@ namespace App.Reporting
             {
                 Type entityType = ORMTypeInfo.Get(parameters.TypeName).Type;
                 QParams parameterRestricted = parameters
-                    .Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(entityType, parameters.Filter));
+                    .Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, parameters.Filter));
 
                 return session.CreateQuery<EntityType>(parameterRestricted).List();
             }
@@ -79,7 +79,7 @@ namespace App.Reporting
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
                 return session.CreateQuery(entityType)
-                    .Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(entityType, filter))
+                    .Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, filter))
                     .OrderBy(sort)
                     .List();
             }
@@ -91,7 +91,7 @@ namespace App.Reporting
             {
                 Type entityType = ORMTypeInfo.Get(parameters.TypeName).Type;
                 QParams parameterRestricted = parameters
-                    .Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(entityType, parameters.Filter));
+                    .Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, parameters.Filter));
 
                 return session.CreateQuery(entityType, parameterRestricted).List();
             }
@@ -103,7 +103,7 @@ namespace App.Reporting
             {
                 Type entityType = ORMTypeInfo.Get(parameters.TypeName).Type;
                 QParams parameterRestricted = parameters
-                    .Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(entityType, parameters.Filter));
+                    .Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, parameters.Filter));
 
                 return session.CreateQuery(entityType, parameterRestricted).Project(toSelect);
             }
@@ -114,7 +114,7 @@ namespace App.Reporting
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
                 Type entityType = ORMTypeInfo.Get(parameters.TypeName).Type;
-                QParams parameterRestricted = parameters.Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(entityType, parameters.Filter));
+                QParams parameterRestricted = parameters.Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, parameters.Filter));
                 return session.CreateQuery(entityType, parameterRestricted).GroupBy(groupColumns);
             }
         }
@@ -125,7 +125,7 @@ namespace App.Reporting
             {
                 Type entityType = ORMTypeInfo.Get(parameters.TypeName).Type;
                 QParams parameterRestricted = parameters
-                    .Where(OperatorContext2.OperatorContext.Permissions.RestrictFilter(entityType, parameters.Filter));
+                    .Where(OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, parameters.Filter));
 
                 return session.CreateQuery(entityType, parameterRestricted).Count();
             }
@@ -178,7 +178,7 @@ namespace App.Reporting
             {
                 GetObjectResult result = new GetObjectResult();
 
-                if (!OperatorContext2.OperatorContext.Permissions.CanView(session, type, id))
+                if (!OperatorContext2.OperatorContext.Permissions.HasAccess(session, type, id))
                 {
                     result.Result = GetObjectResult.ResultTypes.NoAccess;
                 }
@@ -204,7 +204,7 @@ namespace App.Reporting
                     new TypedIdentifier(typeof(EntityType), id)
                 };
 
-                OperatorContext2.OperatorContext.Permissions.DemandCanDelete(session, typedIdentifers);
+                OperatorContext2.OperatorContext.Permissions.ValidateIdentifiers(session, typedIdentifers);
 
                 return session.Delete<EntityType>(id);
             }
@@ -219,7 +219,7 @@ namespace App.Reporting
                     new TypedIdentifier(entityType, id)
                 };
 
-                OperatorContext2.OperatorContext.Permissions.DemandCanDelete(session, typedIdentifers);
+                OperatorContext2.OperatorContext.Permissions.ValidateIdentifiers(session, typedIdentifers);
 
                 return session.Delete(entityType, id);
             }
@@ -231,7 +231,7 @@ namespace App.Reporting
 
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                OperatorContext2.OperatorContext.Permissions.DemandCanDelete(session, ids);
+                OperatorContext2.OperatorContext.Permissions.ValidateIdentifiers(session, ids);
 
                 using (var tx = session.BeginTransaction())
                 {
@@ -364,7 +364,7 @@ namespace App.Reporting
                 PropertyExpression propertyFilter = (partitionID == 0) ? null : new PropertyExpression("Partition", OperatorType.Equal, partitionID);
 
                 FilterExpression filterEx =
-                    OperatorContext2.OperatorContext.Permissions.RestrictFilter(
+                    OperatorContext2.OperatorContext.Permissions.BuildFilter(
                         type,
                         propertyFilter);
 
@@ -423,7 +423,7 @@ namespace App.Reporting
                     {
                         continue;
                     }
-                    if (typeof(Entity).IsAssignableFrom(toType) && !OperatorContext2.OperatorContext.Permissions.CanView(session, toType, (long)xref.IdFrom))
+                    if (typeof(Entity).IsAssignableFrom(toType) && !OperatorContext2.OperatorContext.Permissions.HasAccess(session, toType, (long)xref.IdFrom))
                     {
                         continue;
                     }
@@ -444,7 +444,7 @@ namespace App.Reporting
                     {
                         continue;
                     }
-                    if (typeof(Entity).IsAssignableFrom(fromType) && !OperatorContext2.OperatorContext.Permissions.CanView(session, fromType, (long)xref.IdTo))
+                    if (typeof(Entity).IsAssignableFrom(fromType) && !OperatorContext2.OperatorContext.Permissions.HasAccess(session, fromType, (long)xref.IdTo))
                     {
                         continue;
                     }
@@ -483,7 +483,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                return OperatorContext2.OperatorContext.Permissions.CanView(session, tId.Type, tId.ID);
+                return OperatorContext2.OperatorContext.Permissions.HasAccess(session, tId.Type, tId.ID);
             }
         }
 

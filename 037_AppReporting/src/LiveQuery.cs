@@ -516,7 +516,7 @@ namespace App.Reporting
 
         private IXLAVO.ORM.Criteria.FilterExpression ApplyPermissions(Type entityType, IXLAVO.ORM.Criteria.FilterExpression filter)
         {
-            return OperatorContext2.OperatorContext.Permissions.FilterByPermissions(entityType, filter);
+            return OperatorContext2.OperatorContext.Permissions.BuildFilter(entityType, filter);
         }
 
         public void Dispose()

@@ -119,7 +119,7 @@ namespace App.Reporting
                 {
                     case ChangeType.Add:
                     case ChangeType.Modify:
-                        result = this.operatorContext.Permissions.CanView(e.Item);
+                        result = this.operatorContext.Permissions.HasAccess(e.Item);
                         break;
                     case ChangeType.Delete:
                         result = true;
@@ -193,7 +193,7 @@ namespace App.Reporting
 
         private bool IsVisible(NavigationGroup group)
         {
-            return this.operatorContext.Permissions.CanView(group);
+            return this.operatorContext.Permissions.HasAccess(group);
         }
     }
 }

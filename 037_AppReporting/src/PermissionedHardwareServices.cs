@@ -124,7 +124,7 @@ namespace App.Reporting
 
         public IControllerDiscoveryContext CreateControllerDiscovery()
         {
-            _user.Permissions.CheckAccess(p => p.EnrolControllers);
+            _user.Permissions.ValidateFeaturePredicate(p => p.EnrolControllers);
             return _innerHardwareServices.CreateControllerDiscovery();
         }
 
@@ -146,17 +146,17 @@ namespace App.Reporting
             {
                 case ControllerOperationMessage.Operation.Update:
                 case ControllerOperationMessage.Operation.LANUPDATE:
-                    OperatorContext2.OperatorContext.Permissions.CheckAccess(p => p.CanLockLAN);
+                    OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(p => p.CanLockLAN);
                     break;
                 case ControllerOperationMessage.Operation.Lock:
                 case ControllerOperationMessage.Operation.Unlock:
                 case ControllerOperationMessage.Operation.ModuleLock:
                 case ControllerOperationMessage.Operation.ModuleUnlock:
-                    OperatorContext2.OperatorContext.Permissions.CheckAccess(p => p.CanDisableModules);
+                    OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(p => p.CanDisableModules);
                     break;
                 case ControllerOperationMessage.Operation.BulkModuleUnlock:
                 case ControllerOperationMessage.Operation.BulkModuleLock:
-                    OperatorContext2.OperatorContext.Permissions.CheckAccess(p => p.CanLockLAN);
+                    OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(p => p.CanLockLAN);
                     break;
             }
         }

@@ -252,7 +252,7 @@ namespace App.Reporting
                     {
                         flag = false;
                     }
-                    else if (checkView && !OperatorContext2.OperatorContext.Permissions.CanView(item.ID, type, proposedID))
+                    else if (checkView && !OperatorContext2.OperatorContext.Permissions.HasAccess(item.ID, type, proposedID))
                     {
                         flag = false;
                     }
