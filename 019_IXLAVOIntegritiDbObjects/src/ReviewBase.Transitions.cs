@@ -1125,6 +1125,9 @@ namespace IXLAVO.Integriti.DbObjects
 			// Names the 020 review cache gives the reviews it writes for inactive cards used.
 			NotYetValidCardUsed = 20881,
 			RetiredCardUsed = 20882,
+
+			// Skycommand service monitor (020)
+			ServiceStatusUpdate = CommunicationHandlerInfo
 		}
 	}
 }

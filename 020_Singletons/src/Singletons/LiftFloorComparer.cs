@@ -15,7 +15,7 @@ namespace Singletons
             if (ReferenceEquals(x, y)) return true;
             if (x is null || y is null) return false;
 
-            return x.LiftEntityID.ID == y.LiftEntityID.ID &&
+            return x.ID == y.ID &&
                    x.Area == y.Area;
         }
 
@@ -28,7 +28,7 @@ namespace Singletons
             {
                 int hash = 17;
                 // Hashes the same two fields Equals compares, keeping equal floors in one bucket.
-                hash = (hash * 23) + obj.LiftEntityID.ID.GetHashCode();
+                hash = (hash * 23) + obj.ID.GetHashCode();
                 hash = (hash * 23) + obj.Area.GetHashCode();
                 return hash;
             }

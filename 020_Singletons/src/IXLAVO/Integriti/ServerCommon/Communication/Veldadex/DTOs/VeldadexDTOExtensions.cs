@@ -43,8 +43,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
 
             // The casts are unchecked: a partition above 65535 or a number above 4294967295 keeps
             // only its low bits, so 65536 becomes partition 0.
-            IXLAVO.Integriti.DbObjects.EntityID dmm = new DbObjects.EntityID((ushort)pPartition, IXLAVO.Integriti.DbObjects.EntityType.Users, (uint)pNumber);
-            return dmm.UInt64;
+            return IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)pPartition, IXLAVO.Integriti.DbObjects.EntityType.User, (uint)pNumber);
         }
     }
 }
