@@ -31,7 +31,7 @@ namespace Singletons
             // The entry holds the current time, the resolved user, the transition, its level and a
             // message built from a resource format string filled with the resolved settings name
             // and the instance id.
-            serverConnection.CurrentProvider.AddReview(InstanceHolder12112.Create(InstanceHolder7.Current2(),
+            serverConnection.CurrentProvider.TrackReview(InstanceHolder12112.Create(InstanceHolder7.Current2(),
                 SingletonHolder1236.Resolve(SingletonHolder1362.Resolve(serverConnection)), transition, eventLevel,
                 Sentinel1112.Format(ResourceStrings.FromMilliseconds(127929), NameResolver.Resolve(settings), instanceId), null));
         }
