@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
         public static long? GetUserPartition(this Person person)
         {
             if (person == null) return null;
-            var freefields = person.TenantFreeFields<PersonTenantFreeFields>();
+            var freefields = person.PersonTenantFreeFields;
             if (freefields == null || freefields.Number1 == null) return null;
             return (long)(freefields.Number1);
         }
@@ -25,7 +25,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
         public static long? GetUserNumber(this Person person)
         {
             if (person == null) return null;
-            var freefields = person.TenantFreeFields<PersonTenantFreeFields>();
+            var freefields = person.PersonTenantFreeFields;
             if (freefields == null || freefields.Number2 == null) return null;
             return (long)(freefields.Number2);
         }
