@@ -41,9 +41,9 @@ namespace Singletons
 
         public IContentFactory BodyContentProvider { get; private set; }
 
-        public HttpRouteAttribute(string routeTemplate, string method)
+        public HttpRouteAttribute(string method, string routeTemplate)
         {
-            if (method == null)
+            if (routeTemplate == null)
             {
                 throw new ArgumentNullException("url");
             }

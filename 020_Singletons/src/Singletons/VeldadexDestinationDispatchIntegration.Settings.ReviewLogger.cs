@@ -173,34 +173,34 @@ namespace Singletons
         public static int? GetUserCardNumber(this VeldadexElevatorIntegrationServiceSettings settings, User user)
         {
             // A missing or non-string custom value becomes null through "as", and yields null.
-            return ValueParser.TryParseFirstOrLastInt(user.CustomValues[settings.UserCardNumberCustomField] as string);
+            return ValueParser.TryParseFirstOrLastInt(user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserCategoryId) as string);
         }
 
         public static int? GetUserSecondaryNumber(this VeldadexElevatorIntegrationServiceSettings settings, User user)
         {
-            return ValueParser.TryParseFirstOrLastInt(user.CustomValues[settings.UserSecondaryNumberCustomField] as string);
+            return ValueParser.TryParseFirstOrLastInt(user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserCallTypeId) as string);
         }
 
         public static int? ResolveLiftFloorNumber(this VeldadexElevatorIntegrationServiceSettings settings, User user, VeldadexElevatorService service)
         {
             // A configured floor number field takes priority. The lift floor field is read only
             // when the floor number field is blank.
-            if (!string.IsNullOrWhiteSpace(settings.UserFloorNumberCustomField))
+            if (!string.IsNullOrWhiteSpace(settings.VeldadexCF_VeldadexUserHomeFloorId))
             {
-                return ValueParser.TryParseFirstOrLastInt(user.CustomValues[settings.UserFloorNumberCustomField] as string);
+                return ValueParser.TryParseFirstOrLastInt(user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserHomeFloorId) as string);
             }
-            if (string.IsNullOrWhiteSpace(settings.UserLiftFloorCustomField))
+            if (string.IsNullOrWhiteSpace(settings.VeldadexCF_VeldadexUserHomeFloor))
             {
                 // With neither field configured there is no way to find a floor, so this throws
                 // rather than returning null.
                 throw new InvalidOperationException(string.Format(ResourceStrings.FromMilliseconds(172733), settings.Name, user));
             }
-            LiftFloor liftFloor = user.CustomValues[settings.UserLiftFloorCustomField] as LiftFloor;
+            LiftFloor liftFloor = user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserHomeFloor) as LiftFloor;
             if (liftFloor == null)
             {
                 throw new InvalidOperationException(string.Format(ResourceStrings.FromMilliseconds(173005), settings.Name, user));
             }
-            ICollection<LiftFloor> liftFloors = service.Lift.Floors;
+            ICollection<LiftFloor> liftFloors = service.LiftFloorMap?.Values;
             // The floor is looked up again by ID among the service lift's floors, so the name
             // parsed below comes from that lift's floor.
             liftFloor = liftFloors?.FirstOrDefault(floor => floor.ID == liftFloor.ID);
@@ -215,11 +215,11 @@ namespace Singletons
         /// </summary>
         public static List<Guid> GetEventTypeGuids(this VeldadexElevatorIntegrationServiceSettings settings, User user)
         {
-            string firstValue = user.CustomValues[settings.UserEventTypesCustomField1] as string;
-            string secondValue = user.CustomValues[settings.UserEventTypesCustomField2] as string;
-            string thirdValue = user.CustomValues[settings.UserEventTypesCustomField3] as string;
-            string fourthValue = user.CustomValues[settings.UserEventTypesCustomField4] as string;
-            string fifthValue = user.CustomValues[settings.UserEventTypesCustomField5] as string;
+            string firstValue = user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserProfile) as string;
+            string secondValue = user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserProfile2) as string;
+            string thirdValue = user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserProfile3) as string;
+            string fourthValue = user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserProfile4) as string;
+            string fifthValue = user.CustomFieldAccessor.GetValue(settings.VeldadexCF_VeldadexUserProfile5) as string;
             List<Guid> firstGuids = ValueParser.ParseGuidList(firstValue);
             List<Guid> secondGuids = ValueParser.ParseGuidList(secondValue);
             List<Guid> thirdGuids = ValueParser.ParseGuidList(thirdValue);
@@ -234,51 +234,51 @@ namespace Singletons
         {
             // A null card format or missing field gives a null string, which the strict parser
             // rejects with a FormatException.
-            return ValueParser.ParseFirstOrLastIntStrict(cardFormat?.CustomValues?[settings.CardFormatNumberCustomField] as string);
+            return ValueParser.ParseFirstOrLastIntStrict(cardFormat?.CustomFieldAccessor?.GetValue(settings.VeldadexCF_VeldadexMediaDefinitionId) as string);
         }
 
         public static List<int> GetCardFormatNumbers(this VeldadexElevatorIntegrationServiceSettings settings, CardFormat cardFormat)
         {
             // A null card format or missing field gives an empty list rather than an error.
-            return ValueParser.ParseIntList(cardFormat?.CustomValues?[settings.CardFormatNumbersCustomField] as string);
+            return ValueParser.ParseIntList(cardFormat?.CustomFieldAccessor?.GetValue(settings.VeldadexCF_VeldadexMediaApplicationIds) as string);
         }
 
         public static IEnumerable<string> GetGrantedAccessEventTypeKeys(this VeldadexElevatorIntegrationServiceSettings settings)
         {
             // The override flag picks the configured keys. Otherwise the class-level defaults are
             // used. The three methods below follow the same rule for their own key sets.
-            if (settings.ReviewLogger_Pulling_Override)
+            if (settings.ReviewLogger_Pulling_OverrideDefaultEventMapping)
             {
-                return settings.ReviewLogger_Pulling_Override_GrantedAccessEventTypeKeys.ToKeyList();
+                return IXLAVO.Util.CSVEncoding.ParseCSV(settings.ReviewLogger_Pulling_Override_GrantedAccessEventTypeKeys);
             }
-            return VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_GrantedAccessEventTypeKeys.ToKeyList();
+            return IXLAVO.Util.CSVEncoding.ParseCSV(VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_GrantedAccessEventTypeKeys);
         }
 
         public static IEnumerable<string> GetDeniedAccessEventTypeKeys(this VeldadexElevatorIntegrationServiceSettings settings)
         {
-            if (settings.ReviewLogger_Pulling_Override)
+            if (settings.ReviewLogger_Pulling_OverrideDefaultEventMapping)
             {
-                return settings.ReviewLogger_Pulling_Override_DeniedAccessEventTypeKeys.ToKeyList();
+                return IXLAVO.Util.CSVEncoding.ParseCSV(settings.ReviewLogger_Pulling_Override_DeniedAccessEventTypeKeys);
             }
-            return VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_DeniedAccessEventTypeKeys.ToKeyList();
+            return IXLAVO.Util.CSVEncoding.ParseCSV(VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_DeniedAccessEventTypeKeys);
         }
 
         public static IEnumerable<string> GetSuccessAllocationEventTypeKeys(this VeldadexElevatorIntegrationServiceSettings settings)
         {
-            if (settings.ReviewLogger_Pulling_Override)
+            if (settings.ReviewLogger_Pulling_OverrideDefaultEventMapping)
             {
-                return settings.ReviewLogger_Pulling_Override_SuccessAllocationEventTypeKeys.ToKeyList();
+                return IXLAVO.Util.CSVEncoding.ParseCSV(settings.ReviewLogger_Pulling_Override_SuccessAllocationEventTypeKeys);
             }
-            return VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_SuccessAllocationEventTypeKeys.ToKeyList();
+            return IXLAVO.Util.CSVEncoding.ParseCSV(VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_SuccessAllocationEventTypeKeys);
         }
 
         public static IEnumerable<string> GetFailedAllocationEventTypeKeys(this VeldadexElevatorIntegrationServiceSettings settings)
         {
-            if (settings.ReviewLogger_Pulling_Override)
+            if (settings.ReviewLogger_Pulling_OverrideDefaultEventMapping)
             {
-                return settings.ReviewLogger_Pulling_Override_FailedAllocationEventTypeKeys.ToKeyList();
+                return IXLAVO.Util.CSVEncoding.ParseCSV(settings.ReviewLogger_Pulling_Override_FailedAllocationEventTypeKeys);
             }
-            return VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_FailedAllocationEventTypeKeys.ToKeyList();
+            return IXLAVO.Util.CSVEncoding.ParseCSV(VeldadexElevatorIntegrationServiceSettings.Default_ReviewLogger_Pulling_Override_FailedAllocationEventTypeKeys);
         }
     }
 }

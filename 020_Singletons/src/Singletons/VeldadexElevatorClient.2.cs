@@ -35,7 +35,7 @@ namespace Singletons
                 AssignAccessRightRequest request = new AssignAccessRightRequest();
                 // Profile.Id is read with .Value, so a person whose profile has no id throws
                 // InvalidOperationException. That exception is not caught below.
-                request.PersonId = person.Profile.Id.Value;
+                request.PersonId = person.PersonBaseData.PersonId.Value;
                 request.AccessRightId = accessRight.AccessRightId;
                 request.ValidFrom = accessRight.ValidFrom;
                 request.ValidTo = accessRight.ValidTo;
@@ -60,9 +60,9 @@ namespace Singletons
                         ResourceStrings.FromMilliseconds(283549),
                         accessRight.AccessRightId,
                         ResourceStrings.FromMilliseconds(283620),
-                        person.Profile.FirstName,
+                        person.PersonBaseData.FirstName,
                         ResourceStrings.FromMilliseconds(13032),
-                        person.Profile.LastName,
+                        person.PersonBaseData.LastName,
                         ResourceStrings.FromMilliseconds(170231),
                         string.Format(ResourceStrings.FromMilliseconds(283643), (object)ex.ErrorCode, ex.Message)
                     }),

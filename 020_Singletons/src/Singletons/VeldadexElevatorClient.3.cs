@@ -62,7 +62,7 @@ namespace Singletons
                 return;
             }
 
-            var personId = existingPerson.Reference.Id;
+            var personId = existingPerson.PersonBaseData.PersonId;
 
             // A found person without a reference id is left unchanged.
             if (personId.HasValue)
@@ -74,24 +74,24 @@ namespace Singletons
         /// </summary>
         private async Task ProvisionUserAsync(User user)
         {
-            await SyncUserAsync(user);
+            await SyncPersonAsync(user);
             await DisableUserAsync(user);
-            await RemoveUserAsync(user);
+            await RemovePersonById(user.ID);
         }
 
         private async Task<Guid> SavePerson(Person person)
         {
             var request = new CreatePersonRequest
             {
-                Personnel_Category = person.PersonCategory?.Id,
-                Reference = person.Reference,
+                Personnel_Category = person.Category?.CategoryId,
+                Reference = person.PersonBaseData,
                 FullName = person.FullName,
                 LicensePlate = person.LicensePlate,
             };
 
             var response = await SendRequestAsync<CreatePersonResponse>(request, "");
 
-            var id = response.Reference.Id;
+            var id = response.Reference.PersonId;
 
             // Throws if the response reference carries no id.
             return id.Value;

@@ -29,7 +29,7 @@ namespace Singletons
 
         public async Task RemovePersonRecord(Person person)
         {
-            var badgeIds = person.Badge?.Select(badge => badge.BadgeId);
+            var badgeIds = person.Badge?.Select(badge => badge.BadgeName);
             // A null badge list is treated as empty, so the person is still deleted.
             foreach (var badgeId in badgeIds ?? Enumerable.Empty<string>())
             {
@@ -55,7 +55,7 @@ namespace Singletons
             // returned.
             if (foundBadge == null)
             {
-                await SendCardAsync(card);
+                await CreateBadge(card);
             }
 
             var personId = foundBadge?.Person?.PersonBaseData?.PersonId;

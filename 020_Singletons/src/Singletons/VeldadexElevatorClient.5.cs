@@ -59,7 +59,7 @@ namespace Singletons
         public async Task<List<CallType>> GetCallTypesResponse()
         {
             var response = await SendRequestAsync<GetCallTypesResponse>(new GetCallTypesRequest(), "");
-            return response.CallTypes;
+            return response.value;
         }
     }
 }

@@ -17,17 +17,17 @@ namespace Singletons
             var userScope = new UserRightsScope();
             userScope.User = user;
 
-            var person = await GetPersonAsync(userScope.User.GID);
+            var person = await GetPersonByGuid(userScope.User.GID);
             // No matching person in the elevator system means no rights are changed.
             if (person == null)
             {
                 return;
             }
 
-            Guid personId = IdMapping.ParseGuid(person.PersonId).Value;
+            Guid personId = person.PersonBaseData.PersonId.Value;
 
             // A person with no rights list gives an empty list, so the first loop does nothing.
-            userScope.TargetRights = person.PersonAccessRights?.ToList() ?? new List<PersonAccessRight>();
+            userScope.TargetRights = person.PersonAccessControlData?.AccessRights?.ToList() ?? new List<PersonAccessRight>();
             userScope.ExistingRights = serviceSettings.GetEventTypeGuids(userScope.User).Select(userScope.BuildAccessRight).ToList();
 
             // Rights the person currently holds but that are absent from the configured set go to

@@ -41,7 +41,7 @@ namespace Singletons
 
             // Assigning through the property raises CurrentIdChanged, but no handler can be
             // attached yet during construction, so this first id is never announced.
-            ClientId = serviceData.NodeId;
+            ClientId = serviceData.UserSyncSessionKey;
 
         }
 
@@ -170,7 +170,7 @@ namespace Singletons
             baseData.id = user.ID;
             // The modified timestamp is sent as a plain DateTime, so any offset carried by
             // LastModified is dropped.
-            baseData.lastModifiedDate = user.LastModified.DateTime;
+            baseData.lastModifiedDate = user.ModifiedDate;
 
             dto.PersonBaseData = baseData;
 
@@ -205,17 +205,17 @@ namespace Singletons
 
             // The business card text is only overwritten when the feature is on, a field name is
             // set, and the custom field holds a non-blank string; otherwise it stays unset.
-            if (serviceSettings.UseBusinessCardTextField)
+            if (serviceSettings.UserSync_SyncPhoneNumber)
             {
-                if (!string.IsNullOrWhiteSpace(serviceSettings.BusinessCardTextFieldName))
+                if (!string.IsNullOrWhiteSpace(serviceSettings.VeldadexCF_PhoneNumber))
                 {
-                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.BusinessCardTextFieldName) as string;
+                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.VeldadexCF_PhoneNumber) as string;
 
                     if (upgrade != null)
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
                         {
-                            dto.PersonBaseData.businessCardText = upgrade;
+                            dto.PersonBaseData.PhoneNumber = upgrade;
                         }
                     }
                 }
@@ -223,16 +223,16 @@ namespace Singletons
 
             // The display name follows the same rule: only a non-blank string from the named
             // custom field replaces it.
-            if (serviceSettings.UseDisplayNameField)
+            if (serviceSettings.UserSync_SyncPersonEmail)
             {
-                if (!string.IsNullOrWhiteSpace(serviceSettings.DisplayNameFieldName))
+                if (!string.IsNullOrWhiteSpace(serviceSettings.VeldadexCF_Email))
                 {
-                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.DisplayNameFieldName) as string;
+                    var upgrade = user.CustomFieldAccessor.GetValue(serviceSettings.VeldadexCF_Email) as string;
                     if (upgrade != null)
                     {
                         if (!string.IsNullOrWhiteSpace(upgrade))
                         {
-                            dto.PersonBaseData.displayName = upgrade;
+                            dto.PersonBaseData.EMail = upgrade;
                         }
                     }
                 }

@@ -66,7 +66,7 @@ namespace Singletons
 				catch (Exception exception)
 				{
 					string message = ResourceStrings.FromMilliseconds(183734) + this.ElevatorSettings.Name;
-					ServiceLog.LogException(LogLevel.Error, exception, message, Array.Empty<object>());
+					Log.WriteException(LogLevel.Error, exception, message, Array.Empty<object>());
 				}
 				this.currentState2 = Level2.Off;
 				this.UpdateRunningState(RunningStates.Warning, null);
@@ -95,8 +95,8 @@ namespace Singletons
 			string previousRunningStateInfo = this.RunningStateInfo;
 			// Both flags are read once at the start, so every branch below judges the same
 			// configuration even if the settings change during the call.
-			bool liftIntegrationEnabled = this.ElevatorSettings.LiftIntegrationEnabled;
-			bool userSyncEnabled = this.ElevatorSettings.UserSyncEnabled;
+			bool liftIntegrationEnabled = this.ElevatorSettings.ReviewLogger_Enabled;
+			bool userSyncEnabled = this.ElevatorSettings.UserSync_Enabled;
 			// With both parts disabled nothing is started, so the state is a warning instead of
 			// normal.
 			if (!liftIntegrationEnabled && !userSyncEnabled)
@@ -153,7 +153,7 @@ namespace Singletons
 				// again.
 				this.Reset();
 				this.currentState2 = Level2.On;
-				bool flag = this.ElevatorSettings.LiftIntegrationEnabled;
+				bool flag = this.ElevatorSettings.ReviewLogger_Enabled;
 				if (flag)
 				{
 					// These workers are created in Start. If Start returned early because no
@@ -161,7 +161,7 @@ namespace Singletons
 					// handler below reports the failure.
 					this.liftSync.Start();
 				}
-				flag = this.ElevatorSettings.UserSyncEnabled;
+				flag = this.ElevatorSettings.UserSync_Enabled;
 				if (flag)
 				{
 					this.UserSync.Start();
@@ -176,7 +176,7 @@ namespace Singletons
 			{
 				// Maximum marks a failed start, which is kept apart from a clean Off.
 				this.currentState2 = Level2.Maximum;
-				ServiceLog.LogException(LogLevel.Error, exception, ResourceStrings.FromMilliseconds(186203) + this.ElevatorSettings.Name, Array.Empty<object>());
+				Log.WriteException(LogLevel.Error, exception, ResourceStrings.FromMilliseconds(186203) + this.ElevatorSettings.Name, Array.Empty<object>());
 				this.UpdateRunningState(RunningStates.Error, exception.Message);
 				result = false;
 			}
@@ -191,7 +191,7 @@ namespace Singletons
 			ISession session = this.context.GetSession();
 			try
 			{
-				CommunicationService value = session.GetObject<CommunicationService>((object)this.ElevatorSettings.Id);
+				CommunicationService value = session.GetObject<CommunicationService>((object)this.ElevatorSettings.ID);
 				bool flag = value == null;
 				if (flag)
 				{
@@ -201,7 +201,7 @@ namespace Singletons
 				}
 				// Missing or unreadable saved status falls back to a new empty object, so a
 				// damaged record only logs a warning and never stops startup.
-				bool flag2 = string.IsNullOrEmpty(value.CustomData.Value);
+				bool flag2 = string.IsNullOrEmpty(value.Status?.ServiceData);
 				if (flag2)
 				{
 					this.VeldadexServiceStatusData = new VeldadexServiceData();
@@ -210,21 +210,21 @@ namespace Singletons
 				{
 					try
 					{
-						this.VeldadexServiceStatusData = SerializeHelper.DeserializeItem<VeldadexServiceData>(value.CustomData.Value);
+						this.VeldadexServiceStatusData = SerializeHelper.DeserializeItem<VeldadexServiceData>(value.Status.ServiceData);
 					}
 					catch (Exception exception)
 					{
 						this.VeldadexServiceStatusData = new VeldadexServiceData();
-						ServiceLog.LogException(LogLevel.Warning, exception, string.Format(ResourceStrings.FromMilliseconds(186296), ResourceStrings.FromMilliseconds(186460), this.ElevatorSettings.Name, (object)this.ElevatorSettings.Id), Array.Empty<object>());
+						Log.WriteException(LogLevel.Warning, exception, string.Format(ResourceStrings.FromMilliseconds(186296), ResourceStrings.FromMilliseconds(186460), this.ElevatorSettings.Name, (object)this.ElevatorSettings.ID), Array.Empty<object>());
 					}
 				}
-				bool flag3 = this.ElevatorSettings.CustomEnhancement != null;
+				bool flag3 = this.ElevatorSettings.CardCodecSerialized != null;
 				if (flag3)
 				{
 					// The enhancement object is replaced by the copy loaded in this session, found
 					// by its parent key and object type. If no matching object is found, the cast
 					// gives null.
-					this.ElevatorSettings.CustomEnhancement = session.FindObject(this.ElevatorSettings.CustomEnhancement.ParentKey, this.ElevatorSettings.CustomEnhancement.ObjectType) as CustomEnhancement;
+					this.ElevatorSettings.UserSync_CardCodec = session.GetObject<CustomEnhancement>(this.ElevatorSettings.CardCodecSerialized.ID);
 				}
 				// The order matters here. The client needs the cache, and both workers need the
 				// client. All of them share the same status object, so any change one makes is
@@ -249,10 +249,10 @@ namespace Singletons
 		{
 			// An id change is recorded and published only while the service is enabled. Otherwise
 			// it is dropped.
-			bool serviceEnabled = this.ElevatorSettings.ServiceEnabled;
+			bool serviceEnabled = this.ElevatorSettings.Enabled;
 			if (serviceEnabled)
 			{
-				this.VeldadexServiceStatusData.CurrentId = e.CurrentId;
+				this.VeldadexServiceStatusData.UserSyncSessionKey = e.SessionKey;
 				this.PublishServiceData();
 			}
 		}
@@ -269,7 +269,7 @@ namespace Singletons
 				review.Level = Levels.Information;
 				review.Transition = Transitions.ExtensionOperationWarning;
 				review.Description = this.settings.Name + ResourceStrings.FromMilliseconds(162190);
-				review.Source = this.context.Server.Name;
+				review.Actor = this.context.ServerInstance.Actor;
 			});
 		}
 	}

@@ -110,7 +110,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
     /// Links a badge number to an application definition by the integer key in
     /// ApplicationDefinitionFk.
     /// </summary>
-    public class RefApplicationDefinition
+    public partial class RefApplicationDefinition
     {
         private string _BadgeNumber;
         /// <summary>

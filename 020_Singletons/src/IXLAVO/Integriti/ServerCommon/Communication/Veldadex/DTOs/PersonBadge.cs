@@ -6,7 +6,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
     /// Tenant custom fields of a person. Every field is nullable, so an unset value stays distinct
     /// from zero, false or an empty string.
     /// </summary>
-    public class PersonTenantFreeFields
+    public partial class PersonTenantFreeFields
     {
         private System.Nullable<int> _PersonIdInternal;
         /// <summary>

@@ -217,7 +217,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
     /// All the ids and child objects may be null, so code that reads a person has to check each
     /// part before using it.
     /// </summary>
-    public class Person
+    public partial class Person
     {
         public int? PersonIdInternal { get; set; }
         public int? TenantId { get; set; }
@@ -228,7 +228,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
         public List<Badge> Badge { get; set; }
     }
 
-    public class PersonBaseData
+    public partial class PersonBaseData
     {
         /// <summary>
         /// Nullable, so a person who has not been saved yet can be sent without an id.
@@ -239,7 +239,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
         public string PhoneNumber { get; set; }
         public string EMail { get; set; }
     }
-    public class PersonAccessControlData
+    public partial class PersonAccessControlData
     {
         public DateTimeOffset? AccessExitDate { get; set; }
         public string CurrentCardNumber { get; set; }
@@ -249,7 +249,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs
         public PersonElevatorData PersonElevatorData { get; set; }
     }
     
-    public class PersonElevatorData
+    public partial class PersonElevatorData
     {
         public int? CallTypeId { get; set; }
         /// <summary>
