@@ -13,7 +13,7 @@ namespace Singletons
         /// </summary>
         /// <param name="routeTemplate">The route template, e.g. "api/devices/{siteId}/{id}"</param>
         /// <param name="method">The HTTP method.</param>
-        public RouteAttribute2(string routeTemplate, string method)
+        public RouteAttribute2(string method, string routeTemplate)
         {
             // Only method is checked; a null route template is accepted.
             if (method == null) {
