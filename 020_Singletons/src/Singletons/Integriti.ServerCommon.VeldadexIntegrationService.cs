@@ -28,7 +28,7 @@ namespace Singletons
                 }
                 else if (cardCodec != null)
                 {
-                    if (cardCodec.Matches(card.CardType.Format, card.CardType, card))
+                    if (cardCodec.ToCardData(card.CardType.Format, card.CardType, card))
                     {
                         log.AppendToMessage(ResourceStrings.FromMilliseconds(172551));
                     }

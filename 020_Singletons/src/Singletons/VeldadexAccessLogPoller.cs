@@ -82,7 +82,7 @@ namespace Singletons
 
             // Batches that arrive close together are handled by one throttled run.
             // ProcessPendingBatches drains the whole queue, so a run may find it empty.
-            this.m_Throttle.Execute(() => this.ProcessPendingBatches(), true);
+            this.m_Throttle.Debounce(() => this.ProcessPendingBatches(), true);
         }
 
         private void OnRefreshed()

@@ -36,7 +36,7 @@ namespace Singletons
 
         void LoadCardFormats()
         {
-            string format7Facility = settings.Format7Facility;
+            string format7Facility = settings.VeldadexCF_VeldadexCardFormatter;
             // With no property key configured the method returns before loading, so the existing
             // cache is kept unchanged and nothing is logged.
             if (string.IsNullOrEmpty(format7Facility))
@@ -59,7 +59,7 @@ namespace Singletons
                 {
                     var formatNameFilter = new FormatNameFilter();
                     formatNameFilter.FormatName =
-                        format.Properties[format7Facility] as
+                        format.CustomFieldAccessor.GetValue(format7Facility) as
                             string;
                     if (string.IsNullOrEmpty(formatNameFilter.FormatName))
                         continue;
@@ -73,8 +73,8 @@ namespace Singletons
                     {
                         Log.Write(LogLevel.Warning, string.Concat(new string[] { "Card format used by ", settings.Name, " settings, card format '", format.ToString(), "' named '", formatNameFilter.FormatName, "' is not assigned to any table entry with type Common > Card Formats > Card Formats > Veldadex Card Format. Have you saved a Veldadex Costa configuration file?" }));
                     }
-                    else if (veldadexFormat.Format != CardTypes.InputMask ||
-                             veldadexFormat.InputMask == null)
+                    else if (veldadexFormat.CardType != CardTypes.CustomSoftwareCodec ||
+                             veldadexFormat.SoftwareCodecSrc == null)
                     {
                         Log.Write(LogLevel.Warning, string.Concat(new string[] { "Card format used by ", settings.Name,
                             " settings, named \'", veldadexFormat.ToString(), "\' is not defined as an input mask card type. Assign this format to a Veldadex Costa configuration file, or change the integration to use a different format." }));
@@ -102,9 +102,8 @@ namespace Singletons
                     cards.TryAdd(facilityCodeTemplate, new CacheEntry()
                     {
                         VeldadexFormat = session.VeldadexFormats[facilityCodeTemplate.Format],
-                        Codec = new CodeSnippetCardCodec(session.VeldadexFormats[facilityCodeTemplate.Format].InputMask),
-                        VersionedId = session.VeldadexFormats[facilityCodeTemplate.Format].InputMask.
-                            GetVersionedID(),
+                        Codec = new CodeSnippetCardCodec(session.VeldadexFormats[facilityCodeTemplate.Format].SoftwareCodecSrc),
+                        VersionedId = new CustomEnhancementVersionedID(session.VeldadexFormats[facilityCodeTemplate.Format].SoftwareCodecSrc),
                     });
                 }
 
@@ -129,8 +128,8 @@ namespace Singletons
         bool HasValidWiegandLengths(CardFormat cardFormat)
         {
 
-            string facilityCodeLength7Facility = settings.FacilityCodeLength7Facility;
-            string cardCodeLength7Facility = settings.CardCodeLength7Facility;
+            string facilityCodeLength7Facility = settings.VeldadexCF_VeldadexMediaDefinitionId;
+            string cardCodeLength7Facility = settings.VeldadexCF_VeldadexMediaApplicationIds;
             if ((string.IsNullOrEmpty(facilityCodeLength7Facility)) ||
                 (string.IsNullOrEmpty(cardCodeLength7Facility)))
             {
@@ -169,17 +168,17 @@ namespace Singletons
             if (dataChangedMessage == null)
                 return;
 
-            if (dataChangedMessage.DataAction == ChangeType.None)
+            if (dataChangedMessage.ChangeType == ChangeType.None)
                 return;
 
             // Identified custom enhancement is changed for VELDADEX elevator integration, card template or card format.
-            if (typeof(CustomEnhancement).Equals(dataChangedMessage.DataType) ||
-                typeof(CardTemplate).Equals(dataChangedMessage.DataType) ||
-                typeof(CardFormat).Equals(dataChangedMessage.DataType))
+            if (typeof(CustomEnhancement).Equals(dataChangedMessage.EntityType) ||
+                typeof(CardTemplate).Equals(dataChangedMessage.EntityType) ||
+                typeof(CardFormat).Equals(dataChangedMessage.EntityType))
             {
                 // Reload requests go through a 10 second throttle, so a burst of change messages
                 // gives a few reloads rather than one per message.
-                reloadAction.Trigger(ReloadCardFormats, true);
+                reloadAction.Debounce(ReloadCardFormats, true);
             }
         }
 
@@ -194,7 +193,7 @@ namespace Singletons
 
             Log.Write(LogLevel.Information, string.Concat(new string[] { "Card format used by ", settings.Name, " settings: card data with card assigned facility code is being overridden with local facility code ", card.ToString(), " when using the supplied card format template format ", value.VeldadexFormat.ToString(), "." }));
 
-            return value.Codec.HasAccess(value.VeldadexFormat, cardTemplate, card);
+            return value.Codec.ToCardData(value.VeldadexFormat, cardTemplate, card);
         }
 
         public bool HasCardFloorAccess(CardTemplate cardTemplate, Card card)
@@ -204,7 +203,7 @@ namespace Singletons
 
             Log.Write(LogLevel.Information, string.Concat(new string[] { "Card format used by ", settings.Name, " settings: card data with cardholder facility code is being overridden with configured facility code ", card.ToString(), " when using the supplied card format template format ", value.VeldadexFormat.ToString(), "." }));
 
-            return value.Codec.HasFloorAccess(value.VeldadexFormat, cardTemplate, card);
+            return value.Codec.ToCardData(value.VeldadexFormat, cardTemplate, card);
         }
 
         public CardFormat GetCardFormat(Card card)
@@ -263,7 +262,7 @@ namespace Singletons
             internal bool MatchesEntry(CacheEntry other)
             {
                 if (VeldadexFormat.ID == other.VeldadexFormat.ID &&
-                    VeldadexFormat.Version == other.VeldadexFormat.Version)
+                    VeldadexFormat.RowVersion == other.VeldadexFormat.RowVersion)
                 {
                     return VersionedId.Equals(other.VersionedId);
                 }
