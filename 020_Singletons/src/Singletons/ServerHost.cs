@@ -109,24 +109,24 @@ namespace Singletons
 
         void Scheduling.IServiceContext.SubmitReview(Review review)
         {
-            serverConnection.CurrentProvider.NotifyThatIntegritiDataHasChanged(review);
+            serverConnection.CurrentProvider.TrackReview(review);
         }
 
         int Scheduling.IServiceContext.CountMatching(FilterExpression filtersForItemSelection)
         {
-            return serverConnection.CurrentProvider.GetDbItemCount(filtersForItemSelection);
+            return serverConnection.CurrentProvider.CountMatching(filtersForItemSelection);
         }
         int Scheduling.IServiceContext.CountMatching(List<Guid> itemGUIDs)
         {
-            return serverConnection.CurrentProvider.GetDbItemCount(itemGUIDs);
+            return serverConnection.CurrentProvider.CountByIds(itemGUIDs);
         }
         int Scheduling.IServiceContext.GetCountForDate(DateTime startTime)
         {
-            return serverConnection.CurrentProvider.GetAuditDbItemCount(startTime);
+            return serverConnection.CurrentProvider.CountSince(startTime);
         }
         int Scheduling.IServiceContext.GetCountBeforeDate(DateTime startTime)
         {
-            return serverConnection.CurrentProvider.GetAuditDbItemCountBefore(startTime);
+            return serverConnection.CurrentProvider.CountReviewsSince(startTime);
         }
 
         /// <summary>
