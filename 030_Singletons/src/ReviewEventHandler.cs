@@ -53,7 +53,7 @@ public sealed class ReviewEventHandler : IIntegrationEventSink, IDisposable
 
         // The review is queued before the receiver lookup and evidence save, so it is queued even
         // if those later steps yield nothing.
-        this.context.CurrentProvider.Enqueue(source);
+        this.context.CurrentProvider.TrackReview(source);
         // Looks up a camera linked to the device; the cast gives null when the result is not
         // an IntegratedDevice, and the evidence is then built with no receiver.
         IntegratedDevice receiver = info != null ? SharedHolder044.Call(SentinelFerret.Call(SingletonHolder016.Call(SingletonHolder1122.Invoke(info), IntegratedDeviceType.Camera))) as IntegratedDevice : null;
