@@ -32,16 +32,16 @@ namespace Singletons
         internal static List<ReviewBase.Transitions> Invoke(DeviceInfo info) => Call(info);
     }
 
-    /// <summary>Call proxy: the device's "Auto Input Triggers" (IntegratedDevice.AutoInputTriggers).</summary>
+    // The device's "Auto Input Restores" and "Auto Input Triggers" (IntegratedDevice.AutoInputRestores/AutoInputTriggers):
+    // ActionTriggerHandler de-asserts when the second list lacks the event's transition, so the second is the triggers.
     internal static partial class SingletonToken078
     {
-        internal static List<ReviewBase.Transitions> Invoke(DeviceInfo info) => Server.ServerContext.FindIntegratedDevice(info)?.AutoInputTriggers;
+        internal static List<ReviewBase.Transitions> Invoke(DeviceInfo info) => Server.ServerContext.FindIntegratedDevice(info)?.AutoInputRestores;
     }
 
-    /// <summary>Call proxy: the device's "Auto Input Restores" (IntegratedDevice.AutoInputRestores).</summary>
     internal static partial class SingletonHolder1372
     {
-        internal static List<ReviewBase.Transitions> Invoke(DeviceInfo info) => Server.ServerContext.FindIntegratedDevice(info)?.AutoInputRestores;
+        internal static List<ReviewBase.Transitions> Invoke(DeviceInfo info) => Server.ServerContext.FindIntegratedDevice(info)?.AutoInputTriggers;
     }
 
     /// <summary>Call proxy: whether a transition list holds a transition (List.Contains).</summary>
