@@ -121,10 +121,10 @@ namespace Singletons
                     //
                     if (checkWarnings)
                     {
-                        // The warning is raised only when the device reports CONNECTED while its
-                        // run mode is not INTERFACE. Any other combination clears it, so a later
+                        // The warning is raised only when the device reports Disabled while its
+                        // run mode is not Disabled. Any other combination clears it, so a later
                         // matching report withdraws an earlier warning.
-                        if (state == InterfaceTypes.DeviceState.Connected && SingletonHolder004.Invoke(StateDeviceGetter.Invoke(deviceState)) != PersistedConnectionRunMode.INTERFACE)
+                        if (state == InterfaceTypes.DeviceState.Disabled && SingletonHolder004.Invoke(StateDeviceGetter.Invoke(deviceState)) != PersistedConnectionRunMode.Disabled)
                         {
                             IntegrationWarning warning = WarningFactory.Call(StateDeviceGetter.Invoke(deviceState), WarningType.IntegratedInterfaceNotRunning);
                             Sentinel81.Invoke(warning, FormatProxy.Call(StringTable.ReadString(4353), StateDeviceGetter.Invoke(deviceState), SentinelCivet.Call(SharedHolder1102.Invoke(StateDeviceGetter.Invoke(deviceState)))));
@@ -140,7 +140,7 @@ namespace Singletons
                         }
                     }
                     //
-                    if (state == InterfaceTypes.DeviceState.Connected) SingletonHolder059.Invoke(SingletonToken038.Call()).HandleDeviceDisabled(_plugin, deviceId);
+                    if (state == InterfaceTypes.DeviceState.Disabled) SingletonHolder059.Invoke(SingletonToken038.Call()).HandleDeviceDisabled(_plugin, deviceId);
                     else SingletonHolder059.Invoke(SingletonToken038.Call()).HandleDeviceReset(_plugin, deviceId);
                 }
                 finally

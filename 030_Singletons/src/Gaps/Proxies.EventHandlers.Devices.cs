@@ -56,6 +56,15 @@ namespace Singletons
         internal static IEnumerable<long> Call(DeviceInfo info) => Server.ServerContext.FindIntegratedDevice(info)?.Associations.Where(a => a.Entity != null).Select(a => a.Entity.ID);
     }
 
+    /// <summary>
+    /// Call proxy: whether an event's device may report (IntegratedDevice.DeviceValid: licensed and
+    /// enabled); a device the server does not hold is not checked.
+    /// </summary>
+    internal static partial class Sentinel73
+    {
+        internal static bool Invoke(DeviceInfo info) => Server.ServerContext.FindIntegratedDevice(info)?.DeviceValid ?? true;
+    }
+
     /// <summary>Call proxy: the integrated device behind an event's device.</summary>
     internal static partial class SingletonHolder1122
     {

@@ -16,7 +16,7 @@ namespace Singletons
 
         public void Update(DBObject state)
         {
-            if (TryGetPending(state.DBObjectID, out DBObject pending) && ReferenceEquals(pending, state))
+            if (TryGetPending(state.GetIdentity(), out DBObject pending) && ReferenceEquals(pending, state))
                 return;
             Enqueue(state);
         }
