@@ -151,13 +151,12 @@ namespace Singletons
             var vpluginInstance = pluginInstance as ISpecifyLicenseRequirements;
             if (vpluginInstance != null)
             {
-                // The license feature flags are read as an AppliedLicenseCheckType and compared by
-                // ordinal value, so the enum's ordering must rank license levels from lowest to
-                // highest.
-                var tt = (AppliedLicenseCheckType)Server.ServerContext.ActiveLicenseFeatureBitFlags.RawFlags;
-                if (tt < vpluginInstance.AppliedLicenseCheckType)
+                // The licensed version is compared with the version licence the plug-in requires,
+                // so a plug-in needing a later version than the licence covers is refused.
+                var tt = LicenseManager2.Instance.Dimensions.LicensedVersion;
+                if (tt < vpluginInstance.RequiredVersionLicense)
                 {
-                    throw new Exception($"Plugin operating system level cannot performed without a license {vpluginInstance.AppliedLicenseCheckType.ToString()} {tt.ToString()}");
+                    throw new Exception($"Plugin operating system level cannot performed without a license {vpluginInstance.RequiredVersionLicense.ToString()} {tt.ToString()}");
                 }
             }
 
@@ -285,7 +284,7 @@ namespace Singletons
         internal static void UpdateChildDevice(ISession session, IPluginDescription descr, DeviceInfo deviceInfo, IntegratedSystem pluginParent, ICollection<IntegratedDeviceEndpoint> deviceList, RefreshChildDevicesBehaviour refreshChildDevicesBehaviour)
         {
             //Get the object of the right type for child object
-            var objectType = Type.GetType(IntegratedDevice.GetClassNameForDevice(deviceInfo.GetDeviceType(), IntegratedDeviceType.PluginEndpoint));
+            var objectType = IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(deviceInfo.GetDeviceType(), IntegratedDeviceType.NoConfiguration));
             if (objectType == null)
             {
                 throw new InvalidOperationException($"No class defined for device type '{deviceInfo.GetDeviceType()}'");
@@ -322,7 +321,7 @@ namespace Singletons
             catch (Exception e)
             {
                 Log.WriteException(LogLevel.Warning, e, "Error invoking refresh, device id {0}, device guid {1}",
-                                      deviceInfo?.GetDescription(), descr?.PluginId);
+                                      deviceInfo?.Description, descr?.PluginId);
             }
 
             // See if there is a child device available to update
@@ -478,7 +477,7 @@ namespace Singletons
                 if (msg.LogReview)
                 {
                     var reviewText = string.Format("Indirect Controller Command {1} by {0} for device {3} Command {2}.",
-                                                   msg.Actor?.GetDescription(), reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
+                                                   msg.Actor?.Name, reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
                     var dbReview = new Review(Actor.ManagementServer, msg.Actor, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
                     Server.ServerContext.DbOrmContext.DbProvider.InsertObject(dbReview);
                 }

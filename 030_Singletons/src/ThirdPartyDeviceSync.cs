@@ -79,7 +79,7 @@ namespace Singletons
         }
         settings.GenerationCardTemplateID = templateId;
       }
-      long? operatorId = integratedDevice?.PermissionedToOperator?.ID;
+      long? operatorId = integratedDevice?.IntegritiAPIOperator?.ID;
       PermissionedToOperatorId = operatorId.GetValueOrDefault();
       // With no stored state, both marks start at 0, so syncing begins from the start.
       IntegratedDeviceState rowState = integratedDevice.Status;
@@ -128,12 +128,12 @@ namespace Singletons
       }
       else
       {
-        typeArray = entitySynchroniser.SynchronisedTypes;
+        typeArray = entitySynchroniser.GetSynchronisedTypes();
       }
       // Entity types are synced by entity type. Direct EntityState subclasses are mapped through
       // their TypeId attribute, and all other non-entity types only trigger a sync.
       SynchronisedTypes = typeArray?.Where(type => typeof(Entity).IsAssignableFrom(type)).Select(type => EntityTypes.FromType(type)).ToHashSet() ?? new HashSet<EntityType>();
-      SynchronisedStateTypes = typeArray?.Where(type => type.BaseType == typeof(IXLAVO.Integriti.DbObjects.EntityState)).Select(type => (EntityStateType) type.GetCustomAttribute<TypeIdAttribute>().Id).ToHashSet() ?? new HashSet<EntityStateType>();
+      SynchronisedStateTypes = typeArray?.Where(type => type.BaseType == typeof(IXLAVO.Integriti.DbObjects.EntityState)).Select(type => (EntityStateType) type.GetCustomAttribute<TypeIdAttribute>().Value).ToHashSet() ?? new HashSet<EntityStateType>();
       TypesToTriggerSync = typeArray?.Where(type => !typeof(Entity).IsAssignableFrom(type)).ToHashSet() ?? new HashSet<Type>();
       // For each state type, the owning entity is synced as well. An abstract owner needs a
       // concrete subtype in the same list, otherwise construction fails.
@@ -351,7 +351,7 @@ namespace Singletons
       {
         // The synchroniser gets a new dictionary mapping entity ID to third-party ID. The cache's
         // row GUIDs are not passed, and the cache itself is not handed out.
-        IEnumerable<EntitySyncResult> entitySyncResults = entitySynchroniser.SyncEntities(Device.DeviceInfo, (IEnumerable<PendingEntitySync>) list1, SyncedThirdPartyEntities.ToDictionary<KeyValuePair<long, ValueTuple<Guid, string>>, long, string>(entry => entry.Key, entry => entry.Value.Item2));
+        IEnumerable<EntitySyncResult> entitySyncResults = entitySynchroniser.SyncEntityChanges(Device.DeviceInfo, (IEnumerable<PendingEntitySync>) list1, SyncedThirdPartyEntities.ToDictionary<KeyValuePair<long, ValueTuple<Guid, string>>, long, string>(entry => entry.Key, entry => entry.Value.Item2));
         ApplyThirdPartyIds(session, entitySyncResults);
         // The marks passed here are the current ones, so this only persists progress already
         // recorded. It does not advance from this batch's results.
