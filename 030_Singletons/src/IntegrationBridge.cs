@@ -849,7 +849,7 @@ namespace Singletons
                 if (controllerAction == null)
                 {
                     Log.Write(LogLevel.Error, "Actions were requested for third party controller type {0} but they are not available, Controller Device {1} {2}",
-                        cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.ID);
+                        cmd.Action.ActionType.GetDescription(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.ID);
                     cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError,
                         string.Format("Management Server does not recognize this integrated device controller as a type capable of receiving actions: {0}", cmd.Action.ActionType)));
                     return;
@@ -875,7 +875,7 @@ namespace Singletons
             {
                 Log.WriteException(LogLevel.Error, ex,
                                       "Exception in action message handler {0}, Controller Device {1} {2}",
-                                      cmd.Action.ActionType.GetDisplayName(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.ID);
+                                      cmd.Action.ActionType.GetDescription(), thirdPartyController.ThirdPartySystemDevice?.Name, thirdPartyController.ThirdPartySystemDevice?.ID);
                 cmd.Reply(new InvokeActionStatusMessage(cmd.ID, thirdPartyController.ID, AsyncOperationState.FinishedError, InvokeActionStatusMessage.ActionErrors.ServerError, ex.Message));
             }
         }
