@@ -17,7 +17,8 @@ namespace IXLAVO.Integriti.Integration.Common
         /// </summary>
         public static IntegratedDeviceType ConvertDeviceType(DeviceType deviceType, IntegratedDeviceType defaultType)
         {
-            return Enum.TryParse(deviceType.ToString(), out IntegratedDeviceType result) && Enum.IsDefined(typeof(IntegratedDeviceType), result) ? result : defaultType;
+            // By value, as Shortcut does: DeviceType's alias names (CctvCamera, NVR) may be what ToString gives.
+            return DTO.Shortcut.GetByType(deviceType, defaultType);
         }
 
         /// <summary>

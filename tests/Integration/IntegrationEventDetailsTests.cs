@@ -1,4 +1,6 @@
 using System;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Common.DTO;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
@@ -19,6 +21,15 @@ namespace Security.Tests
 
             Assert.Same(camera, details.Device);
             Assert.Same(recorder, details.System);
+        }
+
+        [Fact]
+        public void PluginCameraAndRecorderMapToTheirStoredDeviceTypes()
+        {
+            // DeviceType.Camera prints as its alias "CctvCamera" under Mono; the mapping goes by value.
+            Assert.Equal(IntegratedDeviceType.Camera, IntegrationHelper.ConvertDeviceType(DeviceType.Camera, IntegratedDeviceType.NoConfiguration));
+            Assert.Equal(IntegratedDeviceType.Recorder, IntegrationHelper.ConvertDeviceType(DeviceType.Recorder, IntegratedDeviceType.NoConfiguration));
+            Assert.Equal(typeof(CCTVCamera), IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(DeviceType.CctvCamera, IntegratedDeviceType.NoConfiguration)));
         }
     }
 }
