@@ -1117,7 +1117,41 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(0)]
         public CTASK_GENERIC_PROG_T m_generic;
         [FieldOffset(0)]
-        public CTASK_GENERIC_PROG_T m_insight_prog;
+        public CT_MONITORP_T m_mon_prog;
+        [FieldOffset(0)]
+        public CT_BMSP_T m_bms_prog;
+        [FieldOffset(0)]
+        public CT_EN32PINP_T m_pin32_prog;
+        [FieldOffset(0)]
+        public CT_SKYTUNNELP_T m_skytunnel_prog;
+        [FieldOffset(0)]
+        public CT_INSIGHTP_T m_insight_prog;
+        [FieldOffset(0)]
+        public CT_DIGIP_T m_digi_prog;
+        [FieldOffset(0)]
+        public CT_GSMP_T m_gsm_prog;
+        [FieldOffset(0)]
+        public CT_AUTOP_T m_auto_prog;
+        [FieldOffset(0)]
+        public CT_EMSP_T m_ems_prog;
+        [FieldOffset(0)]
+        public CT_SECTELP_T m_sectel_prog;
+        [FieldOffset(0)]
+        public CT_ICOMP_T m_icom_prog;
+        [FieldOffset(0)]
+        public CT_PEERP_T m_peer_prog;
+        [FieldOffset(0)]
+        public CT_INTREPIDP_T m_intrepid_prog;
+        [FieldOffset(0)]
+        public CT_ARCP_T m_arc_prog;
+        [FieldOffset(0)]
+        public CT_NEMTEKP_T m_nemtek_prog;
+        [FieldOffset(0)]
+        public CT_MODBUSP_T m_modbus_prog;
+        [FieldOffset(0)]
+        public CT_FIREPANELP_T m_firepanel_prog;
+        [FieldOffset(0)]
+        public CT_ALARM_REPORTINGP_T m_alarm_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    /// <summary>
+    /// 4 PFLG_PATH_FLAGS_T entries back to back (Pack = 1), as the DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 scheme.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct PFLG_PATH_FLAGS_T_ctask__COMPLEXARRAY_4 : IMatrixComplexArray<PFLG_PATH_FLAGS_T>
+    {
+        private PFLG_PATH_FLAGS_T field0;
+        private PFLG_PATH_FLAGS_T field1;
+        private PFLG_PATH_FLAGS_T field2;
+        private PFLG_PATH_FLAGS_T field3;
+
+        public int Count
+        {
+            get
+            {
+                return 4;
+            }
+        }
+
+        public IEnumerator<PFLG_PATH_FLAGS_T> GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+        }
+
+        public PFLG_PATH_FLAGS_T this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0:
+                        return this.field0;
+                    case 1:
+                        return this.field1;
+                    case 2:
+                        return this.field2;
+                    case 3:
+                        return this.field3;
+                    default:
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0:
+                        this.field0 = value;
+                        break;
+                    case 1:
+                        this.field1 = value;
+                        break;
+                    case 2:
+                        this.field2 = value;
+                        break;
+                    case 3:
+                        this.field3 = value;
+                        break;
+                    default:
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+{
+    /// <summary>
+    /// 8 byte entries back to back (Pack = 1), as the DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 scheme.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct byte_ctask__COMPLEXARRAY_8 : IMatrixComplexArray<byte>
+    {
+        private byte field0;
+        private byte field1;
+        private byte field2;
+        private byte field3;
+        private byte field4;
+        private byte field5;
+        private byte field6;
+        private byte field7;
+
+        public int Count
+        {
+            get
+            {
+                return 8;
+            }
+        }
+
+        public IEnumerator<byte> GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+            yield return field4;
+            yield return field5;
+            yield return field6;
+            yield return field7;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            yield return field0;
+            yield return field1;
+            yield return field2;
+            yield return field3;
+            yield return field4;
+            yield return field5;
+            yield return field6;
+            yield return field7;
+        }
+
+        public byte this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0:
+                        return this.field0;
+                    case 1:
+                        return this.field1;
+                    case 2:
+                        return this.field2;
+                    case 3:
+                        return this.field3;
+                    case 4:
+                        return this.field4;
+                    case 5:
+                        return this.field5;
+                    case 6:
+                        return this.field6;
+                    case 7:
+                        return this.field7;
+                    default:
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0:
+                        this.field0 = value;
+                        break;
+                    case 1:
+                        this.field1 = value;
+                        break;
+                    case 2:
+                        this.field2 = value;
+                        break;
+                    case 3:
+                        this.field3 = value;
+                        break;
+                    case 4:
+                        this.field4 = value;
+                        break;
+                    case 5:
+                        this.field5 = value;
+                        break;
+                    case 6:
+                        this.field6 = value;
+                        break;
+                    case 7:
+                        this.field7 = value;
+                        break;
+                    default:
+                        throw new System.ArgumentOutOfRangeException();
+                }
+            }
+        }
+    }
+}
