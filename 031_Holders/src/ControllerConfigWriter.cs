@@ -216,8 +216,8 @@ namespace Holders
         private void ExportPathSettings(CT_INSIGHTP_T insight, IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.Path path, int index)
         {
             path.PathType = this.converter.GetEnumValue<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(insight.m_priority[index]);
-            path.Enabled = insight.m_pflg[index].Enabled;
-            path.Encrypted = insight.m_pflg[index].Encrypted;
+            path.Call = insight.m_pflg[index].Call;
+            path.Answer = insight.m_pflg[index].Answer;
         }
         /// <summary>
         /// Writes one database path back into slot index of the block. The struct is passed by ref
@@ -226,8 +226,8 @@ namespace Holders
         private void ImportPathSettings(ref CT_INSIGHTP_T insight, IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.Path path, int index)
         {
             PFLG_PATH_FLAGS_T flags = insight.m_pflg[index];
-            flags.Enabled = path.Enabled;
-            flags.Encrypted = path.Encrypted;
+            flags.Call = path.Call;
+            flags.Answer = path.Answer;
             // PFLG_PATH_FLAGS_T is copied out of the array, edited and stored back. If it is a
             // struct, setting the flags on the array element through a property would change only
             // a temporary copy and the path flags would stay as they were.

@@ -71,7 +71,7 @@ public sealed partial class ControllerConfigWriter
         /// </summary>
         internal bool MatchesPair(QPairType Pair)
         {
-            return Pair.Enabled;
+            return Pair.BelongsInControllers();
         }
     }
 
@@ -244,7 +244,7 @@ public sealed partial class ControllerConfigWriter
         /// </summary>
         internal bool ExceedsDoorCount(IntercomLiftDoorMapping Mapping)
         {
-            if (Mapping.CallLocation > ComponentInfo.m_doors.Value)
+            if (Mapping.CallLocation > ComponentInfo.m_doors.Count)
             {
                 return Mapping.Door != null
                     || Mapping.LiftCar1 != null
@@ -262,7 +262,7 @@ public sealed partial class ControllerConfigWriter
         /// </summary>
         internal bool WithinDoorCount(IntercomLiftDoorMapping Mapping)
         {
-            return Mapping.CallLocation <= ComponentInfo.m_doors.Value;
+            return Mapping.CallLocation <= ComponentInfo.m_doors.Count;
         }
     }
 

@@ -108,7 +108,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// Flags of one Integriti connection path.
+    /// Flags of one Integriti connection path: the panel calls the server, the panel answers the
+    /// server's calls (the Call and Answer of a database path).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
@@ -116,8 +117,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public byte m_bits;
 
-        public bool Enabled { get { return (m_bits & 0x01) != 0; } set { m_bits = (byte)(value ? m_bits | 0x01 : m_bits & ~0x01); } }
-        public bool Encrypted { get { return (m_bits & 0x02) != 0; } set { m_bits = (byte)(value ? m_bits | 0x02 : m_bits & ~0x02); } }
+        public bool Call { get { return (m_bits & 0x01) != 0; } set { m_bits = (byte)(value ? m_bits | 0x01 : m_bits & ~0x01); } }
+        public bool Answer { get { return (m_bits & 0x02) != 0; } set { m_bits = (byte)(value ? m_bits | 0x02 : m_bits & ~0x02); } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
