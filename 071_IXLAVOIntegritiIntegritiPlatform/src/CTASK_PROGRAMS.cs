@@ -12,7 +12,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public enum BMS_PROTOCOL_T : byte { }
     public enum INTEGRITI_MODEL_T : byte { }
     public enum INTREPID_MOD_TYPE_T : byte { }
-    public enum DUALCOM_FORMAT_T : byte { }
     public enum DNS_RECORD_T : byte { }
 
     [Flags]
@@ -161,7 +160,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct EMODEMP_T
     {
         public QPAIR_T_modprog__COMPLEXARRAY_2 m_tel_num;
-        public byte m_max_online_time;
+        public ushort m_max_online_time;
         public byte m_max_attempts;
         public RS232P_T m_rs232;
         public MDM_TYPE_T m_type;
@@ -308,11 +307,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ACTION_T m_seize_action;
         public ACTION_T m_pass_action;
         public DIAL_OPTS_T m_dial_options;
-        public byte m_hs_wait;
-        public byte m_ack_wait;
-        public byte m_max_time;
-        public byte m_back_time;
-        public byte m_max_events;
+        public ushort m_hs_wait;
+        public ushort m_ack_wait;
+        public ushort m_max_time;
+        public ushort m_back_time;
+        public ushort m_max_events;
         public byte m_cback_num;
         public byte m_client_num;
         public byte m_max_attempts;
@@ -397,7 +396,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CTASK_COMMON_T m_ctcommon;
         public RS232P_T m_rs232;
         public ACTION_T m_aux_action;
-        public byte m_hard_id;
+        public uint m_hard_id;
         public INPUT_T m_sectel_online_input;
         public INPUT_T m_sectel_backup_input;
         public SECTEL_OPTIONS_T m_sectel_options;
@@ -507,7 +506,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct ALARM_DUALCOM_T
     {
         public RS232P_T m_rs232;
-        public DUALCOM_FORMAT_T m_format;
+        public WEB_WAY_ONE_FORMAT_T m_format;
         public CID_MAP_T m_cid_map;
         public byte_ctask__COMPLEXARRAY_8 m_sia_flags;
     }
@@ -546,8 +545,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_port2;
         public DNS_RECORD_T m_dns_record2;
         public SIA_L4_PROTOCOL_T m_protocol2;
-        public ushort m_lpref;
-        public byte m_rrcvr;
+        public uint m_lpref;
+        public uint m_rrcvr;
         public ushort m_supervision_time_sec;
         public SIA_FORMAT_T m_format;
         public byte_ctask__COMPLEXARRAY_16 m_flags;
