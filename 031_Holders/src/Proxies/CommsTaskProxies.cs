@@ -1,0 +1,53 @@
+using System;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+
+// Call proxies of the comms-task handlers that stand for one element read or write of a fixed record
+// array, its length, a record-number conversion, the client-code parse and empty test, or a named
+// property write; each pinned by the record field, index and value type at its call sites.
+namespace Holders
+{
+    internal static class InstanceHolder0684
+    {
+        internal static QPAIR_T Apply(ref QPAIR_T_modprog__COMPLEXARRAY_2 numbers, int index) => numbers[index];
+        internal static QPAIR_T Invoke(ref QPAIR_T_modprog__COMPLEXARRAY_2 numbers, int index) => numbers[index];
+    }
+    internal static class SingletonHolder80
+    {
+        internal static void Apply(ref QPAIR_T_modprog__COMPLEXARRAY_2 numbers, int index, QPAIR_T value) => numbers[index] = value;
+        internal static void Invoke(ref QPAIR_T_modprog__COMPLEXARRAY_2 numbers, int index, QPAIR_T value) => numbers[index] = value;
+    }
+    internal static class GarnetCrest { internal static INPREPID_MOD_MAP_T Call(ref INPREPID_MOD_MAP_T_ctask__COMPLEXARRAY_17 maps, int index) => maps[index]; }
+    internal static class StaticHolder1242 { internal static void Call(ref INPREPID_MOD_MAP_T_ctask__COMPLEXARRAY_17 maps, int index, INPREPID_MOD_MAP_T value) => maps[index] = value; }
+    internal static class ValueHolder010 { internal static MOD_RECORD_T Invoke(ref MOD_RECORD_T_ctask__COMPLEXARRAY_16 modules, int index) => modules[index]; }
+    internal static class Marker003 { internal static void Invoke(ref MOD_RECORD_T_ctask__COMPLEXARRAY_16 modules, int index, MOD_RECORD_T value) => modules[index] = value; }
+    internal static class StaticHolder087 { internal static int Call(ref MOD_RECORD_T_ctask__COMPLEXARRAY_32 modules) => modules.Count; }
+    internal static class StaticHolder037 { internal static MOD_RECORD_T Call(ref MOD_RECORD_T_ctask__COMPLEXARRAY_32 modules, int index) => modules[index]; }
+    internal static class InstanceHolder11711 { internal static void Call(ref MOD_RECORD_T_ctask__COMPLEXARRAY_32 modules, int index, MOD_RECORD_T value) => modules[index] = value; }
+    internal static class BasaltIsland
+    {
+        internal static DOOR_RECORD_T Apply(ref DOOR_RECORD_T_ctask__COMPLEXARRAY_32 doors, int index) => doors[index];
+        internal static DOOR_RECORD_T Call(ref DOOR_RECORD_T_ctask__COMPLEXARRAY_32 doors, int index) => doors[index];
+    }
+    internal static class InstanceHolder10910 { internal static LIFT_RECORD_T Apply(ref LIFT_RECORD_T_ctask__COMPLEXARRAY_32 lifts, int index) => lifts[index]; }
+    internal static class SelfHolder094 { internal static void Invoke(ref ALARM_REPORTING_EN_GROUP_T_ctask__COMPLEXARRAY_8 groups, int index, ALARM_REPORTING_EN_GROUP_T value) => groups[index] = value; }
+    internal static class Holder086
+    {
+        internal static byte Call(MOD_RECORD_T module) => (byte)module;
+        internal static byte Invoke(MOD_RECORD_T module) => (byte)module;
+    }
+    internal static class StaticHolder1343
+    {
+        internal static uint Call(string text, int radix) => Convert.ToUInt32(text, radix);
+        internal static uint Invoke(string text, int radix) => Convert.ToUInt32(text, radix);
+    }
+    internal static class SingletonHolder054
+    {
+        internal static bool Call(string text) => string.IsNullOrEmpty(text);
+        internal static bool Invoke(string text) => string.IsNullOrEmpty(text);
+    }
+    internal static class SingletonHolder114
+    {
+        internal static void Call(object target, string propertyName, object value) => IXLAVO.Util.PropertyUtil.SetDynamic(target, propertyName, value);
+        internal static void Apply(object target, string propertyName, object value) => IXLAVO.Util.PropertyUtil.SetDynamic(target, propertyName, value);
+    }
+}
