@@ -341,7 +341,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_trginput_action.m_input);
+            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_trginput_action.m_input);
             a.GSChangeTo = ObjectReferenceResolver.GetEnumValue<GlobalState>(t.m_adata.m_trginput_action.m_desired_global_state);
             return true;
         }
@@ -371,7 +371,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.UserID = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.USERID_T, User>((Controller)null, t.m_adata.m_uarea_action.m_user);
+            a.UserID = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.USERID_T, User>((Controller)null, t.m_adata.m_uarea_action.m_user);
             a.Area = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_uarea_action.m_location);
             a.SUAFlags = t.m_adata.m_uarea_action.m_flags.Flags;
             a.SUAMode = t.m_adata.m_uarea_action.m_flags.Mode;
@@ -399,7 +399,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Area = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.AREA_T, Area>(ParentController, t.m_adata.m_acount_action.m_area);
+            a.Area = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.AREA_T, Area>(ParentController, t.m_adata.m_acount_action.m_area);
             a.NumberOfUsers = t.m_adata.m_acount_action.m_num_users;
             return true;
         }
@@ -425,7 +425,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_icount_action.m_input);
+            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_icount_action.m_input);
             a.Count = (int)t.m_adata.m_icount_action.m_count;
             return true;
         }
@@ -457,7 +457,7 @@ namespace Holders
                 // unchanged. The result is then passed to the resolver.
                 QuavotraPlatformDefinitions.ENTITY_T e = default(QuavotraPlatformDefinitions.ENTITY_T); e.m_module = m; m = e.m_module;
             }
-            a.Siren = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
+            a.Siren = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
             a.SirenTime100ms = t.m_adata.m_siren_action.m_siren_time_100ms.Value;
             a.QuavotraSirenTone = ObjectReferenceResolver.GetEnumValue<ProcessGroup.SirenTones>(t.m_adata.m_siren_action.m_tone);
             a.SirenActionFlags = t.m_adata.m_siren_action.m_flags.Flags;
@@ -496,7 +496,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.GeneralTimer = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GTIMER_T, GeneralTimer>(ParentController, t.m_adata.m_gtimer_action.m_gtimer);
+            a.GeneralTimer = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GTIMER_T, GeneralTimer>(ParentController, t.m_adata.m_gtimer_action.m_gtimer);
             a.TimeAmount100ms = t.m_adata.m_gtimer_action.m_etime_100ms.Value;
             return true;
         }
@@ -522,7 +522,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.GeneralVariable = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GVAR_T, GeneralVariable>(ParentController, t.m_adata.m_gvar_action.m_gvar);
+            a.GeneralVariable = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GVAR_T, GeneralVariable>(ParentController, t.m_adata.m_gvar_action.m_gvar);
             a.IsEntityValue = t.m_adata.m_gvar_action.IsEntityValue;
             a.IntegerValue = t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value;
             if (a.IsEntityValue)
@@ -661,7 +661,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_isolate_action.m_input);
+            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_isolate_action.m_input);
             a.IsolateFields1 = t.m_adata.m_isolate_action.m_flags.Value;
             a.QuavotraActionIsolateMode = ObjectReferenceResolver.GetEnumValue<ActionIsolateMode>(t.m_adata.m_isolate_action.m_mode);
             return true;
@@ -808,7 +808,7 @@ namespace Holders
             {
                 QuavotraPlatformDefinitions.ENTITY_T e = default(QuavotraPlatformDefinitions.ENTITY_T); e.m_module = m; m = e.m_module;
             }
-            a.Module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
+            a.Module = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
             a.ReaderNum = (byte)(t.m_adata.m_osdp_reader_led_action.m_reader_index + 1);
             a.DurationIn100msUnits = t.m_adata.m_osdp_reader_led_action.m_duration_100ms.Value;
             a.OnTimeIn100msUnits = t.m_adata.m_osdp_reader_led_action.m_on_time_100ms.Value;
@@ -859,7 +859,7 @@ namespace Holders
             {
                 QuavotraPlatformDefinitions.ENTITY_T e = default(QuavotraPlatformDefinitions.ENTITY_T); e.m_module = m; m = e.m_module;
             }
-            a.Module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
+            a.Module = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
             a.ReaderNum = (byte)(t.m_adata.m_osdp_reader_text_action.m_reader_index + 1);
             a.OSDPTextMode = ObjectReferenceResolver.GetEnumValue<OSDPTextModes>(t.m_adata.m_osdp_reader_text_action.m_text_mode);
             a.OSDPTextUpdateOptions = ObjectReferenceResolver.GetEnumValue<OSDPTextUpdateOptions>(t.m_adata.m_osdp_reader_text_action.m_perm_update);

@@ -24,12 +24,12 @@ namespace Holders
             ap.ReviewFilter = this.ConvertReviewFilter(cs.m_review_filter, context, ap.ReviewFilter);
             // Inputs are resolved against context.Controller, so the same raw number maps to that
             // controller's input entity.
-            ap.OnlineInput = converter.ConvertEntity<INPUT_T, Input>(context.Controller,
+            ap.OnlineInput = converter.CreateEntity<INPUT_T, Input>(context.Controller,
                                                                      cs.m_alarm_online_input);
-            ap.FailInput = converter.ConvertEntity<INPUT_T, Input>(context.Controller,
+            ap.FailInput = converter.CreateEntity<INPUT_T, Input>(context.Controller,
                                                                    cs.m_alarm_fail_input);
 
-            ap.BackupInput = converter.ConvertEntity<INPUT_T, Input>(context.Controller,
+            ap.BackupInput = converter.CreateEntity<INPUT_T, Input>(context.Controller,
                                                                      cs.m_alarm_backup_input);
 
             // m_alarm_flags needs at least three entries. Indices 0 to 2 map to AlarmOption1 to
@@ -48,29 +48,29 @@ namespace Holders
             // flag plus two fault inputs, and those inputs resolve against context.Controller like
             // the other inputs.
             ap.VerifyPathGroup1 = cs.m_en_compliance_options.m_group[0].m_verify_group;
-            ap.AllPathFaultInputPathGroup1 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[0].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup1 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[0].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup1 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[0].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup1 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[0].m_single_path_fault);
             ap.VerifyPathGroup2 = cs.m_en_compliance_options.m_group[1].m_verify_group;
-            ap.AllPathFaultInputPathGroup2 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[1].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup2 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[1].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup2 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[1].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup2 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[1].m_single_path_fault);
             ap.VerifyPathGroup3 = cs.m_en_compliance_options.m_group[2].m_verify_group;
-            ap.AllPathFaultInputPathGroup3 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[2].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup3 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[2].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup3 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[2].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup3 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[2].m_single_path_fault);
             ap.VerifyPathGroup4 = cs.m_en_compliance_options.m_group[3].m_verify_group;
-            ap.AllPathFaultInputPathGroup4 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[3].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup4 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[3].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup4 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[3].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup4 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[3].m_single_path_fault);
             ap.VerifyPathGroup5 = cs.m_en_compliance_options.m_group[4].m_verify_group;
-            ap.AllPathFaultInputPathGroup5 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[4].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup5 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[4].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup5 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[4].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup5 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[4].m_single_path_fault);
             ap.VerifyPathGroup6 = cs.m_en_compliance_options.m_group[5].m_verify_group;
-            ap.AllPathFaultInputPathGroup6 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[5].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup6 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[5].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup6 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[5].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup6 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[5].m_single_path_fault);
             ap.VerifyPathGroup7 = cs.m_en_compliance_options.m_group[6].m_verify_group;
-            ap.AllPathFaultInputPathGroup7 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[6].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup7 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[6].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup7 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[6].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup7 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[6].m_single_path_fault);
             ap.VerifyPathGroup8 = cs.m_en_compliance_options.m_group[7].m_verify_group;
-            ap.AllPathFaultInputPathGroup8 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[7].m_all_path_fault);
-            ap.SinglePathFaultInputPathGroup8 = converter.ConvertEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[7].m_single_path_fault);
+            ap.AllPathFaultInputPathGroup8 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[7].m_all_path_fault);
+            ap.SinglePathFaultInputPathGroup8 = converter.CreateEntity<INPUT_T, Input>(context.Controller, cs.m_en_compliance_options.m_group[7].m_single_path_fault);
 
             // The switch reads ap.Protocol, so line 39 must run first. Only the branch for the
             // chosen protocol writes its fields. Fields that belong to other protocols keep

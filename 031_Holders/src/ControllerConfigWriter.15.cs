@@ -77,7 +77,7 @@ namespace Holders
 
             config.AreaLockControl = converter.GetEnumValue<IntegritiDoorConfiguration.DoorFollowsAreaState>(hmsg.m_area_lock_control);
 
-            config.InputToInhibit = converter.ConvertEntity<INPUT_T, Input>(parent.Controller, hmsg.m_inhibit_input);
+            config.InputToInhibit = converter.CreateEntity<INPUT_T, Input>(parent.Controller, hmsg.m_inhibit_input);
 
             config.FreeAccessTimePeriod = 
                 converter.CreateGlobalEntity<TimePeriod>(CB.FromBytes(hmsg.m_free_access_tperiod.m_num));

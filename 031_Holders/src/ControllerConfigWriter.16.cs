@@ -27,9 +27,9 @@ namespace Holders {
             // resource string labels the action created when there is none yet.
             result.Action1 = ToAction(report.m_action1, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7290)), result.Action1);
             result.Action2 = ToAction(report.m_action2, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7305)), result.Action2);
-            result.Input = converter.ConvertEntity<INPUT_T, Input>(image.Controller, report.m_input);
-            result.Input1 = converter.ConvertEntity<INPUT_T, Input>(image.Controller, report.m_input1);
-            result.Input2 = converter.ConvertEntity<INPUT_T, Input>(image.Controller, report.m_input2);
+            result.Input = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input);
+            result.Input1 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input1);
+            result.Input2 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input2);
             result.Threshold1 = report.m_threshold1;
             result.Threshold2 = report.m_threshold2;
             result.AboveSendToDisplay1 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg1);

@@ -107,8 +107,8 @@ namespace Holders
             // are converted to Input objects.
             InstanceHolder40.Invoke(outtemplate, converter.CreateEntity(InstanceHolder0772.Invoke(request), templateData.m_entity1));
             Sentinel70.Invoke(outtemplate, converter.CreateEntity(InstanceHolder0772.Invoke(request), templateData.m_entity2));
-            SelfHolder1122.Invoke(outtemplate, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), templateData.m_input1));
-            Sentinel29.Invoke(outtemplate, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), templateData.m_input2));
+            SelfHolder1122.Invoke(outtemplate, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), templateData.m_input1));
+            Sentinel29.Invoke(outtemplate, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), templateData.m_input2));
 
             // Three settings are taken from the single flags field; they match the three written
             // in WriteFobTemplate.

@@ -27,30 +27,30 @@ namespace Holders
 
             // A modem with neither number still gets built: the warning is only reported, and both
             // number slots stay zeroed.
-            if (modem.PrimaryPhoneNumber == null && modem.SecondaryPhoneNumber == null)
+            if (modem.PhoneNumber1 == null && modem.PhoneNumber2 == null)
             {
                 ReportAlert(ErrorType.Warning, string.Format(ResourceStrings.GetString(5890), SerialPortName));
             }
 
-            if (modem.PrimaryPhoneNumber != null)
+            if (modem.PhoneNumber1 != null)
             {
                 // Slot 0 holds the primary number and slot 1 the secondary. Each is written only
                 // when present, so a missing one stays zero.
-                Memory.Set<IMSC_T>(ref modem_t_var.m_tel_num, 0, QPairConverter.ToQPairT(modem.PrimaryPhoneNumber));
+                SingletonHolder80.Apply(ref modem_t_var.m_tel_num, 0, QPairConverter.ToQPairT(modem.PhoneNumber1));
             }
 
-            if (modem.SecondaryPhoneNumber != null)
+            if (modem.PhoneNumber2 != null)
             {
-                Memory.Set<IMSC_T>(ref modem_t_var.m_tel_num, 1, QPairConverter.ToQPairT(modem.SecondaryPhoneNumber));
+                SingletonHolder80.Apply(ref modem_t_var.m_tel_num, 1, QPairConverter.ToQPairT(modem.PhoneNumber2));
             }
 
             // These byte casts keep only the low 8 bits, so a value above 255 wraps (300 becomes
             // 44).
-            modem_t_var.m_max_online_time = (byte)modem.OnlineTime;
-            modem_t_var.m_max_attempts = (byte)modem.Attempts;
-            Memory.Set<DIAL_OPTS_T>(ref modem_t_var.m_dial_options, modem.AutoAnswer);
-            Memory.Set<DIAL_OPTS_T>(ref modem_t_var.m_dial_options, modem.UseOnlyGreaterThanBaud);
-            Memory.Set<DIAL_OPTS_T>(ref modem_t_var.m_dial_options, modem.UseCarrierDetect);
+            modem_t_var.m_max_online_time = (byte)modem.MaxOnlineTime;
+            modem_t_var.m_max_attempts = (byte)modem.MaxDialAttempts;
+            modem_t_var.m_dial_options.BlindDial = modem.DumbDial;
+            modem_t_var.m_dial_options.PulseDial = modem.Decadic;
+            modem_t_var.m_dial_options.SpeakerEnabled = modem.LongPace;
 
             return modem_t_var;
         }
@@ -138,7 +138,7 @@ namespace Holders
         {            
             // Readers are matched by index, so the module must already have at least ArrayLength
             // readers.
-            for (int i = 0; i < modules.ArrayLength; i++)
+            for (int i = 0; i < modules.Count; i++)
             {
                 var conversionTables = converter;
                 READER_DEVICE_MAP_T reader = modules[i];
@@ -175,7 +175,7 @@ namespace Holders
         {
             // Door hardware entries are matched by index and updated in place, so the module needs
             // at least ArrayLength entries.
-            for (int i = 0; i < modules.ArrayLength; i++)
+            for (int i = 0; i < modules.Count; i++)
             {
                 DoorHardwareOptions dest_door = ddm.DoorHardware[i];
                 dest_door.HardwareType = converter.GetEnumValue<DoorHardwareType>(modules[i].m_type);
@@ -202,19 +202,19 @@ namespace Holders
             Rs232 targetArg = destinationObject ?? new Rs232();
             targetArg.Channel = converter.GetEnumValue<SerialChannel>(rs_serial.m_port);
             targetArg.BaudRate = converter.GetEnumValue<BaudRate>(rs_serial.m_baud_rate);
-            targetArg.DataBits = converter.GetEnumValue<SerialDataBits>((RS232_DATA_BITS_T)Memory.Get<byte>(ref rs_serial.m_rsp.m_opts));
+            targetArg.SerialDataBits = converter.GetEnumValue<SerialDataBits>((RS232_DATA_BITS_T)Memory.Get<byte>(ref rs_serial.m_rsp.m_opts));
             // Option flag 16 selects two stop bits. When it is clear, one stop bit is used.
-            targetArg.StopBits = Memory.CheckFlag(ref rs_serial.m_rsp.m_opts, 16) ? SerialStopBits.Two : SerialStopBits.One;
+            targetArg.SerialStopBits = Memory.CheckFlag(ref rs_serial.m_rsp.m_opts, 16) ? SerialStopBits.Bits2 : SerialStopBits.Bits1;
 
             // Option flag 32 marks parity as enabled. Only then is the stored parity value read;
             // otherwise parity is None.
             if (Memory.CheckFlag(ref rs_serial.m_rsp.m_opts, 32))
             {
-                targetArg.Parity = converter.GetEnumValue<SerialParity>((RS232_PARITY_T)Memory.Get<byte>(ref rs_serial.m_rsp.m_opts));
+                targetArg.SerialParity = converter.GetEnumValue<SerialParity>((RS232_PARITY_T)Memory.Get<byte>(ref rs_serial.m_rsp.m_opts));
             }
             else
             {
-                targetArg.Parity = SerialParity.None;
+                targetArg.SerialParity = SerialParity.None;
             }
 
             return targetArg;
@@ -227,19 +227,19 @@ namespace Holders
 
             result.m_baud_rate = converter.GetEnumValue<BAUD_RATES_T>(sdso.BaudRate);
             result.m_port = converter.GetEnumValue<CHANNELS_T>(sdso.Channel);
-            Memory.Set(ref result.m_rsp.m_opts, (ushort)converter.GetEnumValue<RS232_DATA_BITS_T>(sdso.DataBits));
-            Memory.Set(ref result.m_rsp.m_opts, (uint)sdso.StopBits != 0);
+            Memory.Set(ref result.m_rsp.m_opts, (ushort)converter.GetEnumValue<RS232_DATA_BITS_T>(sdso.SerialDataBits));
+            Memory.Set(ref result.m_rsp.m_opts, (uint)sdso.SerialStopBits != 0);
 
             // None clears the parity-enable flag and stores no parity value, the mirror of the
             // read side's flag 32 check.
-            if (sdso.Parity == SerialParity.None)
+            if (sdso.SerialParity == SerialParity.None)
             {
                 Memory.Set(ref result.m_rsp.m_opts, value: false);
             }
             else
             {
                 Memory.Set(ref result.m_rsp.m_opts, value: true);
-                Memory.Set(ref result.m_rsp.m_opts, (ushort)converter.GetEnumValue<RS232_PARITY_T>(sdso.Parity));
+                Memory.Set(ref result.m_rsp.m_opts, (ushort)converter.GetEnumValue<RS232_PARITY_T>(sdso.SerialParity));
             }
 
             return result;
@@ -251,15 +251,15 @@ namespace Holders
             // existing one is updated in place.
             TCPOptions newDestination = destinationObject ?? new TCPOptions();
 
-            newDestination.Address = TranslateIPAddressFrom(Memory.ToString(Memory.Convert32To8(tcp_serial.m_address)));
+            newDestination.IPAddress = TranslateIPAddressFrom(Memory.ToString(Memory.Convert32To8(tcp_serial.m_address)));
             newDestination.Port = tcp_serial.m_port;
-            newDestination.DNSAddress = converter.CreateGlobalEntity<DNSName>(Memory.ToUInt32(tcp_serial.m_dns_record));
-            newDestination.Mode = converter.GetEnumValue<TcpMode>(tcp_serial.m_mode);
-            newDestination.RetryAttempts = tcp_serial.m_retries;
+            newDestination.DnsName = converter.CreateGlobalEntity<DNSName>(Memory.ToUInt32(tcp_serial.m_dns_record));
+            newDestination.TcpMode = converter.GetEnumValue<TcpMode>(tcp_serial.m_mode);
+            newDestination.Retries = tcp_serial.m_retries;
             // Both timeouts are stored in the struct's own format and converted to TimeSpan here.
             // The write side converts them back with Set.
             newDestination.ConnectionTimeout = tcp_serial.m_connect_timeout.ToTimeSpan();
-            newDestination.ResponseTimeout = tcp_serial.m_timeout.ToTimeSpan();
+            newDestination.ConnectAttemptTimeout = tcp_serial.m_timeout.ToTimeSpan();
 
             return newDestination;
         }
@@ -268,14 +268,14 @@ namespace Holders
         {
             TCP_OPTS_T result = default;
 
-            result.m_address = GetCrc(sdso.Address);
+            result.m_address = GetCrc(sdso.IPAddress);
             // The DNS entry number is stored in a single byte, so numbers above 255 wrap.
-            result.m_dns_record = Memory.CreateRecord((byte)converter.GetGlobalEntityNumber(sdso.DNSAddress));
+            result.m_dns_record = Memory.CreateRecord((byte)converter.GetGlobalEntityNumber(sdso.DnsName));
             result.m_port = sdso.Port;
-            result.m_mode = converter.GetEnumValue<TCP_MODE_T>(sdso.Mode);
-            result.m_retries = sdso.RetryAttempts;
+            result.m_mode = converter.GetEnumValue<TCP_MODE_T>(sdso.TcpMode);
+            result.m_retries = sdso.Retries;
             result.m_connect_timeout.Set(sdso.ConnectionTimeout);
-            result.m_timeout.Set(sdso.ResponseTimeout);
+            result.m_timeout.Set(sdso.ConnectAttemptTimeout);
 
             return result;
         }
@@ -290,11 +290,11 @@ namespace Holders
             // performs the reverse on write.
             StateBitMapping.UnpackCommsTaskPinMap(group.Input0To31, en32pg_core.m_pin_map);
             group.VerificationGroup = en32pg_core.m_verify_group;
-            group.StartAuxiliary = converter.ConvertEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_start_aux);
-            group.AtsTestAuxiliary = converter.ConvertEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_ATS_test);
-            group.SinglePathFaultInput = converter.ConvertEntity<INPUT_T, Input>(controller, en32pg_core.m_line_fault);
-            group.GroupAlarmInput = converter.ConvertEntity<INPUT_T, Input>(controller, en32pg_core.m_single_path_fault);
-            group.InputAlarmInput = converter.ConvertEntity<INPUT_T, Input>(controller, en32pg_core.m_dual_path_fault);
+            group.StartAuxiliary = converter.CreateEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_start_aux);
+            group.AtsTestAuxiliary = converter.CreateEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_ATS_test);
+            group.SinglePathFaultInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_line_fault);
+            group.GroupAlarmInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_single_path_fault);
+            group.InputAlarmInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_dual_path_fault);
 
             return group;
         }

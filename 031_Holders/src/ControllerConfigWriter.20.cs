@@ -28,12 +28,12 @@ namespace Holders
             // Dampers are filtered the same way, and the result is merged with the existing
             // collection rather than replacing it outright.
             ZoneDamperSetter.Invoke(airConditioner, this.MergeEntities(SelfHolder125.Invoke(airConditioner), zoneDampers.Where(DelegateCache.Instance.IsAuxiliaryPresent)));
-            SelfHolder1433.Invoke(airConditioner, converter.ConvertEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_ac_compressor));
-            InstanceHolder1126.Invoke(airConditioner, converter.ConvertEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_ac_reverse));
-            SelfHolder0612.Invoke(airConditioner, converter.ConvertEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_ac_fan));
-            ValueHolder043.Invoke(airConditioner, converter.ConvertEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_fresh_damper));
-            InstanceHolder00510.Invoke(airConditioner, converter.ConvertEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_bypass_damper));
-            Marker053.Invoke(airConditioner, converter.ConvertEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_compressor2));
+            SelfHolder1433.Invoke(airConditioner, converter.CreateEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_ac_compressor));
+            InstanceHolder1126.Invoke(airConditioner, converter.CreateEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_ac_reverse));
+            SelfHolder0612.Invoke(airConditioner, converter.CreateEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_ac_fan));
+            ValueHolder043.Invoke(airConditioner, converter.CreateEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_fresh_damper));
+            InstanceHolder00510.Invoke(airConditioner, converter.CreateEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_bypass_damper));
+            Marker053.Invoke(airConditioner, converter.CreateEntity<AUX_T, Auxiliary>(InstanceHolder0772.Invoke(lookup.Remote), config.m_compressor2));
             // The timing fields keep the record's 100 ms units. Import and export pass them
             // through the same converters in each direction.
             Holder082.Invoke(airConditioner, Sentinel0542.Apply(ref config.m_min_compressor_on_100ms));

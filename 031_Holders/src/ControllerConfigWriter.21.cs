@@ -35,8 +35,8 @@ namespace Holders
             // The floor list is rebuilt from the device's floor bitmask, so it mirrors the
             // controller exactly.
             SyncEntityList<LiftFloor>(dbObject.LiftFloors, ref liftStruct.m_lift_floors);
-            dbObject.ValidAux = converter.ConvertEntity<AUX_T, Auxiliary>(source.Controller, liftStruct.m_valid_aux);
-            dbObject.ErrorAux = converter.ConvertEntity<AUX_T, Auxiliary>(source.Controller, liftStruct.m_error_aux);
+            dbObject.ValidAux = converter.CreateEntity<AUX_T, Auxiliary>(source.Controller, liftStruct.m_valid_aux);
+            dbObject.ErrorAux = converter.CreateEntity<AUX_T, Auxiliary>(source.Controller, liftStruct.m_error_aux);
             // Group and floor are referenced by a one-byte controller index, which is why the raw
             // values are cast to byte.
             dbObject.Group = converter.CreateControllerEntity<LiftGroup>(source.Controller, (byte)liftStruct.m_group);
@@ -54,7 +54,7 @@ namespace Holders
             dbObject.EnableAntiPassback = liftStruct.m_options.EnableAntiPassback;
             dbObject.RemoveAccessAfterFloorVisit = liftStruct.m_options.RemoveAccessAfterFloorVisit;
             dbObject.EnableInternalKeypad = liftStruct.m_options.EnableInternalKeypad;
-            dbObject.OtisFCMModuleID = converter.ConvertEntity<MODULE_T, LANModuleBase>(source.Controller, liftStruct.m_otis_reader);
+            dbObject.OtisFCMModuleID = converter.CreateEntity<MODULE_T, LANModuleBase>(source.Controller, liftStruct.m_otis_reader);
             dbObject.OtisFCMReaderNumber = liftStruct.m_otis_reader_num;
             // The on and off momentary times are whole seconds, while the hold and valid aux times
             // are counted in 100 ms steps, so 25 means 2.5 seconds.

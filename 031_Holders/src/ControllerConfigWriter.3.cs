@@ -157,7 +157,7 @@ namespace Holders
                 // whatever collection the object currently holds.
                 KestrelToken.Invoke(InstanceHolder21.Invoke(programming), mapping);
             }
-            SelfHolder060.Invoke(programming, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Invoke(request), intercom.m_icom_online_input));
+            SelfHolder060.Invoke(programming, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Invoke(request), intercom.m_icom_online_input));
         }
     }
 }

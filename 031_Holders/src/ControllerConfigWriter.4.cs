@@ -18,7 +18,7 @@ namespace Holders
             // The request is passed so the filter conversion can resolve against the same request
             // context as the online input below.
             FilterWriter.Access(f, ConvertReviewFilter(e.m_filter, g, StaticHolder0583.Access(f)));
-            ProtectedSingleton033.Access(f, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Access(g), e.m_online_input));
+            ProtectedSingleton033.Access(f, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Access(g), e.m_online_input));
             InstanceHolder067.Access(f, converter.GetEnumValue<IXLAVO.Integriti.DbObjects.ReviewTextHeaderFormat>((System.Enum)e.m_header));
             Sentinel1314.Access(f, converter.GetEnumValue<IXLAVO.Integriti.DbObjects.ReviewTextBodyFormat>((System.Enum)e.m_body));
             // Poll, repeat, connect-timeout and timeout all go through one converter pair, while

@@ -33,7 +33,7 @@ namespace Holders
 			ctrlModule.Eol4 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[3]);
 
 			//Engineer On Site
-			ctrlModule.EngineerOnSite = converter.ConvertEntity<INPUT_T, Input>((Controller)ctrlModule.Controller, data.m_engineer_on_site);
+			ctrlModule.EngineerOnSite = converter.CreateEntity<INPUT_T, Input>((Controller)ctrlModule.Controller, data.m_engineer_on_site);
 
 			//OSDP properties
 			ctrlModule.OSDP2HzPolling = data.m_osdp_reader_common.m_options.Option2HzPolling;

@@ -45,8 +45,8 @@ namespace Holders
               h.TestReportDay7 = g.m_treport_dow.Flag7;
 
               //Radio Programming
-              h.ReaderModule = this.converter.ConvertEntity<MODULE_T, LANModuleBase>(e.Controller, g.m_rdr_prog);
-              h.RadioExpander = this.converter.ConvertEntity<MODULE_T, RadioExpanderModule>(e.Controller, g.m_rf_prog);
+              h.ReaderModule = this.converter.CreateEntity<MODULE_T, LANModuleBase>(e.Controller, g.m_rdr_prog);
+              h.RadioExpander = this.converter.CreateEntity<MODULE_T, RadioExpanderModule>(e.Controller, g.m_rf_prog);
               h.RadioOption0 = g.m_grf.Flag0;
               h.RadioOption1 = g.m_grf.Flag1;
               h.RadioOption2 = g.m_grf.Flag2;

@@ -19,11 +19,11 @@ namespace Holders
             StaticHolder1152.Apply(task, ApplyRs232Settings(gsmProgramming.m_rs232, StaticHolder045.Apply(task)));
             // Each monitored input is resolved against the request context. The controller
             // reference is converted to a stored Input entity rather than copied as a raw index.
-            InstanceHolder08810.Apply(task, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_reg_input));
-            Marker105.Apply(task, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_signal_input));
-            SingletonHolder0243.Apply(task, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_fail_input));
-            StaticHolder0772.Apply(task, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_backup_input));
-            SingletonHolder1033.Apply(task, converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_online_input));
+            InstanceHolder08810.Apply(task, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_reg_input));
+            Marker105.Apply(task, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_signal_input));
+            SingletonHolder0243.Apply(task, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_fail_input));
+            StaticHolder0772.Apply(task, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_backup_input));
+            SingletonHolder1033.Apply(task, converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(InstanceHolder0772.Apply(request), gsmProgramming.m_gsm_online_input));
             // The controller holds the SMS destinations as an indexed array. Slots 0 and 1 are
             // read here, and any further slots are never copied.
             IXLAVO.Integriti.IntegritiPlatformDefinitions.QPAIR_T firstSms = InstanceHolder0684.Invoke(ref gsmProgramming.m_sms_number, 0);

@@ -71,9 +71,9 @@ namespace Holders {
 			ProtectedSingleton063.Access( diallerPlatformDiallerCp, SelfHolder1452.Invoke( ref diallerCp.m_flags ) );
 			// Inputs are resolved against this controller, so an input number is looked up in the
 			// controller's own input set.
-			SelfHolder096.Access( diallerPlatformDiallerCp, converter.ConvertEntity<INPUT_T, Input>( InstanceHolder0772.Access( apiController ), diallerCp.m_digi_online_input ) );
-			InstanceHolder97.Access( diallerPlatformDiallerCp, converter.ConvertEntity<INPUT_T, Input>( InstanceHolder0772.Access( apiController ), diallerCp.m_digi_fail_input ) );
-			SingletonHolder0913.Access( diallerPlatformDiallerCp, converter.ConvertEntity<INPUT_T, Input>( InstanceHolder0772.Access( apiController ), diallerCp.m_digi_backup_input ) );
+			SelfHolder096.Access( diallerPlatformDiallerCp, converter.CreateEntity<INPUT_T, Input>( InstanceHolder0772.Access( apiController ), diallerCp.m_digi_online_input ) );
+			InstanceHolder97.Access( diallerPlatformDiallerCp, converter.CreateEntity<INPUT_T, Input>( InstanceHolder0772.Access( apiController ), diallerCp.m_digi_fail_input ) );
+			SingletonHolder0913.Access( diallerPlatformDiallerCp, converter.CreateEntity<INPUT_T, Input>( InstanceHolder0772.Access( apiController ), diallerCp.m_digi_backup_input ) );
 
 			// Match the label to how the code was stored, using the same flag that is set from
 			// isHexAscii when writing to the panel.

@@ -71,7 +71,7 @@ namespace Holders
             SelfHolder1013.Invoke(programming, InstanceHolder0703.Call(ref intrepid));
             // Inputs are looked up through the request, so entities the request already holds can
             // be matched to the record's input.
-            CedarAnchor.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), intrepid.m_online_input));
+            CedarAnchor.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), intrepid.m_online_input));
             // Module maps 0 to 16 use the same getter for each slot as LoadIntrepidProgram, so
             // loading and saving pair up slot for slot; keep both lists in step when adding or
             // reordering slots.
@@ -138,9 +138,9 @@ namespace Holders
         private void SaveSerialInterfaceProgram(ref CT_ARCP_T arc, IXLAVO.Integriti.DbObjects.SerialInterfaceCTProgramming programming, ControllerWriteBase request)
         {
             SelfHolder0362.Invoke(programming, ApplyRs232Settings(arc.m_rs232, SingletonHolder1106.Invoke(programming)));
-            InstanceHolder32.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_online_input));
-            InstanceHolder0142.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_fail_input));
-            SelfHolder21.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_backup_input));
+            InstanceHolder32.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_online_input));
+            InstanceHolder0142.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_fail_input));
+            SelfHolder21.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), arc.m_arc_backup_input));
             // The panel's format and CID map values are turned into the DbObjects enums through
             // GetEnumValue, so a panel value that has no matching enum member depends on how that
             // call deals with it.

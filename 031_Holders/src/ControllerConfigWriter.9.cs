@@ -65,7 +65,7 @@ namespace Holders
             // read path turns it back with GetCrc.
             BasaltTrellis.Invoke(programming, StringBuilderReader.Invoke(InstanceHolder13411.Call(Singleton022.Call(program.m_ip_address))));
             StaticSelfHolder119.Invoke(programming, program.m_port);
-            ProtectedSingleton031.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
+            ProtectedSingleton031.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
             int i = 0;
             int num;
             // The loop runs over the slots of the energizer map. Slot i is stored under the
@@ -138,7 +138,7 @@ namespace Holders
         {
             SingletonHolder101.Invoke(programming, StringBuilderReader.Invoke(InstanceHolder13411.Call(Singleton022.Call(program.m_ip_address))));
             Sentinel0503.Invoke(programming, program.m_port);
-            SingletonHolder06.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
+            SingletonHolder06.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
             // The serial settings are merged into the record's existing RS-232 object rather than
             // replacing it. ReadModBusProgram reads that same object back.
             StaticHolder0632.Invoke(programming, ApplyRs232Settings(program.m_rs232, InstanceHolder0454.Invoke(programming)));
@@ -167,7 +167,7 @@ namespace Holders
 
         private void WriteFirePanelProgram(ref CT_FIREPANELP_T program, FirePanelCTProgramming programming, ControllerWriteBase request)
         {
-            SingletonHolder0673.Invoke(programming, converter.ConvertEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
+            SingletonHolder0673.Invoke(programming, converter.CreateEntity<INPUT_T, Input>(InstanceHolder0772.Invoke(request), program.m_online_input));
             SingletonHolder0273.Invoke(programming, ApplyRs232Settings(program.m_rs232, Marker044.Invoke(programming)));
             SingletonHolder1126.Invoke(programming, Sentinel0542.Call(ref program.m_heartbeat_timeout));
             // The panel type is mapped onto the record's enum in the same way as the ModBus mode.

@@ -101,8 +101,8 @@ namespace Holders
             // 6251, then NUL-trimmed the same way as the client code above.
             db_task.SetFieldValue(SkyTunnelCTProgramming.DNIS_NUMBER, string.Format(ResourceStrings.GetString(6251), c_task.m_client_code).Trim(new char[1]));
             db_task.SetFieldValue(SkyTunnelCTProgramming.DIALLER_FORMAT, converter.GetEnumValue<CommsTask.DiallerFormat>(c_task.m_format));
-            db_task.SetFieldValue(SkyTunnelCTProgramming.SKY_TUNNEL_BACKUP_INPUT, converter.ConvertEntity<INPUT_T, Input>(loader.Controller, c_task.m_sky_backup_input));
-            db_task.SetFieldValue(SkyTunnelCTProgramming.SKY_TUNNEL_FAIL_INPUT, converter.ConvertEntity<INPUT_T, Input>(loader.Controller, c_task.m_sky_fail_input));
+            db_task.SetFieldValue(SkyTunnelCTProgramming.SKY_TUNNEL_BACKUP_INPUT, converter.CreateEntity<INPUT_T, Input>(loader.Controller, c_task.m_sky_backup_input));
+            db_task.SetFieldValue(SkyTunnelCTProgramming.SKY_TUNNEL_FAIL_INPUT, converter.CreateEntity<INPUT_T, Input>(loader.Controller, c_task.m_sky_fail_input));
             // A stored attempt count of zero is written as one, so the database never holds zero
             // reporting attempts; any non-zero count is copied unchanged.
             db_task.SetFieldValue(SkyTunnelCTProgramming.REPORTING_ATTEMPTS, c_task.m_max_reporting_attempt == 0 ? (byte)0x01 : c_task.m_max_reporting_attempt);
@@ -161,7 +161,7 @@ namespace Holders
              /*IN*/ ControllerWriteBase loader)
         {
             db_task.SetFieldValue(BmsCTProgramming.IS_BACNET, converter.GetEnumValue<BmsCTProgramming.BmsProtocol>(c_task.m_bms_protocol));
-            db_task.SetFieldValue(BmsCTProgramming.ONLINE_INPUT, converter.ConvertEntity<INPUT_T, Input>(loader.Controller, c_task.m_online_input));
+            db_task.SetFieldValue(BmsCTProgramming.ONLINE_INPUT, converter.CreateEntity<INPUT_T, Input>(loader.Controller, c_task.m_online_input));
             db_task.SetFieldValue(BmsCTProgramming.RS_232, ApplyRs232Settings(c_task.m_rs232, db_task.GetFieldValue<Rs232>(BmsCTProgramming.RS_232)));
             db_task.SetFieldValue(BmsCTProgramming.TCP, ApplyTcpOptions(c_task.m_tcp, loader.Controller, db_task.GetFieldValue<TCPOptions>(BmsCTProgramming.TCP)));
         }
@@ -218,8 +218,8 @@ namespace Holders
             db_task.SetFieldValue(PeerToPeerCTProgramming.OPTIONS, c_task.m_flags.GetOptions());
             db_task.SetFieldValue(PeerToPeerCTProgramming.DEST_CONTROLLER, c_task.m_dest_controller);
             db_task.SetFieldValue(PeerToPeerCTProgramming.REVIEW_FILTER, ConvertReviewFilter(c_task.m_reviewFilter, loader, db_task.GetFieldValue<CTReviewFilter>(PeerToPeerCTProgramming.REVIEW_FILTER)));
-            db_task.SetFieldValue(PeerToPeerCTProgramming.PEER_BACKUP_INPUT, converter.ConvertEntity<INPUT_T, Input>(loader.Controller, c_task.m_peer_backup_input));
-            db_task.SetFieldValue(PeerToPeerCTProgramming.PEER_FAIL_INPUT, converter.ConvertEntity<INPUT_T, Input>(loader.Controller, c_task.m_peer_fail_input));
+            db_task.SetFieldValue(PeerToPeerCTProgramming.PEER_BACKUP_INPUT, converter.CreateEntity<INPUT_T, Input>(loader.Controller, c_task.m_peer_backup_input));
+            db_task.SetFieldValue(PeerToPeerCTProgramming.PEER_FAIL_INPUT, converter.CreateEntity<INPUT_T, Input>(loader.Controller, c_task.m_peer_fail_input));
         }
     }
 }

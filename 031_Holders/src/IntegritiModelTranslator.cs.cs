@@ -149,11 +149,11 @@ namespace Holders
             SingletonHolder33.Invoke(programming, sectel.m_hard_id);
 
             InstanceHolder0174.Invoke(programming,
-                converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(
+                converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(
                     InstanceHolder0772.Invoke(writer), sectel.m_sectel_online_input));
 
             Sentinel0632.Invoke(programming,
-                converter.ConvertEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(
+                converter.CreateEntity<IXLAVO.Integriti.IntegritiPlatformDefinitions.INPUT_T, IXLAVO.Integriti.DbObjects.Input>(
                     InstanceHolder0772.Invoke(writer), sectel.m_sectel_backup_input));
 
             // The three option flags are read from the same packed options field in which
