@@ -57,22 +57,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     }
 
     /// <summary>
-    /// A timeout held in 16 bits as whole seconds.
+    /// A time held in 16 bits in steps of 100 ms (the unit 031 converts comms-task timeouts in).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct U16_SECONDS_T
+    public struct U16_100MS_T
     {
         public ushort m_value;
 
         public TimeSpan ToTimeSpan()
         {
-            return TimeSpan.FromSeconds(m_value);
+            return TimeSpan.FromMilliseconds(m_value * 100.0);
         }
 
         public void Set(TimeSpan value)
         {
-            m_value = (ushort)value.TotalSeconds;
+            m_value = (ushort)(value.TotalMilliseconds / 100);
         }
     }
 
@@ -88,8 +88,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DNS_RECORD_T m_dns_record;
         public TCP_MODE_T m_mode;
         public byte m_retries;
-        public U16_SECONDS_T m_connect_timeout;
-        public U16_SECONDS_T m_timeout;
+        public U16_100MS_T m_connect_timeout;
+        public U16_100MS_T m_timeout;
     }
 
     /// <summary>

@@ -50,4 +50,35 @@ namespace Holders
         internal static void Call(object target, string propertyName, object value) => IXLAVO.Util.PropertyUtil.SetDynamic(target, propertyName, value);
         internal static void Apply(object target, string propertyName, object value) => IXLAVO.Util.PropertyUtil.SetDynamic(target, propertyName, value);
     }
+
+    // Times: the same pair of proxies reads and writes the "_100ms" fields of other records and the
+    // comms-task poll, repeat, heartbeat, slave and TCP times, so those are in 100 ms steps; the pair
+    // used for the "_sec" fields (door time, supervision time, report delay) is in seconds.
+    internal static class Sentinel0542
+    {
+        internal static TimeSpan Apply(ref ushort value) => TimeSpan.FromMilliseconds(value * 100.0);
+        internal static TimeSpan Call(ref ushort value) => TimeSpan.FromMilliseconds(value * 100.0);
+        internal static TimeSpan Convert(ref ushort value) => TimeSpan.FromMilliseconds(value * 100.0);
+        internal static TimeSpan Convert(ref U16_100MS_T value) => value.ToTimeSpan();
+    }
+    internal static class SingletonHolder1352
+    {
+        internal static void Apply(ref ushort field, TimeSpan value) => field = (ushort)(value.TotalMilliseconds / 100);
+        internal static void Call(ref ushort field, TimeSpan value) => field = (ushort)(value.TotalMilliseconds / 100);
+        internal static void Convert(ref ushort field, TimeSpan value) => field = (ushort)(value.TotalMilliseconds / 100);
+        internal static void Convert(ref U16_100MS_T field, TimeSpan value) => field.Set(value);
+    }
+    internal static class SingletonHolder019
+    {
+        internal static TimeSpan Apply(ref ushort value) => TimeSpan.FromSeconds(value);
+        internal static TimeSpan Call(ref ushort value) => TimeSpan.FromSeconds(value);
+        internal static TimeSpan Invoke(ref ushort value) => TimeSpan.FromSeconds(value);
+    }
+    internal static class GarnetBeacon
+    {
+        internal static void Apply(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
+        internal static void Call(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
+        internal static void Invoke(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
+        internal static void InvokeStatic(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
+    }
 }
