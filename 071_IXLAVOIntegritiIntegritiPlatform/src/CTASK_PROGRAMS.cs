@@ -34,8 +34,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public enum DIGI_FLAGS_T : byte { }
     [Flags]
     public enum SECTEL_OPTIONS_T : byte { }
-    [Flags]
-    public enum ALARM_SIA_IP_FLAGS_T : byte { }
 
     /// <summary>
     /// Serial port settings: port, baud rate and the option bits (data bits, stop bits, parity).
