@@ -1094,9 +1094,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_entity_filter4;
         public ENTITY_T m_entity_filter5;
         public REV_CLASS_FLAGS_T m_event_filter;
+        public REVIEW_FILTER_FLAGS_T m_flags;
         public GROUP16_T m_group;
         public RLEVEL_T m_rlevel;
         public GLOBAL_STATES_T m_state;
+        /// <summary>
+        /// Input change transmit options, packed as in the input review records.
+        /// </summary>
+        public RV_INPUT_XMIT_FLAGS_T m_type;
+    }
+
+    [System.Flags]
+    public enum REVIEW_FILTER_FLAG_BITS_T : byte { }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REVIEW_FILTER_FLAGS_T
+    {
+        public REVIEW_FILTER_FLAG_BITS_T m_bits;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

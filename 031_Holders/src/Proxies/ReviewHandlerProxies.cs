@@ -13,6 +13,7 @@ namespace Holders
     {
         internal static RV_XMIT_INPUT_CHT_T Get(ref RV_INPUT_XMIT_FLAGS_T o) => (RV_XMIT_INPUT_CHT_T)(byte)o;
         internal static RV_XMIT_INPUT_CHT_T Invoke(ref RV_INPUT_XMIT_FLAGS_T o) => (RV_XMIT_INPUT_CHT_T)(byte)o;
+        internal static RV_XMIT_INPUT_CHT_T Apply(ref RV_INPUT_XMIT_FLAGS_T o) => (RV_XMIT_INPUT_CHT_T)(byte)o;
     }
     internal static class SingletonHolder1464 { internal static bool Invoke(ref byte flags) => flags != 0; }
     internal static class Sentinel0662
