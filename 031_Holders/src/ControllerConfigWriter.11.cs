@@ -106,7 +106,7 @@ namespace Holders
             // value leaves it untouched.
             switch (k = InstanceHolder0214.Get(e))
             {
-                case AlarmReportingProtocol.CSLDuaLCom:
+                case AlarmReportingProtocol.WebWayOne:
                     // DualCom, TrikDis and Brarozo all take the same serial link settings and CID map
                     // from the model; only the format and flag fields differ.
                     g.m_alarm_config.m_CSL_DualCom.m_rs232 = ToRs232Parameters(StaticHolder0322.Get(e));
@@ -121,7 +121,7 @@ namespace Holders
                     InstanceHolder1317.Invoke(ref g.m_alarm_config.m_CSL_DualCom.m_sia_flags, SelfHolder27.Get(e));
                     SelfHolder0732.Invoke(ref g.m_alarm_config.m_CSL_DualCom.m_sia_flags, InstanceHolder1115.Get(e));
                     break;
-                case AlarmReportingProtocol.TrikDis:
+                case AlarmReportingProtocol.Trikdis:
                     g.m_alarm_config.m_trikdis.m_rs232 = ToRs232Parameters(StaticHolder0322.Get(e));
                     g.m_alarm_config.m_trikdis.m_cid_map = converter.GetEnumValue<CID_MAP_T>(InstanceHolder0317.Get(e));
                     break;
@@ -142,7 +142,7 @@ namespace Holders
                     InstanceHolder1247.Invoke(ref g.m_alarm_config.m_brarozo, InstanceHolder1428.Get(e));
                     InstanceHolder0423.Invoke(ref g.m_alarm_config.m_brarozo, SelfHolder42.Get(e));
                     break;
-                case AlarmReportingProtocol.SIA:
+                case AlarmReportingProtocol.SiaIp:
                     // SIA carries two receivers. Each has an address, port, DNS record and layer-4
                     // protocol, and the second set mirrors the first.
                     g.m_alarm_config.m_sia.m_address = GetCrc(ValueHolder046.Get(e));

@@ -580,7 +580,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public INPUT_T m_alarm_fail_input;
         public INPUT_T m_alarm_backup_input;
         public byte_ctask__COMPLEXARRAY_3 m_alarm_flags;
-        public ushort m_alarm_report_timeout;
+        public byte m_alarm_report_timeout;
         public CTASK_ALARM_PROTOCOL_T m_alarm_protocol;
         public ALARM_REPORTING_EN_OPTIONS_T m_en_compliance_options;
         public ALARM_CONFIG_T m_alarm_config;
