@@ -81,4 +81,10 @@ namespace Holders
         internal static void Invoke(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
         internal static void InvokeStatic(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
     }
+
+    // Property writes whose property the read handler's getter of the same record field names.
+    internal static class InstanceHolder108 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.EModem o, byte value) => o.MaxDialAttempts = value; }
+    internal static class InstanceHolder1035 { internal static void Apply(global::IXLAVO.Integriti.DbObjects.GsmCTProgramming o, byte value) => o.MaximumMessages = value; }
+    internal static class SingletonHolder1463 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, ushort value) => o.HandshakeWaitTimeMS = value; }
+    internal static class InstanceHolder05610 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, ushort value) => o.MaxOnlineTimeMS = value; }
 }
