@@ -43,7 +43,7 @@ namespace Holders
                 while (InstanceHolder038.Invoke(enumerator))
                 {
                     IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping invalidMapping = Sentinel0472.Invoke(enumerator);
-                    ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.LiftDoorMappingOutOfRange, SelfHolder108.Call(ResourceStrings.GetString(5975), Sentinel023.Invoke(invalidMapping)));
+                    ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.ElementsWontFit, SelfHolder108.Call(ResourceStrings.GetString(5975), Sentinel023.Invoke(invalidMapping)));
                 }
             }
             finally
@@ -78,7 +78,7 @@ namespace Holders
                         // the same number claimed it, so the later one is reported and the first
                         // assignment is kept.
                         if (SingletonHolder0510.Call(BasaltIsland.Call(ref closure.ComponentInfo.m_doors, index)) != 0)
-                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.ImpossibleLiftDoorMapping, SelfHolder108.Call(ResourceStrings.GetString(6032), Sentinel023.Invoke(mapping)));
+                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValue, SelfHolder108.Call(ResourceStrings.GetString(6032), Sentinel023.Invoke(mapping)));
                         else
                             Sentinel1463.Call(ref closure.ComponentInfo.m_doors, index, Marker014.Call((byte)StaticHolder0223.Invoke(InstanceHolder1103.Invoke(mapping))));
                     }
@@ -88,7 +88,7 @@ namespace Holders
                         // Each of the four lift tables is checked and filled independently, so one
                         // mapping can be rejected for one lift and still be accepted for another.
                         if (InstanceHolder1343.Call(InstanceHolder10910.Call(ref closure.ComponentInfo.m_lifts1, index)) != 0)
-                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.ImpossibleLiftDoorMapping, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
+                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValue, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
                         else
                             AmberHarbor.Call(ref closure.ComponentInfo.m_lifts1, index, LiftFloorMarker.Call((byte)StaticHolder0223.Invoke(Lift1Holder.Invoke(mapping))));
                     }
@@ -96,7 +96,7 @@ namespace Holders
                     if (InstanceHolder1394.Invoke(mapping) != null)
                     {
                         if (InstanceHolder1343.Call(InstanceHolder10910.Call(ref closure.ComponentInfo.m_lifts2, index)) != 0)
-                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.ImpossibleLiftDoorMapping, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
+                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValue, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
                         else
                             AmberHarbor.Call(ref closure.ComponentInfo.m_lifts2, index, LiftFloorMarker.Call((byte)StaticHolder0223.Invoke(InstanceHolder1394.Invoke(mapping))));
                     }
@@ -104,7 +104,7 @@ namespace Holders
                     if (SingletonHolder0862.Invoke(mapping) != null)
                     {
                         if (InstanceHolder1343.Call(InstanceHolder10910.Call(ref closure.ComponentInfo.m_lifts3, index)) != 0)
-                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.ImpossibleLiftDoorMapping, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
+                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValue, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
                         else
                             AmberHarbor.Call(ref closure.ComponentInfo.m_lifts3, index, LiftFloorMarker.Call((byte)StaticHolder0223.Invoke(SingletonHolder0862.Invoke(mapping))));
                     }
@@ -112,7 +112,7 @@ namespace Holders
                     if (AlderRelay.Invoke(mapping) != null)
                     {
                         if (InstanceHolder1343.Call(InstanceHolder10910.Call(ref closure.ComponentInfo.m_lifts4, index)) != 0)
-                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.ImpossibleLiftDoorMapping, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
+                            ReportAlert(IXLAVO.Integriti.DbObjects.ErrorType.InvalidValue, SelfHolder108.Call(ResourceStrings.GetString(6131), Sentinel023.Invoke(mapping)));
                         else
                             AmberHarbor.Call(ref closure.ComponentInfo.m_lifts4, index, LiftFloorMarker.Call((byte)StaticHolder0223.Invoke(AlderRelay.Invoke(mapping))));
                     }

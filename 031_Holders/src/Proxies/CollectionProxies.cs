@@ -9,7 +9,7 @@ namespace Holders
     internal static class Singleton045 { internal static bool InvokeStatic(ref System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.RefInputArea>.Enumerator e) => e.MoveNext(); }
     internal static class InstanceHolder1466 { internal static global::IXLAVO.Integriti.DbObjects.RefInputArea InvokeStatic(ref System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.RefInputArea>.Enumerator e) => e.Current; }
     internal static class InstanceHolder027 { internal static int Invoke(System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions> list) => list.Count; }
-    internal static class InstanceHolder038 { internal static bool Invoke(IEnumerator<Controller> e) => e.MoveNext(); }
+    internal static class InstanceHolder038 { internal static bool Invoke<T>(IEnumerator<T> e) => e.MoveNext(); }
     internal static class Sentinel0523 { internal static Controller Invoke(IEnumerator<Controller> e) => e.Current; }
-    internal static class GarnetPylon { internal static void Invoke(IEnumerator<Controller> e) => e.Dispose(); }
+    internal static class GarnetPylon { internal static void Invoke<T>(IEnumerator<T> e) => e.Dispose(); }
 }

@@ -28,7 +28,11 @@ namespace Holders
         internal static DOOR_RECORD_T Apply(ref DOOR_RECORD_T_ctask__COMPLEXARRAY_32 doors, int index) => doors[index];
         internal static DOOR_RECORD_T Call(ref DOOR_RECORD_T_ctask__COMPLEXARRAY_32 doors, int index) => doors[index];
     }
-    internal static class InstanceHolder10910 { internal static LIFT_RECORD_T Apply(ref LIFT_RECORD_T_ctask__COMPLEXARRAY_32 lifts, int index) => lifts[index]; }
+    internal static class InstanceHolder10910
+    {
+        internal static LIFT_RECORD_T Apply(ref LIFT_RECORD_T_ctask__COMPLEXARRAY_32 lifts, int index) => lifts[index];
+        internal static LIFT_RECORD_T Call(ref LIFT_RECORD_T_ctask__COMPLEXARRAY_32 lifts, int index) => lifts[index];
+    }
     internal static class SelfHolder094 { internal static void Invoke(ref ALARM_REPORTING_EN_GROUP_T_ctask__COMPLEXARRAY_8 groups, int index, ALARM_REPORTING_EN_GROUP_T value) => groups[index] = value; }
     internal static class Holder086
     {

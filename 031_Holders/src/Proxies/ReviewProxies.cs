@@ -52,6 +52,7 @@ namespace Holders
         internal static byte Get(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
         internal static byte Invoke(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
         internal static byte Apply(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
+        internal static byte Call(global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_RECORD_T o) => (byte)o;
     }
     internal static class InstanceHolder0735
     {
