@@ -6,7 +6,7 @@ using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
-using IXLAVO.WELLEVIO;
+using IXLAVO.Integriti.WELLEVIO;
 
 
 
