@@ -1094,9 +1094,24 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_entity_filter4;
         public ENTITY_T m_entity_filter5;
         public REV_CLASS_FLAGS_T m_event_filter;
+        public REVIEW_FILTER_FLAGS_T m_flags;
         public GROUP16_T m_group;
         public RLEVEL_T m_rlevel;
         public GLOBAL_STATES_T m_state;
+        /// <summary>
+        /// Input change transmit options, packed as in the input review records.
+        /// </summary>
+        public RV_INPUT_XMIT_FLAGS_T m_type;
+    }
+
+    [System.Flags]
+    public enum REVIEW_FILTER_FLAG_BITS_T : byte { }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct REVIEW_FILTER_FLAGS_T
+    {
+        public REVIEW_FILTER_FLAG_BITS_T m_bits;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1117,7 +1132,41 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(0)]
         public CTASK_GENERIC_PROG_T m_generic;
         [FieldOffset(0)]
-        public CTASK_GENERIC_PROG_T m_insight_prog;
+        public CT_MONITORP_T m_mon_prog;
+        [FieldOffset(0)]
+        public CT_BMSP_T m_bms_prog;
+        [FieldOffset(0)]
+        public CT_EN32PINP_T m_pin32_prog;
+        [FieldOffset(0)]
+        public CT_SKYTUNNELP_T m_skytunnel_prog;
+        [FieldOffset(0)]
+        public CT_INSIGHTP_T m_insight_prog;
+        [FieldOffset(0)]
+        public CT_DIGIP_T m_digi_prog;
+        [FieldOffset(0)]
+        public CT_GSMP_T m_gsm_prog;
+        [FieldOffset(0)]
+        public CT_AUTOP_T m_auto_prog;
+        [FieldOffset(0)]
+        public CT_EMSP_T m_ems_prog;
+        [FieldOffset(0)]
+        public CT_SECTELP_T m_sectel_prog;
+        [FieldOffset(0)]
+        public CT_ICOMP_T m_icom_prog;
+        [FieldOffset(0)]
+        public CT_PEERP_T m_peer_prog;
+        [FieldOffset(0)]
+        public CT_INTREPIDP_T m_intrepid_prog;
+        [FieldOffset(0)]
+        public CT_ARCP_T m_arc_prog;
+        [FieldOffset(0)]
+        public CT_NEMTEKP_T m_nemtek_prog;
+        [FieldOffset(0)]
+        public CT_MODBUSP_T m_modbus_prog;
+        [FieldOffset(0)]
+        public CT_FIREPANELP_T m_firepanel_prog;
+        [FieldOffset(0)]
+        public CT_ALARM_REPORTINGP_T m_alarm_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
