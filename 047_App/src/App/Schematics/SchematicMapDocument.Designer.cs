@@ -5,32 +5,32 @@ namespace App.Schematics
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
-    using IXLAVO.Quavotra.Client.UI.Modules.Schematics;
-    using IXLAVO.Quavotra.Client.UI.Modules.Schematics.Elements;
-    using IXLAVO.Quavotra.Client.UI.Modules.Schematics.StateManagement;
-    using IXLAVO.Quavotra.Common;
-    using IXLAVO.Quavotra.DbObjects;
-    using IXLAVO.Quavotra.DbObjects.Schematics;
-    using IXLAVO.Quavotra.Design;
-    using IXLAVO.Quavotra.Design.Details;
-    using IXLAVO.Quavotra.Design.Elements;
-    using IXLAVO.Quavotra.Design.Elements.Shapes;
-    using IXLAVO.Quavotra.Design.Utilities;
-    using IXLAVO.Quavotra.SharedTypes.DTO;
-    using IXLAVO.Quavotra.SharedTypes.RPCInterfaces;
-    using IXLAVO.Quavotra.VectorGraphics;
+    using IXLAVO.Integriti.Client.UI.Modules.Schematics;
+    using IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements;
+    using IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement;
+    using IXLAVO.Integriti.Common;
+    using IXLAVO.Integriti.DbObjects;
+    using IXLAVO.Integriti.DbObjects.Schematics;
+    using IXLAVO.Integriti.Design;
+    using IXLAVO.Integriti.Design.Details;
+    using IXLAVO.Integriti.Design.Elements;
+    using IXLAVO.Integriti.Design.Elements.Shapes;
+    using IXLAVO.Integriti.Design.Utilities;
+    using IXLAVO.Integriti.SharedTypes.DTO;
+    using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
+    using IXLAVO.Integriti.VectorGraphics;
     using IXLAVO.Logging;
     using IXLAVO.ORM;
     using IXLAVO.Util;
 
     using DbObjectCacheType = System.Collections.Concurrent.ConcurrentDictionary<IXLAVO.ORM.TypedIdentifier, IXLAVO.ORM.DBObject>;
-    using PresenterCacheType = System.Collections.Concurrent.ConcurrentDictionary<object, System.Collections.Generic.List<IXLAVO.Quavotra.Client.UI.Modules.Schematics.Elements.PresenterRule>>;
-    using PresenterRule = IXLAVO.Quavotra.Client.UI.Modules.Schematics.Elements.PresenterRule;
-    using ShapeFormat = IXLAVO.Quavotra.VectorGraphics.ShapeFormat;
-    using ImageFormat = IXLAVO.Quavotra.VectorGraphics.ImageFormat;
-    using LabelFormat = IXLAVO.Quavotra.VectorGraphics.LabelFormat;
-    using ElementFormat = IXLAVO.Quavotra.VectorGraphics.ElementFormat;
-    using LayerFormat = IXLAVO.Quavotra.VectorGraphics.LayerFormat;
+    using PresenterCacheType = System.Collections.Concurrent.ConcurrentDictionary<object, System.Collections.Generic.List<IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements.PresenterRule>>;
+    using PresenterRule = IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements.PresenterRule;
+    using ShapeFormat = IXLAVO.Integriti.VectorGraphics.ShapeFormat;
+    using ImageFormat = IXLAVO.Integriti.VectorGraphics.ImageFormat;
+    using LabelFormat = IXLAVO.Integriti.VectorGraphics.LabelFormat;
+    using ElementFormat = IXLAVO.Integriti.VectorGraphics.ElementFormat;
+    using LayerFormat = IXLAVO.Integriti.VectorGraphics.LayerFormat;
 
     /// <summary>
     /// Manages a schematic map document: upgrades stored maps, caches associated objects, presenter rules and states, and feeds the vector graphics view.
@@ -426,7 +426,7 @@ namespace App.Schematics
             if (element is GroupElement)
                 return;
 
-            if (element is FreeFormShapeElement || element is MultiSegmentLineShapeElement || element is IXLAVO.Quavotra.Design.Elements.Shapes.LineShapeElement)
+            if (element is FreeFormShapeElement || element is MultiSegmentLineShapeElement || element is IXLAVO.Integriti.Design.Elements.Shapes.LineShapeElement)
             {
                 // "Anchor" of these shapes is the centroid - so vecposition aswell should represent the centroid
                 RectangleF b = element.VGBounds;
@@ -500,8 +500,8 @@ namespace App.Schematics
             }
 
             // Fix polypoint elements
-            if (element is IXLAVO.Quavotra.Design.Elements.Shapes.LineShapeElement ||
-                element is IXLAVO.Quavotra.Design.Elements.Shapes.MultiPointShapeElement ||
+            if (element is IXLAVO.Integriti.Design.Elements.Shapes.LineShapeElement ||
+                element is IXLAVO.Integriti.Design.Elements.Shapes.MultiPointShapeElement ||
                 element is MultiSegmentLineShapeElement)
             {
                 Vec2DHelpers.Set(anchor, -position.X, -position.Y);
@@ -692,7 +692,7 @@ namespace App.Schematics
         protected override void AddLayer(LayerInfo layerInfo)
         {
             layerInfo.PreviewVisibility = layerInfo.Visible;
-            var layer = new IXLAVO.Quavotra.VectorGraphics.Layer(layerInfo.ID);
+            var layer = new IXLAVO.Integriti.VectorGraphics.Layer(layerInfo.ID);
             layer.LayerFormat.Name = layerInfo.Name;
             layer.LayerFormat.IsMenuViewable = this is SchematicMapView ? layerInfo.IsViewable : true;
             layer.LayerFormat.IsVisible = layerInfo.Visible;
@@ -1499,7 +1499,7 @@ namespace App.Schematics
             return stateChange;
         }
 
-        internal List<object> ApplyGeoLocationSummaries(List<IXLAVO.Quavotra.SharedTypes.RPCInterfaces.GeoLocationSummary> locationSummaries)
+        internal List<object> ApplyGeoLocationSummaries(List<IXLAVO.Integriti.SharedTypes.RPCInterfaces.GeoLocationSummary> locationSummaries)
         {
             // Creates or removes elements for locations that become available or unavailable and applies the location states.
             var returnList = new List<object>();
@@ -1701,11 +1701,11 @@ namespace App.Schematics
                     presenterRules = SerializeHelper.DeserializeItem<List<PresenterRule>>(presenter.PresenterRules);
 
                     // Add Vector graphics presenter
-                    var vgElementPresenter = new IXLAVO.Quavotra.VectorGraphics.ElementPresenter(presenter.ID.ToString(), presenter.Name);
+                    var vgElementPresenter = new IXLAVO.Integriti.VectorGraphics.ElementPresenter(presenter.ID.ToString(), presenter.Name);
 
                     foreach (var presenterRule in presenterRules)
                     {
-                        var rspRule = new IXLAVO.Quavotra.VectorGraphics.PresenterRule();
+                        var rspRule = new IXLAVO.Integriti.VectorGraphics.PresenterRule();
                         rspRule.ShapeFormatData = CreateShapeFormat(presenterRule);
                         rspRule.ImageFormatData = CreateImageFormat(presenterRule);
                         rspRule.LabelFormatData = CreateLabelFormat(presenterRule);
