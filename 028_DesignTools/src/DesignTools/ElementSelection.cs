@@ -50,6 +50,11 @@ namespace DesignTools
 		/// </summary>
 		public bool HasElements { get { return this.elements.Count > 0; } }
 
+		/// <summary>
+		/// False while updates are suspended (the selection is paused).
+		/// </summary>
+		public bool IsEnabled { get { return this.updateDepth == 0; } }
+
 		public SchematicDocument VGDocument
 		{
 			get { return this.document; }

@@ -51,7 +51,7 @@ public class SchematicDocument : IDisposable
     public ElementSelection Selection
     {
         get => this.selection;
-        private set => this.selection = value;
+        protected set => this.selection = value;
     }
 
     public bool Disposed
