@@ -289,6 +289,9 @@ namespace IXLAVO.Integriti.VectorGraphics
 
         [JsonIgnore]
         public Color? StrokeColor { get; set; }
+
+        [JsonProperty("animationFormat", NullValueHandling = NullValueHandling.Ignore)]
+        public AnimationFormat AnimationFormatData { get; set; }
     }
 
     public class ImageFormat
@@ -301,6 +304,9 @@ namespace IXLAVO.Integriti.VectorGraphics
 
         [JsonProperty("isOverlayEnabled", NullValueHandling = NullValueHandling.Ignore)]
         public bool? IsOverlayEnabled { get; set; }
+
+        [JsonProperty("animationFormat", NullValueHandling = NullValueHandling.Ignore)]
+        public AnimationFormat AnimationFormatData { get; set; }
     }
 
     public class LabelFormat
@@ -316,6 +322,9 @@ namespace IXLAVO.Integriti.VectorGraphics
 
         [JsonProperty("statusPositionType", NullValueHandling = NullValueHandling.Ignore)]
         public int? StatusPositionType { get; set; }
+
+        [JsonProperty("animationFormat", NullValueHandling = NullValueHandling.Ignore)]
+        public AnimationFormat AnimationFormatData { get; set; }
     }
 
     public class LayerFormat

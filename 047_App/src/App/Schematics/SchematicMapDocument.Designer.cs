@@ -31,6 +31,7 @@ namespace App.Schematics
     using LabelFormat = IXLAVO.Integriti.VectorGraphics.LabelFormat;
     using ElementFormat = IXLAVO.Integriti.VectorGraphics.ElementFormat;
     using LayerFormat = IXLAVO.Integriti.VectorGraphics.LayerFormat;
+    using AnimationFrame = IXLAVO.Integriti.VectorGraphics.AnimationFrame;
 
     /// <summary>
     /// Manages a schematic map document: upgrades stored maps, caches associated objects, presenter rules and states, and feeds the vector graphics view.
@@ -42,7 +43,7 @@ namespace App.Schematics
         /// <summary>
         /// Persistence that is attached to the state models of this map.
         /// </summary>
-        private Singletons.RemotePersistenceContext ThisPersistenceContext;
+        private global::Singletons.RemotePersistenceContext ThisPersistenceContext;
 
         /// <summary>
         /// Set when an element position could not be written because its entity has no state.
@@ -116,7 +117,7 @@ namespace App.Schematics
 
         public virtual void AssignMap(SchematicMap schematicMap)
         {
-            ThisPersistenceContext = new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
+            ThisPersistenceContext = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
             if (UpgradeMapToCurrentVersion(schematicMap) || ConvertUnsupportedMapElements(schematicMap))
             {
@@ -265,7 +266,7 @@ namespace App.Schematics
         private void SchematicMapVersion0To1(SchematicMap map)
         {
             // Map is V0 and needs to be converted
-            var elements = SerializeHelper.DeserializeItem<ElementCollection<Element>>(map.MapData.ElementsXML, KnownTypes);
+            var elements = SerializeHelper.DeserializeItem<List<Element>>(map.MapData.ElementsXML, KnownTypes);
 
             UpgradeElementsZoomProperty(elements, ThisElementsCollectionChangedHandler);
 
@@ -287,7 +288,7 @@ namespace App.Schematics
 
         private void SchematicMapVersion1To2(SchematicMap map)
         {
-            var elements = SerializeHelper.DeserializeItem<ElementCollection<Element>>(map.MapData.ElementsXML, KnownTypes);
+            var elements = SerializeHelper.DeserializeItem<List<Element>>(map.MapData.ElementsXML, KnownTypes);
 
             UpgradeElementsZoomProperty(elements, RemapSchematicMapIds);
 
@@ -319,7 +320,7 @@ namespace App.Schematics
 
         private void SchematicMapVersion2To3(SchematicMap map)
         {
-            var elements = SerializeHelper.DeserializeItem<ElementCollection<Element>>(map.MapData.ElementsXML, KnownTypes);
+            var elements = SerializeHelper.DeserializeItem<List<Element>>(map.MapData.ElementsXML, KnownTypes);
 
             UpgradeElementsZoomProperty(elements, ResolveSingleClickAction);
 
@@ -395,7 +396,7 @@ namespace App.Schematics
                 Log.Write(LogLevel.DEBUG, "Map {0} coordinates not finalized: Corner coordinates updated.", map.Name);
                 var locationConverter = new LocationConverter(map);
 
-                var elements = SerializeHelper.DeserializeItem<ElementCollection<Element>>(map.MapData.ElementsXML, KnownTypes);
+                var elements = SerializeHelper.DeserializeItem<List<Element>>(map.MapData.ElementsXML, KnownTypes);
                 UpgradeElementsZoomProperty(elements, e => SetElementPositions(e, locationConverter));
 
                 CalculateElementCoordinateDataFromLocation(elements, map);
@@ -469,15 +470,15 @@ namespace App.Schematics
                     Vec2DHelpers.Set(position, element.Bounds.X + element.Bounds.Width, element.Bounds.Y);
                     Vec2DHelpers.Set(anchor, -element.VecSize.X / 2.0, element.VecSize.Y / 2.0);
                     break;
-                case ZoomHVPositions.MiddleLeft:
+                case ZoomHVPositions.CenterLeft:
                     Vec2DHelpers.Set(position, element.Bounds.X, element.Bounds.Y + element.Bounds.Height / 2.0);
                     Vec2DHelpers.Set(anchor, element.VecSize.X / 2.0, 0);
                     break;
-                case ZoomHVPositions.MiddleCenter:
+                case ZoomHVPositions.CenterCenter:
                     Vec2DHelpers.Set(position, element.Bounds.X + element.Bounds.Width / 2.0, element.Bounds.Y + element.Bounds.Height / 2.0);
                     Vec2DHelpers.Set(anchor, 0, 0);
                     break;
-                case ZoomHVPositions.MiddleRight:
+                case ZoomHVPositions.CenterRight:
                     Vec2DHelpers.Set(position, element.Bounds.X + element.Bounds.Width, element.Bounds.Y + element.Bounds.Height / 2.0);
                     Vec2DHelpers.Set(anchor, -element.VecSize.X / 2.0, 0);
                     break;
@@ -493,7 +494,7 @@ namespace App.Schematics
                     Vec2DHelpers.Set(position, element.Bounds.X + element.Bounds.Width, element.Bounds.Y + element.Bounds.Height);
                     Vec2DHelpers.Set(anchor, -element.VecSize.X / 2.0, -element.VecSize.Y / 2.0);
                     break;
-                case ZoomHVPositions.Custom:
+                case ZoomHVPositions.AbsolutePosition:
                     Vec2DHelpers.Set(position, element.ZoomPosition.X, element.ZoomPosition.Y);
                     Vec2DHelpers.Set(anchor, element.Bounds.X + (element.VecSize.X / 2.0) - element.ZoomPosition.X, element.Bounds.Y + (element.VecSize.Y / 2.0) - element.ZoomPosition.Y);
                     break;
@@ -538,7 +539,7 @@ namespace App.Schematics
 
         private void AddDefaultMapGps(SchematicMap map)
         {
-            var corners = LocationHelper.ApproximateCornersFromCoords(LocationHelper.ConvertGeoReferenceStrings(ClientContext.ClientSession.DataServices.Query<SchematicMap>().Where(m => !m.GeoReferencedCoordinatesFinalized).ToList().Cast<ILocationContainer>().ToList()), new Vec2D(map.Width, map.Height), 0d, 500);
+            var corners = App.Mqtt.GeoHelpers.GetPointsAroundCentre(App.Mqtt.GeoHelpers.FindFreeCellPosition(ClientContext.ClientSession.DataServices.Query<SchematicMap>().Where(m => !m.GeoReferencedCoordinatesFinalized).ToList().Cast<ILocationContainer>().ToList()), new Vec2D(map.Width, map.Height), 0d, 500);
 
             if (corners.Count == 4)
             {
@@ -587,17 +588,17 @@ namespace App.Schematics
             {
                 IsStrokeEnabled = CurrentSchematic.FovDrawOutline,
                 Opacity = CurrentSchematic.FovOpacity / 255f,
-                StrokeWidth = CurrentSchematic.FovOutlineThickness,
+                StrokeWidth = (int)CurrentSchematic.FovOutlineThickness,
                 HTMLFillColor = ConvertColor.ToRGBA(CurrentSchematic.FovInteriorColor),
                 HTMLStrokeColor = ConvertColor.ToRGBA(CurrentSchematic.FovOutlineColor)
             };
 
-            if (!LocationHelper.HasLocationData(CurrentSchematic))
+            if (!App.Mqtt.GeoHelpers.IsZero(CurrentSchematic))
             {
                 AddDefaultMapGps(CurrentSchematic);
                 Log.Write(LogLevel.DEBUG, "Map: {0} Did not have corner coordinates. Added new corner coordinates.", CurrentSchematic.Name);
             }
-            if (LocationHelper.HasLocationData(CurrentSchematic))
+            if (App.Mqtt.GeoHelpers.IsZero(CurrentSchematic))
             {
                 var list = vgSchematicMap.MapFormat.CornerControlPoints = new List<ControlPoint>();
                 list.Add(new ControlPoint(new VGVec2D(0, 0), new VGVec2D(CurrentSchematic.TopLeftX, CurrentSchematic.TopLeftY)));
@@ -708,23 +709,23 @@ namespace App.Schematics
 
             switch (element.ElementType)
             {
-                case ElementTypes.Rectangle:
-                case ElementTypes.Ellipse:
+                case ElementTypes.RectangleShapeElement:
+                case ElementTypes.EllipseShapeElement:
                     UpdateVectorGraphicsShapeElementData((ShapeElement)element, elementGroupId);
                     break;
-                case ElementTypes.Line:
-                case ElementTypes.MultiSegmentLine:
-                case ElementTypes.FreeFormShape:
+                case ElementTypes.LineShapeElement:
+                case ElementTypes.MultiSegmentLineShapeElement:
+                case ElementTypes.FreeFormShapeElement:
                     UpdateVectorGraphicsPathElementData((ShapeElement)element, elementGroupId);
                     break;
-                case ElementTypes.Bitmap:
-                case ElementTypes.Icon:
+                case ElementTypes.BitmapElement:
+                case ElementTypes.IconElement:
                     UpdateVectorGraphicsBitmapElementData((BitmapElement)element, elementGroupId);
                     break;
-                case ElementTypes.Label:
+                case ElementTypes.LabelElement:
                     UpdateVectorGraphicsLabelElementData((LabelElement)element, elementGroupId);
                     break;
-                case ElementTypes.Group:
+                case ElementTypes.GroupElement:
                     var flatElements = ((GroupElement)element).GetFlattenedElements(false);
                     var vgGroupElement = new VGGroupElement(element.ID);
                     vgGroupElement.ElementFormat.IsEditHidden = element.IsEditHidden;
@@ -769,7 +770,7 @@ namespace App.Schematics
             }
 
             // set animationformat options
-            if (geoShapeElement.AnimationMode == AnimationModes.Off)
+            if (geoShapeElement.AnimationMode == AnimationModes.Disabled)
                 return rspRuleShapeFormat;
 
             rspRuleShapeFormat.AnimationFormatData = new AnimationFormat();
@@ -824,7 +825,7 @@ namespace App.Schematics
 
 
             // set animationformat options
-            if (geoHmiOverlayElement.AnimationMode == AnimationModes.Off)
+            if (geoHmiOverlayElement.AnimationMode == AnimationModes.Disabled)
                 return rspRuleImageFormat;
 
             rspRuleImageFormat.AnimationFormatData = new AnimationFormat();
@@ -871,7 +872,7 @@ namespace App.Schematics
             }
 
             // set animationformat options
-            if (geoLabelElement.AnimationMode == AnimationModes.Off)
+            if (geoLabelElement.AnimationMode == AnimationModes.Disabled)
                 return rspRuleLabelFormat;
 
             rspRuleLabelFormat.AnimationFormatData = new AnimationFormat();
@@ -909,7 +910,7 @@ namespace App.Schematics
 
             VGShapeElement vgElement = null;
 
-            if (element.ElementType == ElementTypes.Ellipse)
+            if (element.ElementType == ElementTypes.EllipseShapeElement)
                 vgElement = new VGEllipseElement(element.ID);
             else
                 vgElement = new VGRectangleElement(element.ID);
@@ -934,8 +935,8 @@ namespace App.Schematics
                 vgElement.ElementFormat.GroupId = elementGroupId.ToString();
 
             vgElement.ElementFormat.PathPoints = element.Points.Select(c => new float[] { c.X, c.Y }).ToList();
-            vgElement.ElementFormat.IsClosedPath = element.ElementType == ElementTypes.FreeFormShape;
-            vgElement.ElementFormat.IsOfTypeLine = element.ElementType == ElementTypes.Line;
+            vgElement.ElementFormat.IsClosedPath = element.ElementType == ElementTypes.FreeFormShapeElement;
+            vgElement.ElementFormat.IsOfTypeLine = element.ElementType == ElementTypes.LineShapeElement;
             UpdateVectorGraphicsElementFormat(vgElement.ElementFormat, element);
             ApplyElementFormat(vgElement.ElementFormat, element);
             vgElement.ElementFormat.ShapeFormat = CreateShapeFormat(element);
@@ -1173,11 +1174,11 @@ namespace App.Schematics
                 FieldOfViewBounds fouBounds = new FieldOfViewBounds();
                 fouBounds.Bounds = GetVQMMapCoordinatesFromElementLocation(fovElement, locationConverter);
 
-                ILocationContainer container = LocationHelper.ToLocationContainer(fouBounds.Bounds);
+                ILocationContainer container = App.Mqtt.GeoHelpers.ComputeBounds(fouBounds.Bounds);
 
                 if (container != null)
                 {
-                    var coords = LocationHelper.GetPosition(container);
+                    var coords = App.Mqtt.GeoHelpers.CenterPoint(container);
                     fouBounds.XPosition = coords.X;
                     fouBounds.YPosition = coords.Y;
                 }
@@ -1459,7 +1460,7 @@ namespace App.Schematics
         {
             foreach (var v in updates)
             {
-                Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), v.Value, false);
+                global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), v.Value, false);
                 ConcurrentDbObjectCache.TryAdd(v.Key, v.Value);
             }
         }
@@ -1509,7 +1510,7 @@ namespace App.Schematics
 
             foreach (GeoLocationSummary locationSummary in locationSummaries)
             {
-                if (locationSummary.LocationStatus == GeoLocationSummary.GeoLocationStatus.Available)
+                if (locationSummary.LocationStatus == GeoLocationSummary.GeoLocationStatus.InMapArea)
                 {
                     if (!LocationGeometries.ContainsKey(locationSummary.ID))
                     {
@@ -1526,7 +1527,7 @@ namespace App.Schematics
                         ElementAdded?.Invoke(this, id);
                     }
                 }
-                else if (locationSummary.LocationStatus == GeoLocationSummary.GeoLocationStatus.Unavailable)
+                else if (locationSummary.LocationStatus == GeoLocationSummary.GeoLocationStatus.RemoveFromMap)
                 {
                     LocationGeometries.TryGetValue(locationSummary.ID, out Guid id);
 
@@ -1589,7 +1590,7 @@ namespace App.Schematics
 
             AddElement(ie);
 
-            if (dbObject is ILocationProvider loc && LocationHelper.HasLocationData(loc))
+            if (dbObject is ILocationProvider loc && App.Mqtt.GeoHelpers.IsZero(loc))
             {
                 VectorGraphicsManager.UpdateElementProperties(CurrentSchematic.ID, ie.ID, new ElementFormat() { Location = new VGVec2D(loc.XPosition, loc.YPosition) });
             }

@@ -255,12 +255,12 @@ public class MultiItemTypeDescriptor : TypeDescriptorBase
 
     public List<SchematicMapMultiItemEntity> Entities => m_schematicMapMultiItemEntityArray;
 
-    public IEnumerable<PropertyDescriptor> DescribeProperties(System.Type type)
+    public IEnumerable<PropertyDescriptor> GetProperties(System.Type type)
     {
         return SchematicMultiItemStateModel.GetPropertyDescriptors(m_schematicMapMultiItemEntityArray);
     }
 
-    public Type StateModelType => typeof(SchematicMultiItemStateModel);
+    public Type ComponentType => typeof(SchematicMultiItemStateModel);
 }
 
 #endregion
