@@ -25,6 +25,10 @@ namespace App.Schematics {
 		/// The icon is taken as an object; a bitmap-type image fills Icon and an SVG fills IconSvg.
 		/// Any other type leaves both null.
 		/// </summary>
+		public CommandDefinition(System.Guid id, string caption)
+			: this(id, caption, null, null, null, false)
+		{
+		}
 		public CommandDefinition(System.Guid id, string caption, object icon, EntityTarget command, System.Predicate<IXLAVO.ORM.DBObject> canExecutePredicate, bool beginsGroup)
 		{
 			SingletonHolder114.Invoke(this, id);

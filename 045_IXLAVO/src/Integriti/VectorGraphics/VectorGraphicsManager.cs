@@ -122,6 +122,7 @@ namespace IXLAVO.Integriti.VectorGraphics
         public void ClearMap() => CallJS("widget_clearMap");
         public void RemoveElement(Guid mapId, Guid elementId) => CallJS("widget_removeElement", mapId, elementId);
         public void UpdateElementProperties(Guid mapId, Guid elementId, ElementFormat format) => CallJS("widget_updateElementProperties", mapId, elementId, format);
+        public void UpdateElement(Guid mapId, Guid elementId, List<int> ruleIndexes) => CallJS("widget_updateElement", mapId, elementId, ruleIndexes);
         public void GetUpdatedLocation(Guid mapId, Guid elementId) => CallJS("widget_getUpdatedLocation", mapId, elementId);
         public void GetUpdatedLocationForAllElements(Guid mapId) => CallJS("widget_getUpdatedLocationForAllElements", mapId);
         public void DistributeSelectedElements(Guid mapId, ElementDistributionTypes distributionType) => CallJS("widget_distributeSelectedElements", mapId, distributionType.ToString());

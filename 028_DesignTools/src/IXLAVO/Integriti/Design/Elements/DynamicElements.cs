@@ -180,7 +180,20 @@ namespace IXLAVO.Integriti.Design.Elements
         /// The label reads Text Box, and that label is what the converter shows.
         /// </summary>
         [IRDescription("Text Box")]
-        TestBoxElement
+        TestBoxElement,
+
+        // Kinds the map element details name (SchematicElementDetails.RequestUpdate).
+        [IRDescription("Rounded Rectangle")]
+        RoundedRectangle,
+
+        [IRDescription("Pod")]
+        Pod,
+
+        [IRDescription("Map")]
+        Map,
+
+        [IRDescription("Layer")]
+        Layer
     }        
     
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

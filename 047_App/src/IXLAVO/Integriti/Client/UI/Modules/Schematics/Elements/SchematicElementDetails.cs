@@ -7,9 +7,6 @@ using System.Xml.Serialization;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement;
-using IXLAVO.Integriti.Common.Collection;
-using IXLAVO.Integriti.DbObjects.Attributes;
-using IXLAVO.Integriti.Design.Attributes;
 using IXLAVO.Integriti.Design.Details;
 using IXLAVO.Integriti.Design.Elements;
 using IXLAVO.Integriti.VectorGraphics;
@@ -21,7 +18,6 @@ using IXLAVO.Util.FormatString;
 using System.Windows.Forms;
 using App.Schematics;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Bases;
 using IXLAVO.Integriti.DbObjects.Schematics;
 using IXLAVO.Util.Translation;
 using CCTVCamera = IXLAVO.Integriti.DbObjects.CCTVCamera;
@@ -95,7 +91,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                 // overwrites a richer mouse mode.
                 if (MouseActionMode <= MouseActionMode.SingleClick)
                 {
-                    MouseActionMode = value ? MouseActionMode.SingleClick : MouseActionMode.Disabled;
+                    MouseActionMode = value ? MouseActionMode.SingleClick : MouseActionMode.None;
                 }
             }
         }
@@ -298,7 +294,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     // access; a null ID falls back to the default presenter.
                     if (HaveValidVGDocumentWorkspace())
                     {
-                        VGDocumentWorkspace.PhysicalSchematicModel.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID,
+                        VGDocumentWorkspace.VectorGraphicsManager.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID,
                             Element.ID,
                             new ElementFormat
                             {
@@ -362,7 +358,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
         /// </summary>
         /// <param name="element"></param>
         /// <param name="vgDoc"></param>
-        public override void UpdateElement(Element element, LayerContainer vgDoc)
+        public override void UpdateElement(Element element, DesignTools.SchematicDocument vgDoc)
         {
             VGDocument = vgDoc;
             Element = element;
@@ -389,18 +385,18 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     // Graphic elements go through the icon path, which on a mapper only selects
                     // the unconditional rules; the other shape types always evaluate rule
                     // conditions.
-                    case ElementTypes.Graphic:
+                    case ElementTypes.IconElement:
                         VGUpdateIconDisplay();
                         break;
-                    case ElementTypes.Line:
-                    case ElementTypes.Rectangle:
-                    case ElementTypes.Ellipse:
-                    case ElementTypes.PolyLine:
-                    case ElementTypes.PolyGon:
+                    case ElementTypes.LineShapeElement:
+                    case ElementTypes.RectangleShapeElement:
+                    case ElementTypes.EllipseShapeElement:
+                    case ElementTypes.MultiSegmentLineShapeElement:
+                    case ElementTypes.FreeFormShapeElement:
                     case ElementTypes.RoundedRectangle:
                     case ElementTypes.Pod:
-                    case ElementTypes.Label:
-                    case ElementTypes.Image:
+                    case ElementTypes.LabelElement:
+                    case ElementTypes.BitmapElement:
                         ProcessDisplayRules();
                         break;
                     case ElementTypes.Map:
@@ -502,7 +498,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     ruleIndexes.Add(0);
                 }
 
-                VGDocumentWorkspace.PhysicalSchematicModel.UpdateElement(VGDocumentWorkspace.Schematic.ID, Element.ID,
+                VGDocumentWorkspace.VectorGraphicsManager.UpdateElement(VGDocumentWorkspace.Schematic.ID, Element.ID,
                     ruleIndexes);
             }
             else
@@ -589,11 +585,11 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
         {
             // Line elements get their labels, status and location updated but keep their rule
             // index.
-            if (Element.ElementType == ElementTypes.Line)
+            if (Element.ElementType == ElementTypes.LineShapeElement)
             {
                 return;
             }
-            VGDocumentWorkspace.PhysicalSchematicModel.UpdateElement(VGDocumentWorkspace.Schematic.ID, Element.ID,
+            VGDocumentWorkspace.VectorGraphicsManager.UpdateElement(VGDocumentWorkspace.Schematic.ID, Element.ID,
                 ruleIndexes);
         }
 
@@ -613,7 +609,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     locationProvider.YPosition = schematicStateModel.GeoLocationSummary.Location.YPosition;
                 }
 
-                VGDocumentWorkspace.PhysicalSchematicModel.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID,
+                VGDocumentWorkspace.VectorGraphicsManager.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID,
                     Element.ID,
                     new ElementFormat
                     {
@@ -626,7 +622,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
 
         private void UpdateLabelText(string labelText)
         {
-            if (Element.ElementType == ElementTypes.Label)
+            if (Element.ElementType == ElementTypes.LabelElement)
             {
                 var innerLabelText = ((LabelElement)Element).Label;
 
@@ -636,7 +632,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
                     innerLabelText = labelText;
                 }
 
-                VGDocumentWorkspace.PhysicalSchematicModel.UpdateElementProperties(
+                VGDocumentWorkspace.VectorGraphicsManager.UpdateElementProperties(
                     VGDocumentWorkspace.Schematic.ID,
                     Element.ID,
                     new ElementFormat
@@ -646,7 +642,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
             }
             else if (Element.IsTagEnabled())
             {
-                VGDocumentWorkspace.PhysicalSchematicModel.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID, Element.ID,
+                VGDocumentWorkspace.VectorGraphicsManager.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID, Element.ID,
                     new ElementFormat
                     {
                         StatusLabelElementFormat = new ElementFormat
@@ -664,7 +660,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
             StatusText = statusText;
             if (Element.IsMouseTagEnabled)
             {
-                VGDocumentWorkspace.PhysicalSchematicModel.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID,
+                VGDocumentWorkspace.VectorGraphicsManager.UpdateElementProperties(VGDocumentWorkspace.Schematic.ID,
                     Element.ID,
                     new ElementFormat
                     {
