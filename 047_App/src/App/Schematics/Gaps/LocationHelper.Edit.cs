@@ -10,7 +10,7 @@ namespace App.Schematics
         /// </summary>
         public static bool CanEdit(ILocationProvider location)
         {
-            return location != null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(location.GetType()).Edit;
+            return location != null && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(location.GetType()).Edit;
         }
     }
 }

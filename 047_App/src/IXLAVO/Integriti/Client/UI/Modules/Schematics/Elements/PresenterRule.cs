@@ -394,6 +394,6 @@ namespace App.Schematics
             return SchematicStateModel.GetPropertyDescriptors(entityType);
         }
 
-        public Type EntityType => entityType;
+        public Type ComponentType => entityType;
     }
 }
