@@ -321,7 +321,7 @@ namespace App.Schematics
             // Reads the map's current element list and writes it back with the new element added,
             // so existing elements are kept. The same extra type list must be used for both
             // reading and writing.
-            var oldElements = SerializeHelper.DeserializeItem<ElementCollection<Element>>(newMap.MapData.ElementsXML, new Type[] { typeof(IconElement), typeof(SchematicElementDetails) });
+            var oldElements = SerializeHelper.DeserializeItem<List<Element>>(newMap.MapData.ElementsXML, new Type[] { typeof(IconElement), typeof(SchematicElementDetails) });
 
             oldElements.Add(bmp);
             newMap.MapData.ElementsXML = SerializeHelper.SerializeItem(oldElements, new Type[] { typeof(IconElement), typeof(SchematicElementDetails) });

@@ -190,9 +190,9 @@ namespace App.Schematics
 
             mapView.AssignMap(schematicMap);
 
-            mapView.ElementAdded += OnMapElementAdded;
-            mapView.ElementRemoved += OnMapElementRemoved;
-            mapView.Selection.SelectionChanged += OnMapSelectionChanged;
+            mapView.ElementAdded += OnElementAdded;
+            mapView.ElementRemoved += OnElementRemoved;
+            mapView.Selection.SelectionChanged += OnSelectionChanged;
         }
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace App.Schematics
             // that live inside other elements.
             var elements = GetAllElements(true);
 
-            foreach (LayerInfo layer in LayerInfoCollection)
+            foreach (LayerInfo layer in Layers)
             {
                 // see what elements are for this layer, set the reference.
                 //passes all elements because in derived classes sometimes collections hold child elements. We need to include these.
@@ -518,27 +518,27 @@ namespace App.Schematics
             ElementFormat elementFormat = null;
             switch (element.ElementType)
             {
-                case ElementTypes.Rectangle:
-                case ElementTypes.TextRectangle:
-                case ElementTypes.Line:
-                case ElementTypes.Polygon:
-                case ElementTypes.Circle:
+                case ElementTypes.RectangleShapeElement:
+                case ElementTypes.TestBoxElement:
+                case ElementTypes.LineShapeElement:
+                case ElementTypes.FreeFormShapeElement:
+                case ElementTypes.EllipseShapeElement:
 
                     elementFormat = new ElementFormat();
                     elementFormat.ShapeFormat = CreateShapeFormat((ShapeElement)element);
 
                     break;
-                case ElementTypes.Device:
-                case ElementTypes.Bitmap:
+                case ElementTypes.IconElement:
+                case ElementTypes.BitmapElement:
 
                     elementFormat = new ElementFormat();
                     SetBitmapFormat(elementFormat, (BitmapElement)element);
                     elementFormat.ImageFormat = CreateImageFormat((BitmapElement)element, false);
 
                     break;
-                case ElementTypes.Label:
+                case ElementTypes.LabelElement:
                     elementFormat = new ElementFormat();
-                    SetLabelElementFormat(elementFormat, ((LabelElement)element));
+                    SetLabelFormat(elementFormat, ((LabelElement)element));
                     elementFormat.LabelFormat = CreateLabelFormat(((LabelElement)element));
                     break;
                 default:

@@ -66,7 +66,18 @@ namespace App.Schematics
         protected override void OnSchematicChanged()
         {
             base.OnSchematicChanged();
+            PopulateLayers();
             InitializeMapState();
+        }
+
+        /// <summary>Points each loaded layer at its elements.</summary>
+        protected virtual void PopulateLayers()
+        {
+            List<Element> elements = GetAllElements(false);
+            foreach (LayerInfo layer in Layers)
+            {
+                layer.PopulateElementsFromIds(elements);
+            }
         }
 
         protected virtual void ResetCaches()
@@ -136,7 +147,9 @@ namespace App.Schematics
         protected override void Dispose2(bool disposing) => ReleaseResources(disposing);
 
         /// <summary>Fills a view format from the element (the base's FillElementFormat).</summary>
-        protected void ApplyElementFormat(ElementFormat format, Element element) => FillElementFormat(format, element);
+        protected virtual void ApplyElementFormat(ElementFormat format, Element element) => base.FillElementFormat(format, element);
+
+        protected override void FillElementFormat(ElementFormat format, Element element) => ApplyElementFormat(format, element);
 
         protected void SetLabelFormat(ElementFormat format, LabelElement element) => FillLabelFormat(format, element);
 

@@ -48,21 +48,21 @@ namespace App.Schematics
         {
             switch (cardSize)
             {
-                case CardSizeType.ISO:
+                case CardSizeType.CR50:
                     return 3.5;
-                case CardSizeType.ISOBANK:
+                case CardSizeType.CR60:
                     return 3.25;
-                case CardSizeType.ISOSUPER:
+                case CardSizeType.CR70:
                     return 2.875;
-                case CardSizeType.ISOPOSTCARD:
+                case CardSizeType.CR80:
                     return 3.37;
-                case CardSizeType.ISOID1:
+                case CardSizeType.CR90:
                     return 3.63;
-                case CardSizeType.ISOID2:
+                case CardSizeType.CR100:
                     return 3.88;
-                case CardSizeType.ISOID3:
+                case CardSizeType.ID2:
                     return 4.134;
-                case CardSizeType.ISOID3JUMBO:
+                case CardSizeType.ID3:
                     return 4.921;
                 // An unlisted size returns 0, so its width, millimetres and pixels all come out as
                 // 0; callers must treat 0 as "no standard size".
@@ -75,21 +75,21 @@ namespace App.Schematics
         {
             switch (cardSize)
             {
-                case CardSizeType.ISO:
+                case CardSizeType.CR50:
                     return 1.75;
-                case CardSizeType.ISOBANK:
+                case CardSizeType.CR60:
                     return 2.312;
-                case CardSizeType.ISOSUPER:
+                case CardSizeType.CR70:
                     return 2.125;
-                case CardSizeType.ISOPOSTCARD:
+                case CardSizeType.CR80:
                     return 2.125;
-                case CardSizeType.ISOID1:
+                case CardSizeType.CR90:
                     return 2.37;
-                case CardSizeType.ISOID2:
+                case CardSizeType.CR100:
                     return 2.63;
-                case CardSizeType.ISOID3:
+                case CardSizeType.ID2:
                     return 2.913;
-                case CardSizeType.ISOID3JUMBO:
+                case CardSizeType.ID3:
                     return 3.465;
                 // An unlisted size returns 0, matching the width lookup.
                 default:
@@ -133,7 +133,7 @@ namespace App.Schematics
             // Only MM is divided down to inches first; every other unit is taken as inches
             // already. 85.6 mm at 300 DPI gives 85.6 / 25.4 * 300 ≈ 1011 px. The result is not
             // rounded, so callers choose how to round.
-            if (unitsType == UnitsType.MM) { value = value / 25.4; }
+            if (unitsType == UnitsType.Millimetres) { value = value / 25.4; }
             return value * dpi;
         }
 
@@ -151,13 +151,13 @@ namespace App.Schematics
             // Always measures the ISOPOSTCARD size at a fixed 300 DPI, whatever size or DPI a
             // template sets. 3.37 in * 300 = 1011 px; Math.Ceiling rounds any fractional pixel up
             // so the card is never cut short.
-            return (int)Math.Ceiling(ConvertToPixels(GetCardWidthInches(CardSizeType.ISOPOSTCARD), UnitsType.Inches, 300));
+            return (int)Math.Ceiling(ConvertToPixels(GetCardWidthInches(CardSizeType.CR80), UnitsType.Inches, 300));
         }
 
         public static int GetCardHeightPixels()
         {
             // 2.125 in * 300 = 637.5, which Math.Ceiling rounds up to 638 px.
-            return (int)Math.Ceiling(ConvertToPixels(GetCardHeightInches(CardSizeType.ISOPOSTCARD), UnitsType.Inches, 300));
+            return (int)Math.Ceiling(ConvertToPixels(GetCardHeightInches(CardSizeType.CR80), UnitsType.Inches, 300));
         }
     }
 
