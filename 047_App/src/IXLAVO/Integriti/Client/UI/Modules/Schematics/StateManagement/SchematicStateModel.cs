@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
+using App.Schematics;
 using IXLAVO.ORM;
 
 namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement
@@ -31,9 +32,9 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement
 
         public Type ObjectType { get; set; }
 
-        [Util.Translation.IRCategoryAttribute("Type Name")]
-        [Util.Translation.IRDisplayName("Type Name")]
-        [Util.Translation.IRDescription("The Type of the Object such as 'Input', 'Schematic Map', 'Alert', etc.")]
+        [IXLAVO.Util.Translation.IRCategoryAttribute("Type Name")]
+        [IXLAVO.Util.Translation.IRDisplayName("Type Name")]
+        [IXLAVO.Util.Translation.IRDescription("The Type of the Object such as 'Input', 'Schematic Map', 'Alert', etc.")]
         public string TypeName => EntityInfo.Registry.GetTypeInfo(Object?.GetType())?.DisplayName;
 
 
@@ -48,17 +49,17 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement
         {
 
             var ret = new List<PropertyDescriptor>();
-            ret.AddRange(Util.Misc.CreateDescriptors(typeof(SchematicStateModel), "", null));
-            ret.AddRange(Util.Misc.CreateDescriptors(entityType, "Object.", null));
+            ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(SchematicStateModel), "", null));
+            ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(entityType, "Object.", null));
             if (typeof(DbObjects.Entity).IsAssignableFrom(entityType))
             {
-                ret.AddRange(Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.AlarmSummary), "Alarm.", null));
+                ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.AlarmSummary), "Alarm.", null));
                 var entityStateType = DbObjects.EntityManager.ConvertToEntityStateType(entityType);
                 if (entityStateType != null)
                 {
                     // ZoneStates members are excluded from the "State." paths.
-                    ret.AddRange(Util.Misc.CreateDescriptors(entityStateType, "State.",
-                        ignore: new[] {
+                    ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(entityStateType, "State.",
+                        recurseInto: new[] {
                             typeof(DbObjects.ZoneStates)
                         }));
 
@@ -67,24 +68,24 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement
                 // "ControllerStatus." paths.
                 if (typeof(DbObjects.ControlModule).IsAssignableFrom(entityType))
                 {
-                    ret.AddRange(Util.Misc.CreateDescriptors(typeof(DbObjects.Controllers.ControllerState), "ControllerStatus."));
+                    ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(DbObjects.Controllers.ControllerState), "ControllerStatus."));
                 }
             }
             else
             if (typeof(DbObjects.IntegratedDevice).IsAssignableFrom(entityType))
             {
-                ret.AddRange(Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.AlarmSummary), "Alarm."));
-                ret.AddRange(Util.Misc.CreateDescriptors(typeof(DbObjects.IntegratedDeviceState), "IntegratedStatus."));
+                ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.AlarmSummary), "Alarm."));
+                ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(DbObjects.IntegratedDeviceState), "IntegratedStatus."));
             }
             else
             if (typeof(DbObjects.SchematicMap).IsAssignableFrom(entityType))
             {
-                ret.AddRange(Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.AlarmSummary), "Alarm."));
+                ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.AlarmSummary), "Alarm."));
             }
             else
             if (typeof(DbObjects.Alert.Alert).IsAssignableFrom(entityType))
             {
-                ret.AddRange(Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.GeoLocationSummary), "GeoLocationSummary."));
+                ret.AddRange(IXLAVO.Util.Misc.CreateDescriptors(typeof(SharedTypes.RPCInterfaces.GeoLocationSummary), "GeoLocationSummary."));
             }
             return ret;
         }
