@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using DevExpress.Utils.Design;
 using DevExpress.Utils.Serializing;
 using DevExpress.XtraPrinting.BarCode;
 using DevExpress.XtraPrinting.BarCode.Native;

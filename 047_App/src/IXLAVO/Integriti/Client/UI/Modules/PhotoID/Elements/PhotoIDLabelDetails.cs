@@ -1,6 +1,7 @@
 using App.Schematics;
 using IXLAVO.Util;
 using IXLAVO.Util.FormatString;
+using DesignTools;
 using IXLAVO.Integriti.Design.Details;
 using IXLAVO.Util.Translation;
 
@@ -33,7 +34,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.PhotoID.Elements
 
         public override void RequestUpdate()
         {
-            LabelFormatUpdate message = new LabelFormatUpdate();
+            TextFormatArgs message = new TextFormatArgs();
 
             // With no context there is no record to resolve against, so the raw format text is
             // shown.

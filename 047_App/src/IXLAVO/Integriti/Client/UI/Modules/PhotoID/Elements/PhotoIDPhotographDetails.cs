@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 
 using App.Schematics;
+using DesignTools;
 using IXLAVO.Integriti.Design.Details;
 using IXLAVO.Util;
 using System.Drawing;
@@ -26,7 +27,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.PhotoID.Elements
 
         public override void RequestUpdate()
         {
-            PhotographFormatUpdate message = new PhotographFormatUpdate();
+            ImageFormatArgs message = new ImageFormatArgs();
 
             if (Context == null)
             {
