@@ -158,7 +158,7 @@ namespace Holders
                 }
                 catch (Exception) { }
 
-                HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.ControllerConnectionFailed);
+                Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ControllerConnectionFailed);
 
                 MsgEnrolmentProgress progress = new MsgEnrolmentProgress(string.Format(StringResources.GetString(30065), connectRequest.Uid, e.Message));
                 progress.State = AsyncOperationState.Failed;

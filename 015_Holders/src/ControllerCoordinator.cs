@@ -94,8 +94,8 @@ namespace Holders
             ChallengeResponseManager = new ChallengeHandler(DbManager);
             LicenseService.CreateInstance(LicenseManager);
 
-            SystemHealthMonitor = new HealthMonitor(DbManager);
-            HealthMonitor.CreateInstance(SystemHealthMonitor);
+            SystemHealthMonitor = new Singletons.HealthMonitorService(DbManager);
+            Singletons.HealthMonitorService.Initialize(SystemHealthMonitor);
 
             ScheduleService.CreateInstance(DbManager);
             TriggerService.Initialize(DbManager, false);
@@ -143,7 +143,7 @@ namespace Holders
         public LicenseService LicenseManager { get; private set; }
 
 
-        public HealthMonitor SystemHealthMonitor { get; private set; }
+        public Singletons.HealthMonitorService SystemHealthMonitor { get; private set; }
 
 
         public ApiStateStore ApiStateSaver { get; private set; }
@@ -267,7 +267,7 @@ namespace Holders
         public void Initialize()
         {
             LicenseManager.LoadLicense();
-            SystemHealthMonitor.StartMonitoring();
+            SystemHealthMonitor.LoadSettings();
             CommandQueue.CreateInstance(DbManager);
             DbManager.RegisterServer(ServerType.ControllerServer);
             DbManager.MessagingServices.Start();
@@ -599,7 +599,7 @@ namespace Holders
                         write_session.Save(siteInfo);
                     }
 
-                    result.SiteCode = siteInfo.SiteCode;
+                    result.SiteCode = siteInfo.SiteKey;
                 }
                 finally
                 {

@@ -77,7 +77,7 @@ namespace Holders
                 Logger.Log(LogLevel.FATAL, message);
                 // The health fault is recorded before the process ends, so the failed start stays
                 // visible.
-                HealthMonitor.Instance.Insert(HealthMonitorLogEventTypes.eServiceFailedStart);
+                Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.eServiceFailedStart);
                 // The short pause gives the log and health writes time to finish before the
                 // process is killed.
                 Thread.Sleep(500);

@@ -1307,7 +1307,7 @@ namespace Holders
                         string.Format(StringResources.GetString(27567), item.Reference.ToString(), upload.Controller.Name));
                     Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
                         item.Reference.ToString(), upload.Controller.Name);
-                    HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.ControllerSyncError);
+                    Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ControllerSyncError);
                 }
             }
 

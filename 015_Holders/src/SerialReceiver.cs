@@ -197,7 +197,7 @@ namespace Holders
         {
             string msg = StringResources.GetString(22178) + ComponentName;
             Log.Instance.WriteFormat(LogLevel.LOG_WARN, msg);
-            HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.StationCommunicationError);
+            Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.StationCommunicationError);
             Log.Instance.WriteFormat(LogLevel.LOG_DEBUG, StringResources.GetString(22301), new object[] { ComponentName, s });
 
             _connection.Close();

@@ -135,7 +135,7 @@ namespace Holders
             }
             catch (Exception e)
             {
-                Log.LogException(LogLevel.LEVEL_DEBUG, e, Resources.THROW_EXCEPTION_MSG_30405);
+                Log.WriteException(LogLevel.LEVEL_DEBUG, e, Resources.THROW_EXCEPTION_MSG_30405);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.LogLine(LogLevel.LEVEL_DEBUG, "ERROR: (IO_Completed) {0}", ex.ToString());
+                Log.Write(LogLevel.LEVEL_DEBUG, "ERROR: (IO_Completed) {0}", ex.ToString());
             }
         }
 
@@ -222,7 +222,7 @@ namespace Holders
                         LogType = LogLevel.LEVEL_ERROR;
                         errMessage = string.Format(Resources.THROW_EXCEPTION_MSG_O30027, ep_remote, ep_local, e.BytesTransferred, e.SocketError);
 
-                        HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.LE_ERROR_RUNTIME_OTHER01);
+                        Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.LE_ERROR_RUNTIME_OTHER01);
 
                         // The socket may already be closed. Any error while closing it is ignored
                         // so the report below still happens.
@@ -239,7 +239,7 @@ namespace Holders
             }
 
             // Logging, disposal and the listener event happen for every disconnect reason.
-            Log.LogLine(LogType, errMessage);
+            Log.Write(LogType, errMessage);
 
             // Cleanup the socket-async-event-args object
             e_tcpRecv.Dispose();
@@ -276,7 +276,7 @@ namespace Holders
                 {
                     string desc = string.Format("Invalid pkt offset of {0} which falls outside the internal buffer cache from {1}", e.Offset, ep_local);
                     
-                    Log.LogLine(LogLevel.LEVEL_WARN, desc);
+                    Log.Write(LogLevel.LEVEL_WARN, desc);
                     
                     Close(ConnectionState2.Faulted);
 
@@ -304,7 +304,7 @@ namespace Holders
                     string tmp_err = "";
                     // A bad header ends parsing for the whole block. ReportInvalidPacket closes
                     // the socket and tells listeners, so nothing after this point is read.
-                    if (!pkt_raw.IsValid(ref tmp_err))
+                    if (!pkt_raw.Validate(ref tmp_err))
                     {
                         ReportInvalidPacket(tmp_err);
                         
@@ -356,7 +356,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.LogLine(LogLevel.LEVEL_DEBUG, "ERROR: process_recv {0}", ex.ToString());
+                Log.Write(LogLevel.LEVEL_DEBUG, "ERROR: process_recv {0}", ex.ToString());
             }
         }
 
@@ -364,11 +364,11 @@ namespace Holders
         {
             string desc = string.Format(StringResources.GetString(22178), ep_local);
 
-            Log.LogLine(LogLevel.LEVEL_ERROR, desc);
+            Log.Write(LogLevel.LEVEL_ERROR, desc);
 
-            HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.LE_ERROR_INVALID_PACKET);
+            Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.LE_ERROR_INVALID_PACKET);
 
-            Log.LogLine(LogLevel.LEVEL_DEBUG, "Invalid IR Integriti packet received from '{0}'. Reason: {1}", ep_local, reason);
+            Log.Write(LogLevel.LEVEL_DEBUG, "Invalid IR Integriti packet received from '{0}'. Reason: {1}", ep_local, reason);
 
             Close(ConnectionState2.InvalidPacket);
 

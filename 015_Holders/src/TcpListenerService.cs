@@ -134,7 +134,7 @@ namespace Holders
             catch (Exception ex)
             {
                 Logger.Log(LogLevel.WARN, ex, "Error in AccepSocketAsync for socket - serial NO.: {0}", cdl.ComponentName);
-                HealthMonitor.Instance.LogDeviceEvent(HealthMonitorLogEventTypes.Integriti_Server_Connection_Error);
+                Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.Integriti_Server_Connection_Error);
                 cdl.Stop(null);
             }
         }

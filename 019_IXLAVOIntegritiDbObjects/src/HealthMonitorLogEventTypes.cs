@@ -169,6 +169,14 @@ namespace IXLAVO.Integriti.DbObjects
         ServerHealthServiceStop = RpcErrorInitializingServer,
         ServerStartupError = ServerServiceExceptionStartingApp,
         DatabaseConnectionLost = DatabaseDisconnectedReviewDatabase,
-        ReportGenerationError = ReportExceptionRunningReport
+        ReportGenerationError = ReportExceptionRunningReport,
+
+        // names the controller server (015) reports under
+        LE_ERROR_INVALID_PACKET = WellevioTCPSocketReaderInvalidPacketHeader,
+        LE_ERROR_RUNTIME_OTHER01 = WellevioTCPSocketReaderSocketError,
+        Integriti_Server_Connection_Error = WellevioTCPListenerExceptionAcceptingConnection,
+        StationCommunicationError = WellevioSerialTransportInvalidPacketHeader,
+        ControllerConnectionFailed = WellevioSkytunnelExceptionAcceptingConnection,
+        ControllerSyncError = DatabaseUnableToSaveEntity
     }
 }
