@@ -256,8 +256,8 @@ namespace Holders
                             IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controllers.ControllerState>().Where(Condition.Equal(StringResources.GetString(38125), port.SerialNumber)).FirstOrDefault();
                             if (state != null)
                             {
-                                IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes connectionTypes = state.ConnectionType;
-                                if (connectionTypes != IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.ElmoIp && !state.IsOffline)
+                                IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes connectionTypes = state.CurrentConnectionType;
+                                if (connectionTypes != IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.ElmoIp && state.ConnectionStatus != IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Offline)
                                     continue;
                             }
                         }

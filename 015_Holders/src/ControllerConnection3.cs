@@ -756,7 +756,7 @@ namespace Holders
             try
             {
                 IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(this.Controller.ID);
-                if (null == state || state.ConnectionInfo.Status == MessageStatus.Offline)
+                if (null == state || state.ConnectionStatus == IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Offline)
                 {
                     return;
                 }
@@ -770,7 +770,7 @@ namespace Holders
                     WarningManager manager = WarningManager.Instance;
                     warning = IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None);
                     warning.Source = this.Controller.Name;
-                    warning.Details = string.Format(StringResources.GetString(20440), new object[] { this.Controller, state.StatusText });
+                    warning.Details = string.Format(StringResources.GetString(20440), new object[] { this.Controller, state.ConnectionStatus });
                     manager.Raise(warning);
                 }
                 else

@@ -418,7 +418,7 @@ namespace Holders
             if (controller.State != null)
             {
                 DateTime now = DateTime.Now;
-                DateTime lastUpdate = controller.State.LastUpdate;
+                DateTime lastUpdate = controller.State.LastHeartbeatTimeUtc;
                 // Measures overdue time past the expected next update. Example: last update 90 s
                 // ago with a 10 000 ms interval gives 80 s.
                 sinceLastUpdate = now - lastUpdate.AddMilliseconds(controller.UpdateIntervalMs);
@@ -431,11 +431,11 @@ namespace Holders
                         ? ""
                         : string.Format(StringResources.GetString(3367), TimeSpan.FromSeconds((int)sinceLastUpdate.TotalSeconds).ToString());
 
-                if (controller.State.LastConnected != DateTime.MinValue)
+                if (controller.State.LastConnectTimeUtc != DateTime.MinValue)
                 {
                     // Only computed when a previous connect time was recorded, so a first-ever
                     // connect reports a zero session length.
-                    lastSessionLength = controller.State.LastUpdate - controller.State.LastConnected;
+                    lastSessionLength = controller.State.LastHeartbeatTimeUtc - controller.State.LastConnectTimeUtc;
                 }
             }
 

@@ -355,7 +355,7 @@ namespace Holders
                 // Refresh before reading so the original connectivity shown in the log is the
                 // stored value before this write.
                 state.Refresh();
-                var originalConnectivity = state.PeripheralConnectivity;
+                var originalConnectivity = state.UEKConnection;
 
                 if (entry.Value.Connectivity == ControllerState.PeripheralConnectivityState.PCS_ONLINE)
                 {
@@ -368,7 +368,7 @@ namespace Holders
 
                 // The warning depends on the state after SetDetail, so it is raised while the kit
                 // reports flashing and removed for any other state.
-                if (state.PeripheralConnectivity == ControllerState.PeripheralConnectivityState.PCS_ONLINE_FLASHING)
+                if (state.UEKConnection == ControllerState.PeripheralConnectivityState.PCS_ONLINE_FLASHING)
                 {
                     HardwareWarningManager warnings = HardwareWarningManager.Instance;
                     var warning = new HardwareWarning(state.Controller, WarningType.BadPeripheralsDetected, ErrorType.NO_ERROR);
@@ -384,7 +384,7 @@ namespace Holders
 
                 Log.Write(LogLevel.Verbose, StringResources.GetString(9447)/*"Wrote peripheral state for Controller {0}, Original: {1} Current: {2}"*/,
                                                state.Controller.Name,
-                                               EnumUtil.GetDescription(state.PeripheralConnectivity),
+                                               EnumUtil.GetDescription(state.UEKConnection),
                                                EnumUtil.GetDescription(originalConnectivity));
             }
         }

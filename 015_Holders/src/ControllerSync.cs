@@ -96,10 +96,10 @@ namespace Holders
             IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             if (state != null)
             {
-                HighestRowVersionGenerated = state.HighestRowVersion;
-                HighestUserRowVersionGenerated = state.HighestUserRowVersion;
-                HighestAurmUserRowVersionGenerated = state.HighestAurmRowVersion;
-                syncServerId = state.SyncServerId;
+                HighestRowVersionGenerated = state.HighestModelRowVersion;
+                HighestUserRowVersionGenerated = state.HighestUserModelRowVersion;
+                HighestAurmUserRowVersionGenerated = state.HighestAurmUserModelRowVersion;
+                syncServerId = state.LastGoodPartitionID;
             }
 
             if (connection.Controller.SyncServerId > 0)
@@ -136,7 +136,7 @@ namespace Holders
                         syncServerId = Controller.SyncServerId;
                         // state cannot be null here, because syncServerId only becomes 65535 when
                         // it was read from state.
-                        state.SyncServerId = syncServerId;
+                        state.LastGoodPartitionID = syncServerId;
                         ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                             new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
                         Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
@@ -447,9 +447,9 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 // GetState is assumed to return a value here. The code does not check for null.
-                long rowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedRowVersion;
-                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedUserRowVersion;
-                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedAurmRowVersion;
+                long rowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestModelRowVersionPermanent;
+                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestUserModelRowVersionPermanent;
+                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestAurmUserModelRowVersionPermanent;
                 using (ITransaction transaction = session.BeginTransaction(IsolationLevel.ReadCommitted))
                 {
                     bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.SyncServerId, rowVersion);
@@ -613,7 +613,7 @@ namespace Holders
                 Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
                     connection.Controller.SerialNumber, commsTask.ToString());
 
-                string serverAddress = ControllerStateHelper.GetState(connection.Controller.ID).ServerAddress;
+                string serverAddress = ControllerStateHelper.GetState(connection.Controller.ID).LastServerIPAddress;
                 List<Tuple<int, string>> slots = GetServerSlots(configuration);
                 // A slot counts as free if its address is empty or equals one placeholder value.
                 List<int> freeSlots = slots
@@ -909,21 +909,21 @@ namespace Holders
             switch (versionKind)
             {
                 case 0:
-                    previousRowVersion = state != null ? state.HighestRowVersion : 0L;
+                    previousRowVersion = state != null ? state.HighestModelRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedRowVersionState(rowVersion,
                             new ControllerStateHelper.RowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 1:
-                    previousRowVersion = state != null ? state.HighestUserRowVersion : 0L;
+                    previousRowVersion = state != null ? state.HighestUserModelRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedUserRowVersionState(rowVersion,
                             new ControllerStateHelper.UserRowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 2:
-                    previousRowVersion = state != null ? state.HighestAurmRowVersion : 0L;
+                    previousRowVersion = state != null ? state.HighestAurmUserModelRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedAurmRowVersionState(rowVersion,

@@ -63,8 +63,8 @@ namespace Holders
                             {
                                 // The stored value is cast to UInt32 for the protocol field, so a
                                 // stored value outside that range is truncated.
-                                lastContiguousSequence = (UInt32)s.LastContiguousSequence;
-                                lastContiguousSequenceTimestamp = s.LastContiguousSequenceTimestamp;
+                                lastContiguousSequence = (UInt32)s.LastContiguousReview_Record;
+                                lastContiguousSequenceTimestamp = s.LastContiguousReview_Time;
                             }
 
                             Logger.Log(IXLAVO.Logging.LogLevel.DEBUG, "{0} - Requesting last contiguous review sync. lastContiguousSequence={1} lastContiguousSequenceTimestamp={2} forcedDbClear={3} forcedStatClear={4} full={5}", Connection.Controller.Name, lastContiguousSequence, lastContiguousSequenceTimestamp, full);

@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
 	[ORM.Mapping.Union()]
     [TypeId(ControllerStateBase.ControllerStateType.IntegritiControllerState)]
     [EntityDisplayName("Integriti Controller State", "Integriti Controller State")]
-    public class ControllerState : ControllerStateBase
+    public partial class ControllerState : ControllerStateBase
     {
         protected override void Preconstructor()
         {
@@ -172,6 +172,12 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
             Connected,
             [IRDescription("Missing")]
             Missing,
+
+            // the expansion kit's states as the controller server (015) reports them
+            [IRDescription("Flashing")]
+            PCS_ONLINE_FLASHING,
+            PCS_ONLINE = Connected,
+            PCS_OFFLINE = Missing
         }
 
         [IRCategory("State")]
