@@ -53,11 +53,11 @@ namespace Holders
             {
                 // Only far-end tunnel requests are handled here; other connect requests are
                 // ignored.
-                if (connectRequest.ConnectionType == ConnectionTypes.SkytunnelFarEnd)
+                if (connectRequest.Path == ConnectionTypes.SkytunnelFarEnd)
                 {
                     // The panel is told the request is being handled before the connect work is
                     // queued, so the reply is not held up by it.
-                    e.Message.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(28709), connectRequest.Uid)));
+                    e.Message.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(28709), connectRequest.ControllerSerialNumber)));
                     ActionScheduler.Run(() => ReceiveMessageConnect(connectRequest), StringResources.GetString(21115));
                 }
             }
@@ -86,10 +86,10 @@ namespace Holders
                 {
                     // Marked in progress on every pass, so a retry after a tunnel switch re-arms
                     // the flag even if it was taken meanwhile.
-                    syncLocks[connectRequest.Uid.ToLower()] = true;
+                    syncLocks[connectRequest.ControllerSerialNumber.ToLower()] = true;
                     retry = false;
 
-                    client = ServerCommandCache.FindSkytunnelClient(connectRequest.Uid);
+                    client = ServerCommandCache.FindSkytunnelClient(connectRequest.ControllerSerialNumber);
                     if (client == null)
                     {
                         // No tunnel client for this Uid: the request is dropped without a reply or
@@ -116,22 +116,22 @@ namespace Holders
                             ServerCommandCache.RemoveSkytunnelClient(client);
                         }
                         retry = true;
-                        Logger.Log(LogLevel.DiagnosticData, StringResources.GetString(16672), StringResources.GetString(29051), new object[] { connectRequest.Uid });
+                        Logger.Log(LogLevel.DiagnosticData, StringResources.GetString(16672), StringResources.GetString(29051), new object[] { connectRequest.ControllerSerialNumber });
                     }
                     else
                     {
-                        Logger.Log(LogLevel.DiagnosticData, StringResources.GetString(16672), StringResources.GetString(29369), new object[] { connectRequest.Uid });
+                        Logger.Log(LogLevel.DiagnosticData, StringResources.GetString(16672), StringResources.GetString(29369), new object[] { connectRequest.ControllerSerialNumber });
                         session.IsConnecting = true;
-                        session.Connection = ConnectToPanel(connectRequest.Uid, client, DefaultTimeout);
+                        session.Connection = ConnectToPanel(connectRequest.ControllerSerialNumber, client, DefaultTimeout);
                         session.IsConnecting = false;
                         // Cleared only after the connect attempt returns; if it throws, the catch
                         // block clears it instead.
-                        syncLocks[connectRequest.Uid.ToLower()] = false;
+                        syncLocks[connectRequest.ControllerSerialNumber.ToLower()] = false;
 
                         if (session.Panel != null)
                         {
                             RaiseStatusChanged(session.Panel);
-                            Logger.Log(LogLevel.DiagnosticData, StringResources.GetString(16672), StringResources.GetString(29617), new object[] { connectRequest.Uid });
+                            Logger.Log(LogLevel.DiagnosticData, StringResources.GetString(16672), StringResources.GetString(29617), new object[] { connectRequest.ControllerSerialNumber });
                             Logger.Log(LogLevel.Information, StringResources.GetString(29761), new object[] { AddressFormatter.Format(session.Panel.Address) });
                         }
                         else
@@ -143,11 +143,11 @@ namespace Holders
             }
             catch (Exception e)
             {
-                Logger.Log(LogLevel.Exception, e, StringResources.GetString(29976), new object[] { connectRequest.Uid });
+                Logger.Log(LogLevel.Exception, e, StringResources.GetString(29976), new object[] { connectRequest.ControllerSerialNumber });
 
                 // Cleared before cleanup so a failure never leaves the panel marked as in
                 // progress.
-                syncLocks[connectRequest.Uid.ToLower()] = false;
+                syncLocks[connectRequest.ControllerSerialNumber.ToLower()] = false;
 
                 try
                 {
@@ -160,7 +160,7 @@ namespace Holders
 
                 Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ControllerConnectionFailed);
 
-                MsgEnrolmentProgress progress = new MsgEnrolmentProgress(string.Format(StringResources.GetString(30065), connectRequest.Uid, e.Message));
+                MsgEnrolmentProgress progress = new MsgEnrolmentProgress(string.Format(StringResources.GetString(30065), connectRequest.ControllerSerialNumber, e.Message));
                 progress.State = AsyncOperationState.Failed;
                 connectRequest.Reply(progress);
             }

@@ -694,7 +694,7 @@ namespace Holders
         /// </summary>
         private void On_Misc_Info_CMD_Received(ControllerOperationCommand reply)
         {
-            ControllerCoordinator.Instance.SubmitReview(ReviewBase.Transitions.ControllerMiscInfo, ReviewBase.Levels.Information,
+            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerMiscInfo, ReviewBase.Levels.Information,
                 DateTime.Now,
                 string.Format(StringResources.GetString(41458), Connection.Controller.Name, DescribeMiscResult(reply.MiscResult)));
         }

@@ -328,7 +328,7 @@ namespace Holders
 
             // Every write failure produces an operator review and a hardware warning, including
             // error codes without their own case, which keep the generic summary as title.
-            ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerWriteFailed, ReviewBase.Levels.Warning, DateTime.Now,
+            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerWriteFailed, ReviewBase.Levels.Warning, DateTime.Now,
                 controller.integritiController,
                 string.Format(StringResources.GetString(47389), controller.integritiController.DisplayName, summary));
 

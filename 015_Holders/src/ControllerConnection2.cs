@@ -85,31 +85,31 @@ namespace Holders
             if (context.request == null)
                 return;
             // Only TcpIp connect requests are answered here. Every other message is ignored.
-            if (context.request.ConnectionType != IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp)
+            if (context.request.Path != IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp)
                 return;
             // The reply goes out right away, before the link is opened. The connection work itself
             // runs later through the scheduler, off the message bus thread.
-            e.Message.SetReply(new MessageReply(string.Format(StringResources.GetString(37446), new object[] { context.request.SerialNumber, 115200 })));
+            e.Message.SetReply(new MessageReply(string.Format(StringResources.GetString(37446), new object[] { context.request.ControllerSerialNumber, 115200 })));
             ActionScheduler.Schedule(new Action(context.ConnectNow), StringResources.GetString(21115));
         }
 
         private void ConnectRequested(IXLAVO.Integriti.DbObjects.Messages.MsgConnectRequest request)
         {
-            ControllerLink link = this.GetOpenLink(request.PortName);
+            ControllerLink link = this.GetOpenLink(request.COMPort);
             // A request for a port that already has an open link is only logged, so a second link
             // is never opened on the same port.
             if (link != null && link.IsOpen)
             {
                 Logger.Write(LogLevel.Warning, StringResources.GetString(37561), new object[]
                 {
-                    request.SerialNumber,
-                    request.PortName
+                    request.ControllerSerialNumber,
+                    request.COMPort
                 });
             }
             else
             {
                 ControllerLink.ComPort comPort = new ControllerLink.ComPort();
-                comPort.PortName = request.PortName;
+                comPort.PortName = request.COMPort;
                 comPort.BaudRate = 115200;
                 comPort.Parity = Parity.None;
                 comPort.StopBits = StopBits.One;
@@ -117,7 +117,7 @@ namespace Holders
                 // Kept so CreateController can copy the request's conflict mode, address and name
                 // onto a newly created controller record.
                 this.lastConnectRequest = request;
-                this.Connect(comPort, request.SerialNumber, IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp);
+                this.Connect(comPort, request.ControllerSerialNumber, IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp);
             }
         }
 
@@ -136,8 +136,8 @@ namespace Holders
             adapter.Open();
             link.Start();
             IXLAVO.Integriti.DbObjects.Messages.MsgConnectRequest connectRequest = new IXLAVO.Integriti.DbObjects.Messages.MsgConnectRequest();
-            connectRequest.ConnectionType = connectionType;
-            link.Send(connectRequest);
+            connectRequest.Path = connectionType;
+            link.SendConnectRequest(connectRequest);
             // Gives the panel up to 5000 ms to answer the connect message before the link is
             // stopped.
             if (!link.WaitForConnection(5000))
@@ -312,7 +312,7 @@ namespace Holders
                 controller.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp;
                 // With no connect request seen yet, this falls back to UseExistingIfPresent and a
                 // null address.
-                controller.ConflictResolutionMode = this.lastConnectRequest == null ? IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes.UseExistingIfPresent : this.lastConnectRequest.ConflictResolutionMode;
+                controller.ConflictResolutionMode = this.lastConnectRequest == null ? IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes.UseExistingIfPresent : this.lastConnectRequest.DataSyncMode;
                 controller.ConnectionAddress = this.lastConnectRequest == null ? (string) null : this.lastConnectRequest.ConnectionAddress;
             }
             // Keeps the base-assigned name when the request carries no controller name.

@@ -497,7 +497,7 @@ namespace Holders
             if (info.CodePage != TextEncoding.GetServerCodePage())
             {
                 string message = string.Format(StringResources.GetString(19459), new object[] { info.Language, info.CodePage, TextEncoding.GetServerEncoding().EncodingName });
-                ControllerCoordinator.Instance.LogReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ConfigurationMismatch, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Warning, System.DateTimeOffset.UtcNow, message);
+                ControllerCoordinator.Instance.GenerateControllerEvent(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ConfigurationMismatch, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Warning, System.DateTimeOffset.UtcNow, message);
             }
             System.Text.Encoding encoding = TextEncoding.GetServerEncoding();
             if (encoding != null)

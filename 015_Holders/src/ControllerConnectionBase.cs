@@ -51,8 +51,8 @@ namespace Holders {
 
                 return CreateController(session, serialNumber, channel.PathType);
             } else if (controller.ConnectionMode == IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Standalone) {
-                ControllerCoordinator.Instance.AddReview(
-                    IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                ControllerCoordinator.Instance.GenerateControllerEvent(
+                    IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                     controller,
                     string.Format(StringResources.GetString(16109), controller.Name, controller.SerialNumber));
 
@@ -250,8 +250,8 @@ namespace Holders {
                             StringResources.GetString(18422), controller.Name,
                             controller.SerialNumber, (int) modelConfirm.ModelInfo.m_device_info.DeviceType);
 
-                        ControllerCoordinator.Instance.AddReview(
-                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(
+                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                             controller,
                             message);
 
@@ -265,8 +265,8 @@ namespace Holders {
                             StringResources.GetString(18622), controller.Name, controller.SerialNumber,
                             hardwareType.ToString());
 
-                        ControllerCoordinator.Instance.AddReview(
-                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(
+                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                             controller,
                             message);
 
@@ -290,8 +290,8 @@ namespace Holders {
                             StringResources.GetString(18816), controller.Name,
                             controller.SerialNumber, reason);
 
-                        ControllerCoordinator.Instance.AddReview(
-                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(
+                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                             controller, message);
 
                         throw new IXLAVO.Integriti.ControllerException(message);

@@ -103,7 +103,7 @@ namespace Holders
 
             ReviewConverter = new ReviewMapper((ISessionProvider)DbManager);
 
-            LoadBalanceManager = new ControllerConnection(DbManager, LicenseManager, MessageStatus.ServerId, MessageStatus.ServerName);
+            LoadBalanceManager = new ControllerConnection(DbManager, LicenseManager, Singletons.MachineSettings.MachineId, Environment.MachineName);
 
             TypeRegistry.Initialize();
 
@@ -241,7 +241,7 @@ namespace Holders
                     if (dbSystemSettings.LicenseStringGUID == Guid.Empty)
                     {
                         Log.Write(LogLevel.Info, "License is invalid. setting remains default until license is set again.");
-                        dbSystemSettings.LicenseStringGUID = MessageStatus.ServerId;
+                        dbSystemSettings.LicenseStringGUID = Singletons.MachineSettings.MachineId;
                         DBSession.Save(dbSystemSettings);
                     }
                     ControllerPairingCode = dbSystemSettings.LicenseStringGUID;
@@ -310,7 +310,7 @@ namespace Holders
             try
             {
                 int controllerCount = session.CreateLinqQuery<Controller>()
-                    .Where(c => c.State.LastServer.ID == MessageStatus.ServerId)
+                    .Where(c => c.State.LastServer.ID == Singletons.MachineSettings.MachineId)
                     .Count();
 
                 int workerThreads, completionPortThreads;

@@ -59,7 +59,7 @@ namespace Holders
 			m_throttledRefreshAction.DoAction(() =>
 				{
 					var progress = new MsgControllerDiscoveryProgress();
-					progress.SetID(MessageStatus.PanelMessageSourceName);
+					progress.ServerID = Singletons.MachineSettings.MachineId;
 					progress.RunTimeMS = e.RunTimeMS;
 					progress.NumResults = e.NumResults;
 					progress.ResultMessage = string.Format(StringResources.GetString(51035), m_discoveryListener.MaskedAddresses.Count);
@@ -93,10 +93,10 @@ namespace Holders
 			// arrive after the completion message.
 			m_throttledRefreshAction.Cancel();
 			var progress = new MsgControllerDiscoveryProgress();
-			progress.SetID(MessageStatus.PanelMessageSourceName);
+			progress.ServerID = Singletons.MachineSettings.MachineId;
 			progress.RunTimeMS = 1;
 			progress.NumResults = 1;
-			progress.ResultMessage = StringResources.GetString(10507);
+			progress.Description = StringResources.GetString(10507);
 			MessageHub.Publish(m_pendingDiscoveryScanRequestMessage, progress);
 			CompleteScan();
 		}
@@ -139,7 +139,7 @@ namespace Holders
 			m_throttledRefreshAction.DoAction(() =>
 				{
 					var progress = new MsgControllerDiscoveryProgress();
-					progress.SetID(MessageStatus.PanelMessageSourceName);
+					progress.ServerID = Singletons.MachineSettings.MachineId;
 					progress.RunTimeMS = e.RunTimeMS;
 					progress.NumResults = e.NumResults;
 					progress.ResultMessage = e.Message;
@@ -149,7 +149,7 @@ namespace Holders
 		private void DiscoveryScanner_OnControllerFound(object sender, ControllerFoundEventArgs e)
 		{
 			var controllerFound = new MsgControllerFound();
-			controllerFound.SetID(MessageStatus.PanelMessageSourceName);
+			controllerFound.ServerID = Singletons.MachineSettings.MachineId;
 			controllerFound.ControllerFoundName = e.SocketInfo.ControllerName;
 			// Null IP or MAC addresses are passed on as null rather than as text.
 			controllerFound.ControllerFoundIpAddress = e.SocketInfo.ControllerAssociatedIpAddress == null ? null : e.SocketInfo.ControllerAssociatedIpAddress.ToString();
@@ -237,22 +237,22 @@ namespace Holders
 				}
 
 				var progressMsg = new MsgControllerDiscoveryProgress();
-				progressMsg.SetID(MessageStatus.PanelMessageSourceName);
-				progressMsg.AsyncOperationStatus = AsyncOperationState.Operating;
+				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
+				progressMsg.Status = AsyncOperationState.Operating;
 				progressMsg.NumResults = 0;
 				progressMsg.RunTimeMS = 1;
-				progressMsg.ResultMessage = Translations.Translate(StringResources.GetString(10536));
+				progressMsg.Description = Translations.Translate(StringResources.GetString(10536));
 				MessageHub.Publish(msgReq, progressMsg);
 			}
 			catch (Exception ex)
 			{
 				GO.LoggingService.Log(LogLevel.Error, ex, StringResources.GetString(10615));
 				var progressMsg = new MsgControllerDiscoveryProgress();
-				progressMsg.SetID(MessageStatus.PanelMessageSourceName);
-				progressMsg.AsyncOperationStatus = AsyncOperationState.AsyncError;
+				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
+				progressMsg.Status = AsyncOperationState.AsyncError;
 				progressMsg.NumResults = 1;
 				progressMsg.RunTimeMS = 1;
-				progressMsg.ResultMessage = string.Format(StringResources.GetString(10686), ex.Message);
+				progressMsg.Description = string.Format(StringResources.GetString(10686), ex.Message);
 				MessageHub.Publish(msgReq, progressMsg);
 				// After a failure the current request is cleared and any queued request still gets
 				// started.
@@ -267,10 +267,10 @@ namespace Holders
 			m_waitingForPreviousScanToFinish = false;
 
 			var progressMsg = new MsgControllerDiscoveryProgress();
-			progressMsg.SetID(MessageStatus.PanelMessageSourceName);
+			progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 			progressMsg.NumResults = 0;
 			progressMsg.RunTimeMS = 1;
-			progressMsg.ResultMessage = Translations.Translate(StringResources.GetString(10769));
+			progressMsg.Description = Translations.Translate(StringResources.GetString(10769));
 			MessageHub.Publish(msgReq, progressMsg);
 
 			switch (msgReq.DiscoverType)
@@ -306,23 +306,23 @@ namespace Holders
 			try
 			{
 				// Non-Blaze requests return without publishing anything.
-				if (connRequest.ConnectionType != ConnectionTypes.Blaze)
+				if (connRequest.Path != ConnectionTypes.Blaze)
 					return;//another handler will take care of this.
 
 				var startProgressMessage = new MsgEnrolmentProgress();
-				startProgressMessage.AsyncOperationStatus = AsyncOperationState.Operating;
-				startProgressMessage.ApplicationResultMessage = string.Format(StringResources.GetString(10816), connRequest.IPAddress);
+				startProgressMessage.State = AsyncOperationState.Operating;
+				startProgressMessage.Response = string.Format(StringResources.GetString(10816), connRequest.ControllerIPAddress);
 				MessageHub.Publish(connRequest, startProgressMessage);
 
 				SkytunnelEnvelope connectPacket = BuildConnectPacket(connRequest, true);
 
-				IPAddress ip = IPAddress.Parse(connRequest.IPAddress);
+				IPAddress ip = IPAddress.Parse(connRequest.ControllerIPAddress);
 
-				string response = m_discoveryScanner.SendRequest(IPAddress.Parse(connRequest.IPAddress), connectPacket);
+				string response = m_discoveryScanner.SendRequest(IPAddress.Parse(connRequest.ControllerIPAddress), connectPacket);
 
 				var enrolmentProgressMesage = new MsgEnrolmentProgress();
-				enrolmentProgressMesage.AsyncOperationStatus = AsyncOperationState.Operating;
-				enrolmentProgressMesage.SetID(MessageStatus.PanelMessageSourceName);
+				enrolmentProgressMesage.State = AsyncOperationState.Operating;
+				enrolmentProgressMesage.ServerID = Singletons.MachineSettings.MachineId;
 
 				string ApplicationResultMessage;
 				// The address check runs after the packet has been sent. The controller response
@@ -330,11 +330,11 @@ namespace Holders
 				// shown.
 				if (!ControllerCoordinator.Instance.AddressValidator.IsValidRunningAddress(connRequest.ControllerAddress, out ApplicationResultMessage))
 				{
-					enrolmentProgressMesage.ApplicationResultMessage = string.Format(StringResources.GetString(10915), connRequest.IPAddress, ApplicationResultMessage);
+					enrolmentProgressMesage.Response = string.Format(StringResources.GetString(10915), connRequest.ControllerIPAddress, ApplicationResultMessage);
 				}
 				else
 				{
-					enrolmentProgressMesage.ApplicationResultMessage = string.Format(StringResources.GetString(11093), connRequest.IPAddress, response);
+					enrolmentProgressMesage.Response = string.Format(StringResources.GetString(11093), connRequest.ControllerIPAddress, response);
 				}
 				
 				MessageHub.Publish(connRequest, enrolmentProgressMesage);
@@ -366,30 +366,30 @@ namespace Holders
 				{
 				}
 
-				GO.LoggingService.Log(LogLevel.Error, StringResources.GetString(11736), resultMessage, connRequest.IPAddress);
+				GO.LoggingService.Log(LogLevel.Error, StringResources.GetString(11736), resultMessage, connRequest.ControllerIPAddress);
 
 				var progressMessage = new MsgEnrolmentProgress(resultMessage);
-				progressMessage.SetID(MessageStatus.PanelMessageSourceName);
-				progressMessage.AsyncOperationStatus = AsyncOperationState.AsyncError;
+				progressMessage.ServerID = Singletons.MachineSettings.MachineId;
+				progressMessage.State = AsyncOperationState.AsyncError;
 				MessageHub.Publish(connRequest, progressMessage);
 			}
 			catch (Exception e)
 			{
-				GO.LoggingService.Log(LogLevel.Error, e, StringResources.GetString(11823), connRequest.IPAddress);
+				GO.LoggingService.Log(LogLevel.Error, e, StringResources.GetString(11823), connRequest.ControllerIPAddress);
 				var enrolmentProgressMessage = new MsgEnrolmentProgress();
-				enrolmentProgressMessage.SetID(MessageStatus.PanelMessageSourceName);
-				enrolmentProgressMessage.AsyncOperationStatus = AsyncOperationState.AsyncError;
-				enrolmentProgressMessage.ApplicationResultMessage = string.Format(StringResources.GetString(11878), connRequest.IPAddress, e.Message);
+				enrolmentProgressMessage.ServerID = Singletons.MachineSettings.MachineId;
+				enrolmentProgressMessage.State = AsyncOperationState.AsyncError;
+				enrolmentProgressMessage.Response = string.Format(StringResources.GetString(11878), connRequest.ControllerIPAddress, e.Message);
 				MessageHub.Publish(connRequest, enrolmentProgressMessage);
 			}
 		}
 		private static ProtocolMessage CreateIrpCmd(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)
 		{
 			IPAddress serverIpAddr = default(IPAddress);
-			WELLEVIO_PATH_TYPES_T path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.ConnectionType);
+			WELLEVIO_PATH_TYPES_T path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.Path);
 			// Standard authentication, or an Insight3SecureServer connection, builds an
 			// authenticate command. Every other case uses ConnectionRequest.
-			if ((connRequest.AuthenticationType == MsgConnectRequest.AuthenticationType.Standard) || connRequest.ConnectionType == ConnectionTypes.Insight3SecureServer)
+			if ((connRequest.AuthenticationType == MsgConnectRequest.AuthenticationType.Standard) || connRequest.Path == ConnectionTypes.Insight3SecureServer)
 			{
 				var irp_path_cmd = new WELLEVIO_CONN_REQ_AUTHENTICATE_T();
 				irp_path_cmd.m_path = path_type;
@@ -409,7 +409,7 @@ namespace Holders
 				IntegritiTool.Common.Methods.SetBlazeIrpConnectionRequestSecureConfig(ref irp_path_cmd, connRequest.SecureConfig);
 				// ServerAddress goes through IPAddress.Parse, so a null or bad value throws. That
 				// exception ends up in the general catch of process_MsgConnectRequest.
-				IntegritiTool.Common.Methods.SetBlazeIrpConnectionRequestConnectNetwork(ref irp_path_cmd, BitConverter.ToUInt32(IPAddress.Parse(connRequest.ServerAddress).GetAddressBytes(), 0));
+				IntegritiTool.Common.Methods.SetBlazeIrpConnectionRequestConnectNetwork(ref irp_path_cmd, BitConverter.ToUInt32(IPAddress.Parse(connRequest.ServerIPAddress).GetAddressBytes(), 0));
 				
 				var connCmd = new PayloadMessage<WELLEVIO_CONN_REQ_AUTHENTICATE_T>(WELLEVIO_COMMAND_T.CMD_CONN_REQ_AUTHENTICATE, irp_path_cmd);
 				connCmd.SetChannel(WELLEVIO_CHANNEL_TYPES_T.CH_TYPE_WELLEVIO);
@@ -423,7 +423,7 @@ namespace Holders
 					unsolicitedIpCmd.server_endpoint = new IPEndPoint(serverIpAddr, TryParseServerPort(connRequest.Port));
 				}
 				unsolicitedIpCmd.invoking_command_result = isUnsolicitedNotProgrammedCommand;
-				unsolicitedIpCmd.path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.ConnectionType);
+				unsolicitedIpCmd.path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.Path);
 				unsolicitedIpCmd.server_heartbeat_period_ms = 90 * 1000;
 				unsolicitedIpCmd.unsolicited_network_keepalive_interval_ms = 30 * 1000;
 				return unsolicitedIpCmd;
@@ -448,7 +448,7 @@ namespace Holders
 
 		internal static SkytunnelEnvelope BuildConnectPacket(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)
 		{
-			WELLEVIO_PATH_TYPES_T path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.ConnectionType);
+			WELLEVIO_PATH_TYPES_T path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.Path);
 			ProtocolMessage cmd = CreateIrpCmd(connRequest, isUnsolicitedNotProgrammedCommand);
 			return BlazeIrpMessage(path_type, cmd);
 		}

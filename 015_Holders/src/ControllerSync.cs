@@ -1212,7 +1212,7 @@ namespace Holders
                         }
                         catch (Exception ex)
                         {
-                            ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
+                            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
                                 DateTime.UtcNow, Controller,
                                 string.Format(StringResources.GetString(27062), item.Reference.ToString(), Controller.Name));
                             Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
@@ -1273,7 +1273,7 @@ namespace Holders
             List<DBObject> deletedObjects;
             if (processor.ProcessUpload(upload, out savedObjects, out deletedObjects) != EntitySyncProcessor.Result.Success)
             {
-                ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
+                ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                     DateTime.UtcNow,
                     string.Format(StringResources.GetString(27448), item.Reference.ToString(), upload.Controller.Name));
                 processor.Reject();
@@ -1302,7 +1302,7 @@ namespace Holders
                 catch (Exception ex)
                 {
                     transaction.Rollback();
-                    ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
+                    ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                         DateTime.UtcNow,
                         string.Format(StringResources.GetString(27567), item.Reference.ToString(), upload.Controller.Name));
                     Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
@@ -1323,7 +1323,7 @@ namespace Holders
                         TranslationHelper.Translate(StringResources.GetString(27815)),
                         TranslationHelper.Translate(StringResources.GetString(27876))));
                 }
-                ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerSyncReset, ReviewBase.Levels.Information,
+                ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerSyncReset, ReviewBase.Levels.Information,
                     DateTime.UtcNow, connection.Controller,
                     string.Format(StringResources.GetString(28120), connection.Controller.Name, connection.Controller.SerialNumber));
                 connection.Stop();

@@ -165,7 +165,7 @@ namespace Holders
 
             // No changes and every watermark zero means no group had any rows; nothing is sent and
             // watermarks stay as they are.
-            if (changes.Count == 0 && watermarks.HighestRowVersion == 0 && watermarks.HighestUserRowVersion == 0 && watermarks.HighestAurmRowVersion == 0)
+            if (changes.Count == 0 && watermarks.LargestRowVersionGenerated == 0 && watermarks.LargestUserRowVersionGenerated == 0 && watermarks.LargestAurmUserRowVersionGenerated == 0)
             {
                 Logger.Log(LogLevel.WARNING, StringResources.GetString(1178), handles.Count, watermarks.MinHighestModelRowVersionGenerated, watermarks.MinHighestAurmUserModelRowVersionGenerated, watermarks.MinHighestUserModelRowVersionGenerated);
                 return;
@@ -173,28 +173,28 @@ namespace Holders
 
             StringBuilder message = new StringBuilder();
             message.Append(StringResources.GetString(1424));
-            if (watermarks.HighestRowVersion > 0)
+            if (watermarks.LargestRowVersionGenerated > 0)
             {
                 message.Append(StringResources.GetString(1541));
                 message.Append(watermarks.MinHighestModelRowVersionGenerated);
                 message.Append(StringResources.GetString(1588));
-                message.Append(watermarks.HighestRowVersion);
+                message.Append(watermarks.LargestRowVersionGenerated);
                 message.Append(StringResources.GetString(1597));
             }
-            if (watermarks.HighestUserRowVersion > 0)
+            if (watermarks.LargestUserRowVersionGenerated > 0)
             {
                 message.Append(StringResources.GetString(1600));
                 message.Append(watermarks.MinHighestAurmUserModelRowVersionGenerated);
                 message.Append(StringResources.GetString(1588));
-                message.Append(watermarks.HighestUserRowVersion);
+                message.Append(watermarks.LargestUserRowVersionGenerated);
                 message.Append(StringResources.GetString(1597));
             }
-            if (watermarks.HighestAurmRowVersion > 0)
+            if (watermarks.LargestAurmUserRowVersionGenerated > 0)
             {
                 message.Append(StringResources.GetString(1653));
                 message.Append(watermarks.MinHighestUserModelRowVersionGenerated);
                 message.Append(StringResources.GetString(1588));
-                message.Append(watermarks.HighestAurmRowVersion);
+                message.Append(watermarks.LargestAurmUserRowVersionGenerated);
                 message.Append(StringResources.GetString(1597));
             }
 
@@ -296,23 +296,23 @@ namespace Holders
                     catch (Exception ex)
                     {
                         Logger.Log(LogLevel.ERROR, ex, StringResources.GetString(1696), change);
-                        ControllerCoordinator.Instance.RaiseReview(ReviewBase.Transitions.CONTROLLER_SYNC_ERROR, ReviewBase.Levels.ERROR, DateTime.Now,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.CONTROLLER_SYNC_ERROR, ReviewBase.Levels.ERROR, DateTime.Now,
                             string.Format(StringResources.GetString(1789), change, ex.Message));
                     }
                 }
             }
 
             // Watermarks advance after the loop, even past changes that failed above.
-            if (watermarks.HighestRowVersion != 0 || watermarks.HighestUserRowVersion != 0 || watermarks.HighestAurmRowVersion != 0)
+            if (watermarks.LargestRowVersionGenerated != 0 || watermarks.LargestUserRowVersionGenerated != 0 || watermarks.LargestAurmUserRowVersionGenerated != 0)
             {
                 UpdateHighestRowVersions(controllers, watermarks);
             }
 
             // If any group stopped short of the database maximum, a batch limit was hit, so
             // another pass runs at once instead of waiting for the period.
-            if ((watermarks.HighestRowVersion != 0 && watermarks.HighestRowVersion != maxRowVersion)
-                || (watermarks.HighestUserRowVersion != 0 && watermarks.HighestUserRowVersion != maxRowVersion)
-                || (watermarks.HighestAurmRowVersion != 0 && watermarks.HighestAurmRowVersion != maxRowVersion))
+            if ((watermarks.LargestRowVersionGenerated != 0 && watermarks.LargestRowVersionGenerated != maxRowVersion)
+                || (watermarks.LargestUserRowVersionGenerated != 0 && watermarks.LargestUserRowVersionGenerated != maxRowVersion)
+                || (watermarks.LargestAurmUserRowVersionGenerated != 0 && watermarks.LargestAurmUserRowVersionGenerated != maxRowVersion))
             {
                 ScheduleNow();
             }
@@ -352,7 +352,7 @@ namespace Holders
                 return;
             }
 
-            ControllerCoordinator.Instance.RaiseReview(ReviewBase.Transitions.CONTROLLER_RECONFIGURED, ReviewBase.Levels.ERROR, DateTime.Now, controller,
+            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.CONTROLLER_RECONFIGURED, ReviewBase.Levels.ERROR, DateTime.Now, controller,
                 string.Format(StringResources.GetString(1890), controller.Name, controller.SerialNumber));
             handle.ControllerRef.Stop();
         }
@@ -585,17 +585,17 @@ namespace Holders
 
                 // A zero watermark means that group fetched nothing, so the handle keeps its
                 // current value.
-                if (watermarks.HighestRowVersion != 0)
+                if (watermarks.LargestRowVersionGenerated != 0)
                 {
-                    handle.UpdateHighestRowVersion(watermarks.HighestRowVersion);
+                    handle.UpdateHighestRowVersion(watermarks.LargestRowVersionGenerated);
                 }
-                if (watermarks.HighestUserRowVersion != 0)
+                if (watermarks.LargestUserRowVersionGenerated != 0)
                 {
-                    handle.UpdateHighestUserRowVersion(watermarks.HighestUserRowVersion);
+                    handle.UpdateHighestUserRowVersion(watermarks.LargestUserRowVersionGenerated);
                 }
-                if (watermarks.HighestAurmRowVersion != 0)
+                if (watermarks.LargestAurmUserRowVersionGenerated != 0)
                 {
-                    handle.UpdateHighestAurmRowVersion(watermarks.HighestAurmRowVersion);
+                    handle.UpdateHighestAurmRowVersion(watermarks.LargestAurmUserRowVersionGenerated);
                 }
             }
         }
@@ -639,13 +639,13 @@ namespace Holders
                         modelCount = modelChanges.Count;
                         // Rows are ordered by row version, so the last one is the highest fetched;
                         // it becomes the point this pass advances to for this group.
-                        highWaterMarks.HighestRowVersion = modelChanges.Last().RowVersion;
+                        highWaterMarks.LargestRowVersionGenerated = modelChanges.Last().RowVersion;
                     }
                     else
                     {
                         // Zero means nothing was fetched for this group; later steps read zero as
                         // "do not advance this watermark".
-                        highWaterMarks.HighestRowVersion = 0;
+                        highWaterMarks.LargestRowVersionGenerated = 0;
                     }
                 }
 
@@ -669,11 +669,11 @@ namespace Holders
                     {
                         pending.AddRange(aurmUserChanges);
                         aurmUserCount = aurmUserChanges.Count;
-                        highWaterMarks.HighestAurmRowVersion = aurmUserChanges.Last().RowVersion;
+                        highWaterMarks.LargestAurmUserRowVersionGenerated = aurmUserChanges.Last().RowVersion;
                     }
                     else
                     {
-                        highWaterMarks.HighestAurmRowVersion = 0;
+                        highWaterMarks.LargestAurmUserRowVersionGenerated = 0;
                     }
                 }
 
@@ -697,11 +697,11 @@ namespace Holders
                     if (userChanges.Any())
                     {
                         pending.AddRange(userChanges);
-                        highWaterMarks.HighestUserRowVersion = userChanges.Last().RowVersion;
+                        highWaterMarks.LargestUserRowVersionGenerated = userChanges.Last().RowVersion;
                     }
                     else
                     {
-                        highWaterMarks.HighestUserRowVersion = 0;
+                        highWaterMarks.LargestUserRowVersionGenerated = 0;
                     }
                 }
 

@@ -106,7 +106,7 @@ namespace Holders
 			try
 			{
 				Controller controller = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(ControllerIdHolder.Invoke(this.request));
-				ControllerCoordinator.Instance.AddReviewEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(12559), new object[]
+				ControllerCoordinator.Instance.GenerateControllerEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(12559), new object[]
 				{
 					this.GetTargetDescription(),
 					SingletonHolder16.Invoke(controller),
@@ -155,7 +155,7 @@ namespace Holders
 			try
 			{
 				Controller controller = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(ControllerIdHolder.Invoke(this.request));
-				ControllerCoordinator.Instance.AddReviewEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(12847), new object[]
+				ControllerCoordinator.Instance.GenerateControllerEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(12847), new object[]
 				{
 					this.GetTargetDescription(),
 					SingletonHolder16.Invoke(controller),
@@ -350,7 +350,7 @@ namespace Holders
 				this.state = FirmwareUpdateSession.UpdateState.Completed;
 				this.PublishStatus(TranslateHolder.InvokeStatic(StringResources.GetString(13605)), 0, 0);
 				Controller controller = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(ControllerIdHolder.Invoke(this.request));
-				ControllerCoordinator.Instance.AddReviewEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(13624), new object[]
+				ControllerCoordinator.Instance.GenerateControllerEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(13624), new object[]
 				{
 					this.GetTargetDescription(),
 					SingletonHolder16.Invoke(controller),
@@ -429,7 +429,7 @@ namespace Holders
 			try
 			{
 				Controller controller = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(ControllerIdHolder.Invoke(this.request));
-				ControllerCoordinator.Instance.AddReviewEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(13798), new object[]
+				ControllerCoordinator.Instance.GenerateControllerEvent(Transitions.FirmwareUpdate, Levels.Information, SingletonHolder105.InvokeStatic(), controller, SingletonHolder0053.InvokeStatic(StringResources.GetString(13798), new object[]
 				{
 					this.GetTargetDescription(),
 					SingletonHolder16.Invoke(controller),

@@ -95,12 +95,12 @@ namespace Holders
                     ControllerLink existing;
                     // Only one link is kept per port name, so any earlier link on this port is
                     // stopped and removed before the port is opened again.
-                    if (this.connections.TryGetValue(request.SerialPort, out existing))
+                    if (this.connections.TryGetValue(request.COMPort, out existing))
                     {
                         existing.Stop();
 
                         var result =
-                            this.connections.Remove(request.SerialPort);
+                            this.connections.Remove(request.COMPort);
                     }
                     // A failure while handling one request is reported to its requester as an
                     // error and logged. The loop then goes on to the next request.
@@ -116,9 +116,9 @@ namespace Holders
                     {
                         var conRequest = request;
                         var progress = new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108)));
-                        progress.ProgressState = AsyncOperationState.Error;
-                        conRequest.SendProgress(progress);
-                        IXLAVO.SchemaManager.DBLogger.Log(LogLevel.Error, ex, StringResources.GetString(36143), request.SerialPort);
+                        progress.State = AsyncOperationState.Error;
+                        conRequest.Reply(progress);
+                        IXLAVO.SchemaManager.DBLogger.Log(LogLevel.Error, ex, StringResources.GetString(36143), request.COMPort);
                     }
                 }
             }
@@ -133,7 +133,7 @@ namespace Holders
             // Any connection type other than Serial_2400 uses 115200 baud, with 8 data bits, no
             // parity and one stop bit.
             int baud = 115200;
-            if (request.ConnectionType == Controller.ConnectionTypes.Serial_2400)
+            if (request.Path == Controller.ConnectionTypes.Serial_2400)
                 baud = 2400;
 
             var ctrlName = controller != null
@@ -141,19 +141,19 @@ namespace Holders
                 : "_Not_Initialised_";
 
             var csp = new ControllerLink.ComPort();
-            csp.PortName = request.SerialPort;
+            csp.PortName = request.COMPort;
             csp.BaudRate = baud;
             csp.Parity = Parity.None;
             csp.StopBits = StopBits.One;
             csp.DataBits = 8;
             csp.FlowControl = request.FlowControl;
-            csp.ModemInit = request.ModemInit;
+            csp.ModemInit = request.ConfigurationString;
 
             this.pendingAdapter = new ManagedSerialPortAdapter(csp);
             
             this.pendingAdapter.Open();
 
-            request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36263), ctrlName, csp.PortName)));
+            request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36263), ctrlName, csp.PortName)));
             var waitTime = 40000; //40 sec
             // Wait up to 40 s (40000 ms) for the modem line to come up. On timeout the requester
             // gets an error only if the line is not Disconnected. When it is Disconnected, the
@@ -166,12 +166,12 @@ namespace Holders
                 {
                     this.pendingAdapter.Controller.Answer();
                     DBLogger.Log(LogLevel.Verbose, StringResources.GetString(33003), StringResources.GetString(36302), ctrlName);
-                    request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108))) {ProgressState = AsyncOperationState.Error});
+                    request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108))) {State = AsyncOperationState.Error});
                 }
                 return;
             }
 
-            request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36385))));
+            request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36385))));
 
             var enrol = new ControllerLink(this.pendingAdapter);
             // Clearing pendingAdapter hands the adapter to the link. From here on an abort message
@@ -181,17 +181,17 @@ namespace Holders
             enrol.Start();
 
             DBLogger.Log(LogLevel.Verbose, StringResources.GetString(33003), StringResources.GetString(36436), ctrlName);
-            var wellevio_type = ConvertEnum<WELLEVIO_PATH_TYPES_T>(request.ConnectionType);
+            var wellevio_type = ConvertEnum<WELLEVIO_PATH_TYPES_T>(request.Path);
 
 
             enrol.SendConnectRequest(request);
             DBLogger.Log(LogLevel.Verbose, StringResources.GetString(33003), StringResources.GetString(36503), ctrlName);
 
-            request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36592))));
+            request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36592))));
 
             // The link is registered before the retry loop, so a later request for the same port
             // stops it and replaces it in ProcessRequests.
-            this.connections.Add(request.SerialPort, enrol);
+            this.connections.Add(request.COMPort, enrol);
 
             bool isConnected = false;
             // There are at most 4 waits of 3 s each, about 12 s after the first send. A connect
@@ -204,7 +204,7 @@ namespace Holders
                     break;
                 }
 
-                request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36659), attempts + 1)));
+                request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36659), attempts + 1)));
 
                 DBLogger.Log(LogLevel.Verbose, StringResources.GetString(33003), StringResources.GetString(36750), ctrlName);
 
@@ -214,9 +214,9 @@ namespace Holders
             if (!isConnected)
             {
                 DBLogger.Log(LogLevel.Verbose, StringResources.GetString(33003), StringResources.GetString(36831), ctrlName);
-                request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108)))
+                request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108)))
                 {
-                    ProgressState = AsyncOperationState.Error
+                    State = AsyncOperationState.Error
                 });
                 enrol.Stop();
             }
@@ -237,13 +237,13 @@ namespace Holders
 
                 if (ctrl != null)
                 {
-                    request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36941), ctrl.Controller.Name)) {ProgressState = AsyncOperationState.In_Progress});
+                    request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36941), ctrl.Controller.Name)) {State = AsyncOperationState.In_Progress});
                     this.RaiseStatusChanged(ctrl);
                 }
                 else
                 {
                     enrol.Stop();
-                    request.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108))) {ProgressState = AsyncOperationState.Error});
+                    request.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(36108))) {State = AsyncOperationState.Error});
                 }
             }
         }
@@ -252,10 +252,10 @@ namespace Holders
         {
             var result = base.CreateController(session, serialNumber, wellevio_path);
             result.Address = this.currentRequest.Address;
-            result.PhoneNumber = this.currentRequest.PhoneNumber;
+            result.PhoneNumber = this.currentRequest.TelephoneNumber;
             result.FlowControl = this.currentRequest.FlowControl;
-            result.ModemInitString = this.currentRequest.ModemInit;
-            result.SerialPort = this.currentRequest.SerialPort;
+            result.ModemInitString = this.currentRequest.ConfigurationString;
+            result.SerialPort = this.currentRequest.COMPort;
             result.ConnectionMode = Controller.ConnectionModes.Serial;
 
             return result;
@@ -272,9 +272,9 @@ namespace Holders
             {
                 // Only the two serial connection types are queued here. Other connection types are
                 // left for other connectors.
-                if (conRequest.ConnectionType == Controller.ConnectionTypes.Serial_115200 || conRequest.ConnectionType == Controller.ConnectionTypes.Serial_2400)
+                if (conRequest.Path == Controller.ConnectionTypes.Serial_115200 || conRequest.Path == Controller.ConnectionTypes.Serial_2400)
                 {
-                    conRequest.SendProgress(new MsgEnrolmentProgress(string.Format(StringResources.GetString(37040), conRequest.SerialPort)));
+                    conRequest.Reply(new MsgEnrolmentProgress(string.Format(StringResources.GetString(37040), conRequest.COMPort)));
                     this.requestQueue.Enqueue(conRequest);
                 }
             }
@@ -299,7 +299,7 @@ namespace Holders
 
                             var conRequest2 = conAbort;
                             var aopState = new MsgEnrolmentProgress(string.Format(StringResources.GetString(37208)));
-                            aopState.ProgressState = AsyncOperationState.Aborted;
+                            aopState.State = AsyncOperationState.Aborted;
                             conRequest2.SendProgress(aopState);
                         }
                     }

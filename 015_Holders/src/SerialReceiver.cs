@@ -61,7 +61,7 @@ namespace Holders
 
         public override string ToString()
         {
-            return StringResources.GetString(20938) + (_connection?.ReadWritePort);
+            return StringResources.GetString(20938) + (_connection?.PortName);
         }
 
 
@@ -75,7 +75,7 @@ namespace Holders
 
         public void Stop(string context)
         {
-            _connection.Close();
+            _connection.Stop();
         }
 
         protected Queue<SkytunnelEnvelope> pendingFrames = new Queue<SkytunnelEnvelope>();
@@ -154,7 +154,7 @@ namespace Holders
         /// </summary>
         private void receiver_thread()
         {
-            while (_connection.IsReadWriteOpen)
+            while (_connection.IsOpen)
             {
                 try
                 {
@@ -181,7 +181,7 @@ namespace Holders
                 }
                 catch (Exception)
                 {
-                    _connection.Close();
+                    _connection.Stop();
                 }
             }
 
@@ -196,11 +196,11 @@ namespace Holders
         void OnIrReadError(string s)
         {
             string msg = StringResources.GetString(22178) + ComponentName;
-            Log.Instance.WriteFormat(LogLevel.LOG_WARN, msg);
+            Log.Write(LogLevel.LOG_WARN, msg);
             Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.StationCommunicationError);
-            Log.Instance.WriteFormat(LogLevel.LOG_DEBUG, StringResources.GetString(22301), new object[] { ComponentName, s });
+            Log.Write(LogLevel.LOG_DEBUG, StringResources.GetString(22301), new object[] { ComponentName, s });
 
-            _connection.Close();
+            _connection.Stop();
 
             OnError(ConnectionState2.Faulted, msg);
         }

@@ -66,7 +66,21 @@ namespace IXLAVO.Integriti.DbObjects.Messages
          Aborted = DoneCancelled,
          // Names the integration server's action replies use.
          FinishedOk = DoneOK,
-         FinishedError = DoneFail
+         FinishedError = DoneFail,
+
+         // names the controller server (015) reports progress under
+         NotStarted = None,
+         Operating = Running,
+         Sent = Running,
+         IN_PROGRESS = Running,
+         In_Progress = Running,
+         COMPLETED = DoneOK,
+         Cancelled = DoneCancelled,
+         Failed = DoneFail,
+         FAILED = DoneFail,
+         Error = DoneFail,
+         AsyncError = DoneFail,
+         TimedOut = DoneFail
     }
 
     public enum ChangeType
