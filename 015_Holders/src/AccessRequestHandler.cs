@@ -452,7 +452,7 @@ namespace Holders
                 cardDescription = string.Format(StringResources.GetString(43244), cardData.m_site.m_num_bits, cardData.m_site.m_card_num, cardData.m_site.m_site_num, cardData.m_site.m_issue);
                 // Standard card types are looked up by site, card number and issue for this
                 // controller. Exclusion filtering is applied only to the raw path below.
-                cards = ControllerRecordBuilder.FindCards(session, (long)cardData.m_site.m_site_num, (long)cardData.m_site.m_card_num, (short)cardData.m_site.m_issue, Connection.Controller.ControllerNumber);
+                cards = ControllerRecordBuilder.FindCards(session, (long)cardData.m_site.m_site_num, (long)cardData.m_site.m_card_num, (short)cardData.m_site.m_issue, Connection.Controller.ID);
             }
             else
             {
@@ -486,7 +486,7 @@ namespace Holders
 
         private bool IsExcludedFromController(Card card)
         {
-            return card.IsExcludedFor(Connection.Controller.ControllerNumber);
+            return card.IsExcludedFor(Connection.Controller.ID);
         }
 
         private sealed class AttemptWindow

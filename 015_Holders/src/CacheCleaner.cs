@@ -43,7 +43,7 @@ namespace Holders
             lock (_insecurePacketHistoryLock)
             {
                 // Indexer overwrites, so re-registering a panel id replaces the older connection.
-                _insecurePacketHistory[connection.Controller.LongVirtualPanelId] = val;
+                _insecurePacketHistory[connection.Controller.ID] = val;
             }
         }
 
@@ -52,12 +52,12 @@ namespace Holders
             lock (_insecurePacketHistoryLock)
             {
                 ExpiringConnection existing;
-                if (_insecurePacketHistory.TryGetValue(connection.Controller.LongVirtualPanelId, out existing))
+                if (_insecurePacketHistory.TryGetValue(connection.Controller.ID, out existing))
                 {
                     // Reference comparison: a stale connection closing after a newer one
                     // registered under the same id must not remove the newer entry.
                     if ((object)existing.Connection == (object)connection)
-                        _insecurePacketHistory.Remove(connection.Controller.LongVirtualPanelId);
+                        _insecurePacketHistory.Remove(connection.Controller.ID);
                 }
             }
         }

@@ -161,7 +161,7 @@ namespace Holders
                     {
                         if (door != null)
                         {
-                            OperatorChallengeMessage requestMessage = new OperatorChallengeMessage(Guid.Empty, new DateTimeOffset(DateTime.Now, controller.TimeZone.GetUtcOffset(DateTime.Now)), controller.ControllerId, sessionId, userTarg.Id, door.Id);
+                            OperatorChallengeMessage requestMessage = new OperatorChallengeMessage(Guid.Empty, new DateTimeOffset(DateTime.Now, controller.TimeZone.GetUtcOffset(DateTime.Now)), controller.ID, sessionId, userTarg.Id, door.Id);
                             requestMessage.SetDoorDirection(doorDirection);
                             OperatorChallengeMessage processedChallengeMessage = requestMessage;
                             if (ChallengeHandler.securityEnhancements.Any())

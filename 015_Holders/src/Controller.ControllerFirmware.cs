@@ -132,7 +132,7 @@ namespace Holders
 
                     foreach (var review in ControllerCoordinator.Instance.GetReviewsSnapshot())
                     {
-                        FirmwareFileRequiredBy(review.Controller.ID, new Version(review.Controller.FirmwareVersion));
+                        FirmwareFileRequiredBy(review.Controller.ID, new Version(review.Controller.FirmwareVersionFormatted));
                     }
                 }
             }

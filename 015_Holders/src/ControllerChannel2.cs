@@ -296,7 +296,7 @@ namespace Holders
             // Partition id 0 is accepted on any controller. Any other partition must match this
             // controller's partition, or the request fails with AuthenticationError.
             if (globalEntity != null && globalEntity.PartitionId != 0
-                && globalEntity.PartitionId != Connection.Controller.Partition.Id)
+                && globalEntity.PartitionId != Connection.Controller.PartitionID)
             {
                 message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
@@ -313,7 +313,7 @@ namespace Holders
                 GlobalEntity actionGlobalEntity = entityAction.Entity as GlobalEntity;
 
                 if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
-                    && actionGlobalEntity.PartitionId != Connection.Controller.Partition.Id)
+                    && actionGlobalEntity.PartitionId != Connection.Controller.PartitionID)
                 {
                     message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,

@@ -99,7 +99,7 @@ namespace Holders
             Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4552), controllerName), LogSender);
 
             // Controllers with firmware earlier than 25.1.45839 are never redirected.
-            if (FirmwareVersionHelper.IsEarlierThan(controller.Controller.FirmwareVersion, 25, 1, 45839))
+            if (FirmwareVersionHelper.IsEarlierThan(controller.Controller.FirmwareVersionFormatted, 25, 1, 45839))
             {
                 Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4609), controllerName, StringResources.GetString(4664)));
                 return false;

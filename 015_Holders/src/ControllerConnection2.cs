@@ -304,12 +304,12 @@ namespace Holders
             // Other paths take their settings from the last connect request.
             if (pathType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.RIP_ETH_ELMO)
             {
-                controller.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.ElmoIp;
+                controller.PrimaryConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.ElmoIp;
                 controller.ConflictResolutionMode = IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes.ControllerServer;
             }
             else
             {
-                controller.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp;
+                controller.PrimaryConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.TcpIp;
                 // With no connect request seen yet, this falls back to UseExistingIfPresent and a
                 // null address.
                 controller.ConflictResolutionMode = this.lastConnectRequest == null ? IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes.UseExistingIfPresent : this.lastConnectRequest.DataSyncMode;

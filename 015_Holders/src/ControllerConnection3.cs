@@ -101,7 +101,7 @@ namespace Holders
             // The configured connection type comes from the first packet received before this
             // object existed; if the conversion fails the field keeps its default value.
             EnumConversion.TryConvert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].Frame.PathType, ref this.configuredConnectionType);
-            this.Controller.CurrentState = ControllerStateHelper.GetState(this.Controller.ID);
+            this.Controller.State = ControllerStateHelper.GetState(this.Controller.ID);
             this.transportErrorHandler = new System.EventHandler<ConnectionLostEventArgs>(this.OnTransportError);
             this.WellevioTransport.ErrorRaised += this.transportErrorHandler;
             this.transportFrameHandler = new System.EventHandler<PacketReceivedEventArgs>(this.OnFrameReceived);
@@ -345,7 +345,7 @@ namespace Holders
                 {
                     state = new ControllerStateHelper.SerialPortState(this.WellevioTransport.DisplayName, state);
                 }
-                this.Controller.CurrentState = ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber, state, false, false);
+                this.Controller.State = ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber, state, false, false);
                 // Clears any offline warning left over from an earlier connection of the same
                 // controller.
                 WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
@@ -856,7 +856,7 @@ namespace Holders
             }
             if (0 != globalEntity.Universe)
             {
-                if (globalEntity.Universe != this.Controller.Partition.Id)
+                if (globalEntity.Universe != this.Controller.PartitionID)
                 {
                     return true;
                 }

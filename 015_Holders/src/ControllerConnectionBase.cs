@@ -389,7 +389,7 @@ namespace Holders {
             else
                 controller.ConnectionMode = IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Standalone;
 
-            controller.ConnectionType = EnumMapper.Map<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(pathType);
+            controller.PrimaryConnectionType = EnumMapper.Map<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(pathType);
 
             return controller;
         }

@@ -421,11 +421,11 @@ namespace Holders
                 DateTime lastUpdate = controller.State.LastHeartbeatTimeUtc;
                 // Measures overdue time past the expected next update. Example: last update 90 s
                 // ago with a 10 000 ms interval gives 80 s.
-                sinceLastUpdate = now - lastUpdate.AddMilliseconds(controller.UpdateIntervalMs);
+                sinceLastUpdate = now - lastUpdate.AddMilliseconds(controller.HeartbeatMSecs);
 
                 // Three cases: beyond 60 001 ms plus the interval uses the fixed text; under 30 s
                 // gives no text; otherwise the delay is formatted in whole seconds.
-                lastUpdateText = sinceLastUpdate > TimeSpan.FromMilliseconds(60001 + controller.UpdateIntervalMs)
+                lastUpdateText = sinceLastUpdate > TimeSpan.FromMilliseconds(60001 + controller.HeartbeatMSecs)
                     ? IXLAVO.Util.TS.Translate(StringResources.GetString(3416))
                     : sinceLastUpdate < TimeSpan.FromSeconds(30d)
                         ? ""
@@ -476,7 +476,7 @@ namespace Holders
 
             // Waits up to one update interval for the lock; if that fails the connection is
             // stopped and no firmware, message or load-balance handling is attached.
-            if (!connection.TryLock(controller.UpdateIntervalMs))
+            if (!connection.TryLock(controller.HeartbeatMSecs))
             {
                 connection.Stop();
                 return;
@@ -636,7 +636,7 @@ namespace Holders
         {
             DateTimeOffset EventTime = eventTime;
 
-            Actor actor = controller == null ? null : controller.AsActor();
+            Actor actor = controller == null ? null : controller.Actor;
 
             if (actor == null)
             {

@@ -251,14 +251,14 @@ namespace Holders
                 // updated here.
                 LicenseKeyData licensekey_match = iSession.CreateQuery<LicenseKeyData>().Where(
                     CriteriaEx.And(
-                        CriteriaEx.Equal(StringResources.GetString(15861), Connection.Controller.ServerName),
+                        CriteriaEx.Equal(StringResources.GetString(15861), Connection.Controller.SerialNumber),
                         CriteriaEx.Equal(StringResources.GetString(44777), license_match.Guid))
                 ).FirstOrDefault();
                 if (licensekey_match == null)
                 {
                     licensekey_match = new LicenseKeyData();
                     licensekey_match.SetLicenseKeyType(LicenseKeyType.EngineLicense);
-                    licensekey_match.SetParentObjectGuid(Connection.Controller.ServerName);
+                    licensekey_match.SetParentObjectGuid(Connection.Controller.SerialNumber);
                     licensekey_match.SetEngineConnectionGuid(license_match.Guid);
                     iSession.SaveOrUpdate(licensekey_match);
                 }
@@ -370,7 +370,7 @@ namespace Holders
             if (lSerialNumber == Connection.Controller.SerialNumber)
                 return;
             Log.Write(LogLevel.Warning, StringResources.GetString(50441),
-                Connection.Controller.ServerName, Connection.Controller.SerialNumber, lSerialNumber);
+                Connection.Controller.SerialNumber, Connection.Controller.SerialNumber, lSerialNumber);
             // A serial change deletes every licence record held for this controller ID before the
             // new serial is written, so records tied to the previous serial are not kept.
             List<ControllerLicenseKeyData> lControllerLicenses =

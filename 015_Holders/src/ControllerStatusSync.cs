@@ -46,7 +46,7 @@ namespace Holders
                 return;
             }
 
-            long liftId = EntityIdHelper.CreateEntityId((ushort)controller.ControllerNumber, EntityType.Lift, status.m_entity.m_lift.m_num);
+            long liftId = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.Lift, status.m_entity.m_lift.m_num);
 
             var floors = new Dictionary<string, LiftFloorState>();
             // Floors 0 to 254 are scanned; the byte counter stops before Byte.MaxValue so it
@@ -56,7 +56,7 @@ namespace Holders
                 if (status.m_changed_floors[floor])
                 {
                     var floorState = new LiftFloorState();
-                    floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ControllerNumber, EntityType.LiftFloor, (UInt32)(floor + 1));
+                    floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
                     floorState.LiftID = liftId;
                     floorState.State = status.m_free_floors[floor] ? LiftFloorStates.Free : LiftFloorStates.NoAccess;
                     floors[floorState.Key] = floorState;
@@ -272,7 +272,7 @@ namespace Holders
 
                 foreach (var connection in connections)
                 {
-                    var state = ControllerStateHelper.GetControllerState(connection.Controller.ControllerNumber);
+                    var state = ControllerStateHelper.GetControllerState(connection.Controller.ID);
                     if (state != null)
                     {
                         connection.Controller.CleanUpStateDetails(state);
@@ -604,7 +604,7 @@ namespace Holders
                     if (moduleState.FirmwareUpdateState == ModuleState.FirmwareUpdateError.None)
                         progress = 50 + (moduleState.FirmwareUpdateProgress / 2);
 
-                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ControllerNumber, moduleState.ModuleNumber, moduleState.FirmwareUpdateState, progress, moduleState.FirmwareUpdateProgress));
+                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ID, moduleState.ModuleNumber, moduleState.FirmwareUpdateState, progress, moduleState.FirmwareUpdateProgress));
                 }
             }
             catch (Exception ex)

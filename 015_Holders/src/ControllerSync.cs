@@ -102,11 +102,11 @@ namespace Holders
                 syncServerId = state.LastGoodPartitionID;
             }
 
-            if (connection.Controller.SyncServerId > 0)
+            if (connection.Controller.PartitionID > 0)
             {
                 // Panels with a sync server assigned must run firmware 19.0.34941 or later.
                 // Otherwise a warning is raised and no sync thread is started.
-                if (EntitySyncProcessor.IsFirmwareOlderThan(connection.Controller.FirmwareVersion, 19, 0, 34941))
+                if (EntitySyncProcessor.IsFirmwareOlderThan(connection.Controller.FirmwareVersionFormatted, 19, 0, 34941))
                 {
                     var warningRegistry = WarningRegistry.Instance;
                     var warning = new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None);
@@ -125,20 +125,20 @@ namespace Holders
             // configured one. That avoids the forced resync below.
             if (syncServerId == 65535)
             {
-                if (Controller.SyncServerId > 0)
+                if (Controller.PartitionID > 0)
                 {
                     DateTime lastSyncTime = Controller.LastSyncTime;
                     DateTime now = DateTime.Now;
                     if (lastSyncTime > now.AddDays(-7d))
                     {
                         Logger.Action(LogLevel.Warning, StringResources.GetString(22566),
-                            Controller.ToString(), Controller.SyncServerId, syncServerId);
-                        syncServerId = Controller.SyncServerId;
+                            Controller.ToString(), Controller.PartitionID, syncServerId);
+                        syncServerId = Controller.PartitionID;
                         // state cannot be null here, because syncServerId only becomes 65535 when
                         // it was read from state.
                         state.LastGoodPartitionID = syncServerId;
                         ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
-                            new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
+                            new ControllerStateHelper.SyncServerIdState(Controller.PartitionID, null), false, false);
                         Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
                             Controller.ToString(), syncServerId);
                     }
@@ -148,7 +148,7 @@ namespace Holders
             // The stored sync-server id differs from the configured one, so the stored counters
             // are discarded. The counters are reseeded from that server's database, one below its
             // current row versions.
-            if (syncServerId != Controller.SyncServerId)
+            if (syncServerId != Controller.PartitionID)
             {
                 if (ShouldRefreshStructs(syncServerId))
                 {
@@ -160,26 +160,26 @@ namespace Holders
                 long rowVersion = 0L;
                 long userRowVersion = 0L;
                 long aurmRowVersion = 0L;
-                if (Controller.SyncServerId > 0)
+                if (Controller.PartitionID > 0)
                 {
                     using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                     {
                         // The minus one makes the next row at the server's current version count
                         // as pending. A result of 0 or less leaves the in-memory counter
                         // unchanged.
-                        userRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetUserRowVersion(session, (int)Controller.SyncServerId)) - 1L;
+                        userRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetUserRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (userRowVersion > 0L)
                         {
                             HighestUserRowVersionGenerated = Math.Max(HighestUserRowVersionGenerated, userRowVersion);
                         }
 
-                        aurmRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetAurmRowVersion(session, (int)Controller.SyncServerId)) - 1L;
+                        aurmRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetAurmRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (aurmRowVersion > 0L)
                         {
                             HighestAurmUserRowVersionGenerated = Math.Max(HighestAurmUserRowVersionGenerated, aurmRowVersion);
                         }
 
-                        rowVersion = Convert.ToInt64(SyncDatabase.For(session).GetRowVersion(session, (int)Controller.SyncServerId)) - 1L;
+                        rowVersion = Convert.ToInt64(SyncDatabase.For(session).GetRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (rowVersion > 0L)
                         {
                             HighestRowVersionGenerated = Math.Max(HighestRowVersionGenerated, rowVersion);
@@ -188,7 +188,7 @@ namespace Holders
                 }
 
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
-                    new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
+                    new ControllerStateHelper.SyncServerIdState(Controller.PartitionID, null), false, false);
                 if (rowVersion > 0L)
                 {
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
@@ -206,7 +206,7 @@ namespace Holders
                 }
 
                 Logger.Action(LogLevel.Warning, StringResources.GetString(22903),
-                    Controller.ToString(), Controller.SyncServerId, syncServerId, rowVersion, userRowVersion, aurmRowVersion);
+                    Controller.ToString(), Controller.PartitionID, syncServerId, rowVersion, userRowVersion, aurmRowVersion);
             }
 
             Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
@@ -452,9 +452,9 @@ namespace Holders
                 long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestAurmUserModelRowVersionPermanent;
                 using (ITransaction transaction = session.BeginTransaction(IsolationLevel.ReadCommitted))
                 {
-                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.SyncServerId, rowVersion);
-                    bool usersPending = SyncDatabase.For(session).HasPendingUserRows(session, (int)connection.Controller.SyncServerId, userRowVersion);
-                    bool aurmPending = SyncDatabase.For(session).HasPendingAurmRows(session, (int)connection.Controller.SyncServerId, aurmRowVersion);
+                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.PartitionID, rowVersion);
+                    bool usersPending = SyncDatabase.For(session).HasPendingUserRows(session, (int)connection.Controller.PartitionID, userRowVersion);
+                    bool aurmPending = SyncDatabase.For(session).HasPendingAurmRows(session, (int)connection.Controller.PartitionID, aurmRowVersion);
                     // Non-short-circuit OR: all three queries always run.
                     return rowsPending | usersPending | aurmPending;
                 }
@@ -488,7 +488,7 @@ namespace Holders
                         Criteria.Or(
                             Criteria.IsNull(StringResources.GetString(25344)),
                             Criteria.Equal(StringResources.GetString(25344), "")),
-                        Criteria.Equal(StringResources.GetString(25365), Controller.PartitionId)))
+                        Criteria.Equal(StringResources.GetString(25365), Controller.PartitionID)))
                     .ToList();
                 foreach (Card card in cards)
                 {
@@ -982,7 +982,7 @@ namespace Holders
         {
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
-                session.SetPartition(Controller.PartitionId);
+                session.SetPartition(Controller.PartitionID);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
@@ -1181,7 +1181,7 @@ namespace Holders
         {
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
-                session.SetPartition(Controller.PartitionId);
+                session.SetPartition(Controller.PartitionID);
                 bool usersManagedExternally = ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.ExternalUserManagement);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
@@ -1251,9 +1251,9 @@ namespace Holders
             // Global records follow GlobalEntitySyncMode when it is ServerToController. Every
             // other record falls back to DataSyncMode.
             if (entry.IdentityType != EntityIdentityType.Global
-                || Controller.GlobalEntitySyncMode != IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController)
+                || Controller.GlobalDataSyncMode != IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController)
             {
-                return Controller.DataSyncMode == IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController;
+                return Controller.LocalDataSyncMode == IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController;
             }
             return true;
         }

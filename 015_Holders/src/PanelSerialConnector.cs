@@ -252,10 +252,10 @@ namespace Holders
         {
             var result = base.CreateController(session, serialNumber, wellevio_path);
             result.Address = this.currentRequest.Address;
-            result.PhoneNumber = this.currentRequest.TelephoneNumber;
+            result.ModemPhoneNumber = this.currentRequest.TelephoneNumber;
             result.FlowControl = this.currentRequest.FlowControl;
-            result.ModemInitString = this.currentRequest.ConfigurationString;
-            result.SerialPort = this.currentRequest.COMPort;
+            result.ModemConfigurationString = this.currentRequest.ConfigurationString;
+            result.ModemPort = this.currentRequest.COMPort;
             result.ConnectionMode = Controller.ConnectionModes.Serial;
 
             return result;
