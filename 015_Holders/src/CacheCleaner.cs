@@ -38,7 +38,7 @@ namespace Holders
 
         public static void Register(ControllerConnection3 connection)
         {
-            var val = new ExpiringConnection(connection, TimeSpan.FromSeconds(connection.Controller.ConnectionTimeout));
+            var val = new ExpiringConnection(connection, TimeSpan.FromMilliseconds(connection.Controller.HeartbeatTimeoutMSecs));
 
             lock (_insecurePacketHistoryLock)
             {
@@ -56,7 +56,7 @@ namespace Holders
                 {
                     // Reference comparison: a stale connection closing after a newer one
                     // registered under the same id must not remove the newer entry.
-                    if ((object)existing.Connection == (object)connection)
+                    if ((object)existing.WELLEVIOConnection == (object)connection)
                         _insecurePacketHistory.Remove(connection.Controller.ID);
                 }
             }
@@ -94,11 +94,11 @@ namespace Holders
                     // Warns only once the count passes 10; each failure is logged per connection
                     // so one bad entry does not stop the rest.
                     if (count > 10)
-                        Log.Write(LogLevel.WARN, StringResources.GetString(7286), itm.Description, count);
+                        Log.Write(LogLevel.WARN, StringResources.GetString(7286), itm.SerialNumber, count);
                 }
                 catch (Exception e)
                 {
-                    Log.Write(LogLevel.INFO, e, StringResources.GetString(7478), itm.Description);
+                    Log.WriteException(LogLevel.INFO, e, StringResources.GetString(7478), itm.SerialNumber);
                 }
             }
         }

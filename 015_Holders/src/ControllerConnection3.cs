@@ -479,7 +479,7 @@ namespace Holders
         /// </summary>
         internal void SavePanelInfo(PanelInfo info)
         {
-            BackgroundTasks.Run(StringResources.GetString(19432), () => {
+            IXLAVO.Util.DeadlockVictimAvenger.SaveVictim(StringResources.GetString(19432), () => {
                 using (IXLAVO.ORM.ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
                     IXLAVO.Integriti.DbObjects.Controller stored = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(this.Controller.ID);

@@ -132,7 +132,7 @@ namespace Holders {
                         StringResources.GetString(16672),
                         StringResources.GetString(17111), new object[] { serialNumber });
 
-                    var model = versionConfirm.ModelInfo.m_integriti_model;
+                    var model = versionConfirm.Request.m_integriti_model;
 
                     // A GENERAL model passes regardless of the server's model. Any other model
                     // must equal the server's exactly.
@@ -243,12 +243,12 @@ namespace Holders {
                                 string.Format(StringResources.GetString(18325), controller.SerialNumber));
                     }
 
-                    var hardwareType = EnumMapper.GetHardwareType(modelConfirm.ModelInfo.m_device_info);
+                    var hardwareType = EnumMapper.GetHardwareType(modelConfirm.Request.m_device_info);
 
                     if (hardwareType == IXLAVO.Integriti.DbObjects.Controller.ControllerHardwareTypes.Unknown) {
                         string message = string.Format(
                             StringResources.GetString(18422), controller.Name,
-                            controller.SerialNumber, (int) modelConfirm.ModelInfo.m_device_info.DeviceType);
+                            controller.SerialNumber, (int) modelConfirm.Request.m_device_info.DeviceType);
 
                         ControllerCoordinator.Instance.GenerateControllerEvent(
                             IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
@@ -276,9 +276,9 @@ namespace Holders {
                     // Hardware type and device info are saved only when they change, so repeated
                     // connections from an unchanged panel cause no write.
                     if (hardwareType != controller.HardwareType ||
-                        controller.DeviceInfo != modelConfirm.ModelInfo.m_device_info.ToString()) {
+                        controller.DeviceInfo != modelConfirm.Request.m_device_info.ToString()) {
                         controller.HardwareType = hardwareType;
-                        controller.DeviceInfo = modelConfirm.ModelInfo.m_device_info.ToString();
+                        controller.DeviceInfo = modelConfirm.Request.m_device_info.ToString();
                         session.Save(controller);
                     }
 

@@ -1,4 +1,4 @@
-using IXLAVO.Util.Extensions;
+using IXLAVO.Util;
 using System;
 
 namespace Holders
@@ -31,10 +31,10 @@ namespace Holders
         /// <param name="timeout">The amount of idle-time that this device should be preserved for.</param>
         public ExpiringConnection(ControllerConnection3 connection, TimeSpan timeout)
         {
-            this.GuardArgumentNotNull(connection);
+            if (connection == null) throw new ArgumentNullException(nameof(connection));
             // A zero or negative timeout makes the entry expire at once after every Touch.
             this.TimeoutAllowance = timeout;
-            SerialNumber = connection.SerialNumber.ToString();
+            SerialNumber = connection.Controller.SerialNumber;
         }
 
         /// <summary>

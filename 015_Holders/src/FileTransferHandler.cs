@@ -217,7 +217,7 @@ namespace Holders
             {
                 // The comms task is keyed by controller id and serial number. The id is cast to
                 // UInt16 to build the key.
-                CommsTask commsTask = session.GetObject<CommsTask>(new EntityKey((UInt16)connection.GetController().GetId(), EntityType.CommsTask, connection.GetControllerInfo().SerialNumber));
+                CommsTask commsTask = session.GetObject<CommsTask>(new EntityKey((UInt16)connection.Controller.ID, EntityType.CommsTask, connection.Controller.SerialNumber));
                 if (commsTask != null)
                 {
                     IntegritiCTProgramming programming = commsTask.GetProgramming() as IntegritiCTProgramming;
@@ -248,33 +248,33 @@ namespace Holders
             switch (apE.eFunction)
             {
                 case WELLEVIO_FAT16_FUNCTION_T.LIST:
-                    var binListMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.GetController().GetId(), FileAction.List);
+                    var binListMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.Controller.ID, FileAction.List);
                     binListMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     binListMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_LIST_MESSAGE_T)apE));
                     message = binListMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.READ_DIR:
-                    var binReadMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.GetController().GetId(), FileAction.ReadDir);
+                    var binReadMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.Controller.ID, FileAction.ReadDir);
                     binReadMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     binReadMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_READ_DIR_MESSAGE_T)apE));
                     message = binReadMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.MOVE:
-                    var binMoveMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.Move);
+                    var binMoveMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.Move);
                     binMoveMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binMoveMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.DELETE:
-                    var binDeleteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.Delete);
+                    var binDeleteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.Delete);
                     binDeleteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binDeleteMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.WRITE:
-                    var binWriteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.GetWriteStatus);
+                    var binWriteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.GetWriteStatus);
                     binWriteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binWriteMsg;
 
@@ -362,7 +362,7 @@ namespace Holders
 
             // Statuses not listed in the translation stay UNKNOWN with an empty description.
             TranslateFirmwareUploadPrimaryStatus(aFailedMessage.eResult, out fileErrorValue, out fileIOErrorString);
-            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.SetFirmware);
+            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.WithResult(fileErrorValue);
             resultMessage.WithDescription(fileIOErrorString);
             // The network-location reply is matched by caller reference, unlike local firmware
@@ -376,7 +376,7 @@ namespace Holders
             string fileIOErrorString = "";
 
             TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
-            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.SetFirmware);
+            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.WithResult(fileErrorValue);
             resultMessage.WithDescription(fileIOErrorString);
 
