@@ -160,7 +160,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             PacketHeader header;
             header = new PacketHeader();
             header.SoftwareModel = this.softwareModel;
-            header.KeyIndex = this.crypto.SessionKeyIndex;
+            header.CryptType = this.crypto.CryptType;
             header.PacketType = this.PacketType;
             header.PacketSize = (ushort)(PacketHeader.HeaderSize + payloadLength);
             header.PaddingByteCount = (ushort)paddingLength;
@@ -201,14 +201,14 @@ namespace IXLAVO.Integriti.WELLEVIO
             {
                 byte[] extended = new byte[packet.Length + 16];
                 Array.Copy(packet, extended, packet.Length);
-                Array.Copy(this.crypto.Key.ToArray(), 0, extended, packet.Length, Math.Min(this.crypto.Key.ToArray().Length, 16));
+                Array.Copy(this.crypto.SessionKey.ToArray(), 0, extended, packet.Length, Math.Min(this.crypto.SessionKey.ToArray().Length, 16));
                 packet = extended;
             }
             if (TCPIR_PKT_TYPE_T.TCPIR_PKT_INIT_ENCRYPTED == this.PacketType)
             {
                 byte[] extended = new byte[packet.Length + 16];
                 Array.Copy(packet, extended, packet.Length);
-                Array.Copy(this.crypto.DeviceGuid.ToByteArray(), 0, extended, packet.Length, Math.Min(this.crypto.DeviceGuid.ToByteArray().Length, 16));
+                Array.Copy(this.crypto.SessionId.ToByteArray(), 0, extended, packet.Length, Math.Min(this.crypto.SessionId.ToByteArray().Length, 16));
                 packet = extended;
             }
             PacketHeader p;

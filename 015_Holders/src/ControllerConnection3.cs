@@ -688,13 +688,13 @@ namespace Holders
                                 // A pump command is always sent in a frame of its own: anything
                                 // already batched is flushed before it and the pump frame is
                                 // flushed right after.
-                                if (packet.Size + this.outgoingPacket.Length > MaxFrameSize | isPump)
+                                if (packet.Size + this.outgoingPacket.PacketLength > MaxFrameSize | isPump)
                                 {
                                     this.FlushOutgoing();
                                 }
                                 // Works on the assumption that a packet fits in an empty frame;
                                 // the result of TryAdd is not checked.
-                                this.outgoingPacket.TryAdd(packet);
+                                this.outgoingPacket.TryAddBlock(packet);
                                 if (isPump)
                                 {
                                     this.FlushOutgoing();
@@ -724,17 +724,17 @@ namespace Holders
         /// </summary>
         private void FlushOutgoing()
         {
-            if (!this.outgoingPacket.HasContent())
+            if (!this.outgoingPacket.HasBlocks())
             {
                 return;
             }
-            SkytunnelEnvelope frame = this.outgoingPacket.Dequeue();
+            SkytunnelEnvelope frame = this.outgoingPacket.GetEnvelope();
             this.WellevioTransport.WriteFrame(frame, this.Controller.SerialNumber);
             if (this.fileLogWriter != null)
             {
                 this.fileLogWriter.LogQueue.Add(new ReceivedPacket(System.DateTime.Now, frame, this.outgoingPacket));
             }
-            this.outgoingPacket.Reset();
+            this.outgoingPacket.ResetDefaults();
         }
 
         internal System.Int32 GetPendingCount()

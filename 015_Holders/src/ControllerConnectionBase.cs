@@ -159,13 +159,13 @@ namespace Holders {
                     var packet = new PacketBuilder(
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.TCP_UDP, settings);
 
-                    packet.AddMessage(new Frame(request));
+                    packet.TryAddBlock(new Frame(request));
 
                     var nonce = CreateNonce();
-                    packet.Token = nonce;
-                    packet.ConfirmType = IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.CONFIRM;
+                    packet.SequenceNumber = nonce;
+                    packet.PacketType = IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.CONFIRM;
 
-                    var outgoing = packet.Build();
+                    var outgoing = packet.GetEnvelope();
 
                     var stopwatch = System.Diagnostics.Stopwatch.StartNew();
 

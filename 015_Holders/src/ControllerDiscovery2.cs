@@ -457,9 +457,9 @@ namespace Holders
 			ControllerSettings crypt_type = ControllerCoordinator.Instance.CreateCryptoSession(WELLEVIO_CRYPT_TYPES_T.EXCRYPT_TYPE_USER_CONFIG, true);
 			var IRP_commandReq = new PacketBuilder(path_type, (IPanelCrypto)crypt_type);
 			// The send result is not checked. The progress message is returned either way.
-			bool sendOk = IRP_commandReq.TryToSendMessage(new Frame(cmd));
-			IRP_commandReq.SetPacketType(TCPIR_PKT_TYPE_T.TCP_IR_PACKET_DATA_REQUEST);
-			return IRP_commandReq.GetDiscoverProgressMessage();
+			bool sendOk = IRP_commandReq.TryAddBlock(new Frame(cmd));
+			IRP_commandReq.PacketType = TCPIR_PKT_TYPE_T.TCP_IR_PACKET_DATA_REQUEST;
+			return IRP_commandReq.GetEnvelope();
 		}
 		private void StopDiscovery()
 		{
