@@ -125,7 +125,7 @@ namespace Holders
             // Frame logging to file starts only when the per-serial-number registry value is
             // exactly 1 and the DoorPC licensing feature is licensed; otherwise fileLogWriter
             // stays null and every later use checks for null.
-            if (1 == (int)RegistryHelper.GetValue(Microsoft.Win32.Registry.LocalMachine, RegistryPaths.SettingsKey, StringResources.GetString(20915) + this.Controller.SerialNumber, (object)0) &&
+            if (1 == (int)Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.SettingsKey, StringResources.GetString(20915) + this.Controller.SerialNumber, (object)0) &&
                LicenseService.Instance.IsLicensed(IXLAVO.Integriti.Common.Licensing.FeatureType.DoorPCLicensing))
             {
                 this.fileLogWriter = new FileLogWriter(this, receivedPackets);

@@ -29,7 +29,7 @@ namespace Holders {
             if (controller == null) {
                 // The cast is unboxing, so the registry value must be a DWORD. Any other stored
                 // type throws InvalidCastException.
-                var interval = (int) Microsoft.Win32.Registry.LocalMachine.GetValue(RegistryPaths.SoftwareKey, StringResources.GetString(15886), (object) 1) ==
+                var interval = (int) Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.IntegritiBasePath, StringResources.GetString(15886), (object) 1) ==
                                  0
                     ? 1
                     : 30;
@@ -384,7 +384,7 @@ namespace Holders {
             // The registry value must be a DWORD, since it is unboxed. Non-zero makes new panels
             // DialIn. Zero or missing makes them Standalone, which FindController then refuses on
             // their next connection.
-            if ((int) Microsoft.Win32.Registry.LocalMachine.GetValue(RegistryPaths.SoftwareKey, StringResources.GetString(19287), (object) 0) != 0)
+            if ((int) Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.IntegritiBasePath, StringResources.GetString(19287), (object) 0) != 0)
                 controller.ConnectionMode = IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.DialIn;
             else
                 controller.ConnectionMode = IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Standalone;

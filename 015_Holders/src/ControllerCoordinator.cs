@@ -56,13 +56,13 @@ namespace Holders
         /// </summary>
         public ControllerCoordinator()
         {
-            string ConnectionString = (string)Registry.LocalMachine.GetValue(ServerCommon.IRIntegritiServiceRegistryKeyPath,
+            string ConnectionString = (string)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, ServerCommon.IRIntegritiServiceRegistryKeyPath,
                                       StringResources.GetString(4458), ServerCommon.DefaultConnectionString);
 
-            string ConnectionPlugin = (string)Registry.LocalMachine.GetValue(ServerCommon.IRIntegritiServiceRegistryKeyPath,
+            string ConnectionPlugin = (string)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, ServerCommon.IRIntegritiServiceRegistryKeyPath,
                                       StringResources.GetString(4503), ServerCommon.DefaultConnectionPlugin);
 
-            m_driverConnection = new DriverConnection(new DriverConfiguration(ConnectionString, ConnectionPlugin));
+            m_driverConnection = new DriverConnection(new DriverConfiguration(ConnectionPlugin, ConnectionString));
 
             DbManager = (Singletons.DatabaseManager)m_driverConnection.CreateDataStore();
 
@@ -175,7 +175,7 @@ namespace Holders
                 {
                     DriverDBHelper.DBCompatibility dbCompatibility = m_driverConnection.CheckCompatibility();
 
-                    if (dbCompatibility != DriverDBHelper.DBCompatibility.DBIsCompatible)
+                    if (dbCompatibility != DriverDBHelper.DBCompatibility.OK)
                     {
                         throw new Exception(string.Format("DBIncompatible: {0}", dbCompatibility.ToString()));
                     }

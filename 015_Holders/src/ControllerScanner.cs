@@ -214,8 +214,8 @@ namespace Holders
 				{
 					// A controller that reports no client address is given the address that
 					// answered.
-					if (Equals (discoveredController.ClientAddress, IPAddress.None))
-						discoveredController.ClientAddress = ip;
+					if (Equals (discoveredController.LocalIPAddress, IPAddress.None))
+						discoveredController.LocalIPAddress = ip;
 
 					OnIntegritiControllerDiscovered (ip, discoveredController);
 				}

@@ -218,7 +218,7 @@ namespace Holders
 
             try
             {
-                pollingDelay = (Int32)RegistryHelper.GetValue(Registry.LocalMachine,
+                pollingDelay = (Int32)Singletons.RegistryPaths.GetValue(Registry.LocalMachine,
                                                               ServerRegistry.KeyPath,
                                                               StringResources.GetString(8937)/* "DbWriterMonitorPollingSpeed" */,
                                                               50/* Default value */);

@@ -424,7 +424,7 @@ namespace Holders
         private void WaitForPendingChanges()
         {
             // The poll interval comes from the registry and defaults to 5000 ms.
-            int delay = (int)RegistryHelper.GetValue(Registry.LocalMachine, RegistrySettings.ServerKeyPath, StringResources.GetString(25151), 5000);
+            int delay = (int)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, Singletons.RegistryPaths.ServerKeyPath, StringResources.GetString(25151), 5000);
             int attempts = 0;
             bool pending = HasPendingChanges();
             while (pending && !stopping)

@@ -40,7 +40,7 @@ namespace Holders
                     }
                     catch (Exception ex)
                     {
-                        IR.LogicAPI.Log(LogLevel.Error, ex, "Unhandled error attempting to process messages for {0}", processor.ReceiverServer);
+                        IR.LogicAPI.Log(LogLevel.Error, ex, "Unhandled error attempting to process messages for {0}", processor.Name);
                     }
 
                     // One counter is shared by all controllers: idle ones push it up and busy ones

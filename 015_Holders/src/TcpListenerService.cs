@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Defaults;
 using IXLAVO.Logging;
 
 namespace Holders
@@ -104,7 +103,7 @@ namespace Holders
 
             try
             {
-                int timeout = (int)RegistryHelper.GetValue(Registry.LocalMachine, GlobalConstants.deviceRegistryPath, StringResources.GetString(21150), (object)15000);
+                int timeout = (int)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, Singletons.RegistryPaths.SettingsKey, StringResources.GetString(21150), (object)15000);
                 // Clamps the registry value to between 10000 and 120000 ms, using 15000 when it is
                 // absent. For example, 5000 becomes 10000.
                 if (timeout < 10000)
