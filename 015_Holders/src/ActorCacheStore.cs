@@ -8,7 +8,7 @@ namespace Holders
         public ActorCacheStore(ORMConfiguration configuration)
             : base(configuration)
         {
-            CachingEnabled = true;
+            IsServerSide = true;
         }
 
         protected override Actor GetServerActor(ISession session)

@@ -13,6 +13,9 @@ namespace Holders
     internal static class Strings { internal static bool AreEqual(string a, string b) => string.Equals(a, b); }
     // The firmware update's status texts, translated for the operator.
     internal static class TranslateHolder { internal static string InvokeStatic(string text) => IXLAVO.Util.TS.Translate(text); }
+    // The data store's server instance, and that instance's actor (ActorCacheStore's fallback actor).
+    internal static class ServerInstanceFinder { internal static IXLAVO.Integriti.DbObjects.ServerInstance Find(Singletons.DatabaseManager store) => store.ServerInstance; }
+    internal static class Holder0252 { internal static IXLAVO.Integriti.DbObjects.Actor Find(IXLAVO.Integriti.DbObjects.ServerInstance server) => server.Actor; }
 }
 
 namespace IR
