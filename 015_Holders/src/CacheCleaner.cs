@@ -43,7 +43,7 @@ namespace Holders
             lock (_insecurePacketHistoryLock)
             {
                 // Indexer overwrites, so re-registering a panel id replaces the older connection.
-                _insecurePacketHistory[connection.Controller.ID] = val;
+                _insecurePacketHistory[connection.Controller.SerialNumber] = val;
             }
         }
 
@@ -52,12 +52,12 @@ namespace Holders
             lock (_insecurePacketHistoryLock)
             {
                 ExpiringConnection existing;
-                if (_insecurePacketHistory.TryGetValue(connection.Controller.ID, out existing))
+                if (_insecurePacketHistory.TryGetValue(connection.Controller.SerialNumber, out existing))
                 {
                     // Reference comparison: a stale connection closing after a newer one
                     // registered under the same id must not remove the newer entry.
                     if ((object)existing.WELLEVIOConnection == (object)connection)
-                        _insecurePacketHistory.Remove(connection.Controller.ID);
+                        _insecurePacketHistory.Remove(connection.Controller.SerialNumber);
                 }
             }
         }
@@ -73,7 +73,7 @@ namespace Holders
                 }
                 catch (Exception e)
                 {
-                    Log.Write(LogLevel.ERROR, e, StringResources.GetString(7219));
+                    Log.WriteException(LogLevel.ERROR, e, StringResources.GetString(7219));
                 }
             }
         }

@@ -187,7 +187,7 @@ namespace Holders
                     // incompatible.
                     if (startAttempts++ % 60 == 0)
                     {
-                        Log.Write(LogLevel.Info, ex, "DB Check Failed. Retrying");
+                        Log.WriteException(LogLevel.Info, ex, "DB Check Failed. Retrying");
                     }
                     lock (m_lock)
                     {
@@ -784,7 +784,7 @@ namespace Holders
             }
             catch (Exception Exception)
             {
-                Log.Write(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
+                Log.WriteException(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
             }
         }
 
@@ -816,7 +816,7 @@ namespace Holders
             }
             catch (Exception Exception)
             {
-                Log.Write(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
+                Log.WriteException(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
             }
         }
 
@@ -926,7 +926,7 @@ namespace Holders
             }
             catch (Exception Exception)
             {
-                Log.Write(LogLevel.Error, Exception, "DB notification error on object", JObject);
+                Log.WriteException(LogLevel.Error, Exception, "DB notification error on object", JObject);
             }
         }
 

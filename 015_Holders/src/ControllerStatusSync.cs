@@ -225,7 +225,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Verbose, ex, StringResources.GetString(8972)/*"Error querying registry for 'DbWriterMonitorPollingSpeed'"*/);
+                Log.WriteException(LogLevel.Verbose, ex, StringResources.GetString(8972)/*"Error querying registry for 'DbWriterMonitorPollingSpeed'"*/);
             }
         }
 
@@ -248,7 +248,7 @@ namespace Holders
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, StringResources.GetString(9055)/* "Failed to execute database commit operation" */);
+                    Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(9055)/* "Failed to execute database commit operation" */);
                 }
             }
         }
@@ -514,7 +514,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Warning, ex, StringResources.GetString(9860)/*"Failed to write state to database."*/);
+                Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(9860)/*"Failed to write state to database."*/);
             }
         }
 
@@ -586,7 +586,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Warning, ex, StringResources.GetString(9949)/*"Failed to write {0} DbObject to database."*/, update.EntityId);
+                Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(9949)/*"Failed to write {0} DbObject to database."*/, update.EntityId);
             }
             // Update Module State Cache if module state was updated
             try
@@ -609,7 +609,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Warning, ex, StringResources.GetString(10052)/*"Failed to Update Module State Cache on message ID {0}"*/, update.EntityId);
+                Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(10052)/*"Failed to Update Module State Cache on message ID {0}"*/, update.EntityId);
             }
         }
 

@@ -233,7 +233,7 @@ namespace Holders
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Warning, e, "{0} Receive failed", new object[] { ThisString });
+                Log.WriteException(LogLevel.Warning, e, "{0} Receive failed", new object[] { ThisString });
                 CloseSessions(null);
             }
         }
@@ -557,7 +557,7 @@ namespace Holders
                 }
                 catch (Exception e)
                 {
-                    Log.Write(LogLevel.Error, e, "{0} Skytunnel connect failed {1} {2}:{3} remaining {4}", new object[] { ThisString, debugWhy, sep.Host, sep.Port, maxall });
+                    Log.WriteException(LogLevel.Error, e, "{0} Skytunnel connect failed {1} {2}:{3} remaining {4}", new object[] { ThisString, debugWhy, sep.Host, sep.Port, maxall });
                     if (maxall <= 0)
                     {
                         throw;
