@@ -39,7 +39,7 @@ namespace Holders {
                 // any other value, or a missing one (default 1), gives 30 minutes. A second
                 // unknown panel inside that window is logged and gets no connection.
                 if ((System.DateTime.Now - lastControllerCreated).TotalMinutes < interval) {
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Info,
+                    IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Info,
                         StringResources.GetString(15959), new object[] { serialNumber.ToString(), channel.ComponentName });
 
                     return null;
@@ -92,7 +92,7 @@ namespace Holders {
             if (serialNumber == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16452) + description));
 
-            IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
+            IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
                 StringResources.GetString(16705), new object[] { serialNumber });
 
             using (var session = ControllerCoordinator.Instance.CreateOrmSession()) {
@@ -107,20 +107,20 @@ namespace Holders {
 
                     var reader = new PacketDecoder(serialNumber.ToString(), settings);
 
-                    if (!reader.TryRead(response))
+                    if (!reader.TryDecodeResponse(response))
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(16826) + description));
 
                     // The first frame must hold exactly one message, because index 0 of both
                     // Messages and SequenceNumbers is used as the panel's request.
-                    if (reader.Messages.Count != 1)
+                    if (reader.ObjectsInDataStore.Count != 1)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(16921) + description));
 
                     packets.Add(new ReceivedPacket(response, reader));
 
-                    uint sequence = reader.SequenceNumbers[0];
-                    var versionConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.Messages[0], null);
+                    uint sequence = reader.FileHeader.SequenceNumber;
+                    var versionConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.ObjectsInDataStore[0], null);
 
                     // The first message from a panel must carry token 0. A non-zero token is
                     // refused before any request is built from it.
@@ -128,7 +128,7 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17016) + description));
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17111), new object[] { serialNumber });
 
@@ -171,7 +171,7 @@ namespace Holders {
 
                     channel.WriteFrame(outgoing, serialNumber.ToString());
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17537), new object[] { serialNumber });
 
@@ -185,7 +185,7 @@ namespace Holders {
                     // packet. A later attempt then finds it by serial number instead of waiting
                     // out the creation window again.
                     if (reply == null) {
-                        if (controller.IsNew)
+                        if (controller.IsNew())
                             RefreshController(channel, session, controller);
 
                         throw new IXLAVO.Integriti.ControllerException(
@@ -199,21 +199,21 @@ namespace Holders {
 
                     reader = new PacketDecoder(serialNumber.ToString(), settings);
 
-                    if (!reader.TryRead(reply))
+                    if (!reader.TryDecodeResponse(reply))
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17857) + description));
 
-                    if (reader.Messages.Count != 1)
+                    if (reader.ObjectsInDataStore.Count != 1)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17936) + description));
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18015), new object[] { serialNumber });
 
                     packets.Add(new ReceivedPacket(reply, reader));
 
-                    var modelConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.Messages[0], null);
+                    var modelConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.ObjectsInDataStore[0], null);
 
                     // The panel must echo the nonce sent in the confirm packet. A mismatch means
                     // this reply does not answer the request just written.
@@ -224,7 +224,7 @@ namespace Holders {
                     // The reply must carry exactly the next sequence number after the panel's
                     // first message. For example, first message 41, reply 42. If the first message
                     // had uint.MaxValue, the sum wraps to 0 and the check expects 0.
-                    if (sequence + 1 != reader.SequenceNumbers[0])
+                    if (sequence + 1 != reader.FileHeader.SequenceNumber)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(18246) + description));
 
@@ -232,7 +232,7 @@ namespace Holders {
                     // checks pass. The version check then runs against the saved serial number.
                     // The base IsVersionSupported always returns false, so without an override
                     // every new panel is refused here after it has already been saved.
-                    if (controller.IsNew) {
+                    if (controller.IsNew()) {
                         // RefreshController may return a different row, stored by another
                         // connection under the same serial number. The rest of the method uses
                         // that row.
@@ -302,13 +302,13 @@ namespace Holders {
                     // including any wait in DequeueFrame.
                     connection.UpdateLatency(stopwatch.Elapsed);
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18941), new object[] { controller.Name, serialNumber, (int) connection.Latency.TotalMilliseconds });
 
                     return connection;
                 } catch (System.Exception ex) {
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Error,
+                    IXLAVO.Logging.Log.WriteExceptionNamed(IXLAVO.Logging.LogLevel.Error,
                         StringResources.GetString(16672), ex, StringResources.GetString(19137),
                         new object[] { serialNumber });
 
@@ -345,7 +345,7 @@ namespace Holders {
 
             var result = existing;
 
-            if (result.IsNew) {
+            if (result.IsNew()) {
                 // When partitions are enabled, a new controller is placed in the first partition
                 // the query returns. If none exists, it keeps the group already set.
                 if (PartitionSettings.IsEnabled()) {

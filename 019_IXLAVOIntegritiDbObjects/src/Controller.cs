@@ -814,7 +814,11 @@ namespace IXLAVO.Integriti.DbObjects
             Uknown = Auto,
             LAN = Auto,
             Modem = Auto,
-            DirectConnect = Manual
+            DirectConnect = Manual,
+
+            // names the controller server (015) uses: a new panel is taken on the automatic path (dial-in) or left disabled (standalone)
+            DialIn = Auto,
+            Standalone = Disabled
         }
 
         /// <summary>

@@ -77,7 +77,11 @@ namespace IXLAVO.Integriti.DbObjects
 			Standard = User, Normal = User, Trace = DorteVio, Verbose = DorteVio, Level3 = UserDetailed, Level5 = InstallerDetailed, Level6 = DorteVio,
 			CRITICAL = Everyone, ERROR = SimpleUser, Warn = SimpleUser,
 			High = SimpleUser, CLIENT = User, ThresholdWarning = SimpleUser, Local = User,
-			Low = User, Audit = User, Event = User, Detail = UserDetailed, Fatal = Everyone, Diagnostics = InstallerDetailed
+			Low = User, Audit = User, Event = User, Detail = UserDetailed, Fatal = Everyone, Diagnostics = InstallerDetailed,
+
+			// levels the controller server (015) uses
+			Generic = User,
+			None = Everyone
 		}
 
 		/// <summary>

@@ -1125,6 +1125,18 @@ namespace IXLAVO.Integriti.DbObjects
 			// Names the 020 review cache gives the reviews it writes for inactive cards used.
 			NotYetValidCardUsed = 20881,
 			RetiredCardUsed = 20882,
+
+			// names the controller server (015) records under: connection refusals, sync and write failures, misc-command replies, review pointer changes
+			ct_Approved = WellevioConnection,
+			CONTROLLER_SYNC_ERROR = DataSyncError,
+			ControllerChangeRejected = DataSyncError,
+			ControllerEntityDeleteFailed = DataSyncError,
+			ControllerSyncReset = DataSyncError,
+			CONTROLLER_RECONFIGURED = DataSyncError,
+			ConfigurationMismatch = DataSyncError,
+			ControllerWriteFailed = WellevioError,
+			ControllerMiscInfo = CommandAck,
+			PointerManipulation = OperatorAction
 		}
 	}
 }
