@@ -253,7 +253,7 @@ namespace Holders
                             // The lookup is by the port's serial number. No record, an ElmoIp
                             // record, or an offline record all lead to a connect. An online record
                             // on another connection type is left alone.
-                            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controllers.ControllerState>().Where(Condition.Equal(StringResources.GetString(38125), port.SerialNumber)).FirstOrDefault();
+                            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controllers.ControllerState>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(38125), port.SerialNumber)).FirstOrDefault();
                             if (state != null)
                             {
                                 IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes connectionTypes = state.CurrentConnectionType;

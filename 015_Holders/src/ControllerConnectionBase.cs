@@ -23,8 +23,8 @@ namespace Holders {
             IXLAVO.ORM.ISession session,
             IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelSerialNumber serialNumber,
             ChannelBase channel) {
-            var controller = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Add(IXLAVO.ORM.Criteria.Restrictions.Eq(StringResources.GetString(15861), (object) serialNumber.ToString()))
-                .UniqueResult<IXLAVO.Integriti.DbObjects.Controller>();
+            var controller = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(15861), (object) serialNumber.ToString()))
+                .FirstResult();
 
             if (controller == null) {
                 // The cast is unboxing, so the registry value must be a DWORD. Any other stored
@@ -139,11 +139,11 @@ namespace Holders {
                     if (model != IXLAVO.Integriti.IntegritiPlatformDefinitions.INTEGRITI_SOFTWARE_MODEL_T.GENERAL) {
                         if (model != PacketBuilder.GetSoftwareModel()) {
                             var requiredEdition =
-                                EnumMapper.Map<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(
+                                EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(
                                     PacketBuilder.GetSoftwareModel());
 
                             var panelEdition =
-                                EnumMapper.Map<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(model);
+                                EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(model);
 
                             throw new IXLAVO.Integriti.ControllerException(
                                 string.Format(
@@ -243,7 +243,7 @@ namespace Holders {
                                 string.Format(StringResources.GetString(18325), controller.SerialNumber));
                     }
 
-                    var hardwareType = EnumMapper.GetHardwareType(modelConfirm.Request.m_device_info);
+                    var hardwareType = EnumMapper.GetControllerHardwareType(modelConfirm.Request.m_device_info);
 
                     if (hardwareType == IXLAVO.Integriti.DbObjects.Controller.ControllerHardwareTypes.Unknown) {
                         string message = string.Format(
@@ -336,8 +336,8 @@ namespace Holders {
         private static IXLAVO.Integriti.DbObjects.Controller RefreshController(ChannelBase channel,
             IXLAVO.ORM.ISession session,
             IXLAVO.Integriti.DbObjects.Controller controller) {
-            var existing = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Add(IXLAVO.ORM.Criteria.Restrictions.Eq(StringResources.GetString(15861), (object) controller.SerialNumber))
-                .UniqueResult<IXLAVO.Integriti.DbObjects.Controller>();
+            var existing = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(15861), (object) controller.SerialNumber))
+                .FirstResult();
 
             // The existing row found by serial number takes precedence over the unsaved instance
             // passed in.
@@ -389,7 +389,7 @@ namespace Holders {
             else
                 controller.ConnectionMode = IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Standalone;
 
-            controller.PrimaryConnectionType = EnumMapper.Map<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(pathType);
+            controller.PrimaryConnectionType = EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(pathType);
 
             return controller;
         }

@@ -945,7 +945,7 @@ namespace Holders
             try
             {
                 List<Controller> controllers = session.CreateQuery<Controller>()
-                    .Where(QueryCriteria.Equal(StringResources.GetString(4082), JObject.SerialNumber))
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(4082), JObject.SerialNumber))
                     .ToList();
 
                 // More than one controller with the same serial is logged, but the licence is

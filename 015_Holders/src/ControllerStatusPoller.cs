@@ -215,9 +215,9 @@ namespace Holders
                 ControllerLicenseKeyData license_match =
                     iSession.CreateQuery<ControllerLicenseKeyData>()
                         .Where(
-                            CriteriaEx.And(
-                                CriteriaEx.Equal(StringResources.GetString(13919), lControllerId),
-                                CriteriaEx.Equal(StringResources.GetString(50132), iLogin.LoginType))
+                            IXLAVO.ORM.Filter.And(
+                                IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), lControllerId),
+                                IXLAVO.ORM.Filter.Equal(StringResources.GetString(50132), iLogin.LoginType))
                         ).FirstOrDefault();
                 // An all-zero card number deletes any existing record for this controller and
                 // login type and adds none. If no record matches, nothing happens.
@@ -250,9 +250,9 @@ namespace Holders
                 // name and the record's Guid. The key is created only when missing and is never
                 // updated here.
                 LicenseKeyData licensekey_match = iSession.CreateQuery<LicenseKeyData>().Where(
-                    CriteriaEx.And(
-                        CriteriaEx.Equal(StringResources.GetString(15861), Connection.Controller.SerialNumber),
-                        CriteriaEx.Equal(StringResources.GetString(44777), license_match.Guid))
+                    IXLAVO.ORM.Filter.And(
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(15861), Connection.Controller.SerialNumber),
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(44777), license_match.Guid))
                 ).FirstOrDefault();
                 if (licensekey_match == null)
                 {
@@ -311,7 +311,7 @@ namespace Holders
                 // The door check runs whatever the user-check result, so one call can add both
                 // warnings.
                 if (iLimits.MaxDoors <
-                    iSession.CreateQuery<Door>().Where(CriteriaEx.Equal(StringResources.GetString(13919), Connection.Controller)).Count())
+                    iSession.CreateQuery<Door>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller)).Count())
                 {
                     DataConnectionManager lManager = DataConnectionManager.Instance;
                     HardwareWarning lHardwareWarning = new HardwareWarning(
@@ -333,12 +333,12 @@ namespace Holders
             // own licence records, and only messages are published here, with no deletions.
             List<LicenseKeyData> lLicenseKeys =
                 iSession.CreateQuery<LicenseKeyData>()
-                    .Where(CriteriaEx.And(
-                        CriteriaEx.Equal(StringResources.GetString(50426), LicenseKeyType.EngineLicense),
-                        CriteriaEx.Equal(StringResources.GetString(15861), Connection.Controller.SerialNumber),
-                        CriteriaEx.In(StringResources.GetString(44777),
+                    .Where(IXLAVO.ORM.Filter.And(
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(50426), LicenseKeyType.EngineLicense),
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(15861), Connection.Controller.SerialNumber),
+                        IXLAVO.ORM.Filter.AnyOf(StringResources.GetString(44777),
                             SubQuery.Select(typeof(ControllerLicenseKeyData), StringResources.GetString(44777))
-                                .Where(CriteriaEx.Equal(StringResources.GetString(13919), Connection.Controller))))).List();
+                                .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller))))).List();
             foreach (LicenseKeyData lLicenseKey in lLicenseKeys)
             {
                 ControllerCoordinator.Instance.PublishMessage(
@@ -347,7 +347,7 @@ namespace Holders
 
             List<ControllerLicenseKeyData> lControllerLicenses =
                 iSession.CreateQuery<ControllerLicenseKeyData>()
-                    .Where(CriteriaEx.Equal(StringResources.GetString(13919), Connection.Controller.ID)).List();
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID)).List();
             // Limits are worked out from the licence records still stored, and warnings are only
             // refreshed when those limits are exceeded.
             LicenseLimits lLimits = new LicenseLimits(Connection.Controller, lControllerLicenses);
@@ -375,7 +375,7 @@ namespace Holders
             // new serial is written, so records tied to the previous serial are not kept.
             List<ControllerLicenseKeyData> lControllerLicenses =
                 iSession.CreateQuery<ControllerLicenseKeyData>()
-                    .Where(CriteriaEx.Equal(StringResources.GetString(13919), iControllerId)).List();
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), iControllerId)).List();
             foreach (ControllerLicenseKeyData lControllerLicense in lControllerLicenses)
             {
                 iSession.Delete(lControllerLicense);

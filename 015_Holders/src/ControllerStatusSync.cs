@@ -539,7 +539,7 @@ namespace Holders
 
             // Existing rows for the whole chunk are loaded in one query by ID instead of one
             // lookup per update.
-            foreach (EntityState existing in session.CreateQuery(entityType).Add(Expression.In(StringResources.GetString(2580), entityIds)).List())
+            foreach (EntityState existing in session.CreateQuery(entityType).Where(IXLAVO.ORM.Filter.AnyOf(StringResources.GetString(2580), entityIds)).List())
             {
                 existingStates.Add(existing.ID, existing);
             }
@@ -624,7 +624,7 @@ namespace Holders
             // All UNIBUS modules under this module, from the lowest to the highest UNIBUS type and
             // address, are loaded once so each reported slot can be matched without a query.
             var knownModules = session.CreateQuery<UnibusModule>().Add(
-                                   Expression.Between(StringResources.GetString(2580), EntityIdHelper.CreateUnibusModuleId(controllerNumber, moduleType, moduleNumber, UnibusType.RESERVED_0,          0),
+                                   IXLAVO.ORM.Filter.Between(StringResources.GetString(2580), EntityIdHelper.CreateUnibusModuleId(controllerNumber, moduleType, moduleNumber, UnibusType.RESERVED_0,          0),
                                                                                        EntityIdHelper.CreateUnibusModuleId(controllerNumber, moduleType, moduleNumber, UnibusType.RESERVED_LT_GATEWAY, 255))).List();
 
             StatusTranslator.ApplyModuleStatus(status, moduleState);

@@ -484,11 +484,11 @@ namespace Holders
                 // Only cards in this panel's partition whose named field is null or empty are
                 // picked up.
                 List<Card> cards = session.CreateQuery<Card>()
-                    .Where(Criteria.And(
-                        Criteria.Or(
-                            Criteria.IsNull(StringResources.GetString(25344)),
-                            Criteria.Equal(StringResources.GetString(25344), "")),
-                        Criteria.Equal(StringResources.GetString(25365), Controller.PartitionID)))
+                    .Where(IXLAVO.ORM.Filter.And(
+                        IXLAVO.ORM.Filter.Or(
+                            IXLAVO.ORM.Filter.IsNull(StringResources.GetString(25344)),
+                            IXLAVO.ORM.Filter.Equal(StringResources.GetString(25344), "")),
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(25365), Controller.PartitionID)))
                     .ToList();
                 foreach (Card card in cards)
                 {

@@ -733,7 +733,7 @@ namespace Holders
                     }
                     else
                     {
-                        changes.AddRange(session.CreateCriteria(type).Add(Restrictions.In(StringResources.GetString(2580), group.Select(p => p.ID))).List().Cast<Entity>());
+                        changes.AddRange(session.CreateCriteria(type).Where(IXLAVO.ORM.Filter.AnyOf(StringResources.GetString(2580), group.Select(p => p.ID))).List().Cast<Entity>());
                     }
                 }
 
