@@ -343,7 +343,7 @@ namespace Holders
             {
                 // Without the local card check licence, an unknown user only raises a review, and
                 // no reply is sent to the controller for this request.
-                if (!ControllerCoordinator.Instance.Licence.IsLicensed(LocalCardCheckFeature))
+                if (!ControllerCoordinator.Instance.LicenseManager.HasFeature(LocalCardCheckFeature))
                 {
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
                     DateTimeOffset now = DateTimeOffset.Now;

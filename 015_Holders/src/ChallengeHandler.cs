@@ -193,7 +193,7 @@ namespace Holders
                         (cde.OperatorId == user.Id)
                         && (cde.OptionalDoorId == door.Id)
                         && cde.AppliesTo(doorDirection))).ToList();
-            if (!ControllerCoordinator.Instance.Licence.Check(FeatureType.AllowChallenges))
+            if (!ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.AllowChallenges))
             {
                 innerLog.AppendToMessage(StringResources.GetString(203));
                 this.SendResponse(processedChallengeMessage);

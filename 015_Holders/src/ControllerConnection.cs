@@ -17,14 +17,14 @@ namespace Holders
     public sealed class ControllerConnection
     {
         private readonly Singletons.DatabaseManager _dataStore;
-        private readonly LicenseService _licenseService;
+        private readonly Singletons.LicenseManager2 _licenseService;
         private int _connectedControllerCount;
         private int _connectedControllersTolerance;
 
         // Used for tracking connection reconnection timer.
         private readonly Dictionary<int, NonReEntrantTimer> _retryOnFailureTimers = new Dictionary<int, NonReEntrantTimer>();
 
-        public ControllerConnection(Singletons.DatabaseManager dataStore, LicenseService licenseService, Guid currentServerId, string currentServerName = "")
+        public ControllerConnection(Singletons.DatabaseManager dataStore, Singletons.LicenseManager2 licenseService, Guid currentServerId, string currentServerName = "")
         {
             _dataStore = dataStore;
             _licenseService = licenseService;
@@ -40,7 +40,7 @@ namespace Holders
         /// <summary>
         /// Gets boolean indicating whether controller scale licensing options (controller retention, etc.) are available.
         /// </summary>
-        private bool ControllerScaleLicensedFeaturesAreAvailable => _licenseService.IsAvailable(FeatureType.ControllerScaleAllocationOptions);
+        private bool ControllerScaleLicensedFeaturesAreAvailable => _licenseService.HasFeature(FeatureType.ControllerScaleAllocationOptions);
 
         private int ConnectedControllersTolerance
         {

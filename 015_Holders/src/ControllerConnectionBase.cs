@@ -258,9 +258,9 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(message);
                     }
 
-                    var license = ControllerCoordinator.Instance.License;
+                    var license = ControllerCoordinator.Instance.LicenseManager;
 
-                    if (!license.SupportsHardware(license.Edition, hardwareType)) {
+                    if (!license.GetControllerHardwareTypes(license.ProductType).Contains(hardwareType)) {
                         var message = string.Format(
                             StringResources.GetString(18622), controller.Name, controller.SerialNumber,
                             hardwareType.ToString());
@@ -285,7 +285,7 @@ namespace Holders {
                     string reason;
                     // The licence connection check runs after the hardware details are saved. A
                     // refused panel still has its current hardware recorded.
-                    if (!license.CanConnect(controller.ID, out reason)) {
+                    if (!license.TryReserveController(controller.ID, out reason)) {
                         var message = string.Format(
                             StringResources.GetString(18816), controller.Name,
                             controller.SerialNumber, reason);

@@ -89,10 +89,10 @@ namespace Holders
             ControllerStateHelper.Initialize(DbManager);
             ControllerCache.CreateInstance(DbManager);
 
-            LicenseManager = new LicenseService((BaseDBManager)DbManager);
+            LicenseManager = new Singletons.LicenseManager2((BaseDBManager)DbManager);
             m_licenseSyncTask = new LicenseSyncTask(DbManager);
             ChallengeResponseManager = new ChallengeHandler(DbManager);
-            LicenseService.CreateInstance(LicenseManager);
+            Singletons.LicenseManager2.Initialize(LicenseManager);
 
             SystemHealthMonitor = new Singletons.HealthMonitorService(DbManager);
             Singletons.HealthMonitorService.Initialize(SystemHealthMonitor);
@@ -140,7 +140,7 @@ namespace Holders
         public Singletons.DatabaseManager DbManager { get; private set; }
 
 
-        public LicenseService LicenseManager { get; private set; }
+        public Singletons.LicenseManager2 LicenseManager { get; private set; }
 
 
         public Singletons.HealthMonitorService SystemHealthMonitor { get; private set; }
@@ -217,10 +217,10 @@ namespace Holders
 
                 try
                 {
-                    LicenseService.LicenseState licenseState = LicenseManager.GetCurrentState();
+                    Singletons.LicenseManager2.ActivationState licenseState = LicenseManager.GetActivationState();
                     SystemSettings dbSystemSettings = Singletons.DatabaseManager.GetSystemSettings(DBSession);
 
-                    if (dbSystemSettings == null || licenseState != LicenseService.LicenseState.Ready)
+                    if (dbSystemSettings == null || licenseState == Singletons.LicenseManager2.ActivationState.NotActivated)
                     {
                         // Logs on the first miss, then on every 12th retry; at five seconds per
                         // retry that is about once a minute.
@@ -266,7 +266,7 @@ namespace Holders
         /// </summary>
         public void Initialize()
         {
-            LicenseManager.LoadLicense();
+            LicenseManager.RefreshLicenses();
             SystemHealthMonitor.LoadSettings();
             CommandQueue.CreateInstance(DbManager);
             DbManager.RegisterServer(ServerType.ControllerServer);
@@ -377,7 +377,7 @@ namespace Holders
             ChallengeResponseManager.Stop();
             DbManager.MessagingServices.Dispose();
             m_controllerDiscovery.Close();
-            LicenseManager.Shutdown();
+            LicenseManager.Dispose();
             DbManager.MessagingServices.MessageReceived -= OnBusMessageReceived;
 
             lock (m_lock)
@@ -858,7 +858,7 @@ namespace Holders
             }
 
             // Review pointer changes are ignored while the licence is restricted.
-            if (!LicenseService.Instance.IsRestricted())
+            if (!Singletons.LicenseManager2.Instance.IsTrialProduct())
             {
                 connection.ManipulateReviewPointer(JObject);
             }

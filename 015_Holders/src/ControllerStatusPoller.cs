@@ -284,7 +284,7 @@ namespace Holders
                 bool lShowWarning;
                 // The user-count warning is only worked out when the user-interface feature is not
                 // licensed. Otherwise it is always suppressed.
-                if (!ControllerCoordinator.Instance.License.FeatureEnabled(FeatureType.FeatureUserInterface))
+                if (!ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.FeatureUserInterface))
                     lShowWarning = iLimits.MaxUsers < iSession.CreateQuery<User>().Count();
                 else
                     lShowWarning = false;

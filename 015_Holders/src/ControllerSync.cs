@@ -262,7 +262,7 @@ namespace Holders
 
             IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes mode = connection.Controller.ConflictResolutionMode;
             // A restricted licence always forces changes-only sync, whatever is configured.
-            if (LicenseService.Instance.IsRestricted())
+            if (Singletons.LicenseManager2.Instance.IsTrialProduct())
             {
                 mode = IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes.ChangesOnly;
             }
@@ -314,7 +314,7 @@ namespace Holders
 
                 if (Controller.MultiServerMode == IXLAVO.Integriti.DbObjects.Controller.MultiServerModes.Enabled)
                 {
-                    if (ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.MultiServer))
+                    if (ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.MultiServer))
                     {
                         UpdateServerAddresses();
                     }
@@ -403,7 +403,7 @@ namespace Holders
         {
             // With a restricted licence the service never gets a handle, so queued operations are
             // not pumped for this connection.
-            if (LicenseService.Instance.IsRestricted())
+            if (Singletons.LicenseManager2.Instance.IsTrialProduct())
             {
                 return;
             }
@@ -1182,7 +1182,7 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 session.SetPartition(Controller.PartitionID);
-                bool usersManagedExternally = ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.ExternalUserManagement);
+                bool usersManagedExternally = ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.ExternalUserManagement);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
