@@ -68,7 +68,7 @@ namespace Holders
 
             DataGenerator = new ControllerSyncService();
 
-            ApiStateSaver = new ApiStateStore(DbManager);
+            ApiStateSaver = new Singletons.WriteBehindCache(DbManager);
 
             FirmwareUpdateManager = new FirmwareManager();
 
@@ -99,7 +99,7 @@ namespace Holders
 
             ScheduleService.CreateInstance(DbManager);
             TriggerService.Initialize(DbManager, false);
-            PermissionCache.Load(DbManager);
+            Singletons.PermissionCache.Initialize(DbManager);
 
             ReviewConverter = new ReviewMapper((ISessionProvider)DbManager);
 
@@ -146,7 +146,7 @@ namespace Holders
         public Singletons.HealthMonitorService SystemHealthMonitor { get; private set; }
 
 
-        public ApiStateStore ApiStateSaver { get; private set; }
+        public Singletons.WriteBehindCache ApiStateSaver { get; private set; }
 
 
         public ReviewMapper ReviewConverter { get; private set; }
@@ -900,7 +900,7 @@ namespace Holders
             try
             {
                 // Creations are ignored; only updates and deletions change the sync period.
-                if (JObject.ChangeType == ChangeType.Create)
+                if (JObject.ChangeType == IXLAVO.ORM.ChangeType.Create)
                 {
                     return;
                 }
@@ -908,16 +908,16 @@ namespace Holders
                 // Entity changes shorten the sync period to one second and credential changes to
                 // five. Matching is by simple type name, gathered once at type load from all
                 // assemblies loaded then.
-                if (s_entityTypeNames.Contains(JObject.ObjectType))
+                if (s_entityTypeNames.Contains(JObject.EntityType?.Name))
                 {
                     DataGenerator.ChangePeriod(TimeSpan.FromSeconds(1d));
                 }
-                else if (s_credentialTypeNames.Contains(JObject.ObjectType))
+                else if (s_credentialTypeNames.Contains(JObject.EntityType?.Name))
                 {
                     DataGenerator.ChangePeriod(TimeSpan.FromSeconds(5d));
                 }
 
-                if (typeof(SystemSettings) == JObject.ObjectClrType)
+                if (typeof(SystemSettings) == JObject.EntityType)
                 {
                     // Reloaded on a pool thread so the message bus handler is not held up by
                     // server and firmware reloads.
