@@ -100,7 +100,7 @@ namespace Holders
             this.WellevioTransport = transport;
             // The configured connection type comes from the first packet received before this
             // object existed; if the conversion fails the field keeps its default value.
-            EnumConversion.TryConvert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].Frame.PathType, ref this.configuredConnectionType);
+            EnumMapper.TryConvertEnum<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].Frame.PathType, out this.configuredConnectionType);
             this.Controller.State = ControllerStateHelper.GetState(this.Controller.ID);
             this.transportErrorHandler = new System.EventHandler<ConnectionLostEventArgs>(this.OnTransportError);
             this.WellevioTransport.ErrorRaised += this.transportErrorHandler;
@@ -242,7 +242,7 @@ namespace Holders
             get
             {
                 IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes result = new IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes();
-                EnumConversion.TryConvert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.WellevioTransport.PathType, ref result);
+                EnumMapper.TryConvertEnum<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.WellevioTransport.PathType, out result);
                 return result;
             }
         }
@@ -338,7 +338,7 @@ namespace Holders
                 ControllerStateHelper.ControllerStateBase state = new ControllerStateHelper.TimestampState(System.DateTime.UtcNow,
                     new ControllerStateHelper.ConnectedSinceState(System.DateTime.UtcNow,
                     new ControllerStateHelper.TransportState(this.WellevioTransport.ComponentName,
-                    new ControllerStateHelper.ConnectionTypeState(EnumConversion.Convert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.settings.PathType),
+                    new ControllerStateHelper.ConnectionTypeState(EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.settings.PathType),
                     new ControllerStateHelper.ServerState(ControllerCoordinator.Instance.ServerId.ToString(),
                     new ControllerStateHelper.ConnectStatusState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Online, null))))));
                 if (this.settings.PathType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.Serial)
@@ -483,10 +483,10 @@ namespace Holders
                 using (IXLAVO.ORM.ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
                     IXLAVO.Integriti.DbObjects.Controller stored = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(this.Controller.ID);
-                    stored.FirmwareVersion = info.Firmware.ToString();
-                    stored.FirmwareBuild = (uint)info.Firmware.Build;
-                    this.Controller.FirmwareVersion = stored.FirmwareVersion;
-                    this.Controller.FirmwareBuild = stored.FirmwareBuild;
+                    stored.FirmwareVersionFormatted = info.Firmware.ToString();
+                    stored.FirmwareVersionStream = (uint)info.Firmware.Build;
+                    this.Controller.FirmwareVersionFormatted = stored.FirmwareVersionFormatted;
+                    this.Controller.FirmwareVersionStream = stored.FirmwareVersionStream;
                     session.Save(stored);
                     ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber,
                         new ControllerStateHelper.ModulesState(info.Modules, new ControllerStateHelper.FirmwareState(info.HardwareVersion, null)), false, false);

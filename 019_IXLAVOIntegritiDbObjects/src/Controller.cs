@@ -818,7 +818,8 @@ namespace IXLAVO.Integriti.DbObjects
 
             // names the controller server (015) uses: a new panel is taken on the automatic path (dial-in) or left disabled (standalone)
             DialIn = Auto,
-            Standalone = Disabled
+            Standalone = Disabled,
+            Unknown = Auto
         }
 
         /// <summary>

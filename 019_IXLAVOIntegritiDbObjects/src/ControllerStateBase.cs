@@ -124,7 +124,8 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("Connected")]
 			Connected,
 			Disconnected = NotConnected,
-			Offline = NotConnected
+			Offline = NotConnected,
+			Online = Connected
 		}
 
 		[TypeConverter(typeof (EnumDescriptionTypeConverter))]

@@ -9,7 +9,7 @@ namespace Holders
     /// the pairing code is the cipher's session id, the site code its session key and the
     /// serial number the panel serial. The keys are worked out by 012's PanelCipher.
     /// </summary>
-    internal sealed class ControllerSettings : IPanelCrypto, IDisposable
+    public sealed class ControllerSettings : IPanelCrypto, IDisposable
     {
         private readonly PanelCipher cipher;
 
