@@ -219,11 +219,11 @@ namespace Holders
                     hardwareWarning = new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom);
                     hardwareWarning.Message = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
                     hardwareWarning.Summary = string.Format("Newer firmware Available {0}", serverRequiredFirmware.ToString(2));
-                    HardwareWarningLog.Instance.SetWarning(hardwareWarning);
+                    Singletons.WarningCache.Instance.AddOrUpdateWarning(hardwareWarning);
                 }
                 else
                 {
-                    HardwareWarningLog.Instance.ClearWarning(new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom));
+                    Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom));
                 }
 
                 Version availableFirmware = ServerFirmware.GetAvailableVersion();
@@ -235,11 +235,11 @@ namespace Holders
                     hardwareWarning = new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom);
                     hardwareWarning.Message = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
                     hardwareWarning.Summary = string.Format("Firmware Update Available '{0}'.", availableFirmware.ToString(2));
-                    HardwareWarningLog.Instance.SetWarning(hardwareWarning);
+                    Singletons.WarningCache.Instance.AddOrUpdateWarning(hardwareWarning);
                 }
                 else
                 {
-                    HardwareWarningLog.Instance.ClearWarning(new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom));
+                    Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom));
                 }
             }
             catch (Exception ex)

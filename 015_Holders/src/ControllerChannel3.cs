@@ -332,14 +332,14 @@ namespace Holders
                 controller.integritiController,
                 string.Format(StringResources.GetString(47389), controller.integritiController.DisplayName, summary));
 
-            WarningsWatcher watcher = WarningsWatcher.Instance;
+            Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
             HardwareWarning warning = new HardwareWarning(controller.integritiController, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
             warning.Entity = entity;
             warning.User = clashUser;
             warning.Title = title;
             warning.Details = details;
             warning.Source = StringResources.GetString(47432);
-            watcher.AddWarning(warning);
+            watcher.AddOrUpdateWarning(warning);
         }
 
         private void mergeUsers(User localUser, User clashUser)
@@ -435,11 +435,11 @@ namespace Holders
                         // entity.
                         if (message.EntityId != 0L)
                         {
-                            WarningsWatcher watcher = WarningsWatcher.Instance;
+                            Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
                             HardwareWarning warning = new HardwareWarning(message.Controller, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
                             warning.Entity = EntityCache.Get(message.EntityId);
                             warning.Source = StringResources.GetString(47432);
-                            watcher.ClearWarning(warning);
+                            watcher.ClearWarnings(warning);
                         }
                     }
                 }

@@ -348,7 +348,7 @@ namespace Holders
                 this.Controller.State = ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber, state, false, false);
                 // Clears any offline warning left over from an earlier connection of the same
                 // controller.
-                WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
+                Singletons.WarningCache.Instance.ClearWarnings(new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
                 PollingService.EnsureStarted();
                 // The threads start before handlers get OnConnected, so any packets those handlers
                 // queue right away find the send loop already running.
@@ -612,7 +612,7 @@ namespace Holders
                             ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber,
                                 new ControllerStateHelper.TimestampState(System.DateTime.UtcNow,
                                 new ControllerStateHelper.ConnectStatusState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Online, null)), true, true);
-                            WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
+                            Singletons.WarningCache.Instance.ClearWarnings(new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
                         }
                         else
                         {
@@ -767,15 +767,15 @@ namespace Holders
                 // other mode any open offline warning is resolved.
                 if (this.Controller.ConnectionMode == IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Unknown)
                 {
-                    WarningManager manager = WarningManager.Instance;
-                    warning = IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None);
+                    Singletons.WarningCache manager = Singletons.WarningCache.Instance;
+                    warning = new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None);
                     warning.Source = this.Controller.Name;
                     warning.Details = string.Format(StringResources.GetString(20440), new object[] { this.Controller, state.ConnectionStatus });
-                    manager.Raise(warning);
+                    manager.AddOrUpdateWarning(warning);
                 }
                 else
                 {
-                    WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
+                    Singletons.WarningCache.Instance.ClearWarnings(new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
                 }
                 using (IXLAVO.ORM.ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {

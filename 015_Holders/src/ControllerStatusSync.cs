@@ -370,14 +370,14 @@ namespace Holders
                 // reports flashing and removed for any other state.
                 if (state.UEKConnection == ControllerState.PeripheralConnectivityState.PCS_ONLINE_FLASHING)
                 {
-                    HardwareWarningManager warnings = HardwareWarningManager.Instance;
+                    Singletons.WarningCache warnings = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(state.Controller, WarningType.BadPeripheralsDetected, ErrorType.NO_ERROR);
                     warning.Description = Localization.Translate(StringResources.GetString(9263)/*"Critical module not flashing"*/);
-                    warnings.AddWarning(warning);
+                    warnings.AddOrUpdateWarning(warning);
                 }
                 else
                 {
-                    HardwareWarningManager.Instance.RemoveWarning(new HardwareWarning(state.Controller,
+                    Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(state.Controller,
                                                                                       WarningType.BadPeripheralsDetected,
                                                                                       ErrorType.NO_ERROR));
                 }

@@ -108,17 +108,17 @@ namespace Holders
                 // Otherwise a warning is raised and no sync thread is started.
                 if (EntitySyncProcessor.IsFirmwareOlderThan(connection.Controller.FirmwareVersionFormatted, 19, 0, 34941))
                 {
-                    var warningRegistry = WarningRegistry.Instance;
+                    var warningRegistry = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None);
                     warning.ErrorText = TranslationHelper.Translate(StringResources.GetString(22400));
-                    warningRegistry.Raise(warning);
+                    warningRegistry.AddOrUpdateWarning(warning);
                     return;
                 }
             }
 
             // Reaching here means firmware is acceptable, so any earlier incompatibility warning
             // is cleared.
-            WarningRegistry.Instance.Clear(new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None));
+            Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None));
 
             // 65535 is treated as a special sync-server id. If this panel synced with its
             // configured server within the last 7 days, the stored id is overwritten with the
