@@ -243,7 +243,17 @@ namespace IXLAVO.Integriti.DbObjects
         CustomizedCommunicationService = InsecureCommunicationHandler,
         CommunicationService = InsecureCommunicationHandler,
         Smart_Device_Service_Security = InsecureCommunicationHandler,
-        FailedLastHeartbeat = OfflineController
+        FailedLastHeartbeat = OfflineController,
+
+        // warnings the controller server (015) raises
+        ControllerOffline = OfflineController,
+        ControllerWriteFailed = ControllerDataSyncError_Write,
+        CONTROLLER_OUT_OF_SYNC = ControllerDataSyncError_Write,
+        ControllerFirmwareIncompatible = ControllerFirmwareVersion,
+        FirmwareRelated = ControllerFirmwareVersion,
+        BadPeripheralsDetected = MissingUEK,
+        WarningDontHaveEnoughPermission = ControllerLicensing,
+        ProgramUpdateAvailable = ServerIdWriteFailure + 1
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

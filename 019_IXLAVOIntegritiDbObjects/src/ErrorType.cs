@@ -38,6 +38,13 @@ namespace IXLAVO.Integriti.DbObjects
         /// LowDriveCapacity.
         /// </summary>
         [IRDescription("Insufficient Storage Capacity")] LowDriveCapacity,
-        General = GeneralError
+        General = GeneralError,
+
+        // error kinds the controller server (015) reports
+        NO_ERROR = None,
+        Custom = GeneralError,
+        ControllerWriteFailed = ControllerWriteError,
+        ErrorDontHaveEnoughPermission = UserLicensingViolation,
+        ErrorTooManyDoors = DoorLicensingViolation
     }
 }
