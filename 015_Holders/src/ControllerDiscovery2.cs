@@ -63,7 +63,7 @@ namespace Holders
 					progress.RunTimeMS = e.RunTimeMS;
 					progress.NumResults = e.NumResults;
 					progress.ResultMessage = string.Format(StringResources.GetString(51035), m_discoveryListener.MaskedAddresses.Count);
-					MessageHub.Publish(m_pendingDiscoveryScanRequestMessage, progress);
+					m_pendingDiscoveryScanRequestMessage.Reply(progress);
 				}, false);
 		}
 		private void DiscoveryListener_Refreshed(object sender, EventArgs e)
@@ -97,7 +97,7 @@ namespace Holders
 			progress.RunTimeMS = 1;
 			progress.NumResults = 1;
 			progress.Description = StringResources.GetString(10507);
-			MessageHub.Publish(m_pendingDiscoveryScanRequestMessage, progress);
+			m_pendingDiscoveryScanRequestMessage.Reply(progress);
 			CompleteScan();
 		}
 		/// <summary>
@@ -143,7 +143,7 @@ namespace Holders
 					progress.RunTimeMS = e.RunTimeMS;
 					progress.NumResults = e.NumResults;
 					progress.ResultMessage = e.Message;
-					MessageHub.Publish(m_pendingDiscoveryScanRequestMessage, progress);
+					m_pendingDiscoveryScanRequestMessage.Reply(progress);
 				}, false);
 		}
 		private void DiscoveryScanner_OnControllerFound(object sender, ControllerFoundEventArgs e)
@@ -158,7 +158,7 @@ namespace Holders
 			controllerFound.ControllerFoundType = e.SocketInfo.ControllerType;
 			controllerFound.ControllerFoundFirmwareMajorVersion = e.SocketInfo.ControllerMajorVersion;
 
-			MessageHub.Publish(m_pendingDiscoveryScanRequestMessage, controllerFound);
+			m_pendingDiscoveryScanRequestMessage.Reply(controllerFound);
 		}
 		public void HandleRequest(MsgControllerDiscoveryRequestBase messageReq)
 		{
@@ -242,7 +242,7 @@ namespace Holders
 				progressMsg.NumResults = 0;
 				progressMsg.RunTimeMS = 1;
 				progressMsg.Description = Translations.Translate(StringResources.GetString(10536));
-				MessageHub.Publish(msgReq, progressMsg);
+				msgReq.Reply(progressMsg);
 			}
 			catch (Exception ex)
 			{
@@ -253,7 +253,7 @@ namespace Holders
 				progressMsg.NumResults = 1;
 				progressMsg.RunTimeMS = 1;
 				progressMsg.Description = string.Format(StringResources.GetString(10686), ex.Message);
-				MessageHub.Publish(msgReq, progressMsg);
+				msgReq.Reply(progressMsg);
 				// After a failure the current request is cleared and any queued request still gets
 				// started.
 				CompleteScan();
@@ -271,7 +271,7 @@ namespace Holders
 			progressMsg.NumResults = 0;
 			progressMsg.RunTimeMS = 1;
 			progressMsg.Description = Translations.Translate(StringResources.GetString(10769));
-			MessageHub.Publish(msgReq, progressMsg);
+			msgReq.Reply(progressMsg);
 
 			switch (msgReq.DiscoverType)
 			{
@@ -312,7 +312,7 @@ namespace Holders
 				var startProgressMessage = new MsgEnrolmentProgress();
 				startProgressMessage.State = AsyncOperationState.Operating;
 				startProgressMessage.Response = string.Format(StringResources.GetString(10816), connRequest.ControllerIPAddress);
-				MessageHub.Publish(connRequest, startProgressMessage);
+				connRequest.Reply(startProgressMessage);
 
 				SkytunnelEnvelope connectPacket = BuildConnectPacket(connRequest, true);
 
@@ -337,7 +337,7 @@ namespace Holders
 					enrolmentProgressMesage.Response = string.Format(StringResources.GetString(11093), connRequest.ControllerIPAddress, response);
 				}
 				
-				MessageHub.Publish(connRequest, enrolmentProgressMesage);
+				connRequest.Reply(enrolmentProgressMesage);
 			}
 			catch (ControllerRequestException tce)
 			{
@@ -371,7 +371,7 @@ namespace Holders
 				var progressMessage = new MsgEnrolmentProgress(resultMessage);
 				progressMessage.ServerID = Singletons.MachineSettings.MachineId;
 				progressMessage.State = AsyncOperationState.AsyncError;
-				MessageHub.Publish(connRequest, progressMessage);
+				connRequest.Reply(progressMessage);
 			}
 			catch (Exception e)
 			{
@@ -380,7 +380,7 @@ namespace Holders
 				enrolmentProgressMessage.ServerID = Singletons.MachineSettings.MachineId;
 				enrolmentProgressMessage.State = AsyncOperationState.AsyncError;
 				enrolmentProgressMessage.Response = string.Format(StringResources.GetString(11878), connRequest.ControllerIPAddress, e.Message);
-				MessageHub.Publish(connRequest, enrolmentProgressMessage);
+				connRequest.Reply(enrolmentProgressMessage);
 			}
 		}
 		private static ProtocolMessage CreateIrpCmd(MsgConnectRequest connRequest, bool isUnsolicitedNotProgrammedCommand)

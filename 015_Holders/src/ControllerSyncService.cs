@@ -321,14 +321,14 @@ namespace Holders
         private void RaiseWarnings(ISession session)
         {
             List<Guid> raised = new List<Guid>();
-            Guid batchId = ControllerWarningManager.Instance.BeginBatch();
+            Guid batchId = Singletons.WarningCache.Instance.CreateWarningGroup();
             try
             {
-                raised = ControllerWarningManager.Instance.ProcessWarnings(session, batchId, WarningType.CONTROLLER_OUT_OF_SYNC, stateWriter.SentEntityIds).ToList();
+                raised = Singletons.WarningCache.Instance.FindWarningIds(session, batchId, WarningType.CONTROLLER_OUT_OF_SYNC, stateWriter.SentEntityIds).ToList();
             }
             finally
             {
-                ControllerWarningManager.Instance.EndBatch(batchId, raised);
+                Singletons.WarningCache.Instance.ReleaseWarningGroup(batchId, raised);
             }
         }
 
