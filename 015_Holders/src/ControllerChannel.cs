@@ -21,7 +21,7 @@ namespace Holders
     {
         private ControllerSync m_controllerSync;
         protected MessageQueue<ProtocolMessage> PendingMessages = new MessageQueue<ProtocolMessage>();
-        private Directory m_directory = new Directory();
+        private StructRegistry m_directory = new StructRegistry();
 
         public ControllerChannel(ControllerConnection3 parent)
             : base(parent, WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER)

@@ -25,7 +25,7 @@ namespace Holders
         /// </summary>
         private volatile bool terminated;
 
-        private Directory directory;
+        private StructRegistry directory;
 
         private ChannelBase wellevioTransport;
 
@@ -100,7 +100,7 @@ namespace Holders
             this.WellevioTransport = transport;
             // The configured connection type comes from the first packet received before this
             // object existed; if the conversion fails the field keeps its default value.
-            EnumMapper.TryConvertEnum<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].Frame.PathType, out this.configuredConnectionType);
+            EnumMapper.TryConvertEnum<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].EncryptedHeader.CommunicationPath, out this.configuredConnectionType);
             this.Controller.State = ControllerStateHelper.GetState(this.Controller.ID);
             this.transportErrorHandler = new System.EventHandler<ConnectionLostEventArgs>(this.OnTransportError);
             this.WellevioTransport.ErrorRaised += this.transportErrorHandler;
@@ -111,7 +111,7 @@ namespace Holders
             // the constructor needs at least one received packet and assumes that packet holds at
             // least one inner packet.
             ReceivedPacket lastPacket = receivedPackets[receivedPackets.Count - 1];
-            this.ConnectionRequest = (ConnectionRequest)(object)ProtocolMessage.FromPacket(lastPacket.Packets[0], (Directory)null);
+            this.ConnectionRequest = (ConnectionRequest)(object)ProtocolMessage.Create(lastPacket.ChannelPackets[0], null);
             // Review sync stays off over serial transports even when both the controller record
             // and the settings allow it.
             this.canSyncReviews = this.Controller.AutoReviewSync & this.settings.SupportsReviewSync & !(transport is SerialReceiver);
@@ -209,7 +209,7 @@ namespace Holders
             }
         }
 
-        public Directory Directory
+        public StructRegistry Directory
         {
             get
             {
@@ -463,7 +463,7 @@ namespace Holders
             this.Directory.UpdateModules(this.PanelInfo.Modules);
         }
 
-        internal void UpdateDirectory(Directory newDirectory)
+        internal void UpdateDirectory(StructRegistry newDirectory)
         {
             DirectoryLog.LogDirectory(this.Controller.ID, newDirectory);
             lock (this.panelInfoLock)

@@ -12,6 +12,11 @@ namespace Holders
         public ReceivedPacket(DateTime recTime, SkytunnelEnvelope packetCollection, PacketBuilder packet) :
             this(recTime, packetCollection.Header, packet.Header, packet.Blocks) { }
         /// <summary>
+        /// A packet read from the controller, with the session header and frames its decoder found.
+        /// </summary>
+        public ReceivedPacket(SkytunnelEnvelope envelope, PacketDecoder decoder) :
+            this(envelope.TimeReceived.UtcDateTime, envelope.Header, decoder.FileHeader, decoder.ObjectsInDataStore) { }
+        /// <summary>
         /// Stores the list reference as passed, so later changes by the caller show through
         /// ChannelPackets.
         /// </summary>
