@@ -62,13 +62,13 @@ namespace Holders
             Connection.WakeSender();
         }
 
-        private void HandleEchoRequest(CommandMessage request)
+        private void HandleEchoRequest(CommandPacket request)
         {
-            CommandMessage reply = new CommandMessage(ChannelType, WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_ECHO_REPLY);
+            CommandPacket reply = new CommandPacket(ChannelType, WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_ECHO_REPLY);
             // The reply gets its own copy of the request payload of equal length, so an empty
             // request yields an empty reply.
-            reply.Data = new byte[request.Data.Length];
-            Array.Copy(request.Data, reply.Data, request.Data.Length);
+            reply.EchoData = new byte[request.EchoData.Length];
+            Array.Copy(request.EchoData, reply.EchoData, request.EchoData.Length);
             SendMessage(reply);
         }
 
@@ -76,9 +76,9 @@ namespace Holders
         /// Returns false when the message was handled here and true when the caller should dispatch
         /// it to HandleMessage. An unparsable packet throws instead of returning.
         /// </summary>
-        internal virtual bool TryProcess(IncomingPacket packet, out ProtocolMessage message)
+        internal virtual bool TryProcess(Frame packet, out ProtocolMessage message)
         {
-            message = ProtocolMessage.Parse(packet, Connection.ProtocolVersion);
+            message = ProtocolMessage.Create(packet, Connection.Directory);
             if (message == null)
             {
                 throw new Exception(string.Format(StringResources.GetString(47935), (byte)packet.Header.Command));
@@ -95,7 +95,7 @@ namespace Holders
                     return false;
 
                 case WELLEVIO_COMMAND_T.WELLEVIO_COMMAND_ECHO_REQUEST:
-                    HandleEchoRequest((CommandMessage)message);
+                    HandleEchoRequest((CommandPacket)message);
                     return false;
 
                 default:
@@ -109,12 +109,12 @@ namespace Holders
             channelSession.Acknowledge(sequence, sequence);
         }
 
-        internal virtual bool TryReceive(out IncomingPacket packet)
+        internal virtual bool TryReceive(out Frame packet)
         {
             return channelSession.TryGetReceived(out packet);
         }
 
-        internal void Forward(IncomingPacket packet)
+        internal void Forward(Frame packet)
         {
             channelSession.Receive(packet);
         }
