@@ -238,13 +238,13 @@ namespace Holders
 
                     // An empty licence GUID is replaced with this server's id and saved, so
                     // ControllerPairingCode is never Guid.Empty once this method completes.
-                    if (dbSystemSettings.LicenseStringGUID == Guid.Empty)
+                    if (dbSystemSettings.InstallationId == Guid.Empty)
                     {
                         Log.Write(LogLevel.Info, "License is invalid. setting remains default until license is set again.");
-                        dbSystemSettings.LicenseStringGUID = Singletons.MachineSettings.MachineId;
+                        dbSystemSettings.InstallationId = Singletons.MachineSettings.MachineId;
                         DBSession.Save(dbSystemSettings);
                     }
-                    ControllerPairingCode = dbSystemSettings.LicenseStringGUID;
+                    ControllerPairingCode = dbSystemSettings.InstallationId;
                     Log.Write(LogLevel.Info, "Pairing Code Loaded");
                 }
                 finally
@@ -643,7 +643,7 @@ namespace Holders
                 actor = DbManager.ServerInstance.Actor;
             }
 
-            Review review = Review.New(EventTime, actor, transition, severity, message, null);
+            Review review = new Review(EventTime, actor, transition, severity, message, null);
 
             if (controller != null)
             {
