@@ -238,13 +238,13 @@ namespace Holders
 
                     // An empty licence GUID is replaced with this server's id and saved, so
                     // ControllerPairingCode is never Guid.Empty once this method completes.
-                    if (dbSystemSettings.InstallationId == Guid.Empty)
+                    if (dbSystemSettings.ControllerPairingCode == Guid.Empty)
                     {
                         Log.Write(LogLevel.Info, "License is invalid. setting remains default until license is set again.");
-                        dbSystemSettings.InstallationId = Singletons.MachineSettings.MachineId;
+                        dbSystemSettings.ControllerPairingCode = Singletons.MachineSettings.MachineId;
                         DBSession.Save(dbSystemSettings);
                     }
-                    ControllerPairingCode = dbSystemSettings.InstallationId;
+                    ControllerPairingCode = dbSystemSettings.ControllerPairingCode;
                     Log.Write(LogLevel.Info, "Pairing Code Loaded");
                 }
                 finally
