@@ -779,7 +779,8 @@ namespace IXLAVO.Integriti.DbObjects
             /// Records from the controller's database overwrite conflicting records in the server's database
             /// </summary>
             [IRDescription("Prefer Controller Changes")]
-            ControllerWins = 2
+            ControllerWins = 2,
+            ChangesOnly = Merge
         }
 
         /// <summary>
@@ -905,7 +906,14 @@ namespace IXLAVO.Integriti.DbObjects
 
             // Names the server's discovery service uses.
             IPController = TCP,
-            InbuiltModem = IModem
+            InbuiltModem = IModem,
+
+            // names the controller server (015) uses: IP links, the 2400-baud modem line and the 115200-baud direct serial line, the USB (Elmo) link
+            Ip = TCP,
+            TcpIp = TCP,
+            Serial_2400 = EModem,
+            Serial_115200 = Serial,
+            ElmoIp = USB
         }
 
         /// <summary>
@@ -1046,7 +1054,8 @@ namespace IXLAVO.Integriti.DbObjects
             AllowControllerEdits = 0,
 
             [IRDescription("Deny Controller Edits")]
-            DenyControllerEdits = 1
+            DenyControllerEdits = 1,
+            ServerToController = DenyControllerEdits
         }
         #endregion Enums
     }

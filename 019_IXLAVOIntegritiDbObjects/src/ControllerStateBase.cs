@@ -156,7 +156,12 @@ namespace IXLAVO.Integriti.DbObjects
 			Ongoing,
 
 			[IRDescription("Paused")]
-			Paused
+			Paused,
+
+			// the controller server's (015) sync steps: starting, running, and back to idle when complete
+			Starting = Doing,
+			Synchronising = Ongoing,
+			Complete = NotStarted
 		}
 
 		/// <summary>
