@@ -162,7 +162,7 @@ namespace Holders
 		}
 		public void HandleRequest(MsgControllerDiscoveryRequestBase messageReq)
 		{
-			switch (messageReq.Request)
+			switch (messageReq.Type)
 			{
 				default:
 					break;
@@ -273,7 +273,7 @@ namespace Holders
 			progressMsg.Description = Translations.Translate(StringResources.GetString(10769));
 			msgReq.Reply(progressMsg);
 
-			switch (msgReq.DiscoverType)
+			switch (msgReq.DiscoveryType)
 			{
 				default:
 					break;

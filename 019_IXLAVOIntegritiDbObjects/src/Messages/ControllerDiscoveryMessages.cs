@@ -22,7 +22,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             Auto,
             ScanRange,
             ScanSubnet,
-            ScanAvailableNetworks = Auto
+            ScanAvailableNetworks = Auto,
+
+            // names the controller server's (015) discovery uses
+            UNSOLICITED_BROADCAST = Auto,
+            CONTROLLER_IP_RANGE = ScanRange,
+            CONTROLLER_EXACT_IP = ScanSubnet
         }
 
         #endregion

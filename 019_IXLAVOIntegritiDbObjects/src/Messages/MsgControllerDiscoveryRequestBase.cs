@@ -15,7 +15,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             Scan,
             Abort,
             Connect,
-            AbortConnect
+            AbortConnect,
+
+            // names the controller server's (015) discovery uses
+            RequestScan = Scan,
+            RequestUnsolicitedMode = Abort,
+            RequestConnect = Connect
         }
 
         public abstract RequestType Type { get; }
