@@ -95,7 +95,7 @@ namespace Holders
 			var progress = new MsgControllerDiscoveryProgress();
 			progress.ServerID = Singletons.MachineSettings.MachineId;
 			progress.RunTimeMS = 1;
-			progress.NumResults = 1;
+			progress.Completed = 1;
 			progress.Description = StringResources.GetString(10507);
 			m_pendingDiscoveryScanRequestMessage.Reply(progress);
 			CompleteScan();
@@ -152,11 +152,11 @@ namespace Holders
 			controllerFound.ServerID = Singletons.MachineSettings.MachineId;
 			controllerFound.ControllerFoundName = e.SocketInfo.ControllerName;
 			// Null IP or MAC addresses are passed on as null rather than as text.
-			controllerFound.ControllerFoundIpAddress = e.SocketInfo.ControllerAssociatedIpAddress == null ? null : e.SocketInfo.ControllerAssociatedIpAddress.ToString();
-			controllerFound.ControllerFoundMacAddress = e.SocketInfo.ControllerAssociatedMacAddress != null ? e.SocketInfo.ControllerAssociatedMacAddress.ToString() : null;
-			controllerFound.ControllerFoundId = e.SocketInfo.ControllerId;
-			controllerFound.ControllerFoundType = e.SocketInfo.ControllerType;
-			controllerFound.ControllerFoundFirmwareMajorVersion = e.SocketInfo.ControllerMajorVersion;
+			controllerFound.ControllerIPAddress = e.SocketInfo.ControllerAssociatedIpAddress == null ? null : e.SocketInfo.ControllerAssociatedIpAddress.ToString();
+			controllerFound.MACAddress = e.SocketInfo.ControllerAssociatedMacAddress != null ? e.SocketInfo.ControllerAssociatedMacAddress.ToString() : null;
+			controllerFound.SerialNumber = e.SocketInfo.ControllerId;
+			controllerFound.HardwareRevision = e.SocketInfo.ControllerType;
+			controllerFound.Version = e.SocketInfo.ControllerMajorVersion;
 
 			m_pendingDiscoveryScanRequestMessage.Reply(controllerFound);
 		}
@@ -239,7 +239,7 @@ namespace Holders
 				var progressMsg = new MsgControllerDiscoveryProgress();
 				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 				progressMsg.Status = AsyncOperationState.Operating;
-				progressMsg.NumResults = 0;
+				progressMsg.Completed = 0;
 				progressMsg.RunTimeMS = 1;
 				progressMsg.Description = Translations.Translate(StringResources.GetString(10536));
 				msgReq.Reply(progressMsg);
@@ -250,7 +250,7 @@ namespace Holders
 				var progressMsg = new MsgControllerDiscoveryProgress();
 				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 				progressMsg.Status = AsyncOperationState.AsyncError;
-				progressMsg.NumResults = 1;
+				progressMsg.Completed = 1;
 				progressMsg.RunTimeMS = 1;
 				progressMsg.Description = string.Format(StringResources.GetString(10686), ex.Message);
 				msgReq.Reply(progressMsg);
@@ -268,7 +268,7 @@ namespace Holders
 
 			var progressMsg = new MsgControllerDiscoveryProgress();
 			progressMsg.ServerID = Singletons.MachineSettings.MachineId;
-			progressMsg.NumResults = 0;
+			progressMsg.Completed = 0;
 			progressMsg.RunTimeMS = 1;
 			progressMsg.Description = Translations.Translate(StringResources.GetString(10769));
 			msgReq.Reply(progressMsg);
@@ -288,13 +288,13 @@ namespace Holders
 					ScanAddresses(MaskedIPV4Address.GetLocalNetworks());
 					break;
 				case MsgRequestScan.DiscoveryTypes.CONTROLLER_EXACT_IP:
-					IPAddress single = IPAddress.Parse(msgReq.ControllerIpAddress);
+					IPAddress single = IPAddress.Parse(msgReq.IPAddress);
 					int port = msgReq.ControllerTcpPort;
 					ScanAddresses(single, port);
 					break;
 				case MsgRequestScan.DiscoveryTypes.CONTROLLER_IP_RANGE:
-					IPAddress start = IPAddress.Parse(msgReq.ControllerIpAddress);
-					IPAddress end = IPAddress.Parse(msgReq.ControllerEndMaskedIpAddress);
+					IPAddress start = IPAddress.Parse(msgReq.IPAddress);
+					IPAddress end = IPAddress.Parse(msgReq.SubnetMask);
 					// The range from start to end becomes one masked block, which ScanAddresses
 					// expands into single addresses.
 					ScanAddresses(new List<MaskedIPV4Address>(new[] { new MaskedIPV4Address(start, end) }));
