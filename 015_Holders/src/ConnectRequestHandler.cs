@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Controller;
+using static IXLAVO.Integriti.DbObjects.Controller;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Logging;
 using IXLAVO.ORM;

@@ -54,7 +54,7 @@ namespace Holders
             Logger.Write(LogLevel.Info, StringResources.GetString(37314), new object[]
             {
                 e.Port.SerialNumber,
-                e.Port.PortName
+                e.Port.PortNumber
             });
             lock (this.syncRoot)
             {
@@ -150,7 +150,7 @@ namespace Holders
             }
             else
             {
-                SerialReceiver receiver = new SerialReceiver(EnumConverter.Convert<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T>(connectionType), link);
+                SerialReceiver receiver = new SerialReceiver(EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T>(connectionType), link);
                 try
                 {
                     receiver.SetOpen(null, true);
@@ -235,11 +235,11 @@ namespace Holders
                 {
                     try
                     {
-                        ControllerLink link = this.GetOpenLink(port.PortName);
+                        ControllerLink link = this.GetOpenLink(port.PortNumber);
                         if (link != null && link.IsOpen)
                             continue;
                         ControllerLink.ComPort comPort = new ControllerLink.ComPort();
-                        comPort.PortName = port.PortName;
+                        comPort.PortName = port.PortNumber;
                         comPort.BaudRate = 115200;
                         comPort.Parity = Parity.None;
                         comPort.StopBits = StopBits.One;
@@ -253,7 +253,7 @@ namespace Holders
                             // The lookup is by the port's serial number. No record, an ElmoIp
                             // record, or an offline record all lead to a connect. An online record
                             // on another connection type is left alone.
-                            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controllers.ControllerState>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(38125), port.SerialNumber)).FirstOrDefault();
+                            IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controllers.ControllerState>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(38125), port.SerialNumber)).FirstResult();
                             if (state != null)
                             {
                                 IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes connectionTypes = state.CurrentConnectionType;
@@ -351,7 +351,7 @@ namespace Holders
 
             internal string SelectName(PortIdentity port)
             {
-                return port.PortName;
+                return port.PortNumber;
             }
         }
 
