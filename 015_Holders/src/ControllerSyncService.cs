@@ -151,9 +151,9 @@ namespace Holders
                 // Each watermark is the minimum across all online controllers, so the query starts
                 // at the controller that is furthest behind; the others are filtered per
                 // controller later.
-                watermarks.MinHighestModelRowVersionGenerated = Math.Min(watermarks.MinHighestModelRowVersionGenerated, handle.HighestModelRowVersionGenerated);
-                watermarks.MinHighestAurmUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestAurmUserModelRowVersionGenerated, handle.HighestAurmUserModelRowVersionGenerated);
-                watermarks.MinHighestUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestUserModelRowVersionGenerated, handle.HighestUserModelRowVersionGenerated);
+                watermarks.MinHighestModelRowVersionGenerated = Math.Min(watermarks.MinHighestModelRowVersionGenerated, handle.HighestRowVersionGenerated);
+                watermarks.MinHighestAurmUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestAurmUserModelRowVersionGenerated, handle.HighestAurmUserRowVersionGenerated);
+                watermarks.MinHighestUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestUserModelRowVersionGenerated, handle.HighestUserRowVersionGenerated);
             }
 
             Dictionary<int, Controller> controllers = handles.Select(p => p.Controller).ToDictionary(p => p.ID);
@@ -368,15 +368,15 @@ namespace Holders
                 Func<ControllerSync, bool> isBehind;
                 if (syncOrder == 1)
                 {
-                    isBehind = handle => handle.HighestAurmUserModelRowVersionGenerated < globalEntity.RowVersion;
+                    isBehind = handle => handle.HighestAurmUserRowVersionGenerated < globalEntity.RowVersion;
                 }
                 else if (syncOrder == 2)
                 {
-                    isBehind = handle => handle.HighestUserModelRowVersionGenerated < globalEntity.RowVersion;
+                    isBehind = handle => handle.HighestUserRowVersionGenerated < globalEntity.RowVersion;
                 }
                 else
                 {
-                    isBehind = handle => handle.HighestModelRowVersionGenerated < globalEntity.RowVersion;
+                    isBehind = handle => handle.HighestRowVersionGenerated < globalEntity.RowVersion;
                 }
 
                 // ToList runs the filter inside the lock; a lazy query would read the dictionary
@@ -429,15 +429,15 @@ namespace Holders
                 Func<ControllerSync, bool> isBehind;
                 if (syncOrder == 1)
                 {
-                    isBehind = handle => handle.HighestAurmUserModelRowVersionGenerated < entity.RowVersion;
+                    isBehind = handle => handle.HighestAurmUserRowVersionGenerated < entity.RowVersion;
                 }
                 else if (syncOrder == 2)
                 {
-                    isBehind = handle => handle.HighestUserModelRowVersionGenerated < entity.RowVersion;
+                    isBehind = handle => handle.HighestUserRowVersionGenerated < entity.RowVersion;
                 }
                 else
                 {
-                    isBehind = handle => handle.HighestModelRowVersionGenerated < entity.RowVersion;
+                    isBehind = handle => handle.HighestRowVersionGenerated < entity.RowVersion;
                 }
 
                 controllers = controllers.Where(controller =>
@@ -714,11 +714,11 @@ namespace Holders
                 // rows skip the dictionary lookup, so every other Controller_ID must be one of the
                 // handles or the indexer throws.
                 IEnumerable<PastAndPresentEntities> modelPending = pending.Where(p => !p.IsDeleted && !p.IsOutOfScope && p.SyncGroupOrder == 0
-                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestModelRowVersionGenerated));
+                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestRowVersionGenerated));
                 IEnumerable<PastAndPresentEntities> aurmUserPending = pending.Where(p => !p.IsDeleted && !p.IsOutOfScope && p.SyncGroupOrder == 1
-                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestAurmUserModelRowVersionGenerated));
+                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestAurmUserRowVersionGenerated));
                 IEnumerable<PastAndPresentEntities> userPending = pending.Where(p => !p.IsDeleted && !p.IsOutOfScope && p.SyncGroupOrder == 2
-                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestUserModelRowVersionGenerated));
+                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestUserRowVersionGenerated));
 
                 // Rows are grouped by type so each type is loaded with one criteria query over its
                 // IDs instead of one query per row.
