@@ -706,25 +706,25 @@ namespace Holders
                 switch (freeSlots[i])
                 {
                     case 0:
-                        configuration.Server1Address = addresses[i];
+                        configuration.IPAddress = addresses[i];
                         // Every filled slot uses the shared ServerPort. Slots 2 to 4 are also
                         // marked as alternate servers 1 to 3.
-                        configuration.Server1Port = configuration.ServerPort;
+                        configuration.Port = configuration.Port;
                         break;
                     case 1:
-                        configuration.Server2Address = addresses[i];
-                        configuration.Server2Port = configuration.ServerPort;
-                        configuration.Server2Connection.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.AlternateServer1;
+                        configuration.IPAddressAlt1 = addresses[i];
+                        configuration.PortAlt1 = configuration.Port;
+                        configuration.Path2.PathType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.RedundantAlt_TCP_1;
                         break;
                     case 2:
-                        configuration.Server3Address = addresses[i];
-                        configuration.Server3Port = configuration.ServerPort;
-                        configuration.Server3Connection.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.AlternateServer2;
+                        configuration.IPAddressAlt2 = addresses[i];
+                        configuration.PortAlt2 = configuration.Port;
+                        configuration.Path3.PathType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.RedundantAlt_TCP_2;
                         break;
                     case 3:
-                        configuration.Server4Address = addresses[i];
-                        configuration.Server4Port = configuration.ServerPort;
-                        configuration.Server4Connection.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.AlternateServer3;
+                        configuration.IPAddressAlt3 = addresses[i];
+                        configuration.PortAlt3 = configuration.Port;
+                        configuration.Path4.PathType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.RedundantAlt_TCP_3;
                         break;
                 }
             }
@@ -734,10 +734,10 @@ namespace Holders
         private List<Tuple<int, string>> GetServerSlots(IntegritiCTProgramming configuration)
         {
             var slots = new List<Tuple<int, string>>();
-            slots.Add(Tuple.Create(0, configuration.Server1Address));
-            slots.Add(Tuple.Create(1, configuration.Server2Address));
-            slots.Add(Tuple.Create(2, configuration.Server3Address));
-            slots.Add(Tuple.Create(3, configuration.Server4Address));
+            slots.Add(Tuple.Create(0, configuration.IPAddress));
+            slots.Add(Tuple.Create(1, configuration.IPAddressAlt1));
+            slots.Add(Tuple.Create(2, configuration.IPAddressAlt2));
+            slots.Add(Tuple.Create(3, configuration.IPAddressAlt3));
             return slots;
         }
 

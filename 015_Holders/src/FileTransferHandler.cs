@@ -225,7 +225,7 @@ namespace Holders
                     {
                         // IPAddress.Parse throws FormatException if the configured server address
                         // is not a literal IP address, for example a host name.
-                        return new IPEndPoint(IPAddress.Parse(programming.GetServerAddress()), programming.GetServerPort());
+                        return new IPEndPoint(IPAddress.Parse(programming.IPAddress), programming.Port);
                     }
                 }
             }
