@@ -357,14 +357,14 @@ namespace Holders
                 {
                     // The automatic log entry is written only if the lookup and reply take longer
                     // than 2.5 seconds.
-                    autoLog.ThresholdMilliseconds = 2500L;
+                    autoLog.IgnoreIfShorterThanMS(2500L);
                     using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                     {
                         Card card = FindCard(session, request.Payload.m_card_info.m_flags.GetCardType(), request.Payload.m_card_info.m_card, out cardDescription);
                         if (card == null)
                         {
                             SendAccessReply(UnknownCard, session, request, null);
-                            autoLog.Complete(StringResources.GetString(42876), cardDescription);
+                            autoLog.SetMessage(StringResources.GetString(42876), cardDescription);
                             return;
                         }
 
@@ -373,7 +373,7 @@ namespace Holders
                         if (card.User == null || card.User.Disabled || !CredentialBase.ActiveCredentialStates.Contains(card.CredentialState))
                         {
                             SendAccessReply(InvalidCredential, session, request, null);
-                            autoLog.Complete(StringResources.GetString(42917),
+                            autoLog.SetMessage(StringResources.GetString(42917),
                                 card.User == null ? StringResources.GetString(43032) : card.User.Name,
                                 card.CredentialState.ToString(),
                                 cardDescription);
@@ -381,7 +381,7 @@ namespace Holders
                         }
 
                         SendAccessReply(AccessGranted, session, request, card.User);
-                        autoLog.Complete(StringResources.GetString(43041), card.User.Name, cardDescription);
+                        autoLog.SetMessage(StringResources.GetString(43041), card.User.Name, cardDescription);
                     }
                 }
             }

@@ -84,7 +84,7 @@ namespace Holders
             this.db.MessagingServices.MessageReceived += CurrentSession_MessageReceived;
             // Initial load. Until it completes, the enhancement list is empty and challenges take
             // the direct path.
-            this.enhancementThrottle.RunAsync(() => this.CustomRequestProcedureReevaluation(), true);
+            this.enhancementThrottle.Debounce(() => this.CustomRequestProcedureReevaluation(), true);
         }
         
         /// <summary>
@@ -104,7 +104,7 @@ namespace Holders
             {
                 if ((msg.ObjectType == typeof(CustomEnhancement)))
                 {
-                    this.enhancementThrottle.RunAsync(() => this.CustomRequestProcedureReevaluation(), true);
+                    this.enhancementThrottle.Debounce(() => this.CustomRequestProcedureReevaluation(), true);
                 }
             }
         }

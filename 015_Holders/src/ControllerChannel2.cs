@@ -126,7 +126,7 @@ namespace Holders
             if (entityAction != null && entityAction.Entity is IControllerEntity)
             {
                 // An entity owned by one controller targets only that controller's connection.
-                return connections.Where(c => c.Controller.ID == ((IControllerEntity)entityAction.Entity).Controller.Id);
+                return connections.Where(c => c.Controller.ID == ((IControllerEntity)entityAction.Entity).Controller.ID);
             }
 
             // For a list entity, only members that belong to a controller count. A list with no
@@ -179,13 +179,13 @@ namespace Holders
                         ControllerEntity liftController = floorLiftAction.LiftController as ControllerEntity;
                         if (liftController != null)
                         {
-                            return connections.Where(c => c.Controller.ID == liftController.Controller.Id);
+                            return connections.Where(c => c.Controller.ID == liftController.Controller.ID);
                         }
 
                         ControllerEntity doorController = floorLiftAction.Target as ControllerEntity;
                         if (doorController != null)
                         {
-                            return connections.Where(c => c.Controller.ID == doorController.Controller.Id);
+                            return connections.Where(c => c.Controller.ID == doorController.Controller.ID);
                         }
 
                         IListEntity listEntity = floorLiftAction.Target as IListEntity;

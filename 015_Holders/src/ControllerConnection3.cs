@@ -601,7 +601,7 @@ namespace Holders
                         }
                         throw new System.FormatException();
                     }
-                    if (this.IsStateRefreshDue(reader.Packets))
+                    if (this.IsStateRefreshDue(reader.ObjectsInDataStore))
                     {
                         // Each full online report is followed by timestamp-only updates, so the
                         // database sees activity at most about every 11 s without a full write
@@ -622,9 +622,9 @@ namespace Holders
                     }
                     if (this.fileLogWriter != null)
                     {
-                        this.fileLogWriter.ErrorQueue.Add(new ReceivedPacket(frame, reader));
+                        this.fileLogWriter.ErrorQueue.Enqueue(new ReceivedPacket(frame, reader));
                     }
-                    foreach (Frame packet in reader.Packets)
+                    foreach (Frame packet in reader.ObjectsInDataStore)
                     {
                         ChannelHandlerBase handler;
                         // Packets for channels with no registered handler are dropped without
@@ -732,7 +732,7 @@ namespace Holders
             this.WellevioTransport.WriteFrame(frame, this.Controller.SerialNumber);
             if (this.fileLogWriter != null)
             {
-                this.fileLogWriter.LogQueue.Add(new ReceivedPacket(System.DateTime.Now, frame, this.outgoingPacket));
+                this.fileLogWriter.LogQueue.Enqueue(new ReceivedPacket(System.DateTime.Now, frame, this.outgoingPacket));
             }
             this.outgoingPacket.ResetDefaults();
         }

@@ -690,7 +690,7 @@ namespace Holders
             {
                 // The timed log entry is only kept when handling takes longer than the threshold
                 // of 100.
-                autoLog.SetThreshold(100L);
+                autoLog.IgnoreIfShorterThanMS(100L);
 
                 Message message = e.Message;
 

@@ -56,7 +56,7 @@ namespace Holders
 		{
 			// Progress is throttled to at most one publish per second, so bursts of filter events
 			// do not flood the client.
-			m_throttledRefreshAction.DoAction(() =>
+			m_throttledRefreshAction.Debounce(() =>
 				{
 					var progress = new MsgControllerDiscoveryProgress();
 					progress.ServerID = Singletons.MachineSettings.MachineId;
@@ -136,7 +136,7 @@ namespace Holders
 		}
 		private void DiscoveryScanner_OnScanProgress(object sender, ProgressEventArgs e)
 		{
-			m_throttledRefreshAction.DoAction(() =>
+			m_throttledRefreshAction.Debounce(() =>
 				{
 					var progress = new MsgControllerDiscoveryProgress();
 					progress.ServerID = Singletons.MachineSettings.MachineId;

@@ -244,7 +244,7 @@ namespace Holders
                 license_match.SetCardnumberAndSurname(iLogin.CardNumber);
                 license_match.SetKey(iLogin.Key);
                 license_match.SetStartAndHost(iLogin.Start);
-                iSession.SaveOrUpdate(license_match);
+                iSession.Save(license_match);
 
                 // Every saved controller licence also needs an engine-licence key keyed by server
                 // name and the record's Guid. The key is created only when missing and is never
@@ -260,7 +260,7 @@ namespace Holders
                     licensekey_match.SetLicenseKeyType(LicenseKeyType.EngineLicense);
                     licensekey_match.SetParentObjectGuid(Connection.Controller.SerialNumber);
                     licensekey_match.SetEngineConnectionGuid(license_match.Guid);
-                    iSession.SaveOrUpdate(licensekey_match);
+                    iSession.Save(licensekey_match);
                 }
             }
 
@@ -387,7 +387,7 @@ namespace Holders
             Controller lController = iSession.GetObject<Controller>(iControllerId);
             lController.SetSerialNumber(lSerialNumber);
             Connection.Controller.SetSerialNumber(lSerialNumber);
-            iSession.SaveOrUpdate(lController);
+            iSession.Save(lController);
         }
     }
 }

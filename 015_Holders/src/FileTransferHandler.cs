@@ -135,7 +135,7 @@ namespace Holders
                     // has assigned it. The reply then carries the same value, which
                     // HandleFileIOResult uses as the key to find the pending request added just
                     // below.
-                    channel.Send(fileRequest, () => fileRequest.usCallerRef = fileRequest.GetSequenceNumber());
+                    channel.Send(fileRequest, () => fileRequest.usCallerRef = fileRequest.Sequence);
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace Holders
                 // Sending and registering happen under one lock so a result cannot be looked up
                 // before its request is added. Dictionary.Add throws if the sequence number is
                 // already pending.
-                asyncMessageHandlers.Add(lANCommsMessage.GetSequenceNumber(), apMessage);
+                asyncMessageHandlers.Add(lANCommsMessage.Sequence, apMessage);
             }
         }
 
@@ -206,7 +206,7 @@ namespace Holders
             lock (criticalSectionLocker)
             {
                 channel.Send(lANCommsMessage, null);
-                asyncMessageHandlers.Add(lANCommsMessage.GetSequenceNumber(), aMessage);
+                asyncMessageHandlers.Add(lANCommsMessage.Sequence, aMessage);
             }
         }
 
