@@ -152,11 +152,11 @@ namespace Holders
 			controllerFound.ServerID = Singletons.MachineSettings.MachineId;
 			controllerFound.ControllerFoundName = e.SocketInfo.ControllerName;
 			// Null IP or MAC addresses are passed on as null rather than as text.
-			controllerFound.ControllerIPAddress = e.SocketInfo.ControllerAssociatedIpAddress == null ? null : e.SocketInfo.ControllerAssociatedIpAddress.ToString();
-			controllerFound.MACAddress = e.SocketInfo.ControllerAssociatedMacAddress != null ? e.SocketInfo.ControllerAssociatedMacAddress.ToString() : null;
-			controllerFound.SerialNumber = e.SocketInfo.ControllerId;
-			controllerFound.HardwareRevision = e.SocketInfo.ControllerType;
-			controllerFound.Version = e.SocketInfo.ControllerMajorVersion;
+			controllerFound.ControllerIPAddress = e.PanelInfo.LocalIPAddress == null ? null : e.PanelInfo.LocalIPAddress.ToString();
+			controllerFound.MACAddress = e.PanelInfo.MACAddress != null ? e.PanelInfo.MACAddress.ToString() : null;
+			controllerFound.SerialNumber = e.PanelInfo.SerialNumber;
+			controllerFound.HardwareRevision = e.PanelInfo.HwRevision;
+			controllerFound.Version = e.PanelInfo.SWVersion;
 
 			m_pendingDiscoveryScanRequestMessage.Reply(controllerFound);
 		}
