@@ -15,6 +15,7 @@ using IXLAVO.Skytunnel.Common.Messages;
 using IXLAVO.Skytunnel.Common.SkyStruct;
 using IXLAVO.Util;
 using Microsoft.Win32;
+using IXLAVO.Integriti.WELLEVIO;
 
 namespace Holders
 {
