@@ -37,7 +37,7 @@ namespace Holders
         public void HandleFileIO(ControllerFileIOMessage apMessage)
         {
             ProtocolMessage lANCommsMessage = null;
-            switch (apMessage.GetFileAction())
+            switch (apMessage.Action)
             {
                 case FileAction.List:
                     lANCommsMessage = new WELLEVIO_FAT16_LIST_MESSAGE_T(channel.GetPort());
@@ -46,15 +46,15 @@ namespace Holders
                 case FileAction.ReadDir:
                     lANCommsMessage = new WELLEVIO_FAT16_READ_DIR_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                     };
                     break;
 
                 case FileAction.Delete:
                     lANCommsMessage = new WELLEVIO_FAT16_DELETE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.GetFileInfo().GetFullPath(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swPath = apMessage.FileInfo.GetFullPath(),
                     };
                     break;
 
@@ -62,8 +62,8 @@ namespace Holders
                     ControllerFileRenameMessage imm = (ControllerFileRenameMessage)apMessage;
                     lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swOldPath = imm.GetFileInfo().GetFullPath(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swOldPath = imm.FileInfo.GetFullPath(),
                         swNewPath = imm.GetNewPath(),
                     };
                     break;
@@ -71,10 +71,10 @@ namespace Holders
                 case FileAction.Write:
                     lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.GetFileInfo().GetFullPath(),
-                        uiFileSize = (UInt32)apMessage.GetFileInfo().GetSize(),
-                        uiLength = (UInt32)apMessage.GetFileInfo().GetSize(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swPath = apMessage.FileInfo.GetFullPath(),
+                        uiFileSize = (UInt32)apMessage.FileInfo.GetSize(),
+                        uiLength = (UInt32)apMessage.FileInfo.GetSize(),
                     };
 
                     // The ORM session is disposed in finally, so it is released even if the file
@@ -85,8 +85,8 @@ namespace Holders
                         ControllerFileDataObject fileData = currentSession.GetObject<ControllerFileDataObject>(((UploadFileMessage)apMessage).GetFileId());
                         // The transfer keeps the file bytes loaded here. The data itself is sent
                         // only after the controller accepts the WRITE request.
-                        fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.GetFileInfo(), fileData.GetFileData());
-                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.GetFileInfo(), IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
+                        fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.FileInfo, fileData.GetFileData());
+                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
                         ControllerCoordinator.Instance.PublishMessage(statusMessage);
                     }
                     finally
@@ -100,7 +100,7 @@ namespace Holders
 
                 case FileAction.Abort:
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
-                    FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), "");
+                    FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, "");
                     currentUpdate.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(13995)));
                     currentUpdate.WithResult(FileIOError.UNKNOWN);
                     coordinator.PublishMessage(currentUpdate);
@@ -111,8 +111,8 @@ namespace Holders
                 case FileAction.SetFirmware:
                     lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swStoredFirmwareUpdateFile = apMessage.GetFileInfo().GetFullPath(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swStoredFirmwareUpdateFile = apMessage.FileInfo.GetFullPath(),
                         eUpdateFunc = WELLEVIO_UPDATE_FUNCTION_T.INSTALL,
                     };
                     break;
@@ -287,7 +287,7 @@ namespace Holders
                     }
                     else
                     {
-                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
+                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
                     }
                     break;
 
@@ -297,10 +297,10 @@ namespace Holders
                     ControllerFileTransfer currentFileTransfer = fileTransfer;
                     if (currentFileTransfer != null)
                     {
-                        var fileTransferUpdateMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, currentFileTransfer.GetExternalFileName(), currentFileTransfer.GetFileInfo(), "");
+                        var fileTransferUpdateMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, currentFileTransfer.GetExternalFileName(), currentFileTransfer.FileInfo, "");
                         fileTransferUpdateMessage.WithData(fileTransfer.GetFileContents());
                         fileTransferUpdateMessage.WithPosition(apE.uiPosition);
-                        fileTransferUpdateMessage.WithFileInfo(fileTransfer.GetFileInfo());
+                        fileTransferUpdateMessage.WithFileInfo(fileTransfer.FileInfo);
 
                         // Block number 65535 marks the final block, so the transfer is reported as
                         // completed.
