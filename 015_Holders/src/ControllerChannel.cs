@@ -50,7 +50,7 @@ namespace Holders
 
         public void RequestStatus()
         {
-            ControllerCommand statusCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord statusCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             statusCMD.ConfigureStatusRequest();
             Logger.Log(LogLevel.INFO, "{0} received the command to trigger a RESTART", Origin(this), statusCMD.GetMessageTypeAsString());
             int ret = SendMessage(statusCMD, null);
@@ -74,7 +74,7 @@ namespace Holders
         }
         public void SendEntryRequest(uint in_uid)
         {
-            ControllerCommand entryRequestCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord entryRequestCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             entryRequestCMD.ConfigureEntryRequest(in_uid);
             Logger.Log(LogLevel.INFO, "{0} sending request to RESET state of uid: {1}", Origin(this), entryRequestCMD.GetMessageTypeAsString());
             int ret = SendMessage(entryRequestCMD, null);
@@ -84,7 +84,7 @@ namespace Holders
         {
             Logger.Log(LogLevel.WARNING, StringResources.GetString(43655), Origin(this));
 
-            ControllerCommand removeEntryCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord removeEntryCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
 
             removeEntryCMD.ConfigureRemoveEntry(in_uid);
 
@@ -96,7 +96,7 @@ namespace Holders
         public void SendStartSync()
         {
             Logger.Log(LogLevel.WARNING, "{0} received the command to trigger a Download of Picture again", Origin(this));
-            ControllerCommand startSyncCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord startSyncCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             startSyncCMD.ConfigureStartSync();
             Logger.Log(LogLevel.INFO, StringResources.GetString(43978), Origin(this), startSyncCMD.GetMessageTypeAsString());
             int ret = SendMessage(startSyncCMD, null);
@@ -109,7 +109,7 @@ namespace Holders
         public void SendEndSync()
         {
             Logger.Log(LogLevel.WARNING, StringResources.GetString(43655), Origin(this));
-            ControllerCommand endSyncCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord endSyncCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             endSyncCMD.ConfigureEndSync();
             int ret = SendMessage(endSyncCMD, null);
             ControllerState m_state = ControllerStateHelper.GetStateOfController(Logger.GetAsLoggingObjectFromObjectIShouldHaveDerivedFrom(this), Database.GetAsLoggingObjectFromObjectIShouldHaveDerivedFrom(this), new ControllerStateHelper.ControllerMPStateStateOptions(1, true, null), false, false);
@@ -120,20 +120,20 @@ namespace Holders
         /// </summary>
         public void SendChannelValue(uint in_value)
         {
-            ControllerCommand valueCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
-            valueCMD.RChannelType = WELLEVIO_RCHANNEL_TYPE_T.WELLEVIO_RCHANNEL_SYNC_ACK;
-            valueCMD.Value = in_value;
+            ChannelRecord valueCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            valueCMD.Channel = WELLEVIO_RCHANNEL_TYPE_T.WELLEVIO_RCHANNEL_SYNC_ACK;
+            valueCMD.MinimumSupportedVersion = in_value;
             int ret = SendMessage(valueCMD, null);
         }
         internal void SendReset()
         {
-            ControllerCommand resetCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord resetCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             resetCMD.ConfigureReset();
             int ret = SendMessage(resetCMD, null);
         }
         internal void SendPing()
         {
-            ControllerCommand pingCMD = new ControllerCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
+            ChannelRecord pingCMD = new ChannelRecord(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_CONTROLLER);
             pingCMD.ConfigurePing();
             int ret = SendMessage(pingCMD, null);
         }
@@ -172,7 +172,7 @@ namespace Holders
                     }
                 case WELLEVIO_COMMAND_T.WELLEVIO_MSG_STREAM_IN:
                     {
-                        HandleControllerCommand((ControllerCommand)msg);
+                        HandleControllerCommand((ChannelRecord)msg);
                         return;
                     }
                 case WELLEVIO_COMMAND_T.WELLEVIO_MSG_STREAM_SIGNAL:
@@ -239,9 +239,9 @@ namespace Holders
             }
         }
 
-        private void HandleControllerCommand(ControllerCommand command)
+        private void HandleControllerCommand(ChannelRecord command)
         {
-            if (command.RChannelType == WELLEVIO_RCHANNEL_TYPE_T.WELLEVIO_RCHANNEL_SYNC_COMPLETE)
+            if (command.Channel == WELLEVIO_RCHANNEL_TYPE_T.WELLEVIO_RCHANNEL_SYNC_COMPLETE)
             {
                 FinishSync(command);
             }
@@ -251,7 +251,7 @@ namespace Holders
         /// Order matters: the uid is acknowledged to the controller before the sync listener is
         /// told the sync is finished.
         /// </summary>
-        private void FinishSync(ControllerCommand command)
+        private void FinishSync(ChannelRecord command)
         {
             Logger.Log(LogLevel.NOTICE, "{0} received picture data from device for {1}", Origin(this), command.Uid);
             ControllerState m_state = ControllerStateHelper.GetStateOfController(Logger.GetAsLoggingObjectFromObjectIShouldHaveDerivedFrom(this), Database.GetAsLoggingObjectFromObjectIShouldHaveDerivedFrom(this), new ControllerStateHelper.ControllerUidStateOptions(command.Uid, null), false, false);
