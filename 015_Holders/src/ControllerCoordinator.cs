@@ -447,9 +447,9 @@ namespace Holders
                 // registration will always reach the cleanup handler.
                 connection.StatusChanged += OnControllerDisconnected;
 
-                m_licenseIdentifierConnections.TryGetValue(controller.LicenseIdentifier, out previousConnection);
+                m_licenseIdentifierConnections.TryGetValue(controller.SerialNumber, out previousConnection);
 
-                m_licenseIdentifierConnections[controller.LicenseIdentifier] = connection;
+                m_licenseIdentifierConnections[controller.SerialNumber] = connection;
                 m_idConnections[controller.ID] = connection;
 
                 // A second connection with the same licence identifier replaces the first; the
@@ -516,9 +516,9 @@ namespace Holders
 
                 // Removes the licence entry whatever connection it now points to, so a replaced
                 // connection's disconnect also drops the newer connection's licence mapping.
-                if (m_licenseIdentifierConnections.ContainsKey(controller.LicenseIdentifier))
+                if (m_licenseIdentifierConnections.ContainsKey(controller.SerialNumber))
                 {
-                    m_licenseIdentifierConnections.Remove(controller.LicenseIdentifier);
+                    m_licenseIdentifierConnections.Remove(controller.SerialNumber);
                 }
 
                 ControllerConnection3 currentConnection;
@@ -539,7 +539,7 @@ namespace Holders
                 GenerateControllerEvent(ReviewBase.Transitions.ControllerDisconnected, ReviewBase.Levels.Information, DateTimeOffset.Now, controller,
                     string.Format(StringResources.GetString(3718),
                         controller.Name,
-                        controller.LicenseIdentifier,
+                        controller.SerialNumber,
                         connection.ConnectionDescription,
                         replacedText));
 
