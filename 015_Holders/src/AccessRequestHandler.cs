@@ -349,7 +349,7 @@ namespace Holders
                     DateTimeOffset now = DateTimeOffset.Now;
                     ControllerConnection3 connection = Connection;
                     Controller controller = connection == null ? null : connection.Controller;
-                    coordinator.RaiseReview(UnknownUserTransition, UnknownUserLevel, now, controller, StringResources.GetString(42726));
+                    coordinator.GenerateControllerEvent(UnknownUserTransition, UnknownUserLevel, now, controller, StringResources.GetString(42726));
                     return;
                 }
 

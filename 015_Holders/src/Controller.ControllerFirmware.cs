@@ -104,7 +104,7 @@ namespace Holders
         {
             try
             {
-                using (ISession session = ControllerCoordinator.Instance.DataStore.OpenSession())
+                using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
                     SystemSettings settings = Singletons.DatabaseManager.GetSystemSettings(session);
 

@@ -339,7 +339,7 @@ namespace Holders
                     new ControllerStateHelper.ConnectedSinceState(System.DateTime.UtcNow,
                     new ControllerStateHelper.TransportState(this.WellevioTransport.ComponentName,
                     new ControllerStateHelper.ConnectionTypeState(EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.settings.PathType),
-                    new ControllerStateHelper.ServerState(ControllerCoordinator.Instance.ServerId.ToString(),
+                    new ControllerStateHelper.ServerState(Singletons.MachineSettings.MachineId.ToString(),
                     new ControllerStateHelper.ConnectStatusState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Online, null))))));
                 if (this.settings.PathType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.Serial)
                 {

@@ -76,7 +76,7 @@ namespace Holders
             var session = this.serverManager.GetSession();
             try
             {
-                var ThisServerInstance = ControllerCoordinator.Instance.ServerManager.ServerInstance;
+                var ThisServerInstance = ControllerCoordinator.Instance.DbManager.ServerInstance;
                 var controllers = session.CreateQuery<Controller>().Where(criteria => (criteria.ConnectionMode == Controller.ConnectionModes.Primary) &&
                                                                                        criteria.ControllerType.In(new[] {Controller.ConnectionTypes.Ip, Controller.ConnectionTypes.IacIp}) && 
                                                                                        criteria.ControllerState.ConnectionStatusTime.Like(TimePeriods.Days, 60))

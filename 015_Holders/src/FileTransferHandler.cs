@@ -174,7 +174,7 @@ namespace Holders
                             eUpdateFunc = aMessage.GetFunction() == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
                             sdwFirmwareUpdateFilePath = GetServerEndPointInfo(),
                             eFirmwareUpdateFilePathType = WELLEVIO_PATH_TYPES_T.IP,
-                            guidFirmwareUpdateFileUUID = ControllerCoordinator.Instance.GetServerId(),
+                            guidFirmwareUpdateFileUUID = Singletons.MachineSettings.MachineId,
                             bInstallOnConnect = true,
                         };
                     }

@@ -193,7 +193,7 @@ namespace Holders
                             // included in the transition source text.
                             string source = string.Format("Controller in contiguous review sync: {0}, PointerA: {1} {2} PointerB: {3} {4}", Connection.Controller.Name, stat.StatData.m_data.m_rev_wrap.m_pointA.m_record, IXLAVO.Integriti.Common.WellevioTime.ToDateTimeOffset(stat.StatData.m_data.m_rev_wrap.m_pointA.m_timestamp), stat.StatData.m_data.m_rev_wrap.m_pointB.m_record, IXLAVO.Integriti.Common.WellevioTime.ToDateTimeOffset(stat.StatData.m_data.m_rev_wrap.m_pointB.m_timestamp));
 
-                            db.RecordTransition(transition, currentLevel, timestamp, controller, source);
+                            db.GenerateControllerEvent(transition, currentLevel, timestamp, controller, source);
                         }
                         break;
                     }
