@@ -343,13 +343,13 @@ namespace Holders
             {
                 // Without the local card check licence, an unknown user only raises a review, and
                 // no reply is sent to the controller for this request.
-                if (!ControllerCoordinator.Instance.Licence.IsLicensed(LocalCardCheckFeature))
+                if (!ControllerCoordinator.Instance.LicenseManager.HasFeature(LocalCardCheckFeature))
                 {
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
                     DateTimeOffset now = DateTimeOffset.Now;
                     ControllerConnection3 connection = Connection;
                     Controller controller = connection == null ? null : connection.Controller;
-                    coordinator.RaiseReview(UnknownUserTransition, UnknownUserLevel, now, controller, StringResources.GetString(42726));
+                    coordinator.GenerateControllerEvent(UnknownUserTransition, UnknownUserLevel, now, controller, StringResources.GetString(42726));
                     return;
                 }
 
@@ -357,14 +357,14 @@ namespace Holders
                 {
                     // The automatic log entry is written only if the lookup and reply take longer
                     // than 2.5 seconds.
-                    autoLog.ThresholdMilliseconds = 2500L;
+                    autoLog.IgnoreIfShorterThanMS(2500L);
                     using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                     {
                         Card card = FindCard(session, request.Payload.m_card_info.m_flags.GetCardType(), request.Payload.m_card_info.m_card, out cardDescription);
                         if (card == null)
                         {
                             SendAccessReply(UnknownCard, session, request, null);
-                            autoLog.Complete(StringResources.GetString(42876), cardDescription);
+                            autoLog.SetMessage(StringResources.GetString(42876), cardDescription);
                             return;
                         }
 
@@ -373,7 +373,7 @@ namespace Holders
                         if (card.User == null || card.User.Disabled || !CredentialBase.ActiveCredentialStates.Contains(card.CredentialState))
                         {
                             SendAccessReply(InvalidCredential, session, request, null);
-                            autoLog.Complete(StringResources.GetString(42917),
+                            autoLog.SetMessage(StringResources.GetString(42917),
                                 card.User == null ? StringResources.GetString(43032) : card.User.Name,
                                 card.CredentialState.ToString(),
                                 cardDescription);
@@ -381,7 +381,7 @@ namespace Holders
                         }
 
                         SendAccessReply(AccessGranted, session, request, card.User);
-                        autoLog.Complete(StringResources.GetString(43041), card.User.Name, cardDescription);
+                        autoLog.SetMessage(StringResources.GetString(43041), card.User.Name, cardDescription);
                     }
                 }
             }
@@ -452,7 +452,7 @@ namespace Holders
                 cardDescription = string.Format(StringResources.GetString(43244), cardData.m_site.m_num_bits, cardData.m_site.m_card_num, cardData.m_site.m_site_num, cardData.m_site.m_issue);
                 // Standard card types are looked up by site, card number and issue for this
                 // controller. Exclusion filtering is applied only to the raw path below.
-                cards = ControllerRecordBuilder.FindCards(session, (long)cardData.m_site.m_site_num, (long)cardData.m_site.m_card_num, (short)cardData.m_site.m_issue, Connection.Controller.ControllerNumber);
+                cards = ControllerRecordBuilder.FindCards(session, (long)cardData.m_site.m_site_num, (long)cardData.m_site.m_card_num, (short)cardData.m_site.m_issue, Connection.Controller.ID);
             }
             else
             {
@@ -486,7 +486,7 @@ namespace Holders
 
         private bool IsExcludedFromController(Card card)
         {
-            return card.IsExcludedFor(Connection.Controller.ControllerNumber);
+            return card.IsExcludedFor(Connection.Controller.ID);
         }
 
         private sealed class AttemptWindow

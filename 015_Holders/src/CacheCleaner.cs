@@ -38,12 +38,12 @@ namespace Holders
 
         public static void Register(ControllerConnection3 connection)
         {
-            var val = new ExpiringConnection(connection, TimeSpan.FromSeconds(connection.Controller.ConnectionTimeout));
+            var val = new ExpiringConnection(connection, TimeSpan.FromMilliseconds(connection.Controller.HeartbeatTimeoutMSecs));
 
             lock (_insecurePacketHistoryLock)
             {
                 // Indexer overwrites, so re-registering a panel id replaces the older connection.
-                _insecurePacketHistory[connection.Controller.LongVirtualPanelId] = val;
+                _insecurePacketHistory[connection.Controller.SerialNumber] = val;
             }
         }
 
@@ -52,12 +52,12 @@ namespace Holders
             lock (_insecurePacketHistoryLock)
             {
                 ExpiringConnection existing;
-                if (_insecurePacketHistory.TryGetValue(connection.Controller.LongVirtualPanelId, out existing))
+                if (_insecurePacketHistory.TryGetValue(connection.Controller.SerialNumber, out existing))
                 {
                     // Reference comparison: a stale connection closing after a newer one
                     // registered under the same id must not remove the newer entry.
-                    if ((object)existing.Connection == (object)connection)
-                        _insecurePacketHistory.Remove(connection.Controller.LongVirtualPanelId);
+                    if ((object)existing.WELLEVIOConnection == (object)connection)
+                        _insecurePacketHistory.Remove(connection.Controller.SerialNumber);
                 }
             }
         }
@@ -73,7 +73,7 @@ namespace Holders
                 }
                 catch (Exception e)
                 {
-                    Log.Write(LogLevel.ERROR, e, StringResources.GetString(7219));
+                    Log.WriteException(LogLevel.ERROR, e, StringResources.GetString(7219));
                 }
             }
         }
@@ -94,11 +94,11 @@ namespace Holders
                     // Warns only once the count passes 10; each failure is logged per connection
                     // so one bad entry does not stop the rest.
                     if (count > 10)
-                        Log.Write(LogLevel.WARN, StringResources.GetString(7286), itm.Description, count);
+                        Log.Write(LogLevel.WARN, StringResources.GetString(7286), itm.SerialNumber, count);
                 }
                 catch (Exception e)
                 {
-                    Log.Write(LogLevel.INFO, e, StringResources.GetString(7478), itm.Description);
+                    Log.WriteException(LogLevel.INFO, e, StringResources.GetString(7478), itm.SerialNumber);
                 }
             }
         }

@@ -84,7 +84,7 @@ namespace Holders
             this.db.MessagingServices.MessageReceived += CurrentSession_MessageReceived;
             // Initial load. Until it completes, the enhancement list is empty and challenges take
             // the direct path.
-            this.enhancementThrottle.RunAsync(() => this.CustomRequestProcedureReevaluation(), true);
+            this.enhancementThrottle.Debounce(() => this.CustomRequestProcedureReevaluation(), true);
         }
         
         /// <summary>
@@ -104,7 +104,7 @@ namespace Holders
             {
                 if ((msg.ObjectType == typeof(CustomEnhancement)))
                 {
-                    this.enhancementThrottle.RunAsync(() => this.CustomRequestProcedureReevaluation(), true);
+                    this.enhancementThrottle.Debounce(() => this.CustomRequestProcedureReevaluation(), true);
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace Holders
                     {
                         if (door != null)
                         {
-                            OperatorChallengeMessage requestMessage = new OperatorChallengeMessage(Guid.Empty, new DateTimeOffset(DateTime.Now, controller.TimeZone.GetUtcOffset(DateTime.Now)), controller.ControllerId, sessionId, userTarg.Id, door.Id);
+                            OperatorChallengeMessage requestMessage = new OperatorChallengeMessage(Guid.Empty, new DateTimeOffset(DateTime.Now, controller.TimeZone.GetUtcOffset(DateTime.Now)), controller.ID, sessionId, userTarg.Id, door.Id);
                             requestMessage.SetDoorDirection(doorDirection);
                             OperatorChallengeMessage processedChallengeMessage = requestMessage;
                             if (ChallengeHandler.securityEnhancements.Any())
@@ -193,7 +193,7 @@ namespace Holders
                         (cde.OperatorId == user.Id)
                         && (cde.OptionalDoorId == door.Id)
                         && cde.AppliesTo(doorDirection))).ToList();
-            if (!ControllerCoordinator.Instance.Licence.Check(FeatureType.AllowChallenges))
+            if (!ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.AllowChallenges))
             {
                 innerLog.AppendToMessage(StringResources.GetString(203));
                 this.SendResponse(processedChallengeMessage);

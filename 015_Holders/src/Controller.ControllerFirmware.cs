@@ -104,7 +104,7 @@ namespace Holders
         {
             try
             {
-                using (ISession session = ControllerCoordinator.Instance.DataStore.OpenSession())
+                using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
                     SystemSettings settings = Singletons.DatabaseManager.GetSystemSettings(session);
 
@@ -132,7 +132,7 @@ namespace Holders
 
                     foreach (var review in ControllerCoordinator.Instance.GetReviewsSnapshot())
                     {
-                        FirmwareFileRequiredBy(review.Controller.ID, new Version(review.Controller.FirmwareVersion));
+                        FirmwareFileRequiredBy(review.Controller.ID, new Version(review.Controller.FirmwareVersionFormatted));
                     }
                 }
             }
@@ -219,11 +219,11 @@ namespace Holders
                     hardwareWarning = new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom);
                     hardwareWarning.Message = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
                     hardwareWarning.Summary = string.Format("Newer firmware Available {0}", serverRequiredFirmware.ToString(2));
-                    HardwareWarningLog.Instance.SetWarning(hardwareWarning);
+                    Singletons.WarningCache.Instance.AddOrUpdateWarning(hardwareWarning);
                 }
                 else
                 {
-                    HardwareWarningLog.Instance.ClearWarning(new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom));
+                    Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom));
                 }
 
                 Version availableFirmware = ServerFirmware.GetAvailableVersion();
@@ -235,11 +235,11 @@ namespace Holders
                     hardwareWarning = new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom);
                     hardwareWarning.Message = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
                     hardwareWarning.Summary = string.Format("Firmware Update Available '{0}'.", availableFirmware.ToString(2));
-                    HardwareWarningLog.Instance.SetWarning(hardwareWarning);
+                    Singletons.WarningCache.Instance.AddOrUpdateWarning(hardwareWarning);
                 }
                 else
                 {
-                    HardwareWarningLog.Instance.ClearWarning(new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom));
+                    Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom));
                 }
             }
             catch (Exception ex)

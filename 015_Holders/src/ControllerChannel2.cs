@@ -126,7 +126,7 @@ namespace Holders
             if (entityAction != null && entityAction.Entity is IControllerEntity)
             {
                 // An entity owned by one controller targets only that controller's connection.
-                return connections.Where(c => c.Controller.ID == ((IControllerEntity)entityAction.Entity).Controller.Id);
+                return connections.Where(c => c.Controller.ID == ((IControllerEntity)entityAction.Entity).Controller.ID);
             }
 
             // For a list entity, only members that belong to a controller count. A list with no
@@ -179,13 +179,13 @@ namespace Holders
                         ControllerEntity liftController = floorLiftAction.LiftController as ControllerEntity;
                         if (liftController != null)
                         {
-                            return connections.Where(c => c.Controller.ID == liftController.Controller.Id);
+                            return connections.Where(c => c.Controller.ID == liftController.Controller.ID);
                         }
 
                         ControllerEntity doorController = floorLiftAction.Target as ControllerEntity;
                         if (doorController != null)
                         {
-                            return connections.Where(c => c.Controller.ID == doorController.Controller.Id);
+                            return connections.Where(c => c.Controller.ID == doorController.Controller.ID);
                         }
 
                         IListEntity listEntity = floorLiftAction.Target as IListEntity;
@@ -296,7 +296,7 @@ namespace Holders
             // Partition id 0 is accepted on any controller. Any other partition must match this
             // controller's partition, or the request fails with AuthenticationError.
             if (globalEntity != null && globalEntity.PartitionId != 0
-                && globalEntity.PartitionId != Connection.Controller.Partition.Id)
+                && globalEntity.PartitionId != Connection.Controller.PartitionID)
             {
                 message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
@@ -313,7 +313,7 @@ namespace Holders
                 GlobalEntity actionGlobalEntity = entityAction.Entity as GlobalEntity;
 
                 if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
-                    && actionGlobalEntity.PartitionId != Connection.Controller.Partition.Id)
+                    && actionGlobalEntity.PartitionId != Connection.Controller.PartitionID)
                 {
                     message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
@@ -694,7 +694,7 @@ namespace Holders
         /// </summary>
         private void On_Misc_Info_CMD_Received(ControllerOperationCommand reply)
         {
-            ControllerCoordinator.Instance.SubmitReview(ReviewBase.Transitions.ControllerMiscInfo, ReviewBase.Levels.Information,
+            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerMiscInfo, ReviewBase.Levels.Information,
                 DateTime.Now,
                 string.Format(StringResources.GetString(41458), Connection.Controller.Name, DescribeMiscResult(reply.MiscResult)));
         }

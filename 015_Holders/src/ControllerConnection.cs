@@ -17,14 +17,14 @@ namespace Holders
     public sealed class ControllerConnection
     {
         private readonly Singletons.DatabaseManager _dataStore;
-        private readonly LicenseService _licenseService;
+        private readonly Singletons.LicenseManager2 _licenseService;
         private int _connectedControllerCount;
         private int _connectedControllersTolerance;
 
         // Used for tracking connection reconnection timer.
         private readonly Dictionary<int, NonReEntrantTimer> _retryOnFailureTimers = new Dictionary<int, NonReEntrantTimer>();
 
-        public ControllerConnection(Singletons.DatabaseManager dataStore, LicenseService licenseService, Guid currentServerId, string currentServerName = "")
+        public ControllerConnection(Singletons.DatabaseManager dataStore, Singletons.LicenseManager2 licenseService, Guid currentServerId, string currentServerName = "")
         {
             _dataStore = dataStore;
             _licenseService = licenseService;
@@ -40,7 +40,7 @@ namespace Holders
         /// <summary>
         /// Gets boolean indicating whether controller scale licensing options (controller retention, etc.) are available.
         /// </summary>
-        private bool ControllerScaleLicensedFeaturesAreAvailable => _licenseService.IsAvailable(FeatureType.ControllerScaleAllocationOptions);
+        private bool ControllerScaleLicensedFeaturesAreAvailable => _licenseService.HasFeature(FeatureType.ControllerScaleAllocationOptions);
 
         private int ConnectedControllersTolerance
         {
@@ -99,7 +99,7 @@ namespace Holders
             Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4552), controllerName), LogSender);
 
             // Controllers with firmware earlier than 25.1.45839 are never redirected.
-            if (FirmwareVersionHelper.IsEarlierThan(controller.Controller.FirmwareVersion, 25, 1, 45839))
+            if (FirmwareVersionHelper.IsEarlierThan(controller.Controller.FirmwareVersionFormatted, 25, 1, 45839))
             {
                 Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(4609), controllerName, StringResources.GetString(4664)));
                 return false;

@@ -25,7 +25,7 @@ namespace Holders
         /// </summary>
         private volatile bool terminated;
 
-        private Directory directory;
+        private StructRegistry directory;
 
         private ChannelBase wellevioTransport;
 
@@ -100,8 +100,8 @@ namespace Holders
             this.WellevioTransport = transport;
             // The configured connection type comes from the first packet received before this
             // object existed; if the conversion fails the field keeps its default value.
-            EnumConversion.TryConvert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].Frame.PathType, ref this.configuredConnectionType);
-            this.Controller.CurrentState = ControllerStateHelper.GetState(this.Controller.ID);
+            EnumMapper.TryConvertEnum<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(receivedPackets[0].EncryptedHeader.CommunicationPath, out this.configuredConnectionType);
+            this.Controller.State = ControllerStateHelper.GetState(this.Controller.ID);
             this.transportErrorHandler = new System.EventHandler<ConnectionLostEventArgs>(this.OnTransportError);
             this.WellevioTransport.ErrorRaised += this.transportErrorHandler;
             this.transportFrameHandler = new System.EventHandler<PacketReceivedEventArgs>(this.OnFrameReceived);
@@ -111,7 +111,7 @@ namespace Holders
             // the constructor needs at least one received packet and assumes that packet holds at
             // least one inner packet.
             ReceivedPacket lastPacket = receivedPackets[receivedPackets.Count - 1];
-            this.ConnectionRequest = (ConnectionRequest)(object)ProtocolMessage.FromPacket(lastPacket.Packets[0], (Directory)null);
+            this.ConnectionRequest = (ConnectionRequest)(object)ProtocolMessage.Create(lastPacket.ChannelPackets[0], null);
             // Review sync stays off over serial transports even when both the controller record
             // and the settings allow it.
             this.canSyncReviews = this.Controller.AutoReviewSync & this.settings.SupportsReviewSync & !(transport is SerialReceiver);
@@ -125,8 +125,8 @@ namespace Holders
             // Frame logging to file starts only when the per-serial-number registry value is
             // exactly 1 and the DoorPC licensing feature is licensed; otherwise fileLogWriter
             // stays null and every later use checks for null.
-            if (1 == (int)RegistryHelper.GetValue(Microsoft.Win32.Registry.LocalMachine, RegistryPaths.SettingsKey, StringResources.GetString(20915) + this.Controller.SerialNumber, (object)0) &&
-               LicenseService.Instance.IsLicensed(IXLAVO.Integriti.Common.Licensing.FeatureType.DoorPCLicensing))
+            if (1 == (int)Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.SettingsKey, StringResources.GetString(20915) + this.Controller.SerialNumber, (object)0) &&
+               Singletons.LicenseManager2.Instance.HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.DoorPCLicensing))
             {
                 this.fileLogWriter = new FileLogWriter(this, receivedPackets);
             }
@@ -209,7 +209,7 @@ namespace Holders
             }
         }
 
-        public Directory Directory
+        public StructRegistry Directory
         {
             get
             {
@@ -242,7 +242,7 @@ namespace Holders
             get
             {
                 IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes result = new IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes();
-                EnumConversion.TryConvert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.WellevioTransport.PathType, ref result);
+                EnumMapper.TryConvertEnum<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.WellevioTransport.PathType, out result);
                 return result;
             }
         }
@@ -338,17 +338,17 @@ namespace Holders
                 ControllerStateHelper.ControllerStateBase state = new ControllerStateHelper.TimestampState(System.DateTime.UtcNow,
                     new ControllerStateHelper.ConnectedSinceState(System.DateTime.UtcNow,
                     new ControllerStateHelper.TransportState(this.WellevioTransport.ComponentName,
-                    new ControllerStateHelper.ConnectionTypeState(EnumConversion.Convert<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.settings.PathType),
-                    new ControllerStateHelper.ServerState(ControllerCoordinator.Instance.ServerId.ToString(),
+                    new ControllerStateHelper.ConnectionTypeState(EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(this.settings.PathType),
+                    new ControllerStateHelper.ServerState(Singletons.MachineSettings.MachineId.ToString(),
                     new ControllerStateHelper.ConnectStatusState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Online, null))))));
                 if (this.settings.PathType == IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.Serial)
                 {
                     state = new ControllerStateHelper.SerialPortState(this.WellevioTransport.DisplayName, state);
                 }
-                this.Controller.CurrentState = ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber, state, false, false);
+                this.Controller.State = ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber, state, false, false);
                 // Clears any offline warning left over from an earlier connection of the same
                 // controller.
-                WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
+                Singletons.WarningCache.Instance.ClearWarnings(new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
                 PollingService.EnsureStarted();
                 // The threads start before handlers get OnConnected, so any packets those handlers
                 // queue right away find the send loop already running.
@@ -463,7 +463,7 @@ namespace Holders
             this.Directory.UpdateModules(this.PanelInfo.Modules);
         }
 
-        internal void UpdateDirectory(Directory newDirectory)
+        internal void UpdateDirectory(StructRegistry newDirectory)
         {
             DirectoryLog.LogDirectory(this.Controller.ID, newDirectory);
             lock (this.panelInfoLock)
@@ -479,14 +479,14 @@ namespace Holders
         /// </summary>
         internal void SavePanelInfo(PanelInfo info)
         {
-            BackgroundTasks.Run(StringResources.GetString(19432), () => {
+            IXLAVO.Util.DeadlockVictimAvenger.SaveVictim(StringResources.GetString(19432), () => {
                 using (IXLAVO.ORM.ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
                     IXLAVO.Integriti.DbObjects.Controller stored = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(this.Controller.ID);
-                    stored.FirmwareVersion = info.Firmware.ToString();
-                    stored.FirmwareBuild = (uint)info.Firmware.Build;
-                    this.Controller.FirmwareVersion = stored.FirmwareVersion;
-                    this.Controller.FirmwareBuild = stored.FirmwareBuild;
+                    stored.FirmwareVersionFormatted = info.Firmware.ToString();
+                    stored.FirmwareVersionStream = (uint)info.Firmware.Build;
+                    this.Controller.FirmwareVersionFormatted = stored.FirmwareVersionFormatted;
+                    this.Controller.FirmwareVersionStream = stored.FirmwareVersionStream;
                     session.Save(stored);
                     ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber,
                         new ControllerStateHelper.ModulesState(info.Modules, new ControllerStateHelper.FirmwareState(info.HardwareVersion, null)), false, false);
@@ -497,7 +497,7 @@ namespace Holders
             if (info.CodePage != TextEncoding.GetServerCodePage())
             {
                 string message = string.Format(StringResources.GetString(19459), new object[] { info.Language, info.CodePage, TextEncoding.GetServerEncoding().EncodingName });
-                ControllerCoordinator.Instance.LogReview(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ConfigurationMismatch, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Warning, System.DateTimeOffset.UtcNow, message);
+                ControllerCoordinator.Instance.GenerateControllerEvent(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ConfigurationMismatch, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Warning, System.DateTimeOffset.UtcNow, message);
             }
             System.Text.Encoding encoding = TextEncoding.GetServerEncoding();
             if (encoding != null)
@@ -601,7 +601,7 @@ namespace Holders
                         }
                         throw new System.FormatException();
                     }
-                    if (this.IsStateRefreshDue(reader.Packets))
+                    if (this.IsStateRefreshDue(reader.ObjectsInDataStore))
                     {
                         // Each full online report is followed by timestamp-only updates, so the
                         // database sees activity at most about every 11 s without a full write
@@ -612,7 +612,7 @@ namespace Holders
                             ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber,
                                 new ControllerStateHelper.TimestampState(System.DateTime.UtcNow,
                                 new ControllerStateHelper.ConnectStatusState(IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Online, null)), true, true);
-                            WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
+                            Singletons.WarningCache.Instance.ClearWarnings(new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
                         }
                         else
                         {
@@ -622,9 +622,9 @@ namespace Holders
                     }
                     if (this.fileLogWriter != null)
                     {
-                        this.fileLogWriter.ErrorQueue.Add(new ReceivedPacket(frame, reader));
+                        this.fileLogWriter.ErrorQueue.Enqueue(new ReceivedPacket(frame, reader));
                     }
-                    foreach (Frame packet in reader.Packets)
+                    foreach (Frame packet in reader.ObjectsInDataStore)
                     {
                         ChannelHandlerBase handler;
                         // Packets for channels with no registered handler are dropped without
@@ -688,13 +688,13 @@ namespace Holders
                                 // A pump command is always sent in a frame of its own: anything
                                 // already batched is flushed before it and the pump frame is
                                 // flushed right after.
-                                if (packet.Size + this.outgoingPacket.Length > MaxFrameSize | isPump)
+                                if (packet.Size + this.outgoingPacket.PacketLength > MaxFrameSize | isPump)
                                 {
                                     this.FlushOutgoing();
                                 }
                                 // Works on the assumption that a packet fits in an empty frame;
                                 // the result of TryAdd is not checked.
-                                this.outgoingPacket.TryAdd(packet);
+                                this.outgoingPacket.TryAddBlock(packet);
                                 if (isPump)
                                 {
                                     this.FlushOutgoing();
@@ -724,17 +724,17 @@ namespace Holders
         /// </summary>
         private void FlushOutgoing()
         {
-            if (!this.outgoingPacket.HasContent())
+            if (!this.outgoingPacket.HasBlocks())
             {
                 return;
             }
-            SkytunnelEnvelope frame = this.outgoingPacket.Dequeue();
+            SkytunnelEnvelope frame = this.outgoingPacket.GetEnvelope();
             this.WellevioTransport.WriteFrame(frame, this.Controller.SerialNumber);
             if (this.fileLogWriter != null)
             {
-                this.fileLogWriter.LogQueue.Add(new ReceivedPacket(System.DateTime.Now, frame, this.outgoingPacket));
+                this.fileLogWriter.LogQueue.Enqueue(new ReceivedPacket(System.DateTime.Now, frame, this.outgoingPacket));
             }
-            this.outgoingPacket.Reset();
+            this.outgoingPacket.ResetDefaults();
         }
 
         internal System.Int32 GetPendingCount()
@@ -756,7 +756,7 @@ namespace Holders
             try
             {
                 IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(this.Controller.ID);
-                if (null == state || state.ConnectionInfo.Status == MessageStatus.Offline)
+                if (null == state || state.ConnectionStatus == IXLAVO.Integriti.DbObjects.ControllerStateBase.ConnectStatus.Offline)
                 {
                     return;
                 }
@@ -767,15 +767,15 @@ namespace Holders
                 // other mode any open offline warning is resolved.
                 if (this.Controller.ConnectionMode == IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Unknown)
                 {
-                    WarningManager manager = WarningManager.Instance;
-                    warning = IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None);
+                    Singletons.WarningCache manager = Singletons.WarningCache.Instance;
+                    warning = new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None);
                     warning.Source = this.Controller.Name;
-                    warning.Details = string.Format(StringResources.GetString(20440), new object[] { this.Controller, state.StatusText });
-                    manager.Raise(warning);
+                    warning.Details = string.Format(StringResources.GetString(20440), new object[] { this.Controller, state.ConnectionStatus });
+                    manager.AddOrUpdateWarning(warning);
                 }
                 else
                 {
-                    WarningManager.Instance.Resolve(IXLAVO.Integriti.DbObjects.HardwareWarning.Create(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
+                    Singletons.WarningCache.Instance.ClearWarnings(new IXLAVO.Integriti.DbObjects.HardwareWarning(this.Controller, IXLAVO.Integriti.DbObjects.WarningType.ControllerOffline, IXLAVO.Integriti.DbObjects.ErrorType.None));
                 }
                 using (IXLAVO.ORM.ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
@@ -856,7 +856,7 @@ namespace Holders
             }
             if (0 != globalEntity.Universe)
             {
-                if (globalEntity.Universe != this.Controller.Partition.Id)
+                if (globalEntity.Universe != this.Controller.PartitionID)
                 {
                     return true;
                 }

@@ -23,13 +23,13 @@ namespace Holders {
             IXLAVO.ORM.ISession session,
             IXLAVO.Integriti.IntegritiPlatformDefinitions.PanelSerialNumber serialNumber,
             ChannelBase channel) {
-            var controller = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Add(IXLAVO.ORM.Criteria.Restrictions.Eq(StringResources.GetString(15861), (object) serialNumber.ToString()))
-                .UniqueResult<IXLAVO.Integriti.DbObjects.Controller>();
+            var controller = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(15861), (object) serialNumber.ToString()))
+                .FirstResult();
 
             if (controller == null) {
                 // The cast is unboxing, so the registry value must be a DWORD. Any other stored
                 // type throws InvalidCastException.
-                var interval = (int) Microsoft.Win32.Registry.LocalMachine.GetValue(RegistryPaths.SoftwareKey, StringResources.GetString(15886), (object) 1) ==
+                var interval = (int) Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.IntegritiBasePath, StringResources.GetString(15886), (object) 1) ==
                                  0
                     ? 1
                     : 30;
@@ -39,7 +39,7 @@ namespace Holders {
                 // any other value, or a missing one (default 1), gives 30 minutes. A second
                 // unknown panel inside that window is logged and gets no connection.
                 if ((System.DateTime.Now - lastControllerCreated).TotalMinutes < interval) {
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Info,
+                    IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Info,
                         StringResources.GetString(15959), new object[] { serialNumber.ToString(), channel.ComponentName });
 
                     return null;
@@ -51,8 +51,8 @@ namespace Holders {
 
                 return CreateController(session, serialNumber, channel.PathType);
             } else if (controller.ConnectionMode == IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Standalone) {
-                ControllerCoordinator.Instance.AddReview(
-                    IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                ControllerCoordinator.Instance.GenerateControllerEvent(
+                    IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                     controller,
                     string.Format(StringResources.GetString(16109), controller.Name, controller.SerialNumber));
 
@@ -92,7 +92,7 @@ namespace Holders {
             if (serialNumber == null)
                 throw new IXLAVO.Integriti.ControllerException(string.Format(StringResources.GetString(16452) + description));
 
-            IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
+            IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace, StringResources.GetString(16672),
                 StringResources.GetString(16705), new object[] { serialNumber });
 
             using (var session = ControllerCoordinator.Instance.CreateOrmSession()) {
@@ -107,20 +107,20 @@ namespace Holders {
 
                     var reader = new PacketDecoder(serialNumber.ToString(), settings);
 
-                    if (!reader.TryRead(response))
+                    if (!reader.TryDecodeResponse(response))
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(16826) + description));
 
                     // The first frame must hold exactly one message, because index 0 of both
                     // Messages and SequenceNumbers is used as the panel's request.
-                    if (reader.Messages.Count != 1)
+                    if (reader.ObjectsInDataStore.Count != 1)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(16921) + description));
 
                     packets.Add(new ReceivedPacket(response, reader));
 
-                    uint sequence = reader.SequenceNumbers[0];
-                    var versionConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.Messages[0], null);
+                    uint sequence = reader.FileHeader.SequenceNumber;
+                    var versionConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.ObjectsInDataStore[0], null);
 
                     // The first message from a panel must carry token 0. A non-zero token is
                     // refused before any request is built from it.
@@ -128,22 +128,22 @@ namespace Holders {
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17016) + description));
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17111), new object[] { serialNumber });
 
-                    var model = versionConfirm.ModelInfo.m_integriti_model;
+                    var model = versionConfirm.Request.m_integriti_model;
 
                     // A GENERAL model passes regardless of the server's model. Any other model
                     // must equal the server's exactly.
                     if (model != IXLAVO.Integriti.IntegritiPlatformDefinitions.INTEGRITI_SOFTWARE_MODEL_T.GENERAL) {
                         if (model != PacketBuilder.GetSoftwareModel()) {
                             var requiredEdition =
-                                EnumMapper.Map<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(
+                                EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(
                                     PacketBuilder.GetSoftwareModel());
 
                             var panelEdition =
-                                EnumMapper.Map<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(model);
+                                EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.IntegritiCTProgramming.ProductEdition>(model);
 
                             throw new IXLAVO.Integriti.ControllerException(
                                 string.Format(
@@ -159,19 +159,19 @@ namespace Holders {
                     var packet = new PacketBuilder(
                         IXLAVO.Integriti.IntegritiPlatformDefinitions.WELLEVIO_PATH_TYPES_T.TCP_UDP, settings);
 
-                    packet.AddMessage(new Frame(request));
+                    packet.TryAddBlock(new Frame(request));
 
                     var nonce = CreateNonce();
-                    packet.Token = nonce;
-                    packet.ConfirmType = IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.CONFIRM;
+                    packet.SequenceNumber = nonce;
+                    packet.PacketType = IXLAVO.Integriti.IntegritiPlatformDefinitions.TCPIR_PKT_TYPE_T.CONFIRM;
 
-                    var outgoing = packet.Build();
+                    var outgoing = packet.GetEnvelope();
 
                     var stopwatch = System.Diagnostics.Stopwatch.StartNew();
 
                     channel.WriteFrame(outgoing, serialNumber.ToString());
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(17537), new object[] { serialNumber });
 
@@ -185,7 +185,7 @@ namespace Holders {
                     // packet. A later attempt then finds it by serial number instead of waiting
                     // out the creation window again.
                     if (reply == null) {
-                        if (controller.IsNew)
+                        if (controller.IsNew())
                             RefreshController(channel, session, controller);
 
                         throw new IXLAVO.Integriti.ControllerException(
@@ -199,21 +199,21 @@ namespace Holders {
 
                     reader = new PacketDecoder(serialNumber.ToString(), settings);
 
-                    if (!reader.TryRead(reply))
+                    if (!reader.TryDecodeResponse(reply))
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17857) + description));
 
-                    if (reader.Messages.Count != 1)
+                    if (reader.ObjectsInDataStore.Count != 1)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(17936) + description));
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18015), new object[] { serialNumber });
 
                     packets.Add(new ReceivedPacket(reply, reader));
 
-                    var modelConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.Messages[0], null);
+                    var modelConfirm = (ConnectionRequest) ProtocolMessage.Create(reader.ObjectsInDataStore[0], null);
 
                     // The panel must echo the nonce sent in the confirm packet. A mismatch means
                     // this reply does not answer the request just written.
@@ -224,7 +224,7 @@ namespace Holders {
                     // The reply must carry exactly the next sequence number after the panel's
                     // first message. For example, first message 41, reply 42. If the first message
                     // had uint.MaxValue, the sum wraps to 0 and the check expects 0.
-                    if (sequence + 1 != reader.SequenceNumbers[0])
+                    if (sequence + 1 != reader.FileHeader.SequenceNumber)
                         throw new IXLAVO.Integriti.ControllerException(
                             string.Format(StringResources.GetString(18246) + description));
 
@@ -232,7 +232,7 @@ namespace Holders {
                     // checks pass. The version check then runs against the saved serial number.
                     // The base IsVersionSupported always returns false, so without an override
                     // every new panel is refused here after it has already been saved.
-                    if (controller.IsNew) {
+                    if (controller.IsNew()) {
                         // RefreshController may return a different row, stored by another
                         // connection under the same serial number. The rest of the method uses
                         // that row.
@@ -243,30 +243,30 @@ namespace Holders {
                                 string.Format(StringResources.GetString(18325), controller.SerialNumber));
                     }
 
-                    var hardwareType = EnumMapper.GetHardwareType(modelConfirm.ModelInfo.m_device_info);
+                    var hardwareType = EnumMapper.GetControllerHardwareType(modelConfirm.Request.m_device_info);
 
                     if (hardwareType == IXLAVO.Integriti.DbObjects.Controller.ControllerHardwareTypes.Unknown) {
                         string message = string.Format(
                             StringResources.GetString(18422), controller.Name,
-                            controller.SerialNumber, (int) modelConfirm.ModelInfo.m_device_info.DeviceType);
+                            controller.SerialNumber, (int) modelConfirm.Request.m_device_info.DeviceType);
 
-                        ControllerCoordinator.Instance.AddReview(
-                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(
+                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                             controller,
                             message);
 
                         throw new IXLAVO.Integriti.ControllerException(message);
                     }
 
-                    var license = ControllerCoordinator.Instance.License;
+                    var license = ControllerCoordinator.Instance.LicenseManager;
 
-                    if (!license.SupportsHardware(license.Edition, hardwareType)) {
+                    if (!license.GetControllerHardwareTypes(license.ProductType).Contains(hardwareType)) {
                         var message = string.Format(
                             StringResources.GetString(18622), controller.Name, controller.SerialNumber,
                             hardwareType.ToString());
 
-                        ControllerCoordinator.Instance.AddReview(
-                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(
+                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                             controller,
                             message);
 
@@ -276,22 +276,22 @@ namespace Holders {
                     // Hardware type and device info are saved only when they change, so repeated
                     // connections from an unchanged panel cause no write.
                     if (hardwareType != controller.HardwareType ||
-                        controller.DeviceInfo != modelConfirm.ModelInfo.m_device_info.ToString()) {
+                        controller.DeviceInfo != modelConfirm.Request.m_device_info.ToString()) {
                         controller.HardwareType = hardwareType;
-                        controller.DeviceInfo = modelConfirm.ModelInfo.m_device_info.ToString();
+                        controller.DeviceInfo = modelConfirm.Request.m_device_info.ToString();
                         session.Save(controller);
                     }
 
                     string reason;
                     // The licence connection check runs after the hardware details are saved. A
                     // refused panel still has its current hardware recorded.
-                    if (!license.CanConnect(controller.ID, out reason)) {
+                    if (!license.TryReserveController(controller.ID, out reason)) {
                         var message = string.Format(
                             StringResources.GetString(18816), controller.Name,
                             controller.SerialNumber, reason);
 
-                        ControllerCoordinator.Instance.AddReview(
-                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, MessageStatus.Default,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(
+                            IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ct_Approved, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Generic, System.DateTime.UtcNow,
                             controller, message);
 
                         throw new IXLAVO.Integriti.ControllerException(message);
@@ -302,13 +302,13 @@ namespace Holders {
                     // including any wait in DequeueFrame.
                     connection.UpdateLatency(stopwatch.Elapsed);
 
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Trace,
+                    IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Trace,
                         StringResources.GetString(16672),
                         StringResources.GetString(18941), new object[] { controller.Name, serialNumber, (int) connection.Latency.TotalMilliseconds });
 
                     return connection;
                 } catch (System.Exception ex) {
-                    IXLAVO.Logging.Logger.Log(IXLAVO.Logging.LogLevel.Error,
+                    IXLAVO.Logging.Log.WriteExceptionNamed(IXLAVO.Logging.LogLevel.Error,
                         StringResources.GetString(16672), ex, StringResources.GetString(19137),
                         new object[] { serialNumber });
 
@@ -336,8 +336,8 @@ namespace Holders {
         private static IXLAVO.Integriti.DbObjects.Controller RefreshController(ChannelBase channel,
             IXLAVO.ORM.ISession session,
             IXLAVO.Integriti.DbObjects.Controller controller) {
-            var existing = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Add(IXLAVO.ORM.Criteria.Restrictions.Eq(StringResources.GetString(15861), (object) controller.SerialNumber))
-                .UniqueResult<IXLAVO.Integriti.DbObjects.Controller>();
+            var existing = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controller>().Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(15861), (object) controller.SerialNumber))
+                .FirstResult();
 
             // The existing row found by serial number takes precedence over the unsaved instance
             // passed in.
@@ -345,7 +345,7 @@ namespace Holders {
 
             var result = existing;
 
-            if (result.IsNew) {
+            if (result.IsNew()) {
                 // When partitions are enabled, a new controller is placed in the first partition
                 // the query returns. If none exists, it keeps the group already set.
                 if (PartitionSettings.IsEnabled()) {
@@ -384,12 +384,12 @@ namespace Holders {
             // The registry value must be a DWORD, since it is unboxed. Non-zero makes new panels
             // DialIn. Zero or missing makes them Standalone, which FindController then refuses on
             // their next connection.
-            if ((int) Microsoft.Win32.Registry.LocalMachine.GetValue(RegistryPaths.SoftwareKey, StringResources.GetString(19287), (object) 0) != 0)
+            if ((int) Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.IntegritiBasePath, StringResources.GetString(19287), (object) 0) != 0)
                 controller.ConnectionMode = IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.DialIn;
             else
                 controller.ConnectionMode = IXLAVO.Integriti.DbObjects.Controller.ConnectionModes.Standalone;
 
-            controller.ConnectionType = EnumMapper.Map<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(pathType);
+            controller.PrimaryConnectionType = EnumMapper.ConvertEnumStrict<IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes>(pathType);
 
             return controller;
         }

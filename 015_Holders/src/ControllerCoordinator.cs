@@ -56,19 +56,19 @@ namespace Holders
         /// </summary>
         public ControllerCoordinator()
         {
-            string ConnectionString = (string)Registry.LocalMachine.GetValue(ServerCommon.IRIntegritiServiceRegistryKeyPath,
+            string ConnectionString = (string)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, ServerCommon.IRIntegritiServiceRegistryKeyPath,
                                       StringResources.GetString(4458), ServerCommon.DefaultConnectionString);
 
-            string ConnectionPlugin = (string)Registry.LocalMachine.GetValue(ServerCommon.IRIntegritiServiceRegistryKeyPath,
+            string ConnectionPlugin = (string)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, ServerCommon.IRIntegritiServiceRegistryKeyPath,
                                       StringResources.GetString(4503), ServerCommon.DefaultConnectionPlugin);
 
-            m_driverConnection = new DriverConnection(new DriverConfiguration(ConnectionString, ConnectionPlugin));
+            m_driverConnection = new DriverConnection(new DriverConfiguration(ConnectionPlugin, ConnectionString));
 
             DbManager = (Singletons.DatabaseManager)m_driverConnection.CreateDataStore();
 
             DataGenerator = new ControllerSyncService();
 
-            ApiStateSaver = new ApiStateStore(DbManager);
+            ApiStateSaver = new Singletons.WriteBehindCache(DbManager);
 
             FirmwareUpdateManager = new FirmwareManager();
 
@@ -89,21 +89,21 @@ namespace Holders
             ControllerStateHelper.Initialize(DbManager);
             ControllerCache.CreateInstance(DbManager);
 
-            LicenseManager = new LicenseService((BaseDBManager)DbManager);
+            LicenseManager = new Singletons.LicenseManager2((BaseDBManager)DbManager);
             m_licenseSyncTask = new LicenseSyncTask(DbManager);
             ChallengeResponseManager = new ChallengeHandler(DbManager);
-            LicenseService.CreateInstance(LicenseManager);
+            Singletons.LicenseManager2.Initialize(LicenseManager);
 
-            SystemHealthMonitor = new HealthMonitor(DbManager);
-            HealthMonitor.CreateInstance(SystemHealthMonitor);
+            SystemHealthMonitor = new Singletons.HealthMonitorService(DbManager);
+            Singletons.HealthMonitorService.Initialize(SystemHealthMonitor);
 
             ScheduleService.CreateInstance(DbManager);
             TriggerService.Initialize(DbManager, false);
-            PermissionCache.Load(DbManager);
+            Singletons.PermissionCache.Initialize(DbManager);
 
             ReviewConverter = new ReviewMapper((ISessionProvider)DbManager);
 
-            LoadBalanceManager = new ControllerConnection(DbManager, LicenseManager, MessageStatus.ServerId, MessageStatus.ServerName);
+            LoadBalanceManager = new ControllerConnection(DbManager, LicenseManager, Singletons.MachineSettings.MachineId, Environment.MachineName);
 
             TypeRegistry.Initialize();
 
@@ -140,13 +140,13 @@ namespace Holders
         public Singletons.DatabaseManager DbManager { get; private set; }
 
 
-        public LicenseService LicenseManager { get; private set; }
+        public Singletons.LicenseManager2 LicenseManager { get; private set; }
 
 
-        public HealthMonitor SystemHealthMonitor { get; private set; }
+        public Singletons.HealthMonitorService SystemHealthMonitor { get; private set; }
 
 
-        public ApiStateStore ApiStateSaver { get; private set; }
+        public Singletons.WriteBehindCache ApiStateSaver { get; private set; }
 
 
         public ReviewMapper ReviewConverter { get; private set; }
@@ -175,7 +175,7 @@ namespace Holders
                 {
                     DriverDBHelper.DBCompatibility dbCompatibility = m_driverConnection.CheckCompatibility();
 
-                    if (dbCompatibility != DriverDBHelper.DBCompatibility.DBIsCompatible)
+                    if (dbCompatibility != DriverDBHelper.DBCompatibility.OK)
                     {
                         throw new Exception(string.Format("DBIncompatible: {0}", dbCompatibility.ToString()));
                     }
@@ -187,7 +187,7 @@ namespace Holders
                     // incompatible.
                     if (startAttempts++ % 60 == 0)
                     {
-                        Log.Write(LogLevel.Info, ex, "DB Check Failed. Retrying");
+                        Log.WriteException(LogLevel.Info, ex, "DB Check Failed. Retrying");
                     }
                     lock (m_lock)
                     {
@@ -217,10 +217,10 @@ namespace Holders
 
                 try
                 {
-                    LicenseService.LicenseState licenseState = LicenseManager.GetCurrentState();
+                    Singletons.LicenseManager2.ActivationState licenseState = LicenseManager.GetActivationState();
                     SystemSettings dbSystemSettings = Singletons.DatabaseManager.GetSystemSettings(DBSession);
 
-                    if (dbSystemSettings == null || licenseState != LicenseService.LicenseState.Ready)
+                    if (dbSystemSettings == null || licenseState == Singletons.LicenseManager2.ActivationState.NotActivated)
                     {
                         // Logs on the first miss, then on every 12th retry; at five seconds per
                         // retry that is about once a minute.
@@ -238,13 +238,13 @@ namespace Holders
 
                     // An empty licence GUID is replaced with this server's id and saved, so
                     // ControllerPairingCode is never Guid.Empty once this method completes.
-                    if (dbSystemSettings.LicenseStringGUID == Guid.Empty)
+                    if (dbSystemSettings.ControllerPairingCode == Guid.Empty)
                     {
                         Log.Write(LogLevel.Info, "License is invalid. setting remains default until license is set again.");
-                        dbSystemSettings.LicenseStringGUID = MessageStatus.ServerId;
+                        dbSystemSettings.ControllerPairingCode = Singletons.MachineSettings.MachineId;
                         DBSession.Save(dbSystemSettings);
                     }
-                    ControllerPairingCode = dbSystemSettings.LicenseStringGUID;
+                    ControllerPairingCode = dbSystemSettings.ControllerPairingCode;
                     Log.Write(LogLevel.Info, "Pairing Code Loaded");
                 }
                 finally
@@ -266,8 +266,8 @@ namespace Holders
         /// </summary>
         public void Initialize()
         {
-            LicenseManager.LoadLicense();
-            SystemHealthMonitor.StartMonitoring();
+            LicenseManager.RefreshLicenses();
+            SystemHealthMonitor.LoadSettings();
             CommandQueue.CreateInstance(DbManager);
             DbManager.RegisterServer(ServerType.ControllerServer);
             DbManager.MessagingServices.Start();
@@ -310,7 +310,7 @@ namespace Holders
             try
             {
                 int controllerCount = session.CreateLinqQuery<Controller>()
-                    .Where(c => c.State.LastServer.ID == MessageStatus.ServerId)
+                    .Where(c => c.State.LastServer.ID == Singletons.MachineSettings.MachineId)
                     .Count();
 
                 int workerThreads, completionPortThreads;
@@ -377,7 +377,7 @@ namespace Holders
             ChallengeResponseManager.Stop();
             DbManager.MessagingServices.Dispose();
             m_controllerDiscovery.Close();
-            LicenseManager.Shutdown();
+            LicenseManager.Dispose();
             DbManager.MessagingServices.MessageReceived -= OnBusMessageReceived;
 
             lock (m_lock)
@@ -418,24 +418,24 @@ namespace Holders
             if (controller.State != null)
             {
                 DateTime now = DateTime.Now;
-                DateTime lastUpdate = controller.State.LastUpdate;
+                DateTime lastUpdate = controller.State.LastHeartbeatTimeUtc;
                 // Measures overdue time past the expected next update. Example: last update 90 s
                 // ago with a 10 000 ms interval gives 80 s.
-                sinceLastUpdate = now - lastUpdate.AddMilliseconds(controller.UpdateIntervalMs);
+                sinceLastUpdate = now - lastUpdate.AddMilliseconds(controller.HeartbeatMSecs);
 
                 // Three cases: beyond 60 001 ms plus the interval uses the fixed text; under 30 s
                 // gives no text; otherwise the delay is formatted in whole seconds.
-                lastUpdateText = sinceLastUpdate > TimeSpan.FromMilliseconds(60001 + controller.UpdateIntervalMs)
+                lastUpdateText = sinceLastUpdate > TimeSpan.FromMilliseconds(60001 + controller.HeartbeatMSecs)
                     ? IXLAVO.Util.TS.Translate(StringResources.GetString(3416))
                     : sinceLastUpdate < TimeSpan.FromSeconds(30d)
                         ? ""
                         : string.Format(StringResources.GetString(3367), TimeSpan.FromSeconds((int)sinceLastUpdate.TotalSeconds).ToString());
 
-                if (controller.State.LastConnected != DateTime.MinValue)
+                if (controller.State.LastConnectTimeUtc != DateTime.MinValue)
                 {
                     // Only computed when a previous connect time was recorded, so a first-ever
                     // connect reports a zero session length.
-                    lastSessionLength = controller.State.LastUpdate - controller.State.LastConnected;
+                    lastSessionLength = controller.State.LastHeartbeatTimeUtc - controller.State.LastConnectTimeUtc;
                 }
             }
 
@@ -447,9 +447,9 @@ namespace Holders
                 // registration will always reach the cleanup handler.
                 connection.StatusChanged += OnControllerDisconnected;
 
-                m_licenseIdentifierConnections.TryGetValue(controller.LicenseIdentifier, out previousConnection);
+                m_licenseIdentifierConnections.TryGetValue(controller.SerialNumber, out previousConnection);
 
-                m_licenseIdentifierConnections[controller.LicenseIdentifier] = connection;
+                m_licenseIdentifierConnections[controller.SerialNumber] = connection;
                 m_idConnections[controller.ID] = connection;
 
                 // A second connection with the same licence identifier replaces the first; the
@@ -464,8 +464,8 @@ namespace Holders
                 string.Format(StringResources.GetString(3483),
                     controller.Name,
                     connection.Name,
-                    connection.Transport.IsEncrypted ? string.Format(StringResources.GetString(3584)) : "",
-                    connection.Transport.IsLegacy ? string.Format(StringResources.GetString(3605)) : "",
+                    connection.WellevioTransport.IsEncrypted ? string.Format(StringResources.GetString(3584)) : "",
+                    connection.WellevioTransport.IsLegacy ? string.Format(StringResources.GetString(3605)) : "",
                     connection.ConnectionDescription,
                     lastUpdateText),
                 (long)sinceLastUpdate.TotalMilliseconds,
@@ -476,7 +476,7 @@ namespace Holders
 
             // Waits up to one update interval for the lock; if that fails the connection is
             // stopped and no firmware, message or load-balance handling is attached.
-            if (!connection.TryLock(controller.UpdateIntervalMs))
+            if (!connection.TryLock(controller.HeartbeatMSecs))
             {
                 connection.Stop();
                 return;
@@ -516,9 +516,9 @@ namespace Holders
 
                 // Removes the licence entry whatever connection it now points to, so a replaced
                 // connection's disconnect also drops the newer connection's licence mapping.
-                if (m_licenseIdentifierConnections.ContainsKey(controller.LicenseIdentifier))
+                if (m_licenseIdentifierConnections.ContainsKey(controller.SerialNumber))
                 {
-                    m_licenseIdentifierConnections.Remove(controller.LicenseIdentifier);
+                    m_licenseIdentifierConnections.Remove(controller.SerialNumber);
                 }
 
                 ControllerConnection3 currentConnection;
@@ -539,7 +539,7 @@ namespace Holders
                 GenerateControllerEvent(ReviewBase.Transitions.ControllerDisconnected, ReviewBase.Levels.Information, DateTimeOffset.Now, controller,
                     string.Format(StringResources.GetString(3718),
                         controller.Name,
-                        controller.LicenseIdentifier,
+                        controller.SerialNumber,
                         connection.ConnectionDescription,
                         replacedText));
 
@@ -599,7 +599,7 @@ namespace Holders
                         write_session.Save(siteInfo);
                     }
 
-                    result.SiteCode = siteInfo.SiteCode;
+                    result.SiteCode = siteInfo.SiteKey;
                 }
                 finally
                 {
@@ -636,14 +636,14 @@ namespace Holders
         {
             DateTimeOffset EventTime = eventTime;
 
-            Actor actor = controller == null ? null : controller.AsActor();
+            Actor actor = controller == null ? null : controller.Actor;
 
             if (actor == null)
             {
                 actor = DbManager.ServerInstance.Actor;
             }
 
-            Review review = Review.New(EventTime, actor, transition, severity, message, null);
+            Review review = new Review(EventTime, actor, transition, severity, message, null);
 
             if (controller != null)
             {
@@ -690,7 +690,7 @@ namespace Holders
             {
                 // The timed log entry is only kept when handling takes longer than the threshold
                 // of 100.
-                autoLog.SetThreshold(100L);
+                autoLog.IgnoreIfShorterThanMS(100L);
 
                 Message message = e.Message;
 
@@ -784,7 +784,7 @@ namespace Holders
             }
             catch (Exception Exception)
             {
-                Log.Write(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
+                Log.WriteException(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
             }
         }
 
@@ -816,7 +816,7 @@ namespace Holders
             }
             catch (Exception Exception)
             {
-                Log.Write(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
+                Log.WriteException(LogLevel.Error, Exception, "Exception trying to invoke action", JObject);
             }
         }
 
@@ -858,7 +858,7 @@ namespace Holders
             }
 
             // Review pointer changes are ignored while the licence is restricted.
-            if (!LicenseService.Instance.IsRestricted())
+            if (!Singletons.LicenseManager2.Instance.IsTrialProduct())
             {
                 connection.ManipulateReviewPointer(JObject);
             }
@@ -900,7 +900,7 @@ namespace Holders
             try
             {
                 // Creations are ignored; only updates and deletions change the sync period.
-                if (JObject.ChangeType == ChangeType.Create)
+                if (JObject.ChangeType == IXLAVO.ORM.ChangeType.Create)
                 {
                     return;
                 }
@@ -908,16 +908,16 @@ namespace Holders
                 // Entity changes shorten the sync period to one second and credential changes to
                 // five. Matching is by simple type name, gathered once at type load from all
                 // assemblies loaded then.
-                if (s_entityTypeNames.Contains(JObject.ObjectType))
+                if (s_entityTypeNames.Contains(JObject.EntityType?.Name))
                 {
                     DataGenerator.ChangePeriod(TimeSpan.FromSeconds(1d));
                 }
-                else if (s_credentialTypeNames.Contains(JObject.ObjectType))
+                else if (s_credentialTypeNames.Contains(JObject.EntityType?.Name))
                 {
                     DataGenerator.ChangePeriod(TimeSpan.FromSeconds(5d));
                 }
 
-                if (typeof(SystemSettings) == JObject.ObjectClrType)
+                if (typeof(SystemSettings) == JObject.EntityType)
                 {
                     // Reloaded on a pool thread so the message bus handler is not held up by
                     // server and firmware reloads.
@@ -926,7 +926,7 @@ namespace Holders
             }
             catch (Exception Exception)
             {
-                Log.Write(LogLevel.Error, Exception, "DB notification error on object", JObject);
+                Log.WriteException(LogLevel.Error, Exception, "DB notification error on object", JObject);
             }
         }
 
@@ -945,7 +945,7 @@ namespace Holders
             try
             {
                 List<Controller> controllers = session.CreateQuery<Controller>()
-                    .Where(QueryCriteria.Equal(StringResources.GetString(4082), JObject.SerialNumber))
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(4082), JObject.SerialNumber))
                     .ToList();
 
                 // More than one controller with the same serial is logged, but the licence is

@@ -46,7 +46,7 @@ namespace Holders
                 return;
             }
 
-            long liftId = EntityIdHelper.CreateEntityId((ushort)controller.ControllerNumber, EntityType.Lift, status.m_entity.m_lift.m_num);
+            long liftId = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.Lift, status.m_entity.m_lift.m_num);
 
             var floors = new Dictionary<string, LiftFloorState>();
             // Floors 0 to 254 are scanned; the byte counter stops before Byte.MaxValue so it
@@ -56,7 +56,7 @@ namespace Holders
                 if (status.m_changed_floors[floor])
                 {
                     var floorState = new LiftFloorState();
-                    floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ControllerNumber, EntityType.LiftFloor, (UInt32)(floor + 1));
+                    floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
                     floorState.LiftID = liftId;
                     floorState.State = status.m_free_floors[floor] ? LiftFloorStates.Free : LiftFloorStates.NoAccess;
                     floors[floorState.Key] = floorState;
@@ -218,14 +218,14 @@ namespace Holders
 
             try
             {
-                pollingDelay = (Int32)RegistryHelper.GetValue(Registry.LocalMachine,
+                pollingDelay = (Int32)Singletons.RegistryPaths.GetValue(Registry.LocalMachine,
                                                               ServerRegistry.KeyPath,
                                                               StringResources.GetString(8937)/* "DbWriterMonitorPollingSpeed" */,
                                                               50/* Default value */);
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Verbose, ex, StringResources.GetString(8972)/*"Error querying registry for 'DbWriterMonitorPollingSpeed'"*/);
+                Log.WriteException(LogLevel.Verbose, ex, StringResources.GetString(8972)/*"Error querying registry for 'DbWriterMonitorPollingSpeed'"*/);
             }
         }
 
@@ -248,7 +248,7 @@ namespace Holders
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, StringResources.GetString(9055)/* "Failed to execute database commit operation" */);
+                    Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(9055)/* "Failed to execute database commit operation" */);
                 }
             }
         }
@@ -272,7 +272,7 @@ namespace Holders
 
                 foreach (var connection in connections)
                 {
-                    var state = ControllerStateHelper.GetControllerState(connection.Controller.ControllerNumber);
+                    var state = ControllerStateHelper.GetControllerState(connection.Controller.ID);
                     if (state != null)
                     {
                         connection.Controller.CleanUpStateDetails(state);
@@ -355,7 +355,7 @@ namespace Holders
                 // Refresh before reading so the original connectivity shown in the log is the
                 // stored value before this write.
                 state.Refresh();
-                var originalConnectivity = state.PeripheralConnectivity;
+                var originalConnectivity = state.UEKConnection;
 
                 if (entry.Value.Connectivity == ControllerState.PeripheralConnectivityState.PCS_ONLINE)
                 {
@@ -368,23 +368,23 @@ namespace Holders
 
                 // The warning depends on the state after SetDetail, so it is raised while the kit
                 // reports flashing and removed for any other state.
-                if (state.PeripheralConnectivity == ControllerState.PeripheralConnectivityState.PCS_ONLINE_FLASHING)
+                if (state.UEKConnection == ControllerState.PeripheralConnectivityState.PCS_ONLINE_FLASHING)
                 {
-                    HardwareWarningManager warnings = HardwareWarningManager.Instance;
+                    Singletons.WarningCache warnings = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(state.Controller, WarningType.BadPeripheralsDetected, ErrorType.NO_ERROR);
                     warning.Description = Localization.Translate(StringResources.GetString(9263)/*"Critical module not flashing"*/);
-                    warnings.AddWarning(warning);
+                    warnings.AddOrUpdateWarning(warning);
                 }
                 else
                 {
-                    HardwareWarningManager.Instance.RemoveWarning(new HardwareWarning(state.Controller,
+                    Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(state.Controller,
                                                                                       WarningType.BadPeripheralsDetected,
                                                                                       ErrorType.NO_ERROR));
                 }
 
                 Log.Write(LogLevel.Verbose, StringResources.GetString(9447)/*"Wrote peripheral state for Controller {0}, Original: {1} Current: {2}"*/,
                                                state.Controller.Name,
-                                               EnumUtil.GetDescription(state.PeripheralConnectivity),
+                                               EnumUtil.GetDescription(state.UEKConnection),
                                                EnumUtil.GetDescription(originalConnectivity));
             }
         }
@@ -514,7 +514,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Warning, ex, StringResources.GetString(9860)/*"Failed to write state to database."*/);
+                Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(9860)/*"Failed to write state to database."*/);
             }
         }
 
@@ -539,7 +539,7 @@ namespace Holders
 
             // Existing rows for the whole chunk are loaded in one query by ID instead of one
             // lookup per update.
-            foreach (EntityState existing in session.CreateQuery(entityType).Add(Expression.In(StringResources.GetString(2580), entityIds)).List())
+            foreach (EntityState existing in session.CreateQuery(entityType).Where(IXLAVO.ORM.Filter.AnyOf(StringResources.GetString(2580), entityIds)).List())
             {
                 existingStates.Add(existing.ID, existing);
             }
@@ -586,7 +586,7 @@ namespace Holders
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Warning, ex, StringResources.GetString(9949)/*"Failed to write {0} DbObject to database."*/, update.EntityId);
+                Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(9949)/*"Failed to write {0} DbObject to database."*/, update.EntityId);
             }
             // Update Module State Cache if module state was updated
             try
@@ -604,12 +604,12 @@ namespace Holders
                     if (moduleState.FirmwareUpdateState == ModuleState.FirmwareUpdateError.None)
                         progress = 50 + (moduleState.FirmwareUpdateProgress / 2);
 
-                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ControllerNumber, moduleState.ModuleNumber, moduleState.FirmwareUpdateState, progress, moduleState.FirmwareUpdateProgress));
+                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ID, moduleState.ModuleNumber, moduleState.FirmwareUpdateState, progress, moduleState.FirmwareUpdateProgress));
                 }
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.Warning, ex, StringResources.GetString(10052)/*"Failed to Update Module State Cache on message ID {0}"*/, update.EntityId);
+                Log.WriteException(LogLevel.Warning, ex, StringResources.GetString(10052)/*"Failed to Update Module State Cache on message ID {0}"*/, update.EntityId);
             }
         }
 
@@ -624,7 +624,7 @@ namespace Holders
             // All UNIBUS modules under this module, from the lowest to the highest UNIBUS type and
             // address, are loaded once so each reported slot can be matched without a query.
             var knownModules = session.CreateQuery<UnibusModule>().Add(
-                                   Expression.Between(StringResources.GetString(2580), EntityIdHelper.CreateUnibusModuleId(controllerNumber, moduleType, moduleNumber, UnibusType.RESERVED_0,          0),
+                                   IXLAVO.ORM.Filter.Between(StringResources.GetString(2580), EntityIdHelper.CreateUnibusModuleId(controllerNumber, moduleType, moduleNumber, UnibusType.RESERVED_0,          0),
                                                                                        EntityIdHelper.CreateUnibusModuleId(controllerNumber, moduleType, moduleNumber, UnibusType.RESERVED_LT_GATEWAY, 255))).List();
 
             StatusTranslator.ApplyModuleStatus(status, moduleState);

@@ -96,49 +96,49 @@ namespace Holders
             IXLAVO.Integriti.DbObjects.Controllers.ControllerState state = ControllerStateHelper.GetState(connection.Controller.ID);
             if (state != null)
             {
-                HighestRowVersionGenerated = state.HighestRowVersion;
-                HighestUserRowVersionGenerated = state.HighestUserRowVersion;
-                HighestAurmUserRowVersionGenerated = state.HighestAurmRowVersion;
-                syncServerId = state.SyncServerId;
+                HighestRowVersionGenerated = state.HighestModelRowVersion;
+                HighestUserRowVersionGenerated = state.HighestUserModelRowVersion;
+                HighestAurmUserRowVersionGenerated = state.HighestAurmUserModelRowVersion;
+                syncServerId = state.LastGoodPartitionID;
             }
 
-            if (connection.Controller.SyncServerId > 0)
+            if (connection.Controller.PartitionID > 0)
             {
                 // Panels with a sync server assigned must run firmware 19.0.34941 or later.
                 // Otherwise a warning is raised and no sync thread is started.
-                if (EntitySyncProcessor.IsFirmwareOlderThan(connection.Controller.FirmwareVersion, 19, 0, 34941))
+                if (EntitySyncProcessor.IsFirmwareOlderThan(connection.Controller.FirmwareVersionFormatted, 19, 0, 34941))
                 {
-                    var warningRegistry = WarningRegistry.Instance;
+                    var warningRegistry = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None);
                     warning.ErrorText = TranslationHelper.Translate(StringResources.GetString(22400));
-                    warningRegistry.Raise(warning);
+                    warningRegistry.AddOrUpdateWarning(warning);
                     return;
                 }
             }
 
             // Reaching here means firmware is acceptable, so any earlier incompatibility warning
             // is cleared.
-            WarningRegistry.Instance.Clear(new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None));
+            Singletons.WarningCache.Instance.ClearWarnings(new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None));
 
             // 65535 is treated as a special sync-server id. If this panel synced with its
             // configured server within the last 7 days, the stored id is overwritten with the
             // configured one. That avoids the forced resync below.
             if (syncServerId == 65535)
             {
-                if (Controller.SyncServerId > 0)
+                if (Controller.PartitionID > 0)
                 {
                     DateTime lastSyncTime = Controller.LastSyncTime;
                     DateTime now = DateTime.Now;
                     if (lastSyncTime > now.AddDays(-7d))
                     {
                         Logger.Action(LogLevel.Warning, StringResources.GetString(22566),
-                            Controller.ToString(), Controller.SyncServerId, syncServerId);
-                        syncServerId = Controller.SyncServerId;
+                            Controller.ToString(), Controller.PartitionID, syncServerId);
+                        syncServerId = Controller.PartitionID;
                         // state cannot be null here, because syncServerId only becomes 65535 when
                         // it was read from state.
-                        state.SyncServerId = syncServerId;
+                        state.LastGoodPartitionID = syncServerId;
                         ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
-                            new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
+                            new ControllerStateHelper.SyncServerIdState(Controller.PartitionID, null), false, false);
                         Logger.Action(LogLevel.Warning, StringResources.GetString(22776),
                             Controller.ToString(), syncServerId);
                     }
@@ -148,7 +148,7 @@ namespace Holders
             // The stored sync-server id differs from the configured one, so the stored counters
             // are discarded. The counters are reseeded from that server's database, one below its
             // current row versions.
-            if (syncServerId != Controller.SyncServerId)
+            if (syncServerId != Controller.PartitionID)
             {
                 if (ShouldRefreshStructs(syncServerId))
                 {
@@ -160,26 +160,26 @@ namespace Holders
                 long rowVersion = 0L;
                 long userRowVersion = 0L;
                 long aurmRowVersion = 0L;
-                if (Controller.SyncServerId > 0)
+                if (Controller.PartitionID > 0)
                 {
                     using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                     {
                         // The minus one makes the next row at the server's current version count
                         // as pending. A result of 0 or less leaves the in-memory counter
                         // unchanged.
-                        userRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetUserRowVersion(session, (int)Controller.SyncServerId)) - 1L;
+                        userRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetUserRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (userRowVersion > 0L)
                         {
                             HighestUserRowVersionGenerated = Math.Max(HighestUserRowVersionGenerated, userRowVersion);
                         }
 
-                        aurmRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetAurmRowVersion(session, (int)Controller.SyncServerId)) - 1L;
+                        aurmRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetAurmRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (aurmRowVersion > 0L)
                         {
                             HighestAurmUserRowVersionGenerated = Math.Max(HighestAurmUserRowVersionGenerated, aurmRowVersion);
                         }
 
-                        rowVersion = Convert.ToInt64(SyncDatabase.For(session).GetRowVersion(session, (int)Controller.SyncServerId)) - 1L;
+                        rowVersion = Convert.ToInt64(SyncDatabase.For(session).GetRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (rowVersion > 0L)
                         {
                             HighestRowVersionGenerated = Math.Max(HighestRowVersionGenerated, rowVersion);
@@ -188,7 +188,7 @@ namespace Holders
                 }
 
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
-                    new ControllerStateHelper.SyncServerIdState(Controller.SyncServerId, null), false, false);
+                    new ControllerStateHelper.SyncServerIdState(Controller.PartitionID, null), false, false);
                 if (rowVersion > 0L)
                 {
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
@@ -206,7 +206,7 @@ namespace Holders
                 }
 
                 Logger.Action(LogLevel.Warning, StringResources.GetString(22903),
-                    Controller.ToString(), Controller.SyncServerId, syncServerId, rowVersion, userRowVersion, aurmRowVersion);
+                    Controller.ToString(), Controller.PartitionID, syncServerId, rowVersion, userRowVersion, aurmRowVersion);
             }
 
             Logger.Action(LogLevel.Debug, StringResources.GetString(23353),
@@ -262,7 +262,7 @@ namespace Holders
 
             IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes mode = connection.Controller.ConflictResolutionMode;
             // A restricted licence always forces changes-only sync, whatever is configured.
-            if (LicenseService.Instance.IsRestricted())
+            if (Singletons.LicenseManager2.Instance.IsTrialProduct())
             {
                 mode = IXLAVO.Integriti.DbObjects.Controller.ConflictResolutionModes.ChangesOnly;
             }
@@ -314,7 +314,7 @@ namespace Holders
 
                 if (Controller.MultiServerMode == IXLAVO.Integriti.DbObjects.Controller.MultiServerModes.Enabled)
                 {
-                    if (ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.MultiServer))
+                    if (ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.MultiServer))
                     {
                         UpdateServerAddresses();
                     }
@@ -403,7 +403,7 @@ namespace Holders
         {
             // With a restricted licence the service never gets a handle, so queued operations are
             // not pumped for this connection.
-            if (LicenseService.Instance.IsRestricted())
+            if (Singletons.LicenseManager2.Instance.IsTrialProduct())
             {
                 return;
             }
@@ -424,7 +424,7 @@ namespace Holders
         private void WaitForPendingChanges()
         {
             // The poll interval comes from the registry and defaults to 5000 ms.
-            int delay = (int)RegistryHelper.GetValue(Registry.LocalMachine, RegistrySettings.ServerKeyPath, StringResources.GetString(25151), 5000);
+            int delay = (int)Singletons.RegistryPaths.GetValue(Registry.LocalMachine, Singletons.RegistryPaths.ServerKeyPath, StringResources.GetString(25151), 5000);
             int attempts = 0;
             bool pending = HasPendingChanges();
             while (pending && !stopping)
@@ -447,14 +447,14 @@ namespace Holders
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 // GetState is assumed to return a value here. The code does not check for null.
-                long rowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedRowVersion;
-                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedUserRowVersion;
-                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).RecordedAurmRowVersion;
+                long rowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestModelRowVersionPermanent;
+                long userRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestUserModelRowVersionPermanent;
+                long aurmRowVersion = ControllerStateHelper.GetState(connection.Controller.ID).HighestAurmUserModelRowVersionPermanent;
                 using (ITransaction transaction = session.BeginTransaction(IsolationLevel.ReadCommitted))
                 {
-                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.SyncServerId, rowVersion);
-                    bool usersPending = SyncDatabase.For(session).HasPendingUserRows(session, (int)connection.Controller.SyncServerId, userRowVersion);
-                    bool aurmPending = SyncDatabase.For(session).HasPendingAurmRows(session, (int)connection.Controller.SyncServerId, aurmRowVersion);
+                    bool rowsPending = SyncDatabase.For(session).HasPendingRows(session, connection.Controller.ID, (int)connection.Controller.PartitionID, rowVersion);
+                    bool usersPending = SyncDatabase.For(session).HasPendingUserRows(session, (int)connection.Controller.PartitionID, userRowVersion);
+                    bool aurmPending = SyncDatabase.For(session).HasPendingAurmRows(session, (int)connection.Controller.PartitionID, aurmRowVersion);
                     // Non-short-circuit OR: all three queries always run.
                     return rowsPending | usersPending | aurmPending;
                 }
@@ -484,11 +484,11 @@ namespace Holders
                 // Only cards in this panel's partition whose named field is null or empty are
                 // picked up.
                 List<Card> cards = session.CreateQuery<Card>()
-                    .Where(Criteria.And(
-                        Criteria.Or(
-                            Criteria.IsNull(StringResources.GetString(25344)),
-                            Criteria.Equal(StringResources.GetString(25344), "")),
-                        Criteria.Equal(StringResources.GetString(25365), Controller.PartitionId)))
+                    .Where(IXLAVO.ORM.Filter.And(
+                        IXLAVO.ORM.Filter.Or(
+                            IXLAVO.ORM.Filter.IsNull(StringResources.GetString(25344)),
+                            IXLAVO.ORM.Filter.Equal(StringResources.GetString(25344), "")),
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(25365), Controller.PartitionID)))
                     .ToList();
                 foreach (Card card in cards)
                 {
@@ -613,7 +613,7 @@ namespace Holders
                 Logger.Action(LogLevel.Warning, StringResources.GetString(23869),
                     connection.Controller.SerialNumber, commsTask.ToString());
 
-                string serverAddress = ControllerStateHelper.GetState(connection.Controller.ID).ServerAddress;
+                string serverAddress = ControllerStateHelper.GetState(connection.Controller.ID).LastServerIPAddress;
                 List<Tuple<int, string>> slots = GetServerSlots(configuration);
                 // A slot counts as free if its address is empty or equals one placeholder value.
                 List<int> freeSlots = slots
@@ -706,25 +706,25 @@ namespace Holders
                 switch (freeSlots[i])
                 {
                     case 0:
-                        configuration.Server1Address = addresses[i];
+                        configuration.IPAddress = addresses[i];
                         // Every filled slot uses the shared ServerPort. Slots 2 to 4 are also
                         // marked as alternate servers 1 to 3.
-                        configuration.Server1Port = configuration.ServerPort;
+                        configuration.Port = configuration.Port;
                         break;
                     case 1:
-                        configuration.Server2Address = addresses[i];
-                        configuration.Server2Port = configuration.ServerPort;
-                        configuration.Server2Connection.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.AlternateServer1;
+                        configuration.IPAddressAlt1 = addresses[i];
+                        configuration.PortAlt1 = configuration.Port;
+                        configuration.Path2.PathType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.RedundantAlt_TCP_1;
                         break;
                     case 2:
-                        configuration.Server3Address = addresses[i];
-                        configuration.Server3Port = configuration.ServerPort;
-                        configuration.Server3Connection.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.AlternateServer2;
+                        configuration.IPAddressAlt2 = addresses[i];
+                        configuration.PortAlt2 = configuration.Port;
+                        configuration.Path3.PathType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.RedundantAlt_TCP_2;
                         break;
                     case 3:
-                        configuration.Server4Address = addresses[i];
-                        configuration.Server4Port = configuration.ServerPort;
-                        configuration.Server4Connection.ConnectionType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.AlternateServer3;
+                        configuration.IPAddressAlt3 = addresses[i];
+                        configuration.PortAlt3 = configuration.Port;
+                        configuration.Path4.PathType = IXLAVO.Integriti.DbObjects.Controller.ConnectionTypes.RedundantAlt_TCP_3;
                         break;
                 }
             }
@@ -734,10 +734,10 @@ namespace Holders
         private List<Tuple<int, string>> GetServerSlots(IntegritiCTProgramming configuration)
         {
             var slots = new List<Tuple<int, string>>();
-            slots.Add(Tuple.Create(0, configuration.Server1Address));
-            slots.Add(Tuple.Create(1, configuration.Server2Address));
-            slots.Add(Tuple.Create(2, configuration.Server3Address));
-            slots.Add(Tuple.Create(3, configuration.Server4Address));
+            slots.Add(Tuple.Create(0, configuration.IPAddress));
+            slots.Add(Tuple.Create(1, configuration.IPAddressAlt1));
+            slots.Add(Tuple.Create(2, configuration.IPAddressAlt2));
+            slots.Add(Tuple.Create(3, configuration.IPAddressAlt3));
             return slots;
         }
 
@@ -909,21 +909,21 @@ namespace Holders
             switch (versionKind)
             {
                 case 0:
-                    previousRowVersion = state != null ? state.HighestRowVersion : 0L;
+                    previousRowVersion = state != null ? state.HighestModelRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedRowVersionState(rowVersion,
                             new ControllerStateHelper.RowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 1:
-                    previousRowVersion = state != null ? state.HighestUserRowVersion : 0L;
+                    previousRowVersion = state != null ? state.HighestUserModelRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedUserRowVersionState(rowVersion,
                             new ControllerStateHelper.UserRowVersionState(rowVersion, false, null)), false, false);
                     break;
                 case 2:
-                    previousRowVersion = state != null ? state.HighestAurmRowVersion : 0L;
+                    previousRowVersion = state != null ? state.HighestAurmUserModelRowVersion : 0L;
                     CheckRowVersion(rowVersion, previousRowVersion, versionKind);
                     ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                         new ControllerStateHelper.RecordedAurmRowVersionState(rowVersion,
@@ -982,7 +982,7 @@ namespace Holders
         {
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
-                session.SetPartition(Controller.PartitionId);
+                session.SetPartition(Controller.PartitionID);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
@@ -1181,8 +1181,8 @@ namespace Holders
         {
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
-                session.SetPartition(Controller.PartitionId);
-                bool usersManagedExternally = ControllerCoordinator.Instance.Licence.HasFeature(FeatureType.ExternalUserManagement);
+                session.SetPartition(Controller.PartitionID);
+                bool usersManagedExternally = ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.ExternalUserManagement);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
                     new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
 
@@ -1212,7 +1212,7 @@ namespace Holders
                         }
                         catch (Exception ex)
                         {
-                            ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
+                            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
                                 DateTime.UtcNow, Controller,
                                 string.Format(StringResources.GetString(27062), item.Reference.ToString(), Controller.Name));
                             Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
@@ -1251,9 +1251,9 @@ namespace Holders
             // Global records follow GlobalEntitySyncMode when it is ServerToController. Every
             // other record falls back to DataSyncMode.
             if (entry.IdentityType != EntityIdentityType.Global
-                || Controller.GlobalEntitySyncMode != IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController)
+                || Controller.GlobalDataSyncMode != IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController)
             {
-                return Controller.DataSyncMode == IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController;
+                return Controller.LocalDataSyncMode == IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController;
             }
             return true;
         }
@@ -1273,7 +1273,7 @@ namespace Holders
             List<DBObject> deletedObjects;
             if (processor.ProcessUpload(upload, out savedObjects, out deletedObjects) != EntitySyncProcessor.Result.Success)
             {
-                ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
+                ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                     DateTime.UtcNow,
                     string.Format(StringResources.GetString(27448), item.Reference.ToString(), upload.Controller.Name));
                 processor.Reject();
@@ -1302,12 +1302,12 @@ namespace Holders
                 catch (Exception ex)
                 {
                     transaction.Rollback();
-                    ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
+                    ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                         DateTime.UtcNow,
                         string.Format(StringResources.GetString(27567), item.Reference.ToString(), upload.Controller.Name));
                     Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
                         item.Reference.ToString(), upload.Controller.Name);
-                    HealthMonitor.Instance.LogEvent(HealthMonitorLogEventTypes.ControllerSyncError);
+                    Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ControllerSyncError);
                 }
             }
 
@@ -1323,7 +1323,7 @@ namespace Holders
                         TranslationHelper.Translate(StringResources.GetString(27815)),
                         TranslationHelper.Translate(StringResources.GetString(27876))));
                 }
-                ControllerCoordinator.Instance.AddReview(ReviewBase.Transitions.ControllerSyncReset, ReviewBase.Levels.Information,
+                ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerSyncReset, ReviewBase.Levels.Information,
                     DateTime.UtcNow, connection.Controller,
                     string.Format(StringResources.GetString(28120), connection.Controller.Name, connection.Controller.SerialNumber));
                 connection.Stop();

@@ -151,9 +151,9 @@ namespace Holders
                 // Each watermark is the minimum across all online controllers, so the query starts
                 // at the controller that is furthest behind; the others are filtered per
                 // controller later.
-                watermarks.MinHighestModelRowVersionGenerated = Math.Min(watermarks.MinHighestModelRowVersionGenerated, handle.HighestModelRowVersionGenerated);
-                watermarks.MinHighestAurmUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestAurmUserModelRowVersionGenerated, handle.HighestAurmUserModelRowVersionGenerated);
-                watermarks.MinHighestUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestUserModelRowVersionGenerated, handle.HighestUserModelRowVersionGenerated);
+                watermarks.MinHighestModelRowVersionGenerated = Math.Min(watermarks.MinHighestModelRowVersionGenerated, handle.HighestRowVersionGenerated);
+                watermarks.MinHighestAurmUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestAurmUserModelRowVersionGenerated, handle.HighestAurmUserRowVersionGenerated);
+                watermarks.MinHighestUserModelRowVersionGenerated = Math.Min(watermarks.MinHighestUserModelRowVersionGenerated, handle.HighestUserRowVersionGenerated);
             }
 
             Dictionary<int, Controller> controllers = handles.Select(p => p.Controller).ToDictionary(p => p.ID);
@@ -165,7 +165,7 @@ namespace Holders
 
             // No changes and every watermark zero means no group had any rows; nothing is sent and
             // watermarks stay as they are.
-            if (changes.Count == 0 && watermarks.HighestRowVersion == 0 && watermarks.HighestUserRowVersion == 0 && watermarks.HighestAurmRowVersion == 0)
+            if (changes.Count == 0 && watermarks.LargestRowVersionGenerated == 0 && watermarks.LargestUserRowVersionGenerated == 0 && watermarks.LargestAurmUserRowVersionGenerated == 0)
             {
                 Logger.Log(LogLevel.WARNING, StringResources.GetString(1178), handles.Count, watermarks.MinHighestModelRowVersionGenerated, watermarks.MinHighestAurmUserModelRowVersionGenerated, watermarks.MinHighestUserModelRowVersionGenerated);
                 return;
@@ -173,28 +173,28 @@ namespace Holders
 
             StringBuilder message = new StringBuilder();
             message.Append(StringResources.GetString(1424));
-            if (watermarks.HighestRowVersion > 0)
+            if (watermarks.LargestRowVersionGenerated > 0)
             {
                 message.Append(StringResources.GetString(1541));
                 message.Append(watermarks.MinHighestModelRowVersionGenerated);
                 message.Append(StringResources.GetString(1588));
-                message.Append(watermarks.HighestRowVersion);
+                message.Append(watermarks.LargestRowVersionGenerated);
                 message.Append(StringResources.GetString(1597));
             }
-            if (watermarks.HighestUserRowVersion > 0)
+            if (watermarks.LargestUserRowVersionGenerated > 0)
             {
                 message.Append(StringResources.GetString(1600));
                 message.Append(watermarks.MinHighestAurmUserModelRowVersionGenerated);
                 message.Append(StringResources.GetString(1588));
-                message.Append(watermarks.HighestUserRowVersion);
+                message.Append(watermarks.LargestUserRowVersionGenerated);
                 message.Append(StringResources.GetString(1597));
             }
-            if (watermarks.HighestAurmRowVersion > 0)
+            if (watermarks.LargestAurmUserRowVersionGenerated > 0)
             {
                 message.Append(StringResources.GetString(1653));
                 message.Append(watermarks.MinHighestUserModelRowVersionGenerated);
                 message.Append(StringResources.GetString(1588));
-                message.Append(watermarks.HighestAurmRowVersion);
+                message.Append(watermarks.LargestAurmUserRowVersionGenerated);
                 message.Append(StringResources.GetString(1597));
             }
 
@@ -296,23 +296,23 @@ namespace Holders
                     catch (Exception ex)
                     {
                         Logger.Log(LogLevel.ERROR, ex, StringResources.GetString(1696), change);
-                        ControllerCoordinator.Instance.RaiseReview(ReviewBase.Transitions.CONTROLLER_SYNC_ERROR, ReviewBase.Levels.ERROR, DateTime.Now,
+                        ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.CONTROLLER_SYNC_ERROR, ReviewBase.Levels.ERROR, DateTime.Now,
                             string.Format(StringResources.GetString(1789), change, ex.Message));
                     }
                 }
             }
 
             // Watermarks advance after the loop, even past changes that failed above.
-            if (watermarks.HighestRowVersion != 0 || watermarks.HighestUserRowVersion != 0 || watermarks.HighestAurmRowVersion != 0)
+            if (watermarks.LargestRowVersionGenerated != 0 || watermarks.LargestUserRowVersionGenerated != 0 || watermarks.LargestAurmUserRowVersionGenerated != 0)
             {
                 UpdateHighestRowVersions(controllers, watermarks);
             }
 
             // If any group stopped short of the database maximum, a batch limit was hit, so
             // another pass runs at once instead of waiting for the period.
-            if ((watermarks.HighestRowVersion != 0 && watermarks.HighestRowVersion != maxRowVersion)
-                || (watermarks.HighestUserRowVersion != 0 && watermarks.HighestUserRowVersion != maxRowVersion)
-                || (watermarks.HighestAurmRowVersion != 0 && watermarks.HighestAurmRowVersion != maxRowVersion))
+            if ((watermarks.LargestRowVersionGenerated != 0 && watermarks.LargestRowVersionGenerated != maxRowVersion)
+                || (watermarks.LargestUserRowVersionGenerated != 0 && watermarks.LargestUserRowVersionGenerated != maxRowVersion)
+                || (watermarks.LargestAurmUserRowVersionGenerated != 0 && watermarks.LargestAurmUserRowVersionGenerated != maxRowVersion))
             {
                 ScheduleNow();
             }
@@ -321,14 +321,14 @@ namespace Holders
         private void RaiseWarnings(ISession session)
         {
             List<Guid> raised = new List<Guid>();
-            Guid batchId = ControllerWarningManager.Instance.BeginBatch();
+            Guid batchId = Singletons.WarningCache.Instance.CreateWarningGroup();
             try
             {
-                raised = ControllerWarningManager.Instance.ProcessWarnings(session, batchId, WarningType.CONTROLLER_OUT_OF_SYNC, stateWriter.SentEntityIds).ToList();
+                raised = Singletons.WarningCache.Instance.FindWarningIds(session, batchId, WarningType.CONTROLLER_OUT_OF_SYNC, stateWriter.SentEntityIds).ToList();
             }
             finally
             {
-                ControllerWarningManager.Instance.EndBatch(batchId, raised);
+                Singletons.WarningCache.Instance.ReleaseWarningGroup(batchId, raised);
             }
         }
 
@@ -352,7 +352,7 @@ namespace Holders
                 return;
             }
 
-            ControllerCoordinator.Instance.RaiseReview(ReviewBase.Transitions.CONTROLLER_RECONFIGURED, ReviewBase.Levels.ERROR, DateTime.Now, controller,
+            ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.CONTROLLER_RECONFIGURED, ReviewBase.Levels.ERROR, DateTime.Now, controller,
                 string.Format(StringResources.GetString(1890), controller.Name, controller.SerialNumber));
             handle.ControllerRef.Stop();
         }
@@ -368,15 +368,15 @@ namespace Holders
                 Func<ControllerSync, bool> isBehind;
                 if (syncOrder == 1)
                 {
-                    isBehind = handle => handle.HighestAurmUserModelRowVersionGenerated < globalEntity.RowVersion;
+                    isBehind = handle => handle.HighestAurmUserRowVersionGenerated < globalEntity.RowVersion;
                 }
                 else if (syncOrder == 2)
                 {
-                    isBehind = handle => handle.HighestUserModelRowVersionGenerated < globalEntity.RowVersion;
+                    isBehind = handle => handle.HighestUserRowVersionGenerated < globalEntity.RowVersion;
                 }
                 else
                 {
-                    isBehind = handle => handle.HighestModelRowVersionGenerated < globalEntity.RowVersion;
+                    isBehind = handle => handle.HighestRowVersionGenerated < globalEntity.RowVersion;
                 }
 
                 // ToList runs the filter inside the lock; a lazy query would read the dictionary
@@ -429,15 +429,15 @@ namespace Holders
                 Func<ControllerSync, bool> isBehind;
                 if (syncOrder == 1)
                 {
-                    isBehind = handle => handle.HighestAurmUserModelRowVersionGenerated < entity.RowVersion;
+                    isBehind = handle => handle.HighestAurmUserRowVersionGenerated < entity.RowVersion;
                 }
                 else if (syncOrder == 2)
                 {
-                    isBehind = handle => handle.HighestUserModelRowVersionGenerated < entity.RowVersion;
+                    isBehind = handle => handle.HighestUserRowVersionGenerated < entity.RowVersion;
                 }
                 else
                 {
-                    isBehind = handle => handle.HighestModelRowVersionGenerated < entity.RowVersion;
+                    isBehind = handle => handle.HighestRowVersionGenerated < entity.RowVersion;
                 }
 
                 controllers = controllers.Where(controller =>
@@ -585,17 +585,17 @@ namespace Holders
 
                 // A zero watermark means that group fetched nothing, so the handle keeps its
                 // current value.
-                if (watermarks.HighestRowVersion != 0)
+                if (watermarks.LargestRowVersionGenerated != 0)
                 {
-                    handle.UpdateHighestRowVersion(watermarks.HighestRowVersion);
+                    handle.UpdateHighestRowVersion(watermarks.LargestRowVersionGenerated);
                 }
-                if (watermarks.HighestUserRowVersion != 0)
+                if (watermarks.LargestUserRowVersionGenerated != 0)
                 {
-                    handle.UpdateHighestUserRowVersion(watermarks.HighestUserRowVersion);
+                    handle.UpdateHighestUserRowVersion(watermarks.LargestUserRowVersionGenerated);
                 }
-                if (watermarks.HighestAurmRowVersion != 0)
+                if (watermarks.LargestAurmUserRowVersionGenerated != 0)
                 {
-                    handle.UpdateHighestAurmRowVersion(watermarks.HighestAurmRowVersion);
+                    handle.UpdateHighestAurmRowVersion(watermarks.LargestAurmUserRowVersionGenerated);
                 }
             }
         }
@@ -639,13 +639,13 @@ namespace Holders
                         modelCount = modelChanges.Count;
                         // Rows are ordered by row version, so the last one is the highest fetched;
                         // it becomes the point this pass advances to for this group.
-                        highWaterMarks.HighestRowVersion = modelChanges.Last().RowVersion;
+                        highWaterMarks.LargestRowVersionGenerated = modelChanges.Last().RowVersion;
                     }
                     else
                     {
                         // Zero means nothing was fetched for this group; later steps read zero as
                         // "do not advance this watermark".
-                        highWaterMarks.HighestRowVersion = 0;
+                        highWaterMarks.LargestRowVersionGenerated = 0;
                     }
                 }
 
@@ -669,11 +669,11 @@ namespace Holders
                     {
                         pending.AddRange(aurmUserChanges);
                         aurmUserCount = aurmUserChanges.Count;
-                        highWaterMarks.HighestAurmRowVersion = aurmUserChanges.Last().RowVersion;
+                        highWaterMarks.LargestAurmUserRowVersionGenerated = aurmUserChanges.Last().RowVersion;
                     }
                     else
                     {
-                        highWaterMarks.HighestAurmRowVersion = 0;
+                        highWaterMarks.LargestAurmUserRowVersionGenerated = 0;
                     }
                 }
 
@@ -697,11 +697,11 @@ namespace Holders
                     if (userChanges.Any())
                     {
                         pending.AddRange(userChanges);
-                        highWaterMarks.HighestUserRowVersion = userChanges.Last().RowVersion;
+                        highWaterMarks.LargestUserRowVersionGenerated = userChanges.Last().RowVersion;
                     }
                     else
                     {
-                        highWaterMarks.HighestUserRowVersion = 0;
+                        highWaterMarks.LargestUserRowVersionGenerated = 0;
                     }
                 }
 
@@ -714,11 +714,11 @@ namespace Holders
                 // rows skip the dictionary lookup, so every other Controller_ID must be one of the
                 // handles or the indexer throws.
                 IEnumerable<PastAndPresentEntities> modelPending = pending.Where(p => !p.IsDeleted && !p.IsOutOfScope && p.SyncGroupOrder == 0
-                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestModelRowVersionGenerated));
+                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestRowVersionGenerated));
                 IEnumerable<PastAndPresentEntities> aurmUserPending = pending.Where(p => !p.IsDeleted && !p.IsOutOfScope && p.SyncGroupOrder == 1
-                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestAurmUserModelRowVersionGenerated));
+                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestAurmUserRowVersionGenerated));
                 IEnumerable<PastAndPresentEntities> userPending = pending.Where(p => !p.IsDeleted && !p.IsOutOfScope && p.SyncGroupOrder == 2
-                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestUserModelRowVersionGenerated));
+                    && (p.Controller_ID == -1 || p.RowVersion > handlesById[p.Controller_ID].HighestUserRowVersionGenerated));
 
                 // Rows are grouped by type so each type is loaded with one criteria query over its
                 // IDs instead of one query per row.
@@ -733,7 +733,7 @@ namespace Holders
                     }
                     else
                     {
-                        changes.AddRange(session.CreateCriteria(type).Add(Restrictions.In(StringResources.GetString(2580), group.Select(p => p.ID))).List().Cast<Entity>());
+                        changes.AddRange(session.CreateCriteria(type).Where(IXLAVO.ORM.Filter.AnyOf(StringResources.GetString(2580), group.Select(p => p.ID))).List().Cast<Entity>());
                     }
                 }
 

@@ -37,7 +37,7 @@ namespace Holders
         public void HandleFileIO(ControllerFileIOMessage apMessage)
         {
             ProtocolMessage lANCommsMessage = null;
-            switch (apMessage.GetFileAction())
+            switch (apMessage.Action)
             {
                 case FileAction.List:
                     lANCommsMessage = new WELLEVIO_FAT16_LIST_MESSAGE_T(channel.GetPort());
@@ -46,15 +46,15 @@ namespace Holders
                 case FileAction.ReadDir:
                     lANCommsMessage = new WELLEVIO_FAT16_READ_DIR_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                     };
                     break;
 
                 case FileAction.Delete:
                     lANCommsMessage = new WELLEVIO_FAT16_DELETE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.GetFileInfo().GetFullPath(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swPath = apMessage.FileInfo.GetFullPath(),
                     };
                     break;
 
@@ -62,8 +62,8 @@ namespace Holders
                     ControllerFileRenameMessage imm = (ControllerFileRenameMessage)apMessage;
                     lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swOldPath = imm.GetFileInfo().GetFullPath(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swOldPath = imm.FileInfo.GetFullPath(),
                         swNewPath = imm.GetNewPath(),
                     };
                     break;
@@ -71,10 +71,10 @@ namespace Holders
                 case FileAction.Write:
                     lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.GetFileInfo().GetFullPath(),
-                        uiFileSize = (UInt32)apMessage.GetFileInfo().GetSize(),
-                        uiLength = (UInt32)apMessage.GetFileInfo().GetSize(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swPath = apMessage.FileInfo.GetFullPath(),
+                        uiFileSize = (UInt32)apMessage.FileInfo.GetSize(),
+                        uiLength = (UInt32)apMessage.FileInfo.GetSize(),
                     };
 
                     // The ORM session is disposed in finally, so it is released even if the file
@@ -85,8 +85,8 @@ namespace Holders
                         ControllerFileDataObject fileData = currentSession.GetObject<ControllerFileDataObject>(((UploadFileMessage)apMessage).GetFileId());
                         // The transfer keeps the file bytes loaded here. The data itself is sent
                         // only after the controller accepts the WRITE request.
-                        fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.GetFileInfo(), fileData.GetFileData());
-                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.GetFileInfo(), IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
+                        fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.FileInfo, fileData.GetFileData());
+                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
                         ControllerCoordinator.Instance.PublishMessage(statusMessage);
                     }
                     finally
@@ -100,7 +100,7 @@ namespace Holders
 
                 case FileAction.Abort:
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
-                    FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), "");
+                    FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, "");
                     currentUpdate.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(13995)));
                     currentUpdate.WithResult(FileIOError.UNKNOWN);
                     coordinator.PublishMessage(currentUpdate);
@@ -111,8 +111,8 @@ namespace Holders
                 case FileAction.SetFirmware:
                     lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.GetPort())
                     {
-                        eDrive = apMessage.GetFileInfo().GetDriveType().ToEnumValue<DRIVES_T>(),
-                        swStoredFirmwareUpdateFile = apMessage.GetFileInfo().GetFullPath(),
+                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        swStoredFirmwareUpdateFile = apMessage.FileInfo.GetFullPath(),
                         eUpdateFunc = WELLEVIO_UPDATE_FUNCTION_T.INSTALL,
                     };
                     break;
@@ -135,7 +135,7 @@ namespace Holders
                     // has assigned it. The reply then carries the same value, which
                     // HandleFileIOResult uses as the key to find the pending request added just
                     // below.
-                    channel.Send(fileRequest, () => fileRequest.usCallerRef = fileRequest.GetSequenceNumber());
+                    channel.Send(fileRequest, () => fileRequest.usCallerRef = fileRequest.Sequence);
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace Holders
                 // Sending and registering happen under one lock so a result cannot be looked up
                 // before its request is added. Dictionary.Add throws if the sequence number is
                 // already pending.
-                asyncMessageHandlers.Add(lANCommsMessage.GetSequenceNumber(), apMessage);
+                asyncMessageHandlers.Add(lANCommsMessage.Sequence, apMessage);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Holders
                             eUpdateFunc = aMessage.GetFunction() == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
                             sdwFirmwareUpdateFilePath = GetServerEndPointInfo(),
                             eFirmwareUpdateFilePathType = WELLEVIO_PATH_TYPES_T.IP,
-                            guidFirmwareUpdateFileUUID = ControllerCoordinator.Instance.GetServerId(),
+                            guidFirmwareUpdateFileUUID = Singletons.MachineSettings.MachineId,
                             bInstallOnConnect = true,
                         };
                     }
@@ -206,7 +206,7 @@ namespace Holders
             lock (criticalSectionLocker)
             {
                 channel.Send(lANCommsMessage, null);
-                asyncMessageHandlers.Add(lANCommsMessage.GetSequenceNumber(), aMessage);
+                asyncMessageHandlers.Add(lANCommsMessage.Sequence, aMessage);
             }
         }
 
@@ -217,7 +217,7 @@ namespace Holders
             {
                 // The comms task is keyed by controller id and serial number. The id is cast to
                 // UInt16 to build the key.
-                CommsTask commsTask = session.GetObject<CommsTask>(new EntityKey((UInt16)connection.GetController().GetId(), EntityType.CommsTask, connection.GetControllerInfo().SerialNumber));
+                CommsTask commsTask = session.GetObject<CommsTask>(new EntityKey((UInt16)connection.Controller.ID, EntityType.CommsTask, connection.Controller.SerialNumber));
                 if (commsTask != null)
                 {
                     IntegritiCTProgramming programming = commsTask.GetProgramming() as IntegritiCTProgramming;
@@ -225,7 +225,7 @@ namespace Holders
                     {
                         // IPAddress.Parse throws FormatException if the configured server address
                         // is not a literal IP address, for example a host name.
-                        return new IPEndPoint(IPAddress.Parse(programming.GetServerAddress()), programming.GetServerPort());
+                        return new IPEndPoint(IPAddress.Parse(programming.IPAddress), programming.Port);
                     }
                 }
             }
@@ -248,33 +248,33 @@ namespace Holders
             switch (apE.eFunction)
             {
                 case WELLEVIO_FAT16_FUNCTION_T.LIST:
-                    var binListMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.GetController().GetId(), FileAction.List);
+                    var binListMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.Controller.ID, FileAction.List);
                     binListMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     binListMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_LIST_MESSAGE_T)apE));
                     message = binListMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.READ_DIR:
-                    var binReadMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.GetController().GetId(), FileAction.ReadDir);
+                    var binReadMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.Controller.ID, FileAction.ReadDir);
                     binReadMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     binReadMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_READ_DIR_MESSAGE_T)apE));
                     message = binReadMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.MOVE:
-                    var binMoveMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.Move);
+                    var binMoveMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.Move);
                     binMoveMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binMoveMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.DELETE:
-                    var binDeleteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.Delete);
+                    var binDeleteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.Delete);
                     binDeleteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binDeleteMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.WRITE:
-                    var binWriteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.GetWriteStatus);
+                    var binWriteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.GetWriteStatus);
                     binWriteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binWriteMsg;
 
@@ -287,7 +287,7 @@ namespace Holders
                     }
                     else
                     {
-                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.GetFileInfo(), IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
+                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
                     }
                     break;
 
@@ -297,10 +297,10 @@ namespace Holders
                     ControllerFileTransfer currentFileTransfer = fileTransfer;
                     if (currentFileTransfer != null)
                     {
-                        var fileTransferUpdateMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, currentFileTransfer.GetExternalFileName(), currentFileTransfer.GetFileInfo(), "");
+                        var fileTransferUpdateMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, currentFileTransfer.GetExternalFileName(), currentFileTransfer.FileInfo, "");
                         fileTransferUpdateMessage.WithData(fileTransfer.GetFileContents());
                         fileTransferUpdateMessage.WithPosition(apE.uiPosition);
-                        fileTransferUpdateMessage.WithFileInfo(fileTransfer.GetFileInfo());
+                        fileTransferUpdateMessage.WithFileInfo(fileTransfer.FileInfo);
 
                         // Block number 65535 marks the final block, so the transfer is reported as
                         // completed.
@@ -362,7 +362,7 @@ namespace Holders
 
             // Statuses not listed in the translation stay UNKNOWN with an empty description.
             TranslateFirmwareUploadPrimaryStatus(aFailedMessage.eResult, out fileErrorValue, out fileIOErrorString);
-            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.SetFirmware);
+            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.WithResult(fileErrorValue);
             resultMessage.WithDescription(fileIOErrorString);
             // The network-location reply is matched by caller reference, unlike local firmware
@@ -376,7 +376,7 @@ namespace Holders
             string fileIOErrorString = "";
 
             TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
-            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.GetController().GetId(), FileAction.SetFirmware);
+            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.WithResult(fileErrorValue);
             resultMessage.WithDescription(fileIOErrorString);
 

@@ -63,8 +63,8 @@ namespace Holders
                             {
                                 // The stored value is cast to UInt32 for the protocol field, so a
                                 // stored value outside that range is truncated.
-                                lastContiguousSequence = (UInt32)s.LastContiguousSequence;
-                                lastContiguousSequenceTimestamp = s.LastContiguousSequenceTimestamp;
+                                lastContiguousSequence = (UInt32)s.LastContiguousReview_Record;
+                                lastContiguousSequenceTimestamp = s.LastContiguousReview_Time;
                             }
 
                             Logger.Log(IXLAVO.Logging.LogLevel.DEBUG, "{0} - Requesting last contiguous review sync. lastContiguousSequence={1} lastContiguousSequenceTimestamp={2} forcedDbClear={3} forcedStatClear={4} full={5}", Connection.Controller.Name, lastContiguousSequence, lastContiguousSequenceTimestamp, full);
@@ -193,7 +193,7 @@ namespace Holders
                             // included in the transition source text.
                             string source = string.Format("Controller in contiguous review sync: {0}, PointerA: {1} {2} PointerB: {3} {4}", Connection.Controller.Name, stat.StatData.m_data.m_rev_wrap.m_pointA.m_record, IXLAVO.Integriti.Common.WellevioTime.ToDateTimeOffset(stat.StatData.m_data.m_rev_wrap.m_pointA.m_timestamp), stat.StatData.m_data.m_rev_wrap.m_pointB.m_record, IXLAVO.Integriti.Common.WellevioTime.ToDateTimeOffset(stat.StatData.m_data.m_rev_wrap.m_pointB.m_timestamp));
 
-                            db.RecordTransition(transition, currentLevel, timestamp, controller, source);
+                            db.GenerateControllerEvent(transition, currentLevel, timestamp, controller, source);
                         }
                         break;
                     }

@@ -1127,7 +1127,18 @@ namespace IXLAVO.Integriti.DbObjects
 			RetiredCardUsed = 20882,
 
 			// Skycommand service monitor (020)
-			ServiceStatusUpdate = CommunicationHandlerInfo
+			ServiceStatusUpdate = CommunicationHandlerInfo,
+			// names the controller server (015) records under: connection refusals, sync and write failures, misc-command replies, review pointer changes
+			ct_Approved = WellevioConnection,
+			CONTROLLER_SYNC_ERROR = DataSyncError,
+			ControllerChangeRejected = DataSyncError,
+			ControllerEntityDeleteFailed = DataSyncError,
+			ControllerSyncReset = DataSyncError,
+			CONTROLLER_RECONFIGURED = DataSyncError,
+			ConfigurationMismatch = DataSyncError,
+			ControllerWriteFailed = WellevioError,
+			ControllerMiscInfo = CommandAck,
+			PointerManipulation = OperatorAction
 		}
 	}
 }
