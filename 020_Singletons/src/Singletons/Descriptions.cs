@@ -71,7 +71,7 @@ namespace Singletons
                 // The hook runs before ToContent so a subclass can adjust the instance that is
                 // rendered.
                 PrepareResponse(m);
-                return m.ToContent(this.m_description, docController, category, xmlReader);
+                return m.GenerateDescription(this.m_description, docController, category, xmlReader);
             }
 
             // The response path uses CreateTypeDocRaw while the request path uses CreateTypeDoc,
@@ -150,7 +150,7 @@ namespace Singletons
                 // Same rule as for responses: a public parameterless constructor is required, but
                 // there is no PrepareResponse-style hook on this path.
                 IDocDescriptionProvider m = (IDocDescriptionProvider)Activator.CreateInstance(this.m_requestType);
-                return m.ToContent(this.m_description, docController, category, serializer);
+                return m.GenerateDescription(this.m_description, docController, category, serializer);
             }
 
             return DocBuilder.CreateTypeDoc(this.m_requestType, docController, this.m_description);
@@ -187,7 +187,7 @@ namespace Singletons
             // The extra property is added to the caller's serializer and stays on it after this
             // method returns.
             serializer.AddAdditionalProperty(ResourceStrings.FromMilliseconds(116642));
-            XElement user = serializer.ToXElement(sampleUserPerm, false);
+            XElement user = serializer.Serialize(sampleUserPerm, false);
             // Removing the attributes from the root element keeps the sample body down to its
             // elements; attributes on child elements stay.
             user.RemoveAttributes();
@@ -223,7 +223,7 @@ namespace Singletons
             UserPermission templateUserPerm = dcUserPermissionsManager.GetDefaultUser(dcUserModelManager.CreateNewInstance(), null);
             // Like the sample version, this changes the serializer that was passed in.
             serializer.AddAdditionalProperty(ResourceStrings.FromMilliseconds(116642));
-            XElement user = serializer.ToXElement(templateUserPerm, false);
+            XElement user = serializer.Serialize(templateUserPerm, false);
             user.RemoveAttributes();
             parentContent.AddContent(new BasicCodeContent(user.ToString()));
 

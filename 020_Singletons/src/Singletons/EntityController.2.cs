@@ -99,7 +99,7 @@ namespace Singletons
         private async Task<XElement> BuildEntityXmlAsync(ISession session, PagedQueryRequest queryRequest, FilterExpression filter)
         {
             var listAndPast = await QueryEntitiesAsync(session, filter, queryRequest);
-            return CreateEntityXmlResponse(queryRequest, listAndPast.Item1, listAndPast.Item2, Configuration.Repository.TotalRecords, localSessionCash: session.GetLocalSessionCache());
+            return CreateEntityXmlResponse(queryRequest, listAndPast.Item1, listAndPast.Item2, listAndPast.Item1.Count, localSessionCash: session.GetLocalSessionCache());
         }
 
         [NonAction]
@@ -110,8 +110,8 @@ namespace Singletons
             // Controller mode is on only when the request has no query parameters; when parameters
             // are present, the properties allowed for the caller's access level are added on top
             // of the explicitly requested ones.
-            localSessionCash.ControllerMode = string.IsNullOrEmpty(queryRequest.QueryParams);
-            if (!string.IsNullOrEmpty(queryRequest.QueryParams))
+            localSessionCash.ControllerMode = string.IsNullOrEmpty(queryRequest.Request.RequestUri.Query);
+            if (!string.IsNullOrEmpty(queryRequest.Request.RequestUri.Query))
             {
                 localSessionCash.IncludeProperties(ApiCategories.GetPropertiesForCategory(queryRequest.TypeInfo.Type, AccessLevel));
             }
@@ -259,7 +259,7 @@ namespace Singletons
                 // still get through and are passed on as property names.
                 if(s != string.Empty)
                 {
-                    result.Add(new ORMPropertyInfo(expectedType, s));
+                    result.Add(ORMTypeInfo.Get(expectedType).GetPropertyInfo(s));
                 }
             }
             return result;
@@ -274,7 +274,7 @@ namespace Singletons
                 var value = property.GetValue(instance);
                 // Each property is matched on its key property against the value on the instance,
                 // and the conditions are ANDed together, so a match needs all of them to hold.
-                filtersCriteria.Add(IXLAVO.ORM.Filter.Equal(property.KeyProperty, value));
+                filtersCriteria.Add(IXLAVO.ORM.Filter.Equal(property.PropertyName, value));
             }
             return IXLAVO.ORM.Filter.And(filtersCriteria);
         }
@@ -285,9 +285,9 @@ namespace Singletons
             {
                 // An entity saved without an Order is given a default site before saving. A null
                 // entity skips this step but is still passed to Save.
-                if(entity.Order == null)
+                if(entity.Site == null)
                 {
-                    entity.Order = NavigationGroup.DummySite<SiteKeyword>(1);
+                    entity.Site = NavigationGroup.DummySite<SiteKeyword>(1);
                 }
             }
             session.Save(entity);

@@ -25,7 +25,7 @@ namespace Singletons
 
             // A card without a site group inherits the user's, which the step above guarantees is
             // set.
-            if (user.Subject is Card card)
+            foreach (Card card in user.Cards ?? Enumerable.Empty<Card>())
             {
                 if (card.Site == null)
                 {

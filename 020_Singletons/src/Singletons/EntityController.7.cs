@@ -77,14 +77,14 @@ namespace Singletons
                 }
 
 
-                result.ValidName = o.m_name;
+                result.Address = (o as Entity)?.Address ?? o.ToString();
                 if(o is Entity entity)
                 {
-                    result.ValidPin = entity.m_pin;
+                    result.ID = entity.ID.ToString();
                 }
 
 
-                result.AddMessage("Successfully Compiled Object " + result.ValidName + (String.IsNullOrWhiteSpace(result.ValidPin) ? "" : " - " + result.ValidPin) + ResourceStrings.FromMilliseconds(295863));
+                result.Message = ("Successfully Compiled Object " + result.Address + (String.IsNullOrWhiteSpace(result.ID) ? "" : " - " + result.ID) + ResourceStrings.FromMilliseconds(295863));
 
                 // Only when FullReadWrite is asked for is the stored object echoed back, with the
                 // serializer in controller mode.

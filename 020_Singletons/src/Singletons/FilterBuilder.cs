@@ -37,7 +37,7 @@ namespace Singletons
                 // with StartsWith, before any type-specific or property lookup.
                 if (int.TryParse(key, out fieldNumber))
                 {
-                    filters.Add(new PropertyExpression(key, OperatorType.StartsWith, parameters[key]));
+                    filters.Add(new PropertyExpression(key, OperatorType.Like, parameters[key]));
                     continue;
                 }
                 // User queries get extra keys that filter through a subquery over Card instead of
@@ -46,19 +46,19 @@ namespace Singletons
                 {
                     if (key == ResourceStrings.FromMilliseconds(159925))
                     {
-                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159925), parameters[key]))));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), IXLAVO.ORM.Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159925), parameters[key]))));
                         continue;
                     }
                     if (key == ResourceStrings.FromMilliseconds(26458))
                     {
-                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(26458), parameters[key]))));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), IXLAVO.ORM.Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(26458), parameters[key]))));
                         continue;
                     }
                     if (key == ResourceStrings.FromMilliseconds(26479))
                     {
                         // This card lookup parses its value with int.Parse, so a non-numeric value
                         // throws instead of being skipped.
-                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(26479), int.Parse(parameters[key])))));
+                        filters.Add(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(159958), IXLAVO.ORM.Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(26479), int.Parse(parameters[key])))));
                         continue;
                     }
                     if (key == ResourceStrings.FromMilliseconds(3385))
@@ -71,10 +71,10 @@ namespace Singletons
                 // Property names are compared case-insensitively using the current culture; a key
                 // with no matching property is dropped, or removed from the parameters when
                 // removeUnmatchedKeys is set.
-                var descriptor = typeInfo.Descriptors.FirstOrDefault(
+                var descriptor = typeInfo.Properties.FirstOrDefault(
                 candidate
                 =>
-                string.Equals(candidate.PropertyName, key, StringComparison.CurrentCultureIgnoreCase));
+                string.Equals(candidate.Name, key, StringComparison.CurrentCultureIgnoreCase));
                 if (descriptor == null)
                 {
                     if (removeUnmatchedKeys)
@@ -93,8 +93,8 @@ namespace Singletons
                 // parameter aborts the whole filter.
                 var value = Convert.ChangeType(parameters[key], valueType);
                 // Strings match by prefix; every other converted type matches by equality.
-                var operatorType = value is string ? OperatorType.StartsWith : OperatorType.Equals;
-                filters.Add(new PropertyExpression(descriptor.PropertyName, operatorType, new object[] { value }));
+                var operatorType = value is string ? OperatorType.Like : OperatorType.Equals;
+                filters.Add(new PropertyExpression(descriptor.Name, operatorType, new object[] { value }));
             }
             // Keys are removed only after the loop because removing from a NameValueCollection
             // while enumerating it would invalidate the enumerator.

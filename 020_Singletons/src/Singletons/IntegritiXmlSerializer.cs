@@ -19,6 +19,10 @@ namespace Singletons
         public bool ControllerMode;
         public bool SkipXmlColumns;
         public string[] IncludedProperties;
+        // Request settings the REST controllers set (GetEntity, BuildEntityXml, AddOrUpdate); nothing here reads them yet.
+        public bool IncludeDefaults;
+        public bool ResolveType;
+        public bool ReadOnly;
 
         private HashSet<string> additionalProperties;
         private HashSet<string> defaultProperties;
@@ -79,13 +83,13 @@ namespace Singletons
 
         private void AddKeywordAttributes(XElement element, SiteKeyword keyword)
         {
-            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220752), keyword.GroupKeyword));
-            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220769), (object)keyword.Defname));
+            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220752), keyword.Parent));
+            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220769), (object)keyword.Name));
         }
 
         private void AddControllerAttributes(XElement element, IControllerEntity controllerEntity)
         {
-            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147201), (object)controllerEntity.ControllerAddress));
+            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147201), (object)controllerEntity.ControllerID));
             element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147226), controllerEntity.Controller.AddEntryDate));
         }
 
@@ -204,9 +208,9 @@ namespace Singletons
                 var siteKeyword = dbObject as SiteKeyword;
                 if (siteKeyword != null)
                 {
-                    if (siteKeyword.GroupKeyword != null)
+                    if (siteKeyword.Parent != null)
                     {
-                        element.Add(new XAttribute(ResourceStrings.FromMilliseconds(11052), siteKeyword.GroupKeyword));
+                        element.Add(new XAttribute(ResourceStrings.FromMilliseconds(11052), siteKeyword.Parent));
                     }
                 }
 
@@ -222,7 +226,7 @@ namespace Singletons
                 var customFieldDefinition = dbObject as CustomFieldDefinition;
                 if (customFieldDefinition != null)
                 {
-                    element.Add(new XAttribute(ResourceStrings.FromMilliseconds(187320), customFieldDefinition.CustomField));
+                    element.Add(new XAttribute(ResourceStrings.FromMilliseconds(187320), customFieldDefinition.KeyIdentifier));
                 }
             }
 

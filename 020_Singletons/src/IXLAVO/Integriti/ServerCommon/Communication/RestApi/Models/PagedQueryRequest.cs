@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                 }
                 else
                 {
-                    QueryParams.SortProperty = typeInfo.Properties.PrimaryKey.Name;
+                    QueryParams.SortProperty = typeInfo.ORMTypeInfo.PrimaryKey.PropertyName;
                 }
             }
             UTCTimeGenerated = GetValidUTC(QueryParams.UTCTimeGenerated, nameof(QueryParams.UTCTimeGenerated));
@@ -70,11 +70,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {
                 if (!IsOfTypeReview) //longpolling on lastevent works because we double roundtrip until nothing is returned. For reviews, we just check against the date of the request. Might be a little wasteful.
                 {
-                    if (TypeInfo.Properties.Contains(nameof(Entity.LastEvent)))
+                    if (TypeInfo.ORMTypeInfo.HasProperty(nameof(PastAndPresentEntities.RowVersion)))
                     {
                         // Polling on new events sorts by LastEvent so the next round trip can
                         // carry on from the highest value seen.
-                        QueryParams.SortProperty = nameof(Entity.LastEvent);
+                        QueryParams.SortProperty = nameof(PastAndPresentEntities.RowVersion);
                         // A negative value would leave out the LastEvent filter in
                         // GetFilterExpression, so it is raised to 0 to keep the filter on.
                         if (QueryParams.RowVersion < 0)
@@ -109,7 +109,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {//It is assumed that this is done in another thread.
                 // A single row is enough to end the wait, so the query stops at one match.
                 QueryParams.PageSize = 1; //Short circuit if there is more than one row. Pointless waiting for the others.
-                LongPollS = QueryParams.LongPollS.ToTimeSpan();
+                LongPollS = TimeSpan.FromSeconds(QueryParams.LongPollTime);
             }
             else
             {
@@ -164,7 +164,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         {
             // These paging and sort parameters are already handled by their own typed fields, so
             // the generic filter builder leaves them out.
-            var exceptionPropertyNames = new[] { nameof(QueryParams.SortProperty), nameof(QueryParams.TransferStatus), nameof(QueryParams.CountPerPage), nameof(QueryParams.Offset), nameof(QueryParams.PageSize), nameof(QueryParams.RowVersion), nameof(QueryParams.UTCTimeGenerated), nameof(QueryParams.SortOrder), nameof(QueryParams.TimeoutS) };
+            var exceptionPropertyNames = new[] { nameof(QueryParams.SortProperty), nameof(QueryParams.FullObject), nameof(QueryParams.Page), nameof(QueryParams.LongPoll), nameof(QueryParams.PageSize), nameof(QueryParams.RowVersion), nameof(QueryParams.UTCTimeGenerated), nameof(QueryParams.SortOrder), nameof(QueryParams.LongPollTime) };
             // Built from the raw query string on every call, so FilterParams always matches the
             // current request.
             FilterParams = new NameValueCollection(Request.RequestUri.ParseQueryString());
@@ -199,7 +199,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             }
             // Matches deleted rows of this table type whose LastEvent is exactly the requested
             // value.
-            return IXLAVO.ORM.Filter.And(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.RowVersion), QueryParams.RowVersion), IXLAVO.ORM.Filter.Equal(nameof(Entity.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(Entity.TableTypeString), TypeInfo.TableTypeString) });
+            return IXLAVO.ORM.Filter.And(new FilterExpression[] { IXLAVO.ORM.Filter.Equal(nameof(QueryParams.RowVersion), QueryParams.RowVersion), IXLAVO.ORM.Filter.Equal(nameof(PastAndPresentEntities.IsDeleted), true), IXLAVO.ORM.Filter.Equal(nameof(PastAndPresentEntities.TypeId), TypeInfo.EntityInfo.EntityType) });
         }
     }
 }

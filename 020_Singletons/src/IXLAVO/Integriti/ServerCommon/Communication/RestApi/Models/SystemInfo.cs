@@ -167,6 +167,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
     /// </summary>
     public class UpdateCollectionQueryParams
     {
+        // Comma-separated names of the properties that identify a matching item (EntityController.UpdateCollectionAsync).
+        public string PropertyList { get; set; }
         [Util.Translation.IRDescription("Includes the updated object in the result if true.")]
         public bool IncludeObjectInResult { get; set; }
     }

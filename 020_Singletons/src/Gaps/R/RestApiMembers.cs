@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.CompilerServices;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Logging;
+
+namespace Singletons
+{
+    /// <summary>Members that FilterBuilder names on outside classes and that exist nowhere.</summary>
+    internal static class RestApiMembers
+    {
+        private static readonly ConditionalWeakTable<AutoLog, StrongBox<long>> resultCodes = new ConditionalWeakTable<AutoLog, StrongBox<long>>();
+
+        extension(DBObjectPropertyDescriptor descriptor)
+        {
+            /// <summary>
+            /// The generic enum expression type a property is filtered through; no property of the model declares one,
+            /// so the filter converts to the property type.
+            /// </summary>
+            internal Type EnumExpressionType => null;
+        }
+
+        extension(AutoLog log)
+        {
+            /// <summary>The result code recorded on a log entry (FilterBuilder.WriteErrorResponse sets -1).</summary>
+            internal long ResultCode
+            {
+                get => resultCodes.TryGetValue(log, out var box) ? box.Value : 0;
+                set => resultCodes.GetOrCreateValue(log).Value = value;
+            }
+        }
+    }
+}
