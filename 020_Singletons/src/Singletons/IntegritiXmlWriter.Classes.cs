@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
 using System.Xml.Linq;
@@ -30,7 +31,7 @@ namespace Singletons
         {
             // The element name picks the type, and while the reader sits on the element its
             // attributes give the values to match and set.
-            DBObjectTypeInfo dbObjectTypeInfo = DBObjectTypeInfo.GetDBObjectTypeInfo(xmlReader.LocalName);
+            DBObjectTypeInfo dbObjectTypeInfo = DBObjectTypeInfo.Get(xmlReader.LocalName);
             DBObject dBObject = null;
 
             List<PropertyExpression> list = new List<PropertyExpression>();
@@ -43,23 +44,23 @@ namespace Singletons
                 do
                 {
                     DBObjectPropertyDescriptor dBObjectPropertyDescriptor =
-                        dbObjectTypeInfo.GetProperty(xmlReader.LocalName);
+                        dbObjectTypeInfo.GetPropertyDescriptor(xmlReader.LocalName);
 
                     if (dBObjectPropertyDescriptor != null)
                     {
                         list.Add(
-                            Expression.EqualTo(dBObjectPropertyDescriptor.Name,
+                            IXLAVO.ORM.Filter.Equal(dBObjectPropertyDescriptor.Name,
                                 ConvertFromString(xmlReader.Value,
                                     dBObjectPropertyDescriptor.PropertyType)));
                     }
-                    else if (typeof(Entity).IsAssignableFrom(dbObjectTypeInfo.DBObjectType))
+                    else if (typeof(Entity).IsAssignableFrom(dbObjectTypeInfo.Type))
                     {
                         // On an entity, this attribute names a site and narrows the match through
                         // a separate filter instead of a property comparison.
                         if (string.Equals(xmlReader.LocalName, ResourceStrings.FromMilliseconds(157095),
                                 StringComparison.OrdinalIgnoreCase))
                         {
-                            filterExpression = Expression.EqualTo(ResourceStrings.FromMilliseconds(157118),
+                            filterExpression = IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(157118),
                                 xmlReader.Value);
                         }
                     }
@@ -71,8 +72,8 @@ namespace Singletons
             {
                 // GetSingle expects at most one match, so the attributes together must identify a
                 // single existing record.
-                dBObject = (DBObject) SingleHelper.GetSingle(backingSession.GetAllBy(dbObjectTypeInfo.DBObjectType,
-                    Expression.And(Expression.And(list.ToArray()), filterExpression)));
+                dBObject = (DBObject) backingSession.CreateQuery(dbObjectTypeInfo.Type,
+                    IXLAVO.ORM.Filter.And(IXLAVO.ORM.Filter.And(list.ToArray()), filterExpression), null).List().Cast<object>().SingleOrDefault();
             }
 
             if (dBObject != null)
@@ -80,7 +81,7 @@ namespace Singletons
                 return dBObject;
             }
 
-            dBObject = DBObjectFactory.CreateDBObject(dbObjectTypeInfo.DBObjectType);
+            dBObject = dbObjectTypeInfo.ORMTypeInfo.CreateInstance();
 
             if (dBObject is Entity entity)
             {
@@ -90,11 +91,11 @@ namespace Singletons
                     do
                     {
                         DBObjectPropertyDescriptor dBObjectPropertyDescriptor =
-                            dbObjectTypeInfo.GetProperty(xmlReader.LocalName);
+                            dbObjectTypeInfo.GetPropertyDescriptor(xmlReader.LocalName);
 
                         if (dBObjectPropertyDescriptor != null)
                         {
-                            dBObjectPropertyDescriptor.SetParsedValue(entity,
+                            dBObjectPropertyDescriptor.SetValue(entity,
                                 ConvertFromString(xmlReader.Value,
                                     dBObjectPropertyDescriptor.PropertyType));
                         }
@@ -113,10 +114,10 @@ namespace Singletons
 
                 // An index of 0 means the new entity has no allocated id yet, so one is allocated
                 // within its controller before saving.
-                if (entity.ID.Index == 0U)
+                if (NaturalKey.GetSubkey(entity.ID) == 0U)
                 {
-                    ushort controllerId = entity.ID.ControllerId;
-                    dBObject.Save(ControllerIdAllocator.FindAllocatedId(backingSession, controllerId, dbObjectTypeInfo.DBObjectType));
+                    ushort controllerId = NaturalKey.GetPartitionOrControllerID(entity.ID);
+                    entity.ID = (ControllerIdAllocator.FindAllocatedId(backingSession, controllerId, dbObjectTypeInfo.Type));
                 }
             }
 
@@ -178,7 +179,7 @@ namespace Singletons
                 XElement xElement = new XElement(XmlConvert.EncodeLocalName(name));
                 // The image field passes on the same flag, so photographs inside custom fields
                 // follow the reference setting too.
-                xElement.Add(CreateXmlRepresentationForCustomFieldValue(imageCustomFieldValue.Photograph, ForcePhotographsToBeReferences));
+                xElement.Add(Serialize(imageCustomFieldValue.Image, ForcePhotographsToBeReferences));
                 return xElement;
             }
 
@@ -198,10 +199,10 @@ namespace Singletons
 
                 // If the member read is not a Photograph, the value comes from the base reader
                 // instead.
-                var photographStub = ReadMemberObject(xmlReader) as Photograph;
+                var photographStub = DeserializeObjectReference(xmlReader) as Photograph;
                 if (photographStub != null)
                 {
-                    return new ImageCustomFieldValue(photographStub);
+                    return new ImageCustomFieldValue { Image = photographStub };
                 }
             }
 

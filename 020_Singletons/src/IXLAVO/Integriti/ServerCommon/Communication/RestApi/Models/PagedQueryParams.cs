@@ -12,6 +12,17 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
     /// </summary>
     public class PagedQueryParams
     {
+        // The query-string names of the parameters (PagedQueryResult's next page link): each is its property's name.
+        public const string queryPagePropertyName = nameof(Page);
+        public const string queryPageSizePropertyName = nameof(PageSize);
+        public const string querySortPropertyName = nameof(SortProperty);
+        public const string querySortOrderPropertyName = nameof(SortOrder);
+        public const string queryCustomSortPropertyName = nameof(SortProperty);
+        public const string queryFullObjectPropertyName = nameof(FullObject);
+        public const string queryLongPollPropertyName = nameof(LongPoll);
+        public const string queryLongPollRowVersionPropertyName = nameof(RowVersion);
+        public const string queryPgIncDeleted = nameof(IncludeDeletion);
+
         [IRDescription("The requested page. Default value 1")]
         public int Page { get; set; } = 1;
     

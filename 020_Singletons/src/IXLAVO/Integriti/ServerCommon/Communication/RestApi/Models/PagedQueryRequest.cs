@@ -16,6 +16,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         public NameValueCollection FilterParams;
         public TimeSpan LongPollS;
         public DateTime UTCTimeGenerated;
+        public const string UTCTimeGeneratedPropertyName = nameof(PagedQueryParams.UTCTimeGenerated);
         public List<string> PropertiesToInclude;
         public bool IsOfTypeReview;
 

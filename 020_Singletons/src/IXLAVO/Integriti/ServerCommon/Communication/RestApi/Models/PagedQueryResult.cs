@@ -59,7 +59,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             {
                 if (pagedQRequest.QueryParams.LongPoll)
                 {
-                    if (typeof(IRowVersionedObject).IsAssignableFrom(pagedQRequest.TypeInfo))
+                    if (typeof(IRowVersionedObject).IsAssignableFrom(pagedQRequest.TypeInfo.Type))
                     {
                         // Only the first and last rows are compared, so this is the highest row
                         // version only when the rows are ordered by row version, ascending or
@@ -70,7 +70,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                         // Deleted entities count only when IncludeDeletion is set, and they rely
                         // on the same first/last ordering as the rows. A value of -1 means there
                         // is no candidate.
-                        long maxRVFromDeleted = pagedQRequest.QueryParams.IncludeDeletion && (m_deletedEntities?.Count ?? 0) > 0 ? Math.Max(m_deletedEntities[0].RV, m_deletedEntities[m_deletedEntities.Count - 1].RV) : -1;
+                        long maxRVFromDeleted = pagedQRequest.QueryParams.IncludeDeletion && (m_deletedEntities?.Count ?? 0) > 0 ? Math.Max(m_deletedEntities[0].RowVersion, m_deletedEntities[m_deletedEntities.Count - 1].RowVersion) : -1;
 
                         RowVersion = Math.Max(maxRowVersion, maxRVFromDeleted);
                     }
@@ -166,7 +166,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             XElement resultElement = new XElement(PagedQueryResultReview<DBObject>.ResultsElement);
             // Rows must not be null here, although the constructor tolerates a null Rows for
             // ResultSize.
-            foreach (DBObject row in Rows) resultElement.Add(xmlSerializer.XMLSerializeWithEntityDetails(row, false));
+            foreach (DBObject row in Rows) resultElement.Add(xmlSerializer.Serialize(row, false));
             rootElement.Add(resultElement);
 
             if (m_pagedQRequest.QueryParams.IncludeDeletion)
@@ -184,9 +184,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             foreach (PastAndPresentEntities deletedEntity in m_deletedEntities)
             {
                 XElement deletedExtityEle = new XElement(PagedQueryResultReview<DBObject>.DeletedResultListItemElement);
-                deletedExtityEle.Add(new XElement(PagedQueryResultReview<DBObject>.DeletedResultListItemIDElement, deletedEntity.EntityId));
-                deletedExtityEle.Add(new XElement(PagedQueryResultReview<DBObject>.RowVersionElement, deletedEntity.RV));
-                deletedExtityEle.Add(new XElement(PagedQueryResultReview<DBObject>.TypeInfoElement, deletedEntity.Type.ToString()));
+                deletedExtityEle.Add(new XElement(PagedQueryResultReview<DBObject>.DeletedResultListItemIDElement, deletedEntity.ID));
+                deletedExtityEle.Add(new XElement(PagedQueryResultReview<DBObject>.RowVersionElement, deletedEntity.RowVersion));
+                deletedExtityEle.Add(new XElement(PagedQueryResultReview<DBObject>.TypeInfoElement, deletedEntity.TypeId.ToString()));
 
                 deletedEntities.Add(deletedExtityEle);
             }
@@ -215,7 +215,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             // DateTime.MinValue marks an unset generation time, and then the parameter is omitted.
             if (m_pagedQRequest.UTCTimeGenerated != DateTime.MinValue) anddPagedQH = string.Concat(anddPagedQH, "&", PagedQueryRequest.UTCTimeGeneratedPropertyName, "=", m_pagedQRequest.UTCTimeGenerated);
             // Filter keys and values are appended as they are stored, without URL encoding.
-            if (m_pagedQRequest.FilterParams != null) anddPagedQH = string.Concat(anddPagedQH, "&", string.Join("&", m_pagedQRequest.FilterParams.Keys.Select(key => key + "=" + m_pagedQRequest.FilterParams[key])));
+            if (m_pagedQRequest.FilterParams != null) anddPagedQH = string.Concat(anddPagedQH, "&", string.Join("&", m_pagedQRequest.FilterParams.AllKeys.Select(key => key + "=" + m_pagedQRequest.FilterParams[key])));
             return anddPagedQH;
         }
 
@@ -227,7 +227,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
 
             // The request URL is rebuilt from scheme, host, port and path, so the original query
             // string is dropped. GetQueryParam regenerates the whole query.
-            Uri requestUri = m_pagedQRequest.Request.Url;
+            Uri requestUri = m_pagedQRequest.Request.RequestUri;
 
             if (requestUri is UriWithFallback customURI)
             {
@@ -254,6 +254,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             Rows = new List<DBObject>();
             DeletedRows = new List<DeletedItem>();
             return DocBuilder.CreateObjectDocRaw(this, description, null, docController, serializer);
+        }
+
+        public XElement GetSampleXmlDoc(DbObjectXmlReader serializer)
+        {
+            throw new NotSupportedException();
         }
     }
 }
