@@ -34,7 +34,7 @@ namespace Singletons
                 }
             }
 
-            CredentialImporterBase.ImportUserCredentials(session, user, CredentialClashBehaviour.ForceSave);
+            CredentialImporterBase.ImportUserCredentials(session, user, CredentialClashBehaviour.TakeExistingCredential);
 
             session.Save(user);
         }
@@ -85,7 +85,7 @@ namespace Singletons
             // keep theirs.
             if (review.DatabaseID == 0)
             {
-                review.Changer = ApiContext.PlatformInfo.PlatformID;
+                review.SourceName = ApiContext.ServerInstance.DisplayID;
             }
 
             ApiContext.CurrentProvider.TrackReview(review);

@@ -90,7 +90,7 @@ namespace Singletons
         private void AddControllerAttributes(XElement element, IControllerEntity controllerEntity)
         {
             element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147201), (object)controllerEntity.ControllerID));
-            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147226), controllerEntity.Controller.AddEntryDate));
+            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147226), controllerEntity.Controller.CreationDate));
         }
 
         protected override XElement CreateElementForObject(DBObject dbObject)

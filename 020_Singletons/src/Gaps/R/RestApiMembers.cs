@@ -19,6 +19,15 @@ namespace Singletons
             internal Type EnumExpressionType => null;
         }
 
+        extension(Actor actor)
+        {
+            /// <summary>
+            /// The actor an actor reports to (IntegritiXmlSerializer writes it on actor references); no actor of the model
+            /// (server, controller, operator) records one.
+            /// </summary>
+            internal Actor Supervisor => null;
+        }
+
         extension(AutoLog log)
         {
             /// <summary>The result code recorded on a log entry (FilterBuilder.WriteErrorResponse sets -1).</summary>
