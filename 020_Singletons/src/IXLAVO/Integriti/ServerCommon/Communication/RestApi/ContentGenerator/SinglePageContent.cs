@@ -10,6 +10,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator
     {
         public List<Content> Contents;
 
+        // Names of the page script's functions run before and after the page's content is loaded.
+        public string BeforeAjaxContentLoadMethod { get; set; }
+        public string AfterAjaxContentLoadMethod { get; set; }
+
         /// <summary>
         /// Contents is created here, so AddContent can append without a null check on the list
         /// itself.

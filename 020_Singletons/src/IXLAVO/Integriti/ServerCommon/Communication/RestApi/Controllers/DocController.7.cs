@@ -65,17 +65,17 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				if (vla != null)
 				{
 					// The second argument says whether text already comes before the version note.
-					visLevel += GetAbstractApiDocHtml(vla.Version, !string.IsNullOrWhiteSpace(visLevel));
+					visLevel += GetProtocolVersionDescription(vla.Version, !string.IsNullOrWhiteSpace(visLevel));
 				}
 				TitledDocAttribute versionAttribute = ipdc.Attributes.OfType<TitledDocAttribute>().FirstOrDefault();
 				if (versionAttribute != null)
 				{
-					visLevel += GetPDCRedBoxHtml(versionAttribute.Title, versionAttribute.Description, true);
+					visLevel += GetUpdateDescription(versionAttribute.Title, versionAttribute.Description, true);
 				}
 
 				string defaultVal = GetDefaultValueDescription(instance, ipdc);
 				string name = SanitizeHtml(ipdc.Name);
-				string typeString = GetPropertyTypeHtml(type, ipdc, asPdc != null ? asPdc.ReferencedType : null, stateObjType);
+				string typeString = GenerateTypeRefHTML(type, ipdc, asPdc != null ? asPdc.ORMPropertyInfo : null, stateObjType);
 				string componentLink;
 				// A property declared on another type, such as a base type, links to that type's
 				// own help page. Properties declared on this type get no link.
@@ -105,7 +105,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				});
 			}
 
-			page.RiTree.Add(table);
+			page.Contents.Add(table);
 		}
 
 		/// <summary>
@@ -176,7 +176,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				table.ColDefinitions.Add(new ColDefinition("Detail", "text-center width-60"));
 				foreach (Type derivedType in types.OrderBy(o => o.Name))
 				{
-					string helpLink = GetFriendlyTypeName(derivedType, false);
+					string helpLink = GetFriendlyTypeName(derivedType);
 					table.Rows.Add(new
 					{
 						type = SanitizeHtml(helpLink),
@@ -185,7 +185,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 					});
 				}
 
-				page.RiTree.Add(table);
+				page.Contents.Add(table);
 			}
 		}
 
@@ -230,7 +230,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			// instead of the bare type name.
 			if (type.IsInterface || !m_validTypes.ContainsKey(type.Name))
 			{
-				href = GetItemTypeHtml(type);
+				href = GetFriendlyTypeName(type);
 			}
 
 			string link = string.Concat(new string[] { "-html", cls, codeCls, "id", EncodeHref(href) });
@@ -266,7 +266,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				return false;
 			}
 
-			PropertyInfo property = dboPd.Property;
+			PropertyInfo property = dboPd.PropertyInfo;
 
 			// The legacy check applies only when the descriptor wraps a real PropertyInfo.
 			if (property != null)
@@ -303,7 +303,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
 			// The state object property never gets the subset-only marker, even at Subset
 			// visibility.
-			if (dboPd.VisLevel == VisLevel.Subset && !propIsStateObj)
+			if (dboPd.Visibility == VisLevel.InGrid && !propIsStateObj)
 			{
 				uiName += Resources.APIDocHelper.SubsetOnly;
 			}

@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         private string GenerateTypeRefHTML(Type parentType, PropertyDescriptor pd, ORMPropertyInfo opi, Type stateObjType)
         {
             Type retType = opi != null
-                ? opi.PropertyType
+                ? opi.PropertyInfo.PropertyType
                 : pd.PropertyType;
 
             Type propType = this.GetUnderlyingType(retType, out bool isCollection);
@@ -42,20 +42,20 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
             // Virtual ORM properties get the collection suffix even when their declared type is
             // not a collection.
-            if (isCollection || (opi != null && opi.IsVirtual))
+            if (isCollection || (opi != null && opi.IsCollection))
             {
                 typeStr = " J.Listรำ";
             }
 
             if (opi != null)
             {
-                if (opi.IsForeignKey)
+                if (opi.IsAssociation)
                 {
                     if (!opi.IsNullable)
                     {
                         foreignKeyStr += " , null-able";
                     }
-                    if (opi.IsForeignKeyEnabled)
+                    if (opi.IsCascadeDelete)
                     {
                         foreignKeyStr += " , FK_ON_DELETE";
                     }
@@ -82,7 +82,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // Format places the type link first, then the encoded collection or embedded suffix,
             // then the encoded foreign-key notes; only the suffix and notes are HTML-encoded here,
             // so the link HTML must come back already formed.
-            return string.Format("{1}{0}{2}", WebUtility.HtmlEncode(typeStr), this.GetTypeLinkHTML(propType, null, false), WebUtility.HtmlEncode(foreignKeyStr));
+            return string.Format("{1}{0}{2}", WebUtility.HtmlEncode(typeStr), this.MakeHelpLink(propType, null, false), WebUtility.HtmlEncode(foreignKeyStr));
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                                 .GetCustomAttributes(false)
                                 .OfType<ReviewCategoryAttribute>();
 
-            var categories = attributes.Select(o => string.Join(",", o.Categories.Select(c => c.ToString())));
+            var categories = attributes.Select(o => string.Join(",", o.Category.Select(c => c.ToString())));
 
             return $"{string.Join(",", categories)}";
         }
@@ -202,7 +202,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             /// </summary>
             public QueryableTypeRow(Type type, string permission, string info)
             {
-                DisplayName = WebUtility.HtmlEncode(type.GetDisplayName(false));
+                DisplayName = WebUtility.HtmlEncode(IXLAVO.Util.AttributeHelper.GetTypeName(type, false));
                 Name = WebUtility.HtmlEncode(type.Name);
                 Permission = permission;
                 Info = info;

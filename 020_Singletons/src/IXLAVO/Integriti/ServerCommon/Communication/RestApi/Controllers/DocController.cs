@@ -127,12 +127,12 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             builder.Append("<br/><br/><br/>");
             // Blocks are added in reading order, with the login example placed between the two
             // text sections.
-            overview.Add(new HtmlContent { Content = builder.ToString() });
-            overview.Add(CreateLoginExampleContent());
+            overview.AddContent(new HtmlContent { Content = builder.ToString() });
+            overview.AddContent(GenerateExampleContent());
 
             // The result type's link is built once and placed in the text below, so readers can
             // click through to its definition.
-            var resultLink = GetTypeLink(typeof(AuthorizationResult), null, true);
+            var resultLink = MakeHelpLink(typeof(AuthorizationResult), null, true);
             builder = new StringBuilder();
             builder.Append("Using your Api key");
             builder.Append("<br/>");
@@ -179,7 +179,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             builder.Append("All request and response have the option of serialization to xml or Json. This does however require a device called a 3rd party security box. ");
             builder.Append("Due to the 3rd party device required, access to Json serialization is limited to certain endpoint instances. This does not apply to Xml serialization and is a security feature.");
 
-            overview.Add(new HtmlContent { Content = builder.ToString() });
+            overview.AddContent(new HtmlContent { Content = builder.ToString() });
 
             return overview;
         }
