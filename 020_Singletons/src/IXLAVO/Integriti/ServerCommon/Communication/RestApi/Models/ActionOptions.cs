@@ -27,11 +27,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         public DbObjects.Action CreateAction(ActionType actionType)
         {
 
-            var action = DbObjects.Action.Create(actionType);
+            var action = DbObjects.Action.CreateAction(actionType);
             if (!String.IsNullOrEmpty(this.Action))
             {
-                var actionType2 = ActionCommands.ParseActionPredicate(this.Action, actionType);
-                action.StateWanted = actionType2;
+                var actionType2 = global::Singletons.ActionCommands.ParseActionPredicate(this.Action, actionType);
+                action.OnAssert = actionType2;
             }
             // Time on the action is always set to 0. The option's Time value is stored in Comment
             // as that many seconds, so Time = 90 gives 00:01:30.
@@ -64,13 +64,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         public DbObjects.GrantAmnestyAction CreateAction(IXLAVO.Integriti.DbObjects.User user)
         {
 
-            DbObjects.Action action = DbObjects.Action.Create(ActionType.AmnestyZones);
+            DbObjects.Action action = DbObjects.Action.CreateAction(ActionType.GrantAmnesty);
 
 
             // The cast needs Create(AmnestyZones) to return a GrantAmnestyAction. If it returns
             // another type, an InvalidCastException is thrown.
             var grantAmnestyAction = (DbObjects.GrantAmnestyAction)action;
-            grantAmnestyAction.StateWanted = (ActionPredicate)this.GrantAmnestyAction;
+            grantAmnestyAction.OnAssert = (ActionPredicate)this.GrantAmnestyAction;
             grantAmnestyAction.User = user;
 
             return grantAmnestyAction;
@@ -112,13 +112,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         /// <returns></returns>
         public DbObjects.TriggerInputAction CreateAction(Input input)
         {
-            DbObjects.Action action = DbObjects.Action.Create(ActionType.TriggerInput);
+            DbObjects.Action action = DbObjects.Action.CreateAction(ActionType.TriggerInput);
 
             // Create(TriggerInput) must return a TriggerInputAction, or this cast throws.
             var triggerInputAction = (DbObjects.TriggerInputAction)action;
-            triggerInputAction.SetInput(input);
+            triggerInputAction.Entity = input;
             triggerInputAction.InputState = this.InputState;
-            triggerInputAction.StateWanted = (ActionPredicate)this.TriggerInputAction;
+            triggerInputAction.OnAssert = (ActionPredicate)this.TriggerInputAction;
 
             return triggerInputAction;
         }
@@ -126,7 +126,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         {
             // This overwrites InputState on this instance so the generated doc shows a fixed
             // sample value. Only call it on an instance used for documentation.
-            this.InputState = GlobalState.Unknown;
+            this.InputState = GlobalState.None;
             return DocBuilder.CreateObjectDoc(this, description, null, docController, serializer);
         }
         public XElement GetSampleXmlDoc(DbObjectXmlReader serializer)
@@ -155,11 +155,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
         /// <returns></returns>
         public DbObjects.IsolateAction CreateAction(Input inputObject)
         {
-            DbObjects.Action action = DbObjects.Action.Create(ActionType.Isolate);
+            DbObjects.Action action = DbObjects.Action.CreateAction(ActionType.Isolate);
 
             var isolateInputAction = (IsolateAction)action;
-            isolateInputAction.SetInput(inputObject);
-            isolateInputAction.StateWanted = (ActionPredicate)this.IsolateInputAction;
+            isolateInputAction.Entity = inputObject;
+            isolateInputAction.OnAssert = (ActionPredicate)this.IsolateInputAction;
 
             return isolateInputAction;
         }
@@ -190,13 +190,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
 
         public DbObjects.DoorAction CreateAction(Door door)
         {
-            DbObjects.Action action = DbObjects.Action.Create(ActionType.Door);
+            DbObjects.Action action = DbObjects.Action.CreateAction(ActionType.Door);
 
             var doorOverrideAction = (DoorAction)action;
-            doorOverrideAction.SetDoor(door);
+            doorOverrideAction.Entity = door;
             // The genre marks this as an override, while StateWanted picks locked or unlocked.
-            doorOverrideAction.DoorAction = DoorActionGenre.Override;
-            doorOverrideAction.StateWanted = (ActionPredicate)this.OverrideDoorAction;
+            doorOverrideAction.Genre = DoorActionGenre.Override;
+            doorOverrideAction.OnAssert = (ActionPredicate)this.OverrideDoorAction;
 
             return doorOverrideAction;
         }
@@ -218,10 +218,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
     {
         public DbObjects.DoorAction CreateAction(Door door)
         {
-            DbObjects.DoorAction removeDoorOverrideAction = (DoorAction)DbObjects.Action.Create(ActionType.Door);
-            removeDoorOverrideAction.SetDoor(door);
-            removeDoorOverrideAction.DoorAction = DoorActionGenre.RemoveOverride;
-            removeDoorOverrideAction.StateWanted = ActionPredicate.RemoveOverride;
+            DbObjects.DoorAction removeDoorOverrideAction = (DoorAction)DbObjects.Action.CreateAction(ActionType.Door);
+            removeDoorOverrideAction.Entity = door;
+            removeDoorOverrideAction.Genre = DoorActionGenre.Resume;
+            removeDoorOverrideAction.OnAssert = ActionPredicate.Undo;
 
             return removeDoorOverrideAction;
         }
@@ -238,14 +238,14 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
 
         public DbObjects.DoorAction CreateAction(Door door)
         {
-            DbObjects.DoorAction forceAccessAction = (DoorAction)DbObjects.Action.Create(ActionType.Door);
-            forceAccessAction.SetDoor(door);
+            DbObjects.DoorAction forceAccessAction = (DoorAction)DbObjects.Action.CreateAction(ActionType.Door);
+            forceAccessAction.Entity = door;
             // ForceEvenIfOverridden picks ForceAccess over ReleaseAccess. It is marked as version
             // 3 of the API.
-            forceAccessAction.DoorAction = this.ForceEvenIfOverridden ? DoorActionGenre.ForceAccess : DoorActionGenre.ReleaseAccess;
-            forceAccessAction.StateWanted = ActionPredicate.Execute;
+            forceAccessAction.Genre = this.ForceEvenIfOverridden ? DoorActionGenre.ForceEvenIfOverridden : DoorActionGenre.Normal;
+            forceAccessAction.OnAssert = ActionPredicate.Do;
             // UnlockSeconds is not range-checked here. A value of 0 gives a zero unlock duration.
-            forceAccessAction.UnlockDuration = TimeSpan.FromSeconds(this.UnlockSeconds);
+            forceAccessAction.UnlockTime = TimeSpan.FromSeconds(this.UnlockSeconds);
 
             return forceAccessAction;
         }
