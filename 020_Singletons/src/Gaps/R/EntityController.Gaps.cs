@@ -101,6 +101,43 @@ namespace Singletons
             return Task.FromResult<IHttpActionResult>(ResponseMessage(BuildMessageResponse(result.XMLSerialize(localSessionCache).ToString())));
         }
 
+        /// <summary>One entity of a type by id or address (the read endpoints of the derived controllers).</summary>
+        protected Task<IHttpActionResult> GetEntityAsync(string typeName, string entityKey, GetEntityQueryParams queryParams) => GetEntity(typeName, entityKey, queryParams);
+
+        /// <summary>A page of the entities of a type (the read endpoints of the derived controllers).</summary>
+        protected Task<IHttpActionResult> GetEntityListAsync(string typeName, PagedQueryParams queryParams) => SearchEntity(typeName, queryParams);
+
+        /// <summary>A page of the entities that a stored filter (DBObjectFilter, by id) selects.</summary>
+        protected async Task<IHttpActionResult> GetEntityRelatedAsync(string filterId, PagedQueryParams queryParams)
+        {
+            DBObjectFilter storedFilter;
+            using (ISession session = new OperatorSession(ApiContext.GetSession(), Operator))
+                storedFilter = FindByAddress<DBObjectFilter>(session, filterId);
+            return await QueryEntityPageAsync(DBObjectTypeInfo.Get(storedFilter.TargetType), storedFilter.FilterExpression, queryParams);
+        }
+
+        /// <summary>A page of the entities of a type that the filter XML in the request body selects.</summary>
+        protected async Task<IHttpActionResult> GetEntityCollectionAsync(string typeName, PagedQueryParams queryParams)
+        {
+            var typeInfo = DBObjectTypeInfo.Get(typeName);
+            if (typeInfo == null)
+                return EntityNotFoundResponse(string.Format("The object type \"{0}\" does not exist.", typeName));
+            var filter = IXLAVO.Util.SerializeHelper.DeserializeItem<FilterExpression>(await Request.Content.ReadAsStringAsync());
+            return await QueryEntityPageAsync(typeInfo, filter, queryParams);
+        }
+
+        private async Task<IHttpActionResult> QueryEntityPageAsync(DBObjectTypeInfo typeInfo, FilterExpression filter, PagedQueryParams queryParams)
+        {
+            var operation = queryParams.FullObject ? ApiCategories.AccessOperation.Full : ApiCategories.AccessOperation.Basic;
+            if (!CheckAccess(typeInfo.Type, operation))
+                return ResponseMessage(UnauthorizedResponse(operation));
+            using (ISession session = GetSession(typeInfo.Type))
+            {
+                var result = await BuildEntityXmlAsync(session, new PagedQueryRequest(typeInfo, Request, queryParams), filter);
+                return ResponseMessage(BuildMessageResponse(result.ToString()));
+            }
+        }
+
         private IHttpActionResult EntityNotFoundResponse(string message)
         {
             return ResponseMessage(Request.CreateResponse(HttpStatusCode.NotFound, message));

@@ -223,7 +223,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // The root element name selects the type, so the document must be rooted in the Review
             // type's element. Any other registered type, an unknown name, or a missing root is
             // rejected before deserialisation.
-            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.GetTypeInfo(typeName);
+            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Get(typeName);
             if (typeInfo == null || typeInfo.Type != typeof(Review))
             {
                 return this.ResponseMessage(this.Request.CreateResponse(HttpStatusCode.BadRequest, ""));
@@ -231,7 +231,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
             // The operator session ties deserialisation to the calling operator. It is disposed
             // when the response is built, including on each early return inside the block.
-            using (ISession session = new OperatorSession(this.ApiContext.Database, this.CurrentOperator))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
             {
                 IntegritiXmlSerializer serializer = new IntegritiXmlSerializer(session);
                 // The cast cannot fail for a root already checked to be Review, provided the
@@ -258,7 +258,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 if (review.UTCTimeGenerated.Year < 2010 || review.UTCTimeGenerated > DateTime.UtcNow.AddDays(1))
                 {
                     review.UTCTimeGenerated = DateTime.UtcNow;
-                    review.TimeGenerated = review.UTCTimeGenerated.ToLocalTime();
+                    review.LocalTimeGenerated = review.UTCTimeGenerated.ToLocalTime();
                 }
                 else
                 {
@@ -267,39 +267,39 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                     // or minus 14 hours. For example, UTC 10:00 with local 20:00 is a 10-hour
                     // offset and is kept, while a local time two days off is rebuilt from UTC
                     // using the server's own time zone.
-                    TimeSpan offset = review.UTCTimeGenerated - review.TimeGenerated;
+                    TimeSpan offset = review.UTCTimeGenerated - review.LocalTimeGenerated;
                     if (Math.Abs(offset.TotalHours) > 36d)
                     {
-                        review.TimeGenerated = review.UTCTimeGenerated.ToLocalTime();
+                        review.LocalTimeGenerated = review.UTCTimeGenerated.ToLocalTime();
                     }
                 }
 
                 // A mismatched event type is not rejected. It is replaced with the type derived
                 // from the transition, so a stored review's event type always agrees with its
                 // transition.
-                if (!ReviewBase.GetEventTypeInfo(review.EventType).IsValidFor(review.Transition))
+                if (review.Type != TransitionMetadataOracle.GetTypeFromTransition(review.Transition))
                 {
-                    review.EventType = ReviewBase.GetEventType(review.Transition);
+                    review.Type = TransitionMetadataOracle.GetTypeFromTransition(review.Transition);
                 }
 
                 // An ID of zero means the client did not supply one, so the server allocates the
                 // next review ID. A non-zero ID is passed through unchanged to the store.
-                if (review.ID == 0L)
+                if (review.ID == Guid.Empty)
                 {
-                    review.ID = this.ApiContext.Server.GetNextReviewID();
+                    review.ID = Guid.NewGuid();
                 }
 
                 // Only this step changes stored data. Every earlier failure returns before it, so
                 // a rejected request leaves the store untouched.
-                this.ApiContext.ReviewStore.Add(review);
+                this.ApiContext.CurrentProvider.TrackReview(review);
 
                 // The returned ID is the review's address, which is not necessarily the numeric ID
                 // assigned above.
-                result.ID = review.Address.ToString();
+                result.ID = review.ID.ToString();
                 result.Message = "" + result.ID + "";
                 // The stored object is echoed back only when asked for. Controller mode is
                 // switched on just before serialising it into the response.
-                if (qParams.IncludeObject)
+                if (qParams.IncludeObjectInResult)
                 {
                     result.NewOrUpdatedObject = review;
                     serializer.ControllerMode = true;
