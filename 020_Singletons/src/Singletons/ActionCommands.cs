@@ -12,7 +12,6 @@ using IXLAVO.Integriti.ServerCommon.Errors;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.Util;
-using IXLAVO.Util.Collections;
 
 namespace Singletons
 {
@@ -30,13 +29,13 @@ namespace Singletons
             DateTime localreviewstart = DateTime.UtcNow.Add(searchInterval);
 
             // With no filter given, only primary events are matched.
-            FilterExpression tempFilter = filterExpression ?? Filter.Property("IsPrimaryEvent").EqualTo(true);
+            FilterExpression tempFilter = filterExpression ?? Filter.Equal("IsPrimaryEvent", true);
 
-            AggregateExpression timeQuery = Filter.All(
+            AggregateExpression timeQuery = Filter.And(
                 tempFilter,
-                Filter.Property("LocalDateTime").GreaterThan(startDateTimeLocal),
-                Filter.Property("LocalDateTime").LessThanOrEqualTo(localreviewstart),
-                Filter.Property("UtcDateTime").GreaterThan(endDateTime)
+                Filter.Greater("LocalDateTime", startDateTimeLocal),
+                Filter.LessOrEqual("LocalDateTime", localreviewstart),
+                Filter.Greater("UtcDateTime", endDateTime)
             );
             int milData = 50;
             // Polls until the deadline passes. A zero or negative searchInterval skips the loop
@@ -47,7 +46,7 @@ namespace Singletons
                 // The delay grows by 100 ms per attempt: 50, 150, ... 750 ms, then stays at 750.
                 if (milData < 700)
                     milData += 100;  // wait longer at higher iterations
-                Review rReview = session.CreateQuery<Review>()[timeQuery].FirstOrDefault();
+                Review rReview = session.CreateQuery<Review>().Where(timeQuery).List().FirstOrDefault();
                 if (rReview != null)
                     return rReview;
             }
@@ -65,11 +64,11 @@ namespace Singletons
             // waiting, and true is returned regardless of outcome.
             if (asyncTimeoutTime.TotalMilliseconds < 20)
             {
-                databaseManager.Session.SendMessage(request);
+                databaseManager.MessagingServices.BroadcastMessage(request);
                 return true;
             }
 
-            var syncmanager = databaseManager.Session.CreateSynchronousRequestManager();
+            var syncmanager = new SynchronousRequestManager(databaseManager.MessagingServices);
             try
             {
                 var states = new Dictionary<int, AsyncOperationState>();
@@ -78,23 +77,23 @@ namespace Singletons
                         (m) =>
                         {
                             responseXML.Add(new XElement("reply",
-                                new XElement("OperationId", m.OperationId),
+                                new XElement("OperationId", m.ControllerId),
                                 new XElement("State", m.State),
-                                new XElement("ResultCode", m.ResultCode)
+                                new XElement("ResultCode", m.Error)
                                 ));
 
                             // Keyed by operation id, so a repeated update for the same operation
                             // replaces its earlier state instead of adding a new entry.
-                            states[m.OperationId] = m.State;
+                            states[m.ControllerId] = m.State;
                             // Evaluated after each status update: waiting stops once every
                             // operation seen so far has either ended or been cancelled by the
                             // caller.
-                            return states.Values.All((a) => a == AsyncOperationState.Ended ||
-                                                            a == AsyncOperationState.CallerCancelled);
+                            return states.Values.All((a) => a == AsyncOperationState.DoneOK ||
+                                                            a == AsyncOperationState.DoneCancelled);
                         });
                 // Success needs at least one status update, and every operation must have ended. A
                 // caller cancellation, or a timeout with no updates, gives false.
-                return states.Values.Any() && states.Values.All((a) => a == AsyncOperationState.Ended);
+                return states.Values.Any() && states.Values.All((a) => a == AsyncOperationState.DoneOK);
             }
             finally
             {
@@ -108,11 +107,11 @@ namespace Singletons
             // waiting, and true is returned regardless of outcome.
             if (asyncTimeoutTime.TotalMilliseconds < 20)
             {
-                databaseManager.Session.SendMessage(request);
+                databaseManager.MessagingServices.BroadcastMessage(request);
                 return true;
             }
 
-            var syncmanager = databaseManager.Session.CreateSynchronousRequestManager();
+            var syncmanager = new SynchronousRequestManager(databaseManager.MessagingServices);
             try
             {
                 var states = new Dictionary<int, AsyncOperationState>();
@@ -122,18 +121,18 @@ namespace Singletons
                         {
                             // Only the latest status update is kept on the command. Each update
                             // overwrites the one before.
-                            apiCommand.Status = new ExecutionStatus(m.OperationId, m.State, m.ResultCode);
+                            apiCommand.AddCommandProgress(new CommandProgress(m.ControllerId, m.State, m.Error.ToString()));
 
-                            states[m.OperationId] = m.State;
+                            states[m.ControllerId] = m.State;
                             // Evaluated after each status update: waiting stops once every
                             // operation seen so far has either ended or been cancelled by the
                             // caller.
-                            return states.Values.All((a) => a == AsyncOperationState.Ended ||
-                                                            a == AsyncOperationState.CallerCancelled);
+                            return states.Values.All((a) => a == AsyncOperationState.DoneOK ||
+                                                            a == AsyncOperationState.DoneCancelled);
                         });
                 // Success needs at least one status update, and every operation must have ended. A
                 // caller cancellation, or a timeout with no updates, gives false.
-                return states.Values.Any() && states.Values.All((a) => a == AsyncOperationState.Ended);
+                return states.Values.Any() && states.Values.All((a) => a == AsyncOperationState.DoneOK);
             }
             finally
             {
@@ -149,7 +148,7 @@ namespace Singletons
             // action type are compared ignoring case.
             if (actionPredicates.Equals(Resources.String_ActionPredicateOverall) == true)
             {
-                return ActionPredicate.Overall;
+                return ActionPredicate.Toggle;
             }
             if (actionPredicates.Equals(Resources.String_ActionPredicateOn) == true)
             {
@@ -160,18 +159,18 @@ namespace Singletons
             {
                 return ActionPredicate.Off;
             }
-            var actionPredicatesNames = ActionInfo.GetPredicateNames(actionType);
-            if (actionPredicates.Equals(actionPredicatesNames.StateOn, StringComparison.InvariantCultureIgnoreCase))
+            var actionPredicatesNames = ActionInfo.GetActionPredicates(actionType);
+            if (actionPredicates.Equals(actionPredicatesNames.On, StringComparison.InvariantCultureIgnoreCase))
             {
                 return ActionPredicate.On;
             }
-            if (actionPredicates.Equals(actionPredicatesNames.StateOff, StringComparison.InvariantCultureIgnoreCase))
+            if (actionPredicates.Equals(actionPredicatesNames.Off, StringComparison.InvariantCultureIgnoreCase))
             {
                 return ActionPredicate.Off;
             }
-            if (actionPredicates.Equals(actionPredicatesNames.Overall, StringComparison.InvariantCultureIgnoreCase))
+            if (actionPredicates.Equals(actionPredicatesNames.Toggle, StringComparison.InvariantCultureIgnoreCase))
             {
-                return ActionPredicate.Overall;
+                return ActionPredicate.Toggle;
             }
             // Any text that matches neither set throws an invalid-parameter error that lists the
             // accepted names.
@@ -179,9 +178,9 @@ namespace Singletons
                 new object[]
                 {
                     actionPredicates,
-                    actionPredicatesNames.StateOff,
-                    actionPredicatesNames.StateOn,
-                    actionPredicatesNames.Overall
+                    actionPredicatesNames.Off,
+                    actionPredicatesNames.On,
+                    actionPredicatesNames.Toggle
                 }));
         }
     }
