@@ -5,6 +5,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
 using IXLAVO.ORM.Engine;
 using Singletons;
@@ -14,6 +15,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
     /// <summary>The HTML helpers the documentation pages (DocController.7) call and that exist nowhere else.</summary>
     public partial class DocController
     {
+        /// <summary>The login request the overview page shows (the route of <see cref="Login"/>).</summary>
+        private Content CreateLoginExampleContent() => new BasicCodeContent("POST " + Request.RequestUri.GetLeftPart(UriPartial.Authority) + "/v" + ApiVersionController.CURRENT_API_VERSION + "/" + API_ROUTE_NAME + "/login?username=yourUserName&password=yourEncodedPassword");
+
         private static string SanitizeHtml(string text) => WebUtility.HtmlEncode(text);
 
         private static string EncodeHref(string href) => WebUtility.UrlEncode(href);

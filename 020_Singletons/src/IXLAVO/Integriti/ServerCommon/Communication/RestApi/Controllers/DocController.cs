@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // Blocks are added in reading order, with the login example placed between the two
             // text sections.
             overview.AddContent(new HtmlContent { Content = builder.ToString() });
-            overview.AddContent(GenerateExampleContent());
+            overview.AddContent(CreateLoginExampleContent());
 
             // The result type's link is built once and placed in the text below, so readers can
             // click through to its definition.
