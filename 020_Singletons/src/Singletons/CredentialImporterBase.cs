@@ -91,14 +91,14 @@ namespace Singletons
         {
             // The translator may rewrite the action, the value and the maximum, all passed by ref,
             // before they are reported.
-            ProgressTranslator.CalculateProgress(ref action, ref progress, ref maximum);
+            ProgressTranslator.TranslateProgress(ref action, ref progress, ref maximum);
 
             // The handler is copied to a local so that a subscriber removed on another thread
             // cannot cause a null call between the check and the invoke.
             var progressChanged = Progress;
             if (progressChanged != null)
             {
-                progressChanged(this, new ProgressEventArgs(ProgressEventArgs.ProgressStatus.InProgress, progress, maximum, message: action));
+                progressChanged(this, new ProgressEventArgs(ProgressEventArgs.ProgressStatus.InProgress, progress, maximum, text: action));
             }
         }
 
@@ -124,9 +124,9 @@ namespace Singletons
             // Only Xml and Csv import types have importers; any other type throws.
             switch (importSettings.ImportType)
             {
-                case ImportSettings.ImportTypes.Xml:
+                case ImportSettings.ImportTypes.XMLTemplate:
                     return new XmlSiteImporter(sessionProvider, importSource);
-                case ImportSettings.ImportTypes.Csv:
+                case ImportSettings.ImportTypes.CSVData:
                     return new CsvImporter(sessionProvider, importSource);
                 default:
                     throw new NotSupportedException(string.Format(Resources.StaticHelper_Create_, importSettings.ImportType));
@@ -180,16 +180,16 @@ namespace Singletons
             {
                 if (card.IsDirty)
                 {
-                    if (card.SiteKeyword == null)
+                    if (card.Site == null)
                     {
-                        card.SiteKeyword = user.SiteKeyword;
+                        card.Site = user.Site;
                     }
 
                     var cardInDatabase = LookupCard(session, card, user);
                     if (cardInDatabase != null)
                     {
                         // Inactive incoming cards skip clash handling and are saved as they are.
-                        if (CredentialBase.ActiveCredentialStates.Contains(card.CredentialState))
+                        if (CredentialBase.ActiveCredentialStates.Contains(card.State))
                         {
                             bool handled = CommitCard(session, user, credentialClashBehaviour, card, cardInDatabase);
 
@@ -223,7 +223,7 @@ namespace Singletons
         {
             try
             {
-                card.Validate();
+                card.UpdateCardData();
             }
             catch
             {
@@ -241,28 +241,27 @@ namespace Singletons
             // With no card data and no code, only the card's own Id can identify it. With no card
             // data but a code, the code is matched within the same primary site, or among cards
             // with no primary site.
-            if (IsClearingCard(card.CardData) && string.IsNullOrEmpty(card.Code))
+            if (IsClearingCard(card.CardData) && string.IsNullOrEmpty(card.CardNumber))
             {
-                filter = Card.Columns.Id.IsEqualTo(card.ID);
+                filter = Filter.Equal(nameof(Card.ID), card.ID);
             }
             else if (IsClearingCard(card.CardData))
             {
-                filter = card.PrimarySite != null
-                    ? CriteriaLogic.And(Card.Columns.Code.IsEqualTo(card.Code), Card.Columns.FK_PrimarySite.IsEqualTo(card.PrimarySite.ID))
-                    : CriteriaLogic.And(Card.Columns.Code.IsEqualTo(card.Code), Card.Columns.FK_PrimarySite.IsNull());
+                filter = card.Site != null
+                    ? Filter.And(Filter.Equal(nameof(Card.CardNumber), card.CardNumber), Filter.Equal(nameof(Card.Site), card.Site.ID))
+                    : Filter.And(Filter.Equal(nameof(Card.CardNumber), card.CardNumber), Filter.IsNull(nameof(Card.Site)));
             }
             else
             {
-                filter = Card.Columns.CardData.IsEqualTo(card.CardData);
+                filter = Filter.Equal(nameof(Card.CardData), card.CardData);
             }
 
             // Several rows can match the filter, so the order picks one: non-deleted rows first,
             // then the highest CredentialState value, then the lowest Id. The first row wins.
             var list = session.CreateQuery<Card>()
                 .Where(filter)
-                .Sort(Card.Columns.__IsDeleted, SortOrder.Ascending)
-                .Sort(Card.Columns.CredentialState, SortOrder.Descending)
-                .Sort(Card.Columns.Id, SortOrder.Ascending).ToList();
+                .OrderBy(nameof(Card.State), SortOrder.Descending)
+                .OrderBy(nameof(Card.ID), SortOrder.Ascending).List();
 
             return list.FirstOrDefault();
         }
@@ -320,16 +319,16 @@ namespace Singletons
             // The incoming card may take the existing record's place if overwrite is chosen, if
             // the existing card is not active, if it has no user, or if it already belongs to this
             // user.
-            if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite
-                || !CredentialBase.ActiveCredentialStates.Contains(cardInDatabase.CredentialState)
+            if (credentialClashBehaviour == CredentialClashBehaviour.TakeExistingCredential
+                || !CredentialBase.ActiveCredentialStates.Contains(cardInDatabase.State)
                 || cardInDatabase.User == null
                 || cardInDatabase.User.ID == user.ID)
             {
                 // Same primary site, both null or equal: the incoming card takes over the existing
                 // record by adopting its Id, so an update is made and no duplicate is added. If
                 // the Ids already match, nothing is saved here and the caller skips its own save.
-                if ((cardInDatabase.PrimarySite == null && cardToSave.PrimarySite == null)
-                    || (cardInDatabase.PrimarySite != null && cardInDatabase.PrimarySite.Equals(cardToSave.PrimarySite)))
+                if ((cardInDatabase.Site == null && cardToSave.Site == null)
+                    || (cardInDatabase.Site != null && cardInDatabase.Site.Equals(cardToSave.Site)))
                 {
                     if (cardToSave.ID.Equals(cardInDatabase.ID))
                     {
@@ -339,10 +338,10 @@ namespace Singletons
                     cardToSave.ID = cardInDatabase.ID;
                     session.Save(cardToSave);
                 }
-                else if (CredentialBase.ActiveCredentialStates.Contains(cardToSave.CredentialState))
+                else if (CredentialBase.ActiveCredentialStates.Contains(cardToSave.State))
                 {
                     // Clash
-                    cardInDatabase.CredentialState = CredentialState.Suspended;
+                    cardInDatabase.State = CredentialState.Suspended;
                     session.Save(cardInDatabase);
                     session.Save(cardToSave);
                 }
@@ -352,9 +351,9 @@ namespace Singletons
 
             // Under Continue, a clash with another user's active card is kept by suspending the
             // incoming card instead of failing.
-            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            if (credentialClashBehaviour == CredentialClashBehaviour.RemoveOrInvalidateCredential)
             {
-                cardToSave.CredentialState = CredentialState.Suspended;
+                cardToSave.State = CredentialState.Suspended;
                 session.Save(cardToSave);
                 return true;
             }
@@ -375,20 +374,19 @@ namespace Singletons
             // user.RfRemotes during this loop.
             foreach (var rfRemote in user.RfRemotes.Where(x => x.IsDirty).ToList())
             {
-                if (rfRemote.SiteKeyword == null)
+                if (rfRemote.Site == null)
                 {
-                    rfRemote.SiteKeyword = user.SiteKeyword;
+                    rfRemote.Site = user.Site;
                 }
 
                 var rfRemoteInDatabase = session.CreateQuery<RfRemote>()
-                    .Where(RfRemote.Columns.Tag.IsEqualTo(rfRemote.Tag))
-                    .Sort(RfRemote.Columns.__IsDeleted, SortOrder.Ascending)
-                    .Sort(RfRemote.Columns.CredentialState, SortOrder.Descending)
-                    .SingleOrDefault();
+                    .Where(Filter.Equal(nameof(RfRemote.FobData), rfRemote.FobData))
+                    .OrderBy(nameof(RfRemote.State), SortOrder.Descending)
+                    .List().FirstOrDefault();
 
                 if (rfRemoteInDatabase != null)
                 {
-                    if (CredentialBase.ActiveCredentialStates.Contains(rfRemote.CredentialState))
+                    if (CredentialBase.ActiveCredentialStates.Contains(rfRemote.State))
                     {
                         CommitRfRemote(session, user, credentialClashBehaviour, rfRemote, rfRemoteInDatabase);
                         continue;
@@ -412,13 +410,13 @@ namespace Singletons
         /// </returns>
         private static bool CommitRfRemote(ISession session, User user, CredentialClashBehaviour credentialClashBehaviour, RfRemote remote, RfRemote rfRemoteInDatabase)
         {
-            if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite
-                || !CredentialBase.ActiveCredentialStates.Contains(rfRemoteInDatabase.CredentialState)
+            if (credentialClashBehaviour == CredentialClashBehaviour.TakeExistingCredential
+                || !CredentialBase.ActiveCredentialStates.Contains(rfRemoteInDatabase.State)
                 || rfRemoteInDatabase.User == null
                 || rfRemoteInDatabase.User.ID == user.ID)
             {
-                if ((rfRemoteInDatabase.PrimarySite == null && remote.PrimarySite == null)
-                    || (rfRemoteInDatabase.PrimarySite != null && rfRemoteInDatabase.PrimarySite.Equals(remote.PrimarySite)))
+                if ((rfRemoteInDatabase.Site == null && remote.Site == null)
+                    || (rfRemoteInDatabase.Site != null && rfRemoteInDatabase.Site.Equals(remote.Site)))
                 {
                     // On the same site, the incoming remote is swapped for the database record in
                     // the user's collection, so the existing record is reused. The remote is not
@@ -430,19 +428,19 @@ namespace Singletons
                         remotesByUser.Add(rfRemoteInDatabase);
                     }
                 }
-                else if (CredentialBase.ActiveCredentialStates.Contains(remote.CredentialState))
+                else if (CredentialBase.ActiveCredentialStates.Contains(remote.State))
                 {
                     // Clash
-                    rfRemoteInDatabase.CredentialState = CredentialState.Suspended;
+                    rfRemoteInDatabase.State = CredentialState.Suspended;
                     session.Save(rfRemoteInDatabase);
                 }
 
                 return true;
             }
 
-            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            if (credentialClashBehaviour == CredentialClashBehaviour.RemoveOrInvalidateCredential)
             {
-                remote.CredentialState = CredentialState.Suspended;
+                remote.State = CredentialState.Suspended;
                 session.Save(remote);
                 return true;
             }
@@ -461,7 +459,7 @@ namespace Singletons
         internal static bool TryResolveClash(ISession session, DBObject obj, CredentialClashBehaviour credentialClashBehaviour, CredentialClashException clashException)
         {
             // Abort never resolves a clash, whatever the object type.
-            if (credentialClashBehaviour == CredentialClashBehaviour.Abort)
+            if (credentialClashBehaviour == CredentialClashBehaviour.SkipRow)
             {
                 return false;
             }
@@ -512,7 +510,7 @@ namespace Singletons
                 if (clashException.ClashObject is RfRemote)
                 {
                     // The user's remote is matched to the clashing one by Tag.
-                    return CommitRfRemote(session, user, credentialClashBehaviour, user.RfRemotes.FirstOrDefault(remote => remote.Tag == ((RfRemote)clashException.ClashObject).Tag), clashException.ClashObject as RfRemote);
+                    return CommitRfRemote(session, user, credentialClashBehaviour, user.RfRemotes.FirstOrDefault(remote => remote.FobData == ((RfRemote)clashException.ClashObject).FobData), clashException.ClashObject as RfRemote);
                 }
             }
 
@@ -531,21 +529,21 @@ namespace Singletons
         {
             // Continue keeps the import going by clearing the incoming user's code. The existing
             // holder keeps it.
-            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            if (credentialClashBehaviour == CredentialClashBehaviour.RemoveOrInvalidateCredential)
             {
-                user.Code = string.Empty;
+                user.SecurityPin = string.Empty;
 
                 return true;
             }
 
             // Overwrite clears and saves the existing holder's code so that the incoming user can
             // keep it. Without a known holder, the clash stays unresolved.
-            if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite)
+            if (credentialClashBehaviour == CredentialClashBehaviour.TakeExistingCredential)
             {
                 if (clashException.ClashUser != null)
                 {
                     var existingUser = clashException.ClashUser;
-                    existingUser.Code = string.Empty;
+                    existingUser.SecurityPin = string.Empty;
 
                     session.Save(existingUser);
 
@@ -575,18 +573,18 @@ namespace Singletons
 
             // Continue suspends the incoming credential but does not save it; the caller is left
             // to persist it.
-            if (credentialClashBehaviour == CredentialClashBehaviour.Continue)
+            if (credentialClashBehaviour == CredentialClashBehaviour.RemoveOrInvalidateCredential)
             {
-                credentialBase.CredentialState = CredentialState.Suspended;
+                credentialBase.State = CredentialState.Suspended;
             }
-            else if (credentialClashBehaviour == CredentialClashBehaviour.Overwrite)
+            else if (credentialClashBehaviour == CredentialClashBehaviour.TakeExistingCredential)
             {
                 // Overwrite suspends and saves the clashing credential, and needs the clash object
                 // to be known.
                 if (clashException.ClashObject != null)
                 {
                     var clashedCredential = clashException.ClashObject;
-                    clashedCredential.CredentialState = CredentialState.Suspended;
+                    clashedCredential.State = CredentialState.Suspended;
 
                     session.Save(clashedCredential);
                 }
@@ -611,7 +609,7 @@ namespace Singletons
                 return;
             }
 
-            ImportSource.CurrentProvider.EnqueueReview(Review.Create(Guid.NewGuid(), ImportSource.CurrentOperator.Name, ReviewBase.Transitions.ImportExport, ReviewBase.Levels.Information, auditMessage, null));
+            ImportSource.CurrentProvider.TrackReview(new Review(DateTimeOffset.Now, new OperatorActor { Name = ImportSource.CurrentOperator.Name }, ReviewBase.Transitions.Import, ReviewBase.Levels.Information, auditMessage));
         }
     }
 }

@@ -54,6 +54,18 @@ namespace Singletons
             }
         }
 
+        extension(CredentialBase credential)
+        {
+            /// <summary>Whether a credential has changes not yet saved (CredentialImporterBase saves only those).</summary>
+            internal bool IsDirty => credential.IsNew() || credential.GetChanges() != null;
+        }
+
+        extension(User user)
+        {
+            /// <summary>The numbering system of a user's cards (CredentialImporterBase.GetUniqueCardId): the partition of the user's site.</summary>
+            internal int SiteCode => user.Site?.PartitionID ?? 0;
+        }
+
         extension(AutoLog log)
         {
             /// <summary>The result code recorded on a log entry (FilterBuilder.WriteErrorResponse sets -1).</summary>
