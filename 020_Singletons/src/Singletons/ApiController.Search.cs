@@ -25,13 +25,13 @@ namespace Singletons
         [HttpPost, Route( "{type?}" )]
         public async Task<IHttpActionResult> Query( string type, PagedQueryParams queryParams )
         {
-            var filterTypeInfo = DBObjectTypeInfo.GetFromType( typeof( DBObjectFilter ) );
+            var filterTypeInfo = DBObjectTypeInfo.Get( typeof( DBObjectFilter ) );
             // The route value is converted to the filter's primary key type with invariant
             // culture; a value that does not convert throws rather than returning NotFound.
-            var filterKey = TypeDescriptor.GetConverter( filterTypeInfo.PrimaryKey.PropertyInfo.PropertyType ).ConvertFromInvariantString( type );
+            var filterKey = TypeDescriptor.GetConverter( filterTypeInfo.ORMTypeInfo.PrimaryKey.PropertyInfo.PropertyType ).ConvertFromInvariantString( type );
 
             DBObjectFilter filter;
-            using ( ISession lookup = new OperatorSession( ApiContext.Database, User ) )
+            using ( ISession lookup = new OperatorSession( ApiContext.GetSession(), Operator ) )
             {
                 filter = lookup.GetObject<DBObjectFilter>( filterKey );
                 if ( filter == null )
@@ -40,19 +40,19 @@ namespace Singletons
 
             // The lookup session is already disposed here; only the loaded filter's ObjectType and
             // FilterExpression are used after this point.
-            var dboType = DBObjectTypeInfo.GetFromType( filter.ObjectType );
+            var dboType = DBObjectTypeInfo.Get( filter.TargetType );
             if ( dboType == null )
-                return ResponseMessage( Request.CreateErrorResponse( HttpStatusCode.NotFound, string.Format( ResourceStrings.FromMilliseconds( 294788 ), filter.ObjectType.FullName ) ) );
+                return ResponseMessage( Request.CreateErrorResponse( HttpStatusCode.NotFound, string.Format( ResourceStrings.FromMilliseconds( 294788 ), filter.TargetType.FullName ) ) );
 
             // Summary and detail reads are checked as separate rights against the record type the
             // filter targets, not against the filter type.
-            var operation = queryParams.IsSummary ? ApiCategories.AccessOperation.Summary : ApiCategories.AccessOperation.Detail;
-            if ( !CheckAccess( filter.ObjectType, operation ) )
+            var operation = !queryParams.FullObject ? ApiCategories.AccessOperation.Summary : ApiCategories.AccessOperation.Detail;
+            if ( !CheckAccess( filter.TargetType, operation ) )
                 return ResponseMessage( UnauthorizedResponse( operation ) );
 
             using ( var orm = GetSession( filterTypeInfo.Type ) )
             {
-                var xml = await BuildEntityXmlAsync( orm, PagedQueryRequest.CreateFromType( dboType, Request, queryParams ), filter.FilterExpression );
+                var xml = await BuildEntityXmlAsync( orm, new PagedQueryRequest( dboType, Request, queryParams ), filter.FilterExpression );
 
                 return ResponseMessage( BuildMessageResponse( xml.ToString() ) );
             }
@@ -62,11 +62,11 @@ namespace Singletons
         [HttpPost, Route( "{type}/RawFilter" )]
         public async Task<IHttpActionResult> FilterPostRaw( string type, PagedQueryParams queryParams )
         {
-            var dboType = DBObjectTypeInfo.GetFromObjectType( type );
+            var dboType = DBObjectTypeInfo.Get( type );
             if ( dboType == null )
                 return ResponseMessage( Request.CreateErrorResponse( HttpStatusCode.NotFound, string.Format( @"Unknown type {0}", type ) ) );
 
-            var operation = queryParams.IsSummary ? ApiCategories.AccessOperation.Summary : ApiCategories.AccessOperation.Detail;
+            var operation = !queryParams.FullObject ? ApiCategories.AccessOperation.Summary : ApiCategories.AccessOperation.Detail;
             if ( !CheckAccess( dboType.Type, operation ) )
                 return ResponseMessage( UnauthorizedResponse( operation ) );
 
@@ -79,7 +79,7 @@ namespace Singletons
             var filter = SerializeHelper.DeserializeItem<FilterExpression>( filterStr );
             using ( var orm = GetSession( dboType.Type ) )
             {
-                var xml = await BuildEntityXmlAsync( orm, PagedQueryRequest.CreateFromType( dboType, Request, queryParams ), filter );
+                var xml = await BuildEntityXmlAsync( orm, new PagedQueryRequest( dboType, Request, queryParams ), filter );
 
                 return ResponseMessage( BuildMessageResponse( xml.ToString() ) );
             }
@@ -102,7 +102,7 @@ namespace Singletons
                     // Only the first node is read before this check, so the document must start
                     // with the root element; an XML declaration or other leading node makes
                     // LocalName not name a record type and the request is rejected.
-                    ORMTypeInfo reqType = ORMTypeInfo.GetFromObjectType( reader.LocalName );
+                    ORMTypeInfo reqType = ORMTypeInfo.Get( reader.LocalName );
                     // Types are compared by FullName, so the root must name exactly the expected
                     // type; a subclass or base class name is rejected with BadRequest.
                     if ( reqType == null || reqType.Type.FullName != expectedDerivedType.FullName )
