@@ -16,7 +16,7 @@ using System.Reflection;
 
 namespace Singletons
 {
-  public sealed partial class ThirdPartyDeviceSync : DeviceSyncBase
+  public sealed partial class ThirdPartyDeviceSync : DeviceSyncBase, ISyncState
   {
     public bool Disabled
     {
@@ -51,7 +51,7 @@ namespace Singletons
       if(Device.AssociatedCardTemplateID == 0L)
       {
         ThirdPartyDeviceSync.DeviceSettings settings = Device;
-        CardTemplate template = CardSettings.ForSite(session, integratedDevice.Site.ID).Defaults.CardTemplate;
+        CardTemplate template = ControllerIdAllocator.LoadSiteDefaults(session, integratedDevice.Site.ID).CardTemplate;
         long templateId;
         if(template == null)
         {
@@ -67,7 +67,7 @@ namespace Singletons
       if(Device.GenerationCardTemplateID == 0L)
       {
         ThirdPartyDeviceSync.DeviceSettings settings = Device;
-        CardTemplate template = CardSettings.ForSite(session, integratedDevice.Site.ID).Defaults.CardTemplate;
+        CardTemplate template = ControllerIdAllocator.LoadSiteDefaults(session, integratedDevice.Site.ID).CardTemplate;
         long templateId;
         if(template == null)
         {
@@ -132,7 +132,7 @@ namespace Singletons
       }
       // Entity types are synced by entity type. Direct EntityState subclasses are mapped through
       // their TypeId attribute, and all other non-entity types only trigger a sync.
-      SynchronisedTypes = typeArray?.Where(type => typeof(Entity).IsAssignableFrom(type)).Select(type => EntityTypes.FromType(type)).ToHashSet() ?? new HashSet<EntityType>();
+      SynchronisedTypes = typeArray?.Where(type => typeof(Entity).IsAssignableFrom(type)).Select(type => EntityManager.GetEntityType(type)).ToHashSet() ?? new HashSet<EntityType>();
       SynchronisedStateTypes = typeArray?.Where(type => type.BaseType == typeof(IXLAVO.Integriti.DbObjects.EntityState)).Select(type => (EntityStateType) type.GetCustomAttribute<TypeIdAttribute>().Value).ToHashSet() ?? new HashSet<EntityStateType>();
       TypesToTriggerSync = typeArray?.Where(type => !typeof(Entity).IsAssignableFrom(type)).ToHashSet() ?? new HashSet<Type>();
       // For each state type, the owning entity is synced as well. An abstract owner needs a
@@ -148,7 +148,7 @@ namespace Singletons
               throw new InvalidOperationException(string.Format(StringTable.ReadString(16669), (object) current, (object) type));
           }
           else
-            SynchronisedTypes.Add(EntityTypes.FromType(type));
+            SynchronisedTypes.Add(EntityManager.GetEntityType(type));
         }
       }
       foreach(IEntitySync entitySync in GetSyncProviders())
@@ -254,9 +254,9 @@ namespace Singletons
     /// </summary>
     public int PendingSyncCount => this.pendingSyncs.Count;
 
-    public void QueueEntityChanges(
+    public void ApplyChanges(
       ISession session,
-      ChangeContext context,
+      AclFilterBuilder context,
       List<EntityChangeRecord> records)
     {
       // An empty list returns before a warning batch is opened, so no batch is begun or ended.
@@ -270,11 +270,11 @@ namespace Singletons
         Guid docNumber = Device.DeviceInfo.ID;
         foreach(EntityChangeRecord change in records)
         {
-          IXLAVO.Integriti.Integration.IntegritiInterface.EntityChange entityChange = IXLAVO.Integriti.Integration.IntegritiInterface.EntityChange.Create(change.EntityType);
+          IXLAVO.Integriti.Integration.IntegritiInterface.EntityChange entityChange = IXLAVO.Integriti.Integration.IntegritiInterface.EntityChange.Create(change.Entity);
           entityChange.ChangeType = change.ChangeType;
           entityChange.RowVersion = change.RowVersion;
           entityChange.ChangedBy = change.ChangedBy;
-          entityIds.Add(change.EntityId);
+          entityIds.Add(change.EntityID);
           // A null result from the handler counts as no pending syncs.
           foreach(PendingEntitySync pendingEntitySync in HandleEntityChange(session, context, entityChange) ?? new List<PendingEntitySync>())
             EnqueuePendingSync(pendingEntitySync);
@@ -285,12 +285,12 @@ namespace Singletons
         {
           Dictionary<Guid, HashSet<long>> integrationIdToEntityIdsMap = new Dictionary<Guid, HashSet<long>>();
           integrationIdToEntityIdsMap.Add(docNumber, entityIds);
-          ICollection<Guid> guids1 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.Creation, StringTable.ReadString(15850), integrationIdToEntityIdsMap);
-          ICollection<Guid> guids2 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.Creation, StringTable.ReadString(15897), integrationIdToEntityIdsMap);
+          ICollection<Guid> guids1 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.IntegrationDataSyncError, StringTable.ReadString(15850), integrationIdToEntityIdsMap);
+          ICollection<Guid> guids2 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.IntegrationDataSyncError, StringTable.ReadString(15897), integrationIdToEntityIdsMap);
           list = System.Linq.Enumerable.ToList<Guid>(System.Linq.Enumerable.Union<Guid>((IEnumerable<Guid>) guids1, (IEnumerable<Guid>) guids2));
         }
         // Wakes the sync queue so the newly queued entries are processed without waiting.
-        IntegrationServer.Instance.SyncQueue.Wake();
+        Server.ServerContext.SyncQueue.Wake();
       }
       finally
       {
@@ -309,11 +309,11 @@ namespace Singletons
         change.ThirdPartyId = idStringPair1.Item2;
       if(!(change is IXLAVO.Integriti.Integration.IntegritiInterface.PermissionContainerChange containerChange))
         return;
-      foreach(IXLAVO.Integriti.Integration.IntegritiInterface.SimplePermission simplePermission in containerChange.Permissions)
+      foreach(IXLAVO.Integriti.Integration.IntegritiInterface.SimplePermission simplePermission in containerChange.RelevantPermissions)
       {
         ValueTuple<Guid, string> idStringPair2;
-        if(SyncedThirdPartyEntities.TryGetValue(simplePermission.EntityId, out idStringPair2))
-          simplePermission.ThirdPartyId = idStringPair2.Item2;
+        if(SyncedThirdPartyEntities.TryGetValue(simplePermission.WhatID, out idStringPair2))
+          simplePermission.WhatThirdPartyID = idStringPair2.Item2;
       }
     }
 
@@ -357,13 +357,13 @@ namespace Singletons
         // recorded. It does not advance from this batch's results.
         UpdateHighestRowVersions(HighestSyncedRowVersion, HighestSyncedStateRowVersion);
         RecordSyncWarnings(session, entitySyncResults);
-        Log.Write(LogLevel.Trace, StringTable.ReadString(16420), (object) (entitySyncResults != null ? entitySyncResults.Count<EntitySyncResult>() : 0), (object) list1.Where<PendingEntitySync>(pending => !pending.IsDeferred).Count<PendingEntitySync>(), (object) list1.Where<PendingEntitySync>(pending => pending.IsDeferred).Count<PendingEntitySync>(), Device.DeviceInfo.Name);
+        Log.Write(LogLevel.Trace, StringTable.ReadString(16420), (object) (entitySyncResults != null ? entitySyncResults.Count<EntitySyncResult>() : 0), (object) list1.Where<PendingEntitySync>(pending => !pending.IsDelete).Count<PendingEntitySync>(), (object) list1.Where<PendingEntitySync>(pending => pending.IsDelete).Count<PendingEntitySync>(), Device.DeviceInfo.Name);
       }
       catch(Exception ex)
       {
         // Dequeued items are not put back. When the external call or the ID bookkeeping throws,
         // the whole batch is logged with its size and dropped.
-        Log.Write(LogLevel.Error, ex, StringTable.ReadString(16558), (object) list1.Count, (object) Device.DeviceInfo.Name);
+        Log.WriteException(LogLevel.Error, ex, StringTable.ReadString(16558), (object) list1.Count, (object) Device.DeviceInfo.Name);
       }
     }
 
@@ -373,9 +373,9 @@ namespace Singletons
     {
       // Deferred results that carry a change are handled here. A success, or a change that deletes
       // the entity, removes the stored external ID from both the cache and the database.
-      foreach(EntitySyncResult synchroniserResult in results.Where<EntitySyncResult>(item => item.PendingSync != null && item.PendingSync.IsDeferred && item.PendingSync.Change != null))
+      foreach(EntitySyncResult synchroniserResult in results.Where<EntitySyncResult>(item => item.Change != null && item.Change.IsDelete && item.Change.ToSync != null))
       {
-        if(synchroniserResult.Success || synchroniserResult.PendingSync.DeleteType == EntityChangeDeleteType.Deleted)
+        if(synchroniserResult.Success || synchroniserResult.Change.DeleteReason == EntityChangeDeleteType.DeletedEntity)
         {
           ValueTuple<Guid, string> valueTuple;
           if(SyncedThirdPartyEntities.TryGetValue(synchroniserResult.EntityId, out valueTuple))
@@ -387,7 +387,7 @@ namespace Singletons
       }
       // Non-deferred successes record the external ID the system returned. Nothing is written when
       // the cache already holds that exact ID for the entity.
-      foreach(EntitySyncResult entity in results.Where<EntitySyncResult>(item => !item.PendingSync.IsDeferred && item.Success))
+      foreach(EntitySyncResult entity in results.Where<EntitySyncResult>(item => !item.Change.IsDelete && item.Success))
       {
         EntitySyncResult syncResult = entity;
         ValueTuple<Guid, string> valueTuple;
@@ -453,7 +453,7 @@ namespace Singletons
       }
       if(!flag)
         return;
-      IntegrationServer.Instance.DeviceStateUpdates.Enqueue((IXLAVO.ORM.DBObject) Device.BuildDeviceState());
+      Server.ServerContext.StateUpdates.Enqueue((IXLAVO.ORM.DBObject) Device.BuildDeviceState());
     }
 
     private void RecordSyncWarnings(
@@ -471,7 +471,7 @@ namespace Singletons
         WarningCache domainLogFactory = WarningCache.Instance;
         ISession p1 = session;
         Guid guid = id;
-        IXLAVO.Integriti.DbObjects.WarningType warningType = WarningType.Creation;
+        IXLAVO.Integriti.DbObjects.WarningType warningType = WarningType.IntegrationDataSyncError;
         string s = StringTable.ReadString(15897);
         Dictionary<Guid, HashSet<long>> integrationIdToEntityIdsMap = new Dictionary<Guid, HashSet<long>>();
         integrationIdToEntityIdsMap.Add(docNumber, source);
@@ -480,15 +480,15 @@ namespace Singletons
         {
           // A result that failed, or that succeeded with an error attached, adds a new warning
           // under the same category as the one just resolved.
-          if(!entityId.Success || entityId.Error != null)
+          if(!entityId.Success || entityId.WarningDetails != null)
           {
             WarningCache warningLog = WarningCache.Instance;
             // The warning refers to a stub device built from the ID, not a loaded record.
-            IntegrationWarning integrationWarning = new IntegrationWarning(Device.FindIntegratedDevice(), WarningType.Creation);
+            IntegrationWarning integrationWarning = new IntegrationWarning(Device.FindIntegratedDevice(), WarningType.IntegrationDataSyncError);
             integrationWarning.AffectedEntity = EntityLookup.Find(entityId.EntityId);
-            integrationWarning.Text = entityId.Error.Message;
-            integrationWarning.Details = entityId.Error.Details;
-            integrationWarning.Severity = entityId.Error.Severity;
+            integrationWarning.Text = entityId.WarningDetails.Description;
+            integrationWarning.Details = entityId.WarningDetails.Details;
+            integrationWarning.SyncError = entityId.WarningDetails.Type;
             integrationWarning.AffectedType = StringTable.ReadString(15897);
             warningLog.AddOrUpdateWarning(integrationWarning);
           }
@@ -504,9 +504,9 @@ namespace Singletons
     {
       List<IEntitySync> providers = new List<IEntitySync>();
       if(Integration is IExternalCredentialSyncProvider)
-        providers.Add(IntegrationServer.Instance.SyncQueue.CredentialSync);
+        providers.Add(Server.ServerContext.SyncQueue.CredentialSync);
       if(Integration is IThirdPartyControllerSyncProvider)
-        providers.Add(IntegrationServer.Instance.SyncQueue.ControllerSync);
+        providers.Add(Server.ServerContext.SyncQueue.ControllerSync);
       return (IEnumerable<IEntitySync>) providers;
     }
 
@@ -556,9 +556,9 @@ namespace Singletons
       {
         // Builds an instance of the resolved device type holding only the ID. It is marked
         // persisted so it refers to the existing row rather than a new one.
-        IntegratedDevice integratedDevice = Activator.CreateInstance(IntegratedDeviceTypes.Resolve(DeviceInfo.Interface, IntegratedDeviceType.Operator)) as IntegratedDevice;
+        IntegratedDevice integratedDevice = Activator.CreateInstance(IntegratedDevice.ConvertDeviceType(IXLAVO.Integriti.Integration.Common.IntegrationHelper.ConvertDeviceType(DeviceInfo.DeviceType, IntegratedDeviceType.GenericDevice))) as IntegratedDevice;
         integratedDevice.ID = DeviceInfo.ID;
-        integratedDevice.MarkAsPersisted();
+        integratedDevice.AcceptChanges();
         return integratedDevice;
       }
 
@@ -570,7 +570,7 @@ namespace Singletons
       {
         IntegratedDeviceState integratedDeviceState = new IntegratedDeviceState();
         integratedDeviceState.ID = DeviceInfo.ID;
-        integratedDeviceState.MarkAsPersisted();
+        integratedDeviceState.AcceptChanges();
         integratedDeviceState.HighestSyncedRowVersion = HighestSyncedRowVersion;
         integratedDeviceState.HighestSyncedStateRowVersion = HighestSyncedStateRowVersion;
         return integratedDeviceState;
@@ -638,7 +638,7 @@ namespace Singletons
 
       public DeviceSettings(IntegratedDevice integratedDevice)
       {
-        DeviceInfo = new InterfaceTypes.DeviceInfo(integratedDevice);
+        DeviceInfo = IXLAVO.Integriti.Integration.Common.IntegrationHelper.ConvertDeviceInfo(integratedDevice);
         CardTemplate associatedTemplate = integratedDevice.AssociatedCardTemplate;
         AssociatedCardTemplateID = associatedTemplate == null ? 0L : associatedTemplate.ID;
         CardTemplate generationTemplate = integratedDevice.GenerationCardTemplate;
@@ -653,10 +653,10 @@ namespace Singletons
         }
         if(integratedDevice is ExternalCredentialEndpoint ep)
         {
-          switch(ep.DeleteUsersWithNoCredentials)
+          switch(ep.OverrideDeleteUsersWithNoCredentials)
           {
             // Inherit takes the parent system's setting, and is false when there is no parent.
-            case BoolWithInheritFromParent.Inherit:
+            case BoolWithInheritFromParent.InheritFromParent:
               IntegratedSystem parent = ep.Parent;
               DeleteUsersWithNoCredentials = parent != null && parent.DeleteUsersWithNoCredentials;
               break;
@@ -667,18 +667,18 @@ namespace Singletons
               DeleteUsersWithNoCredentials = false;
               break;
           }
-          switch(ep.SyncCardCredentials)
+          switch(ep.SyncCard)
           {
             // Inherit takes the parent system's setting, and is None when there is no parent.
             case SyncCardCredentialsWithInherit.Inherit:
               IntegratedSystem parentSystem = ep.Parent;
-              SyncCard = parentSystem == null ? SyncCardCredentials.None : parentSystem.SyncCardCredentials;
+              SyncCard = parentSystem == null ? SyncCardCredentials.DoNotSync : parentSystem.SyncCard;
               break;
-            case SyncCardCredentialsWithInherit.ChildSyncsParent:
-              SyncCard = SyncCardCredentials.ChildSyncsParent;
+            case SyncCardCredentialsWithInherit.Sync:
+              SyncCard = SyncCardCredentials.Sync;
               break;
-            case SyncCardCredentialsWithInherit.None:
-              SyncCard = SyncCardCredentials.None;
+            case SyncCardCredentialsWithInherit.DoNotSync:
+              SyncCard = SyncCardCredentials.DoNotSync;
               break;
           }
         }

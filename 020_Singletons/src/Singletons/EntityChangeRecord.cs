@@ -39,5 +39,9 @@ namespace Singletons
         public long StateRowVersion { get => stateRowVersion; set => stateRowVersion = value; }
         public bool IsEntityChange { get => isEntityChange; set => isEntityChange = value; }
         public bool IsStateChange { get => isStateChange; set => isStateChange = value; }
+        /// <summary>What kind of change this is; handed on to the integrations' entity changes.</summary>
+        public IXLAVO.ORM.ChangeType ChangeType { get; set; }
+        /// <summary>Who made the change (an operator's ID); handed on with the change.</summary>
+        public long ChangedBy { get; set; }
     }
 }
