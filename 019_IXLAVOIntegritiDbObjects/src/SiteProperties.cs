@@ -37,7 +37,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// from being written back.
         /// </summary>
         [ProjectedColumn(RawSQL = "(SELECT Name FROM NavigationGroup ng WHERE ng.ID = SiteProperties.ID)",
-            RawSQLPostgresql = "(SELECT Name FROM NavigationGroup ng WHERE ng.ID = SiteProperties.ID)")]
+            RawSQLPostgresql = "(SELECT Name FROM dbo.NavigationGroup ng WHERE ng.ID = SiteProperties.ID)")]
         public string Name { get; private set; }
 
         /// <summary>

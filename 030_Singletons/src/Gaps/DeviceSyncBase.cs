@@ -6,10 +6,11 @@ namespace Singletons
     /// Base of the server's per-device synchronisers (030's ThirdPartyDeviceSync): the loaded
     /// plug-in of the device, which the synchroniser asks for the sync interfaces it implements
     /// (IEntitySynchroniser, IExternalCredentialSyncProvider, IThirdPartyControllerSyncProvider).
-    /// The server that creates the synchroniser sets it.
+    /// A plug-in's description is its own integration summary (PluginManager), so the plug-in is the
+    /// summary the synchroniser is made with; its constructor asks for it right after setting that.
     /// </summary>
     public abstract class DeviceSyncBase
     {
-        public IPluginDescription Integration { get; set; }
+        public IPluginDescription Integration => (this as ThirdPartyDeviceSync)?.IntegrationSummary as IPluginDescription;
     }
 }

@@ -58,8 +58,6 @@ namespace Singletons
 
         public void Add(ThirdPartyDeviceSync deviceSync) => deviceSyncs[deviceSync.DeviceGuid] = deviceSync;
 
-        public bool TryGetThirdPartyDeviceSync(Guid deviceId, out ThirdPartyDeviceSync deviceSync) => deviceSyncs.TryGetValue(deviceId, out deviceSync);
-
         /// <summary>Runs the worker now instead of at its next turn.</summary>
         public void Wake() => worker.EnsureWillRunWithin(TimeSpan.Zero);
 
