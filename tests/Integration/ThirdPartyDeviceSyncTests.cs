@@ -99,11 +99,11 @@ namespace Security.Tests
                 session.Save(user);
                 sync = new ThirdPartyDeviceSync(session, point, plugin);
                 server.SyncQueue.Add(sync);
-                Record.Exception(() => sync.ApplyChanges(session, null, new List<EntityChangeRecord> { new EntityChangeRecord(user) }));
+                Xunit.Record.Exception(() => sync.ApplyChanges(session, null, new List<EntityChangeRecord> { new EntityChangeRecord(user) }));
             }
             Assert.Equal(1, sync.PendingSyncCount);
 
-            Record.Exception(() => server.SyncQueue.ProcessPendingSyncs());
+            Xunit.Record.Exception(() => server.SyncQueue.ProcessPendingSyncs());
 
             PendingEntitySync sent = Assert.Single(plugin.Sent);
             Assert.Equal(user.ID, sent.EntityId);
