@@ -260,7 +260,11 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Hardware")]
         Hardware,
         [IRDescription("Integration")]
-        Integration
+        Integration,
+
+        // The warning screens' name for the uncategorised warnings.
+        [IRDescription("Uncategorised")]
+        Other = None
     }
     /// <summary>
     /// The members are declared from least to most urgent, so their values 0 to 3 rise with urgency
@@ -276,7 +280,13 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Medium")]
         Medium,
         [IRDescription("High")]
-        High
+        High,
+
+        // Information is the name the warning screens use; Critical is above High.
+        [IRDescription("Informational")]
+        Information = Informational,
+        [IRDescription("Critical")]
+        Critical = 4
     }
 }
 namespace IXLAVO.Integriti.DbObjects.Doors

@@ -66,6 +66,14 @@ namespace App.Grid
             set => mDataQuery.RefreshTypes = value;
         }
 
+        public System.Type EntityType => ElementType;
+
+        /// <summary>The server filter of the rows (CurrentFilter).</summary>
+        public FilterExpression Criteria { get => CurrentFilter; set => CurrentFilter = value; }
+
+        /// <summary>When set, the rows stop following the server's changes (IsBusy).</summary>
+        public bool LiveRefreshPaused { get => IsBusy; set => IsBusy = value; }
+
         public override System.Type ElementType
         {
             get => mEntityType;

@@ -11,6 +11,12 @@ namespace IXLAVO.Integriti.Integration.Common
     /// </summary>
     public static class IntegrationHelper
     {
+        /// <summary>The name the plugin gives itself, or null where there is no plugin.</summary>
+        public static string GetPluginName(IPluginDescription plugin)
+        {
+            return plugin?.PluginName;
+        }
+
         /// <summary>
         /// Maps a plugin device type to the Integriti device type of the same name, or returns
         /// defaultType when there is none.

@@ -19,7 +19,15 @@ namespace IXLAVO.Integriti.DbObjects.GuardTour
         [IRDescription("Finished")]
         Finished,
         [IRDescription("Forced To Stop")]
-        ForcedStop
+        ForcedStop,
+
+        // Names the guard tour screens use; Overdue is a tour past its end date.
+        [IRDescription("Ongoing")]
+        Active = Ongoing,
+        [IRDescription("Finished")]
+        Complete = Finished,
+        [IRDescription("Overdue")]
+        Overdue = 4
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

@@ -43,7 +43,11 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         EntityChanged = Entity,
         ObjectStateChanged = State,
         AlertsChanged = Alerts,
-        DependentChanged = Entity
+        DependentChanged = Entity,
+
+        // Names the client's lists use.
+        none = None,
+        Refresh_Both = Entity | State,
     }
 
     /// <summary>

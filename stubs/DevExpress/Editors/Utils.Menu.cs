@@ -171,6 +171,7 @@ namespace DevExpress.Utils.Drawing
         public Pen GetPen(Color color, int width) => new Pen(color, width);
         public Font GetFont(Font font, FontStyle style) => ResourceCache.DefaultCache.GetFont(font, style);
         public void FillRectangle(Brush brush, Rectangle r) => Graphics.FillRectangle(brush, r);
+        public void FillRectangle(Brush brush, int x, int y, int width, int height) => Graphics.FillRectangle(brush, x, y, width, height);
         public void FillRectangle(Color color, Rectangle r) { using (var b = new SolidBrush(color)) Graphics.FillRectangle(b, r); }
         public void DrawRectangle(Pen pen, Rectangle r) => Graphics.DrawRectangle(pen, r);
         public void DrawString(string text, Font font, Brush brush, Rectangle r, StringFormat format) => Graphics.DrawString(text, font, brush, r, format);

@@ -23,6 +23,8 @@ namespace DevExpress.XtraGrid
         public const int InvalidRowHandle = int.MinValue;
         public const int AutoFilterRowHandle = -2147483646;
         public const int NewItemRowHandle = -2147483647;
+        /// <summary>Drawing through DirectX; this stand-in always draws through GDI.</summary>
+        public DevExpress.Utils.DefaultBoolean UseDirectXPaint { get; set; }
         BaseView mainView;
         object dataSource;
         int updateLock;

@@ -122,6 +122,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void ClearGrouping() { }
         public void SetAutoFilterValue(GridColumn column, object value, DevExpress.XtraGrid.Columns.AutoFilterCondition condition) { }
         public void ShowCustomization() { }
+        public void ColumnsCustomization(System.Drawing.Point location) => ShowCustomization();
         public GridCell[] GetSelectedCells() => GridControl == null ? new GridCell[0] :
             GridControl.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, GridControl.Columns[c.ColumnIndex].Tag as GridColumn)).ToArray();
         public GridOptionsScrollAnnotations OptionsScrollAnnotations { get; } = new GridOptionsScrollAnnotations();

@@ -55,7 +55,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public object ActiveEditor => GridControl?.EditingControl;
         public object EditingValue { get => GridControl?.CurrentCell?.EditedFormattedValue; set { if (GridControl?.CurrentCell != null) GridControl.CurrentCell.Value = value; } }
         public string ActiveFilterString { get; set; }
-        public object ActiveFilterCriteria { get; set; }
+        public DevExpress.Data.Filtering.CriteriaOperator ActiveFilterCriteria { get; set; }
         public bool ActiveFilterEnabled { get; set; } = true;
         public string ViewCaption { get; set; }
         public int ViewCaptionHeight { get; set; }

@@ -23,6 +23,44 @@ namespace App.Schematics
 
         public static bool IsA(this Entity entity, EntityType type) => entity.Type == type;
 
+        /// <summary>The key the object is stored under.</summary>
+        public static object GetEntityIdentity(this IPermissionableObject item) => ORMUtilities.GetEntityIdentity(item);
+
+        /// <summary>
+        /// Saves the changed objects: as one transaction on the server when asOneTransaction is
+        /// set (none is saved if one fails), else one at a time.
+        /// </summary>
+        public static void SaveObjects(this global::Singletons.DbObjectGetter dataServices, IEnumerable<DBObject> objects, bool asOneTransaction)
+        {
+            if (!asOneTransaction)
+            {
+                foreach (var item in objects.ToList())
+                    dataServices.SaveEntity(item);
+                return;
+            }
+            var tokens = new List<IXLAVO.ORM.Entity.Changes.ChangeToken>();
+            var managers = new Dictionary<object, IXLAVO.ORM.Entity.Changes.ISurrogateIdentityManager>();
+            var changed = new List<DBObject>();
+            foreach (var item in objects)
+            {
+                var token = ORMUtilities.GetEntityChanges(item, out var manager);
+                if (!token.HasChanges)
+                    continue;
+                tokens.Add(token);
+                managers[ORMUtilities.GetEntityIdentity(item)] = manager;
+                changed.Add(item);
+            }
+            if (tokens.Count == 0)
+                return;
+            foreach (var pair in ClientContext.ClientSession.Services.DataServices.Save(tokens))
+            {
+                if (pair.ParentIdentity != null && managers.TryGetValue(pair.ParentIdentity, out var manager))
+                    manager.FixupSurrogateIdentities(pair.Surrogates);
+            }
+            foreach (var item in changed)
+                ORMUtilities.AcceptEntityChanges(item);
+        }
+
         /// <summary>Every stored object of the given type.</summary>
         public static IEnumerable<object> GetModelsOfType(this global::Singletons.DbObjectGetter dataServices, Type type)
             => dataServices.CreateQuery(type).List().Cast<object>();

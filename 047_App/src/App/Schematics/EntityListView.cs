@@ -796,7 +796,7 @@ namespace App.Schematics
                 //We have a plain entity type
                 if (tag is Type t)
                 {
-                    ClientMetadataHolder.Instance.ShowCreateNewEntityWindow(t, true);
+                    ClientMetadataHolder.Instance.OpenEntityList(t, true);
                     return;
                 }
 
@@ -809,7 +809,7 @@ namespace App.Schematics
                     return;
                 }
 
-                ClientMetadataHolder.Instance.ShowCreateNewEntityWindow(AssignedType, true);
+                ClientMetadataHolder.Instance.OpenEntityList(AssignedType, true);
             }
             catch (Exception ex)
             {
@@ -863,7 +863,7 @@ namespace App.Schematics
                 else if (dup is GlobalEntity)
                     ((GlobalEntity)dup).Number = 0;
 
-                if (dup is CustomFieldDescriptors.ICustomFieldProvidor customFieldProvidor)
+                if (dup is IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.ICustomFieldProvidor customFieldProvidor)
                 {
                     // Custom field values whose definition is marked ClearOnDuplicate are dropped.
                     // Values with no cached definition are kept.
@@ -977,7 +977,7 @@ namespace App.Schematics
         /// <param name="p_Args"></param>
         private void btnEditCurrentDisplayTheme_Click(object p_Sender, ItemClickEventArgs p_Args)
         {
-            ClientMetadataHolder.Instance.OpenEntityEditor(ActiveDisplayTheme.GetType(), ORMUtilities.GetEntityIdentity(ActiveDisplayTheme), false);
+            ClientMetadataHolder.Instance.EditEntityItem(ActiveDisplayTheme.GetType(), ORMUtilities.GetEntityIdentity(ActiveDisplayTheme), false);
         }
 
         #endregion Event Handlers
@@ -1091,7 +1091,7 @@ namespace App.Schematics
         /// </summary>
         private void btnCreateFilter_Clicked(object sender, ItemClickEventArgs e)
         {
-            var converter = new CriteriaToFilterConverter();
+            var converter = new App.Grid.CriteriaFilterVisitor();
             converter.EntityType = AssignedType;
             converter.Criteria = new QParams(AssignedType);
             // The grid's own filter is converted to the ORM form and AND'd with the list criteria,

@@ -55,6 +55,10 @@ namespace App.Schematics
             Initial,
             Combined,
             Exclusive,
+
+            // Names the filter controls use: the default order, and the custom categories alone.
+            Default = Combined,
+            Lock = Exclusive,
         }
 
         /// <summary>

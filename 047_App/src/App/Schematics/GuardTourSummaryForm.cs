@@ -11,6 +11,7 @@ using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using Utilities;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;

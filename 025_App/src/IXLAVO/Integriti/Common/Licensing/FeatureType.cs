@@ -262,6 +262,10 @@ namespace IXLAVO.Integriti.Common.Licensing
         // Names the server's intercom and visitor services ask for.
         PlatformToIntercomIntegration = IntercomIntegration,
         VisitorManagers = VisitorManagementIntegration,
-        IntegriPushHealthMonitor = SystemHealthMonitor
+        IntegriPushHealthMonitor = SystemHealthMonitor,
+
+        // Names the client's editors check the same features under.
+        AdvancedReports = AdvancedRepots,
+        DATABASE_ALERTS = AdvancedAlertFeatures
     }
 }

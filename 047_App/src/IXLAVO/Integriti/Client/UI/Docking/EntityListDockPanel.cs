@@ -27,7 +27,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
 
             if (m_listControl != null)
             {
-                m_listControl.AddRepositoryItems(new App.Grid.ListQuery(Type));
+                m_listControl.ApplyItemPermissions(new App.Grid.ListQuery(Type));
             }
 
             m_entityInfo = EntityInfo.Registry.GetTypeInfo(Type);

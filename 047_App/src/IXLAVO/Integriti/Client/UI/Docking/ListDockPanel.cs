@@ -52,7 +52,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         }
         public override void UpdateVisibility(bool bIsVisible)
         {
-            m_listControl.SetUIVisibility(bIsVisible);
+            m_listControl.UpdateVisibility(bIsVisible);
         }
         public void SetFocusedItem(Type type, object id)
         {
