@@ -76,16 +76,28 @@ namespace IXLAVO.Integriti.DbObjects.Reports
 
     /// <summary>
     /// A stored report: its name, its layout XML and the configuration that collects its data.
+    /// The client lists, picks and edits stored reports as records (by their ID).
     /// </summary>
-    public class ReportDefinition
+    [IXLAVO.ORM.Mapping.Table]
+    public class ReportDefinition : IXLAVO.ORM.DBObject
     {
+        public ReportDefinition()
+        {
+            ID = Guid.NewGuid();
+        }
+
+        [IXLAVO.ORM.Mapping.PrimaryKey]
+        public Guid ID { get; set; }
+
         // Names of the report parameters the reports and their runners hand to a layout.
         public const string rp_StartDate = "StartDate";
         public const string rp_EndDate = "EndDate";
         public const string rp_Subject = "Subject";
         public const string rp_ReportRunner = "ReportRunner";
 
+        [IXLAVO.ORM.Mapping.Column]
         public string Name { get; set; }
+        [IXLAVO.ORM.Mapping.Column]
         public string ReportLayoutXML { get; set; }
         public ReportConfiguration Configuration { get; set; }
 

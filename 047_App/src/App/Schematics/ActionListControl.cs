@@ -174,7 +174,7 @@ namespace App.Schematics
         {
             Query = query;
             if (!LoadOnDemand || Visible)
-                OnLoadData();
+                LoadData();
         }
 
         /// <summary>Lists the query's rows, with filtering, sorting and column changes as the operator's
@@ -216,10 +216,39 @@ namespace App.Schematics
         {
             base.OnVisibleChanged(e);
             if (Visible && LoadOnDemand && Query != null && GridControl.DataSource == null)
+                LoadData();
+        }
+
+        bool loadingData;
+
+        /// <summary>
+        /// Lists the query's rows through OnLoadData; a subclass's OnLoadData that sets a new data
+        /// source has its rows listed at once, without OnLoadData being called again.
+        /// </summary>
+        void LoadData()
+        {
+            if (loadingData)
+            {
+                LoadRows();
+                return;
+            }
+            loadingData = true;
+            try
+            {
                 OnLoadData();
+            }
+            finally
+            {
+                loadingData = false;
+            }
         }
 
         protected virtual void OnLoadData()
+        {
+            LoadRows();
+        }
+
+        void LoadRows()
         {
             if (Query == null)
                 return;
@@ -263,7 +292,7 @@ namespace App.Schematics
                 if (Query == null)
                     return;
                 Query.AdditionalFilter = value;
-                OnLoadData();
+                LoadData();
             }
         }
 
@@ -301,13 +330,13 @@ namespace App.Schematics
         void OnServerDataChanged(object sender, EventArgs e)
         {
             if (IsHandleCreated && !LiveRefreshPaused)
-                BeginInvoke((MethodInvoker)OnLoadData);
+                BeginInvoke((MethodInvoker)LoadData);
         }
 
         /// <summary>Lists the rows anew.</summary>
         public virtual void RefreshVisibility()
         {
-            OnLoadData();
+            LoadData();
         }
 
         /// <summary>A hidden list stops following live changes; shown again it follows them.</summary>

@@ -73,7 +73,7 @@ namespace App.Schematics
         {
             if (report == null)
                 return;
-            ReportProcessor.RunReport(report);
+            ReportForm.PrepareAndRunReport(report);
         }
         public virtual void ShowObject(object item)
         {
@@ -137,7 +137,7 @@ namespace App.Schematics
                     // The cast yields null when the panel is not a CCTV panel, and playback is
                     // then skipped.
                     if (cctvPanel != null)
-                        cctvPanel.CCTVFrame.StartPlayback(null);
+                        cctvPanel.CCTVFrame.PlayAt(null);
                     // Returning here stops a viewer endpoint from also falling through to the
                     // intercom or command handling.
                     return;

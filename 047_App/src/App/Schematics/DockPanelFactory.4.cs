@@ -166,7 +166,7 @@ namespace App.Schematics
 
 				if (lay.CurrentSite != null)
 				{
-					((ISiteHandler)NavigationState.Instance).ChangeCurrentSite(lay.CurrentSite);
+					((ISiteHandler)NavigationState.Instance).ApplyNavigationGroup(lay.CurrentSite);
 				}
 			}
 			catch (Exception ex)
@@ -248,7 +248,7 @@ namespace App.Schematics
 
 						if (restructuredPanel is CCTVDockPanel panel2)
 						{
-							panel2.CCTVFrame.StartAndPlayLiveVideo(null);
+							panel2.CCTVFrame.SetPlayback(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PlaybackCommand.Live);
 						}
 						ret.Add(restructuredPanel);
 					}
@@ -563,7 +563,7 @@ namespace App.Schematics
 
 			internal bool HasReviewPermission(FeaturePermissions permissions)
 			{
-				return permissions.SeeReviewPermissions > EntityOperationalPermission.None;
+				return permissions.SeeReviewPermissions > ViewReviewPermission.None;
 			}
 
 			internal bool IsReviewPanel(DockPanel dockPanel)
@@ -573,7 +573,7 @@ namespace App.Schematics
 
 			internal bool HasFullReviewPermission(FeaturePermissions permissions)
 			{
-				return permissions.SeeReviewPermissions > EntityOperationalPermission.View;
+				return permissions.SeeReviewPermissions > ViewReviewPermission.FiltersOnly;
 			}
 
 			internal bool IsUnfilteredReviewPanel(DockPanel dockPanel)

@@ -11,7 +11,6 @@ using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using Utilities;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;

@@ -3,12 +3,10 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using IXLAVO.Integriti.DbORM;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
-using IXLAVO.Util.UI;
 using IXLAVO.Integriti.DbObjects.Messages;
 
 namespace IXLAVO.Integriti.Client.UI.Modules.Actions
