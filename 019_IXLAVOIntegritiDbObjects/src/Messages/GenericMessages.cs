@@ -100,7 +100,11 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 
         // The workstation-control action's names for the two single modes.
         ActivatedSchematicMapItem = ShowOnMap,
-        ActivatedCCTVCamera = ShowCCTV
+        ActivatedCCTVCamera = ShowCCTV,
+
+        // The client's names of the two single modes.
+        Schematic = ShowOnMap,
+        CCTV = ShowCCTV
         
         
     }
@@ -154,7 +158,12 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         // a new tab is opened otherwise.
         ModelessTdWindow = UseDefaultWindow,
         ModelessSingleTab = OpenWindowOfType,
-        ModelessMultiTab = OpenNewTab
+        ModelessMultiTab = OpenNewTab,
+
+        // The workstation-control message's names: any open window of the type has its content
+        // replaced; a new tab opens a new window.
+        Replace = OpenWindowOfType,
+        Popup = OpenNewTab
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
@@ -165,7 +174,11 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         [IRDescription("Show Playback CCTV (Created)")]
         ShowPlaybackCCTVCreated,
         [IRDescription("Show Playback CCTV (Last Modified/Triggered)")]
-        ShowPlaybackCCTVLastChanged
+        ShowPlaybackCCTVLastChanged,
+
+        // The client's name of the live mode.
+        [IRDescription("Show Live CCTV")]
+        Live = ShowLiveCCTV
     }
 
     /// <summary>

@@ -147,6 +147,15 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public byte ControlWorkstationPlaySoundRepetition { get; set; }
         public bool ControlWorkstationStopPlayingSound { get; set; }
         public Guid ControlWorkstationSystemLayoutID { get; set; }
+
+        // The modes as the client reads them.
+        public ClientControlWindowOpenMode WindowOpenMode => (ClientControlWindowOpenMode)ActionWindowOpenMode;
+        public ClientControlCCTVPlayMode CCTVPlayMode => (ClientControlCCTVPlayMode)ActionCCTVPlayMode;
+        public ClientControlContextItemShowMode ContextItemShowMode => (ClientControlContextItemShowMode)ActionItemShowMode;
+        public uint SchematicPercentageOfScreen => ControlSchematicCenterPointPercent;
+
+        /// <summary>The time CCTV plays back from (the task action does not send one yet).</summary>
+        public DateTimeOffset? CCTVPlaybackTime { get; set; }
     }
 
     /// <summary>A command sent to client sessions (for example a logout).</summary>

@@ -24,5 +24,8 @@ namespace App.Schematics
         AllDocks = MidRank, Secondary = MidRank, Always = MidRank,
         CurrentDockOnly = HighRank, Compact = HighRank,
         Highlight = Highest, ShowOnSchematic = Highest, FindAssociatedCameras = Highest,
+        // The window targets of a workstation-control message: the default window, any open
+        // window of the type, or a new window.
+        Single = Lowest, Replace = Lowest, Popup = Always,
     }
 }

@@ -1,3 +1,4 @@
+using WindowOpenTarget = App.Schematics.ActionType2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,8 +27,8 @@ namespace App.Schematics
 			{
 				// Null identifiers are dropped, and a group with none left makes no query.
 				List<object> ids = (from t in item
-					where t.Identifier != null
-					select t.Identifier).ToList();
+					where t.ID != null
+					select t.ID).ToList();
 				if (ids.Any())
 				{
 					list.AddRange(ClientContext.ClientSession.DataServices.CreateQuery(item.Key).Where(Filter.AnyOf("ID", ids)).List().OfType<DBObject>());
@@ -41,7 +42,7 @@ namespace App.Schematics
 				}
 				// Identifiers here are cast straight to long, so a SchematicMap identifier of any
 				// other boxed type throws.
-				long[] schematicIds = item.Where((TypedIdentifier t) => t.Identifier != null).Select((TypedIdentifier t) => (long)t.Identifier).ToArray();
+				long[] schematicIds = item.Where((TypedIdentifier t) => t.ID != null).Select((TypedIdentifier t) => (long)t.ID).ToArray();
 				if (schematicIds.Any())
 				{
 					list.AddRange(ClientContext.ClientSession.DataServices.Query<SchematicMap>().Where((SchematicMap s) => schematicIds.Contains(s.OldID)));
@@ -97,10 +98,7 @@ namespace App.Schematics
 			};
 			// Only endpoints are wrapped. Other object types in the list are ignored.
 			IEnumerable<IntegratedDeviceWithAssociation> devices = from i in objects.OfType<IntegratedDeviceEndpoint>()
-				select new IntegratedDeviceWithAssociation
-				{
-					Endpoint = i
-				};
+				select new IntegratedDeviceWithAssociation(i);
 			DateTimeOffset? playbackTime;
 			if (message.CCTVPlayMode != ClientControlCCTVPlayMode.Live)
 			{
@@ -117,7 +115,7 @@ namespace App.Schematics
 		private void ShowCctvLayouts(List<DBObject> objects, PuppetMasterMessage message)
 		{
 			// Layouts with a Count of zero are skipped. If none are left, nothing opens.
-			List<CCTVLayout> list = objects.OfType<CCTVLayout>().Where((CCTVLayout l) => l.Count > 0).ToList();
+			List<CCTVLayout> list = objects.OfType<CCTVLayout>().Where((CCTVLayout l) => l.Devices.Count > 0).ToList();
 			if (!list.Any())
 			{
 				return;
