@@ -16,6 +16,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Integriti server requires this property to function properly
         /// </summary>
-        Required
+        Required,
+
+        // The name the device creation falls back to when a plugin gives no value.
+        None = NotSupported
     }
 }

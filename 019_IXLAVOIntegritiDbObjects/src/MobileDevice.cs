@@ -55,7 +55,11 @@ public class MobileDevice : IntegritiObject
         [IRDescription("Unlicensed")] Unlicenced,
         [IRDescription("Waiting for Login")] WaitingForLogin,
         [IRDescription("De-Activated: Replaced")] Replaced,
-        Unauthorised = Unlicenced
+        Unauthorised = Unlicenced,
+
+        // The client's names: an activated device is licensed; archiving de-activates it as disabled.
+        [IRDescription("Licensed")] Activated = Licenced,
+        [IRDescription("De-Activated: Disabled")] Archived = CancelledState
     }
 
     [IRDisplayName("State")]

@@ -11,6 +11,15 @@ namespace IXLAVO.Integriti.Integration.Common
     /// </summary>
     public static class IntegrationHelper
     {
+        /// <summary>
+        /// Maps a plugin's property support to the Integriti support of the same name, or returns
+        /// defaultMode when there is none.
+        /// </summary>
+        public static DevicePropertySupportMode ConvertPropertySupportMode(this IntegratedDevicePropertySupportMode mode, DevicePropertySupportMode defaultMode)
+        {
+            return Enum.TryParse(mode.ToString(), out DevicePropertySupportMode result) && Enum.IsDefined(typeof(DevicePropertySupportMode), result) ? result : defaultMode;
+        }
+
         /// <summary>The name the plugin gives itself, or null where there is no plugin.</summary>
         public static string GetPluginName(IPluginDescription plugin)
         {
