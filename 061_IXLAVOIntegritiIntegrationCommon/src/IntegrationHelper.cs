@@ -12,6 +12,21 @@ namespace IXLAVO.Integriti.Integration.Common
     public static class IntegrationHelper
     {
         /// <summary>
+        /// Maps a plugin's property support to the Integriti support of the same name, or returns
+        /// defaultMode when there is none.
+        /// </summary>
+        public static DevicePropertySupportMode ConvertPropertySupportMode(this IntegratedDevicePropertySupportMode mode, DevicePropertySupportMode defaultMode)
+        {
+            return Enum.TryParse(mode.ToString(), out DevicePropertySupportMode result) && Enum.IsDefined(typeof(DevicePropertySupportMode), result) ? result : defaultMode;
+        }
+
+        /// <summary>The name the plugin gives itself, or null where there is no plugin.</summary>
+        public static string GetPluginName(IPluginDescription plugin)
+        {
+            return plugin?.PluginName;
+        }
+
+        /// <summary>
         /// Maps a plugin device type to the Integriti device type of the same name, or returns
         /// defaultType when there is none.
         /// </summary>
