@@ -62,7 +62,7 @@ namespace Singletons
         /// </summary>
         public static bool SendInvitation(CloudCredentialSendInvitationParameters parameters)
         {
-            return GetClient(parameters.CardHolder.CommunicationService).SendInvitation(parameters);
+            return GetClient(parameters.Handler.Value).SendInvitation(parameters);
         }
         #endregion
 
@@ -78,14 +78,14 @@ namespace Singletons
             }
             CloudCredentialClient cloudCredential;
             String cache;
-            if (clientCache.TryGetValue(communicationService.Guid, out cloudCredential))
+            if (clientCache.TryGetValue(communicationService.ID, out cloudCredential))
             {
                 // A cached client is reused when its settings are unchanged or no settings entry
                 // exists; only a differing settings string discards it.
-                if (settingsCache.TryGetValue(communicationService.Guid, out cache) &&
-                    cache != communicationService.Settings)
+                if (settingsCache.TryGetValue(communicationService.ID, out cache) &&
+                    cache != communicationService.XmlSenderSettings)
                 {
-                    RemoveCachedClient(communicationService.Guid);
+                    RemoveCachedClient(communicationService.ID);
                 }
                 else
                 {
@@ -95,7 +95,7 @@ namespace Singletons
 
             // A running cloud service whose controller Guid matches takes precedence, and its own
             // client is used rather than one built from the settings.
-            var cloudService = CommunicationServiceManager.Current.GetServicesOfType<CloudCommunicationService>().FirstOrDefault(s => s.ControllerGuid == communicationService.Guid);
+            var cloudService = CommunicationServiceManager.Current.GetServicesOfType<CloudCommunicationService>().FirstOrDefault(s => s.Id == communicationService.ID);
             if (cloudService != null)
             {
                 cloudCredential = cloudService.ConnectionManager;
@@ -104,18 +104,18 @@ namespace Singletons
             {
                 // If the settings are not cloud credential settings, the cast yields null and the
                 // next line throws NullReferenceException.
-                IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings settings = SerializeHelper.DeserializeItem<IXLAVO.Integriti.Common.Communication.CommunicationServiceSettings>(communicationService.Settings) as IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings;
+                IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings settings = SerializeHelper.DeserializeItem<IXLAVO.Integriti.Common.Communication.CommunicationServiceSettings>(communicationService.XmlSenderSettings) as IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings;
                 // Guid and Enabled come from the database record, overriding whatever the
                 // serialized settings hold.
-                settings.Guid = communicationService.Guid;
-                settings.Enabled = communicationService.Enable;
+                settings.ID = communicationService.ID;
+                settings.Enabled = communicationService.RunMode != CommsServiceRunMode.Disabled;
                 cloudCredential = CloudCredentialClient.Create(settings);
             }
 
             // Records the settings text this client was built for, so the next call can tell
             // whether it has changed.
-            settingsCache[communicationService.Guid] = communicationService.Settings;
-            clientCache[communicationService.Guid] = cloudCredential;
+            settingsCache[communicationService.ID] = communicationService.XmlSenderSettings;
+            clientCache[communicationService.ID] = cloudCredential;
 
             return cloudCredential;
         }

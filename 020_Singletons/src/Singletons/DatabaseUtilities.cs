@@ -464,7 +464,7 @@ namespace Singletons
                     versionObject = new IntegritiSystemInfo();
                 }
 
-                versionObject.VersionInfo = productKey;
+                versionObject.ProductKey = productKey;
                 session.Save(versionObject);
                 // Activation data is added only for product kinds in the licence-key set and only
                 // when an activation code can be loaded.

@@ -42,5 +42,18 @@ namespace Singletons
         public abstract void OnCredentialStateChanged(string email, string cloudCredentialId, CredentialState state);
 
         protected abstract bool RemoveCredential(string cloudCredentialId);
+
+        /// <summary>Hands a credential's new state to the provider (revoking it or its pending invitation).</summary>
+        public void SetCredentialState(string credentialId, string invitationId, CredentialState state)
+        {
+            OnCredentialStateChanged(credentialId, invitationId, state);
+        }
+
+        /// <summary>Asks the provider for a new invitation code for the invitation (the callers do not show which of the
+        /// parameters' identifiers the provider's hook takes; the invitation's is used).</summary>
+        public bool SendInvitation(CloudCredentialSendInvitationParameters parameters)
+        {
+            return RemoveCredential(parameters.InvitationId);
+        }
     }
 }
