@@ -38,20 +38,20 @@ namespace Singletons
         public EntityStateCache(DatabaseManager connection)
         {
             this.serverConnection = connection;
-            this.serverConnection.Bus.MessageReceived += this.OnMessageReceived;
+            this.serverConnection.MessagingServices.MessageReceived += this.OnMessageReceived;
         }
 
         public void Load(List<EntityGroup> entityGroups)
         {
             // Replaces any earlier groups. Duplicate group IDs make ToDictionary throw before any
             // state is read.
-            this.groups = entityGroups.ToDictionary(group => group.ID);
+            this.groups = entityGroups.ToDictionary(group => group.EntityID);
             this.UpdateAllStates();
 
             // Set after the initial full update, so a throttled refresh never runs against a
             // half-built table.
             loaded = true;
-            this.refreshThrottle.ThrottledTask(() =>
+            this.refreshThrottle.Debounce(() =>
             {
                 RefreshChangedStates();
             }
@@ -61,7 +61,7 @@ namespace Singletons
         private void UpdateAllStates()
         {
             foreach (var entry in this.groups)
-                this.UpdateState(entry.Value.Object);
+                this.UpdateState(entry.Value.InitialState);
         }
 
         public bool[] GetOutputStates(ushort start, ushort count)
@@ -105,7 +105,7 @@ namespace Singletons
 
                 lock (this.changedIdsLock)
                     this.changedIds.UnionWith(ids);
-                this.refreshThrottle.ThrottledTask(() =>
+                this.refreshThrottle.Debounce(() =>
                 {
                     RefreshChangedStates();
                 }
@@ -157,7 +157,7 @@ namespace Singletons
             // writing its own register.
             if (!this.groups.TryGetValue(state.ID, out var group))
                 return;
-            foreach (var rule in group.Rules)
+            foreach (var rule in group.Assignments)
             {
                 switch (rule.Type)
                 {
@@ -166,34 +166,34 @@ namespace Singletons
                         // the register unchanged.
                         var lockDoor = state as DoorState;
                         // Both DLOCK and DSECURED read as locked.
-                        var isLocked = lockDoor != null && (lockDoor.State == DoorState.DState.DLOCK || lockDoor.State == DoorState.DState.DSECURED);
-                        this.SetOutputState(rule.RegisterAddress, isLocked);
+                        var isLocked = lockDoor != null && (lockDoor.State == DoorState.DState.Locked || lockDoor.State == DoorState.DState.Timed_Lock);
+                        this.SetOutputState(rule.Address, isLocked);
                         break;
                     case AccessFunction.DoorOpen:
                         var openDoor = state as DoorState;
-                        var isOpen = openDoor != null && openDoor.IsOpen();
-                        this.SetOutputState(rule.RegisterAddress, isOpen);
+                        var isOpen = openDoor != null && openDoor.IsOpen;
+                        this.SetOutputState(rule.Address, isOpen);
                         break;
                     case AccessFunction.DoorForced:
                         var forcedDoor = state as DoorState;
-                        var isForced = forcedDoor != null && forcedDoor.IsForced();
-                        this.SetOutputState(rule.RegisterAddress, isForced);
+                        var isForced = forcedDoor != null && forcedDoor.Forced;
+                        this.SetOutputState(rule.Address, isForced);
                         break;
                     case AccessFunction.DoorDotl:
                         var dotlDoor = state as DoorState;
-                        var isDotl = dotlDoor != null && dotlDoor.IsDotl();
-                        this.SetOutputState(rule.RegisterAddress, isDotl);
+                        var isDotl = dotlDoor != null && dotlDoor.DOTL;
+                        this.SetOutputState(rule.Address, isDotl);
                         break;
                     case AccessFunction.AreaArmed:
                         var armedArea = state as AreaState;
                         // FULLSET and PARTSET both read as armed.
-                        var isArmed = armedArea != null && (armedArea.State == AreaState.AState.FULLSET || armedArea.State == AreaState.AState.PARTSET);
-                        this.SetOutputState(rule.RegisterAddress, isArmed);
+                        var isArmed = armedArea != null && (armedArea.State == AreaState.AState.Armed || armedArea.State == AreaState.AState.ArmedNo24H);
+                        this.SetOutputState(rule.Address, isArmed);
                         break;
                     case AccessFunction.AuxState:
                         var aux = state as AuxState;
                         var isAuxOn = aux != null && aux.IsOn;
-                        this.SetOutputState(rule.RegisterAddress, isAuxOn);
+                        this.SetOutputState(rule.Address, isAuxOn);
                         break;
                     case AccessFunction.InputAlarm:
                         var alarmInput = state as InputState;
@@ -202,40 +202,40 @@ namespace Singletons
                         // not code 7, the code that InputIsolate reports on its own. A missing
                         // InputState gives a count of 0, so the result is false.
                         var isInAlarm = alarmInput != null && alarmCount > 1 || (alarmCount == 1 && !alarmInput.GetAllAlarms().Contains(7));
-                        this.SetOutputState(rule.RegisterAddress, isInAlarm);
+                        this.SetOutputState(rule.Address, isInAlarm);
                         break;
                     case AccessFunction.InputIsolate:
                         var isolatedInput = state as InputState;
                         // Code 7 alone sets this register but not InputAlarm. With codes 7 and 3,
                         // for example, both registers are set.
                         var isIsolated = isolatedInput != null && isolatedInput.GetAllAlarms().Contains(7);
-                        this.SetOutputState(rule.RegisterAddress, isIsolated);
+                        this.SetOutputState(rule.Address, isIsolated);
                         break;
                     case AccessFunction.ControlDoorUnlock:
                         var unlockDoor = state as DoorState;
-                        var unlockActive = unlockDoor != null && (unlockDoor.State == DoorState.DState.DLOCK || unlockDoor.State == DoorState.DState.DSECURED);
-                        this.SetControlState(rule.RegisterAddress, unlockActive);
+                        var unlockActive = unlockDoor != null && (unlockDoor.State == DoorState.DState.Locked || unlockDoor.State == DoorState.DState.Timed_Lock);
+                        this.SetControlState(rule.Address, unlockActive);
                         break;
                     case AccessFunction.ControlDoorGrantAccess:
                         var grantDoor = state as DoorState;
                         // DSECURED only, a subset of the states that set ControlDoorUnlock.
-                        var grantActive = grantDoor != null && grantDoor.State == DoorState.DState.DSECURED;
-                        this.SetControlState(rule.RegisterAddress, grantActive);
+                        var grantActive = grantDoor != null && grantDoor.State == DoorState.DState.Timed_Lock;
+                        this.SetControlState(rule.Address, grantActive);
                         break;
                     case AccessFunction.ControlAreaArm:
                         var armArea = state as AreaState;
-                        var armActive = armArea != null && (armArea.State == AreaState.AState.FULLSET || armArea.State == AreaState.AState.PARTSET);
-                        this.SetControlState(rule.RegisterAddress, armActive);
+                        var armActive = armArea != null && (armArea.State == AreaState.AState.Armed || armArea.State == AreaState.AState.ArmedNo24H);
+                        this.SetControlState(rule.Address, armActive);
                         break;
                     case AccessFunction.ControlAuxTurnOn:
                         var controlAux = state as AuxState;
                         var auxActive = controlAux != null && controlAux.IsOn;
-                        this.SetControlState(rule.RegisterAddress, auxActive);
+                        this.SetControlState(rule.Address, auxActive);
                         break;
                     case AccessFunction.ControlInputIsolate:
                         var controlInput = state as InputState;
                         var isolateActive = controlInput != null && controlInput.GetAllAlarms().Contains(7);
-                        this.SetControlState(rule.RegisterAddress, isolateActive);
+                        this.SetControlState(rule.Address, isolateActive);
                         break;
                 }
             }
@@ -257,7 +257,7 @@ namespace Singletons
         {
             // Only unsubscribes from the bus. A refresh that is already scheduled can still run
             // after this.
-            this.serverConnection.Bus.MessageReceived -= this.OnMessageReceived;
+            this.serverConnection.MessagingServices.MessageReceived -= this.OnMessageReceived;
         }
     }
 }

@@ -72,16 +72,16 @@ namespace Singletons
 
                 if (action == null)
                 {
-                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(166184), new object[] { assignment.Type.ToString(), entity.GetDisplayName() });
+                    Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(166184), new object[] { assignment.Type.ToString(), entity.Name });
                     return;
                 }
 
-                var xmlSerialiser = new DBObjectXMLSerializer(session);
-                action.Prepare();
-                var serialisedCommand = xmlSerialiser.Serialise(action);
-                var message = new InvokeActionMessage(Guid.NewGuid().ToString(), serialisedCommand, null, ActionEdgeType.Rising);
+                var xmlSerialiser = session.CreateXMLSerializer();
+                action.PrepareActionForUse();
+                var serialisedCommand = xmlSerialiser.Serialize(action);
+                var message = new InvokeActionMessage(Guid.NewGuid(), serialisedCommand, null, ActionEdgeType.Assert);
 
-                serverConnection.MessagingServices.SendMessage(message);
+                serverConnection.MessagingServices.BroadcastMessage(message);
             }
         }
 
@@ -107,30 +107,30 @@ namespace Singletons
         private DoorAction CreateDoorUnlockAction(Entity entity, bool pulse)
         {
             var doorAction = new DoorAction();
-            doorAction.ControlPredicate = pulse ? ActionPredicate.Trigger : ActionPredicate.Reset;
-            doorAction.Door.SetDBObject(entity, entity as Door == null ? EntityStoreAction.DoNothing : EntityStoreAction.Nullify);
+            doorAction.OnAssert = pulse ? ActionPredicate.TurnOn : ActionPredicate.TurnOff;
+            doorAction.SetAffectedObject(entity);
             return doorAction;
         }
 
         private AuxAction CreateAuxTurnOnAction(Entity entity, bool pulse)
         {
             var auxAction = new AuxAction();
-            auxAction.ControlPredicate = pulse ? ActionPredicate.Trigger : ActionPredicate.Reset;
-            auxAction.Aux.SetDBObject(entity, entity as Aux == null ? EntityStoreAction.DoNothing : EntityStoreAction.Nullify);
+            auxAction.OnAssert = pulse ? ActionPredicate.TurnOn : ActionPredicate.TurnOff;
+            auxAction.SetAffectedObject(entity);
             return auxAction;
         }
 
         private DoorAction CreateDoorGrantAccessAction(Entity entity, bool pulse)
         {
             var grantAction = new DoorAction();
-            grantAction.ControlPredicate = pulse ? ActionPredicate.Trigger : ActionPredicate.Reset;
-            grantAction.Door.SetDBObject(entity, entity as Door == null ? EntityStoreAction.DoNothing : EntityStoreAction.Nullify);
-            grantAction.TimePeriod = TimeSpan.Zero;
+            grantAction.OnAssert = pulse ? ActionPredicate.TurnOn : ActionPredicate.TurnOff;
+            grantAction.SetAffectedObject(entity);
+            grantAction.UnlockTime = TimeSpan.Zero;
             var openTime = TimeSpan.Zero;
             
             if (entity is Door door)
             {
-                openTime = door.Fields.OpenTime;
+                openTime = door.UnlockTimeStandard;
             }
 
             if (openTime <= TimeSpan.Zero)
@@ -138,24 +138,24 @@ namespace Singletons
                 openTime = TimeSpan.FromSeconds((double)30);
             }
 
-            grantAction.TimePeriod = openTime;
+            grantAction.UnlockTime = openTime;
             return grantAction;
         }
 
         private AreaAction CreateAreaArmAction(Entity entity, bool pulse)
         {
             var areaAction = new AreaAction();
-            areaAction.ControlPredicate = pulse ? ActionPredicate.Trigger : ActionPredicate.Reset;
-            areaAction.ActionType = AreaActionTypes.ArmSet;
-            areaAction.Area.SetDBObject(entity, entity as Area == null ? EntityStoreAction.DoNothing : EntityStoreAction.Nullify);
+            areaAction.OnAssert = pulse ? ActionPredicate.TurnOn : ActionPredicate.TurnOff;
+            areaAction.AreaActionType = AreaActionTypes.SetUnsetFull;
+            areaAction.SetAffectedObject(entity);
             return areaAction;
         }
 
         private IsolateAction CreateInputIsolateAction(Entity entity, bool pulse)
         {
             var isolateAction = new IsolateAction();
-            isolateAction.ControlPredicate = pulse ? ActionPredicate.Trigger : ActionPredicate.Reset;
-            isolateAction.Input.SetDBObject(entity, entity as Input == null ? EntityStoreAction.DoNothing : EntityStoreAction.Nullify);
+            isolateAction.OnAssert = pulse ? ActionPredicate.TurnOn : ActionPredicate.TurnOff;
+            isolateAction.SetAffectedObject(entity);
             return isolateAction;
         }
     }
@@ -233,6 +233,9 @@ namespace Singletons
             get { return entityId; }
             set { entityId = value; }
         }
+
+        /// <summary>The kind of entity the group's registers belong to.</summary>
+        public EntityType Type { get; set; }
 
         private EntityState initialState;
         public EntityState InitialState

@@ -51,7 +51,7 @@ namespace Singletons
 
                 // Only definitions of type MODBUS_REG count. A field id in the settings that
                 // matches no such definition is dropped, so that function gets no register at all.
-                var select = dbSession.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.KeyIdentifier == fieldName && x.FieldType == ObjectCustomFieldTypes.MODBUS_REG);
+                var select = dbSession.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.KeyIdentifier == fieldName && x.FieldType == IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.Integer);
 
                 if (select != null)
                 {
@@ -75,28 +75,28 @@ namespace Singletons
                 // One IsNotNull condition per mapped Door field, joined with OR, selects every
                 // door that has at least one register address set. The Any check skips the query
                 // when no door field is configured.
-                var tryFindDoorObj = cfFields.Values.Where(x => x.Type == typeof(Door)).Select(x => new PropertyExpression(x.KeyIdentifier, ExpressionType.IsNotNull));
+                var tryFindDoorObj = cfFields.Values.Where(x => x.EntityType == typeof(Door)).Select(x => new PropertyExpression(x.KeyIdentifier, OperatorType.IsNotNull));
                 if (tryFindDoorObj.Any())
                 {
-                    entityIds.AddRange(session.CreateQuery<Door>().WhereOr(tryFindDoorObj.ToArray()).ToList());
+                    entityIds.AddRange(session.CreateQuery<Door>().Where(Filter.Or(tryFindDoorObj.ToArray())).ToList());
                 }
 
-                var tryFindAreaObj = cfFields.Values.Where(x => x.Type == typeof(Area)).Select(x => new PropertyExpression(x.KeyIdentifier, ExpressionType.IsNotNull));
+                var tryFindAreaObj = cfFields.Values.Where(x => x.EntityType == typeof(Area)).Select(x => new PropertyExpression(x.KeyIdentifier, OperatorType.IsNotNull));
                 if (tryFindAreaObj.Any())
                 {
-                    entityIds.AddRange(session.CreateQuery<Area>().WhereOr(tryFindAreaObj.ToArray()).ToList());
+                    entityIds.AddRange(session.CreateQuery<Area>().Where(Filter.Or(tryFindAreaObj.ToArray())).ToList());
                 }
 
-                var tryFindAuxObj = cfFields.Values.Where(x => x.Type == typeof(Auxiliary)).Select(x => new PropertyExpression(x.KeyIdentifier, ExpressionType.IsNotNull));
+                var tryFindAuxObj = cfFields.Values.Where(x => x.EntityType == typeof(Auxiliary)).Select(x => new PropertyExpression(x.KeyIdentifier, OperatorType.IsNotNull));
                 if (tryFindAuxObj.Any())
                 {
-                    entityIds.AddRange(session.CreateQuery<Auxiliary>().WhereOr(tryFindAuxObj.ToArray()).ToList());
+                    entityIds.AddRange(session.CreateQuery<Auxiliary>().Where(Filter.Or(tryFindAuxObj.ToArray())).ToList());
                 }
 
-                var tryFindInputObj = cfFields.Values.Where(x => x.Type == typeof(Input)).Select(x => new PropertyExpression(x.KeyIdentifier, ExpressionType.IsNotNull));
+                var tryFindInputObj = cfFields.Values.Where(x => x.EntityType == typeof(Input)).Select(x => new PropertyExpression(x.KeyIdentifier, OperatorType.IsNotNull));
                 if (tryFindInputObj.Any())
                 {
-                    entityIds.AddRange(session.CreateQuery<Input>().WhereOr(tryFindInputObj.ToArray()).ToList());
+                    entityIds.AddRange(session.CreateQuery<Input>().Where(Filter.Or(tryFindInputObj.ToArray())).ToList());
                 }
 
 
@@ -107,8 +107,9 @@ namespace Singletons
                     return new EntityGroup()
                     {
                         Type = cja.Type,
-                        ObjectId = cja.Id,
-                        Registers = GetEntityModbusAddresses(cja, cfFields)
+                        EntityID = cja.ID,
+                        InitialState = cja.State,
+                        Assignments = GetEntityModbusAddresses(cja, cfFields)
                     };
                 }).ToList();
             }
@@ -127,9 +128,9 @@ namespace Singletons
             {
                 var accessType = item.Key;
                 var fieldDef = item.Value;
-                if (fieldDef.Type == ent.GetType())
+                if (fieldDef.EntityType == ent.GetType())
                 {
-                    var value = ent.GetCustomFieldValue(fieldDef.KeyIdentifier);
+                    var value = ent.CustomFieldAccessor.GetValue(fieldDef.KeyIdentifier);
 
                     if (value != null)
                     {
@@ -145,9 +146,9 @@ namespace Singletons
                         {
                             addresses.Add(new AddressedAction()
                             {
-                                AccessType = accessType,
+                                Type = accessType,
                                 Address = (ushort)modbusAddress,
-                                ObjectId = ent.Id
+                                EntityID = ent.ID
                             });
                         }
                         else
