@@ -7,7 +7,7 @@ using System.IO;
 using System.Net.Sockets;
 
 namespace Singletons {
-  internal sealed class ReviewReceiverClient : SecureConnectionBase {
+  internal sealed partial class ReviewReceiverClient : SecureConnectionBase {
 #pragma warning disable 0414, 0169, 0219
     ReviewReceiverServiceSettings settings;
     private System.IO.Stream stream;
