@@ -201,7 +201,7 @@ If 'Use Security' is disabled this operator will be used for all web services, a
         }
     }
 
-    public class ReviewReceiverServiceSettings : CommunicationServiceSettings, IDynamicPropertyVisibility
+    public partial class ReviewReceiverServiceSettings : CommunicationServiceSettings, IDynamicPropertyVisibility
     {
         public ReviewReceiverServiceSettings()
         {
