@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Reflection;
+using System.Threading.Tasks;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
+using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
+using IXLAVO.ORM.Engine;
+using Singletons;
+
+namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
+{
+    /// <summary>The HTML helpers the documentation pages (DocController.7) call and that exist nowhere else.</summary>
+    public partial class DocController
+    {
+        /// <summary>The login request the overview page shows (the route of <see cref="Login"/>).</summary>
+        private Content CreateLoginExampleContent() => new BasicCodeContent("POST " + Request.RequestUri.GetLeftPart(UriPartial.Authority) + "/v" + ApiVersionController.CURRENT_API_VERSION + "/" + API_ROUTE_NAME + "/login?username=yourUserName&password=yourEncodedPassword");
+
+        private static string SanitizeHtml(string text) => WebUtility.HtmlEncode(text);
+
+        private static string EncodeHref(string href) => WebUtility.UrlEncode(href);
+
+        /// <summary>Properties marked obsolete are left out of the property tables.</summary>
+        private static bool IsAllowedLegacyProperty(PropertyInfo property) => !property.IsDefined(typeof(ObsoleteAttribute), true);
+    }
+
+    internal static class OrmPropertyDocExtensions
+    {
+        extension(ORMPropertyInfo property)
+        {
+            /// <summary>Whether the property can hold null: a reference type or a Nullable value.</summary>
+            internal bool IsNullable => !property.PropertyInfo.PropertyType.IsValueType || Nullable.GetUnderlyingType(property.PropertyInfo.PropertyType) != null;
+        }
+    }
+}
+
+namespace Singletons
+{
+    /// <summary>The REST API session of a controller call and the key handed back at login.</summary>
+    internal static class ApiSessionHelper
+    {
+        internal static OperatorSession2 GetApiSession(this EntityController controller) => controller.RestApiSession;
+
+        internal static void SetApiKeyInResponse(AuthorizationResult result, string apiKey) => result.SessionID = apiKey;
+    }
+
+    /// <summary>Times an operation (DocController.GenerateDoc logs the first time).</summary>
+    internal static class TimeManager
+    {
+        internal static async Task<List<TimeSpan>> BenchmarkAsync(Func<Task> operation)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            await operation();
+            return new List<TimeSpan> { stopwatch.Elapsed };
+        }
+    }
+
+    internal static partial class Resources
+    {
+        // The words an API caller names an action's predicate with (ActionCommands.ParseActionPredicate): the
+        // predicates' own names.
+        internal const string String_ActionPredicateOn = nameof(IXLAVO.Integriti.DbObjects.ActionPredicate.On);
+        internal const string String_ActionPredicateOff = nameof(IXLAVO.Integriti.DbObjects.ActionPredicate.Off);
+        internal const string String_ActionPredicateOverall = nameof(IXLAVO.Integriti.DbObjects.ActionPredicate.Toggle);
+        internal const string StaticHelper_Create_ = "Import type {0} is not supported.";
+        internal const string ImportMethod_CommitCredential_Credential_Code__0__Exists = "The credential of {0} is already held by {1}.";
+        internal const string Error_InvalidActionPredicatesParameter = "'{0}' is not a valid action; use '{1}', '{2}' or '{3}'.";
+
+        /// <summary>Texts of the documentation's property tables.</summary>
+        internal static class APIDocHelper
+        {
+            /// <summary>The name of an entity's embedded state object property.</summary>
+            internal const string StateObjText = nameof(Entity.State);
+            internal const string ReadOnly = "Read-Only";
+            internal const string SubsetOnly = " (summary)";
+        }
+    }
+
+}
