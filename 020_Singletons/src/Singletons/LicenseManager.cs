@@ -138,6 +138,9 @@ namespace Singletons
 
         public int ControllerLimit => GetFeatureValue(FeatureType.Controller_Connection);
 
+        /// <summary>How many other servers the message bus connects to (the multi-server feature's count).</summary>
+        public int ServerConnectionLimit => GetFeatureValue(FeatureType.MultiServer);
+
         public int Feature44Count => GetFeatureValue(FeatureType.ThirdPartyDoor);
 
         public int ReaderCount => GetFeatureValue(FeatureType.ClientSeat);

@@ -31,7 +31,7 @@ namespace Singletons
 
         MessageBusBroker MessageBus;
 
-        static long mLastMessageBroadcastAggregatedTime = Platform.TimeProvider.Current.UtcNow.Ticks;
+        static long mLastMessageBroadcastAggregatedTime = IntegritiTime.Now.UtcDateTime.Ticks;
         static ConcurrentDictionary<Guid, int> mMessageSendTimestampCache = new ConcurrentDictionary<Guid, int>();
         /// <summary>
         /// These are static, so the duplicate cache and its clearing clock are shared by every
@@ -171,9 +171,9 @@ namespace Singletons
 
             var sw = Stopwatch.StartNew();
             bool logAggregated = false;
-            if (mLastMessageBroadcastAggregatedTime + 30000 < Platform.TimeProvider.Current.UtcNow.Ticks)
+            if (mLastMessageBroadcastAggregatedTime + 30000 < IntegritiTime.Now.UtcDateTime.Ticks)
             {
-                mLastMessageBroadcastAggregatedTime = Platform.TimeProvider.Current.UtcNow.Ticks;
+                mLastMessageBroadcastAggregatedTime = IntegritiTime.Now.UtcDateTime.Ticks;
                 logAggregated = true;
             }
 
@@ -195,7 +195,7 @@ namespace Singletons
                         var listenerExecutionTime = sw.ElapsedMilliseconds - tsw;
                         if (listenerExecutionTime > 250)
                         {
-                            Logger.Information("[SLOWRUNNINGLISTENER] For message {0}{1} Took {2}ms Listener {3}", message, message.Target is IXLAVO.ORM.IEntity ? "" : $" ({message.Target})", listenerExecutionTime, l.Target.ToString());
+                            Logger.Information("[SLOWRUNNINGLISTENER] For message {0}{1} Took {2}ms Listener {3}", message, message.Target is IXLAVO.ORM.DBObject ? "" : $" ({message.Target})", listenerExecutionTime, l.Target.ToString());
                         }
                     }
                     catch (Exception ex)
@@ -214,7 +214,7 @@ namespace Singletons
                 // was forced.
                 if (sw.ElapsedMilliseconds > 750 || logAggregated)
                 {
-                    Logger.Trace("[SLOWRUNNINGMESSAGE] For message {0}{1} Took{2}ms Listeners {3}", message, message.Target is IXLAVO.ORM.IEntity ? "" : $" ({message.Target})", sw.ElapsedMilliseconds, invocations.Length);
+                    Logger.Trace("[SLOWRUNNINGMESSAGE] For message {0}{1} Took{2}ms Listeners {3}", message, message.Target is IXLAVO.ORM.DBObject ? "" : $" ({message.Target})", sw.ElapsedMilliseconds, invocations.Length);
                 }
             }
         }
@@ -263,15 +263,15 @@ namespace Singletons
             int messageTimestamp = Environment.TickCount;
             // Only the first arrival of a UUID is accepted. Repeats are dropped until a sweep
             // removes the entry, at least 30 seconds later.
-            if (!mMessageSendTimestampCache.TryAdd(e.MessageInstance.UUIDValue, messageTimestamp))
+            if (!mMessageSendTimestampCache.TryAdd(e.Message.ID, messageTimestamp))
             {
                 return;
             }
             ClearDeadTimestampedMessages(messageTimestamp);
 
-            e.MessageInstance.FlagAsSentForBroadcast(this);
+            e.Message.FlagAsSentForBroadcast(this);
             // Remote messages go only to local listeners and are not sent back onto the bus.
-            FlagMessageForBroadcast(e.MessageInstance);
+            FlagMessageForBroadcast(e.Message);
         }
 
         private static void ClearDeadTimestampedMessages(int newestMessageTimestamp)
@@ -302,7 +302,7 @@ namespace Singletons
             {
                 var server = serverConnection.ServerInstance;
 
-                var addresses = IXLAVO.Util.MaskedIPV4Address.GetLocalAddresses().Select(x => new IXLAVO.Integriti.DbObjects.ServerIPAddress(server, x.Address.ToString())).ToList();
+                var addresses = IXLAVO.Util.QueryLocalEnvironment.GetBoundIPV4Addresses().Select(x => new IXLAVO.Integriti.DbObjects.ServerIPAddress(server, x.IpV4Address.ToString())).ToList();
 
                 var existing = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.ServerIPAddress>().Where(x => x.ServerInstance == server).ToList();
                 // Rows are matched by IPAddress string only, through the comparer. Rows no longer
@@ -342,7 +342,7 @@ namespace Singletons
 
         public void AnswerRequest(RequestFilterMessage request, IXLAVO.ORM.Message answer)
         {
-            request.Answer(answer);
+            request.AnswerRequest(answer);
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Singletons
 {
-    public class MessageBusBroker
+    public partial class MessageBusBroker
     {
         private List<ServerConnection> connections;
 

@@ -262,6 +262,9 @@ namespace IXLAVO.Integriti.Common.Licensing
         // Names the server's intercom and visitor services ask for.
         PlatformToIntercomIntegration = IntercomIntegration,
         VisitorManagers = VisitorManagementIntegration,
-        IntegriPushHealthMonitor = SystemHealthMonitor
+        IntegriPushHealthMonitor = SystemHealthMonitor,
+
+        // Several servers sharing one system (message bus between servers, controllers on several servers): the multi-activation feature
+        MultiServer = HighAvailabilityMultiActivation
     }
 }
