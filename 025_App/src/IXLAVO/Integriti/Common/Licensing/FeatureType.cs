@@ -266,6 +266,8 @@ namespace IXLAVO.Integriti.Common.Licensing
 
         // Names the client's editors check the same features under.
         AdvancedReports = AdvancedRepots,
-        DATABASE_ALERTS = AdvancedAlertFeatures
+        DATABASE_ALERTS = AdvancedAlertFeatures,
+        // Several servers sharing one system (message bus between servers, controllers on several servers): the multi-activation feature
+        MultiServer = HighAvailabilityMultiActivation
     }
 }
