@@ -1,5 +1,5 @@
 using System;
-using IXLAVO.Integriti.Common.ImportExport; using IXLAVO.Integriti.DbObjects.GuardTour; using IXLAVO.Integriti.Scheduler; namespace Singletons { using System.Collections; using System.Collections.Generic; using System.ComponentModel; using System.Data; using System.Diagnostics; using System.Diagnostics.CodeAnalysis; using System.Linq; using System.Text; using System.Threading; using IXLAVO.Integriti.Common; using IXLAVO.Integriti.Common.Scheduler; using IXLAVO.Integriti.DbObjects; using IXLAVO.ORM; using IXLAVO.Util; public class XmlSiteImporter : CredentialImporterBase { 
+using IXLAVO.Integriti.Common.ImportExport; using IXLAVO.Integriti.DbObjects.GuardTour; using IXLAVO.Integriti.Scheduler; namespace Singletons { using System.Collections; using System.Collections.Generic; using System.ComponentModel; using System.Data; using System.Diagnostics; using System.Diagnostics.CodeAnalysis; using System.Linq; using System.Text; using System.Threading; using IXLAVO.Integriti.Common; using IXLAVO.Integriti.Common.Scheduler; using IXLAVO.Integriti.DbObjects; using IXLAVO.ORM; using IXLAVO.Util; public partial class XmlSiteImporter : CredentialImporterBase { 
 #pragma warning disable
 private XMLImportSettings xmlSettings;
 private SettingsDeserializer deserializer;
