@@ -11,7 +11,8 @@ namespace Singletons
 
         public void Load(Stream stream)
         {
-            Settings = (XMLImportSettings)new XmlSerializer(typeof(XMLImportSettings)).Deserialize(stream);
+            // Exports are written through the base type, which names its subclasses (XmlInclude).
+            Settings = (XMLImportSettings)new XmlSerializer(typeof(ImportSettings)).Deserialize(stream);
         }
     }
 }
