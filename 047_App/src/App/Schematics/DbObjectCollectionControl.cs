@@ -316,6 +316,12 @@ namespace App.Schematics
             }
         }
 
+        public bool PanelIsValid { get; set; }
+
+        void IDbObjectCollection.SetupUI(Type type, FilterExpression filter, string[] filterableProperties) => Load(type, filter, filterableProperties);
+
+        void IDbObjectCollection.ApplyPanel() => ApplyOverride();
+
         #endregion
 
         /// <summary>
@@ -379,7 +385,7 @@ namespace App.Schematics
             {
                 PropertyExpression foundExpression = aggExpr.SubExpressions
                     .OfType<PropertyExpression>()
-                    .Where(subExpr => subExpr.OperatorType == OperatorType.In
+                    .Where(subExpr => subExpr.OperatorType == OperatorType.AnyOf
                         && filterableProperties.Contains(subExpr.PropertyName))
                     .FirstOrDefault();
 
@@ -391,7 +397,7 @@ namespace App.Schematics
                 LateBoundExpression subLateBoundExpr = aggExpr.SubExpressions
                     .OfType<LateBoundExpression>()
                     .Where(subExpr => subExpr.DefaultExpression is PropertyExpression subPropExpr
-                        && subPropExpr.OperatorType == OperatorType.In
+                        && subPropExpr.OperatorType == OperatorType.AnyOf
                         && filterableProperties.Contains(subPropExpr.PropertyName))
                     .FirstOrDefault();
 

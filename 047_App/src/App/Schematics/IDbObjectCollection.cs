@@ -7,17 +7,15 @@ namespace App.Schematics
     using System;
 
     /// <summary>
-    /// Filter and sort state are settable flags. ApplyFilter takes a type, a filter expression and
-    /// property names.
+    /// A panel that edits one late-bound filter argument (UserParameterInputForm): it is set up
+    /// from the expression and the properties it may filter on, and applies its choice back.
     /// </summary>
     public interface IDbObjectCollection
     {
-        bool IsFiltered { get; set; }
+        bool PanelIsValid { get; set; }
 
-        bool IsSorted { get; set; }
+        void SetupUI(Type type, FilterExpression filter, string[] filterableProperties);
 
-        void ApplyFilter(Type type, FilterExpression filter, string[] propertyNames);
-
-        void ClearFilter();
+        void ApplyPanel();
     }
 }
