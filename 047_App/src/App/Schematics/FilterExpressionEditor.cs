@@ -2,6 +2,7 @@ namespace App.Schematics
 {
     using DevExpress.XtraEditors;
     using IXLAVO.ORM.Criteria;
+    using IXLAVO.Quavotra.Client.UI.Modules.FilterEditor;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

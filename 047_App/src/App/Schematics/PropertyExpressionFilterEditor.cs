@@ -1244,6 +1244,25 @@ namespace App.Schematics
       DataSource = data;
     }
 
+    public bool PanelIsValid { get; set; }
+
+    private LateBoundExpression lateBoundArgument;
+
+    void IDbObjectCollection.SetupUI(Type type, FilterExpression filter, string[] filterableProperties)
+    {
+      lateBoundArgument = filter as LateBoundExpression;
+      Load(type, filter, filterableProperties);
+    }
+
+    // Writes the condition entered into the late-bound argument, as DbObjectCollectionControl.ApplyOverride does.
+    void IDbObjectCollection.ApplyPanel()
+    {
+      if (lateBoundArgument == null)
+        return;
+      var entered = DataSource;
+      lateBoundArgument.OverriddenExpression = entered is LateBoundExpression lb ? lb.DefaultExpression : entered;
+    }
+
     private void chkDeferToRuntime_CheckedChanged(object sender, EventArgs e)
     {
       if (chkDeferToRuntime.Checked && PromptAvailable && !updatingEditor)

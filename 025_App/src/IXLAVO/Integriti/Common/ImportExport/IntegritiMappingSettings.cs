@@ -25,8 +25,21 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public ExistingEntityLookupMode ExistingEntityLookupMode { get; set; }
         public bool ResynchroniseNavigationGroup { get; set; }
 
+        NavigationGroup _defaultSite;
+
+        /// <summary>The serialized form of DefaultSite, kept in step by its setter (as CSVImportSettings does).</summary>
+        public IXLAVO.ORM.TypedIdentifier NavigationGroupSerialized { get; set; }
+
         /// <summary>The site given to imported objects that have none.</summary>
-        public NavigationGroup DefaultSite { get; set; }
+        public NavigationGroup DefaultSite
+        {
+            get { return _defaultSite; }
+            set
+            {
+                _defaultSite = value;
+                NavigationGroupSerialized = _defaultSite == null ? null : new IXLAVO.ORM.TypedIdentifier(_defaultSite.GetType(), _defaultSite.GetIdentity());
+            }
+        }
     }
 
     public class IntegritiImportSettings : IntegritiMappingSettings
