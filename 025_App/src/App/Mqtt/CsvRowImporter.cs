@@ -100,7 +100,7 @@ namespace App.Mqtt
             {
                 if (integritiObject.Site == null || integritiObject.Site.ID == 1)
                 {
-                    integritiObject.Site = settings.DefaultSite as IXLAVO.Integriti.DbObjects.SiteKeyword ??
+                    integritiObject.Site = settings.NavigationGroup as IXLAVO.Integriti.DbObjects.SiteKeyword ??
                         IXLAVO.Integriti.DbObjects.NavigationGroup.DummySite<IXLAVO.Integriti.DbObjects.SiteKeyword>(1);
                 }
             }
@@ -215,7 +215,7 @@ namespace App.Mqtt
                 {
                     // Nested objects without a site get a placeholder carrying the default site's
                     // ID; with no SiteKeyword default, the site stays unset here.
-                    if (settings.DefaultSite is
+                    if (settings.NavigationGroup is
                         IXLAVO.Integriti.DbObjects.SiteKeyword siteKeyword)
                     {
                         integritiObject.Site = IXLAVO.Integriti.DbObjects.NavigationGroup.DummySite<

@@ -199,7 +199,7 @@ namespace App.Schematics {
             TypeColumnMappings.TryGetValue(o, out columnNames);
             // The navigation group is fetched again when it is missing or its ID differs from the
             // serialized one. When no serialized group exists, ID 1 is requested instead.
-            if (entityTypeSetting.DefaultSite == null || !Equals(entityTypeSetting.DefaultSite.ID, entityTypeSetting.NavigationGroupSerialized.ID)) entityTypeSetting.DefaultSite = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.NavigationGroup>(entityTypeSetting.NavigationGroupSerialized?.ID ?? 1);
+            if (entityTypeSetting.NavigationGroup == null || !Equals(entityTypeSetting.NavigationGroup.ID, entityTypeSetting.NavigationGroupSerialized.ID)) entityTypeSetting.NavigationGroup = ClientContext.ClientSession.DataServices.GetObjectById<IXLAVO.Integriti.DbObjects.NavigationGroup>(entityTypeSetting.NavigationGroupSerialized?.ID ?? 1);
             m_ctlPropertyGrid.SelectedObject = entityTypeSetting;
             ctlFieldMappings.Mappings = entityTypeSetting;
             // Attribute names are listed alphabetically, whatever order the plugin returns them

@@ -16,6 +16,22 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public bool SkipBlankColumns { get; set; }
         /// <summary>Value exported for an enabled account (Active Directory export).</summary>
         public string EnabledAccountOutputValue { get; set; }
+
+        NavigationGroup _navigationGroup;
+
+        /// <summary>The serialized form of NavigationGroup, kept in step by its setter (as CSVImportSettings does).</summary>
+        public IXLAVO.ORM.TypedIdentifier NavigationGroupSerialized { get; set; }
+
+        /// <summary>The site or keyword synchronised: new objects that have no site are put in it.</summary>
+        public NavigationGroup NavigationGroup
+        {
+            get { return _navigationGroup; }
+            set
+            {
+                _navigationGroup = value;
+                NavigationGroupSerialized = _navigationGroup == null ? null : new IXLAVO.ORM.TypedIdentifier(_navigationGroup.GetType(), _navigationGroup.GetIdentity());
+            }
+        }
     }
 
     /// <summary>How an integration's records are mapped onto Integriti entities.</summary>
@@ -24,22 +40,6 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public CredentialClashBehaviour CredentialClashBehaviour { get; set; }
         public ExistingEntityLookupMode ExistingEntityLookupMode { get; set; }
         public bool ResynchroniseNavigationGroup { get; set; }
-
-        NavigationGroup _defaultSite;
-
-        /// <summary>The serialized form of DefaultSite, kept in step by its setter (as CSVImportSettings does).</summary>
-        public IXLAVO.ORM.TypedIdentifier NavigationGroupSerialized { get; set; }
-
-        /// <summary>The site given to imported objects that have none.</summary>
-        public NavigationGroup DefaultSite
-        {
-            get { return _defaultSite; }
-            set
-            {
-                _defaultSite = value;
-                NavigationGroupSerialized = _defaultSite == null ? null : new IXLAVO.ORM.TypedIdentifier(_defaultSite.GetType(), _defaultSite.GetIdentity());
-            }
-        }
     }
 
     public class IntegritiImportSettings : IntegritiMappingSettings
