@@ -241,7 +241,7 @@ namespace App.Schematics
       else
       {
         // Add the combo using the ComboItemProvider if it is set, or the metainfo for the Type as default.
-        IEnumerable<PropertyDescriptor> props = ComboItemProvider?.GetComboItems(TargetType) ?? DBObjectTypeInfo.Get(TargetType).Properties;
+        IEnumerable<PropertyDescriptor> props = ComboItemProvider?.GetProperties(TargetType) ?? DBObjectTypeInfo.Get(TargetType).Properties;
         if (descriptorsInclude != null && descriptorsInclude.Any())
         {
           cboProperties.Properties.Descriptors = props.Where(c => descriptorsInclude.Contains(c.Name)).ToList();
