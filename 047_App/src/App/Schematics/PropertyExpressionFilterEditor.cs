@@ -241,7 +241,7 @@ namespace App.Schematics
       else
       {
         // Add the combo using the ComboItemProvider if it is set, or the metainfo for the Type as default.
-        IEnumerable<PropertyDescriptor> props = ComboItemProvider?.GetComboItems(TargetType) ?? DBObjectTypeInfo.Get(TargetType).Properties;
+        IEnumerable<PropertyDescriptor> props = ComboItemProvider?.GetProperties(TargetType) ?? DBObjectTypeInfo.Get(TargetType).Properties;
         if (descriptorsInclude != null && descriptorsInclude.Any())
         {
           cboProperties.Properties.Descriptors = props.Where(c => descriptorsInclude.Contains(c.Name)).ToList();
@@ -1242,6 +1242,25 @@ namespace App.Schematics
       // The target type and field list must be set first, because assigning the data source builds
       // the property list from them.
       DataSource = data;
+    }
+
+    public bool PanelIsValid { get; set; }
+
+    private LateBoundExpression lateBoundArgument;
+
+    void IDbObjectCollection.SetupUI(Type type, FilterExpression filter, string[] filterableProperties)
+    {
+      lateBoundArgument = filter as LateBoundExpression;
+      Load(type, filter, filterableProperties);
+    }
+
+    // Writes the condition entered into the late-bound argument, as DbObjectCollectionControl.ApplyOverride does.
+    void IDbObjectCollection.ApplyPanel()
+    {
+      if (lateBoundArgument == null)
+        return;
+      var entered = DataSource;
+      lateBoundArgument.OverriddenExpression = entered is LateBoundExpression lb ? lb.DefaultExpression : entered;
     }
 
     private void chkDeferToRuntime_CheckedChanged(object sender, EventArgs e)
