@@ -19,7 +19,7 @@ namespace Singletons
     /// <summary>
     /// The context for the current user
     /// </summary>
-    public class ClientSession
+    public partial class ClientSession
     {
         /// <summary>
         /// Singleton of the context class

@@ -3,7 +3,7 @@ namespace Singletons
     [MarkerAttribute]
     internal sealed class MarkerAttribute : System.Attribute {}
     internal class AssemblyInfoAttribute: System.Attribute { public AssemblyInfoAttribute(string str){} }
-    [MarkerAttribute][System.AttributeUsage(System.AttributeTargets.Module, AllowMultiple = false, Inherited = false)] internal sealed class ModuleVersionAttribute : System.Attribute {public readonly int Version;public ModuleVersionAttribute(int version){Version = version;}} public  class OperatorPermissions
+    [MarkerAttribute][System.AttributeUsage(System.AttributeTargets.Module, AllowMultiple = false, Inherited = false)] internal sealed class ModuleVersionAttribute : System.Attribute {public readonly int Version;public ModuleVersionAttribute(int version){Version = version;}} public partial class OperatorPermissions
     {
         IXLAVO.Integriti.DbObjects.Permissions.OperatorType operatorType;System.EventHandler permissionsChanged;public event System.EventHandler PermissionsChanged
         {

@@ -363,7 +363,7 @@ namespace App.Schematics {
             if (device == null)
                 return;
 
-            ClientMetadataHolder.Instance.SelectedTypeCreated(device, openAfterCreate);
+            ClientMetadataHolder.Instance.OpenEntityEditor(device, openAfterCreate);
         }
 
         /// <summary>
@@ -500,9 +500,9 @@ namespace App.Schematics {
         /// </summary>
         public class EndpointDataAccess : IXLAVO.Integriti.Integration.Common.DTO.IAccessDataBase
         {
-            private DataSession dataSession;
+            private global::Singletons.DbObjectGetter dataSession;
             private IXLAVO.ORM.Criteria.FilterExpression endpointFilter;
-            public EndpointDataAccess(DataSession session, IXLAVO.ORM.Criteria.FilterExpression filter)
+            public EndpointDataAccess(global::Singletons.DbObjectGetter session, IXLAVO.ORM.Criteria.FilterExpression filter)
             {
                 this.dataSession = session;
                 this.endpointFilter = filter;
@@ -511,19 +511,19 @@ namespace App.Schematics {
             {
                 // If the query yields null, an empty list is returned instead, so callers never
                 // receive null.
-                return this.dataSession.Query<IXLAVO.Integriti.DbObjects.IntegratedDeviceEndpoint>()?.Where(this.endpointFilter)?.List() ?? new System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.IntegratedDeviceEndpoint>();
+                return this.dataSession.CreateQuery<IXLAVO.Integriti.DbObjects.IntegratedDeviceEndpoint>()?.Where(this.endpointFilter)?.List() ?? new System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.IntegratedDeviceEndpoint>();
             }
             public void Delete(object entity)
             {
-                this.dataSession.Delete(entity);
+                this.dataSession.DeleteObject(entity);
             }
             public T GetObject<T>(object Id)
             {
-                return this.dataSession.GetObject<T>(Id);
+                return (T)this.dataSession.GetObject(typeof(T), Id);
             }
             public void Save(object entity)
             {
-                this.dataSession.Save(entity);
+                this.dataSession.SaveEntity(entity);
             }
         }
     }
