@@ -42,12 +42,6 @@ namespace App.Schematics
             Controls.Add(buttons);
             AcceptButton = btnOk;
             CancelButton = btnCancel;
-            // A package needs somewhere to go, so OK is refused until a save location is chosen.
-            FormClosing += (s, e) =>
-            {
-                if (DialogResult == DialogResult.OK && string.IsNullOrWhiteSpace(SaveLocation))
-                    e.Cancel = true;
-            };
         }
 
         public DateTimeOffset IssueTime => new DateTimeOffset(dtIssueTime.Value);
