@@ -11,6 +11,12 @@ namespace Singletons
 
         internal static string GetString(string name) => ResourceManager.GetString(name);
 
+        internal static string Api_ExInvalidSession => ResourceManager.GetString("Api_ExInvalidSession");
+        internal static string Api_ExMustUseLocalLogic => ResourceManager.GetString("Api_ExMustUseLocalLogic");
+        internal static string Api_ExThirdPartyCoreLogicDisabled => ResourceManager.GetString("Api_ExThirdPartyCoreLogicDisabled");
+        internal static string Api_ExThirdPartyDisabled => ResourceManager.GetString("Api_ExThirdPartyDisabled");
+        internal static string Api_LogInstanceCountHigh => ResourceManager.GetString("Api_LogInstanceCountHigh");
+        internal static string Common_String => ResourceManager.GetString("Common_String");
         internal static string ApiError_2 => ResourceManager.GetString("ApiError_2");
         internal static string DatabaseSpecifiedFromUrlCannotBeUsedForInterfaceException => ResourceManager.GetString("DatabaseSpecifiedFromUrlCannotBeUsedForInterfaceException");
         internal static string ObjectTypeDoesNotContainPropertyException => ResourceManager.GetString("ObjectTypeDoesNotContainPropertyException");

@@ -13,7 +13,8 @@ using IXLAVO.ORM.XML;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using Singletons;
-using static IXLAVO.Logging;
+using IXLAVO.Logging;
+using RS = Singletons.Strings;
 
 namespace IXLAVO.Integriti.ServerCommon
 {
@@ -25,7 +26,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // The count only feeds a log notice once more than 10 instances are live; Dispose
             // decrements it.
             var num = System.Threading.Interlocked.Increment(ref sm_instanceCount);
-            if (num > 10) LogCosmos(LogLevel.Info, RS.Api_LogInstanceCountHigh, num);
+            if (num > 10) Log.Write(LogLevel.Info, RS.Api_LogInstanceCountHigh, num);
 
             m_dbManager = dbManager;
             m_stateSaver = stateSaver;
@@ -101,17 +102,17 @@ namespace IXLAVO.Integriti.ServerCommon
 
         public void LogError(string sMessage)
         {
-            LogCosmos(LogLevel.Error, RS.Common_String, sMessage);
+            Log.Write(LogLevel.Error, RS.Common_String, sMessage);
         }
 
         public void LogWarning(string sMessage)
         {
-            LogCosmos(LogLevel.Warn, RS.Common_String, sMessage);
+            Log.Write(LogLevel.Warn, RS.Common_String, sMessage);
         }
 
         public void LogTrace(string sMessage)
         {
-            LogCosmos(LogLevel.Trace, RS.Common_String, sMessage);
+            Log.Write(LogLevel.Trace, RS.Common_String, sMessage);
         }
 
         public void WriteReview(string sMessage, ReviewBase.Levels level)
@@ -161,7 +162,7 @@ namespace IXLAVO.Integriti.ServerCommon
             var hasCoreLogic = m_sessionOperator?.Type?.Permissions?.CoreLogicPresence;
             if (hasCoreLogic == false)
             {
-                throw new IXLAVO.Integriti.DbObjects.ActionException(RS.Api_ExThirdPartyCoreLogicDisabled);
+                throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyCoreLogicDisabled);
             }
 
             var hasDoorAutoActions = m_sessionOperator?.Type?.Permissions?.CanInvokeDoorAutoActions;
@@ -171,7 +172,7 @@ namespace IXLAVO.Integriti.ServerCommon
                 // genre is not Constant are refused.
                 if (action.Genre() == IXLAVO.Integriti.DbObjects.ActionType.Controller || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.DoorActionGenre() != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
                 {
-                    throw new IXLAVO.Integriti.DbObjects.ActionException(RS.Api_ExThirdPartyDisabled);
+                    throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyDisabled);
                 }
             }
             var hasDoorConsts = m_sessionOperator?.Type?.Permissions?.CanInvokeDoorContants;
@@ -185,7 +186,7 @@ namespace IXLAVO.Integriti.ServerCommon
                         // a Set with a non-zero duration still passes.
                         if (drActn1.Duration() == TimeSpan.Zero)
                         {
-                            throw new IXLAVO.Integriti.DbObjects.ActionException(RS.Api_ExMustUseLocalLogic);
+                            throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExMustUseLocalLogic);
                         }
                     }
                 }
