@@ -30,8 +30,8 @@ namespace IXLAVO.Integriti.ServerCommon
 
             m_dbManager = dbManager;
             m_stateSaver = stateSaver;
-            Session = m_dbManager.GetSessionFactory();
-            m_messageBus = m_dbManager.GetMessagingService();
+            Session = m_dbManager.GetSession();
+            m_messageBus = m_dbManager.MessagingServices;
             m_messageBus.MessageReceived += m_messageBus_MessageReceived;
         }
 
@@ -62,7 +62,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // The old session is disposed before it is replaced, so any objects or queries still
             // tied to it should not be reused.
             if (Session != null) Session.Dispose();
-            Session = new OperatorSession(m_dbManager.GetSessionFactory(), m_sessionOperator);
+            Session = new OperatorSession(m_dbManager.GetSession(), m_sessionOperator);
         }
 
         private IXLAVO.ORM.IMessagingServices m_messageBus;
@@ -79,19 +79,19 @@ namespace IXLAVO.Integriti.ServerCommon
             if (dataChanged!=null)
             {
                 var chType = dataChanged.ChangeType;
-                var tyName = dataChanged.GlobalityType;
-                var items = dataChanged.RootID;
+                var tyName = dataChanged.TypeName;
+                var items = dataChanged.Identities;
                 // The ORM-level notice is rebuilt as the Integriti message type so subscribers see
                 // the domain type. Routing fields are then copied over by hand; any new field on
                 // the message must be added here too or it is lost.
-                var dataChangedMessage = new IXLAVO.Integriti.DbObjects.Messages.DataChangedMessage(chType, tyName, items);//change the type
+                var dataChangedMessage = new IXLAVO.ORM.DataChangedMessage(chType, tyName, items);//change the type
                 e = new MessageReceivedEventArgs(dataChangedMessage);
-                e.Message.MessageID = dataChanged.MessageID;
+                e.Message.ID = dataChanged.ID;
                 e.Message.RequestID = dataChanged.RequestID;
-                e.Message.OperatorAsText = dataChanged.OperatorAsText;
-                e.Message.SessionAsText = dataChanged.SessionAsText;
-                e.Message.UnSeenByPublisher = dataChanged.UnSeenByPublisher;
-                e.Message.MessagingService = dataChanged.MessagingService;
+                e.Message.OperatorContext = dataChanged.OperatorContext;
+                e.Message.Sender = dataChanged.Sender;
+                e.Message.Target = dataChanged.Target;
+                e.Message.MessagingServices = dataChanged.MessagingServices;
             }
 
             foreach (var handler in del.OfType<EventHandler<MessageReceivedEventArgs>>())
@@ -121,10 +121,10 @@ namespace IXLAVO.Integriti.ServerCommon
 
             var now = DateTimeOffset.Now;
             // Without an assigned operator, the review is recorded against this workstation.
-            var actor = m_sessionOperator?.Actor ?? m_dbManager.GetSchemaServices().GetWorkstation();
+            var actor = m_sessionOperator?.Actor ?? m_dbManager.ServerInstance?.Actor;
 
-            var rev = ReviewFactory.Create(now, actor, ReviewBase.Transitions.TEXT, level, sMessage, null);
-            m_dbManager.CurrentProvider.WriteOrMergeReview(rev);
+            var rev = new Review(now, actor, ReviewBase.Transitions.API, level, sMessage, null);
+            m_dbManager.CurrentProvider.TrackReview(rev);
         }
 
         public SiteProperties GetEffectiveSiteProperties(int siteId)
@@ -202,7 +202,7 @@ namespace IXLAVO.Integriti.ServerCommon
             edge);
 
             SubAction(action, edge);
-            m_messageBus.Send(msg);
+            m_messageBus.BroadcastMessage(msg);
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace IXLAVO.Integriti.ServerCommon
 
         public void InvokeNonProgrammableAction(InvokeNonProgrammableActionMessage msg)
         {
-            m_messageBus.Send(msg);
+            m_messageBus.BroadcastMessage(msg);
         }
 
         public IXLAVO.Integriti.DbObjects.Messages.AsyncOperationState InvokeNonProgrammableAction_WaitForResponse(InvokeNonProgrammableActionMessage msg, TimeSpan timeout)
@@ -233,7 +233,7 @@ namespace IXLAVO.Integriti.ServerCommon
 
         private IXLAVO.Integriti.DbObjects.Messages.AsyncOperationState WaitForMessageResponse(IXLAVO.ORM.Message message, TimeSpan timeout)
         {
-            IXLAVO.ORM.SynchronousRequestManager msgMgr = new IXLAVO.ORM.SynchronousRequestManager(m_dbManager.GetMessagingService());
+            IXLAVO.ORM.SynchronousRequestManager msgMgr = new IXLAVO.ORM.SynchronousRequestManager(m_dbManager.MessagingServices);
 
             try
             {
@@ -346,11 +346,11 @@ namespace IXLAVO.Integriti.ServerCommon
 
             // A review with no operator set is attributed to the session operator, or to the
             // workstation when there is none.
-            if (rev.Operator == 0)
+            if (rev.Actor_ID == 0)
             {
-                rev.Actor = m_sessionOperator?.Actor ?? m_dbManager.GetSchemaServices().GetWorkstation();
+                rev.SetActor(m_sessionOperator?.Actor ?? m_dbManager.ServerInstance?.Actor);
             }
-            m_dbManager.CurrentProvider.WriteOrMergeReview(rev);
+            m_dbManager.CurrentProvider.TrackReview(rev);
         }
 
         /// <summary>
@@ -418,10 +418,10 @@ namespace IXLAVO.Integriti.ServerCommon
             // bound to the operator if one is assigned.
             if (m_sessionOperator != null)
             {
-                return new OperatorSession(m_dbManager.GetSessionFactory(), m_sessionOperator);
+                return new OperatorSession(m_dbManager.GetSession(), m_sessionOperator);
             }
 
-            return m_dbManager.GetSessionFactory();
+            return m_dbManager.GetSession();
         }
 
         /// <summary>
