@@ -159,23 +159,23 @@ namespace IXLAVO.Integriti.ServerCommon
         {
             // The permission checks only refuse on an explicit false. With no operator assigned,
             // or a null permission along the chain, the result is null and the action is allowed.
-            var hasCoreLogic = m_sessionOperator?.Type?.Permissions?.CoreLogicPresence;
+            var hasCoreLogic = m_sessionOperator?.OperatorType?.FeaturePermissions?.CoreLogicPresence;
             if (hasCoreLogic == false)
             {
                 throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyCoreLogicDisabled);
             }
 
-            var hasDoorAutoActions = m_sessionOperator?.Type?.Permissions?.CanInvokeDoorAutoActions;
+            var hasDoorAutoActions = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanInvokeDoorAutoActions;
             if (hasDoorAutoActions == false)
             {
                 // Without door auto-action rights, controller actions and any door action whose
                 // genre is not Constant are refused.
-                if (action.Genre() == IXLAVO.Integriti.DbObjects.ActionType.Controller || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.DoorActionGenre() != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
+                if (action.Genre() == IXLAVO.Integriti.DbObjects.ActionType.Controller || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.Genre != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
                 {
                     throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyDisabled);
                 }
             }
-            var hasDoorConsts = m_sessionOperator?.Type?.Permissions?.CanInvokeDoorContants;
+            var hasDoorConsts = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanInvokeDoorContants;
             if (hasDoorConsts == false)
             {
                 if (action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn1)
@@ -192,13 +192,13 @@ namespace IXLAVO.Integriti.ServerCommon
                 }
             }
 
-            var ser = new DBObjectXMLSerializer(Session);
+            var ser = new DBObjectXMLSerializer(Session as IDBObjectGetter);
             // Authorisation is stamped on the action before serialising, so the sent payload
             // carries it. SubAction runs before the send in both send paths.
             Action_SetAuth(action);
             var msg = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(
                         Guid.NewGuid(), ser.Serialize(action),
-            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.ID) : null,
+            m_sessionOperator != null ? ser.Serialize(m_sessionOperator) : null,
             edge);
 
             SubAction(action, edge);
@@ -210,11 +210,11 @@ namespace IXLAVO.Integriti.ServerCommon
         /// </summary>
         public IXLAVO.Integriti.DbObjects.Messages.AsyncOperationState SendAction_WaitForResponse(IXLAVO.Integriti.DbObjects.Action action, IXLAVO.Integriti.DbObjects.ActionEdgeType edge, TimeSpan timeout)
         {
-            var ser = new DBObjectXMLSerializer(Session);
+            var ser = new DBObjectXMLSerializer(Session as IDBObjectGetter);
             Action_SetAuth(action);
             var msg = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(
                         Guid.NewGuid(), ser.Serialize(action),
-            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.ID) : null,
+            m_sessionOperator != null ? ser.Serialize(m_sessionOperator) : null,
                         edge);
             SubAction(action, edge);
 
@@ -237,7 +237,7 @@ namespace IXLAVO.Integriti.ServerCommon
 
             try
             {
-                AsyncOperationState ret = AsyncOperationState.WaitingToRespond;
+                AsyncOperationState ret = AsyncOperationState.Waiting;
                 string description = null;
 
 
@@ -247,9 +247,9 @@ namespace IXLAVO.Integriti.ServerCommon
                 var response = msgMgr.SendWaitForCondition<IXLAVO.Integriti.DbObjects.Messages.InvokeActionStatusMessage>(message, 1000, reply =>
                 {
                     ret = reply.State;
-                    description = reply.ReasonDescription;
+                    description = reply.Description;
 
-                    if ((reply.State == AsyncOperationState.Success) || (reply.State == AsyncOperationState.Failed) || (reply.State == AsyncOperationState.Canceled))
+                    if ((reply.State == AsyncOperationState.Success) || (reply.State == AsyncOperationState.Failed) || (reply.State == AsyncOperationState.Cancelled))
                     {
                         ret = reply.State;
                         return true;
