@@ -30,12 +30,21 @@ namespace Singletons
         /// </summary>
         internal static ControllerBase GetController(ISession session, Guid machineId, ControllerType type)
         {
+            return ControllerBase.GetNewController(type, AllocateControllerId(session, machineId, type));
+        }
+
+        /// <summary>
+        /// The lowest controller number not used by a stored controller of the type's pool (Integriti or
+        /// third-party); the Api numbers a new controller with it.
+        /// </summary>
+        internal static int AllocateControllerId(ISession session, Guid machineId, ControllerType type)
+        {
             bool thirdParty = IsThirdPartyId(ControllerBase.SetControllerTypeInID(0, type));
             var used = session.CreateQuery<ControllerBase>().List().Where(c => IsThirdPartyId(c.ID) == thirdParty).Select(c => c.ID & ControllerNumberLimit).ToList();
             int number = 1;
             while (used.Contains(number))
                 number++;
-            return ControllerBase.GetNewController(type, number);
+            return number;
         }
 
         internal static bool IsThirdPartyId(int controllerId) => (controllerId & 0x8000) != 0;

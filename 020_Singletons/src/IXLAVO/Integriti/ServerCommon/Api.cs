@@ -293,7 +293,7 @@ namespace IXLAVO.Integriti.ServerCommon
                     {
                         // The controller number is cast to ushort, so values above 65535 wrap
                         // around.
-                        entity.SetIntegritiID(ControllerIdAllocator.FindAllocatedId(s, (ushort)entity.ControllerID, entity.IntegritiType));
+                        entity.ID = ControllerIdAllocator.FindAllocatedId(s, (ushort)entity.PartitionOrControllerID, entity.GetType());
 
                     }
             }
@@ -303,7 +303,7 @@ namespace IXLAVO.Integriti.ServerCommon
                 {
                     if (controllerEntity.ID == 0)
                     {
-                        controllerEntity.SetIntegritiID(ControllerIdAllocator.FindAllocatedId(s, (ushort)controllerEntity.ControllerID, controllerEntity.IntegritiType));
+                        controllerEntity.ID = ControllerIdAllocator.FindAllocatedId(s, (ushort)controllerEntity.ControllerID, controllerEntity.GetType());
                     }
                 }
             }
@@ -315,7 +315,7 @@ namespace IXLAVO.Integriti.ServerCommon
                     {
                         // Controller ids come from this machine's allocation range and include the
                         // controller type.
-                        controllerBase.ID = IXLAVO.Integriti.DbObjects.ControllerBase.CreateId(ControllerIdAllocator.AllocateControllerId(s, MachineSettings.MachineId, controllerBase.ControllerType), controllerBase.ControllerType);
+                        controllerBase.ID = IXLAVO.Integriti.DbObjects.ControllerBase.SetControllerTypeInID(ControllerIdAllocator.AllocateControllerId(s, MachineSettings.MachineId, controllerBase.ControllerType), controllerBase.ControllerType);
                     }
                 }
             }
@@ -329,7 +329,7 @@ namespace IXLAVO.Integriti.ServerCommon
             }
             else if (obj is IXLAVO.ORM.DBObject dbobj)
             {
-                if (WriteBehindCache.IsStateType(dbobj.IntegritiType))
+                if (WriteBehindCache.IsStateType(dbobj.GetType()))
                 {
                     m_stateSaver.Enqueue(dbobj);
                     return;
