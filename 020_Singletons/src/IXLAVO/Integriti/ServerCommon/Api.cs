@@ -170,7 +170,7 @@ namespace IXLAVO.Integriti.ServerCommon
             {
                 // Without door auto-action rights, controller actions and any door action whose
                 // genre is not Constant are refused.
-                if (action.Genre() == IXLAVO.Integriti.DbObjects.ActionType.Controller || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.Genre != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
+                if (action.ActionType == IXLAVO.Integriti.DbObjects.ActionType.SetController || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.Genre != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
                 {
                     throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyDisabled);
                 }
