@@ -24,12 +24,12 @@ namespace IXLAVO.Integriti.ServerCommon
             this.api = api;
             // The session is opened here and owned by this instance. It is released only through
             // Dispose.
-            m_session = api.NewSession();
+            m_session = api.GetSession();
         }
 
         public void Delete(object obj)
         {
-            api.Delete(obj, m_session);
+            api.Remove(obj, m_session);
         }
 
         public T GetObject<T>(object id)
@@ -57,18 +57,18 @@ namespace IXLAVO.Integriti.ServerCommon
         public IList FilteredQuery(Type type, string xmlFilter)
         {
             var filter = SerializeHelper.DeserializeItem<ORM.Criteria.FilterExpression>(xmlFilter);
-            return (m_session as ISession).GetQueryResult(type, filter, null).Execute();
+            return (m_session as ISession).CreateQuery(type, filter, null).List();
         }
 
         public void SaveUser(object obj)
         {
-            SaveUser(obj, CredentialClashBehaviour.Throw);
+            SaveUser(obj, CredentialClashBehaviour.TakeExistingCredential);
         }
         /// <summary>
-        /// Credentials are imported before the user is saved. With the Throw behaviour, a clash
-        /// stops the call before anything is persisted.
+        /// Credentials are imported before the user is saved. By default a clashing credential is
+        /// taken over by the user being saved (IApiSession.SaveUser).
         /// </summary>
-        public void SaveUser(object obj, CredentialClashBehaviour clashBehaviour = CredentialClashBehaviour.Throw)
+        public void SaveUser(object obj, CredentialClashBehaviour clashBehaviour = CredentialClashBehaviour.TakeExistingCredential)
         {
             User user = obj as User;
             CredentialImporterBase.ImportUserCredentials(m_session as ISession, user, clashBehaviour);
@@ -87,7 +87,7 @@ namespace IXLAVO.Integriti.ServerCommon
             {
                 if (disposing)
                 {
-                    api.CloseSession(m_session);
+                    api.EndSession(m_session);
                 }
 
                 disposedValue = true;
