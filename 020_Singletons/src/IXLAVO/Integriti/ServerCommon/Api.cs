@@ -13,7 +13,8 @@ using IXLAVO.ORM.XML;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using Singletons;
-using static IXLAVO.Logging;
+using IXLAVO.Logging;
+using RS = Singletons.Strings;
 
 namespace IXLAVO.Integriti.ServerCommon
 {
@@ -25,12 +26,12 @@ namespace IXLAVO.Integriti.ServerCommon
             // The count only feeds a log notice once more than 10 instances are live; Dispose
             // decrements it.
             var num = System.Threading.Interlocked.Increment(ref sm_instanceCount);
-            if (num > 10) LogCosmos(LogLevel.Info, RS.Api_LogInstanceCountHigh, num);
+            if (num > 10) Log.Write(LogLevel.Info, RS.Api_LogInstanceCountHigh, num);
 
             m_dbManager = dbManager;
             m_stateSaver = stateSaver;
-            Session = m_dbManager.GetSessionFactory();
-            m_messageBus = m_dbManager.GetMessagingService();
+            Session = m_dbManager.GetSession();
+            m_messageBus = m_dbManager.MessagingServices;
             m_messageBus.MessageReceived += m_messageBus_MessageReceived;
         }
 
@@ -61,7 +62,7 @@ namespace IXLAVO.Integriti.ServerCommon
             // The old session is disposed before it is replaced, so any objects or queries still
             // tied to it should not be reused.
             if (Session != null) Session.Dispose();
-            Session = new OperatorSession(m_dbManager.GetSessionFactory(), m_sessionOperator);
+            Session = new OperatorSession(m_dbManager.GetSession(), m_sessionOperator);
         }
 
         private IXLAVO.ORM.IMessagingServices m_messageBus;
@@ -78,19 +79,19 @@ namespace IXLAVO.Integriti.ServerCommon
             if (dataChanged!=null)
             {
                 var chType = dataChanged.ChangeType;
-                var tyName = dataChanged.GlobalityType;
-                var items = dataChanged.RootID;
+                var tyName = dataChanged.TypeName;
+                var items = dataChanged.Identities;
                 // The ORM-level notice is rebuilt as the Integriti message type so subscribers see
                 // the domain type. Routing fields are then copied over by hand; any new field on
                 // the message must be added here too or it is lost.
-                var dataChangedMessage = new IXLAVO.Integriti.DbObjects.Messages.DataChangedMessage(chType, tyName, items);//change the type
+                var dataChangedMessage = new IXLAVO.ORM.DataChangedMessage(chType, tyName, items);//change the type
                 e = new MessageReceivedEventArgs(dataChangedMessage);
-                e.Message.MessageID = dataChanged.MessageID;
+                e.Message.ID = dataChanged.ID;
                 e.Message.RequestID = dataChanged.RequestID;
-                e.Message.OperatorAsText = dataChanged.OperatorAsText;
-                e.Message.SessionAsText = dataChanged.SessionAsText;
-                e.Message.UnSeenByPublisher = dataChanged.UnSeenByPublisher;
-                e.Message.MessagingService = dataChanged.MessagingService;
+                e.Message.OperatorContext = dataChanged.OperatorContext;
+                e.Message.Sender = dataChanged.Sender;
+                e.Message.Target = dataChanged.Target;
+                e.Message.MessagingServices = dataChanged.MessagingServices;
             }
 
             foreach (var handler in del.OfType<EventHandler<MessageReceivedEventArgs>>())
@@ -101,17 +102,17 @@ namespace IXLAVO.Integriti.ServerCommon
 
         public void LogError(string sMessage)
         {
-            LogCosmos(LogLevel.Error, RS.Common_String, sMessage);
+            Log.Write(LogLevel.Error, RS.Common_String, sMessage);
         }
 
         public void LogWarning(string sMessage)
         {
-            LogCosmos(LogLevel.Warn, RS.Common_String, sMessage);
+            Log.Write(LogLevel.Warn, RS.Common_String, sMessage);
         }
 
         public void LogTrace(string sMessage)
         {
-            LogCosmos(LogLevel.Trace, RS.Common_String, sMessage);
+            Log.Write(LogLevel.Trace, RS.Common_String, sMessage);
         }
 
         public void WriteReview(string sMessage, ReviewBase.Levels level)
@@ -120,10 +121,10 @@ namespace IXLAVO.Integriti.ServerCommon
 
             var now = DateTimeOffset.Now;
             // Without an assigned operator, the review is recorded against this workstation.
-            var actor = m_sessionOperator?.Actor ?? m_dbManager.GetSchemaServices().GetWorkstation();
+            var actor = m_sessionOperator?.Actor ?? m_dbManager.ServerInstance?.Actor;
 
-            var rev = ReviewFactory.Create(now, actor, ReviewBase.Transitions.TEXT, level, sMessage, null);
-            m_dbManager.CurrentProvider.WriteOrMergeReview(rev);
+            var rev = new Review(now, actor, ReviewBase.Transitions.API, level, sMessage, null);
+            m_dbManager.CurrentProvider.TrackReview(rev);
         }
 
         public SiteProperties GetEffectiveSiteProperties(int siteId)
@@ -132,24 +133,24 @@ namespace IXLAVO.Integriti.ServerCommon
             var siteProps = Session.GetObject<SiteProperties>(siteId) ?? new SiteProperties(siteId);
             // Defaults are reloaded if any one field is unset. When that happens every defaultable
             // field is overwritten, including any that were already set on the stored record.
-            if (siteProps.LockOutDuration == null||siteProps.LoginTimeout==null ||siteProps.MinimumPasswordLen==TimeSpan.MinValue||siteProps.MinimumPasswordPeriod==DateTime.MinValue|| siteProps.PasswordExpiryDuration== DateTime.MinValue||siteProps.PensionerAccessDisable==null||siteProps.BackendRetentionPolicy==null)
+            if (siteProps.CardFormat == null||siteProps.CardTemplate==null ||siteProps.ReviewPlaybackBuffer==TimeSpan.MinValue||siteProps.SiteStartTime==DateTime.MinValue|| siteProps.SiteEndTime== DateTime.MinValue||siteProps.DefaultCloudCredentialCommsService==null||siteProps.DefaultCloudCredentialPoolId==null)
             {
-                // LockOutDuration and LoginTimeout are parsed as TimeSpan strings, so a
-                // site-defaults value in a bad format throws here.
+                // Each value is the site's own setting, else the nearest parent site's
+                // (ControllerIdAllocator.LoadSiteDefaults).
                 var table = ControllerIdAllocator.LoadSiteDefaults(Session, siteId);
-                siteProps.LockOutDuration = TimeSpan.Parse(table.LockOutDuration);
-                siteProps.LoginTimeout = TimeSpan.Parse(table.LoginTimeout);
-                var minimumPasswordLen = table.MinimumPasswordLen;
+                siteProps.CardFormat = table.CardFormat;
+                siteProps.CardTemplate = table.CardTemplate;
+                var minimumPasswordLen = table.ReviewPlaybackBuffer.Value;
                 // A missing default falls back to TimeSpan.Zero or DateTime.MinValue. The MinValue
                 // fallback fails the check above again, so the defaults are reloaded on every
                 // call.
-                siteProps.MinimumPasswordLen = minimumPasswordLen.HasValue ? minimumPasswordLen.Value : TimeSpan.Zero;
-                var minimumPasswordPeriod = table.MinimumPasswordPeriod;
-                siteProps.MinimumPasswordPeriod = minimumPasswordPeriod.HasValue ? minimumPasswordPeriod.Value : DateTime.MinValue;
-                var passwordExpiryPeriod = table.PasswordExpiryDuration;
-                siteProps.PasswordExpiryDuration = passwordExpiryPeriod.HasValue ? passwordExpiryPeriod.Value : DateTime.MinValue;
-                siteProps.PensionerAccessDisable = table.PensionerAccessDisable;
-                siteProps.BackendRetentionPolicy = table.KeepBackendDaysDefault;
+                siteProps.ReviewPlaybackBuffer = minimumPasswordLen.HasValue ? minimumPasswordLen.Value : TimeSpan.Zero;
+                var minimumPasswordPeriod = table.SiteStartTime.Value;
+                siteProps.SiteStartTime = minimumPasswordPeriod.HasValue ? minimumPasswordPeriod.Value : DateTime.MinValue;
+                var passwordExpiryPeriod = table.SiteEndTime.Value;
+                siteProps.SiteEndTime = passwordExpiryPeriod.HasValue ? passwordExpiryPeriod.Value : DateTime.MinValue;
+                siteProps.DefaultCloudCredentialCommsService = table.DefaultCloudCredentialCommsService;
+                siteProps.DefaultCloudCredentialPoolId = table.DefaultCloudCredentialPoolId;
             }
           return siteProps;
         }
@@ -158,23 +159,23 @@ namespace IXLAVO.Integriti.ServerCommon
         {
             // The permission checks only refuse on an explicit false. With no operator assigned,
             // or a null permission along the chain, the result is null and the action is allowed.
-            var hasCoreLogic = m_sessionOperator?.Type?.Permissions?.CoreLogicPresence;
+            var hasCoreLogic = m_sessionOperator?.OperatorType?.FeaturePermissions?.CoreLogicPresence;
             if (hasCoreLogic == false)
             {
-                throw new IXLAVO.Integriti.DbObjects.ActionException(RS.Api_ExThirdPartyCoreLogicDisabled);
+                throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyCoreLogicDisabled);
             }
 
-            var hasDoorAutoActions = m_sessionOperator?.Type?.Permissions?.CanInvokeDoorAutoActions;
+            var hasDoorAutoActions = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanInvokeDoorAutoActions;
             if (hasDoorAutoActions == false)
             {
                 // Without door auto-action rights, controller actions and any door action whose
                 // genre is not Constant are refused.
-                if (action.Genre() == IXLAVO.Integriti.DbObjects.ActionType.Controller || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.DoorActionGenre() != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
+                if (action.ActionType == IXLAVO.Integriti.DbObjects.ActionType.SetController || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.Genre != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
                 {
-                    throw new IXLAVO.Integriti.DbObjects.ActionException(RS.Api_ExThirdPartyDisabled);
+                    throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyDisabled);
                 }
             }
-            var hasDoorConsts = m_sessionOperator?.Type?.Permissions?.CanInvokeDoorContants;
+            var hasDoorConsts = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanInvokeDoorContants;
             if (hasDoorConsts == false)
             {
                 if (action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn1)
@@ -185,23 +186,23 @@ namespace IXLAVO.Integriti.ServerCommon
                         // a Set with a non-zero duration still passes.
                         if (drActn1.Duration() == TimeSpan.Zero)
                         {
-                            throw new IXLAVO.Integriti.DbObjects.ActionException(RS.Api_ExMustUseLocalLogic);
+                            throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExMustUseLocalLogic);
                         }
                     }
                 }
             }
 
-            var ser = new DBObjectXMLSerializer(Session);
+            var ser = new DBObjectXMLSerializer(Session as IDBObjectGetter);
             // Authorisation is stamped on the action before serialising, so the sent payload
             // carries it. SubAction runs before the send in both send paths.
             Action_SetAuth(action);
             var msg = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(
                         Guid.NewGuid(), ser.Serialize(action),
-            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.ID) : null,
+            m_sessionOperator != null ? ser.Serialize(m_sessionOperator) : null,
             edge);
 
             SubAction(action, edge);
-            m_messageBus.Send(msg);
+            m_messageBus.BroadcastMessage(msg);
         }
 
         /// <summary>
@@ -209,11 +210,11 @@ namespace IXLAVO.Integriti.ServerCommon
         /// </summary>
         public IXLAVO.Integriti.DbObjects.Messages.AsyncOperationState SendAction_WaitForResponse(IXLAVO.Integriti.DbObjects.Action action, IXLAVO.Integriti.DbObjects.ActionEdgeType edge, TimeSpan timeout)
         {
-            var ser = new DBObjectXMLSerializer(Session);
+            var ser = new DBObjectXMLSerializer(Session as IDBObjectGetter);
             Action_SetAuth(action);
             var msg = new IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage(
                         Guid.NewGuid(), ser.Serialize(action),
-            m_sessionOperator != null ? ser.Serialize(m_sessionOperator.ID) : null,
+            m_sessionOperator != null ? ser.Serialize(m_sessionOperator) : null,
                         edge);
             SubAction(action, edge);
 
@@ -222,7 +223,7 @@ namespace IXLAVO.Integriti.ServerCommon
 
         public void InvokeNonProgrammableAction(InvokeNonProgrammableActionMessage msg)
         {
-            m_messageBus.Send(msg);
+            m_messageBus.BroadcastMessage(msg);
         }
 
         public IXLAVO.Integriti.DbObjects.Messages.AsyncOperationState InvokeNonProgrammableAction_WaitForResponse(InvokeNonProgrammableActionMessage msg, TimeSpan timeout)
@@ -232,11 +233,11 @@ namespace IXLAVO.Integriti.ServerCommon
 
         private IXLAVO.Integriti.DbObjects.Messages.AsyncOperationState WaitForMessageResponse(IXLAVO.ORM.Message message, TimeSpan timeout)
         {
-            IXLAVO.ORM.SynchronousRequestManager msgMgr = new IXLAVO.ORM.SynchronousRequestManager(m_dbManager.GetMessagingService());
+            IXLAVO.ORM.SynchronousRequestManager msgMgr = new IXLAVO.ORM.SynchronousRequestManager(m_dbManager.MessagingServices);
 
             try
             {
-                AsyncOperationState ret = AsyncOperationState.WaitingToRespond;
+                AsyncOperationState ret = AsyncOperationState.Waiting;
                 string description = null;
 
 
@@ -246,9 +247,9 @@ namespace IXLAVO.Integriti.ServerCommon
                 var response = msgMgr.SendWaitForCondition<IXLAVO.Integriti.DbObjects.Messages.InvokeActionStatusMessage>(message, 1000, reply =>
                 {
                     ret = reply.State;
-                    description = reply.ReasonDescription;
+                    description = reply.Description;
 
-                    if ((reply.State == AsyncOperationState.Success) || (reply.State == AsyncOperationState.Failed) || (reply.State == AsyncOperationState.Canceled))
+                    if ((reply.State == AsyncOperationState.Success) || (reply.State == AsyncOperationState.Failed) || (reply.State == AsyncOperationState.Cancelled))
                     {
                         ret = reply.State;
                         return true;
@@ -292,7 +293,7 @@ namespace IXLAVO.Integriti.ServerCommon
                     {
                         // The controller number is cast to ushort, so values above 65535 wrap
                         // around.
-                        entity.SetIntegritiID(ControllerIdAllocator.FindAllocatedId(s, (ushort)entity.ControllerID, entity.IntegritiType));
+                        entity.ID = ControllerIdAllocator.FindAllocatedId(s, (ushort)entity.PartitionOrControllerID, entity.GetType());
 
                     }
             }
@@ -302,7 +303,7 @@ namespace IXLAVO.Integriti.ServerCommon
                 {
                     if (controllerEntity.ID == 0)
                     {
-                        controllerEntity.SetIntegritiID(ControllerIdAllocator.FindAllocatedId(s, (ushort)controllerEntity.ControllerID, controllerEntity.IntegritiType));
+                        controllerEntity.ID = ControllerIdAllocator.FindAllocatedId(s, (ushort)controllerEntity.ControllerID, controllerEntity.GetType());
                     }
                 }
             }
@@ -314,7 +315,7 @@ namespace IXLAVO.Integriti.ServerCommon
                     {
                         // Controller ids come from this machine's allocation range and include the
                         // controller type.
-                        controllerBase.ID = IXLAVO.Integriti.DbObjects.ControllerBase.CreateId(ControllerIdAllocator.AllocateControllerId(s, MachineSettings.MachineId, controllerBase.ControllerType), controllerBase.ControllerType);
+                        controllerBase.ID = IXLAVO.Integriti.DbObjects.ControllerBase.SetControllerTypeInID(ControllerIdAllocator.AllocateControllerId(s, MachineSettings.MachineId, controllerBase.ControllerType), controllerBase.ControllerType);
                     }
                 }
             }
@@ -328,7 +329,7 @@ namespace IXLAVO.Integriti.ServerCommon
             }
             else if (obj is IXLAVO.ORM.DBObject dbobj)
             {
-                if (WriteBehindCache.IsStateType(dbobj.IntegritiType))
+                if (WriteBehindCache.IsStateType(dbobj.GetType()))
                 {
                     m_stateSaver.Enqueue(dbobj);
                     return;
@@ -345,11 +346,11 @@ namespace IXLAVO.Integriti.ServerCommon
 
             // A review with no operator set is attributed to the session operator, or to the
             // workstation when there is none.
-            if (rev.Operator == 0)
+            if (rev.Actor_ID == 0)
             {
-                rev.Actor = m_sessionOperator?.Actor ?? m_dbManager.GetSchemaServices().GetWorkstation();
+                rev.SetActor(m_sessionOperator?.Actor ?? m_dbManager.ServerInstance?.Actor);
             }
-            m_dbManager.CurrentProvider.WriteOrMergeReview(rev);
+            m_dbManager.CurrentProvider.TrackReview(rev);
         }
 
         /// <summary>
@@ -417,10 +418,10 @@ namespace IXLAVO.Integriti.ServerCommon
             // bound to the operator if one is assigned.
             if (m_sessionOperator != null)
             {
-                return new OperatorSession(m_dbManager.GetSessionFactory(), m_sessionOperator);
+                return new OperatorSession(m_dbManager.GetSession(), m_sessionOperator);
             }
 
-            return m_dbManager.GetSessionFactory();
+            return m_dbManager.GetSession();
         }
 
         /// <summary>
