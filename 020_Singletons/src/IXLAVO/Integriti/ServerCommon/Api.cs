@@ -133,24 +133,24 @@ namespace IXLAVO.Integriti.ServerCommon
             var siteProps = Session.GetObject<SiteProperties>(siteId) ?? new SiteProperties(siteId);
             // Defaults are reloaded if any one field is unset. When that happens every defaultable
             // field is overwritten, including any that were already set on the stored record.
-            if (siteProps.CardFormat == null||siteProps.CardTemplate==null ||siteProps.ReviewPlaybackBuffer==TimeSpan.MinValue||siteProps.SiteStartTime==DateTime.MinValue|| siteProps.SiteEndTime== DateTime.MinValue||siteProps.DefaultCloudCredentialCommsService==null||siteProps.DefaultCloudCredentialPoolId==null)
+            if (siteProps.LockOutDuration == null||siteProps.LoginTimeout==null ||siteProps.MinimumPasswordLen==TimeSpan.MinValue||siteProps.MinimumPasswordPeriod==DateTime.MinValue|| siteProps.PasswordExpiryDuration== DateTime.MinValue||siteProps.PensionerAccessDisable==null||siteProps.BackendRetentionPolicy==null)
             {
-                // Each value is the site's own setting, else the nearest parent site's
-                // (ControllerIdAllocator.LoadSiteDefaults).
+                // LockOutDuration and LoginTimeout are parsed as TimeSpan strings, so a
+                // site-defaults value in a bad format throws here.
                 var table = ControllerIdAllocator.LoadSiteDefaults(Session, siteId);
-                siteProps.CardFormat = table.CardFormat;
-                siteProps.CardTemplate = table.CardTemplate;
-                var minimumPasswordLen = table.ReviewPlaybackBuffer.Value;
+                siteProps.LockOutDuration = TimeSpan.Parse(table.LockOutDuration);
+                siteProps.LoginTimeout = TimeSpan.Parse(table.LoginTimeout);
+                var minimumPasswordLen = table.MinimumPasswordLen;
                 // A missing default falls back to TimeSpan.Zero or DateTime.MinValue. The MinValue
                 // fallback fails the check above again, so the defaults are reloaded on every
                 // call.
-                siteProps.ReviewPlaybackBuffer = minimumPasswordLen.HasValue ? minimumPasswordLen.Value : TimeSpan.Zero;
-                var minimumPasswordPeriod = table.SiteStartTime.Value;
-                siteProps.SiteStartTime = minimumPasswordPeriod.HasValue ? minimumPasswordPeriod.Value : DateTime.MinValue;
-                var passwordExpiryPeriod = table.SiteEndTime.Value;
-                siteProps.SiteEndTime = passwordExpiryPeriod.HasValue ? passwordExpiryPeriod.Value : DateTime.MinValue;
-                siteProps.DefaultCloudCredentialCommsService = table.DefaultCloudCredentialCommsService;
-                siteProps.DefaultCloudCredentialPoolId = table.DefaultCloudCredentialPoolId;
+                siteProps.MinimumPasswordLen = minimumPasswordLen.HasValue ? minimumPasswordLen.Value : TimeSpan.Zero;
+                var minimumPasswordPeriod = table.MinimumPasswordPeriod;
+                siteProps.MinimumPasswordPeriod = minimumPasswordPeriod.HasValue ? minimumPasswordPeriod.Value : DateTime.MinValue;
+                var passwordExpiryPeriod = table.PasswordExpiryDuration;
+                siteProps.PasswordExpiryDuration = passwordExpiryPeriod.HasValue ? passwordExpiryPeriod.Value : DateTime.MinValue;
+                siteProps.PensionerAccessDisable = table.PensionerAccessDisable;
+                siteProps.BackendRetentionPolicy = table.KeepBackendDaysDefault;
             }
           return siteProps;
         }
