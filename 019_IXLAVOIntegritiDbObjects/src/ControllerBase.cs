@@ -80,6 +80,14 @@ namespace IXLAVO.Integriti.DbObjects
             }
         }
 
+        /// <summary>
+        /// Number 0 of either pool (Integriti or third-party) belongs to no real controller.
+        /// </summary>
+        public static bool IsReservedID(int id)
+        {
+            return (id & 0x7FFF) == 0;
+        }
+
         public static bool IsControllerIntegritiController(int id)
         {
             // Reads every bit from 15 upward, so only ids 0 to 32767 count as Integriti. For

@@ -26,9 +26,9 @@ namespace Singletons
 
         public void LoadMappings(IEnumerable<TypeImportSettings> typeImportSettings, IEnumerable<ControllerMapping> controllers, IEnumerable<SiteMapping> sites)
 		{
-			this.importSettings = typeImportSettings.ToDictionary((TypeImportSettings settings) => settings.GetImportType());
-			this.controllerMappings = controllers.ToDictionary((ControllerMapping mapping) => mapping.OldId);
-			this.siteMappings = sites.ToDictionary((SiteMapping mapping) => mapping.OldSiteId);
+			this.importSettings = typeImportSettings.ToDictionary((TypeImportSettings settings) => settings.Type);
+			this.controllerMappings = controllers.ToDictionary((ControllerMapping mapping) => mapping.SourceControllerId);
+			this.siteMappings = sites.ToDictionary((SiteMapping mapping) => mapping.SourceSiteId);
 		}
 
 		public void RegisterLink(TypedIdentifier sourceId, DBObject sourceObject)
@@ -70,16 +70,16 @@ namespace Singletons
             // Mappings with Id 0 have no target object to load, so their Controller or Site stays
             // unset.
             foreach (ControllerMapping controllerMapping in (from mapping in this.controllerMappings.Values
-                                      where mapping.Id != 0
+                                      where mapping.DestinationControllerId != 0
                                       select mapping))
             {
-                controllerMapping.Controller = session.GetObject<ControllerBase>(controllerMapping.Id);
+                controllerMapping.DestinationController = session.GetObject<ControllerBase>(controllerMapping.DestinationControllerId);
             }
             foreach (SiteMapping siteMapping in (from mapping in this.siteMappings.Values
-                                                 where mapping.Id != 0
+                                                 where mapping.DestinationSiteId != 0
                                                  select mapping))
             {
-                siteMapping.Site = session.GetObject<SiteKeyword>(siteMapping.Id);
+                siteMapping.DestinationSite = session.GetObject<SiteKeyword>(siteMapping.DestinationSiteId);
             }
             foreach (Type type in this.importSettings.Keys)
             {
@@ -109,22 +109,22 @@ namespace Singletons
 			ArrayList arrayList = new ArrayList();
 			// Filters are sent in groups of 500 to keep each query bounded; an object can match
 			// several groups or filters, hence the Distinct afterwards.
-			using (IEnumerator<IEnumerable<FilterExpression>> enumerator = list.SplitEnumerable(500).GetEnumerator())
+			using (IEnumerator<IEnumerable<FilterExpression>> enumerator = Misc.SplitEnumerable(list, 500).GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					AggregateExpression filter = new AggregateExpression(enumerator.Current);
+					AggregateExpression filter = new AggregateExpression(GroupOperator.Or, enumerator.Current);
 					if (scopeFilter != null)
 					{
 						// The scope filter is applied to every group so matches are limited to the
 						// configured site or label.
-						filter = new AggregateExpression(new FilterExpression[]
+						filter = new AggregateExpression(GroupOperator.And, new FilterExpression[]
 						{
 							scopeFilter,
 							filter
 						});
 					}
-					arrayList.AddRange(session.CreateCriteria(type).Add(filter).List());
+					arrayList.AddRange(session.CreateQuery(type).Where(filter).List());
 				}
 			}
 			return arrayList.Cast<DBObject>().Distinct<DBObject>();
@@ -136,14 +136,14 @@ namespace Singletons
             // Identifiers are limited to the mapped target sites and all their descendant groups;
             // a null Site in any mapping makes CollectGroupIds throw.
             IEnumerable<int> siteIds = this.CollectGroupIds(from pair in this.siteMappings
-                                                            select pair.Value.Site);
+                                                            select pair.Value.DestinationSite);
             foreach (Type type in from candidate in assembly.GetTypes()
                                   where !candidate.IsAbstract && typeof(IntegritiObject).IsAssignableFrom(candidate)
                                   select candidate)
             {
                 if (type.GetCustomAttributes(typeof(ClassMappingAttribute), false).Any<object>())
                 {
-                    foreach (object id in session.CreateCriteria(type).Add(new PropertyExpression("SystemID", siteIds)).ListValues(new string[] { ResourceStrings.FromMilliseconds(3385) }))
+                    foreach (object id in session.CreateQuery(type).Where(new PropertyExpression("SystemID", OperatorType.AnyOf, siteIds)).Project(new string[] { ResourceStrings.FromMilliseconds(3385) }))
                     {
                         this.knownObjects.Add(new TypedIdentifier(type, id));
                     }
@@ -160,7 +160,7 @@ namespace Singletons
             List<int> ids = new List<int>();
             foreach (NavigationGroup group in groups)
             {
-                ids.Add(group.GroupId);
+                ids.Add(group.ID);
                 if (group.Children != null)
                 {
                     if (group.Children.Any<NavigationGroup>())
@@ -186,7 +186,7 @@ namespace Singletons
                 if (entry.LookupKey.ObjectProperties.TryGetValue(ResourceStrings.FromMilliseconds(3385), out value) && value is long)
                 {
                     long id = (long)value;
-                    Entity entity = Entity.FromID(id, default(ControllerType));
+                    Entity entity = EntityManager.CreateInstance(id, default(ControllerType));
                     if (this.ShouldImport(entity))
                     {
                         session.Save(entity);
@@ -208,21 +208,21 @@ namespace Singletons
                         {
                             throw new KeyNotFoundException(string.Format(ResourceStrings.FromMilliseconds(115882), (object)entry.ControllerId));
                         }
-                        controllerType = mapping.Controller.ControllerType;
+                        controllerType = mapping.DestinationController.ControllerType;
                     }
                 }
                 object id;
                 object name;
                 if (entry.LookupKey.ObjectProperties.TryGetValue(ResourceStrings.FromMilliseconds(3385), out id))
                 {
-                    entry.DestinationObject = Entity.FromID((long)id, controllerType);
+                    entry.DestinationObject = EntityManager.CreateInstance((long)id, controllerType);
                 }
                 else if (entry.LookupKey.ObjectProperties.TryGetValue(ResourceStrings.FromMilliseconds(12441), out name))
                 {
                     // Without a stored identifier, the global ID is derived from partition,
                     // controller and name, so the same name under the same controller gives the
                     // same entity ID.
-                    entry.DestinationObject = Entity.FromID(Entity.ToGlobalID(entry.PartitionId, entry.ControllerId, (string)name), controllerType);
+                    entry.DestinationObject = EntityManager.CreateInstance(EntityManager.GetNaturalKey(entry.PartitionId, entry.ControllerId, (string)name), controllerType);
                 }
             }
             // Entries still unresolved get fresh identifiers, allocated per type and partition.
@@ -238,7 +238,7 @@ namespace Singletons
                 }
                 // Each group of up to 500 is allocated and committed in its own transaction, so a
                 // failure later on does not undo IDs already handed out.
-                foreach (IEnumerable<LinkEntry> batch in group.SplitEnumerable(500))
+                foreach (IEnumerable<LinkEntry> batch in Misc.SplitEnumerable(group, 500))
                 {
                     using (ITransaction transaction = session.BeginTransaction())
                     {
@@ -248,7 +248,7 @@ namespace Singletons
                         List<long> newIds = ControllerIdAllocator.AllocateIds(session, group.Key.Item2, group.Key.Item1, entries.Count);
                         for (int index = 0; index < entries.Count; index++)
                         {
-                            entries[index].DestinationObject = Entity.FromID(newIds[index]);
+                            entries[index].DestinationObject = EntityManager.CreateInstance(newIds[index]);
                         }
                         transaction.Commit();
                         HashSet<long> allocated;
@@ -290,7 +290,7 @@ namespace Singletons
                 {
                     try
                     {
-                        session.ReloadObject(pair.Key, id);
+                        session.GetObject(pair.Key, id);
                         reloadedIds.Add(id);
                     }
                     catch (Exception exception)
@@ -326,11 +326,11 @@ namespace Singletons
         {
             foreach (LinkEntry entry in this.entriesBySource.Values.Where(linkEntry => linkEntry.DestinationObject == null))
             {
-                ORMTypeInfo typeInfo = ORMTypeInfo.GetTypeInfo(entry.LookupKey.ObjectType);
+                ORMTypeInfo typeInfo = ORMTypeInfo.Get(entry.LookupKey.ObjectType);
                 entry.DestinationObject = typeInfo.CreateInstance();
-                if (entry.SourceID.ObjectId is Guid)
+                if (entry.SourceID.ID is Guid)
                 {
-                    entry.DestinationObject.ID = entry.SourceID.ObjectId;
+                    entry.DestinationObject.SetIdentity(entry.SourceID.ID);
                 }
             }
         }
@@ -341,15 +341,15 @@ namespace Singletons
         public bool ShouldImport(DBObject dbobject)
         {
             TypeImportSettings settings = this.importSettings[dbobject.GetType()];
-            if (settings.Behaviour == TypeImportBehaviour.Skip)
+            if (settings.Behaviour == TypeImportBehaviour.DontImport)
             {
                 return false;
             }
-            if (settings.Behaviour == TypeImportBehaviour.UpdateOnly && !dbobject.Exists)
+            if (settings.Behaviour == TypeImportBehaviour.UpdateOrIgnore && dbobject.IsNew())
             {
                 return false;
             }
-            if (settings.Behaviour == TypeImportBehaviour.CreateOnly && dbobject.Exists)
+            if (settings.Behaviour == TypeImportBehaviour.NewOrIgnore && !dbobject.IsNew())
             {
                 return false;
             }
@@ -363,7 +363,7 @@ namespace Singletons
         private bool PrepareEntry(DBObject dbobject, LinkEntry entry)
         {
             TypeImportSettings settings = this.importSettings[dbobject.GetType()];
-            if (settings.Behaviour == TypeImportBehaviour.Skip)
+            if (settings.Behaviour == TypeImportBehaviour.DontImport)
             {
                 return false;
             }
@@ -373,14 +373,14 @@ namespace Singletons
                 // The partition comes from the mapped target site when the source site is
                 // remapped, otherwise from the source site itself, so the global identifier built
                 // later lands in the destination partition.
-                entry.PartitionId = (ushort)(this.siteMappings.ContainsKey(globalEntity.Site.GroupId) ? this.siteMappings[globalEntity.Site.GroupId].Site.PartitionNumber : globalEntity.Site.PartitionNumber);
+                entry.PartitionId = (ushort)(this.siteMappings.ContainsKey(globalEntity.Site.ID) ? this.siteMappings[globalEntity.Site.ID].DestinationSite.PartitionID : globalEntity.Site.PartitionID);
             }
             IControllerEntity controllerEntity = dbobject as IControllerEntity;
             if ((controllerEntity != null ? controllerEntity.Controller : null) != null)
             {
                 // The controller number is replaced by the mapped target Id when a mapping exists;
                 // the ushort cast truncates values above 65535.
-                entry.ControllerId = (ushort)(this.controllerMappings.ContainsKey(controllerEntity.Controller.ControllerNumber) ? this.controllerMappings[controllerEntity.Controller.ControllerNumber].Id : controllerEntity.Controller.ControllerNumber);
+                entry.ControllerId = (ushort)(this.controllerMappings.ContainsKey(controllerEntity.Controller.ID) ? this.controllerMappings[controllerEntity.Controller.ID].DestinationControllerId : controllerEntity.Controller.ID);
             }
             if (settings.Behaviour == TypeImportBehaviour.CreateNew)
             {
@@ -393,7 +393,7 @@ namespace Singletons
                 // match the global identifiers already stored in the target database.
                 if (entry.LookupKey.ObjectProperties.ContainsKey(ResourceStrings.FromMilliseconds(3385)))
                 {
-                    entry.LookupKey.ObjectProperties[ResourceStrings.FromMilliseconds(3385)] = Entity.ToGlobalID((long)dbobject.ID, entry.PartitionId);
+                    entry.LookupKey.ObjectProperties[ResourceStrings.FromMilliseconds(3385)] = NaturalKey.SetPartition((long)dbobject.GetIdentity(), entry.PartitionId);
                 }
             }
             // A controller entity's identifier is rebuilt from the remapped controller number; if
@@ -403,7 +403,7 @@ namespace Singletons
             {
                 if (entry.LookupKey.ObjectProperties.ContainsKey(ResourceStrings.FromMilliseconds(3385)))
                 {
-                    entry.LookupKey.ObjectProperties[ResourceStrings.FromMilliseconds(3385)] = Entity.ToGlobalID((long)dbobject.ID, entry.ControllerId);
+                    entry.LookupKey.ObjectProperties[ResourceStrings.FromMilliseconds(3385)] = NaturalKey.SetPartition((long)dbobject.GetIdentity(), entry.ControllerId);
                 }
             }
             return true;
@@ -416,18 +416,18 @@ namespace Singletons
 		/// </summary>
 		private ObjectLookupKey GetLookupKey(DBObject dbobject)
 		{
-			DBObjectTypeInfo dbobjectTypeInfo = dbobject.GetType().GetDBObjectTypeInfo();
-			TypeImportSettings typeSettings = this.importSettings[dbobjectTypeInfo.ObjectType];
+			DBObjectTypeInfo dbobjectTypeInfo = DBObjectTypeInfo.Get(dbobject.GetType());
+			TypeImportSettings typeSettings = this.importSettings[dbobjectTypeInfo.Type];
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			foreach (string text in typeSettings.GetLookupProperies())
+			foreach (string text in typeSettings.KeyFields)
 			{
 				if (text == ResourceStrings.FromMilliseconds(12441))
 				{
-					dictionary[ResourceStrings.FromMilliseconds(3385)] = dbobject.ID;
+					dictionary[ResourceStrings.FromMilliseconds(3385)] = dbobject.GetIdentity();
 				}
 				else
 				{
-					object obj = dbobjectTypeInfo.Property(text).GetValue(dbobject);
+					object obj = dbobjectTypeInfo.GetPropertyDescriptor(text).GetValue(dbobject);
 					// Card collections are matched by their first card only. When the card is
 					// missing or has no number and it is the sole lookup property, an empty key is
 					// returned so the entry is linked by source only.
@@ -436,9 +436,9 @@ namespace Singletons
 						Card card = ((IEnumerable<Card>)obj).FirstOrDefault<Card>();
 						if (card == null || string.IsNullOrEmpty(card.CardNumber))
 						{
-							if (typeSettings.GetLookupProperies().Count == 1)
+							if (typeSettings.KeyFields.Count == 1)
 							{
-								return new ObjectLookupKey(dbobjectTypeInfo.ObjectType, dictionary);
+								return new ObjectLookupKey(dbobjectTypeInfo.Type, dictionary);
 							}
 							continue;
 						}
@@ -452,28 +452,28 @@ namespace Singletons
 			}
 			if (!dictionary.Any<KeyValuePair<string, object>>())
 			{
-				dictionary[dbobjectTypeInfo.IdentityProperty.PropertyInfo.Name] = dbobject.ID;
+				dictionary[dbobjectTypeInfo.ORMTypeInfo.PrimaryKey.PropertyName] = dbobject.GetIdentity();
 			}
-			return new ObjectLookupKey(dbobjectTypeInfo.ObjectType, dictionary);
+			return new ObjectLookupKey(dbobjectTypeInfo.Type, dictionary);
 		}
 
 		private FilterExpression GetScopeFilter(Type type)
 		{
-			TypedIdentifier typedIdentifier = this.importSettings[type].Scope;
+			TypedIdentifier typedIdentifier = this.importSettings[type].NavigationGroup;
 			if (typedIdentifier == null)
 			{
 				return null;
 			}
-			if (typeof(SiteKeyword).IsAssignableFrom(typedIdentifier.ObjectType))
+			if (typeof(SiteKeyword).IsAssignableFrom(typedIdentifier.Type))
 			{
-				return new PropertyExpression("SystemID", this.importSettings[type].Scope.ObjectId);
+				return Filter.Equal("SystemID", this.importSettings[type].NavigationGroup.ID);
 			}
-			if (typeof(LabelKeyword).IsAssignableFrom(typedIdentifier.ObjectType))
+			if (typeof(LabelKeyword).IsAssignableFrom(typedIdentifier.Type))
 			{
-				return new AggregateExpression("SiteID = @SiteID", new object[]
+				return new RawSQLExpression("SiteID = @SiteID")
 				{
-					this.importSettings[type].Scope.ObjectId
-				});
+					QueryParameters = new List<IXLAVO.ORM.Query.QueryParameter> { new IXLAVO.ORM.Query.QueryParameter("@SiteID", System.Data.DbType.Int32, this.importSettings[type].NavigationGroup.ID) }
+				};
 			}
 			throw new ArgumentOutOfRangeException();
 		}
@@ -523,12 +523,12 @@ namespace Singletons
 					{
 						if (keyValuePair.Value[0] is string)
 						{
-							filters.Add(new PropertyExpression(keyValuePair.Key, (from value in keyValuePair.Value.Cast<string>()
+							filters.Add(new PropertyExpression(keyValuePair.Key, OperatorType.AnyOf, (from value in keyValuePair.Value.Cast<string>()
 							                                                      select value.Trim()).Distinct<string>().ToList<string>()));
 							continue;
 						}
 					}
-					filters.Add(new PropertyExpression(keyValuePair.Key, keyValuePair.Value.Distinct<object>().ToList<object>()));
+					filters.Add(new PropertyExpression(keyValuePair.Key, OperatorType.AnyOf, keyValuePair.Value.Distinct<object>().ToList<object>()));
 				}
 			}
 			return filters;
@@ -536,10 +536,10 @@ namespace Singletons
 
 		private static PropertyExpression BuildCardFilter(CardLookupKey cardKey)
 		{
-			return new PropertyExpression(ResourceStrings.FromMilliseconds(159958), new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(new AggregateExpression(new FilterExpression[]
+			return Filter.AnyOf(ResourceStrings.FromMilliseconds(159958), Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(new AggregateExpression(GroupOperator.And, new FilterExpression[]
 			{
-				new PropertyExpression(ResourceStrings.FromMilliseconds(26441), (object)cardKey.FacilityCode),
-				new PropertyExpression(ResourceStrings.FromMilliseconds(26479), cardKey.CardNumber)
+				Filter.Equal(ResourceStrings.FromMilliseconds(26441), (object)cardKey.FacilityCode),
+				Filter.Equal(ResourceStrings.FromMilliseconds(26479), cardKey.CardNumber)
 			})));
 		}
 
@@ -558,19 +558,19 @@ namespace Singletons
 			}
 			if (typeof(ControllerBase).IsAssignableFrom(type))
 			{
-				return this.controllerMappings[(int)id].Controller;
+				return this.controllerMappings[(int)id].DestinationController;
 			}
 			if (typeof(SiteKeyword).IsAssignableFrom(type))
 			{
 				if (this.siteMappings.ContainsKey((int)id))
 				{
-					return this.siteMappings[(int)id].Site;
+					return this.siteMappings[(int)id].DestinationSite;
 				}
 				return null;
 			}
 			else
 			{
-				DBObject dbobject = ORMTypeInfo.GetTypeInfo(type).CreateInstance();
+				DBObject dbobject = ORMTypeInfo.Get(type).CreateInstance();
 				// Integriti objects other than credentials and integrated devices have to be among
 				// the known target objects; any other reference resolves to null.
 				if (!(dbobject is CredentialBase) && !(dbobject is IntegratedDevice) && dbobject is IntegritiObject)
@@ -582,12 +582,12 @@ namespace Singletons
 						return null;
 					}
 				}
-				object obj = dbobject.ID;
+				object obj = dbobject.GetIdentity();
 				// The source ID is copied only onto permissionable objects whose ID type is
 				// compatible with it.
 				if (obj != null && obj.GetType().IsAssignableFrom(id.GetType()) && dbobject is IPermissionableObject)
 				{
-					dbobject.ID = id;
+					dbobject.SetIdentity(id);
 				}
 				return dbobject;
 			}
