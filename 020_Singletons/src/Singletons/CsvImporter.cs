@@ -36,7 +36,7 @@ namespace Singletons
 
             // When the identifier column is mapped but no column at all is enabled, the identifier
             // column is switched on, so the import still has a column to read.
-            var idMapping = mappings.FirstOrDefault(c => c.ColumnHeader == ResourceStrings.FromMilliseconds(3385) || c.ColumnHeader == ResourceStrings.FromMilliseconds(12441));
+            var idMapping = mappings.FirstOrDefault(c => c.ColumnName == ResourceStrings.FromMilliseconds(3385) || c.ColumnName == ResourceStrings.FromMilliseconds(12441));
 
             if (idMapping != null)
             {
@@ -49,20 +49,20 @@ namespace Singletons
 
         private void ResolveSite()
         {
-            using (var session = SessionProvider.CreateSession())
+            using (var session = SessionProvider.GetSession())
             {
                 var settings = CSVImportSettings;
 
                 // Falls back to object ID 1 when the configured site identifier does not resolve
                 // to a NavigationGroup.
-                var site = session.GetObject<NavigationGroup>(CSVImportSettings.SiteIdentifier.ObjectID);
+                var site = session.GetObject<NavigationGroup>(CSVImportSettings.NavigationGroupSerialized.ID);
 
                 if (site == null)
                 {
                     site = session.GetObject<NavigationGroup>(1);
                 }
 
-                settings.Site = site;
+                settings.NavigationGroup = site;
             }
         }
 
@@ -81,7 +81,7 @@ namespace Singletons
                     const string attachmentKey = "00000000-0000-0000-0000-000000000000";
                     var decryption = EasyCrypto.LoadOrCreateFromString(new Guid(attachmentKey));
                     decryption.FallbackToDecimal = true;
-                    if (!decryption.Decrypt(data, ref data, CSVImportSettings.SiteID, null))
+                    if (!decryption.Decrypt(data, ref data, CSVImportSettings.NavigationGroupID, null))
                     {
                         throw new Exception("Unable to decrypt logon data");
                     }
@@ -93,7 +93,7 @@ namespace Singletons
 
                 Serializer = new DbObjectSerializer(CSVImportSettings);
 
-                using (var session = SessionProvider.CreateSession())
+                using (var session = SessionProvider.GetSession())
                 {
                     ApplyTransforms(session, CSVImportSettings.ColumnMappings);
 
@@ -103,7 +103,7 @@ namespace Singletons
                     var source = NavigationGroup.DummySite<SiteKeyword>(1);
                     // When the chosen site is not a SiteKeyword, for example a label, the mapping
                     // target falls back to the same placeholder site as the source.
-                    var target = CSVImportSettings.Site as SiteKeyword;
+                    var target = CSVImportSettings.NavigationGroup as SiteKeyword;
                     if (target == null)
                     {
                         target = NavigationGroup.DummySite<SiteKeyword>(1);
@@ -128,7 +128,7 @@ namespace Singletons
 
                     // With AlwaysCreate, links are not resolved against existing records and
                     // object GUIDs are not stored, because every row becomes a new object.
-                    if (CSVImportSettings.TypeImportBehaviour != TypeImportBehaviour.AlwaysCreate)
+                    if (CSVImportSettings.UpdateMode != TypeImportBehaviour.CreateNew)
                     {
                         ReportProgress(ResourceStrings.FromMilliseconds(114604), 25, 100);
                         ObjectGetter.ResolveLinks(session);
@@ -153,7 +153,7 @@ namespace Singletons
                     // Objects whose ID matches a deleted identifier are dropped, so a record
                     // marked for removal is never imported as well as deleted. Null entries are
                     // dropped and duplicates are removed.
-                    objects = objects.Where(o => o != null && !deletedIdentifiers.Any(t => Equals(t.ObjectID, o.ObjectID))).Distinct().ToList();
+                    objects = objects.Where(o => o != null && !deletedIdentifiers.Any(t => Equals(t.ID, o.GetIdentity()))).Distinct().ToList();
 
                     ImportObjects(session, objects, ObjectGetter, out int skipped);
 
@@ -201,7 +201,7 @@ namespace Singletons
         {
             using (var tracker = new AutoLog(LogLevel.Info, ResourceStrings.FromMilliseconds(115324)))
             {
-                using (var session = SessionProvider.CreateSession())
+                using (var session = SessionProvider.GetSession())
                 {
                     ObjectGetter.ReloadIds(session);
                     QueueReview(Localisation.Translate(ResourceStrings.FromMilliseconds(115365)));
@@ -214,8 +214,8 @@ namespace Singletons
         {
             foreach (var mapping in mappings)
             {
-                ApplyTransforms(session, mapping.Transform);
-                ApplyTransforms(session, mapping.ChildMappings);
+                ApplyTransforms(session, mapping.Transformation);
+                ApplyTransforms(session, mapping.NestedColumns);
             }
         }
 
@@ -256,7 +256,7 @@ namespace Singletons
                                 .Where(IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(3385), ids))
                                 .GetAllResults()
                                 .OfType<DBObject>()
-                                .ToDictionary(o => o.ObjectID);
+                                .ToDictionary(o => o.GetIdentity());
 
                             foreach (var entityMapping in group)
                             {
@@ -331,7 +331,7 @@ namespace Singletons
 
             if (dbobject is Entity entity)
             {
-                var label = CSVImportSettings.Site as LabelKeyword;
+                var label = CSVImportSettings.NavigationGroup as LabelKeyword;
                 if (label != null)
                 {
                     if (!entity.Labels.Any(l => l.ID == label.ID))
@@ -349,11 +349,11 @@ namespace Singletons
 
         private void DeleteObjects(IEnumerable<TypedIdentifier> identifiers)
         {
-            using (var session = SessionProvider.CreateSession())
+            using (var session = SessionProvider.GetSession())
             {
                 foreach (var identifier in identifiers)
                 {
-                    session.Delete(identifier.TypeName, identifier.ObjectID);
+                    session.Delete(identifier.TypeName, identifier.ID);
                 }
             }
         }
@@ -367,11 +367,11 @@ namespace Singletons
         {
             Type type = TableDefinition.GetByName(CSVImportSettings.TypeName).ObjectType;
 
-            using (var session = SessionProvider.CreateSession())
+            using (var session = SessionProvider.GetSession())
             {
-                if (!(CSVImportSettings.Site is SiteKeyword))
+                if (!(CSVImportSettings.NavigationGroup is SiteKeyword))
                 {
-                    if (!(CSVImportSettings.Site is LabelKeyword))
+                    if (!(CSVImportSettings.NavigationGroup is LabelKeyword))
                     {
                         throw new NotSupportedException();
                     }
@@ -379,11 +379,11 @@ namespace Singletons
 
                 // A site is matched by equality on its ID. A label is matched by checking that the
                 // record's collection contains that label's ID.
-                var siteFilter = CSVImportSettings.Site is SiteKeyword
-                    ? IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(11955), CSVImportSettings.Site.ID)
-                    : FilterExpression.Contains(ResourceStrings.FromMilliseconds(27898), new int[] { CSVImportSettings.Site.ID });
+                var siteFilter = CSVImportSettings.NavigationGroup is SiteKeyword
+                    ? IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(11955), CSVImportSettings.NavigationGroup.ID)
+                    : FilterExpression.Contains(ResourceStrings.FromMilliseconds(27898), new int[] { CSVImportSettings.NavigationGroup.ID });
 
-                var missingFilter = IXLAVO.ORM.Filter.NoneOf(ResourceStrings.FromMilliseconds(3385), imported.Select(o => o.ObjectID).Distinct());
+                var missingFilter = IXLAVO.ORM.Filter.NoneOf(ResourceStrings.FromMilliseconds(3385), imported.Select(o => o.GetIdentity()).Distinct());
 
                 var query = session.GetQuery(type).Where(IXLAVO.ORM.Filter.And(siteFilter, missingFilter));
 
