@@ -21,5 +21,19 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         On = AudioOn,
         Off = AudioOff,
         Volume = SetVolumePercentage,
+
+        // Names the client's CCTV viewer and plugins use for the same values: the microphone
+        // button sends PTT with 1/0, the volume up/down buttons send VolumeUp/VolumeDown, mute
+        // turns the received audio off and unmute on again.
+        Listen = PTT,
+        TransmitMute = PTT,
+        Talk = VolumeUp,
+        TransmitConnect = VolumeUp,
+        TransmitDisconnect = VolumeDown,
+        Mute = AudioOff,
+        ReceiveMute = AudioOff,
+        UnMute = AudioOn,
+        ReceiveUnMute = AudioOn,
+        SetVolume = SetVolumePercentage,
     }
 }

@@ -22,6 +22,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ENDVIDEO = 1024, // 0x00000400
         PREVIUOS = 2048, // 0x00000800
         SetTime = 4096, // 0x00001000
+        Seek = 8192, // 0x00002000
+        PreLoaded = 16384, // 0x00004000
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,
@@ -31,5 +33,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Reverse = ReversePlay,
         GoLive = Live,
         StartPlaying = Live,
+        PausePlayback = Pause,
     }
 }
