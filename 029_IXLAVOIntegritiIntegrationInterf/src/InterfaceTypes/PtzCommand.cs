@@ -33,6 +33,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         AutoBrarozo = 1048576, // 0x00100000
         AddOrUpdatePreset = 2097152, // 0x00200000
         ClearPreset = 4194304, // 0x00400000
+        AbsoluteFocus = 8388608, // 0x00800000
         /// <summary>
         /// Union of the eight direction bits, 1 through 128, giving 0xFF.
         /// </summary>
@@ -53,5 +54,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Move = PanTilt,
         FOCUSIN = FocusNear,
         FOCUSOUT = FocusFar,
+        // The client's digital PTZ panel: back to the home view (zoom 1, no pan).
+        Reset = Home,
     }
 }
