@@ -137,6 +137,12 @@ namespace IXLAVO.Integriti.Integration.Interface
         {
         }
 
+        public PtzPresetDetails(string identifier, string name)
+        {
+            Identifier = identifier;
+            Name = name;
+        }
+
         public string Identifier { get; set; }
         public string Name { get; set; }
     }
@@ -160,6 +166,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         public List<StreamingProfileDetails> StreamingProfiles { get; set; } = new List<StreamingProfileDetails>();
         public bool SupportsPhysicalPtz { get; set; }
         public bool DigitalPtzSupported { get; set; }
+        /// <summary>
+        /// The profile the client selects first; null lets it take the first of StreamingProfiles.
+        /// </summary>
+        public StreamingProfileDetails DefaultStreamingProfile { get; set; }
 
         // Names that plugins use for the same values.
         public AudioCommand AudioCommands { get => SupportedAudioCommands; set => SupportedAudioCommands = value; }

@@ -83,6 +83,11 @@ namespace IXLAVO.Integriti.Integration.Interface
         /// Type of the CommandData that will be passed to the ShowDialog method
         /// </summary>
         public Type CommandDataType { get; set; }
+
+        /// <summary>
+        /// Image file shown on the command's menu item; none when empty.
+        /// </summary>
+        public string CommandImageLocation { get; set; }
     }
 
     public class ComboBoxAttribute : CustomEditorAttribute
