@@ -20,6 +20,7 @@ using IXLAVO.ORM;
 using IXLAVO.UI;
 using IXLAVO.Util;
 using Misc = IXLAVO.Util.Misc;
+using Util = IXLAVO.Integriti.Integration.Client.Util;
 using PlaybackCommand = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PlaybackCommand;
 using PtzCommand = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.PtzCommand;
 using AudioCommand = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.AudioCommand;
