@@ -232,7 +232,7 @@ namespace App.Schematics
         /// </summary>
         private bool IsProfileSupported(StreamingProfileDetails profile)
         {
-            if (LinkedViewerCollection._playbackMode == PlaybackCommand.Play)
+            if (LinkedViewerCollection.CurrentPlaybackCommand == PlaybackCommand.Play)
                 return profile.SupportsLive;
             else
                 return profile.SupportsArchive;
@@ -332,7 +332,7 @@ namespace App.Schematics
 
             // The frame time is forwarded together with the device ID so the collection can tell
             // which viewer reported it.
-            LinkedViewerCollection?.NotifyFrameReceived(frameTime, DeviceData.ID);
+            LinkedViewerCollection?.RaisePlaybackPosition(frameTime, DeviceData.ID);
         }
 
         /// <summary>
@@ -348,13 +348,13 @@ namespace App.Schematics
             // The streaming profiles are rebuilt only when the mode crosses between live play and
             // any other mode, because profile eligibility depends on live versus archive. The
             // check reads the collection's mode before PlaybackModeChanged updates it.
-            if (LinkedViewerCollection._playbackMode == PlaybackCommand.Play && newPlaybackMode != PlaybackCommand.Play ||
-                LinkedViewerCollection._playbackMode != PlaybackCommand.Play && newPlaybackMode == PlaybackCommand.Play)
+            if (LinkedViewerCollection.CurrentPlaybackCommand == PlaybackCommand.Play && newPlaybackMode != PlaybackCommand.Play ||
+                LinkedViewerCollection.CurrentPlaybackCommand != PlaybackCommand.Play && newPlaybackMode == PlaybackCommand.Play)
             {
                 RefreshStreamingProfiles();
             }
 
-            LinkedViewerCollection?.PlaybackModeChanged(newPlaybackMode);
+            LinkedViewerCollection?.CurrentPlaybackCommand = newPlaybackMode;
         }
 
         private void OnViewerMouseDown(object sender, MouseEventArgs e)
@@ -506,9 +506,9 @@ namespace App.Schematics
             // A zero handle means items were dropped, for example from a tree. A non-zero handle
             // means another viewer was dropped, and only its first identifier is passed on.
             if(windowHandle == IntPtr.Zero)
-                LinkedViewerCollection.NotifyDroppedItem(this, typedIdentifiers);
+                LinkedViewerCollection.AssignDroppedIdentifiers(this, typedIdentifiers);
             else
-                LinkedViewerCollection.NotifyDroppedViewer(this, new CCTVViewerDragDropData(windowHandle, typedIdentifiers?.FirstOrDefault()));
+                LinkedViewerCollection.ApplyDragDropData(this, new CCTVViewerDragDropData(windowHandle, typedIdentifiers?.FirstOrDefault()));
         }
 
         private void HandleMouseDragStart(object sender, MouseEventArgs e)
