@@ -23,5 +23,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ExportSnapshot = 2, // 0x00000002
         [IRDescriptionAttribute("Export Current Frame")]
         ExportCurrentFrame = 4, // 0x00000004
+
+        // Name the client's capture form uses for the same value.
+        ExportSnapshotVideo = ExportSnapshot,
     }
 }

@@ -56,5 +56,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         FOCUSOUT = FocusFar,
         // The client's digital PTZ panel: back to the home view (zoom 1, no pan).
         Reset = Home,
+        // The client's capture form: tele zooms in, wide zooms out; its focus button asks for auto focus.
+        ZoomTele = ZoomIn,
+        ZoomWide = ZoomOut,
+        PhysicalFocusAbsolute = AutoFocus,
     }
 }
