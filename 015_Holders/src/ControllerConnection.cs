@@ -158,7 +158,7 @@ namespace Holders
             var handler = ServerChanged;
             var e = new ControllerInfo();
             e.ControllerId = controller.Controller.ID;
-            e.IPAddress = ipAddress;
+            e.ServerIPAddress = ipAddress;
             handler.Invoke(this, e);
             return true;
         }

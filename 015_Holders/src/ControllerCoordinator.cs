@@ -101,7 +101,7 @@ namespace Holders
             TriggerService.Initialize(DbManager, false);
             Singletons.PermissionCache.Initialize(DbManager);
 
-            ReviewConverter = new ReviewMapper((ISessionProvider)DbManager);
+            ReviewConverter = new ACVReviewTranslator((ISessionProvider)DbManager);
 
             LoadBalanceManager = new ControllerConnection(DbManager, LicenseManager, Singletons.MachineSettings.MachineId, Environment.MachineName);
 
@@ -149,7 +149,7 @@ namespace Holders
         public Singletons.WriteBehindCache ApiStateSaver { get; private set; }
 
 
-        public ReviewMapper ReviewConverter { get; private set; }
+        public ACVReviewTranslator ReviewConverter { get; private set; }
 
         /// <summary>
         /// A manager of Controller Load Balancing.
@@ -374,9 +374,9 @@ namespace Holders
             m_licenseSyncTask.Stop();
             TriggerService.Instance.Stop();
             ScheduleService.Instance.Stop();
-            ChallengeResponseManager.Stop();
+            ChallengeResponseManager.Dispose();
             DbManager.MessagingServices.Dispose();
-            m_controllerDiscovery.Close();
+            m_controllerDiscovery.Dispose();
             LicenseManager.Dispose();
             DbManager.MessagingServices.MessageReceived -= OnBusMessageReceived;
 
@@ -590,11 +590,11 @@ namespace Holders
 
                 try
                 {
-                    SiteInfo siteInfo = write_session.CreateQuery<SiteInfo>().FirstOrDefault();
+                    SiteInfo siteInfo = write_session.CreateQuery<SiteInfo>().FirstResult();
 
                     if (siteInfo == null)
                     {
-                        siteInfo = SiteInfo.CreateDefault();
+                        siteInfo = new SiteInfo();
 
                         write_session.Save(siteInfo);
                     }
@@ -647,20 +647,23 @@ namespace Holders
 
             if (controller != null)
             {
-                review.WrappingEntity = controller;
+                review.SetController(controller);
                 // The controller id is narrowed to ushort here, so ids above 65 535 wrap in the
                 // details.
-                review.OptionalDetails = Review.Details.New((ushort)controller.ID, EntityType.Controller, 1u);
+                review.Entity_1_ID = NaturalKey.Create((ushort)controller.ID, EntityType.Controller, 1u);
             }
             // Descriptions are cut to 1024 characters before storing.
-            if (review.Description.Length > 1024)
+            if (review.Text.Length > 1024)
             {
-                review.Description = review.Description.Substring(0, 1024);
+                review.Text = review.Text.Substring(0, 1024);
             }
-            review.Param1 = param1;
-            review.Param2 = param2;
+            review.Object_1 = param1;
+            review.Object_2 = param2;
 
-            DbManager.ReviewService.Create(review);
+            using (ISession session = DbManager.GetSession())
+            {
+                session.Save(review);
+            }
         }
 
 
@@ -730,7 +733,7 @@ namespace Holders
                 {
                     return;
                 }
-                if (DowncastAndInvoke<ControllerFileIOResultMessage>(message, m => FirmwareUpdateManager.HandleFileIoResult(m.FileIOID, m)))
+                if (DowncastAndInvoke<ControllerFileIOResultMessage>(message, m => FirmwareUpdateManager.HandleFileIoResult(m.ControllerID, m)))
                 {
                     return;
                 }
@@ -797,7 +800,7 @@ namespace Holders
 
                 try
                 {
-                    JObject.PopulateTypedMembers(session);
+                    JObject.Refresh(session);
 
                     List<ControllerConnection3> connections = GetReviewsSnapshot();
 
@@ -823,7 +826,7 @@ namespace Holders
 
         private void OnControllerOperation(ControllerOperationMessage JObject)
         {
-            if (JObject.OperationType == ControllerOperationMessage.Operation.DoorLocks)
+            if (JObject.Action == ControllerOperationMessage.Operation.DoorLocks)
             {
                 // An id of zero sends door-lock operations to every connected controller. The
                 // lookup below still runs afterwards, and a connection registered under id zero
@@ -885,7 +888,7 @@ namespace Holders
                 connection.ProcessFirmwareUpdate(JObject);
                 // Every request is passed to the connection first. Abort then cancels the tracked
                 // update, and any other function is handed to the firmware manager.
-                if (JObject.Function != FirmwareUpdateFunction.Abort)
+                if (JObject.Function != FirmwareUpdateFunction.CancelUpdate)
                 {
                     FirmwareUpdateManager.HandleFirmwareUpdateRequest(JObject);
                     return;
@@ -977,7 +980,7 @@ namespace Holders
 
         private void OnServerChanged(object sender, ControllerInfo info)
         {
-            ControllerConnection3 connection = FindReviewForController(info.ControllerID);
+            ControllerConnection3 connection = FindReviewForController(info.ControllerId);
 
             // Address changes are only applied to controllers that are connected and online;
             // others are logged at debug level and skipped.
@@ -987,7 +990,7 @@ namespace Holders
                 return;
             }
 
-            connection.SetAddress(info.Address);
+            connection.SetAddress(info.ServerIPAddress);
         }
 
 
