@@ -69,7 +69,7 @@ namespace Holders
                     HandlePinMismatch((PayloadMessage<WELLEVIO_PIN_MISMATCH_CMD_T>)message);
                     break;
                 case ConnectionChangeCommand:
-                    HandleConnectionChange((ConnectionChangeArgs)message);
+                    HandleConnectionChange((LoadBalancerStatusMessage)message);
                     break;
             }
         }
@@ -151,8 +151,8 @@ namespace Holders
 
         internal void SendConnectCommand(IPAddress address)
         {
-            var command = new ConnectionChangeArgs(HandlerChannel);
-            command.EndPoint = new IPEndPoint(address, ConnectPort);
+            var command = new LoadBalancerStatusMessage(HandlerChannel);
+            command.TargetEndPoint = new IPEndPoint(address, ConnectPort);
             command.Status = ConnectStatus;
             Log.WriteNamed(DetailLevel, StringResources.GetString(4295), string.Format(StringResources.GetString(41567), Connection.Controller.Name, address));
             Log.WriteNamed(DetailLevel, StringResources.GetString(4295), command.Description);
@@ -478,7 +478,7 @@ namespace Holders
                 .FirstOrDefault();
         }
 
-        private void HandleConnectionChange(ConnectionChangeArgs change)
+        private void HandleConnectionChange(LoadBalancerStatusMessage change)
         {
             Log.WriteNamed(DetailLevel, StringResources.GetString(4295), change.Description);
             Connection.RaiseMessageReceived(change);

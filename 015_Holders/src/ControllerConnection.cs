@@ -296,7 +296,7 @@ namespace Holders
         /// </summary>
         /// <param name="sender">The controller connection that changed.</param>
         /// <param name="args">The details of the change.</param>
-        public void HandleStatusChange(object sender, ConnectionChangeArgs args)
+        public void HandleStatusChange(object sender, IXLAVO.Integriti.WELLEVIO.LoadBalancerStatusMessage args)
         {
             // The cast yields null for a sender of another type. The log calls below dereference
             // controller, so a null here fails before any retry is scheduled.

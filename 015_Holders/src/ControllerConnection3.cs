@@ -281,7 +281,7 @@ namespace Holders
             }
         }
 
-        public event System.EventHandler<ConnectionChangeArgs> MessageReceived;
+        public event System.EventHandler<LoadBalancerStatusMessage> MessageReceived;
 
         /// <summary>
         /// Only the six handlers registered here get received packets and are drained for sending;
@@ -1051,7 +1051,7 @@ namespace Holders
             this.accessRequestHandler.SendConnectCommand(address);
         }
 
-        internal void RaiseMessageReceived(ConnectionChangeArgs args)
+        internal void RaiseMessageReceived(LoadBalancerStatusMessage args)
         {
             // Raised without a null check, so a subscriber must be attached before any handler
             // calls this.

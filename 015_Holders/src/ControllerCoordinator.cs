@@ -8,6 +8,7 @@ namespace Holders
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Messages;
     using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+    using IXLAVO.Integriti.WELLEVIO;
     using IXLAVO.Logging;
     using IXLAVO.ORM;
     using IXLAVO.ORM.Driver;
@@ -482,7 +483,7 @@ namespace Holders
                 return;
             }
 
-            FirmwareUpdateManager.ApplyFirmwareBundle(controller.ID, connection.FirmwareBundle);
+            FirmwareUpdateManager.ApplyFirmwareBundle(controller.ID, connection.PanelInfo);
 
             connection.MessageReceived += OnConnectionMessageReceived;
 
@@ -949,7 +950,7 @@ namespace Holders
             {
                 List<Controller> controllers = session.CreateQuery<Controller>()
                     .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(4082), JObject.SerialNumber))
-                    .ToList();
+                    .List();
 
                 // More than one controller with the same serial is logged, but the licence is
                 // still written to each that is connected.
@@ -994,7 +995,7 @@ namespace Holders
         }
 
 
-        private void OnConnectionMessageReceived(object sender, ConnectionChangeArgs e)
+        private void OnConnectionMessageReceived(object sender, LoadBalancerStatusMessage e)
         {
             LoadBalanceManager.HandleStatusChange(sender, e);
         }
