@@ -295,7 +295,7 @@ namespace Holders
             this.RegisterHandler(this.licenseChannel = new ControllerChannel3(this));
             this.RegisterHandler(this.reviewSyncChannel = new ReviewSyncChannel(this));
             this.RegisterHandler(this.statusPoller = new ControllerStatusPoller(this));
-            this.controllerSync = new ControllerSync(this, ControllerCoordinator.Instance.SyncScheduler, this.controllerChannel, this.licenseChannel, this.settings.SyncOptions);
+            this.controllerSync = new ControllerSync(this, ControllerCoordinator.Instance.DataGenerator, this.controllerChannel, this.licenseChannel, this.settings.SyncOptions);
             this.fileTransferHandler = new FileTransferHandler(this, this.licenseChannel);
         }
 
@@ -562,7 +562,7 @@ namespace Holders
         /// </summary>
         private void ReceiveLoop()
         {
-            int timeout = this.Controller.LinkTimeout;
+            int timeout = this.Controller.HeartbeatTimeoutMSecs;
             SkytunnelEnvelope frame = default(SkytunnelEnvelope);
             while (!this.terminated)
             {
@@ -1026,10 +1026,10 @@ namespace Holders
         {
             if (LicenseService.Instance.IsFullSyncLicensed())
             {
-                this.reviewSyncChannel.SyncReviews(IXLAVO.Integriti.DbObjects.Controller.ReviewSyncModes.All, true, false, this.canSyncReviews);
+                this.reviewSyncChannel.SyncReviews(IXLAVO.Integriti.DbObjects.Controller.ReviewSyncModes.Oldest, true, false, this.canSyncReviews);
                 return;
             }
-            this.reviewSyncChannel.SyncReviews(this.Controller.InitialSyncMode, true, false, this.canSyncReviews);
+            this.reviewSyncChannel.SyncReviews(this.Controller.ReviewSyncMode, true, false, this.canSyncReviews);
         }
 
         /// <summary>
