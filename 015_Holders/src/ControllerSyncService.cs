@@ -36,13 +36,13 @@ namespace Holders
         public void Start()
         {
             mDisposed = false;
-            tmrUpdateControllersAfterModeChanged.Change(MIN_INTERVAL_UPDATES_TO_CONTROLLERS_MS);
+            tmrUpdateControllersAfterModeChanged.ChangePeriod(MIN_INTERVAL_UPDATES_TO_CONTROLLERS_MS);
         }
 
         public void Stop()
         {
             mDisposed = true;
-            tmrUpdateControllersAfterModeChanged.Change(Timeout.Infinite);
+            tmrUpdateControllersAfterModeChanged.ChangePeriod(Timeout.Infinite);
         }
 
         internal void AddHandle(ControllerSync c)
@@ -110,12 +110,12 @@ namespace Holders
 
         public void ScheduleNow()
         {
-            tmrUpdateControllersAfterModeChanged.Change(0);
+            tmrUpdateControllersAfterModeChanged.ChangeDueTime(0);
         }
 
         public void ChangePeriod(TimeSpan period)
         {
-            tmrUpdateControllersAfterModeChanged.Change(period);
+            tmrUpdateControllersAfterModeChanged.ChangePeriod((int)period.TotalMilliseconds);
         }
 
         void tmrUpdateControllersAfterModeChanged_Callback(object o)
@@ -617,7 +617,7 @@ namespace Holders
 
                 using (AutoLog log = new AutoLog(LogLevel.WARNING, StringResources.GetString(2080)))
                 {
-                    log.ThresholdMilliseconds = 1000;
+                    log.IgnoreIfShorterThanMS(1000L);
                     // Reads changes above the lowest model watermark held by any online
                     // controller, so the laggard's backlog is always covered; the ceiling of
                     // currentMaxRowVersion keeps all three queries on one snapshot of the row
@@ -632,7 +632,7 @@ namespace Holders
                         .OrderBy(p => p.RowVersion)
                         .Take(500)
                         .ToList();
-                    log.Append(StringResources.GetString(2111), modelChanges.Count);
+                    log.AppendToMessage(StringResources.GetString(2111), modelChanges.Count);
                     if (modelChanges.Any())
                     {
                         pending.AddRange(modelChanges);
@@ -651,7 +651,7 @@ namespace Holders
 
                 using (AutoLog log = new AutoLog(LogLevel.WARNING, StringResources.GetString(2080)))
                 {
-                    log.ThresholdMilliseconds = 1000;
+                    log.IgnoreIfShorterThanMS(1000L);
                     // Same query shape for sync group 1, starting from the lowest AURM user
                     // watermark; it is capped at 500 rows like the model query.
                     List<PastAndPresentEntities> aurmUserChanges = session.CreateLinqQuery<PastAndPresentEntities>()
@@ -664,7 +664,7 @@ namespace Holders
                         .OrderBy(p => p.RowVersion)
                         .Take(500)
                         .ToList();
-                    log.Append(StringResources.GetString(2214), aurmUserChanges.Count);
+                    log.AppendToMessage(StringResources.GetString(2214), aurmUserChanges.Count);
                     if (aurmUserChanges.Any())
                     {
                         pending.AddRange(aurmUserChanges);
@@ -679,7 +679,7 @@ namespace Holders
 
                 using (AutoLog log = new AutoLog(LogLevel.WARNING, StringResources.GetString(2080)))
                 {
-                    log.ThresholdMilliseconds = 1000;
+                    log.IgnoreIfShorterThanMS(1000L);
                     // Sync group 2 takes whatever remains of the 2000-row budget. Example: 500
                     // model rows and 500 group 1 rows leave 1500 here; with none of those it may
                     // take all 2000.
@@ -693,7 +693,7 @@ namespace Holders
                         .OrderBy(p => p.RowVersion)
                         .Take(maxResults - (modelCount + aurmUserCount))
                         .ToList();
-                    log.Append(StringResources.GetString(2323), userChanges.Count);
+                    log.AppendToMessage(StringResources.GetString(2323), userChanges.Count);
                     if (userChanges.Any())
                     {
                         pending.AddRange(userChanges);
