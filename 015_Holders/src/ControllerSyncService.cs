@@ -499,7 +499,7 @@ namespace Holders
                 return;
             }
 
-            ushort controllerGroupId = EntityIds.GetControllerGroup(deletedEntity.EntityID);
+            ushort controllerGroupId = EntityIds.GetControllerGroup(deletedEntity.ID);
             // A deleted global entity reaches only controllers in its controller group; group 0
             // means all controllers.
             if (deletedEntity.Entity is GlobalEntity && controllerGroupId != 0)
@@ -548,7 +548,7 @@ namespace Holders
                     // first, then the deleted entity's ID; 0 stands in when nothing resolves.
                     operation.AddEntityId(referencedEntity != null ? referencedEntity.ID : 0L);
                     operation.RowVersion = deletedEntity.RowVersion;
-                    operation.AddEntityId(deletedEntity.EntityID);
+                    operation.AddEntityId(deletedEntity.ID);
                     operation.SyncOrder = syncOrder;
                     handle.DispatchOperation(operation, syncOrder);
                 }
