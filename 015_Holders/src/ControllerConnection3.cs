@@ -819,14 +819,14 @@ namespace Holders
         {
             // A frame with no address is accepted; a frame addressed to a different serial number
             // belongs to another panel on a shared transport and is ignored.
-            if (e.Address != null)
+            if (e.SerialNumber != null)
             {
-                if (e.Address != this.Controller.SerialNumber)
+                if (e.SerialNumber != this.Controller.SerialNumber)
                 {
                     return;
                 }
             }
-            this.receiveQueue.Enqueue(e.Frame);
+            this.receiveQueue.Enqueue(e.Packet);
         }
 
         internal void ProcessInvokeAction(IXLAVO.Integriti.DbObjects.Messages.InvokeActionMessage message)
@@ -871,7 +871,7 @@ namespace Holders
                 IXLAVO.Logging.LogLevel level = IXLAVO.Logging.LogLevel.Warning;
                 System.String format = StringResources.GetString(20650);
                 System.Object[] args = new System.Object[3];
-                args[0] = message.RequestedOperation.ToString();
+                args[0] = message.Action.ToString();
                 IXLAVO.Integriti.DbObjects.User target = message.Target;
                 System.String targetText = (target != null) ? target.ToString() : null;
                 if (targetText == null)
@@ -884,7 +884,7 @@ namespace Holders
                 return;
             }
             // Operations not named here go to the operation channel as generic user operations.
-            switch (message.RequestedOperation)
+            switch (message.Action)
             {
                 case IXLAVO.Integriti.DbObjects.Messages.ControllerOperationMessage.Operation.Disconnect:
                 {
@@ -941,7 +941,7 @@ namespace Holders
 
                 default:
                 {
-                    this.operationChannel.HandleUserOperation(message.RequestedOperation, message.Target);
+                    this.operationChannel.HandleUserOperation(message.Action, message.Target);
                     break;
                 }
             }
