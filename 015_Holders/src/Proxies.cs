@@ -16,6 +16,8 @@ namespace Holders
     // The data store's server instance, and that instance's actor (ActorCacheStore's fallback actor).
     internal static class ServerInstanceFinder { internal static IXLAVO.Integriti.DbObjects.ServerInstance Find(Singletons.DatabaseManager store) => store.ServerInstance; }
     internal static class Holder0252 { internal static IXLAVO.Integriti.DbObjects.Actor Find(IXLAVO.Integriti.DbObjects.ServerInstance server) => server.Actor; }
+    // A format with two arguments (the basic-info reader's software version, the debugger check's message).
+    internal static class StringFormatter { internal static string Invoke(string format, object first, object second) => string.Format(format, first, second); }
 }
 
 namespace IR

@@ -6,7 +6,7 @@ using Holders;
 namespace IntegritiControllerServer.ControllerDiscovery
 {
 	[Serializable]
-	public class IntegritiControllerBasicInfo
+	public partial class IntegritiControllerBasicInfo
 	{
 		/// <summary>
 		/// Both addresses start as IPAddress.None, so an object never exposes null addresses.
