@@ -12,7 +12,7 @@ namespace Holders
     /// </summary>
     public abstract class ChannelHandlerBase
     {
-        private ChannelSession channelSession;
+        private FlowControlledChannel channelSession;
         protected bool isStopped;
 
         public ChannelHandlerBase(ControllerConnection3 connection, WELLEVIO_CHANNEL_TYPES_T channelType)
@@ -21,7 +21,7 @@ namespace Holders
             ChannelType = channelType;
             // The session is keyed by channel type and controller name, so each handler instance
             // owns its own send and receive sequence state.
-            channelSession = new ChannelSession(channelType, Connection.Controller.Name);
+            channelSession = new FlowControlledChannel(channelType, Connection.Controller.Name);
         }
 
         public WELLEVIO_CHANNEL_TYPES_T ChannelType { get; private set; }
