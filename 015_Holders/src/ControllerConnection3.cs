@@ -126,7 +126,7 @@ namespace Holders
             // exactly 1 and the DoorPC licensing feature is licensed; otherwise fileLogWriter
             // stays null and every later use checks for null.
             if (1 == (int)Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.SettingsKey, StringResources.GetString(20915) + this.Controller.SerialNumber, (object)0) &&
-               Singletons.LicenseManager2.Instance.HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.DoorPCLicensing))
+               Singletons.LicenseManager2.Instance.HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.EnableWELLEVIOProtocolLog))
             {
                 this.fileLogWriter = new FileLogWriter(this, receivedPackets);
             }
