@@ -328,7 +328,7 @@ namespace Holders
                 // and the door number reported in the request.
                 long doorId = SystemIds.Compose((ushort)Connection.Controller.ID, DoorEntityType, (uint)doorNumber);
                 ChallengeDefinition.DoorDirection direction = ChallengeDirections.FromEmode(request.Payload.m_emode);
-                ControllerCoordinator.Instance.Challenges.Request(Connection.Controller, messageId, userId, doorId, direction);
+                ControllerCoordinator.Instance.ChallengeResponseManager.RequestChallenge(Connection.Controller, messageId, userId, doorId, direction);
             }
             catch (Exception ex)
             {

@@ -301,7 +301,7 @@ namespace Holders
             {
                 return false;
             }
-            using (Api securityAPI = new Api(this.db, ControllerCoordinator.Instance.LicenceUser))
+            using (Api securityAPI = new Api(this.db, ControllerCoordinator.Instance.ApiStateSaver))
             {
                 AccessRequestParams ar = new AccessRequestParams();
                 ar.User = user;

@@ -152,7 +152,7 @@ namespace Holders
                 //
                 Logger.Log(IXLAVO.Logging.LogLevel.TRACE, "{0} review received. Review={1}", v.Description);
 
-                var newRev = ControllerCoordinator.Instance.ModelTranslator.CreateReview(v, Connection.Controller);
+                var newRev = ControllerCoordinator.Instance.ReviewConverter.Translate(v, Connection.Controller);
                 // Every stored review is flagged for short-name expansion.
                 newRev.m_bNeedsShortNameExpansion = true;
 
