@@ -133,7 +133,7 @@ namespace Holders
                 return false;
             }
 
-            Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(5369), info.ServerId, string.Join(StringResources.GetString(5575), info.IpAddressList)));
+            Log.WriteNamed(LogLevel.Debug, LogSender, string.Format(StringResources.GetString(5369), info.ServerId, string.Join(StringResources.GetString(5575), info.ServerIPAddresses)));
 
             // Compares this server's surplus with the target's load. With 12 connected and a
             // tolerance of 10, the surplus is 2. A target holding 2 or more then stops the move,
@@ -144,7 +144,7 @@ namespace Holders
                 return false;
             }
 
-            var ipAddress = ResolveIPAddress(info.IpAddressList);
+            var ipAddress = ResolveIPAddress(info.ServerIPAddresses);
             if (ipAddress == null)
             {
                 Log.WriteNamed(LogLevel.Debug, LogSender, string.Concat(StringResources.GetString(5842), CurrentServerName, StringResources.GetString(5911)));
@@ -223,7 +223,7 @@ namespace Holders
                 {
                     ServerId = _.Key,
                     ControllerCount = 0,
-                    IpAddressList = _.Value.AddressList.Select(ip => ip.IpAddress).ToList()
+                    ServerIPAddresses = _.Value.AddressList.Select(ip => ip.IpAddress).ToList()
                 })
                 .FirstOrDefault();
 
@@ -245,7 +245,7 @@ namespace Holders
                 {
                     ServerId = _.FirstOrDefault().LastServer.ID,
                     ControllerCount = _.Count(),
-                    IpAddressList = _.FirstOrDefault().LastServer.AddressList.Select(ip => ip.IpAddress).ToList()
+                    ServerIPAddresses = _.FirstOrDefault().LastServer.AddressList.Select(ip => ip.IpAddress).ToList()
                 })
                 .FirstOrDefault();
 
@@ -265,7 +265,7 @@ namespace Holders
                        {
                            ServerId = _.ID,
                            ControllerCount = int.Parse(_.Name.Split(':')[1]),
-                           IpAddressList = _.AddressList.Select(ip => ip.IpAddress).ToList()
+                           ServerIPAddresses = _.AddressList.Select(ip => ip.IpAddress).ToList()
                        }).FirstOrDefault();
         }
 

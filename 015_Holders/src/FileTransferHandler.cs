@@ -102,7 +102,7 @@ namespace Holders
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
                     FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, "");
                     currentUpdate.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(13995)));
-                    currentUpdate.WithResult(FileIOError.UNKNOWN);
+                    currentUpdate.WithResult(FileIOError.Unspecified);
                     coordinator.PublishMessage(currentUpdate);
                     // Clearing the transfer means later DATA results for it publish nothing.
                     fileTransfer = null;
@@ -357,7 +357,7 @@ namespace Holders
 
         internal void ReportFileError(WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T aFailedMessage)
         {
-            FileIOError fileErrorValue = FileIOError.UNKNOWN;
+            FileIOError fileErrorValue = FileIOError.Unspecified;
             string fileIOErrorString = "";
 
             // Statuses not listed in the translation stay UNKNOWN with an empty description.
@@ -372,7 +372,7 @@ namespace Holders
 
         internal void ReportFirmwareError(WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T aRequest)
         {
-            FileIOError fileErrorValue = FileIOError.UNKNOWN;
+            FileIOError fileErrorValue = FileIOError.Unspecified;
             string fileIOErrorString = "";
 
             TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
@@ -403,7 +403,7 @@ namespace Holders
         {
             // Defaults that apply to any status not handled below, so both out values are always
             // set.
-            aRetError = FileIOError.UNKNOWN;
+            aRetError = FileIOError.Unspecified;
             aMessageString = "";
 
             switch (aError)
