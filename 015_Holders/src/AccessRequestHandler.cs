@@ -190,7 +190,7 @@ namespace Holders
                 // This filter keeps only active cards with a card type and format, so the
                 // site-code check below cannot dereference a null format.
                 IEnumerable<Card> cards = user.Cards.Where(c =>
-                    CredentialBase.ActiveCredentialStates.Contains(c.CredentialState)
+                    CredentialBase.ActiveCredentialStates.Contains(c.State)
                     && c.CardType != null
                     && c.CardType.Format != null);
                 CARD_DATA_T credential = mismatch.Payload.m_credential;
@@ -259,9 +259,9 @@ namespace Holders
                 card.MarkModified();
                 // Only active cards change state, so a card that is already inactive keeps its
                 // state but still gets a new SuppressedUntil time.
-                if (CredentialBase.ActiveCredentialStates.Contains(card.CredentialState))
+                if (CredentialBase.ActiveCredentialStates.Contains(card.State))
                 {
-                    card.CredentialState = SuppressedState;
+                    card.State = SuppressedState;
                 }
                 session.Update(card);
                 attempts.AttemptCount = 0;
@@ -370,12 +370,12 @@ namespace Holders
 
                         // A card that is found but has no user, a disabled user or an inactive
                         // state gets InvalidCredential, not UnknownCard.
-                        if (card.User == null || card.User.Disabled || !CredentialBase.ActiveCredentialStates.Contains(card.CredentialState))
+                        if (card.User == null || card.User.Disabled || !CredentialBase.ActiveCredentialStates.Contains(card.State))
                         {
                             SendAccessReply(InvalidCredential, session, request, null);
                             autoLog.SetMessage(StringResources.GetString(42917),
                                 card.User == null ? StringResources.GetString(43032) : card.User.Name,
-                                card.CredentialState.ToString(),
+                                card.State.ToString(),
                                 cardDescription);
                             return;
                         }
@@ -474,7 +474,7 @@ namespace Holders
             // active card wins over duplicates with the same data.
             return cards
                 .OrderBy(c => c.User == null ? 1 : 0)
-                .ThenBy(c => !CredentialBase.ActiveCredentialStates.Contains(c.CredentialState) ? 1 : 0)
+                .ThenBy(c => !CredentialBase.ActiveCredentialStates.Contains(c.State) ? 1 : 0)
                 .FirstOrDefault();
         }
 
