@@ -40,18 +40,18 @@ namespace Holders
             switch (apMessage.Action)
             {
                 case FileAction.List:
-                    lANCommsMessage = new WELLEVIO_FAT16_LIST_MESSAGE_T(channel.GetPort());
+                    lANCommsMessage = new WELLEVIO_FAT16_LIST_MESSAGE_T(channel.ChannelType);
                     break;
 
                 case FileAction.ReadDir:
-                    lANCommsMessage = new WELLEVIO_FAT16_READ_DIR_MESSAGE_T(channel.GetPort())
+                    lANCommsMessage = new WELLEVIO_FAT16_READ_DIR_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                     };
                     break;
 
                 case FileAction.Delete:
-                    lANCommsMessage = new WELLEVIO_FAT16_DELETE_MESSAGE_T(channel.GetPort())
+                    lANCommsMessage = new WELLEVIO_FAT16_DELETE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                         swPath = apMessage.FileInfo.GetFullPath(),
@@ -60,7 +60,7 @@ namespace Holders
 
                 case FileAction.Move:
                     ControllerFileRenameMessage imm = (ControllerFileRenameMessage)apMessage;
-                    lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.GetPort())
+                    lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                         swOldPath = imm.FileInfo.GetFullPath(),
@@ -69,7 +69,7 @@ namespace Holders
                     break;
 
                 case FileAction.Write:
-                    lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.GetPort())
+                    lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                         swPath = apMessage.FileInfo.GetFullPath(),
@@ -109,7 +109,7 @@ namespace Holders
                     break;
 
                 case FileAction.SetFirmware:
-                    lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.GetPort())
+                    lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                         swStoredFirmwareUpdateFile = apMessage.FileInfo.GetFullPath(),
@@ -166,7 +166,7 @@ namespace Holders
                     // from a file already stored on the controller.
                     if (aMessage.GetEnableTFTPUpdate())
                     {
-                        WELLEVIO_CHANNEL_TYPES_T ct = channel.GetPort();
+                        WELLEVIO_CHANNEL_TYPES_T ct = channel.ChannelType;
                         lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(ct)
                         {
                             eDrive = aMessage.GetFilePath().GetDriveType().ToEnumValue<DRIVES_T>(),
@@ -180,7 +180,7 @@ namespace Holders
                     }
                     else
                     {
-                        lANCommsMessage = new WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T(channel.GetPort())
+                        lANCommsMessage = new WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T(channel.ChannelType)
                         {
                             eDrive = aMessage.GetFilePath().GetDriveType().ToEnumValue<DRIVES_T>(),
                             swStoredFirmwareUpdateFile = aMessage.GetFilePath().GetFullPath(),
