@@ -60,9 +60,9 @@ namespace Holders
 				{
 					var progress = new MsgControllerDiscoveryProgress();
 					progress.ServerID = Singletons.MachineSettings.MachineId;
-					progress.RunTimeMS = e.RunTimeMS;
-					progress.NumResults = e.NumResults;
-					progress.ResultMessage = string.Format(StringResources.GetString(51035), m_discoveryListener.MaskedAddresses.Count);
+					progress.Total = e.Total;
+					progress.Completed = e.Completed;
+					progress.Description = string.Format(StringResources.GetString(51035), m_discoveryListener.MaskedAddresses.Count);
 					m_pendingDiscoveryScanRequestMessage.Reply(progress);
 				}, false);
 		}
@@ -94,7 +94,7 @@ namespace Holders
 			m_throttledRefreshAction.Cancel();
 			var progress = new MsgControllerDiscoveryProgress();
 			progress.ServerID = Singletons.MachineSettings.MachineId;
-			progress.RunTimeMS = 1;
+			progress.Total = 1;
 			progress.Completed = 1;
 			progress.Description = StringResources.GetString(10507);
 			m_pendingDiscoveryScanRequestMessage.Reply(progress);
@@ -140,9 +140,9 @@ namespace Holders
 				{
 					var progress = new MsgControllerDiscoveryProgress();
 					progress.ServerID = Singletons.MachineSettings.MachineId;
-					progress.RunTimeMS = e.RunTimeMS;
-					progress.NumResults = e.NumResults;
-					progress.ResultMessage = e.Message;
+					progress.Total = e.Total;
+					progress.Completed = e.Completed;
+					progress.Description = e.Description;
 					m_pendingDiscoveryScanRequestMessage.Reply(progress);
 				}, false);
 		}
@@ -240,7 +240,7 @@ namespace Holders
 				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 				progressMsg.Status = AsyncOperationState.Operating;
 				progressMsg.Completed = 0;
-				progressMsg.RunTimeMS = 1;
+				progressMsg.Total = 1;
 				progressMsg.Description = Translations.Translate(StringResources.GetString(10536));
 				msgReq.Reply(progressMsg);
 			}
@@ -251,7 +251,7 @@ namespace Holders
 				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 				progressMsg.Status = AsyncOperationState.AsyncError;
 				progressMsg.Completed = 1;
-				progressMsg.RunTimeMS = 1;
+				progressMsg.Total = 1;
 				progressMsg.Description = string.Format(StringResources.GetString(10686), ex.Message);
 				msgReq.Reply(progressMsg);
 				// After a failure the current request is cleared and any queued request still gets
@@ -269,7 +269,7 @@ namespace Holders
 			var progressMsg = new MsgControllerDiscoveryProgress();
 			progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 			progressMsg.Completed = 0;
-			progressMsg.RunTimeMS = 1;
+			progressMsg.Total = 1;
 			progressMsg.Description = Translations.Translate(StringResources.GetString(10769));
 			msgReq.Reply(progressMsg);
 
