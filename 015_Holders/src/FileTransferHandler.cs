@@ -262,19 +262,19 @@ namespace Holders
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.MOVE:
-                    var binMoveMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.Move);
+                    var binMoveMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.Move);
                     binMoveMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binMoveMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.DELETE:
-                    var binDeleteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.Delete);
+                    var binDeleteMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.Delete);
                     binDeleteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binDeleteMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.WRITE:
-                    var binWriteMsg = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.GetWriteStatus);
+                    var binWriteMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.GetWriteStatus);
                     binWriteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
                     message = binWriteMsg;
 
@@ -362,7 +362,7 @@ namespace Holders
 
             // Statuses not listed in the translation stay UNKNOWN with an empty description.
             TranslateFirmwareUploadPrimaryStatus(aFailedMessage.eResult, out fileErrorValue, out fileIOErrorString);
-            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.SetFirmware);
+            ControllerFileIOResultMessage resultMessage = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.WithResult(fileErrorValue);
             resultMessage.WithDescription(fileIOErrorString);
             // The network-location reply is matched by caller reference, unlike local firmware
@@ -376,7 +376,7 @@ namespace Holders
             string fileIOErrorString = "";
 
             TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
-            ControllerFileIOResultMessage resultMessage = ControllerFileIOResultMessage.CreateNewFor(connection.Controller.ID, FileAction.SetFirmware);
+            ControllerFileIOResultMessage resultMessage = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.WithResult(fileErrorValue);
             resultMessage.WithDescription(fileIOErrorString);
 
