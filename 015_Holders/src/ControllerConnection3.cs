@@ -123,7 +123,7 @@ namespace Holders
             this.sendThread.IsBackground = true;
             this.sendThread.Name = StringResources.GetString(20894) + controller.ID.ToString();
             // Frame logging to file starts only when the per-serial-number registry value is
-            // exactly 1 and the DoorPC licensing feature is licensed; otherwise fileLogWriter
+            // exactly 1 and the protocol-log feature is licensed; otherwise fileLogWriter
             // stays null and every later use checks for null.
             if (1 == (int)Singletons.RegistryPaths.GetValue(Microsoft.Win32.Registry.LocalMachine, Singletons.RegistryPaths.SettingsKey, StringResources.GetString(20915) + this.Controller.SerialNumber, (object)0) &&
                Singletons.LicenseManager2.Instance.HasFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.EnableWELLEVIOProtocolLog))

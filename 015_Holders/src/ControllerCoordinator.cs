@@ -595,7 +595,7 @@ namespace Holders
 
                     if (siteInfo == null)
                     {
-                        siteInfo = new SiteInfo();
+                        siteInfo = SiteInfo.CreateDefault();
 
                         write_session.Save(siteInfo);
                     }

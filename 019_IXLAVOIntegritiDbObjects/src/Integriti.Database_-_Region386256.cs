@@ -37,5 +37,16 @@ namespace IXLAVO.Integriti.DbObjects
 
         [Column(FieldType = System.Data.DbType.Binary, FieldLength = 16)]
         public byte[] SiteKey { get; set; }
+
+        /// <summary>A new site with a random site key.</summary>
+        public static SiteInfo CreateDefault()
+        {
+            SiteInfo site = new SiteInfo();
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+            {
+                rng.GetBytes(site.SiteKey);
+            }
+            return site;
+        }
     }
 }
