@@ -28,26 +28,26 @@ namespace Holders
             // The panel name is limited to 32 characters when it is stored.
             SetTruncatedName(areaInfo, areaStructure.Name, 32u);
             // 6517
-            areaInfo.CountActions = ToAction(areaStructure.m_count_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6517)), areaInfo.CountActions);
+            areaInfo.CountAction = ToAction(areaStructure.m_count_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6517)), areaInfo.CountAction);
             // 6540
-            areaInfo.EntryActions = ToAction(areaStructure.m_entry_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6540)), areaInfo.EntryActions);
+            areaInfo.EntryAction = ToAction(areaStructure.m_entry_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6540)), areaInfo.EntryAction);
             // 6563
-            areaInfo.ExitActions = ToAction(areaStructure.m_exit_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6563)), areaInfo.ExitActions);
+            areaInfo.ExitAction = ToAction(areaStructure.m_exit_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6563)), areaInfo.ExitAction);
             // 6584
-            areaInfo.CloseActions = ToAction(areaStructure.m_close_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6584)), areaInfo.CloseActions);
+            areaInfo.CloseAction = ToAction(areaStructure.m_close_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6584)), areaInfo.CloseAction);
             // 6607
-            areaInfo.TestActions = ToAction(areaStructure.m_test_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6607)), areaInfo.TestActions);
+            areaInfo.TestAction = ToAction(areaStructure.m_test_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6607)), areaInfo.TestAction);
             // 6628
-            areaInfo.WarnActions = ToAction(areaStructure.m_warn_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6628)), areaInfo.WarnActions);
+            areaInfo.WarnAction = ToAction(areaStructure.m_warn_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6628)), areaInfo.WarnAction);
             // 6649
-            areaInfo.IsolateActions = ToAction(areaStructure.m_isolate_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6649)), areaInfo.IsolateActions);
+            areaInfo.IsolateAction = ToAction(areaStructure.m_isolate_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6649)), areaInfo.IsolateAction);
             // 6676
-            areaInfo.UnsealActions = ToAction(areaStructure.m_unseal_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6676)), areaInfo.UnsealActions);
+            areaInfo.UnsealAction = ToAction(areaStructure.m_unseal_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6676)), areaInfo.UnsealAction);
             // 6701
-            areaInfo.OnSirenActions = ToAction(areaStructure.m_on_siren_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6701)), areaInfo.OnSirenActions);
+            areaInfo.SirenAction = ToAction(areaStructure.m_on_siren_action, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6701)), areaInfo.SirenAction);
             // The rearm qualifier byte is turned into a controller entity reference against the
             // same controller as the rest of the record.
-            areaInfo.RearmQualifier = converter.CreateControllerEntity(context.Remote.Controller, areaStructure.m_rearm_qualifier);
+            areaInfo.ReArmQualifier = converter.CreateControllerEntity(context.Remote.Controller, areaStructure.m_rearm_qualifier);
             // The size is taken from the same raw qualifier byte that identifies the entity on the
             // line above, widened to uint.
             areaInfo.RearmQualifierSize = Converters.NumberConvert<Byte, uint>(areaStructure.m_rearm_qualifier);
@@ -55,16 +55,16 @@ namespace Holders
             // stored 50 is copied as 50 rather than 5; the other *_100ms fields below follow the
             // same pattern.
             areaInfo.RearmTimeS = Converters.NumberConvert<UInt16, uint>(areaStructure.m_rearm_time_100ms);
-            areaInfo.ExitSirenTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_exit_tone);
-            areaInfo.EntrySirenTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_entry_tone);
+            areaInfo.ExitTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_exit_tone);
+            areaInfo.EntryTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_entry_tone);
             areaInfo.ArmProblemTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_arm_problem_tone);
             areaInfo.ArmFailTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_arm_fail_tone);
             areaInfo.ArmOkTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_arm_ok_tone);
-            areaInfo.WarnSirenTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_warn_tone);
+            areaInfo.WarnTone = converter.GetEnumValue<ProcessGroup.SirenTones>(areaStructure.m_warn_tone);
             areaInfo.HoldUpConfirmationTimeS = Converters.NumberConvert<ushort, uint>(areaStructure.m_holdup_conf_time_s);
             areaInfo.SoakTimeM = Converters.NumberConvert<UInt16, uint>(areaStructure.m_soak_time_min);
-            areaInfo.TargetCountH = areaStructure.m_trg_countH;
-            areaInfo.TargetCountL = areaStructure.m_trg_countL;
+            areaInfo.TriggerCountHi = areaStructure.m_trg_countH;
+            areaInfo.TriggerCountLo = areaStructure.m_trg_countL;
             areaInfo.EntryTimeS = Converters.NumberConvert<UInt16, uint>(areaStructure.m_entry_time_100ms);
             areaInfo.ExitTimeS = Converters.NumberConvert<UInt16, uint>(areaStructure.m_exit_time_100ms);
             areaInfo.PulseTimeS = Converters.NumberConvert<UInt16, uint>(areaStructure.m_pulse_time_100ms);
@@ -77,26 +77,26 @@ namespace Holders
             // separate numbers, otherwise the high half is shifted up 16 bits and combined, e.g.
             // high 1 and low 5 give 65541.
             if (areaStructure.m_amf.SplitAccessCode)
-                areaInfo.ArmingDeviceAddress = string.Format(ResourceStrings.GetString(6724), areaStructure.m_accode, areaStructure.m_accode_high);
+                areaInfo.Accode = string.Format(ResourceStrings.GetString(6724), areaStructure.m_accode, areaStructure.m_accode_high);
             else
-                areaInfo.ArmingDeviceAddress = string.Format(ResourceStrings.GetString(6262), areaStructure.m_accode_high << 16 | areaStructure.m_accode);
+                areaInfo.Accode = string.Format(ResourceStrings.GetString(6262), areaStructure.m_accode_high << 16 | areaStructure.m_accode);
             areaInfo.UsrArmingDeviceAddress = areaStructure.m_amf.UserArmingDevice;
             areaInfo.DualRedWarnedArea = areaStructure.m_amf.DualRedWarned;
             areaInfo.WarnTimeS = Converters.NumberConvert<UInt16, uint>(areaStructure.m_warn_time_100ms);
             areaInfo.PendingIndAux = converter.CreateControllerEntity(context.Remote.Controller, areaStructure.m_pending_ind_aux);
-            areaInfo.SMSNumber = converter.CreateControllerEntity(context.Remote.Controller, areaStructure.m_sms_number);
+            areaInfo.SmsPhoneNumber = converter.CreateControllerEntity(context.Remote.Controller, areaStructure.m_sms_number);
             // The raw sub-area value is cast to ENTITY_T so that it resolves as an Area entity on
             // this controller.
-            areaInfo.SubAreas = converter.CreateEntity<Area>(context.Remote.Controller, (ENTITY_T)areaStructure.m_sub_area);
+            areaInfo.SubArea = converter.CreateEntity<Area>(context.Remote.Controller, (ENTITY_T)areaStructure.m_sub_area);
             areaInfo.MaxPulseCount = areaStructure.m_max_pulse_count;
-            areaInfo.MaxSirenTrgCount = areaStructure.m_max_siren_trg;
-            areaInfo.NumArmsForZST = areaStructure.m_num_arms_for_zst;
+            areaInfo.MaximumSirenTriggers = areaStructure.m_max_siren_trg;
+            areaInfo.NumArmsSelfTest = areaStructure.m_num_arms_for_zst;
             areaInfo.VerifyGroup = areaStructure.m_verify_group;
             // The source field is signed, so this conversion takes a 16-bit signed delay into an
             // unsigned property.
             areaInfo.Arm2ndStageDelayS = Converters.NumberConvert<Int16, uint>(areaStructure.m_arm_2nd_stage_delay);
-            areaInfo.ImmediateSirenMode = converter.GetEnumValue<Area.SirenMode>(areaStructure.m_siren_imode);
-            areaInfo.DelayedSirenMode = converter.GetEnumValue<Area.SirenMode>(areaStructure.m_siren_emode);
+            areaInfo.InternalSirenMode = converter.GetEnumValue<Area.SirenMode>(areaStructure.m_siren_imode);
+            areaInfo.ExternalSirenMode = converter.GetEnumValue<Area.SirenMode>(areaStructure.m_siren_emode);
             areaInfo.ArmRequestFromKp = areaStructure.m_arf.FromKeypad;
             areaInfo.ArmRequestFromDevs = areaStructure.m_arf.FromDevices;
             areaInfo.ArmRequestFromOps = areaStructure.m_arf.FromOperators;
@@ -118,21 +118,21 @@ namespace Holders
             // one timed action property, so reordering these pairs would attach actions to the
             // wrong timer.
             var iaction = areaStructure.m_iaction[0];
-            areaInfo.EnterSetTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6745)), areaInfo.EnterSetTime);
+            areaInfo.ProcessAlarmAction1 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6745)), areaInfo.ProcessAlarmAction1);
             iaction = areaStructure.m_iaction[1];
-            areaInfo.EnterUnsetTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6784)), areaInfo.EnterUnsetTime);
+            areaInfo.ProcessAlarmAction2 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6784)), areaInfo.ProcessAlarmAction2);
             iaction = areaStructure.m_iaction[2];
-            areaInfo.ExitSetTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6823)), areaInfo.ExitSetTime);
+            areaInfo.ProcessAlarmAction3 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6823)), areaInfo.ProcessAlarmAction3);
             iaction = areaStructure.m_iaction[3];
-            areaInfo.ExitUnsetTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6862)), areaInfo.ExitUnsetTime);
+            areaInfo.ProcessAlarmAction4 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6862)), areaInfo.ProcessAlarmAction4);
             iaction = areaStructure.m_iaction[4];
-            areaInfo.WarnTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6901)), areaInfo.WarnTime);
+            areaInfo.ProcessAlarmAction5 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6901)), areaInfo.ProcessAlarmAction5);
             iaction = areaStructure.m_iaction[5];
-            areaInfo.SirenSetTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6940)), areaInfo.SirenSetTime);
+            areaInfo.ProcessAlarmAction6 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6940)), areaInfo.ProcessAlarmAction6);
             iaction = areaStructure.m_iaction[6];
-            areaInfo.SirenUnsetTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6979)), areaInfo.SirenUnsetTime);
+            areaInfo.ProcessAlarmAction7 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(6979)), areaInfo.ProcessAlarmAction7);
             iaction = areaStructure.m_iaction[7];
-            areaInfo.SirenDeferTime = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(7018)), areaInfo.SirenDeferTime);
+            areaInfo.ProcessAlarmAction8 = ToAction(iaction, context.Remote.Controller, EmberJunction.Translate(ResourceStrings.GetString(7018)), areaInfo.ProcessAlarmAction8);
             // The query is deferred, so GetSirenModule runs only when the filter below is
             // enumerated during the merge.
             IEnumerable<LANModuleBase> siren = from x in areaStructure.m_area_siren
@@ -142,7 +142,7 @@ namespace Holders
             var xvar = siren.Where(DelegateCache.Instance.IsLanModulePresent);
             // Merging with the existing list keeps earlier siren entries rather than replacing the
             // collection outright.
-            areaInfo.Sirens = this.MergeEntities<LANModuleBase>(areaInfo.Sirens, xvar);
+            areaInfo.SirenModules = this.MergeEntities<LANModuleBase>(areaInfo.SirenModules, xvar);
             // The area is added to the output list only after all its fields have been filled in.
             DBObjects.Add(areaInfo);
             return SyncResult.Success;

@@ -20,37 +20,37 @@ namespace Holders
 
             // Every action is resolved against the area's own controller, so the result depends on
             // which controller the area belongs to.
-            dstArea.m_count_action = ToActionType(lanArea.Controller, lanArea.CountActionsEnabled);
-            dstArea.m_entry_action = ToActionType(lanArea.Controller, lanArea.EntryActionsEnabled);
-            dstArea.m_exit_action = ToActionType(lanArea.Controller, lanArea.ExitActionsEnabled);
-            dstArea.m_close_action = ToActionType(lanArea.Controller, lanArea.CloseActionsEnabled);
-            dstArea.m_test_action = ToActionType(lanArea.Controller, lanArea.TestActionsEnabled);
-            dstArea.m_warn_action = ToActionType(lanArea.Controller, lanArea.WarnActionsEnabled);
-            dstArea.m_isolate_action = ToActionType(lanArea.Controller, lanArea.IsolateActionsEnabled);
-            dstArea.m_unseal_action = ToActionType(lanArea.Controller, lanArea.UnsealActionsEnabled);
-            dstArea.m_on_siren_action = ToActionType(lanArea.Controller, lanArea.OnSirenActionsEnalbed);
-            dstArea.m_rearm_qualifier = converter.GetEntityType(lanArea.RearmQualifier);
-            dstArea.m_rearm_qualifier.CopyFromArray(lanArea.RearmQualifierBytes);
-            dstArea.m_rearm_time_100ms.CopyFromArray(lanArea.RearmTimeBytes);
+            dstArea.m_count_action = ToActionType(lanArea.Controller, lanArea.CountAction);
+            dstArea.m_entry_action = ToActionType(lanArea.Controller, lanArea.EntryAction);
+            dstArea.m_exit_action = ToActionType(lanArea.Controller, lanArea.ExitAction);
+            dstArea.m_close_action = ToActionType(lanArea.Controller, lanArea.CloseAction);
+            dstArea.m_test_action = ToActionType(lanArea.Controller, lanArea.TestAction);
+            dstArea.m_warn_action = ToActionType(lanArea.Controller, lanArea.WarnAction);
+            dstArea.m_isolate_action = ToActionType(lanArea.Controller, lanArea.IsolateAction);
+            dstArea.m_unseal_action = ToActionType(lanArea.Controller, lanArea.UnsealAction);
+            dstArea.m_on_siren_action = ToActionType(lanArea.Controller, lanArea.SirenAction);
+            dstArea.m_rearm_qualifier = converter.GetEntityType(lanArea.ReArmQualifier);
+            dstArea.m_rearm_qualifier.CopyFromArray(lanArea.RearmQualifierSize);
+            dstArea.m_rearm_time_100ms.CopyFromArray(lanArea.RearmTimeS);
             dstArea.m_exit_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.ExitTone);
             dstArea.m_entry_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.EntryTone);
             dstArea.m_arm_problem_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.ArmProblemTone);
             dstArea.m_arm_fail_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.ArmFailTone);
             dstArea.m_arm_ok_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.ArmOkTone);
-            dstArea.m_warn_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.WarningTone);
-            dstArea.m_holdup_conf_time_s.CopyFromArray(lanArea.HoldUpConfirmTimeBytes);
-            dstArea.m_soak_time_min.CopyFromArray(lanArea.SoakTimeBytes);
-            dstArea.m_trg_countH = lanArea.DailyTriggerCountAlarms;
-            dstArea.m_trg_countL = lanArea.DailyTriggerCountWarnings;
-            dstArea.m_entry_time_100ms.CopyFromArray(lanArea.EntryTimeBytes);
-            dstArea.m_exit_time_100ms.CopyFromArray(lanArea.ExitTimeBytes);
-            dstArea.m_pulse_time_100ms.CopyFromArray(lanArea.DurationTimeBytes);
-            dstArea.m_confirm_time_min.CopyFromArray(lanArea.ConfirmTimeBytes);
-            dstArea.m_siren_time_100ms.CopyFromArray(lanArea.SirenTimeBytes);
-            dstArea.m_holdoff_time_100ms.CopyFromArray(lanArea.HoldOffTimeBytes);
-            dstArea.m_test_time_100ms.CopyFromArray(lanArea.TestTimeBytes);
-            dstArea.m_defer_time_100ms.CopyFromArray(lanArea.DeferTimeBytes);
-            dstArea.m_warn_time_100ms.CopyFromArray(lanArea.WarningTimeBytes);
+            dstArea.m_warn_tone = converter.GetEnumValue<SIREN_TONE_T>(lanArea.WarnTone);
+            dstArea.m_holdup_conf_time_s.CopyFromArray(lanArea.HoldUpConfirmationTimeS);
+            dstArea.m_soak_time_min.CopyFromArray(lanArea.SoakTimeM);
+            dstArea.m_trg_countH = lanArea.TriggerCountHi;
+            dstArea.m_trg_countL = lanArea.TriggerCountLo;
+            dstArea.m_entry_time_100ms.CopyFromArray(lanArea.EntryTimeS);
+            dstArea.m_exit_time_100ms.CopyFromArray(lanArea.ExitTimeS);
+            dstArea.m_pulse_time_100ms.CopyFromArray(lanArea.PulseTimeS);
+            dstArea.m_confirm_time_min.CopyFromArray(lanArea.ConfirmationTimeM);
+            dstArea.m_siren_time_100ms.CopyFromArray(lanArea.SirenTimeS);
+            dstArea.m_holdoff_time_100ms.CopyFromArray(lanArea.HoldOffTimeS);
+            dstArea.m_test_time_100ms.CopyFromArray(lanArea.TestTimeS);
+            dstArea.m_defer_time_100ms.CopyFromArray(lanArea.DeferTimeS);
+            dstArea.m_warn_time_100ms.CopyFromArray(lanArea.WarnTimeS);
 
             // Accode must be converted from 10 digits to 2^32
             var accode = ParseCardNumber(lanArea.Accode, out bool amfNotConverted, true);
@@ -64,16 +64,16 @@ namespace Holders
             dstArea.m_accode_high = (ushort) (accode >> 16);
 
             dstArea.m_amf.CopyFromBool(lanArea.A1RtnOnArmOut);
-            dstArea.m_pending_ind_aux = converter.GetEntityType(lanArea.PendingIndDelay);
-            dstArea.m_sms_number = converter.GetEntityType(lanArea.SMSAlarmGroupNumber);
-            dstArea.m_sub_area = converter.ToByteId(lanArea.AlarmsWatched);
-            dstArea.m_max_pulse_count = lanArea.UseMaxPulseCount;
-            dstArea.m_max_siren_trg = lanArea.MaxSirenTriggers;
-            dstArea.m_num_arms_for_zst = lanArea.NumberOfArmingsForShortTest;
+            dstArea.m_pending_ind_aux = converter.GetEntityType(lanArea.PendingIndAux);
+            dstArea.m_sms_number = converter.GetEntityType(lanArea.SmsPhoneNumber);
+            dstArea.m_sub_area = converter.ToByteId(lanArea.SubArea);
+            dstArea.m_max_pulse_count = lanArea.MaxPulseCount;
+            dstArea.m_max_siren_trg = lanArea.MaximumSirenTriggers;
+            dstArea.m_num_arms_for_zst = lanArea.NumArmsSelfTest;
             dstArea.m_verify_group = lanArea.VerifyGroup;
-            dstArea.m_arm_2nd_stage_delay.CopyFromArray(lanArea.ArmSecondStageDelay);
-            dstArea.m_siren_imode = converter.GetEnumValue<AREA_SIREN_MODE_T>(lanArea.SirenMode);
-            dstArea.m_siren_emode = converter.GetEnumValue<AREA_SIREN_MODE_T>(lanArea.EntrySirenMode);
+            dstArea.m_arm_2nd_stage_delay.CopyFromArray(lanArea.Arm2ndStageDelayS);
+            dstArea.m_siren_imode = converter.GetEnumValue<AREA_SIREN_MODE_T>(lanArea.InternalSirenMode);
+            dstArea.m_siren_emode = converter.GetEnumValue<AREA_SIREN_MODE_T>(lanArea.ExternalSirenMode);
 
             // Area Restricitions (DM26605)
             dstArea.m_arf.CopyFromBool(lanArea.RemoteArm);
@@ -95,14 +95,14 @@ namespace Holders
             dstArea.m_avf.CopyFromBool(lanArea.AreaAutoSet);
 
             // Actions
-            dstArea.m_iaction[0] = ToActionType(lanArea.Controller, lanArea.MinArmAction);
-            dstArea.m_iaction[1] = ToActionType(lanArea.Controller, lanArea.MinConfirmAction);
-            dstArea.m_iaction[2] = ToActionType(lanArea.Controller, lanArea.S20Action);
-            dstArea.m_iaction[3] = ToActionType(lanArea.Controller, lanArea.MaxArmAction);
-            dstArea.m_iaction[4] = ToActionType(lanArea.Controller, lanArea.DelayedResetAction);
-            dstArea.m_iaction[5] = ToActionType(lanArea.Controller, lanArea.ForceAction);
-            dstArea.m_iaction[6] = ToActionType(lanArea.Controller, lanArea.ArmOut2Action);
-            dstArea.m_iaction[7] = ToActionType(lanArea.Controller, lanArea.ArmInout2Action);
+            dstArea.m_iaction[0] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction1);
+            dstArea.m_iaction[1] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction2);
+            dstArea.m_iaction[2] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction3);
+            dstArea.m_iaction[3] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction4);
+            dstArea.m_iaction[4] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction5);
+            dstArea.m_iaction[5] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction6);
+            dstArea.m_iaction[6] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction7);
+            dstArea.m_iaction[7] = ToActionType(lanArea.Controller, lanArea.ProcessAlarmAction8);
 
             // Area Sirens
             int dstSirenCounter = 0;
@@ -110,7 +110,7 @@ namespace Holders
             // default.
             var area_sirens = default(SIREN_T_dbstruc__COMPLEXARRAY_8);
 
-            var sirenMap = lanArea.Sirens;
+            var sirenMap = lanArea.SirenModules;
             foreach (var sirenObj in sirenMap)
             {
                 // Null entries are skipped without using a slot, so the sirens that are written

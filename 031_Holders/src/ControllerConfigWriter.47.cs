@@ -112,7 +112,7 @@ namespace Holders
                     }
                     else
                     {
-                        areaobj.RefInputAreas.Add(new RefInputArea(areaobj, inputBoard, procGroup));
+                        areaobj.Inputs.Add(new RefInputArea(areaobj, inputBoard, procGroup));
                         // An area is returned once even if several slots add links to it.
                         if (!allAreas.Contains(areaobj))
                             allAreas.Add(areaobj);
