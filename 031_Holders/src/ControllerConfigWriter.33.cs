@@ -100,51 +100,51 @@ namespace Holders
 
             // ApplyZoneStatesBits writes into the collection that the entity already holds instead
             // of replacing the property.
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.UserInputSecondaryEntryDelay, tempProcessGroup.m_psf);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.SecondaryEntryDelay, tempProcessGroup.m_pce);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.ProcessEnableStates, tempProcessGroup.m_psf);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.ReportingStates, tempProcessGroup.m_pce);
             typedIntegritiObject.PagerGroupDelay = tempProcessGroup.m_pcf.PagerGroupDelay;
             typedIntegritiObject.OutputChangingDelay = tempProcessGroup.m_pcf.OutputChangingDelay;
             typedIntegritiObject.AutomationOutputSwingerDelay = tempProcessGroup.m_pcf.AutomationOutputSwingerDelay;
             typedIntegritiObject.PreAlarmOutputSwingerDelay = tempProcessGroup.m_pcf.PreAlarmOutputSwingerDelay;
 
-            StateBitMapping.UnpackCommsTaskGroup(typedIntegritiObject.CtGroup, tempProcessGroup.m_ctgrp);
+            StateBitMapping.UnpackCommsTaskGroup(typedIntegritiObject.CommsTaskGroups, tempProcessGroup.m_ctgrp);
             // m_aaa is read by position: indexes 0 to 7 each map to one attempt counter, so the
             // order of these lines must follow the record layout.
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AuthenticationAttempts, tempProcessGroup.m_aaa[0]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.DoorForcedAttempts, tempProcessGroup.m_aaa[1]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.DuressAttempts, tempProcessGroup.m_aaa[2]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.DoorHeldAttempts, tempProcessGroup.m_aaa[3]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.IncompletePinAlarmsAttempts, tempProcessGroup.m_aaa[4]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.CardCodeAndPinBadPinAttempts, tempProcessGroup.m_aaa[5]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.CardDisabledPinAttempts, tempProcessGroup.m_aaa[6]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.UserLockoutAttempts, tempProcessGroup.m_aaa[7]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates1, tempProcessGroup.m_aaa[0]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates2, tempProcessGroup.m_aaa[1]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates3, tempProcessGroup.m_aaa[2]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates4, tempProcessGroup.m_aaa[3]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates5, tempProcessGroup.m_aaa[4]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates6, tempProcessGroup.m_aaa[5]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates7, tempProcessGroup.m_aaa[6]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionAssertStates8, tempProcessGroup.m_aaa[7]);
 
             // m_aad uses the same positional mapping for its eight counters.
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.CardCodeAndPinAlarmsAttempts, tempProcessGroup.m_aad[0]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.InvalidCardFormatsAttempts, tempProcessGroup.m_aad[1]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.CardNotInDatabaseAttempts, tempProcessGroup.m_aad[2]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.LockoutPinsAttempts, tempProcessGroup.m_aad[3]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.DisabledCardPinAttempts, tempProcessGroup.m_aad[4]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AntiPassbackAttempts, tempProcessGroup.m_aad[5]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.TimeRestrictedAttempts, tempProcessGroup.m_aad[6]);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.ExpiredCardAttempts, tempProcessGroup.m_aad[7]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates1, tempProcessGroup.m_aad[0]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates2, tempProcessGroup.m_aad[1]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates3, tempProcessGroup.m_aad[2]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates4, tempProcessGroup.m_aad[3]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates5, tempProcessGroup.m_aad[4]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates6, tempProcessGroup.m_aad[5]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates7, tempProcessGroup.m_aad[6]);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.AreaActionDeAssertStates8, tempProcessGroup.m_aad[7]);
 
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.SingleSwingerInputs, tempProcessGroup.m_ssi);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.SingleSwingerEntry, tempProcessGroup.m_sse);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.SingleSwingerInputs24H, tempProcessGroup.m_ssi_24h);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.SingleSwingerEntry24H, tempProcessGroup.m_sse_24h);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.InternalSirenStates, tempProcessGroup.m_ssi);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.ExternalSirenStates, tempProcessGroup.m_sse);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.InternalSirenStates24h, tempProcessGroup.m_ssi_24h);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.ExternalSirenStates24h, tempProcessGroup.m_sse_24h);
 
             typedIntegritiObject.SingleSwingerInputsFilter = tempProcessGroup.m_ssf.SingleSwingerInputsFilter;
             typedIntegritiObject.SingleSwingerInputsFilter24H = tempProcessGroup.m_ssf.SingleSwingerInputsFilter24H;
             typedIntegritiObject.SingleSwingerEntryFilter24H = tempProcessGroup.m_ssf.SingleSwingerEntryFilter24H;
 
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.MaxGuardTourEvents, tempProcessGroup.m_mge);
-            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.MaxSWingerEvents, tempProcessGroup.m_swg);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.MessageEnableStates, tempProcessGroup.m_mge);
+            StateBitMapping.ApplyZoneStatesBits(typedIntegritiObject.SwingerStates, tempProcessGroup.m_swg);
             
             // m_qualifier is read twice: here as an entity reference for the SMS qualifier, and
             // below for its Type alone.
-            typedIntegritiObject.SMSNumber = converter.CreateEntity(integritiObject.Controller, tempProcessGroup.m_sms_number);
-            typedIntegritiObject.SMSQualifier = converter.CreateEntity(integritiObject.Controller, tempProcessGroup.m_qualifier);
+            typedIntegritiObject.SmsPhoneNumber = converter.CreateEntity(integritiObject.Controller, tempProcessGroup.m_sms_number);
+            typedIntegritiObject.Qualifier = converter.CreateEntity(integritiObject.Controller, tempProcessGroup.m_qualifier);
             
             typedIntegritiObject.Qualifier = tempProcessGroup.m_qualifier.Type;
             // The alternate group is resolved as a global entity, so the number refers to a group
@@ -152,15 +152,15 @@ namespace Holders
             typedIntegritiObject.AlternateProcessGroup = converter.CreateGlobalEntity<ProcessGroup>(Convert.ToUInt32(tempProcessGroup.m_alternate));
             typedIntegritiObject.SirenTone = converter.GetEnumValue<ProcessGroup.SirenTones>(tempProcessGroup.m_siren_tone);
 
-            StateBitMapping.UnpackMessageCategory(typedIntegritiObject.ReportingTypeWhenSetting, tempProcessGroup.m_msg_category);
-            typedIntegritiObject.MaximumSwinger = tempProcessGroup.m_max_swinger;
+            StateBitMapping.UnpackMessageCategory(typedIntegritiObject.MessageCategories, tempProcessGroup.m_msg_category);
+            typedIntegritiObject.MaxSwinger = tempProcessGroup.m_max_swinger;
             typedIntegritiObject.CIDMessage = tempProcessGroup.m_cidmsg;
-            typedIntegritiObject.SIAReportType = converter.GetEnumValue<SIAReportType>(tempProcessGroup.m_sia_type);
-            typedIntegritiObject.GenericReportType = converter.GetEnumValue<GenericReportType>(tempProcessGroup.m_report_type);
+            typedIntegritiObject.SiaType = converter.GetEnumValue<SIAReportType>(tempProcessGroup.m_sia_type);
+            typedIntegritiObject.ReportType = converter.GetEnumValue<GenericReportType>(tempProcessGroup.m_report_type);
             typedIntegritiObject.SirenTone = converter.GetEnumValue<ProcessGroup.SirenTones>(tempProcessGroup.m_siren_tone);
 
-            typedIntegritiObject.EN50131PinType = converter.GetEnumValue<ProcessGroup.EnPinType>(tempProcessGroup.m_en_pin_type);
-            typedIntegritiObject.FP2_MistSensitivityMap = tempProcessGroup.m_fp2map;
+            typedIntegritiObject.ENPin = converter.GetEnumValue<ProcessGroup.EnPinType>(tempProcessGroup.m_en_pin_type);
+            typedIntegritiObject.FourPlus2Map = tempProcessGroup.m_fp2map;
             
             // The entity is added to dependencies so the caller can handle it along with the rest
             // of this sync.

@@ -27,13 +27,13 @@ namespace Holders
 			ctrlModule.Name = cm.Controller.Name;
 
 			//eols
-			ctrlModule.Eol1 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[0]);
-			ctrlModule.Eol2 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[1]);
-			ctrlModule.Eol3 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[2]);
-			ctrlModule.Eol4 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[3]);
+			ctrlModule.EOLRange1 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[0]);
+			ctrlModule.EOLRange2 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[1]);
+			ctrlModule.EOLRange3 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[2]);
+			ctrlModule.EOLRange4 = converter.CreateGlobalEntity<EndOfLine>(data.m_bank_eol[3]);
 
 			//Engineer On Site
-			ctrlModule.EngineerOnSite = converter.CreateEntity<INPUT_T, Input>((Controller)ctrlModule.Controller, data.m_engineer_on_site);
+			ctrlModule.EngineerOnSiteInput = converter.CreateEntity<INPUT_T, Input>((Controller)ctrlModule.Controller, data.m_engineer_on_site);
 
 			//OSDP properties
 			ctrlModule.OSDP2HzPolling = data.m_osdp_reader_common.m_options.Option2HzPolling;
@@ -41,7 +41,7 @@ namespace Holders
 			ctrlModule.OSDPHigherCommunicationSecurity = data.m_osdp_reader_common.m_options.OptionHigherComsSec;
 			ctrlModule.OSDPRejectIncompatibleProducts = data.m_osdp_reader_common.m_options.OptionRejectProd;
 			ctrlModule.OSDPAdditionalOption = data.m_osdp_reader_common.m_options.OptionAdditional;
-			ctrlModule.OSDPEncryption = EnumMapper.ConvertEnumStrict<OSDPCryptMode>(data.m_osdp_reader_common.m_options.Crypt);
+			ctrlModule.OSDP_CryptMode = EnumMapper.ConvertEnumStrict<OSDPCryptMode>(data.m_osdp_reader_common.m_options.Crypt);
 
 			//create doors and readers
 			IDoorAccessModule doorModule = ctrlModule;
@@ -98,15 +98,15 @@ namespace Holders
 			ctrlModule.Country = EnumMapper.ConvertEnumStrict<CountryType>(data.m_country);
 
 			//Salto account
-			ctrlModule.SaltoAccountCache = data.m_salto_card_cache;
+			ctrlModule.SaltoCacheDays = data.m_salto_card_cache;
 
 			//LDT
 			ctrlModule.RingsToAnswer = data.m_rings_to_answer;
 			ctrlModule.FaxBypassTimeSecs = data.m_fax_bypass_time.Value; //seconds
 			ctrlModule.RingCadenceTimeD100mSecs = data.m_ring_cadence_time.Value;
 			//protocol
-			ctrlModule.RFDevice = ApplyRs232Settings(data.m_rfdevice, ctrlModule.RFDevice);
-			ctrlModule.SerialReaderPort = ApplyRs232Settings(data.m_serial_reader_port, ctrlModule.SerialReaderPort);
+			ctrlModule.RfDevice = ApplyRs232Settings(data.m_rfdevice, ctrlModule.RfDevice);
+			ctrlModule.SerialReader = ApplyRs232Settings(data.m_serial_reader_port, ctrlModule.SerialReader);
 
 			//Boolean Flags which are down in "byte" land
 			ctrlModule.APBKeepProtected = data.m_cm_flags.APBNoShunt;
@@ -118,7 +118,7 @@ namespace Holders
 			bool val = false;
 			// SoloFirstInMaster starts as true only when the module already belongs to a site; on
 			// CLS modules it is then replaced by the CLS9Out flag.
-			if (ctrlModule != null && ctrlModule.SiteData?.ID > 0)
+			if (ctrlModule != null && ctrlModule.Site?.ID > 0)
 			{
 				val = true;
 			}
@@ -128,7 +128,7 @@ namespace Holders
 				val = data.m_cm_flags.CLS9Out;
 			}
 			ctrlModule.SoloFirstInMaster = val;
-			ctrlModule.IsMasterModule = true;
+			ctrlModule.ControlModuleReceived = true;
 
 			saveList.Add(ctrlModule);
 
@@ -142,7 +142,7 @@ namespace Holders
 		/// </summary>
 		private void LinkControllerToPartition(ControlModule cm, bool CLS_9OUT)
 		{
-			bool hasSite = cm != null && cm.SiteData?.ID > 0;
+			bool hasSite = cm != null && cm.Site?.ID > 0;
 
 			Controller controller = session.CreateLinqQuery<Controller>()
 				.Where(c => c.ID == cm.Controller.ID)
