@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Serializable]
     [IXLAVO.ORM.Mapping.Table]
     [IXLAVO.ORM.Mapping.TypeId(CommsTask.CommsTaskType.Bms)]
-    public class BmsCTProgramming : CommsTaskProgramming
+    public partial class BmsCTProgramming : CommsTaskProgramming
     {
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum BmsProtocol

@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[Serializable]
 	[TypeConverter(typeof(DisplayNameExpandableObjectConverter))]
 	[Table]
-	public abstract class CommsTaskProgramming : DBObject
+	public abstract partial class CommsTaskProgramming : DBObject
 	{
 		// Values of the properties whose accessors keep them through GetValue/SetValue, by property
 		// (or given) name.

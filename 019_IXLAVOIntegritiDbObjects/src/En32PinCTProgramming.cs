@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Serializable]
     [Table]
     [TypeId(CommsTask.CommsTaskType.En32pin)]
-    public class En32PinCTProgramming : CommsTaskProgramming
+    public partial class En32PinCTProgramming : CommsTaskProgramming
     {
         public En32PinCTProgramming() { }
 

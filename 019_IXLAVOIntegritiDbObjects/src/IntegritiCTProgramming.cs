@@ -11,7 +11,7 @@ using IXLAVO.Util.Translation;
 namespace IXLAVO.Integriti.DbObjects
 {
 	[Table, Serializable, TypeId(CommsTask.CommsTaskType.Integriti)]
-	public class IntegritiCTProgramming : CommsTaskProgramming
+	public partial class IntegritiCTProgramming : CommsTaskProgramming
 	{
 		#region Constructors
 		public IntegritiCTProgramming()

@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Table]
     [TypeId(CommsTask.CommsTaskType.Monitor)]
     [Log(AttributeExclude = true)]
-    public class MonitorCTProgramming : CommsTaskProgramming
+    public partial class MonitorCTProgramming : CommsTaskProgramming
     {
         [ManyToOne(ColumnName = "SerialInterface")]
         [IRDisplayName("RS-232 Serial Interface")]

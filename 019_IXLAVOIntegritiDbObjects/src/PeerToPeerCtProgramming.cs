@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
 	/// </summary>
 	[TypeId(CommsTaskType.PeerToPeer)]
 	[Table]
-	public class PeerToPeerCTProgramming : CommsTaskProgramming
+	public partial class PeerToPeerCTProgramming : CommsTaskProgramming
     {
         public PeerToPeerCTProgramming()
             : base() { }

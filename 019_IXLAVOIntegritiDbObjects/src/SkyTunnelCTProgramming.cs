@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[Serializable]
 	[Table]
 	[TypeId( CommsTaskType.Skytunnel )]
-	public class SkyTunnelCTProgramming : CommsTaskProgramming
+	public partial class SkyTunnelCTProgramming : CommsTaskProgramming
 	{
         public SkyTunnelCTProgramming() : base()
         {
