@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
     [IXLAVO.ORM.Mapping.TypeId(Integriti.DbObjects.EntityType.DoorType)]
     [IXLAVO.Util.Translation.EntityDisplayName("Door Type", "Door Types")]
     [Serializable]
-    public class DoorType : GlobalEntity, IDynamicPropertyVisibility
+    public partial class DoorType : GlobalEntity, IDynamicPropertyVisibility
     {
         /// <summary>
         /// A new door type accepts every credential kind in both directions. When a

@@ -41,7 +41,7 @@ namespace Holders
                 door.Configuration = config = new IntegritiDoorConfiguration();
             }
 
-            config.Hardware = converter.CreateEntity(parent.Controller, hmsg.m_hware) as Auxiliary;
+            config.LockAux = converter.CreateEntity(parent.Controller, hmsg.m_hware) as Auxiliary;
 
             config.UnlockTime1Sec = CB.FromBytes(ref hmsg.m_unlock_time1_sec);
             config.UnlockTime2Sec = CB.FromBytes(ref hmsg.m_unlock_time2_sec);
@@ -61,54 +61,54 @@ namespace Holders
 
             // Enum fields go through the converter in both directions, so the record enums and the
             // packet enums can differ in their numbering.
-            config.RexMode = converter.GetEnumValue<DoorConfiguration.RenInputMode>(hmsg.m_ren_mode);
+            config.RenMode = converter.GetEnumValue<DoorConfiguration.RenInputMode>(hmsg.m_ren_mode);
 
             config.DoorRexChallengeTimeout = CB.FromBytes(ref hmsg.m_challenge_timeout_s);
 
-            config.EntryTBypass = CB.FromBytes(ref hmsg.m_enter_tbypass);
-            config.ExitTBypass = CB.FromBytes(ref hmsg.m_exit_tbypass);
+            config.EntryAreaTimedBypass = CB.FromBytes(ref hmsg.m_enter_tbypass);
+            config.ExitAreaTimedBypass = CB.FromBytes(ref hmsg.m_exit_tbypass);
 
             config.LeafDoor = converter.CreateControllerEntity<Door>(parent.Controller, CB.FromBytes(hmsg.m_leaf_door));
-            config.OfflineMode = converter.GetEnumValue<IntegritiDoorConfiguration.OfflineInclination>(hmsg.m_door_offline);
+            config.WhenOffline = converter.GetEnumValue<IntegritiDoorConfiguration.OfflineInclination>(hmsg.m_door_offline);
 
-            config.InterlockInputRelayGroup = converter.CreateControllerEntity<Interlock>(parent.Controller, CB.FromBytes(hmsg.m_ilock));
+            config.Interlock = converter.CreateControllerEntity<Interlock>(parent.Controller, CB.FromBytes(hmsg.m_ilock));
 
             config.DoorType = converter.GetEnumValue<IntegritiDoorConfiguration.PhysicalTypes>(hmsg.m_door_type);
 
-            config.AreaLockControl = converter.GetEnumValue<IntegritiDoorConfiguration.DoorFollowsAreaState>(hmsg.m_area_lock_control);
+            config.DoorStateFollowsArea = converter.GetEnumValue<IntegritiDoorConfiguration.DoorFollowsAreaState>(hmsg.m_area_lock_control);
 
-            config.InputToInhibit = converter.CreateEntity<INPUT_T, Input>(parent.Controller, hmsg.m_inhibit_input);
+            config.InhibitInput = converter.CreateEntity<INPUT_T, Input>(parent.Controller, hmsg.m_inhibit_input);
 
             config.FreeAccessTimePeriod = 
                 converter.CreateGlobalEntity<TimePeriod>(CB.FromBytes(hmsg.m_free_access_tperiod.m_num));
 
-            config.GenericDownloadParameters0 = hmsg.m_gdp.Parameter0;
-            config.GenericDownloadParameters1 = hmsg.m_gdp.Parameter1;
-            config.GenericDownloadParameters2 = hmsg.m_gdp.Parameter2;
-            config.GenericDownloadParameters3 = hmsg.m_gdp.Parameter3;
-            config.GenericDownloadParameters4 = hmsg.m_gdp.Parameter4;
-            config.GenericDownloadParameters5 = hmsg.m_gdp.Parameter5;
-            config.RelockMode = converter.GetEnumValue<IntegritiDoorConfiguration.DoorRelockModes>(hmsg.m_gdp.Relock);
+            config.TenancyAreaCounting = hmsg.m_gdp.Parameter0;
+            config.GenerateDoorNotOpenedReview = hmsg.m_gdp.Parameter1;
+            config.SaveOpenReview = hmsg.m_gdp.Parameter2;
+            config.SuppressAuxReview = hmsg.m_gdp.Parameter3;
+            config.NoPassbackOnEntry = hmsg.m_gdp.Parameter4;
+            config.NoPassbackOnExit = hmsg.m_gdp.Parameter5;
+            config.ReLockMode = converter.GetEnumValue<IntegritiDoorConfiguration.DoorRelockModes>(hmsg.m_gdp.Relock);
 
             // The record's current action is passed in with the packet value and the door address,
             // so the new action can be built from the existing one.
-            config.AccessGrantDelayedAction = ToAction(
+            config.DoorAction = ToAction(
                 hmsg.m_access_granted_action, 
                 parent.Controller, 
                 CB.FromBytes(door.Address), 
-                config.AccessGrantDelayedAction);
+                config.DoorAction);
 
-            config.Badge2DelayedAction = ToAction(
+            config.TwoBadgeAction = ToAction(
                 hmsg.m_badge_2_action,
                 parent.Controller,
                 CB.FromBytes(door.Address), 
-                config.AccessGrantDelayedAction);
+                config.DoorAction);
 
             config.PrivacyAction = ToAction(
                 hmsg.m_privacy_action,
                 parent.Controller,
                 CB.FromBytes(door.Address), 
-                config.AccessGrantDelayedAction);
+                config.DoorAction);
 
             config.IntegritiDoorPhysicalGroupDeviceType = converter.CreateEntity(parent.Controller, hmsg.m_dtype);
 
@@ -139,7 +139,7 @@ namespace Holders
                 return;
             }
 
-            hmsg.m_hware = converter.GetEntityType(config.Hardware);
+            hmsg.m_hware = converter.GetEntityType(config.LockAux);
             CB.Assign(ref hmsg.m_unlock_time1_sec, config.UnlockTime1Sec);
             CB.Assign(ref hmsg.m_unlock_time2_sec, config.UnlockTime2Sec);
             CB.Assign(ref hmsg.m_dotl_time_sec, config.DotlTimeSec);
@@ -152,42 +152,42 @@ namespace Holders
             hmsg.m_inside_location = CB.ToBytes(converter.GetGlobalEntityNumber(config.InsideLocation));
             hmsg.m_outside_location = CB.ToBytes(converter.GetGlobalEntityNumber(config.OutsideLocation));
 
-            hmsg.m_ren_mode = converter.GetEnumValue<REN_MODE_T>(config.RexMode);
+            hmsg.m_ren_mode = converter.GetEnumValue<REN_MODE_T>(config.RenMode);
 
             CB.Assign(ref hmsg.m_challenge_timeout_s, config.DoorRexChallengeTimeout);
 
-            CB.Assign(ref hmsg.m_enter_tbypass, config.EntryTBypass);
-            CB.Assign(ref hmsg.m_exit_tbypass, config.ExitTBypass);
+            CB.Assign(ref hmsg.m_enter_tbypass, config.EntryAreaTimedBypass);
+            CB.Assign(ref hmsg.m_exit_tbypass, config.ExitAreaTimedBypass);
 
             hmsg.m_leaf_door = CB.ToBytes(converter.ToByteId(config.LeafDoor));
-            hmsg.m_door_offline = converter.GetEnumValue<DOOR_OFFLINE_T>(config.OfflineMode);
+            hmsg.m_door_offline = converter.GetEnumValue<DOOR_OFFLINE_T>(config.WhenOffline);
 
-            hmsg.m_ilock = CB.ToBytes(converter.ToByteId(config.InterlockInputRelayGroup));
+            hmsg.m_ilock = CB.ToBytes(converter.ToByteId(config.Interlock));
 
             hmsg.m_door_type = converter.GetEnumValue<DOOR_TYPE_T>(config.DoorType);
-            hmsg.m_area_lock_control = converter.GetEnumValue<AREA_LOCK_CONTROL_T>(config.AreaLockControl);
+            hmsg.m_area_lock_control = converter.GetEnumValue<AREA_LOCK_CONTROL_T>(config.DoorStateFollowsArea);
 
-            hmsg.m_inhibit_input = converter.ConvertEntity<INPUT_T, Entity>(config.InputToInhibit);
+            hmsg.m_inhibit_input = converter.ConvertEntity<INPUT_T, Entity>(config.InhibitInput);
 
             // Only the time-period part of the built address goes into the packet.
             hmsg.m_free_access_tperiod = EntityAddressing.CreateAddress(config.FreeAccessTimePeriod).EntityData.m_tperiod;
 
-            hmsg.m_gdp.Parameter0 = config.GenericDownloadParameters0;
-            hmsg.m_gdp.Parameter1 = config.GenericDownloadParameters1;
-            hmsg.m_gdp.Parameter2 = config.GenericDownloadParameters2;
-            hmsg.m_gdp.Parameter3 = config.GenericDownloadParameters3;
-            hmsg.m_gdp.Parameter4 = config.GenericDownloadParameters4;
-            hmsg.m_gdp.Parameter5 = config.GenericDownloadParameters5;
-            hmsg.m_gdp.Relock = converter.GetEnumValue<DOOR_RELOCK_T>(config.RelockMode);
+            hmsg.m_gdp.Parameter0 = config.TenancyAreaCounting;
+            hmsg.m_gdp.Parameter1 = config.GenerateDoorNotOpenedReview;
+            hmsg.m_gdp.Parameter2 = config.SaveOpenReview;
+            hmsg.m_gdp.Parameter3 = config.SuppressAuxReview;
+            hmsg.m_gdp.Parameter4 = config.NoPassbackOnEntry;
+            hmsg.m_gdp.Parameter5 = config.NoPassbackOnExit;
+            hmsg.m_gdp.Relock = converter.GetEnumValue<DOOR_RELOCK_T>(config.ReLockMode);
 
             hmsg.m_access_granted_action = ToActionType(
                 door.Controller,
-                config.AccessGrantDelayedAction
+                config.DoorAction
                 );
 
             hmsg.m_badge_2_action = ToActionType(
                 door.Controller,
-                config.Badge2DelayedAction
+                config.TwoBadgeAction
                 );
 
             hmsg.m_privacy_action = ToActionType(

@@ -109,8 +109,8 @@ namespace Holders
             doorType.AccessGrantedActions_GeneralFlags2 = on_door.m_enter.m_general_flags.Flags2;
             doorType.AccessGrantedActions_AreaEntryAndExitFlags = on_door.m_enter.m_area_flags.m_bits.Flags1;
             doorType.AccessGrantedActions_AreaEntryAndExitFlags2 = on_door.m_enter.m_area_flags.m_bits.Flags2;
-            doorType.AccessGrantedActions_AntipassbackMode = converter.GetEnumValue<AntiPassbackMode>(on_door.m_enter.m_passback_mode);
-            doorType.AccessGrantedActions_ButtonMode = converter.GetEnumValue<ButtonModes>(on_door.m_enter.m_button_mode);
+            doorType.EntryAntiPassbackMode = converter.GetEnumValue<AntiPassbackMode>(on_door.m_enter.m_passback_mode);
+            doorType.EntryButtonMode = converter.GetEnumValue<ButtonModes>(on_door.m_enter.m_button_mode);
             // The count of leading factors is the number of extra credential types plus one. For
             // example, 0 extra types gives 1 and 1 extra type gives 2.
             int numLeadingFactors = on_door.m_enter.m_alt_credential_mode.m_extra_cred_types + 1;
@@ -120,14 +120,14 @@ namespace Holders
             if ((int)on_door.m_enter.m_credential_mode == 255)
             {
                 if (numLeadingFactors == 1)
-                    doorType.AccessGrantedActions_CredentialMode = CredentialModes.Alternate1st;
+                    doorType.EntryCredentialMode = CredentialModes.Alternate1st;
                 else if (numLeadingFactors == 2)
-                    doorType.AccessGrantedActions_CredentialMode = CredentialModes.Alternate2nd;
+                    doorType.EntryCredentialMode = CredentialModes.Alternate2nd;
                 else
-                    doorType.AccessGrantedActions_CredentialMode = CredentialModes.Alternate3rd;
+                    doorType.EntryCredentialMode = CredentialModes.Alternate3rd;
             }
             else
-                doorType.AccessGrantedActions_CredentialMode = converter.GetEnumValue<CredentialModes>(on_door.m_enter.m_credential_mode);
+                doorType.EntryCredentialMode = converter.GetEnumValue<CredentialModes>(on_door.m_enter.m_credential_mode);
             // The six alternate credential-type bitmap words are copied unchanged into their
             // matching flag properties.
             doorType.AccessGrantedActions_AlternateCredentialModeFlags1 = on_door.m_enter.m_alt_credential_mode.m_cred_type_bitmap.Type1;
@@ -140,8 +140,8 @@ namespace Holders
             doorType.ExitGrantedActions_GeneralFlags2 = on_door.m_exit.m_general_flags.Flags2;
             doorType.ExitGrantedActions_AreaEntryAndExitFlags = on_door.m_exit.m_area_flags.m_bits.Flags1;
             doorType.ExitGrantedActions_AreaEntryAndExitFlags2 = on_door.m_exit.m_area_flags.m_bits.Flags2;
-            doorType.ExitGrantedActions_AntipassbackMode = converter.GetEnumValue<AntiPassbackMode>(on_door.m_exit.m_passback_mode);
-            doorType.ExitGrantedActions_ButtonMode = converter.GetEnumValue<ButtonModes>(on_door.m_exit.m_button_mode);
+            doorType.ExitAntiPassbackMode = converter.GetEnumValue<AntiPassbackMode>(on_door.m_exit.m_passback_mode);
+            doorType.ExitButtonMode = converter.GetEnumValue<ButtonModes>(on_door.m_exit.m_button_mode);
             // The same variable is reassigned here, so the exit count never uses the entry value.
             // For example, 2 extra exit types gives 3, which maps to Alternate3rd.
             numLeadingFactors = on_door.m_exit.m_alt_credential_mode.m_extra_cred_types + 1;
@@ -149,14 +149,14 @@ namespace Holders
             if ((int)on_door.m_exit.m_credential_mode == 255)
             {
                 if (numLeadingFactors == 1)
-                    doorType.ExitGrantedActions_CredentialMode = CredentialModes.Alternate1st;
+                    doorType.ExitCredentialMode = CredentialModes.Alternate1st;
                 else if (numLeadingFactors == 2)
-                    doorType.ExitGrantedActions_CredentialMode = CredentialModes.Alternate2nd;
+                    doorType.ExitCredentialMode = CredentialModes.Alternate2nd;
                 else
-                    doorType.ExitGrantedActions_CredentialMode = CredentialModes.Alternate3rd;
+                    doorType.ExitCredentialMode = CredentialModes.Alternate3rd;
             }
             else
-                doorType.ExitGrantedActions_CredentialMode = converter.GetEnumValue<CredentialModes>(on_door.m_exit.m_credential_mode);
+                doorType.ExitCredentialMode = converter.GetEnumValue<CredentialModes>(on_door.m_exit.m_credential_mode);
             doorType.ExitGrantedActions_AlternateCredentialModeFlags1 = on_door.m_exit.m_alt_credential_mode.m_cred_type_bitmap.Type1;
             doorType.ExitGrantedActions_AlternateCredentialModeFlags2 = on_door.m_exit.m_alt_credential_mode.m_cred_type_bitmap.Type2;
             doorType.ExitGrantedActions_AlternateCredentialModeFlags3 = on_door.m_exit.m_alt_credential_mode.m_cred_type_bitmap.Type3;

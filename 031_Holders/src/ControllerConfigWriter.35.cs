@@ -32,86 +32,86 @@ namespace Holders
 
                 // Plain assignment first, then OR, so the database's flag groups combine into one
                 // byte; each group is expected to use separate bits.
-                cp.m_enter.m_general_flags = (byte)DT.m_enter_flags;
-                cp.m_enter.m_general_flags |= (byte)DT.m_enter_general_flags;
+                cp.m_enter.m_general_flags = (byte)DT.AccessGrantedActions_GeneralFlags;
+                cp.m_enter.m_general_flags |= (byte)DT.AccessGrantedActions_GeneralFlags2;
 
-                cp.m_enter.m_area_flags.m_bits |= (byte)DT.m_enter_area_flags;
-                cp.m_enter.m_area_flags.m_bits |= (byte)DT.m_enter_area_options;
+                cp.m_enter.m_area_flags.m_bits |= (byte)DT.AccessGrantedActions_AreaEntryAndExitFlags;
+                cp.m_enter.m_area_flags.m_bits |= (byte)DT.AccessGrantedActions_AreaEntryAndExitFlags2;
 
-                cp.m_enter.m_passback_mode = converter.GetEnumValue<ACCESS_PASSBACK_T>(DT.m_enter_passback);
-                cp.m_enter.m_button_mode = converter.GetEnumValue<ACCESS_BUTTON_T>(DT.m_enter_button);
+                cp.m_enter.m_passback_mode = converter.GetEnumValue<ACCESS_PASSBACK_T>(DT.EntryAntiPassbackMode);
+                cp.m_enter.m_button_mode = converter.GetEnumValue<ACCESS_BUTTON_T>(DT.EntryButtonMode);
 
                 // Rejects and the two specific-credential modes share the credential mode value
                 // 255; they are told apart only by m_extra_cred_types set below.
-                if ((DT.m_enter_mode == CredentialModes.Rejects) || (DT.m_enter_mode == CredentialModes.SpecificCredTypes) || (DT.m_enter_mode == CredentialModes.SpecificCredTypesThenPIN))
+                if ((DT.EntryCredentialMode == CredentialModes.Rejects) || (DT.EntryCredentialMode == CredentialModes.SpecificCredTypes) || (DT.EntryCredentialMode == CredentialModes.SpecificCredTypesThenPIN))
                 {
                     cp.m_enter.m_credential_mode = (ACCESS_MODE_T)255;
 
-                    if (DT.m_enter_mode == CredentialModes.SpecificCredTypes)
+                    if (DT.EntryCredentialMode == CredentialModes.SpecificCredTypes)
                         cp.m_enter.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.ExtraCredentialsApply;
-                    else if (DT.m_enter_mode == CredentialModes.SpecificCredTypesThenPIN)
+                    else if (DT.EntryCredentialMode == CredentialModes.SpecificCredTypesThenPIN)
                         cp.m_enter.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.AllCredentialsRequired;
                     else
                         cp.m_enter.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.NoExtraCredentialsApply;
                 }
                 else
                 {
-                    cp.m_enter.m_credential_mode = converter.GetEnumValue<ACCESS_MODE_T>(DT.m_enter_mode);
+                    cp.m_enter.m_credential_mode = converter.GetEnumValue<ACCESS_MODE_T>(DT.EntryCredentialMode);
                 }
 
                 // Each two-person credential option is ORed into one bitmap, so the options must
                 // map to distinct bits for all of them to survive.
-                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_enter_2p_pin;
-                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_enter_2p_card;
-                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_enter_2p_card_pin;
-                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_enter_2p_user_pin;
-                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_enter_2p_fingerprint;
-                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_enter_2p_face;
+                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.AccessGrantedActions_AlternateCredentialModeFlags1;
+                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.AccessGrantedActions_AlternateCredentialModeFlags2;
+                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.AccessGrantedActions_AlternateCredentialModeFlags3;
+                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.AccessGrantedActions_AlternateCredentialModeFlags4;
+                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.AccessGrantedActions_AlternateCredentialModeFlags5;
+                cp.m_enter.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.AccessGrantedActions_AlternateCredentialModeFlags6;
 
-                cp.m_exit.m_general_flags = (byte)DT.m_exit_flags;
-                cp.m_exit.m_general_flags |= (byte)DT.m_exit_general_flags;
+                cp.m_exit.m_general_flags = (byte)DT.ExitGrantedActions_GeneralFlags;
+                cp.m_exit.m_general_flags |= (byte)DT.ExitGrantedActions_GeneralFlags2;
 
-                cp.m_exit.m_area_flags.m_bits |= (byte)DT.m_exit_area_flags;
-                cp.m_exit.m_area_flags.m_bits |= (byte)DT.m_exit_area_options;
+                cp.m_exit.m_area_flags.m_bits |= (byte)DT.ExitGrantedActions_AreaEntryAndExitFlags;
+                cp.m_exit.m_area_flags.m_bits |= (byte)DT.ExitGrantedActions_AreaEntryAndExitFlags2;
 
-                cp.m_exit.m_passback_mode = converter.GetEnumValue<ACCESS_PASSBACK_T>(DT.m_exit_passback);
-                cp.m_exit.m_button_mode = converter.GetEnumValue<ACCESS_BUTTON_T>(DT.m_exit_button);
+                cp.m_exit.m_passback_mode = converter.GetEnumValue<ACCESS_PASSBACK_T>(DT.ExitAntiPassbackMode);
+                cp.m_exit.m_button_mode = converter.GetEnumValue<ACCESS_BUTTON_T>(DT.ExitButtonMode);
 
                 // Same mapping as for entry: the three special modes write 255 and differ only in
                 // m_extra_cred_types.
-                if ((DT.m_exit_mode == CredentialModes.Rejects) || (DT.m_exit_mode == CredentialModes.SpecificCredTypes) || (DT.m_exit_mode == CredentialModes.SpecificCredTypesThenPIN))
+                if ((DT.ExitCredentialMode == CredentialModes.Rejects) || (DT.ExitCredentialMode == CredentialModes.SpecificCredTypes) || (DT.ExitCredentialMode == CredentialModes.SpecificCredTypesThenPIN))
                 {
                     cp.m_exit.m_credential_mode = (ACCESS_MODE_T)255;
 
-                    if (DT.m_exit_mode == CredentialModes.SpecificCredTypes)
+                    if (DT.ExitCredentialMode == CredentialModes.SpecificCredTypes)
                         cp.m_exit.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.ExtraCredentialsApply;
-                    else if (DT.m_exit_mode == CredentialModes.SpecificCredTypesThenPIN)
+                    else if (DT.ExitCredentialMode == CredentialModes.SpecificCredTypesThenPIN)
                         cp.m_exit.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.AllCredentialsRequired;
                     else
                         cp.m_exit.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.NoExtraCredentialsApply;
                 }
                 else
                 {
-                    cp.m_exit.m_credential_mode = converter.GetEnumValue<ACCESS_MODE_T>(DT.m_exit_mode);
+                    cp.m_exit.m_credential_mode = converter.GetEnumValue<ACCESS_MODE_T>(DT.ExitCredentialMode);
                 }
 
-                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_exit_2p_pin;
-                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_exit_2p_card;
-                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_exit_2p_card_pin;
-                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_exit_2p_user_pin;
-                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_exit_2p_fingerprint;
-                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.m_exit_2p_face;
+                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.ExitGrantedActions_AlternateCredentialModeFlags1;
+                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.ExitGrantedActions_AlternateCredentialModeFlags2;
+                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.ExitGrantedActions_AlternateCredentialModeFlags3;
+                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.ExitGrantedActions_AlternateCredentialModeFlags4;
+                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.ExitGrantedActions_AlternateCredentialModeFlags5;
+                cp.m_exit.m_alt_credential_mode.m_cred_type_bitmap |= (byte)DT.ExitGrantedActions_AlternateCredentialModeFlags6;
 
                 // Mode, door-open-too-long mode, warning mode and activate mode all share m_flags
                 // and are combined bitwise.
-                cp.m_flags |= (byte)DT.m_mode;
-                cp.m_flags |= (byte)DT.m_dotl_mode;
-                cp.m_flags |= (byte)DT.m_warn_mode;
-                cp.m_flags |= (byte)DT.m_acivate_mode;
+                cp.m_flags |= (byte)DT.DoorTypeFlags;
+                cp.m_flags |= (byte)DT.DoorTypeFlags2;
+                cp.m_flags |= (byte)DT.DoorTypeFlags3;
+                cp.m_flags |= (byte)DT.DoorTypeFlags4;
 
                 // The second counts are cast to byte, so values above 255 wrap rather than clamp.
-                cp.m_dotl_time_sec |= (byte)DT.m_dotl_on_secs;
-                cp.m_warn_time_sec |= (byte)DT.m_warn_before_dotl_secs;
+                cp.m_dotl_time_sec |= (byte)DT.TimeSecs_HoldOpenActuationDuration;
+                cp.m_warn_time_sec |= (byte)DT.TimeSecs_HoldOpenWarningDuration;
 
                 sC.SaveStructV8(CommonCodebase.ToBytes(cp));
                 converter.AddPendingItem(sC);

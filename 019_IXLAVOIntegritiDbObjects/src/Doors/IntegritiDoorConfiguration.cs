@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects.Doors
 	[EntityDisplayName("Integriti Door Configuration", "Integriti Door Configurations")]
 	[TypeId(DoorConfiguration.DoorConfigType.IntegritiDoor)]
 	[Union]
-	public class IntegritiDoorConfiguration : DoorConfiguration
+	public partial class IntegritiDoorConfiguration : DoorConfiguration
 	{
 		/// <summary>
 		/// Returns the same value as the TypeId attribute on the class. The two must agree for this
