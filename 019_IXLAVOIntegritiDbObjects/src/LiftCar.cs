@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(EntityType.LiftCar)]
     [EntityDisplayName("Lift Car","Lift Cars")]
     [Serializable]
-    public class LiftCar : ControllerEntity
+    public partial class LiftCar : ControllerEntity
     {
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
     [IXLAVO.ORM.Mapping.Table(Name = "TUser")]
     [EntityDisplayName("User", "Users")]
     [InterceptCriteria(typeof(BaseCriteriaInterceptor2))]
-    public class User : GlobalEntity, IPermissionContainer
+    public partial class User : GlobalEntity, IPermissionContainer
     {
         #region General
 

@@ -31,7 +31,7 @@ namespace Holders
             // device record.
             SetTruncatedName(dbObject, liftStruct.Name, 32u);
             dbObject.LiftType = converter.CreateEntity(source.Controller, liftStruct.m_lift_type);
-            dbObject.HardwareModule = converter.CreateEntity(source.Controller, liftStruct.m_hware_entity);
+            dbObject.HardwareEntity = converter.CreateEntity(source.Controller, liftStruct.m_hware_entity);
             // The floor list is rebuilt from the device's floor bitmask, so it mirrors the
             // controller exactly.
             SyncEntityList<LiftFloor>(dbObject.LiftFloors, ref liftStruct.m_lift_floors);
@@ -39,23 +39,23 @@ namespace Holders
             dbObject.ErrorAux = converter.CreateEntity<AUX_T, Auxiliary>(source.Controller, liftStruct.m_error_aux);
             // Group and floor are referenced by a one-byte controller index, which is why the raw
             // values are cast to byte.
-            dbObject.Group = converter.CreateControllerEntity<LiftGroup>(source.Controller, (byte)liftStruct.m_group);
+            dbObject.EmsGroup = converter.CreateControllerEntity<LiftGroup>(source.Controller, (byte)liftStruct.m_group);
             // Strict conversion is used so a mode or EMS type value with no matching enum member
             // is not silently mapped.
             dbObject.Mode = EnumMapper.ConvertEnumStrict<LiftCar.Mode>(liftStruct.m_lift_mode);
-            dbObject.EMSLiftType = EnumMapper.ConvertEnumStrict<LiftCar.EMSTypes>(liftStruct.m_ems_lift_type);
-            dbObject.DeviceID = liftStruct.m_device_id;
-            dbObject.EMSDeviceID = liftStruct.m_ems_device_id;
-            dbObject.EMSLiftID = liftStruct.m_ems_lift_id;
-            dbObject.LiftFloor = converter.CreateControllerEntity<LiftFloor>(source.Controller, (byte)liftStruct.m_floor_id);
+            dbObject.EMSType = EnumMapper.ConvertEnumStrict<LiftCar.EMSTypes>(liftStruct.m_ems_lift_type);
+            dbObject.DeviceId = liftStruct.m_device_id;
+            dbObject.EMSTerminalId = liftStruct.m_ems_device_id;
+            dbObject.EMSLiftNumber = liftStruct.m_ems_lift_id;
+            dbObject.EMSFloor = converter.CreateControllerEntity<LiftFloor>(source.Controller, (byte)liftStruct.m_floor_id);
             dbObject.DisableSerialOutputsOnLostComms = liftStruct.m_options.DisableSerialOutputsOnLostComms;
             dbObject.EnableOtisInput = liftStruct.m_options.EnableOtisInput;
             dbObject.EnableAllFloors = liftStruct.m_options.EnableAllFloors;
             dbObject.EnableAntiPassback = liftStruct.m_options.EnableAntiPassback;
             dbObject.RemoveAccessAfterFloorVisit = liftStruct.m_options.RemoveAccessAfterFloorVisit;
             dbObject.EnableInternalKeypad = liftStruct.m_options.EnableInternalKeypad;
-            dbObject.OtisFCMModuleID = converter.CreateEntity<MODULE_T, LANModuleBase>(source.Controller, liftStruct.m_otis_reader);
-            dbObject.OtisFCMReaderNumber = liftStruct.m_otis_reader_num;
+            dbObject.HLIReader = converter.CreateEntity<MODULE_T, LANModuleBase>(source.Controller, liftStruct.m_otis_reader);
+            dbObject.HLIReaderNumber = liftStruct.m_otis_reader_num;
             // The on and off momentary times are whole seconds, while the hold and valid aux times
             // are counted in 100 ms steps, so 25 means 2.5 seconds.
             dbObject.MomentaryOutputOnSec = liftStruct.m_btime1_sec.Value;
@@ -85,25 +85,25 @@ namespace Holders
 
             platformStruct.Name = GetTruncatedName(dbObject, 32u);
             platformStruct.m_lift_type = converter.GetEntityType(dbObject.LiftType);
-            platformStruct.m_hware_entity = converter.GetEntityType(dbObject.HardwareModule);
+            platformStruct.m_hware_entity = converter.GetEntityType(dbObject.HardwareEntity);
             platformStruct.m_lift_floors = BuildEntityMask(dbObject.LiftFloors);
             platformStruct.m_valid_aux = converter.ConvertEntity<AUX_T, Auxiliary>(dbObject.ValidAux);
             platformStruct.m_error_aux = converter.ConvertEntity<AUX_T, Auxiliary>(dbObject.ErrorAux);
-            platformStruct.m_group = converter.ToByteId(dbObject.Group);
+            platformStruct.m_group = converter.ToByteId(dbObject.EmsGroup);
             platformStruct.m_lift_mode = EnumMapper.ConvertEnumStrict<LIFT_MODE_T>(dbObject.Mode);
-            platformStruct.m_ems_lift_type = EnumMapper.ConvertEnumStrict<EMS_TYPE_T>(dbObject.EMSLiftType);
-            platformStruct.m_device_id = dbObject.DeviceID;
-            platformStruct.m_ems_device_id = dbObject.EMSDeviceID;
-            platformStruct.m_ems_lift_id = dbObject.EMSLiftID;
-            platformStruct.m_floor_id = converter.ToByteId(dbObject.LiftFloor);
+            platformStruct.m_ems_lift_type = EnumMapper.ConvertEnumStrict<EMS_TYPE_T>(dbObject.EMSType);
+            platformStruct.m_device_id = dbObject.DeviceId;
+            platformStruct.m_ems_device_id = dbObject.EMSTerminalId;
+            platformStruct.m_ems_lift_id = dbObject.EMSLiftNumber;
+            platformStruct.m_floor_id = converter.ToByteId(dbObject.EMSFloor);
             platformStruct.m_options.DisableSerialOutputsOnLostComms = dbObject.DisableSerialOutputsOnLostComms;
             platformStruct.m_options.EnableOtisInput = dbObject.EnableOtisInput;
             platformStruct.m_options.EnableAllFloors = dbObject.EnableAllFloors;
             platformStruct.m_options.EnableAntiPassback = dbObject.EnableAntiPassback;
             platformStruct.m_options.RemoveAccessAfterFloorVisit = dbObject.RemoveAccessAfterFloorVisit;
             platformStruct.m_options.EnableInternalKeypad = dbObject.EnableInternalKeypad;
-            platformStruct.m_otis_reader = converter.ConvertEntity<MODULE_T, LANModuleBase>(dbObject.OtisFCMModuleID);
-            platformStruct.m_otis_reader_num = dbObject.OtisFCMReaderNumber;
+            platformStruct.m_otis_reader = converter.ConvertEntity<MODULE_T, LANModuleBase>(dbObject.HLIReader);
+            platformStruct.m_otis_reader_num = dbObject.HLIReaderNumber;
             platformStruct.m_btime1_sec.Value = dbObject.MomentaryOutputOnSec;
             platformStruct.m_btime2_sec.Value = dbObject.MomentaryOutputOffSec;
             platformStruct.m_enable_hold_time_100ms.Value = dbObject.EnableFloorTime_100ms;

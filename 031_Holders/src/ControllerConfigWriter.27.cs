@@ -37,7 +37,7 @@ namespace Holders
             List<bool> qualifyingCards = BuildQualificationBits(model);
 
             //extras throw errors
-            Dictionary<int, List<UserPermission>> systems = GroupByController(model.UserPermissions, converter.MapControllersToWriteTo);
+            Dictionary<int, List<UserPermission>> systems = GroupByController(model.Permissions, converter.MapControllersToWriteTo);
 
             //extras throw errors
             foreach (var controller in converter.ControllersToWriteTo)
@@ -49,7 +49,7 @@ namespace Holders
 
                 //***** setup user data detail *****
                 data.m_security_pin = SwapBytes(model.SecurityPin);
-                data.m_qualify_pin = SwapBytes(model.QualifyingPin);
+                data.m_qualify_pin = SwapBytes(model.QualifyPinData);
 
                 data.m_usf |= model.UserPINChangeOff ? (uint)US_T.US_CANT_CHANGE_PIN_BIT : 0;
                 data.m_usf |= model.Pin2N ? (uint)US_T.US_PIN_REVERSED_BIT : 0;
@@ -59,7 +59,7 @@ namespace Holders
                 data.m_usf |= model.ALFunciton ? (uint)US_T.US_ALARM_SUPPRESSION_BIT : 0;
                 data.m_usf |= model.Lockout ? (uint)US_T.US_CANNOT_LOGIN_BIT : 0;
                 data.m_usf |= model.UseUserLocation ? (uint)US_T.US_USER_IS_LOCATION_DEFINER_BIT : 0;
-                data.m_usf |= !model.Enabled ? (uint)US_T.US_DISABLED_BIT : 0;
+                data.m_usf |= model.Disabled ? (uint)US_T.US_DISABLED_BIT : 0;
                 data.m_usf |= model.IsEmployee ? (uint)US_T.US_IS_EMPLOYEE : 0;
                 // On firmware below this version, both unlimited flags map to the single
                 // max-credential-check bit. Newer firmware gets a separate bit for each flag.
@@ -74,11 +74,11 @@ namespace Holders
                 }
 
                 data.m_tenancy_area = 0;
-                Area currentArea = model.Area as Area;
+                Area currentArea = model.TenancyArea as Area;
                 // With an area list, the area chosen is the one whose device is this controller.
                 // If none matches, the tenancy area stays 0.
-                if (model.Area is AreaList)
-                    currentArea = (model.Area as AreaList).Items.FirstOrDefault(x => x.DevicesContains == controller.ID);
+                if (model.TenancyArea is AreaList)
+                    currentArea = (model.TenancyArea as AreaList).Items.FirstOrDefault(x => x.DevicesContains == controller.ID);
                 if (currentArea != null)
                     data.m_tenancy_area = converter.ToByteId(currentArea);
 
@@ -87,16 +87,16 @@ namespace Holders
 
                 data.m_default_floor = 0;
                 //We set the whole floors to 0 if its unempty to given no floor
-                LiftFloor currentLiftFloor = model.LiftFloor as LiftFloor;
+                LiftFloor currentLiftFloor = model.DefaultFloor as LiftFloor;
                 // With a floor list, the floor chosen is the one whose device is this controller.
                 // If none matches, the default floor stays 0.
-                if (model.LiftFloor is LiftFloorList)
-                    currentLiftFloor = (model.LiftFloor as LiftFloorList).Items.FirstOrDefault(x => x.DevicesContains == controller.ID);
+                if (model.DefaultFloor is LiftFloorList)
+                    currentLiftFloor = (model.DefaultFloor as LiftFloorList).Items.FirstOrDefault(x => x.DevicesContains == controller.ID);
                 if (currentLiftFloor != null)
                     data.m_default_floor = converter.ToByteId(currentLiftFloor);
                 #endregion
 
-                data.m_primary_permission = converter.GetGlobalEntityNumber(model.PrimaryPermission);
+                data.m_primary_permission = converter.GetGlobalEntityNumber(model.PrimaryPermissionGroup);
                 data.m_qualifications = PackBitsToGroup(qualifyingCards);
 
                 // ReSharper disable once InconsistentNaming

@@ -82,7 +82,7 @@ namespace Holders
                         // No user is in the card
                         matchingCardsNotYetAudited.Add(card);
                     }
-                    else if(card.UserInfoEntity.InternalId == closure.User.InternalId)
+                    else if(card.UserInfoEntity.ID == closure.User.ID)
                     {
                         // Cards already linked to this user are reassigned below but are not added
                         // to the list again. Their ids instead keep them from being removed from
@@ -150,7 +150,7 @@ namespace Holders
                 if (HasNonZeroTail(cardGroup.Payload))
                 {
                     List<long> cardTemplateIds = new List<long>();
-                    cardTemplateIds.Add(CardSerialTypeCache.GetCardSerialType((ushort)userContext.User.ServerId, EntityType.SYSTEM_USER_SUP_SYSTEM, (uint)item.m_card_template));
+                    cardTemplateIds.Add(CardSerialTypeCache.GetCardSerialType((ushort)userContext.User.PartitionOrControllerID, EntityType.SYSTEM_USER_SUP_SYSTEM, (uint)item.m_card_template));
                     cardGroup.CardIds = cardTemplateIds;
 
                     var matchingCards = session

@@ -19,7 +19,7 @@ namespace Holders
 		/// </summary>
 		private List<RfRemote> SyncUserRemotes(User user, ControllerWriteBase request, List<DBObject> l_modifiedObjects, ref USERP_T panelLocalUser)
 		{
-			List<RfRemote> list = user.GetRFRemotes();
+			List<RfRemote> list = user.RfRemotes;
 			var remoteId = panelLocalUser.m_rf_remote_id;
 			FPLATE_RECORD_T fplate_record_T = panelLocalUser.m_rf_fplate_id;
 			// With no fob id or facility code the panel holds no remote, so remotes matching that

@@ -120,11 +120,11 @@ namespace Holders
             if ((int)on_door.m_enter.m_credential_mode == 255)
             {
                 if (numLeadingFactors == 1)
-                    doorType.EntryCredentialMode = CredentialModes.Alternate1st;
+                    doorType.EntryCredentialMode = CredentialModes.SingleCredential;
                 else if (numLeadingFactors == 2)
-                    doorType.EntryCredentialMode = CredentialModes.Alternate2nd;
+                    doorType.EntryCredentialMode = CredentialModes.DualCredential;
                 else
-                    doorType.EntryCredentialMode = CredentialModes.Alternate3rd;
+                    doorType.EntryCredentialMode = CredentialModes.TripleCredential;
             }
             else
                 doorType.EntryCredentialMode = converter.GetEnumValue<CredentialModes>(on_door.m_enter.m_credential_mode);
@@ -149,11 +149,11 @@ namespace Holders
             if ((int)on_door.m_exit.m_credential_mode == 255)
             {
                 if (numLeadingFactors == 1)
-                    doorType.ExitCredentialMode = CredentialModes.Alternate1st;
+                    doorType.ExitCredentialMode = CredentialModes.SingleCredential;
                 else if (numLeadingFactors == 2)
-                    doorType.ExitCredentialMode = CredentialModes.Alternate2nd;
+                    doorType.ExitCredentialMode = CredentialModes.DualCredential;
                 else
-                    doorType.ExitCredentialMode = CredentialModes.Alternate3rd;
+                    doorType.ExitCredentialMode = CredentialModes.TripleCredential;
             }
             else
                 doorType.ExitCredentialMode = converter.GetEnumValue<CredentialModes>(on_door.m_exit.m_credential_mode);

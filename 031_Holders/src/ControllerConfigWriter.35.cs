@@ -43,13 +43,13 @@ namespace Holders
 
                 // Rejects and the two specific-credential modes share the credential mode value
                 // 255; they are told apart only by m_extra_cred_types set below.
-                if ((DT.EntryCredentialMode == CredentialModes.Rejects) || (DT.EntryCredentialMode == CredentialModes.SpecificCredTypes) || (DT.EntryCredentialMode == CredentialModes.SpecificCredTypesThenPIN))
+                if ((DT.EntryCredentialMode == CredentialModes.SingleCredential) || (DT.EntryCredentialMode == CredentialModes.DualCredential) || (DT.EntryCredentialMode == CredentialModes.TripleCredential))
                 {
                     cp.m_enter.m_credential_mode = (ACCESS_MODE_T)255;
 
-                    if (DT.EntryCredentialMode == CredentialModes.SpecificCredTypes)
+                    if (DT.EntryCredentialMode == CredentialModes.DualCredential)
                         cp.m_enter.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.ExtraCredentialsApply;
-                    else if (DT.EntryCredentialMode == CredentialModes.SpecificCredTypesThenPIN)
+                    else if (DT.EntryCredentialMode == CredentialModes.TripleCredential)
                         cp.m_enter.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.AllCredentialsRequired;
                     else
                         cp.m_enter.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.NoExtraCredentialsApply;
@@ -79,13 +79,13 @@ namespace Holders
 
                 // Same mapping as for entry: the three special modes write 255 and differ only in
                 // m_extra_cred_types.
-                if ((DT.ExitCredentialMode == CredentialModes.Rejects) || (DT.ExitCredentialMode == CredentialModes.SpecificCredTypes) || (DT.ExitCredentialMode == CredentialModes.SpecificCredTypesThenPIN))
+                if ((DT.ExitCredentialMode == CredentialModes.SingleCredential) || (DT.ExitCredentialMode == CredentialModes.DualCredential) || (DT.ExitCredentialMode == CredentialModes.TripleCredential))
                 {
                     cp.m_exit.m_credential_mode = (ACCESS_MODE_T)255;
 
-                    if (DT.ExitCredentialMode == CredentialModes.SpecificCredTypes)
+                    if (DT.ExitCredentialMode == CredentialModes.DualCredential)
                         cp.m_exit.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.ExtraCredentialsApply;
-                    else if (DT.ExitCredentialMode == CredentialModes.SpecificCredTypesThenPIN)
+                    else if (DT.ExitCredentialMode == CredentialModes.TripleCredential)
                         cp.m_exit.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.AllCredentialsRequired;
                     else
                         cp.m_exit.m_alt_credential_mode.m_extra_cred_types = (byte)AccessExtraCredTypes.NoExtraCredentialsApply;

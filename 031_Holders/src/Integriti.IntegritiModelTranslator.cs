@@ -106,17 +106,17 @@ namespace Holders
             {
                 if (num == 1)
                 {
-                    Sentinel0123.Invoke(liftType, CredentialModes.Card_and_Pin_and_Card);
+                    Sentinel0123.Invoke(liftType, CredentialModes.SingleCredential);
                 }
                 else if (num == 2)
                 {
-                    Sentinel0123.Invoke(liftType, CredentialModes.Card_and_Pin_and_Card_and_Card);
+                    Sentinel0123.Invoke(liftType, CredentialModes.DualCredential);
                 }
                 else
                 {
                     // Any count other than 1 or 2 becomes the longest chain, including counts
                     // above 3.
-                    Sentinel0123.Invoke(liftType, CredentialModes.Card_and_Pin_and_Card_and_Card_and_Card);
+                    Sentinel0123.Invoke(liftType, CredentialModes.TripleCredential);
                 }
             }
             else
@@ -142,15 +142,15 @@ namespace Holders
             {
                 if (exitCount == 1)
                 {
-                    ExitCredentialModeAccessor.Invoke(liftType, CredentialModes.Card_and_Pin_and_Card);
+                    ExitCredentialModeAccessor.Invoke(liftType, CredentialModes.SingleCredential);
                 }
                 else if (exitCount == 2)
                 {
-                    ExitCredentialModeAccessor.Invoke(liftType, CredentialModes.Card_and_Pin_and_Card_and_Card);
+                    ExitCredentialModeAccessor.Invoke(liftType, CredentialModes.DualCredential);
                 }
                 else
                 {
-                    ExitCredentialModeAccessor.Invoke(liftType, CredentialModes.Card_and_Pin_and_Card_and_Card_and_Card);
+                    ExitCredentialModeAccessor.Invoke(liftType, CredentialModes.TripleCredential);
                 }
             }
             else
@@ -200,7 +200,7 @@ namespace Holders
                     // This range test depends on the three chained modes being declared next to
                     // each other in CredentialModes, in order. Any enum value added between them
                     // would also be written as mode 255.
-                    if (credentialModes >= CredentialModes.Card_and_Pin_and_Card && credentialModes <= CredentialModes.Card_and_Pin_and_Card_and_Card_and_Card)
+                    if (credentialModes >= CredentialModes.SingleCredential && credentialModes <= CredentialModes.TripleCredential)
                     {
                         flag = true;
                     }
@@ -215,11 +215,11 @@ namespace Holders
                         // goes into m_extra_cred_types as 0, 1 or 2, so that it reads back as
                         // count 1, 2 or 3.
                         liftTypeRecord.m_enter.m_credential_mode = (ACCESS_MODE_T) 255;
-                        if (credentialModes == CredentialModes.Card_and_Pin_and_Card)
+                        if (credentialModes == CredentialModes.SingleCredential)
                         {
                             liftTypeRecord.m_enter.m_alt_credential_mode.m_extra_cred_types = 0;
                         }
-                        else if (credentialModes == CredentialModes.Card_and_Pin_and_Card_and_Card)
+                        else if (credentialModes == CredentialModes.DualCredential)
                         {
                             liftTypeRecord.m_enter.m_alt_credential_mode.m_extra_cred_types = 1;
                         }
@@ -249,7 +249,7 @@ namespace Holders
                     credentialModes = SingletonHolder1064.Invoke(liftType);
                     // This is the same range test as for entry, applied to the exit credential
                     // mode. It relies on the same enum ordering.
-                    if (credentialModes >= CredentialModes.Card_and_Pin_and_Card && credentialModes <= CredentialModes.Card_and_Pin_and_Card_and_Card_and_Card)
+                    if (credentialModes >= CredentialModes.SingleCredential && credentialModes <= CredentialModes.TripleCredential)
                     {
                         flag = true;
                     }
@@ -263,11 +263,11 @@ namespace Holders
                         // On exit, mode 255 carries its chain length in m_extra_cred_types, as on
                         // entry.
                         liftTypeRecord.m_exit.m_credential_mode = (ACCESS_MODE_T) 255;
-                        if (credentialModes == CredentialModes.Card_and_Pin_and_Card)
+                        if (credentialModes == CredentialModes.SingleCredential)
                         {
                             liftTypeRecord.m_exit.m_alt_credential_mode.m_extra_cred_types = 0;
                         }
-                        else if (credentialModes == CredentialModes.Card_and_Pin_and_Card_and_Card)
+                        else if (credentialModes == CredentialModes.DualCredential)
                         {
                             liftTypeRecord.m_exit.m_alt_credential_mode.m_extra_cred_types = 1;
                         }
