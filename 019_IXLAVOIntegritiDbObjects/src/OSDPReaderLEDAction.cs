@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[TypeId(ActionType.OSDPReaderLEDAction)]
 	[EntityDisplayName("OSDP Reader LED Action", "OSDP Reader LED Actions")]
 	[RequiredFirmwareVersion("25.2")]
-	public class OSDPReaderLEDAction : EntityAction
+	public partial class OSDPReaderLEDAction : EntityAction
 	{
 		public override ActionType ActionType
 		{

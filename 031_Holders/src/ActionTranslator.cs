@@ -808,13 +808,13 @@ namespace Holders
             {
                 QuavotraPlatformDefinitions.ENTITY_T e = default(QuavotraPlatformDefinitions.ENTITY_T); e.m_module = m; m = e.m_module;
             }
-            a.Module = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
-            a.ReaderNum = (byte)(t.m_adata.m_osdp_reader_led_action.m_reader_index + 1);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
+            a.ReaderNumber = (byte)(t.m_adata.m_osdp_reader_led_action.m_reader_index + 1);
             a.DurationIn100msUnits = t.m_adata.m_osdp_reader_led_action.m_duration_100ms.Value;
             a.OnTimeIn100msUnits = t.m_adata.m_osdp_reader_led_action.m_on_time_100ms.Value;
             a.OffTimeIn100msUnits = t.m_adata.m_osdp_reader_led_action.m_off_time_100ms.Value;
-            a.IROSDPColourOn = ObjectReferenceResolver.GetEnumValue<IROSDPColour>(t.m_adata.m_osdp_reader_led_action.m_on_colour);
-            a.IROSDPColourOff = ObjectReferenceResolver.GetEnumValue<IROSDPColour>(t.m_adata.m_osdp_reader_led_action.m_off_colour);
+            a.OnColour = ObjectReferenceResolver.GetEnumValue<IROSDPColour>(t.m_adata.m_osdp_reader_led_action.m_on_colour);
+            a.OffColour = ObjectReferenceResolver.GetEnumValue<IROSDPColour>(t.m_adata.m_osdp_reader_led_action.m_off_colour);
             a.OSDPReaderLEDFlags = t.m_adata.m_osdp_reader_led_action.m_flags.Flags;
             a.OSDPReaderLEDMode = t.m_adata.m_osdp_reader_led_action.m_flags.Mode;
             return true;
@@ -828,17 +828,17 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            var mm = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Module as Entity);
+            var mm = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Entity as Entity);
             t.m_adata.m_osdp_reader_led_action.m_mod_type = mm.m_mod_type;
             t.m_adata.m_osdp_reader_led_action.m_mod_num = mm.m_mod_num;
             // Converts back to a zero-based index. A ReaderNum of 0 wraps to 255 through the byte
             // cast.
-            t.m_adata.m_osdp_reader_led_action.m_reader_index = (byte)(a.ReaderNum - 1);
+            t.m_adata.m_osdp_reader_led_action.m_reader_index = (byte)(a.ReaderNumber - 1);
             t.m_adata.m_osdp_reader_led_action.m_duration_100ms.Value = a.DurationIn100msUnits;
             t.m_adata.m_osdp_reader_led_action.m_on_time_100ms.Value = a.OnTimeIn100msUnits;
             t.m_adata.m_osdp_reader_led_action.m_off_time_100ms.Value = a.OffTimeIn100msUnits;
-            t.m_adata.m_osdp_reader_led_action.m_on_colour = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.IR_COLOUR_T>(a.IROSDPColourOn);
-            t.m_adata.m_osdp_reader_led_action.m_off_colour = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.IR_COLOUR_T>(a.IROSDPColourOff);
+            t.m_adata.m_osdp_reader_led_action.m_on_colour = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.IR_COLOUR_T>(a.OnColour);
+            t.m_adata.m_osdp_reader_led_action.m_off_colour = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.IR_COLOUR_T>(a.OffColour);
             t.m_adata.m_osdp_reader_led_action.m_flags.Flags = a.OSDPReaderLEDFlags;
             t.m_adata.m_osdp_reader_led_action.m_flags.Mode = a.OSDPReaderLEDMode;
             return true;

@@ -124,14 +124,14 @@ namespace Holders
 
 			SetTruncatedName(integritiObj, offlineStruct.Name, 32u);
 
-			integritiObj.ChildEntity1 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[0]);
-			integritiObj.ChildEntity2 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[1]);
-			integritiObj.ChildEntity3 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[2]);
-			integritiObj.ChildEntity4 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[3]);
-			integritiObj.ChildEntity5 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[4]);
-			integritiObj.ChildEntity6 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[5]);
-			integritiObj.ChildEntity7 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[6]);
-			integritiObj.ChildEntity8 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[7]);
+			integritiObj.Entity1 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[0]);
+			integritiObj.Entity2 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[1]);
+			integritiObj.Entity3 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[2]);
+			integritiObj.Entity4 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[3]);
+			integritiObj.Entity5 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[4]);
+			integritiObj.Entity6 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[5]);
+			integritiObj.Entity7 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[6]);
+			integritiObj.Entity8 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[7]);
 
 			integritiObj.ChildEntity1Type = offlineStruct.m_entity[0].Type;
 			integritiObj.ChildEntity2Type = offlineStruct.m_entity[1].Type;
@@ -144,14 +144,14 @@ namespace Holders
 
 			// ConvertEnumStrict is used here, unlike the converter's GetEnumValue calls elsewhere
 			// in this file; keep it if operator values must match the enum exactly.
-			integritiObj.Logic1 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[0]);
-			integritiObj.Logic2 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[1]);
-			integritiObj.Logic3 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[2]);
-			integritiObj.Logic4 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[3]);
-			integritiObj.Logic5 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[4]);
-			integritiObj.Logic6 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[5]);
-			integritiObj.Logic7 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[6]);
-			integritiObj.Logic8 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[7]);
+			integritiObj.Operator1 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[0]);
+			integritiObj.Operator2 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[1]);
+			integritiObj.Operator3 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[2]);
+			integritiObj.Operator4 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[3]);
+			integritiObj.Operator5 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[4]);
+			integritiObj.Operator6 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[5]);
+			integritiObj.Operator7 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[6]);
+			integritiObj.Operator8 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[7]);
 
 			allItems.Add(integritiObj);
 			return SyncResult.Success;

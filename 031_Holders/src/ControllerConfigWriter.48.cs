@@ -29,19 +29,19 @@ namespace Holders
             switch (statement.Type)
             {
                 case MacroStatement.StatementType.Action:
-                    macroP.m_data.m_statement.m_act.m_action = ToActionType((Controller)macro.Controller, statement.ActionId);
+                    macroP.m_data.m_statement.m_act.m_action = ToActionType((Controller)macro.Controller, statement.Action);
                     break;
                 case MacroStatement.StatementType.IfAction:
-                    macroP.m_data.m_statement.m_act_if.m_action = ToActionType((Controller)macro.Controller, statement.ActionId);
-                    macroP.m_data.m_statement.m_act_if.m_expres = ConvertExpression(statement.FlowControl, statement, (Controller)macro.Controller);
+                    macroP.m_data.m_statement.m_act_if.m_action = ToActionType((Controller)macro.Controller, statement.Action);
+                    macroP.m_data.m_statement.m_act_if.m_expres = ConvertExpression(statement.Expression, statement, (Controller)macro.Controller);
                     break;
                 case MacroStatement.StatementType.GoTo:
                     {
                         // EncodeToBytes is asked for 16 bytes. The loop below copies every byte it
                         // returns into the fixed label buffer, so the result must fit in that
                         // buffer.
-                        var bytes = EncodeToBytes(statement.FlowControl, 16);
-                        macroP.m_data.m_statement.m_gotos.m_expres = ConvertExpression(statement.FlowControl, statement, (Controller)macro.Controller);
+                        var bytes = EncodeToBytes(statement.Expression, 16);
+                        macroP.m_data.m_statement.m_gotos.m_expres = ConvertExpression(statement.Expression, statement, (Controller)macro.Controller);
                         unsafe
                         {
                             // The label text lives in a fixed-size buffer inside the struct, so it
@@ -56,14 +56,14 @@ namespace Holders
                     break;
                 case MacroStatement.StatementType.WaitFor:
                     {
-                        macroP.m_data.m_statement.m_pause.m_expres = ConvertExpression(statement.FlowControl, statement, (Controller)macro.Controller);
+                        macroP.m_data.m_statement.m_pause.m_expres = ConvertExpression(statement.Expression, statement, (Controller)macro.Controller);
                     }
                     break;
                 case MacroStatement.StatementType.Label:
                     {
                         // Label names use the same 16-byte encoding as GoTo targets, so a GoTo can
                         // match its label byte for byte.
-                        var bytes = EncodeToBytes(statement.FlowControl, 16);
+                        var bytes = EncodeToBytes(statement.Expression, 16);
                         unsafe
                         {
                             byte* pb = macroP.m_data.m_statement.m_label.m_name;
@@ -76,12 +76,12 @@ namespace Holders
                     break;
                 case MacroStatement.StatementType.Set:
                     {
-                        macroP.m_data.m_statement.m_set.m_expres = ConvertExpression(statement.FlowControl, statement, (Controller)macro.Controller);
+                        macroP.m_data.m_statement.m_set.m_expres = ConvertExpression(statement.Expression, statement, (Controller)macro.Controller);
                         // The converter resolves the entity first. For Integer and Boolean values
                         // only the generic entity kind is then replaced with MACRO or MACROB. Any
                         // other access type keeps the kind the converter returned.
-                        macroP.m_data.m_statement.m_set.m_entity = converter.GetEntityType(statement.EntityId);
-                        switch (statement.EntityType)
+                        macroP.m_data.m_statement.m_set.m_entity = converter.GetEntityType(statement.Entity);
+                        switch (statement.EntityValueType)
                         {
                             case EntityValueAccessType.Integer:
                                 macroP.m_data.m_statement.m_set.m_entity.m_generic.m_etf = IntegritiPlatformDefinitions.ENTITY_ENUM_T.MACRO;
@@ -93,16 +93,16 @@ namespace Holders
                     }
                     break;
                 case MacroStatement.StatementType.Pause:
-                    macroP.m_data.m_statement.m_wait.m_expres = ConvertExpression(statement.FlowControl, statement, (Controller)macro.Controller);
+                    macroP.m_data.m_statement.m_wait.m_expres = ConvertExpression(statement.Expression, statement, (Controller)macro.Controller);
                     break;
                 case MacroStatement.StatementType.ModifyAction:
-                    macroP.m_data.m_statement.m_modify_action.m_action = ToActionType((Controller)macro.Controller, statement.ActionId);
+                    macroP.m_data.m_statement.m_modify_action.m_action = ToActionType((Controller)macro.Controller, statement.Action);
                     // All four action entities are always written. An unset entity on the
                     // statement is passed to GetEntityType as it stands.
-                    macroP.m_data.m_statement.m_modify_action.m_entity1 = converter.GetEntityType(statement.Action1Entity);
-                    macroP.m_data.m_statement.m_modify_action.m_entity2 = converter.GetEntityType(statement.Action2Entity);
-                    macroP.m_data.m_statement.m_modify_action.m_entity3 = converter.GetEntityType(statement.Action3Entity);
-                    macroP.m_data.m_statement.m_modify_action.m_entity4 = converter.GetEntityType(statement.Action4Entity);
+                    macroP.m_data.m_statement.m_modify_action.m_entity1 = converter.GetEntityType(statement.Entity1);
+                    macroP.m_data.m_statement.m_modify_action.m_entity2 = converter.GetEntityType(statement.Entity2);
+                    macroP.m_data.m_statement.m_modify_action.m_entity3 = converter.GetEntityType(statement.Entity3);
+                    macroP.m_data.m_statement.m_modify_action.m_entity4 = converter.GetEntityType(statement.Entity4);
                     break;
                 default:
                     break;

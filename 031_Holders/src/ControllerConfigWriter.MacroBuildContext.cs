@@ -50,7 +50,7 @@ namespace Holders
                 MacroStatement macroStatement = new MacroStatement();
                 macroStatement.Type = f;
                 this.macro.Statements.Add(macroStatement);
-                macroStatement.SortOrder = this.macro.Statements.Count - 1;
+                macroStatement.LineNumber = this.macro.Statements.Count - 1;
                 return macroStatement;
             }
 
@@ -73,10 +73,10 @@ namespace Holders
             {
                 MacroStatement macroStatement = this.CreateStatement(MacroStatement.StatementType.ModifyAction);
                 macroStatement.Action = this.converter.ToAction(e.m_action, this.controller, ResourceStrings.GetString(15455), macroStatement.Action);
-                macroStatement.ModifyEntity1 = this.converter.converter.ConvertEntity(this.controller, e.m_entity1);
-                macroStatement.ModifyEntity2 = this.converter.converter.ConvertEntity(this.controller, e.m_entity2);
-                macroStatement.ModifyEntity3 = this.converter.converter.ConvertEntity(this.controller, e.m_entity3);
-                macroStatement.ModifyEntity4 = this.converter.converter.ConvertEntity(this.controller, e.m_entity4);
+                macroStatement.Entity1 = this.converter.converter.ConvertEntity(this.controller, e.m_entity1);
+                macroStatement.Entity2 = this.converter.converter.ConvertEntity(this.controller, e.m_entity2);
+                macroStatement.Entity3 = this.converter.converter.ConvertEntity(this.controller, e.m_entity3);
+                macroStatement.Entity4 = this.converter.converter.ConvertEntity(this.controller, e.m_entity4);
             }
 
             internal void AddGotoStatement(GOTO_STATE_T e)
