@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(ActionType.BatteryTest)]
     [EntityDisplayName("Battery Test", "Battery Tests")]
     [Serializable]
-    public class BatteryTestAction : EntityAction
+    public partial class BatteryTestAction : EntityAction
     {
         /// <summary>
         /// This redeclares the base Entity only to attach editor attributes, such as restricting

@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// ActionType and in which entity types the editor offers for the shared floor and lift slots.
     /// </summary>
     [EntityDisplayName("Secure Floor Action", "Secure Floor Actions")]
-    public abstract class FloorLiftActionBase : Action
+    public abstract partial class FloorLiftActionBase : Action
     {
         #region Floor Property
         /// <summary>

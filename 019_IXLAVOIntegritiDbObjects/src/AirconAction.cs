@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName(displayName: "Air Conditioner Control Action", pluralName: "Air Conditioner Control Actions")]
     [TypeId(ActionType.AirCon)]
     [Union]
-    public class AirconAction : EntityAction
+    public partial class AirconAction : EntityAction
     {
         public AirconAction() { }
         public override ActionType ActionType => ActionType.AirCon;

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations;
 namespace IXLAVO.Integriti.DbObjects
 {
     [EntityDisplayName("Analog Auxiliary Action", "Analog Auxiliary Actions")]
-    public abstract class AnalogAuxActionBase : EntityAction
+    public abstract partial class AnalogAuxActionBase : EntityAction
     {
         protected AnalogAuxActionBase()
         {

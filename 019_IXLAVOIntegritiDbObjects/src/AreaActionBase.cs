@@ -9,7 +9,7 @@ using System.ComponentModel.DataAnnotations;
 namespace IXLAVO.Integriti.DbObjects
 {
     [EntityDisplayName("Area Action", "Area Actions")]
-    public abstract class AreaActionBase : EntityAction
+    public abstract partial class AreaActionBase : EntityAction
     {
         protected AreaActionBase()
         {

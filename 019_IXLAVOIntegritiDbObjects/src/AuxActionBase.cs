@@ -8,7 +8,7 @@ namespace IXLAVO.Integriti.DbObjects
 	/// </summary>
 	[EntityDisplayName("Auxiliary Action", "Auxiliary Actions")]
 	[PostSharp.Patterns.Model.NotifyPropertyChanged]
-	public abstract class AuxActionBase : EntityAction
+	public abstract partial class AuxActionBase : EntityAction
 	{
 		protected AuxActionBase() : base() { }
 

@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Union]
     [EntityDisplayName("Auxiliary List Action", "Auxiliary List Actions")]
     [TypeId(ActionType.AuxList)]
-    public class AuxListAction : AuxActionBase
+    public partial class AuxListAction : AuxActionBase
     {
         /// <inheritdoc />
         public override ActionType ActionType => ActionType.AuxList;

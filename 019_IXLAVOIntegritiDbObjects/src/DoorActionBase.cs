@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// </summary>
     [EntityDisplayName("Door Action", "Door Actions")]
     [TypeDescriptionProvider(typeof(DBObjectPropertyDescriptorProvider))]
-    public abstract class DoorActionBase : EntityAction
+    public abstract partial class DoorActionBase : EntityAction
     {
         protected DoorActionBase() : base()
         {

@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName("Perform EN Function", "Perform EN Functions")]
     [Union]
     [TypeId(ActionType.EnFunction)]
-    public class EnFunctionAction : EntityAction
+    public partial class EnFunctionAction : EntityAction
     {
         public EnFunctionAction()
             : base()

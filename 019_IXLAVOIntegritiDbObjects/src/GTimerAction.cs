@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName("Timer Variable Assignment", "Timer Variable Assignments")]
     [TypeId(ActionType.SetTimer)]
     [Union]
-    public class GTimerAction : EntityAction
+    public partial class GTimerAction : EntityAction
     {
         [Visibility(VisLevel.Default_WithAutoExpand)]
         [IRCategory("Configuration")]

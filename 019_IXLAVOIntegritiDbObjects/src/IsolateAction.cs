@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects;
 [EntityDisplayName("Isolate Action", "Isolate Actions")]
 [TypeId(ActionType.Isolate)]
 [Union]
-public class IsolateAction : EntityAction
+public partial class IsolateAction : EntityAction
 {
     public IsolateAction()
     {

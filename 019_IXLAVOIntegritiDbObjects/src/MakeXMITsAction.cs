@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Union]
     [TypeId(ActionType.MakeXMITs)]
     [Serializable]
-    public class MakeXMITsAction : EntityAction
+    public partial class MakeXMITsAction : EntityAction
     {
         Input m_input;
         bool m_allInputs;

@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[RequiredFirmwareVersion("26.0")]
 	[EntityDisplayName("OSDP Reader Text Action", "OSDP Reader Text Actions")]
 	[Serializable]
-	public class OSDPReaderTextAction : EntityAction
+	public partial class OSDPReaderTextAction : EntityAction
 	{
 		/// <inheritdoc/>
 		public override ActionType ActionType

@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     //-------------------------------------------------
     [EntityDisplayName("User Location Assignment", "User Location Assignments")]
     //-------------------------------------------------
-    public class SetUserAreaAction : Action
+    public partial class SetUserAreaAction : Action
     {
         //-------------------------------------------------
         public override ActionType ActionType => ActionType.SetUserArea;

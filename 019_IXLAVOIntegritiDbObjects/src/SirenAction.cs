@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(ActionType.Siren)]
     [Union]
     [EntityDisplayName("Siren Action", "Siren Actions")]
-    public class SirenAction : EntityAction
+    public partial class SirenAction : EntityAction
     {
         [Visibility(VisLevel.Default_WithAutoExpand)]
         [IRDisplayName("LAN Module")]

@@ -48,7 +48,7 @@ namespace Holders
         {
             if (ta == null)
                 return false;
-            ta.Area = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_area_action.m_object);
+            ta.Entity = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_area_action.m_object);
             ta.AreaActionType = ObjectReferenceResolver.GetEnumValue<AreaActionTypes>(a.m_adata.m_area_action.m_atype);
             ta.AreaActionFlags = a.m_adata.m_area_action.m_aaf.Value;
             return true;
@@ -62,7 +62,7 @@ namespace Holders
         {
             if (ta == null)
                 return false;
-            a.m_adata.m_area_action.m_object = ObjectReferenceResolver.GetEntityType(ta.Area);
+            a.m_adata.m_area_action.m_object = ObjectReferenceResolver.GetEntityType(ta.Entity);
             a.m_adata.m_area_action.m_atype = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.AREA_ACTION_TYPE_T>(ta.AreaActionType);
             a.m_adata.m_area_action.m_aaf.Value = ta.AreaActionFlags;
             return true;
@@ -110,8 +110,8 @@ namespace Holders
         {
             if (ta == null)
                 return false;
-            ta.Output = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_aux_action.m_object);
-            ta.AuxActionRefreshType = ObjectReferenceResolver.GetEnumValue<AuxActionRefreshTypes>(a.m_adata.m_aux_action.m_refresh);
+            ta.Entity = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_aux_action.m_object);
+            ta.AuxRefreshType = ObjectReferenceResolver.GetEnumValue<AuxActionRefreshTypes>(a.m_adata.m_aux_action.m_refresh);
             ta.OnTimeSeconds = a.m_adata.m_aux_action.m_on_time.Value;
             ta.OffTimeSeconds = a.m_adata.m_aux_action.m_off_time.Value;
             ta.AuxActionMode = a.m_adata.m_aux_action.m_xaf.m_bits.Mode;
@@ -128,8 +128,8 @@ namespace Holders
         {
             if (ta == null)
                 return false;
-            a.m_adata.m_aux_action.m_object = ObjectReferenceResolver.GetEntityType(ta.Output);
-            a.m_adata.m_aux_action.m_refresh = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.AUX_ACTION_REFRESH_T>(ta.AuxActionRefreshType);
+            a.m_adata.m_aux_action.m_object = ObjectReferenceResolver.GetEntityType(ta.Entity);
+            a.m_adata.m_aux_action.m_refresh = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.AUX_ACTION_REFRESH_T>(ta.AuxRefreshType);
             a.m_adata.m_aux_action.m_on_time.Value = ta.OnTimeSeconds;
             a.m_adata.m_aux_action.m_off_time.Value = ta.OffTimeSeconds;
             a.m_adata.m_aux_action.m_xaf.m_bits.Flags = ta.AuxActionFlags;
@@ -188,9 +188,9 @@ namespace Holders
         {
             if (ta == null)
                 return false;
-            ta.Door = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_door_action.m_object);
+            ta.Entity = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_door_action.m_object);
             ta.ActionTime = a.m_adata.m_door_action.m_time.Value;
-            ta.DoorActionGenre = ObjectReferenceResolver.GetEnumValue<DoorActionGenre>(a.m_adata.m_door_action.m_act_type);
+            ta.Genre = ObjectReferenceResolver.GetEnumValue<DoorActionGenre>(a.m_adata.m_door_action.m_act_type);
             ta.DoorActionFlags = a.m_adata.m_door_action.m_flags.Flags;
             ta.DoorActionMode = a.m_adata.m_door_action.m_flags.Mode;
             ta.DoorActionModCode = a.m_adata.m_door_action.m_flags.ModCode;
@@ -204,9 +204,9 @@ namespace Holders
         {
             if (ta == null)
                 return false;
-            a.m_adata.m_door_action.m_object = ObjectReferenceResolver.GetEntityType(ta.Door);
+            a.m_adata.m_door_action.m_object = ObjectReferenceResolver.GetEntityType(ta.Entity);
             a.m_adata.m_door_action.m_time.Value = ta.ActionTime;
-            a.m_adata.m_door_action.m_act_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.DOOR_ACT_T>(ta.DoorActionGenre);
+            a.m_adata.m_door_action.m_act_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.DOOR_ACT_T>(ta.Genre);
             a.m_adata.m_door_action.m_flags.Flags = ta.DoorActionFlags;
             a.m_adata.m_door_action.m_flags.Mode = ta.DoorActionMode;
             a.m_adata.m_door_action.m_flags.ModCode = ta.DoorActionModCode;
@@ -255,8 +255,8 @@ namespace Holders
             }
             ta.LiftActionFlags = a.m_adata.m_lift_action.m_action_flags.Value;
             ta.FloorTime = a.m_adata.m_lift_action.m_floor_time.Value;
-            ta.Floor = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_lift_action.m_floor);
-            ta.Lift = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_lift_action.m_lift);
+            ta.FloorEntity = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_lift_action.m_floor);
+            ta.LiftEntity = ObjectReferenceResolver.CreateEntity(ParentController, a.m_adata.m_lift_action.m_lift);
             return true;
         }
 
@@ -270,8 +270,8 @@ namespace Holders
                 return false;
             a.m_adata.m_lift_action.m_action_flags.Value = ta.LiftActionFlags;
             a.m_adata.m_lift_action.m_floor_time.Value = ta.FloorTime;
-            a.m_adata.m_lift_action.m_floor = ObjectReferenceResolver.GetEntityType(ta.Floor);
-            a.m_adata.m_lift_action.m_lift = ObjectReferenceResolver.GetEntityType(ta.Lift);
+            a.m_adata.m_lift_action.m_floor = ObjectReferenceResolver.GetEntityType(ta.FloorEntity);
+            a.m_adata.m_lift_action.m_lift = ObjectReferenceResolver.GetEntityType(ta.LiftEntity);
             a.m_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.ACTION_TYPE_T>(ta.Type);
             return true;
         }
@@ -341,8 +341,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_trginput_action.m_input);
-            a.GSChangeTo = ObjectReferenceResolver.GetEnumValue<GlobalState>(t.m_adata.m_trginput_action.m_desired_global_state);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_trginput_action.m_input);
+            a.InputState = ObjectReferenceResolver.GetEnumValue<GlobalState>(t.m_adata.m_trginput_action.m_desired_global_state);
             return true;
         }
 
@@ -354,8 +354,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_trginput_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Input as Input);
-            t.m_adata.m_trginput_action.m_desired_global_state = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.GLOBAL_STATES_T>(a.GSChangeTo);
+            t.m_adata.m_trginput_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Entity as Input);
+            t.m_adata.m_trginput_action.m_desired_global_state = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.GLOBAL_STATES_T>(a.InputState);
             t.m_adata.m_trginput_action.m_flags.set(true);
             return true;
         }
@@ -371,8 +371,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.UserID = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.USERID_T, User>((Controller)null, t.m_adata.m_uarea_action.m_user);
-            a.Area = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_uarea_action.m_location);
+            a.User = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.USERID_T, User>((Controller)null, t.m_adata.m_uarea_action.m_user);
+            a.AreaOrLocation = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_uarea_action.m_location);
             a.SUAFlags = t.m_adata.m_uarea_action.m_flags.Flags;
             a.SUAMode = t.m_adata.m_uarea_action.m_flags.Mode;
             return true;
@@ -382,8 +382,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_uarea_action.m_user = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.USERID_T, User>(a.UserID);
-            t.m_adata.m_uarea_action.m_location = ObjectReferenceResolver.GetEntityType(a.Area);
+            t.m_adata.m_uarea_action.m_user = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.USERID_T, User>(a.User);
+            t.m_adata.m_uarea_action.m_location = ObjectReferenceResolver.GetEntityType(a.AreaOrLocation);
             t.m_adata.m_uarea_action.m_flags.Flags = a.SUAFlags;
             t.m_adata.m_uarea_action.m_flags.Mode = a.SUAMode;
             return true;
@@ -399,8 +399,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Area = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.AREA_T, Area>(ParentController, t.m_adata.m_acount_action.m_area);
-            a.NumberOfUsers = t.m_adata.m_acount_action.m_num_users;
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.AREA_T, Area>(ParentController, t.m_adata.m_acount_action.m_area);
+            a.UserCount = t.m_adata.m_acount_action.m_num_users;
             return true;
         }
 
@@ -408,8 +408,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_acount_action.m_area = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.AREA_T, Area>(a.Area as Area);
-            t.m_adata.m_acount_action.m_num_users = a.NumberOfUsers;
+            t.m_adata.m_acount_action.m_area = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.AREA_T, Area>(a.Entity as Area);
+            t.m_adata.m_acount_action.m_num_users = (ushort)a.UserCount;
             return true;
         }
 
@@ -425,7 +425,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_icount_action.m_input);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_icount_action.m_input);
             a.Count = (int)t.m_adata.m_icount_action.m_count;
             return true;
         }
@@ -434,7 +434,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_icount_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Input as Input);
+            t.m_adata.m_icount_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Entity as Input);
             t.m_adata.m_icount_action.m_count = (uint)a.Count;
             return true;
         }
@@ -457,9 +457,9 @@ namespace Holders
                 // unchanged. The result is then passed to the resolver.
                 QuavotraPlatformDefinitions.ENTITY_T e = default(QuavotraPlatformDefinitions.ENTITY_T); e.m_module = m; m = e.m_module;
             }
-            a.Siren = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
             a.SirenTime100ms = t.m_adata.m_siren_action.m_siren_time_100ms.Value;
-            a.QuavotraSirenTone = ObjectReferenceResolver.GetEnumValue<ProcessGroup.SirenTones>(t.m_adata.m_siren_action.m_tone);
+            a.Tone = ObjectReferenceResolver.GetEnumValue<ProcessGroup.SirenTones>(t.m_adata.m_siren_action.m_tone);
             a.SirenActionFlags = t.m_adata.m_siren_action.m_flags.Flags;
             a.SirenActionMode = t.m_adata.m_siren_action.m_flags.Mode;
             a.Siren_OutState = t.m_adata.m_siren_action.m_flags.OutState;
@@ -474,11 +474,11 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            QuavotraPlatformDefinitions.MODULE_T m = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Siren as Entity);
+            QuavotraPlatformDefinitions.MODULE_T m = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Entity as Entity);
             var temp = new EntityKey((QuavotraPlatformDefinitions.ENTITY_ENUM_T)QuavotraPlatformDefinitions.ENTITY_TYPE_T.MODULE, m.m_mod_type, (int)m.m_mod_num, 0);
             t.m_adata.m_siren_action.m_siren = temp.EntityData.m_siren;
             t.m_adata.m_siren_action.m_siren_time_100ms.Value = a.SirenTime100ms;
-            t.m_adata.m_siren_action.m_tone = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.SIREN_TONE_T>(a.QuavotraSirenTone);
+            t.m_adata.m_siren_action.m_tone = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.SIREN_TONE_T>(a.Tone);
             t.m_adata.m_siren_action.m_flags.Flags = a.SirenActionFlags;
             t.m_adata.m_siren_action.m_flags.Mode = a.SirenActionMode;
             t.m_adata.m_siren_action.m_flags.OutState = a.Siren_OutState;
@@ -496,7 +496,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.GeneralTimer = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GTIMER_T, GeneralTimer>(ParentController, t.m_adata.m_gtimer_action.m_gtimer);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GTIMER_T, GeneralTimer>(ParentController, t.m_adata.m_gtimer_action.m_gtimer);
             a.TimeAmount100ms = t.m_adata.m_gtimer_action.m_etime_100ms.Value;
             return true;
         }
@@ -505,7 +505,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_gtimer_action.m_gtimer = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GTIMER_T, Entity>(a.GeneralTimer as Entity);
+            t.m_adata.m_gtimer_action.m_gtimer = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GTIMER_T, Entity>(a.Entity as Entity);
             t.m_adata.m_gtimer_action.m_etime_100ms.Value = a.TimeAmount100ms;
             return true;
         }
@@ -522,12 +522,12 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.GeneralVariable = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GVAR_T, GeneralVariable>(ParentController, t.m_adata.m_gvar_action.m_gvar);
-            a.IsEntityValue = t.m_adata.m_gvar_action.IsEntityValue;
-            a.IntegerValue = t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value;
-            if (a.IsEntityValue)
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GVAR_T, GeneralVariable>(ParentController, t.m_adata.m_gvar_action.m_gvar);
+            a.UseEntity = t.m_adata.m_gvar_action.UseEntity;
+            a.SourceValue = t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value;
+            if (a.UseEntity)
             {
-                a.EntityValue = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_gvar_action.m_entity_or_int.m_entity);
+                a.SourceEntity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_gvar_action.m_entity_or_int.m_entity);
             }
             return true;
         }
@@ -541,12 +541,12 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_gvar_action.m_gvar = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GVAR_T, Entity>(a.GeneralVariable as Entity);
-            t.m_adata.m_gvar_action.IsEntityValue = a.IsEntityValue;
-            t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value = (a.IntegerValue > Int32.MaxValue) ? Int32.MaxValue : (Int32)a.IntegerValue;
-            if (a.IsEntityValue)
+            t.m_adata.m_gvar_action.m_gvar = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GVAR_T, Entity>(a.Entity as Entity);
+            t.m_adata.m_gvar_action.UseEntity = a.UseEntity;
+            t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value = (a.SourceValue > Int32.MaxValue) ? Int32.MaxValue : (Int32)a.SourceValue;
+            if (a.UseEntity)
             {
-                t.m_adata.m_gvar_action.m_entity_or_int.m_entity = ObjectReferenceResolver.GetEntityType(a.EntityValue);
+                t.m_adata.m_gvar_action.m_entity_or_int.m_entity = ObjectReferenceResolver.GetEntityType(a.SourceEntity);
             }
             return true;
         }
@@ -562,8 +562,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.AirConditioner = ObjectReferenceResolver.CreateControllerEntity<AirConditioner>(ParentController, t.m_adata.m_air_action.m_unit);
-            a.QuavotraAirConditionerMode = ObjectReferenceResolver.GetEnumValue<AirConditioner.Mode>(t.m_adata.m_air_action.m_mode);
+            a.Entity = ObjectReferenceResolver.CreateControllerEntity<AirConditioner>(ParentController, t.m_adata.m_air_action.m_unit);
+            a.Mode = ObjectReferenceResolver.GetEnumValue<AirConditioner.Mode>(t.m_adata.m_air_action.m_mode);
             a.DelayTimeInS = t.m_adata.m_air_action.m_delay_time.Value;
             a.AirconRuntimeInMin = t.m_adata.m_air_action.m_run_time.Value;
             a.ZoneEnables = t.m_adata.m_air_action.m_zone_enables;
@@ -580,8 +580,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_air_action.m_unit = ObjectReferenceResolver.ToByteId(a.AirConditioner as AirConditioner);
-            t.m_adata.m_air_action.m_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.AIRCON_MODE_T>(a.QuavotraAirConditionerMode);
+            t.m_adata.m_air_action.m_unit = ObjectReferenceResolver.ToByteId(a.Entity as AirConditioner);
+            t.m_adata.m_air_action.m_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.AIRCON_MODE_T>(a.Mode);
             t.m_adata.m_air_action.m_delay_time.Value = a.DelayTimeInS;
             t.m_adata.m_air_action.m_run_time.Value = a.AirconRuntimeInMin;
             t.m_adata.m_air_action.m_zone_enables = a.ZoneEnables;
@@ -603,7 +603,7 @@ namespace Holders
             }
             a.Unit = t.m_adata.m_air_action2.m_unit;
             a.Zone = t.m_adata.m_air_action2.m_zone;
-            a.TemperatureInC = t.m_adata.m_air_action2.m_set_temp / 10d;
+            a.Temperature = t.m_adata.m_air_action2.m_set_temp / 10d;
             return true;
         }
 
@@ -617,7 +617,7 @@ namespace Holders
                 return false;
             t.m_adata.m_air_action2.m_unit = a.Unit;
             t.m_adata.m_air_action2.m_zone = a.Zone;
-            t.m_adata.m_air_action2.m_set_temp = (int)(a.TemperatureInC * 10d);
+            t.m_adata.m_air_action2.m_set_temp = (int)(a.Temperature * 10d);
             return true;
         }
 
@@ -632,8 +632,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Macro = ObjectReferenceResolver.CreateControllerEntity<Macro>(ParentController, (ushort)t.m_adata.m_macro_action.m_procedure.m_num);
-            a.Variable = t.m_adata.m_macro_action.m_variable;
+            a.Entity = ObjectReferenceResolver.CreateControllerEntity<Macro>(ParentController, (ushort)t.m_adata.m_macro_action.m_procedure.m_num);
+            a.Parameter = t.m_adata.m_macro_action.m_variable;
             return true;
         }
 
@@ -645,8 +645,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_macro_action.m_procedure = ObjectReferenceResolver.GetEntityType(a.Macro as Entity).m_procedure;
-            t.m_adata.m_macro_action.m_variable = a.Variable;
+            t.m_adata.m_macro_action.m_procedure = ObjectReferenceResolver.GetEntityType(a.Entity as Entity).m_procedure;
+            t.m_adata.m_macro_action.m_variable = (byte)a.Parameter;
             return true;
         }
 
@@ -661,9 +661,9 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_isolate_action.m_input);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_isolate_action.m_input);
             a.IsolateFields1 = t.m_adata.m_isolate_action.m_flags.Value;
-            a.QuavotraActionIsolateMode = ObjectReferenceResolver.GetEnumValue<ActionIsolateMode>(t.m_adata.m_isolate_action.m_mode);
+            a.IsolateMode = ObjectReferenceResolver.GetEnumValue<ActionIsolateMode>(t.m_adata.m_isolate_action.m_mode);
             return true;
         }
 
@@ -671,9 +671,9 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_isolate_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Input as Input);
+            t.m_adata.m_isolate_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Entity as Input);
             t.m_adata.m_isolate_action.m_flags.Value = a.IsolateFields1;
-            t.m_adata.m_isolate_action.m_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.ACTION_ISOLATE_MODE_T>(a.QuavotraActionIsolateMode);
+            t.m_adata.m_isolate_action.m_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.ACTION_ISOLATE_MODE_T>(a.IsolateMode);
             return true;
         }
 
@@ -684,7 +684,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Door = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_override_door_action.m_object);
+            a.Entity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_override_door_action.m_object);
             return true;
         }
 
@@ -692,7 +692,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_override_door_action.m_object = ObjectReferenceResolver.GetEntityType(a.Door as Entity);
+            t.m_adata.m_override_door_action.m_object = ObjectReferenceResolver.GetEntityType(a.Entity as Entity);
             return true;
         }
 
@@ -707,7 +707,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Locker = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_locker_action.m_object);
+            a.Entity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_locker_action.m_object);
             a.User = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ENTITY_T, User>(ParentController, t.m_adata.m_locker_action.m_user);
             return true;
         }
@@ -716,7 +716,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_locker_action.m_object = ObjectReferenceResolver.GetEntityType(a.Locker as Entity);
+            t.m_adata.m_locker_action.m_object = ObjectReferenceResolver.GetEntityType(a.Entity as Entity);
             t.m_adata.m_locker_action.m_user = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ENTITY_T, User>(a.User as User);
             return true;
         }
@@ -732,8 +732,8 @@ namespace Holders
                 return false;
             }
             a.TestTimeInM = t.m_adata.m_batt_test_action.m_test_time_in_min.Value;
-            a.QuavotraActionBatTestMode = ObjectReferenceResolver.GetEnumValue<BatteryTestAction.BatTestActionTask>(t.m_adata.m_batt_test_action.m_test_mode);
-            a.Module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_batt_test_action.m_module);
+            a.TestMode = ObjectReferenceResolver.GetEnumValue<BatteryTestAction.BatTestActionTask>(t.m_adata.m_batt_test_action.m_test_mode);
+            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_batt_test_action.m_module);
             return true;
         }
 
@@ -742,8 +742,8 @@ namespace Holders
             if (a == null)
                 return false;
             t.m_adata.m_batt_test_action.m_test_time_in_min.Value = a.TestTimeInM;
-            t.m_adata.m_batt_test_action.m_test_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.BTEST_TASK_T>(a.QuavotraActionBatTestMode);
-            t.m_adata.m_batt_test_action.m_module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Module);
+            t.m_adata.m_batt_test_action.m_test_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.BTEST_TASK_T>(a.TestMode);
+            t.m_adata.m_batt_test_action.m_module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Entity);
             return true;
         }
 
@@ -754,8 +754,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.QuavotraActionDotlWarnMode = ObjectReferenceResolver.GetEnumValue<DOTLWarnToneAction.DOTLWarnToneActionTask>(t.m_adata.m_DOTL_warn_action.m_act_type);
-            a.DOTL = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_DOTL_warn_action.m_object);
+            a.DOTLWarnToneActionMode = ObjectReferenceResolver.GetEnumValue<DOTLWarnToneAction.DOTLWarnToneActionTask>(t.m_adata.m_DOTL_warn_action.m_act_type);
+            a.Entity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_DOTL_warn_action.m_object);
             return true;
         }
 
@@ -763,8 +763,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_DOTL_warn_action.m_object = ObjectReferenceResolver.GetEntityType(a.DOTL as Entity);
-            t.m_adata.m_DOTL_warn_action.m_act_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.DOTL_ACT_TYPE_T>(a.QuavotraActionDotlWarnMode);
+            t.m_adata.m_DOTL_warn_action.m_object = ObjectReferenceResolver.GetEntityType(a.Entity as Entity);
+            t.m_adata.m_DOTL_warn_action.m_act_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.DOTL_ACT_TYPE_T>(a.DOTLWarnToneActionMode);
             return true;
         }
 
@@ -778,7 +778,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.ModuleEntity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_location_buzz_action.m_module_entity);
+            a.Entity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_location_buzz_action.m_module_entity);
             return true;
         }
 
@@ -786,7 +786,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_location_buzz_action.m_module_entity = ObjectReferenceResolver.GetEntityType(a.ModuleEntity);
+            t.m_adata.m_location_buzz_action.m_module_entity = ObjectReferenceResolver.GetEntityType(a.Entity);
             return true;
         }
 
@@ -859,10 +859,10 @@ namespace Holders
             {
                 QuavotraPlatformDefinitions.ENTITY_T e = default(QuavotraPlatformDefinitions.ENTITY_T); e.m_module = m; m = e.m_module;
             }
-            a.Module = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
-            a.ReaderNum = (byte)(t.m_adata.m_osdp_reader_text_action.m_reader_index + 1);
-            a.OSDPTextMode = ObjectReferenceResolver.GetEnumValue<OSDPTextModes>(t.m_adata.m_osdp_reader_text_action.m_text_mode);
-            a.OSDPTextUpdateOptions = ObjectReferenceResolver.GetEnumValue<OSDPTextUpdateOptions>(t.m_adata.m_osdp_reader_text_action.m_perm_update);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, m);
+            a.ReaderNumber = (byte)(t.m_adata.m_osdp_reader_text_action.m_reader_index + 1);
+            a.TextMode = ObjectReferenceResolver.GetEnumValue<OSDPTextModes>(t.m_adata.m_osdp_reader_text_action.m_text_mode);
+            a.TextUpdateOption = ObjectReferenceResolver.GetEnumValue<OSDPTextUpdateOptions>(t.m_adata.m_osdp_reader_text_action.m_perm_update);
             a.TemporaryTimeinS = t.m_adata.m_osdp_reader_text_action.m_temporary_time_sec.Value;
             // The LCD message number is narrowed to ushort and looked up on this controller.
             a.LCDMessage = ObjectReferenceResolver.CreateControllerEntity<LCDMessage>(ParentController, (ushort)t.m_adata.m_osdp_reader_text_action.m_lcd_msg_num);
@@ -876,12 +876,12 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            var mm = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Module as Entity);
+            var mm = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Entity as Entity);
             t.m_adata.m_osdp_reader_text_action.m_mod_type = mm.m_mod_type;
             t.m_adata.m_osdp_reader_text_action.m_mod_num = mm.m_mod_num;
-            t.m_adata.m_osdp_reader_text_action.m_reader_index = (byte)(a.ReaderNum - 1);
-            t.m_adata.m_osdp_reader_text_action.m_text_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.OSDP_TEXT_MODE_T>(a.OSDPTextMode);
-            t.m_adata.m_osdp_reader_text_action.m_perm_update = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.PERMANENT_UPDATE_T>(a.OSDPTextUpdateOptions);
+            t.m_adata.m_osdp_reader_text_action.m_reader_index = (byte)(a.ReaderNumber - 1);
+            t.m_adata.m_osdp_reader_text_action.m_text_mode = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.OSDP_TEXT_MODE_T>(a.TextMode);
+            t.m_adata.m_osdp_reader_text_action.m_perm_update = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.PERMANENT_UPDATE_T>(a.TextUpdateOption);
             t.m_adata.m_osdp_reader_text_action.m_temporary_time_sec.Value = a.TemporaryTimeinS;
             // The message is written through ToByteId and widened to ushort, so only byte-sized
             // message numbers can be stored.
@@ -896,8 +896,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.CommsTask = ObjectReferenceResolver.CreateControllerEntity<CommsTask>(ParentController, t.m_adata.m_ctask_action.m_ct_number);
-            a.CommsTaskActionType = ObjectReferenceResolver.GetEnumValue<CommsTaskActionType>(t.m_adata.m_ctask_action.m_type);
+            a.Entity = ObjectReferenceResolver.CreateControllerEntity<CommsTask>(ParentController, t.m_adata.m_ctask_action.m_ct_number);
+            a.CTType = ObjectReferenceResolver.GetEnumValue<CommsTaskActionType>(t.m_adata.m_ctask_action.m_type);
             return true;
         }
 
@@ -905,8 +905,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_ctask_action.m_ct_number = ObjectReferenceResolver.ToByteId(a.CommsTask as CommsTask);
-            t.m_adata.m_ctask_action.m_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.CTASK_ACTION_TYPES_T>(a.CommsTaskActionType);
+            t.m_adata.m_ctask_action.m_ct_number = ObjectReferenceResolver.ToByteId(a.Entity as CommsTask);
+            t.m_adata.m_ctask_action.m_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.CTASK_ACTION_TYPES_T>(a.CTType);
             return true;
         }
 
@@ -916,9 +916,9 @@ namespace Holders
         /// </summary>
         private void commonSetAnalogAuxActionBase(AnalogAuxActionBase a, QuavotraPlatformDefinitions.ACTION_T t)
         {
-            a.AnalogOutputValue = t.m_adata.m_alog_aux_action.m_value;
+            a.Value = t.m_adata.m_alog_aux_action.m_value;
             a.AuxActionFlags = t.m_adata.m_alog_aux_action.m_xaf.m_bits.Flags;
-            a.Output = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_alog_aux_action.m_object);
+            a.Entity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_alog_aux_action.m_object);
         }
 
         /// <summary>
@@ -927,9 +927,9 @@ namespace Holders
         /// </summary>
         private void commonQuavotraSetAnalogAuxActionBase(AnalogAuxActionBase a, ref QuavotraPlatformDefinitions.ACTION_T t)
         {
-            t.m_adata.m_alog_aux_action.m_value = a.AnalogOutputValue;
+            t.m_adata.m_alog_aux_action.m_value = a.Value;
             t.m_adata.m_alog_aux_action.m_xaf.m_bits.Flags = a.AuxActionFlags;
-            t.m_adata.m_alog_aux_action.m_object = ObjectReferenceResolver.GetEntityType(a.Output);
+            t.m_adata.m_alog_aux_action.m_object = ObjectReferenceResolver.GetEntityType(a.Entity);
         }
 
         private bool createSetAnalogAuxAction(AnalogAuxAction a, QuavotraPlatformDefinitions.ACTION_T t, ref string errText)
@@ -980,7 +980,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.ActionList = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ACTIONLIST_T, ActionList>(ParentController, t.m_adata.m_actionlist_action.m_actionlist);
+            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ACTIONLIST_T, ActionList>(ParentController, t.m_adata.m_actionlist_action.m_actionlist);
             return true;
         }
 
@@ -988,7 +988,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_actionlist_action.m_actionlist = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ACTIONLIST_T, ActionList>(a.ActionList as ActionList);
+            t.m_adata.m_actionlist_action.m_actionlist = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ACTIONLIST_T, ActionList>(a.Entity as ActionList);
             return true;
         }
 
@@ -999,7 +999,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_alog_input_action.m_input);
+            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_alog_input_action.m_input);
             a.Value = t.m_adata.m_alog_input_action.m_value;
             return true;
         }
@@ -1008,7 +1008,7 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_alog_input_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Input as Input);
+            t.m_adata.m_alog_input_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Entity as Input);
             t.m_adata.m_alog_input_action.m_value = a.Value;
             return true;
         }
@@ -1051,9 +1051,9 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Area = ObjectReferenceResolver.CreateControllerEntity<Area>(ParentController, (ushort)t.m_adata.m_make_xmits_action.m_area_num);
+            a.Entity = ObjectReferenceResolver.CreateControllerEntity<Area>(ParentController, (ushort)t.m_adata.m_make_xmits_action.m_area_num);
             a.Input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_make_xmits_action.m_input);
-            a.XmitEnables = (uint)t.m_adata.m_make_xmits_action.m_enables;
+            a.Enables = (int)t.m_adata.m_make_xmits_action.m_enables;
             a.PathFlags = t.m_adata.m_make_xmits_action.m_flags.Flags;
             a.PathType = t.m_adata.m_make_xmits_action.m_flags.Type;
             return true;
@@ -1066,9 +1066,9 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_make_xmits_action.m_area_num = (uint)ObjectReferenceResolver.ToByteId(a.Area as Area);
+            t.m_adata.m_make_xmits_action.m_area_num = (uint)ObjectReferenceResolver.ToByteId(a.Entity as Area);
             t.m_adata.m_make_xmits_action.m_input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(a.Input as Input);
-            t.m_adata.m_make_xmits_action.m_enables = (ushort)a.XmitEnables;
+            t.m_adata.m_make_xmits_action.m_enables = (ushort)a.Enables;
             t.m_adata.m_make_xmits_action.m_flags.Flags = a.PathFlags;
             t.m_adata.m_make_xmits_action.m_flags.Type = a.PathType;
             return true;
@@ -1085,7 +1085,7 @@ namespace Holders
                 return false;
             }
             a.Bank = t.m_adata.m_en_function_action.m_flags.Value;
-            a.Function = ObjectReferenceResolver.GetEnumValue<ENFunctions>(t.m_adata.m_en_function_action.m_function);
+            a.EnFunction = ObjectReferenceResolver.GetEnumValue<ENFunctions>(t.m_adata.m_en_function_action.m_function);
             return true;
         }
 
@@ -1094,7 +1094,7 @@ namespace Holders
             if (a == null)
                 return false;
             t.m_adata.m_en_function_action.m_flags.Value = a.Bank;
-            t.m_adata.m_en_function_action.m_function = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.EN_FUNCTION_T>(a.Function);
+            t.m_adata.m_en_function_action.m_function = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.EN_FUNCTION_T>(a.EnFunction);
             return true;
         }
 
@@ -1109,8 +1109,8 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.QuavotraResetType = ObjectReferenceResolver.GetEnumValue<ResetType>(t.m_adata.m_reset_action.m_reset_type);
-            a.Module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_reset_action.m_module);
+            a.ResetType = ObjectReferenceResolver.GetEnumValue<ResetType>(t.m_adata.m_reset_action.m_reset_type);
+            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_reset_action.m_module);
             return true;
         }
 
@@ -1118,8 +1118,8 @@ namespace Holders
         {
             if (a == null)
                 return false;
-            t.m_adata.m_reset_action.m_reset_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.RESET_TYPE_T>(a.QuavotraResetType);
-            t.m_adata.m_reset_action.m_module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Module as Entity);
+            t.m_adata.m_reset_action.m_reset_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.RESET_TYPE_T>(a.ResetType);
+            t.m_adata.m_reset_action.m_module = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, Entity>(a.Entity as Entity);
             return true;
         }
         #endregion

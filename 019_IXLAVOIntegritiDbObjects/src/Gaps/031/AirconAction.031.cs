@@ -1,0 +1,22 @@
+// Members the model translator (031) reads and writes when it copies this entity to and from its controller record.
+using System;
+using System.Collections.Generic;
+using IXLAVO.ORM.Mapping;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class AirconAction
+    {
+        [Column()]
+        public ushort DelayTimeInS { get; set; }
+
+        [Column()]
+        public ushort AirconRuntimeInMin { get; set; }
+
+        [Column()]
+        public byte AirConditioningStateFlags { get; set; }
+
+        [Column()]
+        public byte AirconMode { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+// Members the model translator (031) reads and writes when it copies this entity to and from its controller record.
+using System;
+using System.Collections.Generic;
+using IXLAVO.ORM.Mapping;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class AuxActionBase
+    {
+        [Column()]
+        public ushort OnTimeSeconds { get; set; }
+
+        [Column()]
+        public ushort OffTimeSeconds { get; set; }
+
+        [Column()]
+        public byte AuxActionMode { get; set; }
+
+        [Column()]
+        public byte AuxActionFlags { get; set; }
+    }
+}
