@@ -28,7 +28,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(ControllerType.IntegritiController)]
     [EntityDisplayName("Integriti Controller", "Integriti Controllers")]
     [InterceptCriteria(typeof(BaseCriteriaInterceptor5))]
-    public class Controller : ControllerBase, IDynamicPropertyVisibility
+    public partial class Controller : ControllerBase, IDynamicPropertyVisibility
     {
         /// <summary>
         /// Thirty seconds in milliseconds.

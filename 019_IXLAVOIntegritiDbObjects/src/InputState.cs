@@ -8,7 +8,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
 	[TypeId(EntityStateType.Input)]
 	[Union]
-	public class InputState : EntityState
+	public partial class InputState : EntityState
 	{
 		public InputState(long id) : base(id) { }
 		public InputState() { }

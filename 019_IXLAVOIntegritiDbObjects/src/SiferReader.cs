@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName("SIFER Reader", "SIFER Readers")]
     [Union]
     [Serializable]
-    public class SiferReader : Reader
+    public partial class SiferReader : Reader
     {
 
         #region Constructors

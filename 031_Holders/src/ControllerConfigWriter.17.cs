@@ -115,7 +115,7 @@ namespace Holders
 
             foreach (Controller controller in converter.ControllersToWriteTo)
             {
-                if (controllerIds == null || controllerIds.Contains(controller.Id))
+                if (controllerIds == null || controllerIds.Contains(controller.ID))
                 {
                     ControllerWriteRequest job = CreateJob(controller);
                     job.Data = CommonCodebase.ToBytes<FOREIGNP_T>(iorP);

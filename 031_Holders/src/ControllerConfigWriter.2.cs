@@ -111,9 +111,9 @@ namespace Holders
                 DOOR_DEVICE_MAP_T newDoor = new DOOR_DEVICE_MAP_T();
                 DoorHardwareOptions doorHardware = ddm.DoorHardware[i];
 
-                newDoor.m_type = converter.GetEnumValue<DOOR_DEVICES_T>(doorHardware.HardwareType);
+                newDoor.m_type = converter.GetEnumValue<DOOR_DEVICES_T>(doorHardware.DoorHardwareType);
 
-                if (doorHardware.HardwareType == DoorHardwareType.DoorEx)
+                if (doorHardware.DoorHardwareType == DoorHardwareType.DoorEx)
                 {
                     // DoorEx hardware packs its upper address into the high nibble and the device
                     // address into the low nibble, as Unibus readers do: upper 2 and device 7 give
@@ -178,7 +178,7 @@ namespace Holders
             for (int i = 0; i < modules.Count; i++)
             {
                 DoorHardwareOptions dest_door = ddm.DoorHardware[i];
-                dest_door.HardwareType = converter.GetEnumValue<DoorHardwareType>(modules[i].m_type);
+                dest_door.DoorHardwareType = converter.GetEnumValue<DoorHardwareType>(modules[i].m_type);
 
                 //Dual Drop door ex need address upper and lower, all other hardware will use a different method
                 if(modules[i].m_type == DOOR_DEVICES_T.DOOREXDUALDROP)
@@ -288,13 +288,13 @@ namespace Holders
 
             // The packed pin map is unpacked onto the group's inputs 0 to 31. PackCommsTaskPinMap
             // performs the reverse on write.
-            StateBitMapping.UnpackCommsTaskPinMap(group.Input0To31, en32pg_core.m_pin_map);
-            group.VerificationGroup = en32pg_core.m_verify_group;
-            group.StartAuxiliary = converter.CreateEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_start_aux);
-            group.AtsTestAuxiliary = converter.CreateEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_ATS_test);
-            group.SinglePathFaultInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_line_fault);
-            group.GroupAlarmInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_single_path_fault);
-            group.InputAlarmInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_dual_path_fault);
+            StateBitMapping.UnpackCommsTaskPinMap(group.PinMap, en32pg_core.m_pin_map);
+            group.VerifyGroup = en32pg_core.m_verify_group;
+            group.StartAux = converter.CreateEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_start_aux);
+            group.TestAux = converter.CreateEntity<AUX_T, Auxiliary>(controller, en32pg_core.m_ATS_test);
+            group.StatusInput = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_line_fault);
+            group.SinglePathFault = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_single_path_fault);
+            group.DualPathFault = converter.CreateEntity<INPUT_T, Input>(controller, en32pg_core.m_dual_path_fault);
 
             return group;
         }
@@ -305,13 +305,13 @@ namespace Holders
             // field depends on how that converter handles null.
             EN32PIN_GROUP_T result = default;
 
-            StateBitMapping.PackCommsTaskPinMap(ref result.m_pin_map, sdso.Input0To31);
-            result.m_verify_group = sdso.VerificationGroup;
-            result.m_start_aux = converter.ConvertEntity<AUX_T, Auxiliary>(sdso.StartAuxiliary);
-            result.m_ATS_test = converter.ConvertEntity<AUX_T, Auxiliary>(sdso.AtsTestAuxiliary);
-            result.m_line_fault = converter.ConvertEntity<INPUT_T, Input>(sdso.SinglePathFaultInput);
-            result.m_single_path_fault = converter.ConvertEntity<INPUT_T, Input>(sdso.GroupAlarmInput);
-            result.m_dual_path_fault = converter.ConvertEntity<INPUT_T, Input>(sdso.InputAlarmInput);
+            StateBitMapping.PackCommsTaskPinMap(ref result.m_pin_map, sdso.PinMap);
+            result.m_verify_group = sdso.VerifyGroup;
+            result.m_start_aux = converter.ConvertEntity<AUX_T, Auxiliary>(sdso.StartAux);
+            result.m_ATS_test = converter.ConvertEntity<AUX_T, Auxiliary>(sdso.TestAux);
+            result.m_line_fault = converter.ConvertEntity<INPUT_T, Input>(sdso.StatusInput);
+            result.m_single_path_fault = converter.ConvertEntity<INPUT_T, Input>(sdso.SinglePathFault);
+            result.m_dual_path_fault = converter.ConvertEntity<INPUT_T, Input>(sdso.DualPathFault);
 
             return result;
         }

@@ -209,46 +209,46 @@ namespace Holders
             // A stored programming object is reused only when its type matches the device record's
             // protocol; otherwise it is replaced so the cast to a protocol-specific programming
             // class below matches the object's actual type.
-            if (dbObject.AUProgramming == null || dbObject.AUProgramming.Type != automationProgrammingType)
+            if (dbObject.Programming == null || dbObject.Programming.Type != automationProgrammingType)
             {
                 try
                 {
-                    dbObject.AUProgramming = AutomationPrimitiveProgramming.Create(automationProgrammingType);
+                    dbObject.Programming = AutomationPrimitiveProgramming.Create(automationProgrammingType);
                 }
                 catch (Exception e)
                 {
                     Program.Log(LogLevel.Warning, e, "Unable to translate intergarion field into program type {0}", automationProgrammingType);
-                    dbObject.AUProgramming = null;
+                    dbObject.Programming = null;
                 }
             }
-            if (dbObject.AUProgramming != null)
+            if (dbObject.Programming != null)
             {
                 // The current action is passed in, presumably as the value to keep when the raw
                 // action field cannot be translated.
-                dbObject.AUProgramming.Action = ToAction(autoStruct.m_raw.m_common.m_action, source.Controller, "Automation Action field", dbObject.AUProgramming.Action);
-                dbObject.AUProgramming.Flags = autoStruct.m_raw.m_common.m_flags.Flags;
-                dbObject.AUProgramming.Entity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_mapped_entity);
-                dbObject.AUProgramming.ConditionEntity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_qualify_entity);
-                dbObject.AUProgramming.PulseWidthMs = autoStruct.m_raw.m_common.m_flags.PulseWidthMs;
+                dbObject.Programming.Action = ToAction(autoStruct.m_raw.m_common.m_action, source.Controller, "Automation Action field", dbObject.Programming.Action);
+                dbObject.Programming.Flags = autoStruct.m_raw.m_common.m_flags.Flags;
+                dbObject.Programming.Entity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_mapped_entity);
+                dbObject.Programming.ConditionEntity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_qualify_entity);
+                dbObject.Programming.PulseWidthMs = autoStruct.m_raw.m_common.m_flags.PulseWidthMs;
                 // This switches on AUProgrammingType rather than the local type; the
                 // protocol-specific parsing only runs for the five listed types, and None adds
                 // nothing beyond the common fields.
-                switch (dbObject.AUProgrammingType)
+                switch (dbObject.AutoType)
                 {
                     case AutomationPrimitive.AutomationType.CBUS:
-                        WriteCBusCustom(ref autoStruct.m_cbus, (CBusCustomAuProgramming)dbObject.AUProgramming);
+                        WriteCBusCustom(ref autoStruct.m_cbus, (CBusCustomAuProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.CBUSLighting:
-                        WriteCBusLighting(ref autoStruct.m_cbus, (CBusLightingAuProgramming)dbObject.AUProgramming);
+                        WriteCBusLighting(ref autoStruct.m_cbus, (CBusLightingAuProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.Intrepid:
-                        WriteIntrepidFenceInput(ref autoStruct.m_intrepid, (IntrepidFenceInputProgramming)dbObject.AUProgramming);
+                        WriteIntrepidFenceInput(ref autoStruct.m_intrepid, (IntrepidFenceInputProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.ModBus:
-                        WriteModBus(ref autoStruct.m_modbus, (ModBusAutomationPrimitiveProgramming)dbObject.AUProgramming);
+                        WriteModBus(ref autoStruct.m_modbus, (ModBusAutomationPrimitiveProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.HoneywellSerial:
-                        WriteHoneywellSerial(ref autoStruct.m_honeywell_serial, (HoneywellSerialProgramming)dbObject.AUProgramming);
+                        WriteHoneywellSerial(ref autoStruct.m_honeywell_serial, (HoneywellSerialProgramming)dbObject.Programming);
                         break;
                 }
             }

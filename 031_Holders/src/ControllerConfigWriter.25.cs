@@ -125,7 +125,7 @@ namespace Holders
             GlobalEntity globalEntity = entity as GlobalEntity;
             if (globalEntity != null)
             {
-                if (globalEntity.ForeignControllerID != 0 && globalEntity.ForeignControllerID != converter.CurrentController.ControllerID)
+                if (globalEntity.ForeignControllerID != 0 && globalEntity.ForeignControllerID != converter.CurrentController.ID)
                 {
                     // If we have foreign reference and its not us then ignore
                     index = -1;
@@ -229,7 +229,7 @@ namespace Holders
                 foreignRef = new ForeignEntity();
                 // The new reference gets its ID under this controller, not the referenced entity's
                 // controller.
-                foreignRef.ObjectID = session.CreateObjectID(c.ControllerID, typeof(ForeignEntity));
+                foreignRef.ObjectID = session.CreateObjectID(c.ID, typeof(ForeignEntity));
                 foreignRef.SetName(string.Format("migrator_{0}", obj.GetName()));
                 foreignRef.ForeignEntity = obj;
                 session.Save(foreignRef);
@@ -292,7 +292,7 @@ namespace Holders
 
             if (result == null)
             {
-                error = string.Format("{1} not supported for {0}", controller.GetName(), action.m_type);
+                error = string.Format("{1} not supported for {0}", controller.Name, action.m_type);
                 ReportError(ErrorType.Error, string.Format("{0} failed on action {1}".Localize(), name, error));
                 return null;
             }

@@ -162,7 +162,7 @@ namespace Holders
                     // without a warning.
                     if (remote.Fplate.ControllerID != controller.ID)
                     {
-                        if (remote.Fplate.Controller?.Number != controller.Number)
+                        if (remote.Fplate.Controller?.ID != controller.ID)
                             continue;
                     }
 

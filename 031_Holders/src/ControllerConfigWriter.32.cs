@@ -22,7 +22,7 @@ namespace Holders
 			//BUILD UP INDEX BECAUSE THE DATABASE DOESNT HAVE ONE
 			foreach (var con in converter.ControllersToWriteTo)
 			{
-				doorsIndexedByAddress[con.m_Id] = new List<Door>();
+				doorsIndexedByAddress[con.ID] = new List<Door>();
 			}
 
 			//CALCULATE WHAT DOORS BELONG TO WHICH CONTROLLER
@@ -46,7 +46,7 @@ namespace Holders
 				dlistp.Name = GetTruncatedName(dlist, 32u);
 				// Every controller gets a record, even with an empty mask, so doors removed from
 				// the list are cleared on that controller too.
-				dlistp.m_dlist = BuildEntityMask(doorsIndexedByAddress[con.m_Id]);
+				dlistp.m_dlist = BuildEntityMask(doorsIndexedByAddress[con.ID]);
 
 				job.Data = CommonCodebase.ToBytes<DLISTP_T>(dlistp);
 				converter.AddPendingItem(job);
@@ -66,7 +66,7 @@ namespace Holders
 			//REMOVE THE AUXILIARIES THAT BELONG TO THIS CONTROLLER
 			for (int i = list.m_Auxiliaries.Count - 1; i >= 0; i--)
 			{
-				if (list.m_Auxiliaries[i].m_Controller.m_Id == request.Controller.m_Id)
+				if (list.m_Auxiliaries[i].m_Controller.ID == request.Controller.ID)
 				{
 					list.m_Auxiliaries.RemoveAt(i);
 				}
@@ -109,7 +109,7 @@ namespace Holders
 			//BUILD UP INDEX BECAUSE THE DATABASE DOESNT HAVE ONE
 			foreach (var con in converter.ControllersToWriteTo)
 			{
-				indexedByAddress[con.m_Id] = new List<Auxiliary>();
+				indexedByAddress[con.ID] = new List<Auxiliary>();
 			}
 
 			//CALCULATE WHAT AUXILIARIES BELONG TO WHICH CONTROLLER
@@ -132,7 +132,7 @@ namespace Holders
 				XLISTP_T xlistp = CreateDefault<XLISTP_T>((byte[])null);
 				xlistp.Name = GetTruncatedName(list, 32u);
 
-				var indexes = indexedByAddress[con.m_Id];
+				var indexes = indexedByAddress[con.ID];
 				// Reset both arrays so slots past the last written index stay empty instead of
 				// holding earlier data.
 				xlistp.m_aux = default(AUX_T_dbstruc__COMPLEXARRAY_16);
@@ -168,7 +168,7 @@ namespace Holders
 				// out for this list and controller.
 				if (indexes.Count > max)
 				{
-					ReportAlert((ErrorType)13, string.Format(ResourceStrings.GetString(10086), indexes.Count - max, list.m_Name, con.m_Name));
+					ReportAlert((ErrorType)13, string.Format(ResourceStrings.GetString(10086), indexes.Count - max, list.Name, con.Name));
 				}
 
 				job.Data = CommonCodebase.ToBytes<XLISTP_T>(xlistp);

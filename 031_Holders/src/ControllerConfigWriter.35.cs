@@ -159,7 +159,7 @@ namespace Holders
 
                 // Indexing assumes GroupByController yields an entry for every controller in
                 // converter.Controllers, including ones with no pairs.
-                var SpecificQpairs = QPAIRsGroup[Cont.OID];
+                var SpecificQpairs = QPAIRsGroup[Cont.ID];
 
                 QPAIR_T_dbstruc__COMPLEXARRAY_8 Temp = new QPAIR_T_dbstruc__COMPLEXARRAY_8();
 
@@ -218,7 +218,7 @@ namespace Holders
 
                 QGRPP_T cp = CreateDefault<QGRPP_T>((byte[])null);
 
-                var SpecificQpairs = QPAIRsGroup[Cont.OID];
+                var SpecificQpairs = QPAIRsGroup[Cont.ID];
 
                 QPAIR_T_dbstruc__COMPLEXARRAY_16 Temp = new QPAIR_T_dbstruc__COMPLEXARRAY_16();
 

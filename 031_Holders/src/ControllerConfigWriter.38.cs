@@ -136,35 +136,35 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    siferReader.ReaderFeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
+                    siferReader.FeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
 
                     // MobileMultiTech readers keep their settings in the mobile-access section of
                     // the status programming. All other Sifer hardware reads the same fields from
                     // the IXLAVO reader section, so the wrong branch would read the wrong
                     // section.
-                    if (siferReader.ReaderHardwareType == ReaderHardwareType.MobileMultiTech)
+                    if (siferReader.ReaderType == ReaderHardwareType.MobileMultiTech)
                     {
                         siferReader.SerialNumber = ext.m_stat_prog.m_mob_access.m_serial_number.FromSiferString();
-                        siferReader.VolumeTap = ext.m_stat_prog.m_mob_access.m_volume;
-                        siferReader.MaximumIndicationLevel = ext.m_stat_prog.m_mob_access.m_max_ind_level;
-                        siferReader.BackgroundColour0 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour0);
-                        siferReader.BackgroundColour1 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour1);
+                        siferReader.Volume = ext.m_stat_prog.m_mob_access.m_volume;
+                        siferReader.MaximumBrightness = ext.m_stat_prog.m_mob_access.m_max_ind_level;
+                        siferReader.MainLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour0);
+                        siferReader.SmallLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour1);
                     }
                     else
                     {
                         siferReader.SerialNumber = ext.m_stat_prog.m_irreader.m_serial_number.FromSiferString();
-                        siferReader.VolumeTap = ext.m_stat_prog.m_irreader.m_volume;
-                        siferReader.MaximumIndicationLevel = ext.m_stat_prog.m_irreader.m_max_ind_level;
-                        siferReader.BackgroundColour0 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour0);
-                        siferReader.BackgroundColour1 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour1);
+                        siferReader.Volume = ext.m_stat_prog.m_irreader.m_volume;
+                        siferReader.MaximumBrightness = ext.m_stat_prog.m_irreader.m_max_ind_level;
+                        siferReader.MainLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour0);
+                        siferReader.SmallLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour1);
                     }
 
-                    siferReader.AreaStatusMode = ext.m_area_status.m_armed;
+                    siferReader.AreaStatus_Arm_disarm = ext.m_area_status.m_armed;
                     siferReader.UseAlternateDeviceSegment = ext.m_area_status.m_use_alt;
-                    siferReader.UseEntryDelay = ext.m_area_status.m_entry_delay;
-                    siferReader.UseAlarms = ext.m_area_status.m_use_alarms;
+                    siferReader.AreaStatus_Entry = ext.m_area_status.m_entry_delay;
+                    siferReader.AreaStatus_Had_alarm = ext.m_area_status.m_use_alarms;
                     siferReader.UseTroubles = ext.m_area_status.m_use_troubles;
-                    siferReader.UseExitDelay = ext.m_area_status.m_exit_delay;
+                    siferReader.AreaStatus_Exit = ext.m_area_status.m_exit_delay;
                     siferReader.UseAlarmSilence = ext.m_area_status.m_alarm_silence;
                 }
             }

@@ -170,7 +170,7 @@ namespace Holders
 					partition.SortOrder = partition.ID;
 					session.Save(partition);
 				}
-				controller.Parent = partition;
+				controller.Site = partition;
 				session.Save(controller);
 				SetChanged(true);
 				return;
@@ -178,7 +178,7 @@ namespace Holders
 
 			if (!CLS_9OUT && hasSite)
 			{
-				controller.Parent = site;
+				controller.Site = site;
 				session.Save(controller);
 				SetChanged(true);
 			}

@@ -23,9 +23,9 @@ namespace Holders
             var iModule = this.FindOrCreate<IntelligentReaderModule>(fr_mod);
             ApplyLanModuleSettings(pmod.m_np, iModule);
 
-            iModule.EOL = converter.CreateGlobalEntity<EndOfLine>(BankEolHolder.Apply(pmod.m_bank_eol));
-            iModule.RFIDDevice = ApplyRs232Settings(pmod.m_rfdevice, StaticHolder0782.Invoke(iModule));
-            iModule.SerialNumberDevice = ApplyRs232Settings(pmod.m_serial_reader_port, Sentinel1172.Invoke(iModule));
+            iModule.EOLRange1 = converter.CreateGlobalEntity<EndOfLine>(BankEolHolder.Apply(pmod.m_bank_eol));
+            iModule.RfDevice = ApplyRs232Settings(pmod.m_rfdevice, StaticHolder0782.Invoke(iModule));
+            iModule.SerialReader = ApplyRs232Settings(pmod.m_serial_reader_port, Sentinel1172.Invoke(iModule));
 
             iModule.CardCacheTime = converter.GetEnumValue<Reader.CacheTime>(pmod.m_card_cache_time);
             iModule.ButtonCacheTime = converter.GetEnumValue<Reader.CacheTime>(pmod.m_button_cache_time);
@@ -35,7 +35,7 @@ namespace Holders
             iModule.GPG2Flags = InstanceHolder0412.Apply(ref pmod.m_gpg);
             iModule.GPG3Flags = InstanceHolder0714.Apply(ref pmod.m_gpg);
 
-            iModule.HistoricPace = SingletonHolder0253.Apply(ref pmod.m_historic_pace);
+            iModule.OldReviewDownloadPaceTime = SingletonHolder0253.Apply(ref pmod.m_historic_pace);
             // The next six settings all come from the same OSDP options field, each taking its own
             // part.
             iModule.OSDPReaderOptions = ValueHolder020.Apply(ref pmod.m_osdp_reader_common.m_options);
@@ -45,7 +45,7 @@ namespace Holders
             iModule.OSDPRetryConfig = SingletonHolder04.Apply(ref pmod.m_osdp_reader_common.m_options);
             // The crypt mode goes through a strict enum conversion between the controller enum and
             // the model's OSDPCryptMode.
-            iModule.OSDPRetryCryptMode = EnumMapper.ConvertEnumStrict<OSDPCryptMode>(Sentinel137.Apply(ref pmod.m_osdp_reader_common.m_options));
+            iModule.OSDP_CryptMode = EnumMapper.ConvertEnumStrict<OSDPCryptMode>(Sentinel137.Apply(ref pmod.m_osdp_reader_common.m_options));
 
             IDoorAccessModule TheDAM = iModule;
 

@@ -198,7 +198,7 @@ namespace Holders
                 var isValid = false;
                 if (qp.qualifiee_entity is IControllerEntity qee)
                 {
-                    if (qee.controller.Id == parentController.Id)
+                    if (qee.controller.ID == parentController.ID)
                     {
                         isValid = true;
                     }

@@ -176,8 +176,8 @@ namespace Holders
                 var alogEntry = (WELLEVIO_ALOG_ENTRY_T)entry;
                 if (state is InputState)
                 {
-                    (state as InputState).StatusText = alogEntry.ToString();
-                    (state as InputState).CalendarActivationLog = alogEntry.m_cal_alog;
+                    (state as InputState).DisplayValue = alogEntry.ToString();
+                    (state as InputState).AnalogValue = alogEntry.m_cal_alog;
                 }
 
                 if (state is AuxState)
@@ -192,8 +192,8 @@ namespace Holders
 
                 if (state is InputState)
                 {
-                    (state as InputState).StatusText = countEntry.ToString();
-                    (state as InputState).Count = countEntry.m_count;
+                    (state as InputState).DisplayValue = countEntry.ToString();
+                    (state as InputState).CountValue = countEntry.m_count;
                 }
 
                 if (state is AuxState)
@@ -328,19 +328,19 @@ namespace Holders
 
             // Zone states are created on first use and then updated in place, so the bits are
             // always applied to an existing object.
-            if (inputState.ZoneStates == null)
+            if (inputState.StateMask == null)
             {
-                inputState.ZoneStates = new ZoneStates();
+                inputState.StateMask = new ZoneStates();
             }
 
 
-            StateBitMapping.ApplyZoneStatesBits(inputState.ZoneStates, inputStatus.m_state);
+            StateBitMapping.ApplyZoneStatesBits(inputState.StateMask, inputStatus.m_state);
             inputState.Isolated = inputStatus.m_flags.Isolated;
             // The panel reports disabled, and Enabled is its inverse.
             inputState.Enabled = !inputStatus.m_flags.Disabled;
             // Text left by an earlier count or activation-log entry is cleared when a full input
             // status arrives.
-            inputState.StatusText = null;
+            inputState.DisplayValue = null;
         }
 
         /// <summary>
@@ -349,8 +349,8 @@ namespace Holders
         /// </summary>
         private static void ApplyCountStatus(Controller controller, WELLEVIO_COUNT_STATUS_T countStatus, EntityState state)
         {
-            (state as InputState).Count = countStatus.m_count;
-            (state as InputState).StatusText = countStatus.m_count.ToString();
+            (state as InputState).CountValue = countStatus.m_count;
+            (state as InputState).DisplayValue = countStatus.m_count.ToString();
         }
 
         /// <summary>
@@ -485,7 +485,7 @@ namespace Holders
         /// </summary>
         private static void ApplyInputAlogStatus(Controller controller, WELLEVIO_ALOG_STATUS_T alogStatus, EntityState state)
         {
-            (state as InputState).CalendarActivationLog = alogStatus.m_cal_alog;
+            (state as InputState).AnalogValue = alogStatus.m_cal_alog;
         }
 
         /// <summary>

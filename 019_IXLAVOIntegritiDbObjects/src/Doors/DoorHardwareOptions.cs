@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects.Doors
     [EntityDisplayName("Door Hardware", "Door Hardware")]
     [TableAttribute]
     [TypeConverter(typeof(DisplayNameExpandableObjectConverter))]
-    public class DoorHardwareOptions : ORM.DBObject
+    public partial class DoorHardwareOptions : ORM.DBObject
     {
         public DoorHardwareOptions()
         {
