@@ -88,5 +88,8 @@ namespace IXLAVO.Integriti.DbObjects
         /// Logical XOR
         /// </summary>
         XOr = 19,
+
+        // And with the result inverted; the translator turns it into And with InvertResult set
+        NAND = 20
     }
 }

@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(ReaderHardwareType.OSDP)]
     [EntityDisplayName("OSDP Reader", "OSDP Readers")]
     [Union]
-    public class OSDPReader : NumberedReader
+    public partial class OSDPReader : NumberedReader
     {
         public OSDPReader()
         {

@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.DbObjects
 #if !NOORM
 	[Table]
 #endif
-	public class UnibusModule : DBObject, IProvideDisplayHint
+	public partial class UnibusModule : DBObject, IProvideDisplayHint
 	{
 		
         public static UnibusType[] NotUniBusDevices = new UnibusType[] { UnibusType.ELM, UnibusType.Sifer, UnibusType.Siferpass };

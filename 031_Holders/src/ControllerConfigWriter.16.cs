@@ -28,14 +28,14 @@ namespace Holders {
             result.Action1 = ToAction(report.m_action1, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7290)), result.Action1);
             result.Action2 = ToAction(report.m_action2, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7305)), result.Action2);
             result.Input = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input);
-            result.Input1 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input1);
-            result.Input2 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input2);
+            result.ControlInput1 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input1);
+            result.ControlInput2 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input2);
             result.Threshold1 = report.m_threshold1;
             result.Threshold2 = report.m_threshold2;
-            result.AboveSendToDisplay1 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg1);
-            result.BelowSendToDisplay1 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg1);
-            result.AboveSendToDisplay2 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg2);
-            result.BelowSendToDisplay2 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg2);
+            result.AboveTrigger1 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg1);
+            result.BelowTrigger1 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg1);
+            result.AboveTrigger2 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg2);
+            result.BelowTrigger2 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg2);
             associatedObjects.Add(result);
             return SyncResult.Success;
         }
@@ -52,14 +52,14 @@ namespace Holders {
             report.m_action1 = ToActionType(entity.Controller, entity.Action1);
             report.m_action2 = ToActionType(entity.Controller, entity.Action2);
             report.m_input = converter.ConvertEntity<INPUT_T, Input>(entity.Input);
-            report.m_input1 = converter.ConvertEntity<INPUT_T, Input>(entity.Input1);
-            report.m_input2 = converter.ConvertEntity<INPUT_T, Input>(entity.Input2);
+            report.m_input1 = converter.ConvertEntity<INPUT_T, Input>(entity.ControlInput1);
+            report.m_input2 = converter.ConvertEntity<INPUT_T, Input>(entity.ControlInput2);
             report.m_threshold1 = entity.Threshold1;
             report.m_threshold2 = entity.Threshold2;
-            report.m_above_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveSendToDisplay1);
-            report.m_below_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowSendToDisplay1);
-            report.m_above_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveSendToDisplay2);
-            report.m_below_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowSendToDisplay2);
+            report.m_above_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveTrigger1);
+            report.m_below_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowTrigger1);
+            report.m_above_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveTrigger2);
+            report.m_below_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowTrigger2);
             // ProgData is set only after every field is filled, because ToBytes takes a snapshot
             // of the record.
             image.Data = CommonCodebase.ToBytes(report);

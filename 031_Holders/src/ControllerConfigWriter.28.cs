@@ -35,16 +35,16 @@ namespace Holders
         {
             var dss = new CREDENTIAL_T();
             dss.m_data.m_card.m_card_data.m_generic.SetBytes(card.CardData);
-            dss.m_card_template = (byte)converter.GetGlobalEntityNumber(card.TemplateInfo);
+            dss.m_card_template = (byte)converter.GetGlobalEntityNumber(card.CardType);
             // Older controller versions and cards without a template always get the WIE type,
             // whatever the template says.
-            if (IsVersionBelow(19, 1, 36002) || card.TemplateInfo == null)
+            if (IsVersionBelow(19, 1, 36002) || card.CardType == null)
             {
                 dss.m_cred_type = CRED_TYPE_T.CRED_TYPE_WIE;
             }
             else
             {
-                dss.m_cred_type = converter.GetEnumValue<CRED_TYPE_T>(card.TemplateInfo.Type);
+                dss.m_cred_type = converter.GetEnumValue<CRED_TYPE_T>(card.CardType.Type);
             }
             return dss;
         }
@@ -77,12 +77,12 @@ namespace Holders
                     {
                         matchingCardsForUser.Add(card);
                     }
-                    else if (card.UserInfoEntity == null)
+                    else if (card.User == null)
                     {
                         // No user is in the card
                         matchingCardsNotYetAudited.Add(card);
                     }
-                    else if(card.UserInfoEntity.ID == closure.User.ID)
+                    else if(card.User.ID == closure.User.ID)
                     {
                         // Cards already linked to this user are reassigned below but are not added
                         // to the list again. Their ids instead keep them from being removed from
@@ -105,8 +105,8 @@ namespace Holders
             // unowned is enumerated, and again at AddRange below.
             foreach (var item in allCards)
             {
-                item.UserInfoEntity = closure.User;
-                item.CredentialState = CredentialState.CredentialAssigned;
+                item.User = closure.User;
+                item.State = CredentialState.Active;
             }
             List<Card> userCards = closure.User.Cards;
             closure.ExcludedCardIds = otherMenuItems.Select(DelegateCache.Instance.GetCardGuid).ToList();
@@ -184,7 +184,7 @@ namespace Holders
                         // then writes such a card back as CRED_TYPE_WIE.
                         if ((uint)item.m_card_template != 0)
                         {
-                            selectedCard.TemplateInfo = session.GetOrDefault<CardTemplate>(converter.CreateGlobalEntity<CardTemplate>((uint)item.m_card_template));
+                            selectedCard.CardType = session.GetOrDefault<CardTemplate>(converter.CreateGlobalEntity<CardTemplate>((uint)item.m_card_template));
                         }
                         selectedCard.CardData = cardGroup.Payload;
                         // The new card is saved here, before it is returned, so later steps can

@@ -98,19 +98,19 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    osdpReader.AreaStatusMode = ext.m_area_status.m_armed;
+                    osdpReader.AreaStatus_Arm_disarm = ext.m_area_status.m_armed;
                     osdpReader.UseAlternateDeviceSegment = ext.m_area_status.m_use_alt;
-                    osdpReader.UseEntryDelay = ext.m_area_status.m_entry_delay;
-                    osdpReader.UseAlarms = ext.m_area_status.m_use_alarms;
+                    osdpReader.AreaStatus_Entry = ext.m_area_status.m_entry_delay;
+                    osdpReader.AreaStatus_Had_alarm = ext.m_area_status.m_use_alarms;
                     osdpReader.UseTroubles = ext.m_area_status.m_use_troubles;
-                    osdpReader.UseExitDelay = ext.m_area_status.m_exit_delay;
+                    osdpReader.AreaStatus_Exit = ext.m_area_status.m_exit_delay;
                     osdpReader.UseAlarmSilence = ext.m_area_status.m_alarm_silence;
 
-                    osdpReader.BackgroundColour = this.converter.GetEnumValue<OSDPColour>(ext.m_stat_prog.m_gen_osdp.m_bg_colour);
-                    osdpReader.ReaderFeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
-                    osdpReader.IdleDisplayMode = this.converter.GetEnumValue<ReaderIdleTextDisplayMode>(ext.m_idle_display);
+                    osdpReader.MainLedColour = this.converter.GetEnumValue<OSDPColour>(ext.m_stat_prog.m_gen_osdp.m_bg_colour);
+                    osdpReader.FeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
+                    osdpReader.IdleTextDisplayMode = this.converter.GetEnumValue<ReaderIdleTextDisplayMode>(ext.m_idle_display);
 
-                    osdpReader.CustomIdleMessage = this.converter.CreateControllerEntity<LCDMessage>(allConfig, (byte)ext.m_custom_display_text);
+                    osdpReader.LCDMessage = this.converter.CreateControllerEntity<LCDMessage>(allConfig, (byte)ext.m_custom_display_text);
                 }
             }
 

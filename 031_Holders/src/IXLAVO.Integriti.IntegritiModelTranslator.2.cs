@@ -199,7 +199,7 @@ namespace Holders
             MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).OperatorToNodeValue;
 
             // Invert the target
-            if (op == MacroExpressionOperator.NOT)
+            if (op == MacroExpressionOperator.Not)
             {
                 if (rl != null)
                 {
@@ -214,7 +214,7 @@ namespace Holders
             {
                 // Unary minus only negates numeric constants in place; on an entity or operator
                 // operand it has no effect and the operand is returned unchanged.
-                if (op == MacroExpressionOperator.SUBTRACT)
+                if (op == MacroExpressionOperator.Minus)
                 {
                     if (rn != null)
                     {
@@ -248,35 +248,35 @@ namespace Holders
                 Int64? val = null;
                 switch (op)
                 {
-                    case MacroExpressionOperator.ADD:
+                    case MacroExpressionOperator.Plus:
                         val = lnum + rnum;
                         break;
-                    case MacroExpressionOperator.SUBTRACT:
+                    case MacroExpressionOperator.Minus:
                         val = lnum - rnum;
                         break;
-                    case MacroExpressionOperator.MULTIPLY:
+                    case MacroExpressionOperator.Multiply:
                         // Arithmetic is unchecked Int64, so a product past the range wraps
                         // silently. DIVIDE by a zero right side throws DivideByZeroException.
                         val = lnum * rnum;
                         break;
-                    case MacroExpressionOperator.DIVIDE:
+                    case MacroExpressionOperator.Divide:
                         val = lnum / rnum;
                         break;
-                    case MacroExpressionOperator.SHIFT_LEFT:
+                    case MacroExpressionOperator.ShiftLeft:
                         // The shift count is cast to Int32 and C# masks it to the low 6 bits, so a
                         // count of 65 shifts by 1.
                         val = lnum << (Int32)rnum;
                         break;
-                    case MacroExpressionOperator.SHIFT_RIGHT:
+                    case MacroExpressionOperator.ShiftRight:
                         val = lnum >> (Int32)rnum;
                         break;
-                    case MacroExpressionOperator.BITWISE_AND:
+                    case MacroExpressionOperator.BitwiseAnd:
                         val = lnum & rnum;
                         break;
-                    case MacroExpressionOperator.BITWISE_OR:
+                    case MacroExpressionOperator.BitwiseOr:
                         val = lnum | rnum;
                         break;
-                    case MacroExpressionOperator.BITWISE_XOR:
+                    case MacroExpressionOperator.BitwiseXOr:
                         val = lnum ^ rnum;
                         break;
                 }

@@ -586,7 +586,7 @@ namespace Holders
             // The serial number is shown through a resource format string and is not used raw.
             module.SerialNumber = String.Format(ResourceStrings.GetString(6262), unibusState.m_serial_number);
             module.FirmwareVersion = FormatVersion(unibusState.m_current_version, unibusState.m_current_build);
-            module.FirmwareUpdateError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(unibusState.m_dload_error);
+            module.DownloadError = EnumMapper.ConvertEnumStrict<ModuleState.DownloadError>(unibusState.m_dload_error);
             module.Online = !unibusState.m_flags.m_bits.Offline;  
             module.Tamper = unibusState.m_flags.m_bits.Tamper;  
             module.LowBattery = unibusState.m_flags.m_bits.LowBattery;  
@@ -595,7 +595,7 @@ namespace Holders
             module.Busy = unibusState.m_flags.m_bits.Busy;  
             module.FirmwareMismatch = unibusState.m_flags.m_bits.FirmwareMismatch;  
             // A present value of 0 means absent, and any non-zero value means present.
-            module.Present = unibusState.m_present != 0;
+            module.PresentOnBus = unibusState.m_present != 0;
             module.MacAddress = AddressFormatter.FormatMacAddress(unibusState.GetMacAddress(0, 6));
         }
 
