@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     //area
     [TypeId(EntityStateType.Area), Union]
-    public class AreaState : EntityState
+    public partial class AreaState : EntityState
     {
         /// <summary>
         /// Lets displays show the IRDescription text instead of the member name.

@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[EntityDisplayName("Analog Calibration", "Analog Calibrations")]
 	[Table]
 	[TypeId(EntityType.Calibration)]
-	public class Calibration : GlobalEntity
+	public partial class Calibration : GlobalEntity
 	{
 		
 		/// <summary>

@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
 	// Derived class for EntityState
 	[TypeId(EntityStateType.Module)]
 	[Union()]
-	public class ModuleState: EntityState
+	public partial class ModuleState: EntityState
 	{
 		// Constructor taking an ID
 		public ModuleState(Int64 id) : base(id)

@@ -10,7 +10,7 @@ using IXLAVO.Util;
 namespace IXLAVO.Integriti.DbObjects
 {
     [EntityDisplayName("Named Action", "Named Actions"), TypeId(EntityType.NamedAction), Table]
-    public class NamedAction : ControllerEntity
+    public partial class NamedAction : ControllerEntity
     {
         /// <summary>
         /// Lets the styles show up in the user interface with the text from their IRDescription

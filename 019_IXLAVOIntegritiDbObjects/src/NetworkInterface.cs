@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[Serializable]
 	[TableAttribute, TypeIdAttribute(EntityType.NetworkInterface),
 		EntityDisplayName("Network Interface", "Network Interfaces")]
-	public class NetworkInterface : ControllerEntity
+	public partial class NetworkInterface : ControllerEntity
 	{
 		#region Constructors
 

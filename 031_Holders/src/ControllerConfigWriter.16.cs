@@ -69,7 +69,7 @@ namespace Holders {
             var report = CommonCodebase.FromBytes<PACTIONP_T>(image.Data, 0);
             var result = FindOrCreate<NamedAction>(image);
             SetTruncatedName(result, report.Name, 32);
-            result.IfaceStyle = converter.GetEnumValue<NamedAction.InterfaceStyles>(report.m_iface_style);
+            result.InterfaceStyle = converter.GetEnumValue<NamedAction.InterfaceStyles>(report.m_iface_style);
             result.Action = ToAction(report.m_action, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7320)), result.Action);
             result.TriggerEntity = converter.CreateEntity(image.Controller, report.m_trigger_entity);
             result.SenseEntity1 = converter.CreateEntity(image.Controller, report.m_sense_entity1);
@@ -78,7 +78,7 @@ namespace Holders {
             result.SenseEntity1LocalId = report.m_sense_entity1.LocalId;
             // The action-group mask is unpacked into the existing UserEventMask, so bits the
             // record does not cover stay as they were.
-            StateBitMapping.UnpackActionGroups(result.UserEventMask, report.m_uaction_mask);
+            StateBitMapping.UnpackActionGroups(result.ActionGroup, report.m_uaction_mask);
             result.UserEventFilter = report.m_uaf.Value;
             associatedObjects.Add(result);
             return SyncResult.Success;
@@ -88,7 +88,7 @@ namespace Holders {
             var image = CreateDefaultJob();
             var report = CreateDefault<PACTIONP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
-            report.m_iface_style = converter.GetEnumValue<IFACE_STYLE_T>(entity.IfaceStyle);
+            report.m_iface_style = converter.GetEnumValue<IFACE_STYLE_T>(entity.InterfaceStyle);
             report.m_action = ToActionType(entity.Controller, entity.Action);
             // The trigger entity is saved before its type is taken, so the record can refer to an
             // object that already exists in the database.
@@ -98,7 +98,7 @@ namespace Holders {
             // The local id is set after GetEntityType because it is a separate field of the entity
             // type, kept apart from the reference; setting it first would be overwritten.
             report.m_sense_entity1.LocalId = entity.SenseEntity1LocalId;
-            StateBitMapping.PackActionGroups(ref report.m_uaction_mask, entity.UserEventMask);
+            StateBitMapping.PackActionGroups(ref report.m_uaction_mask, entity.ActionGroup);
             report.m_uaf.Value = entity.UserEventFilter;
             image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
@@ -163,8 +163,8 @@ namespace Holders {
             result.LocalIpAddress = IpAddressFormatter.Format(report.m_local_ip_address.ControllerSizedValue().BigEnd());
             result.GatewayAddress = IpAddressFormatter.Format(report.m_gateway_address.ControllerSizedValue().BigEnd());
             result.SubnetMask = IpAddressFormatter.Format(report.m_subnet_mask.ControllerSizedValue().BigEnd());
-            result.DNS1 = IpAddressFormatter.Format(report.m_dns1.ControllerSizedValue().BigEnd());
-            result.DNS2 = IpAddressFormatter.Format(report.m_dns2.ControllerSizedValue().BigEnd());
+            result.PrimaryDNS = IpAddressFormatter.Format(report.m_dns1.ControllerSizedValue().BigEnd());
+            result.BackupDNS = IpAddressFormatter.Format(report.m_dns2.ControllerSizedValue().BigEnd());
             result.NicOptions = report.m_flags.Value;
             associatedObjects.Add(result);
             return SyncResult.Success;

@@ -20,12 +20,12 @@ namespace Holders
             ControllerWriteRequest job = CreateDefaultJob();
             NICP_T nicP = CreateDefault<NICP_T>((ControllerEntity)networkInterface);
 
-            nicP.m_local_ip_address = GetCrc(networkInterface.IpAddress);
-            nicP.m_gateway_address = GetCrc(networkInterface.Gateway);
+            nicP.m_local_ip_address = GetCrc(networkInterface.LocalIpAddress);
+            nicP.m_gateway_address = GetCrc(networkInterface.GatewayAddress);
             nicP.m_subnet_mask = GetCrc(networkInterface.SubnetMask);
-            nicP.m_dns1 = GetCrc(networkInterface.Dns1);
-            nicP.m_dns2 = GetCrc(networkInterface.Dns2);
-            nicP.m_flags.CopyToArray(networkInterface.IpEnabled);
+            nicP.m_dns1 = GetCrc(networkInterface.PrimaryDNS);
+            nicP.m_dns2 = GetCrc(networkInterface.BackupDNS);
+            nicP.m_flags.CopyToArray(networkInterface.NicOptions);
 
             job.Data = CommonCodebase.ToBytes<NICP_T>(nicP);
 
@@ -73,7 +73,7 @@ namespace Holders
         private void PushForeignEntities()
         {
             ForeignEntity foreignEntity = (ForeignEntity)converter.CurrentEntity;
-            IControllerEntity controllerEntity = foreignEntity.Entity as IControllerEntity;
+            IControllerEntity controllerEntity = foreignEntity.Target as IControllerEntity;
             if (controllerEntity == null || controllerEntity.Controller == null)
                 return;
 
@@ -87,7 +87,7 @@ namespace Holders
                                         .Filter(FilterExpression.And(new FilterExpression[]
                                         {
                                             FilterExpression.Equal(ResourceStrings.GetString(7360), EntityGlobal.GetTypeId(typeof(ForeignEntity))),
-                                            FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.Id)
+                                            FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.ID)
                                         }))
                                         .List())
             {
@@ -131,7 +131,7 @@ namespace Holders
         /// </summary>
         private FOREIGNP_T BuildForeignRecord(ForeignEntity foreignEntity)
         {
-            IControllerEntity controllerEntity = (IControllerEntity)foreignEntity.Entity;
+            IControllerEntity controllerEntity = (IControllerEntity)foreignEntity.Target;
             // The id is narrowed to ushort to fit the record field, so ids above 65535 wrap
             // around.
             ushort controllerId = (ushort)controllerEntity.Controller.Id;
@@ -147,7 +147,7 @@ namespace Holders
             FOREIGNP_T iorP = CreateDefault<FOREIGNP_T>((byte[])null);
             iorP.Name = GetTruncatedName(foreignEntity, 32u);
             iorP.m_controller_id = controllerId;
-            iorP.m_entity = EntityAddressing.CreateAddress(foreignEntity.Entity).EntityData;
+            iorP.m_entity = EntityAddressing.CreateAddress(foreignEntity.Target).EntityData;
 
             return iorP;
         }

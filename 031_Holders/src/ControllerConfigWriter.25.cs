@@ -153,8 +153,8 @@ namespace Holders
         /// </summary>
         static string GetTruncatedName(Entity obj, uint max = 32)
         {
-            string e_str = obj.GetName();
-            if (string.IsNullOrEmpty(e_str)) e_str = string.Format("entity_{0}", obj.ObjectID);
+            string e_str = obj.Name;
+            if (string.IsNullOrEmpty(e_str)) e_str = string.Format("entity_{0}", obj.ID);
 
             if (e_str.GetByteCount() > max)
             {
@@ -166,16 +166,16 @@ namespace Holders
         static void SetTruncatedName(Entity obj, string str, uint max = 32)
         {
             // A null name becomes "" so the hash and compare below can run.
-            if (obj.GetName() == null) obj.SetName("");
+            if (obj.Name == null) obj.Name = "";
 
             // The stored name is compared in its lowercased hash-string form against str, the
             // value read back from the controller.
-            string obj_str = obj.GetName().ToHashString().ToLower();
+            string obj_str = obj.Name.ToHashString().ToLower();
             if (obj_str.GetByteCount() <= max)
             {
                 if (obj_str != str)
                 {
-                    obj.SetName(str);
+                    obj.Name = str;
                 }
                 return;
             }
@@ -184,7 +184,7 @@ namespace Holders
             // is taken as the same name, so the name is left unchanged.
             if (str.Equals(obj_str.Substring(0, (int)max - 2))) return;
 
-            obj.SetName(str);
+            obj.Name = str;
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace Holders
             ForeignEntity ent = obj as ForeignEntity;
             if (ent != null)
             {
-                IControllerEntity localEnt = ent.ForeignEntity as IControllerEntity;
+                IControllerEntity localEnt = ent.Target as IControllerEntity;
                 if (localEnt != null)
                 {
                     if (localEnt.Controller != null)
@@ -222,20 +222,20 @@ namespace Holders
             var query = session.CreateQuery<ForeignEntity>();
             // Looks up an existing reference by the referenced entity's ObjectID before creating a
             // new one.
-            ForeignEntity foreignRef = query.Filter(string.Format("ForeignID = {0}", obj.ObjectID)).First();
+            ForeignEntity foreignRef = query.Filter(string.Format("ForeignID = {0}", obj.ID)).First();
 
             if (foreignRef == null)
             {
                 foreignRef = new ForeignEntity();
                 // The new reference gets its ID under this controller, not the referenced entity's
                 // controller.
-                foreignRef.ObjectID = session.CreateObjectID(c.ID, typeof(ForeignEntity));
-                foreignRef.SetName(string.Format("migrator_{0}", obj.GetName()));
-                foreignRef.ForeignEntity = obj;
+                foreignRef.ID = session.CreateObjectID(c.ID, typeof(ForeignEntity));
+                foreignRef.Name = string.Format("migrator_{0}", obj.Name);
+                foreignRef.Target = obj;
                 session.Save(foreignRef);
                 foreignRef.Sync();
             }
-            else if (foreignRef.ForeignEntity is IControllerEntity)
+            else if (foreignRef.Target is IControllerEntity)
             {
                 // now transform it into a proper controller ref and global
                 FOREIGNP_T fp = BuildForeignRecord(foreignRef);

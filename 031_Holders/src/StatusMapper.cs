@@ -294,14 +294,14 @@ namespace Holders
             }
 
             areaState.Alarm = areaStatus.m_flags.Alarm;
-            areaState.EntryDelay = areaStatus.m_flags.EntryDelay;
-            areaState.ExitDelay = areaStatus.m_flags.ExitDelay;
+            areaState.EntryState = areaStatus.m_flags.EntryState;
+            areaState.ExitState = areaStatus.m_flags.ExitState;
             areaState.Tamper = areaStatus.m_flags.Tamper;
             areaState.Fire = areaStatus.m_flags.Fire;
             areaState.Panic = areaStatus.m_flags.Panic;
             areaState.Isolated = areaStatus.m_flags.Isolated;
             areaState.Alarm = areaStatus.m_flags.Alarm;
-            areaState.Warning = areaStatus.m_flags.Warning;
+            areaState.Warn = areaStatus.m_flags.Warn;
             areaState.Ready = areaStatus.m_flags.Ready;
         }
 
@@ -523,7 +523,7 @@ namespace Holders
             // to a default value.
             moduleState.FirmwareUpdateState = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateState>(bigStatus.m_dload_state);
             moduleState.FirmwareUpdateError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(bigStatus.m_dload_error);
-            moduleState.FirmwareUpdatePercentage = bigStatus.m_percentage_dload;
+            moduleState.DownloadPercent = bigStatus.m_percentage_dload;
             // Six bytes are read from offset 0 for the MAC address.
             moduleState.MacAddress = AddressFormatter.FormatMacAddress(bigStatus.GetMacAddress(0, 6));
             moduleState.SerialNumber = bigStatus.GetSerialNumber();
@@ -532,7 +532,7 @@ namespace Holders
             // The alternate image has no build number in this record, so 0 is always passed as the
             // build.
             moduleState.AlternateFirmwareVersion = FormatVersion(bigStatus.m_alternate_version, 0);
-            moduleState.FirmwarePacketCount = bigStatus.m_number_pkts;
+            moduleState.DownloadedPackets = bigStatus.m_number_pkts;
         }
 
         /// <summary>

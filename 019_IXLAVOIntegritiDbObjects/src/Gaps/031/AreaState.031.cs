@@ -1,0 +1,28 @@
+// Members the model translator (031) reads and writes when it copies this entity to and from its controller record.
+using System;
+using System.Collections.Generic;
+using IXLAVO.ORM.Mapping;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class AreaState
+    {
+        [Column()]
+        public bool Alarm { get; set; }
+
+        [Column()]
+        public bool Tamper { get; set; }
+
+        [Column()]
+        public bool Fire { get; set; }
+
+        [Column()]
+        public bool Panic { get; set; }
+
+        [Column()]
+        public bool Isolated { get; set; }
+
+        [Column()]
+        public bool Ready { get; set; }
+    }
+}
