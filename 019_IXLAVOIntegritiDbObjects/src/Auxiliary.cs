@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(EntityType.Aux)]
     [EntityDisplayName("Auxiliary", "Auxiliaries")]
     [Serializable]
-    public class Auxiliary : ModuleEntity
+    public partial class Auxiliary : ModuleEntity
     {
         /// <summary>
         /// Default Constructor.

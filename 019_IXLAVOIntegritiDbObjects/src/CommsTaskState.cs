@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// </summary>
     [TypeId(EntityStateType.CommsTask)]
     [Union]
-    public class CommsTaskState : EntityState
+    public partial class CommsTaskState : EntityState
     {
         #region Property Members
 

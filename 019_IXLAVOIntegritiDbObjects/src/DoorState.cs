@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     [TypeId(EntityStateType.Door)]
     [Union]
-    public class DoorState : EntityState
+    public partial class DoorState : EntityState
     {
         /// <summary>
         /// Each member's IRDescription text is what FormatStatus shows. Renaming a member keeps the

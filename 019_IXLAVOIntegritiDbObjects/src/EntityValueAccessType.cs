@@ -7,6 +7,12 @@ namespace IXLAVO.Integriti.DbObjects
     {
         Default = 0,
         Analog = 1,
-        Count = 2
+        Count = 2,
+
+        // How a macro reads an entity's value: as an integer, a boolean, its state object or its flag
+        Integer = 3,
+        Boolean = 4,
+        State = 5,
+        Flag = 6
     }
 }

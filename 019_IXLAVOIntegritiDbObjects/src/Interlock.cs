@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     [ORM.Mapping.Table]
     [TypeId(EntityType.Interlock)]
     [EntityDisplayName("Interlock", "Interlocks")]
-    public class Interlock : ControllerEntity
+    public partial class Interlock : ControllerEntity
     {
         protected override EntityType EntityType
         {

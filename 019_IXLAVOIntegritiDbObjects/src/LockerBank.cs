@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.DbObjects
     [IXLAVO.ORM.Mapping.TypeId(EntityType.LockerBank)]
     [EntityDisplayName("Locker Bank", "Locker Banks")]
     [Table]
-    public class LockerBank : ControllerEntity
+    public partial class LockerBank : ControllerEntity
     {
         #region Enums
         /// <summary>

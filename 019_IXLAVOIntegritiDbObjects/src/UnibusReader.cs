@@ -18,7 +18,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace IXLAVO.Integriti.DbObjects {
     [Serializable]
-    public abstract class UnibusReader : Reader {
+    public abstract partial class UnibusReader : Reader {
 
         protected UnibusReader() {
         }

@@ -109,7 +109,7 @@ namespace Holders {
             SetTruncatedName(result, report.Name, 32);
             // Qpairs are merged into the existing collection rather than replaced, so the entity
             // keeps any existing rows that UpdateQPairs matches instead of getting fresh ones.
-            result.InterlockQpairs = QPairConverter.UpdateQPairs<InterlockQpairs>(result.InterlockQpairs, report.m_qpair, image.Controller, converter);
+            result.QPairs = QPairConverter.UpdateQPairs<InterlockQpairs>(result.QPairs, report.m_qpair, image.Controller, converter);
             result.InterlockGeneralFilter = report.m_igf.Value;
             associatedObjects.Add(result);
             return SyncResult.Success;
@@ -122,7 +122,7 @@ namespace Holders {
             var ii = 0;
             // Each qpair goes to the next slot of the fixed record array in list order, so the
             // list may hold no more entries than report.m_qpair has slots, or the write throws.
-            foreach (QPair item in entity.InterlockQpairs)
+            foreach (QPair item in entity.QPairs)
                 report.m_qpair[ii++] = QPairConverter.ToQPairT(item);
             report.m_igf.Value = entity.InterlockGeneralFilter;
             image.Data = CommonCodebase.ToBytes(report);

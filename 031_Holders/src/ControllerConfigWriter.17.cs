@@ -81,7 +81,7 @@ namespace Holders
             // cross-references this foreign entity. A HashSet keeps a controller that appears
             // several times from being sent the record twice.
             HashSet<Int32> controllerIds = new HashSet<Int32>();
-            bool added = controllerIds.Add(controllerEntity.Controller.Id); //add the module that hosts this as well
+            bool added = controllerIds.Add(controllerEntity.Controller.ID); //add the module that hosts this as well
 
             foreach (XRef xref in session.CreateQuery<XRef>()
                                         .Filter(FilterExpression.And(new FilterExpression[]
@@ -106,7 +106,7 @@ namespace Holders
                     // A reference whose entity is not found, or is not tied to a controller, adds
                     // no panel.
                     if (ic != null && ic.Controller != null)
-                        controllerIds.Add(ic.Controller.Id);
+                        controllerIds.Add(ic.Controller.ID);
                 }
             }
 
@@ -134,10 +134,10 @@ namespace Holders
             IControllerEntity controllerEntity = (IControllerEntity)foreignEntity.Target;
             // The id is narrowed to ushort to fit the record field, so ids above 65535 wrap
             // around.
-            ushort controllerId = (ushort)controllerEntity.Controller.Id;
+            ushort controllerId = (ushort)controllerEntity.Controller.ID;
 
             //check for a controlmodule override
-            ControlModule controlModule = session.GetObject<ControlModule>((object)EntityGlobal.MakeId((ushort)controllerEntity.Controller.Id, EntityType.ControlModule, 1u));
+            ControlModule controlModule = session.GetObject<ControlModule>((object)EntityGlobal.MakeId((ushort)controllerEntity.Controller.ID, EntityType.ControlModule, 1u));
             // When control module 1 exists on the hosting controller, its ControllerId replaces
             // the raw controller id in the record.
             if (controlModule != null)
@@ -159,10 +159,10 @@ namespace Holders
             SetTruncatedName(apartment, apartmentP.Name, 32u);
             // The panel stores the floor as a short. Convert.ToByte throws OverflowException for
             // values outside 0 to 255.
-            apartment.IntegritiFloor = converter.CreateControllerEntity<LiftFloor>(request.Controller, Convert.ToByte(apartmentP.m_integriti_floor));
-            apartment.KenweiFloor = apartmentP.m_kenwei_floor;
-            apartment.KenweiUnit = apartmentP.m_kenwei_unit;
-            apartment.AiphoneTenantId = apartmentP.m_aiphone_tenant_id;
+            apartment.Floor = converter.CreateControllerEntity<LiftFloor>(request.Controller, Convert.ToByte(apartmentP.m_integriti_floor));
+            apartment.IntercomSystemFloor = apartmentP.m_kenwei_floor;
+            apartment.IntercomSystemUnit = apartmentP.m_kenwei_unit;
+            apartment.IntercomSystemTenantID = apartmentP.m_aiphone_tenant_id;
 
             results.Add(apartment);
 
@@ -177,10 +177,10 @@ namespace Holders
             av.Name = GetTruncatedName(apartment, 32u);
             // This is the reverse of AddApartment: the byte floor id is widened to a short for the
             // record.
-            av.m_integriti_floor = Convert.ToInt16(converter.ToByteId(apartment.IntegritiFloor));
-            av.m_kenwei_floor = apartment.KenweiFloor;
-            av.m_kenwei_unit = apartment.KenweiUnit;
-            av.m_aiphone_tenant_id = apartment.AiphoneTenantId;
+            av.m_integriti_floor = Convert.ToInt16(converter.ToByteId(apartment.Floor));
+            av.m_kenwei_floor = apartment.IntercomSystemFloor;
+            av.m_kenwei_unit = apartment.IntercomSystemUnit;
+            av.m_aiphone_tenant_id = apartment.IntercomSystemTenantID;
             job.Data = CommonCodebase.ToBytes<APARTMENTP_T>(av);
 
             converter.AddPendingItem(job);

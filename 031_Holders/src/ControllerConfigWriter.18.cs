@@ -51,10 +51,10 @@ namespace Holders
 
 			// The "as" cast yields null rather than throwing when the referenced entity is not an
 			// Auxiliary.
-			integritiObj.LockAuxiliary = converter.CreateEntity(request.Controller, offlineStruct.m_lock_aux) as Auxiliary;
+			integritiObj.LockAux = converter.CreateEntity(request.Controller, offlineStruct.m_lock_aux) as Auxiliary;
 			// The bank reference is narrowed to a byte, matching SaveLocker, which writes it back
 			// through ToByteId.
-			integritiObj.LockerBank = converter.CreateControllerEntity<LockerBank>(request.Controller, (byte)offlineStruct.m_locker_bank);
+			integritiObj.Bank = converter.CreateControllerEntity<LockerBank>(request.Controller, (byte)offlineStruct.m_locker_bank);
 
 			// Every load adds its entity to allItems and reports Success; nothing in these loads
 			// returns a failure result.
@@ -69,8 +69,8 @@ namespace Holders
 			// Get a base representation of the offline struct and populate the basic elements
 			LOCKERP_T offlineStruct = CreateDefault<LOCKERP_T>(integritiObj);
 
-			offlineStruct.m_lock_aux = converter.GetEntityType(integritiObj.LockAuxiliary);
-			offlineStruct.m_locker_bank = converter.ToByteId(integritiObj.LockerBank);
+			offlineStruct.m_lock_aux = converter.GetEntityType(integritiObj.LockAux);
+			offlineStruct.m_locker_bank = converter.ToByteId(integritiObj.Bank);
 
 			message.Data = CommonCodebase.ToBytes(offlineStruct);
 			converter.AddPendingItem(message);
@@ -87,7 +87,7 @@ namespace Holders
 			integritiObj.UnlockTimeCrude = offlineStruct.m_unlock_time.Value;
 			// The mode is mapped between two enum types; a value added to one must also be added
 			// to the other in both directions.
-			integritiObj.LockerMode = converter.GetEnumValue<LockerBank.LockerAllocationModes>(offlineStruct.m_locker_mode);
+			integritiObj.LockerAllocationMode = converter.GetEnumValue<LockerBank.LockerAllocationModes>(offlineStruct.m_locker_mode);
 			integritiObj.LockerBankFlags = offlineStruct.m_flags.Value;
 
 			allItems.Add(integritiObj);
@@ -103,7 +103,7 @@ namespace Holders
 			offlineStruct.Name = GetTruncatedName(integritiObj, 32u);
 
 			offlineStruct.m_unlock_time.Value = integritiObj.UnlockTimeCrude;
-			offlineStruct.m_locker_mode = converter.GetEnumValue<LOCKER_MODE_T>(integritiObj.LockerMode);
+			offlineStruct.m_locker_mode = converter.GetEnumValue<LOCKER_MODE_T>(integritiObj.LockerAllocationMode);
 			offlineStruct.m_flags.Value = integritiObj.LockerBankFlags;
 
 			message.Data = CommonCodebase.ToBytes(offlineStruct);

@@ -69,7 +69,7 @@ namespace Holders
                 READER_DEVICE_MAP_T newReader = new READER_DEVICE_MAP_T();
                 Reader reader = ddm.Readers[i];
 
-                newReader.m_type = converter.GetEnumValue<READER_DEVICES_T>(reader.HardwareType);
+                newReader.m_type = converter.GetEnumValue<READER_DEVICES_T>(reader.ReaderType);
 
                 NumberedReaderBase numbered = reader as NumberedReaderBase;
                 UnibusReader unibus = reader as UnibusReader;
@@ -106,10 +106,10 @@ namespace Holders
         {
             TArray result = new TArray();
 
-            for (int i = 0; i < ddm.DoorHardware.Count; i++)
+            for (int i = 0; i < ddm.DoorHoles.Count; i++)
             {
                 DOOR_DEVICE_MAP_T newDoor = new DOOR_DEVICE_MAP_T();
-                DoorHardwareOptions doorHardware = ddm.DoorHardware[i];
+                DoorHardwareOptions doorHardware = ddm.DoorHoles[i];
 
                 newDoor.m_type = converter.GetEnumValue<DOOR_DEVICES_T>(doorHardware.DoorHardwareType);
 
@@ -147,7 +147,7 @@ namespace Holders
 
                 // A reader is replaced only when its type changes, so a reader of the same type
                 // keeps its other settings and only its address is overwritten.
-                if (dest_reader.HardwareType != reader_type)
+                if (dest_reader.ReaderType != reader_type)
                 {
                     dest_reader = Reader.Create(reader_type);
 
@@ -177,7 +177,7 @@ namespace Holders
             // at least ArrayLength entries.
             for (int i = 0; i < modules.Count; i++)
             {
-                DoorHardwareOptions dest_door = ddm.DoorHardware[i];
+                DoorHardwareOptions dest_door = ddm.DoorHoles[i];
                 dest_door.DoorHardwareType = converter.GetEnumValue<DoorHardwareType>(modules[i].m_type);
 
                 //Dual Drop door ex need address upper and lower, all other hardware will use a different method

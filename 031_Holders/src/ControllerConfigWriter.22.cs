@@ -76,17 +76,17 @@ namespace Holders
             // same order, so the two methods must change together.
             var raw_cbus = raw.ToArray(0, 4);
 
-            orm.PortCount = raw_cbus[0];
-            orm.DeltaPeriodTimeout = raw_cbus[1];
-            orm.PeriodicDeltaChangeResendTime = raw_cbus[2];
-            orm.PeriodicDeltaChangeResendFlag = raw_cbus[3];
+            orm.FirstRouteHope = raw_cbus[0];
+            orm.SecondRouteHope = raw_cbus[1];
+            orm.ThirdRouteHope = raw_cbus[2];
+            orm.FourthRouteHope = raw_cbus[3];
         }
 
         private CBUSP_T ReadCBusCommon(CBusAuProgramming orm, ref CBUSP_T raw)
         {
             // The byte order here must match the order WriteCBusCommon reads, or a round trip from
             // the record to the controller and back swaps fields.
-            byte[] raw_cbus = new byte[] { orm.PortCount, orm.DeltaPeriodTimeout, orm.PeriodicDeltaChangeResendTime, orm.PeriodicDeltaChangeResendFlag };
+            byte[] raw_cbus = new byte[] { orm.FirstRouteHope, orm.SecondRouteHope, orm.ThirdRouteHope, orm.FourthRouteHope };
 
             raw.CopyBytes(raw_cbus);
             return raw;
@@ -204,26 +204,26 @@ namespace Holders
 
         private void WriteModBus(ref MODBUSP_T raw, ModBusAutomationPrimitiveProgramming orm)
         {
-            orm.ModBusEntityType = converter.GetEnumValue<ModBusAutomationPrimitiveProgramming.PointTypes>(raw.m_type);
+            orm.PointType = converter.GetEnumValue<ModBusAutomationPrimitiveProgramming.PointTypes>(raw.m_type);
             orm.ModuleMappingType = converter.GetEnumValue<ModBusAutomationPrimitiveProgramming.ModuleMappingTypes>(raw.m_vm_entity_type);
-            orm.Address = raw.m_address;
+            orm.DataAddress = raw.m_address;
             orm.DataAddress = raw.m_data_address;
-            orm.NumPoints = raw.m_num_points;
-            orm.StateBit = raw.m_state_bit;
+            orm.NumMappedPoints = raw.m_num_points;
+            orm.RegisterStateBitOffset = raw.m_state_bit;
         }
 
         private MODBUSP_T BuildModBus(ModBusAutomationPrimitiveProgramming orm, ref AUTOP_T autop)
         {
             var raw = autop.m_modbus;
             raw.m_common.m_type = BMS_PROTOCOL_T.BMS_P_TYPE_MODBUS;
-            raw.m_type = converter.GetEnumValue<MODBUS_ENTITY_T>(orm.ModBusEntityType);
+            raw.m_type = converter.GetEnumValue<MODBUS_ENTITY_T>(orm.PointType);
             raw.m_vm_entity_type = converter.GetEnumValue<MODBUS_VM_MAP_T>(orm.ModuleMappingType);
-            raw.m_address = orm.Address;
+            raw.m_address = orm.DataAddress;
             // The data address is cast to 16 bits, so values above 65535 are truncated in the same
             // way.
             raw.m_data_address = (UInt16)orm.DataAddress;
-            raw.m_num_points = orm.NumPoints;
-            raw.m_state_bit = orm.StateBit;
+            raw.m_num_points = orm.NumMappedPoints;
+            raw.m_state_bit = orm.RegisterStateBitOffset;
             return raw;
         }
 

@@ -81,7 +81,7 @@ namespace Holders
                     GlobalEntity globalEnt = entity as GlobalEntity;
                     if (globalEnt != null)
                     {
-                        globalEnt.SlotIndex = i + 1;
+                        globalEnt.Number = i + 1;
                         ApplyEntityLimit(converter.CurrentController, globalEnt);
                     }
                     // A placeholder is added only when no entity with the same ObjectID is already
@@ -134,7 +134,7 @@ namespace Holders
                 {
                     // A global owned by this controller: SlotIndex 5 with FirstLocalSlot 1 gives
                     // bit 4.
-                    index = globalEntity.SlotIndex - globalEntity.FirstLocalSlot;
+                    index = globalEntity.Number - globalEntity.FirstLocalSlot;
                 }
                 else
                 {

@@ -64,11 +64,11 @@ namespace Holders
 			SetTruncatedName(list, xlistp.Name, 32u);
 
 			//REMOVE THE AUXILIARIES THAT BELONG TO THIS CONTROLLER
-			for (int i = list.m_Auxiliaries.Count - 1; i >= 0; i--)
+			for (int i = list.Auxiliaries.Count - 1; i >= 0; i--)
 			{
-				if (list.m_Auxiliaries[i].m_Controller.ID == request.Controller.ID)
+				if (list.Auxiliaries[i].Controller.ID == request.Controller.ID)
 				{
-					list.m_Auxiliaries.RemoveAt(i);
+					list.Auxiliaries.RemoveAt(i);
 				}
 			}
 
@@ -85,9 +85,9 @@ namespace Holders
 						if ((int)aux_t.m_aux_num != 0)
 						{
 							Auxiliary aux = Auxiliary.Lookup(request.Controller, EntityStructMap.Resolve(aux_t.m_mod_type).ModuleType, (int)aux_t.m_mod_num, (int)aux_t.m_aux_num);
-							if (addresses.Add(aux.m_Address))
+							if (addresses.Add(aux.ID))
 							{
-								list.m_Auxiliaries.Add(aux);
+								list.Auxiliaries.Add(aux);
 							}
 						}
 					}
@@ -113,7 +113,7 @@ namespace Holders
 			}
 
 			//CALCULATE WHAT AUXILIARIES BELONG TO WHICH CONTROLLER
-			foreach (var aux in list.m_Auxiliaries)
+			foreach (var aux in list.Auxiliaries)
 			{
 				List<Auxiliary> indexes;
 				// Auxiliaries on controllers outside the target set are ignored rather than sent
@@ -146,9 +146,9 @@ namespace Holders
 				{
 					var aux = indexes[i];
 					AUX_T aux_t = new AUX_T();
-					aux_t.m_mod_type = EntityStructMap.Resolve(aux.m_ModuleType).PlatformType;
-					aux_t.m_mod_num = aux.m_Parent;
-					aux_t.m_aux_num = aux.m_AuxiliaryNumber;
+					aux_t.m_mod_type = EntityStructMap.Resolve(aux.ModuleType).PlatformType;
+					aux_t.m_mod_num = aux.ModuleNumber;
+					aux_t.m_aux_num = aux.PointNumber;
 
 					var reserved = default(ENTITY_TYPE_T);
 					reserved.Set((ENTITY_ENUM_T)24);
@@ -184,8 +184,8 @@ namespace Holders
 		{
 			TNUMP_T tnump = CommonCodebase.FromBytes<TNUMP_T>(request.Data, 0);
 			TelephoneNumber telephoneNumber = FindOrCreate<TelephoneNumber>(request);
-			telephoneNumber.m_Name = tnump.Name;
-			telephoneNumber.m_Number = tnump.Number;
+			telephoneNumber.Name = tnump.Name;
+			telephoneNumber.DialNumber = tnump.Number;
 
 			changedObjects.Add(telephoneNumber);
 			return SyncResult.Success;
@@ -202,7 +202,7 @@ namespace Holders
 
 				TNUMP_T tnump = CreateDefault<TNUMP_T>((byte[])null);
 				tnump.Name = GetTruncatedName(telephoneNumber, 32u);
-				tnump.Number = telephoneNumber.m_Number;
+				tnump.Number = telephoneNumber.DialNumber;
 
 				job.Data = CommonCodebase.ToBytes<TNUMP_T>(tnump);
 				converter.AddPendingItem(job);

@@ -47,7 +47,7 @@ namespace Holders
                     {
                         // The warning names the number by its database ID, since it never received
                         // a slot in the list sent to this controller.
-                        TELNUM_T telNum = new TELNUM_T() { m_number = Convert.ToUInt16((ushort)telephoneNumber.Integriti_ID_) };
+                        TELNUM_T telNum = new TELNUM_T() { m_number = Convert.ToUInt16((ushort)telephoneNumber.Number) };
                         telNum.m_etf.Type = ENTITY_ENUM_T.ENT_TELNUM;
                         ENTITY_T entity = default(ENTITY_T);
                         entity.SetBytes(telNum);

@@ -40,7 +40,7 @@ namespace Holders
             // The existing reader is reused only when its hardware type still matches. A change of
             // hardware type needs a different reader subclass, so a fresh instance is created and
             // none of the old object's values carry over.
-            var reader = currentReader is null || currentReader.ReaderHardwareType != readerType ? ModelReader.NewInstance(readerType) : currentReader;
+            var reader = currentReader is null || currentReader.ReaderType != readerType ? ModelReader.NewInstance(readerType) : currentReader;
 
             // Hardware
             reader.CanDisable = rdr.m_cmf.CanDisable;

@@ -57,14 +57,14 @@ namespace Holders
 				// The existing device in slot i is passed in so BuildReader can reuse it rather
 				// than add a duplicate.
 				Reader reader = BuildReader(controller, rdr, extRdr, rdrDevice.m_type, session, doorModule.Readers.GetDevice(i));
-				doorModule.SetDevice(i, reader);
+				doorModule.SetReader(i, reader);
 			}
 
 			//add doors and associated readers
 			for (int i = 0; i < data.m_door_prog.Length; i++)
 			{
-				doorModule.SetDevice(i, converter.CreateEntity<Door>(cm.Controller, data.m_door_prog[i].m_door));
-				DoorHardwareOptions doorOptions = doorModule.DoorOptions[i];
+				doorModule.SetDoor(i, converter.CreateEntity<Door>(cm.Controller, data.m_door_prog[i].m_door));
+				DoorHardwareOptions doorOptions = doorModule.DoorHoles[i];
 				doorOptions.DPG = data.m_door_prog[i].m_dpg.Dpg;
 				doorOptions.DRE = data.m_door_prog[i].m_dpg.Dre;
 			}

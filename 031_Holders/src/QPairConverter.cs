@@ -18,9 +18,9 @@ namespace Holders
         {
             // The address is created from the entity, then its id is set from the pair's own id
             // field.
-            var qee = EntityAddressing.CreateAddress(e.qualifiee_entity);
+            var qee = EntityAddressing.CreateAddress(e.What);
             qee.EntityData.m_id = e.qualifiee_entity_id;
-            var qer = EntityAddressing.CreateAddress(e.qualifier_entity);
+            var qer = EntityAddressing.CreateAddress(e.When);
             qer.EntityData.m_id = e.qualifier_entity_id;
             if (e is PermissionQPair pp)
             {

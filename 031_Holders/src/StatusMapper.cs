@@ -182,8 +182,8 @@ namespace Holders
 
                 if (state is AuxState)
                 {
-                    (state as AuxState).StatusText = alogEntry.ToString();
-                    (state as AuxState).CalendarActivationLog = alogEntry.m_cal_alog;
+                    (state as AuxState).DisplayValue = alogEntry.ToString();
+                    (state as AuxState).AnalogValue = alogEntry.m_cal_alog;
                 }
             }
             else if (entry is WELLEVIO_COUNT_ENTRY_T)
@@ -198,8 +198,8 @@ namespace Holders
 
                 if (state is AuxState)
                 {
-                    (state as AuxState).StatusText = countEntry.ToString();
-                    (state as AuxState).Count = countEntry.m_count;
+                    (state as AuxState).DisplayValue = countEntry.ToString();
+                    (state as AuxState).CountValue = countEntry.m_count;
                 }
             }
             else if (entry is WELLEVIO_STATUS_ENTRY_T)
@@ -312,10 +312,10 @@ namespace Holders
         private static void ApplyAuxStatus(Controller controller, WELLEVIO_AUX_STATUS_T auxStatus, EntityState state)
         {
             AuxState auxState = state as AuxState;
-            (state as AuxState).On = auxStatus.m_flags.On;
+            (state as AuxState).IsOn = auxStatus.m_flags.IsOn;
             // Text left by an earlier count or activation-log entry is cleared when a full aux
             // status arrives.
-            auxState.StatusText = "";
+            auxState.DisplayValue = "";
         }
 
         /// <summary>
@@ -420,9 +420,9 @@ namespace Holders
             EnumMapper.TryConvertEnum(doorStatus.m_overlay_state, out overlayState);
             doorState.OverlayState = overlayState;
 
-            doorState.Open = doorStatus.m_flags.Open;
+            doorState.IsOpen = doorStatus.m_flags.IsOpen;
             doorState.Forced = doorStatus.m_flags.Forced;
-            doorState.HeldOpen = doorStatus.m_flags.HeldOpen;
+            doorState.DOTL = doorStatus.m_flags.DOTL;
             doorState.Locked = doorStatus.m_flags.Locked;
             doorState.Tamper = doorStatus.m_flags.Tamper;
             doorState.Isolated = doorStatus.m_flags.Isolated;
@@ -494,7 +494,7 @@ namespace Holders
         /// </summary>
         private static void ApplyAuxAlogStatus(Controller controller, WELLEVIO_ALOG_STATUS_T alogStatus, EntityState state)
         {
-            (state as AuxState).CalendarActivationLog = alogStatus.m_cal_alog;
+            (state as AuxState).AnalogValue = alogStatus.m_cal_alog;
         }
 
         /// <summary>
@@ -616,13 +616,13 @@ namespace Holders
         {
             CommsTaskState commsTaskState = state as CommsTaskState;
 
-            commsTaskState.Running = ctaskStatus.m_flags.Running;
+            commsTaskState.Active = ctaskStatus.m_flags.Active;
             // The running type is cast to CTYPE_T first so that the strict enum conversion has a
             // typed source to map into CommsTaskType.
-            commsTaskState.TaskType = EnumMapper.ConvertEnumStrict<CommsTask.CommsTaskType>((CTYPE_T)ctaskStatus.m_running_type);
+            commsTaskState.Type = EnumMapper.ConvertEnumStrict<CommsTask.CommsTaskType>((CTYPE_T)ctaskStatus.m_running_type);
 
             // A running task is no longer pending. A stopped task leaves Pending as it was.
-            if(commsTaskState.Running)
+            if(commsTaskState.Active)
             {
                 commsTaskState.Pending = false;
             }

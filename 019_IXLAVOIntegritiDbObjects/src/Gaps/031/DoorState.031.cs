@@ -1,0 +1,22 @@
+// Members the model translator (031) reads and writes when it copies this entity to and from its controller record.
+using System;
+using System.Collections.Generic;
+using IXLAVO.ORM.Mapping;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class DoorState
+    {
+        [Column()]
+        public bool Locked { get; set; }
+
+        [Column()]
+        public bool Tamper { get; set; }
+
+        [Column()]
+        public bool Isolated { get; set; }
+
+        [Column()]
+        public bool Online { get; set; }
+    }
+}
