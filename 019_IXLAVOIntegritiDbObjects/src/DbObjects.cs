@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.DbObjects
 
     [ORM.Mapping.Union()]
     [ORM.Mapping.TypeId(EntityStateType.Macro)]
-    public class MacroState : EntityState
+    public partial class MacroState : EntityState
     {
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum ExecutionState : byte

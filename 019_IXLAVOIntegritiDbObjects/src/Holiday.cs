@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName("Holiday", "Holidays")]
     [Table]
     [TypeId(EntityType.Holiday)]
-    public class Holiday : GlobalEntity
+    public partial class Holiday : GlobalEntity
     {
 
 

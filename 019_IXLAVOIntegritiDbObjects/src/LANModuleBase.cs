@@ -15,7 +15,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[Serializable]
 	[Table]
 	[EntityDisplayName("LAN Module", "LAN Modules")]
-	public abstract class LANModuleBase : ControllerEntity, ILANModuleBaseCommon
+	public abstract partial class LANModuleBase : ControllerEntity, ILANModuleBaseCommon
 	{
 		// Values of the properties whose accessors keep them through GetValue/SetValue, by property
 		// (or given) name.

@@ -10,7 +10,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// </summary>
     [Union]
     [TypeId(EntityStateType.Locker)]
-    public class LockerState : EntityState
+    public partial class LockerState : EntityState
     {
         [Column, IRDisplayName("Licensed")] 
         public Boolean Licensed { get; set; }

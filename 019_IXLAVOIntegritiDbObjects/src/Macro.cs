@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(EntityType.Macro)]
     [Table]
     [Serializable]
-    public class Macro : ControllerEntity
+    public partial class Macro : ControllerEntity
     {
         private bool _RunAtStartup;
         private List<MacroStatement> _Statements;

@@ -70,6 +70,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// December
         /// </summary>
         [IRDescription("December")]
-        December = 12
+        December = 12,
+
+        // No month set
+        None = 0
     }
 }

@@ -8,7 +8,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Mapping.Table]
     [Mapping.TypeId(NavigationGroup.Types.Partition)]
     [Util.Translation.EntityDisplayName("Partition", "Partitions")]
-    public class Partition : SiteKeyword
+    public partial class Partition : SiteKeyword
     {
         public Partition()
         {

@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects
     [EntityDisplayName("Tecom Reader", "Tecom Readers")]
     [TypeId(ReaderHardwareType.Tecom)]
     [Union]
-    public class TecomReader : NumberedReaderBase
+    public partial class TecomReader : NumberedReaderBase
     {
         public TecomReader()
         {

@@ -137,7 +137,7 @@ namespace Holders {
             result.TestValue = report.m_test_value;
             // The calibration is stored as a global entity number; the cast to uint is needed
             // because CreateGlobalEntity looks it up by number.
-            result.Format = converter.CreateGlobalEntity<Calibration>((uint)report.m_calibration);
+            result.Calibration = converter.CreateGlobalEntity<Calibration>((uint)report.m_calibration);
             associatedObjects.Add(result);
             return SyncResult.Success;
         }
@@ -147,7 +147,7 @@ namespace Holders {
             var report = CreateDefault<GVARP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
             report.m_test_value = entity.TestValue;
-            report.m_calibration = (CALIBRATION_T)converter.GetGlobalEntityNumber(entity.Format);
+            report.m_calibration = (CALIBRATION_T)converter.GetGlobalEntityNumber(entity.Calibration);
             image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
         }

@@ -39,7 +39,7 @@ namespace Holders
             // The 32 limit matches the one PushDnsNames uses, so a name survives a round trip
             // unchanged if it is 32 characters or fewer.
             SetTruncatedName(dnsName, dnsP.Name, 32u);
-            dnsName.Id = dnsP.EntityId;
+            dnsName.Number = dnsP.EntityId;
             results.Add(dnsName);
 
             return SyncResult.Success;
@@ -58,7 +58,7 @@ namespace Holders
                 ControllerWriteRequest job = CreateJob(controller);
                 DNSP_T dnsP = CreateDefault<DNSP_T>((byte[])null);
                 dnsP.Name = GetTruncatedName(dnsName, 32u);
-                dnsP.EntityId = dnsName.Id;
+                dnsP.EntityId = dnsName.Number;
                 job.Data = CommonCodebase.ToBytes<DNSP_T>(dnsP);
 
                 converter.AddPendingItem(job);

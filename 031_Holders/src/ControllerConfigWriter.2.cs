@@ -79,7 +79,7 @@ namespace Holders
                 // the plain address path.
                 if (numbered != null)
                 {
-                    newReader.m_address = (byte)numbered.Address;
+                    newReader.m_address = (byte)numbered.ReaderNumber;
                 }
                 else if (unibus != null)
                 {
@@ -156,7 +156,7 @@ namespace Holders
 
                 if (dest_reader is NumberedReaderBase numberedReaderBase)
                 {
-                    numberedReaderBase.Address = reader.m_address;
+                    numberedReaderBase.ReaderNumber = reader.m_address;
                 }
                 else if (dest_reader is UnibusReader unibusROB)
                 {

@@ -144,7 +144,7 @@ namespace Holders
 
             SetTruncatedName(dbObject, floorStruct.Name, 32u);
             // The floor area is a one-byte controller index to an Area.
-            dbObject.FloorArea = converter.CreateControllerEntity<Area>(source.Controller, (byte)floorStruct.m_floor_area);
+            dbObject.Area = converter.CreateControllerEntity<Area>(source.Controller, (byte)floorStruct.m_floor_area);
 
             dbObjects.Add(dbObject);
             return SyncResult.Success;
@@ -158,7 +158,7 @@ namespace Holders
             var platformStruct = CreateDefault<FLOORP_T>((ControllerEntity)dbObject);
 
             platformStruct.Name = GetTruncatedName(dbObject, 32u);
-            platformStruct.m_floor_area = converter.ToByteId(dbObject.FloorArea);
+            platformStruct.m_floor_area = converter.ToByteId(dbObject.Area);
 
             request.Data = CommonCodebase.ToBytes<FLOORP_T>(platformStruct);
             converter.AddPendingItem(request);

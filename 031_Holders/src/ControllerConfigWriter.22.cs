@@ -132,7 +132,7 @@ namespace Holders
             orm.DeassertRampRate = converter.GetEnumValue<CBusLightingRamp>(raw.m_cbus_data.m_lighting.m_deassert_ramp_rate);
 
             orm.CustomAppCode = raw.m_cbus_data.m_lighting.m_custom_app_code;
-            orm.Group = raw.m_cbus_data.m_lighting.m_group;
+            orm.LightingGroup = raw.m_cbus_data.m_lighting.m_group;
             orm.RampThreshold = raw.m_cbus_data.m_lighting.m_ramp_threshold;
         }
 
@@ -154,7 +154,7 @@ namespace Holders
             raw.m_cbus_data.m_lighting.m_deassert_ramp_rate = converter.GetEnumValue<CBUS_LIGHTING_RAMP_T>(orm.DeassertRampRate);
 
             raw.m_cbus_data.m_lighting.m_custom_app_code = orm.CustomAppCode;
-            raw.m_cbus_data.m_lighting.m_group = orm.Group;
+            raw.m_cbus_data.m_lighting.m_group = orm.LightingGroup;
             raw.m_cbus_data.m_lighting.m_ramp_threshold = orm.RampThreshold;
             // The application type tag tells the controller which layout of m_cbus_data to read,
             // lighting here and custom in BuildCBusCustom.
@@ -165,7 +165,7 @@ namespace Holders
 
         private void WriteIntrepidFenceInput(ref INTREPIDP_T raw, IntrepidFenceInputProgramming orm)
         {
-            orm.ModuleId = raw.m_module_id;
+            orm.ModuleID = raw.m_module_id;
             orm.StartingInput = raw.m_starting_input;
             orm.EndingInput = raw.m_ending_input;
         }
@@ -176,7 +176,7 @@ namespace Holders
             // The protocol type tag is set on the copy, so the caller must assign the result back
             // to autop.m_intrepid for it to take effect.
             raw.m_common.m_type = BMS_PROTOCOL_T.BMS_P_TYPE_INTREPID;
-            raw.m_module_id = orm.ModuleId;
+            raw.m_module_id = orm.ModuleID;
             raw.m_starting_input = orm.StartingInput;
             raw.m_ending_input = orm.EndingInput;
             return raw;

@@ -54,7 +54,7 @@ namespace Holders
                         {
                             // Entities owned by another controller stay even when their bit is
                             // clear; only this controller's entries are dropped.
-                            if (controllerEnt.ObjectID.GetControllerID() != converter.CurrentController.ID)
+                            if (controllerEnt.ControllerID != converter.CurrentController.ID)
                             {
                                 continue;
                             }
@@ -75,7 +75,7 @@ namespace Holders
                     if (controllerEnt != null)
                     {
                         // Bit i maps to the 1-based slot i + 1, the inverse of TryGetSlot.
-                        controllerEnt.ControllerSlotIndex = i + 1;
+                        controllerEnt.Number = i + 1;
                         controllerEnt.Controller = converter.CurrentController;
                     }
                     GlobalEntity globalEnt = entity as GlobalEntity;
@@ -119,7 +119,7 @@ namespace Holders
             ControllerEntity controllerEntity = entity as ControllerEntity;
             if (controllerEntity != null)
             {
-                index = controllerEntity.ControllerSlotIndex - 1;
+                index = controllerEntity.Number - 1;
             }
 
             GlobalEntity globalEntity = entity as GlobalEntity;

@@ -77,10 +77,10 @@ namespace Holders
 			}
 			// Sized by the largest Id, so ids are taken as 1-based; ids 2 and 5 give a list of 5,
 			// with index 0, 2 and 3 left false.
-			List<bool> list = new bool[source.Max((UserQualification x) => x.Id)].ToList<bool>();
+			List<bool> list = new bool[source.Max((UserQualification x) => x.Number)].ToList<bool>();
 			foreach (UserQualification userQualification in source)
 			{
-				list[userQualification.Id - 1] = userQualification.IsOnUser(entity);
+				list[userQualification.Number - 1] = userQualification.IsOnUser(entity);
 			}
 			// Trailing false entries are trimmed, so a user holding none leaves an empty list; -1
 			// + 1 gives zero and removes everything.

@@ -221,7 +221,7 @@ namespace Holders
 			tlist.m_EntityReference = request.EntityReference.EntityData;
 			// The controller record holds the full list, so it replaces the existing entries; zero
 			// references mark empty slots and repeated references are added once.
-			tlist.m_TelephoneNumbers.Clear();
+			tlist.TelephoneNumbers.Clear();
 
 			HashSet<uint> entityIds = new HashSet<uint>();
 
@@ -231,7 +231,7 @@ namespace Holders
 				{
 					if (entityIds.Add(entity.m_telnum_ref))
 					{
-						tlist.m_TelephoneNumbers.Add(converter.CreateGlobalEntity<TelephoneNumber>(entity.m_telnum_ref));
+						tlist.TelephoneNumbers.Add(converter.CreateGlobalEntity<TelephoneNumber>(entity.m_telnum_ref));
 					}
 				}
 			}

@@ -125,7 +125,7 @@ namespace Holders
                     // Tecom readers take their two area status settings from the use-alarms and
                     // use-troubles flags, not from the armed flag used by the OSDP and Sifer
                     // readers.
-                    tecomReader.AreaStatusMode = ext.m_area_status.m_use_alarms;
+                    tecomReader.AreaStatus_Had_alarm = ext.m_area_status.m_use_alarms;
                     tecomReader.AreaStatusDisplayMode = ext.m_area_status.m_use_troubles;
                 }
             }

@@ -90,7 +90,7 @@ namespace Holders
             SetTruncatedName(liftCarList, llistp.Name, 32u);
             // The mask read from the controller is reconciled into the existing car collection in
             // place, rather than replacing the collection.
-            SyncEntityList<LiftCar>(liftCarList.LiftCarEntities, ref llistp.m_llist);
+            SyncEntityList<LiftCar>(liftCarList.LiftCars, ref llistp.m_llist);
             target.Add(liftCarList);
             return SyncResult.Success;
         }
@@ -106,7 +106,7 @@ namespace Holders
             {
                 dictionary.Add(controller.ID, new List<LiftCar>());
             }
-            foreach (var liftCar in liftCarList.LiftCarEntities)
+            foreach (var liftCar in liftCarList.LiftCars)
             {
                 // Cars whose controller is not among the target controllers are skipped rather
                 // than added, so each mask only names cars local to the controller receiving it.

@@ -85,18 +85,18 @@ namespace Holders
 
         public EntityValueToken(MacroEntityToken e) : base("")
         {
-            EntityKey entInfo = EntityStructMap.ResolveEntityLink(e.Entity);
+            EntityKey entInfo = EntityStructMap.ResolveEntityLink(e.EntityID);
             ENTITY_T entity = entInfo.EntityData;
 
             // A boolean-state entity read by state is retyped to its state-object interface, and
             // read by flag to the flag interface. Entities of any other interface type keep the
             // interface they resolved with.
-            if (e.EntityValueAccessType == EntityValueAccessType.State && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
+            if (e.ValueAccessType == EntityValueAccessType.State && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
             {
                 entity.m_generic.m_etf = ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE_STATEOBJECT;
             }
 
-            if (e.EntityValueAccessType == EntityValueAccessType.Flag && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
+            if (e.ValueAccessType == EntityValueAccessType.Flag && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
             {
                 entity.m_generic.m_etf = ENTITY_ENUM_T.ENT_ENUM_INTERFACE_FLAG;
             }

@@ -365,7 +365,7 @@ namespace Holders
             // The result of TryConvertEnum is not checked, so when the mode cannot be converted
             // the out value, normally the enum default, is stored.
             EnumMapper.TryConvertEnum(lockerStatus.AllocationMode, out allocationMode);
-            lockerState.AllocationMode = allocationMode;
+            lockerState.LockerMode = allocationMode;
 
             LockerState targetState = lockerState;
 
@@ -637,10 +637,10 @@ namespace Holders
             MacroState macroState = state as MacroState;
 
             (state as MacroState).ExecutionState = EnumMapper.ConvertEnumStrict<MacroState.ExecutionState>(macroStatus.m_macro_state);
-            macroState.Error = EnumMapper.ConvertEnumStrict<MacroState.Errors>(macroStatus.m_macro_error);
+            macroState.MacroErrorState = EnumMapper.ConvertEnumStrict<MacroState.Errors>(macroStatus.m_macro_error);
             // A status record always clears Paused.
             macroState.Paused = false;
-            macroState.ErrorLine = macroStatus.m_err_line;
+            macroState.ErrorLineNumber = macroStatus.m_err_line;
         }
 
         /// <summary>

@@ -1,0 +1,16 @@
+// Members the model translator (031) reads and writes when it copies this entity to and from its controller record.
+using System;
+using System.Collections.Generic;
+using IXLAVO.ORM.Mapping;
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class LANModuleBase
+    {
+        [Column()]
+        public ushort PollTimerPIN { get; set; }
+
+        [Column()]
+        public ushort BattTestPIN { get; set; }
+    }
+}
