@@ -272,7 +272,7 @@ namespace Holders
             a.m_adata.m_lift_action.m_floor_time.Value = ta.FloorTime;
             a.m_adata.m_lift_action.m_floor = ObjectReferenceResolver.GetEntityType(ta.FloorEntity);
             a.m_adata.m_lift_action.m_lift = ObjectReferenceResolver.GetEntityType(ta.LiftEntity);
-            a.m_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.ACTION_TYPE_T>(ta.Type);
+            a.m_type = ObjectReferenceResolver.GetEnumValue<QuavotraPlatformDefinitions.ACTION_TYPE_T>(ta.ActionType);
             return true;
         }
 

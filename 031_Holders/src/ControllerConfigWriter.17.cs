@@ -91,7 +91,7 @@ namespace Holders
                                         }))
                                         .List())
             {
-                Entity parentEntity = EntityGlobal.FindEntity((long)xref.Ref2, ControllerType.Generic);
+                Entity parentEntity = EntityGlobal.FindEntity((long)xref.IdTo, ControllerType.Generic);
                 if (parentEntity is GlobalEntity)
                 {
                     // A null set means every panel gets the record. A reference from a global

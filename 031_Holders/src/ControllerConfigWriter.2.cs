@@ -113,7 +113,7 @@ namespace Holders
 
                 newDoor.m_type = converter.GetEnumValue<DOOR_DEVICES_T>(doorHardware.DoorHardwareType);
 
-                if (doorHardware.DoorHardwareType == DoorHardwareType.DoorEx)
+                if (doorHardware.DoorHardwareType == DoorHardwareType.UnibusDoorModule)
                 {
                     // DoorEx hardware packs its upper address into the high nibble and the device
                     // address into the low nibble, as Unibus readers do: upper 2 and device 7 give

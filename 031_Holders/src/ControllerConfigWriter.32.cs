@@ -26,7 +26,7 @@ namespace Holders
 			}
 
 			//CALCULATE WHAT DOORS BELONG TO WHICH CONTROLLER
-			foreach (var door in dlist.m_Doors)
+			foreach (var door in dlist.Doors)
 			{
 				List<Door> doors;
 				// Doors whose controller is not among the target controllers have no bucket and

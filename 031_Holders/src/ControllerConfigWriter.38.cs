@@ -142,7 +142,7 @@ namespace Holders
                     // the status programming. All other Sifer hardware reads the same fields from
                     // the IXLAVO reader section, so the wrong branch would read the wrong
                     // section.
-                    if (siferReader.ReaderType == ReaderHardwareType.MobileMultiTech)
+                    if (siferReader.ReaderType == ReaderHardwareType.Siferpass)
                     {
                         siferReader.SerialNumber = ext.m_stat_prog.m_mob_access.m_serial_number.FromSiferString();
                         siferReader.Volume = ext.m_stat_prog.m_mob_access.m_volume;
@@ -175,7 +175,7 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    integoReader.BoardAddress = ext.m_stat_prog.m_intego.m_device_addr;
+                    integoReader.ReaderAddress = ext.m_stat_prog.m_intego.m_device_addr;
 
                     integoReader.GatewayNode = ext.m_stat_prog.m_intego.m_gateway_node;
                 }

@@ -346,7 +346,7 @@ namespace Holders
             /// </summary>
             internal bool IsFloorMappingPresent(EMSFloorMapping mapping)
             {
-                return mapping.Floor != null;
+                return mapping.LiftFloor != null;
             }
 
             /// <summary>

@@ -148,7 +148,7 @@ namespace Holders
             {
                 dictionary.Add(controller.ID, new List<LiftFloor>());
             }
-            foreach (var liftFloor in liftFloorList.LiftFloorEntities)
+            foreach (var liftFloor in liftFloorList.LiftFloors)
             {
                 // Floors owned by controllers outside this write are dropped, so a floor never
                 // appears in another controller's mask.

@@ -12,7 +12,7 @@ namespace Holders
         /// <summary>
         /// Shared comparer that defines when two pairs count as the same content during merging.
         /// </summary>
-        static QPairContentComparer QC = QPairContentComparer.New();
+        static QPairContentComparer QC = new QPairContentComparer();
 
         public static QPAIR_T ToQPairT(QPair e)
         {
@@ -198,7 +198,7 @@ namespace Holders
                 var isValid = false;
                 if (qp.qualifiee_entity is IControllerEntity qee)
                 {
-                    if (qee.controller.ID == parentController.ID)
+                    if (qee.Controller.ID == parentController.ID)
                     {
                         isValid = true;
                     }

@@ -476,7 +476,7 @@ namespace Holders
         /// </summary>
         private static void ApplyScheduleStatus(Controller controller, WELLEVIO_SCHEDULE_STATUS_T scheduleStatus, EntityState state)
         {
-            (state as ScheduleState).Active = scheduleStatus.m_flags.Active;
+            (state as ScheduleState).Valid = scheduleStatus.m_flags.Valid;
         }
 
         /// <summary>
@@ -605,7 +605,7 @@ namespace Holders
         /// </summary>
         private static void ApplyHolidayStatus(Controller controller, WELLEVIO_HOLIDAY_STATUS_T holidayStatus, EntityState state)
         {
-            (state as HolidayState).Active = holidayStatus.m_flags.Active;
+            (state as HolidayState).Valid = holidayStatus.m_flags.Valid;
         }
 
         /// <summary>
