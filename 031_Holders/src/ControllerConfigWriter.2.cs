@@ -149,7 +149,7 @@ namespace Holders
                 // keeps its other settings and only its address is overwritten.
                 if (dest_reader.ReaderType != reader_type)
                 {
-                    dest_reader = Reader.Create(reader_type);
+                    dest_reader = Reader.CreateReader(reader_type);
 
                     ddm.Readers[i] = dest_reader;
                 }

@@ -132,7 +132,7 @@ namespace Holders
 
             // MergeQPairs receives the existing pairs and the controlling controller, so pairs
             // from other controllers can be kept while this controller's are refreshed.
-            QualifiedDoorType.SetQualifier(QPairConverter.MergeQPairs<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), Dbo.Controller, QP_T.m_qpair, converter));
+            QualifiedDoorType.QPairs = QPairConverter.MergeQPairs<QualifiedDoorTypeQpair>(QualifiedDoorType.QPairs, Dbo.Controller, QP_T.m_qpair, converter);
 
             Objs.Add(QualifiedDoorType);
 
@@ -147,7 +147,7 @@ namespace Holders
         {
             QualifiedDoorType QualifiedDoorType = (QualifiedDoorType)converter.CurrentEntity;
 
-            var QPAIRsGroup = GroupByController<QualifiedDoorTypeQpair>(QualifiedDoorType.GetQualifierQpairs(), converter.MapControllersToWriteTo);
+            var QPAIRsGroup = GroupByController<QualifiedDoorTypeQpair>(QualifiedDoorType.QPairs, converter.MapControllersToWriteTo);
 
             foreach (Controller Cont in converter.ControllersToWriteTo)
             {
@@ -195,7 +195,7 @@ namespace Holders
 
             SetTruncatedName(QualifiedDoorType, QP_T.GetName(), 32u);
 
-            QualifiedDoorType.SetQualifier(QPairConverter.MergeQPairs<PermissionGroupPermission>(QualifiedDoorType.GetQualifierQpairs(), Dbo.Controller, QP_T.m_qpair, converter));
+            QualifiedDoorType.Permissions = QPairConverter.MergeQPairs<PermissionGroupPermission>(QualifiedDoorType.Permissions, Dbo.Controller, QP_T.m_qpair, converter);
 
             Objs.Add(QualifiedDoorType);
 
@@ -210,7 +210,7 @@ namespace Holders
         {
             PermissionGroup PermissionGroup = (PermissionGroup)converter.CurrentEntity;
 
-            var QPAIRsGroup = GroupByController<PermissionGroupPermission>(PermissionGroup.GetQualifierQpairs(), converter.MapControllersToWriteTo);
+            var QPAIRsGroup = GroupByController<PermissionGroupPermission>(PermissionGroup.Permissions, converter.MapControllersToWriteTo);
 
             foreach (Controller Cont in converter.ControllersToWriteTo)
             {

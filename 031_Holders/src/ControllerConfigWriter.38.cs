@@ -120,7 +120,7 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    tecomReader.ReaderFeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
+                    tecomReader.FeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode_Tecom>(ext.m_feedback_mode);
 
                     // Tecom readers take their two area status settings from the use-alarms and
                     // use-troubles flags, not from the armed flag used by the OSDP and Sifer

@@ -22,7 +22,7 @@ namespace Holders
 
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
             SetTruncatedName(auxOutput, auxp.Name, 32u);
-            var entry = EntityManager.GetEntry(EntityId.GetEntityType(auxOutput.ID));
+            var entry = EntityManager.GetEntityInfo(EntityId.GetEntityType(auxOutput.ID));
             auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, EntityId.GetParentNumber(auxOutput.ID));
 
             auxOutput.OutputRelays = auxp.m_axp.Relays;
@@ -63,7 +63,7 @@ namespace Holders
             var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.Data, 0);
 
             SetTruncatedName(inputBoard, inputp.Name, 32u);
-            var entry = EntityManager.GetEntry(EntityId.GetEntityType(inputBoard.ID));
+            var entry = EntityManager.GetEntityInfo(EntityId.GetEntityType(inputBoard.ID));
             inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, EntityId.GetParentNumber(inputBoard.ID));
 
             inputBoard.ZoneType                 = converter.GetEnumValue<InputType>(inputp.m_zone_type);
