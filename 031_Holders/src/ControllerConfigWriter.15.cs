@@ -73,7 +73,7 @@ namespace Holders
 
             config.Interlock = converter.CreateControllerEntity<Interlock>(parent.Controller, CB.FromBytes(hmsg.m_ilock));
 
-            config.DoorType = converter.GetEnumValue<IntegritiDoorConfiguration.PhysicalTypes>(hmsg.m_door_type);
+            config.PhysicalType = converter.GetEnumValue<IntegritiDoorConfiguration.PhysicalTypes>(hmsg.m_door_type);
 
             config.DoorStateFollowsArea = converter.GetEnumValue<IntegritiDoorConfiguration.DoorFollowsAreaState>(hmsg.m_area_lock_control);
 
@@ -164,7 +164,7 @@ namespace Holders
 
             hmsg.m_ilock = CB.ToBytes(converter.ToByteId(config.Interlock));
 
-            hmsg.m_door_type = converter.GetEnumValue<DOOR_TYPE_T>(config.DoorType);
+            hmsg.m_door_type = converter.GetEnumValue<DOOR_TYPE_T>(config.PhysicalType);
             hmsg.m_area_lock_control = converter.GetEnumValue<AREA_LOCK_CONTROL_T>(config.DoorStateFollowsArea);
 
             hmsg.m_inhibit_input = converter.ConvertEntity<INPUT_T, Entity>(config.InhibitInput);

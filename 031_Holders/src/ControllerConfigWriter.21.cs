@@ -42,7 +42,7 @@ namespace Holders
             dbObject.EmsGroup = converter.CreateControllerEntity<LiftGroup>(source.Controller, (byte)liftStruct.m_group);
             // Strict conversion is used so a mode or EMS type value with no matching enum member
             // is not silently mapped.
-            dbObject.Mode = EnumMapper.ConvertEnumStrict<LiftCar.Mode>(liftStruct.m_lift_mode);
+            dbObject.LiftMode = EnumMapper.ConvertEnumStrict<LiftCar.Mode>(liftStruct.m_lift_mode);
             dbObject.EMSType = EnumMapper.ConvertEnumStrict<LiftCar.EMSTypes>(liftStruct.m_ems_lift_type);
             dbObject.DeviceId = liftStruct.m_device_id;
             dbObject.EMSTerminalId = liftStruct.m_ems_device_id;
@@ -90,7 +90,7 @@ namespace Holders
             platformStruct.m_valid_aux = converter.ConvertEntity<AUX_T, Auxiliary>(dbObject.ValidAux);
             platformStruct.m_error_aux = converter.ConvertEntity<AUX_T, Auxiliary>(dbObject.ErrorAux);
             platformStruct.m_group = converter.ToByteId(dbObject.EmsGroup);
-            platformStruct.m_lift_mode = EnumMapper.ConvertEnumStrict<LIFT_MODE_T>(dbObject.Mode);
+            platformStruct.m_lift_mode = EnumMapper.ConvertEnumStrict<LIFT_MODE_T>(dbObject.LiftMode);
             platformStruct.m_ems_lift_type = EnumMapper.ConvertEnumStrict<EMS_TYPE_T>(dbObject.EMSType);
             platformStruct.m_device_id = dbObject.DeviceId;
             platformStruct.m_ems_device_id = dbObject.EMSTerminalId;

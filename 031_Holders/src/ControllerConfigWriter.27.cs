@@ -48,7 +48,7 @@ namespace Holders
                 data.Name = GetTruncatedName(model, 32u);
 
                 //***** setup user data detail *****
-                data.m_security_pin = SwapBytes(model.SecurityPin);
+                data.m_security_pin = SwapBytes(model.SecurityPinData);
                 data.m_qualify_pin = SwapBytes(model.QualifyPinData);
 
                 data.m_usf |= model.UserPINChangeOff ? (uint)US_T.US_CANT_CHANGE_PIN_BIT : 0;

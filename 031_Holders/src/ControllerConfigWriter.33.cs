@@ -22,7 +22,7 @@ namespace Holders
         private void SendTelephoneNumbers()
         {
             TelephoneNumberList typedIntegritiObject = (TelephoneNumberList)converter.CurrentEntity;
-            List<TelephoneNumber> telephoneNumbers = typedIntegritiObject.TelephoneNumbers();
+            List<TelephoneNumber> telephoneNumbers = typedIntegritiObject.TelephoneNumbers;
             
             // A separate job and payload are built for each controller, so the overflow warnings
             // repeat once per controller that receives the list.

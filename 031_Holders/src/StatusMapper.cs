@@ -521,8 +521,8 @@ namespace Holders
         {
             // Strict conversions mean that an out-of-range download state or error is not mapped
             // to a default value.
-            moduleState.FirmwareUpdateState = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateState>(bigStatus.m_dload_state);
-            moduleState.FirmwareUpdateError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(bigStatus.m_dload_error);
+            moduleState.DownloadState = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateState>(bigStatus.m_dload_state);
+            moduleState.DownloadError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(bigStatus.m_dload_error);
             moduleState.DownloadPercent = bigStatus.m_percentage_dload;
             // Six bytes are read from offset 0 for the MAC address.
             moduleState.MacAddress = AddressFormatter.FormatMacAddress(bigStatus.GetMacAddress(0, 6));
@@ -636,7 +636,7 @@ namespace Holders
         {
             MacroState macroState = state as MacroState;
 
-            (state as MacroState).ExecutionState = EnumMapper.ConvertEnumStrict<MacroState.ExecutionState>(macroStatus.m_macro_state);
+            (state as MacroState).MacroExecutionState = EnumMapper.ConvertEnumStrict<MacroState.ExecutionState>(macroStatus.m_macro_state);
             macroState.MacroErrorState = EnumMapper.ConvertEnumStrict<MacroState.Errors>(macroStatus.m_macro_error);
             // A status record always clears Paused.
             macroState.Paused = false;
