@@ -28,14 +28,14 @@ namespace Holders {
             result.Action1 = ToAction(report.m_action1, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7290)), result.Action1);
             result.Action2 = ToAction(report.m_action2, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7305)), result.Action2);
             result.Input = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input);
-            result.Input1 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input1);
-            result.Input2 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input2);
+            result.ControlInput1 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input1);
+            result.ControlInput2 = converter.CreateEntity<INPUT_T, Input>(image.Controller, report.m_input2);
             result.Threshold1 = report.m_threshold1;
             result.Threshold2 = report.m_threshold2;
-            result.AboveSendToDisplay1 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg1);
-            result.BelowSendToDisplay1 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg1);
-            result.AboveSendToDisplay2 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg2);
-            result.BelowSendToDisplay2 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg2);
+            result.AboveTrigger1 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg1);
+            result.BelowTrigger1 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg1);
+            result.AboveTrigger2 = converter.GetEnumValue<Compare.CompareAction>(report.m_above_trg2);
+            result.BelowTrigger2 = converter.GetEnumValue<Compare.CompareAction>(report.m_below_trg2);
             associatedObjects.Add(result);
             return SyncResult.Success;
         }
@@ -52,14 +52,14 @@ namespace Holders {
             report.m_action1 = ToActionType(entity.Controller, entity.Action1);
             report.m_action2 = ToActionType(entity.Controller, entity.Action2);
             report.m_input = converter.ConvertEntity<INPUT_T, Input>(entity.Input);
-            report.m_input1 = converter.ConvertEntity<INPUT_T, Input>(entity.Input1);
-            report.m_input2 = converter.ConvertEntity<INPUT_T, Input>(entity.Input2);
+            report.m_input1 = converter.ConvertEntity<INPUT_T, Input>(entity.ControlInput1);
+            report.m_input2 = converter.ConvertEntity<INPUT_T, Input>(entity.ControlInput2);
             report.m_threshold1 = entity.Threshold1;
             report.m_threshold2 = entity.Threshold2;
-            report.m_above_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveSendToDisplay1);
-            report.m_below_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowSendToDisplay1);
-            report.m_above_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveSendToDisplay2);
-            report.m_below_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowSendToDisplay2);
+            report.m_above_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveTrigger1);
+            report.m_below_trg1 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowTrigger1);
+            report.m_above_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.AboveTrigger2);
+            report.m_below_trg2 = converter.GetEnumValue<COMPARE_ACTION_T>(entity.BelowTrigger2);
             // ProgData is set only after every field is filled, because ToBytes takes a snapshot
             // of the record.
             image.Data = CommonCodebase.ToBytes(report);
@@ -69,7 +69,7 @@ namespace Holders {
             var report = CommonCodebase.FromBytes<PACTIONP_T>(image.Data, 0);
             var result = FindOrCreate<NamedAction>(image);
             SetTruncatedName(result, report.Name, 32);
-            result.IfaceStyle = converter.GetEnumValue<NamedAction.InterfaceStyles>(report.m_iface_style);
+            result.InterfaceStyle = converter.GetEnumValue<NamedAction.InterfaceStyles>(report.m_iface_style);
             result.Action = ToAction(report.m_action, image.Controller, EmberJunction.Invoke(ResourceStrings.GetString(7320)), result.Action);
             result.TriggerEntity = converter.CreateEntity(image.Controller, report.m_trigger_entity);
             result.SenseEntity1 = converter.CreateEntity(image.Controller, report.m_sense_entity1);
@@ -78,7 +78,7 @@ namespace Holders {
             result.SenseEntity1LocalId = report.m_sense_entity1.LocalId;
             // The action-group mask is unpacked into the existing UserEventMask, so bits the
             // record does not cover stay as they were.
-            StateBitMapping.UnpackActionGroups(result.UserEventMask, report.m_uaction_mask);
+            StateBitMapping.UnpackActionGroups(result.ActionGroup, report.m_uaction_mask);
             result.UserEventFilter = report.m_uaf.Value;
             associatedObjects.Add(result);
             return SyncResult.Success;
@@ -88,7 +88,7 @@ namespace Holders {
             var image = CreateDefaultJob();
             var report = CreateDefault<PACTIONP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
-            report.m_iface_style = converter.GetEnumValue<IFACE_STYLE_T>(entity.IfaceStyle);
+            report.m_iface_style = converter.GetEnumValue<IFACE_STYLE_T>(entity.InterfaceStyle);
             report.m_action = ToActionType(entity.Controller, entity.Action);
             // The trigger entity is saved before its type is taken, so the record can refer to an
             // object that already exists in the database.
@@ -98,7 +98,7 @@ namespace Holders {
             // The local id is set after GetEntityType because it is a separate field of the entity
             // type, kept apart from the reference; setting it first would be overwritten.
             report.m_sense_entity1.LocalId = entity.SenseEntity1LocalId;
-            StateBitMapping.PackActionGroups(ref report.m_uaction_mask, entity.UserEventMask);
+            StateBitMapping.PackActionGroups(ref report.m_uaction_mask, entity.ActionGroup);
             report.m_uaf.Value = entity.UserEventFilter;
             image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
@@ -109,7 +109,7 @@ namespace Holders {
             SetTruncatedName(result, report.Name, 32);
             // Qpairs are merged into the existing collection rather than replaced, so the entity
             // keeps any existing rows that UpdateQPairs matches instead of getting fresh ones.
-            result.InterlockQpairs = QPairConverter.UpdateQPairs<InterlockQpairs>(result.InterlockQpairs, report.m_qpair, image.Controller, converter);
+            result.QPairs = QPairConverter.UpdateQPairs<InterlockQpairs>(result.QPairs, report.m_qpair, image.Controller, converter);
             result.InterlockGeneralFilter = report.m_igf.Value;
             associatedObjects.Add(result);
             return SyncResult.Success;
@@ -122,7 +122,7 @@ namespace Holders {
             var ii = 0;
             // Each qpair goes to the next slot of the fixed record array in list order, so the
             // list may hold no more entries than report.m_qpair has slots, or the write throws.
-            foreach (QPair item in entity.InterlockQpairs)
+            foreach (QPair item in entity.QPairs)
                 report.m_qpair[ii++] = QPairConverter.ToQPairT(item);
             report.m_igf.Value = entity.InterlockGeneralFilter;
             image.Data = CommonCodebase.ToBytes(report);
@@ -137,7 +137,7 @@ namespace Holders {
             result.TestValue = report.m_test_value;
             // The calibration is stored as a global entity number; the cast to uint is needed
             // because CreateGlobalEntity looks it up by number.
-            result.Format = converter.CreateGlobalEntity<Calibration>((uint)report.m_calibration);
+            result.Calibration = converter.CreateGlobalEntity<Calibration>((uint)report.m_calibration);
             associatedObjects.Add(result);
             return SyncResult.Success;
         }
@@ -147,7 +147,7 @@ namespace Holders {
             var report = CreateDefault<GVARP_T>(entity);
             report.Name = GetTruncatedName(entity, 32);
             report.m_test_value = entity.TestValue;
-            report.m_calibration = (CALIBRATION_T)converter.GetGlobalEntityNumber(entity.Format);
+            report.m_calibration = (CALIBRATION_T)converter.GetGlobalEntityNumber(entity.Calibration);
             image.Data = CommonCodebase.ToBytes(report);
             converter.AddPendingItem(image);
         }
@@ -163,8 +163,8 @@ namespace Holders {
             result.LocalIpAddress = IpAddressFormatter.Format(report.m_local_ip_address.ControllerSizedValue().BigEnd());
             result.GatewayAddress = IpAddressFormatter.Format(report.m_gateway_address.ControllerSizedValue().BigEnd());
             result.SubnetMask = IpAddressFormatter.Format(report.m_subnet_mask.ControllerSizedValue().BigEnd());
-            result.DNS1 = IpAddressFormatter.Format(report.m_dns1.ControllerSizedValue().BigEnd());
-            result.DNS2 = IpAddressFormatter.Format(report.m_dns2.ControllerSizedValue().BigEnd());
+            result.PrimaryDNS = IpAddressFormatter.Format(report.m_dns1.ControllerSizedValue().BigEnd());
+            result.BackupDNS = IpAddressFormatter.Format(report.m_dns2.ControllerSizedValue().BigEnd());
             result.NicOptions = report.m_flags.Value;
             associatedObjects.Add(result);
             return SyncResult.Success;

@@ -76,17 +76,17 @@ namespace Holders
             // same order, so the two methods must change together.
             var raw_cbus = raw.ToArray(0, 4);
 
-            orm.PortCount = raw_cbus[0];
-            orm.DeltaPeriodTimeout = raw_cbus[1];
-            orm.PeriodicDeltaChangeResendTime = raw_cbus[2];
-            orm.PeriodicDeltaChangeResendFlag = raw_cbus[3];
+            orm.FirstRouteHope = raw_cbus[0];
+            orm.SecondRouteHope = raw_cbus[1];
+            orm.ThirdRouteHope = raw_cbus[2];
+            orm.FourthRouteHope = raw_cbus[3];
         }
 
         private CBUSP_T ReadCBusCommon(CBusAuProgramming orm, ref CBUSP_T raw)
         {
             // The byte order here must match the order WriteCBusCommon reads, or a round trip from
             // the record to the controller and back swaps fields.
-            byte[] raw_cbus = new byte[] { orm.PortCount, orm.DeltaPeriodTimeout, orm.PeriodicDeltaChangeResendTime, orm.PeriodicDeltaChangeResendFlag };
+            byte[] raw_cbus = new byte[] { orm.FirstRouteHope, orm.SecondRouteHope, orm.ThirdRouteHope, orm.FourthRouteHope };
 
             raw.CopyBytes(raw_cbus);
             return raw;
@@ -132,7 +132,7 @@ namespace Holders
             orm.DeassertRampRate = converter.GetEnumValue<CBusLightingRamp>(raw.m_cbus_data.m_lighting.m_deassert_ramp_rate);
 
             orm.CustomAppCode = raw.m_cbus_data.m_lighting.m_custom_app_code;
-            orm.Group = raw.m_cbus_data.m_lighting.m_group;
+            orm.LightingGroup = raw.m_cbus_data.m_lighting.m_group;
             orm.RampThreshold = raw.m_cbus_data.m_lighting.m_ramp_threshold;
         }
 
@@ -154,7 +154,7 @@ namespace Holders
             raw.m_cbus_data.m_lighting.m_deassert_ramp_rate = converter.GetEnumValue<CBUS_LIGHTING_RAMP_T>(orm.DeassertRampRate);
 
             raw.m_cbus_data.m_lighting.m_custom_app_code = orm.CustomAppCode;
-            raw.m_cbus_data.m_lighting.m_group = orm.Group;
+            raw.m_cbus_data.m_lighting.m_group = orm.LightingGroup;
             raw.m_cbus_data.m_lighting.m_ramp_threshold = orm.RampThreshold;
             // The application type tag tells the controller which layout of m_cbus_data to read,
             // lighting here and custom in BuildCBusCustom.
@@ -165,7 +165,7 @@ namespace Holders
 
         private void WriteIntrepidFenceInput(ref INTREPIDP_T raw, IntrepidFenceInputProgramming orm)
         {
-            orm.ModuleId = raw.m_module_id;
+            orm.ModuleID = raw.m_module_id;
             orm.StartingInput = raw.m_starting_input;
             orm.EndingInput = raw.m_ending_input;
         }
@@ -176,7 +176,7 @@ namespace Holders
             // The protocol type tag is set on the copy, so the caller must assign the result back
             // to autop.m_intrepid for it to take effect.
             raw.m_common.m_type = BMS_PROTOCOL_T.BMS_P_TYPE_INTREPID;
-            raw.m_module_id = orm.ModuleId;
+            raw.m_module_id = orm.ModuleID;
             raw.m_starting_input = orm.StartingInput;
             raw.m_ending_input = orm.EndingInput;
             return raw;
@@ -204,26 +204,26 @@ namespace Holders
 
         private void WriteModBus(ref MODBUSP_T raw, ModBusAutomationPrimitiveProgramming orm)
         {
-            orm.ModBusEntityType = converter.GetEnumValue<ModBusAutomationPrimitiveProgramming.PointTypes>(raw.m_type);
+            orm.PointType = converter.GetEnumValue<ModBusAutomationPrimitiveProgramming.PointTypes>(raw.m_type);
             orm.ModuleMappingType = converter.GetEnumValue<ModBusAutomationPrimitiveProgramming.ModuleMappingTypes>(raw.m_vm_entity_type);
-            orm.Address = raw.m_address;
+            orm.DataAddress = raw.m_address;
             orm.DataAddress = raw.m_data_address;
-            orm.NumPoints = raw.m_num_points;
-            orm.StateBit = raw.m_state_bit;
+            orm.NumMappedPoints = raw.m_num_points;
+            orm.RegisterStateBitOffset = raw.m_state_bit;
         }
 
         private MODBUSP_T BuildModBus(ModBusAutomationPrimitiveProgramming orm, ref AUTOP_T autop)
         {
             var raw = autop.m_modbus;
             raw.m_common.m_type = BMS_PROTOCOL_T.BMS_P_TYPE_MODBUS;
-            raw.m_type = converter.GetEnumValue<MODBUS_ENTITY_T>(orm.ModBusEntityType);
+            raw.m_type = converter.GetEnumValue<MODBUS_ENTITY_T>(orm.PointType);
             raw.m_vm_entity_type = converter.GetEnumValue<MODBUS_VM_MAP_T>(orm.ModuleMappingType);
-            raw.m_address = orm.Address;
+            raw.m_address = orm.DataAddress;
             // The data address is cast to 16 bits, so values above 65535 are truncated in the same
             // way.
             raw.m_data_address = (UInt16)orm.DataAddress;
-            raw.m_num_points = orm.NumPoints;
-            raw.m_state_bit = orm.StateBit;
+            raw.m_num_points = orm.NumMappedPoints;
+            raw.m_state_bit = orm.RegisterStateBitOffset;
             return raw;
         }
 

@@ -19,7 +19,7 @@ namespace Holders
 		/// </summary>
 		private List<RfRemote> SyncUserRemotes(User user, ControllerWriteBase request, List<DBObject> l_modifiedObjects, ref USERP_T panelLocalUser)
 		{
-			List<RfRemote> list = user.GetRFRemotes();
+			List<RfRemote> list = user.RfRemotes;
 			var remoteId = panelLocalUser.m_rf_remote_id;
 			FPLATE_RECORD_T fplate_record_T = panelLocalUser.m_rf_fplate_id;
 			// With no fob id or facility code the panel holds no remote, so remotes matching that
@@ -77,10 +77,10 @@ namespace Holders
 			}
 			// Sized by the largest Id, so ids are taken as 1-based; ids 2 and 5 give a list of 5,
 			// with index 0, 2 and 3 left false.
-			List<bool> list = new bool[source.Max((UserQualification x) => x.Id)].ToList<bool>();
+			List<bool> list = new bool[source.Max((UserQualification x) => x.Number)].ToList<bool>();
 			foreach (UserQualification userQualification in source)
 			{
-				list[userQualification.Id - 1] = userQualification.IsOnUser(entity);
+				list[userQualification.Number - 1] = userQualification.IsOnUser(entity);
 			}
 			// Trailing false entries are trimmed, so a user holding none leaves an empty list; -1
 			// + 1 gives zero and removes everything.

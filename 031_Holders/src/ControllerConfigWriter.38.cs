@@ -40,7 +40,7 @@ namespace Holders
             // The existing reader is reused only when its hardware type still matches. A change of
             // hardware type needs a different reader subclass, so a fresh instance is created and
             // none of the old object's values carry over.
-            var reader = currentReader is null || currentReader.ReaderHardwareType != readerType ? ModelReader.NewInstance(readerType) : currentReader;
+            var reader = currentReader is null || currentReader.ReaderType != readerType ? ModelReader.NewInstance(readerType) : currentReader;
 
             // Hardware
             reader.CanDisable = rdr.m_cmf.CanDisable;
@@ -98,19 +98,19 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    osdpReader.AreaStatusMode = ext.m_area_status.m_armed;
+                    osdpReader.AreaStatus_Arm_disarm = ext.m_area_status.m_armed;
                     osdpReader.UseAlternateDeviceSegment = ext.m_area_status.m_use_alt;
-                    osdpReader.UseEntryDelay = ext.m_area_status.m_entry_delay;
-                    osdpReader.UseAlarms = ext.m_area_status.m_use_alarms;
+                    osdpReader.AreaStatus_Entry = ext.m_area_status.m_entry_delay;
+                    osdpReader.AreaStatus_Had_alarm = ext.m_area_status.m_use_alarms;
                     osdpReader.UseTroubles = ext.m_area_status.m_use_troubles;
-                    osdpReader.UseExitDelay = ext.m_area_status.m_exit_delay;
+                    osdpReader.AreaStatus_Exit = ext.m_area_status.m_exit_delay;
                     osdpReader.UseAlarmSilence = ext.m_area_status.m_alarm_silence;
 
-                    osdpReader.BackgroundColour = this.converter.GetEnumValue<OSDPColour>(ext.m_stat_prog.m_gen_osdp.m_bg_colour);
-                    osdpReader.ReaderFeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
-                    osdpReader.IdleDisplayMode = this.converter.GetEnumValue<ReaderIdleTextDisplayMode>(ext.m_idle_display);
+                    osdpReader.MainLedColour = this.converter.GetEnumValue<OSDPColour>(ext.m_stat_prog.m_gen_osdp.m_bg_colour);
+                    osdpReader.FeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
+                    osdpReader.IdleTextDisplayMode = this.converter.GetEnumValue<ReaderIdleTextDisplayMode>(ext.m_idle_display);
 
-                    osdpReader.CustomIdleMessage = this.converter.CreateControllerEntity<LCDMessage>(allConfig, (byte)ext.m_custom_display_text);
+                    osdpReader.LCDMessage = this.converter.CreateControllerEntity<LCDMessage>(allConfig, (byte)ext.m_custom_display_text);
                 }
             }
 
@@ -120,12 +120,12 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    tecomReader.ReaderFeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
+                    tecomReader.FeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode_Tecom>(ext.m_feedback_mode);
 
                     // Tecom readers take their two area status settings from the use-alarms and
                     // use-troubles flags, not from the armed flag used by the OSDP and Sifer
                     // readers.
-                    tecomReader.AreaStatusMode = ext.m_area_status.m_use_alarms;
+                    tecomReader.AreaStatus_Had_alarm = ext.m_area_status.m_use_alarms;
                     tecomReader.AreaStatusDisplayMode = ext.m_area_status.m_use_troubles;
                 }
             }
@@ -136,35 +136,35 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    siferReader.ReaderFeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
+                    siferReader.FeedbackMode = this.converter.GetEnumValue<ReaderFeedbackMode>(ext.m_feedback_mode);
 
                     // MobileMultiTech readers keep their settings in the mobile-access section of
                     // the status programming. All other Sifer hardware reads the same fields from
                     // the IXLAVO reader section, so the wrong branch would read the wrong
                     // section.
-                    if (siferReader.ReaderHardwareType == ReaderHardwareType.MobileMultiTech)
+                    if (siferReader.ReaderType == ReaderHardwareType.Siferpass)
                     {
                         siferReader.SerialNumber = ext.m_stat_prog.m_mob_access.m_serial_number.FromSiferString();
-                        siferReader.VolumeTap = ext.m_stat_prog.m_mob_access.m_volume;
-                        siferReader.MaximumIndicationLevel = ext.m_stat_prog.m_mob_access.m_max_ind_level;
-                        siferReader.BackgroundColour0 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour0);
-                        siferReader.BackgroundColour1 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour1);
+                        siferReader.Volume = ext.m_stat_prog.m_mob_access.m_volume;
+                        siferReader.MaximumBrightness = ext.m_stat_prog.m_mob_access.m_max_ind_level;
+                        siferReader.MainLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour0);
+                        siferReader.SmallLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_mob_access.m_bg_colour1);
                     }
                     else
                     {
                         siferReader.SerialNumber = ext.m_stat_prog.m_irreader.m_serial_number.FromSiferString();
-                        siferReader.VolumeTap = ext.m_stat_prog.m_irreader.m_volume;
-                        siferReader.MaximumIndicationLevel = ext.m_stat_prog.m_irreader.m_max_ind_level;
-                        siferReader.BackgroundColour0 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour0);
-                        siferReader.BackgroundColour1 = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour1);
+                        siferReader.Volume = ext.m_stat_prog.m_irreader.m_volume;
+                        siferReader.MaximumBrightness = ext.m_stat_prog.m_irreader.m_max_ind_level;
+                        siferReader.MainLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour0);
+                        siferReader.SmallLedColour = this.converter.GetEnumValue<IROSDPColour>(ext.m_stat_prog.m_irreader.m_bg_colour1);
                     }
 
-                    siferReader.AreaStatusMode = ext.m_area_status.m_armed;
+                    siferReader.AreaStatus_Arm_disarm = ext.m_area_status.m_armed;
                     siferReader.UseAlternateDeviceSegment = ext.m_area_status.m_use_alt;
-                    siferReader.UseEntryDelay = ext.m_area_status.m_entry_delay;
-                    siferReader.UseAlarms = ext.m_area_status.m_use_alarms;
+                    siferReader.AreaStatus_Entry = ext.m_area_status.m_entry_delay;
+                    siferReader.AreaStatus_Had_alarm = ext.m_area_status.m_use_alarms;
                     siferReader.UseTroubles = ext.m_area_status.m_use_troubles;
-                    siferReader.UseExitDelay = ext.m_area_status.m_exit_delay;
+                    siferReader.AreaStatus_Exit = ext.m_area_status.m_exit_delay;
                     siferReader.UseAlarmSilence = ext.m_area_status.m_alarm_silence;
                 }
             }
@@ -175,7 +175,7 @@ namespace Holders
                 {
                     var ext = extData.Value;
 
-                    integoReader.BoardAddress = ext.m_stat_prog.m_intego.m_device_addr;
+                    integoReader.ReaderAddress = ext.m_stat_prog.m_intego.m_device_addr;
 
                     integoReader.GatewayNode = ext.m_stat_prog.m_intego.m_gateway_node;
                 }

@@ -42,11 +42,11 @@ namespace Holders
             SetTruncatedName(calibration, alogcalp.Name, 32u);
             calibration.Offset = alogcalp.m_offset;
             calibration.Gain = alogcalp.m_gain;
-            calibration.DenomShift = alogcalp.m_denom_shift;
-            calibration.Gain2 = alogcalp.m_gain2;
-            calibration.DenomShift2 = alogcalp.m_denom_shift2;
-            calibration.Gain3 = alogcalp.m_gain3;
-            calibration.DenomShift3 = alogcalp.m_denom_shift3;
+            calibration.Shift = alogcalp.m_denom_shift;
+            calibration.QuadGain = alogcalp.m_gain2;
+            calibration.QuadShift = alogcalp.m_denom_shift2;
+            calibration.CubicGain = alogcalp.m_gain3;
+            calibration.CubicShift = alogcalp.m_denom_shift3;
             calibration.OverallShift = alogcalp.m_overall_shift;
             calibration.OverallGain = alogcalp.OverallGain;
             calibration.Op = alogcalp.Op;
@@ -68,11 +68,11 @@ namespace Holders
                 data.Name = GetTruncatedName(calibration, 32u);
                 data.m_offset = calibration.Offset;
                 data.m_gain = calibration.Gain;
-                data.m_denom_shift = calibration.DenomShift;
-                data.m_gain2 = calibration.Gain2;
-                data.m_denom_shift2 = calibration.DenomShift2;
-                data.m_gain3 = calibration.Gain3;
-                data.m_denom_shift3 = calibration.DenomShift3;
+                data.m_denom_shift = calibration.Shift;
+                data.m_gain2 = calibration.QuadGain;
+                data.m_denom_shift2 = calibration.QuadShift;
+                data.m_gain3 = calibration.CubicGain;
+                data.m_denom_shift3 = calibration.CubicShift;
                 data.m_overall_shift = calibration.OverallShift;
                 data.OverallGain = calibration.OverallGain;
                 data.Op = calibration.Op;
@@ -90,7 +90,7 @@ namespace Holders
             SetTruncatedName(liftCarList, llistp.Name, 32u);
             // The mask read from the controller is reconciled into the existing car collection in
             // place, rather than replacing the collection.
-            SyncEntityList<LiftCar>(liftCarList.LiftCarEntities, ref llistp.m_llist);
+            SyncEntityList<LiftCar>(liftCarList.LiftCars, ref llistp.m_llist);
             target.Add(liftCarList);
             return SyncResult.Success;
         }
@@ -106,7 +106,7 @@ namespace Holders
             {
                 dictionary.Add(controller.ID, new List<LiftCar>());
             }
-            foreach (var liftCar in liftCarList.LiftCarEntities)
+            foreach (var liftCar in liftCarList.LiftCars)
             {
                 // Cars whose controller is not among the target controllers are skipped rather
                 // than added, so each mask only names cars local to the controller receiving it.
@@ -148,7 +148,7 @@ namespace Holders
             {
                 dictionary.Add(controller.ID, new List<LiftFloor>());
             }
-            foreach (var liftFloor in liftFloorList.LiftFloorEntities)
+            foreach (var liftFloor in liftFloorList.LiftFloors)
             {
                 // Floors owned by controllers outside this write are dropped, so a floor never
                 // appears in another controller's mask.

@@ -85,18 +85,18 @@ namespace Holders
 
         public EntityValueToken(MacroEntityToken e) : base("")
         {
-            EntityKey entInfo = EntityStructMap.ResolveEntityLink(e.Entity);
+            EntityKey entInfo = EntityStructMap.ResolveEntityLink(e.EntityID);
             ENTITY_T entity = entInfo.EntityData;
 
             // A boolean-state entity read by state is retyped to its state-object interface, and
             // read by flag to the flag interface. Entities of any other interface type keep the
             // interface they resolved with.
-            if (e.EntityValueAccessType == EntityValueAccessType.State && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
+            if (e.ValueAccessType == EntityValueAccessType.State && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
             {
                 entity.m_generic.m_etf = ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE_STATEOBJECT;
             }
 
-            if (e.EntityValueAccessType == EntityValueAccessType.Flag && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
+            if (e.ValueAccessType == EntityValueAccessType.Flag && entInfo.EntityType == ENTITY_ENUM_T.ENT_ENUM_INTERFACE_BOOLEAN_STATE)
             {
                 entity.m_generic.m_etf = ENTITY_ENUM_T.ENT_ENUM_INTERFACE_FLAG;
             }
@@ -199,7 +199,7 @@ namespace Holders
             MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).OperatorToNodeValue;
 
             // Invert the target
-            if (op == MacroExpressionOperator.NOT)
+            if (op == MacroExpressionOperator.Not)
             {
                 if (rl != null)
                 {
@@ -214,7 +214,7 @@ namespace Holders
             {
                 // Unary minus only negates numeric constants in place; on an entity or operator
                 // operand it has no effect and the operand is returned unchanged.
-                if (op == MacroExpressionOperator.SUBTRACT)
+                if (op == MacroExpressionOperator.Minus)
                 {
                     if (rn != null)
                     {
@@ -248,35 +248,35 @@ namespace Holders
                 Int64? val = null;
                 switch (op)
                 {
-                    case MacroExpressionOperator.ADD:
+                    case MacroExpressionOperator.Plus:
                         val = lnum + rnum;
                         break;
-                    case MacroExpressionOperator.SUBTRACT:
+                    case MacroExpressionOperator.Minus:
                         val = lnum - rnum;
                         break;
-                    case MacroExpressionOperator.MULTIPLY:
+                    case MacroExpressionOperator.Multiply:
                         // Arithmetic is unchecked Int64, so a product past the range wraps
                         // silently. DIVIDE by a zero right side throws DivideByZeroException.
                         val = lnum * rnum;
                         break;
-                    case MacroExpressionOperator.DIVIDE:
+                    case MacroExpressionOperator.Divide:
                         val = lnum / rnum;
                         break;
-                    case MacroExpressionOperator.SHIFT_LEFT:
+                    case MacroExpressionOperator.ShiftLeft:
                         // The shift count is cast to Int32 and C# masks it to the low 6 bits, so a
                         // count of 65 shifts by 1.
                         val = lnum << (Int32)rnum;
                         break;
-                    case MacroExpressionOperator.SHIFT_RIGHT:
+                    case MacroExpressionOperator.ShiftRight:
                         val = lnum >> (Int32)rnum;
                         break;
-                    case MacroExpressionOperator.BITWISE_AND:
+                    case MacroExpressionOperator.BitwiseAnd:
                         val = lnum & rnum;
                         break;
-                    case MacroExpressionOperator.BITWISE_OR:
+                    case MacroExpressionOperator.BitwiseOr:
                         val = lnum | rnum;
                         break;
-                    case MacroExpressionOperator.BITWISE_XOR:
+                    case MacroExpressionOperator.BitwiseXOr:
                         val = lnum ^ rnum;
                         break;
                 }

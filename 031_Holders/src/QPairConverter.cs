@@ -12,15 +12,15 @@ namespace Holders
         /// <summary>
         /// Shared comparer that defines when two pairs count as the same content during merging.
         /// </summary>
-        static QPairContentComparer QC = QPairContentComparer.New();
+        static QPairContentComparer QC = new QPairContentComparer();
 
         public static QPAIR_T ToQPairT(QPair e)
         {
             // The address is created from the entity, then its id is set from the pair's own id
             // field.
-            var qee = EntityAddressing.CreateAddress(e.qualifiee_entity);
+            var qee = EntityAddressing.CreateAddress(e.What);
             qee.EntityData.m_id = e.qualifiee_entity_id;
-            var qer = EntityAddressing.CreateAddress(e.qualifier_entity);
+            var qer = EntityAddressing.CreateAddress(e.When);
             qer.EntityData.m_id = e.qualifier_entity_id;
             if (e is PermissionQPair pp)
             {
@@ -198,7 +198,7 @@ namespace Holders
                 var isValid = false;
                 if (qp.qualifiee_entity is IControllerEntity qee)
                 {
-                    if (qee.controller.Id == parentController.Id)
+                    if (qee.Controller.ID == parentController.ID)
                     {
                         isValid = true;
                     }
