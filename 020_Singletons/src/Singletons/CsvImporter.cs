@@ -3,6 +3,8 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
+using IXLAVO.ORM.Engine;
+using App.Mqtt;
 using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
@@ -14,7 +16,7 @@ namespace Singletons
     public partial class CsvImporter : CredentialImporterBase
     {
         private CSVImportSettings CSVImportSettings;
-        private DbObjectSerializer Serializer;
+        private CsvDbObjectImporter Serializer;
         private ImportObjectGetter ObjectGetter;
 
         public CsvImporter(ISessionProvider session, DatabaseManager server) : base(session, server)
@@ -40,9 +42,9 @@ namespace Singletons
 
             if (idMapping != null)
             {
-                if (!CSVImportSettings.ColumnMappings.Any(c => c.Enabled))
+                if (!CSVImportSettings.ColumnMappings.Any(c => c.KeyLookupSet))
                 {
-                    idMapping.Enabled = true;
+                    idMapping.KeyLookupSet = true;
                 }
             }
         }
@@ -79,19 +81,19 @@ namespace Singletons
                 if (isZipped)
                 {
                     const string attachmentKey = "00000000-0000-0000-0000-000000000000";
-                    var decryption = EasyCrypto.LoadOrCreateFromString(new Guid(attachmentKey));
-                    decryption.FallbackToDecimal = true;
-                    if (!decryption.Decrypt(data, ref data, CSVImportSettings.NavigationGroupID, null))
+                    var decryption = new EasyCrypto(new Guid(attachmentKey));
+                    decryption.Compress = true;
+                    if (!decryption.TryDecrypt(data, out data, CSVImportSettings.Password, null))
                     {
                         throw new Exception("Unable to decrypt logon data");
                     }
                 }
 
-                ProgressTranslator.Invoke(Localisation.Translate("Extracting zip"), 5, 10);
+                ProgressTranslator.SetProgressScope(TS.Translate("Extracting zip"), 5, 10);
 
                 ReportProgress("Extracting file", 0, 100);
 
-                Serializer = new DbObjectSerializer(CSVImportSettings);
+                Serializer = new CsvDbObjectImporter(CSVImportSettings);
 
                 using (var session = SessionProvider.GetSession())
                 {
@@ -117,7 +119,7 @@ namespace Singletons
                         // The file is parsed twice. This first pass only registers each row as a
                         // link keyed by the type name and a row number starting at 1, so
                         // references can be mapped and resolved before the real objects are built.
-                        foreach (var dbobject in Serializer.DeserializeCSVToDBObjects(extractedStream))
+                        foreach (var dbobject in Serializer.ProcessRecords(extractedStream))
                         {
                             ObjectGetter.RegisterLink(new TypedIdentifier(CSVImportSettings.TypeName, row++), dbobject);
                         }
@@ -135,9 +137,9 @@ namespace Singletons
                         ObjectGetter.StoreObjectGuids();
                     }
 
-                    Serializer.SetObjectGetter(ObjectGetter);
+                    Serializer.SetIdentitySource(ObjectGetter);
 
-                    ProgressTranslator.Invoke(ResourceStrings.FromMilliseconds(114655), 30, 100);
+                    ProgressTranslator.SetProgressScope(ResourceStrings.FromMilliseconds(114655), 30, 100);
 
                     List<DBObject> objects;
                     // This second pass builds the objects to import, after the serializer has been
@@ -146,10 +148,10 @@ namespace Singletons
                     // already been read to the end.
                     using (Stream extractedStream = new MemoryStream(data))
                     {
-                        objects = Serializer.DeserializeCSVToDBObjects(extractedStream).ToList();
+                        objects = Serializer.ProcessRecords(extractedStream).ToList();
                     }
 
-                    var deletedIdentifiers = Serializer.DeletedIdentifiers;
+                    var deletedIdentifiers = Serializer.ImportAffectedIdentities;
                     // Objects whose ID matches a deleted identifier are dropped, so a record
                     // marked for removal is never imported as well as deleted. Null entries are
                     // dropped and duplicates are removed.
@@ -160,7 +162,7 @@ namespace Singletons
                     DeleteObjects(deletedIdentifiers);
 
                     int? deletedMissing = null;
-                    if (CSVImportSettings.RemoveMissing)
+                    if (CSVImportSettings.ReSynchroniseNavigationGroup)
                     {
                         deletedMissing = DeleteMissingObjects(objects);
                     }
@@ -176,14 +178,14 @@ namespace Singletons
 
                     // The imported count is the number of parsed objects minus the skipped ones.
                     // For example, 120 objects with 4 skipped reports 116.
-                    QueueReview(string.Format(ResourceStrings.FromMilliseconds(114694), objects.Count - skipped, deleted, Serializer.ErrorCount, skipped, deletedIdentifiers.Count, deletedMissing.HasValue ? deletedMissing.Value : 0));
-                    tracker.Finish(ResourceStrings.FromMilliseconds(114990), objects.Count - skipped, deleted, Serializer.ErrorCount, skipped, deletedIdentifiers.Count, deletedMissing.HasValue ? deletedMissing.Value : 0);
+                    QueueReview(string.Format(ResourceStrings.FromMilliseconds(114694), objects.Count - skipped, deleted, Serializer.NumRecordsSkipped, skipped, deletedIdentifiers.Count, deletedMissing.HasValue ? deletedMissing.Value : 0));
+                    tracker.AppendToMessage(ResourceStrings.FromMilliseconds(114990), objects.Count - skipped, deleted, Serializer.NumRecordsSkipped, skipped, deletedIdentifiers.Count, deletedMissing.HasValue ? deletedMissing.Value : 0);
                 }
             }
             catch (Exception ex)
             {
-                tracker.MarkFailed(() => true);
-                AutoLog.Write(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(115242));
+                tracker.IgnoreOnCustomCondition(() => true);
+                Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(115242));
                 QueueReview(string.Format(ResourceStrings.FromMilliseconds(115277), ex.Message));
                 throw;
             }
@@ -204,8 +206,8 @@ namespace Singletons
                 using (var session = SessionProvider.GetSession())
                 {
                     ObjectGetter.ReloadIds(session);
-                    QueueReview(Localisation.Translate(ResourceStrings.FromMilliseconds(115365)));
-                    tracker.Finish(ResourceStrings.FromMilliseconds(115482));
+                    QueueReview(TS.Translate(ResourceStrings.FromMilliseconds(115365)));
+                    tracker.AppendToMessage(ResourceStrings.FromMilliseconds(115482));
                 }
             }
         }
@@ -236,7 +238,7 @@ namespace Singletons
                     {
                         if (constant.ValueID != null)
                         {
-                            constant.Value = (DBObject)session.GetObject(TableDefinition.GetByName(constant.TypeName).ObjectType, constant.ValueID);
+                            constant.Value = (DBObject)session.GetObject(ORMTypeInfo.Get(constant.TypeName).Type, constant.ValueID);
                         }
                         break;
                     }
@@ -245,24 +247,24 @@ namespace Singletons
                         // Only entries that have an ID but no loaded entity are fetched, with one
                         // query per entity type. IDs that are not found leave the entry's Entity
                         // null.
-                        var groups = map.EntityMappings
-                            .Where(m => m.Entity == null && m.EntityID != null)
-                            .GroupBy(m => TableDefinition.GetByName(m.TypeName).ObjectType);
+                        var groups = map.Entries
+                            .Where(m => m.EntityTo == null && m.ToId != null)
+                            .GroupBy(m => ORMTypeInfo.Get(m.ToType).Type);
 
                         foreach (var group in groups)
                         {
-                            var ids = group.Select(m => m.EntityID).Distinct();
-                            var entities = session.GetQuery(group.Key)
+                            var ids = group.Select(m => m.ToId).Distinct();
+                            var entities = session.CreateQuery(group.Key)
                                 .Where(IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(3385), ids))
-                                .GetAllResults()
+                                .List()
                                 .OfType<DBObject>()
                                 .ToDictionary(o => o.GetIdentity());
 
                             foreach (var entityMapping in group)
                             {
-                                if (entities.TryGetValue(entityMapping.EntityID, out var entity))
+                                if (entities.TryGetValue(entityMapping.ToId, out var entity))
                                 {
-                                    entityMapping.Entity = entity;
+                                    entityMapping.EntityTo = entity;
                                 }
                             }
                         }
@@ -270,9 +272,9 @@ namespace Singletons
                     }
                 case CSVTransformNameLookup lookup:
                     {
-                        if (lookup.Site != null)
+                        if (lookup.DefaultSite != null)
                         {
-                            lookup.Site = session.GetObject<SiteKeyword>(lookup.Site.ID);
+                            lookup.DefaultSite = session.GetObject<SiteKeyword>(lookup.DefaultSite.ID);
                         }
 
                         lookup.LoadKeywords(session);
@@ -297,20 +299,20 @@ namespace Singletons
 
             TypeImportSettings importSettings = new TypeImportSettings();
             importSettings.TypeName = settings.TypeName;
-            importSettings.TypeImportBehaviour = settings.TypeImportBehaviour;
-            importSettings.MatchOn = settings.MatchOn;
+            importSettings.Behaviour = settings.UpdateMode;
+            importSettings.KeyFields = settings.MatchOn;
 
             TypedIdentifier site;
             if (!settings.AllSites)
             {
-                site = new TypedIdentifier(settings.Site);
+                site = new TypedIdentifier(settings.NavigationGroup);
             }
             else
             {
                 site = null;
             }
 
-            importSettings.Site = site;
+            importSettings.NavigationGroup = site;
 
             typeImportSettings.Add(typeName, importSettings);
 
@@ -334,9 +336,9 @@ namespace Singletons
                 var label = CSVImportSettings.NavigationGroup as LabelKeyword;
                 if (label != null)
                 {
-                    if (!entity.Labels.Any(l => l.ID == label.ID))
+                    if (!entity.Keywords.Any(l => l.ID == label.ID))
                     {
-                        entity.Labels.Add(label);
+                        entity.Keywords.Add(label);
                     }
                 }
             }
@@ -353,7 +355,7 @@ namespace Singletons
             {
                 foreach (var identifier in identifiers)
                 {
-                    session.Delete(identifier.TypeName, identifier.ID);
+                    session.Delete(identifier.Type, identifier.ID);
                 }
             }
         }
@@ -365,7 +367,7 @@ namespace Singletons
         /// </summary>
         private int DeleteMissingObjects(IEnumerable<DBObject> imported)
         {
-            Type type = TableDefinition.GetByName(CSVImportSettings.TypeName).ObjectType;
+            Type type = ORMTypeInfo.Get(CSVImportSettings.TypeName).Type;
 
             using (var session = SessionProvider.GetSession())
             {
@@ -381,17 +383,17 @@ namespace Singletons
                 // record's collection contains that label's ID.
                 var siteFilter = CSVImportSettings.NavigationGroup is SiteKeyword
                     ? IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(11955), CSVImportSettings.NavigationGroup.ID)
-                    : FilterExpression.Contains(ResourceStrings.FromMilliseconds(27898), new int[] { CSVImportSettings.NavigationGroup.ID });
+                    : IXLAVO.ORM.Filter.CollectionContains(ResourceStrings.FromMilliseconds(27898), new int[] { CSVImportSettings.NavigationGroup.ID });
 
                 var missingFilter = IXLAVO.ORM.Filter.NoneOf(ResourceStrings.FromMilliseconds(3385), imported.Select(o => o.GetIdentity()).Distinct());
 
-                var query = session.GetQuery(type).Where(IXLAVO.ORM.Filter.And(siteFilter, missingFilter));
+                var query = session.CreateQuery(type).Where(IXLAVO.ORM.Filter.And(siteFilter, missingFilter));
 
                 // The count is taken before deleting, from the same query that the deletions
                 // enumerate.
-                int count = query.GetCount();
+                int count = query.Count();
 
-                foreach (object missing in query.GetAllResults())
+                foreach (object missing in query.List())
                 {
                     session.Delete(missing);
                 }

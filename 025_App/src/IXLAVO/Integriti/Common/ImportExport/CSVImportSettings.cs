@@ -72,6 +72,10 @@ namespace IXLAVO.Integriti.Common.ImportExport
 
         public List<CSVColumnMapping> ColumnMappings { get; set; }
 
+        /// <summary>The properties an existing object is matched on: those of the key columns.</summary>
+        [XmlIgnore]
+        public List<string> MatchOn => ColumnMappings.Where(c => c.KeyLookupSet).Select(c => c.PropertyName).ToList();
+
         /// <summary>
         /// Reads the CSV text row by row. With headers, columns are found by name (GetOrdinal);
         /// without, by position.
@@ -131,6 +135,7 @@ namespace IXLAVO.Integriti.Common.ImportExport
     [XmlInclude(typeof(CSVTransformNameLookup))]
     [XmlInclude(typeof(CSVTransformDeleteIf))]
     [XmlInclude(typeof(CSVTransformGenericCard))]
+    [XmlInclude(typeof(CSVTransformConstantValue))]
     public class CSVImportTransform
     {
         public CSVImportTransform()
@@ -161,6 +166,8 @@ namespace IXLAVO.Integriti.Common.ImportExport
                     return new CSVTransformDeleteIf();
                 case CSVImportTransformationType.GenericCard:
                     return new CSVTransformGenericCard();
+                case CSVImportTransformationType.ConstantValue:
+                    return new CSVTransformConstantValue();
                 default:
                     return new CSVImportTransform { TransformType = type };
             }
@@ -170,6 +177,11 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public CSVImportTransform Clone()
         {
             return SerializeHelper.DeserializeItem<CSVImportTransform>(SerializeHelper.SerializeItem(this));
+        }
+
+        /// <summary>Readies the transform once the records it refers to are loaded (before the first row).</summary>
+        public virtual void Initialise()
+        {
         }
 
         public virtual object TransformValue(string value)

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Engine;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
@@ -100,6 +103,13 @@ namespace IXLAVO.Integriti.Common.ImportExport
             TransformType = CSVImportTransformationType.NameLookup;
         }
 
+        ISession _session;
+        Dictionary<string, DBObject> _keywords;
+
+        /// <summary>Gives the ID of a record added for a name not found (session, controller, type).</summary>
+        [XmlIgnore]
+        public Func<ISession, ushort, Type, long> GetNextID { get; set; }
+
         public ItemNotFoundAction ActionIfNotFound { get; set; }
         public bool LimitResultsToSite { get; set; }
         public int DefaultControllerID { get; set; }
@@ -121,6 +131,44 @@ namespace IXLAVO.Integriti.Common.ImportExport
                 _defaultSite = value;
                 DefaultSiteSerialized = value == null ? null : new TypedIdentifier(value.GetType(), value.GetIdentity());
             }
+        }
+
+        Type LookupType => ORMTypeInfo.Get(string.IsNullOrEmpty(CastAsTypeName) ? ColumnTypeName : CastAsTypeName).Type;
+
+        /// <summary>Loads the records of the looked-up type by name (only DefaultSite's when LimitResultsToSite).</summary>
+        public void LoadKeywords(ISession session)
+        {
+            _session = session;
+            _keywords = new Dictionary<string, DBObject>(StringComparer.InvariantCultureIgnoreCase);
+            foreach (Entity entity in session.CreateQuery(LookupType).List().OfType<Entity>())
+            {
+                if (LimitResultsToSite && DefaultSite != null && entity.Site?.ID != DefaultSite.ID)
+                    continue;
+                if (entity.Name != null && !_keywords.ContainsKey(entity.Name))
+                    _keywords.Add(entity.Name, entity);
+            }
+        }
+
+        public override object TransformValue(string value)
+        {
+            if (string.IsNullOrWhiteSpace(value))
+                return null;
+            if (_keywords != null && _keywords.TryGetValue(value.Trim(), out DBObject found))
+                return found;
+            if (ActionIfNotFound == ItemNotFoundAction.Ignore)
+                return null;
+            if (ActionIfNotFound == ItemNotFoundAction.AddWithCustomRegexMatch && !Regex.IsMatch(value, RegexAddFilter ?? ""))
+                return null;
+
+            Type type = LookupType;
+            var added = (Entity)ORMTypeInfo.Get(type).CreateInstance();
+            added.Name = value.Trim();
+            added.Site = DefaultSite;
+            if (GetNextID != null)
+                added.ID = GetNextID(_session, (ushort)DefaultControllerID, type);
+            if (_keywords != null)
+                _keywords[added.Name] = added;
+            return added;
         }
     }
 
@@ -151,5 +199,39 @@ namespace IXLAVO.Integriti.Common.ImportExport
         }
 
         public int SignificantBits { get; set; }
+    }
+
+    /// <summary>
+    /// The same value for every row: a record (Value, stored as TypeName/ValueID and loaded by the
+    /// importer) for a reference property, else the text the base transform holds.
+    /// </summary>
+    public class CSVTransformConstantValue : CSVImportTransform
+    {
+        DBObject _value;
+
+        public CSVTransformConstantValue()
+        {
+            TransformType = CSVImportTransformationType.ConstantValue;
+        }
+
+        [XmlIgnore]
+        public new DBObject Value
+        {
+            get { return _value; }
+            set
+            {
+                _value = value;
+                ValueID = value?.GetIdentity();
+                TypeName = value?.GetType().Name;
+            }
+        }
+
+        public object ValueID { get; set; }
+        public string TypeName { get; set; }
+
+        public override object TransformValue(string value)
+        {
+            return (object)_value ?? base.Value;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Engine;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -30,7 +31,13 @@ namespace IXLAVO.Integriti.Common.ImportExport
         /// resolved.
         /// </summary>
         [XmlIgnore]
-        public Type Type { get; set; }
+        public Type Type
+        {
+            get { return _type ?? (TypeName == null ? null : ORMTypeInfo.Get(TypeName)?.Type); }
+            set { _type = value; }
+        }
+
+        private Type _type;
         public string TypeName { get; set; }
 
         public TypeImportBehaviour Behaviour { get; set; }
