@@ -135,7 +135,6 @@ namespace IXLAVO.Integriti.Common.ImportExport
     [XmlInclude(typeof(CSVTransformNameLookup))]
     [XmlInclude(typeof(CSVTransformDeleteIf))]
     [XmlInclude(typeof(CSVTransformGenericCard))]
-    [XmlInclude(typeof(CSVTransformConstantValue))]
     public class CSVImportTransform
     {
         public CSVImportTransform()
@@ -166,8 +165,6 @@ namespace IXLAVO.Integriti.Common.ImportExport
                     return new CSVTransformDeleteIf();
                 case CSVImportTransformationType.GenericCard:
                     return new CSVTransformGenericCard();
-                case CSVImportTransformationType.ConstantValue:
-                    return new CSVTransformConstantValue();
                 default:
                     return new CSVImportTransform { TransformType = type };
             }

@@ -202,8 +202,10 @@ namespace IXLAVO.Integriti.Common.ImportExport
     }
 
     /// <summary>
-    /// The same value for every row: a record (Value, stored as TypeName/ValueID and loaded by the
-    /// importer) for a reference property, else the text the base transform holds.
+    /// The same value for every row: a record (Value, named by TypeName/ValueID and loaded by the
+    /// server's importer) for a reference property, else the text the base transform holds. Not an
+    /// XmlInclude of CSVImportTransform: Mono's XmlSerializer cannot write a type whose Value hides the
+    /// base's text Value with another type, so the client's settings keep the plain ConstantValue kind.
     /// </summary>
     public class CSVTransformConstantValue : CSVImportTransform
     {
