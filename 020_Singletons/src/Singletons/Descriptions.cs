@@ -243,19 +243,31 @@ namespace Singletons
         /// </summary>
         public ReviewTransitionsRequestDocAttribute(Type type, string description = null) : base(type, description)
         {
+        }
+
+        /// <summary>
+        /// The transition text is built when the documentation asks for it, as the other request
+        /// attributes build theirs in GenerateDoc, not when the attribute is read: every Web API host
+        /// in the process reads the attributes of all controllers while it maps its routes.
+        /// </summary>
+        private void BuildDescription()
+        {
             var text = new StringBuilder(ResourceStrings.FromMilliseconds(243424));
-            // The list of valid transitions is read once, when the attribute is built, joined with
-            // the separator string.
+            // The list of valid transitions is joined with the separator string.
             text.AppendLine(string.Join<ReviewBase.Transitions>(ResourceStrings.FromMilliseconds(2954), ReviewIOController.ValidTransitionsForSavingReview));
             this.m_description = text.ToString();
         }
 
-        /// <summary>
-        /// Overrides only to call the base, so its result is the text set in the constructor.
-        /// </summary>
         public override string GetDescription()
         {
+            BuildDescription();
             return base.GetDescription();
+        }
+
+        public override DocContent GenerateDoc(DocController docController, ApiCategories.ApiCategory category, IntegritiXmlSerializer serializer)
+        {
+            BuildDescription();
+            return base.GenerateDoc(docController, category, serializer);
         }
     }
 
