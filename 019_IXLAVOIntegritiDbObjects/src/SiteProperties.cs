@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     [Audit(Enabled = true)]
     [Table]
-    public class SiteProperties : IXLAVO.ORM.DBObject, IDynamicPropertyVisibility
+    public partial class SiteProperties : IXLAVO.ORM.DBObject, IDynamicPropertyVisibility
     {
         public SiteProperties()
         {

@@ -132,7 +132,7 @@ namespace Singletons
         public static void RunDatabaseTask(DriverConfiguration config, string backupFileLocation, bool sharedRoles, bool dataCompressionEnabled, string sqlDataLocation = "", string sqlLogLocation = "", string schemaToCopy = "")
         {
             Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8400), config.GetInitialCatalog(), backupFileLocation);
-            config.Driver.RestoreDatabase(backupFileLocation, sharedRoles, dataCompressionEnabled, sqlDataLocation, sqlLogLocation, schemaToCopy);
+            config.Helper.RestoreDatabase(backupFileLocation, 1);
         }
         private class BackupRecord
         {
@@ -284,7 +284,7 @@ namespace Singletons
         /// <param name="status">The status.</param>
         public static void SetDatabaseStatus(DriverConfiguration config, string backupFileLocation, int status)
         {
-            config.Driver.SetDatabaseStatus(backupFileLocation, status);
+            config.SetDatabaseStatus(backupFileLocation, status);
         }
         /// <summary>
         /// Archives the PRE reviewed.
@@ -350,7 +350,7 @@ namespace Singletons
                 {
                     // Status 1 is set for every database whose backup was confirmed; failures are
                     // ignored.
-                    config.GetDriverConfiguration(item3.DatabaseName).Driver.SetDatabaseStatus(item3.FileLocation, 1);
+                    config.GetDriverConfiguration(item3.DatabaseName).SetDatabaseStatus(item3.FileLocation, 1);
                 }
                 catch
                 {
@@ -361,7 +361,7 @@ namespace Singletons
                 Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8984), item4);
                 // Registration is outside any try block, so one failure stops registration of the
                 // remaining names and propagates to the caller.
-                config.GetDriverConfiguration(item4).Driver.RegisterDatabase(item4);
+                config.GetDriverConfiguration(item4).RegisterDatabase(item4);
             }
         }
         /// <summary>

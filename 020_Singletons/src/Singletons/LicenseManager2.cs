@@ -44,6 +44,7 @@ namespace Singletons
         public static void Initialize(LicenseManager2 instance)
         {
             LicenseManager2.instance = instance;
+            FeaturePermissions.LicensedFeature = feature => LicenseManager2.instance != null && LicenseManager2.instance.HasFeature(feature);
         }
 
         public event EventHandler LicenseChanged;

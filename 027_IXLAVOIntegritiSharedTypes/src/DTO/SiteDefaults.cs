@@ -8,7 +8,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
     /// Default settings for one site, each wrapped so a value set directly on the site can be told
     /// apart from one inherited from another site.
     /// </summary>
-    public class SiteDefaults
+    public partial class SiteDefaults
     {
         public SiteKeyword Site { get; set; }
         public InherritableProperty<CardFormat> CardFormat { get; set; }

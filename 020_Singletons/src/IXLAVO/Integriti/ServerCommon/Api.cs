@@ -165,26 +165,26 @@ namespace IXLAVO.Integriti.ServerCommon
                 throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyCoreLogicDisabled);
             }
 
-            var hasDoorAutoActions = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanInvokeDoorAutoActions;
+            var hasDoorAutoActions = m_sessionOperator?.OperatorType?.FeaturePermissions?.SendOverrideCommands;
             if (hasDoorAutoActions == false)
             {
                 // Without door auto-action rights, controller actions and any door action whose
                 // genre is not Constant are refused.
-                if (action.ActionType == IXLAVO.Integriti.DbObjects.ActionType.SetController || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.Genre != IXLAVO.Integriti.DbObjects.DoorActionGenre.Constant))
+                if (action.ActionType == IXLAVO.Integriti.DbObjects.ActionType.SetController || ((action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn) && drActn.Genre != IXLAVO.Integriti.DbObjects.DoorActionGenre.Normal))
                 {
                     throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExThirdPartyDisabled);
                 }
             }
-            var hasDoorConsts = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanInvokeDoorContants;
+            var hasDoorConsts = m_sessionOperator?.OperatorType?.FeaturePermissions?.CanLatchUnlockDoors;
             if (hasDoorConsts == false)
             {
                 if (action is IXLAVO.Integriti.DbObjects.DoorActionBase drActn1)
                 {
-                    if (drActn1.Predicate() == IXLAVO.Integriti.DbObjects.ActionPredicate.Set)
+                    if (drActn1.GetActionToTake(edge) == IXLAVO.Integriti.DbObjects.ActionPredicate.Unlock)
                     {
                         // Without door-constant rights, a door Set with zero duration is refused;
                         // a Set with a non-zero duration still passes.
-                        if (drActn1.Duration() == TimeSpan.Zero)
+                        if (drActn1.UnlockTime == TimeSpan.Zero)
                         {
                             throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException(RS.Api_ExMustUseLocalLogic);
                         }
