@@ -40,7 +40,7 @@ namespace Singletons
     /// devices' synchronisers, the credential and controller syncs they share, and a worker that
     /// sends what the synchronisers have queued when woken.
     /// </summary>
-    public sealed class DeviceSyncQueue : IDisposable
+    public sealed partial class DeviceSyncQueue : IDisposable
     {
         private readonly IntegrationServerContext server;
         private readonly ConcurrentDictionary<Guid, ThirdPartyDeviceSync> deviceSyncs = new ConcurrentDictionary<Guid, ThirdPartyDeviceSync>();
