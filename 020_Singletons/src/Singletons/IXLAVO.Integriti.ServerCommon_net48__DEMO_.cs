@@ -1,7 +1,7 @@
 using IXLAVO.Logging;
 namespace Singletons
 {
-    public class IntegritiSchemaManager : IXLAVO.SchemaManager.AbstractSchemaManager
+    public partial class IntegritiSchemaManager : IXLAVO.SchemaManager.AbstractSchemaManager
     {
         public IntegritiSchemaManager(IXLAVO.ORM.Driver.DriverConfiguration driverConfig) : base(driverConfig)
         {

@@ -95,9 +95,9 @@ namespace Singletons
     internal static class Sentinel61 { internal static string Invoke(DriverConfiguration configuration, ISession session, string catalog, string tableName) => configuration.GetDriverConfiguration(catalog).ConnectionString; }
     internal static class StateHolder116 { internal static DriverConfiguration Invoke(DatabaseManager manager) => manager.DriverConfiguration; }
     /// <summary>Call proxy: the configuration a connection is made from (the configuration itself).</summary>
-    internal static class Holder0812 { internal static DriverConfiguration Invoke(DriverConfiguration configuration) => configuration; }
+    internal static partial class Holder0812 { internal static DriverConfiguration Invoke(DriverConfiguration configuration) => configuration; }
     internal static class ConnectionFactoryHolder { internal static DbConnection Invoke(DriverConfiguration configuration) => new NpgsqlConnection(configuration.ConnectionString); }
-    internal static class ValueHolder104 { internal static string Invoke(DriverConfiguration configuration) => configuration.GetInitialCatalog(); }
+    internal static partial class ValueHolder104 { internal static string Invoke(DriverConfiguration configuration) => configuration.GetInitialCatalog(); }
     internal static class Holder41 { internal static ReviewCacheBase Invoke(ReviewCache2 cache) => cache.ReviewManager; }
 
     // --- queries ---
@@ -129,7 +129,7 @@ namespace Singletons
     internal static class SingletonHolder04911 { internal static IDataReader Invoke(IDbCommand command) => command.ExecuteReader(); }
     internal static class TundraKey { internal static IDbCommand Invoke(IDbConnection connection) => connection.CreateCommand(); }
     internal static class StateHolder036 { internal static DbCommand Invoke(DbConnection connection) => connection.CreateCommand(); }
-    internal static class ComponentSlot011 { internal static void Invoke(DbConnection connection) => connection.Open(); }
+    internal static partial class ComponentSlot011 { internal static void Invoke(DbConnection connection) => connection.Open(); }
     internal static class SingletonHolder11915 { internal static NpgsqlParameterCollection Invoke(NpgsqlCommand command) => command.Parameters; }
     internal static class InstanceHolder095 { internal static void Invoke(NpgsqlParameterCollection parameters) => parameters.Clear(); }
     internal static class SingletonHolder1248 { internal static NpgsqlParameter Invoke(NpgsqlParameterCollection parameters, NpgsqlParameter parameter) => parameters.Add(parameter); }
