@@ -36,8 +36,6 @@ namespace Singletons
     /// <summary>Call proxy: the configuration set to the database name the script updater is given; the callers do not pin it down further.</summary>
     internal static class SingletonHolder0649 { internal static void Call(DriverConfiguration configuration, string catalog) => configuration.SetInitialCatalog(catalog); }
     internal static partial class ValueHolder104 { internal static string Call(DriverConfiguration configuration) => configuration.GetInitialCatalog(); }
-    /// <summary>Call proxy: the schema manager's own database creation (AbstractSchemaManager.CreateDatabase).</summary>
-    internal static class SingletonHolder0525 { internal static void Invoke(IntegritiSchemaManager manager, AbstractSchemaManager.DBAuthoringMethod method) => manager.CreateDatabaseBase(method); }
 
     internal static class SelfInstanceHolder032 { internal static NonReEntrantTimer Invoke(TimerCallback callback, string name, object state, int period) => new NonReEntrantTimer(callback, name, state, period); }
     internal static class StateHolder105 { internal static double Invoke(ref TimeSpan span) => span.TotalMilliseconds; }
@@ -48,9 +46,4 @@ namespace Singletons
     internal static class InstanceHolder944 { internal static double Invoke(ref TimeSpan span) => span.TotalSeconds; }
     internal static class SingletonHolder11115 { internal static string Call(HeartBeatMessage message) => message.Sender; }
     internal static class SingletonHolder0493 { internal static string Invoke(TimeSpan span) => span.ToString(); }
-
-    public partial class IntegritiSchemaManager
-    {
-        internal void CreateDatabaseBase(AbstractSchemaManager.DBAuthoringMethod method) => base.CreateDatabase(method);
-    }
 }
