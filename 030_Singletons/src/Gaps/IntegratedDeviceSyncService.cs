@@ -39,6 +39,12 @@ namespace Singletons
             return licence.HasFeature(FeatureType.IntegrationPlugins);
         }
 
+        /// <summary>
+        /// The value the integration server's status text shows for this service (ServerPluginContext.GetStatusText,
+        /// under its compiled name); the callers do not pin it down: the number of devices whose syncs run.
+        /// </summary>
+        public int cb4dce65d80264e6d3f9ff17d0643a6ce => server.SyncQueue?.Count ?? 0;
+
         /// <summary>The parent's endpoint list starts over with room for the given number of children.</summary>
         public void AdjustEndpointCount(Guid parentId, int count)
         {
@@ -92,6 +98,8 @@ namespace Singletons
     public sealed partial class DeviceSyncQueue
     {
         /// <summary>The sync of a device, or null when it has none.</summary>
+        public int Count => deviceSyncs.Count;
+
         public ThirdPartyDeviceSync Find(Guid deviceId) => deviceSyncs.TryGetValue(deviceId, out ThirdPartyDeviceSync sync) ? sync : null;
     }
 

@@ -9,5 +9,9 @@ namespace Singletons
     internal static class SharedHolder1132 { internal static string Invoke(IIntegritiPluginDescription driver) => driver.RetrieveIntegrationKey(); }
 
     /// <summary>Call proxy: the server's device sync service (IntegrationServerContext.DeviceSyncService), taking a parent's child endpoints.</summary>
-    internal static class SharedHolder100 { internal static IntegratedDeviceSyncService Invoke(IntegrationServerContext context) => context.DeviceSyncService; }
+    internal static class SharedHolder100
+    {
+        internal static IntegratedDeviceSyncService Invoke(IntegrationServerContext context) => context.DeviceSyncService;
+        internal static IntegratedDeviceSyncService cb0e0a2ef5edde80d05008e5d2bce0aad(IntegrationServerContext context) => context.DeviceSyncService;
+    }
 }
