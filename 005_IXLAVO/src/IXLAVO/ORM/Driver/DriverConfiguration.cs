@@ -15,7 +15,10 @@ namespace IXLAVO.ORM.Driver
 		{
 			eSQLUnknown,
 			MSSQL,
-			ePostgreSQL
+			ePostgreSQL,
+			// Script kinds the server's schema manager lists beside the provider scripts.
+			Embedded,
+			Generated
 		}
 
 		/// <summary>
