@@ -1,0 +1,39 @@
+using System;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
+
+// Small helpers the translator calls by name (written from their callers).
+namespace Holders
+{
+    /// <summary>Writes one slot of a controller record's fixed array, leaving slots past its end alone.</summary>
+    internal static class SafeList
+    {
+        internal static void SetOrPushBack<TArray, TItem>(ref TArray items, int index, TItem value) where TArray : struct, IMatrixComplexArray<TItem>
+        {
+            if (index < items.Count)
+                items[index] = value;
+        }
+    }
+
+    /// <summary>Number conversion between the record's field type and the model's.</summary>
+    internal static class Converters
+    {
+        internal static TTo NumberConvert<TFrom, TTo>(TFrom value) where TFrom : IConvertible
+        {
+            return (TTo)Convert.ChangeType(value, typeof(TTo));
+        }
+    }
+
+    /// <summary>Text of a record field as the model stores it.</summary>
+    internal static class GenericUtil
+    {
+        internal static string Trim(string value)
+        {
+            return value?.Trim();
+        }
+
+        internal static string Trim(uint value, string format)
+        {
+            return value.ToString(format).Trim();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// Call proxies that read or write one entity property (or call one entity method), pinned at every call site by
+// the value types or by the record field / variable named beside the call.
+namespace Holders
+{
+    internal static class CardWaitHolder { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.CardWait; }
+    internal static class CedarDepot { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardTemplate o, uint value) => o.Priority = value; }
+    internal static class DualWaitHolder { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.DualWait; }
+    internal static class InstanceHolder00510 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.BypassDamper = value; }
+    internal static class InstanceHolder0147 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.PowerSupplyModule o, byte value) => o.NumSlaves = value; }
+    internal static class InstanceHolder0183 { internal static global::IXLAVO.Integriti.DbObjects.Area Invoke(global::IXLAVO.Integriti.DbObjects.RefInputArea o) => o.Area; }
+    internal static class InstanceHolder0563 { internal static global::IXLAVO.Integriti.DbObjects.Entity Invoke(global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Entity> o, int index) => o[index]; }
+    internal static class InstanceHolder0672 { internal static global::System.Collections.Generic.IEnumerator<global::IXLAVO.Integriti.DbObjects.Controller> Invoke(global::System.Collections.Generic.IEnumerable<global::IXLAVO.Integriti.DbObjects.Controller> o) => o.GetEnumerator(); }
+    internal static class InstanceHolder10810 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, byte value) => o.MinBypassZones = value; }
+    internal static class InstanceHolder1126 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.ReverseCompressor = value; }
+    internal static class InstanceHolder13111 { internal static global::IXLAVO.Integriti.DbObjects.ProcessGroup Invoke(global::IXLAVO.Integriti.DbObjects.RefInputArea o) => o.ProcessGroup; }
+    internal static class InstanceHolder57 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IDoorAccessModule o, int a0, global::IXLAVO.Integriti.DbObjects.Door a1) => o.SetDoor(a0, a1); }
+    internal static class ProtectedSingleton024 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.LCDMessage o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Qualifier = value; }
+    internal static class ProtectedSingleton059 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.IDoorAccessModule o, int a0, global::IXLAVO.Integriti.DbObjects.Reader a1) => o.SetReader(a0, a1); }
+    internal static class SelfHolder0282 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.LogInterval; }
+    internal static class SelfHolder0612 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.Fan = value; }
+    internal static class SelfHolder125 { internal static global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Auxiliary> Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.Dampers; }
+    internal static class Sentinel0373 { internal static global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Input> Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.TempSensors; }
+    internal static class Sentinel054 { internal static global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Door> Invoke(global::IXLAVO.Integriti.DbObjects.DoorList o) => o.Doors; }
+    internal static class SingletonHolder482 { internal static global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Area> Invoke(global::IXLAVO.Integriti.DbObjects.AreaList o) => o.Areas; }
+    internal static class SingletonHolder513 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, byte value) => o.ReturnZone = value; }
+    internal static class StaticHolder0032 { internal static global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.QualifiedLiftTypeQpair> Invoke(global::IXLAVO.Integriti.DbObjects.QualifiedLiftType o) => o.QPairs; }
+    internal static class StaticHolder058 { internal static global::IXLAVO.Integriti.DbObjects.TerminalQPair Invoke(global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.TerminalQPair> o, int index) => o[index]; }
+    internal static class StaticSelfHolder054 { internal static global::IXLAVO.Integriti.DbObjects.TimePeriodElement Invoke(global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.TimePeriodElement> o, int index) => o[index]; }
+    internal static class StaticSelfHolder125 { internal static global::IXLAVO.Integriti.DbObjects.QualifiedLiftTypeQpair Invoke(global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.QualifiedLiftTypeQpair> o, int index) => o[index]; }
+    internal static class TypeEnumReader { internal static global::IXLAVO.Integriti.DbObjects.ReviewInputChangeXmitFlags Invoke(global::IXLAVO.Integriti.DbObjects.CTReviewFilter o) => o.InputChangeType; }
+    internal static class ValueHolder043 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.FreshAirDamper = value; }
+    internal static class ZoneDamperSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Auxiliary> value) => o.Dampers = value; }
+    internal static class ZoneSenseSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Input> value) => o.TempSensors = value; }
+}
