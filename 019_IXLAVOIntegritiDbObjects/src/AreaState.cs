@@ -24,7 +24,13 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Armed (24 Hour Disabled)")]
             ArmedNo24H,
             [IRDescription("Disarmed (24 Hour Disabled)")]
-            DisarmedNo24H
+            DisarmedNo24H,
+
+            // 031's StatusMapper names: fully secured is Armed, unsecured Disarmed; partly secured and unknown have no value of their own and get new ones
+            ASECUREFULL = Armed,
+            AUNSECURED = Disarmed,
+            [IRDescription("Partly Armed")] ASECUREHALF = DisarmedNo24H + 1,
+            [IRDescription("Unknown")] AUNKNOWN = DisarmedNo24H + 2
         }
 
         public AreaState(long id) : base(id)

@@ -203,6 +203,9 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Four Plus Two")]
             FourPlusTwo,
             CID = ContactID,
+
+            // 031's GSM dialler format (only compared against); no value of its own, so a new one
+            GammaFormat = FourPlusTwo + 1
         }
 
         #endregion

@@ -24,6 +24,10 @@ namespace IXLAVO.Integriti.DbObjects
             MaxTimeout = 0,
             [IRDescription("Specific Timeout")]
             SpecificTimeout = 1,
+
+            // 031's names for the report-buffering flag (set: Disabled, clear: Global); no caller pins which stored value each is
+            Global = MaxTimeout,
+            Disabled = SpecificTimeout
         }
     }
 }

@@ -45,6 +45,21 @@ namespace IXLAVO.Integriti.DbObjects
         Custom = GeneralError,
         ControllerWriteFailed = ControllerWriteError,
         ErrorDontHaveEnoughPermission = UserLicensingViolation,
-        ErrorTooManyDoors = DoorLicensingViolation
+        ErrorTooManyDoors = DoorLicensingViolation,
+
+        // 031's (model translator's) error kinds; the severity comes from ReportError/ReportAlert, so each is the nearest existing kind (Warning, Information, Error, CTX_*, Database, LanguageDatabase: general)
+        CTX_ERROR = GeneralError,
+        CTX_WARN = GeneralError,
+        Error = GeneralError,
+        Warning = GeneralError,
+        Information = GeneralError,
+        Database = GeneralError,
+        LanguageDatabase = GeneralError,
+        CommsFail = ControllerWriteError,
+        InvalidDataOnWrite = InvalidValue,
+        ItemNotExist = UnknownEntity,
+        OutOfRange = EntityOutOfRange,
+        Qualifier_wrong_entity = InvalidQpair,
+        TranslateEntity = ElementsWontFit
     }
 }

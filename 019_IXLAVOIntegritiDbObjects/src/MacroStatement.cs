@@ -132,7 +132,15 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Execute Modified Action...")]
             ModifyAction,
             [IRDescription("End Current Macro")]
-            MacroStop
+            MacroStop,
+
+            // 031's names (macro read/write): Placeholder keeps a slot for a record with no statement data; no caller pins its kind, it is taken as the data-less MacroStop
+            GoTo = Goto,
+            IfAction = ActionIf,
+            Set = MacroSet,
+            Wait = WaitForCondition,
+            WaitFor = WaitForCondition,
+            Placeholder = MacroStop
         }
 
         /// <summary>

@@ -87,6 +87,9 @@ namespace IXLAVO.Integriti.DbObjects
       AreaToggle,
       [IRDescription("Access Locker / Locker Bank")]
       AccessLocker,
+
+      // 031's name for a safe-deposit (locker bank) reader
+      StorageLocker = AccessLocker
     }
 
     /// <summary>

@@ -9,7 +9,21 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     // in the order the write handlers (controller to database) read them. Only fields a caller names are
     // given; where a caller does not pin a field's width, the narrowest type that holds its values is used.
 
-    public enum BMS_PROTOCOL_T : byte { }
+    /// <summary>
+    /// Protocol of an automation (BMS) record. No caller pins the codes; they follow the stored numbers of
+    /// 019's AutomationPrimitive.AutomationType (C-Bus 1, Intrepid 3, Modbus 4, Honeywell serial 8).
+    /// </summary>
+    public enum BMS_PROTOCOL_T : byte
+    {
+        CBUS = 1,
+        INTREPID = 3,
+        MODBUS = 4,
+        HONEYWELL = 8,
+        BMS_P_TYPE_CBUS = CBUS,
+        BMS_P_TYPE_INTREPID = INTREPID,
+        BMS_P_TYPE_MODBUS = MODBUS,
+        BMS_P_TYPE_HONEYWELL_SERIAL = HONEYWELL
+    }
     public enum INTEGRITI_MODEL_T : byte { }
     public enum INTREPID_MOD_TYPE_T : byte { }
     public enum DNS_RECORD_T : byte { }

@@ -238,5 +238,34 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         HolType = ET_HOLIDAY, Dns = ET_DNS, Foreign = ET_FOREIGN, Centity = ET_CENTITY, FatFile = ET_FATFILE,
         Lgroup = ET_LGROUP, OfflineControl = ET_OFFLINE, Apartment = ET_APARTMENT, UserQual = ET_QUALIFICATION,
         Location = ET_LOCATION, AlogAux = ET_ALOGAUX, ActionList = ET_ACTIONLIST, Locker = ET_LOCKER, LockerBank = ET_LBANK,
+
+        // 031's names (status, qualifier pairs, macros). ANY_VALUE is the empty slot (a pair with no qualifiee); ALOGENTRY is the analogue output's log (applied to an aux state); MACRO is the procedure; ENTITY_DATABASE_NUMBER the constant (a plain number); ENTITY_LIFT_FLOOR the floor
+        AREA = ET_AREA,
+        ALIST = ET_ALIST,
+        DOOR = ET_DOOR,
+        DLIST = ET_DLIST,
+        INPUT = ET_INPUT,
+        AUX = ET_AUX,
+        COUNT = ET_COUNT,
+        USER = ET_USER,
+        TPERIOD = ET_TPERIOD,
+        SCHEDULE = ET_SCHEDULE,
+        ALOG = ET_ALOG,
+        ALOGENTRY = ET_ALOGAUX,
+        MODULE = ET_MODULE,
+        GVAR = ET_GVAR,
+        LOCKER = ET_LOCKER,
+        HOLIDAY = ET_HOLIDAY,
+        CTASK = ET_CTASK,
+        MACRO = ET_PROCEDURE,
+        ANY_VALUE = ET_NONE,
+        ENTITY_DATABASE_NUMBER = ET_CONSTANT,
+        ENTITY_LIFT_FLOOR = ET_FLOOR,
+
+        // kinds with no ET_* value of their own (031's macro code): a boolean macro value, a boolean-state interface read as its state object or as a flag; no caller pins their numbers, so each gets a new one after the emulator's
+        MACROB = ET_OFFLINE + 11,
+        ENT_ENUM_INTERFACE_BOOLEAN_STATE = ET_OFFLINE + 12,
+        ENT_ENUM_INTERFACE_BOOLEAN_STATE_STATEOBJECT = ET_OFFLINE + 13,
+        ENT_ENUM_INTERFACE_FLAG = ET_OFFLINE + 14
     }
 }

@@ -136,5 +136,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         INTEGRITI_EXPANDER_MODULE = MOD_VM + 18,
         INTEGRITI_PX8_BOARD = MOD_VM + 19,
         INTEGRITI_VASCULA_GATEWAY_32 = MOD_VM + 20,
+
+        // 031's name for a LAN module type with no counterpart
+        MTYPE_UNKNOWN = MOD_NONE
     }
 }

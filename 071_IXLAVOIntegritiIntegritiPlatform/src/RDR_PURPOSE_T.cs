@@ -36,6 +36,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         RDR_PURPOSE_LOCKER_BANK,
 
         // The emulator's (006) name for the purpose of its default readers.
-        RDR_PURP_COST_REDUCED = RDR_PURPOSE_DOOR
+        RDR_PURP_COST_REDUCED = RDR_PURPOSE_DOOR,
+
+        // 031's name: a safe-deposit reader's data is read as a locker bank
+        RDR_PURPOSE_SAFE_DEPOSIT = RDR_PURPOSE_LOCKER_BANK
     }
 }

@@ -67,5 +67,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         // The emulator's (006) names for the terminal and intelligent readers of its default records.
         RDR_TYPE_TR = READER_DEVICE_UREADER,
         RDR_TYPE_IR = READER_DEVICE_OSDP_IRREADER,
+
+        // 031's names for the reader built into a graphic terminal (keypad) and an LCD terminal: no caller pins a device code, both are taken as the onboard reader
+        DEVICE_PKPAD = READER_DEVICE_ONBOARD,
+        LT_ON_LT = READER_DEVICE_ONBOARD
     }
 }

@@ -64,6 +64,10 @@ namespace IXLAVO.Quavotra.DbObjects
             [IRDescription("Honeywell Serial")]
             HoneywellSerial = 8,
 
+            // 031's names
+            CBUS = CBusCustom,
+            Intrepid = IntrepidFenceInput,
+            ModBus = Modbus
         }
 
         [IRCategory("General")]
