@@ -193,6 +193,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [SpareBit]
         private byte m_spare;
         public byte m_num;
+
+        // The macro action holds this reference; 012's action summary prints it as the macro number.
+        public override string ToString() { return m_num.ToString(); }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -19,7 +19,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [Flags] public enum XALOG_FLAGS_DATA_T : byte { }
     [Flags] public enum QLTYPE_FLAGS_DATA_T : byte { }
     [Flags] public enum ALARM_DATA_T : byte { }
-    [Flags] public enum UAREA_FLAGS_T : byte { }
     [Flags] public enum ZE_MOD_FLAGS_T : byte { }
     [Flags] public enum DAY_OF_WEEK_T : byte { }
     [Flags] public enum SCH_MONTH_T : ushort { }

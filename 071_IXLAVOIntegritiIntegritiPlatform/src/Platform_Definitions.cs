@@ -859,6 +859,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public TS_STATE_MODULE_T m_module;
     }
 
+    /// <summary>
+    /// Option byte of the set-user-area action: bits 0-3 the flags, bits 4-7 the mode (no caller pins the layout).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct UAREA_FLAGS_T
+    {
+        private byte m_byte;
+        public byte Flags { get { return (byte)(m_byte & 0x0F); } set { m_byte = (byte)((m_byte & ~0x0F) | (value & 0x0F)); } }
+        public byte Mode { get { return (byte)(m_byte >> 4); } set { m_byte = (byte)((m_byte & 0x0F) | ((value & 0x0F) << 4)); } }
+    }
+
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct UAREA_ACTION_T
