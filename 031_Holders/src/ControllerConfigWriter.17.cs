@@ -35,7 +35,7 @@ namespace Holders
         private SyncResult AddDnsName(ControllerWriteBase request, List<DBObject> results)
         {
             DNSP_T dnsP = CommonCodebase.FromBytes<DNSP_T>(request.Data, 0);
-            DNSName dnsName = CreateFromRequest<DNSName>(request);
+            DNSName dnsName = FindOrCreate<DNSName>(request);
             // The 32 limit matches the one PushDnsNames uses, so a name survives a round trip
             // unchanged if it is 32 characters or fewer.
             SetTruncatedName(dnsName, dnsP.Name, 32u);

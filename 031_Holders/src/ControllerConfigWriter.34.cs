@@ -103,7 +103,7 @@ namespace Holders
         {
             // The record is read starting at offset 0 of the request data.
             DTYPEP_T on_door = CommonCodebase.FromBytes<DTYPEP_T>(request.Data, 0);
-            var doorType = GetOrCreateResidentCustomType<DoorType>(request);
+            var doorType = FindOrCreate<DoorType>(request);
             SetTruncatedName(doorType, on_door.Name, 32u);
             doorType.AccessGrantedActions_GeneralFlags = on_door.m_enter.m_general_flags.Flags1;
             doorType.AccessGrantedActions_GeneralFlags2 = on_door.m_enter.m_general_flags.Flags2;

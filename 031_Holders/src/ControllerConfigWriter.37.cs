@@ -64,7 +64,7 @@ namespace Holders
         {
             // Parsing always starts at offset 0, so the request data must begin with the struct.
             CARD_FORMATP_T driverBase = CommonCodebase.FromBytes<CARD_FORMATP_T>(Sentinel0362.Invoke(request), 0);
-            CardFormat dbObject = CreateEntity<CardFormat>(request);
+            CardFormat dbObject = FindOrCreate<CardFormat>(request);
             SetTruncatedName(dbObject, InstanceHolder1215.Apply(ref driverBase), 32u);
 
             // Each field is copied one by one from the controller struct into the record, matching

@@ -17,7 +17,7 @@ namespace Holders
         /// </summary>
         SyncResult ReadAuxiliary(ControllerWriteBase request, List<DBObject> returnObjs)
         {
-            var auxOutput = CreateLanModule<Auxiliary>(request);
+            var auxOutput = FindOrCreate<Auxiliary>(request);
             var auxp = CommonCodebase.FromBytes<AUXP_T>(request.Data, 0);
 
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
@@ -58,7 +58,7 @@ namespace Holders
         /// </summary>
         SyncResult ReadInput(ControllerWriteBase request, List<DBObject> returnObjs, List<DBObject> relatedObjs)
         {
-            var inputBoard = CreateLanModule<Input>(request);
+            var inputBoard = FindOrCreate<Input>(request);
 
             var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.Data, 0);
 

@@ -38,7 +38,7 @@ namespace Holders
         private SyncResult BuildCalibrationEntry(ControllerWriteBase settings, List<DBObject> target)
         {
             var alogcalp = CommonCodebase.FromBytes<ALOGCALP_T>(settings.Data, 0);
-            var calibration = TranslateApplication<Calibration>(settings);
+            var calibration = FindOrCreate<Calibration>(settings);
             SetTruncatedName(calibration, alogcalp.Name, 32u);
             calibration.Offset = alogcalp.m_offset;
             calibration.Gain = alogcalp.m_gain;
@@ -86,7 +86,7 @@ namespace Holders
         private SyncResult BuildLiftCarListEntry(ControllerWriteBase settings, List<DBObject> target)
         {
             LLISTP_T llistp = CommonCodebase.FromBytes<LLISTP_T>(settings.Data, 0);
-            LiftCarList liftCarList = TranslateApplication<LiftCarList>(settings);
+            LiftCarList liftCarList = FindOrCreate<LiftCarList>(settings);
             SetTruncatedName(liftCarList, llistp.Name, 32u);
             // The mask read from the controller is reconciled into the existing car collection in
             // place, rather than replacing the collection.
@@ -131,7 +131,7 @@ namespace Holders
         private SyncResult BuildLiftFloorListEntry(ControllerWriteBase settings, List<DBObject> target)
         {
             var flistp = CommonCodebase.FromBytes<FLISTP_T>(settings.Data, 0);
-            var liftFloorList = TranslateApplication<LiftFloorList>(settings);
+            var liftFloorList = FindOrCreate<LiftFloorList>(settings);
             SetTruncatedName(liftFloorList, flistp.Name, 32u);
             SyncEntityList<LiftFloor>(liftFloorList.LiftFloorEntities, ref flistp.m_flist);
             target.Add(liftFloorList);
@@ -171,7 +171,7 @@ namespace Holders
         private SyncResult BuildQualifiedLiftTypeEntry(ControllerWriteBase settings, List<DBObject> target)
         {
             var qltypep = CommonCodebase.FromBytes<QLTYPEP_T>(settings.Data, 0);
-            var qualifiedLiftType = TranslateApplication<QualifiedLiftType>(settings);
+            var qualifiedLiftType = FindOrCreate<QualifiedLiftType>(settings);
             SetTruncatedName(qualifiedLiftType, qltypep.Name, 32u);
             // Qualifier pairs from this controller are merged into the qualifiers already held by
             // the entity, so entries from other controllers are kept.

@@ -87,7 +87,7 @@ namespace Holders
         {
             // The whole lift type record is decoded from offset 0 of the request data.
             LTYPEP_T struc = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.FromBytes<LTYPEP_T>(Sentinel0362.Invoke(request), 0);
-            LiftType liftType = CreateEntityFrom<LiftType>(request);
+            LiftType liftType = FindOrCreate<LiftType>(request);
             // The name is limited to 32, the same width used when the record is written.
             SetTruncatedName(liftType, InstanceHolder1307.Apply(ref struc), 32u);
             SingletonHolder0423.Invoke(liftType, SharedSingletonHolder89.Apply(ref struc.m_enter.m_general_flags));
