@@ -18,7 +18,7 @@ namespace Holders
 		private void SaveActionList()
 		{
 			var integritiObj = (ActionList) converter.CurrentEntity;
-			ConfigBatch message = CreateDefaultJob();
+			ControllerWriteRequest message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			ACTIONLISTP_T offlineStruct = CreateDefault<ACTIONLISTP_T>(integritiObj);
 			// The name is cut to at most 32 units to fit the fixed-size name field; LoadLockerBank
@@ -65,7 +65,7 @@ namespace Holders
 		private void SaveLocker()
 		{
 			var integritiObj = (Locker) converter.CurrentEntity;
-			ConfigBatch message = CreateDefaultJob();
+			ControllerWriteRequest message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			LOCKERP_T offlineStruct = CreateDefault<LOCKERP_T>(integritiObj);
 
@@ -97,7 +97,7 @@ namespace Holders
 		private void SaveLockerBank()
 		{
 			var integritiObj = (LockerBank) converter.CurrentEntity;
-			ConfigBatch message = CreateDefaultJob();
+			ControllerWriteRequest message = CreateDefaultJob();
 			// Get a base representation of the offline struct and populate the basic elements
 			LBANKP_T offlineStruct = CreateDefault<LBANKP_T>(integritiObj);
 			offlineStruct.Name = GetTruncatedName(integritiObj, 32u);

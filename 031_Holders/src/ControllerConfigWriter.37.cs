@@ -19,7 +19,7 @@ namespace Holders
             {
                 // Each controller gets its own job, so a failure on one controller leaves the
                 // queued jobs of the others unchanged.
-                ConfigBatch job = CreateJob(controller);
+                ControllerWriteRequest job = CreateJob(controller);
 
                 // Starts from a default struct, so any field not set below keeps its default value
                 // and is sent that way.
@@ -114,7 +114,7 @@ namespace Holders
             var dbObject = (CardFormat)EntityReader.Invoke(converter);
             foreach (Controller controller in converter.ControllersToWriteTo)
             {
-                ConfigBatch job = CreateJob(controller);
+                ControllerWriteRequest job = CreateJob(controller);
 
                 // Every field not set below keeps the value from CreateDefault.
                 CARD_FORMATP_T driverBase = CreateDefault<CARD_FORMATP_T>((byte[])null);
@@ -189,7 +189,7 @@ namespace Holders
             var dbObject = (CardTemplate)EntityReader.Invoke(converter);
             foreach (Controller controller in converter.ControllersToWriteTo)
             {
-                ConfigBatch job = CreateJob(controller);
+                ControllerWriteRequest job = CreateJob(controller);
 
                 // Starts from defaults. The site number default is read again just below as the
                 // fallback value.

@@ -31,4 +31,5 @@ namespace Holders
     internal static class ValueHolder043 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.FreshAirDamper = value; }
     internal static class ZoneDamperSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Auxiliary> value) => o.Dampers = value; }
     internal static class ZoneSenseSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Input> value) => o.TempSensors = value; }
+    internal static class StaticHolder0262 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming.ReportBufferOption value) => o.ReportBufferMode = value; }
 }
