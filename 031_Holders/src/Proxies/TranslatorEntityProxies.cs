@@ -32,4 +32,18 @@ namespace Holders
     internal static class ZoneDamperSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Auxiliary> value) => o.Dampers = value; }
     internal static class ZoneSenseSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.Collections.Generic.List<global::IXLAVO.Integriti.DbObjects.Input> value) => o.TempSensors = value; }
     internal static class StaticHolder0262 { internal static void Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o, global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming.ReportBufferOption value) => o.ReportBufferMode = value; }
+    internal static class FjordDepot { internal static bool Access(global::IXLAVO.Integriti.DbObjects.DiallerCTProgramming o) => o.EnableReportBuffering; }
+    internal static class GarnetIsland { internal static global::System.TimeSpan Get(global::IXLAVO.Integriti.DbObjects.AlarmReportingCTProgramming o) => o.SIAIPSupervisionTime; }
+    internal static class Holder082 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.TimeSpan value) => o.MinCompressorOnTime = value; }
+    internal static class InstanceHolder08610 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.AcHoldoff; }
+    internal static class InstanceHolder84 { internal static void Access(global::IXLAVO.Integriti.DbObjects.AutomationCTProgramming o, global::System.TimeSpan value) => o.ConnectAttemptTimeout = value; }
+    internal static class SelfHolder091 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.TimeSpan value) => o.MinCompressorOffTime = value; }
+    internal static class Sentinel0083 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::System.TimeSpan value) => o.DamperTime = value; }
+    internal static class Sentinel0843 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.MinCompressorOffTime; }
+    internal static class Sentinel0892 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.ThreeBadgeWait; }
+    internal static class SingletonHolder1095 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.DamperTime; }
+    internal static class SingletonHolder111 { internal static ushort Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.DaylightSavingsDelta; }
+    internal static class SingletonHolder70 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.WarnTime; }
+    internal static class StaticHolder1063 { internal static global::System.TimeSpan Access(global::IXLAVO.Integriti.DbObjects.AutomationCTProgramming o) => o.ConnectAttemptTimeout; }
+    internal static class StaticSelfHolder145 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.MinCompressorOnTime; }
 }
