@@ -12,6 +12,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         private byte m_byte;
 
+        public bool Get(int bit)
+        {
+            return (m_byte & (1 << bit)) != 0;
+        }
+
         public void Set(int bit, bool value)
         {
             m_byte = (byte)(value ? m_byte | (1 << bit) : m_byte & ~(1 << bit));
@@ -26,6 +31,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct GROUP16_DATA_T
     {
         private ushort m_word;
+
+        public bool Get(int bit)
+        {
+            return (m_word & (1 << bit)) != 0;
+        }
 
         public void Set(int bit, bool value)
         {

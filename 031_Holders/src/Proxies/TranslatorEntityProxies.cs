@@ -46,4 +46,8 @@ namespace Holders
     internal static class SingletonHolder70 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.WarnTime; }
     internal static class StaticHolder1063 { internal static global::System.TimeSpan Access(global::IXLAVO.Integriti.DbObjects.AutomationCTProgramming o) => o.ConnectAttemptTimeout; }
     internal static class StaticSelfHolder145 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o) => o.MinCompressorOnTime; }
+    internal static class Marker053 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.Compressor2 = value; }
+    internal static class SelfHolder1122 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Input1 = value; }
+    internal static class SelfHolder1433 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.Compressor = value; }
+    internal static class Sentinel29 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Input2 = value; }
 }
