@@ -50,4 +50,13 @@ namespace Holders
     internal static class SelfHolder1122 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Input1 = value; }
     internal static class SelfHolder1433 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, global::IXLAVO.Integriti.DbObjects.Auxiliary value) => o.Compressor = value; }
     internal static class Sentinel29 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.Input2 = value; }
+    internal static class StaticHolder1272 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Action value) => o.Action1 = value; }
+    internal static class StaticSelfHolder106 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Action value) => o.Action2 = value; }
+    internal static class StaticHolder0272 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Action value) => o.Action3 = value; }
+    internal static class InstanceHolder06810 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Action value) => o.Action4 = value; }
+    internal static class InstanceHolder40 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.ControlArea1 = value; }
+    internal static class Sentinel70 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.FobTemplate o, global::IXLAVO.Integriti.DbObjects.Entity value) => o.ControlArea2 = value; }
+    internal static class StaticHolder1322 { internal static global::IXLAVO.Integriti.DbObjects.Schedule.ScheduleRecurrence Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o) => o.Recurrence; }
+    internal static class SingletonHolder89 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::System.TimeSpan value) => o.DualCodeWait = value; }
+    internal static class InstanceHolder1 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::System.TimeSpan value) => o.PinAttemptTimeout = value; }
 }
