@@ -59,4 +59,11 @@ namespace Holders
     internal static class StaticHolder1322 { internal static global::IXLAVO.Integriti.DbObjects.Schedule.ScheduleRecurrence Invoke(global::IXLAVO.Integriti.DbObjects.Schedule o) => o.Recurrence; }
     internal static class SingletonHolder89 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::System.TimeSpan value) => o.DualCodeWait = value; }
     internal static class InstanceHolder1 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.GraphicTerminal o, global::System.TimeSpan value) => o.PinAttemptTimeout = value; }
+    internal static class InstanceHolder05510 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.AirConditioner o, decimal value) => o.DeadBand = value; }
+    internal static class SiteOffsetSetter { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.SiteCodeOffset = value; }
+    internal static class InstanceHolder0023 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.SiteCodeLength = value; }
+    internal static class SingletonHolder233 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.CardNumberOffset = value; }
+    internal static class StaticHolder1402 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.CardNumberLength = value; }
+    internal static class KernelSlot { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.IssueNumberOffset = value; }
+    internal static class Sentinel39 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.IssueNumberLength = value; }
 }
