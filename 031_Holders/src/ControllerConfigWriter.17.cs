@@ -86,7 +86,7 @@ namespace Holders
             foreach (XRef xref in session.CreateQuery<XRef>()
                                         .Filter(FilterExpression.And(new FilterExpression[]
                                         {
-                                            FilterExpression.Equal(ResourceStrings.GetString(7360), EntityGlobal.GetTypeId(typeof(ForeignEntity))),
+                                            FilterExpression.Equal(ResourceStrings.GetString(7360), EntityManager.GetEntityType(typeof(ForeignEntity))),
                                             FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.Id)
                                         }))
                                         .List())
@@ -137,7 +137,7 @@ namespace Holders
             ushort controllerId = (ushort)controllerEntity.Controller.Id;
 
             //check for a controlmodule override
-            ControlModule controlModule = session.GetObject<ControlModule>((object)EntityGlobal.MakeId((ushort)controllerEntity.Controller.Id, EntityType.ControlModule, 1u));
+            ControlModule controlModule = session.GetObject<ControlModule>((object)NaturalKey.Create((ushort)controllerEntity.Controller.Id, EntityType.ControlModule, 1u));
             // When control module 1 exists on the hosting controller, its ControllerId replaces
             // the raw controller id in the record.
             if (controlModule != null)

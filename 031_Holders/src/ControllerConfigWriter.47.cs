@@ -22,8 +22,8 @@ namespace Holders
 
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
             SetTruncatedName(auxOutput, auxp.Name, 32u);
-            var entry = EntityManager.GetEntry(EntityId.GetEntityType(auxOutput.ID));
-            auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, EntityId.GetParentNumber(auxOutput.ID));
+            var entry = EntityManager.GetEntry(NaturalKey.GetEntityType(auxOutput.ID));
+            auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(auxOutput.ID));
 
             auxOutput.OutputRelays = auxp.m_axp.Relays;
             auxOutput.Outputs     = auxp.m_axp.Outputs;
@@ -63,8 +63,8 @@ namespace Holders
             var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.Data, 0);
 
             SetTruncatedName(inputBoard, inputp.Name, 32u);
-            var entry = EntityManager.GetEntry(EntityId.GetEntityType(inputBoard.ID));
-            inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, EntityId.GetParentNumber(inputBoard.ID));
+            var entry = EntityManager.GetEntry(NaturalKey.GetEntityType(inputBoard.ID));
+            inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(inputBoard.ID));
 
             inputBoard.ZoneType                 = converter.GetEnumValue<InputType>(inputp.m_zone_type);
             // The ten ifg entries map in order to Ifg1 to Ifg10.
