@@ -20,12 +20,12 @@ namespace Holders
             ControllerWriteRequest job = CreateDefaultJob();
             NICP_T nicP = CreateDefault<NICP_T>((ControllerEntity)networkInterface);
 
-            nicP.m_local_ip_address = GetCrc(networkInterface.IpAddress);
-            nicP.m_gateway_address = GetCrc(networkInterface.Gateway);
+            nicP.m_local_ip_address = GetCrc(networkInterface.LocalIpAddress);
+            nicP.m_gateway_address = GetCrc(networkInterface.GatewayAddress);
             nicP.m_subnet_mask = GetCrc(networkInterface.SubnetMask);
-            nicP.m_dns1 = GetCrc(networkInterface.Dns1);
-            nicP.m_dns2 = GetCrc(networkInterface.Dns2);
-            nicP.m_flags.CopyToArray(networkInterface.IpEnabled);
+            nicP.m_dns1 = GetCrc(networkInterface.PrimaryDNS);
+            nicP.m_dns2 = GetCrc(networkInterface.BackupDNS);
+            nicP.m_flags.CopyToArray(networkInterface.NicOptions);
 
             job.Data = CommonCodebase.ToBytes<NICP_T>(nicP);
 
@@ -39,7 +39,7 @@ namespace Holders
             // The 32 limit matches the one PushDnsNames uses, so a name survives a round trip
             // unchanged if it is 32 characters or fewer.
             SetTruncatedName(dnsName, dnsP.Name, 32u);
-            dnsName.Id = dnsP.EntityId;
+            dnsName.Number = dnsP.EntityId;
             results.Add(dnsName);
 
             return SyncResult.Success;
@@ -58,7 +58,7 @@ namespace Holders
                 ControllerWriteRequest job = CreateJob(controller);
                 DNSP_T dnsP = CreateDefault<DNSP_T>((byte[])null);
                 dnsP.Name = GetTruncatedName(dnsName, 32u);
-                dnsP.EntityId = dnsName.Id;
+                dnsP.EntityId = dnsName.Number;
                 job.Data = CommonCodebase.ToBytes<DNSP_T>(dnsP);
 
                 converter.AddPendingItem(job);
@@ -73,7 +73,7 @@ namespace Holders
         private void PushForeignEntities()
         {
             ForeignEntity foreignEntity = (ForeignEntity)converter.CurrentEntity;
-            IControllerEntity controllerEntity = foreignEntity.Entity as IControllerEntity;
+            IControllerEntity controllerEntity = foreignEntity.Target as IControllerEntity;
             if (controllerEntity == null || controllerEntity.Controller == null)
                 return;
 
@@ -81,17 +81,17 @@ namespace Holders
             // cross-references this foreign entity. A HashSet keeps a controller that appears
             // several times from being sent the record twice.
             HashSet<Int32> controllerIds = new HashSet<Int32>();
-            bool added = controllerIds.Add(controllerEntity.Controller.Id); //add the module that hosts this as well
+            bool added = controllerIds.Add(controllerEntity.Controller.ID); //add the module that hosts this as well
 
             foreach (XRef xref in session.CreateQuery<XRef>()
                                         .Filter(FilterExpression.And(new FilterExpression[]
                                         {
                                             FilterExpression.Equal(ResourceStrings.GetString(7360), EntityManager.GetEntityType(typeof(ForeignEntity))),
-                                            FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.Id)
+                                            FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.ID)
                                         }))
                                         .List())
             {
-                Entity parentEntity = EntityGlobal.FindEntity((long)xref.Ref2, ControllerType.Generic);
+                Entity parentEntity = EntityGlobal.FindEntity((long)xref.IdTo, ControllerType.Generic);
                 if (parentEntity is GlobalEntity)
                 {
                     // A null set means every panel gets the record. A reference from a global
@@ -106,7 +106,7 @@ namespace Holders
                     // A reference whose entity is not found, or is not tied to a controller, adds
                     // no panel.
                     if (ic != null && ic.Controller != null)
-                        controllerIds.Add(ic.Controller.Id);
+                        controllerIds.Add(ic.Controller.ID);
                 }
             }
 
@@ -115,7 +115,7 @@ namespace Holders
 
             foreach (Controller controller in converter.ControllersToWriteTo)
             {
-                if (controllerIds == null || controllerIds.Contains(controller.Id))
+                if (controllerIds == null || controllerIds.Contains(controller.ID))
                 {
                     ControllerWriteRequest job = CreateJob(controller);
                     job.Data = CommonCodebase.ToBytes<FOREIGNP_T>(iorP);
@@ -131,13 +131,13 @@ namespace Holders
         /// </summary>
         private FOREIGNP_T BuildForeignRecord(ForeignEntity foreignEntity)
         {
-            IControllerEntity controllerEntity = (IControllerEntity)foreignEntity.Entity;
+            IControllerEntity controllerEntity = (IControllerEntity)foreignEntity.Target;
             // The id is narrowed to ushort to fit the record field, so ids above 65535 wrap
             // around.
-            ushort controllerId = (ushort)controllerEntity.Controller.Id;
+            ushort controllerId = (ushort)controllerEntity.Controller.ID;
 
             //check for a controlmodule override
-            ControlModule controlModule = session.GetObject<ControlModule>((object)NaturalKey.Create((ushort)controllerEntity.Controller.Id, EntityType.ControlModule, 1u));
+            ControlModule controlModule = session.GetObject<ControlModule>((object)NaturalKey.Create((ushort)controllerEntity.Controller.ID, EntityType.ControlModule, 1u));
             // When control module 1 exists on the hosting controller, its ControllerId replaces
             // the raw controller id in the record.
             if (controlModule != null)
@@ -147,7 +147,7 @@ namespace Holders
             FOREIGNP_T iorP = CreateDefault<FOREIGNP_T>((byte[])null);
             iorP.Name = GetTruncatedName(foreignEntity, 32u);
             iorP.m_controller_id = controllerId;
-            iorP.m_entity = EntityAddressing.CreateAddress(foreignEntity.Entity).EntityData;
+            iorP.m_entity = EntityAddressing.CreateAddress(foreignEntity.Target).EntityData;
 
             return iorP;
         }
@@ -159,10 +159,10 @@ namespace Holders
             SetTruncatedName(apartment, apartmentP.Name, 32u);
             // The panel stores the floor as a short. Convert.ToByte throws OverflowException for
             // values outside 0 to 255.
-            apartment.IntegritiFloor = converter.CreateControllerEntity<LiftFloor>(request.Controller, Convert.ToByte(apartmentP.m_integriti_floor));
-            apartment.KenweiFloor = apartmentP.m_kenwei_floor;
-            apartment.KenweiUnit = apartmentP.m_kenwei_unit;
-            apartment.AiphoneTenantId = apartmentP.m_aiphone_tenant_id;
+            apartment.Floor = converter.CreateControllerEntity<LiftFloor>(request.Controller, Convert.ToByte(apartmentP.m_integriti_floor));
+            apartment.IntercomSystemFloor = apartmentP.m_kenwei_floor;
+            apartment.IntercomSystemUnit = apartmentP.m_kenwei_unit;
+            apartment.IntercomSystemTenantID = apartmentP.m_aiphone_tenant_id;
 
             results.Add(apartment);
 
@@ -177,10 +177,10 @@ namespace Holders
             av.Name = GetTruncatedName(apartment, 32u);
             // This is the reverse of AddApartment: the byte floor id is widened to a short for the
             // record.
-            av.m_integriti_floor = Convert.ToInt16(converter.ToByteId(apartment.IntegritiFloor));
-            av.m_kenwei_floor = apartment.KenweiFloor;
-            av.m_kenwei_unit = apartment.KenweiUnit;
-            av.m_aiphone_tenant_id = apartment.AiphoneTenantId;
+            av.m_integriti_floor = Convert.ToInt16(converter.ToByteId(apartment.Floor));
+            av.m_kenwei_floor = apartment.IntercomSystemFloor;
+            av.m_kenwei_unit = apartment.IntercomSystemUnit;
+            av.m_aiphone_tenant_id = apartment.IntercomSystemTenantID;
             job.Data = CommonCodebase.ToBytes<APARTMENTP_T>(av);
 
             converter.AddPendingItem(job);

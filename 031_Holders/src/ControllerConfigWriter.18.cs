@@ -51,10 +51,10 @@ namespace Holders
 
 			// The "as" cast yields null rather than throwing when the referenced entity is not an
 			// Auxiliary.
-			integritiObj.LockAuxiliary = converter.CreateEntity(request.Controller, offlineStruct.m_lock_aux) as Auxiliary;
+			integritiObj.LockAux = converter.CreateEntity(request.Controller, offlineStruct.m_lock_aux) as Auxiliary;
 			// The bank reference is narrowed to a byte, matching SaveLocker, which writes it back
 			// through ToByteId.
-			integritiObj.LockerBank = converter.CreateControllerEntity<LockerBank>(request.Controller, (byte)offlineStruct.m_locker_bank);
+			integritiObj.Bank = converter.CreateControllerEntity<LockerBank>(request.Controller, (byte)offlineStruct.m_locker_bank);
 
 			// Every load adds its entity to allItems and reports Success; nothing in these loads
 			// returns a failure result.
@@ -69,8 +69,8 @@ namespace Holders
 			// Get a base representation of the offline struct and populate the basic elements
 			LOCKERP_T offlineStruct = CreateDefault<LOCKERP_T>(integritiObj);
 
-			offlineStruct.m_lock_aux = converter.GetEntityType(integritiObj.LockAuxiliary);
-			offlineStruct.m_locker_bank = converter.ToByteId(integritiObj.LockerBank);
+			offlineStruct.m_lock_aux = converter.GetEntityType(integritiObj.LockAux);
+			offlineStruct.m_locker_bank = converter.ToByteId(integritiObj.Bank);
 
 			message.Data = CommonCodebase.ToBytes(offlineStruct);
 			converter.AddPendingItem(message);
@@ -87,7 +87,7 @@ namespace Holders
 			integritiObj.UnlockTimeCrude = offlineStruct.m_unlock_time.Value;
 			// The mode is mapped between two enum types; a value added to one must also be added
 			// to the other in both directions.
-			integritiObj.LockerMode = converter.GetEnumValue<LockerBank.LockerAllocationModes>(offlineStruct.m_locker_mode);
+			integritiObj.LockerAllocationMode = converter.GetEnumValue<LockerBank.LockerAllocationModes>(offlineStruct.m_locker_mode);
 			integritiObj.LockerBankFlags = offlineStruct.m_flags.Value;
 
 			allItems.Add(integritiObj);
@@ -103,7 +103,7 @@ namespace Holders
 			offlineStruct.Name = GetTruncatedName(integritiObj, 32u);
 
 			offlineStruct.m_unlock_time.Value = integritiObj.UnlockTimeCrude;
-			offlineStruct.m_locker_mode = converter.GetEnumValue<LOCKER_MODE_T>(integritiObj.LockerMode);
+			offlineStruct.m_locker_mode = converter.GetEnumValue<LOCKER_MODE_T>(integritiObj.LockerAllocationMode);
 			offlineStruct.m_flags.Value = integritiObj.LockerBankFlags;
 
 			message.Data = CommonCodebase.ToBytes(offlineStruct);
@@ -124,14 +124,14 @@ namespace Holders
 
 			SetTruncatedName(integritiObj, offlineStruct.Name, 32u);
 
-			integritiObj.ChildEntity1 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[0]);
-			integritiObj.ChildEntity2 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[1]);
-			integritiObj.ChildEntity3 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[2]);
-			integritiObj.ChildEntity4 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[3]);
-			integritiObj.ChildEntity5 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[4]);
-			integritiObj.ChildEntity6 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[5]);
-			integritiObj.ChildEntity7 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[6]);
-			integritiObj.ChildEntity8 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[7]);
+			integritiObj.Entity1 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[0]);
+			integritiObj.Entity2 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[1]);
+			integritiObj.Entity3 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[2]);
+			integritiObj.Entity4 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[3]);
+			integritiObj.Entity5 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[4]);
+			integritiObj.Entity6 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[5]);
+			integritiObj.Entity7 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[6]);
+			integritiObj.Entity8 = converter.CreateEntity(request.Controller, offlineStruct.m_entity[7]);
 
 			integritiObj.ChildEntity1Type = offlineStruct.m_entity[0].Type;
 			integritiObj.ChildEntity2Type = offlineStruct.m_entity[1].Type;
@@ -144,14 +144,14 @@ namespace Holders
 
 			// ConvertEnumStrict is used here, unlike the converter's GetEnumValue calls elsewhere
 			// in this file; keep it if operator values must match the enum exactly.
-			integritiObj.Logic1 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[0]);
-			integritiObj.Logic2 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[1]);
-			integritiObj.Logic3 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[2]);
-			integritiObj.Logic4 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[3]);
-			integritiObj.Logic5 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[4]);
-			integritiObj.Logic6 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[5]);
-			integritiObj.Logic7 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[6]);
-			integritiObj.Logic8 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[7]);
+			integritiObj.Operator1 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[0]);
+			integritiObj.Operator2 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[1]);
+			integritiObj.Operator3 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[2]);
+			integritiObj.Operator4 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[3]);
+			integritiObj.Operator5 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[4]);
+			integritiObj.Operator6 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[5]);
+			integritiObj.Operator7 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[6]);
+			integritiObj.Operator8 = EnumMapper.ConvertEnumStrict<BinaryLogicalOperator.OperatorType>(offlineStruct.m_operate[7]);
 
 			allItems.Add(integritiObj);
 			return SyncResult.Success;

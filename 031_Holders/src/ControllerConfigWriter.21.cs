@@ -31,7 +31,7 @@ namespace Holders
             // device record.
             SetTruncatedName(dbObject, liftStruct.Name, 32u);
             dbObject.LiftType = converter.CreateEntity(source.Controller, liftStruct.m_lift_type);
-            dbObject.HardwareModule = converter.CreateEntity(source.Controller, liftStruct.m_hware_entity);
+            dbObject.HardwareEntity = converter.CreateEntity(source.Controller, liftStruct.m_hware_entity);
             // The floor list is rebuilt from the device's floor bitmask, so it mirrors the
             // controller exactly.
             SyncEntityList<LiftFloor>(dbObject.LiftFloors, ref liftStruct.m_lift_floors);
@@ -39,23 +39,23 @@ namespace Holders
             dbObject.ErrorAux = converter.CreateEntity<AUX_T, Auxiliary>(source.Controller, liftStruct.m_error_aux);
             // Group and floor are referenced by a one-byte controller index, which is why the raw
             // values are cast to byte.
-            dbObject.Group = converter.CreateControllerEntity<LiftGroup>(source.Controller, (byte)liftStruct.m_group);
+            dbObject.EmsGroup = converter.CreateControllerEntity<LiftGroup>(source.Controller, (byte)liftStruct.m_group);
             // Strict conversion is used so a mode or EMS type value with no matching enum member
             // is not silently mapped.
             dbObject.Mode = EnumMapper.ConvertEnumStrict<LiftCar.Mode>(liftStruct.m_lift_mode);
-            dbObject.EMSLiftType = EnumMapper.ConvertEnumStrict<LiftCar.EMSTypes>(liftStruct.m_ems_lift_type);
-            dbObject.DeviceID = liftStruct.m_device_id;
-            dbObject.EMSDeviceID = liftStruct.m_ems_device_id;
-            dbObject.EMSLiftID = liftStruct.m_ems_lift_id;
-            dbObject.LiftFloor = converter.CreateControllerEntity<LiftFloor>(source.Controller, (byte)liftStruct.m_floor_id);
+            dbObject.EMSType = EnumMapper.ConvertEnumStrict<LiftCar.EMSTypes>(liftStruct.m_ems_lift_type);
+            dbObject.DeviceId = liftStruct.m_device_id;
+            dbObject.EMSTerminalId = liftStruct.m_ems_device_id;
+            dbObject.EMSLiftNumber = liftStruct.m_ems_lift_id;
+            dbObject.EMSFloor = converter.CreateControllerEntity<LiftFloor>(source.Controller, (byte)liftStruct.m_floor_id);
             dbObject.DisableSerialOutputsOnLostComms = liftStruct.m_options.DisableSerialOutputsOnLostComms;
             dbObject.EnableOtisInput = liftStruct.m_options.EnableOtisInput;
             dbObject.EnableAllFloors = liftStruct.m_options.EnableAllFloors;
             dbObject.EnableAntiPassback = liftStruct.m_options.EnableAntiPassback;
             dbObject.RemoveAccessAfterFloorVisit = liftStruct.m_options.RemoveAccessAfterFloorVisit;
             dbObject.EnableInternalKeypad = liftStruct.m_options.EnableInternalKeypad;
-            dbObject.OtisFCMModuleID = converter.CreateEntity<MODULE_T, LANModuleBase>(source.Controller, liftStruct.m_otis_reader);
-            dbObject.OtisFCMReaderNumber = liftStruct.m_otis_reader_num;
+            dbObject.HLIReader = converter.CreateEntity<MODULE_T, LANModuleBase>(source.Controller, liftStruct.m_otis_reader);
+            dbObject.HLIReaderNumber = liftStruct.m_otis_reader_num;
             // The on and off momentary times are whole seconds, while the hold and valid aux times
             // are counted in 100 ms steps, so 25 means 2.5 seconds.
             dbObject.MomentaryOutputOnSec = liftStruct.m_btime1_sec.Value;
@@ -85,25 +85,25 @@ namespace Holders
 
             platformStruct.Name = GetTruncatedName(dbObject, 32u);
             platformStruct.m_lift_type = converter.GetEntityType(dbObject.LiftType);
-            platformStruct.m_hware_entity = converter.GetEntityType(dbObject.HardwareModule);
+            platformStruct.m_hware_entity = converter.GetEntityType(dbObject.HardwareEntity);
             platformStruct.m_lift_floors = BuildEntityMask(dbObject.LiftFloors);
             platformStruct.m_valid_aux = converter.ConvertEntity<AUX_T, Auxiliary>(dbObject.ValidAux);
             platformStruct.m_error_aux = converter.ConvertEntity<AUX_T, Auxiliary>(dbObject.ErrorAux);
-            platformStruct.m_group = converter.ToByteId(dbObject.Group);
+            platformStruct.m_group = converter.ToByteId(dbObject.EmsGroup);
             platformStruct.m_lift_mode = EnumMapper.ConvertEnumStrict<LIFT_MODE_T>(dbObject.Mode);
-            platformStruct.m_ems_lift_type = EnumMapper.ConvertEnumStrict<EMS_TYPE_T>(dbObject.EMSLiftType);
-            platformStruct.m_device_id = dbObject.DeviceID;
-            platformStruct.m_ems_device_id = dbObject.EMSDeviceID;
-            platformStruct.m_ems_lift_id = dbObject.EMSLiftID;
-            platformStruct.m_floor_id = converter.ToByteId(dbObject.LiftFloor);
+            platformStruct.m_ems_lift_type = EnumMapper.ConvertEnumStrict<EMS_TYPE_T>(dbObject.EMSType);
+            platformStruct.m_device_id = dbObject.DeviceId;
+            platformStruct.m_ems_device_id = dbObject.EMSTerminalId;
+            platformStruct.m_ems_lift_id = dbObject.EMSLiftNumber;
+            platformStruct.m_floor_id = converter.ToByteId(dbObject.EMSFloor);
             platformStruct.m_options.DisableSerialOutputsOnLostComms = dbObject.DisableSerialOutputsOnLostComms;
             platformStruct.m_options.EnableOtisInput = dbObject.EnableOtisInput;
             platformStruct.m_options.EnableAllFloors = dbObject.EnableAllFloors;
             platformStruct.m_options.EnableAntiPassback = dbObject.EnableAntiPassback;
             platformStruct.m_options.RemoveAccessAfterFloorVisit = dbObject.RemoveAccessAfterFloorVisit;
             platformStruct.m_options.EnableInternalKeypad = dbObject.EnableInternalKeypad;
-            platformStruct.m_otis_reader = converter.ConvertEntity<MODULE_T, LANModuleBase>(dbObject.OtisFCMModuleID);
-            platformStruct.m_otis_reader_num = dbObject.OtisFCMReaderNumber;
+            platformStruct.m_otis_reader = converter.ConvertEntity<MODULE_T, LANModuleBase>(dbObject.HLIReader);
+            platformStruct.m_otis_reader_num = dbObject.HLIReaderNumber;
             platformStruct.m_btime1_sec.Value = dbObject.MomentaryOutputOnSec;
             platformStruct.m_btime2_sec.Value = dbObject.MomentaryOutputOffSec;
             platformStruct.m_enable_hold_time_100ms.Value = dbObject.EnableFloorTime_100ms;
@@ -144,7 +144,7 @@ namespace Holders
 
             SetTruncatedName(dbObject, floorStruct.Name, 32u);
             // The floor area is a one-byte controller index to an Area.
-            dbObject.FloorArea = converter.CreateControllerEntity<Area>(source.Controller, (byte)floorStruct.m_floor_area);
+            dbObject.Area = converter.CreateControllerEntity<Area>(source.Controller, (byte)floorStruct.m_floor_area);
 
             dbObjects.Add(dbObject);
             return SyncResult.Success;
@@ -158,7 +158,7 @@ namespace Holders
             var platformStruct = CreateDefault<FLOORP_T>((ControllerEntity)dbObject);
 
             platformStruct.Name = GetTruncatedName(dbObject, 32u);
-            platformStruct.m_floor_area = converter.ToByteId(dbObject.FloorArea);
+            platformStruct.m_floor_area = converter.ToByteId(dbObject.Area);
 
             request.Data = CommonCodebase.ToBytes<FLOORP_T>(platformStruct);
             converter.AddPendingItem(request);
@@ -209,46 +209,46 @@ namespace Holders
             // A stored programming object is reused only when its type matches the device record's
             // protocol; otherwise it is replaced so the cast to a protocol-specific programming
             // class below matches the object's actual type.
-            if (dbObject.AUProgramming == null || dbObject.AUProgramming.Type != automationProgrammingType)
+            if (dbObject.Programming == null || dbObject.Programming.Type != automationProgrammingType)
             {
                 try
                 {
-                    dbObject.AUProgramming = AutomationPrimitiveProgramming.Create(automationProgrammingType);
+                    dbObject.Programming = AutomationPrimitiveProgramming.Create(automationProgrammingType);
                 }
                 catch (Exception e)
                 {
                     Program.Log(LogLevel.Warning, e, "Unable to translate intergarion field into program type {0}", automationProgrammingType);
-                    dbObject.AUProgramming = null;
+                    dbObject.Programming = null;
                 }
             }
-            if (dbObject.AUProgramming != null)
+            if (dbObject.Programming != null)
             {
                 // The current action is passed in, presumably as the value to keep when the raw
                 // action field cannot be translated.
-                dbObject.AUProgramming.Action = ToAction(autoStruct.m_raw.m_common.m_action, source.Controller, "Automation Action field", dbObject.AUProgramming.Action);
-                dbObject.AUProgramming.Flags = autoStruct.m_raw.m_common.m_flags.Flags;
-                dbObject.AUProgramming.Entity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_mapped_entity);
-                dbObject.AUProgramming.ConditionEntity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_qualify_entity);
-                dbObject.AUProgramming.PulseWidthMs = autoStruct.m_raw.m_common.m_flags.PulseWidthMs;
+                dbObject.Programming.Action = ToAction(autoStruct.m_raw.m_common.m_action, source.Controller, "Automation Action field", dbObject.Programming.Action);
+                dbObject.Programming.Flags = autoStruct.m_raw.m_common.m_flags.Flags;
+                dbObject.Programming.Entity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_mapped_entity);
+                dbObject.Programming.ConditionEntity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_qualify_entity);
+                dbObject.Programming.PulseWidthMs = autoStruct.m_raw.m_common.m_flags.PulseWidthMs;
                 // This switches on AUProgrammingType rather than the local type; the
                 // protocol-specific parsing only runs for the five listed types, and None adds
                 // nothing beyond the common fields.
-                switch (dbObject.AUProgrammingType)
+                switch (dbObject.AutoType)
                 {
                     case AutomationPrimitive.AutomationType.CBUS:
-                        WriteCBusCustom(ref autoStruct.m_cbus, (CBusCustomAuProgramming)dbObject.AUProgramming);
+                        WriteCBusCustom(ref autoStruct.m_cbus, (CBusCustomAuProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.CBUSLighting:
-                        WriteCBusLighting(ref autoStruct.m_cbus, (CBusLightingAuProgramming)dbObject.AUProgramming);
+                        WriteCBusLighting(ref autoStruct.m_cbus, (CBusLightingAuProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.Intrepid:
-                        WriteIntrepidFenceInput(ref autoStruct.m_intrepid, (IntrepidFenceInputProgramming)dbObject.AUProgramming);
+                        WriteIntrepidFenceInput(ref autoStruct.m_intrepid, (IntrepidFenceInputProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.ModBus:
-                        WriteModBus(ref autoStruct.m_modbus, (ModBusAutomationPrimitiveProgramming)dbObject.AUProgramming);
+                        WriteModBus(ref autoStruct.m_modbus, (ModBusAutomationPrimitiveProgramming)dbObject.Programming);
                         break;
                     case AutomationPrimitive.AutomationType.HoneywellSerial:
-                        WriteHoneywellSerial(ref autoStruct.m_honeywell_serial, (HoneywellSerialProgramming)dbObject.AUProgramming);
+                        WriteHoneywellSerial(ref autoStruct.m_honeywell_serial, (HoneywellSerialProgramming)dbObject.Programming);
                         break;
                 }
             }

@@ -22,11 +22,11 @@ namespace Holders
 			//BUILD UP INDEX BECAUSE THE DATABASE DOESNT HAVE ONE
 			foreach (var con in converter.ControllersToWriteTo)
 			{
-				doorsIndexedByAddress[con.m_Id] = new List<Door>();
+				doorsIndexedByAddress[con.ID] = new List<Door>();
 			}
 
 			//CALCULATE WHAT DOORS BELONG TO WHICH CONTROLLER
-			foreach (var door in dlist.m_Doors)
+			foreach (var door in dlist.Doors)
 			{
 				List<Door> doors;
 				// Doors whose controller is not among the target controllers have no bucket and
@@ -46,7 +46,7 @@ namespace Holders
 				dlistp.Name = GetTruncatedName(dlist, 32u);
 				// Every controller gets a record, even with an empty mask, so doors removed from
 				// the list are cleared on that controller too.
-				dlistp.m_dlist = BuildEntityMask(doorsIndexedByAddress[con.m_Id]);
+				dlistp.m_dlist = BuildEntityMask(doorsIndexedByAddress[con.ID]);
 
 				job.Data = CommonCodebase.ToBytes<DLISTP_T>(dlistp);
 				converter.AddPendingItem(job);
@@ -64,11 +64,11 @@ namespace Holders
 			SetTruncatedName(list, xlistp.Name, 32u);
 
 			//REMOVE THE AUXILIARIES THAT BELONG TO THIS CONTROLLER
-			for (int i = list.m_Auxiliaries.Count - 1; i >= 0; i--)
+			for (int i = list.Auxiliaries.Count - 1; i >= 0; i--)
 			{
-				if (list.m_Auxiliaries[i].m_Controller.m_Id == request.Controller.m_Id)
+				if (list.Auxiliaries[i].Controller.ID == request.Controller.ID)
 				{
-					list.m_Auxiliaries.RemoveAt(i);
+					list.Auxiliaries.RemoveAt(i);
 				}
 			}
 
@@ -85,9 +85,9 @@ namespace Holders
 						if ((int)aux_t.m_aux_num != 0)
 						{
 							Auxiliary aux = Auxiliary.Lookup(request.Controller, EntityStructMap.Resolve(aux_t.m_mod_type).ModuleType, (int)aux_t.m_mod_num, (int)aux_t.m_aux_num);
-							if (addresses.Add(aux.m_Address))
+							if (addresses.Add(aux.ID))
 							{
-								list.m_Auxiliaries.Add(aux);
+								list.Auxiliaries.Add(aux);
 							}
 						}
 					}
@@ -109,11 +109,11 @@ namespace Holders
 			//BUILD UP INDEX BECAUSE THE DATABASE DOESNT HAVE ONE
 			foreach (var con in converter.ControllersToWriteTo)
 			{
-				indexedByAddress[con.m_Id] = new List<Auxiliary>();
+				indexedByAddress[con.ID] = new List<Auxiliary>();
 			}
 
 			//CALCULATE WHAT AUXILIARIES BELONG TO WHICH CONTROLLER
-			foreach (var aux in list.m_Auxiliaries)
+			foreach (var aux in list.Auxiliaries)
 			{
 				List<Auxiliary> indexes;
 				// Auxiliaries on controllers outside the target set are ignored rather than sent
@@ -132,7 +132,7 @@ namespace Holders
 				XLISTP_T xlistp = CreateDefault<XLISTP_T>((byte[])null);
 				xlistp.Name = GetTruncatedName(list, 32u);
 
-				var indexes = indexedByAddress[con.m_Id];
+				var indexes = indexedByAddress[con.ID];
 				// Reset both arrays so slots past the last written index stay empty instead of
 				// holding earlier data.
 				xlistp.m_aux = default(AUX_T_dbstruc__COMPLEXARRAY_16);
@@ -146,9 +146,9 @@ namespace Holders
 				{
 					var aux = indexes[i];
 					AUX_T aux_t = new AUX_T();
-					aux_t.m_mod_type = EntityStructMap.Resolve(aux.m_ModuleType).PlatformType;
-					aux_t.m_mod_num = aux.m_Parent;
-					aux_t.m_aux_num = aux.m_AuxiliaryNumber;
+					aux_t.m_mod_type = EntityStructMap.Resolve(aux.ModuleType).PlatformType;
+					aux_t.m_mod_num = aux.ModuleNumber;
+					aux_t.m_aux_num = aux.PointNumber;
 
 					var reserved = default(ENTITY_TYPE_T);
 					reserved.Set((ENTITY_ENUM_T)24);
@@ -168,7 +168,7 @@ namespace Holders
 				// out for this list and controller.
 				if (indexes.Count > max)
 				{
-					ReportAlert((ErrorType)13, string.Format(ResourceStrings.GetString(10086), indexes.Count - max, list.m_Name, con.m_Name));
+					ReportAlert((ErrorType)13, string.Format(ResourceStrings.GetString(10086), indexes.Count - max, list.Name, con.Name));
 				}
 
 				job.Data = CommonCodebase.ToBytes<XLISTP_T>(xlistp);
@@ -184,8 +184,8 @@ namespace Holders
 		{
 			TNUMP_T tnump = CommonCodebase.FromBytes<TNUMP_T>(request.Data, 0);
 			TelephoneNumber telephoneNumber = FindOrCreate<TelephoneNumber>(request);
-			telephoneNumber.m_Name = tnump.Name;
-			telephoneNumber.m_Number = tnump.Number;
+			telephoneNumber.Name = tnump.Name;
+			telephoneNumber.DialNumber = tnump.Number;
 
 			changedObjects.Add(telephoneNumber);
 			return SyncResult.Success;
@@ -202,7 +202,7 @@ namespace Holders
 
 				TNUMP_T tnump = CreateDefault<TNUMP_T>((byte[])null);
 				tnump.Name = GetTruncatedName(telephoneNumber, 32u);
-				tnump.Number = telephoneNumber.m_Number;
+				tnump.Number = telephoneNumber.DialNumber;
 
 				job.Data = CommonCodebase.ToBytes<TNUMP_T>(tnump);
 				converter.AddPendingItem(job);
@@ -221,7 +221,7 @@ namespace Holders
 			tlist.m_EntityReference = request.EntityReference.EntityData;
 			// The controller record holds the full list, so it replaces the existing entries; zero
 			// references mark empty slots and repeated references are added once.
-			tlist.m_TelephoneNumbers.Clear();
+			tlist.TelephoneNumbers.Clear();
 
 			HashSet<uint> entityIds = new HashSet<uint>();
 
@@ -231,7 +231,7 @@ namespace Holders
 				{
 					if (entityIds.Add(entity.m_telnum_ref))
 					{
-						tlist.m_TelephoneNumbers.Add(converter.CreateGlobalEntity<TelephoneNumber>(entity.m_telnum_ref));
+						tlist.TelephoneNumbers.Add(converter.CreateGlobalEntity<TelephoneNumber>(entity.m_telnum_ref));
 					}
 				}
 			}

@@ -176,14 +176,14 @@ namespace Holders
                 var alogEntry = (WELLEVIO_ALOG_ENTRY_T)entry;
                 if (state is InputState)
                 {
-                    (state as InputState).StatusText = alogEntry.ToString();
-                    (state as InputState).CalendarActivationLog = alogEntry.m_cal_alog;
+                    (state as InputState).DisplayValue = alogEntry.ToString();
+                    (state as InputState).AnalogValue = alogEntry.m_cal_alog;
                 }
 
                 if (state is AuxState)
                 {
-                    (state as AuxState).StatusText = alogEntry.ToString();
-                    (state as AuxState).CalendarActivationLog = alogEntry.m_cal_alog;
+                    (state as AuxState).DisplayValue = alogEntry.ToString();
+                    (state as AuxState).AnalogValue = alogEntry.m_cal_alog;
                 }
             }
             else if (entry is WELLEVIO_COUNT_ENTRY_T)
@@ -192,14 +192,14 @@ namespace Holders
 
                 if (state is InputState)
                 {
-                    (state as InputState).StatusText = countEntry.ToString();
-                    (state as InputState).Count = countEntry.m_count;
+                    (state as InputState).DisplayValue = countEntry.ToString();
+                    (state as InputState).CountValue = countEntry.m_count;
                 }
 
                 if (state is AuxState)
                 {
-                    (state as AuxState).StatusText = countEntry.ToString();
-                    (state as AuxState).Count = countEntry.m_count;
+                    (state as AuxState).DisplayValue = countEntry.ToString();
+                    (state as AuxState).CountValue = countEntry.m_count;
                 }
             }
             else if (entry is WELLEVIO_STATUS_ENTRY_T)
@@ -294,14 +294,14 @@ namespace Holders
             }
 
             areaState.Alarm = areaStatus.m_flags.Alarm;
-            areaState.EntryDelay = areaStatus.m_flags.EntryDelay;
-            areaState.ExitDelay = areaStatus.m_flags.ExitDelay;
+            areaState.EntryState = areaStatus.m_flags.EntryState;
+            areaState.ExitState = areaStatus.m_flags.ExitState;
             areaState.Tamper = areaStatus.m_flags.Tamper;
             areaState.Fire = areaStatus.m_flags.Fire;
             areaState.Panic = areaStatus.m_flags.Panic;
             areaState.Isolated = areaStatus.m_flags.Isolated;
             areaState.Alarm = areaStatus.m_flags.Alarm;
-            areaState.Warning = areaStatus.m_flags.Warning;
+            areaState.Warn = areaStatus.m_flags.Warn;
             areaState.Ready = areaStatus.m_flags.Ready;
         }
 
@@ -312,10 +312,10 @@ namespace Holders
         private static void ApplyAuxStatus(Controller controller, WELLEVIO_AUX_STATUS_T auxStatus, EntityState state)
         {
             AuxState auxState = state as AuxState;
-            (state as AuxState).On = auxStatus.m_flags.On;
+            (state as AuxState).IsOn = auxStatus.m_flags.IsOn;
             // Text left by an earlier count or activation-log entry is cleared when a full aux
             // status arrives.
-            auxState.StatusText = "";
+            auxState.DisplayValue = "";
         }
 
         /// <summary>
@@ -328,19 +328,19 @@ namespace Holders
 
             // Zone states are created on first use and then updated in place, so the bits are
             // always applied to an existing object.
-            if (inputState.ZoneStates == null)
+            if (inputState.StateMask == null)
             {
-                inputState.ZoneStates = new ZoneStates();
+                inputState.StateMask = new ZoneStates();
             }
 
 
-            StateBitMapping.ApplyZoneStatesBits(inputState.ZoneStates, inputStatus.m_state);
+            StateBitMapping.ApplyZoneStatesBits(inputState.StateMask, inputStatus.m_state);
             inputState.Isolated = inputStatus.m_flags.Isolated;
             // The panel reports disabled, and Enabled is its inverse.
             inputState.Enabled = !inputStatus.m_flags.Disabled;
             // Text left by an earlier count or activation-log entry is cleared when a full input
             // status arrives.
-            inputState.StatusText = null;
+            inputState.DisplayValue = null;
         }
 
         /// <summary>
@@ -349,8 +349,8 @@ namespace Holders
         /// </summary>
         private static void ApplyCountStatus(Controller controller, WELLEVIO_COUNT_STATUS_T countStatus, EntityState state)
         {
-            (state as InputState).Count = countStatus.m_count;
-            (state as InputState).StatusText = countStatus.m_count.ToString();
+            (state as InputState).CountValue = countStatus.m_count;
+            (state as InputState).DisplayValue = countStatus.m_count.ToString();
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace Holders
             // The result of TryConvertEnum is not checked, so when the mode cannot be converted
             // the out value, normally the enum default, is stored.
             EnumMapper.TryConvertEnum(lockerStatus.AllocationMode, out allocationMode);
-            lockerState.AllocationMode = allocationMode;
+            lockerState.LockerMode = allocationMode;
 
             LockerState targetState = lockerState;
 
@@ -420,9 +420,9 @@ namespace Holders
             EnumMapper.TryConvertEnum(doorStatus.m_overlay_state, out overlayState);
             doorState.OverlayState = overlayState;
 
-            doorState.Open = doorStatus.m_flags.Open;
+            doorState.IsOpen = doorStatus.m_flags.IsOpen;
             doorState.Forced = doorStatus.m_flags.Forced;
-            doorState.HeldOpen = doorStatus.m_flags.HeldOpen;
+            doorState.DOTL = doorStatus.m_flags.DOTL;
             doorState.Locked = doorStatus.m_flags.Locked;
             doorState.Tamper = doorStatus.m_flags.Tamper;
             doorState.Isolated = doorStatus.m_flags.Isolated;
@@ -476,7 +476,7 @@ namespace Holders
         /// </summary>
         private static void ApplyScheduleStatus(Controller controller, WELLEVIO_SCHEDULE_STATUS_T scheduleStatus, EntityState state)
         {
-            (state as ScheduleState).Active = scheduleStatus.m_flags.Active;
+            (state as ScheduleState).Valid = scheduleStatus.m_flags.Valid;
         }
 
         /// <summary>
@@ -485,7 +485,7 @@ namespace Holders
         /// </summary>
         private static void ApplyInputAlogStatus(Controller controller, WELLEVIO_ALOG_STATUS_T alogStatus, EntityState state)
         {
-            (state as InputState).CalendarActivationLog = alogStatus.m_cal_alog;
+            (state as InputState).AnalogValue = alogStatus.m_cal_alog;
         }
 
         /// <summary>
@@ -494,7 +494,7 @@ namespace Holders
         /// </summary>
         private static void ApplyAuxAlogStatus(Controller controller, WELLEVIO_ALOG_STATUS_T alogStatus, EntityState state)
         {
-            (state as AuxState).CalendarActivationLog = alogStatus.m_cal_alog;
+            (state as AuxState).AnalogValue = alogStatus.m_cal_alog;
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace Holders
             // to a default value.
             moduleState.FirmwareUpdateState = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateState>(bigStatus.m_dload_state);
             moduleState.FirmwareUpdateError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(bigStatus.m_dload_error);
-            moduleState.FirmwareUpdatePercentage = bigStatus.m_percentage_dload;
+            moduleState.DownloadPercent = bigStatus.m_percentage_dload;
             // Six bytes are read from offset 0 for the MAC address.
             moduleState.MacAddress = AddressFormatter.FormatMacAddress(bigStatus.GetMacAddress(0, 6));
             moduleState.SerialNumber = bigStatus.GetSerialNumber();
@@ -532,7 +532,7 @@ namespace Holders
             // The alternate image has no build number in this record, so 0 is always passed as the
             // build.
             moduleState.AlternateFirmwareVersion = FormatVersion(bigStatus.m_alternate_version, 0);
-            moduleState.FirmwarePacketCount = bigStatus.m_number_pkts;
+            moduleState.DownloadedPackets = bigStatus.m_number_pkts;
         }
 
         /// <summary>
@@ -586,7 +586,7 @@ namespace Holders
             // The serial number is shown through a resource format string and is not used raw.
             module.SerialNumber = String.Format(ResourceStrings.GetString(6262), unibusState.m_serial_number);
             module.FirmwareVersion = FormatVersion(unibusState.m_current_version, unibusState.m_current_build);
-            module.FirmwareUpdateError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(unibusState.m_dload_error);
+            module.DownloadError = EnumMapper.ConvertEnumStrict<ModuleState.DownloadError>(unibusState.m_dload_error);
             module.Online = !unibusState.m_flags.m_bits.Offline;  
             module.Tamper = unibusState.m_flags.m_bits.Tamper;  
             module.LowBattery = unibusState.m_flags.m_bits.LowBattery;  
@@ -595,7 +595,7 @@ namespace Holders
             module.Busy = unibusState.m_flags.m_bits.Busy;  
             module.FirmwareMismatch = unibusState.m_flags.m_bits.FirmwareMismatch;  
             // A present value of 0 means absent, and any non-zero value means present.
-            module.Present = unibusState.m_present != 0;
+            module.PresentOnBus = unibusState.m_present != 0;
             module.MacAddress = AddressFormatter.FormatMacAddress(unibusState.GetMacAddress(0, 6));
         }
 
@@ -605,7 +605,7 @@ namespace Holders
         /// </summary>
         private static void ApplyHolidayStatus(Controller controller, WELLEVIO_HOLIDAY_STATUS_T holidayStatus, EntityState state)
         {
-            (state as HolidayState).Active = holidayStatus.m_flags.Active;
+            (state as HolidayState).Valid = holidayStatus.m_flags.Valid;
         }
 
         /// <summary>
@@ -616,13 +616,13 @@ namespace Holders
         {
             CommsTaskState commsTaskState = state as CommsTaskState;
 
-            commsTaskState.Running = ctaskStatus.m_flags.Running;
+            commsTaskState.Active = ctaskStatus.m_flags.Active;
             // The running type is cast to CTYPE_T first so that the strict enum conversion has a
             // typed source to map into CommsTaskType.
-            commsTaskState.TaskType = EnumMapper.ConvertEnumStrict<CommsTask.CommsTaskType>((CTYPE_T)ctaskStatus.m_running_type);
+            commsTaskState.Type = EnumMapper.ConvertEnumStrict<CommsTask.CommsTaskType>((CTYPE_T)ctaskStatus.m_running_type);
 
             // A running task is no longer pending. A stopped task leaves Pending as it was.
-            if(commsTaskState.Running)
+            if(commsTaskState.Active)
             {
                 commsTaskState.Pending = false;
             }
@@ -637,10 +637,10 @@ namespace Holders
             MacroState macroState = state as MacroState;
 
             (state as MacroState).ExecutionState = EnumMapper.ConvertEnumStrict<MacroState.ExecutionState>(macroStatus.m_macro_state);
-            macroState.Error = EnumMapper.ConvertEnumStrict<MacroState.Errors>(macroStatus.m_macro_error);
+            macroState.MacroErrorState = EnumMapper.ConvertEnumStrict<MacroState.Errors>(macroStatus.m_macro_error);
             // A status record always clears Paused.
             macroState.Paused = false;
-            macroState.ErrorLine = macroStatus.m_err_line;
+            macroState.ErrorLineNumber = macroStatus.m_err_line;
         }
 
         /// <summary>
