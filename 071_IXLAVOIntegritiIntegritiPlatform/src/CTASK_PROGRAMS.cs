@@ -77,6 +77,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public ushort m_value;
 
+        // The raw count of 100 ms steps (031's general-program and lift readers take it so).
+        public ushort Value { get { return m_value; } set { m_value = value; } }
+
         public TimeSpan ToTimeSpan()
         {
             return TimeSpan.FromMilliseconds(m_value * 100.0);

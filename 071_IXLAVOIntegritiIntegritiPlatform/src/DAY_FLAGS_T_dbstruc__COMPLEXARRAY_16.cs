@@ -46,6 +46,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         /// <summary>
         /// Yields the entries in index order 0 to 15. Because this is a struct, the iterator works
         /// on a copy taken when it is called, so writes made during enumeration are not seen.

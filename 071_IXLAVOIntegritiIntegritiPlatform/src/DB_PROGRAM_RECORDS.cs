@@ -207,6 +207,30 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public SIREN_T_dbstruc__COMPLEXARRAY_8 m_area_siren;
         public byte m_max_pulse_count;
 
+        // fields 031's read/write handlers name
+        public AMF_FLAGS_T m_amf;
+        public ARF_FLAGS_T m_arf;
+        public ATF_FLAGS_T m_atf;
+        public AVF_FLAGS_T m_avf;
+        public ushort m_arm_2nd_stage_delay;
+        public ushort m_confirm_time_min;
+        public ushort m_defer_time_100ms;
+        public ushort m_entry_time_100ms;
+        public ushort m_exit_time_100ms;
+        public ushort m_holdoff_time_100ms;
+        public ushort m_holdup_conf_time_s;
+        public ushort m_pulse_time_100ms;
+        public ushort m_rearm_time_100ms;
+        public ushort m_siren_time_100ms;
+        public ushort m_soak_time_min;
+        public ushort m_test_time_100ms;
+        public ushort m_warn_time_100ms;
+        public ACTION_T_dbstruc__COMPLEXARRAY_8 m_iaction;
+        public byte m_max_siren_trg;
+        public byte m_num_arms_for_zst;
+        public byte m_trg_countH;
+        public byte m_trg_countL;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -253,6 +277,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CARDFORMAT_ITEM_NO_T m_next_format_item;
         public WIEG_TYPE_T m_wieg_format;
 
+        // fields 031's read/write handlers name
+        public FLAGS32_T m_enabled_formats;
+        public FLAGS8_T m_flags;
+        public CARD_SITE_PARAM_T m_site_param;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -282,6 +311,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_entity;
+        public byte_dbstruc__COMPLEXARRAY_8 m_operate;
 
         public string Name
         {
@@ -392,6 +425,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public ACCESS_RULE_T m_enter;
+        public ACCESS_RULE_T m_exit;
+        public FLAGS32_T m_flags;
+        public BYTE_VALUE_T m_dotl_time_sec;
+        public BYTE_VALUE_T m_warn_time_sec;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -496,10 +536,44 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DAY_FLAGS_T m_treport_dow;
         public byte m_treport_report_hour;
 
+        // fields 031's read/write handlers name
+        public WORD_VALUE_T m_ac_holdoff_sec;
+        public WORD_VALUE_T m_card_wait_sec;
+        public WORD_VALUE_T m_dual_wait_sec;
+        public WORD_VALUE_T m_three_badge_wait_sec;
+        public WORD_VALUE_T m_default_btest_time_min;
+        public U16_100MS_T m_warn_time_100ms;
+        public FLAGS8_T m_clk_optns;
+        public FLAGS16_T m_grf;
+        public DAYLIGHT_SAVINGS_T m_daylight_savings;
+        public byte m_default_eol;
+        public byte m_min_pin;
+        public byte m_max_pin;
+        public byte m_num_insight;
+        public P2P_PROG_T m_p2p_prog;
+        public SKY_PROG_T m_sky_prog;
+        private fixed byte m_clk_auth_ip_addr1[16];
+        private fixed byte m_clk_auth_ip_addr2[16];
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
+        }
+
+        // The clock authority's two IPv6 addresses (16 bytes each).
+        public byte[] GetClkAuthIpAddr1(int start, int length)
+        {
+            var result = new byte[length];
+            fixed (byte* p = m_clk_auth_ip_addr1) for (int i = 0; i < length; i++) result[i] = p[start + i];
+            return result;
+        }
+
+        public byte[] GetClkAuthIpAddr2(int start, int length)
+        {
+            var result = new byte[length];
+            fixed (byte* p = m_clk_auth_ip_addr2) for (int i = 0; i < length; i++) result[i] = p[start + i];
+            return result;
         }
     }
 
@@ -689,6 +763,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public ACCESS_RULE_T m_enter;
+        public ACCESS_RULE_T m_exit;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -719,6 +797,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public REV_CLASS_FLAGS_T m_rclassify;
         public ushort m_rlevel_bit;
         public GROUP16_T m_uaction_mask;
+
+        // fields 031's read/write handlers name
+        public FLAGS32_T m_mpf;
+        public FLAGS16_T m_spf;
+        public FLAGS16_T m_raf;
+        public FLAGS8_T m_apf;
+        public FLAGS8_T m_akf;
+        public FLAGS8_T m_gmf;
+        public AREA_FLAGS_T m_enter;
+        public AREA_FLAGS_T m_exit;
 
         public string Name
         {
@@ -789,6 +877,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ZONE_STATES_T m_ssi;
         public ZONE_STATES_T m_ssi_24h;
         public ZONE_STATES_T m_swg;
+
+        // fields 031's read/write handlers name
+        public PGF_FLAGS_T m_pgf;
+        public PCF_FLAGS_T m_pcf;
+        public SSF_FLAGS_T m_ssf;
+        public ZONE_STATES_T_dbstruc__COMPLEXARRAY_8 m_aaa;
+        public ZONE_STATES_T_dbstruc__COMPLEXARRAY_8 m_aad;
+        public byte m_max_swinger;
+        public byte m_fp2map;
 
         public string Name
         {
@@ -960,6 +1057,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_reporting_offset;
         public byte m_rings_to_answer;
         public byte m_salto_card_cache;
+        // fields 031's read/write handlers name
+        public EOL_RECORD_T_modprog__COMPLEXARRAY_4 m_bank_eol;
+        public CM_FLAGS_T m_cm_flags;
+        public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
+        public BYTE_VALUE_T m_fax_bypass_time;
+        public LIFT_PROG_T_modprog__COMPLEXARRAY_4 m_lift_prog;
+        public OSDP_READER_COMMON_T m_osdp_reader_common;
+        public RS232P_T m_rfdevice;
+        public WORD_VALUE_T m_ring_cadence_time;
+        public RS232P_T m_serial_reader_port;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -976,6 +1083,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public RDR_T m_rdr;
         public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
         public DOOR_PROG_T m_door_prog;
+        // fields 031's read/write handlers name
+        public byte m_aarea;
+        public ushort m_attempt_time_OBSOLETE_V_4_0_1;
+        public EOL_RECORD_T m_bank_eol;
+        public FLAGS8_T m_bcast_display;
+        public FLAGS16_T m_lgf;
+        public FLAGS8_T m_llf;
+        public ushort m_lockout_time;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1000,6 +1115,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public RDR_T m_rdr;
         public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
         public DOOR_PROG_T m_door_prog;
+        // fields 031's read/write handlers name
+        public byte m_aarea;
+        public ushort m_attempt_time_OBSOLETE_V_4_0_1;
+        public EOL_RECORD_T m_bank_eol;
+        public FLAGS8_T m_bcast_display;
+        public FLAGS16_T m_lgf;
+        public FLAGS8_T m_llf;
+        public ushort m_lockout_time;
+        public byte m_aaircon;
+        public ushort m_dcode_time;
+        public byte m_lockout_attempts;
+        public QPAIR_T_modprog__COMPLEXARRAY_2 m_qpair;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1011,6 +1138,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CACHE_TIME_T m_button_cache_time;
         public CACHE_TIME_T m_card_cache_time;
         public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        // fields 031's read/write handlers name
+        public EOL_RECORD_T m_bank_eol;
+        public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_2 m_door_map;
+        public DOOR_PROG_T_modprog__COMPLEXARRAY_2 m_door_prog;
+        public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
+        public FLAGS8_T m_gpg;
+        public LIFT_PROG_T_modprog__COMPLEXARRAY_4 m_lift_prog;
+        public ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 m_offline_flags;
+        public OSDP_READER_COMMON_T m_osdp_reader_common;
+        public FLAGS8_T m_random_flags;
+        public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
+        public RDR_T_modprog__COMPLEXARRAY_2 m_rdr_OBSOLETE_V3_3_1;
+        public RS232P_T m_serial_reader_port;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1024,6 +1164,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DOOR_PROG_T_modprog__COMPLEXARRAY_4 m_door_prog;
         public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_4 m_door_map;
         public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
+        // fields 031's read/write handlers name
+        public EOL_RECORD_T m_bank_eol;
+        public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
+        public FLAGS8_T m_gpg;
+        public BYTE_VALUE_T m_historic_pace;
+        public LIFT_PROG_T_modprog__COMPLEXARRAY_4 m_lift_prog;
+        public ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 m_offline_flags;
+        public OSDP_READER_COMMON_T m_osdp_reader_common;
+        public RS232P_T m_rfdevice;
+        public RS232P_T m_serial_reader_port;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

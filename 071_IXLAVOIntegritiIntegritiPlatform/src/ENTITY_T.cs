@@ -23,6 +23,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { return Type; }
             set { Type = value; }
         }
+
+        // The module kind as 031's action translator names it on this type.
+        public const ENTITY_ENUM_T MODULE = ENTITY_ENUM_T.ET_MODULE;
     }
 
     /// <summary>
@@ -55,6 +58,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public FILE_ID_T m_fileid;
         [FieldOffset(2)]
         public ushort m_num;
+        /// <summary>
+        /// The record number under the name 031's qualifier pairs store it by (the entity's id on the controller).
+        /// </summary>
+        [FieldOffset(2)]
+        public ushort m_id;
 
         /// <summary>
         /// Turns this reference into a file reference to the given file id.
@@ -224,6 +232,25 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public void Set<T>(T entity) where T : struct
         {
             this = IXLAVO.Util.StructConverter.FromBytes<ENTITY_T>(IXLAVO.Util.StructConverter.ToBytes(entity));
+        }
+
+        /// <summary>Set under 031's name.</summary>
+        public void SetBytes<T>(T entity) where T : struct
+        {
+            Set(entity);
+        }
+
+        /// <summary>The entity type (031 reads a qualifier's type so).</summary>
+        public ENTITY_ENUM_T Type
+        {
+            get { return m_etf.Type; }
+        }
+
+        /// <summary>The record number on its controller (031's compare records read it so).</summary>
+        public ushort LocalId
+        {
+            get { return m_num; }
+            set { m_num = value; }
         }
     }
 }

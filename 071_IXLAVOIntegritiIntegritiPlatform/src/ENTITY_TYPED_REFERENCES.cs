@@ -13,8 +13,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct AREA_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The permission flags of a qualifier pair (031), in the byte the door reference keeps its flags in.
+        public DOOR_FLAGS_T m_flags;
         public AREA_RECORD_T m_num;
     }
 
@@ -43,6 +43,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
         public bool Enter_allowed { get { return (m_byte & 0x01) != 0; } set { m_byte = (byte)(value ? m_byte | 0x01 : m_byte & ~0x01); } }
         public bool Exit_allowed { get { return (m_byte & 0x02) != 0; } set { m_byte = (byte)(value ? m_byte | 0x02 : m_byte & ~0x02); } }
+
+        // A permission pair's flags on an area, door or list (031's QPairConverter); no caller pins the bits.
+        public bool m_access { get { return (m_byte & 0x04) != 0; } set { m_byte = (byte)(value ? m_byte | 0x04 : m_byte & ~0x04); } }
+        public bool m_override { get { return (m_byte & 0x08) != 0; } set { m_byte = (byte)(value ? m_byte | 0x08 : m_byte & ~0x08); } }
+        public bool m_actions { get { return (m_byte & 0x10) != 0; } set { m_byte = (byte)(value ? m_byte | 0x10 : m_byte & ~0x10); } }
+        public bool m_enabled { get { return (m_byte & 0x80) != 0; } set { m_byte = (byte)(value ? m_byte | 0x80 : m_byte & ~0x80); } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

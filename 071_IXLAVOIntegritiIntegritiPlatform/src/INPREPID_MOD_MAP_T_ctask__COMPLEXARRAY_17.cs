@@ -37,6 +37,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public IEnumerator<INPREPID_MOD_MAP_T> GetEnumerator()
         {
             yield return field0;

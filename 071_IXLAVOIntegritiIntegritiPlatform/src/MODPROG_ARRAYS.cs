@@ -18,6 +18,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
         public int Count => 4;
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public IEnumerator<DOOR_PROG_T> GetEnumerator()
         {
             yield return element0;
@@ -67,6 +70,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private DOOR_DEVICE_MAP_T element3;
 
         public int Count => 4;
+
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
 
         public IEnumerator<DOOR_DEVICE_MAP_T> GetEnumerator()
         {
@@ -121,6 +127,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private RDR_T element7;
 
         public int Count => 8;
+
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
 
         public IEnumerator<RDR_T> GetEnumerator()
         {

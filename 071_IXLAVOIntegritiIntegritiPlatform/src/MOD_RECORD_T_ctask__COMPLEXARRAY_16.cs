@@ -15,6 +15,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 		/// Fixed at 16 to match the element fields below; valid indexes are 0 to 15.
 		/// </summary>
 		public int Count{ get { return 16;}}
+
+		// The run length under the name 031 reads it by.
+		public int Length { get { return Count; } }
 		/// <summary>
 		/// Because this is a struct, the iterator works on a copy of the block taken when
 		/// GetEnumerator is called, so writes made through the indexer after that point are not

@@ -769,8 +769,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct ALIST_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The permission flags of a qualifier pair (031), as AREA_T.
+        public DOOR_FLAGS_T m_flags;
         public LIST_RECORD_T m_num;
     }
 
@@ -779,8 +779,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DLIST_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The permission flags of a qualifier pair (031), as AREA_T.
+        public DOOR_FLAGS_T m_flags;
         public LIST_RECORD_T m_num;
     }
 

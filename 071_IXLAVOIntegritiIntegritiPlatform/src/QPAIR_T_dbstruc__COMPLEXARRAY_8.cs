@@ -28,6 +28,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public IEnumerator<QPAIR_T> GetEnumerator()
         {
             yield return field0;

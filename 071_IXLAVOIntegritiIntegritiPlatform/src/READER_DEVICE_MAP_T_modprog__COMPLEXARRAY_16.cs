@@ -34,6 +34,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// Fixed at 16 no matter what the entries hold; empty or default entries still count.
         /// </summary>
         public int Count => 16;
+
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
         /// <summary>
         /// Yields entries in field order 0 to 15, the same order as the indexer positions, and
         /// yields a copy of each entry.

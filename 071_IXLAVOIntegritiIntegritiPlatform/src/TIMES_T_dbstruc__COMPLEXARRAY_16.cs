@@ -56,6 +56,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions {
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         /// <summary>
         /// Yields copies of the records in field order, TIME_HD_1 first, the same order as the
         /// indexer; because this is a struct, later changes to the block are not seen by an

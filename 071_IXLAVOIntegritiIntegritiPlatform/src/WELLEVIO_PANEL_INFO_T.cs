@@ -99,6 +99,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { return 16; }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public GLOBAL_STATES_T Get(int index)
         {
             return this[index];

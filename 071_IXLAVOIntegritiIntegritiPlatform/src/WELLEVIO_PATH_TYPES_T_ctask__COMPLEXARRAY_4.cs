@@ -24,6 +24,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public IEnumerator<WELLEVIO_PATH_TYPES_T> GetEnumerator()
         {
             yield return field0;

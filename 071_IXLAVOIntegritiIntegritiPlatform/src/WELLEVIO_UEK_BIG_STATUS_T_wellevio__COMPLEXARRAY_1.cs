@@ -21,6 +21,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public IEnumerator<WELLEVIO_UEK_BIG_STATUS_T> GetEnumerator()
         {
             for (int i = 0; i < 1; i++)

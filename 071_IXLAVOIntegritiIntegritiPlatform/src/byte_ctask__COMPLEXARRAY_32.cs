@@ -52,6 +52,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
         }
 
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
         public IEnumerator<byte> GetEnumerator()
         {
             yield return field0;
