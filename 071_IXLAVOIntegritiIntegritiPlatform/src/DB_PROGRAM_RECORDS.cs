@@ -97,6 +97,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public ACTION_T_dbstruc__COMPLEXARRAY_8 m_action;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -121,6 +124,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AUX_T_dbstruc__COMPLEXARRAY_8 m_zone_damper;
         public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_zone_sense;
 
+        // fields 031's read/write handlers name
+        public ushort m_min_compressor_on_100ms;
+        public ushort m_min_compressor_off_100ms;
+        public ushort m_damper_operate_time_100ms;
+        public byte m_deadband;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -134,6 +143,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_alist;
 
         public string Name
         {
@@ -152,11 +164,28 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public int m_offset;
         public byte m_overall_shift;
 
+        // fields 031's read/write handlers name
+        public byte m_denom_shift;
+        public byte m_denom_shift2;
+        public byte m_denom_shift3;
+        public ushort m_gain2;
+        public ushort m_gain3;
+        public ushort m_overall_gain;
+        public byte m_op;
+        public byte m_repeats;
+        public ushort m_adaptive_threshold;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The calibration values under the names 031's calibration reader and writer use.
+        public ushort OverallGain { get { return m_overall_gain; } set { m_overall_gain = value; } }
+        public byte Op { get { return m_op; } set { m_op = value; } }
+        public byte Repeats { get { return m_repeats; } set { m_repeats = value; } }
+        public ushort AdaptiveThreshold { get { return m_adaptive_threshold; } set { m_adaptive_threshold = value; } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -166,6 +195,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public short m_integriti_floor;
+
+        // fields 031's read/write handlers name
+        public ushort m_aiphone_tenant_id;
+        public byte m_kenwei_floor;
+        public byte m_kenwei_unit;
 
         public string Name
         {
@@ -236,6 +270,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -259,6 +297,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public uint m_calibration;
+
+        // fields 031's read/write handlers name
+        public AUX_OUTPUTS_T m_axp;
 
         public string Name
         {
@@ -370,6 +411,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public LIST_T m_dlist;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -437,6 +481,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -459,6 +507,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_flist;
 
         public string Name
         {
@@ -508,6 +559,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_entity2;
         public INPUT_T m_input1;
         public INPUT_T m_input2;
+
+        // fields 031's read/write handlers name
+        public ACTION_T_dbstruc__COMPLEXARRAY_4 m_action;
+        public FLAGS8_T m_flags;
 
         public string Name
         {
@@ -617,6 +672,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DATEREP_T m_start;
         public DATEREP_T m_stop;
 
+        // fields 031's read/write handlers name
+        public HOLIDAY_FLAGS_T m_flags;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -630,6 +688,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_igf;
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
 
         public string Name
         {
@@ -651,6 +713,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public SIA_REPORT_TYPES_T m_sia_type;
         public ZONE_TYPE_T m_zone_type;
 
+        // fields 031's read/write handlers name
+        public byte_dbstruc__COMPLEXARRAY_10 m_ifg;
+        public byte_dbstruc__COMPLEXARRAY_8 m_area;
+        public byte_dbstruc__COMPLEXARRAY_8 m_pgrp;
+        public ushort m_cidmsg;
+        public WORD_VALUE_T m_log_time1s;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -665,6 +734,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public LOCKER_MODE_T m_locker_mode;
+
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_flags;
+        public WORD_VALUE_T m_unlock_time;
 
         public string Name
         {
@@ -719,6 +792,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AUX_T m_valid_aux;
         public QPAIR_T_dbstruc__COMPLEXARRAY_3 m_qpair;
 
+        // fields 031's read/write handlers name
+        public WORD_VALUE_T m_btime1_sec;
+        public WORD_VALUE_T m_btime2_sec;
+        public byte m_device_id;
+        public byte m_ems_device_id;
+        public byte m_ems_lift_id;
+        public U16_100MS_T m_enable_hold_time_100ms;
+        public WORD_VALUE_T m_valid_aux_time;
+        public LIST_T m_lift_floors;
+        public LIFT_OPTIONS_T m_options;
+        public byte m_otis_reader_num;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -732,6 +817,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_llist;
 
         public string Name
         {
@@ -901,11 +989,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -915,11 +1010,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public QPAIR_T_dbstruc__COMPLEXARRAY_16 m_qpair;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -928,6 +1030,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
 
         public string Name
         {
@@ -990,6 +1095,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         private fixed byte m_name[RecordName.Length];
         public DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 m_days;
         public TIMES_T_dbstruc__COMPLEXARRAY_16 m_times;
+
+        // fields 031's read/write handlers name
+        public LIST_T m_holidays;
+        public FLAGS8_T m_sfg;
 
         public string Name
         {
@@ -1099,6 +1208,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public MODCOMP_T m_np;
         public byte m_num_slaves;
+        // fields 031's read/write handlers name
+        public byte m_auxi;
+        public byte m_bati;
+        public byte m_deti;
+        public FLAGS8_T m_ref;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1207,6 +1321,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct CREDENTIAL_T
     {
         public byte m_card_template;
+        // fields 031's read/write handlers name
+        public CRED_TYPE_T m_cred_type;
+        public CREDENTIAL_DATA_T m_data;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1220,18 +1337,26 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOOR_PROG_T
     {
         public DOORS_T m_door;
+        // fields 031's read/write handlers name
+        public DPG_FLAGS_T m_dpg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct EUSERP_T
     {
+        // fields 031's read/write handlers name
+        public EXT_USER_TYPE_T m_euser_type;
+        public EUSER_DATA_T m_data;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct LIFT_PROG_T
     {
+        // fields 031's read/write handlers name
+        public LIFT_RECORD_T m_lift;
+        public LIFTP_FLAGS_T m_lpg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -986,4 +986,245 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public FLAGS8_T m_flags;
     }
+
+    /// <summary>
+    /// A bit list of up to 256 record slots (slot n is bit n % 8 of byte n / 8), as 031 syncs an area,
+    /// door, lift, floor or holiday list with its entities.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct LIST_T
+    {
+        private fixed byte m_bits[32];
+
+        public bool IsSet(byte slot)
+        {
+            fixed (byte* p = m_bits) return (p[slot >> 3] & (1 << (slot & 7))) != 0;
+        }
+
+        public void Set(byte slot, bool value)
+        {
+            fixed (byte* p = m_bits)
+            {
+                if (value) p[slot >> 3] |= (byte)(1 << (slot & 7));
+                else p[slot >> 3] &= (byte)~(1 << (slot & 7));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Kind of an extended user record. 031 writes its permission and credential records as
+    /// USER_DATA_SYS_USERP and reads them back as EXT_USER_QPAIR, so both name the one kind.
+    /// </summary>
+    public enum EXT_USER_TYPE_T : byte
+    {
+        EXT_USER_QPAIR = 1,
+        USER_DATA_SYS_USERP = EXT_USER_QPAIR,
+    }
+
+    /// <summary>
+    /// A credential's type; 031 accepts 0 to 4 from the controller. Only the Wiegand card is named by a caller.
+    /// </summary>
+    public enum CRED_TYPE_T : byte
+    {
+        CRED_TYPE_WIE = 0,
+    }
+
+    /// <summary>
+    /// The permission pairs and first credential of an extended user record.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EUSER_QP_T
+    {
+        public QPAIR_T_dbstruc__COMPLEXARRAY_12 m_qpair;
+        public CREDENTIAL_T m_credential;
+        public byte m_qual_start;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct EUSER_DATA_T
+    {
+        [FieldOffset(0)] public EUSER_QP_T m_euser_qp;
+    }
+
+    /// <summary>
+    /// A credential's data (a card's data so far).
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct CREDENTIAL_DATA_T
+    {
+        [FieldOffset(0)] public CARD_CREDENTIAL_T m_card;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CARD_CREDENTIAL_T
+    {
+        public CARD_DATA_T m_card_data;
+    }
+
+    /// <summary>
+    /// The 12 bytes of a card's data, set and read whole.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct CARD_DATA_GENERIC_T
+    {
+        private fixed byte m_data[12];
+
+        public void SetBytes(byte[] data)
+        {
+            fixed (byte* p = m_data) for (int i = 0; i < 12; i++) p[i] = i < data.Length ? data[i] : (byte)0;
+        }
+
+        public byte[] GetBytes(int offset, int count)
+        {
+            var result = new byte[count];
+            fixed (byte* p = m_data) for (int i = 0; i < count; i++) result[i] = p[offset + i];
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// A lift program's options (no caller names a bit).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFTP_FLAGS_T
+    {
+        public FLAGS8_T m_flags;
+    }
+
+    /// <summary>
+    /// A door program's options: the whole byte (Dpg) and the bits 031 names.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DPG_FLAGS_T
+    {
+        private byte m_bits;
+
+        public byte Dpg { get { return m_bits; } set { m_bits = value; } }
+        public bool AreaDoor { get { return (m_bits & 0x01) != 0; } set { m_bits = (byte)(value ? m_bits | 0x01 : m_bits & ~0x01); } }
+        public bool Perimeter { get { return (m_bits & 0x02) != 0; } set { m_bits = (byte)(value ? m_bits | 0x02 : m_bits & ~0x02); } }
+        public bool Dre { get { return (m_bits & 0x04) != 0; } set { m_bits = (byte)(value ? m_bits | 0x04 : m_bits & ~0x04); } }
+    }
+
+    /// <summary>
+    /// An aux output's relays and outputs.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AUX_OUTPUTS_T
+    {
+        public byte Relays;
+        public byte Outputs;
+    }
+
+    /// <summary>
+    /// A lift car's options.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct LIFT_OPTIONS_T
+    {
+        private byte m_bits;
+
+        public bool DisableSerialOutputsOnLostComms { get { return (m_bits & (1u << 0)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 0) : m_bits & ~(1u << 0)); } }
+        public bool EnableOtisInput { get { return (m_bits & (1u << 1)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 1) : m_bits & ~(1u << 1)); } }
+        public bool EnableAllFloors { get { return (m_bits & (1u << 2)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 2) : m_bits & ~(1u << 2)); } }
+        public bool EnableAntiPassback { get { return (m_bits & (1u << 3)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 3) : m_bits & ~(1u << 3)); } }
+        public bool RemoveAccessAfterFloorVisit { get { return (m_bits & (1u << 4)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 4) : m_bits & ~(1u << 4)); } }
+        public bool EnableInternalKeypad { get { return (m_bits & (1u << 5)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 5) : m_bits & ~(1u << 5)); } }
+    }
+
+    /// <summary>
+    /// A holiday's options; the proxies set further bits.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HOLIDAY_FLAGS_T
+    {
+        private byte m_bits;
+
+        public bool Enabled { get { return (m_bits & (1u << 0)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 0) : m_bits & ~(1u << 0)); } }
+        public bool Approved { get { return (m_bits & (1u << 1)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 1) : m_bits & ~(1u << 1)); } }
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct byte_dbstruc__COMPLEXARRAY_10 : IMatrixComplexArray<byte>
+    {
+        private byte element0;
+        private byte element1;
+        private byte element2;
+        private byte element3;
+        private byte element4;
+        private byte element5;
+        private byte element6;
+        private byte element7;
+        private byte element8;
+        private byte element9;
+
+        public int Count { get { return 10; } }
+
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
+        public byte this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return element0;
+                    case 1: return element1;
+                    case 2: return element2;
+                    case 3: return element3;
+                    case 4: return element4;
+                    case 5: return element5;
+                    case 6: return element6;
+                    case 7: return element7;
+                    case 8: return element8;
+                    case 9: return element9;
+                    default: throw new ArgumentOutOfRangeException(nameof(index));
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: element0 = value; break;
+                    case 1: element1 = value; break;
+                    case 2: element2 = value; break;
+                    case 3: element3 = value; break;
+                    case 4: element4 = value; break;
+                    case 5: element5 = value; break;
+                    case 6: element6 = value; break;
+                    case 7: element7 = value; break;
+                    case 8: element8 = value; break;
+                    case 9: element9 = value; break;
+                    default: throw new ArgumentOutOfRangeException(nameof(index));
+                }
+            }
+        }
+
+        public IEnumerator<byte> GetEnumerator()
+        {
+            yield return element0;
+            yield return element1;
+            yield return element2;
+            yield return element3;
+            yield return element4;
+            yield return element5;
+            yield return element6;
+            yield return element7;
+            yield return element8;
+            yield return element9;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
 }

@@ -959,6 +959,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         [FieldOffset(0)] public CARD_DATA_SITE_T m_site;
         [FieldOffset(0)] public CARD_DATA_RAW_T m_raw;
+        // The 12 bytes whole (031 stores a card's data and reads it back so).
+        [FieldOffset(0)] public CARD_DATA_GENERIC_T m_generic;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
