@@ -355,7 +355,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
         // fields 031's read/write handlers name
         public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_entity;
-        public byte_dbstruc__COMPLEXARRAY_8 m_operate;
+        public CENTITY_OPERATOR_T_dbstruc__COMPLEXARRAY_8 m_operate;
 
         public string Name
         {
@@ -869,6 +869,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's macro reader and writer name
+        public MACRO_FLAGS_T m_flags;
+        public ushort m_sequence_num;
+        public MACRO_DATA_T m_data;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -1330,6 +1335,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [HardwareClass]
     public struct EXT_READER_PROG_T
     {
+        // fields 031's reader builder reads
+        public READER_AREA_STATUS_T m_area_status;
+        public READER_FEEDBACK_MODE_T m_feedback_mode;
+        public READER_IDLE_DISPLAY_T m_idle_display;
+        public byte m_custom_display_text;
+        public READER_STAT_PROG_T m_stat_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -201,20 +201,77 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// <summary>
     /// A macro label: its 16-byte name (031 writes GoTo targets and labels with the same 16-byte encoding).
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
     [HardwareClass]
     public unsafe struct LABEL_T
     {
+        [FieldOffset(0)]
         public fixed byte m_name[16];
+        // The same 16 bytes under the name 031's GoTo writer uses.
+        [FieldOffset(0)]
+        public fixed byte m_text[16];
+
+        public byte[] GetBytes(int offset, int count)
+        {
+            var result = new byte[count];
+            fixed (byte* p = m_name) for (int i = 0; i < count; i++) result[i] = p[offset + i];
+            return result;
+        }
     }
 
     /// <summary>
-    /// A macro expression; no caller in 071 pins its fields.
+    /// A macro expression (031's macro reader): a single value, or up to eight entity operands with up to
+    /// eight operators; operator b is applied after operand g when nibble b of the 4-byte order (low nibble
+    /// first) is g + 1.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
-    public struct EXPRESSION_T
+    public unsafe struct EXPRESSION_T
     {
+        public EXPRESSION_FLAGS_T m_flags;
+        public EXPRESSION_DATA_T m_edata;
+        public OPERATOR_T_dbstruc__COMPLEXARRAY_8 m_oper;
+        private fixed byte m_order[4];
+
+        public byte[] GetOperatorOrder(int offset, int count)
+        {
+            var result = new byte[count];
+            fixed (byte* p = m_order) for (int i = 0; i < count; i++) result[i] = p[offset + i];
+            return result;
+        }
+    }
+
+    /// <summary>An expression's option byte (bit 0: the expression is a single value).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct EXPRESSION_FLAGS_T
+    {
+        private byte m_bits;
+        public bool IsValue { get { return (m_bits & 0x01) != 0; } set { m_bits = (byte)(value ? m_bits | 0x01 : m_bits & ~0x01); } }
+    }
+
+    /// <summary>An expression's operands: a value, or the entities.</summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct EXPRESSION_DATA_T
+    {
+        [FieldOffset(0)] public int m_value;
+        [FieldOffset(0)] public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_ent;
+    }
+
+    /// <summary>
+    /// An expression operator: its code (m_data) and its flags (bit 0 negate the left, bit 1 the right operand).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct OPERATOR_T
+    {
+        public byte m_data;
+        public byte m_flags;
+
+        public byte OperatorId { get { return m_data; } }
+        public bool NegateLeft { get { return (m_flags & 0x01) != 0; } }
+        public bool NegateRight { get { return (m_flags & 0x02) != 0; } }
     }
 
     /// <summary>

@@ -1227,4 +1227,360 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
+    /// <summary>
+    /// What an extended reader shows of its area's status.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct READER_AREA_STATUS_T
+    {
+        private byte m_bits;
+
+        public bool m_armed { get { return (m_bits & (1u << 0)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 0) : m_bits & ~(1u << 0)); } }
+        public bool m_use_alt { get { return (m_bits & (1u << 1)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 1) : m_bits & ~(1u << 1)); } }
+        public bool m_entry_delay { get { return (m_bits & (1u << 2)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 2) : m_bits & ~(1u << 2)); } }
+        public bool m_use_alarms { get { return (m_bits & (1u << 3)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 3) : m_bits & ~(1u << 3)); } }
+        public bool m_use_troubles { get { return (m_bits & (1u << 4)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 4) : m_bits & ~(1u << 4)); } }
+        public bool m_exit_delay { get { return (m_bits & (1u << 5)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 5) : m_bits & ~(1u << 5)); } }
+        public bool m_alarm_silence { get { return (m_bits & (1u << 6)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 6) : m_bits & ~(1u << 6)); } }
+    }
+
+    /// <summary>
+    /// A reader's serial number as the Sifer readers hold it (ASCII, zero padded).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct SIFER_SERIAL_T
+    {
+        private fixed byte m_text[16];
+
+        public string FromSiferString()
+        {
+            var bytes = new byte[16];
+            fixed (byte* p = m_text) for (int i = 0; i < 16; i++) bytes[i] = p[i];
+            return System.Text.Encoding.ASCII.GetString(bytes).TrimEnd('\0');
+        }
+    }
+
+    /// <summary>
+    /// Status programming of an IR or mobile-access (Sifer) reader.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SIFER_STAT_PROG_T
+    {
+        public SIFER_SERIAL_T m_serial_number;
+        public byte m_volume;
+        public byte m_max_ind_level;
+        public IR_COLOUR_T m_bg_colour0;
+        public IR_COLOUR_T m_bg_colour1;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct OSDP_STAT_PROG_T
+    {
+        public IR_COLOUR_T m_bg_colour;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct INTEGO_STAT_PROG_T
+    {
+        public byte m_device_addr;
+        public byte m_gateway_node;
+    }
+
+    /// <summary>
+    /// An extended reader's status programming, one form per reader kind.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct READER_STAT_PROG_T
+    {
+        [FieldOffset(0)] public OSDP_STAT_PROG_T m_gen_osdp;
+        [FieldOffset(0)] public SIFER_STAT_PROG_T m_irreader;
+        [FieldOffset(0)] public SIFER_STAT_PROG_T m_mob_access;
+        [FieldOffset(0)] public INTEGO_STAT_PROG_T m_intego;
+    }
+
+    // An extended reader's feedback and idle display modes; 031 converts them by name, no caller names a value.
+    public enum READER_FEEDBACK_MODE_T : byte { }
+    public enum READER_IDLE_DISPLAY_T : byte { }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct OPERATOR_T_dbstruc__COMPLEXARRAY_8 : IMatrixComplexArray<OPERATOR_T>
+    {
+        private OPERATOR_T element0;
+        private OPERATOR_T element1;
+        private OPERATOR_T element2;
+        private OPERATOR_T element3;
+        private OPERATOR_T element4;
+        private OPERATOR_T element5;
+        private OPERATOR_T element6;
+        private OPERATOR_T element7;
+
+        public int Count { get { return 8; } }
+
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
+        public OPERATOR_T this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return element0;
+                    case 1: return element1;
+                    case 2: return element2;
+                    case 3: return element3;
+                    case 4: return element4;
+                    case 5: return element5;
+                    case 6: return element6;
+                    case 7: return element7;
+                    default: throw new ArgumentOutOfRangeException(nameof(index));
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: element0 = value; break;
+                    case 1: element1 = value; break;
+                    case 2: element2 = value; break;
+                    case 3: element3 = value; break;
+                    case 4: element4 = value; break;
+                    case 5: element5 = value; break;
+                    case 6: element6 = value; break;
+                    case 7: element7 = value; break;
+                    default: throw new ArgumentOutOfRangeException(nameof(index));
+                }
+            }
+        }
+
+        public IEnumerator<OPERATOR_T> GetEnumerator()
+        {
+            yield return element0;
+            yield return element1;
+            yield return element2;
+            yield return element3;
+            yield return element4;
+            yield return element5;
+            yield return element6;
+            yield return element7;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct CENTITY_OPERATOR_T_dbstruc__COMPLEXARRAY_8 : IMatrixComplexArray<CENTITY_OPERATOR_T>
+    {
+        private CENTITY_OPERATOR_T element0;
+        private CENTITY_OPERATOR_T element1;
+        private CENTITY_OPERATOR_T element2;
+        private CENTITY_OPERATOR_T element3;
+        private CENTITY_OPERATOR_T element4;
+        private CENTITY_OPERATOR_T element5;
+        private CENTITY_OPERATOR_T element6;
+        private CENTITY_OPERATOR_T element7;
+
+        public int Count { get { return 8; } }
+
+        // The run length under the name 031 reads it by.
+        public int Length { get { return Count; } }
+
+        public CENTITY_OPERATOR_T this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return element0;
+                    case 1: return element1;
+                    case 2: return element2;
+                    case 3: return element3;
+                    case 4: return element4;
+                    case 5: return element5;
+                    case 6: return element6;
+                    case 7: return element7;
+                    default: throw new ArgumentOutOfRangeException(nameof(index));
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: element0 = value; break;
+                    case 1: element1 = value; break;
+                    case 2: element2 = value; break;
+                    case 3: element3 = value; break;
+                    case 4: element4 = value; break;
+                    case 5: element5 = value; break;
+                    case 6: element6 = value; break;
+                    case 7: element7 = value; break;
+                    default: throw new ArgumentOutOfRangeException(nameof(index));
+                }
+            }
+        }
+
+        public IEnumerator<CENTITY_OPERATOR_T> GetEnumerator()
+        {
+            yield return element0;
+            yield return element1;
+            yield return element2;
+            yield return element3;
+            yield return element4;
+            yield return element5;
+            yield return element6;
+            yield return element7;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+
+    /// <summary>
+    /// Kind of a macro record; 031's macro reader stops at UNDEFINED. No caller pins the numbers beyond that order.
+    /// </summary>
+    public enum MACRO_TYPES : byte
+    {
+        UNDEFINED = 0,
+        HEADER = 1,
+        MAPPING = 2,
+        STATEMENT = 3,
+    }
+
+    /// <summary>
+    /// Kind of a macro statement record, in the order of 019's MacroStatement.StatementType
+    /// (action, action if, goto, pause, label, set, wait, modify action); MAP (a placeholder) follows.
+    /// </summary>
+    public enum STATEMENT_TYPES : byte
+    {
+        STATEMENT_TYPE_ACT = 0,
+        STATEMENT_TYPE_ACT_IF = 1,
+        STATEMENT_TYPE_GOTO = 2,
+        STATEMENT_TYPE_PAUSE = 3,
+        STATEMENT_TYPE_LABEL = 4,
+        STATEMENT_TYPE_SET = 5,
+        STATEMENT_TYPE_WAIT = 6,
+        STATEMENT_TYPE_ACT_MODIFY = 7,
+        STATEMENT_TYPE_MAP = 8,
+    }
+
+    /// <summary>A macro record's kind and, for a statement, its statement kind.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MACRO_FLAGS_T
+    {
+        public byte m_type;
+        public byte m_statement;
+    }
+
+    /// <summary>The 24-byte macro name, written through its first element.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1, Size = 24)]
+    [HardwareClass]
+    public struct MACRO_NAME_T
+    {
+        public byte FixedElementField;
+    }
+
+    /// <summary>A macro header's options (bit 0 an empty header, bit 1 fail on condition check).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MACRO_HEADER_FLAGS_T
+    {
+        private byte m_bits;
+        public bool IsEmpty { get { return (m_bits & 0x01) != 0; } set { m_bits = (byte)(value ? m_bits | 0x01 : m_bits & ~0x01); } }
+        public bool TryCheck { get { return (m_bits & 0x02) != 0; } set { m_bits = (byte)(value ? m_bits | 0x02 : m_bits & ~0x02); } }
+    }
+
+    /// <summary>The record that starts (or, with IsEmpty, ends) a macro.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct HEADER_MACRO_T
+    {
+        public PROCEDURE_T m_procedure;
+        public MACRO_HEADER_FLAGS_T m_flags;
+        public ushort m_statements;
+        public ushort m_mappings;
+        public byte m_block_no;
+        public MACRO_NAME_T m_name;
+
+        public byte[] GetName(int offset, int count)
+        {
+            var result = new byte[count];
+            fixed (byte* p = &m_name.FixedElementField) for (int i = 0; i < count; i++) result[i] = p[offset + i];
+            return result;
+        }
+    }
+
+    /// <summary>A macro mapping record (031 does not read mappings).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MAPPING_MACRO_T
+    {
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] [HardwareClass] public struct ACTION_STATE_T { public ACTION_T m_action; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] [HardwareClass] public struct ACTION_IF_STATE_T { public ACTION_T m_action; public EXPRESSION_T m_expres; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] [HardwareClass] public struct PAUSE_STATE_T { public ACTION_T m_action; public EXPRESSION_T m_expres; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] [HardwareClass] public struct SET_STATE_T { public ENTITY_T m_entity; public EXPRESSION_T m_expres; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MODIFY_ACTION_STATE_T
+    {
+        public ACTION_T m_action;
+        public ENTITY_T m_entity1;
+        public ENTITY_T m_entity2;
+        public ENTITY_T m_entity3;
+        public ENTITY_T m_entity4;
+    }
+
+    /// <summary>A label statement: the 16-byte label and a 44-byte comment.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct LABEL_STATE_T
+    {
+        public fixed byte m_name[16];
+        public fixed byte m_comment[44];
+
+        public byte[] GetLabel(int offset, int count)
+        {
+            var result = new byte[count];
+            fixed (byte* p = m_name) for (int i = 0; i < count; i++) result[i] = p[offset + i];
+            return result;
+        }
+
+        public byte[] GetComment(int offset, int count)
+        {
+            var result = new byte[count];
+            fixed (byte* p = m_comment) for (int i = 0; i < count; i++) result[i] = p[offset + i];
+            return result;
+        }
+    }
+
+    /// <summary>A macro statement record, one form per statement kind.</summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct STATEMENT_MACRO_T
+    {
+        [FieldOffset(0)] public ACTION_STATE_T m_act;
+        [FieldOffset(0)] public ACTION_IF_STATE_T m_act_if;
+        [FieldOffset(0)] public MODIFY_ACTION_STATE_T m_modify_action;
+        [FieldOffset(0)] public GOTO_STATE_T m_gotos;
+        [FieldOffset(0)] public PAUSE_STATE_T m_pause;
+        [FieldOffset(0)] public SET_STATE_T m_set;
+        [FieldOffset(0)] public LABEL_STATE_T m_label;
+        [FieldOffset(0)] public WAIT_STATE_T m_wait;
+    }
+
+    /// <summary>A macro record's data: header, mapping or statement.</summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct MACRO_DATA_T
+    {
+        [FieldOffset(0)] public HEADER_MACRO_T m_header;
+        [FieldOffset(0)] public MAPPING_MACRO_T m_mapping;
+        [FieldOffset(0)] public STATEMENT_MACRO_T m_statement;
+    }
 }
