@@ -91,6 +91,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// Marshals a struct into a new byte array whose length is Marshal.SizeOf. The layout
         /// follows the struct's marshalling attributes.
         /// </summary>
+        /// <summary>
+        /// An IPv4 address held in a record's 32-bit field (031's general-program reader shows it so).
+        /// </summary>
+        public static System.Net.IPAddress ToIPAddress(uint address)
+        {
+            return new System.Net.IPAddress(address);
+        }
+
+        /// <summary>
+        /// The text form of a 16-byte IPv6 address.
+        /// </summary>
+        public static string ToIPv6String(byte[] address)
+        {
+            return new System.Net.IPAddress(address).ToString();
+        }
+
         public static byte[] ToBytes<s_type>( s_type value ) where s_type : struct
 		{
 			int sizeValue = Marshal.SizeOf(value);

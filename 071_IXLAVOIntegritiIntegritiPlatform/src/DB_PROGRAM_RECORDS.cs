@@ -276,12 +276,30 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public void SetName(string name) { Name = name; }
     }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    /// <summary>
+    /// An automation (BMS) point: header, name, then the protocol's form; every form starts with the
+    /// common part, whose type (m_raw.m_common.m_type) says which form holds (031's automation reader).
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
     [HardwareClass]
     public unsafe struct AUTOP_T
     {
+        private const int DataOffset = 10 + RecordName.Length;
+
+        [FieldOffset(0)]
         public DB_RECORD_HEADER_T m_header;
+        [FieldOffset(10)]
         private fixed byte m_name[RecordName.Length];
+        [FieldOffset(DataOffset)]
+        public BMS_RAWP_T m_raw;
+        [FieldOffset(DataOffset)]
+        public CBUSP_T m_cbus;
+        [FieldOffset(DataOffset)]
+        public INTREPIDP_T m_intrepid;
+        [FieldOffset(DataOffset)]
+        public MODBUSP_T m_modbus;
+        [FieldOffset(DataOffset)]
+        public HONEYWELL_SERIALP_T m_honeywell_serial;
 
         public string Name
         {
@@ -1125,6 +1143,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public GROUP8_T m_qualifications;
         public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
         public CREDENTIAL_T m_credential;
+        public ushort m_rf_fplate_id;
         public uint m_security_pin;
         public uint m_qualify_pin;
         public uint m_rf_remote_id;

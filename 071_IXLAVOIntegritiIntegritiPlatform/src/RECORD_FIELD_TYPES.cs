@@ -1583,4 +1583,152 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         [FieldOffset(0)] public MAPPING_MACRO_T m_mapping;
         [FieldOffset(0)] public STATEMENT_MACRO_T m_statement;
     }
+
+    /// <summary>
+    /// Options of an automation point: bits 0-3 the flags, bits 4-7 the pulse width (no caller pins the layout).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct AUTOP_COMMON_FLAGS_T
+    {
+        private byte m_bits;
+
+        public byte Flags { get { return (byte)(m_bits & 0x0F); } }
+        public byte PulseWidthMs { get { return (byte)(m_bits >> 4); } }
+
+        /// <summary>Sets the given flag bits (031 sets the follow and resend options one after the other).</summary>
+        public void SetFlags(AUTOP_FLAGS_T flags) { m_bits |= (byte)((byte)flags & 0x0F); }
+    }
+
+    /// <summary>The part every automation protocol form starts with.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct BMS_COMMON_T
+    {
+        public BMS_PROTOCOL_T m_type;
+        public ACTION_T m_action;
+        public AUTOP_COMMON_FLAGS_T m_flags;
+        public ENTITY_T m_mapped_entity;
+        public ENTITY_T m_qualify_entity;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct BMS_RAWP_T
+    {
+        public BMS_COMMON_T m_common;
+    }
+
+    // C-Bus application codes. No caller pins a number.
+    public enum CBUS_APPLICATION_T : byte
+    {
+        CBUS_APPLICATION_CUSTOM = 1,
+        CBUS_APPLICATION_LIGHTING = 2,
+        // 031's automation reader: the enable application is the custom form.
+        Enable = CBUS_APPLICATION_CUSTOM,
+        Lighting = CBUS_APPLICATION_LIGHTING,
+    }
+
+    /// <summary>A C-Bus custom application: code and two 8-byte custom blocks.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct CBUS_CUSTOM_T
+    {
+        public CBUS_APPLICATION_T m_type;
+        public byte m_custom_app_code;
+        private fixed byte m_custom1[8];
+        private fixed byte m_custom2[8];
+
+        public byte[] GetCustom1() { var r = new byte[8]; fixed (byte* p = m_custom1) for (int i = 0; i < 8; i++) r[i] = p[i]; return r; }
+        public byte[] GetCustom2() { var r = new byte[8]; fixed (byte* p = m_custom2) for (int i = 0; i < 8; i++) r[i] = p[i]; return r; }
+        public void SetCustom1(byte[] data) { fixed (byte* p = m_custom1) for (int i = 0; i < 8; i++) p[i] = i < data.Length ? data[i] : (byte)0; }
+        public void SetCustom2(byte[] data) { fixed (byte* p = m_custom2) for (int i = 0; i < 8; i++) p[i] = i < data.Length ? data[i] : (byte)0; }
+    }
+
+    /// <summary>A C-Bus lighting application: group, assert and deassert commands, levels and ramps.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct CBUS_LIGHTING_PROG_T
+    {
+        public CBUS_APPLICATION_T m_type;
+        public byte m_custom_app_code;
+        public byte m_group;
+        public CBUS_LIGHTING_T m_assert_command;
+        public byte m_assert_ramp_level;
+        public CBUS_LIGHTING_RAMP_T m_assert_ramp_rate;
+        public CBUS_LIGHTING_T m_deassert_command;
+        public byte m_deassert_ramp_level;
+        public CBUS_LIGHTING_RAMP_T m_deassert_ramp_rate;
+        public byte m_ramp_threshold;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
+    [HardwareClass]
+    public struct CBUS_DATA_T
+    {
+        [FieldOffset(0)] public CBUS_CUSTOM_T m_custom;
+        [FieldOffset(0)] public CBUS_LIGHTING_PROG_T m_lighting;
+    }
+
+    /// <summary>
+    /// A C-Bus point: the common part, four port/delta bytes (read and written as an array) and the application.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct CBUSP_T
+    {
+        public BMS_COMMON_T m_common;
+        private fixed byte m_port[4];
+        public CBUS_DATA_T m_cbus_data;
+
+        public byte[] ToArray(int offset, int count) { var r = new byte[count]; fixed (byte* p = m_port) for (int i = 0; i < count; i++) r[i] = p[offset + i]; return r; }
+        public void CopyBytes(byte[] data) { fixed (byte* p = m_port) for (int i = 0; i < 4 && i < data.Length; i++) p[i] = data[i]; }
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct INTREPIDP_T
+    {
+        public BMS_COMMON_T m_common;
+        public byte m_module_id;
+        public byte m_starting_input;
+        public byte m_ending_input;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct MODBUSP_T
+    {
+        public BMS_COMMON_T m_common;
+        public MODBUS_ENTITY_T m_type;
+        public MODBUS_VM_MAP_T m_vm_entity_type;
+        public byte m_address;
+        public ushort m_data_address;
+        public byte m_num_points;
+        public byte m_state_bit;
+    }
+
+    /// <summary>A Honeywell serial point's option byte, read and written whole.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct HONEYWELL_FLAGS_T
+    {
+        private byte m_value;
+        public byte GetValue() { return m_value; }
+        public void SetValue(byte value) { m_value = value; }
+    }
+
+    /// <summary>A Honeywell serial point: the common part, a 16-byte serial command, options and zone.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public unsafe struct HONEYWELL_SERIALP_T
+    {
+        public BMS_COMMON_T m_common;
+        private fixed byte m_command[16];
+        public HONEYWELL_FLAGS_T m_flags;
+        public ushort m_zone_number;
+
+        public sbyte[] ConvertToSbyteArray() { var r = new sbyte[16]; fixed (byte* p = m_command) for (int i = 0; i < 16; i++) r[i] = (sbyte)p[i]; return r; }
+        public void CopyBytes(sbyte[] data) { fixed (byte* p = m_command) for (int i = 0; i < 16; i++) p[i] = i < data.Length ? (byte)data[i] : (byte)0; }
+    }
 }
