@@ -80,8 +80,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public MOD_TYPES_T m_lan_type;
-        public ushort m_poll_time;
-        public ushort m_batt_time;
+        // Poll and battery-test times (031's module writer sets their values).
+        public WORD_VALUE_T m_poll_time;
+        public WORD_VALUE_T m_batt_time;
 
         public string Name
         {
@@ -957,6 +958,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_trigger_entity;
         public GROUP16_T m_uaction_mask;
 
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_uaf;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -1074,6 +1078,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DIARY_REPEAT_FREQ_T m_repeat_freq;
         public DATEREP_T m_start;
         public DATEREP_T m_stop;
+
+        // fields 031's read/write handlers name
+        public SCHED_FLAGS_T m_flags;
 
         public string Name
         {

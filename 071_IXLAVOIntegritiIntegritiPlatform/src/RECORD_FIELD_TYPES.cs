@@ -1731,4 +1731,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public sbyte[] ConvertToSbyteArray() { var r = new sbyte[16]; fixed (byte* p = m_command) for (int i = 0; i < 16; i++) r[i] = (sbyte)p[i]; return r; }
         public void CopyBytes(sbyte[] data) { fixed (byte* p = m_command) for (int i = 0; i < 16; i++) p[i] = i < data.Length ? (byte)data[i] : (byte)0; }
     }
+    /// <summary>
+    /// A schedule's options (set through 031's call proxies; no caller names a bit).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct SCHED_FLAGS_T
+    {
+        private byte m_bits;
+
+        public bool Flag0 { get { return (m_bits & (1u << 0)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 0) : m_bits & ~(1u << 0)); } }
+        public bool Flag1 { get { return (m_bits & (1u << 1)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 1) : m_bits & ~(1u << 1)); } }
+        public bool Flag2 { get { return (m_bits & (1u << 2)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 2) : m_bits & ~(1u << 2)); } }
+        public bool Flag3 { get { return (m_bits & (1u << 3)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 3) : m_bits & ~(1u << 3)); } }
+        public bool Flag4 { get { return (m_bits & (1u << 4)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 4) : m_bits & ~(1u << 4)); } }
+        public bool Flag5 { get { return (m_bits & (1u << 5)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 5) : m_bits & ~(1u << 5)); } }
+        public bool Flag6 { get { return (m_bits & (1u << 6)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 6) : m_bits & ~(1u << 6)); } }
+        public bool Flag7 { get { return (m_bits & (1u << 7)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 7) : m_bits & ~(1u << 7)); } }
+    }
 }

@@ -67,7 +67,8 @@ namespace IXLAVO.Quavotra.DbObjects
             // 031's names
             CBUS = CBusCustom,
             Intrepid = IntrepidFenceInput,
-            ModBus = Modbus
+            ModBus = Modbus,
+            CBUSLighting = CBusLighting
         }
 
         [IRCategory("General")]
