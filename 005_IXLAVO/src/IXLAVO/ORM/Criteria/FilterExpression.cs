@@ -33,5 +33,16 @@ namespace IXLAVO.ORM.Criteria
         {
             yield return this;
         }
+
+        // The builders of IXLAVO.ORM.Filter under the names the model translator (031) calls them by.
+        public static FilterExpression And(params FilterExpression[] subExpressions)
+        {
+            return IXLAVO.ORM.Filter.And(subExpressions);
+        }
+
+        public static FilterExpression Equal(string propertyName, object value)
+        {
+            return IXLAVO.ORM.Filter.Equal(propertyName, value);
+        }
     }
 }

@@ -73,6 +73,12 @@ namespace IXLAVO.Util.ExpressionParser
             get { return nodeValue; }
         }
 
+        /// <summary>The value token under the name the model translator (031) reads it by.</summary>
+        public ValueToken Value
+        {
+            get { return nodeValue; }
+        }
+
         /// <summary>
         /// See <see cref="AbstractExpression.Accept(IExpressionVisitor)"/>
         /// </summary>
@@ -103,6 +109,12 @@ namespace IXLAVO.Util.ExpressionParser
         }
 
         public OperatorToken OperatorToken
+        {
+            get { return nodeOperator; }
+        }
+
+        /// <summary>The operator token under the name the model translator (031) reads it by.</summary>
+        public OperatorToken Operator
         {
             get { return nodeOperator; }
         }
@@ -140,6 +152,12 @@ namespace IXLAVO.Util.ExpressionParser
             get { return nodeArg2; }
             set { nodeArg2 = value; }
         }
+
+        // The operands under the names the model translator (031) reads them by: Arg1 is the left one.
+        public AbstractExpression LHS { get { return Arg1; } }
+        public AbstractExpression RHS { get { return Arg2; } }
+        public IEnumerable<AbstractExpression> LeftOperands { get { return new AbstractExpression[] { Arg1 }; } }
+        public IEnumerable<AbstractExpression> RightOperands { get { return new AbstractExpression[] { Arg2 }; } }
 
         /// <summary>
         /// See <see cref="AbstractExpression.Accept(IExpressionVisitor)"/>
@@ -180,6 +198,10 @@ namespace IXLAVO.Util.ExpressionParser
             get { return nodeArg; }
             set { nodeArg = value; }
         }
+
+        // The operand under the names the model translator (031) reads it by.
+        public AbstractExpression Operand { get { return Arg; } }
+        public IEnumerable<AbstractExpression> Operands { get { return new AbstractExpression[] { Arg }; } }
 
         /// <summary>
         /// See <see cref="AbstractExpression.Accept(IExpressionVisitor)"/>
