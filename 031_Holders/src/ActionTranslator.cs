@@ -34,7 +34,7 @@ namespace Holders
         /// </summary>
         public static Action CreateAction(QuavotraPlatformDefinitions.ACTION_TYPE_T type)
         {
-            return (Action)Activator.CreateInstance(ActionTypeRegistry.GetActionInfo(type).ActionClass);
+            return (Action)Activator.CreateInstance(ActionTypeRegistry.GetActionInfo(type).ActionCLRType);
         }
 
         #region create*Action functions

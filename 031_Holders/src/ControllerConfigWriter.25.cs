@@ -279,7 +279,7 @@ namespace Holders
             if (obj != null)
             {
                 // Lets try the raw object, maybe there is no different action to transformation
-                if (obj.GetType() == ActionTypeRegistry.GetActionInfo(action.m_type).Type)
+                if (obj.GetType() == ActionTypeRegistry.GetActionInfo(action.m_type).ActionCLRType)
                 {
                     result = obj;
                 }

@@ -266,7 +266,7 @@ namespace Holders
             {
                 // The loop stops before building a block once the counter reports it is ready, so
                 // a block that would carry nothing is not emitted.
-                if (extended.ReadyForAllocation)
+                if (extended.IsEmpty)
                     return data;
 
                 EUSERP_T euser = new EUSERP_T

@@ -26,7 +26,7 @@ namespace Holders
                     continue;
                 }
                 // We read the interesting part of the q pair field to see what cards it has in it
-                permissions.QPairs.AddRange(euser_p.m_data.m_euser_qp.m_qpair);
+                permissions.PermissionList.AddRange(euser_p.m_data.m_euser_qp.m_qpair);
                 permissions.Cards.Add(euser_p.m_data.m_euser_qp.m_credential);
             }
         }

@@ -70,7 +70,7 @@ namespace Holders
 			{
 				return new List<bool>();
 			}
-			List<UserQualification> source = this.buffer?.Qualifications ?? this.session.CreateQuery<UserQualification>().ToList<UserQualification>();
+			List<UserQualification> source = this.buffer?.UserQualifications ?? this.session.CreateQuery<UserQualification>().ToList<UserQualification>();
 			if (source.Count<UserQualification>() == 0)
 			{
 				return new List<bool>();

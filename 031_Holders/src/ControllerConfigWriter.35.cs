@@ -113,7 +113,7 @@ namespace Holders
                 cp.m_dotl_time_sec |= (byte)DT.m_dotl_on_secs;
                 cp.m_warn_time_sec |= (byte)DT.m_warn_before_dotl_secs;
 
-                sC.SaveStructV8(CommonCodebase.ToBytes(cp));
+                sC.Data = CommonCodebase.ToBytes(cp);
                 converter.AddPendingItem(sC);
             }
         }
@@ -124,7 +124,7 @@ namespace Holders
         /// </summary>
         private SyncResult ProcessQualifiedDoorType(ControllerWriteBase Dbo, List<DBObject> Objs)
         {
-            QDTYPEP_T QP_T = CommonCodebase.FromBytes<QDTYPEP_T>(Dbo.DBO2Byte(), 0);
+            QDTYPEP_T QP_T = CommonCodebase.FromBytes<QDTYPEP_T>(Dbo.Data, 0);
 
             QualifiedDoorType QualifiedDoorType = CreateModelObject<QualifiedDoorType>(Dbo);
 
@@ -176,7 +176,7 @@ namespace Holders
 
                 cp.m_qpair = Temp;
 
-                sC.SaveStructV8(CommonCodebase.ToBytes(cp));
+                sC.Data = CommonCodebase.ToBytes(cp);
                 converter.AddPendingItem(sC);
             }
         }
@@ -189,7 +189,7 @@ namespace Holders
         /// </summary>
         private SyncResult ProcessPermissionGroup(ControllerWriteBase Dbo, List<DBObject> Objs)
         {
-            QGRPP_T QP_T = CommonCodebase.FromBytes<QGRPP_T>(Dbo.DBO2Byte(), 0);
+            QGRPP_T QP_T = CommonCodebase.FromBytes<QGRPP_T>(Dbo.Data, 0);
 
             PermissionGroup QualifiedDoorType = CreateModelObject<PermissionGroup>(Dbo);
 
@@ -235,7 +235,7 @@ namespace Holders
 
                 cp.m_qpair = Temp;
 
-                sC.SaveStructV8(CommonCodebase.ToBytes<QGRPP_T>(cp));
+                sC.Data = CommonCodebase.ToBytes<QGRPP_T>(cp);
                 converter.AddPendingItem(sC);
             }
         }

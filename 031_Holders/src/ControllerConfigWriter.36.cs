@@ -12,7 +12,7 @@ public sealed partial class ControllerConfigWriter {
 
 private ControllerConfigWriter.SyncResult LoadTimePeriod(ControllerWriteBase request,List<DBObject> results) {
 TPERIODP_T record=FromBytes<TPERIODP_T>(Sentinel0362.Invoke(request),0);
-TimePeriod period=this.GetTargetEntity<TimePeriod>(request);
+TimePeriod period=this.FindOrCreate<TimePeriod>(request);
 // The name read from the record is cut to at most 32 characters before storing.
 SetTruncatedName(period,SingletonHolder45.Call(ref record),32U);
 StaticHolder0573.Invoke(period,SingletonHolder0312.Call(ref record.m_sfg));
@@ -121,7 +121,7 @@ InstanceHolder1355.Invoke(job,ToBytes<TPERIODP_T>(period));converter.AddPendingI
 
 private ControllerConfigWriter.SyncResult LoadSchedule(ControllerWriteBase request,List<DBObject> results) {
 SCHEDULEP_T record=FromBytes<SCHEDULEP_T>(Sentinel0362.Invoke(request),0);
-Schedule schedule=this.GetTargetEntity<Schedule>(request);
+Schedule schedule=this.FindOrCreate<Schedule>(request);
 // The schedule name is cut to at most 32 characters, matching the time-period name limit.
 SetTruncatedName(schedule,InstanceHolder0963.Call(ref record),32U);
 // The stored repeat frequency is mapped onto the schedule recurrence enumeration.

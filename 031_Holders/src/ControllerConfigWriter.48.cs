@@ -119,7 +119,7 @@ namespace Holders
         IntegritiPlatformDefinitions.OPERATOR_T BuildOperatorPayload(MacroOperatorToken e)
         {
             var op = new IntegritiPlatformDefinitions.OPERATOR_T();
-            op.m_data |= (byte)EnumMapper.ConvertEnumStrict<IntegritiPlatformDefinitions.MACRO_OPERATORS>(e.Operation);
+            op.m_data |= (byte)EnumMapper.ConvertEnumStrict<IntegritiPlatformDefinitions.MACRO_OPERATORS>(e.OperatorValue);
             op.m_flags |= e.Start;
             op.m_flags |= e.End;
             return op;
@@ -315,6 +315,8 @@ namespace Holders
         private sealed class CardPermissionCounter
         {
             public int removedCount;
+            // Cards whose numbers need bits beyond 20 (the user export warns about them); nothing counts them yet.
+            public int CardNumberExtension;
             public List<Card> cards = new List<Card>();
             public List<UserPermission> permissions = new List<UserPermission>();
             public List<bool> results = new List<bool>();

@@ -75,6 +75,11 @@ namespace Holders
             get;
             private set;
         }
+
+        // The negation flags as the macro writer packs them into OPERATOR_T
+        // (m_flags bit 0 negate the left operand, bit 1 the right, as the reader takes them).
+        public byte Start { get { return (byte)(InvertLHS ? 0x01 : 0); } }
+        public byte End { get { return (byte)(InvertRHS ? 0x02 : 0); } }
     }
 
     /// <summary>

@@ -939,6 +939,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public uint m_local_ip_address;
         public uint m_subnet_mask;
 
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_flags;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }

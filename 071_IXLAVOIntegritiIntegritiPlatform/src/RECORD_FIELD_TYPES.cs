@@ -1040,6 +1040,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public QPAIR_T_dbstruc__COMPLEXARRAY_12 m_qpair;
         public CREDENTIAL_T m_credential;
         public byte m_qual_start;
+        public uint m_qualifications;
     }
 
     [StructLayout(LayoutKind.Explicit, Pack = 1)]
