@@ -80,8 +80,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public MOD_TYPES_T m_lan_type;
-        public ushort m_poll_time;
-        public ushort m_batt_time;
+        // Poll and battery-test times (031's module writer sets their values).
+        public WORD_VALUE_T m_poll_time;
+        public WORD_VALUE_T m_batt_time;
 
         public string Name
         {
@@ -96,6 +97,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public ACTION_T_dbstruc__COMPLEXARRAY_8 m_action;
 
         public string Name
         {
@@ -121,6 +125,12 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AUX_T_dbstruc__COMPLEXARRAY_8 m_zone_damper;
         public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_zone_sense;
 
+        // fields 031's read/write handlers name
+        public ushort m_min_compressor_on_100ms;
+        public ushort m_min_compressor_off_100ms;
+        public ushort m_damper_operate_time_100ms;
+        public byte m_deadband;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -134,6 +144,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_alist;
 
         public string Name
         {
@@ -152,11 +165,28 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public int m_offset;
         public byte m_overall_shift;
 
+        // fields 031's read/write handlers name
+        public byte m_denom_shift;
+        public byte m_denom_shift2;
+        public byte m_denom_shift3;
+        public ushort m_gain2;
+        public ushort m_gain3;
+        public ushort m_overall_gain;
+        public byte m_op;
+        public byte m_repeats;
+        public ushort m_adaptive_threshold;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The calibration values under the names 031's calibration reader and writer use.
+        public ushort OverallGain { get { return m_overall_gain; } set { m_overall_gain = value; } }
+        public byte Op { get { return m_op; } set { m_op = value; } }
+        public byte Repeats { get { return m_repeats; } set { m_repeats = value; } }
+        public ushort AdaptiveThreshold { get { return m_adaptive_threshold; } set { m_adaptive_threshold = value; } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -166,6 +196,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public short m_integriti_floor;
+
+        // fields 031's read/write handlers name
+        public ushort m_aiphone_tenant_id;
+        public byte m_kenwei_floor;
+        public byte m_kenwei_unit;
 
         public string Name
         {
@@ -207,19 +242,65 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public SIREN_T_dbstruc__COMPLEXARRAY_8 m_area_siren;
         public byte m_max_pulse_count;
 
+        // fields 031's read/write handlers name
+        public AMF_FLAGS_T m_amf;
+        public ARF_FLAGS_T m_arf;
+        public ATF_FLAGS_T m_atf;
+        public AVF_FLAGS_T m_avf;
+        public ushort m_arm_2nd_stage_delay;
+        public ushort m_confirm_time_min;
+        public ushort m_defer_time_100ms;
+        public ushort m_entry_time_100ms;
+        public ushort m_exit_time_100ms;
+        public ushort m_holdoff_time_100ms;
+        public ushort m_holdup_conf_time_s;
+        public ushort m_pulse_time_100ms;
+        public ushort m_rearm_time_100ms;
+        public ushort m_siren_time_100ms;
+        public ushort m_soak_time_min;
+        public ushort m_test_time_100ms;
+        public ushort m_warn_time_100ms;
+        public ACTION_T_dbstruc__COMPLEXARRAY_8 m_iaction;
+        public byte m_max_siren_trg;
+        public byte m_num_arms_for_zst;
+        public byte m_trg_countH;
+        public byte m_trg_countL;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    /// <summary>
+    /// An automation (BMS) point: header, name, then the protocol's form; every form starts with the
+    /// common part, whose type (m_raw.m_common.m_type) says which form holds (031's automation reader).
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Pack = 1)]
     [HardwareClass]
     public unsafe struct AUTOP_T
     {
+        private const int DataOffset = 10 + RecordName.Length;
+
+        [FieldOffset(0)]
         public DB_RECORD_HEADER_T m_header;
+        [FieldOffset(10)]
         private fixed byte m_name[RecordName.Length];
+        [FieldOffset(DataOffset)]
+        public BMS_RAWP_T m_raw;
+        [FieldOffset(DataOffset)]
+        public CBUSP_T m_cbus;
+        [FieldOffset(DataOffset)]
+        public INTREPIDP_T m_intrepid;
+        [FieldOffset(DataOffset)]
+        public MODBUSP_T m_modbus;
+        [FieldOffset(DataOffset)]
+        public HONEYWELL_SERIALP_T m_honeywell_serial;
 
         public string Name
         {
@@ -235,6 +316,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public uint m_calibration;
+
+        // fields 031's read/write handlers name
+        public AUX_OUTPUTS_T m_axp;
 
         public string Name
         {
@@ -252,6 +336,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CTYPE_TABLE_T m_card_type;
         public CARDFORMAT_ITEM_NO_T m_next_format_item;
         public WIEG_TYPE_T m_wieg_format;
+
+        // fields 031's read/write handlers name
+        public FLAGS32_T m_enabled_formats;
+        public FLAGS8_T m_flags;
+        public CARD_SITE_PARAM_T m_site_param;
 
         public string Name
         {
@@ -282,6 +371,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public ENTITY_T_dbstruc__COMPLEXARRAY_8 m_entity;
+        public CENTITY_OPERATOR_T_dbstruc__COMPLEXARRAY_8 m_operate;
 
         public string Name
         {
@@ -336,6 +429,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_dlist;
 
         public string Name
         {
@@ -392,11 +488,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public ACCESS_RULE_T m_enter;
+        public ACCESS_RULE_T m_exit;
+        public FLAGS32_T m_flags;
+        public BYTE_VALUE_T m_dotl_time_sec;
+        public BYTE_VALUE_T m_warn_time_sec;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -419,6 +526,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_flist;
 
         public string Name
         {
@@ -469,6 +579,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public INPUT_T m_input1;
         public INPUT_T m_input2;
 
+        // fields 031's read/write handlers name
+        public ACTION_T_dbstruc__COMPLEXARRAY_4 m_action;
+        public FLAGS8_T m_flags;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -496,10 +610,44 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DAY_FLAGS_T m_treport_dow;
         public byte m_treport_report_hour;
 
+        // fields 031's read/write handlers name
+        public WORD_VALUE_T m_ac_holdoff_sec;
+        public WORD_VALUE_T m_card_wait_sec;
+        public WORD_VALUE_T m_dual_wait_sec;
+        public WORD_VALUE_T m_three_badge_wait_sec;
+        public WORD_VALUE_T m_default_btest_time_min;
+        public U16_100MS_T m_warn_time_100ms;
+        public FLAGS8_T m_clk_optns;
+        public FLAGS16_T m_grf;
+        public DAYLIGHT_SAVINGS_T m_daylight_savings;
+        public byte m_default_eol;
+        public byte m_min_pin;
+        public byte m_max_pin;
+        public byte m_num_insight;
+        public P2P_PROG_T m_p2p_prog;
+        public SKY_PROG_T m_sky_prog;
+        private fixed byte m_clk_auth_ip_addr1[16];
+        private fixed byte m_clk_auth_ip_addr2[16];
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
+        }
+
+        // The clock authority's two IPv6 addresses (16 bytes each).
+        public byte[] GetClkAuthIpAddr1(int start, int length)
+        {
+            var result = new byte[length];
+            fixed (byte* p = m_clk_auth_ip_addr1) for (int i = 0; i < length; i++) result[i] = p[start + i];
+            return result;
+        }
+
+        public byte[] GetClkAuthIpAddr2(int start, int length)
+        {
+            var result = new byte[length];
+            fixed (byte* p = m_clk_auth_ip_addr2) for (int i = 0; i < length; i++) result[i] = p[start + i];
+            return result;
         }
     }
 
@@ -543,6 +691,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DATEREP_T m_start;
         public DATEREP_T m_stop;
 
+        // fields 031's read/write handlers name
+        public HOLIDAY_FLAGS_T m_flags;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -556,6 +707,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_igf;
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
 
         public string Name
         {
@@ -577,6 +732,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public SIA_REPORT_TYPES_T m_sia_type;
         public ZONE_TYPE_T m_zone_type;
 
+        // fields 031's read/write handlers name
+        public byte_dbstruc__COMPLEXARRAY_10 m_ifg;
+        public byte_dbstruc__COMPLEXARRAY_8 m_area;
+        public byte_dbstruc__COMPLEXARRAY_8 m_pgrp;
+        public ushort m_cidmsg;
+        public WORD_VALUE_T m_log_time1s;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -591,6 +753,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
         public LOCKER_MODE_T m_locker_mode;
+
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_flags;
+        public WORD_VALUE_T m_unlock_time;
 
         public string Name
         {
@@ -645,6 +811,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AUX_T m_valid_aux;
         public QPAIR_T_dbstruc__COMPLEXARRAY_3 m_qpair;
 
+        // fields 031's read/write handlers name
+        public WORD_VALUE_T m_btime1_sec;
+        public WORD_VALUE_T m_btime2_sec;
+        public byte m_device_id;
+        public byte m_ems_device_id;
+        public byte m_ems_lift_id;
+        public U16_100MS_T m_enable_hold_time_100ms;
+        public WORD_VALUE_T m_valid_aux_time;
+        public LIST_T m_lift_floors;
+        public LIFT_OPTIONS_T m_options;
+        public byte m_otis_reader_num;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -658,6 +836,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public LIST_T m_llist;
 
         public string Name
         {
@@ -689,6 +870,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public ACCESS_RULE_T m_enter;
+        public ACCESS_RULE_T m_exit;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -702,6 +887,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's macro reader and writer name
+        public MACRO_FLAGS_T m_flags;
+        public ushort m_sequence_num;
+        public MACRO_DATA_T m_data;
 
         public string Name
         {
@@ -719,6 +909,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public REV_CLASS_FLAGS_T m_rclassify;
         public ushort m_rlevel_bit;
         public GROUP16_T m_uaction_mask;
+
+        // fields 031's read/write handlers name
+        public FLAGS32_T m_mpf;
+        public FLAGS16_T m_spf;
+        public FLAGS16_T m_raf;
+        public FLAGS8_T m_apf;
+        public FLAGS8_T m_akf;
+        public FLAGS8_T m_gmf;
+        public AREA_FLAGS_T m_enter;
+        public AREA_FLAGS_T m_exit;
 
         public string Name
         {
@@ -739,6 +939,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public uint m_local_ip_address;
         public uint m_subnet_mask;
 
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_flags;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -757,6 +960,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T m_sense_entity1;
         public ENTITY_T m_trigger_entity;
         public GROUP16_T m_uaction_mask;
+
+        // fields 031's read/write handlers name
+        public BYTE_VALUE_T m_uaf;
 
         public string Name
         {
@@ -790,6 +996,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ZONE_STATES_T m_ssi_24h;
         public ZONE_STATES_T m_swg;
 
+        // fields 031's read/write handlers name
+        public PGF_FLAGS_T m_pgf;
+        public PCF_FLAGS_T m_pcf;
+        public SSF_FLAGS_T m_ssf;
+        public ZONE_STATES_T_dbstruc__COMPLEXARRAY_8 m_aaa;
+        public ZONE_STATES_T_dbstruc__COMPLEXARRAY_8 m_aad;
+        public byte m_max_swinger;
+        public byte m_fp2map;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -804,11 +1019,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -818,11 +1040,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
 
+        // fields 031's read/write handlers name
+        public QPAIR_T_dbstruc__COMPLEXARRAY_16 m_qpair;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
             set { fixed (byte* p = m_name) RecordName.Set(p, value); }
         }
+
+        // The name as 031's area, door type and qualifier readers and writers take it.
+        public string GetName() { return Name; }
+        public void SetName(string name) { Name = name; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -831,6 +1060,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
+
+        // fields 031's read/write handlers name
+        public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
 
         public string Name
         {
@@ -849,6 +1081,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DIARY_REPEAT_FREQ_T m_repeat_freq;
         public DATEREP_T m_start;
         public DATEREP_T m_stop;
+
+        // fields 031's read/write handlers name
+        public SCHED_FLAGS_T m_flags;
 
         public string Name
         {
@@ -894,6 +1129,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 m_days;
         public TIMES_T_dbstruc__COMPLEXARRAY_16 m_times;
 
+        // fields 031's read/write handlers name
+        public LIST_T m_holidays;
+        public FLAGS8_T m_sfg;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -914,6 +1153,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public GROUP8_T m_qualifications;
         public QPAIR_T_dbstruc__COMPLEXARRAY_8 m_qpair;
         public CREDENTIAL_T m_credential;
+        public ushort m_rf_fplate_id;
         public uint m_security_pin;
         public uint m_qualify_pin;
         public uint m_rf_remote_id;
@@ -960,6 +1200,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ushort m_reporting_offset;
         public byte m_rings_to_answer;
         public byte m_salto_card_cache;
+        // fields 031's read/write handlers name
+        public EOL_RECORD_T_modprog__COMPLEXARRAY_4 m_bank_eol;
+        public CM_FLAGS_T m_cm_flags;
+        public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
+        public BYTE_VALUE_T m_fax_bypass_time;
+        public LIFT_PROG_T_modprog__COMPLEXARRAY_4 m_lift_prog;
+        public OSDP_READER_COMMON_T m_osdp_reader_common;
+        public RS232P_T m_rfdevice;
+        public WORD_VALUE_T m_ring_cadence_time;
+        public RS232P_T m_serial_reader_port;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -976,6 +1226,14 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public RDR_T m_rdr;
         public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
         public DOOR_PROG_T m_door_prog;
+        // fields 031's read/write handlers name
+        public byte m_aarea;
+        public ushort m_attempt_time_OBSOLETE_V_4_0_1;
+        public EOL_RECORD_T m_bank_eol;
+        public FLAGS8_T m_bcast_display;
+        public FLAGS16_T m_lgf;
+        public FLAGS8_T m_llf;
+        public ushort m_lockout_time;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -984,6 +1242,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public MODCOMP_T m_np;
         public byte m_num_slaves;
+        // fields 031's read/write handlers name
+        public byte m_auxi;
+        public byte m_bati;
+        public byte m_deti;
+        public FLAGS8_T m_ref;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1000,6 +1263,18 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public RDR_T m_rdr;
         public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
         public DOOR_PROG_T m_door_prog;
+        // fields 031's read/write handlers name
+        public byte m_aarea;
+        public ushort m_attempt_time_OBSOLETE_V_4_0_1;
+        public EOL_RECORD_T m_bank_eol;
+        public FLAGS8_T m_bcast_display;
+        public FLAGS16_T m_lgf;
+        public FLAGS8_T m_llf;
+        public ushort m_lockout_time;
+        public byte m_aaircon;
+        public ushort m_dcode_time;
+        public byte m_lockout_attempts;
+        public QPAIR_T_modprog__COMPLEXARRAY_2 m_qpair;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1011,6 +1286,19 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CACHE_TIME_T m_button_cache_time;
         public CACHE_TIME_T m_card_cache_time;
         public READER_DEVICE_MAP_T_modprog__COMPLEXARRAY_16 m_reader_map;
+        // fields 031's read/write handlers name
+        public EOL_RECORD_T m_bank_eol;
+        public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_2 m_door_map;
+        public DOOR_PROG_T_modprog__COMPLEXARRAY_2 m_door_prog;
+        public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
+        public FLAGS8_T m_gpg;
+        public LIFT_PROG_T_modprog__COMPLEXARRAY_4 m_lift_prog;
+        public ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 m_offline_flags;
+        public OSDP_READER_COMMON_T m_osdp_reader_common;
+        public FLAGS8_T m_random_flags;
+        public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
+        public RDR_T_modprog__COMPLEXARRAY_2 m_rdr_OBSOLETE_V3_3_1;
+        public RS232P_T m_serial_reader_port;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1024,6 +1312,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public DOOR_PROG_T_modprog__COMPLEXARRAY_4 m_door_prog;
         public DOOR_DEVICE_MAP_T_modprog__COMPLEXARRAY_4 m_door_map;
         public RDR_T_modprog__COMPLEXARRAY_8 m_rdr;
+        // fields 031's read/write handlers name
+        public EOL_RECORD_T m_bank_eol;
+        public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
+        public FLAGS8_T m_gpg;
+        public BYTE_VALUE_T m_historic_pace;
+        public LIFT_PROG_T_modprog__COMPLEXARRAY_4 m_lift_prog;
+        public ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 m_offline_flags;
+        public OSDP_READER_COMMON_T m_osdp_reader_common;
+        public RS232P_T m_rfdevice;
+        public RS232P_T m_serial_reader_port;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1057,12 +1355,21 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct CREDENTIAL_T
     {
         public byte m_card_template;
+        // fields 031's read/write handlers name
+        public CRED_TYPE_T m_cred_type;
+        public CREDENTIAL_DATA_T m_data;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct EXT_READER_PROG_T
     {
+        // fields 031's reader builder reads
+        public READER_AREA_STATUS_T m_area_status;
+        public READER_FEEDBACK_MODE_T m_feedback_mode;
+        public READER_IDLE_DISPLAY_T m_idle_display;
+        public byte m_custom_display_text;
+        public READER_STAT_PROG_T m_stat_prog;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1070,18 +1377,26 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DOOR_PROG_T
     {
         public DOORS_T m_door;
+        // fields 031's read/write handlers name
+        public DPG_FLAGS_T m_dpg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct EUSERP_T
     {
+        // fields 031's read/write handlers name
+        public EXT_USER_TYPE_T m_euser_type;
+        public EUSER_DATA_T m_data;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
     public struct LIFT_PROG_T
     {
+        // fields 031's read/write handlers name
+        public LIFT_RECORD_T m_lift;
+        public LIFTP_FLAGS_T m_lpg;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
