@@ -36,4 +36,13 @@ namespace Holders
             return value.ToString(format).Trim();
         }
     }
+
+    /// <summary>Query restriction builders the translator names, over the ORM's filter expressions.</summary>
+    internal static class Restrictions
+    {
+        internal static IXLAVO.ORM.Criteria.FilterExpression Eq(string column, object value)
+        {
+            return IXLAVO.ORM.Criteria.FilterExpression.Equal(column, value);
+        }
+    }
 }

@@ -66,4 +66,5 @@ namespace Holders
     internal static class StaticHolder1402 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.CardNumberLength = value; }
     internal static class KernelSlot { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.IssueNumberOffset = value; }
     internal static class Sentinel39 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.IssueNumberLength = value; }
+    internal static class Holder057 { internal static ushort Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.ContactIDMsg; }
 }
