@@ -67,4 +67,8 @@ namespace Holders
     internal static class KernelSlot { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.IssueNumberOffset = value; }
     internal static class Sentinel39 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.CardFormat o, byte value) => o.IssueNumberLength = value; }
     internal static class Holder057 { internal static ushort Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.ContactIDMsg; }
+    internal static class SelfHolder0262 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o) => o.StartTime; }
+    internal static class StaticHolder0643 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o) => o.EndTime; }
+    internal static class InstanceHolder262 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o, global::System.TimeSpan value) => o.StartTime = value; }
+    internal static class SingletonHolder1233 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o, global::System.TimeSpan value) => o.EndTime = value; }
 }
