@@ -225,7 +225,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public uint m_address;
         public ushort m_port;
-        public byte m_dns_record;
+        public DNS_RECORD_T m_dns_record;
     }
 
     /// <summary>
