@@ -45,4 +45,13 @@ namespace Holders
             return IXLAVO.ORM.Criteria.FilterExpression.Equal(column, value);
         }
     }
+
+    /// <summary>Dotted text of an IP field already put in network byte order.</summary>
+    internal static class IpAddressFormatter
+    {
+        internal static string Format(uint address)
+        {
+            return new System.Net.IPAddress(address).ToString();
+        }
+    }
 }
