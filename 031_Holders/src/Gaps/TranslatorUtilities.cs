@@ -54,4 +54,20 @@ namespace Holders
             return new System.Net.IPAddress(address).ToString();
         }
     }
+
+    /// <summary>Builds the parser's expression nodes for the macro translator: a value node, or an operator node whose
+    /// operands come second-first, as BinaryOperatorExpression takes them.</summary>
+    internal static class ExpressionFactory
+    {
+        internal static IXLAVO.Util.ExpressionParser.AbstractExpression CreateExpression(IXLAVO.Util.ExpressionParser.ValueToken value)
+        {
+            return new IXLAVO.Util.ExpressionParser.ValueExpression(value);
+        }
+
+        internal static IXLAVO.Util.ExpressionParser.AbstractExpression CreateExpression(IXLAVO.Util.ExpressionParser.OperatorToken op,
+            IXLAVO.Util.ExpressionParser.AbstractExpression arg2, IXLAVO.Util.ExpressionParser.AbstractExpression arg1)
+        {
+            return new IXLAVO.Util.ExpressionParser.BinaryOperatorExpression(op, arg2, arg1);
+        }
+    }
 }
