@@ -22,7 +22,7 @@ namespace Holders
 
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
             SetTruncatedName(auxOutput, auxp.Name, 32u);
-            var entry = EntityManager.GetEntry(NaturalKey.GetEntityType(auxOutput.ID));
+            var entry = EntityManager.GetEntityInfo(NaturalKey.GetEntityType(auxOutput.ID));
             auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(auxOutput.ID));
 
             auxOutput.OutputRelays = auxp.m_axp.Relays;
@@ -63,7 +63,7 @@ namespace Holders
             var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.Data, 0);
 
             SetTruncatedName(inputBoard, inputp.Name, 32u);
-            var entry = EntityManager.GetEntry(NaturalKey.GetEntityType(inputBoard.ID));
+            var entry = EntityManager.GetEntityInfo(NaturalKey.GetEntityType(inputBoard.ID));
             inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(inputBoard.ID));
 
             inputBoard.ZoneType                 = converter.GetEnumValue<InputType>(inputp.m_zone_type);
