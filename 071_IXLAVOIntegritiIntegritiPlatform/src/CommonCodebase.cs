@@ -92,6 +92,22 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// follows the struct's marshalling attributes.
         /// </summary>
         /// <summary>
+        /// The value of a record field (031's door reader reads its time fields so).
+        /// </summary>
+        public static T FromBytes<T>(ref T field) where T : struct
+        {
+            return field;
+        }
+
+        /// <summary>
+        /// Sets a record field (031's door writer sets its time fields so).
+        /// </summary>
+        public static void Assign<T>(ref T field, T value) where T : struct
+        {
+            field = value;
+        }
+
+        /// <summary>
         /// An IPv4 address held in a record's 32-bit field (031's general-program reader shows it so).
         /// </summary>
         public static System.Net.IPAddress ToIPAddress(uint address)

@@ -474,6 +474,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_inside_area;
         public AREA_RECORD_T m_outside_area;
 
+        // fields 031's door reader and writer name (the times through CommonCodebase.FromBytes/Assign)
+        public ushort m_unlock_time1_sec;
+        public ushort m_unlock_time2_sec;
+        public ushort m_dotl_time_sec;
+        public ushort m_warn_time_sec;
+        public ushort m_force_debounce_100ms;
+        public ushort m_challenge_timeout_s;
+        public ushort m_enter_tbypass;
+        public ushort m_exit_tbypass;
+        public DOOR_GDP_T m_gdp;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
