@@ -84,7 +84,7 @@ namespace Holders
             bool added = controllerIds.Add(controllerEntity.Controller.Id); //add the module that hosts this as well
 
             foreach (XRef xref in session.CreateQuery<XRef>()
-                                        .Filter(FilterExpression.And(new FilterExpression[]
+                                        .Where(FilterExpression.And(new FilterExpression[]
                                         {
                                             FilterExpression.Equal(ResourceStrings.GetString(7360), EntityGlobal.GetTypeId(typeof(ForeignEntity))),
                                             FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.Id)

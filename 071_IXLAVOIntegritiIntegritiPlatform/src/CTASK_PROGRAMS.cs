@@ -277,6 +277,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CHANNELS_T m_channel;
         public WELLEVIO_PATH_TYPES_T_ctask__COMPLEXARRAY_4 m_priority;
         public PFLG_PATH_FLAGS_T_ctask__COMPLEXARRAY_4 m_pflg;
+
+        // Option bits of m_flags that 031's task translator reads (no caller pins their positions).
+        public bool REQUEST_TASK_FROM_CONTROLLER() { return (m_flags & 0x01) != 0; }
+        public bool SEND_END_USER_CONFIRMATION() { return (m_flags & 0x02) != 0; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
