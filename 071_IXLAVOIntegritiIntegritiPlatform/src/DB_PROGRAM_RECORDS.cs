@@ -1278,7 +1278,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_aarea;
         public ushort m_attempt_time_OBSOLETE_V_4_0_1;
         public EOL_RECORD_T m_bank_eol;
-        public FLAGS8_T m_bcast_display;
+        public GT_STATUS_FLAGS_T m_bcast_display;
         public FLAGS16_T m_lgf;
         public FLAGS8_T m_llf;
         public ushort m_lockout_time;

@@ -1750,4 +1750,25 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public bool Flag6 { get { return (m_bits & (1u << 6)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 6) : m_bits & ~(1u << 6)); } }
         public bool Flag7 { get { return (m_bits & (1u << 7)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 7) : m_bits & ~(1u << 7)); } }
     }
+
+    /// <summary>
+    /// A time in seconds held in 16 bits (shown as hours, minutes and seconds); 031's expander writer
+    /// passes a holdoff through it and stores the raw value.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct U16_HH_MM_SS_SEC
+    {
+        public ushort m_value;
+    }
+
+    /// <summary>
+    /// A graphic terminal's broadcast display options (set through 031's call proxies; no caller names a bit).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct GT_STATUS_FLAGS_T
+    {
+        public FLAGS8_T m_flags;
+    }
 }
