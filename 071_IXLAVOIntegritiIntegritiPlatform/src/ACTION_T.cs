@@ -86,7 +86,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct DOOR_ACTION_T { public ENTITY_T m_object; public ACTION_TIME_T m_time; public DOOR_ACT_T m_act_type; public ACTION_MODE_BITS_T m_flags; }
     /// <summary>An action time (its value as 012 and 031 read it).</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACTION_TIME_T { public ushort m_value; public ushort Value { get { return m_value; } set { m_value = value; } } public override string ToString() { return m_value.ToString(); } }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LIFT_ACTION_T { public ENTITY_T m_floor; public ENTITY_T m_lift; public BYTE_VALUE_T m_action_flags; public ACTION_TIME_T m_floor_time; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct LIFT_ACTION_T { public ENTITY_T m_floor; public ENTITY_T m_lift; public BYTE_VALUE_T m_action_flags; public ACTION_SECONDS_T m_floor_time; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct TRGINPUT_ACTION_T { public INPUT_T m_input; public GLOBAL_STATES_T m_desired_global_state; public ACTION_BIT_T m_flags; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACOUNT_ACTION_T { public AREA_T m_area; public ushort m_num_users; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ICOUNT_ACTION_T { public INPUT_T m_input; public uint m_count; }
@@ -152,7 +152,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct AMNESTY_ACTION_T { public USERID_T m_user; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_AUX_ACTION_T { public ENTITY_T m_object; public ushort m_value; public AUX_ACTION_FLAGS_T m_xaf; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ACTIONLIST_ACTION_T { public ACTIONLIST_T m_actionlist; }
-    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_INPUT_ACTION_T { public INPUT_T m_input; public ushort m_value; }
+    [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct ALOG_INPUT_ACTION_T { public INPUT_T m_input; public int m_value; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct MAKE_XMITS_ACTION_T { public uint m_area_num; public INPUT_T m_input; public ushort m_enables; public XMITS_FLAGS_T m_flags; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct EN_FUNCTION_ACTION_T { public BYTE_VALUE_T m_flags; public EN_FUNCTION_T m_function; }
     [StructLayout(LayoutKind.Sequential, Pack = 1)] public struct OVERRIDE_DOOR_T { public ENTITY_T m_object; }
@@ -195,6 +195,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_value;
         public byte Value { get { return m_value; } set { m_value = value; } }
         public static BYTE_VALUE_T operator |(BYTE_VALUE_T a, byte b) { a.m_value |= b; return a; }
+        public override string ToString() { return m_value.ToString(); }
+    }
+
+    /// <summary>An action time in whole seconds, read and written as a TimeSpan (a lift action's floor time; the unit is not pinned).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ACTION_SECONDS_T
+    {
+        public ushort m_value;
+        public System.TimeSpan Value { get { return System.TimeSpan.FromSeconds(m_value); } set { m_value = (ushort)value.TotalSeconds; } }
         public override string ToString() { return m_value.ToString(); }
     }
 

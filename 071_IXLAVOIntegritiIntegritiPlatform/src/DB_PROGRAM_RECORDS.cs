@@ -1212,7 +1212,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_rings_to_answer;
         public byte m_salto_card_cache;
         // fields 031's read/write handlers name
-        public EOL_RECORD_T_modprog__COMPLEXARRAY_4 m_bank_eol;
+        public byte_ctask__COMPLEXARRAY_4 m_bank_eol;
         public CM_FLAGS_T m_cm_flags;
         public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
         public BYTE_VALUE_T m_fax_bypass_time;
@@ -1238,7 +1238,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
         public DOOR_PROG_T m_door_prog;
         // fields 031's read/write handlers name
-        public byte m_aarea;
+        public AREA_RECORD_T m_aarea;
         public ushort m_attempt_time_OBSOLETE_V_4_0_1;
         public EOL_RECORD_T m_bank_eol;
         public FLAGS8_T m_bcast_display;
@@ -1275,7 +1275,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
         public DOOR_PROG_T m_door_prog;
         // fields 031's read/write handlers name
-        public byte m_aarea;
+        public AREA_RECORD_T m_aarea;
         public ushort m_attempt_time_OBSOLETE_V_4_0_1;
         public EOL_RECORD_T m_bank_eol;
         public GT_STATUS_FLAGS_T m_bcast_display;
@@ -1406,7 +1406,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_PROG_T
     {
         // fields 031's read/write handlers name
-        public LIFT_RECORD_T m_lift;
+        public ENTITY_T m_lift;
         public LIFTP_FLAGS_T m_lpg;
     }
 

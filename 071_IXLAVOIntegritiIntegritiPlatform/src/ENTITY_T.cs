@@ -24,6 +24,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             set { Type = value; }
         }
 
+        // 031's macro code sets the type byte from an entity kind.
+        public static implicit operator ENTITY_TYPE_T(ENTITY_ENUM_T type)
+        {
+            return new ENTITY_TYPE_T { Type = type };
+        }
+
+        public void Set(ENTITY_ENUM_T type)
+        {
+            Type = type;
+        }
+
         // The module kind as 031's action translator names it on this type.
         public const ENTITY_ENUM_T MODULE = ENTITY_ENUM_T.ET_MODULE;
     }

@@ -205,7 +205,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public uint m_ip_address;
         public ushort m_port_num;
         public P2P_FLAGS_T m_flags;
-        public short m_time_delta;
+        public ushort m_time_delta;
         private fixed byte m_ipv6_address[16];
 
         public byte[] GetIpv6Address(int start, int length)
@@ -224,7 +224,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct SKY_TCP_T
     {
         public uint m_address;
-        public ushort m_port;
+        public int m_port;
         public byte m_dns_record;
     }
 
@@ -445,7 +445,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public bool OptionHigherComsSec { get { return (m_bits & (1u << 2)) != 0; } set { m_bits = (ushort)(value ? m_bits | (1u << 2) : m_bits & ~(1u << 2)); } }
         public bool OptionRejectProd { get { return (m_bits & (1u << 3)) != 0; } set { m_bits = (ushort)(value ? m_bits | (1u << 3) : m_bits & ~(1u << 3)); } }
         public bool OptionAdditional { get { return (m_bits & (1u << 4)) != 0; } set { m_bits = (ushort)(value ? m_bits | (1u << 4) : m_bits & ~(1u << 4)); } }
-        public byte Crypt { get { return (byte)((m_bits >> 5) & 0x7); } set { m_bits = (ushort)((m_bits & ~(0x7u << 5)) | ((uint)(value & 0x7) << 5)); } }
+        public OSDP_CRYPT_T Crypt { get { return (OSDP_CRYPT_T)((m_bits >> 5) & 0x7); } set { m_bits = (ushort)((m_bits & ~(0x7u << 5)) | ((uint)((byte)value & 0x7) << 5)); } }
     }
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct ACTION_T_dbstruc__COMPLEXARRAY_8 : IMatrixComplexArray<ACTION_T>
@@ -1692,8 +1692,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public BMS_COMMON_T m_common;
         public byte m_module_id;
-        public byte m_starting_input;
-        public byte m_ending_input;
+        public ushort m_starting_input;
+        public ushort m_ending_input;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1771,4 +1771,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public FLAGS8_T m_flags;
     }
+
+    // An OSDP reader's encryption mode; 031 converts it by name, no caller names a value.
+    public enum OSDP_CRYPT_T : byte { }
 }
