@@ -474,6 +474,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public AREA_RECORD_T m_inside_area;
         public AREA_RECORD_T m_outside_area;
 
+        // fields 031's door reader and writer name (the times through CommonCodebase.FromBytes/Assign)
+        public ushort m_unlock_time1_sec;
+        public ushort m_unlock_time2_sec;
+        public ushort m_dotl_time_sec;
+        public ushort m_warn_time_sec;
+        public ushort m_force_debounce_100ms;
+        public ushort m_challenge_timeout_s;
+        public ushort m_enter_tbypass;
+        public ushort m_exit_tbypass;
+        public DOOR_GDP_T m_gdp;
+
         public string Name
         {
             get { fixed (byte* p = m_name) return RecordName.Get(p); }
@@ -1201,7 +1212,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public byte m_rings_to_answer;
         public byte m_salto_card_cache;
         // fields 031's read/write handlers name
-        public EOL_RECORD_T_modprog__COMPLEXARRAY_4 m_bank_eol;
+        public byte_ctask__COMPLEXARRAY_4 m_bank_eol;
         public CM_FLAGS_T m_cm_flags;
         public EXT_READER_PROG_T_modprog__COMPLEXARRAY_8 m_ext_reader_prog;
         public BYTE_VALUE_T m_fax_bypass_time;
@@ -1227,7 +1238,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public QPAIR_T_modprog__COMPLEXARRAY_6 m_lcd_qpair;
         public DOOR_PROG_T m_door_prog;
         // fields 031's read/write handlers name
-        public byte m_aarea;
+        public AREA_RECORD_T m_aarea;
         public ushort m_attempt_time_OBSOLETE_V_4_0_1;
         public EOL_RECORD_T m_bank_eol;
         public FLAGS8_T m_bcast_display;
@@ -1264,10 +1275,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public ENTITY_T_modprog__COMPLEXARRAY_10 m_idle_entity;
         public DOOR_PROG_T m_door_prog;
         // fields 031's read/write handlers name
-        public byte m_aarea;
+        public AREA_RECORD_T m_aarea;
         public ushort m_attempt_time_OBSOLETE_V_4_0_1;
         public EOL_RECORD_T m_bank_eol;
-        public FLAGS8_T m_bcast_display;
+        public GT_STATUS_FLAGS_T m_bcast_display;
         public FLAGS16_T m_lgf;
         public FLAGS8_T m_llf;
         public ushort m_lockout_time;
@@ -1395,7 +1406,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct LIFT_PROG_T
     {
         // fields 031's read/write handlers name
-        public LIFT_RECORD_T m_lift;
+        public ENTITY_T m_lift;
         public LIFTP_FLAGS_T m_lpg;
     }
 
