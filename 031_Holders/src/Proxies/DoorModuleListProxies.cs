@@ -3,7 +3,8 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Doors;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-// Call proxies over a door module's lists and over list/array counts, pinned by their callers: the element the
+// Call proxies over a door module's lists and over list/array counts (and the cap of a count at an array's size, as
+// the loop comments say), pinned by their callers: the element the
 // indexed list must yield (DoorHardwareOptions / Door / Reader, as BuildDoorProgram, BuildReaderProgram and BuildReader
 // take them; IDoorAccessModule has one list of each) and, for the counts, their use as loop bounds and slot limits.
 namespace Holders
@@ -22,4 +23,6 @@ namespace Holders
     internal static class InstanceHolder0674 { internal static int Call(ref DAY_FLAGS_T_dbstruc__COMPLEXARRAY_16 o) => o.Count; }
     internal static class SingletonHolder863 { internal static int Apply(ref ENTITY_T_modprog__COMPLEXARRAY_10 o) => o.Count; }
     internal static class LockoutTimeAccessor { internal static void Invoke(GraphicTerminal o, System.TimeSpan value) => o.Lockout = value; }
+    internal static class Sentinel062 { internal static int Apply(ref QPAIR_T_dbstruc__COMPLEXARRAY_8 o) => o.Count; }
+    internal static class EmberRelay { internal static int Call(int a, int b) => System.Math.Min(a, b); internal static int Apply(int a, int b) => System.Math.Min(a, b); }
 }
