@@ -25,4 +25,15 @@ namespace Holders
     internal static class LockoutTimeAccessor { internal static void Invoke(GraphicTerminal o, System.TimeSpan value) => o.Lockout = value; }
     internal static class Sentinel062 { internal static int Apply(ref QPAIR_T_dbstruc__COMPLEXARRAY_8 o) => o.Count; }
     internal static class EmberRelay { internal static int Call(int a, int b) => System.Math.Min(a, b); internal static int Apply(int a, int b) => System.Math.Min(a, b); }
+    internal static class InstanceHolder0725 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ENTITY_T_dbstruc__COMPLEXARRAY_8 o) => o.Count; }
+    internal static class InstanceHolder131 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.AUX_T_dbstruc__COMPLEXARRAY_8 o) => o.Count; }
+    internal static class DuneOrchard { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_PROG_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
+    internal static class Sentinel1212 { internal static int Call(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.RDR_T_modprog__COMPLEXARRAY_8 o) => o.Count; }
+    internal static class InstanceHolder1073 { internal static int Call(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DOOR_PROG_T_modprog__COMPLEXARRAY_2 o) => o.Count; }
+    internal static class SelfHolder009 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 o) => o.Count; internal static int Call(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
+    internal static class Holder049 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_PROG_T_modprog__COMPLEXARRAY_4 o) => o.Count; internal static int Call(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.LIFT_PROG_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
+    internal static class InstanceHolder0466 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.RDR_T_modprog__COMPLEXARRAY_8 o) => o.Count; }
+    internal static class DoorProgCountHolder { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DOOR_PROG_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
+    internal static class SelfHolder021 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
+    internal static class JuniperAnchor { internal static int Invoke(global::System.Collections.Generic.List<global::Holders.ControllerWriteRequest> o) => o.Count; }
 }
