@@ -36,4 +36,7 @@ namespace Holders
     internal static class DoorProgCountHolder { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.DOOR_PROG_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
     internal static class SelfHolder021 { internal static int Apply(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.ACCESS_OFFLINE_FLAGS_T_modprog__COMPLEXARRAY_4 o) => o.Count; }
     internal static class JuniperAnchor { internal static int Invoke(global::System.Collections.Generic.List<global::Holders.ControllerWriteRequest> o) => o.Count; }
+    internal static class InstanceHolder0813 { internal static void Invoke(List<CREDENTIAL_T> o, CREDENTIAL_T item) => o.Add(item); }
+    internal static class InstanceHolder0051 { internal static void Invoke(List<Area> o, Area item) => o.Add(item); }
+    internal static class SingletonHolder1393 { internal static int Invoke(List<RefInputArea> o) => o.Count; }
 }
