@@ -71,4 +71,10 @@ namespace Holders
     internal static class StaticHolder0643 { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o) => o.EndTime; }
     internal static class InstanceHolder262 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o, global::System.TimeSpan value) => o.StartTime = value; }
     internal static class SingletonHolder1233 { internal static void Invoke(global::IXLAVO.Integriti.DbObjects.TimePeriodElement o, global::System.TimeSpan value) => o.EndTime = value; }
+    internal static class Marker009 { internal static global::IXLAVO.Integriti.DbObjects.EndOfLine Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.EOLConfiguration; }
+    internal static class InstanceHolder1306 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.FixedPinLength; }
+    internal static class InstanceHolder1168 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.MaximumPinLength; }
+    internal static class SingletonHolder090 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.MaxWELLEVIOConnections; }
+    internal static class InstanceHolder0617 { internal static global::IXLAVO.Integriti.DbObjects.Calibration Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.AnalogCalibration; }
+    internal static class InstanceHolder0678 { internal static global::IXLAVO.Integriti.DbObjects.Calibration Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.CountCalibration; }
 }
