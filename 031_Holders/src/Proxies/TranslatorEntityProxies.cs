@@ -1,5 +1,6 @@
 // Call proxies that read or write one entity property (or call one entity method), pinned at every call site by
-// the value types or by the record field / variable named beside the call.
+// the value types, by the record field / variable named beside the call, by the slot index (slot n -> property n+1),
+// or by the property that the opposite handler (read vs write) moves through the same record field.
 namespace Holders
 {
     internal static class CardWaitHolder { internal static global::System.TimeSpan Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.CardWait; }
