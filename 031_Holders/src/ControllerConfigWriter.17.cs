@@ -35,7 +35,7 @@ namespace Holders
         private SyncResult AddDnsName(ControllerWriteBase request, List<DBObject> results)
         {
             DNSP_T dnsP = CommonCodebase.FromBytes<DNSP_T>(request.Data, 0);
-            DNSName dnsName = CreateFromRequest<DNSName>(request);
+            DNSName dnsName = FindOrCreate<DNSName>(request);
             // The 32 limit matches the one PushDnsNames uses, so a name survives a round trip
             // unchanged if it is 32 characters or fewer.
             SetTruncatedName(dnsName, dnsP.Name, 32u);
@@ -84,9 +84,9 @@ namespace Holders
             bool added = controllerIds.Add(controllerEntity.Controller.ID); //add the module that hosts this as well
 
             foreach (XRef xref in session.CreateQuery<XRef>()
-                                        .Filter(FilterExpression.And(new FilterExpression[]
+                                        .Where(FilterExpression.And(new FilterExpression[]
                                         {
-                                            FilterExpression.Equal(ResourceStrings.GetString(7360), EntityGlobal.GetTypeId(typeof(ForeignEntity))),
+                                            FilterExpression.Equal(ResourceStrings.GetString(7360), EntityManager.GetEntityType(typeof(ForeignEntity))),
                                             FilterExpression.Equal(ResourceStrings.GetString(7373), (object)foreignEntity.ID)
                                         }))
                                         .List())
@@ -137,7 +137,7 @@ namespace Holders
             ushort controllerId = (ushort)controllerEntity.Controller.ID;
 
             //check for a controlmodule override
-            ControlModule controlModule = session.GetObject<ControlModule>((object)EntityGlobal.MakeId((ushort)controllerEntity.Controller.ID, EntityType.ControlModule, 1u));
+            ControlModule controlModule = session.GetObject<ControlModule>((object)NaturalKey.Create((ushort)controllerEntity.Controller.ID, EntityType.ControlModule, 1u));
             // When control module 1 exists on the hosting controller, its ControllerId replaces
             // the raw controller id in the record.
             if (controlModule != null)

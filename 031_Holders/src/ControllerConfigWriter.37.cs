@@ -19,7 +19,7 @@ namespace Holders
             {
                 // Each controller gets its own job, so a failure on one controller leaves the
                 // queued jobs of the others unchanged.
-                ConfigBatch job = CreateJob(controller);
+                ControllerWriteRequest job = CreateJob(controller);
 
                 // Starts from a default struct, so any field not set below keeps its default value
                 // and is sent that way.
@@ -64,7 +64,7 @@ namespace Holders
         {
             // Parsing always starts at offset 0, so the request data must begin with the struct.
             CARD_FORMATP_T driverBase = CommonCodebase.FromBytes<CARD_FORMATP_T>(Sentinel0362.Invoke(request), 0);
-            CardFormat dbObject = CreateEntity<CardFormat>(request);
+            CardFormat dbObject = FindOrCreate<CardFormat>(request);
             SetTruncatedName(dbObject, InstanceHolder1215.Apply(ref driverBase), 32u);
 
             // Each field is copied one by one from the controller struct into the record, matching
@@ -114,7 +114,7 @@ namespace Holders
             var dbObject = (CardFormat)EntityReader.Invoke(converter);
             foreach (Controller controller in converter.ControllersToWriteTo)
             {
-                ConfigBatch job = CreateJob(controller);
+                ControllerWriteRequest job = CreateJob(controller);
 
                 // Every field not set below keeps the value from CreateDefault.
                 CARD_FORMATP_T driverBase = CreateDefault<CARD_FORMATP_T>((byte[])null);
@@ -189,7 +189,7 @@ namespace Holders
             var dbObject = (CardTemplate)EntityReader.Invoke(converter);
             foreach (Controller controller in converter.ControllersToWriteTo)
             {
-                ConfigBatch job = CreateJob(controller);
+                ControllerWriteRequest job = CreateJob(controller);
 
                 // Starts from defaults. The site number default is read again just below as the
                 // fallback value.

@@ -17,13 +17,13 @@ namespace Holders
         /// </summary>
         SyncResult ReadAuxiliary(ControllerWriteBase request, List<DBObject> returnObjs)
         {
-            var auxOutput = CreateLanModule<Auxiliary>(request);
+            var auxOutput = FindOrCreate<Auxiliary>(request);
             var auxp = CommonCodebase.FromBytes<AUXP_T>(request.Data, 0);
 
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
             SetTruncatedName(auxOutput, auxp.Name, 32u);
-            var entry = EntityManager.GetEntityInfo(EntityId.GetEntityType(auxOutput.ID));
-            auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, EntityId.GetParentNumber(auxOutput.ID));
+            var entry = EntityManager.GetEntityInfo(NaturalKey.GetEntityType(auxOutput.ID));
+            auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(auxOutput.ID));
 
             auxOutput.OutputRelays = auxp.m_axp.Relays;
             auxOutput.Outputs     = auxp.m_axp.Outputs;
@@ -58,13 +58,13 @@ namespace Holders
         /// </summary>
         SyncResult ReadInput(ControllerWriteBase request, List<DBObject> returnObjs, List<DBObject> relatedObjs)
         {
-            var inputBoard = CreateLanModule<Input>(request);
+            var inputBoard = FindOrCreate<Input>(request);
 
             var inputp = CommonCodebase.FromBytes<INPUTP_T>(request.Data, 0);
 
             SetTruncatedName(inputBoard, inputp.Name, 32u);
-            var entry = EntityManager.GetEntityInfo(EntityId.GetEntityType(inputBoard.ID));
-            inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, EntityId.GetParentNumber(inputBoard.ID));
+            var entry = EntityManager.GetEntityInfo(NaturalKey.GetEntityType(inputBoard.ID));
+            inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(inputBoard.ID));
 
             inputBoard.ZoneType                 = converter.GetEnumValue<InputType>(inputp.m_zone_type);
             // The ten ifg entries map in order to Ifg1 to Ifg10.

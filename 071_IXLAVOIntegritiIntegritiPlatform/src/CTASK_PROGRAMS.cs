@@ -9,7 +9,21 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     // in the order the write handlers (controller to database) read them. Only fields a caller names are
     // given; where a caller does not pin a field's width, the narrowest type that holds its values is used.
 
-    public enum BMS_PROTOCOL_T : byte { }
+    /// <summary>
+    /// Protocol of an automation (BMS) record. No caller pins the codes; they follow the stored numbers of
+    /// 019's AutomationPrimitive.AutomationType (C-Bus 1, Intrepid 3, Modbus 4, Honeywell serial 8).
+    /// </summary>
+    public enum BMS_PROTOCOL_T : byte
+    {
+        CBUS = 1,
+        INTREPID = 3,
+        MODBUS = 4,
+        HONEYWELL = 8,
+        BMS_P_TYPE_CBUS = CBUS,
+        BMS_P_TYPE_INTREPID = INTREPID,
+        BMS_P_TYPE_MODBUS = MODBUS,
+        BMS_P_TYPE_HONEYWELL_SERIAL = HONEYWELL
+    }
     public enum INTEGRITI_MODEL_T : byte { }
     public enum INTREPID_MOD_TYPE_T : byte { }
     public enum DNS_RECORD_T : byte { }
@@ -62,6 +76,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct U16_100MS_T
     {
         public ushort m_value;
+
+        // The raw count of 100 ms steps (031's general-program and lift readers take it so).
+        public ushort Value { get { return m_value; } set { m_value = value; } }
 
         public TimeSpan ToTimeSpan()
         {
@@ -260,6 +277,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public CHANNELS_T m_channel;
         public WELLEVIO_PATH_TYPES_T_ctask__COMPLEXARRAY_4 m_priority;
         public PFLG_PATH_FLAGS_T_ctask__COMPLEXARRAY_4 m_pflg;
+
+        // Option bits of m_flags that 031's task translator reads (no caller pins their positions).
+        public bool REQUEST_TASK_FROM_CONTROLLER() { return (m_flags & 0x01) != 0; }
+        public bool SEND_END_USER_CONFIRMATION() { return (m_flags & 0x02) != 0; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

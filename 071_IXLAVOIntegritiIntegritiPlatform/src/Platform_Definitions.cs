@@ -769,8 +769,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct ALIST_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The permission flags of a qualifier pair (031), as AREA_T.
+        public DOOR_FLAGS_T m_flags;
         public LIST_RECORD_T m_num;
     }
 
@@ -779,8 +779,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     public struct DLIST_T
     {
         public ENTITY_TYPE_T m_etf;
-        [SpareBit]
-        private byte m_spare;
+        // The permission flags of a qualifier pair (031), as AREA_T.
+        public DOOR_FLAGS_T m_flags;
         public LIST_RECORD_T m_num;
     }
 
@@ -857,6 +857,17 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public TS_STATE_OUTPUT_T m_output;
         [FieldOffset(0)]
         public TS_STATE_MODULE_T m_module;
+    }
+
+    /// <summary>
+    /// Option byte of the set-user-area action: bits 0-3 the flags, bits 4-7 the mode (no caller pins the layout).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct UAREA_FLAGS_T
+    {
+        private byte m_byte;
+        public byte Flags { get { return (byte)(m_byte & 0x0F); } set { m_byte = (byte)((m_byte & ~0x0F) | (value & 0x0F)); } }
+        public byte Mode { get { return (byte)(m_byte >> 4); } set { m_byte = (byte)((m_byte & 0x0F) | ((value & 0x0F) << 4)); } }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
