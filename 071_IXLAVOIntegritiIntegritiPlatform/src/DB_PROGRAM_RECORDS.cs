@@ -618,7 +618,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         public MODULE_T m_rf_prog;
         public uint m_ring_cadence;
         public ushort m_time_adj;
-        public DAY_FLAGS_T m_treport_dow;
+        public DAY_FLAGS_BITS_T m_treport_dow;
         public byte m_treport_report_hour;
 
         // fields 031's read/write handlers name

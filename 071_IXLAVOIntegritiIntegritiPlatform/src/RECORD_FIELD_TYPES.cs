@@ -1774,4 +1774,25 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
     // An OSDP reader's encryption mode; 031 converts it by name, no caller names a value.
     public enum OSDP_CRYPT_T : byte { }
+    /// <summary>
+    /// The test-report days of the general program, as 031's reader reads them bit by bit (Flag0 is bit 0) and its writer assigns a DAY_FLAGS_T.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    [HardwareClass]
+    public struct DAY_FLAGS_BITS_T
+    {
+        private byte m_bits;
+
+        public bool Flag0 { get { return (m_bits & (1u << 0)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 0) : m_bits & ~(1u << 0)); } }
+        public bool Flag1 { get { return (m_bits & (1u << 1)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 1) : m_bits & ~(1u << 1)); } }
+        public bool Flag2 { get { return (m_bits & (1u << 2)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 2) : m_bits & ~(1u << 2)); } }
+        public bool Flag3 { get { return (m_bits & (1u << 3)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 3) : m_bits & ~(1u << 3)); } }
+        public bool Flag4 { get { return (m_bits & (1u << 4)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 4) : m_bits & ~(1u << 4)); } }
+        public bool Flag5 { get { return (m_bits & (1u << 5)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 5) : m_bits & ~(1u << 5)); } }
+        public bool Flag6 { get { return (m_bits & (1u << 6)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 6) : m_bits & ~(1u << 6)); } }
+        public bool Flag7 { get { return (m_bits & (1u << 7)) != 0; } set { m_bits = (byte)(value ? m_bits | (1u << 7) : m_bits & ~(1u << 7)); } }
+    
+        public static implicit operator DAY_FLAGS_BITS_T(DAY_FLAGS_T days) { return new DAY_FLAGS_BITS_T { m_bits = (byte)days }; }
+        public static implicit operator DAY_FLAGS_T(DAY_FLAGS_BITS_T days) { return (DAY_FLAGS_T)days.m_bits; }
+    }
 }
