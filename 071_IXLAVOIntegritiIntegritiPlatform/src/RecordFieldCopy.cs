@@ -1,6 +1,7 @@
 using System;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
-namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
+namespace IXLAVO.Integriti.IntegritiPlatformDefinitions.Extensions
 {
     /// <summary>
     /// Fills a record field from the raw bytes or the flag the database entity keeps for it (031's area
