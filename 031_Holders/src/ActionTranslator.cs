@@ -37,6 +37,58 @@ namespace Holders
             return (Action)Activator.CreateInstance(ActionTypeRegistry.GetActionInfo(type).ActionCLRType);
         }
 
+        /// <summary>
+        /// Writes the action into the controller record: the record type registered for the action's
+        /// class, then the data through the createQuavotra* writer taking that class. False when no
+        /// writer takes it or the writer fails.
+        /// </summary>
+        public bool Build(Action action, ref QuavotraPlatformDefinitions.ACTION_T output)
+        {
+            output.m_type = ActionTypeRegistry.GetActionInfo(action.GetType()).ActionTypeT;
+            var writer = FindCreator("createQuavotra", action.GetType(), 2);
+            if (writer == null)
+                return false;
+            var args = new object[] { action, output };
+            bool written = (bool)writer.Invoke(this, args);
+            output = (QuavotraPlatformDefinitions.ACTION_T)args[1];
+            return written;
+        }
+
+        /// <summary>
+        /// Reads the controller record into the action through the create* reader taking the action's
+        /// class. False, with the reason in error, when no reader takes it or the reader fails.
+        /// </summary>
+        public bool Deserialise(Action result, QuavotraPlatformDefinitions.ACTION_T action, ref string error)
+        {
+            var reader = FindCreator("create", result.GetType(), 3);
+            if (reader == null)
+            {
+                error = string.Format("Type is '{0}'", action.m_type);
+                return false;
+            }
+            var args = new object[] { result, action, error };
+            bool read = (bool)reader.Invoke(this, args);
+            error = (string)args[2];
+            return read;
+        }
+
+        /// <summary>
+        /// The create* reader (three parameters) or createQuavotra* writer (two) whose first parameter is
+        /// the given action class; null when there is none.
+        /// </summary>
+        private System.Reflection.MethodInfo FindCreator(string prefix, Type actionClass, int parameterCount)
+        {
+            foreach (var method in typeof(ActionTranslator).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (!method.Name.StartsWith(prefix) || (prefix == "create" && method.Name.StartsWith("createQuavotra")))
+                    continue;
+                var parameters = method.GetParameters();
+                if (parameters.Length == parameterCount && parameters[0].ParameterType == actionClass)
+                    return method;
+            }
+            return null;
+        }
+
         #region create*Action functions
 
         /// <summary>
