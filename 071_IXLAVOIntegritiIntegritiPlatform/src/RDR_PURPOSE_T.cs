@@ -38,7 +38,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         // The emulator's (006) name for the purpose of its default readers.
         RDR_PURP_COST_REDUCED = RDR_PURPOSE_DOOR,
 
-        // 031's name: a safe-deposit reader's data is read as a locker bank
-        RDR_PURPOSE_SAFE_DEPOSIT = RDR_PURPOSE_LOCKER_BANK
+        // 031's safe-deposit reader (its data read as a locker bank); a purpose of its own, as 031 keeps it apart from the locker bank reader, numbered after it
+        RDR_PURPOSE_SAFE_DEPOSIT = RDR_PURPOSE_LOCKER_BANK + 1
     }
 }
