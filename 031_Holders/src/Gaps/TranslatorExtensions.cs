@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
+using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace Holders
@@ -44,6 +46,18 @@ namespace Holders
         internal static int CountToMaxOrDefault(this int count, int max)
         {
             return Math.Min(count, max);
+        }
+
+        /// <summary>The reader in the given slot, or null when the slot holds none (the reader builder then makes one).</summary>
+        internal static Reader GetDevice(this List<Reader> readers, int slot)
+        {
+            return slot < readers.Count ? readers[slot] : null;
+        }
+
+        /// <summary>The enum value's number (the action writer's warning names the action kind by it).</summary>
+        internal static int GetEnumValue(this Enum value)
+        {
+            return Convert.ToInt32(value);
         }
 
         /// <summary>A 32-bit field as the controller holds it.</summary>
