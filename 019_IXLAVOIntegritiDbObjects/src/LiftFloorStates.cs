@@ -44,6 +44,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// Un-Secured Unexpected
         /// </summary>
         [IRDescription("Un-Secured (Unexpected)")]
-        DesecuredUnexpected = 6
+        DesecuredUnexpected = 6,
+
+        // The lift view's name for Desecured.
+        Unsecured = Desecured
     }
 }

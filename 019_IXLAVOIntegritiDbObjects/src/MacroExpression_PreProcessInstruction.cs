@@ -35,7 +35,11 @@ namespace IXLAVO.Integriti.DbObjects
         // (its callers do not pin it to one of the values above).
         Or = Toggle + 1,
         // The macro editor's restart action: raised on assert (Any), nothing on de-assert (Never).
-        Any = TurnOn, Never = None
+        Any = TurnOn, Never = None,
+
+        // The lift view's floor menu: Set secures (and restores, which the action menus send with On), Unset desecures.
+        Set = TurnOn,
+        Unset = TurnOff
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode
@@ -57,6 +61,9 @@ namespace IXLAVO.Integriti.DbObjects
         DeAssert,
         Start = Assert, Activation = Assert, OnAssertRaise = Assert, End = DeAssert,
         // The macro editor invokes its restart action (OnAssert = Any) with Low: only Assert runs it.
-        Low = Assert
+        Low = Assert,
+
+        // The lift view invokes its operator floor actions with System: run as an assert.
+        System = Assert
     }
 }

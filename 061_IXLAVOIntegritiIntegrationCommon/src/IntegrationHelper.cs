@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.ORM;
 
 namespace IXLAVO.Integriti.Integration.Common
 {
@@ -102,6 +105,16 @@ namespace IXLAVO.Integriti.Integration.Common
             {
                 Thread.Sleep(wait > waitTime ? waitTime : wait);
             }
+        }
+
+        /// <summary>
+        /// The dragged items a viewer can take: those naming an entity type and an id. Null when
+        /// there is none, so the viewer refuses the drop.
+        /// </summary>
+        public static List<TypedIdentifier> FindValidDragData(List<TypedIdentifier> itemIds)
+        {
+            var valid = itemIds?.Where(id => id?.Type != null && id.ID != null).ToList();
+            return valid?.Count > 0 ? valid : null;
         }
     }
 }

@@ -275,7 +275,7 @@ namespace App.Schematics
 		{
 			// Export starts from now when there is no linked collection or it auto-detects its
 			// date; otherwise it starts from the collection's playback date.
-			using (ExportFootageForm form1 = new ExportFootageForm(this, LinkedViewerCollection == null || LinkedViewerCollection.AutoDetect ? DateTimeOffset.Now : LinkedViewerCollection.StartPlaybackDate, DeviceData, this.Capabilities.SupportedExportCommands))
+			using (ExportFootageForm form1 = new ExportFootageForm(this, LinkedViewerCollection == null || LinkedViewerCollection.IsLive ? DateTimeOffset.Now : LinkedViewerCollection.ControlBarDateTime, DeviceData, this.Capabilities.SupportedExportCommands))
 			{
 				form1.ShowDialog(this);
 			}

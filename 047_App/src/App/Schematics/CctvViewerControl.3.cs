@@ -382,8 +382,8 @@ namespace App.Schematics
             {
                 // Hide the right click context menu
                 ptzContextMenu.HidePopup();
-                // A left click makes this viewer the active one in its collection.
-                LinkedViewerCollection?.NotifyActive(this);
+                // A left click shows this viewer in its collection's main viewer.
+                LinkedViewerCollection?.ShowViewerDevice(this);
             }
         }
 

@@ -20,6 +20,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout.Utils;
 using IXLAVO.Integriti.Client;
 using IXLAVO.Integriti.Integration.Common;
+using Util = IXLAVO.Integriti.Integration.Client.Util;
 
 namespace App.Schematics
 {
@@ -115,7 +116,7 @@ namespace App.Schematics
             InitialiseForDevice();
             // Without a persisted connection the server sends no queue changes, so the grid stays
             // empty; the warning tells the operator why.
-            if (m_device.PersistedConnectionRunMode == PersistedConnectionRunMode.DoNotPersist)
+            if (m_device.PersistedConnectionRunMode == PersistedConnectionRunMode.Disabled)
             {
                 MessageBox.Show("WARNING: Call queue will not be shown until 'Maintain Persisted Connection' is enabled", "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -123,20 +124,20 @@ namespace App.Schematics
 
         private void InitialiseForDevice()
         {
-            layoutItemAnswerCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.Answer) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            layoutItemEndCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.End) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemAnswerCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.AnswerCall) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemEndCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.EndCall) ? LayoutVisibility.Always : LayoutVisibility.Never;
             // The group visibility must be set after its items, because it checks whether any item
             // was left at Always; a group with no allowed commands is hidden so it leaves no empty
             // frame.
             layoutGroupBasicCallCommands.Visibility = layoutGroupBasicCallCommands.Items.Any(x => x.Visibility == LayoutVisibility.Always) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            layoutItemEndpointVolume.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.SetVolume) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            layoutItemForwardCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.Forward) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            layoutItemHoldCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.Hold) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemEndpointVolume.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.Volume) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemForwardCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.ForwardCall) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemHoldCall.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.HoldCall) ? LayoutVisibility.Always : LayoutVisibility.Never;
             // Same rule as the basic group: this line has to follow the Hold and Forward
             // visibility lines above it.
             layoutGroupAdvancedCallCommands.Visibility = layoutGroupAdvancedCallCommands.Items.Any(x => x.Visibility == LayoutVisibility.Always) ? LayoutVisibility.Always : LayoutVisibility.Never;
             layoutGroupDoorControl.Visibility = Util.CanPerformIntercomDoorCommand(m_device) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            layoutItemPTT.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.SimulateKeypadButton) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemPTT.Visibility = Util.CanPerformIntercomCommand(m_device, IntercomCommand.SimulateButtonPress) ? LayoutVisibility.Always : LayoutVisibility.Never;
 
             UpdateCommandStates();
         }
@@ -147,17 +148,17 @@ namespace App.Schematics
             // Answer is available only on a ringing call; End, volume and PTT are available on
             // ringing or connected calls; Hold and Forward only on connected ones. Lock and unlock
             // need nothing beyond a focused row.
-            btnAnswerCall.Enabled = queueData != null && queueData.QueueType == IntercomQueueType.Ringing;
-            btnEndCall.Enabled = queueData != null && (queueData.QueueType == IntercomQueueType.Connected || queueData.QueueType == IntercomQueueType.Ringing);
+            btnAnswerCall.Enabled = queueData != null && queueData.QueueType == IntercomQueueType.CallRequest;
+            btnEndCall.Enabled = queueData != null && (queueData.QueueType == IntercomQueueType.CallConnected || queueData.QueueType == IntercomQueueType.CallRequest);
             btnLock.Enabled = queueData != null;
             btnUnlock.Enabled = queueData != null;
-            trkBarVolume.Enabled = queueData != null && (queueData.QueueType == IntercomQueueType.Connected || queueData.QueueType == IntercomQueueType.Ringing);
-            btnHoldCall.Enabled = queueData != null && queueData.QueueType == IntercomQueueType.Connected;
-            btnForwardCall.Enabled = queueData != null && queueData.QueueType == IntercomQueueType.Connected;
+            trkBarVolume.Enabled = queueData != null && (queueData.QueueType == IntercomQueueType.CallConnected || queueData.QueueType == IntercomQueueType.CallRequest);
+            btnHoldCall.Enabled = queueData != null && queueData.QueueType == IntercomQueueType.CallConnected;
+            btnForwardCall.Enabled = queueData != null && queueData.QueueType == IntercomQueueType.CallConnected;
             // Video is offered whenever either end has a device; the camera lookup itself still
             // uses only the end chosen by the check boxes.
             btnShowVideo.Enabled = btnVideoNewWindow.Enabled = queueData != null && (queueData.OriginDeviceId != Guid.Empty || queueData.DestinationDeviceId != Guid.Empty);
-            btnSimulatePTT.Enabled = queueData != null && (queueData.QueueType == IntercomQueueType.Connected || queueData.QueueType == IntercomQueueType.Ringing);
+            btnSimulatePTT.Enabled = queueData != null && (queueData.QueueType == IntercomQueueType.CallConnected || queueData.QueueType == IntercomQueueType.CallRequest);
             chkOrigin.Enabled = queueData != null && queueData.OriginDeviceId != Guid.Empty;
             chkDestination.Enabled = queueData != null && queueData.DestinationDeviceId != Guid.Empty;
             // When only one end of the call has a device, that end is forced into the radio group

@@ -34,7 +34,7 @@ namespace App.Schematics
             {
                 m_controller = value;
                 if (m_controller.LinkedViewerCollection != null)
-                    m_controller.LinkedViewerCollection.OnLinkedViewerPlaybackCommandChanged += ActiveViewer_OnPlaybackCommandChanged;
+                    m_controller.LinkedViewerCollection.PlaybackCommandChanged += ActiveViewer_OnPlaybackCommandChanged;
             }
         }
 
@@ -76,7 +76,7 @@ namespace App.Schematics
             SetVisibilityForAvailableCommands(layoutControlPTZ.Items, m_supportedPtzCommands);
             // Replays the current playback state so the panel opens in the right mode; with no
             // linked collection it assumes Live.
-            ActiveViewer_OnPlaybackCommandChanged(null, new IXLAVO.Util.EventArgs<PlaybackCommand>(Viewer.LinkedViewerCollection?.PlaybackCommand ??  PlaybackCommand.Live));
+            ActiveViewer_OnPlaybackCommandChanged(null, new IXLAVO.Util.EventArgs<PlaybackCommand>(Viewer.LinkedViewerCollection?.CurrentPlaybackCommand ??  PlaybackCommand.Live));
             SetupPtzView(capabilities.AvailablePresets, capabilities.AvailableTours);
         }
 

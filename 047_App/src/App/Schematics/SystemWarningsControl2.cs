@@ -93,7 +93,7 @@ namespace App.Schematics
         public void StartMonitoring()
         {
             ClientContext.ClientSession.Services.NotificationServices.SystemWarningChanged += SystemWarningChanged;
-            warningRecordsThrottle.Debounce(UpdateSystemWarnings, triggerImmediately: false);
+            warningRecordsThrottle.Debounce(UpdateSystemWarnings, alwaysRunOnTimerThread: true);
 
             timer.Change(TimeSpan.FromMinutes(30), TimeSpan.FromMinutes(30));
         }
@@ -110,9 +110,9 @@ namespace App.Schematics
 
             timer.Change(TimeSpan.FromMinutes(30), TimeSpan.FromMinutes(30));
             ClientContext.ClientSession.Services.NotificationServices.SystemWarningChanged += SystemWarningChanged;
-            // The refresh here passes triggerImmediately true, so the display catches up on
+            // The refresh here may run at once (not on the timer thread), so the display catches up on
             // changes missed while paused.
-            warningRecordsThrottle.Debounce(UpdateSystemWarnings, triggerImmediately: true);
+            warningRecordsThrottle.Debounce(UpdateSystemWarnings, alwaysRunOnTimerThread: false);
             paused = false;
         }
 
@@ -162,12 +162,12 @@ namespace App.Schematics
         /// </summary>
         private void HandleTimerTick(object state)
         {
-            warningRecordsThrottle.Debounce(UpdateSystemWarnings, triggerImmediately: false);
+            warningRecordsThrottle.Debounce(UpdateSystemWarnings, alwaysRunOnTimerThread: true);
         }
 
         private void SystemWarningChanged(object sender, IXLAVO.Util.EventArgs<bool> e)
         {
-            warningRecordsThrottle.Debounce(UpdateSystemWarnings, triggerImmediately: true);
+            warningRecordsThrottle.Debounce(UpdateSystemWarnings, alwaysRunOnTimerThread: false);
         }
 
         private void UpdateSystemWarnings()

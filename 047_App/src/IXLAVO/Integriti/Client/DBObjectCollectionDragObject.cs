@@ -26,5 +26,8 @@ namespace IXLAVO.Integriti.Client
         public List<Type> ItemTypes { get; }
 
         public DBObject FirstItem => Items.FirstOrDefault();
+
+        /// <summary>The dragged objects as type and id, as viewers take them.</summary>
+        public List<TypedIdentifier> ItemIds => Items.Select(i => new TypedIdentifier(i)).ToList();
     }
 }
