@@ -253,7 +253,35 @@ namespace IXLAVO.Integriti.DbObjects
         FirmwareRelated = ControllerFirmwareVersion,
         BadPeripheralsDetected = MissingUEK,
         WarningDontHaveEnoughPermission = ControllerLicensing,
-        ProgramUpdateAvailable = ServerIdWriteFailure + 1
+        ProgramUpdateAvailable = ServerIdWriteFailure + 1,
+
+        // The system-warning details panel's names (one each, so its switches keep distinct cases).
+        Discovery = ServerOffline,
+        ReviewDB = ReviewDatabaseCreationFailure,
+        Free = LowDriveCapacity,
+        Performance = SystemPerformance,
+        SqlSettings = SqlConfiguration,
+        Version = VersionCompatibility,
+        UnsecuredLogin = DefaultUserCredentials,
+        PasswordPolicy = SecurityPolicyNotConfigured,
+        OperatorTypeRequired = OperatorWithoutOperatorType,
+        CommHanderConfigWarning = InsecureCommunicationHandler,
+        ControllerFirmwareNotPackaged = ControllerFirmwareVersion,
+        ModuleFirmwareOld = ModuleFirmwareVersion,
+        ControllerFirmwareGreaterThanPackaged = ControllerFirmwareTooNew,
+        HardwareAbout = ControllerDataSyncError_Read,
+        HardwareSynchronisation = ControllerDataSyncError_Write,
+        HardwareCommunication = OfflineController,
+        HardwarePower = OfflineHardwareModule,
+        HardwareBatteryError = BatteryTestFailure,
+        HardwareComponentError = ModuleHealth,
+        License_NotEnoughControllers = ControllerLicensing,
+        Level5UserExpansionNotEnabled = MissingUEK,
+        PartitionedNotSupported = FirmwareDoesNotSupportPartition,
+        IntegrationMonitorWarning = OfflineIntegration,
+        IntegrationSynchronisation = IntegrationDataSyncError,
+        License_Service = IntegrationLicensing,
+        Authentication_ExternalAuthenticationMissing = OperatorLegacyOAuthAuthentication
     }
     /// <summary>
     /// The categories are numbered 0 to 4 with None as 0.

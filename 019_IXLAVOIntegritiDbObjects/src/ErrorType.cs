@@ -45,6 +45,25 @@ namespace IXLAVO.Integriti.DbObjects
         Custom = GeneralError,
         ControllerWriteFailed = ControllerWriteError,
         ErrorDontHaveEnoughPermission = UserLicensingViolation,
-        ErrorTooManyDoors = DoorLicensingViolation
+        ErrorTooManyDoors = DoorLicensingViolation,
+
+        // The system-warning details panel's sync-error names: those that match a code above, then new codes at the end.
+        ControllerLicenseInsufficient = DoorLicensingViolation,
+        ItemListTooLong = ElementsWontFit,
+        PermissionNotFound = InvalidQpair,
+        OutOfRange = EntityOutOfRange,
+        License_InsufficientUsers = UserLicensingViolation,
+        InstructionInvalid = UnknownAction,
+        ModuleUnsupported = LowDriveCapacity + 1,
+        RTEToBig = LowDriveCapacity + 2,
+        ParentModuleDefinitionLimit = LowDriveCapacity + 3,
+        RecipientPrivilegeInvalid = LowDriveCapacity + 4,
+        ScheduleInvalid = LowDriveCapacity + 5,
+        DayNotFound = LowDriveCapacity + 6,
+        HolidayNotFound = LowDriveCapacity + 7,
+        DefinitionMissing = LowDriveCapacity + 8,
+        FeatureNotSupported = LowDriveCapacity + 9,
+        MaxLimitReached = LowDriveCapacity + 10,
+        InconsistentDefinitions = LowDriveCapacity + 11
     }
 }

@@ -27,7 +27,7 @@ namespace App.Schematics
             // the control can still be drawn.
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime)
             {
-                EntityPermission permission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(IXLAVO.Integriti.DbObjects.Integrations.CCTVLayout));
+                App.Mqtt.ICrudPermissions permission = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(IXLAVO.Integriti.DbObjects.Integrations.CCTVLayout));
                 btnCCTVLayout.Enabled = permission.View;
                 btnCreateCCTVLayout.Visibility = permission.Create ? BarItemVisibility.Always : BarItemVisibility.Never;
                 // Update and Edit Settings share the Edit permission. RefreshLayoutState later

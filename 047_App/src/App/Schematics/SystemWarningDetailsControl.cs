@@ -249,17 +249,17 @@ namespace App.Schematics
             switch (WarningID.WarningType)
             {
                 case WarningType.Discovery:
-                    if (ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetPermissions(typeof(ServerInstance)).View)
+                    if (ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(ServerInstance)).View)
                         return IXLAVO.Util.TS.Translate("Show Server Instances");
                     return "";
                 case WarningType.ReviewDB:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.CanAdministerServers))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.CanAdministerServers))
                         return IXLAVO.Util.TS.Translate("Show Current Review Databases");
                     return "";
                 case WarningType.Free:
                     return "";
                 case WarningType.Performance:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.CanAdministerServers))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.CanAdministerServers))
                         return IXLAVO.Util.TS.Translate("Show System Performance History");
                     return "";
                 case WarningType.SqlSettings:
@@ -286,15 +286,15 @@ namespace App.Schematics
                         return IXLAVO.Util.TS.TranslateFS("Edit {0}", ((SystemSecurityWarning)WarningID).AffectedCommunicationHandler);
                     return "";
                 case WarningType.ControllerFirmwareNotPackaged:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.UpgradeControllerFirmware))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.UpgradeControllerFirmware))
                         return IXLAVO.Util.TS.Translate("Update Firmware");
                     return "";
                 case WarningType.ModuleFirmwareOld:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.UpgradeControllerFirmware))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.UpgradeControllerFirmware))
                         return IXLAVO.Util.TS.Translate("Update Firmware");
                     return "";
                 case WarningType.ControllerFirmwareGreaterThanPackaged:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.UpgradeControllerFirmware))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.UpgradeControllerFirmware))
                         return IXLAVO.Util.TS.Translate("Update Firmware");
                     return "";
                 case WarningType.HardwareAbout:
@@ -314,7 +314,7 @@ namespace App.Schematics
                         return IXLAVO.Util.TS.TranslateFS("Edit {0}", WarningID.AffectedEntity);
                     return "";
                 case WarningType.License_NotEnoughControllers:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.CanManageLicenses))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.CanManageLicenses))
                         return IXLAVO.Util.TS.Translate("Show License Manager");
                     return "";
                 case WarningType.Level5UserExpansionNotEnabled:
@@ -322,7 +322,7 @@ namespace App.Schematics
                         return IXLAVO.Util.TS.TranslateFS("Edit {0}", ((HardwareWarning)WarningID).Controller);
                     return "";
                 case WarningType.PartitionedNotSupported:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.UpgradeControllerFirmware))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.UpgradeControllerFirmware))
                         return IXLAVO.Util.TS.Translate("Update Firmware");
                     return "";
                 case WarningType.IntegrationMonitorWarning:
@@ -334,7 +334,7 @@ namespace App.Schematics
                         return IXLAVO.Util.TS.TranslateFS("Edit {0}", WarningID.AffectedEntity);
                     return "";
                 case WarningType.License_Service:
-                    if (ClientContext.ClientSession.Permissions.AnyFeatureForAll(x => x.CanManageLicenses))
+                    if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(x => x.CanManageLicenses))
                         return IXLAVO.Util.TS.Translate("Show License Manager");
                     return "";
             }
