@@ -107,6 +107,10 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("User List")] UserList = 514,
         [IRDescription("User Qualification")] UserQualification = 515,
         [IRDescription("Location List")] LocationList = 516,
-        [IRDescription("Unknown Entity")] UnknownEntity = 0xFF00
+        [IRDescription("Unknown Entity")] UnknownEntity = 0xFF00,
+
+        // The navigation tree keys a controller's module 1 (its control module) under these names.
+        IntegritiController = ControlModule,
+        MODULE = ControlModule
     }
 }

@@ -146,6 +146,10 @@ namespace IXLAVO.Integriti.DbObjects
         /// The type a plug-in device stands for when its own type has no stored counterpart; no
         /// entity class is mapped to it.
         /// </summary>
-        Subsystem = Unknown
+        Subsystem = Unknown,
+
+        // The navigation tree's names for the CCTV device types.
+        CCTV_Recorder = Recorder,
+        CCTV_Camera = Camera
     }
 }

@@ -72,6 +72,20 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Virtual Module")]
         VirtualModule = 22,
         Controller = ControlModule,
-        NotModule = None
+        NotModule = None,
+
+        // The navigation tree's name for no module type.
+        Undefined = None,
+
+        // The navigation tree's module names: those that match a module above, then new ones (23 up).
+        IntegritiController = ControlModule,
+        IntelligentLanAccessModule = IntelligentReader,
+        SingleLanAccessModule = TwoDoorReader,
+        IntelligentReaderIP = IntelligentReader,
+        IntelligentReaderES = IntelligentReader,
+        IntelligentReaderTcp = IntelligentReader,
+        OctaveDoorModule = 23,
+        OctaveSE4DoorModule = 24,
+        LIFT = 25
     }
 }

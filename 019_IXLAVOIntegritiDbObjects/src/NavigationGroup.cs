@@ -28,7 +28,15 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDisplayName("Name"), ORM.Mapping.Column]
 		public string Name { get; set; }
 
-        public enum Types { Site, Label, Partition, Document, Patrol, SiteKeyword, Keyword = SiteKeyword, System = Site, Folder = Label }
+        public enum Types { Site, Label, Partition, Document, Patrol, SiteKeyword, Keyword = SiteKeyword, System = Site, Folder = Label,
+            // The navigation tree's residence groups and its navigation-trees root (no group here is either).
+            Residence = SiteKeyword + 1, NavigationTrees = SiteKeyword + 2 }
+
+        /// <summary>
+        /// The tree key of the residence root. No navigation group of this system is a residence,
+        /// so its ID (-2, below the -1 of "no parent") matches no group's key.
+        /// </summary>
+        public static readonly (Types Type, long ID) NavigationGroupResidenceKey = (Types.Residence, -2);
         public abstract NavigationGroup.Types NavigationGroupType { get; }
 
         [DelayLoad(false), ManyToOne(ColumnName = "Parent_ID")]

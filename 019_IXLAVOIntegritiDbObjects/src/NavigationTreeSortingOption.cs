@@ -26,6 +26,11 @@ namespace IXLAVO.Integriti.DbObjects
         /// By state
         /// </summary>
         [IRDescription("Sort by State")]
-        State = 2
+        State = 2,
+
+        // The navigation tree's names: Default/None leave the tree unsorted, Health sorts by state.
+        Default = Unsorted,
+        None = Unsorted,
+        Health = State
     }
 }

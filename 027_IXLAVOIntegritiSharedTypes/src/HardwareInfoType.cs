@@ -25,6 +25,14 @@ namespace IXLAVO.Integriti.SharedTypes
         // Names the server's hardware permission filter uses: a reader is a Unibus device on a controller or module.
         Module = LANModule,
         Reader = UnibusModule,
-        RIUMatrix = ThirdPartyController
+        RIUMatrix = ThirdPartyController,
+
+        // The navigation tree's names: a device, control or panel node is the controller; IO and Output match no kind above.
+        Device = Controller,
+        Control = Controller,
+        Panel = Controller,
+        ThirdPartySystem = ThirdPartyController,
+        IO = ThirdPartyController + 1,
+        Output = ThirdPartyController + 2
     }
 }

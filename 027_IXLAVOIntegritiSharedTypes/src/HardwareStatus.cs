@@ -36,6 +36,14 @@ namespace IXLAVO.Integriti.SharedTypes
         OnlineNotSynced,
         OnlineSycning = Synchronizing,
         OnlineFirmware = FirmwareUpdating,
-        OnlineUploading = Synchronizing_Out
+        OnlineUploading = Synchronizing_Out,
+
+        // The navigation tree's status filter names; Failure and WebInterface match no state above.
+        Unknown = None,
+        Disconnected = Offline,
+        OK = Online,
+        NetworkProgramming = Synchronizing,
+        Failure = OnlineNotSynced + 1,
+        WebInterface = OnlineNotSynced + 2
     }
 }

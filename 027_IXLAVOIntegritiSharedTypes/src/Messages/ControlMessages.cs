@@ -96,6 +96,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 
         /// <summary>The user of the operator who sent the command.</summary>
         public IXLAVO.Integriti.DbObjects.User DoerUser { get; set; }
+
+        /// <summary>SetOSDPAddress: the reader's current and new OSDP bus address.</summary>
+        public byte OSDPFromAddress { get; set; }
+        public byte OSDPToAddress { get; set; }
     }
 
     /// <summary>Moves a controller's review (event upload) pointer.</summary>

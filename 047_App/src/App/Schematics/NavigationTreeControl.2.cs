@@ -63,7 +63,7 @@ namespace App.Schematics
             var checkEdit = (CheckEdit)sender;
             treeList.NodesIterator.DoOperation(node => SetNodeVisibilityRecursively(node, checkEdit.Checked));
 
-            controller.RefreshTree();
+            controller.Initialize();
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace App.Schematics
             }
             // The controller is told about the selection only after EndUpdate. It runs after the
             // finally block, so it is skipped if the menu rebuild throws.
-            controller.OnGroupSelected(navigationTreeItem.Value);
+            controller.ApplyNavigationGroup(navigationTreeItem.Value);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace App.Schematics
             {
                 barManager.EndUpdate();
             }
-            controller.OnControllerSelected(navigationTreeItem.Value);
+            controller.ApplyHardwareInfo(navigationTreeItem.Value);
         }
 
         #region Context Menu

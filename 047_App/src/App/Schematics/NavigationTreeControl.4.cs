@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.EntityManager;
+using static IXLAVO.Integriti.DbObjects.EntityManager;
 using System.Reflection;
 using DevExpress.XtraEditors;
 using IXLAVO.Integriti.SharedTypes;
@@ -27,11 +27,11 @@ namespace App.Schematics
             if (entry == null || entry.ModuleType == ModuleType.LIFT)
                 return;
 
-            if (NavigationState.Client2.FocussedController == null)
+            if (NavigationState.Instance.FocussedController == null)
                 return;
 
 
-            var item = ClientMetadataHolder.Instance.CreateEntity(entry.Type, (int)NavigationState.Client2.FocussedController._ID);
+            var item = ClientMetadataHolder.Instance.CreateEntity(entry.Type, (int)NavigationState.Instance.FocussedController._ID);
             var form = new ItemEditorForm(new ObjectEditorProvider())
             {
                 DataSource = item
@@ -309,7 +309,7 @@ namespace App.Schematics
 
             var msg = new ControllerOperationMessage
             {
-                Todo = op,
+                Action = op,
                 EntityKey = hwId.NaturalKey
             };
 

@@ -185,14 +185,14 @@ namespace App.Schematics
 
 
             // Add the default tree item images
-            imageCache.Add(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
-            imageCache.Add(NavigationGroup.Types.Label, ImageResources.DBEdit_Keyword_16x16);
-            imageCache.Add(NavigationGroup.Types.Partition, ImageResources.partition_16x16);
+            imageCache.AddImage(NavigationGroup.Types.Site, ImageResources.DBEdit_Site_16x16);
+            imageCache.AddImage(NavigationGroup.Types.Label, ImageResources.DBEdit_Keyword_16x16);
+            imageCache.AddImage(NavigationGroup.Types.Partition, ImageResources.partition_16x16);
 
             // Every unibus module type gets the same generic module icon, keyed by its enum value.
             foreach (UnibusType module in Enum.GetValues(typeof(UnibusType)))
             {
-                imageCache.Add(module, ImageResources.unibus_module_16x16);
+                imageCache.AddImage(module, ImageResources.unibus_module_16x16);
             }
 
             // Add the special tree item images
@@ -204,28 +204,28 @@ namespace App.Schematics
                     // Undefined and controller module types get no entity icon here. The
                     // controller image is added explicitly after this loop.
                     if (entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Undefined || entityInfo.ModuleType == IXLAVO.Integriti.DbObjects.ModuleType.Controller) continue;
-                    imageCache.Add(entityInfo.ModuleType, entity.SmallIconImage);
+                    imageCache.AddImage(entityInfo.ModuleType, entity.SmallIconImage);
                 }
             }
 
             //Manually control controller shaped image, as it changes for some controllers
-            imageCache.Add(ModuleType.Controller, ImageResources.DBEdit_Controller);
+            imageCache.AddImage(ModuleType.Controller, ImageResources.DBEdit_Controller);
             // Warning images are cached under their own keys, so a tree item can switch to the
             // warning variant without replacing the base controller icon.
-            imageCache.Add(HardwareTreeItem.ControllerWarningImage, ImageResources.DBEdit_Controller_Warning);
+            imageCache.AddImage(HardwareTreeItem.ControllerWarningImage, ImageResources.DBEdit_Controller_Warning);
 
             //For Salto and Dorma, add in the proper icons
-            imageCache.Add(typeof(SaltoController), ImageResources.ThirdPartyLogo_Salto);
-            imageCache.Add(typeof(DormakabaController), ImageResources.ThirdPartyLogo_Dorm);
+            imageCache.AddImage(typeof(SaltoController), ImageResources.ThirdPartyLogo_Salto);
+            imageCache.AddImage(typeof(DormakabaController), ImageResources.ThirdPartyLogo_Dorm);
             // These controller types are keyed by their type and reuse the plain controller image.
             // The Salto and Dormakaba types map to their own logos instead.
-            imageCache.Add(typeof(Veldadex1KController), ImageResources.DBEdit_Controller);
-            imageCache.Add(typeof(SchindlerController), ImageResources.DBEdit_Controller);
-            imageCache.Add(HardwareTreeItem.ThirdPartyWarningImage, ImageResources.ThirdPartyLogo_Salto_Warning);
+            imageCache.AddImage(typeof(Veldadex1KController), ImageResources.DBEdit_Controller);
+            imageCache.AddImage(typeof(SchindlerController), ImageResources.DBEdit_Controller);
+            imageCache.AddImage(HardwareTreeItem.ThirdPartyWarningImage, ImageResources.ThirdPartyLogo_Salto_Warning);
 
             // Add the integrated device images
-            imageCache.Add(IntegratedDeviceType.CCTV_Recorder, ActionHelpers.ToBitmap(ImageResources.DBEdit_IntegratedDevice_CCTVRecorder, new Size(16, 16)));
-            imageCache.Add(IntegratedDeviceType.CCTV_Camera, ActionHelpers.ToBitmap(ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new Size(16, 16)));
+            imageCache.AddImage(IntegratedDeviceType.CCTV_Recorder, ActionHelpers.ToBitmap(ImageResources.DBEdit_IntegratedDevice_CCTVRecorder, new Size(16, 16)));
+            imageCache.AddImage(IntegratedDeviceType.CCTV_Camera, ActionHelpers.ToBitmap(ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new Size(16, 16)));
 
             // The cache's image list becomes the tree's state images. Keys added to the cache
             // after this line depend on how the cache updates that list.
@@ -317,7 +317,7 @@ namespace App.Schematics
 
             // The sorting option is read from the first system settings result. It is read once
             // per activation and later changes are not picked up.
-            sortingOption = ClientContext.ClientSession.DataServices.Query<SystemSettings>().FirstResult().NavTreeSortingOption ;
+            sortingOption = ClientContext.ClientSession.DataServices.CreateQuery<SystemSettings>().FirstResult().NavTreeSortingOption ;
             // Custom name sorting is only hooked up when the option is not Default. Deactivate
             // checks the same field to decide whether to unhook, so the field must not change
             // while the control is active.

@@ -35,14 +35,14 @@ namespace App.Schematics
             {
                 if (NavigationState.Instance.FocussedGroup != null)
                 {
-                    controller.SetFocus(NavigationState.Instance.FocussedGroup);
+                    controller.ApplyNavigationGroup(NavigationState.Instance.FocussedGroup);
                 }
 
                 if (NavigationState.Instance.CurrentController != null)
                 {                    
                     // The controller is focused after the group, so the controller ends up with
                     // focus when both are set.
-                    controller.SetFocus(NavigationState.Instance.CurrentController);
+                    controller.ApplyHardwareInfo(NavigationState.Instance.CurrentController);
                 }
             }
 
