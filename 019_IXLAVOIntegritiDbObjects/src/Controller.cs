@@ -820,7 +820,11 @@ namespace IXLAVO.Integriti.DbObjects
             // names the controller server (015) uses: a new panel is taken on the automatic path (dial-in) or left disabled (standalone)
             DialIn = Auto,
             Standalone = Disabled,
-            Unknown = Auto
+            Unknown = Auto,
+
+            // The navigation tree's names: the server keeps the connection (Server), or none is kept (Offline).
+            Server = Auto,
+            Offline = Disabled
         }
 
         /// <summary>

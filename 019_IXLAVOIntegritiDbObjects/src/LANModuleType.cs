@@ -118,6 +118,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// records.
         /// </summary>
         [IRDescription("RF Door Module")]
-        RfDoorModule = 24
+        RfDoorModule = 24,
+
+        // The navigation tree's name for an intelligent reader module's LAN type.
+        DCP = InteligentFourDoorReader
     }
 }

@@ -97,7 +97,7 @@ namespace App.Schematics
 
             selectedReview = context.review;
             context.isFlagged = ClientContext.ClientSession.Permissions.TypePermissionsSummary
-                .GetDbObjectPermissionForType(typeof(Integriti.RadioExpanderModule)).Edit;
+                .ForType(typeof(Integriti.RadioExpanderModule)).Edit;
 
             List<object> CreatedSubMenu = new List<object>();
 
@@ -377,11 +377,11 @@ namespace App.Schematics
 
             // Copy needs create permission on evidence items, while paste needs only view
             // permission.
-            copyItem.Visibility = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetDbObjectPermissionForType(typeof(EvidenceItem)).Create
+            copyItem.Visibility = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EvidenceItem)).Create
                 ? BarItemVisibility.Always
                 : BarItemVisibility.Never;
 
-            pasteItem.Visibility = ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetDbObjectPermissionForType(typeof(EvidenceItem)).View
+            pasteItem.Visibility = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(EvidenceItem)).View
                     ? BarItemVisibility.Always
                     : BarItemVisibility.Never;
         }

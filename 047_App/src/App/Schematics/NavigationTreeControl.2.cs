@@ -93,9 +93,9 @@ namespace App.Schematics
             currentItem = navItem;
             switch (navItem.Key.Type)
             {
-                case NavigationTreeKey.NavigationItemType.Group:
-                case NavigationTreeKey.NavigationItemType.Integrity:
-                    // Integrity items are cast to NavigationGroupItem here. Any Integrity item
+                case NavigationTreeKey.NavigationItemType.Site:
+                case NavigationTreeKey.NavigationItemType.Partition:
+                    // Partition items are cast to NavigationGroupItem here. Any partition item
                     // that is not a group would throw.
                     ShowGroupMenu((NavigationGroupItem)navItem);
                     break;
@@ -266,10 +266,10 @@ namespace App.Schematics
             {
                 switch (navigationItem.Key.Type)
                 {
-                    case NavigationTreeKey.NavigationItemType.Group:
-                    case NavigationTreeKey.NavigationItemType.Integrity:
+                    case NavigationTreeKey.NavigationItemType.Site:
+                    case NavigationTreeKey.NavigationItemType.Partition:
                     case NavigationTreeKey.NavigationItemType.Label:
-                        // Label items get the label menu; groups and Integrity items get the
+                        // Label items get the label menu; sites and partitions get the
                         // generic menu.
                         if (navigationItem is LabelItem)
                         {

@@ -145,9 +145,9 @@ namespace App.Schematics
             var controllers = ClientContext.ClientSession.DataServices.Query<Controller>().Where(c => items.Select(hw => hw.Value.ID.ID).Contains((long)c.ID)).ToList();
 
             // Controller-to-server resync is refused for the whole selection if any selected
-            // controller has ControllerEnabled set to false. A null value counts as enabled. The
-            // check happens before any command is sent, so a refusal sends nothing at all.
-            if (controllers.Any(c => !c.ControllerEnabled.GetValueOrDefault(true)))
+            // controller has its read channel disabled (upload sync behaviour). The check happens
+            // before any command is sent, so a refusal sends nothing at all.
+            if (controllers.Any(c => c.UploadSyncBehaviour == Controller.UploadSyncBehaviours.DisableReadChannel))
             {
                 XtraMessageBox.Show(TS.Translate("Unable to Resynchronize (Controller -> Server): The Read Channel is disabled on 1 or more of the selected Controllers"), TS.Translate("Unable To Resynchronise"));
                 return;
@@ -247,7 +247,7 @@ namespace App.Schematics
             var controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(id);
             if (controller != null)
             {
-                ClientMetadataHolder.Instance.SelectNode(typeof (ControlModule), nk, true);
+                ClientMetadataHolder.Instance.FocusEntity(typeof (ControlModule), nk);
             }
             else
             {

@@ -235,7 +235,7 @@ namespace App.Schematics
 			}
 
 			// If the created dock panel is not a module dashboard, no module is assigned to it.
-			var dashboardDockPanel = ClientMetadataHolder.Instance.AddDockPanel() as ModuleDashboardDockPanel;
+			var dashboardDockPanel = ClientMetadataHolder.Instance.CreateModuleDashboardPanel() as ModuleDashboardDockPanel;
 
 			if (dashboardDockPanel != null)
 			{

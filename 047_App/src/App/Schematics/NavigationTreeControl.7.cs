@@ -45,36 +45,36 @@ namespace App.Schematics
 
 		private void AddControllerTypeZeroHardwareOne()
 		{
-			ShowNewControllerForm(ControllerType.Controller, Controller.ControllerHardwareTypes.Integriti);
+			ShowNewControllerForm(ControllerType.IntegritiController, Controller.ControllerHardwareTypes.Integriti_ISC);
 		}
 
 		private void AddControllerTypeZeroHardwareTwo()
 		{
-			ShowNewControllerForm(ControllerType.Controller, Controller.ControllerHardwareTypes.SiferD);
+			ShowNewControllerForm(ControllerType.IntegritiController, Controller.ControllerHardwareTypes.Integriti_IAC);
 		}
 
 		/// <summary>
-		/// Door, Liftdeck, Panel and VirtualMercury controllers are always created with Mercury
-		/// hardware. Only the Controller type is paired with Integriti or SiferD.
+		/// Third-party controllers (Salto, Dormakaba, Veldadex 1K, Schindler) are created with no
+		/// hardware type. Only the Integriti controller is paired with ISC or IAC hardware.
 		/// </summary>
 		private void AddControllerTypeOneHardwareZero()
 		{
-			ShowNewControllerForm(ControllerType.Door, Controller.ControllerHardwareTypes.Mercury);
+			ShowNewControllerForm(ControllerType.SaltoController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
 		private void AddControllerTypeTwoHardwareZero()
 		{
-			ShowNewControllerForm(ControllerType.Liftdeck, Controller.ControllerHardwareTypes.Mercury);
+			ShowNewControllerForm(ControllerType.DormakabaController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
 		private void AddControllerTypeFiveHardwareZero()
 		{
-			ShowNewControllerForm(ControllerType.Panel, Controller.ControllerHardwareTypes.Mercury);
+			ShowNewControllerForm(ControllerType.Veldadex1KController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
 		private void AddControllerTypeFourHardwareZero()
 		{
-			ShowNewControllerForm(ControllerType.VirtualMercury, Controller.ControllerHardwareTypes.Mercury);
+			ShowNewControllerForm(ControllerType.SchindlerController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
 		private void AddNetworkControllers()

@@ -10,9 +10,7 @@ using IXLAVO.Integriti.Client.UI.Modules.Navigation;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Scheduler;
 using IXLAVO.Integriti.SharedTypes;
-using IXLAVO.ORM.Data;
 using IXLAVO.Util;
-using IXLAVO.Util.Launcher;
 using IXLAVO.Util.Translation;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -168,7 +166,7 @@ namespace App.Schematics
                 // Edit permission is checked per entity type before re-parenting. Without it a
                 // message names the type's display name, or its type name if it has no display
                 // name, and nothing is saved.
-                if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(draggedRecord.ItemID.Type).Edit)
+                if (!ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(draggedRecord.ItemID.Type).Edit)
                 {
                     var attribute = AttributeHelper.GetFirstCustomAttribute<EntityDisplayNameAttribute>(draggedRecord.ItemID.Type, false);
                     DevExpress.XtraEditors.XtraMessageBox.Show(TS.TranslateFS("Could not save entity:\r\nYou do not have permission to edit this {0}", attribute?.DisplayName ?? draggedRecord.ItemID.TypeName), TS.Translate("Error saving entity"));
@@ -245,26 +243,26 @@ namespace App.Schematics
             switch (iType)
             {
                 case NavigationTreeKey.NavigationItemType.Site:
-                    return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(typeof(NavigationGroup)).Edit;
+                    return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(NavigationGroup)).Edit;
 
                 case NavigationTreeKey.NavigationItemType.Hardware:
                     var hwItem = (HardwareTreeItem)node;
                     switch (hwItem.Value._Type)
                     {
                         case HardwareInfoType.Controller:
-                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(typeof(Controller)).Edit;
+                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(Controller)).Edit;
 
                         case HardwareInfoType.ThirdPartyController:
-                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(((ThirdPartyControllerHardwareInfo)hwItem.Value).ControllerType).Edit;
+                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(((ThirdPartyControllerHardwareInfo)hwItem.Value).ControllerType).Edit;
 
                         case HardwareInfoType.LANModule:
-                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(EntityManager.GetEntityInfo(hwItem.Value.LANModuleType).Type).Edit;
+                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(EntityManager.GetEntityInfo(hwItem.Value.LANModuleType).Type).Edit;
 
                         case HardwareInfoType.UnibusModule:
                             // The result of this call is not used. The permission check below
                             // applies to UnibusModule as a whole.
                             NavigationState.Instance.GetHardwareInfo(hwItem.Value.ParentID);
-                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.GetItem(typeof(UnibusModule)).Edit;
+                            return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(UnibusModule)).Edit;
 
                         default:
                             return false;

@@ -244,7 +244,7 @@ namespace App.Schematics
                 // Visibility depends on View permission for DBObjectFilter itself rather than for
                 // the target type. The lambda captures the loop variable, so each button opens its
                 // own filter.
-                bi.Command = new PermissionCommand((p) => ClientContext.ClientSession.Permissions.TypePermissionsSummary.Get(typeof(DBObjectFilter)).View,
+                bi.Command = new PermissionCommand((p) => ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(DBObjectFilter)).View,
                     () => ClientMetadataHolder.Instance.ChangeInspectionEntity(jump.ID));
                 bi.SvgImage = icon?.IconSvg;
                 bi.SmallImage = icon?.SmallIcon;
