@@ -25,6 +25,9 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
     {
         None = 0,
         Server = 1,
-        Client = 2
+        Client = 2,
+
+        // The hand enrolment form's name for client-side generation.
+        ClientSide = Client
     }
 }

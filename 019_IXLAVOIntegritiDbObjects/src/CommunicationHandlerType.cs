@@ -90,6 +90,10 @@ namespace IXLAVO.Integriti.DbObjects
 		// Names the server's support data service uses for the e-mail and text message senders.
 		EXCHANGE_EMAIL = EmailServiceSettings,
 		SMS_EAGLE = TextMessageServiceSettings,
-		CLICK_SEND_API = MessageMediaTextMessageServiceSettings
+		CLICK_SEND_API = MessageMediaTextMessageServiceSettings,
+
+		// The cloud credential settings' names for the e-mail and text message services.
+		EMail = EmailServiceSettings,
+		SMS = TextMessageServiceSettings
 	}
 }

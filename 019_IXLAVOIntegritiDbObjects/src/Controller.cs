@@ -780,7 +780,10 @@ namespace IXLAVO.Integriti.DbObjects
             /// </summary>
             [IRDescription("Prefer Controller Changes")]
             ControllerWins = 2,
-            ChangesOnly = Merge
+            ChangesOnly = Merge,
+
+            // The discovery form's name for controller-wins.
+            Controller = ControllerWins
         }
 
         /// <summary>
@@ -824,7 +827,10 @@ namespace IXLAVO.Integriti.DbObjects
 
             // The navigation tree's names: the server keeps the connection (Server), or none is kept (Offline).
             Server = Auto,
-            Offline = Disabled
+            Offline = Disabled,
+
+            // Discovered controllers connect in as clients (as DialIn).
+            Client = Auto
         }
 
         /// <summary>
@@ -949,6 +955,10 @@ namespace IXLAVO.Integriti.DbObjects
             /// </summary>
             [IRDescription("Don't Sync Review")]
             NoReviewSynching = 3,
+
+            // The review pointer form: streaming new events only is Newest; OverrideAutoStreamSetting (kept out of its list) matches no mode.
+            StreamNewEventsOnly = Newest,
+            OverrideAutoStreamSetting = NoReviewSynching + 1
         }
 
         /// <summary>

@@ -717,7 +717,11 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// Names the server's integration client uses for the two integration servers.
 		CCTV = CCTVServer64,
-		Workstation = CCTVServer32
+		Workstation = CCTVServer32,
+
+		// The integration device editor lists the servers that run integrations (Service) and workstations (Client).
+		Service = CCTVServer64,
+		Client = CCTVServer32
 	}
 
 
@@ -751,6 +755,9 @@ namespace IXLAVO.Integriti.DbObjects
 		High,
 		Warning,
 		Alarm,
+
+		// The device association form's name for an abnormal row.
+		Abnormal = Warning
 	}
 
 

@@ -23,5 +23,12 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Hand")] Hand = 1 << 4, // 16
         [IRDescription("Image Credential")] ImageCredential = 1 << 5, // 32
         [IRDescription("All")] All = Fingerprint | Face | Mobile | ExternalEncoder | Hand | ImageCredential,
+
+        // The enrolment forms' names.
+        FINGERPRINT = Fingerprint,
+        Image = ImageCredential,
+        Biometric_Fingerprint = Fingerprint,
+        Biometric_Face = Face,
+        Biometric_Hand = Hand
     }
 }

@@ -40,7 +40,10 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
 
         // Destination fields of the message senders: a text address, or an e-mail address.
         DestinationValueAddress = Text,
-        DestinationValueEmail = EmailAddress
+        DestinationValueEmail = EmailAddress,
+
+        // The cloud credential settings' name for a telephone field.
+        PhoneNumber = TelephoneNumber
     }
 
     /// <summary>

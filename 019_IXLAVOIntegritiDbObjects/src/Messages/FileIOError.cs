@@ -51,6 +51,9 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 		FileNotFound,
 		Timeout,
 		FileNamesIdentical,
-		FileIncompatible
+		FileIncompatible,
+
+		// The controller file browser's name for no error.
+		OperationSuccessful = None
 	}
 }

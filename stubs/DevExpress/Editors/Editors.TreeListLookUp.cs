@@ -10,6 +10,8 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "TreeListLookUpEdit";
         /// <summary>The tree shown in the drop-down; its key and parent fields shape the rows of DataSource.</summary>
         public TreeList TreeList { get; set; } = new TreeList();
+        /// <summary>Expands the whole tree each time the drop-down opens.</summary>
+        public bool AutoExpandAllNodes { get; set; }
         bool treeListInitialized;
         /// <summary>Sets up the drop-down tree; runs once, before the tree is first shown.</summary>
         protected virtual void InitTreeList(TreeList treeList) { }
@@ -37,6 +39,7 @@ namespace DevExpress.XtraEditors
             var tree = Properties.TreeList;
             Properties.EnsureTreeListInitialized();
             tree.DataSource = Properties.DataSource;
+            if (Properties.AutoExpandAllNodes) tree.ExpandAll();
             tree.Width = System.Math.Max(Width, 200);
             tree.Height = 200;
             tree.DoubleClick += (s, e) => ClosePopup();

@@ -157,6 +157,7 @@ namespace DevExpress.XtraEditors.Drawing
     {
         public static XPaint Graphics { get; } = new XPaint();
         public void FillRectangle(Graphics g, Brush brush, Rectangle r) => g.FillRectangle(brush, r);
+        public void DrawFocusRectangle(Graphics g, Rectangle r, Color foreColor, Color backColor) => ControlPaint.DrawFocusRectangle(g, r, foreColor, backColor);
         public void DrawImage(GraphicsCache cache, object images, int index, Rectangle dest, bool enabled)
         {
             var image = ImageCollection.GetImageListImage(images, index);

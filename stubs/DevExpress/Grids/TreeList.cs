@@ -64,6 +64,7 @@ namespace DevExpress.XtraTreeList
         public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; }
         public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
         public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
+        public TreeListOptionsCustomization OptionsCustomization { get; } = new TreeListOptionsCustomization();
         public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
         public TreeListOptionsFilter OptionsFilter { get; } = new TreeListOptionsFilter();
         public TreeListOptionsFind OptionsFind { get; } = new TreeListOptionsFind();
@@ -329,6 +330,12 @@ namespace DevExpress.XtraTreeList
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public ShowButtonModeEnum ShowButtonMode { get; set; }
     }
+    /// <summary>What the user may change about the columns (kept; the TreeView shows no column headers).</summary>
+    public class TreeListOptionsCustomization
+    {
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowQuickHideColumns { get; set; } = true;
+    }
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; } = true;
@@ -467,7 +474,9 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode RootNode => ParentNode == null ? this : ParentNode.RootNode;
         public object Tag { get; set; }
         public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
-        public bool HasChildren => Nodes.Count > 0;
+        bool? hasChildren;
+        // Set by callers that load children on expand; otherwise whether the node holds any.
+        public bool HasChildren { get => hasChildren ?? Nodes.Count > 0; set => hasChildren = value; }
         public bool HasAsParent(TreeListNode node) => ParentNode != null && (ParentNode == node || ParentNode.HasAsParent(node));
         public bool Expanded { get => Inner.IsExpanded; set { if (value) Inner.Expand(); else Inner.Collapse(); } }
         public void Expand() => Expanded = true;

@@ -214,6 +214,16 @@ namespace DevExpress.XtraBars.Docking
         protected override void OnCreateControl() { base.OnCreateControl(); RefreshButtons(); }
     }
 
+    /// <summary>The panels with no parent; AddRange (designer) registers panels not yet known.</summary>
+    public class RootPanelCollection : IEnumerable<DockPanel>
+    {
+        readonly DockManager manager;
+        internal RootPanelCollection(DockManager manager) { this.manager = manager; }
+        public void AddRange(DockPanel[] panels) { foreach (var p in panels) if (!manager.Panels.Contains(p)) manager.Panels.Add(p); }
+        public IEnumerator<DockPanel> GetEnumerator() => manager.Panels.Where(p => p.ParentPanel == null).GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
     public class DockPanelCollection : List<DockPanel>
     {
         public DockPanel this[string name] => this.FirstOrDefault(p => p.Name == name);
@@ -258,7 +268,7 @@ namespace DevExpress.XtraBars.Docking
 
         public ContainerControl Form { get => form; set => form = value; }
         public DockPanelCollection Panels { get; } = new DockPanelCollection();
-        public IEnumerable<DockPanel> RootPanels => Panels.Where(p => p.ParentPanel == null);
+        public RootPanelCollection RootPanels => new RootPanelCollection(this);
         public HiddenPanelCollection HiddenPanels => new HiddenPanelCollection(this);
         public StringCollectionEx TopZIndexControls { get; } = new StringCollectionEx();
         public DockingOptions DockingOptions { get; } = new DockingOptions();

@@ -43,11 +43,19 @@ namespace DevExpress.XtraTab
 
     public class BarImageOptions { public Image Image { get; set; } public int ImageIndex { get; set; } = -1; public DevExpress.Utils.Svg.SvgImage SvgImage { get; set; } public Size SvgImageSize { get; set; } }
 
+    public class XtraTabPageCollection : TabControl.TabPageCollection
+    {
+        public XtraTabPageCollection(XtraTabControl owner) : base(owner) { }
+        public new XtraTabPage Add(string text) { var page = new XtraTabPage(text); Add(page); return page; }
+    }
+
     public class XtraTabControl : TabControl, ISupportInitialize
     {
         readonly List<XtraTabPage> all = new List<XtraTabPage>();
         XtraTabPage last;
-        public XtraTabControl() { }
+        public XtraTabControl() { TabPages = new XtraTabPageCollection(this); }
+        /// <summary>The shown pages; Add(text) makes the page and returns it.</summary>
+        public new XtraTabPageCollection TabPages { get; }
         public XtraTabPage SelectedTabPage { get => SelectedTab as XtraTabPage; set { if (value != null && TabPages.Contains(value)) SelectedTab = value; } }
         public int SelectedTabPageIndex { get => SelectedIndex; set => SelectedIndex = value; }
         public DefaultBoolean ShowTabHeader { get; set; }

@@ -26,7 +26,7 @@ namespace App.Schematics
             InitializeComponent();
         }
 
-        public void StartViewer(ScannerSystem i_ocScannerSystem, InterfaceTypes.DeviceInfo i_ocDeviceInfo, Guid i_gDbConnectionId,
+        public void StartViewer(ScannerSystem i_ocScannerSystem, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo i_ocDeviceInfo, Guid i_gDbConnectionId,
             ProcessorType i_eProcessorType)
         {
             // The scanner system is kept so ReadScannerId can pass it on each read; CloseViewer
