@@ -783,7 +783,10 @@ namespace IXLAVO.Integriti.DbObjects
             ChangesOnly = Merge,
 
             // The discovery form's name for controller-wins.
-            Controller = ControllerWins
+            Controller = ControllerWins,
+
+            // The connect form's default sync policy when the server is reachable: merge.
+            ConflictAlert = Merge
         }
 
         /// <summary>
@@ -923,7 +926,14 @@ namespace IXLAVO.Integriti.DbObjects
             TcpIp = TCP,
             Serial_2400 = EModem,
             Serial_115200 = Serial,
-            ElmoIp = USB
+            ElmoIp = USB,
+
+            // The connect and enrol forms' names (DirectIP is the Skytunnel tab there).
+            InternalModem = IModem,
+            ExternalModem = EModem,
+            DirectSerial = Serial,
+            DirectIP = Skytunnel,
+            Ethernet = TCP
         }
 
         /// <summary>

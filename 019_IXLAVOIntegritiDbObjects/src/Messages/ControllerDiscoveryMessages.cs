@@ -92,7 +92,11 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public enum AuthenticationType
         {
             ServerAuthentication,
-            UserPin
+            UserPin,
+
+            // The connect form: through the Integriti server, or directly with the user's PIN.
+            Integriti = ServerAuthentication,
+            Direct = UserPin
         }
 
         #endregion

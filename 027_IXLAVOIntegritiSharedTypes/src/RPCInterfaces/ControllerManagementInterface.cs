@@ -72,7 +72,12 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
             Enrolled,
             InProgress = Enrolling,
             Completed = Enrolled,
-            Failed = EnrollFailed
+            Failed = EnrollFailed,
+
+            // The connect form's names.
+            Success = Enrolled,
+            Initialising = Enrolling,
+            Fail = EnrollFailed
         }
         public EnrolmentProgressEventArgs(Guid serverID, EnrollState state, string description)
         {

@@ -97,7 +97,15 @@ namespace DevExpress.XtraEditors.ViewInfo
         protected bool IsShowNullValuePrompt() => Item is RepositoryItemTextEdit t && !string.IsNullOrEmpty(t.NullValuePrompt) && Item.IsNullValue(EditValue);
         public override Cursor GetMouseCursor(Point point) => MaskBoxRect.Contains(point) ? Cursors.IBeam : base.GetMouseCursor(point);
     }
-    public class MemoEditViewInfo : TextEditViewInfo { public MemoEditViewInfo(RepositoryItem item) : base(item) { } }
+    /// <summary>A view info that can tell the height its content needs at a given width.</summary>
+    public interface IHeightAdaptable { int CalcHeight(GraphicsCache cache, int width); }
+
+    public class MemoEditViewInfo : TextEditViewInfo, IHeightAdaptable
+    {
+        public MemoEditViewInfo(RepositoryItem item) : base(item) { }
+        /// <summary>The height of the wrapped display text at this width.</summary>
+        public int CalcHeight(GraphicsCache cache, int width) => TextRenderer.MeasureText(cache.Graphics, DisplayText ?? "", Appearance.Font ?? Control.DefaultFont, new Size(System.Math.Max(width, 1), int.MaxValue), TextFormatFlags.WordBreak).Height;
+    }
 
     /// <summary>A text area with the item's buttons at its side (each 18 pixels wide unless set).</summary>
     public class PopupBaseEditViewInfo : TextEditViewInfo

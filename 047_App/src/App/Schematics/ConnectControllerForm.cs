@@ -125,7 +125,7 @@ namespace App.Schematics
 
             // All server addresses are loaded once here. m_lookupControllerServer_EditValueChanged
             // filters them for the chosen server.
-            m_ServerIPAddressesAvailable = ClientContext.ClientSession.DataServices.Query<ServerIPAddress>().List();
+            m_ServerIPAddressesAvailable = ClientContext.ClientSession.DataServices.Query<ServerIPAddress>().ToList();
 
             List<ServerInstance> instances = ClientContext.ClientSession.Services.UtilityServices.GetControllerServersForControllerEnrolment();
             m_ServerInstanceSource.DataSource = instances;
@@ -378,7 +378,7 @@ namespace App.Schematics
         {
             m_lblIconComplete.ImageOptions.Image = ImageResources.DBEdit_Error_16x16;
             m_layoutItemConnectionProgress.ContentVisible = true;
-            m_waitAnimation.IsAnimated = false;
+            m_waitAnimation.IsActive = false;
             m_layoutControlItemWaitAnimation.ContentVisible = false;
             m_lblConnectionProgress.Text = sDescription;
         }
@@ -390,14 +390,14 @@ namespace App.Schematics
             m_lblIconComplete.ImageOptions.SvgImage = ImageResources.DBEdit_Controller_Add;
             m_lblIconComplete.ImageOptions.SvgImageSize = new System.Drawing.Size(32, 32);
             m_layoutItemConnectionProgress.ContentVisible = true;
-            m_waitAnimation.IsAnimated = false;
+            m_waitAnimation.IsActive = false;
             m_layoutControlItemWaitAnimation.ContentVisible = false;
             m_lblConnectionProgress.Text = sDescription;
         }
         void StateConnectingEnrolling(string sDescription)
         {
             m_layoutItemConnectionProgress.ContentVisible = true;
-            m_waitAnimation.IsAnimated = true;
+            m_waitAnimation.IsActive = true;
             m_layoutControlItemWaitAnimation.ContentVisible = true;
             m_lblConnectionProgress.Text = sDescription;
         }
@@ -939,17 +939,17 @@ namespace App.Schematics
             // 
             // m_waitAnimation
             // 
-            this.m_waitAnimation.IsAnimated = false;
+            this.m_waitAnimation.IsActive = false;
             this.m_waitAnimation.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.m_waitAnimation.BackColor = System.Drawing.Color.Transparent;
             this.m_waitAnimation.SpokeColor = System.Drawing.Color.DarkGray;
-            this.m_waitAnimation.InnerCircleRadius = 5;
+            this.m_waitAnimation.InnerRadius = 5;
             this.m_waitAnimation.Location = new System.Drawing.Point(73, 673);
             this.m_waitAnimation.Margin = new System.Windows.Forms.Padding(4);
             this.m_waitAnimation.Name = "m_waitAnimation";
-            this.m_waitAnimation.OuterCircleRadius = 10;
+            this.m_waitAnimation.OuterRadius = 10;
             this.m_waitAnimation.SpokeCount = 8;
-            this.m_waitAnimation.RotationSpeed = 100;
+            this.m_waitAnimation.RotationInterval = 100;
             this.m_waitAnimation.Size = new System.Drawing.Size(53, 64);
             this.m_waitAnimation.SpokeThickness = 2;
             this.m_waitAnimation.TabIndex = 10;
