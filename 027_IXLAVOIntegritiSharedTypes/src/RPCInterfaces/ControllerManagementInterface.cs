@@ -77,7 +77,10 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
             // The connect form's names.
             Success = Enrolled,
             Initialising = Enrolling,
-            Fail = EnrollFailed
+            Fail = EnrollFailed,
+
+            // The enrol form's name.
+            EnrollmentFailed = EnrollFailed
         }
         public EnrolmentProgressEventArgs(Guid serverID, EnrollState state, string description)
         {

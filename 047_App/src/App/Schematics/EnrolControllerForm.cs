@@ -104,7 +104,7 @@ namespace App.Schematics
                 {
                     case EnrolmentProgressEventArgs.EnrollState.NotEnrolled:
                         this.m_enrollingAnimation.Visible = false;
-                        m_enrollingAnimation.GenerateIntervals = false;
+                        m_enrollingAnimation.IsActive = false;
                         m_lblStatusImage.Image = ImageResources.DBEdit_Enrollment_NotEnrolled_48x48;
                         m_lblStatusImage.Visible = true;
                         enabled = true;
@@ -112,14 +112,14 @@ namespace App.Schematics
 
                     case EnrolmentProgressEventArgs.EnrollState.Enrolling:
                         this.m_enrollingAnimation.Visible = true;
-                        m_enrollingAnimation.GenerateIntervals = true;
+                        m_enrollingAnimation.IsActive = true;
                         m_lblStatusImage.Visible = false;
                         enabled = false;
                         break;
 
                     case EnrolmentProgressEventArgs.EnrollState.EnrollmentFailed:
                         this.m_enrollingAnimation.Visible = false;
-                        m_enrollingAnimation.GenerateIntervals = false;
+                        m_enrollingAnimation.IsActive = false;
                         m_lblStatusImage.Image = ImageResources.DBEdit_Enrollment_Failed_48x48;
                         m_lblStatusImage.Visible = true;
                         enabled = true;
@@ -127,7 +127,7 @@ namespace App.Schematics
 
                     case EnrolmentProgressEventArgs.EnrollState.Enrolled:
                         this.m_enrollingAnimation.Visible = false;
-                        m_enrollingAnimation.GenerateIntervals = false;
+                        m_enrollingAnimation.IsActive = false;
                         m_lblStatusImage.Image = ImageResources.DBEdit_Enrollment_Enrolled_48X48;
                         m_lblStatusImage.Visible = true;
                         enabled = false;
@@ -599,13 +599,13 @@ namespace App.Schematics
             // 
             // m_enrollingAnimation
             // 
-            this.m_enrollingAnimation.GenerateIntervals = false;
+            this.m_enrollingAnimation.IsActive = false;
             this.m_enrollingAnimation.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_enrollingAnimation.Color = System.Drawing.Color.Gray;
-            this.m_enrollingAnimation.ArcCount = 13;
+            this.m_enrollingAnimation.SpokeColor = System.Drawing.Color.Gray;
+            this.m_enrollingAnimation.SpokeCount = 13;
             this.m_enrollingAnimation.Location = new System.Drawing.Point(14, 14);
             this.m_enrollingAnimation.Name = "m_enrollingAnimation";
-            this.m_enrollingAnimation.DotSize = 12;
+            this.m_enrollingAnimation.SpokeThickness = 12;
             this.m_enrollingAnimation.OuterRadius = 20;
             this.m_enrollingAnimation.Radius = 70;
             this.m_enrollingAnimation.Size = new System.Drawing.Size(444, 48);

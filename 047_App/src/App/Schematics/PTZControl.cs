@@ -77,7 +77,7 @@ namespace App.Schematics
             // Replays the current playback state so the panel opens in the right mode; with no
             // linked collection it assumes Live.
             ActiveViewer_OnPlaybackCommandChanged(null, new IXLAVO.Util.EventArgs<PlaybackCommand>(Viewer.LinkedViewerCollection?.CurrentPlaybackCommand ??  PlaybackCommand.Live));
-            SetupPtzView(capabilities.AvailablePresets, capabilities.AvailableTours);
+            SetupPtzView(capabilities.PtzPresets, capabilities.AvailableTours);
         }
 
         private void ctlPTZV2_Load(object sender, EventArgs e)

@@ -193,7 +193,7 @@ namespace App.Schematics
 		/// </summary>
 		public static bool NeedsToRun()
 		{
-			if (ClientContext.ClientSession.DataServices.Query<Settings>().Where(ORM.Filter.Equal("Name", "WelcomeWizardHasRun")).FirstResult() == null)
+			if (ClientContext.ClientSession.DataServices.CreateQuery<Settings>().Where(ORM.Filter.Equal("Name", "WelcomeWizardHasRun")).FirstResult() == null)
 				return true;
 			return false;
 		}
@@ -209,17 +209,17 @@ namespace App.Schematics
 			if ((SelectedCardTechnology != CardTechnology.Unknown && SelectedCardNumbering != CardNumbering.Unknown))
 			{
 				//Ok these are settings to use - lets find a card format meets this
-				return ClientContext.ClientSession.DataServices.Query<IXLAVO.Integriti.DbObjects.CardFormat>().Where(ORM.Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.CardFormat.CardType), GetMatchingCardTypes())).OrderBy(nameof(IXLAVO.Integriti.DbObjects.CardFormat.ID), ORM.SortOrder.ASC).FirstResult();
+				return ClientContext.ClientSession.DataServices.CreateQuery<IXLAVO.Integriti.DbObjects.CardFormat>().Where(ORM.Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.CardFormat.CardType), GetMatchingCardTypes())).OrderBy(nameof(IXLAVO.Integriti.DbObjects.CardFormat.ID), ORM.SortOrder.Asc).FirstResult();
 			}
 			else
 			{
 				//Try to match existing cards
-				var cardWithFormat = ClientContext.ClientSession.DataServices.Query<IXLAVO.Integriti.DbObjects.Card>().Where(ORM.Filter.And(ORM.Filter.IsNotNull(nameof(IXLAVO.Integriti.DbObjects.Card.CardType)), ORM.Filter.IsNotNull(nameof(IXLAVO.Integriti.DbObjects.Card.User)))).OrderBy(nameof(IXLAVO.Integriti.DbObjects.Card.ModifiedDate), ORM.SortOrder.DESC).FirstResult();
+				var cardWithFormat = ClientContext.ClientSession.DataServices.CreateQuery<IXLAVO.Integriti.DbObjects.Card>().Where(ORM.Filter.And(ORM.Filter.IsNotNull(nameof(IXLAVO.Integriti.DbObjects.Card.CardType)), ORM.Filter.IsNotNull(nameof(IXLAVO.Integriti.DbObjects.Card.User)))).OrderBy(nameof(IXLAVO.Integriti.DbObjects.Card.ModifiedDate), ORM.SortOrder.Descending).FirstResult();
 				if (cardWithFormat != null && cardWithFormat.CardType != null && cardWithFormat.CardType.Format != null)
 				{
 					return cardWithFormat.CardType.Format;
 				}
-				return ClientContext.ClientSession.DataServices.Query<IXLAVO.Integriti.DbObjects.CardFormat>().Where(ORM.Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.CardFormat.TotalBits), 26)).OrderBy(nameof(IXLAVO.Integriti.DbObjects.CardFormat.CardType), ORM.SortOrder.DESC).FirstResult();//Some random default
+				return ClientContext.ClientSession.DataServices.CreateQuery<IXLAVO.Integriti.DbObjects.CardFormat>().Where(ORM.Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.CardFormat.TotalBits), 26)).OrderBy(nameof(IXLAVO.Integriti.DbObjects.CardFormat.CardType), ORM.SortOrder.Descending).FirstResult();//Some random default
 			}
 		}
 
@@ -244,7 +244,7 @@ namespace App.Schematics
 			}
 
 			//Mark Wizard as Done
-			Settings hasRun = ClientContext.ClientSession.DataServices.Query<Settings>().Where(ORM.Filter.Equal("Name", "WelcomeWizardHasRun")).FirstResult();
+			Settings hasRun = ClientContext.ClientSession.DataServices.CreateQuery<Settings>().Where(ORM.Filter.Equal("Name", "WelcomeWizardHasRun")).FirstResult();
 			// The marker is written only once, so later runs leave the first timestamp in place.
 			if (hasRun == null)
 			{
@@ -383,7 +383,7 @@ namespace App.Schematics
 				return;
 			}
 
-			List<IXLAVO.Integriti.DbObjects.CardFormat> cardFormats = ClientContext.ClientSession.DataServices.Query<IXLAVO.Integriti.DbObjects.CardFormat>().Where(ORM.Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.CardFormat.CardType), GetMatchingCardTypes())).List();
+			List<IXLAVO.Integriti.DbObjects.CardFormat> cardFormats = ClientContext.ClientSession.DataServices.CreateQuery<IXLAVO.Integriti.DbObjects.CardFormat>().Where(ORM.Filter.AnyOf(nameof(IXLAVO.Integriti.DbObjects.CardFormat.CardType), GetMatchingCardTypes())).List();
 
 			IXLAVO.Integriti.DbObjects.CardFormat cardFormat = null;
 
@@ -491,7 +491,7 @@ namespace App.Schematics
 		{
 			// The refresh is deferred until the current edit event has finished, after the
 			// OnPropertyChanged binding has written the new value into SiteProps.
-			BeginInvoke(new Action(() => UpdateAccessPage()));
+			BeginInvoke(new System.Action(() => UpdateAccessPage()));
 		}
 
 		private enum CardTechnology : int
@@ -617,7 +617,7 @@ namespace App.Schematics
 			{
 				var encryptedCommunicationPassword = new IXLAVO.Util.EasyCrypto().Encrypt("installer", "IDontCare", null);
 				imgPasswordPass.Visible = !ClientContext.ClientSession.Services.OperatorAdmin.IsCurrentOperatorPassword(ClientContext.ClientSession.CurrentOperator.ID, encryptedCommunicationPassword);
-				imgControllerPass.Visible = ClientContext.ClientSession.DataServices.Query<Controller>().Top(1).List().Count > 0;
+				imgControllerPass.Visible = ClientContext.ClientSession.DataServices.CreateQuery<Controller>().Top(1).List().Count > 0;
 				imgReportPass.Visible = ClientContext.ClientSession.Services.UtilityServices.HasBackupTasks();
 			}
 			catch (Exception) { }
