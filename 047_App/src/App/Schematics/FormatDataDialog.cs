@@ -7,7 +7,7 @@ namespace App.Schematics
     using IXLAVO.Integriti.Client.UI.RepositoryItems;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.UI;
-    using IXLAVO.UI.ctlIRSearchablePropertyGrid;
+    using static IXLAVO.UI.ctlIRSearchablePropertyGrid;
     using IXLAVO.Util;
     using IXLAVO.Util.FormatString;
     using System;
@@ -118,7 +118,7 @@ namespace App.Schematics
 
             // Clicking Change and then cancelling the file dialog leaves both the image and SvgXML
             // as they were.
-            if (Misc.NullSafeEquals(e.Button.Tag, "Change"))
+            if (IXLAVO.Util.Misc.NullSafeEquals(e.Button.Tag, "Change"))
             {
                 OpenFileDialog openFileDialog = new OpenFileDialog
                 {
@@ -176,7 +176,7 @@ namespace App.Schematics
                 openFileDialog.Dispose();
                 openFileDialog = null;
             }
-            else if (Misc.NullSafeEquals(e.Button.Tag, "Clear"))
+            else if (IXLAVO.Util.Misc.NullSafeEquals(e.Button.Tag, "Clear"))
             {
                 // Clearing resets both the bitmap and the SVG markup, so neither one is left
                 // without the other.
@@ -291,10 +291,10 @@ namespace App.Schematics
         {
             if (e.Value != null && !string.IsNullOrWhiteSpace(e.Value?.ToString()))
             {
-                // There is no item here, so the text is converted with a null source and treated
-                // as text without pattern names.
+                // There is no item here, so the text is converted with a null source and its
+                // tokens are left as text (without their braces).
                 e.DisplayText = new FormatStringConverter((object)null, e.Value?.ToString()).GetValue(
-                    treatAsTextWithoutPatternNames: true);
+                    LeaveToken: true);
             }
         }
 
@@ -329,9 +329,9 @@ namespace App.Schematics
                     "AnimationSize1".Equals(fieldName) ||
                     "AnimationSize2".Equals(fieldName))
                 {
-                    // For example, with AnimationMode None these rows are hidden; with any other
+                    // For example, with AnimationMode Disabled these rows are hidden; with any other
                     // mode they are shown.
-                    e.Visible = imageFormat.AnimationMode != AnimationModes.None;
+                    e.Visible = imageFormat.AnimationMode != AnimationModes.Disabled;
                     e.Handled = true;
                 }
             }
@@ -353,7 +353,7 @@ namespace App.Schematics
                     "AnimationStrokeColor2".Equals(fieldName) ||
                     "AnimationStrokeWidth2".Equals(fieldName))
                 {
-                    e.Visible = shapeFormat.AnimationMode != AnimationModes.None;
+                    e.Visible = shapeFormat.AnimationMode != AnimationModes.Disabled;
                     e.Handled = true;
                 }
             }
@@ -373,7 +373,7 @@ namespace App.Schematics
                     "AnimationTextColor2".Equals(fieldName) ||
                     "AnimationSize2".Equals(fieldName))
                 {
-                    e.Visible = labelFormat.AnimationMode != AnimationModes.None;
+                    e.Visible = labelFormat.AnimationMode != AnimationModes.Disabled;
                     e.Handled = true;
                 }
             }

@@ -131,6 +131,14 @@ namespace App.Schematics
             propertyGrid.CloseEditor();
         }
 
+        // The host's operations are this control's own: the edited objects, the undo of pending
+        // edits, pushing the open editor's value into them (save) and clearing the markers after
+        // a save (load).
+        IEnumerable<IXLAVO.ORM.DBObject> IEditableObjectHost.DbObjects { get => SelectedDbObjects; set => SelectedDbObjects = value; }
+        void IEditableObjectHost.Load() => ClearChangedFieldsAndRefresh();
+        void IEditableObjectHost.Save() => CloseGridEditor();
+        void IEditableObjectHost.Reset() => ResetChangedFields();
+
         protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)

@@ -83,7 +83,7 @@ namespace App.Schematics
 			editControl.Dock = DockStyle.Fill;
 			pnlEditControl.Controls.Add(editControl);
 			//Set the objects being edited
-			editor.SelectedDbObjects = selected;
+			editor.DbObjects = selected;
 			//Set up the form
 			Text = TS.TranslateFS("Editing {0} {1}", new object[] { selected.Count(), entityInfo?.PluralName ?? TS.Translate("Items") });
 		}
@@ -94,12 +94,12 @@ namespace App.Schematics
 		private void btnSaveChanges_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			//Make sure all text boxes have been updated
-			editor.CloseGridEditor();
+			editor.Save();
 			// Type info comes from the first selected item; all selected items are assumed to
 			// share this type.
-			ORMTypeInfo ormTypeInfo = ORMTypeInfo.Get(editor.SelectedDbObjects.First().GetType());
+			ORMTypeInfo ormTypeInfo = ORMTypeInfo.Get(editor.DbObjects.First().GetType());
 
-			using (new WaitFormScope(this, TS.Translate("Saving"), TS.TranslateFS("Saving {0} items, please wait...", new object[] { editor.SelectedDbObjects.Count() })))
+			using (new WaitFormScope(this, TS.Translate("Saving"), TS.TranslateFS("Saving {0} items, please wait...", new object[] { editor.DbObjects.Count() })))
 			{
 				// Compositions must be copied per item before saving, or every record would
 				// reference the same new sub-record.
@@ -108,12 +108,12 @@ namespace App.Schematics
 					PropagateValue(ormPropertyInfo);
 				}
 
-				ClientContext.ClientSession.DataServices.SaveObjects(editor.SelectedDbObjects.OfType<DBObject>(), true);
+				ClientContext.ClientSession.DataServices.SaveObjects(editor.DbObjects.OfType<DBObject>(), true);
 			}
 
 			// Clears the unsaved-change markers only after the save returns; if saving throws, the
 			// pending changes stay marked.
-			editor.ClearChangedFieldsAndRefresh();
+			editor.Load();
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace App.Schematics
 		/// </summary>
 		private void PropagateValue(ORMPropertyInfo property)
 		{
-			PropagateValue(property, editor.SelectedDbObjects);
+			PropagateValue(property, editor.DbObjects);
 		}
 
 		internal static void PropagateValue(ORMPropertyInfo property, IEnumerable<DBObject> items)
@@ -167,7 +167,7 @@ namespace App.Schematics
 		/// </summary>
 		private void btnUndoChanges_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			editor.ResetChangedFields();
+			editor.Reset();
 		}
 
 		/// <summary>
