@@ -30,6 +30,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// Don't connect
         /// </summary>
         [IRDescription("Disabled")]
-        Disabled = 3
+        Disabled = 3,
+
+        // The device editor's name for a connection kept on its own server (even offline).
+        PerCluster = SpecifiedServer
     }
 }

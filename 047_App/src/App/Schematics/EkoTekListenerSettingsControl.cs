@@ -1,3 +1,4 @@
+using App.Mqtt;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -56,7 +57,7 @@ namespace App.Schematics
             {
                 // The form gets a new list, so adding or removing items there leaves serviceData's
                 // collection unchanged.
-                form.DataSource = serviceData.UnassociatedPagerFobs.Cast<UnassociatedDeviceItem>().ToList();
+                form.DataSource = serviceData.UnassociatedPagerFobs.Cast<UnassociatedHardware>().ToList();
                 form.ShowDialog();
             }
         }
@@ -74,7 +75,7 @@ namespace App.Schematics
 
             using (UnassociatedHardwareForm form = new UnassociatedHardwareForm(EkoTekHardwareType.Repeater))
             {
-                form.DataSource = serviceData.UnassociatedRepeaters.Cast<UnassociatedDeviceItem>().ToList();
+                form.DataSource = serviceData.UnassociatedRepeaters.Cast<UnassociatedHardware>().ToList();
                 form.ShowDialog();
             }
         }

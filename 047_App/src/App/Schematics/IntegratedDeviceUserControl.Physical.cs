@@ -78,14 +78,14 @@ namespace App.Schematics
                     {
                         sendCredentialsConfig.EmailCustomFieldKeyName = ClientContext.ClientSession.DataServices.Query<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>()
                                                                                                      .Where(cfd => cfd.EntityTypeName == typeof(User).FullName && cfd.FieldType ==
-                                                                                                                   (int)IXLAVO.Integriti.DbObjects.CustomFieldType.EmailAddress).Select(cfd => cfd.KeyIdentifier).FirstOrDefault() ?? "";
+                                                                                                                   IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.EmailAddress).Select(cfd => cfd.KeyIdentifier).FirstOrDefault() ?? "";
                     }
 
                     if (string.IsNullOrWhiteSpace(sendCredentialsConfig.MobileNumberCustomFieldKeyName))
                     {
                         sendCredentialsConfig.MobileNumberCustomFieldKeyName = ClientContext.ClientSession.DataServices.Query<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>()
                                                                                                              .Where(cfd => cfd.EntityTypeName == typeof(User).FullName && cfd.FieldType ==
-                                                                                                                   (int)IXLAVO.Integriti.DbObjects.CustomFieldType.Mobile).Select(cfd => cfd.KeyIdentifier).FirstOrDefault() ?? "";
+                                                                                                                   IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.TelephoneNumber).Select(cfd => cfd.KeyIdentifier).FirstOrDefault() ?? "";
                     }
                 }
             }
@@ -121,7 +121,7 @@ namespace App.Schematics
 
             // This must be stored after the union above, because the union compares against the
             // previous value.
-            device.AllSupportedTransitions = allowedTransitions;
+            device.AllSupportedTransitions = allowedTransitions.ToList();
 
             //Update repositories
             generationFilter.Criteria =
@@ -153,7 +153,7 @@ namespace App.Schematics
                     // Prefers an online server whose type matches the plugin's processor type, and
                     // falls back to the first candidate, which is the one with the latest
                     // heartbeat.
-                    device.AssociatedServer = serversForIntegration.FirstOrDefault(server => !server.IsOffline() && IntegrationHelper.GetProcessorTypeToLoadOn(pluginDescription) == GetProcessorType(server.ServerType)) ?? serversForIntegration.FirstOrDefault();
+                    device.AssociatedServer = serversForIntegration.FirstOrDefault(server => !server.IsOffline() && processorTypeToLoadOn == GetProcessorType(server.ServerType)) ?? serversForIntegration.FirstOrDefault();
                 }
             }
         }
@@ -497,7 +497,7 @@ namespace App.Schematics
                 case nameof(IntegratedDevice.GenerateReviewTransitions):
                     return pluginDescription is ISpecifySupportedTransitions &&
                            pluginDescription is IPersistedConnection;
-                case nameof(IntegratedDevice.ExportDelayTime):
+                case nameof(IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyIntegrationConfigurationBase.ExportDelayTime):
                     return pluginDescription is IExportCCTVFootage;
                 case nameof(IntegratedDevice.AssociatedCardTemplate):
                     return CanAssociateCardTemplate();

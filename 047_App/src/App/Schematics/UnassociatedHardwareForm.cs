@@ -2,6 +2,7 @@
 
 namespace App.Schematics
 {
+    using App.Mqtt;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.DXErrorProvider;
@@ -35,17 +36,17 @@ namespace App.Schematics
         /// </summary>
         public class AssociationRow
         {
-            private UnassociatedDeviceItem ethwHardware;
+            private UnassociatedHardware ethwHardware;
             private Entity entAssociatedEntity;
 
             private User usrAssociatedUser;
 
-            public AssociationRow(UnassociatedDeviceItem hwHardware)
+            public AssociationRow(UnassociatedHardware hwHardware)
             {
                 this.EkoTekHardware = hwHardware;
             }
 
-            public UnassociatedDeviceItem EkoTekHardware { get => ethwHardware; set => this.ethwHardware = value; }
+            public UnassociatedHardware EkoTekHardware { get => ethwHardware; set => this.ethwHardware = value; }
             public Entity AssociatedEntity { get => entAssociatedEntity; set => entAssociatedEntity = value; }
             public User AssociatedUser { get => usrAssociatedUser; set => usrAssociatedUser = value; }
         }
@@ -91,7 +92,7 @@ namespace App.Schematics
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [IRCategory("Data")]
         [RefreshProperties(RefreshProperties.All)]
-        public List<UnassociatedDeviceItem> DataSource
+        public List<UnassociatedHardware> DataSource
         {
             get
             {
@@ -112,11 +113,11 @@ namespace App.Schematics
 
         private List<AssociationRow> OldAssociations { get; set; }
 
-        private List<UnassociatedDeviceItem> EkoTekHardwares
+        private List<UnassociatedHardware> EkoTekHardwares
         {
             get
             {
-                List<UnassociatedDeviceItem> ethwHardware = new List<UnassociatedDeviceItem>();
+                List<UnassociatedHardware> ethwHardware = new List<UnassociatedHardware>();
 
                 foreach (AssociationRow value in DataBindingSource)
                 {
@@ -133,7 +134,7 @@ namespace App.Schematics
 
                 try
                 {
-                    List<UnassociatedDeviceItem> lstEkoTekHardwares = value;
+                    List<UnassociatedHardware> lstEkoTekHardwares = value;
 
                     DataBindingSource.Clear();
                     // The snapshot is reset before the null check, so a null list leaves both the
@@ -144,7 +145,7 @@ namespace App.Schematics
                         return;
                     }
 
-                    foreach (UnassociatedDeviceItem hwHardware in lstEkoTekHardwares)
+                    foreach (UnassociatedHardware hwHardware in lstEkoTekHardwares)
                     {
                         // Each device is matched by its hardware number followed directly by its
                         // serial number, so hardware "12" with serial "345" is looked for as
@@ -319,7 +320,7 @@ namespace App.Schematics
                 {
                     StringBuilder hardwareCFBuilder = new StringBuilder();
 
-                    foreach (UnassociatedDeviceItem hardware in newMatch.Select(h => h.EkoTekHardware))
+                    foreach (UnassociatedHardware hardware in newMatch.Select(h => h.EkoTekHardware))
                     {
                         string newHardware = string.Format("{0}{1}", (hardwareCFBuilder.Length == 0) ? "" : ", ", hardware.HardwareNo + hardware.SerialNo);
                         hardwareCFBuilder.Append(newHardware);
@@ -332,7 +333,7 @@ namespace App.Schematics
                 }
                 else if (entityType == EntityType.User)
                 {
-                    UnassociatedDeviceItem hardwareCF = oldMatch.EkoTekHardware;
+                    UnassociatedHardware hardwareCF = oldMatch.EkoTekHardware;
                     // A user field holds one device only: the hardware of the first new row for
                     // that user. This is why OKClicked warns about users given several pagers.
                     originalCF = hardwareCF.HardwareNo + hardwareCF.SerialNo;

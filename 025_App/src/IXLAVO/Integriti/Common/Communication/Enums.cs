@@ -50,7 +50,11 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDescription("Repeater")]
         Repeater = 0,
         [IRDescription("Pager / Fob")]
-        PagerFob = 1
+        PagerFob = 1,
+
+        // The association form's names: pagers are linked to users, fobs (repeaters) to areas or locations.
+        Pager = PagerFob,
+        Fob = Repeater
     }
 
     [TypeConverterAttribute(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
