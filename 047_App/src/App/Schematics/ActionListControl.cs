@@ -382,6 +382,16 @@ namespace App.Schematics
         {
         }
 
+        /// <summary>The row under the mouse pointer; null where the pointer is on no row.</summary>
+        public object HoveredObject
+        {
+            get
+            {
+                var hit = xColumnView1.CalcHitInfo(GridControl.PointToClient(Control.MousePosition));
+                return hit.InRow ? xColumnView1.GetRow(hit.RowHandle) : null;
+            }
+        }
+
         public enum RowAppearanceType
         {
             None,

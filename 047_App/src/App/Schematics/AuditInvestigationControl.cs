@@ -32,14 +32,14 @@ namespace App.Schematics {
 
             // The third argument is the image index into m_images, whose keys are set in the order
             // add, connect, remove to match Add, Edit and Delete.
-            m_editChangeType.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.TS.Translate("Add"), AuditChangeType.Add, 0));
-            m_editChangeType.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.TS.Translate("Edit"), AuditChangeType.Edit, 1));
+            m_editChangeType.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.TS.Translate("Add"), AuditChangeType.Create, 0));
+            m_editChangeType.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.TS.Translate("Edit"), AuditChangeType.Update, 1));
             m_editChangeType.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(IXLAVO.Util.TS.Translate("Delete"), AuditChangeType.Delete, 2));
 
             // Limits the time-range editor's property choices to the descriptor's single DateTime
             // property.
             m_TimeRange.ComboItemProvider = m_typeDescriptor;
-            m_TimeRange.DataSource = new DynamicTimePropertyExpression(IXLAVO.ORM.Criteria.TimePeriods.LastDay, IXLAVO.ORM.Criteria.DatePartType.Date, "DateTime", OperatorType.Subtract, 7);
+            m_TimeRange.DataSource = new DynamicTimePropertyExpression(IXLAVO.ORM.Criteria.TimePeriods.Days, IXLAVO.ORM.Criteria.DatePartType.Date, "DateTime", OperatorType.RecentTime, 7);
         }
 
         #endregion CONSTRUCTOR
@@ -57,7 +57,7 @@ namespace App.Schematics {
                 lock (m_grLock) {
                     // The query runs under the lock, so the selection handlers cannot read the
                     // binding source while it is being replaced.
-                    List<AuditRecord> ar = ClientContext.ClientSession.DataServices.Query<AuditRecord>().Where(fe).List();
+                    List<AuditRecord> ar = ClientContext.ClientSession.DataServices.CreateQuery<AuditRecord>().Where(fe).List();
                     dialog.SetDescription(IXLAVO.Util.TS.Translate("Processing Audit Records..."));
 
                     m_bindingAuditRecords.SuspendBinding();
@@ -123,7 +123,7 @@ namespace App.Schematics {
 
                         // Undoing an addition means deleting the entity, so no snapshot lookup is
                         // needed.
-                        if (ar.ChangeType == AuditChangeType.Add) {
+                        if (ar.ChangeType == AuditChangeType.Create) {
                             toRevert.Add(tid, new RevertEntry() { Target = tid, Timestamp = ar.DateTime, IsDelete = true });
                         } else {
                             // Looks only at audit entries with a lower ID for the same entity that
@@ -136,7 +136,7 @@ namespace App.Schematics {
                                 Filter.IsNotNull("XmlEntity"),
                                 Filter.RawSQL("cast(xmlEntity as nvarchar(max)) <> ''")
                             );
-                            AuditEntry ae = ClientContext.ClientSession.DataServices.Query<AuditEntry>().Where(fe).OrderBy("ID", IXLAVO.ORM.SortOrder.Ascending).FirstResult();
+                            AuditEntry ae = ClientContext.ClientSession.DataServices.CreateQuery<AuditEntry>().Where(fe).OrderBy("ID", IXLAVO.ORM.SortOrder.Ascending).FirstResult();
 
                             // Without an earlier snapshot there is nothing to restore, so the
                             // entity is only named in the warning and left out of the revert set.
@@ -247,7 +247,7 @@ namespace App.Schematics {
                 // Loads the audit entry with the same ID as the record, whose XML is the object as
                 // it was after this change. The deserialised object is cloned before it goes to
                 // the editor.
-                AuditEntry ae = ClientContext.ClientSession.DataServices.Query<AuditEntry>().Where(Filter.Equal("ID", ar.ID)).FirstResult();
+                AuditEntry ae = ClientContext.ClientSession.DataServices.CreateQuery<AuditEntry>().Where(Filter.Equal("ID", ar.ID)).FirstResult();
                 obj = ClientContext.ClientSession.DataServices.CreateXmlSerializer().Deserialize(ae.XmlEntity).Clone();
             }
 
@@ -267,7 +267,7 @@ namespace App.Schematics {
                 yield return oinfo.GetPropertyDescriptor("DateTime");
             }
 
-            public Type RecordType { get { return typeof(AuditRecord); } }
+            public Type ComponentType { get { return typeof(AuditRecord); } }
         }
 
         #endregion PRIVATE CLASSES

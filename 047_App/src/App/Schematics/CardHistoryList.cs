@@ -40,6 +40,15 @@ namespace App.Schematics
             set { xColumnView1.OptionsView.ShowAutoFilterRow = value; }
         }
 
+        /// <summary>Shows the filter row and searches the field's text by pattern.</summary>
+        public void FilterRegExSearch(string fieldName)
+        {
+            ShowAutoFilterRow = true;
+            var column = xColumnView1.Columns[fieldName];
+            if (column != null)
+                column.OptionsFilter.AutoFilterCondition = DevExpress.XtraGrid.Columns.AutoFilterCondition.Like;
+        }
+
         public int RowCount
         {
             get { return xColumnView1.RowCount; }

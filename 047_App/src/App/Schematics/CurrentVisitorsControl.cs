@@ -52,7 +52,7 @@ namespace App.Schematics
         public VisitorManagerVisit GetSelectedVisit()
         {
             // Returns null when no row is selected.
-            return (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedData;
+            return (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedObject;
         }
 
         /// <summary>
@@ -101,12 +101,12 @@ namespace App.Schematics
             {
                 throw new Exception(TS.Translate("Operator missing permissions to edit Visit. Please check the Visitor Management Manual to view the required Operator Type Permissions."));
             }
-            if (ctlEntityListCurrentVisits1.GridViewEntityList.GetSelectedRows().Length > 1)
+            if (ctlEntityListCurrentVisits1.GridView.GetSelectedRows().Length > 1)
             {
-                VisitorManagerOperations.AssignCredentials((VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedData);
+                VisitorManagerOperations.AssignCredentials((VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedObject);
                 return;
             }
-            VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedData;
+            VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedObject;
             if (visitorManagerVisit == null)
             {
                 XtraMessageBox.Show(TS.Translate("Please select a Visit"), TS.Translate("Cannot Add Card"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -126,7 +126,7 @@ namespace App.Schematics
             {
                 throw new Exception(TS.Translate("Operator missing permissions to edit Visit. Please check the Visitor Management Manual to view the required Operator Type Permissions."));
             }
-            var rowHandles = ctlEntityListCurrentVisits1.GridViewEntityList.GetSelectedRows();
+            var rowHandles = ctlEntityListCurrentVisits1.GridView.GetSelectedRows();
             List<VisitorManagerVisit> visitorManagerVisits = new List<VisitorManagerVisit>();
 
             // With several rows selected, every visit is read first and then each one is checked
@@ -136,7 +136,7 @@ namespace App.Schematics
             {
                 foreach (var v in rowHandles)
                 {
-                    var thisRow = (VisitorManagerVisit)ctlEntityListCurrentVisits1.GridViewEntityList.GetRow(v);
+                    var thisRow = (VisitorManagerVisit)ctlEntityListCurrentVisits1.GridView.GetRow(v);
                     visitorManagerVisits.Add(thisRow);
                 }
 
@@ -149,7 +149,7 @@ namespace App.Schematics
             {
                 // With one row or none selected, the focused visit is used. When nothing is
                 // selected, the operator is prompted and nothing is checked out.
-                VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedData;
+                VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedObject;
                 if (visitorManagerVisit == null)
                 {
                     XtraMessageBox.Show(TS.Translate("Please select a Visit"), TS.Translate("Cannot Checkout Visitor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -169,7 +169,7 @@ namespace App.Schematics
             {
                 throw new Exception(TS.Translate("Operator missing permissions to edit Visit. Please check the Visitor Management Manual to view the required Operator Type Permissions."));
             }
-            var rowHandles = ctlEntityListCurrentVisits1.GridViewEntityList.GetSelectedRows();
+            var rowHandles = ctlEntityListCurrentVisits1.GridView.GetSelectedRows();
             List<VisitorManagerVisit> visitorManagerVisits = new List<VisitorManagerVisit>();
 
             // Each selected visit is handled on its own, so three selected rows give three host
@@ -178,7 +178,7 @@ namespace App.Schematics
             {
                 foreach (var v in rowHandles)
                 {
-                    var thisRow = (VisitorManagerVisit)ctlEntityListCurrentVisits1.GridViewEntityList.GetRow(v);
+                    var thisRow = (VisitorManagerVisit)ctlEntityListCurrentVisits1.GridView.GetRow(v);
                     visitorManagerVisits.Add(thisRow);
                 }
 
@@ -189,7 +189,7 @@ namespace App.Schematics
             }
             else
             {
-                VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedData;
+                VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedObject;
                 if (visitorManagerVisit == null)
                 {
                     XtraMessageBox.Show(TS.Translate("Please select a Visit"), TS.Translate("Cannot Message Host"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -209,7 +209,7 @@ namespace App.Schematics
             {
                 throw new Exception(TS.Translate("Operator missing permissions to Print Card. Please check the Visitor Management Manual to view the required Operator Type Permissions."));
             }
-            var rowHandles = ctlEntityListCurrentVisits1.GridViewEntityList.GetSelectedRows();
+            var rowHandles = ctlEntityListCurrentVisits1.GridView.GetSelectedRows();
             List<VisitorManagerVisit> visitorManagerVisits = new List<VisitorManagerVisit>();
 
             // Each selected visit is handled on its own, once per selected row.
@@ -217,7 +217,7 @@ namespace App.Schematics
             {
                 foreach (var v in rowHandles)
                 {
-                    var thisRow = (VisitorManagerVisit)ctlEntityListCurrentVisits1.GridViewEntityList.GetRow(v);
+                    var thisRow = (VisitorManagerVisit)ctlEntityListCurrentVisits1.GridView.GetRow(v);
                     visitorManagerVisits.Add(thisRow);
                 }
 
@@ -228,7 +228,7 @@ namespace App.Schematics
             }
             else
             {
-                VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedData;
+                VisitorManagerVisit visitorManagerVisit = (VisitorManagerVisit)ctlEntityListCurrentVisits1.SelectedObject;
                 // An empty selection shows a prompt instead of printing.
                 if (visitorManagerVisit == null)
                 {
@@ -254,7 +254,7 @@ namespace App.Schematics
 
             // Hooked before the data source is applied, so the permission check is in place before
             // any row is shown.
-            ctlEntityListCurrentVisits1.GridViewEntityList.RowDeleting += GridViewEntityList_RowDeleting;
+            ctlEntityListCurrentVisits1.GridView.RowDeleting += GridViewEntityList_RowDeleting;
             // Shows only visits that have checked in and not yet out, and only those tied to this
             // control's configuration. `_visitorConfig` must already be set through
             // `SetConfiguration` before Load runs, because both this filter and the Send Message
@@ -276,22 +276,22 @@ namespace App.Schematics
             };
 
             //This Filter Hides the columns that are probably no longer needed to be seen.
-            foreach (GridColumn col in ctlEntityListCurrentVisits1.GridViewEntityList.Columns.Cast<GridColumn>().Where(column => columnNames.Any(name => name.Equals(column.FieldName))))
+            foreach (GridColumn col in ctlEntityListCurrentVisits1.GridView.Columns.Cast<GridColumn>().Where(column => columnNames.Any(name => name.Equals(column.FieldName))))
             {
                 col.Visible = false;
             }
 
             // Existing sort entries are cleared first, so the latest scheduled departure is the
             // only sort and appears at the top.
-            ctlEntityListCurrentVisits1.GridViewEntityList.SortInfo.Clear();
-            ctlEntityListCurrentVisits1.GridViewEntityList.SortInfo.Add(new GridColumnSortInfo(ctlEntityListCurrentVisits1.GridViewEntityList.Columns["ScheduledDepatureTime"], DevExpress.Data.ColumnSortOrder.Descending));
+            ctlEntityListCurrentVisits1.GridView.SortInfo.Clear();
+            ctlEntityListCurrentVisits1.GridView.SortInfo.Add(new GridColumnSortInfo(ctlEntityListCurrentVisits1.GridView.Columns["ScheduledDepatureTime"], DevExpress.Data.ColumnSortOrder.Descending));
             ctlEntityListCurrentVisits1.FilterRegExSearch("Name");
 
             // The button is shown only when the configuration both names a host contact type and
             // has a communication service. If either is missing, the button is hidden for the life
             // of the control.
             btnSendMessage.Visibility =
-                _visitorConfig.ContactHostType != VisitorManagementConfiguration.HostContactOptions.None &&
+                _visitorConfig.ContactHostType != VisitorManagementConfiguration.HostContactOptions.Disable &&
                 _visitorConfig.ContactHostCommunicationService != null
                     ? BarItemVisibility.Always
                     : BarItemVisibility.Never;
@@ -321,7 +321,7 @@ namespace App.Schematics
                 Filter.Equal("AssociatedVisitConfiguration", _visitorConfig)
             );
             //Get a list of all the visits with credentials cards
-            var allCurrentVisitors = ClientContext.ClientSession.DataServices.Query<VisitorManagerVisit>().Where(filter).List();
+            var allCurrentVisitors = ClientContext.ClientSession.DataServices.CreateQuery<VisitorManagerVisit>().Where(filter).List();
             //Enumerate and determine if any visits have cards.
             return allCurrentVisitors.Any(visit => visit.Visitor.Cards.Any());
         }
@@ -551,7 +551,7 @@ namespace App.Schematics
             this.ctlEntityListCurrentVisits1.LiveRefreshPaused = false;
             this.ctlEntityListCurrentVisits1.Size = new System.Drawing.Size(529, 336);
             this.ctlEntityListCurrentVisits1.TabIndex = 14;
-            this.ctlEntityListCurrentVisits1.GridViewEntityList.OptionsSelection.MultiSelect = false;
+            this.ctlEntityListCurrentVisits1.GridView.OptionsSelection.MultiSelect = false;
             // 
             // CtlCurrentVisitors
             // 

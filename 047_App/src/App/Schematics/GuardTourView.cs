@@ -18,6 +18,7 @@ using IXLAVO.Integriti.DbObjects.GuardTour;
 using IXLAVO.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes;
+using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using System.Security;
 
 namespace App.Schematics
@@ -129,7 +130,7 @@ namespace App.Schematics
                 }
                 m_currentSourceActions.Clear();
 
-                foreach (CommandDefinition sourceAction in EntityInfo.Registry.GetStaticCommands(hvr))
+                foreach (CommandDefinition sourceAction in EntityInfo.Registry.GetStaticCommands(hvr.GetType()))
                 {
                     var theCommand = new BarButtonItem(m_barManager, sourceAction.Caption);
                     theCommand.Tag = sourceAction.Command;
@@ -207,7 +208,7 @@ namespace App.Schematics
                                        Filter.Or(
                                                   Filter.Equal("State", GuardTourState.Active),
                                                   Filter.DynamicTime(
-                                                                     OperatorType.GreaterThan, "TourEndDate", TimePeriods.Days, DayCounter)
+                                                                     OperatorType.RecentTime, "TourEndDate", TimePeriods.Days, DayCounter)
                                                 );
             // Critical locations are fetched once per control and cached; later filter rebuilds
             // reuse the same list, so locations granted during the control's lifetime are not
@@ -230,10 +231,10 @@ namespace App.Schematics
             // expression.
             if (AssignedType != typeof(GuardTourInstance))
             {
-                SetSources(new App.Grid.ListQuery(typeof(GuardTourInstance), expression));
+                SetDataSource(new App.Grid.ListQuery(typeof(GuardTourInstance), expression));
                 return;
             }
-            base.SourceExpression = expression;
+            base.FilterExpression = expression;
         }
 
 
@@ -302,7 +303,7 @@ namespace App.Schematics
                 // Deletion confirms the count first and runs the server call under a wait form; a
                 // security failure shows its message, other errors show a generic hint and are
                 // logged.
-                var selection = GetSelectedRows();
+                var selection = GetSelectedRows<DBObject>();
 
                 if (selection.Count == 0)
                     return;
@@ -327,6 +328,27 @@ namespace App.Schematics
                 MessageBox.Show(TS.Translate("Unable to delete the selected items\r\nTry removing any references these entities may contain, and try again."), TS.Translate("Error Deleting Items"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "An error occurred while deleting items");
             }
+        }
+
+        /// <summary>The tours listed now.</summary>
+        public int ShownTourCount
+        {
+            get { return DisplayedCount; }
+        }
+
+        /// <summary>Follows tour changes on the server and lists the tours anew.</summary>
+        public void StartSubscribingForTours()
+        {
+            RefreshType = EntityRefreshTypes.Default;
+            m_throttle.Debounce(() => RecreateFilter(), false);
+        }
+
+        /// <summary>A hidden view stops following tour changes; shown again it lists the tours anew.</summary>
+        public void SubscribeAndRefresh(bool visible)
+        {
+            UpdateVisibility(visible);
+            if (visible)
+                StartSubscribingForTours();
         }
 
         public void DisposeThrottle()

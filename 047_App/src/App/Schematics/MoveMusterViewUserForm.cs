@@ -130,7 +130,7 @@ namespace App.Schematics
         void RecentActivity_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             // Take the currently selected Review, determine what Area or Location that it belongs to and select that
-            var selectedReviews = m_ctlRecentActivity.GetSelectedObjects();
+            var selectedReviews = m_ctlRecentActivity.GetSelectedRows<object>();
             // With nothing selected, both the hyperlink and the stored target are cleared, so the
             // move button then shows its warning.
             if (!selectedReviews.Any())
@@ -238,7 +238,7 @@ namespace App.Schematics
             // single move.
             action.OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Always;
             action.OnDeAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Never;
-            ClientContext.ClientSession.Services.ControlContext.InvokeAction(action, IXLAVO.Integriti.DbObjects.ActionEdgeType.Default_);
+            ClientContext.ClientSession.Services.ControlContext.InvokeAction(action, IXLAVO.Integriti.DbObjects.ActionEdgeType.Assert);
         }
 
         /// <summary>

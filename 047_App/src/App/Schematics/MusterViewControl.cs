@@ -245,7 +245,7 @@ namespace App.Schematics
 		private void updateGridAndTree(List<MusterUserStateUpdate> i_stateUpdates)
 		{
 			#region update notInMuster and musteredView via bindings
-			Action updateAction = () =>
+			System.Action updateAction = () =>
 			{
 				// The step text only labels the log entry, so a failure reports which phase it
 				// reached.
