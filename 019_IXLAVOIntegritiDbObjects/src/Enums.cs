@@ -751,6 +751,12 @@ namespace IXLAVO.Integriti.DbObjects
 		High,
 		Warning,
 		Alarm,
+
+		// Names the guard tour summary uses: OK green, NotUrgent blue, Urgent yellow (past warning), Error red (overdue).
+		OK = Green,
+		NotUrgent = Blue,
+		Urgent = Yellow,
+		Error = Red
 	}
 
 

@@ -50,6 +50,12 @@ namespace IXLAVO.Integriti.DbObjects.GuardTour
         /// finished step has to include it too.
         /// </summary>
         [IRDescription("Completed (Forced)")]
-        CompletedForced
+        CompletedForced,
+
+        // Names the guard tour summary colours a step by: a started step is on time until it is overdue.
+        [IRDescription("Started")]
+        OnTime = Started,
+        [IRDescription("Overdue")]
+        Overdue = 7
     }
 }

@@ -245,7 +245,7 @@ namespace App.Schematics
             // remaining times stop updating once the tour is finished.
             this.m_nonReEntrantTimer.Change(-1, -1);
 
-            this.lblCurrentStep.Text = TS.TranslateFS("Tour {0}", this.m_guardTour.State.GetEnumDescription());
+            this.lblCurrentStep.Text = TS.TranslateFS("Tour {0}", EnumDescriptionTypeConverter.GetEnumDescription(this.m_guardTour.State));
 
             // For a finished tour the elapsed label shows the fixed start-to-end duration instead
             // of a running clock.
@@ -272,7 +272,7 @@ namespace App.Schematics
             // The root row is the only node with a null ParentID. Cell styling and the context
             // menu rely on that to recognise it, and it gets the fixed label "Tour" instead of a
             // computed number.
-            m_tourStepNodes.Add(new StepInstanceNode(masterGroup.StepDefinition, masterGroup, null, m_guardTour.State.GetEnumDescription()){StepNumber= "Tour"});
+            m_tourStepNodes.Add(new StepInstanceNode(masterGroup.StepDefinition, masterGroup, null, EnumDescriptionTypeConverter.GetEnumDescription(m_guardTour.State)){StepNumber= "Tour"});
             AddStepNodes(masterGroup.OrderedSteps, masterGroup.Id.ToString());
 
         }
@@ -281,7 +281,7 @@ namespace App.Schematics
         {
             foreach (var step in steps)
             {
-                var node = new StepInstanceNode(step.StepDefinition, step, parentID, step.State.GetEnumDescription());
+                var node = new StepInstanceNode(step.StepDefinition, step, parentID, EnumDescriptionTypeConverter.GetEnumDescription(step.State));
                 // The number must be computed before this node is appended but after its parent
                 // was, because the lookup searches m_tourStepNodes for the parent. Adding parents
                 // before children keeps that lookup satisfied.
@@ -534,8 +534,8 @@ namespace App.Schematics
                 return new List<IntegratedDeviceWithAssociation>();
             }
 
-            List<IntegratedDeviceWithAssociation> cameras = ClientContext.ClientSession.Services.IntegrationServices.GetAssociatedDevices(GuardTourHelper.GetCCTVEntities(step).Select(x => new TypedIdentifier(x)).ToList(), true).Distinct().ToList();
-            cameras.ForEach(c => Singletons.RemotePersistenceContext.ResolveReferences(new Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), c.Device, false));
+            List<IntegratedDeviceWithAssociation> cameras = ClientContext.ClientSession.Services.IntegrationServices.GetAssociatedDevices(App.Mqtt.GuardTourExtensions.GetStepEntities(step).Select(x => new TypedIdentifier(x)).ToList(), true).Distinct().ToList();
+            cameras.ForEach(c => global::Singletons.RemotePersistenceContext.ResolveReferences(new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext), c.Device, false));
             return cameras;
         }
 
