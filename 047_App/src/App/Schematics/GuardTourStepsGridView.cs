@@ -443,7 +443,7 @@ namespace App.Schematics
 
                 if (e.Column == colDescription)
                 {
-                    e.DisplayText = GuardTourHelper.displayMessage(node.Step);
+                    e.DisplayText = App.Mqtt.GuardTourExtensions.GetDescription(node.Step);
                 }
                 else if (e.Column == colExpectedTime)
                 {

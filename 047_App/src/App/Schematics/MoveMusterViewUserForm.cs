@@ -144,7 +144,7 @@ namespace App.Schematics
             // Only the first selected review is used, and its Area wins over its Location when it
             // has both.
             var areaOrLocation =
-                (selectedReviews[0] as IXLAVO.Integriti.DbObjects.Review).Area
+                (IXLAVO.Integriti.DbObjects.Entity)(selectedReviews[0] as IXLAVO.Integriti.DbObjects.Review).Area
                 ?? (selectedReviews[0] as IXLAVO.Integriti.DbObjects.Review).Location;
 
             // The entity is loaded again by ID so the move action gets a full object rather than
