@@ -757,7 +757,13 @@ namespace IXLAVO.Integriti.DbObjects
 		Alarm,
 
 		// The device association form's name for an abnormal row.
-		Abnormal = Warning
+		Abnormal = Warning,
+
+		// Names the guard tour summary uses: OK green, NotUrgent blue, Urgent yellow (past warning), Error red (overdue).
+		OK = Green,
+		NotUrgent = Blue,
+		Urgent = Yellow,
+		Error = Red
 	}
 
 
