@@ -151,9 +151,9 @@ namespace App.Schematics
                         // serial number, so hardware "12" with serial "345" is looked for as
                         // "12345". The three searches cover the user, area and location custom
                         // fields, and results are appended in that order.
-                        var lstMatchingEntity = ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_USER_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList();
-                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_AREA_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
-                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => e.StringCF(EkoTekListenerSettings.EKOTEK_LOCATION_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
+                        var lstMatchingEntity = ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => LinqHelper.StringCF(e, EkoTekListenerSettings.EKOTEK_USER_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList();
+                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => LinqHelper.StringCF(e, EkoTekListenerSettings.EKOTEK_AREA_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
+                        lstMatchingEntity.AddRange(ClientContext.ClientSession.DataServices.Query<Entity>().Where(e => LinqHelper.StringCF(e, EkoTekListenerSettings.EKOTEK_LOCATION_CF_KEYNAME).Contains(hwHardware.HardwareNo + hwHardware.SerialNo)).ToList());
 
                         // A device with no stored link gets an empty row and no snapshot entry.
                         // Only entities found here end up in OldAssociations and can later be
