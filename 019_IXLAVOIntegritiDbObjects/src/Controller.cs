@@ -780,7 +780,13 @@ namespace IXLAVO.Integriti.DbObjects
             /// </summary>
             [IRDescription("Prefer Controller Changes")]
             ControllerWins = 2,
-            ChangesOnly = Merge
+            ChangesOnly = Merge,
+
+            // The discovery form's name for controller-wins.
+            Controller = ControllerWins,
+
+            // The connect form's default sync policy when the server is reachable: merge.
+            ConflictAlert = Merge
         }
 
         /// <summary>
@@ -820,7 +826,14 @@ namespace IXLAVO.Integriti.DbObjects
             // names the controller server (015) uses: a new panel is taken on the automatic path (dial-in) or left disabled (standalone)
             DialIn = Auto,
             Standalone = Disabled,
-            Unknown = Auto
+            Unknown = Auto,
+
+            // The navigation tree's names: the server keeps the connection (Server), or none is kept (Offline).
+            Server = Auto,
+            Offline = Disabled,
+
+            // Discovered controllers connect in as clients (as DialIn).
+            Client = Auto
         }
 
         /// <summary>
@@ -913,7 +926,14 @@ namespace IXLAVO.Integriti.DbObjects
             TcpIp = TCP,
             Serial_2400 = EModem,
             Serial_115200 = Serial,
-            ElmoIp = USB
+            ElmoIp = USB,
+
+            // The connect and enrol forms' names (DirectIP is the Skytunnel tab there).
+            InternalModem = IModem,
+            ExternalModem = EModem,
+            DirectSerial = Serial,
+            DirectIP = Skytunnel,
+            Ethernet = TCP
         }
 
         /// <summary>
@@ -945,6 +965,10 @@ namespace IXLAVO.Integriti.DbObjects
             /// </summary>
             [IRDescription("Don't Sync Review")]
             NoReviewSynching = 3,
+
+            // The review pointer form: streaming new events only is Newest; OverrideAutoStreamSetting (kept out of its list) matches no mode.
+            StreamNewEventsOnly = Newest,
+            OverrideAutoStreamSetting = NoReviewSynching + 1
         }
 
         /// <summary>

@@ -180,6 +180,9 @@ namespace IXLAVO.Integriti.DbObjects
         LOCKER = Locker,
         GVAR = GeneralVariable,
         RFRemote = FobTemplate,
-        SYSTEM_USER_SUP_SYSTEM = CardTemplate
+        SYSTEM_USER_SUP_SYSTEM = CardTemplate,
+        // The navigation tree keys a controller's module 1 (its control module) under these names.
+        IntegritiController = ControlModule,
+        MODULE = ControlModule
     }
 }

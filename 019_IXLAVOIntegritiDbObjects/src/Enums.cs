@@ -717,7 +717,11 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// Names the server's integration client uses for the two integration servers.
 		CCTV = CCTVServer64,
-		Workstation = CCTVServer32
+		Workstation = CCTVServer32,
+
+		// The integration device editor lists the servers that run integrations (Service) and workstations (Client).
+		Service = CCTVServer64,
+		Client = CCTVServer32
 	}
 
 
@@ -751,6 +755,15 @@ namespace IXLAVO.Integriti.DbObjects
 		High,
 		Warning,
 		Alarm,
+
+		// The device association form's name for an abnormal row.
+		Abnormal = Warning,
+
+		// Names the guard tour summary uses: OK green, NotUrgent blue, Urgent yellow (past warning), Error red (overdue).
+		OK = Green,
+		NotUrgent = Blue,
+		Urgent = Yellow,
+		Error = Red
 	}
 
 

@@ -60,6 +60,23 @@ namespace IXLAVO.Integriti.DbObjects
         ItemNotExist = UnknownEntity,
         OutOfRange = EntityOutOfRange,
         Qualifier_wrong_entity = InvalidQpair,
-        TranslateEntity = ElementsWontFit
+        TranslateEntity = ElementsWontFit,
+        // The system-warning details panel's sync-error names: those that match a code above, then new codes at the end.
+        ControllerLicenseInsufficient = DoorLicensingViolation,
+        ItemListTooLong = ElementsWontFit,
+        PermissionNotFound = InvalidQpair,
+        License_InsufficientUsers = UserLicensingViolation,
+        InstructionInvalid = UnknownAction,
+        ModuleUnsupported = LowDriveCapacity + 1,
+        RTEToBig = LowDriveCapacity + 2,
+        ParentModuleDefinitionLimit = LowDriveCapacity + 3,
+        RecipientPrivilegeInvalid = LowDriveCapacity + 4,
+        ScheduleInvalid = LowDriveCapacity + 5,
+        DayNotFound = LowDriveCapacity + 6,
+        HolidayNotFound = LowDriveCapacity + 7,
+        DefinitionMissing = LowDriveCapacity + 8,
+        FeatureNotSupported = LowDriveCapacity + 9,
+        MaxLimitReached = LowDriveCapacity + 10,
+        InconsistentDefinitions = LowDriveCapacity + 11
     }
 }

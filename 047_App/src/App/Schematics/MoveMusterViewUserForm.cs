@@ -130,7 +130,7 @@ namespace App.Schematics
         void RecentActivity_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             // Take the currently selected Review, determine what Area or Location that it belongs to and select that
-            var selectedReviews = m_ctlRecentActivity.GetSelectedObjects();
+            var selectedReviews = m_ctlRecentActivity.GetSelectedRows<object>();
             // With nothing selected, both the hyperlink and the stored target are cleared, so the
             // move button then shows its warning.
             if (!selectedReviews.Any())
@@ -144,7 +144,7 @@ namespace App.Schematics
             // Only the first selected review is used, and its Area wins over its Location when it
             // has both.
             var areaOrLocation =
-                (selectedReviews[0] as IXLAVO.Integriti.DbObjects.Review).Area
+                (IXLAVO.Integriti.DbObjects.Entity)(selectedReviews[0] as IXLAVO.Integriti.DbObjects.Review).Area
                 ?? (selectedReviews[0] as IXLAVO.Integriti.DbObjects.Review).Location;
 
             // The entity is loaded again by ID so the move action gets a full object rather than
@@ -238,7 +238,7 @@ namespace App.Schematics
             // single move.
             action.OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Always;
             action.OnDeAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Never;
-            ClientContext.ClientSession.Services.ControlContext.InvokeAction(action, IXLAVO.Integriti.DbObjects.ActionEdgeType.Default_);
+            ClientContext.ClientSession.Services.ControlContext.InvokeAction(action, IXLAVO.Integriti.DbObjects.ActionEdgeType.Assert);
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace App.Schematics
             var checkEdit = (CheckEdit)sender;
             treeList.NodesIterator.DoOperation(node => SetNodeVisibilityRecursively(node, checkEdit.Checked));
 
-            controller.RefreshTree();
+            controller.Initialize();
         }
 
         /// <summary>
@@ -93,9 +93,9 @@ namespace App.Schematics
             currentItem = navItem;
             switch (navItem.Key.Type)
             {
-                case NavigationTreeKey.NavigationItemType.Group:
-                case NavigationTreeKey.NavigationItemType.Integrity:
-                    // Integrity items are cast to NavigationGroupItem here. Any Integrity item
+                case NavigationTreeKey.NavigationItemType.Site:
+                case NavigationTreeKey.NavigationItemType.Partition:
+                    // Partition items are cast to NavigationGroupItem here. Any partition item
                     // that is not a group would throw.
                     ShowGroupMenu((NavigationGroupItem)navItem);
                     break;
@@ -164,7 +164,7 @@ namespace App.Schematics
             }
             // The controller is told about the selection only after EndUpdate. It runs after the
             // finally block, so it is skipped if the menu rebuild throws.
-            controller.OnGroupSelected(navigationTreeItem.Value);
+            controller.ApplyNavigationGroup(navigationTreeItem.Value);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace App.Schematics
             {
                 barManager.EndUpdate();
             }
-            controller.OnControllerSelected(navigationTreeItem.Value);
+            controller.ApplyHardwareInfo(navigationTreeItem.Value);
         }
 
         #region Context Menu
@@ -266,10 +266,10 @@ namespace App.Schematics
             {
                 switch (navigationItem.Key.Type)
                 {
-                    case NavigationTreeKey.NavigationItemType.Group:
-                    case NavigationTreeKey.NavigationItemType.Integrity:
+                    case NavigationTreeKey.NavigationItemType.Site:
+                    case NavigationTreeKey.NavigationItemType.Partition:
                     case NavigationTreeKey.NavigationItemType.Label:
-                        // Label items get the label menu; groups and Integrity items get the
+                        // Label items get the label menu; sites and partitions get the
                         // generic menu.
                         if (navigationItem is LabelItem)
                         {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.EntityManager;
+using static IXLAVO.Integriti.DbObjects.EntityManager;
 using System.Reflection;
 using DevExpress.XtraEditors;
 using IXLAVO.Integriti.SharedTypes;
@@ -27,11 +27,11 @@ namespace App.Schematics
             if (entry == null || entry.ModuleType == ModuleType.LIFT)
                 return;
 
-            if (NavigationState.Client2.FocussedController == null)
+            if (NavigationState.Instance.FocussedController == null)
                 return;
 
 
-            var item = ClientMetadataHolder.Instance.CreateEntity(entry.Type, (int)NavigationState.Client2.FocussedController._ID);
+            var item = ClientMetadataHolder.Instance.CreateEntity(entry.Type, (int)NavigationState.Instance.FocussedController._ID);
             var form = new ItemEditorForm(new ObjectEditorProvider())
             {
                 DataSource = item
@@ -145,9 +145,9 @@ namespace App.Schematics
             var controllers = ClientContext.ClientSession.DataServices.Query<Controller>().Where(c => items.Select(hw => hw.Value.ID.ID).Contains((long)c.ID)).ToList();
 
             // Controller-to-server resync is refused for the whole selection if any selected
-            // controller has ControllerEnabled set to false. A null value counts as enabled. The
-            // check happens before any command is sent, so a refusal sends nothing at all.
-            if (controllers.Any(c => !c.ControllerEnabled.GetValueOrDefault(true)))
+            // controller has its read channel disabled (upload sync behaviour). The check happens
+            // before any command is sent, so a refusal sends nothing at all.
+            if (controllers.Any(c => c.UploadSyncBehaviour == Controller.UploadSyncBehaviours.DisableReadChannel))
             {
                 XtraMessageBox.Show(TS.Translate("Unable to Resynchronize (Controller -> Server): The Read Channel is disabled on 1 or more of the selected Controllers"), TS.Translate("Unable To Resynchronise"));
                 return;
@@ -247,7 +247,7 @@ namespace App.Schematics
             var controller = ClientContext.ClientSession.DataServices.GetObjectById<Controller>(id);
             if (controller != null)
             {
-                ClientMetadataHolder.Instance.SelectNode(typeof (ControlModule), nk, true);
+                ClientMetadataHolder.Instance.FocusEntity(typeof (ControlModule), nk);
             }
             else
             {
@@ -309,7 +309,7 @@ namespace App.Schematics
 
             var msg = new ControllerOperationMessage
             {
-                Todo = op,
+                Action = op,
                 EntityKey = hwId.NaturalKey
             };
 
