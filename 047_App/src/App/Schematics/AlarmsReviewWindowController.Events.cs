@@ -34,17 +34,17 @@ namespace App.Schematics
             // null result leaves the default row colour.
             switch (review.Type)
             {
-                case Integriti.ReviewBase.ReviewTypes.Communication:
+                case ReviewBase.ReviewTypes.Communication:
                     return Color.Red;
-                case Integriti.ReviewBase.ReviewTypes.System:
+                case ReviewBase.ReviewTypes.System:
                     return Color.MediumOrchid;
-                case Integriti.ReviewBase.ReviewTypes.Security:
+                case ReviewBase.ReviewTypes.Security:
                     return Color.IndianRed;
-                case Integriti.ReviewBase.ReviewTypes.Alarm:
+                case ReviewBase.ReviewTypes.Alarm:
                     return Color.DarkRed;
-                case Integriti.ReviewBase.ReviewTypes.Active:
-                case Integriti.ReviewBase.ReviewTypes.Timezone:
-                case Integriti.ReviewBase.ReviewTypes.Latched:
+                case ReviewBase.ReviewTypes.Active:
+                case ReviewBase.ReviewTypes.Timezone:
+                case ReviewBase.ReviewTypes.Latched:
                     return Color.DarkRed;
             }
 
@@ -85,19 +85,19 @@ namespace App.Schematics
                 return;
             }
 
-            context.review = GridView.GetRow(GHI.RowHandle) as Integriti.Review;
+            context.review = GridView.GetRow(GHI.RowHandle) as Review;
             if (context.review == null) return;
 
             // Remember whether the list was already paused before the menu opened, so that closing
             // the popup resumes updates only if this menu was what paused them.
-            isSelectionLocked = IsPaused;
+            isSelectionLocked = LiveRefreshPaused;
             // Pause the list while the menu is open so incoming reviews do not move or replace the
             // row the menu was built for.
-            IsPaused = true;
+            LiveRefreshPaused = true;
 
             selectedReview = context.review;
             context.isFlagged = ClientContext.ClientSession.Permissions.TypePermissionsSummary
-                .ForType(typeof(Integriti.RadioExpanderModule)).Edit;
+                .ForType(typeof(RadioExpanderModule)).Edit;
 
             List<object> CreatedSubMenu = new List<object>();
 
@@ -221,7 +221,7 @@ namespace App.Schematics
             // Resume only when the list was not paused before the menu opened; a pause the user
             // set earlier stays in place.
             if (!isSelectionLocked)
-                IsPaused = false;
+                LiveRefreshPaused = false;
         }
 
 
@@ -353,7 +353,7 @@ namespace App.Schematics
             // Dynamic commands act on the focused grid row together with the whole grid selection,
             // not only on the row that was right-clicked.
             var o = GridView.GetFocusedRow();
-            var oo = GetGridSelectedObjects<DBObject>();
+            var oo = GetSelectedEntities<DBObject>();
 
             ActionHelpers.DispatchCommand(gcd, o, oo);
         }
