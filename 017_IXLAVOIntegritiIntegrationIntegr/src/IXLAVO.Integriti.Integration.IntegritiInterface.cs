@@ -75,6 +75,20 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         public int MaxFaces { get => ActualMaximumEnrolledFaces; set => ActualMaximumEnrolledFaces = value; }
         public bool HasFingerSupport => (SupportedExternalCredentialTypes & ExternalCredentialType.Fingerprint) != 0;
         public bool HasFaceSupport => (SupportedExternalCredentialTypes & ExternalCredentialType.Face) != 0;
+
+        // What the reader reports of the credentials and biometric features it supports
+        // (IntegrationBridge.DoRefreshDevice copies them onto the stored reader).
+        public InterfaceTypes.IntegratedDevicePropertySupportMode SupportsCardCredentials { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode SupportsPinCredentials { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode SupportsFingerprintCredentials { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode SupportsFaceCredentials { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode SupportsMobileCredentials { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode SupportsQrCodeCredentials { get; set; }
+        public bool SupportsDuressFinger { get; set; }
+        public bool SupportsLivenessDetection { get; set; }
+        public bool SupportsTemplateUpload { get; set; }
+        public string FingerprintFormat { get; set; }
+        public string FaceFormat { get; set; }
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Audit(Enabled = true)]
     [Table(Name = "CCTVDevice")]
     [EntityDisplayName("Integrated Object", "Integrated Objects")]
-    public abstract class IntegratedDevice : IntegritiObject, IProvideDisplayHint, IDynamicPropertyVisibility,
+    public abstract partial class IntegratedDevice : IntegritiObject, IProvideDisplayHint, IDynamicPropertyVisibility,
         IProvideLocationProvider
     {
         /// <summary>

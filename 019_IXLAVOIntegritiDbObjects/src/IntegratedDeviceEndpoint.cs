@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// </summary>
     [Union]
     [EntityDisplayName("Integrated Device", "Integrated Devices")]
-    public abstract class IntegratedDeviceEndpoint : ThirdPartyIntegrationConfigurationBase, IProvideDisplayHint, IFieldOfViewProvider, ILocationBoundsProvider, IProvideLocationProvider
+    public abstract partial class IntegratedDeviceEndpoint : ThirdPartyIntegrationConfigurationBase, IProvideDisplayHint, IFieldOfViewProvider, ILocationBoundsProvider, IProvideLocationProvider
     {
         /// <summary>
         /// Only these device types are checked for licence and disabled state in DeviceValid. The

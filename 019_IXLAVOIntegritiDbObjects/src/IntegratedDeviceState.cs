@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Serializable]
     [DelayLoad(false)]
     [Table(Name = "CCTVDeviceState")]
-    public class IntegratedDeviceState : DBObject, ILocationProvider
+    public partial class IntegratedDeviceState : DBObject, ILocationProvider
     {
         /// <summary>
         /// The state row shares the device's primary key, giving a one-to-one link by ID. The

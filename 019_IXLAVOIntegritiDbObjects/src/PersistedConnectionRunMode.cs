@@ -30,6 +30,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// Don't connect
         /// </summary>
         [IRDescription("Disabled")]
-        Disabled = 3
+        Disabled = 3,
+
+        // Set on a refreshed endpoint until its persisted connection is restarted (IntegrationBridge)
+        WaitForStart = 4
     }
 }

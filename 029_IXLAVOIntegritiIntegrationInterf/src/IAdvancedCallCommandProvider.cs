@@ -28,5 +28,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         /// <param name="device">The device.</param>
         /// <returns></returns>
         bool MonitorIntercomPoint(DeviceInfo device);
+        bool StartCallBetweenIntercoms(DeviceInfo device, string originatorId);
+        bool TransferCallToAnotherIntercom(DeviceInfo device, System.Guid newOriginatorIntercomDeviceId, string originatorId);
+        bool PlayVoiceFileOnIntercom(DeviceInfo device);
     }
 }

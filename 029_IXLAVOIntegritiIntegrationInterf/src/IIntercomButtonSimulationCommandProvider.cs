@@ -15,5 +15,6 @@ namespace IXLAVO.Integriti.Integration.Interface
         /// <param name="state">if set to <c>true</c> [state].</param>
         /// <returns></returns>
         bool SimulatePTTButtonPress(DeviceInfo device, bool state);
+        bool SimulateButton(DeviceInfo device, int button);
     }
 }

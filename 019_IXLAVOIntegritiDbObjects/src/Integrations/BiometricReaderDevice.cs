@@ -11,7 +11,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
     [EntityDisplayName("Biometric Reader", "Biometric Readers")]
     [Union]
     [TypeId(IntegratedDeviceType.BiometricReader)]
-    public class BiometricReaderDevice : ExternalCredentialEndpoint
+    public partial class BiometricReaderDevice : ExternalCredentialEndpoint
     {
         /// <summary>
         /// This device is the biometric reader type, and its default parent is a biometric system.

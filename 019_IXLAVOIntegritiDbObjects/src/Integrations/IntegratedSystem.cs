@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations{
 	/// </summary>
 	[Translation.EntityDisplayName("Integrated System", "Integrated System")]
 	[UnionAttribute]
-	abstract public class IntegratedSystem : ThirdPartyIntegrationConfigurationBase, IGenerateCardNumberConfig, ISendExternalCredentialConfig
+	abstract public partial class IntegratedSystem : ThirdPartyIntegrationConfigurationBase, IGenerateCardNumberConfig, ISendExternalCredentialConfig
 	{
 		/// <summary>
 		/// Children are owned by this system, stored through ParentCCTV_ID, deleted and updated

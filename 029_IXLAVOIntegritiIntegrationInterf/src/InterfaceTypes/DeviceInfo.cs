@@ -39,6 +39,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public Guid Guid { get => ID; set => ID = value; }
         public Guid UID { get => ID; set => ID = value; }
         public DeviceInfo Parent { get => ParentDevice; set => ParentDevice = value; }
+        public object EndpointId { get => Id; set => Id = value; }
 
         // What the plugin reports about the device, which the server copies onto its stored device
         // (IntegrationBridge.UpdateChildDevice / DoRefreshDevice); null where the plugin says nothing.
