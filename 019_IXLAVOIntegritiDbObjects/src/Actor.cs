@@ -15,7 +15,7 @@ using System.ComponentModel;
    [Serializable]
    [Table]
    [DelayLoad(false)]
-   public abstract class Actor : DBObject
+   public abstract partial class Actor : DBObject
    {
       protected Actor()
       {

@@ -478,7 +478,7 @@ namespace Singletons
                 {
                     var reviewText = string.Format("Indirect Controller Command {1} by {0} for device {3} Command {2}.",
                                                    msg.Actor?.Name, reply.IsSuccess ? "OK" : "FAIL", msg.CommandId, msg.IntegratedDevice.Name);
-                    var dbReview = new Review(Actor.ManagementServer, msg.Actor, ReviewBase.Transitions.Add_04Dec19, ReviewBase.Levels.Debug, reviewText, null);
+                    var dbReview = new Review(Actor.ManagementServer, msg.Actor, ReviewBase.Transitions.IntegrationCommandInvoked, ReviewBase.Levels.Debug, reviewText, null);
                     Server.ServerContext.DbOrmContext.DbProvider.InsertObject(dbReview);
                 }
             }

@@ -40,7 +40,7 @@ namespace Singletons
     /// devices' synchronisers, the credential and controller syncs they share, and a worker that
     /// sends what the synchronisers have queued when woken.
     /// </summary>
-    public sealed class DeviceSyncQueue : IDisposable
+    public sealed partial class DeviceSyncQueue : IDisposable
     {
         private readonly IntegrationServerContext server;
         private readonly ConcurrentDictionary<Guid, ThirdPartyDeviceSync> deviceSyncs = new ConcurrentDictionary<Guid, ThirdPartyDeviceSync>();
@@ -57,6 +57,9 @@ namespace Singletons
         public IEntitySync ControllerSync { get; set; }
 
         public void Add(ThirdPartyDeviceSync deviceSync) => deviceSyncs[deviceSync.DeviceGuid] = deviceSync;
+
+        /// <summary>The sync of one device, when it has one.</summary>
+        public bool TryGetThirdPartyDeviceSync(Guid deviceId, out ThirdPartyDeviceSync deviceSync) => deviceSyncs.TryGetValue(deviceId, out deviceSync);
 
         /// <summary>Runs the worker now instead of at its next turn.</summary>
         public void Wake() => worker.EnsureWillRunWithin(TimeSpan.Zero);

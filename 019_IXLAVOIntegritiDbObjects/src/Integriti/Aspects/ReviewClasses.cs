@@ -293,7 +293,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[InterceptCriteria(typeof(global::Integriti.Aspects.ReviewInterceptCriteria), ApplyToSubclasses = false)]
 	[EntityDisplayName("Review Record (Fast - No Entities)", "Review Records (Fast - No Entities)")]
 	[Table(Name = "VReview", NoDDLChecking = true)]
-	public class Review : ReviewBase, IDBPartitionedObject
+	public partial class Review : ReviewBase, IDBPartitionedObject
 	{
 		public Review()
 			: base()
