@@ -1135,7 +1135,7 @@ namespace Singletons
                 var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(msg.SerialisedImportSettings);
                 var testParams = new TestIntegrationImportParams();
                 testParams.ImportSettings = settings;
-                testParams.SetEntityType(msg.EntityType);
+                testParams.SerialisedDeviceSettings = msg.SerialisedDeviceSettings;
                 testParams.DeviceInfo = deviceInfo;
                 var res = entityImport.PerformTestImport(testParams);
                 reply.IsSuccess = true;
