@@ -36,7 +36,7 @@ namespace IXLAVO.Integriti.DbObjects
         [Column] public bool SupportsPersistedConnections { get; set; }
 
         /// <summary>The user's choice of a persisted connection; unset until first seeded from what the device supports.</summary>
-        [Column] public bool? UsePersistedConnection { get; set; }
+        [Column(FieldType = System.Data.DbType.Boolean)] public bool? UsePersistedConnection { get; set; }
 
         /// <summary>The persisted connection's mode when the server (re)starts it.</summary>
         [Column] public PersistedConnectionRunMode InitMode { get; set; }
@@ -63,7 +63,7 @@ namespace IXLAVO.Integriti.DbObjects
     public partial class IntegratedDeviceState
     {
         /// <summary>The lock state a lock device last reported; null while it has reported none.</summary>
-        [Column] public bool? IsLocked { get; set; }
+        [Column(FieldType = System.Data.DbType.Boolean)] public bool? IsLocked { get; set; }
 
         public void AcceptCurrentState(bool? isLocked) => IsLocked = isLocked;
     }
