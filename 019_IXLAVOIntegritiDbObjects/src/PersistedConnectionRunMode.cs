@@ -33,6 +33,8 @@ namespace IXLAVO.Integriti.DbObjects
         Disabled = 3,
 
         // The device editor's name for a connection kept on its own server (even offline).
-        PerCluster = SpecifiedServer
+        PerCluster = SpecifiedServer,
+        // Set on a refreshed endpoint until its persisted connection is restarted (IntegrationBridge)
+        WaitForStart = 4
     }
 }

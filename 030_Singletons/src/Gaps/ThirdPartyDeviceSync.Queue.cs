@@ -58,6 +58,9 @@ namespace Singletons
 
         public void Add(ThirdPartyDeviceSync deviceSync) => deviceSyncs[deviceSync.DeviceGuid] = deviceSync;
 
+        /// <summary>The sync of one device, when it has one.</summary>
+        public bool TryGetThirdPartyDeviceSync(Guid deviceId, out ThirdPartyDeviceSync deviceSync) => deviceSyncs.TryGetValue(deviceId, out deviceSync);
+
         /// <summary>Runs the worker now instead of at its next turn.</summary>
         public void Wake() => worker.EnsureWillRunWithin(TimeSpan.Zero);
 
