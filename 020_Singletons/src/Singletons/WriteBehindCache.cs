@@ -106,7 +106,7 @@ namespace Singletons
 			{
 				try
 				{
-					SaveCacheToDB();
+					Save();
 
 					lock (cacheLock)
 					{
@@ -131,7 +131,7 @@ namespace Singletons
 			}
 		}
 
-		private void SaveCacheToDB()
+		public void Save()
 		{
 
 			Dictionary<object, DBObject> localCacheDict;
