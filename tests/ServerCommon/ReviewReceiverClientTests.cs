@@ -13,12 +13,12 @@ namespace Security.Tests
     /// <summary>
     /// The review receiver's connection (ReviewReceiverClient, as ReviewReceiverHost starts it for
     /// each sender) cuts trailer-ended messages out of what a sender writes on 127.0.0.1, also when
-    /// a message is split across two writes.
+    /// a message is split across two writes, and acknowledges each.
     /// </summary>
     public class ReviewReceiverClientTests
     {
         [Fact]
-        public void MessagesEndedByTheTrailerAreRaisedOneByOne()
+        public void MessagesEndedByTheTrailerAreRaisedOneByOneAndAcknowledged()
         {
             // The host's own start cannot run here: its state change is recorded as a review whose
             // text is a hidden string (10844) that is not shipped, and so is each received message.
@@ -48,6 +48,17 @@ namespace Security.Tests
 
                 Assert.True(arrived.Wait(10000), "messages not received");
                 Assert.Equal(new[] { "Door 3 forced", "Window 12 open" }, messages);
+                // Each message is acknowledged with the settings' AckString, its escape unescaped.
+                stream.ReadTimeout = 5000;
+                var ack = new byte[10];
+                int n = 0;
+                while (n < ack.Length)
+                {
+                    int read = stream.Read(ack, n, ack.Length - n);
+                    Assert.True(read > 0, "connection closed");
+                    n += read;
+                }
+                Assert.Equal("Ack \rAck \r", Encoding.UTF8.GetString(ack));
                 sender.Close();
                 client.Dispose();
             }
