@@ -72,6 +72,10 @@ namespace IXLAVO.Integriti.Common.ImportExport
 
         public List<CSVColumnMapping> ColumnMappings { get; set; }
 
+        /// <summary>The properties an existing object is matched on: those of the key columns.</summary>
+        [XmlIgnore]
+        public List<string> MatchOn => ColumnMappings.Where(c => c.KeyLookupSet).Select(c => c.PropertyName).ToList();
+
         /// <summary>
         /// Reads the CSV text row by row. With headers, columns are found by name (GetOrdinal);
         /// without, by position.
@@ -170,6 +174,11 @@ namespace IXLAVO.Integriti.Common.ImportExport
         public CSVImportTransform Clone()
         {
             return SerializeHelper.DeserializeItem<CSVImportTransform>(SerializeHelper.SerializeItem(this));
+        }
+
+        /// <summary>Readies the transform once the records it refers to are loaded (before the first row).</summary>
+        public virtual void Initialise()
+        {
         }
 
         public virtual object TransformValue(string value)
