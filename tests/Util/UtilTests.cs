@@ -36,6 +36,15 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void FormatStringFillsTokensFromTheObject()
+        {
+            // The SNMP receiver and review sender build their texts this way.
+            var value = new { Name = "Door 1", Count = 3 };
+            var text = new IXLAVO.Util.FormatString.FormatStringConverter(value, "{Name} opened {Count} times").GetValue();
+            Assert.Equal("Door 1 opened 3 times", text);
+        }
+
+        [Fact]
         public void FileLogTargetWritesWhatLogWriteIsGiven()
         {
             // The log folder comes from the program's config (SystemLogFolder), so the logging

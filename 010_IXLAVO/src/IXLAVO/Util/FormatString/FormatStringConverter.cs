@@ -171,9 +171,8 @@ namespace IXLAVO.Util.FormatString
                 if (type == TokenKind.Simple)
                 {
                     FormatParameter = value;
-                    // Simple tokens come from the brace-matching regex, so the FieldName here
-                    // keeps its braces; only % characters are trimmed.
-                    FieldName = value.Trim('%');
+                    // Simple tokens come from the brace-matching regex: the braces (and any %) are trimmed.
+                    FieldName = value.Trim('%', '{', '}');
                     return;
                 }
                     
