@@ -276,7 +276,12 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("IXLAVO Connect Integration API Service Event")]
             SkycommandIntegrationAPIServiceEvent,
             [IRDescription("All Review Transitions")]
-            AllReviewTransitions
+            AllReviewTransitions,
+
+            // categories the review list (047 ReviewListView) colours its rows by
+            AlarmUnacknowledged,
+            Breached,
+            AlarmActive
         }
 
 		/// <summary>

@@ -224,6 +224,15 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("Time Period Override")] TimePeriodOverride = 1024,
 			[IRDescription("Credential Change")] CredentialChange = 1025,
 			[IRDescription("Software Event")] SoftwareEvent = 1026,
+
+			// names the review list (047 ReviewListView) colours its rows by
+			Communication = 1027,
+			System = 1028,
+			Security = 1029,
+			Alarm = 1030,
+			Active = 1031,
+			Timezone = 1032,
+			Latched = 1033,
 			/// <summary>
 			/// None is 9999999, not 0, because 0 is already RTOSGeneral. Code that treats
 			/// default(ReviewTypes) as "no type" gets RTOSGeneral instead.
