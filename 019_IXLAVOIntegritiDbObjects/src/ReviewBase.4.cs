@@ -281,7 +281,10 @@ namespace IXLAVO.Integriti.DbObjects
             // categories the review list (047 ReviewListView) colours its rows by
             AlarmUnacknowledged,
             Breached,
-            AlarmActive
+            AlarmActive,
+
+            // the transitions an integrated device editor (047 IntegratedDeviceUserControl) offers a plug-in device
+            IntegrationExternalDevice
         }
 
 		/// <summary>
