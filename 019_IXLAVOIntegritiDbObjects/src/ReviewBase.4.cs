@@ -276,7 +276,15 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("IXLAVO Connect Integration API Service Event")]
             SkycommandIntegrationAPIServiceEvent,
             [IRDescription("All Review Transitions")]
-            AllReviewTransitions
+            AllReviewTransitions,
+
+            // categories the review list (047 ReviewListView) colours its rows by
+            AlarmUnacknowledged,
+            Breached,
+            AlarmActive,
+
+            // the transitions an integrated device editor (047 IntegratedDeviceUserControl) offers a plug-in device
+            IntegrationExternalDevice
         }
 
 		/// <summary>
