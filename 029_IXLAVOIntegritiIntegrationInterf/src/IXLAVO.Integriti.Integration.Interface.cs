@@ -131,6 +131,19 @@ namespace IXLAVO.Integriti.Integration.Interface
         public bool AllowSelectAll { get; set; } = true;
     }
 
+    /// <summary>
+    /// A checked combo whose items are the values of an enum type (the device editor fills them).
+    /// </summary>
+    public class EnumListAttribute : CheckedComboAttribute
+    {
+        public EnumListAttribute(Type enumType)
+        {
+            EnumType = enumType;
+        }
+
+        public Type EnumType { get; }
+    }
+
     public class IntegrationServerSelectionAttribute : ComboBoxAttribute
     {
         /// <summary>
