@@ -22,7 +22,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum EditValueChangedFiringMode { Default, Buffered }
     public enum CameraMenuItemVisibility { Auto, Always, Never }
     public enum InplaceType { Standalone, Grid, Bars, Layout }
-    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
     public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
     public enum ResizeMode { Default, FrameResize, LiveResize }
     public enum PopupBorderStyles { Default, NoBorder, Simple, Flat, Style3D }

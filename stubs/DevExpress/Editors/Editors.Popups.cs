@@ -340,6 +340,8 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors
 {
+    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
+
     public class ListBoxDrawItemEventArgs : EventArgs
     {
         public ListBoxDrawItemEventArgs(Graphics g, AppearanceObject appearance, Rectangle bounds, object item, int index, DrawItemState state)

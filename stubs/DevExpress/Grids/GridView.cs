@@ -420,7 +420,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowMoveToCustomizationForm { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
     }
-    public class OptionsColumnFilter { public bool AllowFilterModeChanging { get; set; } public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public AutoFilterCondition AutoFilterCondition { get; set; } }
+    public class OptionsColumnFilter { public DevExpress.Utils.DefaultBoolean AllowFilterModeChanging { get; set; } public bool AllowFilter { get; set; } = true; public bool AllowAutoFilter { get; set; } = true; public AutoFilterCondition AutoFilterCondition { get; set; } }
 
     public class GridColumnCollection : CollectionBase, IEnumerable<GridColumn>
     {

@@ -67,6 +67,7 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
         public TreeListOptionsFilter OptionsFilter { get; } = new TreeListOptionsFilter();
         public TreeListOptionsFind OptionsFind { get; } = new TreeListOptionsFind();
+        public TreeListOptionsCustomization OptionsCustomization { get; } = new TreeListOptionsCustomization();
         public TreeListOptionsMenu OptionsMenu { get; } = new TreeListOptionsMenu();
         public TreeListOptionsDragAndDrop OptionsDragAndDrop { get; } = new TreeListOptionsDragAndDrop();
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
@@ -346,6 +347,7 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsSelection { public bool KeepSelectedOnClick { get; set; } = true; public bool MultiSelect { get; set; } public bool EnableAppearanceFocusedCell { get; set; } = true; public bool EnableAppearanceFocusedRow { get; set; } = true; public bool SelectNodesOnRightClick { get; set; } public bool InvertSelection { get; set; } }
     public class TreeListOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public FilterMode FilterMode { get; set; } public bool ExpandNodesOnFiltering { get; set; } public DevExpress.Utils.DefaultBoolean AllowAutoFilterConditionChange { get; set; } = DevExpress.Utils.DefaultBoolean.True; public bool ShowAllValuesInCheckedFilterPopup { get; set; } public bool AllowFilterModeChanging { get; set; } }
     public class TreeListOptionsFind { public bool AllowFindPanel { get; set; } public bool AlwaysVisible { get; set; } public bool AllowIncrementalSearch { get; set; } public bool ExpandNodesOnIncrementalSearch { get; set; } }
+    public class TreeListOptionsCustomization { public bool AllowColumnMoving { get; set; } = true; public bool AllowQuickHideColumns { get; set; } = true; }
     public class TreeListOptionsMenu { public bool EnableColumnMenu { get; set; } = true; public bool EnableFooterMenu { get; set; } = true; public bool EnableNodeMenu { get; set; } = true; }
     public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } }
 
@@ -467,7 +469,9 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode RootNode => ParentNode == null ? this : ParentNode.RootNode;
         public object Tag { get; set; }
         public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
-        public bool HasChildren => Nodes.Count > 0;
+        bool hasChildren;
+        /// <summary>Set true to mark a node whose children are loaded later; it then counts as having children.</summary>
+        public bool HasChildren { get => hasChildren || Nodes.Count > 0; set => hasChildren = value; }
         public bool HasAsParent(TreeListNode node) => ParentNode != null && (ParentNode == node || ParentNode.HasAsParent(node));
         public bool Expanded { get => Inner.IsExpanded; set { if (value) Inner.Expand(); else Inner.Collapse(); } }
         public void Expand() => Expanded = true;

@@ -27,12 +27,12 @@ namespace App.Schematics
             App.Grid.ListQuery filterCard;
             switch (alertDataShowType)
             {
-                case AlertDataType.AlertInformation:
+                case AlertDataType.ResponseHistory:
                     // Responses and escalation details are both filtered on their Alert property
                     // matching the given alert.
                     filterCard = new App.Grid.ListQuery(typeof(AlertResponse), Filter.Equal("Alert", alert));
                     break;
-                case AlertDataType.EscalationInformation:
+                case AlertDataType.AlertDetails:
                     filterCard = new App.Grid.ListQuery(typeof(AlertDetail), Filter.Equal("Alert", alert));
                     break;
                 // Unknown types return before any filter card is added, so the list stays empty

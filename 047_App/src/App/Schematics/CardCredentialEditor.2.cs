@@ -34,13 +34,13 @@ namespace App.Schematics
                         Log.WriteException(LogLevel.Warning, ex, "Credential Clash saving User '{0}'", user.ToString());
                         // check if an entity already has the card, if so then inform the user of the ramifications and confirm
 
-                        if (ex.OtherCredential != null && ex.OtherCredential is Card)
+                        if (ex.ClashObject != null && ex.ClashObject is Card)
                         {
                             string message = TS.TranslateFS("Proceeding will:\r\n - Remove the clashing Card from '{0}'\r\n - Add the Card to '{1}'\r\n\r\nClashing Card Details:\r\n   Card Number :  {2}\r\n   Card Type : {3}",
-                                ex.OtherCredential.User,
+                                ex.ClashObject.User,
                                 user.Name,
-                                ((Card)ex.OtherCredential).CardNumber,
-                                ((Card)ex.OtherCredential).CardType);
+                                ((Card)ex.ClashObject).CardNumber,
+                                ((Card)ex.ClashObject).CardType);
 
                             if (DialogResult.OK == MessageBox.Show(message,
                                 TS.Translate("Card Already Exists"), MessageBoxButtons.OKCancel))
@@ -48,8 +48,8 @@ namespace App.Schematics
                                 // Drop any local card with the same number before adding the other
                                 // person's card object, so the user never holds two entries for
                                 // one card number.
-                                user.Cards.RemoveAll(c => c.IsCardNumber(ex.OtherCredential.CardNumber, !ex.OtherCredential.CardFormatUnknown));
-                                user.Cards.Add((Card)ex.OtherCredential);
+                                user.Cards.RemoveAll(c => c.IsCardNumber(ex.ClashObject.CardNumber, !ex.ClashObject.CardFormatUnknown));
+                                user.Cards.Add((Card)ex.ClashObject);
                             }
                             else
                             {

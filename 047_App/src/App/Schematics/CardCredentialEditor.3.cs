@@ -82,7 +82,7 @@ namespace App.Schematics
                 // Assumes the clash's other credential is a Card; any other credential type makes
                 // the cast throw InvalidCastException. Card data is compared element by element,
                 // not by reference.
-                return IXLAVO.Util.Misc.ArraysEqual(card.CardData, ((IXLAVO.Integriti.DbObjects.Card)this.Clash.OtherCredential).CardData);
+                return IXLAVO.Util.Misc.ArraysEqual(card.CardData, ((IXLAVO.Integriti.DbObjects.Card)this.Clash.ClashObject).CardData);
             }
         }
         partial class PinPermissionFilters
@@ -110,7 +110,7 @@ namespace App.Schematics
             {
                 // CanGeneratePINs is a permission level rather than a flag, so any level above
                 // None grants generation.
-                return permissions.CanGeneratePINs > ePermission.None;
+                return permissions.CanGeneratePINs > GeneratePinPermission.None;
             }
             /// <summary>
             /// Returns the same value as CanSendPins.

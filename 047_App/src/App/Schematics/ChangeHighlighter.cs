@@ -29,7 +29,7 @@ namespace App.Schematics
             Changes = XElement.Parse(serialisedChanges);
         }
 
-        public Color? GetChangeColor(string change, string key)
+        public Color? GetColor(string change, string key)
         {
             var created = Changes.Attribute("Create");
             // Only the exact, case-sensitive value "True" selects the created palette.
@@ -42,7 +42,7 @@ namespace App.Schematics
                    : (key.StartsWith("Last Modified") ? modifiedChangeColor : newChangeColor);
         }
 
-        public void ColorBoundControls(IEnumerable<Control> controls)
+        public void ApplyToControls(IEnumerable<Control> controls)
         {
             var created = Changes.Attribute("Create");
             Color newChangeColor = created != null && created.Value == "True" ? Color.LightSeaGreen : Color.Goldenrod;
@@ -70,7 +70,7 @@ namespace App.Schematics
             }
         }
 
-        public Tuple<Color, Color> GetChangeColors(string change)
+        public Tuple<Color, Color> GetColorPair(string change)
         {
             if (!HasPermissionChanges) return null;
 

@@ -128,7 +128,7 @@ namespace App.Schematics
                     var cands = new FindEntityForm.EntityCategory(TS.Translate("Communication Handlers")
                         , null
                         , typeof(CommunicationService)
-                        , Filter.AnyOf("HandlerType", new CommunicationHandlerType[] { CommunicationHandlerType.EMail })
+                        , Filter.AnyOf("HandlerType", new CommunicationHandlerType[] { CommunicationHandlerType.EmailServiceSettings })
                         , null);
                     CommunicationService serviceToEdit = FindEntityForm.SelectObject<CommunicationService>(new FindEntityForm.EntityCategory[] { cands }, FindEntityForm.CategoryLoadMode.Exclusive, null, 0);
                     // A null result is treated as a cancelled search, so the current value stays
@@ -197,7 +197,7 @@ namespace App.Schematics
                         var cands = new FindEntityForm.EntityCategory(TS.Translate("Communication Handlers")
                             , null
                             , typeof(CommunicationService)
-                            , Filter.AnyOf("HandlerType", new CommunicationHandlerType[] { CommunicationHandlerType.SMS, CommunicationHandlerType.SMS })
+                            , Filter.AnyOf("HandlerType", new CommunicationHandlerType[] { CommunicationHandlerType.TextMessageServiceSettings, CommunicationHandlerType.TextMessageServiceSettings })
                             , null);
                         CommunicationService serviceToEdit = FindEntityForm.SelectObject<CommunicationService>(new FindEntityForm.EntityCategory[] { cands }, FindEntityForm.CategoryLoadMode.Exclusive, null, 0);
                         if (serviceToEdit != null)
@@ -230,7 +230,7 @@ namespace App.Schematics
                     var cands = new FindEntityForm.EntityCategory(TS.Translate("Custom Fields")
                         , null
                         , typeof(CustomFieldDefinition)
-                        , Filter.AnyOf("FieldType", new CustomFieldEditorType[] { CustomFieldEditorType.PhoneNumber })
+                        , Filter.AnyOf("FieldType", new CustomFieldEditorType[] { CustomFieldEditorType.TelephoneNumber })
                         , null);
                     CustomFieldDefinition customFieldToEdit = FindEntityForm.SelectObject<CustomFieldDefinition>(new FindEntityForm.EntityCategory[] { cands }, FindEntityForm.CategoryLoadMode.Exclusive, null, 0);
                     if (customFieldToEdit != null)

@@ -50,7 +50,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			{
 				return CommunicationHandlerRegistry.Instance.GetHandlerInfo(settings).CommunicationHandlerType;
 			}
-			return CommunicationHandlerType.Undefined;
+			return CommunicationHandlerType.None;
 		}
 	}
 

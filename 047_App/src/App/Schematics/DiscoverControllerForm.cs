@@ -330,7 +330,7 @@ namespace App.Schematics
 			controller.SerialNumber = discoveredController.SerialNumber;
 			controller.Name = TS.TranslateFS("New Controller ({0})", discoveredController.SerialNumber);
 			controller.ConnectionMode = Controller.ConnectionModes.Client;
-			controller.ConflictResolutionMode = Controller.ConflictResolutionModes.Controller;
+			controller.ConflictResolutionMode = Controller.ConflictResolutionModes.ControllerWins;
 			controller.PrimaryConnectionType = Controller.ConnectionTypes.TCPIP;
 
 			// Create a new editing session.

@@ -58,7 +58,7 @@ namespace App.Schematics
             List<CommunicationService> comsServicesOfInterest =
                 ClientContext.ClientSession.DataServices.Query<CommunicationService>().Where(cs =>
                     cs.RunMode != CommunicationRunMode.Disabled
-                && (cs.HandlerType == CommunicationHandlerType.RestApiService || cs.HandlerType == CommunicationHandlerType.XMLWebService)).ToList();
+                && (cs.HandlerType == CommunicationHandlerType.RestApiServiceSettings || cs.HandlerType == CommunicationHandlerType.XMLWebServiceServiceSettings)).ToList();
 
             if (comsServicesOfInterest.Any() == false)
             {
@@ -67,12 +67,12 @@ namespace App.Schematics
 
             // A REST API service is preferred. The XML web service is only used when no REST
             // service has readable settings.
-            m_serviceSettings = GetServiceSettings(comsServicesOfInterest, CommunicationHandlerType.RestApiService);
+            m_serviceSettings = GetServiceSettings(comsServicesOfInterest, CommunicationHandlerType.RestApiServiceSettings);
 
             //Fetch the relevant service to use for the sample requests
             if (m_serviceSettings == null)
             {
-                m_serviceSettings = GetServiceSettings(comsServicesOfInterest, CommunicationHandlerType.XMLWebService);
+                m_serviceSettings = GetServiceSettings(comsServicesOfInterest, CommunicationHandlerType.XMLWebServiceServiceSettings);
             }
             
             if (m_serviceSettings != null)
@@ -400,7 +400,7 @@ namespace App.Schematics
             XMLWebServiceServiceSettings xSettings = m_serviceSettings as XMLWebServiceServiceSettings;
             if (xSettings != null)
             {
-                notes.AppendLine(Misc.Description(IXLAVO.Integriti.DbObjects.CommunicationHandlerType.XMLWebService) +  $" ({xSettings.Name}) samples to retrieve paged query results by providing the xml filter expression.");
+                notes.AppendLine(Misc.Description(IXLAVO.Integriti.DbObjects.CommunicationHandlerType.XMLWebServiceServiceSettings) +  $" ({xSettings.Name}) samples to retrieve paged query results by providing the xml filter expression.");
                 // Without the Customer Portal licence, the XML web service notes show only a
                 // licence message and no request URL.
                 if (global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.CustomerPortal) == false)
@@ -421,7 +421,7 @@ namespace App.Schematics
                 RestApiServiceSettings xrest = m_serviceSettings as RestApiServiceSettings;
                 if (xrest != null)
                 {
-                    notes.AppendLine(Misc.Description(CommunicationHandlerType.RestApiService) +  $" ({xrest.Name}) samples to retrieve paged query results using the filter ID or by providing the xml filter expression." );
+                    notes.AppendLine(Misc.Description(CommunicationHandlerType.RestApiServiceSettings) +  $" ({xrest.Name}) samples to retrieve paged query results using the filter ID or by providing the xml filter expression." );
 
                     notes.AppendLine(BuildRestEndpointNotes(RestApiHelp.RestEndpointKind.User, xrest));
                     notes.AppendLine(BuildRestEndpointNotes(RestApiHelp.RestEndpointKind.Review, xrest));

@@ -174,7 +174,7 @@ namespace App.Schematics
 
             // The plugin and device decide whether scanning runs in this process or through the
             // server. Both paths yield an ExternalCredentialSummary, or null on failure.
-            if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(pluginClient_, deviceInfo_) == GenerateExternalCredentialRunMode.ClientSide)
+            if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(pluginClient_, deviceInfo_) == GenerateExternalCredentialRunMode.Client)
             {
                 face = GenerateFace_ClientSide(gfcp);
             }

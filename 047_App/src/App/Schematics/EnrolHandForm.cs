@@ -184,7 +184,7 @@ namespace App.Schematics
             // builds the credential locally, and exceptions from it are not caught here.
             // Server-side generation asks the integration service and shows any exception message
             // instead of crashing the dialog.
-            if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(_externalCredentialGenerator, _readerDeviceInfo) == GenerateExternalCredentialRunMode.ClientSide)
+            if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(_externalCredentialGenerator, _readerDeviceInfo) == GenerateExternalCredentialRunMode.Client)
             {
                 response = ClientSideGeneration(generationParams);
             }

@@ -80,7 +80,7 @@ namespace App.Schematics
                 existingCredentials.ToDictionary(c => (FingerType)c.CredentialSubType);
             // The Verify button is shown only when the device can verify fingerprint credentials;
             // its enabled state is still toggled elsewhere whether or not it is visible.
-            layoutItemVerifyFingerprint.Visibility = this.device.CanVerifyCredentials.HasFlag(ExternalCredentialType.FINGERPRINT) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutItemVerifyFingerprint.Visibility = this.device.CanVerifyCredentials.HasFlag(ExternalCredentialType.Fingerprint) ? LayoutVisibility.Always : LayoutVisibility.Never;
             
             
             UpdateMinEnrolStatusLabels();
@@ -192,7 +192,7 @@ namespace App.Schematics
             // a wait form. Exceptions from that path are not caught here, whereas service failures
             // are shown in a message box and end the click.
             if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(credentialGenerator, deviceInfo) ==
-                GenerateExternalCredentialRunMode.DRIVER_UPDATE)
+                GenerateExternalCredentialRunMode.Client)
             {
                 ec = GenerateCredentialLocally(generateFingerprintCredentialParams);
             }

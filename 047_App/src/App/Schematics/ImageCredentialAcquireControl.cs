@@ -32,7 +32,7 @@ namespace App.Schematics
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public System.Type ModuleType { get { return typeof(IXLAVO.Integriti.DbObjects.Integrations.ImageCredentialModule); } }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public List<ExternalCredentialType> SupportedCredentialTypes { get { return new List<ExternalCredentialType> { ExternalCredentialType.Image }; } }
+        public List<ExternalCredentialType> SupportedCredentialTypes { get { return new List<ExternalCredentialType> { ExternalCredentialType.ImageCredential }; } }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool SupportsImageCredentials { get { return true; } }
 

@@ -417,7 +417,7 @@ namespace App.Schematics
             this.m_propertyGrid.Dock = DockStyle.Fill;
             this.m_propertyGrid.Location = new System.Drawing.Point(0, 0);
             this.m_propertyGrid.Name = "m_propertyGrid";
-            this.m_propertyGrid.OptionsBehavior.PropertySort = PropertySort.NoSort;
+            this.m_propertyGrid.OptionsBehavior.PropertySort = DevExpress.XtraVerticalGrid.PropertySort.NoSort;
             this.m_propertyGrid.RepositoryItems.AddRange(new RepositoryItem[] {
             this.m_editExpression});
             this.m_propertyGrid.ShowButtonMode = DevExpress.XtraVerticalGrid.ShowButtonModeEnum.ShowAlways;

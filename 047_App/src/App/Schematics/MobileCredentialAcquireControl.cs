@@ -198,7 +198,7 @@ namespace App.Schematics
 
             // A session is only started in card-acquire mode. In skip mode the session id stays as
             // given and generation goes straight to the generator.
-            if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(m_credGen, DeviceInfo) == GenerateExternalCredentialRunMode.CardAcquire)
+            if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(m_credGen, DeviceInfo) == GenerateExternalCredentialRunMode.Server)
             {
                 try
                 {
@@ -346,7 +346,7 @@ namespace App.Schematics
                     // The run mode is read again at click time, so it decides whether the
                     // generator runs in the client or the server generates within the session.
                     if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(m_credGen, DeviceInfo) ==
-                        GenerateExternalCredentialRunMode.SkipCardAcquire)
+                        GenerateExternalCredentialRunMode.Client)
                         credential = GenerateCredentialNoApiHelper(c);
                     else
                         credential = ClientContext.ClientSession.Services.IntegrationServices.GenerateExternalCredential(

@@ -159,7 +159,7 @@ namespace App.Schematics
 			this.btnSubmit.Anchor = AnchorStyles.Top | AnchorStyles.Bottom;
 			this.btnSubmit.Enabled = false;
 			this.btnSubmit.Location = new Point(0, 90);
-			this.btnSubmit.Margin = new Padding(4);
+			this.btnSubmit.Margin = new System.Windows.Forms.Padding(4);
 			this.btnSubmit.Name = "btnSubmit";
 			this.btnSubmit.Size = new Size(256, 32);
 			this.btnSubmit.StyleController = this.layoutControl1;
@@ -251,7 +251,7 @@ namespace App.Schematics
 			this.AutoScaleDimensions = new SizeF(9F, 19F);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.layoutControl1);
-			this.Margin = new Padding(4);
+			this.Margin = new System.Windows.Forms.Padding(4);
 			this.Name = "ctlOperatorResponse";
 			this.Size = new Size(513, 122);
 			((ISupportInitialize)(this.layoutControl1)).EndInit();

@@ -316,7 +316,7 @@ namespace App.Schematics
             if (BiometricCredentialData.BiometricCredentialTypes.Any(st => externalCredGen.SupportedCredentialTypes.HasFlag(st))) AddExternalGeneratorTab(externalCredGen, new BiometricCredentialAcquireControl());
             if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ExtDevice)) AddExternalGeneratorTab(externalCredGen, new MobileCredentialAcquireControl());
             if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.Encoder)) AddExternalGeneratorTab(externalCredGen, new ExternalEncoderCredentialAcquireControl());
-            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.Image)) AddExternalGeneratorTab(externalCredGen, new ImageCredentialAcquireControl());
+            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ImageCredential)) AddExternalGeneratorTab(externalCredGen, new ImageCredentialAcquireControl());
         }
 
         /// <summary>
@@ -613,7 +613,7 @@ namespace App.Schematics
             if (BiometricCredentialData.BiometricCredentialTypes.Any(ct => credType.HasFlag(ct))) return TS.Translate("Biometric");
             if (credType.HasFlag(ExternalCredentialType.ExtDevice)) return TS.Translate("Mobile Credential");
             if (credType.HasFlag(ExternalCredentialType.Encoder)) return TS.Translate("Encoder");
-            if (credType.HasFlag(ExternalCredentialType.Image)) return TS.Translate("Image Credential");
+            if (credType.HasFlag(ExternalCredentialType.ImageCredential)) return TS.Translate("Image Credential");
             return "";
         }
 

@@ -231,6 +231,8 @@ namespace App.Schematics
             m_propertyGrid.SelectedObject = m_record;
         }
 
+        void ITriggerEditor.SetTrigger(TriggerBase trigger) => LoadTrigger(trigger);
+
         public TriggerBase GetTrigger()
         {
             // A null record is returned as is and is never validated.

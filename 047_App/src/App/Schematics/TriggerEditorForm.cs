@@ -50,8 +50,8 @@ namespace App.Schematics
             cboChangeDirection.Properties.SmallImages = imageCollection;
             // The last argument is the index into SmallImages, so Decrease uses the down arrow (0)
             // and Increase the up arrow (1); reordering the AddImage calls swaps them.
-            cboChangeDirection.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(Misc.Description(QualificationChangeDirection.Decrease), QualificationChangeDirection.Decrease, 0));
-            cboChangeDirection.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(Misc.Description(QualificationChangeDirection.Increase), QualificationChangeDirection.Increase, 1));
+            cboChangeDirection.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(Misc.Description(QualificationChangeDirection.Decrement), QualificationChangeDirection.Decrement, 0));
+            cboChangeDirection.Properties.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(Misc.Description(QualificationChangeDirection.Increment), QualificationChangeDirection.Increment, 1));
         }
 
         public QualificationTrigger Trigger

@@ -90,17 +90,17 @@ namespace App.Schematics
 
             List<CommunicationService> activedService = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>()
                 .Where(cs => cs.RunMode != CommunicationRunMode.NotRunning && 
-                (cs.HandlerType == CommunicationHandlerType.RestApi || cs.HandlerType == CommunicationHandlerType.XMLWebService)
+                (cs.HandlerType == CommunicationHandlerType.RestApiServiceSettings || cs.HandlerType == CommunicationHandlerType.XMLWebServiceServiceSettings)
                 ).ToList();
 
             if (!activedService.Any()) return;            
 
             // A REST API service is preferred; the XML web service is tried only when no REST API
             // service yields readable settings.
-            m_restCommSettings = GetExternalServiceSettings(activedService, CommunicationHandlerType.RestApi);
+            m_restCommSettings = GetExternalServiceSettings(activedService, CommunicationHandlerType.RestApiServiceSettings);
 
             if (m_restCommSettings == null)
-                m_restCommSettings = GetExternalServiceSettings(activedService, CommunicationHandlerType.XMLWebService);
+                m_restCommSettings = GetExternalServiceSettings(activedService, CommunicationHandlerType.XMLWebServiceServiceSettings);
 
             if (m_restCommSettings != null) m_popupEditGenerateRest.Show();      
             
@@ -108,7 +108,7 @@ namespace App.Schematics
 
         private CommunicationServiceSettings GetExternalServiceSettings(List<CommunicationService> _services, CommunicationHandlerType _cht)
         {
-            if(_cht == CommunicationHandlerType.XMLWebService)
+            if(_cht == CommunicationHandlerType.XMLWebServiceServiceSettings)
             {
                 // Without the XmlRestApiEndpoint licence the XML web service is never offered, so
                 // the popup stays hidden when it is the only running integration.
@@ -119,9 +119,9 @@ namespace App.Schematics
                 if (foundService == null) return null;
                 return SetCommSettings(foundService);
             }
-            else if (_cht == CommunicationHandlerType.RestApi)
+            else if (_cht == CommunicationHandlerType.RestApiServiceSettings)
             {
-                IEnumerable<CommunicationService> foundServicesAll = _services.Where(service => service.HandlerType == CommunicationHandlerType.RestApi);
+                IEnumerable<CommunicationService> foundServicesAll = _services.Where(service => service.HandlerType == CommunicationHandlerType.RestApiServiceSettings);
 
                 if(!foundServicesAll.Any()) return null;
 
@@ -204,7 +204,7 @@ namespace App.Schematics
 
             if (m_restCommSettings as XMLWebServiceServiceSettings != null)
             {
-                sb.AppendLine($"{CommunicationHandlerType.XMLWebService.Description()}" +
+                sb.AppendLine($"{CommunicationHandlerType.XMLWebServiceServiceSettings.Description()}" +
                     $" ({m_restCommSettings.Name}) samples to process action by providing the xml Action expression.");
 
                 // The XML web service can be selected under the endpoint licence yet still lack
@@ -226,7 +226,7 @@ namespace App.Schematics
 
                 if (restApiServiceSettings != null)
                 {
-                    sb.AppendLine($"{CommunicationHandlerType.RestApi.Description()}" +
+                    sb.AppendLine($"{CommunicationHandlerType.RestApiServiceSettings.Description()}" +
                         $" ({m_restCommSettings.Name}) samples to process action by providing the xml Action expression.");
 
                     sb.AppendLine($"<br><br><b>{RestApiHelp.RestEndpointKind.EnableRestApiStatusAndControl.Description()}:\r\n</b>");

@@ -425,7 +425,10 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
         [IXLAVO.Util.Translation.IRDescriptionAttribute("Submit and Finalise")]
         SubmitAndFinalise = 1,
         [IXLAVO.Util.Translation.IRDescriptionAttribute("Show All Options")]
-        ShowAllOptions = 2
+        ShowAllOptions = 2,
+        // Named by OperatorResponseControl: shows the Submit button like ShowAllOptions.
+        [IXLAVO.Util.Translation.IRDescriptionAttribute("Disable All Options")]
+        DisableAllOptions = 3
     }
 
 
