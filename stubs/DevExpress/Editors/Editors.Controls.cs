@@ -186,7 +186,7 @@ namespace DevExpress.XtraEditors.Controls
         public ImageComboBoxItemCollection() { }
         public ImageComboBoxItemCollection(object owner) { }
         public new ImageComboBoxItem this[int index] { get => (ImageComboBoxItem)base[index]; set => base[index] = value; }
-        public void Add(ImageComboBoxItem item) => base.Add(item);
+        public int Add(ImageComboBoxItem item) => base.Add(item);
         public void Add(string description, object value, int imageIndex) => Add(new ImageComboBoxItem(description, value, imageIndex));
         public void AddRange(ImageComboBoxItem[] items) => AddRange((ICollection)items);
         public ImageComboBoxItem GetItem(object value) => this.Cast<object>().OfType<ImageComboBoxItem>().FirstOrDefault(i => Equals(i.Value, value) || i.Value != null && value != null && i.Value.ToString() == value.ToString() && i.Value.GetType() == value.GetType());

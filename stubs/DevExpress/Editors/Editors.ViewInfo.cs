@@ -97,7 +97,20 @@ namespace DevExpress.XtraEditors.ViewInfo
         protected bool IsShowNullValuePrompt() => Item is RepositoryItemTextEdit t && !string.IsNullOrEmpty(t.NullValuePrompt) && Item.IsNullValue(EditValue);
         public override Cursor GetMouseCursor(Point point) => MaskBoxRect.Contains(point) ? Cursors.IBeam : base.GetMouseCursor(point);
     }
-    public class MemoEditViewInfo : TextEditViewInfo { public MemoEditViewInfo(RepositoryItem item) : base(item) { } }
+    /// <summary>A view info whose height follows its content at a given width.</summary>
+    public interface IHeightAdaptable { int CalcHeight(GraphicsCache cache, int width); }
+    public class MemoEditViewInfo : TextEditViewInfo, IHeightAdaptable
+    {
+        public MemoEditViewInfo(RepositoryItem item) : base(item) { }
+        /// <summary>Height of the memo's text wrapped to the width (one line when empty).</summary>
+        public int CalcHeight(GraphicsCache cache, int width)
+        {
+            var text = OwnerEdit?.Text ?? DisplayText;
+            var size = TextRenderer.MeasureText(cache.Graphics, string.IsNullOrEmpty(text) ? "Wg" : text, PaintAppearance.Font,
+                new Size(Math.Max(1, width), int.MaxValue), TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
+            return size.Height + 2;
+        }
+    }
 
     /// <summary>A text area with the item's buttons at its side (each 18 pixels wide unless set).</summary>
     public class PopupBaseEditViewInfo : TextEditViewInfo

@@ -347,7 +347,7 @@ namespace App.Schematics
             m_treeListGroups.UncheckAll( );
             // Values are distinguished names joined by ';'. A node is matched first by key and
             // then by display name.
-            foreach( var groupName in groupNames.Split( new[] { ';' } ).Reverse( ) )
+            foreach( var groupName in groupNames.Split( new[] { ';' } ).AsEnumerable().Reverse( ) )
             {
                 //Find the node
                 var node = m_treeListGroups.FindNodeByKeyID( groupName ) ??

@@ -385,7 +385,7 @@ namespace App.Schematics
         private void m_btnRemove_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Iterate in reverse order so that the objs are removed in the correct sequence
-            foreach (int curItem in m_gridView.GetSelectedRows().Reverse())
+            foreach (int curItem in m_gridView.GetSelectedRows().AsEnumerable().Reverse())
             {
                 // Transfer the matched object to our remove list
                 var oldObj = m_gridView.GetRow(curItem) as RefInputAreaWrapper;

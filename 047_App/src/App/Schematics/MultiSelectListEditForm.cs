@@ -190,7 +190,7 @@ namespace App.Schematics {
             // Adding an entity that is already shown does not create a second row. Instead its
             // membership is widened to every edited list and the row is flagged as changed, so
             // Save re-applies it to each list.
-            int existingIndex = m_refListItems.FindIndex( c => c.Entity.ID == entity.ID );
+            int existingIndex = m_refListItems.ToList().FindIndex( c => c.Entity.ID == entity.ID );
             if ( existingIndex >= 0 ) {
                 var existing = m_refListItems[existingIndex];
                 existing.Lists.Clear();
@@ -210,7 +210,7 @@ namespace App.Schematics {
 
             // Rows are walked from the highest handle down. Removing a row shifts the handles
             // after it, so going in this order keeps the remaining handles valid.
-            foreach ( int selectedRowHandle in m_gridView.GetSelectedRows().Reverse() ) {
+            foreach ( int selectedRowHandle in m_gridView.GetSelectedRows().AsEnumerable().Reverse() ) {
                 if ( m_gridView.GetRow( selectedRowHandle ) is RefListItemWrapper refListItem ) {
                     m_refListItems.Remove( refListItem );
                     // Rows that were never saved are just dropped, because no list holds them yet.
@@ -295,7 +295,7 @@ namespace App.Schematics {
         }
 
         private void ThreadedSave( IEnumerable<IListEntity> refLists, EntityDialogOwner progressDlg ) {
-            ClientContext.ClientSession.DataServices.SaveObjects( refLists, true );
+            ClientContext.ClientSession.DataServices.SaveObjects( refLists.Cast<DBObject>(), true );
 
             Invoke( new MethodInvoker( () => {
                 // Reloading rebuilds every row from the saved lists and clears the pending

@@ -624,7 +624,7 @@ namespace App.Schematics
         {
             // Rows are walked from the last selected handle down, so removing a later row does not
             // shift the handles still to be read.
-            foreach (int rowIndex in m_gridView.GetSelectedRows().Reverse())
+            foreach (int rowIndex in m_gridView.GetSelectedRows().AsEnumerable().Reverse())
             {
                 PermissionQPairWrapper row = m_gridView.GetRow(rowIndex) as PermissionQPairWrapper;
                 

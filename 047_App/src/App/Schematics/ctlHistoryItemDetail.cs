@@ -217,7 +217,7 @@ namespace App.Schematics
             ObjectReferenceXmlSerializer layer = new ObjectReferenceXmlSerializer(ClientContext.ClientSession.DataServices);
             // Properties that no longer deserialize, such as ones dropped from the type since the
             // entry was logged, are skipped instead of failing the whole entity.
-            layer.FailedPropertyDeserializeBehaviour = IXLAVO.ORM.XML.FailedPropertiesBehaviour.Ignore;
+            layer.FailedPropertyDeserializeBehaviour = IXLAVO.ORM.XML.FailedPropertiesBehaviour.IgnorePropertiesWithSerializationErrors;
 
             DBObject entity = null;
 
