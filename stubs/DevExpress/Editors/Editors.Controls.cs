@@ -22,7 +22,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum EditValueChangedFiringMode { Default, Buffered }
     public enum CameraMenuItemVisibility { Auto, Always, Never }
     public enum InplaceType { Standalone, Grid, Bars, Layout }
-    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
     public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
     public enum ResizeMode { Default, FrameResize, LiveResize }
     public enum PopupBorderStyles { Default, NoBorder, Simple, Flat, Style3D }
@@ -187,7 +186,7 @@ namespace DevExpress.XtraEditors.Controls
         public ImageComboBoxItemCollection() { }
         public ImageComboBoxItemCollection(object owner) { }
         public new ImageComboBoxItem this[int index] { get => (ImageComboBoxItem)base[index]; set => base[index] = value; }
-        public void Add(ImageComboBoxItem item) => base.Add(item);
+        public int Add(ImageComboBoxItem item) => base.Add(item);
         public void Add(string description, object value, int imageIndex) => Add(new ImageComboBoxItem(description, value, imageIndex));
         public void AddRange(ImageComboBoxItem[] items) => AddRange((ICollection)items);
         public ImageComboBoxItem GetItem(object value) => this.Cast<object>().OfType<ImageComboBoxItem>().FirstOrDefault(i => Equals(i.Value, value) || i.Value != null && value != null && i.Value.ToString() == value.ToString() && i.Value.GetType() == value.GetType());

@@ -190,7 +190,7 @@ namespace App.Schematics {
             // Adding an entity that is already shown does not create a second row. Instead its
             // membership is widened to every edited list and the row is flagged as changed, so
             // Save re-applies it to each list.
-            int existingIndex = m_refListItems.FindIndex( c => c.Entity.ID == entity.ID );
+            int existingIndex = m_refListItems.ToList().FindIndex( c => c.Entity.ID == entity.ID );
             if ( existingIndex >= 0 ) {
                 var existing = m_refListItems[existingIndex];
                 existing.Lists.Clear();
