@@ -75,12 +75,12 @@ namespace App.Schematics
         data.OperatorType = Operator;
 
         //This handles multi-set filtering (IN and NOT IN)
-        if (data.OperatorType == OperatorType.In || data.OperatorType == OperatorType.NotIn)
+        if (data.OperatorType == OperatorType.AnyOf || data.OperatorType == OperatorType.NoneOf)
         {
           // Enums other than the review transitions, and day-of-week parts of date fields, are
           // edited with a checked combo, so their values come from the checked items. Every other
           // multi-set value is read from the editor's list.
-          if ((pdEdited.PropertyType.IsEnum && !pdEdited.PropertyType.Equals(typeof(ReviewBase.Transitions))) || (PartType == DatePartType.DayOfWeek && Misc.IsAnyDateTimeType(pdEdited.PropertyType)))
+          if ((pdEdited.PropertyType.IsEnum && !pdEdited.PropertyType.Equals(typeof(ReviewBase.Transitions))) || (PartType == DatePartType.WeekDay && Misc.IsAnyDateTimeType(pdEdited.PropertyType)))
           {
             List<object> values = (valueControls[0] as CheckedComboBoxEdit).Properties.Items.GetCheckedValues();
             data.Args = new ParameterCollection(values);
@@ -121,9 +121,9 @@ namespace App.Schematics
           data = new PropertyExpression(data.PropertyName, data.OperatorType, data.Args);
         }
 
-        if (data.OperatorType == OperatorType.DateEquals 
-            || data.OperatorType == OperatorType.DateAfter 
-            || data.OperatorType == OperatorType.DateBefore)
+        if (data.OperatorType == OperatorType.RecentTime 
+            || data.OperatorType == OperatorType.SubsequentTime 
+            || data.OperatorType == OperatorType.PreviousTime)
         {
           // This replaces the expression built just above, so a relative-date operator always
           // yields a period-based expression even when the date-part test also passed. The part
@@ -401,7 +401,7 @@ namespace App.Schematics
           return 2;
         case OperatorType.IsNull:
         case OperatorType.IsNotNull:
-        case OperatorType.IsToday:
+        case OperatorType.Today:
           return 0;
         default:
           return 1;
@@ -431,17 +431,17 @@ namespace App.Schematics
 
       switch (Operator)
       {
-        case OperatorType.Any:
+        case OperatorType.CollectionContains:
         case OperatorType.All:
           BuildSubFilterControl(pdEdited);
           return;
-        case OperatorType.In:
-        case OperatorType.NotIn:
+        case OperatorType.AnyOf:
+        case OperatorType.NoneOf:
           SetupControlsForMultiType(pdEdited);
           return;
-        case OperatorType.DateAfter:
-        case OperatorType.DateEquals:
-        case OperatorType.DateBefore:
+        case OperatorType.SubsequentTime:
+        case OperatorType.RecentTime:
+        case OperatorType.PreviousTime:
           BuildDynamicTimeControls();
           return;
         default:
@@ -461,7 +461,7 @@ namespace App.Schematics
     {
       switch (PartType)
       {
-        case DatePartType.None:
+        case DatePartType.All:
           break;
         case DatePartType.Date:
           return new TypePropertyDescriptor(typeof(DateTime), new Attribute[] { new DateEditorAttribute { EditTime = false } });
@@ -476,7 +476,7 @@ namespace App.Schematics
           return new TypePropertyDescriptor(typeof(int));
         case DatePartType.Month:
           return new TypePropertyDescriptor(typeof(MonthOfYear));
-        case DatePartType.DayOfWeek:
+        case DatePartType.WeekDay:
           return new TypePropertyDescriptor(typeof(System.DayOfWeek));
       }
 
@@ -516,7 +516,7 @@ namespace App.Schematics
         // when the row is being loaded.
         if (((ArrayList)data.Args).Count > 0 && realValueType != null)
         {
-          if (!lastOperatorType.HasValue || lastOperatorType == OperatorType.In || lastOperatorType == OperatorType.NotIn)
+          if (!lastOperatorType.HasValue || lastOperatorType == OperatorType.AnyOf || lastOperatorType == OperatorType.NoneOf)
           {
             // Avoid lazy fetching some entities ... specifically FK's of the type we're searching for.
             if (typeof(DBObject).IsAssignableFrom(realValueType))
@@ -626,9 +626,9 @@ namespace App.Schematics
       // relative period is meaningful here. On the first load there is no previous operator, so
       // the stored count is kept.
       if (lastOperatorType.HasValue
-          && lastOperatorType != OperatorType.DateEquals
-          && lastOperatorType != OperatorType.DateAfter
-          && lastOperatorType != OperatorType.DateBefore)
+          && lastOperatorType != OperatorType.RecentTime
+          && lastOperatorType != OperatorType.SubsequentTime
+          && lastOperatorType != OperatorType.PreviousTime)
       {
         ((ArrayList)data.Args).Clear();
       }
@@ -777,7 +777,7 @@ namespace App.Schematics
       // Only a sub-filter stored under Any or All is reused. Arguments from other operators are
       // cleared.
       if (lastOperatorType.HasValue
-          && lastOperatorType != OperatorType.Any
+          && lastOperatorType != OperatorType.CollectionContains
           && lastOperatorType != OperatorType.All)
       {
         ((ArrayList)data.Args).Clear();
@@ -835,9 +835,9 @@ namespace App.Schematics
       {
         // Any and All apply only to lists. The relative-date operators and IsToday need a
         // date/time field, and the text-match operators need a string.
-        if (operatorType == OperatorType.Any || operatorType == OperatorType.All
-            || ((operatorType == OperatorType.DateAfter || operatorType == OperatorType.DateEquals || operatorType == OperatorType.DateBefore || operatorType == OperatorType.IsToday) && !Misc.IsAnyDateTimeType(pdEdited.PropertyType))
-            || ((operatorType == OperatorType.Contains || operatorType == OperatorType.NotContains || operatorType == OperatorType.StartsWith || operatorType == OperatorType.NotStartsWith) && !typeof(string).IsAssignableFrom(pdEdited.PropertyType)))
+        if (operatorType == OperatorType.CollectionContains || operatorType == OperatorType.All
+            || ((operatorType == OperatorType.SubsequentTime || operatorType == OperatorType.RecentTime || operatorType == OperatorType.PreviousTime || operatorType == OperatorType.Today) && !Misc.IsAnyDateTimeType(pdEdited.PropertyType))
+            || ((operatorType == OperatorType.StringContains || operatorType == OperatorType.StringDoesNotContain || operatorType == OperatorType.StartsWith || operatorType == OperatorType.NotStartsWith) && !typeof(string).IsAssignableFrom(pdEdited.PropertyType)))
         {
           continue;
         }
@@ -860,24 +860,24 @@ namespace App.Schematics
     {
       Type argType = pdEdited.PropertyType.GetGenericArguments()[0];
 
-      enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.Any), OperatorType.Any));
+      enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.CollectionContains), OperatorType.CollectionContains));
       enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.All), OperatorType.All));
 
       // In and NotIn are offered only for lists of value types or integrity objects. In becomes
       // the default when nothing is selected yet.
       if (IsNonDBObjectCollection(argType))
       {
-        enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.In), OperatorType.In));
-        enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.NotIn), OperatorType.NotIn));
+        enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.AnyOf), OperatorType.AnyOf));
+        enumComboBox.Properties.Items.Add(new ImageComboBoxItem(Misc.Description(OperatorType.NoneOf), OperatorType.NoneOf));
         if (enumComboBox.EditValue == null)
         {
-          enumComboBox.EditValue = OperatorType.In;
+          enumComboBox.EditValue = OperatorType.AnyOf;
         }
       }
 
       if (enumComboBox.EditValue == null)
       {
-        enumComboBox.EditValue = OperatorType.Any;
+        enumComboBox.EditValue = OperatorType.CollectionContains;
       }
     }
 
@@ -886,7 +886,7 @@ namespace App.Schematics
       // The part selector appears only when the operator and field allow a date part, and never
       // for IsToday, which takes no value.
       if (((DatePartPropertyExpression.IsValidDatePart(Operator, pdEdited.PropertyType) == false))
-          || Operator == OperatorType.IsToday)
+          || Operator == OperatorType.Today)
       {
         return;
       }

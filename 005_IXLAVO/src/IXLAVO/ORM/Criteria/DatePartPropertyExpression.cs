@@ -142,6 +142,10 @@ namespace IXLAVO.ORM.Criteria
                 case DatePartType.Second:
                     result = dt.Second;
                     break;
+                case DatePartType.Week:
+                    // ISO-style week of the year, as the SQL drivers count it.
+                    result = System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(dt, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+                    break;
                 case DatePartType.WeekDay:
                     // Sunday is 0 and Saturday is 6, following DayOfWeek.
                     result = (int)dt.DayOfWeek;

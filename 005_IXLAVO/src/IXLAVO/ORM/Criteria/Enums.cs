@@ -66,6 +66,19 @@ namespace IXLAVO.ORM.Criteria
 		StringContains,
 		[IRDescription("Text Does Not Contain")]
 		StringDoesNotContain,
+		/// <summary>
+		/// Text starting with the argument; the client's filter editor offers these for strings.
+		/// </summary>
+		[IRDescription("Starts With")]
+		StartsWith,
+		[IRDescription("Does Not Start With")]
+		NotStartsWith,
+		/// <summary>
+		/// Every item of a collection matches the sub-filter given as the argument (CollectionContains
+		/// with a sub-filter is the "any item" form).
+		/// </summary>
+		[IRDescription("All")]
+		All,
 		Equal = Equals
 	}
 
@@ -132,6 +145,8 @@ namespace IXLAVO.ORM.Criteria
 		Minute,
 		[IRDescription("Second")]
 		Second,
+		[IRDescription("Week")]
+		Week,
 	}
 
 	/// <summary>

@@ -176,6 +176,8 @@ namespace IXLAVO.ORM.Criteria
                 case OperatorType.SubsequentTime:
                 case OperatorType.StringContains:
                 case OperatorType.StringDoesNotContain:
+                case OperatorType.StartsWith:
+                case OperatorType.NotStartsWith:
                     return true;
                 default:
                     break;

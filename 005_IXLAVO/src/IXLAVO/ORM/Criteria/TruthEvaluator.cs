@@ -92,6 +92,10 @@ namespace IXLAVO.ORM.Criteria
                     return IsLike(Convert.ToString(actualPropValue), string.Format("%{0}%", Convert.ToString(expr.Args[0])));
                 case OperatorType.StringDoesNotContain:
                     return (!IsLike(Convert.ToString(actualPropValue), string.Format("%{0}%", Convert.ToString(expr.Args[0]))));
+                case OperatorType.StartsWith:
+                    return IsLike(Convert.ToString(actualPropValue), string.Format("{0}%", Convert.ToString(expr.Args[0])));
+                case OperatorType.NotStartsWith:
+                    return !IsLike(Convert.ToString(actualPropValue), string.Format("{0}%", Convert.ToString(expr.Args[0])));
                 case OperatorType.AnyOf:
                     return IsAnyOf(actualPropValue, expr.Args);
                 case OperatorType.NoneOf:

@@ -155,6 +155,11 @@ namespace IXLAVO.ORM.Engine
                 case OperatorType.CollectionContains:
                 case OperatorType.CollectionDoesNotContain:
                     return BuildCollectionQuery((AssociationPropertyMapping)prop, expr);
+                case OperatorType.All:
+                    // Every item matches when no item matches the negated sub-filter.
+                    return BuildCollectionQuery((AssociationPropertyMapping)prop,
+                        new PropertyExpression(expr.PropertyName, OperatorType.CollectionDoesNotContain,
+                            new AggregateExpression(GroupOperator.NotAnd, (FilterExpression)expr.Args[0])));
             }
 
             return new PropertyExpression(CurrentContext.GetColumnName(prop), expr.OperatorType, ConvertArgs(expr.Args));

@@ -71,6 +71,9 @@ namespace IXLAVO.ORM.Driver.MSSQL
                     // The value is wrapped in % on both sides, so "ab" becomes "%ab%". Any % or _
                     // inside the value keeps its LIKE wildcard meaning.
                     return GetSimpleExpressionSQL(propName, paramPropName, expr.OperatorType, string.Format("%{0}%", expr.Args[0]));
+                case OperatorType.StartsWith:
+                case OperatorType.NotStartsWith:
+                    return GetSimpleExpressionSQL(propName, paramPropName, expr.OperatorType, string.Format("{0}%", expr.Args[0]));
                 case OperatorType.Between:
                 case OperatorType.NotBetween:
                     return GetBetweenExpressionSQL(propName, paramPropName, expr.OperatorType, expr.Args[0], expr.Args[1]);
@@ -210,6 +213,10 @@ namespace IXLAVO.ORM.Driver.MSSQL
                 case DatePartType.Second:
                     transformedExpr.PropertyName = string.Format("DATEPART(SECOND, {0})", transformedExpr.PropertyName);
                     break;
+                case DatePartType.Week:
+                    // ISO weeks, as PostgreSQL's WEEK part counts them.
+                    transformedExpr.PropertyName = string.Format("DATEPART(ISO_WEEK, {0})", transformedExpr.PropertyName);
+                    break;
                 case DatePartType.WeekDay:
                     // Adding @@DATEFIRST - 1 and taking the result mod 7 gives the same number for
                     // each weekday whatever the server's DATEFIRST setting is. With DATEFIRST 7, a
@@ -335,10 +342,12 @@ namespace IXLAVO.ORM.Driver.MSSQL
 
                 case OperatorType.Like:
                 case OperatorType.StringContains:
+                case OperatorType.StartsWith:
                     return "{0} LIKE {1}";
 
                 case OperatorType.NotLike:
                 case OperatorType.StringDoesNotContain:
+                case OperatorType.NotStartsWith:
                     return "{0} NOT LIKE {1}";
 
                 default:

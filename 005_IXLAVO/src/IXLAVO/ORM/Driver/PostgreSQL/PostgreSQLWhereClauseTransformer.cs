@@ -80,6 +80,9 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                         // anywhere; % or _ inside the argument still act as wildcards.
                         return VisitMathOperatorExpression(propertyName, expr.OperatorType, string.Format("%{0}%", expr.Args[0]));
                     }
+                case OperatorType.StartsWith:
+                case OperatorType.NotStartsWith:
+                    return VisitMathOperatorExpression(propertyName, expr.OperatorType, string.Format("{0}%", expr.Args[0]));
                 case OperatorType.Between:
                 case OperatorType.NotBetween:
                     {
@@ -206,6 +209,9 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                 case DatePartType.Second:
                     newExpr.PropertyName = string.Format("DATE_PART('SECOND', {0})", newExpr.PropertyName);
                     break;
+                case DatePartType.Week:
+                    newExpr.PropertyName = string.Format("DATE_PART('WEEK', {0})", newExpr.PropertyName);
+                    break;
                 case DatePartType.WeekDay:
                     // DOW counts from Sunday as 0, and the int cast makes comparisons with integer
                     // arguments exact.
@@ -311,9 +317,11 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                     return "{0} <= {1}";
                 case OperatorType.Like:
                 case OperatorType.StringContains:
+                case OperatorType.StartsWith:
                     return "{0} ~~* {1}";
                 case OperatorType.NotLike:
                 case OperatorType.StringDoesNotContain:
+                case OperatorType.NotStartsWith:
                     return "{0} !~~* {1}";
                 default:
                     throw new InvalidFilterException(string.Format("The filter expression {0} is not supported by the POSTGRESQL database driver", operatorType));
