@@ -12,7 +12,7 @@ namespace App.Schematics
         /// Initialises a new instance of the <see cref="ConditionEditorForm"/> class.
         /// </summary>
         public ConditionEditorForm(
-            IComboItemProvider comboItemProvider)
+            TypeDescriptorBase comboItemProvider)
         {
             InitializeComponent();
 

@@ -2,7 +2,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM.Criteria;
-using IXLAVO.UI.Framework;
 using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
@@ -129,7 +128,7 @@ namespace App.Schematics
             Controls.Remove(sender as PropertyExpressionFilterEditor);
         }
 
-        private class ReviewPropertyProvider : IComboItemProvider
+        private class ReviewPropertyProvider : TypeDescriptorBase
         {
             /// <summary>
             /// The argument is ignored; only the two Review time properties are offered, local and
@@ -147,7 +146,7 @@ namespace App.Schematics
 #pragma warning restore IDE0007 // Use implicit type
             }
 
-            public Type ReviewType
+            public Type ComponentType
             {
                 get { return typeof(Review); }
             }
