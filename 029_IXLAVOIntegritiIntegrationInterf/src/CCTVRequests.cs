@@ -145,6 +145,11 @@ namespace IXLAVO.Integriti.Integration.Interface
 
         public string Identifier { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// False for a preset slot that holds no position yet; a listed preset counts as set.
+        /// </summary>
+        public bool IsConfigured { get; set; } = true;
     }
 
     /// <summary>

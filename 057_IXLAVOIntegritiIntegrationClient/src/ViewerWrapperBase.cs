@@ -10,6 +10,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
+using Singletons;
 
 namespace IXLAVO.Integriti.Integration.Client
 {
@@ -59,6 +60,71 @@ namespace IXLAVO.Integriti.Integration.Client
             var request = new AdvancedCCTVPtzControlRequest(CameraInfo, command, startMovement) { Speed = panSpeed };
             Send(new SendPtzCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandParams = request });
         }
+
+        /// <summary>
+        /// Goes to (Presets), sets (AddOrUpdatePreset) or clears (ClearPreset) the named preset.
+        /// </summary>
+        public void SendPresetCommand(PtzCommand command, string presetIdentifier)
+        {
+            var request = new AdvancedCCTVPtzControlRequest(CameraInfo, presetIdentifier) { PtzCommand = command };
+            Send(new SendPtzCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandParams = request });
+        }
+
+        // start false stops the tour.
+        public void SendTourCommand(string tourIdentifier, bool start)
+        {
+            var request = new AdvancedCCTVPtzControlRequest(CameraInfo, tourIdentifier, true) { StartMovement = start };
+            Send(new SendPtzCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandParams = request });
+        }
+
+        public void SendAudioCommand(AudioCommand command, int argument)
+        {
+            Transact<SendAudioCommandIPCMessageReply>(new SendAudioCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, Command = command, Argument = argument });
+        }
+
+        public bool SendPluginCommand(PluginCommand command, object data)
+        {
+            return Transact<InvokeCustomViewerCommandIPCMessageReply>(new InvokeCustomViewerCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, CommandId = command.Id, CommandData = data })?.Success ?? false;
+        }
+
+        /// <summary>
+        /// Saves the footage the viewer exports into storePath as fileName plus the reply's
+        /// extension; without a path it goes to the evidence vault, described by userDescription.
+        /// </summary>
+        public void SendExportCommand(ExportCommand command, string storePath, string fileName, bool justThisCamera, string userDescription, DateTimeOffset startTime, DateTimeOffset endTime)
+        {
+            var reply = Transact<SendExportCommandIPCMessageReply>(new SendExportCommandIPCMessage(m_targetProcessorType) { ViewerId = m_viewerId, Command = command, StartTime = startTime, EndTime = endTime, DeviceInfo = CameraInfo });
+            if (reply?.ExportData == null)
+                throw new TimeoutException("The viewer returned no exported footage.");
+
+            if (storePath != null)
+            {
+                File.WriteAllBytes(Path.Combine(storePath, fileName + reply.FileExtension), reply.ExportData);
+                return;
+            }
+
+            var evidence = new EvidenceItem
+            {
+                Name = fileName,
+                FileName = fileName,
+                FileExtension = reply.FileExtension,
+                Type = command == ExportCommand.ExportVideo ? EvidenceType.Video : EvidenceType.Image,
+                AssociatedDevice = m_device,
+                AssociatedTime = startTime,
+                Notes = userDescription,
+            };
+            ClientSession.Current.Services.UtilityServices.SaveEvidence(evidence, reply.ExportData);
+        }
+
+        // The viewer window belongs to the viewer process, so it is raised through the window manager.
+        public void BringToForeground()
+        {
+            if (ViewerWindowHandle != IntPtr.Zero)
+                SetForegroundWindow(ViewerWindowHandle);
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool SetForegroundWindow(IntPtr hWnd);
 
         public DeviceCapabilities GetDeviceCapabilities()
         {

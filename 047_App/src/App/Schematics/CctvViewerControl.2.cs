@@ -152,7 +152,7 @@ namespace App.Schematics
 			}
 
 			// include linked ones
-			foreach (var reflinkedEntity in DeviceData.Associations.Select(x => x.AssociatedEntity))
+			foreach (var reflinkedEntity in DeviceData.Associations.Select(x => x.Association))
 			{
 				AddObjectMenu(reflinkedEntity);
 			}
@@ -314,7 +314,7 @@ namespace App.Schematics
 		{
 			if (DeviceData != null)
 			{
-				ClientMetadataHolder.Instance.OpenViewerForDocument(this.DeviceData);
+				ClientMetadataHolder.Instance.OpenEntityEditor(this.DeviceData);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace App.Schematics
 				? BarItemVisibility.Always
 				: BarItemVisibility.Never;
 
-			this.viewerHostLink.UpdateButtonVisibility(this.Capabilities);
+			this.viewerHostLink.ApplyCapabilities(this.Capabilities);
 		}
 
 		/// <summary>

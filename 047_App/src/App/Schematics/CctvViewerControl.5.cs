@@ -822,6 +822,7 @@ namespace App.Schematics
 				new LinkPersistInfo(zoomBarItem),
 				new LinkPersistInfo(ptzPresetBarItem),
 				new LinkPersistInfo(focusBarItem),
+				new LinkPersistInfo(barCboPlugins),
 				new LinkPersistInfo(gotoBarItem)});
 			viewerContextMenu.Manager = barManager;
 			viewerContextMenu.MenuDrawMode = MenuDrawMode.SmallImagesText;
