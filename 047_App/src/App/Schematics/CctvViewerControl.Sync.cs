@@ -9,6 +9,19 @@ namespace App.Schematics
 {
     public partial class CctvViewerControl
     {
+        // The plug-in's own viewer commands (LoadCustomViewerCommands fills it); its first link is
+        // the caption, which LoadCustomViewerCommands re-adds and selects.
+        private readonly PluginCommandsItem barCboPlugins = new PluginCommandsItem { Caption = IXLAVO.Util.TS.Translate("Plugin Commands"), Name = "barCboPlugins" };
+        private readonly DevExpress.XtraBars.BarStaticItem barCboPluginsStaticCap = new DevExpress.XtraBars.BarStaticItem { Caption = IXLAVO.Util.TS.Translate("Plugin Commands"), Name = "barCboPluginsStaticCap" };
+
+        /// <summary>
+        /// A sub-menu that remembers which of its links is the chosen one.
+        /// </summary>
+        private class PluginCommandsItem : DevExpress.XtraBars.BarSubItem
+        {
+            public int SelectedItemIndex { get; set; } = -1;
+        }
+
         // Run on a pool task (see SendPtzCommand3/SendPtzCommand2); a viewer not loaded yet drops the command.
         private void SendPtzCommandSync(PtzCommand command, bool startTilt)
         {
