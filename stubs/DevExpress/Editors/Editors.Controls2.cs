@@ -116,41 +116,63 @@ namespace DevExpress.XtraEditors
     }
     public delegate void XtraScrollEventHandler(object sender, XtraScrollEventArgs e);
 
-    public class SimpleButton : Button
+    /// <summary>A push button drawn by the control itself (image and caption); a DX control, so it carries BaseControl's tool tips.</summary>
+    public class SimpleButton : BaseControl, IButtonControl
     {
         readonly AppearanceObject appearance = new AppearanceObject();
+        bool pressed, isDefault;
         public SimpleButton()
         {
-            ImageOptions.Changed += (s, e) => base.Image = ImageOptions.GetImage();
+            SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            ImageOptions.Changed += (s, e) => Invalidate();
             appearance.Changed += (s, e) => appearance.ApplyTo(this);
         }
+        protected override Size DefaultSize => new Size(75, 23);
         public AppearanceObject Appearance => appearance;
         public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
         public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public SimpleButtonImageOptions ImageOptions { get; } = new SimpleButtonImageOptions();
-        public new Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
-        public new int ImageIndex { get => ImageOptions.ImageIndex; set { ImageOptions.ImageIndex = value; base.Image = ImageOptions.GetImage(); } }
+        public Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
+        public int ImageIndex { get => ImageOptions.ImageIndex; set { ImageOptions.ImageIndex = value; Invalidate(); } }
         public object ImageList { get => ImageOptions.Images; set => ImageOptions.Images = value; }
         public ImageLocation ImageLocation { get => ImageOptions.Location; set => ImageOptions.Location = value; }
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public BorderStyles ButtonStyle { get; set; }
         public BaseButtonPaintStyle PaintStyle { get; set; }
         public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set => SetStyle(ControlStyles.Selectable, value); }
         public bool AllowHtmlDraw { get; set; }
         public bool AutoWidthInLayoutControl { get; set; }
-        public object StyleController { get; set; }
-        public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
-        public ToolTipController ToolTipController { get; set; }
-        public new AutoSizeMode AutoSizeMode { get => base.AutoSizeMode; set => base.AutoSizeMode = value; }
-        protected override void OnCreateControl()
+        public AutoSizeMode AutoSizeMode { get; set; }
+        public DialogResult DialogResult { get; set; }
+        public void NotifyDefault(bool value) { isDefault = value; Invalidate(); }
+        public void PerformClick() { if (CanSelect || Enabled) OnClick(EventArgs.Empty); }
+        protected override void OnClick(EventArgs e)
         {
-            base.OnCreateControl();
-            appearance.ApplyTo(this);
-            if (base.Image == null) base.Image = ImageOptions.GetImage();
-            if (base.Image != null && !string.IsNullOrEmpty(Text)) { TextImageRelation = TextImageRelation.ImageBeforeText; ImageAlign = ContentAlignment.MiddleLeft; }
-            if (!string.IsNullOrEmpty(ToolTip)) ToolTipController.DefaultController.SetToolTip(this, SuperTip?.ToString() ?? ToolTip);
+            var form = FindForm();
+            if (form != null && DialogResult != DialogResult.None) form.DialogResult = DialogResult;
+            base.OnClick(e);
+        }
+        protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); if (e.Button == MouseButtons.Left) { pressed = true; Invalidate(); } }
+        protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); pressed = false; Invalidate(); }
+        protected override void OnKeyUp(KeyEventArgs e) { base.OnKeyUp(e); if (e.KeyCode == Keys.Space) PerformClick(); }
+        protected override bool ProcessMnemonic(char charCode) { if (Enabled && Visible && IsMnemonic(charCode, Text)) { PerformClick(); return true; } return base.ProcessMnemonic(charCode); }
+        protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
+        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Invalidate(); }
+        /// <summary>The frame, then the image before the caption (or alone, centred).</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            ControlPaint.DrawButton(e.Graphics, ClientRectangle, !Enabled ? ButtonState.Inactive : pressed ? ButtonState.Pushed : ButtonState.Normal);
+            if (isDefault || Focused) e.Graphics.DrawRectangle(SystemPens.Highlight, 0, 0, Width - 1, Height - 1);
+            var image = ImageOptions.GetImage();
+            var r = Rectangle.Inflate(ClientRectangle, -3, -3);
+            if (image != null)
+            {
+                int x = string.IsNullOrEmpty(Text) ? r.X + (r.Width - image.Width) / 2 : r.X + 2;
+                if (Enabled) e.Graphics.DrawImage(image, x, r.Y + (r.Height - image.Height) / 2, image.Width, image.Height);
+                else ControlPaint.DrawImageDisabled(e.Graphics, image, x, r.Y + (r.Height - image.Height) / 2, BackColor);
+                if (!string.IsNullOrEmpty(Text)) r = Rectangle.FromLTRB(x + image.Width + 4, r.Top, r.Right, r.Bottom);
+            }
+            TextRenderer.DrawText(e.Graphics, Text, Font, r, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
     }
 

@@ -28,6 +28,8 @@ namespace DevExpress.XtraLayout.Utils
 
     public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
     public enum LayoutMode { Regular, Table, Flow }
+    /// <summary>The direction in which a group places the items added to it in code.</summary>
+    public enum LayoutType { Vertical, Horizontal }
 
     /// <summary>The items of one group; adding sets each item's parent.</summary>
     public class BaseItemCollection : CollectionBase, IEnumerable<BaseLayoutItem>
@@ -357,7 +359,7 @@ namespace DevExpress.XtraLayout
         public LayoutMode LayoutMode { get; set; }
         public OptionsTableLayoutGroup OptionsTableLayoutGroup { get; } = new OptionsTableLayoutGroup();
         public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
-        public DefaultBoolean DefaultLayoutType { get; set; }
+        public LayoutType DefaultLayoutType { get; set; }
         public override LayoutControl Owner => owner ?? base.Owner;
         public int Count => Items.Count;
         public IEnumerable<BaseLayoutItem> FlatItems => Items.Cast<BaseLayoutItem>().SelectMany(i => i is LayoutGroup g ? new[] { i }.Concat(g.FlatItems) : i is TabbedGroup t ? new[] { i }.Concat(t.TabPages.Cast<LayoutGroup>().SelectMany(p => new BaseLayoutItem[] { p }.Concat(p.FlatItems))) : new[] { i });

@@ -11,6 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraLayout.Utils;
 
@@ -52,6 +53,7 @@ namespace DevExpress.XtraLayout
         public event EventHandler DefaultLayoutLoaded;
         public event LayoutAllowEventHandler BeforeLoadLayout;
         public bool IsModified { get; private set; }
+        public new bool DesignMode => base.DesignMode;
         /// <summary>Items kept out of the layout until the user shows them (Visibility Never).</summary>
         public HiddenItemsCollection HiddenItems { get; }
 
@@ -232,14 +234,79 @@ namespace DevExpress.XtraLayout.Customization.Controls
         }
     }
 
-    /// <summary>Buttons of the customization form (undo the layout to its default, close).</summary>
+    /// <summary>Buttons of the customization form: a command bar (a layout of its own) with load and save buttons.</summary>
     public class ButtonsPanel : Panel, ICustomizationChild
     {
         protected LayoutControl OwnerControl { get; private set; }
         public ButtonsPanel() { Height = 38; }
-        protected virtual void Init() { }
-        void ICustomizationChild.Attach(LayoutControl owner) { OwnerControl = owner; OnAttached(); }
+        /// <summary>Builds the command bar once the owner is known.</summary>
+        protected virtual void Init()
+        {
+            var bar = new LayoutControl { Dock = DockStyle.Fill, AllowCustomization = false };
+            bar.BeginUpdate();
+            try { CreateCommandBar(bar.Root); } finally { bar.EndUpdate(); }
+            Controls.Add(bar);
+        }
+        void ICustomizationChild.Attach(LayoutControl owner) { OwnerControl = owner; Init(); OnAttached(); }
         protected virtual void OnAttached() { }
+
+        protected virtual void CreateCommandBar(LayoutControlGroup group)
+        {
+            group.DefaultLayoutType = LayoutType.Horizontal;
+            var load = CreateSimpleButton(new Size(22, 22));
+            load.Text = "Load";
+            load.Click += OnLoadLayoutButtonClick;
+            AddItemSetDefaults(new Size(25, 25), group).Control = load;
+            var save = CreateSimpleButton(new Size(22, 22));
+            save.Text = "Save";
+            save.Click += OnSaveLayoutButtonClick;
+            AddItemSetDefaults(new Size(25, 25), group).Control = save;
+        }
+
+        protected SimpleButton CreateSimpleButton(Size size) => new SimpleButton { Size = size };
+
+        protected LayoutControlGroup CreateCommandBarGroup(LayoutControlGroup group)
+        {
+            var g = new LayoutControlGroup { TextVisible = false };
+            group.AddItem(g);
+            Flow(group);
+            return g;
+        }
+
+        /// <summary>A caption-less item of the given minimum size, placed after the group's items in its layout direction.</summary>
+        protected LayoutControlItem AddItemSetDefaults(Size defaultMinSize, LayoutControlGroup group)
+        {
+            var item = new LayoutControlItem { TextVisible = false, MinSize = defaultMinSize, Size = defaultMinSize };
+            group.AddItem(item);
+            Flow(group);
+            return item;
+        }
+
+        static void Flow(LayoutGroup group)
+        {
+            bool h = group.DefaultLayoutType == LayoutType.Horizontal;
+            int pos = 0, cross = 0;
+            foreach (BaseLayoutItem i in group.Items)
+            {
+                i.Location = h ? new Point(pos, 0) : new Point(0, pos);
+                pos += h ? i.Size.Width : i.Size.Height;
+                cross = Math.Max(cross, h ? i.Size.Height : i.Size.Width);
+            }
+            group.Size = h ? new Size(pos, cross) : new Size(cross, pos);
+            if (group.Parent is LayoutGroup p) Flow(p);
+        }
+
+        protected void OnLoadLayoutButtonClick(object sender, EventArgs e)
+        {
+            using (var dialog = new OpenFileDialog { Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*" })
+                if (dialog.ShowDialog(FindForm()) == DialogResult.OK) OwnerControl.RestoreLayoutFromXml(dialog.FileName);
+        }
+
+        protected void OnSaveLayoutButtonClick(object sender, EventArgs e)
+        {
+            using (var dialog = new SaveFileDialog { Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*", DefaultExt = "xml" })
+                if (dialog.ShowDialog(FindForm()) == DialogResult.OK) OwnerControl.SaveLayoutToXml(dialog.FileName);
+        }
     }
 }
 
