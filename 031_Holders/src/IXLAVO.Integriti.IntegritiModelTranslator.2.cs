@@ -188,7 +188,7 @@ namespace Holders
             {
                 // Only numeric and entity tokens are valid leaves; anything else stops macro
                 // generation.
-                throw new IntegritiExceptions("Macro generation encountered an unknown value.");
+                throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException("Macro generation encountered an unknown value.");
             }
         }
 
@@ -201,7 +201,7 @@ namespace Holders
             EntityValueToken rl = operand.Token as EntityValueToken;
             NumericValueToken rn = operand.Token as NumericValueToken;
             
-            MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).OperatorToNodeValue;
+            MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).Value;
 
             // Invert the target
             if (op == MacroExpressionOperator.Not)
@@ -242,7 +242,7 @@ namespace Holders
 
             NumericValueToken rhsVal = rhs.Token as NumericValueToken;
 
-            MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).OperatorToNodeValue;
+            MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).Value;
 
             // Compress the operator tree if possible... otherwise return an operator node
 

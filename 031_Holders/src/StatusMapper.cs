@@ -130,13 +130,13 @@ namespace Holders
                 return new ModuleState(entity.ID);
             }
 
-            switch(EntityTypeHelper.Get(entity.ID))
+            switch(NaturalKey.GetEntityType(entity.ID))
             {
                 case EntityType.AREA:
                     return new AreaState(entity.ID);
-                case EntityType.INPUT:
+                case EntityType.Input:
                     return new InputState(entity.ID);
-                case EntityType.DOOR:
+                case EntityType.Door:
                     return new DoorState(entity.ID);
                 case EntityType.AUX:
                     return new AuxState(entity.ID);
