@@ -575,7 +575,7 @@ namespace Holders
                 return false;
             }
             a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.GVAR_T, GeneralVariable>(ParentController, t.m_adata.m_gvar_action.m_gvar);
-            a.UseEntity = t.m_adata.m_gvar_action.UseEntity;
+            a.UseEntity = t.m_adata.m_gvar_action.IsEntity;
             a.SourceValue = t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value;
             if (a.UseEntity)
             {
@@ -594,7 +594,7 @@ namespace Holders
             if (a == null)
                 return false;
             t.m_adata.m_gvar_action.m_gvar = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.GVAR_T, Entity>(a.Entity as Entity);
-            t.m_adata.m_gvar_action.UseEntity = a.UseEntity;
+            t.m_adata.m_gvar_action.IsEntity = a.UseEntity;
             t.m_adata.m_gvar_action.m_entity_or_int.m_gvar_value = (a.SourceValue > Int32.MaxValue) ? Int32.MaxValue : (Int32)a.SourceValue;
             if (a.UseEntity)
             {

@@ -227,8 +227,8 @@ namespace Holders
                 // action field cannot be translated.
                 dbObject.Programming.Action = ToAction(autoStruct.m_raw.m_common.m_action, source.Controller, "Automation Action field", dbObject.Programming.Action);
                 dbObject.Programming.Flags = autoStruct.m_raw.m_common.m_flags.Flags;
-                dbObject.Programming.Entity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_mapped_entity);
-                dbObject.Programming.ConditionEntity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_qualify_entity);
+                dbObject.Programming.MappedEntity = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_mapped_entity);
+                dbObject.Programming.Qualifier = converter.CreateEntity(source.Controller, autoStruct.m_raw.m_common.m_qualify_entity);
                 dbObject.Programming.PulseWidthMs = autoStruct.m_raw.m_common.m_flags.PulseWidthMs;
                 // This switches on AUProgrammingType rather than the local type; the
                 // protocol-specific parsing only runs for the five listed types, and None adds

@@ -84,9 +84,9 @@ namespace Holders
                         globalEnt.Number = i + 1;
                         ApplyEntityLimit(converter.CurrentController, globalEnt);
                     }
-                    // A placeholder is added only when no entity with the same ObjectID is already
+                    // A placeholder is added only when no entity with the same ID is already
                     // in the list, so slots kept by the first pass are not duplicated.
-                    if (entities.Find((ent) => entity.ObjectID == ent.ObjectID) == null)
+                    if (entities.Find((ent) => entity.ID == ent.ID) == null)
                     {
                         entities.Add(entity);
                     }
@@ -322,7 +322,7 @@ namespace Holders
                     if (dest.Count >= ret.Count)
                     {
                         A destEnt = dest[ret.Count - 1];
-                        if (destEnt.ObjectID != ent.ObjectID)
+                        if (destEnt.ID != ent.ID)
                         {
                             dest[ret.Count - 1] = ent;
                         }

@@ -31,7 +31,7 @@ namespace Holders
 				List<Door> doors;
 				// Doors whose controller is not among the target controllers have no bucket and
 				// are left out of every mask.
-				if (doorsIndexedByAddress.TryGetValue(EntityKey.GetControllerId(door.ID), out doors))
+				if (doorsIndexedByAddress.TryGetValue(NaturalKey.GetPartitionOrControllerID(door.ID), out doors))
 				{
 					doors.Add(door);
 				}
@@ -118,7 +118,7 @@ namespace Holders
 				List<Auxiliary> indexes;
 				// Auxiliaries on controllers outside the target set are ignored rather than sent
 				// anywhere.
-				if (indexedByAddress.TryGetValue(EntityKey.GetControllerId(aux.ID), out indexes))
+				if (indexedByAddress.TryGetValue(NaturalKey.GetPartitionOrControllerID(aux.ID), out indexes))
 				{
 					indexes.Add(aux);
 				}

@@ -23,7 +23,7 @@ namespace Holders
             // Names are held to 32 characters, the same limit WriteAuxiliary uses.
             SetTruncatedName(auxOutput, auxp.Name, 32u);
             var entry = EntityManager.GetEntityInfo(NaturalKey.GetEntityType(auxOutput.ID));
-            auxOutput.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(auxOutput.ID));
+            auxOutput.LANModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(auxOutput.ID));
 
             auxOutput.OutputRelays = auxp.m_axp.Relays;
             auxOutput.Outputs     = auxp.m_axp.Outputs;
@@ -64,9 +64,9 @@ namespace Holders
 
             SetTruncatedName(inputBoard, inputp.Name, 32u);
             var entry = EntityManager.GetEntityInfo(NaturalKey.GetEntityType(inputBoard.ID));
-            inputBoard.ParentModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(inputBoard.ID));
+            inputBoard.LANModule = (LANModuleBase)FindParent(entry.ParentType, request.Controller, NaturalKey.GetModuleNumber(inputBoard.ID));
 
-            inputBoard.ZoneType                 = converter.GetEnumValue<InputType>(inputp.m_zone_type);
+            inputBoard.InputType                = converter.GetEnumValue<InputType>(inputp.m_zone_type);
             // The ten ifg entries map in order to Ifg1 to Ifg10.
             inputBoard.Ifg1                     = inputp.m_ifg[0];
             inputBoard.Ifg2                     = inputp.m_ifg[1];
@@ -78,13 +78,13 @@ namespace Holders
             inputBoard.Ifg8                     = inputp.m_ifg[7];
             inputBoard.Ifg9                     = inputp.m_ifg[8];
             inputBoard.Ifg10                    = inputp.m_ifg[9];
-            inputBoard.AlogCalibration          = converter.CreateGlobalEntity<Calibration>(inputp.m_alog_calibration);
+            inputBoard.AnalogCalibration        = converter.CreateGlobalEntity<Calibration>(inputp.m_alog_calibration);
             inputBoard.CountCalibration         = converter.CreateGlobalEntity<Calibration>(inputp.m_count_calibration);
-            inputBoard.LogTimeInterval          = inputp.m_log_time1s.Value;
-            inputBoard.AlogHysteresis           = inputp.m_alog_hysteresis;
-            inputBoard.Action                   = ToAction(inputp.m_iaction, request.Controller, Localization.Translate(ResourceStrings.GetString(11042)), inputBoard.Action);
-            inputBoard.CidMsg                   = inputp.m_cidmsg;
-            inputBoard.SiaReportType            = converter.GetEnumValue<SIAReportType>(inputp.m_sia_type);
+            inputBoard.LogInterval              = TimeSpan.FromSeconds(inputp.m_log_time1s.Value);
+            inputBoard.AnalogHysteresis         = inputp.m_alog_hysteresis;
+            inputBoard.ActionToTake             = ToAction(inputp.m_iaction, request.Controller, Localization.Translate(ResourceStrings.GetString(11042)), inputBoard.ActionToTake);
+            inputBoard.ContactIDMsg             = inputp.m_cidmsg;
+            inputBoard.SiaType                  = converter.GetEnumValue<SIAReportType>(inputp.m_sia_type);
 
             returnObjs.Add(inputBoard);
 

@@ -133,7 +133,7 @@ namespace Holders
             var flistp = CommonCodebase.FromBytes<FLISTP_T>(settings.Data, 0);
             var liftFloorList = FindOrCreate<LiftFloorList>(settings);
             SetTruncatedName(liftFloorList, flistp.Name, 32u);
-            SyncEntityList<LiftFloor>(liftFloorList.LiftFloorEntities, ref flistp.m_flist);
+            SyncEntityList<LiftFloor>(liftFloorList.LiftFloors, ref flistp.m_flist);
             target.Add(liftFloorList);
             return SyncResult.Success;
         }
@@ -175,7 +175,7 @@ namespace Holders
             SetTruncatedName(qualifiedLiftType, qltypep.Name, 32u);
             // Qualifier pairs from this controller are merged into the qualifiers already held by
             // the entity, so entries from other controllers are kept.
-            qualifiedLiftType.LiftTypeQualifiers = QPairConverter.MergeQPairs<QualifiedLiftTypeQpair>(qualifiedLiftType.LiftTypeQualifierEntities, settings.Controller, qltypep.m_qpair, converter);
+            qualifiedLiftType.QPairs = QPairConverter.MergeQPairs<QualifiedLiftTypeQpair>(qualifiedLiftType.QPairs, settings.Controller, qltypep.m_qpair, converter);
             target.Add(qualifiedLiftType);
             return SyncResult.Success;
         }

@@ -84,6 +84,7 @@ namespace Holders
         internal static void Call(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
         internal static void Invoke(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
         internal static void InvokeStatic(ref ushort field, TimeSpan value) => field = (ushort)value.TotalSeconds;
+        internal static void InvokeStatic(ref global::IXLAVO.Integriti.IntegritiPlatformDefinitions.WORD_VALUE_T field, TimeSpan value) => field.Value = (ushort)value.TotalSeconds;
     }
 
     // Property writes whose property the read handler's getter of the same record field names.

@@ -76,6 +76,7 @@ namespace Holders
     internal static class InstanceHolder1306 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.FixedPinLength; }
     internal static class InstanceHolder1168 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.MaximumPinLength; }
     internal static class SingletonHolder090 { internal static byte Invoke(global::IXLAVO.Integriti.DbObjects.ControlModule o) => o.MaxWELLEVIOConnections; }
+    internal static class InstanceHolder0645 { internal static global::IXLAVO.Integriti.DbObjects.InputType Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.InputType; }
     internal static class InstanceHolder0617 { internal static global::IXLAVO.Integriti.DbObjects.Calibration Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.AnalogCalibration; }
     internal static class InstanceHolder0678 { internal static global::IXLAVO.Integriti.DbObjects.Calibration Invoke(global::IXLAVO.Integriti.DbObjects.Input o) => o.CountCalibration; }
 }
