@@ -760,7 +760,7 @@ namespace Holders
                 return false;
             }
             a.Entity = ObjectReferenceResolver.CreateEntity(ParentController, t.m_adata.m_locker_action.m_object);
-            a.User = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ENTITY_T, User>(ParentController, t.m_adata.m_locker_action.m_user);
+            a.User = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.ENTITY_T, User>(ParentController, t.m_adata.m_locker_action.m_user);
             return true;
         }
 
@@ -785,7 +785,7 @@ namespace Holders
             }
             a.TestTimeInM = t.m_adata.m_batt_test_action.m_test_time_in_min.Value;
             a.TestMode = ObjectReferenceResolver.GetEnumValue<BatteryTestAction.BatTestActionTask>(t.m_adata.m_batt_test_action.m_test_mode);
-            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_batt_test_action.m_module);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_batt_test_action.m_module);
             return true;
         }
 
@@ -1032,7 +1032,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.ACTIONLIST_T, ActionList>(ParentController, t.m_adata.m_actionlist_action.m_actionlist);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.ACTIONLIST_T, ActionList>(ParentController, t.m_adata.m_actionlist_action.m_actionlist);
             return true;
         }
 
@@ -1051,7 +1051,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_alog_input_action.m_input);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_alog_input_action.m_input);
             a.Value = t.m_adata.m_alog_input_action.m_value;
             return true;
         }
@@ -1075,7 +1075,7 @@ namespace Holders
                 errText = string.Format("Type is '{0}'", t.m_type);
                 return false;
             }
-            a.User = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.USERID_T, User>(ParentController, t.m_adata.m_amnesty_action.m_user);
+            a.User = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.USERID_T, User>(ParentController, t.m_adata.m_amnesty_action.m_user);
             return true;
         }
 
@@ -1104,7 +1104,7 @@ namespace Holders
                 return false;
             }
             a.Entity = ObjectReferenceResolver.CreateControllerEntity<Area>(ParentController, (ushort)t.m_adata.m_make_xmits_action.m_area_num);
-            a.Input = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_make_xmits_action.m_input);
+            a.Input = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.INPUT_T, Input>(ParentController, t.m_adata.m_make_xmits_action.m_input);
             a.Enables = (int)t.m_adata.m_make_xmits_action.m_enables;
             a.PathFlags = t.m_adata.m_make_xmits_action.m_flags.Flags;
             a.PathType = t.m_adata.m_make_xmits_action.m_flags.Type;
@@ -1162,7 +1162,7 @@ namespace Holders
                 return false;
             }
             a.ResetType = ObjectReferenceResolver.GetEnumValue<ResetType>(t.m_adata.m_reset_action.m_reset_type);
-            a.Entity = ObjectReferenceResolver.ConvertEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_reset_action.m_module);
+            a.Entity = ObjectReferenceResolver.CreateEntity<QuavotraPlatformDefinitions.MODULE_T, LANModuleBase>(ParentController, t.m_adata.m_reset_action.m_module);
             return true;
         }
 

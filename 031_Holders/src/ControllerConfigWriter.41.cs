@@ -125,7 +125,7 @@ namespace Holders
               h.DisableWELLEVIOViaSky = g.m_sky_prog.m_flags.Flag2;
               // Reader, radio expander and online input references are resolved against the
               // request owner, so they link to that controller's own entities.
-              h.SkyTunnelOnlineInput = this.converter.ConvertEntity<INPUT_T, Input>(e.Controller, g.m_sky_prog.m_sky_online_input);
+              h.SkyTunnelOnlineInput = this.converter.CreateEntity<INPUT_T, Input>(e.Controller, g.m_sky_prog.m_sky_online_input);
 
               //clk_auth_ip_addr1
               h.ClockAuthIpAddress1 = CommonCodebase.ToIPv6String(g.GetClkAuthIpAddr1(0, 16));

@@ -73,10 +73,10 @@ namespace Holders
             {
                 MacroStatement macroStatement = this.CreateStatement(MacroStatement.StatementType.ModifyAction);
                 macroStatement.Action = this.converter.ToAction(e.m_action, this.controller, ResourceStrings.GetString(15455), macroStatement.Action);
-                macroStatement.Entity1 = this.converter.converter.ConvertEntity(this.controller, e.m_entity1);
-                macroStatement.Entity2 = this.converter.converter.ConvertEntity(this.controller, e.m_entity2);
-                macroStatement.Entity3 = this.converter.converter.ConvertEntity(this.controller, e.m_entity3);
-                macroStatement.Entity4 = this.converter.converter.ConvertEntity(this.controller, e.m_entity4);
+                macroStatement.Entity1 = this.converter.converter.CreateEntity(this.controller, e.m_entity1);
+                macroStatement.Entity2 = this.converter.converter.CreateEntity(this.controller, e.m_entity2);
+                macroStatement.Entity3 = this.converter.converter.CreateEntity(this.controller, e.m_entity3);
+                macroStatement.Entity4 = this.converter.converter.CreateEntity(this.controller, e.m_entity4);
             }
 
             internal void AddGotoStatement(GOTO_STATE_T e)
@@ -98,7 +98,7 @@ namespace Holders
             internal void AddSetStatement(SET_STATE_T e)
             {
                 MacroStatement macroStatement = this.CreateStatement(MacroStatement.StatementType.Set);
-                macroStatement.Entity = this.converter.converter.ConvertEntity(this.controller, e.m_entity);
+                macroStatement.Entity = this.converter.converter.CreateEntity(this.controller, e.m_entity);
                 macroStatement.Expression = ParseExpression(e.m_expres);
             }
 
