@@ -146,7 +146,7 @@ namespace Holders
 				{
 					var aux = indexes[i];
 					AUX_T aux_t = new AUX_T();
-					aux_t.m_mod_type = EntityStructMap.Resolve(aux.ModuleType).PlatformType;
+					aux_t.m_mod_type = EntityStructMap.Resolve(aux.ModuleType).ModType;
 					aux_t.m_mod_num = aux.ModuleNumber;
 					aux_t.m_aux_num = aux.PointNumber;
 

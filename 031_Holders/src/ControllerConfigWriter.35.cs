@@ -126,7 +126,7 @@ namespace Holders
         {
             QDTYPEP_T QP_T = CommonCodebase.FromBytes<QDTYPEP_T>(Dbo.Data, 0);
 
-            QualifiedDoorType QualifiedDoorType = CreateModelObject<QualifiedDoorType>(Dbo);
+            QualifiedDoorType QualifiedDoorType = FindOrCreate<QualifiedDoorType>(Dbo);
 
             SetTruncatedName(QualifiedDoorType, QP_T.GetName(), 32u);
 
@@ -191,7 +191,7 @@ namespace Holders
         {
             QGRPP_T QP_T = CommonCodebase.FromBytes<QGRPP_T>(Dbo.Data, 0);
 
-            PermissionGroup QualifiedDoorType = CreateModelObject<PermissionGroup>(Dbo);
+            PermissionGroup QualifiedDoorType = FindOrCreate<PermissionGroup>(Dbo);
 
             SetTruncatedName(QualifiedDoorType, QP_T.GetName(), 32u);
 

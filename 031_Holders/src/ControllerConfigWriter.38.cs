@@ -17,7 +17,7 @@ namespace Holders
         {
             var lanConfig = new MODCOMP_T();
 
-            lanConfig.Name = this.GetTruncatedName(lanModule, 32u);
+            lanConfig.Name = GetTruncatedName(lanModule, 32u);
             lanConfig.m_poll_time.Value = lanModule.PollTimerPIN;
             lanConfig.m_batt_time.Value = lanModule.BattTestPIN;
 
